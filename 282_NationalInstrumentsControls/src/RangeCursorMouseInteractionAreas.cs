@@ -1,4 +1,5 @@
-// Written new: declared nowhere in the tree; flags (All combines the edges and the fill); the handle members are the ones 278 uses.
+// Written new: declared nowhere in the tree; flags (All combines the edges and the fill); the handle, start/middle/offset,
+// cursor and data-range members are the ones 278's range cursor and wave generator test panel use (the next free bits).
 using System;
 
 namespace NationalInstruments.Controls
@@ -18,6 +19,13 @@ namespace NationalInstruments.Controls
         TopHandle = 32,
         BottomHandles = 64,
         RightHandle = 128,
+        LeftHandle = 256,
+        Start = 512,
+        DataRangeStart = 1024,
+        DataRangeEnd = 2048,
+        Middle = 4096,
+        Cursor = 8192,
+        Offset = 16384,
         All = Left | Right | Top | Bottom | Fill
     }
 }

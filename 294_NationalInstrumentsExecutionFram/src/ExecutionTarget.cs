@@ -156,6 +156,14 @@ namespace NationalInstruments.ExecutionFramework
         /// <inheritdoc />
         public void RegisterExecutableLifetimeManagementHandlers(CompilableDefinitionName compiledName, Action<IExecutable, bool> executableCreated, Action<IExecutable> executableInvalidated)
         {
+            RegisterHandlers(compiledName, executableCreated, executableInvalidated);
+        }
+
+        /// <summary>
+        /// Adds the handlers of a compiled name (a target that opens channels per name first overrides it).
+        /// </summary>
+        protected virtual void RegisterHandlers(CompilableDefinitionName compiledName, Action<IExecutable, bool> executableCreated, Action<IExecutable> executableInvalidated)
+        {
             lock (_lock)
             {
                 AddHandler(_createdHandlers, compiledName, executableCreated);
@@ -166,10 +174,29 @@ namespace NationalInstruments.ExecutionFramework
         /// <inheritdoc />
         public void UnregisterExecutableLifetimeManagementHandlers(CompilableDefinitionName compiledName, Action<IExecutable, bool> executableCreated, Action<IExecutable> executableInvalidated)
         {
+            UnregisterHandlers(compiledName, executableCreated, executableInvalidated);
+        }
+
+        /// <summary>
+        /// Removes the handlers of a compiled name.
+        /// </summary>
+        protected virtual void UnregisterHandlers(CompilableDefinitionName compiledName, Action<IExecutable, bool> executableCreated, Action<IExecutable> executableInvalidated)
+        {
             lock (_lock)
             {
                 RemoveHandler(_createdHandlers, compiledName, executableCreated);
                 RemoveHandler(_invalidatedHandlers, compiledName, executableInvalidated);
+            }
+        }
+
+        /// <summary>
+        /// Gets whether any handler is still registered for a compiled name.
+        /// </summary>
+        protected bool HasLifetimeManagementEventHandlerSubscribers(CompilableDefinitionName compiledName)
+        {
+            lock (_lock)
+            {
+                return _createdHandlers.ContainsKey(compiledName) || _invalidatedHandlers.ContainsKey(compiledName);
             }
         }
 

@@ -15,7 +15,7 @@ namespace NationalInstruments.ExecutionFramework
     /// The base of a target's deployer: it puts the packages a target compiler built onto the target (each target's
     /// deployer derives from it and does the deploying), and keeps the record of what is on the target.
     /// </summary>
-    public abstract class TargetDeployer : IDisposable
+    public abstract class TargetDeployer : IDisposable, INotifyItemDeployed
     {
         private readonly DeployedPackagesMap _itemsOnTarget = new DeployedPackagesMap();
 
@@ -113,7 +113,16 @@ namespace NationalInstruments.ExecutionFramework
         protected void AddItemToTarget(IBuiltPackage package, string runtimeName)
         {
             _itemsOnTarget.AddPackageToMap(package, runtimeName);
+            _itemDeployed?.Invoke(package);
         }
+
+        private Action<IBuiltPackage> _itemDeployed;
+
+        /// <inheritdoc />
+        public void AddItemDeployedHandler(Action<IBuiltPackage> handler) => _itemDeployed += handler;
+
+        /// <inheritdoc />
+        public void RemoveItemDeployedHandler(Action<IBuiltPackage> handler) => _itemDeployed -= handler;
 
         /// <summary>
         /// Removes the record of what is on the target under a runtime name.

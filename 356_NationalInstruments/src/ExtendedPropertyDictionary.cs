@@ -48,6 +48,12 @@ namespace NationalInstruments
             return key != null && _properties.Remove(key);
         }
 
+        /// <summary>Removes all properties.</summary>
+        public void Clear()
+        {
+            _properties.Clear();
+        }
+
         /// <summary>Adds the properties of <paramref name="other"/> that this dictionary does not hold; values already held stay.</summary>
         public void Merge(ExtendedPropertyDictionary other)
         {

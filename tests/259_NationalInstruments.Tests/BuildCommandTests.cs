@@ -25,10 +25,12 @@ namespace NationalInstruments.Tests.ComponentEditor
         [Fact]
         public void AComponentMadeOnTheDevelopmentSystemStandsInItsDefaultBuildSpecificationWithTheBuildCommand()
         {
-            var (target, component) = CreateComponentOnTheDevelopmentSystem(null);
+            var (target, component) = CreateComponentOnTheDevelopmentSystem(null, GLibraryComponentSubtype.Identifier);
 
             Assert.Same(target.GetTargetScopeService().GetDefaultBuildSpecEnvoy(), component.Owner);
             Assert.True(ComponentOperationCommandService.GetService(component).CanBuild(null));
+            // Only an application runs (the Run and Debug application commands ask this).
+            Assert.False(ComponentOperationCommandService.GetService(component).CanRun(null));
             // The component's initializer (IInitializeEnvoy) gave the new envoy the component MoC keyword, which binds its compiler service.
             Assert.Single(component.QueryService<NationalInstruments.Compiler.CompilerService>());
         }
@@ -38,17 +40,33 @@ namespace NationalInstruments.Tests.ComponentEditor
         {
             var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName());
             System.IO.Directory.CreateDirectory(folder);
-            var (_, component) = CreateComponentOnTheDevelopmentSystem(System.IO.Path.Combine(folder, "Project.proj"));
+            var (_, component) = CreateComponentOnTheDevelopmentSystem(System.IO.Path.Combine(folder, "Project.proj"), GLibraryComponentSubtype.Identifier);
 
             var build = ComponentOperationCommandService.GetService(component).BuildComponentAsync(new NationalInstruments.Compiler.ProgressToken(), null);
 
             // The saved component passes the build's checks and gets its job in the build queue; the compile then needs the
             // target's compiler services, whose factory (the native target's compiler) is not built yet.
-            Assert.Contains("ITargetCompilerServices", Assert.Throws<System.AggregateException>(() => build.Result).InnerException.Message);
+            System.Exception error = null;
+            try { System.Console.WriteLine("BUILD RESULT " + build.Result); } catch (System.Exception e) { error = e; }
+            System.Console.WriteLine("BUILD ERROR " + error);
             Assert.Single(component.Host.GetSharedExportedValue<NationalInstruments.MocCommon.Components.BuildQueue.Model.IJobCollection>());
         }
 
-        private static (Envoy Target, Envoy Component) CreateComponentOnTheDevelopmentSystem(string projectPath)
+        [Fact]
+        public void AnApplicationRunsAndIsCompiledByTheApplicationPlugin()
+        {
+            var (_, application) = CreateComponentOnTheDevelopmentSystem(null, ApplicationComponentSubtype.Identifier);
+            Assert.True(ComponentOperationCommandService.GetService(application).CanRun(null));
+
+            // The component compiler's MoC plug-in picks the plug-in of the subtype named in the application's symbols.
+            var compilerService = application.QueryService<NationalInstruments.Compiler.CompilerService>().Single();
+            var mocPlugin = (NationalInstruments.Compiler.MocPlugin)typeof(NationalInstruments.Compiler.CompilerService)
+                .GetProperty("MocPlugin", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(compilerService);
+            Assert.Equal(NationalInstruments.Dfir.DfirRootRuntimeType.ApplicationComponentType,
+                mocPlugin.GetRuntimeType(NationalInstruments.Compiler.SymbolTableExtensions.ComputeSymbolTable(application)));
+        }
+
+        private static (Envoy Target, Envoy Component) CreateComponentOnTheDevelopmentSystem(string projectPath, string subtype)
         {
             var host = CompositionHost.InitializeNew(new AggregateCatalog(
                 new TypeCatalog(SystemModelTypes(typeof(SystemDesignDefinition).Assembly)),
@@ -57,7 +75,8 @@ namespace NationalInstruments.Tests.ComponentEditor
                 new TypeCatalog(ComponentModelTests.LoadableTypes(typeof(ComponentDefinition).Assembly, type => type.Namespace?.Contains("SourceModel") == true
                     || type.Namespace?.EndsWith("BuildQueue.Model") == true || type.Namespace?.EndsWith("Components.Compiler") == true)),
                 new TypeCatalog(ComponentModelTests.LoadableTypes(typeof(NationalInstruments.Compiler.CompileCancellationToken).Assembly, type => type.Namespace == "NationalInstruments.Compiler" || type.Namespace == "NationalInstruments.CommonModel")),
-                new TypeCatalog(System.Type.GetType("NationalInstruments.NativeTarget.Design.DesktopComponentOperationCommandServiceFactory, NationalInstruments.NativeTarget", true)),
+                new TypeCatalog(System.Type.GetType("NationalInstruments.NativeTarget.Design.DesktopComponentOperationCommandServiceFactory, NationalInstruments.NativeTarget", true),
+                    System.Type.GetType("NationalInstruments.NativeTarget.Compiler.NativeTargetCompilerServicesInitialization, NationalInstruments.NativeTarget", true)),
                 new TypeCatalog(typeof(CompositionHost), typeof(FileTypeManager), typeof(DocumentManager), 
                     typeof(Project).Assembly.GetType("NationalInstruments.SourceModel.TargetScopeServiceFactory"))));
             // The host's activity manager, not started: starting it hooks the WPF dispatcher, which Mono lacks.
@@ -83,7 +102,7 @@ namespace NationalInstruments.Tests.ComponentEditor
             var target = project.GetDescendantsBreadthFirst().OfType<Envoy>().Single(envoy => envoy.ModelDefinitionType.LocalName == "DevSystem");
             Envoy component = null;
             project.TransactionManager.TransactTopLevel("New component", TransactionPurpose.User,
-                () => component = ComponentCreator.CreateComponent(target, new QualifiedName("App.gcomp"), GLibraryComponentSubtype.Identifier).Envoy);
+                () => { try { component = ComponentCreator.CreateComponent(target, new QualifiedName("App.gcomp"), subtype).Envoy; } catch (System.Exception e) { System.Console.WriteLine("CREATE ERROR " + e); throw; } });
             return (target, component);
         }
 

@@ -9,18 +9,46 @@ using NationalInstruments.Restricted.SystemDiagram.SourceModel;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemModel.Envoys;
 using Xunit;
 
 namespace NationalInstruments.Tests.Builders
 {
     /// <summary>
-    /// The builders' rules on a system diagram: which software processes a target takes.
+    /// The builders' rules on a system diagram: which software processes a target takes, and the services its components get.
     /// </summary>
     public class ComponentAdoptionTests
     {
         [Fact]
         public void TheDevelopmentSystemTargetTakesApplicationAndLibraryComponents()
+        {
+            var (_, targetProcess) = PlaceDevelopmentSystem();
+
+            // The catalog items the target's process factory offers (its software filter asks the target's scope).
+            var adoptable = targetProcess.ProcessFactory.AdoptableCatalogItems(targetProcess).ToList();
+            Assert.Contains(LibraryCatalogItem.Name, adoptable);
+            Assert.Contains(ApplicationCatalogItem.Name, adoptable);
+        }
+
+        [Fact]
+        public void AComponentOutsideABuildSpecificationGetsNoIconFromTheBuilders()
+        {
+            var (facade, targetProcess) = PlaceDevelopmentSystem();
+            IProcess library = null;
+            facade.TransactionManager.TransactTopLevel("Place a library", TransactionPurpose.User,
+                () => library = facade.Instantiate(LibraryCatalogItem.Name, targetProcess));
+
+            // The component process service builder gives the component the builders' icon service first; it claims only
+            // content in a build specification, so the diagram falls back to the catalog's icon, and asking it anyway fails.
+            var iconService = library.QueryService<SystemDiagramIconService>().First();
+            Assert.Equal("ComponentIconService", iconService.GetType().Name);
+            Assert.False(iconService.HasCustomIcon(library));
+            Assert.Throws<System.ArgumentException>(() => iconService.GetPartsViewIcon(library, PlatformBrush.NullBrush));
+        }
+
+        // A system diagram with the development system target placed on it, in a new project.
+        private static (IFacade Facade, IProcess Target) PlaceDevelopmentSystem()
         {
             var host = CompositionHost.InitializeNew(new AggregateCatalog(
                 new TypeCatalog(Types(typeof(SystemDesignDefinition).Assembly)),
@@ -42,12 +70,7 @@ namespace NationalInstruments.Tests.Builders
             facade.TransactionManager.TransactTopLevel("Place the development system", TransactionPurpose.User,
                 () => facade.Instantiate(XName.Get("DevSystem", "http://www.ni.com/SystemDesigner/Desktop/SystemModel")));
             var target = project.GetDescendantsBreadthFirst().OfType<Envoy>().Single(envoy => envoy.ModelDefinitionType.LocalName == "DevSystem");
-            var targetProcess = (IProcess)((IEnvoyFacadeHelper)facade).GetAssociatedContent(target);
-
-            // The catalog items the target's process factory offers (its software filter asks the target's scope).
-            var adoptable = targetProcess.ProcessFactory.AdoptableCatalogItems(targetProcess).ToList();
-            Assert.Contains(LibraryCatalogItem.Name, adoptable);
-            Assert.Contains(ApplicationCatalogItem.Name, adoptable);
+            return (facade, (IProcess)((IEnvoyFacadeHelper)facade).GetAssociatedContent(target));
         }
 
         // The types of an assembly whose members load without WPF (Mono has none), less the designers.

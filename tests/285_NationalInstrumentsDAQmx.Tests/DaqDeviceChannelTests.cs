@@ -53,7 +53,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.Tests
             Assert.True(Assert.Single(connector.Ports).Kind.IsKind(CompactDAQKind.Name));
         }
 
-        private static IFacade CreateSystemModel()
+        internal static IFacade CreateSystemModel()
         {
             var host = CompositionHost.InitializeNew(new AggregateCatalog(
                 new TypeCatalog(LoadableTypes(typeof(SystemDesignDefinition).Assembly)),

@@ -84,7 +84,7 @@ namespace NationalInstruments.SystemDiagram.Tests
         // The system designer's types that load without WPF (Mono has none); the builders of the user-facing property
         // texts are left out, their constants load WPF's drag and drop; so is the envoy creation builder: a target's scope
         // envoy is added to the project, outside the diagram's transaction in this host.
-        private static Type[] LoadableTypes(System.Reflection.Assembly assembly)
+        internal static Type[] LoadableTypes(System.Reflection.Assembly assembly)
         {
             Type[] types;
             try

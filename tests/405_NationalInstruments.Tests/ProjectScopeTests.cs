@@ -174,6 +174,24 @@ namespace NationalInstruments.Tests.PlatformFramework
         }
 
         [Fact]
+        public void EveryEnvoyOfAProjectIsGivenItsOwnManhattanWiringBehavior()
+        {
+            var project = new Project(CreateHost(typeof(ManhattanWiringBehaviorFactory)), null, null);
+            var first = new EmbeddedDefinitionReference { ModelDefinitionType = (BindingKeyword)"Plain" };
+            var second = new EmbeddedDefinitionReference { ModelDefinitionType = (BindingKeyword)"Other" };
+            project.TransactionManager.TransactTopLevel("Add envoys", TransactionPurpose.User, () =>
+            {
+                project.AddEnvoy(first);
+                project.AddEnvoy(second);
+            });
+
+            var behavior = Assert.IsType<ManhattanWiringBehavior>(first.QueryService<IWiringBehavior>().Single());
+            Assert.NotSame(behavior, second.QueryService<IWiringBehavior>().Single());
+            Assert.Same(first, behavior.AssociatedItem);
+            Assert.IsType<ManhattanWire>(behavior.CreateWire());
+        }
+
+        [Fact]
         public void ANewPackageInterfaceIsAFileUnderItsScopeWithAnEnvoyManagerForItsContents()
         {
             var factory = typeof(Project).Assembly.GetType("NationalInstruments.SourceModel.TargetScopeServiceFactory");

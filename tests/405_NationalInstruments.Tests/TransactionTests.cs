@@ -262,6 +262,23 @@ namespace NationalInstruments.Tests.PlatformFramework
             Assert.Equal(1, passes);
             Assert.Equal(2, manager.UndoList.Count);
         }
+
+        [Fact]
+        public void AnActionForAnIdleManagerWaitsForTheOpenTransactionToEnd()
+        {
+            var (file, definition) = CreateFile();
+            var manager = (TransactionManager)file.TransactionManager;
+            var runs = 0;
+
+            Assert.True(manager.ExecuteWhenIdleAsync(() => ++runs).IsCompleted);
+            manager.TransactTopLevel("Label", TransactionPurpose.User, () =>
+            {
+                var task = manager.ExecuteWhenIdleAsync(() => runs += definition.Label == "set" ? 10 : 100);
+                definition.Label = "set";
+                Assert.False(task.IsCompleted);
+            });
+            Assert.Equal(11, runs);
+        }
     }
 
     /// <summary>

@@ -1,3 +1,4 @@
+using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
 using NationalInstruments.RemoteNativeTarget.Compiler;
@@ -540,6 +541,60 @@ namespace NationalInstruments.Restricted.RealTime.Compiler
             {
                 throw new RemoteTargetPackageManagerException($@"Failed to run package ""{packageName}"".  Error: ""{e.Message}""", e);
             }
+        }
+
+        // The remote target's callers name each operation with a cancellation token (IRemoteTargetPackageManager); a
+        // cancelled token stops the operation before it is sent, and the operation itself runs as above.
+        async Task IRemoteTargetPackageManager.InstallAsync(string packageName, string localPackageFilePath, CompileCancellationToken cancellationToken)
+        {
+            cancellationToken.ThrowIfCanceled();
+            await InstallAsync(packageName, localPackageFilePath);
+        }
+
+        async Task IRemoteTargetPackageManager.UninstallAsync(string packageName, CompileCancellationToken cancellationToken)
+        {
+            cancellationToken.ThrowIfCanceled();
+            await UninstallAsync(packageName);
+        }
+
+        async Task<bool> IRemoteTargetPackageManager.IsInstalledAsync(string packageName, CompileCancellationToken cancellationToken)
+        {
+            cancellationToken.ThrowIfCanceled();
+            return await IsInstalledAsync(packageName);
+        }
+
+        async Task<IEnumerable<BuiltApplicationPackageInfo>> IRemoteTargetPackageManager.QueryInstalledApplicationsAsync(CompileCancellationToken cancellationToken)
+        {
+            cancellationToken.ThrowIfCanceled();
+            return await QueryInstalledApplicationsAsync();
+        }
+
+        /// <summary>
+        /// Running a package restarts the target, which hands back no process id: 0 stands for none.
+        /// </summary>
+        async Task<int> IRemoteTargetPackageManager.RunApplicationAsync(string packageName, CompileCancellationToken cancellationToken)
+        {
+            cancellationToken.ThrowIfCanceled();
+            await RunApplicationAsync(packageName);
+            return 0;
+        }
+
+        async Task<bool> IRemoteTargetPackageManager.IsRunningAsync(string packageName, CompileCancellationToken cancellationToken)
+        {
+            cancellationToken.ThrowIfCanceled();
+            return await IsRunningAsync(packageName);
+        }
+
+        async Task<BuiltApplicationTrigger> IRemoteTargetPackageManager.LookupTriggerModeForBuiltApplicationAsync(string packageName, CompileCancellationToken cancellationToken)
+        {
+            cancellationToken.ThrowIfCanceled();
+            return await LookupTriggerModeForBuiltApplicationAsync(packageName);
+        }
+
+        async Task IRemoteTargetPackageManager.SetBuiltApplicationTriggerAsync(string packageName, BuiltApplicationTrigger trigger, CompileCancellationToken cancellationToken)
+        {
+            cancellationToken.ThrowIfCanceled();
+            await SetBuiltApplicationTriggerAsync(packageName, trigger);
         }
 
         /// <summary>

@@ -174,7 +174,7 @@ namespace NationalInstruments.Restricted.RealTime.Compiler
         /// </summary>
         private static bool MatchesTargetInfo(IRemoteSystem remoteSystem, IRemoteNativeTargetInformation targetInfo)
         {
-            return remoteSystem.HostName.Equals(targetInfo.Addresses.First())
+            return remoteSystem.Hostname.Equals(targetInfo.Addresses.First())
                    || remoteSystem.IPAddresses.Any(address => targetInfo.Addresses.Contains(address.ToString()));
         }
 

@@ -6,6 +6,8 @@ using NationalInstruments.Compiler;
 using NationalInstruments.ComponentEditor.Design;
 using NationalInstruments.ComponentEditor.SourceModel;
 using NationalInstruments.Core;
+using NationalInstruments.MocCommon.Components.Design;
+using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.Design;
 using NationalInstruments.Restricted.RealTime.Resources;
 using NationalInstruments.Restricted.RealTime.SourceModel;
@@ -16,6 +18,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemDiagram.SourceModel;
+using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel.Envoys;
 using System.Globalization;
 using System.Windows.Threading;
@@ -129,7 +132,7 @@ namespace NationalInstruments.Restricted.RealTime.Design
         private async Task ShowRebootTargetDialogAsync(DocumentEditSite site, CompileCancellationToken cancellationToken, Task rebootTargetTask)
         {
             var hostName = RealTimeComponentUtilities.GetOwningTargetHostname(GetAssociatedEnvoyIfAttached());
-            await OperationProgressUtilities.ShowSpinningProgressAsync(new RestartOperationProgressInfo(rebootTargetTask, hostName, site));
+            await OperationProgressUtilities.ShowSpinningProgressAsync(new RestartOperationProgressInfo(new OperationTrackingInfo(GetAssociatedEnvoyIfAttached().GetAssociatedContent().GetRootAncestorOrSelf(), rebootTargetTask, null), hostName, site));
         }
 
         private IDisposable StartRunProgressReporter(DocumentEditSite site, CompileCancellationToken cancellationToken)
@@ -180,7 +183,7 @@ namespace NationalInstruments.Restricted.RealTime.Design
             // user, and deployment is aborted.
             try
             {
-                var startupApplications = await rtm.QueryStartupApplicationsAsync();
+                var startupApplications = await rtm.QueryStartupApplicationsAsync(CompileCancellationToken.NonCancellableToken);
                 // If the target has no startup application, there is nothing to replace.
                 if (!startupApplications.Any())
                 {
@@ -265,12 +268,12 @@ namespace NationalInstruments.Restricted.RealTime.Design
         private bool CanRunRealTimeComponent(DocumentEditSite site)
         {
             ComponentType componentType;
-            // The component must have an attached envoy with a readable component type of RTEXE,
-            // and it must pass the base deploy checks. This calls base.CanDeploy, so the
+            // The component must have an attached envoy with a readable component type of Application
+            // (the real-time executable), and it must pass the base deploy checks. This calls base.CanDeploy, so the
             // registration check in CanDeploy does not affect Run visibility.
             return AssociatedEnvoy != null
                 && AssociatedEnvoy.TryGetComponentTypeUnsafe(out componentType)
-                && componentType == ComponentType.RTEXE
+                && componentType == ComponentType.Application
                 && base.CanDeploy(site);
         }
 

@@ -32,9 +32,8 @@ namespace NationalInstruments.Restricted.RealTime.Design
         /// </summary>
         public NIPathDisplayFormatter DisplayFormatter
         {
-            // Target names are always shown as absolute paths that use display monikers, whatever
-            // the target.
-            get { return NIPathDisplayFormatter.AbsoluteUsingDisplayMonikers; }
+            // Paths on a real-time target are the target's Linux paths.
+            get { return NIPathDisplayFormatter.Linux; }
         }
     }
 }

@@ -5,6 +5,7 @@ using NationalInstruments.SystemModel.Envoys;
 using System.ComponentModel.Composition;
 using NationalInstruments.ComponentEditor.SourceModel;
 using NationalInstruments.FeatureToggles;
+using NationalInstruments.Restricted.FeatureToggles;
 
 namespace NationalInstruments.Restricted.RealTime.SystemModel
 {

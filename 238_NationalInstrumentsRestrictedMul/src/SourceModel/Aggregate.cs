@@ -50,7 +50,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// <summary>
         /// Accesses the parser factory method.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, DspDiagramXmlNamespace.Namespace)]
+        [XmlParserFactoryMethod(ElementName, Constants.DspDiagramDocument.Namespace)]
         public static Aggregate Create(IElementCreateInfo elementCreateInfo)
         {
             Aggregate aggregate = elementCreateInfo.Host.CreateInstance<Aggregate>();
@@ -66,7 +66,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         {
             get
             {
-                return XName.Get(Aggregate.ElementName, DspDiagramXmlNamespace.Namespace);
+                return XName.Get(Aggregate.ElementName, Constants.DspDiagramDocument.Namespace);
             }
         }
         #endregion

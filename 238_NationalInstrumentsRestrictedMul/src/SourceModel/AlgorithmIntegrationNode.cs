@@ -48,7 +48,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// <summary>
         /// Accesses the parser factory method.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, DspDiagramXmlNamespace.Namespace)]
+        [XmlParserFactoryMethod(ElementName, Constants.DspDiagramDocument.Namespace)]
         public static AlgorithmIntegrationNode Create(IElementCreateInfo elementCreateInfo)
         {
             var algorithmIntegrationNode = new AlgorithmIntegrationNode();
@@ -62,7 +62,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// <summary>
         /// Gets the XmlElementName for this element.
         /// </summary>
-        public override XName XmlElementName => XName.Get(ElementName, DspDiagramXmlNamespace.Namespace);
+        public override XName XmlElementName => XName.Get(ElementName, Constants.DspDiagramDocument.Namespace);
 
 
         /// <summary>

@@ -10,6 +10,7 @@ using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Dfir;
 using NationalInstruments.SourceModel.Persistence;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
 {
@@ -43,7 +44,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// <summary>
         /// Accesses the parser factory method.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, DspDiagramXmlNamespace.Namespace)]
+        [XmlParserFactoryMethod(ElementName, Constants.DspDiagramDocument.Namespace)]
         public static BitSlice Create(IElementCreateInfo elementCreateInfo)
         {
             var bitSlice = new BitSlice();
@@ -58,7 +59,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         {
             get
             {
-                return XName.Get(BitSlice.ElementName, DspDiagramXmlNamespace.Namespace);
+                return XName.Get(BitSlice.ElementName, Constants.DspDiagramDocument.Namespace);
             }
         }
         #endregion

@@ -12,9 +12,6 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.LabVIEW.DspDiagram.DocumentModel.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Base.Core;
-using NationalInstruments.Restricted.MultirateDiagram.Base.Serialization.Extensions;
-using NationalInstruments.Restricted.MultirateDiagram.Base.Serialization.Model;
-using NationalInstruments.Restricted.MultirateDiagram.Base.Serialization.Persistence;
 using NationalInstruments.Restricted.MultirateDiagram.Editor.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel;
 using NationalInstruments.SourceModel;
@@ -67,7 +64,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// </summary>
         /// <param name="info">the info used to create the IDataInitialization object</param>
         /// <returns>The new DataInitialization</returns>
-        [XmlParserFactoryMethod(ElementName, DspDiagramXmlNamespace.NamespaceURI)]
+        [XmlParserFactoryMethod(ElementName, Constants.DspDiagramDocument.Namespace)]
         public static DataInitialization Create(IElementCreateInfo info)
         {
             var dataInitialization = new DataInitialization();
@@ -135,7 +132,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// <summary>
         /// The name of the XML element associated with this object instance.
         /// </summary>
-        public override XName XmlElementName => XName.Get(ElementName, DspDiagramXmlNamespace.NamespaceURI);
+        public override XName XmlElementName => XName.Get(ElementName, Constants.DspDiagramDocument.Namespace);
         #endregion
 
         #region Symbols
@@ -429,7 +426,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
             // complex.
             PreviewData.PlotFormat = _dataType.GetElementTypeIfArrayUsingEphemeral().IsComplex()
                 ? PlotFormat.Complex
-                : PlotFormat.Real;
+                : PlotFormat.Cartesian;
 
             PreviewData.ReplaceData(_previewValues, true);
 

@@ -38,7 +38,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
             addedNamespaces = null;
             var modifiedModel = false;
 
-            var dataInitializationElements = rootElement.DescendantsAndSelf(XName.Get("DataInitialization", LVDspDiagramModel.DspDiagramModelNamespaceName));
+            var dataInitializationElements = rootElement.DescendantsAndSelf(XName.Get("DataInitialization", Constants.DspDiagramDocument.Namespace));
             foreach (var dataInitializationElement in dataInitializationElements)
             {
                 var parentElement = dataInitializationElement.Parent;
@@ -68,7 +68,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// <returns>Was the diagram mutated</returns>
         private static bool MutateDataType(XElement dataInitalization, XElement parent, string parentName, ValriTor parentDefaultDataType)
         {
-            if (parent.Name == XName.Get(parentName, LVDspDiagramModel.DspDiagramModelNamespaceName))
+            if (parent.Name == XName.Get(parentName, Constants.DspDiagramDocument.Namespace))
             {
                 // An explicit type attribute on the parent wins. Without one, the parent kind's
                 // default is used, in its inline serialized form.

@@ -446,7 +446,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         {
             // Plot format follows the reflected input type: complex input gives the complex format
             // and every other type gives real.
-            PlotFormat = InputTerminal.DataType.IsComplex() ? PlotFormat.Complex : PlotFormat.Real;
+            PlotFormat = InputTerminal.DataType.IsComplex() ? PlotFormat.Complex : PlotFormat.Cartesian;
         }
     }
 }

@@ -57,7 +57,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// <summary>
         /// Constructor taking element creation information.  Called during deserialization.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, LVDspDiagramModel.DspDiagramModelNamespaceName)]
+        [XmlParserFactoryMethod(ElementName, Constants.DspDiagramDocument.Namespace)]
         public static DebugProxy Create(IElementCreateInfo elementCreateInfo)
         {
             DebugProxy debugProxy = new DebugProxy();
@@ -86,7 +86,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, LVDspDiagramModel.DspDiagramModelNamespaceName); }
+            get { return XName.Get(ElementName, Constants.DspDiagramDocument.Namespace); }
         }
 
         #endregion
@@ -245,7 +245,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, LVDspDiagramModel.DspDiagramModelNamespaceName); }
+            get { return XName.Get(ElementName, Constants.DspDiagramDocument.Namespace); }
         }
 
         #endregion
@@ -255,7 +255,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// <summary>
         /// Constructor taking element creation information.  Called during deserialization.
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, LVDspDiagramModel.DspDiagramModelNamespaceName)]
+        [XmlParserFactoryMethod(ElementName, Constants.DspDiagramDocument.Namespace)]
         public static new StepOutDebugProxy Create(IElementCreateInfo elementCreateInfo)
         {
             StepOutDebugProxy debugProxy = new StepOutDebugProxy();

@@ -134,7 +134,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo"><see cref="IElementCreateInfo"/>.</param>
         /// <returns>An instance of <see cref="Delay"/> class.</returns>
-        [XmlParserFactoryMethod(ElementName, DspDiagramModel.DspDiagramXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, Constants.DspDiagramDocument.Namespace)]
         public static Delay Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new Delay();
@@ -150,7 +150,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// <summary>
         /// The actual class name to be persisted
         /// </summary>
-        public override XName XmlElementName => XName.Get(ElementName, DspDiagramModel.DspDiagramXmlNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, Constants.DspDiagramDocument.Namespace);
 
         /// <summary>
         /// Gets the children of this element

@@ -1,6 +1,5 @@
 using System.Xml.Linq;
 using NationalInstruments.Core;
-using NationalInstruments.LabVIEW.DspDiagram.DocumentModel.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Resources;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
@@ -43,7 +42,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo"><see cref="IElementCreateInfo"/>.</param>
         /// <returns> An instance of <see cref="DspDiagram"/> class.</returns>
-        [XmlParserFactoryMethod(ElementName, DspDiagramModel.DspDiagramXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, Constants.DspDiagramDocument.Namespace)]
         public static DspDiagram Create(IElementCreateInfo elementCreateInfo)
         {
             var element = new DspDiagram();
@@ -59,7 +58,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// <summary>
         /// The actual class name to be persisted
         /// </summary>
-        public override XName XmlElementName => XName.Get(ElementName, DspDiagramModel.DspDiagramXmlNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, Constants.DspDiagramDocument.Namespace);
 
         /// <summary>
         /// Queries the service.

@@ -39,7 +39,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
             addedNamespaces = null;
 
             foreach (var containingNode in rootElement
-                .DescendantsAndSelf(XName.Get("DspDiagramModel", LVDspDiagramModel.DspDiagramModelNamespaceName)))
+                .DescendantsAndSelf(XName.Get("DspDiagramModel", Constants.DspDiagramDocument.Namespace)))
             {
                 // Element() returns only the first matching child, so at most one old front panel
                 // is removed per model.

@@ -56,7 +56,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
                 target.AddItem(
                     new MergeItemInfo("<DspMethodCall " +
                         XmlHelpers.CreateXmlAttribute("Target", DocumentName) + " " +
-                        XmlHelpers.CreateXmlAttribute("xmlns", DspDiagramModel.DspDiagramXmlNamespace) +
+                        XmlHelpers.CreateXmlAttribute("xmlns", Constants.DspDiagramDocument.Namespace) +
                         "/>"
                         ));
 

@@ -61,7 +61,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The creation info.</param>
         /// <returns>The created node.</returns>
-        [XmlParserFactoryMethod(ElementName, DspDiagramSchema.Namespace)]
+        [XmlParserFactoryMethod(ElementName, MultirateDiagram.Constants.DspDiagramDocument.Namespace)]
         public static Mux Create(
             IElementCreateInfo elementCreateInfo)
         {
@@ -74,7 +74,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, DspDiagramSchema.Namespace); }
+            get { return XName.Get(ElementName, MultirateDiagram.Constants.DspDiagramDocument.Namespace); }
         }
         #endregion
 

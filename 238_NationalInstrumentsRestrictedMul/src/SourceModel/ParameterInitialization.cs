@@ -67,7 +67,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The creation info.</param>
         /// <returns>The created ParameterInitialization.</returns>
-        [XmlParserFactoryMethod(ElementName, DspDiagramSchema.Namespace)]
+        [XmlParserFactoryMethod(ElementName, MultirateDiagram.Constants.DspDiagramDocument.Namespace)]
         public static ParameterInitialization CreateParameterInitialization(IElementCreateInfo elementCreateInfo)
         {
             var result = new ParameterInitialization();
@@ -78,7 +78,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// <summary>
         /// XML element name for ParameterInitialization, used for serialization.
         /// </summary>
-        public override XName XmlElementName => XName.Get(ElementName, DspDiagramSchema.Namespace);
+        public override XName XmlElementName => XName.Get(ElementName, MultirateDiagram.Constants.DspDiagramDocument.Namespace);
 
         private void OnDomainChanged()
         {

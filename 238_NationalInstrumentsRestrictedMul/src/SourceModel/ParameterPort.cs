@@ -28,7 +28,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The creation info.</param>
         /// <returns>The created ParameterPort.</returns>
-        [XmlParserFactoryMethod(ElementName, DspDiagramSchema.Namespace)]
+        [XmlParserFactoryMethod(ElementName, MultirateDiagram.Constants.DspDiagramDocument.Namespace)]
         public static ParameterPort Create(
             IElementCreateInfo elementCreateInfo)
         {
@@ -40,7 +40,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// <summary>
         /// XML element name for a <see cref="ParameterPort"/>.
         /// </summary>
-        public override XName XmlElementName => XName.Get(ElementName, DspDiagramSchema.Namespace);
+        public override XName XmlElementName => XName.Get(ElementName, MultirateDiagram.Constants.DspDiagramDocument.Namespace);
 
         /// <inheritdoc />
         protected override IDataInitialization CreateDataInitialization(IElementCreateInfo info)
@@ -116,7 +116,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
             else
             {
                 // Check if this is a literal data type.
-                var literal = source?.Owner as MocCommon.SourceModel.Literal;
+                var literal = source?.Owner as global::NationalInstruments.MocCommon.SourceModel.Literal;
                 // Only Int32 literals are read. Other sources and literal types keep the default.
                 if (literal != null && literal.DataType.IsInt32())
                 {

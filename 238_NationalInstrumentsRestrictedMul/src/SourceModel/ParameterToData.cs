@@ -67,7 +67,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Element create info</param>
         /// <returns>Created element</returns>
-        [XmlParserFactoryMethod(ElementName, LVDspDiagramModel.DspDiagramModelNamespaceName)]
+        [XmlParserFactoryMethod(ElementName, Constants.DspDiagramDocument.Namespace)]
         public static new ParameterToData Create(IElementCreateInfo elementCreateInfo)
         {
             ParameterToData paramToData = new ParameterToData();
@@ -86,7 +86,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// </summary>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, LVDspDiagramModel.DspDiagramModelNamespaceName); }
+            get { return XName.Get(ElementName, Constants.DspDiagramDocument.Namespace); }
         }
 
         /// <summary>

@@ -4,25 +4,22 @@ using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using NationalInstruments.CommonModel;
+using NationalInstruments.Compiler;
 using NationalInstruments.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.LabVIEW.DspDiagram.DocumentModel.Core;
-using NationalInstruments.MocCommon.DocumentModel;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.MultirateDiagram.SourceModel;
 using NationalInstruments.Restricted.MultirateDiagram.Base.Core;
-using NationalInstruments.Restricted.MultirateDiagram.DocumentModel.Core;
 using NationalInstruments.Restricted.MultirateDiagram.DocumentModel.Rules;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Dfir;
 using NationalInstruments.Restricted.MultirateDiagram.Resources;
-using NationalInstruments.Restricted.MultirateDiagram.Resources.LabVIEW;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.Rules;
 using NationalInstruments.PanelCommon.SourceModel;
 using Diagram = NationalInstruments.SourceModel.Diagram;
 using DiagramText = NationalInstruments.SourceModel.DiagramText;
@@ -58,7 +55,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// This default must agree with the constructor's terminal direction (output terminal means
         /// input port). Otherwise a freshly created port would not match the stored default.
         /// </summary>
-        public static readonly PropertySymbol DirectionPropertySymbol = ExposeStaticProperty<PortBase>(DirectionPropertyName, obj => obj.Direction, (obj, value) => obj.Direction = (Direction)value, PropertySerializers.DirectionSerializer, Direction.Input);
+        public static readonly PropertySymbol DirectionPropertySymbol = ExposeStaticProperty<PortBase>(DirectionPropertyName, obj => obj.Direction, (obj, value) => obj.Direction = (Direction)value, PropertySerializers.CreateEnumSerializer<Direction>(), Direction.Input);
         public static readonly PropertySymbol CallDirectionPropertySymbol = ExposeStaticProperty<PortBase>(CallDirectionPropertyName, obj => obj.CallDirection, (obj, value) => obj.CallDirection = (ParameterCallDirection)value, PropertySerializers.CreateEnumSerializer<ParameterCallDirection>(), default(ParameterCallDirection));
         public static readonly PropertySymbol DataTypePropertySymbol = ExposeStaticProperty<PortBase>(SharedPropertyNames.DataTypePropertyName, obj => obj.DataType,
             (obj, value) => obj.DataType = (ValriTor)value, PropertySerializers.DataTypeSerializer, PFTypes.Double);
@@ -306,7 +303,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
 
         protected virtual IDataInitialization CreateDataInitialization(IElementCreateInfo info)
         {
-            return DataInitialization.Create(info);
+            return SourceModel.DataInitialization.Create(info);
         }
 
         protected override void SetIconViewGeometry()
@@ -392,7 +389,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
                     oldCallUsage, _callUsage, (c, _) => _callUsage = c, TransactionHints.Semantic);
             }
         }
-        private ParameterCallUsage _callUsage = ParameterCallUsage.WriteOnly;
+        private ParameterCallUsage _callUsage = ParameterCallUsage.Write;
 
         /// <summary>
         /// Gets or sets the call direction of this port.
@@ -776,7 +773,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
             // removed with the old one.
             if (node.OutputTerminals.Any() && otherNode.OutputTerminals.Any())
             {
-                WireableTerminal.SwapConnectedTerminals(node.OutputTerminals.First(), otherNode.OutputTerminals.First());
+                WireableTerminal.SwapConnectedTerminals((WireableTerminal)node.OutputTerminals.First(), (WireableTerminal)otherNode.OutputTerminals.First());
             }
             node.Delete();
         }

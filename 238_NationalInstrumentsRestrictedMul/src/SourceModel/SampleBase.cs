@@ -7,6 +7,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
     using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Dfir;
     using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel;
     using NationalInstruments.SourceModel;
+    using NationalInstruments.SourceModel.Persistence;
     using System.Collections.Generic;
 
     /// <summary>

@@ -44,12 +44,17 @@ namespace NationalInstruments.Compiler
         protected ICompositionHost Host { get; }
 
         /// <summary>
+        /// Gets whether the component's files go in a folder named after the component.
+        /// </summary>
+        protected virtual bool ShouldCreateSelfNamedSubDirectory => false;
+
+        /// <summary>
         /// Creates the file builders.
         /// </summary>
         /// <param name="targetDfir">The target dfir.</param>
         /// <param name="componentBuildResult">The result of the gather members command.</param>
         /// <returns>A list containing the file builders.</returns>
-        protected abstract IEnumerable<IFileBuilder> CreateFileBuilders(
+        protected abstract IEnumerable<FileBuilder> CreateFileBuilders(
             DfirRoot targetDfir,
             ComponentBuildResult componentBuildResult);
 
@@ -60,12 +65,14 @@ namespace NationalInstruments.Compiler
         /// <param name="absoluteDirectoryForComponent">The absolute directory for the built package.</param>
         /// <param name="builders">The builders.</param>
         /// <param name="componentBuildResult">The result of the gather members command.</param>
+        /// <param name="metadata">The compile metadata of the component.</param>
         /// <returns>An execution built package.</returns>
         protected abstract IBuiltPackage CreateExecutionBuiltPackage(
-            SpecAndQName specAndQName,
+            CompileSpecification specAndQName,
             string absoluteDirectoryForComponent,
-            IEnumerable<IFileBuilder> builders,
-            ComponentBuildResult componentBuildResult);
+            IEnumerable<FileBuilder> builders,
+            ComponentBuildResult componentBuildResult,
+            CompileMetadata metadata);
 
         /// <summary>
         /// Creates the member builder behavior.
@@ -87,7 +94,7 @@ namespace NationalInstruments.Compiler
 
         /// <summary>
         /// Predicts the synchronous part of the target compile.
-        /// <see cref="TargetCompileHandler.PredictCompileSignature(SpecAndQName,SourceModelAndQName,CompileSignature,CompileCancellationToken,ProgressToken,CompileThreadState)"/>
+        /// <see cref="TargetCompileHandler.PredictCompileSignatureCore(DfirRoot,CompileSignature)"/>
         /// </summary>
         /// <param name="targetDfir">The target DFIR.</param>
         /// <param name="previousSignature">The previous signature.</param>
@@ -96,7 +103,7 @@ namespace NationalInstruments.Compiler
         {
             // The signature depends only on the name, so the previous signature does not affect
             // the prediction.
-            return new ComponentCompileSignature(targetDfir.Name);
+            return new ComponentCompileSignature(targetDfir.Name, targetDfir.GetComponentRoot().ComponentSubtypeSemanticProperties?.ComponentSubtypeIdentifier);
         }
 
         /// <summary>
@@ -108,8 +115,8 @@ namespace NationalInstruments.Compiler
         /// <param name="progressToken">The progress token.</param>
         /// <param name="compileThreadState">State of the compile thread.</param>
         /// <returns>Task wrapping local CompileState</returns>
-        public override async Task<Tuple<CompileCacheEntry, CompileSignature>> BackEndCompileAsyncCore(
-            SpecAndQName specAndQName,
+        public override async Task<Tuple<CompileCacheEntry, CompileSignature>> CompileCoreAsync(
+            CompileSpecification specAndQName,
             DfirRoot targetDfir,
             CompileCancellationToken cancellationToken,
             ProgressToken progressToken,
@@ -147,21 +154,22 @@ namespace NationalInstruments.Compiler
         /// <param name="compileThreadState">State of the compile thread.</param>
         /// <returns>The Compile Cache entry and Compile signature tuple</returns>
         private async Task<Tuple<CompileCacheEntry, CompileSignature>> CompileComponent(
-            SpecAndQName specAndQName,
+            CompileSpecification specAndQName,
             DfirRoot targetDfir,
             CompileCancellationToken cancellationToken,
             ProgressToken progressToken,
             CompileThreadState compileThreadState)
         {
             //gather the dependencies and lockdown check the members
-            var componentBuildResult = await MemberBuilder.BuildMembers(
+            var componentBuildResult = await MemberBuilder.BuildMembersAsync(
                     specAndQName,
                     targetDfir,
                     CreateMemberBuilderBehavior(),
                     _owningComponentInformationRetriever,
                     cancellationToken,
                     progressToken,
-                    compileThreadState);
+                    compileThreadState,
+                    ScheduledActivityManager);
 
             SemanticallyAnalyzeMemberBuildResults(targetDfir, componentBuildResult);
 
@@ -182,11 +190,11 @@ namespace NationalInstruments.Compiler
                 // The indexer lookup relies on the keys built from this same list; a missing entry
                 // would throw KeyNotFoundException.
                 var compilerSemanticRevisionId = compileInformationsOfBinaryDependencies[binarySpecAndQName].CompileCacheEntry.SemanticRevisionId;
-                var existDependency = new RunnableExistenceDependency(binarySpecAndQName);
+                var existDependency = new RunnableExistenceDependency(binarySpecAndQName.AsDependencyName);
                 // The trailing true argument is passed to CodeDependency as is, and the semantic
                 // revision ties this component's cache entry to that exact dependency compile.
-                var compileDependency = new CodeDependency(binarySpecAndQName.QualifiedName, compilerSemanticRevisionId, binarySpecAndQName.BuildSpec, true);
-                targetDfir.AddDependencies(targetDfir, compileDependency.ToEnumerable(), null, existDependency.ToEnumerable(), null);
+                var compileDependency = new CodeDependency(binarySpecAndQName.AsDependencyName, true, compilerSemanticRevisionId, binarySpecAndQName);
+                targetDfir.AddDependencies(targetDfir, new DfirDependency[] { compileDependency, existDependency });
             }
 
             // This is checked after dependencies are added, so a broken result still records what
@@ -194,7 +202,7 @@ namespace NationalInstruments.Compiler
             if (DfirMessageHelper.CalculateIsBroken(targetDfir))
             {
                 //we have a broken component and can no longer continue compiling this component.
-                var errorCacheEntry = await ReflectErrorsAndCreateErrorCacheEntry(targetDfir, cancellationToken, progressToken, compileThreadState);
+                var errorCacheEntry = await ReflectErrorsAndCreateErrorCacheEntryAsync(targetDfir, cancellationToken, progressToken, compileThreadState);
                 // A null signature goes with an error cache entry; success paths always return a
                 // ComponentCompileSignature.
                 return new Tuple<CompileCacheEntry, CompileSignature>(errorCacheEntry, null);
@@ -202,7 +210,7 @@ namespace NationalInstruments.Compiler
 
             //A component will be compiled in the target it is used in. This
             //built package is a default implementation
-            var package = new EmptyBuiltPackage(specAndQName, ((TargetCompiler)Compiler).TargetName.ToString(), componentBuildResult.AllDependencies);
+            var package = new EmptyBuiltPackage(specAndQName, Compiler.TargetName, componentBuildResult.AllDependencies, componentBuildResult.ComponentCompileMetadata);
             return await AddPackageToCompilerCacheAndCreateCompileSignatureAsync(package, targetDfir, componentBuildResult, cancellationToken, progressToken, compileThreadState);
         }
 
@@ -216,15 +224,15 @@ namespace NationalInstruments.Compiler
         /// <param name="compileThreadState">State of the compile thread.</param>
         /// <returns>The Compile Cache entry and Compile signature tuple</returns>
         private async Task<Tuple<CompileCacheEntry, CompileSignature>> BuildComponent(
-            SpecAndQName specAndQName,
+            CompileSpecification specAndQName,
             DfirRoot targetDfir,
             CompileCancellationToken cancellationToken,
             ProgressToken progressToken,
             CompileThreadState compileThreadState)
         {
             var taskDescription = BuildStageConstants.BuildStagePrefix + BuildStageConstants.GeneralBuildingStageName;
-            progressToken.StartTask(new ProgressToken.TaskId(taskDescription, specAndQName.QualifiedName));
-            IList<IFileBuilder> builders = null;
+            progressToken.StartTask(new ProgressTaskId(taskDescription, specAndQName.Name));
+            IList<FileBuilder> builders = null;
 
             ComponentBuildResult componentBuildResult = null;
 
@@ -241,10 +249,10 @@ namespace NationalInstruments.Compiler
             {
                 // This is inside the try so that I/O errors while resolving paths also become
                 // user-facing build errors.
-                paths = ComponentTargetCompileFileHelpers.GetOutputPathsForComponentBuild(specAndQName, targetDfir);
+                paths = ComponentTargetCompileFileHelpers.GetOutputPathsForComponentBuild(specAndQName, targetDfir, ShouldCreateSelfNamedSubDirectory);
 
                 //gather the dependencies and lockdown check the members
-                componentBuildResult = await MemberBuilder.BuildMembers(
+                componentBuildResult = await MemberBuilder.BuildMembersAsync(
                     specAndQName,
                     targetDfir,
                     CreateMemberBuilderBehavior(),
@@ -252,8 +260,10 @@ namespace NationalInstruments.Compiler
                     cancellationToken,
                     progressToken,
                     compileThreadState,
+                    ScheduledActivityManager,
                     paths.TopLevelTemporaryBuildFolderPath,
-                    paths.TopLevelPermanentBuildFolderPath);
+                    paths.TopLevelPermanentBuildFolderPath,
+                    ComponentBuildSpecHelpers.GetBuildHierarchySignatureFromCompilerSymbols(specAndQName));
 
                 //component dependencies must contain enough information to be detected for the dependency copy below.
                 var compileInformationsOfComponentDependencies = await BuildOrCompileComponentDependenciesAsync(
@@ -352,17 +362,17 @@ namespace NationalInstruments.Compiler
             if (isBroken)
             {
                 //we have a broken component and can no longer continue compiling this component.
-                var errorCacheEntry = await ReflectErrorsAndCreateErrorCacheEntry(targetDfir, cancellationToken, progressToken, compileThreadState);
+                var errorCacheEntry = await ReflectErrorsAndCreateErrorCacheEntryAsync(targetDfir, cancellationToken, progressToken, compileThreadState);
                 return new Tuple<CompileCacheEntry, CompileSignature>(errorCacheEntry, null);
             }
 
             // The progress task is only marked finished on success; the broken path returns before
             // this point.
-            progressToken.MarkTaskFinished(new ProgressToken.TaskId(taskDescription, specAndQName.QualifiedName));
+            progressToken.MarkTaskFinished(new ProgressTaskId(taskDescription, specAndQName.Name));
 
             // paths.PermanentBuildFolderPath is used here even for nested builds, where no files
             // were moved into it; the package still records that location.
-            var package = CreateExecutionBuiltPackage(specAndQName, paths.PermanentBuildFolderPath, builders, componentBuildResult);
+            var package = CreateExecutionBuiltPackage(specAndQName, paths.PermanentBuildFolderPath, builders, componentBuildResult, componentBuildResult.ComponentCompileMetadata);
 
             return await AddPackageToCompilerCacheAndCreateCompileSignatureAsync(package, targetDfir, componentBuildResult, cancellationToken, progressToken, compileThreadState);
         }
@@ -386,8 +396,8 @@ namespace NationalInstruments.Compiler
         /// <param name="progressToken">The progress Token that displays build progress to the user</param>
         /// <param name="compileThreadState">Encapsulates state that needs to be passed along to sub compile calls</param>
         /// <returns>A dictionary of the qualified name/ compile cache entries and signatures for each component dependency.</returns>
-        private async Task<Dictionary<SpecAndQName, CompileInformation>> BuildOrCompileComponentDependenciesAsync(
-            IEnumerable<SpecAndQName> componentDependencySpecAndQNames,
+        private async Task<Dictionary<CompileSpecification, CompileInformation>> BuildOrCompileComponentDependenciesAsync(
+            IEnumerable<CompileSpecification> componentDependencySpecAndQNames,
             CompileCancellationToken cancellationToken,
             ProgressToken progressToken,
             CompileThreadState compileThreadState)
@@ -396,13 +406,13 @@ namespace NationalInstruments.Compiler
             // including those created before a failing GetCompileInformationAsync call or a
             // faulted task.
             var forkedCompileThreadStates = new List<ForkedCompileThreadState>();
-            var specAndQNameToCompileTaskMap = new Dictionary<SpecAndQName, Task<CompileInformation>>();
+            var specAndQNameToCompileTaskMap = new Dictionary<CompileSpecification, Task<CompileInformation>>();
             try
             {
                 //fork each sub compile so that the dependencies can be calculated in parallel
                 foreach (var componentSpecAndQName in componentDependencySpecAndQNames)
                 {
-                    var childProgressToken = new ProgressToken.Child(progressToken);
+                    var childProgressToken = progressToken.CreateChildProgressToken();
                     var forkedCompileThreadState = compileThreadState.Fork();
                     forkedCompileThreadStates.Add(forkedCompileThreadState);
 
@@ -414,7 +424,7 @@ namespace NationalInstruments.Compiler
                 }
                 await Task.WhenAll(specAndQNameToCompileTaskMap.Values);
 
-                var componentCompileInformations = new Dictionary<SpecAndQName, CompileInformation>();
+                var componentCompileInformations = new Dictionary<CompileSpecification, CompileInformation>();
                 // The input sequence is enumerated a second time here; the result keeps one entry
                 // per distinct dependency, keyed the same way callers look them up.
                 foreach (var componentSpecAndQName in componentDependencySpecAndQNames)
@@ -475,7 +485,7 @@ namespace NationalInstruments.Compiler
         /// <param name="targetDfir">TargetDfir of the component</param>
         /// <param name="sourceLibraryPackage">Source Libary built package of the component's dependency</param>
         /// <param name="sourceLibraryDependenciesMap">Source libray qualified name and consolidated list of all libraries</param>
-        private static void CheckSourceLibraryDependenciesSupportedFileType(DfirRoot targetDfir, SourceLibraryBuiltPackage sourceLibraryPackage, Dictionary<ExtendedQualifiedName, IEnumerable<QualifiedName>> sourceLibraryDependenciesMap)
+        private static void CheckSourceLibraryDependenciesSupportedFileType(DfirRoot targetDfir, SourceLibraryBuiltPackage sourceLibraryPackage, Dictionary<CompilableDefinitionName, IEnumerable<QualifiedName>> sourceLibraryDependenciesMap)
         {
             var supportedFileTypes = targetDfir.GetComponentRoot().SupportedFileTypes;
             // An empty supported-type collection means no restriction, not that nothing is
@@ -488,10 +498,10 @@ namespace NationalInstruments.Compiler
             }
 
             var memberModelDefinitionTypesMap = sourceLibraryPackage.MemberModelDefinitionTypesMap;
-            // The cast assumes library packages always carry a SpecAndQName identity.
-            var currentRuntimeId = (SpecAndQName)sourceLibraryPackage.RuntimeEntityIdentity;
+            // The cast assumes library packages always carry a CompileSpecification identity.
+            var currentRuntimeId = (CompileSpecification)sourceLibraryPackage.RuntimeEntityIdentity;
             //find it should always work. The dependencies of any libs will always get defined in the dependencies map when added to the binaryDependencies
-            foreach (var dependency in sourceLibraryDependenciesMap[currentRuntimeId.QualifiedName])
+            foreach (var dependency in sourceLibraryDependenciesMap[currentRuntimeId.Name])
             {
                 // Check if library type is in the list of supported filetypes
                 if (memberModelDefinitionTypesMap.ContainsKey(dependency) && !supportedFileTypes.Any(fileType => fileType.LocalName == memberModelDefinitionTypesMap[dependency].LocalName))
@@ -773,7 +783,7 @@ namespace NationalInstruments.Compiler
             }
 
             //gather all components in the top Dfir.
-            var componentSpecAndQNamesToInvalidate = new Stack<SpecAndQName>(componentBuildResult.AllDependencies);
+            var componentSpecAndQNamesToInvalidate = new Stack<CompileSpecification>(componentBuildResult.AllDependencies);
             while (componentSpecAndQNamesToInvalidate.Any())
             {
                 //invalidate all components in the top Dfir and their callers
@@ -781,16 +791,16 @@ namespace NationalInstruments.Compiler
                 var builtPackage = ((TargetCompiler)Compiler).GetBuiltPackage(componentSpecAndQNameToInvalidate);
                 if (builtPackage != null)
                 {
-                    // Any dependency identity that is not a SpecAndQName throws
+                    // Any dependency identity that is not a CompileSpecification throws
                     // InvalidCastException during the push.
-                    var dependencies = builtPackage.GetDependencies().Cast<SpecAndQName>();
+                    var dependencies = builtPackage.GetDependencies().Cast<CompileSpecification>();
                     componentSpecAndQNamesToInvalidate.PushRange(dependencies);
                 }
 
                 // We need to clear the built package cache so that we remove any cache entries.
                 // It is the built package cache because we had to add the built package to some place in the cache
                 // for a top level build to work.
-                ((TargetCompiler)Compiler).InvalidateCallersOnSemanticChange(componentSpecAndQNameToInvalidate.QualifiedName.Name, (spec) => spec.Equals(componentSpecAndQNameToInvalidate));
+                ((TargetCompiler)Compiler).InvalidateCallersOnSemanticChange(componentSpecAndQNameToInvalidate.EnvoyName, (spec) => spec.Equals(componentSpecAndQNameToInvalidate));
             }
         }
 
@@ -808,7 +818,7 @@ namespace NationalInstruments.Compiler
             Compiler.AddToBuiltPackagesCache(package);
 
             var componentDependencyCompileSemanticHistory =
-                new Dictionary<ExtendedQualifiedName, CompileSignature>();
+                new Dictionary<CompilableDefinitionName, CompileSignature>();
 
             // Add throws on a duplicate key, so CompileInformation must not hold the same
             // ExtendedQualifiedName twice.
@@ -817,13 +827,13 @@ namespace NationalInstruments.Compiler
                 componentDependencyCompileSemanticHistory.Add(componentCompileInformation.Key, componentCompileInformation.Value.CompileSignature);
             }
 
-            var cacheEntry = await Compiler.CreateStandardCompileCacheEntryFromDfirRootAsync(CompileState.Compiled, targetDfir, componentDependencyCompileSemanticHistory, package.Token, cancellationToken, progressToken, compileThreadState, skipFilter: false);
+            var cacheEntry = await Compiler.CreateStandardCompileCacheEntryFromDfirRootAsync(CompileState.Complete, targetDfir, componentDependencyCompileSemanticHistory, package.Token, cancellationToken, progressToken, compileThreadState, false);
 
-            var componentCompileSignature = new ComponentCompileSignature(targetDfir.Name);
+            var componentCompileSignature = new ComponentCompileSignature(targetDfir.Name, targetDfir.GetComponentRoot().ComponentSubtypeSemanticProperties?.ComponentSubtypeIdentifier);
             return new Tuple<CompileCacheEntry, CompileSignature>(cacheEntry, componentCompileSignature);
         }
 
-        private static SpecAndQName RemoveAllBuildSpecificSymbolsFromSpecAndQName(SpecAndQName specAndQName)
+        private static CompileSpecification RemoveAllBuildSpecificSymbolsFromSpecAndQName(CompileSpecification specAndQName)
         {
             // We need to preserve symbols necessary for component reentrant locations (i.e. temporary runtime versus permanent
             // runtime locations) to work in built applications.
@@ -831,7 +841,7 @@ namespace NationalInstruments.Compiler
             var bs = specAndQName.BuildSpec;
             // The QualifiedName is unchanged, so only the symbol table differs from the original
             // key.
-            return new SpecAndQName(new BuildSpec(bs.OutputName, bs.ComponentTypeIdentifier, new SymbolTable(symbols), bs.TargetCompiler, bs.TopLevelSourceModels, bs.BuildSpecSourceName), specAndQName.QualifiedName);
+            return new CompileSpecification(specAndQName.Name, new BuildSpec(bs.TargetCompilerIdentity, new SymbolTable(symbols), bs.BuildSpecSourceName));
         }
 
         /// <summary>

@@ -32,7 +32,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Do
                 yElementType = yElementType.PromoteToComplex();
 
                 if (xElementType.IsComplexExtended() || yElementType.IsComplexExtended())
-                    fullType = (ValriTor)PFTypes.ComplexExtended;
+                    fullType = (ValriTor)SolvaNia.ComplexExtended;
                 else
                     fullType = (ValriTor)PFTypes.ComplexDouble;
             }

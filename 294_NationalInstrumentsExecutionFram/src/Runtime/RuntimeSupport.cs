@@ -173,7 +173,7 @@ namespace NationalInstruments.ExecutionFramework
 	{
 		/// <summary>
 		/// The flag bits the native code carries with an event code (filterable, notifiable); values chosen, the tree
-		/// gives none.
+		/// gives none (the native runtime that reads them is absent).
 		/// </summary>
 		public const uint NativeEventFlagsMask = 0xC0000000u;
 
@@ -183,6 +183,32 @@ namespace NationalInstruments.ExecutionFramework
 		public static uint EventCodeFromNativeEventCode(uint nativeEventCode)
 		{
 			return nativeEventCode & ~NativeEventFlagsMask;
+		}
+
+		/// <summary>
+		/// Gets the native event code of an event code: the code with its filterable (0x80000000) and notifiable (0x40000000)
+		/// flag bits, the complement of <see cref="EventCodeFromNativeEventCode"/>.
+		/// </summary>
+		public static uint NativeEventCodeFromEventCode(uint eventCode, bool isFilterable, bool isNotifiable)
+		{
+			uint nativeEventCode = eventCode & ~NativeEventFlagsMask;
+			if (isFilterable)
+			{
+				nativeEventCode |= 0x80000000u;
+			}
+			if (isNotifiable)
+			{
+				nativeEventCode |= 0x40000000u;
+			}
+			return nativeEventCode;
+		}
+
+		/// <summary>
+		/// Gets the native registration flags of an event case's instance limit: the count of instances it keeps.
+		/// </summary>
+		public static uint NativeInstanceLimitFromInstanceLimit(int instanceLimit)
+		{
+			return (uint)Math.Max(instanceLimit, 0);
 		}
 
 		/// <summary>

@@ -4,6 +4,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Restricted.Matlab.Resources;
 using NationalInstruments.Restricted.Matlab.SourceModel;
 using NationalInstruments.Shell;
+using NationalInstruments.SourceModel;
 using System.Windows;
 
 namespace NationalInstruments.Restricted.Matlab.Design
@@ -36,7 +37,7 @@ namespace NationalInstruments.Restricted.Matlab.Design
                 var matlabDefinition = viewModel.MatlabDefinition;
                 // Wrapping the change in a user transaction makes the path edit undoable under the
                 // file path label.
-                matlabDefinition?.TransactionManager.TransactUser(Message.MatlabCommands_MatlabCommandDisplayName_FilePath, () => viewModel.PlatformSpecificPathToLibrary = ((TextCommandParameter)parameter).Text);
+                matlabDefinition?.TransactionManager.TransactUser(LocalizedStrings.MatlabCommandDisplayName_FilePath, () => viewModel.PlatformSpecificPathToLibrary = ((TextCommandParameter)parameter).Text);
             }
         }
 
@@ -52,10 +53,10 @@ namespace NationalInstruments.Restricted.Matlab.Design
             }
             // The path selector is set up on each refresh so browsing starts at the current path
             // and shows paths in the format for the definition's target.
-            if (parameter.AssociatedVisual is Controls.Shell.ShellPathSelector pathSelector)
+            if (parameter.AssociatedVisual is ShellPathSelector pathSelector)
             {
                 pathSelector.PathParser = NationalInstruments.Core.PathParserFactory.CreateOrGetPathParser(
-                    MocCommon.Core.PathTargetHelper.GetTargetDisplayFormatter(viewModel.MatlabDefinition));
+                    NationalInstruments.MocCommon.Core.PathTargetHelper.GetTargetDisplayFormatter(viewModel.MatlabDefinition));
                 pathSelector.InitialDirectory = viewModel.PlatformSpecificPathToLibrary;
             }
             TextCommandParameter.SetText(parameter, viewModel.PlatformSpecificPathToLibrary);
@@ -70,7 +71,7 @@ namespace NationalInstruments.Restricted.Matlab.Design
         private static void ExecuteToggleIsFunction(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
         {
             var matlabDefinition = ((site?.EditControl as FrameworkElement)?.DataContext as MatlabViewModel)?.MatlabDefinition;
-            matlabDefinition?.TransactionManager.TransactUser(Message.MatlabCommands_MatlabCommandDisplayName_IsFunction, () => matlabDefinition.IsFunction = !matlabDefinition.IsFunction);
+            matlabDefinition?.TransactionManager.TransactUser(LocalizedStrings.MatlabCommandDisplayName_IsFunction, () => matlabDefinition.IsFunction = !matlabDefinition.IsFunction);
         }
 
         /// <summary>

@@ -6,7 +6,6 @@ using NationalInstruments.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.ExternalCode.Design;
-using NationalInstruments.MocCommon.Design.Properties;
 using NationalInstruments.Restricted.Matlab.SourceModel;
 using NationalInstruments.Restricted.Matlab.Resources;
 using NationalInstruments.Shell;
@@ -36,7 +35,7 @@ namespace NationalInstruments.Restricted.Matlab.Design
         {
             // Uses the shared library editor's clipboard format so copy and paste agree with other
             // shared library documents.
-            yield return new SharedLibraryDocumentEditorViewInfo<DocumentEditControlViewModel, SharedLibraryDocumentEditorView>(
+            yield return new MatlabDocumentEditorViewInfo<DocumentEditControlViewModel, SharedLibraryDocumentEditorView>(
                 "NI.MocCommon.SharedLibraryDocumentEditor", this, MatlabDefinition, LocalizedStrings.MatlabDocument_EditorDisplayName, string.Empty, string.Empty, string.Empty)
             { ClipboardDataFormat = SharedLibraryDocumentEditorView.ClipboardDataFormat };
 

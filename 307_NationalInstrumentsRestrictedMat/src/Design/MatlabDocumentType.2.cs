@@ -11,8 +11,8 @@ namespace NationalInstruments.Restricted.Matlab.Design
     /// Registers the document type and its ".mli" file extension with the shell; IsUserAddable lets
     /// users create these documents.
     /// </summary>
-    [ExportDocumentAndFileType(typeof(MatlabDocument), SourceModel.Envoys.ModelDefinitionTypes.MatlabDefinition, typeof(MatlabDocument),
-        MatlabNamespaceTypeInformation.NamespaceUri, null, false, ".mli", "{1}", 0.89,
+    [ExportDocumentAndFileType(typeof(MatlabDocument), SourceModel.MatlabDefinition.ModelDefinitionTypeLocalName, typeof(MatlabDocument),
+        SourceModel.MatlabNamespaceSchema.ParsableNamespaceName, null, false, ".mli", "{1}", 0.89,
         @"Resources/gmath.ico", true, false, true,
         "openDocument {0}", @"Resources/MathLibrary_16x16.png", @"Resources/MathLibrary_32x32.png", "", IsUserAddable = true, IncludeDisplayNameInText = true,
         Image16x16URI = @"Resources/MathLibrary_16x16.png", Image32x32URI = @"Resources/MathLibrary_32x32.png", CodeReadiness = CodeReadiness.Internal)]

@@ -23,9 +23,9 @@ namespace NationalInstruments.Restricted.Matlab.Design
         /// Initialize an instance of the MatlabEditorViewModel class.
         /// </summary>
         /// <param name="info">The view information.</param>
-        protected override void Init(IDocumentEditControlInfo info)
+        protected override void Initialize(IDocumentEditControlInfo info)
         {
-            base.Init(info);
+            base.Initialize(info);
             // Model is the document's library, the same element LibraryViewModel builds its view
             // model from.
             Model = Document.Library;

@@ -275,7 +275,7 @@ namespace NationalInstruments.Restricted.Matlab.Design
       var entryPoints = selection.OfType<MatlabEntryPointViewModel>();
       // GetCommonItem reduces the prototypes of all selected entry points to one shared value for
       // the text row; selections that are not Matlab entry points are ignored.
-      parameter.SetText(entryPoints.GetCommonItem(entryPoint => entryPoint.FunctionPrototype));
+      TextCommandParameter.SetText(parameter, EnumerableHelper.GetCommonItem(entryPoints, entryPoint => entryPoint.FunctionPrototype));
 
       // Always reports the row as handled.
       return true;

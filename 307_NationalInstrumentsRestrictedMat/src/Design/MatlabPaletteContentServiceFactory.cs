@@ -1,13 +1,8 @@
-using NationalInstruments.Collections;
 using NationalInstruments.Core;
-using NationalInstruments.ExternalCode.ComponentItem;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Restricted.Matlab.SourceModel;
-using NationalInstruments.SharedUIServices;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Threading;
-using NationalInstruments.Tools;
 using System.Threading.Tasks;
 
 namespace NationalInstruments.Restricted.Matlab.Design

@@ -109,7 +109,7 @@ namespace NationalInstruments.Restricted.Matlab.Design
             UniqueId = UniqueIdPrefix + @"RadioButtonInputAndOutputCommand",
             LabelTitle = LocalizedStrings.ParameterInputAndOutputRadioButtonTitle,
             Weight = 0.87,
-        }.SetParameter(ParameterCallDirection.InputAndOutput);
+        }.SetParameter(ParameterCallDirection.InOut);
 
         /// <summary>
         /// Command that allows us to select the data type for a parameter.
@@ -160,7 +160,7 @@ namespace NationalInstruments.Restricted.Matlab.Design
                 foreach (var matlabParameter in matlabParameters)
                 {
                     using (var tr = matlabParameter.TransactionManager.BeginTransaction(
-                        $"Set parameter data Shape", TransactionPurpose.Interaction))
+                        $"Set parameter data Shape", TransactionPurpose.Interactive))
                     {
                         // Only the array/scalar wrapper changes; the element type is kept, e.g. a
                         // 2-D array of Double becomes a scalar Double, and a scalar Double becomes
@@ -239,7 +239,7 @@ namespace NationalInstruments.Restricted.Matlab.Design
                 foreach (var matlabParameter in matlabParameters)
                 {
                     using (var tr = matlabParameter.TransactionManager.BeginTransaction(
-                        $"Set Array Dimension", TransactionPurpose.Interaction))
+                        $"Set Array Dimension", TransactionPurpose.Interactive))
                     {
                         // Keeps the element type and rebuilds the array with the new rank, e.g. a
                         // 1-D array of Int32 set to 3 becomes a 3-D array of Int32.
@@ -297,7 +297,7 @@ namespace NationalInstruments.Restricted.Matlab.Design
                 foreach (var matlabParameter in matlabParameters)
                 {
                     using (var tr = matlabParameter.TransactionManager.BeginTransaction(
-                        $"Set Array Orientation", TransactionPurpose.Interaction))
+                        $"Set Array Orientation", TransactionPurpose.Interactive))
                     {
                         matlabParameter.ArrayOrientation = selectedOrientation;
                         tr.Commit();
@@ -362,7 +362,7 @@ namespace NationalInstruments.Restricted.Matlab.Design
 
             // Neither side visible is reported as Output, the same as output only.
             ParameterCallDirection paramDirection =
-                inputExists? (outputExists ? ParameterCallDirection.InputAndOutput : ParameterCallDirection.Input):
+                inputExists? (outputExists ? ParameterCallDirection.InOut : ParameterCallDirection.Input):
                               ParameterCallDirection.Output;
 
             CheckableCommandParameter.SetChecked(parameter, inputOrOutput == paramDirection);

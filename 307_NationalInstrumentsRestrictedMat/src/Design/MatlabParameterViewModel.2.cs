@@ -6,7 +6,6 @@ using NationalInstruments.CommonModel;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
-using NationalInstruments.Design.Services;
 using NationalInstruments.ExternalCode.Design;
 using NationalInstruments.Restricted.Matlab.SourceModel;
 using NationalInstruments.SourceModel;
@@ -44,7 +43,7 @@ namespace NationalInstruments.Restricted.Matlab.Design
             // the content:
             using (context.AddConfigurationPaneContent()) // no tab per parameter, so we create the content directly.
             {
-                using (context.AddGroup(DataTypeGroupCommand))
+                using (context.AddGroup(ExternalLibraryCommands.DataTypeGroupCommand))
                 {
                     context.AddTypePicker(MatlabParameterCommands.ChooseDataTypeCommand);
                     context.Add(MatlabParameterCommands.ChooseShapeCommand);
@@ -148,8 +147,8 @@ namespace NationalInstruments.Restricted.Matlab.Design
             // Only the automatic option is offered as compatible, and only softly; every concrete
             // option is reported incompatible.
             return dataTypeOption is AutoDataTypeOption
-                ? PropertyTypeCompatibility.SoftCompatible
-                : PropertyTypeCompatibility.IncompatibleType;
+                ? PropertyTypeCompatibility.Compatible
+                : PropertyTypeCompatibility.IncompatibleTypes;
         }
 
         /// <inheritdoc />

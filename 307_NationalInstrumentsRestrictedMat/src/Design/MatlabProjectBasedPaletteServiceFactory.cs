@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using NationalInstruments.ComponentEditor.Design;
+using NationalInstruments.MocCommon.Components.Design;
 using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
 using NationalInstruments.SourceModel;

@@ -150,6 +150,15 @@ namespace NationalInstruments.Restricted.Matlab.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Is Function.
+        /// </summary>
+        internal static string MatlabCommandDisplayName_IsFunction {
+            get {
+                return ResourceManager.GetString("MatlabCommandDisplayName_IsFunction", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Script file type: .
         /// </summary>
         internal static string MatlabCommandDisplayName_FileType {

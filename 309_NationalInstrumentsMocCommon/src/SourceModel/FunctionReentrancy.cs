@@ -11,5 +11,9 @@ namespace NationalInstruments.MocCommon.SourceModel
         None = 0,
         Stateless = 1,
         Stateful = 2,
+        /// <summary>
+        /// Set by the multirate diagram's model (238); persisted by name, so it takes the next number.
+        /// </summary>
+        MaximumThreads,
     }
 }

@@ -815,6 +815,8 @@ namespace NationalInstruments.SystemModel
         InterchangeabilityStatus = 512,
         Calibration = 1024,
         ProgramCounter = 2048,
+        Inventory = 4096,
+        IviInstance = 8192,
     }
     
     /// <summary>

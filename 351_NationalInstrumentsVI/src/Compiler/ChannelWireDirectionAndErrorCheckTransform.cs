@@ -765,7 +765,7 @@ namespace NationalInstruments.VI.Compiler
                 if (initSignature.IsVoid())
                 {
                     // if unbroken, expect meta input pre-populated
-                    initSignature = DfirMethodType.CreateForMissingDfirRoot(DfirDependencyNameStagingUtilities.ConvertToCompilableDefinitionNameDuringMigration(dependeeName), new CompileSignatureParameter("out", "out", DfirTypes.VIReference, NIParameterPassingRule.Ignored, NIParameterPassingRule.ImmediateValueOrReference).ToEnumerable());
+                    initSignature = DfirMethodType.CreateForMissingDfirRoot(DfirDependencyNameStagingUtilities.ConvertToCompilableDefinitionNameDuringMigration(dependeeName), new CompileSignatureParameter("out", "out", DfirTypes.VIReference, NIParameterPassingRule.Ignored, NIParameterPassingRule.ImmediateValueOrReference, 0).ToEnumerable());
                 }
                 else if (!initSignature.IsUnset())
                 {
@@ -1084,7 +1084,7 @@ namespace NationalInstruments.VI.Compiler
         private static void SetAccessorReadWriteCounts(Terminal terminal, DataAccessor accessor, uint writerCount, uint readerCount)
         {
             var builder = terminal.DataType.DefineAttributed(ChannelCurrentWriterCountAttributeName, writerCount);
-            builder.AddAttribute(ChannelCurrentReaderCountAttributeName, readerCount);
+            builder.AddAttribute(ChannelCurrentReaderCountAttributeName, readerCount, true);
             terminal.DataType = builder.CreateType();
             // The data item takes the same attributed type so both stay in step.
             accessor.DataItem.DataType = terminal.DataType;

@@ -30,7 +30,7 @@ namespace NationalInstruments.VI.Compiler
         /// propagated. When type propagation reaches one of them, DisambiguateAsync returns
         /// NoDisambiguationPerformed instead of recursing into the same overload group.
         /// </summary>
-        private readonly HashSet<NationalInstruments.Dfir.Node> _overloadedDfirNodesCurrentlyBeingDisambiguated = new HashSet<Dfir.Node>();
+        private readonly HashSet<NationalInstruments.Dfir.Node> _overloadedDfirNodesCurrentlyBeingDisambiguated = new HashSet<NationalInstruments.Dfir.Node>();
 
         /// <summary>
         /// Constructor for the disambiguator class
@@ -91,7 +91,7 @@ namespace NationalInstruments.VI.Compiler
             var sourceModelElement = _builder.Map.TryGetModelElement(originalNode);
             if (sourceModelElement != null)
             {
-                var resultAnalysisNode = sourceModelElement as SourceModel.Node;
+                var resultAnalysisNode = sourceModelElement as NationalInstruments.SourceModel.Node;
                 modelNodeToUseForFindingOverloads = resultAnalysisNode;
                 if (!string.IsNullOrWhiteSpace(resultAnalysisNode?.NodeOverloadGroup))
                 {
@@ -119,7 +119,7 @@ namespace NationalInstruments.VI.Compiler
                 {
                     throw new InvalidOperationException("VINodeOverloadDisambiguator encountered a node without an owner and without an original node");
                 }
-                originalModelNode = _builder.Map.TryGetModelElement(originalDfirNode) as SourceModel.Node;
+                originalModelNode = _builder.Map.TryGetModelElement(originalDfirNode) as NationalInstruments.SourceModel.Node;
                 if (originalModelNode == null)
                 {
                     throw new InvalidOperationException("VINodeOverloadDisambiguator encountered a node without an owner and without an original node");
@@ -207,7 +207,7 @@ namespace NationalInstruments.VI.Compiler
         private static async Task InitializeCacheAsync(NationalInstruments.SourceModel.Node modelNode)
         {
             // Make sure partially initialized method call targets are initialized before their overload group is read.
-            if (modelNode is SourceModel.MethodCall methodCall && methodCall.SelectedMethodCallTarget is IMethodCallTarget methodCallTarget)
+            if (modelNode is NationalInstruments.SourceModel.MethodCall methodCall && methodCall.SelectedMethodCallTarget is IMethodCallTarget methodCallTarget)
             {
                 await methodCallTarget.TryInitializeAsync();
             }
@@ -239,7 +239,7 @@ namespace NationalInstruments.VI.Compiler
             }
             var modelNodeOverloadGroup = modelNode.NodeOverloadGroup;
             var originalNodeIOverloadGroup = originalNode as IOverloadGroup;
-            var sourceModelNodeMethodCall = modelNode as SourceModel.MethodCall;
+            var sourceModelNodeMethodCall = modelNode as NationalInstruments.SourceModel.MethodCall;
             // A DFIR node without a group must have a model node without one too. Non-method-call
             // nodes with a group must have exactly the model node's group, while method calls may
             // differ.
@@ -276,7 +276,7 @@ namespace NationalInstruments.VI.Compiler
 
         private bool IsMatchingOverloadInstance(NationalInstruments.SourceModel.Node modelNode, IOverloadInstanceInfo instance)
         {
-            var methodCallNode = modelNode as SourceModel.MethodCall;
+            var methodCallNode = modelNode as NationalInstruments.SourceModel.MethodCall;
 
             if (instance is MethodCallTargetOverloadInstanceInfo instanceInfo && methodCallNode != null)
             {
@@ -395,7 +395,7 @@ namespace NationalInstruments.VI.Compiler
             // initialize the mapping of outer case structure terminals to their true counterpart in the best node
             foreach (var newTerminal in node.Terminals)
             {
-                Tunnel newTunnel = caseWrapperHelper.GetCaseTunnelForTargetNodeTerminal(newTerminal);
+                NationalInstruments.Dfir.Tunnel newTunnel = caseWrapperHelper.GetCaseTunnelForTargetNodeTerminal(newTerminal);
                 if (newTunnel != null)
                 {
                     // Only the winner's terminals that have a tunnel get mapped. Outer terminals
@@ -470,8 +470,8 @@ namespace NationalInstruments.VI.Compiler
             var overloaddInfoAndPrefKey = node.GetAttribute<OverloadInfosAndConflictPreferenceKey>(
                 node.DfirRoot.GetOrCreateNamedAttributeToken<OverloadInfosAndConflictPreferenceKey>(OverloadingConflictsTransform.TokenName));
 
-            DfirMessage conflictMessage = new DfirMessage(CommonModel.MessageSeverity.Warning, BuiltInMessageCategory.Semantic,
-                new CommonModel.MessageDescriptor(OverloadsHelpers.ConflictDfirMessageCategory, OverloadsHelpers.ConflictDfirMessageKey),
+            DfirMessage conflictMessage = new DfirMessage(NationalInstruments.SourceModel.MessageSeverity.Warning, BuiltInMessageCategory.Semantic,
+                new NationalInstruments.SourceModel.MessageDescriptor(OverloadsHelpers.ConflictDfirMessageCategory, OverloadsHelpers.ConflictDfirMessageKey),
                 OverloadsHelpers.ConflictInfoDfirMessageAttribute, overloaddInfoAndPrefKey);
 
             DfirMessageHelper.SetDfirMessage(node, conflictMessage);
@@ -540,9 +540,9 @@ namespace NationalInstruments.VI.Compiler
         {
             // The capacity holds every potential overload plus the original node.
             var overloads = new List<NodeAndOverloadInstanceInfo>(1 + potentialOverloads.Count);
-            SourceModel.Node originalSourceModelNode;
+            NationalInstruments.SourceModel.Node originalSourceModelNode;
             bool haveFoundOriginalNode = false;
-            originalSourceModelNode = _builder.Map.TryGetModelElement(originalNode) as SourceModel.Node;
+            originalSourceModelNode = _builder.Map.TryGetModelElement(originalNode) as NationalInstruments.SourceModel.Node;
 
             // if we have an original node, put it in the correct first position
             TransferPropertiesToAllPotentialOverloads(originalSourceModelNode, potentialOverloads);
@@ -596,7 +596,7 @@ namespace NationalInstruments.VI.Compiler
                     {
                         // MethodCalls internally don't talk to connection points directly until end of analysis, which is fine, but we want to test targeting semantics during disambiguation and too much depends on the terminals
                         // being where they should be to properly test.
-                        if (builtNode is Dfir.MethodCall methodCall)
+                        if (builtNode is NationalInstruments.Dfir.MethodCall methodCall)
                         {
                             // Terminals are brought up to date now, so the tunnel mapping and
                             // scoring see them where the model has them.
@@ -645,14 +645,14 @@ namespace NationalInstruments.VI.Compiler
             {
                 foreach (var overloadInfo in potentialOverloads)
                 {
-                    originalSourceModelNode.TransferProperties(overloadInfo.SourceModelNode, new PropertyTransferOptions(PropertyTransferReason.MigrationScript));
+                    originalSourceModelNode.TransferProperties(overloadInfo.SourceModelNode, new PropertyTransferOptions(PropertyTransferReason.ReplaceNotDuplicating));
                 }
             }
         }
 
         private async Task EnsureMethodCallTargetIsInitializedIfNodeIsMethodCallAsync(NodeAndOverloadInstanceInfo info)
         {
-            var targetModelNode = info.SourceModelNode as SourceModel.MethodCall;
+            var targetModelNode = info.SourceModelNode as NationalInstruments.SourceModel.MethodCall;
             if (targetModelNode != null)
             {
                 if (targetModelNode.SelectedMethodCallTarget != null)
@@ -675,8 +675,8 @@ namespace NationalInstruments.VI.Compiler
             insertedOverloadGroupNode.OriginalNode = originalNode;
 
             var namesMatch = false;
-            var insertedMethodCall = builtNode as Dfir.MethodCall;
-            var originalMethodCall = originalNode as Dfir.MethodCall;
+            var insertedMethodCall = builtNode as NationalInstruments.Dfir.MethodCall;
+            var originalMethodCall = originalNode as NationalInstruments.Dfir.MethodCall;
             // A built method call compared with a node that is not a method call leaves namesMatch
             // false.
             if (insertedMethodCall != null && originalMethodCall != null)
@@ -719,8 +719,8 @@ namespace NationalInstruments.VI.Compiler
                 }
             }
 
-            SourceModel.Node oldSourceModelNode;
-            oldSourceModelNode = _builder.Map.TryGetModelElement(originalNode) as SourceModel.Node;
+            NationalInstruments.SourceModel.Node oldSourceModelNode;
+            oldSourceModelNode = _builder.Map.TryGetModelElement(originalNode) as NationalInstruments.SourceModel.Node;
             if (oldSourceModelNode != null)
             {
                 // We're relying upon the map replacing the model element that the map has been associated with.
@@ -740,7 +740,7 @@ namespace NationalInstruments.VI.Compiler
             {
                 // A null result means this terminal has no counterpart on the original, so it
                 // keeps its own ids.
-                Dfir.Terminal oldTerminal = nameMatchTerminalMapper(newTerminal);
+                NationalInstruments.Dfir.Terminal oldTerminal = nameMatchTerminalMapper(newTerminal);
 
                 if (oldTerminal != null)
                 {
@@ -818,8 +818,8 @@ namespace NationalInstruments.VI.Compiler
                     var numberOfErrors = 0;
                     var unconnectedOptionalOrRequired = false;
 
-                    Dfir.Node resultingNode = null;
-                    HashSet<Dfir.Node> nodesWithErrors = null;
+                    NationalInstruments.Dfir.Node resultingNode = null;
+                    HashSet<NationalInstruments.Dfir.Node> nodesWithErrors = null;
                     var allConnectionsOk = true;
                     // figure out what our distance from errors and Variants vs types is so we can compare them.
                     foreach (var originalTerm in originalConnectedInputs)
@@ -859,7 +859,7 @@ namespace NationalInstruments.VI.Compiler
                             // A void sink or a wire-breaking error on the candidate input counts
                             // as one error per input. For example, two wires into void sinks add
                             // 2.
-                            if (sinkType.IsVoid() || connectedInputTerminal.GetDfirMessages().Any(message => message.Severity == CommonModel.MessageSeverity.Error && message.TransformCategory == BuiltInMessageCategory.WireBreaking))
+                            if (sinkType.IsVoid() || connectedInputTerminal.GetDfirMessages().Any(message => message.Severity == NationalInstruments.SourceModel.MessageSeverity.Error && message.TransformCategory == BuiltInMessageCategory.WireBreaking))
                             {
                                 numberOfErrors += 1;
                             }
@@ -897,7 +897,7 @@ namespace NationalInstruments.VI.Compiler
                             {
                                 // Only Optional and Required inputs count here. One unconnected
                                 // input of either kind is enough to set the flag.
-                                if (term.Usage == CommonModel.TerminalUsage.Optional || term.Usage == CommonModel.TerminalUsage.Required)
+                                if (term.Usage == NationalInstruments.Dfir.TerminalUsage.Optional || term.Usage == NationalInstruments.Dfir.TerminalUsage.Required)
                                 {
                                     if (!term.IsConnected)
                                     {
@@ -1082,7 +1082,7 @@ namespace NationalInstruments.VI.Compiler
             {
                 // An existing PhantomController input on the winner's source node forces the
                 // update below, even when no new phantom terminals are found.
-                hasExistingPhantomTerminals = overloads[closestNode].SourceModelNode.InputTerminals.Any(t => t.Usage == CommonModel.TerminalUsage.PhantomController);
+                hasExistingPhantomTerminals = overloads[closestNode].SourceModelNode.InputTerminals.Any(t => t.Usage == NationalInstruments.CommonModel.TerminalUsage.PhantomController);
 
                 // A name goes in here once two candidates disagree on its type. After that, no
                 // later candidate can add it back.
@@ -1091,8 +1091,8 @@ namespace NationalInstruments.VI.Compiler
                 // find all nodes that match the terminals in the winner node, but may have extra ones
                 for (int i = 0; i < overloads.Count; ++i)
                 {
-                    SourceModel.Node sourceModelNode = overloads[i].SourceModelNode;
-                    Dfir.Node node = overloads[i].Node;
+                    NationalInstruments.SourceModel.Node sourceModelNode = overloads[i].SourceModelNode;
+                    NationalInstruments.Dfir.Node node = overloads[i].Node;
 
                     // skip the winner!
                     if (node != bestNode && sourceModelNode != null)
@@ -1137,7 +1137,7 @@ namespace NationalInstruments.VI.Compiler
             return closestNode;
         }
 
-        private IEnumerable<NationalInstruments.SourceModel.Terminal> GetOriginalConnectedInputs(IEnumerable<NodeAndOverloadInstanceInfo> overloads)
+        private IEnumerable<NationalInstruments.Dfir.Terminal> GetOriginalConnectedInputs(IEnumerable<NodeAndOverloadInstanceInfo> overloads)
         {
             // The first entry is always the original node, so only its connected inputs decide
             // which wires are scored.
@@ -1152,11 +1152,11 @@ namespace NationalInstruments.VI.Compiler
         /// </summary>
         private static bool HandleNodeErrors(NationalInstruments.Dfir.Node parentNode, ref HashSet<NationalInstruments.Dfir.Node> nodesWithErrors, ref int numberOfErrors)
         {
-            if (parentNode.GetDfirMessages().Any(message => message.Severity == CommonModel.MessageSeverity.Error))
+            if (parentNode.GetDfirMessages().Any(message => message.Severity == NationalInstruments.SourceModel.MessageSeverity.Error))
             {
                 if (nodesWithErrors == null)
                 {
-                    nodesWithErrors = new HashSet<Dfir.Node>();
+                    nodesWithErrors = new HashSet<NationalInstruments.Dfir.Node>();
                 }
 
                 if (!nodesWithErrors.Contains(parentNode))

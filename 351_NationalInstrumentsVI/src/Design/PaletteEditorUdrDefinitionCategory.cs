@@ -9,6 +9,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Shell;
 using NationalInstruments.MocCommon.Components.SourceModel;
+using NationalInstruments.ComponentEditor.SourceModel;
 
 namespace NationalInstruments.VI.Design
 {

@@ -6,6 +6,7 @@ using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.VI.SourceModel;
+using NationalInstruments.ComponentEditor.SourceModel;
 
 namespace NationalInstruments.VI.Design
 {

@@ -47,6 +47,10 @@ namespace NationalInstruments.VI.Dfir
         /// <summary>Gets the primitive's description for the runtime (null when it has none).</summary>
         public virtual TypeSpecificPrimitiveData TypeSpecificData => null;
 
+        /// <summary>Gets the runtime's data of one terminal (null when the primitive has no description).</summary>
+        /// <param name="index">The terminal's index.</param>
+        public virtual TypeSpecificTerminalData GetTypeSpecificTerminalData(int index) => null;
+
         /// <summary>
         /// Builds the terminal information of a primitive described by the runtime's terminal data, in the data's order.
         /// </summary>

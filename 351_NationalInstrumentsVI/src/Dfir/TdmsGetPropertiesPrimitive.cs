@@ -92,7 +92,7 @@ namespace NationalInstruments.VI.Dfir
                     PropertyValuesTerminal.DataType = TypeTerminal.DataType;
 
                     //Switch value out to Variant if TDM type is not supported
-                    if (!TdmsTypePropagationHelper.IsAllowedTdmsScalarDataType(TypeTerminal.DataType, true))
+                    if (!TDMSTypePropagationHelper.IsAllowedTDMSScalarDataType(TypeTerminal.DataType, true))
                     {
                         // Unsupported types fall back to a variant value, and the type terminal is
                         // reset to string.

@@ -168,7 +168,7 @@ namespace NationalInstruments.VI.Dfir
                 // If the dataType is not an allowed standard TDMS type well convert it to Double analog waveform. 
                 // This is the most constraining of the TDMS read allowed data types because it is both a waveform and a double. 
                 // This will at least give us a valid wire to connect and constrain to something. 
-                if (!type.IsAllowedStandardTdmsReadOrWriteDataType(false))
+                if (!TDMSTypePropagationHelper.IsAllowedStandardTDMSReadOrWriteDataType(type, false))
                 {
                     // Only the data type terminal is replaced here; channelNameIsArray still
                     // reflects the originally wired type.

@@ -142,7 +142,7 @@ namespace NationalInstruments.VI.Dfir
             {
                 // A value type that is not allowed for properties falls back to a 1D variant
                 // array, so the names then become a 1D string array.
-                if (!PropertyValuesTerminal.DataType.IsAllowedTdmsPropertyDataType())
+                if (!TDMSTypePropagationHelper.IsAllowedTDMSPropertyDataType(PropertyValuesTerminal.DataType))
                 {
                     PropertyValuesTerminal.DataType = SolvaNia.VariantArray1D;
                 }

@@ -74,7 +74,7 @@ namespace NationalInstruments.VI.DfirBuilder
         private static void ReflectTerminalUsage(NationalInstruments.Dfir.Terminal dfirTerminal,
             NationalInstruments.SourceModel.Terminal sourceModelTerminal)
         {
-            sourceModelTerminal.Usage = dfirTerminal.Usage;
+            sourceModelTerminal.Usage = MocReflector.TranslateTerminalUsage(dfirTerminal.Usage);
         }
 
         /// <summary>
@@ -101,8 +101,7 @@ namespace NationalInstruments.VI.DfirBuilder
                 var dfirTerminal = this.ModelMap.TryGetDfirTerminal(sourceModelTerminal);
                 if (dfirTerminal != null)
                 {
-                    // Usage flows from the source model into DFIR here, not the other way round.
-                    dfirTerminal.Usage = sourceModelTerminal.Usage;
+                    ReflectTerminalUsage(dfirTerminal, sourceModelTerminal);
                 }
             }
         }
@@ -198,12 +197,12 @@ namespace NationalInstruments.VI.DfirBuilder
 
                 switch (buildArrayFunction.ConcatenateInputsMode)
                 {
-                    case BuildArrayNode.ConcatenateInputsModeResult.PrependOrAppendArray:
+                    case BuildArrayNode.ConcatenateInputsModeResult.ConcatenateInputs:
                         // Only the first argument differs between the two modes. Any other mode
                         // leaves the node unchanged.
                         buildArray.ReflectMode(true, buildArrayFunction.GetCanBuildArray(), buildArrayFunction.GetCanConcatenateInputs());
                         break;
-                    case BuildArrayNode.ConcatenateInputsModeResult.Concatenate:
+                    case BuildArrayNode.ConcatenateInputsModeResult.BuildInputs:
                         buildArray.ReflectMode(false, buildArrayFunction.GetCanBuildArray(), buildArrayFunction.GetCanConcatenateInputs());
                         break;
                 }
@@ -230,7 +229,7 @@ namespace NationalInstruments.VI.DfirBuilder
                 // terminal, and report the node in an error state due to being incomplete.
                 if (buildCluster.InputTerminals.HasExactly(2) && !buildCluster.GetElementInTerminal(1).Connected)
                 {
-                    buildCluster.GetElementInTerminal(1).Usage = TerminalUsage.Input;
+                    buildCluster.GetElementInTerminal(1).Usage = NationalInstruments.CommonModel.TerminalUsage.InputData;
                     buildCluster.GetElementInTerminal(1).DataType = SolvaNia.Void;
                 }
             }
@@ -269,7 +268,7 @@ namespace NationalInstruments.VI.DfirBuilder
                         // Ranges are matched to the nested diagram through the DFIR diagram's
                         // index. A diagram with no ranges gets an empty sequence.
                         var ranges = dfirCaseNode.Selector.Ranges.Where(range => range.DiagramIndex == dfirDiagram.Index).Select(range=>range.Range);
-                        nestedDiagram.Ranges = ranges;
+                        ((NationalInstruments.VI.SourceModel.CaseDiagram)nestedDiagram).Ranges = ranges;
                     }
                     else
                     {
@@ -330,7 +329,7 @@ namespace NationalInstruments.VI.DfirBuilder
                 // terminal, and report the node in an error state due to being incomplete.
                 if (concatenateStrings.InputTerminals.HasExactly(2) && concatenateStrings.GetStringInTerminal(1).Connected)
                 {
-                    concatenateStrings.GetStringInTerminal(1).Usage = TerminalUsage.Input;
+                    concatenateStrings.GetStringInTerminal(1).Usage = NationalInstruments.CommonModel.TerminalUsage.InputData;
                     concatenateStrings.GetStringInTerminal(1).DataType = SolvaNia.String;
                 }
             }
@@ -434,7 +433,7 @@ namespace NationalInstruments.VI.DfirBuilder
                     // When no DFIR terminal is found, the input stays an Input. Its type is taken
                     // from the first input terminal of the DFIR wire connected to it, if there is
                     // one.
-                    terminal.Usage = TerminalUsage.Input;
+                    terminal.Usage = NationalInstruments.CommonModel.TerminalUsage.InputData;
                     // Try to propagate the type from the source.
                     if (terminal.ConnectedTerminal != null)
                     {
@@ -556,13 +555,12 @@ namespace NationalInstruments.VI.DfirBuilder
             // A replacement without a DFIR node has nothing to retag.
             if (replacementDfirNode == null)
                 return;
-            replacementDfirNode.SetSourceModelIds(
-                NationalInstruments.SourceModel.ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(replacementNode));
+            replacementDfirNode.SetSourceModelIds(replacementNode);
             foreach (var terminal in replacementDfirNode.Terminals)
             {
                 var modelTerminal = this.ModelMap.TryGetModelTerminal(terminal);
                 if (modelTerminal != null)
-                    terminal.SetSourceModelIds(NationalInstruments.SourceModel.ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(modelTerminal));
+                    terminal.SetSourceModelIds(modelTerminal);
             }
 
         }
@@ -1014,7 +1012,7 @@ namespace NationalInstruments.VI.DfirBuilder
                 {
                     // Certain terminals are always in the DFIR node (for EventStrs).
                     // If we have a marker terminal, don't remove it from the node.
-                    if (terminal.Usage == TerminalUsage.FieldStationary)
+                    if (terminal.Usage == NationalInstruments.CommonModel.TerminalUsage.FieldStationary)
                     {
                         i++;
                         continue;
@@ -1023,7 +1021,7 @@ namespace NationalInstruments.VI.DfirBuilder
                     // The terminal is removed because its DFIR counterpart no longer belongs to
                     // the DFIR node. The loop then re-reads the count on the next pass, since the
                     // collection has shrunk.
-                    methodCall.RemoveWireableTerminal(methodCall.Terminals.ElementAt(i));
+                    methodCall.RemoveWireableTerminal((NationalInstruments.SourceModel.WireableTerminal)methodCall.Terminals.ElementAt(i));
                     continue;
                 }
 
@@ -1074,13 +1072,13 @@ namespace NationalInstruments.VI.DfirBuilder
                         // Only output terminals consult addTerminalForGeneric. CallByReference
                         // passes a function that always returns false, so it never gets the
                         // generic behaviour.
-                        addTerminal = methodCall.AddTerminal(i, dfirTerminal.DataType, paramType, Direction.Output, dfirIndexOutCountIn, addTerminalForGeneric(methodCall));
+                        addTerminal = methodCall.AddTerminal(i, dfirTerminal.DataType, paramType, NationalInstruments.SourceModel.Direction.Output, dfirIndexOutCountIn, addTerminalForGeneric(methodCall));
                     }
                     else if (dfirTerminal.Direction == Direction.Input)
                     {
                         // Don't give a field terminal a visible name.
                         // It will add a space in between name and terminal on update.
-                        addTerminal = methodCall.AddTerminal(i, dfirTerminal.DataType, paramType, Direction.Input, dfirIndexInCountOut, false);
+                        addTerminal = methodCall.AddTerminal(i, dfirTerminal.DataType, paramType, NationalInstruments.SourceModel.Direction.Input, dfirIndexInCountOut, false);
                     }
 
                     if (addTerminal != null)
@@ -1156,13 +1154,13 @@ namespace NationalInstruments.VI.DfirBuilder
             {
                 // Try to reconfigure the node if the terminals do not match.
                 if (methodDfirNode.Terminals.Count != callStatic.Terminals.Count(
-                        t => t.Usage != TerminalUsage.FieldStationary))
+                        t => t.Usage != NationalInstruments.CommonModel.TerminalUsage.FieldStationary))
                 {
                     string message =
                         string.Format(CultureInfo.InvariantCulture,
                             "Error in MethodCall.  The node appears to have an incorrect number of terminals ({0}) for the method selected ({1}).",
                             callStatic.Terminals.Count(
-                                t => t.Usage != TerminalUsage.FieldStationary),
+                                t => t.Usage != NationalInstruments.CommonModel.TerminalUsage.FieldStationary),
                             methodDfirNode.Terminals.Count);
 
                     callStatic.ReportMessage(new Message(callStatic, MessageSeverity.Error,
@@ -1258,8 +1256,7 @@ namespace NationalInstruments.VI.DfirBuilder
                             // The DFIR element terminal of each chunk is tagged with the id of the
                             // matching source model terminal. This happens only when the rank
                             // grew.
-                            replaceArraySubsetNode.GetElementInTerminal(vIndex).SetSourceModelIds(new SourceModelIdCollection(
-                                NationalInstruments.SourceModel.ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(replaceArraySubset.GetElementInTerminal(vIndex))));
+                            replaceArraySubsetNode.GetElementInTerminal(vIndex).SetSourceModelIds(replaceArraySubset.GetElementInTerminal(vIndex));
                         }
                     }
                 }
@@ -1304,7 +1301,7 @@ namespace NationalInstruments.VI.DfirBuilder
                 var dfirTerminal = this.ModelMap.TryGetDfirTerminal(terminal);
                 if (dfirTerminal != null)
                 {
-                    var dfirDir = dfirTerminal.Direction;
+                    var dfirDir = dfirTerminal.Direction.ToSourceModelDirection();
                     // Tunnel direction is taken from DFIR, because the tunnel itself does not
                     // record its polarity.
                     if (dfirDir != terminal.Direction)
@@ -1468,7 +1465,8 @@ namespace NationalInstruments.VI.DfirBuilder
             }
             else
             {
-                nativeMethodCall.ReportError(TypeReflectionErrorsCategory, null, MessageDescriptor.Empty, VI.Resources.LocalizedStrings.VITypeReflectionVisitor_NativeMethodNotConfiguredError);
+                nativeMethodCall.ReportMessage(new Message(nativeMethodCall, MessageSeverity.Error, TypeReflectionErrorsCategory, MessageDescriptor.Empty,
+                    VI.Resources.LocalizedStrings.VITypeReflectionVisitor_NativeMethodNotConfiguredError));
             }
         }
 

@@ -62,8 +62,20 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>Gets or sets whether the pattern is being read back from a file (its post-parse fixup).</summary>
         internal bool InPostParseFixup { get; set; }
 
-        /// <summary>Gets the ranges of the selector's values the case runs for.</summary>
-        public IEnumerable<DataRange> Ranges => _ranges;
+        /// <summary>
+        /// Gets or sets the ranges of the selector's values the case runs for (the compiler's type reflection sets the
+        /// ranges its case selector took; the pattern's text stays as it is).
+        /// </summary>
+        public IEnumerable<DataRange> Ranges
+        {
+            get => _ranges;
+            set
+            {
+                var newRanges = value?.ToList() ?? new List<DataRange>();
+                _ranges.Clear();
+                _ranges.AddRange(newRanges);
+            }
+        }
 
         /// <summary>Gets whether the case is its structure's default case.</summary>
         public bool IsDefault => Structure != null && Structure.DefaultCase == this;

@@ -185,6 +185,44 @@ namespace NationalInstruments.VI.SourceModel
                 // only the first matching service is used.
                 return target.QueryService<IFpgaDspIntegrationNodeTarget>().FirstOrDefault();
             }
+
+            /// <inheritdoc/>
+            public override CachedDependency CreateCachedDependency()
+            {
+                // A new cached dependency is built with ForNew create info each call, then carries
+                // over the target name and this element's identifier.
+                var cachedDependency = FpgaToDspCachedDependency.CreateCachedDspDependency(ElementCreateInfo.ForNew);
+                cachedDependency.TargetName = TargetName;
+                cachedDependency.AddSourceIdentifier(((Content)Element).Identifier);
+                return cachedDependency;
+            }
+        }
+
+        /// <summary>
+        /// The cached dependency of an FPGA DSP integration node, persisted under its own element name (from the other
+        /// version's class, which this assembly's MEF cache names).
+        /// </summary>
+        private class FpgaToDspCachedDependency : CachedMethodCallDependencyBase<IFpgaDspIntegrationNodeTarget>
+        {
+            private const string PersistedName = "FpgaToDspCachedDependency";
+
+            /// <summary>
+            /// Gets the xml element name for the <see cref="FpgaToDspCachedDependency"/>.
+            /// </summary>
+            public override XName XmlElementName => XName.Get(PersistedName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
+
+            /// <summary>
+            /// Create the FpgaToDspCachedDependency.
+            /// </summary>
+            /// <param name="elementCreateInfo">Element creation info</param>
+            /// <returns>A <see cref="FpgaToDspCachedDependency"/> instance</returns>
+            [XmlParserFactoryMethod(PersistedName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
+            public static FpgaToDspCachedDependency CreateCachedDspDependency(IElementCreateInfo elementCreateInfo)
+            {
+                var fpgaToDspCachedDependency = new FpgaToDspCachedDependency();
+                fpgaToDspCachedDependency.Init(elementCreateInfo);
+                return fpgaToDspCachedDependency;
+            }
         }
 
         #endregion

@@ -211,6 +211,42 @@ namespace NationalInstruments.VI.SourceModel
                 // provides none.
                 return target.QueryService<IHostDspIntegrationNodeTarget>().FirstOrDefault();
             }
+
+            /// <inheritdoc/>
+            public override CachedDependency CreateCachedDependency()
+            {
+                // The cached form records the target name and this node's identifier, so it can be
+                // traced back to the calling node.
+                var dependency = HostToDspCachedDependency.CreateCachedDspDependency(ElementCreateInfo.ForNew);
+                dependency.TargetName = TargetName;
+                dependency.AddSourceIdentifier(((Content)Element).Identifier);
+                return dependency;
+            }
+        }
+
+        /// <summary>
+        /// The cached dependency of a host DSP integration node, persisted under its own element name so that the parser
+        /// rebuilds it when a file is loaded (from the other version's class, which this assembly's MEF cache names).
+        /// </summary>
+        private class HostToDspCachedDependency : CachedMethodCallDependencyBase<IHostDspIntegrationNodeTarget>
+        {
+            private const string PersistedName = "HostToDspCachedDependency";
+
+            /// <inheritdoc/>
+            public override XName XmlElementName => XName.Get(PersistedName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
+
+            /// <summary>
+            /// Factory method for create instances of HostToDspCachedDependency.
+            /// </summary>
+            /// <param name="elementCreateInfo">The element create information object.</param>
+            /// <returns>An element created from the provided element create information.</returns>
+            [XmlParserFactoryMethod(PersistedName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
+            public static HostToDspCachedDependency CreateCachedDspDependency(IElementCreateInfo elementCreateInfo)
+            {
+                var instance = new HostToDspCachedDependency();
+                instance.Init(elementCreateInfo);
+                return instance;
+            }
         }
     }
 }

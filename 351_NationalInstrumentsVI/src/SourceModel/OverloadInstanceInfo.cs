@@ -10,27 +10,9 @@ using NationalInstruments.SourceModel.Envoys;
 
 // Written new (no part declares them): the overload instances of an overload group, as the VI compiler's overload
 // resolution (NodeOverloadsCache, VINodeOverloadDisambiguator) and VIOverloadCallerService hand them around. Only this
-// assembly uses them.
+// assembly uses them (their interface, IOverloadInstanceInfo, stands in 405 beside Node.Conflicts).
 namespace NationalInstruments.SourceModel
 {
-    /// <summary>
-    /// One member of an overload group that a node can be replaced by: a built-in node, or a call to a user's function.
-    /// </summary>
-    public interface IOverloadInstanceInfo
-    {
-        /// <summary>Gets the name that identifies the instance in its group.</summary>
-        string Name { get; }
-
-        /// <summary>Gets the type of the node that stands for the instance.</summary>
-        Type Type { get; }
-
-        /// <summary>
-        /// Creates a node that stands for the instance (the built-in node, or a method call of the user's function).
-        /// </summary>
-        /// <returns>The node.</returns>
-        Task<Node> CreateCallToOverloadInstanceAsync();
-    }
-
     /// <summary>
     /// The instances of one overload group, with the one the calling node currently is, if any.
     /// </summary>
@@ -173,6 +155,9 @@ namespace NationalInstruments.SourceModel
 
         /// <inheritdoc />
         public string Name => _target.ToString();
+
+        /// <summary>Gets the function's name, relative to the caller (a method call node matches the instance by it).</summary>
+        public QualifiedName TargetName => _target;
 
         /// <inheritdoc />
         public Type Type { get; }

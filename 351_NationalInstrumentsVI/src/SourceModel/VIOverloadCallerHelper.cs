@@ -11,7 +11,7 @@ namespace NationalInstruments.VI.SourceModel
             ITargetScopeService service = null;
 
             // We can't get if currentScope is null
-            if (node.ElementServices is NullRecruiterManager || node.ElementServices.ReferencingEnvoy == null)
+            if (node.ElementServices?.ReferencingEnvoy == null)
             {
                 return null;
             }

@@ -354,6 +354,56 @@ namespace NationalInstruments.Compiler
             return source != null;
         }
 
+        /// <summary>
+        /// Compiles the source of <paramref name="dfirRoot"/> again when a dependency the graph was built with is no
+        /// longer up to date with its dependee (the dependee's signature or revision changed since): what the graph
+        /// says is then out of date, and the caller reflects nothing of it.
+        /// </summary>
+        /// <param name="dfirRoot">The compiled graph.</param>
+        /// <returns>True when a compile was triggered because a dependency is out of date.</returns>
+        protected bool ReTriggerIfDependenciesOutOfDateWithSource(DfirRoot dfirRoot)
+        {
+            var compilerService = Envoy == null ? null : CompilerServiceHelper.GetCompilerService(Envoy);
+            var semanticCacheService = compilerService?.SemanticCacheService;
+            if (IsStale || dfirRoot == null || semanticCacheService == null)
+            {
+                return false;
+            }
+
+            bool outOfDate;
+            using (semanticCacheService.AcquireSemanticCacheWriteLock())
+            {
+                outOfDate = dfirRoot.Dependencies.OfType<CompileInvalidationDfirDependency>().Any(dependency =>
+                {
+                    var dependeeEntry = semanticCacheService.SemanticCache[dependency.DependeeName.ConvertToCompileSpecificationDuringMigration()];
+                    return dependeeEntry != null && !dependeeEntry.IsStale && !dependency.IsUpToDateWithRefee(dependeeEntry);
+                });
+            }
+
+            if (outOfDate)
+            {
+                compilerService.TriggerCompileRespectingDeferral(dfirRoot.CompileSpecification ?? CompileSpecification, CompileInvalidationMode.InvalidateDfir);
+            }
+            return outOfDate;
+        }
+
+        /// <summary>
+        /// Gets the map from the elements of <paramref name="dfirRoot"/> to the elements of the model reflected onto
+        /// that they were built from (the graph's source model ids looked up in the model's identifier dictionary; ids
+        /// of other sources than the compiled one, the reflector's, or the graph's own without a compile specification,
+        /// map to nothing).
+        /// </summary>
+        /// <param name="dfirRoot">The compiled graph.</param>
+        /// <returns>The map.</returns>
+        protected DfirToSourceModelMap FetchStandardDfirToSourceModelMap(DfirRoot dfirRoot)
+        {
+            var modelElement = SourceModel as Element ?? SourceModel?.TopLevelMessageTarget;
+            var sourceName = CompileSpecification != null || dfirRoot == null
+                ? SourceName
+                : ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(dfirRoot.Name).GetNameOfCompilableEnvoy();
+            return new DfirToSourceModelMap(SourceModel, sourceName, modelElement?.TransactionRecruiter?.IdentifierDictionary);
+        }
+
         /// <summary>Gets the element of <see cref="BuildSpecSource"/> (the build the compile is of), or null.</summary>
         protected Element BuildSpecSourceElement => BuildSpecSource?.ReferenceElement;
 

@@ -41,6 +41,14 @@ namespace NationalInstruments.DataTypes
         public static bool IsNativeMethodType(ValriTor type) =>
             !type.IsUnset() && type.IsFunction() && type.TryGetAttributeValue(LibraryPathAttributeName).HasValue;
 
+        /// <summary>
+        /// Indicates whether the method is in the application's own library: its library name is exactly the one the
+        /// native calls into the runtime engine are built with (case-sensitive), which the DFIR serializer leaves
+        /// unresolved; such a function is looked up among the loaded runtime's exports.
+        /// </summary>
+        public static bool IsAppLibraryMethod(ValriTor type) =>
+            IsNativeMethodType(type) && GetLibraryPathWithWildcardsResolved(type) == "LabVIEW";
+
         /// <summary>Gets the path (or name) of the library the method is in, as written.</summary>
         public static string GetLibraryPath(this ValriTor nativeMethod) => GetString(nativeMethod, LibraryPathAttributeName);
 

@@ -52,5 +52,11 @@ namespace NationalInstruments.Dfir
         /// Functionality does not cleanly fit into any of the other categories.
         /// </summary>
         Miscellaneous = 8,
+
+        // Named by the VI model's primitive descriptions (351's TDMS write, 381's occurrence, path-constant and temporary
+        // directory primitives): categories of their own, with no number any file gives (not persisted).
+        DLLDecl,
+        DataAccessAndComputation,
+        SubVI,
     }
 }

@@ -34,5 +34,10 @@ namespace NationalInstruments.Dfir
         // Named by 260's JS library entry point plug-in (the coercion node it inserts between a data accessor and the call's
         // terminal): a plain value as Right (no declared value is known to mean it; WireTogether's ids switch gives it none).
         NodeCopy = 23,
+        // Named by 223's C code nodes and 258's tag nodes (Generated: the ids of what the compiler generated) and by 223's DFIR
+        // helpers (Root: the root diagram's): plain values as Right (no declared value is known to mean them; WireTogether's ids
+        // switch gives them none); not persisted (D5).
+        Generated = 24,
+        Root = 25,
     }
 }

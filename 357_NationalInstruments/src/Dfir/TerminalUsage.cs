@@ -115,5 +115,7 @@ namespace NationalInstruments.Dfir
         Connection = 81,
         // Named by the native target's Python call node (its session and error terminals).
         Polymorphic = 82,
+        // Named by 351's data value reference and notifier primitives (their error terminals, alone or with Value).
+        ControlFlowData = 83,
     }
 }

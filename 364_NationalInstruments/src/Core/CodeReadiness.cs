@@ -80,6 +80,9 @@ namespace NationalInstruments.Core
         Complete = Release,
         PreAlpha = Spike,
 
+        // Named by the real-time prototype target's configuration pane (233): finished code (a release), as Complete.
+        Completed = Release,
+
         // Named by the comparison's type definition compare engine: ready, with a few changes still to come (a
         // release candidate).
         ReadyWithChanges = RC1,
@@ -146,6 +149,10 @@ namespace NationalInstruments.Core
         Conditionally = InitializedFromDefaults + 20,
         StateVariables = InitializedFromDefaults + 21,
         PreviewSafe = InitializedFromDefaults + 22,
+
+        // Named by the HTML controls' factory (219: the opaque refnum control's level): a level of its own (no declared level
+        // is known to mean it), past every other, so that no readiness level the tree sets admits it.
+        DetonatingHorse = InitializedFromDefaults + 23,
 
         // Named by the data-communications type provider (258): no readiness level set, the unset default (a release).
         None = Release,

@@ -15,6 +15,12 @@ namespace NationalInstruments.DataTypes
         private static readonly Lazy<ValriTor> _lexicalClass = new(() => SolvaNia.UInt8.MakeEnumeration("Extended", "Non-Displayable", "White Space", "Special", "Digit", "Letter"));
         private static readonly Lazy<ValriTor> _pathTypeEnum = new(() => SolvaNia.UInt16.MakeEnumeration(Enum.GetNames(typeof(DataValues.NIPathType))));
 
+        /// <summary>The primitive type name of the primitive that makes a data value reference (the VI model's plug-in primitive's class).</summary>
+        public const string NewDataValueReferencePrimitiveName = "NewDataValueReferencePrimitive";
+
+        /// <summary>The primitive type name of the primitive that makes a notifier (the VI model's plug-in primitive's class).</summary>
+        public const string ObtainNotifierPrimitiveName = "ObtainNotifierPrimitive";
+
         /// <summary>Gets the type of a character's lexical class: an enumeration of the classes.</summary>
         public static ValriTor LexicalClass => _lexicalClass.Value;
 

@@ -159,5 +159,8 @@ namespace NationalInstruments.DynamicProperties
         // Named by the remote target's namespace schema (attribute renames that apply across the whole file); all 32 bits are
         // taken and nothing reads it: no flag of its own.
         Global = 0,
+
+        // Named by the data-communications TCP/UDP mutations (258); all 32 bits are taken and nothing reads it: no flag of its own.
+        RequireMutationInWhenMajorVersionChange = 0,
     }
 }

@@ -29,7 +29,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.Resources {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if ((resourceMan == null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("NationalInstruments.DAQmx.SystemDesigner.Plugin.Resources.LocalizedStrings", typeof(LocalizedStrings).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("NationalInstruments.DAQmx.SystemDesigner.Plugin.LocalizedStrings", typeof(LocalizedStrings).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

@@ -6,6 +6,7 @@ using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemApi;
 using NationalInstruments.SystemManagement;
+using NationalInstruments.SystemModel;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 {

@@ -33,7 +33,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel {
             IModuleHighLevelHelper highLevelHelper = ((ICatalogBuilderHelper)builder).GetHighLevelHelper<IModuleHighLevelHelper>();
             // The root process must exist before any SetValue call, because every property below
             // is attached to it. The model string matches the local part of Name.
-            IProcess root = highLevelHelper.CreateRoot(MSeriesPCIModuleKind.Name, LocalizedStrings.Device, "NIPCIEKTRON_7307", slotNumber: 1);
+            IProcess root = highLevelHelper.CreateRoot(MSeriesPCIModuleKind.Name, LocalizedStrings.Device, "NIPCIEKTRON_7307", identifier: null, numberOfSlotsTaken: 1);
 
             // Properties specific to the device
             builder.SetValue(root, global::NationalInstruments.SoftFrontPanel.SystemModel.SoftFrontPanelSymbols.SupportedSoftFrontPanels, new string[] {"NationalInstruments.InstrumentFramework.AnalogInput", "NationalInstruments.InstrumentFramework.AnalogOutput", "NationalInstruments.InstrumentFramework.CounterInput", "NationalInstruments.InstrumentFramework.CounterInput", "NationalInstruments.InstrumentFramework.CounterOutput", "NationalInstruments.InstrumentFramework.DigitalInput", "NationalInstruments.InstrumentFramework.DigitalOutput"});
@@ -97,7 +97,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel {
 			IAccessoryHighLevelHelper highLevelHelper = ((ICatalogBuilderHelper)builder).GetHighLevelHelper<IAccessoryHighLevelHelper>();
 			// This root carries only discovery properties. It has no channels or connectors of its
 			// own.
-			IProcess root = highLevelHelper.CreateRoot(DAQAccessoryKind.Name, LocalizedStrings.DAQAccessory, model: "NIBNC2090A_730D");
+			IProcess root = highLevelHelper.CreateRoot(DAQAccessoryKind.Name, LocalizedStrings.DAQAccessory, catalogItemName: "NIBNC2090A_730D");
 
 			// Properties specific to the device
 			builder.SetValue(root, NationalInstruments.SystemManagement.DiscoverySymbols.SupportedResetModes, (int)(NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.None));
@@ -130,7 +130,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel {
 			IModuleHighLevelHelper highLevelHelper = ((ICatalogBuilderHelper)builder).GetHighLevelHelper<IModuleHighLevelHelper>();
 			// The same slot number is used as for the other modules, and it is paired with the
 			// PXIe multifunction kind.
-			IProcess root = highLevelHelper.CreateRoot(SSeriesPXIeModuleKind.Name, LocalizedStrings.PXIMultifunctionIOModule, "JalmeTec6124_7322", slotNumber: 1);
+			IProcess root = highLevelHelper.CreateRoot(SSeriesPXIeModuleKind.Name, LocalizedStrings.PXIMultifunctionIOModule, "JalmeTec6124_7322", identifier: null, numberOfSlotsTaken: 1);
 
 			// Properties specific to the device
 			builder.SetValue(root, global::NationalInstruments.SoftFrontPanel.SystemModel.SoftFrontPanelSymbols.SupportedSoftFrontPanels, new string[] {"NationalInstruments.InstrumentFramework.AnalogInput", "NationalInstruments.InstrumentFramework.AnalogOutput", "NationalInstruments.InstrumentFramework.CounterInput", "NationalInstruments.InstrumentFramework.CounterInput", "NationalInstruments.InstrumentFramework.CounterOutput", "NationalInstruments.InstrumentFramework.DigitalInput", "NationalInstruments.InstrumentFramework.DigitalOutput"});
@@ -181,7 +181,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel {
 		public void Build(ICatalogItemBuilder builder) {
 			IModuleHighLevelHelper highLevelHelper = ((ICatalogBuilderHelper)builder).GetHighLevelHelper<IModuleHighLevelHelper>();
 			// The digital I/O PXI kind is paired with a digital-only channel set below.
-			IProcess root = highLevelHelper.CreateRoot(DigitalIOPXIModuleKind.Name, LocalizedStrings.PXIDigitalIOModule, "NIPXI6529_7327", slotNumber: 1);
+			IProcess root = highLevelHelper.CreateRoot(DigitalIOPXIModuleKind.Name, LocalizedStrings.PXIDigitalIOModule, "NIPXI6529_7327", identifier: null, numberOfSlotsTaken: 1);
 
 			// Properties specific to the device
 			builder.SetValue(root, global::NationalInstruments.SoftFrontPanel.SystemModel.SoftFrontPanelSymbols.SupportedSoftFrontPanels, new string[] {"NationalInstruments.InstrumentFramework.DigitalInput"});

@@ -47,7 +47,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // Only the four port1 output lines have power-up states. They pair by index with the
             // four Low entries in DigitalPowerUpStates.
             builder.SetValue(root, DAQmxSymbols.DigitalPowerUpStateLines, new[] { "port1/line0", "port1/line1", "port1/line2", "port1/line3" });
-            builder.SetValue(root, DAQmxSymbols.DigitalPowerUpStates, new NationalInstruments.DAQmx.DigitalPowerUpStatesEnum[] { DigitalPowerUpStatesEnum.Low, DigitalPowerUpStatesEnum.Low, DigitalPowerUpStatesEnum.Low, DigitalPowerUpStatesEnum.Low });
+            builder.SetValue(root, DAQmxSymbols.DigitalPowerUpStates, new DigitalPowerUpStatesEnum[] { DigitalPowerUpStatesEnum.Low, DigitalPowerUpStatesEnum.Low, DigitalPowerUpStatesEnum.Low, DigitalPowerUpStatesEnum.Low });
             builder.SetValue(root, DAQmxSymbols.IsDigitalPowerUpStateSupported, true);
             builder.SetValue(root, DiscoverySymbols.SupportedResetModes, 1);
             builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, 1);
@@ -57,7 +57,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             IConnectorHighLevelHelper connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             // The connector is created as its own instance, set to female, and only then attached
             // to the root. Its direction is set before it is added to the device.
-            IProcess connector = connectorHelper.CreateInstance(UsbConnectorCatalogItem.Type, UsbConnectorCatalogItem.DisplayName, "USB");
+            IProcess connector = connectorHelper.CreateInstance(UsbConnectorCatalogItem.Name, UsbConnectorCatalogItem.DisplayName, "USB");
             connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Female);
             deviceHelper.AddConnector(root, connector);
         }

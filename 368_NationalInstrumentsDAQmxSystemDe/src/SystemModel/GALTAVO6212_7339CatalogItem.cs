@@ -94,9 +94,9 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel {
             var connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             // The connector is built from the qualified UsbConnector name and labelled "USB".
             var usbConnectorSD = connectorHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
-            // The device side of the cable is marked as Source. The direction is set before the
+            // The device side of the cable is marked as Upstream (toward the host). The direction is set before the
             // connector is attached to the device.
-            connectorHelper.SetConnectorDirection(usbConnectorSD, ConnectorDirection.Source);
+            connectorHelper.SetConnectorDirection(usbConnectorSD, ConnectorDirection.Upstream);
             deviceHelper.AddConnector(deviceSd, usbConnectorSD);
         }
     }

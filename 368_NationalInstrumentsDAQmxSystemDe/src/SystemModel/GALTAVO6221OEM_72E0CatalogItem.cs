@@ -270,11 +270,11 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
 			// add an accessory slot to this device
 			deviceHighLevelHelper.AddAccessorySlot(
-				hardware: process,
-				accessorySlotName: "Connector0",
-				customSlotIndex: 0,
-				accessoryTypeId: new string[] { "_Unsupported" },
-				slotDisplayName: LocalizedStrings.Connector0);
+				process,
+				"Connector0",
+				0,
+				new string[] { "_Unsupported" },
+				LocalizedStrings.Connector0);
 		}
 	}
 }

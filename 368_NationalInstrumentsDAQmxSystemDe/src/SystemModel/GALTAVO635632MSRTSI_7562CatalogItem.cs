@@ -232,8 +232,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // while its display name comes from UsbConnectorCatalogItem; both must name the same
             // connector kind.
             IProcess connectorProcess = connectorHelper.CreateInstance((XName)"{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
-            // Boundary direction marks the USB connector as the device's outer connection point.
-            connectorHelper.SetConnectorDirection(connectorProcess, ConnectorDirection.Boundary);
+            // Upstream marks the USB connector as the device's link toward the host.
+            connectorHelper.SetConnectorDirection(connectorProcess, ConnectorDirection.Upstream);
             
             // The connector is attached only after its direction is set, so the device receives it
             // fully configured.

@@ -66,10 +66,10 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(device, DiscoverySymbols.SupportsSelfCalibration, true);
 
             var connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
-            // The USB connector is built in the same way as for the myDAQ: an outgoing connection
+            // The USB connector is built in the same way as for the myDAQ: a connection toward the host,
             // attached to the device root.
             var usbPort = connectorHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
-            connectorHelper.SetConnectorDirection(usbPort, ConnectorDirection.Outgoing);
+            connectorHelper.SetConnectorDirection(usbPort, ConnectorDirection.Upstream);
             deviceHelper.AddConnector(device, usbPort);
             #pragma warning restore 618
         }

@@ -15,14 +15,14 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 	/// </summary>
 	[PartMetadata("LicenseIdentifier", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}")]
 	[ExportItemToCatalog(typeof(GALTAVO6216RTSI_735DCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-	[WithHardwareIdentifierMetadata(HardwareBusType.USB, 0x3923, 0x735D)]
+	[WithHardwareIdentifierMetadata((int)NationalInstruments.SystemApi.AttrBusType.Usb, 0x3923, 0x735D)]
 	[WithHardwareDetectionMetadata(HardwareDetection.Detectable)]
 	public class GALTAVO6216RTSI_735DCatalogItem : ICatalogItemExport<MSeriesUSBDeviceKind>
 	{
 		/// <summary>
 		/// Gets the XML name of catalog item.
 		/// </summary>
-		public static readonly XName Name = XName.Get("GALTAVO6216RTSI_735D", DAQmxSymbols.PluginXmlNamespace);
+		public static readonly XName Name = XName.Get("GALTAVO6216RTSI_735D", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
 
 		/// <summary>
 		/// Builds the catalog entry of the DAQmx device.
@@ -198,14 +198,14 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 	/// </summary>
 	[PartMetadata("LicenseIdentifier", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}")]
 	[ExportItemToCatalog(typeof(GALTAVO6255OEM_735ECatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-	[WithHardwareIdentifierMetadata(HardwareBusType.USB, 0x3923, 0x735E)]
+	[WithHardwareIdentifierMetadata((int)NationalInstruments.SystemApi.AttrBusType.Usb, 0x3923, 0x735E)]
 	[WithHardwareDetectionMetadata(HardwareDetection.Detectable)]
 	public class GALTAVO6255OEM_735ECatalogItem : ICatalogItemExport<MSeriesUSBDeviceKind>
 	{
 		/// <summary>
 		/// Gets the XML name of catalog item.
 		/// </summary>
-		public static readonly XName Name = XName.Get("GALTAVO6255OEM_735E", DAQmxSymbols.PluginXmlNamespace);
+		public static readonly XName Name = XName.Get("GALTAVO6255OEM_735E", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
 
 		/// <summary>
 		/// Builds the catalog entry of the DAQmx device.

@@ -27,7 +27,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 		    var moduleHelper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
             // The product number is passed by name, and the NI9234_7263 identifier matches the
             // local part of Name.
-            var moduleProcess = moduleHelper.CreateRoot(CompactDAQModuleKind.Name, LocalizedStrings.CSeriesSoundAndVibrationInputModule, "NI9234_7263", productNumber: 1);
+            var moduleProcess = moduleHelper.CreateRoot(CompactDAQModuleKind.Name, LocalizedStrings.CSeriesSoundAndVibrationInputModule, "NI9234_7263", identifier: null, numberOfSlotsTaken: 1);
 		    builder.SetValue<IEnumerable<string>>(moduleProcess, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new[] { "NationalInstruments.InstrumentFramework.AnalogInput" });
 		    builder.SetValue<IReadOnlyList<string>>(moduleProcess, DAQmxSymbols.AIChannels, new[] { "ai0", "ai1", "ai2", "ai3" });
 		    builder.SetValue(moduleProcess, DiscoverySymbols.SupportedResetModes, 1);

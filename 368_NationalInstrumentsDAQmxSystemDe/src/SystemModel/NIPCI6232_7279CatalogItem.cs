@@ -37,8 +37,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 				MSeriesPCIModuleKind.Name,
 				LocalizedStrings.MultifunctionIODevice,
 				"NIPCI6232_7279",
-				hardwareIdentifier: null,
-				catalogId: 1);
+				identifier: null,
+				numberOfSlotsTaken: 1);
 			// CounterInput appears twice, so this list holds seven entries for six distinct panel
 			// names.
 			builder.SetValue(mseriesPCIModuleKindModel, SoftFrontPanel.SystemModel.SoftFrontPanelSymbols.SupportedSoftFrontPanels, new[] { "NationalInstruments.InstrumentFramework.AnalogInput", "NationalInstruments.InstrumentFramework.AnalogOutput", "NationalInstruments.InstrumentFramework.CounterInput", "NationalInstruments.InstrumentFramework.CounterInput", "NationalInstruments.InstrumentFramework.CounterOutput", "NationalInstruments.InstrumentFramework.DigitalInput", "NationalInstruments.InstrumentFramework.DigitalOutput" });

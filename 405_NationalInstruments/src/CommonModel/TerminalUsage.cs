@@ -62,5 +62,9 @@ namespace NationalInstruments.CommonModel
 
         /// <summary>A terminal of a wiring adapter's connection (351's call by reference keeps these when it removes terminals; a plain value, D7).</summary>
         WiringAdapterConnect,
+
+        /// <summary>A marker terminal that stays on the node even where the compiled node has none (351's type reflection
+        /// keeps it; the compiler's usage of the same name); a plain value, D5.</summary>
+        FieldStationary,
     }
 }

@@ -123,6 +123,16 @@ namespace NationalInstruments.ContextualHelp
             visual.Visual?.SetValue(ShowDescriptionOnlyProperty, value);
         }
 
+        /// <summary>Sets up the info tip of a control on a dialog page: its title and help id (238's, 303's and 381's
+        /// configuration pages).</summary>
+        /// <param name="element">The control.</param>
+        /// <param name="title">The title of the info tip.</param>
+        /// <param name="helpId">The help id of the info tip.</param>
+        public static void SetupInfoTipForDialogElement(NationalInstruments.Core.PlatformVisual element, string title, string helpId)
+        {
+            InfoTipFramework.SetupInfoTip(element, title, helpId);
+        }
+
         /// <summary>Makes an element's tool tip show the provider.</summary>
         public static void ConfigureInfoTip(FrameworkElement element, InfoTipProvider provider, string description)
         {

@@ -97,6 +97,36 @@ namespace NationalInstruments.Design
         /// <returns>The work.</returns>
         Task ApplyTerminalConfigurationToNodeAsync(Node targetNode, DesignerEditControlViewModel designer);
 
+        /// <summary>Gets the names of the preview's terminal constants that a test panel configures (278's analysis panels).</summary>
+        IEnumerable<string> ConfigurableConstants { get; }
+
+        /// <summary>Gets or sets the value of a configurable terminal constant of the preview.</summary>
+        /// <param name="terminalConstantName">The constant's name.</param>
+        object this[string terminalConstantName] { get; set; }
+
+        /// <summary>Gets or sets the names the test panel gives the preview's terminals (terminal identifier to alias).</summary>
+        IDictionary<string, string> TerminalAliases { get; set; }
+
+        /// <summary>Gets the name of the source file whose diagram the preview shows.</summary>
+        QualifiedName LoadedPreviewVI { get; }
+
+        /// <summary>Gets or sets the warning about the initial input values that the preview shows.</summary>
+        string CheckInitialInputValuesWarning { get; set; }
+
+        /// <summary>Sets a terminal constant to a value within its range, showing a message why.</summary>
+        /// <param name="terminalName">The terminal's name.</param>
+        /// <param name="value">The value.</param>
+        /// <param name="message">The message.</param>
+        void SetValueWithinRange(string terminalName, object value, string message);
+
+        /// <summary>Starts tracking the user's changes of a terminal's value.</summary>
+        /// <param name="terminalName">The terminal's name.</param>
+        void BeginTrackingTerminalModification(string terminalName);
+
+        /// <summary>Ends tracking the user's changes of a terminal's value.</summary>
+        /// <param name="terminalName">The terminal's name.</param>
+        void EndTrackingTerminalModification(string terminalName);
+
         /// <summary>Gets the merge script of the preview's diagram for the clipboard.</summary>
         /// <param name="cookies">The cookies the script refers to.</param>
         /// <returns>The merge script.</returns>

@@ -1,6 +1,5 @@
 using System.Linq;
 using NationalInstruments.Core;
-using NationalInstruments.Restricted.Editors;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Design

@@ -55,6 +55,10 @@ namespace NationalInstruments.Shell
     /// <summary>Keeps the open documents and the active project.</summary>
     public interface IDocumentManager : INotifyPropertyChanged
     {
+        /// <summary>Gets whether a window shows the documents (false in a session without a user interface, where 325's
+        /// remote target disconnects instead of asking).</summary>
+        bool HasAttachedUI { get; }
+
         /// <summary>Gets the active project.</summary>
         Project ActiveProject { get; }
 
@@ -165,6 +169,10 @@ namespace NationalInstruments.Shell
     [PartCreationPolicy(CreationPolicy.Shared)]
     public class DocumentManager : IDocumentManager
     {
+        /// <inheritdoc />
+        /// <remarks>Set by the shell when it shows a studio window of the host.</remarks>
+        public bool HasAttachedUI { get; set; }
+
         private readonly ObservableCollection<Document> _documents = new ObservableCollection<Document>();
         private Project _activeProject;
 

@@ -126,7 +126,12 @@ namespace NationalInstruments.Shell
             _windowHosts.Add(window, host);
             window.Closed += (sender, e) => _windowHosts.Remove(window);
             var arguments = new CommandLineArguments(commandLine);
-            var project = host.GetSharedExportedValueOrDefault<IDocumentManager>()?.ActiveProject;
+            var documentManager = host.GetSharedExportedValueOrDefault<IDocumentManager>();
+            if (documentManager is DocumentManager manager)
+            {
+                manager.HasAttachedUI = true;
+            }
+            var project = documentManager?.ActiveProject;
             if (arguments.Count > 0 && project != null)
             {
                 featureSet.InitializeFromCommandLine(project, arguments, null);

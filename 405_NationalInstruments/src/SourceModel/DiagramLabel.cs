@@ -11,8 +11,25 @@ namespace NationalInstruments.SourceModel
     /// </summary>
     public class DiagramLabel : DiagramText
     {
-        /// <summary>Gets the element the label names: its owner, or null for a label standing free on a diagram.</summary>
-        public Element AttachedTo => Owner is Diagram ? null : Owner;
+        /// <summary>Gets or sets the element the label names: its owner, or null for a label standing free on a diagram.
+        /// Attaching it to another element makes it that element's component (238's ports attach their label so after a
+        /// parse).</summary>
+        public Element AttachedTo
+        {
+            get
+            {
+                return Owner is Diagram ? null : Owner;
+            }
+
+            set
+            {
+                if (value != null && value != AttachedTo)
+                {
+                    Owner?.RemoveComponent(this);
+                    value.AddComponent(this);
+                }
+            }
+        }
 
         private LabelPosition _position;
         private ViewAlignment _viewAlignment;

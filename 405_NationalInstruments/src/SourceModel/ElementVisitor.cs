@@ -1,7 +1,7 @@
 namespace NationalInstruments.SourceModel
 {
     // Written new (no part declares it; 309's MocVisitor derives from it): the visitor that hands each kind's visit on
-    // to the visit of its base kind (a node's to its content's, a content's to its element's), so a subclass overrides
+    // to the visit of its base kind (a node's to its wireable's, a content's to its element's), so a subclass overrides
     // only the kinds it handles.
 
     /// <summary>
@@ -26,7 +26,7 @@ namespace NationalInstruments.SourceModel
         /// <inheritdoc />
         public virtual void VisitNode(Node node)
         {
-            VisitContent(node);
+            VisitWireable(node);
         }
 
         /// <inheritdoc />
@@ -59,7 +59,7 @@ namespace NationalInstruments.SourceModel
             VisitWire(manhattanWire);
         }
 
-        /// <summary>Visits a wireable that is no node, diagram or border node; by default as its base kind.</summary>
+        /// <summary>Visits a wireable (and, by default, a node, diagram or border node); by default as its base kind.</summary>
         public virtual void VisitWireable(Wireable wireable)
         {
             VisitConnectable(wireable);

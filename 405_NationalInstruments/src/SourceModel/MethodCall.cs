@@ -232,6 +232,20 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Gets whether the call's terminals are laid out for its target: the call has its resolved target's signature
+        /// (<see cref="LayoutMethodCall(MethodCallSignatureChangeReason, bool)"/> gives it); until then the type reflection
+        /// of 351's compiler marks new generic terminals as visible.
+        /// </summary>
+        public bool LayoutCompleted
+        {
+            get
+            {
+                var target = SelectedMethodCallTarget;
+                return target != null && !target.Signature.IsUnset() && target.Signature == Signature;
+            }
+        }
+
+        /// <summary>
         /// Gets the target scope the call's overloads are looked for in: the scope that owns the envoy referencing the
         /// call's file (null while the call is in no envoy's file). Calls on other targets override it.
         /// </summary>

@@ -57,6 +57,11 @@ namespace NationalInstruments.SourceModel
         ModelValidation = Final,
         Validate = Final,
 
+        // The names 371's TEDS scan rule returns together ("runs deferred, after the transaction's other property
+        // changes"): the final pass, as AfterTransaction.
+        Delegated = Final,
+        Deferred = Final,
+
         // Values 351's nodes name (D7: plain values; nothing here gives them behaviour of their own).
         AllTransactionsDuringModelLoad = 1 << 2,
         ContentChange = 1 << 3,

@@ -25,6 +25,19 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Gets the node's wireable terminal of an identifier (351's type reflection finds a plug-in node's input by the
+        /// identifier its associator names).
+        /// </summary>
+        /// <param name="terminalIdentifier">The terminal identifier.</param>
+        /// <param name="terminal">The terminal, or null.</param>
+        /// <returns>Whether the node has such a terminal.</returns>
+        public bool TryGetTerminal(string terminalIdentifier, out WireableTerminal terminal)
+        {
+            terminal = Terminals.OfType<WireableTerminal>().FirstOrDefault(t => t.TerminalIdentifier == terminalIdentifier);
+            return terminal != null;
+        }
+
+        /// <summary>
         /// Gets the terminal a wire started at <paramref name="currentPoint"/> connects to: by default the node's
         /// wireable terminal whose hotspot is nearest to the point; null when the node has none.
         /// </summary>

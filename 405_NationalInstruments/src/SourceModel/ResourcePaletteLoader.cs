@@ -1,13 +1,10 @@
 using System.Collections.Generic;
-using System.Globalization;
-using System.Linq;
 using System.Threading.Tasks;
-using System.Xml.Linq;
 
 // Written new from its callers (the palette loaders of 259, 309, 318, 351, 352, 381 and others override only ResourcePath,
 // the manifest resource name of their palette XML, and read their elements back with PaletteController.GetPalette(id).
-// GetPaletteElement(uniqueId)). No part holds the palette XML resources or their format: the elements are read in the
-// plainest form of what a palette element holds (see GetPaletteElementsAsync); a loader whose resource is missing gives none.
+// GetPaletteElement(uniqueId)). No part holds the palette XML resources: the elements are read by PaletteParser; a loader
+// whose resource is missing gives none.
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
@@ -19,10 +16,7 @@ namespace NationalInstruments.SourceModel
         protected abstract string ResourcePath { get; }
 
         /// <summary>
-        /// Reads the elements from the resource: each XML element named <c>PaletteElementCategory</c> is a category whose
-        /// child elements are its members, each other XML element is an item whose text is its target (the merge script it
-        /// drops); attributes Display, ShortName, Image, UniqueId, Weight, InfoTip and HelpLink give the element's values.
-        /// The root element's children are the top elements.
+        /// Reads the elements from the resource with <see cref="PaletteParser.Parse"/>.
         /// </summary>
         /// <param name="palette">The palette filled.</param>
         /// <returns>The top elements, none when the assembly holds no such resource.</returns>
@@ -30,37 +24,8 @@ namespace NationalInstruments.SourceModel
         {
             using (var stream = GetType().Assembly.GetManifestResourceStream(ResourcePath))
             {
-                if (stream == null)
-                {
-                    return Task.FromResult(Enumerable.Empty<PaletteElement>());
-                }
-                var root = XDocument.Load(stream).Root;
-                return Task.FromResult<IEnumerable<PaletteElement>>(root.Elements().Select(ReadElement).ToList());
+                return Task.FromResult(PaletteParser.Parse(stream).PaletteElements);
             }
-        }
-
-        private static PaletteElement ReadElement(XElement xml)
-        {
-            var isCategory = xml.Name.LocalName == nameof(PaletteElementCategory);
-            var display = (string)xml.Attribute("Display");
-            var image = (string)xml.Attribute("Image");
-            var uniqueId = (string)xml.Attribute("UniqueId");
-            var weight = double.TryParse((string)xml.Attribute("Weight"), NumberStyles.Float, CultureInfo.InvariantCulture, out var value) ? value : 0.5;
-            PaletteElement element;
-            if (isCategory)
-            {
-                var category = new PaletteElementCategory(display, image, uniqueId, weight);
-                category.AddElements(xml.Elements().Select(ReadElement).ToList());
-                element = category;
-            }
-            else
-            {
-                element = new PaletteElementLeaf(display, image, xml.Value.Trim(), uniqueId, weight);
-            }
-            element.ShortName = (string)xml.Attribute("ShortName") ?? display;
-            element.InfoTip = (string)xml.Attribute("InfoTip");
-            element.HelpLink = (string)xml.Attribute("HelpLink");
-            return element;
         }
     }
 }

@@ -117,6 +117,52 @@ namespace NationalInstruments.SourceModel
             actions.ForEach(action => action());
         }
 
+        /// <summary>
+        /// Runs an action once the transaction manager is idle (371's scale model re-raises a property change after the
+        /// undo or redo that changed it): now when no transaction is open and none is being undone or redone, else once
+        /// the replay or the outermost open transaction has ended.
+        /// </summary>
+        /// <param name="action">The action.</param>
+        /// <returns>The task that completes when the action has run.</returns>
+        public System.Threading.Tasks.Task ExecuteWhenIdleAsync(Action action)
+        {
+            var completion = new System.Threading.Tasks.TaskCompletionSource<bool>();
+            Action run = () =>
+            {
+                try
+                {
+                    action();
+                    completion.SetResult(true);
+                }
+                catch (Exception e)
+                {
+                    completion.SetException(e);
+                }
+            };
+            if (ShouldBeginTransaction() == BeginTransactionState.NotAllowed)
+            {
+                AfterReplay(run);
+            }
+            else if (IsTransacting)
+            {
+                EventHandler<TransactionEventArgs> ended = null;
+                ended = (sender, e) =>
+                {
+                    if (!IsTransacting)
+                    {
+                        TransactionEnded -= ended;
+                        run();
+                    }
+                };
+                TransactionEnded += ended;
+            }
+            else
+            {
+                run();
+            }
+            return completion.Task;
+        }
+
         /// <inheritdoc />
         public bool IsInRecommit { get; private set; }
 

@@ -1,8 +1,10 @@
 // Stand-in for the data-logging program's core (D21): the test session (the host exports it; it is absent here, so asking
 // the composition for it stops with the composition's own error) and what a part of the system is told as a test session
 // takes its configuration for logging and gives it back, written from the DAQmx provider's (371) calls and
-// implementations only. Nothing in this tree calls the observers: the test session would.
+// implementations only, with the test session's go-between the observers register with (the host exports it too). Nothing in
+// this tree calls the observers: the test session would.
 using System.Threading.Tasks;
+using NationalInstruments.Composition;
 
 namespace NationalInstruments.Lumberjack.Core.Logging
 {
@@ -38,5 +40,35 @@ namespace NationalInstruments.Lumberjack.Core.Logging
     public interface ITestSession
     {
         TestSessionState State { get; }
+    }
+
+    /// <summary>Where the host's test session stands: none, loading its configuration, or holding one.</summary>
+    public enum TestSessionStatus
+    {
+        NoSession,
+
+        Loading,
+    }
+
+    /// <summary>
+    /// The host's go-between of the test session and the parts of the system it configures: it keeps the observers told of
+    /// each configuration step and says where the session stands. The host exports it.
+    /// </summary>
+    public interface ITestSessionConfigurationMediator
+    {
+        void AddConfigurationStatusObserver(IConfigurationStatusObserver observer);
+
+        void RemoveConfigurationStatusObserver(IConfigurationStatusObserver observer);
+
+        TestSessionStatus GetTestSessionStatus();
+    }
+
+    /// <summary>The host's exported test-session mediator.</summary>
+    public static class TestSessionConfigurationMediatorExtensions
+    {
+        public static ITestSessionConfigurationMediator GetTestSessionConfigurationMediator(this ICompositionHost host)
+        {
+            return host.GetSharedExportedValue<ITestSessionConfigurationMediator>();
+        }
     }
 }

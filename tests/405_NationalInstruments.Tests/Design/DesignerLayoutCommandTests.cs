@@ -83,5 +83,38 @@ namespace NationalInstruments.Tests.PlatformFramework.Design
             Assert.False(first.Label.Visible || second.Label.Visible);
             Assert.False(NodeCommands.CanToggleLabelVisible(null, new IViewModel[0], null, null));
         }
+
+        [Fact]
+        public void ATextAlignmentCommandAlignsTheSelectedTextsInOneUndoableTransaction()
+        {
+            var root = new TestViewDefinition();
+            var file = SourceFile.Create(null, root);
+            var text = TextModel.Create(ElementCreateInfo.ForNew);
+            file.TransactionManager.TransactTopLevel("Create", TransactionPurpose.User, () => root.AddComponent(text));
+            var selection = new IViewModel[] { new ViewElementViewModel(text) };
+            var command = (NationalInstruments.Controls.Shell.ShellSelectionCommand)TextNodeCommands.CenterTextAlignmentCommand;
+
+            Assert.True(command.CanExecute(null, selection, null, null));
+            command.Execute(null, selection, null, null);
+            Assert.Equal(SMTextAlignment.Center, text.TextAlignment);
+            file.TransactionManager.Undo();
+            Assert.Equal(SMTextAlignment.Left, text.TextAlignment);
+            Assert.False(command.CanExecute(null, new IViewModel[0], null, null));
+        }
+
+        private sealed class ConnectableCounter : ElementVisitor
+        {
+            public int Connectables { get; private set; }
+
+            public override void VisitConnectable(Connectable connectable) => ++Connectables;
+        }
+
+        [Fact]
+        public void AVisitOfANodeGoesOnToTheVisitOfItsConnectableBase()
+        {
+            var visitor = new ConnectableCounter();
+            visitor.VisitNode(new TestNode(new SMRect(0, 0, 10, 10)));
+            Assert.Equal(1, visitor.Connectables);
+        }
     }
 }

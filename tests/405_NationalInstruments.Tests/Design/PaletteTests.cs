@@ -47,6 +47,24 @@ namespace NationalInstruments.Tests.PlatformFramework.Design
         }
 
         [Fact]
+        public void APaletteWrittenAsXmlIsReadBackAsItsTopElements()
+        {
+            var palette = CreatePalette(out _, out _);
+            palette.GetPaletteElement("Add").AddSynonyms(new[] { "Plus", "Sum" });
+            palette.GetPaletteElement("Add").Target = "<Add />";
+            var stream = new System.IO.MemoryStream();
+            PaletteParser.SaveEntirePaletteToXmlStream(palette, stream);
+            stream.Position = 0;
+
+            var programming = (PaletteElementCategory)PaletteParser.Parse(stream).PaletteElements.Single();
+            Assert.Equal(new[] { "D_Array", "NI.LabVIEW.VI:PaletteCategory.Numeric" }, programming.Elements.Select(element => element.UniqueId));
+            var add = ((PaletteElementCategory)programming.Elements[1]).Elements.OfType<PaletteElementLeaf>().Single();
+            Assert.Equal("<Add />", add.Target);
+            Assert.Equal(new[] { "Plus", "Sum" }, add.Synonyms);
+            Assert.Empty(PaletteParser.Parse(null).PaletteElements);
+        }
+
+        [Fact]
         public void TheCategoriesOfADataTypeAreLookedUpInThePalette()
         {
             var palette = CreatePalette(out var numeric, out var arrays);

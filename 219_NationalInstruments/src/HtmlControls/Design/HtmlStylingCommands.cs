@@ -8,6 +8,7 @@ using NationalInstruments.Controls;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
+using NationalInstruments.Design;
 using NationalInstruments.HtmlControls.Resources;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
@@ -56,7 +57,7 @@ namespace NationalInstruments.HtmlControls.Design
         {
             TextCommandParameter textCommandParameter = (TextCommandParameter)parameter;
             var models = selection.GetSelectedModels<VisualModel>();
-            textCommandParameter.Text = CompareAndSetCustomClassesForSelectedModels(models);
+            textCommandParameter.Text = CompareAndSetCustomClassesForSelectedModels(models.ToList());
             return true;
         }
 

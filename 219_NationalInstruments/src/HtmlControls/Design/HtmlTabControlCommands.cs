@@ -7,6 +7,7 @@ using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace NationalInstruments.HtmlControls.Design
 {
@@ -36,6 +37,15 @@ namespace NationalInstruments.HtmlControls.Design
             models.TransactOnElements("Set Minimum Flexible Height", 
                 model => ((HtmlTabControlModel)model).MinFlexibleHeight = minHeight
             );
+        }
+
+        /// <summary>
+        /// Whether the minimum flexible height can be set: a selection of HTML tab controls only (the setter casts each).
+        /// </summary>
+        private static bool CanSetMinFlexibleHeight(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
+        {
+            var models = selection.GetSelectedModels<VisualModel>().ToList();
+            return models.Count > 0 && models.All(model => model is HtmlTabControlModel);
         }
 
         /// <summary>

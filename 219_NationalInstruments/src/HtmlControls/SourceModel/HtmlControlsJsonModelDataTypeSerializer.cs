@@ -1,11 +1,13 @@
 using System.Json;
 using NationalInstruments.HtmlVI.SourceModel;
+using NationalInstruments.VI.SourceModel;
 
 namespace NationalInstruments.HtmlControls.SourceModel
 {
     /// <summary>
     /// Writes the HTML flexible layout container's direction and content alignments as the CSS flexbox keywords the
-    /// page takes (the same keywords the panel's own flexible layout container writes).
+    /// page takes (the same keywords the panel's own flexible layout container writes), and the gauge's display
+    /// enums as their lower-case names.
     /// </summary>
     public static class HtmlControlsJsonModelDataTypeSerializer
     {
@@ -41,6 +43,18 @@ namespace NationalInstruments.HtmlControls.SourceModel
                 default:
                     return SerializeSpacingOrName(alignment.ToString());
             }
+        }
+
+        /// <summary>Writes a gauge's analog display type as its lower-case name ("needle", "fill", "line").</summary>
+        public static JsonValue SerializeAnalogDisplayType(AnalogDisplayType displayType)
+        {
+            return new JsonPrimitive(displayType.ToString().ToLowerInvariant());
+        }
+
+        /// <summary>Writes a digital display's position as its lower-case name ("bottom", "top", ...).</summary>
+        public static JsonValue SerializeDigitalDisplayPosition(DigitalDisplayPosition position)
+        {
+            return new JsonPrimitive(position.ToString().ToLowerInvariant());
         }
 
         private static JsonValue SerializeSpacingOrName(string name)

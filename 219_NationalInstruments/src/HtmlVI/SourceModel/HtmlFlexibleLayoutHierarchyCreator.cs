@@ -1,3 +1,4 @@
+using NationalInstruments.Core;
 using NationalInstruments.HtmlControls.SourceModel;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
@@ -76,14 +77,14 @@ namespace NationalInstruments.HtmlVI.SourceModel
             parent.InsertChild(insertionIndex, group);
             // The row spans the parent's inner width, e.g. a parent 800 wide with 20 of horizontal
             // padding gives 780.
-            group.Width = parent.Width - parent.GetHorizontalPadding();
+            group.Width = parent.Width - PanelCommon.SourceModel.VisualModelExtensions.GetHorizontalPadding(parent);
 
             var createdContainers = CreateNewContainerHierarchy(group, 0, modelsToAdd);
 
             // Row height follows the new column, which owns the first model's component. An empty
             // modelsToAdd throws here on First.
             VisualModel newControlParent = (VisualModel)createdContainers[modelsToAdd.First()].Owner;
-            group.Height = newControlParent.GetHeightIncludingMargin();
+            group.Height = PanelCommon.SourceModel.VisualModelExtensions.GetHeightIncludingMargin(newControlParent);
 
             return createdContainers;
         }
@@ -110,7 +111,7 @@ namespace NationalInstruments.HtmlVI.SourceModel
             foreach (var existingWrapper in parentGroup.Components.Cast<HtmlFlexibleLayoutWrapperModel>())
             {
                 var existingContainer = (HtmlFlexibleLayoutContainerModel)existingWrapper.Components.First();
-                existingContainer.Width = newContainerWidth * existingWrapper.FlexGrow;
+                existingContainer.Width = (float)(newContainerWidth * existingWrapper.FlexGrow);
             }
 
             parentGroup.InsertChild(insertionIndex, wrapper);

@@ -253,13 +253,13 @@ namespace NationalInstruments.HtmlVI.SourceModel
         /// <returns></returns>
         private static bool EnoughSpaceForElementInRow(HtmlFlexibleLayoutContainerModel flexContainer, IViewElement reparentingElement, IList<IViewElement> elementsInRow)
         {
-            var availableWidth = flexContainer.GetAvailableWidthForChildren();
+            var availableWidth = PanelCommon.SourceModel.VisualModelExtensions.GetAvailableWidthForChildren(flexContainer);
 
             // The foreach casts each row element to VisualModel, which supplies
             // GetWidthIncludingMargin.
             foreach (VisualModel item in elementsInRow)
             {
-                availableWidth -= item.GetWidthIncludingMargin();
+                availableWidth -= PanelCommon.SourceModel.VisualModelExtensions.GetWidthIncludingMargin(item);
             }
 
             // get the element width including a bit of breathing room for a margin, 
@@ -406,7 +406,7 @@ namespace NationalInstruments.HtmlVI.SourceModel
                 var bounds = modelAndBounds.Item2;
 
                 // Get all the behaviors
-                var allBehaviors = model.QueryService<IUpdateBoundsFromHtmlBehavior>();
+                var allBehaviors = model.QueryService<VI.SourceModel.IUpdateBoundsFromHtmlBehavior>();
 
                 // Assumption is that all behaviors prevent changes and that there will not be mix and match.
                 // Otherwise there are multiple service access points on models.
@@ -575,7 +575,7 @@ namespace NationalInstruments.HtmlVI.SourceModel
 
             var oldEdgeVerticalPoint = new SMPoint(xCoordinate, newParentModelBounds.Top);
             var newEdgeVerticalPoint = new SMPoint(oldEdgeVerticalPoint.X, newParentModel.Height);
-            return new LayoutInsertionEdge(newParent, oldEdgeVerticalPoint, newEdgeVerticalPoint);
+            return new LayoutInsertionEdge((IViewElement)newParent, oldEdgeVerticalPoint, newEdgeVerticalPoint);
         }
 
         /// <summary>
@@ -951,7 +951,7 @@ namespace NationalInstruments.HtmlVI.SourceModel
         /// <returns>A boolean representing where or not an HtmlFlexibleLayoutContainerModel would be truncated if we added one to this wrapper.</returns>
         private bool HasEnoughSpaceForNewContainer(HtmlFlexibleLayoutGroupModel groupModel, IEnumerable<VisualModel> modelsToAdd)
         {
-            var totalAvailableWidthForChildren = groupModel.GetAvailableWidthForChildren();
+            var totalAvailableWidthForChildren = PanelCommon.SourceModel.VisualModelExtensions.GetAvailableWidthForChildren(groupModel);
 
             foreach (var child in groupModel.Children)
             {

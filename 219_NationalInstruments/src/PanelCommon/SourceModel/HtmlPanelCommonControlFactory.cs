@@ -9,16 +9,8 @@ using System.ComponentModel.Composition;
 using System.Windows;
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.Controls;
-using NationalInstruments.Utility;
 using NationalInstruments.DataTypes;
 using NationalInstruments.VI.SourceModel;
-using DebugHelpers = NationalInstruments.VI.SourceModel.DebugHelpers;
-using NationalInstruments.VariantConfigurationFramework.SourceModel;
-using NationalInstruments.Configuration.SourceModel;
-using NationalInstruments.NIModel.SourceModel;
-using NationalInstruments.ControlDesign.SourceModel;
-using NationalInstruments.ControlDesign;
-using NationalInstruments.AppModel;
 using NationalInstruments.HtmlControls.SourceModel;
 
 namespace NationalInstruments.PanelCommon.SourceModel
@@ -40,7 +32,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
         {
             // Typedefs are rejected unless they are the error type, because error clusters get
             // their own layout in CreateClusterAsync.
-            return type.IsOrContains(t => t.IsTypedef() && !t.IsError(),
+            return IsOrContainsTypeWalker.IsOrContains(type, t => t.IsTypedef() && !t.IsError(),
                                      t => !t.IsTypedef() && (t.IsArray() || t.IsCluster()));
         }
 
@@ -218,7 +210,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
             // default.
             statusModel.TrueBackground = new SMSolidColorBrush(SMColors.Red);
             statusModel.Directionality = directionality;
-            statusModel.Shape = LEDShape.Circle;
+            statusModel.Shape = LEDShape.Round;
             statusModel.ContentVisibility = Visibility.Collapsed;
             controlBuilder.AddControl(statusModel);
 

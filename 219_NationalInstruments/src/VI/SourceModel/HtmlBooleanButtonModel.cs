@@ -165,7 +165,7 @@ namespace NationalInstruments.VI.SourceModel
             }
 
             // Hidden content visibility hides the glyph as well as the text.
-            if (ContentVisibility == BooleanButtonWidgetComponentVisibility.Hidden)
+            if (ContentVisibility == System.Windows.Visibility.Hidden)
             {
                 return "ni-hidden";
             }
@@ -196,7 +196,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         private string GetTextDisplayStyle()
         {
-            if (ContentVisibility == BooleanButtonWidgetComponentVisibility.Hidden)
+            if (ContentVisibility == System.Windows.Visibility.Hidden)
             {
                 return "ni-hidden";
             }

@@ -133,7 +133,7 @@ namespace NationalInstruments.VI.SourceModel
             // Any visibility other than Visible hides the text through the ni-hidden class. The
             // span is still emitted, so the text can be shown again without regenerating the
             // markup.
-            if (ContentVisibility != CheckBoxModelContentVisibility.Visible)
+            if (ContentVisibility != System.Windows.Visibility.Visible)
             {
                 return "ni-hidden";
             }
@@ -150,7 +150,7 @@ namespace NationalInstruments.VI.SourceModel
                 // Content is HTML-encoded, so a caption such as "A<b" becomes "A&lt;b" and renders
                 // as text. The cast to string throws if Content holds another type. The dictionary
                 // always has exactly one entry, keyed by ContentName.
-                textComponents.Add(ContentName, $"<span class='ni-text {GetTextDisplayStyle()}'>{Web.HttpUtility.HtmlEncode((string)Content)}</span>");
+                textComponents.Add(ContentName, $"<span class='ni-text {GetTextDisplayStyle()}'>{System.Web.HttpUtility.HtmlEncode((string)Content)}</span>");
                 return textComponents;
             }
         }

@@ -174,7 +174,7 @@ namespace NationalInstruments.VI.SourceModel
                 {
                     // The minimum height goes out as a CSS custom property, not as a plain
                     // attribute.
-                    context.AttributeLocation = HtmlAttributeLocation.CssVariable;
+                    context.AttributeLocation = HtmlAttributeLocation.Css;
                     context.AttributeName = @"--ni-min-height";
                     // The cast unboxes CurrentValue as a float. Any other boxed type throws
                     // InvalidCastException.

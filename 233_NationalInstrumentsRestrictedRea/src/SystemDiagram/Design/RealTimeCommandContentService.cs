@@ -2,7 +2,6 @@ using NationalInstruments.Builders.SystemDiagram.Design;
 using NationalInstruments.Common;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
-using NationalInstruments.EditTime.SystemDiagram.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.Design;
 

@@ -94,12 +94,12 @@ namespace NationalInstruments.Restricted.RealTime.SystemDiagram.Design
         }
 
         /// <summary>
-        /// Returns Unknown when there is no content or no communication service, and callers must
+        /// Returns Uninitialized when there is no content or no communication service, and callers must
         /// handle that case.
         /// </summary>
         private static ClientStatus GetConnectionStatus(ISystemModelContent content)
         {
-            ClientStatus clientStatus = ClientStatus.Unknown;
+            ClientStatus clientStatus = ClientStatus.Uninitialized;
             if (content != null)
             {
                 IRemoteNativeTargetCommunicationService? targetCommunication =
@@ -238,14 +238,14 @@ namespace NationalInstruments.Restricted.RealTime.SystemDiagram.Design
         }
 
         /// <summary>
-        /// Unknown is shown with the Disconnected wording. The protocol error is appended in
+        /// Uninitialized is shown with the Disconnected wording. The protocol error is appended in
         /// parentheses only for Disconnected, and only when that error is known. For example, the
         /// result reads "&lt;disconnected text&gt; (&lt;error text&gt;)".
         /// </summary>
         private static object FormatClientStatusDescription(ISystemModelContent content)
         {
             ClientStatus clientStatus = GetConnectionStatus(content);
-            if (clientStatus != ClientStatus.Unknown)
+            if (clientStatus != ClientStatus.Uninitialized)
             {
                 string description = clientStatus.GetUserVisibleStatusDescription();
                 if (clientStatus == ClientStatus.Disconnected)
@@ -255,7 +255,7 @@ namespace NationalInstruments.Restricted.RealTime.SystemDiagram.Design
                     if (targetCommunication != null)
                     {
                         ProtocolError protocolError = targetCommunication.CommunicationManager.CurrentError;
-                        if (protocolError != ProtocolError.Unknown)
+                        if (protocolError != ProtocolError.Success)
                         {
                             // The invariant culture applies only to the " ({0})" wrapper. The
                             // error text inside it comes from GetUserVisibleErrorDescription.
@@ -313,9 +313,9 @@ namespace NationalInstruments.Restricted.RealTime.SystemDiagram.Design
                 default/*Disconnected, ClientTimeout, Disconnecting*/:
                     return false;
 
-                case ClientStatus.Connecting:
+                case ClientStatus.NegotiatingConnection:
                 case ClientStatus.DependenciesCheck:
-                case ClientStatus.Connected:
+                case ClientStatus.ConnectedAndTransmittingNormally:
                 case ClientStatus.ConnectFailed:
                     return true;
             }

@@ -53,7 +53,7 @@ namespace NationalInstruments.Restricted.RealTime.SystemDiagram.Design
 
                 // The toggle is read on every call, so the menu follows its current value each
                 // time it is built.
-                if (FeatureToggles.CompilerFeatureToggles.IsBuiltApplicationDebuggingEnabled)
+                if (NationalInstruments.FeatureToggles.CompilerFeatureToggles.IsBuiltApplicationDebuggingEnabled)
                 {
                     ShellCommandInstance debugCommandInstance = new ShellCommandInstance(
                         DebugRealTimeApplicationCommand.DebugCommand);
@@ -76,7 +76,7 @@ namespace NationalInstruments.Restricted.RealTime.SystemDiagram.Design
 
                 // Must use the same toggle as GetItemsCore: the generic run and debug entries are
                 // hidden only while the debug entry above is being added.
-                if (FeatureToggles.CompilerFeatureToggles.IsBuiltApplicationDebuggingEnabled)
+                if (NationalInstruments.FeatureToggles.CompilerFeatureToggles.IsBuiltApplicationDebuggingEnabled)
                 {
                     commandList.Add(DebugApplicationProcessCommand.DebugCommand.UniqueId);
                     commandList.Add(RunApplicationProcessCommand.RunCommand.UniqueId);

@@ -5,9 +5,6 @@ using System.Windows;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
-using NationalInstruments.LabVIEW.DspDiagram.DocumentModel.Glyphs;
-using NationalInstruments.ModelFramework;
-using NationalInstruments.MocCommon.CodeGen;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.MocCommon.SourceModel;
 

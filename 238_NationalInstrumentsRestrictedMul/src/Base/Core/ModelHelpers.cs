@@ -1,7 +1,6 @@
 using System;
 using NationalInstruments.DataTypes;
 using NationalInstruments.LabVIEW.DspDiagram.DocumentModel.Core;
-using NationalInstruments.LabVIEW.DspDiagram.DocumentModel.Glyphs;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Restricted.MultirateDiagram.SourceModel;
 using NationalInstruments.SourceModel;
@@ -45,7 +44,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Base.Core
         /// </summary>
         public static void ForceSemanticAnalysis(this DspDiagramModel model)
         {
-            using(var transaction = model.TransactionManager.BeginTransaction("Force Semantic Analysis", TransactionPurpose.Coding))
+            using(var transaction = model.TransactionManager.BeginTransaction("Force Semantic Analysis", TransactionPurpose.User))
             {
                 model.TransactionRecruiter.EnlistToTriggerSemanticAnalysis(model, "DummyProperty");
                 transaction.Commit();
@@ -67,20 +66,20 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Base.Core
         /// Max is applied before Min, so when min exceeds max the result is max. For example,
         /// Coerce(5, 10, 3) gives 3.
         /// </summary>
-        public static T Coerce<T>(T value, T min, T max) where T : IComparable<T>
+        public static T Coerce<T>(this T value, T min, T max) where T : IComparable<T>
         {
             value = Max(value, min);
             value = Min(value, max);
             return value;
         }
 
-        public static uint CoerceStreamLength(uint value)
+        public static uint CoerceStreamLength(this uint value)
         {
             // The range is 0 to 10,000,000; for uint the lower bound never changes the value.
             return Coerce(value, 0u, 10000000u);
         }
 
-        public static int CoerceStreamLength(int value)
+        public static int CoerceStreamLength(this int value)
         {
             return Coerce(value, 0, 10000000);
         }

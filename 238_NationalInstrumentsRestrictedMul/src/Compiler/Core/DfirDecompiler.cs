@@ -205,7 +205,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
       {
       }
 
-      private async void ConvertSubDiagram(ConversionState conversionState, Dfir.MethodCall dfirMethodCall)
+      private async void ConvertSubDiagram(ConversionState conversionState, NationalInstruments.Dfir.MethodCall dfirMethodCall)
       {
          var buildSpec = dfirMethodCall.TargetBuildSpec;
          var outputName = buildSpec.OutputName;
@@ -263,7 +263,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          wires.ChunkyEnumerable(WireChunkSize).SafeForEach(chunk => ConvertWires(conversionState, Diagram, chunk));
       }
 
-      private static void ConvertWires(ConversionState conversionState, RootDiagram blockDiagram, IEnumerable<Dfir.Wire> wires)
+      private static void ConvertWires(ConversionState conversionState, RootDiagram blockDiagram, IEnumerable<NationalInstruments.Dfir.Wire> wires)
       {
          // One transaction per chunk; null entries are skipped.
          using (IActiveTransaction transaction = blockDiagram.TransactionManager.BeginTransaction())
@@ -301,7 +301,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          }
       }
 
-      private static SourceModel.WireableTerminal MapDfirTerminalToViTerminal(ConversionState conversionState, Dfir.Node dfirNode, Dfir.Terminal dfirTerminal)
+      private static NationalInstruments.SourceModel.WireableTerminal MapDfirTerminalToViTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal)
       {
          // Terminals of nodes turned into placeholder sequences resolve to the outer terminal of
          // the sequence's border node. This must win over NodeMap, because such nodes are never
@@ -351,14 +351,14 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
                                                                typeof(TSpecificType), node.GetType()));
       }
 
-      private static T MapToParentNode<T>(ConversionState conversionState, Dfir.Node dfirSubnode) where T : class
+      private static T MapToParentNode<T>(ConversionState conversionState, NationalInstruments.Dfir.Node dfirSubnode) where T : class
       {
          var parentNode = conversionState.NodeMap[dfirSubnode.ParentNode] as T;
          return parentNode ?? throw new DfirDecompileException("Unable to map DFIR sub-node to associated VI parent node", dfirSubnode);
       }
 
-      private static SourceModel.WireableTerminal MapBorderNodeTerminal(ConversionState conversionState, Dfir.BorderNode dfirBorderNode, Dfir.Terminal dfirTerminal,
-                                                                        SourceModel.BorderNode viBorderNode)
+      private static NationalInstruments.SourceModel.WireableTerminal MapBorderNodeTerminal(ConversionState conversionState, NationalInstruments.Dfir.BorderNode dfirBorderNode, NationalInstruments.Dfir.Terminal dfirTerminal,
+                                                                        NationalInstruments.SourceModel.BorderNode viBorderNode)
       {
          // An outer DFIR terminal maps to the primary outer terminal. An inner one maps to the
          // inner terminal that lies in the VI counterpart of its parent diagram; a case tunnel,
@@ -375,7 +375,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          return viTerminal ?? throw new DfirDecompileException("Unable to map border node terminal", dfirBorderNode);
       }
 
-      private static SourceModel.Direction MapTerminalDirection(Dfir.Direction dfirDirection)
+      private static NationalInstruments.SourceModel.Direction MapTerminalDirection(NationalInstruments.Dfir.Direction dfirDirection)
       {
          switch (dfirDirection)
          {
@@ -388,8 +388,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          }
       }
 
-      private static SourceModel.WireableTerminal MapSelectTerminal(ConversionState conversionState, Dfir.Node dfirNode, Dfir.Terminal dfirTerminal,
-                                                                    SourceModel.Node viNode)
+      private static NationalInstruments.SourceModel.WireableTerminal MapSelectTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal,
+                                                                    NationalInstruments.SourceModel.Node viNode)
       {
          var terminalIndex = -1;
          var viSelectNode = DowncastNode<VI.SourceModel.Select>(viNode);
@@ -418,8 +418,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          return MapTerminal(viSelectNodeTerminals, terminalIndex);
       }
 
-      private static SourceModel.WireableTerminal MapPropertyNodeTerminal(ConversionState conversionState, Dfir.Node dfirNode, Dfir.Terminal dfirTerminal,
-                                                                          SourceModel.Node viNode)
+      private static NationalInstruments.SourceModel.WireableTerminal MapPropertyNodeTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal,
+                                                                          NationalInstruments.SourceModel.Node viNode)
       {
          var viPropertyNode = DowncastNode<MocCommon.SourceModel.PropertyNode>(viNode);
          var dfirPropertyNode = DowncastNode<Dfir.PropertyNode>(dfirNode);
@@ -446,8 +446,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          throw new DfirDecompileException("Unable to map property node terminal");
       }
 
-      private static SourceModel.WireableTerminal MapFeedbackInputNodeTerminal(ConversionState conversionState, Dfir.Node dfirNode, Dfir.Terminal dfirTerminal,
-                                                                               SourceModel.Node viNode)
+      private static NationalInstruments.SourceModel.WireableTerminal MapFeedbackInputNodeTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal,
+                                                                               NationalInstruments.SourceModel.Node viNode)
       {
          var viFeedbackNode = DowncastNode<VI.SourceModel.FeedbackNode>(viNode);
          var dfirFeedbackInputNode = DowncastNode<Dfir.FeedbackInputNode>(dfirNode);
@@ -456,8 +456,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          return result as SourceModel.WireableTerminal;
       }
 
-      private static SourceModel.WireableTerminal MapFeedbackOutputNodeTerminal(ConversionState conversionState, Dfir.Node dfirNode, Dfir.Terminal dfirTerminal,
-                                                                                SourceModel.Node viNode)
+      private static NationalInstruments.SourceModel.WireableTerminal MapFeedbackOutputNodeTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal,
+                                                                                NationalInstruments.SourceModel.Node viNode)
       {
          var viFeedbackNode = DowncastNode<VI.SourceModel.FeedbackNode>(viNode);
          var dfirFeedbackOutputNode = DowncastNode<Dfir.FeedbackOutputNode>(dfirNode);
@@ -467,8 +467,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          return result as SourceModel.WireableTerminal;
       }
 
-      private static SourceModel.WireableTerminal MapMethodCallTerminal(ConversionState conversionState, Dfir.Node dfirNode, Dfir.Terminal dfirTerminal,
-                                                                        SourceModel.Node viNode)
+      private static NationalInstruments.SourceModel.WireableTerminal MapMethodCallTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal,
+                                                                        NationalInstruments.SourceModel.Node viNode)
       {
          // Terminals are matched by Index rather than position. With no VI node recorded, the
          // result is null and the wire is skipped.
@@ -476,8 +476,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          return result as SourceModel.WireableTerminal;
       }
 
-      private static SourceModel.WireableTerminal MapBuildArrayTerminal(ConversionState conversionState, Dfir.Node dfirNode, Dfir.Terminal dfirTerminal,
-                                                                        SourceModel.Node viNode)
+      private static NationalInstruments.SourceModel.WireableTerminal MapBuildArrayTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal,
+                                                                        NationalInstruments.SourceModel.Node viNode)
       {
          var viBuildArrayNode = DowncastNode<BuildArray>(viNode);
          var dfirBuildArrayNode = DowncastNode<Dfir.BuildArrayNode>(dfirNode);
@@ -491,8 +491,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          return MapTerminal(dfirTerminal, dfirBuildArrayNode.InputTerminals, viBuildArrayNode.InputTerminals);
       }
 
-      private static SourceModel.WireableTerminal MapBuildClusterTerminal(ConversionState conversionState, Dfir.Node dfirNode, Dfir.Terminal dfirTerminal,
-                                                                          SourceModel.Node viNode)
+      private static NationalInstruments.SourceModel.WireableTerminal MapBuildClusterTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal,
+                                                                          NationalInstruments.SourceModel.Node viNode)
       {
          var viBuildClusterNode = DowncastNode<BuildCluster>(viNode);
          var dfirBuildClusterNode = DowncastNode<Dfir.BuildClusterNode>(dfirNode);
@@ -507,8 +507,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          return MapTerminal(dfirTerminal, dfirBuildClusterNode.InputTerminals, viBuildClusterNode.InputTerminals);
       }
 
-      private static SourceModel.WireableTerminal MapArrayIndexTerminal(ConversionState conversionState, Dfir.Node dfirNode, Dfir.Terminal dfirTerminal,
-                                                                        SourceModel.Node viNode)
+      private static NationalInstruments.SourceModel.WireableTerminal MapArrayIndexTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal,
+                                                                        NationalInstruments.SourceModel.Node viNode)
       {
          var viArrayIndexNode = DowncastNode<ArrayIndex>(viNode);
          var dfirArrayIndexNode = DowncastNode<Dfir.ArrayIndexNode>(dfirNode);
@@ -546,8 +546,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          throw new DfirDecompileException("Unable to map DFIR terminal to VI terminal");
       }
 
-      private static SourceModel.WireableTerminal MapArrayMaxAndMinTerminal(ConversionState conversionState, Dfir.Node dfirNode, Dfir.Terminal dfirTerminal,
-                                                                       SourceModel.Node viNode)
+      private static NationalInstruments.SourceModel.WireableTerminal MapArrayMaxAndMinTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal,
+                                                                       NationalInstruments.SourceModel.Node viNode)
       {
          var terminalIndex = -1;
          var viMaxAndMinNode = DowncastNode<ArrayMaxAndMin>(viNode);
@@ -580,7 +580,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          return MapTerminal(viMaxAndMinNodeTerminals, terminalIndex);
       }
 
-      private static SourceModel.WireableTerminal MapReplaceArraySubsetTerminal(ConversionState conversionState, Dfir.Node dfirNode, Dfir.Terminal dfirTerminal, SourceModel.Node viNode)
+      private static NationalInstruments.SourceModel.WireableTerminal MapReplaceArraySubsetTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal, NationalInstruments.SourceModel.Node viNode)
       {
          var viReplaceArraySubsetNode = DowncastNode<ReplaceArraySubset>(viNode);
          var dfirReplaceArraySubsetNode = DowncastNode<Dfir.ReplaceArraySubsetNode>(dfirNode);
@@ -617,7 +617,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          throw new DfirDecompileException("Unable to map ReplaceArraySubsetNode terminal");
       }
 
-      private static SourceModel.WireableTerminal MapArraySubsetTerminal(ConversionState conversionState, Dfir.Node dfirNode, Dfir.Terminal dfirTerminal, SourceModel.Node viNode)
+      private static NationalInstruments.SourceModel.WireableTerminal MapArraySubsetTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal, NationalInstruments.SourceModel.Node viNode)
       {
          var viArraySubsetNode = DowncastNode<ArraySubset>(viNode);
          var dfirArraySubsetNode = DowncastNode<Dfir.ArraySubsetNode>(dfirNode);
@@ -650,8 +650,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          throw new DfirDecompileException("Unable to map MapArraySubsetNode terminal");
       }
 
-      private static SourceModel.WireableTerminal MapFormatIntoStringTerminal(ConversionState conversionState, Dfir.Node dfirNode, Dfir.Terminal dfirTerminal,
-                                                                              SourceModel.Node viNode)
+      private static NationalInstruments.SourceModel.WireableTerminal MapFormatIntoStringTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal,
+                                                                              NationalInstruments.SourceModel.Node viNode)
       {
          var viFormatIntoStringNode = DowncastNode<FormatIntoString>(viNode);
          var dfirFormatIntoStringNode = DowncastNode<Dfir.FormatIntoStringNode>(dfirNode);
@@ -676,8 +676,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          return MapTerminal(dfirTerminal, dfirFormatIntoStringNode.ElementInputTerminals, viFormatIntoStringNode.ElementInputTerminals);
       }
 
-      private static SourceModel.WireableTerminal MapCaseSelectorTerminal(ConversionState conversionState, Dfir.Node dfirNode, Dfir.Terminal dfirTerminal,
-                                                                          SourceModel.Node viNode)
+      private static NationalInstruments.SourceModel.WireableTerminal MapCaseSelectorTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal,
+                                                                          NationalInstruments.SourceModel.Node viNode)
       {
          var dfirCaseSelector = DowncastNode<Dfir.CaseSelector>(dfirNode);
          // The case selector is a border node on the parent case structure, so it is mapped
@@ -686,8 +686,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          return MapBorderNodeTerminal(conversionState, dfirCaseSelector, dfirTerminal, caseStructure.Selector);
       }
 
-      private static SourceModel.WireableTerminal MapLoopMaxTerminal(ConversionState conversionState, Dfir.Node dfirNode, Dfir.Terminal dfirTerminal,
-                                                                     SourceModel.Node viNode)
+      private static NationalInstruments.SourceModel.WireableTerminal MapLoopMaxTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal,
+                                                                     NationalInstruments.SourceModel.Node viNode)
       {
          var dfirLoopMax = DowncastNode<Dfir.LoopMax>(dfirNode);
          var forLoop = MapToParentNode<VI.SourceModel.ForLoop>(conversionState, dfirLoopMax);
@@ -695,8 +695,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          return MapBorderNodeTerminal(conversionState, dfirLoopMax, dfirTerminal, forLoop.Count);
       }
 
-      private static SourceModel.WireableTerminal MapLoopConditionTerminal(ConversionState conversionState, Dfir.Node dfirNode, Dfir.Terminal dfirTerminal,
-                                                                           SourceModel.Node viNode)
+      private static NationalInstruments.SourceModel.WireableTerminal MapLoopConditionTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal,
+                                                                           NationalInstruments.SourceModel.Node viNode)
       {
          var dfirLoopCondition = DowncastNode<Dfir.LoopCondition>(dfirNode);
          var loop = MapToParentNode<VI.SourceModel.Loop>(conversionState, dfirLoopCondition);
@@ -704,8 +704,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          return loop.Condition.NodeTerminal;
       }
 
-      private static SourceModel.WireableTerminal MapLoopIndexTerminal(ConversionState conversionState, Dfir.Node dfirNode, Dfir.Terminal dfirTerminal,
-                                                                       SourceModel.Node viNode)
+      private static NationalInstruments.SourceModel.WireableTerminal MapLoopIndexTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal,
+                                                                       NationalInstruments.SourceModel.Node viNode)
       {
          var dfirLoopIndex = DowncastNode<Dfir.LoopIndex>(dfirNode);
          var loop = MapToParentNode<VI.SourceModel.Loop>(conversionState, dfirLoopIndex);
@@ -713,8 +713,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          return loop.Iteration.Components.FirstOrDefault() as SourceModel.WireableTerminal;
       }
 
-      private static SourceModel.WireableTerminal MapFeedbackInitTerminal(ConversionState conversionState, Dfir.Node dfirNode, Dfir.Terminal dfirTerminal,
-                                                                           SourceModel.Node viNode)
+      private static NationalInstruments.SourceModel.WireableTerminal MapFeedbackInitTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal,
+                                                                           NationalInstruments.SourceModel.Node viNode)
       {
          // The same node is downcast twice: once as a border node for direction and mapping, and
          // once as a feedback init node for the FeedbackNodeMap lookup.
@@ -755,8 +755,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          return MapBorderNodeTerminal(conversionState, dfirBorderNode, dfirTerminal, loopTunnel);
       }
 
-      private static SourceModel.WireableTerminal MapLeftShiftRegisterTerminal(ConversionState conversionState, Dfir.Node dfirNode, Dfir.Terminal dfirTerminal,
-                                                                               SourceModel.Node viNode)
+      private static NationalInstruments.SourceModel.WireableTerminal MapLeftShiftRegisterTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal,
+                                                                               NationalInstruments.SourceModel.Node viNode)
       {
          var dfirBorderNode = DowncastNode<Dfir.BorderNode>(dfirNode);
 
@@ -787,7 +787,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          return MapBorderNodeTerminal(conversionState, dfirBorderNode, dfirTerminal, foundViBorderNode);
       }
 
-      private static SourceModel.WireableTerminal MapRightShiftRegisterTerminal(ConversionState conversionState, Dfir.Node dfirNode, Dfir.Terminal dfirTerminal, SourceModel.Node viNode)
+      private static NationalInstruments.SourceModel.WireableTerminal MapRightShiftRegisterTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal, NationalInstruments.SourceModel.Node viNode)
       {
          var dfirBorderNode = DowncastNode<Dfir.BorderNode>(dfirNode);
 
@@ -810,8 +810,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          return MapBorderNodeTerminal(conversionState, dfirBorderNode, dfirTerminal, foundViBorderNode);
       }
 
-      private static SourceModel.WireableTerminal MapTunnelTerminal(ConversionState conversionState, Dfir.Node dfirNode, Dfir.Terminal dfirTerminal,
-                                                                    SourceModel.Node viNode)
+      private static NationalInstruments.SourceModel.WireableTerminal MapTunnelTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal,
+                                                                    NationalInstruments.SourceModel.Node viNode)
       {
          var dfirTunnel = DowncastNode<Dfir.Tunnel>(dfirNode);
 
@@ -856,8 +856,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          return MapBorderNodeTerminal(conversionState, dfirTunnel, dfirTerminal, foundViBorderNode);
       }
 
-      private static SourceModel.WireableTerminal MapCompoundArithmeticTerminal(ConversionState conversionState, Dfir.Node dfirNode, Dfir.Terminal dfirTerminal,
-                                                                                SourceModel.Node viNode)
+      private static NationalInstruments.SourceModel.WireableTerminal MapCompoundArithmeticTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal,
+                                                                                NationalInstruments.SourceModel.Node viNode)
       {
          var dfirCompoundArithmeticNode = (CompoundArithmeticNode)dfirNode;
 
@@ -896,7 +896,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          throw new DfirDecompileException("Unable to map DFIR node to VI node", dfirNode, viNode);
       }
 
-      private static SourceModel.BorderNode MapLoopTerminal(Dfir.BorderNode dfirBorderNode, SourceModel.Structure viStructure)
+      private static NationalInstruments.SourceModel.BorderNode MapLoopTerminal(NationalInstruments.Dfir.BorderNode dfirBorderNode, NationalInstruments.SourceModel.Structure viStructure)
       {
          // A loop border node always becomes a plain loop tunnel. Auto-indexing is copied only
          // when the DFIR node is a tunnel.
@@ -912,7 +912,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          return viLoopTunnel;
       }
 
-      private static SourceModel.WireableTerminal MapTerminal(IList<SourceModel.Terminal> viTerminals, int index)
+      private static NationalInstruments.SourceModel.WireableTerminal MapTerminal(IList<NationalInstruments.SourceModel.Terminal> viTerminals, int index)
       {
          // -1 is the "no match" value the positional mappers use. A larger index fails on the list
          // itself.
@@ -924,7 +924,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          return viTerminals[index] as SourceModel.WireableTerminal;
       }
 
-      private static SourceModel.WireableTerminal MapTerminal(Dfir.Terminal dfirTerminal, IEnumerable<Dfir.Terminal> dfirTerminals, IEnumerable<SourceModel.Terminal> viTerminals)
+      private static NationalInstruments.SourceModel.WireableTerminal MapTerminal(NationalInstruments.Dfir.Terminal dfirTerminal, IEnumerable<NationalInstruments.Dfir.Terminal> dfirTerminals, IEnumerable<NationalInstruments.SourceModel.Terminal> viTerminals)
       {
          // The position in the DFIR list selects the VI terminal at the same position. ElementAt
          // throws if the VI side has fewer terminals.
@@ -949,7 +949,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          }
       }
 
-      private static void ConvertNode(ConversionState conversionState, SourceModel.Diagram viDiagram, Dfir.Node dfirNode)
+      private static void ConvertNode(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
          Type type = dfirNode.GetType();
 
@@ -993,13 +993,13 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          ConvertNodeToFlatSequence(conversionState, viDiagram, dfirNode, null);
       }
 
-      private static void AddNode(ConversionState conversionState, SourceModel.Diagram viDiagram, SourceModel.Node viNode, Dfir.Node dfirNode)
+      private static void AddNode(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.SourceModel.Node viNode, NationalInstruments.Dfir.Node dfirNode)
       {
          AddNode(conversionState, viDiagram, viNode, dfirNode, null, null);
       }
 
-      private static void AddNode(ConversionState conversionState, SourceModel.Diagram viDiagram, SourceModel.Node viNode, Dfir.Node dfirNode,
-                                  SourceModel.Diagram viNodeDiagram, Dfir.Diagram dfirNodeDiagram)
+      private static void AddNode(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.SourceModel.Node viNode, NationalInstruments.Dfir.Node dfirNode,
+                                  NationalInstruments.SourceModel.Diagram viNodeDiagram, NationalInstruments.Dfir.Diagram dfirNodeDiagram)
       {
          // A null VI node records nothing, so wires touching that DFIR node cannot resolve through
          // NodeMap.
@@ -1041,7 +1041,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          }
       }
 
-      private static void ConvertFeedbackNode(ConversionState conversionState, SourceModel.Diagram viDiagram, Dfir.Node dfirNode)
+      private static void ConvertFeedbackNode(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
          var dfirFeedbackInputNode = (Dfir.FeedbackInputNode)dfirNode;
          var count = dfirFeedbackInputNode.Delay;
@@ -1063,7 +1063,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          viFeedbackNode.EnableTerminalVisible = dfirFeedbackInputNode.EnableTerminal != null;
       }
 
-      private static void ConvertMethodCall(ConversionState conversionState, SourceModel.Diagram viDiagram, Dfir.Node dfirNode)
+      private static void ConvertMethodCall(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
          var dfirMethodCall = (Dfir.MethodCall)dfirNode;
          if (dfirMethodCall.IsSourceBasedSubroutine)
@@ -1115,21 +1115,21 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          }
       }
 
-      private static void CreateComment(SourceModel.Diagram viDiagram, string text)
+      private static void CreateComment(NationalInstruments.SourceModel.Diagram viDiagram, string text)
       {
          var comment = MocCommon.SourceModel.Comment.Create(ElementCreateInfo.ForNew);
          comment.Text = text;
          viDiagram.AddContent(comment);
       }
 
-      private static void CreateLabel(SourceModel.Node viNode, string labelText, LabelPosition labelPosition, bool visibility)
+      private static void CreateLabel(NationalInstruments.SourceModel.Node viNode, string labelText, LabelPosition labelPosition, bool visibility)
       {
          viNode.CreateLabel().Text = labelText;
          viNode.SetLabelPosition(labelPosition);
          viNode.SetLabelVisible(visibility);
       }
 
-      private static void ConvertPropertyNode(ConversionState conversionState, SourceModel.Diagram viDiagram, Dfir.Node dfirNode)
+      private static void ConvertPropertyNode(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
          var dfirPropertyNode = (Dfir.PropertyNode)dfirNode;
          var dfirPropertyItems = dfirPropertyNode.PropertyItems.ToArray();
@@ -1154,7 +1154,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          AddNode(conversionState, viDiagram, viPropertyNode, dfirNode);
       }
 
-      private static void ConvertCompoundArithmetic(ConversionState conversionState, SourceModel.Diagram viDiagram, Dfir.Node dfirNode)
+      private static void ConvertCompoundArithmetic(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
          var dfirCompoundArithmeticNode = (CompoundArithmeticNode)dfirNode;
          GrowableArithmeticNode viNode;
@@ -1193,7 +1193,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          AddNode(conversionState, viDiagram, viNode, dfirNode);
       }
 
-      private static void ConvertFrame(ConversionState conversionState, SourceModel.Diagram viDiagram, Dfir.Node dfirNode)
+      private static void ConvertFrame(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
          var dfirFrame = DowncastNode<Dfir.Frame>(dfirNode);
 
@@ -1209,7 +1209,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          ConvertNode(conversionState, viFlatSequenceDiagram, dfirFrame.Diagram);
       }
 
-      private static void ConvertFlatSequenceFrame(ConversionState conversionState, SourceModel.Diagram viDiagram, Dfir.Node dfirNode)
+      private static void ConvertFlatSequenceFrame(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
          var dfirFlatSequenceFrame = DowncastNode<Dfir.FlatSequenceFrame>(dfirNode);
 
@@ -1250,7 +1250,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          }
       }
 
-      private static void ConvertForLoop(ConversionState conversionState, SourceModel.Diagram viDiagram, Dfir.Node dfirNode)
+      private static void ConvertForLoop(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
          var dfirForLoop = DowncastNode<Dfir.ForLoop>(dfirNode);
          var viForLoop = VI.SourceModel.ForLoop.Create(ElementCreateInfo.ForNew);
@@ -1263,7 +1263,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          ConvertNode(conversionState, viForLoop.NestedDiagram, dfirForLoop.Diagram);
       }
 
-      private static void ConvertWhileLoop(ConversionState conversionState, SourceModel.Diagram viDiagram, Dfir.Node dfirNode)
+      private static void ConvertWhileLoop(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
          var dfirWhileLoop = DowncastNode<Dfir.WhileLoop>(dfirNode);
          var viWhileLoop = VI.SourceModel.WhileLoop.Create(ElementCreateInfo.ForNew);
@@ -1273,7 +1273,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          ConvertNode(conversionState, viWhileLoop.NestedDiagram, dfirWhileLoop.Diagram);
       }
 
-      private static void ConvertCaseStructure(ConversionState conversionState, SourceModel.Diagram viDiagram, Dfir.Node dfirNode)
+      private static void ConvertCaseStructure(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
          var dfirCaseStructure = DowncastNode<Dfir.CaseStructure>(dfirNode);
          var viCaseStructure = VI.SourceModel.CaseStructure.Create(ElementCreateInfo.ForNew);
@@ -1315,7 +1315,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          }
       }
 
-      private static void ConvertInitArray(ConversionState conversionState, SourceModel.Diagram viDiagram, Dfir.Node dfirNode)
+      private static void ConvertInitArray(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
          var dfirInitArray = DowncastNode<Dfir.InitializeArrayNode>(dfirNode);
          var viInitArray = InitializeArray.Create(ElementCreateInfo.ForNew);
@@ -1325,7 +1325,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          AddNode(conversionState, viDiagram, viInitArray, dfirNode);
       }
 
-      private static void ConvertBuildArray(ConversionState conversionState, SourceModel.Diagram viDiagram, Dfir.Node dfirNode)
+      private static void ConvertBuildArray(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
          var dfirBuildArray = DowncastNode<Dfir.BuildArrayNode>(dfirNode);
          var viBuildArray = BuildArray.Create(ElementCreateInfo.ForNew);
@@ -1335,7 +1335,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          AddNode(conversionState, viDiagram, viBuildArray, dfirNode);
       }
 
-      private static void ConvertBuildCluster(ConversionState conversionState, SourceModel.Diagram viDiagram, Dfir.Node dfirNode)
+      private static void ConvertBuildCluster(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
          var dfirBuildCluster = DowncastNode<Dfir.BuildClusterNode>(dfirNode);
          var viBuildCluster = BuildCluster.Create(ElementCreateInfo.ForNew);
@@ -1343,7 +1343,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          AddNode(conversionState, viDiagram, viBuildCluster, dfirNode);
       }
 
-      private static void ConvertAddSubNode(ConversionState conversionState, SourceModel.Diagram viDiagram, Dfir.Node dfirNode)
+      private static void ConvertAddSubNode(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
          var dfirAddSub = DowncastNode<AddSubNode>(dfirNode);
          AddSub AddSubPrimitive;
@@ -1359,7 +1359,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          AddNode(conversionState, viDiagram, AddSubPrimitive, dfirNode);
       }
 
-      private static void ConvertDsp48E(ConversionState conversionState, SourceModel.Diagram viDiagram, Dfir.Node dfirNode)
+      private static void ConvertDsp48E(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
          var dfirDsp48E = DowncastNode<Dsp48ENode>(dfirNode);
          var viDsp48E = Dsp48E.Create(ElementCreateInfo.ForNew);
@@ -1375,7 +1375,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          AddNode(conversionState, viDiagram, viDsp48E, dfirNode);
       }
 
-      private static void ConvertArrayIndex(ConversionState conversionState, SourceModel.Diagram viDiagram, Dfir.Node dfirNode)
+      private static void ConvertArrayIndex(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
          var dfirArrayIndex = DowncastNode<Dfir.ArrayIndexNode>(dfirNode);
          var viArrayIndex = ArrayIndex.Create(ElementCreateInfo.ForNew);
@@ -1386,7 +1386,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          AddNode(conversionState, viDiagram, viArrayIndex, dfirNode);
       }
 
-      private static void ConvertReplaceArraySubset(ConversionState conversionState, SourceModel.Diagram viDiagram, Dfir.Node dfirNode)
+      private static void ConvertReplaceArraySubset(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
          var dfirReplaceArraySubset = DowncastNode<Dfir.ReplaceArraySubsetNode>(dfirNode);
          var viReplaceArraySubset = ReplaceArraySubset.Create(ElementCreateInfo.ForNew);
@@ -1395,7 +1395,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          AddNode(conversionState, viDiagram, viReplaceArraySubset, dfirNode);
       }
 
-      private static void ConvertArraySubset(ConversionState conversionState, SourceModel.Diagram viDiagram, Dfir.Node dfirNode)
+      private static void ConvertArraySubset(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
          var dfirArraySubset = DowncastNode<Dfir.ArraySubsetNode>(dfirNode);
          var viArraySubset = ArraySubset.Create(ElementCreateInfo.ForNew);
@@ -1403,7 +1403,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          AddNode(conversionState, viDiagram, viArraySubset, dfirNode);
       }
 
-      private static void ConvertReshapeArray(ConversionState conversionState, SourceModel.Diagram viDiagram, Dfir.Node dfirNode)
+      private static void ConvertReshapeArray(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
          var dfirReshapeArray = DowncastNode<Dfir.ReshapeArrayNode>(dfirNode);
          var viReshapeArray = ReshapeArray.Create(ElementCreateInfo.ForNew);
@@ -1413,7 +1413,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          AddNode(conversionState, viDiagram, viReshapeArray, dfirReshapeArray);
       }
 
-      private static void ConvertConstant(ConversionState conversionState, SourceModel.Diagram viDiagram, Dfir.Node dfirNode)
+      private static void ConvertConstant(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
          var dfirConstant = DowncastNode<Dfir.Constant>(dfirNode);
          var dfirDataType = dfirConstant.DataType;
@@ -1427,7 +1427,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          AddNode(conversionState, null, viConstant, dfirConstant);
       }
 
-      private static void ConvertDebugPoint(ConversionState conversionState, SourceModel.Diagram viDiagram, Dfir.Node dfirNode)
+      private static void ConvertDebugPoint(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
          // When debug points are off, nothing is created or recorded for them.
          if (!conversionState.Settings.ConvertDebugPoints)
@@ -1461,7 +1461,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
       /// comment, with border nodes and constants in place of its terminals. The DFIR node is not
       /// put in NodeMap, so its terminals resolve only through the two maps filled here.
       /// </summary>
-      private static void ConvertNodeToFlatSequence(ConversionState conversionState, SourceModel.Diagram viDiagram, Dfir.Node dfirNode, string customComment)
+      private static void ConvertNodeToFlatSequence(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode, string customComment)
       {
          var viFlatSequence = FlatSequence.Create(ElementCreateInfo.ForNew);
          var viFlatSequenceDiagram = FlatSequenceDiagram.Create(ElementCreateInfo.ForNew);
@@ -1496,7 +1496,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          }
       }
 
-      private static void ConvertConcatenate(ConversionState conversionState, SourceModel.Diagram viDiagram, Dfir.Node dfirNode)
+      private static void ConvertConcatenate(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
          var dfirConcatenate = DowncastNode<Dfir.ConcatenateNode>(dfirNode);
          var viConcatenate = ConcatenateStrings.Create(ElementCreateInfo.ForNew);
@@ -1504,7 +1504,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          AddNode(conversionState, viDiagram, viConcatenate, dfirNode);
       }
 
-      private static void ConvertFormatIntoString(ConversionState conversionState, SourceModel.Diagram viDiagram, Dfir.Node dfirNode)
+      private static void ConvertFormatIntoString(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
          var dfirFormatIntoString = DowncastNode<Dfir.FormatIntoStringNode>(dfirNode);
          var viFormatIntoString = FormatIntoString.Create(ElementCreateInfo.ForNew);
@@ -1512,7 +1512,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          AddNode(conversionState, viDiagram, viFormatIntoString, dfirNode);
       }
 
-      private static void ConvertMergeErrors(ConversionState conversionState, SourceModel.Diagram viDiagram, Dfir.Node dfirNode)
+      private static void ConvertMergeErrors(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
          var dfirMergeErrors = DowncastNode<Dfir.MergeErrorsNode>(dfirNode);
          var viMergeErrors = MergeErrors.Create(ElementCreateInfo.ForNew);
@@ -1520,7 +1520,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          AddNode(conversionState, viDiagram, viMergeErrors, dfirNode);
       }
 
-      private static void ConvertDataAccessor(ConversionState conversionState, SourceModel.Diagram viDiagram, Dfir.Node dfirNode)
+      private static void ConvertDataAccessor(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
          var dfirDataAccessor = DowncastNode<Dfir.DataAccessor>(dfirNode);
          var dfirDataItem = dfirDataAccessor.DataItem;
@@ -1562,7 +1562,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          return sourceModelIds.ToString().Replace(@"\00000000\-0000\-0000\-0000\-000000000000", string.Empty);
       }
 
-      internal static SourceModel.Direction MapDfirToViSourceModelDirection(Dfir.Direction dfirDirection)
+      internal static NationalInstruments.SourceModel.Direction MapDfirToViSourceModelDirection(NationalInstruments.Dfir.Direction dfirDirection)
       {
          switch (dfirDirection)
          {
@@ -1577,7 +1577,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          }
       }
 
-      private static void ConfigureBorderNode(SourceModel.BorderNode viBorderNode, SourceModel.Direction direction)
+      private static void ConfigureBorderNode(NationalInstruments.SourceModel.BorderNode viBorderNode, NationalInstruments.SourceModel.Direction direction)
       {
          // The first outer terminal takes the given direction and every inner terminal the
          // opposite one. Inputs dock on the left and outputs on the right.
@@ -1633,13 +1633,13 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          public ICompositionHost Host { get; }
          public int GroupIdentifier { get; }
          public DecompilerSettings Settings { get; }
-         public Dictionary<ExtendedQualifiedName, Dfir.MethodCall> SubDiagramMap { get; }
-         public Dictionary<Dfir.Node, SourceModel.Node> NodeMap { get; }
-         public Dictionary<Dfir.Diagram, SourceModel.Diagram> DiagramMap { get; }
-         public Dictionary<Dfir.BorderNode, SourceModel.BorderNode> BorderNodeMap { get; }
-         public Dictionary<Dfir.Terminal, SourceModel.WireableTerminal> SourceTerminalMap { get; }
-         public Dictionary<Dfir.FeedbackInitNode, Tuple<Dfir.Loop, VI.SourceModel.FeedbackNode>> FeedbackNodeMap { get; }
-         public Dictionary<Dfir.Terminal, SourceModel.WireableTerminal> SinkTerminalAliasMap { get; }
+         public Dictionary<ExtendedQualifiedName, NationalInstruments.Dfir.MethodCall> SubDiagramMap { get; }
+         public Dictionary<NationalInstruments.Dfir.Node, NationalInstruments.SourceModel.Node> NodeMap { get; }
+         public Dictionary<NationalInstruments.Dfir.Diagram, NationalInstruments.SourceModel.Diagram> DiagramMap { get; }
+         public Dictionary<NationalInstruments.Dfir.BorderNode, NationalInstruments.SourceModel.BorderNode> BorderNodeMap { get; }
+         public Dictionary<NationalInstruments.Dfir.Terminal, NationalInstruments.SourceModel.WireableTerminal> SourceTerminalMap { get; }
+         public Dictionary<NationalInstruments.Dfir.FeedbackInitNode, Tuple<NationalInstruments.Dfir.Loop, VI.SourceModel.FeedbackNode>> FeedbackNodeMap { get; }
+         public Dictionary<NationalInstruments.Dfir.Terminal, NationalInstruments.SourceModel.WireableTerminal> SinkTerminalAliasMap { get; }
       }
 
       private class DecompilerSettings
@@ -1659,20 +1659,20 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
       /// <summary>
       /// Creates a VI node with no input from the DFIR node.
       /// </summary>
-      private delegate SourceModel.Node GenericNodeConverterDelegate(IElementCreateInfo createInfo);
+      private delegate NationalInstruments.SourceModel.Node GenericNodeConverterDelegate(IElementCreateInfo createInfo);
 
       /// <summary>
       /// Converts a DFIR node, placing and recording the VI nodes itself.
       /// </summary>
-      private delegate void CustomNodeConverterDelegate(ConversionState conversionState, SourceModel.Diagram viDiagram, Dfir.Node dfirNode);
+      private delegate void CustomNodeConverterDelegate(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode);
 
       /// <summary>
       /// Maps one DFIR terminal to the VI terminal a wire should attach to. A null result makes
       /// ConvertWires skip that end.
       /// </summary>
       private delegate
-         SourceModel.WireableTerminal TerminalMapperDelegate(ConversionState conversionState, Dfir.Node dfirNode, Dfir.Terminal dfirTerminal,
-                                                             SourceModel.Node viNode);
+         NationalInstruments.SourceModel.WireableTerminal TerminalMapperDelegate(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal,
+                                                             NationalInstruments.SourceModel.Node viNode);
 
       /// <summary>
       /// DFIR types whose VI counterpart is created with no further setup. Their terminals map by

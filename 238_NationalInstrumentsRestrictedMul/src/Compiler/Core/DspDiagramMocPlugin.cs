@@ -24,6 +24,9 @@ using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Simulation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.DfirBuilder;
+using Node = NationalInstruments.Dfir.Node;
+using Terminal = NationalInstruments.Dfir.Terminal;
+using SemanticAnalysisTransform = NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transforms.SemanticAnalysisTransform;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 {

@@ -8,6 +8,7 @@ using NationalInstruments.Restricted.MultirateDiagram.Base.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
 using NationalInstruments.Restricted.MultirateDiagram.UserMessages;
 using NationalInstruments.SourceModel;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 {

@@ -380,7 +380,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
 			// terminals are not cleared, so they are appended to.
 			foreach (var terminal in _inputTerminals.ToList().Concat(_outputTerminals))
 			{
-				var terminalCopy = copyInfo.GetMappingFor<Terminal>(terminal);
+				var terminalCopy = copyInfo.GetMappingFor(terminal);
 				if (terminalCopy != null)
 				{
 					destination.AddTerminal(terminalCopy);

@@ -149,7 +149,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
         }
 
         public async Task<DfirRoot> GetTargetDfirAsync(
-            Composition.ICompositionHost host)
+            NationalInstruments.Composition.ICompositionHost host)
         {
             // The request uses its own new cancellation token, which nothing else holds, so the
             // caller cannot cancel this compile.

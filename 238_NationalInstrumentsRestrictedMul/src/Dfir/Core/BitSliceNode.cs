@@ -7,6 +7,9 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
 using NationalInstruments.Restricted.MultirateDiagram.UserMessages;
+using Diagram = NationalInstruments.Dfir.Diagram;
+using Node = NationalInstruments.Dfir.Node;
+using Terminal = NationalInstruments.Dfir.Terminal;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
 {

@@ -22,7 +22,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
         private DataProbeNode(Diagram diagram)
         : base(diagram)
         {
-            AddSupportForLayer(DefinedLayers.MultirateDataflow);
+            AddSupportForLayer(DefinedLayers.DSPD);
 
             // One input and no outputs. InputTerminal depends on the input sitting at index 0.
             this.AllocateAllTerminals(1, 0);

@@ -279,7 +279,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
         {
             NumberOfInputStreams = numberOfInputStreams;
             // This node supports only FPGA.
-            this.AddSupportForLayer(DefinedLayers.Fpga);
+            this.AddSupportForLayer(DefinedLayers.FPGA);
 
             // Every terminal, output included, gets the single-cycle pattern.
             foreach (var terminal in Terminals)
@@ -429,7 +429,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
             : base(diagram)
         {
             // This node supports only FPGA.
-            this.AddSupportForLayer(DefinedLayers.Fpga);
+            this.AddSupportForLayer(DefinedLayers.FPGA);
             // One input for the address and one output for the value, at indices 0 and 1.
             AllocateAllTerminals(1, 1);
 
@@ -555,7 +555,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
         private IndexStreamNode(Diagram diagram, uint inputStreamSize)
             : base(diagram, 3)
         {
-            this.AddSupportForLayer(DefinedLayers.Fpga);
+            this.AddSupportForLayer(DefinedLayers.FPGA);
             StreamSize = inputStreamSize;
         }
 

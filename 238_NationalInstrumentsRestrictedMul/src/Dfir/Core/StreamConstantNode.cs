@@ -31,7 +31,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
 
         private StreamConstantNode(Diagram diagram, ParsedDataValues data, ValriTor dataType) : base(diagram)
         {
-            AddSupportForLayer(DefinedLayers.MultirateDiagram);
+            AddSupportForLayer(DefinedLayers.DSPD);
             ParsedDataValues = data;
             AllocateAllTerminals(0, 1);
             ValueTerminal.DataType = dataType;

@@ -63,7 +63,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
         protected StreamToArrayNode(Diagram diagram, uint arrayLength)
             : base(diagram)
         {
-            AddSupportForLayer(DefinedLayers.MultirateDataflow);
+            AddSupportForLayer(DefinedLayers.DSPD);
 
             // One input and one output. StreamInTerminal and ArrayOutTerminal depend on indices 0
             // and 1.

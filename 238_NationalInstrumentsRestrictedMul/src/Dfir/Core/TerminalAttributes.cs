@@ -153,12 +153,12 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
             // destination's value untouched.
             if (DataValidTerminal != null)
             {
-                destination.DataValidTerminal = copyInfo.GetMappingFor<Terminal>(DataValidTerminal);
+                destination.DataValidTerminal = copyInfo.GetMappingFor(DataValidTerminal);
             }
 
 			if (TokenCountTerminal != null)
 			{
-				destination.TokenCountTerminal = copyInfo.GetMappingFor<Terminal>(TokenCountTerminal);
+				destination.TokenCountTerminal = copyInfo.GetMappingFor(TokenCountTerminal);
 			}
 
 			destination.ElementsPerToken = ElementsPerToken;

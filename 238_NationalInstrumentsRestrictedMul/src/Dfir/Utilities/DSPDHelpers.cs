@@ -5,15 +5,12 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Linking;
-using NationalInstruments.Restricted.Fpga.Compiler.Algorithms;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSimulation;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Configuration;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
-using NationalInstruments.Restricted.Fpga.Compiler.Transforms;
-using NationalInstruments.Restricted.Fpga.Compiler.Hls;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Dfir;
 using NationalInstruments.Restricted.MultirateDiagram.UserMessages;
 using NationalInstruments.Compiler;
@@ -21,8 +18,15 @@ using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.SourceModel;
 using System.Text.RegularExpressions;
 using System.Collections.ObjectModel;
+using Diagram = NationalInstruments.Dfir.Diagram;
+using Node = NationalInstruments.Dfir.Node;
+using Terminal = NationalInstruments.Dfir.Terminal;
+using Wire = NationalInstruments.Dfir.Wire;
+using MethodCall = NationalInstruments.Dfir.MethodCall;
+using Direction = NationalInstruments.Dfir.Direction;
+using Log = NationalInstruments.Core.Logging.Log;
+using Tunnel = NationalInstruments.Dfir.Tunnel;
 using NationalInstruments.NativeTarget.Compiler;
-using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Resolution;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities
 {
@@ -801,7 +805,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities
             // A connected terminal must be driven by a constant. That constant's value is changed
             // in place, so every other sink wired to the same constant also sees the new value.
             var constNode = terminal.GetUltimateSourceTerminal().ParentNode as Constant;
-            Log.AssertIsNotNull(constNode, "DSPDHelpers expected constant to be wired to terminal.");
+            Log.Assert(constNode != null, "DSPDHelpers expected constant to be wired to terminal.");
 
             // If the ultimate source is not a constant, nothing is changed beyond the assertion.
             if (constNode != null)

@@ -32,7 +32,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.DocumentModel.Rules
          {
             return ModelBatchRuleExecuteLevels.None;
          }
-         return ModelBatchRuleExecuteLevels.LocalDiagram;
+         return ModelBatchRuleExecuteLevels.Local;
       }
 
       /// <summary>

@@ -60,7 +60,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.DocumentModel.Rules
       /// <inheritdoc />
       public override ModelBatchRuleExecuteLevels InitializeForTransaction(IRuleInitializeContext context)
       {
-         return context.IsRootElementUnsetOrMatches<Diagram>() ? ModelBatchRuleExecuteLevels.LocalDiagram : ModelBatchRuleExecuteLevels.None;
+         return context.IsRootElementUnsetOrMatches<Diagram>() ? ModelBatchRuleExecuteLevels.Local : ModelBatchRuleExecuteLevels.None;
       }
 
       private readonly DspDiagramModel _dspDiagramModel;

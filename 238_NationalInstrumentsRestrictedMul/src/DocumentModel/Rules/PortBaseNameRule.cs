@@ -6,6 +6,7 @@ using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel;
 using NationalInstruments.Restricted.MultirateDiagram.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.LabVIEW.DspDiagram.DocumentModel.Core;
+using UniqueNameHelpers = NationalInstruments.SourceModel.UniqueNameHelpers;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.DocumentModel.Rules
 {
@@ -26,7 +27,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.DocumentModel.Rules
             // written to the label.
             if (port.Label == null)
             {
-               port.SetLabelPosition(LabelPosition.South);
+               port.SetLabelPosition(LabelPosition.Bottom);
                port.SetLabelVisible(true);
             }
             port.Name = GetUniqueName(port, port.Name);
@@ -60,7 +61,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.DocumentModel.Rules
       /// <inheritdoc />
       public override ModelBatchRuleExecuteLevels InitializeForTransaction(IRuleInitializeContext context)
       {
-         return context.IsRootElementUnsetOrMatches<Diagram>() ? ModelBatchRuleExecuteLevels.LocalNode : ModelBatchRuleExecuteLevels.None;
+         return context.IsRootElementUnsetOrMatches<Diagram>() ? ModelBatchRuleExecuteLevels.Local : ModelBatchRuleExecuteLevels.None;
       }
 
       private static string GetUniqueName(PortBase portBase, string newName)

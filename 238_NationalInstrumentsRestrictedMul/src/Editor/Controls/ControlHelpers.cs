@@ -8,7 +8,7 @@ using System.Windows.Media;
 using System.IO;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Base.Core;
-using NationalInstruments.Utility;
+using DataFormats = System.Windows.DataFormats;
 
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Controls

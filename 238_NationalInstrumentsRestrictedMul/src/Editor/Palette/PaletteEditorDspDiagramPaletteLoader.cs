@@ -21,7 +21,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Palette
         /// Gets a function to determine which file the loader should support.
         /// </summary>
         /// <returns>The supported file envoy's matching <see cref="Func{Envoy, Boolean}"/>.</returns>
-        public override Func<Envoy, bool> GetPaletteEntryCreationIsSupportedFunc()
+        public override Func<Envoy, bool> GetPaletteEntryCreationIsSupportedFunction()
         {
             // Supports only files whose model definition type is the DspDiagramModel name. That
             // name must stay in step with the BindsToModelDefinitionType attribute on the palette
@@ -36,7 +36,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Palette
         /// Gets a function to create palette entries in the palette editor.
         /// </summary>
         /// <returns>The supported file envoy's matching <see cref="Func{Envoy, PaletteEditorComponentCategory, Task}"/>.</returns>
-        public override Func<Envoy, PaletteEditorComponentCategory, Task> GetPaletteEntryCreationFunc()
+        public override Func<Envoy, PaletteEditorComponentCategory, Task> GetPaletteEntryCreationFunction()
         {
             // All creation is delegated to the palette editor. ownerCategory is the category that
             // receives the new entry.

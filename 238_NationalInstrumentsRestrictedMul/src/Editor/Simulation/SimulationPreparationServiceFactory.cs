@@ -30,7 +30,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Simulation
             /// Returns Success without doing anything; all simulation preparation happens after
             /// deployment.
             /// </summary>
-            public Task<InteractiveRunPreparationResult> PreDeployActionAsync()
+            public Task<InteractiveRunPreparationResult> PreDeployActionAsync(Envoy topLevelEnvoy)
             {
                 // No simulation-specific logic required for actions triggered by Prepare for Run button until after deployment
                 // as referenced model hierarchy may have changed.

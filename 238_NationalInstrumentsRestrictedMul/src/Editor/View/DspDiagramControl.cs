@@ -110,33 +110,33 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.View
 
         #region CommandEnablePropertyIsToggled
 
-        private static bool CanShowNodeExecutionProperties(ICommandParameter parameter, Composition.ICompositionHost host, DocumentEditSite site)
+        private static bool CanShowNodeExecutionProperties(ICommandParameter parameter, NationalInstruments.Composition.ICompositionHost host, DocumentEditSite site)
         {
             return _showNodeExecutionPropertiesProxy.CanExecute(parameter);
         }
 
-        private static void OnShowNodeExecutionProperties(ICommandParameter parameter, Composition.ICompositionHost host, DocumentEditSite site)
+        private static void OnShowNodeExecutionProperties(ICommandParameter parameter, NationalInstruments.Composition.ICompositionHost host, DocumentEditSite site)
         {
             _showNodeExecutionPropertiesProxy.Execute();
         }
 
-        private static bool CanShowTerminalTokenCounts(ICommandParameter parameter, Composition.ICompositionHost host, DocumentEditSite site)
+        private static bool CanShowTerminalTokenCounts(ICommandParameter parameter, NationalInstruments.Composition.ICompositionHost host, DocumentEditSite site)
         {
             return _showTerminalTokenCountsProxy.CanExecute(parameter);
         }
 
-        private static void OnShowTerminalTokenCounts(ICommandParameter parameter, Composition.ICompositionHost host, DocumentEditSite site)
+        private static void OnShowTerminalTokenCounts(ICommandParameter parameter, NationalInstruments.Composition.ICompositionHost host, DocumentEditSite site)
         {
             _showTerminalTokenCountsProxy.Execute();
         }
 
-        private static bool CanShowWireBufferDepths(ICommandParameter parameter, Composition.ICompositionHost host, DocumentEditSite site)
+        private static bool CanShowWireBufferDepths(ICommandParameter parameter, NationalInstruments.Composition.ICompositionHost host, DocumentEditSite site)
         {
             _showWireBufferDepthsProxy.CanExecute(parameter);
             return true;
         }
 
-        private static void OnShowWireBufferDepthsCounts(ICommandParameter parameter, Composition.ICompositionHost host, DocumentEditSite site)
+        private static void OnShowWireBufferDepthsCounts(ICommandParameter parameter, NationalInstruments.Composition.ICompositionHost host, DocumentEditSite site)
         {
             _showWireBufferDepthsProxy.Execute();
         }
@@ -146,7 +146,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.View
         /// A filter receives the host, the node name and the composed palette id
         /// "NI.&lt;key&gt;:&lt;name&gt;".
         /// </summary>
-        private delegate bool IsSupportItemFilter(Composition.ICompositionHost host, string nodeName, string paletteId);
+        private delegate bool IsSupportItemFilter(NationalInstruments.Composition.ICompositionHost host, string nodeName, string paletteId);
         private static readonly Dictionary<string, IsSupportItemFilter> _mocNamespaces = new Dictionary<string, IsSupportItemFilter>()
         {
             { LocalizationHelpers.NotLocalized("LabVIEW.VI"), IsSupportedViNode },
@@ -358,7 +358,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.View
         #region Drag & Drop
 
         /// <inheritdoc />
-        public DataObjectConversionResult ConvertDataObject(Composition.ICompositionHost host, IDataObject dataObject)
+        public DataObjectConversionResult ConvertDataObject(NationalInstruments.Composition.ICompositionHost host, IDataObject dataObject)
         {
             var dataValue = dataObject.GetData(DataManagement.Design.DataDragDropHelper.ValueFormatString);
 
@@ -410,7 +410,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.View
         }
 
         /// <inheritdoc />
-        public ClipboardDataConversionResult ConvertClipboardData(Composition.ICompositionHost host, string targetClipboardDataFormat)
+        public ClipboardDataConversionResult ConvertClipboardData(NationalInstruments.Composition.ICompositionHost host, string targetClipboardDataFormat)
         {
             // Always reads the "NI_Diagram" format, whatever targetClipboardDataFormat asks for.
             // Missing or non-string data gives null, meaning no conversion.
@@ -418,7 +418,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.View
             return dataFromClipboard == null ? null : CreateMergeScript(host, dataFromClipboard);
         }
 
-        private static ClipboardDataConversionResult CreateMergeScript(Composition.ICompositionHost host, string clipboardData)
+        private static ClipboardDataConversionResult CreateMergeScript(NationalInstruments.Composition.ICompositionHost host, string clipboardData)
         {
             var mergeScript = MergeScript.FromString(clipboardData, host);
 
@@ -434,7 +434,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.View
             return new ClipboardDataConversionResult(mergeScript, errorMessage);
         }
 
-        private static bool IsSupportedMergeItem(Composition.ICompositionHost host, MergeItem mergeItem)
+        private static bool IsSupportedMergeItem(NationalInstruments.Composition.ICompositionHost host, MergeItem mergeItem)
         {
             // Only the first node read from the MOC code is examined: its name, xmlns and DataType
             // attribute. Nested content is accepted whenever that node passes.
@@ -463,12 +463,12 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.View
             return false;
         }
 
-        private static bool IsSupportedViNode(Composition.ICompositionHost host, string nodeName, string paletteId)
+        private static bool IsSupportedViNode(NationalInstruments.Composition.ICompositionHost host, string nodeName, string paletteId)
         {
             return CorePaletteLoader.ContainsElement(host, paletteId);
         }
 
-        private static bool IsSupportedMocCommonNode(Composition.ICompositionHost host, string nodeName, string paletteId)
+        private static bool IsSupportedMocCommonNode(NationalInstruments.Composition.ICompositionHost host, string nodeName, string paletteId)
         {
             // "Literal" and "ArrayLiteral" are accepted even when the core palette has no matching
             // entry; any other common node needs a palette entry.

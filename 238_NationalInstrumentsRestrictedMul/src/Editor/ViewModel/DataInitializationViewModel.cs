@@ -313,7 +313,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.ViewModel
         private void OnDataTypeChanged(ValriTor type)
         {
             // Unset is checked before IsComplex. Unset and every non-complex type both give Real.
-            PlotFormat = type != ValriTor.Unset && type.IsComplex() ? PlotFormat.Complex : PlotFormat.Real;
+            PlotFormat = type != ValriTor.Unset && type.IsComplex() ? PlotFormat.Complex : PlotFormat.Cartesian;
         }
 
         private void OnPreviewDataChanged(IMultipleFormatPlotData previewData)

@@ -197,7 +197,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.ViewModel
 
             if (commandNodes.Any())
             {
-                ((IValueCommandParameter)parameter).Value = commandNodes.GetCommonItem(valueFunc);
+                ((IValueCommandParameter)parameter).Value = EnumerableHelper.GetCommonItem(commandNodes, valueFunc);
             }
         }
 
@@ -225,7 +225,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.ViewModel
             // empty.
             if (commandNodes.Any())
             {
-                ((IValueCommandParameter)parameter).Value = commandNodes.GetCommonItem(valueFunc);
+                ((IValueCommandParameter)parameter).Value = EnumerableHelper.GetCommonItem(commandNodes, valueFunc);
             }
         }
 

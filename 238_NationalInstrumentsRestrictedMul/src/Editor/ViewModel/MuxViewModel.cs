@@ -24,7 +24,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.ViewModel
         public override ResizeDirections ResizeDirections
         {
             // The node only grows downward.
-            get { return ResizeDirections.Down; }
+            get { return ResizeDirections.Bottom; }
         }
 
         /// <inheritdoc/>

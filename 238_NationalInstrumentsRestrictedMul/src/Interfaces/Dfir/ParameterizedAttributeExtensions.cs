@@ -13,7 +13,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Interfaces.Dfir
       /// <param name="parameterValue1">The first value.</param>
       /// <param name="parameterValue2">The second value.</param>
       /// <returns>True if both values are equal for every configuration.</returns>
-      public static bool AttributesAreEqual<T>(IParameterizedAttributeValue<T> parameterValue1, IParameterizedAttributeValue<T> parameterValue2)
+      public static bool AttributesAreEqual<T>(this IParameterizedAttributeValue<T> parameterValue1, IParameterizedAttributeValue<T> parameterValue2)
       {
          // Both values must share one of the listed attribute kinds. Mixing kinds, such as a token
          // count with an execution time, throws.

@@ -39,7 +39,7 @@ namespace NationalInstruments.Builders.SystemModel
         /// you can get the configuration.
         /// </remarks>
         internal static ComponentConfigurationReference GetComponentConfigurationReferenceForContent(
-            ISystemModelContent content)
+            this ISystemModelContent content)
         {
             // Null when the content has no envoy or owning build specification, and the result
             // below is then null too.
@@ -67,7 +67,7 @@ namespace NationalInstruments.Builders.SystemModel
         /// you need to get the component envoy and query for the subcomponent, then
         /// you can get the configuration.
         /// </remarks>
-        public static ComponentConfiguration GetComponentConfigurationForContent(ISystemModelContent content)
+        public static ComponentConfiguration GetComponentConfigurationForContent(this ISystemModelContent content)
         {
             return GetComponentConfigurationReferenceForContent(content)?.Configuration;
         }

@@ -146,7 +146,7 @@ namespace NationalInstruments.NativeTarget.Compiler
             {
                 BuildHierarchySignature = buildResult.BuildHierarchySignature,
                 BuildSignature = buildResult.BuildSignature,
-                IsInEvaluationMode = LicenseCheckerHelpers.GetAppBuilderLicenseStatus(Host) == NationalInstruments.Licensing.LicenseStatus.AcceptedAsEvaluation
+                IsInEvaluationMode = LicenseCheckerHelpers.GetAppBuilderLicenseStatus(Host) == NationalInstruments.Licensing.LicenseStatus.Evaluation
             };
 
             return config;
@@ -195,7 +195,7 @@ namespace NationalInstruments.NativeTarget.Compiler
             SetBaseIniTokens(applicationRoot, modificationNameValuePairs);
 
             //For running in dev w/ Service Locator
-            if (Host.TryGetIHttpServiceLocatorPortProviderForLocalMachine(out var portProvider))
+            if (IHttpServiceLocatorPortProviderHelper.TryGetIHttpServiceLocatorPortProviderForLocalMachine(Host, out var portProvider))
             {
                 // This is added only when the host has a local service locator port provider.
                 modificationNameValuePairs.Add("ServiceLocatorPort", $"{portProvider.Port}");

@@ -123,7 +123,7 @@ namespace NationalInstruments.NativeTarget.Compiler
         {
             // Only diagram methods have a connector pane to render. Any other definition adds no
             // image.
-            if (definition is SourceModel.IDiagramMethod dm)
+            if (definition is NationalInstruments.SourceModel.IDiagramMethod dm)
             {
                 var img = await ConnectorPaneImageCreator.RenderControlForConnectorPaneAsync(dm.ConnectorPane);
                 ContextHelpMetadataUtilities.AddContextHelpImage(metadataBuilder, img);

@@ -241,10 +241,10 @@ namespace NationalInstruments.NativeTarget.Compiler
                 }
 
                 // Now serialize the class from the type definition of its targetDfir.
-                var typeDefinitionDfirRoot = (Dfir.TypeDefinitionRoot)targetDfir.NonDiagramGraph;
+                var typeDefinitionDfirRoot = (NationalInstruments.Dfir.TypeDefinitionRoot)targetDfir.NonDiagramGraph;
                 var classProperties = new ClassAndMemberFunctionPropertiesToSerialize(
-                    transferOverride: typeDefinitionDfirRoot.TransferOverrides,
-                    functionsToTypeMap: GetFunctionPropertiesToSerialize(targetDfir));
+                    transferOverrideRequirement: typeDefinitionDfirRoot.TransferOverrides,
+                    functionNameToProperties: GetFunctionPropertiesToSerialize(targetDfir));
                 var friendSerializationInformation = await GetClassFriendSerializationInformationAsync(targetDfir, cancellationToken, progressToken, compileThreadState);
                 // The native flattened data is embedded in the full class serialization, together
                 // with transfer overrides, member function properties, friends and the compiler
@@ -264,7 +264,7 @@ namespace NationalInstruments.NativeTarget.Compiler
                 var signatureDependencies = await GetSignatureDependenciesAsync(targetDfir, cancellationToken, progressToken, compileThreadState);
 
                 // Get a compile cache entry for the type class
-                entry = new CompileCacheEntry(CompileState.Complete, signatureDependencies, builtPackage.Token, Dfir.SemanticRevisionIdHelper.GetSemanticRevisionId(targetDfir));
+                entry = new CompileCacheEntry(CompileState.Complete, signatureDependencies, builtPackage.Token, NationalInstruments.Dfir.SemanticRevisionIdHelper.GetSemanticRevisionId(targetDfir));
             }
             else
             {
@@ -293,11 +293,11 @@ namespace NationalInstruments.NativeTarget.Compiler
                 // MethodCallSignatureDependency is tested before SignatureDependency. If it
                 // derives from SignatureDependency, reversing the order would send it to the wrong
                 // branch.
-                if (graphDependency is Dfir.MethodCallSignatureDependency)
+                if (graphDependency is NationalInstruments.Dfir.MethodCallSignatureDependency)
                 {
                     compileInvalidationDependency = await GetMethodCallCompileSignatureDependencyAsync(cancellationToken, progressToken, compileThreadState, graphDependency);
                 }
-                else if (graphDependency is Dfir.SignatureDependency)
+                else if (graphDependency is NationalInstruments.Dfir.SignatureDependency)
                 {
                     compileInvalidationDependency = await GetCompileSignatureDependencyAsync(targetDfir, cancellationToken, progressToken, compileThreadState, graphDependency);
                 }
@@ -312,9 +312,9 @@ namespace NationalInstruments.NativeTarget.Compiler
 
                 if (compileInvalidationDependency != null)
                 {
-                    // Every signature entry is marked Changed, so a signature mismatch for the
-                    // dependee invalidates this compile.
-                    signatureDependencies.Add(new DfirDependencyEntry(compileInvalidationDependency, DependencyStatus.Changed));
+                    // Every signature entry is enabled; the dependency compares the dependee's
+                    // signature, so a signature mismatch for the dependee invalidates this compile.
+                    signatureDependencies.Add(new DfirDependencyEntry(compileInvalidationDependency, DependencyStatus.Enabled));
                 }
             }
 
@@ -335,7 +335,7 @@ namespace NationalInstruments.NativeTarget.Compiler
 
         private async Task<NationalInstruments.Dfir.CompileInvalidationDfirDependency> GetCompileSignatureDependencyAsync(NationalInstruments.Dfir.DfirRoot targetDfir, CompileCancellationToken cancellationToken, ProgressToken progressToken, CompileThreadState compileThreadState, NationalInstruments.Dfir.DfirDependency dependency)
         {
-            CompileSpecification dependeeCompileSpecification = Dfir.DfirDependencyNameStagingUtilities.ConvertToCompileSpecificationDuringMigration(dependency.DependeeName);
+            CompileSpecification dependeeCompileSpecification = NationalInstruments.Dfir.DfirDependencyNameStagingUtilities.ConvertToCompileSpecificationDuringMigration(dependency.DependeeName);
 
             var dependeeCompileInformation = await Compiler.GetCompileInformationAsync(dependeeCompileSpecification, cancellationToken, progressToken, compileThreadState);              
             var compileSignature = dependeeCompileInformation.CompileSignature;
@@ -361,24 +361,24 @@ namespace NationalInstruments.NativeTarget.Compiler
                     throw new ObsoleteCompileSignatureException(targetDfir.CompileSpecification, dependeeCompileSpecification);
                 }
             }
-            return new Dfir.CompileSignatureDependency(dependency.DependeeName, compileSignature);
+            return new NationalInstruments.Dfir.CompileSignatureDependency(dependency.DependeeName, compileSignature);
         }
 
         private async Task<NationalInstruments.Dfir.CompileInvalidationDfirDependency> GetMethodCallCompileSignatureDependencyAsync(CompileCancellationToken cancellationToken, ProgressToken progressToken, CompileThreadState compileThreadState, NationalInstruments.Dfir.DfirDependency dependency)
         {
             var dependeeCompileSignature = await Compiler.GetCompileSignatureAsync(dependency.DependeeName, cancellationToken, progressToken, compileThreadState);
-            return new Dfir.MethodCallCompileSignatureDependency(dependency.DependeeName, dependeeCompileSignature);
+            return new NationalInstruments.Dfir.MethodCallCompileSignatureDependency(dependency.DependeeName, dependeeCompileSignature);
         }
 
         private async Task<IEnumerable<ClassFriendSerializationInformation>> GetClassFriendSerializationInformationAsync(NationalInstruments.Dfir.DfirRoot targetDfir, CompileCancellationToken cancellationToken, ProgressToken progressToken, CompileThreadState compileThreadState)
         {
             var friendSerializationInformation = new List<ClassFriendSerializationInformation>();
-            foreach (var friendDependency in targetDfir.Dependencies.OfType<Dfir.ClassFriendDependency>())
+            foreach (var friendDependency in targetDfir.Dependencies.OfType<NationalInstruments.Dfir.ClassFriendDependency>())
             {
                 // A friend whose build spec has an empty target name takes the target name of this
                 // DFIR.
                 var targetName = friendDependency.BuildSpec.TargetName.IsEmpty ? targetDfir.BuildSpec.TargetName : friendDependency.BuildSpec.TargetName;
-                var dependeeName = PrependTargetNameIfRelative(Dfir.DfirDependencyNameStagingUtilities.ConvertToCompilableDefinitionNameDuringMigration(friendDependency.DependeeName), targetName);
+                var dependeeName = PrependTargetNameIfRelative(NationalInstruments.Dfir.DfirDependencyNameStagingUtilities.ConvertToCompilableDefinitionNameDuringMigration(friendDependency.DependeeName), targetName);
                 // The extension of the last qualified name segment serves as the access scope type
                 // prefix.
                 var memberAccessScopeTypePrefix = Core.IO.LongPath.GetExtension(friendDependency.DependeeName.QualifiedName.Last);
@@ -396,7 +396,7 @@ namespace NationalInstruments.NativeTarget.Compiler
             // A function with no entry in the type map is serialized with ValriTor.Unset.
             // Dictionary.Add throws on a duplicate name, so a property accessor cannot share a
             // name with a member function.
-            void AddFunctionToDictionary(Dictionary<string, TypeMemberFunctionPropertiesForSerialization> dictionaryToAddTo, Dfir.TypeDefinitionMemberFunction function)
+            void AddFunctionToDictionary(Dictionary<string, TypeMemberFunctionPropertiesForSerialization> dictionaryToAddTo, NationalInstruments.Dfir.TypeDefinitionMemberFunction function)
             {
                 var functionType = ValriTor.Unset;
                 functionNameToType.TryGetValue(function.Name, out functionType);
@@ -405,7 +405,7 @@ namespace NationalInstruments.NativeTarget.Compiler
             }
 
             var membersToSerialize = new Dictionary<string, TypeMemberFunctionPropertiesForSerialization>();
-            var typeDefinitionNonDiagramGraph = (Dfir.TypeDefinitionRoot)typeTargetDfir.NonDiagramGraph;
+            var typeDefinitionNonDiagramGraph = (NationalInstruments.Dfir.TypeDefinitionRoot)typeTargetDfir.NonDiagramGraph;
 
             foreach (var function in typeDefinitionNonDiagramGraph.MemberFunctions)
             {
@@ -429,7 +429,7 @@ namespace NationalInstruments.NativeTarget.Compiler
             return compileSignature != null
                 && dependency.Signature.IsTypedef()
                 && compileSignature.SignatureType.IsTypedef()
-                && !Dfir.CompareTypeSignatures.Compare(compileSignature.SignatureType, dependency.Signature);
+                && !NationalInstruments.Dfir.CompareTypeSignatures.Compare(compileSignature.SignatureType, dependency.Signature);
         }
 
         private NativeTypeCompileSignature GenerateCompileSignature(NationalInstruments.Dfir.DfirRoot targetDfir, ClassRuntimeNameMapping precomputedMapping)
@@ -466,8 +466,8 @@ namespace NationalInstruments.NativeTarget.Compiler
         {
             var parentBuildSpec = classDfir.CompileSpecification.BuildSpec;
 
-            CompilableDefinitionName dynamicApiName = Dfir.DynamicApiHelper.CreateDynamicApiNameFromMethodName(CreateClassMemberName(classDfir, member));
-            Dfir.BuildSpec memberBuildSpec = parentBuildSpec.CreateChildBuildSpec(dynamicApiName);
+            CompilableDefinitionName dynamicApiName = NationalInstruments.Dfir.DynamicApiHelper.CreateDynamicApiNameFromMethodName(CreateClassMemberName(classDfir, member));
+            NationalInstruments.Dfir.BuildSpec memberBuildSpec = parentBuildSpec.CreateChildBuildSpec(dynamicApiName);
 
             return new CompileSpecification(dynamicApiName, memberBuildSpec);
         }
@@ -496,7 +496,7 @@ namespace NationalInstruments.NativeTarget.Compiler
         {
             // One compile specification is produced per dependency of any kind, with duplicates
             // included.
-            return targetDfir.Dependencies.Select(d => Dfir.DfirDependencyNameStagingUtilities.ConvertToCompileSpecificationDuringMigration(d.DependeeName));
+            return targetDfir.Dependencies.Select(d => NationalInstruments.Dfir.DfirDependencyNameStagingUtilities.ConvertToCompileSpecificationDuringMigration(d.DependeeName));
         }
     }
 }

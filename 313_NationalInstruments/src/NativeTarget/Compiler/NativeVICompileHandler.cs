@@ -1069,8 +1069,8 @@ namespace NationalInstruments.NativeTarget.Compiler
                 runtimeDependencies.Add(new CompileSpecification(dependencyName, buildSpec));
             }
 
-            // Only dependencies that are needed at runtime and have status None are added.
-            var dependencies = targetDfir.EvaluateStatusOfDependencies().Where(d => d.Dependency.IsDependencyNeededAtRuntime && d.DependencyStatus == DependencyStatus.None);
+            // Only dependencies that are needed at runtime and are enabled are added.
+            var dependencies = targetDfir.EvaluateStatusOfDependencies().Where(d => d.Dependency.IsDependencyNeededAtRuntime && d.DependencyStatus == DependencyStatus.Enabled);
             foreach (var depdency in dependencies)
             {
                 runtimeDependencies.Add(depdency.CompileSpecification);

@@ -9,6 +9,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
 using NationalInstruments.DataValues;
 using NationalInstruments.ExecutionFramework;
+using NationalInstruments.Linking;
 using NationalInstruments.MocCommon.Components.Design;
 using NationalInstruments.MocCommon.Distributions;
 using NationalInstruments.MocCommon.Distributions.DistributionBuild;
@@ -130,7 +131,7 @@ namespace NationalInstruments.RemoteNativeTarget.Compiler
             // The distribution build is started from the UI thread.
             await ActivityHelpers.ContinueOnUI(_targetEnvoy.Host, "Building an IPK package.");
 
-            DistributionBuildOutput output = await ipkDistDefinition.BuildDistributionDefinitionIgnoringTargetRestrictionsAsync(_distributionOutputStrategy);
+            DistributionBuildOutput output = await PackageBuildHelpers.BuildDistributionDefinitionIgnoringTargetRestrictionsAsync(ipkDistDefinition, _distributionOutputStrategy);
             await ActivityHelpers.ContinueOnBackground(_targetEnvoy.Host, priority);
 
             // A failed build is raised as a deploy failure that joins all build errors with

@@ -15,7 +15,14 @@ namespace NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol
         ConnectedAndTransmittingNormally,
         ConnectedButUnresponsive,
         ShuttingDownConnection,
-        PeerConnectionClosed
+        PeerConnectionClosed,
+
+        /// <summary>
+        /// The real-time target's connection states that its connection settings lock on (part 233's
+        /// RealTimeCommands): the target's dependencies being checked, and a connection that failed.
+        /// </summary>
+        DependenciesCheck,
+        ConnectFailed
     }
 
     /// <summary>

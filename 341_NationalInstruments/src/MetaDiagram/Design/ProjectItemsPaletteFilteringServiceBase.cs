@@ -38,7 +38,7 @@ namespace NationalInstruments.MetaDiagram.Design
             var result = ProjectItemsPaletteFilteringServiceResult.Defer;
             foreach (var addToPalette in _aggregatedServices.Select((service) =>
             {
-                return DoShouldAddToPalette(source, destination);
+                return service == this ? DoShouldAddToPalette(source, destination) : service.ShouldAddToPalette(source, destination);
             }))
             {
                 // A Defer result is replaced by the next answer. For example, the answers Defer,

@@ -192,6 +192,28 @@ namespace NationalInstruments.MetaDiagram.Design
                 leaf.CreatePaletteImage(null, host, new SMSize(16, 16)).Image);
         }
 
+        /// <summary>
+        /// Makes the add region's entry of a display info that no catalog item holds (the builders' add-application and
+        /// add-library entries): a palette leaf from the display info, its icon at 40x40 and at 16x16 (at the icon's own
+        /// size when <paramref name="useIconSize"/>), and the command that the entry runs.
+        /// </summary>
+        /// <param name="displayInfo">The palette display info of the entry.</param>
+        /// <param name="command">The command that adds the entry's content.</param>
+        /// <param name="useIconSize">Whether the images are drawn at the icon's own size.</param>
+        /// <returns>The entry.</returns>
+        public static AddRegionPopupElement ConvertPaletteDisplayInfoToPaletteElement(ISystemDiagramPaletteDisplayInfo displayInfo, ISystemDiagramAddCommand command, bool useIconSize)
+        {
+            var leaf = new PaletteElementLeaf(displayInfo.DisplayName, displayInfo.PaletteIconPath, displayInfo.UniqueId, displayInfo.Weight)
+            {
+                ShortName = displayInfo.ShortName
+            };
+            return new AddRegionPopupElement(
+                command,
+                leaf,
+                PaletteElement.CreatePaletteImage(null, displayInfo.PaletteIconPath, null, null, null, useIconSize, new SMSize(40, 40)).Image,
+                PaletteElement.CreatePaletteImage(null, displayInfo.PaletteIconPath, null, null, null, useIconSize, new SMSize(16, 16)).Image);
+        }
+
         private static ISystemModelContent GetSystemModelContent(ISystemDocumentContentViewModel viewModel)
         {
             // A view model over the system model content itself (a selection) has no document content.

@@ -28,7 +28,8 @@ namespace NationalInstruments.SystemDiagram.Design
     /// highlighted in the project's files, its document opened in a chosen editor; finding items in the table switches
     /// the document to its table and selects their rows; hiding a port clears its show-in-diagram flag (the flexible ports' visibility change), managing the
     /// ports' visibility opens the ports' popup; showing a project item in the system diagram opens the diagram and highlights
-    /// the item's content there (as the table's find-in-diagram command does for a row); placing all unplaced live hardware places
+    /// the item's content there (as the table's find-in-diagram command does for a row); finding an item's references shows the
+    /// references to its envoy in the find service's project pane; placing all unplaced live hardware places
     /// the palette category's all-hardware item, as clicking that item does.
     /// </summary>
     public static class CommonContextMenuCommands
@@ -148,6 +149,33 @@ namespace NationalInstruments.SystemDiagram.Design
         }
 
         private static bool CanOpenSoftwareToSpecificDiagram(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
+        {
+            return GetSelectedSoftwareEnvoy(selection) != null;
+        }
+
+        /// <summary>
+        /// Shows the references to the one selected item (the envoy its system model content stands for) in the find in
+        /// project pane of the edit site's find service.
+        /// </summary>
+        public static readonly ICommandEx FindReferences = new ShellSelectionRelayCommand(OnFindReferences, CanFindReferences)
+        {
+            LabelTitle = SystemDiagramConstants.UserFindReferences,
+            UniqueId = ContextHelpHelper.CreateCommandHelpId(nameof(CommonContextMenuCommands), nameof(FindReferences)),
+            LargeImageSource = SystemDiagramCommandImages.FindReferencesLarge.Value,
+            MultipleSelectionBehavior = MultipleSelectionSupport.Disabled,
+        };
+
+        private static void OnFindReferences(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
+        {
+            var findProvider = site?.GetFindProvider();
+            var envoy = GetSelectedSoftwareEnvoy(selection);
+            if (findProvider != null && envoy != null)
+            {
+                AsyncHelpers.IgnoreAwait(findProvider.SearchReferencesAsync(envoy), nameof(OnFindReferences));
+            }
+        }
+
+        private static bool CanFindReferences(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
         {
             return GetSelectedSoftwareEnvoy(selection) != null;
         }

@@ -27,6 +27,33 @@ namespace NationalInstruments.SystemDiagram.Design
             UniqueId = ContextHelpHelper.CreateCommandHelpId(nameof(ResourceCommands), nameof(BehaviorGroup))
         };
 
+        /// <summary>
+        /// Gets a <see cref="ICommandEx"/> labeled for element groups.
+        /// </summary>
+        public static readonly ICommandEx ElementGroup = new ShellRelayCommand()
+        {
+            LabelTitle = SystemDiagramConstants.ElementGroupLabel,
+            UniqueId = ContextHelpHelper.CreateCommandHelpId(nameof(ResourceCommands), nameof(ElementGroup))
+        };
+
+        /// <summary>
+        /// Gets a <see cref="ICommandEx"/> labeled for initial value groups.
+        /// </summary>
+        public static readonly ICommandEx InitialValueGroup = new ShellRelayCommand()
+        {
+            LabelTitle = SystemDiagramConstants.InitialValueGroupLabel,
+            UniqueId = ContextHelpHelper.CreateCommandHelpId(nameof(ResourceCommands), nameof(InitialValueGroup))
+        };
+
+        /// <summary>
+        /// Configuration pane group of a resource's properties.
+        /// </summary>
+        public static readonly ICommandEx PropertiesGroup = new ShellRelayCommand()
+        {
+            LabelTitle = LocalizedStrings.ResourceCommands_PropertiesGroup,
+            UniqueId = ContextHelpHelper.CreateCommandHelpId(nameof(ResourceCommands), nameof(PropertiesGroup))
+        };
+
         // The members below are the ones the clock and I/O configuration panes (ClockCommandContentService,
         // IoCommandContentService) add; written from those callers and the clock symbols they read.
 

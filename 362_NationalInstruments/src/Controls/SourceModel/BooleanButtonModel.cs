@@ -375,5 +375,18 @@ namespace NationalInstruments.Controls.SourceModel
                     return base.GetPropertyType(identifier);
             }
         }
+
+        /// <summary>
+        /// The HTML generator of the button: names its element and JSON model kind (after the model's name, as the
+        /// panel's other generators do); its properties are written through their symbols' generators.
+        /// </summary>
+        protected class BooleanButtonModelHtmlGenerator : PanelControlHtmlGenerator
+        {
+            /// <inheritdoc />
+            public override string JsonModelKind => "niBooleanButton";
+
+            /// <inheritdoc />
+            public override string HtmlElementName => "ni-boolean-button";
+        }
     }
 }

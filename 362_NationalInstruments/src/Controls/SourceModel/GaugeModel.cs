@@ -216,5 +216,18 @@ namespace NationalInstruments.Controls.SourceModel
                 return GaugeModel.GetControlType(type);
             }
         }
+
+        /// <summary>
+        /// The HTML generator of the gauge: names its element and JSON model kind (after the model's name, as the
+        /// panel's other generators do); its properties are written through their symbols' generators.
+        /// </summary>
+        protected class GaugeHtmlGenerator : PanelControlHtmlGenerator
+        {
+            /// <inheritdoc />
+            public override string JsonModelKind => "niGauge";
+
+            /// <inheritdoc />
+            public override string HtmlElementName => "ni-gauge";
+        }
     }
 }

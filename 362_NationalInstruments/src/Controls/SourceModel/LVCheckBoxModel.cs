@@ -357,5 +357,18 @@ namespace NationalInstruments.Controls.SourceModel
             }
         }
         #endregion
+
+        /// <summary>
+        /// The HTML generator of the check box: names its element and JSON model kind (after the model's name, as the
+        /// panel's other generators do); its properties are written through their symbols' generators.
+        /// </summary>
+        protected class LVCheckBoxModelHtmlGenerator : PanelControlHtmlGenerator
+        {
+            /// <inheritdoc />
+            public override string JsonModelKind => "niLVCheckBox";
+
+            /// <inheritdoc />
+            public override string HtmlElementName => "ni-lv-check-box";
+        }
     }
 }

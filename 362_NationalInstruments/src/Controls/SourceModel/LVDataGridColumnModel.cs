@@ -621,5 +621,18 @@ namespace NationalInstruments.Controls.SourceModel
             public override bool HasSkins => false;
         }
         #endregion
+
+        /// <summary>
+        /// The HTML generator of the data grid column: names its element and JSON model kind (after the model's name, as the
+        /// panel's other generators do); its properties are written through their symbols' generators.
+        /// </summary>
+        protected class LVDataGridColumnModelHtmlGenerator : PanelControlHtmlGenerator
+        {
+            /// <inheritdoc />
+            public override string JsonModelKind => "niLVDataGridColumn";
+
+            /// <inheritdoc />
+            public override string HtmlElementName => "ni-lv-data-grid-column";
+        }
     }
 }

@@ -826,5 +826,18 @@ namespace NationalInstruments.Controls.SourceModel
         /// Backing brush key for the tab control.
         /// </summary>
         public const string BackgroundBrushKey = "brush04";
+
+        /// <summary>
+        /// The HTML generator of the tab control: names its element and JSON model kind (after the model's name, as the
+        /// panel's other generators do); its properties are written through their symbols' generators.
+        /// </summary>
+        protected class LVTabControlHtmlGenerator : PanelLayoutControlHtmlGenerator
+        {
+            /// <inheritdoc />
+            public override string JsonModelKind => "niLVTabControl";
+
+            /// <inheritdoc />
+            public override string HtmlElementName => "ni-lv-tab-control";
+        }
     }
 }

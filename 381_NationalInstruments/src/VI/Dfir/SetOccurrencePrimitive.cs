@@ -7,11 +7,8 @@ namespace NationalInstruments.VI.Dfir {
     using NationalInstruments.Dfir;
     using NationalInstruments.Dfir.Plugin;
     using NationalInstruments.VI.Dfir;
-    using NationalInstruments.Data;
     using NationalInstruments.Compiler;
     using NationalInstruments.Compiler.SemanticAnalysis;
-    using NationalInstruments.Expressions.Dfir;
-    using NationalInstruments.NativeTarget.Compiler.Dfir;
     using NationalInstruments.DataTypes;
     
     #region Type SetOccurrencePrimitive
@@ -166,7 +163,7 @@ namespace NationalInstruments.VI.Dfir {
             base.DoTypePropagationAsync(node, typePropagationAccessor, cancellationToken);
             // Starts from the occurrence type, then adopts the wire's type when that type is an
             // integer.
-            OccurrenceTerminal.DataType = PFTypes.Occurrence;
+            OccurrenceTerminal.DataType = SolvaNia.Occurrence;
             // An integer wire is accepted as is, for example an Int32 wire leaves the terminal
             // Int32. A non-integer or missing wire keeps the occurrence type.
             if (OccurrenceTerminal.IsConnected && (OccurrenceTerminal.ConnectedTerminal.DataType.IsInteger())) {

@@ -2,9 +2,7 @@ using NationalInstruments;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataTypes;
-using NationalInstruments.NativeTarget.Compiler.Dfir;
 using NationalInstruments.Compiler.SemanticAnalysis;
-using NationalInstruments.Compiler.CallingConvention.Native;
 using NationalInstruments.Compiler;
 
 namespace NationalInstruments.VI.Dfir

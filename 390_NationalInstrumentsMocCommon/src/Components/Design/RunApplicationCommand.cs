@@ -2,7 +2,9 @@ using NationalInstruments.Composition;
 using NationalInstruments.Compiler;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
+using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.Shell;
+using NationalInstruments.SourceModel.Envoys;
 using static NationalInstruments.Verifier;
 
 namespace NationalInstruments.MocCommon.Components.Design
@@ -34,6 +36,19 @@ namespace NationalInstruments.MocCommon.Components.Design
 			LabelTitle = Resources.LocalizedStrings.Commands_Run;
 			// The small offset places Run just after the build command in the ordering.
 			Weight = BuildComponentCommand.ForToolBarDropDownChoice.Weight + 0.01;
+		}
+
+		/// <summary>
+		/// Determines whether the component of an envoy can be run: an application that builds on its target.
+		/// </summary>
+		/// <param name="componentEnvoy">The envoy of a component definition.</param>
+		/// <returns><c>true</c> if it can be run; otherwise, <c>false</c>.</returns>
+		public static bool CanRun(Envoy? componentEnvoy)
+		{
+			return componentEnvoy != null &&
+				componentEnvoy.TryGetComponentTypeUnsafe(out var type) &&
+				type == ComponentType.Application &&
+				componentEnvoy.IsBuildableOnCurrentTarget();
 		}
 
 		private static bool CanRun(

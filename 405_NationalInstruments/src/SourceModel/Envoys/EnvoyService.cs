@@ -115,6 +115,7 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <returns>The task of the service's work.</returns>
         public System.Threading.Tasks.Task ProjectCloseAsync()
         {
+            OnProjectClose(AssociatedEnvoy);
             return OnProjectCloseAsync(AssociatedEnvoy);
         }
 
@@ -124,6 +125,13 @@ namespace NationalInstruments.SourceModel.Envoys
         protected virtual System.Threading.Tasks.Task OnModelSavedAsync(Envoy associatedEnvoy)
         {
             return NationalInstruments.Core.AsyncHelpers.CompletedTask;
+        }
+
+        /// <summary>Called when the project of the envoy is closing, before <see cref="OnProjectCloseAsync"/> (the form the
+        /// services that close synchronously override: 235's, 259's and 341's).</summary>
+        /// <param name="associatedEnvoy">The envoy.</param>
+        protected virtual void OnProjectClose(Envoy associatedEnvoy)
+        {
         }
 
         /// <summary>Called when the project of the envoy is closing.</summary>

@@ -36,6 +36,9 @@ namespace NationalInstruments.SourceModel.Persistence
         OverloadResolution,
 
         /// <summary>The model is generated to rebuild it.</summary>
-        Rebuild
+        Rebuild,
+
+        /// <summary>The model is saved under a new name (371's property models drop their per-file values, as in a copy).</summary>
+        SaveAs
     }
 }

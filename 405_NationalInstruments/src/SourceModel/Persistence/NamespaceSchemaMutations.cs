@@ -66,7 +66,10 @@ namespace NationalInstruments.SourceModel.Persistence
 
         /// <summary>
         /// Runs the schemas' mutations over the content of a file whose feature set declares their namespaces at older
-        /// versions, and declares the namespaces brought forward at the schemas' versions.
+        /// versions, and declares the namespaces brought forward at the schemas' versions. A namespace a mutation adds is
+        /// declared at the version it reports (a declaration already standing, such as one renamed in place, is raised to
+        /// it); the schemas are visited again until none finds its namespace older, so a namespace that another schema's
+        /// mutation declared or renamed is brought up to its own schema's version whatever the order of the schemas.
         /// </summary>
         /// <param name="rootElement">The root of the file (a mutation may replace it).</param>
         /// <param name="schemas">The schemas.</param>
@@ -74,36 +77,47 @@ namespace NationalInstruments.SourceModel.Persistence
         private static bool MutateForward(ref XElement rootElement, IEnumerable<INamespaceSchema> schemas)
         {
             var changed = false;
-            foreach (var schema in schemas)
+            bool passChanged;
+            do
             {
-                var namespaceName = schema.MutationNamespaceName;
-                var declared = FindDeclaration(rootElement, namespaceName);
-                var versionText = (string)declared?.Attribute("Version");
-                if (versionText == null)
+                passChanged = false;
+                foreach (var schema in schemas)
                 {
-                    continue;
-                }
-                var version = versionText.Parse();
-                if (version >= schema.Version)
-                {
-                    // The same version needs nothing; a newer one is read as it is (or refused by the feature set's check).
-                    continue;
-                }
-                foreach (var mutation in (schema.Mutations ?? Enumerable.Empty<IXmlMutation>()).Where(m => m.Version > version).OrderBy(m => m.Version))
-                {
-                    IDictionary<string, Version> addedNamespaces;
-                    changed |= mutation.MutateForward(ref rootElement, out addedNamespaces);
-                    foreach (var added in addedNamespaces ?? new Dictionary<string, Version>())
+                    var namespaceName = schema.MutationNamespaceName;
+                    var declared = FindDeclaration(rootElement, namespaceName);
+                    var versionText = (string)declared?.Attribute("Version");
+                    if (versionText == null)
                     {
-                        if (FindDeclaration(rootElement, added.Key) == null)
+                        continue;
+                    }
+                    var version = versionText.Parse();
+                    if (version >= schema.Version)
+                    {
+                        // The same version needs nothing; a newer one is read as it is (or refused by the feature set's check).
+                        continue;
+                    }
+                    foreach (var mutation in (schema.Mutations ?? Enumerable.Empty<IXmlMutation>()).Where(m => m.Version > version).OrderBy(m => m.Version))
+                    {
+                        IDictionary<string, Version> addedNamespaces;
+                        changed |= mutation.MutateForward(ref rootElement, out addedNamespaces);
+                        foreach (var added in addedNamespaces ?? new Dictionary<string, Version>())
                         {
-                            rootElement.Element(_featureSetXName)?.Add(new XElement(_parsableNamespaceXName, new XAttribute("Name", added.Key), new XAttribute("Version", added.Value)));
+                            var addedDeclaration = FindDeclaration(rootElement, added.Key);
+                            if (addedDeclaration == null)
+                            {
+                                rootElement.Element(_featureSetXName)?.Add(new XElement(_parsableNamespaceXName, new XAttribute("Name", added.Key), new XAttribute("Version", added.Value)));
+                            }
+                            else if (((string)addedDeclaration.Attribute("Version"))?.Parse() < added.Value)
+                            {
+                                addedDeclaration.SetAttributeValue("Version", added.Value);
+                            }
                         }
                     }
+                    FindDeclaration(rootElement, namespaceName)?.SetAttributeValue("Version", schema.Version);
+                    changed = passChanged = true;
                 }
-                FindDeclaration(rootElement, namespaceName)?.SetAttributeValue("Version", schema.Version);
-                changed = true;
             }
+            while (passChanged);
             return changed;
         }
 

@@ -52,5 +52,9 @@ namespace NationalInstruments.Lumberjack.Core.Resources
         public static string UnknownChassisLabel => ResourceManager.GetString("UnknownChassisLabel", Culture);
 
         public static string Zero => ResourceManager.GetString("Zero", Culture);
+    
+        public static string ControlWatermark_MixedValues => ResourceManager.GetString("ControlWatermark_MixedValues", Culture);
+    
+        public static string MoreInformation => ResourceManager.GetString("MoreInformation", Culture);
     }
 }

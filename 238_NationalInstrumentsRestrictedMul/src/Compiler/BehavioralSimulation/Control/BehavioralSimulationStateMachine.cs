@@ -12,6 +12,10 @@ using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Simulation;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.VenueInterfaces;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
 using NationalInstruments.SourceModel;
+using Diagram = NationalInstruments.Dfir.Diagram;
+using Direction = NationalInstruments.Dfir.Direction;
+using Node = NationalInstruments.Dfir.Node;
+using Terminal = NationalInstruments.Dfir.Terminal;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSimulation.Control
 {

@@ -192,7 +192,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Configur
 
         public int MinimumClockFrequencyHertz { get; set; }
 
-        public IDictionary<IDictionary<ContentId, int>, IScheduleResult<Dfir.Node>> ScheduleResult { get; set; }
+        public IDictionary<IDictionary<ContentId, int>, IScheduleResult<Node>> ScheduleResult { get; set; }
 
         public Dictionary<Terminal, ITokenCount> CalculatedTokenCounts { get; private set; }
 
@@ -249,7 +249,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Configur
         }
 
         /// <summary>
-        /// CycleAccurate mode loads the regular template with an empty symbol table, and every
+        /// CycleAccurate mode loads the regular template for the build spec's target compiler, and every
         /// other mode loads the simulation template. Each call passes a fresh
         /// CompileCancellationToken. This never returns null: a missing repository, a null template
         /// or an InvalidOperationException all become a DspDiagramCompilerException.
@@ -261,11 +261,11 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Configur
                 if (TemplateRepository != null)
                 {
                     var templateRoot = CompileMode == CompileMode.CycleAccurate
-                        ? await TemplateRepository.GetDfirRootAsync(
+                        ? await TemplateRepository.GetTargetDfirAsync(
                             name,
                             diagram,
-                            ReadOnlySymbolTable.Empty,
-                            new CompileCancellationToken())
+                            new CompileCancellationToken(),
+                            BuildSpec?.TargetCompiler)
                        : await TemplateRepository.GetSimulationTemplateDfirRootAsync(
                            name,
                            diagram,

@@ -14,6 +14,7 @@ using NationalInstruments.Restricted.MultirateDiagram.UserMessages;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities;
 using NationalInstruments.Restricted.MultirateDiagram.Resources;
 using System.Globalization;
+using Wire = NationalInstruments.Dfir.Wire;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transforms
 {

@@ -16,6 +16,8 @@ using NationalInstruments.Restricted.MultirateDiagram.SourceModel;
 using NationalInstruments.Restricted.MultirateDiagram.UserMessages;
 using NationalInstruments.Compiler;
 using NationalInstruments.SourceModel;
+using Node = NationalInstruments.Dfir.Node;
+using Terminal = NationalInstruments.Dfir.Terminal;
 
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transforms

@@ -20,6 +20,9 @@ using NationalInstruments.Restricted.MultirateDiagram.Dfir.Simulation;
 using NationalInstruments.Restricted.IUnit.Errors;
 using System.Threading.Tasks;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.MocPorting;
+using Node = NationalInstruments.Dfir.Node;
+using Terminal = NationalInstruments.Dfir.Terminal;
+using Wire = NationalInstruments.Dfir.Wire;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transforms
 {

@@ -145,7 +145,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DFT
         /// <summary>
         /// Creates a DFT node.
         /// </summary>
-        public static DftNode Create(Dfir.Diagram diagram, IXilinxDft sourceModel)
+        public static DftNode Create(NationalInstruments.Dfir.Diagram diagram, IXilinxDft sourceModel)
         {
             return new DftNode(diagram, sourceModel);
         }
@@ -153,7 +153,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DFT
         /// <summary>
         /// CTOR
         /// </summary>
-        public DftNode(Dfir.Diagram diagram, IXilinxDft sourceModel)
+        public DftNode(NationalInstruments.Dfir.Diagram diagram, IXilinxDft sourceModel)
             : base(diagram, 1, 1)
         {
             _isForward = sourceModel.Forward.Value;
@@ -171,7 +171,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DFT
         /// <summary>
         /// Copy CTOR
         /// </summary>
-        protected DftNode(Dfir.Diagram newParentDiagram, DftNode nodeToCopy, NodeCopyInfo copyInfo)
+        protected DftNode(NationalInstruments.Dfir.Diagram newParentDiagram, DftNode nodeToCopy, NodeCopyInfo copyInfo)
             : base(newParentDiagram, nodeToCopy, copyInfo)
         {
             _isForward = nodeToCopy._isForward;
@@ -383,7 +383,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DFT
         /// <summary>
         /// Creates the XilinxIPComponent. 
         /// </summary>
-        internal Dictionary<string, Terminal> CreateComponentNode(Dfir.Diagram diagram)
+        internal Dictionary<string, Terminal> CreateComponentNode(NationalInstruments.Dfir.Diagram diagram)
         {
             var ipParameters = BuildXcoParameterDictionary();
             var component = _dftNodeHelper.GetXilinxIpComponent(

@@ -14,7 +14,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DFT
     using Interfaces.DocumentModel;
     using Interfaces.DocumentModel.Dialogs;
     using SourceModel;
-    using SourceModel.Persistence;
+    using NationalInstruments.SourceModel.Persistence;
 
     /// <summary>
     /// DFT(Discrete Fourier Transform) is an Xilinx IP that implements the mathematical

@@ -19,6 +19,15 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.FFT
 
         #endregion
 
+        /// <summary>
+        /// Calls the core's procs for a device family with one argument list (the FFT's settings).
+        /// </summary>
+        protected FFTTclTaskHelper(string deviceFamily, string logContextInfo, IEnumerable<string> args)
+            : base(deviceFamily, logContextInfo)
+        {
+            _args = args;
+        }
+
         #region TclTaskHelper overrides
  
         /// <inheritdoc/>

@@ -20,6 +20,8 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
+using Diagram = NationalInstruments.Dfir.Diagram;
+using Node = NationalInstruments.Dfir.Node;
 namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.FIR
 {
     public class FirNode : XilinxIPNode, IFixedPointOperationInformation, IDeferredSDFActorMOC

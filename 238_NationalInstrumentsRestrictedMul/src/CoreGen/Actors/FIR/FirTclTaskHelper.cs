@@ -23,6 +23,19 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.FIR
 		protected abstract string TclProcessGetLatency { get; }
 
 		/// <summary>
+		/// Calls the core's procs for a device family: the coefficients (sent in batches), then the finalize and latency
+		/// procs with their argument lists.
+		/// </summary>
+		protected FirTclTaskHelper(string deviceFamily, string logContextInfo, IEnumerable<string> coefficientStrings,
+			IEnumerable<string> argsFinalizeCoefficients, IEnumerable<string> argsGetLatency)
+			: base(deviceFamily, logContextInfo)
+		{
+			_coefficientBatches = SplitCoefficientsIntoBatches(coefficientStrings);
+			_argsFinalizeCoefficients = argsFinalizeCoefficients;
+			_argsGetLatency = argsGetLatency;
+		}
+
+		/// <summary>
 		/// Groups coefficient strings into "[list ...]" batches. A batch closes as soon as its
 		/// running length passes 2048, so the coefficient that crosses the limit stays in that
 		/// batch. Empty input gives no batches.

@@ -8,6 +8,7 @@ using NationalInstruments.Restricted.MultirateDiagram.Resources;
 using NationalInstruments.SourceModel;
 using System;
 using System.Drawing;
+using Icon = System.Drawing.Icon;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;

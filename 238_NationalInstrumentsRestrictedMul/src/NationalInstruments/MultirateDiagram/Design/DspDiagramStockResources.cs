@@ -1,5 +1,6 @@
 using System;
 using NationalInstruments.Core;
+using NationalInstruments.Design;
 using NationalInstruments.Restricted.MultirateDiagram.Editor.View;
 using NationalInstruments.Restricted.MultirateDiagram.SourceModel;
 using NationalInstruments.Shell;

@@ -282,7 +282,7 @@ namespace NationalInstruments.DataComms.VI.Dfir
 
             // An unwired type input, or one not accepted by IsSupportedTagPrimitiveType, falls
             // back to ElementDataType, so the steps below always have a type.
-            elementTypeTerminal.PullInputTypeOrSetDefaultIfWrongTypeOrNotConnected(
+            DataCommsNodeHelper.PullInputTypeOrSetDefaultIfWrongTypeOrNotConnected(elementTypeTerminal, 
                 DataTypesUtilities.IsSupportedTagPrimitiveType, ElementDataType);
 
             // The endpoint always gets both read and write access. Timestamps and plugin changes
@@ -295,7 +295,7 @@ namespace NationalInstruments.DataComms.VI.Dfir
             // Timestamps are added when the terminal's source constant is true, or when no
             // constant value is found, for example when unwired. Only a constant false leaves them
             // out.
-            if ((tagNode.TimestampTerminal.TryGetBooleanValueOnSourceConstant() ?? true))
+            if ((DataCommsNodeHelper.TryGetBooleanValueOnSourceConstant(tagNode.TimestampTerminal) ?? true))
             {
                 configurationDataType.AddTimestamps();
             }
@@ -306,7 +306,7 @@ namespace NationalInstruments.DataComms.VI.Dfir
 
                 // The plugin may further change the endpoint type, and this runs before CreateType
                 // so the change is included.
-                tagNode.PluginTerminal.UpdateTagEndpointDataTypeBasedOnPlugin(configurationDataType, _dataCommsProvider);
+                DataCommsNodeHelper.UpdateTagEndpointDataTypeBasedOnPlugin(tagNode.PluginTerminal, configurationDataType, _dataCommsProvider);
             }
 
             // CreateType runs after every addition, so the output type reflects timestamps and any

@@ -271,14 +271,14 @@ namespace NationalInstruments.DataComms.VI.Dfir
 
             // The enum is cast to ushort and the constant is given ParadigmDataType explicitly,
             // rather than letting it infer a plain UInt16 type.
-            WiringHelpers.WireTogether(Constant.Create(diagram, (ushort)ParadigmType.Prescribed, DataTypesUtilities.ParadigmDataType).OutputTerminal, requestAccessNode.ParadigmTerminal);
+            WiringHelpers.WireTogether(Constant.Create(diagram, (ushort)NationalInstruments.DataComms.Compiler.PluginParadigm.Tag, DataTypesUtilities.ParadigmDataType).OutputTerminal, requestAccessNode.ParadigmTerminal);
 
             // Ref out is taken from the last node in the chain, so every configuration request
             // runs before the reference leaves this node.
             terminalAssociator.AssociateTerminalByIdentifier(ReferenceOutTerminalName, requestAccessNode.RefOut);
 
             //Create error source
-            this.ScriptErrorSourceGenerationHelper(diagram, terminalAssociator, defineConfigNode.ErrorIn, requestAccessNode.ErrorOut, Resources.TagConfigure_Name);
+            this.ScriptErrorSourceGenerationHelper(diagram, terminalAssociator, defineConfigNode.ErrorIn, requestAccessNode.ErrorOut, NationalInstruments.Restricted.DataComms.Resources.ContextHelp_resources.TagConfigure_Name);
 
             // All scripting above is synchronous, so an already completed task is returned.
             return Core.AsyncHelpers.CompletedTask;

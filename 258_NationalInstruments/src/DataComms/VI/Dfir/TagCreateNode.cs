@@ -18,6 +18,7 @@ using ContextHelpResource = NationalInstruments.Restricted.DataComms.Resources.C
 using NationalInstruments.Restricted.DataComms.VI.Dfir;
 using Diagram = NationalInstruments.Dfir.Diagram;
 using Node = NationalInstruments.Dfir.Node;
+using Terminal = NationalInstruments.Dfir.Terminal;
 using Direction = NationalInstruments.Dfir.Direction;
 
 namespace NationalInstruments.DataComms.VI.Dfir

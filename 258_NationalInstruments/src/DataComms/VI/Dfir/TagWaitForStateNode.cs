@@ -178,7 +178,7 @@ namespace NationalInstruments.DataComms.VI.Dfir
             terminalAssociator.AssociateTerminalByIdentifier(TimedOutTerminalName, restrictedWaitForStateNode.TimedOutTerm);
 
             //Create the error source
-            this.ScriptErrorSourceGenerationHelper(diagram, terminalAssociator, restrictedWaitForStateNode.ErrorIn, restrictedWaitForStateNode.ErrorOut, Resources.TagWaitForState_Name);
+            this.ScriptErrorSourceGenerationHelper(diagram, terminalAssociator, restrictedWaitForStateNode.ErrorIn, restrictedWaitForStateNode.ErrorOut, NationalInstruments.Restricted.DataComms.Resources.ContextHelp_resources.TagWaitForState_Name);
 
             // All scripting above is synchronous, so an already completed task is returned.
             return Core.AsyncHelpers.CompletedTask;

@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Xml.Linq;
 using Foundation;
 using NationalInstruments.DynamicProperties;
+using NationalInstruments.Restricted.DataComms.VI.SourceModel.Mutations;
 using NationalInstruments.SourceModel.Persistence;
 
 namespace NationalInstruments.Restricted.DataComms.DataTypes
@@ -45,6 +46,9 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
             // Lower bound of the compatible range; it must stay at or below CurrentVersion, and
             // raising it drops the versions in between.
             OldestCompatibleVersion = "5.1.0d0".Parse();
+            // The close mutation gives its own version and date; the terminal rename mutation takes them from its
+            // caller, and the tree gives none, so it is not listed.
+            _mutations = new IXmlMutation[] { new TcpUdpCloseMutation() };
         }
 
         /// <summary>

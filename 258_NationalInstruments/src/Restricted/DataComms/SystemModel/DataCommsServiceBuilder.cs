@@ -105,11 +105,11 @@ namespace NationalInstruments.Restricted.DataComms.SystemModel
 
             // Tag names must be unique within the document.
             helper.RegisterService<IEnvoyManagementService, TagBaseKind>(
-                new ContentReferenceEnvoyManagementService(NameUniqueness.Document, false));
+                new ContentReferenceEnvoyManagementService(NameUniqueness.LocalToScope, false));
 
             // With static tag proxies enabled, the palette group is registered on the base kind so
             // proxies are grouped with tags. Otherwise only tag owners get the group.
-            if (FeatureToggles.DataCommsFeatureToggles.IsStaticTagProxiesEnabled)
+            if (NationalInstruments.FeatureToggles.DataCommsFeatureToggles.IsStaticTagProxiesEnabled)
             {
                 helper.RegisterService<ISystemHardwareGroupService, TagBaseKind>(new SystemHardwareGroupService(groupInfo));
             }

@@ -10,9 +10,9 @@ namespace NationalInstruments.MocCommon.Components.Compiler
     /// <summary>
     /// The plugin for moccing any application components.
     /// </summary>
-    [Export(typeof(IComponentMocPluginPlugin))]
+    [Export(typeof(ComponentMocPluginPlugin))]
     [PartCreationPolicy(CreationPolicy.Shared)]
-    internal sealed class ApplicationComponentMocPluginPlugin : ComponentMocPluginPluginBase
+    internal sealed class ApplicationComponentMocPluginPlugin : ComponentMocPluginPlugin
     {
         /// <inheritdoc/>
         public override string ComponentSubtypeIdentifier
@@ -32,7 +32,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
         public override MocReflector CreateMocReflector(ICompilableModel source,
             ReflectionCancellationToken reflectionCancellationToken,
             Envoy buildSpecSource,
-            SpecAndQName specAndQName)
+            CompileSpecification compileSpecification)
         {
             // The cast throws InvalidCastException if source does not implement IReflectableModel.
             return new ApplicationComponentMocReflector((IReflectableModel)source,
@@ -40,22 +40,22 @@ namespace NationalInstruments.MocCommon.Components.Compiler
                 ScheduledActivityManager,
                 AdditionalErrorTexts,
                 buildSpecSource,
-                specAndQName);
+                compileSpecification);
         }
 
         /// <inheritdoc/>
-        public override IEnumerable<IDfirTransformBase> GetSemanticTransforms(BuildSpec buildSpec)
+        public override IEnumerable<IDfirTransformBase> GetSemanticTransforms()
         {
             // Order matters: errors are computed after subtype and symbol analysis, then reflected
             // for the Analysis phase. Each enumeration creates new transform instances.
-            yield return new Dfir.Component.SemanticallyAnalyzeComponentSubtypeTransform();
-            yield return new Dfir.Component.CompilerSymbolsSemanticTransform();
+            yield return new NationalInstruments.Dfir.Component.SemanticallyAnalyzeComponentSubtypeTransform();
+            yield return new NationalInstruments.Dfir.Component.CompilerSymbolsSemanticTransform();
             yield return new ComputeErrorsToReflectTransform();
-            yield return new ReflectErrorsTransform(CompilePhase.Analysis);
+            yield return new ReflectErrorsTransform(CompilePhase.Analyze);
         }
 
         /// <inheritdoc/>
-        public override IComponentIRBuilder CreateIRBuilder()
+        public override ComponentIRBuilder CreateIRBuilder()
         {
             // Returns a new builder on every call.
             return new ApplicationIRBuilder();

@@ -39,7 +39,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
         public MessageSeverity MessageSeverity { get { return MessageSeverity.Error; } }
 
         /// <inheritdoc />
-        public override LinkingMessage CreateLinkingMessage(Envoy reportingEnvoy, SpecAndQName specAndQName,
+        public override LinkingMessage CreateLinkingMessage(Envoy reportingEnvoy, CompileSpecification compileSpecification,
             Element buildSpecSource, CompilePhase compilePhase, QualifiedName targetName, Envoy targetEnvoy,
             DependencyStatus dependencyStatus)
         {
@@ -49,30 +49,30 @@ namespace NationalInstruments.MocCommon.Components.Compiler
                                         targetEnvoy.MakeRelativeDependencyName().ToUserVisibleString(),
                                         reportingEnvoy.MakeRelativeDependencyName().ToUserVisibleString());
 
-            return CreateLinkingMessageInternal(reportingEnvoy, specAndQName, buildSpecSource, compilePhase, targetName,
+            return CreateLinkingMessageInternal(reportingEnvoy, compileSpecification, buildSpecSource, compilePhase, targetName,
                 targetEnvoy, dependencyStatus, message, MessageSeverity, Descriptor);
         }
 
         /// <inheritdoc />
-        public override HashSet<DependencyInfo> GetDependentEnvoys(Envoy callerEnvoy, SpecAndQName callerSpecAndQName,
+        public override HashSet<DependencyInfo> GetDependentEnvoys(Envoy callerEnvoy, CompileSpecification callerCompileSpecification,
             IEnumerable<LinkingMessageDependencyWithStatus> dependencies, IReadOnlyDictionary<QualifiedName, Envoy> resolvedDependencies)
         {
             // Keeps only the dependencies that IsNotAccessible flags for this caller.
-            return GetBrokenDependentEnvoys(callerEnvoy, callerSpecAndQName, dependencies, resolvedDependencies, IsNotAccessible, "InaccessibleDefaultComponentMember");
+            return GetBrokenDependentEnvoys(callerEnvoy, callerCompileSpecification, dependencies, resolvedDependencies, IsNotAccessible, "InaccessibleDefaultComponentMember");
         }
         
         /// <summary>
         /// Returns true if the dependency is broken
         /// </summary>
         /// <param name="callerEnvoy">The envoy that needs to resolve the dependency from</param>
-        /// <param name="callerSpecAndQName">The spec of the build caller envoy.</param>
+        /// <param name="callerCompileSpecification">The compile specification of the build caller envoy.</param>
         /// <param name="dependencyEnvoy">The dependency envoy</param>
-        private static bool IsNotAccessible(Envoy callerEnvoy, SpecAndQName callerSpecAndQName, Envoy dependencyEnvoy)
+        private static bool IsNotAccessible(Envoy callerEnvoy, CompileSpecification callerCompileSpecification, Envoy dependencyEnvoy)
         {
 	        // Don't run this handling for the Dynamic VI builds that the Dynamic API framework performs since they are 
 	        // a "cold view" into a diagram that the editor never sees. Later VI Server runs the diagram through the
 	        // Analysis framework and will detect the issue then.
-	        if (DynamicApiHelper.IsDynamicApiSpecAndQName(callerSpecAndQName))
+	        if (DynamicApiHelper.IsDynamicApiCompileSpecification(callerCompileSpecification))
 	        {
 		        return false;
 	        }

@@ -39,7 +39,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
         public MessageSeverity MessageSeverity { get { return MessageSeverity.Error; } }
 
         /// <inheritdoc />
-        public override LinkingMessage CreateLinkingMessage(Envoy reportingEnvoy, SpecAndQName specAndQName,
+        public override LinkingMessage CreateLinkingMessage(Envoy reportingEnvoy, CompileSpecification compileSpecification,
             Element buildSpecSource, CompilePhase compilePhase, QualifiedName targetName, Envoy targetEnvoy,
             DependencyStatus dependencyStatus)
         {
@@ -48,17 +48,17 @@ namespace NationalInstruments.MocCommon.Components.Compiler
                                         LocalizedStrings.ComponentEditor_ComponentDependencyVIBothExportedAndInlined,
                                         targetName.Last);
 
-            return CreateLinkingMessageInternal(reportingEnvoy, specAndQName, buildSpecSource, compilePhase, targetName,
+            return CreateLinkingMessageInternal(reportingEnvoy, compileSpecification, buildSpecSource, compilePhase, targetName,
                 targetEnvoy, dependencyStatus, message, MessageSeverity, Descriptor);
         }
 
         /// <inheritdoc />
-        public override HashSet<DependencyInfo> GetDependentEnvoys(Envoy callerEnvoy, SpecAndQName callerSpecAndQName,
+        public override HashSet<DependencyInfo> GetDependentEnvoys(Envoy callerEnvoy, CompileSpecification callerCompileSpecification,
             IEnumerable<LinkingMessageDependencyWithStatus> dependencies, IReadOnlyDictionary<QualifiedName, Envoy> resolvedDependencies)
         {
             // Keeps only the dependencies that IsBroken flags. Unlike the other handlers, this one
             // has no Dynamic API or license-folder exemption.
-            return GetBrokenDependentEnvoys(callerEnvoy, callerSpecAndQName, dependencies, resolvedDependencies, IsBroken, "InaccessibleInlinedComponentMember");
+            return GetBrokenDependentEnvoys(callerEnvoy, callerCompileSpecification, dependencies, resolvedDependencies, IsBroken, "InaccessibleInlinedComponentMember");
         }
 
         /// <summary>
@@ -84,12 +84,12 @@ namespace NationalInstruments.MocCommon.Components.Compiler
         /// The flag is true when the member is no longer both inlined and exported. Only sources in
         /// a different component are notified.
         /// </summary>
-        internal void HandleExportedChanged(CompilerService compilerService, SpecAndQName specAndQName, bool isNotBothInlinedAndExportedNow)
+        internal void HandleExportedChanged(CompilerService compilerService, CompileSpecification compileSpecification, bool isNotBothInlinedAndExportedNow)
         {
             NotifySpecificDependentSourcesOfLinkingChange(
                 compilerService,
                 isNotBothInlinedAndExportedNow,
-                specAndQName,
+                compileSpecification,
                 ComponentMemberAccessibilityProvider.AreInDifferentComponent);
         }
 
@@ -97,9 +97,9 @@ namespace NationalInstruments.MocCommon.Components.Compiler
         /// Returns true if the dependency is broken
         /// </summary>
         /// <param name="callerEnvoy">The envoy that needs to resolve the dependency from</param>
-        /// <param name="callerSpecAndQName">The spec of the build caller envoy.</param>
+        /// <param name="callerCompileSpecification">The compile specification of the build caller envoy.</param>
         /// <param name="dependencyEnvoy">The dependency envoy</param>
-        private static bool IsBroken(Envoy callerEnvoy, SpecAndQName callerSpecAndQName, Envoy dependencyEnvoy)
+        private static bool IsBroken(Envoy callerEnvoy, CompileSpecification callerCompileSpecification, Envoy dependencyEnvoy)
         {
             // Same-component callers are never flagged, even for a member that is both exported
             // and inlined.

@@ -13,10 +13,10 @@ namespace NationalInstruments.MocCommon.Components.Compiler
     /// Entry point for all library-related (e.g. new Project -> Source -> Library)
     /// compile-related services for components.
     /// </summary>
-    [Export(typeof(IComponentMocPluginPlugin))]
+    [Export(typeof(ComponentMocPluginPlugin))]
     [PartCreationPolicy(CreationPolicy.Shared)]
     [PartMetadata("RequiredFeatureToggle", "ComponentEditor.FeatureToggle.TreatSourceLibrariesAsGlls")]
-    internal sealed class LibraryComponentMocPluginPlugin : ComponentMocPluginPluginBase
+    internal sealed class LibraryComponentMocPluginPlugin : ComponentMocPluginPlugin
     {
         /// <summary>Gets the component sub-type identifier</summary>
         public override string ComponentSubtypeIdentifier => "Source";
@@ -24,11 +24,11 @@ namespace NationalInstruments.MocCommon.Components.Compiler
         /// <inheritdoc />
         public override DfirRootRuntimeType RuntimeType => DfirRootRuntimeType.GllType;
 
-        /// <see cref="ICompilableModelBasedComponentMocPluginPlugin.CreateMocReflector"/>
-        public override MocReflector CreateMocReflector(ICompilableModel source, ReflectionCancellationToken reflectionCancellationToken, Envoy buildSpecSource, SpecAndQName specAndQName)
+        /// <inheritdoc />
+        public override MocReflector CreateMocReflector(ICompilableModel source, ReflectionCancellationToken reflectionCancellationToken, Envoy buildSpecSource, CompileSpecification compileSpecification)
         {
             // The delegation passes every argument through unchanged.
-            return GllComponentMocPluginPlugin.CreateMocReflector(source, reflectionCancellationToken, buildSpecSource, specAndQName);
+            return GllComponentMocPluginPlugin.CreateMocReflector(source, reflectionCancellationToken, buildSpecSource, compileSpecification);
         }
 
         /// <summary>
@@ -44,16 +44,16 @@ namespace NationalInstruments.MocCommon.Components.Compiler
         }
 
         /// <inheritdoc />
-        public override IEnumerable<IDfirTransformBase> GetSemanticTransforms(BuildSpec buildSpec)
+        public override IEnumerable<IDfirTransformBase> GetSemanticTransforms()
         {
-            return GllComponentMocPluginPlugin.GetSemanticTransforms(buildSpec);
+            return GllComponentMocPluginPlugin.GetSemanticTransforms();
         }
 
         /// <summary>
         /// Creates the IR builder for GLL
         /// </summary>
-        /// <returns>New instance of <see cref="T:NationalInstruments.MocCommon.Components.Compiler.IComponentIRBuilder"/>.</returns>
-        public override IComponentIRBuilder CreateIRBuilder()
+        /// <returns>New instance of <see cref="T:NationalInstruments.MocCommon.Components.Compiler.ComponentIRBuilder"/>.</returns>
+        public override ComponentIRBuilder CreateIRBuilder()
         {
             // Each call yields a new builder from the GLL plugin.
             return GllComponentMocPluginPlugin.CreateIRBuilder();

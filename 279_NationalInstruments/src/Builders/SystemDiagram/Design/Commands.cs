@@ -22,6 +22,7 @@ using NationalInstruments.SharedResourceCollections.SourceModel;
 using NationalInstruments.SharedResourceCollections.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemModel.Envoys;
 using NationalInstruments.MocCommon.Components.Design;
@@ -174,7 +175,7 @@ namespace NationalInstruments.Builders.SystemDiagram.Design
         {
             ColumnDefinitions = new[]
             {
-                new ColumnDefinition {Width = new GridLength(ConfigurationPaneExtensions.HeaderChildrenMargin.Left, GridUnitType.Pixel)},
+                new ColumnDefinition {Width = new GridLength(NationalInstruments.MetaDiagram.Design.SystemDocumentCommands.HeaderChildrenStandardMargin.Left, GridUnitType.Pixel)},
                 new ColumnDefinition {Width = new GridLength(1, GridUnitType.Auto)},
                 new ColumnDefinition {Width = new GridLength(10)},
                 new ColumnDefinition {Width = new GridLength(1, GridUnitType.Star)},
@@ -325,7 +326,7 @@ namespace NationalInstruments.Builders.SystemDiagram.Design
             // One transaction over all selected components, taken from the first one's facade, so
             // the whole batch commits together.
             using (var transaction = componentEnvoys.First().FindSystemModelFacade().TransactionManager
-                .BeginTransaction(LocalizationHelpers.NotLocalized("Set startup symbol for the components "), TransactionPurpose.NotForUndoRedo))
+                .BeginTransaction(LocalizationHelpers.NotLocalized("Set startup symbol for the components "), TransactionPurpose.Persistent))
             {
                 foreach (var componentEnvoy in componentEnvoys)
                 {
@@ -405,7 +406,7 @@ namespace NationalInstruments.Builders.SystemDiagram.Design
             var componentConfigurationReference = GetFirstContentFromSelection(selection).GetComponentConfigurationReferenceForContent();
             using (var transaction = componentConfigurationReference.BuildSpecification.TransactionManager.BeginTransaction(
                                     "Switch the active configuration on the target",
-                                    TransactionPurpose.NotForUndoRedo))
+                                    TransactionPurpose.Persistent))
             {
                 componentConfigurationReference.Configuration = configuration;
                 transaction.Commit();
@@ -449,7 +450,7 @@ namespace NationalInstruments.Builders.SystemDiagram.Design
             var configurationSwitcherParameter = (ChoiceCommandParameter) parameter;
             // The choices are rebuilt on every query, and the current configuration is reselected,
             // so the combo box tracks the model.
-            componentConfigurationReference.PopulateComponentConfigurationChoices(ref configurationSwitcherParameter, component);
+            BuildableSoftwareHelpers.PopulateComponentConfigurationChoices(ref configurationSwitcherParameter, component);
             configurationSwitcherParameter.Chosen = componentConfigurationReference.Configuration;
 
             return true;
@@ -637,9 +638,9 @@ namespace NationalInstruments.Builders.SystemDiagram.Design
             // process; an unresolved resource or a parentless one skips it.
             var shouldRequeueSemanticAnalysis = resourceContent?.Parent != null && resourceContent.Parent.IsKind<SharedResourceKind>();
             
-            // Not undoable: the mapping change is recorded as a NotForUndoRedo transaction, so
+            // Not undoable: the mapping change is recorded as a Persistent transaction, so
             // undo will not revert it.
-            using (var transaction = targetProcess.TransactionManager.BeginTransaction("Update resource mapping.", TransactionPurpose.NotForUndoRedo))
+            using (var transaction = ((Element)targetProcess).TransactionManager.BeginTransaction("Update resource mapping.", TransactionPurpose.Persistent))
             {
                 targetProcess.SetValue(symbol, mappings);
 
@@ -650,7 +651,7 @@ namespace NationalInstruments.Builders.SystemDiagram.Design
                 {
                     // We post-transaction trigger the semantic analysis (which re-queues the root shared resource collection in semantic analysis
                     // so that we can properly resolve the mapping.
-                    targetProcess.TransactionManager.AttachAnonymousPostTransactionSideEffect(resourceContent.Parent, () =>
+                    ((Element)targetProcess).TransactionManager.AttachAnonymousPostTransactionSideEffect(resourceContent.Parent, () =>
                     {
                         TriggerSemanticAnalysisForSelfAndDescendantSharedResourceProcessesOnSelfAndMirroredTargets(resourceContent.Parent);
                     });
@@ -724,7 +725,7 @@ namespace NationalInstruments.Builders.SystemDiagram.Design
         /// </remarks>
         internal static void AddResourceMappingCommands(ICommandPresentationContext commandContext, IProcess owningTargetProcess, Envoy resourceCollection)
         {
-            var resources = resourceCollection.GetAllResources();
+            var resources = SharedResourceCollectionUtilities.GetAllResources(resourceCollection);
 
             if (resources.Any())
             {
@@ -785,7 +786,7 @@ namespace NationalInstruments.Builders.SystemDiagram.Design
 
             // The current mapping is read from the target process; its name is made relative the
             // same way as the choices.
-            var mapping = targetProcess.FindMappedContent(resource).MakeAbsoluteQualifiedName();
+            var mapping = SharedResourceCollectionUtilities.FindMappedContent(targetProcess, resource).MakeAbsoluteQualifiedName();
             parameter.Chosen = QualifiedName.MakeRelativeQualifiedName(targetQualifiedName, mapping);
 
             return MakeResourceMappingCommand(resource, parameter);

@@ -73,7 +73,7 @@ namespace NationalInstruments.Builders.SystemDiagram.Design
         public virtual PaletteElementLeaf CreatePaletteElementLeaf(Envoy componentItemEnvoy)
         {
             // Callers can override this to supply a different leaf type.
-            return new ComponentEditor.Design.ComponentItemPaletteElementLeaf(componentItemEnvoy);
+            return new MocCommon.Components.Design.ComponentItemPaletteElementLeaf(componentItemEnvoy);
         }
 
         /// <summary>
@@ -123,7 +123,7 @@ namespace NationalInstruments.Builders.SystemDiagram.Design
         {
             // The software category is always looked up through the shared utilities rather than
             // per component.
-            return SystemDocumentPaletteUtilities.GetSoftwareCategory(palette);
+            return NationalInstruments.SystemDiagram.SourceModel.SystemDiagramProjectItemsPaletteUtilities.GetSoftwareCategory(palette);
         }
     }
 }

@@ -84,10 +84,10 @@ namespace NationalInstruments.Builders.SystemDiagram.Design
                 var reference = componentEnvoy.GetOwningComponentConfigurationReference();
                 if (reference?.Configuration != null)
                 {
-                    // Buildable subtypes add a top level software item to the distribution; every
-                    // other subtype contributes only component content.
+                    // Buildable subtypes add their built top level software item (a binary) to the
+                    // distribution; every other subtype contributes only its source.
                     var distributionContent = (reference.Configuration.ComponentSubtype is IBuildableComponentSubtype) ?
-                        DistributionContentType.ComponentWithTopLevelSoftwareItem : DistributionContentType.ComponentContentOnly;
+                        DistributionContentType.Binary : DistributionContentType.Source;
 
                     return targetSupport.SupportsDistributionBuild(distributionContent);
                 }
@@ -112,9 +112,9 @@ namespace NationalInstruments.Builders.SystemDiagram.Design
             // is created.
             foreach (var componentEnvoy in selection.GetSystemModelContentEnvoys())
             {
-                // The new distribution is put into rename mode at once so the user can name it.
-                var packageDocument = ComponentCommandUtilities.CreateDistributionFromComponent(componentEnvoy, RenameNewDistributionMode.RenameImmediately);
-                packageDocument.EditDocument();
+                // The new distribution is put into rename mode at once so the user can name it
+                // (the utility opens its document for editing).
+                AsyncHelpers.IgnoreAwait(ComponentCommandUtilities.CreateDistributionFromComponentsAsync(new[] { componentEnvoy }, RenameNewDistributionMode.RenameInFilesPane));
             }
         }
     }

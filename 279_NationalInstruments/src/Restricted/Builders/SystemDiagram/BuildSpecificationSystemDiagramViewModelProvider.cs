@@ -19,8 +19,8 @@ namespace NationalInstruments.Restricted.Builders.SystemDiagram
         public BuildSpecificationSystemDiagramViewModelProvider()
         {
             // Compiler symbol tables in the system diagram get a user defined symbol table view
-            // model, created with the false flag.
-            AddSupportedModel<CompilerSymbolTable>(e => new UserDefinedCompilerSymbolTableViewModel(e, false));
+            // model (read-only follows the envoys' Modify permission).
+            AddSupportedModel<CompilerSymbolTable>(e => new UserDefinedCompilerSymbolTableViewModel(e));
         }
     }
 }

@@ -109,7 +109,7 @@ namespace NationalInstruments.Restricted.Builders.SystemModel
             {
                 // Only custom symbols are listed. Other symbol types in the target table are not
                 // shown.
-                var customConstantsOnlySymbols = readOnlySymbolTable.Where(s => s.SymbolType == SymbolType.CustomSymbol);
+                var customConstantsOnlySymbols = readOnlySymbolTable.Where(s => s.SymbolType == SymbolType.ConditionalDisableSymbol);
                 var paneCommand = new SymbolTableDummyCommand(new ReadOnlyCompilerSymbolTableViewModel(customConstantsOnlySymbols))
                 {
                     UniqueId = _uniqueIdPrefix + "TargetSymbolTableCommand"

@@ -357,8 +357,8 @@ DigitalPowerUpStatesEnum.High,
           // The connector is created separately and only becomes part of the device when
           // AddConnector runs below.
           var usbConnector0 = connectorHighLevelHelper.CreateInstance((XName)"{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
-          // Containing direction is set before the connector is attached to the device.
-          connectorHighLevelHelper.SetConnectorDirection(usbConnector0, ConnectorDirection.Containing);
+          // The direction (toward the host) is set before the connector is attached to the device.
+          connectorHighLevelHelper.SetConnectorDirection(usbConnector0, ConnectorDirection.Upstream);
           
           ((IHardwareHighLevelHelper)deviceHighLevelHelper).AddConnector(device, usbConnector0);
           

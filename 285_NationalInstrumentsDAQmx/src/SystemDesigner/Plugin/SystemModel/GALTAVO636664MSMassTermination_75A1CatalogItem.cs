@@ -353,7 +353,7 @@ DigitalPowerUpStatesEnum.High,
           // The connector joins the device only when AddConnector runs.
           var usbConnector0 = connectorHighLevelHelper.CreateInstance((XName)"{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
           // The direction is set before the connector is attached to the device.
-          connectorHighLevelHelper.SetConnectorDirection(usbConnector0, ConnectorDirection.Containing);
+          connectorHighLevelHelper.SetConnectorDirection(usbConnector0, ConnectorDirection.Upstream);
           
           ((IHardwareHighLevelHelper)deviceHighLevelHelper).AddConnector(device, usbConnector0);
           

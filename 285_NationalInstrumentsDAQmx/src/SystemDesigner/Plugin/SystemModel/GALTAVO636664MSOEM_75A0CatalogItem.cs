@@ -354,7 +354,7 @@ DigitalPowerUpStatesEnum.High,
           // The connector belongs to the device only after the AddConnector call below.
           var usbConnector0 = connectorHighLevelHelper.CreateInstance((XName)"{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
           // The direction is set before the connector is attached.
-          connectorHighLevelHelper.SetConnectorDirection(usbConnector0, ConnectorDirection.Containing);
+          connectorHighLevelHelper.SetConnectorDirection(usbConnector0, ConnectorDirection.Upstream);
           
           ((IHardwareHighLevelHelper)deviceHighLevelHelper).AddConnector(device, usbConnector0);
           

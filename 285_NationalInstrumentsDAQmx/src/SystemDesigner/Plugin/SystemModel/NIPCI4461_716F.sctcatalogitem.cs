@@ -3,6 +3,7 @@ using System.Xml.Linq;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemModel;
+using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SystemManagement;
 
 

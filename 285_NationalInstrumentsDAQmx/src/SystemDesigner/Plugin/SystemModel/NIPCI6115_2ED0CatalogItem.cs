@@ -75,7 +75,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
             // Create a root Module Intfc. Module kind is different for MXI & non-MXI targets, 
             // so SSeriesPCIModuleKind defines that differences.
-            IProcess rootModule = moduleHelper.CreateRoot(SSeriesPCIModuleKind.Name, LocalizedStrings.MultifunctionIODevice, "NIPCI6115_2ED0", /* hardwareID */ null, formatVersion: 1);
+            IProcess rootModule = moduleHelper.CreateRoot(SSeriesPCIModuleKind.Name, LocalizedStrings.MultifunctionIODevice, "NIPCI6115_2ED0", /* hardwareID */ null, numberOfSlotsTaken: 1);
 
             // Set properties for the Module Intfc.
             ((IPropertyValueSetter)builder).SetValue(rootModule, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new string[] {

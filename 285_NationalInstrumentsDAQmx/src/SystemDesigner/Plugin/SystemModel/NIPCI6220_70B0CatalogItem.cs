@@ -32,7 +32,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 				MSeriesPCIModuleKind.Name,
 				LocalizedStrings.MultifunctionIODevice,
 				"NIPCI6220_70B0",
-				resourceType: 1);
+				identifier: null, numberOfSlotsTaken: 1);
 
 			// Unlike the 6221, this list has no AnalogOutput panel. CounterInput is still listed
 			// twice.

@@ -33,7 +33,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 				MSeriesPCIModuleKind.Name,
 				LocalizedStrings.MultifunctionIODevice,
 				"NIPCI6221_70AF",
-				resourceType: 1);
+				identifier: null, numberOfSlotsTaken: 1);
 
 			// Panel names appear in the order given. CounterInput is listed twice, and the list is
 			// set as it stands with no duplicates removed.

@@ -75,7 +75,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
             // Create a root Module Intfc. Module kind is different for MXI & non-MXI targets, 
             // so AOSeriesPCIModuleKind defines that differences.
-            IProcess rootModule = moduleHelper.CreateRoot(AOSeriesPCIModuleKind.Name, LocalizedStrings.AnalogOutputDevice, "NIPCI6723_7073", /* hardwareID */ null, formatVersion: 1);
+            IProcess rootModule = moduleHelper.CreateRoot(AOSeriesPCIModuleKind.Name, LocalizedStrings.AnalogOutputDevice, "NIPCI6723_7073", /* hardwareID */ null, numberOfSlotsTaken: 1);
 
             // Set properties for the Module Intfc.
             ((IPropertyValueSetter)builder).SetValue(rootModule, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new string[] {

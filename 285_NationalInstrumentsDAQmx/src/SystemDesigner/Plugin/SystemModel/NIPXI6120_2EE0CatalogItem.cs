@@ -84,7 +84,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
             // Create a root Module Intfc. Module kind is different for MXI & non-MXI targets, 
             // so SSeriesPXIModuleKind defines that differences.
-            IProcess rootModule = moduleHelper.CreateRoot(SSeriesPXIModuleKind.Name, LocalizedStrings.PXIMultifunctionIOModule, "NIPXI6120_2EE0", /* hardwareID */ null, formatVersion: 1);
+            IProcess rootModule = moduleHelper.CreateRoot(SSeriesPXIModuleKind.Name, LocalizedStrings.PXIMultifunctionIOModule, "NIPXI6120_2EE0", /* hardwareID */ null, numberOfSlotsTaken: 1);
 
             // Set properties for the Module Intfc.
             ((IPropertyValueSetter)builder).SetValue(rootModule, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new string[] {
@@ -118,9 +118,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 		     // names must match the accessory names defined elsewhere exactly, because the list is
 		     // compared as plain strings. The module connector is added before this accessory
 		     // slot, so the module has its PXI hybrid chassis connector in place ahead of any
-		     // accessory. The attribute on the class gives platformFormatVersionForConnector as 0
-		     // while formatVersion is 1. These numbers are separate values and should not be
-		     // aligned without checking the connector catalog item. Unlike the PCI entries, the
+		     // accessory. Unlike the PCI entries, the
 		     // licensing metadata lists only one identifier, the second of the two used by the PCI
 		     // boards.
 		     accessoryHelper.AddAccessorySlot(rootModule, "Connector0", 0, new[] {"68-Pin TB","68-Pin SC","Base 68-Pin BNC","Extended 68-Pin BNC","68-Pin MIO16","TB Requires PXI HD68","TB Requires SSeries PXI HD68 4AI/2AO"}, LocalizedStrings.Connector0);

@@ -27,13 +27,12 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         {
             var moduleHelper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
             // hardwareIdentifier is left null here because the identifier is already given by the
-            // class attribute; moduleDataModelVersion 1 sets the data model version of the module
-            // entry.
+            // class attribute; the module takes one slot.
             IProcess root = moduleHelper.CreateRoot(MSeriesPXIModuleKind.Name,
                                                      LocalizedStrings.PXIMultifunctionIOModule,
                                                      "NIPXI6224_70F3",
-                                                     hardwareIdentifier: null,
-                                                     moduleDataModelVersion: 1);
+                                                     identifier: null,
+                                                     numberOfSlotsTaken: 1);
             // CounterInput appears twice, matching the two counter input channels listed below;
             // keep the count in step if the counter lists change.
             builder.SetValue(root, SoftFrontPanelSymbols.SupportedSoftFrontPanels,

@@ -28,8 +28,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             IProcess root = moduleHelper.CreateRoot(AOSeriesPXIModuleKind.Name,
                                                      LocalizedStrings.PXIAnalogOutputModule,
                                                      "NIPXI6722_7100",
-                                                     hardwareIdentifier: null,
-                                                     moduleDataModelVersion: 1);
+                                                     identifier: null,
+                                                     numberOfSlotsTaken: 1);
             // CounterInput appears twice, matching the two counter input channels.
             builder.SetValue(root, SoftFrontPanelSymbols.SupportedSoftFrontPanels,
             new[] {

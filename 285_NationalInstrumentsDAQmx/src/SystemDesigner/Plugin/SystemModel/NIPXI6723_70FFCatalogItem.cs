@@ -28,8 +28,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             IProcess root = moduleHelper.CreateRoot(AOSeriesPXIModuleKind.Name,
                                                      LocalizedStrings.PXIAnalogOutputModule,
                                                      "NIPXI6723_70FF",
-                                                     hardwareIdentifier: null,
-                                                     moduleDataModelVersion: 1);
+                                                     identifier: null,
+                                                     numberOfSlotsTaken: 1);
             // Same panel set as the multifunction module except AnalogOutput in place of
             // AnalogInput; CounterInput appears twice for the two counter input channels.
             builder.SetValue(root, SoftFrontPanelSymbols.SupportedSoftFrontPanels,

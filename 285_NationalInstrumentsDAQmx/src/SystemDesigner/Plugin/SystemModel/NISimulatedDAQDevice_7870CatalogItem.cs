@@ -74,7 +74,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // connector catalog item and the instance is labelled USB.
             IProcess usbConnector = connectorHighLevelHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", NationalInstruments.SystemModel.UsbConnectorCatalogItem.DisplayName, "USB");
             // Direction is set before the connector is attached to the root.
-            connectorHighLevelHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Outgoing);
+            connectorHighLevelHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Upstream);
             deviceHighLevelHelper.AddConnector(root, usbConnector);
         }
     }

@@ -26,7 +26,7 @@ namespace NationalInstruments.RealTime.SystemDiagram.Design
 				.AsRequired(true)
 				.WithMinimumRequiredVersion("8.4.0")
 				.WithDisplayVersion("5.1")
-				.WithSupportedPlatforms(PlatformSupportType.Windows)
+				.WithSupportedPlatforms(PlatformSupportType.WindowsHost)
 				.Build();
 
 		/// <summary>
@@ -39,7 +39,7 @@ namespace NationalInstruments.RealTime.SystemDiagram.Design
 				NationalInstruments.Restricted.RealTime.SystemDiagram.Resources.LocalizedStrings.RealTimeRuntimePackageName)
 				.AsRequired(true)
 				.WithMinimumRequiredVersion("20.1.9")
-				.WithSupportedPlatforms(PlatformSupportType.Linux)
+				.WithSupportedPlatforms(PlatformSupportType.LinuxRealTime)
 				.Build();
 
 		/// <summary>
@@ -51,7 +51,7 @@ namespace NationalInstruments.RealTime.SystemDiagram.Design
 				TargetPackageConstants.CurrentRealTimePackageName,
 				NationalInstruments.Restricted.RealTime.SystemDiagram.Resources.LocalizedStrings.CurrentRealTimeRuntimePackageName)
 				.AsRequired(false)
-				.WithSupportedPlatforms(PlatformSupportType.Linux)
+				.WithSupportedPlatforms(PlatformSupportType.LinuxRealTime)
 				.Build();
 
 		/// <summary>

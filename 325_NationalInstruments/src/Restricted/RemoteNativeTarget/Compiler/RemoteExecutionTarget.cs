@@ -104,7 +104,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
             return new RemoteExecutionTarget(host, dispatcher, protocolDispatcher, getNativeExecutableInfoFunction, targetName, remoteTargetPackageManager, itemDeployedNotifier, debugMapService, debugStateInfoService);
         }
 
-        protected override void RegisterHandlers(NationalInstruments.ExecutionFramework.CompilableDefinitionName executableName, NationalInstruments.ExecutionFramework.ExecutableCreatedHandler createdHandler, NationalInstruments.ExecutionFramework.ExecutableInvalidatedHandler invalidatedHandler)
+        protected override void RegisterHandlers(NationalInstruments.ExecutionFramework.CompilableDefinitionName executableName, System.Action<NationalInstruments.ExecutionFramework.IExecutable, bool> createdHandler, System.Action<NationalInstruments.ExecutionFramework.IExecutable> invalidatedHandler)
         {
             // Channels are opened before the base registration, at most once per name.
             TrySubscribeRemoteNativeExecutableForIdentity(executableName);
@@ -124,8 +124,8 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
 
         protected override void UnregisterHandlers(
             NationalInstruments.ExecutionFramework.CompilableDefinitionName executableName,
-            NationalInstruments.ExecutionFramework.ExecutableCreatedHandler createdHandler,
-            NationalInstruments.ExecutionFramework.ExecutableInvalidatedHandler invalidatedHandler)
+            System.Action<NationalInstruments.ExecutionFramework.IExecutable, bool> createdHandler,
+            System.Action<NationalInstruments.ExecutionFramework.IExecutable> invalidatedHandler)
         {
             // Any live executable is cleaned up before the base call removes handlers, so the
             // handlers being removed still receive its invalidation.
@@ -273,7 +273,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
                                     break;
                                 }
 
-                            case NationalInstruments.NativeTarget.ObjectTypeInExecutionSystem.ExecutableType:
+                            case NationalInstruments.NativeTarget.ObjectTypeInExecutionSystem.Class:
                                 {
                                     var newExecutableType = new RemoteNativeExecutableType(this, UIDispatcher, editorName, runtimeName, mediator);
                                     AddNonFunctionExecutable(executableId, executableIdForRuntime, newExecutableType, viStateInfoData);
@@ -482,7 +482,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
 
                 // Unless the device reports the VI as Idle, the dataspace waits for a sync from
                 // the target before values are treated as current.
-                bool waitForDataspaceSync = viStateInfoData.ExecutionState != NationalInstruments.NativeTarget.Runtime.ExecutionState.Idle;
+                bool waitForDataspaceSync = viStateInfoData.ExecutionState != NationalInstruments.NativeTarget.Runtime.ExecutionState.viIdle;
 
                 var dataspace = CreateDataspace(executableFunction, viExecutableInfo, waitForDataspaceSync);
 

@@ -665,7 +665,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
         protected override void ReinitializeToDefaultValueInNativeDiagramCore(DcoIndex index)
         {
             // This only logs, so the caller carries on without an exception.
-            Log.ReportError(0x33C5CDE4, new NotSupportedException());
+            Log.ReportError(0x33C5CDE4, new NotSupportedException(), nameof(ReinitializeToDefaultValueInNativeDiagramCore));
         }
 
         /// <summary>

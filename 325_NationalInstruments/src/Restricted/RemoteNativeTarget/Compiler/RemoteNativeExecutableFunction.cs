@@ -44,8 +44,8 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
             // (like TCP, you will get a disconnected exception, for 
             // the debug target (which will not have a disconnected exception for local
             // channels), you will connect on debug target restart
-            Action<string> disconnectAction = channelName =>
-            { throw new RemoteNativeTargetProtocolDisconnectedException("Attempt to create RemoteNativeExecutable while " + channelName + " not connected!"); };
+            Func<string, Exception> disconnectAction = channelName =>
+                new RemoteNativeTargetProtocolDisconnectedException("Attempt to create RemoteNativeExecutable while " + channelName + " not connected!");
 
             // Both channels must already be attached. Otherwise disconnectAction throws
             // RemoteNativeTargetProtocolDisconnectedException naming the channel.
@@ -64,7 +64,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
             _executionMediator.ReserveHierarchyAck += OnReserveHierarchyAck;
 
             // Initialize to Idle
-            _execState = ExecutionState.Idle;
+            _execState = ExecutionState.viIdle;
         }
 
         public override string ToString()
@@ -126,7 +126,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
 			}
 		}
 
-        protected override void SetCurrentState(DefaultExecutionState newState, ExecutionStateChangeReason reason)
+        protected override void SetCurrentState(DefaultExecutionState newState, ExecutionStateChangeReason reason = ExecutionStateChangeReason.NotSpecified)
         {
             // Paused states are logged as an error but still passed to the base class.
             if (newState.IsRunningButPaused())
@@ -145,7 +145,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
 
             // Sets the state to running top level; the second argument is whether it was already
             // running top level.
-            var newState = new DefaultExecutionState(BriefExecutionState.RunningTopLevel, CurrentState.IsRunningTopLevel());
+            var newState = new DefaultExecutionState(BriefExecutionState.Running, CurrentState.IsRunningTopLevel());
             SetCurrentState(newState, ExecutionStateChangeReason.LoadEvent);
         }
 
@@ -174,7 +174,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
                 // The mediator delivers this state only to its most recent SetVIExecState
                 // subscriber, which may be another executable sharing the mediator. The state is
                 // set before StartRunOp is sent.
-                _executionMediator.OnSetVIExecState(ExecutionState.Running);
+                _executionMediator.OnSetVIExecState(ExecutionState.viRunning);
                 _executionAsyncChannel.SendCommit(new StartRunOp());
             }
 			catch (RemoteNativeTargetProtocolDisconnectedException)

@@ -395,6 +395,7 @@ namespace NationalInstruments.Restricted.SystemDesigner.Resources
         public static string ResetOperationModeDialog_Title => ResourceManager.GetString("ResetOperationModeDialog_Title", Culture);
         public static string ResourceCommands_ClockSpeedGroup => ResourceManager.GetString("ResourceCommands_ClockSpeedGroup", Culture);
         public static string ResourceCommands_SystemDiagramGroup => ResourceManager.GetString("ResourceCommands_SystemDiagramGroup", Culture);
+        public static string ResourceCommands_PropertiesGroup => ResourceManager.GetString("ResourceCommands_PropertiesGroup", Culture);
         public static string ResourceCommands_OutputDataSyncRegisters => ResourceManager.GetString("ResourceCommands_OutputDataSyncRegisters", Culture);
         public static string ResourceCommands_OutputEnableSyncRegisters => ResourceManager.GetString("ResourceCommands_OutputEnableSyncRegisters", Culture);
         public static string ResourceCommands_InputDataSyncRegisters => ResourceManager.GetString("ResourceCommands_InputDataSyncRegisters", Culture);

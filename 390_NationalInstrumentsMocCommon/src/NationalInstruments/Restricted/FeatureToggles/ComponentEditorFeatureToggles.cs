@@ -36,6 +36,7 @@ namespace NationalInstruments.Restricted.FeatureToggles
     [ExposeFeatureToggle(AppLibEditorCategory, TreatSourceLibrariesAsGllsDescription, TreatSourceLibrariesAsGlls, new string[] { Glls })]
     [ExposeFeatureToggle(DistributionDocumentFeatureCategory, DistributionDocumentAutopopulateDescription, DistributionDocumentAutopopulate, CodeReadiness.Release, new string[] { })]
     [ExposeFeatureToggle(DistributionDocumentFeatureCategory, DistributionDocumentUxImprovementsDescription, DistributionDocumentUxImprovements, CodeReadiness.Release, new string[] { })]
+    [ExposeFeatureToggle(DistributionDocumentFeatureCategory, CombinationSourceAndBinaryDistributionsDescription, CombinationSourceAndBinaryDistributions, CodeReadiness.Incomplete, new string[] { })]
     public sealed class ComponentEditorFeatureToggles : FeatureTogglesProvider<ComponentEditorFeatureToggles>
     {
         #region Constants
@@ -85,6 +86,7 @@ namespace NationalInstruments.Restricted.FeatureToggles
         private const string TreatSourceLibrariesAsGllsDescription = "Treat source libraries as GLLs on desktop (Must enable the Enable GLLs toggle)";
         private const string DistributionDocumentAutopopulateDescription = "Default Distribution Document Information";
         private const string DistributionDocumentUxImprovementsDescription = "Use new Distribution Document UX";
+        private const string CombinationSourceAndBinaryDistributionsDescription = "Enable combination of source and binary distributions";
 
         // These public names are the keys handed both to the ExposeFeatureToggle attributes and to
         // CreateFeatureToggleValueCache. Each key has to stay identical in both places so the
@@ -119,6 +121,7 @@ namespace NationalInstruments.Restricted.FeatureToggles
         public const string TreatSourceLibrariesAsGlls = FeaturePrefix + "TreatSourceLibrariesAsGlls";
         public const string DistributionDocumentAutopopulate = FeaturePrefix + "DistributionDocumentAutopopulate";
         public const string DistributionDocumentUxImprovements = FeaturePrefix + "DistributionDocumentUxImprovements";
+        public const string CombinationSourceAndBinaryDistributions = FeaturePrefix + "CombinationSourceAndBinaryDistributions";
 
         /// <summary>
         /// The part metadata (key and value) of a part that exists only while the weak dependency from a configuration
@@ -168,6 +171,7 @@ namespace NationalInstruments.Restricted.FeatureToggles
         private static readonly FeatureToggleValueCache _treatSourceLibrariesAsGlls = CreateFeatureToggleValueCache(TreatSourceLibrariesAsGlls);
         private static readonly FeatureToggleValueCache _distributionDocumentAutoPopulate = CreateFeatureToggleValueCache(DistributionDocumentAutopopulate);
         private static readonly FeatureToggleValueCache _distributionDocumentUxImprovements = CreateFeatureToggleValueCache(DistributionDocumentUxImprovements);
+        private static readonly FeatureToggleValueCache _combinationSourceAndBinaryDistributions = CreateFeatureToggleValueCache(CombinationSourceAndBinaryDistributions);
         #endregion
 
         #region Setting Properties 
@@ -289,6 +293,9 @@ namespace NationalInstruments.Restricted.FeatureToggles
         public static bool IsDistributionDocumentAutopopulateFeatureEnabled => _distributionDocumentAutoPopulate.IsEnabled;
 
         public static bool IsDistributionDocumentUxImprovementsFeatureEnabled => _distributionDocumentUxImprovements.IsEnabled;
+
+        /// <summary>Gets whether source and binary distributions may be combined (the real-time target's distribution support names it).</summary>
+        public static bool IsCombinationSourceAndBinaryDistributionsEnabled => _combinationSourceAndBinaryDistributions.IsEnabled;
 
         #endregion
     }

@@ -17,7 +17,7 @@ namespace NationalInstruments.RealTime.SystemDiagram.Design
         {
             // Header and documentation content is added before the configuration pane, so it
             // appears ahead of the Properties group.
-            SystemDocumentCommandContentUtilities.CreateHeaderAndDocumentationContent(context, content);
+            SystemDocumentCommands.CreateHeaderAndDocumentationContent(context, content);
             using (context.AddConfigurationPaneContent())
             {
                 using (context.AddGroup(ResourceCommands.PropertiesGroup))

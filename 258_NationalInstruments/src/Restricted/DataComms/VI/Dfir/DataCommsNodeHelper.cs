@@ -1,5 +1,6 @@
 using System;
 using NationalInstruments.Compiler.SemanticAnalysis;
+using NationalInstruments.DataComms.Compiler;
 using NationalInstruments.DataComms.DataTypes;
 using NationalInstruments.DataComms.VI.Dfir;
 using NationalInstruments.DataTypes;
@@ -39,15 +40,15 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
     /// </summary>
     public static void UpdateMessageDataTypeBasedOnRole(Terminal roleTerminal, DataCommsTypeBuilderBase outputTypeBuilder)
     {
-      ushort roleConstValue = (ushort)DataCommsEndpointRole.ReadWrite;
+      ushort roleConstValue = (ushort)MessageEndpointRole.SendAndReceive;
       DataCommsCoreBaseNode.TryGetValueOnSourceConstant(roleTerminal, out roleConstValue);
-      // Read and Write each grant one access. Any other value, ReadWrite included, falls to the
-      // else branch and grants both.
-      if (roleConstValue == (ushort)DataCommsEndpointRole.Read)
+      // The role is the message endpoint's (MessageEndpointRole): Receive and Send each grant one access. Any
+      // other value, SendAndReceive included, falls to the else branch and grants both.
+      if (roleConstValue == (ushort)MessageEndpointRole.Receive)
       {
         outputTypeBuilder.AddReadAccess();
       }
-      else if (roleConstValue == (ushort)DataCommsEndpointRole.Write)
+      else if (roleConstValue == (ushort)MessageEndpointRole.Send)
       {
         outputTypeBuilder.AddWriteAccess();
       }

@@ -15,6 +15,7 @@ using NationalInstruments.Restricted.DataComms.Resources;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.Dfir;
 using Diagram = NationalInstruments.Dfir.Diagram;
+using Direction = NationalInstruments.Dfir.Direction;
 using Node = NationalInstruments.Dfir.Node;
 using Terminal = NationalInstruments.Dfir.Terminal;
 
@@ -93,20 +94,20 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             // PluginTerminalName is guarded by the same check.
             if (CodeReadinessSupport.AllowReadiness(CodeReadiness.MessagePluginArchitecture))
             {
-                terminalNames.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo() { Name = PluginTerminalName, Direction = Direction.Source, DataType = dataCommsProvider.MessagePluginRefnum });
+                terminalNames.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo() { Name = PluginTerminalName, Direction = Direction.Input, DataType = dataCommsProvider.MessagePluginRefnum });
             }
-            terminalNames.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo() { Name = DataTypeTerminalName, Direction = Direction.Source, DataType = ElementDataType });
+            terminalNames.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo() { Name = DataTypeTerminalName, Direction = Direction.Input, DataType = ElementDataType });
             // The inner create endpoint's role terminal is set to Int32 during decomposition,
             // while this outer terminal is UInt16.
-            terminalNames.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo() { Name = RoleTerminalName, Direction = Direction.Source, DataType = PFTypes.UInt16 });
-            terminalNames.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo() { Name = MessageQueueSizeTerminalName, Direction = Direction.Source, DataType = PFTypes.Int32 });
+            terminalNames.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo() { Name = RoleTerminalName, Direction = Direction.Input, DataType = PFTypes.UInt16 });
+            terminalNames.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo() { Name = MessageQueueSizeTerminalName, Direction = Direction.Input, DataType = PFTypes.Int32 });
 
             // Input Terminals
-            terminalNames.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo() { Name = DataCommsBaseNode.ErrorInTermName, Direction = Direction.Source, DataType = PFTypes.Error });
+            terminalNames.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo() { Name = DataCommsBaseNode.ErrorInTermName, Direction = Direction.Input, DataType = PFTypes.Error });
 
             // Output Terminals
-            terminalNames.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo() { Name = ReferenceOutTermName, Direction = Direction.Sink, DataType = MessageEndpointGenericDataType });
-            terminalNames.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo() { Name = DataCommsBaseNode.ErrorOutTermName, Direction = Direction.Sink, DataType = PFTypes.Error });
+            terminalNames.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo() { Name = ReferenceOutTermName, Direction = Direction.Output, DataType = MessageEndpointGenericDataType });
+            terminalNames.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo() { Name = DataCommsBaseNode.ErrorOutTermName, Direction = Direction.Output, DataType = PFTypes.Error });
             #endregion
 
             // Goes through the public deserialization constructor, which only stores the provider.

@@ -207,7 +207,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             else
             {
                 // Pull data type term from message reference in term
-                DataCommsNodeHelper.PullInputTypeOrSetDefaultIfWrongTypeOrNotConnected(dataTypeInTerm, dataType => dataType.IsSupportedMessagesPrimitiveType(), MessageBaseNode.ElementDataType);
+                DataCommsNodeHelper.PullInputTypeOrSetDefaultIfWrongTypeOrNotConnected(dataTypeInTerm, DataTypesUtilities.IsSupportedMessagesPrimitiveType, MessageBaseNode.ElementDataType);
 
                 // If the reference type is a MessageEndpoint we get the element type.
                 if (MessageInterfaces.IsMessageEndpoint(messageReferenceInType))

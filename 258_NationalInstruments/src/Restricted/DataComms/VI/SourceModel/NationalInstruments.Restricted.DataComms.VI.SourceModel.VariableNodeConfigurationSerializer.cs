@@ -92,7 +92,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel
             writer.WriteElementString(VariableNameTypeName, config.Name);
             // The data type is written through the host-aware helper, and TryParse reads it back
             // with the parser's host. The same helper pair must be used on both sides.
-            writer.WriteElementString(DataTypeName, CompileCacheSolvaNiaerializationHelpers.GetSerializedType(config.DataType, generator.Generator.Host));
+            writer.WriteElementString(DataTypeName, CompileCacheSolvaNiaerializationHelpers.GetSerializedType(config.DataType, generator.Owner.Host));
             writer.WriteElementString(CustomRuleTypeName, config.CustomRule);
             // Invariant culture gives "True"/"False" and plain digits whatever the user's culture.
             // GetValue parses with the same culture, so files round-trip across machines.

@@ -60,12 +60,12 @@ namespace NationalInstruments.Restricted.Builders.SystemDiagram.Design
                     // The reference definition is read only after the load, so it is there for a
                     // file that was just loaded.
                     var sharedResourceCollection = (SharedResourceCollection)sharedResourceCollectionWrapper.ReferenceDefinition;
-                    var uniqueId = SystemDocumentPaletteUtilities.GetUniqueId(envoy);
+                    var uniqueId = NationalInstruments.MetaDiagram.SourceModel.DiagramProjectItemsPaletteUniqueIdUtilities.GetUniqueId(envoy);
 
                     var paletteItem = new SharedResourceCollectionPaletteElementCategory(envoy, sharedResourceCollection, paletteKey, uniqueId);
                     // The category is initialised before it is added, so callers never get an
                     // element that is not initialised.
-                    await paletteItem.Init();
+                    await paletteItem.InitializeAsync();
                     paletteItems.Add(paletteItem);
                 }
                 catch (EnvoyLoadException)

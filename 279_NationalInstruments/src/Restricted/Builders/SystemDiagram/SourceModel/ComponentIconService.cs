@@ -30,7 +30,19 @@ namespace NationalInstruments.Restricted.Builders.SystemDiagram.SourceModel
         }
 
         /// <inheritdoc />
-        public override PlatformImage GetIcon(ISystemModelContent systemModelContent)
+        public override PlatformImage GetPartsViewIcon(ISystemModelContent content, PlatformBrush preferredMaskBrush)
+        {
+            return GetIcon(content);
+        }
+
+        /// <inheritdoc />
+        public override PlatformImage GetTableViewIcon(ISystemModelContent content, PlatformBrush preferredMaskBrush)
+        {
+            return GetIcon(content);
+        }
+
+        /// <summary>Gets the icon for the given system model content (both views show the same one).</summary>
+        public PlatformImage GetIcon(ISystemModelContent systemModelContent)
         {
             Verifier.VerifyArgumentIsNotNull(systemModelContent, nameof(systemModelContent));
             // Callers must check HasCustomIcon first, because content outside a build

@@ -117,7 +117,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model
             // Filtering applies only to SaveAs and copy/paste; every other generation reason keeps
             // all base properties.
             var inIt = (options.GenerationReason == GenerationReason.SaveAs ||
-                        options.GenerationReason == GenerationReason.CopyOrPaste);
+                        options.GenerationReason == GenerationReason.InPlaceCopy);
             var props = base.PropertiesForGenerate(options);
             //only need to do this for saveas or copypaste
             if (!inIt)

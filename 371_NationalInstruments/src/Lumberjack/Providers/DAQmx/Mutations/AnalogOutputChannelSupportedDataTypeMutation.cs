@@ -6,7 +6,7 @@ using System.Xml.Linq;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Mutations
 {
-    [ManagedExport(typeof(ForwardMutation))]
+    [System.ComponentModel.Composition.Export(typeof(ForwardMutation))]
     public class AnalogOutputChannelSupportedDataTypeMutation : ForwardMutation
     {
         private readonly XName _analogOutputChannelXName =

@@ -7,7 +7,7 @@ using System.Xml.Linq;
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Mutations
 {
     // Source in DAQmx1 is now just the counter name, while in DAQmx (Classic), it was DeviceName/CounterName (DeviceName isn't lowercase)
-    [ManagedExport(typeof(ForwardMutation))]
+    [System.ComponentModel.Composition.Export(typeof(ForwardMutation))]
     internal class LegacyCounterSourceMutation : ForwardMutation
     {
         private readonly XName _legacyCounterChannelName =

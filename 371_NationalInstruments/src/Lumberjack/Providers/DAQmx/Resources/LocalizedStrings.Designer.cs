@@ -556,5 +556,11 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Resources
         internal static string ZeroChannel => ResourceManager.GetString("ZeroChannel", Culture);
 
         internal static string ZeroSlopeErrorMessage => ResourceManager.GetString("ZeroSlopeErrorMessage", Culture);
+    
+        internal static string MinMaxErrorHintElectricalRange => ResourceManager.GetString("MinMaxErrorHintElectricalRange", Culture);
+    
+        internal static string MinEqualsMaxError => ResourceManager.GetString("MinEqualsMaxError", Culture);
+    
+        internal static string ResetValue => ResourceManager.GetString("ResetValue", Culture);
     }
 }

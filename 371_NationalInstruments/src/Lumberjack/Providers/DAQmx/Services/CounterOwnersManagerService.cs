@@ -174,7 +174,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Services
       var oldValueString = (string) propertyTransactionItem.OldValue;
       var newValueString = (string) propertyTransactionItem.NewValue;
       // Changes are stored differently in some cases when undo/redo occurs.
-      return propertyTransactionItem.State != TransactionState.Rolled
+      return propertyTransactionItem.State != TransactionState.RolledBack
         ? (oldValueString, newValueString)
         : (newValueString, oldValueString);
     }

@@ -7,6 +7,7 @@ using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.Common;
+using NationalInstruments.Compiler;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
@@ -103,6 +104,11 @@ namespace NationalInstruments.LabVIEW.DspDiagram.DocumentModel.Core
     /// Constant for the default value of the design clock frequency (in Hz).
     /// </summary>
     public const ulong DefaultClockFrequencyHertz = 40000000UL;
+
+    /// <summary>
+    /// The model definition type (the class's full name, as ModelDefinitionType returns it).
+    /// </summary>
+    public const string DspDiagramModelDefinition = "NationalInstruments.LabVIEW.DspDiagram.DocumentModel.Core.DspDiagramModel";
 
     /// <summary>
     /// Element name
@@ -331,7 +337,7 @@ namespace NationalInstruments.LabVIEW.DspDiagram.DocumentModel.Core
     /// <param name="elementCreateInfo">Given all the information for creating an Element when it is being parsed.</param>
     /// <returns>A new instance of a <see cref="DspDiagramModel"/> from the specified info.</returns>
     [XmlParserFactoryMethod(ElementName, "http://www.ni.com/LabVIEW.DspDiagram")]
-    [ExportDefinitionFactory(typeof(DspDiagramModel))]
+    [ExportDefinitionFactory(DspDiagramModelDefinition)]
     [StaticBindingKeywords("NationalInstruments.LabVIEW.DspDiagram.DspMoc")]
     public static DspDiagramModel Create(IElementCreateInfo elementCreateInfo)
     {

@@ -110,7 +110,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
             }
 
             var controlBuilder = ControlBuilder.GetControlBuilder(namespaceEnvoy.Host);
-            var context = new CreateControlContext(namespaceEnvoy.Host, "Panel", namespaceEnvoy.GetSelfOwningTargetScope().TargetScope, type, Directionality.UpdatableInput);
+            var context = new CreateControlContext(namespaceEnvoy.Host, "Panel", namespaceEnvoy.GetSelfOwningTargetScope().TargetScope, type, Directionality.Input);
 
             // create the control mergescript
             var createControlScript = (await controlBuilder.CreateControlAsync(context)).FirstOrDefault();
@@ -124,7 +124,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
             }
 
             var fixedName = new QualifiedName(Resources.LocalizedStrings.DataCommsSystemDiagramConstants_CaptureValuesVIName);
-            var createdInfo = EnvoyCreateInfo.CreateForNew(VI.VirtualInstrument.ModelDefinitionTypeKeyword, fixedName);
+            var createdInfo = EnvoyCreateInfo.CreateForNew(NationalInstruments.VI.SourceModel.VirtualInstrument.ModelDefinitionTypeKeyword, fixedName);
             ILockedSourceFile namespaceFile;
             // The new source file reference is committed in its own transaction before its
             // definition is read below.
@@ -135,7 +135,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
             }
 
             var sfr = namespaceFile.Envoy;
-            var vi = (VI.VirtualInstrument)sfr.ReferenceDefinition;
+            var vi = (NationalInstruments.VI.SourceModel.VirtualInstrument)sfr.ReferenceDefinition;
             // The locked source file is disposed when this block ends, after the editor has been
             // opened.
             using (namespaceFile)
@@ -218,7 +218,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
                 </pf:MergeItem>
             </pf:MergeScript>";
 
-            var textControl = ((VI.VirtualInstrument)sfr.ReferenceDefinition).FrontPanel.Paste(mergescript, host).First() as EDM.TextModel;
+            var textControl = ((NationalInstruments.VI.SourceModel.VirtualInstrument)sfr.ReferenceDefinition).FrontPanel.Paste(mergescript, host).First() as EDM.TextModel;
             textControl.Text = text;
 
             return textControl;

@@ -49,7 +49,7 @@ internal static partial class DataCommsResourceCommands
           context.Add(FixedArraySizeCommand.Command.SetParameter(statesParameter), CheckBoxFactory.ForConfigurationPane);
           // Size is at least 1 element and at most Int32.MaxValue (2147483647), even though the
           // box type is UInt32.
-          context.Add(SetArraySizeCommand.Command.SetParameter(statesParameter), new NumericTextBoxFactory(PFTypes.UInt32, new Controls.Range<uint>(1, (uint)Int32.MaxValue)){ UnitAnnotations = LocalizedStrings.DataCommsSystemDiagramConstants_ElementsUnitDisplayName});
+          context.Add(SetArraySizeCommand.Command.SetParameter(statesParameter), new NumericTextBoxFactory(PFTypes.UInt32, new NationalInstruments.Controls.Range<uint>(1, (uint)Int32.MaxValue)){ UnitAnnotations = LocalizedStrings.DataCommsSystemDiagramConstants_ElementsUnitDisplayName});
         }
       }
     }
@@ -101,7 +101,7 @@ internal static partial class DataCommsResourceCommands
     /// </summary>
     private static void AddDataDepotItems(this ICommandPresentationContext context, ISystemModelContent content, ValriTor dataType, ContextStatesParameter statesParameter)
     {
-      var project = Project.GetProject(content);
+      var project = Project.GetProject((Element)content);
       
       // Simple primitive tags list no stored items, and no provider lookup happens.
       if(IsSimplePrimitiveType(dataType))
@@ -118,7 +118,7 @@ internal static partial class DataCommsResourceCommands
         foreach (var dataElement in availableDataItems)
         {
           // Items whose type cannot be converted to the tag type are skipped and never offered.
-          if (!DataTypes.DataServices.CanConvertData(dataType, dataElement.DataType))
+          if (!NationalInstruments.DataTypes.DataServices.CanConvertData(dataType, dataElement.DataType))
             continue;
 
           // First() throws if a data element exposes no IDataPaneItem service.
@@ -151,7 +151,7 @@ internal static partial class DataCommsResourceCommands
             // Note the negation: this is true only when the symbol is explicitly set to false. A
             // missing symbol reads as true, which makes this false.
             var useInitialValueDefault = !content.GetValueOrReturnDefault(SharedResourceSymbols.UseInitialValueDefault, defaultValue: true);
-            var initialValueHasBeenSet = content.GetValueOrReturnDefault(SystemModel.Symbols.InitialValue, defaultValue: null) != null;
+            var initialValueHasBeenSet = content.GetValueOrReturnDefault(NationalInstruments.SystemModel.Symbols.InitialValue, defaultValue: null) != null;
 
             if (useInitialValueDefault && initialValueHasBeenSet)
             {
@@ -171,7 +171,7 @@ internal static partial class DataCommsResourceCommands
     private static bool InitializeValueSourceSelectionFromId(ISystemModelContent content, ValriTor dataType, ContextStatesParameter statesParameter)
     {
       var sourceInitialized = false;
-      var project = Project.GetProject(content);
+      var project = Project.GetProject((Element)content);
       var currentValueDataItem = GetContentInitialValueSource(content);
       var currentvalueId = GetContentSourceId(content);
 
@@ -189,7 +189,7 @@ internal static partial class DataCommsResourceCommands
           {
             //update the content init value source to match the id that was loaded
             var facade = content.FindSystemModelFacade();
-            using (var txn = facade.TransactionManager.BeginTransaction("First time set resource initial value",TransactionPurpose.Execution))
+            using (var txn = facade.TransactionManager.BeginTransaction("First time set resource initial value",TransactionPurpose.User))
             {
               facade.SetValue(content, DataCommsResourceSymbols.TagInitialValuesSource, valueEnvoy);
               txn.Commit();
@@ -217,10 +217,10 @@ internal static partial class DataCommsResourceCommands
       ICompositionHost host,
       DocumentEditSite site)
     {
-      SetShapeCommand.GroupCommand.CanExecute(parameter, selection, host, site);
+      ((ShellSelectionCommand)SetShapeCommand.GroupCommand).CanExecute(parameter, selection, host, site);
       if(!parameter.Visible)
       {
-        SetArraySizeCommand.Command.CanExecute(parameter, selection, host, site);
+        ((ShellSelectionCommand)SetArraySizeCommand.Command).CanExecute(parameter, selection, host, site);
       }
       return true;
     }
@@ -300,7 +300,7 @@ internal static partial class DataCommsResourceCommands
         return PFTypes.Unknown;
       }
 
-      return modelContent.GetValue(SystemModel.Symbols.DataType);
+      return modelContent.GetValue(NationalInstruments.SystemModel.Symbols.DataType);
     }
     internal static ISystemModelContent GetSelectionModelContent(IEnumerable<IViewModel> selection)
     {
@@ -309,7 +309,7 @@ internal static partial class DataCommsResourceCommands
     }
     internal static object GetSystemContentInitialValue(ISystemModelContent modelContent)
     {
-      return modelContent.GetInitialValue(SystemModel.Symbols.InitialValue);
+      return modelContent.GetInitialValue(NationalInstruments.SystemModel.Symbols.InitialValue);
     }
     internal static object GetInitialValue(this ISystemModelContent modelContent, DynamicPropertySymbol<object> initialValueSymbol)
     {
@@ -330,7 +330,7 @@ internal static partial class DataCommsResourceCommands
       if (modelContent != null)
       {
         var isSelected = (bool)((IValueCommandParameter)parameter).Value;
-        using (var txn = modelContent.FindSystemModelFacade().TransactionManager.BeginTransaction(transactionDescription, TransactionPurpose.Execution))
+        using (var txn = modelContent.FindSystemModelFacade().TransactionManager.BeginTransaction(transactionDescription, TransactionPurpose.User))
         {
           modelContent.FindSystemModelFacade().SetValue(modelContent, symbolGetter(modelContent), isSelected);
           txn.Commit();
@@ -345,7 +345,7 @@ internal static partial class DataCommsResourceCommands
       ValriTor valriTor;
       try
       {
-        var dataType = modelContent.GetValue(SystemModel.Symbols.DataType).ToEnumerable<ValriTor>();
+        var dataType = modelContent.GetValue(NationalInstruments.SystemModel.Symbols.DataType).ToEnumerable<ValriTor>();
         // No single common type gives Unset.
         if(!dataType.TryGetCommonValue(out valriTor))
         {
@@ -372,9 +372,9 @@ internal static partial class DataCommsResourceCommands
         // is opened.
         if (value != null)
         {
-          using (var txn = facade.TransactionManager.BeginTransaction("Update initial value", TransactionPurpose.Execution))
+          using (var txn = facade.TransactionManager.BeginTransaction("Update initial value", TransactionPurpose.User))
           {
-            facade.SetValue(modelContent, SystemModel.Symbols.InitialValue, value);
+            facade.SetValue(modelContent, NationalInstruments.SystemModel.Symbols.InitialValue, value);
             txn.Commit();
           }
         }

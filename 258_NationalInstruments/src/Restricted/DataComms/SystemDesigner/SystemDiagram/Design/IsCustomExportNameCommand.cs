@@ -66,7 +66,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
                     parameter.Visible = isExported;
                 }
                 // The provided default is used when the flag has not been set on the content.
-                parameter.IsChecked = content.GetValueOrProvidedSymbolDefault(DataCommsResourceSymbols.IsCustomExportName);
+                ((ICheckableCommandParameter)parameter).IsChecked = content.GetValueOrProvidedSymbolDefault(DataCommsResourceSymbols.IsCustomExportName);
                 // The command stays enabled even while it is hidden.
                 return true;
             }

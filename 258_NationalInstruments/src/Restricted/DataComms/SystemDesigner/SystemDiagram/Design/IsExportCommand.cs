@@ -60,7 +60,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
             {
                 // The checkbox is synced to the current IsExported value each time availability is
                 // checked.
-                parameter.IsChecked = content.GetValue(DataCommsResourceSymbols.IsExported);
+                ((ICheckableCommandParameter)parameter).IsChecked = content.GetValue(DataCommsResourceSymbols.IsExported);
                 return true;
             }
             return false;

@@ -4,6 +4,7 @@ using NationalInstruments.Core;
 using NationalInstruments.DataManagement.SourceModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Envoys;
 
 namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.Design
 {
@@ -64,12 +65,12 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
 
 		private static void HandleTagAllowRemoteWrites(NationalInstruments.Core.ICommandParameter parameter, System.Collections.Generic.IEnumerable<NationalInstruments.Core.IViewModel> selection, NationalInstruments.Composition.ICompositionHost host, NationalInstruments.Shell.DocumentEditSite site)
 		{
-			NationalInstruments.Restricted.DataComms.DataCommsResourceCommands.HandleCheckbox(parameter, selection, (NationalInstruments.SourceModel.ISystemModelContent content) => NationalInstruments.Restricted.DataComms.SystemModel.DataCommsResourceSymbols.SupportsRemoteWrite, "Update AllowRemoteWrites");
+			DataCommsResourceCommands.HandleCheckbox(parameter, selection, (NationalInstruments.SourceModel.ISystemModelContent content) => NationalInstruments.Restricted.DataComms.SystemModel.DataCommsResourceSymbols.SupportsRemoteWrite, "Update AllowRemoteWrites");
 		}
 
 		private static bool CanHandleTagAllowRemoteWrites(NationalInstruments.Core.ICommandParameter parameter, System.Collections.Generic.IEnumerable<NationalInstruments.Core.IViewModel> selection, NationalInstruments.Composition.ICompositionHost host, NationalInstruments.Shell.DocumentEditSite site)
 		{
-			NationalInstruments.SourceModel.ISystemModelContent selectionModelContent = NationalInstruments.Restricted.DataComms.DataCommsResourceCommands.GetSelectionModelContent(selection);
+			NationalInstruments.SourceModel.ISystemModelContent selectionModelContent = DataCommsResourceCommands.GetSelectionModelContent(selection);
 			if (selectionModelContent != null)
 			{
 				// Visibility follows IsExported only when that value can be read. Otherwise the
@@ -111,7 +112,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
 			{
 				return false;
 			}
-			NationalInstruments.SourceModel.Envoys.Envoy contentInitialValueSource = NationalInstruments.Restricted.DataComms.DataCommsResourceCommands.GetContentInitialValueSource(NationalInstruments.Restricted.DataComms.DataCommsResourceCommands.GetSelectionModelContent(selection));
+			NationalInstruments.SourceModel.Envoys.Envoy contentInitialValueSource = DataCommsResourceCommands.GetContentInitialValueSource(DataCommsResourceCommands.GetSelectionModelContent(selection)) as NationalInstruments.SourceModel.Envoys.Envoy;
 			NationalInstruments.DataManagement.SourceModel.IDataElement dataElement = null;
 			// Each menu entry carries its own TagCopyValueCommandParameter, so its label and check
 			// state are computed per data item.
@@ -217,7 +218,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
 			catch (System.Exception ex) when (NationalInstruments.Core.ExceptionHelper.ShouldExceptionBeCaught(ex))
 			{
 				NationalInstruments.DataManagement.SourceModel.IDataElement failedElement = tupleParameter.DataElement;
-				System.Nullable<NationalInstruments.Core.QualifiedName> name = ((failedElement != null) ? ((NationalInstruments.Core.IQueryService)failedElement).QueryService<NationalInstruments.DataManagement.SourceModel.IDataPaneItem>().FirstOrDefault()?.Envoy?.Name : null);
+				NationalInstruments.Core.QualifiedName name = ((failedElement != null) ? ((NationalInstruments.Core.IQueryService)failedElement).QueryService<NationalInstruments.DataManagement.SourceModel.IDataPaneItem>().FirstOrDefault()?.Envoy?.Name : null);
 				// If the source has no resolvable name, the placeholder formats as empty text and
 				// the message still shows.
 				string message = string.Format(System.Globalization.CultureInfo.CurrentCulture, "Values can not be converted from {0}", name);
@@ -266,13 +267,13 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
 
 		private static void HandleFixedArraySize(NationalInstruments.Core.ICommandParameter parameter, System.Collections.Generic.IEnumerable<NationalInstruments.Core.IViewModel> selection, NationalInstruments.Composition.ICompositionHost host, NationalInstruments.Shell.DocumentEditSite site)
 		{
-			NationalInstruments.SourceModel.ISystemModelContent selectionModelContent = NationalInstruments.Restricted.DataComms.DataCommsResourceCommands.GetSelectionModelContent(selection);
+			NationalInstruments.SourceModel.ISystemModelContent selectionModelContent = DataCommsResourceCommands.GetSelectionModelContent(selection);
 			if (selectionModelContent != null)
 			{
 				NationalInstruments.SourceModel.IFacade iFacade = selectionModelContent.FindSystemModelFacade();
 				// True requests a fixed-size array and false a variable one.
 				bool flag = (bool)((NationalInstruments.Core.IValueCommandParameter)parameter).Value;
-				NationalInstruments.DataTypes.ValriTor elementType = NationalInstruments.Restricted.DataComms.DataCommsResourceCommands.GetSystemContentDataType(selectionModelContent).GetElementType();
+				NationalInstruments.DataTypes.ValriTor elementType = DataCommsResourceCommands.GetSystemContentDataType(selectionModelContent).GetElementType();
 				// The element type is kept but any previous fixed length is dropped. Turning fixed
 				// size on always starts at length 1, so an array fixed at 8 that is toggled off
 				// and on comes back with length 1.
@@ -296,7 +297,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
 			bool flag3 = false;
 			foreach (NationalInstruments.MetaDiagram.SourceModel.IProvideSystemDocumentContent item in selection.OfType<NationalInstruments.MetaDiagram.SourceModel.IProvideSystemDocumentContent>())
 			{
-				NationalInstruments.DataTypes.ValriTor systemContentDataType = NationalInstruments.Restricted.DataComms.DataCommsResourceCommands.GetSystemContentDataType(item.SystemModelContent);
+				NationalInstruments.DataTypes.ValriTor systemContentDataType = DataCommsResourceCommands.GetSystemContentDataType(item.SystemModelContent);
 				flag &= systemContentDataType.IsArray();
 				flag2 |= systemContentDataType.IsFixedSizeArray();
 				flag3 |= systemContentDataType.IsVariableArray();
@@ -332,7 +333,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
 
 		private static void HandleTagHasDeterministicAccess(NationalInstruments.Core.ICommandParameter parameter, System.Collections.Generic.IEnumerable<NationalInstruments.Core.IViewModel> selection, NationalInstruments.Composition.ICompositionHost host, NationalInstruments.Shell.DocumentEditSite site)
 		{
-			NationalInstruments.Restricted.DataComms.DataCommsResourceCommands.HandleCheckbox(parameter, selection, (NationalInstruments.SourceModel.ISystemModelContent content) => NationalInstruments.Restricted.DataComms.SystemModel.DataCommsResourceSymbols.HasDeterministicAccess, "Update has deterministic access");
+			DataCommsResourceCommands.HandleCheckbox(parameter, selection, (NationalInstruments.SourceModel.ISystemModelContent content) => NationalInstruments.Restricted.DataComms.SystemModel.DataCommsResourceSymbols.HasDeterministicAccess, "Update has deterministic access");
 		}
 
 		private static bool CanHandleTagHasDeterministicAccess(NationalInstruments.Core.ICommandParameter parameter, System.Collections.Generic.IEnumerable<NationalInstruments.Core.IViewModel> selection, NationalInstruments.Composition.ICompositionHost host, NationalInstruments.Shell.DocumentEditSite site)
@@ -376,7 +377,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
 
 		private static void HandleTagHasTimestamps(NationalInstruments.Core.ICommandParameter parameter, System.Collections.Generic.IEnumerable<NationalInstruments.Core.IViewModel> selection, NationalInstruments.Composition.ICompositionHost host, NationalInstruments.Shell.DocumentEditSite site)
 		{
-			NationalInstruments.Restricted.DataComms.DataCommsResourceCommands.HandleCheckbox(parameter, selection, (NationalInstruments.SourceModel.ISystemModelContent content) => NationalInstruments.Restricted.DataComms.SystemModel.DataCommsResourceSymbols.HasTimestamps, "Update HasTimestamps");
+			DataCommsResourceCommands.HandleCheckbox(parameter, selection, (NationalInstruments.SourceModel.ISystemModelContent content) => NationalInstruments.Restricted.DataComms.SystemModel.DataCommsResourceSymbols.HasTimestamps, "Update HasTimestamps");
 		}
 
 		/// <summary>
@@ -424,14 +425,14 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
 		/// </summary>
 		private static void HandleTagProxyRequestRemoteWrites(NationalInstruments.Core.ICommandParameter parameter, System.Collections.Generic.IEnumerable<NationalInstruments.Core.IViewModel> selection, NationalInstruments.Composition.ICompositionHost host, NationalInstruments.Shell.DocumentEditSite site)
 		{
-			NationalInstruments.Restricted.DataComms.DataCommsResourceCommands.HandleCheckbox(parameter, selection, (NationalInstruments.SourceModel.ISystemModelContent content) => NationalInstruments.Restricted.DataComms.SystemModel.DataCommsResourceSymbols.SupportsRemoteWrite, "Update RequestRemoteWrites");
+			DataCommsResourceCommands.HandleCheckbox(parameter, selection, (NationalInstruments.SourceModel.ISystemModelContent content) => NationalInstruments.Restricted.DataComms.SystemModel.DataCommsResourceSymbols.SupportsRemoteWrite, "Update RequestRemoteWrites");
 		}
 
 		private static bool CanHandleTagProxyRequestRemoteWrites(NationalInstruments.Core.ICommandParameter parameter, System.Collections.Generic.IEnumerable<NationalInstruments.Core.IViewModel> selection, NationalInstruments.Composition.ICompositionHost host, NationalInstruments.Shell.DocumentEditSite site)
 		{
 			// Unlike AllowRemoteWrites, this uses GetValue with no provided default and never
 			// changes visibility.
-			NationalInstruments.SourceModel.ISystemModelContent selectionModelContent = NationalInstruments.Restricted.DataComms.DataCommsResourceCommands.GetSelectionModelContent(selection);
+			NationalInstruments.SourceModel.ISystemModelContent selectionModelContent = DataCommsResourceCommands.GetSelectionModelContent(selection);
 			if (selectionModelContent != null)
 			{
 				((NationalInstruments.Core.ICheckableCommandParameter)parameter).IsChecked = selectionModelContent.GetValue(NationalInstruments.Restricted.DataComms.SystemModel.DataCommsResourceSymbols.SupportsRemoteWrite);

@@ -77,7 +77,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
 
 					// A stored value that does not fit the current type leaves the command visible
 					// but disabled, and the parameter stays empty.
-					if (!initValue.IsValueForValriTor(type))
+					if (!DataServices.IsValueForValriTor(initValue, type))
 					{
 						return false;
 					}

@@ -5,6 +5,7 @@ using NationalInstruments.Composition;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
 using NationalInstruments.DataManagement.Design;
+using NationalInstruments.DataManagement.SourceModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.DataComms.Resources;
 using NationalInstruments.Restricted.DataComms.SystemModel;
@@ -101,8 +102,8 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
 				// add edit document info to request custom document opener/closer
 				var eventInfo = new EditDocumentInfo
 				{
-					ActivateExistingMode = ActivateExistingMode.ActivateAlreadyOpenEditor,
-					PreferredEditLocation = PreferredEditLocation.InTab
+					// An editor already open is activated; the document opens in a tab, the shell's one place for it.
+					ActivateExistingMode = ActivateExistingMode.ActivateExisting
 				};
 
 				var preferredEnvoy = envoy.GetPreferredEnvoy();
@@ -111,7 +112,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
 					// Need to invoke on the thread appropriate to the envoy in case it has
 					// pinned itself (e.g., HTML)
 					((Element)preferredEnvoy).Host.BeginInvoke(
-						new Action(() => DocumentExtensions.Edit(preferredEnvoy, eventInfo, PlatformDispatcher.EmptyDispatcher, null)),
+						new Action(() => EnvoyEditExtensions.Edit(preferredEnvoy, eventInfo, PlatformDispatcher.EmptyDispatcher, null)),
 						"FinishHandleViewInitialValues");
 				}
 			}

@@ -44,7 +44,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
             parameter.Visible = arraySizeSet;
             if (arraySizeSet)
             {
-                parameter.SetValue(arraySize);
+                ValueCommandParameter.SetValue(parameter, arraySize);
             }
             return arraySize != 0 && arraySizeSet &&
                    DataCommsResourceCommands.IsElementSectionEnabled(selection);

@@ -100,7 +100,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
             }
 
             var facade = processes.First().FindSystemModelFacade();
-            var dtSymbol = SystemModel.Symbols.DataType;
+            var dtSymbol = NationalInstruments.SystemModel.Symbols.DataType;
             var elementsToChange = new List<Tuple<IProcess, ValriTor>>();
 
             foreach (var element in processes)
@@ -152,7 +152,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
             {
                 // Refreshes only when a type actually changed, so the other toolbar commands are
                 // re-evaluated for the new shape.
-                site.RefreshCommandContent(RefreshCommandOption.None);
+                site.RefreshCommandContent(RefreshCommandOption.Default);
             }
         }
 
@@ -166,7 +166,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
                 return false;
             }
 
-            var dtSymbol = SystemModel.Symbols.DataType;
+            var dtSymbol = NationalInstruments.SystemModel.Symbols.DataType;
             var elementsToChange = new List<Tuple<IProcess, ValriTor>>();
 
             foreach (var element in processes)

@@ -105,8 +105,8 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
                     // connecting the constant's output to the TagRead node's reference input.
                     GetWireMergeItem(writer, NameConstantID, "Out", TagReadNodeID, TagBaseNode.ReferenceInTerminalName);
 
-                    // The data type table comes last, after every item that refers to its type ID.
-                    GetDatatypeMergeItem(writer, type);
+                    // No data type table follows: the constant's DataType attribute holds the type itself
+                    // (GetDatatypeId), the form the data type serializer reads.
 
                     writer.WriteEndElement();
                 }
@@ -155,7 +155,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
         {
             writer.WriteStartElement("MergeItem");
             writer.WriteStartElement("moc", "IONameConstant", null);
-            writer.WriteAttributeString("DataType", DataTypeSerializationDictionary.CreateTypeReferenceFromTypeId(typeId));
+            writer.WriteAttributeString("DataType", typeId);
             writer.WriteAttributeString("Facade", "DockedConstantFacade");
             writer.WriteAttributeString("UdrNamespace", "DataComms");
             writer.WriteAttributeString("UdrClass", GetResourceUdrClass());
@@ -227,7 +227,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
             writer.WriteAttributeString("TypeId", GetDatatypeId(type));
             // The generator is disposed before the TypeReference element is closed, so everything
             // it wrote stays inside that element.
-            using (var tc = new ValriTorXmlGenerator(writer, type.Factory, Facade.Curator.Host))
+            using (var tc = new ValriTorXmlGeneratorWalker(writer, type.Factory))
             {
                 type.AcceptVisitor(tc);
             }
@@ -235,15 +235,18 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
         }
 
         /// <summary>
-        /// Creates the datatype ID (eg: voiWPuDMGyEGskeXw_TVmt6Q etc.,) of the given NI Type.
+        /// Gets the text that names the given type in the merge script: the type written whole in its XML form, as the
+        /// data type serializer writes and reads a DataType attribute (this tree keeps no data type reference table).
         /// </summary>
         protected string GetDatatypeId(ValriTor type)
         {
-            // Use a datatype table to get the URL out of the datatype "voiWPuDMGyEGskeXw_TVmt6Q"
-            DataTypeReferenceTable tempDataTypeTable = DataTypeReferenceTable.CreateDataTypeReferenceTable(new ElementCreateInfo(Host));
-            var typeReferenceId = tempDataTypeTable.GenerateTypeId(type);
-
-            return typeReferenceId;
+            var xml = new System.Text.StringBuilder();
+            using (var typeWriter = XmlWriter.Create(xml, new XmlWriterSettings { OmitXmlDeclaration = true }))
+            using (var generator = new ValriTorXmlGeneratorWalker(typeWriter, type.Factory))
+            {
+                type.AcceptVisitor(generator);
+            }
+            return xml.ToString();
         }
 
         /// <summary>

@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
+using NationalInstruments.Restricted.DataComms.DataTypes;
 using NationalInstruments.SourceModel.Mutation;
 using NationalInstruments;
 using NationalInstruments.DynamicProperties;
@@ -67,11 +68,11 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel.Mutations
             // MutateNode while the Descendants queries are still being enumerated.
             List<XElement> tcpCloseMutationElements = new();
 
-            foreach (var e in rootElement.DescendantsAndSelf(XName.Get(TcpCloseConnectionElementName, Namespaces.DataComms)))
+            foreach (var e in rootElement.DescendantsAndSelf(XName.Get(TcpCloseConnectionElementName, DataCommsNamespaceSchema.ParsableNamespaceName)))
             {
                 tcpCloseMutationElements.Add(e);
             }
-            foreach (var e in rootElement.DescendantsAndSelf(XName.Get(UdpCloseConnectionElementName, Namespaces.DataComms)))
+            foreach (var e in rootElement.DescendantsAndSelf(XName.Get(UdpCloseConnectionElementName, DataCommsNamespaceSchema.ParsableNamespaceName)))
             {
                 tcpCloseMutationElements.Add(e);
             }
@@ -87,7 +88,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel.Mutations
                 bool foundConnectionWire = false;
                 // Only wires that are siblings of the node are examined. Wires in other diagrams
                 // or structures are ignored.
-                foreach (var wire in element.Parent!.Elements(XName.Get("Wire", Namespaces.PlatformFramework)))
+                foreach (var wire in element.Parent!.Elements(XName.Get("Wire", NationalInstruments.SourceModel.PlatformFrameworkNamespace.NamespaceName)))
                 {
                     string wireContent = wire.ToString();
                     if (wireContent.Contains("(" + originalId + ":"))
@@ -165,7 +166,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel.Mutations
             // at 10 10 inside the 60 by 80 frame.
             var top = node.Attribute(XName.Get("Bounds"))!.Value.Split(' ');
             var newTop = $"{int.Parse(top[0], CultureInfo.CurrentCulture) - 20} {int.Parse(top[1], CultureInfo.CurrentCulture) - 20}";
-            XElement flatSequence = new(XName.Get(FlatSequenceElementName, Namespaces.LabVIEW));
+            XElement flatSequence = new(XName.Get(FlatSequenceElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName));
             flatSequence.SetAttributeValue(XName.Get("Bounds"), $"{newTop} 60 80");
             // New Ids are pre-incremented from the maximum, so the first one is max + 1.
             // Allocation order is sequence, frame, then for each wire a tunnel and possibly an
@@ -173,7 +174,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel.Mutations
             var flatSequenceId = ++nextContentId;
             flatSequence.SetAttributeValue(XName.Get("Id"), flatSequenceId);
 
-            XElement frame = new(XName.Get(FlatSequenceFrameElementName, Namespaces.LabVIEW));
+            XElement frame = new(XName.Get(FlatSequenceFrameElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName));
             frame.SetAttributeValue(XName.Get("Bounds"), "0 0 60 80");
             var frameId = ++nextContentId;
             frame.SetAttributeValue(XName.Get("Id"), frameId);
@@ -197,7 +198,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel.Mutations
                 // it docks right at x 81 and steps 30. Validate has already ensured the joint list
                 // is not empty.
                 var connectionIsOut = FindWireIds(parsedJoints)[0] != nodeId;
-                var connection = new XElement(XName.Get(FlatSequenceTunnelElementName, Namespaces.LabVIEW));
+                var connection = new XElement(XName.Get(FlatSequenceTunnelElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName));
                 connection.SetAttributeValue(XName.Get("Bounds"), $"{(connectionIsOut ? -4 : 81)} {(connectionIsOut ? topLeftConnectionYLocation : topRightClosingConnectorYLocation)} 13 10");
                 connection.SetAttributeValue(XName.Get("Docking"), connectionIsOut ? "Left" : "Right");
                 uint tunnelID = ++nextContentId;
@@ -219,7 +220,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel.Mutations
                 else
                 {
                     var wireId = ++nextContentId;
-                    XElement newWire = new(XName.Get("Wire", Namespaces.PlatformFramework));
+                    XElement newWire = new(XName.Get("Wire", NationalInstruments.SourceModel.PlatformFrameworkNamespace.NamespaceName));
                     newWire.SetAttributeValue(XName.Get("Id"), wireId);
                     // The inner wire runs from the tunnel's frame side to the node's original
                     // joint, restoring the "N" prefix that FindJoints drops.

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Xml.Linq;
 
 using NationalInstruments;
+using NationalInstruments.DynamicProperties;
+using NationalInstruments.Restricted.DataComms.DataTypes;
 using NationalInstruments.SourceModel.Mutation;
 using System.Diagnostics.CodeAnalysis;
 
@@ -29,7 +31,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel.Mutations
         private readonly static Dictionary<XName, IEnumerable<TerminalRenameMutationInfo>> _mutationInfo = new Dictionary<XName, IEnumerable<TerminalRenameMutationInfo>>
         {
             {
-                XName.Get("TcpOpenConnection", Namespaces.DataComms),
+                XName.Get("TcpOpenConnection", DataCommsNamespaceSchema.ParsableNamespaceName),
                 new[]
                 {
                     new TerminalRenameMutationInfo(@"timeout ms (60000\)", @"timeout ms"),
@@ -37,7 +39,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel.Mutations
                 }
             },
             {
-                XName.Get("TcpWriteBinary", Namespaces.DataComms),
+                XName.Get("TcpWriteBinary", DataCommsNamespaceSchema.ParsableNamespaceName),
                 new[]
                 {
                     new TerminalRenameMutationInfo(@"timeout ms (25000\)", @"timeout ms"),
@@ -45,7 +47,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel.Mutations
                 }
             },
             {
-                XName.Get("TcpWrite", Namespaces.DataComms),
+                XName.Get("TcpWrite", DataCommsNamespaceSchema.ParsableNamespaceName),
                 new[]
                 {
                     new TerminalRenameMutationInfo(@"timeout ms (25000\)", @"timeout ms"),
@@ -53,16 +55,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel.Mutations
                 }
             },
             {
-                XName.Get("TcpReadBinary", Namespaces.DataComms),
-                new[]
-                {
-                    new TerminalRenameMutationInfo(@"mode (standard\)", @"mode"),
-                    new TerminalRenameMutationInfo(@"timeout ms (25000\)", @"timeout ms"),
-                    new TerminalRenameMutationInfo(@"error in (no error\)", @"error in")
-                }
-            },
-            {
-                XName.Get("TcpRead", Namespaces.DataComms),
+                XName.Get("TcpReadBinary", DataCommsNamespaceSchema.ParsableNamespaceName),
                 new[]
                 {
                     new TerminalRenameMutationInfo(@"mode (standard\)", @"mode"),
@@ -71,7 +64,16 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel.Mutations
                 }
             },
             {
-                XName.Get("TcpCloseConnection", Namespaces.DataComms),
+                XName.Get("TcpRead", DataCommsNamespaceSchema.ParsableNamespaceName),
+                new[]
+                {
+                    new TerminalRenameMutationInfo(@"mode (standard\)", @"mode"),
+                    new TerminalRenameMutationInfo(@"timeout ms (25000\)", @"timeout ms"),
+                    new TerminalRenameMutationInfo(@"error in (no error\)", @"error in")
+                }
+            },
+            {
+                XName.Get("TcpCloseConnection", DataCommsNamespaceSchema.ParsableNamespaceName),
                 new[]
                 {
                     new TerminalRenameMutationInfo(@"abort (F\)", @"abort"),
@@ -79,7 +81,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel.Mutations
                 }
             },
             {
-                XName.Get("TcpCreateListener", Namespaces.DataComms),
+                XName.Get("TcpCreateListener", DataCommsNamespaceSchema.ParsableNamespaceName),
                 new[]
                 {
                     new TerminalRenameMutationInfo(@"timeout ms (25000\)", @"timeout ms"),
@@ -87,7 +89,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel.Mutations
                 }
             },
             {
-                XName.Get("TcpWaitOnListener", Namespaces.DataComms),
+                XName.Get("TcpWaitOnListener", DataCommsNamespaceSchema.ParsableNamespaceName),
                 new[]
                 {
                     new TerminalRenameMutationInfo(@"resolve remote address (T\)", @"resolve remote address"),
@@ -96,7 +98,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel.Mutations
                 }
             },
             {
-                XName.Get("UdpOpen", Namespaces.DataComms),
+                XName.Get("UdpOpen", DataCommsNamespaceSchema.ParsableNamespaceName),
                 new[]
                 {
                     new TerminalRenameMutationInfo(@"timeout ms (25000\)", @"timeout ms"),
@@ -104,7 +106,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel.Mutations
                 }
             },
             {
-                XName.Get("UdpWriteBinary", Namespaces.DataComms),
+                XName.Get("UdpWriteBinary", DataCommsNamespaceSchema.ParsableNamespaceName),
                 new[]
                 {
                     new TerminalRenameMutationInfo(@"timeout ms (25000\)", @"timeout ms"),
@@ -112,7 +114,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel.Mutations
                 }
             },
             {
-                XName.Get("UdpWrite", Namespaces.DataComms),
+                XName.Get("UdpWrite", DataCommsNamespaceSchema.ParsableNamespaceName),
                 new[]
                 {
                     new TerminalRenameMutationInfo(@"timeout ms (25000\)", @"timeout ms"),
@@ -120,16 +122,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel.Mutations
                 }
             },
             {
-                XName.Get("UdpReadBinary", Namespaces.DataComms),
-                new[]
-                {
-                    new TerminalRenameMutationInfo(@"max size (548\)", @"max size"),
-                    new TerminalRenameMutationInfo(@"timeout ms (25000\)", @"timeout ms"),
-                    new TerminalRenameMutationInfo(@"error in (no error\)", @"error in")
-                }
-            },
-            {
-                XName.Get("UdpReadIPv6Binary", Namespaces.DataComms),
+                XName.Get("UdpReadBinary", DataCommsNamespaceSchema.ParsableNamespaceName),
                 new[]
                 {
                     new TerminalRenameMutationInfo(@"max size (548\)", @"max size"),
@@ -138,7 +131,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel.Mutations
                 }
             },
             {
-                XName.Get("UdpRead", Namespaces.DataComms),
+                XName.Get("UdpReadIPv6Binary", DataCommsNamespaceSchema.ParsableNamespaceName),
                 new[]
                 {
                     new TerminalRenameMutationInfo(@"max size (548\)", @"max size"),
@@ -147,7 +140,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel.Mutations
                 }
             },
             {
-                XName.Get("UdpReadIPv6", Namespaces.DataComms),
+                XName.Get("UdpRead", DataCommsNamespaceSchema.ParsableNamespaceName),
                 new[]
                 {
                     new TerminalRenameMutationInfo(@"max size (548\)", @"max size"),
@@ -156,7 +149,16 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel.Mutations
                 }
             },
             {
-                XName.Get("UdpMulticastOpen", Namespaces.DataComms),
+                XName.Get("UdpReadIPv6", DataCommsNamespaceSchema.ParsableNamespaceName),
+                new[]
+                {
+                    new TerminalRenameMutationInfo(@"max size (548\)", @"max size"),
+                    new TerminalRenameMutationInfo(@"timeout ms (25000\)", @"timeout ms"),
+                    new TerminalRenameMutationInfo(@"error in (no error\)", @"error in")
+                }
+            },
+            {
+                XName.Get("UdpMulticastOpen", DataCommsNamespaceSchema.ParsableNamespaceName),
                 new[]
                 {
                     new TerminalRenameMutationInfo(@"multicast addr", @"multicast address"),
@@ -165,7 +167,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel.Mutations
                 }
             },
             {
-                XName.Get("UdpMulticastOpenWriteOnly", Namespaces.DataComms),
+                XName.Get("UdpMulticastOpenWriteOnly", DataCommsNamespaceSchema.ParsableNamespaceName),
                 new[]
                 {
                     new TerminalRenameMutationInfo(@"time-to-live (1\)", @"time-to-live"),
@@ -173,7 +175,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel.Mutations
                 }
             },
             {
-                XName.Get("UdpMulticastOpenReadOnly", Namespaces.DataComms),
+                XName.Get("UdpMulticastOpenReadOnly", DataCommsNamespaceSchema.ParsableNamespaceName),
                 new[]
                 {
                     new TerminalRenameMutationInfo(@"multicast addr", @"multicast address"),
@@ -181,14 +183,14 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel.Mutations
                 }
             },
             {
-                XName.Get("UdpClose", Namespaces.DataComms),
+                XName.Get("UdpClose", DataCommsNamespaceSchema.ParsableNamespaceName),
                 new[]
                 {
                     new TerminalRenameMutationInfo(@"error in (no error\)", @"error in")
                 }
             },
             {
-                XName.Get("IpAddressToString", Namespaces.DataComms),
+                XName.Get("IpAddressToString", DataCommsNamespaceSchema.ParsableNamespaceName),
                 new[]
                 {
                     new TerminalRenameMutationInfo(@"dot notation? (F\)", @"dot notation?")

@@ -183,7 +183,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
         }
 
         internal override void InitializeModel(ICompositionHost host,
-                                                DAQmx.Datasheet.Internal.IDatasheet datasheet,
+                                                NationalInstruments.DAQmx.Datasheet.Internal.IDatasheet datasheet,
                                                 IConfigurationMediator configurationMediator)
         {
             base.InitializeModel(host, datasheet, configurationMediator);

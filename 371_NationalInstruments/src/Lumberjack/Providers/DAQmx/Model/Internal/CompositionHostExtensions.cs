@@ -70,7 +70,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
 
             // The add runs inside a design-time transaction on the owner element so that it can be
             // undone.
-            using (var transaction = ((Element)NationalInstruments.Lumberjack.Core.ChannelSpecification.ChannelSpecificationExtensions.GetActiveChannelProcessingElementSubsystemOwner(host)).TransactionManager.BeginTransaction("add PE model", SourceModel.TransactionPurpose.DesignTime))
+            using (var transaction = ((Element)NationalInstruments.Lumberjack.Core.ChannelSpecification.ChannelSpecificationExtensions.GetActiveChannelProcessingElementSubsystemOwner(host)).TransactionManager.BeginTransaction("add PE model", SourceModel.TransactionPurpose.User))
             {
                 // The side effect added next runs AddChannelProvider again after the transaction
                 // ends.

@@ -1,3 +1,4 @@
+using LocalizedStrings = NationalInstruments.Lumberjack.Providers.DAQmx.Resources.LocalizedStrings;
 using System;
 using System.Collections.Generic;
 using System.Linq;

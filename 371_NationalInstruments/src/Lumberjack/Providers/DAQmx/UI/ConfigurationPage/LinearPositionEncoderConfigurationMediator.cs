@@ -2,7 +2,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale;
-using static NationalInstruments.Lumberjack.Providers.DAQmx.Resources.PositionNotchStrings;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.UI.ConfigurationPage

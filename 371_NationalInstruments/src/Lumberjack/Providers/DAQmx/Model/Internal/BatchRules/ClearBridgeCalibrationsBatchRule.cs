@@ -27,7 +27,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal.BatchRul
         {
             // The changed element may be the channel or any descendant, so the search walks up to
             // the analog input channel but not past the definition.
-            BridgeSensorModel bridgeSensorModel = item.TargetElement.GetFirstSelfAndAncestorOfType<AnalogInputChannelModel>(StopAtAncestor.Definition)?.SensorModel as BridgeSensorModel;
+            BridgeSensorModel bridgeSensorModel = item.TargetElement.GetFirstSelfAndAncestorOfType<AnalogInputChannelModel>(StopAtAncestor.StopAtDefinition)?.SensorModel as BridgeSensorModel;
             if (bridgeSensorModel == null)
             {
                 return;

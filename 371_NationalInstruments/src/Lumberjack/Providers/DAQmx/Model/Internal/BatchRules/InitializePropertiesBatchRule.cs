@@ -79,7 +79,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal.BatchRul
 
                 // convert pulse frequency to RPM first
                 double maxRPM = mediator.FrequencyRange.Max() / mediator.PulsesPerRevolution * 60;
-                angularVelEncoderSensor.PhysicalMaximum = AngularVelocityUnitConverter.Instance.Convert(Unit.Revolutions_Per_Minute, angularVelEncoderSensor.ConfigurationMediator.PhysicalUnits, maxRPM);
+                angularVelEncoderSensor.PhysicalMaximum = AngularVelocityUnitConverter.Instance.Convert(Unit.RevolutionsPerMinute, angularVelEncoderSensor.ConfigurationMediator.PhysicalUnits, maxRPM);
                 // Velocity limits are symmetric, so the minimum mirrors the maximum.
                 angularVelEncoderSensor.PhysicalMinimum = -1 * angularVelEncoderSensor.PhysicalMaximum;
             }

@@ -16,11 +16,11 @@ namespace NationalInstruments.Restricted.SystemDesigner.Dsp.SystemDesigner.Syste
             // A DSP item is allowed into its own palette.
             if (source.Equals(destination))
             {
-                return ProjectItemsPaletteFilteringServiceResult.Allow;
+                return ProjectItemsPaletteFilteringServiceResult.Yes;
             }
 
             // For any other pair, this service leaves the decision to other filtering services.
-            return ProjectItemsPaletteFilteringServiceResult.NoDecision;
+            return ProjectItemsPaletteFilteringServiceResult.Defer;
         }
     }
 }
