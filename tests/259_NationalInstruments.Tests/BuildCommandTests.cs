@@ -31,6 +31,7 @@ namespace NationalInstruments.Tests.ComponentEditor
             Assert.True(ComponentOperationCommandService.GetService(component).CanBuild(null));
             // Only an application runs (the Run and Debug application commands ask this).
             Assert.False(ComponentOperationCommandService.GetService(component).CanRun(null));
+            Assert.False(RunApplicationCommand.CanRun(component));
             // The component's initializer (IInitializeEnvoy) gave the new envoy the component MoC keyword, which binds its compiler service.
             Assert.Single(component.QueryService<NationalInstruments.Compiler.CompilerService>());
         }
@@ -44,11 +45,12 @@ namespace NationalInstruments.Tests.ComponentEditor
 
             var build = ComponentOperationCommandService.GetService(component).BuildComponentAsync(new NationalInstruments.Compiler.ProgressToken(), null);
 
-            // The saved component passes the build's checks and gets its job in the build queue; the compile then needs the
-            // target's compiler services, whose factory (the native target's compiler) is not built yet.
-            System.Exception error = null;
-            try { System.Console.WriteLine("BUILD RESULT " + build.Result); } catch (System.Exception e) { error = e; }
-            System.Console.WriteLine("BUILD ERROR " + error);
+            // The saved component passes the build's checks and gets its job in the build queue; the target's compiler services
+            // (the native target's compiler) compile it, and the compiler loads it through the host's activity manager, which
+            // this host does not start (it runs on the WPF dispatcher): the build stops there.
+            var stop = Assert.Throws<System.AggregateException>(() => build.Result).InnerException;
+            Assert.Contains("AnyMocCompiler.GetTargetDfir", stop.StackTrace);
+            Assert.Contains("ScheduledActivityManager.RunActivity", stop.StackTrace);
             Assert.Single(component.Host.GetSharedExportedValue<NationalInstruments.MocCommon.Components.BuildQueue.Model.IJobCollection>());
         }
 
@@ -57,6 +59,8 @@ namespace NationalInstruments.Tests.ComponentEditor
         {
             var (_, application) = CreateComponentOnTheDevelopmentSystem(null, ApplicationComponentSubtype.Identifier);
             Assert.True(ComponentOperationCommandService.GetService(application).CanRun(null));
+            // The per-envoy form the system diagram's start-up command asks (279).
+            Assert.True(RunApplicationCommand.CanRun(application));
 
             // The component compiler's MoC plug-in picks the plug-in of the subtype named in the application's symbols.
             var compilerService = application.QueryService<NationalInstruments.Compiler.CompilerService>().Single();
@@ -75,8 +79,11 @@ namespace NationalInstruments.Tests.ComponentEditor
                 new TypeCatalog(ComponentModelTests.LoadableTypes(typeof(ComponentDefinition).Assembly, type => type.Namespace?.Contains("SourceModel") == true
                     || type.Namespace?.EndsWith("BuildQueue.Model") == true || type.Namespace?.EndsWith("Components.Compiler") == true)),
                 new TypeCatalog(ComponentModelTests.LoadableTypes(typeof(NationalInstruments.Compiler.CompileCancellationToken).Assembly, type => type.Namespace == "NationalInstruments.Compiler" || type.Namespace == "NationalInstruments.CommonModel")),
-                new TypeCatalog(System.Type.GetType("NationalInstruments.NativeTarget.Design.DesktopComponentOperationCommandServiceFactory, NationalInstruments.NativeTarget", true),
-                    System.Type.GetType("NationalInstruments.NativeTarget.Compiler.NativeTargetCompilerServicesInitialization, NationalInstruments.NativeTarget", true)),
+                new TypeCatalog(System.Type.GetType("NationalInstruments.NativeTarget.Design.DesktopComponentOperationCommandServiceFactory, NationalInstruments.NativeTarget", true)),
+                // The native target's compiler services, with the type serialization and type services its compiler imports.
+                new TypeCatalog(ComponentModelTests.LoadableTypes(System.Type.GetType("NationalInstruments.NativeTarget.Design.DesktopComponentOperationCommandServiceFactory, NationalInstruments.NativeTarget", true).Assembly,
+                    type => type.Namespace == "NationalInstruments.NativeTarget.Compiler" || type.Namespace == "NationalInstruments.NativeTarget.Serialization")),
+                new TypeCatalog(typeof(Project).Assembly.GetType("NationalInstruments.SourceModel.StockDiagramUIResources", true)),
                 new TypeCatalog(typeof(CompositionHost), typeof(FileTypeManager), typeof(DocumentManager), 
                     typeof(Project).Assembly.GetType("NationalInstruments.SourceModel.TargetScopeServiceFactory"))));
             // The host's activity manager, not started: starting it hooks the WPF dispatcher, which Mono lacks.
@@ -102,7 +109,7 @@ namespace NationalInstruments.Tests.ComponentEditor
             var target = project.GetDescendantsBreadthFirst().OfType<Envoy>().Single(envoy => envoy.ModelDefinitionType.LocalName == "DevSystem");
             Envoy component = null;
             project.TransactionManager.TransactTopLevel("New component", TransactionPurpose.User,
-                () => { try { component = ComponentCreator.CreateComponent(target, new QualifiedName("App.gcomp"), subtype).Envoy; } catch (System.Exception e) { System.Console.WriteLine("CREATE ERROR " + e); throw; } });
+                () => component = ComponentCreator.CreateComponent(target, new QualifiedName("App.gcomp"), subtype).Envoy);
             return (target, component);
         }
 

@@ -145,6 +145,56 @@ namespace NationalInstruments.Tests.PlatformFramework
             }
         }
 
+        /// <summary>Keeps what the file on disk held when the service was told its envoy's file is about to be saved.</summary>
+        public sealed class SavingProbeService : EnvoyService
+        {
+            public string DiskTextWhenTold { get; private set; }
+
+            protected override System.Threading.Tasks.Task OnModelSavingAsync(Envoy associatedEnvoy)
+            {
+                DiskTextWhenTold = File.ReadAllText(((SourceFileReference)associatedEnvoy).StoragePath);
+                return AsyncHelpers.CompletedTask;
+            }
+        }
+
+        [ExportEnvoyServiceFactory(typeof(SavingProbeService))]
+        public sealed class SavingProbeServiceFactory : EnvoyServiceFactory
+        {
+            protected override EnvoyService CreateService() => new SavingProbeService();
+        }
+
+        [Fact]
+        public void AnEnvoysServicesAreToldBeforeItsFileIsWrittenToTheProjectStorage()
+        {
+            var host = CompositionHost.InitializeNew(new TypeCatalog(typeof(CompositionHost), typeof(TestDefinition), typeof(TestContent), typeof(SavingProbeServiceFactory)));
+            var directory = Path.Combine(Path.GetTempPath(), "405tests_" + System.Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(directory);
+            try
+            {
+                var path = Path.Combine(directory, "Model.test");
+                using (var stream = File.Create(path))
+                {
+                    new UniversalGenerator().WriteSourceFile(CreateModel(), stream);
+                }
+                var project = new Project(host, new FileStorageManager { Host = host }, Path.Combine(directory, "Project.lvproject"));
+                var envoy = new SourceFileReference { StoragePath = path };
+                project.TransactionManager.TransactTopLevel("Add", TransactionPurpose.User, () => project.AddEnvoy(envoy));
+                envoy.ReferencedFileStorageHelper.LoadAsync(new EnvoyLoadOptions()).Result.Dispose();
+                var definition = (TestDefinition)envoy.ReferenceDefinition;
+                definition.TransactionManager.TransactTopLevel("Rename", TransactionPurpose.User, () => definition.Label = "saved label");
+
+                envoy.SaveAsync().Wait();
+
+                var probe = envoy.QueryService<SavingProbeService>().Single();
+                Assert.DoesNotContain("saved label", probe.DiskTextWhenTold);
+                Assert.Contains("saved label", File.ReadAllText(path));
+            }
+            finally
+            {
+                Directory.Delete(directory, true);
+            }
+        }
+
         [Fact]
         public void TheClassEditorsTypeSerializerReadsBackTheValueItWroteForItsType()
         {

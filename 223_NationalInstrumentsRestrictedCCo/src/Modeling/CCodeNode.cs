@@ -86,8 +86,8 @@ namespace NationalInstruments.Restricted.CCode.Modeling
                     return string.Empty;
                 }
 
-                string qualifiedNodeName = NationalInstruments.Linking.ExtendedQualifiedNameHelper.ToEncodedString(
-                    NationalInstruments.SourceModel.ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(ElementServices.ReferencingEnvoy));
+                string qualifiedNodeName = NationalInstruments.Compiler.ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(
+                    ElementServices.ReferencingEnvoy).ToEncodedString();
                 // The separators are replaced with tokens that contain none of ':', '\' or '.', so
                 // the order of the replacements does not matter. For example, "a:b\c.d" becomes
                 // "a~@~b~[~c~^~d".
@@ -207,7 +207,7 @@ namespace NationalInstruments.Restricted.CCode.Modeling
                                                     currentInfo,
                                                     TextCodeContent,
                                                     textCodeParser,
-                                                    NationalInstruments.SourceModel.ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(NodeDll.ModelReference),
+                                                    NationalInstruments.Compiler.ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(NodeDll.ModelReference),
                                                     reuseParseResult ? _lastCreatedDfirNode.ParseResult : null);
             // The version is recorded after creation so that the next call compares against the
             // text this node was built from.

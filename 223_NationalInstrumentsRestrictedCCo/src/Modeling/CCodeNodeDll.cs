@@ -3,13 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Xml.Linq;
+using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Linking;
-using NationalInstruments.Platform;
 using NationalInstruments.Restricted.CCode.Build;
 using NationalInstruments.Restricted.CCode.Resources;
+using NationalInstruments.Restricted.SourceModel.Envoys;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
@@ -27,15 +28,14 @@ namespace NationalInstruments.Restricted.CCode.Modeling
         ICompilableModel,
         IReflectableModel,
         ITransactionServices,
-        IElementServices,
-        IAutoCreateContentReference
+        IElementServices
     {
         /// <summary>
         /// The XML element name used for serialization
         /// </summary>
         internal const string ElementName = "CCodeNodeDll";
 
-        private QualifiedName? _absoluteName;
+        private QualifiedName _absoluteName;
 
         /// <summary>
         /// PersistentId is exposed as the "DllId" property with Guid.Empty as its default. It goes
@@ -67,7 +67,7 @@ namespace NationalInstruments.Restricted.CCode.Modeling
                 var compilerService = TextCodeCompilerService.GetCompilerService(ServiceScopingEnvoy);
                 if (compilerService != null)
                 {
-                    compilerService.TriggerSemanticAnalysis();
+                    compilerService.TriggerSemanticAnalysis(CompileInvalidationMode.InvalidateCompile);
                 }
             }
         }
@@ -155,11 +155,10 @@ namespace NationalInstruments.Restricted.CCode.Modeling
                 if (_absoluteName == null)
                 {
                     _absoluteName = QualifiedName.Join(
-                        (ElementServices.Scope != null)
-                            ? new [] { ElementServices.Scope.MakeAbsoluteQualifiedName(), Name}
-                            : new [] { QualifiedName.Root, Name });
+                        (ElementServices.Scope != null) ? ElementServices.Scope.MakeAbsoluteQualifiedName() : QualifiedName.Empty,
+                        Name);
                 }
-                return _absoluteName.Value;
+                return _absoluteName;
             }
         }
 
@@ -196,7 +195,7 @@ namespace NationalInstruments.Restricted.CCode.Modeling
         {
             // A null envoy is rejected. Otherwise the envoy becomes the service scope.
             Verifier.VerifyArgumentIsNotNull(envoy, "envoy");
-            ServiceScope = envoy;
+            ServiceScope = envoy as IServiceScope;
         }
 
         /// <inheritdoc />
@@ -212,25 +211,19 @@ namespace NationalInstruments.Restricted.CCode.Modeling
         /// <inheritdoc/>
         ITransactionManager ITransactionServices.TransactionManager
         {
-            get { return this.TransactionServices.TransactionManager; }
+            get { return ElementServices.GetTransactionServices().TransactionManager; }
         }
 
         /// <inheritdoc/>
         ITransactionRecruiter ITransactionServices.TransactionRecruiter
         {
-            get { return this.TransactionServices.TransactionRecruiter; }
+            get { return ElementServices.GetTransactionServices().TransactionRecruiter; }
         }
 
         /// <inheritdoc/>
-        RuleRegistrar ITransactionServices.RuleRegistrar
+        IDisposable ICompilableModel.AcquireReadLock()
         {
-            get { return this.TransactionServices.RuleRegistrar; }
-        }
-
-        /// <inheritdoc/>
-        IDisposable ITransactionServices.AcquireReadLock(ReadLockType lockType, HierarchyLockingStrategy strategy)
-        {
-            return this.TransactionServices.AcquireReadLock(lockType, strategy);
+            return this.AcquireModelReadLock();
         }
 
         #endregion
@@ -307,7 +300,7 @@ namespace NationalInstruments.Restricted.CCode.Modeling
             {
                 // Pasted content always gets a new Guid, whatever value was copied, so a paste
                 // never shares its source's identity.
-                if (parser.ParseReason == ParseReason.CopyAndPaste)
+                if (parser.ParseReason == ParseReason.Copy)
                 {
                     value = Guid.NewGuid();
                     return true;

@@ -78,7 +78,7 @@ namespace NationalInstruments.Restricted.CCode.Modeling
         {
             // The lexer provider is fetched from the first composition host each time the styles
             // are requested.
-            return NationalInstruments.Restricted.CCode.Text.HighlightingStyles.GetInstance(_hostManager.GetFirstHost().GetSharedExportedValue<NationalInstruments.Restricted.CCode.Text.Lexing.IStateLexerProvider>()).Collection;
+            return NationalInstruments.Restricted.CCode.Text.HighlightingStyles.GetInstance(_hostManager.GetFirstHost(null).GetSharedExportedValue<NationalInstruments.Restricted.CCode.Text.Lexing.IStateLexerProvider>()).Collection;
         }
     }
 }

@@ -82,6 +82,21 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Services
                 return ((overridingModelDefinitionType.IsEmpty() ? modelDefinitionType : overridingModelDefinitionType) == ( BindingKeyword ) DspDiagramModel.DspDiagramModelDefinition) && !IsValidTarget(this.AssociatedEnvoy);
             }
 
+
+            /// <inheritdoc />
+            public bool DisallowCreateDocumentType(BindingKeyword modelDefinitionType, BindingKeyword overridingModelDefinitionType)
+            {
+                // Only editing (and reverting) is limited to FPGA scopes; creating is not.
+                return false;
+            }
+
+            /// <inheritdoc />
+            public bool DisallowAddItemToScope(QualifiedName name, IQualifiedScope originalScope, BindingKeyword modelDefinitionType, BindingKeyword overridingModelDefinitionType)
+            {
+                // Only editing (and reverting) is limited to FPGA scopes; adding is not.
+                return false;
+            }
+
             #endregion
         }
 

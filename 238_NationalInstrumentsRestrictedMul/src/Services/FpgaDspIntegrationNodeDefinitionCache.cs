@@ -5,7 +5,6 @@ using NationalInstruments.Dfir;
 using System.Linq;
 using NationalInstruments.Restricted.MultirateDiagram.SourceModel;
 using NationalInstruments.Restricted.MocCommon.SourceModel;
-using NationalInstruments.Fpga.SourceModel;
 using NationalInstruments.Fpga.DataTypes;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.MocCommon.SourceModel;
@@ -18,7 +17,6 @@ using IDiagramParameter = NationalInstruments.SourceModel.IDiagramParameter;
 using TransactionPurpose = NationalInstruments.SourceModel.TransactionPurpose;
 using FunctionParameterCacheInfo = NationalInstruments.SourceModel.FunctionParameterCacheInfo;
 using FunctionSignatureCache = NationalInstruments.SourceModel.FunctionSignatureCache;
-using DiagramParameterCollection = NationalInstruments.Dfir.DiagramParameterCollection;
 using BasicModelCache = NationalInstruments.SourceModel.BasicModelCache;
 using DefinitionCacheUserSetting = NationalInstruments.SourceModel.DefinitionCacheUserSetting;
 
@@ -36,7 +34,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Services
 		/// Used as the XML parser for this element in the DSP diagram namespace, and also when the
 		/// base class asks for a new signature cache.
 		/// </summary>
-		[XmlParserFactoryMethod(ElementName, NamespaceProvider.DspDiagramNamespace)]
+		[XmlParserFactoryMethod(ElementName, Constants.DspDiagramDocument.Namespace)]
 		public static FunctionDefinitionSignatureCache FpgaDspIntegrationNodeCacheFactory(IElementCreateInfo elementCreateInfo)
 		{
 			var fpgaDspIntegrationNodeCache = new FpgaDspIntegrationNodeDefinitionCache();
@@ -51,7 +49,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Services
 
 		public override System.Xml.Linq.XName XmlElementName
 		{
-			get { return System.Xml.Linq.XName.Get(ElementName, NamespaceProvider.DspDiagramNamespace); }
+			get { return System.Xml.Linq.XName.Get(ElementName, Constants.DspDiagramDocument.Namespace); }
 		}
 
 		/// <summary>

@@ -42,7 +42,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// <summary>
         /// Static constructor (factory method) used during parsing
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, SourceModelConstants.DspDiagramNamespace)]
+        [XmlParserFactoryMethod(ElementName, Constants.DspDiagramDocument.Namespace)]
         public static DspMethodCall Create(IElementCreateInfo elementCreateInfo)
         {
             var dspMethodCall = new DspMethodCall();
@@ -74,7 +74,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// <summary>
         /// Equivalent to the DspDiagram namespace, but specialized for DspMethodCall.
         /// </summary>
-        public override XName XmlElementName => XName.Get(ElementName, SourceModelConstants.DspDiagramNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, Constants.DspDiagramDocument.Namespace);
 
         public ISubdiagramTarget SubdiagramCallService => SelectedMethodCallTarget as ISubdiagramTarget;
 

@@ -64,12 +64,12 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// <summary>
         /// Equivalent to the VI namespace, but specialized for MultirateProbe.
         /// </summary>
-        public override XName XmlElementName => XName.Get(ElementName, SourceModelConstants.DspDiagramNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, Constants.DspDiagramDocument.Namespace);
 
         /// <summary>
         /// Verify and create element
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, SourceModelConstants.DspDiagramNamespace)]
+        [XmlParserFactoryMethod(ElementName, Constants.DspDiagramDocument.Namespace)]
         public static MultirateProbe CreateMultirateProbe(IElementCreateInfo elementCreateInfo)
         {
             // The parser creates a blank probe and then initializes it from the parse info.
@@ -95,7 +95,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
 
                 // We are bumping the version, so old nodes will parse in at NamespaceSchema.VersionZero.
                 yield return new ParsableNamespaceVersionCompatibility(
-                    SourceModelConstants.DspDiagramNamespace, 
+                    Constants.DspDiagramDocument.Namespace, 
                     NamespaceSchema.VersionZero);
             }
         }

@@ -431,7 +431,7 @@ namespace NationalInstruments.Compiler
                 {
                     // The tasks are all complete after WhenAll, so Result does not block; a
                     // faulted task would already have thrown at the await above. A duplicate
-                    // SpecAndQName in the input would throw on the Add into the task map before
+                    // CompileSpecification in the input would throw on the Add into the task map before
                     // any compile is awaited.
                     componentCompileInformations.Add(componentSpecAndQName, specAndQNameToCompileTaskMap[componentSpecAndQName].Result);
                 }
@@ -821,7 +821,7 @@ namespace NationalInstruments.Compiler
                 new Dictionary<CompilableDefinitionName, CompileSignature>();
 
             // Add throws on a duplicate key, so CompileInformation must not hold the same
-            // ExtendedQualifiedName twice.
+            // CompilableDefinitionName twice.
             foreach (var componentCompileInformation in componentBuildResult.CompileInformation)
             {
                 componentDependencyCompileSemanticHistory.Add(componentCompileInformation.Key, componentCompileInformation.Value.CompileSignature);
@@ -839,7 +839,7 @@ namespace NationalInstruments.Compiler
             // runtime locations) to work in built applications.
             var symbols = specAndQName.BuildSpec.CompilerSymbols.Where(s => !ComponetBuildSpecificSymbolNames.Contains(s.Name));
             var bs = specAndQName.BuildSpec;
-            // The QualifiedName is unchanged, so only the symbol table differs from the original
+            // The Name is unchanged, so only the symbol table differs from the original
             // key.
             return new CompileSpecification(specAndQName.Name, new BuildSpec(bs.TargetCompilerIdentity, new SymbolTable(symbols), bs.BuildSpecSourceName));
         }

@@ -131,9 +131,9 @@ namespace NationalInstruments.ExecutionFramework
 	}
 
 	/// <summary>
-	/// The named data of a running executable.
+	/// The named data of a running executable; the periodic update manager brings its values up to date.
 	/// </summary>
-	public interface IDataspace : INotifyPropertyChanged
+	public interface IDataspace : INotifyPropertyChanged, IPeriodicUpdateListener
 	{
 		/// <summary>Gets the names of the values.</summary>
 		IEnumerable<string> PropertyNames { get; }
@@ -149,9 +149,6 @@ namespace NationalInstruments.ExecutionFramework
 
 		/// <summary>Keeps the values up to date until the returned object is disposed.</summary>
 		IDisposable EnsureDataAvailability();
-
-		/// <summary>Brings the values up to date with the running executable.</summary>
-		void Update(PeriodicUpdateCondition condition);
 
 		/// <summary>Sets a value back to its default.</summary>
 		void ReinitializeToDefaultPropertyValue(string propertyName);

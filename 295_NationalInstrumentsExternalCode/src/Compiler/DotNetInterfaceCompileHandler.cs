@@ -60,7 +60,7 @@ namespace NationalInstruments.ExternalCode.Compiler
             // through builtPackage.Token.
             this.Compiler.AddToBuiltPackagesCache(builtPackage);
             var dotNetInterfaceCompileSignature = CreateCompileSignature(dotNetInterfaceName);
-            return Tuple.Create(await this.Compiler.CreateStandardCompileCacheEntryFromDfirRootAsync(CompileState.CodeGenerated, targetDfir, builtPackage.Token, compileThreadState), dotNetInterfaceCompileSignature); 
+            return Tuple.Create(await this.Compiler.CreateStandardCompileCacheEntryFromDfirRootAsync(CompileState.Complete, targetDfir, builtPackage.Token, compileThreadState), dotNetInterfaceCompileSignature); 
         }
 
         
@@ -84,7 +84,7 @@ namespace NationalInstruments.ExternalCode.Compiler
             var parameters = Enumerable.Empty<CompileSignatureParameter>();
             // A fixed signature with no parameters. It is not reentrant, can run on either the UI
             // or a non-UI thread, has normal priority and uses StdCall.
-            return new CompileSignature(dotNetInterfaceName, parameters, Reentrancy.NotReentrant, false, false, ThreadAffinity.EitherUiOrNonUi, false, false, ExecutionPriority.Normal, CallingConvention.StdCall);
+            return new CompileSignature(dotNetInterfaceName, parameters, Reentrancy.None, false, false, ThreadAffinity.Either, false, false, ExecutionPriority.Normal, System.Runtime.InteropServices.CallingConvention.StdCall);
         }
     }
 }

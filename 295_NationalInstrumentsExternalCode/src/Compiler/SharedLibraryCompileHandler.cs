@@ -74,7 +74,7 @@ namespace NationalInstruments.ExternalCode.Compiler
             // uses the root's name; both come from the same fixed recipe.
             var sharedLibraryCompileSignature = CreateCompileSignature(compileSpecification.Name);
             return Tuple.Create(await Compiler.CreateStandardCompileCacheEntryFromDfirRootAsync(
-                CompileState.CodeGen,
+                CompileState.Complete,
                 targetDfir,
                 builtPackage.Token,
                 compileThreadState),
@@ -104,13 +104,13 @@ namespace NationalInstruments.ExternalCode.Compiler
             return new CompileSignature(
                 sharedLibraryName,
                 Enumerable.Empty<CompileSignatureParameter>(),
-                Reentrancy.Shared,
+                Reentrancy.Stateless,
                 false, // isRecursive
                 false, // isClusterizable
                 ThreadAffinity.Standard,
                 false, // isPrototypeRequired
                 false, // requiresExecutionObjectResource
-                ExecutionPriority.Standard,
+                ExecutionPriority.Normal,
                 System.Runtime.InteropServices.CallingConvention.StdCall);
         }
     }

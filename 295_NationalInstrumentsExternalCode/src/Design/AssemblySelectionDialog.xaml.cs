@@ -31,8 +31,8 @@ namespace NationalInstruments.ExternalCode.Design
             // first page.
             InitializePages();
             InitializeComponent();
-            Title = DotNetInterfaceDocument.DotNetInterfaceDocument_SelectionDialogTitle;
-            UpdatingAssembliesText.Text = DotNetInterfaceDocument.DotNetInterfaceDocument_UpdatingAssembliesText;
+            Title = ExternalCode.Resources.DotNetInterfaceDocument.DotNetInterfaceDocument_SelectionDialogTitle;
+            UpdatingAssembliesText.Text = ExternalCode.Resources.DotNetInterfaceDocument.DotNetInterfaceDocument_UpdatingAssembliesText;
 
             // Setting index 0 raises SelectionChanged, which starts loading the first page's
             // assemblies.
@@ -77,7 +77,7 @@ namespace NationalInstruments.ExternalCode.Design
             FilteredTreeView.SelectionMode = FilteredTreeView.FilteredTreeViewSelectionMode.Extended;
             FilteredTreeView.SearchResultsDisplayMode = FilteredTreeView.FilteredTreeViewSearchDisplayMode.Flat;
             FilteredTreeView.ExpandCollapseControlEnabled = false;
-            FilteredTreeView.NoItemsMessage = DotNetInterfaceDocument.AssemblySelectionDialog_NoItemsMessage;
+            FilteredTreeView.NoItemsMessage = ExternalCode.Resources.DotNetInterfaceDocument.AssemblySelectionDialog_NoItemsMessage;
         }
 
         protected override void InitializeSize()

@@ -137,7 +137,7 @@ namespace NationalInstruments.ExternalCode.Design
                 GacAssemblySelectionPopup.Height = _assemblySelectionPopupHeight;
                 GacAssemblySelectionPopup.Width = AssemblyTextBlock.ActualWidth;
                 FilteredTreeView filteredTreeView = CreateGacAssemblyFilteredTreeView();
-                GacAssemblySelectionPopup.ShowPopup(filteredTreeView, AssemblySelectButton, Placement.Below | Placement.LeftAligned);
+                GacAssemblySelectionPopup.ShowPopup(filteredTreeView, AssemblySelectButton, Placement.BelowLeftAligned);
                 // Kept open deliberately; closing is handled by a selection, a mouse press or
                 // wheel over the root view, or the application being deactivated.
                 GacAssemblySelectionPopup.StaysOpen = true;
@@ -194,7 +194,7 @@ namespace NationalInstruments.ExternalCode.Design
             // mouse is over the document's root view.
             if (Equals(routedEvent, Mouse.PreviewMouseDownEvent) || Equals(routedEvent, Mouse.PreviewMouseWheelEvent))
             {
-                if (DocumentEditSite.GetEditSite(this)?.RootVisual?.Visual is FrameworkElement rootView && rootView.IsMouseOver)
+                if (DocumentEditSite.GetEditSite(this)?.RootVisual.Visual is FrameworkElement rootView && rootView.IsMouseOver)
                 {
                     CloseGacAssemblySelectionPopup();
                 }

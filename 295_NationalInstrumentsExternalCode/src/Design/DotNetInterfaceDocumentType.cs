@@ -32,11 +32,18 @@ namespace NationalInstruments.ExternalCode.Design
         "DotNetInterface/Resources/DotNetInterfaceDocument_32x32.xml",
         "DotNetInterface/Resources/DotNetInterfaceDocument_40x40.xml",
         true,
-        NationalInstruments.SourceModel.Envoys.UserAddableState.DIRECT,
+        UserAddableState.Addable,
         true,
-        AllowExecutionDebugging = false,
-        ProjectViewSmallIconName = "DotNetInterface/Resources/DotNetInterfaceDocument_16x16.xml",
-        ProjectViewLargeIconName = "DotNetInterface/Resources/DotNetInterfaceDocument_32x32.xml")]
+        false, // no execution debugging
+        "DotNetInterface/Resources/DotNetInterfaceDocument_16x16.xml", // the project view's small and large icons
+        "DotNetInterface/Resources/DotNetInterfaceDocument_32x32.xml",
+        false,
+        false,
+        default(CodeReadiness),
+        null,
+        default(CodeReadiness),
+        true,
+        false)]
     [PartMetadata("ExportIdentifier", "{37844535-3C55-4211-AB4B-5BFE500D5E47}")]
     [NativeBuildableComponentSubtypeSupport]
     internal class DotNetInterfaceDocumentType : ExternalLibraryDocumentType<DotNetInterfaceDocument>

@@ -56,7 +56,7 @@ namespace NationalInstruments.ExternalCode.Design
         /// </summary>
         /// <param name="columnDescriptor">Column descriptor for the column.</param>
         /// <param name="column">Column in source data table.</param>
-        protected override void SetColumnProperties(ColumnDescriptor columnDescriptor, NationalInstruments.Controls.DataViewerTemplateColumn column)
+        protected override void SetColumnProperties(ColumnDescriptor columnDescriptor, NationalInstruments.Controls.DataGridTemplateColumn column)
         {
             base.SetColumnProperties(columnDescriptor, column);
 

@@ -159,6 +159,14 @@ namespace NationalInstruments.VI.Design
             Envoy?.GetCompilerService()?.DirtyDocumentDueToTargetOrBuildSpecChange();
         }
 
+        /// <summary>
+        /// Gets a clone's debuggable function, setting up its executable and debug events in the clone map when it has
+        /// none yet (the execution service asks so when a clone's diagram is opened for debugging).
+        /// </summary>
+        /// <param name="clonePath">The clone.</param>
+        /// <returns>The debuggable function, or null while the function has none.</returns>
+        public IDebuggableFunction GetDebuggableFunction(ClonePath clonePath) => ClonePathMap.GetDebuggable(clonePath);
+
         /// <summary>Gets whether execution highlighting is on for a clone.</summary>
         /// <param name="clonePath">The clone.</param>
         /// <returns>True when on.</returns>

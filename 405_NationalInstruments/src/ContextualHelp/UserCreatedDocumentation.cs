@@ -21,6 +21,12 @@ namespace NationalInstruments.ContextualHelp
 
         /// <summary>The link to more help.</summary>
         public const string MoreHelp = "MoreHelp";
+
+        /// <summary>The category of help content written as HTML (the element name a help broker wraps it in).</summary>
+        public const string HtmlContentCategory = "HTMLContent";
+
+        /// <summary>The category of help content that is a link (the element name a help broker wraps it in).</summary>
+        public const string LinkCategory = "Link";
     }
 
     /// <summary>

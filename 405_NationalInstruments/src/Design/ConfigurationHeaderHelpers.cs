@@ -86,6 +86,16 @@ namespace NationalInstruments.Design
             });
         }
 
+        /// <summary>Gets the content added to the configuration pane's body in a context (every tab's group, in order).</summary>
+        /// <param name="context">The context.</param>
+        /// <returns>The body's content.</returns>
+        public static System.Collections.Generic.IEnumerable<CommandContent> GetConfigurationPaneContent(CommandVisualFactoryContext context)
+        {
+            return context?.CommandContents.OfType<RootCommandContent>()
+                .Where(root => CommandVisualFactoryContext.SameCommand(root.Command, PaneContentCommand))
+                .SelectMany(root => root.Content) ?? Enumerable.Empty<CommandContent>();
+        }
+
         /// <summary>Gets the content of one tab of the configuration pane's body in a context, or null when nothing was
         /// added to that tab.</summary>
         /// <param name="context">The context.</param>

@@ -26,8 +26,9 @@ namespace NationalInstruments.Design
         public bool IsSingleViewModel => !IsMultiViewModel;
 
         /// <summary>Gets the elements the view model shows: its one <see cref="Element"/> (none without one), as
-        /// <see cref="IsMultiViewModel"/> says (309's docked constant walks them).</summary>
-        public IEnumerable<NationalInstruments.SourceModel.Element> Elements => Element == null ? Enumerable.Empty<NationalInstruments.SourceModel.Element>() : new[] { Element };
+        /// <see cref="IsMultiViewModel"/> says (309's docked constant walks them), then the elements it tracks beside it
+        /// (<see cref="AddElement"/>).</summary>
+        public IEnumerable<NationalInstruments.SourceModel.Element> Elements => (Element == null ? Enumerable.Empty<NationalInstruments.SourceModel.Element>() : new[] { Element }).Concat(_trackedElements);
 
         /// <summary>Gets whether the view model's element is still live: it has one and it is attached to its model (not
         /// deleted or being detached), the usual guard of a selection command.</summary>

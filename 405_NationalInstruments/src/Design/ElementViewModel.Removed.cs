@@ -22,6 +22,11 @@ namespace NationalInstruments.Design
             {
                 RemoveElement(Element);
             }
+            foreach (var tracked in _trackedElements)
+            {
+                tracked.RemoveObserver(this);
+            }
+            _trackedElements.Clear();
         }
 
         /// <summary>Called when the view model lets go of its model element (it left the designer), the counterpart of

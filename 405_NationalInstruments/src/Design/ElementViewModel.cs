@@ -200,10 +200,22 @@ namespace NationalInstruments.Design
             return self != null ? new QueryResult<T>(self) : _services.OfType<T>().FirstOrDefault() is T service ? new QueryResult<T>(service) : Element?.QueryService<T>() ?? new QueryResult<T>(System.Linq.Enumerable.Empty<object>());
         }
 
-        /// <summary>Sets the model of the view model.</summary>
+        private readonly System.Collections.Generic.List<Element> _trackedElements = new System.Collections.Generic.List<Element>();
+
+        /// <summary>Gives the view model an element: the first becomes its model; a later one (a view model that also
+        /// tracks a related element, e.g. a parameter's diagram terminal) is observed beside it and listed in
+        /// <see cref="Elements"/>, the model staying the first.</summary>
         protected virtual void AddElement(Element model)
         {
-            Model = model;
+            if (Model == null)
+            {
+                Model = model;
+            }
+            else if (model != null && model != Model && !_trackedElements.Contains(model))
+            {
+                _trackedElements.Add(model);
+                model.AddObserver(this);
+            }
         }
 
         /// <summary>Called when the view model gets another visual; raises <see cref="ViewChanged"/>.</summary>

@@ -7,16 +7,15 @@ using NationalInstruments.SourceModel;
 namespace NationalInstruments.Design
 {
     // Written new: the view model of a grow node (the VI model's Build Array, Bundle, property nodes, ...; 351's and
-    // 238's view models derive from it): it is told once each outermost transaction of its model completes, and holds
-    // the list-view members its subclasses override (header height, reordering, background, terminal filter).
+    // 238's view models derive from it): it holds the list-view members its subclasses override (header height,
+    // reordering, background, terminal filter); like every element view model it is told once each outermost transaction
+    // of its model completes (ElementViewModel.OutermostTransactionComplete).
 
     /// <summary>
     /// The view model of a node whose terminals grow in chunks.
     /// </summary>
     public class GrowNodeViewModel : NodeViewModel
     {
-        private ITransactionManager _transactionManager;
-
         /// <summary>Initializes a new instance of the <see cref="GrowNodeViewModel"/> class.</summary>
         /// <param name="model">The grow node.</param>
         public GrowNodeViewModel(Node model)
@@ -58,41 +57,5 @@ namespace NationalInstruments.Design
             return true;
         }
 
-        /// <summary>Listens to the atomic actions of the model's transaction manager.</summary>
-        /// <inheritdoc />
-        protected override void OnInitialized()
-        {
-            base.OnInitialized();
-            _transactionManager = TransactionManager;
-            if (_transactionManager != null)
-            {
-                _transactionManager.AtomicActionComplete += HandleAtomicActionComplete;
-            }
-        }
-
-        /// <summary>Stops listening to the model's transaction manager.</summary>
-        /// <inheritdoc />
-        public override void Removed()
-        {
-            base.Removed();
-            if (_transactionManager != null)
-            {
-                _transactionManager.AtomicActionComplete -= HandleAtomicActionComplete;
-                _transactionManager = null;
-            }
-        }
-
-        /// <summary>Called once the outermost transaction of the model completed; nothing by default.</summary>
-        protected virtual void OutermostTransactionComplete()
-        {
-        }
-
-        private void HandleAtomicActionComplete(object sender, AtomicActionCompleteEventArgs args)
-        {
-            if (args.Pass == AtomicActionCompleteEventArgs.StandardPassReact)
-            {
-                OutermostTransactionComplete();
-            }
-        }
     }
 }

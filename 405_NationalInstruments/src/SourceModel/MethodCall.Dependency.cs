@@ -13,6 +13,14 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the dependencies of the call: the one on its target.</summary>
         public DependencyCollection Dependencies => _dependencies ?? (_dependencies = new DependencyCollection());
 
+        /// <summary>Gets the envoy the call's <see cref="Target"/> names, as the call's dependency on it is resolved; null
+        /// when the call names no target or it is not resolved (123's, 238's, 260's, 295's and 381's commands on a call).</summary>
+        /// <returns>The target's envoy, or null.</returns>
+        public Envoys.Envoy GetTargetEnvoy()
+        {
+            return _targetDependency?.SelectedTargetEnvoy;
+        }
+
         /// <summary>Makes the dependency of the call on its target; a call that depends on no target answers null.</summary>
         /// <returns>The dependency, or null.</returns>
         protected virtual Dependency CreateDependency()

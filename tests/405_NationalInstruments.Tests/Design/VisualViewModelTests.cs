@@ -73,5 +73,37 @@ namespace NationalInstruments.Tests.PlatformFramework.Design
             file.TransactionManager.TransactTopLevel("Move", TransactionPurpose.User, () => first.Left = 30);
             Assert.Equal(30f, ((VisualViewModel)firstViewModel).Bounds.Left);
         }
+
+        private sealed class TrackingViewModel : ElementViewModel
+        {
+            public TrackingViewModel(Element model, Element tracked)
+                : base(model)
+            {
+                AddElement(tracked);
+            }
+
+            public List<string> Changed { get; } = new List<string>();
+
+            public override void ModelPropertyChanged(Element modelElement, string propertyName, TransactionItem transactionItem) => Changed.Add(propertyName);
+        }
+
+        [Fact]
+        public void AViewModelGivenASecondElementKeepsItsModelAndObservesTheSecondUntilRemoved()
+        {
+            var (file, panel, first, _) = CreatePanel();
+            var second = new TestVisualModel();
+            file.TransactionManager.TransactTopLevel("Add", TransactionPurpose.User, () => panel.AddChild(second));
+            var viewModel = new TrackingViewModel(first, second);
+            Assert.Same(first, viewModel.Element);
+            Assert.Equal(new Element[] { first, second }, viewModel.Elements);
+
+            file.TransactionManager.TransactTopLevel("Move", TransactionPurpose.User, () => second.Left = 30);
+            Assert.Contains("Left", viewModel.Changed);
+
+            viewModel.Removed();
+            viewModel.Changed.Clear();
+            file.TransactionManager.TransactTopLevel("Move", TransactionPurpose.User, () => second.Left = 40);
+            Assert.Empty(viewModel.Changed);
+        }
     }
 }

@@ -401,7 +401,7 @@ namespace NationalInstruments.Restricted.CCode.Build.Dfir
                     "NCGEnsureCNodeDependenciesAreLoaded".NotLocalized(),
                     System.Runtime.InteropServices.CallingConvention.Cdecl,
                     false,
-                    NativeMethodThreadingRestriction.UiThread,
+                    NativeMethodThreadingRestriction.UIThread,
                     string.Empty,
                     string.Empty,
                     string.Empty,

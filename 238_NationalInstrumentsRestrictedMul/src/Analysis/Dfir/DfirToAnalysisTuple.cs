@@ -1,5 +1,4 @@
 using System.Linq;
-using NationalInstruments.Diagnostics;
 using NationalInstruments.Dfir;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Linking;

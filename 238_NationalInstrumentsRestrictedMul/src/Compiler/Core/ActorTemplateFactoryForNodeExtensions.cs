@@ -7,7 +7,6 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.DataValues;
 using NationalInstruments.Dfir;
 using NationalInstruments.Restricted.MultirateDiagram.Base.Core;
-using NationalInstruments.Restricted.MultirateDiagram.Base.Interfaces;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Configuration;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;

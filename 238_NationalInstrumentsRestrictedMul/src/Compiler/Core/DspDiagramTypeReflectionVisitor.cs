@@ -51,7 +51,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
         /// Visits the dspDiagram model.
         /// </summary>
         /// <param name="sourceModel">Source model.</param>
-        public void VisitDspDiagramModel(LabVIEW.DspDiagram.DocumentModel.Core.DspDiagramModel sourceModel)
+        public void VisitDspDiagramModel(NationalInstruments.LabVIEW.DspDiagram.DocumentModel.Core.DspDiagramModel sourceModel)
         {
             // Earlier type-reflection messages are cleared before the walk so errors from a
             // previous compile do not linger.
@@ -63,7 +63,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
         /// Overrides VisitVirtualInstrument to suppress type reflection as DSP Source Model has bespoke representation.
         /// </summary>
         /// <param name="vi">A VI.</param>
-        public override void VisitVirtualInstrument(VI.SourceModel.VirtualInstrument vi)
+        public override void VisitVirtualInstrument(NationalInstruments.VI.SourceModel.VirtualInstrument vi)
         {
             // DSPD implements it's own type reflection. Source model visit will never be called.
             throw new System.InvalidOperationException("Can't use MRD visitor to visit a VI source model.");

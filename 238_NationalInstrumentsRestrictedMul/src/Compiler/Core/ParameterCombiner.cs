@@ -6,11 +6,10 @@ using NationalInstruments.Restricted.MultirateDiagram.Dfir;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSimulation;
 using NationalInstruments.Dfir;
-using NationalInstruments.Restricted.MultirateDiagram.Compiler.CodeGen.CSharp;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Configuration;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities;
 using NationalInstruments.Core;
-using NationalInstruments.Dfir.Utilities;
+using NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 {

@@ -126,5 +126,13 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
 				}
 			}
 		}
+
+		/// <summary>
+		/// Updates the clump's parameterized attributes from the actors it holds, once the parameter terminals are decomposed
+		/// (ParameterTerminalTransform). Simple and unwired-actor clumps take them from their center actor; other clumps keep theirs.
+		/// </summary>
+		internal virtual void UpdateParameterizedDfirAttributes()
+		{
+		}
 	}
 }

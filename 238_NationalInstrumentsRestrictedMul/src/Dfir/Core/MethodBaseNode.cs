@@ -221,6 +221,12 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
             terminal.TestRequiredTerminalConnected();
         }
 
+        /// <summary>Runs this node's type propagation, <see cref="DoTypePropagationAsync(Node, ITypePropagationAccessor, CompileCancellationToken)"/> on itself.</summary>
+        Task ITypePropagationImplementation.DoTypePropagationAsync(ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
+        {
+            return DoTypePropagationAsync(this, typePropagationAccessor, cancellationToken);
+        }
+
         /// <inheritdoc/>
         public Task DoTypePropagationAsync(
             Node node,

@@ -16,12 +16,12 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.HtmlVI.Server;
 using NationalInstruments.FeatureToggles;
 using NationalInstruments.HtmlVI.SourceModel;
-using NationalInstruments.Compiler.Enumerables;
 using NationalInstruments.VireoTarget.Compiler;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Composition;
 using NationalInstruments.WebServer;
 using NationalInstruments.PanelCommon.SourceModel;
+using HtmlGenerationHelpers = NationalInstruments.HtmlVI.SourceModel.HtmlGenerationHelpers;
 
 namespace NationalInstruments.Vireo.Compiler
 {
@@ -61,13 +61,13 @@ namespace NationalInstruments.Vireo.Compiler
         /// resource whose source file is missing from the static resource directory is skipped
         /// without an error, so the output can hold fewer files than the configuration lists.
         /// </summary>
-        private IEnumerable<IFileBuilder> CreateStaticResourceFileBuilders()
+        private IEnumerable<FileBuilder> CreateStaticResourceFileBuilders()
         {
-            var fileBuilders = new List<IFileBuilder>();
+            var fileBuilders = new List<FileBuilder>();
 
             // add all the static resources for webvis which we codify in HtmlVIHtmlResources
             // in reality, this only finds js resources as we do not emit the extra cs, css, or svg resources which are needed for hybrid development
-            foreach (string sourceRelativePath in HtmlVIHtmlResources.Instance.ForConfiguration(HtmlFrontPanelLocation.ExecutionEngine))
+            foreach (string sourceRelativePath in HtmlVIHtmlResources.Instance.ForConfiguration(NationalInstruments.VI.SourceModel.HtmlFrontPanelLocation.DeployedRun))
             {
                 string sourceFilePath = LongPath.Combine(VIWebServerUrlHelpers.StaticResourceDirectory, sourceRelativePath);
                 // Every copied resource keeps its relative layout under the same fixed folder that
@@ -85,7 +85,7 @@ namespace NationalInstruments.Vireo.Compiler
         #endregion
 
         /// <inheritdoc/>
-        protected override IEnumerable<IFileBuilder> CreateFileBuilders(DfirRoot targetDfir, ComponentBuildResult componentBuildResult)
+        protected override IEnumerable<FileBuilder> CreateFileBuilders(DfirRoot targetDfir, ComponentBuildResult componentBuildResult)
         {
             // Static resources are yielded before any page output.
             foreach (var fileBuilder in CreateStaticResourceFileBuilders())
@@ -94,15 +94,15 @@ namespace NationalInstruments.Vireo.Compiler
             }
 
             // We keep track of built vi names so that WebVIs which were not built can be reported.
-            var builtVINames = new HashSet<ExtendedQualifiedName>();
+            var builtVINames = new HashSet<CompilableDefinitionName>();
 
             // Both casts assume a web application root. Any other root type throws here.
-            var targetCompiler = (TargetCompiler)targetDfir.TargetCompiler;
+            var targetCompiler = (TargetCompiler)targetDfir.BuildSpec.TargetCompiler;
             var appRoot = (WebApplicationRoot)targetDfir.GetComponentRoot();
             foreach (var topLevelVINode in appRoot.EnumerateTopLevelMembers())
             {
                 // VIA file goes in the same directory as the html file, which is the directory corresponding to the VI path
-                var topLevelVIName = topLevelVINode.ExtendedQualifiedName;
+                var topLevelVIName = topLevelVINode.Name;
                 QualifiedName viQualifiedName = VIWebServerUrlHelpers.GetVIRelativeQualifiedName(topLevelVIName, targetDfir);
                 string viFileRelativeFolder = VIWebServerUrlHelpers.RelativePathFromQualifiedName(viQualifiedName, true);
 
@@ -117,7 +117,7 @@ namespace NationalInstruments.Vireo.Compiler
                 if (HtmlVIFeatureToggles.IsAutoInjectDependenciesEnabled)
                 {
                     var appName = targetDfir.Name;
-                    var runContext = new HtmlVIRunContext(topLevelVIName.Name, appName.Name, appRoot.RootNamespaceName, true);
+                    var runContext = new HtmlVIRunContext(topLevelVIName.SourceName, appName.SourceName, appRoot.RootNamespaceName, true);
                     string scriptToInject = viBuiltPackage.GenerateScriptDependenciesText(runContext);
 
                     // When injection is off for this VI, the dependency scripts are still written
@@ -134,12 +134,12 @@ namespace NationalInstruments.Vireo.Compiler
 
                 // The builder keeps the VI name so that CreateExecutionBuiltPackage can later map
                 // each top-level VI to its page URL.
-                yield return new HtmlFileBuilder(frontPanel, LongPath.Combine(viFileRelativeFolder, htmlFileName), topLevelVIName);
+                yield return new HtmlFileBuilder(frontPanel, LongPath.Combine(viFileRelativeFolder, htmlFileName), ExtendedQualifiedName.CreateDefinitionName(topLevelVIName.SourceName, topLevelVIName.OwningComponentRuntimeName));
 
                 // The VIA file holds this VI's code stitched together with its whole subVI
                 // hierarchy, so each page loads a single bytecode file.
                 var viaFileContents = GetViaCodeOfHierarchy((VireoBuiltPackage)viBuiltPackage, componentBuildResult);
-                var viaFileName = ViaFileNameGenerator.GetViaFileName(topLevelVIName.Name.Last);
+                var viaFileName = ViaFileNameGenerator.GetViaFileName(topLevelVIName.SourceName.Last);
                 yield return new TextFileBuilder(viaFileContents, LongPath.Combine(viFileRelativeFolder, viaFileName));
 
                 // Records the top-level VI and every transitive dependency. Any web VI outside
@@ -177,7 +177,7 @@ namespace NationalInstruments.Vireo.Compiler
             {
                 // Assumes every identity in the hierarchy is a SpecAndQName with compile
                 // information in this build. Otherwise the cast or the lookup throws.
-                var name = ((SpecAndQName)builtPackageIdentity).QualifiedName;
+                var name = ((CompileSpecification)builtPackageIdentity).Name;
                 return componentBuildResult.CompileInformation[name].BuiltPackage;
             });
 
@@ -189,14 +189,14 @@ namespace NationalInstruments.Vireo.Compiler
             return ViaCodeHierarchyStitcher.StitchViaCode(topBuiltPackage, hierarchyBuild);
         }
 
-        private void CheckForUnbuiltWebVIs(WebApplicationRoot appRoot, HashSet<ExtendedQualifiedName> builtVINames)
+        private void CheckForUnbuiltWebVIs(WebApplicationRoot appRoot, HashSet<CompilableDefinitionName> builtVINames)
         {
             // Web VIs are found by their model definition type string. A member is flagged when it
             // was neither a top-level VI nor reachable from one.
             var webVIComponentMembers = appRoot.EnumerateDescendants().OfType<ComponentMember>().Where(obj => obj.OverridingModelDefinitionType == "NationalInstruments.LabVIEW.VI.Modeling.HTMLVirtualInstrument");
             foreach (var member in webVIComponentMembers)
             {
-                if (!builtVINames.Contains(member.ExtendedQualifiedName))
+                if (!builtVINames.Contains(member.Name))
                 {
                     member.SetDfirMessage(new DfirMessage(MessageSeverity.Error, TransformCategory, VireoTargetErrorMessage.WebVIIsNotTopLevelOrSubVI));
                 }
@@ -207,12 +207,12 @@ namespace NationalInstruments.Vireo.Compiler
         /// Recursively collects the names of all direct and indirect dependencies. A name reached
         /// by several paths appears more than once; the caller's HashSet drops the repeats.
         /// </summary>
-        private IEnumerable<ExtendedQualifiedName> GetDependencyNames(IBuiltPackage builtPackage, TargetCompiler targetCompiler)
+        private IEnumerable<CompilableDefinitionName> GetDependencyNames(IBuiltPackage builtPackage, TargetCompiler targetCompiler)
         {
-            var dependencies = new List<ExtendedQualifiedName>();
-            foreach (SpecAndQName dependency in builtPackage.GetDependencies())
+            var dependencies = new List<CompilableDefinitionName>();
+            foreach (CompileSpecification dependency in builtPackage.GetDependencies())
             {
-                dependencies.Add(dependency.QualifiedName);
+                dependencies.Add(dependency.Name);
 
                 var dependencyBuiltPackage = targetCompiler.GetBuiltPackage(dependency);
                 dependencies.AddRange(GetDependencyNames(dependencyBuiltPackage, targetCompiler));
@@ -222,7 +222,7 @@ namespace NationalInstruments.Vireo.Compiler
         }
 
         /// <inheritdoc />
-        protected override IBuiltPackage CreateExecutionBuiltPackage(SpecAndQName specAndQName, string absoluteDirectoryForComponent, IEnumerable<IFileBuilder> builders, ComponentBuildResult componentBuildResult)
+        protected override IBuiltPackage CreateExecutionBuiltPackage(CompileSpecification specAndQName, string absoluteDirectoryForComponent, IEnumerable<FileBuilder> builders, ComponentBuildResult componentBuildResult, CompileMetadata metadata)
         {
             // Only HtmlFileBuilder entries in builders contribute URLs.
             var htmlPathByTopLevelVIName = GetHtmlFileRelativePathsByTopLevelQualifiedName(builders);
@@ -230,7 +230,7 @@ namespace NationalInstruments.Vireo.Compiler
             return new WebApplicationComponentBuiltPackage(specAndQName, Compiler.TargetName, componentBuildResult.AllDependencies, htmlPathByTopLevelVIName);
         }
 
-        private Dictionary<QualifiedName, string> GetHtmlFileRelativePathsByTopLevelQualifiedName(IEnumerable<IFileBuilder> builders)
+        private Dictionary<QualifiedName, string> GetHtmlFileRelativePathsByTopLevelQualifiedName(IEnumerable<FileBuilder> builders)
         {
             var pathsByName = new Dictionary<QualifiedName, string>();
 
@@ -272,9 +272,21 @@ namespace NationalInstruments.Vireo.Compiler
 
             private DelegatingTargetCompiler Compiler { get; }
 
-            public Task<CompileInformation> GetCompileInformationAsync(SpecAndQName itemSpecAndQName, CompileCancellationToken cancellationToken, ProgressToken progressToken, CompileThreadState compileThreadState = null)
+            public Task<CompileInformation> GetCompileInformationAsync(CompileSpecification itemSpecAndQName, CompileCancellationToken cancellationToken, ProgressToken progressToken)
             {
-                return Compiler.CompileAsTopLevel(itemSpecAndQName, cancellationToken, progressToken, compileThreadState);
+                return Compiler.CompileAsTopLevelAsync(itemSpecAndQName, cancellationToken, progressToken);
+            }
+
+            // A web application runs in the browser, where no debugger attaches: its members have no debug source.
+            public Task<DebugSource> GetDebugSourceAsync(CompileSpecification itemCompileSpecification, CompileCancellationToken cancellationToken)
+            {
+                return Task.FromResult<DebugSource>(null);
+            }
+
+            // A web application exports no functions, so its members carry no context help metadata.
+            public Task<CompileMetadata> GetMemberMetadataAsync(CompileSpecification itemCompileSpecification, bool isMemberExported, CompileCancellationToken cancellationToken)
+            {
+                return Task.FromResult<CompileMetadata>(null);
             }
         }
     }

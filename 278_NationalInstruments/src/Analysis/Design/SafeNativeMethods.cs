@@ -5,6 +5,7 @@ namespace NationalInstruments.Analysis.Design
   using NationalInstruments.Core.IO;
   using NationalInstruments.NativeTarget.Runtime;
   using NationalInstruments.SourceModel;
+  using NationalInstruments.SourceModel.Envoys;
 
   /// <summary>
   /// Static gateway to the native analysis library used by the test panels. Each exported function

@@ -78,7 +78,7 @@ namespace NationalInstruments.ExternalCode.DotNetInterface.SourceModel
 
         private async Task<IEnumerable<PaletteElement>> CreatePaletteElementsForNonExportedTypeAsync(Palette palette)
         {
-            var envoy = await palette.Host.GetSharedExportedValue<DotNetTypeServiceProvider>().GetDotNetInterfaceDefinitionEnvoyAsync(_valriTor.GetDotNetAssemblyName());
+            var envoy = await palette.Key.Envoy.Host.GetSharedExportedValue<DotNetTypeServiceProvider>().GetDotNetInterfaceDefinitionEnvoyAsync(_valriTor.GetDotNetAssemblyName());
             if (envoy != null)
             {
                 // The type is already initialized in the interface definition but its palette ids
@@ -87,7 +87,7 @@ namespace NationalInstruments.ExternalCode.DotNetInterface.SourceModel
                 {
                     // Type was just added to DNI, so wait for its palette to populate.
                     await envoy.Host.GetSharedExportedValue<ScheduledActivityManager>().RunActivityAsync(
-                        NationalInstruments.Core.ActivityResourceAffinities.Default,
+                        NationalInstruments.Core.ActivityResourceAffinities.None,
                         AsyncTaskPriorityToken.WorkerNormal,
                         "Wait for exported type palette to populate",
                         () => _palettesCreatedForType.Value.Select(palette.GetPaletteElement).Any())
@@ -134,7 +134,7 @@ namespace NationalInstruments.ExternalCode.DotNetInterface.SourceModel
             // True only when both the namespace and the type model exist and the type model is
             // initialized; a missing one at either level gives false.
             return dniDefinition.FindNamespaceModel(type.Namespace)?
-                        .FindTypeModel(type)?.IsInitialized == true;
+                        .FindTypeModel(type)?.IsInitialized() == true;
         }
     }
 }

@@ -16,6 +16,7 @@ using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using PropertyNode = NationalInstruments.MocCommon.SourceModel.PropertyNode;
+using Node = NationalInstruments.SourceModel.Node;
 
 namespace NationalInstruments.ExternalCode.DotNetInterface.SourceModel
 {
@@ -165,7 +166,7 @@ namespace NationalInstruments.ExternalCode.DotNetInterface.SourceModel
                 return;
             // Methods go into their own subcategory; constructors are added directly under this
             // type category.
-            PaletteElementCategory paletteCategory = DotNetInterfaceTypePaletteCategory.CreateAndAddPaletteCategory((PaletteCategory) this, DotNetInterfaceCategoryDescriptions.DotNetInterfaceTypePaletteCategory_MethodLabel, this._dotNetInterfaceTypeMethodPaletteCategoryIconPath, 0.4);
+            PaletteElementCategory paletteCategory = CreateAndAddPaletteCategory((PaletteElementCategory) this, DotNetInterfaceCategoryDescriptions.DotNetInterfaceTypePaletteCategory_MethodLabel, this._dotNetInterfaceTypeMethodPaletteCategoryIconPath, 0.4);
             foreach (Element element in components)
             {
                 Envoy envoy = element as Envoy;
@@ -186,7 +187,7 @@ namespace NationalInstruments.ExternalCode.DotNetInterface.SourceModel
                 // The unique id is built from the last segment of the envoy name, so envoys with
                 // the same last segment would produce the same id.
                 string uniqueId = DotNetInterfacePaletteUtilities.GetUniqueId(this.UniqueId, ((QualifiedName) envoy.Name).Last);
-                DotNetInterfaceTypePaletteCategory.CreateAndAddEntryPointPaletteElementLeaf((PaletteCategory) this, referenceDefinition, displayName, this._dotNetInterfaceTypeConstructorPaletteElementIconPath, uniqueId, 0.5);
+                CreateAndAddEntryPointPaletteElementLeaf((PaletteElementCategory) this, referenceDefinition, displayName, this._dotNetInterfaceTypeConstructorPaletteElementIconPath, uniqueId, 0.5);
             }
             else
             {
@@ -196,7 +197,7 @@ namespace NationalInstruments.ExternalCode.DotNetInterface.SourceModel
                 string uniqueId = DotNetInterfacePaletteUtilities.GetUniqueId(this.UniqueId, ((QualifiedName) envoy.Name).Last);
                 // Static methods get a separate icon from instance methods.
                 string imageResourcePath = referenceDefinition.IsStatic ? this._dotNetInterfaceTypeStaticMethodPaletteElementIconPath : this._dotNetInterfaceTypeMethodPaletteElementIconPath;
-                DotNetInterfaceTypePaletteCategory.CreateAndAddEntryPointPaletteElementLeaf((PaletteCategory) methodCategory, referenceDefinition, displayName, imageResourcePath, uniqueId, 0.5);
+                CreateAndAddEntryPointPaletteElementLeaf((PaletteElementCategory) methodCategory, referenceDefinition, displayName, imageResourcePath, uniqueId, 0.5);
             }
         }
 
@@ -218,7 +219,7 @@ namespace NationalInstruments.ExternalCode.DotNetInterface.SourceModel
             // not depend on the current culture for formatting.
             string display = string.Format((IFormatProvider) CultureInfo.InvariantCulture, DotNetInterfaceCategoryDescriptions.DotNetInterfaceTypePaletteCategory_PaletteElement_TypeConstant_Format, (object) name);
             string mergeScriptForElementAsync = await this.CreateMergeScriptForElementAsync(host, name);
-            DotNetInterfaceTypePaletteCategory.CreateAndAddPaletteElementLeaf((PaletteCategory) this, display, this.GetImagePathForTypeRefnumConstant(), mergeScriptForElementAsync, DotNetInterfacePaletteUtilities.GetUniqueId(((PaletteElement) this).UniqueId, "Constant"), 0.6);
+            CreateAndAddPaletteElementLeaf((PaletteElementCategory) this, display, this.GetImagePathForTypeRefnumConstant(), mergeScriptForElementAsync, DotNetInterfacePaletteUtilities.GetUniqueId(((PaletteElement) this).UniqueId, "Constant"), 0.6);
         }
 
         private async Task<string> CreateMergeScriptForElementAsync(ICompositionHost host, string name)
@@ -232,7 +233,7 @@ namespace NationalInstruments.ExternalCode.DotNetInterface.SourceModel
         {
             string display = string.Format((IFormatProvider) CultureInfo.InvariantCulture, DotNetInterfaceCategoryDescriptions.DotNetInterfaceTypePaletteCategory_PaletteElement_TypeTerminal_Format, (object) name);
             string dataAccessorMergeScript = this.CreateTypeDataAccessorMergeScript(host, name);
-            DotNetInterfaceTypePaletteCategory.CreateAndAddPaletteElementLeaf((PaletteCategory) this, display, this._dotNetInterfaceTypeTerminalPaletteElementIconPath, dataAccessorMergeScript, DotNetInterfacePaletteUtilities.GetUniqueId(this.UniqueId, "Terminal"), 0.7);
+            CreateAndAddPaletteElementLeaf((PaletteElementCategory) this, display, this._dotNetInterfaceTypeTerminalPaletteElementIconPath, dataAccessorMergeScript, DotNetInterfacePaletteUtilities.GetUniqueId(this.UniqueId, "Terminal"), 0.7);
         }
 
         private void AddTypePropertiesToPalette(DotNetTypeModel dotNetTypeModel)
@@ -244,7 +245,7 @@ namespace NationalInstruments.ExternalCode.DotNetInterface.SourceModel
             IEnumerable<ValriTor> properties = dotNetTypeModel.DotNetValriTor.GetProperties();
             if (properties == null)
                 return;
-            PaletteElementCategory paletteCategory = DotNetInterfaceTypePaletteCategory.CreateAndAddPaletteCategory((PaletteCategory) this, DotNetInterfaceCategoryDescriptions.DotNetInterfaceTypePaletteCategory_PropertiesLabel, this._dotNetInterfaceTypePropertyPaletteCategoryIconPath, 0.3);
+            PaletteElementCategory paletteCategory = CreateAndAddPaletteCategory((PaletteElementCategory) this, DotNetInterfaceCategoryDescriptions.DotNetInterfaceTypePaletteCategory_PropertiesLabel, this._dotNetInterfaceTypePropertyPaletteCategoryIconPath, 0.3);
             // One property node is reused for every property: each iteration retargets it and
             // captures its merge script immediately, so the script must be taken before the next
             // SetProperty.
@@ -261,14 +262,14 @@ namespace NationalInstruments.ExternalCode.DotNetInterface.SourceModel
                     string uniqueId = DotNetInterfacePaletteUtilities.GetUniqueId(this.UniqueId, str1);
                     DotNetInterfaceTypePaletteCategory.SetProperty(propertyNode, str1);
                     string mergeScriptForElement = this.GetMergeScriptForElement(((Element) dotNetTypeModel).Host, (Element) propertyNode);
-                    DotNetInterfaceTypePaletteCategory.CreateAndAddPaletteElementLeaf((PaletteCategory) paletteCategory, str1, this._dotNetInterfaceTypePropertyPaletteElementIconPath, mergeScriptForElement, uniqueId, 0.5);
+                    CreateAndAddPaletteElementLeaf((PaletteElementCategory) paletteCategory, str1, this._dotNetInterfaceTypePropertyPaletteElementIconPath, mergeScriptForElement, uniqueId, 0.5);
                 }
             }
         }
 
         private string CreateTypeDataAccessorMergeScript(ICompositionHost host, string name)
         {
-            return host.GetSharedExportedValue<ExternalCode.Design.DotNetTypeDataAccessorMergeScriptCreator>().CreateMergeScriptForTypeDataAccessor(this.DotNetValriTor, name);
+            return host.GetSharedExportedValue<DotNetTypeDataAccessorMergeScriptCreator>().CreateMergeScriptForTypeDataAccessor(this.DotNetValriTor, name);
         }
 
         private static PropertyNode CreatePropertyNode(
@@ -277,8 +278,8 @@ namespace NationalInstruments.ExternalCode.DotNetInterface.SourceModel
         {
             PropertyNode propertyNode = PropertyNode.Create((IElementCreateInfo) new ElementCreateInfo(host));
             propertyNode.InstanceDataType = dotNetType;
-            // Static types get a write-mode node, all others a read-mode node.
-            propertyNode.Mode = dotNetType.IsStatic() ? PropertyNodeMode.Write : PropertyNodeMode.Read;
+            // Static types get a node of the shared (static) properties, all others a node wired to an instance.
+            propertyNode.Mode = dotNetType.IsStatic() ? PropertyNodeMode.Value : PropertyNodeMode.Reference;
             return propertyNode;
         }
 

@@ -39,7 +39,7 @@ namespace NationalInstruments.ExternalCode.DotNetInterface.SourceModel
         private string _methodUserVisibleName;
 
         public DotNetTypeAssetProvider(ICompositionHost host, DataTypes.ValriTor type)
-            : base(typeof(PlatformFrameworkResourceKey),
+            : base(typeof(NationalInstruments.Core.PlatformFrameworkResourceKey),
                    "Resources/Reference",
                    StockTypeAssets.ReferenceAndPathTypeColor,
                    type.GetUserDefinedName().Split('.').Last())
@@ -129,9 +129,9 @@ namespace NationalInstruments.ExternalCode.DotNetInterface.SourceModel
                     var context = new CreateControlContext(
                         _host,
                         paletteIdentifier,
-                        qualifiedScope: null,
-                        desiredDataType: dataType,
-                        direction: NationalInstruments.SourceModel.Directionality.Bidirectional);
+                        targetScope: null,
+                        type: dataType,
+                        directionality: NationalInstruments.SourceModel.Directionality.Both);
                     var valriTor = PFTypes.TypeToValriTor(propType);
                     // Blocks on the async factory, so this runs synchronously on the calling
                     // thread; a null result or an empty list returns null.
@@ -143,7 +143,7 @@ namespace NationalInstruments.ExternalCode.DotNetInterface.SourceModel
                 {
                     // On the diagram, the enum becomes a constant configured with ring behavior
                     // for the .NET enum type.
-                    CreateLiteralContext context = new CreateLiteralContext(qualifiedScope: null, type: dataType);
+                    CreateLiteralContext context = new CreateLiteralContext(targetScope: null, type: dataType);
                     var valriTor = PFTypes.TypeToValriTor(propType);
                     var ringConfig = NativeTarget.DotNetEnumModelFactory.CreateAndConfigureRingBehaviorForDotNetEnumType(_host, valriTor);
                     context.AddExtraData(ringConfig);

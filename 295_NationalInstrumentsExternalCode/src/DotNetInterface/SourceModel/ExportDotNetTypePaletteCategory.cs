@@ -32,6 +32,36 @@ namespace NationalInstruments.ExternalCode.DotNetInterface.SourceModel
 
         private string _parentNamespace;
 
+        /// <summary>
+        /// Makes the category for a .NET type that the .NET interface of <paramref name="dotNetInterfaceEnvoy"/> can export
+        /// (the context palette's offer, when no category of the type exists yet) and puts it in the palette under
+        /// <paramref name="topElement"/>, in a category of its namespace (the two leave the palette together), watching the
+        /// interface, its definition and scope and the type's namespace until the type is added there.
+        /// </summary>
+        internal ExportDotNetTypePaletteCategory(PaletteElementRoot topElement, Envoy dotNetInterfaceEnvoy, ValriTor dotNetValriTor)
+            : base(GetTypePaletteCategoryDisplayName(dotNetValriTor),
+                   DotNetInterfacePaletteUtilities.GetUniqueId(DotNetInterfacePaletteUtilities.GenerateUniqueIdForDotNetInterfaceDocumentCategory(dotNetInterfaceEnvoy), dotNetValriTor.GetUserDefinedName()),
+                   topElement.UniqueId, // the top element's unique id is its palette's identifier
+                   .5,
+                   dotNetValriTor,
+                   dotNetInterfaceEnvoy.Host)
+        {
+            DotNetInterfaceEnvoy = new WeakReference<Envoy>(dotNetInterfaceEnvoy);
+            _parentNamespace = DotNetTypeParseHelperDeprecated.GetTypeIfPreviouslyConverted(dotNetValriTor)?.Namespace ?? string.Empty;
+            var definition = dotNetInterfaceEnvoy.ReferenceDefinition as DotNetInterfaceDefinition;
+            var namespaceEnvoy = definition?.FindNamespaceModel(_parentNamespace)?.NamespaceNameScopingEnvoy;
+            _parentNamespaceScopingEnvoy = new WeakReference<Envoy>(namespaceEnvoy);
+
+            dotNetInterfaceEnvoy.AddObserver(this);
+            definition?.AddObserver(this);
+            definition?.Scope?.AddObserver(this);
+            namespaceEnvoy?.AddObserver(this);
+
+            var namespaceCategory = new PaletteElementCategory(_parentNamespace, null, DotNetInterfacePaletteUtilities.GetUniqueId(UniqueId, _parentNamespace), .5);
+            namespaceCategory.AddElement(this);
+            topElement.AddElement(namespaceCategory);
+        }
+
         internal WeakReference<Envoy> DotNetInterfaceEnvoy { get; }
 
         public override bool ShowWhenEmpty
@@ -47,7 +77,7 @@ namespace NationalInstruments.ExternalCode.DotNetInterface.SourceModel
             {
                 // With items present, the base tip applies; the custom tip is only for the empty
                 // case.
-                if (CalculateDisplayElements().Any())
+                if (Elements.Any())
                 {
                     return base.InfoTip;
                 }

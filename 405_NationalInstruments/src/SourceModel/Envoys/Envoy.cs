@@ -741,6 +741,18 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Tells the bound services, one after another, that the envoy's definition is about to be written to its storage.
+        /// </summary>
+        /// <returns>The task of their preparations.</returns>
+        internal async System.Threading.Tasks.Task NotifyModelSavingAsync()
+        {
+            foreach (var service in _services.ToList())
+            {
+                await service.ModelSavingAsync();
+            }
+        }
+
+        /// <summary>
         /// Tells the bound services that the envoy's definition was closed.
         /// </summary>
         internal void NotifyModelClosed()

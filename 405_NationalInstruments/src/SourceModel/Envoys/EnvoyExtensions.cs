@@ -456,24 +456,26 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
-        /// Saves the file an envoy references to its storage: the file's XML written through the storage manager of the
+        /// Saves the file an envoy references to its storage: the envoy's services are told first
+        /// (<see cref="EnvoyService.ModelSavingAsync"/>), then the file's XML is written through the storage manager of the
         /// envoy (or its project's), after which the file is clean.
         /// </summary>
         /// <param name="envoy">The envoy of the file.</param>
         /// <returns>The save.</returns>
-        public static System.Threading.Tasks.Task SaveAsync(this Envoy envoy)
+        public static async System.Threading.Tasks.Task SaveAsync(this Envoy envoy)
         {
             var reference = envoy as SourceFileReference;
             var file = reference?.ReferencedFile;
             if (file == null)
             {
-                return System.Threading.Tasks.Task.FromResult(0);
+                return;
             }
             var storageManager = envoy.GetOverridingStorageManager(envoy.Project?.StorageManager);
             if (storageManager == null || string.IsNullOrEmpty(reference.StoragePath))
             {
                 throw new InvalidOperationException("The file of " + envoy.Name + " has no storage to be saved to.");
             }
+            await envoy.NotifyModelSavingAsync();
             var stream = storageManager.BeginSave(file, storageManager.MakeFullStoragePath(reference.StoragePath));
             try
             {
@@ -484,7 +486,6 @@ namespace NationalInstruments.SourceModel.Envoys
                 storageManager.EndSave(stream, PlatformDispatcher.EmptyDispatcher);
             }
             file.TransactionManager.MarkSaved();
-            return System.Threading.Tasks.Task.FromResult(0);
         }
 
         /// <summary>

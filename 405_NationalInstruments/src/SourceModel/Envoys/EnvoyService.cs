@@ -101,6 +101,24 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Tells the service that its envoy's definition is about to be written to its storage.
+        /// </summary>
+        /// <returns>The task of the service's preparation.</returns>
+        public System.Threading.Tasks.Task ModelSavingAsync()
+        {
+            return OnModelSavingAsync(AssociatedEnvoy);
+        }
+
+        /// <summary>Called before the envoy's definition is written to its storage (309's type definitions mark the envoy
+        /// as being saved; 295's .NET interface brings its exported types up to date); does nothing by default.</summary>
+        /// <param name="associatedEnvoy">The envoy whose file is written.</param>
+        /// <returns>The task of the preparation.</returns>
+        protected virtual System.Threading.Tasks.Task OnModelSavingAsync(Envoy associatedEnvoy)
+        {
+            return NationalInstruments.Core.AsyncHelpers.CompletedTask;
+        }
+
+        /// <summary>
         /// Tells the service that its envoy's definition was saved.
         /// </summary>
         /// <returns>The task of the service's work.</returns>

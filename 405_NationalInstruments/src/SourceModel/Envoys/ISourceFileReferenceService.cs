@@ -1,6 +1,3 @@
-using System.Threading.Tasks;
-using NationalInstruments.Core;
-
 namespace NationalInstruments.SourceModel.Envoys
 {
     /// <summary>
@@ -12,18 +9,9 @@ namespace NationalInstruments.SourceModel.Envoys
     {
     }
 
-    // The source file's service is that service; it is told when its model is about to be written.
+    // The source file's service is that service; it (with the envoy's other services) is told when its model is about to
+    // be written (EnvoyService.OnModelSavingAsync).
     public partial class SourceFileReferencedFileService : ISourceFileReferenceService
     {
-        /// <summary>
-        /// Called before the referenced file is written to its storage (309's type definitions mark the envoy as being
-        /// saved, so that export notifications wait for the save); does nothing by default.
-        /// </summary>
-        /// <param name="associatedEnvoy">The envoy whose file is written.</param>
-        /// <returns>The task of the preparation.</returns>
-        protected virtual Task OnModelSavingAsync(Envoy associatedEnvoy)
-        {
-            return AsyncHelpers.CompletedTask;
-        }
     }
 }

@@ -157,7 +157,6 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <returns>The save.</returns>
         public virtual async Task WriteToStorageAsync(EnvoySaveOptions options)
         {
-            await OnModelSavingAsync(AssociatedEnvoy);
             var helper = FileStorageHelper as DefaultReferencedFileStorageHelper;
             await (helper != null ? helper.WriteToStorageAsync(options ?? new EnvoySaveOptions()) : Envoy.SaveAsync());
             _markedDirty = false;

@@ -120,6 +120,7 @@ namespace NationalInstruments.SourceModel.Envoys
             {
                 throw new InvalidOperationException("The file of " + Envoy?.Name + " has no storage to be saved to.");
             }
+            await Envoy.NotifyModelSavingAsync();
             var stream = storageManager.BeginSave(Envoy, storageManager.MakeFullStoragePath(StoragePath));
             try
             {

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using NationalInstruments.Composition;
 using NationalInstruments.Compiler;
 using NationalInstruments.Dfir;
-using NationalInstruments.Fpga.Compiler.Simulation;
 using NationalInstruments.Fpga.Dfir;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Configuration;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;

@@ -7,7 +7,6 @@ using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Analysis.Core;
-using NationalInstruments.Restricted.MultirateDiagram.AnalysisGraph.Mem;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities;
 

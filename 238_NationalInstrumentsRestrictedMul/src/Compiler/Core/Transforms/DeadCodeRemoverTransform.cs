@@ -3,7 +3,6 @@ using System.Linq;
 using NationalInstruments;
 using NationalInstruments.Compiler;
 using NationalInstruments.Dfir;
-using NationalInstruments.Fpga.Compiler.Hardware;
 using NationalInstruments.Restricted.MultirateDiagram.UserMessages;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Configuration;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;

@@ -1,6 +1,5 @@
 using NationalInstruments.Compiler;
 using NationalInstruments.Dfir.Transforms;
-using NationalInstruments.Restricted.Fpga.Compiler.Transforms;
 using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.Dfir;

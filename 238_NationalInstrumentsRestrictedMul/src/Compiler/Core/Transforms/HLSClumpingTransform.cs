@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Compiler;
 using NationalInstruments.Dfir;
-using NationalInstruments.Fpga.Dfir.Interfaces;
 using NationalInstruments.Restricted.MultirateDiagram.Analysis.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Analysis.Dfir;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Fpga.Compiler.Hardware;
 using NationalInstruments.Fpga.Dfir;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Configuration;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;

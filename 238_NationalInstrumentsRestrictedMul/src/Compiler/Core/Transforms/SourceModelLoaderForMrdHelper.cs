@@ -36,7 +36,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
             _completed = completion;
             _loader = compileInfo.SourceModelLoader;
             _nameOfSourceModel = nameOfSourceModel;
-            // OnCanceling cancels this source, which makes a run that has not started yet return
+            // OnCancelling cancels this source, which makes a run that has not started yet return
             // early.
             _asyncTaskCancellationSource = new CancellationTokenSource<CompileCancellationToken>(compileInfo.ScheduledActivityManager);
         }
@@ -93,11 +93,11 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
         }
 
         /// <summary>
-        /// OnCanceling
+        /// OnCancelling
         /// </summary>
-        protected override void OnCanceling()
+        protected override void OnCancelling()
         {
-            base.OnCanceling();
+            base.OnCancelling();
             _asyncTaskCancellationSource.Cancel();
             // Releases waiting callers with null even if the work never runs.
             _completed.TrySetResult(null);

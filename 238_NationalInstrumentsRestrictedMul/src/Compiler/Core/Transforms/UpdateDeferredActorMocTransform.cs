@@ -14,7 +14,6 @@ using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Analysis;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
 using NationalInstruments.Restricted.MultirateDiagram.Resources;
-using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Diagnostics;
 using NationalInstruments.Restricted.MultirateDiagram.UserMessages;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities;
 using NationalInstruments.Restricted.Fpga.Dfir;

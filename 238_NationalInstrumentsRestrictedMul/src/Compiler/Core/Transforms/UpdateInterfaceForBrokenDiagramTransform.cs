@@ -14,7 +14,6 @@ using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Analysis;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
 using NationalInstruments.Restricted.MultirateDiagram.Resources;
-using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Diagnostics;
 using NationalInstruments.Restricted.MultirateDiagram.UserMessages;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities;
 using NationalInstruments.Restricted.Fpga.Dfir;
@@ -22,8 +21,6 @@ using System.Numerics;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel;
 using NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.FFT;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core;
-using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.MocPorting;
-using NationalInstruments.Restricted.MultirateDiagram.Dfir.Simulation;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transforms
 {

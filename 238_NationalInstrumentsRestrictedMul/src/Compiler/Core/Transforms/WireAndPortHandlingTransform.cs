@@ -16,7 +16,6 @@ using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Analysis;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
 using NationalInstruments.Restricted.MultirateDiagram.Resources;
-using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Diagnostics;
 using NationalInstruments.Restricted.MultirateDiagram.UserMessages;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities;
 using NationalInstruments.Restricted.Fpga.Dfir;
@@ -24,7 +23,6 @@ using System.Numerics;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel;
 using NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.FFT;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core;
-using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.MocPorting;
 using System.Threading.Tasks;
 using System.Diagnostics.CodeAnalysis;
 

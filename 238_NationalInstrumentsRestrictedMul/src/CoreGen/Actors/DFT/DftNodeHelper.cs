@@ -3,9 +3,10 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DFT
     using System.Collections.Generic;
     using Compiler;
     using DataValues;
+    using NationalInstruments.DataTypes;
     using Dfir;
     using DataTypes;
-    using Fpga.Dfir;
+    using NationalInstruments.Fpga.Dfir;
     using Internal;
 
     /// <summary>

@@ -436,7 +436,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
         /// <summary>
         /// The panel's own notifications are handled before the base sees the event.
         /// </summary>
-        protected override void HandlePropertyChanged(object sender, PropertyChangedEventArgs e)
+        protected override void HandlePropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             switch (e.PropertyName)
             {
@@ -483,7 +483,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
                 || viName == PeakAmplitudeDBLFunctionIdentifier)
             {
                 double peakToPeak, maximumPeak, minimumPeak;
-                SafeNativeMethods.AmplitudeMeasurementsPeak.Invoke(data, size, timeStart: 0.0, dt: sampleInterval, maximumPeak: out maximumPeak, minimumPeak: out minimumPeak, peakToPeak: out peakToPeak);
+                SafeNativeMethods.AmplitudeMeasurementsPeak.Invoke(data, size, startTime: 0.0, timeInterval: sampleInterval, maxPeek: out maximumPeak, minPeek: out minimumPeak, peekToPeek: out peakToPeak);
                 // Outputs is a Dictionary, so Add throws if a key is already present. Each call
                 // expects a fresh dictionary.
                 outputs.Add(PeakToPeakTerminalName, peakToPeak);
@@ -495,8 +495,8 @@ namespace NationalInstruments.Restricted.Analysis.Design
                      || viName == _acdcAndRMSSingleShotMultipleChannelFunctionIdentifier)
             {
                 double rmsValue, dcValue, acValue;
-                SafeNativeMethods.AmplitudeMeasurementsACDCAndRMSSingleShot.Invoke(data, size, timeStart: 0.0,
-                    dt: sampleInterval, dcValue: out dcValue, rmsValue: out rmsValue, acValue: out acValue);
+                SafeNativeMethods.AmplitudeMeasurementsACDCAndRMSSingleShot.Invoke(data, size, startTime: 0.0,
+                    timeInterval: sampleInterval, DCValue: out dcValue, RMSValue: out rmsValue, ACValue: out acValue);
                 outputs.Add(ACValueTerminalName, rmsValue);
                 outputs.Add(DCValueTerminalName, dcValue);
                 outputs.Add(RMSValueTerminalName, acValue);
@@ -517,8 +517,8 @@ namespace NationalInstruments.Restricted.Analysis.Design
                 bool reset = true;
                 double rmsValue, dcValue, acValue;
                 SafeNativeMethods.AmplitudeMeasurementsACDCAndRMSBasicContinuous.Invoke(data, size,
-                    timeStart: 0.0, dt: sampleInterval, averagingType: averagingType, windowType: windowType,
-                    reset: ref reset, dcValue: out dcValue, rmsValue: out rmsValue, acValue: out acValue);
+                    startTime: 0.0, timeInterval: sampleInterval, averaging: averagingType, window: windowType,
+                    reset: ref reset, DCValue: out dcValue, RMSValue: out rmsValue, ACValue: out acValue);
                 outputs.Add(ACValueTerminalName, rmsValue);
                 outputs.Add(DCValueTerminalName, dcValue);
                 outputs.Add(RMSValueTerminalName, acValue);

@@ -16,6 +16,7 @@ using NationalInstruments.DataManagement.Design;
 using NationalInstruments.DataManagement.SourceModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
+using NationalInstruments.Linking;
 using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Shell;
@@ -165,13 +166,13 @@ namespace NationalInstruments.Restricted.Analysis.Design
         /// <param name="propertyName">The property that changed.</param>
         protected void NotifyPropertyChanged([CallerMemberName] string propertyName = null)
         {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
         }
 
         /// <summary>
         /// Event fired when a property has changed
         /// </summary>
-        public event PropertyChangedEventHandler PropertyChanged;
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
         #endregion
 
@@ -191,7 +192,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
             private set
             {
                 // Null or empty falls back to the default unit.
-                _unitDescription = string.IsNullOrEmpty(value) ? Resources.TPStrings.TP_DefaultUnit : value;
+                _unitDescription = string.IsNullOrEmpty(value) ? TPStrings.TP_DefaultUnit : value;
                 NotifyPropertyChanged();
             }
         }
@@ -201,7 +202,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
             get { return _inputSignalXAxisDescription; }
             set
             {
-                _inputSignalXAxisDescription = string.IsNullOrEmpty(value) ? Resources.TPStrings.TP_TimeAxisLabel : value;
+                _inputSignalXAxisDescription = string.IsNullOrEmpty(value) ? TPStrings.TP_TimeAxisLabel : value;
                 // The axis label is composed from the description and the units, so the label is
                 // the property raised.
                 NotifyPropertyChanged(nameof(InputSignalXAxisLabel));
@@ -215,7 +216,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
             {
                 // Null or empty units fall back to the index label, not to seconds, which is the
                 // initial value.
-                _inputSignalXAxisUnits = string.IsNullOrEmpty(value) ? Resources.TPStrings.TP_IndexUnitLabel : value;
+                _inputSignalXAxisUnits = string.IsNullOrEmpty(value) ? TPStrings.TP_IndexUnitLabel : value;
                 NotifyPropertyChanged(nameof(InputSignalXAxisLabel));
             }
         }
@@ -227,14 +228,14 @@ namespace NationalInstruments.Restricted.Analysis.Design
         {
             get
             {
-                return String.Format(CultureInfo.InvariantCulture, Resources.TPStrings.TP_DefinitionAndUnitsGraphAxisLabelFormat, InputSignalXAxisDescription, InputSignalXAxisUnits);
+                return String.Format(CultureInfo.InvariantCulture, TPStrings.TP_DefinitionAndUnitsGraphAxisLabelFormat, InputSignalXAxisDescription, InputSignalXAxisUnits);
             }
         }
 
         /// <summary>
         /// Gets the state whether the <see cref="InputSignalXAxisUnits"/> is in seconds or index
         /// </summary>
-        protected bool IsInputSignalXAxisTimeInSeconds => InputSignalXAxisUnits.Equals(Resources.TPStrings.TP_SecondsUnitLabel);
+        protected bool IsInputSignalXAxisTimeInSeconds => InputSignalXAxisUnits.Equals(TPStrings.TP_SecondsUnitLabel);
 
         /// <summary>
         /// Gets or sets the collection of signal ring items for user supplied data.
@@ -397,7 +398,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
         private void UpdateDataPaneOptions(Collection<SignalRingItem> signalItemsCollection, IDataTerminalInfo terminalInfo)
         {
             // Without a host there is no project to query, so only the sample options remain.
-            var host = Visual.GetHost();
+            var host = DesignerExtensions.GetHost(Visual);
             if (host == null) { return; }
 
             foreach (var dataTerminal in terminalInfo.SupportedDataTypes)
@@ -416,7 +417,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
                     if (dataTerminal.GetRankIfArray() == 1 && dataTerminal.GetElementTypeUsingEphemeral().IsNumeric())
                     {
                         // A 1D numeric terminal also lists 2D arrays of the same element type.
-                        // Each one is added whole or, when it exposes IIndexableData, as one item
+                        // Each one is added whole or, when it exposes IIndexableDataMetadata, as one item
                         // per row.
                         ValriTor rowVector = dataTerminal.GetElementTypeUsingEphemeral().MakeArray(2);
                         dataPaneElements = dataPaneProvider.GetDataElementsOfType(documentManager.ActiveProject, rowVector);
@@ -426,7 +427,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
                     if (dataTerminal.IsAnalogWaveform())
                     {
                         // A waveform terminal also lists arrays of that waveform type, which
-                        // expand per element through IIndexableData in the same way.
+                        // expand per element through IIndexableDataMetadata in the same way.
                         var analogWaveformArray = dataTerminal.MakeArray();
                         dataPaneElements = dataPaneProvider.GetDataElementsOfType(documentManager.ActiveProject, analogWaveformArray);
                         SyncSignalsWithDataPaneElements(dataPaneElements, signalItemsCollection, terminalInfo);
@@ -466,7 +467,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
                 // so repeated calls with the same elements add nothing.
                 if (!signalItemsCollection.Any(m => !m.IsSampleData && GetDataItemIdentifier(m.DataElement) == GetDataItemIdentifier(item)))
                 {
-                    if (item.QueryService<IIndexableData>().FirstOrDefault() == null)
+                    if (item.QueryService<IIndexableDataMetadata>().FirstOrDefault() == null)
                     {
                         signalItemsCollection.Add(new SignalRingItem(item, terminalInfo) { IsIndexedData = false });
                     }
@@ -517,7 +518,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
 
         private static void AddIndexableDataElement(IDataElement indexableDataElement, Collection<SignalRingItem> signalItemsCollection, IDataTerminalInfo terminalInfo)
         {
-            IIndexableData indexableData = indexableDataElement.QueryService<IIndexableData>().FirstOrDefault();
+            IIndexableDataMetadata indexableData = indexableDataElement.QueryService<IIndexableDataMetadata>().FirstOrDefault();
 
             // Expansion is capped at 32 rows. For a parent of 50 rows, rows 0 to 31 become items
             // and the rest are not offered.
@@ -586,7 +587,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
                     if (optionsFilter != null)
                     {
                         var messages = new TestPanelOptionsMessages();
-                        _isNodeSupported = optionsFilter.GetIsNodeSupported(_nodeViewModel.Model.SpecificKind, ref messages);
+                        _isNodeSupported = optionsFilter.GetIsNodeSupported(_nodeViewModel.Model.SpecificKind, out messages);
                     }
                 }
                 return _isNodeSupported.Value;
@@ -612,7 +613,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
                     // Builds an alias map from each terminal identifier of the preview's method
                     // call to its description, the same description used as the input key.
                     var selectedMethod = GetSelectedPreviewMethod();
-                    var selectedMethodName = selectedMethod.TargetName.Last;
+                    var selectedMethodName = selectedMethod.Target.Last;
 
                     var dictionary = new Dictionary<string, string>();
                     foreach (var terminal in selectedMethod.Terminals)
@@ -811,7 +812,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
             // Resolves the preview's loaded file in the active target. A failed lookup yields
             // null, which ExecuteAnalysisFunctionAsync treats as nothing to run.
             var envoy = _testPanelHost.GetSharedExportedValue<IDocumentManager>().ActiveProject.ActiveTarget.TargetScope
-                    .ResolveUnderDefaultBuildSpecOrScope(PreviewProvider.LoadedPreviewVI)
+                    .Resolve(PreviewProvider.LoadedPreviewVI)
                     .FirstOrDefault(e => e.IsReferencedFileEnvoy());
             if (envoy == null)
             {
@@ -970,21 +971,21 @@ namespace NationalInstruments.Restricted.Analysis.Design
         /// </summary>
         public void DisplayMessage(string messageBoxText, string caption, MessageBoxButton button, MessageBoxImage icon)
         {
-            var host = _view.GetHost();
+            var host = DesignerExtensions.GetHost(_view);
             if (host != null)
             {
                 var scheduledActivityManager = host.GetSharedExportedValue<ScheduledActivityManager>();
 
                 // Queued on the UI affinity so MessageBox runs there whatever thread calls this.
                 // With no host, the message is not shown.
-                var displayMessageActivity = new BasicActivity(ActivityResourceAffinities.UserInterface,
+                var displayMessageActivity = new BasicActivity(ActivityResourceAffinities.UIThread,
                     AsyncTaskPriority.Normal, "RollbackValue", () => true, () =>
                         MessageBox.Show(messageBoxText, caption, button, icon));
                 scheduledActivityManager.Enqueue(displayMessageActivity);
             }
         }
 
-        protected virtual void HandlePropertyChanged(object sender, PropertyChangedEventArgs e)
+        protected virtual void HandlePropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             // The constructor subscribes this handler to the object's own event, so it sees every
             // PreviewProvider assignment. A null provider is ignored.
@@ -999,7 +1000,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
             }
         }
 
-        private void HandlePreviewProviderPropertyChanged(object sender, PropertyChangedEventArgs args)
+        private void HandlePreviewProviderPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs args)
         {
             //If preview provider's property has changed, execute FP with new inputs
             if (sender is ITestPanelDiagramPreviewProvider previewProvider && previewProvider.ConfigurableConstants.Contains(args.PropertyName))
@@ -1126,7 +1127,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
             Dictionary<string, object> inputs = GetInputTerminalValues(selectedMethod);
             Dictionary<string, object> outputs = new Dictionary<string, object>();
 
-            ICompositionHost host = _view.GetHost();
+            ICompositionHost host = DesignerExtensions.GetHost(_view);
             if (host == null)
             {
                 return;
@@ -1135,7 +1136,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
             ScheduledActivityManager scheduledActivityManager = host.GetSharedExportedValue<ScheduledActivityManager>();
 
             // We need to move this outside of the UI thread.
-            var invokeActivity = new BasicActivity(ActivityResourceAffinities.Invoke, AsyncTaskPriority.Normal, "InvokeAnalysisFunction", () => true, () => InvokeAnalysisFunction(host, SelectedFunctionIdentifier, inputs, outputs));
+            var invokeActivity = new BasicActivity(ActivityResourceAffinities.ThreadConsumingBackground, AsyncTaskPriority.Normal, "InvokeAnalysisFunction", () => true, () => InvokeAnalysisFunction(host, SelectedFunctionIdentifier, inputs, outputs));
             // The outputs dictionary is filled by the activity and read only after the activity
             // completes.
             await scheduledActivityManager.RunActivityAsync(invokeActivity);
@@ -1186,7 +1187,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
                 // The outputs dictionary may be partial or empty after the failure; it is still
                 // processed once the activity ends. The message is queued on the UI affinity
                 // rather than shown from the invoke activity.
-                var displayOutOfMemoryMessageActivity = new BasicActivity(ActivityResourceAffinities.UserInterface, AsyncTaskPriority.Normal, "DisplayOutOfMemoryMessage", () => true, () => HandleRuntimeError(-20001));
+                var displayOutOfMemoryMessageActivity = new BasicActivity(ActivityResourceAffinities.UIThread, AsyncTaskPriority.Normal, "DisplayOutOfMemoryMessage", () => true, () => HandleRuntimeError(-20001));
                 scheduledActivityManager.Enqueue(displayOutOfMemoryMessageActivity);
             }
         }
@@ -1316,7 +1317,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
                                 // seconds.
                                 UnitDescription = doubleAnalogWaveform.UnitDescription;
                                 InputSignalXAxisDescription = TPStrings.TP_TimeAxisLabel;
-                                InputSignalXAxisUnits = Resources.TPStrings.TP_SecondsUnitLabel;
+                                InputSignalXAxisUnits = TPStrings.TP_SecondsUnitLabel;
                                 return;
                             }
                         }
@@ -1324,7 +1325,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
                 }
                 // The terminal is still set, to an empty signal, so the previous data is not kept.
                 SetInputSignalFromArray(new double[]{},setter);
-                Core.Log.ReportErrorInternal(0x740e5ff6, "Unsupported waveform passed into test panel");
+                NationalInstruments.Core.Log.ReportErrorInternal(0x740e5ff6, "Unsupported waveform passed into test panel");
             }
             else if (DataServices.CanConvertData(element.DataType, SolvaNia.DoubleArray1D))
             {
@@ -1343,7 +1344,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
                     }
                 }
                 SetInputSignalFromArray(new double[] { }, setter);
-                Core.Log.ReportErrorInternal(0x7c6f228f, "Unsupported numeric array passed into test panel");
+                NationalInstruments.Core.Log.ReportErrorInternal(0x7c6f228f, "Unsupported numeric array passed into test panel");
             }
         }
 

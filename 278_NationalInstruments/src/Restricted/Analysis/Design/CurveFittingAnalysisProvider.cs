@@ -72,7 +72,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
              ValriTor supportedType in BaseAnalysisTestPanelViewModel.SupportedDataTypes
              )
          {
-            if (DataTypes.DataServices.CanConvertData(type, supportedType))
+            if (NationalInstruments.DataTypes.DataServices.CanConvertData(type, supportedType))
             {
                return true;
             }

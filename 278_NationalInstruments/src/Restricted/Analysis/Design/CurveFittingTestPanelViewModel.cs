@@ -7,6 +7,7 @@ using System.Globalization;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using static NationalInstruments.Analysis.Design.SafeNativeMethods;
 using NationalInstruments.Analysis.Conversion;
 using NationalInstruments.Analysis.Design.TestPanel.Resources;
 using NationalInstruments.Analysis.SourceModel;
@@ -198,7 +199,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
                     return InputSignal;
                 });
 
-                info.AddSampleDataSet(TPStrings.CF_InputMenuSampleInputLabel, DataTypes.SolvaNia.DoubleAnalogWaveform,
+                info.AddSampleDataSet(TPStrings.CF_InputMenuSampleInputLabel, NationalInstruments.DataTypes.SolvaNia.DoubleAnalogWaveform,
                     null, GenerateSampleInputSignal);
                 yield return info;
             }
@@ -395,21 +396,21 @@ namespace NationalInstruments.Restricted.Analysis.Design
 
                     // The values are captured when the sequence is enumerated, so each data
                     // element reports a snapshot rather than the live terminal value.
-                    yield return new NativeDataElement(() => { return slope; }, TPStrings.CF_SlopeElementName, TestPanelTitle, DataTypes.SolvaNia.Double);
-                    yield return new NativeDataElement(() => { return intercept; }, TPStrings.CF_InterceptElementName, TestPanelTitle, DataTypes.SolvaNia.Double);
+                    yield return new NativeDataElement(() => { return slope; }, TPStrings.CF_SlopeElementName, TestPanelTitle, NationalInstruments.DataTypes.SolvaNia.Double);
+                    yield return new NativeDataElement(() => { return intercept; }, TPStrings.CF_InterceptElementName, TestPanelTitle, NationalInstruments.DataTypes.SolvaNia.Double);
                 }
                 else if (IsPolynomialFitting)
                 {
                     double[] coefficients = this[PolynomialCoefficientsTerminalName] as double[];
                     var order = this[PolynomialOrderTerminalName];
 
-                    yield return new NativeDataElement(() => { return coefficients; }, TPStrings.CF_CoefficientsElementName, TestPanelTitle, DataTypes.SolvaNia.DoubleArray1D);
-                    yield return new NativeDataElement(() => { return order; }, TPStrings.CF_PolynomialOrderElementName, TestPanelTitle, DataTypes.SolvaNia.Int32);
+                    yield return new NativeDataElement(() => { return coefficients; }, TPStrings.CF_CoefficientsElementName, TestPanelTitle, NationalInstruments.DataTypes.SolvaNia.DoubleArray1D);
+                    yield return new NativeDataElement(() => { return order; }, TPStrings.CF_PolynomialOrderElementName, TestPanelTitle, NationalInstruments.DataTypes.SolvaNia.Int32);
                 }
             }
         }
 
-        public IDataElement ResidueDataElement => new NativeDataElement(() => { return this[ResidueTerminalName]; }, TPStrings.CF_ResidueElementName, TestPanelTitle, DataTypes.SolvaNia.Double);
+        public IDataElement ResidueDataElement => new NativeDataElement(() => { return this[ResidueTerminalName]; }, TPStrings.CF_ResidueElementName, TestPanelTitle, NationalInstruments.DataTypes.SolvaNia.Double);
 
         /// <summary>
         /// Gets the value displayed on the tab for this test panel.
@@ -536,7 +537,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
         ///</remarks>
         /// <param name="sender">The object on which the property was changed</param>
         /// <param name="e">This event contains the name of the changed property.</param>
-        protected override void HandlePropertyChanged(object sender, PropertyChangedEventArgs e)
+        protected override void HandlePropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             switch (e.PropertyName)
             {

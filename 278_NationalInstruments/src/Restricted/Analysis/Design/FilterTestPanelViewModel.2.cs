@@ -414,7 +414,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
         }
 
         /// <inheritdoc />
-        protected override void HandlePropertyChanged(object sender, PropertyChangedEventArgs e)
+        protected override void HandlePropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             switch (e.PropertyName)
             {

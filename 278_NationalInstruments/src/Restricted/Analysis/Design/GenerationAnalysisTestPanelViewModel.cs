@@ -420,7 +420,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
 
         #endregion
 
-        protected override void HandlePropertyChanged(object sender, PropertyChangedEventArgs e)
+        protected override void HandlePropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             switch (e.PropertyName)
             {

@@ -495,7 +495,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
     /// Handles model property change events.
     /// Interpret property changed event and/or properly update other properties. Called by test panel preview framework.
     /// </summary>
-    protected override void HandlePropertyChanged(object sender, PropertyChangedEventArgs e)
+    protected override void HandlePropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
     {
       switch (e.PropertyName)
       {
@@ -645,7 +645,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
         // A NaN or infinite bound can only come from the signal data or the configured range. In
         // that case the default range is assigned rather than an invalid one, leaving the axis
         // range to the graph's own default.
-        InputSignalRange = lYMin.IsSpecialValue() || lYMax.IsSpecialValue() ? default(Controls.Range<double>) : new Controls.Range<double>(lYMin, lYMax);
+        InputSignalRange = lYMin.IsSpecialValue() || lYMax.IsSpecialValue() ? default(NationalInstruments.Controls.Range<double>) : new NationalInstruments.Controls.Range<double>(lYMin, lYMax);
       }
     }
     #endregion

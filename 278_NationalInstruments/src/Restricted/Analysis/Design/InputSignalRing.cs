@@ -23,7 +23,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
             // A tooltip is set before the info tip is set up.
             ToolTip = new ToolTip(); // fixes a bug in the FullPanel not displaying tooltips with clear disabled
 
-            InfoTipHelper.SetupInfoTip(this, _infoTipTitle, _fullHelpId);
+            InfoTipFramework.SetupInfoTip(this, _infoTipTitle, () => _fullHelpId);
         }
     }
 }

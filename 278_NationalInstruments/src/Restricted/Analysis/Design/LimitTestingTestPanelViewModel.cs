@@ -795,7 +795,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
         /// </summary>
         /// <param name="sender">specifies who sends the event.</param>
         /// <param name="e">specifies the property name which has changed.</param>
-        protected override void HandlePropertyChanged(object sender, PropertyChangedEventArgs e)
+        protected override void HandlePropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             switch (e.PropertyName)
             {

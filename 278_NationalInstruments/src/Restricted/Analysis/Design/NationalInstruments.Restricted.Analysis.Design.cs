@@ -294,7 +294,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
                            (_standardDeviationRangeSliderOptions =
                                AnalysisTestPanelUtilities.GetPositiveDoubleRangeSliderOptions(
                                    Convert.ToDouble(this[StandardDeviationTerminalName], CultureInfo.InvariantCulture),
-                                   double.MaxValue, 0.0));
+                                   double.MaxValue, 0.0, AnalysisTestPanelUtilities.DefaultSliderPrecisionDigitNumber));
 
             }
 
@@ -327,7 +327,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
                 {
                     this[StandardDeviationTerminalName] = _selectedStandardDeviation;
                 }
-                StandardDeviationRangeSliderOptions = AnalysisTestPanelUtilities.GetPositiveDoubleRangeSliderOptions(value, double.MaxValue, 0.0);
+                StandardDeviationRangeSliderOptions = AnalysisTestPanelUtilities.GetPositiveDoubleRangeSliderOptions(value, double.MaxValue, 0.0, AnalysisTestPanelUtilities.DefaultSliderPrecisionDigitNumber);
             }
         }
 
@@ -350,7 +350,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
             var standardDeviation = Convert.ToDouble(this[StandardDeviationTerminalName], CultureInfo.InvariantCulture);
             if (!Equals(SelectedStandardDeviation, standardDeviation))
             {
-                var temp = AnalysisTestPanelUtilities.GetPositiveDoubleRangeSliderOptions(standardDeviation, double.MaxValue, 0.0);
+                var temp = AnalysisTestPanelUtilities.GetPositiveDoubleRangeSliderOptions(standardDeviation, double.MaxValue, 0.0, AnalysisTestPanelUtilities.DefaultSliderPrecisionDigitNumber);
                 // Only a list at least as long as the current one replaces it, so the slider range
                 // does not shrink when the value drops.
                 if (temp.Count >= StandardDeviationRangeSliderOptions.Count)
@@ -367,7 +367,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
                        (_amplitudeRangeSliderOptions =
                            AnalysisTestPanelUtilities.GetPositiveDoubleRangeSliderOptions(
                                Convert.ToDouble(this[AmplitudeTerminalName], CultureInfo.InvariantCulture),
-                               double.MaxValue, 0.0));
+                               double.MaxValue, 0.0, AnalysisTestPanelUtilities.DefaultSliderPrecisionDigitNumber));
             }
 
             set
@@ -399,7 +399,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
                 {
                     this[AmplitudeTerminalName] = _selectedAmplitude;
                 }
-                AmplitudeRangeSliderOptions = AnalysisTestPanelUtilities.GetPositiveDoubleRangeSliderOptions(value, double.MaxValue, 0.0);
+                AmplitudeRangeSliderOptions = AnalysisTestPanelUtilities.GetPositiveDoubleRangeSliderOptions(value, double.MaxValue, 0.0, AnalysisTestPanelUtilities.DefaultSliderPrecisionDigitNumber);
             }
         }
 
@@ -422,7 +422,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
             var amplitude = Convert.ToDouble(this[AmplitudeTerminalName], CultureInfo.InvariantCulture);
             if (!Equals(SelectedAmplitude, amplitude))
             {
-                var temp = AnalysisTestPanelUtilities.GetPositiveDoubleRangeSliderOptions(amplitude, double.MaxValue, 0.0);
+                var temp = AnalysisTestPanelUtilities.GetPositiveDoubleRangeSliderOptions(amplitude, double.MaxValue, 0.0, AnalysisTestPanelUtilities.DefaultSliderPrecisionDigitNumber);
                 if (temp.Count >= AmplitudeRangeSliderOptions.Count)
                     AmplitudeRangeSliderOptions = temp;
                 SelectedAmplitude = amplitude;
@@ -504,7 +504,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
             return base.IsValueOutOfRange(constantName, out message, out suggestedValue);
         }
 
-        protected override void HandlePropertyChanged(object sender, PropertyChangedEventArgs e)
+        protected override void HandlePropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             switch (e.PropertyName)
             {

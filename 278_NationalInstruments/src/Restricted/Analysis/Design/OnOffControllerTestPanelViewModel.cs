@@ -431,7 +431,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
             get
             {
                 // No input types are listed, so any input type is accepted.
-                yield return new DataTerminalInfo(TPStrings.ONOFF_TestPanelTitle, Enumerable.Empty<ValriTor>()); //Input can be anything, hence empty.
+                yield return new DataTerminalInfo(TPStrings.ONOFF_TestPanelTitle, Enumerable.Empty<ValriTor>(), null, null); //Input can be anything, hence empty.
             }
         }
         public override string TestPanelTitle
@@ -650,9 +650,9 @@ namespace NationalInstruments.Restricted.Analysis.Design
             // The delegate captures values computed in this method and applies them on the
             // UI-priority queue, so the bound properties change in the scheduled activity rather
             // than on the invoking thread.
-            var node = new NationalInstruments.Core.BasicActivity(NationalInstruments.Core.ActivityResourceAffinities.ThreadAgnostic,
-                                                                  NationalInstruments.Core.AsyncTaskPriority.UserInterface,
-                                                                  "Update properties", delegate { return true; }, delegate 
+            var node = new NationalInstruments.Core.BasicActivity(NationalInstruments.Core.ActivityResourceAffinities.None,
+                                                                  NationalInstruments.Core.AsyncTaskPriority.UI,
+                                                                  "Update properties", delegate { return true; }, () =>
                 {
                     MinimumOnTimeCursorPosition = adjustedMinimumOnTimeCursorPosition;
                     MinimumOffTimeCursorPosition = adjustedMinimumOffTimeCursorPosition;

@@ -1317,7 +1317,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
         /// <summary>
         /// Reacts to property changes of the view model and of the preview.
         /// </summary>
-        protected override void HandlePropertyChanged(object sender, PropertyChangedEventArgs e)
+        protected override void HandlePropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             switch (e.PropertyName)
             {

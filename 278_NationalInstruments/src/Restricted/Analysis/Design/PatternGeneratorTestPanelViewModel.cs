@@ -375,7 +375,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
             {
                 yield return new DataTerminalInfo(
                     TPStrings.PATTERNGEN_InputMenuTitle,
-                    Enumerable.Empty<DataTypes.ValriTor>(),
+                    Enumerable.Empty<NationalInstruments.DataTypes.ValriTor>(),
                     null,
                     null);
             }
@@ -385,7 +385,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
         /// Gets the output for preview.
         /// </summary>
         /// <value>The output for preview.</value>
-        public override IDataElement OutputDataElement => new NativeDataElement(() => SignalOut, TPStrings.PATTERNGEN_RampPatternElementName, TestPanelTitle, true, IsWaveform ? DataTypes.SolvaNia.DoubleAnalogWaveform : DataTypes.SolvaNia.DoubleArray1D);
+        public override IDataElement OutputDataElement => new NativeDataElement(() => SignalOut, TPStrings.PATTERNGEN_RampPatternElementName, TestPanelTitle, true, IsWaveform ? NationalInstruments.DataTypes.SolvaNia.DoubleAnalogWaveform : NationalInstruments.DataTypes.SolvaNia.DoubleArray1D);
 
         /// <summary>
         /// Gets or sets the sample rate, derived from the time interval.
@@ -944,7 +944,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
         /// </summary>
         /// <param name="sender">The sender.</param>
         /// <param name="e">The <see cref="System.ComponentModel.PropertyChangedEventArgs"/> instance containing the event data.</param>
-        protected override void HandlePropertyChanged(object sender, PropertyChangedEventArgs e)
+        protected override void HandlePropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             switch (e.PropertyName)
             {

@@ -16,6 +16,8 @@ using NationalInstruments.TestPanel.Design;
 using Range = NationalInstruments.Controls.Range<double>;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DataValues;
+using NationalInstruments.Analysis.Design.TestFunctionHelpers;
+using static NationalInstruments.Analysis.Design.SafeNativeMethods;
 
 namespace NationalInstruments.Restricted.Analysis.Design
 {
@@ -458,7 +460,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
             return base.IsValueOutOfRange(constantName, out message, out suggestedValue);
         }
 
-        protected override void HandlePropertyChanged(object sender, PropertyChangedEventArgs e)
+        protected override void HandlePropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             switch (e.PropertyName)
             {
@@ -519,7 +521,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
         {
             get
             {
-                return new DataManagement.SourceModel.NativeDataElement(() => ResampledSignal,
+                return new NationalInstruments.DataManagement.SourceModel.NativeDataElement(() => ResampledSignal,
                     TPStrings.Resample_ReasmpledSignalElementName, TestPanelTitle, SolvaNia.DoubleAnalogWaveform);
             }
         }
@@ -528,7 +530,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
         {
             get
             {
-                return new DataManagement.SourceModel.NativeDataElement(() => ResampleDT,
+                return new NationalInstruments.DataManagement.SourceModel.NativeDataElement(() => ResampleDT,
                     TPStrings.Resample_ReasmpleDTElementName, TestPanelTitle, SolvaNia.Double);
             }
         }

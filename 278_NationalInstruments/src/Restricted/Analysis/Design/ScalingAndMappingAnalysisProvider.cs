@@ -45,7 +45,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
         public bool CanAnalyze(ValriTor type)
         {
             return BaseAnalysisTestPanelViewModel.SupportedDataTypes.Any(
-                supportedType => DataTypes.DataServices.CanConvertData(type, supportedType));
+                supportedType => NationalInstruments.DataTypes.DataServices.CanConvertData(type, supportedType));
         }
 
         public async Task AnalyzeDataAsync(IDataElement dataElement)

@@ -242,7 +242,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
                 {
                     double yMin, yMax;
 
-                    InputSignal.GetBuffer().MinAndMax(out yMin, out yMax);
+                    InputSignal.GetBuffer(false).MinAndMax(out yMin, out yMax);
 
                     // MinAndMax yields NaN when the data holds NaN; the fixed -1 to 1 range below
                     // is used then.
@@ -283,7 +283,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
                 {
                     double yMin, yMax;
 
-                    ScaledSignal.GetBuffer().MinAndMax(out yMin, out yMax);
+                    ScaledSignal.GetBuffer(false).MinAndMax(out yMin, out yMax);
 
                     if (!Double.IsNaN(yMax) && !Double.IsNaN(yMin))
                     {
@@ -827,7 +827,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
 
         #endregion
 
-        protected override void HandlePropertyChanged(object sender, PropertyChangedEventArgs e)
+        protected override void HandlePropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             String property = e.PropertyName;
 

@@ -60,7 +60,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
         /// </summary>
         /// <param name="sender"> PreviewProvider</param>
         /// <param name="e"> EventArgs of property changed</param>
-        protected override void HandlePropertyChanged(object sender, PropertyChangedEventArgs e)
+        protected override void HandlePropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             if (e.PropertyName.Equals(SignalTerminalName))
             {
@@ -164,11 +164,11 @@ namespace NationalInstruments.Restricted.Analysis.Design
                 {
                     // The delegate reads SimulateSignalBack each time it is called, so the element
                     // always gives the latest committed signal, or null when there is none.
-                    return new NativeDataElement(() => SimulateSignalBack == null ? null : SimulateSignalBack.GetRawData(), SignalElementName, TestPanelTitle, DataTypes.SolvaNia.DoubleArray1D);
+                    return new NativeDataElement(() => SimulateSignalBack == null ? null : SimulateSignalBack.GetRawData(), SignalElementName, TestPanelTitle, NationalInstruments.DataTypes.SolvaNia.DoubleArray1D);
                 }
                 else
                 {
-                    return new NativeDataElement(() => SimulateSignalBack, SignalElementName, TestPanelTitle, DataTypes.SolvaNia.DoubleAnalogWaveform);
+                    return new NativeDataElement(() => SimulateSignalBack, SignalElementName, TestPanelTitle, NationalInstruments.DataTypes.SolvaNia.DoubleAnalogWaveform);
                 }
             }
         }
@@ -178,7 +178,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
             get
             {
                 // Primary output terminal
-                yield return new DataTerminalInfo(TPStrings.SIGNALGEN_InputMenuTitle, Enumerable.Empty<NationalInstruments.DataTypes.ValriTor>());
+                yield return new DataTerminalInfo(TPStrings.SIGNALGEN_InputMenuTitle, Enumerable.Empty<NationalInstruments.DataTypes.ValriTor>(), null, null);
             }
         }
 
@@ -332,8 +332,8 @@ namespace NationalInstruments.Restricted.Analysis.Design
                 {
                     return new[]
                     {
-                        SimulateSignalMiddle ?? DefaultWaveform(),
-                        SimulateSignalFront ?? DefaultWaveform()
+                        SimulateSignalMiddle ?? DefaultWaveform(null),
+                        SimulateSignalFront ?? DefaultWaveform(null)
                     };
                 }
                 return new[]

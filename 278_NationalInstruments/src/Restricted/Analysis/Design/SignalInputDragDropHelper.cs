@@ -75,7 +75,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
 
                 // The effect is set only for data this helper handles, so drags of other formats
                 // keep their default behaviour.
-                e.Effects = isPossibleDataTarget ? DragDropEffects.Copy : DragDropEffects.None;
+                e.Effects = isPossibleDataTarget ? System.Windows.DragDropEffects.Copy : System.Windows.DragDropEffects.None;
             }
         }
 

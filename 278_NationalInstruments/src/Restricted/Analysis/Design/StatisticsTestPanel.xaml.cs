@@ -7,6 +7,7 @@ using System.Globalization;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using DataGrid = System.Windows.Controls.DataGrid;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Shapes;
@@ -44,8 +45,8 @@ namespace NationalInstruments.Restricted.Analysis.Design
             Children.Add(_canvas);
             PreviewMouseMove += OnPreviewMouseMove;
             _color = (Color)_Grid.FindResource(_colorResourceName);
-            _DataGrid.SelectionMode = DataGridSelectionMode.Single;
-            _DataGrid.HeadersVisibility = DataGridHeadersVisibility.None;
+            _DataGrid.SelectionMode = System.Windows.Controls.DataGridSelectionMode.Single;
+            _DataGrid.HeadersVisibility = System.Windows.Controls.DataGridHeadersVisibility.None;
             _canvas.SizeChanged += OnSizeChanged;
         }
         /// <inheritdoc />

@@ -25,10 +25,10 @@ namespace NationalInstruments.Restricted.Analysis.Design
         /// TranslateToEquivalentSingleChannelFunctionIdentifier maps them onto the single-channel
         /// and 1D-array identifiers.
         /// </summary>
-        private static readonly string StatisticsMultipleChannelFunctionIdentifier = SourceModel.PaletteElement.CreateQualifiedNameIdentifier(AnalysisMethodCallNames.StatisticsMultipleChannel);
-        private static readonly string StatisticsSingleChannelFunctionIdentifier = SourceModel.PaletteElement.CreateQualifiedNameIdentifier(AnalysisMethodCallNames.StatisticsSingleChannel);
-        private static readonly string StatisticsDBLArrayFunctionIdentifier = SourceModel.PaletteElement.CreateQualifiedNameIdentifier(AnalysisMethodCallNames.StatisticsDoubleArray);
-        private static readonly string Statistics2DDBLArrayFunctionIdentifier = SourceModel.PaletteElement.CreateQualifiedNameIdentifier(AnalysisMethodCallNames.Statistics2DDoubleArray);
+        private static readonly string StatisticsMultipleChannelFunctionIdentifier = NationalInstruments.SourceModel.PaletteElement.CreateQualifiedNameIdentifier(AnalysisMethodCallNames.StatisticsMultipleChannel);
+        private static readonly string StatisticsSingleChannelFunctionIdentifier = NationalInstruments.SourceModel.PaletteElement.CreateQualifiedNameIdentifier(AnalysisMethodCallNames.StatisticsSingleChannel);
+        private static readonly string StatisticsDBLArrayFunctionIdentifier = NationalInstruments.SourceModel.PaletteElement.CreateQualifiedNameIdentifier(AnalysisMethodCallNames.StatisticsDoubleArray);
+        private static readonly string Statistics2DDBLArrayFunctionIdentifier = NationalInstruments.SourceModel.PaletteElement.CreateQualifiedNameIdentifier(AnalysisMethodCallNames.Statistics2DDoubleArray);
 
         /// <summary>
         /// These strings are the terminal keys used both in the indexer and in the outputs
@@ -51,10 +51,10 @@ namespace NationalInstruments.Restricted.Analysis.Design
         /// SelectedFunctionIdentifier makes PreviewSourceFileName throw KeyNotFoundException, so
         /// identifiers must pass through the translation first.
         /// </summary>
-        private readonly Dictionary<string, NationalInstruments.Core.QualifiedName> _functionIdentifierToQualifiedName = new Dictionary<string, Core.QualifiedName>
+        private readonly Dictionary<string, NationalInstruments.Core.QualifiedName> _functionIdentifierToQualifiedName = new Dictionary<string, NationalInstruments.Core.QualifiedName>
         {
-            {StatisticsSingleChannelFunctionIdentifier, new Core.QualifiedName("StatisticsTestPanelPreview.gvi")},
-            {StatisticsDBLArrayFunctionIdentifier, new Core.QualifiedName("StatisticsTestPanelPreviewArray.gvi")}
+            {StatisticsSingleChannelFunctionIdentifier, new NationalInstruments.Core.QualifiedName("StatisticsTestPanelPreview.gvi")},
+            {StatisticsDBLArrayFunctionIdentifier, new NationalInstruments.Core.QualifiedName("StatisticsTestPanelPreviewArray.gvi")}
         };
         private TestPanelModeSelectionInfo _modeSelections;
 

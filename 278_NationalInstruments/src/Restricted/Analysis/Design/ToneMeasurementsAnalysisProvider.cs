@@ -39,7 +39,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
         {
             // A fresh method-call node targeting the single-tone, single-channel tone measurement
             // is created per request.
-            var node = MocCommon.SourceModel.MocCommonMethodCall.Create(new SourceModel.ElementCreateInfo(Host));
+            var node = NationalInstruments.MocCommon.SourceModel.MocCommonMethodCall.Create(new NationalInstruments.SourceModel.ElementCreateInfo(Host));
             node.Target = NationalInstruments.Analysis.SourceModel.AnalysisMethodCallNames.ToneMeasurementsSingleToneSingleChannel;
             await AnalysisTestPanelLauncher.LaunchTestPanelAsync(Host, node, 
                 channelNode => new VIMethodCallViewModel(node), //All supported channel types map to the same single-channel code.

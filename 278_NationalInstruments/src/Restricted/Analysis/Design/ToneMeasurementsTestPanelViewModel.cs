@@ -7,6 +7,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Controls.Primitives;
+using static NationalInstruments.Analysis.Design.SafeNativeMethods;
 using NationalInstruments.Analysis.Design.TestPanel.Resources;
 using NationalInstruments.Analysis.SourceModel;
 using NationalInstruments.Composition;
@@ -1169,7 +1170,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
                                                                               {
                                                                                   TimeDomainDataElement,
                                                                                   FrequencyDomainDataElement
-                                                                              }, Visual.GetHost());
+                                                                              }, DesignerExtensions.GetHost(Visual));
             }
         }
 

@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
+using static NationalInstruments.Analysis.Design.SafeNativeMethods;
 using NationalInstruments;
 using NationalInstruments.Analysis.Design.TestPanel.Resources;
 using NationalInstruments.Composition;
@@ -1010,7 +1011,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
             return isPass;
         }
 
-        protected override void HandlePropertyChanged(object sender, PropertyChangedEventArgs e)
+        protected override void HandlePropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             switch (e.PropertyName)
             {

@@ -5,7 +5,6 @@ using System.Windows.Automation;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using NationalInstruments.Composition;
-using NationalInstruments.Conversion;
 using NationalInstruments.Design;
 
 namespace NationalInstruments.Restricted.Analysis.Design

@@ -13,7 +13,7 @@ namespace NationalInstruments.Analysis.Design.TestPanel.Common
         {
             // The value must be a boxed double, or the cast throws. For example, 1000 gives 3; 0
             // gives negative infinity and negatives give NaN.
-            return Math.Log10(((double)value));
+            return System.Math.Log10(((double)value));
         }
 
         /// <inheritdoc/>
@@ -21,7 +21,7 @@ namespace NationalInstruments.Analysis.Design.TestPanel.Common
         {
             double sliderValue = (double)value;
             // This inverts Convert; for example, a slider value of 2 gives 100.
-            return Math.Pow(10, sliderValue);
+            return System.Math.Pow(10, sliderValue);
         }
     }
 }

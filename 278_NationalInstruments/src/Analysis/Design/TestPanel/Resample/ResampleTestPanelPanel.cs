@@ -4,6 +4,7 @@ using System.Windows.Controls.Primitives;
 using NationalInstruments.Composition;
 using NationalInstruments.Controls;
 using NationalInstruments.Design;
+using NationalInstruments.Restricted.Analysis.Design;
 
 namespace NationalInstruments.Analysis.Design.TestPanel.Resample
 {
