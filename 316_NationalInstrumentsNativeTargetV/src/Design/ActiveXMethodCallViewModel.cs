@@ -125,7 +125,7 @@ namespace NationalInstruments.NativeTarget.VI.Design
                 // chooser is left unchanged.
                 if (chooser != null
                     && chooser.Choices == null
-                    && firstActiveXMethodCall.RefnumInTerminalType.IsActiveXRefnum()
+                    && firstActiveXMethodCall.RefnumInTerminalType.IsActiveXReference()
                     && allAxcSameRefnum)
                 {
                     var valritor = firstActiveXMethodCall.RefnumInTerminalType;

@@ -88,13 +88,13 @@ namespace NationalInstruments.NativeTarget.VI.Design
         {
             var model = viewModel.Model;
             var refnumModel = model as OpaqueRefnumModel;
-            if (refnumModel != null && refnumModel.RefnumType.IsActiveXRefnum())
+            if (refnumModel != null && refnumModel.RefnumType.IsActiveXReference())
             {
                 return true;
             }
 
             var dataAccessor = model as DataAccessor;
-            if (dataAccessor != null && dataAccessor.DataItem.DataType.IsActiveXRefnum())
+            if (dataAccessor != null && dataAccessor.DataItem.DataType.IsActiveXReference())
             {
                 return true;
             }
@@ -538,7 +538,7 @@ namespace NationalInstruments.NativeTarget.VI.Design
             var commandSelectionState = new AutomationTypeSelectionCommandState();
 
             // If any of the typed are not ActiveX refnums, no point in continuing.
-            if (refnumTypes.Any() && !refnumTypes.All(t => t.IsActiveXRefnum()))
+            if (refnumTypes.Any() && !refnumTypes.All(t => t.IsActiveXReference()))
             {
                 return commandSelectionState;
             }

@@ -9,7 +9,7 @@ using NationalInstruments.Design;
 using NationalInstruments.MocCommon;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.SourceModel;
-using DataTypes = NationalInstruments.DataTypes;
+using PFTypes = NationalInstruments.DataTypes.PFTypes;
 
 namespace NationalInstruments.NativeTarget.VI.Design
 {
@@ -50,7 +50,7 @@ namespace NationalInstruments.NativeTarget.VI.Design
             get
             {
                 // If we are a generic refnum, show nothing in the display.
-                if (Literal.DataType == DataTypes.PFTypes.GenericRefnum)
+                if (Literal.DataType == PFTypes.GenericRefnum)
                 {
                     return string.Empty;
                 }

@@ -81,7 +81,7 @@ namespace NationalInstruments.NativeTarget.VI.Design
             /// </summary> 
             public VIWarmUpActivity(ICompositionHost host)
                 :
-                    base(ActivityResourceAffinities.Cpu,
+                    base(ActivityResourceAffinities.ThreadConsumingBackground,
                     AsyncTaskPriority.Normal,
                 CancellationToken.None, "VI Warm-up")
             { 
@@ -90,7 +90,7 @@ namespace NationalInstruments.NativeTarget.VI.Design
                 // The clone gets its own copy of the feature set so warm-up does not share the
                 // application's.
                 IApplicationFeatureSet features = host.GetSharedExportedValue<IApplicationFeatureSet>().Clone();
-                ApplicationFeatureSet.BindApplicationFeatureSetToHost(_host, features);
+                ShellApplication.SetupHost(_host, features);
 
             }
 
@@ -149,7 +149,7 @@ namespace NationalInstruments.NativeTarget.VI.Design
                     // Kick off a background compile for the VI.
                     var foregroundLowPriorityToken = CompileCancellationToken.CreateNewSource();
                     ProgressToken progressToken = new ProgressToken();
-                    vi.QueryRealCompilerService().AsynchronousCompile(null, vi.Envoy,
+                    vi.Envoy.GetCompilerService().CompileAsync(null, vi.Envoy,
                         foregroundLowPriorityToken.Token, progressToken);
 
                     // Waits for the compile so the UI warm-up below does not compete with it.

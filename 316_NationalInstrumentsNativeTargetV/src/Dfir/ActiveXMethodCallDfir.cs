@@ -12,6 +12,7 @@ using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.Dfir;
 using Diagram = NationalInstruments.Dfir.Diagram;
+using MethodCall = NationalInstruments.Dfir.MethodCall;
 using Node = NationalInstruments.Dfir.Node;
 using Terminal = NationalInstruments.Dfir.Terminal;
 
@@ -129,19 +130,19 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
             var methodCall = MethodCall.CreateNativeCallWithErrorTerminals(diagram, MethodType);
 
             // handle instance terminals
-            terminalAssociator.AssociateTerminalByName(InstanceInTerminal.Name, methodCall.InstanceInTerminal);
-            terminalAssociator.AssociateTerminalByName(InstanceOutTerminal.Name, methodCall.InstanceOutTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(InstanceInTerminal.Name, methodCall.InstanceInTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(InstanceOutTerminal.Name, methodCall.InstanceOutTerminal);
 
             // handle Error In and Error Out
-            terminalAssociator.AssociateTerminalByName(ErrorInTerminal.Name, methodCall.ErrorInputTerminal);
-            terminalAssociator.AssociateTerminalByName(ErrorOutTerminal.Name, methodCall.ErrorOutputTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorInTerminal.Name, methodCall.ErrorInTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminal.Name, methodCall.ErrorOutTerminal);
 
             // Parameter terminals are matched to the native call's terminals by position, which
             // assumes both nodes share the same order and count after the fixed terminals.
             int index = _fixedTerminalCount;
             foreach (var terminal in Terminals.Skip(_fixedTerminalCount))
             {
-                terminalAssociator.AssociateTerminalByName(terminal.Name, methodCall.Terminals.ElementAt(index));
+                terminalAssociator.AssociateTerminalByIdentifier(terminal.Name, methodCall.Terminals.ElementAt(index));
                 index++;
             }
             return AsyncHelpers.CompletedTask;
@@ -150,7 +151,7 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
         public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo)
         {
             // Always decomposed into a native method call at compile time.
-            return DecomposeStrategy.AlwaysDecompose;
+            return DecomposeStrategy.AfterSemanticAnalysis;
         }
 
         protected override Node CopyNodeInto(Node newParentNode, NodeCopyInfo copyInfo)
@@ -169,7 +170,7 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
             // Parameter terminals are only typed when the instance input is an ActiveX refnum;
             // otherwise the instance terminals fall back to a generic refnum and the wire is
             // reported as broken.
-            if (InstanceInTerminal.DataType.IsActiveXRefnum())
+            if (InstanceInTerminal.DataType.IsActiveXReference())
             {
                 InstanceOutTerminal.DataType = InstanceInTerminal.DataType;
 
@@ -208,6 +209,6 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
 
     internal static class ActiveXUserMessages
     {
-        public static DfirMessage TypeConflictMessage = new DfirMessage(MessageSeverity.Error, BuiltInMessageCategory.WireBreaking, VIUserMessage.ActiveXRefnumExpected);
+        public static DfirMessage TypeConflictMessage = new DfirMessage(MessageSeverity.Error, BuiltInMessageCategory.WireBreaking, VIUserMessage.ActiveXReferenceExpected);
     }
 }

@@ -3,7 +3,6 @@ using System.Linq;
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
-using NationalInstruments.Diagnostics.DebugSourceModel;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.MocCommon;
 using NationalInstruments.MocCommon.SourceModel;
@@ -15,8 +14,9 @@ using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemModel.Envoys;
 using NationalInstruments.VI;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.Controls.LabVIEW.Implementation;
-using NationalInstruments.CompilerTypes;
+
+using PropertyNode = NationalInstruments.MocCommon.SourceModel.PropertyNode;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.NativeTarget.VI.SourceModel
 {

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Xml.Linq;
-using NationalInstruments.Common.Utils;
 using NationalInstruments.Compiler;
+using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.ExecutionFramework;
@@ -13,6 +13,7 @@ using NationalInstruments.NativeTarget.VI.Dfir;
 using NationalInstruments.Restricted;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.VI.SourceModel;
 
 namespace NationalInstruments.NativeTarget.VI.SourceModel
 {
@@ -93,7 +94,7 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
         {
             get 
             { 
-                return XName.Get(ElementName, Namespaces.VI); 
+                return XName.Get(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName); 
             }
         }
 
@@ -102,7 +103,7 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">The XML parsing info.</param>
         /// <returns>The new object.</returns>
-        [XmlParserFactoryMethod(ElementName, Namespaces.VI)]
+        [XmlParserFactoryMethod(ElementName, VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static ActiveXMethodCall Create(IElementCreateInfo elementCreateInfo)
         {
             var result = new ActiveXMethodCall();
@@ -364,7 +365,7 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
         private void OnSelectedMethodChanged(ActiveXMethodCallTarget newTarget)
         {
             var terminalLayout = new MethodCallTerminalLayout(this, newTarget, _numberOfFixedTerminals, FixedTerminalOffset);
-            terminalLayout.LayoutMethodCall(MethodCallSignatureChangeReason.UserChange);
+            terminalLayout.LayoutMethodCall(MethodCallSignatureChangeReason.MethodSelectionChanged);
             // The map is replaced as a whole with the layout's result, so the map always reflects
             // the latest layout.
             _parameterToTerminalMap = terminalLayout.ParameterTerminalMapping;

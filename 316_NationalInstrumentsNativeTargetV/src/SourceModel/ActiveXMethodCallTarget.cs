@@ -2,7 +2,6 @@ using System.Threading.Tasks;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Diagnostics.DebugSourceModel;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
@@ -23,7 +22,7 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
         {
             // A non-function type is replaced with the placeholder method signature, so Signature
             // is never the raw input type.
-            _signature = functionType.IsFunction() ? functionType.CreateActiveXMethodTypeForMethodCall() : ActiveXNITypeHelper.PlaceholderMethod;
+            _signature = functionType.IsFunction() ? ActiveXNITypeHelper.CreateActiveXMethodTypeForMethodCall(functionType) : ActiveXNITypeHelper.PlaceholderMethod;
         }
 
         public ValriTor Signature
@@ -44,6 +43,15 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
         {
             get { return true; }
         }
+
+        /// <summary>There is nothing to load: the callback is told at once that initialization succeeded.</summary>
+        public void Initialize(InitializationToken token, System.Action<IMethodCallTarget, System.Exception> initializeComplete)
+        {
+            initializeComplete?.Invoke(this, null);
+        }
+
+        /// <summary>A method of an ActiveX class never calls back into the diagram that calls it.</summary>
+        public NationalInstruments.SourceModel.Persistence.RecursionSupport Recursion => NationalInstruments.SourceModel.Persistence.RecursionSupport.DisallowsRecursion;
 
         /// <summary>
         /// Initialization cannot fail, so fixup and observer registrations are accepted and

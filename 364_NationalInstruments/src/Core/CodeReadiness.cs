@@ -80,9 +80,6 @@ namespace NationalInstruments.Core
         Complete = Release,
         PreAlpha = Spike,
 
-        // Named by the real-time prototype target's configuration pane (233): finished code (a release), as Complete.
-        Completed = Release,
-
         // Named by the comparison's type definition compare engine: ready, with a few changes still to come (a
         // release candidate).
         ReadyWithChanges = RC1,

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Collections.Generic;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.HtmlVI.SourceModel;
-using NationalInstruments.Restricted.HtmlVI.SourceModel;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.HtmlVI.Compiler

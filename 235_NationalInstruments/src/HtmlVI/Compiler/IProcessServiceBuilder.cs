@@ -3,8 +3,6 @@ using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
-using NationalInstruments.MocExportDescriptors;
-using NationalInstruments.MocModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.VI.Compiler;
@@ -27,8 +25,8 @@ namespace NationalInstruments.HtmlVI.Compiler
         /// <returns>A compiler service for the HTML VI programming language.</returns>
         protected override EnvoyService CreateService()
         {
-            // Created through Host so that composition runs and OnImportsSatisfied builds the MoC
-            // plugin.
+            // Created through Host so that composition runs; the MoC plugin is built when the service is attached to its
+            // envoy.
             return Host.CreateInstance<HtmlVICompilerService>();
         }
     }
@@ -70,8 +68,15 @@ namespace NationalInstruments.HtmlVI.Compiler
         /// <inheritdoc/>
         public void OnImportsSatisfied()
         {
-            // MocPlugin stays null until composition has satisfied this part's imports.
-            _mocPlugin = new HtmlVIMocPlugin(Host, this);
+        }
+
+        /// <summary>
+        /// MocPlugin stays null until the service is attached: the plug-in needs the project's AnyMoc compiler.
+        /// </summary>
+        protected override void OnAttachedCore(Envoy associatedEnvoy)
+        {
+            _mocPlugin = new HtmlVIMocPlugin(Host, this, associatedEnvoy.Project.GetAnyMocCompiler());
+            base.OnAttachedCore(associatedEnvoy);
         }
 
         /// <inheritdoc/>
@@ -86,8 +91,8 @@ namespace NationalInstruments.HtmlVI.Compiler
         /// <summary>
         /// Initializes a new instance of HtmlVIMocPlugin.
         /// </summary>
-        public HtmlVIMocPlugin(ICompositionHost host, CompilerService compilerService)
-            : base(host, compilerService)
+        public HtmlVIMocPlugin(ICompositionHost host, CompilerService compilerService, IAnyMocCompiler anyMocCompiler)
+            : base(host, compilerService, anyMocCompiler)
         {
         }
 
@@ -95,7 +100,7 @@ namespace NationalInstruments.HtmlVI.Compiler
         protected override IEnumerable<IDfirTransformBase> GetAdditionalBeforeSemanticAnalysisTransforms(BuildSpec buildSpec)
         {
             // Runs before semantic analysis.
-            yield return new SourceModel.HtmlVISetDocumentTypeTransform();
+            yield return new HtmlVISetDocumentTypeTransform();
         }
 
         /// <inheritdoc/>
@@ -103,7 +108,7 @@ namespace NationalInstruments.HtmlVI.Compiler
         {
             // After semantic analysis, supported configurations are handled first, then
             // unsupported controls are flagged.
-            yield return new SourceModel.HtmlVISupportedConfigurationsTransform();
+            yield return new HtmlVISupportedConfigurationsTransform();
             yield return new HtmlVIUnsupportedControlsTransform();
         }
 

@@ -5,7 +5,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.HtmlVI.SourceModel;
 using NationalInstruments.MocCommon.Design;
-using NationalInstruments.MocCommon.Design.TypeDefinitionCommands;
+using static NationalInstruments.MocCommon.Design.TypeDefinitionCommands;
 using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.Restricted.HtmlVI.Design;
 using NationalInstruments.Shell;

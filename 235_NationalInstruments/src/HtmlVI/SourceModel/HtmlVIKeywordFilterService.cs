@@ -39,7 +39,7 @@ namespace NationalInstruments.HtmlVI.SourceModel
             {
                 // Only when adding is the Moc keyword swapped for the Html VI compiler keyword.
                 // The order and count of keywords are kept.
-                if (isHtmlVI && forAdd && keyword == VirtualInstrument.MocTypeKeyword)
+                if (isHtmlVI && forAdd && keyword == VirtualInstrument.VIMocIdentifier)
                     yield return HtmlVICompilerService.BindingKeyword;
                 else
                     yield return keyword;
@@ -54,7 +54,7 @@ namespace NationalInstruments.HtmlVI.SourceModel
                 // Maps the compiler keyword back to Moc for any envoy, so a filtered add list
                 // converts back to its original keywords.
                 if (keyword == HtmlVICompilerService.BindingKeyword)
-                    yield return VirtualInstrument.MocTypeKeyword;
+                    yield return VirtualInstrument.VIMocIdentifier;
                 else
                     yield return keyword;
             }

@@ -1,7 +1,6 @@
 using System.ComponentModel.Composition;
 using NationalInstruments.Composition;
 using NationalInstruments.VI;
-using NationalInstruments.VI.DesignerLicensesModel;
 
 namespace NationalInstruments.Restricted.HtmlVI
 {

@@ -10,7 +10,7 @@ using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.Diagram.SourceModel;
+using IHtmlEditorUpdateService = NationalInstruments.PanelCommon.IHtmlEditorUpdateService;
 
 namespace NationalInstruments.Restricted.HtmlVI.Design
 {
@@ -49,7 +49,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
       IEditDataspace dataspace = _vi.GetCurrentDataSet();
 
       DataItem dataItem = null;
-      var model = _vi.Panel.GetControlModelFromHtmlRuntimeIdentifier(args.ControlId);
+      var model = NationalInstruments.PanelCommon.SourceModel.HtmlGenerationHelpers.GetControlModelFromHtmlRuntimeIdentifier(_vi.Panel, args.ControlId);
       // A control id with no model, or a model without a default data item, is ignored.
       if (model != null)
       {

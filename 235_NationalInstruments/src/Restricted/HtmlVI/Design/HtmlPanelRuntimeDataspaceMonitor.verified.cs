@@ -13,6 +13,8 @@ using NationalInstruments.PanelCommon;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.DataValues;
+using NationalInstruments.SourceModel;
+using JsonModelDataTypeSerializer = NationalInstruments.VI.SourceModel.JsonModelDataTypeSerializer;
 
 namespace NationalInstruments.Restricted.HtmlVI.Design
 {
@@ -149,7 +151,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
       _runtimeUpdateService.FinishedSendingUpdates(viName);
     }
 
-    private void OnDataspacePropertyChanged(object sender, PropertyChangedEventArgs args)
+    private void OnDataspacePropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs args)
     {
       // A name not in the dictionary gives null, which ShouldSkipUpdate treats as unplaced and
       // skips.

@@ -4,6 +4,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Controls;
 using NationalInstruments.PanelCommon;
 using NationalInstruments.PanelCommon.Design;
+using HtmlUpdateService = NationalInstruments.VI.Design.HtmlUpdateService;
 
 namespace NationalInstruments.Restricted.HtmlVI.Design
 {

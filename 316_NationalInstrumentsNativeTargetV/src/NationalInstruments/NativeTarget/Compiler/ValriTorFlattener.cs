@@ -1,6 +1,6 @@
 using NationalInstruments.Composition;
 using NationalInstruments.DataTypes;
-using NationalInstruments.NativeTarget.Runtime;
+using NationalInstruments.NativeTarget.Serialization;
 using NationalInstruments.SourceModel.Envoys;
 using System;
 

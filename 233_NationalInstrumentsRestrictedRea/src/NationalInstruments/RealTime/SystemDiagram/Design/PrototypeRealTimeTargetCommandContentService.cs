@@ -28,7 +28,7 @@ namespace NationalInstruments.RealTime.SystemDiagram.Design
                     // Secure connection, user name and password settings appear only when
                     // Completed code readiness is allowed; otherwise the group holds just connect,
                     // connection state and address.
-                    if (CodeReadinessSupport.AllowReadiness(NationalInstruments.Core.CodeReadiness.Completed))
+                    if (CodeReadinessSupport.AllowReadiness(NationalInstruments.Core.CodeReadiness.Release))
                     {
                         context.Add(RealTimeCommands.SetSecureConnectCommand);
                         context.Add(RealTimeCommands.SetUsernameCommand);
