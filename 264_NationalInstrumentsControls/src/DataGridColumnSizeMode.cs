@@ -17,6 +17,9 @@ namespace NationalInstruments.Controls
         /// <summary>All columns stretch, sharing the grid's width in proportion.</summary>
         All,
 
+        /// <summary>The columns size themselves (219's HTML data grid, the only mode it shows).</summary>
+        Automatic,
+
         /// <summary>The other name of <see cref="None"/> (the width editor's: fixed-size columns).</summary>
         FixedSizeColumns = None,
 

@@ -1,3 +1,4 @@
+using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.PanelCommon.WebServer;
 using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.FeatureToggles;
@@ -71,7 +72,7 @@ namespace NationalInstruments.VI
             // new name.
             var editResponseProvider = new VIResponseProvider(_contentProvider, AssociatedEnvoy, RequestPanelType.Edit, ".html");
             var runResponseProvider = new VIResponseProvider(_contentProvider, AssociatedEnvoy, RequestPanelType.Run, ".html");
-            _contentProvider.UpdateCacheForEnvoy(AssociatedEnvoy, editResponseProvider, runResponseProvider);
+            _contentProvider.RegisterEnvoy(AssociatedEnvoy, editResponseProvider, runResponseProvider);
         }
 
         /// <summary>

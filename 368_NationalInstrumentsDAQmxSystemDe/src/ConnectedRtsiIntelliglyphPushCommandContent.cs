@@ -27,7 +27,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
       /// Command for providing an intelliglyph to modules connected to an RTSI cable.
       /// </summary>
       public static readonly ICommandEx ConnectedRtsiCableIntelliglyph =
-         new ShellSelectionRelayCommand(updater: UpdateConnectedRtsiCableIntelliglyph)
+         new ShellSelectionRelayCommand(canExecute: UpdateConnectedRtsiCableIntelliglyph)
          {
             UniqueId = ContextHelpHelper.CreateCommandHelpId(@"ConnectedRtsiCableGroup", @"ConnectedRtsiCableIntelliglyph"),
             MultipleSelectionBehavior = MultipleSelectionSupport.SingleContentOnly

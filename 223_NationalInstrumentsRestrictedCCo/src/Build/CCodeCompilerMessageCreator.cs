@@ -76,7 +76,7 @@ namespace NationalInstruments.Restricted.CCode.Build
                     Category,
                     Severity,
                     Description,
-                    SpecAndQName);
+                    CompileSpecification);
         }
     }
 }

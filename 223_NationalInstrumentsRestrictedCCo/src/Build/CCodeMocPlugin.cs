@@ -74,7 +74,7 @@ namespace NationalInstruments.Restricted.CCode.Build
         {
             // The runtime type comes from the value fixed in the constructor, so the build spec's
             // symbols have no effect on it.
-            var output = DfirRoot.Create(creationArguments.BuildSpec.OutputName);
+            var output = DfirRoot.Create(creationArguments.CompileSpecification);
             output.RuntimeType = GetRuntimeType(creationArguments.BuildSpec.CompilerSymbols);
             var cCodeMocReflector = new CCodeMocReflector(
                 _host,

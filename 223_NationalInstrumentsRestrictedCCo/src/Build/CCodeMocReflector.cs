@@ -108,7 +108,7 @@ namespace NationalInstruments.Restricted.CCode.Build
                     // A null creator means the message is not reported.
                     if (messageCreator != null)
                     {
-                        Envoy.ReportMessage(messageCreator);
+                        Envoy.ReportMessage(messageCreator, null);
                     }
                 }
             }
@@ -157,7 +157,7 @@ namespace NationalInstruments.Restricted.CCode.Build
                 _host, element, BuildSpecSourceElement, new DfirMessageOriginContainer(dfirElement),
                 dfirMessage.Severity, dfirMessage.TransformCategory, compilePhase,
                 dfirMessage.Descriptor, messageBody, compiledFileNameOnDisk, compiledFile,
-                textRange, SpecAndQName, this);
+                textRange, CompileSpecification, this);
         }
     }
 }

@@ -35,7 +35,7 @@ namespace NationalInstruments.Restricted.CCode.Build
         {
             // Only the first match for the root's name is used. A match that is not an Element
             // throws InvalidCastException, and no match throws ArgumentException.
-            var element = (Element)_compilerScope.Resolve(dfirRoot.Name.Name).FirstOrDefault();
+            var element = (Element)_compilerScope.Resolve(dfirRoot.Name.SourceName).FirstOrDefault();
             if (element == null)
             {
                 throw new ArgumentException(

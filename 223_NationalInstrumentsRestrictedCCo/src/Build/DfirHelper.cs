@@ -37,10 +37,10 @@ namespace NationalInstruments.Restricted.CCode.Build
 
             // The child spec is derived from the root's current build spec for this target, and
             // the call node is built against it.
-            BuildSpec childBuildSpec = diagram.DfirRoot.TargetCompiler.CreateChildBuildSpec(diagram.DfirRoot.BuildSpec, targetName);
+            BuildSpec childBuildSpec = diagram.DfirRoot.BuildSpec.TargetCompiler.CreateChildBuildSpec(diagram.DfirRoot.BuildSpec, targetName.CreateCompilableDefinitionName());
 
             // Create a callLibrary Prim, attach inputs to it
-            MethodCall callLibrary = MethodCall.CreateWithErrorTerminals(diagram, methodType, targetName, childBuildSpec);
+            MethodCall callLibrary = MethodCall.CreateWithErrorTerminals(diagram, methodType, targetName.CreateCompilableDefinitionName(), childBuildSpec);
 
             // Since this method is being built from a reference, we can choose the first overload and know it will be successful
             callLibrary.ResolvedOverload = 0;
@@ -63,7 +63,7 @@ namespace NationalInstruments.Restricted.CCode.Build
             // The path chosen when the built code runs feeds the call's library path input.
             WiringHelpers.WireTogether(
                 calculatedDllPath,
-                callLibrary.LibraryPathInputTerminal);
+                callLibrary.LibraryPathInTerminal);
             return callLibrary;
         }
 
@@ -85,23 +85,23 @@ namespace NationalInstruments.Restricted.CCode.Build
             GetComponentDirectory basePath = new GetComponentDirectory(diagram);
             BuildPathPrimitive calculatedDllPath = BuildPathPrimitive.Create(diagram);
             WiringHelpers.WireTogether(
-                calculatedDllPath.BasePathTerminal,
-                basePath.PathTerminal);
+                calculatedDllPath.PathInTerminal,
+                basePath.OutputTerminal);
             WiringHelpers.WireTogether(
-                calculatedDllPath.NameOrRelativePathTerminal,
+                calculatedDllPath.NameTerminal,
                 relativeDllPath.OutputTerminal);
 
             // Create an IsEqual( x, 0 ) primitive that will evaluate to true if the file path has a type of Absolute.
             PathTypePrimitive pathType = PathTypePrimitive.Create(diagram);
             // The type check reads the component directory itself, not the joined path.
             WiringHelpers.WireTogether(
-                pathType.PathTerminal,
-                basePath.PathTerminal);
+                pathType.InputTerminal,
+                basePath.OutputTerminal);
             IsEqualPrimitive pathIsAbsolute = IsEqualPrimitive.Create(diagram);
             Constant zeroPathTypeConstant = Constant.Create(diagram, (ushort)0, PFTypes.PathTypeEnum);
             WiringHelpers.WireTogether(
                 pathIsAbsolute.XTerminal,
-                pathType.TypeTerminal);
+                pathType.OutputTerminal);
             WiringHelpers.WireTogether(
                 pathIsAbsolute.YTerminal,
                 zeroPathTypeConstant.OutputTerminal);
@@ -114,7 +114,7 @@ namespace NationalInstruments.Restricted.CCode.Build
             // And.
             WiringHelpers.WireTogether(
                 isDllPathValid.StringOrPathTerminal,
-                basePath.PathTerminal);
+                basePath.OutputTerminal);
             WiringHelpers.WireTogether(
                 isDllPathValid.IsEmptyTerminal,
                 notIsEmptyPath.XTerminal);
@@ -126,7 +126,7 @@ namespace NationalInstruments.Restricted.CCode.Build
                 pathIsAbsolute.IsXEqualToYTerminal);
 
             //  Check if file path built from offset mixed with assumption exists
-            Terminal fileOrFolderExists = await ScriptCheckIfFileOrFolderExistsAsync(calculatedDllPath.AppendedPathTerminal);
+            Terminal fileOrFolderExists = await ScriptCheckIfFileOrFolderExistsAsync(calculatedDllPath.PathOutTerminal);
 
             // DLL path EXISTS && path type is ABSOLUTE         
             AndPrimitive dllExistsAndAbsolutePath = AndPrimitive.Create(diagram);
@@ -146,7 +146,7 @@ namespace NationalInstruments.Restricted.CCode.Build
                 dllExistsAndAbsolutePath.IsXAndYTerminal);
             WiringHelpers.WireTogether(
                 useAbsolutePath.TTerminal,
-                calculatedDllPath.AppendedPathTerminal);
+                calculatedDllPath.PathOutTerminal);
             WiringHelpers.WireTogether(
                 useAbsolutePath.FTerminal,
                 dllAbsolutePath.OutputTerminal);
@@ -164,12 +164,12 @@ namespace NationalInstruments.Restricted.CCode.Build
 
             // Add Check if File or Folder Exists.gvi call
             QualifiedName nameToResolve = new QualifiedName("NI", "G Core", "File IO (General)", "Check if File or Folder Exists.gvi");
-            Tuple<ValriTor, ExtendedQualifiedName> methodSignature = await ResolveUtilities.ResolveDependencyAsync(diagram, nameToResolve);
-            ValriTor targetType = methodSignature.Item1;
+            EnvoyInfo methodSignature = (await ResolveUtilities.ResolveDependencyAsync(diagram, nameToResolve)).FirstOrDefault();
+            ValriTor targetType = methodSignature.Signature;
             
             Log.AssertIsNotNull(841464499u, targetType, "Failed to resolve 'Check if File or Folder Exists.gvi', no signature");
             Log.Assert(160297563u, false == targetType.IsUnset(), "Failed to resolve 'Check if File or Folder Exists.gvi', signature is unset");
-            Node node = MethodCall.Create(diagram, targetType, methodSignature.Item2);
+            Node node = MethodCall.Create(diagram, targetType, methodSignature.Name.AsCompilableDefinitionName);
 
             // Wire the Check if File or Folder Exists.gvi call.
             Terminal pathInputTerminal = node.InputTerminals.First((Terminal t) => PFTypes.IsPath(t.DataType));
@@ -197,8 +197,8 @@ namespace NationalInstruments.Restricted.CCode.Build
 
             // Simple Error Handler.gvi to handle out-of-context errors
             QualifiedName nameToResolve = new QualifiedName("NI", "G Core", "Error", "Legacy", "Simple Error Handler.gvi");
-            Tuple<ValriTor, ExtendedQualifiedName> methodSignature = await ResolveUtilities.ResolveDependencyAsync(diagram, nameToResolve);
-            ValriTor targetType = methodSignature.Item1;
+            EnvoyInfo methodSignature = (await ResolveUtilities.ResolveDependencyAsync(diagram, nameToResolve)).FirstOrDefault();
+            ValriTor targetType = methodSignature.Signature;
 
             // Checked again after the await but still before any node is added, so a cancel here
             // leaves the diagram unchanged.
@@ -210,7 +210,7 @@ namespace NationalInstruments.Restricted.CCode.Build
             Log.AssertIsNotNull(1275302105u, targetType, "Failed to resolve 'Simple Error Handler.gvi', no signature");
             Log.Assert(2134424597u, false == targetType.IsUnset(), "Failed to resolve 'Simple Error Handler.gvi', signature is unset");
 
-            MethodCall scriptExitNode = MethodCall.Create(diagram, targetType, methodSignature.Item2);
+            MethodCall scriptExitNode = MethodCall.Create(diagram, targetType, methodSignature.Name.AsCompilableDefinitionName);
             Terminal resAppName = errorTerminal;
 
             // Wire the Error

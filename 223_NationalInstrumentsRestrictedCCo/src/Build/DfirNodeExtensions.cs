@@ -33,7 +33,7 @@ namespace NationalInstruments.Restricted.CCode.Build
             // Distinct parameters mean a variable on both an input and an output terminal yields
             // one parameter. methodType is built from this same array, and the name lookup below
             // relies on that.
-            CTerminalParameter[] variables = node.VariableInfo.GetDistinctParametersFromTerminals().ToArray();
+            CTerminalParameter[] variables = ParameterFactory.GetDistinctParametersFromTerminals(node.VariableInfo).ToArray();
             ValriTor methodType = CCodeNode.GetNativeMethodType(node.DllPath, variables);
             // callLibrary is null only when cancellation was requested, and the check at the top
             // of the loop then returns before callLibrary is used.
@@ -114,7 +114,7 @@ namespace NationalInstruments.Restricted.CCode.Build
                         {
                             // Merge error inout sources for uninitialized in/out errors
                             WiringHelpers.WireTogether(
-                                MergeErrorSources(callLibrary.ErrorOutputTerminal, clnOutput).OutputTerminals[0],
+                                MergeErrorSources(callLibrary.ErrorOutTerminal, clnOutput).OutputTerminals[0],
                                 clnOutputTunnel,
                                 SourceModelIdSource.Root);
                         }

@@ -32,7 +32,7 @@ namespace NationalInstruments.Restricted.CCode.Debugging
         /// <inheritdoc/>
         public override System.Xml.Linq.XName XmlElementName
         {
-            get { return System.Xml.Linq.XName.Get(ElementName, CNodePackage.Namespace); }
+            get { return System.Xml.Linq.XName.Get(ElementName, Modeling.CNodeNamespaceSchema.ParsableNamespaceName); }
         }
 
         private const string ElementName = "CExpression";
@@ -42,7 +42,7 @@ namespace NationalInstruments.Restricted.CCode.Debugging
         /// </summary>
         /// <param name="elementCreateInfo">Property Bag containing initialization parameters for the control</param>
         /// <returns><see cref="CExpression"/> reated from the XML.</returns>
-        [XmlParserFactoryMethod(ElementName, CNodePackage.Namespace)]
+        [XmlParserFactoryMethod(ElementName, Modeling.CNodeNamespaceSchema.ParsableNamespaceName)]
         public static CExpression CreateCExpression(IElementCreateInfo elementCreateInfo)
         {
             // The parameterless constructor skips the text check, so _text stays null until the

@@ -48,7 +48,7 @@ namespace NationalInstruments.Restricted.CCode.Debugging
         /// <inheritdoc/>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, CNodePackage.Namespace); }
+            get { return XName.Get(ElementName, Modeling.CNodeNamespaceSchema.ParsableNamespaceName); }
         }
 
         /// <summary>
@@ -56,7 +56,7 @@ namespace NationalInstruments.Restricted.CCode.Debugging
         /// </summary>
         /// <param name="elementCreateInfo">Property Bag containing initialization parameters for the control</param>
         /// <returns><see cref="CExpressionManager"/> reated from the XML.</returns>
-        [XmlParserFactoryMethod(ElementName, CNodePackage.Namespace)]
+        [XmlParserFactoryMethod(ElementName, Modeling.CNodeNamespaceSchema.ParsableNamespaceName)]
         public static CExpressionManager Create(IElementCreateInfo elementCreateInfo)
         {
             var manager = new CExpressionManager();

@@ -232,7 +232,7 @@ namespace NationalInstruments.Restricted.CCode.Modeling
         {
             get
             {
-                string containerPath = this.GetSelfOrOwningComponentDefinition()?.ReferencingEnvoy?.GetReferencedFileService()?.StoragePath;
+                string containerPath = NationalInstruments.ComponentEditor.SourceModel.ComponentExtensions.GetSelfOrOwningComponentDefinition(this)?.ReferencingEnvoy?.GetReferencedFileService()?.StoragePath;
                 // If any link in the chain is missing, or the container path is not rooted, no
                 // relative path is given and an empty string is returned.
                 if (string.IsNullOrEmpty(containerPath) || !LongPath.IsPathRooted(containerPath))
@@ -572,15 +572,14 @@ namespace NationalInstruments.Restricted.CCode.Modeling
             const string unreserveCallbackMethod = "__cnode_unreserve_callback";
             const string abortCallbackMethod = "__cnode_abort_callback";
 
-            NativeMethodCallTargetBuilder nmtb = new NativeMethodCallTargetBuilder(dllPath,
-                entryPointMethod,
-                CallingConvention.Cdecl,
-                true,
-                NativeMethodThreadingRestriction.LockMLock,
-                reserveCallbackMethod,
-                unreserveCallbackMethod,
-                abortCallbackMethod)
+            NativeMethodCallTargetBuilder nmtb = new NativeMethodCallTargetBuilder(entryPointMethod, dllPath)
             {
+                NativeCallingConvention = CallingConvention.Cdecl,
+                SpecifyPathOnDiagram = true,
+                ThreadingRestriction = NativeMethodThreadingRestriction.LockMLock,
+                ReserveCallbackMethodName = reserveCallbackMethod,
+                UnreserveCallbackMethodName = unreserveCallbackMethod,
+                AbortCallbackMethodName = abortCallbackMethod,
                 ReturnType = PFTypes.Void
             };
 

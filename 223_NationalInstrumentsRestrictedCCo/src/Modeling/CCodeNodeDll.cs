@@ -84,7 +84,7 @@ namespace NationalInstruments.Restricted.CCode.Modeling
                 var compilerService = TextCodeCompilerService.GetCompilerService(ServiceScopingEnvoy);
                 if (compilerService != null)
                 {
-                    var specAndName = compilerService.DefaultSpecAndQName;
+                    var specAndName = compilerService.DefaultCompileSpecification;
                     var builtPackage = compilerService.TargetCompiler.GetBuiltPackage(specAndName) as CNodeDllBuiltPackage;
                     if (builtPackage != null)
                     {

@@ -39,7 +39,7 @@ namespace NationalInstruments.Restricted.CCode.Modeling
 
         /// <summary>
         /// Each mutation removes an obsolete attribute, InstanceId from CCodeNode and SavedDll from
-        /// CCodeNodeDll. Both are tied to version 4.0.0d0 and apply only to the top document.
+        /// CCodeNodeDll. Both are tied to version 4.0.0d0.
         /// </summary>
         private readonly IXmlMutation[] _mutations =
         {
@@ -47,14 +47,12 @@ namespace NationalInstruments.Restricted.CCode.Modeling
                 XName.Get("CCodeNode", ParsableNamespaceName),
                 "InstanceId",
                 VersionExtensions.Parse("4.0.0d0"),
-                new DateTime(2015, 5, 13),
-                MutationAttributes.OnlyTopDocument),
+                new DateTime(2015, 5, 13)),
             new RemoveAttributeMutation(
                 XName.Get("CCodeNodeDll", ParsableNamespaceName),
                 "SavedDll",
                 VersionExtensions.Parse("4.0.0d0"),
-                new DateTime(2015, 5, 13),
-                MutationAttributes.OnlyTopDocument)
+                new DateTime(2015, 5, 13))
         };
 
 

@@ -1,4 +1,3 @@
-using NationalInstruments.VI.SourceModel.Implementation;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using System.ComponentModel.Composition;

@@ -15,6 +15,7 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel;
 
 using Node = NationalInstruments.SourceModel.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
 {

@@ -168,7 +168,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Used internally for UFW.</param>
         /// <returns>New Counter instance.</returns>
-        [XmlParserFactoryMethod(ElementName, DocumentSchema.NamespaceString)]
+        [XmlParserFactoryMethod(ElementName, Constants.DspDiagramDocument.Namespace)]
         public static Counter Create(IElementCreateInfo elementCreateInfo)
         {
             Counter newElement = new Counter();
@@ -195,7 +195,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, DocumentSchema.NamespaceString);
+                return XName.Get(ElementName, Constants.DspDiagramDocument.Namespace);
             }
         }
 

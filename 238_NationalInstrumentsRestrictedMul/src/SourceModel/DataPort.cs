@@ -96,7 +96,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         }
 
         /// <inheritdoc />
-        public Design.ElementViewModel CreateViewModelForTerminal(Terminal terminal)
+        public NationalInstruments.Design.ElementViewModel CreateViewModelForTerminal(Terminal terminal)
         {
             return new DataPortViewModel(this);
         }

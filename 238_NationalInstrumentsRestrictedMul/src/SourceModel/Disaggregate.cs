@@ -12,7 +12,6 @@ using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel;
 using NationalInstruments.Restricted.MultirateDiagram.Resources;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.VI.SourceModel.Allocation;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
 {

@@ -1,10 +1,8 @@
 using System.Xml.Linq;
 using NationalInstruments.Dfir;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Editing;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.ManagedCommon;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Persistence;
 using System;
@@ -20,6 +18,8 @@ using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel;
 using NationalInstruments.MultirateDiagram.SourceModel;
 using NationalInstruments.Restricted.MultirateDiagram.Resources;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Dfir;
+using Terminal = NationalInstruments.SourceModel.Terminal;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
 {
@@ -87,7 +87,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Create information.</param>
         /// <returns>New instance of the DistributeStream.</returns>
-        [XmlParserFactoryMethod(ElementName, SharedConstants.MrdXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, Constants.DspDiagramDocument.Namespace)]
         public static DistributeStream Create(IElementCreateInfo elementCreateInfo)
         {
             var inst = new DistributeStream();
@@ -96,7 +96,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         }
 
         /// <inheritdoc/>
-        public override XName XmlElementName => XName.Get(ElementName, SharedConstants.MrdXmlNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, Constants.DspDiagramDocument.Namespace);
 
         public override object GetDefaultValueForTerminal(WireableTerminal terminal)
         {            
@@ -275,7 +275,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         }
 
         /// <inheritdoc />
-        public Node CreateDfir(Diagram owningDiagram)
+        public NationalInstruments.Dfir.Node CreateDfir(NationalInstruments.Dfir.Diagram owningDiagram)
         {
             // The compiler node receives the configured counts. Upstream parameter values are not
             // applied here, unlike in EffectiveTokenCountForStream.

@@ -8,6 +8,7 @@ using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
 {
@@ -54,7 +55,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// <summary> Create the Downsample from XML. </summary>
         /// <param name="elementCreateInfo"> Create information. </param>
         /// <returns> The new instance of the Downsample. </returns>
-        [XmlParserFactoryMethod(ElementName, SharedConstants.MrdXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, Constants.DspDiagramDocument.Namespace)]
         public static Downsample Create(IElementCreateInfo elementCreateInfo)
         {
             var inst = new Downsample();
@@ -63,7 +64,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         }
 
         /// <inheritdoc/>
-        public override XName XmlElementName => XName.Get(ElementName, SharedConstants.MrdXmlNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, Constants.DspDiagramDocument.Namespace);
 
         /// <summary> Gets the stream input terminal.</summary>
         /// <value> The stream input terminal.</value>
@@ -117,7 +118,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         }
 
         /// <inheritdoc/>
-        public override Node CreateDfir(Diagram owningDiagram)
+        public override NationalInstruments.Dfir.Node CreateDfir(NationalInstruments.Dfir.Diagram owningDiagram)
         {
             // Passes the configured factor and the phase already clamped by ConstrainPhase.
             var dfirNode = DownsampleNode.Create(owningDiagram, ConfiguredSamplingFactor, Phase);

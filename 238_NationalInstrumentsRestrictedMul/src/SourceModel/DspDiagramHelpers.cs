@@ -11,6 +11,7 @@ using NationalInstruments.MultirateDiagram.SourceModel;
 using NationalInstruments.Restricted.MultirateDiagram.UserMessages;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Core;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
 {
@@ -20,7 +21,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// <summary>Gets the wire.</summary>
         /// <param name="terminal"> The terminal. </param>
         /// <returns> The wire.</returns>
-        public static Wire GetWire(this NodeTerminal terminal) =>
+        public static NationalInstruments.SourceModel.Wire GetWire(this NodeTerminal terminal) =>
             terminal?.Connected == true ? terminal.ConnectedWireTerminal.Wire : null;
 
         /// <summary>Gets the model.</summary>
@@ -134,7 +135,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// message.</summary>
         /// <param name="dfirNode">        The dfir node. </param>
         /// <param name="dataInitialization"> The data initialization. </param>
-        public static void CreateArrayInitializationValuesNotSizeMultipleMessage(this Node dfirNode,
+        public static void CreateArrayInitializationValuesNotSizeMultipleMessage(this NationalInstruments.Dfir.Node dfirNode,
             IDataInitialization dataInitialization)
         {
             var wrongSizeMessage = new DfirMessage(NationalInstruments.SourceModel.MessageSeverity.Error,

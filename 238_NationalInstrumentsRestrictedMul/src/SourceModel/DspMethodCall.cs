@@ -11,7 +11,6 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel;
 using SMNode = NationalInstruments.SourceModel.Node;
 using DfirNode = NationalInstruments.Dfir.Node;
-using IDocument = NationalInstruments.SourceModel.IDocument;
 using NationalInstruments.Linking;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;

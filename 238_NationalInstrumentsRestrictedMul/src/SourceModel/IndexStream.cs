@@ -8,6 +8,7 @@ using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Dfir;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DataTypes;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
 {
@@ -33,7 +34,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Create information.</param>
         /// <returns>New instance of index stream.</returns>
-        [XmlParserFactoryMethod(ElementName, SharedConstants.MrdXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, Constants.DspDiagramDocument.Namespace)]
         public static IndexStream Create(IElementCreateInfo elementCreateInfo)
         {
             var inst = new IndexStream();
@@ -42,7 +43,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         }
 
         /// <inheritdoc />
-        public override XName XmlElementName => XName.Get(ElementName, SharedConstants.MrdXmlNamespace);
+        public override XName XmlElementName => XName.Get(ElementName, Constants.DspDiagramDocument.Namespace);
 
         /// <summary>
         ///     Gets an enumerable of the node's components.
@@ -68,7 +69,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         }
 
         /// <inheritdoc />
-        public Node CreateDfir(Diagram owningDiagram)
+        public NationalInstruments.Dfir.Node CreateDfir(NationalInstruments.Dfir.Diagram owningDiagram)
         {
             // The compiler node is sized by the configured input count.
             var dfirNode = IndexStreamNode.Create(owningDiagram, ConfiguredInputCount);

@@ -173,7 +173,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// <summary>
         /// The data initialization is with the lookup table
         /// </summary>
-        public DocumentModel.IDataInitialization DataInitialization
+        public NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel.IDataInitialization DataInitialization
         {
             get { return _dataInitialization; }
             // Assigning here does not realign DataType with the new data initialization.

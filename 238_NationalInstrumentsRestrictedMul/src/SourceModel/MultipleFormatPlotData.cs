@@ -5,11 +5,12 @@ using System.Linq;
 using System.Windows;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel;
 using NationalInstruments.Controls;
-using NationalInstruments.Restricted.MultirateDiagram.Utilities;
 using PlotFormat = NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel.PlotFormat;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
 {
+    using PropertyChangedEventArgs = System.ComponentModel.PropertyChangedEventArgs;
+    using PropertyChangedEventHandler = System.ComponentModel.PropertyChangedEventHandler;
     #region Interface
 
     /// <summary>

@@ -324,7 +324,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">All info for creating the class. Note: For new elements, pass <see cref="ElementCreateInfo.ForNew"/>.</param>
         /// <returns>A new instance of the <see cref="StreamConstant"/> class.</returns>
-        [XmlParserFactoryMethod(ElementName, DspDiagramModel.NamespaceString)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.Restricted.MultirateDiagram.Constants.DspDiagramDocument.Namespace)]
         public static StreamConstant Create(IElementCreateInfo elementCreateInfo)
         {
             var result = new StreamConstant();

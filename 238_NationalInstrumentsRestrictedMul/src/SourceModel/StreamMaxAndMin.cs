@@ -134,7 +134,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">All info for creating the class. Note: For new elements, pass <see cref="ElementCreateInfo.ForNew" />.</param>
         /// <returns>a new instance of the <see cref="StreamMaxAndMin"/> class.</returns>
-        [XmlParserFactoryMethod(ElementName, DspDiagramModel.NamespaceString)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.Restricted.MultirateDiagram.Constants.DspDiagramDocument.Namespace)]
         public static StreamMaxAndMin Create(IElementCreateInfo elementCreateInfo)
         {
             var result = new StreamMaxAndMin();

@@ -17,7 +17,6 @@ using Constants = NationalInstruments.Restricted.MultirateDiagram.Constants;
 using NationalInstruments.Restricted.MultirateDiagram.Base.Core;
 using IElement = NationalInstruments.SourceModel.Element;
 using DataType = NationalInstruments.DataTypes.PFTypes;
-using NationalInstruments.SourceModel.SourceEditing;
     /// <summary>
     /// Converts a scalar stream to a fixed-length 1-D array.
     /// </summary>

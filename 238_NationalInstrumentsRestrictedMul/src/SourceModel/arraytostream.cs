@@ -12,12 +12,13 @@ using NationalInstruments.Restricted.MultirateDiagram.Dfir.Overloads;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Dfir;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel;
 using NationalInstruments.Restricted.MultirateDiagram.SourceModel;
-using NationalInstruments.Restricted.MultirateDiagram.StringResources;
 
+using NationalInstruments.Restricted.MultirateDiagram.StringResources;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 
 using DfirNode = NationalInstruments.Dfir.Node;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
 {
@@ -72,7 +73,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Used internally for UFW.</param>
         /// <returns>New ArrayToStream instance.</returns>
-        [XmlParserFactoryMethod(ElementName, DocumentSchema.NamespaceString)]
+        [XmlParserFactoryMethod(ElementName, Constants.DspDiagramDocument.Namespace)]
         public static ArrayToStream CreateArrayToStream(IElementCreateInfo elementCreateInfo)
         {
             // The constructor is protected, so this factory, which also runs Init, is the public
@@ -89,7 +90,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, DocumentSchema.NamespaceString);
+                return XName.Get(ElementName, Constants.DspDiagramDocument.Namespace);
             }
         }
 

@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using NationalInstruments.NIGUIFramework.Visuals;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.VirtualCanvas
 {
@@ -36,7 +35,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.VirtualCanvas
         /// </summary>
         /// <param name="parent">The visual parent of the new visual child.</param>
         /// <returns>A new visual child.</returns>
-        UIElement CreateVisual(VirtualCanvas parent);
+        UIElement CreateVisual(NationalInstruments.Design.VirtualCanvas parent);
 
         /// <summary>
         /// Dispose the <see cref="Visual"/>.

@@ -6,23 +6,15 @@ using NationalInstruments.ExecutionFramework;
 using NationalInstruments.MocCommon;
 using NationalInstruments.MocCommon.Dfir;
 using NationalInstruments.MocCommon.SourceModel;
-using Port = NationalInstruments.MocCommon.Interfaces.IPort;
 using NationalInstruments.PlatformFramework;
 using NationalInstruments.SourceModel;
-using uConstants = NationalInstruments.MocCommon.Constants;
-using NodeViewCustomUI = NationalInstruments.MocCommon.Controller.LabVIEW.NodeViewCustomUI;
 using NationalInstruments.Fpga;
 using NationalInstruments.Compiler;
-using NationalInstruments.Compiler.SourceModel;
-using NationalInstruments.Compiler.Dfir;
 using NationalInstruments.NativeTarget.SourceModel;
-using NationalInstruments.NativeTarget.Compiler.SourceModel;
 using NationalInstruments.NativeTarget.Compiler.Dfir;
-using NationalInstruments.Utilities;
-using NationalInstruments.VI.Compiler.SourceModel;
-using NationalInstruments.VI.Compiler.Dfir;
-using NationalInstruments.MocCommon.SourceModel.Types;
-using NationalInstruments.MocCommon.Interop;
+using Diagram = NationalInstruments.Dfir.Diagram;
+using Terminal = NationalInstruments.Dfir.Terminal;
+using Direction = NationalInstruments.Dfir.Direction;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Dfir
 {

@@ -121,5 +121,10 @@ namespace NationalInstruments.SystemManagement
         CanBeAudited,
         MonitorUsage,
         Required,
+        // Named by the DAQmx plug-in's other-version catalog items (368).
+        Certain,
+        NotDetected,
+        NotInstallable,
+        Unspecified,
     }
 }

@@ -5,6 +5,7 @@ using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Core;
+using NationalInstruments.Composition;
 
 using NationalInstruments.Restricted.FeatureToggles;
 using NationalInstruments.VI.Resources;
@@ -38,7 +39,7 @@ namespace NationalInstruments.VI.Common
                     {
                         // The web socket server must be running before the run page loads, because
                         // that page opens a remote panel connection.
-                        this.ContentProvider.StartWebSocketServer();
+                        this.Envoy.Host.GetSharedExportedValue<ApplicationWebServer>().StartWebSocketServer();
                         return new RunVIResponse(this.Envoy, extension, contentResponse);
                     }
                     // Returns null when remote panels are disabled, so callers must handle a

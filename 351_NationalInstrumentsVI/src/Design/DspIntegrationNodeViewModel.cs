@@ -5,6 +5,7 @@ using NationalInstruments.Design;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
+using NationalInstruments.SourceView;
 using Assets = NationalInstruments.Design.StockAssets;
 using MocResource = NationalInstruments.MocCommon.MocCommonResource;
 

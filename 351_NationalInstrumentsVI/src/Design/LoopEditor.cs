@@ -424,7 +424,7 @@ namespace NationalInstruments.VI.Design
          // type. We changes the Command in-place if selected, and redo the 
          // selection replacing the appriopriate Command with its deselected
          // state.
-         if (propertyName == nameof(LoopCondition.DataType))
+         if (propertyName == nameof(NodeTerminal.DataType))
          {
             // A DataType change flips boolean commands to error commands and back. Reselecting
             // rebuilds the command set so the new variant appears.

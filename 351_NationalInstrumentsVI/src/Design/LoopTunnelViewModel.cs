@@ -38,7 +38,7 @@ namespace NationalInstruments.VI.Design
                 // becomes a single undo step.
                 using (var transaction = this.TransactionManager.BeginTransaction(VIDiagram.LoopTunnel_UpdateAutoIndex))
                 {
-                    Execute(model => model.AutoIndex = value);
+                    Execute<LoopTunnel>(model => model.AutoIndex = value);
                     transaction.Commit();
                 }
             }
@@ -58,7 +58,7 @@ namespace NationalInstruments.VI.Design
             {
                 using (var transaction = this.TransactionManager.BeginTransaction(VIDiagram.LoopTunnel_UpdateLastValue))
                 {
-                    Execute(model => model.LastValue = value);
+                    Execute<LoopTunnel>(model => model.LastValue = value);
                     transaction.Commit();
                 }
             }
@@ -78,7 +78,7 @@ namespace NationalInstruments.VI.Design
             {
                 using (var transaction = this.TransactionManager.BeginTransaction(VIDiagram.LoopTunnel_UpdateConcatenating))
                 {
-                    Execute(model => model.Concatenating = value);
+                    Execute<LoopTunnel>(model => model.Concatenating = value);
                     transaction.Commit();
                 }
             }
@@ -368,7 +368,7 @@ namespace NationalInstruments.VI.Design
             {
                 using (var transaction = this.TransactionManager.BeginTransaction(VIDiagram.LoopTunnel_UpdateIsConditional))
                 {
-                    Execute(model => model.IsConditional = value);
+                    Execute<LoopTunnel>(model => model.IsConditional = value);
                     transaction.Commit();
                 }
             }
@@ -515,7 +515,7 @@ namespace NationalInstruments.VI.Design
             // branch returns without starting a transaction, so nothing changes until the tool
             // finishes. In every other case the tunnel is converted directly inside one undoable
             // transaction.
-            if (IsSingleViewModel && LoopTunnel.Loop.Tunnels.Any(t => t != LoopTunnel && !(t.PrimaryOuterTerminal.Direction == LoopTunnel.PrimaryOuterTerminal.Direction)))
+            if (IsSingleViewModel && LoopTunnel.Loop.BorderNodes.OfType<LoopTunnel>().Any(t => t != LoopTunnel && !(t.PrimaryOuterTerminal.Direction == LoopTunnel.PrimaryOuterTerminal.Direction)))
             {
                 var matchView = new ShiftRegisterMatchToolViewModel();
                 matchView.Begin(EditControl, LoopTunnel);
@@ -523,7 +523,7 @@ namespace NationalInstruments.VI.Design
             }
             using (var transaction = TransactionManager.BeginTransaction(VIDiagram.LoopTunnel_ReplaceWithShift))
             {
-                Execute(model => model.ConvertToShiftRegister(true));
+                Execute<LoopTunnel>(model => model.ConvertToShiftRegister(true));
                 transaction.Commit();
             }
         }

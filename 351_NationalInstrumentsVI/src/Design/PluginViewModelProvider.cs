@@ -84,7 +84,7 @@ namespace NationalInstruments.VI.Design
             AddSupportedModel<PathToArrayOfStrings>(e => new PathToArrayOfStringsViewModel(e));
             AddSupportedModel<GetDateAndTimeString>(e => new GetDateAndTimeStringViewModel(e));
             AddSupportedModel<FlattenToJson>(e => new FlattenToJsonViewModel(e));
-            AddSupportedModel<UnflattenFromJson>(e => new UnflattenFromJsonViewModel(e));
+            AddSupportedModel<UnflattenFromJson>(e => new UnflattenFromJSONViewModel(e));
             // Matrix size, resize, transpose and sub-matrix extraction.
             AddSupportedModel<MatrixSize>(e => new MatrixSizeViewModel(e));
             AddSupportedModel<ResizeMatrix>(e => new ResizeMatrixViewModel(e));
@@ -102,18 +102,18 @@ namespace NationalInstruments.VI.Design
             AddSupportedModel<OpenApplicationReference>(e => new OpenApplicationReferenceViewModel(e));
             AddSupportedModel<GetCommandLineArguments>(e => new GetCommandLineArgumentsViewModel(e));
             // Tdms file open, write, read, close, listing, properties, defragment and flush.
-            AddSupportedModel<TdmsOpen>(e => new TdmsOpenViewModel(e));
-            AddSupportedModel<TdmsWrite>(e => new TdmsWriteViewModel(e));
-            AddSupportedModel<TdmsRead>(e => new TdmsReadViewModel(e));
-            AddSupportedModel<TdmsClose>(e => new TdmsCloseViewModel(e));
-            AddSupportedModel<TdmsListContents>(e => new TdmsListContentsViewModel(e));
-            AddSupportedModel<TdmsSetProperties>(e => new TdmsSetPropertiesViewModel(e));
-            AddSupportedModel<TdmsGetProperties>(e => new TdmsGetPropertiesViewModel(e));
-            AddSupportedModel<TdmsDefragment>(e => new TdmsDefragmentViewModel(e));
-            AddSupportedModel<TdmsFlush>(e => new TdmsFlushViewModel(e));
+            AddSupportedModel<TdmsOpen>(e => new TDMSOpenViewModel(e));
+            AddSupportedModel<TdmsWrite>(e => new TDMSWriteViewModel(e));
+            AddSupportedModel<TdmsRead>(e => new TDMSReadViewModel(e));
+            AddSupportedModel<TdmsClose>(e => new TDMSCloseViewModel(e));
+            AddSupportedModel<TdmsListContents>(e => new TDMSListContentsViewModel(e));
+            AddSupportedModel<TdmsSetProperties>(e => new TDMSSetPropertiesViewModel(e));
+            AddSupportedModel<TdmsGetProperties>(e => new TDMSGetPropertiesViewModel(e));
+            AddSupportedModel<TdmsDefragment>(e => new TDMSDefragmentViewModel(e));
+            AddSupportedModel<TdmsFlush>(e => new TDMSFlushViewModel(e));
             // XML flattening and unflattening.
             AddSupportedModel<FlattenToXml>(e => new FlattenToXmlViewModel(e));
-            AddSupportedModel<UnflattenFromXml>(e => new UnflattenFromXmlViewModel(e));
+            AddSupportedModel<UnflattenFromXml>(e => new UnflattenFromXMLViewModel(e));
             // Session registration and conversion between refnums and sessions.
             AddSupportedModel<UnregisterSession>(e => new UnregisterSessionViewModel(e));
             AddSupportedModel<RegisterSession>(e => new RegisterSessionViewModel(e));

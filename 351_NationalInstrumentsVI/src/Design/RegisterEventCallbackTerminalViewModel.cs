@@ -314,7 +314,7 @@ namespace NationalInstruments.VI.Design
                 bool isFilterEvent;
                 // Enabled only when the type resolves to a refnum event and that event is not a
                 // filter event.
-                if (eventType.TryGetRefnumFilterEvent(out isFilterEvent) && !isFilterEvent)
+                if (RefnumAttributes.TryGetRefnumFilterEvent(eventType, out isFilterEvent) && !isFilterEvent)
                 {
                     return true;
                 }

@@ -15,7 +15,7 @@ namespace NationalInstruments.VI.Design
         /// Initializes a new instance of TimestampToLongIntegerViewModel.
         /// </summary>
         /// <param name="model">The model associated with this view model.</param>
-        public TimestampToLongIntegerViewModel(TimestampToLongInteger model) :
+        public TimestampToLongIntegerViewModel(TimestampToSigned32BitInteger model) :
             base(model)
         {
         }

@@ -16,7 +16,7 @@ namespace NationalInstruments.VI.Design
         /// <summary>
         /// Initializes a new instance of <see cref="TimestampToQuadIntegerViewModel"/>.
         /// </summary>
-        public TimestampToQuadIntegerViewModel(TimeStampToQuadInteger model) : base(model)
+        public TimestampToQuadIntegerViewModel(TimestampToSigned64BitInteger model) : base(model)
         {
         }
 

@@ -16,7 +16,7 @@ namespace NationalInstruments.VI.Design
         /// <summary>
         /// Initializes a new instance of <see cref="TimestampToUnsignedLongIntegerViewModel"/>.
         /// </summary>
-        public TimestampToUnsignedLongIntegerViewModel(TimeStampToUnsignedLongInteger model) : base(model)
+        public TimestampToUnsignedLongIntegerViewModel(TimestampToUnsigned32BitInteger model) : base(model)
         {
         }
 

@@ -16,7 +16,7 @@ namespace NationalInstruments.VI.Design
         /// <summary>
         /// Initializes a new instance of <see cref="TimestampToUnsignedQuadIntegerViewModel"/>.
         /// </summary>
-        public TimestampToUnsignedQuadIntegerViewModel(TimeStampToUnsignedQuadInteger model) : base(model)
+        public TimestampToUnsignedQuadIntegerViewModel(TimestampToUnsigned64BitInteger model) : base(model)
         {
         }
 

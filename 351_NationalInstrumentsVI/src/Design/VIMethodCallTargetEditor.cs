@@ -1,4 +1,5 @@
 using NationalInstruments.Compiler;
+using NationalInstruments.ComponentEditor.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.ExecutionFramework;
@@ -58,7 +59,7 @@ namespace NationalInstruments.VI.Design
 
             // The actual target envoy from the scope, which could be a cloned envoy
             Envoy? originalTargetEnvoy = _nameScope!.Resolve(methodCall.Target, new ResolveOptions(AutoResolveModes.None))
-                                                    .Select(e => ReferencedFileServiceHelpers.GetSelfOwningReferencedFileEnvoy(e))
+                                                    .Select(e => e.GetSelfOwningReferencedFileEnvoy())
                                                     .Where(rf => rf != null)
                                                     .FirstOrDefault();
 
@@ -228,10 +229,7 @@ namespace NationalInstruments.VI.Design
 
             if (diagramDocument != null && originalTarget.ReferenceElement != null)
             {
-                diagramDocument.FindViewModelForModelElement(originalTarget.ReferenceElement, new FindViewModelOptions(
-                                                                bypassFilter: true,
-                                                                visibleOnly: true,
-                                                                showParents: true));
+                diagramDocument.FindViewModelForModelElement(originalTarget.ReferenceElement, new FindViewModelOptions { Highlight = true }, null);
             }
         }
 
@@ -249,7 +247,7 @@ namespace NationalInstruments.VI.Design
 
                 return new EditDocumentInfo()
                 {
-                    ActivateExistingMode = ActivateExistingMode.EditorType,
+                    ActivateExistingMode = ActivateExistingMode.ByEditorType,
                     CreationInfo = clonePath,
                     EditorType = desiredEditorType,
                     MatchPredicate = control => control.EditsClonePath(clonePath)
@@ -259,7 +257,7 @@ namespace NationalInstruments.VI.Design
             // is reused.
             return new EditDocumentInfo()
             {
-                ActivateExistingMode = ActivateExistingMode.EditorType,
+                ActivateExistingMode = ActivateExistingMode.ByEditorType,
                 EditorType = desiredEditorType,
             };
         }
@@ -269,19 +267,19 @@ namespace NationalInstruments.VI.Design
             ClonePath subVIClonePath;
             switch (targetFunctionDefinition.Reentrancy)
             {
-                case FunctionReentrancy.NonReentrant:
+                case FunctionReentrancy.None:
                     subVIClonePath = new ClonePath(new NonReentrantPathElement(loadedTargetEnvoy));
                     break;
 
-                case FunctionReentrancy.StatefulReentrant:
+                case FunctionReentrancy.Stateful:
                     // For cloned UD VI, we just need to append a stateful path element just like the VI editor was opened from the current diagram
-                    subVIClonePath = _callingDiagramControl!.ClonePath != null ? _callingDiagramControl.ClonePath : new ClonePath(new NonReentrantPathElement(((SourceFileDocument)_callingDiagramControl!.EditorInfo.Document!).ReferencedFileService.Envoy));
+                    subVIClonePath = _callingDiagramControl!.ClonePath is object ? _callingDiagramControl.ClonePath : new ClonePath(new NonReentrantPathElement(((SourceFileDocument)_callingDiagramControl!.EditorInfo.Document!).ReferencedFileService.Envoy));
                     // The call's identifier tells apart clones made for different call sites in
                     // the same caller.
                     subVIClonePath = subVIClonePath.CreateChildPath(new StatefulClonePathElement(loadedTargetEnvoy, _methodCall!.Identifier));
                     break;
 
-                case FunctionReentrancy.StatelessReentrant:
+                case FunctionReentrancy.Stateless:
                     // Find the clone of the target that is running from this call site
                     subVIClonePath = ObtainTargetClonePathForStatelessReentrantVICall(loadedTargetEnvoy);
                     break;
@@ -310,7 +308,8 @@ namespace NationalInstruments.VI.Design
 
                 if (topLevelExecutable is { } && masterExecutable is { })
                 {
-                    funcExecService.MasterExecutable.ExecutionTarget.GetRunningFunctionCloneFromCaller(topLevelExecutable, masterExecutable, _methodCall!.Identifier, out int? topFunctionCloneNum);
+                    int? topFunctionCloneNum = null;
+                    (funcExecService.MasterExecutable.ExecutionTarget as ExecutionTarget)?.GetRunningFunctionCloneFromCaller(topLevelExecutable, masterExecutable, _methodCall!.Identifier, out topFunctionCloneNum);
                     // Only a clone number above 0 is used. Null or 0 falls back to clone 0.
                     if (topFunctionCloneNum.HasValue && topFunctionCloneNum.Value > 0)
                     {

@@ -6,6 +6,8 @@ using NationalInstruments.VI.Designer.Resources;
 using NationalInstruments.Core;
 using NationalInstruments.Controls.Shell;
 
+using NationalInstruments.VI.Design.Communication;
+
 namespace NationalInstruments.VI.Design
 {
     /// <summary>

@@ -164,10 +164,10 @@ namespace NationalInstruments.VI.Design
             AddSupportedModel<VI.SourceModel.TimestampRoundTowardPositiveInfinity>(e => new TimestampRoundTowardPositiveInfinityViewModel(e));
             AddSupportedModel<VI.SourceModel.TimestampSubtract>(e => new TimestampSubtractViewModel(e));
             AddSupportedModel<VI.SourceModel.TimestampToDoublePrecisionFloat>(e => new TimestampToDoublePrecisionFloatViewModel(e));
-            AddSupportedModel<VI.SourceModel.TimestampToSigned64BitInteger>(e => new TimestampToSigned64BitIntegerViewModel(e));
-            AddSupportedModel<VI.SourceModel.TimestampToSigned32BitInteger>(e => new TimestampToSigned32BitIntegerViewModel(e));
-            AddSupportedModel<VI.SourceModel.TimestampToUnsigned32BitInteger>(e => new TimestampToUnsigned32BitIntegerViewModel(e));
-            AddSupportedModel<VI.SourceModel.TimestampToUnsigned64BitInteger>(e => new TimestampToUnsigned64BitIntegerViewModel(e));
+            AddSupportedModel<VI.SourceModel.TimestampToSigned64BitInteger>(e => new TimestampToQuadIntegerViewModel(e));
+            AddSupportedModel<VI.SourceModel.TimestampToSigned32BitInteger>(e => new TimestampToLongIntegerViewModel(e));
+            AddSupportedModel<VI.SourceModel.TimestampToUnsigned32BitInteger>(e => new TimestampToUnsignedLongIntegerViewModel(e));
+            AddSupportedModel<VI.SourceModel.TimestampToUnsigned64BitInteger>(e => new TimestampToUnsignedQuadIntegerViewModel(e));
             AddSupportedModel<VI.SourceModel.MatchRegularExpression>(e => new MatchRegularExpressionViewModel(e));
             AddSupportedModel<VI.SourceModel.MultiplyAccumulate>(e => new MultiplyAccumulateViewModel(e));
             // The waveform operations each map one-to-one to a view model of the same name, except

@@ -184,7 +184,7 @@ namespace NationalInstruments.VI.Dfir
             // its result to toTerminal; fromTerminal's outside wire is redirected to the
             // typecast's X input.
             var typecast = TypeCastPrimitive.Create(diagram);
-            typecast.SetSourceModelId(SourceModelIds);
+            typecast.SetSourceModelIds(SourceModelIds);
             // make a constant with the type
             // connect the constant -> typecast.typeTerminal
             // connect the typecast-out -> toTerminal
@@ -208,7 +208,7 @@ namespace NationalInstruments.VI.Dfir
             // reference type this is the null reference that callers rely on.
             value = value ?? ValriTorDefaultDataExtensions.CreateDefaultValue(terminal.DataType);
             var constant = Constant.Create(diagram, value, terminal.DataType);
-            constant.SetSourceModelId(SourceModelIds);
+            constant.SetSourceModelIds(SourceModelIds);
             return constant;
         }
 

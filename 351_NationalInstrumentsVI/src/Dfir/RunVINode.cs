@@ -250,7 +250,7 @@ namespace NationalInstruments.VI.Dfir
             WiringHelpers.WireTogether(errorConstant.OutputTerminal, retrieveErrorMethodCall.GetTerminal("Error in"));
             // The retrieve-error call's own error outputs are merged into the value the tunnel
             // carries in that case.
-            MergeErrorsNode mergeRetrieveErrors = MergeErrorsNode.Create(retrieveErrorDiagram, numberOfErrorsToMerge: 2);
+            MergeErrorsNode mergeRetrieveErrors = MergeErrorsNode.Create(retrieveErrorDiagram, numberOfInputs: 2);
             mergeRetrieveErrors.FirstErrorInTerminal.DataType = SolvaNia.Error;
             mergeRetrieveErrors.ErrorInTerminals.Last().DataType = SolvaNia.Error;
             WiringHelpers.WireTogether(retrieveErrorMethodCall.ErrorOutTerminal, mergeRetrieveErrors.ErrorInTerminals.First());
@@ -258,7 +258,7 @@ namespace NationalInstruments.VI.Dfir
             WiringHelpers.WireTogether(mergeRetrieveErrors.ErrorOutTerminal, errorOutTunnel.GetInnerTerminal(retrieveErrorDiagram.Index));
 
             // In the empty case, the tunnel carries the run call's errors instead.
-            MergeErrorsNode mergeErrors = MergeErrorsNode.Create(diagram, numberOfErrorsToMerge: 2);
+            MergeErrorsNode mergeErrors = MergeErrorsNode.Create(diagram, numberOfInputs: 2);
             mergeErrors.FirstErrorInTerminal.DataType = SolvaNia.Error;
             mergeErrors.ErrorInTerminals.Last().DataType = SolvaNia.Error;
             WiringHelpers.WireTogether(methodCall.ErrorOutTerminal, mergeErrors.ErrorInTerminals.First());

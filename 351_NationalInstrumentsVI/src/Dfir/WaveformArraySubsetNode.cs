@@ -152,7 +152,7 @@ namespace NationalInstruments.VI.Dfir
             }
 
             // Property node to destructure wavform into the components.
-            PropertyNode analogWaveformDestructuringProperty = PropertyNode.Create(diagram, SolvaNia.DoubleAnalogWaveform, isBoundToInstance: false);
+            PropertyNode analogWaveformDestructuringProperty = PropertyNode.Create(diagram, SolvaNia.DoubleAnalogWaveform, false);
             // The property node takes its real instance type from the incoming wire instead of
             // staying fixed to the double waveform type it was created with.
             analogWaveformDestructuringProperty.PullInstanceTypeFromConnectedTerminal = true;
@@ -184,7 +184,7 @@ namespace NationalInstruments.VI.Dfir
             terminalAssociator.AssociateTerminalByIdentifier(LengthTerminal.Identifier, arraySubset.GetLengthTerminal(0));
 
             // Create waveform out
-            PropertyNode createWaveform = PropertyNode.Create(diagram, SolvaNia.DoubleAnalogWaveform, isBoundToInstance: false);
+            PropertyNode createWaveform = PropertyNode.Create(diagram, SolvaNia.DoubleAnalogWaveform, false);
             createWaveform.PullInstanceTypeFromConnectedTerminal = true;
             createWaveform.AddPropertyItem(NIFieldAccessPolicies.WriteOnly, SolvaNia.DoubleArray1D, "Y");
             createWaveform.AddPropertyItem(NIFieldAccessPolicies.WriteOnly, SolvaNia.Timestamp, "t0");

@@ -231,12 +231,12 @@ namespace NationalInstruments.VI.Dfir
                 terminalAssociator.AssociateTerminalByIdentifier(SubarrayTerminal.Name,
                             convertSubarrayToArrayNode.InstanceInTerminal);
 
-                WiringHelpers.WireTogether(convertedSubarrayTerminal, replaceArraySubsetNode.GetElementTerminal(0), SourceModelIdSource.SourceTerminal);
+                WiringHelpers.WireTogether(convertedSubarrayTerminal, replaceArraySubsetNode.GetElementInTerminal(0), SourceModelIdSource.SourceTerminal);
             }
             else
             {
                 terminalAssociator.AssociateTerminalByIdentifier(SubarrayTerminal.Name,
-                        replaceArraySubsetNode.GetElementTerminal(0));
+                        replaceArraySubsetNode.GetElementInTerminal(0));
             }
 
             // Writes the modified samples back into the original waveform instance, so the output

@@ -40,7 +40,7 @@ namespace NationalInstruments.VI.SourceModel
 		}
 
 		private const string ElementName = "BuildDigitalWaveform";
-		private readonly IReadOnlyList<Element> _terminals;
+		private readonly OwnerComponentCollection _terminals;
 		/// <summary>
 		/// When dt is left unwired it defaults to 1 rather than the type default of zero.
 		/// </summary>
@@ -121,7 +121,7 @@ namespace NationalInstruments.VI.SourceModel
 		#region Dfir node creation
 		NationalInstruments.Dfir.Node IDfirBuilderNodeProvider.BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
 		{
-			return new BuildWaveformNode(null, terminalInfo.TerminalInfos);
+			return new Dfir.BuildWaveformNode(null, terminalInfo.TerminalInfos);
 		}
 		#endregion		
 	}

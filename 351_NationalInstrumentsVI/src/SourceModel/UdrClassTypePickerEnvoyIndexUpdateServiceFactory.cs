@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 
@@ -25,7 +26,7 @@ namespace NationalInstruments.VI.SourceModel
             string udrNamespace;
             // A UDR class takes its namespace from the main definition of its file, while a UDR
             // definition envoy uses its own reference definition.
-            if (envoy.ModelDefinitionType == UdrClass.ModelDefinitionTypeKeyword)
+            if (envoy.ModelDefinitionType == new BindingKeyword(UdrClass.ModelDefinitionTypeString, null))
             {
                 udrNamespace = ((UdrDefinition)envoy.File.MainDefinition)?.UdrNamespace;
             }

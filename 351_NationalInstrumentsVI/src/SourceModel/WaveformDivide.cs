@@ -41,7 +41,7 @@ namespace NationalInstruments.VI.SourceModel
         public virtual NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // Virtual so a derived divide node can supply a different compiler node.
-            return WaveformDivideNode.Create();
+            return WaveformDivideNode.Create(null);
         }
         /// <summary>
         /// Dynamic property symbol for the <see cref="Node.NodeTerminals"/> property.

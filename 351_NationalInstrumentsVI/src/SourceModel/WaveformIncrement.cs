@@ -91,7 +91,7 @@ namespace NationalInstruments.VI.SourceModel
         public override NationalInstruments.Dfir.Node BuildDfirNode(PluginNodeTerminalInfo terminalInfo, NationalInstruments.Compiler.IPluginNodeDfirBuilderHelper helper)
         {
             // The compiler node is the same for every instance; terminal info is not consulted.
-            return WaveformIncrementNode.Create();
+            return WaveformIncrementNode.Create(null);
         }
     }
 }

@@ -73,7 +73,7 @@ namespace NationalInstruments.VI.WebServer
         {
             var contentResponse = new ContentProviderResponse();
 
-            requestUri = EnvoyHttpContentProvider.TrimQueryString(requestUri);
+            requestUri = VIHttpContentProvider.TrimQueryString(requestUri);
 
             string extension = EnvoyHttpContentProvider.GetExtension(requestUri.AbsolutePath);
             // Found is set before handling so that error responses written by the handler still
@@ -114,7 +114,7 @@ namespace NationalInstruments.VI.WebServer
             QualifiedName componentName = VIWebServerUrlHelpers.GetQualifiedComponentNameFromRelativeUriPath(relativeUriPathWithoutHtmlVi);
             if (componentName.IsEmpty)
             {
-                EnvoyHttpContentProvider.InternalErrorMessageResponse("Error - couldn't parse component name from url segment: {0}".FormatInvariant(relativeUriPathWithoutHtmlVi), contentResponse);
+                VIHttpContentProvider.InternalErrorMessageResponse("Error - couldn't parse component name from url segment: {0}".FormatInvariant(relativeUriPathWithoutHtmlVi), contentResponse);
 
                 // Returns true even on failure so the error text is sent, rather than reporting
                 // the content as not found.
@@ -125,7 +125,7 @@ namespace NationalInstruments.VI.WebServer
             Envoy resolvedComponentEnvoy = _project.Resolve(componentName).FirstOrDefault();
             if (resolvedComponentEnvoy == null)
             {
-                EnvoyHttpContentProvider.UserVisibleErrorMessageResponse(string.Format(System.Globalization.CultureInfo.CurrentCulture, LocalizedStrings.VIHttpContentProvider_MissingComponent, componentName), contentResponse);
+                VIHttpContentProvider.UserVisibleErrorMessageResponse(string.Format(System.Globalization.CultureInfo.CurrentCulture, LocalizedStrings.VIHttpContentProvider_MissingComponent, componentName), contentResponse);
 
                 return true;
             }
@@ -133,7 +133,7 @@ namespace NationalInstruments.VI.WebServer
             string outputDirectory = VIWebServerUrlHelpers.GetComponentOutputDirectory(resolvedComponentEnvoy);
             if (string.IsNullOrEmpty(outputDirectory))
             {
-                EnvoyHttpContentProvider.InternalErrorMessageResponse("Error - Couldn't get build output directory from component: {0}".FormatInvariant(componentName), contentResponse);
+                VIHttpContentProvider.InternalErrorMessageResponse("Error - Couldn't get build output directory from component: {0}".FormatInvariant(componentName), contentResponse);
 
                 return true;
             }
@@ -142,7 +142,7 @@ namespace NationalInstruments.VI.WebServer
             string resourceRelativeUriPath = GetResourcePathFromBuiltComponentResourceRequest(requestUri, componentName);
 
             // Now combine it to get the full filepath "MyLibrary/build-spec/built-component.js"
-            EnvoyHttpContentProvider.BinaryFileResponse(contentResponse, resourceRelativeUriPath, outputDirectory);
+            VIHttpContentProvider.BinaryFileResponse(contentResponse, resourceRelativeUriPath, outputDirectory);
             return true;
         }
 

@@ -852,7 +852,7 @@ namespace NationalInstruments.VI.WebServer
         /// <summary>
         /// Same as the internal-error response, but it sends nothing to the error log.
         /// </summary>
-        private static void UserVisibleErrorMessageResponse(string message, ContentProviderResponse response)
+        internal static void UserVisibleErrorMessageResponse(string message, ContentProviderResponse response)
         {
             response.MimeType = "text/plain";
             response.SetContent(Encoding.UTF8.GetBytes(message));
@@ -866,7 +866,7 @@ namespace NationalInstruments.VI.WebServer
             response.SetContent(Encoding.UTF8.GetBytes(s));
         }
 
-        private static void BinaryFileResponse(ContentProviderResponse response, string resourceUriPath, string directory)
+        internal static void BinaryFileResponse(ContentProviderResponse response, string resourceUriPath, string directory)
         {
             // Unescaped segments are joined as a file path, so the request's folders become local
             // folders.
@@ -957,7 +957,7 @@ namespace NationalInstruments.VI.WebServer
             return LongPath.GetExtension(path);
         }
 
-        private static Uri TrimQueryString(Uri uri)
+        internal static Uri TrimQueryString(Uri uri)
         {
             var uriBuilder = new UriBuilder(uri);
             // Clears the query but keeps any fragment.

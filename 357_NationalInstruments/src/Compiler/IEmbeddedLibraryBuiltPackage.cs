@@ -11,5 +11,10 @@ namespace NationalInstruments.Compiler
         /// Returns the name of the "packed" library
         /// </summary>
         string LibraryName { get; }
+
+        /// <summary>
+        /// Returns the bytes of the "packed" library (the native VI compile handler hands them to its DFIR serializer)
+        /// </summary>
+        byte[] GetBinary();
     }
 }

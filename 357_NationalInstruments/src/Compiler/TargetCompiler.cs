@@ -54,7 +54,7 @@ namespace NationalInstruments.Compiler
             TargetCompilerIdentity targetCompilerIdentity,
             ITargetCompilerLookup targetCompilerLookup)
         {
-            MocCompiler = mocCompiler;
+            AnyMocCompiler = mocCompiler;
             ScheduledActivityManager = scheduledActivityManager;
             Cache = cache;
             TargetCompilerIdentity = targetCompilerIdentity;
@@ -121,8 +121,9 @@ namespace NationalInstruments.Compiler
             set => TargetCompilerIdentity = new TargetCompilerIdentity(TargetCompilerIdentity.EnvoyIdentifier, value);
         }
 
-        /// <summary>Gets the compiler that gives the graphs to compile.</summary>
-        protected IAnyMocCompiler MocCompiler { get; }
+        /// <summary>Gets the compiler that gives the graphs to compile (the native VI compile handler hands it to its inlining and
+        /// channel transforms).</summary>
+        public IAnyMocCompiler AnyMocCompiler { get; }
 
         /// <summary>Gets the manager of the activities compiles run in.</summary>
         protected IScheduledActivityManager ScheduledActivityManager { get; }
@@ -461,7 +462,7 @@ namespace NationalInstruments.Compiler
                 DfirRoot targetDfir;
                 try
                 {
-                    targetDfir = await MocCompiler.GetTargetDfirAsync(compileSpecification, cancelToken, progressToken).ConfigureAwait(false);
+                    targetDfir = await AnyMocCompiler.GetTargetDfirAsync(compileSpecification, cancelToken, progressToken).ConfigureAwait(false);
                 }
                 catch
                 {
@@ -528,7 +529,7 @@ namespace NationalInstruments.Compiler
                 _specificationsUsingPredictedSignatures.Add(compileSpecification);
             }
             var previous = Cache.SignatureCache[compileSpecification]?.CompileSignature;
-            var targetDfir = await MocCompiler.GetTargetDfirAsync(compileSpecification, cancelToken, progressToken).ConfigureAwait(false);
+            var targetDfir = await AnyMocCompiler.GetTargetDfirAsync(compileSpecification, cancelToken, progressToken).ConfigureAwait(false);
             var predicted = targetDfir == null ? previous : PredictCompileSignatureCore(targetDfir, previous) ?? previous;
             var entry = Cache.DependenciesCache.GetFromMemoryOnly(compileSpecification);
             if (entry != null)

@@ -576,6 +576,12 @@ namespace NationalInstruments.Dfir
         /// <summary>Removes the node from its parent after disconnecting it from everything outside itself.</summary>
         public void RemoveFromGraph()
         {
+            // A node its diagram no longer holds was removed already (the inliner removes the wires it recorded, some of
+            // which its rewiring has taken off): removing it again does nothing.
+            if (ParentNode is Diagram diagram && !diagram.Nodes.Contains(this))
+            {
+                return;
+            }
             DisconnectFromParentGraph();
             if (ParentNode != null)
             {

@@ -54,9 +54,11 @@ namespace NationalInstruments.Dfir
         Miscellaneous = 8,
 
         // Named by the VI model's primitive descriptions (351's TDMS write, 381's occurrence, path-constant and temporary
-        // directory primitives): categories of their own, with no number any file gives (not persisted).
+        // directory primitives; 258's IP-to-string, TCP write and TCP wait primitives): categories of their own, with no
+        // number any file gives (not persisted).
         DLLDecl,
         DataAccessAndComputation,
         SubVI,
+        Function,
     }
 }

@@ -109,7 +109,7 @@ namespace NationalInstruments.Dfir
         Terminate = 1L << 56,
         ThreadAffinitized = 1L << 57,
         Throwing = 1L << 58,
-        ThrowsErrors = 1L << 59,
+        ThrowsErrors = Throwing,
         UsefulForDebugging = 1L << 60,
         // Named by the native target's DFIR nodes.
         ControlFlow = 1L << 61,
@@ -123,5 +123,8 @@ namespace NationalInstruments.Dfir
         OrderedPluginCalls = RequiresInSerialDataflow,
         ManagedExecutionNode = HasDirectHostCall,
         CanAvoidTypePropagation = 1L << 63,
+        // Named by the data communication plug-in primitives (IP to string, TCP write, TCP wait on listener): a bit of
+        // its own, the one ThrowsErrors had before it was named as Throwing (the same meaning under two names).
+        PresentationNode = 1L << 59,
     }
 }

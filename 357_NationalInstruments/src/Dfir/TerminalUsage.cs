@@ -117,5 +117,7 @@ namespace NationalInstruments.Dfir
         Polymorphic = 82,
         // Named by 351's data value reference and notifier primitives (their error terminals, alone or with Value).
         ControlFlowData = 83,
+        // Named by the native target's ActiveX method call: an input whose type the run time works out (in-process, D5).
+        LabviewRuntimeDynamic,
     }
 }

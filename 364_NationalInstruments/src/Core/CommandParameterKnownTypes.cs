@@ -12,6 +12,9 @@ namespace NationalInstruments.Core
         /// <summary>A choice among several values (a choice parameter).</summary>
         public const string Choice = "choice";
 
+        /// <summary>A combo box (a choice parameter shown as a drop-down list).</summary>
+        public const string ComboBox = "comboBox";
+
         /// <summary>A text box (a value parameter holding the text).</summary>
         public const string TextBox = "textBox";
     }

@@ -90,6 +90,9 @@ namespace NationalInstruments.Core
 
         /// <summary>Gets or sets the answer Enter gives (and the no-op mode returns).</summary>
         public MessageBoxResult DefaultResult { get; set; } = MessageBoxResult.None;
+
+        /// <summary>Gets or sets whether the box's window shows in the taskbar (295's cannot-edit box sets it).</summary>
+        public bool ShowInTaskbar { get; set; }
     }
 
     public partial class NIMessageBoxWindow

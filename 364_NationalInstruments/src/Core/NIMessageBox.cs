@@ -58,7 +58,7 @@ namespace NationalInstruments.Core
         /// </summary>
         public MessageBoxResult Show()
         {
-            var window = new NIMessageBoxWindow(Owner, MessageBoxText, Caption, Button, YesButtonText, NoButtonText, CancelButtonText, OkayButtonText, Icon, null, DefaultResult, false)
+            var window = new NIMessageBoxWindow(Owner, MessageBoxText, Caption, Button, YesButtonText, NoButtonText, CancelButtonText, OkayButtonText, Icon, null, DefaultResult, ShowInTaskbar)
             {
                 Mode = Mode,
                 HideCloseButton = HideCloseButton,

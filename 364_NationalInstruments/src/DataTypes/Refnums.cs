@@ -58,5 +58,10 @@ namespace NationalInstruments.DataTypes
         /// Named by 313's JSON type serialization: a strictly typed refnum (a plain value of its own).
         /// </summary>
         StrictRefnum = 4,
+
+        /// <summary>
+        /// Named by 313's data item storage: the value passed is a string (its storage is a managed string).
+        /// </summary>
+        String,
     }
 }

@@ -4,8 +4,6 @@ using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemDiagram.SourceModel;
-using NationalInstruments.SystemDiagram.SourceModel.Parts.Info;
-using NationalInstruments.SystemDiagram.Wires;
 
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram

@@ -17,8 +17,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// Both USB entries carry the same pair of license identifiers. The PXI Express entry below
     /// lists the same two in the opposite order.
     /// </summary>
-    [LicenseIdentifier("{CD798038-1278-4673-8EB9-C9AF2BC8807B}")]
-    [LicenseIdentifier("{D040593E-F184-4AE5-9FEF-C98560B096D8}")]
+    [PartMetadata("LicenseIdentifier", new string[] { "{CD798038-1278-4673-8EB9-C9AF2BC8807B}", "{D040593E-F184-4AE5-9FEF-C98560B096D8}" })]
     [ExportItemToCatalog(typeof(GALTAVO6363_74FECatalogItem))]
     [WithHardwareIdentifierMetadata((ushort)2, (ushort)14627, (ushort)29950)]
     [WithHardwareDetectionMetadata(HardwareDetection.Automatic)]
@@ -404,8 +403,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// <summary>
     /// These are the same two license identifiers, in the same order, as the first USB entry.
     /// </summary>
-    [LicenseIdentifier("{CD798038-1278-4673-8EB9-C9AF2BC8807B}")]
-    [LicenseIdentifier("{D040593E-F184-4AE5-9FEF-C98560B096D8}")]
+    [PartMetadata("LicenseIdentifier", new string[] { "{CD798038-1278-4673-8EB9-C9AF2BC8807B}", "{D040593E-F184-4AE5-9FEF-C98560B096D8}" })]
     [ExportItemToCatalog(typeof(GALTAVO6363RTSI_74FFCatalogItem), AccessModifier = CatalogAccessModifier.PlugIn)]
     [WithHardwareIdentifierMetadata((ushort)2, (ushort)14627, (ushort)29951)]
     [WithHardwareDetectionMetadata(HardwareDetection.Automatic)]
@@ -771,12 +769,11 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// <summary>
     /// The license identifiers are the same as on the USB entries, in the opposite order.
     /// </summary>
-    [LicenseIdentifier("{D040593E-F184-4AE5-9FEF-C98560B096D8}")]
-    [LicenseIdentifier("{CD798038-1278-4673-8EB9-C9AF2BC8807B}")]
+    [PartMetadata("LicenseIdentifier", new string[] { "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
     [ExportItemToCatalog(typeof(JalmeTec4497_7528CatalogItem))]
     [WithHardwareIdentifierMetadata((ushort)1, (ushort)4243, (ushort)29992)]
     [WithHardwareDetectionMetadata(HardwareDetection.Automatic)]
-    [WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem), ModuleSize.Normal, 0)]
+    [WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem), 1, 0)]
     public class JalmeTec4497_7528CatalogItem : ICatalogItemExport<DSAPXIeModuleKind>
     {
         /// <summary>

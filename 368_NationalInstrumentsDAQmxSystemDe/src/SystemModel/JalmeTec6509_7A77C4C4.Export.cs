@@ -47,7 +47,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // The root is created with a null hardware identifier; the vendor and product
             // identifiers come from the class attributes, and every later SetValue targets this
             // root.
-            var rootProcess = highLevelHelper.CreateRoot(DigitalIOPXIModuleKind.Name, DAQmxPluginRes.PXIDigitalIOModule, CatalogItemString, hardwareIdentifier: null);
+            var rootProcess = highLevelHelper.CreateRoot(DigitalIOPXIModuleKind.Name, DAQmxPluginRes.PXIDigitalIOModule, CatalogItemString, identifier: null);
          
             List<string> lines;
             List<string> ports;
@@ -89,7 +89,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(rootProcess, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
             builder.SetValue(rootProcess, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic);
             builder.SetValue(rootProcess, DiscoverySymbols.SupportsSelfCalibration, false);
-            highLevelHelper.AddModuleConnector(rootProcess, new SlotConnectorInfo("PXIe", PxiePeripheralConnectorKind.Name));
+            highLevelHelper.AddModuleConnector(rootProcess, new SlotConnectorInfo("PXIe", PxiePeripheralConnectorCatalogItem.Name));
         }
 
         #region Private Methods

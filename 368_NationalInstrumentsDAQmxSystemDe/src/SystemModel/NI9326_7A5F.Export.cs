@@ -40,7 +40,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
             // The root is created as a CompactDAQ module kind, which is what lets it sit in a
             // cSeries slot on a CompactDAQ chassis.
-            var rootProcess = highLevelHelper.CreateRoot(CompactDAQModuleKind.Name, DAQmxPluginRes.CSeriesFrequencyInputModule, CatalogItemString, hardwareIdentifier: null);
+            var rootProcess = highLevelHelper.CreateRoot(CompactDAQModuleKind.Name, DAQmxPluginRes.CSeriesFrequencyInputModule, CatalogItemString, identifier: null);
 
             builder.SetValue(rootProcess, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new[]
             {
@@ -57,7 +57,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
             // The connector kind has to match the CompactDAQ definition named in the module
             // metadata attribute, or the module cannot be placed.
-            highLevelHelper.AddModuleConnector(rootProcess, new SlotConnectorInfo("cSeries", CompactDAQDefinitionKind.Name));
+            highLevelHelper.AddModuleConnector(rootProcess, new SlotConnectorInfo("cSeries", CompactDAQDefinitionCatalogItem.Name));
 
             var helper = new CSeriesFpgaSdHelper(builder);
             // The FPGA content is added only conditionally, and it uses the hardware-style name

@@ -1,8 +1,6 @@
 using System;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.Shared.LabVIEW;
-using NationalInstruments.Shared.OperatorWorkspace;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using System.Collections.Generic;

@@ -36,7 +36,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			IModuleHighLevelHelper highLevelHelper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
 			// Every later step writes onto the process returned here, so CreateRoot must run
 			// before any SetValue call.
-			IProcess process = highLevelHelper.CreateRoot(MSeriesPXIModuleKind.Name, LocalizedStrings.PXIMultifunctionIOModule, "NIPXI6220_70AE", null, supportsModuleUserSlotValue: true);
+			IProcess process = highLevelHelper.CreateRoot(MSeriesPXIModuleKind.Name, LocalizedStrings.PXIMultifunctionIOModule, "NIPXI6220_70AE", null);
 			// There are six panels here, with no AnalogOutput. This matches the absence of AO
 			// channels.
 			builder.SetValue(process, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new string[6] { "NationalInstruments.InstrumentFramework.AnalogInput", "NationalInstruments.InstrumentFramework.CounterInput", "NationalInstruments.InstrumentFramework.CounterInput", "NationalInstruments.InstrumentFramework.CounterOutput", "NationalInstruments.InstrumentFramework.DigitalInput", "NationalInstruments.InstrumentFramework.DigitalOutput" });

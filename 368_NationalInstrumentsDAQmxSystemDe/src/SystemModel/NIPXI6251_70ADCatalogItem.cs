@@ -38,8 +38,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			// Every later step writes onto the process returned here, so CreateRoot must run
 			// before any SetValue call.
 			IModuleHighLevelHelper highLevelHelper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
-			// supportsModuleUserSlotValue lets the user pick the chassis slot this module sits in.
-			IProcess process = highLevelHelper.CreateRoot(MSeriesPXIModuleKind.Name, LocalizedStrings.PXIMultifunctionIOModule, "NIPXI6251_70AD", null, supportsModuleUserSlotValue: true);
+			IProcess process = highLevelHelper.CreateRoot(MSeriesPXIModuleKind.Name, LocalizedStrings.PXIMultifunctionIOModule, "NIPXI6251_70AD", null);
 			// The panel list includes AnalogOutput because this card exposes the ao0 and ao1
 			// channels set below.
 			builder.SetValue(process, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new string[7] { "NationalInstruments.InstrumentFramework.AnalogInput", "NationalInstruments.InstrumentFramework.AnalogOutput", "NationalInstruments.InstrumentFramework.CounterInput", "NationalInstruments.InstrumentFramework.CounterInput", "NationalInstruments.InstrumentFramework.CounterOutput", "NationalInstruments.InstrumentFramework.DigitalInput", "NationalInstruments.InstrumentFramework.DigitalOutput" });

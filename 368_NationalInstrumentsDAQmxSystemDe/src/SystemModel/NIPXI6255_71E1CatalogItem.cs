@@ -18,9 +18,9 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 	/// to this entry, and the module attribute places it under the hybrid connector item.
 	/// </summary>
 	[ExportItemToCatalog(typeof(NIPXI6255_71E1CatalogItem))]
-	[WithHardwareDetection(HardwareDetection.Certain)]
-	[WithHardwareIdentifier(1, 4243, 29153)]
-	[WithModule(typeof(PxiHybridConnectorCatalogItem), 1, 0)]
+	[WithHardwareDetectionMetadata(HardwareDetection.Certain)]
+	[WithHardwareIdentifierMetadata(1, 4243, 29153)]
+	[WithModuleMetadata(typeof(PxiHybridConnectorCatalogItem), 1, 0)]
 	[PartMetadata("LicenseIdentifier", new string[] { "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
 	public class NIPXI6255_71E1CatalogItem : ICatalogItemExport<MSeriesPXIModuleKind>
 	{

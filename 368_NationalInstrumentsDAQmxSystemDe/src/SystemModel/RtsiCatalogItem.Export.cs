@@ -19,7 +19,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// <summary>
         /// Defines the name of this catalog item.
         /// </summary>
-        public static readonly XName Name = XName.Get(LocalName, XmlNamespaces.CommonSystemModelNamespace);
+        public static readonly XName Name = XName.Get(LocalName, CommonSystemModelNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// The local name doubles as the catalog item string passed to CreateRoot and is placed in
@@ -43,7 +43,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             IHardwareHighLevelHelper helper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
             // The cable gets only a root with no properties or connectors, so discovery matches it
             // purely on the vendor and DiscoveryName attribute.
-            helper.CreateRoot(RtsiKind.Name, DAQmxPluginRes.RtsiCableDisplayName, LocalName, hardwareIdentifier: null);
+            helper.CreateRoot(RtsiKind.Name, DAQmxPluginRes.RtsiCableDisplayName, LocalName, identifier: null);
         }
     }
 }

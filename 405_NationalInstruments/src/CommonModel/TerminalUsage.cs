@@ -66,5 +66,9 @@ namespace NationalInstruments.CommonModel
         /// <summary>A marker terminal that stays on the node even where the compiled node has none (351's type reflection
         /// keeps it; the compiler's usage of the same name); a plain value, D5.</summary>
         FieldStationary,
+
+        /// <summary>A terminal whose type the call works out at run time (316's ActiveX method call makes such an input a
+        /// run-time dynamic terminal of its compiled node); a plain value, D5.</summary>
+        Dynamic,
     }
 }

@@ -52,6 +52,9 @@ namespace NationalInstruments.Shell
         /// <inheritdoc />
         public IEnumerable<IViewModel> Selection { get; }
 
+        /// <inheritdoc />
+        public System.Windows.Thickness Margin { get; set; }
+
         /// <summary>Gets the contents collected: the roots and the commands added outside any root, in weight order.</summary>
         public IEnumerable<CommandContent> CommandContents => Build(_top.Children, RemovalService);
 

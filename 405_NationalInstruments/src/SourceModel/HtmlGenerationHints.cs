@@ -39,6 +39,14 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>The HTML is generated for a preview (219's flexible layout components write no resize data).</summary>
         PreviewMode = 1 << 10,
+
+        // Values 219's HTML models and view models name (plain values, as above).
+        UserInteraction = 1 << 11,
+        IncludeElementDependencies = 1 << 12,
+        UseFlatDataStructure = 1 << 13,
+        IncludeOnlySetProperties = 1 << 14,
+        ForceValueGeneration = 1 << 15,
+        FlaggedAsInternalProperty = 1 << 16,
     }
 
     /// <summary>

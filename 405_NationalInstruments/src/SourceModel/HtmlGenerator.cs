@@ -103,10 +103,24 @@ namespace NationalInstruments.SourceModel
             return TryGenerateHtmlPropertyCore(propertyName, propertyExpression, context);
         }
 
-        /// <inheritdoc />
+        /// <summary>
+        /// Maps a property to JSON; a generator that takes a property without naming it (219's data grid aggregate) leaves
+        /// it to the property's own generator, its symbol's service for the model (none: not written).
+        /// </summary>
         public sealed override bool TryGenerateJsonProperty(string propertyName, PropertyExpression propertyExpression, JsonPropertyGenerationContext context)
         {
-            return TryGenerateJsonPropertyCore(propertyName, propertyExpression, context);
+            if (!TryGenerateJsonPropertyCore(propertyName, propertyExpression, context))
+            {
+                return false;
+            }
+
+            if (context.AttributeName != null)
+            {
+                return true;
+            }
+
+            var generator = context.PropertySymbol?.GetMetadata(context.ControlModel).QueryService<JsonPropertyGenerator>().FirstOrDefault();
+            return generator != null && generator.TryGenerate(propertyExpression, context);
         }
 
         /// <summary>Maps a property to HTML (<see cref="HtmlGenerator"/>'s mapping).</summary>

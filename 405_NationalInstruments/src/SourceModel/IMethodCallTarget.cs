@@ -48,4 +48,14 @@ namespace NationalInstruments.SourceModel
         /// <returns>The description.</returns>
         string GetParameterDescription(ValriTor parameter);
     }
+
+    /// <summary>
+    /// Written new: what method call targets share (316's ActiveX and .NET call targets name it).
+    /// </summary>
+    public static class IMethodCallTargetHelpers
+    {
+        /// <summary>Gets the hotspot of a parameter's terminal that the target places nowhere in particular: a terminal's
+        /// hotspot before one is given (the connector pane's default).</summary>
+        public static SMPoint DefaultHotspot => default(SMPoint);
+    }
 }

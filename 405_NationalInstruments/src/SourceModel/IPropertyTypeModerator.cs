@@ -37,5 +37,13 @@ namespace NationalInstruments.SourceModel
         /// <param name="entangledPropertyName">The name of an entangled property.</param>
         /// <returns>The entangled property's type.</returns>
         System.Type GetEntangledPropertyType(string propertyName, NationalInstruments.CommonModel.PropertyBindingBehavior newBehavior, string entangledPropertyName);
+
+        /// <summary>
+        /// Gets whether a bound data item of <paramref name="managedType"/> may be stored in a native data wrapper (313's
+        /// data item storage asks every binding's moderator; 318's moderators answer).
+        /// </summary>
+        /// <param name="managedType">The managed type of the data item.</param>
+        /// <returns>True when the wrapper is supported.</returns>
+        bool SupportsNativeDataWrapper(System.Type managedType);
     }
 }

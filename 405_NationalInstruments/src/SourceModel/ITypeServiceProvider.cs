@@ -45,4 +45,38 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the kind of service the provider offers.</summary>
         public Type ServiceType { get; }
     }
+
+    /// <summary>
+    /// Gives the binding keywords of the data types it knows (written new from its provider in 316; a data type names
+    /// its keyword provider in its "TypeKeywordProvider" attribute, 313/315).
+    /// </summary>
+    public interface ITypeKeywordProvider
+    {
+        /// <summary>Gets the keywords of <paramref name="type"/>, or null for a type the provider doesn't know.</summary>
+        /// <param name="type">The data type.</param>
+        /// <returns>The keywords, or null.</returns>
+        System.Collections.Generic.IEnumerable<BindingKeyword> GetKeywords(ValriTor type);
+    }
+
+    /// <summary>
+    /// Exports an <see cref="ITypeKeywordProvider"/> for the data types that name it (the composition cache's metadata:
+    /// "RequiredKeywords").
+    /// </summary>
+    [MetadataAttribute]
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = false)]
+    public sealed class ExportTypeKeywordProviderAttribute : ExportAttribute
+    {
+        /// <summary>
+        /// Exports the provider under the names the data types give it.
+        /// </summary>
+        /// <param name="requiredKeywords">The provider's names.</param>
+        public ExportTypeKeywordProviderAttribute(params string[] requiredKeywords)
+            : base(typeof(ITypeKeywordProvider))
+        {
+            RequiredKeywords = requiredKeywords;
+        }
+
+        /// <summary>Gets the provider's names.</summary>
+        public string[] RequiredKeywords { get; }
+    }
 }

@@ -235,6 +235,17 @@ namespace NationalInstruments.SourceModel
         {
         }
 
+        /// <summary>
+        /// Writes a numeric value formatter, in its string form (such as "LV:G6"), as the property's "format".
+        /// </summary>
+        /// <param name="format">The formatter's string form.</param>
+        /// <param name="valueType">The type of the values it formats (its string form already says how they are shown).</param>
+        /// <returns>True: the property is generated.</returns>
+        public bool GenerateValueFormatter(string format, NationalInstruments.DataTypes.ValriTor valueType)
+        {
+            return GenerateString("format", format);
+        }
+
         /// <inheritdoc />
         protected override JsonPropertyGenerationContext CreateSiblingContext()
         {

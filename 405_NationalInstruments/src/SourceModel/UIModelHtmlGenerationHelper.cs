@@ -720,6 +720,30 @@ namespace NationalInstruments.SourceModel
         public static bool TryGeneratePropertyJson(
             UIModel model, PropertySymbol propertySymbol, HtmlGenerationContext context, out System.Json.JsonObject propertyJson)
         {
+            // Runs only the helper's JSON mapping for this one symbol. The context's VisitProperty
+            // is not consulted.
+            var valueExpression = model.GetPropertyExpression(propertySymbol)
+                ?? new ValueExpression(model.DefaultValue(propertySymbol));
+            return TryGeneratePropertyJson(model, propertySymbol, propertySymbol.Name, valueExpression, context, out propertyJson);
+        }
+
+        /// <summary>
+        /// Generates JSON for a property the model's generator makes up (one with no symbol, such as 219's data grid column field name).
+        /// </summary>
+        /// <param name="model">The model to generate.</param>
+        /// <param name="propertyName">The property's name, as the generator knows it.</param>
+        /// <param name="propertyExpression">Its expression, or null.</param>
+        /// <param name="context">The html generation context.</param>
+        /// <param name="propertyJson">The generated JSON.</param>
+        public static bool TryGeneratePropertyJson(
+            UIModel model, string propertyName, PropertyExpression propertyExpression, HtmlGenerationContext context, out System.Json.JsonObject propertyJson)
+        {
+            return TryGeneratePropertyJson(model, null, propertyName, propertyExpression, context, out propertyJson);
+        }
+
+        private static bool TryGeneratePropertyJson(
+            UIModel model, PropertySymbol propertySymbol, string propertyName, PropertyExpression valueExpression, HtmlGenerationContext context, out System.Json.JsonObject propertyJson)
+        {
             propertyJson = null;
             var helper = context.GetGenerationHelper(model);
             if (helper == null)
@@ -727,14 +751,9 @@ namespace NationalInstruments.SourceModel
                 throw new NotSupportedException();
             }
 
-            // Runs only the helper's JSON mapping for this one symbol. The context's VisitProperty
-            // is not consulted.
-            var valueExpression = model.GetPropertyExpression(propertySymbol)
-                ?? new ValueExpression(model.DefaultValue(propertySymbol));
-
             var propertyGenerationContext = new JsonPropertyGenerationContext(context, model, propertySymbol);
 
-            if (helper.TryGenerateJsonProperty(propertySymbol.Name, valueExpression, propertyGenerationContext)
+            if (helper.TryGenerateJsonProperty(propertyName, valueExpression, propertyGenerationContext)
                 && propertyGenerationContext.AttributeName != null)
             {
                 propertyJson = new System.Json.JsonObject();
@@ -742,7 +761,7 @@ namespace NationalInstruments.SourceModel
                 // Uses the same value fallback as VisitProperties when the context leaves
                 // AttributeValue null.
                 var attributeValue = propertyGenerationContext.AttributeValue
-                    ?? valueExpression.GetJsonValue(
+                    ?? valueExpression?.GetJsonValue(
                         model,
                         propertySymbol,
                         propertyGenerationContext);

@@ -8,5 +8,7 @@ namespace NationalInstruments.WebServer
     /// </summary>
     public class ContentProviderResponse : HelpServerContentProviderResponse
     {
+        /// <summary>Gets or sets whether the content may be asked for in byte ranges.</summary>
+        public bool AcceptsRangeRequests { get; set; }
     }
 }

@@ -174,9 +174,9 @@ namespace NationalInstruments.VI.SourceModel
         /// <inheritdoc/>
         public SMVisibility RadixVisibility
         {
-            // Always Never. Assignments are discarded, so radix can't be turned on for an
-            // aggregate.
-            get => SMVisibility.Never;
+            // Always Collapsed, as a floating-point value's radix is. Assignments are discarded, so
+            // radix can't be turned on for an aggregate.
+            get => SMVisibility.Collapsed;
             set { }
             // AU_Suppression Not needed for LV.
         }

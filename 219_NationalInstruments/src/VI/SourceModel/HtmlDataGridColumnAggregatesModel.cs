@@ -70,7 +70,7 @@ namespace NationalInstruments.VI.SourceModel
                 // This adds items to the base property list, so that TryGenerateJsonProperty is
                 // called for it. The expression itself carries no value; the JSON is built from
                 // the aggregates.
-                ValueExpression generatedValueExpression = new ValueExpression();
+                ValueExpression generatedValueExpression = new ValueExpression(null);
                 return base.GetPropertiesToGenerate(model)
                     .Append(new HtmlPropertyToGenerate(
                         GeneratedAggregatesCollectionName,

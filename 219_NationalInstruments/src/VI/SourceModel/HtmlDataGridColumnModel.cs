@@ -89,7 +89,7 @@ namespace NationalInstruments.VI.SourceModel
         public HtmlDataGridColumnModel()
         {
             // New columns start 60 units wide.
-            this.Width = new Controls.DataGridLength(60);
+            this.Width = new System.Windows.Controls.DataGridLength(60);
         }
 
         protected override void OnComponentInserted(Element component)
@@ -132,7 +132,7 @@ namespace NationalInstruments.VI.SourceModel
             var vm = this.ColumnElement;
             if (vm != null)
             {
-                vm.SetFontFamily(fontFamily);
+                vm.RecursiveSetFontFamilyToVisualModel(fontFamily);
             }
         }
 
@@ -150,7 +150,7 @@ namespace NationalInstruments.VI.SourceModel
             var vm = this.ColumnElement;
             if (vm != null)
             {
-                vm.SetFontSize(chosenFontSize);
+                vm.RecursiveSetFontSizeToVisualModel(chosenFontSize);
             }
         }
 
@@ -163,7 +163,7 @@ namespace NationalInstruments.VI.SourceModel
             VisualModel childElement = this.ColumnElement;
             if (childElement != null)
             {
-                childElement.SetFontStyle(newStyle, true);
+                childElement.RecursiveSetFontStyleToVisualModel(newStyle, true);
             }
 
         }
@@ -176,7 +176,7 @@ namespace NationalInstruments.VI.SourceModel
             {
                 // Field name is not a stored property. Appending it here makes the generator call
                 // TryGenerateHtmlProperty and TryGenerateJsonProperty with HtmlFieldName.
-                var typeSpecifierExpression = new ValueExpression();
+                var typeSpecifierExpression = new ValueExpression(null);
 
                 return base.GetPropertiesToGenerate(model).Append(new HtmlPropertyToGenerate(HtmlFieldName, typeSpecifierExpression));
             }

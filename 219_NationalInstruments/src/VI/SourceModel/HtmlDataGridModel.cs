@@ -54,7 +54,7 @@ namespace NationalInstruments.VI.SourceModel
             new DataGridColumnType[]
         {
             new DataGridColumnType(typeof(HtmlStringControlModel), HtmlStringControlModel.Create,
-                controlName: LocalizedStrings.HtmlDataGridCommands_ColumnType_String),
+                label: LocalizedStrings.HtmlDataGridCommands_ColumnType_String),
             new DataGridColumnType(typeof(HtmlNumericTextBoxModel), elementCreateInfo =>
             {
                 // The formatter is set after Create, so it overrides whatever Create assigned.
@@ -62,11 +62,11 @@ namespace NationalInstruments.VI.SourceModel
                 var modelCreated = HtmlNumericTextBoxModel.Create(elementCreateInfo);
                 modelCreated.ValueFormatter = "LV:G6";
                 return modelCreated;
-            }, controlName: LocalizedStrings.HtmlDataGridCommands_ColumnType_Numeric),
+            }, label: LocalizedStrings.HtmlDataGridCommands_ColumnType_Numeric),
             new DataGridColumnType(typeof(HtmlCheckBoxModel), HtmlCheckBoxModel.Create,
-                controlName: LocalizedStrings.HtmlDataGridCommands_ColumnType_CheckBox),
+                label: LocalizedStrings.HtmlDataGridCommands_ColumnType_CheckBox),
             new DataGridColumnType(typeof(HtmlBooleanLEDModel), HtmlBooleanLEDModel.Create,
-                controlName: LocalizedStrings.HtmlDataGridCommands_ColumnType_LED),
+                label: LocalizedStrings.HtmlDataGridCommands_ColumnType_LED),
             new DataGridColumnType(typeof(HtmlSliderModel), elementCreateInfo =>
             {
                 var modelCreated = HtmlSliderModel.Create(elementCreateInfo);
@@ -75,7 +75,7 @@ namespace NationalInstruments.VI.SourceModel
                 modelCreated.LabelPresenter = "LV:G6";
                 modelCreated.ShowThumbTooltip = false;
                 return modelCreated;
-            }, controlName: LocalizedStrings.HtmlDataGridCommands_ColumnType_Slider),
+            }, label: LocalizedStrings.HtmlDataGridCommands_ColumnType_Slider),
             new DataGridColumnType(typeof(HtmlLVLinearProgressBarModel), elementCreateInfo =>
             {
                 var modelCreated = HtmlLVLinearProgressBarModel.Create(elementCreateInfo);
@@ -84,7 +84,7 @@ namespace NationalInstruments.VI.SourceModel
                 modelCreated.Minimum = 0;
                 modelCreated.Maximum = 100;
                 return modelCreated;
-            }, controlName: LocalizedStrings.HtmlDataGridCommands_ColumnType_ProgressBar),
+            }, label: LocalizedStrings.HtmlDataGridCommands_ColumnType_ProgressBar),
             new DataGridColumnType(typeof(HtmlDropDownSelectorModel),
                 // This creator method will initialize the RingSelector with only an option that represents a null value.
                 elementCreateInfo =>
@@ -109,7 +109,7 @@ namespace NationalInstruments.VI.SourceModel
 
                     return selectorModel;
                 },
-                controlName: LocalizedStrings.HtmlDataGridCommands_ColumnType_DropDown)
+                label: LocalizedStrings.HtmlDataGridCommands_ColumnType_DropDown)
         };
 
         /// <summary>
@@ -183,7 +183,7 @@ namespace NationalInstruments.VI.SourceModel
         public static readonly PropertySymbol RowHeightSymbol =
             UIModel.ExposePropertySymbol<HtmlDataGridModel>(
                 RowHeightName,
-                defaultValue: 0f)
+                defaultValue: 0.0)
                  .WithService(new HtmlPropertyGenerator("row-height", HtmlPropertySerializers.DoubleSerializer))
                  .WithService(new JsonPropertyGenerator("rowHeight", JsonPropertySerializers.DoubleSerializer));
 

@@ -372,7 +372,7 @@ namespace NationalInstruments.Restricted.CCode.Build.Dfir
         private void RegisterCNodeDependencyOnDfirDiagram(DfirRoot dfirRoot)
         {
             // Give the BlockDiagram a single empty frame, so we can script code into the code procedure.
-            Frame frame = CodeProcedureFactory.CreateFrame(dfirRoot.BlockDiagram, CodeProcedure.RootCodeProcedure);
+            Frame frame = CodeProcedureFactory.CreateFrame(dfirRoot.BlockDiagram, CodeProcedure.Default);
 
             // The frame's diagram is where the dependency-loading call is placed.
             ScriptMethodToEnsureCVIRTEIsLoaded(frame.Diagram);
@@ -384,7 +384,7 @@ namespace NationalInstruments.Restricted.CCode.Build.Dfir
 
             // The call is created with error terminals. UpdateTerminals then builds its terminals
             // from the method type.
-            MethodCall methodCall = MethodCall.CreateWithErrorTerminals(diagram, nativeType, nativeType.GetExtendedQualifiedName());
+            MethodCall methodCall = MethodCall.CreateNativeCallWithErrorTerminals(diagram, nativeType);
 
             methodCall.UpdateTerminals();
         }
@@ -396,18 +396,20 @@ namespace NationalInstruments.Restricted.CCode.Build.Dfir
         {
             // This is a parameterless, void, cdecl native call that runs on the UI thread with
             // errors ignored. Its only effect is what the runtime does when it is called.
-            NativeMethodType methodType = new NativeMethodTypeBuilder(
+            ValriTor methodType = new NativeMethodTypeBuilder(
                     "LabVIEW".NotLocalized(),
                     "NCGEnsureCNodeDependenciesAreLoaded".NotLocalized(),
-                    System.Runtime.InteropServices.CallingConvention.Cdecl,
-                    false,
-                    NativeMethodThreadingRestriction.UIThread,
-                    string.Empty,
-                    string.Empty,
-                    string.Empty,
-                    NativeMethodErrorCheckingLevel.IgnoreErrors,
-                    NativeMethodStringEncoding.Ansi)
-                {ReturnType = PFTypes.Void}.CreateNativeMethodType();
+                    System.Runtime.InteropServices.CallingConvention.Cdecl)
+                {
+                    SpecifyPathOnDiagram = false,
+                    ThreadingRestriction = NativeMethodThreadingRestriction.UIThread,
+                    AbortCallbackMethodName = string.Empty,
+                    ReserveCallbackMethodName = string.Empty,
+                    UnreserveCallbackMethodName = string.Empty,
+                    ErrorCheckingLevel = NativeMethodErrorCheckingLevel.Disabled,
+                    StringEncoding = NativeMethodStringEncoding.Ansi,
+                    ReturnType = PFTypes.Void
+                }.CreateNativeMethodType();
 
             return methodType;
         }

@@ -6,6 +6,7 @@ using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.VI.Common;
 using NationalInstruments.VI.WebServer;
 using NationalInstruments.WebServer;
+using RequestPanelType = NationalInstruments.WebServer.RequestPanelType;
 
 namespace NationalInstruments.HtmlVI.Server
 {
@@ -21,7 +22,7 @@ namespace NationalInstruments.HtmlVI.Server
 		/// <param name="envoy">An Envoy.</param>
 		/// <param name="panelType">A RequestPanelType.</param>
 		public HtmlVIResponseProvider(EnvoyHttpContentProvider contentProvider, Envoy envoy, RequestPanelType panelType)
-			: base(contentProvider, envoy, panelType) { }
+			: base(contentProvider, envoy, panelType, ".html") { }
 
 		/// <summary>
 		/// Create response method that generates the relevant response based on the panel type.

@@ -4,6 +4,7 @@ using NationalInstruments.VI.Common;
 using NationalInstruments.WebServer;
 using NationalInstruments.SourceModel;
 using System.Diagnostics.CodeAnalysis;
+using RequestPanelType = NationalInstruments.WebServer.RequestPanelType;
 
 
 namespace NationalInstruments.HtmlVI.Server
@@ -46,11 +47,11 @@ namespace NationalInstruments.HtmlVI.Server
 
 		private void OnAbsoluteNameChanged(object sender, EnvoyNameChangeEventArgs nameChangeArgs)
 		{
-			// A rename swaps in fresh Edit and Run providers for this envoy. Nothing is
-			// unregistered and registered again.
+			// A rename swaps in fresh Edit and Run providers for this envoy: registering replaces the
+			// providers the envoy had.
 			var htmlEditProvider = new HtmlVIResponseProvider(_contentProvider, base.AssociatedEnvoy, RequestPanelType.Edit);
 			var htmlRunProvider = new HtmlVIResponseProvider(_contentProvider, base.AssociatedEnvoy, RequestPanelType.Run);
-			_contentProvider.UpdateCacheForEnvoy(this.AssociatedEnvoy, htmlEditProvider, htmlRunProvider);
+			_contentProvider.RegisterEnvoy(this.AssociatedEnvoy, htmlEditProvider, htmlRunProvider);
 		}
 
 		/// <summary>

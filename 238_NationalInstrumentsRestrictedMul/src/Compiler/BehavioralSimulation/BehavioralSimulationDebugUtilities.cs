@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using NationalInstruments.Compiler;
-using NationalInstruments.Compiler.CompilerTracing;
+using static NationalInstruments.Compiler.CompilerTracing;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSimulation.Control;

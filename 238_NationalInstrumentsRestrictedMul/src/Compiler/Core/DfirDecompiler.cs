@@ -135,7 +135,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
       private DfirRoot DfirRoot { get; }
       private VirtualInstrument VirtualInstrument { get; set; }
-      private VI.SourceModel.BlockDiagram Diagram { get; set; }
+      private NationalInstruments.VI.SourceModel.BlockDiagram Diagram { get; set; }
       private Envoy Envoy { get; set; }
       private ICompositionHost Host { get; set; }
       private int GroupIdentifier { get; }
@@ -230,7 +230,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
       private static void PositionNode(IViewElement node, Stack<float> nodePositionStack)
       {
-         var diagram = node as SourceModel.Diagram;
+         var diagram = node as NationalInstruments.SourceModel.Diagram;
          if (diagram != null)
          {
             diagram.Children.SafeForEach(child => PositionNode(child, nodePositionStack));
@@ -242,7 +242,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             node.Left = nodePosition;
             nodePositionStack.Push(nodePosition + NodePositionOffset);
 
-            var structure = node as SourceModel.Structure;
+            var structure = node as NationalInstruments.SourceModel.Structure;
             if (structure != null)
             {
                foreach (var subDiagram in structure.NestedDiagrams)
@@ -257,7 +257,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
       private void ConvertWires(ConversionState conversionState)
       {
-         var wires = DfirRoot.BlockDiagram.GetAllNodes().OfType<Dfir.Wire>();
+         var wires = DfirRoot.BlockDiagram.GetAllNodes().OfType<NationalInstruments.Dfir.Wire>();
          // Wires are committed in transactions of WireChunkSize each. A failure in a later chunk
          // therefore leaves the wires from earlier chunks in place.
          wires.ChunkyEnumerable(WireChunkSize).SafeForEach(chunk => ConvertWires(conversionState, Diagram, chunk));
@@ -268,12 +268,12 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          // One transaction per chunk; null entries are skipped.
          using (IActiveTransaction transaction = blockDiagram.TransactionManager.BeginTransaction())
          {
-            foreach (Dfir.Wire wire in wires.Where(wire => wire != null))
+            foreach (NationalInstruments.Dfir.Wire wire in wires.Where(wire => wire != null))
             {
                // The wire's driver is found through its first input terminal. Every sink fed by
                // that driver is then wired from the same VI source terminal.
-               Dfir.Terminal dfirSourceTerminal = wire.InputTerminals.FirstOrDefault().GetImmediateSourceTerminal();
-               SourceModel.WireableTerminal viSourceTerminal;
+               NationalInstruments.Dfir.Terminal dfirSourceTerminal = wire.InputTerminals.FirstOrDefault().GetImmediateSourceTerminal();
+               NationalInstruments.SourceModel.WireableTerminal viSourceTerminal;
 
                if (!conversionState.SourceTerminalMap.TryGetValue(dfirSourceTerminal, out viSourceTerminal))
                {
@@ -284,9 +284,9 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
                // skipped. Unmappable terminals normally throw instead.
                if (viSourceTerminal != null)
                {
-                  foreach (Dfir.Terminal dfirSinkTerminal in dfirSourceTerminal.GetImmediateSinkTerminals())
+                  foreach (NationalInstruments.Dfir.Terminal dfirSinkTerminal in dfirSourceTerminal.GetImmediateSinkTerminals())
                   {
-                     SourceModel.WireableTerminal viSinkTerminal =
+                     NationalInstruments.SourceModel.WireableTerminal viSinkTerminal =
                         MapDfirTerminalToViTerminal(conversionState, dfirSinkTerminal.ParentNode, dfirSinkTerminal);
 
                      if (viSinkTerminal != null)
@@ -306,12 +306,12 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          // Terminals of nodes turned into placeholder sequences resolve to the outer terminal of
          // the sequence's border node. This must win over NodeMap, because such nodes are never
          // put in NodeMap.
-         if (conversionState.SinkTerminalAliasMap.TryGetValue(dfirTerminal, out SourceModel.WireableTerminal wireableTerminal))
+         if (conversionState.SinkTerminalAliasMap.TryGetValue(dfirTerminal, out NationalInstruments.SourceModel.WireableTerminal wireableTerminal))
          {
             return wireableTerminal;
          }
 
-         conversionState.NodeMap.TryGetValue(dfirNode, out SourceModel.Node viNode);
+         conversionState.NodeMap.TryGetValue(dfirNode, out NationalInstruments.SourceModel.Node viNode);
          // The lookup uses the exact runtime type, not inheritance. A subclass of a mapped DFIR
          // type falls through to the positional mapping below.
          _terminalMapperDelegateMap.TryGetValue(dfirNode.GetType(), out TerminalMapperDelegate terminalMapper);
@@ -329,13 +329,13 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             var terminalIndex = dfirNode.InputTerminals.IndexOf(dfirTerminal);
             if (terminalIndex != -1)
             {
-               return viNode.InputTerminals.ToArray()[terminalIndex] as SourceModel.WireableTerminal;
+               return viNode.InputTerminals.ToArray()[terminalIndex] as NationalInstruments.SourceModel.WireableTerminal;
             }
 
             terminalIndex = dfirNode.OutputTerminals.IndexOf(dfirTerminal);
             if (terminalIndex != -1)
             {
-               return viNode.OutputTerminals.ToArray()[terminalIndex] as SourceModel.WireableTerminal;
+               return viNode.OutputTerminals.ToArray()[terminalIndex] as NationalInstruments.SourceModel.WireableTerminal;
             }
          }
 
@@ -368,7 +368,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
                              ? viBorderNode.PrimaryOuterTerminal
                              : viBorderNode.InnerTerminals.FirstOrDefault(terminal =>
                                                                              {
-                                                                                SourceModel.Diagram viDiagram = conversionState.DiagramMap[dfirTerminal.ParentDiagram];
+                                                                                NationalInstruments.SourceModel.Diagram viDiagram = conversionState.DiagramMap[dfirTerminal.ParentDiagram];
                                                                                 return terminal.Diagram == viDiagram;
                                                                              });
 
@@ -379,10 +379,10 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
       {
          switch (dfirDirection)
          {
-            case Dfir.Direction.Input:
-               return SourceModel.Direction.Input;
-            case Dfir.Direction.Output:
-               return SourceModel.Direction.Output;
+            case NationalInstruments.Dfir.Direction.Input:
+               return NationalInstruments.SourceModel.Direction.Input;
+            case NationalInstruments.Dfir.Direction.Output:
+               return NationalInstruments.SourceModel.Direction.Output;
             default:
                throw new DfirDecompileException("Unsupported terminal direction");
          }
@@ -392,8 +392,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
                                                                     NationalInstruments.SourceModel.Node viNode)
       {
          var terminalIndex = -1;
-         var viSelectNode = DowncastNode<VI.SourceModel.Select>(viNode);
-         var dfirSelectNode = DowncastNode<Dfir.SelectPrimitive>(dfirNode);
+         var viSelectNode = DowncastNode<NationalInstruments.VI.SourceModel.Select>(viNode);
+         var dfirSelectNode = DowncastNode<NationalInstruments.Dfir.SelectPrimitive>(dfirNode);
          var viSelectNodeTerminals = viSelectNode.Terminals.ToArray();
 
          // Indices are positions in the VI Select node's terminal list. A terminal matching none
@@ -422,7 +422,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
                                                                           NationalInstruments.SourceModel.Node viNode)
       {
          var viPropertyNode = DowncastNode<MocCommon.SourceModel.PropertyNode>(viNode);
-         var dfirPropertyNode = DowncastNode<Dfir.PropertyNode>(dfirNode);
+         var dfirPropertyNode = DowncastNode<NationalInstruments.Dfir.PropertyNode>(dfirNode);
 
          if (dfirTerminal == dfirPropertyNode.InstanceInTerminal)
          {
@@ -449,22 +449,22 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
       private static NationalInstruments.SourceModel.WireableTerminal MapFeedbackInputNodeTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal,
                                                                                NationalInstruments.SourceModel.Node viNode)
       {
-         var viFeedbackNode = DowncastNode<VI.SourceModel.FeedbackNode>(viNode);
-         var dfirFeedbackInputNode = DowncastNode<Dfir.FeedbackInputNode>(dfirNode);
+         var viFeedbackNode = DowncastNode<NationalInstruments.VI.SourceModel.FeedbackNode>(viNode);
+         var dfirFeedbackInputNode = DowncastNode<NationalInstruments.Dfir.FeedbackInputNode>(dfirNode);
          // Any terminal other than the enable terminal is taken to be the data input.
          var result = dfirTerminal == dfirFeedbackInputNode.EnableTerminal ? viFeedbackNode.EnableTerminal : viFeedbackNode.InputTerminal;
-         return result as SourceModel.WireableTerminal;
+         return result as NationalInstruments.SourceModel.WireableTerminal;
       }
 
       private static NationalInstruments.SourceModel.WireableTerminal MapFeedbackOutputNodeTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal,
                                                                                 NationalInstruments.SourceModel.Node viNode)
       {
-         var viFeedbackNode = DowncastNode<VI.SourceModel.FeedbackNode>(viNode);
-         var dfirFeedbackOutputNode = DowncastNode<Dfir.FeedbackOutputNode>(dfirNode);
+         var viFeedbackNode = DowncastNode<NationalInstruments.VI.SourceModel.FeedbackNode>(viNode);
+         var dfirFeedbackOutputNode = DowncastNode<NationalInstruments.Dfir.FeedbackOutputNode>(dfirNode);
          // Any terminal other than the init terminal is taken to be the output, so the DFIR output
          // node's terminals all land on the one shared VI feedback node.
          var result = dfirTerminal == dfirFeedbackOutputNode.InitTerminal ? viFeedbackNode.InitializerTerminal : viFeedbackNode.OutputTerminal;
-         return result as SourceModel.WireableTerminal;
+         return result as NationalInstruments.SourceModel.WireableTerminal;
       }
 
       private static NationalInstruments.SourceModel.WireableTerminal MapMethodCallTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal,
@@ -473,19 +473,19 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          // Terminals are matched by Index rather than position. With no VI node recorded, the
          // result is null and the wire is skipped.
          var result = viNode?.Terminals.FirstOrDefault(terminal => terminal.Index == dfirTerminal.Index);
-         return result as SourceModel.WireableTerminal;
+         return result as NationalInstruments.SourceModel.WireableTerminal;
       }
 
       private static NationalInstruments.SourceModel.WireableTerminal MapBuildArrayTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal,
                                                                         NationalInstruments.SourceModel.Node viNode)
       {
          var viBuildArrayNode = DowncastNode<BuildArray>(viNode);
-         var dfirBuildArrayNode = DowncastNode<Dfir.BuildArrayNode>(dfirNode);
+         var dfirBuildArrayNode = DowncastNode<NationalInstruments.Dfir.BuildArrayNode>(dfirNode);
 
          // The array output maps to the appended-array terminal. Inputs are matched by position.
          if (dfirTerminal == dfirBuildArrayNode.ArrayOutTerminal)
          {
-            return viBuildArrayNode.GetAppendedArrayTerminal() as SourceModel.WireableTerminal;
+            return viBuildArrayNode.GetAppendedArrayTerminal() as NationalInstruments.SourceModel.WireableTerminal;
          }
 
          return MapTerminal(dfirTerminal, dfirBuildArrayNode.InputTerminals, viBuildArrayNode.InputTerminals);
@@ -495,13 +495,13 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
                                                                           NationalInstruments.SourceModel.Node viNode)
       {
          var viBuildClusterNode = DowncastNode<BuildCluster>(viNode);
-         var dfirBuildClusterNode = DowncastNode<Dfir.BuildClusterNode>(dfirNode);
+         var dfirBuildClusterNode = DowncastNode<NationalInstruments.Dfir.BuildClusterNode>(dfirNode);
 
          // The cluster output maps to the created-cluster terminal. Inputs are matched by
          // position.
          if (dfirTerminal == dfirBuildClusterNode.ClusterOutTerminal)
          {
-            return viBuildClusterNode.GetCreatedClusterTerminal() as SourceModel.WireableTerminal;
+            return viBuildClusterNode.GetCreatedClusterTerminal() as NationalInstruments.SourceModel.WireableTerminal;
          }
 
          return MapTerminal(dfirTerminal, dfirBuildClusterNode.InputTerminals, viBuildClusterNode.InputTerminals);
@@ -511,7 +511,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
                                                                         NationalInstruments.SourceModel.Node viNode)
       {
          var viArrayIndexNode = DowncastNode<ArrayIndex>(viNode);
-         var dfirArrayIndexNode = DowncastNode<Dfir.ArrayIndexNode>(dfirNode);
+         var dfirArrayIndexNode = DowncastNode<NationalInstruments.Dfir.ArrayIndexNode>(dfirNode);
          var chunkCount = dfirArrayIndexNode.NumberOfChunks;
          var rankCount = dfirArrayIndexNode.NumberOfDimensions;
 
@@ -527,7 +527,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
          if (dfirTerminal == dfirArrayIndexNode.ArrayInTerminal)
          {
-            return viArrayIndexNode.GetInputArrayTerminal() as SourceModel.WireableTerminal;
+            return viArrayIndexNode.GetInputArrayTerminal() as NationalInstruments.SourceModel.WireableTerminal;
          }
 
          // Each chunk has one index terminal per dimension. Two chunks over three dimensions give
@@ -538,7 +538,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             {
                if (dfirTerminal == dfirArrayIndexNode.GetIndexTerminal(chunkIndex, rankIndex))
                {
-                  return viArrayIndexNode.GetIndexTerminal(chunkIndex, rankIndex) as SourceModel.WireableTerminal;
+                  return viArrayIndexNode.GetIndexTerminal(chunkIndex, rankIndex) as NationalInstruments.SourceModel.WireableTerminal;
                }
             }
          }
@@ -551,7 +551,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
       {
          var terminalIndex = -1;
          var viMaxAndMinNode = DowncastNode<ArrayMaxAndMin>(viNode);
-         var dfirMaxAndMinNode = DowncastNode<Dfir.ArrayMaxAndMinPrimitive>(dfirNode);
+         var dfirMaxAndMinNode = DowncastNode<NationalInstruments.Dfir.ArrayMaxAndMinPrimitive>(dfirNode);
          var viMaxAndMinNodeTerminals = viMaxAndMinNode.Terminals.ToArray();
 
          // Positions in the VI node's terminal list: array, max value, max index, min value, min
@@ -583,18 +583,18 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
       private static NationalInstruments.SourceModel.WireableTerminal MapReplaceArraySubsetTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal, NationalInstruments.SourceModel.Node viNode)
       {
          var viReplaceArraySubsetNode = DowncastNode<ReplaceArraySubset>(viNode);
-         var dfirReplaceArraySubsetNode = DowncastNode<Dfir.ReplaceArraySubsetNode>(dfirNode);
+         var dfirReplaceArraySubsetNode = DowncastNode<NationalInstruments.Dfir.ReplaceArraySubsetNode>(dfirNode);
          var chunkCount = dfirReplaceArraySubsetNode.NumberOfChunks;
          var rankCount = dfirReplaceArraySubsetNode.NumberOfDimensions;
 
          if (dfirTerminal == dfirReplaceArraySubsetNode.ArrayOutTerminal)
          {
-            return viReplaceArraySubsetNode.GetOutputArrayTerminal() as SourceModel.WireableTerminal;
+            return viReplaceArraySubsetNode.GetOutputArrayTerminal() as NationalInstruments.SourceModel.WireableTerminal;
          }
 
          if (dfirTerminal == dfirReplaceArraySubsetNode.ArrayInTerminal)
          {
-            return viReplaceArraySubsetNode.GetInputArrayTerminal() as SourceModel.WireableTerminal;
+            return viReplaceArraySubsetNode.GetInputArrayTerminal() as NationalInstruments.SourceModel.WireableTerminal;
          }
 
          // Each chunk has one element terminal and one index terminal per dimension.
@@ -602,14 +602,14 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          {
             if (dfirTerminal == dfirReplaceArraySubsetNode.GetElementInTerminal(chunkIndex))
             {
-               return viReplaceArraySubsetNode.GetElementTerminal(chunkIndex) as SourceModel.WireableTerminal;
+               return viReplaceArraySubsetNode.GetElementTerminal(chunkIndex) as NationalInstruments.SourceModel.WireableTerminal;
             }
 
             for (var rankIndex = 0; rankIndex < rankCount; rankIndex++)
             {
                if (dfirTerminal == dfirReplaceArraySubsetNode.GetIndexTerminal(chunkIndex, rankIndex))
                {
-                  return viReplaceArraySubsetNode.GetIndexTerminal(chunkIndex, rankIndex) as SourceModel.WireableTerminal;
+                  return viReplaceArraySubsetNode.GetIndexTerminal(chunkIndex, rankIndex) as NationalInstruments.SourceModel.WireableTerminal;
                }
             }
          }
@@ -620,17 +620,17 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
       private static NationalInstruments.SourceModel.WireableTerminal MapArraySubsetTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal, NationalInstruments.SourceModel.Node viNode)
       {
          var viArraySubsetNode = DowncastNode<ArraySubset>(viNode);
-         var dfirArraySubsetNode = DowncastNode<Dfir.ArraySubsetNode>(dfirNode);
+         var dfirArraySubsetNode = DowncastNode<NationalInstruments.Dfir.ArraySubsetNode>(dfirNode);
          var rankCount = dfirArraySubsetNode.NumberOfDimensions;
 
          if (dfirTerminal == dfirArraySubsetNode.ArrayOutTerminal)
          {
-            return viArraySubsetNode.GetOutputArrayTerminal() as SourceModel.WireableTerminal;
+            return viArraySubsetNode.GetOutputArrayTerminal() as NationalInstruments.SourceModel.WireableTerminal;
          }
 
          if (dfirTerminal == dfirArraySubsetNode.ArrayInTerminal)
          {
-            return viArraySubsetNode.GetInputArrayTerminal() as SourceModel.WireableTerminal;
+            return viArraySubsetNode.GetInputArrayTerminal() as NationalInstruments.SourceModel.WireableTerminal;
          }
 
          // Each dimension has its own index and length terminal.
@@ -638,12 +638,12 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          {
             if (dfirTerminal == dfirArraySubsetNode.GetIndexTerminal(rankIndex))
             {
-               return viArraySubsetNode.GetIndexTerminal(rankIndex) as SourceModel.WireableTerminal;
+               return viArraySubsetNode.GetIndexTerminal(rankIndex) as NationalInstruments.SourceModel.WireableTerminal;
             }
 
             if (dfirTerminal == dfirArraySubsetNode.GetLengthTerminal(rankIndex))
             {
-               return viArraySubsetNode.GetLengthTerminal(rankIndex) as SourceModel.WireableTerminal;
+               return viArraySubsetNode.GetLengthTerminal(rankIndex) as NationalInstruments.SourceModel.WireableTerminal;
             }
          }
 
@@ -654,21 +654,21 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
                                                                               NationalInstruments.SourceModel.Node viNode)
       {
          var viFormatIntoStringNode = DowncastNode<FormatIntoString>(viNode);
-         var dfirFormatIntoStringNode = DowncastNode<Dfir.FormatIntoStringNode>(dfirNode);
+         var dfirFormatIntoStringNode = DowncastNode<NationalInstruments.Dfir.FormatIntoStringNode>(dfirNode);
 
          if (dfirTerminal == dfirFormatIntoStringNode.OutputTerminal)
          {
-            return viFormatIntoStringNode.ResultingStringTerminal as SourceModel.WireableTerminal;
+            return viFormatIntoStringNode.ResultingStringTerminal as NationalInstruments.SourceModel.WireableTerminal;
          }
 
          if (dfirTerminal == dfirFormatIntoStringNode.FormatStringTerminal)
          {
-            return viFormatIntoStringNode.FormatStringTerminal as SourceModel.WireableTerminal;
+            return viFormatIntoStringNode.FormatStringTerminal as NationalInstruments.SourceModel.WireableTerminal;
          }
 
          if (dfirTerminal == dfirFormatIntoStringNode.InputTerminal)
          {
-            return viFormatIntoStringNode.InitialStringTerminal as SourceModel.WireableTerminal;
+            return viFormatIntoStringNode.InitialStringTerminal as NationalInstruments.SourceModel.WireableTerminal;
          }
 
          // Any other terminal is taken to be an element input and is matched by its position among
@@ -679,18 +679,18 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
       private static NationalInstruments.SourceModel.WireableTerminal MapCaseSelectorTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal,
                                                                           NationalInstruments.SourceModel.Node viNode)
       {
-         var dfirCaseSelector = DowncastNode<Dfir.CaseSelector>(dfirNode);
+         var dfirCaseSelector = DowncastNode<NationalInstruments.Dfir.CaseSelector>(dfirNode);
          // The case selector is a border node on the parent case structure, so it is mapped
          // through the VI structure's selector.
-         var caseStructure = MapToParentNode<VI.SourceModel.CaseStructure>(conversionState, dfirCaseSelector);
+         var caseStructure = MapToParentNode<NationalInstruments.VI.SourceModel.CaseStructure>(conversionState, dfirCaseSelector);
          return MapBorderNodeTerminal(conversionState, dfirCaseSelector, dfirTerminal, caseStructure.Selector);
       }
 
       private static NationalInstruments.SourceModel.WireableTerminal MapLoopMaxTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal,
                                                                      NationalInstruments.SourceModel.Node viNode)
       {
-         var dfirLoopMax = DowncastNode<Dfir.LoopMax>(dfirNode);
-         var forLoop = MapToParentNode<VI.SourceModel.ForLoop>(conversionState, dfirLoopMax);
+         var dfirLoopMax = DowncastNode<NationalInstruments.Dfir.LoopMax>(dfirNode);
+         var forLoop = MapToParentNode<NationalInstruments.VI.SourceModel.ForLoop>(conversionState, dfirLoopMax);
          // The loop max maps onto the VI for loop's count terminal.
          return MapBorderNodeTerminal(conversionState, dfirLoopMax, dfirTerminal, forLoop.Count);
       }
@@ -698,8 +698,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
       private static NationalInstruments.SourceModel.WireableTerminal MapLoopConditionTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal,
                                                                            NationalInstruments.SourceModel.Node viNode)
       {
-         var dfirLoopCondition = DowncastNode<Dfir.LoopCondition>(dfirNode);
-         var loop = MapToParentNode<VI.SourceModel.Loop>(conversionState, dfirLoopCondition);
+         var dfirLoopCondition = DowncastNode<NationalInstruments.Dfir.LoopCondition>(dfirNode);
+         var loop = MapToParentNode<NationalInstruments.VI.SourceModel.Loop>(conversionState, dfirLoopCondition);
          // Every terminal of the loop condition maps to the VI condition's node terminal.
          return loop.Condition.NodeTerminal;
       }
@@ -707,10 +707,10 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
       private static NationalInstruments.SourceModel.WireableTerminal MapLoopIndexTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal,
                                                                        NationalInstruments.SourceModel.Node viNode)
       {
-         var dfirLoopIndex = DowncastNode<Dfir.LoopIndex>(dfirNode);
-         var loop = MapToParentNode<VI.SourceModel.Loop>(conversionState, dfirLoopIndex);
+         var dfirLoopIndex = DowncastNode<NationalInstruments.Dfir.LoopIndex>(dfirNode);
+         var loop = MapToParentNode<NationalInstruments.VI.SourceModel.Loop>(conversionState, dfirLoopIndex);
          // The loop index maps to the first component of the VI loop's iteration terminal.
-         return loop.Iteration.Components.FirstOrDefault() as SourceModel.WireableTerminal;
+         return loop.Iteration.Components.FirstOrDefault() as NationalInstruments.SourceModel.WireableTerminal;
       }
 
       private static NationalInstruments.SourceModel.WireableTerminal MapFeedbackInitTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal,
@@ -718,19 +718,19 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
       {
          // The same node is downcast twice: once as a border node for direction and mapping, and
          // once as a feedback init node for the FeedbackNodeMap lookup.
-         var dfirBorderNode = DowncastNode<Dfir.BorderNode>(dfirNode);
-         var dfirFeedbackInitNode = DowncastNode<Dfir.FeedbackInitNode>(dfirNode);
+         var dfirBorderNode = DowncastNode<NationalInstruments.Dfir.BorderNode>(dfirNode);
+         var dfirFeedbackInitNode = DowncastNode<NationalInstruments.Dfir.FeedbackInitNode>(dfirNode);
          // FeedbackNodeMap is filled by ConvertFeedbackNode during node conversion. That is why
          // the init node can only be mapped during wiring, after the feedback input node has been
          // converted.
          var dfrLoop = conversionState.FeedbackNodeMap[dfirFeedbackInitNode].Item1;
-         var loop = DowncastNode<VI.SourceModel.Loop>(conversionState.NodeMap[dfrLoop]);
+         var loop = DowncastNode<NationalInstruments.VI.SourceModel.Loop>(conversionState.NodeMap[dfrLoop]);
          var loopTunnel = LoopTunnel.Create(ElementCreateInfo.ForNew);
          // The init node has no VI counterpart of its own, because it is excluded from node
          // conversion. It becomes a new tunnel on the loop that holds the feedback node.
          loop.AddBorderNode(loopTunnel);
 
-         if (dfirNode is Dfir.Tunnel dfirTunnel)
+         if (dfirNode is NationalInstruments.Dfir.Tunnel dfirTunnel)
          {
             loopTunnel.AutoIndex = dfirTunnel.IsAutoIndexed;
          }
@@ -745,7 +745,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
          var viFeedbackNode = conversionState.FeedbackNodeMap[dfirFeedbackInitNode].Item2;
          var viBorderNodeTerminal = loopTunnel.InnerTerminals.First();
-         var viNodeTerminal = viFeedbackNode.InitializerTerminal as SourceModel.WireableTerminal;
+         var viNodeTerminal = viFeedbackNode.InitializerTerminal as NationalInstruments.SourceModel.WireableTerminal;
          // The tunnel's inner terminal is wired straight to the feedback node's initializer, so a
          // value entering the loop through the tunnel initializes the feedback node.
          viFeedbackNode.Diagram.FindRootDiagram().WireBetween(viBorderNodeTerminal, viNodeTerminal);
@@ -758,16 +758,16 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
       private static NationalInstruments.SourceModel.WireableTerminal MapLeftShiftRegisterTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal,
                                                                                NationalInstruments.SourceModel.Node viNode)
       {
-         var dfirBorderNode = DowncastNode<Dfir.BorderNode>(dfirNode);
+         var dfirBorderNode = DowncastNode<NationalInstruments.Dfir.BorderNode>(dfirNode);
 
          // A shift register pair is created once. Whichever half is mapped first creates both VI
          // halves and records both, so mapping the other half later finds it in BorderNodeMap.
-         if (!conversionState.BorderNodeMap.TryGetValue(dfirBorderNode, out SourceModel.BorderNode foundViBorderNode))
+         if (!conversionState.BorderNodeMap.TryGetValue(dfirBorderNode, out NationalInstruments.SourceModel.BorderNode foundViBorderNode))
          {
-            var dfirLeftShiftRegister = (Dfir.LeftShiftRegister)dfirBorderNode;
+            var dfirLeftShiftRegister = (NationalInstruments.Dfir.LeftShiftRegister)dfirBorderNode;
             var dfirRightShiftRegister = dfirLeftShiftRegister.AssociatedRightShiftRegister;
-            var viParentNode = conversionState.NodeMap[(Dfir.Node)dfirNode.ParentNode];
-            var viLoop = DowncastNode<VI.SourceModel.Loop>(viParentNode);
+            var viParentNode = conversionState.NodeMap[(NationalInstruments.Dfir.Node)dfirNode.ParentNode];
+            var viLoop = DowncastNode<NationalInstruments.VI.SourceModel.Loop>(viParentNode);
 
             // MakeShiftRegisters returns the right half of the new pair, and its LeftShiftRegister
             // gives the left half.
@@ -789,16 +789,16 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
       private static NationalInstruments.SourceModel.WireableTerminal MapRightShiftRegisterTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal, NationalInstruments.SourceModel.Node viNode)
       {
-         var dfirBorderNode = DowncastNode<Dfir.BorderNode>(dfirNode);
+         var dfirBorderNode = DowncastNode<NationalInstruments.Dfir.BorderNode>(dfirNode);
 
          // Mirror of the left shift register case: both halves are recorded so the pair is not
          // created twice.
-         if (!conversionState.BorderNodeMap.TryGetValue(dfirBorderNode, out SourceModel.BorderNode foundViBorderNode))
+         if (!conversionState.BorderNodeMap.TryGetValue(dfirBorderNode, out NationalInstruments.SourceModel.BorderNode foundViBorderNode))
          {
-            var dfirRightShiftRegister = (Dfir.RightShiftRegister)dfirBorderNode;
+            var dfirRightShiftRegister = (NationalInstruments.Dfir.RightShiftRegister)dfirBorderNode;
             var dfirLeftShiftRegister = dfirRightShiftRegister.AssociatedLeftShiftRegister;
-            var viParentNode = conversionState.NodeMap[(Dfir.Node)dfirNode.ParentNode];
-            var viLoop = DowncastNode<VI.SourceModel.Loop>(viParentNode);
+            var viParentNode = conversionState.NodeMap[(NationalInstruments.Dfir.Node)dfirNode.ParentNode];
+            var viLoop = DowncastNode<NationalInstruments.VI.SourceModel.Loop>(viParentNode);
             var viRightShiftRegister = viLoop.MakeShiftRegisters();
 
             conversionState.BorderNodeMap.Add(dfirLeftShiftRegister, viRightShiftRegister.LeftShiftRegister);
@@ -813,25 +813,25 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
       private static NationalInstruments.SourceModel.WireableTerminal MapTunnelTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal,
                                                                     NationalInstruments.SourceModel.Node viNode)
       {
-         var dfirTunnel = DowncastNode<Dfir.Tunnel>(dfirNode);
+         var dfirTunnel = DowncastNode<NationalInstruments.Dfir.Tunnel>(dfirNode);
 
          // A VI border node is created lazily, the first time any wire touches this tunnel. It is
          // then cached, so the tunnel's outer and inner terminals both resolve to the same VI
          // border node.
-         if (!conversionState.BorderNodeMap.TryGetValue(dfirTunnel, out SourceModel.BorderNode foundViBorderNode))
+         if (!conversionState.BorderNodeMap.TryGetValue(dfirTunnel, out NationalInstruments.SourceModel.BorderNode foundViBorderNode))
          {
-            var viParentNode = conversionState.NodeMap[(Dfir.Node)dfirNode.ParentNode];
-            var viStructure = DowncastNode<SourceModel.Structure>(viParentNode);
+            var viParentNode = conversionState.NodeMap[(NationalInstruments.Dfir.Node)dfirNode.ParentNode];
+            var viStructure = DowncastNode<NationalInstruments.SourceModel.Structure>(viParentNode);
 
             if (viStructure is FlatSequence)
             {
                foundViBorderNode = MapFlatSequenceTerminal(conversionState, dfirTunnel, viStructure);
             }
-            else if (viStructure is VI.SourceModel.Loop)
+            else if (viStructure is NationalInstruments.VI.SourceModel.Loop)
             {
                foundViBorderNode = MapLoopTerminal(dfirTunnel, viStructure);
             }
-            else if (viStructure is VI.SourceModel.CaseStructure)
+            else if (viStructure is NationalInstruments.VI.SourceModel.CaseStructure)
             {
                // A case structure takes its default border node, which spans all cases.
                // MapBorderNodeTerminal then picks the inner terminal of the case concerned.
@@ -883,13 +883,13 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             var terminalIndex = dfirNode.InputTerminals.IndexOf(dfirTerminal);
             if (terminalIndex != -1)
             {
-               return viNode.InputTerminals.ToArray()[terminalIndex] as SourceModel.WireableTerminal;
+               return viNode.InputTerminals.ToArray()[terminalIndex] as NationalInstruments.SourceModel.WireableTerminal;
             }
 
             terminalIndex = dfirNode.OutputTerminals.IndexOf(dfirTerminal);
             if (terminalIndex != -1)
             {
-               return viNode.OutputTerminals.ToArray()[terminalIndex] as SourceModel.WireableTerminal;
+               return viNode.OutputTerminals.ToArray()[terminalIndex] as NationalInstruments.SourceModel.WireableTerminal;
             }
          }
 
@@ -900,7 +900,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
       {
          // A loop border node always becomes a plain loop tunnel. Auto-indexing is copied only
          // when the DFIR node is a tunnel.
-         var dfirTunnel = dfirBorderNode as Dfir.Tunnel;
+         var dfirTunnel = dfirBorderNode as NationalInstruments.Dfir.Tunnel;
          var viLoopTunnel = LoopTunnel.Create(ElementCreateInfo.ForNew);
          viStructure.AddBorderNode(viLoopTunnel);
 
@@ -921,7 +921,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             throw new DfirDecompileException("Unable to map DFIR terminal to VI terminal");
          }
 
-         return viTerminals[index] as SourceModel.WireableTerminal;
+         return viTerminals[index] as NationalInstruments.SourceModel.WireableTerminal;
       }
 
       private static NationalInstruments.SourceModel.WireableTerminal MapTerminal(NationalInstruments.Dfir.Terminal dfirTerminal, IEnumerable<NationalInstruments.Dfir.Terminal> dfirTerminals, IEnumerable<NationalInstruments.SourceModel.Terminal> viTerminals)
@@ -935,7 +935,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             throw new DfirDecompileException("Unable to find DFIR terminal in list");
          }
 
-         return viTerminals.ElementAt(index) as SourceModel.WireableTerminal;
+         return viTerminals.ElementAt(index) as NationalInstruments.SourceModel.WireableTerminal;
       }
 
       private void ConvertDiagram(ConversionState conversionState)
@@ -963,7 +963,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
          // A diagram has no VI node of its own; its nodes are converted into the VI diagram passed
          // in.
-         var diagram = dfirNode as Dfir.Diagram;
+         var diagram = dfirNode as NationalInstruments.Dfir.Diagram;
          if (diagram != null)
          {
             diagram.Nodes.ForEach(node => ConvertNode(conversionState, viDiagram, node));
@@ -1034,7 +1034,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
                // data accessors show them.
                if (!conversionState.Settings.DisplayAllNodesName)
                {
-                  labelVisibility = viNode is SourceModel.Structure || viNode is MocCommon.SourceModel.DataAccessor;
+                  labelVisibility = viNode is NationalInstruments.SourceModel.Structure || viNode is MocCommon.SourceModel.DataAccessor;
                }
                CreateLabel(viNode, breadcrumbs, LabelPosition.Top, labelVisibility);
             }
@@ -1043,9 +1043,9 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
       private static void ConvertFeedbackNode(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
-         var dfirFeedbackInputNode = (Dfir.FeedbackInputNode)dfirNode;
+         var dfirFeedbackInputNode = (NationalInstruments.Dfir.FeedbackInputNode)dfirNode;
          var count = dfirFeedbackInputNode.Delay;
-         var viFeedbackNode = VI.SourceModel.FeedbackNode.Create(ElementCreateInfo.ForNew);
+         var viFeedbackNode = NationalInstruments.VI.SourceModel.FeedbackNode.Create(ElementCreateInfo.ForNew);
          viFeedbackNode.DelayCount = count;
          AddNode(conversionState, viDiagram, viFeedbackNode, dfirFeedbackInputNode);
          // One VI feedback node stands for both DFIR halves. The output node is recorded against
@@ -1065,7 +1065,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
       private static void ConvertMethodCall(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
-         var dfirMethodCall = (Dfir.MethodCall)dfirNode;
+         var dfirMethodCall = (NationalInstruments.Dfir.MethodCall)dfirNode;
          if (dfirMethodCall.IsSourceBasedSubroutine)
          {
             ExtendedQualifiedName subDiagramName;
@@ -1091,16 +1091,16 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             // Input and output hotspots are numbered separately, each starting at 0 in DFIR
             // terminal order. MapMethodCallTerminal later matches terminals by Index.
             var hotspotIndex = 0U;
-            foreach (Dfir.Terminal dfirTerminal in dfirMethodCall.InputTerminals)
+            foreach (NationalInstruments.Dfir.Terminal dfirTerminal in dfirMethodCall.InputTerminals)
             {
-               var viTerminal = new NodeTerminal(SourceModel.Direction.Input, dfirTerminal.DataType, dfirTerminal.Name, TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, hotspotIndex++));
+               var viTerminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, dfirTerminal.DataType, dfirTerminal.Name, TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Small, hotspotIndex++));
                viMethodCall.AddTerminal(viTerminal);
             }
 
             hotspotIndex = 0;
-            foreach (Dfir.Terminal dfirTerminal in dfirMethodCall.OutputTerminals)
+            foreach (NationalInstruments.Dfir.Terminal dfirTerminal in dfirMethodCall.OutputTerminals)
             {
-               var viTerminal = new NodeTerminal(SourceModel.Direction.Output, dfirTerminal.DataType, dfirTerminal.Name, TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, 40, hotspotIndex++));
+               var viTerminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, dfirTerminal.DataType, dfirTerminal.Name, TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Small, 40, hotspotIndex++));
                viMethodCall.AddTerminal(viTerminal);
             }
 
@@ -1131,7 +1131,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
       private static void ConvertPropertyNode(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
-         var dfirPropertyNode = (Dfir.PropertyNode)dfirNode;
+         var dfirPropertyNode = (NationalInstruments.Dfir.PropertyNode)dfirNode;
          var dfirPropertyItems = dfirPropertyNode.PropertyItems.ToArray();
          var viPropertyNode = MocCommon.SourceModel.PropertyNode.Create(ElementCreateInfo.ForNew);
 
@@ -1195,7 +1195,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
       private static void ConvertFrame(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
-         var dfirFrame = DowncastNode<Dfir.Frame>(dfirNode);
+         var dfirFrame = DowncastNode<NationalInstruments.Dfir.Frame>(dfirNode);
 
          // A single DFIR frame becomes a one-frame flat sequence whose diagram is recorded against
          // the frame's diagram.
@@ -1211,7 +1211,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
       private static void ConvertFlatSequenceFrame(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
-         var dfirFlatSequenceFrame = DowncastNode<Dfir.FlatSequenceFrame>(dfirNode);
+         var dfirFlatSequenceFrame = DowncastNode<NationalInstruments.Dfir.FlatSequenceFrame>(dfirNode);
 
          // Reaching any frame converts the whole chain, so a frame already in NodeMap was handled
          // when an earlier sibling was visited. For frames A, B and C, visiting B builds one
@@ -1252,8 +1252,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
       private static void ConvertForLoop(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
-         var dfirForLoop = DowncastNode<Dfir.ForLoop>(dfirNode);
-         var viForLoop = VI.SourceModel.ForLoop.Create(ElementCreateInfo.ForNew);
+         var dfirForLoop = DowncastNode<NationalInstruments.Dfir.ForLoop>(dfirNode);
+         var viForLoop = NationalInstruments.VI.SourceModel.ForLoop.Create(ElementCreateInfo.ForNew);
 
          AddNode(conversionState, viDiagram, viForLoop, dfirForLoop, viForLoop.NestedDiagram, dfirForLoop.Diagram);
          // The DFIR loop index is recorded against the loop's iteration terminal, with no diagram,
@@ -1265,8 +1265,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
       private static void ConvertWhileLoop(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
-         var dfirWhileLoop = DowncastNode<Dfir.WhileLoop>(dfirNode);
-         var viWhileLoop = VI.SourceModel.WhileLoop.Create(ElementCreateInfo.ForNew);
+         var dfirWhileLoop = DowncastNode<NationalInstruments.Dfir.WhileLoop>(dfirNode);
+         var viWhileLoop = NationalInstruments.VI.SourceModel.WhileLoop.Create(ElementCreateInfo.ForNew);
 
          AddNode(conversionState, viDiagram, viWhileLoop, dfirWhileLoop, viWhileLoop.NestedDiagram, dfirWhileLoop.Diagram);
 
@@ -1275,8 +1275,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
       private static void ConvertCaseStructure(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
-         var dfirCaseStructure = DowncastNode<Dfir.CaseStructure>(dfirNode);
-         var viCaseStructure = VI.SourceModel.CaseStructure.Create(ElementCreateInfo.ForNew);
+         var dfirCaseStructure = DowncastNode<NationalInstruments.Dfir.CaseStructure>(dfirNode);
+         var viCaseStructure = NationalInstruments.VI.SourceModel.CaseStructure.Create(ElementCreateInfo.ForNew);
          // The selector type is read from the selector's first outer terminal.
          var caseSelector = dfirCaseStructure.Selector.GetOuterTerminal(0);
          var selectorType = caseSelector.DataType;
@@ -1285,7 +1285,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          AddNode(conversionState, viDiagram, viCaseStructure, dfirCaseStructure);
 
          var index = 0;
-         foreach (Dfir.Diagram dfirSubDiagram in dfirCaseStructure.Diagrams)
+         foreach (NationalInstruments.Dfir.Diagram dfirSubDiagram in dfirCaseStructure.Diagrams)
          {
             var viCaseDiagram = CaseDiagram.Create(ElementCreateInfo.ForNew);
             // Cases are inserted at the same index as their DFIR diagram, so diagram indices,
@@ -1317,7 +1317,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
       private static void ConvertInitArray(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
-         var dfirInitArray = DowncastNode<Dfir.InitializeArrayNode>(dfirNode);
+         var dfirInitArray = DowncastNode<NationalInstruments.Dfir.InitializeArrayNode>(dfirNode);
          var viInitArray = InitializeArray.Create(ElementCreateInfo.ForNew);
          // ReshapeArray's node height is recalculated after its chunk count changes;
          // InitializeArray below gets one chunk per dimension.
@@ -1327,7 +1327,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
       private static void ConvertBuildArray(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
-         var dfirBuildArray = DowncastNode<Dfir.BuildArrayNode>(dfirNode);
+         var dfirBuildArray = DowncastNode<NationalInstruments.Dfir.BuildArrayNode>(dfirNode);
          var viBuildArray = BuildArray.Create(ElementCreateInfo.ForNew);
          // The concatenate flag is copied before the inputs are grown to the DFIR input count.
          viBuildArray.ConcatenateInputsIsRequested = dfirBuildArray.ConcatenateInputsIsRequested;
@@ -1337,7 +1337,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
       private static void ConvertBuildCluster(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
-         var dfirBuildCluster = DowncastNode<Dfir.BuildClusterNode>(dfirNode);
+         var dfirBuildCluster = DowncastNode<NationalInstruments.Dfir.BuildClusterNode>(dfirNode);
          var viBuildCluster = BuildCluster.Create(ElementCreateInfo.ForNew);
          viBuildCluster.SetVerticalChunkCount(dfirBuildCluster.NumberOfInputs);
          AddNode(conversionState, viDiagram, viBuildCluster, dfirNode);
@@ -1377,7 +1377,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
       private static void ConvertArrayIndex(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
-         var dfirArrayIndex = DowncastNode<Dfir.ArrayIndexNode>(dfirNode);
+         var dfirArrayIndex = DowncastNode<NationalInstruments.Dfir.ArrayIndexNode>(dfirNode);
          var viArrayIndex = ArrayIndex.Create(ElementCreateInfo.ForNew);
          // Rank must match the DFIR dimension count, since the terminal mapper indexes index
          // terminals by chunk and dimension.
@@ -1388,7 +1388,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
       private static void ConvertReplaceArraySubset(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
-         var dfirReplaceArraySubset = DowncastNode<Dfir.ReplaceArraySubsetNode>(dfirNode);
+         var dfirReplaceArraySubset = DowncastNode<NationalInstruments.Dfir.ReplaceArraySubsetNode>(dfirNode);
          var viReplaceArraySubset = ReplaceArraySubset.Create(ElementCreateInfo.ForNew);
          viReplaceArraySubset.Rank = dfirReplaceArraySubset.NumberOfDimensions;
          viReplaceArraySubset.SetVerticalChunkCount(dfirReplaceArraySubset.NumberOfChunks);
@@ -1397,7 +1397,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
       private static void ConvertArraySubset(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
-         var dfirArraySubset = DowncastNode<Dfir.ArraySubsetNode>(dfirNode);
+         var dfirArraySubset = DowncastNode<NationalInstruments.Dfir.ArraySubsetNode>(dfirNode);
          var viArraySubset = ArraySubset.Create(ElementCreateInfo.ForNew);
          viArraySubset.Rank = dfirArraySubset.NumberOfDimensions;
          AddNode(conversionState, viDiagram, viArraySubset, dfirNode);
@@ -1405,7 +1405,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
       private static void ConvertReshapeArray(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
-         var dfirReshapeArray = DowncastNode<Dfir.ReshapeArrayNode>(dfirNode);
+         var dfirReshapeArray = DowncastNode<NationalInstruments.Dfir.ReshapeArrayNode>(dfirNode);
          var viReshapeArray = ReshapeArray.Create(ElementCreateInfo.ForNew);
          // The node height is recalculated after the chunk count changes.
          viReshapeArray.SetVerticalChunkCount(dfirReshapeArray.NumberOfDimensions);
@@ -1415,7 +1415,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
       private static void ConvertConstant(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
-         var dfirConstant = DowncastNode<Dfir.Constant>(dfirNode);
+         var dfirConstant = DowncastNode<NationalInstruments.Dfir.Constant>(dfirNode);
          var dfirDataType = dfirConstant.DataType;
          var dfirDefaultValue = dfirConstant.Value;
          // A constant without a value gets its type's default, with arrays allocated.
@@ -1436,7 +1436,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             return;
          }
 
-         var dfirDebugPoint = DowncastNode<Dfir.DebugPoint>(dfirNode);
+         var dfirDebugPoint = DowncastNode<NationalInstruments.Dfir.DebugPoint>(dfirNode);
          var dfirInputTerminal = dfirDebugPoint.InputTerminals.FirstOrDefault();
 
          // A connected debug point becomes a placeholder sequence commented with the source model
@@ -1473,16 +1473,16 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
          // Only connected inputs get a border node. Each is registered so that the incoming wire
          // ends at the sequence's outer edge.
-         foreach (Dfir.Terminal dfirTerminal in (dfirNode.InputTerminals.Where(terminal => terminal.IsConnected)))
+         foreach (NationalInstruments.Dfir.Terminal dfirTerminal in (dfirNode.InputTerminals.Where(terminal => terminal.IsConnected)))
          {
             var viBorderNode = viFlatSequence.MakeDefaultBorderNode(viFlatSequence.Diagram, viFlatSequenceDiagram);
-            ConfigureBorderNode(viBorderNode, SourceModel.Direction.Input);
+            ConfigureBorderNode(viBorderNode, NationalInstruments.SourceModel.Direction.Input);
             conversionState.SinkTerminalAliasMap.Add(dfirTerminal, viBorderNode.OuterTerminals.First());
          }
 
          // Each connected output becomes a labelled default-value constant inside the frame. Its
          // output terminal is registered as the source for wires that leave the DFIR node.
-         foreach (Dfir.Terminal dfirTerminal in (dfirNode.OutputTerminals.Where(terminal => terminal.IsConnected)))
+         foreach (NationalInstruments.Dfir.Terminal dfirTerminal in (dfirNode.OutputTerminals.Where(terminal => terminal.IsConnected)))
          {
             ValriTor dataType = dfirTerminal.DataType;
             // Array types use the array-allocating default; all other types use the plain default
@@ -1498,7 +1498,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
       private static void ConvertConcatenate(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
-         var dfirConcatenate = DowncastNode<Dfir.ConcatenateNode>(dfirNode);
+         var dfirConcatenate = DowncastNode<NationalInstruments.Dfir.ConcatenateNode>(dfirNode);
          var viConcatenate = ConcatenateStrings.Create(ElementCreateInfo.ForNew);
          viConcatenate.SetVerticalChunkCount(dfirConcatenate.NumberOfInputs);
          AddNode(conversionState, viDiagram, viConcatenate, dfirNode);
@@ -1506,7 +1506,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
       private static void ConvertFormatIntoString(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
-         var dfirFormatIntoString = DowncastNode<Dfir.FormatIntoStringNode>(dfirNode);
+         var dfirFormatIntoString = DowncastNode<NationalInstruments.Dfir.FormatIntoStringNode>(dfirNode);
          var viFormatIntoString = FormatIntoString.Create(ElementCreateInfo.ForNew);
          viFormatIntoString.SetVerticalChunkCount(dfirFormatIntoString.NumberOfChunks);
          AddNode(conversionState, viDiagram, viFormatIntoString, dfirNode);
@@ -1514,7 +1514,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
       private static void ConvertMergeErrors(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
-         var dfirMergeErrors = DowncastNode<Dfir.MergeErrorsNode>(dfirNode);
+         var dfirMergeErrors = DowncastNode<NationalInstruments.Dfir.MergeErrorsNode>(dfirNode);
          var viMergeErrors = MergeErrors.Create(ElementCreateInfo.ForNew);
          viMergeErrors.SetVerticalChunkCount(dfirMergeErrors.NumberOfInputs);
          AddNode(conversionState, viDiagram, viMergeErrors, dfirNode);
@@ -1522,7 +1522,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
       private static void ConvertDataAccessor(ConversionState conversionState, NationalInstruments.SourceModel.Diagram viDiagram, NationalInstruments.Dfir.Node dfirNode)
       {
-         var dfirDataAccessor = DowncastNode<Dfir.DataAccessor>(dfirNode);
+         var dfirDataAccessor = DowncastNode<NationalInstruments.Dfir.DataAccessor>(dfirNode);
          var dfirDataItem = dfirDataAccessor.DataItem;
          var dfirTerminal = dfirDataAccessor.Terminal;
 
@@ -1540,7 +1540,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          // Enumerations never adapt to the diagram type; other types keep the value the new data
          // item starts with.
          viDataItem.AdaptToDiagramType = !viDataType.IsEnumeration() && viDataItem.AdaptToDiagramType;
-         viDataItem.CallDirection = viDirection == SourceModel.Direction.Input ? ParameterCallDirection.Input : ParameterCallDirection.Output;
+         viDataItem.CallDirection = viDirection == NationalInstruments.SourceModel.Direction.Input ? ParameterCallDirection.Input : ParameterCallDirection.Output;
 
          var viDataAccessor = MocCommon.SourceModel.DataAccessor.Create(new ElementCreateInfo(conversionState.Host));
          viDataAccessor.DataItem = viDataItem;
@@ -1566,11 +1566,11 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
       {
          switch (dfirDirection)
          {
-            case Dfir.Direction.Input:
-               return SourceModel.Direction.Input;
+            case NationalInstruments.Dfir.Direction.Input:
+               return NationalInstruments.SourceModel.Direction.Input;
 
-            case Dfir.Direction.Output:
-               return SourceModel.Direction.Output;
+            case NationalInstruments.Dfir.Direction.Output:
+               return NationalInstruments.SourceModel.Direction.Output;
 
             default:
                throw new DfirDecompileException("Unsupported DFIR direction mode");
@@ -1582,8 +1582,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          // The first outer terminal takes the given direction and every inner terminal the
          // opposite one. Inputs dock on the left and outputs on the right.
          viBorderNode.OuterTerminals.First().Direction = direction;
-         viBorderNode.InnerTerminals.SafeForEach(t => t.Direction = SourceModel.Terminal.GetOppositeDirection(direction));
-         viBorderNode.Docking = direction == SourceModel.Direction.Input ? BorderNodeDocking.Left : BorderNodeDocking.Right;
+         viBorderNode.InnerTerminals.SafeForEach(t => t.Direction = NationalInstruments.SourceModel.Terminal.GetOppositeDirection(direction));
+         viBorderNode.Docking = direction == NationalInstruments.SourceModel.Direction.Input ? BorderNodeDocking.Left : BorderNodeDocking.Right;
          viBorderNode.EnsureDocking();
       }
 
@@ -1621,13 +1621,13 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             Host = host;
             GroupIdentifier = groupIdentifier;
             Settings = settings;
-            SubDiagramMap = new Dictionary<ExtendedQualifiedName, Dfir.MethodCall>();
-            NodeMap = new Dictionary<Dfir.Node, SourceModel.Node>();
-            DiagramMap = new Dictionary<Dfir.Diagram, SourceModel.Diagram>();
-            BorderNodeMap = new Dictionary<Dfir.BorderNode, SourceModel.BorderNode>();
-            SourceTerminalMap = new Dictionary<Dfir.Terminal, SourceModel.WireableTerminal>();
-            SinkTerminalAliasMap = new Dictionary<Dfir.Terminal, SourceModel.WireableTerminal>();
-            FeedbackNodeMap = new Dictionary<Dfir.FeedbackInitNode, Tuple<Dfir.Loop, VI.SourceModel.FeedbackNode>>();
+            SubDiagramMap = new Dictionary<ExtendedQualifiedName, NationalInstruments.Dfir.MethodCall>();
+            NodeMap = new Dictionary<NationalInstruments.Dfir.Node, NationalInstruments.SourceModel.Node>();
+            DiagramMap = new Dictionary<NationalInstruments.Dfir.Diagram, NationalInstruments.SourceModel.Diagram>();
+            BorderNodeMap = new Dictionary<NationalInstruments.Dfir.BorderNode, NationalInstruments.SourceModel.BorderNode>();
+            SourceTerminalMap = new Dictionary<NationalInstruments.Dfir.Terminal, NationalInstruments.SourceModel.WireableTerminal>();
+            SinkTerminalAliasMap = new Dictionary<NationalInstruments.Dfir.Terminal, NationalInstruments.SourceModel.WireableTerminal>();
+            FeedbackNodeMap = new Dictionary<NationalInstruments.Dfir.FeedbackInitNode, Tuple<NationalInstruments.Dfir.Loop, NationalInstruments.VI.SourceModel.FeedbackNode>>();
          }
 
          public ICompositionHost Host { get; }
@@ -1638,7 +1638,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          public Dictionary<NationalInstruments.Dfir.Diagram, NationalInstruments.SourceModel.Diagram> DiagramMap { get; }
          public Dictionary<NationalInstruments.Dfir.BorderNode, NationalInstruments.SourceModel.BorderNode> BorderNodeMap { get; }
          public Dictionary<NationalInstruments.Dfir.Terminal, NationalInstruments.SourceModel.WireableTerminal> SourceTerminalMap { get; }
-         public Dictionary<NationalInstruments.Dfir.FeedbackInitNode, Tuple<NationalInstruments.Dfir.Loop, VI.SourceModel.FeedbackNode>> FeedbackNodeMap { get; }
+         public Dictionary<NationalInstruments.Dfir.FeedbackInitNode, Tuple<NationalInstruments.Dfir.Loop, NationalInstruments.VI.SourceModel.FeedbackNode>> FeedbackNodeMap { get; }
          public Dictionary<NationalInstruments.Dfir.Terminal, NationalInstruments.SourceModel.WireableTerminal> SinkTerminalAliasMap { get; }
       }
 
@@ -1681,84 +1681,84 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
       private static readonly Dictionary<Type, GenericNodeConverterDelegate> _genericNodeConverterDelegateMap =
          new Dictionary<Type, GenericNodeConverterDelegate>
          {
-            {typeof(Dfir.ArraySizePrimitive), VI.SourceModel.ArraySize.Create},
-            {typeof(Dfir.ArrayMaxAndMinPrimitive), VI.SourceModel.ArrayMaxAndMin.Create},
-            {typeof(Dfir.Reverse1DArrayPrimitive), VI.SourceModel.Reverse1DArray.Create},
-            {typeof(Dfir.Rotate1DArrayPrimitive), VI.SourceModel.Rotate1DArray.Create},
-            {typeof(Dfir.AddArrayElementsPrimitive), VI.SourceModel.AddArrayElements.Create},
-            {typeof(Dfir.MultiplyArrayElementsPrimitive), VI.SourceModel.MultiplyArrayElements.Create},
-            {typeof(Dfir.Search1DArrayPrimitive), VI.SourceModel.Search1DArray.Create},
-            {typeof(Dfir.IsEqualPrimitive), VI.SourceModel.IsEqual.Create},
-            {typeof(Dfir.IsNotEqualPrimitive), VI.SourceModel.IsNotEqual.Create},
-            {typeof(Dfir.IsGreaterPrimitive), VI.SourceModel.IsGreater.Create},
-            {typeof(Dfir.IsLessPrimitive), VI.SourceModel.IsLess.Create},
-            {typeof(Dfir.IsGreaterOrEqualPrimitive), VI.SourceModel.IsGreaterOrEqual.Create},
-            {typeof(Dfir.IsLessOrEqualPrimitive), VI.SourceModel.IsLessOrEqual.Create},
-            {typeof(Dfir.IsEqualTo0Primitive), VI.SourceModel.IsEqualTo0.Create},
-            {typeof(Dfir.IsNotEqualTo0Primitive), VI.SourceModel.IsNotEqualTo0.Create},
-            {typeof(Dfir.IsGreaterThan0Primitive), VI.SourceModel.IsGreaterThan0.Create},
-            {typeof(Dfir.IsLessThan0Primitive), VI.SourceModel.IsLessThan0.Create},
-            {typeof(Dfir.IsGreaterOrEqualTo0Primitive), VI.SourceModel.IsGreaterOrEqualTo0.Create},
-            {typeof(Dfir.IsLessOrEqualTo0Primitive), VI.SourceModel.IsLessOrEqualTo0.Create},
-            {typeof(Dfir.SelectPrimitive), VI.SourceModel.Select.Create},
-            {typeof(Dfir.AndPrimitive), VI.SourceModel.LogicalAnd.Create},
-            {typeof(Dfir.OrPrimitive), VI.SourceModel.LogicalOr.Create},
-            {typeof(Dfir.ExclusiveOrPrimitive), VI.SourceModel.LogicalExclusiveOr.Create},
-            {typeof(Dfir.NotPrimitive), VI.SourceModel.Not.Create},
-            {typeof(Dfir.AddPrimitive), VI.SourceModel.Add.Create},
-            {typeof(Dfir.SubtractPrimitive), VI.SourceModel.Subtract.Create},
-            {typeof(Dfir.MultiplyPrimitive), VI.SourceModel.Multiply.Create},
-            {typeof(Dfir.DividePrimitive), VI.SourceModel.Divide.Create},
-            {typeof(Dfir.IncrementPrimitive), VI.SourceModel.Increment.Create},
-            {typeof(Dfir.DecrementPrimitive), VI.SourceModel.Decrement.Create},
-            {typeof(Dfir.AbsoluteValuePrimitive), VI.SourceModel.AbsoluteValue.Create},
-            {typeof(Dfir.RoundToNearestPrimitive), VI.SourceModel.RoundToNearest.Create},
-            {typeof(Dfir.RoundTowardNegativeInfinityPrimitive), VI.SourceModel.RoundTowardNegativeInfinity.Create},
-            {typeof(Dfir.RoundTowardPlusInfinityPrimitive), VI.SourceModel.RoundTowardPositiveInfinity.Create},
-            {typeof(Dfir.ScaleByPowerOf2Primitive), VI.SourceModel.ScaleByPowerOf2.Create},
-            {typeof(Dfir.SquareRootPrimitive), VI.SourceModel.SquareRoot.Create},
-            {typeof(Dfir.SquarePrimitive), VI.SourceModel.Square.Create},
-            {typeof(Dfir.NegatePrimitive), VI.SourceModel.Negate.Create},
-            {typeof(Dfir.ReciprocalPrimitive), VI.SourceModel.Reciprocal.Create},
-            {typeof(Dfir.SignPrimitive), VI.SourceModel.Sign.Create},
-            {typeof(Dfir.MaxAndMinPrimitive), VI.SourceModel.MaxAndMin.Create},
-            {typeof(Dfir.InRangeAndCoercePrimitive), VI.SourceModel.InRangeAndCoerce.Create},
-            {typeof(Dfir.RandomNumber0To1Primitive), VI.SourceModel.RandomNumber.Create},
-            {typeof(Dfir.SineAndCosinePrimitive), VI.SourceModel.SineAndCosine.Create},
-            {typeof(Dfir.InverseTangent2InputPrimitive), VI.SourceModel.InverseTangent2.Create},
-            {typeof(Dfir.QuotientAndRemainderPrimitive), VI.SourceModel.QuotientAndRemainder.Create},
-            {typeof(Dfir.NumberToBooleanArrayPrimitive), VI.SourceModel.NumberToBooleanArray.Create},
-            {typeof(Dfir.BooleanArrayToNumberPrimitive), VI.SourceModel.BooleanArrayToNumber.Create},
-            {typeof(Dfir.ToSigned8BitIntegerPrimitive), VI.SourceModel.ToByteInteger.Create},
-            {typeof(Dfir.ToSigned16BitIntegerPrimitive), VI.SourceModel.ToWordInteger.Create},
-            {typeof(Dfir.ToSigned32BitIntegerPrimitive), VI.SourceModel.ToLongInteger.Create},
-            {typeof(Dfir.ToSigned64BitIntegerPrimitive), VI.SourceModel.ToQuadInteger.Create},
-            {typeof(Dfir.ToUnsigned8BitIntegerPrimitive), VI.SourceModel.ToUnsignedByteInteger.Create},
-            {typeof(Dfir.ToUnsigned16BitIntegerPrimitive), VI.SourceModel.ToUnsignedWordInteger.Create},
-            {typeof(Dfir.ToUnsigned32BitIntegerPrimitive), VI.SourceModel.ToUnsignedLongInteger.Create},
-            {typeof(Dfir.ToUnsigned64BitIntegerPrimitive), VI.SourceModel.ToUnsignedQuadInteger.Create},
-            {typeof(Dfir.ToDoublePrecisionFloatPrimitive), VI.SourceModel.ToDoublePrecisionFloat.Create},
-            {typeof(Dfir.BooleanTo0Or1Primitive), VI.SourceModel.BooleanToInteger.Create},
-            {typeof(Dfir.ToFixedPointPrimitive), VI.SourceModel.ToFixedPoint.Create},
-            {typeof(Dfir.ToComplexFixedPointPrimitive), VI.SourceModel.ToComplexFixedPoint.Create},
-            {typeof(Dfir.ComplexConjugatePrimitive), VI.SourceModel.ComplexConjugate.Create},
-            {typeof(Dfir.PolarToComplexPrimitive), VI.SourceModel.PolarToComplex.Create},
-            {typeof(Dfir.ComplexToPolarPrimitive), VI.SourceModel.ComplexToPolar.Create},
-            {typeof(Dfir.ReOrImToComplexPrimitive), VI.SourceModel.RealAndImaginaryToComplex.Create},
-            {typeof(Dfir.ComplexToReOrImPrimitive), VI.SourceModel.ComplexToRealImaginary.Create},
-            {typeof(Dfir.ReOrImToPolarPrimitive), VI.SourceModel.RealAndImaginaryToPolar.Create},
-            {typeof(Dfir.PolarToReOrImPrimitive), VI.SourceModel.PolarToRealAndImaginary.Create},
-            {typeof(Dfir.RotateLeftWithCarryPrimitive), VI.SourceModel.RotateLeftWithCarry.Create},
-            {typeof(Dfir.RotateRightWithCarryPrimitive), VI.SourceModel.RotateRightWithCarry.Create},
-            {typeof(Dfir.LogicalShiftPrimitive), VI.SourceModel.LogicalShift.Create},
-            {typeof(Dfir.RotatePrimitive), VI.SourceModel.Rotate.Create},
-            {typeof(Dfir.SplitNumberPrimitive), VI.SourceModel.SplitNumber.Create},
-            {typeof(Dfir.JoinNumbersPrimitive), VI.SourceModel.JoinNumbers.Create},
-            {typeof(Dfir.SwapBytesPrimitive), VI.SourceModel.SwapBytes.Create},
-            {typeof(Dfir.SwapWordsPrimitive), VI.SourceModel.SwapWords.Create},
-            {typeof(Dfir.ReinterpretNumber), VI.SourceModel.ReinterpretNumber.Create},
-            {typeof(Dfir.NumberToDecimalStringPrimitive), VI.SourceModel.NumberToDecimalString.Create},
-            {typeof(Dfir.CallChain), VI.SourceModel.CallChain.Create}
+            {typeof(NationalInstruments.Dfir.ArraySizePrimitive), NationalInstruments.VI.SourceModel.ArraySize.Create},
+            {typeof(NationalInstruments.Dfir.ArrayMaxAndMinPrimitive), NationalInstruments.VI.SourceModel.ArrayMaxAndMin.Create},
+            {typeof(NationalInstruments.Dfir.Reverse1DArrayPrimitive), NationalInstruments.VI.SourceModel.Reverse1DArray.Create},
+            {typeof(NationalInstruments.Dfir.Rotate1DArrayPrimitive), NationalInstruments.VI.SourceModel.Rotate1DArray.Create},
+            {typeof(NationalInstruments.Dfir.AddArrayElementsPrimitive), NationalInstruments.VI.SourceModel.AddArrayElements.Create},
+            {typeof(NationalInstruments.Dfir.MultiplyArrayElementsPrimitive), NationalInstruments.VI.SourceModel.MultiplyArrayElements.Create},
+            {typeof(NationalInstruments.Dfir.Search1DArrayPrimitive), NationalInstruments.VI.SourceModel.Search1DArray.Create},
+            {typeof(NationalInstruments.Dfir.IsEqualPrimitive), NationalInstruments.VI.SourceModel.IsEqual.Create},
+            {typeof(NationalInstruments.Dfir.IsNotEqualPrimitive), NationalInstruments.VI.SourceModel.IsNotEqual.Create},
+            {typeof(NationalInstruments.Dfir.IsGreaterPrimitive), NationalInstruments.VI.SourceModel.IsGreater.Create},
+            {typeof(NationalInstruments.Dfir.IsLessPrimitive), NationalInstruments.VI.SourceModel.IsLess.Create},
+            {typeof(NationalInstruments.Dfir.IsGreaterOrEqualPrimitive), NationalInstruments.VI.SourceModel.IsGreaterOrEqual.Create},
+            {typeof(NationalInstruments.Dfir.IsLessOrEqualPrimitive), NationalInstruments.VI.SourceModel.IsLessOrEqual.Create},
+            {typeof(NationalInstruments.Dfir.IsEqualTo0Primitive), NationalInstruments.VI.SourceModel.IsEqualTo0.Create},
+            {typeof(NationalInstruments.Dfir.IsNotEqualTo0Primitive), NationalInstruments.VI.SourceModel.IsNotEqualTo0.Create},
+            {typeof(NationalInstruments.Dfir.IsGreaterThan0Primitive), NationalInstruments.VI.SourceModel.IsGreaterThan0.Create},
+            {typeof(NationalInstruments.Dfir.IsLessThan0Primitive), NationalInstruments.VI.SourceModel.IsLessThan0.Create},
+            {typeof(NationalInstruments.Dfir.IsGreaterOrEqualTo0Primitive), NationalInstruments.VI.SourceModel.IsGreaterOrEqualTo0.Create},
+            {typeof(NationalInstruments.Dfir.IsLessOrEqualTo0Primitive), NationalInstruments.VI.SourceModel.IsLessOrEqualTo0.Create},
+            {typeof(NationalInstruments.Dfir.SelectPrimitive), NationalInstruments.VI.SourceModel.Select.Create},
+            {typeof(NationalInstruments.Dfir.AndPrimitive), NationalInstruments.VI.SourceModel.LogicalAnd.Create},
+            {typeof(NationalInstruments.Dfir.OrPrimitive), NationalInstruments.VI.SourceModel.LogicalOr.Create},
+            {typeof(NationalInstruments.Dfir.ExclusiveOrPrimitive), NationalInstruments.VI.SourceModel.LogicalExclusiveOr.Create},
+            {typeof(NationalInstruments.Dfir.NotPrimitive), NationalInstruments.VI.SourceModel.Not.Create},
+            {typeof(NationalInstruments.Dfir.AddPrimitive), NationalInstruments.VI.SourceModel.Add.Create},
+            {typeof(NationalInstruments.Dfir.SubtractPrimitive), NationalInstruments.VI.SourceModel.Subtract.Create},
+            {typeof(NationalInstruments.Dfir.MultiplyPrimitive), NationalInstruments.VI.SourceModel.Multiply.Create},
+            {typeof(NationalInstruments.Dfir.DividePrimitive), NationalInstruments.VI.SourceModel.Divide.Create},
+            {typeof(NationalInstruments.Dfir.IncrementPrimitive), NationalInstruments.VI.SourceModel.Increment.Create},
+            {typeof(NationalInstruments.Dfir.DecrementPrimitive), NationalInstruments.VI.SourceModel.Decrement.Create},
+            {typeof(NationalInstruments.Dfir.AbsoluteValuePrimitive), NationalInstruments.VI.SourceModel.AbsoluteValue.Create},
+            {typeof(NationalInstruments.Dfir.RoundToNearestPrimitive), NationalInstruments.VI.SourceModel.RoundToNearest.Create},
+            {typeof(NationalInstruments.Dfir.RoundTowardNegativeInfinityPrimitive), NationalInstruments.VI.SourceModel.RoundTowardNegativeInfinity.Create},
+            {typeof(NationalInstruments.Dfir.RoundTowardPlusInfinityPrimitive), NationalInstruments.VI.SourceModel.RoundTowardPositiveInfinity.Create},
+            {typeof(NationalInstruments.Dfir.ScaleByPowerOf2Primitive), NationalInstruments.VI.SourceModel.ScaleByPowerOf2.Create},
+            {typeof(NationalInstruments.Dfir.SquareRootPrimitive), NationalInstruments.VI.SourceModel.SquareRoot.Create},
+            {typeof(NationalInstruments.Dfir.SquarePrimitive), NationalInstruments.VI.SourceModel.Square.Create},
+            {typeof(NationalInstruments.Dfir.NegatePrimitive), NationalInstruments.VI.SourceModel.Negate.Create},
+            {typeof(NationalInstruments.Dfir.ReciprocalPrimitive), NationalInstruments.VI.SourceModel.Reciprocal.Create},
+            {typeof(NationalInstruments.Dfir.SignPrimitive), NationalInstruments.VI.SourceModel.Sign.Create},
+            {typeof(NationalInstruments.Dfir.MaxAndMinPrimitive), NationalInstruments.VI.SourceModel.MaxAndMin.Create},
+            {typeof(NationalInstruments.Dfir.InRangeAndCoercePrimitive), NationalInstruments.VI.SourceModel.InRangeAndCoerce.Create},
+            {typeof(NationalInstruments.Dfir.RandomNumber0To1Primitive), NationalInstruments.VI.SourceModel.RandomNumber.Create},
+            {typeof(NationalInstruments.Dfir.SineAndCosinePrimitive), NationalInstruments.VI.SourceModel.SineAndCosine.Create},
+            {typeof(NationalInstruments.Dfir.InverseTangent2InputPrimitive), NationalInstruments.VI.SourceModel.InverseTangent2.Create},
+            {typeof(NationalInstruments.Dfir.QuotientAndRemainderPrimitive), NationalInstruments.VI.SourceModel.QuotientAndRemainder.Create},
+            {typeof(NationalInstruments.Dfir.NumberToBooleanArrayPrimitive), NationalInstruments.VI.SourceModel.NumberToBooleanArray.Create},
+            {typeof(NationalInstruments.Dfir.BooleanArrayToNumberPrimitive), NationalInstruments.VI.SourceModel.BooleanArrayToNumber.Create},
+            {typeof(NationalInstruments.Dfir.ToSigned8BitIntegerPrimitive), NationalInstruments.VI.SourceModel.ToByteInteger.Create},
+            {typeof(NationalInstruments.Dfir.ToSigned16BitIntegerPrimitive), NationalInstruments.VI.SourceModel.ToWordInteger.Create},
+            {typeof(NationalInstruments.Dfir.ToSigned32BitIntegerPrimitive), NationalInstruments.VI.SourceModel.ToLongInteger.Create},
+            {typeof(NationalInstruments.Dfir.ToSigned64BitIntegerPrimitive), NationalInstruments.VI.SourceModel.ToQuadInteger.Create},
+            {typeof(NationalInstruments.Dfir.ToUnsigned8BitIntegerPrimitive), NationalInstruments.VI.SourceModel.ToUnsignedByteInteger.Create},
+            {typeof(NationalInstruments.Dfir.ToUnsigned16BitIntegerPrimitive), NationalInstruments.VI.SourceModel.ToUnsignedWordInteger.Create},
+            {typeof(NationalInstruments.Dfir.ToUnsigned32BitIntegerPrimitive), NationalInstruments.VI.SourceModel.ToUnsignedLongInteger.Create},
+            {typeof(NationalInstruments.Dfir.ToUnsigned64BitIntegerPrimitive), NationalInstruments.VI.SourceModel.ToUnsignedQuadInteger.Create},
+            {typeof(NationalInstruments.Dfir.ToDoublePrecisionFloatPrimitive), NationalInstruments.VI.SourceModel.ToDoublePrecisionFloat.Create},
+            {typeof(NationalInstruments.Dfir.BooleanTo0Or1Primitive), NationalInstruments.VI.SourceModel.BooleanToInteger.Create},
+            {typeof(NationalInstruments.Dfir.ToFixedPointPrimitive), NationalInstruments.VI.SourceModel.ToFixedPoint.Create},
+            {typeof(NationalInstruments.Dfir.ToComplexFixedPointPrimitive), NationalInstruments.VI.SourceModel.ToComplexFixedPoint.Create},
+            {typeof(NationalInstruments.Dfir.ComplexConjugatePrimitive), NationalInstruments.VI.SourceModel.ComplexConjugate.Create},
+            {typeof(NationalInstruments.Dfir.PolarToComplexPrimitive), NationalInstruments.VI.SourceModel.PolarToComplex.Create},
+            {typeof(NationalInstruments.Dfir.ComplexToPolarPrimitive), NationalInstruments.VI.SourceModel.ComplexToPolar.Create},
+            {typeof(NationalInstruments.Dfir.ReOrImToComplexPrimitive), NationalInstruments.VI.SourceModel.RealAndImaginaryToComplex.Create},
+            {typeof(NationalInstruments.Dfir.ComplexToReOrImPrimitive), NationalInstruments.VI.SourceModel.ComplexToRealImaginary.Create},
+            {typeof(NationalInstruments.Dfir.ReOrImToPolarPrimitive), NationalInstruments.VI.SourceModel.RealAndImaginaryToPolar.Create},
+            {typeof(NationalInstruments.Dfir.PolarToReOrImPrimitive), NationalInstruments.VI.SourceModel.PolarToRealAndImaginary.Create},
+            {typeof(NationalInstruments.Dfir.RotateLeftWithCarryPrimitive), NationalInstruments.VI.SourceModel.RotateLeftWithCarry.Create},
+            {typeof(NationalInstruments.Dfir.RotateRightWithCarryPrimitive), NationalInstruments.VI.SourceModel.RotateRightWithCarry.Create},
+            {typeof(NationalInstruments.Dfir.LogicalShiftPrimitive), NationalInstruments.VI.SourceModel.LogicalShift.Create},
+            {typeof(NationalInstruments.Dfir.RotatePrimitive), NationalInstruments.VI.SourceModel.Rotate.Create},
+            {typeof(NationalInstruments.Dfir.SplitNumberPrimitive), NationalInstruments.VI.SourceModel.SplitNumber.Create},
+            {typeof(NationalInstruments.Dfir.JoinNumbersPrimitive), NationalInstruments.VI.SourceModel.JoinNumbers.Create},
+            {typeof(NationalInstruments.Dfir.SwapBytesPrimitive), NationalInstruments.VI.SourceModel.SwapBytes.Create},
+            {typeof(NationalInstruments.Dfir.SwapWordsPrimitive), NationalInstruments.VI.SourceModel.SwapWords.Create},
+            {typeof(NationalInstruments.Dfir.ReinterpretNumber), NationalInstruments.VI.SourceModel.ReinterpretNumber.Create},
+            {typeof(NationalInstruments.Dfir.NumberToDecimalStringPrimitive), NationalInstruments.VI.SourceModel.NumberToDecimalString.Create},
+            {typeof(NationalInstruments.Dfir.CallChain), NationalInstruments.VI.SourceModel.CallChain.Create}
          };
 
       /// <summary>
@@ -1767,77 +1767,77 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
       /// </summary>
       private static readonly Dictionary<Type, CustomNodeConverterDelegate> _customNodeConverterDelegateMap = new Dictionary<Type, CustomNodeConverterDelegate>
                                                                                                              {
-                                                                                                                {typeof(Dfir.CaseStructure), ConvertCaseStructure},
+                                                                                                                {typeof(NationalInstruments.Dfir.CaseStructure), ConvertCaseStructure},
                                                                                                                 {
-                                                                                                                   typeof(Dfir.FlatSequenceFrame),
+                                                                                                                   typeof(NationalInstruments.Dfir.FlatSequenceFrame),
                                                                                                                    ConvertFlatSequenceFrame
                                                                                                                 },
-                                                                                                                {typeof(Dfir.Frame), ConvertFrame},
-                                                                                                                {typeof(Dfir.ForLoop), ConvertForLoop},
-                                                                                                                {typeof(Dfir.WhileLoop), ConvertWhileLoop},
+                                                                                                                {typeof(NationalInstruments.Dfir.Frame), ConvertFrame},
+                                                                                                                {typeof(NationalInstruments.Dfir.ForLoop), ConvertForLoop},
+                                                                                                                {typeof(NationalInstruments.Dfir.WhileLoop), ConvertWhileLoop},
                                                                                                                 {
-                                                                                                                   typeof(Dfir.InitializeArrayNode),
+                                                                                                                   typeof(NationalInstruments.Dfir.InitializeArrayNode),
                                                                                                                    ConvertInitArray
                                                                                                                 },
                                                                                                                 {
-                                                                                                                   typeof(Dfir.BuildArrayNode),
+                                                                                                                   typeof(NationalInstruments.Dfir.BuildArrayNode),
                                                                                                                    ConvertBuildArray
                                                                                                                 },
                                                                                                                 {
-                                                                                                                   typeof(Dfir.ArrayIndexNode),
+                                                                                                                   typeof(NationalInstruments.Dfir.ArrayIndexNode),
                                                                                                                    ConvertArrayIndex
                                                                                                                 },
                                                                                                                 {
-                                                                                                                   typeof(Dfir.ReplaceArraySubsetNode),
+                                                                                                                   typeof(NationalInstruments.Dfir.ReplaceArraySubsetNode),
                                                                                                                    ConvertReplaceArraySubset
                                                                                                                 },
                                                                                                                 {
-                                                                                                                   typeof(Dfir.ArraySubsetNode),
+                                                                                                                   typeof(NationalInstruments.Dfir.ArraySubsetNode),
                                                                                                                    ConvertArraySubset
                                                                                                                 },
                                                                                                                 {
-                                                                                                                   typeof(Dfir.ReshapeArrayNode),
+                                                                                                                   typeof(NationalInstruments.Dfir.ReshapeArrayNode),
                                                                                                                    ConvertReshapeArray
                                                                                                                 },
                                                                                                                 {
-                                                                                                                   typeof(Dfir.FormatIntoStringNode),
+                                                                                                                   typeof(NationalInstruments.Dfir.FormatIntoStringNode),
                                                                                                                    ConvertFormatIntoString
                                                                                                                 },
-                                                                                                                {typeof(Dfir.Constant), ConvertConstant},
+                                                                                                                {typeof(NationalInstruments.Dfir.Constant), ConvertConstant},
                                                                                                                 {
-                                                                                                                   typeof(Dfir.PropertyNode),
+                                                                                                                   typeof(NationalInstruments.Dfir.PropertyNode),
                                                                                                                    ConvertPropertyNode
                                                                                                                 },
                                                                                                                 {
-                                                                                                                   typeof(Dfir.FeedbackInputNode),
+                                                                                                                   typeof(NationalInstruments.Dfir.FeedbackInputNode),
                                                                                                                    ConvertFeedbackNode
                                                                                                                 },
                                                                                                                 {
-                                                                                                                   typeof(Dfir.MethodCall),
+                                                                                                                   typeof(NationalInstruments.Dfir.MethodCall),
                                                                                                                    ConvertMethodCall
                                                                                                                 },
                                                                                                                 {
-                                                                                                                   typeof(Dfir.CompoundArithmeticNode),
+                                                                                                                   typeof(NationalInstruments.Dfir.CompoundArithmeticNode),
                                                                                                                    ConvertCompoundArithmetic
                                                                                                                 },
                                                                                                                 {
-                                                                                                                   typeof(Dfir.DataAccessor),
+                                                                                                                   typeof(NationalInstruments.Dfir.DataAccessor),
                                                                                                                    ConvertDataAccessor
                                                                                                                 },
                                                                                                                 {
-                                                                                                                   typeof(Dfir.DebugPoint),
+                                                                                                                   typeof(NationalInstruments.Dfir.DebugPoint),
                                                                                                                    ConvertDebugPoint
                                                                                                                 },
                                                                                                                 {
-                                                                                                                   typeof(Dfir.ConcatenateNode),
+                                                                                                                   typeof(NationalInstruments.Dfir.ConcatenateNode),
                                                                                                                    ConvertConcatenate
                                                                                                                 },
                                                                                                                 {
-                                                                                                                   typeof(Dfir.MergeErrorsNode),
+                                                                                                                   typeof(NationalInstruments.Dfir.MergeErrorsNode),
                                                                                                                    ConvertMergeErrors
                                                                                                                 },
                                                                                                                 {
-                                                                                                                   typeof(Dfir.BuildClusterNode),
+                                                                                                                   typeof(NationalInstruments.Dfir.BuildClusterNode),
                                                                                                                    ConvertBuildCluster
                                                                                                                 },
                                                                                                                 {
@@ -1857,87 +1857,87 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
       private static readonly Dictionary<Type, TerminalMapperDelegate> _terminalMapperDelegateMap = new Dictionary<Type, TerminalMapperDelegate>
                                                                                                    {
                                                                                                       {
-                                                                                                         typeof(Dfir.BuildClusterNode),
+                                                                                                         typeof(NationalInstruments.Dfir.BuildClusterNode),
                                                                                                          MapBuildClusterTerminal
                                                                                                       },
                                                                                                       {
-                                                                                                         typeof(Dfir.BuildArrayNode),
+                                                                                                         typeof(NationalInstruments.Dfir.BuildArrayNode),
                                                                                                          MapBuildArrayTerminal
                                                                                                       },
                                                                                                       {
-                                                                                                         typeof(Dfir.ArrayIndexNode),
+                                                                                                         typeof(NationalInstruments.Dfir.ArrayIndexNode),
                                                                                                          MapArrayIndexTerminal
                                                                                                       },
                                                                                                       {
-                                                                                                         typeof(Dfir.ArrayMaxAndMinPrimitive),
+                                                                                                         typeof(NationalInstruments.Dfir.ArrayMaxAndMinPrimitive),
                                                                                                          MapArrayMaxAndMinTerminal
                                                                                                       },
                                                                                                       {
-                                                                                                         typeof(Dfir.ReplaceArraySubsetNode),
+                                                                                                         typeof(NationalInstruments.Dfir.ReplaceArraySubsetNode),
                                                                                                          MapReplaceArraySubsetTerminal
                                                                                                       },
                                                                                                       {
-                                                                                                         typeof(Dfir.ArraySubsetNode),
+                                                                                                         typeof(NationalInstruments.Dfir.ArraySubsetNode),
                                                                                                          MapArraySubsetTerminal
                                                                                                       },
                                                                                                       {
-                                                                                                         typeof(Dfir.SelectPrimitive),
+                                                                                                         typeof(NationalInstruments.Dfir.SelectPrimitive),
                                                                                                          MapSelectTerminal
                                                                                                       },
                                                                                                       {
-                                                                                                         typeof(Dfir.PropertyNode),
+                                                                                                         typeof(NationalInstruments.Dfir.PropertyNode),
                                                                                                          MapPropertyNodeTerminal
                                                                                                       },
                                                                                                       {
-                                                                                                         typeof(Dfir.FeedbackInputNode),
+                                                                                                         typeof(NationalInstruments.Dfir.FeedbackInputNode),
                                                                                                          MapFeedbackInputNodeTerminal
                                                                                                       },
                                                                                                       {
-                                                                                                         typeof(Dfir.FeedbackOutputNode),
+                                                                                                         typeof(NationalInstruments.Dfir.FeedbackOutputNode),
                                                                                                          MapFeedbackOutputNodeTerminal
                                                                                                       },
                                                                                                       {
-                                                                                                         typeof(Dfir.MethodCall),
+                                                                                                         typeof(NationalInstruments.Dfir.MethodCall),
                                                                                                          MapMethodCallTerminal
                                                                                                       },
                                                                                                       {
-                                                                                                         typeof(Dfir.FormatIntoStringNode),
+                                                                                                         typeof(NationalInstruments.Dfir.FormatIntoStringNode),
                                                                                                          MapFormatIntoStringTerminal
                                                                                                       },
                                                                                                       {
-                                                                                                         typeof(Dfir.CaseSelector),
+                                                                                                         typeof(NationalInstruments.Dfir.CaseSelector),
                                                                                                          MapCaseSelectorTerminal
                                                                                                       },
                                                                                                       {
-                                                                                                         typeof(Dfir.LoopMax),
+                                                                                                         typeof(NationalInstruments.Dfir.LoopMax),
                                                                                                          MapLoopMaxTerminal
                                                                                                       },
                                                                                                       {
-                                                                                                         typeof(Dfir.LoopCondition),
+                                                                                                         typeof(NationalInstruments.Dfir.LoopCondition),
                                                                                                          MapLoopConditionTerminal
                                                                                                       },
                                                                                                       {
-                                                                                                         typeof(Dfir.LoopIndex),
+                                                                                                         typeof(NationalInstruments.Dfir.LoopIndex),
                                                                                                          MapLoopIndexTerminal
                                                                                                       },
                                                                                                       {
-                                                                                                         typeof(Dfir.FeedbackInitNode),
+                                                                                                         typeof(NationalInstruments.Dfir.FeedbackInitNode),
                                                                                                          MapFeedbackInitTerminal
                                                                                                       },
                                                                                                       {
-                                                                                                         typeof(Dfir.LeftShiftRegister),
+                                                                                                         typeof(NationalInstruments.Dfir.LeftShiftRegister),
                                                                                                          MapLeftShiftRegisterTerminal
                                                                                                       },
                                                                                                       {
-                                                                                                         typeof(Dfir.RightShiftRegister),
+                                                                                                         typeof(NationalInstruments.Dfir.RightShiftRegister),
                                                                                                          MapRightShiftRegisterTerminal
                                                                                                       },
                                                                                                       {
-                                                                                                         typeof(Dfir.Tunnel),
+                                                                                                         typeof(NationalInstruments.Dfir.Tunnel),
                                                                                                          MapTunnelTerminal
                                                                                                       },
                                                                                                       {
-                                                                                                         typeof(Dfir.CompoundArithmeticNode),
+                                                                                                         typeof(NationalInstruments.Dfir.CompoundArithmeticNode),
                                                                                                          MapCompoundArithmeticTerminal
                                                                                                       }
                                                                                                    };
@@ -1947,9 +1947,9 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
       /// </summary>
       private static readonly List<Type> _nodeConversionBlackList = new List<Type>
                                                                     {
-                                                                       typeof(Dfir.Wire),
-                                                                       typeof(Dfir.FeedbackOutputNode),
-                                                                       typeof(Dfir.FeedbackInitNode)
+                                                                       typeof(NationalInstruments.Dfir.Wire),
+                                                                       typeof(NationalInstruments.Dfir.FeedbackOutputNode),
+                                                                       typeof(NationalInstruments.Dfir.FeedbackInitNode)
                                                                     };
    }
 }

@@ -3,7 +3,6 @@ using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI;
-using NationalInstruments.VI.CompilerService;
 using NationalInstruments.VI.SourceModel;
 using System.ComponentModel.Composition;
 using System.Diagnostics.CodeAnalysis;

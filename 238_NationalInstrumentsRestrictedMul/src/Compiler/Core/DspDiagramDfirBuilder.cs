@@ -7,9 +7,7 @@ using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
 using NationalInstruments.Dfir;
-using NationalInstruments.Dfir.NodeDesign;
 using NationalInstruments.LabVIEW.DspDiagram.DocumentModel.Core;
-using NationalInstruments.LabVIEW.DspDiagram.Utilities;
 using NationalInstruments.Linking;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Restricted.MultirateDiagram.CodeGeneration.Core;
@@ -24,7 +22,6 @@ using NationalInstruments.Restricted.MultirateDiagram.SourceModel.FunctionDefini
 using NationalInstruments.Restricted.MultirateDiagram.UserMessages;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.DfirBuilder;
-using NationalInstruments.VI.NodeDesign;
 using NationalInstruments.VI.SourceModel;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
@@ -404,7 +401,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
         /// Visits an <see cref="ILiteralModel"/> node.
         /// </summary>
         /// <param name="literal">the <see cref="ILiteralModel"/> node.</param>
-        public override void VisitLiteral(ILiteralModel literal)
+        public override void VisitLiteral(Literal literal)
         {
             base.VisitLiteral(literal);
 
@@ -423,7 +420,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
         /// Visits a Primitive node.
         /// </summary>
         /// <param name="primitive">The Primitive node</param>
-        public override void VisitPrimitive(Primitive primitive)
+        public override void VisitPrimitive(NationalInstruments.VI.SourceModel.Primitive primitive)
         {
             base.VisitPrimitive(primitive);
 
@@ -485,7 +482,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
         /// Visits a disable structure.
         /// </summary>
         /// <param name="disableStructure">The disable structure node.</param>
-        public override void VisitDisableStructure(DisableStructure disableStructure)
+        public override void VisitDisableStructure(NationalInstruments.VI.SourceModel.DisableStructure disableStructure)
         {
             // The depth is a counter rather than a flag so nested disable structures work: leaving
             // an inner one still leaves the outer one counted. The finally keeps the count

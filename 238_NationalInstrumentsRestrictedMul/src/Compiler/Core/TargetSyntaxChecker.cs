@@ -9,6 +9,10 @@ using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
 using NationalInstruments.Restricted.MultirateDiagram.UserMessages;
 using NationalInstruments.SourceModel;
 using Node = NationalInstruments.Dfir.Node;
+using Wire = NationalInstruments.Dfir.Wire;
+using Tunnel = NationalInstruments.Dfir.Tunnel;
+using Diagram = NationalInstruments.Dfir.Diagram;
+using Direction = NationalInstruments.Dfir.Direction;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 {

@@ -7,7 +7,6 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
-using NationalInstruments.ExecutionFramework.Dfir.Classes;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transforms;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Baseline;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;

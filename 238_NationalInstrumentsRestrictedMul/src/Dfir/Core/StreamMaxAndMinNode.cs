@@ -9,11 +9,7 @@ using System.Runtime.Serialization;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
 using SemanticAnalysisTools = NationalInstruments.Compiler.SemanticAnalysis.SemanticAnalysisTools;
-using ContinuityType = NationalInstruments.Restricted.MultirateDiagram.Analysis.Core.ContinuityType;
-using ResultValueSet = NationalInstruments.Restricted.MultirateDiagram.Analysis.Core.ResultValueSet;
 using IAnalysisOverrides = NationalInstruments.Restricted.MultirateDiagram.Interfaces.Dfir.IAnalysisOverrides;
-using IContinuitySolver = NationalInstruments.Restricted.MultirateDiagram.Analysis.Core.IContinuitySolver;
-using IReturnEvaluationContext = NationalInstruments.Restricted.MultirateDiagram.Analysis.Core.IReturnEvaluationContext;
 using IAccessPatternAttributeValue = NationalInstruments.Restricted.MultirateDiagram.Interfaces.Dfir.IAccessPatternAttributeValue;
 using ImplementationMode = NationalInstruments.Restricted.MultirateDiagram.Interfaces.Analysis.ImplementationMode;
 

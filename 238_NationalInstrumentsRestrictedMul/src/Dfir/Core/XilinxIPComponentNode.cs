@@ -7,8 +7,8 @@ using NationalInstruments.Compiler;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Fpga.Dfir;
-using NationalInstruments.Fpga.IP;
 
+using NationalInstruments.Fpga.IP;
 namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
 {
   public class XilinxIPComponentNode : XilinxCoregenComponent

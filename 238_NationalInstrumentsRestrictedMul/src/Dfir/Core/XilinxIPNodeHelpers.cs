@@ -3,10 +3,9 @@ using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
-using NationalInstruments.Dfir.Editor;
+
 using NationalInstruments.Fpga.IP;
 using NationalInstruments.Fpga.Structures.Netlist;
-
 namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
 {
   /// <summary>

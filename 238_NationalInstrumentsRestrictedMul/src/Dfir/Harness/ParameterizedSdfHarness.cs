@@ -14,8 +14,8 @@ using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Dfir;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
-using NationalInstruments.Fpga.DataTypes;
 
+using NationalInstruments.Fpga.DataTypes;
 namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Harness
 {
     /// <summary>

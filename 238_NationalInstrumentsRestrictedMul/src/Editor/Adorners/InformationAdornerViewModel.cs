@@ -17,6 +17,8 @@ using NationalInstruments.VI.SourceModel;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Adorners
 {
+    using PropertyChangedEventArgs = System.ComponentModel.PropertyChangedEventArgs;
+    using PropertyChangedEventHandler = System.ComponentModel.PropertyChangedEventHandler;
     /// <summary>
     /// Base for overlay view models. It observes the diagram model and the owning disable diagram,
     /// tracks which shown values are valid, and raises changes for bindings.

@@ -6,6 +6,7 @@ using System.Windows.Markup;
 using System.Windows.Media;
 using NationalInstruments.Core;
 
+using VisualCollection = System.Windows.Media.VisualCollection;
 namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Adorners
 {
     /// <summary>

@@ -10,6 +10,8 @@ using NationalInstruments.Restricted.MultirateDiagram.Resources;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Controls
 {
+    using PropertyChangedEventArgs = System.ComponentModel.PropertyChangedEventArgs;
+    using PropertyChangedEventHandler = System.ComponentModel.PropertyChangedEventHandler;
    /// <summary>
    /// Displays time and frequency domain plots in a Cartesian X-Y plot using a magnitude scale.
    /// </summary>

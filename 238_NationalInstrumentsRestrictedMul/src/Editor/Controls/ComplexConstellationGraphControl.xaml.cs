@@ -2,8 +2,8 @@ using System;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Resources;
 using NationalInstruments.Restricted.MultirateDiagram.Base.Core;
-using NationalInstruments.Restricted.MultirateDiagram.Editor.GraphicalDocumentModel;
 
+using NationalInstruments.Restricted.MultirateDiagram.Editor.GraphicalDocumentModel;
 namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Controls
 {
     using Controls = NationalInstruments.Controls;

@@ -29,7 +29,6 @@ using NationalInstruments.Restricted.MultirateDiagram.Resources;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.MultirateDiagram.SourceModel;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel;
-using NationalInstruments.Diagram.Utilities;
 using NationalInstruments.ContextualHelp.View;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Core

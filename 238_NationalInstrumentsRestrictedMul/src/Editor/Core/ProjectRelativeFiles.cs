@@ -12,6 +12,7 @@ using NationalInstruments.Shell;
 using NationalInstruments.Restricted.MultirateDiagram.Base.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Base.ViewModel;
 using ViewModelBase = NationalInstruments.Restricted.MultirateDiagram.Base.ViewModel.ViewModelBase;
+using FileUtilities = NationalInstruments.Restricted.MultirateDiagram.Base.Core.FileUtilities;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Core
 {

@@ -350,7 +350,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.View
         }
 
         /// <inheritdoc/>
-        protected override MocCommon.SourceModel.Probe CreateProbe(Connectable connectable, NationalInstruments.Core.SMPoint position)
+        protected override NationalInstruments.MocCommon.SourceModel.Probe CreateProbe(Connectable connectable, NationalInstruments.Core.SMPoint position)
         {
             return new MultirateProbe(connectable, position);
         }
@@ -786,7 +786,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.View
 
         private async Task PlaceCreatedNodeAsync(CreateMergeScriptAndMergeResult createMergeScriptAndMergeResult, WireableTerminal terminal)
         {
-            var placementViewModel = Design.PlacementViewModel.GetPlacementTool(Designer.ViewModel);
+            var placementViewModel = NationalInstruments.Design.PlacementViewModel.GetPlacementTool(Designer.ViewModel);
             // The merge delegate is handed on only here, so without a placement tool nothing is
             // created and the task just completes.
             if (placementViewModel != null)
@@ -1124,23 +1124,23 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.View
         }
 
         /// <inheritdoc />
-        protected override Design.IDesignerToolViewModel CreateDefaultTool()
+        protected override NationalInstruments.Design.IDesignerToolViewModel CreateDefaultTool()
         {
-            return new Design.AutoToolViewModel(
-                new Collection<Design.IDesignerToolViewModel>()
+            return new NationalInstruments.Design.AutoToolViewModel(
+                new Collection<NationalInstruments.Design.IDesignerToolViewModel>()
                 {
-                    new Design.NavigateToolViewModel() { PanOnModifier = true },
-                    new Design.PlacementViewModel(),
-                    new Design.WiringToolViewModel(),
-                    new Design.TextToolViewModel(),
-                    new Design.SelectionToolViewModel(),
+                    new NationalInstruments.Design.NavigateToolViewModel() { PanOnModifier = true },
+                    new NationalInstruments.Design.PlacementViewModel(),
+                    new NationalInstruments.Design.WiringToolViewModel(),
+                    new NationalInstruments.Design.TextToolViewModel(),
+                    new NationalInstruments.Design.SelectionToolViewModel(),
                     new DebuggingToolViewModel(),
                     Host.CreateInstance<FixedPointConversionToolViewModel>()
                 });
         }
         #endregion
 
-        private Design.AdornerManager AdornerManager
+        private NationalInstruments.Design.AdornerManager AdornerManager
         {
             get
             {
@@ -1152,7 +1152,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.View
         /// <summary>
         /// Returns a collection of crossDocument common palette items.
         /// </summary>
-        public IEnumerable<Design.IPaletteItemViewModel> GetDocumentSpecificPaletteItemsForElement(ContextPaletteType contextPaletteType, Design.IElementViewModel viewModel)
+        public IEnumerable<NationalInstruments.Design.IPaletteItemViewModel> GetDocumentSpecificPaletteItemsForElement(ContextPaletteType contextPaletteType, NationalInstruments.Design.IElementViewModel viewModel)
         {
             // The image order must match the command arrays below, since Zip pairs items by
             // position: constant, input, output.
@@ -1171,7 +1171,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.View
             // Otherwise the element itself is tested.
             var isParameterPortConnectedTerminal = wire?.ConnectedWireableTerminals.Any(terminal => DspDiagramHelpers.IsParameterTerminal(terminal)) ?? DspDiagramHelpers.IsParameterTerminal(viewModel.Element);
 
-            Func<KeyValuePair<ICommandEx, ImageSource>, Design.IPaletteItemViewModel> createPaletteItemViewModelSelector = pair => CreatePaletteItemViewModel(viewModel, pair.Key, pair.Value);
+            Func<KeyValuePair<ICommandEx, ImageSource>, NationalInstruments.Design.IPaletteItemViewModel> createPaletteItemViewModelSelector = pair => CreatePaletteItemViewModel(viewModel, pair.Key, pair.Value);
 
             switch (contextPaletteType)
             {
@@ -1180,7 +1180,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.View
                     // type. Any other palette type gets no items.
                     if (wire != null && !DataTypeIsValidForContextPalette(wire.DataType))
                     {
-                        return Enumerable.Empty<Design.IPaletteItemViewModel>();
+                        return Enumerable.Empty<NationalInstruments.Design.IPaletteItemViewModel>();
                     }
 
                     // Parameter terminals are offered only a constant and a parameter port, with
@@ -1196,7 +1196,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.View
                         var terminalElement = viewModel.Element as Terminal;
                         if (terminalElement != null && !DataTypeIsValidForContextPalette(terminalElement.DataType))
                         {
-                            return Enumerable.Empty<Design.IPaletteItemViewModel>();
+                            return Enumerable.Empty<NationalInstruments.Design.IPaletteItemViewModel>();
                         }
 
                         if (isParameterPortConnectedTerminal)
@@ -1208,7 +1208,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.View
                     }
             }
 
-            return Enumerable.Empty<Design.IPaletteItemViewModel>();
+            return Enumerable.Empty<NationalInstruments.Design.IPaletteItemViewModel>();
         }
 
         private bool DataTypeIsValidForContextPalette(ValriTor type)
@@ -1216,9 +1216,9 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.View
             return DataTypeHelpers.IsSupportedDataType(type, true) && !type.IsMalformedType();
         }
 
-        private Design.IPaletteItemViewModel CreatePaletteItemViewModel(Design.IElementViewModel viewModel, ICommandEx command, ImageSource image)
+        private NationalInstruments.Design.IPaletteItemViewModel CreatePaletteItemViewModel(NationalInstruments.Design.IElementViewModel viewModel, ICommandEx command, ImageSource image)
         {
-            return new Design.CustomPaletteItemViewModel
+            return new NationalInstruments.Design.CustomPaletteItemViewModel
             {
                 Image = image,
                 Name = command.LabelTitle,
@@ -1227,10 +1227,10 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.View
             };
         }
 
-        private System.Threading.Tasks.Task HandleCreateFromContextPaletteAsync(Design.IElementViewModel viewModel, ICommandEx command)
+        private System.Threading.Tasks.Task HandleCreateFromContextPaletteAsync(NationalInstruments.Design.IElementViewModel viewModel, ICommandEx command)
         {
             WireableTerminal wireableTerminal = null;
-            if (viewModel is Design.WireViewModel wireViewModel)
+            if (viewModel is NationalInstruments.Design.WireViewModel wireViewModel)
             {
                 // The wire's output terminal is preferred, and the input terminal is the fallback.
                 // A null terminal makes the create methods return without placing anything,
@@ -1259,11 +1259,11 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.View
 
             return _commandToNodeCreateMethodMap[command]?.Invoke(option);
         }
-        private Design.IPaletteItemViewModel GetDebugPalette(Design.IElementViewModel viewModel)
+        private NationalInstruments.Design.IPaletteItemViewModel GetDebugPalette(NationalInstruments.Design.IElementViewModel viewModel)
         {
             var debugPaletteItem = ContextPaletteHelper.GetIdToPaletteItemConverter(this)("NI.LabVIEW.DspDiagram:PaletteCategory.Debug");
-            ObservableCollection<Design.IPaletteItemViewModel> collection = new ObservableCollection<Design.IPaletteItemViewModel>();
-            foreach (Design.IPaletteItemViewModel child in debugPaletteItem.Children)
+            ObservableCollection<NationalInstruments.Design.IPaletteItemViewModel> collection = new ObservableCollection<NationalInstruments.Design.IPaletteItemViewModel>();
+            foreach (NationalInstruments.Design.IPaletteItemViewModel child in debugPaletteItem.Children)
             {
                 // Children are matched by their literal names. Any debug child other than these
                 // two is dropped from the returned item.

@@ -9,7 +9,6 @@ using NationalInstruments.Composition;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
-using NationalInstruments.Core.Terminology;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
 using NationalInstruments.MocCommon;

@@ -11,6 +11,7 @@ using NationalInstruments.Restricted.MultirateDiagram.Editor.Controls;
 using NationalInstruments.Restricted.MultirateDiagram.Resources;
 using NationalInstruments.Restricted.MultirateDiagram.SourceModel;
 using NationalInstruments.Shell;
+using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Editor.ViewModel
 {

@@ -26,7 +26,6 @@ using NationalInstruments.Restricted.MultirateDiagram.Base.ViewModel;
 using NationalInstruments.Restricted.MultirateDiagram.Resources;
 using NationalInstruments.Restricted.MultirateDiagram.SourceModel;
 using NationalInstruments.Shell;
-using NationalInstruments.Shell.TransactionEvents;
 using NationalInstruments.SourceModel;
 using NationalInstruments.ContextualHelp;
 

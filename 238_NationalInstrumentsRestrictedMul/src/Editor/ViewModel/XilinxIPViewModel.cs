@@ -7,7 +7,6 @@ using System.Windows.Input;
 using NationalInstruments.Compiler;
 using NationalInstruments.Composition;
 using NationalInstruments.Controls.Shell;
-using NationalInstruments.Controls.Utilities;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.Restricted.MultirateDiagram.Base.ViewModel;

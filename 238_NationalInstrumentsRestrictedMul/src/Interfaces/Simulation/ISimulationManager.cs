@@ -1,6 +1,5 @@
 using NationalInstruments.Compiler;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.ExecutionFramework.SimulationFramework.Model;
 using System.Threading.Tasks;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Interfaces.Simulation

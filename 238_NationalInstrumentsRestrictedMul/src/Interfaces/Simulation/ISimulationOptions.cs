@@ -1,6 +1,5 @@
 using NationalInstruments.Restricted.MultirateDiagram.Base.Core;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Design;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Interfaces.Simulation
 {

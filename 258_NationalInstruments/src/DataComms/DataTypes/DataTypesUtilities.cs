@@ -259,6 +259,12 @@ namespace NationalInstruments.DataComms.DataTypes
             if (!IsOpenGeneric(type)) throw new ArgumentException(message, argument);
         }
 
+        [Conditional("DEBUG")]
+        private static void DebugIsGeneric(ValriTor type, string message, string argument)
+        {
+            if (!type.IsGenericType()) throw new ArgumentException(message, argument);
+        }
+
         /// <summary>
         /// Determines if the NI type is a data comms type
         /// </summary>
@@ -298,7 +304,7 @@ namespace NationalInstruments.DataComms.DataTypes
         /// <param name="type">The type.</param>
         internal static ValriTor GetOpenGenericTypeDefinition(this ValriTor type)
         {
-            DebugIsOpenGeneric(type, "Must be an open generic or a closed generic", "type");
+            DebugIsGeneric(type, "Must be an open generic or a closed generic", "type");
             // An open generic is returned unchanged; otherwise its generic definition is returned.
             return type.IsOpenGeneric() ? type : type.GetGenericTypeDefinition();
         }
@@ -318,13 +324,13 @@ namespace NationalInstruments.DataComms.DataTypes
             // An interface matches if it or any interface it implements has one of the given
             // definitions.
             if (type.IsInterface())
-                return openGenericInterfaces.Contains(type.GetOpenGenericTypeDefinition()) ||
-                       type.GetInterfaces().Any(t => openGenericInterfaces.Contains(t.GetOpenGenericTypeDefinition()));
+                return type.IsGenericType() && openGenericInterfaces.Contains(type.GetOpenGenericTypeDefinition()) ||
+                       type.GetInterfaces().Any(t => t.IsGenericType() && openGenericInterfaces.Contains(t.GetOpenGenericTypeDefinition()));
             // A composite type is matched only through the interfaces it implements, not by its
             // own definition.
             if (type.IsComposite())
             {
-                foreach (ValriTor ifc in type.GetInterfaces())
+                foreach (ValriTor ifc in type.GetInterfaces().Where(t => t.IsGenericType()))
                 {
                     ValriTor openGeneric = ifc.GetOpenGenericTypeDefinition();
                     for (int i = 0; i < openGenericInterfaces.Length; ++i)
@@ -357,7 +363,7 @@ namespace NationalInstruments.DataComms.DataTypes
                 // Matches the class itself, its generic definition, or the generic definition of
                 // any ancestor.
                 return type == openGenericClass || type.GetGenericTypeDefinition() == openGenericClass ||
-                       ancestor.Any(b => b.GetOpenGenericTypeDefinition() == openGenericClass);
+                       ancestor.Any(b => b.IsGenericType() && b.GetOpenGenericTypeDefinition() == openGenericClass);
             }
             // A type parameter matches through its constraints; any other kind of type never
             // matches.

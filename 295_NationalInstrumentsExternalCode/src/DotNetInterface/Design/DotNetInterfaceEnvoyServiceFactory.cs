@@ -74,7 +74,7 @@ namespace NationalInstruments.ExternalCode.DotNetInterface.Design
                 if (_document == null || _documentAlert != null) { return; }
                 var message = DotNetInterfaceCommandsDescriptions.DelayChangesUntilSaveAlertMessage;
                 var linkMessage = String.Empty;
-                var alertGuid = _document.AddAlert(DocumentAlertIcons.Warning, message, linkMessage, AlertCloseBehavior.ManuallyCloseable);
+                var alertGuid = _document.AddAlert(DocumentAlertIcons.Warning, message, linkMessage, 0, Guid.Empty, null, AlertCategory.Warning, AlertCloseBehavior.UserCanClose, true);
                 _documentAlert = new NationalInstruments.Core.DisposeAction(() => _document?.RemoveAlert(alertGuid));
             }
 

@@ -176,7 +176,7 @@ namespace NationalInstruments.ExternalCode.DotNetInterface.Design
                 // Finding or creating the namespace and type models changes the definition, so
                 // this work runs in a transaction that is committed before the model is returned.
                 using (var transaction =
-                    dotNetInterfaceDefinition.TransactionManager.BeginTransaction("Create models", TransactionPurpose.ModifyData))
+                    dotNetInterfaceDefinition.TransactionManager.BeginTransaction("Create models", TransactionPurpose.User))
                 {
                     var typeModel = CreateOrInitializeTypeModel(dotNetInterfaceDefinition, dotNetType);
 
@@ -203,7 +203,7 @@ namespace NationalInstruments.ExternalCode.DotNetInterface.Design
                 // highlight happens if the user has switched to another document while loading.
                 if (DocumentEditSite.GetEditSite((PlatformVisual)UIHelpers.RootVisual) == editSite)
                 {
-                    ProjectItemHelpers.HighlightProjectItem(editSite, dotNetInterfaceDefinitionEnvoy);
+                    NationalInstruments.SystemModel.Envoys.EnvoyUtilities.HighlightInProjectExplorer(dotNetInterfaceDefinitionEnvoy, editSite);
                 }
             }
         }

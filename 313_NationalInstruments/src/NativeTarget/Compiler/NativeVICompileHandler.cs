@@ -353,8 +353,8 @@ namespace NationalInstruments.NativeTarget.Compiler
         /// </summary>
         private static bool IsMemberRuntimeNameConsistentWithDeclaringClassRuntimeName(string memberRuntimeName, string declaringClassRuntimeName)
         {
-            var declaringClassNameParts = declaringClassRuntimeName.ParseSimpleFullyQualifiedNameWithSubscope();
-            var memberNameParts = memberRuntimeName.ParseSimpleFullyQualifiedNameWithSubscope();
+            var declaringClassNameParts = CompilableDefinitionNameExtensions.ParseSimpleFullyQualifiedNameWithSubscope(declaringClassRuntimeName);
+            var memberNameParts = CompilableDefinitionNameExtensions.ParseSimpleFullyQualifiedNameWithSubscope(memberRuntimeName);
             return memberNameParts.SourceName.BeginningSegment == declaringClassNameParts.SourceName;
         }
 
@@ -396,7 +396,7 @@ namespace NationalInstruments.NativeTarget.Compiler
             }
 
             var entry = await Compiler.CreateStandardCompileCacheEntryFromDfirRootAsync(
-                CompileState.Compiled, targetDfir, compileSignatures, builtPackage.Token, cancellationToken, progressToken,
+                CompileState.Complete, targetDfir, compileSignatures, builtPackage.Token, cancellationToken, progressToken,
                 compileThreadState);
 
             // The signature is generated from the flags, checksum and hash returned by the native
@@ -519,7 +519,7 @@ namespace NationalInstruments.NativeTarget.Compiler
         private Tuple<CompileCacheEntry, CompileSignature> CreateErrorEntryForRestart()
         {
             return new Tuple<CompileCacheEntry, CompileSignature>(
-                new CompileCacheEntry(CompileState.CompileErrors, new DfirDependencyEntry[0], default, default), null);
+                new CompileCacheEntry(CompileState.NotCompiledDueToError, new DfirDependencyEntry[0], default, default), null);
         }
 
         /// <summary>
@@ -671,7 +671,7 @@ namespace NationalInstruments.NativeTarget.Compiler
             // Transforms run in the order they are yielded. Most decompositions are followed by a
             // semantic analysis pass that is named after them, so diagnostics are attributed to
             // that step.
-            yield return new TransformSemanticAnalysisStartTransform(Compiler, composition: null);
+            yield return new TransformSemanticAnalysisStartTransform(Compiler, host: null);
 
             yield return new EndOfLineNodeDecomposition(EndOfLineConstantValueOnTarget);
             yield return new TransformSemanticAnalysisPerformingTransform(true, nameof(EndOfLineNodeDecomposition));
@@ -820,14 +820,14 @@ namespace NationalInstruments.NativeTarget.Compiler
         private CompoundDecomposition CreatePropertyNodeDecompositionTransform()
         {
             var decomposers = PropertyNodeDecompositionManager.Decomposers.Append(new NativeClassFieldAccessorPropertyNodeDecomposition());
-            return new CompoundDecomposition(DecomposeStrategy.AllAtOnce,
-                new PluginNodeDecompositionStep(OverloadedPluginNodesBehavior.ExpandOverloads, Compiler),
+            return new CompoundDecomposition(DecomposeStrategy.AfterSemanticAnalysis,
+                new PluginNodeDecompositionStep(OverloadedPluginNodesBehavior.Decompose, Compiler),
                 new PropertyNodeDecompositionStep(decomposers, Compiler));
         }
 
         private CompoundDecomposition CreateControlMethodNodeTransform()
         {
-            return new CompoundDecomposition(DecomposeStrategy.AllAtOnce,
+            return new CompoundDecomposition(DecomposeStrategy.AfterSemanticAnalysis,
                 new BusyNodesDecompositionStep(),
                 new FitScaleOnceNodesDecompositionStep(),
                 new SaveControlImageNodeDecompositionStep(),
@@ -838,13 +838,13 @@ namespace NationalInstruments.NativeTarget.Compiler
                 new ControlProxyMethodDecomposition(),
                 new VIPanelNodesDecompositionStep(),
                 new WindowNodesDecompositionStep(),
-                new PluginNodeDecompositionStep(OverloadedPluginNodesBehavior.ExpandOverloads, Compiler) // This must come last. The above transforms can create new PluginNodes
+                new PluginNodeDecompositionStep(OverloadedPluginNodesBehavior.Decompose, Compiler) // This must come last. The above transforms can create new PluginNodes
                 );
         }
 
         private CompoundDecomposition CreateVIServerNodesTransform()
         {
-            return new CompoundDecomposition(DecomposeStrategy.AllAtOnce,
+            return new CompoundDecomposition(DecomposeStrategy.AfterSemanticAnalysis,
                 new ComponentNodesDecompositionStep()
             );
         }
@@ -1044,8 +1044,8 @@ namespace NationalInstruments.NativeTarget.Compiler
             if (newSignature != null)
             {
                 // The reference comparison means an equal but different object still replaces the
-                // cached one, but only on CompileState.Compiled.
-                if (newSignature != cachedSignature && compileState == CompileState.Compiled)
+                // cached one, but only on CompileState.Complete.
+                if (newSignature != cachedSignature && compileState == CompileState.Complete)
                 {
                     lock (compileSignatures)
                     {

@@ -80,7 +80,7 @@ public class NativeContentProvider : PushCommandContent
             ?.ComponentEditorViewModel?.InEditConfigurationViewModel;
         // A null view model or configuration also fails this comparison, so documents without an
         // application subtype get no runtime group at all.
-        if (applicationProperties?.ComponentConfiguration?.ComponentSubtypeIdentifier != NativeComponentSubtype.ApplicationLanguageSubtypeIdentifier)
+        if (applicationProperties?.ComponentConfiguration?.ComponentSubtypeIdentifier != ComponentEditor.SourceModel.ApplicationComponentSubtype.Identifier)
         {
             return; // No Runtime Settings for Library
         }

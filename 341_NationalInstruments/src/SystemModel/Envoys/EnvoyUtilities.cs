@@ -16,7 +16,7 @@ namespace NationalInstruments.SystemModel.Envoys
 	/// Helpers shared by envoy code for documentation, renaming, lock checks and project explorer
 	/// highlighting.
 	/// </summary>
-	static class EnvoyUtilities
+	public static class EnvoyUtilities
 	{
 		public static string GetSourceFileReferenceDocumentation(Envoy envoy, string type)
 		{

@@ -633,6 +633,20 @@ namespace NationalInstruments.Controls.SourceModel
 
             /// <inheritdoc />
             public override string HtmlElementName => "ni-lv-data-grid-column";
+
+            /// <summary>
+            /// The column's index is internal: written ("index") only when the generation asks for internal properties
+            /// (219's HTML grid sends each column's index and field name so).
+            /// </summary>
+            protected override bool TryGenerateJsonProperty(string propertyName, PropertyExpression propertyExpression, JsonPropertyGenerationContext context)
+            {
+                if (propertyName == IndexName)
+                {
+                    return context.Hints.AreFlagsSet(HtmlGenerationHints.FlaggedAsInternalProperty) && context.AutoGenerateValue("index");
+                }
+
+                return base.TryGenerateJsonProperty(propertyName, propertyExpression, context);
+            }
         }
     }
 }

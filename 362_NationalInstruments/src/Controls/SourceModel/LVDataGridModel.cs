@@ -22,7 +22,7 @@ using IDiagramEvent = NationalInstruments.SourceModel.IDiagramEvent;
 namespace NationalInstruments.Controls.SourceModel
 {
     /// <summary>Macro-level source model for the LabVIEW DataGrid</summary>
-    public class LVDataGridModel : LVDataGridModelBase, IConfigurableAdaptToType
+    public class LVDataGridModel : LVDataGridModelBase, IConfigurableAdaptToType, IHtmlGeneratorProvider
     {
         private const string DataGridName = "LVDataGrid";
 
@@ -535,6 +535,22 @@ namespace NationalInstruments.Controls.SourceModel
         private static Type GetControlType()
         {
             return typeof(LVDataGrid);
+        }
+
+        /// <inheritdoc />
+        HtmlGenerator IHtmlGeneratorProvider.HtmlGenerator => new LVDataGridModelHtmlGenerator();
+
+        /// <summary>
+        /// The HTML generator of the data grid: names its element and JSON model kind as its column's generator does
+        /// (<see cref="LVDataGridColumnModel"/>); its properties are written through their symbols' generators.
+        /// </summary>
+        protected class LVDataGridModelHtmlGenerator : PanelControlHtmlGenerator
+        {
+            /// <inheritdoc />
+            public override string JsonModelKind => "niLVDataGrid";
+
+            /// <inheritdoc />
+            public override string HtmlElementName => "ni-lv-data-grid";
         }
 
         /// <inheritdoc />

@@ -196,14 +196,14 @@ namespace NationalInstruments.VI.Design
 
         internal void ProcessPreviewMouseLeftButtonDown(NationalInstruments.Core.UIPosition uiPosition)
         {
-            MouseOver = GetItemAtPosition(uiPosition);
+            MouseOver = GetSelectableItemNearPosition(uiPosition);
             // Any click finishes matching as a commit, even off a candidate.
             CompleteTransaction(false);
         }
 
         internal void ProcessPreviewMouseMove(NationalInstruments.Core.UIPosition uiPosition)
         {
-            MouseOver = GetItemAtPosition(uiPosition);
+            MouseOver = GetSelectableItemNearPosition(uiPosition);
         }
     }
 }

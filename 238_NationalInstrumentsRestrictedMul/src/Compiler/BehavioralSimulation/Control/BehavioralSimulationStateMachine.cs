@@ -16,6 +16,8 @@ using Diagram = NationalInstruments.Dfir.Diagram;
 using Direction = NationalInstruments.Dfir.Direction;
 using Node = NationalInstruments.Dfir.Node;
 using Terminal = NationalInstruments.Dfir.Terminal;
+using Tunnel = NationalInstruments.Dfir.Tunnel;
+using MethodCall = NationalInstruments.Dfir.MethodCall;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSimulation.Control
 {

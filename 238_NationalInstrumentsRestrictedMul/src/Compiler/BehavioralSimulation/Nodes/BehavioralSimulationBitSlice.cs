@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Dfir;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
-using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core.Wrappers;
 
+using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core.Wrappers;
 namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSimulation.Nodes
 {
     /// <summary>

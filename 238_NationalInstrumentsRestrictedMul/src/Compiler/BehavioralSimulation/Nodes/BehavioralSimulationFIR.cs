@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
-using NationalInstruments.Dfir.Editing;
 using NationalInstruments.Restricted.MultirateDiagram.Editor.Simulation;
 using NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.FIR;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Configuration;

@@ -13,9 +13,9 @@ using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Configuratio
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
+
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.Ipcg;
 using NationalInstruments.Fpga.IP.DataModel;
-
 namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DDS
 {
 	#pragma warning disable 0067

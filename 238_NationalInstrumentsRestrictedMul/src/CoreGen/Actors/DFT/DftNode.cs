@@ -17,9 +17,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DFT
     using NationalInstruments.Fpga.Dfir;
     using Interfaces.DocumentModel;
     using Interfaces.Dfir;
-    using Property;
     using NationalInstruments.Compiler.SemanticAnalysis;
-    using Utilities;
     using UserMessages;
     using static Internal.TimingData;
 

@@ -7,7 +7,6 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DFT
     using CoreGen.Actors.DFT.ViewModel;
     using Compiler.Core;
     using Compiler.Core.Configuration;
-    using Compiler.SemanticAnalysis;
     using DataTypes;
     using Dfir;
     using DynamicProperties;

@@ -7,7 +7,6 @@ using NationalInstruments.Controls;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
-using NationalInstruments.Documentation;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Fpga;
 using NationalInstruments.Fpga.Documentation;

@@ -1,11 +1,9 @@
 using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Core;
-using NationalInstruments.Core.ObjectModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DataValues;
 using NationalInstruments.Dfir;
-using NationalInstruments.Dfir.MocCommon;
 using NationalInstruments.Fpga.Dfir;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Configuration;

@@ -237,7 +237,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Schedule.ViewMo
       /// <summary>
       /// Create visual for come child attached to this vo
       /// </summary>
-      public UIElement CreateVisual(VirtualCanvas.VirtualCanvas parent)
+      public UIElement CreateVisual(NationalInstruments.Design.VirtualCanvas parent)
       {
          // Builds the view once and reuses it until DisposeVisual is called. The parent argument
          // is not used.

@@ -35,7 +35,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Schedule.ViewMo
       /// Create visual for a virtual child attached to this virtual child
       /// </summary>
       /// <param name="parent">owner of the virtual child for which we are creating the visual</param>
-      public UIElement CreateVisual(VirtualCanvas.VirtualCanvas parent)
+      public UIElement CreateVisual(NationalInstruments.Design.VirtualCanvas parent)
       {
          // Only one visual is created. The View depends on this behavior.
          // Create visual if we have not yet.

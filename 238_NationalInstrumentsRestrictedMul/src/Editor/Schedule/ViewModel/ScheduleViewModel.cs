@@ -943,7 +943,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Schedule.ViewMo
         /// Builds the visual once and reuses it until DisposeVisual. Tick is read only at that
         /// point, so a later Tick change shows only after the visual is recreated.
         /// </summary>
-        public UIElement CreateVisual(VirtualCanvas.VirtualCanvas parent)
+        public UIElement CreateVisual(NationalInstruments.Design.VirtualCanvas parent)
         {
             if (this._view == null)
             {

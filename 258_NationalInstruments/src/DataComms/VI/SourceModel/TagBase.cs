@@ -27,6 +27,16 @@ namespace NationalInstruments.DataComms.VI.SourceModel
     /// </summary>
     public abstract class TagBase : DataCommsBase
     {
+        // The element metadata the tag create/destroy/export/link nodes give their [Element] marker: no file gives these
+        // values and nothing reads them.
+        internal const string ElementContainingType = null;
+        internal const string TagCreateSuffix = null;
+        internal const string TagDestroySuffix = null;
+        internal const string TagExportSuffix = null;
+        internal const string TagLinkSuffix = null;
+        internal const string MenuItemText = null;
+        internal const string HelpLink = null;
+
         /// <inheritdoc/>
         protected override void Init(NationalInstruments.SourceModel.IElementCreateInfo info)
         {

@@ -6,6 +6,8 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DataComms.DataTypes;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.DataComms.VI.Dfir;
+using NationalInstruments.Restricted.DataComms.DataTypes;
+using Direction = NationalInstruments.SourceModel.Direction;
 using NationalInstruments.Compiler;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Dfir;
@@ -31,7 +33,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
            HelpKeyword = "O_jdoe_59027899-e9f9-445c-a25d-01db96c47bbc",
            HelpLink = HelpLink,
            Kind = ElementKinds.Function,
-           XmlNamespace = DataCommsXmlNamespace)]
+           XmlNamespace = DataCommsNamespaceSchema.ParsableNamespaceName)]
     public class TagCreate : TagBase
     {
         /// <summary>
@@ -59,7 +61,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
 
         private OwnerComponentCollection _components;
 
-        [XmlParserFactoryMethod(ElementName, DataCommsXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName)]
         public static TagCreate Create(IElementCreateInfo elementCreateInfo)
         {
             // Construction has two steps. The private constructor makes the component collection,
@@ -94,7 +96,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, WiringXmlHelpers.DataCommsXmlNamespace);
+                return XName.Get(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName);
             }
         }
         public NodeTerminal RefInTerminal

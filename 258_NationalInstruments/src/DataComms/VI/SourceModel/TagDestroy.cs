@@ -5,6 +5,8 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataComms.VI.Dfir;
+using NationalInstruments.Restricted.DataComms.DataTypes;
+using Direction = NationalInstruments.SourceModel.Direction;
 using NationalInstruments.Compiler;
 using NationalInstruments.Dfir;
 using NationalInstruments.Core;
@@ -26,7 +28,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
            HelpKeyword = "O_jdoe_a08fdfa2-b0c9-4cb8-8eeb-355be0ebfef2",
            HelpLink = HelpLink,
            Kind = ElementKinds.Function,
-           XmlNamespace = DataCommsXmlNamespace)]
+           XmlNamespace = DataCommsNamespaceSchema.ParsableNamespaceName)]
     public class TagDestroy : TagBase
     {
         private const string ElementName = "TagDestroy";
@@ -50,7 +52,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
 
         private OwnerComponentCollection _components;
 
-        [XmlParserFactoryMethod(ElementName, DataCommsXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName)]
         public static TagDestroy Create(IElementCreateInfo elementCreateInfo)
         {
             // Same two-step construction as the other tag nodes. The component collection exists
@@ -77,7 +79,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, WiringXmlHelpers.DataCommsXmlNamespace);
+                return XName.Get(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName);
             }
         }
         public NodeTerminal RefInTerminal

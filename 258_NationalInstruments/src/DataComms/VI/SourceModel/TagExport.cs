@@ -6,6 +6,8 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataComms.VI.Dfir;
+using NationalInstruments.Restricted.DataComms.DataTypes;
+using Direction = NationalInstruments.SourceModel.Direction;
 using NationalInstruments.Compiler;
 using NationalInstruments.Dfir;
 using NationalInstruments.Core;
@@ -27,7 +29,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
            HelpKeyword = "O_jdoe_12138e6e-6232-473c-935d-ef73d68ba254",
            HelpLink = HelpLink,
            Kind = ElementKinds.Function,
-           XmlNamespace = DataCommsXmlNamespace)]
+           XmlNamespace = DataCommsNamespaceSchema.ParsableNamespaceName)]
     public class TagExport : TagBase
     {
         private const string ElementName = "TagExport";
@@ -67,7 +69,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
 
         private OwnerComponentCollection _components;
 
-        [XmlParserFactoryMethod(ElementName, DataCommsXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName)]
         public static TagExport Create(IElementCreateInfo elementCreateInfo)
         {
             TagExport element = new TagExport();
@@ -100,7 +102,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, WiringXmlHelpers.DataCommsXmlNamespace);
+                return XName.Get(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName);
             }
         }
         public NodeTerminal RefInTerminal

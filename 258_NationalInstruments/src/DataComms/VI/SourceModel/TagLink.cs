@@ -6,6 +6,8 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.DataComms.VI.Dfir;
+using NationalInstruments.Restricted.DataComms.DataTypes;
+using Direction = NationalInstruments.SourceModel.Direction;
 using NationalInstruments.Compiler;
 using NationalInstruments.Dfir;
 using NationalInstruments.Core;
@@ -28,7 +30,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
            HelpKeyword = "O_jdoe_8a8bb6b9-25fd-48fd-b292-7bf558ef570c",
            HelpLink = HelpLink,
            Kind = ElementKinds.Function,
-           XmlNamespace = DataCommsXmlNamespace)]
+           XmlNamespace = DataCommsNamespaceSchema.ParsableNamespaceName)]
     public class TagLink : TagBase
     {
         private const string ElementName = "TagLink";
@@ -76,7 +78,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
 
         private OwnerComponentCollection _components;
 
-        [XmlParserFactoryMethod(ElementName, DataCommsXmlNamespace)]
+        [XmlParserFactoryMethod(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName)]
         public static TagLink Create(IElementCreateInfo elementCreateInfo)
         {
             // Construction has two steps. The component collection must exist before Init adds
@@ -111,7 +113,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, WiringXmlHelpers.DataCommsXmlNamespace);
+                return XName.Get(ElementName, DataCommsNamespaceSchema.ParsableNamespaceName);
             }
         }
         /// <summary>

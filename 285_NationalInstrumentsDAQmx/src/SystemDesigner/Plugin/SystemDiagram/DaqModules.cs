@@ -18,7 +18,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
     /// </summary>
     [PartMetadata("LicenseIdentifier", new string[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
     [AddMetadataToCatalog(typeof(NI9982F_7815DisplayInfo))]
-    [WithPaletteDisplayInfoMetadata(typeof(NI9982F_7815DisplayInfo), nameof(NI9982F_7815),
+    [WithPaletteDisplayInfoMetadata(typeof(NI9982F_7815DisplayInfo), "NI9982F_7815",
         SmallIconPath = @"pack://application:,,,/" + BaseCatalogConstants.PluginName + ";component/NineGridImages/TableView_Accessory_16x16.xml",
         PaletteIconPath = @"pack://application:,,,/" + BaseCatalogConstants.PluginName + ";component/NineGridImages/Palette_Accessory_40x40.xml",
         ParentCategory = typeof(NotInPaletteCategory),
@@ -41,7 +41,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
     /// </summary>
     [PartMetadata("LicenseIdentifier", new string[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
     [AddMetadataToCatalog(typeof(NI9983F_7816DisplayInfo))]
-    [WithPaletteDisplayInfoMetadata(typeof(NI9983F_7816DisplayInfo), nameof(NI9983F_7816),
+    [WithPaletteDisplayInfoMetadata(typeof(NI9983F_7816DisplayInfo), "NI9983F_7816",
         SmallIconPath = @"pack://application:,,,/" + BaseCatalogConstants.PluginName + ";component/NineGridImages/TableView_Accessory_16x16.xml",
         PaletteIconPath = @"pack://application:,,,/" + BaseCatalogConstants.PluginName + ";component/NineGridImages/Palette_Accessory_40x40.xml",
         ParentCategory = typeof(NotInPaletteCategory),
@@ -65,7 +65,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
     /// </summary>
     [PartMetadata("LicenseIdentifier", new string[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
     [AddMetadataToCatalog(typeof(NI9984F_7817DisplayInfo))]
-    [WithPaletteDisplayInfoMetadata(typeof(NI9984F_7817DisplayInfo), nameof(NI9984F_7817),
+    [WithPaletteDisplayInfoMetadata(typeof(NI9984F_7817DisplayInfo), "NI9984F_7817",
         SmallIconPath = @"pack://application:,,,/" + BaseCatalogConstants.PluginName + ";component/NineGridImages/TableView_Accessory_16x16.xml",
         PaletteIconPath = @"pack://application:,,,/" + BaseCatalogConstants.PluginName + ";component/NineGridImages/Palette_Accessory_40x40.xml",
         ParentCategory = typeof(NotInPaletteCategory),
@@ -88,7 +88,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
     /// </summary>
     [PartMetadata("LicenseIdentifier", new string[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
     [AddMetadataToCatalog(typeof(NI9985F_7818DisplayInfo))]
-    [WithPaletteDisplayInfoMetadata(typeof(NI9985F_7818DisplayInfo), nameof(NI9985F_7818),
+    [WithPaletteDisplayInfoMetadata(typeof(NI9985F_7818DisplayInfo), "NI9985F_7818",
         SmallIconPath = @"pack://application:,,,/" + BaseCatalogConstants.PluginName + ";component/NineGridImages/TableView_Accessory_16x16.xml",
         PaletteIconPath = @"pack://application:,,,/" + BaseCatalogConstants.PluginName + ";component/NineGridImages/Palette_Accessory_40x40.xml",
         ParentCategory = typeof(NotInPaletteCategory),
@@ -111,7 +111,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
     /// </summary>
     [PartMetadata("LicenseIdentifier", new string[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
     [AddMetadataToCatalog(typeof(NI9986F_7819DisplayInfo))]
-    [WithPaletteDisplayInfoMetadata(typeof(NI9986F_7819DisplayInfo), nameof(NI9986F_7819),
+    [WithPaletteDisplayInfoMetadata(typeof(NI9986F_7819DisplayInfo), "NI9986F_7819",
         SmallIconPath = @"pack://application:,,,/" + BaseCatalogConstants.PluginName + ";component/NineGridImages/TableView_Accessory_16x16.xml",
         PaletteIconPath = @"pack://application:,,,/" + BaseCatalogConstants.PluginName + ";component/NineGridImages/Palette_Accessory_40x40.xml",
         ParentCategory = typeof(NotInPaletteCategory),

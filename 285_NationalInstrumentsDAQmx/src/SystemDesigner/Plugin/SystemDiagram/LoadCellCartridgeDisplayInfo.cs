@@ -13,7 +13,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
     /// </summary>
     [PartMetadata("LicenseIdentifier", new string[] { "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
     [AddMetadataToCatalog(typeof(NITB4302_7806DisplayInfo))]
-    [WithPaletteDisplayInfoMetadata(typeof(NITB4302_7806DisplayInfo), nameof(NITB4302_7806),
+    [WithPaletteDisplayInfoMetadata(typeof(NITB4302_7806DisplayInfo), "NITB4302_7806",
         SmallIconPath = @"pack://application:,,,/" + BaseCatalogConstants.PluginName + ";component/NineGridImages/TableView_Accessory_16x16.xml",
         PaletteIconPath = @"pack://application:,,,/" + BaseCatalogConstants.PluginName + ";component/NineGridImages/Palette_Accessory_40x40.xml",
         ParentCategory = typeof(NotInPaletteCategory),
@@ -36,7 +36,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
     /// </summary>
     [PartMetadata("LicenseIdentifier", new string[] { "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
     [AddMetadataToCatalog(typeof(NITB4304_7807DisplayInfo))]
-    [WithPaletteDisplayInfoMetadata(typeof(NITB4304_7807DisplayInfo), nameof(NITB4304_7807),
+    [WithPaletteDisplayInfoMetadata(typeof(NITB4304_7807DisplayInfo), "NITB4304_7807",
         SmallIconPath = @"pack://application:,,,/" + BaseCatalogConstants.PluginName + ";component/NineGridImages/TableView_Accessory_16x16.xml",
         PaletteIconPath = @"pack://application:,,,/" + BaseCatalogConstants.PluginName + ";component/NineGridImages/Palette_Accessory_40x40.xml",
         ParentCategory = typeof(NotInPaletteCategory),

@@ -13,7 +13,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
     /// </summary>
     [PartMetadata("LicenseIdentifier", new string[] { "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
     [AddMetadataToCatalog(typeof(NIRM4302_7809DisplayInfo))]
-    [WithPaletteDisplayInfoMetadata(typeof(NIRM4302_7809DisplayInfo), nameof(NIRM4302_7809),
+    [WithPaletteDisplayInfoMetadata(typeof(NIRM4302_7809DisplayInfo), "NIRM4302_7809",
         SmallIconPath = @"pack://application:,,,/" + BaseCatalogConstants.PluginName + ";component/NineGridImages/TableView_Accessory_16x16.xml",
         PaletteIconPath = @"pack://application:,,,/" + BaseCatalogConstants.PluginName + ";component/NineGridImages/Palette_Accessory_40x40.xml",
         ParentCategory = typeof(NotInPaletteCategory),

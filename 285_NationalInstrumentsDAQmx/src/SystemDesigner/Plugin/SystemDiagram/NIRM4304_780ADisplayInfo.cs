@@ -14,7 +14,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
     /// </summary>
     [PartMetadata("LicenseIdentifier", new string[] { "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
     [AddMetadataToCatalog(typeof(NIRM4304_780ADisplayInfo))]
-    [WithPaletteDisplayInfoMetadata(typeof(NIRM4304_780ADisplayInfo), nameof(NIRM4304_780A),
+    [WithPaletteDisplayInfoMetadata(typeof(NIRM4304_780ADisplayInfo), "NIRM4304_780A",
         SmallIconPath = @"pack://application:,,,/" + BaseCatalogConstants.PluginName + ";component/NineGridImages/TableView_Accessory_16x16.xml",
         PaletteIconPath = @"pack://application:,,,/" + BaseCatalogConstants.PluginName + ";component/NineGridImages/Palette_Accessory_40x40.xml",
         ParentCategory = typeof(NotInPaletteCategory),

@@ -13,7 +13,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
     /// </summary>
     [PartMetadata("LicenseIdentifier", new string[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
     [AddMetadataToCatalog(typeof(NITB9212_77B7DisplayInfo))]
-    [WithPaletteDisplayInfoMetadata(typeof(NITB9212_77B7DisplayInfo), nameof(NITB9212_77B7),
+    [WithPaletteDisplayInfoMetadata(typeof(NITB9212_77B7DisplayInfo), "NITB9212_77B7",
         SmallIconPath = @"pack://application:,,,/" + BaseCatalogConstants.PluginName + ";component/NineGridImages/TableView_Accessory_16x16.xml",
         PaletteIconPath = @"pack://application:,,,/" + BaseCatalogConstants.PluginName + ";component/NineGridImages/Palette_Accessory_40x40.xml",
         ParentCategory = typeof(NotInPaletteCategory),

@@ -13,7 +13,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
     /// </summary>
     [PartMetadata("LicenseIdentifier", new string[] { "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
     [AddMetadataToCatalog(typeof(NIRM4339A_77C9DisplayInfo))]
-    [WithPaletteDisplayInfoMetadata(typeof(NIRM4339A_77C9DisplayInfo), nameof(NIRM4339A_77C9),
+    [WithPaletteDisplayInfoMetadata(typeof(NIRM4339A_77C9DisplayInfo), "NIRM4339A_77C9",
         SmallIconPath = @"pack://application:,,,/" + BaseCatalogConstants.PluginName + ";component/NineGridImages/TableView_Accessory_16x16.xml",
         PaletteIconPath = @"pack://application:,,,/" + BaseCatalogConstants.PluginName + ";component/NineGridImages/Palette_Accessory_40x40.xml",
         ParentCategory = typeof(NotInPaletteCategory),
@@ -36,7 +36,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
     /// </summary>
     [PartMetadata("LicenseIdentifier", new string[] { "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
     [AddMetadataToCatalog(typeof(NIRM4339B_77F7DisplayInfo))]
-    [WithPaletteDisplayInfoMetadata(typeof(NIRM4339B_77F7DisplayInfo), nameof(NIRM4339B_77F7),
+    [WithPaletteDisplayInfoMetadata(typeof(NIRM4339B_77F7DisplayInfo), "NIRM4339B_77F7",
         SmallIconPath = @"pack://application:,,,/" + BaseCatalogConstants.PluginName + ";component/NineGridImages/TableView_Accessory_16x16.xml",
         PaletteIconPath = @"pack://application:,,,/" + BaseCatalogConstants.PluginName + ";component/NineGridImages/Palette_Accessory_40x40.xml",
         ParentCategory = typeof(NotInPaletteCategory),
@@ -59,7 +59,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
     /// </summary>
     [PartMetadata("LicenseIdentifier", new string[] { "{D040593E-F184-4AE5-9FEF-C98560B096D8}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })]
     [AddMetadataToCatalog(typeof(NIRM4339C_77F8DisplayInfo))]
-    [WithPaletteDisplayInfoMetadata(typeof(NIRM4339C_77F8DisplayInfo), nameof(NIRM4339C_77F8),
+    [WithPaletteDisplayInfoMetadata(typeof(NIRM4339C_77F8DisplayInfo), "NIRM4339C_77F8",
         SmallIconPath = @"pack://application:,,,/" + BaseCatalogConstants.PluginName + ";component/NineGridImages/TableView_Accessory_16x16.xml",
         PaletteIconPath = @"pack://application:,,,/" + BaseCatalogConstants.PluginName + ";component/NineGridImages/Palette_Accessory_40x40.xml",
         ParentCategory = typeof(NotInPaletteCategory),

@@ -59,5 +59,21 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
 
             replacementNodes = new[] { methodCall };
       }
+
+      /// <summary>
+      /// Inlines the specified VI template in place of the specified node: the node's wires go to a call of the
+      /// template (as <see cref="HandleReplacementAsCall"/> makes it), and the call is replaced by the template's
+      /// nodes. The node itself is left unwired for the caller to remove.
+      /// </summary>
+      /// <param name="nodeToReplace">Node to be replaced by the template's nodes.</param>
+      /// <param name="template">DfirRoot of the template</param>
+      /// <param name="replacementNodes">Resulting replacement nodes of the transformation</param>
+      public static void HandleInline(Node nodeToReplace, DfirRoot template, out IEnumerable<Node> replacementNodes)
+      {
+            // Written new (the VI-template node decomposition calls it beside HandleReplacementAsCall).
+            HandleReplacementAsCall(nodeToReplace, template, out var callNodes);
+            var methodCall = callNodes.Single();
+            replacementNodes = NationalInstruments.Dfir.Transforms.InlineSubroutineTransform.ReplaceNodeWithSubroutine(methodCall, template, methodCall.ParentDiagram).ToList();
+      }
    }
 }

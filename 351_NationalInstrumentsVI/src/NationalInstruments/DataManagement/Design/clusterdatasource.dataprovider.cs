@@ -111,7 +111,7 @@ namespace NationalInstruments.DataManagement.Design
         // with its children.
         if (!fieldTypeMap.TryGetValue(fieldName, out var fieldType))
         {
-          Log.LogError(765332537U, new KeyNotFoundException(), "Probe type has not updated for class {0}", type.GetName());
+          Log.LogError(765332537U, new KeyNotFoundException(), string.Format("Probe type has not updated for class {0}", type.GetName()));
           continue;
         }
 

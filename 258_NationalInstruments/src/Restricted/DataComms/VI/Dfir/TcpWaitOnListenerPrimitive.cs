@@ -67,12 +67,12 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 new TypeSpecificTerminalData("error out", 0, 5, false, true, false, false, false, false, false, PFTypes.Error),
 new TypeSpecificTerminalData("remote port", 1, 0, false, false, false, false, false, false, false, PFTypes.UInt16),
 new TypeSpecificTerminalData("remote address", 2, 0, false, false, false, false, false, false, false, PFTypes.String),
-new TypeSpecificTerminalData("listener ID out", 3, 8, false, true, false, false, false, false, false, DataComms.DataTypes.TcpUdp.TcpNetworkConnectionRefnum),
-new TypeSpecificTerminalData("connection ID", 4, 0, false, true, false, false, false, false, false, DataComms.DataTypes.TcpUdp.TcpNetworkConnectionRefnum),
+new TypeSpecificTerminalData("listener ID out", 3, 8, false, true, false, false, false, false, false, Restricted.DataComms.DataTypes.TcpUdp.TcpNetworkConnectionRefnum),
+new TypeSpecificTerminalData("connection ID", 4, 0, false, true, false, false, false, false, false, Restricted.DataComms.DataTypes.TcpUdp.TcpNetworkConnectionRefnum),
 new TypeSpecificTerminalData("error in (no error)", 8, 0, true, true, false, false, false, true, false, PFTypes.Error),
 new TypeSpecificTerminalData("timeout ms (wait forever: -1)", 9, 0, true, true, false, false, false, false, false, PFTypes.Int32),
 new TypeSpecificTerminalData("resolve remote address (T)", 10, 0, true, false, false, false, false, false, false, PFTypes.Boolean),
-new TypeSpecificTerminalData("listener ID in", 11, 0, true, false, true, false, false, false, false, DataComms.DataTypes.TcpUdp.TcpNetworkConnectionRefnum)
+new TypeSpecificTerminalData("listener ID in", 11, 0, true, false, true, false, false, false, false, Restricted.DataComms.DataTypes.TcpUdp.TcpNetworkConnectionRefnum)
     };
 
     /// <summary>

@@ -64,11 +64,11 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
     {
 new TypeSpecificTerminalData("error out", 0, 3, false, true, false, false, false, false, false, PFTypes.Error),
 new TypeSpecificTerminalData("bytes written", 2, 0, false, true, false, false, false, false, false, PFTypes.Int32),
-new TypeSpecificTerminalData("connection ID out", 3, 6, false, true, false, false, false, false, false, DataComms.DataTypes.TcpUdp.TcpNetworkConnectionRefnum),
+new TypeSpecificTerminalData("connection ID out", 3, 6, false, true, false, false, false, false, false, Restricted.DataComms.DataTypes.TcpUdp.TcpNetworkConnectionRefnum),
 new TypeSpecificTerminalData("error in (no error)", 8, 0, true, true, false, false, false, true, false, PFTypes.Error),
 new TypeSpecificTerminalData("timeout ms (25000)", 9, 0, true, true, false, false, false, false, false, PFTypes.Int32),
 new TypeSpecificTerminalData("data in", 10, 0, true, true, false, false, false, false, false, PFTypes.String),
-new TypeSpecificTerminalData("connection ID", 11, 0, true, false, true, false, false, false, false, DataComms.DataTypes.TcpUdp.TcpNetworkConnectionRefnum)
+new TypeSpecificTerminalData("connection ID", 11, 0, true, false, true, false, false, false, false, Restricted.DataComms.DataTypes.TcpUdp.TcpNetworkConnectionRefnum)
     };
 
     /// <summary>

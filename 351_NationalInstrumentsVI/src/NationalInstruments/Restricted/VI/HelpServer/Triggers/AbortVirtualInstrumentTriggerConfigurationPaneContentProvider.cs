@@ -124,7 +124,7 @@ namespace NationalInstruments.Restricted.VI.HelpServer.Triggers
             // Choices are built from the project only when none exist yet.
             if (choiceCommandParameter.Choices == null || choiceCommandParameter.Choices.IsEmpty<ChoiceCommandParameterChoice>())
             {
-                choiceCommandParameter.Choices = VirtualInstrumentTriggerConfigurationHelper.GetVIDocumentList(site).Select(item => new ChoiceCommandParameterChoice(item, text: item));
+                choiceCommandParameter.Choices = VirtualInstrumentTriggerConfigurationHelper.GetVIDocumentList(site).Select(item => new ChoiceCommandParameterChoice(item, label: item));
                 if (choiceCommandParameter.Choices.IsEmpty<ChoiceCommandParameterChoice>())
                 {
                     // Returning false disables the command when the project has no .gvi files.

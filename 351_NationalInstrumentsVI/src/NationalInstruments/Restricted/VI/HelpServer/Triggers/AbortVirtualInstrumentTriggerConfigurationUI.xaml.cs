@@ -41,7 +41,7 @@ namespace NationalInstruments.Restricted.VI.HelpServer.Triggers
             };
 
             // Validate the input based on ".gvi" file extension
-            viNameBinding.ValidationRules.Add(new FileExtensionMatchValidationRule(".gvi"));
+            viNameBinding.ValidationRules.Add(new FileExtensionMatchValidationRule(new[] { ".gvi" }));
             // Binds Text to itself purely so the ".gvi" validation rule runs. LostFocus means it
             // runs on leaving the field or on an explicit UpdateSource.
             BindingOperations.SetBinding(_viName, ComboBox.TextProperty, viNameBinding);

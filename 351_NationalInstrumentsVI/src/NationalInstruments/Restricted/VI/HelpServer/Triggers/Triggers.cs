@@ -79,7 +79,7 @@ namespace NationalInstruments.Restricted.VI.HelpServer.Triggers
 			// The rule marks the binding as in error when the text lacks the .gvi extension. With
 			// LostFocus it runs only when focus leaves the box or when InputHasError forces
 			// UpdateSource.
-			viExpressionBinding.ValidationRules.Add(new FileExtensionMatchValidationRule(".gvi"));
+			viExpressionBinding.ValidationRules.Add(new FileExtensionMatchValidationRule(new[] { ".gvi" }));
 			// The binding maps the combo box's Text onto its own Text, so it moves no data
 			// anywhere. It exists only so the validation rule has a binding to run on.
 			BindingOperations.SetBinding(_viName, ComboBox.TextProperty, viExpressionBinding);

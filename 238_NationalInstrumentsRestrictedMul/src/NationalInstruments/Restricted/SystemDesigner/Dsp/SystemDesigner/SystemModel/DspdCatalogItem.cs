@@ -7,7 +7,6 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.Registration;
 
 namespace NationalInstruments.Restricted.SystemDesigner.Dsp.SystemDesigner.SystemModel
 {
