@@ -114,13 +114,16 @@ namespace NationalInstruments.Analysis.Tests
             Assert.Equal(new[] { "L0", "L1", "T0", "R0", "R1", "L4", "R4" }, node.Terminals.Select(t => t.Name));
 
             var calledName = new CompilableEnvoyName(scale.Target, "Analysis");
-            root.AddResolver(new OneFunctionResolver(scale.Target, new EnvoyInfo(QuickScaleSignature(), calledName)));
+            var signature = QuickScaleSignature();
+            root.AddResolver(new OneFunctionResolver(scale.Target, new EnvoyInfo(signature, calledName)));
 
             // Type propagation: the unwired signal (L0) is an error, an unwired recommended input (L1) is not.
             await ((PluginNode)node).DoTypePropagationAsync(node, null, token);
             Assert.Contains(node.GetTerminalByName("L0").GetDfirMessages(), m => m.Severity == MessageSeverity.Error);
             Assert.DoesNotContain(node.GetTerminalByName("L1").GetDfirMessages(), m => m.Severity == MessageSeverity.Error);
             Assert.Equal(SolvaNia.DoubleArray1D, node.GetTerminalByName("R0").DataType);
+            // The compile records that it depends on the named function's signature.
+            Assert.Equal(signature, root.Dependencies.OfType<SignatureDependency>().Single().Signature);
 
             // Once the signal is wired, the node decomposes into a call of the resolved function.
             var signal = Constant.Create(root.BlockDiagram, 1.5, SolvaNia.Double);

@@ -30,7 +30,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Tests
             var queued = JArray.Parse(queries.CompileQueryString());
             Assert.Equal(new[] { "6109 Dev1/ai0", "6109 Dev1/ai1" }, queued.Select(q => $"{q["attribute"]} {q["channel"]}"));
 
-            Assert.Throws<KeyNotFoundException>(() => channel.GetAIMax("Dev1/ai0", out _));
+            Assert.Throws<JsonTaskQueryManager.AttributeNotRetrievedException>(() => channel.GetAIMax("Dev1/ai0", out _));
             Assert.True(queries.TryParseQueryResponseString("[{\"attribute\":6109,\"channel\":\"Dev1/ai0\",\"value\":9.5}]"));
             channel.GetAIMax("Dev1/ai0", out var max);
             Assert.Equal(9.5, max);

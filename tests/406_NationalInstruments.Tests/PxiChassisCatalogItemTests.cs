@@ -68,7 +68,7 @@ namespace NationalInstruments.Pxi.Platform.Tests
                 && !process.GetValue(NetworkConfigurationSymbols.SupportsConfiguration));
         }
 
-        private static IFacade CreateSystemModel()
+        internal static IFacade CreateSystemModel()
         {
             var host = CompositionHost.InitializeNew(new AggregateCatalog(
                 new TypeCatalog(LoadableTypes(typeof(SystemDesignDefinition).Assembly)),

@@ -47,7 +47,7 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.Design
             paletteControlViewModel.PropertyChanged += SubPaletteVisibleChangedHandler;
         }
 
-        private void SubPaletteVisibleChangedHandler(object sender, PropertyChangedEventArgs eventArgs)
+        private void SubPaletteVisibleChangedHandler(object sender, System.ComponentModel.PropertyChangedEventArgs eventArgs)
         {
             if (eventArgs.PropertyName.Equals("IsSubPaletteVisible"))
             {

@@ -143,7 +143,7 @@ namespace NationalInstruments.NativeTarget.VI.Design
                     }
                     foreach (var method in activeXClass.CreateMethods(valritor.GetInterfaceGuid()))
                     {
-                        methodChoices.Add(new ChoiceCommandParameterChoice(method, null as PlatformImage, method.GetName()));
+                        methodChoices.Add(new ChoiceCommandParameterChoice(method, PlatformImage.NullImage, method.GetName()));
                         if (!string.IsNullOrEmpty(functionName) && method.GetName() == functionName)
                         {
                             defaultMethodChosen = method;

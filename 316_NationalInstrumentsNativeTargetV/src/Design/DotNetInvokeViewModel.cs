@@ -10,7 +10,6 @@ using NationalInstruments.Core.IO;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
 using NationalInstruments.MocCommon;
-using NationalInstruments.MocCommon.Configuration;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.NativeTarget.VI.Resources;

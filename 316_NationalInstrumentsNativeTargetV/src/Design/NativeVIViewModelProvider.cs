@@ -3,7 +3,6 @@ using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.NativeTarget.VI.SourceModel;
 using NationalInstruments.Shell;
 using NationalInstruments.VI.Design;
-using NationalInstruments.VI.Design.Properties;
 using NationalInstruments.VI.SourceModel;
 
 namespace NationalInstruments.NativeTarget.VI.Design

@@ -25,9 +25,7 @@ using NationalInstruments.NativeTarget.VI.SourceModel;
 using NationalInstruments.Restricted;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
-using NationalInstruments.Utility;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.Utility;
 
 namespace NationalInstruments.NativeTarget.VI.Design
 {

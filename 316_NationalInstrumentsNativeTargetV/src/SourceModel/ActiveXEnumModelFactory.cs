@@ -119,7 +119,7 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
 			// Only ActiveX refnum instance types are searched. Any other property node type yields
 			// Unset.
 			var BackingRefNumType = propertyNode.InstanceDataType;
-            if (BackingRefNumType.IsActiveXRefnum())
+            if (BackingRefNumType.IsActiveXReference())
             {
 				// find the corresponding ValriTor of the ValriTor that contains the attribute value
 				var backingPropertyTypes = BackingRefNumType.GetFields();

@@ -385,7 +385,7 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
             {
                 // Only dynamic input terminals become runtime dynamic; dynamic outputs and all
                 // other terminals are static.
-                terminalInfo.Usage = this.Terminals.ElementAt(terminalIndex).Usage == NationalInstruments.SourceModel.TerminalUsage.Dynamic && this.Terminals.ElementAt(terminalIndex).IsInput()
+                terminalInfo.Usage = this.Terminals.ElementAt(terminalIndex).Usage == NationalInstruments.CommonModel.TerminalUsage.Dynamic && this.Terminals.ElementAt(terminalIndex).IsInput()
                                          ? NationalInstruments.Dfir.TerminalUsage.LabviewRuntimeDynamic
                                          : NationalInstruments.Dfir.TerminalUsage.Static;
                 terminalIndex++;

@@ -25,7 +25,7 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
         /// <param name="type">The type.</param>
         public IEnumerable<BindingKeyword> GetKeywords(ValriTor type)
         {
-            if (type.IsActiveXRefnum())
+            if (type.IsActiveXReference())
             {
                 // The type library GUID and name are added along with the ActiveX keyword so
                 // services can bind to a particular library as well as to ActiveX types in

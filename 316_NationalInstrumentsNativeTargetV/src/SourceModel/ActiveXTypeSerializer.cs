@@ -5,6 +5,7 @@ using NationalInstruments.CommonModel;
 using NationalInstruments.Composition;
 using NationalInstruments.DataTypes;
 using NationalInstruments.NativeTarget.Runtime;
+using NationalInstruments.SourceModel.Persistence;
 
 namespace NationalInstruments.NativeTarget.VI.SourceModel
 {
@@ -27,11 +28,10 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
         /// ActiveXVariant type uses a fixed type name.
         /// </summary>
         /// <param name="type">The type.</param>
-        /// <param name="typeSerializationDictionary">The type serialization dictionary.</param>
         /// <returns> The TypeId.</returns>
-        public string GenerateTypeId(ValriTor type, DataTypeSerializationDictionary typeSerializationDictionary)
+        public string GenerateTypeId(ValriTor type)
         {
-            if (type.IsActiveXRefnum())
+            if (type.IsActiveXReference())
             { 
                 // The "N" format gives 32 hex digits with no hyphens, so the commas added below
                 // are the only separators ParseType has to split on.
@@ -57,9 +57,8 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
         /// Parse ActiveXRefnum or ActiveXVariant type from the given typeId string.
         /// </summary>
         /// <param name="typeId">The typeId to be parsed.</param>
-        /// <param name="typeParser">The type parser.</param>
         /// <returns>The ValriTor corresponding to the typeId.</returns>
-        public ValriTor ParseType(string typeId, IDataTypeParser typeParser)
+        public ValriTor ParseType(string typeId)
         {
             // The variant id is checked first because it contains no commas and would not split
             // into three GUIDs.

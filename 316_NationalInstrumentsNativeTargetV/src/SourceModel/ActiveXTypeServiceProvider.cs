@@ -54,7 +54,7 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
         {
             ITypeAssetProvider typeAssetProvider = null;
 
-            if (type.IsActiveXRefnum())
+            if (type.IsActiveXReference())
             {
                 // The provider is shared through MEF, so the lookup and the add are done under one
                 // lock to keep concurrent callers from adding the same key twice.

@@ -2,7 +2,6 @@ using System.Linq;
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
-using NationalInstruments.Dfir.MocPorts;
 using NationalInstruments.DataTypes;
 using NationalInstruments.MocCommon.Dfir;
 using NationalInstruments.MocCommon.SourceModel;

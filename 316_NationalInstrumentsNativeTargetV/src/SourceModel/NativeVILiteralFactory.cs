@@ -25,7 +25,7 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
             // The predicates are registered in this order; the ActiveX refnum test comes before
             // the enum test, which only accepts numeric types.
             AddPredicate(
-                context => ActiveXNITypeHelper.IsActiveXRefnum(context.Type),
+                context => ActiveXNITypeHelper.IsActiveXReference(context.Type),
                 CreateActiveXRefnumLiteral);
 
             AddPredicate(

@@ -242,8 +242,8 @@ namespace NationalInstruments.VI.Design
             AddSupportedModel<VI.SourceModel.EventTimeoutNode>(e => new EventTimeoutNodeViewModel(e));
             AddSupportedModel<VI.SourceModel.FlushEventQueue>(e => new FlushEventQueueViewModel(e));
             AddSupportedModel<VI.SourceModel.GenerateUserEvent>(e => new GenerateUserEventViewModel(e));
-            AddSupportedModel<VI.SourceModel.RegisterForEvents>(e => new RegisterForEventsViewModel(e));
-            AddSupportedModel<VI.SourceModel.UnregisterForEvents>(e => new UnregisterForEventsViewModel(e));
+            AddSupportedModel<VI.SourceModel.RegisterForEvents>(e => new RegisterForEventsNodeViewModel(e));
+            AddSupportedModel<VI.SourceModel.UnregisterForEvents>(e => new UnregisterForEventsNodeViewModel(e));
             AddSupportedModel<VI.SourceModel.CallByReference>(e => new CallByReferenceViewModel(e));
             AddSupportedModel<VI.SourceModel.StaticVIReference>(e => new StaticVIReferenceViewModel(e));
             // RegisterEventCallback maps to a "...NodeViewModel" name, and its terminal maps to

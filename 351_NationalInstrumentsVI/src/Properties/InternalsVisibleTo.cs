@@ -2,3 +2,6 @@ using System.Runtime.CompilerServices;
 
 // Written new: the tests run the data capture's element of a panel control (381's ControlDataElement), which is internal.
 [assembly: InternalsVisibleTo("351_NationalInstrumentsVI.Tests")]
+
+// The analysis test panels' factories (278) make their panels' composition host through the internal TestPanelHostProvider.
+[assembly: InternalsVisibleTo("NationalInstruments.Analysis.Design")]

@@ -316,7 +316,7 @@ namespace NationalInstruments.Design
         /// <inheritdoc />
         protected override PlatformVisual CreateVisual()
         {
-            var textBox = new ShellNumericTextBox { UnitAnnotations = UnitAnnotations };
+            var textBox = new ShellNumericTextBox { UnitAnnotations = UnitAnnotations, Interval = Interval };
             if (Range != null)
             {
                 textBox.Range = Range;
@@ -328,7 +328,8 @@ namespace NationalInstruments.Design
         public override bool CanReuse(ICommandVisualFactory other)
         {
             var otherFactory = other as NumericTextBoxFactory;
-            return base.CanReuse(other) && Equals(otherFactory.ValueType, ValueType) && Equals(otherFactory.Range, Range);
+            return base.CanReuse(other) && Equals(otherFactory.ValueType, ValueType) && Equals(otherFactory.Range, Range)
+                && Equals(otherFactory.Interval, Interval);
         }
     }
 }

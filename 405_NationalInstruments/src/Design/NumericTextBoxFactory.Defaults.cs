@@ -22,7 +22,10 @@ namespace NationalInstruments.Design
         /// <summary>Gets the value of the text boxes when their command gives none, or null.</summary>
         public object DefaultValue { get; }
 
-        /// <summary>Gets whether the text boxes show buttons.</summary>
-        public bool ShowButtons { get; }
+        /// <summary>Gets or sets whether the text boxes show buttons.</summary>
+        public bool ShowButtons { get; set; }
+
+        /// <summary>Gets or sets the step of the arrow keys (a value of the value type), or null for one.</summary>
+        public object Interval { get; set; }
     }
 }

@@ -38,6 +38,10 @@ namespace NationalInstruments.Shell
         /// <summary>The command shows what it reads of the first selected item and takes no selection of several items
         /// (406's chassis detail rows).</summary>
         NoSelection,
+
+        /// <summary>The command acts on a single selected item only and is disabled while several are selected
+        /// (354's and 297's commands).</summary>
+        SingleSelectionOnly,
     }
 
     /// <summary>The document commands of the application, found by their unique ids.</summary>

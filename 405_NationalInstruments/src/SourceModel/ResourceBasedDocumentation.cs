@@ -59,6 +59,16 @@ namespace NationalInstruments.SourceModel
             return DocumentationResourceHelpers.GetDefaultValueForTerminal(terminal);
         }
 
+        /// <summary>Gets the default value text of a terminal in one mode of its owner from the owner's resources (its
+        /// "owner_mode_terminal_DefaultValueText" resource).</summary>
+        /// <param name="terminal">The terminal.</param>
+        /// <param name="mode">The owner's mode.</param>
+        /// <returns>The default value text.</returns>
+        public static string GetDefaultValueTextForTerminal(Terminal terminal, string mode)
+        {
+            return DocumentationResourceHelpers.GetResources(terminal.Owner, terminal.Owner.XmlElementName.LocalName + "_" + mode + "_" + terminal.TerminalIdentifier + "_DefaultValueText").Name;
+        }
+
         /// <summary>Gets the instance name of a terminal's documentation, or its name when it has none.</summary>
         /// <param name="terminal">The terminal.</param>
         /// <returns>The name.</returns>

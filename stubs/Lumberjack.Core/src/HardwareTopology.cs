@@ -50,7 +50,10 @@ namespace NationalInstruments.Lumberjack.Core.HardwareTopology
         Pxi,
         Pxie,
         Usb,
-        Ethernet
+        Ethernet,
+
+        /// <summary>A module whose chassis is of the CDaq kind (the timing constraints read it).</summary>
+        CDaq
     }
 
     /// <summary>

@@ -12,6 +12,14 @@ namespace NationalInstruments.Lumberjack
 
     public class JsonTaskQueryManager
     {
+        /// <summary>An attribute read that the engine has not answered (not queried, or the task gone).</summary>
+        public class AttributeNotRetrievedException : KeyNotFoundException
+        {
+            public AttributeNotRetrievedException(string message) : base(message)
+            {
+            }
+        }
+
         private readonly List<Tuple<long, string>> _requested = new List<Tuple<long, string>>();
         private readonly Dictionary<long, Dictionary<string, JToken>> _answered = new Dictionary<long, Dictionary<string, JToken>>();
 
@@ -81,7 +89,7 @@ namespace NationalInstruments.Lumberjack
             {
                 return value.ToObject<T>();
             }
-            throw new KeyNotFoundException(string.Format("Attribute {0} of channel '{1}' has not been queried.", attributeId, channel));
+            throw new AttributeNotRetrievedException(string.Format("Attribute {0} of channel '{1}' has not been queried.", attributeId, channel));
         }
 
         /// <summary>The answered values of an attribute, by channel; a channel not answered is absent.</summary>

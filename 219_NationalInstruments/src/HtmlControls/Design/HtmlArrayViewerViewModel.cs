@@ -388,7 +388,7 @@ namespace NationalInstruments.HtmlControls.Design
 		public override void BeginInteractiveOperation(InteractiveOperationKind kind)
 		{
 			base.BeginInteractiveOperation(kind);
-			UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Begin);
+			UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Start);
         }
         
 		/// <summary>
@@ -713,7 +713,7 @@ namespace NationalInstruments.HtmlControls.Design
 			UpdateJSControlSizeCore();
 		}
 
-		private void UpdateJSSize(MocCommon.Design.HtmlConnectionHelper helper, float width, float height)
+		private void UpdateJSSize(PanelCommon.Design.HtmlConnectionHelper helper, float width, float height)
 		{
 			JsonObject size = new JsonObject();
 			size["width"] = JsonModelDataTypeSerializer.SerializePosition(width);

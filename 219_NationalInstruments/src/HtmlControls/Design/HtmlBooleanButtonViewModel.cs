@@ -9,6 +9,9 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.PanelCommon;
 using NationalInstruments.PanelCommon.Design;
+using HtmlConnectionHelper = NationalInstruments.PanelCommon.Design.HtmlConnectionHelper;
+using IHtmlViewModel = NationalInstruments.PanelCommon.Design.IHtmlViewModel;
+using ConnectionHelperUserInteractionEvent = NationalInstruments.PanelCommon.Design.ConnectionHelperUserInteractionEvent;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer;
 using NationalInstruments.Shell;
@@ -21,12 +24,8 @@ using NationalInstruments.Controls;
 using NationalInstruments.Controls.Design;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
-using NationalInstruments.ExecutionEngine;
-using NationalInstruments.ExecutionEngine.UserInterface;
 using NationalInstruments.HtmlVI.Design;
-using NationalInstruments.PanelCommon.SourceModel.Persistence;
 using NationalInstruments.Restricted;
-using NationalInstruments.Shell.Commands;
 
 namespace NationalInstruments.HtmlControls.Design
 {
@@ -132,7 +131,7 @@ namespace NationalInstruments.HtmlControls.Design
         {
             JsonObject readOnlyProperty;
 
-            if (HtmlGenerator.TryGenerateReadOnlyJson (Model, new HtmlGenerationContext (HtmlGenerationHints.RunTimeEnvironment), out readOnlyProperty))
+            if (HtmlGenerator.TryGenerateReadOnlyJson (Model, new HtmlGenerationContext (HtmlGenerationHints.Runtime), out readOnlyProperty))
             {
                 ConnectionHelper.UpdateProperty(readOnlyProperty);
             }
@@ -169,7 +168,7 @@ namespace NationalInstruments.HtmlControls.Design
 
                 // If the generator yields no JSON, the preview keeps its previous state for this
                 // property.
-                if (HtmlGenerator.TryGeneratePropertyJson(Model, identifier, new HtmlGenerationContext(HtmlGenerationHints.RunTimeEnvironment), out json)) 
+                if (HtmlGenerator.TryGeneratePropertyJson(Model, identifier, new HtmlGenerationContext(HtmlGenerationHints.Runtime), out json)) 
                 {
                     ConnectionHelper.UpdateProperty(json);
                 }
@@ -235,14 +234,14 @@ namespace NationalInstruments.HtmlControls.Design
         public override void BeginInteractiveOperation(InteractiveOperationKind kind)
         {
             base.BeginInteractiveOperation(kind);
-            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.OperationStart);
+            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Start);
         }
 
         /// <inheritdoc />
         public override void EndInteractiveOperation(InteractiveOperationKind kind)
         {
             base.EndInteractiveOperation(kind);
-            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.OperationEnd);
+            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.End);
         }
 
         /// <summary>
@@ -279,7 +278,7 @@ namespace NationalInstruments.HtmlControls.Design
             JsonObject fontJson;
 
             // The font reaches the preview only as JSON, and only when generation succeeds.
-            if (HtmlGenerator.TryGenerateFontJson(Model, new HtmlGenerationContext(HtmlGenerationHints.RunTimeEnvironment), out fontJson))
+            if (HtmlGenerator.TryGenerateFontJson(Model, new HtmlGenerationContext(HtmlGenerationHints.Runtime), out fontJson))
             {
                 ConnectionHelper.UpdateProperty(fontJson);
             }

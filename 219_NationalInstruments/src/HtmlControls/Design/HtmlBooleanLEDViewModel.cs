@@ -8,6 +8,9 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.PanelCommon;
 using NationalInstruments.PanelCommon.Design;
+using HtmlConnectionHelper = NationalInstruments.PanelCommon.Design.HtmlConnectionHelper;
+using IHtmlViewModel = NationalInstruments.PanelCommon.Design.IHtmlViewModel;
+using ConnectionHelperUserInteractionEvent = NationalInstruments.PanelCommon.Design.ConnectionHelperUserInteractionEvent;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer;
 using NationalInstruments.Shell;
@@ -19,12 +22,8 @@ using NationalInstruments.Composition;
 using NationalInstruments.Controls.Design;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
-using NationalInstruments.ExecutionEngine;
-using NationalInstruments.ExecutionEngine.UserInterface;
 using NationalInstruments.HtmlVI.Design;
-using NationalInstruments.PanelCommon.SourceModel.Persistence;
 using NationalInstruments.Restricted;
-using NationalInstruments.Shell.Commands;
 
 namespace NationalInstruments.HtmlControls.Design
 {
@@ -110,7 +109,7 @@ namespace NationalInstruments.HtmlControls.Design
         {
             JsonObject readOnlyProperty;
 
-            if (HtmlGenerator.TryGenerateReadOnlyJson (Model, new HtmlGenerationContext (HtmlGenerationHints.RunTimeEnvironment), out readOnlyProperty))
+            if (HtmlGenerator.TryGenerateReadOnlyJson (Model, new HtmlGenerationContext (HtmlGenerationHints.Runtime), out readOnlyProperty))
             {
                 ConnectionHelper.UpdateProperty(readOnlyProperty);
             }
@@ -147,7 +146,7 @@ namespace NationalInstruments.HtmlControls.Design
 
                 // When the generator yields no JSON for this property, the preview is left as it
                 // was.
-                if (HtmlGenerator.TryGeneratePropertyJson(Model, identifier, new HtmlGenerationContext(HtmlGenerationHints.RunTimeEnvironment), out json)) 
+                if (HtmlGenerator.TryGeneratePropertyJson(Model, identifier, new HtmlGenerationContext(HtmlGenerationHints.Runtime), out json)) 
                 {
                     ConnectionHelper.UpdateProperty(json);
                 }
@@ -214,14 +213,14 @@ namespace NationalInstruments.HtmlControls.Design
         public override void BeginInteractiveOperation(InteractiveOperationKind kind)
         {
             base.BeginInteractiveOperation(kind);
-            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.OperationStart);
+            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Start);
         }
 
         /// <inheritdoc />
         public override void EndInteractiveOperation(InteractiveOperationKind kind)
         {
             base.EndInteractiveOperation(kind);
-            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.OperationEnd);
+            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.End);
         }
 
         /// <summary>
@@ -260,7 +259,7 @@ namespace NationalInstruments.HtmlControls.Design
 
             // The font goes to the preview as JSON rather than to the WPF view. Nothing is sent if
             // generation fails.
-            if (HtmlGenerator.TryGenerateFontJson(Model, new HtmlGenerationContext(HtmlGenerationHints.RunTimeEnvironment), out fontJson))
+            if (HtmlGenerator.TryGenerateFontJson(Model, new HtmlGenerationContext(HtmlGenerationHints.Runtime), out fontJson))
             {
                 ConnectionHelper.UpdateProperty(fontJson);
             }

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows;
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.Core;
+using NationalInstruments.Design;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.HtmlVI;
 using NationalInstruments.HtmlVI.Design;
@@ -89,7 +90,7 @@ namespace NationalInstruments.HtmlControls.Design
         /// <inheritdoc/>
         public void UpdateReadOnly()
         {
-            HtmlGenerationContext context = new HtmlGenerationContext(HtmlGenerationHints.Editor);
+            HtmlGenerationContext context = new HtmlGenerationContext(HtmlGenerationHints.ForEditor);
 
             JsonObject json;
             // The browser is updated only when read-only JSON can be generated for the model.
@@ -131,7 +132,7 @@ namespace NationalInstruments.HtmlControls.Design
             // property.
             if (identifier != HtmlBooleanSwitchModel.ExtrasSymbol && !IsInitializingProxiedObject)
             {
-                HtmlGenerationContext context = new HtmlGenerationContext(HtmlGenerationHints.Editor);
+                HtmlGenerationContext context = new HtmlGenerationContext(HtmlGenerationHints.ForEditor);
                 JsonObject json;
                 if (HtmlGenerator.TryGeneratePropertyJson(Model, identifier, context, out json))
                 {
@@ -194,7 +195,7 @@ namespace NationalInstruments.HtmlControls.Design
             base.BeginInteractiveOperation(kind);
             // The base class handles the operation first, and then the browser element and its
             // label are told it began.
-            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Begin);
+            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Start);
         }
 
         /// <inheritdoc/>
@@ -235,7 +236,7 @@ namespace NationalInstruments.HtmlControls.Design
         {
             // Fonts reach the browser as JSON and are not applied to a WPF view. Nothing is sent
             // if no font JSON is generated.
-            HtmlGenerationContext context = new HtmlGenerationContext(HtmlGenerationHints.Editor);
+            HtmlGenerationContext context = new HtmlGenerationContext(HtmlGenerationHints.ForEditor);
 
             JsonObject json;
             if (HtmlGenerator.TryGenerateFontJson(Model, context, out json))

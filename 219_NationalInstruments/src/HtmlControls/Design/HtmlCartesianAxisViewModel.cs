@@ -1,5 +1,4 @@
 using NationalInstruments.Controls.Design;
-using NationalInstruments.Controls.Graphs;
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
@@ -176,7 +175,7 @@ namespace NationalInstruments.HtmlControls.Design
         public override void BeginInteractiveOperation(InteractiveOperationKind kind)
         {
             base.BeginInteractiveOperation(kind);
-            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Begin);
+            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Start);
         }
 
         /// <inheritdoc />

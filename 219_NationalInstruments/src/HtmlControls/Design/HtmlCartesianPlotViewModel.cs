@@ -3,9 +3,6 @@ using System.Json;
 using System.Linq;
 using System.Windows;
 using NationalInstruments.Controls;
-using NationalInstruments.Controls.Graphs;
-using NationalInstruments.Controls.Graphs.Design;
-using NationalInstruments.Controls.Graphs.SourceModel;
 using NationalInstruments.Controls.LabVIEW.Design;
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.Core;
@@ -94,7 +91,7 @@ namespace NationalInstruments.HtmlControls.Design
         {
             JsonObject jsonUpdate;
             // The context is marked design time because the JSON goes to the editor's browser.
-            var context = new HtmlGenerationContext(HtmlGenerationHints.DesignTime);
+            var context = new HtmlGenerationContext(HtmlGenerationHints.ForEditor);
             // Nothing is sent when the generator produces no read-only JSON for this model.
             if (HtmlGenerator.TryGenerateReadOnlyJson(Model, context, out jsonUpdate))
             {
@@ -131,7 +128,7 @@ namespace NationalInstruments.HtmlControls.Design
             if (identifier != HtmlCartesianPlotModel.ExtrasSymbol && !IsInitializingProxiedObject)// We don't change the JSON that the Design sets during model initialization
             {
                 JsonObject jsonUpdate;
-                var context = new HtmlGenerationContext(HtmlGenerationHints.DesignTime);
+                var context = new HtmlGenerationContext(HtmlGenerationHints.ForEditor);
                 // Only properties that the generator can map produce JSON; other properties send
                 // nothing.
                 if (HtmlGenerator.TryGeneratePropertyJson(Model, identifier, context, out jsonUpdate))
@@ -209,7 +206,7 @@ namespace NationalInstruments.HtmlControls.Design
             base.BeginInteractiveOperation(kind);
             // The base runs first; then the helper and the label's helper get the same operation
             // kind and phase.
-            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Begin);
+            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Start);
         }
 
         /// <inheritdoc />

@@ -3,9 +3,6 @@ using System.Json;
 using System.Linq;
 using System.Windows;
 using NationalInstruments.Controls;
-using NationalInstruments.Controls.Graphs;
-using NationalInstruments.Controls.Graphs.Design;
-using NationalInstruments.Controls.Graphs.SourceModel;
 using NationalInstruments.Controls.LabVIEW.Design;
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.Core;
@@ -103,7 +100,7 @@ namespace NationalInstruments.HtmlControls.Design
         public void UpdateReadOnly()
         {
             JsonObject jsonUpdate;
-            var context = new HtmlGenerationContext(HtmlGenerationHints.DesignTime);
+            var context = new HtmlGenerationContext(HtmlGenerationHints.ForEditor);
             // The generator takes a UIModel; a model of any other type makes this cast throw.
             if (HtmlGenerator.TryGenerateReadOnlyJson((UIModel)Model, context, out jsonUpdate))
             {
@@ -139,7 +136,7 @@ namespace NationalInstruments.HtmlControls.Design
             if (identifier != HtmlChartModel.ExtrasSymbol && !IsInitializingProxiedObject)// We don't change the JSON that the Design sets during model initialization
             {
                 JsonObject jsonUpdate;
-                var context = new HtmlGenerationContext(HtmlGenerationHints.DesignTime);
+                var context = new HtmlGenerationContext(HtmlGenerationHints.ForEditor);
                 if (HtmlGenerator.TryGeneratePropertyJson((UIModel)Model, identifier, context, out jsonUpdate))
                 {
                     ConnectionHelper.UpdateProperty(jsonUpdate);
@@ -201,7 +198,7 @@ namespace NationalInstruments.HtmlControls.Design
         public override void BeginInteractiveOperation(InteractiveOperationKind kind)
         {
             base.BeginInteractiveOperation(kind);
-            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Begin);
+            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Start);
         }
 
         /// <inheritdoc />
@@ -258,7 +255,7 @@ namespace NationalInstruments.HtmlControls.Design
         protected override void SetViewFontFromModel()
         {
             JsonObject jsonUpdate;
-            var context = new HtmlGenerationContext(HtmlGenerationHints.DesignTime);
+            var context = new HtmlGenerationContext(HtmlGenerationHints.ForEditor);
             // The font goes to the browser as JSON instead of being set on the WPF view. If no
             // font JSON is generated, nothing is sent.
             if(HtmlGenerator.TryGenerateFontJson((UIModel)Model, context, out jsonUpdate))

@@ -10,7 +10,6 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.HtmlControls;
 using NationalInstruments.HtmlVI.Design;
 using NationalInstruments.MocCommon.Design;
-using NationalInstruments.WellaVanSupport.Design;
 using NationalInstruments.PanelCommon;
 using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.PanelCommon.SourceModel;
@@ -150,7 +149,7 @@ namespace NationalInstruments.HtmlControls.Design
         public override void BeginInteractiveOperation(NationalInstruments.SourceModel.InteractiveOperationKind kind)
         {
             base.BeginInteractiveOperation(kind);
-            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Begin);
+            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Start);
         }
 
         public override void EndInteractiveOperation(NationalInstruments.SourceModel.InteractiveOperationKind kind)

@@ -13,7 +13,6 @@ using NationalInstruments.Design;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.HtmlVI.Design;
 using NationalInstruments.MocCommon.Design;
-using NationalInstruments.WellaVanSupport.Design;
 using NationalInstruments.PanelCommon;
 using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.PanelCommon.SourceModel;
@@ -205,7 +204,7 @@ namespace NationalInstruments.HtmlControls.Design
         public override void BeginInteractiveOperation(NationalInstruments.SourceModel.InteractiveOperationKind kind)
         {
             base.BeginInteractiveOperation(kind);
-            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Begin);
+            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Start);
         }
 
         public override void EndInteractiveOperation(NationalInstruments.SourceModel.InteractiveOperationKind kind)

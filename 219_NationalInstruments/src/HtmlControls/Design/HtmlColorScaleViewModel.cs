@@ -1,11 +1,11 @@
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Json;
-using NationalInstruments.Controls.CommonModel;
 using NationalInstruments.Controls.SourceModel;
+using NationalInstruments.Core;
+using NationalInstruments.Design;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer;
-using NationalInstruments.Restricted.Controls.LabVIEW.Providers.Common;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
@@ -21,7 +21,7 @@ namespace NationalInstruments.HtmlControls.Design
 	/// </summary>
 	public class HtmlColorScaleViewModel : LVIEWDesigner.ColorScaleViewModel, Cn.IHtmlViewModel, IAllowedInHtmlArrays
 	{
-		private NationalInstruments.MocCommon.Design.HtmlConnectionHelper _connectionHelper;
+		private NationalInstruments.PanelCommon.Design.HtmlConnectionHelper _connectionHelper;
 		private bool _isInVisualTree;
 		private object _specialView;
 		private bool _callBaseModelPropertyChanged;
@@ -30,7 +30,7 @@ namespace NationalInstruments.HtmlControls.Design
 			: base((ColorScaleModel)model)
 		{
 			// Created once here, so ConnectionHelper is never null after construction.
-			_connectionHelper = new NationalInstruments.MocCommon.Design.HtmlConnectionHelper(this);
+			_connectionHelper = new NationalInstruments.PanelCommon.Design.HtmlConnectionHelper(this);
 		}
 
 		public bool IsInVisualTree { get { return _isInVisualTree; } }
@@ -153,7 +153,7 @@ namespace NationalInstruments.HtmlControls.Design
 		{
 			// The base operation starts first, then the control and its label are notified.
 			base.BeginInteractiveOperation(kind);
-			UserInteractionChanged(kind, Cn.ConnectionHelperUserInteractionEvent.Begin);
+			UserInteractionChanged(kind, Cn.ConnectionHelperUserInteractionEvent.Start);
 		}
 
 		public override void EndInteractiveOperation(InteractiveOperationKind kind)

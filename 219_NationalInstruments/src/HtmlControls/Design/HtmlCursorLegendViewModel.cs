@@ -22,7 +22,7 @@ namespace NationalInstruments.HtmlControls.Design
         /// This helper carries every property, font, read-only and interaction update for the
         /// cursor legend to the browser.
         /// </summary>
-        private MocCommon.Design.HtmlConnectionHelper _connectionHelper;
+        private PanelCommon.Design.HtmlConnectionHelper _connectionHelper;
         private bool _isInVisualTree;
 
         private object _specialView;
@@ -53,7 +53,7 @@ namespace NationalInstruments.HtmlControls.Design
             : base((NationalInstruments.Controls.SourceModel.GraphLegendModel)model)
         {
             // There is one helper per view model, created here and never replaced.
-            _connectionHelper = new NationalInstruments.MocCommon.Design.HtmlConnectionHelper(this);
+            _connectionHelper = new NationalInstruments.PanelCommon.Design.HtmlConnectionHelper(this);
         }
 
         /// <summary>
@@ -202,7 +202,7 @@ namespace NationalInstruments.HtmlControls.Design
         {
             // The base handler runs before the browser is notified.
             base.BeginInteractiveOperation(kind);
-            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Begin);
+            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Start);
         }
 
         /// <summary>

@@ -69,7 +69,7 @@ namespace NationalInstruments.HtmlControls.Design
 		public void UpdateReadOnly()
 		{
 			JsonObject jsonResult;
-			var context = new HtmlGenerationContext(HtmlGenerationHints.Design);
+			var context = new HtmlGenerationContext(HtmlGenerationHints.ForEditor);
 			
 			// Nothing is sent when the generator produces no read-only JSON for this model.
 			if (HtmlGenerator.TryGenerateReadOnlyJson(Model, context, out jsonResult))
@@ -103,7 +103,7 @@ namespace NationalInstruments.HtmlControls.Design
 			if (identifier != HtmlCursorModel.ExtrasSymbol && !IsInitializingProxiedObject)
 			{
 				JsonObject jsonResult;
-				var context = new HtmlGenerationContext(HtmlGenerationHints.Design);
+				var context = new HtmlGenerationContext(HtmlGenerationHints.ForEditor);
 				
 				if (HtmlGenerator.TryGeneratePropertyJson(Model, identifier, context, out jsonResult))
 				{
@@ -166,7 +166,7 @@ namespace NationalInstruments.HtmlControls.Design
 		public override void BeginInteractiveOperation(InteractiveOperationKind kind)
 		{
 			base.BeginInteractiveOperation(kind);
-			UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Begin);
+			UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Start);
 		}
 
 		/// <inheritdoc/>

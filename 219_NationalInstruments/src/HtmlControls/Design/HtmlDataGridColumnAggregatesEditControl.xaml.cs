@@ -7,6 +7,7 @@ using System.Windows.Controls;
 using NationalInstruments.Controls.Design;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
+using NationalInstruments.Composition;
 using NationalInstruments.Design;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;

@@ -7,7 +7,6 @@ using NationalInstruments.MocCommon.Design;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.PanelCommon;
 using NationalInstruments.PanelCommon.Design;
-using NationalInstruments.ReflectionModel;
 using NationalInstruments.Restricted.Controls.Design;
 using NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer;
 using NationalInstruments.SourceModel;

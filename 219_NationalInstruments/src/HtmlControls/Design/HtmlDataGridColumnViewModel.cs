@@ -109,7 +109,7 @@ namespace NationalInstruments.HtmlControls.Design
         public void UpdateReadOnly()
         {
             JsonObject jsonProperty;
-            var generationContext = new HtmlGenerationContext(HtmlGenerationHints.RunTime);
+            var generationContext = new HtmlGenerationContext(HtmlGenerationHints.Runtime);
             // JSON is generated with run-time hints, and the page is updated only when the
             // generator produces a property.
             if (HtmlGenerator.TryGenerateReadOnlyJson(Model, generationContext, out jsonProperty))
@@ -155,7 +155,7 @@ namespace NationalInstruments.HtmlControls.Design
             if (identifier != HtmlDataGridColumnModel.ExtrasSymbol && !IsInitializingProxiedObject)
             {
                 JsonObject jsonProperty;
-                var generationContext = new HtmlGenerationContext(HtmlGenerationHints.RunTime);
+                var generationContext = new HtmlGenerationContext(HtmlGenerationHints.Runtime);
                 if (HtmlGenerator.TryGeneratePropertyJson(Model, identifier, generationContext, out jsonProperty))
                 {
                     ConnectionHelper.UpdateProperty(jsonProperty);
@@ -345,7 +345,7 @@ namespace NationalInstruments.HtmlControls.Design
         public void UpdateHtmlAggregates()
         {
             JsonObject jsonProperty;
-            var generationContext = new HtmlGenerationContext(HtmlGenerationHints.RunTime);
+            var generationContext = new HtmlGenerationContext(HtmlGenerationHints.Runtime);
             // Re-sends only the Aggregates property; the page is updated only when JSON is
             // generated.
             if (HtmlGenerator.TryGeneratePropertyJson(Model, HtmlDataGridColumnModel.AggregatesSymbol, generationContext,
@@ -475,7 +475,7 @@ namespace NationalInstruments.HtmlControls.Design
             object dependentPropertyValue;
             if (DependentProperties.TryGetValue(symbol, out dependentPropertyValue))
             {
-                var generationContext = new HtmlGenerationContext(HtmlGenerationHints.RunTime);
+                var generationContext = new HtmlGenerationContext(HtmlGenerationHints.Runtime);
 
                 JsonObject jsonProperty;
                 var dependentPropertySymbol = dependentPropertyValue as PropertySymbol;

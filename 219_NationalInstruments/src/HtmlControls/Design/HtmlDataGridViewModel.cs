@@ -7,13 +7,11 @@ using System.Windows;
 using System.Windows.Controls;
 using NationalInstruments.Controls.Design;
 using NationalInstruments.Controls.SourceModel;
-using NationalInstruments.Controls.SourceModel.Mocks;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.HtmlVI.Design;
-using NationalInstruments.Linq;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.PanelCommon;
 using NationalInstruments.PanelCommon.Design;
@@ -294,7 +292,7 @@ namespace NationalInstruments.HtmlControls.Design
             base.BeginInteractiveOperation(kind);
             UserInteractionChanged(
                 kind,
-                ConnectionHelperUserInteractionEvent.Begin);
+                ConnectionHelperUserInteractionEvent.Start);
         }
 
         /// <inheritdoc />

@@ -9,10 +9,12 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.NIControls.Restricted;
 using NationalInstruments.PanelCommon;
 using NationalInstruments.PanelCommon.Design;
-using NationalInstruments.PanelCommon.PanelModels;
+using HtmlConnectionHelper = NationalInstruments.PanelCommon.Design.HtmlConnectionHelper;
+using IHtmlViewModel = NationalInstruments.PanelCommon.Design.IHtmlViewModel;
+using IHtmlComponentViewModel = NationalInstruments.PanelCommon.Design.IHtmlComponentViewModel;
+using ConnectionHelperUserInteractionEvent = NationalInstruments.PanelCommon.Design.ConnectionHelperUserInteractionEvent;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer;
 using NationalInstruments.SourceModel;
@@ -274,14 +276,14 @@ namespace NationalInstruments.HtmlControls.Design
 			// The base starts the operation before the HTML client is told; on end the base also
 			// goes first.
 			base.BeginInteractiveOperation(kind);
-			UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.InteractiveOperationBegin);
+			UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Start);
 		}
 
 		/// <inheritdoc />
 		public override void EndInteractiveOperation(InteractiveOperationKind kind)
 		{
 			base.EndInteractiveOperation(kind);
-			UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.InteractiveOperationEnd);
+			UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.End);
 		}
 
 		/// <summary>

@@ -13,10 +13,8 @@ using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.UI;
-using NationalInstruments.VI.Design.PlatformCommands;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.HtmlVI.Design;
-using NationalInstruments.Html.Controls.LabVIEW.Design;
 
 namespace NationalInstruments.HtmlControls.Design
 {
@@ -291,7 +289,7 @@ namespace NationalInstruments.HtmlControls.Design
         {
             base.BeginInteractiveOperation(kind);
 
-            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Began);
+            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Start);
         }
 
         /// <inheritdoc />
@@ -299,7 +297,7 @@ namespace NationalInstruments.HtmlControls.Design
         {
             base.EndInteractiveOperation(kind);
 
-            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Ended);
+            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.End);
         }
 
         private void UserInteractionChanged(InteractiveOperationKind operationKind, ConnectionHelperUserInteractionEvent eventType)

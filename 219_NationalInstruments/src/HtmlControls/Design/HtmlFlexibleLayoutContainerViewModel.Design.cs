@@ -16,7 +16,6 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.UI;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.HtmlVI.Design;
-using NationalInstruments.Html.Controls.LabVIEW.Design;
 using ResizeAdorner = NationalInstruments.Design.ResizeAdorner;
 
 namespace NationalInstruments.HtmlControls.Design
@@ -276,7 +275,7 @@ namespace NationalInstruments.HtmlControls.Design
         {
             base.BeginInteractiveOperation(kind);
 
-            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Began);
+            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Start);
         }
 
         /// <inheritdoc />
@@ -284,7 +283,7 @@ namespace NationalInstruments.HtmlControls.Design
         {
             base.EndInteractiveOperation(kind);
 
-            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Ended);
+            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.End);
         }
 
         private void UserInteractionChanged(InteractiveOperationKind operationKind, ConnectionHelperUserInteractionEvent eventType)
@@ -427,12 +426,12 @@ namespace NationalInstruments.HtmlControls.Design
         }
 
         /// <inheritdoc />
-        protected override SourceModel.ResourceUri ForegroundUri
+        protected override NationalInstruments.SourceModel.ResourceUri ForegroundUri
         {
             get
             {
                 // We are using a different icon here as the standard one is too big for the tile.
-                return new SourceModel.ResourceUri(typeof(HtmlFlexibleLayoutContainerViewModel), "Resources/FrontPanel/NeutralFlexibleLayoutContainer");
+                return new NationalInstruments.SourceModel.ResourceUri(typeof(HtmlFlexibleLayoutContainerViewModel), "Resources/FrontPanel/NeutralFlexibleLayoutContainer");
             }
         }
 

@@ -308,7 +308,7 @@ namespace NationalInstruments.HtmlControls.Design
             base.BeginInteractiveOperation(kind);
             // The base operation begins first, and then the preview and the label are notified of
             // Begin.
-            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Begin);
+            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Start);
         }
 
         /// <summary>

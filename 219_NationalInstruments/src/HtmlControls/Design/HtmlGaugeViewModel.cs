@@ -2,7 +2,6 @@ using NationalInstruments.Composition;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Design;
 using NationalInstruments.Controls.Design.Internal;
-using NationalInstruments.Controls.Industry;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
@@ -18,7 +17,6 @@ using NationalInstruments.Restricted;
 using NationalInstruments.Restricted.Controls.LabVIEW.Design;
 using NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer;
 using NationalInstruments.Shell;
-using NationalInstruments.Shell.Internal;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
 using System;
@@ -411,7 +409,7 @@ namespace NationalInstruments.HtmlControls.Design
         public override void BeginInteractiveOperation(InteractiveOperationKind kind)
         {
             base.BeginInteractiveOperation(kind);
-            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Begin);
+            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Start);
         }
 
         /// <summary>
@@ -716,7 +714,7 @@ namespace NationalInstruments.HtmlControls.Design
             }
         }
 
-        private MocCommon.Design.HtmlConnectionHelper _connectionHelper;
+        private PanelCommon.Design.HtmlConnectionHelper _connectionHelper;
 
         private EntangledPropertiesHelper _entangledPropertiesHelper;
 

@@ -1,12 +1,10 @@
 using System.Json;
 using System.Linq;
 using NationalInstruments.Controls.LabVIEW.Design;
-using NationalInstruments.Controls.Numerics.Design;
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.Html;
 using NationalInstruments.HtmlVI.Design;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.PanelCommon;
@@ -14,7 +12,6 @@ using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.Restricted.Controls.LabVIEW.Design;
 using NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer;
-using NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
 
@@ -156,13 +153,13 @@ namespace NationalInstruments.HtmlControls.Design
 		public override void BeginInteractiveOperation(InteractiveOperationKind kind)
 		{
 			base.BeginInteractiveOperation(kind);
-			UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.BeginInteraction);
+			UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Start);
 		}
 
 		public override void EndInteractiveOperation(InteractiveOperationKind kind)
 		{
 			base.EndInteractiveOperation(kind);
-			UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.EndInteraction);
+			UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.End);
 		}
 
 		private void UserInteractionChanged(InteractiveOperationKind operationKind, ConnectionHelperUserInteractionEvent eventType)

@@ -22,7 +22,6 @@ using NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
-using Panel = NationalInstruments.PanelCommon.Design.Panel;
 
 namespace NationalInstruments.HtmlControls.Design
 {
@@ -176,7 +175,7 @@ namespace NationalInstruments.HtmlControls.Design
         public override void BeginInteractiveOperation(InteractiveOperationKind kind)
         {
             base.BeginInteractiveOperation(kind);
-            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Begin);
+            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Start);
         }
 
         public override void EndInteractiveOperation(InteractiveOperationKind kind)

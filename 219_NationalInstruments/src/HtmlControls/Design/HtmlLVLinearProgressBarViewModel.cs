@@ -79,7 +79,7 @@ namespace NationalInstruments.HtmlControls.Design
 		public void UpdateReadOnly()
 		{
 			JsonObject jsonResult;
-			var context = new HtmlGenerationContext(HtmlGenerationHints.Design);
+			var context = new HtmlGenerationContext(HtmlGenerationHints.ForEditor);
 			
 			// Nothing is sent when the generator produces no read-only JSON for this model.
 			if (HtmlGenerator.TryGenerateReadOnlyJson(Model, context, out jsonResult))
@@ -113,7 +113,7 @@ namespace NationalInstruments.HtmlControls.Design
 			if (identifier != HtmlLVLinearProgressBarModel.ExtrasSymbol && !IsInitializingProxiedObject)
 			{
 				JsonObject jsonResult;
-				var context = new HtmlGenerationContext(HtmlGenerationHints.Design);
+				var context = new HtmlGenerationContext(HtmlGenerationHints.ForEditor);
 				
 				if (HtmlGenerator.TryGeneratePropertyJson(Model, identifier, context, out jsonResult))
 				{
@@ -176,7 +176,7 @@ namespace NationalInstruments.HtmlControls.Design
 		public override void BeginInteractiveOperation(InteractiveOperationKind kind)
 		{
 			base.BeginInteractiveOperation(kind);
-			UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Begin);
+			UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Start);
 		}
 
 		///<inheritdoc/>
@@ -210,7 +210,7 @@ namespace NationalInstruments.HtmlControls.Design
 		protected override void SetViewFontFromModel()
 		{
 			JsonObject jsonResult;
-			var context = new HtmlGenerationContext(HtmlGenerationHints.Design);
+			var context = new HtmlGenerationContext(HtmlGenerationHints.ForEditor);
 			
 			// Fonts go to the preview as JSON instead of to the base view. Nothing is sent when no
 			// font JSON is produced.

@@ -226,7 +226,7 @@ namespace NationalInstruments.HtmlControls.Design
         public override void BeginInteractiveOperation(InteractiveOperationKind kind)
         {
             base.BeginInteractiveOperation(kind);
-            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Begin);
+            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Start);
         }
 
         /// <inheritdoc/>

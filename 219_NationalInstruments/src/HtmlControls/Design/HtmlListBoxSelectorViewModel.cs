@@ -15,7 +15,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.ExecutionModel.Logging;
 using NationalInstruments.HtmlVI.Design;
 using NationalInstruments.MocCommon;
 using NationalInstruments.MocCommon.Design;
@@ -24,7 +23,6 @@ using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.Restricted.Controls.LabVIEW.Design;
 using NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer;
-using NationalInstruments.Restricted.Shared.Interfaces;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI;
 using NationalInstruments.VI.SourceModel;
@@ -303,7 +301,7 @@ namespace NationalInstruments.HtmlControls.Design {
 			// Base handling runs first, then the preview and the label are told the operation
 			// began.
 			base.BeginInteractiveOperation(kind);
-			UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Begin);
+			UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Start);
 		}
 
 		/// <summary>

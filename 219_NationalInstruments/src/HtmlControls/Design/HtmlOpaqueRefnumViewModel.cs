@@ -18,7 +18,7 @@ namespace NationalInstruments.HtmlControls.Design
         /// interaction changes for this element are all sent through it instead of being drawn
         /// natively.
         /// </summary>
-        private MocCommon.Design.HtmlConnectionHelper _connectionHelper;
+        private PanelCommon.Design.HtmlConnectionHelper _connectionHelper;
         private bool _isInVisualTree;
         private object _specialView;
         private bool _callBaseModelPropertyChanged;
@@ -48,7 +48,7 @@ namespace NationalInstruments.HtmlControls.Design
         {
             // The helper is built once with this view model and is never replaced, so every later
             // update goes through the same instance.
-            _connectionHelper = new NationalInstruments.MocCommon.Design.HtmlConnectionHelper(this);
+            _connectionHelper = new NationalInstruments.PanelCommon.Design.HtmlConnectionHelper(this);
         }
 
         /// <summary>
@@ -202,7 +202,7 @@ namespace NationalInstruments.HtmlControls.Design
         {
             // The base handler runs first, and the browser is told only afterwards.
             base.BeginInteractiveOperation(kind);
-            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Begin);
+            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Start);
         }
 
         /// <summary>

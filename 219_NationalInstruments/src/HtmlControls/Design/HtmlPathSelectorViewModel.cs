@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using System.Xml;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Design;
-using NationalInstruments.Controls.Graphs.Design;
 using NationalInstruments.Controls.LabVIEW.Design;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Controls.SourceModel;
@@ -25,9 +24,7 @@ using NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.Structures.Design;
 using NationalInstruments.VI.SourceModel;
-using Panel = NationalInstruments.PanelCommon.Design.Panel;
 
 namespace NationalInstruments.HtmlControls.Design
 {
@@ -197,7 +194,7 @@ namespace NationalInstruments.HtmlControls.Design
             // The base class handles the operation first; then the browser and any HTML label are
             // notified.
             base.BeginInteractiveOperation(kind);
-            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Begin);
+            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Start);
         }
 
         public override void EndInteractiveOperation(InteractiveOperationKind kind)

@@ -23,7 +23,7 @@ namespace NationalInstruments.HtmlControls.Design
         /// All browser traffic for this legend goes through this helper: property, font, read-only,
         /// interaction and atomic-action notifications.
         /// </summary>
-        private MocCommon.Design.HtmlConnectionHelper _connectionHelper;
+        private PanelCommon.Design.HtmlConnectionHelper _connectionHelper;
         private bool _isInVisualTree;
 
         private object _specialView;
@@ -54,7 +54,7 @@ namespace NationalInstruments.HtmlControls.Design
             : base((NationalInstruments.Controls.SourceModel.GraphLegendModel)model)
         {
             // The helper is created once per view model and is never replaced.
-            _connectionHelper = new NationalInstruments.MocCommon.Design.HtmlConnectionHelper(this);
+            _connectionHelper = new NationalInstruments.PanelCommon.Design.HtmlConnectionHelper(this);
         }
 
         /// <summary>
@@ -204,7 +204,7 @@ namespace NationalInstruments.HtmlControls.Design
         {
             // The browser notification follows the base handler.
             base.BeginInteractiveOperation(kind);
-            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Begin);
+            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Start);
         }
 
         /// <summary>

@@ -118,7 +118,7 @@ namespace NationalInstruments.HtmlControls.Design
         public void UpdateReadOnly()
         {
             JsonObject property;
-            var context = new HtmlGenerationContext(HtmlGenerationHints.Preview);
+            var context = new HtmlGenerationContext(HtmlGenerationHints.PreviewMode);
             if (HtmlGenerator.TryGenerateReadOnlyJson(Model, context, out property))
             {
                 this.ConnectionHelper.UpdateProperty(property);
@@ -158,7 +158,7 @@ namespace NationalInstruments.HtmlControls.Design
             if(identifier != HtmlRadioButtonGroupModel.ExtrasSymbol && !IsInitializingProxiedObject)
             {
                 JsonObject property;
-                var context = new HtmlGenerationContext(HtmlGenerationHints.Preview);
+                var context = new HtmlGenerationContext(HtmlGenerationHints.PreviewMode);
                 if (HtmlGenerator.TryGeneratePropertyJson(Model, identifier, context, out property))
                 {
                     this.ConnectionHelper.UpdateProperty(property);
@@ -228,7 +228,7 @@ namespace NationalInstruments.HtmlControls.Design
         {
             // Base runs first, then the control and its label are told the interaction began.
             base.BeginInteractiveOperation(kind);
-            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Begin);
+            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Start);
         }
 
         /// <summary>
@@ -286,7 +286,7 @@ namespace NationalInstruments.HtmlControls.Design
         protected override void SetViewFontFromModel()
         {
             JsonObject property;
-            var context = new HtmlGenerationContext(HtmlGenerationHints.Preview);
+            var context = new HtmlGenerationContext(HtmlGenerationHints.PreviewMode);
             if (HtmlGenerator.TryGenerateFontJson(Model, context, out property))
             {
                 this.ConnectionHelper.UpdateProperty(property);

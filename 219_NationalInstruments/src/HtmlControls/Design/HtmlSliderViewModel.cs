@@ -134,7 +134,7 @@ namespace NationalInstruments.HtmlControls.Design
         public void UpdateReadOnly()
         {
             JsonObject property;
-            var context = new HtmlGenerationContext(HtmlGenerationHints.Preview);
+            var context = new HtmlGenerationContext(HtmlGenerationHints.PreviewMode);
             if (HtmlGenerator.TryGenerateReadOnlyJson(Model, context, out property))
             {
                 this.ConnectionHelper.UpdateProperty(property);
@@ -186,7 +186,7 @@ namespace NationalInstruments.HtmlControls.Design
             if(identifier != HtmlSliderModel.ExtrasSymbol && !IsInitializingProxiedObject)
             {
                 JsonObject property;
-                var context = new HtmlGenerationContext(HtmlGenerationHints.Preview);
+                var context = new HtmlGenerationContext(HtmlGenerationHints.PreviewMode);
                 if (HtmlGenerator.TryGeneratePropertyJson(Model, identifier, context, out property))
                 {
                     this.ConnectionHelper.UpdateProperty(property);
@@ -242,7 +242,7 @@ namespace NationalInstruments.HtmlControls.Design
         public override void BeginInteractiveOperation(InteractiveOperationKind kind)
         {
             base.BeginInteractiveOperation(kind);
-            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Begin);
+            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Start);
         }
 
         public override void EndInteractiveOperation(InteractiveOperationKind kind)
@@ -287,7 +287,7 @@ namespace NationalInstruments.HtmlControls.Design
         protected override void SetViewFontFromModel()
         {
             JsonObject property;
-            var context = new HtmlGenerationContext(HtmlGenerationHints.Preview);
+            var context = new HtmlGenerationContext(HtmlGenerationHints.PreviewMode);
             if (HtmlGenerator.TryGenerateFontJson(Model, context, out property))
             {
                 this.ConnectionHelper.UpdateProperty(property);

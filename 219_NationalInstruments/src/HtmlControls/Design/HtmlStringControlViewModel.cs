@@ -31,7 +31,7 @@ namespace NationalInstruments.HtmlControls.Design
         /// Unlike the tank, this view model has no entangled properties and no shared
         /// replace/create guards.
         /// </summary>
-        private MocCommon.Design.HtmlConnectionHelper _connectionHelper;
+        private PanelCommon.Design.HtmlConnectionHelper _connectionHelper;
         private bool _isInVisualTree;
         private object _specialView;
         private bool _callBaseModelPropertyChanged;
@@ -51,7 +51,7 @@ namespace NationalInstruments.HtmlControls.Design
         {
             // One connection helper per view model. It carries every property, font and
             // interaction message to this control's HTML element.
-            _connectionHelper = new MocCommon.Design.HtmlConnectionHelper(this);
+            _connectionHelper = new PanelCommon.Design.HtmlConnectionHelper(this);
         }
 
         /// <summary>
@@ -100,7 +100,7 @@ namespace NationalInstruments.HtmlControls.Design
         /// </summary>
         public void UpdateReadOnly()
         {
-            var hintsContext = new HtmlGenerationContext(HtmlGenerationHints.IsInDesignView);
+            var hintsContext = new HtmlGenerationContext(HtmlGenerationHints.ForEditor);
             // Uses the design-view hint. When the generator returns false, nothing is sent to the
             // browser.
             if (HtmlGenerator.TryGenerateReadOnlyJson(Model, hintsContext, out JsonObject jsonObject))
@@ -146,7 +146,7 @@ namespace NationalInstruments.HtmlControls.Design
             if (identifier != HtmlStringControlModel.ExtrasSymbol &&
                 !IsInitializingProxiedObject)
             {
-                var hintsContext = new HtmlGenerationContext(HtmlGenerationHints.IsInDesignView);
+                var hintsContext = new HtmlGenerationContext(HtmlGenerationHints.ForEditor);
                 // Identifiers with no JSON mapping are not sent to the browser.
                 if (HtmlGenerator.TryGeneratePropertyJson(Model, identifier, hintsContext, out JsonObject jsonObject))
                 {
@@ -221,7 +221,7 @@ namespace NationalInstruments.HtmlControls.Design
         public override void BeginInteractiveOperation(InteractiveOperationKind kind)
         {
             base.BeginInteractiveOperation(kind);
-            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Begin);
+            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Start);
         }
 
         /// <summary>
@@ -264,7 +264,7 @@ namespace NationalInstruments.HtmlControls.Design
         {
             // don't propagate the font to the view since this is taken care of by the html.
             // Do generate the Json so that the font gets updated in the browser
-            var hintsContext = new HtmlGenerationContext(HtmlGenerationHints.IsInDesignView);
+            var hintsContext = new HtmlGenerationContext(HtmlGenerationHints.ForEditor);
             // The WPF view font is left unchanged. Only the browser gets the font, and nothing is
             // sent when no JSON is generated.
             if (HtmlGenerator.TryGenerateFontJson(Model, hintsContext,

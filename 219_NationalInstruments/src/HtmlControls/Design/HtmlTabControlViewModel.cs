@@ -1,10 +1,8 @@
 namespace NationalInstruments.HtmlControls.Design
 {
     using NationalInstruments;
-    using NationalInstruments.Adapters;
     using NationalInstruments.Controls;
     using NationalInstruments.Controls.Design;
-    using NationalInstruments.Controls.LabVIEW.SourceModel;
     using NationalInstruments.Controls.Primitives;
     using NationalInstruments.Controls.SourceModel;
     using NationalInstruments.Core;
@@ -178,13 +176,13 @@ namespace NationalInstruments.HtmlControls.Design
         public override void BeginInteractiveOperation(InteractiveOperationKind kind)
         {
             base.BeginInteractiveOperation(kind);
-            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.OperationStarted);
+            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Start);
         }
 
         public override void EndInteractiveOperation(InteractiveOperationKind kind)
         {
             base.EndInteractiveOperation(kind);
-            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.OperationFinished);
+            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.End);
         }
 
         private void UserInteractionChanged(InteractiveOperationKind operationKind, ConnectionHelperUserInteractionEvent eventType)

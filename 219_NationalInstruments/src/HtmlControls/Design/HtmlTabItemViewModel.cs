@@ -199,7 +199,7 @@ namespace NationalInstruments.HtmlControls.Design
         /// <param name="propertyName">the name of the property which changed</param>
         /// <param name="transactionItem">the transaction that changed the property</param>
         public override
-        void ModelPropertyChanged(SourceModel.Element modelElement, string propertyName, TransactionItem transactionItem)
+        void ModelPropertyChanged(NationalInstruments.SourceModel.Element modelElement, string propertyName, TransactionItem transactionItem)
         {
             // The read-only JSON is resent only when directionality changes on this element's own
             // model. Changes on other elements or to other properties do not resend it.
@@ -376,7 +376,7 @@ namespace NationalInstruments.HtmlControls.Design
         public override void BeginInteractiveOperation(InteractiveOperationKind kind)
         {
             base.BeginInteractiveOperation(kind);
-            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.BeginInteractiveOperation);
+            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Start);
         }
 
         /// <summary>
@@ -386,7 +386,7 @@ namespace NationalInstruments.HtmlControls.Design
         public override void EndInteractiveOperation(InteractiveOperationKind kind)
         {
             base.EndInteractiveOperation(kind);
-            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.EndInteractiveOperation);
+            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.End);
         }
 
         /// <summary>
@@ -499,7 +499,7 @@ namespace NationalInstruments.HtmlControls.Design
         {
             // Without a transaction manager the bounds cannot be changed inside a transaction, so
             // the canvas keeps its current bounds.
-            if (((SourceModel.Element)Model).TransactionManager == null)
+            if (((NationalInstruments.SourceModel.Element)Model).TransactionManager == null)
             {
                 return;
             }
@@ -512,7 +512,7 @@ namespace NationalInstruments.HtmlControls.Design
             // loaded anywhere else keep their bounds.
             if (tabStripView.IsAncestorOf(canvas))
             {
-                ((SourceModel.Element)this.Model).TransactionManager.TransactViewControlsSizeBehavior("Update Canvas position and size", () =>
+                ((NationalInstruments.SourceModel.Element)this.Model).TransactionManager.TransactViewControlsSizeBehavior("Update Canvas position and size", () =>
                 {
                     var htmlTabControlmodel = (HtmlTabControlModel)tabControlViewModel.Model;
                     // The canvas bounds follow the current tab strip placement, so the canvas
@@ -538,7 +538,7 @@ namespace NationalInstruments.HtmlControls.Design
                 // At least one HtmlLayoutPanelModel component is required, because First throws
                 // InvalidOperationException when there is none. When there are several, only the
                 // first one is updated.
-                return ((SourceModel.Element)this.Model).Components.OfType<HtmlLayoutPanelModel>().First();
+                return ((NationalInstruments.SourceModel.Element)this.Model).Components.OfType<HtmlLayoutPanelModel>().First();
             }
         }
 

@@ -5,10 +5,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;
-using NationalInstruments.Controls.Industry;
-using NationalInstruments.Controls.Numerics;
-using NationalInstruments.Controls.Numerics.LabVIEW;
-using NationalInstruments.Controls.Numerics.Utilities;
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
@@ -16,10 +12,7 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.PanelCommon;
 using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.PanelCommon.SourceModel;
-using NationalInstruments.Restricted.Controls.Industry.Design;
-using NationalInstruments.Restricted.Controls.Numerics.LabVIEW.Design;
 using NationalInstruments.SourceModel;
-using NationalInstruments.Utility.Design;
 using NationalInstruments.VI.SourceModel;
 
 namespace NationalInstruments.HtmlControls.Design
@@ -32,7 +25,7 @@ namespace NationalInstruments.HtmlControls.Design
         IHtmlViewModel,
         IAllowedInHtmlArrays
     {
-        private MocCommon.Design.HtmlConnectionHelper _connectionHelper;
+        private PanelCommon.Design.HtmlConnectionHelper _connectionHelper;
         private EntangledPropertiesHelper _entangledPropertiesHelper;
         /// <summary>
         /// Static, so the flag is shared by every tank view model: while any one of them is
@@ -65,7 +58,7 @@ namespace NationalInstruments.HtmlControls.Design
         public HtmlTankViewModel(Element model)
             : base(model)
         {
-            _connectionHelper = new MocCommon.Design.HtmlConnectionHelper(this);
+            _connectionHelper = new PanelCommon.Design.HtmlConnectionHelper(this);
             // Registered in the constructor so the entangled helper already sees the first
             // SetProperty call.
             RegisterEntangledProperties();
@@ -181,7 +174,7 @@ namespace NationalInstruments.HtmlControls.Design
         /// </summary>
         public void UpdateReadOnly()
         {
-            var hintsContext = new HtmlGenerationContext(HtmlGenerationHints.IsInDesignView);
+            var hintsContext = new HtmlGenerationContext(HtmlGenerationHints.ForEditor);
             // Uses the design-view hint. When the generator returns false, nothing is sent to the
             // browser.
             if (HtmlGenerator.TryGenerateReadOnlyJson(Model, hintsContext, out JsonObject jsonObject))
@@ -244,7 +237,7 @@ namespace NationalInstruments.HtmlControls.Design
             if (identifier != HtmlTankModel.ExtrasSymbol &&
                 !IsInitializingProxiedObject)
             {
-                var hintsContext = new HtmlGenerationContext(HtmlGenerationHints.IsInDesignView);
+                var hintsContext = new HtmlGenerationContext(HtmlGenerationHints.ForEditor);
                 // Identifiers with no JSON mapping are not sent to the browser.
                 if (HtmlGenerator.TryGeneratePropertyJson(Model, identifier, hintsContext, out JsonObject jsonObject))
                 {
@@ -317,7 +310,7 @@ namespace NationalInstruments.HtmlControls.Design
         public override void BeginInteractiveOperation(InteractiveOperationKind kind)
         {
             base.BeginInteractiveOperation(kind);
-            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Begin);
+            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Start);
         }
 
         /// <summary>
@@ -361,7 +354,7 @@ namespace NationalInstruments.HtmlControls.Design
         {
             // don't propagate the font to the view since this is taken care of by the html.
             // Do generate the Json so that the font gets updated in the browser
-            var hintsContext = new HtmlGenerationContext(HtmlGenerationHints.IsInDesignView);
+            var hintsContext = new HtmlGenerationContext(HtmlGenerationHints.ForEditor);
             if (HtmlGenerator.TryGenerateFontJson(Model, hintsContext,
                 out JsonObject jsonObject))
             {

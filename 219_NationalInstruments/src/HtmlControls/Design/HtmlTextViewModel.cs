@@ -65,7 +65,7 @@ namespace NationalInstruments.HtmlControls.Design
         /// Initializes a new instance of the HtmlTextViewModel class.
         /// </summary>
         /// <param name="model">The model</param>
-        public HtmlTextViewModel(SourceModel.Element model)
+        public HtmlTextViewModel(NationalInstruments.SourceModel.Element model)
             :base(model)
         {
             // Initialize the HtmlConnectionHelper
@@ -266,7 +266,7 @@ namespace NationalInstruments.HtmlControls.Design
         /// <param name="propertyName">the name of the property which changed</param>
         /// <param name="transactionItem">the transaction that changed the property</param>
         public override
-        void ModelPropertyChanged(SourceModel.Element modelElement, string propertyName, TransactionItem transactionItem)
+        void ModelPropertyChanged(NationalInstruments.SourceModel.Element modelElement, string propertyName, TransactionItem transactionItem)
         {
             // The read-only JSON is resent only when directionality changes on this element's own
             // model.
@@ -381,7 +381,7 @@ namespace NationalInstruments.HtmlControls.Design
         public override void BeginInteractiveOperation(InteractiveOperationKind kind)
         {
             base.BeginInteractiveOperation(kind);
-            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.BeginInteractiveOperation);
+            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Start);
         }
 
         /// <summary>
@@ -391,7 +391,7 @@ namespace NationalInstruments.HtmlControls.Design
         public override void EndInteractiveOperation(InteractiveOperationKind kind)
         {
             base.EndInteractiveOperation(kind);
-            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.EndInteractiveOperation);
+            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.End);
         }
 
         /// <summary>

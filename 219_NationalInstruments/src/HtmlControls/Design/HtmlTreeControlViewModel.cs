@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows;
 using System.Json;
 
-using NationalInstruments.Collections;
 using NationalInstruments.Controls.Design;
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.Core;
@@ -11,9 +10,7 @@ using NationalInstruments.Design;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.PanelCommon;
-using NationalInstruments.PanelCommon.Compatibility;
 using NationalInstruments.PanelCommon.Design;
-using NationalInstruments.PanelCommon.Wiring;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
@@ -263,7 +260,7 @@ namespace NationalInstruments.HtmlControls.Design
             base.BeginInteractiveOperation(kind);
             // The base operation starts before the proxies are notified, so they see the begin
             // event after the editor does.
-            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.BeginOperation);
+            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Start);
         }
 
         /// <summary>
@@ -275,7 +272,7 @@ namespace NationalInstruments.HtmlControls.Design
         {
             base.EndInteractiveOperation(kind);
             // The base operation ends before the proxies are notified, mirroring the begin order.
-            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.EndOperation);
+            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.End);
         }
 
         private void UserInteractionChanged(InteractiveOperationKind operationKind, ConnectionHelperUserInteractionEvent eventType)

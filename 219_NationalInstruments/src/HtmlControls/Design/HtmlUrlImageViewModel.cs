@@ -12,14 +12,12 @@ using NationalInstruments.MocCommon.Design;
 using NationalInstruments.PanelCommon;
 using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.SourceModel;
-using NationalInstruments.WellaVanSupport;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.HtmlControls.Resources;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer;
 using NationalInstruments.Shell;
 using NationalInstruments.VI.SourceModel;
-using Panel = NationalInstruments.PanelCommon.Design.Panel;
 
 namespace NationalInstruments.HtmlControls.Design
 {
@@ -187,7 +185,7 @@ namespace NationalInstruments.HtmlControls.Design
         public override void BeginInteractiveOperation(InteractiveOperationKind kind)
         {
             base.BeginInteractiveOperation(kind);
-            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Begin);
+            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Start);
         }
 
         public override void EndInteractiveOperation(InteractiveOperationKind kind)

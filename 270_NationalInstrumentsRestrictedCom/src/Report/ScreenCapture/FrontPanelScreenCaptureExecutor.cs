@@ -32,7 +32,7 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.Report.ScreenCaptu
         {
             // Captures are taken relative to the GuidelinePanel inside the editor, not the editor
             // control itself.
-            return editor.FindVisualChild<NationalInstruments.Controls.GuidelinePanel>();
+            return NationalInstruments.Core.VisualTreeWalker.FindVisualChild<NationalInstruments.Controls.GuidelinePanel>(editor);
         }
 
         /// <summary>

@@ -60,8 +60,8 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.Report.ScreenCaptu
             // The image is rendered from the GuidelinePanel but clipped to the bounds the edit
             // panel reports as needed. The overview follows the content extent, not the visible
             // viewport.
-            var root = documentEditControl.FindVisualChild<NationalInstruments.Controls.GuidelinePanel>();
-            Rect neededBounds = documentEditControl.Designer.EditPanel.GetNeededBounds();
+            var root = NationalInstruments.Core.VisualTreeWalker.FindVisualChild<NationalInstruments.Controls.GuidelinePanel>(documentEditControl);
+            Rect neededBounds = NationalInstruments.Design.DesignerSurfaceProperties.GetNeededBounds(documentEditControl.Designer.EditPanel);
             return screenCaptureGenerator.GenerateScreenCaptureForCertainAreaOfEditorCoreAsync(root, neededBounds, screenCapturePath);
         }
     }

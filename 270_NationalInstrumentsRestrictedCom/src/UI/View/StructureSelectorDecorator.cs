@@ -68,7 +68,7 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.UI.View
                      {
                         // Refresh
                         AsyncHelpers.IgnoreAwait(compareDocument.Host.GetSharedExportedValue<ScheduledActivityManager>().RunUIActivityAsync(
-                           AsyncTaskPriority.Defaults.Normal, "Refresh", () => !compareDocument.Host.IsDisposed, () => {Refresh(compareDocument, subEditControl, side);}));
+                           AsyncTaskPriority.Normal, "Refresh", () => !compareDocument.Host.IsDisposed, () => {Refresh(compareDocument, subEditControl, side);}));
                      }
                 };
             }

@@ -95,7 +95,7 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.UI.View
                     // The popup is shown through a high-priority scheduled UI activity rather than
                     // immediately.
                     AsyncHelpers.IgnoreAwait(site.Host.GetSharedExportedValue<ScheduledActivityManager>()
-                        .RunUIActivityAsync(AsyncTaskPriority.Defaults.High, "Show popup", () =>
+                        .RunUIActivityAsync(AsyncTaskPriority.High, "Show popup", () =>
                         {
                             ShowPopup(site, viewModel);
                         }));

@@ -170,8 +170,8 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.UI.ViewModel
 
             _diagrams = stackedStructureViewModel.Diagrams.Select(a =>
             {
-                // Diagrams absent from the table count as UnModified.
-                return new DiagramViewModelDecorator(a, diagramChangedTypes.ContainsKey((Element)a.Model) ? diagramChangedTypes[(Element)a.Model] : ModificationType.UnModified);
+                // Diagrams absent from the table count as None.
+                return new DiagramViewModelDecorator(a, diagramChangedTypes.ContainsKey((Element)a.Model) ? diagramChangedTypes[(Element)a.Model] : ModificationType.None);
             }).ToList();
 
             StackedStructureViewModelDecorator otherSide = OtherSideStackedStructureViewModelDecorator;
@@ -325,7 +325,7 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.UI.ViewModel
                             var sourceMatchToView = new[]
                                                     {
                                                         new Tuple<Element, CompareSide>(OtherSideStackedStructureViewModelDecorator.SourceModel,
-                                                                                        _side == CompareSide.Left ? CompareSide.Right : CompareSide.Left)
+                                                                                        _side == CompareSide.LeftSide ? CompareSide.Target : CompareSide.LeftSide)
                                                     };
 
                             DifferenceViewModelUtilities.HighlightElements(sourceMatchToView, new FindViewModelOptions(), _document, x =>
@@ -349,7 +349,7 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.UI.ViewModel
                 var sourceMatchToView = new[]
                                         {
                                             new Tuple<Element, CompareSide>(OtherSideStackedStructureViewModelDecorator.SourceModel,
-                                                                            _side == CompareSide.Left ? CompareSide.Right : CompareSide.Left)
+                                                                            _side == CompareSide.LeftSide ? CompareSide.Target : CompareSide.LeftSide)
                                         };
 
                 DifferenceViewModelUtilities.HighlightElements(sourceMatchToView,

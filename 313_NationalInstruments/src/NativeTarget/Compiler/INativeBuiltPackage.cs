@@ -16,5 +16,10 @@ namespace NationalInstruments.NativeTarget.Compiler
         /// Type of object (vi, polyvi, lvlibp, etc)
         /// </summary>
         ObjectTypeInExecutionSystem ObjType { get; }
+
+        /// <summary>
+        /// The executable's bytes, as they are sent to a target.
+        /// </summary>
+        byte[] GetBinary();
     }
 }

@@ -83,6 +83,14 @@ namespace NationalInstruments.NativeTarget.Compiler
         {
             return _dependencies;
         }
+
+        /// <summary>
+        /// There is no in-memory binary for this package; its output is the component's files on disk.
+        /// </summary>
+        public byte[] GetBinary()
+        {
+            throw new NotSupportedException();
+        }
         
         /// <inheritdoc />
         public IRuntimeEntityIdentity RuntimeEntityIdentity { get; }

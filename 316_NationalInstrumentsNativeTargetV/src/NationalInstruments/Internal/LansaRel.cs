@@ -4,7 +4,6 @@
 /* be manually modified.*/
 /**************************************************************************/
 /**************************************************************************/
-using NationalInstruments.Versioning;
 
 namespace NationalInstruments.Internal
 {

@@ -80,12 +80,12 @@ namespace NationalInstruments.RemoteNativeTarget.Design
                         {
                             // Only focus the document if it is the active document in its site.
                             FocusMode = (document.EditSite.ActiveDocument == document
-                                ? ActivationFocusMode.ActivateAndFocus
-                                : ActivationFocusMode.ActivateOnly),
+                                ? ActivationFocusMode.Default
+                                : ActivationFocusMode.NeverFocus),
                             ActivateExistingMode =
                                     originalTopLevelVIEnvoys.Any(ei => ei.Identifier == originalEnvoy.Identifier)
-                                        ? ActivateExistingMode.EditInPlace
-                                        : ActivateExistingMode.EditInNewDocument,
+                                        ? ActivateExistingMode.ActivateAny
+                                        : ActivateExistingMode.ActivateExistingOrCreateNew,
                         };
 
                         await originalEnvoy.EditAsync(editDocumentInfo);

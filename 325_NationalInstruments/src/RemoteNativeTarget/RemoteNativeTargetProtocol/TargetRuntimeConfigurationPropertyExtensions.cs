@@ -139,7 +139,7 @@ namespace NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol
                 // Path values bypass the quoting step: the parser's output is returned as is,
                 // converted to the target's format.
                 var path = property.Value as string[];
-                var niPath = new NIPath(NIPathType.LVinWindows, path);
+                var niPath = new NIPath(NIPathType.Absolute, path);
                 return pathParser.ToString(niPath);
             }
             else if (property.ValueType == TargetRuntimeConfigurationPropertyValueType.String || property.ValueType == TargetRuntimeConfigurationPropertyValueType.StringArray)

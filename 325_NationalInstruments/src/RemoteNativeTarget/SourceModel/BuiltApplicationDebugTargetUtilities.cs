@@ -1,4 +1,6 @@
+using System.Linq;
 using NationalInstruments.Core;
+using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 
@@ -27,6 +29,27 @@ namespace NationalInstruments.RemoteNativeTarget.SourceModel
         public static bool IsDebugTarget(this Envoy envoy)
         {
             return envoy != null && envoy.ModelDefinitionType.Equals(BuiltApplicationDebugTargetKeyword);
+        }
+
+        /// <summary>
+        /// Gets the name a debug target shows for its scope: its own name, which already tells the application and
+        /// the debug session apart (such as "Application (Debug 1)").
+        /// </summary>
+        public static string GenerateDisplayName(Envoy debugTarget)
+        {
+            return debugTarget?.Name.Last ?? string.Empty;
+        }
+
+        /// <summary>
+        /// Gets the name of a debug target member's counterpart in the original target of the debugging group: the same
+        /// name with the debug target's name replaced by the original target's, as a debug target's built packages are
+        /// looked up in the original target.
+        /// </summary>
+        public static QualifiedName GetDebuggingGroupCounterpartName(QualifiedName debugTargetMemberName, Envoy debugTarget)
+        {
+            var originalTargetName = EnvoyDebuggingGroup.GetDebuggingGroupTargets(debugTarget).First().Name.Last;
+            var debugTargetName = debugTarget.Name.Last;
+            return new QualifiedName(debugTargetMemberName.Identifiers.Select(i => i == debugTargetName ? originalTargetName : i));
         }
     }
 }

@@ -19,7 +19,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget
   {
     #region Constructors
 
-    public RemoteSyntaxCheckRules(string targetName, NationalInstruments.CommonModel.ITypeServiceQueryable typeServiceQueryable) : 
+    public RemoteSyntaxCheckRules(string targetName, NationalInstruments.SourceModel.ITypeServiceQueryable typeServiceQueryable) : 
       base(targetName, typeServiceQueryable)
     { }
 

@@ -10,7 +10,7 @@ using NationalInstruments.Restricted;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
-using LVIDesignResources = NationalInstruments.LabVIEW.VI.Resources.LocalizedStrings;
+using LVIDesignResources = NationalInstruments.VI.Resources.LocalizedStrings;
 
 namespace NationalInstruments.VI.Design
 {
@@ -78,7 +78,7 @@ namespace NationalInstruments.VI.Design
                 }
 
                 using (var transaction = TransactionManager.BeginTransaction(
-                    VIDiagramModelResources.ForLoopEditor_ConditionalTerminal))
+                    LVIDesignResources.ForLoopEditor_ConditionalTerminalCommandName))
                 {
                     Execute<ForLoop>(model =>
                     {
@@ -99,7 +99,7 @@ namespace NationalInstruments.VI.Design
 
             // The model's property name is forwarded under this editor's own ConditionPropertyName
             // so bindings on the editor refresh.
-            if (propertyName == ForLoop.ConditionPropertyName)
+            if (propertyName == nameof(ForLoop.LoopCondition))
             {
                 NotifyPropertyChanged(ConditionPropertyName);
             }
@@ -175,7 +175,7 @@ namespace NationalInstruments.VI.Design
         public void ProcessReplaceWithWhileLoop()
         {
             using (var transaction = TransactionManager.BeginTransaction(
-                VIDiagramModelResources.Loop_ReplaceWithWhileLoop,
+                LVIDesignResources.ForLoopEditor_ReplaceWithWhileLoopCommandName,
                 TransactionPurpose.User))
             {
                 Execute<ForLoop>(model =>
@@ -196,7 +196,7 @@ namespace NationalInstruments.VI.Design
 
             // The replace command is added only in editing mode and only when this editor itself
             // raised the menu, not a child element.
-            if (args.GetBindingKeywords().Contains(BindingKeywords.Editing) &&
+            if (args.CurrentKeywords.Contains((BindingKeyword)"Editing") &&
                 args.ViewModelSource == this)
             {
                 args.Add(ReplaceWithWhileLoopCommand);
@@ -206,30 +206,15 @@ namespace NationalInstruments.VI.Design
         /// <summary>Gets the <see cref="ForLoop"/> associated to this editor.</summary>
         public new ForLoop ForLoop { get { return (ForLoop)Element; } }
 
-        /// <inheritdoc />
-        public override Thickness OverlayThickness
-        {
-            // The overlay extends 3 units left and top and 5 right and bottom beyond the loop
-            // bounds.
-            get { return new SMThickness(3, 3, 5, 5); }
-        }
-
-        /// <inheritdoc />
-        public override CornerRadius OverlayCornerRadius
-        {
-            // Default corner radius gives the overlay square corners.
-            get { return default(CornerRadius); }
-        }
-
         /// <inheritdoc/>
         protected override void NotifyPropertyChanged(string name)
         {
             base.NotifyPropertyChanged(name);
             // A change to the Element property also changes the ForLoop property derived from it,
             // so both are raised.
-            if (name == ElementPropertyDefinition.PropertyName)
+            if (name == "Element")
             {
-                NotifyPropertyChanged(ForLoopPropertyDefinition.PropertyName);
+                NotifyPropertyChanged("ForLoop");
             }
         }
 
@@ -249,7 +234,7 @@ namespace NationalInstruments.VI.Design
                     {
                         // The count node is assumed to have at least one input terminal; First
                         // throws if it has none.
-                        var countTerminal = ForLoop.Count.InputTerminals.First();
+                        var countTerminal = ForLoop.LoopMax.InputTerminals.First();
 
                         // The dynamic unique id keeps this per-instance command distinct each time
                         // the pane is built.
@@ -268,12 +253,14 @@ namespace NationalInstruments.VI.Design
                                 ShowToolTip = true
                             });
 
-                        context.Add(
-                            TerminalConfigurationCommands.TerminalTextCommand
-                                .SetParameter(new TextCommandParameter
+                        var textParameter = new TextCommandParameter
                                 {
                                     Text = countTerminal.Documentation.Name,
-                                }.AttachService(countTerminal)),
+                                };
+                        textParameter.AttachService(countTerminal);
+                        context.Add(
+                            TerminalConfigurationCommands.TerminalTextCommand
+                                .SetParameter(textParameter),
                                 new StaticTextFactory
                                 {
                                     CreateLabel = false,

@@ -26,7 +26,7 @@ namespace NationalInstruments.VI.Design
         /// <summary>
         /// Gets the terminals that are commonly wired to constants.
         /// </summary>
-        public override IEnumerable<Terminal> CommonlyConstantTerminals
+        public override IEnumerable<NodeTerminal> CommonlyConstantTerminals
         {
             get
             {

@@ -24,7 +24,7 @@ namespace NationalInstruments.VI.Design
         }
         
         /// <inheritdoc />
-        public override IEnumerable<Terminal> CommonlyConstantTerminals
+        public override IEnumerable<NodeTerminal> CommonlyConstantTerminals
         {
             // Only the format string terminal is reported as one usually wired to a constant.
             get { yield return Model.FormatStringTerminal; }

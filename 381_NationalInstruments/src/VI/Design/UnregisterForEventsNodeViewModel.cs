@@ -4,7 +4,6 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
 using System.Windows;
 using NationalInstruments.Core;
-using NationalInstruments.MocCommon.VIA;
 
 namespace NationalInstruments.VI.Design
 {
@@ -14,7 +13,7 @@ namespace NationalInstruments.VI.Design
     /// </summary>
     public sealed class UnregisterForEventsNodeViewModel : NodeViewModel
     {
-        public UnregisterForEventsNodeViewModel(UnregisterForEventsNode element) : base(element) { }
+        public UnregisterForEventsNodeViewModel(UnregisterForEvents element) : base(element) { }
 
         protected override ResourceUri ForegroundUri
         {

@@ -67,7 +67,7 @@ namespace NationalInstruments.Controls.Shell
 
         /// <summary>
         /// Gets or sets how the value can be changed: the text can be typed over only with
-        /// <see cref="NumericTextBoxInteractionModes.TextInput"/>, and the arrow keys step it by one with
+        /// <see cref="NumericTextBoxInteractionModes.TextInput"/>, and the arrow keys step it by the <see cref="Interval"/> with
         /// <see cref="NumericTextBoxInteractionModes.ArrowKeys"/> (this box has no up and down buttons).
         /// </summary>
         public NumericTextBoxInteractionModes InteractionMode
@@ -75,6 +75,11 @@ namespace NationalInstruments.Controls.Shell
             get { return (NumericTextBoxInteractionModes)GetValue(InteractionModeProperty); }
             set { SetValue(InteractionModeProperty, value); }
         }
+
+        /// <summary>
+        /// Gets or sets the step of the arrow keys, or null for one.
+        /// </summary>
+        public object Interval { get; set; }
 
         /// <summary>
         /// Gets or sets the width of the box; <see cref="double.NaN"/> sizes it to its text.
@@ -92,7 +97,8 @@ namespace NationalInstruments.Controls.Shell
             {
                 try
                 {
-                    var step = Convert.ToDouble(Value, CultureInfo.InvariantCulture) + (e.Key == Key.Up ? 1 : -1);
+                    var interval = Interval == null ? 1 : Convert.ToDouble(Interval, CultureInfo.InvariantCulture);
+                    var step = Convert.ToDouble(Value, CultureInfo.InvariantCulture) + (e.Key == Key.Up ? interval : -interval);
                     SetCurrentValue(ValueProperty, Clip(Convert.ChangeType(step, Value.GetType(), CultureInfo.InvariantCulture)));
                 }
                 catch (Exception ex) when (ex is FormatException || ex is OverflowException || ex is InvalidCastException)

@@ -9,7 +9,7 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Design
     /// <summary>
     /// Static resource cell template provider.
     /// </summary>
-    public partial class DataTypeCellControlTemplateProvider : ResourceDictionary, ITableCellTemplateProvider
+    public partial class DataTypeCellControlTemplateProvider : ResourceDictionary, ITableCellTemplateProvider, ISctCellTemplateProvider
     {
         /// <summary>
         /// The resource key for the data type cell template.

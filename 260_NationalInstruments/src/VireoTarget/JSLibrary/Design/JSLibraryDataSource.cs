@@ -5,6 +5,7 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Design
   using Controls.Tables.ViewModel;
   using ExternalCode.Design;
   using ExternalCode.SourceModel;
+  using System.Linq;
   using System.Windows;
   using System.Xml.Linq;
   using LibraryStrings = VireoTarget.JSLibrary.Resources.JSLibraryStrings;
@@ -65,8 +66,8 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Design
       // parent row + parameter index + 1. For example, an entry point at row 3 with its return
       // parameter at index 0 puts that parameter at row 4. This holds only while each earlier
       // parameter of that entry point already has its one row.
-      var parentIndex = IndexOf(entryPointRowContent);
-      var parameterIndex = entryPointRowContent.EntryPoint.Parameters.IndexOf(parameter);
+      var parentIndex = ActiveRows.IndexOf(entryPointRowContent);
+      var parameterIndex = entryPointRowContent.EntryPoint.Parameters.ToList().IndexOf(parameter);
       var indexInsertAt = parentIndex + parameterIndex;
       InsertItem(++indexInsertAt, parameterRow);
       entryPointRowContent.ParameterRowContents.Add(parameterRow);
@@ -79,7 +80,7 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Design
     /// </summary>
     private class AddParameterCellButtonViewModel : ICellButtonViewModel
     {
-      public void Clicked(TableRowViewModel row, IDataColumn column)
+      public void Clicked(SctRowViewModel row, IDataColumn column)
       {
         ((JSLibraryEntryPointViewModel)row).AddParameter();
       }

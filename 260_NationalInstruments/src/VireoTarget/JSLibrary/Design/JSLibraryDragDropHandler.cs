@@ -38,7 +38,7 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Design
 
         private JSLibraryDocumentEditor DocumentEditControl => TableViewModel.DocumentEditor;
 
-        public JSLibraryDragDropHandler(SctDataGridBehavior owner) : base(owner)
+        public JSLibraryDragDropHandler(SctDataViewerBehavior owner) : base(owner)
         {
         }
 

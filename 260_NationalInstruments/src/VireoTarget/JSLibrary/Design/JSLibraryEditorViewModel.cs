@@ -22,9 +22,9 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Design
         private JSLibraryViewModel _viewModel;
 
         /// <inheritdoc />
-        protected override void Init(IDocumentEditControlInfo info)
+        protected override void Initialize(IDocumentEditControlInfo info)
         {
-            base.Init(info);
+            base.Initialize(info);
             // Runs after base.Init, then makes the document's library the model of this view.
             Model = Document.Library;
         }

@@ -45,9 +45,9 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Design
         {
             // These three columns are editable on every entry point row, whatever the base
             // decides.
-            if (column == JsLibraryDataSource.JavaScriptGlobalColumnDescriptor.Column ||
-                column == JsLibraryDataSource.AddParameterButtonColumnDescriptor.Column ||
-                column == JsLibraryDataSource.DataTypeColumnDescriptor.Column)
+            if (column == JSLibraryDataSource.JavaScriptGlobalColumnDescriptor.Column ||
+                column == JSLibraryDataSource.AddParameterButtonColumnDescriptor.Column ||
+                column == JSLibraryDataSource.DataTypeColumnDescriptor.Column)
             {
                 return true;
             }
@@ -61,14 +61,14 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Design
             // only to the base.
             if (propertyName.Equals("Symbol"))
             {
-                SetAndNotifyRowValueChanged(JsLibraryDataSource.JavaScriptGlobalColumnDescriptor.Column, EntryPoint.Symbol);
+                SetAndNotifyRowValueChanged(JSLibraryDataSource.JavaScriptGlobalColumnDescriptor.Column, EntryPoint.Symbol);
             }
             base.ModelPropertyChanged(modelElement, propertyName, transactionItem);
         }
 
         protected override void UpdateModelOnCellValueSet(IDataColumn column, object newValue)
         {
-            if (JsLibraryDataSource.JavaScriptGlobalColumnDescriptor.Column == column)
+            if (JSLibraryDataSource.JavaScriptGlobalColumnDescriptor.Column == column)
             {
                 var newSymbol = (string) newValue;
                 // A transaction is opened only when the symbol really differs. An unchanged value
@@ -85,8 +85,8 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Design
             }
             // This check is separate from the one above, so a JavaScript global value never lands
             // here.
-            if (column == JsLibraryDataSource.AddParameterButtonColumnDescriptor.Column ||
-                column == JsLibraryDataSource.DataTypeColumnDescriptor.Column)
+            if (column == JSLibraryDataSource.AddParameterButtonColumnDescriptor.Column ||
+                column == JSLibraryDataSource.DataTypeColumnDescriptor.Column)
             {
                 // Reset _values because no property change fired
                 _values[column] = newValue;

@@ -17,7 +17,7 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Design
     /// </summary>
     public class JSLibraryEntryPointViewModel : ExternalLibraryEntryPointViewModel
     {
-        public JSLibraryEntryPointViewModel(IRowContent rowContent, DataSource<IRowContent> dataSource, ContentTableViewModel tableViewModel)
+        public JSLibraryEntryPointViewModel(IRowContent rowContent, DataSource<IRowContent> dataSource, ContentSctViewModel tableViewModel)
             : base(rowContent, dataSource, tableViewModel)
         {
         }

@@ -22,7 +22,7 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Design
         internal ExternalLibraryDiagramParameter Input => Parameter.Input;
         internal ExternalLibraryDiagramParameter Output => Parameter.Output;
 
-        public JSLibraryParameterViewModel(IRowContent rowContent, DataSource<IRowContent> dataSource, ContentTableViewModel tableViewModel)
+        public JSLibraryParameterViewModel(IRowContent rowContent, DataSource<IRowContent> dataSource, ContentSctViewModel tableViewModel)
             : base(rowContent, dataSource, tableViewModel)
         {
             // CreateDataTypeCategory throws NotImplementedException for a type outside numeric,

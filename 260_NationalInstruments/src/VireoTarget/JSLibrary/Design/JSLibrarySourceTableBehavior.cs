@@ -9,6 +9,8 @@ using NationalInstruments.Controls.Tables.View;
 using NationalInstruments.Core;
 using NationalInstruments.ExternalCode.Design;
 using NationalInstruments.ExternalCode.SourceModel;
+using DataGridLength = System.Windows.Controls.DataGridLength;
+using DataGridLengthUnitType = System.Windows.Controls.DataGridLengthUnitType;
 
 namespace NationalInstruments.VireoTarget.JSLibrary.Design
 {
@@ -16,7 +18,7 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Design
     /// An implmentation of SctDataGridBehavior that controls the custom DataGrid UI
     /// for SCT.
     /// </summary>
-    public class JSLibrarySourceTableBehavior : ShellSctDataGridBehavior
+    public class JSLibrarySourceTableBehavior : ShellSctDataViewerBehavior
     {
         /// <summary>
         /// This list is built on first read of DragDropColumns and then reused.
@@ -37,7 +39,7 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Design
                     // InvalidOperationException if AllColumns is empty.
                     _dragDropColumns = new List<DragDropColumn>()
                     {
-                        new DragDropColumn(TableViewModel.AllColumns.First().Column),
+                        new DragDropColumn(SctViewModel.AllColumns.First().Column),
                     };
                 }
                 return _dragDropColumns;
@@ -100,6 +102,6 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Design
         }
 
         /// <inheritdoc/>
-        public override ITableCellTemplateProvider CellTemplateProvider { get; } = new DataTypeCellControlTemplateProvider();
+        public override ISctCellTemplateProvider CellTemplateProvider { get; } = new DataTypeCellControlTemplateProvider();
     }
 }

@@ -34,7 +34,7 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Design
         /// Converts a row to its position in the flattened tree. This is the index used for grid
         /// cells and drop indicators.
         /// </summary>
-        public int GetTreebleRowIndex(TableRowViewModel lastAddedRowViewModel)
+        public int GetTreebleRowIndex(SctRowViewModel lastAddedRowViewModel)
         {
             // One big group for the table
             return AllGroups[0].LocalToLocalTreebleIndex(GetLocalRowIndex(lastAddedRowViewModel));
@@ -45,7 +45,7 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Design
         /// point's row, which the drag-drop handler casts back to an entry point view model. Any
         /// other content throws.
         /// </summary>
-        private static ContentTableRowViewModel GenerateLibraryInterfaceSourceTableRowViewModel(TableViewModel<IRowContent> tableViewModel,
+        private static ContentSctRowViewModel GenerateLibraryInterfaceSourceTableRowViewModel(SctViewModel<IRowContent> tableViewModel,
                                                                                                 IRowContent content)
         {
             var viewModel = (ExternalLibraryTableViewModel) tableViewModel;

@@ -59,7 +59,7 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Design
       }
     }
 
-    public bool HasNoEntryPoints => !Library.EntryPoints.Any();
+    public bool HasNoEntryPoints => !Library.LoadedEntryPoints.Any();
 
     public JSLibraryViewModel(ExternalLibraryDefinition definition)
       : base(definition)

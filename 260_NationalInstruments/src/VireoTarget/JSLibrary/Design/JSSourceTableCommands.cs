@@ -57,23 +57,23 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Design
         {
             new ChoiceCommandParameterChoice(
                 DataTypeCategoryCommandChoice.Void,
-                ResourceHelpers.LoadBitmapImage(typeof(IconPanelViewModel), "Resources/Void_16x16.png"),
+                ResourceHelpers.LoadBitmapImage(typeof(IconPanelModel), "Resources/Void_16x16.png"),
                 ExternalLibraryDocumentDescriptors.ParameterVoid),
             new ChoiceCommandParameterChoice(
                 DataTypeCategoryCommandChoice.Numeric,
-                ResourceHelpers.LoadBitmapImage(typeof(IconPanelViewModel), "Resources/Int8_16x16.png"),
+                ResourceHelpers.LoadBitmapImage(typeof(IconPanelModel), "Resources/Int8_16x16.png"),
                 ExternalLibraryDocumentDescriptors.ParameterNumeric),
             new ChoiceCommandParameterChoice(
                 DataTypeCategoryCommandChoice.Boolean,
-                ResourceHelpers.LoadBitmapImage(typeof(IconPanelViewModel), "Resources/Boolean_16x16.png"),
+                ResourceHelpers.LoadBitmapImage(typeof(IconPanelModel), "Resources/Boolean_16x16.png"),
                 ExternalLibraryDocumentDescriptors.ParameterBoolean),
             new ChoiceCommandParameterChoice(
                 DataTypeCategoryCommandChoice.String,
-                ResourceHelpers.LoadBitmapImage(typeof(IconPanelViewModel), "Resources/String_16x16.png"),
+                ResourceHelpers.LoadBitmapImage(typeof(IconPanelModel), "Resources/String_16x16.png"),
                 ExternalLibraryDocumentDescriptors.ParameterString),
             new ChoiceCommandParameterChoice(
                 DataTypeCategoryCommandChoice.Array,
-                ResourceHelpers.LoadBitmapImage(typeof(IconPanelViewModel), "Resources/BrokenArray_16x16.png"),
+                ResourceHelpers.LoadBitmapImage(typeof(IconPanelModel), "Resources/BrokenArray_16x16.png"),
                 ExternalLibraryDocumentDescriptors.ParameterArray),
         };
 
@@ -85,19 +85,19 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Design
         {
             new ChoiceCommandParameterChoice(
                 DataTypeCategoryCommandChoice.Numeric,
-                ResourceHelpers.LoadBitmapImage(typeof(IconPanelViewModel), "Resources/Int8_16x16.png"),
+                ResourceHelpers.LoadBitmapImage(typeof(IconPanelModel), "Resources/Int8_16x16.png"),
                 ExternalLibraryDocumentDescriptors.ParameterNumeric),
             new ChoiceCommandParameterChoice(
                 DataTypeCategoryCommandChoice.Boolean,
-                ResourceHelpers.LoadBitmapImage(typeof(IconPanelViewModel), "Resources/Boolean_16x16.png"),
+                ResourceHelpers.LoadBitmapImage(typeof(IconPanelModel), "Resources/Boolean_16x16.png"),
                 ExternalLibraryDocumentDescriptors.ParameterBoolean),
             new ChoiceCommandParameterChoice(
                 DataTypeCategoryCommandChoice.String,
-                ResourceHelpers.LoadBitmapImage(typeof(IconPanelViewModel), "Resources/String_16x16.png"),
+                ResourceHelpers.LoadBitmapImage(typeof(IconPanelModel), "Resources/String_16x16.png"),
                 ExternalLibraryDocumentDescriptors.ParameterString),
             new ChoiceCommandParameterChoice(
                 DataTypeCategoryCommandChoice.Array,
-                ResourceHelpers.LoadBitmapImage(typeof(IconPanelViewModel), "Resources/BrokenArray_16x16.png"),
+                ResourceHelpers.LoadBitmapImage(typeof(IconPanelModel), "Resources/BrokenArray_16x16.png"),
                 ExternalLibraryDocumentDescriptors.ParameterArray),
         };
 
@@ -163,7 +163,7 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Design
             var entryPoints = selection.OfType<JSLibraryEntryPointViewModel>();
             // Fills the text box with the symbol taken from the selected entry points. The command
             // stays enabled even when no entry point is selected.
-            TextCommandParameter.SetText(parameter, entryPoints.GetCommonItem(entryPoint => entryPoint.EntryPoint.Symbol));
+            TextCommandParameter.SetText(parameter, EnumerableHelper.GetCommonItem(entryPoints, entryPoint => entryPoint.EntryPoint.Symbol));
             return true;
         }
 
@@ -196,7 +196,7 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Design
                             void ResetCategory()
                             {
                                 parameterViewModel.TypeCategory = DataTypeCategories.CreateDataTypeCategory(parameterViewModel.Parameter.ParameterDataType.MethodCallParameterType());
-                                site.RefreshCommandContent(RefreshCommandOption.DescendantNodes, true);
+                                site.RefreshCommandContent(RefreshCommandOption.Default);
                             }
                             // Update type category
                             parameterViewModel.TypeCategory = DataTypeCategories.GetDataTypeCategory(((DataTypeCategoryCommandChoice)choiceParameter.Value));
@@ -212,7 +212,7 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Design
                     // Refreshes only after the commit. This makes the representation combo box
                     // query its choices again, because CanChangeTypeRepresentation builds them
                     // from the new TypeCategory.
-                    site.RefreshCommandContent(RefreshCommandOption.DescendantNodes, true);
+                    site.RefreshCommandContent(RefreshCommandOption.Default);
                 }
             }
         }

@@ -7,6 +7,7 @@ using NationalInstruments.Composition;
 using NationalInstruments.DataManagement.SourceModel;
 using NationalInstruments.DataTypes;
 using NationalInstruments.MocCommon.SourceModel;
+using NationalInstruments.Restricted.Analysis.Design;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Analysis.Design.TestPanel

@@ -64,7 +64,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
 
             if (project != null)
             {
-                BeginEditDocumentResult beginEditResult = TestPanelHelper.BeginEditTestPanelDocument(project, viewModel, out TestPanelDocument testPanelDocument);
+                TestPanelDocument testPanelDocument = TestPanelHelper.CreateTestPanelDocument(viewModel, project, host.GetSharedExportedValue<IDocumentManager>());
 
                 // With no active project or no document returned, nothing is shown, and the
                 // temporary diagram created above is never closed.
@@ -84,7 +84,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
                         provider.SetInputData(terminalName, dataElement);
 
                         var servicesProvider = new BaseTestPanelServices(provider, typeof(VIDiagramControl));
-                        TestPanelHelper.FinishEditTestPanelDocument(testPanelDocument, beginEditResult, provider, servicesProvider, settings);
+                        TestPanelHelper.ShowTestPanelDocument(provider, testPanelDocument, servicesProvider, settings);
                     }
                 }
             }

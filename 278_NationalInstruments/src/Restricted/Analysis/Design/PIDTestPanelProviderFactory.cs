@@ -93,7 +93,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
             // The panel is built on a fresh host provider taken from the shared
             // TestPanelHostProvider export, not on the host passed in. This means the view model
             // composes against the test panel host.
-            TestPanelHostProvider hostProvider = await host.GetSharedExportedValue<TestPanelHostProvider>().CreateTestPanelHostAsync();
+            ICompositionHost hostProvider = await host.GetSharedExportedValue<TestPanelHostProvider>().CreateTestPanelHostAsync();
             // The provider returned is the panel's view model through its DataContext. The panel
             // itself is reached only through that binding.
             PIDTestPanel tp = new PIDTestPanel(hostProvider);

@@ -25,6 +25,8 @@ using NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol;
 using NationalInstruments.RemoteNativeTarget.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
+using IJsonTypeSerialization = NationalInstruments.NativeTarget.Serialization.IJsonTypeSerialization;
+using Node = NationalInstruments.Dfir.Node;
 
 namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
 {

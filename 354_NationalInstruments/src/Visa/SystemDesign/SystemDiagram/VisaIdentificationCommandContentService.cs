@@ -7,7 +7,6 @@ using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.Design;
 using System.Linq;
 using NationalInstruments.SystemManagement;
-using NationalInstruments.Net;
 using System.Windows;
 using NationalInstruments.Visa.SystemDesign.SystemModel;
 using System.Collections.Generic;
@@ -17,6 +16,7 @@ using System;
 using NationalInstruments.SystemModel;
 using NationalInstruments.Visa.SystemDesign.SystemManagement;
 using System.Threading.Tasks;
+using NationalInstruments.Restricted.Visa.SystemDesigner.SystemDiagram;
 namespace NationalInstruments.Visa.SystemDesign.SystemDiagram
 {
     internal sealed class VisaIdentificationCommandContentService : CommandContentService
@@ -96,7 +96,7 @@ namespace NationalInstruments.Visa.SystemDesign.SystemDiagram
         {
             return new ContentActionCommandBuilder()
              .WithNotInstalledHelpId(DomainId, "NIVisaNotInstalled")
-             .WithMultipleSelectionBehavior(Controls.Shell.MultipleSelectionSupport.SingleSelectionOnly)
+             .WithMultipleSelectionBehavior(MultipleSelectionSupport.SingleSelectionOnly)
              .WithDiscoveryContentRequired()
              .WithWeight(.99)
              .AsInstalledWhen((c, _) => Visa.SystemDesign.SystemManagement.VisaSystemManagementUtilities.IsVisaInstalled(c));
@@ -197,7 +197,7 @@ namespace NationalInstruments.Visa.SystemDesign.SystemDiagram
             if (canIdentify)
                 _gpibInterfaceName = hardwareAlias + "::INTFC";
 
-            return canIdentify && controllerContent.IsVisaInstalled();
+            return canIdentify && VisaSystemManagementUtilities.IsVisaInstalled(controllerContent);
         }
 
         public void IdentifyGpib(ISystemModelContent discoveryContent, DocumentEditSite site)
@@ -230,7 +230,7 @@ namespace NationalInstruments.Visa.SystemDesign.SystemDiagram
             if (discoveryContent is null || !_hardwareDiscovery.IsValid)
                 return false;
 
-            return discoveryContent.IsVisaInstalled();
+            return VisaSystemManagementUtilities.IsVisaInstalled(discoveryContent);
         }
 
         public bool ShouldShowIdentifySerialButton(ISystemModelContent discoveryContent)
@@ -240,7 +240,7 @@ namespace NationalInstruments.Visa.SystemDesign.SystemDiagram
 
             // The button also appears when VISA is not installed, so the command's not-installed
             // help can be reached.
-            return GetSerialInterfaces(discoveryContent).Any() || !discoveryContent.IsVisaInstalled();
+            return GetSerialInterfaces(discoveryContent).Any() || !VisaSystemManagementUtilities.IsVisaInstalled(discoveryContent);
         }
 
         public void IdentifySerial(ISystemModelContent discoveryContent, DocumentEditSite site)
@@ -261,7 +261,7 @@ namespace NationalInstruments.Visa.SystemDesign.SystemDiagram
             if (discoveryContent is null || !_hardwareDiscovery.IsValid)
                 return false;
 
-            return discoveryContent.IsVisaInstalled();
+            return VisaSystemManagementUtilities.IsVisaInstalled(discoveryContent);
         }
 
         public void RefreshIdentityGpib(ISystemModelContent discoveryContent, DocumentEditSite site)
@@ -294,7 +294,7 @@ namespace NationalInstruments.Visa.SystemDesign.SystemDiagram
             // check having run for the same selection. A null result disables the command.
             _serialPortContent = discoveryCatalog.FindDiscoveredContent(discoveryAddress);
 
-            return _serialPortContent is not null && _serialPortContent.IsVisaInstalled();
+            return _serialPortContent is not null && VisaSystemManagementUtilities.IsVisaInstalled(_serialPortContent);
         }
 
         public void RefreshIdentitySerial(ISystemModelContent discoveryContent, DocumentEditSite site)
@@ -313,7 +313,7 @@ namespace NationalInstruments.Visa.SystemDesign.SystemDiagram
         {
             var serialInterfaces = discoveryContent.SelfAndDescendantContent.OfKind<SerialInterfaceKind>();
             // Only interfaces with a port binding and a baud rate count; others cannot be probed.
-            var enabledSerialInterfaces = serialInterfaces.Where(c => c.SerialPortBindingIsSet() && c.IsValueSet(VisaSymbols.BaudRate));
+            var enabledSerialInterfaces = serialInterfaces.Where(c => VisaSystemManagementUtilities.SerialPortBindingIsSet(c) && c.IsValueSet(VisaSymbols.BaudRate));
             return enabledSerialInterfaces;
         }
 

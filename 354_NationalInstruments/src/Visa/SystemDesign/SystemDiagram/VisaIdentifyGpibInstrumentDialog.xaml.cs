@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.Shell;
-using NationalInstruments.UI.Wpf;
+using NationalInstruments.Restricted.Visa.SystemDesigner.SystemDiagram;
 
 namespace NationalInstruments.Visa.SystemDesign.SystemDiagram
 {

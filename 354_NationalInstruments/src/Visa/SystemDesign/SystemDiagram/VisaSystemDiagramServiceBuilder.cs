@@ -23,6 +23,7 @@ internal class VisaSystemDiagramServiceBuilder : IProcessServiceBuilder
         // VISA devices and PCIe resources receive the same alias services through
         // RegisterVisaService.
         RegisterVisaService<HardwareAliasService>(helper, (HardwareAliasService)(object)new VisaHardwareAliasService());
+        RegisterVisaService<ErrorDetector>(helper, new NationalInstruments.Restricted.Visa.SystemDesigner.SystemDiagram.VisaHardwareAliasDuplicateChecker());
         var visaResourceCommandContentService = new VisaResourceCommandContentService();
         // The same resource command service and alias display service instances are also
         // registered for PXI generic peripheral modules, so these modules label and configure the

@@ -885,6 +885,84 @@ namespace NationalInstruments.Pxi.Platform.Resources {
             }
         }
         
+        internal static string PxiControllerCommand_MemoryModuleHeader {
+            get {
+                return ResourceManager.GetString("PxiControllerCommand_MemoryModuleHeader", resourceCulture);
+            }
+        }
+        
+        internal static string SystemSettingsHeader {
+            get {
+                return ResourceManager.GetString("SystemSettingsHeader", resourceCulture);
+            }
+        }
+        
+        internal static string PxiControllerCommand_CpuOperationalState {
+            get {
+                return ResourceManager.GetString("PxiControllerCommand_CpuOperationalState", resourceCulture);
+            }
+        }
+        
+        internal static string PxiControllerCommand_Submodel {
+            get {
+                return ResourceManager.GetString("PxiControllerCommand_Submodel", resourceCulture);
+            }
+        }
+        
+        internal static string PxiControllerCommand_ManufacturerDescription {
+            get {
+                return ResourceManager.GetString("PxiControllerCommand_ManufacturerDescription", resourceCulture);
+            }
+        }
+        
+        internal static string ResourceManagerMethod {
+            get {
+                return ResourceManager.GetString("ResourceManagerMethod", resourceCulture);
+            }
+        }
+        
+        internal static string CurrentResourceManager {
+            get {
+                return ResourceManager.GetString("CurrentResourceManager", resourceCulture);
+            }
+        }
+        
+        internal static string TriggerManagerMethod {
+            get {
+                return ResourceManager.GetString("TriggerManagerMethod", resourceCulture);
+            }
+        }
+        
+        internal static string DefaultTriggerManager {
+            get {
+                return ResourceManager.GetString("DefaultTriggerManager", resourceCulture);
+            }
+        }
+        
+        internal static string PxiControllerCommand_MemoryModuleLocation {
+            get {
+                return ResourceManager.GetString("PxiControllerCommand_MemoryModuleLocation", resourceCulture);
+            }
+        }
+        
+        internal static string None {
+            get {
+                return ResourceManager.GetString("None", resourceCulture);
+            }
+        }
+        
+        internal static string PxiControllerCommand_MemoryModuleModelName {
+            get {
+                return ResourceManager.GetString("PxiControllerCommand_MemoryModuleModelName", resourceCulture);
+            }
+        }
+        
+        internal static string PxiControllerCommand_MemoryModuleCapacity {
+            get {
+                return ResourceManager.GetString("PxiControllerCommand_MemoryModuleCapacity", resourceCulture);
+            }
+        }
+        
         internal static string PxiEnetAliasName {
             get {
                 return ResourceManager.GetString("PxiEnetAliasName", resourceCulture);

@@ -230,5 +230,79 @@ namespace NationalInstruments.Pxi.Platform.SystemModel
             CreateBuilder<Restricted.Pxi.Platform.SystemModel.ModuleCoolingState>(nameof(PxiModuleCoolingState), _xmlNamespace)
             .AsNonPersistent()
             .ToSymbol();
+
+        /// <summary>
+        /// The operational state of a controller's processor, read from the hardware.
+        /// </summary>
+        public static readonly DynamicPropertySymbol<Restricted.Pxi.Platform.SystemModel.CpuOperationalState> CpuOperationalState =
+            CreateBuilder<Restricted.Pxi.Platform.SystemModel.CpuOperationalState>(nameof(CpuOperationalState), _xmlNamespace)
+            .AsNonPersistent()
+            .ToSymbol();
+
+        /// <summary>
+        /// The submodel of a controller, read from the hardware.
+        /// </summary>
+        public static readonly DynamicPropertySymbol<string> Submodel =
+            CreateBuilder<string>(nameof(Submodel), _xmlNamespace)
+            .AsNonPersistent()
+            .ToSymbol();
+
+        /// <summary>
+        /// The manufacturer's description of a controller, read from the hardware.
+        /// </summary>
+        public static readonly DynamicPropertySymbol<string> ManufacturerDescription =
+            CreateBuilder<string>(nameof(ManufacturerDescription), _xmlNamespace)
+            .AsNonPersistent()
+            .ToSymbol();
+
+        /// <summary>
+        /// How a controller's resource manager is chosen (the driver's resource manager method).
+        /// </summary>
+        public static readonly DynamicPropertySymbol<Restricted.Pxi.Platform.SystemModel.ManagerSelectionMode> ResourceManagerSelectionMode =
+            CreateBuilder<Restricted.Pxi.Platform.SystemModel.ManagerSelectionMode>(nameof(ResourceManagerSelectionMode), _xmlNamespace)
+            .AsNonPersistent()
+            .ToSymbol();
+
+        /// <summary>
+        /// The resource managers a controller can choose from, read from the hardware.
+        /// </summary>
+        public static readonly DynamicPropertySymbol<IReadOnlyList<string>> ResourceManagerChoices =
+            CreateBuilder<IReadOnlyList<string>>(nameof(ResourceManagerChoices), _xmlNamespace)
+            .AsNonPersistent()
+            .WithEqualityComparer(ListEqualityComparer<string>.Default)
+            .ToSymbol();
+
+        /// <summary>
+        /// The resource manager a controller uses when it is chosen by the user.
+        /// </summary>
+        public static readonly DynamicPropertySymbol<string> CurrentResourceManager =
+            CreateBuilder<string>(nameof(CurrentResourceManager), _xmlNamespace)
+            .AsNonPersistent()
+            .ToSymbol();
+
+        /// <summary>
+        /// How a controller's trigger manager is chosen (the driver's trigger manager method).
+        /// </summary>
+        public static readonly DynamicPropertySymbol<Restricted.Pxi.Platform.SystemModel.ManagerSelectionMode> TriggerManagerSelectionMode =
+            CreateBuilder<Restricted.Pxi.Platform.SystemModel.ManagerSelectionMode>(nameof(TriggerManagerSelectionMode), _xmlNamespace)
+            .AsNonPersistent()
+            .ToSymbol();
+
+        /// <summary>
+        /// The trigger managers a controller can choose from, read from the hardware.
+        /// </summary>
+        public static readonly DynamicPropertySymbol<IReadOnlyList<string>> TriggerManagerChoices =
+            CreateBuilder<IReadOnlyList<string>>(nameof(TriggerManagerChoices), _xmlNamespace)
+            .AsNonPersistent()
+            .WithEqualityComparer(ListEqualityComparer<string>.Default)
+            .ToSymbol();
+
+        /// <summary>
+        /// The trigger manager a controller uses when it is chosen by the user.
+        /// </summary>
+        public static readonly DynamicPropertySymbol<string> DefaultTriggerManager =
+            CreateBuilder<string>(nameof(DefaultTriggerManager), _xmlNamespace)
+            .AsNonPersistent()
+            .ToSymbol();
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel.Composition;
 using System.Resources;
 using NationalInstruments.CommonModel;
+using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Restricted.Visa.SystemDesigner.SystemDiagram
 {
@@ -22,7 +23,7 @@ namespace NationalInstruments.Restricted.Visa.SystemDesigner.SystemDiagram
 
         ResourceManager IStringResourceProvider.Descriptions
         {
-            get { return NationalInstruments.Visa.SystemDesigner.LocalizedStrings.ResourceManager; }
+            get { return NationalInstruments.Visa.SystemDesign.Resources.LocalizedStrings.ResourceManager; }
         }
 
         ResourceManager IStringResourceProvider.AttributeTitles

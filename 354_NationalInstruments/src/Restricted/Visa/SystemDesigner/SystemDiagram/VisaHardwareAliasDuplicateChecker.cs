@@ -4,6 +4,7 @@ using System.Linq;
 
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
+using NationalInstruments.Visa.SystemDesign.SystemDiagram;
 
 namespace NationalInstruments.Restricted.Visa.SystemDesigner.SystemDiagram
 {

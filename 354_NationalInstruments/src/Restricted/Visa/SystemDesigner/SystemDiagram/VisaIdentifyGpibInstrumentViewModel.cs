@@ -6,7 +6,9 @@ using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.SystemDiagram;
 using NationalInstruments.SystemDiagram.Design;
-using NationalInstruments.Visa.SystemDesigner;
+using NationalInstruments.SystemManagement;
+using NationalInstruments.Visa.SystemDesign.Resources;
+using NationalInstruments.Visa.SystemDesign.SystemDiagram;
 
 namespace NationalInstruments.Restricted.Visa.SystemDesigner.SystemDiagram
 {
@@ -22,14 +24,16 @@ namespace NationalInstruments.Restricted.Visa.SystemDesigner.SystemDiagram
         private Func<Task<bool>> _checkResultFunc;
         private String _warningText;
         private bool _areControlsEnabled;
+        private readonly string _systemId;
 
-        internal VisaIdentifyGpibInstrumentViewModel(string location, String warning, ICompositionHost host, Func<int> identifyFunc, Func<Task<bool>> checkResultFunc)
+        internal VisaIdentifyGpibInstrumentViewModel(string location, String warning, ICompositionHost host, Func<int> identifyFunc, Func<Task<bool>> checkResultFunc, string systemId)
         {
             _portLocation = location;
             _host = host;
             _identifyFunc = identifyFunc;
             _checkResultFunc = checkResultFunc;
             _warningText = warning;
+            _systemId = systemId;
 
             IdentifyCommand = new RelayCommandEx(o =>
             {
@@ -83,7 +87,7 @@ namespace NationalInstruments.Restricted.Visa.SystemDesigner.SystemDiagram
             AreControlsEnabled = false;
 
             var identifyTask = IdentifyGpibAsync();
-            await OperationProgressUtilities.ShowSpinningProgressAsync(new OperationProgressInfo(identifyTask)
+            await OperationProgressUtilities.ShowSpinningProgressAsync(new OperationProgressInfo(new OperationTrackingInfo(null, identifyTask, null, _systemId))
             {
                 ProgressCaption = IdentifyLabel,
                 ProgressMessage = LocalizedStrings.IdentifyGpibScanning,
@@ -127,7 +131,7 @@ namespace NationalInstruments.Restricted.Visa.SystemDesigner.SystemDiagram
             // cannot cause a NullReferenceException.
             var evtHandler = OperationComplete;
             if (evtHandler != null)
-                evtHandler(this, new OperationCompleteEventArgs(result));
+                evtHandler(this, new VisaOperationCompleteEventArgs(result));
         }
 
         public event PropertyChangedEventHandler PropertyChanged;

@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using NationalInstruments.Core;
+using NationalInstruments.Visa.SystemDesign.SystemDiagram;
 
 namespace NationalInstruments.Restricted.Visa.SystemDesigner.SystemDiagram
 {
@@ -22,7 +23,7 @@ namespace NationalInstruments.Restricted.Visa.SystemDesigner.SystemDiagram
 
             ((VisaIdentifySerialInstrumentViewModel)model).OperationComplete += (s, e) =>
             {
-                var args = e as OperationCompleteEventArgs;
+                var args = e as VisaOperationCompleteEventArgs;
                 // Only a successful scan closes the window. After a failure it stays open with the
                 // warning shown.
                 if (args != null && args.Result)

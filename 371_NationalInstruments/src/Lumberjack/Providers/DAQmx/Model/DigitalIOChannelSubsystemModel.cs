@@ -159,7 +159,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model
                 // The old alias is captured before recreating so the new adapter keeps a valid,
                 // unique name based on it.
                 var oldAlias = channel.UserAlias;
-                CreateOrUpdateChannelAdapterForSource(deviceSpecificSource, provider, () => Host.ActivePefSystemManager().GetValidAndUniqueFullName(deviceSpecificSource, oldAlias, useVariableNameRecommendations: true));
+                CreateOrUpdateChannelAdapterForSource(deviceSpecificSource, provider, () => Host.ActivePefSystemManager().GetValidAndUniqueFullName(deviceSpecificSource, oldAlias, derivedFromSource: true));
             }
         }
 

@@ -9,6 +9,7 @@ using NationalInstruments.Pxi.Platform.Resources;
 using NationalInstruments.Pxi.Platform.SystemManagement;
 using NationalInstruments.Pxi.Platform.SystemModel;
 using NationalInstruments.Shell;
+using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemManagement;
 

@@ -313,7 +313,7 @@ namespace NationalInstruments.Pxi.Platform.SystemDiagram.Design
         {
             // When there is no edit site, nothing is refreshed. No await appears here, so the
             // refresh happens synchronously before the returned task completes.
-            editSite?.RefreshCommandContent(RefreshCommandOption.RecreateAll);
+            editSite?.RefreshCommandContent(RefreshCommandOption.ForceRefresh);
         }
     }
 }

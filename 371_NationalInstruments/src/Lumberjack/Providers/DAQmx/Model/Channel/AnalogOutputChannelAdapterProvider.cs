@@ -7,6 +7,7 @@ using NationalInstruments.SourceModel;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
+using NationalInstruments.Lumberjack.Providers.DAQmx.Plugin.DataManagement;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel
 {

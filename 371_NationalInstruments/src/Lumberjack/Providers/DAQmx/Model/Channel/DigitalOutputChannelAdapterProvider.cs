@@ -7,6 +7,7 @@ using NationalInstruments.SourceModel;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
+using NationalInstruments.Lumberjack.Providers.DAQmx.Plugin.DataManagement;
 using DigitalOutputChannelModel = NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel.DigitalOutputChannelModel;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel

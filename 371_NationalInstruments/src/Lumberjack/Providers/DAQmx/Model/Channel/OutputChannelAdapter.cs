@@ -44,6 +44,6 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel
         /// Falls back to the null output instead of returning null when no written-value output
         /// exists; more than one such output throws.
         /// </summary>
-        internal ProducerSubsystemChannel WrittenValueOutput => (ProducerSubsystemChannel)UnscaledOutputs.OfType<Internal.OutputChannelProcessingElementOutputInfo>().SingleOrDefault() ?? Internal.NullProcessingElementOutputInfo.Instance;
+        internal ProducerSubsystemChannel WrittenValueOutput => (ProducerSubsystemChannel)UnscaledOutputs.OfType<Plugin.DataManagement.OutputChannelProcessingElementOutputInfo>().SingleOrDefault() ?? Internal.NullProcessingElementOutputInfo.Instance;
     }
 }

@@ -2,6 +2,7 @@ using System.Xml.Linq;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
+using NationalInstruments.Lumberjack.Providers.DAQmx.UI.ConfigurationPage;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Core;
 using System.ComponentModel.Composition;

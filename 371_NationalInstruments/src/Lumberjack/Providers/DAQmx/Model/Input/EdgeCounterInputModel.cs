@@ -503,10 +503,10 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
             return SetInputTerminalConfigurationError(
                 originatingSource,
                 context,
-                uniqueId: MappedInputTerminalCommands.SetResetTerminalCommand.UniqueId,
-                inputTerminalName: ResetInputTerminal,
+                commandId: MappedInputTerminalCommands.SetResetTerminalCommand.UniqueId,
+                inputTerminal: ResetInputTerminal,
                 inputTerminalAlias: ResetInputTerminalAlias,
-                populateFrontTerminal: false) || configurationChanged;
+                requiredInput: false) || configurationChanged;
         }
 
         /// <inheritdoc />

@@ -265,10 +265,10 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
             return SetInputTerminalConfigurationError(
                 originatingSource,
                 context,
-                uniqueId: MappedInputTerminalCommands.SetInputTerminalBCommand.UniqueId,
-                inputTerminalName: InputTerminalB,
+                commandId: MappedInputTerminalCommands.SetInputTerminalBCommand.UniqueId,
+                inputTerminal: InputTerminalB,
                 inputTerminalAlias: InputTerminalBAlias,
-                populateFrontTerminal: true) || configurationChanged;
+                requiredInput: true) || configurationChanged;
         }
 
         /// <inheritdoc />

@@ -3,6 +3,7 @@ using NationalInstruments.DAQmx.Api.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.Lumberjack.Providers.DAQmx.UI.ConfigurationPage;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
 {

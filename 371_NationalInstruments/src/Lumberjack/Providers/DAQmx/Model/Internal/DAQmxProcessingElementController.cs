@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using CodedException = NationalInstruments.CBSCommon.CodedException;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
@@ -20,6 +21,7 @@ using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Teds;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Timing;
 using NationalInstruments.PefSupervisor;
 using NationalInstruments.PefSupervisor.IOPEFEngineMessages;
+using Node = NationalInstruments.PefSupervisor.Node;
 using NationalInstruments.Restricted;
 using NationalInstruments.SourceModel;
 

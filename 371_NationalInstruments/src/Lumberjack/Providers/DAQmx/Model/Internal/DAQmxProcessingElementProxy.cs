@@ -276,7 +276,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
             TaskQueryString = TaskProxy.QueryString;
             // Auto start is turned off while a test session is running or a TEDS scan is in
             // progress.
-            AutoStart = (Model.Host.GetSharedExportedValue<ITestSession>().State != TestSessionState.Running)
+            AutoStart = (Model.Host.GetSharedExportedValue<ITestSession>().State != TestSessionState.Started)
                 && !Model.ServiceScopingEnvoy.IsTedsScanInProgress();
 
             var subsystemChannels = new List<SubsystemChannel>();
@@ -426,7 +426,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
 
                 await ProcessingElement.SendMessageAsync(message, IntPtr.Zero, cancellationToken);
             }
-            catch (NationalInstruments.Core.CodedException ex)
+            catch (NationalInstruments.CBSCommon.CodedException ex)
             {
                 await Model.Host.GetSharedExportedValue<ScheduledActivityManager>().RunUIActivityIfNecessaryAsync("Report error sending message", () =>
                 {
@@ -475,7 +475,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
             {
                 await ProcessingElement.SendMessageAsync(message, IntPtr.Zero, cancellationToken);
             }
-            catch (NationalInstruments.Core.CodedException ex)
+            catch (NationalInstruments.CBSCommon.CodedException ex)
             {
                 await Model.Host.GetSharedExportedValue<ScheduledActivityManager>().RunUIActivityIfNecessaryAsync("Report error sending message", () =>
                 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using CodedException = NationalInstruments.CBSCommon.CodedException;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -9,6 +10,7 @@ using NationalInstruments.Lumberjack.Core;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.DAQmx;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
+using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Teds;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
 using NationalInstruments.PefSupervisor;
@@ -569,12 +571,12 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
         {
             // Task-level messages are cleared only when this task raised them, while on channels
             // any message raised by a task controller is cleared.
-            context.ClearMessagesWhere(Model, message => message.OriginatingSourceAsObject == this, source: "ClearErrors");
+            context.ClearMessagesWhere(Model, message => message.OriginatingSourceAsObject == this, callerMemberName: "ClearErrors");
             ActiveChannels.ForEach(c =>
                                    context.ClearMessagesWhere(
                                            c,
                                            message => message.OriginatingSourceAsObject is ITaskController,
-                                           source: "ClearErrors"));
+                                           callerMemberName: "ClearErrors"));
         }
 
         private bool IsActive(IProcessingElementCommonController controller)

@@ -77,7 +77,7 @@ public sealed class LinearScaleModel : LinearScaleApiModel
     {
         // Marks the intercept as zeroed, which presumably records the timestamp that
         // ZeroCalibrationDetails reports.
-        this.YIntercept.SetYIntercept(newEffectiveYIntercept, isZeroed: true);
+        this.YIntercept.SetYIntercept(newEffectiveYIntercept, updateZeroChannelTimestamp: true);
     }
 
     /// <inheritdoc/>

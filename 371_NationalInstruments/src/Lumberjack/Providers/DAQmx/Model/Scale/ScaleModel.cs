@@ -188,8 +188,8 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale
                     ConfigurationMediator.UserAlias,
                     CalibrationDataSource.Unscaled,
                     CalibrationRequestOperation.LastValue,
-                    numberToAverage: (ulong)1,
-                    requestDurationInSeconds: (double)1);
+                    samplesPerChannel: (ulong)1,
+                    timeout: (double)1);
             }
             else
             {

@@ -3,6 +3,7 @@ using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor;
 using NationalInstruments.SourceModel;
+using NationalInstruments.Restricted.SourceModel;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal.BatchRules
 {

@@ -16,7 +16,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal.ErrorHan
         public override bool TryHandleError(ICompositionHost host, Element element, ITaskController taskController, string errorCategory, int code, string errorMessage, IMessageContext context, MessageSeverity messageSeverity)
         {
             // Builds the message from the driver text and code, then reports it for each channel.
-            var errorMessageInfo = ExtendDAQErrorMessage(host: host, taskController: taskController, errorMessage: errorMessage, code: code);
+            var errorMessageInfo = ExtendDAQErrorMessage(host: host, taskController: taskController, errorMessage: errorMessage, errorCode: code);
             ReportDAQErrorPerChannel(host, element, taskController, errorCategory, errorMessageInfo, messageSeverity, context);
             return true;
         }

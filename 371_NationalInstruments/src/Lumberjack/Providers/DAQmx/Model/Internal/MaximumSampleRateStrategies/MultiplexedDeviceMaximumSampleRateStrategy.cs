@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal.MaximumSampleRateStrategies
 {
