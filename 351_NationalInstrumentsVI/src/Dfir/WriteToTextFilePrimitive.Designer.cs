@@ -69,7 +69,7 @@ namespace NationalInstruments.VI.Dfir
 		/// <summary>
 		/// The RuntimeBehaviorFlags of the node.
 		/// </summary>
-		public override RuntimeBehaviorFlags RuntimeBehavior => RuntimeBehaviorFlags.BlocksNode | RuntimeBehaviorFlags.ThrowsErrors | RuntimeBehaviorFlags.PerformsIO;
+		public override RuntimeBehaviorFlags RuntimeBehavior => RuntimeBehaviorFlags.BlocksNode | RuntimeBehaviorFlags.Throwing | RuntimeBehaviorFlags.PerformsIO;
 		
 		/// Overridden to create a copy of an instance of this node during CloneDiagram.
 		/// <param name="newParentNode">A node that should become the parent of the generated node's dataflow diagram.</param>

@@ -109,7 +109,6 @@ namespace NationalInstruments.Dfir
         Terminate = 1L << 56,
         ThreadAffinitized = 1L << 57,
         Throwing = 1L << 58,
-        ThrowsErrors = Throwing,
         UsefulForDebugging = 1L << 60,
         // Named by the native target's DFIR nodes.
         ControlFlow = 1L << 61,
@@ -124,7 +123,7 @@ namespace NationalInstruments.Dfir
         ManagedExecutionNode = HasDirectHostCall,
         CanAvoidTypePropagation = 1L << 63,
         // Named by the data communication plug-in primitives (IP to string, TCP write, TCP wait on listener): a bit of
-        // its own, the one ThrowsErrors had before it was named as Throwing (the same meaning under two names).
+        // its own.
         PresentationNode = 1L << 59,
     }
 }
