@@ -4,7 +4,6 @@ using NationalInstruments.SystemApi;
 using NationalInstruments.SystemApi.SystemManagement;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.Design.SourceModel;
 
 namespace NationalInstruments.Serial.SystemDesign.SystemManagement
 {
@@ -29,8 +28,8 @@ namespace NationalInstruments.Serial.SystemDesign.SystemManagement
             {
                 // Force FIFO is marked supported only on Windows back ends, even when the bag
                 // reports the property on other platforms.
-                var platformType = backEnd.PlatformType;
-                context.SetValue(content, SerialSymbols.SupportsForceFifoEnable, platformType == NationalInstruments.SystemManagement.PlatformSupportType.Windows);
+                var platformType = (backEnd as IDiscoveryBackEnd)?.PlatformType;
+                context.SetValue(content, SerialSymbols.SupportsForceFifoEnable, platformType == NationalInstruments.SystemManagement.PlatformSupportType.WindowsHost);
                 context.UpdateSymbolFromBag(bag, SerialCustomTags.IsForceFifoEnable, SerialSymbols.IsForceFifoEnabled, content);
                 // Limits and defaults are read along with the buffer sizes so the design can check
                 // user values against the hardware range.

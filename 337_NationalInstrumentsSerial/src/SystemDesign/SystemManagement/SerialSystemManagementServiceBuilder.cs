@@ -13,7 +13,7 @@ namespace NationalInstruments.Serial.SystemDesign.SystemManagement
     /// once.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.Shared)]
-    [ProcessServiceBuilder(SerialKindDefinition.Namespace, "http://www.ni.com/SystemDesigner/Common/SystemModel")]
+    [ProcessServiceBuilder(SerialSystemModelNamespaceSchema.ParsableNamespaceName, "http://www.ni.com/SystemDesigner/Common/SystemModel")]
     internal class SerialSystemManagementServiceBuilder : IProcessServiceBuilder
     {
         /// <inheritdoc/>
