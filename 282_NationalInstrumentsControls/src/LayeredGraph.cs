@@ -26,6 +26,7 @@ namespace NationalInstruments.Controls.Primitives
     /// </summary>
     /// <remarks>This graph supports a heirarchy of scale, plot, and UIElement objects.</remarks>
     [TemplatePart(Name = "PART_PlotArea", Type = typeof(PlotArea))]
+    [System.Windows.Markup.ContentProperty(nameof(Children))]
     [SuppressMessage(
         "Microsoft.Maintainability",
         "CA1506:AvoidExcessiveClassCoupling",

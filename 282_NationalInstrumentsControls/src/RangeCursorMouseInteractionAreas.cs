@@ -1,5 +1,5 @@
 // Written new: declared nowhere in the tree; flags (All combines the edges and the fill); the handle, start/middle/offset,
-// cursor and data-range members are the ones 278's range cursor and wave generator test panel use (the next free bits).
+// cursor, data-range and border members are the ones 278's range cursor and wave generator test panel use (the next free bits).
 using System;
 
 namespace NationalInstruments.Controls
@@ -26,6 +26,7 @@ namespace NationalInstruments.Controls
         Middle = 4096,
         Cursor = 8192,
         Offset = 16384,
+        Border = 32768,
         All = Left | Right | Top | Bottom | Fill
     }
 }

@@ -53,6 +53,21 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.Tests
             Assert.True(Assert.Single(connector.Ports).Kind.IsKind(CompactDAQKind.Name));
         }
 
+        [Fact]
+        public void APxiExpressModuleTakesThePxiExpressPeripheralSlotConnector()
+        {
+            var facade = CreateSystemModel();
+            IProcess module;
+            using (var transaction = facade.TransactionManager.BeginTransaction("Build", TransactionPurpose.User))
+            {
+                module = facade.Instantiate(JalmeTec6376_7882C4C4CatalogItem.Name);
+                transaction.Commit();
+            }
+
+            var connector = Assert.Single(module.Subprocesses.Where(process => process.Name == "PXIe"));
+            Assert.True(Assert.Single(connector.Ports).Kind.IsKind(NationalInstruments.Pxi.SystemModel.PxiePeripheralConnectorPortKind.Name));
+        }
+
         internal static IFacade CreateSystemModel()
         {
             var host = CompositionHost.InitializeNew(new AggregateCatalog(

@@ -68,9 +68,10 @@ namespace NationalInstruments.Pxi.Platform.Tests
                 && !process.GetValue(NetworkConfigurationSymbols.SupportsConfiguration));
         }
 
-        internal static IFacade CreateSystemModel()
+        internal static IFacade CreateSystemModel(params Type[] more)
         {
             var host = CompositionHost.InitializeNew(new AggregateCatalog(
+                new TypeCatalog(more),
                 new TypeCatalog(LoadableTypes(typeof(SystemDesignDefinition).Assembly)),
                 new TypeCatalog(LoadableTypes(typeof(PxiSymbols).Assembly)),
                 new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Pxi.SystemModel.PxieChassisKind).Assembly)),
@@ -94,7 +95,7 @@ namespace NationalInstruments.Pxi.Platform.Tests
         }
 
         // The types that load without WPF (Mono has none), as tests/341 takes them.
-        private static Type[] LoadableTypes(System.Reflection.Assembly assembly)
+        internal static Type[] LoadableTypes(System.Reflection.Assembly assembly)
         {
             Type[] types;
             try

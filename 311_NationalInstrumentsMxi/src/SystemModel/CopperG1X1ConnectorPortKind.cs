@@ -10,6 +10,6 @@ namespace NationalInstruments.Mxi.SystemModel
         /// <summary>
         /// The name of the kind.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("Mxi.CopperG1X1", "http://www.vendor.example/Mxi.Framework.LabVIEW.Extensions/SystemModel");
+        public static readonly KindName Name = KindName.Get("Mxi.CopperG1X1", MxiSystemModelNamespaceSchema.ParsableNamespaceName);
     }
 }

@@ -15,7 +15,7 @@ namespace NationalInstruments.Mxi.SystemModel
         /// <summary>
         /// The name of the catalog item.
         /// </summary>
-        public static readonly XName Name = XName.Get(LocalName, "http://www.vendor.example/Mxi.Framework.LabVIEW.Extensions/SystemModel");
+        public static readonly XName Name = XName.Get(LocalName, MxiSystemModelNamespaceSchema.ParsableNamespaceName);
 
         private const string LocalName = "FiberLCDuplexDef";
 

@@ -153,6 +153,9 @@ namespace NationalInstruments.PanelCommon.SourceModel
         /// Engineering format (exponents in multiples of three; 309's numeric constants offer it beside scientific); its
         /// digits are written as the automatic format's.
         /// </summary>
-        Engineering = 11
+        Engineering = 11,
+
+        // The HTML gauge, slider and tank's floating-point format (219); not saved or sent by number.
+        SignificantDigits
     }
 }

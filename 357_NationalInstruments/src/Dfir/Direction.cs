@@ -50,8 +50,11 @@ namespace NationalInstruments.Dfir
 
         // Named by the native target's serializer (a constant's terminal) and its timed loop's left and right ears.
         Constant = 7,
-        Left = 8,
-        Right = 9,
+        // The ears are border nodes: the left ear takes the loop's configuration in (its outer terminal an input, as an input
+        // tunnel's), the right ear gives the loop's results out, so they are Input and Output under the ears' names (313's
+        // serializer writes an ear's direction through its table of Unknown, Constant, Input, Output and InOut alone).
+        Left = Input,
+        Right = Output,
 
         // Named by the text-code node's terminals (a terminal linked to a variable of the text, into and out of the node).
         In_LinkedVariable = 10,

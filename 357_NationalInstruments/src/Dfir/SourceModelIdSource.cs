@@ -39,5 +39,8 @@ namespace NationalInstruments.Dfir
         // switch gives them none); not persisted (D5).
         Generated = 24,
         Root = 25,
+        // Named by 313's timed loop decomposition (the wires between the ear clusters' property nodes and the ears): a plain value as
+        // Right (no declared value is known to mean it; WireTogether's ids switch gives it none); not persisted (D5).
+        Automatic = 26,
     }
 }

@@ -119,5 +119,8 @@ namespace NationalInstruments.Dfir
         ControlFlowData = 83,
         // Named by the native target's ActiveX method call: an input whose type the run time works out (in-process, D5).
         LabviewRuntimeDynamic,
+        // Named by the native target's channel wire transform: an input that takes a static type parameter, which a call must
+        // have resolved before it is wired (compared only; in-process, D5).
+        StaticTypeParameter,
     }
 }

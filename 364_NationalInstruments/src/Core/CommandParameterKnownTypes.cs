@@ -6,6 +6,9 @@ namespace NationalInstruments.Core
     /// </summary>
     public static class CommandParameterKnownTypes
     {
+        /// <summary>A button (361's data files pane commands).</summary>
+        public const string Button = "button";
+
         /// <summary>A check box (a checkable parameter).</summary>
         public const string CheckBox = "checkBox";
 

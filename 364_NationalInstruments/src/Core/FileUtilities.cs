@@ -113,5 +113,14 @@ namespace NationalInstruments.Core
                 return false;
             }
         }
+
+        /// <summary>
+        /// Sends a file to the recycle bin (written new: 361's data files pane deletes recorded files this way).
+        /// </summary>
+        /// <param name="path">The path of the file.</param>
+        public static void RecycleFile(string path)
+        {
+            Microsoft.VisualBasic.FileIO.FileSystem.DeleteFile(path, Microsoft.VisualBasic.FileIO.UIOption.OnlyErrorDialogs, Microsoft.VisualBasic.FileIO.RecycleOption.SendToRecycleBin);
+        }
     }
 }

@@ -127,7 +127,7 @@ namespace NationalInstruments.DataTypes
         /// <summary>
         /// Checks that a value is a value of a type as the editor holds it: a value of the type's run-time type or of the
         /// type its default value has (<see cref="ValriTorDefaultDataExtensions.CreateDefaultValue"/>), a cluster with a
-        /// fitting value for each field, or null for a type whose default is null.
+        /// fitting value for each field, or null for a type whose default is null or for a string.
         /// </summary>
         /// <param name="value">The value.</param>
         /// <param name="type">The type.</param>
@@ -152,7 +152,9 @@ namespace NationalInstruments.DataTypes
             var defaultValue = type.CreateDefaultValueOrNullIfNone();
             if (value == null)
             {
-                return defaultValue == null;
+                // A string left null stands for the empty string (313's timed loop private data leaves its second source type
+                // unset and builds its ears' default constants from it).
+                return defaultValue == null || type.IsString();
             }
             return (type.GetDotNetRuntimeType()?.IsInstanceOfType(value) ?? false)
                 || (defaultValue != null && defaultValue.GetType().IsInstanceOfType(value));

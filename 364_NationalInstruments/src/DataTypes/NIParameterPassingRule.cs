@@ -103,5 +103,9 @@ namespace NationalInstruments.DataTypes
         // Named by 313's connector pane parameter settings (bit 0x8000 of a parameter's settings chooses a handle over a pointer).
         ByLabViewHandle = 36,
         ByLabVIEWPointer = 37,
+        // Named by 313's channel wire transform (a channel parameter passed as its refnum or as its value): rules of their own,
+        // not persisted by number (the type XML names rules; the serializer maps rules to bits) (D5).
+        RefNum,
+        ValueType,
     }
 }

@@ -1,8 +1,7 @@
 using NationalInstruments.Composition;
 using NationalInstruments.CBSCommon.Controls;
 using NationalInstruments.CBSCommon.Controls.Factories;
-using NationalInstruments.CBSCommon.ExportProxies;
-using NationalInstruments.CBSCommon.Resources;
+using NationalInstruments.ConfigurationUI.Resources;
 using NationalInstruments.CBSCommon.Services;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Shell;
@@ -140,7 +139,7 @@ namespace NationalInstruments.CBSCommon.DataExport
                             ShowClearSelectionButton = false,
                             CreateLabel = false,
                             Filters = new FileDialogFilter("CSV Files", new[] { "csv" }).ToEnumerable(),
-                            BrowseOption = BrowseOption.CreateOrReplaceFile,
+                            BrowseOption = BrowseOption.SaveFiles,
                             AllowTextBoxEditing = false
                         }, false));
 

@@ -316,7 +316,7 @@ namespace NationalInstruments.Design
         /// <inheritdoc />
         protected override PlatformVisual CreateVisual()
         {
-            var textBox = new ShellNumericTextBox { UnitAnnotations = UnitAnnotations, Interval = Interval };
+            var textBox = new ShellNumericTextBox { UnitAnnotations = UnitAnnotations, Interval = Interval, ValueFormatter = ValueFormatter, AllowsInfinity = AllowsInfinity, Width = Width };
             if (Range != null)
             {
                 textBox.Range = Range;

@@ -70,4 +70,17 @@ namespace NationalInstruments.Design
             SetColumn(Label, horizontal ? 0 : 1);
         }
     }
+
+    /// <summary>Lays out the labels of configuration pane controls (written new: 361's and 373's error visual factories
+    /// call it on their containers' labels).</summary>
+    public static class ConfigurationPaneLabelExtensions
+    {
+        /// <summary>Aligns a label the standard way: at the start of its cell, centred on the control's line.</summary>
+        /// <param name="label">The label.</param>
+        public static void SetStandardLabelAlignment(this ShellTextBlock label)
+        {
+            label.HorizontalAlignment = HorizontalAlignment.Left;
+            label.VerticalAlignment = VerticalAlignment.Center;
+        }
+    }
 }

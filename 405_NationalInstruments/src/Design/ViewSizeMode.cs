@@ -82,6 +82,9 @@ namespace NationalInstruments.Design
 
         // 351's reference node: the default sizing rules, the view element's default mode (D7).
         Default = None,
+
+        // 219's slider and radio button group (an in-process value).
+        Local = 1 << 24,
     }
 
     /// <summary>

@@ -906,9 +906,14 @@ namespace NationalInstruments.Shell
         }
 
         /// <summary>Forgets the tool window of an id, so the next <see cref="ShowToolWindow(string, bool)"/>
-        /// creates it again.</summary>
+        /// creates it again; the tool window's view model (its view's data context) is disposed.</summary>
         public void CloseToolWindow(string id)
         {
+            PlatformVisual visual;
+            if (_toolWindows.TryGetValue(id, out visual))
+            {
+                ((visual.Visual as FrameworkElement)?.DataContext as IToolWindowViewModel as IDisposable)?.Dispose();
+            }
             _toolWindows.Remove(id);
         }
 

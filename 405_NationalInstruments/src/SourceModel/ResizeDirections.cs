@@ -70,5 +70,8 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>By its bottom right corner (as a compass point).</summary>
         SouthEast = BottomRight,
+
+        /// <summary>Named by 219's slider and radio button group (an in-process value).</summary>
+        Default = 1 << 4,
     }
 }

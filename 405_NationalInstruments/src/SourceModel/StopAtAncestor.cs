@@ -68,5 +68,6 @@ namespace NationalInstruments.SourceModel
         // Values 351's nodes name (D7: plain values; nothing here gives them behaviour of their own).
         StopAtParent = 12,
         Logical = 13,
+        TransactionInProgress = 14,
     }
 }

@@ -30,12 +30,14 @@ namespace NationalInstruments.SourceModel
             return (element.GetUserSettingsManager() as UserSettingsManagerService)?.GetUserSetting(element, name);
         }
 
-        /// <summary>Keeps a user setting of an element (it replaces the element's setting of its name).</summary>
+        /// <summary>Keeps a user setting of an element (it replaces the element's setting of its name), in a transaction of
+        /// the settings manager (as the project keeps its own).</summary>
         /// <param name="element">The element.</param>
         /// <param name="setting">The setting.</param>
         public static void SetUserSetting(this Element element, IUserSetting setting)
         {
-            (element.GetUserSettingsManager() as UserSettingsManagerService)?.SetUserSetting(setting);
+            var service = element.GetUserSettingsManager() as UserSettingsManagerService;
+            service?.Element.TransactionManager.Transact("Set user setting", TransactionPurpose.NonUser, () => service.SetUserSetting(setting));
         }
     }
 }

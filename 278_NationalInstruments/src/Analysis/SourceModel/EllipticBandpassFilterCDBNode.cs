@@ -103,7 +103,7 @@ namespace NationalInstruments.Analysis.SourceModel
             this.AddComponent(terminal7);
             // The error pair L4/R4 sits on the same row (y = 45) on both sides, so it lines up as
             // error in and error out.
-            var terminal8 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0.000000F, 45.000000F), true);
+            var terminal8 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0.000000F, 45.000000F));
             terminal8.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             this.AddComponent(terminal8);
             var terminal9 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50.000000F, 45.000000F));

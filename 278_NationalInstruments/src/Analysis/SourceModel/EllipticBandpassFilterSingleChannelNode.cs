@@ -96,7 +96,7 @@ namespace NationalInstruments.Analysis.SourceModel
             var terminal6 = new NodeTerminal(Direction.Input, PFTypes.Double, "B1", new SMPoint(25.000000F, 50.000000F));
             terminal6.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             this.AddComponent(terminal6);
-            var terminal7 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0.000000F, 45.000000F), true);
+            var terminal7 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0.000000F, 45.000000F));
             terminal7.Usage = NationalInstruments.CommonModel.TerminalUsage.Optional;
             this.AddComponent(terminal7);
             var terminal8 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50.000000F, 45.000000F));

@@ -70,8 +70,8 @@ namespace NationalInstruments.Mxi.SystemDiagram.Design
         private ICommandEx CreateConnectorCommand(MxiBankConfigurator configurator, ConnectorConfiguration connector)
         {
             var command = new ShellSelectionRelayCommand(
-                handler: (parameter, s, host, site) => OnConfigureConnector(parameter, configurator, connector),
-                canExecuteHandler: (parameter, s, host, site) => CanConfigureConnector(parameter, configurator, connector))
+                execute: (parameter, s, host, site) => OnConfigureConnector(parameter, configurator, connector),
+                canExecute: (parameter, s, host, site) => CanConfigureConnector(parameter, configurator, connector))
             {
                 SmallImageSource = GetImageForConfiguration(configurator, connector),
                 UIType = IsUpstream(connector) ? "radioButton" : "checkBox",
@@ -90,7 +90,7 @@ namespace NationalInstruments.Mxi.SystemDiagram.Design
         {
             // Removal and creation happen in one transaction so swapping the upstream connector is
             // a single undoable step.
-            using (var transaction = configurator.BankContent.FindSystemModelFacade().TransactionManager.BeginTransaction("Configure connector.", TransactionPurpose.Normal))
+            using (var transaction = configurator.BankContent.FindSystemModelFacade().TransactionManager.BeginTransaction("Configure connector.", TransactionPurpose.User))
             {
                 if (IsUpstream(connector))
                 {

@@ -43,7 +43,7 @@ namespace NationalInstruments.CBSCommon.DataExport
         /// </summary>
         private static void OnExecuteCsvFilePath(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
         {
-            if (parameter.Parameter is CsvExportSettingsViewModel viewModel && parameter.AssociatedVisual is ShellPathSelector ctrl)
+            if (parameter.Parameter is DataExportSettingsViewModel viewModel && parameter.AssociatedVisual is ShellPathSelector ctrl)
             {
                 viewModel.CsvFilePath = TextCommandParameter.GetText(parameter);
             }
@@ -56,7 +56,7 @@ namespace NationalInstruments.CBSCommon.DataExport
         /// </summary>
         private static bool CanExecuteCsvFilePath(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
         {
-            if (parameter.Parameter is CsvExportSettingsViewModel viewModel
+            if (parameter.Parameter is DataExportSettingsViewModel viewModel
                 && parameter.AssociatedVisual is ShellPathSelector ctrl)
             {
                 ctrl.InitialDirectory = viewModel.CsvFilePath;

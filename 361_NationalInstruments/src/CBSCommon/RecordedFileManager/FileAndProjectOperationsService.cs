@@ -12,10 +12,11 @@ using System.IO;
 using System.Linq;
 using System.Windows;
 using NationalInstruments.CBSCommon.DataFilesPane.Model.Internal;
-using Resources = NationalInstruments.ConfigurationUI.DataFilesPane.Resources;
 
 namespace NationalInstruments.CBSCommon.RecordedFileManager
 {
+    using Resources = NationalInstruments.ConfigurationUI.DataFilesPane.Resources;
+
     /// <summary>
     /// Service to make changes on files and projects files and notify subscribers with certain <see cref="EventHandler"/>s
     /// </summary>
@@ -210,7 +211,7 @@ namespace NationalInstruments.CBSCommon.RecordedFileManager
         {
             // A project change always reloads the record. DocumentOpened only does so until the
             // first load.
-            if (e.PropertyName == "Project" || (!_isInitialized && e.PropertyName == "DocumentOpened"))
+            if (e.PropertyName == nameof(IDocumentManager.ActiveProject) || (!_isInitialized && e.PropertyName == "DocumentOpened"))
             {
                 _isInitialized = true;
                 var documentManager = (IDocumentManager)sender;
@@ -232,9 +233,9 @@ namespace NationalInstruments.CBSCommon.RecordedFileManager
                     AddFileSystemWatcher(folderPath);
                 }
             }
-            // Still reached after the null early return only for DocumentOpened. For "Project", a
+            // Still reached after the null early return only for DocumentOpened. For ActiveProject, a
             // null manager has already returned above.
-            if (e.PropertyName == "Project")
+            if (e.PropertyName == nameof(IDocumentManager.ActiveProject))
             {
                 // Replays every recorded file to subscribers, then reports the ones that no longer
                 // exist.

@@ -150,10 +150,17 @@ namespace NationalInstruments.Controls.Shell
         /// Typed text may end with it.</summary>
         public string UnitAnnotations { get; set; }
 
+        /// <summary>Gets or sets the formatter of the text, or null to show the value as it is.</summary>
+        public ValueFormatter ValueFormatter { get; set; }
+
+        /// <summary>Gets or sets whether a typed infinity is accepted (else the text of the value is restored).</summary>
+        public bool AllowsInfinity { get; set; } = true;
+
         private void ShowValue()
         {
             var formattable = Value as IFormattable;
-            Text = formattable != null ? formattable.ToString(null, CultureInfo.CurrentCulture) : Value?.ToString() ?? string.Empty;
+            Text = ValueFormatter != null && Value != null ? ValueFormatter.Format(Value, new ValuePresenterArgs(this, CultureInfo.CurrentCulture))
+                : formattable != null ? formattable.ToString(null, CultureInfo.CurrentCulture) : Value?.ToString() ?? string.Empty;
             if (!string.IsNullOrEmpty(UnitAnnotations) && Value != null)
             {
                 Text += " " + UnitAnnotations;
@@ -176,6 +183,10 @@ namespace NationalInstruments.Controls.Shell
                     text = text.Substring(0, text.Length - UnitAnnotations.Length).TrimEnd();
                 }
                 parsed = Convert.ChangeType(text, valueType, CultureInfo.CurrentCulture);
+                if (!AllowsInfinity && (parsed is double d && double.IsInfinity(d) || parsed is float f && float.IsInfinity(f)))
+                {
+                    throw new FormatException();
+                }
             }
             catch (Exception ex) when (ex is FormatException || ex is OverflowException || ex is InvalidCastException)
             {

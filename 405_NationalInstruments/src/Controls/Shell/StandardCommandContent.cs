@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -42,5 +43,38 @@ namespace NationalInstruments.Controls.Shell
             panel.Children.Add(text);
             return panel;
         }
+
+        /// <summary>
+        /// Gets the parts of the standard content a source shows (361's image-and-text factory binds its text).
+        /// </summary>
+        /// <param name="source">The command source (a content control) whose content was made by
+        /// <see cref="CreateStandardCommandContent"/>.</param>
+        /// <returns>The image and the text of the content; each is null where the source shows no standard content.</returns>
+        public static StandardCommandContentParts GetStandardCommandContent(this ICommandSourceEx source)
+        {
+            var panel = (source as ContentControl)?.Content as Panel;
+            return new StandardCommandContentParts(panel?.Children.OfType<Image>().FirstOrDefault(), panel?.Children.OfType<TextBlock>().FirstOrDefault());
+        }
+    }
+
+    /// <summary>
+    /// The image and the text of a command source's standard content.
+    /// </summary>
+    public sealed class StandardCommandContentParts
+    {
+        /// <summary>Initializes a new instance of the <see cref="StandardCommandContentParts"/> class.</summary>
+        /// <param name="image">The image.</param>
+        /// <param name="text">The text.</param>
+        public StandardCommandContentParts(Image image, TextBlock text)
+        {
+            Image = image;
+            Text = text;
+        }
+
+        /// <summary>Gets the image, or null.</summary>
+        public Image Image { get; }
+
+        /// <summary>Gets the text, or null.</summary>
+        public TextBlock Text { get; }
     }
 }

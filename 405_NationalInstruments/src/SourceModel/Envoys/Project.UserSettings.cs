@@ -37,6 +37,13 @@ namespace NationalInstruments.SourceModel.Envoys
             }
         }
 
+        /// <summary>Gets the project's settings envoy (of the model definition type
+        /// <see cref="ExportEnvoyIndexUpdateServiceFactoryAttribute.ProjectSettingsModelDefinitionType"/>), whose user
+        /// settings hold what applies to the whole project (361's data export rate and recorded file locations), or null
+        /// when the project holds none.</summary>
+        public Envoy EnvoyManagerSettings => Envoys.FirstOrDefault(envoy =>
+            envoy.ModelDefinitionType == (NationalInstruments.Core.BindingKeyword)ExportEnvoyIndexUpdateServiceFactoryAttribute.ProjectSettingsModelDefinitionType);
+
         /// <summary>Gets the project's user setting of a name, or null.</summary>
         /// <param name="name">The name of the setting.</param>
         /// <returns>The setting, or null.</returns>

@@ -357,13 +357,13 @@ namespace NationalInstruments.Restricted.Analysis.Design
             bool renderVerticalCrosshair = VerticalAxis != null;
 
             var baseRenderTargetOptions = new RenderTargetOptions(null,
-                    RenderTargetOption.CreateValue(RenderTargetOptionsProperty.Background, TargetFillBrush),
+                    RenderTargetOption.CreateValue(RenderTargetOptionsProperty.Fill, TargetFillBrush),
                     RenderTargetOption.CreateValue(RenderTargetOptionsProperty.Stroke, base.CrosshairBrush),
-                    RenderTargetOption.CreateValue(RenderTargetOptionsProperty.UseAntiAliasing, false));
+                    RenderTargetOption.CreateValue(RenderTargetOptionsProperty.SnapsToDevicePixels, true));
             var mirrorStripRenderTargetOptions = new RenderTargetOptions(
                     null,
-                    RenderTargetOption.CreateValue(RenderTargetOptionsProperty.Background, this.Background),
-                    RenderTargetOption.CreateValue(RenderTargetOptionsProperty.UseAntiAliasing, false));
+                    RenderTargetOption.CreateValue(RenderTargetOptionsProperty.Fill, this.Background),
+                    RenderTargetOption.CreateValue(RenderTargetOptionsProperty.SnapsToDevicePixels, true));
 
             // X and Y arrays pair up into an eight-point outline that covers the whole area except
             // the rectangle from 0 to the horizontal maximum by the vertical range. For example, a

@@ -182,7 +182,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
                         break;
                     // Dragging the body moves both offset and phase, so both terminals are
                     // tracked.
-                    case RangeCursorMouseInteractionAreas.Body:
+                    case RangeCursorMouseInteractionAreas.Fill:
                         PreviewProvider.BeginTrackingTerminalModification("offset");
                         PreviewProvider.BeginTrackingTerminalModification("phase in");
                         break;
@@ -236,8 +236,8 @@ namespace NationalInstruments.Restricted.Analysis.Design
         private void PeriodicWaveHandlerOnDragMove(object sender, EventArgs args)
         {
             //the current vertical & horizontal ranges
-            Range<double> verticalRange = ((RangeCursorWithEvents)sender).ActualVerticalRange;
-            Range<double> horizontalRange = ((RangeCursorWithEvents)sender).ActualHorizontalRange;
+            Range<double> verticalRange = (Range<double>)((RangeCursorWithEvents)sender).ActualVerticalRange;
+            Range<double> horizontalRange = (Range<double>)((RangeCursorWithEvents)sender).ActualHorizontalRange;
 
             RangeCursorMouseInteractionAreas interactionArea = (args as RangeCursorDragEventArgs).InteractionArea;
 

@@ -22,6 +22,14 @@ namespace NationalInstruments.Restricted.Analysis.SourceModel
         /// <summary>Where the top terminal of the left and right sides stands.</summary>
         protected const float RegularTerminalTopVerticalPosition = 5;
 
+        /// <summary>The icon size that the nodes giving their terminals as fractions of the icon scale them to: the
+        /// right side at x 50 and the left and right terminals at y 5 ... 45, bottom ones at y 50, as the nodes with fixed
+        /// terminal positions place them.</summary>
+        protected const float IconWidth = 50;
+
+        /// <summary>See <see cref="IconWidth"/>.</summary>
+        protected const float IconHeight = 60;
+
         /// <summary>The terminal identifiers: the side (left, right, top, bottom) and the place on it.</summary>
         protected const string TerminalIdL0 = "L0";
         protected const string TerminalIdL1 = "L1";

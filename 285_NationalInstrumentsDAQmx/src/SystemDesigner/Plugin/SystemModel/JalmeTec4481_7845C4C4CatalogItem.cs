@@ -50,7 +50,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(module, DiscoverySymbols.SupportsSelfCalibration, false);
             // Must match the PxiePeripheralConnector named in the module metadata attribute, or
             // the module cannot be placed in a PXIe slot.
-            moduleBuilder.AddModuleConnector(module, new SlotConnectorInfo("PXIe", XName.Get("PxiePeripheralConnector", "http://www.vendor.example/Pxi.Framework.LabVIEW.Extensions/SystemModel")));
+            moduleBuilder.AddModuleConnector(module, new SlotConnectorInfo("PXIe", XName.Get("PxiePeripheralConnector", "http://www.ni.com/Pxi.Framework.LabVIEW.Extensions/SystemModel")));
 
             // Add Accessory
             moduleBuilder.AddAccessorySlot(

@@ -63,7 +63,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // Unlike the two sound and vibration entries, this module reports self-calibration
             // support.
             builder.SetValue(module, DiscoverySymbols.SupportsSelfCalibration, true);
-            moduleBuilder.AddModuleConnector(module, new SlotConnectorInfo("PXIe", XName.Get("PxiePeripheralConnector", "http://www.vendor.example/Pxi.Framework.LabVIEW.Extensions/SystemModel")));
+            moduleBuilder.AddModuleConnector(module, new SlotConnectorInfo("PXIe", XName.Get("PxiePeripheralConnector", "http://www.ni.com/Pxi.Framework.LabVIEW.Extensions/SystemModel")));
 
             // Add Accessory
             moduleBuilder.AddAccessorySlot(

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Dfir;
 
@@ -105,6 +106,22 @@ namespace NationalInstruments.NativeTarget.Compiler.Dfir
             else
             {
                 base.AcceptVisitor(visitor);
+            }
+        }
+
+        /// <summary>
+        /// Merges the source model ids of each source (the timed loop's built-in border nodes this ear replaces) after the
+        /// ear's own ids and after those of each of its terminals, as the decomposition does for the ear's property nodes.
+        /// </summary>
+        public void MergeSourceModelIdsForNodeAndTerminals(IEnumerable<DfirElement> sources)
+        {
+            foreach (var source in sources)
+            {
+                MergeSourceModelIdsAfter(source);
+                foreach (var terminal in Terminals)
+                {
+                    terminal.MergeSourceModelIdsAfter(source);
+                }
             }
         }
 

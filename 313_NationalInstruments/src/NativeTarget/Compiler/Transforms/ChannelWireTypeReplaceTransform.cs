@@ -201,22 +201,22 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
                 {
                     // We need to turn any channel types into ref nums. We want to preserve the passing of the ref num,
                     // or the value to the channel.
-                    if (original.GetOutputParameterPassingRule() != NIParameterPassingRule.NotAParameter)
+                    if (original.GetOutputParameterPassingRule() != NIParameterPassingRule.NotAllowed)
                     {
                         var outputParameterBuilder = DfirTypes.VIReference.DefineParameter(original.GetName());
                         outputParameterBuilder.InputParameterPassingRule = NIParameterPassingRule.RefNum;
-                        outputParameterBuilder.OutputParameterPassingRule = NIParameterPassingRule.NotAParameter;
+                        outputParameterBuilder.OutputParameterPassingRule = NIParameterPassingRule.NotAllowed;
                         return outputParameterBuilder.CreateType();
                     }
 
                     var inputPassingRule = original.GetInputParameterPassingRule();
                     // For an input-only channel the original input passing rule is kept, so value
                     // or refnum passing stays the same.
-                    if (inputPassingRule != NIParameterPassingRule.NotAParameter)
+                    if (inputPassingRule != NIParameterPassingRule.NotAllowed)
                     {
                         var inputParameterBuilder = DfirTypes.VIReference.DefineParameter(original.GetName());
                         inputParameterBuilder.InputParameterPassingRule = inputPassingRule;
-                        inputParameterBuilder.OutputParameterPassingRule = NIParameterPassingRule.NotAParameter;
+                        inputParameterBuilder.OutputParameterPassingRule = NIParameterPassingRule.NotAllowed;
                         return inputParameterBuilder.CreateType();
                     }
                 }
@@ -271,7 +271,7 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
                     "out",
                     "out",
                     DfirTypes.VIReference,
-                    NIParameterPassingRule.NotAParameter,
+                    NIParameterPassingRule.NotAllowed,
                     NIParameterPassingRule.RefNum,
                     0);
                 // With no DFIR root, a signature with one refnum output of VI reference type is
@@ -283,7 +283,7 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
             // The constant is left in place when there is no output to wire or a static type
             // parameter is still unresolved; the call is still returned, already created on the
             // diagram.
-            if (instantiateOut == null || callInstantiateMethod.InputTerminals.Any(t => t.Usage == TerminalUsage.StaticTypeParameter))
+            if (instantiateOut == null || callInstantiateMethod.InputTerminals.Any(t => t.Usage == NationalInstruments.Dfir.TerminalUsage.StaticTypeParameter))
             {
                 // The instantiate method has no output or still needs a static type parameter,
                 // so leave the constant in place and return the method call as is.
@@ -371,7 +371,7 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
                         inputPassingRule = oldParameter.InputPassingRule == NIParameterPassingRule.ValueType
                             ? NIParameterPassingRule.ValueType
                             : NIParameterPassingRule.RefNum;
-                        outputPassingRule = NIParameterPassingRule.NotAParameter;
+                        outputPassingRule = NIParameterPassingRule.NotAllowed;
                     }
                     else // In/Out stay the same
                     {

@@ -137,7 +137,7 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
 
                     // This should never be visible on a timed loop, so we need to
                     // copy source model ids to it to point it back to the timed loop.
-                    var createErrorCluster = AutomaticErrorHandlerNode.Create(propertyNode.ParentDiagram, traceWires: true);
+                    var createErrorCluster = AutomaticErrorHandlerNode.Create(propertyNode.ParentDiagram, traceErrorOutOccurred: true);
                     WiringHelpers.WireTogether(wrapper.Terminal, createErrorCluster.ErrorInTerminal, SourceModelIdSource.Automatic);
                     createErrorCluster.SetSourceModelIds(propertyNode);
                 }
@@ -161,7 +161,7 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
             private static EnumerableView<PropertyItemTerminalWrapper> MatchingPropertyItems(PropertyNode propertyNode, string fieldName)
             {
                 var field = new PropertyPath(fieldName);
-                return propertyNode.PropertyItems.Where(item => item.Property.Path.Equals(field));
+                return new EnumerableView<PropertyItemTerminalWrapper>(propertyNode.PropertyItems.Where(item => item.Property.Path.Equals(field)).ToList());
             }
             /// <summary>
             /// An inner read node with no items would have nothing to supply, so it is removed
@@ -222,7 +222,7 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
             private static PropertyNode CreateReadNode(Diagram parentDiagram)
             {
                 var propertyNode = PropertyNode.Create(parentDiagram, NativeTimedLoopPrivateData.Type, false);
-                propertyNode.MarkAsPartOfDecomposedBorderNode();
+                BorderNodeDecompositionHelpers.MarkAsPartOfDecomposedBorderNode(propertyNode);
 
                 return propertyNode;
             }
@@ -234,8 +234,8 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
 
                 WiringHelpers.WireTogether(constantNode.OutputTerminal, propertyNode.InstanceInTerminal, SourceModelIdSource.Automatic);
 
-                propertyNode.MarkAsPartOfDecomposedBorderNode();
-                constantNode.MarkAsPartOfDecomposedBorderNode();
+                BorderNodeDecompositionHelpers.MarkAsPartOfDecomposedBorderNode(propertyNode);
+                BorderNodeDecompositionHelpers.MarkAsPartOfDecomposedBorderNode(constantNode);
 
                 return propertyNode;
             }
@@ -387,8 +387,8 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
         /// </summary>
         private static NativeTimedLoopDefaultTimingSourceInfo CaptureTimingSourceInfo(TimingSourceBorderNode timingSource)
         {
-            bool isSourceWired = timingSource.GetInputTerminalByName(TimingSourceTerminals.Source).IsConnected;
-            bool isStructureCountWired = timingSource.GetInputTerminalByName(TimingSourceTerminals.Structure).IsConnected;
+            bool isSourceWired = TimedLoopPassThroughBuiltInHelpers.GetInputTerminalByName(timingSource, TimingSourceTerminals.Source).IsConnected;
+            bool isStructureCountWired = TimedLoopPassThroughBuiltInHelpers.GetInputTerminalByName(timingSource, TimingSourceTerminals.Structure).IsConnected;
             var timingInfo = new NativeTimedLoopDefaultTimingSourceInfo(isSourceWired, isStructureCountWired, timingSource.AlarmName,
                 timingSource.DefaultTimingSourceName, timingSource.DefaultTimingSourceType);
 

@@ -32,7 +32,7 @@ namespace NationalInstruments.CBSCommon.Controls.Factories
         /// The shared instance edits Double values, with infinity disallowed and no spinner
         /// buttons.
         /// </summary>
-        static readonly Lazy<ErrorNumericTextBoxFactory> _forConfigurationPaneInstance = new Lazy<ErrorNumericTextBoxFactory>(() => new ErrorNumericTextBoxFactory(new NumericTextBoxFactory(SolvaNia.Double, false) { ShowButtons = false, ValueFormatter = _numericValueFormatter }) { IsForConfigurationPane = true});
+        static readonly Lazy<ErrorNumericTextBoxFactory> _forConfigurationPaneInstance = new Lazy<ErrorNumericTextBoxFactory>(() => new ErrorNumericTextBoxFactory(new NumericTextBoxFactory(SolvaNia.Double) { AllowsInfinity = false, ShowButtons = false, ValueFormatter = _numericValueFormatter }) { IsForConfigurationPane = true});
 
         public static ICommandVisualFactory ForConfigurationPane => _forConfigurationPaneInstance.Value;
 
@@ -64,7 +64,7 @@ namespace NationalInstruments.CBSCommon.Controls.Factories
         }
 
         public ErrorNumericTextBoxFactory(ValriTor valueType, bool allowsInfinity)
-            : base(new NumericTextBoxFactory(valueType, allowsInfinity))
+            : base(new NumericTextBoxFactory(valueType) { AllowsInfinity = allowsInfinity })
         {
         }
 
@@ -74,32 +74,32 @@ namespace NationalInstruments.CBSCommon.Controls.Factories
         }
 
         public ErrorNumericTextBoxFactory(ValriTor valueType, IRange range, object interval)
-            : base(new NumericTextBoxFactory(valueType, range, interval))
+            : base(new NumericTextBoxFactory(valueType, range) { Interval = interval })
         {
         }
 
         public ErrorNumericTextBoxFactory(ValriTor valueType, IRange range, object interval, bool showButtons)
-            : base(new NumericTextBoxFactory(valueType, range, interval, showButtons))
+            : base(new NumericTextBoxFactory(valueType, range) { Interval = interval, ShowButtons = showButtons })
         {
         }
 
         public ErrorNumericTextBoxFactory(ValriTor valueType, IRange range, object interval, bool showButtons,
             string unitAnnotations)
-            : base(new NumericTextBoxFactory(valueType, range, interval, showButtons, unitAnnotations))
+            : base(new NumericTextBoxFactory(valueType, range) { Interval = interval, ShowButtons = showButtons, UnitAnnotations = unitAnnotations })
         {
         }
 
 
         public ErrorNumericTextBoxFactory(ValriTor valueType, IRange range, object interval, bool showButtons,
             string unitAnnotations, ValueFormatter valueFormatter)
-            : base(new NumericTextBoxFactory(valueType, range, interval, showButtons, unitAnnotations, valueFormatter))
+            : base(new NumericTextBoxFactory(valueType, range) { Interval = interval, ShowButtons = showButtons, UnitAnnotations = unitAnnotations, ValueFormatter = valueFormatter })
         {
         }
 
 
         public ErrorNumericTextBoxFactory(ValriTor valueType, IRange range, object interval, bool showButtons,
             string unitAnnotations, ValueFormatter valueFormatter, NumericCoercionMode coercionMode)
-            : base(new NumericTextBoxFactory(valueType, range, interval, showButtons, unitAnnotations, valueFormatter, coercionMode))
+            : base(new NumericTextBoxFactory(valueType, range) { Interval = interval, ShowButtons = showButtons, UnitAnnotations = unitAnnotations, ValueFormatter = valueFormatter, CoercionMode = coercionMode })
         {
         }
     }

@@ -600,7 +600,7 @@ namespace NationalInstruments.CBSCommon.DataFilesPane.ViewModel
 
     private void NotifyFloatingDataFilesPanesThatFileIsBeingDeleted(DataFilesPaneListViewItemViewModel listViewItemViewModel)
     {
-      var windows = Host.FindToolWindows(DataFilesPaneType.DataPaneTypeId);
+      var windows = new[] { RootEditSite.FindToolWindow(DataFilesPaneType.DataPaneTypeId) }.Where(window => window.Visual != null);
       foreach (var window in windows)
       {
         var listView = window.FindVisualChild<ListView>();
@@ -618,7 +618,7 @@ namespace NationalInstruments.CBSCommon.DataFilesPane.ViewModel
     {
       var view = new DataFilesPaneControl(this);
       // Use weak event because content menu can be closed and recreated.
-      view.AddCreateContextMenuHandler(new RoutedEventHandlerWeak(this, HandleCreateContextMenu).Handler);
+      ContextMenuSupport.AddCreateContextMenuHandler(view, new RoutedEventHandlerWeak(this, HandleCreateContextMenu).Handler);
       return view;
     }
 

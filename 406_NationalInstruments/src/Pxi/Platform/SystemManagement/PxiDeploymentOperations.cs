@@ -28,6 +28,9 @@ namespace NationalInstruments.Pxi.Platform.SystemManagement
         private static readonly IDeploymentOperation<bool> _readPowerSupplyDataOperation = new DeploymentOperation<ISystemApiBackEnd, bool>
             (GetExecuteReadPowerSupplyDataOperationAsync);
 
+        private static readonly IDeploymentOperation<bool> _readNetworkInterfaceDataOperation = new DeploymentOperation<ISystemApiBackEnd, bool>
+            (GetExecuteReadOperation(NetworkInterfaceTags));
+
         /// <summary>
         /// Each tag property returns a new array per access; callers may enumerate it freely.
         /// </summary>
@@ -53,6 +56,14 @@ namespace NationalInstruments.Pxi.Platform.SystemManagement
         {
             PxiAttributeTag.PowerSupplyBayCount,
             PxiAttributeTag.PowerSuppliesRedundant
+        };
+
+        /// <summary>
+        /// The network interface's hostname, which its configuration pane shows (its alternate DNS server has no tag here).
+        /// </summary>
+        private static IEnumerable<AttributeTag> NetworkInterfaceTags => new[]
+        {
+            AttributeTag.TcpPrimaryHostname
         };
 
         /// <summary>
@@ -156,6 +167,16 @@ namespace NationalInstruments.Pxi.Platform.SystemManagement
         public static Task RefreshPowerSupplyDataAsync(ISystemModelContent content)
         {
             return RefreshDataAsync(_readPowerSupplyDataOperation, content);
+        }
+
+        /// <summary>
+        /// Refreshes the data of a network interface, such as its hostname (Asynchronous)
+        /// </summary>
+        /// <param name="content">Content in the diagram or its discovery content</param>
+        /// <remarks>Operation may be executed partially</remarks>
+        public static Task RefreshNetworkInterfaceDataAsync(ISystemModelContent content)
+        {
+            return RefreshDataAsync(_readNetworkInterfaceDataOperation, content);
         }
 
         /// <summary>

@@ -118,7 +118,7 @@ namespace NationalInstruments.Restricted.CBSCommon.DataFilesPane.Commands
          LabelTitle = LocalizedStrings.RenameFile,
          LargeImageSource = (ImageSource)ResourceHelpers.LoadImage(typeof(PlatformFrameworkResourceKey), "ProjectExplorer/Images/Rename_32x32.png"),
          SmallImageSource = (ImageSource)ResourceHelpers.LoadImage(typeof(PlatformFrameworkResourceKey), "ProjectExplorer/Images/Rename_16x16.png"),
-         UIType = AdaptableControl.ButtonClassification,
+         UIType = CommandParameterKnownTypes.Button,
       };
 
       /// <summary>
@@ -132,7 +132,7 @@ namespace NationalInstruments.Restricted.CBSCommon.DataFilesPane.Commands
             (ImageSource)ResourceHelpers.LoadImage(typeof(PlatformFrameworkResourceKey), "ProjectExplorer/Images/FindInFileExplorer_32x32.png"),
          SmallImageSource =
             (ImageSource)ResourceHelpers.LoadImage(typeof(PlatformFrameworkResourceKey), "ProjectExplorer/Images/FindInFileExplorer_16x16.png"),
-         UIType = AdaptableControl.ButtonClassification,
+         UIType = CommandParameterKnownTypes.Button,
       };
 
       /// <summary>
@@ -142,7 +142,7 @@ namespace NationalInstruments.Restricted.CBSCommon.DataFilesPane.Commands
       {
          UniqueId = $"{CBSCommonHelper.CommandNameSpace}DataFilesPaneCommands:{nameof(OpenInFileViewerCommand)}",
          LabelTitle = LocalizedStrings.OpenInFileViewer,
-         UIType = AdaptableControl.ButtonClassification,
+         UIType = CommandParameterKnownTypes.Button,
       };
 
       /// <summary>
@@ -232,7 +232,7 @@ namespace NationalInstruments.Restricted.CBSCommon.DataFilesPane.Commands
          var message = viewModel.SelectedItems.Count() == 1 ? LocalizedStrings.DeletingSingleFileBody : LocalizedStrings.DeletingManyFilesBody;
          // Deletion happens only after an explicit Yes; closing or answering No leaves the files
          // untouched.
-         if (NIMessageBox.Show(message, LocalizedStrings.DeletingFileHeader, NIMessageBoxButton.YesNo) == NIMessageBoxResult.Yes)
+         if (NIMessageBox.Show(message, LocalizedStrings.DeletingFileHeader, NIMessageBoxButton.YesNo) == System.Windows.MessageBoxResult.Yes)
          {
             viewModel.DeleteSelectedFiles();
          }
@@ -270,7 +270,7 @@ namespace NationalInstruments.Restricted.CBSCommon.DataFilesPane.Commands
                           ? LocalizedStrings.DeletingSingleFileFromProjectBody
                           : LocalizedStrings.DeletingManyFilesFromProjectBody;
          // Removal from the project runs only on a Yes answer.
-         if (NIMessageBox.Show(message, LocalizedStrings.DeletingFileFromProjectHeader, NIMessageBoxButton.YesNo) == NIMessageBoxResult.Yes)
+         if (NIMessageBox.Show(message, LocalizedStrings.DeletingFileFromProjectHeader, NIMessageBoxButton.YesNo) == System.Windows.MessageBoxResult.Yes)
          {
             viewModel.RemoveSelectedFilesFromProject();
          }
