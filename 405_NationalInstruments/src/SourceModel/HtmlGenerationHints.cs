@@ -47,10 +47,12 @@ namespace NationalInstruments.SourceModel
         IncludeOnlySetProperties = 1 << 14,
         ForceValueGeneration = 1 << 15,
         FlaggedAsInternalProperty = 1 << 16,
-        // Named by 219's selector view models (in-process values).
+        // Named by 219's view models (in-process values).
         Dynamic = 1 << 17,
         HtmlDead = 1 << 18,
         ForFrontPanel = 1 << 19,
+        HasConnectionHelper = 1 << 20,
+        ResourceReferencesSupported = 1 << 21,
     }
 
     /// <summary>

@@ -21,6 +21,8 @@ using System.Json;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using IHtmlPanelEventDispatcher = NationalInstruments.PanelCommon.Design.IHtmlPanelEventDispatcher;
+using JsonModelDataTypeSerializer = NationalInstruments.PanelCommon.SourceModel.JsonModelDataTypeSerializer;
 
 namespace NationalInstruments.HtmlControls.Design
 {
@@ -202,7 +204,7 @@ namespace NationalInstruments.HtmlControls.Design
 		public override void ModelPropertyChanged(Element modelElement, string propertyName, TransactionItem transactionItem)
 		{
 			// If the directionality changed we want to refresh the control read/write state
-			if (modelElement == Model && propertyName == SourceModel.IDirectionalControlConstants.DirectionalityName)
+			if (modelElement == Model && propertyName == NationalInstruments.SourceModel.IDirectionalControlConstants.DirectionalityName)
 			{
 				UpdateReadOnly();
 			}

@@ -293,7 +293,7 @@ namespace NationalInstruments.HtmlControls.Design
         /// </summary>
         public ContentId Identifier
         {
-            get { return Element.Identifier; }
+            get { return ((Content)Element).Identifier; }
         }
 
         /// <summary>

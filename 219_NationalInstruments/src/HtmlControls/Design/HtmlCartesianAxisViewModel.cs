@@ -230,7 +230,7 @@ namespace NationalInstruments.HtmlControls.Design
         /// <inheritdoc />
         public ContentId Identifier
         {
-            get { return Element.Identifier; }
+            get { return ((Content)Element).Identifier; }
         }
 
         /// <inheritdoc />
@@ -326,7 +326,7 @@ namespace NationalInstruments.HtmlControls.Design
         {
             // A grid line change is sent as the whole major grid lines property, not as a
             // per-component update.
-            UpdateProperty(AxisModel.MajorGridLinesSymbol);
+            UpdateProperty(NationalInstruments.Controls.SourceModel.AxisModel.MajorGridLinesSymbol);
         }
 
         /// <summary>

@@ -256,7 +256,7 @@ namespace NationalInstruments.HtmlControls.Design
         /// <inheritdoc />
         public ContentId Identifier
         {
-            get { return Element.Identifier; }
+            get { return ((Content)Element).Identifier; }
         }
 
         /// <inheritdoc />

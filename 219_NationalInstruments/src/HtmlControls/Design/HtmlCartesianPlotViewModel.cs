@@ -10,6 +10,7 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.PanelCommon;
 using NationalInstruments.PanelCommon.Design;
+using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer;
 using NationalInstruments.Shell;
 using NationalInstruments.Design;
@@ -244,7 +245,7 @@ namespace NationalInstruments.HtmlControls.Design
         /// The Unique identifier for this view model.
         /// This should not return Guid.Empty.
         /// </summary>
-        public ContentId Identifier => Element.Identifier;
+        public ContentId Identifier => ((Content)Element).Identifier;
 
         /// <summary>
         /// Element services associated with view model when the element is connected to a hierarchy. Needed to get contextual parent.

@@ -9,6 +9,7 @@ using NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
+using NationalInstruments.PanelCommon.SourceModel;
 using Cn = NationalInstruments.PanelCommon.Design;
 using I = NationalInstruments;
 using LLabelModel = NationalInstruments.VI.SourceModel.HtmlLabelModel;
@@ -209,7 +210,7 @@ namespace NationalInstruments.HtmlControls.Design
 		}
 
 		// IHtmlComponentViewModel
-		public ContentId Identifier { get { return Element.Identifier; } }
+		public ContentId Identifier { get { return ((Content)Element).Identifier; } }
 		public IElementServices ElementServices { get { return Element.ElementServices; } }
 
 		/// <summary>

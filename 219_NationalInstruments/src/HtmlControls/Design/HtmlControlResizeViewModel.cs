@@ -83,7 +83,7 @@ namespace NationalInstruments.HtmlControls.Design
                     return LocalizedStrings.HtmlFlexibleLayoutCommands_ControlResize_FixedSizeCommandName;
                 case NationalInstruments.SourceModel.ControlResizeMode.Horizontal:
                     return LocalizedStrings.HtmlFlexibleLayoutCommands_ControlResize_HorizontalCommandName;
-                case NationalInstruments.SourceModel.ControlResizeMode.KeepAspectRatio:
+                case NationalInstruments.SourceModel.ControlResizeMode.MaintainAspectRatio:
                     return LocalizedStrings.HtmlFlexibleLayoutCommands_ControlResize_MaintainAspectRatioCommandName;
                 case NationalInstruments.SourceModel.ControlResizeMode.Both:
                     return LocalizedStrings.HtmlFlexibleLayoutCommands_ControlResize_BothDirectionsCommandName;

@@ -59,11 +59,11 @@ namespace NationalInstruments.HtmlControls.Design
         /// </summary>
         private void DragBehaviorOnStateChanged(object sender, DataGridDragEventArgs args)
         {
-            if (args.State == DataGridDragState.Ending)
+            if (args.State == DataGridDragState.DragEnded)
             {
                 ViewModel.EndDrag();
             }
-            else if (args.State == DataGridDragState.Starting)
+            else if (args.State == DataGridDragState.DragStarted)
             {
                 ViewModel.StartDrag((HtmlDataGridColumnAggregateDataModel)args.DraggingRow.Item);
             }

@@ -23,6 +23,9 @@ using DataGridColumnsEditorVisualFactory =
     NationalInstruments.Controls.Design.DataGridColumnsEditorVisualFactory;
 using TabularControlCommands =
     NationalInstruments.Controls.Design.TabularControlCommands;
+using IHtmlEditorUpdateService = NationalInstruments.PanelCommon.Design.IHtmlEditorUpdateService;
+using IHtmlPanelEventDispatcher = NationalInstruments.PanelCommon.Design.IHtmlPanelEventDispatcher;
+using JsonModelDataTypeSerializer = NationalInstruments.PanelCommon.SourceModel.JsonModelDataTypeSerializer;
 
 namespace NationalInstruments.HtmlControls.Design
 {
@@ -419,7 +422,7 @@ namespace NationalInstruments.HtmlControls.Design
                     // HardRebuild rebuilds the configuration pane. CreateCommandContent adds the
                     // grid options only while SelectedColumn is null.
                     EditSite.RefreshCommandContent(
-                        RefreshCommandOption.HardRebuild);
+                        RefreshCommandOption.ForceRefresh);
                 }
             }
         }
@@ -431,7 +434,7 @@ namespace NationalInstruments.HtmlControls.Design
         }
 
         /// <inheritdoc />
-        public ContentId Identifier => Element.Identifier;
+        public ContentId Identifier => ((Content)Element).Identifier;
 
         /// <inheritdoc />
         public IElementServices ElementServices => Element.ElementServices;
@@ -469,7 +472,7 @@ namespace NationalInstruments.HtmlControls.Design
                 {
                     columnIdArray.Add(
                         new JsonPrimitive(
-                            HtmlGenerator
+                            HtmlRuntimeIdentifierHelpers
                                 .GetHtmlRuntimeIdentifier(
                                     columnModel)));
                     columnJsonArray.Add(columnModel.SerializeIndexAndFieldName());

@@ -257,7 +257,7 @@ namespace NationalInstruments.HtmlControls.Design {
 		/// <param name="value">The value of the property.</param>
 		public void DoSetProperty(PropertySymbol identifier, object value)
 		{
-			((VisualViewModel)this).SetProperty(identifier, value);
+			SetProperty(identifier, value);
 		}
 
 		/// <summary>
@@ -382,7 +382,7 @@ namespace NationalInstruments.HtmlControls.Design {
 		}
 
 		/// <inheritdoc />
-		public ContentId Identifier => Element.Identifier;
+		public ContentId Identifier => ((Content)Element).Identifier;
 
 		/// <inheritdoc />
 		public IElementServices ElementServices => Element.ElementServices;

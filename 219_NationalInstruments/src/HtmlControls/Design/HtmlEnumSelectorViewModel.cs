@@ -357,7 +357,7 @@ namespace NationalInstruments.HtmlControls.Design
 		}
 
 		/// <inheritdoc />
-		public ContentId Identifier => Element.Identifier;
+		public ContentId Identifier => ((Content)Element).Identifier;
 
 
 		/// <inheritdoc />

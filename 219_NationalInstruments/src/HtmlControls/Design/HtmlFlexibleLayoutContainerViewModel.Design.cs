@@ -343,7 +343,7 @@ namespace NationalInstruments.HtmlControls.Design
         /// <inheritdoc />
         public NationalInstruments.Core.ContentId Identifier
         {
-            get { return Element.Identifier; }
+            get { return ((Content)Element).Identifier; }
         }
 
         /// <inheritdoc />

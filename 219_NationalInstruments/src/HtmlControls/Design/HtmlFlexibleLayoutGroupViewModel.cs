@@ -325,7 +325,7 @@ namespace NationalInstruments.HtmlControls.Design
         public override void EndInteractiveOperation(InteractiveOperationKind kind)
         {
             base.EndInteractiveOperation(kind);
-            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.Complete);
+            UserInteractionChanged(kind, ConnectionHelperUserInteractionEvent.End);
         }
 
         private void UserInteractionChanged(InteractiveOperationKind operationKind, ConnectionHelperUserInteractionEvent eventType)

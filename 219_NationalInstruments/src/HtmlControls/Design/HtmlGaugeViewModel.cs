@@ -325,7 +325,7 @@ namespace NationalInstruments.HtmlControls.Design
 
             // Extras is never sent to the browser, and nothing is sent while the proxied object is
             // initializing. The model is already pushed whole when the element is added.
-            if (identifier != Controls.SourceModel.LabeledControlModel.ExtrasSymbol
+            if (identifier != HtmlGaugeModel.ExtrasSymbol
                 && !IsInitializingProxiedObject)
             {
                 var context = new HtmlGenerationContext(HtmlGenerationHints.None);
@@ -503,7 +503,7 @@ namespace NationalInstruments.HtmlControls.Design
         /// </summary>
         public ContentId Identifier
         {
-            get { return Element.Identifier; }
+            get { return ((Content)Element).Identifier; }
         }
 
         /// <summary>
@@ -533,7 +533,7 @@ namespace NationalInstruments.HtmlControls.Design
         }
 
         /// <inheritdoc/>
-        public override IEnumerable<DisplayFormat> GetFormatsSupported(ValriTor type)
+        public override IEnumerable<NumericDisplayFormat> GetFormatsSupported(ValriTor type)
         {
             // Display formats are limited to those the HTML numeric widgets support for the given
             // type.
@@ -556,7 +556,7 @@ namespace NationalInstruments.HtmlControls.Design
                 context.Remove(NumericDesignerCommands.SetScaleMappingCommandInstance);
                 context.Remove(NumericDesignerCommands.ScaleColorCommand);
 
-                using (context.AddGroup(MocCommonCommands.DesignRibbonGroupCommand))
+                using (context.AddGroup(MocCommonCommands.ControlDesignCommand))
                 {
                     using (context.AddGroup(AnalogDisplayTypeCommand, ComboBoxLayoutFactory.ForConfigurationPane))
                     {

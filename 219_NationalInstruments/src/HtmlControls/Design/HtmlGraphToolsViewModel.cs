@@ -207,7 +207,7 @@ namespace NationalInstruments.HtmlControls.Design
 
 		public ContentId Identifier
 		{
-			get { return Element.Identifier; }
+			get { return ((Content)Element).Identifier; }
 		}
 
 		public IElementServices ElementServices

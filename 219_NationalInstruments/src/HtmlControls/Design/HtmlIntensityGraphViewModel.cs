@@ -180,7 +180,7 @@ namespace NationalInstruments.HtmlControls.Design
 			{
 				// Followers without an IHtmlComponentViewModel are skipped by the null-conditional
 				// call.
-				var followerViewModel = EditControl.TryGetViewModelForModel(followerControl) as IHtmlComponentViewModel;
+				var followerViewModel = EditControl.TryGetViewModelForModel((Element)followerControl) as IHtmlComponentViewModel;
 				followerViewModel?.ConnectionHelper.UserInteractionChanged(operationKind, eventType);
 			}
 		}
@@ -227,7 +227,7 @@ namespace NationalInstruments.HtmlControls.Design
 
 		public ContentId Identifier
 		{
-			get { return Element.Identifier; }
+			get { return ((Content)Element).Identifier; }
 		}
 
 		public IElementServices ElementServices

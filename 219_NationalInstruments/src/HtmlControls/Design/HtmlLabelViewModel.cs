@@ -14,6 +14,7 @@ using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
 using HtmlLabelModel = NationalInstruments.VI.SourceModel.HtmlLabelModel;
+using JsonModelDataTypeSerializer = NationalInstruments.PanelCommon.SourceModel.JsonModelDataTypeSerializer;
 
 namespace NationalInstruments.HtmlControls.Design
 {

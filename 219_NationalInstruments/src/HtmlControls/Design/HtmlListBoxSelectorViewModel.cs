@@ -258,7 +258,7 @@ namespace NationalInstruments.HtmlControls.Design {
 		/// <param name="value">The value of the property.</param>
 		public void DoSetProperty(PropertySymbol identifier, object value)
 		{
-			((VisualViewModel)this).SetProperty(identifier, value);
+			SetProperty(identifier, value);
 		}
 
 		/// <summary>
@@ -383,7 +383,7 @@ namespace NationalInstruments.HtmlControls.Design {
 		}
 
 		/// <inheritdoc />
-		public ContentId Identifier => Element.Identifier;
+		public ContentId Identifier => ((Content)Element).Identifier;
 
 		/// <inheritdoc />
 		public IElementServices ElementServices => Element.ElementServices;

@@ -1,5 +1,5 @@
 using NationalInstruments.DataTypes;
-using NationalInstruments.MocCommon.Design;
+using NationalInstruments.PanelCommon.SourceModel;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
@@ -11,14 +11,14 @@ namespace NationalInstruments.HtmlControls.Design
         /// Floating-point types offer Decimal and SignificantDigits; every other type offers only
         /// Decimal. A new collection is returned on each call.
         /// </summary>
-        public static IEnumerable<DisplayFormat> GetFormatsSupported(ValriTor type)
+        public static IEnumerable<NumericDisplayFormat> GetFormatsSupported(ValriTor type)
         {
             if (type.IsFloatingPoint())
             {
-                return new Collection<DisplayFormat>{ DisplayFormat.Decimal, DisplayFormat.SignificantDigits };
+                return new Collection<NumericDisplayFormat>{ NumericDisplayFormat.Decimal, NumericDisplayFormat.SignificantDigits };
             }
 
-            return new Collection<DisplayFormat>{ DisplayFormat.Decimal };
+            return new Collection<NumericDisplayFormat>{ NumericDisplayFormat.Decimal };
         }
     }
 }

@@ -326,7 +326,7 @@ namespace NationalInstruments.HtmlControls.Design
         protected override bool ListensForRadixProperty => false;
 
         /// <inheritdoc />
-        public override ResizeDirections ResizeDirections => ResizeDirections.XY;
+        public override ResizeDirections ResizeDirections => ResizeDirections.All;
 
         /// <inheritdoc/>
         public override IEnumerable<NumericDisplayFormat> GetFormatsSupported(ValriTor type)

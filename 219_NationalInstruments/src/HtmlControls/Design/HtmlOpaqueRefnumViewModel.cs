@@ -282,7 +282,7 @@ namespace NationalInstruments.HtmlControls.Design
         }
 
         #region IHtmlViewModel
-        public NationalInstruments.Core.ContentId Identifier => Element.Identifier;
+        public NationalInstruments.Core.ContentId Identifier => ((Content)Element).Identifier;
 
         public IElementServices ElementServices => Element.ElementServices;
 

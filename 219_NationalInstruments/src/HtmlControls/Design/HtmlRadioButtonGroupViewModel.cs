@@ -368,7 +368,7 @@ namespace NationalInstruments.HtmlControls.Design
         /// <summary>
         /// Gets a <see cref="ContentId"/> for the View Model's ProxiedElement's Model, if it has one.
         /// </summary>
-        public ContentId Identifier => Element.Identifier;
+        public ContentId Identifier => ((Content)Element).Identifier;
 
         /// <summary>
         /// Gets the <see cref="IElementServices" /> that has information about the Element.

@@ -356,7 +356,7 @@ namespace NationalInstruments.HtmlControls.Design
 		}
 
 		/// <inheritdoc />
-		public ContentId Identifier => Element.Identifier;
+		public ContentId Identifier => ((Content)Element).Identifier;
 
 
 		/// <inheritdoc />
@@ -394,7 +394,7 @@ namespace NationalInstruments.HtmlControls.Design
 			{
 				// With undefined value entry allowed, width may shrink to 100 whatever the base
 				// minimum width; height keeps the base minimum, e.g. 180 by 24 becomes 100 by 24.
-				if (Model.AllowUndefinedValueEntry)
+				if (((LVSelectorModel)Model).AllowUndefinedValueEntry)
 				{
 					// LabVIEW doesn't prevent shrinking a ring selector past this point, so we won't.
 					// Just enforce that the size doens't get sillly small

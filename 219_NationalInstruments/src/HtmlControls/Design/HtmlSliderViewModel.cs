@@ -345,7 +345,7 @@ namespace NationalInstruments.HtmlControls.Design
         /// <summary>
         /// Gets a <see cref="ContentId"/> for the View Model's ProxiedElement's Model, if it has one.
         /// </summary>
-        public ContentId Identifier => Element.Identifier;
+        public ContentId Identifier => ((Content)Element).Identifier;
 
         /// <summary>
         /// Gets the <see cref="IElementServices" /> that has information about the Element.
@@ -371,7 +371,7 @@ namespace NationalInstruments.HtmlControls.Design
         /// Gets a collection of numeric formats which are supported by the slider.
         /// </summary>
         /// <param name="type">The type for which supported formats will be returned.</param>
-        public override IEnumerable<DisplayFormat> GetFormatsSupported(ValriTor type)
+        public override IEnumerable<NumericDisplayFormat> GetFormatsSupported(ValriTor type)
         {
             // Formats are limited to those the HTML numeric display supports for this type.
             return HtmlNumericDisplayFormats.GetFormatsSupported(type);

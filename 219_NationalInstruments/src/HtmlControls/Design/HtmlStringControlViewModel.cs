@@ -240,7 +240,7 @@ namespace NationalInstruments.HtmlControls.Design
             // This will create/destroy the iframe overlay which will make the element quick edit-able.
             this._connectionHelper.UserInteractionChanged(operationKind, eventType);
             // Get the label and send the event to it too
-            var stringControlLabel = this.Element.ToPanelControl().Label as HtmlLabelModel;
+            var stringControlLabel = ((UIModel)this.Element).ToPanelControl().Label as HtmlLabelModel;
             // If the label is not an HtmlLabelModel or has no HTML view model, the label gets no
             // begin/end event.
             var labelViewModel = this.EditControl.TryGetViewModelForModel(stringControlLabel) as IHtmlViewModel;

@@ -28,6 +28,7 @@ namespace NationalInstruments.HtmlControls.Design
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Media;
+    using JsonModelDataTypeSerializer = NationalInstruments.PanelCommon.SourceModel.JsonModelDataTypeSerializer;
 
     public class HtmlTabControlViewModel : LVTabControlViewModel, IHtmlViewModel, IHtmlComponentViewModel, IElementViewModel, IViewModel, IQueryService, INotifyPropertyChanged, IServiceAggregator, ISelectableItem, IAllowedInHtmlArrays
     {
@@ -263,7 +264,7 @@ namespace NationalInstruments.HtmlControls.Design
         private void TabControlSizeChanged(object sender, SizeChangedEventArgs e)
         {
             // All tab page resizes from one canvas size change go into a single transaction.
-            ViewControlsSizeBehaviorExtensions.TransactViewControlsSizeBehavior(this.Model.TransactionManager, "Update Canvas size", () =>
+            TransactionManagerExtensions.TransactViewControlsSizeBehavior(this.Model.TransactionManager, "Update Canvas size", () =>
             {
                 Size size = e.NewSize;
                 // Uses the canvas's new size rather than Width and Height.
@@ -545,7 +546,7 @@ namespace NationalInstruments.HtmlControls.Design
             TabStripPlacement = value;
             // Uses the new placement with the current Width and Height.
             SMRect bounds = CalculateTabItemCanvasBounds(value);
-            ViewControlsSizeBehaviorExtensions.TransactViewControlsSizeBehavior(this.Model.TransactionManager, "Update Canvas position and size", () =>
+            TransactionManagerExtensions.TransactViewControlsSizeBehavior(this.Model.TransactionManager, "Update Canvas position and size", () =>
             {
                 UpdateBoundsOnAllTabItems(bounds);
             });
@@ -558,7 +559,7 @@ namespace NationalInstruments.HtmlControls.Design
             // 2).
             SMSize newSize = new SMSize(Width, value);
             SMRect bounds = CalculateTabItemCanvasBounds(newSize);
-            ViewControlsSizeBehaviorExtensions.TransactViewControlsSizeBehavior(this.Model.TransactionManager, "Update Canvas minimum size", () =>
+            TransactionManagerExtensions.TransactViewControlsSizeBehavior(this.Model.TransactionManager, "Update Canvas minimum size", () =>
             {
                 UpdateMinFlexibleHeightOnAllTabItems(bounds.Height);
             });

@@ -14,6 +14,7 @@ using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
+using IHtmlPanelEventDispatcher = NationalInstruments.PanelCommon.Design.IHtmlPanelEventDispatcher;
 
 namespace NationalInstruments.HtmlControls.Design
 {
@@ -329,7 +330,7 @@ namespace NationalInstruments.HtmlControls.Design
             // This will create/destroy the iframe overlay which will make the element quick edit-able.
             this._connectionHelper.UserInteractionChanged(operationKind, eventType);
             // Get the label and send the event to it too
-            var tankLabel = this.Element.ToPanelControl().Label as HtmlLabelModel;
+            var tankLabel = ((UIModel)this.Element).ToPanelControl().Label as HtmlLabelModel;
             // If the label is not an HtmlLabelModel or has no HTML view model, the label gets no
             // begin/end event.
             var labelViewModel = this.EditControl.TryGetViewModelForModel(tankLabel) as IHtmlViewModel;
@@ -412,7 +413,7 @@ namespace NationalInstruments.HtmlControls.Design
 
         public override bool CanCustomize => false;
 
-        public override IEnumerable<MocCommon.Design.DisplayFormat> GetFormatsSupported(DataTypes.ValriTor type)
+        public override IEnumerable<NumericDisplayFormat> GetFormatsSupported(DataTypes.ValriTor type)
         {
             // Only display formats that the HTML numeric supports are offered, not the full native
             // list.

@@ -225,7 +225,7 @@ namespace NationalInstruments.HtmlControls.Design
                         {
                             base.SetProperty(TextModel.TextAlignmentSymbol, Model.TextAlignment);
                         }
-                        htmlTransactedTextBox.UpdateTextViewPadding();
+                        HtmlViewModelExtensions.UpdateTextViewPadding(htmlTransactedTextBox);
                         break;
                     case "Foreground":
                         if (htmlTransactedTextBox != null)
@@ -237,7 +237,7 @@ namespace NationalInstruments.HtmlControls.Design
                         base.SetProperty(TextModel.SizeModeSymbol, Model.SizeMode);
                         break;
                     case "Font":
-                        htmlTransactedTextBox.UpdateTextViewPadding();
+                        HtmlViewModelExtensions.UpdateTextViewPadding(htmlTransactedTextBox);
                         break;
                 }
             }
@@ -498,7 +498,7 @@ namespace NationalInstruments.HtmlControls.Design
             {
                 shape.SizeChanged += OnTextViewSizeChanged;
                 // Workaround to keep text aligned correctly when the text view is resized
-                shape.UpdateTextViewPadding();
+                HtmlViewModelExtensions.UpdateTextViewPadding(shape);
 
                 (ProxiedElement as HtmlTransactedTextBox)?.UpdateForeground();
             }

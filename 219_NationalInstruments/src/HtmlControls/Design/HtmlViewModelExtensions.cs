@@ -155,10 +155,10 @@ namespace NationalInstruments.HtmlControls.Design
                 case "Width":
                     // value is unboxed straight to float, so a boxed double or int throws
                     // InvalidCastException.
-                    viewModel.ProxiedElement.Width = (float)value;
+                    ((FrameworkElement)viewModel.ProxiedElement).Width = (float)value;
                     break;
                 case "Height":
-                    viewModel.ProxiedElement.Height = (float)value;
+                    ((FrameworkElement)viewModel.ProxiedElement).Height = (float)value;
                     break;
                 case "Left":
                 case "Top":

@@ -13,7 +13,7 @@ namespace NationalInstruments.HtmlControls.Design
         /// <summary>
         /// The event name.
         /// </summary>
-        public static readonly string DesiredSizeChangedEventName = "DesiredSizeChanged";        
+        public const string DesiredSizeChangedEventName = "DesiredSizeChanged";        
 
         /// <summary>
         /// Handles the change in the desired size of the control
