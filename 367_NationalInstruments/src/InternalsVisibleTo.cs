@@ -8,3 +8,5 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("198_NationalInstruments.Tests")]
 // 371's data-logging providers drive the API's internal task through their proxies (371's own copy of these internals is left out).
 [assembly: InternalsVisibleTo("371_NationalInstruments")]
+// 371's tests drive its task proxy, whose members take the API's internal enums.
+[assembly: InternalsVisibleTo("371_NationalInstruments.Tests")]

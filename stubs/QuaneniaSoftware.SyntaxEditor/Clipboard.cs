@@ -113,5 +113,11 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 	/// <summary>The settings of printing (the editor does not print here; copying reads their style registry).</summary>
 	public interface IPrintSettings {
 		IHighlightingStyleRegistry HighlightingStyleRegistry { get; }
+		/// <summary>The title printed in the document title margin.</summary>
+		string DocumentTitle { get; }
+		bool IsDocumentTitleMarginVisible { get; }
+		bool IsLineNumberMarginVisible { get; }
+		bool IsPageNumberMarginVisible { get; }
+		bool IsWordWrapGlyphMarginVisible { get; }
 	}
 }

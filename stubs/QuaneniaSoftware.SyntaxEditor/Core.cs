@@ -210,7 +210,9 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 		event EventHandler Closed;
 		event EventHandler HasFocusChanged;
 		event EventHandler<TextViewTextAreaLayoutEventArgs> TextAreaLayout;
+		event EventHandler MarginsDestroyed;
 		ITagAggregator<T> CreateTagAggregator<T>() where T : ITag;
+		TextPosition OffsetToPosition(int offset);
 		IAdornmentLayer GetAdornmentLayer(AdornmentLayerDefinition definition);
 		Point TransformFromTextArea(Point point);
 		Rect TransformFromTextArea(Rect rect);
@@ -234,7 +236,6 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 		new IEditorViewLineCollection VisibleViewLines { get; }
 		event EventHandler HighlightedResultSearchOptionsChanged;
 		Margins.IEditorViewMarginCollection Margins { get; }
-		event EventHandler MarginsDestroyed;
 		event EventHandler<EditorViewSelectionEventArgs> SelectionChanged;
 		void Activate();
 		bool DeleteSelectedText(ITextChangeType type);
@@ -256,8 +257,8 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 		bool IsVirtualCharacter(TextPosition position, bool lineTerminatorsAreVirtual);
 		bool IsVirtualLine(int lineIndex);
 		TextPosition LocationToPosition(Point location, LocationToPositionAlgorithm algorithm);
-		TextPosition OffsetToPosition(int offset);
 		int PositionToOffset(TextPosition position);
+		void StartMouseSelection(System.Windows.Input.MouseButtonEventArgs e);
 		bool ReplaceSelectedText(ITextChangeType type, string text);
 		bool ReplaceSelectedText(ITextChangeType type, string text, IEditorViewTextChangeOptions options);
 	}

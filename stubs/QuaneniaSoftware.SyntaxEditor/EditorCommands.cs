@@ -119,6 +119,8 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 		public static readonly EditActionCommand TransposeWords = Create(new TransposeWordsAction());
 		public static readonly EditActionCommand TrimTrailingWhitespace = Create(new TrimTrailingWhitespaceAction());
 		public static readonly EditActionCommand UntabifySelectedLines = Create(new UntabifySelectedLinesAction());
+		public static readonly EditActionCommand Undo = Create(new UndoAction());
+		public static readonly EditActionCommand Redo = Create(new RedoAction());
 
 		private static EditActionCommand Create(EditActionBase action) {
 			string name = action.Key.EndsWith("Action") ? action.Key.Substring(0, action.Key.Length - "Action".Length) : action.Key;

@@ -43,6 +43,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 			this.visibleViewLines = new EditorViewLineCollection(this.visibleLines);
 			// The view's layout root, where the editor's scroll bars and their corner block stand (none are drawn here).
 			this.Content = new Grid();
+			this.InitializeMargins();
 		}
 
 		internal ICaret Caret { get; }
@@ -111,7 +112,9 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 				this.margins = new EditorViewMarginCollection();
 				this.MarginsDestroyed?.Invoke(this, EventArgs.Empty);
 			}
-			var made = new EditorViewMarginCollection();
+			// The editor's own margin first (the line numbers; the editor's IsLineNumberMarginVisible shows it), then the
+			// factories' margins.
+			var made = new EditorViewMarginCollection { new EditorLineNumberMargin(this) };
 			foreach (var factory in this.SyntaxEditor.ViewMarginFactories)
 				foreach (var margin in factory.CreateMargins(this) ?? new EditorViewMarginCollection())
 					made.Add(margin);
@@ -257,6 +260,19 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 
 		public TextPosition OffsetToPosition(int offset) { return this.CurrentSnapshot.OffsetToPosition(offset); }
 		public int PositionToOffset(TextPosition position) { return this.CurrentSnapshot.PositionToOffset(position); }
+
+		/// <summary>
+		/// Starts a selection from a press of the mouse in a margin: the caret and the anchor go to the start of the line
+		/// under the pointer, and the view takes the focus.
+		/// </summary>
+		public void StartMouseSelection(System.Windows.Input.MouseButtonEventArgs e) {
+			if (e == null)
+				throw new ArgumentNullException("e");
+			var position = this.LocationToPosition(new Point(0, e.GetPosition(this).Y), LocationToPositionAlgorithm.LeftEdge);
+			this.selection.SelectRange(position, position);
+			this.Focus();
+			e.Handled = true;
+		}
 
 		public bool ReplaceSelectedText(ITextChangeType type, string text) { return this.ReplaceSelectedText(type, text, null); }
 

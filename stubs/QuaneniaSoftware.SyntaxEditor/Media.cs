@@ -28,6 +28,11 @@ namespace QuaneniaSoftware.Windows.Media {
 			}
 		}
 
+		public static UIColor FromColor(Color color) { return new UIColor(color); }
+
+		/// <summary>Whether the colour is light: its perceived brightness (ITU-R BT.601 weights) is at least half.</summary>
+		public bool IsLight { get { return (0.299 * this.color.R + 0.587 * this.color.G + 0.114 * this.color.B) >= 128; } }
+
 		public Color ToColor() { return this.color; }
 	}
 

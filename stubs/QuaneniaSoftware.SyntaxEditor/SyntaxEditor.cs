@@ -33,6 +33,27 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 		public static readonly DependencyProperty TextProperty = DependencyProperty.Register("Text", typeof(string), typeof(SyntaxEditor),
 			new FrameworkPropertyMetadata(string.Empty, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnTextPropertyChanged));
 
+		// The colours, fonts and margin switches that the views' rendering cache and margins read; a change invalidates the
+		// cached assets.
+		public static readonly DependencyProperty IsLineNumberMarginVisibleProperty = DependencyProperty.Register("IsLineNumberMarginVisible", typeof(bool), typeof(SyntaxEditor), new FrameworkPropertyMetadata(false));
+		public static readonly DependencyProperty CaretBrushProperty = RegisterAsset("CaretBrush", typeof(System.Windows.Media.Brush), null);
+		public static readonly DependencyProperty IndicatorMarginBackgroundProperty = RegisterAsset("IndicatorMarginBackground", typeof(System.Windows.Media.Brush), null);
+		public static readonly DependencyProperty LineNumberMarginBackgroundProperty = RegisterAsset("LineNumberMarginBackground", typeof(System.Windows.Media.Brush), null);
+		public static readonly DependencyProperty LineNumberMarginFontFamilyProperty = RegisterAsset("LineNumberMarginFontFamily", typeof(System.Windows.Media.FontFamily), null);
+		public static readonly DependencyProperty LineNumberMarginFontSizeProperty = RegisterAsset("LineNumberMarginFontSize", typeof(double), 0.0);
+		public static readonly DependencyProperty LineNumberMarginForegroundProperty = RegisterAsset("LineNumberMarginForeground", typeof(System.Windows.Media.Brush), null);
+		public static readonly DependencyProperty OutliningMarginBackgroundProperty = RegisterAsset("OutliningMarginBackground", typeof(System.Windows.Media.Brush), null);
+		public static readonly DependencyProperty RulerMarginBackgroundProperty = RegisterAsset("RulerMarginBackground", typeof(System.Windows.Media.Brush), null);
+		public static readonly DependencyProperty RulerMarginForegroundProperty = RegisterAsset("RulerMarginForeground", typeof(System.Windows.Media.Brush), null);
+		public static readonly DependencyProperty SelectionBackgroundActiveProperty = RegisterAsset("SelectionBackgroundActive", typeof(System.Windows.Media.Brush), null);
+		public static readonly DependencyProperty SelectionBackgroundInactiveProperty = RegisterAsset("SelectionBackgroundInactive", typeof(System.Windows.Media.Brush), null);
+		public static readonly DependencyProperty SelectionBorderActiveBrushProperty = RegisterAsset("SelectionBorderActiveBrush", typeof(System.Windows.Media.Brush), SystemColors.HighlightBrush);
+		public static readonly DependencyProperty SelectionBorderInactiveBrushProperty = RegisterAsset("SelectionBorderInactiveBrush", typeof(System.Windows.Media.Brush), null);
+		public static readonly DependencyProperty SelectionMarginBackgroundProperty = RegisterAsset("SelectionMarginBackground", typeof(System.Windows.Media.Brush), null);
+		public static readonly DependencyProperty VisibleWhitespaceForegroundProperty = RegisterAsset("VisibleWhitespaceForeground", typeof(System.Windows.Media.Brush), null);
+		public static readonly DependencyProperty WordWrapGlyphMarginBackgroundProperty = RegisterAsset("WordWrapGlyphMarginBackground", typeof(System.Windows.Media.Brush), null);
+		public static readonly DependencyProperty WordWrapGlyphMarginForegroundProperty = RegisterAsset("WordWrapGlyphMarginForeground", typeof(System.Windows.Media.Brush), null);
+
 		public static readonly RoutedEvent ViewOpenedEvent = EventManager.RegisterRoutedEvent("ViewOpened", RoutingStrategy.Bubble, typeof(EventHandler<TextViewEventArgs>), typeof(SyntaxEditor));
 		public static readonly RoutedEvent ViewSplitAddedEvent = EventManager.RegisterRoutedEvent("ViewSplitAdded", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(SyntaxEditor));
 		public static readonly RoutedEvent ViewSplitMovedEvent = EventManager.RegisterRoutedEvent("ViewSplitMoved", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(SyntaxEditor));
@@ -46,6 +67,27 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 		private bool isOverwriteModeActive;
 		private bool isUpdatingText;
 		private int selectionEventSuspendCount;
+
+		private static DependencyProperty RegisterAsset(string name, Type type, object defaultValue) {
+			return DependencyProperty.Register(name, type, typeof(SyntaxEditor), new FrameworkPropertyMetadata(defaultValue, (obj, e) => ((SyntaxEditor)obj).RenderingCache.InvalidateAssets()));
+		}
+
+		/// <summary>
+		/// The name of the font family the editor's text takes when none is set: the first fixed-width family of the
+		/// system's fonts among Consolas and Courier New, else Courier New.
+		/// </summary>
+		public static string GetDefaultFontFamilyName() {
+			foreach (var name in new[] { "Consolas", "Courier New" })
+				if (System.Windows.Media.Fonts.SystemFontFamilies.Any(f => f.Source == name))
+					return name;
+			return "Courier New";
+		}
+
+		/// <summary>The width of a space in the views: the active view's character width (its lines are on a fixed grid).</summary>
+		internal double SpaceWidth { get { return this.ActiveView.DefaultCharacterWidth; } }
+
+		/// <summary>The views' cached colours, fonts and text run properties.</summary>
+		internal RenderingCache RenderingCache { get; } = new RenderingCache();
 
 		public SyntaxEditor() {
 			// The licence check stays in force: the token asks the product licence, which no key passes.
@@ -132,27 +174,61 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 		/// <summary>The margins and splits shown, and how the line numbers and caret look (held: the stand-in draws nothing).</summary>
 		public bool IsOutliningMarginVisible { get; set; }
 		public bool IsCollapsibleRegionHighlightingEnabled { get; set; }
-		public bool IsLineNumberMarginVisible { get; set; }
+		/// <summary>Whether the view's line number margin shows (the margin's visibility is bound to it).</summary>
+		public bool IsLineNumberMarginVisible {
+			get { return (bool)this.GetValue(IsLineNumberMarginVisibleProperty); }
+			set { this.SetValue(IsLineNumberMarginVisibleProperty, value); }
+		}
 		public bool IsIndicatorMarginVisible { get; set; }
 		public bool IsRulerMarginVisible { get; set; }
 		public bool IsSelectionMarginVisible { get; set; }
 		public bool CanSplitHorizontally { get; set; }
 		public bool CanSplitVertically { get; set; }
-		public System.Windows.Media.Brush LineNumberMarginBackground { get; set; }
-		public System.Windows.Media.Brush LineNumberMarginForeground { get; set; }
-		public System.Windows.Media.FontFamily LineNumberMarginFontFamily { get; set; }
-		public double LineNumberMarginFontSize { get; set; }
-		public System.Windows.Media.Brush CaretBrush { get; set; }
+		public System.Windows.Media.Brush LineNumberMarginBackground {
+			get { return (System.Windows.Media.Brush)this.GetValue(LineNumberMarginBackgroundProperty); }
+			set { this.SetValue(LineNumberMarginBackgroundProperty, value); }
+		}
+		public System.Windows.Media.Brush LineNumberMarginForeground {
+			get { return (System.Windows.Media.Brush)this.GetValue(LineNumberMarginForegroundProperty); }
+			set { this.SetValue(LineNumberMarginForegroundProperty, value); }
+		}
+		public System.Windows.Media.FontFamily LineNumberMarginFontFamily {
+			get { return (System.Windows.Media.FontFamily)this.GetValue(LineNumberMarginFontFamilyProperty); }
+			set { this.SetValue(LineNumberMarginFontFamilyProperty, value); }
+		}
+		public double LineNumberMarginFontSize {
+			get { return (double)this.GetValue(LineNumberMarginFontSizeProperty); }
+			set { this.SetValue(LineNumberMarginFontSizeProperty, value); }
+		}
+		public System.Windows.Media.Brush CaretBrush {
+			get { return (System.Windows.Media.Brush)this.GetValue(CaretBrushProperty); }
+			set { this.SetValue(CaretBrushProperty, value); }
+		}
 
 		/// <summary>Raised when another view becomes the active one (never here: the stand-in has its one view only).</summary>
 		public event EventHandler<EditorViewChangedEventArgs> ActiveViewChanged { add { } remove { } }
 
 		/// <summary>Whether the caret's line is highlighted (held: the stand-in draws nothing).</summary>
 		public bool IsCurrentLineHighlightingEnabled { get; set; }
-		/// <summary>The border brush of the selection in the active view (held; the system's selection colour by default).</summary>
-		public System.Windows.Media.Brush SelectionBorderActiveBrush { get; set; } = SystemColors.HighlightBrush;
+		/// <summary>The border brush of the selection in the active view (the system's selection colour by default).</summary>
+		public System.Windows.Media.Brush SelectionBorderActiveBrush {
+			get { return (System.Windows.Media.Brush)this.GetValue(SelectionBorderActiveBrushProperty); }
+			set { this.SetValue(SelectionBorderActiveBrushProperty, value); }
+		}
 		/// <summary>Whether long lines wrap (held: the stand-in's view lines never wrap).</summary>
 		public bool IsWordWrapEnabled { get; set; }
+		/// <summary>How long lines wrap (held: the stand-in's view lines never wrap).</summary>
+		public WordWrapMode WordWrapMode { get; set; }
+		/// <summary>Whether typed text is corrected as it is typed (held: the stand-in corrects nothing).</summary>
+		public bool IsAutoCorrectEnabled { get; set; }
+		/// <summary>Whether changed lines are marked beside the text (held: the stand-in draws nothing).</summary>
+		public bool AreLineModificationMarksVisible { get; set; }
+		/// <summary>Whether the editor offers its own context menu (held: the stand-in has none).</summary>
+		public bool IsDefaultContextMenuEnabled { get; set; } = true;
+		/// <summary>Whether indentation guides are drawn (held: the stand-in draws nothing).</summary>
+		public bool AreIndentationGuidesVisible { get; set; }
+		/// <summary>Whether the views measure their lines' widths (held: the stand-in's lines are on a fixed grid).</summary>
+		public bool IsViewLineMeasureEnabled { get; set; }
 		/// <summary>When the vertical scroll bar shows (held: the stand-in draws none).</summary>
 		public ScrollBarVisibility VerticalScrollBarVisibility { get; set; } = ScrollBarVisibility.Auto;
 		public bool IsDelimiterHighlightingEnabled { get; set; }
@@ -276,6 +352,12 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 				this.isUpdatingText = false;
 			}
 		}
+	}
+
+	/// <summary>How a view wraps lines longer than its width.</summary>
+	public enum WordWrapMode {
+		None,
+		Word,
 	}
 
 	/// <summary>

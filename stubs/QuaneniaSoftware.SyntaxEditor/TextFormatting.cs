@@ -6,5 +6,9 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.TextFormatting {
 
 	/// <summary>A run of a formatted line over a range of text.</summary>
 	public interface ISequencedRun : ITextRangeProvider {
+		/// <summary>The highlighting style the run's text is drawn with (null for the default).</summary>
+		Highlighting.IHighlightingStyle Style { get; }
+		/// <summary>The decorations (underlines, strikethroughs) of the run's text.</summary>
+		System.Windows.TextDecorationCollection TextDecorations { get; }
 	}
 }

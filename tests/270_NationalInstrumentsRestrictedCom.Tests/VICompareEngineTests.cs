@@ -24,13 +24,13 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.Tests
         }
 
         /// <summary>The host holds the VI model's parts and every wrapper factory of the compare engine and of the VI compare plug-in.</summary>
-        private static CompositionHost CreateHost()
+        internal static CompositionHost CreateHost(params Type[] more)
         {
             var factories = LoadableTypes(typeof(ICompareWrapperFactory)).Concat(LoadableTypes(typeof(VICompareEngine)))
                 .Where(type => (type.Namespace ?? string.Empty).EndsWith("WrapperFactories", StringComparison.Ordinal) && typeof(ICompareWrapperFactory).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface && !type.ContainsGenericParameters);
             return CompositionHost.InitializeNew(new TypeCatalog(new[] {
                 typeof(CompositionHost), typeof(TestFeatureSet), typeof(VirtualInstrument), typeof(BlockDiagram), typeof(WhileLoop), typeof(LoopDiagram),
-                typeof(LoopIteration), typeof(LoopCondition), typeof(Increment), typeof(ManhattanWire), typeof(WireTerminal), typeof(WireJoint) }.Concat(factories)));
+                typeof(LoopIteration), typeof(LoopCondition), typeof(Increment), typeof(ManhattanWire), typeof(WireTerminal), typeof(WireJoint) }.Concat(more).Concat(factories)));
         }
 
         /// <summary>The types of an assembly that load without WPF's control types, which Mono lacks.</summary>

@@ -34,7 +34,7 @@ namespace NationalInstruments.XNET.SystemDesigner.Tests
             Assert.Equal(4, module.SelfAndDescendantContent.OfKind<AutomotiveEthernetPortKind>().Count());
         }
 
-        private static IFacade CreateSystemModel()
+        internal static IFacade CreateSystemModel()
         {
             var host = CompositionHost.InitializeNew(new AggregateCatalog(
                 new TypeCatalog(LoadableTypes(typeof(SystemDesignDefinition).Assembly)),

@@ -31,6 +31,8 @@ namespace NationalInstruments.Gpib.Design
             // One command content service and one help service are shared by all interface kinds
             // below.
             var gpibCommandContentService = new GpibInterfaceCommandContentService();
+            // 341 reads the interfaces' alias settings from their alias display service.
+            var gpibAliasDisplayService = new GpibInterfaceHardwareAliasDisplayService();
 
             IContextHelpProcessService gpibContextHelpService = new ContextHelpProcessService(
                 (domain, content) => GetGpibHardwareContextHelpDomainName(content),
@@ -38,11 +40,11 @@ namespace NationalInstruments.Gpib.Design
 
             // Every supported interface kind needs all three services, so each new kind should be
             // added here as well.
-            RegisterGpibInterfaceServices<GpibDesktopModuleKind>(helper, gpibCommandContentService, gpibDriverService, gpibContextHelpService);
-            RegisterGpibInterfaceServices<GpibPxiModuleKind>(helper, gpibCommandContentService, gpibDriverService, gpibContextHelpService);
-            RegisterGpibInterfaceServices<GpibUsbDeviceKind>(helper, gpibCommandContentService, gpibDriverService, gpibContextHelpService);
-            RegisterGpibInterfaceServices<GpibExpressCardModuleKind>(helper, gpibCommandContentService, gpibDriverService, gpibContextHelpService);
-            RegisterGpibInterfaceServices<GpibEnet1000DeviceKind>(helper, gpibCommandContentService, gpibDriverService, gpibContextHelpService);
+            RegisterGpibInterfaceServices<GpibDesktopModuleKind>(helper, gpibCommandContentService, gpibAliasDisplayService, gpibDriverService, gpibContextHelpService);
+            RegisterGpibInterfaceServices<GpibPxiModuleKind>(helper, gpibCommandContentService, gpibAliasDisplayService, gpibDriverService, gpibContextHelpService);
+            RegisterGpibInterfaceServices<GpibUsbDeviceKind>(helper, gpibCommandContentService, gpibAliasDisplayService, gpibDriverService, gpibContextHelpService);
+            RegisterGpibInterfaceServices<GpibExpressCardModuleKind>(helper, gpibCommandContentService, gpibAliasDisplayService, gpibDriverService, gpibContextHelpService);
+            RegisterGpibInterfaceServices<GpibEnet1000DeviceKind>(helper, gpibCommandContentService, gpibAliasDisplayService, gpibDriverService, gpibContextHelpService);
             // This adds a second command content service for ENET-1000 on top of the shared one,
             // which supplies the host name and IP fields.
             helper.RegisterService<CommandContentService, GpibEnet1000DeviceKind>(new GpibEnetCommandContentService());
@@ -59,16 +61,18 @@ namespace NationalInstruments.Gpib.Design
         }
 
         /// <summary>
-        /// Registers the command, driver and context help services for one hardware kind.
+        /// Registers the command, alias display, driver and context help services for one hardware kind.
         /// </summary>
         private static void RegisterGpibInterfaceServices<TKind>(
             IProcessServiceBuilderHelper helper,
             CommandContentService commandService,
+            HardwareAliasDisplayService aliasDisplayService,
             IHardwareDriverService driverService,
             IContextHelpProcessService contextHelpService)
             where TKind : HardwareKind
         {
             helper.RegisterService<CommandContentService, TKind>(commandService);
+            helper.RegisterService<HardwareAliasDisplayService, TKind>(aliasDisplayService);
             helper.RegisterService<IHardwareDriverService, TKind>(driverService);
             ContextHelpService.RegisterContextHelpService<TKind>(helper, contextHelpService);
         }

@@ -74,27 +74,34 @@ namespace NationalInstruments.Gpib.Design
         {
             return ResourcesLocal.GpibInterfaceId;
         }
+    }
 
+    /// <summary>
+    /// The alias settings of the GPIB interfaces, registered beside <see cref="GpibInterfaceCommandContentService"/>:
+    /// 341's hardware alias command reads them here.
+    /// </summary>
+    internal sealed class GpibInterfaceHardwareAliasDisplayService : HardwareAliasDisplayService
+    {
         /// <inheritdoc />
-        protected override void ConfigureHardwareAliasCommandCore(
+        protected override void GetHardwareAliasDisplaySettingsCore(
             ISystemModelContent content,
             HardwareAliasDisplaySettings settings)
         {
             // The base settings are applied first, and only the display type and choices are
             // overridden after.
-            base.ConfigureHardwareAliasCommandCore(content, settings);
+            base.GetHardwareAliasDisplaySettingsCore(content, settings);
             ISystemModelContent? matchingDiscoveryContent = DiagramDiscoveryUtilities.FindMatchingDiscoveryContent(content);
-            // With no driver or with non-genuine hardware, the alias is hidden rather than shown
+            // With no driver or with non-genuine hardware, the alias is shown read-only rather than
             // as an editable dropdown.
             if (matchingDiscoveryContent is not null
                 && (matchingDiscoveryContent.CheckValueIsTrue(DiscoverySymbols.DriverNotInstalled)
                 || matchingDiscoveryContent.CheckValueIsTrue(GpibSymbols.GpibHardwareNotGenuine)))
             {
-                settings.DisplayType = SystemDocumentCommandHardwareNameDisplayType.None;
+                settings.DisplayType = SystemDocumentCommandHardwareNameDisplayType.ReadOnlyTextBox;
             }
             else
             {
-                settings.DisplayType = SystemDocumentCommandHardwareNameDisplayType.Dropdown;
+                settings.DisplayType = SystemDocumentCommandHardwareNameDisplayType.ComboBox;
 
                 var gpibNumberChoices = GpibCommandHelpers.GenerateNumericRangeChoices(GpibSymbolLabelPattern.GpibBoardNumber);
                 ChoiceCommandParameter choiceParameter = new ChoiceCommandParameter

@@ -69,7 +69,7 @@ namespace NationalInstruments.HierarchyViewer.Design
             using (var transaction = parentEnvoy.TransactionManager.BeginTransaction("Create new document", TransactionPurpose.Commit))
             {
                 var fileName = GetDefaultFileName(modelDefinitionType, parentEnvoy);
-                lockedSourceFile = parentEnvoy.Project.CreateNewFile(parentEnvoy, modelDefinitionType, fileName: fileName);
+                lockedSourceFile = parentEnvoy.Project.CreateNewFile(parentEnvoy, EnvoyCreateInfo.CreateForNew(modelDefinitionType, fileName));
                 transaction.CommitAndDiscardUnsafely();
             }
 
@@ -77,7 +77,7 @@ namespace NationalInstruments.HierarchyViewer.Design
             // After binding, the file's envoy is marked non-persistent and the referenced file is
             // kept in memory.
             lockedSourceFile.Envoy.SetPersistent(false);
-            lockedSourceFile.ReferencedFileService().KeepReferencedFileInMemory();
+            lockedSourceFile.Envoy.GetReferencedFileService().KeepReferencedFileInMemory();
 
             return document;
         }

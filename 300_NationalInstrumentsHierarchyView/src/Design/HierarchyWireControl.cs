@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Linq;
 using System.Windows;
+using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.HierarchyViewer.SourceModel;
 using NationalInstruments.Shell;

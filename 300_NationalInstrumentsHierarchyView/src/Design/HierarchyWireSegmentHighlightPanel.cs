@@ -6,6 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
+using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.HierarchyViewer.Design
@@ -40,7 +41,7 @@ namespace NationalInstruments.HierarchyViewer.Design
                 return;
             }
 
-            DesignerEditControl editControl = ((ElementViewModel)WireControl.ViewModel)?.EditControl?.EditControl;
+            DocumentEditControl editControl = ((ElementViewModel)WireControl.ViewModel)?.EditControl?.EditControl;
             // With no edit control the pen width stays 0. Otherwise it is twice the zoom, so zoom
             // 1.5 gives a width of 3.
             double zoom = 0;
@@ -88,7 +89,7 @@ namespace NationalInstruments.HierarchyViewer.Design
             {
                 // Joint positions are shifted by the control's Offset before transforming, which
                 // makes them local to WireControl.
-                SMPoint pos = new Point(wireJoint.X, wireJoint.Y).OffsetBy(-WireControl.Offset.X, -WireControl.Offset.Y);
+                SMPoint pos = new SMPoint(wireJoint.X, wireJoint.Y).OffsetBy(-WireControl.Offset.X, -WireControl.Offset.Y);
                 yield return transform.Transform((Point)pos);
             }
         }
@@ -128,7 +129,7 @@ namespace NationalInstruments.HierarchyViewer.Design
         {
             switch (e.PropertyName)
             {
-                case nameof(DesignerEditControl.ControlZoomValue):
+                case nameof(DocumentEditControl.ControlZoomValue):
                     // The pen width is derived from the zoom, so a new zoom requires re-rendering.
                     InvalidateVisual();
                     break;

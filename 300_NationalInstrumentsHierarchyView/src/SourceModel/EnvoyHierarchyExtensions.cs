@@ -79,19 +79,19 @@ namespace NationalInstruments.HierarchyViewer.SourceModel
 		{
 			IList<Envoy> allEnvoys = new List<Envoy>();
 			cancellationToken.ThrowIfCancellationRequested();
-			Predicate<Element> search = (elem) => elem is Envoy && elem.SearchPredicate();
+			Predicate<Element> search = (elem) => elem is Envoy && elem.SearchPredicate(EnvoySearchFlags.None);
 			// The read lock covers only the synchronous descendant walk and is released before the
 			// envoy-manager lookup is awaited.
 			using (target.TargetScope.Element.AcquireModelReadLock())
 			{
-				allEnvoys.AddRange(target.TargetScope.Element.GetDescendantsBreadthFirst(search).OfType<Envoy>());
+				allEnvoys.AddRange(target.TargetScope.Element.GetDescendantsBreadthFirst(search.Invoke).OfType<Envoy>());
 			}
 
 			var envoyManagers = allEnvoys.Where(e => e.ReferencesEnvoyManager());
 			HierarchyViewerCeipLogger.RecordComponentCount(target.Envoy, envoyManagers.Count());
 			// Envoys found under envoy managers are appended after the descendants. The managers
 			// themselves stay in the list.
-			allEnvoys.AddRange(await envoyManagers.FindAllEnvoysUnderEnvoyManagersAsync(options.Priority));
+			allEnvoys.AddRange(await envoyManagers.FindAllEnvoysUnderEnvoyManagersAsync());
 			return allEnvoys;
 		}
 

@@ -15,5 +15,9 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// Set by the multirate diagram's model (238); persisted by name, so it takes the next number.
         /// </summary>
         MaximumThreads,
+        /// <summary>
+        /// Set on a register event callback's new callback VI and on a type definition's new member VI (351); persisted by name.
+        /// </summary>
+        Reentrant,
     }
 }

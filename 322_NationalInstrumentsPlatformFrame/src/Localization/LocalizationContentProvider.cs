@@ -15,6 +15,7 @@ using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Shell;
 using NationalInstruments.DynamicProperties;
+using NationalInstruments.ComponentEditor.SourceModel;
 
 namespace NationalInstruments.PlatformFramework.Diagnostics.Localization
 {
@@ -173,7 +174,7 @@ namespace NationalInstruments.PlatformFramework.Diagnostics.Localization
             var appFeatures = project.Host.GetSharedExportedValue<IApplicationFeatureSet>();
             // The copied project opens in a new studio window with a clone of the current feature
             // set. All later edits go through that window's document manager, not the caller's.
-            var homeHost = await ShellApplication.Current.LaunchStudioWindowInApplicationAsync(appFeatures.Clone(), $"-openProject \"{projectToLocalizePath}\"");
+            var homeHost = await ShellApplication.Current.LaunchStudioWindowInApplicationAsync((ApplicationFeatureSet)appFeatures.Clone(), $"-openProject \"{projectToLocalizePath}\"");
 
             // get orig dictionary base dir
             var originalProjectDirectory = GetProjectDirectory(project);
@@ -192,7 +193,8 @@ namespace NationalInstruments.PlatformFramework.Diagnostics.Localization
             }
             if (onCompleteBehaviors.HasFlag(LocalizationBehaviors.CloseDocumentManagerOnComplete))
             {
-                var success = await documentManager.CloseProjectAsync(false);
+                await documentManager.CloseProjectAsync(false);
+                var success = documentManager.ActiveProject == null;
                 Log.Assert(1204213302u, success, "Failed to close localized project!");
             }
             if (onCompleteBehaviors.HasFlag(LocalizationBehaviors.DeleteSourceDictionariesOnComplete) && dictionariesUsed != null)
@@ -613,12 +615,12 @@ namespace NationalInstruments.PlatformFramework.Diagnostics.Localization
 
         private static string GetProjectPath(Project project)
         {
-            var projectPath = project.ProjectSourceFile.StoragePath;
+            var projectPath = project.StoragePath;
             if (!Core.IO.LongPath.IsPathRooted(projectPath))
             {
                 // Relative storage paths are resolved through the storage manager, so callers
                 // always get a rooted path.
-                projectPath = project.StorageManager.BackingFilePath(projectPath);
+                projectPath = project.StorageManager.MakeFullStoragePath(projectPath);
             }
 
             return projectPath;

@@ -131,7 +131,7 @@ namespace NationalInstruments.VI.Design
     /// </summary>
     private static bool CanSetWaitOnAsynchronousTimeout(ICommandParameter parameter, IEnumerable<IViewModel> selection, NationalInstruments.Composition.ICompositionHost host, DocumentEditSite site)
     {
-      ICustomRangeValueCommandParameter valueCommandParameter = parameter as ICustomRangeValueCommandParameter;
+      IValueCommandParameter valueCommandParameter = parameter as IValueCommandParameter;
       List<int> list = selection.OfType<CallByReferenceViewModel>().Select<CallByReferenceViewModel, int>((Func<CallByReferenceViewModel, int>) (vm => vm.CallByReference.WaitOnAsynchronousTimeoutInMilliseconds)).ToList<int>();
       int commonValue;
       if (EnumerableHelper.TryGetCommonValue<int>((IEnumerable<int>) list, out commonValue))
@@ -151,7 +151,7 @@ namespace NationalInstruments.VI.Design
     /// </summary>
     private static void OnSetWaitOnAsynchronousTimeout(ICommandParameter parameter, IEnumerable<IViewModel> selection, NationalInstruments.Composition.ICompositionHost host, DocumentEditSite site)
     {
-      int num = (int) (parameter as ICustomRangeValueCommandParameter).Value;
+      int num = (int) (parameter as IValueCommandParameter).Value;
       // Folds every negative entry into -1, so -5 is stored as -1 and read back as wait
       // indefinitely.
       if (num <= -1)
@@ -313,7 +313,7 @@ namespace NationalInstruments.VI.Design
       bool isConfiguredState = VITypes.IsStrictVIReference(this.CallByReference.ReferenceInTerminal.DataType);
       // The indicators are inset 7 units inside the harness, and start 2 units below the icon top.
       SMThickness paddingMargin = new SMThickness(7f, (float) (25 + this.CallByReference.PaddingToLayoutTopTerminals + 2), 7f, 7f);
-      foreach (WireableTerminal wireableTerminal in this.CallByReference.Terminals.Skip<WireableTerminal>(this.CallByReference.FixedTerminalCount).Where<WireableTerminal>((Func<WireableTerminal, bool>) (t => this.IsTerminalVisibleOnCallByReferenceStyleNode((Terminal) t, isConfiguredState))))
+      foreach (WireableTerminal wireableTerminal in this.CallByReference.Terminals.OfType<WireableTerminal>().Skip<WireableTerminal>(this.CallByReference.FixedTerminalCount).Where<WireableTerminal>((Func<WireableTerminal, bool>) (t => this.IsTerminalVisibleOnCallByReferenceStyleNode((Terminal) t, isConfiguredState))))
       {
         SideIndex sideIndex;
         if (SideIndex.TryParseSideIndex(wireableTerminal.TerminalIdentifier, out sideIndex))

@@ -214,7 +214,7 @@ namespace NationalInstruments.VI.Design
 		public override string Pattern
 		{
 			get { return SelectedCase.Pattern; }
-			set { Model.SelectedCase.Pattern = value; }
+			set { Model.SelectedCase.SetAndNormalizePattern(value); }
 		}
 
 		public override IEnumerable<string> Patterns
@@ -266,7 +266,7 @@ namespace NationalInstruments.VI.Design
 				if (diagrams.Count() > 2)
 				{
 					var swapNode = new ShellCommandInstance(SwapCasesParentCommand) { PopupMenuParent = CaseStructureCasesHeaderCommand, SmallImageSource = null };
-					args.Add(new ShellCommandInstance(CommandHelpers.CreateAdjacentSeparator(swapNode, isAfter : false)));
+					args.Add(new ShellCommandInstance(CommandHelpers.CreateAdjacentSeparator(swapNode, addAfter: false)));
 					args.Add(swapNode);
 					foreach (var diagram in diagrams)
 					{
@@ -286,13 +286,13 @@ namespace NationalInstruments.VI.Design
 					if (diagramToSwapCase != null)
 					{
 						var swapNode = new ShellCommandInstance(CreateSingleSwapCommand(diagramToSwapCase)) {PopupMenuParent = CaseStructureCasesHeaderCommand};
-						args.Add(new ShellCommandInstance(CommandHelpers.CreateAdjacentSeparator(swapNode, isAfter : false)));
+						args.Add(new ShellCommandInstance(CommandHelpers.CreateAdjacentSeparator(swapNode, addAfter: false)));
 						args.Add(swapNode);
 					}
 				}
 				var makeDefaultNode = new ShellCommandInstance(MakeDefaultCommand) { PopupMenuParent = CaseStructureCasesHeaderCommand };
 				args.Add(makeDefaultNode);
-				args.Add(new ShellCommandInstance(CommandHelpers.CreateAdjacentSeparator(makeDefaultNode, isAfter : true)));
+				args.Add(new ShellCommandInstance(CommandHelpers.CreateAdjacentSeparator(makeDefaultNode, addAfter: true)));
 				args.Add(new ShellCommandInstance(DeleteCaseCommand) { PopupMenuParent = CaseStructureCasesHeaderCommand, SmallImageSource = null});
 			}
 		}
@@ -465,7 +465,7 @@ namespace NationalInstruments.VI.Design
 				// only end the interactive transaction if we started it.
 				if (TransactionManager.InteractiveTransactionOwner == this)
 				{
-					TransactionManager.EndInteractiveTransaction(this);
+					TransactionManager.EndInteractiveTransaction(this, false);
 				}
 			}
 		}
@@ -511,7 +511,7 @@ namespace NationalInstruments.VI.Design
 				// only end the interactive transaction if we started it.
 				if (TransactionManager.InteractiveTransactionOwner == this)
 				{
-					TransactionManager.EndInteractiveTransaction(this);
+					TransactionManager.EndInteractiveTransaction(this, false);
 				}
 			}
 		}
@@ -611,7 +611,7 @@ namespace NationalInstruments.VI.Design
 				// only end the interactive transaction if we started it.
 				if (TransactionManager.InteractiveTransactionOwner == this)
 				{
-					TransactionManager.EndInteractiveTransaction(this);
+					TransactionManager.EndInteractiveTransaction(this, false);
 				}
 			}
 		}
@@ -674,7 +674,7 @@ namespace NationalInstruments.VI.Design
 				// only end the interactive transaction if we started it.
 				if (TransactionManager.InteractiveTransactionOwner == this)
 				{
-					TransactionManager.EndInteractiveTransaction(this);
+					TransactionManager.EndInteractiveTransaction(this, false);
 				}
 			}
 		}

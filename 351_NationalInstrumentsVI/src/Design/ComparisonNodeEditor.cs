@@ -326,7 +326,7 @@ namespace NationalInstruments.VI.Design
 
                 // The separator is anchored to the compare-elements entry, so it marks the start
                 // of this pair in the menu.
-                args.Add(CommandHelpers.CreateAdjacentSeparator(compareElementsCommand, isStart: true));
+                args.Add(CommandHelpers.CreateAdjacentSeparator(compareElementsCommand, addAfter: false));
             }
         }
         #endregion

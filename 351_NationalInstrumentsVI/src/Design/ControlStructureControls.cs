@@ -108,7 +108,7 @@ namespace NationalInstruments.VI.Design
         /// disabled diagram.
         /// </summary>
         public static readonly PlatformDependencyProperty IsDisableDiagramProperty =
-            PlatformDependencyProperty.RegisterAttached<bool>("IsDisableDiagram", typeof(DisableStructureControl), false, PlatformDependencyPropertyDefaultDataKind.Inherited, (source, args) =>
+            PlatformDependencyProperty.RegisterAttached<bool>("IsDisableDiagram", typeof(DisableStructureControl), false, PlatformDependencyPropertyDefaultDataKind.FrameworkPropertyMetadataInherited, (source, args) =>
             {
                 var frameworkElement = source.AsFrameworkElement;
                 if (frameworkElement != null)
@@ -122,7 +122,7 @@ namespace NationalInstruments.VI.Design
                         frameworkElement.ClearValue(HasDisableDiagramProperty);
                     }
                 }
-            }); // IsDisableDiagramProperty
+            }, null, null); // IsDisableDiagramProperty
 
         public static bool GetIsDisableDiagram(DependencyObject dependencyObject)
         {
@@ -139,14 +139,14 @@ namespace NationalInstruments.VI.Design
         /// on the canvas whose DataContext is a disable diagram view model.
         /// </summary>
         public static readonly PlatformDependencyProperty SelectedDiagramPatternProperty =
-            PlatformDependencyProperty.RegisterAttached<string>("DisablePattern", typeof(DisableStructureControl), string.Empty, PlatformDependencyPropertyDefaultDataKind.Friendly, (source, args) =>
+            PlatformDependencyProperty.RegisterAttached<string>("DisablePattern", typeof(DisableStructureControl), string.Empty, PlatformDependencyPropertyDefaultDataKind.FrameworkPropertyMetadataNone, (source, args) =>
             {
                 var frameworkElement = source.AsFrameworkElement;
                 if (frameworkElement?.DataContext is DisableDiagramViewModel)
                 {
                     HasDisableDiagramPropertyChanged(frameworkElement, EventArgs.Empty);
                 }
-            }); // SelectedDiagramPatternProperty
+            }, null, null); // SelectedDiagramPatternProperty
 
         public static bool GetHasDisableDiagram(DependencyObject dependencyObject)
         {
@@ -160,14 +160,14 @@ namespace NationalInstruments.VI.Design
 
         public NationalInstruments.VI.SourceModel.DisableStructure Model
         {
-            get { return (DisableStructure)base.Model; }
+            get { return (NationalInstruments.VI.SourceModel.DisableStructure)base.Model; }
         }
 
         /// <summary>
         /// Its change callback re-evaluates opacity, deferred to the dispatcher.
         /// </summary>
         public static readonly PlatformDependencyProperty HasDisableDiagramProperty =
-            PlatformDependencyProperty.RegisterAttached<bool>("HasDisableDiagram", typeof(DisableStructureControl), false, PlatformDependencyPropertyDefaultDataKind.Friendly, HasDisableDiagramPropertyChangedCallback);
+            PlatformDependencyProperty.RegisterAttached<bool>("HasDisableDiagram", typeof(DisableStructureControl), false, PlatformDependencyPropertyDefaultDataKind.FrameworkPropertyMetadataNone, HasDisableDiagramPropertyChangedCallback, null, null);
 
         private static void HasDisableDiagramPropertyChangedCallback(PlatformVisual source, DependencyPropertyChangedEventArgs args)
         {
@@ -288,7 +288,7 @@ namespace NationalInstruments.VI.Design
 
         private void SetBindingForPattern(DisableStructureEditor editor)
         {
-            var binding = new Binding(PathHelper.BuildBindingPropertyPath("SelectedDiagram", "Pattern"));
+            var binding = new Binding(PathHelper.BuildBindingPropertyPath(new[] { "SelectedDiagram", "Pattern" }));
             binding.Source = editor;
             binding.Mode = BindingMode.OneWay;
             _diagramCanvas.SetBinding(SelectedDiagramPatternProperty, binding);
@@ -298,10 +298,10 @@ namespace NationalInstruments.VI.Design
         {
             // The binding is inverted, so a diagram that is not enabled sets IsDisableDiagram to
             // true on the canvas.
-            var binding = new Binding(PathHelper.BuildBindingPropertyPath("SelectedDiagram", "IsEnabled"));
+            var binding = new Binding(PathHelper.BuildBindingPropertyPath(new[] { "SelectedDiagram", "IsEnabled" }));
             binding.Source = editor;
             binding.Mode = BindingMode.OneWay;
-            binding.Converter = new InverseBooleanConverter();
+            binding.Converter = new NationalInstruments.Core.ValueConverters.BooleanToNotBooleanConverter();
             _diagramCanvas.SetBinding(IsDisableDiagramProperty, binding);
         }
 

@@ -113,7 +113,7 @@ namespace NationalInstruments.VI.Design
                     rootDiagram.GetDataItemOwner(),
                     rootDiagram,
                     createDataAccessorsAsWritable,
-                    parameter.GetUserVisibleParameterName(),
+                    viFunctionType.GetUserVisibleParameterName(parameter),
                     dataType,
                     dataType.CreateDefaultValueOrNullIfNone(),
                     parameter.CreateDefaultValueOrNullIfNone(),

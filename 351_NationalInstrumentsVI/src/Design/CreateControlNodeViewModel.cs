@@ -217,7 +217,7 @@ namespace NationalInstruments.VI.Design
             // missing.
             NationalInstruments.DataTypes.ValriTor type = NationalInstruments.DataTypes.ValriTor.Unset;
             var typeDependency = Node.TypeDefinitionDependency;
-            var targetEnvoy = typeDependency?.GetTargetEnvoys().FirstOrDefault();
+            var targetEnvoy = typeDependency?.QualifiedTargets.FirstOrDefault();
             var controlEnvoy = targetEnvoy?.ReferenceDefinition as GTypeControlDefinition;
             var typeDefinition = controlEnvoy?.TypeDefinition as GTypeDefinition;
             if (typeDefinition != null)

@@ -345,8 +345,8 @@ namespace NationalInstruments.VI.Design
         {
             UniqueId          = _uniqueIdPrefix + "AddDisableDiagramAfterCommand",
             LabelTitle        = VIMethodCallViewModelStrings.DisableStructureEditor_AddDisableDiagramAfterCommandName,
-            SmallImageSource  = VIDiagramNodeCommands.LoadVIResource("Designer/Resources/BlockDiagram/Add_Subdiagram_After_16x16.png") as ImageSource,
-            LargeImageSource  = VIDiagramNodeCommands.LoadVIResource("Designer/Resources/BlockDiagram/Add_Subdiagram_After_32x32.png") as ImageSource,
+            SmallImageSource  = VIDiagramNodeCommands.LoadVIResource("Designer/Resources/BlockDiagram/Add_Subdiagram_After_16x16.png"),
+            LargeImageSource  = VIDiagramNodeCommands.LoadVIResource("Designer/Resources/BlockDiagram/Add_Subdiagram_After_32x32.png"),
             Weight            = 2.0
         };
 
@@ -354,8 +354,8 @@ namespace NationalInstruments.VI.Design
         {
             UniqueId          = _uniqueIdPrefix + "AddDisableDiagramBeforeCommand",
             LabelTitle        = VIMethodCallViewModelStrings.DisableStructureEditor_AddDisableDiagramBeforeCommandName,
-            SmallImageSource  = VIDiagramNodeCommands.LoadVIResource("Designer/Resources/BlockDiagram/Add_Subdiagram_Before_16x16.png") as ImageSource,
-            LargeImageSource  = VIDiagramNodeCommands.LoadVIResource("Designer/Resources/BlockDiagram/Add_Subdiagram_Before_32x32.png") as ImageSource,
+            SmallImageSource  = VIDiagramNodeCommands.LoadVIResource("Designer/Resources/BlockDiagram/Add_Subdiagram_Before_16x16.png"),
+            LargeImageSource  = VIDiagramNodeCommands.LoadVIResource("Designer/Resources/BlockDiagram/Add_Subdiagram_Before_32x32.png"),
             Weight            = 1.0
         };
 
@@ -364,8 +364,8 @@ namespace NationalInstruments.VI.Design
             UniqueId          = _uniqueIdPrefix + "DuplicateDisableDiagramCommand" ,
             LabelTitle        = VIMethodCallViewModelStrings.DisableStructureEditor_DuplicateDisableDiagramCommandName ,
             // We can use the same icons as for diagrams on case structures or enabled structures
-            SmallImageSource  = VIDiagramNodeCommands.LoadVIResource("Designer/Resources/BlockDiagram/Duplicate_Subdiagram_16x16.png") as ImageSource,
-            LargeImageSource  = VIDiagramNodeCommands.LoadVIResource("Designer/Resources/BlockDiagram/Duplicate_Subdiagram_32x32.png") as ImageSource,
+            SmallImageSource  = VIDiagramNodeCommands.LoadVIResource("Designer/Resources/BlockDiagram/Duplicate_Subdiagram_16x16.png"),
+            LargeImageSource  = VIDiagramNodeCommands.LoadVIResource("Designer/Resources/BlockDiagram/Duplicate_Subdiagram_32x32.png"),
             Weight            = 3.0
         };
 
@@ -374,8 +374,8 @@ namespace NationalInstruments.VI.Design
             UniqueId          = _uniqueIdPrefix + "DeleteThisDisableDiagramCommand",
             LabelTitle        = VIMethodCallViewModelStrings.DisableStructureEditor_DeleteThisDisableDiagramCommandName,
             // For diagram commands we use the same 'Delete_Subdiagram' icons as for case structures
-            SmallImageSource  = VIDiagramNodeCommands.LoadVIResource("Designer/Resources/BlockDiagram/Delete_This_Subdiagram_16x16.png") as ImageSource,
-            LargeImageSource  = VIDiagramNodeCommands.LoadVIResource("Designer/Resources/BlockDiagram/Delete_This_Subdiagram_32x32.png") as ImageSource,
+            SmallImageSource  = VIDiagramNodeCommands.LoadVIResource("Designer/Resources/BlockDiagram/Delete_This_Subdiagram_16x16.png"),
+            LargeImageSource  = VIDiagramNodeCommands.LoadVIResource("Designer/Resources/BlockDiagram/Delete_This_Subdiagram_32x32.png"),
             Weight            = 6.0
         };
 
@@ -383,8 +383,8 @@ namespace NationalInstruments.VI.Design
         {
             UniqueId = _uniqueIdPrefix + "MakeThisTheDefaultDiagramCommand",
             LabelTitle = VIMethodCallViewModelStrings.DisableStructureEditor_MakeThisTheDefaultDiagramCommandName,
-            SmallImageSource = VIDiagramNodeCommands.LoadVIResource("Designer/Resources/BlockDiagram/Make_This_The_Default_Subdiagram_16x16.png") as ImageSource,
-            LargeImageSource = VIDiagramNodeCommands.LoadVIResource("Designer/Resources/BlockDiagram/Make_This_The_Default_Subdiagram_32x32.png") as ImageSource,
+            SmallImageSource = VIDiagramNodeCommands.LoadVIResource("Designer/Resources/BlockDiagram/Make_This_The_Default_Subdiagram_16x16.png"),
+            LargeImageSource = VIDiagramNodeCommands.LoadVIResource("Designer/Resources/BlockDiagram/Make_This_The_Default_Subdiagram_32x32.png"),
             Weight = 5.0
         };
 
@@ -392,7 +392,7 @@ namespace NationalInstruments.VI.Design
         {
             UniqueId = _uniqueIdPrefix + "MakeDisableDiagramEnableDisableCommand",
             LabelTitle = VIMethodCallViewModelStrings.DisableStructureEditor_MakeDisableDiagramEnableDisableCommandName,
-            SmallImageSource = VIDiagramNodeCommands.LoadVIResource("Designer/Resources/BlockDiagram/Enable_Disable_This_Subdiagram_16x16.png") as ImageSource,
+            SmallImageSource = VIDiagramNodeCommands.LoadVIResource("Designer/Resources/BlockDiagram/Enable_Disable_This_Subdiagram_16x16.png"),
             Weight = 5.0
         };
 

@@ -159,7 +159,7 @@ namespace NationalInstruments.VI.Design
             if (FlatSequence.NestedDiagrams.Contains(diagram))
             {
                 // Get the index of the selected nested diagram
-                var index = FlatSequence.NestedDiagrams.IndexOf(diagram);
+                var index = FlatSequence.NestedDiagrams.ToList().IndexOf(diagram);
 
                 // We insert the new diagram 1 position after the selected diagram found in the flat sequence.
                 AddFrame(index + 1);
@@ -189,7 +189,7 @@ namespace NationalInstruments.VI.Design
                 {
                     // Get the index of the selected nested diagram and add a diagram 1 slot to the right
                     // which makes the selected diagram the new one before it.
-                    var diagramIndex = FlatSequence.NestedDiagrams.IndexOf(diagram);
+                    var diagramIndex = FlatSequence.NestedDiagrams.ToList().IndexOf(diagram);
                     var newFrame = FlatSequenceDiagram.Create(ElementCreateInfo.ForNew);
                     // Inserting at the selected frame's own index pushes that frame one slot
                     // right, which puts the new frame before it.
@@ -280,7 +280,7 @@ namespace NationalInstruments.VI.Design
 
             // Frame commands are added only in editing menus raised on this structure itself.
             // Menus raised on nested elements do not get them.
-            if (args.CurrentKeywords.Contains(CreateMenuBindingKeywords.Editing) && args.ViewModelSource == this)
+            if (args.CurrentKeywords.Contains(BindingKeyword.Editing) && args.ViewModelSource == this)
             {
                 args.Add(new ShellCommandInstance(AddFrameBeforeCommand));
                 args.Add(new ShellCommandInstance(AddFrameAfterCommand));
@@ -358,8 +358,8 @@ namespace NationalInstruments.VI.Design
         {
             UniqueId = _uniqueIdPrefix + "AddFrameAfterCommand",
             LabelTitle = LocalizedStrings.FlatSequenceEditor_AddFrameAfterCommandName,
-            SmallImageSource = VIDiagramNodeCommands.LoadVIResource("Designer/Resources/BlockDiagram/Create_Frame_After_16x16.png") as ImageSource,
-            LargeImageSource = VIDiagramNodeCommands.LoadVIResource("Designer/Resources/BlockDiagram/Create_Frame_After_32x32.png") as ImageSource,
+            SmallImageSource = VIDiagramNodeCommands.LoadVIResource("Designer/Resources/BlockDiagram/Create_Frame_After_16x16.png"),
+            LargeImageSource = VIDiagramNodeCommands.LoadVIResource("Designer/Resources/BlockDiagram/Create_Frame_After_32x32.png"),
             PopupMenuParent = FlatSequenceFramesHeaderCommand,
             Weight = 0.1
         };
@@ -371,8 +371,8 @@ namespace NationalInstruments.VI.Design
         {
             UniqueId = _uniqueIdPrefix + "AddFrameBeforeCommand",
             LabelTitle = LocalizedStrings.FlatSequenceEditor_AddFrameBeforeCommandName,
-            SmallImageSource = VIDiagramNodeCommands.LoadVIResource("Designer/Resources/BlockDiagram/Create_Frame_Before_16x16.png") as ImageSource,
-            LargeImageSource = VIDiagramNodeCommands.LoadVIResource("Designer/Resources/BlockDiagram/Create_Frame_Before_32x32.png") as ImageSource,
+            SmallImageSource = VIDiagramNodeCommands.LoadVIResource("Designer/Resources/BlockDiagram/Create_Frame_Before_16x16.png"),
+            LargeImageSource = VIDiagramNodeCommands.LoadVIResource("Designer/Resources/BlockDiagram/Create_Frame_Before_32x32.png"),
             PopupMenuParent = FlatSequenceFramesHeaderCommand,
             Weight = 0.2
         };
@@ -384,8 +384,8 @@ namespace NationalInstruments.VI.Design
         {
             UniqueId = _uniqueIdPrefix + "DeleteFrameCommand",
             LabelTitle = LocalizedStrings.FlatSequenceEditor_DeleteFrameCommandName,
-            SmallImageSource = VIDiagramNodeCommands.LoadVIResource("Designer/Resources/BlockDiagram/Delete_Frame_16x16.png") as ImageSource,
-            LargeImageSource = VIDiagramNodeCommands.LoadVIResource("Designer/Resources/BlockDiagram/Delete_Frame_32x32.png") as ImageSource,
+            SmallImageSource = VIDiagramNodeCommands.LoadVIResource("Designer/Resources/BlockDiagram/Delete_Frame_16x16.png"),
+            LargeImageSource = VIDiagramNodeCommands.LoadVIResource("Designer/Resources/BlockDiagram/Delete_Frame_32x32.png"),
             PopupMenuParent = FlatSequenceFramesHeaderCommand,
             Weight = 0.3
         };

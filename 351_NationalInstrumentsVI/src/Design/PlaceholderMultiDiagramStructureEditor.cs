@@ -95,7 +95,7 @@ namespace NationalInstruments.VI.Design
             {
                 // A pattern change updates Diagrams, whose pattern labels come from the nested
                 // diagrams.
-                NotifyPropertyChanged(nameof(Diagrams));
+                NotifyPropertyChanged("Diagrams");
             }
         }
     }

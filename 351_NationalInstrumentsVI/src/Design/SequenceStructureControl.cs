@@ -102,10 +102,7 @@ namespace NationalInstruments.VI.Design
                             return;
                         }
 
-                        DesignerSelectionMode mode = new DesignerSelectionMode
-                        {
-                            IsHardSelect = ViewModel.HardSelected
-                        };
+                        DesignerSelectionMode mode = ViewModel.HardSelected ? DesignerSelectionMode.HardSelect : DesignerSelectionMode.SoftSelect;
 
                         Select(mode, GetFrameFromDiagram(ViewModel.SelectedDiagram), null, UIPosition.InvalidPosition);
                     }), "OnViewModelPropertyChanged");
@@ -182,7 +179,7 @@ namespace NationalInstruments.VI.Design
             {
                 // The last argument is true for a soft adorner.
                 adorner = SequenceStructureFrameResizeAdorner.Create(ViewModel.EditControl, ViewModel, frame, !hardSelect);
-                AdornerManager.GetAdornerManager(this).AddActiveAdorner(this, frame, adorner);
+                AdornerManager.GetAdornerManager(this).AddActiveAdornerWhileHiding(this, frame, adorner);
             }
         }
 
@@ -325,7 +322,7 @@ namespace NationalInstruments.VI.Design
             DesignerHitTest mousePosition = ViewModel.EditControl.GetCurrentHitTest(position);
 
             // Don't do anything over the frame.
-            if (mousePosition.OverViewModel is SequenceStructureDiagramViewModel)
+            if (mousePosition.ClosestSelectable is SequenceStructureDiagramViewModel)
             {
                 RemoveResizeAdorner(ref _softResizeAdorner);
                 return;

@@ -18,7 +18,7 @@ namespace NationalInstruments.VI.Design
       // The canvas binds its Margin to the data context's Margin, so the view model decides how
       // far the diagram is inset inside the frame.
       DiagramCanvas diagramCanvas = new DiagramCanvas();
-      diagramCanvas.Background = StockDiagramUIResources.NestedDiagramBackgroundBrush;
+      diagramCanvas.Background = StockDiagramUIResources.RootDiagramBackgroundBrush;
       diagramCanvas.SetBinding(FrameworkElement.MarginProperty, new Binding("Margin"));
       Children.Add(diagramCanvas);
     }
@@ -63,7 +63,7 @@ namespace NationalInstruments.VI.Design
         return;
 
         var size = RenderSize;
-        foreach (RenderData data in ViewModel.DataSource)
+        foreach (RenderData data in ViewModel.RenderData)
           data.Render(this, drawingContext, size);
     }
   }

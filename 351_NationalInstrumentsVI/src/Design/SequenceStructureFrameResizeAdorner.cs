@@ -34,7 +34,7 @@ namespace NationalInstruments.VI.Design
             {
                 ResizeAdornerHelper = resizeHelper,
                 SoftSelect = softSelect,
-                Directions = SourceModel.ResizeDirections.All,
+                Directions = NationalInstruments.SourceModel.ResizeDirections.All,
                 FillBrush = _hardSelectBrush,
                 SoftFillBrush = _softSelectBrush
             };
@@ -42,7 +42,7 @@ namespace NationalInstruments.VI.Design
             var control = new SequenceStructureFrameResizeControl(designer, options, frame);
 
             // If the frame is not a PlatformVisual, the adorned element passed on is null.
-            return new SequenceStructureFrameResizeAdorner(frame as PlatformVisual, designer, options, control, item);
+            return new SequenceStructureFrameResizeAdorner((PlatformVisual)frame, designer, options, control, item);
         }
 
         /// <summary>
@@ -118,7 +118,7 @@ namespace NationalInstruments.VI.Design
                 IgnoreSequenceSelectRequest = true;
                 try
                 {
-                    selection.SelectItem(base.AdornedElement as PlatformVisual, true, DesignerSelectionMode.AlternateButtonHardSelect);
+                    selection.SelectItem(((SequenceStructureFrame)base.AdornedElement).ViewModel, true, DesignerSelectionMode.AlternateButtonHardSelect);
                 }
                 finally
                 {
@@ -134,7 +134,7 @@ namespace NationalInstruments.VI.Design
         {
             // Places the resize control over the adorned element's bounds in this adorner's
             // coordinates, then returns finalSize unchanged.
-            Rect adornedSize = AdornedElement.GetVisualBoundingRect(this);
+            Rect adornedSize = ((PlatformVisual)AdornedElement).GetVisualBoundingRect(this);
             base.ResizeControl.Arrange(adornedSize);
 
             return finalSize;

@@ -175,7 +175,7 @@ namespace NationalInstruments.VI.Design
             TextToolViewModel tool = TextToolViewModel.GetTextTool(ViewModel.EditControl);
             if (tool != null)
             {
-                tool.EditText(SelectorText);
+                tool.EditText(Model);
             }
         }
 

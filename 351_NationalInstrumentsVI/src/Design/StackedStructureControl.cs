@@ -145,7 +145,7 @@ namespace NationalInstruments.VI.Design
         {
             get
             {
-                return (StackedStructure)base.Model;
+                return (StackedStructure)base.ViewModel?.Element;
             }
         }
 
@@ -253,7 +253,7 @@ namespace NationalInstruments.VI.Design
 		    {
 		        // Only a double-click or the Enter key starts an edit. Any other navigation, or
 		        // disabled editing, returns NullVisual and no editor opens.
-		        if (navigate == TextEditorNavigation.DoubleClick || navigate == TextEditorNavigation.EnterKey)
+		        if (navigate == TextEditorNavigation.DoubleClick || navigate == TextEditorNavigation.Enter)
 		        {
 		            StartEdit();
 		            return SelectorText;
@@ -328,7 +328,7 @@ namespace NationalInstruments.VI.Design
 
         public TextEntryStartPosition HighlightStartPosition
         {
-            get { return TextEntryStartPosition.SelectAll; }
+            get { return TextEntryStartPosition.SelectAllText; }
         }
 
         #endregion

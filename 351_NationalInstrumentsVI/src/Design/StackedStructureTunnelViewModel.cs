@@ -205,7 +205,7 @@ namespace NationalInstruments.VI.Design
 				if (!IsFormalPartOfStructure)
 				{
 					var stockAssets = Host.GetSharedExportedValue<StockDiagramUIResources>();
-					ITypeAsset asset = stockAssets.GetTypeAssets(this, DataType);
+					ITypeAssetProvider asset = stockAssets.GetTypeAssets(this, DataType);
 					if (asset is IAsyncTypeAssetProvider)
 					{
 						//  we'll take care of this case because we'll get a change notification when the type assets resolve.
@@ -233,7 +233,7 @@ namespace NationalInstruments.VI.Design
 				var tunnelImage = new ViewModelImageData(this)
 				{
 					ImageUri = ImageUri,
-					Slicing = new SMThickness(3.0 + 1.0),
+					Slicing = new SMThickness(3.0f + 1.0f),
 					MaskBrush = MaskBrush,
 					HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch,
 					VerticalAlignment = VerticalAlignment.Stretch
@@ -533,7 +533,7 @@ namespace NationalInstruments.VI.Design
 
 				// Terminals are paired by the same order on both sides, and each pair's
 				// connections are exchanged, so wires on the tunnel move to the selector and back.
-				foreach (var mapping in TerminalMapper.GetTerminalMapper(tunnel).MapTerminalsForReplace(tunnel.Terminals, selector.Terminals, TerminalMatchCondition.SameOrder))
+				foreach (var mapping in tunnel.Terminals.Zip(selector.Terminals, (from, to) => new { From = from, To = to }))
 				{
 					WireableTerminal.SwapConnectedTerminals((WireableTerminal)mapping.From, (WireableTerminal)mapping.To);
 				}
@@ -581,7 +581,7 @@ namespace NationalInstruments.VI.Design
 						SmallImageSource = null
 					};
 					args.Add(defaultIfUnwiredContextCommand);
-					args.Add(CommandHelpers.CreateAdjacentSeparator(defaultIfUnwiredContextCommand, insertBefore: true));
+					args.Add(CommandHelpers.CreateAdjacentSeparator(defaultIfUnwiredContextCommand, addAfter: false));
 				}
 
 				if (IsOutputOrUnknownTunnel)

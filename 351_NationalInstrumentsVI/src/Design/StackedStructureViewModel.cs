@@ -238,7 +238,6 @@ namespace NationalInstruments.VI.Design
             TransactionManager.Transact(
                 "Select diagram",
                 TransactionPurpose.AddRemoveCase,
-                true,
                 () => Model.SelectedDiagram = diagram);
         }
 
@@ -273,11 +272,11 @@ namespace NationalInstruments.VI.Design
             {
                 // The text tool's edit joins the current selection transaction, so both are undone
                 // together.
-                return TransactionTransferPolicy.CompletePreviousWithSameTransactionManager;
+                return TransactionTransferPolicy.ImmediatelyTransfer;
             }
 
             // Any other new transaction commits this one first instead of queueing behind it.
-            return TransactionTransferPolicy.CommitPreviousInternalRatherThanQueue;
+            return TransactionTransferPolicy.Never;
         }
 
         #endregion IInteractiveTransactionOwner Implementation
@@ -374,7 +373,7 @@ namespace NationalInstruments.VI.Design
             if (propertyName == "SelectedDiagram")
             {
                 this.NotifyPropertyChanged("SelectedDiagram");
-                foreach (Node border in Model.BorderNodes)
+                foreach (BorderNode border in Model.BorderNodes)
                 {
                     // Without an edit control no border node view models can be looked up, and the
                     // loop does nothing.

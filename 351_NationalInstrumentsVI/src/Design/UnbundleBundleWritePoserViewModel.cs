@@ -1,6 +1,7 @@
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.MocCommon.Design;
+using NationalInstruments.SourceModel;
 using NationalInstruments.VI.Design;
 using NationalInstruments.VI.SourceModel;
 
@@ -51,7 +52,7 @@ namespace NationalInstruments.VI.Design
             {
                 return new ResizeAdorner(View, EditControl, resizeAdornerOptions);
             }
-            return new ResizeAdorner(this, EditControl, resizeAdornerOptions, new UnbundleBundleWritePoserListViewResizeControl(resizeAdornerOptions));
+            return new ResizeAdorner(View, EditControl, resizeAdornerOptions, new UnbundleBundleWritePoserListViewResizeControl(resizeAdornerOptions));
         }
 
         /// <inheritdoc />

@@ -1,7 +1,12 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
+using NationalInstruments.Composition;
+using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
+using NationalInstruments.Restricted.VI.Design;
+using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using DragDropEffects = System.Windows.DragDropEffects;
 
@@ -12,6 +17,36 @@ namespace NationalInstruments.VI.Design
     /// </summary>
     public static class UnplacedItemsPaletteUtilities
     {
+        /// <summary>
+        /// Places all the items of an unplaced items palette on the context menu (the command's parameter is the
+        /// palette's category view model): one drag of all its items' elements onto the designer its items place on.
+        /// </summary>
+        public static readonly ICommandEx OnPlaceAllUnplacedItemsCommand = new ShellRelayCommand(OnPlaceAllUnplacedItems)
+        {
+            UniqueId = "NI.UnplacedItemsPaletteUtilities:OnPlaceAllUnplacedItemsCommand"
+        };
+
+        /// <summary>
+        /// Gets the identifier of an unplaced item's palette leaf (its palette element's unique id): the content's own
+        /// identifier, so the leaf of an item is found again from the item.
+        /// </summary>
+        /// <param name="content">The unplaced item.</param>
+        /// <returns>The identifier.</returns>
+        public static string GetUnplacedPaletteItemId(this Content content)
+        {
+            return content.Identifier.ToString();
+        }
+
+        private static void OnPlaceAllUnplacedItems(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
+        {
+            var items = (parameter?.Parameter as PaletteItemViewModelBase)?.Children.OfType<UnplacedContextPaletteItemViewModel>().ToList();
+            if (items == null || items.Count == 0)
+            {
+                return;
+            }
+            StartDraggingUnplacedPaletteItemAsync(items[0].ActiveDesignerViewModel, true, items.Select(item => item.Element).ToList(), items[0].ElementId);
+        }
+
         /// <summary>
         /// Starts dragging one unplaced item onto the designer, as an unplaced item of the docked palette does
         /// (UnplacedItemViewModel.StartDraggingAsync's steps): the element goes into a reparenting drag, and the

@@ -31,7 +31,7 @@ namespace NationalInstruments.VI.Dfir
         /// Built once and shared by every instance, since the sub-panel reference type does not
         /// vary per node.
         /// </summary>
-        private static readonly ValriTor _subPanelProxyValriTor = DotNetValriTorHelper.CreateControlReferenceValriTorForDotNetType(typeof(SubPanelProxy), null, null, new SubPanelProxyPropertyTypeResolver());
+        private static readonly ValriTor _subPanelProxyValriTor = DotNetValriTorHelper.CreateControlReferenceValriTorForDotNetType(typeof(SubPanelProxy), null, null, new NationalInstruments.PanelCommon.DataTypes.ControlProxyPropertyTypeResolver());
 
         #endregion
 

@@ -122,13 +122,38 @@ namespace NationalInstruments.VI.SourceModel
         /// default mark); the change is one undoable step where the ranges or the default case change.
         /// </summary>
         /// <param name="pattern">The pattern text.</param>
-        public void SetAndNormalizePattern(string pattern)
+        /// <returns>Whether the ranges or the default case changed (the case editor's finished edit reports it).</returns>
+        public bool SetAndNormalizePattern(string pattern)
         {
             var oldPattern = Pattern;
             if (InternalSetPattern(pattern ?? string.Empty))
             {
                 EnlistPatternChange(oldPattern);
+                return true;
             }
+            return false;
+        }
+
+        /// <summary>
+        /// Duplicates the case: a new case inserted right after it in its structure, with a copy of its contents merged in
+        /// (the wires to the structure's border nodes kept), as the disable and event structures duplicate theirs. The copy's
+        /// pattern is left empty for the caller to set.
+        /// </summary>
+        /// <returns>The new case.</returns>
+        public CaseDiagram DuplicateCase()
+        {
+            CaseDiagram newCase = Create(ElementCreateInfo.ForNew);
+            Structure.InsertCase(Structure.NestedDiagrams.ToList().IndexOf(this) + 1, newCase, false);
+            var selection = new ElementSelection { ForceViewElementBoundsNonRoot = true };
+            selection.SelectedElements.AddRange(Components.Where(x => !(x is BorderNodeTerminal)));
+            using (var stream = new MemoryStream())
+            {
+                selection.Copy(stream, new Dictionary<string, string>(), Structure.BorderNodes.Select(x => new SelectedContentInfo(x, x.Bounds)), Host);
+                var data = stream.ToArray();
+                new MergeScriptResolver(MergeScript.FromString(Encoding.UTF8.GetString(data, 0, data.Length), File.Host), File.Host)
+                    .Merge(newCase, new StackedStructureDiagramDuplicationWireDescriptionContent(this, newCase));
+            }
+            return newCase;
         }
 
         /// <summary>

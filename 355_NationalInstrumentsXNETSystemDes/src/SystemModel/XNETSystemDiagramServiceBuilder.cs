@@ -9,10 +9,9 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SystemApi;
 using NationalInstruments.SystemApi.SystemManagement;
 using NationalInstruments.SystemDiagram.SourceModel;
-using NationalInstruments.SystemDiagram.SourceModel.Design;
+using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.SourceModel;
 
 
 namespace NationalInstruments.XNET.SystemDesigner.Plugin.SystemModel
@@ -35,6 +34,10 @@ namespace NationalInstruments.XNET.SystemDesigner.Plugin.SystemModel
                new SystemDiagram.Design.XNETDongleCommandContentService());
             helper.RegisterService<CommandContentService, SubD9ConnectorKind>(
                new SystemDiagram.Design.XNETPortCommandContentService());
+            // The alias settings of those command content services are read by 341 from its alias display service.
+            var portAliasDisplayService = new SystemDiagram.Design.XNETPortBaseHardwareAliasDisplayService();
+            helper.RegisterService<HardwareAliasDisplayService, XNETDongleKind>(portAliasDisplayService);
+            helper.RegisterService<HardwareAliasDisplayService, SubD9ConnectorKind>(portAliasDisplayService);
             // One handler instance is shared by the dongle and SubD9 connector kinds, so resource
             // changes for both go through the same object.
             var xnetHandler = new XNETSystemApiResourceChangeService();
@@ -59,6 +62,11 @@ namespace NationalInstruments.XNET.SystemDesigner.Plugin.SystemModel
                 new SystemDiagram.Design.XNETDeviceCommandContentService());
             helper.RegisterService<CommandContentService, XNETPXIModuleKind>(
                 new SystemDiagram.Design.XNETDeviceCommandContentService());
+            var deviceAliasDisplayService = new SystemDiagram.Design.XNETDeviceHardwareAliasDisplayService();
+            helper.RegisterService<HardwareAliasDisplayService, XNETUSBDeviceKind>(deviceAliasDisplayService);
+            helper.RegisterService<HardwareAliasDisplayService, XNETcSeriesModuleKind>(deviceAliasDisplayService);
+            helper.RegisterService<HardwareAliasDisplayService, XNETPCIModuleKind>(deviceAliasDisplayService);
+            helper.RegisterService<HardwareAliasDisplayService, XNETPXIModuleKind>(deviceAliasDisplayService);
         }
 	}
 
@@ -102,7 +110,7 @@ namespace NationalInstruments.XNET.SystemDesigner.Plugin.SystemModel
 
             // IDs in the table create a new cable item. ID 13 instead links the resource to a port
             // of its parent device. Unknown IDs without a parent link do nothing.
-            public void CreateContentForResource(ISystemApiBackEnd backEnd, IDiscoveryResource resource, IDiscoveryCreationHelper helper)
+            public void CreateContentForResource(ISystemApiBackEnd backEnd, IDiscoveryResource resource, IDiscoveryCreationContext helper)
             {
                 var propertyBag = backEnd.GetBagForResource(resource);
                 // A resource with no property bag, or a bag without the dongle ID, is not an XNET

@@ -9,8 +9,10 @@ namespace NationalInstruments.Core
     public interface IServiceProviderMetadataView : IBindableService
     {
         /// <summary>
-        /// The weight of the service against others of its kind.
+        /// The weight of the service against others of its kind (0 for an export that gives none: the metadata view
+        /// takes every export, whatever metadata it gives).
         /// </summary>
+        [System.ComponentModel.DefaultValue(0.0)]
         double Weight { get; }
     }
 }

@@ -25,6 +25,11 @@ namespace NationalInstruments.Core
         /// <summary>
         /// The file's strings are neutral (a plain value named by 133's DataDisplay).
         /// </summary>
-        Neutral
+        Neutral,
+
+        /// <summary>
+        /// The file's strings were localized already: it is no source to localize again (322's localization menu sets it).
+        /// </summary>
+        PreventLocalize
     }
 }

@@ -51,6 +51,14 @@ namespace NationalInstruments.Design
             Weight = 0.3
         };
 
+        /// <summary>The configuration pane's group of a condition's settings (351's disable structure edits its condition there).</summary>
+        public static readonly ICommandEx ConfigureConditionGroupCommand = new ShellRelayCommand
+        {
+            LabelTitle = LocalizedStrings.ConfigurationPaneCommands_ConfigureConditionGroupCommandLabel,
+            UniqueId = "NI.ConfigurationPaneCommands:ConfigureConditionGroupCommand",
+            Weight = 0.57
+        };
+
         /// <summary>The configuration pane's group of plots settings.</summary>
         public static readonly ICommandEx PlotsGroupCommand = new ShellRelayCommand
         {

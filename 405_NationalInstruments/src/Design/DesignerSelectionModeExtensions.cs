@@ -14,6 +14,9 @@ namespace NationalInstruments.Design
 
             /// <summary>Gets whether the mode only shows the element as interacted with (<see cref="DesignerSelectionMode.SoftSelect"/>).</summary>
             public bool IsSoftSelect => mode == DesignerSelectionMode.SoftSelect;
+
+            /// <summary>Gets whether the selection is made with the alternate button (351's stacked sequence takes its shown frame then).</summary>
+            public bool IsAlternateButtonSelect => mode == DesignerSelectionMode.AlternateButtonHardSelect;
         }
     }
 }

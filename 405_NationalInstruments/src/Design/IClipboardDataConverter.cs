@@ -35,7 +35,19 @@ namespace NationalInstruments.Design
             DataObject = dataObject;
         }
 
+        /// <summary>Initializes a new instance of the <see cref="DataObjectConversionResult"/> class.</summary>
+        /// <param name="dataObject">The data to place, or null when it can't be placed.</param>
+        /// <param name="errorMessage">Why the data can't be placed (351's VI converters refuse code from another kind of definition).</param>
+        public DataObjectConversionResult(IDataObject dataObject, string errorMessage)
+            : this(dataObject)
+        {
+            ErrorMessage = errorMessage;
+        }
+
         /// <summary>Gets the data to place.</summary>
         public IDataObject DataObject { get; }
+
+        /// <summary>Gets why the data can't be placed, or null.</summary>
+        public string ErrorMessage { get; }
     }
 }

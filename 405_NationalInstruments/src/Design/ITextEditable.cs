@@ -87,6 +87,9 @@ namespace NationalInstruments.Design
 
         /// <summary>The Enter key (267's text-code variables add a new one).</summary>
         Enter = 8,
+
+        /// <summary>A double click (351's stacked structure selector starts its edit on it or on <see cref="Enter"/>).</summary>
+        DoubleClick,
     }
 
     /// <summary>How a text edit ended.</summary>

@@ -211,4 +211,12 @@ namespace NationalInstruments.Design
             }
         }
     }
+
+    /// <summary>
+    /// A thumb on an edge (not a corner) of the adorned item, as the list view resize controls build it (351's poser list view):
+    /// drawn and dragged as any <see cref="MoveThumb"/>.
+    /// </summary>
+    public class EdgeMoveThumb : MoveThumb
+    {
+    }
 }

@@ -64,6 +64,14 @@ namespace NationalInstruments.Design
         /// <summary>Gets whether a resize is under way.</summary>
         public bool IsDragging { get; private set; }
 
+        /// <summary>Makes a soft-selection adorner the hard selection's (351's stacked sequence keeps its frame's adorner
+        /// when the frame's selection becomes hard): its thumbs are drawn as a hard selection's.</summary>
+        public void UpdateToHardSelection()
+        {
+            Options.SoftSelect = false;
+            InvalidateVisual();
+        }
+
         /// <summary>Starts a resize by the given edges: the helper opens its transaction.</summary>
         /// <param name="resizeDirection">The edges dragged.</param>
         /// <param name="aspectRatioBehavior">How width and height relate.</param>

@@ -102,7 +102,14 @@ namespace NationalInstruments.Design
             {
                 bottom = System.Math.Max(bottom + deltaY, top + minimumHeight);
             }
-            viewElement.Bounds = ConvertBounds(new SMRect(left, top, right - left, bottom - top), direction);
+            SetNewRect(ConvertBounds(new SMRect(left, top, right - left, bottom - top), direction));
+        }
+
+        /// <summary>Gives the element the bounds a drag resized it to (381's multi-frame helper moves the frame's diagram instead).</summary>
+        /// <param name="newRect">The new bounds.</param>
+        public virtual void SetNewRect(SMRect newRect)
+        {
+            ViewModel.ViewElement.Bounds = newRect;
         }
 
         /// <summary>Ends a resize: its transaction is committed, or cancelled when the drag was.</summary>

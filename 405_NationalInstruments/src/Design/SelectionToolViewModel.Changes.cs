@@ -57,6 +57,10 @@ namespace NationalInstruments.Design
             var builder = new MergeScriptBuilder(Designer.EditControl?.Host ?? Designer.Definition?.Host, MergeScriptType.CopyPaste);
             builder.AddElements(SelectedElements);
             builder.AddData(SerializationReasonMergeDataKey, reason.ToString());
+            if (Designer.Definition != null)
+            {
+                builder.AddData(SourceModelDefinitionTypeTag, Designer.Definition.ModelDefinitionType.ToString());
+            }
             return Task.FromResult(builder.ToString());
         }
 

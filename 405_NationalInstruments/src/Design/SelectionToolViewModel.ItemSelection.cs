@@ -7,6 +7,10 @@ namespace NationalInstruments.Design
         /// the system's inactive selection colour.</summary>
         public static System.Windows.Media.Brush DefaultSoftSelectionBrush => System.Windows.SystemColors.InactiveSelectionHighlightBrush;
 
+        /// <summary>Gets the brush hard-selected elements are outlined with (351's stacked sequence frames fill their resize
+        /// thumbs with it): the system's selection colour.</summary>
+        public static System.Windows.Media.Brush DefaultSelectionBrush => System.Windows.SystemColors.HighlightBrush;
+
         /// <summary>Shows the selection again, with the item shown as interacted with or not.</summary>
         /// <param name="item">The view model.</param>
         /// <param name="soft">Whether it is shown as interacted with.</param>

@@ -11,6 +11,12 @@ namespace NationalInstruments.Design
         public const string SerializationReasonMergeDataKey = "SerializationReason";
 
         /// <summary>
+        /// The merge data key the model definition type of the copied content's definition is written under (351's VI
+        /// clipboard converters check where pasted code came from).
+        /// </summary>
+        public const string SourceModelDefinitionTypeTag = "SourceModelDefinitionType";
+
+        /// <summary>
         /// Tries to read the serialization reason from a merge script's merge data.
         /// </summary>
         /// <param name="mergeData">The merge data, or null.</param>

@@ -37,6 +37,10 @@ namespace NationalInstruments.Linking
         NonAuthoritySpecificInformationOnly = 1 << 7,
 
         /// <summary>Every way of resolving.</summary>
-        FullyResolve = Auto | LoadFromRepositories | LoadFromReferencedEnvoyManager | ResolveDown | LinkToSource
+        FullyResolve = Auto | LoadFromRepositories | LoadFromReferencedEnvoyManager | ResolveDown | LinkToSource,
+
+        /// <summary>The resolution is asked for even when the scope would otherwise wait (300's dependency walk asks so);
+        /// an in-process flag, the next free bit.</summary>
+        Force = 1 << 8
     }
 }

@@ -5,5 +5,8 @@ namespace NationalInstruments.Linking
     /// </summary>
     public interface ITargetScope : IQualifiedScope
     {
+        /// <summary>Gets the element of the target (its envoy): the items that run on it stand below it (300's
+        /// dependency walk of a target starts there).</summary>
+        NationalInstruments.SourceModel.Element Element { get; }
     }
 }

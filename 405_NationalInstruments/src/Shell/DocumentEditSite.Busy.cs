@@ -36,13 +36,19 @@ namespace NationalInstruments.Shell
         /// <param name="dialog">The box.</param>
         /// <param name="activity">The activity.</param>
         /// <param name="shouldCloseOnCancel">Whether a cancelled activity is left to end on its own.</param>
-        public async Task ShowBusyDialogAsync(NIMessageBoxWindow dialog, ScheduledActivity activity, bool shouldCloseOnCancel = false)
+        /// <param name="millisecondsBeforeShowingBusyDialog">How long the activity may run before the box shows (322's
+        /// localization menu: one second); 0 shows it at once.</param>
+        public async Task ShowBusyDialogAsync(BaseWindow dialog, ScheduledActivity activity, bool shouldCloseOnCancel = false, int millisecondsBeforeShowingBusyDialog = 0)
         {
             var running = Host.GetSharedExportedValue<ScheduledActivityManager>().RunActivityAsync(activity);
             var closing = running.ContinueWith(task => dialog.Dispatcher.BeginInvoke(new Action(dialog.Close)), TaskScheduler.Default);
+            if (!running.IsCompleted && millisecondsBeforeShowingBusyDialog > 0)
+            {
+                await Task.WhenAny(running, Task.Delay(millisecondsBeforeShowingBusyDialog)).ConfigureAwait(true);
+            }
             if (!running.IsCompleted)
             {
-                dialog.ShowModal();
+                dialog.ShowModal(dialog.Owner);
                 if (!activity.IsComplete)
                 {
                     activity.Cancel();

@@ -32,6 +32,10 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the name of the envoy whose definition is cached.</summary>
         public QualifiedName Name => AssociatedEnvoy?.Name;
 
+        /// <summary>Gets the icon of the cached definition (a node-callable definition's cache keeps it), or null; 300's
+        /// dependency walk gives it to the definition's node.</summary>
+        public virtual Icon IconModel => (BasicModelCache as MethodCallTargetCache)?.IconModel;
+
         /// <summary>Gets whether the cache is kept in the project's user settings (and read back from them).</summary>
         public virtual bool ShouldPersistCache => true;
 

@@ -21,9 +21,9 @@ namespace NationalInstruments.SourceModel
         public static readonly PropertySymbol LocalizationPolicyPropertySymbol = ExposeStaticProperty<Definition>(
             "LocalizationPolicy",
             definition => definition.LocalizationPolicy,
-            (definition, value) => definition.LocalizationPolicy = (string)value,
-            PropertySerializers.StringSerializer,
-            null);
+            (definition, value) => definition.LocalizationPolicy = (Core.LocalizationPolicy)value,
+            PropertySerializers.CreateEnumSerializer<Core.LocalizationPolicy>(),
+            Core.LocalizationPolicy.Default);
 
         /// <summary>
         /// The title the user gave the definition (empty: its default title).
@@ -71,8 +71,26 @@ namespace NationalInstruments.SourceModel
             return System.IO.Path.GetFileNameWithoutExtension(Name.Last ?? string.Empty);
         }
 
-        /// <summary>Gets or sets how the definition's text is localized, or null for the default.</summary>
-        public string LocalizationPolicy { get; set; }
+        private Core.LocalizationPolicy _localizationPolicy;
+
+        /// <summary>Gets or sets how the definition's text is localized (322's localization menu sets it in a transaction).</summary>
+        public Core.LocalizationPolicy LocalizationPolicy
+        {
+            get
+            {
+                return _localizationPolicy;
+            }
+
+            set
+            {
+                if (_localizationPolicy != value)
+                {
+                    var oldValue = _localizationPolicy;
+                    _localizationPolicy = value;
+                    TransactionRecruiter.EnlistPropertyItem(this, nameof(LocalizationPolicy), oldValue, value, (v, _) => _localizationPolicy = v);
+                }
+            }
+        }
 
         /// <summary>Gets the name of the definition: that of the envoy that stands for it.</summary>
         public QualifiedName Name => ReferencingEnvoy?.Name ?? QualifiedName.Empty;

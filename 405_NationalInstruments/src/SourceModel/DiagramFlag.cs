@@ -94,6 +94,9 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the flagged element as content, or null.</summary>
         public Content Content => Element as Content;
 
+        /// <summary>Gets the flagged element as a connectable (a wire or a terminal: 351's breakpoints probe it), or null.</summary>
+        public Connectable Connectable => Element as Connectable;
+
         /// <summary>Gets the envoy of the flagged element; a parsed flag finds it by <see cref="EnvoyName"/> in its project. A kind
         /// of flag made for an envoy (351's probe, for its breakpoint's) is given it.</summary>
         public override Envoy Envoy

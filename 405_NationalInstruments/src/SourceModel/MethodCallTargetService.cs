@@ -32,7 +32,7 @@ namespace NationalInstruments.SourceModel
         public Envoy QualifiedTarget => AssociatedEnvoy;
 
         /// <inheritdoc />
-        public virtual Icon IconModel => TargetCache?.IconModel;
+        public override Icon IconModel => TargetCache?.IconModel;
 
         /// <inheritdoc />
         public virtual PlatformImage GetIcon(ViewElementTemplate viewTemplate)

@@ -30,6 +30,12 @@ namespace NationalInstruments.SourceModel
             get => ImmediateValueOrDefault<SMBrush>(StrokeSymbol);
             set => SetOrReplaceImmediateValue(StrokeSymbol, value);
         }
+
+        /// <summary>
+        /// Gets or sets whether the shape is drawn to its end; a shape builder drawing a new shape clears it until the shape
+        /// is finished, so that the changes of its bounds while drawn are not taken for moves (341's arrow anchoring rule).
+        /// </summary>
+        public bool ShapeFinished { get; set; } = true;
     }
 
     /// <summary>

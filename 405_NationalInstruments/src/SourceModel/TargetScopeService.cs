@@ -27,6 +27,9 @@ namespace NationalInstruments.SourceModel
         public ITargetScope TargetScope => this;
 
         /// <inheritdoc />
+        public Element Element => AssociatedEnvoy;
+
+        /// <inheritdoc />
         public IEnumerable<ITargetScopeService> MirroringScopes
         {
             get

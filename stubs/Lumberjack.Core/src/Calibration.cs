@@ -38,6 +38,16 @@ namespace NationalInstruments.Lumberjack.Core.CalibrationToolbar
 
         void RefreshCommandContent();
     }
+
+    /// <summary>
+    /// A channel whose calibrations the calibration toolbar shows: their details, and the news that they changed.
+    /// </summary>
+    public interface ICalibrationDetailsProvider
+    {
+        IReadOnlyCollection<ChannelSpecification.CalibrationDetails> CalibrationDetailsCollection { get; }
+
+        event System.EventHandler<System.EventArgs> CalibrationDetailsChanged;
+    }
 }
 
 namespace NationalInstruments.Lumberjack.Core.ChannelSpecification

@@ -123,3 +123,26 @@ namespace NationalInstruments.Lumberjack.Core.ChannelSpecification
             host.GetChannelSpecificationEnvoy()?.ReferenceDefinition.GetDescendantsBreadthFirst().OfType<SourceModelSubsystemOwner>().FirstOrDefault();
     }
 }
+
+namespace NationalInstruments.Lumberjack.Core.ChannelSpecification
+{
+    using NationalInstruments.Core;
+
+    /// <summary>
+    /// A calibration a provider offers on the document's toolbar (exported for the toolbar to find): the section it
+    /// stands in and the command that switches the document to it.
+    /// </summary>
+    public interface IToolbarCalibrationCommandContext
+    {
+        ICommandEx SectionCommand { get; }
+
+        ICommandEx CalibrationCommand { get; }
+    }
+
+    /// <summary>
+    /// A channel of the document that a selection (and a calibration toolbar) can take.
+    /// </summary>
+    public interface ISelectableChannel
+    {
+    }
+}

@@ -1,5 +1,6 @@
 // Stand-in for the data-logging program's core (D21): the metadata of the system's nodes that the DAQmx provider (371)
 // names, written from its calls only.
+using System;
 using System.Collections.Generic;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
@@ -16,6 +17,38 @@ namespace NationalInstruments.Hmi.Core.SystemReflection
         object Value { get; }
 
         ValriTor Type { get; }
+    }
+
+    /// <summary>
+    /// What a node of the system can do (produce data, take a setpoint...), which a mapping asks its nodes for.
+    /// </summary>
+    public interface ICapability
+    {
+    }
+
+    /// <summary>
+    /// The changes of the system's nodes, told in one batch.
+    /// </summary>
+    public class NodesChangedBatchedEventArgs : EventArgs
+    {
+    }
+
+    /// <summary>
+    /// A node of the system's tree (a device, a channel, a "none" choice) as the mapping controls list it.
+    /// </summary>
+    public interface ISystemNode
+    {
+        ISystemNode Parent { get; }
+
+        IList<ISystemNode> Children { get; }
+
+        string Name { get; }
+
+        string UserAlias { get; }
+
+        IReadOnlyList<ICapability> SupportedCapabilities { get; }
+
+        event EventHandler<NodesChangedBatchedEventArgs> NodeChanged;
     }
 
     /// <summary>

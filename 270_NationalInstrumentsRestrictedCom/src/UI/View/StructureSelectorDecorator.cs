@@ -51,7 +51,7 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.UI.View
         public void Initialize(CompareDocument compareDocument, DocumentEditControl subEditControl, CompareSide side)
         {
             // Refresh the file after the layout is done
-            VirtualCanvas virtualCanvas = subEditControl.FindVirtualCanvas();
+            VirtualCanvas virtualCanvas = CompareViewDecorationUtilities.FindVirtualCanvas(subEditControl);
             // The canvas can be absent. In that case no refresh is hooked up for this side, and
             // decorations on it are never drawn.
             if (virtualCanvas != null)
@@ -93,7 +93,7 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.UI.View
             // Everything below relies on its per-side mappings and caches.
             CompareDocumentEditControl documentEditControl = (CompareDocumentEditControl)compareDocument.LastActiveEditor;
 
-            VirtualCanvas virtualCanvas = subEditControl.FindVirtualCanvas();
+            VirtualCanvas virtualCanvas = CompareViewDecorationUtilities.FindVirtualCanvas(subEditControl);
             // The assert flags a missing canvas in debug builds; release builds just return
             // quietly.
             Debug.Assert(virtualCanvas != null);
@@ -569,10 +569,10 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.UI.View
                     Height = structureViewModel.UserSelectorRect.Height * zoomLevel + 10,
                     IsHitTestVisible = false,
                     IsSelected = false,
-                    ChangeType = CompareResultChangeType.ContainsModificationChanges
+                    ChangeType = CompareResultChangeType.Modified
                 };
 
-                // The outline keeps ContainsModificationChanges unless the whole selector was
+                // The outline keeps Modified unless the whole selector was
                 // added or deleted.
                 ModificationType modificationType;
                 if (diagramModificationType.TryGetValue((Element)((StackedStructureViewModel)structureViewModel).Model, out modificationType))
@@ -580,10 +580,10 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.UI.View
                     switch (modificationType)
                     {
                         case ModificationType.StackedStructureUserSelectorAdded:
-                            dottedLineControl.ChangeType = CompareResultChangeType.Addition;
+                            dottedLineControl.ChangeType = CompareResultChangeType.Added;
                             break;
                         case ModificationType.StackedStructureUserSelectorDeleted:
-                            dottedLineControl.ChangeType = CompareResultChangeType.Deletion;
+                            dottedLineControl.ChangeType = CompareResultChangeType.Deleted;
                             break;
                     }
                 }
@@ -653,7 +653,7 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.UI.View
                     (float)((structureViewModel.UserSelectorRect.Y) * zoomLevel));
             }
 
-            return new GenericAdorner(stackedStructureView, grid, isOverlay: true, adornerLayer: adornerLayer, editorModifier: null)
+            return new GenericAdorner(stackedStructureView, grid, true, adornerLayer, null)
             {
                 AdornerPlacement = AdornerPlacementType.DynamicLink,
                 OffsetPoint = point

@@ -95,7 +95,7 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.UI.View
                 var compareControl = (CompareDocumentEditControl)compareDocument.LastActiveEditor;
                 // The current base side reads the source groups and the source adorner cache. The
                 // other side reads the target ones.
-                var generateAdornerForUnplacedItems = side.Equals(CompareSide.CurrentBase);
+                var generateAdornerForUnplacedItems = side.Equals(CompareSide.Source);
                 var groups = compareResult.TryGetViewModels<OneSideGroupViewModel>(generateAdornerForUnplacedItems);
                 if (groups is null || subEditControl is null)
                 {
@@ -144,11 +144,11 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.UI.View
                     // qualify. Their wrapped element is what the palette shows.
                     foreach (OneSideObjectViewModel element in group.ObjectResults.Where(x => x.ContentWrapper != null
                         && x.ContentWrapper.Owner != null
-                        && (x.ContentWrapper.Owner.Element is MocCommon.SourceModel.DiagramUnplacedItems
+                        && (x.ContentWrapper.Owner.Element is NationalInstruments.MocCommon.SourceModel.DiagramUnplacedItems
                         || x.ContentWrapper.Owner.Element is FrontPanelUnplacedItems)))
                     {
                         Element parentOfUnplacedItems = element.ContentWrapper.Element;
-                        var paletteItemViewModel = unplacedItemsControl.ViewModel.FindViewModelForModelElement(parentOfUnplacedItems, new FindViewModelOptions(false, false, false));
+                        var paletteItemViewModel = unplacedItemsControl.ViewModel.FindViewModelForModelElement(parentOfUnplacedItems, new FindViewModelOptions(false, false, false), null);
                         // A changed element with no palette view model has no button to mark.
                         if (paletteItemViewModel is null)
                         {

@@ -39,7 +39,15 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.UI.ViewModel
         /// This enum represents a modification that a new case has been deleted from the second version of a 
         /// stacked structure.
         /// </summary>
-        StackedStructureUserSelectorDeleted
+        StackedStructureUserSelectorDeleted,
+        /// <summary>
+        /// This enum represents a case (nested diagram) of a stacked structure that stands only in the second version.
+        /// </summary>
+        NestedDiagramAdded,
+        /// <summary>
+        /// This enum represents a case (nested diagram) of a stacked structure that stands only in the first version.
+        /// </summary>
+        NestedDiagramDeleted
     }
 
     #endregion

@@ -81,18 +81,25 @@ namespace NationalInstruments.XNET.SystemDesigner.Plugin.SystemDiagram.Design
                 }
             }
         }
+    }
 
+    /// <summary>
+    /// The alias settings of port-like content (dongles and ports), registered beside
+    /// <see cref="XNETPortBaseCommandContentService"/>: 341's hardware alias command reads them here.
+    /// </summary>
+    internal class XNETPortBaseHardwareAliasDisplayService : HardwareAliasDisplayService
+    {
         /// <summary>
         /// When the content carries an interface list, the alias is offered as a choice of
         /// interfaces. Without one it falls back to a plain hardware alias display.
         /// </summary>
-        protected override void ConfigureHardwareAliasCommandCore(ISystemModelContent content, HardwareAliasDisplaySettings settings)
+        protected override void GetHardwareAliasDisplaySettingsCore(ISystemModelContent content, HardwareAliasDisplaySettings settings)
         {
-            base.ConfigureHardwareAliasCommandCore(content, settings);
+            base.GetHardwareAliasDisplaySettingsCore(content, settings);
 
             // This display type is set first and only replaced in the branch where no interface
             // list exists.
-            settings.DisplayType = SystemDocumentCommandHardwareNameDisplayType.HardwareIdAsCommand;
+            settings.DisplayType = SystemDocumentCommandHardwareNameDisplayType.ComboBox;
             string interfaceList;
             content.TryGetValue(XNETSymbols.XNET_interfaceList, out interfaceList);
             if (interfaceList != null)
@@ -122,7 +129,7 @@ namespace NationalInstruments.XNET.SystemDesigner.Plugin.SystemDiagram.Design
             }
             else
             {
-                settings.DisplayType = SystemDocumentCommandHardwareNameDisplayType.HardwareAlias;
+                settings.DisplayType = SystemDocumentCommandHardwareNameDisplayType.WritableTextBox;
             }
         }
     }
@@ -133,14 +140,20 @@ namespace NationalInstruments.XNET.SystemDesigner.Plugin.SystemDiagram.Design
         {
             return LocalizedStrings.SystemDiagramCommands_DeviceName;
         }
+    }
 
+    /// <summary>
+    /// The alias settings of XNET devices, registered beside <see cref="XNETDeviceCommandContentService"/>.
+    /// </summary>
+    internal sealed class XNETDeviceHardwareAliasDisplayService : HardwareAliasDisplayService
+    {
         /// <summary>
         /// The base behavior is not called, so a device always shows its hardware id and gets no
         /// alias choices.
         /// </summary>
-        protected override void ConfigureHardwareAliasCommandCore(ISystemModelContent content, HardwareAliasDisplaySettings settings)
+        protected override void GetHardwareAliasDisplaySettingsCore(ISystemModelContent content, HardwareAliasDisplaySettings settings)
         {
-            settings.DisplayType = SystemDocumentCommandHardwareNameDisplayType.HardwareId;
+            settings.DisplayType = SystemDocumentCommandHardwareNameDisplayType.ReadOnlyTextBox;
         }
     }
 

@@ -21,7 +21,7 @@ namespace NationalInstruments.XNET.SystemDesigner.Plugin.SystemDiagram.Design
             {
                 using (context.AddGroup(IdentityCommands.Group))
                 {
-                    context.Add(IdentityCommands.ModelName, Shell.StaticTextFactory.ForConfigurationPane);
+                    context.Add(IdentityCommands.ModelName, StaticTextFactory.ForConfigurationPane);
                 }
                 using (context.AddGroup(AdvancedCommands.Group,
                                         WrapPanelLayoutFactory.ForConfigurationPaneCollapsed))

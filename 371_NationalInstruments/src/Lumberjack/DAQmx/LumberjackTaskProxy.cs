@@ -9,6 +9,16 @@ namespace NationalInstruments.Lumberjack.DAQmx
 		{
 		}
 
+		// The engine runs the task from the JSON configuration this proxy compiles (InternalSaveTaskToString, QueryString);
+		// the proxy itself neither starts, stops nor sends it.
+		public override void StartTask() => throw Unsupported(nameof(StartTask));
+		public override void StopTask() => throw Unsupported(nameof(StopTask));
+		public override void ClearTask() => throw Unsupported(nameof(ClearTask));
+		public override void IsTaskDone(out int isTaskDone) => throw Unsupported(nameof(IsTaskDone));
+		public override void TaskControl(TaskMode action) => throw Unsupported(nameof(TaskControl));
+		public override void PerformTaskConfigure() => throw Unsupported(nameof(PerformTaskConfigure));
+		public override void PerformTaskQuery() => throw Unsupported(nameof(PerformTaskQuery));
+
 		/// <summary>
 		/// Sets every scale attribute under scaleName first, then assigns that scale to the sensor
 		/// channel as its custom scale.

@@ -191,7 +191,7 @@ namespace NationalInstruments.VI.Design
         public TransactionTransferPolicy NewTransactionStarting(IInteractiveTransactionOwner newTransaction)
         {
             // Other interactive transactions may not take over while a tunnel is being picked.
-            return TransactionTransferPolicy.Reject;
+            return TransactionTransferPolicy.None;
         }
 
         /// <summary>
@@ -199,13 +199,13 @@ namespace NationalInstruments.VI.Design
         /// </summary>
         internal void ProcessPreviewMouseLeftButtonDown(UIPosition uiPosition)
         {
-            MouseOver = GetItemAtPosition(uiPosition);
+            MouseOver = GetSelectableItemNearPosition(uiPosition);
             CompleteTransaction(false);
         }
 
         internal void ProcessPreviewMouseMove(UIPosition uiPosition)
         {
-            MouseOver = GetItemAtPosition(uiPosition);
+            MouseOver = GetSelectableItemNearPosition(uiPosition);
         }
     }
 }

@@ -6,7 +6,6 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;using System.Windows;
 using System.Windows.Media;
 using NationalInstruments.Core;
-using NationalInstruments.MocCommon.VIA;
 using System.Collections.Generic;
 using NationalInstruments.Composition;
 using System.Threading.Tasks;
@@ -20,7 +19,7 @@ namespace NationalInstruments.VI.Design
     /// </summary>
     public sealed class RegisterForEventsNodeViewModel : GrowNodeViewModel
     {
-        public RegisterForEventsNodeViewModel(RegisterForEventsNode element) : base(element) { }
+        public RegisterForEventsNodeViewModel(RegisterForEvents element) : base(element) { }
 
         protected override ResourceUri ForegroundUri
         {
@@ -78,7 +77,7 @@ namespace NationalInstruments.VI.Design
         }
         
 
-        public RegisterForEventsNode Model { get { return (RegisterForEventsNode)Element; } }
+        public RegisterForEvents Model { get { return (RegisterForEvents)Element; } }
 
         /// <summary>
         /// The header height comes from the model's TopMargin, so header drawing and the model stay

@@ -5,5 +5,8 @@ namespace NationalInstruments.ContextualHelp.View
     {
         /// <summary>A document as a whole.</summary>
         public const string Document = "Document";
+
+        /// <summary>A library document (260's JS library document).</summary>
+        public const string LibraryDocument = "LibraryDocument";
     }
 }

@@ -17,6 +17,10 @@ namespace NationalInstruments.SourceModel.Envoys
         private Linker _linker;
         private bool _automaticallyResolveUp = true;
 
+        /// <summary>Gets the activity manager the work of the manager's envoys is scheduled on (a project's compiler's,
+        /// 300's dependency walk's).</summary>
+        public IScheduledActivityManager ScheduledActivityManager => Host?.GetSharedExportedValue<IScheduledActivityManager>();
+
         /// <inheritdoc />
         public override IEnumerable<Element> Components => _components ?? (_components = new OwnerComponentCollection(this));
 

@@ -32,9 +32,6 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <summary>Raised when the outermost batch operation (see <see cref="BeginBatchOperation"/>) ends.</summary>
         public event EventHandler BatchOperationComplete;
 
-        /// <summary>Gets the activity manager the project's work is scheduled on.</summary>
-        public IScheduledActivityManager ScheduledActivityManager => _host?.GetSharedExportedValue<IScheduledActivityManager>();
-
         /// <summary>Gets whether the project is a scratch project, whose compiled code is not cached on disk: one never saved.</summary>
         public bool IsScratchProject => IsNewAndUnsaved;
 

@@ -34,6 +34,14 @@ public enum AdornerPlacementType
     /// <summary>
     /// Specifies that the placement of an object adorners is outside the lower left corner, touching it.
     /// </summary>
-    TouchingOutsideEdgeBottomLeft
+    TouchingOutsideEdgeBottomLeft,
+    /// <summary>
+    /// Specifies that the placement of an object adorners is at its offset from the adorned element's upper left corner, moving with the element.
+    /// </summary>
+    DynamicLink,
+    /// <summary>
+    /// Specifies that the object adorners fills the adorned element from its upper left corner.
+    /// </summary>
+    Filled
 }
 }

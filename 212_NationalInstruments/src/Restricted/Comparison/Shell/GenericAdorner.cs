@@ -17,7 +17,7 @@ namespace NationalInstruments.Restricted.Comparison.Shell
     /// </summary>
     public class GenericAdorner : Adorner
     {
-        private readonly bool _forceMeasureByChildSize;
+        private bool _forceMeasureByChildSize;
         private readonly IAdornedElementModifier _adornedElementModifier;
         private UIElement _child;
         private bool _adornedElementModified;
@@ -43,8 +43,16 @@ namespace NationalInstruments.Restricted.Comparison.Shell
         /// <summary>Gets the layer the adorner is shown on.</summary>
         public AdornerLayer AdornerLayer { get; }
 
-        /// <summary>Gets whether the adorner takes the adorned element's size (not its control's).</summary>
-        public bool SizeToAdornedElement => !_forceMeasureByChildSize;
+        /// <summary>Gets or sets whether the adorner takes the adorned element's size (not its control's).</summary>
+        public bool SizeToAdornedElement
+        {
+            get => !_forceMeasureByChildSize;
+            set
+            {
+                _forceMeasureByChildSize = !value;
+                InvalidateMeasure();
+            }
+        }
 
         /// <summary>Gets or sets where the control is placed against the adorned element.</summary>
         public AdornerPlacementType AdornerPlacement { get; set; } = AdornerPlacementType.BottomLeft;

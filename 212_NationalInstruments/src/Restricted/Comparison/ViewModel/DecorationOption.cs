@@ -21,5 +21,15 @@ public enum DecorationOption
     /// Displays no decorations for objects with no added, deleted, or changed information under them.
     /// </summary>
     NoDecoration,
+
+    /// <summary>
+    /// Displays the final version only: no differences are marked (the stacked structures' case selectors show no change status).
+    /// </summary>
+    FinalView,
+
+    /// <summary>
+    /// Decorates objects by their attributes (the unplaced items' palette marks each changed item).
+    /// </summary>
+    AttributeBased,
 }
 }

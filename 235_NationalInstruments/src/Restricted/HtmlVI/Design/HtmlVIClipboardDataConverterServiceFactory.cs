@@ -26,7 +26,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
             /// <summary>
             /// A string for error message
             /// </summary>
-            protected override string ErrorMessage => LabVIEW.HtmlVI.Resources.LocalizedStrings.CopyControlReference_Failed;
+            protected override string ErrorMessage => NationalInstruments.LabVIEW.HtmlVI.Resources.LocalizedStrings.CopyControlReference_Failed;
         }
 
         /// <summary>

@@ -36,8 +36,10 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Design
         /// <inheritdoc />
         public override EditorSwitcherVisibility EditorSwitcherVisibility => EditorSwitcherVisibility.Visible;
 
-        /// <inheritdoc />
-        protected override string UnsupportedTargetErrorMessage => LocalizedStrings.JSLibraryDocument_UnsupportedTarget;
+        /// <summary>
+        /// The message shown when the document's target does not support a JS library.
+        /// </summary>
+        protected virtual string UnsupportedTargetErrorMessage => LocalizedStrings.JSLibraryDocument_UnsupportedTarget;
 
         /// <summary>
         /// Yields the overlay help for this document.
@@ -62,7 +64,10 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Design
                 typeof(JSLibraryDocumentEditor).FullName,
                 this,
                 (JSLibraryDefinition)Library,
-                LocalizedStrings.JSLibraryDocument_LibraryEditorDisplayName);
+                LocalizedStrings.JSLibraryDocument_LibraryEditorDisplayName,
+                string.Empty,
+                string.Empty,
+                string.Empty);
             // Copy and paste in this editor use the editor's own clipboard format rather than the
             // default.
             libDocEditorViewInfo.ClipboardDataFormat = JSLibraryDocumentEditor.ClipboardDataFormat;

@@ -21,6 +21,9 @@ using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
 using Color = System.Windows.Media.Color;
+using NationalInstruments.Restricted.TextCode.Editor.Text;
+using TextPosition = QuaneniaSoftware.Text.TextPosition;
+using UndoAction = QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions.UndoAction;
 
 namespace NationalInstruments.VireoTarget.JSLibrary.Design
 {
@@ -70,7 +73,7 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Design
       {
         // The dependencies text reaches the model only on LostFocus. Focus is cleared and restored
         // so an unfinished edit is pushed before pending operations complete.
-        if (this.IsFocusUnder())
+        if (KeyboardHelpers.IsFocusUnder(this))
         {
           var focusedElement = Keyboard.FocusedElement;
           Keyboard.Focus(null);

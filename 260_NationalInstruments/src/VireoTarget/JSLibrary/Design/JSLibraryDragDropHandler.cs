@@ -8,6 +8,7 @@ using NationalInstruments.Controls.Tables.ViewModel;
 using NationalInstruments.Core;
 using NationalInstruments.ExternalCode.Design;
 using NationalInstruments.ExternalCode.SourceModel;
+using NationalInstruments.Restricted;
 using NationalInstruments.SourceModel;
 using NationalInstruments.UsageDataLogging;
 using NationalInstruments.VireoTarget.JSLibrary.Resources;
@@ -32,7 +33,7 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Design
         {
             get
             {
-                return (JSLibraryTableViewModel)Owner.TableViewModel;
+                return (JSLibraryTableViewModel)Owner.SctViewModel;
             }
         }
 
@@ -228,7 +229,7 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Design
 
             // Cell row indices are local to their group, while view model lookup takes a global
             // index.
-            var globalRowIndex = Owner.TableGroupViewModel.LocalToGlobalIndex(cell.LocalRowIndex);
+            var globalRowIndex = Owner.SctGroupViewModel.LocalToGlobalIndex(cell.LocalRowIndex);
 
             return (ExternalLibraryTableRowViewModel)TableViewModel.GetRowViewModel(globalRowIndex);
         }

@@ -72,8 +72,8 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Design
             global.IsSelected = true;
             var config = DocumentEditor.SctControl;
             // Grid cells are addressed by treeble index, so focus goes to column 0 of the first
-            // grid at that index.
-            var sctDataGridCell = SctDataGridCell.Create(config.DataGrids.First(), new TableIndex(GetTreebleRowIndex(global), 0), config);
+            // data viewer at that index.
+            var sctDataGridCell = SctDataViewerCell.Create(config.DataViewers.First(), new TableIndex(GetTreebleRowIndex(global), 0), config);
             sctDataGridCell.Focus();
         }
 

@@ -11,8 +11,8 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCISemiPeriodDigFltrMinPulseWidth(string channel, out double data)
         {
             Attributes.Channel.GetCISemiPeriodDigFltrMinPulseWidth(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         /// <summary>
@@ -22,8 +22,8 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void SetCISemiPeriodDigFltrMinPulseWidth(string channel, double data)
         {
             Attributes.Channel.SetCISemiPeriodDigFltrMinPulseWidth(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         /// <summary>
@@ -42,15 +42,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCISemiPeriodDigFltrTimebaseSrc(string channel, out string data)
         {
             Attributes.Channel.GetCISemiPeriodDigFltrTimebaseSrc(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCISemiPeriodDigFltrTimebaseSrc(string channel, string data)
         {
             Attributes.Channel.SetCISemiPeriodDigFltrTimebaseSrc(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCISemiPeriodDigFltrTimebaseSrc(string channel)
@@ -65,15 +65,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCISemiPeriodDigFltrTimebaseRate(string channel, out double data)
         {
             Attributes.Channel.GetCISemiPeriodDigFltrTimebaseRate(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCISemiPeriodDigFltrTimebaseRate(string channel, double data)
         {
             Attributes.Channel.SetCISemiPeriodDigFltrTimebaseRate(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCISemiPeriodDigFltrTimebaseRate(string channel)
@@ -88,15 +88,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCISemiPeriodDigSyncEnable(string channel, out int data)
         {
             Attributes.Channel.GetCISemiPeriodDigSyncEnable(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCISemiPeriodDigSyncEnable(string channel, int data)
         {
             Attributes.Channel.SetCISemiPeriodDigSyncEnable(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCISemiPeriodDigSyncEnable(string channel)
@@ -111,15 +111,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCISemiPeriodStartingEdge(string channel, out NationalInstruments.DAQmx.Api.Internal.Edge1 data)
         {
             Attributes.Channel.GetCISemiPeriodStartingEdge(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCISemiPeriodStartingEdge(string channel, NationalInstruments.DAQmx.Api.Internal.Edge1 data)
         {
             Attributes.Channel.SetCISemiPeriodStartingEdge(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCISemiPeriodStartingEdge(string channel)
@@ -135,15 +135,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIPulseFreqUnits(string channel, out NationalInstruments.DAQmx.Api.Internal.FrequencyUnits2 data)
         {
             Attributes.Channel.GetCIPulseFreqUnits(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIPulseFreqUnits(string channel, NationalInstruments.DAQmx.Api.Internal.FrequencyUnits2 data)
         {
             Attributes.Channel.SetCIPulseFreqUnits(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIPulseFreqUnits(string channel)
@@ -154,15 +154,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIPulseFreqTerm(string channel, out string data)
         {
             Attributes.Channel.GetCIPulseFreqTerm(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIPulseFreqTerm(string channel, string data)
         {
             Attributes.Channel.SetCIPulseFreqTerm(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIPulseFreqTerm(string channel)
@@ -177,15 +177,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIPulseFreqTermCfg(string channel, out NationalInstruments.DAQmx.Api.Internal.InputTermCfg2 data)
         {
             Attributes.Channel.GetCIPulseFreqTermCfg(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIPulseFreqTermCfg(string channel, NationalInstruments.DAQmx.Api.Internal.InputTermCfg2 data)
         {
             Attributes.Channel.SetCIPulseFreqTermCfg(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIPulseFreqTermCfg(string channel)
@@ -200,15 +200,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIPulseFreqLogicLvlBehavior(string channel, out NationalInstruments.DAQmx.Api.Internal.LogicLvlBehavior data)
         {
             Attributes.Channel.GetCIPulseFreqLogicLvlBehavior(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIPulseFreqLogicLvlBehavior(string channel, NationalInstruments.DAQmx.Api.Internal.LogicLvlBehavior data)
         {
             Attributes.Channel.SetCIPulseFreqLogicLvlBehavior(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIPulseFreqLogicLvlBehavior(string channel)
@@ -223,15 +223,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIPulseFreqDigFltrEnable(string channel, out int data)
         {
             Attributes.Channel.GetCIPulseFreqDigFltrEnable(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIPulseFreqDigFltrEnable(string channel, int data)
         {
             Attributes.Channel.SetCIPulseFreqDigFltrEnable(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIPulseFreqDigFltrEnable(string channel)
@@ -242,15 +242,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIPulseFreqDigFltrMinPulseWidth(string channel, out double data)
         {
             Attributes.Channel.GetCIPulseFreqDigFltrMinPulseWidth(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIPulseFreqDigFltrMinPulseWidth(string channel, double data)
         {
             Attributes.Channel.SetCIPulseFreqDigFltrMinPulseWidth(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIPulseFreqDigFltrMinPulseWidth(string channel)
@@ -261,15 +261,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIPulseFreqDigFltrTimebaseSrc(string channel, out string data)
         {
             Attributes.Channel.GetCIPulseFreqDigFltrTimebaseSrc(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIPulseFreqDigFltrTimebaseSrc(string channel, string data)
         {
             Attributes.Channel.SetCIPulseFreqDigFltrTimebaseSrc(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIPulseFreqDigFltrTimebaseSrc(string channel)
@@ -280,15 +280,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIPulseFreqDigFltrTimebaseRate(string channel, out double data)
         {
             Attributes.Channel.GetCIPulseFreqDigFltrTimebaseRate(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIPulseFreqDigFltrTimebaseRate(string channel, double data)
         {
             Attributes.Channel.SetCIPulseFreqDigFltrTimebaseRate(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIPulseFreqDigFltrTimebaseRate(string channel)
@@ -299,15 +299,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIPulseFreqDigSyncEnable(string channel, out int data)
         {
             Attributes.Channel.GetCIPulseFreqDigSyncEnable(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIPulseFreqDigSyncEnable(string channel, int data)
         {
             Attributes.Channel.SetCIPulseFreqDigSyncEnable(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIPulseFreqDigSyncEnable(string channel)
@@ -318,15 +318,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIPulseFreqStartEdge(string channel, out NationalInstruments.DAQmx.Api.Internal.Edge1 data)
         {
             Attributes.Channel.GetCIPulseFreqStartEdge(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIPulseFreqStartEdge(string channel, NationalInstruments.DAQmx.Api.Internal.Edge1 data)
         {
             Attributes.Channel.SetCIPulseFreqStartEdge(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIPulseFreqStartEdge(string channel)
@@ -341,15 +341,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIPulseTimeUnits(string channel, out NationalInstruments.DAQmx.Api.Internal.TimeUnits2 data)
         {
             Attributes.Channel.GetCIPulseTimeUnits(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIPulseTimeUnits(string channel, NationalInstruments.DAQmx.Api.Internal.TimeUnits2 data)
         {
             Attributes.Channel.SetCIPulseTimeUnits(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIPulseTimeUnits(string channel)
@@ -360,15 +360,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIPulseTimeTerm(string channel, out string data)
         {
             Attributes.Channel.GetCIPulseTimeTerm(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIPulseTimeTerm(string channel, string data)
         {
             Attributes.Channel.SetCIPulseTimeTerm(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIPulseTimeTerm(string channel)
@@ -379,15 +379,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIPulseTimeTermCfg(string channel, out NationalInstruments.DAQmx.Api.Internal.InputTermCfg2 data)
         {
             Attributes.Channel.GetCIPulseTimeTermCfg(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIPulseTimeTermCfg(string channel, NationalInstruments.DAQmx.Api.Internal.InputTermCfg2 data)
         {
             Attributes.Channel.SetCIPulseTimeTermCfg(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIPulseTimeTermCfg(string channel)
@@ -398,15 +398,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIPulseTimeLogicLvlBehavior(string channel, out NationalInstruments.DAQmx.Api.Internal.LogicLvlBehavior data)
         {
             Attributes.Channel.GetCIPulseTimeLogicLvlBehavior(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIPulseTimeLogicLvlBehavior(string channel, NationalInstruments.DAQmx.Api.Internal.LogicLvlBehavior data)
         {
             Attributes.Channel.SetCIPulseTimeLogicLvlBehavior(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIPulseTimeLogicLvlBehavior(string channel)
@@ -417,15 +417,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIPulseTimeDigFltrEnable(string channel, out int data)
         {
             Attributes.Channel.GetCIPulseTimeDigFltrEnable(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIPulseTimeDigFltrEnable(string channel, int data)
         {
             Attributes.Channel.SetCIPulseTimeDigFltrEnable(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIPulseTimeDigFltrEnable(string channel)
@@ -436,15 +436,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIPulseTimeDigFltrMinPulseWidth(string channel, out double data)
         {
             Attributes.Channel.GetCIPulseTimeDigFltrMinPulseWidth(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIPulseTimeDigFltrMinPulseWidth(string channel, double data)
         {
             Attributes.Channel.SetCIPulseTimeDigFltrMinPulseWidth(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIPulseTimeDigFltrMinPulseWidth(string channel)
@@ -455,15 +455,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIPulseTimeDigFltrTimebaseSrc(string channel, out string data)
         {
             Attributes.Channel.GetCIPulseTimeDigFltrTimebaseSrc(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIPulseTimeDigFltrTimebaseSrc(string channel, string data)
         {
             Attributes.Channel.SetCIPulseTimeDigFltrTimebaseSrc(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIPulseTimeDigFltrTimebaseSrc(string channel)
@@ -474,15 +474,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIPulseTimeDigFltrTimebaseRate(string channel, out double data)
         {
             Attributes.Channel.GetCIPulseTimeDigFltrTimebaseRate(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIPulseTimeDigFltrTimebaseRate(string channel, double data)
         {
             Attributes.Channel.SetCIPulseTimeDigFltrTimebaseRate(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIPulseTimeDigFltrTimebaseRate(string channel)
@@ -493,15 +493,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIPulseTimeDigSyncEnable(string channel, out int data)
         {
             Attributes.Channel.GetCIPulseTimeDigSyncEnable(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIPulseTimeDigSyncEnable(string channel, int data)
         {
             Attributes.Channel.SetCIPulseTimeDigSyncEnable(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIPulseTimeDigSyncEnable(string channel)
@@ -512,15 +512,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIPulseTimeStartEdge(string channel, out NationalInstruments.DAQmx.Api.Internal.Edge1 data)
         {
             Attributes.Channel.GetCIPulseTimeStartEdge(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIPulseTimeStartEdge(string channel, NationalInstruments.DAQmx.Api.Internal.Edge1 data)
         {
             Attributes.Channel.SetCIPulseTimeStartEdge(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIPulseTimeStartEdge(string channel)
@@ -534,15 +534,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIPulseTicksTerm(string channel, out string data)
         {
             Attributes.Channel.GetCIPulseTicksTerm(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIPulseTicksTerm(string channel, string data)
         {
             Attributes.Channel.SetCIPulseTicksTerm(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIPulseTicksTerm(string channel)
@@ -553,15 +553,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIPulseTicksTermCfg(string channel, out NationalInstruments.DAQmx.Api.Internal.InputTermCfg2 data)
         {
             Attributes.Channel.GetCIPulseTicksTermCfg(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIPulseTicksTermCfg(string channel, NationalInstruments.DAQmx.Api.Internal.InputTermCfg2 data)
         {
             Attributes.Channel.SetCIPulseTicksTermCfg(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIPulseTicksTermCfg(string channel)
@@ -572,15 +572,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIPulseTicksLogicLvlBehavior(string channel, out NationalInstruments.DAQmx.Api.Internal.LogicLvlBehavior data)
         {
             Attributes.Channel.GetCIPulseTicksLogicLvlBehavior(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIPulseTicksLogicLvlBehavior(string channel, NationalInstruments.DAQmx.Api.Internal.LogicLvlBehavior data)
         {
             Attributes.Channel.SetCIPulseTicksLogicLvlBehavior(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIPulseTicksLogicLvlBehavior(string channel)
@@ -591,15 +591,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIPulseTicksDigFltrEnable(string channel, out int data)
         {
             Attributes.Channel.GetCIPulseTicksDigFltrEnable(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIPulseTicksDigFltrEnable(string channel, int data)
         {
             Attributes.Channel.SetCIPulseTicksDigFltrEnable(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIPulseTicksDigFltrEnable(string channel)
@@ -610,15 +610,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIPulseTicksDigFltrMinPulseWidth(string channel, out double data)
         {
             Attributes.Channel.GetCIPulseTicksDigFltrMinPulseWidth(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIPulseTicksDigFltrMinPulseWidth(string channel, double data)
         {
             Attributes.Channel.SetCIPulseTicksDigFltrMinPulseWidth(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIPulseTicksDigFltrMinPulseWidth(string channel)
@@ -629,15 +629,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIPulseTicksDigFltrTimebaseSrc(string channel, out string data)
         {
             Attributes.Channel.GetCIPulseTicksDigFltrTimebaseSrc(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIPulseTicksDigFltrTimebaseSrc(string channel, string data)
         {
             Attributes.Channel.SetCIPulseTicksDigFltrTimebaseSrc(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIPulseTicksDigFltrTimebaseSrc(string channel)
@@ -648,15 +648,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIPulseTicksDigFltrTimebaseRate(string channel, out double data)
         {
             Attributes.Channel.GetCIPulseTicksDigFltrTimebaseRate(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIPulseTicksDigFltrTimebaseRate(string channel, double data)
         {
             Attributes.Channel.SetCIPulseTicksDigFltrTimebaseRate(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIPulseTicksDigFltrTimebaseRate(string channel)
@@ -667,15 +667,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIPulseTicksDigSyncEnable(string channel, out int data)
         {
             Attributes.Channel.GetCIPulseTicksDigSyncEnable(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIPulseTicksDigSyncEnable(string channel, int data)
         {
             Attributes.Channel.SetCIPulseTicksDigSyncEnable(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIPulseTicksDigSyncEnable(string channel)
@@ -686,15 +686,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIPulseTicksStartEdge(string channel, out NationalInstruments.DAQmx.Api.Internal.Edge1 data)
         {
             Attributes.Channel.GetCIPulseTicksStartEdge(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIPulseTicksStartEdge(string channel, NationalInstruments.DAQmx.Api.Internal.Edge1 data)
         {
             Attributes.Channel.SetCIPulseTicksStartEdge(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIPulseTicksStartEdge(string channel)
@@ -709,15 +709,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCICtrTimebaseSrc(string channel, out string data)
         {
             Attributes.Channel.GetCICtrTimebaseSrc(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCICtrTimebaseSrc(string channel, string data)
         {
             Attributes.Channel.SetCICtrTimebaseSrc(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCICtrTimebaseSrc(string channel)
@@ -728,15 +728,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCICtrTimebaseRate(string channel, out double data)
         {
             Attributes.Channel.GetCICtrTimebaseRate(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCICtrTimebaseRate(string channel, double data)
         {
             Attributes.Channel.SetCICtrTimebaseRate(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCICtrTimebaseRate(string channel)
@@ -750,15 +750,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCICtrTimebaseActiveEdge(string channel, out NationalInstruments.DAQmx.Api.Internal.Edge1 data)
         {
             Attributes.Channel.GetCICtrTimebaseActiveEdge(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCICtrTimebaseActiveEdge(string channel, NationalInstruments.DAQmx.Api.Internal.Edge1 data)
         {
             Attributes.Channel.SetCICtrTimebaseActiveEdge(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCICtrTimebaseActiveEdge(string channel)
@@ -769,15 +769,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCICtrTimebaseDigFltrEnable(string channel, out int data)
         {
             Attributes.Channel.GetCICtrTimebaseDigFltrEnable(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCICtrTimebaseDigFltrEnable(string channel, int data)
         {
             Attributes.Channel.SetCICtrTimebaseDigFltrEnable(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCICtrTimebaseDigFltrEnable(string channel)
@@ -788,15 +788,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCICtrTimebaseDigFltrMinPulseWidth(string channel, out double data)
         {
             Attributes.Channel.GetCICtrTimebaseDigFltrMinPulseWidth(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCICtrTimebaseDigFltrMinPulseWidth(string channel, double data)
         {
             Attributes.Channel.SetCICtrTimebaseDigFltrMinPulseWidth(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCICtrTimebaseDigFltrMinPulseWidth(string channel)
@@ -807,15 +807,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCICtrTimebaseDigFltrTimebaseSrc(string channel, out string data)
         {
             Attributes.Channel.GetCICtrTimebaseDigFltrTimebaseSrc(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCICtrTimebaseDigFltrTimebaseSrc(string channel, string data)
         {
             Attributes.Channel.SetCICtrTimebaseDigFltrTimebaseSrc(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCICtrTimebaseDigFltrTimebaseSrc(string channel)
@@ -826,15 +826,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCICtrTimebaseDigFltrTimebaseRate(string channel, out double data)
         {
             Attributes.Channel.GetCICtrTimebaseDigFltrTimebaseRate(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCICtrTimebaseDigFltrTimebaseRate(string channel, double data)
         {
             Attributes.Channel.SetCICtrTimebaseDigFltrTimebaseRate(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCICtrTimebaseDigFltrTimebaseRate(string channel)
@@ -845,15 +845,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCICtrTimebaseDigSyncEnable(string channel, out int data)
         {
             Attributes.Channel.GetCICtrTimebaseDigSyncEnable(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCICtrTimebaseDigSyncEnable(string channel, int data)
         {
             Attributes.Channel.SetCICtrTimebaseDigSyncEnable(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCICtrTimebaseDigSyncEnable(string channel)
@@ -868,15 +868,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIThreshVoltage(string channel, out double data)
         {
             Attributes.Channel.GetCIThreshVoltage(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIThreshVoltage(string channel, double data)
         {
             Attributes.Channel.SetCIThreshVoltage(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIThreshVoltage(string channel)
@@ -891,15 +891,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIFilterEnable(string channel, out int data)
         {
             Attributes.Channel.GetCIFilterEnable(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIFilterEnable(string channel, int data)
         {
             Attributes.Channel.SetCIFilterEnable(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIFilterEnable(string channel)
@@ -910,15 +910,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIFilterFreq(string channel, out double data)
         {
             Attributes.Channel.GetCIFilterFreq(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIFilterFreq(string channel, double data)
         {
             Attributes.Channel.SetCIFilterFreq(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIFilterFreq(string channel)
@@ -929,15 +929,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIFilterResponse(string channel, out NationalInstruments.DAQmx.Api.Internal.FilterResponse1 data)
         {
             Attributes.Channel.GetCIFilterResponse(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIFilterResponse(string channel, NationalInstruments.DAQmx.Api.Internal.FilterResponse1 data)
         {
             Attributes.Channel.SetCIFilterResponse(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIFilterResponse(string channel)
@@ -951,15 +951,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIFilterOrder(string channel, out uint data)
         {
             Attributes.Channel.GetCIFilterOrder(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIFilterOrder(string channel, uint data)
         {
             Attributes.Channel.SetCIFilterOrder(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIFilterOrder(string channel)
@@ -974,8 +974,8 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIFilterDelay(string channel, out double data)
         {
             Attributes.Channel.GetCIFilterDelay(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         /// <summary>
@@ -985,15 +985,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIFilterDelayUnits(string channel, out NationalInstruments.DAQmx.Api.Internal.DigitalWidthUnits4 data)
         {
             Attributes.Channel.GetCIFilterDelayUnits(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIFilterDelayUnits(string channel, NationalInstruments.DAQmx.Api.Internal.DigitalWidthUnits4 data)
         {
             Attributes.Channel.SetCIFilterDelayUnits(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIFilterDelayUnits(string channel)
@@ -1008,8 +1008,8 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCICount(string channel, out uint data)
         {
             Attributes.Channel.GetCICount(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         /// <summary>
@@ -1019,8 +1019,8 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIOutputState(string channel, out NationalInstruments.DAQmx.Api.Internal.Level1 data)
         {
             Attributes.Channel.GetCIOutputState(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         /// <summary>
@@ -1030,8 +1030,8 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCITCReached(string channel, out int data)
         {
             Attributes.Channel.GetCITCReached(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         /// <summary>
@@ -1041,15 +1041,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCICtrTimebaseMasterTimebaseDiv(string channel, out uint data)
         {
             Attributes.Channel.GetCICtrTimebaseMasterTimebaseDiv(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCICtrTimebaseMasterTimebaseDiv(string channel, uint data)
         {
             Attributes.Channel.SetCICtrTimebaseMasterTimebaseDiv(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCICtrTimebaseMasterTimebaseDiv(string channel)
@@ -1065,15 +1065,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCISampClkOverrunBehavior(string channel, out NationalInstruments.DAQmx.Api.Internal.SampClkOverrunBehavior data)
         {
             Attributes.Channel.GetCISampClkOverrunBehavior(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCISampClkOverrunBehavior(string channel, NationalInstruments.DAQmx.Api.Internal.SampClkOverrunBehavior data)
         {
             Attributes.Channel.SetCISampClkOverrunBehavior(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCISampClkOverrunBehavior(string channel)
@@ -1088,8 +1088,8 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCISampClkOverrunSentinelVal(string channel, out int data)
         {
             Attributes.Channel.GetCISampClkOverrunSentinelVal(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         /// <summary>
@@ -1099,8 +1099,8 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void SetCISampClkOverrunSentinelVal(string channel, int data)
         {
             Attributes.Channel.SetCISampClkOverrunSentinelVal(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCISampClkOverrunSentinelVal(string channel)
@@ -1115,15 +1115,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIDataXferMech(string channel, out NationalInstruments.DAQmx.Api.Internal.DataTransferMechanism data)
         {
             Attributes.Channel.GetCIDataXferMech(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIDataXferMech(string channel, NationalInstruments.DAQmx.Api.Internal.DataTransferMechanism data)
         {
             Attributes.Channel.SetCIDataXferMech(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIDataXferMech(string channel)
@@ -1134,15 +1134,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIDataXferReqCond(string channel, out NationalInstruments.DAQmx.Api.Internal.InputDataTransferCondition data)
         {
             Attributes.Channel.GetCIDataXferReqCond(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIDataXferReqCond(string channel, NationalInstruments.DAQmx.Api.Internal.InputDataTransferCondition data)
         {
             Attributes.Channel.SetCIDataXferReqCond(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIDataXferReqCond(string channel)
@@ -1157,15 +1157,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIUsbXferReqSize(string channel, out uint data)
         {
             Attributes.Channel.GetCIUsbXferReqSize(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIUsbXferReqSize(string channel, uint data)
         {
             Attributes.Channel.SetCIUsbXferReqSize(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIUsbXferReqSize(string channel)
@@ -1176,15 +1176,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIUsbXferReqCount(string channel, out uint data)
         {
             Attributes.Channel.GetCIUsbXferReqCount(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIUsbXferReqCount(string channel, uint data)
         {
             Attributes.Channel.SetCIUsbXferReqCount(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIUsbXferReqCount(string channel)
@@ -1198,15 +1198,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIMemMapEnable(string channel, out int data)
         {
             Attributes.Channel.GetCIMemMapEnable(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIMemMapEnable(string channel, int data)
         {
             Attributes.Channel.SetCIMemMapEnable(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIMemMapEnable(string channel)
@@ -1222,8 +1222,8 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCINumPossiblyInvalidSamps(string channel, out uint data)
         {
             Attributes.Channel.GetCINumPossiblyInvalidSamps(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         /// <summary>
@@ -1232,15 +1232,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIDupCountPrevent(string channel, out int data)
         {
             Attributes.Channel.GetCIDupCountPrevent(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIDupCountPrevent(string channel, int data)
         {
             Attributes.Channel.SetCIDupCountPrevent(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIDupCountPrevent(string channel)
@@ -1254,15 +1254,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIPrescaler(string channel, out uint data)
         {
             Attributes.Channel.GetCIPrescaler(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIPrescaler(string channel, uint data)
         {
             Attributes.Channel.SetCIPrescaler(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIPrescaler(string channel)
@@ -1277,15 +1277,15 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCIMaxMeasPeriod(string channel, out double data)
         {
             Attributes.Channel.GetCIMaxMeasPeriod(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
 
         public void SetCIMaxMeasPeriod(string channel, double data)
         {
             Attributes.Channel.SetCIMaxMeasPeriod(
-                    channel: channel,
-                    data: data);
+                    channel,
+                    data);
         }
 
         public void ResetCIMaxMeasPeriod(string channel)
@@ -1301,8 +1301,8 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         public void GetCOOutputType(string channel, out NationalInstruments.DAQmx.Api.Internal.COOutputType data)
         {
             Attributes.Channel.GetCOOutputType(
-                    channel: channel,
-                    data: out data);
+                    channel,
+                    out data);
         }
     }
 }

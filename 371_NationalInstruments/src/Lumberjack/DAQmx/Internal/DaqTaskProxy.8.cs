@@ -1,5 +1,4 @@
 using NationalInstruments.Core;
-using NationalInstruments.Lumberjack.DAQmx.Properties;
 using NationalInstruments.DAQmx.Api.Internal;
 
 
@@ -17,12 +16,12 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         /// </summary>
         public void GetCOPulseIdleState(string channel, out Level1 data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetCOPulseIdleState(channel, out data);
+            Attributes.Channel.GetCOPulseIdleState(channel, out data);
         }
 
         public void SetCOPulseIdleState(string channel, Level1 data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.SetCOPulseIdleState(channel, data);
+            Attributes.Channel.SetCOPulseIdleState(channel, data);
         }
 
         /// <summary>
@@ -32,7 +31,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         /// </summary>
         public void ResetCOPulseIdleState(string channel)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.ResetCOPulseIdleState(channel);
+            Attributes.Channel.ResetCOPulseIdleState(channel);
         }
 
         /// <summary>
@@ -40,32 +39,32 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         /// </summary>
         public void GetCOPulseTerm(string channel, out string data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetCOPulseTerm(channel, out data);
+            Attributes.Channel.GetCOPulseTerm(channel, out data);
         }
 
         public void SetCOPulseTerm(string channel, string data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.SetCOPulseTerm(channel, data);
+            Attributes.Channel.SetCOPulseTerm(channel, data);
         }
 
         public void ResetCOPulseTerm(string channel)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.ResetCOPulseTerm(channel);
+            Attributes.Channel.ResetCOPulseTerm(channel);
         }
 
         public void GetCOPulseTimeUnits(string channel, out TimeUnits2 data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetCOPulseTimeUnits(channel, out data);
+            Attributes.Channel.GetCOPulseTimeUnits(channel, out data);
         }
 
         public void SetCOPulseTimeUnits(string channel, TimeUnits2 data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.SetCOPulseTimeUnits(channel, data);
+            Attributes.Channel.SetCOPulseTimeUnits(channel, data);
         }
 
         public void ResetCOPulseTimeUnits(string channel)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.ResetCOPulseTimeUnits(channel);
+            Attributes.Channel.ResetCOPulseTimeUnits(channel);
         }
 
         /// <summary>
@@ -74,47 +73,47 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         /// </summary>
         public void GetCOPulseHighTime(string channel, out double data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetCOPulseHighTime(channel, out data);
+            Attributes.Channel.GetCOPulseHighTime(channel, out data);
         }
 
         public void SetCOPulseHighTime(string channel, double data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.SetCOPulseHighTime(channel, data);
+            Attributes.Channel.SetCOPulseHighTime(channel, data);
         }
 
         public void ResetCOPulseHighTime(string channel)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.ResetCOPulseHighTime(channel);
+            Attributes.Channel.ResetCOPulseHighTime(channel);
         }
 
         public void GetCOPulseLowTime(string channel, out double data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetCOPulseLowTime(channel, out data);
+            Attributes.Channel.GetCOPulseLowTime(channel, out data);
         }
 
         public void SetCOPulseLowTime(string channel, double data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.SetCOPulseLowTime(channel, data);
+            Attributes.Channel.SetCOPulseLowTime(channel, data);
         }
 
         public void ResetCOPulseLowTime(string channel)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.ResetCOPulseLowTime(channel);
+            Attributes.Channel.ResetCOPulseLowTime(channel);
         }
 
         public void GetCOPulseTimeInitialDelay(string channel, out double data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetCOPulseTimeInitialDelay(channel, out data);
+            Attributes.Channel.GetCOPulseTimeInitialDelay(channel, out data);
         }
 
         public void SetCOPulseTimeInitialDelay(string channel, double data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.SetCOPulseTimeInitialDelay(channel, data);
+            Attributes.Channel.SetCOPulseTimeInitialDelay(channel, data);
         }
 
         public void ResetCOPulseTimeInitialDelay(string channel)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.ResetCOPulseTimeInitialDelay(channel);
+            Attributes.Channel.ResetCOPulseTimeInitialDelay(channel);
         }
 
         /// <summary>
@@ -123,17 +122,17 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         /// </summary>
         public void GetCOPulseDutyCyc(string channel, out double data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetCOPulseDutyCyc(channel, out data);
+            Attributes.Channel.GetCOPulseDutyCyc(channel, out data);
         }
 
         public void SetCOPulseDutyCyc(string channel, double data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.SetCOPulseDutyCyc(channel, data);
+            Attributes.Channel.SetCOPulseDutyCyc(channel, data);
         }
 
         public void ResetCOPulseDutyCyc(string channel)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.ResetCOPulseDutyCyc(channel);
+            Attributes.Channel.ResetCOPulseDutyCyc(channel);
         }
 
         /// <summary>
@@ -142,47 +141,47 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         /// </summary>
         public void GetCOPulseFreqUnits(string channel, out FrequencyUnits2 data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetCOPulseFreqUnits(channel, out data);
+            Attributes.Channel.GetCOPulseFreqUnits(channel, out data);
         }
 
         public void SetCOPulseFreqUnits(string channel, FrequencyUnits2 data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.SetCOPulseFreqUnits(channel, data);
+            Attributes.Channel.SetCOPulseFreqUnits(channel, data);
         }
 
         public void ResetCOPulseFreqUnits(string channel)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.ResetCOPulseFreqUnits(channel);
+            Attributes.Channel.ResetCOPulseFreqUnits(channel);
         }
 
         public void GetCOPulseFreq(string channel, out double data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetCOPulseFreq(channel, out data);
+            Attributes.Channel.GetCOPulseFreq(channel, out data);
         }
 
         public void SetCOPulseFreq(string channel, double data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.SetCOPulseFreq(channel, data);
+            Attributes.Channel.SetCOPulseFreq(channel, data);
         }
 
         public void ResetCOPulseFreq(string channel)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.ResetCOPulseFreq(channel);
+            Attributes.Channel.ResetCOPulseFreq(channel);
         }
 
         public void GetCOPulseFreqInitialDelay(string channel, out double data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetCOPulseFreqInitialDelay(channel, out data);
+            Attributes.Channel.GetCOPulseFreqInitialDelay(channel, out data);
         }
 
         public void SetCOPulseFreqInitialDelay(string channel, double data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.SetCOPulseFreqInitialDelay(channel, data);
+            Attributes.Channel.SetCOPulseFreqInitialDelay(channel, data);
         }
 
         public void ResetCOPulseFreqInitialDelay(string channel)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.ResetCOPulseFreqInitialDelay(channel);
+            Attributes.Channel.ResetCOPulseFreqInitialDelay(channel);
         }
 
         /// <summary>
@@ -191,62 +190,62 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         /// </summary>
         public void GetCOPulseHighTicks(string channel, out uint data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetCOPulseHighTicks(channel, out data);
+            Attributes.Channel.GetCOPulseHighTicks(channel, out data);
         }
 
         public void SetCOPulseHighTicks(string channel, uint data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.SetCOPulseHighTicks(channel, data);
+            Attributes.Channel.SetCOPulseHighTicks(channel, data);
         }
 
         public void ResetCOPulseHighTicks(string channel)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.ResetCOPulseHighTicks(channel);
+            Attributes.Channel.ResetCOPulseHighTicks(channel);
         }
 
         public void GetCOPulseLowTicks(string channel, out uint data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetCOPulseLowTicks(channel, out data);
+            Attributes.Channel.GetCOPulseLowTicks(channel, out data);
         }
 
         public void SetCOPulseLowTicks(string channel, uint data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.SetCOPulseLowTicks(channel, data);
+            Attributes.Channel.SetCOPulseLowTicks(channel, data);
         }
 
         public void ResetCOPulseLowTicks(string channel)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.ResetCOPulseLowTicks(channel);
+            Attributes.Channel.ResetCOPulseLowTicks(channel);
         }
 
         public void GetCOPulseTicksInitialDelay(string channel, out uint data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetCOPulseTicksInitialDelay(channel, out data);
+            Attributes.Channel.GetCOPulseTicksInitialDelay(channel, out data);
         }
 
         public void SetCOPulseTicksInitialDelay(string channel, uint data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.SetCOPulseTicksInitialDelay(channel, data);
+            Attributes.Channel.SetCOPulseTicksInitialDelay(channel, data);
         }
 
         public void ResetCOPulseTicksInitialDelay(string channel)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.ResetCOPulseTicksInitialDelay(channel);
+            Attributes.Channel.ResetCOPulseTicksInitialDelay(channel);
         }
 
         public void GetCOCtrTimebaseSrc(string channel, out string data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetCOCtrTimebaseSrc(channel, out data);
+            Attributes.Channel.GetCOCtrTimebaseSrc(channel, out data);
         }
 
         public void SetCOCtrTimebaseSrc(string channel, string data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.SetCOCtrTimebaseSrc(channel, data);
+            Attributes.Channel.SetCOCtrTimebaseSrc(channel, data);
         }
 
         public void ResetCOCtrTimebaseSrc(string channel)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.ResetCOCtrTimebaseSrc(channel);
+            Attributes.Channel.ResetCOCtrTimebaseSrc(channel);
         }
 
         /// <summary>
@@ -255,32 +254,32 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         /// </summary>
         public void GetCOCtrTimebaseRate(string channel, out double data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetCOCtrTimebaseRate(channel, out data);
+            Attributes.Channel.GetCOCtrTimebaseRate(channel, out data);
         }
 
         public void SetCOCtrTimebaseRate(string channel, double data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.SetCOCtrTimebaseRate(channel, data);
+            Attributes.Channel.SetCOCtrTimebaseRate(channel, data);
         }
 
         public void ResetCOCtrTimebaseRate(string channel)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.ResetCOCtrTimebaseRate(channel);
+            Attributes.Channel.ResetCOCtrTimebaseRate(channel);
         }
 
         public void GetCOCtrTimebaseActiveEdge(string channel, out Edge1 data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetCOCtrTimebaseActiveEdge(channel, out data);
+            Attributes.Channel.GetCOCtrTimebaseActiveEdge(channel, out data);
         }
 
         public void SetCOCtrTimebaseActiveEdge(string channel, Edge1 data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.SetCOCtrTimebaseActiveEdge(channel, data);
+            Attributes.Channel.SetCOCtrTimebaseActiveEdge(channel, data);
         }
 
         public void ResetCOCtrTimebaseActiveEdge(string channel)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.ResetCOCtrTimebaseActiveEdge(channel);
+            Attributes.Channel.ResetCOCtrTimebaseActiveEdge(channel);
         }
 
         /// <summary>
@@ -290,77 +289,77 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         /// </summary>
         public void GetCOCtrTimebaseDigFltrEnable(string channel, out int data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetCOCtrTimebaseDigFltrEnable(channel, out data);
+            Attributes.Channel.GetCOCtrTimebaseDigFltrEnable(channel, out data);
         }
 
         public void SetCOCtrTimebaseDigFltrEnable(string channel, int data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.SetCOCtrTimebaseDigFltrEnable(channel, data);
+            Attributes.Channel.SetCOCtrTimebaseDigFltrEnable(channel, data);
         }
 
         public void ResetCOCtrTimebaseDigFltrEnable(string channel)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.ResetCOCtrTimebaseDigFltrEnable(channel);
+            Attributes.Channel.ResetCOCtrTimebaseDigFltrEnable(channel);
         }
 
         public void GetCOCtrTimebaseDigFltrMinPulseWidth(string channel, out double data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetCOCtrTimebaseDigFltrMinPulseWidth(channel, out data);
+            Attributes.Channel.GetCOCtrTimebaseDigFltrMinPulseWidth(channel, out data);
         }
 
         public void SetCOCtrTimebaseDigFltrMinPulseWidth(string channel, double data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.SetCOCtrTimebaseDigFltrMinPulseWidth(channel, data);
+            Attributes.Channel.SetCOCtrTimebaseDigFltrMinPulseWidth(channel, data);
         }
 
         public void ResetCOCtrTimebaseDigFltrMinPulseWidth(string channel)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.ResetCOCtrTimebaseDigFltrMinPulseWidth(channel);
+            Attributes.Channel.ResetCOCtrTimebaseDigFltrMinPulseWidth(channel);
         }
 
         public void GetCOCtrTimebaseDigFltrTimebaseSrc(string channel, out string data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetCOCtrTimebaseDigFltrTimebaseSrc(channel, out data);
+            Attributes.Channel.GetCOCtrTimebaseDigFltrTimebaseSrc(channel, out data);
         }
 
         public void SetCOCtrTimebaseDigFltrTimebaseSrc(string channel, string data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.SetCOCtrTimebaseDigFltrTimebaseSrc(channel, data);
+            Attributes.Channel.SetCOCtrTimebaseDigFltrTimebaseSrc(channel, data);
         }
 
         public void ResetCOCtrTimebaseDigFltrTimebaseSrc(string channel)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.ResetCOCtrTimebaseDigFltrTimebaseSrc(channel);
+            Attributes.Channel.ResetCOCtrTimebaseDigFltrTimebaseSrc(channel);
         }
 
         public void GetCOCtrTimebaseDigFltrTimebaseRate(string channel, out double data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetCOCtrTimebaseDigFltrTimebaseRate(channel, out data);
+            Attributes.Channel.GetCOCtrTimebaseDigFltrTimebaseRate(channel, out data);
         }
 
         public void SetCOCtrTimebaseDigFltrTimebaseRate(string channel, double data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.SetCOCtrTimebaseDigFltrTimebaseRate(channel, data);
+            Attributes.Channel.SetCOCtrTimebaseDigFltrTimebaseRate(channel, data);
         }
 
         public void ResetCOCtrTimebaseDigFltrTimebaseRate(string channel)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.ResetCOCtrTimebaseDigFltrTimebaseRate(channel);
+            Attributes.Channel.ResetCOCtrTimebaseDigFltrTimebaseRate(channel);
         }
 
         public void GetCOCtrTimebaseDigSyncEnable(string channel, out int data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetCOCtrTimebaseDigSyncEnable(channel, out data);
+            Attributes.Channel.GetCOCtrTimebaseDigSyncEnable(channel, out data);
         }
 
         public void SetCOCtrTimebaseDigSyncEnable(string channel, int data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.SetCOCtrTimebaseDigSyncEnable(channel, data);
+            Attributes.Channel.SetCOCtrTimebaseDigSyncEnable(channel, data);
         }
 
         public void ResetCOCtrTimebaseDigSyncEnable(string channel)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.ResetCOCtrTimebaseDigSyncEnable(channel);
+            Attributes.Channel.ResetCOCtrTimebaseDigSyncEnable(channel);
         }
 
         /// <summary>
@@ -369,7 +368,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         /// </summary>
         public void GetCOCount(string channel, out uint data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetCOCount(channel, out data);
+            Attributes.Channel.GetCOCount(channel, out data);
         }
 
         /// <summary>
@@ -378,22 +377,22 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         /// </summary>
         public void GetCOOutputState(string channel, out Level1 data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetCOOutputState(channel, out data);
+            Attributes.Channel.GetCOOutputState(channel, out data);
         }
 
         public void GetCOAutoIncrCnt(string channel, out uint data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetCOAutoIncrCnt(channel, out data);
+            Attributes.Channel.GetCOAutoIncrCnt(channel, out data);
         }
 
         public void SetCOAutoIncrCnt(string channel, uint data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.SetCOAutoIncrCnt(channel, data);
+            Attributes.Channel.SetCOAutoIncrCnt(channel, data);
         }
 
         public void ResetCOAutoIncrCnt(string channel)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.ResetCOAutoIncrCnt(channel);
+            Attributes.Channel.ResetCOAutoIncrCnt(channel);
         }
 
         /// <summary>
@@ -402,17 +401,17 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         /// </summary>
         public void GetCOCtrTimebaseMasterTimebaseDiv(string channel, out uint data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetCOCtrTimebaseMasterTimebaseDiv(channel, out data);
+            Attributes.Channel.GetCOCtrTimebaseMasterTimebaseDiv(channel, out data);
         }
 
         public void SetCOCtrTimebaseMasterTimebaseDiv(string channel, uint data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.SetCOCtrTimebaseMasterTimebaseDiv(channel, data);
+            Attributes.Channel.SetCOCtrTimebaseMasterTimebaseDiv(channel, data);
         }
 
         public void ResetCOCtrTimebaseMasterTimebaseDiv(string channel)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.ResetCOCtrTimebaseMasterTimebaseDiv(channel);
+            Attributes.Channel.ResetCOCtrTimebaseMasterTimebaseDiv(channel);
         }
 
         /// <summary>
@@ -421,22 +420,22 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         /// </summary>
         public void GetCOPulseDone(string channel, out int data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetCOPulseDone(channel, out data);
+            Attributes.Channel.GetCOPulseDone(channel, out data);
         }
 
         public void GetCOEnableInitialDelayOnRetrigger(string channel, out int data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetCOEnableInitialDelayOnRetrigger(channel, out data);
+            Attributes.Channel.GetCOEnableInitialDelayOnRetrigger(channel, out data);
         }
 
         public void SetCOEnableInitialDelayOnRetrigger(string channel, int data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.SetCOEnableInitialDelayOnRetrigger(channel, data);
+            Attributes.Channel.SetCOEnableInitialDelayOnRetrigger(channel, data);
         }
 
         public void ResetCOEnableInitialDelayOnRetrigger(string channel)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.ResetCOEnableInitialDelayOnRetrigger(channel);
+            Attributes.Channel.ResetCOEnableInitialDelayOnRetrigger(channel);
         }
 
         /// <summary>
@@ -445,62 +444,62 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         /// </summary>
         public void GetCOConstrainedGenMode(string channel, out ConstrainedGenMode data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetCOConstrainedGenMode(channel, out data);
+            Attributes.Channel.GetCOConstrainedGenMode(channel, out data);
         }
 
         public void SetCOConstrainedGenMode(string channel, ConstrainedGenMode data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.SetCOConstrainedGenMode(channel, data);
+            Attributes.Channel.SetCOConstrainedGenMode(channel, data);
         }
 
         public void ResetCOConstrainedGenMode(string channel)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.ResetCOConstrainedGenMode(channel);
+            Attributes.Channel.ResetCOConstrainedGenMode(channel);
         }
 
         public void GetCOUseOnlyOnBrdMem(string channel, out int data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetCOUseOnlyOnBrdMem(channel, out data);
+            Attributes.Channel.GetCOUseOnlyOnBrdMem(channel, out data);
         }
 
         public void SetCOUseOnlyOnBrdMem(string channel, int data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.SetCOUseOnlyOnBrdMem(channel, data);
+            Attributes.Channel.SetCOUseOnlyOnBrdMem(channel, data);
         }
 
         public void ResetCOUseOnlyOnBrdMem(string channel)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.ResetCOUseOnlyOnBrdMem(channel);
+            Attributes.Channel.ResetCOUseOnlyOnBrdMem(channel);
         }
 
         public void GetCODataXferMech(string channel, out DataTransferMechanism data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetCODataXferMech(channel, out data);
+            Attributes.Channel.GetCODataXferMech(channel, out data);
         }
 
         public void SetCODataXferMech(string channel, DataTransferMechanism data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.SetCODataXferMech(channel, data);
+            Attributes.Channel.SetCODataXferMech(channel, data);
         }
 
         public void ResetCODataXferMech(string channel)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.ResetCODataXferMech(channel);
+            Attributes.Channel.ResetCODataXferMech(channel);
         }
 
         public void GetCODataXferReqCond(string channel, out OutputDataTransferCondition data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetCODataXferReqCond(channel, out data);
+            Attributes.Channel.GetCODataXferReqCond(channel, out data);
         }
 
         public void SetCODataXferReqCond(string channel, OutputDataTransferCondition data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.SetCODataXferReqCond(channel, data);
+            Attributes.Channel.SetCODataXferReqCond(channel, data);
         }
 
         public void ResetCODataXferReqCond(string channel)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.ResetCODataXferReqCond(channel);
+            Attributes.Channel.ResetCODataXferReqCond(channel);
         }
 
         /// <summary>
@@ -508,47 +507,47 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         /// </summary>
         public void GetCOUsbXferReqSize(string channel, out uint data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetCOUsbXferReqSize(channel, out data);
+            Attributes.Channel.GetCOUsbXferReqSize(channel, out data);
         }
 
         public void SetCOUsbXferReqSize(string channel, uint data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.SetCOUsbXferReqSize(channel, data);
+            Attributes.Channel.SetCOUsbXferReqSize(channel, data);
         }
 
         public void ResetCOUsbXferReqSize(string channel)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.ResetCOUsbXferReqSize(channel);
+            Attributes.Channel.ResetCOUsbXferReqSize(channel);
         }
 
         public void GetCOUsbXferReqCount(string channel, out uint data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetCOUsbXferReqCount(channel, out data);
+            Attributes.Channel.GetCOUsbXferReqCount(channel, out data);
         }
 
         public void SetCOUsbXferReqCount(string channel, uint data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.SetCOUsbXferReqCount(channel, data);
+            Attributes.Channel.SetCOUsbXferReqCount(channel, data);
         }
 
         public void ResetCOUsbXferReqCount(string channel)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.ResetCOUsbXferReqCount(channel);
+            Attributes.Channel.ResetCOUsbXferReqCount(channel);
         }
 
         public void GetCOMemMapEnable(string channel, out int data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetCOMemMapEnable(channel, out data);
+            Attributes.Channel.GetCOMemMapEnable(channel, out data);
         }
 
         public void SetCOMemMapEnable(string channel, int data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.SetCOMemMapEnable(channel, data);
+            Attributes.Channel.SetCOMemMapEnable(channel, data);
         }
 
         public void ResetCOMemMapEnable(string channel)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.ResetCOMemMapEnable(channel);
+            Attributes.Channel.ResetCOMemMapEnable(channel);
         }
 
         /// <summary>
@@ -556,17 +555,17 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         /// </summary>
         public void GetCOPrescaler(string channel, out uint data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetCOPrescaler(channel, out data);
+            Attributes.Channel.GetCOPrescaler(channel, out data);
         }
 
         public void SetCOPrescaler(string channel, uint data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.SetCOPrescaler(channel, data);
+            Attributes.Channel.SetCOPrescaler(channel, data);
         }
 
         public void ResetCOPrescaler(string channel)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.ResetCOPrescaler(channel);
+            Attributes.Channel.ResetCOPrescaler(channel);
         }
 
         /// <summary>
@@ -575,7 +574,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         /// </summary>
         public void GetCORdyForNewVal(string channel, out int data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetCORdyForNewVal(channel, out data);
+            Attributes.Channel.GetCORdyForNewVal(channel, out data);
         }
 
         /// <summary>
@@ -583,12 +582,12 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         /// </summary>
         public void GetChanType(string channel, out ChannelType data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetChanType(channel, out data);
+            Attributes.Channel.GetChanType(channel, out data);
         }
 
         public void GetPhysicalChanName(string channel, out string data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetPhysicalChanName(channel, out data);
+            Attributes.Channel.GetPhysicalChanName(channel, out data);
         }
 
         /// <summary>
@@ -597,7 +596,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         /// </summary>
         public void SetPhysicalChanName(string channel, string data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.SetPhysicalChanName(channel, data);
+            Attributes.Channel.SetPhysicalChanName(channel, data);
         }
 
         /// <summary>
@@ -606,17 +605,17 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         /// </summary>
         public void GetChanDescr(string channel, out string data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetChanDescr(channel, out data);
+            Attributes.Channel.GetChanDescr(channel, out data);
         }
 
         public void SetChanDescr(string channel, string data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.SetChanDescr(channel, data);
+            Attributes.Channel.SetChanDescr(channel, data);
         }
 
         public void ResetChanDescr(string channel)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.ResetChanDescr(channel);
+            Attributes.Channel.ResetChanDescr(channel);
         }
 
         /// <summary>
@@ -624,7 +623,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         /// </summary>
         public void GetChanIsGlobal(string channel, out int data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetChanIsGlobal(channel, out data);
+            Attributes.Channel.GetChanIsGlobal(channel, out data);
         }
 
         /// <summary>
@@ -633,17 +632,17 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
         /// </summary>
         public void GetChanSyncUnlockBehavior(string channel, out SyncUnlockBehavior data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.GetChanSyncUnlockBehavior(channel, out data);
+            Attributes.Channel.GetChanSyncUnlockBehavior(channel, out data);
         }
 
         public void SetChanSyncUnlockBehavior(string channel, SyncUnlockBehavior data)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.SetChanSyncUnlockBehavior(channel, data);
+            Attributes.Channel.SetChanSyncUnlockBehavior(channel, data);
         }
 
         public void ResetChanSyncUnlockBehavior(string channel)
         {
-            NationalInstruments.DAQmx.Api.Internal.Attributes.Channel.ResetChanSyncUnlockBehavior(channel);
+            Attributes.Channel.ResetChanSyncUnlockBehavior(channel);
         }
     }
 }

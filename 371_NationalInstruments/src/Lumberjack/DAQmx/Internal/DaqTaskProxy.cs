@@ -2,9 +2,6 @@ using System;
 using NationalInstruments.Core;
 using NationalInstruments.DAQmx;
 using NationalInstruments.DAQmx.Api.Internal;
-using NationalInstruments.FlexLogger.Data;
-using NationalInstruments.IOTable;
-using NationalInstruments.IOTable.Internal;
 
 namespace NationalInstruments.Lumberjack.DAQmx.Internal
 {
@@ -15,8 +12,8 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
     {
 
         /// <summary>
-        /// Every attribute call below goes through this store; it has a private setter and is never
-        /// assigned in this part, so until it is set every wrapper throws NullReferenceException.
+        /// Every attribute call below goes through this store; the constructor (DaqTaskProxy.13.cs) sets it
+        /// over the task's JSON configuration and queries.
         /// </summary>
         internal LumberjackAttributes Attributes { get; private set; }
 

@@ -1,6 +1,5 @@
 using System.Windows.Media.Effects;
 using QuaneniaSoftware.Text;
-using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Rendering;
 
 namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 	/// <summary>

@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using QuaneniaSoftware.Compatibility;
+using QuaneniaSoftware.Text;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Highlighting;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.TextFormatting;
 using QuaneniaSoftware.Windows.Media;

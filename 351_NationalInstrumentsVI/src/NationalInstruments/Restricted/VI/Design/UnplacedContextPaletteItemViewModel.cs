@@ -16,9 +16,9 @@ namespace NationalInstruments.Restricted.VI.Design
     {
         private ImageSource _image;
 
-        private DesignerEditControlViewModel ActiveDesignerViewModel { get; set; }
+        internal DesignerEditControlViewModel ActiveDesignerViewModel { get; private set; }
 
-        private Element Element { get; set; }
+        internal Element Element { get; private set; }
 
         /// <inheritdoc/>
         public bool HandleDragging

@@ -13,6 +13,7 @@ using NationalInstruments.VI.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Dfir;
 using DataItem = NationalInstruments.MocCommon.SourceModel.DataItem;
+using DataAccessor = NationalInstruments.MocCommon.SourceModel.DataAccessor;
 
 namespace NationalInstruments.Restricted.VI.Design
 {
@@ -264,11 +265,11 @@ namespace NationalInstruments.Restricted.VI.Design
                     break;
 
                 case nameof(DataItem.DataType):
-                case nameof(DataItem.Direction):
-                case nameof(DataItem.TypeAppearanceProperty):
+                case nameof(DataItem.CallDirection):
+                case "TypeAppearanceProperty":
                 // Any change that alters how the item is drawn only needs the image refreshed, not
                 // a rebuilt leaf.
-                case nameof(UIModel.ControlIndicatorChange):
+                case "ControlIndicatorChange":
                     UpdatePaletteElementImage(paletteElement);
                     break;
             }
@@ -307,7 +308,7 @@ namespace NationalInstruments.Restricted.VI.Design
             // content would otherwise vanish from the tray.
             ITransactionInfo transaction = transactionItem.ParentTransaction;
             // If the overall transaction is not part of a replacement, we know we are not doing a replacement
-            if (!transaction.Tags.HasTag(typeof(ReplaceTag)))
+            if (!transaction.Tags.Any(tag => tag is ReplaceTag))
                 return false;
 
             NationalInstruments.SourceModel.Content transactedContent = transactionItem.TargetElement as NationalInstruments.SourceModel.Content;

@@ -5,6 +5,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Adornments.Implementati
 	using System.Windows;
 	using System.Windows.Media;
 	using System.Windows.Shapes;
+	using QuaneniaSoftware.Text;
 	using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation;
 
 	/// <summary>

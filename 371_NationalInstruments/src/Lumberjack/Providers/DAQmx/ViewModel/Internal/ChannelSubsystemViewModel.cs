@@ -20,7 +20,7 @@ using NationalInstruments.Restricted;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Controls.Tables.Model;
-using ConfigurationViewModel = NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.ConfigurationViewModel;
+using ConfigurationViewModel = NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal.ConfigurationViewModel;
 using IMessage = NationalInstruments.SourceModel.IMessage;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal

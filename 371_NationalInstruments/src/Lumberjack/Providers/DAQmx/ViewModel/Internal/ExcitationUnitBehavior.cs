@@ -3,7 +3,6 @@ using NationalInstruments.DynamicProperties;
 using NationalInstruments.Lumberjack.Core.Controls;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Excitation;
 using NationalInstruments.SourceModel;
-using BI = NationalInstruments.Lumberjack.Providers.DAQmx.Model.BuiltInMeasurementUnits;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
 {

@@ -1,0 +1,125 @@
+using System.ComponentModel.Composition;
+using System.ComponentModel.Composition.Hosting;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
+using NationalInstruments.Composition;
+using NationalInstruments.Core;
+using NationalInstruments.HierarchyViewer.SourceModel;
+using NationalInstruments.MocCommon.SourceModel;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.VI.HierarchyViewer.SourceModel;
+using NationalInstruments.VI.SourceModel;
+using Xunit;
+
+namespace NationalInstruments.VI.HierarchyViewer.Tests
+{
+    /// <summary>
+    /// The call hierarchy of a VI: the call hierarchy definition's diagram builds its graph through the envoy dependency
+    /// walk (each VI's loaded definition gives the names it calls, resolved in its target), keeping only VIs.
+    /// </summary>
+    public class CallHierarchyTests
+    {
+        private readonly CompositionHost _host;
+        private readonly Project _project;
+        private ITargetScopeService _target;
+
+        public CallHierarchyTests()
+        {
+            _host = CompositionHost.InitializeNew(new TypeCatalog(typeof(CompositionHost), typeof(VirtualInstrument), typeof(BlockDiagram),
+                typeof(MocCommonMethodCall), typeof(Project).Assembly.GetType("NationalInstruments.SourceModel.TargetScopeServiceFactory")));
+            // The host's activity manager. Its start (OnImportsSatisfied) hooks the WPF dispatcher, which Mono's WindowsBase
+            // lacks: only the start's first step, the list of running activities, is taken.
+            var activities = new ScheduledActivityManager { Host = _host, TaskSchedulerManager = new TaskSchedulerManager() };
+            var list = typeof(ScheduledActivityManager).GetNestedType("SafeActivityList", BindingFlags.NonPublic);
+            typeof(ScheduledActivityManager).GetField("_activities", BindingFlags.NonPublic | BindingFlags.Instance)
+                .SetValue(activities, System.Activator.CreateInstance(list, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { activities }, null));
+            var batch = new CompositionBatch();
+            batch.AddExportedValue<IScheduledActivityManager>(activities);
+            _host.Compose(batch);
+            _project = new Project(_host, null, null);
+            _project.TransactionManager.TransactTopLevel("Add target", TransactionPurpose.User,
+                () => _target = _project.AddNewScope(TargetScopeService.NullTargetKeyword, new QualifiedName("Targets")));
+        }
+
+        /// <summary>Adds a VI to the target whose block diagram calls other items by name.</summary>
+        private Envoy AddVI(string name, params string[] callees)
+        {
+            var envoy = new SourceFileReference { ModelDefinitionType = VirtualInstrument.ModelDefinitionTypeKeyword };
+            _project.TransactionManager.TransactTopLevel("Add " + name, TransactionPurpose.User, () =>
+            {
+                envoy.Name = new QualifiedName(name);
+                _target.Envoy.AddEnvoy(envoy);
+            });
+            var vi = VirtualInstrument.Create(new ElementCreateInfo(_host));
+            var file = SourceFile.Create(_host, vi, envoy);
+            envoy.SetReferencedFile(file);
+            file.TransactionManager.TransactTopLevel("Calls", TransactionPurpose.User, () =>
+            {
+                foreach (var callee in callees)
+                {
+                    var call = MocCommonMethodCall.Create(ElementCreateInfo.ForNew);
+                    call.Target = new QualifiedName(callee);
+                    vi.BlockDiagram.AddNode(call);
+                }
+            });
+            return envoy;
+        }
+
+        private CallHierarchyDiagram CreateDiagram()
+        {
+            var definition = CallHierarchyDefinition.Create(new ElementCreateInfo(_host));
+            SourceFile.Create(_host, definition);
+            return (CallHierarchyDiagram)definition.Components.Single();
+        }
+
+        private static string[] EdgeNames(HierarchyGraph graph) =>
+            graph.Edges.Select(e => e.Source.AssociatedDependencyName.Last + ">" + e.Destination.AssociatedDependencyName.Last).OrderBy(n => n).ToArray();
+
+        private Task<HierarchyGraph> BuildCallHierarchyAsync(Envoy start) => CreateDiagram().InitializeDependencyGraphAsync(start);
+
+        [Fact]
+        public async Task TheCallHierarchyOfAVIHoldsTheSubVIsItCallsAndNotOthers()
+        {
+            var main = AddVI("Main.gvi", "Sub.gvi");
+            AddVI("Sub.gvi", "Leaf.gvi");
+            AddVI("Leaf.gvi");
+            AddVI("Other.gvi");
+
+            var graph = await BuildCallHierarchyAsync(main);
+
+            Assert.Equal(new[] { "Leaf.gvi", "Main.gvi", "Sub.gvi" }, graph.Nodes.Select(n => n.AssociatedDependencyName.Last).OrderBy(n => n));
+            Assert.Equal(new[] { "Main.gvi>Sub.gvi", "Sub.gvi>Leaf.gvi" },
+                EdgeNames(graph));
+        }
+
+        [Fact]
+        public async Task ACallToANameNoItemHoldsIsAnErrorNodeAndACycleIsWalkedOnce()
+        {
+            var main = AddVI("Main.gvi", "Missing.gvi", "Sub.gvi");
+            AddVI("Sub.gvi", "Main.gvi");
+
+            var graph = await BuildCallHierarchyAsync(main);
+
+            var missing = graph.Nodes.Single(n => n.AssociatedDependencyName.Last == "Missing.gvi");
+            Assert.False(string.IsNullOrEmpty(missing.ErrorMessage));
+            Assert.Equal(3, graph.Nodes.Count);
+            Assert.Equal(new[] { "Main.gvi>Missing.gvi", "Main.gvi>Sub.gvi", "Sub.gvi>Main.gvi" },
+                EdgeNames(graph));
+        }
+    
+        [Fact]
+        public async Task TheCallHierarchyOfATargetHoldsEveryVIUnderItWithTheirCalls()
+        {
+            AddVI("Main.gvi", "Sub.gvi");
+            AddVI("Sub.gvi");
+            AddVI("Other.gvi");
+
+            var graph = await CreateDiagram().InitializeDependencyGraphAsync(_target);
+
+            Assert.Equal(new[] { "Main.gvi", "Other.gvi", "Sub.gvi" }, graph.Nodes.Select(n => n.AssociatedDependencyName.Last).OrderBy(n => n));
+            Assert.Equal(new[] { "Main.gvi>Sub.gvi" }, EdgeNames(graph));
+        }
+    }
+}

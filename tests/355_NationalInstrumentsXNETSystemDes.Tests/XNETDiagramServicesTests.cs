@@ -1,0 +1,78 @@
+using System.Linq;
+using NationalInstruments.Core;
+using NationalInstruments.MetaDiagram.Design;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SystemDiagram.Design;
+using NationalInstruments.SystemManagement;
+using NationalInstruments.SystemModel;
+using NationalInstruments.XNET.SystemDesigner.Plugin.SystemModel;
+using Xunit;
+
+namespace NationalInstruments.XNET.SystemDesigner.Tests
+{
+    /// <summary>
+    /// The XNET diagram service builder, started by the kind service registry for an XNET PCI module and its CAN ports
+    /// placed on a system diagram, and the alias rule of the port command content it registers.
+    /// </summary>
+    public class XNETDiagramServicesTests
+    {
+        private static IProcess PlaceTwoPortPciModule(out IFacade facade)
+        {
+            facade = AutomotiveEthernetModuleCatalogItemTests.CreateSystemModel();
+            using (var transaction = facade.TransactionManager.BeginTransaction("Build", TransactionPurpose.User))
+            {
+                var module = facade.Instantiate(NIPCI8512_2CatalogItem.Name);
+                transaction.Commit();
+                return module;
+            }
+        }
+
+        private static void GetAliasSettings(ISystemModelContent content, out SystemDocumentCommandHardwareNameDisplayType type, out ChoiceCommandParameter choices)
+        {
+            HardwareAliasDisplayService.GetHardwareAliasDisplaySettings(content, out type, out choices);
+        }
+
+        [Fact]
+        public void APlacedXNETModuleAndItsPortsGetTheirCommandAndAliasServices()
+        {
+            var module = PlaceTwoPortPciModule(out _);
+            var ports = module.SelfAndDescendantContent.OfKind<SubD9ConnectorKind>().ToList();
+
+            Assert.Equal(2, ports.Count);
+            Assert.Contains("XNETPortCommandContentService", ports[0].QueryService<CommandContentService>().Select(s => s.GetType().Name));
+            Assert.Contains("XNETDeviceCommandContentService", module.QueryService<CommandContentService>().Select(s => s.GetType().Name));
+            // A module shows its hardware id read-only and offers no alias choices.
+            GetAliasSettings(module, out var type, out var choices);
+            Assert.Contains("XNETDeviceHardwareAliasDisplayService", module.QueryService<HardwareAliasDisplayService>().Select(s => s.GetType().Name));
+            Assert.Equal(SystemDocumentCommandHardwareNameDisplayType.ReadOnlyTextBox, type);
+            Assert.Null(choices);
+        }
+
+        [Fact]
+        public void APortOffersItsInterfacesWithoutTheDefaultMarkAndSelectsItsAlias()
+        {
+            var module = PlaceTwoPortPciModule(out var facade);
+            var port = module.SelfAndDescendantContent.OfKind<SubD9ConnectorKind>().First();
+            using (var transaction = facade.TransactionManager.BeginTransaction("Set", TransactionPurpose.User))
+            {
+                port.SetValue(XNETSymbols.XNET_interfaceList, "CAN1*,CAN2");
+                port.SetValue(DiscoverySymbols.HardwareAlias, "CAN2");
+                transaction.Commit();
+            }
+
+            GetAliasSettings(port, out var type, out var choices);
+            Assert.Equal(SystemDocumentCommandHardwareNameDisplayType.ComboBox, type);
+            Assert.Equal(new[] { "CAN1", "CAN2" }, choices.Choices.Cast<ChoiceCommandParameterChoice>().Select(c => c.Label));
+            Assert.Equal("CAN2", ((ChoiceCommandParameterChoice)choices.SelectedChoice).Label);
+
+            // An alias that names none of the interfaces selects no choice.
+            using (var transaction = facade.TransactionManager.BeginTransaction("Set", TransactionPurpose.User))
+            {
+                port.SetValue(DiscoverySymbols.HardwareAlias, "CAN7");
+                transaction.Commit();
+            }
+            GetAliasSettings(port, out type, out choices);
+            Assert.Null(choices.SelectedChoice);
+        }
+    }
+}
