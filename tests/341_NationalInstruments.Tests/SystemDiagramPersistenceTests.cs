@@ -23,7 +23,9 @@ namespace NationalInstruments.SystemDiagram.Tests
         [Fact]
         public void ATargetADeviceOnItAndTheirCableAreSavedAndReadBackWithTheSystemDiagram()
         {
-            var host = NewHost();
+            var host = CompositionHost.InitializeNew(new AggregateCatalog(
+                new TypeCatalog(LoadableTypes(typeof(SystemDesignDefinition).Assembly)),
+                new TypeCatalog(typeof(CompositionHost), typeof(TestTargetCatalogItem), typeof(TestDeviceCatalogItem))));
             var definition = SystemDesignDefinition.Create(new ElementCreateInfo(host));
             var file = SourceFile.Create(host, definition, AddSystemDesignEnvoy(host));
             var facade = definition.SystemModelFacade;
@@ -64,18 +66,10 @@ namespace NationalInstruments.SystemDiagram.Tests
             Assert.Equal(mappings.ToString(), readBack.ToString());
         }
 
-        // The system designer's loadable types, the test hardware, and the compiler's registry that the system design's envoy
-        // binds its compiler service through.
-        internal static ICompositionHost NewHost() => CompositionHost.InitializeNew(new AggregateCatalog(
-            new TypeCatalog(LoadableTypes(typeof(SystemDesignDefinition).Assembly)),
-            new TypeCatalog(typeof(CompositionHost), typeof(TestTargetCatalogItem), typeof(TestDeviceCatalogItem),
-                Type.GetType("NationalInstruments.Compiler.CompilerServiceRegistry, NationalInstruments.Compiler", true))));
-
-        internal static Envoy AddSystemDesignEnvoy(ICompositionHost host)
+        private static Envoy AddSystemDesignEnvoy(ICompositionHost host)
         {
             var project = new Project(host, null, null);
-            // As the file type makes it: the reference names the system design's model definition type.
-            var envoy = new SourceFileReference { ModelDefinitionType = SystemDesignDefinition.ModelDefinitionTypeKeyword };
+            var envoy = new SourceFileReference();
             project.TransactionManager.TransactTopLevel("Add", TransactionPurpose.User, () =>
             {
                 envoy.Name = new QualifiedName("System.gsd");
