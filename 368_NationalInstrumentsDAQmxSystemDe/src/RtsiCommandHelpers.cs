@@ -55,10 +55,10 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
 			var changeBuilder = ResourceChangeDescriptor.CreateBuilder().WithMode(ResourceChangeMode.Augment).WithContent(desktopModel)
 				.WithChild(ResourceChangeDescriptor.CreateBuilder().WithMode(ResourceChangeMode.Masked)
 				.WithCatalogInfo(RtsiCatalogItem.Name, catalog));
-			var deploymentResult = await host.GetSharedExportedValue<IDeploymentManager>().DeployResourceChangesAsync(desktopModel.GetPersistentSystemIdForContent(), changeBuilder.Build());
+			var deploymentResult = await host.GetSharedExportedValue<IDeploymentManager>().DeployResourceChangesAsync(desktopModel.GetPersistentSystemIdForContent(), changeBuilder.Build(), ResourceDependencyMode.FailIfDependenciesExist);
 			if (deploymentResult.Failed)
 			{
-				NIMessageBox.Show(String.Format(CultureInfo.CurrentCulture, LocalizedStrings.RtsiCreationFailedMessage, deploymentResult.Message), LocalizedStrings.RtsiCreationFailedTitle);
+				NIMessageBox.Show(String.Format(CultureInfo.CurrentCulture, Resources.LocalizedStrings.RtsiCreationFailedMessage, deploymentResult.Message), Resources.LocalizedStrings.RtsiCreationFailedTitle);
 				return;
 			}
 
@@ -100,7 +100,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
 		/// </summary>
 		public static IEnumerable<ISystemModelContent> GetDevicesConnectedToRtsiCable(ISystemModelContent rtsiCable)
 		{
-			string rtsiSyncName = rtsiCable.GetSymbolValueOrDefault<string>(DAQmxSymbols.ProvidesSyncName);
+			string rtsiSyncName = rtsiCable.GetSymbolValueOrDefault<string>(DAQmxSymbols.ProvidesSyncName, null);
 			return GetRtsiCapableDevicesInSameDesktop(rtsiCable).Where(device => IsDeviceAttached(device, rtsiSyncName));
 		}
 
@@ -117,7 +117,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
 				var rtsiCables = desktop.SelfAndDescendantContent.OfKind<RtsiKind>().OfType<IProcess>().ToList();
 				// Unlike IsDeviceAttached, this match uses ordinary string equality, so it is
 				// case-sensitive and two null names count as equal.
-				return rtsiCables.FirstOrDefault(cable => connectedCableName == cable.GetSymbolValueOrDefault<string>(DAQmxSymbols.ProvidesSyncName));
+				return rtsiCables.FirstOrDefault(cable => connectedCableName == cable.GetSymbolValueOrDefault<string>(DAQmxSymbols.ProvidesSyncName, null));
 			}
 
 			return null;
@@ -133,7 +133,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
 		/// </summary>
 		private static bool IsDeviceAttached(ISystemModelContent device, string rtsiSyncName)
 		{
-			var connectsToSyncNames = device.GetSymbolValueOrDefault<IReadOnlyList<string>>(DAQmxSymbols.ConnectsToSyncNames);
+			var connectsToSyncNames = device.GetSymbolValueOrDefault<IReadOnlyList<string>>(DAQmxSymbols.ConnectsToSyncNames, null);
 			if (connectsToSyncNames == null)
 			{
 				return false;

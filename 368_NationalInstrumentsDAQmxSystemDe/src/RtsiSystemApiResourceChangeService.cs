@@ -56,7 +56,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
 
 		/// <summary>
 		/// Writes the reservation list from the change back into the bag, together with its line
-		/// count, and asks for a modify event to be raised.
+		/// count, and marks the entries as changed on a modify.
 		/// </summary>
 		protected override void ApplyChangeToBag(ISystemApiBackEnd backEnd, ResourceChangeDescriptor changeDescriptor, NationalInstruments.SystemApi.PropertyBag bag, IResourceChangeContext context)
 		{
@@ -67,7 +67,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
 				DAQmxSymbols.StaticSyncReservations,
 				changeDescriptor,
 				x => (SysProperty) (uint) x,
-				fireModifyEvent: true);
+				markAsChangedIfModify: true);
 		}
 		
 		#endregion

@@ -4,7 +4,11 @@ using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 using NationalInstruments.Composition;
+using NationalInstruments.AutoLayout.Algorithms.StagedLayout;
 using NationalInstruments.Core;
+using NationalInstruments.HierarchyViewer.Design;
+using NationalInstruments.Shell;
+using NationalInstruments.VI.HierarchyViewer.Design;
 using NationalInstruments.HierarchyViewer.SourceModel;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
@@ -15,6 +19,26 @@ using Xunit;
 
 namespace NationalInstruments.VI.HierarchyViewer.Tests
 {
+    /// <summary>The call hierarchy's document type, exported as 234's composition cache exports it.</summary>
+    [ExportDocumentAndFileType(typeof(CallHierarchyDocument), "{" + CallHierarchyViewerNamespaceSchema.ParsableNamespaceName + "}" + CallHierarchyDefinition.ModelDefinitionTypeLocalName,
+        typeof(ExportedCallHierarchyDocumentType), "{1}", ".gcallhierarchy", UserAddableState.DefaultToUserCreatable)]
+    public sealed class ExportedCallHierarchyDocumentType : CallHierarchyDocumentType
+    {
+    }
+
+    /// <summary>The application's feature set: every command runs as its handler says.</summary>
+    [Export(typeof(IApplicationFeatureSet))]
+    public sealed class CallHierarchyTestFeatureSet : IApplicationFeatureSet
+    {
+        public bool AllowParsingOfUnknownElementsAndProperties => false;
+
+        public string ApplicationNameIdentifier => "Test";
+
+        public System.Collections.Generic.IEnumerable<Envoy> SelectEnvoysForEdit(Envoy envoy) => new[] { envoy };
+
+        public NodeLayoutStrategy NodeLayoutStrategy => NodeLayoutStrategy.Legacy;
+    }
+
     /// <summary>
     /// The call hierarchy of a VI: the call hierarchy definition's diagram builds its graph through the envoy dependency
     /// walk (each VI's loaded definition gives the names it calls, resolved in its target), keeping only VIs.
@@ -28,7 +52,9 @@ namespace NationalInstruments.VI.HierarchyViewer.Tests
         public CallHierarchyTests()
         {
             _host = CompositionHost.InitializeNew(new TypeCatalog(typeof(CompositionHost), typeof(VirtualInstrument), typeof(BlockDiagram),
-                typeof(MocCommonMethodCall), typeof(Project).Assembly.GetType("NationalInstruments.SourceModel.TargetScopeServiceFactory")));
+                typeof(MocCommonMethodCall), typeof(Project).Assembly.GetType("NationalInstruments.SourceModel.TargetScopeServiceFactory"),
+                typeof(CallHierarchyDefinition), typeof(ExportedCallHierarchyDocumentType), typeof(DocumentManager), typeof(FileTypeManager),
+                typeof(AutoLayoutManager), typeof(StagedLayouter), typeof(CallHierarchyTestFeatureSet)));
             // The host's activity manager. Its start (OnImportsSatisfied) hooks the WPF dispatcher, which Mono's WindowsBase
             // lacks: only the start's first step, the list of running activities, is taken.
             var activities = new ScheduledActivityManager { Host = _host, TaskSchedulerManager = new TaskSchedulerManager() };
@@ -109,6 +135,36 @@ namespace NationalInstruments.VI.HierarchyViewer.Tests
                 EdgeNames(graph));
         }
     
+        [Fact]
+        public async Task AVIsCallHierarchyDocumentIsMadeOnceUnderItsTargetAndItsDiagramShowsTheCallees()
+        {
+            // The steps of the Show Call Hierarchy command below its window (the document manager's EditDocument needs
+            // WPF's Freezable, which Mono lacks).
+            var main = AddVI("Main.gvi", "Sub.gvi");
+            AddVI("Sub.gvi", "Leaf.gvi");
+            AddVI("Leaf.gvi");
+            var parameter = new BaseCommandParameter { Parameter = main };
+            var scoped = new SelectionCommandParameter();
+            scoped.Attach(Enumerable.Empty<IViewModel>(), _host, new DocumentEditSite(_host));
+            parameter.AttachService(scoped);
+            Assert.True(CallHierarchyCommands.ShowCallHierarchyCommand.CanExecute(parameter, null));
+            parameter.Parameter = _target.Envoy;
+            Assert.False(CallHierarchyCommands.ShowCallHierarchyCommand.CanExecute(parameter, null));
+
+            // The View menu's command shows the project's only target.
+            Assert.Same(_target, HierarchyViewerCommandExtensions.GetTargetForShowingHierarchy(_project));
+            var parent = HierarchyViewerCommandExtensions.GetParentEnvoy(main);
+            Assert.Same(_target.Envoy, parent);
+            var document = HierarchyDocumentHelper.FindOrCreateHierarchyDocument<CallHierarchyDocument>(parent, CallHierarchyDefinition.ModelDefinitionTypeKeyword);
+            Assert.Same(_target.Envoy, document.Envoy.Owner);
+            Assert.Same(document, HierarchyDocumentHelper.FindOrCreateHierarchyDocument<CallHierarchyDocument>(parent, CallHierarchyDefinition.ModelDefinitionTypeKeyword));
+
+            var diagram = document.HierarchyDefinition.RootDiagram;
+            var graph = await diagram.InitializeDependencyGraphAsync(main);
+            diagram.TransactionManager.TransactTopLevel("Show", TransactionPurpose.User, () => diagram.InitializeOrUpdateHierarchy(graph));
+            Assert.Equal(new[] { "Leaf.gvi", "Main.gvi", "Sub.gvi" }, diagram.HierarchyNodes.Select(n => n.AssociatedDependencyName.Last).OrderBy(n => n));
+        }
+
         [Fact]
         public async Task TheCallHierarchyOfATargetHoldsEveryVIUnderItWithTheirCalls()
         {

@@ -84,7 +84,7 @@ namespace NationalInstruments.Tests.ComponentEditor
                 new TypeCatalog(ComponentModelTests.LoadableTypes(System.Type.GetType("NationalInstruments.NativeTarget.Design.DesktopComponentOperationCommandServiceFactory, NationalInstruments.NativeTarget", true).Assembly,
                     type => type.Namespace == "NationalInstruments.NativeTarget.Compiler" || type.Namespace == "NationalInstruments.NativeTarget.Serialization")),
                 new TypeCatalog(typeof(Project).Assembly.GetType("NationalInstruments.SourceModel.StockDiagramUIResources", true)),
-                new TypeCatalog(typeof(CompositionHost), typeof(FileTypeManager), typeof(DocumentManager), 
+                new TypeCatalog(typeof(CompositionHost), typeof(TaskSchedulerManager), typeof(FileTypeManager), typeof(DocumentManager), 
                     typeof(Project).Assembly.GetType("NationalInstruments.SourceModel.TargetScopeServiceFactory"))));
             // The host's activity manager, not started: starting it hooks the WPF dispatcher, which Mono lacks.
             var batch = new CompositionBatch();
@@ -94,7 +94,7 @@ namespace NationalInstruments.Tests.ComponentEditor
             batch.AddExportedValue<NationalInstruments.Compiler.ISourceModelLoader>(new NationalInstruments.Compiler.SourceModelLoader());
             host.Compose(batch);
             var project = new Project(host, new FileStorageManager(), projectPath);
-            var systemFile = new SourceFileReference();
+            var systemFile = new SourceFileReference { ModelDefinitionType = SystemDesignDefinition.ModelDefinitionTypeKeyword };
             project.TransactionManager.TransactTopLevel("New system diagram", TransactionPurpose.User, () =>
             {
                 systemFile.Name = new QualifiedName("System.gsd");

@@ -23,9 +23,7 @@ namespace NationalInstruments.SystemDiagram.Tests
         [Fact]
         public void ATargetADeviceOnItAndTheirCableAreSavedAndReadBackWithTheSystemDiagram()
         {
-            var host = CompositionHost.InitializeNew(new AggregateCatalog(
-                new TypeCatalog(LoadableTypes(typeof(SystemDesignDefinition).Assembly)),
-                new TypeCatalog(typeof(CompositionHost), typeof(TestTargetCatalogItem), typeof(TestDeviceCatalogItem))));
+            var host = NewHost();
             var definition = SystemDesignDefinition.Create(new ElementCreateInfo(host));
             var file = SourceFile.Create(host, definition, AddSystemDesignEnvoy(host));
             var facade = definition.SystemModelFacade;
@@ -66,7 +64,11 @@ namespace NationalInstruments.SystemDiagram.Tests
             Assert.Equal(mappings.ToString(), readBack.ToString());
         }
 
-        private static Envoy AddSystemDesignEnvoy(ICompositionHost host)
+        internal static ICompositionHost NewHost() => CompositionHost.InitializeNew(new AggregateCatalog(
+            new TypeCatalog(LoadableTypes(typeof(SystemDesignDefinition).Assembly)),
+            new TypeCatalog(typeof(CompositionHost), typeof(TestTargetCatalogItem), typeof(TestDeviceCatalogItem))));
+
+        internal static Envoy AddSystemDesignEnvoy(ICompositionHost host)
         {
             var project = new Project(host, null, null);
             var envoy = new SourceFileReference();

@@ -21,7 +21,7 @@ namespace NationalInstruments.VI.Tests
     /// </summary>
     public class WaveformNodesDfirTests
     {
-        private static VIDfirBuilder BuildToDfir(params Node[] nodes)
+        internal static VIDfirBuilder BuildToDfir(params Node[] nodes)
         {
             var host = VirtualInstrumentPersistenceTests.CreateHost(nodes.Select(n => n.GetType()).ToArray());
             var vi = VirtualInstrument.Create(new ElementCreateInfo(host));

@@ -4,11 +4,13 @@ using System.ComponentModel.Composition.Hosting;
 using System.Linq;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
+using NationalInstruments.MetaDiagram.Design;
 using NationalInstruments.Restricted.Visa.SystemDesigner.SystemDiagram;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Restricted.SystemDiagram.SourceModel;
 using NationalInstruments.SystemDiagram.SourceModel;
+using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.Visa.SystemDesign.SystemModel;
 using Xunit;
@@ -35,6 +37,18 @@ namespace NationalInstruments.Visa.SystemDesign.Tests
             Assert.Equal("VisaAliasRequirements", message);
             Assert.False(aliasService.ValidateHardwareAlias(new string('A', 81), resource, out message));
             Assert.Equal(80, HardwareAliasService.GetMaximumAliasLength(resource));
+        }
+
+        [Fact]
+        public void TheDiagramServiceBuilderGivesAResourceItsAliasLabelAndCommands()
+        {
+            var facade = CreateSystemModel();
+            var resource = (ISystemModelContent)Place(facade, VisaUsbInstrumentCatalogItem.Name);
+
+            Assert.Equal("VisaAliasName", HardwareAliasDisplayService.GetHardwareAliasLabel(resource));
+            HardwareAliasDisplayService.GetHardwareAliasDisplaySettings(resource, out var displayType, out _);
+            Assert.Equal(SystemDocumentCommandHardwareNameDisplayType.WritableTextBox, displayType);
+            Assert.Contains(((IProcess)resource).QueryService<CommandContentService>(), service => service.GetType().Name == "VisaResourceCommandContentService");
         }
 
         [Fact]
@@ -88,24 +102,6 @@ namespace NationalInstruments.Visa.SystemDesign.Tests
             Assert.False(comparer.MeetsBasicMatchCriteria(meter, otherMake));
         }
 
-        /// <summary>
-        /// Registers the alias service and alias error detector for VISA devices as VisaSystemDiagramServiceBuilder does;
-        /// that builder's command content services need WPF, which Mono lacks.
-        /// </summary>
-        [System.ComponentModel.Composition.PartCreationPolicy(System.ComponentModel.Composition.CreationPolicy.Shared)]
-        [ProcessServiceBuilder(VisaSystemModelNamespaceSchema.ParsableNamespaceName)]
-        public sealed class VisaAliasServiceBuilder : IProcessServiceBuilder
-        {
-            public void Build(IProcessServiceBuilderHelper helper)
-            {
-                var assembly = typeof(VisaDeviceKind).Assembly;
-                ((IKindServiceBuilderHelper)helper).RegisterService<HardwareAliasService, VisaDeviceKind>((HardwareAliasService)Activator.CreateInstance(
-                    assembly.GetType("NationalInstruments.Visa.SystemDesign.SystemDiagram.VisaHardwareAliasService"), true));
-                ((IKindServiceBuilderHelper)helper).RegisterService<ErrorDetector, VisaDeviceKind>((ErrorDetector)Activator.CreateInstance(
-                    assembly.GetType("NationalInstruments.Restricted.Visa.SystemDesigner.SystemDiagram.VisaHardwareAliasDuplicateChecker"), true));
-            }
-        }
-
         private sealed class RecordingReporter : IErrorReporter
         {
             public List<MessageDescriptor> Errors { get; } = new List<MessageDescriptor>();
@@ -144,9 +140,7 @@ namespace NationalInstruments.Visa.SystemDesign.Tests
         {
             var host = CompositionHost.InitializeNew(new AggregateCatalog(
                 new TypeCatalog(LoadableTypes(typeof(SystemDesignDefinition).Assembly)),
-                // The plug-in's system diagram pieces (WPF) stay out; its alias services are registered as its diagram service builder does.
-                new TypeCatalog(LoadableTypes(typeof(VisaDeviceKind).Assembly).Where(type => !(type.Namespace?.EndsWith(".SystemDiagram") ?? false))),
-                new TypeCatalog(typeof(VisaAliasServiceBuilder)),
+                new TypeCatalog(LoadableTypes(typeof(VisaDeviceKind).Assembly)),
                 new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Pxi.SystemModel.PxieChassisKind).Assembly)),
                 new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Desktop.SystemModel.DesktopKind).Assembly)),
                 new TypeCatalog(typeof(CompositionHost))));

@@ -1,11 +1,13 @@
 using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.MetaDiagram.Design;
+using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using NationalInstruments.XNET.SystemDesigner.Plugin.SystemModel;
+using Moq;
 using Xunit;
 
 namespace NationalInstruments.XNET.SystemDesigner.Tests
@@ -46,6 +48,53 @@ namespace NationalInstruments.XNET.SystemDesigner.Tests
             Assert.Contains("XNETDeviceHardwareAliasDisplayService", module.QueryService<HardwareAliasDisplayService>().Select(s => s.GetType().Name));
             Assert.Equal(SystemDocumentCommandHardwareNameDisplayType.ReadOnlyTextBox, type);
             Assert.Null(choices);
+        }
+
+        [Fact]
+        public void ACablePaneShowsPortNumberAndProtocolButNoSerialNumber()
+        {
+            var facade = AutomotiveEthernetModuleCatalogItemTests.CreateSystemModel();
+            IProcess cable;
+            using (var transaction = facade.TransactionManager.BeginTransaction("Build", TransactionPurpose.User))
+            {
+                cable = facade.Instantiate(CANHS_XcvrCableCatalogItem.Name);
+                transaction.Commit();
+            }
+            var context = new Mock<ICommandPresentationContext> { DefaultValue = DefaultValue.Mock };
+            var commands = typeof(XNETSymbols).Assembly.GetType("NationalInstruments.XNET.SystemDesigner.Plugin.SystemDiagram.Design.XNETCommands", true);
+
+            CommandContentService.CreateConfigurationPaneCommandContent(context.Object, cable);
+
+            foreach (var name in new[] { "PortNumber", "Protocol" })
+            {
+                var command = (ICommandEx)commands.GetField(name).GetValue(null);
+                context.Verify(c => c.Add(command, It.IsAny<ICommandVisualFactory>()));
+            }
+            context.Verify(c => c.Remove(IdentityCommands.SerialNumber));
+        }
+
+        [Fact]
+        public void APortNumberCommandShowsTheSelectedPortsNumberOrNotAvailable()
+        {
+            var module = PlaceTwoPortPciModule(out var facade);
+            var port = module.SelfAndDescendantContent.OfKind<SubD9ConnectorKind>().First();
+            using (var transaction = facade.TransactionManager.BeginTransaction("Set", TransactionPurpose.User))
+            {
+                port.SetValue(XNETSymbols.XNET_PortNumber, 2);
+                transaction.Commit();
+            }
+            // The rule the port number command runs on its selection (the command itself is a WPF relay command).
+            var update = typeof(XNETSymbols).Assembly.GetType("NationalInstruments.XNET.SystemDesigner.Plugin.SystemDiagram.Design.XNETCommandHelpers", true)
+                .GetMethod("UpdateCommandTextWithSymbol", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).MakeGenericMethod(typeof(int));
+            var selected = new Mock<IViewModel>();
+            selected.As<IProvideSystemDocumentContent>().Setup(v => v.SystemModelContent).Returns(port);
+            var parameter = new TextCommandParameter();
+
+            update.Invoke(null, new object[] { XNETSymbols.XNET_PortNumber, parameter, new[] { selected.Object } });
+            Assert.Equal("2", parameter.Text);
+
+            update.Invoke(null, new object[] { XNETSymbols.XNET_PortNumber, parameter, new IViewModel[0] });
+            Assert.Equal(Plugin.LocalizedStrings.Value_not_available, parameter.Text);
         }
 
         [Fact]

@@ -6,6 +6,9 @@ namespace System.Windows.Media
     {
         public static SolidColorBrush White { get; } = new SolidColorBrush(Colors.White);
 
+        // The font helpers measure text in black.
+        public static SolidColorBrush Black { get; } = new SolidColorBrush(Colors.Black);
+
         public static SolidColorBrush Gray { get; } = new SolidColorBrush(Colors.Gray);
     }
 }

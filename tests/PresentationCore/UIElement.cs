@@ -4,7 +4,8 @@
 // The core's platform visual names the element's visibility property as it loads (the VI's clipboard formats).
 namespace System.Windows
 {
-    public class UIElement : IInputElement
+    // As in WPF, an element is a visual (a dependency object), and its visibility is a dependency property.
+    public class UIElement : System.Windows.Media.Visual, IInputElement
     {
         public static readonly DependencyProperty VisibilityProperty =
             DependencyProperty.Register("Visibility", typeof(Visibility), typeof(UIElement), new PropertyMetadata(Visibility.Visible));
@@ -20,5 +21,10 @@ namespace System.Windows
 
         // The panel's edit control listens for double-clicks as it is made; no click comes here.
         public event System.Windows.Input.MouseButtonEventHandler PreviewMouseLeftButtonDown { add { } remove { } }
+
+        // 405's text boxes commit their text when the keyboard focus leaves them; no focus moves here.
+        public event System.Windows.Input.KeyboardFocusChangedEventHandler GotKeyboardFocus { add { } remove { } }
+
+        public event System.Windows.Input.KeyboardFocusChangedEventHandler LostKeyboardFocus { add { } remove { } }
     }
 }

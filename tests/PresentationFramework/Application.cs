@@ -22,6 +22,10 @@ namespace System.Windows
         // The application's resources, where the shell controls' theme helpers find their styles.
         public ResourceDictionary Resources { get; } = new ResourceDictionary();
 
+        // The core's font helpers read the IDE font from the application's resources; as in WPF, a key not found is null
+        // (there are no theme resources here).
+        public object TryFindResource(object resourceKey) => Resources[resourceKey];
+
         // The resource helpers read a component's file (pack URI "/Name;component/path") from the assembly's compiled
         // resources (Name.g.resources, keyed by the lower-case path), as WPF does; a missing one is an IOException.
         public static Resources.StreamResourceInfo GetResourceStream(Uri uriResource)

@@ -3,7 +3,8 @@
 // The syntax editor's license provider adorns an element once it is loaded; no element is ever shown here.
 namespace System.Windows
 {
-    public class FrameworkElement
+    // As in WPF, a framework element is an element (UIElement.cs).
+    public class FrameworkElement : UIElement
     {
         public event RoutedEventHandler Loaded
         {

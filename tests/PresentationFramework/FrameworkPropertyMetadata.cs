@@ -1,10 +1,11 @@
 // Stand-in for the WPF runtime under Mono, which has no PresentationFramework (see DataTemplate.cs).
 // The syntax editor's shared library registers its dependency properties with framework metadata; here it is the
-// base property metadata of Mono's WindowsBase: a default value, or (given null, as the library does) a change callback.
+// element metadata (UIPropertyMetadata, as in WPF), the base property metadata of Mono's WindowsBase: a default value,
+// or (given null, as the library does) a change callback.
 // The core's platform dependency properties (364) also pass options and callbacks; the options are not kept.
 namespace System.Windows
 {
-    public class FrameworkPropertyMetadata : PropertyMetadata
+    public class FrameworkPropertyMetadata : UIPropertyMetadata
     {
         public FrameworkPropertyMetadata(object defaultValue)
             : base(defaultValue)

@@ -43,7 +43,7 @@ namespace NationalInstruments.VI.HierarchyViewer.Design
 
         private static bool CanShowCallHierarchy(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
         {
-            var envoy = parameter.GetPreferredEnvoyFromCommandParameter();
+            var envoy = HierarchyViewerCommandExtensions.GetPreferredEnvoyFromCommandParameter(parameter);
             // Only VIs can start a call hierarchy, so the context menu command is enabled just for
             // them.
             return IsEnvoySupportedOnCallHierarchy(envoy);
@@ -80,7 +80,7 @@ namespace NationalInstruments.VI.HierarchyViewer.Design
             var documentManager = host?.GetSharedExportedValueOrDefault<IDocumentManager>();
             if (documentManager is null) {return; }
 
-            var envoy = parameter.GetPreferredEnvoyFromCommandParameter();
+            var envoy = HierarchyViewerCommandExtensions.GetPreferredEnvoyFromCommandParameter(parameter);
 
             // This check is repeated here because the handler can run without CanShowCallHierarchy
             // being checked first.
@@ -96,7 +96,7 @@ namespace NationalInstruments.VI.HierarchyViewer.Design
         {
             // The document is found or created for the start item's parent. The graph below is
             // still built from the start item itself.
-            var envoy = startEnvoy.GetParentEnvoy();
+            var envoy = HierarchyViewerCommandExtensions.GetParentEnvoy(startEnvoy);
             var newViewerDocument =
                 HierarchyDocumentHelper.FindOrCreateHierarchyDocument<CallHierarchyDocument>(envoy,
                     CallHierarchyDefinition.ModelDefinitionTypeKeyword);
@@ -119,7 +119,7 @@ namespace NationalInstruments.VI.HierarchyViewer.Design
         {
             // The cast throws if the target does not implement IQualifiedScopeService. The
             // document is keyed on the parent of the target's envoy.
-            var envoy = ((IQualifiedScopeService)target).Envoy.GetParentEnvoy();
+            var envoy = HierarchyViewerCommandExtensions.GetParentEnvoy(((IQualifiedScopeService)target).Envoy);
             var newViewerDocument =
                 HierarchyDocumentHelper.FindOrCreateHierarchyDocument<CallHierarchyDocument>(envoy,
                     CallHierarchyDefinition.ModelDefinitionTypeKeyword);

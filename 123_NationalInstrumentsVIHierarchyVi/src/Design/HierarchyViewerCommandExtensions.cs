@@ -41,7 +41,7 @@ namespace NationalInstruments.VI.HierarchyViewer.Design
             var targetScopeService = envoy.GetOwningTrueTargetScope();
             // The target's default build spec envoy is preferred. The target's own envoy is used
             // only when there is no build spec.
-            var parentEnvoy = ComponentEditor.DefaultComponentHelpers.GetDefaultBuildSpecEnvoy(targetScopeService) ?? targetScopeService.Envoy;
+            var parentEnvoy = global::NationalInstruments.ComponentEditor.SourceModel.DefaultComponentHelpers.GetDefaultBuildSpecEnvoy(targetScopeService) ?? targetScopeService.Envoy;
             return parentEnvoy;
         }
 

@@ -83,7 +83,6 @@ namespace NationalInstruments.ExternalCode.SourceModel
 
                 // Scale down the terminal hotspots to a smaller icon.
                 scaledIcon.Model.IconTemplate.ForEachDescendantOfType<PathModel>(
-                                    x => true,
                                     y => y.Height = DotNetEntryPoint.ScaleLinearly(y.Height, IconModel.Model.Height, Icon.DefaultHeight));
 
                 return scaledIcon;
@@ -97,7 +96,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
                 // G-Code nodes can have .NET Enum parameters. The parameter data type is the enum type used in the .NET dll.
                 // The parameter data type should not be used as a CreateControl context because the CreateControlContext
                 // has slightly different requirements - it should be a value taken from PanelPaletteIdentifier.Types.
-                foreach (var item in TargetModel.Components.OfType<DotNetEntryPointParameter>())
+                foreach (var item in TargetElement.Components.OfType<DotNetEntryPointParameter>())
                 {
                     // A parameter is matched to the terminal by name. If no enum parameter
                     // qualifies for a ring, the generic control builder is used instead.
@@ -123,7 +122,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
                 // G-Code nodes can have .NET Enum parameters. The parameter data type is the enum type used in the .NET dll.
                 // To wire a dotnet enum parameter with a control, the control needs to come from the dll itself - this
                 // is done through the created enummModel.
-                foreach(var item in TargetModel.Components.OfType<DotNetEntryPointParameter>())
+                foreach(var item in TargetElement.Components.OfType<DotNetEntryPointParameter>())
                 {
                     if(item.Name == terminal.Description &&
                         item.ParameterDataType is DotNetEnumParameterDataType dotNetEnumParameterDataType)

@@ -79,7 +79,7 @@ namespace NationalInstruments.HierarchyViewer.Design
 
             // The layout result is passed on so the designer can bring the laid-out diagram into
             // view.
-            var layoutResult = host.GetSharedExportedValue<AutoLayoutManager>().DoLayout(diagram);
+            var layoutResult = host.GetSharedExportedValue<AutoLayoutManager>().DoLayout(diagram, diagram.CreateLayoutContext());
             DiagramCleanupCommands.TryBringDiagramIntoView(site, site.ActiveDocumentEditor.Designer, layoutResult);
 
             // Reselection happens only if something was selected before the layout.
@@ -87,7 +87,7 @@ namespace NationalInstruments.HierarchyViewer.Design
             {
                 if (selectedItem != default(PlatformVisual))
                 {
-                    selectionTool.SelectItem(selectedItem, true);
+                    selectionTool.SelectItem(selectedItem.AsFrameworkElement?.DataContext as IViewModel, true);
                 }
             }
         }

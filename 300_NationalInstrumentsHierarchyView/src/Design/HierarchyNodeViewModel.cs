@@ -432,7 +432,7 @@ namespace NationalInstruments.HierarchyViewer.Design
                 {
                     // Only exceptions that ExceptionHelper accepts are logged here. Any others
                     // propagate out of the task.
-                    Log.LogError(2908418780U, e, "Error while loading envoy {0}.", envoy.Name);
+                    Log.LogError(2908418780U, e, string.Format(System.Globalization.CultureInfo.InvariantCulture, "Error while loading envoy {0}.", envoy.Name));
                 }
             }
             else

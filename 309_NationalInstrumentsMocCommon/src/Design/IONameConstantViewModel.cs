@@ -3,6 +3,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
+using NationalInstruments.ExecutionFramework;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using TransactedTextBox = NationalInstruments.Design.TransactedTextBox;
@@ -30,6 +31,15 @@ namespace NationalInstruments.MocCommon.Design
         }
 
         private IONameConstant NameConstant => Model as IONameConstant;
+
+        /// <summary>Gets the constant's instance data (as 362's IO name control view model gives its control's).</summary>
+        public InstanceDataDictionary InstanceData => NameConstant?.InstanceData;
+
+        /// <summary>Gets the name control provider of the constant (as 362's IO name control view model finds it).</summary>
+        public INameControlProvider Provider => NameConstant?.FindINameControlProvider();
+
+        /// <summary>Gets the name of the selected resource: the constant's text.</summary>
+        public string SelectedResource => NameConstant?.Text;
 
         /// <summary>
         /// Gets the text shown: the type (ShowType), the namespace (ShowNamespace) and the resource name, one per line.

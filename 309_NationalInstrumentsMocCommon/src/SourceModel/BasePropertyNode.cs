@@ -780,7 +780,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         {
             get
             {
-                var envoy = ElementServices.ReferencingEnvoy;
+                var envoy = ElementServices?.ReferencingEnvoy;
                 return envoy == null ? QualifiedName.Empty : envoy.MakeRelativeDependencyName();
             }
         }

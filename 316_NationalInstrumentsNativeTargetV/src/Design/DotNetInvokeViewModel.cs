@@ -182,7 +182,7 @@ namespace NationalInstruments.NativeTarget.VI.Design
                     // from reflection.
                     if (!selectedDotNetInvokeViewModel.MethodChoiceCache.Any())
                     {
-                        Type type = dotNetClassType.GetTypeIfPreviouslyConverted();
+                        Type type = DotNetTypeParseHelperDeprecated.GetTypeIfPreviouslyConverted(dotNetClassType);
 
                         // Constructors come first, then public methods; the sort below reorders
                         // them all by label.
@@ -190,7 +190,7 @@ namespace NationalInstruments.NativeTarget.VI.Design
                         {
                             // Format as neat name
                             var constructorName = CreateMethodName(constructor);
-                            selectedDotNetInvokeViewModel.MethodChoiceCache.Add(new ChoiceCommandParameterChoice(constructor, lab: constructorName));
+                            selectedDotNetInvokeViewModel.MethodChoiceCache.Add(new ChoiceCommandParameterChoice(constructor, label: constructorName));
                         }
 
                         // IsSpecialName filters property accessors, event add/remove and operator
@@ -199,7 +199,7 @@ namespace NationalInstruments.NativeTarget.VI.Design
                         {
                             // Format as neat name
                             var methodName = CreateMethodName(method);
-                            selectedDotNetInvokeViewModel.MethodChoiceCache.Add(new ChoiceCommandParameterChoice(method, lab: methodName));
+                            selectedDotNetInvokeViewModel.MethodChoiceCache.Add(new ChoiceCommandParameterChoice(method, label: methodName));
                         }
                     }
 

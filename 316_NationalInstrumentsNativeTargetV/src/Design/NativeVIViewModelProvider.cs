@@ -1,4 +1,5 @@
 using NationalInstruments.Core;
+using NationalInstruments.Design;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.NativeTarget.VI.SourceModel;
 using NationalInstruments.Shell;
@@ -36,9 +37,9 @@ namespace NationalInstruments.NativeTarget.VI.Design
                 return new DotNetInvokeViewModel(e) as IElementViewModel;
             });
 
-            // Only literals of the AutomationRefnum kind get this view model; other literals are
-            // left to other providers.
-            AddSupportedModel<ILiteralModel>(nameof(AutomationRefnum), e =>
+            // Only literals whose facade is AutomationRefnum (351's AutomationReferenceBehavior) get this view model;
+            // other literals are left to other providers.
+            AddSupportedModel<ILiteralModel>("AutomationRefnum", e =>
             {
                 return new AutomationRefnumLiteralViewModel(e) as IElementViewModel;
             });

@@ -117,6 +117,15 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
             }
         }
 
+        /// <summary>The target is always initialized: the callback is told at once that initialization succeeded.</summary>
+        public void Initialize(InitializationToken token, System.Action<IMethodCallTarget, System.Exception> initializeComplete)
+        {
+            initializeComplete?.Invoke(this, null);
+        }
+
+        /// <summary>A .NET method never calls back into the diagram that calls it.</summary>
+        public RecursionSupport Recursion => RecursionSupport.DisallowsRecursion;
+
         /// <inheritdoc/>
         public void RegisterFixupForFailedInitialization(object fixupRegistrant, System.Predicate<IDependencyTargetExport> canExecuteFixup, System.Action<IDependencyTargetExport> executeFixup)
         {
@@ -303,7 +312,7 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
             base.Init(info);
             // The class type starts as Void, so instance terminals get Void until a class is
             // chosen.
-            DotNetClassType = DataTypes.PFTypes.Void;
+            DotNetClassType = PFTypes.Void;
         }
 
         /// <summary>
@@ -528,7 +537,7 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
             layout.HasErrorTerminals = true;
             // The layout creates the terminals first; the instance terminals can only be typed
             // after they exist.
-            layout.LayoutMethodCall(MethodCallSignatureChangeReason.FunctionSignatureInitialized);
+            layout.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
 
             var isStatic = newTarget.Signature.GetIsStatic();
             if (!isStatic)
@@ -568,7 +577,7 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
             }
             else
             {
-                instanceTerminal.DataType = DataTypes.PFTypes.Void;
+                instanceTerminal.DataType = PFTypes.Void;
             }
         }
 
@@ -604,7 +613,7 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
             {
                 if (CallTarget == null)
                 {
-                    return DataTypes.PFTypes.Unknown;
+                    return PFTypes.Unknown;
                 }
 
                 return CallTarget.Signature;
@@ -614,7 +623,7 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
                 return DotNetClassType;
             }
 
-            return DataTypes.PFTypes.Unknown;
+            return PFTypes.Unknown;
         }
 
         private ValriTor _dotNetClassType;
@@ -696,7 +705,7 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
             // may lack it.
             type = NIMethodCallTarget.AddDoesNotImplementMocCompilerAttribute(type);
 
-            var methodCall = NationalInstruments.Dfir.MethodCall.CreateWithErrorTerminals(diagram: null, DotNetClassType, type);
+            var methodCall = NationalInstruments.Dfir.MethodCall.CreateWithErrorTerminals(parentDiagram: null, DotNetClassType, type);
 
             // Now we need to map our terminals to the dfir terminals, we start at a different
             // offset depending on the if the method is static or not.

@@ -43,7 +43,7 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
             // The literal takes the exact refnum type from the context, so that type is kept by
             // the literal that is created.
             autoProxyObjectLiteral.DataType = context.Type;
-            var autoProxyObjectLiteralBehavior = AutomationRefnumBehavior.Create(ElementCreateInfo.ForNew);
+            var autoProxyObjectLiteralBehavior = AutomationReferenceBehavior.Create(ElementCreateInfo.ForNew);
             autoProxyObjectLiteral.AddLiteralFacade(autoProxyObjectLiteralBehavior);
             return autoProxyObjectLiteral;
         }

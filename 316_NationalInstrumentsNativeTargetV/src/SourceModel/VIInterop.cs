@@ -213,7 +213,7 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, Globals.DiagramNamespace);
+                return XName.Get(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
             }
         }
 
@@ -273,7 +273,7 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
         /// </summary>
         /// <param name="elementCreateInfo">Create information for the element to be created.</param>
         /// <returns>a new instance of VIInterop</returns>
-        [XmlParserFactoryMethod(ElementName, Globals.DiagramNamespace)]
+        [XmlParserFactoryMethod(ElementName, NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName)]
         public static VIInterop Create(IElementCreateInfo elementCreateInfo)
         {
             // The dictionary has to be filled before Init, because SetDefaultInteropVersion reads

@@ -70,7 +70,22 @@ namespace NationalInstruments.PanelCommon.Design
         /// <inheritdoc />
         public void OnAddedToVisualTree()
         {
+            AddToHtml();
+        }
+
+        /// <inheritdoc />
+        public void AddToHtml()
+        {
             (_viewModel as IHtmlViewModel)?.AddElementToHtml();
+        }
+
+        /// <summary>Tells the view model's element in the page that it is in an editor (219's graph legends and tools, the
+        /// data grid): the page is only ever told so, never the reverse.</summary>
+        public void SetIsInEditMode()
+        {
+            var isInEditMode = new JsonObject();
+            isInEditMode["isInEditMode"] = JsonModelDataTypeSerializer.SerializeBoolean(true);
+            UpdateProperty(isInEditMode);
         }
 
         /// <inheritdoc />

@@ -29,6 +29,9 @@ namespace NationalInstruments.PanelCommon.Design
         /// <summary>Called as the view model's view is put into the designer: the view model adds its element to the page.</summary>
         void OnAddedToVisualTree();
 
+        /// <summary>Has the view model add its element to the page (its <see cref="IHtmlViewModel.AddElementToHtml"/>).</summary>
+        void AddToHtml();
+
         /// <summary>Called before the view model's view is taken out of the designer: its element leaves the page.</summary>
         void PreRemovedFromVisualTree();
 

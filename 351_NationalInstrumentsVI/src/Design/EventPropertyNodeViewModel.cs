@@ -126,22 +126,22 @@ namespace NationalInstruments.VI.Design
         public override void ModelPropertyChanged(Element modelElement, string propertyName, TransactionItem transactionItem)
         {
             base.ModelPropertyChanged(modelElement, propertyName, transactionItem);
-            if (propertyName == ModelPropertySupport.GetPropertyName(EventPropertyNode.InstanceDataTypePropertyId))
+            if (propertyName == EventPropertyNode.InstanceDataTypePropertySymbol.Name)
             {
                 // A new instance type means a new set of properties, so the whole list is built
                 // again.
                 RefreshEventPropertyItems();
             }
 
-            if (propertyName == ModelPropertySupport.GetPropertyName(VerticalGrowNode.TerminalsPropertyId))
+            if (propertyName == VerticalGrowNode.NodeTerminalsPropertyName)
             {
                 // A change to the terminals reorders the items to match them again, but does not
                 // rebuild them.
                 RearrangeEventPropertyItems();
             }
 
-            if (propertyName == ModelPropertySupport.GetPropertyName(VerticalGrowNode.VerticalChunkCountPropertyId) ||
-                propertyName == ModelPropertySupport.GetPropertyName(EventPropertyItemTerminal.ConnectedTerminalPropertyId) ||
+            if (propertyName == nameof(VerticalGrowNode.VerticalChunkCount) ||
+                propertyName == nameof(EventPropertyItemTerminal.ConnectedTerminal) ||
                 IsEventTerminalPropertyChange(modelElement, propertyName))
             {
                 NotifyPropertyChanged(nameof(EventPropertyItems));
@@ -229,7 +229,7 @@ namespace NationalInstruments.VI.Design
             _eventPropertyItems.Clear();
             // Only visible properties are kept, and the new order is written back to the model so
             // that it persists.
-            _eventPropertyItems.AddRange(Model.Instance.GetProperties().Where(p => p.Options.IsVisible()).Select(p => new EventPropertyItem(p, this)));
+            _eventPropertyItems.AddRange(Model.Properties.Where(p => p.Options.IsVisible()).Select(p => new EventPropertyItem(p, this)));
             Model.UpdatePropertyPathsInSemanticOrder(EventPropertyItems.Select(item => item.PropertyPath));
             NotifyPropertyChanged(nameof(EventPropertyItems));
         }

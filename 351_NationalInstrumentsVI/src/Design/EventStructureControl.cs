@@ -99,7 +99,7 @@ namespace NationalInstruments.VI.Design
         {
             base.OnRender(drawingContext);
 
-            RenderData.Render(this, drawingContext, DataSource, RenderSize);
+            RenderData.Render(this, drawingContext, ViewModel?.RenderData, RenderSize);
         }
 
         /// <inheritdoc/>

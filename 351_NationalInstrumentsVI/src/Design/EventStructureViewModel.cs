@@ -826,7 +826,7 @@ namespace NationalInstruments.VI.Design
 				}
 
 				// Event data and filter groups appear only when the feature toggle is on.
-				if (FeatureToggles.VIFeatureToggles.IsEventPropertyNodeRightRailContentEnabled)
+				if (NationalInstruments.Restricted.FeatureToggles.VIFeatureToggles.IsEventPropertyNodeRightRailContentEnabled)
 				{
 					CreateEventPropertyNodeCommandContent(context);
 				}
@@ -885,7 +885,7 @@ namespace NationalInstruments.VI.Design
 		{
 			// This is marked as a non-user transaction because it only changes which case is
 			// shown.
-			TransactionManager.Transact("Select Case", TransactionPurpose.NonUser, true, () =>
+			TransactionManager.Transact("Select Case", TransactionPurpose.NonUser, () =>
 			{
 				EventStructure.SelectedDiagram = diagram;
 			});
@@ -1068,7 +1068,7 @@ namespace NationalInstruments.VI.Design
 		/// <summary>
 		/// Used to group the Event Structure commands.
 		/// </summary>
-		private static readonly ICommandEx _eventCasesGroupCommand = new ShellRelayCommand()
+		private static readonly ShellRelayCommand _eventCasesGroupCommand = new ShellRelayCommand()
 		{
 			UniqueId = "EventStructure.EventCasesGroupCommand",
 			LabelTitle = VIMethodCallViewModelStrings.EventStructureViewModel_EventCasesCommandName,

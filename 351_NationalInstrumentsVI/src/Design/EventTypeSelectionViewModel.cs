@@ -90,7 +90,7 @@ namespace NationalInstruments.VI.Design
             var notifyEventCategoriesForEventType = new Dictionary<string, PopupMenuItem>();
             var filterEventCategoriesForEventType = new Dictionary<string, PopupMenuItem>();
 
-            var notifyTopLevelMenuItem = new PopupMenuItem(autoCheckable: false)
+            var notifyTopLevelMenuItem = new PopupMenuItem(false)
             {
                 Header = LocalizedStrings.NotifyEventsTopLevelHeader,
                 StaysOpenOnClick = true,
@@ -99,7 +99,7 @@ namespace NationalInstruments.VI.Design
                 ShowIcon = false
             };
 
-            var filterTopLevelMenuItem = new PopupMenuItem(autoCheckable: false)
+            var filterTopLevelMenuItem = new PopupMenuItem(false)
             {
                 Header = LocalizedStrings.FilterEventsTopLevelHeader,
                 StaysOpenOnClick = true,
@@ -135,7 +135,7 @@ namespace NationalInstruments.VI.Design
                     // comes up; the same category name can still appear in both sections.
                     if (!string.IsNullOrEmpty(categoryName) && !filterEventCategoriesForEventType.TryGetValue(categoryName, out categorizedMenu))
                     {
-                        categorizedMenu = new PopupMenuItem(autoCheckable: true) { Header = categoryName, ShowIcon = false };
+                        categorizedMenu = new PopupMenuItem(true) { Header = categoryName, ShowIcon = false };
                         filterEventCategoriesForEventType.Add(categoryName, categorizedMenu);
                         filterEvents.Add(categorizedMenu);
                     }
@@ -144,7 +144,7 @@ namespace NationalInstruments.VI.Design
                 {
                     if (!string.IsNullOrEmpty(categoryName) && !notifyEventCategoriesForEventType.TryGetValue(categoryName, out categorizedMenu))
                     {
-                        categorizedMenu = new PopupMenuItem(autoCheckable: true) { Header = categoryName, ShowIcon = false };
+                        categorizedMenu = new PopupMenuItem(true) { Header = categoryName, ShowIcon = false };
                         notifyEventCategoriesForEventType.Add(categoryName, categorizedMenu);
                         notifyEvents.Add(categorizedMenu);
                     }
@@ -160,7 +160,7 @@ namespace NationalInstruments.VI.Design
 
                 // The event and the source configuration are attached to the parameter so the
                 // command handlers can find them again through QueryService.
-                var menuItem = new PopupMenuItem(autoCheckable: true) { ShowIcon = false, Command = selectEventTypeCommand };
+                var menuItem = new PopupMenuItem(true) { ShowIcon = false, Command = selectEventTypeCommand };
                 ((BaseCommandParameter)menuItem.CommandParameter).AttachService(diagramEvent);
                 ((BaseCommandParameter)menuItem.CommandParameter).AttachService(_eventSourceConfiguration);
 

@@ -437,6 +437,7 @@ namespace NationalInstruments.VI.Design
             {
                 builder = new NativeMethodCallTargetBuilder(DefaultMethodName, DefaultLibraryPath);
                 builder.StringEncoding = NativeMethodStringEncoding.Utf8;
+                builder.ReturnType = SolvaNia.Void;
             }
             else
             {
@@ -457,6 +458,11 @@ namespace NationalInstruments.VI.Design
                 builder.AbortCallbackMethodName = valriTor.GetAbortCallbackMethodName();
                 builder.ErrorCheckingLevel = valriTor.GetErrorCheckingLevel();
                 builder.MocCompilable = !valriTor.DoesNotImplementMocCompilerAttribute();
+                builder.ReturnType = valriTor.GetReturnType();
+                foreach (ValriTor parameter in valriTor.GetParameters())
+                {
+                    builder.AddParameter(parameter.GetDataType(), parameter.GetName());
+                }
             }
 
             // Fields are written directly, bypassing SetField, so no notification or validation

@@ -154,8 +154,8 @@ namespace NationalInstruments.VI.Design
             // see the type underneath.
             if (dataType.IsCallLibraryAttributedLayerCreated())
             {
-                IsConstant = dataType.IsConstant();
-                ArrayMinimumSize = dataType.IsMinimumSizeType(out string s) ? s : string.Empty;
+                IsConstant = NativeMethodParameterType.IsConstant(dataType);
+                ArrayMinimumSize = NativeMethodParameterType.IsMinimumSizeType(dataType, out string s) ? s : string.Empty;
                 dataType = dataType.GetAttributedType();
             }
             else
@@ -172,7 +172,7 @@ namespace NationalInstruments.VI.Design
             if (dataType.IsArrayDataPointer())
             {
                 PointerType = NativeParameterPointerType.ArrayDataPointer;
-                ValriTor arrayType = dataType.GetArrayTypeFromArrayDataPointer();
+                ValriTor arrayType = NativeMethodParameterType.GetArrayTypeFromArrayDataPointer(dataType);
 
                 // If the array type is an adapt to type, then leave it as such.
                 if (!arrayType.IsAdaptToType())
@@ -265,11 +265,11 @@ namespace NationalInstruments.VI.Design
                     {
                         if (PointerType == NativeParameterPointerType.PointerToArrayHandle)
                         {                            
-                            dataType = dataType.MakeArrayHandlePointer();                            
+                            dataType = NativeMethodParameterType.MakeArrayHandlePointer(dataType);                            
                         }
                         else if (PointerType == NativeParameterPointerType.ArrayDataPointer)
                         {                           
-                            dataType = dataType.MakeArrayDataPointer();
+                            dataType = NativeMethodParameterType.MakeArrayDataPointer(dataType);
                         }
                     }
                 }
@@ -286,14 +286,14 @@ namespace NationalInstruments.VI.Design
             {
                 // No rank is applied, matching the constructor, which leaves an adapt-to array
                 // data pointer unranked.
-                dataType = dataType.MakeArrayDataPointer();
+                dataType = NativeMethodParameterType.MakeArrayDataPointer(dataType);
             }
 
             // The attribute layer is always added, mirroring what the constructor strips. A
             // minimum size is written only while HasArrayMinimumSize holds. Example: a 1-D
             // ArrayDataPointer keeps "n", while switching it to ArrayHandle writes an empty
             // string.
-            dataType = dataType.CreateCallLibraryAttributedType(IsConstant, HasArrayMinimumSize ? ArrayMinimumSize : string.Empty);
+            dataType = NativeMethodParameterType.CreateCallLibraryAttributedType(dataType, IsConstant, HasArrayMinimumSize ? ArrayMinimumSize : string.Empty);
 
             return dataType;
         }
@@ -320,7 +320,7 @@ namespace NationalInstruments.VI.Design
                     // propertyName must name a public property of this type. A failed lookup gives
                     // null, which Attribute.IsDefined rejects with an exception.
                     var propInfo = GetType().GetProperty(propertyName);
-                    OnPropertyChanged(propertyName, validationRequired: Attribute.IsDefined(propInfo, typeof(ValidateIfChangedAttribute)));
+                    OnPropertyChanged(propertyName, requiresValidation: Attribute.IsDefined(propInfo, typeof(ValidateIfChangedAttribute)));
 
                     // Sometimes interdependent properties are not properly updated in the UI, so we manually raise the PropertyChanged event for those.
                     foreach (var dependentProp in GetType().GetProperties().Where(prop => Attribute.IsDefined(prop, typeof(CalculatedPropertyAttribute))))

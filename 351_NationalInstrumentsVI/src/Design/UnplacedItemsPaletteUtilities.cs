@@ -5,6 +5,7 @@ using NationalInstruments.Composition;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
+using NationalInstruments.Restricted.Design;
 using NationalInstruments.Restricted.VI.Design;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
@@ -35,6 +36,31 @@ namespace NationalInstruments.VI.Design
         public static string GetUnplacedPaletteItemId(this Content content)
         {
             return content.Identifier.ToString();
+        }
+
+        /// <summary>
+        /// Gets the view model of a palette's unplaced items category (the item whose palette element is an
+        /// <see cref="UnplacedItemsPaletteCategory"/>), among the item view models the palette has made; null when it holds none.
+        /// </summary>
+        /// <param name="palette">The palette's view model (the palette control's or the docked palette's).</param>
+        /// <returns>The category's view model, or null.</returns>
+        public static IPaletteItemViewModel GetUnplacedPaletteCategory(this IDockedPaletteViewModel palette)
+        {
+            var items = (palette as PaletteControlViewModel)?.AllPaletteItems ?? (palette as DockedPaletteViewModel)?.ModelToViewModelMap.Values;
+            return items?.OfType<PaletteItemViewModelBase>().FirstOrDefault(item => item.ElementModel is UnplacedItemsPaletteCategory);
+        }
+
+        /// <summary>
+        /// Gets the leaf of an unplaced item in the unplaced items category's view model: the child whose id is the item's
+        /// <see cref="GetUnplacedPaletteItemId"/>; null when it holds none.
+        /// </summary>
+        /// <param name="unplacedItemsCategory">The category's view model.</param>
+        /// <param name="unplacedItem">The unplaced item.</param>
+        /// <returns>The leaf's view model, or null.</returns>
+        public static IPaletteItemViewModel GetUnplacedPaletteItem(this IPaletteItemViewModel unplacedItemsCategory, Content unplacedItem)
+        {
+            var id = unplacedItem.GetUnplacedPaletteItemId();
+            return unplacedItemsCategory?.Children.FirstOrDefault(child => child.UniqueId == id);
         }
 
         private static void OnPlaceAllUnplacedItems(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)

@@ -47,6 +47,11 @@ namespace NationalInstruments.Controls
         }
 
         /// <summary>
+        /// Gets or sets whether the item shows an icon (351's event type menu headers show none). Default value is true.
+        /// </summary>
+        public bool ShowIcon { get; set; } = true;
+
+        /// <summary>
         /// Gets or sets whether or not to use the highlighted checked style.
         /// </summary>
         public bool HighlightCheckedStyle

@@ -162,5 +162,8 @@ namespace NationalInstruments.DynamicProperties
 
         // Named by the data-communications TCP/UDP mutations (258); all 32 bits are taken and nothing reads it: no flag of its own.
         RequireMutationInWhenMajorVersionChange = 0,
+
+        // Named by 371's value-per-pulse attribute renames; all 32 bits are taken and nothing reads it: no flag of its own.
+        KeepOldIfValueEqualsDefault = 0,
     }
 }

@@ -93,7 +93,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
             // The hostname is always taken from the user alias, not from a hostname attribute in
             // the bag.
             var tcpPrimaryHostname = displayName;
-            var itemPropertyBagId = bag.GetResourceIdentifier();
+            var itemPropertyBagId = HardwareManagerUtilities.GetResourceIdentifier(bag);
             var deviceIsAddedButUnreserved = DaqNetworkPropertyBagHelpers.IsAddedButNotReservedDaqNetworkDeviceBag(bag);
             var registrationState = DaqNetworkPropertyBagHelpers.GetBagRegistrationState(bag);
             return new DaqNetworkAvailableHardwareInfo(hardwareIdentifier, serialNumber, displayName, comment, ipAddress, macAddress, tcpPrimaryHostname,

@@ -429,7 +429,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram {
         }
 
         private Task CallRefreshForReservationStatusOnPropertyBagAsync(IReadOnlyPropertyBag bag) {
-            var resourceId = bag.GetResourceIdentifier();
+            var resourceId = HardwareManagerUtilities.GetResourceIdentifier(bag);
             var tags = new AttributeTag[] {DAQSysAPITags.LastReservationStatus};
             return _localHardwareManager.RefreshSingleItemAsync(resourceId, tags);
         }

@@ -14,7 +14,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// Exports the DAQmx device model catalog item for GALTAVO635664MS_7563.
     /// </summary>
     [ExportItemToCatalog(typeof(GALTAVO635664MS_7563CatalogItem), AccessModifier = CatalogAccessModifier.Baseline)]
-    [WithHardwareDetectionMetadata]
+    [WithHardwareDetectionMetadata(default(HardwareDetection))]
     [WithHardwareIdentifierMetadata(2, 14627, 30051)]
     [PartMetadata("LicenseIdentifier", new[] { "{CD798038-1278-4673-8EB9-C9AF2BC8807B}", "{D040593E-F184-4AE5-9FEF-C98560B096D8}" })]
     public class GALTAVO635664MS_7563CatalogItem : ICatalogItemExport<XSeriesUSBDeviceKind>
@@ -222,8 +222,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
             // The enum values are stored as int, so whatever reads these symbols gets the numeric
             // value, not the enum type.
-            builder.SetValue(deviceProcess, DiscoverySymbols.SupportedResetModes, (int)SupportedResetModes.Device);
-            builder.SetValue(deviceProcess, DiscoverySymbols.SupportedSelfTestModes, (int)SupportedSelfTestModes.Device);
+            builder.SetValue(deviceProcess, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.ReinitializeHardware);
+            builder.SetValue(deviceProcess, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.Basic);
             builder.SetValue(deviceProcess, DiscoverySymbols.SupportsSelfCalibration, true);
 
             // USB connector

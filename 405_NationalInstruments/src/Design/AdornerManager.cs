@@ -56,7 +56,7 @@ namespace NationalInstruments.Design
         }
 
         /// <summary>Gets the adorner of a type that an owner (a tool, a view model) shows on an element
-        /// (<see cref="AddActiveAdorner(DesignerToolViewModel, Adorner)"/>), the first one added; null when it shows none.</summary>
+        /// (<see cref="AddActiveAdorner(object, Adorner)"/>), the first one added; null when it shows none.</summary>
         /// <typeparam name="T">The adorner's type.</typeparam>
         /// <param name="owner">The owner that added the adorner.</param>
         /// <param name="adornedElement">The element the adorner adorns.</param>
@@ -141,12 +141,13 @@ namespace NationalInstruments.Design
             }
         }
 
-        /// <summary>Adds an adorner a tool shows (309's debugging tool: probes, breakpoints, execution highlights) to the
-        /// designer's adorner layer (that of the element it adorns when the designer has none); the tool removes it again
-        /// (<see cref="RemoveAdorner(DesignerToolViewModel, Adorner)"/>).</summary>
-        /// <param name="tool">The tool.</param>
+        /// <summary>Adds an adorner a tool or a view model shows (309's debugging tool: probes, breakpoints, execution
+        /// highlights; 300's hierarchy nodes: their hidden-callers glyph) to the designer's adorner layer (that of the
+        /// element it adorns when the designer has none); the owner removes it again
+        /// (<see cref="RemoveAdorner(object, Adorner)"/>).</summary>
+        /// <param name="tool">The tool or view model that shows it.</param>
         /// <param name="adorner">The adorner.</param>
-        public void AddActiveAdorner(DesignerToolViewModel tool, Adorner adorner)
+        public void AddActiveAdorner(object tool, Adorner adorner)
         {
             var layer = AdornerLayer ?? (adorner.AdornedElement == null ? null : AdornerLayer.GetAdornerLayer(adorner.AdornedElement));
             if (layer != null && !(layer.GetAdorners(adorner.AdornedElement)?.Contains(adorner) ?? false))
@@ -167,10 +168,10 @@ namespace NationalInstruments.Design
             }
         }
 
-        /// <summary>Removes an adorner a tool added (<see cref="AddActiveAdorner"/>).</summary>
-        /// <param name="tool">The tool.</param>
+        /// <summary>Removes an adorner a tool or view model added (<see cref="AddActiveAdorner"/>).</summary>
+        /// <param name="tool">The tool or view model.</param>
         /// <param name="adorner">The adorner.</param>
-        public void RemoveAdorner(DesignerToolViewModel tool, Adorner adorner)
+        public void RemoveAdorner(object tool, Adorner adorner)
         {
             RemoveAdorner(adorner.AdornedElement, adorner);
         }

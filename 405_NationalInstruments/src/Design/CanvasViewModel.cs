@@ -78,7 +78,7 @@ namespace NationalInstruments.Design
 
         /// <summary>Gives a child's view its model's size.</summary>
         /// <param name="childViewModel">The child's view model.</param>
-        public virtual void UpdateChildViewSize(ViewElementViewModel childViewModel)
+        public override void UpdateChildViewSize(ViewElementViewModel childViewModel)
         {
             var view = childViewModel.View.AsFrameworkElement;
             if (view != null)

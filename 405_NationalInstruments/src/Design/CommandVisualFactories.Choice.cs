@@ -103,6 +103,10 @@ namespace NationalInstruments.Design
         /// system list opens 300 wide).</summary>
         public double PopupMinWidth { get; set; } = double.NaN;
 
+        /// <summary>Gets or sets whether the drop-down list makes the visuals of only the choices in view (219's glyph
+        /// picker: one choice a glyph).</summary>
+        public bool Virtualize { get; set; }
+
         /// <inheritdoc />
         protected override PlatformVisual CreateVisual()
         {
@@ -112,6 +116,11 @@ namespace NationalInstruments.Design
                 comboBox.ItemTemplate = ItemTemplate;
             }
             comboBox.IsEditable = IsEditable;
+            if (Virtualize)
+            {
+                comboBox.ItemsPanel = new ItemsPanelTemplate(new FrameworkElementFactory(typeof(VirtualizingStackPanel)));
+                VirtualizingPanel.SetIsVirtualizing(comboBox, true);
+            }
             if (!double.IsNaN(PopupMinWidth))
             {
                 var popupMinWidth = PopupMinWidth;
@@ -133,7 +142,7 @@ namespace NationalInstruments.Design
         {
             var factory = other as ChoiceComboBoxFactory;
             return base.CanReuse(other) && factory != null && factory.ItemTemplate == ItemTemplate && factory.IsEditable == IsEditable
-                && factory.Width.Equals(Width) && factory.PopupMinWidth.Equals(PopupMinWidth);
+                && factory.Width.Equals(Width) && factory.PopupMinWidth.Equals(PopupMinWidth) && factory.Virtualize == Virtualize;
         }
     }
 }

@@ -67,7 +67,7 @@ namespace NationalInstruments.Design
                 DocumentEditControl.AddSelectionChangedHandler(editControl, OnSelectionChanged);
                 _observedEditControl = editControl;
             }
-            var selection = site?.ActiveSelection.ToList();
+            var selection = (site?.ActiveDocument as DefinitionDocument)?.ShowConfigurationPane == false ? null : site?.ActiveSelection.ToList();
             View.NoSelection.Visibility = selection == null || selection.Count == 0 ? Visibility.Visible : Visibility.Collapsed;
             var context = selection == null ? null : site.CommandContentManager.GetContext(selection);
             _visualRecycler.PopulateVisuals(new CollectionOrderVisualCollectionProvider(View.Body.Children), ConfigurationHeaderHelpers.GetConfigurationPaneContent(context), context);

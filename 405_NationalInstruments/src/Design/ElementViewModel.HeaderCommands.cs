@@ -64,5 +64,26 @@ namespace NationalInstruments.Design
             TextCommandParameter.SetText(parameter, GetCommonText(GetSelectedElements(selection).Select(element => element.Documentation?.Name)));
             return false;
         }
+
+        // The header commands' CanExecute over a selection the caller has filtered (351's event structure hands in its
+        // structure for a selected event property node).
+
+        /// <summary>The type name command's CanExecute over a filtered selection.</summary>
+        public static bool CanExecuteTypeNameFromFilteredSelection(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
+        {
+            return CanExecuteTypeName(parameter, selection, host, site);
+        }
+
+        /// <summary>The icon command's CanExecute over a filtered selection.</summary>
+        public static bool CanExecuteIconFromFilteredSelection(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
+        {
+            return CanExecuteIcon(parameter, selection, host, site);
+        }
+
+        /// <summary>The header instance name command's CanExecute over a filtered selection.</summary>
+        public static bool CanExecuteHeaderInstanceNameFromFilteredSelection(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
+        {
+            return CanExecuteHeaderInstanceName(parameter, selection, host, site);
+        }
     }
 }

@@ -37,7 +37,10 @@ namespace NationalInstruments.Design
         Attached,
         Copy,
         ReparentOnCanAdd,
-        DuplicateItems
+        DuplicateItems,
+        // 219's HTML layout panel and cluster (in-process values, as above).
+        Exact,
+        StackLayout
     }
 
     /// <summary>

@@ -43,5 +43,18 @@ namespace NationalInstruments.Design
         /// <param name="source">The view.</param>
         /// <returns>Whether it can be selected.</returns>
         bool IsSelectable(PlatformVisual source);
+
+        /// <summary>Called when the view model is selected (300's hierarchy nodes select their wires through it).</summary>
+        /// <param name="mode">How it is selected.</param>
+        /// <param name="source">The visual pressed, or the null visual.</param>
+        /// <param name="elementSelection">The selection it joins, or null.</param>
+        /// <param name="position">Where the press was, or null.</param>
+        /// <returns>Whether the view model is selected.</returns>
+        bool Select(DesignerSelectionMode mode, PlatformVisual source, ElementSelection elementSelection, UIPosition position);
+
+        /// <summary>Called when the view model is deselected.</summary>
+        /// <param name="wasHardSelected">Whether it was selected (not only shown as interacted with).</param>
+        /// <param name="deselectSoftSelectionOnly">Whether only its soft selection goes.</param>
+        void Deselect(bool wasHardSelected, bool deselectSoftSelectionOnly);
     }
 }

@@ -13,6 +13,24 @@ namespace NationalInstruments.Design
         {
         }
 
+        /// <summary>Sizes a child's view; nothing by default: the child's view takes its model's size itself, and a canvas
+        /// sizes it again (<see cref="CanvasViewModel.UpdateChildViewSize"/>).</summary>
+        /// <param name="childViewModel">The child's view model.</param>
+        public virtual void UpdateChildViewSize(ViewElementViewModel childViewModel)
+        {
+        }
+
+        /// <summary>Offers each child's view model to <see cref="AddChild"/> again (a child whose view is in is left): a
+        /// view model that takes no children until its own view is in the visual tree (219's HTML containers) adds the
+        /// ones it let pass.</summary>
+        protected void AddPendingChildren()
+        {
+            foreach (var child in ChildViewModels)
+            {
+                AddChild(child);
+            }
+        }
+
         /// <summary>Gets the place of a child's view model among the view models of the model's children.</summary>
         /// <param name="child">The child's view model.</param>
         /// <returns>Its index, or -1 when it is none of them.</returns>

@@ -60,6 +60,9 @@ namespace NationalInstruments.Design
             model?.AddObserver(this);
         }
 
+        /// <summary>Gets the component's model (a UI model), as <see cref="VisualViewModel.Model"/> gives a visual's.</summary>
+        public new UIModel Model => Element as UIModel;
+
         /// <summary>Gets the component's view (the object CreateView made or RebindView bound), or null.</summary>
         public object ProxiedElement { get; private set; }
 
@@ -107,6 +110,24 @@ namespace NationalInstruments.Design
             var entry = Entry;
             entry.BindToView(view, view);
             InitializeProxiedObject(Element);
+        }
+
+        /// <summary>Called as the component's view is put into its owner's view; nothing by default (the owner adds the
+        /// view: 219's HTML graphs add their components' elements to the editor's page themselves).</summary>
+        protected virtual void OnAddedToVisualTree()
+        {
+        }
+
+        /// <summary>Called when an interactive operation of the given kind starts on this view model; nothing by default.</summary>
+        /// <param name="kind">The kind of the operation.</param>
+        public virtual void BeginInteractiveOperation(InteractiveOperationKind kind)
+        {
+        }
+
+        /// <summary>Called when an interactive operation of the given kind ends on this view model; nothing by default.</summary>
+        /// <param name="kind">The kind of the operation.</param>
+        public virtual void EndInteractiveOperation(InteractiveOperationKind kind)
+        {
         }
 
         /// <summary>

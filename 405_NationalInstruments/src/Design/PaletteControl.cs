@@ -155,6 +155,14 @@ namespace NationalInstruments.Design
             return viewModel != null && _visuals.TryGetValue(viewModel, out visual);
         }
 
+        /// <summary>Waits for the palette's opening to complete: this control opens its sub-palette with no animation, so
+        /// it waits for the layout and loading its dispatcher has queued (each item button registers its visual when loaded).</summary>
+        /// <returns>A task that completes when they have run.</returns>
+        public System.Threading.Tasks.Task WaitForAnimationsToCompleteAsync()
+        {
+            return Dispatcher.InvokeAsync(() => { }, System.Windows.Threading.DispatcherPriority.Loaded).Task;
+        }
+
         /// <summary>Lets the visual of an item show another item (the same item of a palette made again).</summary>
         /// <param name="oldViewModel">The item it showed.</param>
         /// <param name="newViewModel">The item it shows now.</param>

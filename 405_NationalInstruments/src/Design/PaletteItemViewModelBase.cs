@@ -298,6 +298,17 @@ namespace NationalInstruments.Design
         /// <summary>Gets the docked palette that shows the item (null for an item of the palette control).</summary>
         public DockedPaletteViewModel OwningPalette { get; private set; }
 
+        /// <summary>Gets whether the item's button shows its tool tip (true unless <see cref="SetShowUnplacedItemsToolTip"/> hid it).</summary>
+        public bool ShowUnplacedItemsToolTip { get; private set; } = true;
+
+        /// <summary>Sets whether the item's button shows its tool tip (the compare window hides the unplaced items category's, which
+        /// shows the category's difference status instead).</summary>
+        /// <param name="show">Whether the tool tip shows.</param>
+        public void SetShowUnplacedItemsToolTip(bool show)
+        {
+            ShowUnplacedItemsToolTip = show;
+        }
+
         /// <inheritdoc />
         public override void Initialize(PaletteElement paletteModel, IViewModel mocHostingViewModel, DockedPaletteViewModel owningDockedPaletteVM)
         {

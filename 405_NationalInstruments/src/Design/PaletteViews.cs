@@ -35,6 +35,14 @@ namespace NationalInstruments.Design
         public IPaletteItemViewModel ViewModel => DataContext as IPaletteItemViewModel;
 
         /// <inheritdoc />
+        protected override void OnToolTipOpening(ToolTipEventArgs e)
+        {
+            base.OnToolTipOpening(e);
+            // An item whose tool tip was hidden (DockedPaletteItemViewModel.SetShowUnplacedItemsToolTip) shows none.
+            e.Handled |= (ViewModel as DockedPaletteItemViewModel)?.ShowUnplacedItemsToolTip == false;
+        }
+
+        /// <inheritdoc />
         protected override void OnClick()
         {
             base.OnClick();

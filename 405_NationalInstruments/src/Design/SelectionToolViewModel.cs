@@ -120,10 +120,11 @@ namespace NationalInstruments.Design
             return visual?.GetValue(SelectionToolProperty) as SelectionToolViewModel;
         }
 
-        /// <summary>Gets the selection tool of a designer (its view model), or null when it has none.</summary>
+        /// <summary>Gets the selection tool of a designer (its view model), or of the designer an element's view model is in
+        /// (309's literals, 300's hierarchy wires); null when it has none.</summary>
         public static SelectionToolViewModel GetSelectionTool(IViewModel designer)
         {
-            return (designer as DesignerEditControlViewModel)?.SelectionTool;
+            return (designer as DesignerEditControlViewModel)?.SelectionTool ?? (designer as IElementViewModel)?.EditControl?.SelectionTool;
         }
 
         /// <summary>Redraws the selection adorners of the selection tool a view is shown under (after a change of the
@@ -170,6 +171,10 @@ namespace NationalInstruments.Design
         /// <summary>Gets or sets whether softly selected items' rectangles take clicks (hard selected ones always do).</summary>
         public bool HitTestVisibleSoftSelection { get; set; }
 
+        /// <summary>Gets or sets whether a Shift (or Ctrl) click adds to the selection; when not, a click makes the item
+        /// the selection alone (300's hierarchy documents select one node at a time). True by default.</summary>
+        public bool AllowMultiSelect { get; set; } = true;
+
         /// <summary>Gets or sets the stroke of the selection rectangles (the system's highlight brush unless set).</summary>
         public Brush SelectionBrush
         {
@@ -210,7 +215,7 @@ namespace NationalInstruments.Design
         {
             var extendKeyDown = KeyboardHelpers.IsShiftKeyDown()
                 || ((viewModel as IExtendSelectionSupport)?.ControlKeyExtendsSelection == true && KeyboardHelpers.IsCtrlKeyDown());
-            return extendKeyDown && !IsItemSelected(viewModel);
+            return AllowMultiSelect && extendKeyDown && !IsItemSelected(viewModel);
         }
 
         /// <summary>
@@ -399,6 +404,7 @@ namespace NationalInstruments.Design
         /// </summary>
         public bool Press(SMPoint point, bool extend)
         {
+            extend &= AllowMultiSelect;
             _queuedSelection = null;
             _pressedItem = Designer?.GetHitTest(point)?.ClosestSelectable;
             _clickPoint = point;

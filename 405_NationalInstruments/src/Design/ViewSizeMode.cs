@@ -85,6 +85,10 @@ namespace NationalInstruments.Design
 
         // 219's slider and radio button group (an in-process value).
         Local = 1 << 24,
+
+        // 219's cursor legend and hyperlink (in-process values).
+        AllowAutosizing = 1 << 25,
+        AllowUserInteraction = 1 << 26,
     }
 
     /// <summary>

@@ -175,6 +175,12 @@ namespace NationalInstruments.Design
             {
                 drawingContext.DrawGeometry(null, new Pen((Brush)pen.Brush ?? Brushes.Black, pen.Thickness), geometry);
             }
+            if (DiagramCanvas.DrawJunctionDots)
+            {
+                drawingContext.PushTransform(new TranslateTransform(-Offset.X, -Offset.Y));
+                viewModel.DrawJunctionDots(drawingContext, wire.WalkJoints());
+                drawingContext.Pop();
+            }
         }
 
         private void ObserveViewModel(WireViewModel viewModel)

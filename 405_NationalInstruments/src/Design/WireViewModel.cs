@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
+using System.Windows.Media;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel;
@@ -17,6 +18,8 @@ namespace NationalInstruments.Design
     {
         /// <summary>How far the arrow keys move the selected segments.</summary>
         protected const float MovementDelta = 1;
+
+        private const double JunctionDotRadius = 2.5;
 
         /// <summary>Initializes a new instance of the <see cref="WireViewModel"/> class.</summary>
         public WireViewModel(Wire wire)
@@ -116,6 +119,23 @@ namespace NationalInstruments.Design
             return renderInfo;
         }
 
+        /// <summary>
+        /// Draws the dots that mark the wire's junctions (joints where more than two segments meet) in the brush of the
+        /// wire's first pen; <see cref="WireControl"/> calls it after drawing the wire while
+        /// <see cref="DiagramCanvas.DrawJunctionDots"/> is set. A wire kind without dots (300's hierarchy wires) overrides it.
+        /// </summary>
+        /// <param name="drawingContext">The context to draw in, in the coordinates of the wire's diagram.</param>
+        /// <param name="wireJointPairs">The wire's joints (<see cref="SourceModel.Wire.WalkJoints()"/>).</param>
+        protected internal virtual void DrawJunctionDots(DrawingContext drawingContext, IEnumerable<AdjacentOrderedPair<WireJoint>> wireJointPairs)
+        {
+            var pen = ChooseRenderInfo().FirstOrDefault();
+            var brush = pen == null ? Brushes.Black : (Brush)pen.Brush ?? Brushes.Black;
+            foreach (var joint in wireJointPairs.Select(pair => pair.Current).Where(joint => joint.AdjacentJoints.Count() > 2))
+            {
+                drawingContext.DrawEllipse(brush, null, new Point(joint.X, joint.Y), JunctionDotRadius, JunctionDotRadius);
+            }
+        }
+
         /// <summary>Takes the broken segments out of the wire; nothing by default (309's wires remove the segments at the
         /// terminals with messages).</summary>
         public virtual void RemoveBrokenSegments()
@@ -144,6 +164,18 @@ namespace NationalInstruments.Design
         {
             return null;
         }
+
+        private FrameworkElement SelectionVisual => _selectionVisual ?? (_selectionVisual = CreateSelectionVisual());
+
+        private FrameworkElement _selectionVisual;
+
+        /// <summary>Gets whether the selection is outlined by the standard rectangles: only for a wire that makes no
+        /// selection visual of its own (<see cref="CreateSelectionVisual"/>).</summary>
+        public override bool ShowStandardSelectionAdorner => SelectionVisual == null;
+
+        /// <summary>Gets the wire's selection visual (made once, <see cref="CreateSelectionVisual"/>), or the null visual.</summary>
+        /// <returns>The visual.</returns>
+        public override PlatformVisual GetSelectionVisual() => SelectionVisual == null ? PlatformVisual.NullVisual : (PlatformVisual)(DependencyObject)SelectionVisual;
 
         /// <summary>Selects a segment of the wire.</summary>
         /// <param name="segment">The segment.</param>

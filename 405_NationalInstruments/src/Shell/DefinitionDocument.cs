@@ -68,6 +68,10 @@ namespace NationalInstruments.Shell
         /// <returns>True: the document goes on observing.</returns>
         public virtual bool ModelDetached(Element modelElement) => true;
 
+        /// <summary>Gets whether the selection configuration pane shows the configuration of the document's selection; by
+        /// default true (300's hierarchy document answers false).</summary>
+        public virtual bool ShowConfigurationPane => true;
+
         /// <summary>Raises <see cref="DocumentDisplayNameChanged"/>.</summary>
         protected void OnDocumentDisplayNameChanged() => DocumentDisplayNameChanged?.Invoke(this, EventArgs.Empty);
     }

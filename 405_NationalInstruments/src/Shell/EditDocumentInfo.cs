@@ -36,6 +36,8 @@ namespace NationalInstruments.Shell
         SingleActiveInstance = ActivateAny,
         MakeActiveAndEditable = ActivateAny,
         Reload = ActivateAny,
+        /// <summary>The name 300's hierarchy nodes use for <see cref="ActivateAny"/> (the called document's editor, made active).</summary>
+        Active = ActivateAny,
         /// <summary>The name 390 uses for <see cref="ByEditorType"/>.</summary>
         ExactMatch = ByEditorType,
         /// <summary>The name 309's class editor uses for <see cref="ByEditorType"/> (with the editor type it asks for).</summary>

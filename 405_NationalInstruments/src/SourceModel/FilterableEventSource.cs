@@ -59,5 +59,28 @@ namespace NationalInstruments.SourceModel
         {
             return ancestors == null || !ancestors.Any() ? source : new FilterableEventSource(source, ancestors);
         }
+
+        /// <summary>
+        /// Gets whether the event source (the filtered source, for a <see cref="FilterableEventSource"/>) is a <typeparamref name="T"/>
+        /// (351's event structure configuration groups the controls so).
+        /// </summary>
+        /// <typeparam name="T">The type asked for.</typeparam>
+        /// <param name="source">The event source.</param>
+        /// <returns>True when it is.</returns>
+        public static bool IsEventSourceType<T>(this IProvideDiagramEvents source) where T : class
+        {
+            return source.AsEventSourceType<T>() != null;
+        }
+
+        /// <summary>
+        /// Gets the event source (the filtered source, for a <see cref="FilterableEventSource"/>) as a <typeparamref name="T"/>, or null.
+        /// </summary>
+        /// <typeparam name="T">The type asked for.</typeparam>
+        /// <param name="source">The event source.</param>
+        /// <returns>The source as a <typeparamref name="T"/>, or null.</returns>
+        public static T AsEventSourceType<T>(this IProvideDiagramEvents source) where T : class
+        {
+            return ((source as FilterableEventSource)?.Source ?? source) as T;
+        }
     }
 }

@@ -53,6 +53,16 @@ namespace NationalInstruments.SourceModel
         ForFrontPanel = 1 << 19,
         HasConnectionHelper = 1 << 20,
         ResourceReferencesSupported = 1 << 21,
+        IncludeRecursive = 1 << 22,
+        LVIConsumingRuntime = 1 << 23,
+        IncludeAllDispatchables = 1 << 24,
+        ForRuntimeHtml = 1 << 25,
+        BundleResourcesForLocalPage = 1 << 26,
+        SetViaCachedPropertyQueue = 1 << 27,
+        SerializeDefaultValues = 1 << 28,
+        PreferGenericProperties = 1 << 29,
+        ExecutionHints = 1 << 30,
+        CdfProperty = 1 << 31,
     }
 
     /// <summary>

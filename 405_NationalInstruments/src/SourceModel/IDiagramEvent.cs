@@ -35,6 +35,9 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the name of the event.</summary>
         string EventName { get; }
 
+        /// <summary>Gets the name of the category the event is listed under; empty when none.</summary>
+        string CategoryName { get; }
+
         /// <summary>Gets the type of the event's data as the diagram sees it.</summary>
         ValriTor EventDataType { get; }
 

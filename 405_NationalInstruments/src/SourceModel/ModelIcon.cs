@@ -69,6 +69,9 @@ namespace NationalInstruments.SourceModel
         // Plain values 351's property node terminals name (D5).
         Operate = 13,
         Growable = 14,
+
+        // A plain value 295's .NET entry point names for its stacked terminal layout (D5: a node's template is not saved).
+        FlatView = 15,
     }
 
     /// <summary>

@@ -73,5 +73,8 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Named by 219's slider and radio button group (an in-process value).</summary>
         Default = 1 << 4,
+
+        /// <summary>Named by 219's drop-down and list box selectors (an in-process value).</summary>
+        Custom = 1 << 5,
     }
 }

@@ -69,5 +69,7 @@ namespace NationalInstruments.SourceModel
         StopAtParent = 12,
         Logical = 13,
         TransactionInProgress = 14,
+        // 219's drop-down selector (an in-process value): the search goes on to the root and the nearest match is taken.
+        FirstMatch,
     }
 }

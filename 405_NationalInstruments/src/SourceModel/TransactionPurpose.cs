@@ -183,5 +183,8 @@ namespace NationalInstruments.SourceModel
         /// <summary>The name a change shown for the moment goes by (267's breakpoint kept on its line as the text
         /// changes; 341's error detectors skip it): not saved, not the user's edit, <see cref="Ephemeral"/>.</summary>
         Preview = Ephemeral,
+        /// <summary>The name 300's hierarchy documents give the changes they commit at once (the document's file made, its
+        /// diagram cleared on close): a user's edit, as 381's VI compilation reads it (<see cref="User"/>).</summary>
+        Commit = User,
     }
 }

@@ -4,9 +4,19 @@ using System.Linq;
 namespace NationalInstruments.SourceModel
 {
     // Written new: the walk along a wire's joints that 351's sequence structure rule deletes dangling joints with,
-    // from a start joint outward.
+    // from a start joint outward; the walk from the wire's source end draws its junction dots and 300's hierarchy wires
+    // find the path to a selected caller with it.
     public partial class Wire
     {
+        /// <summary>
+        /// Walks the wire's joints depth first from the joint of its source end (the first joint when it has none).
+        /// </summary>
+        /// <returns>The joints in the order they are reached, each with the joint it was reached from.</returns>
+        public IEnumerable<AdjacentOrderedPair<WireJoint>> WalkJoints()
+        {
+            return WalkJoints(SourceTerminal?.Joint ?? Joints.FirstOrDefault());
+        }
+
         /// <summary>
         /// Walks the wire's joints depth first from a joint: each joint once, with the joint it was reached from.
         /// </summary>

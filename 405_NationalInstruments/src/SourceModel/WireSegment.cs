@@ -24,6 +24,9 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the joint at the second end.</summary>
         public WireJoint SecondJoint { get; }
 
+        /// <summary>Gets the segment's two joints, the first end first (300's hierarchy wires draw a highlight through them).</summary>
+        public IEnumerable<WireJoint> Joints => new[] { FirstJoint, SecondJoint };
+
         /// <summary>Gets the wire of the segment; null once the segment is no longer part of it (its joints were
         /// disconnected or collapsed).</summary>
         public Wire Wire

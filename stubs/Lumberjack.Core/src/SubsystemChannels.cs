@@ -54,7 +54,7 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
 
     public abstract class SubsystemChannel : UIModel, ISubsystemChannel
     {
-        private static readonly PropertySymbol UserAliasSymbol = ExposePropertySymbol<SubsystemChannel>(nameof(UserAlias), string.Empty);
+        public static readonly PropertySymbol UserAliasSymbol = ExposePropertySymbol<SubsystemChannel>(nameof(UserAlias), string.Empty);
 
         private static readonly PropertySymbol SourceSymbol = ExposePropertySymbol<SubsystemChannel>(nameof(Source), string.Empty);
 
@@ -168,6 +168,17 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
         public SampleRate SampleRate { get; set; }
     }
 
+    /// <summary>A data type that a consumer channel takes from the producer mapped to it.</summary>
+    public sealed class SupportedDataType
+    {
+        public SupportedDataType(ValriTor supportedType)
+        {
+            SupportedType = supportedType;
+        }
+
+        public ValriTor SupportedType { get; }
+    }
+
     /// <summary>
     /// A channel that consumes values (an output).
     /// </summary>
@@ -179,7 +190,7 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
         public const string ResetValueEnabledName = "ResetValueEnabled";
 
         public static readonly PropertySymbol MappingAliasSymbol = ExposePropertySymbol<ConsumerSubsystemChannel>(MappingAliasName, string.Empty);
-        private static readonly PropertySymbol IsSetpointControlledSymbol = ExposePropertySymbol<ConsumerSubsystemChannel>(IsSetpointControlledName, false);
+        public static readonly PropertySymbol IsSetpointControlledSymbol = ExposePropertySymbol<ConsumerSubsystemChannel>(IsSetpointControlledName, false);
         private static readonly PropertySymbol ResetValueSymbol = ExposePropertySymbol<ConsumerSubsystemChannel>(ResetValueName, 0d);
         private static readonly PropertySymbol ResetValueEnabledSymbol = ExposePropertySymbol<ConsumerSubsystemChannel>(ResetValueEnabledName, false);
 
@@ -228,6 +239,9 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
 
         /// <summary>The reset value a new channel starts with.</summary>
         protected virtual double DefaultResetValue => 0d;
+
+        /// <summary>The data types a producer mapped to the channel may have (filled by the channel's kind; not saved).</summary>
+        public List<SupportedDataType> SupportedDataTypes { get; } = new List<SupportedDataType>();
 
         /// <summary>Whether the mapped producer is one of the active system's channels.</summary>
         public bool MappedProducerCanBeUsedAsSource =>

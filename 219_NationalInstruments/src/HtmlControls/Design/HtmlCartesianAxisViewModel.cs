@@ -204,7 +204,7 @@ namespace NationalInstruments.HtmlControls.Design
         /// <inheritdoc />
         public override void SetContentFontToView()
         {
-            var contentFontSetting = Model.ContentFontSetting;
+            var contentFontSetting = ((UIComponentModel)Model).ContentFontSetting;
             // A null setting is skipped, so the view keeps its current font.
             if (contentFontSetting != null)
                 DoSetProperty(UIComponentModel.ContentFontSymbol, contentFontSetting);
@@ -216,7 +216,7 @@ namespace NationalInstruments.HtmlControls.Design
         /// <inheritdoc />
         public override void SetLabelFontToView()
         {
-            var labelSetting = Model.LabelFontSetting;
+            var labelSetting = ((UIComponentModel)Model).LabelFontSetting;
             if (labelSetting != null)
                 DoSetProperty(UIComponentModel.LabelFontSymbol, labelSetting);
         }

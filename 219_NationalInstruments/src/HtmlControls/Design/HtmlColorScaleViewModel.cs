@@ -182,7 +182,7 @@ namespace NationalInstruments.HtmlControls.Design
 
 		public override void SetContentFontToView()
 		{
-			FontSetting setting = ((UIComponentModel)Model).ContentFontSetting;
+			var setting = ((UIComponentModel)Model).ContentFontSetting;
 			// A null font setting sends nothing, so the view keeps its current font.
 			if (setting != null)
 			{
@@ -194,7 +194,7 @@ namespace NationalInstruments.HtmlControls.Design
 
 		public override void SetLabelFontToView()
 		{
-			FontSetting setting = ((UIComponentModel)Model).LabelFontSetting;
+			var setting = ((UIComponentModel)Model).LabelFontSetting;
 			if (setting != null)
 			{
 				DoSetProperty(HtmlColorScaleModel.LabelFontSymbol, setting);

@@ -209,7 +209,7 @@ namespace NationalInstruments.HtmlControls.Design
             _connectionHelper.UserInteractionChanged(operationKind, eventType);
 
             HtmlPathSelectorModel pathSelectorModel = (HtmlPathSelectorModel)this.Element;
-            LabelControl labelControl = pathSelectorModel.ToPanelControl().Label;
+            IPanelLabel labelControl = pathSelectorModel.ToPanelControl().Label;
             HtmlLabelModel labelModel = labelControl as HtmlLabelModel;
             // A label that is not an HtmlLabelModel, or that has no HTML view model, is skipped.
             IHtmlComponentViewModel labelViewModel = EditControl.TryGetViewModelForModel(labelModel) as IHtmlComponentViewModel;

@@ -16,7 +16,6 @@ using NationalInstruments.Shell;
 using NationalInstruments.Design;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
-using StyleProperties = NationalInstruments.Controls.Graphs.StyleProperties;
 
 namespace NationalInstruments.HtmlControls.Design
 {

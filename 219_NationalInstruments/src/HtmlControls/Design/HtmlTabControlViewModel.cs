@@ -445,7 +445,8 @@ namespace NationalInstruments.HtmlControls.Design
                 {
                     visibility = PlatformVisibility.Visible;
                 }
-                childViewModel.View.Visibility = visibility;
+                var childView = childViewModel.View;
+                childView.Visibility = visibility;
             }
         }
 
@@ -526,7 +527,8 @@ namespace NationalInstruments.HtmlControls.Design
                         {
                             visibility = PlatformVisibility.Visible;
                         }
-                        childViewModel.View.Visibility = visibility;
+                        var childView = childViewModel.View;
+                        childView.Visibility = visibility;
                     }
                     break;
 

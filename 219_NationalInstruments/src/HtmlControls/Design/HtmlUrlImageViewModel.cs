@@ -201,7 +201,7 @@ namespace NationalInstruments.HtmlControls.Design
 
 
             HtmlUrlImageModel hyperlinkControlModel = (HtmlUrlImageModel)this.Element;
-            LabelControl labelControl = hyperlinkControlModel.ToPanelControl().Label;
+            IPanelLabel labelControl = hyperlinkControlModel.ToPanelControl().Label;
             HtmlLabelModel labelModel = labelControl as HtmlLabelModel;
             // A label that is not an HtmlLabelModel, or that has no HTML view model, is skipped.
             IHtmlComponentViewModel labelViewModel = EditControl.TryGetViewModelForModel(labelModel) as IHtmlComponentViewModel;

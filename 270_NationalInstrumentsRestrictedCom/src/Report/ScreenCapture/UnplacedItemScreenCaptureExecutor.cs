@@ -38,7 +38,7 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.Report.ScreenCaptu
             // With the new palette, each task looks up its item through the designer's docked
             // palette. Otherwise the older docked unplaced-items palette control must already be
             // in the visual tree.
-            if (FeatureToggles.PlatformFrameworkFeatureToggles.IsNewPaletteEnabled)
+            if (NationalInstruments.FeatureToggles.PlatformFrameworkFeatureToggles.IsNewPaletteEnabled)
             {
                 // Task.WhenAll starts all captures together, and a failure in any one faults the
                 // returned task.
@@ -78,8 +78,8 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.Report.ScreenCaptu
             // Only the first wrapper of each task is used. An empty ElementWrappers makes First
             // throw.
             Element uninspectedElement = task.ElementWrappers.First().HighlightElement;
-            var options = new FindViewModelOptions(findSelectableViewModels: true, fillScopeParents: false);
-            var paletteItemViewModel = unplacedItemsViewModel.FindViewModelForModelElement(uninspectedElement, options);
+            var options = new FindViewModelOptions();
+            var paletteItemViewModel = unplacedItemsViewModel.FindViewModelForModelElement(uninspectedElement, options, null);
             // The presenter is matched by reference equality between its DataContext and the found
             // view model. No match means no picture for this task, not an error.
             var selectedItemPresenter = allUnplacedItems.FirstOrDefault(item => item.DataContext == paletteItemViewModel);
@@ -103,7 +103,7 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.Report.ScreenCaptu
         private async Task GenerateScreenCaptureAsync(ScreenCaptureTask task, DocumentEditControl editControl)
         {
             Element inspectingElement = task.ElementWrappers.First().HighlightElement;
-            var options = new FindViewModelOptions(true, false);
+            var options = new FindViewModelOptions();
             // The returned view model is not used. Awaiting only delays the capture until the
             // lookup callback runs or 10 seconds pass.
             await FindViewModelForModelElementAsync(editControl, inspectingElement, options);
@@ -146,7 +146,7 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.Report.ScreenCaptu
         {
             // Only presenters whose DataContext is a PaletteItemViewModelBase count as unplaced
             // items.
-            return unplacedItemsPaletteControl.UnplacedItemsPalette.FindVisualChildren<ContentPresenter>(control => control.DataContext is PaletteItemViewModelBase);
+            return VisualTreeWalker.FindVisualChildren<ContentPresenter>(unplacedItemsPaletteControl.UnplacedItemsPalette, control => control.DataContext is PaletteItemViewModelBase);
         }
 
         private IPaletteItemViewModel GetUnplacedPaletteItem(DocumentEditControl editControl, Content unplacedItem)

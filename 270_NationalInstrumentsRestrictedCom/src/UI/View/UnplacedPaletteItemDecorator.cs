@@ -47,7 +47,7 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.UI.View
                 {
                     //we need to hide the tool tip because we show the difference status 
                     unplacedItemCategoryViewModel.SetShowUnplacedItemsToolTip(false);
-                    var paletteViewModel = GetPaletteControl(subEditControl)?.ViewModel;
+                    var paletteViewModel = GetPaletteControl(subEditControl)?.ViewModel as PaletteControlViewModel;
                     if (paletteViewModel != null)
                     {
                         // Each new child visual in the palette re-runs Refresh. This lets items
@@ -93,7 +93,7 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.UI.View
                 AttachAdornerToUnplacedItemCategory(paletteControl, unplacedItemCategoryViewModel, editControlAdorners, unplacedItemDifferences);
 
                 // With decoration disabled, items are not dimmed and no item outlines are drawn.
-                bool hasDecoration = compareDocument.DecorationOptionsViewModel.DecorationOption != DecorationOption.Disabled;
+                bool hasDecoration = compareDocument.DecorationOptionsViewModel.DecorationOption != DecorationOption.NoDecoration;
 
                 AttachAdornerToUnplacedItem(paletteControl, unplacedItemCategoryViewModel, editControlAdorners, unplacedItemDifferences, hasDecoration);
             }
@@ -128,7 +128,7 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.UI.View
             List<OneSideObjectViewModel> unplacedItemDifferences, bool hasDecoration)
         {
             // Item adorners need the sub-palette to be open, since the item visuals live there.
-            if (((ISubPaletteViewModel)paletteControl.ViewModel).IsSubPaletteVisible == false)
+            if (((IPaletteViewModel)paletteControl.ViewModel).IsSubPaletteVisible == false)
             {
                 return;
             }
@@ -208,10 +208,11 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.UI.View
                 // ends up with only this one.
                 adornerLayer.Clear(adornedElement);
 
-                var genericAdorner = new GenericAdorner(adornedElement, adornerControl, isAdornerMouseTransparent: true, adornerLayer: adornerLayer, modifier: null)
+                var genericAdorner = new GenericAdorner(adornedElement, adornerControl, false, adornerLayer, null)
                 {
-                    AdornerPlacement = AdornerPlacementType.ElementBounds,
-                    SizeToAdornedElement = true
+                    AdornerPlacement = AdornerPlacementType.Filled,
+                    SizeToAdornedElement = true,
+                    IsHitTestVisible = false
                 };
                 var adorner = genericAdorner;
                 adornerLayer.Add(adorner, CompareViewAdornerLayers.ObjectBorderLayer);

@@ -191,6 +191,24 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             _hardwareMatchmakerController?.EnsureRegisteredForEvents();
         }
 
+        /// <summary>
+        /// Adds the system diagram's filtered rules: the exported rules that bind to its model definition type run in one
+        /// composited master rule over the system model's transaction caches (the live system and system management
+        /// definitions register their layout rule in it), as the shared resource collection's do.
+        /// </summary>
+        protected override void CreateBatchRules(ICollection<ModelBatchRule> rules)
+        {
+            base.CreateBatchRules(rules);
+            var systemRule = new CompositedMasterFilteredRule(Host, ModelDefinitionType);
+            systemRule.RegisterFactory(new SuperimpositionFilteredTransactionCacheFactory(SystemModelFacade));
+            systemRule.RegisterFactory(new SuperimpositionOwnerChangeFilteredTransactionCacheFactory(SystemModelFacade));
+            systemRule.RegisterFactory(new SystemModelOwnerChangeFilteredTransactionCacheFactory());
+            systemRule.RegisterRule(new CableWireUpdateSystemModelContentRule(this));
+            systemRule.RegisterRule(new CustomContentRegenerationRule(SystemModelFacade, this));
+            systemRule.RegisterRule(new PreventIconViewInsideChassisRule(this));
+            rules.Add(systemRule);
+        }
+
         /// <inheritdoc />
         protected override void OnDetaching()
         {

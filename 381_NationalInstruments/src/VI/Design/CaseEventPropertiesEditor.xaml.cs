@@ -44,7 +44,7 @@ namespace NationalInstruments.VI.Design
       {
          // Idle marks the end of a drag: the interactive transaction is closed and the next drag
          // starts a fresh one.
-         if (dataGridDragEventArgs.State == DataGridDragState.Idle && _transactionHelper != null)
+         if (dataGridDragEventArgs.State == DataGridDragState.DragEnded && _transactionHelper != null)
          {
             // Cleared first so the next drag does not revert a transaction that belongs to the
             // drag just ended.

@@ -75,7 +75,7 @@ namespace NationalInstruments.VI.Design
                 case NativeParameterDataType.Double:
                     return PFTypes.Double;
                 case NativeParameterDataType.PointerSizedInt:
-                    return PFTypes.IntPtr;
+                    return SolvaNia.IntPtr;
                 case NativeParameterDataType.UnsignedPointerSizedInt:
                     return PFTypes.UIntPtr;
                 case NativeParameterDataType.StringHandle:
@@ -85,7 +85,7 @@ namespace NationalInstruments.VI.Design
                 case NativeParameterDataType.PString:
                     return NativeMethodParameterType.PascalString;
                 case NativeParameterDataType.SingleAnalogWaveform:
-                    return PFTypes.SingleAnalogWaveform;
+                    return SolvaNia.SingleAnalogWaveform;
                 case NativeParameterDataType.DoubleAnalogWaveform:
                     return PFTypes.DoubleAnalogWaveform;
                 case NativeParameterDataType.DigitalWaveform:
@@ -142,15 +142,15 @@ namespace NationalInstruments.VI.Design
                     {
                         return NativeParameterDataType.UnsignedPointerSizedInt;
                     }
-                    else if (type.EqualsWithoutModifiers(NativeMethodParameterType.StringHandle))
+                    else if (type.Equals(NativeMethodParameterType.StringHandle))
                     {
                         return NativeParameterDataType.StringHandle;
                     }
-                    else if (type.EqualsWithoutModifiers(NativeMethodParameterType.CString))
+                    else if (type.Equals(NativeMethodParameterType.CString))
                     {
                         return NativeParameterDataType.CString;
                     }
-                    else if (type.EqualsWithoutModifiers(NativeMethodParameterType.PascalString))
+                    else if (type.Equals(NativeMethodParameterType.PascalString))
                     {
                         return NativeParameterDataType.PString;
                     }
@@ -166,11 +166,11 @@ namespace NationalInstruments.VI.Design
                     {
                         return NativeParameterDataType.DigitalWaveform;
                     }
-                    else if (type.EqualsWithoutModifiers(NativeMethodParameterType.AdaptToTypeHandleByValue))
+                    else if (type.Equals(NativeMethodParameterType.AdaptToTypeHandleByValue))
                     {
                         return NativeParameterDataType.AdaptToType;
                     }
-                    else if (type.EqualsWithoutModifiers(NativeMethodParameterType.InstanceDataPointer))
+                    else if (type.Equals(NativeMethodParameterType.InstanceDataPointer))
                     {
                         return NativeParameterDataType.InstanceDataPointer;
                     }

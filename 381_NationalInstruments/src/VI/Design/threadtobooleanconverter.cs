@@ -22,7 +22,7 @@ namespace NationalInstruments.VI.Design
             else
             {
                 // Any restriction other than UI counts as "Any" for the radio buttons.
-                bool isUI = (NativeMethodThreadingRestriction)value == NativeMethodThreadingRestriction.UI;
+                bool isUI = (NativeMethodThreadingRestriction)value == NativeMethodThreadingRestriction.UIThread;
                 bool stringIsUI = parameter.ToString() == "UI";
                 return isUI == stringIsUI;
             }
@@ -44,7 +44,7 @@ namespace NationalInstruments.VI.Design
                 var bool2 = parameter.ToString() == "UI";
                 if (bool1 == bool2)
                 {
-                    return NativeMethodThreadingRestriction.UI;
+                    return NativeMethodThreadingRestriction.UIThread;
                 }
                 else
                 {

@@ -7,7 +7,6 @@ using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.NativeTarget.Compiler.Dfir;
 using NationalInstruments.Core;
 
 namespace NationalInstruments.VI.Dfir
@@ -94,13 +93,6 @@ namespace NationalInstruments.VI.Dfir
 
     #endregion
 
-    #region protected members
-    protected override string GetTerminalNameByIndex(int index)
-    {
-      return Terminals[index].Name;
-    }
-    #endregion
-
     #region private members
 
     /// <summary>
@@ -151,33 +143,9 @@ namespace NationalInstruments.VI.Dfir
       return DecomposeStrategy.AfterSemanticAnalysis;
     }
 
-    /// <summary>
-    /// Decomposes at compile time into replaceArraySubset with terminals matched by index, so the
-    /// terminal order here must match that operation's order.
-    /// </summary>
     public override Task DecomposeAsync(Diagram diagram, DecompositionTerminalAssociator terminalAssociator, ISemanticAnalysisTargetInfo targetInfo, CompileCancellationToken cancellationToken)
     {
-      Diagram decomposeDiagram = diagram;
-      const string opName = "replaceArraySubset";
-      const string opIds = "repAry";
-      bool addSemantics = RuntimeBehaviorFlagsHelper.IsFunctional(RuntimeBehavior);
-      bool showAsFunctionCall = false;
-      LegacyNode node = LegacyNode.Create(decomposeDiagram, opName, opIds, addSemantics, showAsFunctionCall, Terminals.Count);
-
-      // Hook up input
-      for (int dfirTerminalIdx = 0; dfirTerminalIdx < Terminals.Count; dfirTerminalIdx++)
-      {
-        var nodeTerm = node.Terminals[dfirTerminalIdx];
-        nodeTerm.DataType = Terminals[dfirTerminalIdx].DataType;
-        nodeTerm.Direction = Terminals[dfirTerminalIdx].Direction;
-        terminalAssociator.AssociateTerminalByIndex(dfirTerminalIdx, nodeTerm);
-      }
-      // These flags select element replacement rather than diagonal replacement in the built-in
-      // operation.
-      node.Attributes.Add(new KeyValuePair<string, object>("diag", false));
-      node.Attributes.Add(new KeyValuePair<string, object>("ele", true));
-
-      return AsyncHelpers.CompletedTask;
+      throw new NotSupportedException();
     }
     #endregion
 

@@ -116,6 +116,9 @@ namespace NationalInstruments.Controls.Shell
             /// <summary>A plain list of the matching items (the names 295's assembly lists use).</summary>
             Flattened = SimpleFilter,
             Flat = SimpleFilter,
+
+            /// <summary>The matching items under their parents (351's event source tree).</summary>
+            ParentsAndMatches,
         }
 
         /// <summary>How the control lays itself out.</summary>
@@ -196,6 +199,9 @@ namespace NationalInstruments.Controls.Shell
 
         /// <summary>Gets or sets whether the number of matching items is shown above them.</summary>
         public bool FilteredItemsCountVisibleAboveResultsTree { get; set; }
+
+        /// <summary>Gets or sets the text that labels the count of selected items.</summary>
+        public string SelectedItemsCountTemplate { get; set; }
 
         /// <summary>Gets or sets whether a command that clears the selection is offered.</summary>
         public bool ShowClearSelectionCommand { get; set; } = true;

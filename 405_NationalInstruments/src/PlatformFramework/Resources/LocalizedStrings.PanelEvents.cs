@@ -3,5 +3,6 @@
 namespace NationalInstruments.PlatformFramework.Resources {
     public partial class LocalizedStrings {
         public static string EventDataDiscardField { get { return ResourceManager.GetString("EventDataDiscardField", resourceCulture); } }
+        public static string PanelControl_CategoryName { get { return ResourceManager.GetString("PanelControl_CategoryName", resourceCulture); } }
     }
 }

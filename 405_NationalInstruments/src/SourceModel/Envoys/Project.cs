@@ -221,14 +221,14 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
-        /// Gets the targets of the project that stand in no other target, without the default (null) target when the
-        /// options ask for that.
+        /// Gets the targets of the project that stand in no other target (all of them with
+        /// <see cref="GetTargetsOptions.AggregateSubTargets"/>), without the default (null) target when the options ask for that.
         /// </summary>
         /// <param name="options">Which targets.</param>
         /// <returns>The targets.</returns>
         public IList<ITargetScopeService> GetTargets(GetTargetsOptions options)
         {
-            return GetTargets(false)
+            return GetTargets(options.HasFlag(GetTargetsOptions.AggregateSubTargets))
                 .Where(target => !options.HasFlag(GetTargetsOptions.ExcludeDefaultTarget) || !target.IsNullTarget())
                 .Where(target => !options.HasFlag(GetTargetsOptions.Active) || target == ActiveTarget)
                 .ToList();
@@ -442,6 +442,13 @@ namespace NationalInstruments.SourceModel.Envoys
 
         /// <summary>Only the project's active target.</summary>
         Active = 2,
+
+        /// <summary>The targets inside other targets too (123's call hierarchy offers them all).</summary>
+        AggregateSubTargets = 4,
+
+        /// <summary>The name 123's call hierarchy passes for the host's own target: the default target, which is among
+        /// the targets unless <see cref="ExcludeDefaultTarget"/> is given.</summary>
+        IncludeHostPseudoTarget = None,
         // The names 259/390 pass: every target (no filter of this generation tells them apart), built-in targets left out
         // as the default target is.
         UseScopingHints = None,

@@ -163,4 +163,16 @@ namespace NationalInstruments.Lumberjack.Core.Commands
             UniqueId = uniqueId;
         }
     }
+
+    /// <summary>
+    /// Renames the selected channels: sets the name the user gives a channel (its user alias).
+    /// </summary>
+    public class SetFullNameCommand : Controls.PropertySymbolCommandWithErrors
+    {
+        public SetFullNameCommand(string uniqueId)
+            : base(ProcessingElementManagerFramework.SubsystemChannel.UserAliasSymbol, UIModelPropertySymbolDataModel.GetCreator())
+        {
+            UniqueId = uniqueId;
+        }
+    }
 }

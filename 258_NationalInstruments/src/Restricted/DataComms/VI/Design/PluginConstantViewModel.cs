@@ -98,7 +98,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Design
                 using (IActiveTransaction transaction = Element.TransactionManager.BeginTransaction("Update Data Type"))
                 {
                     var ioNameConstant = Element as IONameConstant;
-                    ioNameConstant.UdrClass = _newUdrClass;
+                    // IONameConstant.UdrClass is read from the data type: the type set here carries _newUdrClass.
                     ioNameConstant.DataType = _newDataType;
                     transaction.Commit();
                 }

@@ -28,5 +28,8 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model
         Digital = 17,
         Custom = 18,
         Pulse = 19,
+        // Named by the batch rules (a channel not yet chosen; a choice the channel does not offer); saved by name.
+        NotSet,
+        NotApplicable,
     }
 }

@@ -23,5 +23,8 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model
         Lvdt = 12,
         Rvdt = 13,
         Resistance = 14,
+        // Named by the batch rules (a channel not yet chosen; a choice the channel does not offer); saved by name.
+        NotSet,
+        NotApplicable,
     }
 }

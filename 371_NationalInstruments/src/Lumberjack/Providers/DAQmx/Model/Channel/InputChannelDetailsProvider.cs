@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
+using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;

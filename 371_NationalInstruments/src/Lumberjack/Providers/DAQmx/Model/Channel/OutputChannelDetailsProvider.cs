@@ -1,6 +1,7 @@
 using NationalInstruments.Lumberjack.Core;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
+using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
 using System.Collections.Generic;
 using System.Globalization;

@@ -31,6 +31,19 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel
         public static readonly PropertySymbol PhysicalGenerationSymbol =
             UIModel.ExposePropertySymbol<OutputChannelModel>(PhysicalGenerationName, PhysicalGeneration.None);
 
+        /// <summary>
+        /// The full name of the output that carries the value written to the channel (saved in its typed form, as the
+        /// file mutation that introduced it writes it).
+        /// </summary>
+        public static readonly PropertySymbol AppliedValueFullNameSymbol =
+            UIModel.ExposePropertySymbol<OutputChannelModel>(nameof(AppliedValueFullName), string.Empty, PropertyExpressionSerializer.StaticInstance);
+
+        public string AppliedValueFullName
+        {
+            get { return ImmediateValueOrDefault<string>(AppliedValueFullNameSymbol); }
+            set { SetOrReplaceImmediateValue(AppliedValueFullNameSymbol, value); }
+        }
+
         internal abstract IDatasheet CreateDatasheet(HardwareIdentifier hardwareIdentifier);
         internal abstract bool IsCompatibleCore(OutputChannelModel other);
 

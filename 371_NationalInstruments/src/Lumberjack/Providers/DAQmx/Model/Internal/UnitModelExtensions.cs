@@ -36,8 +36,8 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
         /// </summary>
         private static string CreateRatiometricAbbreviation(string numerator, string denominator)
         {
-            var numeratorWithParentheses = numerator.AddParenthesesIfNecessary();
-            var denominatorWithParentheses = denominator.AddParenthesesIfNecessary();
+            var numeratorWithParentheses = UnitsExtensions.AddParenthesesIfNecessary(numerator);
+            var denominatorWithParentheses = UnitsExtensions.AddParenthesesIfNecessary(denominator);
 
             return $"{numeratorWithParentheses}/{denominatorWithParentheses}";
         }

@@ -165,7 +165,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale
         public static readonly PropertySymbol FirstPointCalibrationTimestampSymbol = ExposePropertySymbol<TwoPointScaleModel>(
             FirstPointCalibrationTimestampName,
             DateTimeExtensions.InvalidDateTime,
-            defaultPropertySerializer: PropertyExpressionSerializer.StaticInstance,
+            serializer: PropertyExpressionSerializer.StaticInstance,
             attributes: PropertySymbolAttributes.DoNotPersistToDesign);
 
         /// <summary>
@@ -192,7 +192,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale
         public static readonly PropertySymbol SecondPointCalibrationTimestampSymbol = ExposePropertySymbol<TwoPointScaleModel>(
             SecondPointCalibrationTimestampName,
             DateTimeExtensions.InvalidDateTime,
-            defaultPropertySerializer: PropertyExpressionSerializer.StaticInstance,
+            serializer: PropertyExpressionSerializer.StaticInstance,
             attributes: PropertySymbolAttributes.DoNotPersistToDesign);
 
         /// <summary>

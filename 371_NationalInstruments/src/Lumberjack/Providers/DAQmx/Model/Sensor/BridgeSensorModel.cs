@@ -122,7 +122,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor
         public static readonly PropertySymbol InitialBridgeOffsetSymbol = ExposePropertySymbol<BridgeSensorModel>(
                  nameof(InitialBridgeOffset),
                  0.0,
-                 propertySerializer: PropertyExpressionSerializer.StaticInstance,
+                 serializer: PropertyExpressionSerializer.StaticInstance,
                  attributes: PropertySymbolAttributes.PersistedInFileOnly);
 
         /// <summary>
@@ -131,7 +131,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor
         public static readonly PropertySymbol BridgeOffsetCalibrationTimestampSymbol = ExposePropertySymbol<BridgeSensorModel>(
                  nameof(BridgeOffsetCalibrationTimestamp),
                  DateTimeExtensions.InvalidDateTime,
-                 propertySerializer: PropertyExpressionSerializer.StaticInstance,
+                 serializer: PropertyExpressionSerializer.StaticInstance,
                  attributes: PropertySymbolAttributes.PersistedInFileOnly);
 
         /// <summary>
@@ -142,7 +142,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor
             double.NaN,
             m => ((BridgeSensorModel)m).CalculatedShuntGain,
             (m, v) => ((BridgeSensorModel)m).CalculatedShuntGain = (double)v,
-            propertySerializer: PropertyExpressionSerializer.StaticInstance,
+            serializer: PropertyExpressionSerializer.StaticInstance,
             attributes: PropertySymbolAttributes.BrowsableForTransaction | PropertySymbolAttributes.PersistedInFileOnly);
 
         /// <summary>
@@ -150,7 +150,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor
         /// </summary>
         public static readonly PropertySymbol AppliedShuntGainSymbol =
             ExposePropertySymbol<BridgeSensorModel>(AppliedShuntGainName, double.NaN,
-            propertySerializer: PropertyExpressionSerializer.StaticInstance,
+            serializer: PropertyExpressionSerializer.StaticInstance,
             attributes: PropertySymbolAttributes.PersistedInFileOnly);
 
         /// <summary>
@@ -158,7 +158,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor
         /// </summary>
         public static readonly PropertySymbol AppliedShuntTimestampSymbol =
             ExposePropertySymbol<BridgeSensorModel>(AppliedShuntTimestampName, DateTimeExtensions.InvalidDateTime,
-            propertySerializer: PropertyExpressionSerializer.StaticInstance,
+            serializer: PropertyExpressionSerializer.StaticInstance,
             attributes: PropertySymbolAttributes.PersistedInFileOnly);
 
         /// <summary>

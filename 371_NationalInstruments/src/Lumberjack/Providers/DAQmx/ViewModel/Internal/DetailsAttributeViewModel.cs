@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
+using NationalInstruments.IOTable;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal

@@ -1,5 +1,6 @@
 using System;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
+using NationalInstruments.IOTable;
 using NationalInstruments.SourceModel;
 using NationalInstruments.CommonModel;
 using System.Collections.Generic;

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
+using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
 
 

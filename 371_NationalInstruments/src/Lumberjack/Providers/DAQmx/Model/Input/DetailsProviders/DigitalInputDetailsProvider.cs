@@ -1,5 +1,6 @@
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal;
+using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal;
 using System.Collections.Generic;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input.DetailsProviders

@@ -26,9 +26,9 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale.DetailsProv
         {
             return new List<string>
             {
-                AngularPositionEncoderScaleModel.PulsesPerRevolutionName,
-                AngularPositionEncoderScaleModel.InitialValueName,
-                AngularPositionEncoderScaleModel.ResetValueCountName,
+                PulsesPerRevolutionScalePropertyModel.ValueName,
+                ResettableInitialValueScalePropertyModel.ValueName,
+                ResettableInitialValueScalePropertyModel.ResetValueCountName,
             };
         }
     }

@@ -22,7 +22,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale.DetailsProv
         {
             return new[]
             {
-                AngularPulseEncoderScaleModel.PulsesPerRevolutionName
+                PulsesPerRevolutionScalePropertyModel.ValueName
             };
         }
     }

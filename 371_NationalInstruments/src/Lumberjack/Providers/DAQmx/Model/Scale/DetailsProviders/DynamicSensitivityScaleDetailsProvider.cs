@@ -22,8 +22,8 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale.DetailsProv
         {
             return new List<string>
             {
-                DynamicSensitivityScaleModel.SensitivityName,
-                DynamicSensitivityScaleModel.SensitivityUnitName
+                SensitivityScalePropertyModel.ValueName,
+                SensitivityScalePropertyModel.UnitName
             };
         }
     }

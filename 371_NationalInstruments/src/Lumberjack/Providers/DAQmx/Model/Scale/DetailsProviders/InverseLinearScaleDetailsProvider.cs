@@ -22,9 +22,9 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale.DetailsProv
         {
             return new List<string>
             {
-                InverseLinearScaleModel.SensitivityName,
-                InverseLinearScaleModel.SensitivityUnitName,
-                InverseLinearScaleModel.YInterceptName
+                SensitivityScalePropertyModel.ValueName,
+                SensitivityScalePropertyModel.UnitName,
+                ZeroedYInterceptPropertyModel.ValueName
             };
         }
     }

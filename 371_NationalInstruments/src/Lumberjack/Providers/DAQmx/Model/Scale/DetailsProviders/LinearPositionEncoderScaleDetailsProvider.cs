@@ -22,10 +22,10 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale.DetailsProv
         {
             return new List<string>
             {
-                LinearPositionEncoderScaleModel.InitialValueName,
-                LinearPositionEncoderScaleModel.ResetValueCountName,
-                LinearPositionEncoderScaleModel.ValuePerPulseName,
-                LinearPositionEncoderScaleModel.ValuePerPulseUnitName,
+                ResettableInitialValueScalePropertyModel.ValueName,
+                ResettableInitialValueScalePropertyModel.ResetValueCountName,
+                ValuePerPulsePropertyModel.ValueName,
+                ValuePerPulsePropertyModel.UnitName,
             };
         }
     }

@@ -22,8 +22,8 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale.DetailsProv
         {
             return new List<string>
             {
-                LinearPulseEncoderScaleModel.ValuePerPulseName,
-                LinearPulseEncoderScaleModel.ValuePerPulseUnitName
+                ValuePerPulsePropertyModel.ValueName,
+                ValuePerPulsePropertyModel.UnitName
             };
         }
     }

@@ -22,9 +22,9 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale.DetailsProv
         {
             return new List<string>
             {
-                LinearScaleModel.SlopeName,
-                LinearScaleModel.SlopeUnitName,
-                LinearScaleModel.YInterceptName
+                SlopeScalePropertyModel.ValueName,
+                SlopeScalePropertyModel.UnitName,
+                ZeroedYInterceptPropertyModel.ValueName
             };
         }
     }

@@ -22,10 +22,10 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Scale.DetailsProv
         {
             return new List<string>
             {
-                PulseCounterScaleModel.ValuePerPulseName,
-                PulseCounterScaleModel.ValuePerPulseUnitName,
-                PulseCounterScaleModel.InitialValueName,
-                PulseCounterScaleModel.ResetValueCountName
+                ValuePerPulsePropertyModel.ValueName,
+                ValuePerPulsePropertyModel.UnitName,
+                ResettableInitialValueScalePropertyModel.ValueName,
+                ResettableInitialValueScalePropertyModel.ResetValueCountName
             };
         }
     }
