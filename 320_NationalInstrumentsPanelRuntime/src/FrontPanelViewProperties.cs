@@ -61,6 +61,14 @@ namespace NationalInstruments.PanelRuntime
         }
 
         /// <summary>
+        /// The <see cref="DependencyProperty"/> instance used to store the identifier (a string) of the model that a
+        /// Front Panel view shows; the views inside a control read it from their nearest ancestor that holds it.
+        /// </summary>
+        public static readonly DependencyProperty ModelIdentifierProperty =
+            DependencyProperty.RegisterAttached("ModelIdentifier", typeof(string), typeof(DependencyObject),
+                new PropertyMetadata(null));
+
+        /// <summary>
         /// The <see cref="DependencyProperty"/> instance used to store the value of the IsReadOnly property.
         /// Use this field to set up a binding.
         /// </summary>

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.ComponentModel.Composition.Hosting;
+using System.Linq;
 using NationalInstruments.Composition;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
@@ -22,6 +24,10 @@ namespace NationalInstruments.HtmlControls.Tests
                 if (model is HtmlUrlImageModel)
                 {
                     return new HtmlUrlImageViewModel(model);
+                }
+                if (model is HtmlListBoxSelectorModel)
+                {
+                    return new HtmlListBoxSelectorViewModel(model);
                 }
                 return model is HtmlHyperlinkControlModel ? new HtmlHyperlinkControlViewModel(model) : null;
             }
@@ -82,6 +88,27 @@ namespace NationalInstruments.HtmlControls.Tests
 
             Assert.Equal(SMTextAlignment.Right, model.TextAlignment);
             Assert.False(command.CanExecute(new ChoiceCommandParameter(), new IViewModel[0], null, null));
+        }
+
+        private static IEnumerable<ICommandEx> Flatten(CommandContent content)
+        {
+            var group = content as VisualLayoutCommandContent;
+            return group == null ? new[] { content.Command } : group.Content.SelectMany(Flatten);
+        }
+
+        [Fact]
+        public void AListBoxsPaneOffersItsItemsEditorAndSelectionBehaviourButNoTextAlignment()
+        {
+            var viewModel = Assert.IsType<HtmlListBoxSelectorViewModel>(CreateInEditor(HtmlListBoxSelectorModel.Create(ElementCreateInfo.ForNew)));
+            var pane = new CommandContentBuilder(new[] { (IViewModel)viewModel }, null);
+
+            viewModel.CreateCommandContent(pane);
+
+            var commands = pane.CommandContents.SelectMany(Flatten).ToList();
+            Assert.Contains(HtmlListBoxSelectorViewModel.EditListBoxValuesCommand, commands);
+            Assert.Contains(HtmlListBoxCommands.AllowEmptySelectionCommand, commands);
+            Assert.Contains(HtmlListBoxCommands.SetListBoxSelectionModeCommand, commands);
+            Assert.DoesNotContain(TextCommands.TextAlignmentCommand, commands);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using System.Linq;
 using System.Xml.Linq;
@@ -25,7 +26,7 @@ namespace NationalInstruments.SystemDiagram.Tests
         {
             var host = NewHost();
             var definition = SystemDesignDefinition.Create(new ElementCreateInfo(host));
-            var file = SourceFile.Create(host, definition, AddSystemDesignEnvoy(host));
+            var file = CreateSystemDesignFile(host, definition);
             var facade = definition.SystemModelFacade;
             using (var transaction = facade.TransactionManager.BeginTransaction("Build", TransactionPurpose.User))
             {
@@ -64,20 +65,37 @@ namespace NationalInstruments.SystemDiagram.Tests
             Assert.Equal(mappings.ToString(), readBack.ToString());
         }
 
-        internal static ICompositionHost NewHost() => CompositionHost.InitializeNew(new AggregateCatalog(
-            new TypeCatalog(LoadableTypes(typeof(SystemDesignDefinition).Assembly)),
-            new TypeCatalog(typeof(CompositionHost), typeof(TestTargetCatalogItem), typeof(TestDeviceCatalogItem))));
-
-        internal static Envoy AddSystemDesignEnvoy(ICompositionHost host)
+        internal static ICompositionHost NewHost()
         {
-            var project = new Project(host, null, null);
-            var envoy = new SourceFileReference();
+            var host = CompositionHost.InitializeNew(new AggregateCatalog(
+                new TypeCatalog(LoadableTypes(typeof(SystemDesignDefinition).Assembly)),
+                // The compiler's services that the system file's envoy binds.
+                new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Compiler.CompilerServiceFactory).Assembly)
+                    .Where(type => type.Namespace == "NationalInstruments.Compiler" || type.Namespace == "NationalInstruments.CommonModel")),
+                new TypeCatalog(typeof(Project).Assembly.GetType("NationalInstruments.SourceModel.StockDiagramUIResources", true)),
+                new TypeCatalog(typeof(CompositionHost), typeof(TestTargetCatalogItem), typeof(TestDeviceCatalogItem), typeof(TaskSchedulerManager))));
+            // The host's activity manager, not started: starting it hooks the WPF dispatcher, which Mono lacks.
+            var batch = new CompositionBatch();
+            var activities = new ScheduledActivityManager { Host = host };
+            batch.AddExportedValue<IScheduledActivityManager>(activities);
+            batch.AddExportedValue(activities);
+            batch.AddExportedValue<NationalInstruments.Compiler.ISourceModelLoader>(new NationalInstruments.Compiler.SourceModelLoader());
+            host.Compose(batch);
+            return host;
+        }
+
+        internal static SourceFile CreateSystemDesignFile(ICompositionHost host, SystemDesignDefinition definition)
+        {
+            var project = new Project(host, new FileStorageManager(), System.IO.Path.Combine(System.IO.Path.GetTempPath(), "System.lvproject"));
+            var envoy = new SourceFileReference { ModelDefinitionType = SystemDesignDefinition.ModelDefinitionTypeKeyword };
             project.TransactionManager.TransactTopLevel("Add", TransactionPurpose.User, () =>
             {
                 envoy.Name = new QualifiedName("System.gsd");
                 project.AddEnvoy(envoy);
             });
-            return envoy;
+            var file = SourceFile.Create(host, definition, envoy);
+            envoy.SetReferencedFile(file);
+            return file;
         }
 
         private static IPort EthernetPort(IProcess hardware) =>

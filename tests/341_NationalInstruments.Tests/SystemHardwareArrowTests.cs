@@ -19,7 +19,7 @@ namespace NationalInstruments.SystemDiagram.Tests
         {
             var host = SystemDiagramPersistenceTests.NewHost();
             var definition = SystemDesignDefinition.Create(new ElementCreateInfo(host));
-            SourceFile.Create(host, definition, SystemDiagramPersistenceTests.AddSystemDesignEnvoy(host));
+            SystemDiagramPersistenceTests.CreateSystemDesignFile(host, definition);
             var facade = definition.SystemModelFacade;
             ISystemModelContent device, arrowContent;
             SystemHardwareArrow arrow;

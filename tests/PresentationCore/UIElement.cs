@@ -15,6 +15,9 @@ namespace System.Windows
         public System.Windows.Input.CommandBindingCollection CommandBindings => _commandBindings ?? (_commandBindings = new System.Windows.Input.CommandBindingCollection());
 
         // A routed event raised on an element goes nowhere: with no elements shown here no handler listens.
+        // A separator in a popup menu is never enabled.
+        public bool IsEnabled { get; set; } = true;
+
         public void RaiseEvent(RoutedEventArgs e)
         {
         }

@@ -17,8 +17,21 @@ namespace System.Windows
             get { return false; }
         }
 
+        // The size asked for (not measured here); unset is NaN, as in WPF.
+        public double Width { get; set; } = double.NaN;
+
+        public double Height { get; set; } = double.NaN;
+
         // The shell's document tool bar keeps its view model as its data context (the target selector reads it).
         public object DataContext { get; set; }
+
+        // Popup menu items bind their header, icon and check state to their command parameter. No binding engine runs
+        // here: the binding is handed back, and the bound property keeps its own value.
+        public System.Windows.Data.BindingExpressionBase SetBinding(DependencyProperty dp, System.Windows.Data.BindingBase binding)
+            => new System.Windows.Data.BindingExpressionBase(this, dp, binding);
+
+        // No template is applied here, so no template part is found.
+        protected DependencyObject GetTemplateChild(string childName) => null;
 
         // The handlers controls override (the image editor's control and buttons); nothing raises them here.
         public virtual void OnApplyTemplate()

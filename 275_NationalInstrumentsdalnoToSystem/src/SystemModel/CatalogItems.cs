@@ -9,7 +9,7 @@ namespace NationalInstruments.dalnoTo.SystemDesign.Plugin.SystemModel
     // Ordering for this category is by model number.
     [ExportItemToCatalog(typeof(Pxie6672ModuleCatalogItem)),
         WithHardwareIdentifierMetadata("National Instruments", "NI PXIe-6672", 1, 0x1093, 0x72FB),
-        WithModuleMetadata(typeof(PxieTimingConnectorCatalogItem), conformerCount: 1)]
+        WithModuleMetadata(typeof(PxieTimingConnectorCatalogItem), moduleSlotSpan: 1)]
     public class Pxie6672ModuleCatalogItem : ICatalogItemExport<dalnoToModuleKind>
     {
         /// <summary>
@@ -32,7 +32,7 @@ namespace NationalInstruments.dalnoTo.SystemDesign.Plugin.SystemModel
             // This connector and the type in WithModuleMetadata name the same catalog item. Change
             // both together, or the declared slot will differ from the built one.
             moduleHelper.AddModuleConnector(process, new SlotConnectorInfo(name: "PxieTimingConnector",
-				classSource: PxieTimingConnectorCatalogItem.Name));
+				definitionName: PxieTimingConnectorCatalogItem.Name));
         }
     }
 
@@ -42,7 +42,7 @@ namespace NationalInstruments.dalnoTo.SystemDesign.Plugin.SystemModel
     /// </summary>
     [ExportItemToCatalog(typeof(Pxie6674ModuleCatalogItem)),
 		WithHardwareIdentifierMetadata("National Instruments", "NI PXIe-6674", 1, 0x1093, 0x7406),
-        WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem), conformerCount: 1)]
+        WithModuleMetadata(typeof(PxiePeripheralConnectorCatalogItem), moduleSlotSpan: 1)]
     public class Pxie6674ModuleCatalogItem : ICatalogItemExport<dalnoToModuleKind>
     {
         public void Build(ICatalogItemBuilder builder)
@@ -51,7 +51,7 @@ namespace NationalInstruments.dalnoTo.SystemDesign.Plugin.SystemModel
             var process = moduleHelper.CreateRoot(dalnoToModuleKind.Name, LocalizedStrings.TimingAndSyncAliasName, LocalName);
 			builder.SetValue(process, Symbols.ModelName, LocalizedStrings.JalmeTec6674);
             moduleHelper.AddModuleConnector(process, new SlotConnectorInfo(name: "PxiePeripheralConnector",
-				classSource: PxiePeripheralConnectorCatalogItem.Name));
+				definitionName: PxiePeripheralConnectorCatalogItem.Name));
         }
         /// <summary>
         /// A const is bound at compile time, so declaring it after Build changes nothing.
@@ -62,7 +62,7 @@ namespace NationalInstruments.dalnoTo.SystemDesign.Plugin.SystemModel
 
 	[ExportItemToCatalog(typeof(Pxie6674TModuleCatalogItem)),
 		WithHardwareIdentifierMetadata("National Instruments", "NI PXIe-6674T", 1, 0x1093, 0x7405),
-		WithModuleMetadata(typeof(PxieTimingConnectorCatalogItem), conformerCount: 1)]
+		WithModuleMetadata(typeof(PxieTimingConnectorCatalogItem), moduleSlotSpan: 1)]
     public class Pxie6674TModuleCatalogItem : ICatalogItemExport<dalnoToModuleKind>
     {
         private const string LocalName = "Pxie6674T";
@@ -75,7 +75,7 @@ namespace NationalInstruments.dalnoTo.SystemDesign.Plugin.SystemModel
             var process = moduleHelper.CreateRoot(dalnoToModuleKind.Name, LocalizedStrings.TimingAndSyncAliasName, LocalName);
             builder.SetValue(process, Symbols.ModelName, LocalizedStrings.JalmeTec6674T);
             moduleHelper.AddModuleConnector(process, new SlotConnectorInfo(name: "PxieTimingConnector",
-                classSource: PxieTimingConnectorCatalogItem.Name));
+                definitionName: PxieTimingConnectorCatalogItem.Name));
         }
     }
 
@@ -84,7 +84,7 @@ namespace NationalInstruments.dalnoTo.SystemDesign.Plugin.SystemModel
 	/// </summary>
 	[ExportItemToCatalog(typeof(Pxi6683ModuleCatalogItem)),
         WithHardwareIdentifierMetadata("National Instruments", "NI PXI-6683", 0x0001, 0x1093, 0x75E5),
-        WithModuleMetadata(typeof(PxiPeripheralConnectorCatalogItem), conformerCount: 1)]
+        WithModuleMetadata(typeof(PxiPeripheralConnectorCatalogItem), moduleSlotSpan: 1)]
     public class Pxi6683ModuleCatalogItem : ICatalogItemExport<dalnoToModuleKind>
     {
         private const string LocalName = "Pxi6683";
@@ -96,7 +96,7 @@ namespace NationalInstruments.dalnoTo.SystemDesign.Plugin.SystemModel
             var moduleHelper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
             var process = moduleHelper.CreateRoot(dalnoToModuleKind.Name, LocalizedStrings.TimingAndSyncAliasName, LocalName);
 			builder.SetValue(process, Symbols.ModelName, LocalizedStrings.NIPxi6683);
-            moduleHelper.AddModuleConnector(process, new SlotConnectorInfo(name: "PxiPeripheralConnector", classSource: PxiPeripheralConnectorCatalogItem.Name));
+            moduleHelper.AddModuleConnector(process, new SlotConnectorInfo(name: "PxiPeripheralConnector", definitionName: PxiPeripheralConnectorCatalogItem.Name));
         }
     }
 
@@ -106,7 +106,7 @@ namespace NationalInstruments.dalnoTo.SystemDesign.Plugin.SystemModel
 	/// </summary>
 	[ExportItemToCatalog(typeof(Pxi6683HModuleCatalogItem)),
 		WithHardwareIdentifierMetadata("National Instruments", "NI PXI-6683H", 0x0001, 0x1093, 0x75E6),
-		WithModuleMetadata(typeof(PxiHybridConnectorCatalogItem), conformerCount: 1)]
+		WithModuleMetadata(typeof(PxiHybridConnectorCatalogItem), moduleSlotSpan: 1)]
 	public class Pxi6683HModuleCatalogItem : ICatalogItemExport<dalnoToModuleKind>
 	{
 		private const string LocalName = "Pxi6683H";
@@ -118,7 +118,7 @@ namespace NationalInstruments.dalnoTo.SystemDesign.Plugin.SystemModel
 			var moduleHelper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
 			var process = moduleHelper.CreateRoot(dalnoToModuleKind.Name, LocalizedStrings.TimingAndSyncAliasName, LocalName);
 			builder.SetValue(process, Symbols.ModelName, LocalizedStrings.NIPxi6683H);
-			moduleHelper.AddModuleConnector(process, new SlotConnectorInfo(name: "PxiHybridConnector", classSource: PxiHybridConnectorCatalogItem.Name));
+			moduleHelper.AddModuleConnector(process, new SlotConnectorInfo(name: "PxiHybridConnector", definitionName: PxiHybridConnectorCatalogItem.Name));
 		}
 	}
 }

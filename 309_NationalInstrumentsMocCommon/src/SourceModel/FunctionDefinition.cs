@@ -1341,7 +1341,8 @@ namespace NationalInstruments.MocCommon.SourceModel
 
             // For definition itself, this function returns itself as the answer. 
             // But for its children, it just returns the parent vi.  
-            Definition def = child.ElementServices.Definition;
+            // An element just removed from its file has no element services (a case's removed event data).
+            Definition def = child.ElementServices?.Definition;
             if (def != null)
             {
                 return def as FunctionDefinition;

@@ -115,7 +115,7 @@ namespace NationalInstruments.VI.Design
             var changedArgs = (DesignerSurfacePropertiesChangedEventArgs)e;
             var changedProperty = changedArgs.Property;
             // Grid changes are ignored until GridDots has been assigned.
-            if (changedProperty == DesignerSurfaceProperties.ShowGridlinesProperty.Property.Name && this.GridDots != null)
+            if (changedProperty == DesignerSurfaceProperties.ShowGridlinesProperty.Name && this.GridDots != null)
             {
                 bool showGridline =
                     DesignerSurfaceProperties.GetShowGridlines(this);

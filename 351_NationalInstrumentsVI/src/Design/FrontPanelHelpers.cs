@@ -6,6 +6,7 @@ using System.Windows.Input;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
+using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
@@ -36,7 +37,7 @@ namespace NationalInstruments.VI.Design
             (ShellRoutedCommand)DocumentCommands.CreateShellCommand(
                 "NI:FrontPanelHelpers.UnplaceControl",
                 LocalizedStrings.DataAccessor_MoveToUnplacedTray,
-                typeof(FrontPanelHelpers))
+                typeof(FrontPanelHelpers), null, null)
                 .WithWeight(0.8);
 
         #pragma warning disable 1591
@@ -143,12 +144,12 @@ namespace NationalInstruments.VI.Design
                 // of the plain type.
                 if (dataItem.IsBuffered)
                 {
-                    defaultValueForType = NationalInstruments.SourceModel.Persistence.DataValueSerializer.GetDefaultDataValueForType(dataItem.DataType.GetBufferedTypeForType());
+                    defaultValueForType = dataItem.DataType.GetBufferedTypeForType().CreateDefaultValue();
                     dataItem.CurrentValue = defaultValueForType;
                 }
                 else
                 {
-                    defaultValueForType = NationalInstruments.SourceModel.Persistence.DataValueSerializer.GetDefaultDataValueForType(dataItem.DataType);
+                    defaultValueForType = dataItem.DataType.CreateDefaultValue();
                     dataItem.CurrentValue = defaultValueForType;
                 }
             }
@@ -377,13 +378,13 @@ namespace NationalInstruments.VI.Design
             // The saved preferences replace the baseline above: smart guides drive snapping to
             // objects, and one snap-to-grid preference sets both whether snapping is allowed and
             // whether it is on.
-            designer.SetSnapToObjects(PanelShowSmartGuides);
+            DesignerSurfaceProperties.SetSnapToObjects(designer, PanelShowSmartGuides);
             DesignerSurfaceProperties.SetShowGridlines(frontPanelCanvas, PanelShowGridLines);
             DesignerSurfaceProperties.SetCanSnapToGrid(frontPanelCanvas, PanelSnapToGrid);
             DesignerSurfaceProperties.SetSnapToGrid(frontPanelCanvas, PanelSnapToGrid);
             DesignerSurfaceProperties.SetSnapToGridSize(frontPanelCanvas, new SMSize(16, 16));
             GridDotsControl dots = new GridDotsControl();
-            dots.GridSize = DesignerSurfaceProperties.GetSnapToGridSize(frontPanelCanvas);
+            dots.GridSize = DesignerSurfaceProperties.GetSnapToGridSize((DependencyObject)frontPanelCanvas);
             // A negative Z-index draws the dots beneath panel children that keep the default index
             // of 0.
             Panel.SetZIndex(dots, -42);
@@ -462,12 +463,12 @@ namespace NationalInstruments.VI.Design
                 return;
             bool newShowGuidesValue = (bool)args.NewValue;
             // When no designer is attached to the source, the change is ignored.
-            DesignerEditControl designer = DesignerEditControl.GetDesigner(source)?.EditControl;
+            DesignerEditControl designer = DesignerEditControl.GetDesigner(source)?.EditControl?.Designer;
             if (designer == null)
             {
                 return;
             }
-            designer.SetSnapToObjects(newShowGuidesValue);
+            DesignerSurfaceProperties.SetSnapToObjects(designer, newShowGuidesValue);
         }
 
         /// <summary>
@@ -476,16 +477,16 @@ namespace NationalInstruments.VI.Design
         public static bool PanelShowSmartGuides
         {
             // When nothing has been saved yet, the preference reads as true.
-            get => typeof (FrontPanelCanvas).GetPreference(ShowSmartGuidesPreferenceName, true);
-            set => typeof (FrontPanelCanvas).SetPreference(ShowSmartGuidesPreferenceName, value);
+            get => PreferencesHelper.GetPreference(typeof(FrontPanelCanvas), ShowSmartGuidesPreferenceName, true);
+            set => PreferencesHelper.SetPreference(typeof(FrontPanelCanvas), ShowSmartGuidesPreferenceName, value);
         }
         /// <summary>
         /// Returns if grid lines are displayed on the panel
         /// </summary>
         public static bool PanelShowGridLines
         {
-            get { return typeof(FrontPanelCanvas).GetPreference(GridLinesPreferenceName, true); }
-            set { typeof(FrontPanelCanvas).SetPreference(GridLinesPreferenceName, value); }
+            get { return PreferencesHelper.GetPreference(typeof(FrontPanelCanvas), GridLinesPreferenceName, true); }
+            set { PreferencesHelper.SetPreference(typeof(FrontPanelCanvas), GridLinesPreferenceName, value); }
         }
 
         /// <summary>
@@ -493,8 +494,8 @@ namespace NationalInstruments.VI.Design
         /// </summary>
         public static bool PanelSnapToGrid
         {
-            get { return typeof(FrontPanelCanvas).GetPreference(SnapToGridPreferenceName, true); }
-            set { typeof(FrontPanelCanvas).SetPreference(SnapToGridPreferenceName, value); }
+            get { return PreferencesHelper.GetPreference(typeof(FrontPanelCanvas), SnapToGridPreferenceName, true); }
+            set { PreferencesHelper.SetPreference(typeof(FrontPanelCanvas), SnapToGridPreferenceName, value); }
         }
 
         /// <summary>
@@ -504,8 +505,8 @@ namespace NationalInstruments.VI.Design
         {
             // Unlike the other panel preferences, this one is stored under VIPanelControl rather
             // than FrontPanelCanvas.
-            get { return typeof(VIPanelControl).GetPreference(ShowRulersPreferenceName, true); }
-            set { typeof(VIPanelControl).SetPreference(ShowRulersPreferenceName, value); }
+            get { return PreferencesHelper.GetPreference(typeof(VIPanelControl), ShowRulersPreferenceName, true); }
+            set { PreferencesHelper.SetPreference(typeof(VIPanelControl), ShowRulersPreferenceName, value); }
         }
         #endregion
     }

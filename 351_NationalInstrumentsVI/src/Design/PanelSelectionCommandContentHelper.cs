@@ -65,7 +65,6 @@ namespace NationalInstruments.VI.Design
 
                     FontEditorHelpers.AddFontEditor(context,
                         ContentFontSettingCommand.FontFamilyCommand,
-                        fontFamilies,
                         ContentFontSettingCommand.FontSizeCommand,
                         fontStyleCommand);
                 }

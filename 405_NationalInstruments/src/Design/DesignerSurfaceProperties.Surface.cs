@@ -62,8 +62,25 @@ namespace NationalInstruments.Design
         /// <summary>Gets whether the surface shows its gridlines.</summary>
         public static bool GetShowGridlines(DependencyObject source) => (bool)source.GetValue(ShowGridlinesProperty);
 
-        /// <summary>Sets whether the surface shows its gridlines.</summary>
-        public static void SetShowGridlines(DependencyObject source, bool value) => source.SetValue(ShowGridlinesProperty, value);
+        /// <summary>Sets whether the surface shows its gridlines, and tells the element's handlers (a
+        /// <see cref="DesignerSurfacePropertiesChangedEventArgs"/> raised on a framework element).</summary>
+        public static void SetShowGridlines(DependencyObject source, bool value)
+        {
+            source.SetValue(ShowGridlinesProperty, value);
+            (source as FrameworkElement)?.RaiseEvent(new DesignerSurfacePropertiesChangedEventArgs(ShowGridlinesProperty.Name, source));
+        }
+
+        /// <summary>Raised (bubbling) on an element when one of its surface properties is set (351's panel canvas shows
+        /// or hides its grid dots with it).</summary>
+        public static readonly RoutedEvent DesignerSurfacePropertyChangedEvent = EventManager.RegisterRoutedEvent(
+            "DesignerSurfacePropertyChanged", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(DesignerSurfaceProperties));
+
+        /// <summary>Adds a handler of <see cref="DesignerSurfacePropertyChangedEvent"/> to an element (none to an object
+        /// that is no element).</summary>
+        public static void AddDesignerSurfacePropertyChangedHandler(DependencyObject target, RoutedEventHandler handler)
+        {
+            (target as UIElement)?.AddHandler(DesignerSurfacePropertyChangedEvent, handler);
+        }
 
         /// <summary>Sets whether elements may snap to the grid.</summary>
         public static void SetCanSnapToGrid(DependencyObject source, bool value) => source.SetValue(CanSnapToGridProperty, value);

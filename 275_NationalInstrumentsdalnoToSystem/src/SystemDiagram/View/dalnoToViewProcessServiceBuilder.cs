@@ -18,12 +18,12 @@ namespace NationalInstruments.dalnoTo.SystemDesign.Plugin.SystemDiagram.View
 			// "pxie6674t" becomes "PXIe-6674t".
 			helper.RegisterServiceForDoubleDispatch<IContextHelpProcessService>(dalnoToModuleKind.Name, ProcessKind.Name,
 				new ContextHelpProcessService(
-					(domain, content) => HyphenatePxiName(content.Name, true), documentEntity: "Model"));
+					(domain, content) => HyphenatePxiName(content.Name, true), id: "Model"));
             // The "ni-sync" package is marked required, with at least version 17.5.0.
             var hardwareDriverService = new SimpleHardwareDriverService(new[]
             {
                 HardwareDriverPackageInfo.CreateBuilder("ni-sync", LocalizedStrings.dalnoToPackageDisplayName)
-                    .AsRequired()
+                    .AsRequired(true)
                     .WithMinimumRequiredVersion("17.5.0")
                     .Build()
             });

@@ -154,7 +154,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             // Collects the new node plus any child components that draw the same model item, so
             // they are mapped and selected together.
             HashSet<ISystemDocumentContent> systemDiagramContentCollection = new HashSet<ISystemDocumentContent> { systemDiagramContent };
-            foreach (var childNode in ((Node)systemDiagramContent).Components.OfType<ISystemDocumentContent>())
+            foreach (var childNode in ((Element)systemDiagramContent).Components.OfType<ISystemDocumentContent>())
             {
                 if (childNode.SystemModelContent == content)
                 {

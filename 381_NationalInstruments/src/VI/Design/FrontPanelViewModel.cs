@@ -1,5 +1,6 @@
 using System;
 using NationalInstruments.Controls;
+using NationalInstruments.Controls.Runtime;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.PanelCommon.Design;
@@ -80,7 +81,7 @@ namespace NationalInstruments.VI.Design
             var frontPanelView = view;
 
             var vi = VirtualInstrument.GetVirtualInstrument(Model);
-            var nameControlProxy = vi.ReferencingEnvoy.CreateNameControlProviderProxy();
+            var nameControlProxy = NameControlProviderHelper.GetOrCreateNameControlProviderProxy(vi.ReferencingEnvoy);
             NameControlProviderRuntimeHelper.SetNameProvider(frontPanelView, new[] { nameControlProxy });
 
             return frontPanelView;
@@ -210,7 +211,7 @@ namespace NationalInstruments.VI.Design
                 if (model != null)
                 {
                     DataItem dataItem;
-                    if (model.TryGetDataItem(out dataItem))
+                    if (ControlVisualModelExtensions.TryGetDataItem(model, out dataItem))
                     {
                         userCreatedDocumentation = UserCreatedDocumentation.GetDocumentationForHelpType(dataItem, type);
                     }
@@ -283,7 +284,7 @@ namespace NationalInstruments.VI.Design
                 Content content;
                 // The lookup result is not checked; an unknown id leaves content null and the
                 // method returns null.
-                _model.TransactionRecruiter.IdentifierDictionary.TryGetValue(new ContentId(modelElementId), out content);
+                _model.TransactionRecruiter.IdentifierDictionary.TryGetValue(ContentId.Parse(modelElementId), out content);
 
                 var label = content as LabelModel;
                 if (label == null)

@@ -10,7 +10,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Mxi.SystemDiagram.Design;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemModel.MetaModel;
 
 namespace NationalInstruments.Mxi.Devices.SystemDiagram.Design
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using NationalInstruments.Composition;
-using NationalInstruments.Configuration;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.MetaDiagram.Design;
