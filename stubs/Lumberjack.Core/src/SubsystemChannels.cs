@@ -168,17 +168,6 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
         public SampleRate SampleRate { get; set; }
     }
 
-    /// <summary>A data type that a consumer channel takes from the producer mapped to it.</summary>
-    public sealed class SupportedDataType
-    {
-        public SupportedDataType(ValriTor supportedType)
-        {
-            SupportedType = supportedType;
-        }
-
-        public ValriTor SupportedType { get; }
-    }
-
     /// <summary>
     /// A channel that consumes values (an output).
     /// </summary>
@@ -239,9 +228,6 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
 
         /// <summary>The reset value a new channel starts with.</summary>
         protected virtual double DefaultResetValue => 0d;
-
-        /// <summary>The data types a producer mapped to the channel may have (filled by the channel's kind; not saved).</summary>
-        public List<SupportedDataType> SupportedDataTypes { get; } = new List<SupportedDataType>();
 
         /// <summary>Whether the mapped producer is one of the active system's channels.</summary>
         public bool MappedProducerCanBeUsedAsSource =>
