@@ -68,10 +68,20 @@ namespace NationalInstruments.HtmlControls.Tests
             public IDisposable InitializePage() => null;
         }
 
-        private static T CreateInEditor<T>(UIModel model, out RecordingEditControl page)
+        [ExportProvideViewModels(typeof(DocumentEditControl))]
+        public sealed class TestLegendViewModels : IProvideViewModels
+        {
+            public IElementViewModel CreateViewModel(Element model) => model is HtmlPlotLegendModel ? new HtmlPlotLegendViewModel(model) : null;
+
+            public void OnAnyViewModelCreated(Element model, IElementViewModel viewModel)
+            {
+            }
+        }
+
+        private static T CreateInEditor<T>(UIModel model, out RecordingEditControl page, Type provider = null)
             where T : class, IElementViewModel
         {
-            var host = CompositionHost.InitializeNew(new TypeCatalog(typeof(CompositionHost), typeof(HtmlTestDefinition), typeof(TestHtmlViewModels)));
+            var host = CompositionHost.InitializeNew(new TypeCatalog(typeof(CompositionHost), typeof(HtmlTestDefinition), provider ?? typeof(TestHtmlViewModels)));
             var definition = new HtmlTestDefinition();
             var file = SourceFile.Create(host, definition);
             file.TransactionManager.TransactTopLevel("Control", TransactionPurpose.User, () => definition.AddComponent(model));
@@ -90,6 +100,60 @@ namespace NationalInstruments.HtmlControls.Tests
             viewModel.EndInteractiveOperation(InteractiveOperationKind.Move);
 
             Assert.Equal(new[] { $"{id} Move Start", $"{id} Move End" }, page.Messages);
+        }
+
+        [ExportProvideViewModels(typeof(DocumentEditControl))]
+        public sealed class TestDataGridViewModels : IProvideViewModels
+        {
+            public IElementViewModel CreateViewModel(Element model) => model is HtmlDataGridModel ? new HtmlDataGridViewModel(model) : null;
+
+            public void OnAnyViewModelCreated(Element model, IElementViewModel viewModel)
+            {
+            }
+        }
+
+        [Fact]
+        public void AColumnChosenInThePageGetsItsAggregatesTurnedOnWithAFirstAggregateInOneUndoStep()
+        {
+            var grid = HtmlDataGridModel.Create(ElementCreateInfo.ForNew);
+            var name = (HtmlDataGridColumnModel)grid.CreateColumnModel();
+            grid.InsertColumn(name);
+            var price = (HtmlDataGridColumnModel)grid.CreateColumnModel();
+            price.ColumnElement = HtmlNumericTextBoxModel.Create(ElementCreateInfo.ForNew);
+            price.ValueType = NationalInstruments.DataTypes.PFTypes.Double;
+            grid.InsertColumn(price);
+            var viewModel = CreateInEditor<HtmlDataGridViewModel>(grid, out var page, typeof(TestDataGridViewModels));
+            page.SetValue(DocumentEditSite.EditSiteProperty, new DocumentEditSite(null));
+            var selection = new IViewModel[] { viewModel };
+            var command = (NationalInstruments.Controls.Shell.ShellSelectionCommand)HtmlDataGridCommands.ColumnAggregatesCommand;
+            var parameter = new CheckableCommandParameter();
+
+            Assert.False(command.CanExecute(parameter, selection, null, null));
+            viewModel.HandleHtmlEvent("DataGridSelectedIndexChanged", new JsonPrimitive(price.Index));
+            Assert.True(command.CanExecute(parameter, selection, null, null));
+            Assert.False(parameter.IsChecked);
+            parameter.IsChecked = true;
+            command.Execute(parameter, selection, null, null);
+
+            Assert.True(price.AggregatesEnabled);
+            Assert.Single(price.Aggregates.Aggregates);
+            Assert.True(grid.TransactionManager.Undo());
+            Assert.False(price.AggregatesEnabled);
+            Assert.Null(price.Aggregates);
+            viewModel.HandleHtmlEvent("DataGridSelectedIndexChanged", new JsonPrimitive(name.Index));
+            Assert.False(command.CanExecute(parameter, selection, null, null));
+        }
+    
+        [Fact]
+        public void APlotLegendsInteractiveOperationIsToldToThePage()
+        {
+            var viewModel = CreateInEditor<HtmlPlotLegendViewModel>(HtmlPlotLegendModel.Create(ElementCreateInfo.ForNew), out var page, typeof(TestLegendViewModels));
+            var id = viewModel.ConnectionHelper.HtmlId;
+
+            viewModel.BeginInteractiveOperation(InteractiveOperationKind.Resize);
+            viewModel.EndInteractiveOperation(InteractiveOperationKind.Resize);
+
+            Assert.Equal(new[] { $"{id} Resize Start", $"{id} Resize End" }, page.Messages);
         }
     }
 }

@@ -10,6 +10,7 @@ using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using NationalInstruments.Vision.SystemDesigner.Plugin.SystemModel;
 using Xunit;
+using NationalInstruments.Tests.SystemDesign;
 
 namespace NationalInstruments.Vision.SystemDesigner.Plugin.Tests
 {
@@ -44,29 +45,15 @@ namespace NationalInstruments.Vision.SystemDesigner.Plugin.Tests
             Assert.Equal(ConnectorDirection.Upstream, ethernet.GetValue(Symbols.ConnectorDirection));
         }
 
-        private static IFacade CreateSystemModel()
+        internal static IFacade CreateSystemModel()
         {
-            var host = CompositionHost.InitializeNew(new AggregateCatalog(
-                new TypeCatalog(LoadableTypes(typeof(SystemDesignDefinition).Assembly)),
+            var host = SystemDesignHost.NewHost(
                 new TypeCatalog(LoadableTypes(typeof(PCIeFrameGrabberModuleKind).Assembly)),
                 new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Desktop.SystemModel.DesktopModuleKind).Assembly)),
-                new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Pxi.SystemModel.PxiModuleKind).Assembly)),
-                new TypeCatalog(typeof(CompositionHost))));
+                new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Pxi.SystemModel.PxiModuleKind).Assembly)));
             var definition = SystemDesignDefinition.Create(new ElementCreateInfo(host));
-            SourceFile.Create(host, definition, AddSystemDesignEnvoy(host));
+            SystemDesignHost.CreateSystemDesignFile(host, definition);
             return definition.SystemModelFacade;
-        }
-
-        private static Envoy AddSystemDesignEnvoy(ICompositionHost host)
-        {
-            var project = new Project(host, null, null);
-            var envoy = new SourceFileReference();
-            project.TransactionManager.TransactTopLevel("Add", TransactionPurpose.User, () =>
-            {
-                envoy.Name = new QualifiedName("System.gsd");
-                project.AddEnvoy(envoy);
-            });
-            return envoy;
         }
 
         // The types that load without WPF (Mono has none), as tests/341 takes them.

@@ -37,6 +37,18 @@ namespace NationalInstruments.dalnoTo.SystemDesign.Plugin.Tests
             Assert.Equal(1, ModuleMetadata.GetFrom(metadata).ModuleSlotSpan);
         }
 
+        [Fact]
+        public void ATimingModuleGetsTheExampleOfItsDisplayInfo()
+        {
+            var facade = CreateSystemModel();
+            IProcess module = null;
+            facade.TransactionManager.TransactTopLevel("Place", TransactionPurpose.User, () => module = facade.Instantiate(Pxie6674TModuleCatalogItem.Name));
+
+            // The display info export's example identifier reaches the module through the hardware kind's example service.
+            var examples = module.QueryService<ExampleIdentifierService>().Single();
+            Assert.Equal(new Guid("27E0482D-338B-42BA-A097-0D96BFC00D1A"), examples.GetExampleIdentifier(module));
+        }
+
         private static IFacade CreateSystemModel()
         {
             var host = CompositionHost.InitializeNew(new AggregateCatalog(

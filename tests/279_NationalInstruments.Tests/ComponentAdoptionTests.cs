@@ -12,6 +12,7 @@ using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemModel.Envoys;
 using Xunit;
+using NationalInstruments.Tests.SystemDesign;
 
 namespace NationalInstruments.Tests.Builders
 {
@@ -50,22 +51,18 @@ namespace NationalInstruments.Tests.Builders
         // A system diagram with the development system target placed on it, in a new project.
         private static (IFacade Facade, IProcess Target) PlaceDevelopmentSystem()
         {
-            var host = CompositionHost.InitializeNew(new AggregateCatalog(
-                new TypeCatalog(Types(typeof(SystemDesignDefinition).Assembly)),
+            var host = SystemDesignHost.NewHost(
+                // The envoy creation builder adds the target's scope envoy to the project.
+                new TypeCatalog(typeof(SystemDesignDefinition).Assembly.GetType("NationalInstruments.SystemModel.Envoys.EnvoyCreationServiceBuilder", true)),
                 new TypeCatalog(Types(System.Type.GetType("NationalInstruments.Restricted.Desktop.SystemModel.DevSystemCatalogItem, NationalInstruments.Desktop.SystemDesign", true).Assembly)),
-                new TypeCatalog(Types(typeof(LibraryKind).Assembly)),
+                // Without the component envoy management (ComponentEnvoyTests' subject) a placed component has no envoy,
+                // so it lies in no build specification.
+                new TypeCatalog(Types(typeof(LibraryKind).Assembly, type => !type.Name.EndsWith("EnvoyManagementServiceBuilder"))),
                 new TypeCatalog(Types(typeof(ComponentDefinition).Assembly, type => type.Namespace?.Contains("SourceModel") == true)),
-                new TypeCatalog(typeof(CompositionHost), typeof(FileTypeManager), typeof(DocumentManager),
-                    typeof(Project).Assembly.GetType("NationalInstruments.SourceModel.TargetScopeServiceFactory"))));
-            var project = new Project(host, new FileStorageManager(), null);
-            var systemFile = new SourceFileReference();
-            project.TransactionManager.TransactTopLevel("New system diagram", TransactionPurpose.User, () =>
-            {
-                systemFile.Name = new QualifiedName("System.gsd");
-                project.AddEnvoy(systemFile);
-            });
+                new TypeCatalog(typeof(FileTypeManager), typeof(DocumentManager),
+                    typeof(Project).Assembly.GetType("NationalInstruments.SourceModel.TargetScopeServiceFactory")));
             var systemDesign = SystemDesignDefinition.Create(new ElementCreateInfo(host));
-            systemFile.SetReferencedFile(SourceFile.Create(host, systemDesign, systemFile));
+            var project = SystemDesignHost.CreateSystemDesignFile(host, systemDesign).ReferencingEnvoy.Project;
             var facade = systemDesign.SystemModelFacade;
             facade.TransactionManager.TransactTopLevel("Place the development system", TransactionPurpose.User,
                 () => facade.Instantiate(XName.Get("DevSystem", "http://www.ni.com/SystemDesigner/Desktop/SystemModel")));

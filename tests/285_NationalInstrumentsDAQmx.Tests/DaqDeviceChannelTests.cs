@@ -11,6 +11,7 @@ using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using Xunit;
+using NationalInstruments.Tests.SystemDesign;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.Tests
 {
@@ -70,27 +71,13 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.Tests
 
         internal static IFacade CreateSystemModel()
         {
-            var host = CompositionHost.InitializeNew(new AggregateCatalog(
-                new TypeCatalog(LoadableTypes(typeof(SystemDesignDefinition).Assembly)),
+            var host = SystemDesignHost.NewHost(
                 new TypeCatalog(LoadableTypes(typeof(DAQmxSymbols).Assembly)),
                 new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Desktop.SystemModel.DesktopModuleKind).Assembly)),
-                new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Pxi.SystemModel.PxiModuleKind).Assembly)),
-                new TypeCatalog(typeof(CompositionHost))));
+                new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Pxi.SystemModel.PxiModuleKind).Assembly)));
             var definition = SystemDesignDefinition.Create(new ElementCreateInfo(host));
-            SourceFile.Create(host, definition, AddSystemDesignEnvoy(host));
+            SystemDesignHost.CreateSystemDesignFile(host, definition);
             return definition.SystemModelFacade;
-        }
-
-        private static Envoy AddSystemDesignEnvoy(ICompositionHost host)
-        {
-            var project = new Project(host, null, null);
-            var envoy = new SourceFileReference();
-            project.TransactionManager.TransactTopLevel("Add", TransactionPurpose.User, () =>
-            {
-                envoy.Name = new QualifiedName("System.gsd");
-                project.AddEnvoy(envoy);
-            });
-            return envoy;
         }
 
         // The types that load without WPF (Mono has none), as tests/341 takes them.

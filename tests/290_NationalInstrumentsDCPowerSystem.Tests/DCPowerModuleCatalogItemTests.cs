@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using System.Linq;
 using NationalInstruments.Composition;
@@ -77,6 +78,26 @@ namespace NationalInstruments.DCPower.SystemDesign.Tests
             Assert.False(bag.ContainsProperty(Tag("IsDebugSessionSupportedTag")));
         }
 
+        [Fact]
+        public void ASourceMeasureUnitsOutputSlotTakesOnlyItsOwnCalibrationAccessories()
+        {
+            var facade = CreateSystemModel();
+            IProcess module;
+            using (var transaction = facade.TransactionManager.BeginTransaction("Build", TransactionPurpose.User))
+            {
+                module = facade.Instantiate(JalmeTec4162CatalogItem.Name);
+                transaction.Commit();
+            }
+
+            // The slot's own factory, as the add-hardware list and drag and drop ask it, matches the slot's tags with the accessory's.
+            var output = module.Subprocesses.OfKind<AccessorySlotKind>().Single();
+            var offered = output.ProcessFactory.AdoptableCatalogItems(output).ToList();
+            Assert.Contains(NIACC41621CatalogItem.Name, offered);
+            Assert.Contains(NIACC41623CatalogItem.Name, offered);
+            Assert.DoesNotContain(NIACC41631CatalogItem.Name, offered);
+            Assert.DoesNotContain(NIACC41633CatalogItem.Name, offered);
+        }
+
         private static IFacade CreateSystemModel()
         {
             var host = CompositionHost.InitializeNew(new AggregateCatalog(
@@ -85,22 +106,28 @@ namespace NationalInstruments.DCPower.SystemDesign.Tests
                 new TypeCatalog(LoadableTypes(typeof(DCPowerPxiModuleKind).Assembly).Where(type => !(type.Namespace?.EndsWith(".SystemDiagram") ?? false) || type == typeof(DCPowerServiceBuilder))),
                 new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Pxi.SystemModel.PxieChassisKind).Assembly)),
                 new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Desktop.SystemModel.DesktopKind).Assembly)),
-                new TypeCatalog(typeof(CompositionHost))));
+                // The compiler's services that the system file's envoy binds (the diagram's layout on placing nested content).
+                new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Compiler.CompilerServiceFactory).Assembly)
+                    .Where(type => type.Namespace == "NationalInstruments.Compiler" || type.Namespace == "NationalInstruments.CommonModel")),
+                new TypeCatalog(typeof(Project).Assembly.GetType("NationalInstruments.SourceModel.StockDiagramUIResources", true)),
+                new TypeCatalog(typeof(CompositionHost), typeof(TaskSchedulerManager))));
+            // The host's activity manager, not started: starting it hooks the WPF dispatcher, which Mono lacks.
+            var batch = new CompositionBatch();
+            var activities = new ScheduledActivityManager { Host = host };
+            batch.AddExportedValue<IScheduledActivityManager>(activities);
+            batch.AddExportedValue(activities);
+            batch.AddExportedValue<NationalInstruments.Compiler.ISourceModelLoader>(new NationalInstruments.Compiler.SourceModelLoader());
+            host.Compose(batch);
             var definition = SystemDesignDefinition.Create(new ElementCreateInfo(host));
-            SourceFile.Create(host, definition, AddSystemDesignEnvoy(host));
-            return definition.SystemModelFacade;
-        }
-
-        private static Envoy AddSystemDesignEnvoy(ICompositionHost host)
-        {
-            var project = new Project(host, null, null);
-            var envoy = new SourceFileReference();
+            var project = new Project(host, new FileStorageManager(), System.IO.Path.Combine(System.IO.Path.GetTempPath(), "System.lvproject"));
+            var envoy = new SourceFileReference { ModelDefinitionType = SystemDesignDefinition.ModelDefinitionTypeKeyword };
             project.TransactionManager.TransactTopLevel("Add", TransactionPurpose.User, () =>
             {
                 envoy.Name = new QualifiedName("System.gsd");
                 project.AddEnvoy(envoy);
             });
-            return envoy;
+            envoy.SetReferencedFile(SourceFile.Create(host, definition, envoy));
+            return definition.SystemModelFacade;
         }
 
         // The types that load without WPF (Mono has none), as tests/341 takes them.

@@ -53,9 +53,30 @@ namespace NationalInstruments.Digital.SystemDesign.Tests
             Assert.Equal("DigitalCommandContentService", content.QueryService<CommandContentService>().Single().GetType().Name);
         }
 
-        private static IFacade CreateSystemModel()
+        [Fact]
+        public void TheTwoSlotPatternModuleIsRefusedByAChassisLastSlotThatTakesTheOneSlotModule()
+        {
+            var facade = CreateSystemModel(typeof(NationalInstruments.Pxi.Platform.SystemModel.Pxie1095ChassisCatalogItem));
+            IProcess chassis;
+            using (var transaction = facade.TransactionManager.BeginTransaction("Build", TransactionPurpose.User))
+            {
+                chassis = facade.Instantiate(NationalInstruments.Pxi.Platform.SystemModel.Pxie1095ChassisCatalogItem.Name);
+                transaction.Commit();
+            }
+
+            // The slot's own factory, as the add-hardware list and drag and drop ask it, reads each module's slot span.
+            var slots = chassis.Subprocesses.OfKind<ChassisSlotKind>().ToList();
+            var last = slots[slots.Count - 1].ProcessFactory.AdoptableCatalogItems(slots[slots.Count - 1]).ToList();
+            var beforeLast = slots[slots.Count - 2].ProcessFactory.AdoptableCatalogItems(slots[slots.Count - 2]).ToList();
+            Assert.Contains(JalmeTec6571CatalogItem.Name, last);
+            Assert.DoesNotContain(JalmeTec6570CatalogItem.Name, last);
+            Assert.Contains(JalmeTec6570CatalogItem.Name, beforeLast);
+        }
+
+        private static IFacade CreateSystemModel(Type chassis = null)
         {
             var host = CompositionHost.InitializeNew(new AggregateCatalog(
+                new TypeCatalog(chassis == null ? new Type[0] : LoadableTypes(chassis.Assembly)),
                 new TypeCatalog(LoadableTypes(typeof(SystemDesignDefinition).Assembly)),
                 // The plug-in's display infos (WPF pack URIs) stay out, as the other designers' tests take them, but for its service builder.
                 new TypeCatalog(LoadableTypes(typeof(DigitalPxiModuleKind).Assembly).Where(type => !(type.Namespace?.EndsWith(".SystemDiagram") ?? false) || type == typeof(DigitalServiceBuilder))),

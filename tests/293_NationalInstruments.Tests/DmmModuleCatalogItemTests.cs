@@ -49,9 +49,32 @@ namespace NationalInstruments.Dmm.SystemDesign.Tests
             Assert.Equal(PlatformSupportType.LinuxRealTime, packages408x.Single(package => package.PackageName == "selbedor-408x").SupportedPlatforms);
         }
 
-        private static IFacade CreateSystemModel()
+        [Fact]
+        public void AChassisSlotTakesOnlyTheDmmsWhoseModuleConnectorItHolds()
+        {
+            var facade = CreateSystemModel(typeof(NationalInstruments.Pxi.Platform.SystemModel.Pxie1095ChassisCatalogItem));
+            IProcess chassis;
+            using (var transaction = facade.TransactionManager.BeginTransaction("Build", TransactionPurpose.User))
+            {
+                chassis = facade.Instantiate(NationalInstruments.Pxi.Platform.SystemModel.Pxie1095ChassisCatalogItem.Name);
+                transaction.Commit();
+            }
+
+            // Slot 2 is PXI Express only, slot 7 a hybrid slot; the slot's own factory asks each module's connector.
+            var slots = chassis.Subprocesses.OfKind<ChassisSlotKind>().ToList();
+            var express = slots[1].ProcessFactory.AdoptableCatalogItems(slots[1]).ToList();
+            var hybrid = slots[6].ProcessFactory.AdoptableCatalogItems(slots[6]).ToList();
+            Assert.Contains(JalmeTec4080CatalogItem.Name, express);
+            Assert.DoesNotContain(NIPXI4071CatalogItem.Name, express);
+            Assert.Contains(NIPXI4071CatalogItem.Name, hybrid);
+            // The PCI card's desktop connector fits no chassis slot.
+            Assert.DoesNotContain(NIPCI4065CatalogItem.Name, express.Concat(hybrid));
+        }
+
+        private static IFacade CreateSystemModel(Type chassis = null)
         {
             var host = CompositionHost.InitializeNew(new AggregateCatalog(
+                new TypeCatalog(chassis == null ? new Type[0] : LoadableTypes(chassis.Assembly)),
                 new TypeCatalog(LoadableTypes(typeof(SystemDesignDefinition).Assembly)),
                 // The plug-in's system diagram pieces (its push command's WPF image) stay out, as the other designers' tests take them,
                 // but for its process service builder.

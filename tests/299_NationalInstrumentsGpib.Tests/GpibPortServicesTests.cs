@@ -11,6 +11,7 @@ using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using Xunit;
+using NationalInstruments.Tests.SystemDesign;
 
 namespace NationalInstruments.Gpib.Tests
 {
@@ -45,22 +46,13 @@ namespace NationalInstruments.Gpib.Tests
         private static IFacade CreateSystemModel()
         {
             var gpib = typeof(NationalInstruments.Gpib.SystemModel.GpibSymbols).Assembly;
-            var host = CompositionHost.InitializeNew(new AggregateCatalog(
+            var host = SystemDesignHost.NewHost(
                 new TypeCatalog(LoadableTypes(gpib).Concat(new[] { gpib.GetType("NationalInstruments.Gpib.Design.GpibHardwareViewProcessServiceBuilder", true) })),
-                new TypeCatalog(LoadableTypes(typeof(SystemDesignDefinition).Assembly)),
                 new TypeCatalog(LoadableTypes(typeof(PxiSymbols).Assembly)),
                 new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Pxi.SystemModel.PxieChassisKind).Assembly)),
-                new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Desktop.SystemModel.HostTargetKind).Assembly)),
-                new TypeCatalog(typeof(CompositionHost))));
+                new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Desktop.SystemModel.HostTargetKind).Assembly)));
             var definition = SystemDesignDefinition.Create(new ElementCreateInfo(host));
-            var project = new Project(host, null, null);
-            var envoy = new SourceFileReference();
-            project.TransactionManager.TransactTopLevel("Add", TransactionPurpose.User, () =>
-            {
-                envoy.Name = new QualifiedName("System.gsd");
-                project.AddEnvoy(envoy);
-            });
-            SourceFile.Create(host, definition, envoy);
+            SystemDesignHost.CreateSystemDesignFile(host, definition);
             return definition.SystemModelFacade;
         }
 

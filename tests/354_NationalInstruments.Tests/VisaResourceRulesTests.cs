@@ -14,6 +14,7 @@ using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.Visa.SystemDesign.SystemModel;
 using Xunit;
+using NationalInstruments.Tests.SystemDesign;
 
 namespace NationalInstruments.Visa.SystemDesign.Tests
 {
@@ -138,27 +139,13 @@ namespace NationalInstruments.Visa.SystemDesign.Tests
 
         private static IFacade CreateSystemModel()
         {
-            var host = CompositionHost.InitializeNew(new AggregateCatalog(
-                new TypeCatalog(LoadableTypes(typeof(SystemDesignDefinition).Assembly)),
+            var host = SystemDesignHost.NewHost(
                 new TypeCatalog(LoadableTypes(typeof(VisaDeviceKind).Assembly)),
                 new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Pxi.SystemModel.PxieChassisKind).Assembly)),
-                new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Desktop.SystemModel.DesktopKind).Assembly)),
-                new TypeCatalog(typeof(CompositionHost))));
+                new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Desktop.SystemModel.DesktopKind).Assembly)));
             var definition = SystemDesignDefinition.Create(new ElementCreateInfo(host));
-            SourceFile.Create(host, definition, AddSystemDesignEnvoy(host));
+            SystemDesignHost.CreateSystemDesignFile(host, definition);
             return definition.SystemModelFacade;
-        }
-
-        private static Envoy AddSystemDesignEnvoy(ICompositionHost host)
-        {
-            var project = new Project(host, null, null);
-            var envoy = new SourceFileReference();
-            project.TransactionManager.TransactTopLevel("Add", TransactionPurpose.User, () =>
-            {
-                envoy.Name = new QualifiedName("System.gsd");
-                project.AddEnvoy(envoy);
-            });
-            return envoy;
         }
 
         // The types that load without WPF (Mono has none), as tests/341 takes them.

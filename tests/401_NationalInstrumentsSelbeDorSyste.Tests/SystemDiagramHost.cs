@@ -8,6 +8,7 @@ using NationalInstruments.Restricted.SystemDiagram.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.Tests.SystemDesign;
 
 namespace NationalInstruments.SelbeDor.SystemDesigner.Tests
 {
@@ -19,16 +20,14 @@ namespace NationalInstruments.SelbeDor.SystemDesigner.Tests
     {
         public static SourceFile CreateSystemDiagram()
         {
-            var host = CompositionHost.InitializeNew(new AggregateCatalog(
-                new TypeCatalog(LoadableTypes(typeof(SystemDesignDefinition).Assembly)),
+            var host = SystemDesignHost.NewHost(
                 new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Desktop.SystemModel.DesktopModuleKind).Assembly)),
                 new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Pxi.SystemModel.PxiModuleKind).Assembly)),
                 new TypeCatalog(LoadableTypes(typeof(SystemModel.GALTAVO4065CatalogItem).Assembly)),
                 new TypeCatalog(LoadableTypes(typeof(DAQmx.SystemDesigner.Plugin.SystemModel.DAQmxSymbols).Assembly)),
-                new TypeCatalog(LoadableTypes(typeof(Fgen.SystemDesign.plugin.SystemModel.FgenPxiModuleKind).Assembly)),
-                new TypeCatalog(typeof(CompositionHost))));
+                new TypeCatalog(LoadableTypes(typeof(Fgen.SystemDesign.plugin.SystemModel.FgenPxiModuleKind).Assembly)));
             var definition = SystemDesignDefinition.Create(new ElementCreateInfo(host));
-            return SourceFile.Create(host, definition, AddSystemDesignEnvoy(host));
+            return SystemDesignHost.CreateSystemDesignFile(host, definition);
         }
 
         public static IFacade Facade(SourceFile file) => ((SystemDesignDefinition)file.MainDefinition).SystemModelFacade;
@@ -39,24 +38,12 @@ namespace NationalInstruments.SelbeDor.SystemDesigner.Tests
             var stream = new MemoryStream();
             new UniversalGenerator().WriteSourceFile(file, stream);
             stream.Position = 0;
-            var loaded = new SourceFile(file.Host, AddSystemDesignEnvoy(file.Host));
+            var loaded = new SourceFile(file.Host, file.ReferencingEnvoy);
             using (loaded.TransactionManager.TransactionRecruiter.DisableTransactionRecording())
             {
                 new SourceFileParser(file.Host, stream, "System.gsd", false).ParseSourceFile(loaded, out _);
             }
             return loaded;
-        }
-
-        private static Envoy AddSystemDesignEnvoy(ICompositionHost host)
-        {
-            var project = new Project(host, null, null);
-            var envoy = new SourceFileReference();
-            project.TransactionManager.TransactTopLevel("Add", TransactionPurpose.User, () =>
-            {
-                envoy.Name = new QualifiedName("System.gsd");
-                project.AddEnvoy(envoy);
-            });
-            return envoy;
         }
 
         // The types that load without WPF (Mono has none), as 341's system diagram test takes them.

@@ -10,6 +10,7 @@ using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
 using Xunit;
+using NationalInstruments.Tests.SystemDesign;
 
 namespace NationalInstruments.Pxi.Platform.Tests
 {
@@ -70,28 +71,14 @@ namespace NationalInstruments.Pxi.Platform.Tests
 
         internal static IFacade CreateSystemModel(params Type[] more)
         {
-            var host = CompositionHost.InitializeNew(new AggregateCatalog(
+            var host = SystemDesignHost.NewHost(
                 new TypeCatalog(more),
-                new TypeCatalog(LoadableTypes(typeof(SystemDesignDefinition).Assembly)),
                 new TypeCatalog(LoadableTypes(typeof(PxiSymbols).Assembly)),
                 new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Pxi.SystemModel.PxieChassisKind).Assembly)),
-                new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Desktop.SystemModel.HostTargetKind).Assembly)),
-                new TypeCatalog(typeof(CompositionHost))));
+                new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Desktop.SystemModel.HostTargetKind).Assembly)));
             var definition = SystemDesignDefinition.Create(new ElementCreateInfo(host));
-            SourceFile.Create(host, definition, AddSystemDesignEnvoy(host));
+            SystemDesignHost.CreateSystemDesignFile(host, definition);
             return definition.SystemModelFacade;
-        }
-
-        private static Envoy AddSystemDesignEnvoy(ICompositionHost host)
-        {
-            var project = new Project(host, null, null);
-            var envoy = new SourceFileReference();
-            project.TransactionManager.TransactTopLevel("Add", TransactionPurpose.User, () =>
-            {
-                envoy.Name = new QualifiedName("System.gsd");
-                project.AddEnvoy(envoy);
-            });
-            return envoy;
         }
 
         // The types that load without WPF (Mono has none), as tests/341 takes them.

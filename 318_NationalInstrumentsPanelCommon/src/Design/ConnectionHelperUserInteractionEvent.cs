@@ -13,5 +13,8 @@ namespace NationalInstruments.PanelCommon.Design
 
         /// <summary>The operation ended.</summary>
         End,
+
+        /// <summary>An atomic action completed (third, as in 351's copy of this enum).</summary>
+        AtomicActionComplete,
     }
 }

@@ -1,5 +1,6 @@
 using System.Json;
 using System.Linq;
+using System.Threading.Tasks;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 
@@ -102,7 +103,13 @@ namespace NationalInstruments.PanelCommon.Design
         }
 
         /// <inheritdoc />
-        public void UserInteractionChanged(InteractiveOperationKind operationKind, ConnectionHelperUserInteractionEvent eventType)
+        public Task<JsonValue> TriggerHtmlControlFunctionAsync(string controlId, string functionName)
+        {
+            return EditorUpdateService?.InvokeHtmlControlFunctionAsync(controlId, functionName, null) ?? Task.FromResult<JsonValue>(null);
+        }
+
+        /// <inheritdoc />
+        public void UserInteractionChanged(InteractiveOperationKind? operationKind, ConnectionHelperUserInteractionEvent eventType)
         {
             EditorUpdateService?.UserInteractionChanged(HtmlId, operationKind.ToString(), eventType.ToString());
         }

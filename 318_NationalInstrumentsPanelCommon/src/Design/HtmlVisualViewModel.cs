@@ -210,6 +210,9 @@ namespace NationalInstruments.PanelCommon.Design
             AddChildComponentsToHtml();
         }
 
+        /// <inheritdoc />
+        public virtual bool CanSetToControl => true;
+
         /// <summary>
         /// Updates the HTML panel control's ReadOnly state.
         /// </summary>

@@ -1,4 +1,5 @@
 using System.Json;
+using System.Threading.Tasks;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.PanelCommon.Design
@@ -39,9 +40,15 @@ namespace NationalInstruments.PanelCommon.Design
         /// <param name="settings">The properties' names and values.</param>
         void UpdateProperty(JsonObject settings);
 
+        /// <summary>Calls a function of a control's element in the page (219's data grid asks its column widths).</summary>
+        /// <param name="controlId">The id the page knows the control's element by.</param>
+        /// <param name="functionName">The function's name.</param>
+        /// <returns>The page's answer; null when there is no page.</returns>
+        Task<JsonValue> TriggerHtmlControlFunctionAsync(string controlId, string functionName);
+
         /// <summary>Tells the page that an interactive operation on the view model's element started or ended.</summary>
-        /// <param name="operationKind">The kind of the operation.</param>
+        /// <param name="operationKind">The kind of the operation; none for an event tied to no operation (an atomic action's end), as in 351's copy.</param>
         /// <param name="eventType">Whether it started or ended.</param>
-        void UserInteractionChanged(InteractiveOperationKind operationKind, ConnectionHelperUserInteractionEvent eventType);
+        void UserInteractionChanged(InteractiveOperationKind? operationKind, ConnectionHelperUserInteractionEvent eventType);
     }
 }

@@ -11,7 +11,9 @@ using NationalInstruments.SourceModel;
 namespace NationalInstruments.PanelCommon.Design
 {
     // Written new (declared in no part): the label commands of panel controls, with the member the built files read:
-    // the configuration pane's label group, which PanelDocumentEditControl weighs between Format and Visual Style.
+    // the configuration pane's label group, which PanelDocumentEditControl weighs between Format and Visual Style, and
+    // the label editing that 351/381's panel control content adds, and the label placement choice that 219's HTML
+    // panel controls take out of their content when they stand in a flexible layout.
 
     /// <summary>
     /// The commands that edit the labels of panel controls.
@@ -37,12 +39,63 @@ namespace NationalInstruments.PanelCommon.Design
             UniqueId = "NI.LabelCommands:ShowLabelCommand"
         };
 
+        /// <summary>
+        /// Places the labels of the selected panel controls: the chosen side of their owners (a <see cref="PartAlignment"/>),
+        /// the one they share shown as chosen; the labels move to it at once, in one transaction.
+        /// </summary>
+        public static readonly ICommandEx SetLabelPositionCommand = new NationalInstruments.Design.GalleryCommand(
+            OnCanSetLabelPosition,
+            OnSetLabelPosition,
+            ((PartAlignment[])System.Enum.GetValues(typeof(PartAlignment))).Select(alignment => new ChoiceCommandParameterChoice(alignment, alignment.GetLocalizedEnumString())))
+        {
+            LabelTitle = LocalizedStrings.LabelCommands_LabelPlacementCommandName,
+            UniqueId = "NI.LabelCommands:SetLabelPositionCommand"
+        };
+
+        /// <summary>
+        /// Adds the label editing of the selected panel controls to the configuration pane: whether their labels show, as a
+        /// check box (351's type definition control and 381's mixed panel selection add it in their own group).
+        /// </summary>
+        /// <param name="context">The command presentation context.</param>
+        public static void AddLabelEditing(ICommandPresentationContext context)
+        {
+            context.Add(ShowLabelCommand, NationalInstruments.Design.CheckBoxFactory.ForConfigurationPane);
+        }
+
         private static List<IPanelLabel> GetSelectedLabels(IEnumerable<IViewModel> selection)
         {
             return (selection ?? Enumerable.Empty<IViewModel>())
                 .Select(viewModel => (viewModel?.Model as UIModel)?.ToPanelControl()?.Label)
                 .Where(label => label != null)
                 .ToList();
+        }
+
+        private static bool OnCanSetLabelPosition(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
+        {
+            var labels = GetSelectedLabels(selection).OfType<LabelModel>().ToList();
+            var alignments = labels.Select(label => label.LabelAlignment).Distinct().ToList();
+            if (alignments.Count == 1)
+            {
+                ChoiceCommandParameter.SetChosen(parameter, alignments[0]);
+            }
+            return labels.Count > 0;
+        }
+
+        private static void OnSetLabelPosition(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
+        {
+            var chosen = ChoiceCommandParameter.GetChosen(parameter);
+            var alignment = chosen as PartAlignment? ?? (chosen as ChoiceCommandParameterChoice)?.Value as PartAlignment?;
+            if (alignment == null)
+            {
+                return;
+            }
+            GetSelectedLabels(selection).OfType<LabelModel>().TransactOnElements(
+                LocalizedStrings.LabelCommands_LabelPlacementCommandName,
+                label =>
+                {
+                    label.LabelAlignment = alignment.Value;
+                    LabelModel.UpdateLabelPosition(label);
+                });
         }
 
         private static bool OnCanShowLabel(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)

@@ -31,6 +31,12 @@ public interface IHtmlViewModel : IHtmlComponentViewModel, IElementViewModel
     /// Gets or sets the bounds of the Html control.
     /// </summary>
     SMRect Bounds { get; set; }
+
+    /// <summary>
+    /// Gets whether the view model's element can be changed to a control (a panel cannot; 219's controls say so for
+    /// themselves, as 351's copy of this interface has it).
+    /// </summary>
+    bool CanSetToControl { get; }
 }
 
 /// <summary>

@@ -213,6 +213,9 @@ namespace NationalInstruments.PanelCommon.Design
         }
 
         /// <inheritdoc />
+        public bool CanSetToControl => false;
+
+        /// <inheritdoc />
         public void ClearRequiredSkins()
         {
             _requiredSkinnableTypes.Clear();

@@ -73,6 +73,11 @@ namespace NationalInstruments.PanelCommon.SourceModel
         }
 
         /// <summary>
+        /// Gets the default control design: the IDE's own, in its default theme (the probes' controls take it).
+        /// </summary>
+        public static ControlDesignPair DefaultControlDesign => new ControlDesignPair(IDEControlDesignName, string.Empty);
+
+        /// <summary>
         /// Returns whether the control design is the default one: none, or the IDE's own.
         /// </summary>
         /// <param name="controlDesign">The control design and theme.</param>

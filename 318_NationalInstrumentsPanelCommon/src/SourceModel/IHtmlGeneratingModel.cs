@@ -75,4 +75,16 @@ public enum HtmlFrontPanelLocation
     /// <summary>The page of a single control or indicator: it loads no static resources and has no web application
     /// element.</summary>
     FromIndividualControlAndIndicator = 13,
+
+    // The three below are named by 235's HTML panel and its DOM model (in-process, D5: no number in the tree).
+
+    /// <summary>The HTML panel's page live-compiled for editing: it has no top-level window.</summary>
+    Deploy,
+
+    /// <summary>The HTML panel's read-only page for its HTML editor: it loads no static resources and has no web
+    /// application element.</summary>
+    HtmlEditor,
+
+    /// <summary>The HTML panel's source page: its web application element has no engine source.</summary>
+    SourceName,
 }

@@ -92,6 +92,8 @@ namespace NationalInstruments.SourceModel
 		// Named by the shared-library and .NET interface catalog items (295).
 		Ingress,
 		// Named by the GPIB plug-in's catalog items (299).
-		Unlisted
+		Unlisted,
+		// Named by the DAQmx plug-in's X series USB item (368's GALTAVO635664MS_7563).
+		Baseline
 	}
 }

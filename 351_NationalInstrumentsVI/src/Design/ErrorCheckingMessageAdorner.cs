@@ -154,7 +154,7 @@ namespace NationalInstruments.VI.Design
 
             // Owning the container through a VisualCollection makes it a visual child of this
             // adorner; the visual child overrides read from this collection.
-            _visuals = new VisualCollection(this) { _outerMostContainer };
+            _visuals = new System.Windows.Media.VisualCollection(this) { _outerMostContainer };
 
             // The timer starts at construction, so the fade begins 5000 ms later unless the
             // pointer is over the callout.

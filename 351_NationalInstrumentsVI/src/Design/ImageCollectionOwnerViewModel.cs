@@ -76,15 +76,15 @@ namespace NationalInstruments.VI.Design
                 withDifferentRootNamespace = totalCountImages - withSameRootNamespace;
             }
 
-            // The total is both the action value and a custom field; the ownership path holds just
+            // The total is both the action value and a custom field; the selection holds just
             // one entry, the runtime type name of the logical model.
             UserActionMetadata actionMetadata = new UserActionMetadata(
                 "NI.ImageCollectionDataModel:ImagesCount",
                 totalCountImages,
                 Core.CommandSourceType.Menu,
                 "ConfigurationPane",
-                documentInfo: UsageDataLoggingUtilities.GetDocumentUsageLogInfo(Envoy.GetEnvoy(_imageCollectionOwner.LogicalModel)),
-                ownershipPath: Enumerable.Repeat(_imageCollectionOwner.LogicalModel.GetType().ToString(), 1));
+                activeDocument: UsageDataLoggingUtilities.GetDocumentUsageLogInfo(Envoy.GetEnvoy(_imageCollectionOwner.LogicalModel)),
+                activeSelection: Enumerable.Repeat(_imageCollectionOwner.LogicalModel.GetType().ToString(), 1));
             actionMetadata.AddCustomMetadata("Images", totalCountImages);
             actionMetadata.AddCustomMetadata("ImagesWithSameRootNamespace", withSameRootNamespace);
             actionMetadata.AddCustomMetadata("ImagesWithDifferentRootNamespace", withDifferentRootNamespace);

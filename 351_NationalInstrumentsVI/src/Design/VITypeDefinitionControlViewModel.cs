@@ -36,7 +36,7 @@ namespace NationalInstruments.VI.Design
             {
                 using (context.AddGroup(LabelCommands.LabelGroupCommand))
                 {
-                    LabelCommands.AddLabelEditing(context, true);
+                    LabelCommands.AddLabelEditing(context);
                 }
 
             }
@@ -73,7 +73,7 @@ namespace NationalInstruments.VI.Design
             {
                 using (context.AddGroup(LabelCommands.LabelGroupCommand))
                 {
-                    LabelCommands.AddLabelEditing(context, true);
+                    LabelCommands.AddLabelEditing(context);
 
                 }
             }

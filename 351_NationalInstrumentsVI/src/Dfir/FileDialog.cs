@@ -483,7 +483,8 @@ namespace NationalInstruments.VI.Dfir
         public override Task DecomposeAsync(Diagram diagram, DecompositionTerminalAssociator terminalAssociator, ISemanticAnalysisTargetInfo targetInfo, CompileCancellationToken cancellationToken)
         {
             // The parameters below are added in the order the native routine takes them;
-            // reordering them changes which value lands in which argument.
+            // reordering them changes which value lands in which argument. Each is an input (an optional
+            // one where no rule is named); the handles the routine writes into also have an output.
             var nativeMethodTypeBuilder =
                 new NativeMethodTypeBuilder("NCGRunFileDialog", "LabVIEW")
                 {
@@ -496,38 +497,38 @@ namespace NationalInstruments.VI.Dfir
             nativeMethodTypeBuilder.AddParameter(
                 NativeMethodParameterType.AdaptToTypeHandleByValue,
                 "startPath",
-                NIParameterIntent.Input,
-                NIParameterPassingRule.MustBeNonNull);
+                NIParameterPassingRule.MustBeNonNull,
+                NIParameterPassingRule.Optional);
 
             nativeMethodTypeBuilder.AddParameter(
                 NativeMethodParameterType.PascalString,
                 "defaultNamePStr",
-                NIParameterIntent.Input,
-                NIParameterPassingRule.Default);
+                NIParameterPassingRule.Optional,
+                NIParameterPassingRule.NotAllowed);
 
             nativeMethodTypeBuilder.AddParameter(
                 NativeMethodParameterType.PascalString,
                 "pattern",
-                NIParameterIntent.Input,
-                NIParameterPassingRule.Default);
+                NIParameterPassingRule.Optional,
+                NIParameterPassingRule.NotAllowed);
 
             nativeMethodTypeBuilder.AddParameter(
                 NativeMethodParameterType.PascalString,
                 "patternLabelPStr",
-                NIParameterIntent.Input,
-                NIParameterPassingRule.Default);
+                NIParameterPassingRule.Optional,
+                NIParameterPassingRule.NotAllowed);
 
             nativeMethodTypeBuilder.AddParameter(
                 NativeMethodParameterType.PascalString,
                 "buttonLabelPStr",
-                NIParameterIntent.Input,
-                NIParameterPassingRule.Default);
+                NIParameterPassingRule.Optional,
+                NIParameterPassingRule.NotAllowed);
 
             nativeMethodTypeBuilder.AddParameter(
                 NativeMethodParameterType.PascalString,
                 "promptPStr",
-                NIParameterIntent.Input,
-                NIParameterPassingRule.Default);
+                NIParameterPassingRule.Optional,
+                NIParameterPassingRule.NotAllowed);
 
             // The cancelled, errorOut, exists and outputPathArray parameters are pointers to
             // handles the routine writes into, so each has an "in" side fed by a constant and an
@@ -535,34 +536,34 @@ namespace NationalInstruments.VI.Dfir
             nativeMethodTypeBuilder.AddParameter(
                 NativeMethodParameterType.AdaptToTypePointerToHandle,
                 "cancelled",
-                NIParameterIntent.Input,
-                NIParameterPassingRule.MustBeNonNull);
+                NIParameterPassingRule.MustBeNonNull,
+                NIParameterPassingRule.Optional);
 
             nativeMethodTypeBuilder.AddParameter(
                 NativeMethodParameterType.AdaptToTypePointerToHandle,
                 "errorOut",
-                NIParameterIntent.Input,
-                NIParameterPassingRule.MustBeNonNull);
+                NIParameterPassingRule.MustBeNonNull,
+                NIParameterPassingRule.Optional);
 
             nativeMethodTypeBuilder.AddParameter(
                 NativeMethodParameterType.AdaptToTypePointerToHandle,
                 "exists",
-                NIParameterIntent.Input,
-                NIParameterPassingRule.MustBeNonNull);
+                NIParameterPassingRule.MustBeNonNull,
+                NIParameterPassingRule.Optional);
 
             // Flags go as a plain Int32 and come only from GetRuntimeCallbackFlags, not from any
             // terminal.
             nativeMethodTypeBuilder.AddParameter(
                 SolvaNia.Int32,
                 "flags",
-                NIParameterIntent.Input,
-                NIParameterPassingRule.Default);
+                NIParameterPassingRule.Optional,
+                NIParameterPassingRule.NotAllowed);
 
             nativeMethodTypeBuilder.AddParameter(
                 NativeMethodParameterType.AdaptToTypePointerToHandle,
                 "outputPathArray",
-                NIParameterIntent.Input,
-                NIParameterPassingRule.MustBeNonNull);
+                NIParameterPassingRule.MustBeNonNull,
+                NIParameterPassingRule.Optional);
 
             // The type must be built after all parameters are added, since the call node's
             // terminals are generated from it.

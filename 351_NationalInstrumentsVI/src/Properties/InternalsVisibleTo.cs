@@ -5,3 +5,6 @@ using System.Runtime.CompilerServices;
 
 // The analysis test panels' factories (278) make their panels' composition host through the internal TestPanelHostProvider.
 [assembly: InternalsVisibleTo("NationalInstruments.Analysis.Design")]
+
+// The HTML VI (235) gives its panel an HTML target implementation over the internal FrontPanelNativeTargetImplementation.
+[assembly: InternalsVisibleTo("NationalInstruments.LabVIEW.HtmlVI")]

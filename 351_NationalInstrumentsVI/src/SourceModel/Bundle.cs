@@ -116,14 +116,14 @@ namespace NationalInstruments.VI.SourceModel
             // decides whether the base visit runs before VisitBundle, after it, or not at all.
             if (visitor is IVirtualInstrumentVisitor rcxVisitor)
             {
-                if (rcxVisitor.BaseCalling == ElementVisitorBaseCalling.PreCall)
+                if (rcxVisitor.BaseCalling == ElementVisitorBaseCalling.Before)
                 {
                     base.AcceptVisitor(visitor);
                 }
 
                 rcxVisitor.VisitBundle(this);
 
-                if (rcxVisitor.BaseCalling == ElementVisitorBaseCalling.PostCall)
+                if (rcxVisitor.BaseCalling == ElementVisitorBaseCalling.After)
                 {
                     base.AcceptVisitor(visitor);
                 }
@@ -174,7 +174,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Bottom margin height.
         /// </summary>
-        public float BottomMargin => Template == ViewElementTemplate.ListViewItemShorthand ?
+        public float BottomMargin => Template == ViewElementTemplate.ListView ?
             ListViewFooterHeight : 0;
 
         /// <summary>
@@ -214,7 +214,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Height for each vertical chunk.
         /// </summary>
-        public float TerminalHeight => Template == ViewElementTemplate.ListViewItemShorthand ? 15 : 10;
+        public float TerminalHeight => Template == ViewElementTemplate.ListView ? 15 : 10;
 
         /// <summary>
         /// Hotspot vertical offset.
@@ -249,7 +249,8 @@ namespace NationalInstruments.VI.SourceModel
                 nameof(VerticalChunkCount),
                 (obj) => obj.VerticalChunkCount,
                 (obj, value) => obj.SetVerticalChunkCount((int)value),
-                PropertySerializers.IntegerSerializer);
+                PropertySerializers.IntegerSerializer,
+                null);
         #endregion
 
         /// <summary>

@@ -40,7 +40,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// </summary>	
 		[SuppressMessage("Microsoft.Reliability", "CA2000:DisposeObjectsBeforeLosingScope")]
 		private JavaScriptReferenceTypeAssetProvider()
-			: base(typeof(PlatformFrameworkResourceKey), "JavaScriptReference", "Resources/Reference", StockTypeAssets.ReferenceAndPathTypeColor, StockTypeAssets.ReferenceAndPathTypeSecondaryColor, LocalizedStrings.JavaScriptReferenceTypeAsset_JavaScriptReferenceShortTypeName, LocalizedStrings.JavaScriptReferenceTypeAsset_JavaScriptReferenceLongTypeName) { }
+			: base(new TypeAssetProviderCreateInfo(typeof(PlatformFrameworkResourceKey), "JavaScriptReference", "Resources/Reference", StockTypeAssets.ReferenceAndPathTypeColor, LocalizedStrings.JavaScriptReferenceTypeAsset_JavaScriptReferenceLongTypeName) { SecondaryColor = StockTypeAssets.ReferenceAndPathTypeSecondaryColor }) { }
 	}
 	
 }

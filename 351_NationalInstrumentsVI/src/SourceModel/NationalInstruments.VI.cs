@@ -55,6 +55,8 @@ namespace NationalInstruments.VI.SourceModel
 
 		void VisitBuildIndexAndBundleClusterArray(BuildIndexAndBundleClusterArray buildIndexAndBundleClusterArray);
 
+		void VisitBundle(Bundle bundle);
+
 		void VisitByteArrayToString(ByteArrayToString byteArrayToString);
 
 		void VisitCallByReference(CallByReference callByReference);

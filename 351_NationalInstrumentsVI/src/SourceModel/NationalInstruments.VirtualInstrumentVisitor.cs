@@ -121,6 +121,10 @@ namespace NationalInstruments.VI.SourceModel
 		{
 			this.VisitNode(buildIndexAndBundleClusterArray);
 		}
+		public virtual void VisitBundle(Bundle bundle)
+		{
+			this.VisitNode(bundle);
+		}
 		public virtual void VisitByteArrayToString(ByteArrayToString byteArrayToString)
 		{
 			VisitPrimitive(byteArrayToString);

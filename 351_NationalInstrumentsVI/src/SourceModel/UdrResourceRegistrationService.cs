@@ -1,4 +1,5 @@
 using NationalInstruments;
+using NationalInstruments.ComponentEditor.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.Linking;
 using NationalInstruments.MocCommon.Components.SourceModel;
@@ -143,9 +144,9 @@ namespace NationalInstruments.VI.SourceModel
         private string GetOldUserVisibleName(TransactionItem item)
         {
             var nameChangedItem = (TypedPropertyTransactionItem<QualifiedName>)item;
-            // During redo the transaction replays the change, so the value being left is held in
+            // During redo (the transaction rolled forward) the change is replayed, so the value being left is held in
             // NewValueAsType rather than OldValueAsType.
-            var fullName = item.ParentTransaction.State == TransactionState.Redoing ? nameChangedItem.NewValueAsType : nameChangedItem.OldValueAsType;
+            var fullName = item.ParentTransaction.State == TransactionState.RolledForward ? nameChangedItem.NewValueAsType : nameChangedItem.OldValueAsType;
             // Keeps the current leading segment and replaces only the last identifier with the old
             // one before formatting it through GetName.
             var typerDefName = AssociatedEnvoy.MakeRelativeDependencyName().BeginningSegment;

@@ -117,9 +117,8 @@ namespace NationalInstruments.VI.SourceModel
                     return string.Empty;
                 }
 
-                // This builder is created with a second argument of true, unlike the single method
-                // call script.
-                var builder = new MergeScriptBuilder(Host, true);
+                // Unlike the single method call script, this builder makes a script for the palette.
+                var builder = new MergeScriptBuilder(Host, MergeScriptType.AddToCatalog);
 
                 AddBlockDiagramContentsToBuilder(builder, vi);
 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using NationalInstruments.Core;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;

@@ -151,6 +151,11 @@ namespace NationalInstruments.Core
         // is known to mean it), past every other, so that no readiness level the tree sets admits it.
         DetonatingHorse = InitializedFromDefaults + 23,
 
+        // Named by the native target's .NET method call (316: its part's readiness, DataTypes | Deployment): levels of their
+        // own (no declared level is known to mean them), past every other, so that no readiness level the tree sets admits them.
+        DataTypes = InitializedFromDefaults + 24,
+        Deployment = InitializedFromDefaults + 25,
+
         // Named by the data-communications type provider (258): no readiness level set, the unset default (a release).
         None = Release,
     }

@@ -26,6 +26,11 @@ namespace NationalInstruments.Core
         /// The boolean switch is a rectangle with its true and false contents side by side (362's BooleanResizeHelper
         /// sizes it so; the classic panel conversion of 133 sets it)
         /// </summary>
-        Rectangle
+        Rectangle,
+        /// <summary>
+        /// The boolean switch is drawn as a system (UI) boolean, with no caption of its own (351's panel selection helper
+        /// gives it no content font); saved by name
+        /// </summary>
+        UIBoolean
     }
 }

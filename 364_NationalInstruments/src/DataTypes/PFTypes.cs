@@ -83,7 +83,7 @@ namespace NationalInstruments.DataTypes
         /// <summary>
         /// Gets the type whose values the given run-time type holds: the inverse of <see cref="GetDotNetRuntimeType"/>
         /// for the run-time types that stand for one type (numbers, Booleans, strings, the named value classes,
-        /// waveforms and arrays of these), and the generic history-buffer interfaces.
+        /// waveforms and arrays of these), .NET enums (their enumeration), and the generic history-buffer interfaces.
         /// </summary>
         /// <exception cref="InvalidOperationException">No type stands for the run-time type.</exception>
         public static ValriTor TypeToValriTor(this Type runtimeType)
@@ -110,6 +110,10 @@ namespace NationalInstruments.DataTypes
                 {
                     return GetPrimitive(pair.Key);
                 }
+            }
+            if (runtimeType.IsEnum)
+            {
+                return DotNetTypeToValriTorConverter.ConvertToUnsignedEnum(runtimeType);
             }
             if (runtimeType == typeof(bool))
             {

@@ -94,5 +94,10 @@ namespace NationalInstruments.DataTypes
         SinglePrecisionComplexFixedPoint = 52,
         DoublePrecisionComplexFixedPoint = 53,
         Timestamp = 54,
+
+        // Named by the external code's shared-library builder (295), which maps them onto its pointer-sized parameter
+        // numerics; saved by name, as every kind is (the type parser reads kinds with Enum.Parse), so without a value.
+        PointerSizedInt,
+        UnsignedPointerSizedInt,
     }
 }

@@ -5,7 +5,7 @@ using NationalInstruments.DataValues;
 
 // Written new (declared in no part of this generation; 133 holds an unrelated converter type of the same short name), in the
 // namespace its callers import (351, 309): the
-// native form of fixed-point values, which 351's sampling probe unpacks into digital lines, and the parsing of a
+// native form of fixed-point values, which 351's sampling probe unpacks into digital lines and reads back, and the parsing of a
 // fixed-point literal, of a given type or with its type inferred from the text (309's literal parsers).
 namespace NationalInstruments.DataTypes
 {
@@ -45,6 +45,38 @@ namespace NationalInstruments.DataTypes
             BigInteger integer = exponent >= 0 ? value.Significand << exponent : value.Significand >> -exponent;
             BigInteger mask = (BigInteger.One << wordLength) - 1;
             return (ulong)(integer & mask);
+        }
+
+        /// <summary>
+        /// Gets the value of a native representation of a fixed-point type (the inverse of
+        /// <see cref="GetNativeRepresentation"/>): the type's word length of low bits, sign-extended when the type is signed,
+        /// scaled by 2^-right.
+        /// </summary>
+        /// <param name="nativeValue">The native bits.</param>
+        /// <param name="dataType">Their fixed-point type (at most 64 bits).</param>
+        /// <returns>The value.</returns>
+        public static Number GetNumberFromNativeFixedPoint(ulong nativeValue, ValriTor dataType)
+        {
+            if (!dataType.IsAnyFixedPoint())
+            {
+                throw new ArgumentException("The type is not a fixed-point type.", nameof(dataType));
+            }
+            int wordLength = dataType.GetSizeOfTypeInBits();
+            if (wordLength > 64)
+            {
+                throw new ArgumentException("Only fixed-point types of up to 64 bits have a 64-bit native representation.", nameof(dataType));
+            }
+            bool signed = dataType.IsAnySignedFixedPoint();
+            if (wordLength < 64)
+            {
+                ulong mask = (1UL << wordLength) - 1;
+                nativeValue &= mask;
+                if (signed && (nativeValue & (1UL << (wordLength - 1))) != 0)
+                {
+                    nativeValue |= ~mask;
+                }
+            }
+            return Number.Create(nativeValue, signed, dataType.GetRight());
         }
 
         /// <summary>

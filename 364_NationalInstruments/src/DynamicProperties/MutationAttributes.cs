@@ -165,5 +165,9 @@ namespace NationalInstruments.DynamicProperties
 
         // Named by 371's value-per-pulse attribute renames; all 32 bits are taken and nothing reads it: no flag of its own.
         KeepOldIfValueEqualsDefault = 0,
+
+        // Named by the external code's obsolete namespace schema (its namespace rename); all 32 bits are taken and nothing
+        // reads it: no flag of its own.
+        RewriteFileOnLoad = 0,
     }
 }

@@ -23,6 +23,13 @@ namespace NationalInstruments.Design
     /// </summary>
     public class ChoiceToggleButtonFactory : ChoiceRadioGroupFactory
     {
+        private static readonly Lazy<ChoiceToggleButtonFactory> _forCreatingWidthAdaptableToggleButtonGroup = new Lazy<ChoiceToggleButtonFactory>(
+            () => new ChoiceToggleButtonFactory { CreateLabel = true, Orientation = System.Windows.Controls.Orientation.Horizontal });
+
+        /// <summary>Gets the shared factory of labelled button groups whose choices stand side by side across the pane's
+        /// width (351's text alignment choice).</summary>
+        public static ICommandVisualFactory ForCreatingWidthAdaptableToggleButtonGroup => _forCreatingWidthAdaptableToggleButtonGroup.Value;
+
         /// <summary>Gets or sets whether several choices may be pressed at once.</summary>
         public bool MultipleChoice { get; set; }
 

@@ -56,6 +56,14 @@ namespace NationalInstruments.Design
         /// <summary>Whether a drag on the surface may push other elements aside to make space.</summary>
         public static readonly DependencyProperty AllowMakeSpaceProperty = RegisterSurfaceProperty("AllowMakeSpace", true);
 
+        /// <summary>Whether the designer may highlight the element as the parent that a dragged element drops into (219's
+        /// flexible layout containers turn it off on their own views).</summary>
+        public static readonly DependencyProperty HighlightDesignerParentsProperty = DependencyProperty.RegisterAttached(
+            "HighlightDesignerParents", typeof(bool), typeof(DesignerSurfaceProperties), new PropertyMetadata(true));
+
+        /// <summary>Sets whether the designer may highlight the element as a drop parent.</summary>
+        public static void SetHighlightDesignerParents(DependencyObject source, bool value) => source.SetValue(HighlightDesignerParentsProperty, value);
+
         /// <summary>Sets whether the surface may show its gridlines.</summary>
         public static void SetCanShowGridlines(DependencyObject source, bool value) => source.SetValue(CanShowGridlinesProperty, value);
 

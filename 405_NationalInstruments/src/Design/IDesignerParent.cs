@@ -38,9 +38,10 @@ namespace NationalInstruments.Design
         Copy,
         ReparentOnCanAdd,
         DuplicateItems,
-        // 219's HTML layout panel and cluster (in-process values, as above).
+        // 219's HTML layout panel, cluster and flexible layouts (in-process values, as above).
         Exact,
-        StackLayout
+        StackLayout,
+        Custom
     }
 
     /// <summary>

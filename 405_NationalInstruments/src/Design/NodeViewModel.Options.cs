@@ -27,8 +27,11 @@ namespace NationalInstruments.Design
         /// <summary>Gets whether the user may change the node's template (its look on the diagram): yes by default.</summary>
         public virtual bool CanChangeTemplate => true;
 
-        /// <summary>Gets whether the node can show its label: yes by default.</summary>
-        public virtual bool CanShowLabel => true;
+        /// <summary>Gets whether the node can show its label: when <see cref="LabelVisible"/> is set (by default).</summary>
+        public virtual bool CanShowLabel => LabelVisible;
+
+        /// <summary>Gets or sets whether the view model shows the node's label (351's test panel data accessors show none).</summary>
+        public bool LabelVisible { get; set; } = true;
 
         /// <summary>Gets the node's input terminals in their order down the node (by hotspot: top to bottom, then left to
         /// right), as 309's docked constants are undocked and 267's text node lists them.</summary>

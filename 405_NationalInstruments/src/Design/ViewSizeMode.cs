@@ -89,6 +89,10 @@ namespace NationalInstruments.Design
         // 219's cursor legend and hyperlink (in-process values).
         AllowAutosizing = 1 << 25,
         AllowUserInteraction = 1 << 26,
+
+        // 351's test panel data accessors (in-process values).
+        FixedToText = 1 << 27,
+        FixedToWidthAndText = 1 << 28,
     }
 
     /// <summary>

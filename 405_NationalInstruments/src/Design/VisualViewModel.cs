@@ -52,6 +52,10 @@ namespace NationalInstruments.Design
         /// <inheritdoc />
         public virtual IEnumerable<System.Type> SkinTypes => Enumerable.Empty<System.Type>();
 
+        /// <summary>Gets whether the configuration pane shows the documentation the user wrote for the element's data
+        /// (351's panel selection helper skips an element that answers false); true unless a view model says otherwise.</summary>
+        public virtual bool ShowUserCreatedDocumentation => true;
+
         /// <summary>Makes the control that shows the model; a view model of an element with no control of its own gives
         /// null.</summary>
         /// <returns>The control, or null.</returns>

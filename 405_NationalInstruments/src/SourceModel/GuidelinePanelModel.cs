@@ -65,7 +65,7 @@ namespace NationalInstruments.SourceModel
         private const float DefaultFrontPanelHeight = 480;
 
         /// <summary>Gets or sets whether the panel grows to hold its controls.</summary>
-        public bool AutoAdjustSize
+        public virtual bool AutoAdjustSize
         {
             get => ImmediateValueOrDefault<bool>(AutoAdjustSizeSymbol);
             set => SetOrReplaceImmediateValue(AutoAdjustSizeSymbol, value);

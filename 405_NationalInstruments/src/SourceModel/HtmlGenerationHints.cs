@@ -6,7 +6,7 @@ namespace NationalInstruments.SourceModel
     /// Hints given by the executor of the conversion of a panel to UI code as to what the options are.
     /// </summary>
     [Flags]
-    public enum HtmlGenerationHints
+    public enum HtmlGenerationHints : long
     {
         /// <summary>No hint: the panel's controls are generated as JSON properties.</summary>
         None = 0,
@@ -62,7 +62,9 @@ namespace NationalInstruments.SourceModel
         SerializeDefaultValues = 1 << 28,
         PreferGenericProperties = 1 << 29,
         ExecutionHints = 1 << 30,
-        CdfProperty = 1 << 31,
+        CdfProperty = 1L << 31,
+        // Named by 235's HTML panel's control generator (in-process, set by nothing in the tree; D5: no number given).
+        GenerateJsonObject = 1L << 32,
     }
 
     /// <summary>

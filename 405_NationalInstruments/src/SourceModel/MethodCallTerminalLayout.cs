@@ -10,7 +10,7 @@ namespace NationalInstruments.SourceModel
     /// <c>fixedTerminalCount</c>) keep their hotspots; the parameter terminals follow in small rows from the vertical
     /// offset, inputs on the left edge and outputs on the right, and the node is sized to hold them. Clients derive
     /// from it to size the node their own way (<see cref="CalculateWidth"/>, <see cref="CalculateHeight"/>,
-    /// <see cref="PostLayoutMethodCall"/>).
+    /// <see cref="PostLayoutMethodCall"/>). A call that sets <see cref="HasErrorTerminals"/> has its terminals made here.
     /// </summary>
     public class MethodCallTerminalLayout
     {
@@ -20,6 +20,13 @@ namespace NationalInstruments.SourceModel
         private readonly bool _includeUnusedTerminals;
         private readonly int _fixedTerminalCount;
         private readonly float _verticalOffset;
+
+        // The identifiers of the terminals a call with error terminals is given, as the compiled call names them.
+        private const string InstanceInIdentifier = "reference in";
+        private const string InstanceOutIdentifier = "reference out";
+        private const string ErrorInIdentifier = "#ei";
+        private const string ErrorOutIdentifier = "#e0";
+        private const string ReturnValueIdentifier = "return";
 
         /// <summary>Creates a layout of all the node's terminals as parameter terminals.</summary>
         public MethodCallTerminalLayout(Node node, IMethodCallTarget selectedMethodCallTarget)
@@ -57,6 +64,14 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets each parameter of the target's signature with its terminals (after <see cref="LayoutMethodCall"/>).</summary>
         public Dictionary<ValriTor, IEnumerable<NodeTerminal>> ParameterTerminalMapping { get; private set; }
 
+        /// <summary>
+        /// Gets or sets whether the call has error in and out terminals. A call that sets it (the .NET method call, a plain
+        /// node) has all its terminals after the fixed ones made by <see cref="LayoutMethodCall"/> from the target's
+        /// signature, in the order of the compiled call: for an instance method the instance terminals (only the output for
+        /// a constructor), the error terminals, each parameter's terminals and the return value.
+        /// </summary>
+        public bool HasErrorTerminals { get; set; }
+
         /// <summary>Gets whether the target is there and has a signature.</summary>
         protected virtual bool SelectedMethodCallTargetValid => SelectedMethodCallTarget != null && !SelectedMethodCallTarget.Signature.IsUnset();
 
@@ -66,6 +81,10 @@ namespace NationalInstruments.SourceModel
         /// <summary>Maps the target's parameters to the terminals, sizes the node and places the parameter terminals.</summary>
         public void LayoutMethodCall(MethodCallSignatureChangeReason reason)
         {
+            if (HasErrorTerminals)
+            {
+                MakeTerminals();
+            }
             var terminals = ParameterTerminals.ToList();
             var mapping = new Dictionary<ValriTor, IEnumerable<NodeTerminal>>();
             if (SelectedMethodCallTargetValid)
@@ -120,6 +139,65 @@ namespace NationalInstruments.SourceModel
         /// <summary>Runs after the terminals are placed; clients adjust the node here.</summary>
         protected virtual void PostLayoutMethodCall()
         {
+        }
+
+        // Makes the terminals after the fixed ones follow the signature: a terminal whose identifier and direction still
+        // fit stays (with its wire) and takes the type; the others go.
+        private void MakeTerminals()
+        {
+            var existing = ParameterTerminals.ToList();
+            var wanted = new List<NodeTerminal>();
+            void Want(Direction direction, ValriTor dataType, string identifier)
+            {
+                var terminal = existing.FirstOrDefault(t => t.Direction == direction && t.TerminalIdentifier == identifier && !wanted.Contains(t))
+                    ?? new NodeTerminal(direction, dataType, identifier);
+                terminal.DataType = dataType;
+                wanted.Add(terminal);
+            }
+            ValriTor signature = SelectedMethodCallTargetValid ? SelectedMethodCallTarget.Signature : ValriTor.Unset;
+            if (!signature.IsUnset() && !signature.GetIsStatic() && !signature.IsDynamicDispatchMethod())
+            {
+                if (!signature.GetIsConstructor())
+                {
+                    Want(Direction.Input, PFTypes.Void, InstanceInIdentifier);
+                }
+                Want(Direction.Output, PFTypes.Void, InstanceOutIdentifier);
+            }
+            Want(Direction.Input, PFTypes.Error, ErrorInIdentifier);
+            Want(Direction.Output, PFTypes.Error, ErrorOutIdentifier);
+            if (!signature.IsUnset())
+            {
+                foreach (var parameter in signature.GetParameters())
+                {
+                    string name = parameter.GetName();
+                    bool outputOnly = parameter.IsOutputOnlyParameter();
+                    if (!outputOnly)
+                    {
+                        Want(Direction.Input, parameter.GetDataType(), name);
+                    }
+                    if (!parameter.IsInputOnlyParameter())
+                    {
+                        Want(Direction.Output, parameter.GetDataType(), outputOnly ? name : name + MethodCall.InOutOutputTerminalSuffix);
+                    }
+                }
+                var returnType = signature.GetReturnType();
+                if (!returnType.IsUnset() && !returnType.IsVoid())
+                {
+                    Want(Direction.Output, returnType, ReturnValueIdentifier);
+                }
+            }
+            foreach (var terminal in existing.Except(wanted))
+            {
+                terminal.ConnectedTerminal = null;
+                Node.RemoveComponent(terminal);
+            }
+            for (int index = 0; index < wanted.Count; index++)
+            {
+                if (wanted[index].Owner == null || Node.Terminals.ElementAt(_fixedTerminalCount + index) != wanted[index])
+                {
+                    Node.InsertTerminal(_fixedTerminalCount + index, wanted[index]);
+                }
+            }
         }
 
         private Core.SMPoint Offset(Core.SMPoint hotspot)

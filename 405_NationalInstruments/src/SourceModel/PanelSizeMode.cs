@@ -27,5 +27,7 @@ namespace NationalInstruments.SourceModel
         FitToScreen = 5,
         Resizable = 6,
         Static = 7,
+        // Named by 235's HTML panel (its new panels' size mode; D5: no number in the tree).
+        BestFit,
     }
 }

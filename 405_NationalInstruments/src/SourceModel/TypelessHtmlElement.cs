@@ -64,6 +64,15 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Adds a class to the element's class attribute, after the classes it already has (235's HTML panel names it).
+        /// </summary>
+        /// <param name="className">The class, or several separated by spaces.</param>
+        public void AddClassProperty(string className)
+        {
+            _htmlProperties["class"] = _htmlProperties.TryGetValue("class", out JsonValue classes) ? (string)classes + " " + className : className;
+        }
+
+        /// <summary>
         /// Sets a CSS style property.
         /// </summary>
         /// <param name="name">The CSS property name.</param>

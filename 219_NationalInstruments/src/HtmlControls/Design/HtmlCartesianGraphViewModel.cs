@@ -344,7 +344,7 @@ namespace NationalInstruments.HtmlControls.Design
         {
             // Read directly from the model rather than measured from a view, because the view is
             // an empty placeholder.
-            get { return Model.PlotAreaMargin; }
+            get { return GraphModel.PlotAreaMargin; }
         }
     }
 }

@@ -267,9 +267,10 @@ namespace NationalInstruments.HtmlControls.Design
         }
 
         /// <summary>
-        /// Show more colors in the Edit Plot dialog.
+        /// Show more colors in the Edit Plot dialog. The plot color box that the base's plot commands add already
+        /// shows no more colors, and nothing reads this member.
         /// </summary>
-        protected override bool ShowMorePlotColors => false;
+        protected bool ShowMorePlotColors => false;
 
         /// <inheritdoc />
         public void AddToHtml()

@@ -6,6 +6,7 @@ using NationalInstruments.Design;
 using NationalInstruments.VI.SourceModel;
 using System.Collections.Generic;
 using NationalInstruments.DataTypes;
+using NationalInstruments.PanelCommon.SourceModel;
 
 
 namespace NationalInstruments.HtmlControls.Design
@@ -47,11 +48,11 @@ namespace NationalInstruments.HtmlControls.Design
         }
 
         /// <inheritdoc/>
-        public IEnumerable<DisplayFormat> GetFormatsSupported(ValriTor type)
+        public IEnumerable<NumericDisplayFormat> GetFormatsSupported(ValriTor type)
         {
             // Scientific floating point is the only format offered, whatever type is passed in; a
             // new collection is returned on each call.
-            return new System.Collections.ObjectModel.Collection<DisplayFormat>() { DisplayFormat.FloatingPointScientific };
+            return new System.Collections.ObjectModel.Collection<NumericDisplayFormat>() { NumericDisplayFormat.Scientific };
         }
 
         /// <inheritdoc/>

@@ -530,7 +530,7 @@ namespace NationalInstruments.HtmlControls.Design
             public static readonly SupportFormatsOfNumericInHtmlDatagrid Instance =
                 new SupportFormatsOfNumericInHtmlDatagrid();
 
-            public IEnumerable<DisplayFormat> GetFormatsSupported(ValriTor type)
+            public IEnumerable<NumericDisplayFormat> GetFormatsSupported(ValriTor type)
             {
                 // Complex floating-point types get Engineering only, and real floating-point types
                 // get Engineering and Decimal. Every other type gets Hex, Binary, Octal and Dec.
@@ -539,24 +539,24 @@ namespace NationalInstruments.HtmlControls.Design
                 {
                     if (type.IsComplex())
                     {
-                        return new Collection<DisplayFormat>
+                        return new Collection<NumericDisplayFormat>
                         {
-                            DisplayFormat.Engineering
+                            NumericDisplayFormat.Engineering
                         };
                     }
-                    return new Collection<DisplayFormat>
+                    return new Collection<NumericDisplayFormat>
                     {
-                        DisplayFormat.Engineering,
-                        DisplayFormat.Decimal
+                        NumericDisplayFormat.Engineering,
+                        NumericDisplayFormat.Decimal
                     };
                 }
 
-                return new Collection<DisplayFormat>
+                return new Collection<NumericDisplayFormat>
                 {
-                    DisplayFormat.Hex,
-                    DisplayFormat.Binary,
-                    DisplayFormat.Octal,
-                    DisplayFormat.Dec
+                    NumericDisplayFormat.Hexadecimal,
+                    NumericDisplayFormat.Binary,
+                    NumericDisplayFormat.Octal,
+                    NumericDisplayFormat.Decimal
                 };
             }
         }
@@ -566,7 +566,7 @@ namespace NationalInstruments.HtmlControls.Design
             public static readonly SupportFormatsOfSliderInHtmlDatagrid Instance =
                 new SupportFormatsOfSliderInHtmlDatagrid();
 
-            public IEnumerable<DisplayFormat> GetFormatsSupported(ValriTor type)
+            public IEnumerable<NumericDisplayFormat> GetFormatsSupported(ValriTor type)
             {
                 // Slider columns use the same format set as HTML numeric displays.
                 return HtmlNumericDisplayFormats.GetFormatsSupported(type);

@@ -16,6 +16,7 @@ using NationalInstruments.MocCommon.Design;
 using NationalInstruments.PanelCommon;
 using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.PanelCommon.SourceModel;
+using NationalInstruments.Restricted;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
@@ -566,8 +567,11 @@ namespace NationalInstruments.HtmlControls.Design
             }
         }
 
-        /// <inheritdoc />
-        protected override async Task<double> GetColumnViewActualWidthAsync(
+        /// <summary>
+        /// Gets a column's width as the page shows it. Not an override: 362's grid base of this generation reads its
+        /// columns' widths from its own WPF grid (D6).
+        /// </summary>
+        protected async Task<double> GetColumnViewActualWidthAsync(
             LVDataGridColumnModel columnModel,
             bool checkAbsolute)
         {
@@ -647,7 +651,8 @@ namespace NationalInstruments.HtmlControls.Design
                                 PFTypes.Double,
                                 NationalInstruments.Controls
                                     .Range.Create(1.0, double.MaxValue),
-                                defaultValue: 1.0));
+                                defaultValue: 1.0,
+                                showButtons: true));
                     }
 
                     using (context.AddGroup(ConfigurationPaneCommands.BehaviorGroupCommand))

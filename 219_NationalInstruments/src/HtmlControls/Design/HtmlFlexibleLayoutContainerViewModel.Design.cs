@@ -179,7 +179,7 @@ namespace NationalInstruments.HtmlControls.Design
         {
             // Update the canvas for the child's actual front panel browser element (swinger),
             // not childViewModel.View which will be the observer.
-            var childBrowserSwinger = childViewModel.Entry.EditingElement as FrameworkElement;
+            var childBrowserSwinger = ((IUIViewModel)childViewModel).Entry.EditingElement as FrameworkElement;
             // A child without a FrameworkElement editing element is left unpositioned.
             if (childBrowserSwinger != null)
             {

@@ -205,7 +205,7 @@ namespace NationalInstruments.HtmlControls.Design
         private void UpdateChildViewPositionCore(ViewElementViewModel childViewModel)
         {
             // Position the editing element.
-            FrameworkElement editingElement = childViewModel.Entry.EditingElement as FrameworkElement;
+            FrameworkElement editingElement = ((IUIViewModel)childViewModel).Entry.EditingElement as FrameworkElement;
             if (editingElement != null)
             {
                 Canvas.SetLeft(editingElement, childViewModel.Left);

@@ -31,8 +31,9 @@ namespace NationalInstruments.HtmlControls.Design
 
         /// <summary>
         /// <para type="description">Gets the position offset to apply to this VM when pasting a copy of this VM.</para>
+        /// A plain member, as the designer parents of 309 and 259 hold it: nothing in this generation reads it.
         /// </summary>
-        public override SMPoint PastePositionOffset
+        public SMPoint PastePositionOffset
         {
             get
             {

@@ -313,7 +313,7 @@ namespace NationalInstruments.HtmlControls.Design
 			get
 			{
 				// The margin comes from the model rather than from the base view model.
-				return Model.PlotAreaMargin;
+				return ((IntensityGraphModel)Model).PlotAreaMargin;
 			}
 		}
 	}

@@ -41,10 +41,10 @@ namespace NationalInstruments.HtmlControls.Design
             // axis whichever element reports them.
             switch (propertyName)
             {
-                case nameof(LabeledDivisionsModel.LabelPresenter):
-                case nameof(LabeledDivisionsModel.LabelVisibility):
-                case nameof(LabeledDivisionsModel.Mode):
-                case nameof(LabeledDivisionsModel.TickVisibility):
+                case nameof(RangeLabeledDivisionsModel.LabelPresenter):
+                case nameof(RangeLabeledDivisionsModel.LabelVisibility):
+                case nameof(RangeLabeledDivisionsModel.Mode):
+                case nameof(RangeLabeledDivisionsModel.TickVisibility):
                     // The cast throws if the owner is some other type; a null owner skips the
                     // refresh.
                     var model = (HtmlCartesianAxisModel)Model.Owner;

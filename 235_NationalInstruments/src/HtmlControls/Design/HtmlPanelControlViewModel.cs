@@ -12,6 +12,9 @@ using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.UI;
 using NationalInstruments.VI.Design;
 using NationalInstruments.VI.SourceModel;
+using HtmlConnectionHelper = NationalInstruments.PanelCommon.Design.HtmlConnectionHelper;
+using IHtmlComponentViewModel = NationalInstruments.PanelCommon.Design.IHtmlComponentViewModel;
+using IHtmlViewModel = NationalInstruments.PanelCommon.Design.IHtmlViewModel;
 
 namespace NationalInstruments.HtmlControls.Design
 {

@@ -8,6 +8,8 @@ using System.Text;
 using System.Xml.Linq;
 using HtmlAgilityPack;
 using NationalInstruments.Compiler;
+using NationalInstruments.HtmlVI.Compiler;
+using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
@@ -43,6 +45,10 @@ namespace NationalInstruments.HtmlVI.SourceModel
     public class HtmlFrontPanel : FrontPanel, IHtmlGenerationRoot, IUpdateFromHtml
     {
         private readonly Lazy<IPanelLayoutService> _flexiblePanelLayoutService;
+        private readonly HtmlFrontPanelTargetImplementation _targetImplementation;
+
+        /// <inheritdoc />
+        internal override FrontPanelTargetImplementation TargetImplementation => _targetImplementation;
         /// <summary>
         /// Together with ParsableNamespaceName this forms the XML identity used by both
         /// XmlElementName and the Create factory attribute. The two must stay in step for saved
@@ -132,7 +138,7 @@ namespace NationalInstruments.HtmlVI.SourceModel
         /// <summary>
         /// This uses the layout system value to determine if an HTML FP should be fixed size or not
         /// </summary>
-        public override bool IsFixedSize
+        public bool IsFixedSize
         {
             get
             {
@@ -194,6 +200,7 @@ namespace NationalInstruments.HtmlVI.SourceModel
             // The flexible layout service is built on first request and then reused for the
             // panel's lifetime.
             _flexiblePanelLayoutService = new Lazy<IPanelLayoutService>(CreateFlexiblePanelLayoutService);
+            _targetImplementation = new HtmlFrontPanelTargetImplementation(this);
         }
 
         /// <summary>
@@ -251,7 +258,7 @@ namespace NationalInstruments.HtmlVI.SourceModel
                     throw new InvalidOperationException("Unable to access VI from the HtmlFrontPanel.");
                 }
 
-                return definition.AbsoluteName.AbsoluteQualifiedNameToQualifiedName();
+                return QualifiedNameHelpers.AbsoluteQualifiedNameToQualifiedName(definition.AbsoluteName);
             }
         }
 
@@ -278,7 +285,7 @@ namespace NationalInstruments.HtmlVI.SourceModel
         /// HtmlFrontPanel can provide an event that needs to be registered
         /// in the diagram.
         /// </summary>
-        public override bool CanDescendantsProvideDiagramEvents
+        public bool CanDescendantsProvideDiagramEvents
         {
             get
             {
@@ -293,7 +300,7 @@ namespace NationalInstruments.HtmlVI.SourceModel
         /// </summary>
         /// <param name="diagramEvent">Diagram event to check.</param>
         /// <returns>Returns true if this module supports the given event; false otherwise.</returns>
-        public override bool IsDescendantEventSupported(IDiagramEvent diagramEvent)
+        public bool IsDescendantEventSupported(IDiagramEvent diagramEvent)
         {
             return WebTargetEventSupport.IsEventSupportedOnWebTarget(diagramEvent);
         }
@@ -317,8 +324,8 @@ namespace NationalInstruments.HtmlVI.SourceModel
         public override Core.BindingKeyword PanelBindingKeyword => new Core.BindingKeyword(HtmlFrontPanelConstants.PanelBindingKeywordString);
 
         /// <inheritdoc />
-        public override ICompiledPanel CreateCompiledPanel(
-            TargetCompiler targetCompiler,
+        public ICompiledPanel CreateCompiledPanel(
+            ISemanticAnalysisTargetInfo semanticTargetInfo,
             bool dfirHasErrors,
             PanelIdGeneratorForRuntime idGeneratorForRuntime,
             CompileCancellationToken compileCancellationToken)
@@ -327,7 +334,7 @@ namespace NationalInstruments.HtmlVI.SourceModel
             // cancelled compile stops between stages.
             compileCancellationToken.ThrowIfCanceled();
 
-            HtmlFrontPanelExecutionEngine executionEngine = ExecutionEngineFromTargetKind(targetCompiler.TargetKind);
+            HtmlFrontPanelExecutionEngine executionEngine = ExecutionEngineFromTargetKind(semanticTargetInfo.TargetKind);
             DomModel domModelEditHtml;
             DomModel readOnlyDomModel;
             string runHtml;
@@ -382,7 +389,7 @@ namespace NationalInstruments.HtmlVI.SourceModel
         }
 
         /// <inheritdoc />
-        public override Node BuildControlReferenceDfirNode(
+        public Node BuildControlReferenceDfirNode(
             StaticControlReference node,
             PluginNodeTerminalInfo terminalInfo,
             IPluginNodeDfirBuilderHelper helper)
@@ -407,7 +414,7 @@ namespace NationalInstruments.HtmlVI.SourceModel
         }
 
         /// <inheritdoc />
-        public override ValriTor GetControlReferenceType(VisualModel control)
+        public ValriTor GetControlReferenceType(VisualModel control)
         {
             string proxyFactoryName;
             return GetProxyInformationForControlModel(control, out proxyFactoryName).ProxyValriTor;
@@ -450,7 +457,7 @@ namespace NationalInstruments.HtmlVI.SourceModel
         protected virtual Uri GetRelativeUriPathForVI()
         {
             // Owner must be a Definition, or this cast throws InvalidCastException.
-            return WebServerUrlUtilities.RelativeUriFromQualifiedName(VIWebServerUrlHelpers.GetQualifiedNameWithNamespaces(((Definition)Owner).ReferencingEnvoy), true);
+            return new Uri(WebServerUrlUtilities.RelativeUriPathFromQualifiedName(VIWebServerUrlHelpers.GetQualifiedNameWithNamespaces(((Definition)Owner).ReferencingEnvoy), true), UriKind.Relative);
         }
 
         #endregion
@@ -491,7 +498,7 @@ namespace NationalInstruments.HtmlVI.SourceModel
             HtmlVIDomModel htmlVIDomModel;
             // The relative URI is computed from the owning Definition even for editor output, so
             // the owner must be a Definition here.
-            htmlVIDomModel = new HtmlVIDomModel(executionEngine, destination, htmlFrontPanel.GetRelativeUriPathForVI(), idGeneratorForRuntime);
+            htmlVIDomModel = new HtmlVIDomModel(executionEngine, destination, htmlFrontPanel.GetRelativeUriPathForVI());
 
             // Initialize the html model
             string htmlPageHead = string.IsNullOrEmpty(htmlFrontPanel.UpdatedRootPage) ? HtmlFrontPanel.RootPage : htmlFrontPanel.UpdatedRootPage;
@@ -511,8 +518,8 @@ namespace NationalInstruments.HtmlVI.SourceModel
             // Top level windows are not generated at this point so add the top level window to the DOM tree
             if (destination != HtmlFrontPanelLocation.Deploy)
             {
-                var htmlGenerationHelper = new HtmlDataItemMap(htmlFrontPanel.Owner.Components.OfType<DataItem>());
-                htmlVIDomModel.AddFrontPanelToTopLevel(htmlFrontPanel, htmlGenerationHelper);
+                // The panel element maps the VI's data items; a compile's runtime id generator names its elements.
+                htmlVIDomModel.AddFrontPanelToTopLevel(idGeneratorForRuntime != null ? htmlFrontPanel.GenerateHtml(idGeneratorForRuntime) : htmlFrontPanel.GenerateHtml());
             }
 
             htmlVIDomModel.SetFrontPanelId(htmlFrontPanel);
@@ -530,7 +537,7 @@ namespace NationalInstruments.HtmlVI.SourceModel
         /// <summary>
         /// Do live compile to create FP suitable for editing in the HTML editor.
         /// </summary>
-        public override string GenerateHtmlEditPanel(string targetKind)
+        public string GenerateHtmlEditPanel(string targetKind)
         {
             using (AcquireModelReadLock())
             {
@@ -548,7 +555,7 @@ namespace NationalInstruments.HtmlVI.SourceModel
         /// <summary>
         /// Do live compile to create the run panel that gets sent to the simulator.
         /// </summary>
-        public override string GenerateHtmlRunPanel(string targetKind)
+        public string GenerateHtmlRunPanel(string targetKind)
         {
             using (AcquireModelReadLock())
             {
@@ -572,7 +579,7 @@ namespace NationalInstruments.HtmlVI.SourceModel
             {
                 return new QueryResult<T>(_flexiblePanelLayoutService.Value as T);
             }
-            else if (typeof(T) == typeof(IUpdateBoundsFromHtmlBehavior))
+            else if (typeof(T) == typeof(VI.SourceModel.IUpdateBoundsFromHtmlBehavior))
             {
                 // A single shared instance serves every panel.
                 return new QueryResult<T>(HtmlFrontPanelUpdateBoundsFromHtmlBehavior.Instance as T);
@@ -590,7 +597,7 @@ namespace NationalInstruments.HtmlVI.SourceModel
 
                 // This identifier is the key matched against ni-control-id attributes in the
                 // exported page.
-                var id = HtmlGenerator.GetHtmlRuntimeIdentifier(content);
+                var id = HtmlRuntimeIdentifierHelpers.GetHtmlRuntimeIdentifier((UIModel)content);
                 var layoutControl = content as LayoutControlModel;
                 // Only models that can take HTML attributes are entered: IUpdateFromHtml, labels
                 // and IHtmlGeneratorProvider.
@@ -646,7 +653,7 @@ namespace NationalInstruments.HtmlVI.SourceModel
                     IViewElement element = lookupValue.Element;
                     // Each matched control is updated inside its own transaction, through the
                     // size-behaviour wrapper.
-                    element.TransactionManager.TransactViewControlsSizeBehavior(
+                    TransactionManager.TransactViewControlsSizeBehavior(
                         "Update from attributes",
                         () => PersistUserDefinedAttributes(element, child));
                 }
@@ -712,7 +719,7 @@ namespace NationalInstruments.HtmlVI.SourceModel
                 // Set store user defined attributes for all IHtmlGeneratorProvider model.
 
                 // The following is to see if the HTML controls specify 'id', 'class' or 'style' attribute in their 'Attributes Collection'.
-                var ctx = new HtmlGenerationContext(HtmlGenerationHints.GenerateHtml);
+                var ctx = new HtmlGenerationContext(HtmlGenerationHints.HtmlGeneration);
                 // Reserved names come from the model's generation helper. They are filtered out of
                 // plain attributes and out of individual style property names alike, so generated
                 // values are never persisted as user-defined.

@@ -8,7 +8,7 @@ namespace NationalInstruments.HtmlVI.SourceModel
     /// <summary>
     /// Implementation of IUpdateBoundsFromHtmlBehavior for use with HTML Front Panels
     /// </summary>
-    public class HtmlFrontPanelUpdateBoundsFromHtmlBehavior : IUpdateBoundsFromHtmlBehavior
+    public class HtmlFrontPanelUpdateBoundsFromHtmlBehavior : VI.SourceModel.IUpdateBoundsFromHtmlBehavior
     {
         /// <summary>
         /// Lazy builds the single instance on first access to Instance. The default Lazy mode makes

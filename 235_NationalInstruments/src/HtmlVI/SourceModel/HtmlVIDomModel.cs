@@ -5,6 +5,7 @@ using HtmlAgilityPack;
 using NationalInstruments.Core;
 using NationalInstruments.HtmlVI.Server;
 using NationalInstruments.PanelCommon.SourceModel;
+using NationalInstruments.PanelCommon.WebServer;
 
 namespace NationalInstruments.HtmlVI.SourceModel
 {
@@ -12,8 +13,15 @@ namespace NationalInstruments.HtmlVI.SourceModel
     {
         private readonly HtmlFrontPanelExecutionEngine _executionEngine;
 
-        internal HtmlVIDomModel(HtmlFrontPanelExecutionEngine engine, HtmlFrontPanelLocation location, Uri relativeUriForVI, CommonModel.PanelIdGeneratorForRuntime idGeneratorForRuntime) :
-            base(location, relativeUriForVI, idGeneratorForRuntime)
+        // Written new: the page's engine attributes, which no part declares. "engine" and "NATIVE" are the ones 318's
+        // and 351's DOM models write; the Vireo engine's value and its source attribute follow them.
+        private const string HtmlEngineAttribute = "engine";
+        private const string HtmlVireoSourceAttribute = "vireo-source";
+        private const string NativeEngine = "NATIVE";
+        private const string VireoEngine = "VIREO";
+
+        internal HtmlVIDomModel(HtmlFrontPanelExecutionEngine engine, HtmlFrontPanelLocation location, Uri relativeUriForVI) :
+            base(location, relativeUriForVI)
         {
             _executionEngine = engine;
         }
@@ -52,13 +60,19 @@ namespace NationalInstruments.HtmlVI.SourceModel
             }
         }
 
-        public override IReadOnlyList<Uri> GetRelativeUrisForStaticResources(HtmlFrontPanelLocation location)
+        public override IReadOnlyList<HtmlResource> GetStaticResources(HtmlFrontPanelLocation location)
         {
-            // The engine is passed by its enum name. Each resource name r becomes the relative URI
-            // ControllerName + "/" + r.
-            return HtmlVIHtmlResources.Instance.ForConfiguration(location, _executionEngine.ToString())
-                .Select(r => new Uri(StaticResourceController.ControllerName + "/" + r, UriKind.Relative))
+            // The engine is passed by its enum name. The resource list takes the older location enum, whose four
+            // members have the same names and numbers as the first four here.
+            return HtmlVIHtmlResources.Instance.ForConfiguration((VI.SourceModel.HtmlFrontPanelLocation)location, _executionEngine.ToString())
+                .Select(r => new HtmlResource(r, null, defer: false, noModule: false, shippedInRte: false))
                 .ToList().AsReadOnly();
+        }
+
+        public override Uri GetRelativeUriForStaticResource(HtmlResource resource, HtmlFrontPanelLocation location)
+        {
+            // Each resource r becomes the relative URI ControllerName + "/" + r.
+            return new Uri(StaticResourceController.ControllerName + "/" + resource.Path, UriKind.Relative);
         }
     }
 }

@@ -353,6 +353,11 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         }
 
         /// <summary>
+        /// Gets or sets the identifier (a GUID string) of the example shown for the catalog item.
+        /// </summary>
+        public string ExampleIdentifier { get; set; }
+
+        /// <summary>
         /// Gets or sets the weight.
         /// </summary>
         public double Weight

@@ -67,6 +67,11 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         string SmallIconPath { get; }
 
         /// <summary>
+        /// Gets the identifier (a GUID string) of the example shown for the catalog item.
+        /// </summary>
+        string ExampleIdentifier { get; }
+
+        /// <summary>
         /// Gets an enumeration of alternate names that can be used to search for the item with the Search Everywhere Palette.
         /// </summary>
         IEnumerable<string> Synonyms { get; }

@@ -37,6 +37,9 @@ namespace NationalInstruments.SystemDiagram.SourceModel
       public string SmallIconPath
       { get; private set; }
 
+      public string ExampleIdentifier
+      { get; private set; }
+
       public IEnumerable<string> Synonyms
       { get; private set; }
 

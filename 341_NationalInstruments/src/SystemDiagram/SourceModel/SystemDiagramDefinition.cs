@@ -28,7 +28,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
     /// The definition of a system diagram document: a diagram of hardware and software whose wires are cables.
     /// </summary>
     public abstract class SystemDiagramDefinition : DiagramDefinition, ISystemDocumentContentManager,
-        ISystemModelFacadeProvider<IFacade>, IHardwareMatchmakerProvider, IMatchedHardwareUpdateObserver
+        ISystemModelFacadeProvider<IEnvoyFacade>, IHardwareMatchmakerProvider, IMatchedHardwareUpdateObserver
     {
         /// <summary>
         /// The name of the property notification raised when the hardware matches of the document change.
@@ -125,7 +125,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         }
 
         /// <summary>Gets the facade over the system model the document shows.</summary>
-        public IFacade SystemModelFacade => _facade.Value;
+        public IEnvoyFacade SystemModelFacade => _facade.Value;
 
         /// <summary>
         /// Sets a value on a content in one transaction and deploys the change to the content's hardware (the update

@@ -150,7 +150,7 @@ namespace NationalInstruments.VI.Design.TestPanel
 
 	        // The block diagram becomes the data context, which the BlockDiagram property later
 	        // reads back.
-	        DataContext.SetDataContext(this, document.BlockDiagram);
+	        DataContext = document.BlockDiagram;
 	        if (this.Designer != null)
 	        {
 	            this.Designer.ActiveTool = this.CreateDefaultTool();
@@ -180,7 +180,7 @@ namespace NationalInstruments.VI.Design.TestPanel
 	    /// <summary>
 	    /// Gets the associated <see cref="BlockDiagram"/> for this TestPanelDiagramControl.
 	    /// </summary>
-	    public BlockDiagram? BlockDiagram => DataContext.GetDataContext(this) as BlockDiagram;
+	    public BlockDiagram? BlockDiagram => DataContext as BlockDiagram;
 
 	    /// <summary>
 	    /// Gets the transaction manager for the <see cref="Element"/> associated with this editor.
@@ -207,11 +207,11 @@ namespace NationalInstruments.VI.Design.TestPanel
 	            // (100,50) at screen (200,150).
 	            Point centerOfViewport = neededBounds.GetCenter();
 	            Point centerOfScreen = new Rect(0, 0, arrangeBounds.Width, arrangeBounds.Height).GetCenter();
-	            Element modelForVisual = this.Designer.EditPanel.GetModelForVisual();
+	            Element modelForVisual = DesignerNodeHelpers.GetModelForVisual(this.Designer.EditPanel);
 	            this.Designer.MoveModelPositionToUIPosition(
 	                centerOfViewport,
 	                modelForVisual,
-	                new UIPosition(this, new SMPoint(centerOfScreen)));
+	                new UIPosition(this, new SMPoint(centerOfScreen.X, centerOfScreen.Y)));
 	        }
 	        return base.ArrangeOverride(arrangeBounds);
 	    }

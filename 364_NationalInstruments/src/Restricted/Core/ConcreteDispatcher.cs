@@ -54,7 +54,7 @@ namespace NationalInstruments.Restricted.Core
             if (UnderlyingDispatcher.CheckAccess())
             {
                 // An invalid operation is dropped without running or queuing.
-                if (isValid())
+                if (isValid == null || isValid())
                 {
                     // Temporarily set the synchronization context to a Dispatcher context
                     // because async/await operations prefer the synchronization context over the task scheduler.
@@ -126,7 +126,7 @@ namespace NationalInstruments.Restricted.Core
         {
             if (UnderlyingDispatcher.CheckAccess())
             {
-                if (isValid())
+                if (isValid == null || isValid())
                 {
                     // Temporarily set the synchronization context to a Dispatcher context
                     // because async/await operations prefer the synchronization context over the task scheduler.
@@ -183,7 +183,7 @@ namespace NationalInstruments.Restricted.Core
             // wrapped in TargetInvocationException.
             if (UnderlyingDispatcher.CheckAccess())
             {
-                if (isValid())
+                if (isValid == null || isValid())
                 {
                     // Temporarily set the synchronization context to a Dispatcher context
                     // because async/await operations prefer the synchronization context over the task scheduler.

@@ -3,8 +3,7 @@ using System.Windows;
 using NationalInstruments.Composition;
 using NationalInstruments.DataManagement.SourceModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.DependencyAnalysis;
-using NationalInstruments.LabVIEW.VI.Resources;
+using NationalInstruments.VI.Resources;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
@@ -56,17 +55,14 @@ namespace NationalInstruments.DataManagement.Design
             var viewElement = await scratchVI.CreateProbeControlAsync(type);
             if (viewElement is ArrayViewerModel arrayViewer)
             {
-                if (viewElement is IControlDesignable designableArray)
+                // The array's own design is set when the probe control is made (CreateProbeControlAsync). A design is
+                // applied to the array element only when it is a PanelControlModel.
+                if (arrayViewer.ArrayElement is PanelControlModel elementModel)
                 {
-                    await ControlColorTable.SetControlDesignAsync(designableArray, ControlColorTable.DefaultControlDesign);
-                }
-
-                // A design is applied to the array element only when it is a PanelControlModel.
-                switch (arrayViewer.ArrayElement)
-                {
-                    case PanelControlModel elementModel:
-                        await ControlColorTable.SetControlDesignAsync(elementModel, ControlColorTable.DefaultControlDesign);
-                        break;
+                    scratchVI.TransactionManager.Transact("Set theme", TransactionPurpose.ModelToView, () =>
+                    {
+                        elementModel.ControlDesignInfo = ControlColorTable.DefaultControlDesign;
+                    });
                 }
 
                 // Settings are made in one transaction so CreateView generates markup from the
@@ -104,15 +100,15 @@ namespace NationalInstruments.DataManagement.Design
             // Uses the same static check that LVControlBasedDataViewFactory uses to step aside.
             if (!SupportsType(type))
             {
-                return DataViewSupportLevel.NoSupport;
+                return DataViewSupportLevel.Unsupported;
             }
             else if (info?.GetRangeData() != null)
             {
                 // Range data from deployed data edit controls, increase the priority to use the check against influences descending method.
-                return DataViewSupportLevel.HelpfulSupport;
+                return DataViewSupportLevel.Strong;
             }
 
-            return DataViewSupportLevel.ConceivablySupported;
+            return DataViewSupportLevel.Basic;
         }
 
         /// <summary>

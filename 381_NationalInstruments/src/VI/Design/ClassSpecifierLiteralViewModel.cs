@@ -43,9 +43,7 @@ namespace NationalInstruments.VI.Design
                     _classSpecifierLiteralDisplay = new RenderedTextElement()
                     {
                         Margin = new Thickness(25, 0, 5, 0),
-                        Padding = new Thickness(0),
-                        TextTrimming = TextTrimmingExt.CharacterEllipsis,
-                        TextWrapping = TextWrapping.NoWrap,
+                        TextTrimming = SMTextTrimming.CharacterEllipsis,
                         HorizontalAlignment = HorizontalAlignment.Stretch,
                         VerticalAlignment = VerticalAlignment.Center,
                     };
@@ -128,13 +126,11 @@ namespace NationalInstruments.VI.Design
             // Unlike the live binding in Content, the converter runs once here. The generated
             // markup holds the class name as it was at generation time.
             display.AttributePropertyValues.Add(new NameWithNamespace("Text", String.Empty), converter.Convert(DataType));
-            display.AttributePropertyValues.Add(new NameWithNamespace("TextTrimming", String.Empty), TextTrimmingExt.CharacterEllipsis);
-            display.AttributePropertyValues.Add(new NameWithNamespace("TextWrapping", String.Empty), TextWrapping.NoWrap);
-            // These display settings mirror the ones in Content: a 25 left and 5 right margin, no
-            // padding, ellipsis trimming and no wrapping. Keep the two in step so array cells look
+            display.AttributePropertyValues.Add(new NameWithNamespace("TextTrimming", String.Empty), SMTextTrimming.CharacterEllipsis);
+            // These display settings mirror the ones in Content: a 25 left and 5 right margin and
+            // ellipsis trimming (the rendered text element draws one line, unpadded). Keep the two in step so array cells look
             // like the standalone constant.
             display.AttributePropertyValues.Add(new NameWithNamespace("Margin", String.Empty), new Thickness(25, 0, 5, 0));
-            display.AttributePropertyValues.Add(new NameWithNamespace("Padding", String.Empty), new Thickness(0));
             display.AttributePropertyValues.Add(new NameWithNamespace("HorizontalAlignment", String.Empty), HorizontalAlignment.Stretch);
             display.AttributePropertyValues.Add(new NameWithNamespace("VerticalAlignment", String.Empty), VerticalAlignment.Center);
 

@@ -94,7 +94,7 @@ namespace NationalInstruments.VI.Design
                         }
                     }
 
-                    PanelSelectionCommandContentHelper.AddControlIndicatorContentIfNeeded(context);
+                    PanelCommon.Design.ControlIndicatorCommands.AddControlIndicatorEditorIfSupported(context);
                     PanelSelectionCommandContentHelper.AddControlStateIfNeeded(context);
                     PanelSelectionCommandContentHelper.AddConnectorPaneEditingIfNeeded(context);
                     PanelCommon.Design.GuidelineLayoutCommands.AddResizablePanelControlConfigurationContent(context);

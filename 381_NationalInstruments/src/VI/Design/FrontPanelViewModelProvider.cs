@@ -1,12 +1,9 @@
 using System.ComponentModel.Composition;
 using NationalInstruments.Design;
 using NationalInstruments.DataTypes;
-using NationalInstruments.DocumentModel;
-using NationalInstruments.DocumentModel.Design;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.Shell;
-using NationalInstruments.LabVIEW.VI.Resources;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Controls.SourceModel;
@@ -35,7 +32,7 @@ namespace NationalInstruments.VI.Design
             {
                 // VI refnum controls get only the reference service; they never get the panel or
                 // type definition services below.
-                if (model is OpaqueRefnumModel && PFTypes.IsVIRefnum(((OpaqueRefnumModel)model).RefnumType))
+                if (model is OpaqueRefnumModel && VITypes.IsVIReference(((OpaqueRefnumModel)model).RefnumType))
                 {
                     var referenceControlController = new VIReferenceControlViewModel(model, uiViewModel);
                     viewModel.AttachService(referenceControlController);

@@ -11,7 +11,6 @@ using NationalInstruments.Controls.Shell;
 using NationalInstruments.Restricted;
 using NationalInstruments.Shell;
 using NationalInstruments.VI.Resources;
-using NationalInstruments.LabVIEW.VI.Resources;
 
 namespace NationalInstruments.VI.Design
 {
@@ -122,7 +121,7 @@ namespace NationalInstruments.VI.Design
             base.OnCreateContextMenu(args);
             // The items are added only when editing, and only for the view model the menu was
             // opened on, so a selection of several blocks gets one set of entries.
-            if (DesignerContextMenuSupport.GetBindingKeywords(args).Contains(BindingKeyword.Editing)
+            if (args.CurrentKeywords.Contains(BindingKeyword.Editing)
                 && args.ViewModelSource == this)
             {
                 args.Add(SetConvertEndOfLineCommand);

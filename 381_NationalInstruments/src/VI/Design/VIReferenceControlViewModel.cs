@@ -9,10 +9,10 @@ using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Dfir;
-using NationalInstruments.SourceModel.SourceFileParser;
+using static NationalInstruments.SourceModel.SourceFileParser;
 using NationalInstruments.VI.SourceModel;
 
-using DragDropEffects = NationalInstruments.Core.DragDropEffects;
+using DragDropEffects = System.Windows.DragDropEffects;
 using DragEventArgs = NationalInstruments.Core.DragEventArgs;
 
 namespace NationalInstruments.VI.Design
@@ -120,7 +120,7 @@ namespace NationalInstruments.VI.Design
                     using (var transaction = TransactionManager.BeginTransaction("Set VI Refnum type"))
                     {
                         ((OpaqueRefnumModel)Model).RefnumType =
-                            DfirTypes.MakeStrictVIRefnum(viSignatureCache.Signature);
+                            DfirTypes.MakeStrictVIReference(viSignatureCache.Signature);
                         transaction.Commit();
                     }
                 }

@@ -56,24 +56,6 @@ namespace NationalInstruments.VI.Design
         protected override ResourceUri ForegroundUri => new ResourceUri(typeof(VIModelResources), "Design/Resources/ThreeButtonDialog");
     }
 
-    /// <summary>
-    /// View model for a CloseReference VIM node type
-    /// </summary>
-    public sealed class CloseReferenceViewModel : NodeViewModel
-    {
-        /// <summary>
-        /// Initializes a new instance of <see cref="CloseReferenceViewModel" />
-        /// </summary>
-        public CloseReferenceViewModel(CloseReference element)
-            : base(element)
-        {
-        }
-
-        /// <summary>
-        /// The foreground file where our icon resides
-        /// </summary>
-        protected override ResourceUri ForegroundUri => new ResourceUri(typeof(VIModelResources), "Design/Resources/CloseReference");
-    }
     
     /// <summary>
     /// View model for an OpenApplicationReference VIM node type
@@ -474,43 +456,7 @@ namespace NationalInstruments.VI.Design
         protected override ResourceUri ForegroundUri => new ResourceUri(typeof(VIModelResources), "Design/Resources/FlattenedByteArrayToVariant");
     }
 
-    /// <summary>
-    /// View model for a BuildDigitalWaveform MocCommon node type
-    /// </summary>
-    public sealed class BuildDigitalWaveformViewModel : NodeViewModel
-    {
-        /// <summary>
-        /// Initializes a new instance of <see cref="BuildDigitalWaveformViewModel" />
-        /// </summary>
-        public BuildDigitalWaveformViewModel(BuildDigitalWaveform element)
-            : base(element)
-        {
-        }
 
-        /// <summary>
-        /// The foreground file where our icon resides
-        /// </summary>
-        protected override ResourceUri ForegroundUri => new ResourceUri(typeof(MocCommonResource), "Resources/Diagram/Nodes/BuildDigitalWaveform");
-    }
-
-	/// <summary>
-    /// View model for a BuildDigitalData MocCommon node type
-    /// </summary>
-    public sealed class BuildDigitalDataViewModel : NodeViewModel
-    {
-        /// <summary>
-        /// Initializes a new instance of <see cref="BuildDigitalDataViewModel" />
-        /// </summary>
-        public BuildDigitalDataViewModel(BuildDigitalData element)
-            : base(element)
-        {
-        }
-
-        /// <summary>
-        /// The foreground file where our icon resides
-        /// </summary>
-        protected override ResourceUri ForegroundUri => new ResourceUri(typeof(MocCommonResource), "Resources/Diagram/Nodes/BuildDigitalData");
-    }
 
 	/// <summary>
     /// View model for the GenerateOccurrence node type
@@ -607,24 +553,6 @@ namespace NationalInstruments.VI.Design
         protected override ResourceUri ForegroundUri => new ResourceUri(typeof(VIModelResources), "Resources/WriteToMeasurementFile");
     }
 
-	/// <summary>
-    /// View model for a ClearData VIM node type
-    /// </summary>
-    public sealed class ClearDataViewModel : NodeViewModel
-    {
-        /// <summary>
-        /// Initializes a new instance of <see cref="ClearDataViewModel" />
-        /// </summary>
-        public ClearDataViewModel(ClearData element)
-            : base(element)
-        {
-        }
-
-         /// <summary>
-        /// The foreground file where our icon resides
-        /// </summary>
-        protected override ResourceUri ForegroundUri => new ResourceUri(typeof(VIModelResources), "Designer/Resources/BlockDiagram/ClearData");
-    }
 
     /// <summary>
     /// Envoy service that installs the native dialog helper. Envoys enable distributed two-way

@@ -68,7 +68,13 @@ namespace NationalInstruments.SourceModel.Envoys
             var removeKeywords = new List<BindingKeyword>();
             initializers.ForEach(initializer => initializer.InitializeItem(file.Envoy, addKeywords, removeKeywords, true));
             file.Envoy.UpdateBindingKeywords(addKeywords, removeKeywords);
-            initializers.ForEach(initializer => initializer.FinalizeInitialization(file.Envoy, true));
+            // The new definition is set up as the file itself is (AddNewEnvoyCore): its initializers' changes (a web VI's
+            // new panel) are not recorded in a transaction.
+            var definition = file.Envoy.ReferenceDefinition;
+            using (definition?.TransactionManager.TransactionRecruiter.DisableTransactionRecording())
+            {
+                initializers.ForEach(initializer => initializer.FinalizeInitialization(file.Envoy, true));
+            }
             return file;
         }
 

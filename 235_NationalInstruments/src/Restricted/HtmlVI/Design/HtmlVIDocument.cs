@@ -31,13 +31,8 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
     [ExportDocumentAndFileType(typeof(HtmlVIDocument),
        HtmlVIDocument.HtmlVIModelDefinitionType,
        typeof(HtmlVIDocument),
-       null,
-       null,
-       false,
-       ".gviweb",
-       "{0} for {1}",
-       SortPriority = 0.109,
-       EmptyIconFile = "Icons\\NationalInstruments.LabVIEW.WebVI.ico")]
+       DefaultExtension = ".gviweb",
+       DefaultFileNameFormat = "{0} for {1}")]
     [DisallowAsProjectMember]
     public sealed class HtmlVIDocumentType : SourceFileDocumentType
     {

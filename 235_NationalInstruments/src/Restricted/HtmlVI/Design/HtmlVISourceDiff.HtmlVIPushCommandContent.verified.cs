@@ -20,7 +20,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
     /// <param name="editSite">Current edit site.</param>
     /// <param name="handled">Whether or not the command was handled.</param>
     /// <returns>True if the command can be executed, otherwise false.</returns>
-    public override bool CanExecuteCommand(ICommandEx command, object sender, object commandParameter, Shell.DocumentEditSite editSite, ref bool handled)
+    public override bool CanExecuteCommand(ICommandEx command, object sender, object commandParameter, DocumentEditSite editSite, ref bool handled)
     {
       // Only documents whose model definition is overridden to the HTML VI keyword are affected,
       // and only for the automatic error handling command.

@@ -49,7 +49,7 @@ namespace NationalInstruments.DataManagement.Design
         null,
         () => string.Empty,
         InfoTipBehavior.ShowWhenTrimmed);
-      InfoTipHelper.SetupInfoTip(grid, defaultInfoTipProvider);
+      InfoTipFramework.SetupInfoTip(grid, defaultInfoTipProvider);
     }
 	}
 }

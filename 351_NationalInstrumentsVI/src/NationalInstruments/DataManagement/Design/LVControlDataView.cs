@@ -168,7 +168,7 @@ namespace NationalInstruments.DataManagement.Design
             // The proxy is attached only when a name control provider was found in ConstructView.
             if (nameControlProviderProxy != null)
             {
-                NameControlProviderRuntimeHelper.SetNameProviderProxy(scrollViewer, nameControlProviderProxy);
+                NationalInstruments.Controls.Runtime.NameControlProviderRuntimeHelper.SetNameProvider(scrollViewer, new[] { nameControlProviderProxy });
             }
         }
 

@@ -44,7 +44,7 @@ namespace NationalInstruments.DataManagement.Design
                     }
                     else if (args.Context is SamplingProbePlotCursor cursor)
                     {
-                        if (cursor.ActualAxis.GraphParent is DigitalGraph graph)
+                        if (cursor.GraphParent is DigitalGraph graph)
                         {
                             displayRange = ((AxisDouble)graph.HorizontalAxis).Range;
                             // Cursors get a boost of 2 instead of 1, giving one digit more than

@@ -16,6 +16,7 @@ using NationalInstruments.Core;
 using NationalInstruments.DataInfrastructure;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DataValues;
+using NationalInstruments.Design;
 using NationalInstruments.Restricted;
 using NationalInstruments.VI.Resources;
 using DataViewerStrings = NationalInstruments.VI.Resources.DataViewerStrings;
@@ -680,7 +681,7 @@ namespace NationalInstruments.DataManagement.Design
                 {
                     // The lookup is cached once it is found. While it is not found, the lookup
                     // runs again on every access.
-                    _typeToBrushConverter = TryFindResource("TypeToBrush") as IValueConverter;
+                    _typeToBrushConverter = this.TryFindResource("TypeToBrush") as IValueConverter;
                 }
 
                 return _typeToBrushConverter;

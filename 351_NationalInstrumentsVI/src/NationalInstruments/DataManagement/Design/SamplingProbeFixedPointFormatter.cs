@@ -91,9 +91,9 @@ namespace NationalInstruments.DataManagement.Design
                 DigitalSample sample = (DigitalSample)(object)value;
                 SamplingProbeHelperFormatter helper = new SamplingProbeHelperFormatter(Format);
 
-                // A single bit that is neither Zero nor One makes the whole value undefined, so it
+                // A single bit that is neither ForceDown nor ForceUp makes the whole value undefined, so it
                 // is shown as "X" rather than decoded.
-                if (sample.Any(x => x != DigitalState.Zero && x != DigitalState.One))
+                if (sample.Any(x => x != DigitalState.ForceDown && x != DigitalState.ForceUp))
                 {
                     data = "X";
                 }

@@ -53,7 +53,7 @@ namespace NationalInstruments.DataManagement.Design
             for (; position < sample.Count; position++)
             {
                 sampleBit = 0;
-                if (sample[position] == DigitalState.One)
+                if (sample[position] == DigitalState.ForceUp)
                 {
                     sampleBit = (ulong)1 << position;
                     unsignedDigitalSampleData |= sampleBit;
@@ -99,12 +99,12 @@ namespace NationalInstruments.DataManagement.Design
             {
                 realdigitalSampleBit = 0;
                 imaginaryDigitalSampleBit = 0;
-                if (sample[position] == DigitalState.One)
+                if (sample[position] == DigitalState.ForceUp)
                 {
                     realdigitalSampleBit = (ulong)1 << position;
                     unsignedRealSignBit |= realdigitalSampleBit;
                 }
-                if (sample[position + halfSampleCount] == DigitalState.One)
+                if (sample[position + halfSampleCount] == DigitalState.ForceUp)
                 {
                     imaginaryDigitalSampleBit = (ulong)1 << position;
                     unsignedImaginarySignBit |= imaginaryDigitalSampleBit;
@@ -284,7 +284,7 @@ namespace NationalInstruments.DataManagement.Design
                 long bitPosition = 0;
                 for (bitIterator = 0; bitIterator < digitalSample.Count; bitIterator++)
                 {
-                    if (digitalSample[bitIterator] == DigitalState.One)
+                    if (digitalSample[bitIterator] == DigitalState.ForceUp)
                     {
                         bitPosition = (long)1 << bitIterator;
                         number |= bitPosition;
@@ -292,7 +292,7 @@ namespace NationalInstruments.DataManagement.Design
                 }
                 // For signed types with a One in the top bit, ones are filled in above it up to
                 // bit 63 so the Number becomes negative. For example, 3-bit 110 gives -2.
-                for (; digitalSample[digitalSample.Count - 1] == DigitalState.One && bitPosition != 0 && bitIterator < 64; bitIterator++)
+                for (; digitalSample[digitalSample.Count - 1] == DigitalState.ForceUp && bitPosition != 0 && bitIterator < 64; bitIterator++)
                 {
                     bitPosition <<= 1;
                     number |= bitPosition;
@@ -303,7 +303,7 @@ namespace NationalInstruments.DataManagement.Design
                 ulong bitPosition = 0;
                 for (bitIterator = 0; bitIterator < digitalSample.Count; bitIterator++)
                 {
-                    if (digitalSample[bitIterator] == DigitalState.One)
+                    if (digitalSample[bitIterator] == DigitalState.ForceUp)
                     {
                         bitPosition = (ulong)1 << bitIterator;
                         number |= bitPosition;

@@ -89,7 +89,7 @@ namespace NationalInstruments.DataManagement.Design
                 else
                 {
                     // Plots with no group formatter fall back to hexadecimal.
-                    formatter = new RadixValueFormatter(RadixBase.Hex);
+                    formatter = new RadixValueFormatter(RadixBase.Hexadecimal);
                 }
 
                 object[] value;
@@ -114,14 +114,14 @@ namespace NationalInstruments.DataManagement.Design
         {
             get
             {
-                // Top and Left are swapped relative to the value alignment. Every other alignment
+                // The near and far edges are swapped relative to the value alignment. Every other alignment
                 // passes through unchanged.
                 switch (ValueRelativeAlignment)
                 {
-                    case RelativeAlignment.Top:
-                        return RelativeAlignment.Left;
-                    case RelativeAlignment.Left:
-                        return RelativeAlignment.Top;
+                    case RelativeAlignment.Near:
+                        return RelativeAlignment.Far;
+                    case RelativeAlignment.Far:
+                        return RelativeAlignment.Near;
                     default:
                         return ValueRelativeAlignment;
                 }
@@ -174,7 +174,7 @@ namespace NationalInstruments.DataManagement.Design
             
             // Any search other than an inclusive search in both directions is treated as stepping
             // with the buttons. The inclusive two-way search is treated as dragging.
-            if (args.Direction != SearchDirections.Both || !args.IsInclusive)
+            if (args.Direction != SearchDirections.ForwardAndReverse || !args.IsInclusive)
             {
                 groupAndSignalPlotValues = HandleNavigationViaButtons(axis, ref relativeValue, args);
             }
@@ -185,7 +185,7 @@ namespace NationalInstruments.DataManagement.Design
             
             // This extra search always looks backward and is non-inclusive over group plots only.
             // It yields the values passed as the fourth element of each entry.
-            var graphQueryArgs = new GraphQueryArgs(new PlotsToSearchIgnoreSignals(), args.Dimension, SearchDirections.Backward, false, args.Interpolation);
+            var graphQueryArgs = new GraphQueryArgs(new PlotsToSearchIgnoreSignals(), args.Dimension, SearchDirections.Reverse, false, args.Interpolation);
             
             var searchResults = base.FindNearestValues(axis, relativeValue, graphQueryArgs);
             var plotValues = GetGroupAndSignalPlotValues(axis, searchResults);
@@ -245,7 +245,7 @@ namespace NationalInstruments.DataManagement.Design
             IList<PlotValue> groupAndSignalPlotValues; 
                 
             // looking for signals and signal groups
-            var signalGroupArgs = new GraphQueryArgs(new PlotsToSearchIgnoreSignals(), args.Dimension, SearchDirections.Backward, args.IsInclusive, args.Interpolation);
+            var signalGroupArgs = new GraphQueryArgs(new PlotsToSearchIgnoreSignals(), args.Dimension, SearchDirections.Reverse, args.IsInclusive, args.Interpolation);
                 
             // collect signals and signal groups
             var plotValues = base.FindNearestValues(axis, relativeValue, signalGroupArgs);

@@ -96,8 +96,8 @@ namespace NationalInstruments.DataManagement.Design
             // shows values with its own formatting.
             var formatFunction = ProbeFormatValueFunctionFactory.CreateFormatValueFunction(type, info as IDataDisplayFormatProvider);
             return formatFunction == null
-                ? new DataTableProbeControl(isReadOnly: true, type: type)
-                : new DataTableProbeControl(isReadOnly: true, type: type, converter: value => formatFunction.Invoke(value));
+                ? new DataTableProbeControl(isForProbe: true, type: type)
+                : new DataTableProbeControl(isForProbe: true, type: type, getFormattedValue: value => formatFunction.Invoke(value));
         }
     }
 

@@ -637,7 +637,7 @@ namespace NationalInstruments.DataManagement.Design
             // Ctrl+wheel zooms by a large step. Wheel up zooms in.
             if (Keyboard.Modifiers == ModifierKeys.Control && InteractionPalette.ZoomControl != null)
             {
-                InteractionPalette.ZoomControl.Zoom(e.Delta > 0 ? ZoomDirection.ZoomIn : ZoomDirection.ZoomOut,
+                InteractionPalette.ZoomControl.Zoom(e.Delta > 0 ? ZoomDirection.In : ZoomDirection.Out,
                     ZoomStep.Large);
             }
             else if (Keyboard.Modifiers == ModifierKeys.Shift)

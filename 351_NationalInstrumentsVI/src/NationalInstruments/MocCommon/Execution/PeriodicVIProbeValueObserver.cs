@@ -68,8 +68,8 @@ namespace NationalInstruments.MocCommon.Execution
                 // The time and type are set before Value, so anything reacting to the new value
                 // sees the matching type.
                 LastUpdateTime = probeData.LastUpdateTime;
-                DataType = probeData.DataType;
-                Value = probeData.Value;
+                DataType = probeData.ProbeValueType;
+                Value = probeData.ProbeValue;
             }
         }
 

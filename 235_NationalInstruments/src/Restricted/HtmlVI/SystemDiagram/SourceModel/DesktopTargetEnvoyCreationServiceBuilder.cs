@@ -21,7 +21,7 @@ namespace NationalInstruments.Restricted.HtmlVI.SystemDiagram.SourceModel
             // are allowed under the desktop host target.
             helper.RegisterEnvoyBindingKeywordService<HostTargetKind>(
                 new EnvoyBindingKeywordService(
-                    new BindingKeyword[] { HtmlFrontPanel.PanelBindingKeywordString }));
+                    new BindingKeyword[] { HtmlFrontPanelConstants.PanelBindingKeywordString }));
         }
     }
 }

@@ -628,11 +628,11 @@ namespace NationalInstruments.Restricted.VI.Design
             var activityManager = _previewConnectedLiteral.Host.GetSharedExportedValue<ScheduledActivityManager>();
             // The activity is pinned to the main thread because it writes model data.
             var activity_ApplyValue = new BasicActivity(
-                requiredAffinities: ActivityResourceAffinities.MainThread,//Call SetValue on main thread
-                priorityToken: AsyncTaskPriority.RealTimeAssist,//We need to use the highest priority allowed here.
-                diagnosticInformation: "ApplyValue",
-                enabledPredicate: () => true,
-                activityAction: () =>
+                affinities: ActivityResourceAffinities.UIThread,//Call SetValue on main thread
+                priority: AsyncTaskPriority.RealTime,//We need to use the highest priority allowed here.
+                description: "ApplyValue",
+                isValid: () => true,
+                action: () =>
                 {
                     WireTerminal t = connectedLiteral.NodeTerminals?.FirstOrDefault()?.ConnectedWireTerminal;
                     if (t != null)

@@ -255,7 +255,7 @@ namespace NationalInstruments.Restricted.VI.Design
                     "Wire And Position Constants", TransactionPurpose.Save))
                 {
                     NodeConfigurationHelper.WireAndAlignNodes(targetNode.OwningDiagram, constantAndTerminalToWireList,
-                        RelativeLocation.Left);
+                        NationalInstruments.SourceModel.RelativeLocation.Left);
                     transaction.Commit();
                 }
 
@@ -279,7 +279,7 @@ namespace NationalInstruments.Restricted.VI.Design
             var terminalViewModel = _terminalViewModelMap[constant];
             string terminalIdentifier = terminalViewModel.PreviewTerminal.TerminalIdentifier;
 
-            return newTargetNode.Terminals.FirstOrDefault(term => term.TerminalIdentifier == terminalIdentifier);
+            return newTargetNode.Terminals.OfType<WireableTerminal>().FirstOrDefault(term => term.TerminalIdentifier == terminalIdentifier);
         }
 
         public IEnumerable<string> ConfigurableConstants
@@ -576,10 +576,10 @@ namespace NationalInstruments.Restricted.VI.Design
             // The clone is created from a read stream of the original file, so the preview never
             // edits the original envoy's model.
             var document = await originalVIEnvoy.Project.StorageManager.OpenReadStreamAsync(
-                originalVIReferencedFileService.StoragePath, AsyncTaskPriority.High);
-            var fileType = documentManager.FileTypeManager.GetFileType(originalVIEnvoy);
+                originalVIReferencedFileService.StoragePath, AsyncTaskPriority.High, System.Threading.CancellationToken.None);
+            var fileType = documentManager.FileTypeManager.GetFileType(originalVIEnvoy.ModelDefinitionType);
             var createInfo = EnvoyCreateInfo.CreateForStream(originalVIReferencedFileService.Envoy.ModelDefinitionType, viName, document, originalVIReferencedFileService.Envoy.OverridingModelDefinitionType);
-            var envoyAndLoadResult = new EnvoyAndLoadResult();
+            EnvoyAndLoadResult envoyAndLoadResult = null;
 
             // We MUST transact here to add the TopLevel consumer to the new Envoy. Otherwise the new consumer would get flagged as a nested consumer and not dispose properly.
             var transactCompletionSource = new TaskCompletionSource<bool>();
@@ -624,14 +624,17 @@ namespace NationalInstruments.Restricted.VI.Design
             lockedSourceFile.Envoy.SetPersistent(false);
 
             // Need to initialize dependencies to knock-out unloaded reference errors.
-            await lockedSourceFile.Envoy.ReferenceDefinition.InitializeDirectDependenciesAsync();
+            foreach (var source in lockedSourceFile.Envoy.ReferenceDefinition.GetSelfAndDescendantsBreadthFirst(element => true).OfType<IQualifiedSource>().ToList())
+            {
+                await source.ResolveAndInitializeDependenciesAsync();
+            }
 
-            var localizedStringsDictionary = originalVIEnvoy.GetLocalizedStringsDictionary();
+            var localizedStringsDictionary = originalVIEnvoy.GetLocalizedStringsDictionaryAttachIfNecessary();
             // If the original has no dictionary attached, one is loaded from the path for the
             // current UI culture. If that also yields null, no dictionary is attached.
             if (localizedStringsDictionary is null)
             {
-                var path = originalVIEnvoy.LocateLocalizedStringsDictionaryPath(System.Globalization.CultureInfo.CurrentUICulture);
+                var path = originalVIEnvoy.QueryService<ILocalizableContentService>().First().MakeLocalizedStringsDictionaryPath(originalVIEnvoy, System.Globalization.CultureInfo.CurrentUICulture);
                 localizedStringsDictionary = LocalizedStringsDictionary.LoadDictionaryFromPath(path);
             }
             if (localizedStringsDictionary != null)
@@ -980,7 +983,7 @@ namespace NationalInstruments.Restricted.VI.Design
             var args = routedEventArgs as ModelVisualAddedEventArgs;
             // The designer view model is captured from whichever visual is added first, even
             // before initialization completes.
-            DesignerEditControlViewModel = DesignerEditControl.GetDesigner(args.View);
+            DesignerEditControlViewModel = DesignerEditControl.GetDesigner(args.ViewModel.View);
 
             if (!IsPreviewDiagramInitializationComplete)
             {
@@ -994,7 +997,7 @@ namespace NationalInstruments.Restricted.VI.Design
 
             if (needsLiteralAdorner)
             {
-                var literalVisual = args.View;
+                var literalVisual = args.ViewModel.View;
                 AddLiteralAdorner(literalVisual);
             }
         }
@@ -1003,7 +1006,7 @@ namespace NationalInstruments.Restricted.VI.Design
         {
             // If an input control adorner doesn't exist, then we need to add one.
             var literalAdorners =
-                AdornerManager.GetAdornerManager(literalVisual).GetAdornersForVisual(literalVisual);
+                AdornerManager.GetAdornerManager(literalVisual).GetAdorners(literalVisual.AsUIElement);
             // A literal that already has a TestPanelLiteralAdorner is skipped, so repeated
             // visual-added events do not stack adorners.
             var needsAdorner = !literalAdorners.Any(a => a is TestPanelLiteralAdorner);
@@ -1063,16 +1066,16 @@ namespace NationalInstruments.Restricted.VI.Design
                     {
                         warning = TestPanelStrings.ModifiedChangeNotAppliable;
                         image =
-                            ModifiedAndApplicableStateToGlyphImageConverter
-                                .ModifiedNotApplicableGlyph;
+                            ModifiedAndAppliableStateToGlyphImageConverter
+                                .ModifiedNotAppliableGlyph;
                         break;
                     }
                     if (!viewModel.CanValueBeAppliedToTarget && !viewModel.IsValueDifferentThanTarget)
                     {
                         warning = TestPanelStrings.ChangeNotAppliable;
                         image =
-                            ModifiedAndApplicableStateToGlyphImageConverter
-                                .NotApplicableGlyph;
+                            ModifiedAndAppliableStateToGlyphImageConverter
+                                .NotAppliableGlyph;
                     }
                 }
             }
@@ -1088,7 +1091,7 @@ namespace NationalInstruments.Restricted.VI.Design
             var scheduledActivityManager = _testPanelHost.GetSharedExportedValue<ScheduledActivityManager>();
             // The rollback runs later as a high-priority model activity, not inside the caller. It
             // writes the value back through the indexer, so an unknown terminal name throws there.
-            var rollbackValueActivity = new BasicActivity(ActivityResourceAffinities.Model, AsyncTaskPriority.High,
+            var rollbackValueActivity = new BasicActivity(ActivityResourceAffinities.UIThread, AsyncTaskPriority.High,
                 "RollbackValue", () => true, () =>
                 {
                     this[terminalName] = value;
@@ -1119,7 +1122,7 @@ namespace NationalInstruments.Restricted.VI.Design
                             // After registration, the adorner is moved into the root adorner
                             // layer.
                             adorner.RemoveFromLayer();
-                            visual.GetRootAdornerLayer().Add(adorner);
+                            AdornerHelper.GetRootAdornerLayer(visual).Add(adorner);
                         }
                     }
                 });

@@ -52,7 +52,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model
         protected override string IconName => "Voltage";
 
         /// <inheritdoc/>
-        protected override string ChannelSubsystemPathName => nameof(AISubsystem);
+        protected override string ChannelSubsystemPathName => "AISubsystem";
 
         /// <inheritdoc/>
         public override bool MultiDeviceTasksSupported => true;

@@ -52,7 +52,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model
         protected override string IconName => "SignalGeneration";
 
         /// <inheritdoc />
-        protected override string ChannelSubsystemPathName => nameof(AOSubsystem);
+        protected override string ChannelSubsystemPathName => "AOSubsystem";
         #endregion
     }
 }

@@ -21,7 +21,7 @@ namespace NationalInstruments.Restricted.VI.Design.TestPanel
             InitializeComponent();
             // The view model takes this control as its platform visual, so it must be created
             // after InitializeComponent has built the named parts.
-            this.DataContext = new TestPanelDiagramPreviewViewModel(this.AsPlatformVisual(), host);
+            this.DataContext = new TestPanelDiagramPreviewViewModel(new PlatformVisual(this), host);
         }
 
         public ITestPanelDiagramPreviewProvider PreviewProvider
@@ -64,11 +64,11 @@ namespace NationalInstruments.Restricted.VI.Design.TestPanel
         {
             get
             {
-                return NationalInstruments.Core.DataContext.GetDataContext(this) as TestPanelDiagramPreviewTerminalViewModel;
+                return DataContext as TestPanelDiagramPreviewTerminalViewModel;
             }
             private set
             {
-                NationalInstruments.Core.DataContext.SetDataContext(this, value);
+                DataContext = value;
             }
         }
 

@@ -58,7 +58,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Output
             // that describes a single line.
             task.CreateDOChan(physicalChannel,
                 nameToAssignToChannel,
-                DAQmx.Api.Internal.LineGrouping.ChanPerLine);
+                NationalInstruments.DAQmx.Api.Internal.LineGrouping.ChanPerLine);
         }
 
         #region OutputModel Overrides

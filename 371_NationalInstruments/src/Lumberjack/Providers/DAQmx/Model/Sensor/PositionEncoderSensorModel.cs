@@ -169,7 +169,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor
                 ConfigurationMediator.PhysicalUnits.ToAbbreviation(),
                 formatter.FormatValue(ZIndexValue),
                 formatter.FormatValue(ConfigurationMediator.UnitPerPulse),
-                ConfigurationMediator.PhysicalUnits.ToRatiometricAbbreviation());
+                ConfigurationMediator.PhysicalUnits.ToRatiometricAbbreviation(Unit.Pulses));
 
             // Reported as an Error and tied to SetZValueCommand, so the message is linked to the
             // command that sets the Z value.

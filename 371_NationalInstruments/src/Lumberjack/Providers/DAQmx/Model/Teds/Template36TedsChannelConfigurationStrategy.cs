@@ -43,7 +43,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Teds {
     /// property.
     /// </summary>
     internal override Unit PhysicalUnits {
-      get { return MeasurementUnits.DegreesCelsius; }
+      get { return Unit.DegreesCelsius; }
     }
 
     /// <summary>

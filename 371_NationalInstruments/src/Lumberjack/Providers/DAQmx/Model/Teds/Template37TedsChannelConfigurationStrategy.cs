@@ -45,7 +45,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Teds {
     /// property.
     /// </summary>
     internal override Unit PhysicalUnits {
-      get { return MeasurementUnits.DegreesCelsius; }
+      get { return Unit.DegreesCelsius; }
     }
 
     /// <summary>
@@ -119,7 +119,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Teds {
       // call to find a value.
       if (!analogInputChannelModel.Datasheet.SupportedInternalCurrentExcitationValues.Any(v => v <= RtdConfigurationParameters.ExcitationValueMax)) {
         // The reported supported range runs from 0 up to the TEDS maximum, in amps.
-        return TedsConfigurationStatusFactory.ForPropertyRangeUnsupportedByChannelConfiguration(LocalizedStrings.ExcitationValue, 0, RtdConfigurationParameters.ExcitationValueMax, MeasurementUnits.Amps);
+        return TedsConfigurationStatusFactory.ForPropertyRangeUnsupportedByChannelConfiguration(LocalizedStrings.ExcitationValue, 0, RtdConfigurationParameters.ExcitationValueMax, Unit.Amps);
       }
 
       return TedsConfigurationStatusFactory.ForSuccess;

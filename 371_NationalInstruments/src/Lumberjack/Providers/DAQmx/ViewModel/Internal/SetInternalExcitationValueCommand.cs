@@ -13,6 +13,7 @@ using NationalInstruments.Lumberjack.Core.Controls;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Excitation;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
+using NumericValueFormatter = NationalInstruments.CBSCommon.Controls.NumericValueFormatter;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
 {

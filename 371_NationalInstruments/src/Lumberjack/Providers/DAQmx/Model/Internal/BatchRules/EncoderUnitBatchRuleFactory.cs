@@ -31,7 +31,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal.BatchRul
 
             // This batch rule sets the encoder unit to the sensor's physical unit for encoder types
             // other than position encoders.
-            if (item.PropertyName != nameof(configurationModel.Units))
+            if (item.PropertyName != UnitModel.UnitsName)
             {
                 return;
             }

@@ -49,7 +49,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor.DetailsPro
                 nameof(RangeSensorModel.ElectricalMaximum),
                 nameof(RangeSensorModel.PhysicalMinimum),
                 nameof(RangeSensorModel.PhysicalMaximum),
-                nameof(RangeSensorModel.Units)
+                UnitModel.UnitsName
             };
             // The scale can alter the actual physical range, so its properties also refresh the
             // summary.

@@ -8,6 +8,7 @@ using NationalInstruments.Lumberjack.Core.Resources;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Excitation;
 using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal;
+using NumericValueFormatter = NationalInstruments.CBSCommon.Controls.NumericValueFormatter;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Excitation.Internal
 {
