@@ -1,4 +1,3 @@
-using System;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel.Persistence;
 
@@ -23,15 +22,6 @@ namespace NationalInstruments.SourceModel
             where T : UIModel
         {
             return new UIModelPropertySymbol(name, typeof(T), defaultValue, serializer, attributes, null);
-        }
-
-        /// <summary>
-        /// Exposes a field-backed property with its serializer and attributes (371's bridge sensor's shunt gain).
-        /// </summary>
-        public static PropertySymbol ExposeFieldPropertySymbol<T>(string name, object defaultValue, Func<T, object> getter, Action<T, object> setter, IElementPropertySerializer serializer, PropertySymbolAttributes attributes)
-            where T : UIModel
-        {
-            return new UIModelPropertySymbol(name, typeof(T), defaultValue, serializer, attributes, (m, v) => setter((T)m, v));
         }
     }
 }
