@@ -48,16 +48,34 @@ namespace NationalInstruments.Tests.Builders
             Assert.Throws<System.ArgumentException>(() => iconService.GetPartsViewIcon(library, PlatformBrush.NullBrush));
         }
 
-        // A system diagram with the development system target placed on it, in a new project.
-        private static (IFacade Facade, IProcess Target) PlaceDevelopmentSystem()
+        [Fact]
+        public void ALibraryPlacedOnATargetGetsItsComponentEnvoyUnderTheTarget()
+        {
+            var (facade, target) = PlaceDevelopmentSystem(componentEnvoys: true);
+            var helper = (IEnvoyFacadeHelper)facade;
+            IProcess library = null;
+            // The component's file is a change of the project, the process one of the system diagram: both are open, as
+            // tests/259 opens the project's for its component.
+            helper.RootEnvoy.Project.TransactionManager.TransactTopLevel("Place a library", TransactionPurpose.User, () =>
+                facade.TransactionManager.TransactTopLevel("Place a library", TransactionPurpose.User,
+                    () => library = facade.Instantiate(LibraryCatalogItem.Name, target)));
+
+            var envoy = helper.GetAssociatedEnvoy(library);
+            Assert.NotNull(envoy);
+            Assert.Equal(ComponentDefinition.ModelDefinitionTypeKeyword, envoy.ModelDefinitionType);
+            Assert.True(helper.GetAssociatedEnvoy(target).IsAncestorOf(envoy));
+        }
+
+        // A system diagram with the development system target placed on it, in a new project; without the builders' component
+        // envoy management a placed component has no envoy, so it lies in no build specification.
+        private static (IFacade Facade, IProcess Target) PlaceDevelopmentSystem(bool componentEnvoys = false)
         {
             var host = SystemDesignHost.NewHost(
                 // The envoy creation builder adds the target's scope envoy to the project.
                 new TypeCatalog(typeof(SystemDesignDefinition).Assembly.GetType("NationalInstruments.SystemModel.Envoys.EnvoyCreationServiceBuilder", true)),
                 new TypeCatalog(Types(System.Type.GetType("NationalInstruments.Restricted.Desktop.SystemModel.DevSystemCatalogItem, NationalInstruments.Desktop.SystemDesign", true).Assembly)),
-                // Without the component envoy management (ComponentEnvoyTests' subject) a placed component has no envoy,
-                // so it lies in no build specification.
-                new TypeCatalog(Types(typeof(LibraryKind).Assembly, type => !type.Name.EndsWith("EnvoyManagementServiceBuilder"))),
+                new TypeCatalog(Types(typeof(LibraryKind).Assembly,
+                    type => IsNoDesigner(type) && (componentEnvoys || !type.Name.EndsWith("EnvoyManagementServiceBuilder")))),
                 new TypeCatalog(Types(typeof(ComponentDefinition).Assembly, type => type.Namespace?.Contains("SourceModel") == true)),
                 new TypeCatalog(typeof(FileTypeManager), typeof(DocumentManager),
                     typeof(Project).Assembly.GetType("NationalInstruments.SourceModel.TargetScopeServiceFactory")));

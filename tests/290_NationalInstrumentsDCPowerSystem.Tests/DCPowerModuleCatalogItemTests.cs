@@ -15,6 +15,7 @@ using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemApi;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
+using NationalInstruments.Tests.SystemDesign;
 using Xunit;
 
 namespace NationalInstruments.DCPower.SystemDesign.Tests
@@ -100,33 +101,13 @@ namespace NationalInstruments.DCPower.SystemDesign.Tests
 
         private static IFacade CreateSystemModel()
         {
-            var host = CompositionHost.InitializeNew(new AggregateCatalog(
-                new TypeCatalog(LoadableTypes(typeof(SystemDesignDefinition).Assembly)),
+            var host = SystemDesignHost.NewHost(
                 // The plug-in's system diagram pieces stay out, as the other designers' tests take them, but for its process service builder.
                 new TypeCatalog(LoadableTypes(typeof(DCPowerPxiModuleKind).Assembly).Where(type => !(type.Namespace?.EndsWith(".SystemDiagram") ?? false) || type == typeof(DCPowerServiceBuilder))),
                 new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Pxi.SystemModel.PxieChassisKind).Assembly)),
-                new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Desktop.SystemModel.DesktopKind).Assembly)),
-                // The compiler's services that the system file's envoy binds (the diagram's layout on placing nested content).
-                new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Compiler.CompilerServiceFactory).Assembly)
-                    .Where(type => type.Namespace == "NationalInstruments.Compiler" || type.Namespace == "NationalInstruments.CommonModel")),
-                new TypeCatalog(typeof(Project).Assembly.GetType("NationalInstruments.SourceModel.StockDiagramUIResources", true)),
-                new TypeCatalog(typeof(CompositionHost), typeof(TaskSchedulerManager))));
-            // The host's activity manager, not started: starting it hooks the WPF dispatcher, which Mono lacks.
-            var batch = new CompositionBatch();
-            var activities = new ScheduledActivityManager { Host = host };
-            batch.AddExportedValue<IScheduledActivityManager>(activities);
-            batch.AddExportedValue(activities);
-            batch.AddExportedValue<NationalInstruments.Compiler.ISourceModelLoader>(new NationalInstruments.Compiler.SourceModelLoader());
-            host.Compose(batch);
+                new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Desktop.SystemModel.DesktopKind).Assembly)));
             var definition = SystemDesignDefinition.Create(new ElementCreateInfo(host));
-            var project = new Project(host, new FileStorageManager(), System.IO.Path.Combine(System.IO.Path.GetTempPath(), "System.lvproject"));
-            var envoy = new SourceFileReference { ModelDefinitionType = SystemDesignDefinition.ModelDefinitionTypeKeyword };
-            project.TransactionManager.TransactTopLevel("Add", TransactionPurpose.User, () =>
-            {
-                envoy.Name = new QualifiedName("System.gsd");
-                project.AddEnvoy(envoy);
-            });
-            envoy.SetReferencedFile(SourceFile.Create(host, definition, envoy));
+            SystemDesignHost.CreateSystemDesignFile(host, definition);
             return definition.SystemModelFacade;
         }
 

@@ -9,6 +9,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.SystemModel;
+using NationalInstruments.Tests.SystemDesign;
 using Xunit;
 
 namespace NationalInstruments.Mxi.Devices.Tests
@@ -49,28 +50,14 @@ namespace NationalInstruments.Mxi.Devices.Tests
 
         private static IFacade CreateSystemModel()
         {
-            var host = CompositionHost.InitializeNew(new AggregateCatalog(
-                new TypeCatalog(LoadableTypes(typeof(SystemDesignDefinition).Assembly)),
+            var host = SystemDesignHost.NewHost(
                 new TypeCatalog(LoadableTypes(typeof(SwitchboxKind).Assembly)),
                 new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Mxi.SystemModel.MxiConnectorHighLevelHelper).Assembly)),
                 new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Pxi.SystemModel.PxieChassisKind).Assembly)),
-                new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Desktop.SystemModel.DesktopKind).Assembly)),
-                new TypeCatalog(typeof(CompositionHost))));
+                new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Desktop.SystemModel.DesktopKind).Assembly)));
             var definition = SystemDesignDefinition.Create(new ElementCreateInfo(host));
-            SourceFile.Create(host, definition, AddSystemDesignEnvoy(host));
+            SystemDesignHost.CreateSystemDesignFile(host, definition);
             return definition.SystemModelFacade;
-        }
-
-        private static Envoy AddSystemDesignEnvoy(ICompositionHost host)
-        {
-            var project = new Project(host, null, null);
-            var envoy = new SourceFileReference();
-            project.TransactionManager.TransactTopLevel("Add", TransactionPurpose.User, () =>
-            {
-                envoy.Name = new QualifiedName("System.gsd");
-                project.AddEnvoy(envoy);
-            });
-            return envoy;
         }
 
         // The types that load without WPF (Mono has none), as tests/341 takes them.
