@@ -259,24 +259,6 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
             return hardware.IsKind<LowCostUSBDeviceKind>();
         }
 
-        internal static bool IsModule(this ISystemModelContent hardware)
-        {
-            return hardware.IsKind<NationalInstruments.SystemModel.ModuleKind>();
-        }
-
-        internal static bool IsPxi(this ISystemModelContent hardware)
-        {
-            return hardware.IsKind<NationalInstruments.Pxi.SystemModel.PxiModuleKind>();
-        }
-
-        /// <summary>
-        /// The product identifier that the content's catalog item gives (0 when it gives none).
-        /// </summary>
-        internal static int GetProductIdentifier(this ISystemModelContent device)
-        {
-            return NationalInstruments.SystemModel.HardwareIdentifierMetadata.GetFrom(device.GetMetadata())?.HardwareIdentifier.ProductId ?? 0;
-        }
-
         /// <summary>
         /// Works out the parent alias from the bank alias: "Dev1-Bank2" becomes "Dev1", and the
         /// roots are searched for a Field DAQ device with that alias.
