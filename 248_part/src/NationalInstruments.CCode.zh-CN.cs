@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition.Primitives;
 using System.Diagnostics.CodeAnalysis;
-using NationalInstruments.CaseInsensitiveStrings;
 using System.Collections;
 using System.ComponentModel.Composition;
-using NationalInstruments.Caching.ExportsProviders;
 using System.ComponentModel.Composition.Hosting;
-using NationalInstruments.Caching;
 using System.Reflection;
 /// <summary>
 /// Every method here takes one part definition and passes it to each export it builds, so all

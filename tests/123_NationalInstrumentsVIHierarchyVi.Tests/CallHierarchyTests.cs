@@ -11,6 +11,7 @@ using NationalInstruments.Shell;
 using NationalInstruments.VI.HierarchyViewer.Design;
 using NationalInstruments.HierarchyViewer.SourceModel;
 using NationalInstruments.MocCommon.SourceModel;
+using NationalInstruments.Restricted.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.VI.HierarchyViewer.SourceModel;
@@ -39,22 +40,21 @@ namespace NationalInstruments.VI.HierarchyViewer.Tests
         public NodeLayoutStrategy NodeLayoutStrategy => NodeLayoutStrategy.Legacy;
     }
 
-    /// <summary>
-    /// The call hierarchy of a VI: the call hierarchy definition's diagram builds its graph through the envoy dependency
-    /// walk (each VI's loaded definition gives the names it calls, resolved in its target), keeping only VIs.
-    /// </summary>
-    public class CallHierarchyTests
+    /// <summary>A project with one target, in a host that holds the VI and type definition models and both viewers.</summary>
+    public abstract class HierarchyTestProject
     {
-        private readonly CompositionHost _host;
-        private readonly Project _project;
-        private ITargetScopeService _target;
+        protected readonly CompositionHost _host;
+        protected readonly Project _project;
+        protected ITargetScopeService _target;
 
-        public CallHierarchyTests()
+        protected HierarchyTestProject()
         {
             _host = CompositionHost.InitializeNew(new TypeCatalog(typeof(CompositionHost), typeof(VirtualInstrument), typeof(BlockDiagram),
                 typeof(MocCommonMethodCall), typeof(Project).Assembly.GetType("NationalInstruments.SourceModel.TargetScopeServiceFactory"),
                 typeof(CallHierarchyDefinition), typeof(ExportedCallHierarchyDocumentType), typeof(DocumentManager), typeof(FileTypeManager),
-                typeof(AutoLayoutManager), typeof(StagedLayouter), typeof(CallHierarchyTestFeatureSet)));
+                typeof(AutoLayoutManager), typeof(StagedLayouter), typeof(CallHierarchyTestFeatureSet), typeof(GTypeDefinition),
+                typeof(GTypeDefinitionCacheServiceFactory), typeof(TypeDefinitionNotificationServiceFactory), typeof(GTypeDefinitionIconProviderServiceFactory), typeof(ClassHierarchyDefinition), typeof(ExportedClassHierarchyDocumentType), typeof(Icon), typeof(IconPanelModel), typeof(IconTemplateModel),
+                typeof(GTypeDefinition).Assembly.GetType("NationalInstruments.Restricted.MocCommon.SourceModel.TypePickerEnvoyIndexUpdateServiceFactory")));
             // The host's activity manager. Its start (OnImportsSatisfied) hooks the WPF dispatcher, which Mono's WindowsBase
             // lacks: only the start's first step, the list of running activities, is taken.
             var activities = new ScheduledActivityManager { Host = _host, TaskSchedulerManager = new TaskSchedulerManager() };
@@ -67,21 +67,42 @@ namespace NationalInstruments.VI.HierarchyViewer.Tests
             _project = new Project(_host, null, null);
             _project.TransactionManager.TransactTopLevel("Add target", TransactionPurpose.User,
                 () => _target = _project.AddNewScope(TargetScopeService.NullTargetKeyword, new QualifiedName("Targets")));
+            // The project's settings, which the type picker's index service binds to.
+            var settings = new NationalInstruments.Restricted.SourceModel.Envoys.EmbeddedDefinitionReference { ModelDefinitionType = (BindingKeyword)"ProjectSettings" };
+            _project.TransactionManager.TransactTopLevel("Add settings", TransactionPurpose.User, () =>
+            {
+                settings.Name = new QualifiedName("ZProjectSettings");
+                _project.AddEnvoy(settings);
+            });
         }
 
-        /// <summary>Adds a VI to the target whose block diagram calls other items by name.</summary>
-        private Envoy AddVI(string name, params string[] callees)
+        /// <summary>Adds an item of this model under the target, its file in memory.</summary>
+        protected Envoy AddItem(string name, Definition definition)
         {
-            var envoy = new SourceFileReference { ModelDefinitionType = VirtualInstrument.ModelDefinitionTypeKeyword };
+            var envoy = new SourceFileReference { ModelDefinitionType = definition.ModelDefinitionType };
             _project.TransactionManager.TransactTopLevel("Add " + name, TransactionPurpose.User, () =>
             {
                 envoy.Name = new QualifiedName(name);
                 _target.Envoy.AddEnvoy(envoy);
             });
+            envoy.SetReferencedFile(SourceFile.Create(_host, definition, envoy));
+            return envoy;
+        }
+    }
+
+    /// <summary>
+    /// The call hierarchy of a VI: the call hierarchy definition's diagram builds its graph through the envoy dependency
+    /// walk (each VI's loaded definition gives the names it calls, resolved in its target), keeping only VIs.
+    /// </summary>
+    public class CallHierarchyTests : HierarchyTestProject
+    {
+
+        /// <summary>Adds a VI to the target whose block diagram calls other items by name.</summary>
+        private Envoy AddVI(string name, params string[] callees)
+        {
             var vi = VirtualInstrument.Create(new ElementCreateInfo(_host));
-            var file = SourceFile.Create(_host, vi, envoy);
-            envoy.SetReferencedFile(file);
-            file.TransactionManager.TransactTopLevel("Calls", TransactionPurpose.User, () =>
+            var envoy = AddItem(name, vi);
+            vi.TransactionManager.TransactTopLevel("Calls", TransactionPurpose.User, () =>
             {
                 foreach (var callee in callees)
                 {

@@ -47,7 +47,7 @@ namespace NationalInstruments.Tests.ComponentEditor
 
             // The saved component passes the build's checks and gets its job in the build queue; the target's compiler services
             // (the native target's compiler) compile it, and the compiler loads it through the host's activity manager, which
-            // this host does not start (it runs on the WPF dispatcher): the build stops there.
+            // this host starts only in part (its WPF dispatcher is missing): the build stops there.
             var stop = Assert.Throws<System.AggregateException>(() => build.Result).InnerException;
             Assert.Contains("AnyMocCompiler.GetTargetDfir", stop.StackTrace);
             Assert.Contains("ScheduledActivityManager.RunActivity", stop.StackTrace);
@@ -86,9 +86,13 @@ namespace NationalInstruments.Tests.ComponentEditor
                 new TypeCatalog(typeof(Project).Assembly.GetType("NationalInstruments.SourceModel.StockDiagramUIResources", true)),
                 new TypeCatalog(typeof(CompositionHost), typeof(TaskSchedulerManager), typeof(FileTypeManager), typeof(DocumentManager), 
                     typeof(Project).Assembly.GetType("NationalInstruments.SourceModel.TargetScopeServiceFactory"))));
-            // The host's activity manager, not started: starting it hooks the WPF dispatcher, which Mono lacks.
+            // The host's activity manager. Its start (OnImportsSatisfied) hooks the WPF dispatcher, which Mono's WindowsBase
+            // lacks: only the start's first step, the list of running activities, is taken.
             var batch = new CompositionBatch();
-            var activities = new ScheduledActivityManager { Host = host };
+            var activities = new ScheduledActivityManager { Host = host, TaskSchedulerManager = new TaskSchedulerManager() };
+            var list = typeof(ScheduledActivityManager).GetNestedType("SafeActivityList", System.Reflection.BindingFlags.NonPublic);
+            typeof(ScheduledActivityManager).GetField("_activities", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .SetValue(activities, System.Activator.CreateInstance(list, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null, new object[] { activities }, null));
             batch.AddExportedValue<IScheduledActivityManager>(activities);
             batch.AddExportedValue(activities);
             batch.AddExportedValue<NationalInstruments.Compiler.ISourceModelLoader>(new NationalInstruments.Compiler.SourceModelLoader());

@@ -90,5 +90,45 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.Tests
             // (a node's terminals are compared as its followers, not as a property).
             Assert.Empty(same.ResultGroups.SelectMany(group => group.Changes));
         }
+        /// <summary>A VI with a case structure of two cases; when asked, each case's increment is wired to a tunnel that joins both cases.</summary>
+        private static VirtualInstrument CreateCasesWiredToATunnel(CompositionHost host, bool wired)
+        {
+            var vi = VirtualInstrument.Create(new ElementCreateInfo(host));
+            var file = SourceFile.Create(host, vi);
+            var structure = CaseStructure.Create();
+            file.TransactionManager.TransactTopLevel("Build", TransactionPurpose.User, () =>
+            {
+                vi.BlockDiagram.AddNode(structure);
+                while (structure.NestedDiagrams.Count() < 2)
+                {
+                    structure.AddCase(CaseDiagram.Create(ElementCreateInfo.ForNew));
+                }
+                var cases = structure.NestedDiagrams.Cast<Diagram>().ToList();
+                var tunnel = wired ? structure.MakeTunnel<CaseTunnel>(vi.BlockDiagram, cases[0], cases[1]) : null;
+                foreach (var diagram in cases.Where(_ => wired))
+                {
+                    var increment = Increment.Create(ElementCreateInfo.ForNew);
+                    diagram.AddNode(increment);
+                    diagram.WireBetween(increment.OutputTerminal, tunnel.GetPrimaryTerminal(diagram));
+                }
+            });
+            return vi;
+        }
+
+        [Fact]
+        public void TheDifferencesOfEachCaseAreListedInAGroupOfTheirOwnThoughAWiredTunnelJoinsThem()
+        {
+            var host = CreateHost(typeof(CaseStructure), typeof(CaseDiagram), typeof(CaseSelector), typeof(CaseTunnel), typeof(AssemblyResourceManager));
+            var engine = new VICompareEngineType().CreateDefinitionCompareEngine();
+
+            var result = engine.CompareDefinitions(
+                engine.CreateFullContentInformationFromDefinition(CreateCasesWiredToATunnel(host, false), host),
+                engine.CreateFullContentInformationFromDefinition(CreateCasesWiredToATunnel(host, true), host));
+
+            // The VI grouper splits connected changes by the case (or root diagram) that holds them: each case's increment
+            // with its wire, and the tunnel on the structure alone.
+            var groups = result.ResultGroups.Select(group => string.Join(",", group.Changes.Select(change => change.Target.Element.GetType().Name).OrderBy(name => name)));
+            Assert.Equal(new[] { "CaseTunnel", "Increment,ManhattanWire", "Increment,ManhattanWire" }, groups.OrderBy(names => names));
+        }
     }
 }

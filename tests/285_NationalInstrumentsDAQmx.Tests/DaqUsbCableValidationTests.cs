@@ -41,13 +41,13 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.Tests
             Assert.Contains(SystemDiagramErrorMessage.InvalidCableUpstreamDownstreamConfiguration, Errors(other, third));
         }
 
-        private static IPort UsbPort(IProcess hardware)
+        internal static IPort UsbPort(IProcess hardware)
         {
             return hardware.SelfAndDescendantContent.OfType<IPort>().Last(port => port.Kind.IsKind(UsbConnectorPortKind.Name));
         }
 
         // The detectors the system diagram registers for each connector, run as its compiler runs them.
-        private static List<MessageDescriptor> Errors(params IProcess[] hardware)
+        internal static List<MessageDescriptor> Errors(params IProcess[] hardware)
         {
             var reporter = new ErrorRecorder();
             foreach (var connector in hardware.Select(item => (IProcess)UsbPort(item).Parent))

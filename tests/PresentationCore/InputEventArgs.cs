@@ -6,6 +6,9 @@ namespace System.Windows.Input
     {
     }
 
+    // The graph view models keep a mouse handler in a field (219's graph commands load them as the axes editor lists axes).
+    public delegate void MouseEventHandler(object sender, MouseEventArgs e);
+
     public class StylusSystemGestureEventArgs : RoutedEventArgs
     {
     }

@@ -7,6 +7,12 @@ namespace System.Windows
         public RoutedEventArgs()
         {
         }
+        // A test raises an element's routed event on it (a name box losing the focus).
+        public RoutedEventArgs(RoutedEvent routedEvent)
+        {
+            RoutedEvent = routedEvent;
+        }
+
         // The find panes raise their routed events on the edit control when they show or start a search.
         public RoutedEventArgs(RoutedEvent routedEvent, object source)
         {

@@ -7,6 +7,8 @@ namespace System.Windows
     // As in WPF, an element is a visual (a dependency object), and its visibility is a dependency property.
     public class UIElement : System.Windows.Media.Visual, IInputElement
     {
+        public System.Windows.Size DesiredSize => default(System.Windows.Size);
+        public void Measure(System.Windows.Size availableSize) { }
         public static readonly DependencyProperty VisibilityProperty =
             DependencyProperty.Register("Visibility", typeof(Visibility), typeof(UIElement), new PropertyMetadata(Visibility.Visible));
 
@@ -14,13 +16,44 @@ namespace System.Windows
 
         public System.Windows.Input.CommandBindingCollection CommandBindings => _commandBindings ?? (_commandBindings = new System.Windows.Input.CommandBindingCollection());
 
-        // A routed event raised on an element goes nowhere: with no elements shown here no handler listens.
         // A separator in a popup menu is never enabled.
         public bool IsEnabled { get; set; } = true;
 
+        // A routed event raised on an element reaches the handlers added to that element (219's collection editor's
+        // buttons); with no element tree here it goes no further.
+        private readonly System.Collections.Generic.Dictionary<RoutedEvent, Delegate> _handlers = new System.Collections.Generic.Dictionary<RoutedEvent, Delegate>();
+
+        public void AddHandler(RoutedEvent routedEvent, Delegate handler)
+        {
+            _handlers.TryGetValue(routedEvent, out var handlers);
+            _handlers[routedEvent] = Delegate.Combine(handlers, handler);
+        }
+
+        public void RemoveHandler(RoutedEvent routedEvent, Delegate handler)
+        {
+            if (_handlers.TryGetValue(routedEvent, out var handlers))
+            {
+                _handlers[routedEvent] = Delegate.Remove(handlers, handler);
+            }
+        }
+
         public void RaiseEvent(RoutedEventArgs e)
         {
+            if (e.RoutedEvent != null && _handlers.TryGetValue(e.RoutedEvent, out var handlers) && handlers != null)
+            {
+                e.Source = e.Source ?? this;
+                handlers.DynamicInvoke(this, e);
+            }
         }
+
+        // The collection editor's name boxes rename and select their entry as the focus leaves or enters them.
+        public static readonly RoutedEvent GotFocusEvent = EventManager.RegisterRoutedEvent("GotFocus", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(UIElement));
+
+        public static readonly RoutedEvent LostFocusEvent = EventManager.RegisterRoutedEvent("LostFocus", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(UIElement));
+
+        public event RoutedEventHandler GotFocus { add { AddHandler(GotFocusEvent, value); } remove { RemoveHandler(GotFocusEvent, value); } }
+
+        public event RoutedEventHandler LostFocus { add { AddHandler(LostFocusEvent, value); } remove { RemoveHandler(LostFocusEvent, value); } }
 
         // The panel's edit control listens for double-clicks as it is made; no click comes here.
         public event System.Windows.Input.MouseButtonEventHandler PreviewMouseLeftButtonDown { add { } remove { } }

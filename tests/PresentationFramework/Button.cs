@@ -2,7 +2,7 @@
 // The hardware-configuration dialogs name their buttons; composing their plug-in needs the type to load.
 namespace System.Windows.Controls
 {
-    public class Button : Control
+    public class Button : System.Windows.Controls.Primitives.ButtonBase
     {
     }
 }

@@ -2,7 +2,7 @@
 // The X3 editor's What's New views hold their "do not show again" box in a field; composition scans their type.
 namespace System.Windows.Controls
 {
-    public class CheckBox : Control
+    public class CheckBox : System.Windows.Controls.Primitives.ToggleButton
     {
     }
 }

@@ -22,6 +22,15 @@ namespace System.Windows
 
         public double Height { get; set; } = double.NaN;
 
+        // The collection editor's rows: a row's least width, its alignment, and the panel an icon was put in.
+        public double MinWidth { get; set; }
+        public double MinHeight { get; set; }
+        public double ActualHeight => 0;
+
+        public VerticalAlignment VerticalAlignment { get; set; } = VerticalAlignment.Stretch;
+
+        public DependencyObject Parent { get; internal set; }
+
         // The shell's document tool bar keeps its view model as its data context (the target selector reads it).
         public object DataContext { get; set; }
 

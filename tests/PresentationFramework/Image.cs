@@ -4,5 +4,7 @@ namespace System.Windows.Controls
 {
     public class Image : FrameworkElement
     {
+        // The HTML graphs' collection editor entries show their icon image.
+        public System.Windows.Media.ImageSource Source { get; set; }
     }
 }

@@ -4,5 +4,7 @@ namespace System.Windows.Controls
 {
     public class TextBox : Control
     {
+        // The collection editor's name boxes hold an entry's name.
+        public string Text { get; set; } = string.Empty;
     }
 }

@@ -1,18 +1,14 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Components = NationalInstruments.SourceModel.Envoys.ComponentTypeHelpers;
-using ComponentTypes = NationalInstruments.SourceModel.Envoys.ComponentTypes;
 using ComponentEditor = NationalInstruments.ComponentEditor.SourceModel.DefaultComponentHelpers;
 using NationalInstruments.DataTypes;
 using NationalInstruments.FeatureToggles;
 using NationalInstruments.HierarchyViewer.SourceModel;
 using NationalInstruments.HierarchyViewer.Design;
-using NationalInstruments.MocCommon.UI;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using SourceModelDesign = NationalInstruments.SourceModel.Design;
 using VILocalization = NationalInstruments.VI.HierarchyViewer.Resources.LocalizedStrings;
 using NationalInstruments.VI.HierarchyViewer.SourceModel;
 using System.Linq;

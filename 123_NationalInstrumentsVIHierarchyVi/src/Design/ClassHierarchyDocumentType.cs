@@ -1,7 +1,6 @@
 using System.ComponentModel.Composition;
 using System.Diagnostics.CodeAnalysis;
 using ComponentEditor = NationalInstruments.ComponentEditor.SourceModel;
-using ProjectExplorerSourceModel = NationalInstruments.ProjectExplorer.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
@@ -14,7 +13,7 @@ namespace NationalInstruments.VI.HierarchyViewer.Design
     /// Exposes ClassHierarchyDocument as a document type that the Application can use to open or create new ClassHierarchyDocuments
     /// </summary>
     [PartMetadata("RequiredFeatureToggle", "NI.VI.HierarchyViewer.FeatureToggles.ClassHierarchyViewer")]
-    [ComponentEditor.DisallowAsComponentMember]
+    [NationalInstruments.ComponentEditor.SourceModel.DisallowAsComponentMember]
     public class ClassHierarchyDocumentType : SourceFileDocumentType
     {
         /// <summary>

@@ -81,7 +81,7 @@ namespace NationalInstruments.VI.HierarchyViewer.Design
         private static bool CanExecuteViewClassHierarchy(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
         {
             // With no envoy to start from there is no class to show, so the command is disabled.
-            var envoy = parameter.GetPreferredEnvoyFromCommandParameter();
+            var envoy = HierarchyViewerCommandExtensions.GetPreferredEnvoyFromCommandParameter(parameter);
             if (envoy is null)
             {
                 return false;
@@ -92,7 +92,7 @@ namespace NationalInstruments.VI.HierarchyViewer.Design
 
         private static void ViewClassHierarchyCommandHandler(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
         {
-            var envoy = parameter.GetPreferredEnvoyFromCommandParameter();
+            var envoy = HierarchyViewerCommandExtensions.GetPreferredEnvoyFromCommandParameter(parameter);
             // The handler returns at once; the class hierarchy document is opened and filled after
             // the command completes.
             AsyncHelpers.IgnoreAwait(ShowClassHierarchyAsync(host, envoy));

@@ -1,7 +1,7 @@
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
-using NationalInstruments.DependencyAnalysis.Waveforms.SourceModel;
+using NationalInstruments.Linking;
 using NationalInstruments.HierarchyViewer.SourceModel;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;

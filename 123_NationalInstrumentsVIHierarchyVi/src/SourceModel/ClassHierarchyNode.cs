@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.SourceModel;
-using NationalInstruments.DependencyAnalysis.Waveforms.SourceModel;
 using NationalInstruments.HierarchyViewer.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.Core.IO;

@@ -12,7 +12,7 @@ namespace NationalInstruments.Restricted.CCode.Build
         private readonly ModelReferenceIdentifier _locationId;
         private readonly Envoy _locationEnvoy;
         /// <summary>
-        /// This creates a message with no source position. It uses CompilePhase.Generation, a null
+        /// This creates a message with no source position. It uses CompilePhase.TargetCompile (the phase that builds the node's library), a null
         /// location and PositionRange.Invalid.
         /// </summary>
         public CCodeCompilerMessage(
@@ -21,7 +21,7 @@ namespace NationalInstruments.Restricted.CCode.Build
             MessageSeverity severity,
             string message,
             CompileSpecification specAndQName)
-            : this(messageCategory, severity, message, specAndQName, CompilePhase.Generation, reportingElement, null, PositionRange.Invalid)
+            : this(messageCategory, severity, message, specAndQName, CompilePhase.TargetCompile, reportingElement, null, PositionRange.Invalid)
         {
         }
 

@@ -230,7 +230,7 @@ namespace NationalInstruments.Restricted.CCode.Build
 
                 int stateHash = CCodeMocPlugin.GetNodeDllStateHash(nodeDll.SourceFileNameForDebugger, dllPath, sourceCode);
 
-                CNodeDllBuiltPackage builtPackage = new CNodeDllBuiltPackage(specAndQName, Compiler.TargetName, dllPath, relativeDllPath, dllContents, stateHash, Compiler.GetVersion());
+                CNodeDllBuiltPackage builtPackage = new CNodeDllBuiltPackage(specAndQName, Compiler.TargetName, relativeDllPath, dllContents, stateHash, Compiler.GetVersion(), CompileMetadataAttributeHelper.GetCompileMetadata(targetDfir));
 
                 CompileSignature signature = MakeNodeDllSignature(dllPath, targetDfir);
 

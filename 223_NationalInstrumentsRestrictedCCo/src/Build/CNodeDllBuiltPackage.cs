@@ -20,12 +20,12 @@ namespace NationalInstruments.Restricted.CCode.Build
         public CNodeDllBuiltPackage(
             CompileSpecification builtPackageIdentity,
             QualifiedName targetIdentity,
-            string targetFilePath,
             string targetFileRelativePath,
             byte[] contents,
             int stateHash,
-            uint compilerVersion)
-            : base(builtPackageIdentity, targetIdentity, targetFilePath, contents)
+            uint compilerVersion,
+            CompileMetadata metadata)
+            : base(builtPackageIdentity, targetIdentity, contents, metadata)
         {
             _stateHash = stateHash;
             RelativePathToWriteTo = targetFileRelativePath;
@@ -40,7 +40,7 @@ namespace NationalInstruments.Restricted.CCode.Build
             }
         }
 
-        protected override string RelativePathToWriteTo { get; }
+        public string RelativePathToWriteTo { get; }
 
         /// <summary>
         /// The compiler version that built this code.

@@ -42,9 +42,8 @@ namespace NationalInstruments.Restricted.CCode.Build
             // Create a callLibrary Prim, attach inputs to it
             MethodCall callLibrary = MethodCall.CreateWithErrorTerminals(diagram, methodType, targetName.CreateCompilableDefinitionName(), childBuildSpec);
 
-            // Since this method is being built from a reference, we can choose the first overload and know it will be successful
-            callLibrary.ResolvedOverload = 0;
-            // Terminals are regenerated after the overload is fixed so that they match overload 0.
+            // The call is built from one signature (357's MethodCall has no overload list to choose from), so
+            // its terminals are made from that signature.
             callLibrary.UpdateTerminals();
 
             // From here on the call node already exists on the diagram; returning null leaves it
@@ -223,8 +222,13 @@ namespace NationalInstruments.Restricted.CCode.Build
             // Wire the dialog type
             WiringHelpers.WireTogether(Constant.Create(diagram, (UInt16)(0), PFTypes.UInt16).OutputTerminal, scriptExitNode.Terminals.First((Terminal t) => t.Name == "L2"), SourceModelIdSource.Root);
 
-            // Create Error Handling casestructure
-            ErrorHelpers.CreateErrorHandlingCaseStructure(diagram, out Diagram errorCaseDiagram, out Terminal inputErrorTerminal, out Terminal innerErrorTunnel, out Terminal outerErrorTunnel, out Terminal errorConstant);
+            // Create Error Handling casestructure (357's form); the no-error case puts out a no-error constant
+            CaseStructure errorCaseStructure = diagram.CreateErrorCaseStructure(out int noErrorDiagramIndex, out int errorDiagramIndex, out Terminal inputErrorTerminal, out Tunnel errorInTunnel, out Tunnel errorOutTunnel);
+            Diagram errorCaseDiagram = errorCaseStructure.Diagrams[errorDiagramIndex];
+            Terminal innerErrorTunnel = errorInTunnel.GetInnerTerminal(errorDiagramIndex);
+            Terminal outerErrorTunnel = errorOutTunnel.GetInnerTerminal(errorDiagramIndex);
+            Terminal errorConstant = errorOutTunnel.GetOuterTerminal();
+            WiringHelpers.WireTogether(Constant.Create(errorCaseStructure.Diagrams[noErrorDiagramIndex], PFTypes.Error.CreateDefaultValue(), PFTypes.Error).OutputTerminal, errorOutTunnel.GetInnerTerminal(noErrorDiagramIndex), SourceModelIdSource.Diagram);
 
             // Input the incoming Error to the associate error diagram
             WiringHelpers.WireTogether(errorOutputTerminal, inputErrorTerminal, SourceModelIdSource.Diagram);

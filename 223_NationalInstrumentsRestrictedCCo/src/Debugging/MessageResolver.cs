@@ -212,7 +212,7 @@ namespace NationalInstruments.Restricted.CCode.Debugging
                                                                                .Replace("~^~", ".");
 
                     extQualifiedName = ExtendedQualifiedName.FromEncodedString(nodePathWithoutContentPrefix)
-                                                    .CreateContentName(Core.ContentId.Parse(contentIdString));
+                                                    .CreateContentName(NationalInstruments.Core.ContentId.Parse(contentIdString));
                 }
             }
 

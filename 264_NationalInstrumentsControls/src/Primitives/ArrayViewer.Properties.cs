@@ -216,6 +216,28 @@ namespace NationalInstruments.Controls.Primitives
             }
         }
 
+        /// <summary>
+        /// Gets or sets the index of the first element shown: the cell at the table's viewport origin (a one-dimensional
+        /// array's index is its row; a two-dimensional array's are its row and its column); empty before the template is
+        /// applied.
+        /// </summary>
+        public ArrayElementIndex FirstIndex
+        {
+            get
+            {
+                var index = TabularView?.GetViewportIndex();
+                return index == null ? ArrayElementIndex.Empty
+                    : new ArrayElementIndex(ArrayRank > 1 ? new[] { index.Value.RowIndex, index.Value.ColumnIndex } : new[] { index.Value.RowIndex });
+            }
+
+            set
+            {
+                var indexData = value.IndexData;
+                TabularView?.SetViewportIndex(new NationalInstruments.Controls.Primitives.Tables.TableIndex(
+                    indexData.Count > 0 ? indexData[0] : 0, indexData.Count > 1 ? indexData[1] : 0));
+            }
+        }
+
         /// <summary>Occurs when the visual of the focused cell changes (handed on from the <see cref="Tables.TabularView"/>).</summary>
         public event EventHandler<NationalInstruments.Controls.Primitives.Tables.LogicalFocusCellVisualChangedEventArgs> LogicalFocusCellVisualChanged;
 

@@ -28,7 +28,7 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.ResultsGrouper
                     // deleted results are both non-modified, so they stay together.
                     if (IsModifiedResult(result) != IsModifiedResult(relatedResult))
                     {
-                        marker.MarkResult(result, relatedResult);
+                        marker.MarkResult(result, relatedResult, false);
                     }
                 }
             }

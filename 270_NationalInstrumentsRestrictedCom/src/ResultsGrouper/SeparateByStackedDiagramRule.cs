@@ -32,7 +32,7 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.ResultsGrouper
                     if (!UnderSameDiagram(result.Source, relatedResult.Source) ||
                         !UnderSameDiagram(result.Target, relatedResult.Target))
                     {
-                        marker.MarkResult(result, relatedResult);
+                        marker.MarkResult(result, relatedResult, false);
                     }
                 }
             }

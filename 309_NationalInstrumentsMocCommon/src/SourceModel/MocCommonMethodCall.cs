@@ -27,6 +27,9 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <inheritdoc/>
         public override XName XmlElementName => XName.Get(ElementName, MocCommonNamespaceSchema.ParsableNamespaceName);
 
+        /// <summary>Gets the call's kind: its target's unique id (the test panel factories name the calls they serve by it).</summary>
+        public override string SpecificKind => PaletteElement.CreateQualifiedNameIdentifier(Target);
+
         /// <summary>
         /// Create Method used by the Parser Factory
         /// Use CreateCore to create instances

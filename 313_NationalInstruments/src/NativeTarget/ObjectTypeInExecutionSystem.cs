@@ -11,5 +11,7 @@ namespace NationalInstruments.NativeTarget
         Component = 2,
         SharedLibrary = 3,
         DotNet = 4,
+        // 223's C node library (in-process only: no file, wire or runtime encoding holds its number).
+        CCode,
     }
 }

@@ -71,6 +71,15 @@ namespace NationalInstruments.PanelCommon.Design
             UniqueId = "NI.ArrayViewerCommands:SetArrayIndexEditorWidthCommand"
         };
 
+        /// <summary>
+        /// The entry of an array's size type (fixed or variable size). The array control of this generation keeps no fixed
+        /// size in its model, so no pane adds it; the HTML array takes it out of its pane.
+        /// </summary>
+        public static readonly ICommandEx SetArraySizeTypeCommand = new ShellRelayCommand
+        {
+            UniqueId = "NI.ArrayViewerCommands:SetArraySizeTypeCommand"
+        };
+
         /// <summary>The group of the dimensions and size section.</summary>
         public static readonly ICommandEx DimensionsAndSizeGroupCommand = new ShellRelayCommand
         {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
+using System.Windows.Data;
 using NationalInstruments.Composition;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
@@ -62,6 +63,46 @@ namespace NationalInstruments.PanelCommon.Design
 
         /// <summary>Gets the model of the array's element control, or null when the array has none yet.</summary>
         public Element ArrayElementModel => (Element as ArrayViewerModel)?.ArrayElement;
+
+        /// <summary>
+        /// Gets the designer's view model of the array's element control, or null when the array has none yet (or is in no
+        /// designer). The element's view is shown through the array's, so its entry is the one the array makes
+        /// (<see cref="CreateArrayElementViewEntry"/>).
+        /// </summary>
+        public IViewElementViewModel ArrayElementViewModel
+        {
+            get
+            {
+                var element = ArrayElementModel;
+                var viewModel = element == null ? null : EditControl?.FindOrCreateViewModelForModel(this, element) as IViewElementViewModel;
+                if (viewModel is IUIViewModel uiViewModel && uiViewModel.Entry?.IsExternallyManaged != true)
+                {
+                    uiViewModel.Entry = CreateArrayElementViewEntry();
+                }
+                return viewModel;
+            }
+        }
+
+        /// <summary>Makes the entry of the element control's view model: which of the element's properties its view may
+        /// take from its model.</summary>
+        /// <returns>The entry.</returns>
+        protected virtual ViewEntry CreateArrayElementViewEntry()
+        {
+            return new ArrayElementViewEntry();
+        }
+
+        /// <summary>
+        /// Binds an array viewer that a derived view model makes as its view to the array's layout in the model: its
+        /// visible rows and columns, the width of its index editor and its number of dimensions.
+        /// </summary>
+        /// <param name="arrayViewer">The viewer.</param>
+        protected void DoBindToView(Controls.Primitives.ArrayViewer arrayViewer)
+        {
+            arrayViewer.SetBinding(Controls.Primitives.ArrayViewer.VisibleRowsProperty, new Binding(nameof(ArrayViewerModel.Rows)) { Source = Element });
+            arrayViewer.SetBinding(Controls.Primitives.ArrayViewer.VisibleColumnsProperty, new Binding(nameof(ArrayViewerModel.Columns)) { Source = Element });
+            arrayViewer.SetBinding(Controls.Primitives.ArrayViewer.IndexEditorWidthProperty, new Binding(nameof(ArrayViewerModel.IndexEditorWidth)) { Source = Element });
+            arrayViewer.SetBinding(Controls.Primitives.ArrayViewer.ArrayRankProperty, new Binding(nameof(ArrayViewerModel.Dimensions)) { Source = Element });
+        }
 
         // The array layout commands (ArrayViewerCommands) read and write these on the array control's model.
         private ArrayViewerModel ArrayModel => (ArrayViewerModel)Element;

@@ -126,5 +126,6 @@ namespace NationalInstruments.SystemManagement
         NotDetected,
         NotInstallable,
         Unspecified,
+        SupportedNeedsAccessory,
     }
 }

@@ -379,7 +379,7 @@ namespace NationalInstruments.VI.Design
          // Until the method call target is initialized, the base image is shown.
          if (methodCallTarget is not null && methodCallTarget.Initialized)
          {
-            return methodCallTarget.GetIcon();
+            return methodCallTarget.GetIcon(ViewElementTemplate.List);
          }
          return base.CreatePaletteImage(destination, host, renderSize);
       }

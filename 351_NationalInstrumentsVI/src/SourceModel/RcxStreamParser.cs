@@ -6,6 +6,7 @@ using System.Xml.Linq;
 using NationalInstruments.DataTypes;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.ComponentEditor.SourceModel;
+using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.Restricted.VI.SourceModel;
 using System.Globalization;

@@ -12,6 +12,8 @@ using NationalInstruments.PlatformFramework.Resources;
 using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.ContextualHelp;
+using NationalInstruments.Linking;
+using NationalInstruments.VI.UserDefinedRefnums.Resources;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -105,7 +107,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <inheritdoc/>
         public override string GetLongName(ValriTor type)
         {
-            string longName = (string)UdrClass.GetLocalizedValue(UdrClass.LongNamePropertySymbol, UdrClass.LongName);
+            string longName = (string)ElementLocalizationHelpers.GetLocalizedValue(UdrClass, UdrClass.LongNamePropertySymbol, UdrClass.LongName);
             if (!string.IsNullOrEmpty(longName))
             {
                 return longName;
@@ -116,7 +118,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <inheritdoc/>
         public override string GetShortName(ValriTor type)
         {
-            string shortName = (string)UdrClass.GetLocalizedValue(UdrClass.ShortNamePropertySymbol, UdrClass.ShortName);
+            string shortName = (string)ElementLocalizationHelpers.GetLocalizedValue(UdrClass, UdrClass.ShortNamePropertySymbol, UdrClass.ShortName);
             if (!string.IsNullOrEmpty(shortName))
             {
                 return shortName;
@@ -147,7 +149,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <inheritdoc/>
         public override WireRenderInfoEnumerable GetWireRenderInfo(int dimensionality)
         {
-            return ObjectTypeAssets.GetWireRenderInfo(dimensionality);
+            return (ObjectTypeAssets as TypeAssetProvider)?.GetWireRenderInfo(dimensionality) ?? base.GetWireRenderInfo(dimensionality);
         }
 
         /// <inheritdoc/>
@@ -349,7 +351,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <inheritdoc />
         public string GetContextHelp(ValriTor type)
         {
-            return (string)UdrClass.GetLocalizedValue(UdrClass.HelpDescriptionPropertySymbol, UdrClass.HelpDescription);
+            return (string)ElementLocalizationHelpers.GetLocalizedValue(UdrClass, UdrClass.HelpDescriptionPropertySymbol, UdrClass.HelpDescription);
         }
 
         /// <inheritdoc />

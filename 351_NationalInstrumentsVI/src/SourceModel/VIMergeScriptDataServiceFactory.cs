@@ -79,7 +79,7 @@ namespace NationalInstruments.VI.SourceModel
                 FunctionDefinitionSignatureCache signatureCache)
             {
                 var methodCall = CreateMethodCall(signatureCache);
-                builder.AddElement(methodCall);
+                builder.AddElement(new MergeElementInfo(methodCall));
                 return methodCall;
             }
 
@@ -87,7 +87,7 @@ namespace NationalInstruments.VI.SourceModel
             {
                 // The element is created with only the host in its creation info; its target and
                 // size are filled in afterwards.
-                var methodCall = MocCommonMethodCall.Create(new ElementCreateInfo(Host, null, null, null, null));
+                var methodCall = MocCommonMethodCall.Create(new ElementCreateInfo(Host));
 
                 // The target is a dependency name relative to the owning envoy, which is what the
                 // icon table is keyed on later.
@@ -124,7 +124,7 @@ namespace NationalInstruments.VI.SourceModel
                     var dataType = parameter.DataType;
                     // Terminals are named by side index rather than by parameter name, so
                     // GetMergeDataKey can map back to them with the same index string.
-                    var name = parameter.SideIndex.ToString();
+                    var name = parameter.SideIndex.SideIndexIdentifier;
                     var hotspot = parameter.Hotspot;
                     var terminal = new NodeTerminal(direction, dataType, name, hotspot);
                     methodCall.AddTerminal(terminal);
@@ -160,7 +160,7 @@ namespace NationalInstruments.VI.SourceModel
             /// </summary>
             private string GetMergeDataKey(FunctionParameterCacheInfo parameter)
             {
-                return ProvideMergeScriptDataHelpers.GetLocalizableTerminalNameMergeDataKey(parameter.SideIndex.ToString());
+                return ProvideMergeScriptDataHelpers.GetLocalizableTerminalNameMergeDataKey(parameter.SideIndex.SideIndexIdentifier);
             }
 
             /// <summary>

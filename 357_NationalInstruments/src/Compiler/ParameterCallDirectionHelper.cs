@@ -63,6 +63,27 @@ namespace NationalInstruments.Compiler
         /// Returns true if the given <see cref="ParameterCallDirection"/>
         /// should be considered as an input to a function.
         /// </summary>
+        /// <summary>
+        /// Gets the direction of the terminal of a parameter on a node that calls it (351's VI merge script makes its method
+        /// call's terminals so): an input, an output, both for a passthrough, unknown for none.
+        /// </summary>
+        /// <param name="parameterCallDirection">The parameter's call direction.</param>
+        /// <returns>The terminal's direction.</returns>
+        public static NationalInstruments.SourceModel.Direction ParameterCallDirectionToDirection(this ParameterCallDirection parameterCallDirection)
+        {
+            switch (parameterCallDirection)
+            {
+                case ParameterCallDirection.Input:
+                    return NationalInstruments.SourceModel.Direction.Input;
+                case ParameterCallDirection.Output:
+                    return NationalInstruments.SourceModel.Direction.Output;
+                case ParameterCallDirection.Passthrough:
+                    return NationalInstruments.SourceModel.Direction.InputOutput;
+                default:
+                    return NationalInstruments.SourceModel.Direction.Unknown;
+            }
+        }
+
         public static bool IsIn(this ParameterCallDirection direction)
         {
             // Bit test, so InOut counts as an input as well as an output; None is never an input.

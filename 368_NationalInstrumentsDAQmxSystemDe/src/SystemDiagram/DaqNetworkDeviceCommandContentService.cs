@@ -77,7 +77,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
 
         private static async Task<DeploymentResult> DeployRemovalAsync(DocumentEditSite site, ISystemModelContent discoveryContent, ResourceChangeDescriptor changeDescriptor)
         {
-            OperationTrackingInfo trackingInfo = DeploymentManagerUtilities.BeginDeployResourceChanges(discoveryContent, changeDescriptor);
+            OperationTrackingInfo trackingInfo = DeploymentManagerUtilities.BeginDeployResourceChanges(discoveryContent, changeDescriptor, ResourceDependencyMode.FailIfDependenciesExist);
             // The spinner is shown until the tracked operation ends, and the result dialog appears
             // only when ShowOperationResultIfNeeded finds one is needed.
             using (var progressInfo = AdvancedCommands.CreateProgressInfoForRemoval(trackingInfo, site))

@@ -21,7 +21,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     })]
     [ExportItemToCatalog(typeof(NI9269_74E6CatalogItem), AccessModifier = CatalogAccessModifier.Published)]
     [WithHardwareIdentifierMetadata(9, 4243, 29926)]
-    [WithHardwareDetectionMetadata]
+    [WithHardwareDetectionMetadata(default(HardwareDetection))]
     [WithModuleMetadata(typeof(CompactDAQDefinitionCatalogItem), 1, 0)]
     public class NI9269_74E6CatalogItem : ICatalogItemExport<CompactDAQModuleKind>
     {
@@ -88,7 +88,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     })]
     [ExportItemToCatalog(typeof(NITB4300B_74EFCatalogItem), AccessModifier = CatalogAccessModifier.Published)]
     [WithHardwareIdentifierMetadata(13, 4243, 29935)]
-    [WithHardwareDetectionMetadata]
+    [WithHardwareDetectionMetadata(default(HardwareDetection))]
     [WithAccessoryMetadata("PXIe SC 8-chan chan-to-chan isolation")]
     public class NITB4300B_74EFCatalogItem : ICatalogItemExport<DAQAccessoryKind>
     {
@@ -131,7 +131,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     })]
     [ExportItemToCatalog(typeof(NITB4330_74F0CatalogItem), AccessModifier = CatalogAccessModifier.Published)]
     [WithHardwareIdentifierMetadata(13, 4243, 29936)]
-    [WithHardwareDetectionMetadata]
+    [WithHardwareDetectionMetadata(default(HardwareDetection))]
     [WithAccessoryMetadata("PXIe SC 8-chan bridge")]
     public class NITB4330_74F0CatalogItem : ICatalogItemExport<DAQAccessoryKind>
     {
@@ -174,7 +174,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     })]
     [ExportItemToCatalog(typeof(GALTAVO6343_74F7CatalogItem), AccessModifier = CatalogAccessModifier.Published)]
     [WithHardwareIdentifierMetadata(2, 14627, 29943)]
-    [WithHardwareDetectionMetadata]
+    [WithHardwareDetectionMetadata(default(HardwareDetection))]
     public class GALTAVO6343_74F7CatalogItem : ICatalogItemExport<XSeriesUSBDeviceKind>
     {
         public void Build(ICatalogItemBuilder builder)
@@ -526,7 +526,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // plugin one, with "USB" as its instance name.
             IProcess usbConnector = connectorHighLevelHelper.CreateInstance(XName.Get("UsbConnector", "http://www.ni.com/SystemDesigner/Common/SystemModel"), UsbConnectorCatalogItem.DisplayName, "USB");
             // The direction is set before the connector is attached to the device.
-            connectorHighLevelHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Input);
+            connectorHighLevelHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Upstream);
             deviceHighLevelHelper.AddConnector(rootProcess, usbConnector);
 
 

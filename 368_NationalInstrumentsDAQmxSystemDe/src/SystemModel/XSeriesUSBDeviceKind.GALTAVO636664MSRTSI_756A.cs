@@ -13,7 +13,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// </summary>
     [PartMetadata("LicenseIdentifier", new []{"{CD798038-1278-4673-8EB9-C9AF2BC8807B}","{D040593E-F184-4AE5-9FEF-C98560B096D8}"})]
     [ExportItemToCatalog(typeof(GALTAVO636664MSRTSI_756ACatalogItem), AccessModifier=CatalogAccessModifier.Public)]
-    [WithHardwareIdentifierMetadataAttribute(DeviceIdType.ModelCode, (int)DevicePluginVendor.NationalInstruments, 0x756A)]
+    [WithHardwareIdentifierMetadataAttribute(HardwareIdentifier.UsbBusType, 0x3923, 0x756A)]
     [WithHardwareDetectionMetadata(HardwareDetection.Automatic)]
     public class GALTAVO636664MSRTSI_756ACatalogItem : ICatalogItemExport<XSeriesUSBDeviceKind>
     {
@@ -196,7 +196,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // form.
             var usbConnector = connectorHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
             // The connector is created and its direction set before it is attached to the root.
-            connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.ConnectionMaker);
+            connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.None);
             deviceHelper.AddConnector(root, usbConnector);
         }
     }

@@ -36,11 +36,12 @@ namespace NationalInstruments.SourceModel
     /// </summary>
     public abstract class SourceModelAutoLayoutFacade : EnvoyService, IDiagramAutoLayoutFacade
     {
-        /// <summary>Gets the visitor that maps the diagram to the layout graph.</summary>
-        protected abstract SourceModelToAutoLayoutMapperVisitor ModelToAutoLayoutMapper { get; }
+        /// <summary>Gets the visitor that maps the diagram to the layout graph; none (123's hierarchy facade): the layout
+        /// context's own mapping of the diagram's nodes and wires is laid out.</summary>
+        protected virtual SourceModelToAutoLayoutMapperVisitor ModelToAutoLayoutMapper => null;
 
-        /// <summary>Gets the visitor that writes the layout back to the diagram.</summary>
-        protected abstract AutoLayoutToSourceModelMapperVisitor AutoLayoutToModelMapper { get; }
+        /// <summary>Gets the visitor that writes the layout back to the diagram; none: the context writes it back.</summary>
+        protected virtual AutoLayoutToSourceModelMapperVisitor AutoLayoutToModelMapper => null;
 
         /// <inheritdoc />
         public virtual bool CanLayOut(IEnumerable<Element> selectedItems)
@@ -61,13 +62,30 @@ namespace NationalInstruments.SourceModel
         public LayoutAlgorithmResult LayOut(Diagram diagram, IEnumerable<Content> selectedItems)
         {
             var context = CreateDefaultAutoLayoutContext(diagram, selectedItems);
-            ModelToAutoLayoutMapper.DoMapping(context);
+            ModelToAutoLayoutMapper?.DoMapping(context);
             var result = context.DoLayout();
             if (result == LayoutAlgorithmResult.Success)
             {
-                AutoLayoutToModelMapper.DoMapping(context);
+                var writeBack = AutoLayoutToModelMapper;
+                if (writeBack != null)
+                {
+                    writeBack.DoMapping(context);
+                }
+                else
+                {
+                    context.SyncToOriginal();
+                }
             }
             return result;
         }
+    }
+
+    /// <summary>
+    /// Makes the auto-layout facade of a model (written new: 351's and 123's facade factories implement it).
+    /// </summary>
+    public interface IAutoLayoutFacadeFactory
+    {
+        /// <summary>Creates a new facade each time it is called.</summary>
+        IDiagramAutoLayoutFacade CreateFacade();
     }
 }

@@ -34,5 +34,13 @@ namespace NationalInstruments.Design
         /// <summary>Identifies the routed event raised when the visual of a model was added to the designer.</summary>
         public static readonly RoutedEvent ModelVisualAddedEvent =
             EventManager.RegisterRoutedEvent("ModelVisualAdded", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(DesignerEditControl));
+
+        /// <summary>Adds a handler of <see cref="ModelVisualAddedEvent"/> to an element (a designer).</summary>
+        /// <param name="element">The element.</param>
+        /// <param name="handler">The handler.</param>
+        public static void AddModelVisualAddedHandler(DependencyObject element, RoutedEventHandler handler)
+        {
+            (element as UIElement)?.AddHandler(ModelVisualAddedEvent, handler);
+        }
     }
 }

@@ -41,7 +41,18 @@ namespace NationalInstruments.Design
         /// (<see cref="RecomputeExtents"/>); empty when there are no children.</summary>
         public NationalInstruments.Core.SMRect ChildrenExtent { get; private set; } = NationalInstruments.Core.SMRect.EmptySMRect;
 
-        /// <summary>Computes <see cref="ChildrenExtent"/> from the children's places and sizes.</summary>
+        /// <summary>Gets or sets the margin added on each side of <see cref="ChildrenExtent"/> when it is computed; none by
+        /// default (351's test panel diagram sets it).</summary>
+        public double RecomputeExtentInflateAmount { get; set; }
+
+        /// <summary>Computes the extents (<see cref="RecomputeExtents"/>) once the canvas's pending layout has run.</summary>
+        public void StartLazyRecomputeExtents()
+        {
+            Dispatcher.BeginInvoke(new System.Action(RecomputeExtents), System.Windows.Threading.DispatcherPriority.Loaded);
+        }
+
+        /// <summary>Computes <see cref="ChildrenExtent"/> from the children's places and sizes, widened by
+        /// <see cref="RecomputeExtentInflateAmount"/>.</summary>
         public void RecomputeExtents()
         {
             var extent = NationalInstruments.Core.SMRect.EmptySMRect;
@@ -52,7 +63,7 @@ namespace NationalInstruments.Design
                 var size = child.RenderSize;
                 extent.Union(new NationalInstruments.Core.SMRect(double.IsNaN(left) ? 0 : left, double.IsNaN(top) ? 0 : top, size.Width, size.Height));
             }
-            ChildrenExtent = extent;
+            ChildrenExtent = extent.IsEmpty ? extent : extent.Inflated((float)RecomputeExtentInflateAmount, (float)RecomputeExtentInflateAmount);
         }
 
         /// <summary>Scrolls the view: the offset moves back by the translation (341's stacked layout keeps its nodes in

@@ -131,6 +131,8 @@ namespace NationalInstruments.FeatureToggles
 
     // Compiler loads unattached shared-libraries rather than the non-shared dev build.
     [ExposeFeatureToggle(UnattachedLoad)]
+    // A palette item places the contents of its source's diagram (351's inline VI merge script service requires it)
+    [ExposeFeatureToggle(PaletteItemPlaceDiagramContents)]
 
     // Linked contexts are synchronized by hand (the panel's control definitions don't signal their linked copies).
     [ExposeFeatureToggle(ManualLinkedContextSynchronization)]
@@ -798,6 +800,19 @@ namespace NationalInstruments.FeatureToggles
         /// Gets a value indicating whether loading unattached shared-libraries is enabled.
         /// </summary>
         public static bool IsUnattachedLoadEnabled => _unattachedLoad.IsEnabled;
+
+        /// <summary>
+        /// The feature toggle: a palette item places the contents of its source's diagram, not a call of the source.
+        /// </summary>
+        public const string PaletteItemPlaceDiagramContents = FeaturePrefix + nameof(PaletteItemPlaceDiagramContents);
+
+        private static readonly FeatureToggleValueCache _paletteItemPlaceDiagramContents =
+            CreateFeatureToggleValueCache(PaletteItemPlaceDiagramContents);
+
+        /// <summary>
+        /// Gets a value indicating whether palette items place the contents of their sources' diagrams.
+        /// </summary>
+        public static bool IsPaletteItemPlaceDiagramContentsEnabled => _paletteItemPlaceDiagramContents.IsEnabled;
 
         /// <summary>
         /// Linked contexts are synchronized by hand: a control updated from its control definition neither checks nor

@@ -641,6 +641,9 @@ namespace NationalInstruments.Shell
 
         /// <summary>While the application starts (259's package references window).</summary>
         DuringApplicationStartup,
+
+        /// <summary>When a view is opened (248's cache of 223's C resources window).</summary>
+        OnViewOpen,
     }
 
     /// <summary>How a tool window is created.</summary>
@@ -672,6 +675,9 @@ namespace NationalInstruments.Shell
 
         /// <summary>Its content floats over the main window (162's cache).</summary>
         FloatingContent,
+
+        /// <summary>Created when it is first asked for (248's cache of 223's C resources window).</summary>
+        Create,
     }
 
     /// <summary>Where a tool window is docked.</summary>
@@ -697,6 +703,9 @@ namespace NationalInstruments.Shell
 
         /// <summary>In a floating window of its own (162's cache).</summary>
         FloatingWindow,
+
+        /// <summary>In the tab well group at the bottom (248's cache of 223's C resources window).</summary>
+        BottomTabWellGroup,
     }
 
     /// <summary>Where a floating tool window first opens (its metadata's InitialFloatingLocation, with X and Y offsets).</summary>
@@ -723,6 +732,9 @@ namespace NationalInstruments.Shell
 
         /// <summary>Always shown (259's package references window).</summary>
         Always,
+
+        /// <summary>Hidden unless the user shows it (248's cache of 223's C resources window).</summary>
+        HideByDefault,
     }
 
     /// <summary>

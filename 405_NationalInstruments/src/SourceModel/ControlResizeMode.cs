@@ -24,5 +24,13 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>The element is resized keeping its aspect ratio.</summary>
         MaintainAspectRatio,
+
+        // The names 219's control resize view model offers.
+
+        /// <summary>The element is resized in width only.</summary>
+        Horizontal,
+
+        /// <summary>The element is resized in width and height.</summary>
+        Both,
     }
 }

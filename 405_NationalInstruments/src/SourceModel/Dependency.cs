@@ -7,9 +7,9 @@ using NationalInstruments.SourceModel.Envoys;
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
-    /// A dependency of a source on a target found by its qualified name.
+    /// A dependency of a source on a target found by its qualified name (223's C node makes one on a named VI).
     /// </summary>
-    public abstract class Dependency : IQualifiedDependency
+    public class Dependency : IQualifiedDependency
     {
         private readonly List<Envoy> _qualifiedTargets = new List<Envoy>();
         private readonly List<IDependencyTargetExportChanged> _registeredObservers = new List<IDependencyTargetExportChanged>();
@@ -25,7 +25,7 @@ namespace NationalInstruments.SourceModel
         /// <summary>
         /// Creates a dependency on a target name.
         /// </summary>
-        protected Dependency(IQualifiedSource source, QualifiedName targetName)
+        public Dependency(IQualifiedSource source, QualifiedName targetName)
             : this(source, targetName, null, null, null)
         {
         }

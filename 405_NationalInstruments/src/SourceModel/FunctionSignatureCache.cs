@@ -13,10 +13,13 @@ namespace NationalInstruments.SourceModel
 {
     /// <summary>
     /// The cached signature of a function (an <see cref="ICacheableDiagramMethod"/>): its parameters, kept as
-    /// <see cref="FunctionParameterCacheInfo"/> components, and the method type built from them.
+    /// <see cref="FunctionParameterCacheInfo"/> components, and the method type built from them. A function is a method
+    /// call target: the cache also holds its icon and the icon's size (351's VI merge script sizes a call by them).
     /// </summary>
-    public abstract class FunctionSignatureCache : BasicModelCache
+    public abstract class FunctionSignatureCache : MethodCallTargetCache
     {
+        private ValriTor _signature = ValriTor.Unset;
+
         /// <summary>
         /// Gets the cached parameters, in the order the method type defines them.
         /// </summary>
@@ -25,7 +28,7 @@ namespace NationalInstruments.SourceModel
         /// <summary>
         /// Gets the method type of the function, built from the cached parameters (unset until the cache is built).
         /// </summary>
-        public ValriTor Signature { get; protected set; } = ValriTor.Unset;
+        public override ValriTor Signature => _signature;
 
         /// <summary>
         /// Gets the title the user gave the function (its definition's custom title), or null when it shows its default
@@ -56,6 +59,8 @@ namespace NationalInstruments.SourceModel
                 SetTransactionManager(new TransactionManager(this));
             }
             InitializeFromModelInternal(model);
+            // The function's icon and its size (the method call target cache's part).
+            base.InitializeFromModel(model);
         }
 
         /// <summary>
@@ -72,7 +77,7 @@ namespace NationalInstruments.SourceModel
             }
             var definition = model as Definition;
             Title = definition == null || definition.UseDefaultTitle ? null : definition.CustomTitle;
-            Signature = CreateMethodType(AssociatedEnvoy ?? method?.ServiceScopingEnvoy, null);
+            _signature = CreateMethodType(AssociatedEnvoy ?? method?.ServiceScopingEnvoy, null);
             IsValid = true;
         }
 
@@ -90,7 +95,7 @@ namespace NationalInstruments.SourceModel
             var newSignature = CreateMethodType(AssociatedEnvoy, transactionArgs);
             if (newSignature != Signature)
             {
-                Signature = newSignature;
+                _signature = newSignature;
                 UpdateFieldsWithNewSignature(newSignature);
             }
         }

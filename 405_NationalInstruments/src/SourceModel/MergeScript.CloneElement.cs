@@ -10,11 +10,17 @@ namespace NationalInstruments.SourceModel
         /// <summary>Copies an element: writes it into a merge script and parses the script back as a copy.</summary>
         /// <param name="element">The element.</param>
         /// <param name="host">The host whose factories make the copy; the element's own host when null.</param>
-        /// <returns>The copy, or null when no factory makes it.</returns>
+        /// <returns>The copy (in no tree, it keeps the host that made it, so that it can be copied in turn, as 309's icon
+        /// cache copies its copy of a type's icon), or null when no factory makes it.</returns>
         public static Element CloneElement(Element element, ICompositionHost host = null)
         {
             host = host ?? element.Host;
-            return ElementsFromString(MergeScriptBuilder.Create(new[] { element }, host).ToString(), host).FirstOrDefault();
+            var copy = ElementsFromString(MergeScriptBuilder.Create(new[] { element }, host).ToString(), host).FirstOrDefault();
+            if (copy != null && copy.Host == null)
+            {
+                copy.Host = host;
+            }
+            return copy;
         }
     }
 }

@@ -128,6 +128,17 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the part's id, or null.</summary>
         public string SubpartId { get; }
 
+        /// <summary>Gets whether the identifier names no element (no id).</summary>
+        public bool IsEmpty => SourceModelId == null || Equals(SourceModelId, global::NationalInstruments.Core.ContentId.EmptyId);
+
+        /// <summary>Gets the element the identifier names in a definition's identifier dictionary, or null.</summary>
+        /// <param name="dictionary">The dictionary (<see cref="Envoys.Envoy.TryGetIdDictionary"/>), or null.</param>
+        /// <returns>The element, or null.</returns>
+        public Element GetElementByModelReferenceIdentifier(IdentifierDictionary dictionary)
+        {
+            return SourceModelId is global::NationalInstruments.Core.ContentId id && dictionary != null && dictionary.TryGetValue(id, out var content) ? content : null;
+        }
+
         /// <inheritdoc />
         public override bool Equals(object obj) => obj is ModelReferenceIdentifier other && Equals(SourceModelId, other.SourceModelId) && SubpartId == other.SubpartId;
 

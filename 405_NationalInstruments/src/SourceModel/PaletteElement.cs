@@ -130,13 +130,15 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets or sets the unique identifier.</summary>
         public string UniqueId { get; set; }
 
-        /// <summary>Makes the unique identifier of the palette item of a method target: its qualified name's
-        /// serialized form (as <see cref="ModesHelpers.GetUniqueIdFromQualifiedName"/> writes it).</summary>
+        /// <summary>Makes the unique identifier of the palette item of a method target: its qualified name's parts
+        /// joined by one colon, the form the test panel factories name their functions by and that 278's test panels
+        /// split back into a name (a mode's id, <see cref="ModesHelpers.GetUniqueIdFromQualifiedName"/>, is read back as a
+        /// qualified name instead).</summary>
         /// <param name="methodTarget">The method target.</param>
         /// <returns>The identifier.</returns>
         public static string CreateQualifiedNameIdentifier(QualifiedName methodTarget)
         {
-            return ModesHelpers.GetUniqueIdFromQualifiedName(methodTarget);
+            return methodTarget.ToString(":");
         }
 
         /// <summary>Gets or sets the identifier of the kind of element the item places (the same for every palette

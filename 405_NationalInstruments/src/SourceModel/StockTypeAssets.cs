@@ -33,6 +33,12 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the type assets of the error cluster (the neutral assets every type has here).</summary>
         public static ITypeAssetProvider ErrorClusterAssets => DefaultAssets;
 
+        /// <summary>Gets the type assets of I/O name controls (the neutral assets every type has here).</summary>
+        public static ITypeAssetProvider GenericIONameControlAssets => DefaultAssets;
+
+        /// <summary>Gets the type assets of references (the neutral assets every type has here).</summary>
+        public static ITypeAssetProvider ReferenceAssets => DefaultAssets;
+
         /// <summary>Gets the assets of the void type (a function's missing return value): the stock assets every type has
         /// here, as no part gives the void type assets of its own.</summary>
         public static ITypeAssetProvider VoidAssets => DefaultAssets;

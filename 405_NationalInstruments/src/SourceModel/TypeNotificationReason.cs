@@ -19,6 +19,9 @@ namespace NationalInstruments.SourceModel
         /// <summary>The type's icon changed.</summary>
         Icon,
 
+        /// <summary>The type's signature became invalid (no number in the tree: in-process, after the others).</summary>
+        TypeBecameInvalid,
+
         /// <summary>The same as <see cref="Addition"/>.</summary>
         TypeAdded = Addition,
 

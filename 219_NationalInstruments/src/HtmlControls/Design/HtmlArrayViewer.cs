@@ -1,4 +1,5 @@
 using NationalInstruments.Controls;
+using ArrayViewer = NationalInstruments.Controls.Primitives.ArrayViewer;
 
 
 namespace NationalInstruments.HtmlControls.Design

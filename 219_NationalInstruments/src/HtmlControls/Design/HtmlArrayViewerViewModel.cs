@@ -21,6 +21,8 @@ using System.Json;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using ArrayViewer = NationalInstruments.Controls.Primitives.ArrayViewer;
+using ArrayElementIndex = NationalInstruments.Controls.ArrayElementIndex;
 using IHtmlPanelEventDispatcher = NationalInstruments.PanelCommon.Design.IHtmlPanelEventDispatcher;
 using JsonModelDataTypeSerializer = NationalInstruments.PanelCommon.SourceModel.JsonModelDataTypeSerializer;
 
@@ -477,7 +479,7 @@ namespace NationalInstruments.HtmlControls.Design
 				// The event data is a JSON array with one integer per dimension, for example [3,
 				// 0]. It becomes the first visible index of the proxied viewer. Every entry must
 				// convert to int.
-				var indexArray = eventData.Select(v => (int)v);
+				var indexArray = ((JsonArray)eventData).Select(v => (int)v);
 				((ArrayViewer)ProxiedElement).FirstIndex = new ArrayElementIndex(indexArray);
             }
 		}

@@ -242,7 +242,7 @@ namespace NationalInstruments.HtmlControls.Design
 			get
 			{
 				// A locked model cannot be moved.
-				return !Model.Locked;
+				return !((HtmlGraphToolsModel)Model).Locked;
 			}
 		}
 

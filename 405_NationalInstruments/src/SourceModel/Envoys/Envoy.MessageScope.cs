@@ -36,5 +36,20 @@ namespace NationalInstruments.SourceModel.Envoys
         {
             ReportMessage(MessageSeverity.Error, category, originatingSource, descriptor, arguments);
         }
+
+        /// <summary>
+        /// Gets the identifier dictionary of the envoy's loaded definition (its contents by identifier), or null while it
+        /// is not loaded (223's C compiler messages find the element they point at through it).
+        /// </summary>
+        /// <param name="loadIfNeeded">Whether to load the definition first when it is not loaded.</param>
+        /// <returns>The dictionary, or null.</returns>
+        public IdentifierDictionary TryGetIdDictionary(bool loadIfNeeded)
+        {
+            if (ReferenceDefinition == null && loadIfNeeded)
+            {
+                LoadAsync().Wait();
+            }
+            return ReferenceDefinition?.TransactionRecruiter.IdentifierDictionary;
+        }
     }
 }

@@ -711,15 +711,30 @@ namespace NationalInstruments.SourceModel.Envoys
         {
             // All the services bind before any attaches, so one that looks up another in OnAttached finds it, in whatever
             // order the composition hands the factories. A factory (by its type) that bound a service is not asked again.
-            var services = EnvoyServiceFactories.GetFactories(Host, FullBindingKeywords, bindOnLoaded)
+            var factories = EnvoyServiceFactories.GetFactories(Host, FullBindingKeywords, bindOnLoaded)
                 .Where(factory => !_boundFactoryTypes.Contains(factory.GetType()))
-                .Select(factory => new { Factory = factory, Service = factory.BindToEnvoy(this) })
-                .Where(pair => pair.Service != null)
                 .ToList();
-            _boundFactoryTypes.UnionWith(services.Select(pair => pair.Factory.GetType()));
-            var bound = services.Select(pair => pair.Service).ToList();
-            _services.AddRange(bound);
-            _unattachedServices.AddRange(bound);
+            var bound = new List<EnvoyService>();
+            // A factory that refused while the others were unbound (one whose binding asks the envoy for another of its
+            // services, as a target's type notification factory asks whether the envoy scopes a target) is asked once
+            // more with them in place.
+            for (var pass = 0; pass < 2; pass++)
+            {
+                var services = factories
+                    .Where(factory => !_boundFactoryTypes.Contains(factory.GetType()))
+                    .Select(factory => new { Factory = factory, Service = factory.BindToEnvoy(this) })
+                    .Where(pair => pair.Service != null)
+                    .ToList();
+                _boundFactoryTypes.UnionWith(services.Select(pair => pair.Factory.GetType()));
+                var passBound = services.Select(pair => pair.Service).ToList();
+                _services.AddRange(passBound);
+                _unattachedServices.AddRange(passBound);
+                bound.AddRange(passBound);
+                if (passBound.Count == 0)
+                {
+                    break;
+                }
+            }
             bound.ForEach(AttachBoundService);
             return bound;
         }

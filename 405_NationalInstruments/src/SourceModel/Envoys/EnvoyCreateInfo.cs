@@ -240,6 +240,23 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Creates the info of a named envoy whose definition is read from a stream, with an overriding model definition
+        /// type (351's test panel preview clones a VI so, under the original's name and types).
+        /// </summary>
+        /// <param name="modelDefinitionType">The model definition type.</param>
+        /// <param name="name">The envoy's name.</param>
+        /// <param name="stream">The stream.</param>
+        /// <param name="overridingModelDefinitionType">The overriding model definition type, or the empty keyword.</param>
+        /// <returns>The info.</returns>
+        public static EnvoyCreateInfo CreateForStream(BindingKeyword modelDefinitionType, QualifiedName name, Stream stream, BindingKeyword overridingModelDefinitionType)
+        {
+            var info = CreateForStream(modelDefinitionType, stream);
+            info.Name = name?.ToString();
+            info.OverridingModelDefinitionType = overridingModelDefinitionType;
+            return info;
+        }
+
+        /// <summary>
         /// Creates the info of an envoy that duplicates another.
         /// </summary>
         /// <param name="original">The envoy duplicated.</param>

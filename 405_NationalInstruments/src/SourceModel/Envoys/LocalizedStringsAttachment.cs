@@ -37,9 +37,24 @@ namespace NationalInstruments.SourceModel.Envoys
             return GetOrLoad(envoyManager, envoyManager?.StoragePath);
         }
 
+        /// <summary>
+        /// Attaches localized strings to the envoy for the current UI culture, in place of any attached or loaded before
+        /// (351's test panel preview gives its clone of a VI, read from a stream and so without a file, the original's).
+        /// </summary>
+        /// <param name="envoy">The envoy.</param>
+        /// <param name="dictionary">The strings.</param>
+        public static void SetLocalizedStringsDictionary(this Envoy envoy, LocalizedStringsDictionary dictionary)
+        {
+            var byCulture = _attached.GetOrCreateValue(envoy);
+            lock (byCulture)
+            {
+                byCulture[CultureInfo.CurrentUICulture.Name] = dictionary;
+            }
+        }
+
         private static LocalizedStringsDictionary GetOrLoad(object owner, string filePath)
         {
-            if (owner == null || string.IsNullOrEmpty(filePath))
+            if (owner == null)
             {
                 return null;
             }
@@ -48,7 +63,7 @@ namespace NationalInstruments.SourceModel.Envoys
             lock (byCulture)
             {
                 LocalizedStringsDictionary dictionary;
-                if (!byCulture.TryGetValue(culture.Name, out dictionary))
+                if (!byCulture.TryGetValue(culture.Name, out dictionary) && !string.IsNullOrEmpty(filePath))
                 {
                     dictionary = filePath.GetLocalizedStringsDictionaryFromCultureFolder(culture);
                     byCulture[culture.Name] = dictionary;

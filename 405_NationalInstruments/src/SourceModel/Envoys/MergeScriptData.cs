@@ -132,5 +132,14 @@ namespace NationalInstruments.SourceModel.Envoys
         {
             return Task.FromResult<IEnumerable<MergeScriptData>>(mergeScriptData.Where(data => data.Matches(filter)).ToList());
         }
+
+        /// <summary>Gets the merge data key under which a script carries the localizable name of a terminal of a node it
+        /// holds (351's VI merge script names its method call's terminals so).</summary>
+        /// <param name="terminalIdentifier">The terminal's identifier.</param>
+        /// <returns>The key.</returns>
+        public static string GetLocalizableTerminalNameMergeDataKey(string terminalIdentifier)
+        {
+            return "LocalizableTerminalName." + terminalIdentifier;
+        }
     }
 }

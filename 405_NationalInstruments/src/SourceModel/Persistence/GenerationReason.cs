@@ -39,6 +39,12 @@ namespace NationalInstruments.SourceModel.Persistence
         Rebuild,
 
         /// <summary>The model is saved under a new name (371's property models drop their per-file values, as in a copy).</summary>
-        SaveAs
+        SaveAs,
+
+        /// <summary>A non-factory element is written (223's C node library takes a fresh id, so pasted copies don't share one).</summary>
+        NonFactoryElementSerialization,
+
+        /// <summary>The create step before a non-factory element is written.</summary>
+        PreNonFactoryElementSerializeCreate
     }
 }

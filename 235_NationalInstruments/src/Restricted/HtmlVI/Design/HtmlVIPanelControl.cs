@@ -1,9 +1,7 @@
 using NationalInstruments.Compiler;
 using NationalInstruments.Composition;
-using NationalInstruments.Composition.Elements;
 using NationalInstruments.Controls;
 using NationalInstruments.Core;
-using NationalInstruments.Desktop.SystemDesign;
 using NationalInstruments.Design;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.HtmlVI.Design;
@@ -12,11 +10,11 @@ using NationalInstruments.Linking;
 using NationalInstruments.PanelCommon;
 using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.PanelCommon.SourceModel;
-using NationalInstruments.SharedModel;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.VI.Design;
+using NationalInstruments.VI.WebServer;
 using NationalInstruments.WebServer;
 using System;
 using System.Collections.Generic;
@@ -71,9 +69,9 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
 
         #endregion
         #region Update Services
-        private HtmlEditorUpdateService _editorUpdateService;
+        private NationalInstruments.VI.Design.HtmlEditorUpdateService _editorUpdateService;
         private HtmlRuntimeUpdateService _runtimeUpdateService;
-        private HtmlPanelEventDispatcher _htmlEditEventDispatcher;
+        private NationalInstruments.VI.Design.HtmlPanelEventDispatcher _htmlEditEventDispatcher;
         HtmlBoundsUpdateEventService _boundsUpdateEventService;
         #endregion
 
@@ -312,7 +310,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
             _designBridge.ScriptMessage += OnDesigntimeScriptMessage;
 
             string viName = VINameWithoutTargetAndBuildSpec.ToUserVisibleString();
-            _editorUpdateService = new HtmlEditorUpdateService(_designBridge, viName, _designBrowser);
+            _editorUpdateService = new NationalInstruments.VI.Design.HtmlEditorUpdateService(_designBridge, viName, _designBrowser);
 
             // We need to grab the InitializePage disposable here and hold onto it until at least the first time the
             // page has loaded. This is done to prevent the editor's ElementEventManager objects from subscribing to
@@ -322,7 +320,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
             using (_editorUpdateService.InitializePage())
             {
                 _panelReloader = new HtmlVIReloadHtmlEditPanel(this);
-                _htmlEditEventDispatcher = new HtmlPanelEventDispatcher(_editorUpdateService);
+                _htmlEditEventDispatcher = new NationalInstruments.VI.Design.HtmlPanelEventDispatcher(_editorUpdateService);
                 var frontPanelViewModel = (HtmlFrontPanelViewModel)Designer.ViewModel.FindOrCreateViewModelForModel(ViewModel, HtmlPanelModel);
                 _boundsUpdateEventService = new HtmlBoundsUpdateEventService(_editorUpdateService, frontPanelViewModel);
 
@@ -349,7 +347,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
         {
             get
             {
-                return VIDocument.VirtualInstrument.AbsoluteName.AbsoluteQualifiedNameToQualifiedName();
+                return QualifiedNameHelpers.AbsoluteQualifiedNameToQualifiedName(VIDocument.VirtualInstrument.AbsoluteName);
             }
         }
 
@@ -703,13 +701,13 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
         /// </summary>
         void ShowJavaScriptErrorInHeader(PanelSendingJavaScriptError panel)
         {
-            string errorMessageText = LabVIEW.HtmlVI.Resources.LocalizedStrings.HtmlVIPanelControl_GeneralJavaScriptErrorMessage;
+            string errorMessageText = NationalInstruments.LabVIEW.HtmlVI.Resources.LocalizedStrings.HtmlVIPanelControl_GeneralJavaScriptErrorMessage;
             if (_hasRuntimeBrowserHttpError)
             {
-                errorMessageText = LabVIEW.HtmlVI.Resources.LocalizedStrings.HtmlVIPanelControl_GeneralBrowserHttpErrorMessage;
+                errorMessageText = NationalInstruments.LabVIEW.HtmlVI.Resources.LocalizedStrings.HtmlVIPanelControl_GeneralBrowserHttpErrorMessage;
                 if (_hasRuntimeJSErrors)
                 {
-                    errorMessageText += Environment.NewLine + LabVIEW.HtmlVI.Resources.LocalizedStrings.HtmlVIPanelControl_GeneralJavaScriptErrorMessage;
+                    errorMessageText += Environment.NewLine + NationalInstruments.LabVIEW.HtmlVI.Resources.LocalizedStrings.HtmlVIPanelControl_GeneralJavaScriptErrorMessage;
                 }
             }
             // Active state means the run panel, which uses its own alert id. Every other state
@@ -743,7 +741,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
         {
             ViewModelBase.SetViewModel(_designBrowser, ElementViewModel.GetNonInheritedViewModel(FrontPanelCanvas));
             _designBrowser.InitialUrlForCreation = 
-                Host.GetSharedExportedValue<EnvoyHttpContentProvider>().BuildRedirectToEditPanelUri(Document.Envoy).AbsoluteUri;
+                Host.GetSharedExportedValue<VIHttpContentProvider>().BuildRedirectToEditPanelUri(Document.Envoy).AbsoluteUri;
 
             InitBrowser(_designBrowser);
 
@@ -872,7 +870,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
             // comparison miss.
             string newUri = uri.Trim();
 
-            var contentProvider = Host.GetSharedExportedValue<EnvoyHttpContentProvider>();
+            var contentProvider = Host.GetSharedExportedValue<VIHttpContentProvider>();
             Uri redirectToEdit = GetAbsoluteUri(contentProvider.BuildRedirectToEditPanelUri);
             Uri redirectToRun = GetAbsoluteUri(contentProvider.BuildRedirectToRunPanelUri);
             Uri editPath = GetAbsoluteUri(contentProvider.BuildEditPanelUri);
@@ -1102,7 +1100,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
         }
         void CreateRuntimeBrowser()
         {
-            var redirectUri = Host.GetSharedExportedValue<EnvoyHttpContentProvider>().BuildRedirectToRunPanelUri(Document.Envoy);
+            var redirectUri = Host.GetSharedExportedValue<VIHttpContentProvider>().BuildRedirectToRunPanelUri(Document.Envoy);
             var targetPagePath = redirectUri.AbsoluteUri;
 
             CleanupRuntimeBrowser(ref _runtimeBrowser);
@@ -1174,7 +1172,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
             var controls = VIDocument.VirtualInstrument.DataItems;
             
             // The sheet name omits the target and build spec, as in the design panel.
-            string sheetName = VIDocument.VirtualInstrument.AbsoluteName.AbsoluteQualifiedNameToQualifiedName().ToUserVisibleString();
+            string sheetName = QualifiedNameHelpers.AbsoluteQualifiedNameToQualifiedName(VIDocument.VirtualInstrument.AbsoluteName).ToUserVisibleString();
 
             _runtimeDataspaceMonitor = new HtmlPanelRuntimeDataspaceMonitor(dataspace, controls, sheetName, _runtimeUpdateService);
         }
@@ -1229,11 +1227,11 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
             else if (typeof(T) == typeof(IHtmlBrowser))
                 return new QueryResult<T>(new HtmlBrowser(_designBrowser, _runtimeBrowser) as T).AppendedWith(panelResult);
 
-            else if (typeof(T) == typeof(IHtmlPanelEventDispatcher))
+            else if (typeof(T) == typeof(NationalInstruments.PanelCommon.IHtmlPanelEventDispatcher))
                 return new QueryResult<T>(_htmlEditEventDispatcher as T).AppendedWith(panelResult);
             else if (typeof(T) == typeof(IHtmlBoundsUpdateEventService))
                 return new QueryResult<T>(_boundsUpdateEventService as T).AppendedWith(panelResult);
-            else if (typeof(T) == typeof(IHtmlEditorUpdateService))
+            else if (typeof(T) == typeof(NationalInstruments.PanelCommon.IHtmlEditorUpdateService))
                 return new QueryResult<T>(_editorUpdateService as T).AppendedWith(panelResult);
             else if (typeof(T) == typeof(IHtmlRuntimeUpdateService))
                 return new QueryResult<T>(_runtimeUpdateService as T).AppendedWith(panelResult);
@@ -1292,12 +1290,12 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
                 _loadInProgress = true;
                 _panelControl.HideDesignBrowserForLoad();
 
-                string viName = viEnvoy.MakeAbsoluteQualifiedName().AbsoluteQualifiedNameToQualifiedName().ToUserVisibleString();
+                string viName = QualifiedNameHelpers.AbsoluteQualifiedNameToQualifiedName(viEnvoy.MakeAbsoluteQualifiedName()).ToUserVisibleString();
                 // The update service is given the new VI name before the page is requested, so the
                 // reloaded page is served under the renamed VI.
                 _panelControl._editorUpdateService.ReloadVI(viName);
 
-                string editPanelUri = _panelControl.Host.GetSharedExportedValue<EnvoyHttpContentProvider>().BuildRedirectToEditPanelUri(viEnvoy).AbsoluteUri;
+                string editPanelUri = _panelControl.Host.GetSharedExportedValue<VIHttpContentProvider>().BuildRedirectToEditPanelUri(viEnvoy).AbsoluteUri;
                 _panelControl._designBridge.LoadPage(editPanelUri);
 
                 if (htmlViewModel != null)
@@ -1312,6 +1310,12 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
                 {
                     OnLoadCompleteReaddChildren(viewModel);
                 }, TaskScheduler.FromCurrentSynchronizationContext());
+            }
+
+            /// <inheritdoc />
+            public Task WaitForPageLoadAsync()
+            {
+                return _panelControl._editorUpdateService?.WaitForStartedAsync() ?? Task.CompletedTask;
             }
 
             /// <summary>
@@ -1339,7 +1343,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
             {
                 var description = new TextBlock
                 {
-                    Text = LabVIEW.HtmlVI.Resources.LocalizedStrings.WebVIInactivePanelDescription,
+                    Text = NationalInstruments.LabVIEW.HtmlVI.Resources.LocalizedStrings.WebVIInactivePanelDescription,
                     FontFamily = new System.Windows.Media.FontFamily(LocalizationHelpers.NotLocalized("Segoe UI")),
                     FontSize = 26,
                     FontWeight = FontWeights.SemiBold,

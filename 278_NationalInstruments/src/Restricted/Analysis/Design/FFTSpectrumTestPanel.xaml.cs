@@ -1,7 +1,6 @@
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Controls.Shell;
-using NationalInstruments.Restricted.Analysis.Graphs.ImageExtension;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -8,7 +8,6 @@ using NationalInstruments.Controls;
 using System.Windows.Controls.Primitives;
 using MultiPlotCursor = NationalInstruments.Controls.MultiPlotCursor;
 using NationalInstruments.Controls.Shell;
-using NationalInstruments.MocDesign;
 using System.Windows.Data;
 using NationalInstruments.VI.Design;
 

@@ -193,7 +193,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             
             IConnectorHighLevelHelper connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             
-            IProcess connector = connectorHelper.CreateInstance("{http://www.devices.example/SystemDesigner/Common/SystemModel}UsbConnector", 
+            IProcess connector = connectorHelper.CreateInstance(UsbConnectorCatalogItem.Name, 
                 UsbConnectorCatalogItem.DisplayName, "USB");
                 
             connectorHelper.SetConnectorDirection(connector, ConnectorDirection.None);

@@ -216,9 +216,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             
             IConnectorHighLevelHelper connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             
-            // The connector kind is given as an expanded XML name, {namespace}local, which XName
-            // parsing accepts.
-            IProcess connector = connectorHelper.CreateInstance("{http://www.devices.example/SystemDesigner/Common/SystemModel}UsbConnector", 
+            // The connector kind is the USB connector catalog item's name.
+            IProcess connector = connectorHelper.CreateInstance(UsbConnectorCatalogItem.Name, 
                 UsbConnectorCatalogItem.DisplayName, "USB");
                 
             // The direction is set before the connector is added to the device, so it is attached

@@ -298,6 +298,38 @@ namespace NationalInstruments.Visa.Design.Configuration
             }
         }
 
+        // Written new (the other piece of this partial class, which held it, is not in the tree): each selected VISA
+        // name control or constant takes the refnum type of the chosen class, its refnum kind kept; the control's
+        // UdrClass follows its type, the constant's is read from it.
+        private static void SelectVisaClass(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
+        {
+            var className = (string)parameter.Parameter;
+            var models = selection.GetSelectedModels<Element>().Where(m => m is IONameControlModel || m is IONameConstant).ToArray();
+            if (models.Length == 0)
+            {
+                return;
+            }
+            var name = new QualifiedName(new List<string>(VisaRefnumInformation.GNamespaceIdentifiers) { VisaRefnumInformation.QualifiedNameIdentifier, className });
+            using (IActiveTransaction trans = models[0].TransactionManager.BeginTransaction(IoFilterGroupCommands.SelectClassGroupCommand.UniqueId, TransactionPurpose.User))
+            {
+                foreach (var model in models)
+                {
+                    var control = model as IONameControlModel;
+                    var type = control != null ? control.DataType : ((IONameConstant)model).DataType;
+                    var newType = NationalInstruments.VI.UdrTypeHelpers.CreateStubType(name, VisaRefnumInformation.Namespace, DataTypes.RefnumAttributes.GetRefnumOrTag(type));
+                    if (control != null)
+                    {
+                        control.DataType = newType;
+                    }
+                    else
+                    {
+                        ((IONameConstant)model).DataType = newType;
+                    }
+                }
+                trans.Commit();
+            }
+        }
+
         private static bool CanSelectVisaClass(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
         {
             string udrClassName = parameter.Parameter as string;

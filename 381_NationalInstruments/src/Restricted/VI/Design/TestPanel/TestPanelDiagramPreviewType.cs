@@ -1,10 +1,8 @@
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
-using NationalInstruments.LabVIEW.VI.Resources;
 using NationalInstruments.VI.Design;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.SourceModel.IoT;
 using System;
 using System.ComponentModel.Composition;
 

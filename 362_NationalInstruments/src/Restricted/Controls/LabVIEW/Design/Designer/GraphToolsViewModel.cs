@@ -187,7 +187,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         }
 
         /// <inheritdoc />
-        public sealed override ViewSizeMode ViewSizeMode => ViewSizeMode.None;
+        public override ViewSizeMode ViewSizeMode => ViewSizeMode.None;
 
         /// <inheritdoc />
         public sealed override AspectRatioBehavior AspectRatioBehavior => AspectRatioBehavior.Maintain;
@@ -205,7 +205,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         }
 
         /// <inheritdoc />
-        public sealed override bool Moveable
+        public override bool Moveable
         {
             get { return !GraphToolsModel.Locked; }
         }
@@ -233,7 +233,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         }
 
         /// <inheritdoc/>
-        public sealed override object CreateView()
+        public override object CreateView()
         {
             var toolsPalette = new LVGraphInteractionPalette();
 
