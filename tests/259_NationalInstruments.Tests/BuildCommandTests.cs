@@ -99,21 +99,25 @@ namespace NationalInstruments.Tests.ComponentEditor
             host.Compose(batch);
             var project = new Project(host, new FileStorageManager(), projectPath);
             var systemFile = new SourceFileReference { ModelDefinitionType = SystemDesignDefinition.ModelDefinitionTypeKeyword };
+            var systemDesign = SystemDesignDefinition.Create(new ElementCreateInfo(host));
+            // The envoy comes with its file, as a new file's does: the project's rules bind its services when it is added.
             project.TransactionManager.TransactTopLevel("New system diagram", TransactionPurpose.User, () =>
             {
                 systemFile.Name = new QualifiedName("System.gsd");
                 project.AddEnvoy(systemFile);
+                systemFile.SetReferencedFile(SourceFile.Create(host, systemDesign, systemFile));
             });
-            var systemDesign = SystemDesignDefinition.Create(new ElementCreateInfo(host));
-            systemFile.SetReferencedFile(SourceFile.Create(host, systemDesign, systemFile));
 
             // Placing the development system on the diagram is an edit of the diagram's file; its target is made in the project.
             systemDesign.SystemModelFacade.TransactionManager.TransactTopLevel("Place the development system", TransactionPurpose.User,
                 () => systemDesign.SystemModelFacade.Instantiate(XName.Get("DevSystem", "http://www.ni.com/SystemDesigner/Desktop/SystemModel")));
             var target = project.GetDescendantsBreadthFirst().OfType<Envoy>().Single(envoy => envoy.ModelDefinitionType.LocalName == "DevSystem");
             Envoy component = null;
-            project.TransactionManager.TransactTopLevel("New component", TransactionPurpose.User,
-                () => component = ComponentCreator.CreateComponent(target, new QualifiedName("App.gcomp"), subtype).Envoy);
+            // The builders' software process rule gives the new component its process on the target: a change of the diagram's
+            // file, whose transaction is open around the project's.
+            systemDesign.SystemModelFacade.TransactionManager.TransactTopLevel("New component", TransactionPurpose.User, () =>
+                project.TransactionManager.TransactTopLevel("New component", TransactionPurpose.User,
+                    () => component = ComponentCreator.CreateComponent(target, new QualifiedName("App.gcomp"), subtype).Envoy));
             return (target, component);
         }
 

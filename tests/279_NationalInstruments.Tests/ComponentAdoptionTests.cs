@@ -5,6 +5,8 @@ using NationalInstruments.Builders.SystemModel;
 using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
+using NationalInstruments.MetaDiagram.SourceModel;
+using NationalInstruments.SystemModel;
 using NationalInstruments.Restricted.SystemDiagram.SourceModel;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
@@ -33,37 +35,56 @@ namespace NationalInstruments.Tests.Builders
         }
 
         [Fact]
-        public void AComponentOutsideABuildSpecificationGetsNoIconFromTheBuilders()
+        public void TheBuildersGiveIconsOnlyToContentInABuildSpecification()
         {
             var (facade, targetProcess) = PlaceDevelopmentSystem();
-            IProcess library = null;
-            facade.TransactionManager.TransactTopLevel("Place a library", TransactionPurpose.User,
-                () => library = facade.Instantiate(LibraryCatalogItem.Name, targetProcess));
+            var (library, _) = AddLibrary(facade, targetProcess);
 
-            // The component process service builder gives the component the builders' icon service first; it claims only
-            // content in a build specification, so the diagram falls back to the catalog's icon, and asking it anyway fails.
+            // The component process service builder gives the component the builders' icon service first; a component made
+            // under a target lies in the target's build specification, so the service claims it; the target lies in none,
+            // so the diagram falls back to the catalog's icon, and asking the service anyway fails.
             var iconService = library.QueryService<SystemDiagramIconService>().First();
             Assert.Equal("ComponentIconService", iconService.GetType().Name);
-            Assert.False(iconService.HasCustomIcon(library));
-            Assert.Throws<System.ArgumentException>(() => iconService.GetPartsViewIcon(library, PlatformBrush.NullBrush));
+            Assert.True(iconService.HasCustomIcon(library));
+            Assert.False(iconService.HasCustomIcon(targetProcess));
+            Assert.Throws<System.ArgumentException>(() => iconService.GetPartsViewIcon(targetProcess, PlatformBrush.NullBrush));
         }
 
         [Fact]
-        public void ALibraryPlacedOnATargetGetsItsComponentEnvoyUnderTheTarget()
+        public void ALibraryAddedUnderTheDevelopmentSystemGetsAHiddenProcessOnTheTarget()
         {
             var (facade, target) = PlaceDevelopmentSystem(componentEnvoys: true);
-            var helper = (IEnvoyFacadeHelper)facade;
-            IProcess library = null;
-            // The component's file is a change of the project, the process one of the system diagram: both are open, as
-            // tests/259 opens the project's for its component.
-            helper.RootEnvoy.Project.TransactionManager.TransactTopLevel("Place a library", TransactionPurpose.User, () =>
-                facade.TransactionManager.TransactTopLevel("Place a library", TransactionPurpose.User,
-                    () => library = facade.Instantiate(LibraryCatalogItem.Name, target)));
+            var (library, envoy) = AddLibrary(facade, target);
 
-            var envoy = helper.GetAssociatedEnvoy(library);
-            Assert.NotNull(envoy);
-            Assert.Equal(ComponentDefinition.ModelDefinitionTypeKeyword, envoy.ModelDefinitionType);
-            Assert.True(helper.GetAssociatedEnvoy(target).IsAncestorOf(envoy));
+            // The project's software process rule made the process for the user's envoy (the component envoy management
+            // maps it and makes no second file); the development system has no diagram content, so neither has the library.
+            Assert.True(library.IsKind<LibraryKind>());
+            Assert.Same(target, library.FindOwningTargetProcess());
+            Assert.False(library.GetValueOrProvidedSymbolDefault(SystemDocumentSymbols.ShowInDiagram));
+            Assert.Single(((IEnvoyFacadeHelper)facade).GetAssociatedEnvoy(target).GetDescendantsBreadthFirst().OfType<Envoy>()
+                .Where(item => item.ModelDefinitionType == ComponentDefinition.ModelDefinitionTypeKeyword));
+            Assert.Equal(envoy.Name.Last, library.AliasName);
+        }
+
+        // The user adds a library under the target in the project, with the user-created envoy tag: the project's software
+        // process rule gives it its process on the target. The process is a change of the system diagram: its transaction is
+        // open around the project's, as tests/259 opens both.
+        private static (IProcess Library, Envoy Envoy) AddLibrary(IFacade facade, IProcess target)
+        {
+            var helper = (IEnvoyFacadeHelper)facade;
+            var targetEnvoy = helper.GetAssociatedEnvoy(target);
+            Envoy envoy = null;
+            facade.TransactionManager.TransactTopLevel("Add new component", TransactionPurpose.User, () =>
+            {
+                using (var transaction = targetEnvoy.Project.TransactionManager.BeginTransaction("Add new component", TransactionPurpose.User))
+                using (var file = ComponentCreator.CreateComponent(targetEnvoy, new QualifiedName("Library.gcomp"), GLibraryComponentSubtype.Identifier))
+                {
+                    envoy = file.Envoy;
+                    transaction.AddTag(new UserCreatedEnvoyTag(envoy));
+                    transaction.Commit();
+                }
+            });
+            return ((IProcess)helper.GetAssociatedContent(envoy), envoy);
         }
 
         // A system diagram with the development system target placed on it, in a new project; without the builders' component

@@ -42,13 +42,15 @@ namespace NationalInstruments.Tests.SystemDesign
         {
             var project = new Project(host, new FileStorageManager(), System.IO.Path.Combine(System.IO.Path.GetTempPath(), "System.lvproject"));
             var envoy = new SourceFileReference { ModelDefinitionType = SystemDesignDefinition.ModelDefinitionTypeKeyword };
+            SourceFile file = null;
+            // The envoy comes with its file, as a new file's does: the project's rules bind its services when it is added.
             project.TransactionManager.TransactTopLevel("Add", TransactionPurpose.User, () =>
             {
                 envoy.Name = new QualifiedName("System.gsd");
                 project.AddEnvoy(envoy);
+                file = SourceFile.Create(host, definition, envoy);
+                envoy.SetReferencedFile(file);
             });
-            var file = SourceFile.Create(host, definition, envoy);
-            envoy.SetReferencedFile(file);
             return file;
         }
 

@@ -7,7 +7,7 @@ namespace NationalInstruments.SourceModel
     /// <summary>
     /// A rule that handles state filtering.
     /// </summary>
-    internal class MasterFilteredRule : BatchRule
+    public class MasterFilteredRule : BatchRule
     {
         /// <summary>
         /// Rules are held in partially ordered buckets, so OrderedItems fixes the order in which

@@ -206,6 +206,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             systemRule.RegisterRule(new CableWireUpdateSystemModelContentRule(this));
             systemRule.RegisterRule(new CustomContentRegenerationRule(SystemModelFacade, this));
             systemRule.RegisterRule(new PreventIconViewInsideChassisRule(this));
+            systemRule.RegisterRule(new SystemDocumentContentCreationRule(this));
             rules.Add(systemRule);
         }
 

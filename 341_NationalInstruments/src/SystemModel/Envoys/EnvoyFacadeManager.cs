@@ -894,8 +894,11 @@ namespace NationalInstruments.SystemModel.Envoys
                 return (Envoy)associatedEnvoy;
             }
             // A project envoy (such as a target made in the project) is not in this file's dictionary, whose ids are counted
-            // apart from the project's: the facade's own map holds it.
-            return _envoyContentMapping.FirstOrDefault(pair => ReferenceEquals(pair.Value, content) && pair.Key.State == ElementState.Inserted).Key as Envoy;
+            // apart from the project's: the facade's own map holds it, or, before it is mapped (a software process made for
+            // an envoy of the project, CreateSoftwareProcess), the project's dictionary.
+            return _envoyContentMapping.FirstOrDefault(pair => ReferenceEquals(pair.Value, content) && pair.Key.State == ElementState.Inserted).Key as Envoy
+                ?? (RootEnvoy?.Project?.TransactionRecruiter.IdentifierDictionary.TryGetValue(identifier, out Content projectEnvoy) == true
+                    && projectEnvoy.State == ElementState.Inserted ? projectEnvoy as Envoy : null);
         }
 
         /// <inheritdoc />

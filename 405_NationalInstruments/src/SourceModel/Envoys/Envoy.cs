@@ -793,7 +793,6 @@ namespace NationalInstruments.SourceModel.Envoys
             var services = _services.ToList();
             _services.Clear();
             _boundFactoryTypes.Clear();
-            _servicesBound = _loadedServicesBound = false;
             foreach (var service in services)
             {
                 if (ReferenceDefinition != null)
@@ -804,6 +803,9 @@ namespace NationalInstruments.SourceModel.Envoys
                 service.Detaching();
                 service.Detach();
             }
+            // Only once all are detached: a service that looks up another while it closes (the compiler service, its
+            // file's service) would else bind them again, and get back from the registry one still to be detached.
+            _servicesBound = _loadedServicesBound = false;
         }
 
         /// <summary>
