@@ -20,7 +20,7 @@ internal static partial class ExportsDefinitions0
 		// written.
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("XmlLocalName", new string[] {@"InPlaceElementStructure"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.InPlaceElementStructure(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670525)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new string[] {@"InPlaceElementStructure"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.InPlaceElementStructure(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670525)),
 		};
 	}
 		
@@ -35,7 +35,7 @@ internal static partial class ExportsDefinitions0
 		// boxed metadata value would be Int32, a different type under the same key.
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("XmlLocalName", new string[] {@"InPlaceElementStructure.ReadPoser"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.DataValueReferenceReadPoser(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670546)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new string[] {@"InPlaceElementStructure.ReadPoser"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.DataValueReferenceReadPoser(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670546)),
 		};
 	}
 		
@@ -46,7 +46,7 @@ internal static partial class ExportsDefinitions0
 		// other.
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("XmlLocalName", new string[] {@"InPlaceTunnel.Tunnel"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.InPlaceTunnel(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670575)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new string[] {@"InPlaceTunnel.Tunnel"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.InPlaceTunnel(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670575)),
 		};
 	}
 		
@@ -57,7 +57,7 @@ internal static partial class ExportsDefinitions0
 		// poser entry does.
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("XmlLocalName", new string[] {@"InPlaceElementStructure.WritePoser"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.DataValueReferenceWritePoser(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670582)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new string[] {@"InPlaceElementStructure.WritePoser"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.DataValueReferenceWritePoser(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670582)),
 		};
 	}
 		
@@ -67,7 +67,7 @@ internal static partial class ExportsDefinitions0
 		// is the usual case in this file.
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("XmlLocalName", new string[] {@"LoopDiagram"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.LoopDiagram(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670621)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new string[] {@"LoopDiagram"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.LoopDiagram(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670621)),
 		};
 	}
 		
@@ -75,7 +75,7 @@ internal static partial class ExportsDefinitions0
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("XmlLocalName", new string[] {@"ToComplexFixedPoint"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.ToComplexFixedPoint(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670626)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new string[] {@"ToComplexFixedPoint"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.ToComplexFixedPoint(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670626)),
 		};
 	}
 		
@@ -91,9 +91,9 @@ internal static partial class ExportsDefinitions0
 		// ExportTypeIdentity is the contract name itself.
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Node", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("OverloadGroup", @"NI:ComplexToPolar", "ExportTypeIdentity", @"NationalInstruments.SourceModel.Node"), "Accessors", (UInt32)33555041)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.d("ContractName", @"NationalInstruments.SourceModel.Node", "Metadata", StandardDictionaryGeneratorStub.c("OverloadGroup", @"NI:ComplexToPolar", "ExportTypeIdentity", @"NationalInstruments.SourceModel.Node"), "Accessors", (UInt32)33555041)),
 			
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("XmlLocalName", new string[] {@"ComplexToPolar"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.ComplexToPolar(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670651)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new string[] {@"ComplexToPolar"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.ComplexToPolar(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670651)),
 		};
 	}
 		
@@ -104,7 +104,7 @@ internal static partial class ExportsDefinitions0
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("XmlLocalName", new string[] {@"PolarToComplex"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.PolarToComplex(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670661)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new string[] {@"PolarToComplex"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.PolarToComplex(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670661)),
 		};
 	}
 		
@@ -112,7 +112,7 @@ internal static partial class ExportsDefinitions0
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("XmlLocalName", new string[] {@"RealAndImaginaryToPolar"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.RealAndImaginaryToPolar(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670676)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new string[] {@"RealAndImaginaryToPolar"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.RealAndImaginaryToPolar(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670676)),
 		};
 	}
 		
@@ -120,7 +120,7 @@ internal static partial class ExportsDefinitions0
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("XmlLocalName", new string[] {@"TickCount"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.TickCount(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670733)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new string[] {@"TickCount"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.TickCount(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670733)),
 		};
 	}
 		
@@ -131,9 +131,9 @@ internal static partial class ExportsDefinitions0
 		// unchanged.
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Node", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("OverloadGroup", @"NI:IndexArray", "ExportTypeIdentity", @"NationalInstruments.SourceModel.Node"), "Accessors", (UInt32)33555053)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.d("ContractName", @"NationalInstruments.SourceModel.Node", "Metadata", StandardDictionaryGeneratorStub.c("OverloadGroup", @"NI:IndexArray", "ExportTypeIdentity", @"NationalInstruments.SourceModel.Node"), "Accessors", (UInt32)33555053)),
 			
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("XmlLocalName", new string[] {@"WaveformIndexArray"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.WaveformIndexArray(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670756)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new string[] {@"WaveformIndexArray"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.WaveformIndexArray(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670756)),
 		};
 	}
 		
@@ -141,7 +141,7 @@ internal static partial class ExportsDefinitions0
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("XmlLocalName", new string[] {@"WaitUntilNextMultiple"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.WaitUntilNextMultiple(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670767)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new string[] {@"WaitUntilNextMultiple"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.WaitUntilNextMultiple(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670767)),
 		};
 	}
 		
@@ -152,9 +152,9 @@ internal static partial class ExportsDefinitions0
 		// prefix.
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Node", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("OverloadGroup", @"NI:Add", "ExportTypeIdentity", @"NationalInstruments.SourceModel.Node"), "Accessors", (UInt32)33555056)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.d("ContractName", @"NationalInstruments.SourceModel.Node", "Metadata", StandardDictionaryGeneratorStub.c("OverloadGroup", @"NI:Add", "ExportTypeIdentity", @"NationalInstruments.SourceModel.Node"), "Accessors", (UInt32)33555056)),
 			
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("XmlLocalName", new string[] {@"WaveformAdd"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.WaveformAdd(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670783)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new string[] {@"WaveformAdd"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.WaveformAdd(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670783)),
 		};
 	}
 		
@@ -162,9 +162,9 @@ internal static partial class ExportsDefinitions0
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Node", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("OverloadGroup", @"NI:Subtract", "ExportTypeIdentity", @"NationalInstruments.SourceModel.Node"), "Accessors", (UInt32)33555057)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.d("ContractName", @"NationalInstruments.SourceModel.Node", "Metadata", StandardDictionaryGeneratorStub.c("OverloadGroup", @"NI:Subtract", "ExportTypeIdentity", @"NationalInstruments.SourceModel.Node"), "Accessors", (UInt32)33555057)),
 			
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("XmlLocalName", new string[] {@"WaveformSubtract"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.WaveformSubtract(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670788)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new string[] {@"WaveformSubtract"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.WaveformSubtract(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670788)),
 		};
 	}
 		
@@ -172,9 +172,9 @@ internal static partial class ExportsDefinitions0
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Node", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("OverloadGroup", @"NI:Multiply", "ExportTypeIdentity", @"NationalInstruments.SourceModel.Node"), "Accessors", (UInt32)33555058)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.d("ContractName", @"NationalInstruments.SourceModel.Node", "Metadata", StandardDictionaryGeneratorStub.c("OverloadGroup", @"NI:Multiply", "ExportTypeIdentity", @"NationalInstruments.SourceModel.Node"), "Accessors", (UInt32)33555058)),
 			
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("XmlLocalName", new string[] {@"WaveformMultiply"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.WaveformMultiply(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670792)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new string[] {@"WaveformMultiply"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.WaveformMultiply(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670792)),
 		};
 	}
 		
@@ -182,9 +182,9 @@ internal static partial class ExportsDefinitions0
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Node", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("OverloadGroup", @"NI:Divide", "ExportTypeIdentity", @"NationalInstruments.SourceModel.Node"), "Accessors", (UInt32)33555059)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.d("ContractName", @"NationalInstruments.SourceModel.Node", "Metadata", StandardDictionaryGeneratorStub.c("OverloadGroup", @"NI:Divide", "ExportTypeIdentity", @"NationalInstruments.SourceModel.Node"), "Accessors", (UInt32)33555059)),
 			
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("XmlLocalName", new string[] {@"WaveformDivide"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.WaveformDivide(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670797)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new string[] {@"WaveformDivide"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.WaveformDivide(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670797)),
 		};
 	}
 		
@@ -194,9 +194,9 @@ internal static partial class ExportsDefinitions0
 		// prefix rule as the other waveform entries.
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Node", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("OverloadGroup", @"NI:ScaleByPowerOf2", "ExportTypeIdentity", @"NationalInstruments.SourceModel.Node"), "Accessors", (UInt32)33555060)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.d("ContractName", @"NationalInstruments.SourceModel.Node", "Metadata", StandardDictionaryGeneratorStub.c("OverloadGroup", @"NI:ScaleByPowerOf2", "ExportTypeIdentity", @"NationalInstruments.SourceModel.Node"), "Accessors", (UInt32)33555060)),
 			
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("XmlLocalName", new string[] {@"WaveformScaleByPowerOf2"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.WaveformScaleByPowerOf2(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670801)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new string[] {@"WaveformScaleByPowerOf2"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.WaveformScaleByPowerOf2(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670801)),
 		};
 	}
 		
@@ -204,7 +204,7 @@ internal static partial class ExportsDefinitions0
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("XmlLocalName", new string[] {@"ScanFromFile"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.ScanFromFile(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670813)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new string[] {@"ScanFromFile"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.ScanFromFile(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670813)),
 		};
 	}
 		
@@ -214,7 +214,7 @@ internal static partial class ExportsDefinitions0
 		// shown metadata marks no difference between front-panel and diagram elements.
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("XmlLocalName", new string[] {@"FrontPanelUnplacedItems"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.FrontPanelUnplacedItems(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670842)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new string[] {@"FrontPanelUnplacedItems"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.FrontPanelUnplacedItems(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670842)),
 		};
 	}
 		
@@ -222,7 +222,7 @@ internal static partial class ExportsDefinitions0
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("XmlLocalName", new string[] {@"MultiplyAccumulate"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.MultiplyAccumulate(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670847)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new string[] {@"MultiplyAccumulate"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.MultiplyAccumulate(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670847)),
 		};
 	}
 		
@@ -234,7 +234,7 @@ internal static partial class ExportsDefinitions0
 		// single element, so the array has two entries, not three.
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("ProvidedInterface", new string[] {@"NationalInstruments.SourceModel.Envoys.RegisterRepositoryManagerService,NationalInstruments.SourceModel.Envoys.EnvoyService", @"NationalInstruments.SourceModel.Envoys.IBindOnTargetedService"}, "BindsToKeywords", new string[] {@"InProcessNativeDesktopTarget", @"AnyTarget", @"BuildSpecification", @"BuildSpecificationReference"}, "ImmediateBind", new bool[] { true }, "ExportTypeIdentity", @"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory"), "Accessors", (UInt32)33555064)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.d("ContractName", @"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", "Metadata", StandardDictionaryGeneratorStub.e("ProvidedInterface", new string[] {@"NationalInstruments.SourceModel.Envoys.RegisterRepositoryManagerService,NationalInstruments.SourceModel.Envoys.EnvoyService", @"NationalInstruments.SourceModel.Envoys.IBindOnTargetedService"}, "BindsToKeywords", new string[] {@"InProcessNativeDesktopTarget", @"AnyTarget", @"BuildSpecification", @"BuildSpecificationReference"}, "ImmediateBind", new bool[] { true }, "ExportTypeIdentity", @"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory"), "Accessors", (UInt32)33555064)),
 		};
 	}
 		
@@ -246,7 +246,7 @@ internal static partial class ExportsDefinitions0
 	{
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("ProvidedInterface", new string[] {@"NationalInstruments.SourceModel.Envoys.RegisterRepositoryManagerService,NationalInstruments.SourceModel.Envoys.EnvoyService", @"NationalInstruments.SourceModel.Envoys.IBindOnTargetedService"}, "BindsToKeywords", new string[] {@"InProcessNativeDesktopTarget", @"AnyTarget", @"BuildSpecification", @"BuildSpecificationReference"}, "ImmediateBind", new bool[] { true }, "ExportTypeIdentity", @"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory"), "Accessors", (UInt32)33555066)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.d("ContractName", @"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", "Metadata", StandardDictionaryGeneratorStub.e("ProvidedInterface", new string[] {@"NationalInstruments.SourceModel.Envoys.RegisterRepositoryManagerService,NationalInstruments.SourceModel.Envoys.EnvoyService", @"NationalInstruments.SourceModel.Envoys.IBindOnTargetedService"}, "BindsToKeywords", new string[] {@"InProcessNativeDesktopTarget", @"AnyTarget", @"BuildSpecification", @"BuildSpecificationReference"}, "ImmediateBind", new bool[] { true }, "ExportTypeIdentity", @"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory"), "Accessors", (UInt32)33555066)),
 		};
 	}
 		
@@ -257,9 +257,9 @@ internal static partial class ExportsDefinitions0
 		// change to one splits them.
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Node", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("OverloadGroup", @"NI:Add", "ExportTypeIdentity", @"NationalInstruments.SourceModel.Node"), "Accessors", (UInt32)33555069)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.d("ContractName", @"NationalInstruments.SourceModel.Node", "Metadata", StandardDictionaryGeneratorStub.c("OverloadGroup", @"NI:Add", "ExportTypeIdentity", @"NationalInstruments.SourceModel.Node"), "Accessors", (UInt32)33555069)),
 			
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("XmlLocalName", new string[] {@"TimeStampAdd"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.TimeStampAdd(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670886)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new string[] {@"TimeStampAdd"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.TimeStampAdd(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670886)),
 		};
 	}
 		
@@ -269,9 +269,9 @@ internal static partial class ExportsDefinitions0
 		// rule: both strings have to stay identical.
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Node", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("OverloadGroup", @"NI:Subtract", "ExportTypeIdentity", @"NationalInstruments.SourceModel.Node"), "Accessors", (UInt32)33555070)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.d("ContractName", @"NationalInstruments.SourceModel.Node", "Metadata", StandardDictionaryGeneratorStub.c("OverloadGroup", @"NI:Subtract", "ExportTypeIdentity", @"NationalInstruments.SourceModel.Node"), "Accessors", (UInt32)33555070)),
 			
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("XmlLocalName", new string[] {@"TimeStampSubtract"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.TimeStampSubtract(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670897)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new string[] {@"TimeStampSubtract"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.TimeStampSubtract(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670897)),
 		};
 	}
 		
@@ -281,9 +281,9 @@ internal static partial class ExportsDefinitions0
 		// carry it. For example, NI:ToQuadInteger pairs with TimeStampToQuadInteger.
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Node", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("OverloadGroup", @"NI:ToQuadInteger", "ExportTypeIdentity", @"NationalInstruments.SourceModel.Node"), "Accessors", (UInt32)33555071)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.d("ContractName", @"NationalInstruments.SourceModel.Node", "Metadata", StandardDictionaryGeneratorStub.c("OverloadGroup", @"NI:ToQuadInteger", "ExportTypeIdentity", @"NationalInstruments.SourceModel.Node"), "Accessors", (UInt32)33555071)),
 			
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("XmlLocalName", new string[] {@"TimeStampToQuadInteger"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.TimeStampToQuadInteger(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670906)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new string[] {@"TimeStampToQuadInteger"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.TimeStampToQuadInteger(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670906)),
 		};
 	}
 		
@@ -293,9 +293,9 @@ internal static partial class ExportsDefinitions0
 		// prefix rule as the entry above.
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Node", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("OverloadGroup", @"NI:ToUnsignedLongInteger", "ExportTypeIdentity", @"NationalInstruments.SourceModel.Node"), "Accessors", (UInt32)33555072)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.d("ContractName", @"NationalInstruments.SourceModel.Node", "Metadata", StandardDictionaryGeneratorStub.c("OverloadGroup", @"NI:ToUnsignedLongInteger", "ExportTypeIdentity", @"NationalInstruments.SourceModel.Node"), "Accessors", (UInt32)33555072)),
 			
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("XmlLocalName", new string[] {@"TimeStampToUnsignedLongInteger"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.TimeStampToUnsignedLongInteger(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670909)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new string[] {@"TimeStampToUnsignedLongInteger"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.TimeStampToUnsignedLongInteger(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670909)),
 		};
 	}
 		
@@ -305,9 +305,9 @@ internal static partial class ExportsDefinitions0
 		// rule again.
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Node", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("OverloadGroup", @"NI:ToUnsignedQuadInteger", "ExportTypeIdentity", @"NationalInstruments.SourceModel.Node"), "Accessors", (UInt32)33555073)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.d("ContractName", @"NationalInstruments.SourceModel.Node", "Metadata", StandardDictionaryGeneratorStub.c("OverloadGroup", @"NI:ToUnsignedQuadInteger", "ExportTypeIdentity", @"NationalInstruments.SourceModel.Node"), "Accessors", (UInt32)33555073)),
 			
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("XmlLocalName", new string[] {@"TimeStampToUnsignedQuadInteger"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.TimeStampToUnsignedQuadInteger(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670912)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod", "Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new string[] {@"TimeStampToUnsignedQuadInteger"}, "XmlNamespace", new string[] {@"http://www.ni.com/LabVIEW.VI"}, "ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.TimeStampToUnsignedQuadInteger(NationalInstruments.SourceModel.IElementCreateInfo)"), "MembertType", MemberTypes.Method, "Accessors", (UInt32)100670912)),
 		};
 	}
 		
@@ -319,7 +319,7 @@ internal static partial class ExportsDefinitions0
 		// ImmediateBind is a one-element bool array, so its value type is bool[], not bool.
 		return new ExportDefinition[]
 		{
-			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.CreateMetadata("ContractName", @"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", "Metadata", StandardDictionaryGeneratorStub.CreateMetadata("ProvidedInterface", new string[] {@"NationalInstruments.SourceModel.Envoys.ITargetedEnvoyInitialization", @"NationalInstruments.SourceModel.Envoys.IImmediateBindService"}, "BindsToKeywords", new string[] {@"InProcessNativeDesktopTarget", @"NativeViLibBindingKeyword"}, "ImmediateBind", new bool[] { true }, "ExportTypeIdentity", @"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory"), "Accessors", (UInt32)33555075)),
+			CachingStub0.CreateExportDefinition(__1, StandardDictionaryGeneratorStub.d("ContractName", @"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", "Metadata", StandardDictionaryGeneratorStub.e("ProvidedInterface", new string[] {@"NationalInstruments.SourceModel.Envoys.ITargetedEnvoyInitialization", @"NationalInstruments.SourceModel.Envoys.IImmediateBindService"}, "BindsToKeywords", new string[] {@"InProcessNativeDesktopTarget", @"NativeViLibBindingKeyword"}, "ImmediateBind", new bool[] { true }, "ExportTypeIdentity", @"NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory"), "Accessors", (UInt32)33555075)),
 		};
 	}
 		

@@ -3,27 +3,19 @@ using System.Windows;
 using System.Collections;
 using System.Reflection;
 using System.ComponentModel;
-using NationalInstruments.Caching2;
-using MefCache = NationalInstruments.Caching2.MefCache;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Primitives;
 using System.ComponentModel.Composition.ReflectionModel;
 using NationalInstruments;
 using NationalInstruments.Shell;
 using NationalInstruments.Design;
-using NationalInstruments.Dialog;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.Errors;
 using NationalInstruments.ExecutionFramework;
-using NationalInstruments.ComponentModel;
 using NationalInstruments.Compiler;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.SourceModel.Envoys;
-using NationalInstruments.VI.SourceModel.NodeImplementations;
-using NationalInstruments.VI.SourceModel.NodeImplementations.PropertyNodes;
 
 internal static partial class ExportsDefinitions0
 {

@@ -1,4 +1,3 @@
-using Caching;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
@@ -11,7 +10,6 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI;
 using NationalInstruments.VI.Design;
 using NationalInstruments.VI.Dfir;
-using NationalInstruments.VI.Persistence;
 using NationalInstruments.VI.SourceModel;
 using System;
 using System.Collections;
@@ -457,7 +455,7 @@ internal static partial class ExportsDefinitions0
       { "PaletteImage", (object) "" },
       { "PaletteImageResourcePath", (object) null },
       { "UserCreatable", (object) true },
-      { "UserAddable", (object) UserAddableState.LegacyUnknown },
+      { "UserAddable", (object) UserAddableState.DefaultToUserCreatable },
       { "UserCreatableAtReadiness", (object) CodeReadiness.Prototype },
       { "CreateNewCommandParent", (object) null },
       { "ProvidesOverlayHelp", (object) false },

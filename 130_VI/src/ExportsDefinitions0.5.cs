@@ -3,7 +3,7 @@
 /// call these instead of scanning attributes by reflection, so every key and value here must match
 /// what the exporting member declares, character for character.
 /// </summary>
-internal static class ExportsDefinitions0
+internal static partial class ExportsDefinitions0
 {
     /// <summary>
     /// Returns a new array on every call, with one export: an XML parser factory method for the
@@ -14,7 +14,7 @@ internal static class ExportsDefinitions0
     {
         return new[]
         {
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.Merge("XmlLocalName", new[]{@"GetWindowHandle",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.GetWindowHandle(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668264))
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new[]{@"GetWindowHandle",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.GetWindowHandle(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668264))
         };
     }
     /// <summary>
@@ -24,7 +24,7 @@ internal static class ExportsDefinitions0
     {
         return new[]
         {
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.Merge("XmlLocalName", new[]{@"InsertMenuItems",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.InsertMenuItems(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668288))
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new[]{@"InsertMenuItems",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.InsertMenuItems(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668288))
         };
     }
     /// <summary>
@@ -34,7 +34,7 @@ internal static class ExportsDefinitions0
     {
         return new[]
         {
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.Merge("XmlLocalName", new[]{@"EventPropertyItemTerminal",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.EventPropertyItemTerminal(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668301))
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new[]{@"EventPropertyItemTerminal",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.EventPropertyItemTerminal(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668301))
         };
     }
     /// <summary>
@@ -46,7 +46,7 @@ internal static class ExportsDefinitions0
     {
         return new[]
         {
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"NationalInstruments.SourceModel.ITypeServiceProvider","Metadata", StandardDictionaryGeneratorStub.Merge("ProvidedInterface", new[]{"NationalInstruments.Dfir.IPropertyNodeTypeHelper",},"RequiredKeywords", new[]{"Cluster",},"ExportTypeIdentity", "NationalInstruments.SourceModel.ITypeServiceProvider","System.ComponentModel.Composition.CreationPolicy", global::System.ComponentModel.Composition.CreationPolicy.Shared),"Accessors", 33554835))
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.d("ContractName", @"NationalInstruments.SourceModel.ITypeServiceProvider","Metadata", StandardDictionaryGeneratorStub.e("ProvidedInterface", new[]{"NationalInstruments.Dfir.IPropertyNodeTypeHelper",},"RequiredKeywords", new[]{"Cluster",},"ExportTypeIdentity", "NationalInstruments.SourceModel.ITypeServiceProvider","System.ComponentModel.Composition.CreationPolicy", global::System.ComponentModel.Composition.CreationPolicy.Shared),"Accessors", 33554835))
         };
     }
     /// <summary>
@@ -57,7 +57,7 @@ internal static class ExportsDefinitions0
     {
         return new[]
         {
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"NationalInstruments.VI.SourceModel.EventPropertyNodeTypeHelper","Metadata", StandardDictionaryGeneratorStub.Merge("ExportTypeIdentity", "NationalInstruments.VI.SourceModel.EventPropertyNodeTypeHelper","System.ComponentModel.Composition.CreationPolicy", global::System.ComponentModel.Composition.CreationPolicy.Shared),"Accessors", 33554836))
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.d("ContractName", @"NationalInstruments.VI.SourceModel.EventPropertyNodeTypeHelper","Metadata", StandardDictionaryGeneratorStub.c("ExportTypeIdentity", "NationalInstruments.VI.SourceModel.EventPropertyNodeTypeHelper","System.ComponentModel.Composition.CreationPolicy", global::System.ComponentModel.Composition.CreationPolicy.Shared),"Accessors", 33554836))
         };
     }
     /// <summary>
@@ -67,7 +67,7 @@ internal static class ExportsDefinitions0
     {
         return new[]
         {
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.Merge("XmlLocalName", new[]{@"CreateControl",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.CreateControlNode(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668368))
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new[]{@"CreateControl",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.CreateControlNode(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668368))
         };
     }
     /// <summary>
@@ -77,7 +77,7 @@ internal static class ExportsDefinitions0
     {
         return new[]
         {
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.Merge("XmlLocalName", new[]{@"EventStructure.EventFilter",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.EventFilterNode(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668389))
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new[]{@"EventStructure.EventFilter",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.EventFilterNode(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668389))
         };
     }
     /// <summary>
@@ -87,7 +87,7 @@ internal static class ExportsDefinitions0
     {
         return new[]
         {
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.Merge("XmlLocalName", new[]{@"EventParameterTerminal",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.EventParameterTerminal(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668395))
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new[]{@"EventParameterTerminal",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.EventParameterTerminal(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668395))
         };
     }
     /// <summary>
@@ -97,7 +97,7 @@ internal static class ExportsDefinitions0
     {
         return new[]
         {
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.Merge("XmlLocalName", new[]{@"GetControlValue",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.GetControlValue(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668422))
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new[]{@"GetControlValue",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.GetControlValue(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668422))
         };
     }
     /// <summary>
@@ -107,7 +107,7 @@ internal static class ExportsDefinitions0
     {
         return new[]
         {
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.Merge("XmlLocalName", new[]{@"GetMenuItemInfo",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.GetMenuItemInfo(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668429))
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new[]{@"GetMenuItemInfo",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.GetMenuItemInfo(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668429))
         };
     }
     /// <summary>
@@ -117,7 +117,7 @@ internal static class ExportsDefinitions0
     {
         return new[]
         {
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.Merge("XmlLocalName", new[]{@"GetPanelImage",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.GetPanelImage(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668436))
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new[]{@"GetPanelImage",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.GetPanelImage(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668436))
         };
     }
     /// <summary>
@@ -129,8 +129,8 @@ internal static class ExportsDefinitions0
     {
         return new[]
         {
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"NationalInstruments.SourceModel.Node","Metadata", StandardDictionaryGeneratorStub.Merge("OverloadGroup", "NI:FitScaleOnceNode","ExportTypeIdentity", "NationalInstruments.SourceModel.Node"),"Accessors", 33554844)), 
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.Merge("XmlLocalName", new[]{@"FitScaleOnce",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.FitScaleOnce(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668449))
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.d("ContractName", @"NationalInstruments.SourceModel.Node","Metadata", StandardDictionaryGeneratorStub.c("OverloadGroup", "NI:FitScaleOnceNode","ExportTypeIdentity", "NationalInstruments.SourceModel.Node"),"Accessors", 33554844)), 
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new[]{@"FitScaleOnce",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.FitScaleOnce(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668449))
         };
     }
     /// <summary>
@@ -140,7 +140,7 @@ internal static class ExportsDefinitions0
     {
         return new[]
         {
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.Merge("XmlLocalName", new[]{@"GetImage",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.GetImage(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668533))
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new[]{@"GetImage",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.GetImage(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668533))
         };
     }
     /// <summary>
@@ -151,7 +151,7 @@ internal static class ExportsDefinitions0
     {
         return new[]
         {
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"System.ComponentModel.TypeConverter","Metadata", StandardDictionaryGeneratorStub.Merge("ConvertedType", "NationalInstruments.SourceModel.Direction","ConvertedTypeTag", "Direction","ExportTypeIdentity", "System.ComponentModel.TypeConverter"),"Accessors", 33554852))
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.d("ContractName", @"System.ComponentModel.TypeConverter","Metadata", StandardDictionaryGeneratorStub.d("ConvertedType", "NationalInstruments.SourceModel.Direction","ConvertedTypeTag", "Direction","ExportTypeIdentity", "System.ComponentModel.TypeConverter"),"Accessors", 33554852))
         };
     }
     /// <summary>
@@ -161,7 +161,7 @@ internal static class ExportsDefinitions0
     {
         return new[]
         {
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.Merge("XmlLocalName", new[]{@"LeftTimingErrorBorderNode",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.LeftTimingErrorBorderNode(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668553))
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new[]{@"LeftTimingErrorBorderNode",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.LeftTimingErrorBorderNode(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668553))
         };
     }
     /// <summary>
@@ -171,7 +171,7 @@ internal static class ExportsDefinitions0
     {
         return new[]
         {
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.Merge("XmlLocalName", new[]{@"EventSourceTerminal",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.EventSourceTerminal(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668564))
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new[]{@"EventSourceTerminal",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.EventSourceTerminal(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668564))
         };
     }
     /// <summary>
@@ -182,7 +182,7 @@ internal static class ExportsDefinitions0
     {
         return new[]
         {
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.Merge("XmlLocalName", new[]{@"OpenGllByPath",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.OpenGllByPath(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668581))
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new[]{@"OpenGllByPath",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.OpenGllByPath(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668581))
         };
     }
     /// <summary>
@@ -192,7 +192,7 @@ internal static class ExportsDefinitions0
     {
         return new[]
         {
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.Merge("XmlLocalName", new[]{@"CloseWindow",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.CloseWindow(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668589))
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new[]{@"CloseWindow",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.CloseWindow(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668589))
         };
     }
     /// <summary>
@@ -202,7 +202,7 @@ internal static class ExportsDefinitions0
     {
         return new[]
         {
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.Merge("XmlLocalName", new[]{@"OpenWindow",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.OpenWindow(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668595))
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new[]{@"OpenWindow",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.OpenWindow(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668595))
         };
     }
     /// <summary>
@@ -212,7 +212,7 @@ internal static class ExportsDefinitions0
     {
         return new[]
         {
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.Merge("XmlLocalName", new[]{@"OpenVIReference",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.OpenVIReference(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668604))
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new[]{@"OpenVIReference",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.OpenVIReference(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668604))
         };
     }
     /// <summary>
@@ -223,7 +223,7 @@ internal static class ExportsDefinitions0
     {
         return new[]
         {
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"NationalInstruments.VI.SourceModel.FrontPanelLayoutManager","Metadata", StandardDictionaryGeneratorStub.Merge("ExportTypeIdentity", "NationalInstruments.VI.SourceModel.FrontPanelLayoutManager","System.ComponentModel.Composition.CreationPolicy", global::System.ComponentModel.Composition.CreationPolicy.Shared),"Accessors", 33554864))
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.d("ContractName", @"NationalInstruments.VI.SourceModel.FrontPanelLayoutManager","Metadata", StandardDictionaryGeneratorStub.c("ExportTypeIdentity", "NationalInstruments.VI.SourceModel.FrontPanelLayoutManager","System.ComponentModel.Composition.CreationPolicy", global::System.ComponentModel.Composition.CreationPolicy.Shared),"Accessors", 33554864))
         };
     }
     /// <summary>
@@ -234,8 +234,8 @@ internal static class ExportsDefinitions0
     {
         return new[]
         {
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"NationalInstruments.SourceModel.Node","Metadata", StandardDictionaryGeneratorStub.Merge("OverloadGroup", "NI:FitScaleOnceNode","ExportTypeIdentity", "NationalInstruments.SourceModel.Node"),"Accessors", 33554870)), 
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.Merge("XmlLocalName", new[]{@"RadiusFitScaleOnce",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.RadiusFitScaleOnce(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668665))
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.d("ContractName", @"NationalInstruments.SourceModel.Node","Metadata", StandardDictionaryGeneratorStub.c("OverloadGroup", "NI:FitScaleOnceNode","ExportTypeIdentity", "NationalInstruments.SourceModel.Node"),"Accessors", 33554870)), 
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new[]{@"RadiusFitScaleOnce",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.RadiusFitScaleOnce(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668665))
         };
     }
     /// <summary>
@@ -245,7 +245,7 @@ internal static class ExportsDefinitions0
     {
         return new[]
         {
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.Merge("XmlLocalName", new[]{@"SetControlValue",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.SetControlValue(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668680))
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new[]{@"SetControlValue",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.SetControlValue(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668680))
         };
     }
     /// <summary>
@@ -255,7 +255,7 @@ internal static class ExportsDefinitions0
     {
         return new[]
         {
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.Merge("XmlLocalName", new[]{@"RegisterEventCallback",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.RegisterEventCallback(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668690))
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new[]{@"RegisterEventCallback",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.RegisterEventCallback(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668690))
         };
     }
     /// <summary>
@@ -265,7 +265,7 @@ internal static class ExportsDefinitions0
     {
         return new[]
         {
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.Merge("XmlLocalName", new[]{@"RegisterEventCallbackNodeTerminal",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.RegisterEventCallbackNodeTerminal(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668731))
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new[]{@"RegisterEventCallbackNodeTerminal",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.RegisterEventCallbackNodeTerminal(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668731))
         };
     }
     /// <summary>
@@ -275,7 +275,7 @@ internal static class ExportsDefinitions0
     {
         return new[]
         {
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.Merge("XmlLocalName", new[]{@"RegisterEventSelectionTerminal",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.RegisterEventSelectionTerminal(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668748))
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new[]{@"RegisterEventSelectionTerminal",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.RegisterEventSelectionTerminal(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668748))
         };
     }
     /// <summary>
@@ -285,7 +285,7 @@ internal static class ExportsDefinitions0
     {
         return new[]
         {
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.Merge("XmlLocalName", new[]{@"SetMatrixDiagonal",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.SetMatrixDiagonal(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668760))
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new[]{@"SetMatrixDiagonal",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.SetMatrixDiagonal(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668760))
         };
     }
     /// <summary>
@@ -295,7 +295,7 @@ internal static class ExportsDefinitions0
     {
         return new[]
         {
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.Merge("XmlLocalName", new[]{@"SetMatrixElements",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.SetMatrixElements(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668783))
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new[]{@"SetMatrixElements",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.SetMatrixElements(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668783))
         };
     }
     /// <summary>
@@ -305,7 +305,7 @@ internal static class ExportsDefinitions0
     {
         return new[]
         {
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.Merge("XmlLocalName", new[]{@"SetMenuItemInfo",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.SetMenuItemInfo(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668802))
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new[]{@"SetMenuItemInfo",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.SetMenuItemInfo(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668802))
         };
     }
     /// <summary>
@@ -317,8 +317,8 @@ internal static class ExportsDefinitions0
     {
         return new[]
         {
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"NationalInstruments.SourceModel.Node","Metadata", StandardDictionaryGeneratorStub.Merge("OverloadGroup", "NI:RoundTowardNegativeInfinity","ExportTypeIdentity", "NationalInstruments.SourceModel.Node"),"Accessors", 33554880)), 
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.Merge("XmlLocalName", new[]{@"TimestampRoundTowardNegativeInfinity",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.TimestampRoundTowardNegativeInfinity(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668811))
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.d("ContractName", @"NationalInstruments.SourceModel.Node","Metadata", StandardDictionaryGeneratorStub.c("OverloadGroup", "NI:RoundTowardNegativeInfinity","ExportTypeIdentity", "NationalInstruments.SourceModel.Node"),"Accessors", 33554880)), 
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new[]{@"TimestampRoundTowardNegativeInfinity",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.TimestampRoundTowardNegativeInfinity(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668811))
         };
     }
     /// <summary>
@@ -330,8 +330,8 @@ internal static class ExportsDefinitions0
     {
         return new[]
         {
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"NationalInstruments.SourceModel.Node","Metadata", StandardDictionaryGeneratorStub.Merge("OverloadGroup", "NI:RoundTowardPositiveInfinity","ExportTypeIdentity", "NationalInstruments.SourceModel.Node"),"Accessors", 33554881)), 
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.Merge("XmlLocalName", new[]{@"TimestampRoundTowardPositiveInfinity",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.TimestampRoundTowardPositiveInfinity(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668815))
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.d("ContractName", @"NationalInstruments.SourceModel.Node","Metadata", StandardDictionaryGeneratorStub.c("OverloadGroup", "NI:RoundTowardPositiveInfinity","ExportTypeIdentity", "NationalInstruments.SourceModel.Node"),"Accessors", 33554881)), 
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new[]{@"TimestampRoundTowardPositiveInfinity",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.TimestampRoundTowardPositiveInfinity(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668815))
         };
     }
     /// <summary>
@@ -343,8 +343,8 @@ internal static class ExportsDefinitions0
     {
         return new[]
         {
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"NationalInstruments.SourceModel.Node","Metadata", StandardDictionaryGeneratorStub.Merge("OverloadGroup", "NI:RoundToNearest","ExportTypeIdentity", "NationalInstruments.SourceModel.Node"),"Accessors", 33554882)), 
-            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.Merge("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.Merge("XmlLocalName", new[]{@"TimestampRoundToNearest",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.TimestampRoundToNearest(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668819))
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.d("ContractName", @"NationalInstruments.SourceModel.Node","Metadata", StandardDictionaryGeneratorStub.c("OverloadGroup", "NI:RoundToNearest","ExportTypeIdentity", "NationalInstruments.SourceModel.Node"),"Accessors", 33554882)), 
+            CachingStub0.CreateExportDefinition(pd, StandardDictionaryGeneratorStub.e("ContractName", @"NationalInstruments.SourceModel.Persistence.XmlParserFactoryMethod","Metadata", StandardDictionaryGeneratorStub.d("XmlLocalName", new[]{@"TimestampRoundToNearest",},"XmlNamespace", new[]{@"http://www.ni.com/LabVIEW.VI",},"ExportTypeIdentity", @"NationalInstruments.VI.SourceModel.TimestampRoundToNearest(NationalInstruments.SourceModel.IElementCreateInfo)"),"MembertType", global::System.Reflection.MemberTypes.Method,"Accessors", 100668819))
         };
     }
 }

@@ -8,7 +8,7 @@ internal static partial class ExportsDefinitions0
     /// Weight 0.55 and HasIncompleteFeatureToggles false. Compare the provider in axx, which has
     /// weight 0.1 and the flag set to true. Image is an explicit null entry.
     /// </summary>
-    internal static IEnumerable<ExportDefinition> awz(ComposablePartDefinition partDefinition) {yield return CachingStub0.CreateExportDefinition(partDefinition, global::System.Collections.Generic.StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IUserPreferencesProvider", "Metadata", global::System.Collections.Generic.StandardDictionaryGeneratorStub.e("Image", null, "Weight", (object)0.55D, "HasIncompleteFeatureToggles", (object)false, "ExportTypeIdentity", "NationalInstruments.Shell.IUserPreferencesProvider"), "Accessors", (object)33555983));}
+    internal static IEnumerable<ExportDefinition> awz(ComposablePartDefinition partDefinition) {yield return CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IUserPreferencesProvider", "Metadata", StandardDictionaryGeneratorStub.e("Image", null, "Weight", (object)0.55D, "HasIncompleteFeatureToggles", (object)false, "ExportTypeIdentity", "NationalInstruments.Shell.IUserPreferencesProvider"), "Accessors", (object)33555983));}
 }
 
 internal static partial class ExportsDefinitions0
@@ -74,13 +74,13 @@ internal static partial class ExportsDefinitions0
         // The document type is found through the file-type key contract, while the identity names
         // the concrete type. The metadata dictionary is passed in whole, so every key above
         // becomes visible to importers.
-        yield return CachingStub0.CreateExportDefinition(partDefinition, global::System.Collections.Generic.StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.Envoys.ExportDocumentAndFileTypeKey", "Metadata", metadata, "Accessors", (object)33555988));
+        yield return CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.Envoys.ExportDocumentAndFileTypeKey", "Metadata", metadata, "Accessors", (object)33555988));
     }
 }
 
 internal static partial class ExportsDefinitions0
 {
-    internal static IEnumerable<ExportDefinition> axb(ComposablePartDefinition partDefinition) {yield return CachingStub0.CreateExportDefinition(partDefinition, global::System.Collections.Generic.StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Design.IFixedPointConfiguratorAnalysis", "Metadata", global::System.Collections.Generic.StandardDictionaryGeneratorStub.b("ExportTypeIdentity", "NationalInstruments.Design.IFixedPointConfiguratorAnalysis"), "Accessors", (object)33556004));}
+    internal static IEnumerable<ExportDefinition> axb(ComposablePartDefinition partDefinition) {yield return CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Design.IFixedPointConfiguratorAnalysis", "Metadata", StandardDictionaryGeneratorStub.b("ExportTypeIdentity", "NationalInstruments.Design.IFixedPointConfiguratorAnalysis"), "Accessors", (object)33556004));}
 }
 
 internal static partial class ExportsDefinitions0
@@ -89,7 +89,7 @@ internal static partial class ExportsDefinitions0
     /// This push-command content binds to two keywords: the VI document element name in its
     /// namespace form, and the diagram edit control type name.
     /// </summary>
-    internal static IEnumerable<ExportDefinition> axc(ComposablePartDefinition partDefinition) {yield return CachingStub0.CreateExportDefinition(partDefinition, global::System.Collections.Generic.StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IPushCommandContent", "Metadata", global::System.Collections.Generic.StandardDictionaryGeneratorStub.c("BindsToKeywords", new string[] {
+    internal static IEnumerable<ExportDefinition> axc(ComposablePartDefinition partDefinition) {yield return CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IPushCommandContent", "Metadata", StandardDictionaryGeneratorStub.c("BindsToKeywords", new string[] {
                     "{http://www.ni.com/LabVIEW.VI}VIDocument",
                     "NationalInstruments.MocCommon.Design.DiagramDocumentEditControl"}, "ExportTypeIdentity", "NationalInstruments.Shell.IPushCommandContent"), "Accessors", (object)33556006));}
 }
@@ -100,11 +100,11 @@ internal static partial class ExportsDefinitions0
         // This export and the next share one Accessors value, so one member is offered under two
         // contracts. The Categories arrays must match, or the hit actions and their metadata fall
         // out of step.
-        yield return CachingStub0.CreateExportDefinition(partDefinition, global::System.Collections.Generic.StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Search.HitActions", "Metadata", global::System.Collections.Generic.StandardDictionaryGeneratorStub.d("Categories", new string[] {
+        yield return CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Search.HitActions", "Metadata", StandardDictionaryGeneratorStub.d("Categories", new string[] {
                     "Palette::Panel"}, "ExportTypeIdentity", "NationalInstruments.Search.HitActions", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33556012));
         // The counterpart of the previous export. Keep it identical apart from the contract name
         // and ExportTypeIdentity.
-        yield return CachingStub0.CreateExportDefinition(partDefinition, global::System.Collections.Generic.StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Search.IHitActionsMetadata", "Metadata", global::System.Collections.Generic.StandardDictionaryGeneratorStub.d("Categories", new string[] {
+        yield return CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Search.IHitActionsMetadata", "Metadata", StandardDictionaryGeneratorStub.d("Categories", new string[] {
                     "Palette::Panel"}, "ExportTypeIdentity", "NationalInstruments.Search.IHitActionsMetadata", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33556012));
     }
 }
@@ -114,9 +114,9 @@ internal static partial class ExportsDefinitions0
     internal static IEnumerable<ExportDefinition> axe(ComposablePartDefinition partDefinition) {
         // This follows the same paired pattern as the panel hit actions, but for the diagram
         // palette category.
-        yield return CachingStub0.CreateExportDefinition(partDefinition, global::System.Collections.Generic.StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Search.HitActions", "Metadata", global::System.Collections.Generic.StandardDictionaryGeneratorStub.d("Categories", new string[] {
+        yield return CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Search.HitActions", "Metadata", StandardDictionaryGeneratorStub.d("Categories", new string[] {
                     "Palette::Diagram"}, "ExportTypeIdentity", "NationalInstruments.Search.HitActions", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33556013));
-        yield return CachingStub0.CreateExportDefinition(partDefinition, global::System.Collections.Generic.StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Search.IHitActionsMetadata", "Metadata", global::System.Collections.Generic.StandardDictionaryGeneratorStub.d("Categories", new string[] {
+        yield return CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Search.IHitActionsMetadata", "Metadata", StandardDictionaryGeneratorStub.d("Categories", new string[] {
                     "Palette::Diagram"}, "ExportTypeIdentity", "NationalInstruments.Search.IHitActionsMetadata", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33556013));
     }
 }
@@ -127,10 +127,10 @@ internal static partial class ExportsDefinitions0
         // The index generator and its metadata share one Accessors value. Category, DisplayName,
         // ClientIds and Weight repeat in both and must change together. The panel index weighs 0.9
         // here, against 0.8 for the diagram index.
-        yield return CachingStub0.CreateExportDefinition(partDefinition, global::System.Collections.Generic.StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Search.IndexGeneratorNonPersistent", "Metadata", global::System.Collections.Generic.StandardDictionaryGeneratorStub.f("Category", "Palette::Panel", "DisplayName", "Palette \"G-Panel\"", "ClientIds", new string[] {
+        yield return CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Search.IndexGeneratorNonPersistent", "Metadata", StandardDictionaryGeneratorStub.f("Category", "Palette::Panel", "DisplayName", "Palette \"G-Panel\"", "ClientIds", new string[] {
                     "{C4421260-2122-48A1-B7A8-3910667D2D0A}"}, "Weight", (object)0.9D, "ExportTypeIdentity", "NationalInstruments.Search.IndexGeneratorNonPersistent"), "Accessors", (object)33556014));
         // This must carry the same metadata values as the generator export above.
-        yield return CachingStub0.CreateExportDefinition(partDefinition, global::System.Collections.Generic.StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Search.IIndexMetadata", "Metadata", global::System.Collections.Generic.StandardDictionaryGeneratorStub.f("Category", "Palette::Panel", "DisplayName", "Palette \"G-Panel\"", "ClientIds", new string[] {
+        yield return CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Search.IIndexMetadata", "Metadata", StandardDictionaryGeneratorStub.f("Category", "Palette::Panel", "DisplayName", "Palette \"G-Panel\"", "ClientIds", new string[] {
                     "{C4421260-2122-48A1-B7A8-3910667D2D0A}"}, "Weight", (object)0.9D, "ExportTypeIdentity", "NationalInstruments.Search.IIndexMetadata"), "Accessors", (object)33556014));
     }
 }
@@ -140,17 +140,17 @@ internal static partial class ExportsDefinitions0
     internal static IEnumerable<ExportDefinition> axg(ComposablePartDefinition partDefinition) {
         // This is the diagram counterpart of the panel index pair, with weight 0.8. Keep it in
         // step with the IIndexMetadata export that follows.
-        yield return CachingStub0.CreateExportDefinition(partDefinition, global::System.Collections.Generic.StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Search.IndexGeneratorNonPersistent", "Metadata", global::System.Collections.Generic.StandardDictionaryGeneratorStub.f("Category", "Palette::Diagram", "DisplayName", "Palette \"G-Diagramm\"", "ClientIds", new string[] {
+        yield return CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Search.IndexGeneratorNonPersistent", "Metadata", StandardDictionaryGeneratorStub.f("Category", "Palette::Diagram", "DisplayName", "Palette \"G-Diagramm\"", "ClientIds", new string[] {
                     "{C4421260-2122-48A1-B7A8-3910667D2D0A}"}, "Weight", (object)0.8D, "ExportTypeIdentity", "NationalInstruments.Search.IndexGeneratorNonPersistent"), "Accessors", (object)33556015));
         // This must carry the same metadata values as the generator export above.
-        yield return CachingStub0.CreateExportDefinition(partDefinition, global::System.Collections.Generic.StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Search.IIndexMetadata", "Metadata", global::System.Collections.Generic.StandardDictionaryGeneratorStub.f("Category", "Palette::Diagram", "DisplayName", "Palette \"G-Diagramm\"", "ClientIds", new string[] {
+        yield return CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Search.IIndexMetadata", "Metadata", StandardDictionaryGeneratorStub.f("Category", "Palette::Diagram", "DisplayName", "Palette \"G-Diagramm\"", "ClientIds", new string[] {
                     "{C4421260-2122-48A1-B7A8-3910667D2D0A}"}, "Weight", (object)0.8D, "ExportTypeIdentity", "NationalInstruments.Search.IIndexMetadata"), "Accessors", (object)33556015));
     }
 }
 
 internal static partial class ExportsDefinitions0
 {
-    internal static IEnumerable<ExportDefinition> axh(ComposablePartDefinition partDefinition) {yield return CachingStub0.CreateExportDefinition(partDefinition, global::System.Collections.Generic.StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.ContextualHelp.IContextHelpContentProvider", "Metadata", global::System.Collections.Generic.StandardDictionaryGeneratorStub.b("ExportTypeIdentity", "NationalInstruments.ContextualHelp.IContextHelpContentProvider"), "Accessors", (object)33556016));}
+    internal static IEnumerable<ExportDefinition> axh(ComposablePartDefinition partDefinition) {yield return CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.ContextualHelp.IContextHelpContentProvider", "Metadata", StandardDictionaryGeneratorStub.b("ExportTypeIdentity", "NationalInstruments.ContextualHelp.IContextHelpContentProvider"), "Accessors", (object)33556016));}
 }
 
 internal static partial class ExportsDefinitions0
@@ -159,19 +159,19 @@ internal static partial class ExportsDefinitions0
     /// These loaders share the Diagram palette identifier and differ only in their BindsToKeywords
     /// entry. The keyword decides which loader takes part.
     /// </summary>
-    internal static IEnumerable<ExportDefinition> axi(ComposablePartDefinition partDefinition) {yield return CachingStub0.CreateExportDefinition(partDefinition, global::System.Collections.Generic.StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", global::System.Collections.Generic.StandardDictionaryGeneratorStub.e("PaletteIdentifier", "Diagram", "BindsToKeywords", new string[] {
+    internal static IEnumerable<ExportDefinition> axi(ComposablePartDefinition partDefinition) {yield return CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", StandardDictionaryGeneratorStub.e("PaletteIdentifier", "Diagram", "BindsToKeywords", new string[] {
                     "Modes"}, "ExportTypeIdentity", "NationalInstruments.SourceModel.IPaletteLoader", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33556017));}
 }
 
 internal static partial class ExportsDefinitions0
 {
-    internal static IEnumerable<ExportDefinition> axj(ComposablePartDefinition partDefinition) {yield return CachingStub0.CreateExportDefinition(partDefinition, global::System.Collections.Generic.StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", global::System.Collections.Generic.StandardDictionaryGeneratorStub.e("PaletteIdentifier", "Diagram", "BindsToKeywords", new string[] {
+    internal static IEnumerable<ExportDefinition> axj(ComposablePartDefinition partDefinition) {yield return CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", StandardDictionaryGeneratorStub.e("PaletteIdentifier", "Diagram", "BindsToKeywords", new string[] {
                     "Overloads"}, "ExportTypeIdentity", "NationalInstruments.SourceModel.IPaletteLoader", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33556018));}
 }
 
 internal static partial class ExportsDefinitions0
 {
-    internal static IEnumerable<ExportDefinition> axk(ComposablePartDefinition partDefinition) {yield return CachingStub0.CreateExportDefinition(partDefinition, global::System.Collections.Generic.StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", global::System.Collections.Generic.StandardDictionaryGeneratorStub.e("PaletteIdentifier", "Diagram", "BindsToKeywords", new string[] {
+    internal static IEnumerable<ExportDefinition> axk(ComposablePartDefinition partDefinition) {yield return CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", StandardDictionaryGeneratorStub.e("PaletteIdentifier", "Diagram", "BindsToKeywords", new string[] {
                     "Replacements"}, "ExportTypeIdentity", "NationalInstruments.SourceModel.IPaletteLoader", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33556019));}
 }
 
@@ -181,7 +181,7 @@ internal static partial class ExportsDefinitions0
     /// Weight 0.1 and UserCreatable true apply only to contexts that match one of the three listed
     /// keywords.
     /// </summary>
-    internal static IEnumerable<ExportDefinition> axl(ComposablePartDefinition partDefinition) {yield return CachingStub0.CreateExportDefinition(partDefinition, global::System.Collections.Generic.StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IPaletteType", "Metadata", global::System.Collections.Generic.StandardDictionaryGeneratorStub.i("PaletteIdentifier", "Diagram", "PaletteTypeIdentifier", "DiagramPaletteType", "PaletteName", "Palette \"G-Diagramm\"", "Weight", (object)0.1D, "UserCreatable", (object)true, "BindsToKeywords", new string[] {
+    internal static IEnumerable<ExportDefinition> axl(ComposablePartDefinition partDefinition) {yield return CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IPaletteType", "Metadata", StandardDictionaryGeneratorStub.i("PaletteIdentifier", "Diagram", "PaletteTypeIdentifier", "DiagramPaletteType", "PaletteName", "Palette \"G-Diagramm\"", "Weight", (object)0.1D, "UserCreatable", (object)true, "BindsToKeywords", new string[] {
                     "NativeTarget",
                     "Fpga",
                     "VireoBrowserTarget"}, "ExportTypeIdentity", "NationalInstruments.SourceModel.IPaletteType", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33556020));}
@@ -193,7 +193,7 @@ internal static partial class ExportsDefinitions0
     /// NonShared creation policy: the container creates a new instance for every import, rather
     /// than handing out one shared instance.
     /// </summary>
-    internal static IEnumerable<ExportDefinition> axm(ComposablePartDefinition partDefinition) {yield return CachingStub0.CreateExportDefinition(partDefinition, global::System.Collections.Generic.StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.VI.Design.ProtectedVIDocument", "Metadata", global::System.Collections.Generic.StandardDictionaryGeneratorStub.c("ExportTypeIdentity", "NationalInstruments.VI.Design.ProtectedVIDocument", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.NonShared), "Accessors", (object)33556023));}
+    internal static IEnumerable<ExportDefinition> axm(ComposablePartDefinition partDefinition) {yield return CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.VI.Design.ProtectedVIDocument", "Metadata", StandardDictionaryGeneratorStub.c("ExportTypeIdentity", "NationalInstruments.VI.Design.ProtectedVIDocument", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.NonShared), "Accessors", (object)33556023));}
 }
 
 internal static partial class ExportsDefinitions0
@@ -201,7 +201,7 @@ internal static partial class ExportsDefinitions0
     internal static IEnumerable<ExportDefinition> axn(ComposablePartDefinition partDefinition) {
         // NonShared, so each consumer gets its own view-model provider. PresentationTypes is an
         // empty string here, not null.
-        yield return CachingStub0.CreateExportDefinition(partDefinition, global::System.Collections.Generic.StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IProvideViewModels", "Metadata", global::System.Collections.Generic.StandardDictionaryGeneratorStub.e("DiagramType", "NationalInstruments.VI.Design.VIDiagramControl", "PresentationTypes", "", "ExportTypeIdentity", "NationalInstruments.Shell.IProvideViewModels", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.NonShared), "Accessors", (object)33556095));
+        yield return CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IProvideViewModels", "Metadata", StandardDictionaryGeneratorStub.e("DiagramType", "NationalInstruments.VI.Design.VIDiagramControl", "PresentationTypes", "", "ExportTypeIdentity", "NationalInstruments.Shell.IProvideViewModels", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.NonShared), "Accessors", (object)33556095));
     }
 }
 
@@ -210,7 +210,7 @@ internal static partial class ExportsDefinitions0
     internal static IEnumerable<ExportDefinition> axo(ComposablePartDefinition partDefinition) {
         // ProvidedInterface lists two entries and ImmediateBind lists one. Consumers that pair
         // these arrays by index see only the first entry with a flag.
-        yield return CachingStub0.CreateExportDefinition(partDefinition, global::System.Collections.Generic.StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", "Metadata", global::System.Collections.Generic.StandardDictionaryGeneratorStub.e("ProvidedInterface", new string[] {
+        yield return CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.Envoys.IEnvoyServiceFactory", "Metadata", StandardDictionaryGeneratorStub.e("ProvidedInterface", new string[] {
                     "NationalInstruments.VI.Design.NativeTargetRuntimeServices,NationalInstruments.SourceModel.Envoys.EnvoyService",
                     "NationalInstruments.SourceModel.Envoys.IBindOnTargetedService"}, "BindsToModelDefinitionType", new string[] {
                     "NationalInstruments.LabVIEW.VI.Modeling.VirtualInstrument"}, "ImmediateBind", new bool[] {
@@ -224,7 +224,7 @@ internal static partial class ExportsDefinitions0
     /// No creation policy is given here, unlike the Shared loaders, so the container's default
     /// policy applies.
     /// </summary>
-    internal static IEnumerable<ExportDefinition> axp(ComposablePartDefinition partDefinition) {yield return CachingStub0.CreateExportDefinition(partDefinition, global::System.Collections.Generic.StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", global::System.Collections.Generic.StandardDictionaryGeneratorStub.c("PaletteIdentifier", "PaletteEditor", "ExportTypeIdentity", "NationalInstruments.SourceModel.IPaletteLoader"), "Accessors", (object)33556198));}
+    internal static IEnumerable<ExportDefinition> axp(ComposablePartDefinition partDefinition) {yield return CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", StandardDictionaryGeneratorStub.c("PaletteIdentifier", "PaletteEditor", "ExportTypeIdentity", "NationalInstruments.SourceModel.IPaletteLoader"), "Accessors", (object)33556198));}
 }
 
 internal static partial class ExportsDefinitions0
@@ -233,7 +233,7 @@ internal static partial class ExportsDefinitions0
     /// This binds to the VI diagram control only, and is narrower than the two-keyword export in
     /// axc.
     /// </summary>
-    internal static IEnumerable<ExportDefinition> axq(ComposablePartDefinition partDefinition) {yield return CachingStub0.CreateExportDefinition(partDefinition, global::System.Collections.Generic.StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IPushCommandContent", "Metadata", global::System.Collections.Generic.StandardDictionaryGeneratorStub.c("BindsToKeywords", new string[] {
+    internal static IEnumerable<ExportDefinition> axq(ComposablePartDefinition partDefinition) {yield return CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IPushCommandContent", "Metadata", StandardDictionaryGeneratorStub.c("BindsToKeywords", new string[] {
                     "NationalInstruments.VI.Design.VIDiagramControl"}, "ExportTypeIdentity", "NationalInstruments.Shell.IPushCommandContent"), "Accessors", (object)33556200));}
 }
 
@@ -242,8 +242,8 @@ internal static partial class ExportsDefinitions0
     internal static IEnumerable<ExportDefinition> axr(ComposablePartDefinition partDefinition) {
         // Both exports in this method carry the same contract, metadata and Accessors value. Each
         // enumeration therefore yields two equal definitions.
-        yield return CachingStub0.CreateExportDefinition(partDefinition, global::System.Collections.Generic.StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IProvideViewModels", "Metadata", global::System.Collections.Generic.StandardDictionaryGeneratorStub.e("DiagramType", "NationalInstruments.VI.Design.VIDiagramControl", "PresentationTypes", "", "ExportTypeIdentity", "NationalInstruments.Shell.IProvideViewModels", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.NonShared), "Accessors", (object)33556203));
-        yield return CachingStub0.CreateExportDefinition(partDefinition, global::System.Collections.Generic.StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IProvideViewModels", "Metadata", global::System.Collections.Generic.StandardDictionaryGeneratorStub.e("DiagramType", "NationalInstruments.VI.Design.VIDiagramControl", "PresentationTypes", "", "ExportTypeIdentity", "NationalInstruments.Shell.IProvideViewModels", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.NonShared), "Accessors", (object)33556203));
+        yield return CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IProvideViewModels", "Metadata", StandardDictionaryGeneratorStub.e("DiagramType", "NationalInstruments.VI.Design.VIDiagramControl", "PresentationTypes", "", "ExportTypeIdentity", "NationalInstruments.Shell.IProvideViewModels", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.NonShared), "Accessors", (object)33556203));
+        yield return CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IProvideViewModels", "Metadata", StandardDictionaryGeneratorStub.e("DiagramType", "NationalInstruments.VI.Design.VIDiagramControl", "PresentationTypes", "", "ExportTypeIdentity", "NationalInstruments.Shell.IProvideViewModels", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.NonShared), "Accessors", (object)33556203));
     }
 }
 
@@ -253,14 +253,14 @@ internal static partial class ExportsDefinitions0
     /// This loader, and the ones in axt and axv, declare the same palette and keyword metadata.
     /// They differ only in their Accessors values, so each is a separate member.
     /// </summary>
-    internal static IEnumerable<ExportDefinition> axs(ComposablePartDefinition partDefinition) {yield return CachingStub0.CreateExportDefinition(partDefinition, global::System.Collections.Generic.StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", global::System.Collections.Generic.StandardDictionaryGeneratorStub.e("PaletteIdentifier", "Diagram", "BindsToKeywords", new string[] {
+    internal static IEnumerable<ExportDefinition> axs(ComposablePartDefinition partDefinition) {yield return CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", StandardDictionaryGeneratorStub.e("PaletteIdentifier", "Diagram", "BindsToKeywords", new string[] {
                     "NativeTarget",
                     "SCL"}, "ExportTypeIdentity", "NationalInstruments.SourceModel.IPaletteLoader", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33556230));}
 }
 
 internal static partial class ExportsDefinitions0
 {
-    internal static IEnumerable<ExportDefinition> axt(ComposablePartDefinition partDefinition) {yield return CachingStub0.CreateExportDefinition(partDefinition, global::System.Collections.Generic.StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", global::System.Collections.Generic.StandardDictionaryGeneratorStub.e("PaletteIdentifier", "Diagram", "BindsToKeywords", new string[] {
+    internal static IEnumerable<ExportDefinition> axt(ComposablePartDefinition partDefinition) {yield return CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", StandardDictionaryGeneratorStub.e("PaletteIdentifier", "Diagram", "BindsToKeywords", new string[] {
                     "NativeTarget",
                     "SCL"}, "ExportTypeIdentity", "NationalInstruments.SourceModel.IPaletteLoader", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33556231));}
 }
@@ -271,12 +271,12 @@ internal static partial class ExportsDefinitions0
     /// No BindsToKeywords entry is given, so this loader's inclusion is decided by the palette
     /// identifier alone.
     /// </summary>
-    internal static IEnumerable<ExportDefinition> axu(ComposablePartDefinition partDefinition) {yield return CachingStub0.CreateExportDefinition(partDefinition, global::System.Collections.Generic.StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", global::System.Collections.Generic.StandardDictionaryGeneratorStub.d("PaletteIdentifier", "VILibrary", "ExportTypeIdentity", "NationalInstruments.SourceModel.IPaletteLoader", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33556232));}
+    internal static IEnumerable<ExportDefinition> axu(ComposablePartDefinition partDefinition) {yield return CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", StandardDictionaryGeneratorStub.d("PaletteIdentifier", "VILibrary", "ExportTypeIdentity", "NationalInstruments.SourceModel.IPaletteLoader", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33556232));}
 }
 
 internal static partial class ExportsDefinitions0
 {
-    internal static IEnumerable<ExportDefinition> axv(ComposablePartDefinition partDefinition) {yield return CachingStub0.CreateExportDefinition(partDefinition, global::System.Collections.Generic.StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", global::System.Collections.Generic.StandardDictionaryGeneratorStub.e("PaletteIdentifier", "Diagram", "BindsToKeywords", new string[] {
+    internal static IEnumerable<ExportDefinition> axv(ComposablePartDefinition partDefinition) {yield return CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", StandardDictionaryGeneratorStub.e("PaletteIdentifier", "Diagram", "BindsToKeywords", new string[] {
                     "NativeTarget",
                     "SCL"}, "ExportTypeIdentity", "NationalInstruments.SourceModel.IPaletteLoader", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33556233));}
 }
@@ -287,7 +287,7 @@ internal static partial class ExportsDefinitions0
     /// This loader binds to the VirtualInstrument keyword, but it is dropped whenever the SCL
     /// keyword is also present. The SCL-bound loaders elsewhere in this class cover that case.
     /// </summary>
-    internal static IEnumerable<ExportDefinition> axw(ComposablePartDefinition partDefinition) {yield return CachingStub0.CreateExportDefinition(partDefinition, global::System.Collections.Generic.StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", global::System.Collections.Generic.StandardDictionaryGeneratorStub.f("PaletteIdentifier", "Diagram", "BindsToKeywords", new string[] {
+    internal static IEnumerable<ExportDefinition> axw(ComposablePartDefinition partDefinition) {yield return CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.SourceModel.IPaletteLoader", "Metadata", StandardDictionaryGeneratorStub.f("PaletteIdentifier", "Diagram", "BindsToKeywords", new string[] {
                     "NationalInstruments.LabVIEW.VI.Modeling.VirtualInstrument"}, "ExcludedIfKeywords", new string[] {
                     "SCL"}, "ExportTypeIdentity", "NationalInstruments.SourceModel.IPaletteLoader", "System.ComponentModel.Composition.CreationPolicy", (object)global::System.ComponentModel.Composition.CreationPolicy.Shared), "Accessors", (object)33556259));}
 }
@@ -298,5 +298,5 @@ internal static partial class ExportsDefinitions0
     /// This is the second preferences provider. Its flag is true, so feature-toggle handling
     /// applies to it and not to the provider in awz.
     /// </summary>
-    internal static IEnumerable<ExportDefinition> axx(ComposablePartDefinition partDefinition) {yield return CachingStub0.CreateExportDefinition(partDefinition, global::System.Collections.Generic.StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IUserPreferencesProvider", "Metadata", global::System.Collections.Generic.StandardDictionaryGeneratorStub.e("Weight", (object)0.1D, "Image", null, "HasIncompleteFeatureToggles", (object)true, "ExportTypeIdentity", "NationalInstruments.Shell.IUserPreferencesProvider"), "Accessors", (object)33556260));}
+    internal static IEnumerable<ExportDefinition> axx(ComposablePartDefinition partDefinition) {yield return CachingStub0.CreateExportDefinition(partDefinition, StandardDictionaryGeneratorStub.d("ContractName", "NationalInstruments.Shell.IUserPreferencesProvider", "Metadata", StandardDictionaryGeneratorStub.e("Weight", (object)0.1D, "Image", null, "HasIncompleteFeatureToggles", (object)true, "ExportTypeIdentity", "NationalInstruments.Shell.IUserPreferencesProvider"), "Accessors", (object)33556260));}
 }

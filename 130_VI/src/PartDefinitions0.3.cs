@@ -12,7 +12,7 @@ using System.ComponentModel.Composition.Primitives;
 /// because they take addresses of static methods through function pointers. Callers need an
 /// assembly compiled with unsafe code enabled.
 /// </summary>
-public static class PartDefinitions0
+public static partial class PartDefinitions0
 {
     /// <summary>
     /// du is the first part in this class. Its exports come from ExportsDefinitions0.adm, and the

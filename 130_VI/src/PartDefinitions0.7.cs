@@ -11,7 +11,7 @@ using NationalInstruments;
 /// its import callback (or zero), and a pointer to its export callback. Nothing here stores the
 /// result, so every call runs CreatePartDefinition again and returns whatever it yields.
 /// </summary>
-public static class PartDefinitions0
+public static partial class PartDefinitions0
 {
 	/// <summary>
 	/// Marked unsafe because taking the address of a static method as a delegate* function pointer

@@ -6,5 +6,7 @@ namespace NationalInstruments.ExecutionFramework
 	/// </summary>
 	public interface ITopLevelExecutable : IExecutable
 	{
+		/// <summary>Whether a run of it as the top level is in progress (from its start, before the target reports it running).</summary>
+		bool IsRunInProgressAsTopLevel { get; }
 	}
 }

@@ -292,6 +292,25 @@ namespace NationalInstruments.PanelRuntime
             InvokeMethodAsync(() => this.SaveImageCoreAsync(filePath, backgroundColor)).SynchronouslyWait();
         } // SaveImage
 
+        /// <summary>
+        /// Gets an image of the control's visible parts, drawn over the given background color, as image data.
+        /// </summary>
+        /// <param name="backgroundColor">The background color of the image.</param>
+        /// <returns>The image's pixels, one row per first index.</returns>
+        public uint[,] GetImage(uint backgroundColor)
+        {
+            ThrowUnsupportedIfOnHtml();
+            return InvokeMethod<uint, uint[,]>(color =>
+            {
+                IEnumerable<FrameworkElement> visuals = this.GetVisibleParts();
+                using (EnsureVisuals(visuals))
+                {
+                    return PanelProxyHelper.ConvertBitmapSourceToImageData(Host.GetSharedExportedValueOrDefault<IVisualRenderer>()
+                        .RenderVisualsToBitmap(visuals, BrushToUInt32Converter.ConvertUInt32ToBrush(color)));
+                }
+            }, backgroundColor);
+        }
+
         private async Task SaveImageCoreAsync(string filePath, uint backgroundColor)
         {
             // Controls on an unselected tab page or controls that are hidden cannot be rendered,

@@ -25,7 +25,7 @@ namespace NationalInstruments.Restricted.CCode.Tests
         }
 
         // A terminal's variable as the node hands it to its dataflow node.
-        private static VariableInfo Info(string name, NationalInstruments.SourceModel.Direction direction, ValriTor type)
+        internal static VariableInfo Info(string name, NationalInstruments.SourceModel.Direction direction, ValriTor type)
         {
             var variable = new Variable();
             variable.Name = name;
@@ -34,7 +34,7 @@ namespace NationalInstruments.Restricted.CCode.Tests
             return new VariableInfo(variable);
         }
 
-        private static CNodeDfirNode CreateNode(string code, params VariableInfo[] terminals)
+        internal static CNodeDfirNode CreateNode(string code, params VariableInfo[] terminals)
         {
             var host = CLexingTests.Compose(typeof(ContextualHelp.HelpIndexPathLookup));
             var provider = new LanguageServiceProvider(new CLexingTests.CLanguageServices(), host, null);

@@ -2,6 +2,7 @@ using System.ComponentModel.Composition.Hosting;
 using System.Linq;
 using NationalInstruments.ComponentEditor.SourceModel;
 using NationalInstruments.Composition;
+using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
 using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.Shell;
@@ -57,6 +58,27 @@ namespace NationalInstruments.Tests.ComponentEditor
             Assert.Equal("Interactive", buildSpecification.ReferencingEnvoy.Name.Last);
             Assert.NotNull(buildSpecification.ReferencingEnvoy.GetTargetScopeService());
             Assert.Same(project.GetDefaultComponent().DefaultConfiguration, buildSpecification.TopLevelComponentConfigurationReference.Configuration);
+        }
+
+        [Fact]
+        public void TheRuntimeGroupsDebuggingCheckBoxSetsTheDebuggingTheBuildReads()
+        {
+            var configuration = ((ComponentDefinition)CreateComponent().ReferenceDefinition).DefaultConfiguration;
+            var properties = (BuildableComponentSubtypeProperties)configuration.ComponentSubtypeProperties;
+            // The instance 313's native application content adds to its runtime group, over the configuration in edit.
+            var instance = global::NationalInstruments.ComponentEditor.Design.ComponentCommands.EnableDebuggingCommand.SetParameter(
+                new global::NationalInstruments.MocCommon.Components.Design.ComponentConfigurationViewModel(configuration));
+            var command = (ShellRelayCommand)instance.Command;
+            var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+            var execute = (ShellRelayCommand.ExecuteHandler)typeof(ShellRelayCommand).GetField("_execute", flags).GetValue(command);
+            var canExecute = (ShellRelayCommand.CanExecuteHandler)typeof(ShellRelayCommand).GetField("_canExecute", flags).GetValue(command);
+
+            execute(new CheckableCommandParameter { Parameter = instance.CommandParameter, IsChecked = true }, null, null);
+            var shown = new CheckableCommandParameter { Parameter = instance.CommandParameter };
+
+            Assert.True(properties.EnableDebugging);
+            Assert.True(canExecute(shown, null, null));
+            Assert.True(shown.IsChecked);
         }
 
         private static Envoy CreateComponent()

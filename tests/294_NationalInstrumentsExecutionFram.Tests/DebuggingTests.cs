@@ -29,6 +29,8 @@ namespace NationalInstruments.ExecutionFramework.Tests
 
 			public bool MatchesUnmodifiedSource => true;
 
+			public bool IsRunInProgressAsTopLevel => false;
+
 			public bool IsInitialized => true;
 
 			public ISimpleExecutionState CurrentSimpleExecutionState => null;

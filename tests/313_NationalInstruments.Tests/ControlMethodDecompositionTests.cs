@@ -83,5 +83,23 @@ namespace NationalInstruments.NativeTarget.Compiler.Tests
             Assert.Equal(new[] { "include shift key", "include control key", "shortcut key" }, bundle.PropertyItems.Select(item => item.Property.Path.ToString()));
             Assert.Equal(Enumerable.Range(9, 3).Select(i => infoCall.Terminals[i]), bundle.PropertyItems.Select(item => item.Terminal.GetImmediateSourceTerminal()));
         }
+
+        [Fact]
+        public void SetMenuItemInfoDefaultsAnUnwiredShortcutAndTellsTheCallWhichInputsWereWired()
+        {
+            var root = DfirRoot.Create();
+            var menuType = DotNetValriTorHelper.CreateControlReferenceValriTorForDotNetType(typeof(NationalInstruments.PanelRuntime.ApplicationMenuProxy), null, null, null);
+            var set = SetMenuItemInfoNode.Create(root.BlockDiagram, menuType);
+            var enabled = Constant.Create(root.BlockDiagram, true, SolvaNia.Boolean);
+            WiringHelpers.WireTogether(enabled.OutputTerminal, set.IsEnabledTerminal);
+
+            Decompose(root, "MenuItemNodesDecompositionStep");
+
+            var call = root.BlockDiagram.Nodes.OfType<Frame>().Single().Diagram.Nodes.OfType<MethodCall>().Single();
+            Assert.Equal("SetMenuItemInfo", call.MethodSignature.GetName());
+            Assert.All(Enumerable.Range(8, 3), i => Assert.IsType<Constant>(call.Terminals[i].GetImmediateSourceTerminal().ParentNode));
+            var status = Assert.IsType<Constant>(call.Terminals[11].GetImmediateSourceTerminal().ParentNode);
+            Assert.Equal(new[] { false, true, false, false }, (bool[])status.Value);
+        }
     }
 }

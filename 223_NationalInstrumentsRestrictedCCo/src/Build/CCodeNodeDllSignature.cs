@@ -4,8 +4,8 @@ using System.Runtime.Serialization;
 using System.Security.Permissions;
 using NationalInstruments.Compiler;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Destifier;
 using NationalInstruments.Dfir;
+using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Linking;
 using NationalInstruments.NativeTarget.Compiler;
 using NationalInstruments.VI.Compiler;
@@ -35,13 +35,13 @@ namespace NationalInstruments.Restricted.CCode.Build
         /// Parameters get empty names and take their passing rules from each parameter type. Any
         /// threading restriction on the method type gives the call UI thread affinity.
         /// </summary>
-        public CCodeNodeDllSignature(string dllPath, ExtendedQualifiedName sourceModelName, ValriTor methodType,
+        public CCodeNodeDllSignature(string dllPath, CompilableDefinitionName sourceModelName, ValriTor methodType,
             Reentrancy reentrancy, bool isYielding, bool isFunctional, bool shouldAlwaysInline, bool mayWantToInline, ExecutionPriority priority)
             : base(sourceModelName,
                 methodType.GetParameters().Select((type, index) => new CompileSignatureParameter(string.Empty, string.Empty,
                     type, type.GetInputParameterPassingRule(), type.GetOutputParameterPassingRule(), index)),
                 methodType.GetDeclaringType(), reentrancy, isYielding, isFunctional,
-                NativeMethodType.GetThreadingRestriction(methodType) == NativeMethodThreadingRestriction.None ? ThreadAffinity.None : ThreadAffinity.UI, shouldAlwaysInline, mayWantToInline, priority,
+                NativeMethodType.GetThreadingRestriction(methodType) == NativeMethodThreadingRestriction.None ? ThreadAffinity.Either : ThreadAffinity.UserInterface, shouldAlwaysInline, mayWantToInline, priority,
                 NativeMethodType.GetNativeCallingConvention(methodType),
                 Enumerable.Empty<string>(), ClassRuntimeNameMapping.Empty)
         {

@@ -10,7 +10,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
 using NationalInstruments.Composition;
 using NationalInstruments.Compiler;
-using NationalInstruments.Destifier;
 using NationalInstruments.Dfir;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.NativeTarget.Compiler;
@@ -48,7 +47,7 @@ namespace NationalInstruments.Restricted.CCode.Build
         private readonly IQualifiedScope _compilerScope;
 
         private readonly object _activeBuildsLock = new object();
-        private readonly List<Tuple<SpecAndQName, object>> _activeBuilds = new List<Tuple<SpecAndQName, object>>();
+        private readonly List<Tuple<CompileSpecification, object>> _activeBuilds = new List<Tuple<CompileSpecification, object>>();
         
         internal CDllCompileHandler(ICompositionHost host, NativeTargetCompiler compiler,
             IScheduledActivityManager scheduledActivityManager, IQualifiedScope compilerScope)
@@ -94,8 +93,8 @@ namespace NationalInstruments.Restricted.CCode.Build
             return null;
         }
 
-        public override async Task<Tuple<CompileCacheEntry, CompileSignature>> BackEndCompileAsyncCore(
-            SpecAndQName specAndQName,
+        public override async Task<Tuple<CompileCacheEntry, CompileSignature>> CompileCoreAsync(
+            CompileSpecification specAndQName,
             DfirRoot targetDfir,
             CompileCancellationToken cancellationToken,
             ProgressToken progressToken,
@@ -105,7 +104,7 @@ namespace NationalInstruments.Restricted.CCode.Build
 
             // The record is removed in finally, so a failed or cancelled build cannot leave its
             // entry or lock object in the list. Caching then runs outside the per-name lock.
-            Tuple<SpecAndQName, object> activeBuild = RecordBuildStarted(specAndQName);
+            Tuple<CompileSpecification, object> activeBuild = RecordBuildStarted(specAndQName);
 
             Tuple<IBuiltPackage, CompileSignature> packageAndSignature;
             try
@@ -119,11 +118,11 @@ namespace NationalInstruments.Restricted.CCode.Build
             return await CacheCompileResultsAsync(packageAndSignature.Item1, packageAndSignature.Item2, targetDfir, cancellationToken, progressToken, compileThreadState);
         }
 
-        internal Tuple<SpecAndQName, object> RecordBuildStarted(SpecAndQName specAndQName)
+        internal Tuple<CompileSpecification, object> RecordBuildStarted(CompileSpecification specAndQName)
         {
             lock (_activeBuildsLock)
             {
-                var existing = _activeBuilds.FirstOrDefault(pair => pair.Item1.QualifiedName == specAndQName.QualifiedName);
+                var existing = _activeBuilds.FirstOrDefault(pair => pair.Item1.Name == specAndQName.Name);
 
                 // Two build specifications point to the same name when a migration causes them to change. We can
                 // use the object passed into Monitor to differentiate subsequent references to the same file,
@@ -132,14 +131,14 @@ namespace NationalInstruments.Restricted.CCode.Build
 
                 // Every call adds its own entry, even when the name is already present. The lock
                 // object stays shared until no entry for the name remains.
-                var pair = new Tuple<SpecAndQName, object>(specAndQName, buildLock);
+                var pair = new Tuple<CompileSpecification, object>(specAndQName, buildLock);
                 _activeBuilds.Add(pair);
 
                 return pair;
             }
         }
 
-        internal void RecordBuildEnded(Tuple<SpecAndQName, object> buildRecord)
+        internal void RecordBuildEnded(Tuple<CompileSpecification, object> buildRecord)
         {
             lock (_activeBuildsLock)
             {
@@ -149,13 +148,13 @@ namespace NationalInstruments.Restricted.CCode.Build
             }
         }
 
-        async Task<Tuple<IBuiltPackage, CompileSignature>> GetPackageAndSignatureAsync(SpecAndQName specAndQName, 
+        async Task<Tuple<IBuiltPackage, CompileSignature>> GetPackageAndSignatureAsync(CompileSpecification specAndQName, 
             DfirRoot targetDfir, CompileCancellationToken cancellationToken,
             ProgressToken progressToken, CompileThreadState compileThreadState, object buildLock)
         {
             // Only the first resolved envoy is used. If none is found, the call fails with an
             // argument error.
-            Envoy nodeDllEnvoy = _compilerScope.Resolve(targetDfir.Name.Name).FirstOrDefault();
+            Envoy nodeDllEnvoy = _compilerScope.Resolve(targetDfir.Name.SourceName).FirstOrDefault();
             if (nodeDllEnvoy == null)
                 throw new ArgumentException("Could not resolve dfir name to source model.", "targetDfir");
 
@@ -171,17 +170,17 @@ namespace NationalInstruments.Restricted.CCode.Build
             throw new ArgumentException("Unexpected source model object referenced by target DFIR", "targetDfir");
         }
 
-        internal IBuiltPackage GetDummyBuiltPackage(SpecAndQName specAndQName)
+        internal IBuiltPackage GetDummyBuiltPackage(CompileSpecification specAndQName)
         {
             // Package with empty target and relative file paths.
-            return new FileOnDiskBuiltPackage(specAndQName, Compiler.TargetName, string.Empty, string.Empty);
+            return new FileOnDiskBuiltPackage(specAndQName, Compiler.TargetName, string.Empty, string.Empty, CompileMetadata.Empty);
         }
 
         /// <summary>
         /// Runs synchronously and returns a completed task, because the build holds a monitor
         /// throughout and C# does not allow await inside a lock.
         /// </summary>
-        internal Task<Tuple<IBuiltPackage, CompileSignature>> BackEndCompileNodeDllAsync(SpecAndQName specAndQName, DfirRoot targetDfir, CompileCancellationToken cancellationToken,
+        internal Task<Tuple<IBuiltPackage, CompileSignature>> BackEndCompileNodeDllAsync(CompileSpecification specAndQName, DfirRoot targetDfir, CompileCancellationToken cancellationToken,
             ProgressToken progressToken, CompileThreadState compileThreadState, object buildLock, Envoy nodeDllEnvoy)
         {
             CCodeNodeDll nodeDll;
@@ -212,7 +211,7 @@ namespace NationalInstruments.Restricted.CCode.Build
                     var compilerService = CompilerServiceHelper.GetCompilerService(nodeDllEnvoy);
                     var newProgressToken = new ProgressToken();
                     var newSource = CompileCancellationToken.CreateNewSource();
-                    compilerService.AsynchronousCompile(specAndQName.BuildSpec, null, newSource.Token, newProgressToken);
+                    compilerService.CompileAsync(specAndQName.BuildSpec, null, newSource.Token, newProgressToken);
                     CompileCanceledException.ThrowIt();
                 }
 
@@ -244,7 +243,7 @@ namespace NationalInstruments.Restricted.CCode.Build
             Compiler.AddToBuiltPackagesCache(package);
 
             var compileCacheEntry = await Compiler.CreateStandardCompileCacheEntryFromDfirRootAsync(
-                CompileState.BuildLVRT,
+                CompileState.Complete,
                 targetDfir,
                 package.Token,
                 compileThreadState
@@ -319,7 +318,7 @@ namespace NationalInstruments.Restricted.CCode.Build
             // priority.
             var methodType = CCodeMocPlugin.GetNodeFuncType(graph);
 
-            return new CCodeNodeDllSignature(dllPath, graph.Name, methodType, Reentrancy.NotReentrant, false, false, false, false, ExecutionPriority.Normal);
+            return new CCodeNodeDllSignature(dllPath, graph.Name, methodType, Reentrancy.None, false, false, false, false, ExecutionPriority.Normal);
         }
     }
 

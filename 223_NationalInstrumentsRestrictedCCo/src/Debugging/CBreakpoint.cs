@@ -173,7 +173,7 @@ namespace NationalInstruments.Restricted.CCode.Debugging
             var potentialDefinition = linkedEnvoy.GetOwningTrueTargetScope();
             if (potentialDefinition == null)
             {
-                Core.Log.ReportError(2796763506u, "A definition envoy should always have an owning target.");
+                NationalInstruments.Core.Log.ReportError(2796763506u, "A definition envoy should always have an owning target.");
             }
             if (potentialDefinition.IsDebugTarget())
             {

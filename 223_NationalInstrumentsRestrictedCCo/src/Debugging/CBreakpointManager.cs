@@ -97,7 +97,7 @@ namespace NationalInstruments.Restricted.CCode.Debugging
             if (breakpoint.TransactionManager != null)
             {
                 using (var transaction = breakpoint.TransactionManager.BeginTransaction("Update breakpoint line",
-                    TransactionPurpose.Neutral))
+                    TransactionPurpose.Preview))
                 {
                     // Range is assigned only inside a transaction that is then committed.
                     breakpoint.Range = new DocumentRange(newOffset, content);

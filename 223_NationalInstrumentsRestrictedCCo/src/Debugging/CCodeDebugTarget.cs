@@ -186,15 +186,15 @@ namespace NationalInstruments.Restricted.CCode.Debugging
         bool HasCDllDependencies(ITopLevelExecutable vi)
         {
             var targetScopingEnvoy = AssociatedEnvoy.GetSelfOwningTargetScope();
-            var extendedName = NationalInstruments.Compiler.ExtendedQualifiedNameHelper.ParseSimpleFullyQualifiedNameWithExtraNameInfo(vi.CompiledName);
-            // The parsed name is used only to find the envoy; First throws if it resolves to
+            var extendedName = vi.CompiledName;
+            // The name is used only to find the envoy; First throws if it resolves to
             // nothing. The name passed to the compiler is rebuilt from the envoy itself.
-            var viEnvoy = targetScopingEnvoy.TargetScope.Resolve(extendedName.Name).First();
+            var viEnvoy = targetScopingEnvoy.TargetScope.Resolve(extendedName.SourceName).First();
             var symbolTable = viEnvoy.ComputeSymbolTable();
-            extendedName = viEnvoy.CreateExtendedQualifiedName();
+            extendedName = viEnvoy.GetCompilableDefinitionName();
             return
                 Compiler.ReciteImmediateRuntimeDependencies(extendedName, symbolTable)
-                .SelectMany(eqn => targetScopingEnvoy.TargetScope.Resolve(eqn.Name))
+                .SelectMany(eqn => targetScopingEnvoy.TargetScope.Resolve(eqn.SourceName))
                 .Any(envoy => 
                 {
                     // These are the only currently known types of dependencies that require our debugger support.

@@ -164,7 +164,7 @@ namespace NationalInstruments.Restricted.CCode.Debugging
 
             // If execution stops because of some external trigger
             // E.G., just stop debugging button is hit
-            _executable.ExecutionStopped += ExecutionStoppedHandler;
+            ((ITopLevelPanelExecutable)_executable).ExecutionStopped += ExecutionStoppedHandler;
 
             // With no element, the active project is used, and the registration is marshalled to
             // the UI thread when needed.
@@ -444,7 +444,7 @@ namespace NationalInstruments.Restricted.CCode.Debugging
                 // away in a NonUser transaction.
                 CBreakpoint breakpoint = CBreakpoint.CreateCBreakpoint(node!.GetTextCodeContent().GetNonWhiteSpaceLineRangeToOffset(offset).StartOffset, node);
                 node.AddBreakpoint(breakpoint);
-                OnBreakpointHit(breakpoint.Identifiers.First());
+                OnBreakpointHit(breakpoint.Identifier);
                 breakpoint.TransactionManager.Transact("Delete Breakpoint", TransactionPurpose.NonUser, () => breakpoint.Delete());
             }
         }
@@ -480,7 +480,7 @@ namespace NationalInstruments.Restricted.CCode.Debugging
 
             _nativeDebugger.MessageReceived -= DebuggerMessageEventHandler;
             CurrentDetailedExecutionStateChanged -= CurrentDetailedExecutionStateChangedHandler;
-            _executable.ExecutionStopped -= ExecutionStoppedHandler;
+            ((ITopLevelPanelExecutable)_executable).ExecutionStopped -= ExecutionStoppedHandler;
 
             foreach (CBreakpoint breakpoint in _breakpoints)
             {
@@ -1027,7 +1027,7 @@ namespace NationalInstruments.Restricted.CCode.Debugging
                 AsyncTaskPriority.Normal,
                 () =>
                 {
-                    IDebugHost? debugHost = Host.GetSharedExportedValue<IDebugHost>();
+                    NationalInstruments.Core.IDebugHost? debugHost = Host.GetSharedExportedValue<NationalInstruments.Core.IDebugHost>();
                     if (debugHost == null)
                     {
                         return;
@@ -1163,7 +1163,7 @@ namespace NationalInstruments.Restricted.CCode.Debugging
             {
                 // We hit a user breakpoint
                 ChangeExecutionAndDebugState(BriefExecutionState.Paused, DebugState.Broken, PositionEventType.BreakpointHit);
-                OnBreakpointHit(breakpoint.Identifiers.First());
+                OnBreakpointHit(breakpoint.Identifier);
             }
             else if (message.Id == RunToLineBreakpointId)
             {
@@ -1282,7 +1282,7 @@ namespace NationalInstruments.Restricted.CCode.Debugging
                     break;
                 case RunTimeErrorSeverity.FatalError:
                     caption = "Fatal Run-time Error".ToUpperInvariant();
-                    icon = NIMessageBoxImage.Stop;
+                    icon = NIMessageBoxImage.Error;
                     break;
             }
 
@@ -1487,7 +1487,7 @@ namespace NationalInstruments.Restricted.CCode.Debugging
             // FindTargets will compile every VI in the active project, which we want to avoid.
             // I'm not sure this is exactly what we want either, but it's the best I could
             // think of given the scenarios we're allowing.
-            foreach (Envoy envoy in ((IQualifiedScope)documentManager!.ActiveProject.ActiveTarget.TargetScope).QualifiedTargets.OfType<Envoy>())
+            foreach (Envoy envoy in ((IQualifiedScope)documentManager!.ActiveProject.ActiveTarget.TargetScope).AllQualifiedTargets.OfType<Envoy>())
             {
                 if (envoy.ReferenceDefinition is VirtualInstrument vi && AreWeExecutingOnVirtualInstrument(vi, documentManager, out dataflowDocument))
                 {

@@ -232,7 +232,7 @@ namespace NationalInstruments.Restricted.CCode.Debugging
             lock (_suspensions)
             {
                 //ensure there is only one suspension per debugger.
-                if (!_suspensions.RemoveWhere(s => ReferenceEquals(s.Debugger, debugger)))
+                if (_suspensions.RemoveWhere(s => ReferenceEquals(s.Debugger, debugger)) == 0)
                 {
                     // Subscribes only when no earlier suspension of this debugger was removed, so
                     // each debugger's handlers are attached once while it stays paused.
@@ -291,7 +291,7 @@ namespace NationalInstruments.Restricted.CCode.Debugging
             // A pause, or a report of an unchanged state, keeps the suspension. Any other state
             // change, and completion, whose arguments are not of this type, drops every suspension
             // of the sender and unsubscribes from it.
-            if (args != null && (args.NewExecutionState.IsRunningButPaused() || EasyDetailedExecutionStateEquality.ReportsSameExecutionState(args.NewExecutionState, args.OldExecutionState)))
+            if (args != null && (args.NewExecutionState.IsRunningButPaused() || EasySimpleExecutionStateEquality.ReportsSameExecutionState(args.NewExecutionState, args.OldExecutionState)))
             {
                 return;
             }
@@ -503,7 +503,7 @@ namespace NationalInstruments.Restricted.CCode.Debugging
                 int sessionId = (int)suspension.SuspensionId;
                 if (suspension.FunctionCallExecutableFunction != null)
                 {
-                    s = suspension.FunctionCallExecutableFunction.CompiledName;
+                    s = suspension.FunctionCallExecutableFunction.CompiledName.ToString();
                     sessionId = DebuggerConnection.SessionIdForCurrentThread(suspension.FunctionCallExecutableFunction);
                 }
                 string sessionName = string.Format(CultureInfo.InvariantCulture, LocalizationHelpers.NotLocalized("{0} ({1})"), sessionId, s);

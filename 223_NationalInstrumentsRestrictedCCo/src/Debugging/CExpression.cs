@@ -70,12 +70,15 @@ namespace NationalInstruments.Restricted.CCode.Debugging
             if (editSite == null)
                 return false;
 
-            IDebuggingPane debuggingPane = DebuggingPaneHelpers.GetDebuggingPane(editSite, true, true);
-            if (debuggingPane == null)
-                return false;
-
-            debuggingPane.FindViewModelForModelElement(this, new FindViewModelOptions { Show = true, SelectItem = true, ClearSelectionFirst = true });
+            // The pane is shown asynchronously; the expression is selected once it is there.
+            NationalInstruments.Core.AsyncHelpers.IgnoreAwait(ShowInDebuggingPaneAsync(editSite));
             return true;
+        }
+
+        private async System.Threading.Tasks.Task ShowInDebuggingPaneAsync(DocumentEditSite editSite)
+        {
+            IDebuggingPane debuggingPane = await editSite.GetDebuggingPaneAsync(true, true);
+            debuggingPane?.FindViewModelForModelElement(this, new FindViewModelOptions { Show = true, SelectItem = true, ClearSelectionFirst = true }, null);
         }
 
         private string _type = String.Empty;

@@ -7,7 +7,6 @@ using System.Windows;
 
 using NationalInstruments.Common;
 using NationalInstruments.Compiler;
-using NationalInstruments.Compiler.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.MocCommon;
@@ -19,7 +18,6 @@ using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SourceModel.PlatformAdapters;
 using NationalInstruments.VI.Design;
 using NationalInstruments.Restricted.CCode.Debugging;
 using NationalInstruments.Restricted.CCode.Resources;
@@ -233,9 +231,9 @@ namespace NationalInstruments.Restricted.CCode.Debugging
             // A transaction is opened only when the manager asks for a new one. Otherwise the
             // change joins the caller's transaction, or runs without one when there is no
             // TransactionManager.
-            if (TransactionManager != null && (TransactionManager.ShouldBeginTransaction() == BeginTransactionState.BeginNewTransaction))
+            if (TransactionManager != null && (TransactionManager.ShouldBeginTransaction() == BeginTransactionState.Allowed))
             {
-                transaction = TransactionManager.BeginTransaction("Adding expression", TransactionPurpose.Functional);
+                transaction = TransactionManager.BeginTransaction("Adding expression", TransactionPurpose.User);
             }
 
             // A using block on a null transaction is legal in C#; Dispose is then simply not
@@ -260,9 +258,9 @@ namespace NationalInstruments.Restricted.CCode.Debugging
 
             IActiveTransaction transaction = null;
 
-            if (TransactionManager != null && (TransactionManager.ShouldBeginTransaction() == BeginTransactionState.BeginNewTransaction))
+            if (TransactionManager != null && (TransactionManager.ShouldBeginTransaction() == BeginTransactionState.Allowed))
             {
-                transaction = TransactionManager.BeginTransaction("Adding expression", TransactionPurpose.Functional);
+                transaction = TransactionManager.BeginTransaction("Adding expression", TransactionPurpose.User);
             }
 
             using (transaction)
@@ -560,7 +558,7 @@ namespace NationalInstruments.Restricted.CCode.Debugging
         private void OnCurrentDetailedExecutionStateChanged(object sender, CurrentStateChangedEventArgs<IDetailedExecutionState> state)
         {
             // Update last execution completion state.
-            if (EasyDetailedExecutionStateEquality.ReportsSameExecutionState(state.NewExecutionState, state.OldExecutionState))
+            if (EasySimpleExecutionStateEquality.ReportsSameExecutionState(state.NewExecutionState, state.OldExecutionState))
                 return;
 
             // Check/set is broken.
@@ -574,7 +572,7 @@ namespace NationalInstruments.Restricted.CCode.Debugging
                 return;
 
             // Update last execution completion state.
-            if (EasyDetailedExecutionStateEquality.ReportsSameExecutionState(state.NewExecutionState, state.OldExecutionState))
+            if (EasySimpleExecutionStateEquality.ReportsSameExecutionState(state.NewExecutionState, state.OldExecutionState))
                 return;
 
             // Values can be edited only while the active debugger is broken.

@@ -162,7 +162,7 @@ namespace NationalInstruments.Restricted.CCode.Debugging
                 ValriTor type = DebuggerTypes.ToType(PrepareTypeString(TextDataType, out isArray));
 
                 // Incorrect is not wrapped, so an unmapped type keeps its own icon.
-                if (isArray && type != PFTypes.Incorrect)
+                if (isArray && type != SolvaNia.Incorrect)
                 {
                     type = type.MakeArray();
                 }

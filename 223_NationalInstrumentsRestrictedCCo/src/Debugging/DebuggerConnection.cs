@@ -143,13 +143,13 @@ namespace NationalInstruments.Restricted.CCode.Debugging
             {
                 // Request that we expose all created CNodes as Executables.
                 AsyncHelpers.IgnoreAwait(_executable.ExecutionTarget.RegisterRequestForAllCloneExecutablesToBeCreatedAsync(
-                    _executable.CompiledName, _executable.CompiledComponentName));
+                    _executable.CompiledName));
             }
 
-            var task = new BasicActivity(ActivityResourceAffinities.Worker, AsyncTaskPriorityHelpers.WorkerNormalOrInheritedPriority, "Process CCode debugger messages", () => true, ProcessDebuggerMessages);
+            var task = new BasicActivity(ActivityResourceAffinities.ThreadConsumingBackground, AsyncTaskPriorityHelpers.WorkerNormalOrInheritedPriority, "Process CCode debugger messages", () => true, ProcessDebuggerMessages);
             // The dispatcher task must run before Connect, because Connect waits for replies to
             // commands that only this task sends.
-            _dispatcherTask = executable.Host.GetSharedExportedValue<IScheduledActivityManager>().RunActivityAsync(task);
+            _dispatcherTask = executable.RuntimeExecutionTarget.Host.GetSharedExportedValue<IScheduledActivityManager>().RunActivityAsync(task);
 
             // Currently there ist only one kind of execution target that exposes its session ids. If this were to be extended by more
             // classes, the emission of local execution targets below would have to be changed.
@@ -534,7 +534,8 @@ namespace NationalInstruments.Restricted.CCode.Debugging
                 {
                     try
                     {
-                        _executable.Abort();
+                        // The in-process native target's executables abort asynchronously; the wait below polls for idle.
+                        AsyncHelpers.IgnoreAwait(((NationalInstruments.NativeTarget.Runtime.NativeTopLevelPanelExecutable)_executable).AbortAsync());
 
                         var startWaitTime = DateTime.Now;
                         TimeSpan waitTime;

@@ -23,18 +23,18 @@ namespace NationalInstruments.Restricted.CCode.Debugging
             { ULongLongTypeStr, PFTypes.UInt64 },
             { FloatTypeStr, PFTypes.Single },
             { DoubleTypeStr, PFTypes.Double },
-            { IntPtrTypeStr, PFTypes.IntPtr },
+            { IntPtrTypeStr, SolvaNia.IntPtr },
             { SizeTTypeStr, PFTypes.UIntPtr },
             { StringTypeStr, PFTypes.String },
         };
 
         /// <summary>
-        /// Unknown names, including pointer types other than "char *", yield PFTypes.Incorrect. A
+        /// Unknown names, including pointer types other than "char *", yield SolvaNia.Incorrect. A
         /// null name throws ArgumentNullException.
         /// </summary>
         public static ValriTor ToType(string typeString)
         {
-            return _nameToTypeMap.ContainsKey(typeString) ? _nameToTypeMap[typeString] : PFTypes.Incorrect;
+            return _nameToTypeMap.ContainsKey(typeString) ? _nameToTypeMap[typeString] : SolvaNia.Incorrect;
         }
         
         // Constants for debug string types.

@@ -40,7 +40,7 @@ namespace NationalInstruments.Restricted.CCode.Debugging
             }
         }
 
-        private ValriTor _valueType = PFTypes.Incorrect;
+        private ValriTor _valueType = SolvaNia.Incorrect;
 
         public DebuggerValueMessage(string message)
             : base(message)

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Input;
 using NationalInstruments.Composition;
 using NationalInstruments.Controls.Shell;
-using NationalInstruments.ExecutionFramework.VIEditor;
 using NationalInstruments.Shell;
 using System.ComponentModel.Composition;
 
@@ -40,13 +39,13 @@ namespace NationalInstruments.Restricted.CCode.Debugging
     [Name(typeof(ResourceTrackingControl))]
     [ExportMetadata("SmallImagePath", "pack://application:,,,/NationalInstruments.CCode;component/Resources/Images/CNodeResources_16x16.png")]
     [ExportMetadata("LargeImagePath", "")]
-    [ExportMetadata("DefaultCreationTime", ToolWindowCreationTime.UserInitiated)]
-    [ExportMetadata("DefaultCreationMode", ToolWindowCreationMode.Dockable)]
-    [ExportMetadata("DefaultLocation", ToolWindowLocation.BottomTabStrip)]
+    [ExportMetadata("DefaultCreationTime", ToolWindowCreationTime.OnViewOpen)]
+    [ExportMetadata("DefaultCreationMode", ToolWindowCreationMode.Create)]
+    [ExportMetadata("DefaultLocation", ToolWindowLocation.BottomTabWellGroup)]
     [ExportMetadata("AssociatedDocumentType", "")]
     [ExportMetadata("Weight", 0.3)]
     [ExportMetadata("ForceOpenPinned", false)]
-    [ExportMetadata("VisibleInApplicationMenu", VisibilityOption.VisibleNonPrimary)]
+    [ExportMetadata("VisibleInApplicationMenu", VisibilityOption.HideByDefault)]
     public class ResourceTrackingToolWindowType : ToolWindowType
     {
         public override IToolWindowViewModel CreateToolWindow(ToolWindowEditSite editSite)

@@ -139,7 +139,7 @@ namespace NationalInstruments.Restricted.CCode.Debugging
             _items.RemoveWhere(x => x.Debugger == sender as CCodeDebugger);
         }
 
-        private void ItemPropertyChanged(object sender, PropertyChangedEventArgs e)
+        private void ItemPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             // When user changes break status, forward the change to back-end.
             var rti = sender as ResourceTrackingItem;

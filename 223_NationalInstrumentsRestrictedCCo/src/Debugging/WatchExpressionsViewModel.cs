@@ -27,7 +27,7 @@ namespace NationalInstruments.Restricted.CCode.Debugging
     [Export(typeof(NationalInstruments.MocCommon.Design.IWatchExpressionsViewModel))]
     internal class WatchExpressionsViewModel : ElementViewModel, IWatchExpressionsViewModel
     {
-        private SourceModel.Envoys.Project _project;
+        private NationalInstruments.SourceModel.Envoys.Project _project;
         private Element _settingsManager;
         private CExpressionManager _expressionManager;
         private WatchExpressionViewModelFactory _viewModelFactory;
@@ -44,7 +44,7 @@ namespace NationalInstruments.Restricted.CCode.Debugging
         /// Order matters: Expressions must exist before Project is assigned, because the Project
         /// setter clears and refills that collection.
         /// </summary>
-        public void Init(Composition.ICompositionHost host, DocumentEditSite editSite)
+        public void Initialize(NationalInstruments.Composition.ICompositionHost host, DocumentEditSite editSite)
         {
             this.DocumentManager = host.GetSharedExportedValue<IDocumentManager>();
             this._viewModelFactory = new WatchExpressionViewModelFactory() { Host = host };
@@ -112,7 +112,7 @@ namespace NationalInstruments.Restricted.CCode.Debugging
             private set;
         }
 
-        public SourceModel.Envoys.Project Project
+        public NationalInstruments.SourceModel.Envoys.Project Project
         {
             get
             {
@@ -166,7 +166,7 @@ namespace NationalInstruments.Restricted.CCode.Debugging
             }
         }
 
-        public override void BindToView(Core.PlatformVisual view)
+        public override void BindToView(NationalInstruments.Core.PlatformVisual view)
         {
             base.BindToView(view);
             view.DataContext = this;
@@ -317,7 +317,7 @@ namespace NationalInstruments.Restricted.CCode.Debugging
             IActiveTransaction transaction = null;
             // When a transaction is already open, the deletes join it. A null transaction is
             // allowed, because using ignores null.
-            if (CExpressionManager.TransactionManager.ShouldBeginTransaction() == BeginTransactionState.Required)
+            if (CExpressionManager.TransactionManager.ShouldBeginTransaction() == BeginTransactionState.Allowed)
             {
                 transaction = CExpressionManager.TransactionManager.BeginTransaction("Deleting selected expressions");
             }
@@ -342,7 +342,7 @@ namespace NationalInstruments.Restricted.CCode.Debugging
 
         private void AddExpressionToCollection(CExpression expression)
         {
-            var model = _viewModelFactory.CreateViewModelForModel(expression,  expression.GetFacade()) as CExpressionViewModel;
+            var model = _viewModelFactory.CreateViewModelForModel(expression,  ModelFacadeHelpers.GetFacadeFromComponents(expression)) as CExpressionViewModel;
             Expressions.Add(model);
         }
 
@@ -404,10 +404,7 @@ namespace NationalInstruments.Restricted.CCode.Debugging
         /// <summary>Handle when the CExpressionManager exist for the project</summary>
         private void HandleCExpressionManagerAdded()
         {
-            if (!base.Elements.Any())
-            {
-                base.TransactionManager = null;
-            }
+            // The view model's transaction manager is its element's; with no elements there is none to reset.
 
             // This can be null when the project has no expression manager. In that case the list
             // stays empty.

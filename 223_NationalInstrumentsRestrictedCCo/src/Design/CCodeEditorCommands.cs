@@ -1,5 +1,4 @@
 using NationalInstruments.Composition;
-using NationalInstruments.Control.Infrastructure.Reporting;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
 using NationalInstruments.Design;

@@ -291,8 +291,8 @@ namespace NationalInstruments.Restricted.CCode.Design
             string helpId = GeneralHelpId;
 
             //If editor location is a tokenized element at the bottom level
-            if (editorLocation != null && editorLocation.EditorArea == EditorArea.HostedCodeElement
-                && editorLocation.GetLexicalTokenId() == LexicalTokenIds.TokenizedElement)
+            if (editorLocation != null && editorLocation.EditorArea == EditorArea.Text
+                && editorLocation.GetLexicalTokenId() == (int)Text.Lexing.DefaultStateLexer.TokenIds.Identifier)
             {
                 string tokenText = editorLocation.GetLexicalTokenText();
                 // Only tokens known to _helpInfo switch domains. A known token foo gives

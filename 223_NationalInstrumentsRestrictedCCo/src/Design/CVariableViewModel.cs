@@ -82,16 +82,16 @@ namespace NationalInstruments.Restricted.CCode.Design
          // is reported as explicit-compatible.
          if (isAuto && !this.IsInputVariable)
          {
-            return PropertyTypeCompatibility.ExplicitCompatible;
+            return PropertyTypeCompatibility.Compatible;
          }
 
          // Complex numeric types are also explicit-compatible, and every other option is fully
          // compatible.
          if (dataTypeOption is ValriTorDataTypeOption && dataTypeOption.DataType.IsComplex())
          {
-            return PropertyTypeCompatibility.ExplicitCompatible;
+            return PropertyTypeCompatibility.Compatible;
          }
-         return PropertyTypeCompatibility.FullyCompatible;
+         return PropertyTypeCompatibility.Ok;
       }
 
       /// <summary>
@@ -257,7 +257,7 @@ namespace NationalInstruments.Restricted.CCode.Design
          public override string GetHelpId()
          {
             // A direction other than In or Out gets an empty help id.
-            if (_viewmodel.Variable.Direction != Direction.In && _viewmodel.Variable.Direction != Direction.Out)
+            if (_viewmodel.Variable.Direction != Direction.Input && _viewmodel.Variable.Direction != Direction.Output)
             {
                return string.Empty;
             }
@@ -268,7 +268,7 @@ namespace NationalInstruments.Restricted.CCode.Design
             {
                if (_viewmodel.Variable.DataType.GetElementType().IsString())
                {
-                  if (_viewmodel.Variable.Direction != Direction.In)
+                  if (_viewmodel.Variable.Direction != Direction.Input)
                   {
                      return OutputStringArrayHelpId;
                   }
@@ -279,7 +279,7 @@ namespace NationalInstruments.Restricted.CCode.Design
                }
                else
                {
-                  if (_viewmodel.Variable.Direction != Direction.In)
+                  if (_viewmodel.Variable.Direction != Direction.Input)
                   {
                      return OutputArrayHelpId;
                   }
@@ -293,7 +293,7 @@ namespace NationalInstruments.Restricted.CCode.Design
             {
                if (_viewmodel.Variable.DataType.IsString())
                {
-                  if (_viewmodel.Variable.Direction != Direction.In)
+                  if (_viewmodel.Variable.Direction != Direction.Input)
                   {
                      return OutputStringHelpId;
                   }
@@ -304,7 +304,7 @@ namespace NationalInstruments.Restricted.CCode.Design
                }
                else
                {
-                  if (_viewmodel.Variable.Direction != Direction.In)
+                  if (_viewmodel.Variable.Direction != Direction.Input)
                   {
                      return OutputHelpId;
                   }
@@ -369,7 +369,7 @@ namespace NationalInstruments.Restricted.CCode.Design
                // Assumes the view model is a CVariableViewModel. Here any direction other than In
                // counts as output, unlike GetHelpId, which returns an empty id.
                TerminalVariable var = (this.ViewModelForContextHelpVisual as CVariableViewModel).Variable;
-               string inputString = var.Direction == Direction.In ? InputHelpId : OutputHelpId;
+               string inputString = var.Direction == Direction.Input ? InputHelpId : OutputHelpId;
                // The suffix follows the element type. Boolean gets ".Boolean", integers get
                // ".Integer", other numerics get ".Double" and strings get ".String", while any
                // other type gets no suffix. For example, an output Int16 array gives OutputHelpId

@@ -27,7 +27,7 @@ namespace NationalInstruments.Restricted.CCode.Modeling
         {
             InitializeComponent();
 
-            _storageManager = new NationalInstruments.SourceModel.FileStorageManager();
+            _storageManager = new FileStorageManager();
 
             DataContext = this;
             Title = NationalInstruments.Restricted.CCode.Resources.CNodeStrings.ConfigurePaths;

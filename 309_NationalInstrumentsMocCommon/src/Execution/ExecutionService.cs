@@ -210,6 +210,18 @@ namespace NationalInstruments.MocCommon.Execution
             return compilerService != null && compilerService.HasMessages(minimumSeverity, compileSpecification);
         }
 
+        /// <summary>
+        /// Whether the envoy's default compile holds an error that no deploy reported (a deploy's errors carry
+        /// <see cref="ExecutionServiceMessageCategory"/>).
+        /// </summary>
+        /// <returns>True if such an error is there.</returns>
+        public bool HasNonDeployErrors()
+        {
+            var compilerService = AssociatedEnvoy?.GetCompilerService();
+            return compilerService != null && compilerService.GetMessages(MessageSeverity.Error, compilerService.DefaultCompileSpecification)
+                .Any(info => info.Message.Category != ExecutionServiceMessageCategory);
+        }
+
         /// <inheritdoc />
         public async Task DeployAsync(CompileCancellationToken cancellationToken, AsyncTaskPriorityToken priority, ProgressToken progressToken)
         {

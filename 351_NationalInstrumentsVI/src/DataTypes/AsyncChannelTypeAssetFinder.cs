@@ -202,7 +202,7 @@ namespace NationalInstruments.VI.DataTypes
 
             private NineGridData GetAnyNineGridGlyph(string basePath)
             {
-                var resourceUri = new ResourceUri(ResourceTypeKey, basePath);
+                var resourceUri = new ResourceUri(ResourceType, basePath);
                 var settings = new NineGridData { ColorResolver = this, HorizontalAlignment = System.Windows.HorizontalAlignment.Center, VerticalAlignment = System.Windows.VerticalAlignment.Center };
                 // ColorResolver is this provider, so named colors in the image resolve through
                 // ResolveBrush.
@@ -253,7 +253,7 @@ namespace NationalInstruments.VI.DataTypes
 
                 switch (wt.Side)
                 {
-                    case NationalInstruments.CommonModel.TerminalSide.Invalid:
+                    case NationalInstruments.CommonModel.TerminalSide.Unknown:
                         return null;
                     case NationalInstruments.CommonModel.TerminalSide.Top:
                         return _topFlange;

@@ -28,11 +28,11 @@ namespace NationalInstruments.VI.Design
             // The root category is fetched under PanelUniqueId with weight 2, which places it
             // among the Controls Palette root entries. Component members are then filled into that
             // same category.
-            PaletteContentCategory rootPaletteCategory = paletteDefinition.Host.GetRootPaletteCategoryForAddons(PanelUniqueId, PanelWeight);
+            PaletteContentCategory rootPaletteCategory = PaletteEditorHelpers.GetRootPaletteCategoryForAddons(paletteDefinition.Host, PanelUniqueId, PanelWeight);
 
             // Members must be added before the category is returned, so callers receive the
             // category already filled.
-            await rootPaletteCategory.AddComponentMembersToPaletteContentAsync(paletteDefinition);
+            await PaletteEditorHelpers.AddComponentMembersToPaletteContentAsync(rootPaletteCategory, paletteDefinition);
             return rootPaletteCategory;
         }
     }

@@ -417,7 +417,7 @@ namespace NationalInstruments.VI.SourceModel
          if (leftLayoutNode != null && rightLayoutNode != null)
          {
             // Host Layout Node should have no paired tunnels
-            Log.Assert(3990468455u, rightLayoutNode.PairingInfo.Count == 0 && leftLayoutNode.PairingInfo.Count == 0, "VIModelAutoLayoutVisitor assertion failure");
+            Log.Assert(3990468455u, rightLayoutNode.PairingInfo.Count() == 0 && leftLayoutNode.PairingInfo.Count() == 0, "VIModelAutoLayoutVisitor assertion failure");
             NodePairingInfo.PairNodes(leftLayoutNode, rightLayoutNode, PairingMethod.Weak);
          }
       }
@@ -477,7 +477,7 @@ namespace NationalInstruments.VI.SourceModel
                ? TerminalSide.Left
                : TerminalSide.Right;
 
-            var layoutTerminal = layoutNode.AddTerminal(hotSpot, side, sense, parentGraph);
+            var layoutTerminal = layoutNode.AddTerminal(hotSpot, side.ToLayoutTerminalDirection(), sense, parentGraph);
             // given that layout terminals do not have the same names(identifiers) as the model terminals we need to make sure 
             // they have the same name otherwise mapping breaks from debug layout to model. 
             // this name is only used for mapping from layout to model, it has no effect on the UI.
@@ -503,18 +503,18 @@ namespace NationalInstruments.VI.SourceModel
             {
                // Right-side terminals move to x = 0 and left-side terminals to x = Width; the
                // sides are swapped so each terminal sits on the inner edge.
-               case TerminalSide.Right:
+               case TerminalDirection.Right:
                   terminal.Offset = new SMPoint(0, terminal.Offset.Y);
                   break;
-               case TerminalSide.Left:
+               case TerminalDirection.Left:
                   terminal.Offset = new SMPoint(layoutNode.Bounds.Width, terminal.Offset.Y);
                   break;
                // Same swap for the vertical sides: bottom terminals go to y = 0 and top terminals
                // to y = Height.
-               case TerminalSide.Bottom:
+               case TerminalDirection.Bottom:
                   terminal.Offset = new SMPoint(terminal.Offset.X, 0);
                   break;
-               case TerminalSide.Top:
+               case TerminalDirection.Top:
                   terminal.Offset = new SMPoint(terminal.Offset.X, layoutNode.Bounds.Height);
                   break;
             }

@@ -5,13 +5,18 @@ using System.Collections.Generic;
 namespace NationalInstruments.Compiler
 {
     /// <summary>
-    /// Only Continue lets the run go on. The two Halt values name the reason to stop.
+    /// Continue and Proceed let the run go on, Skip passes the preparation step over; the two Halt values name the
+    /// reason to stop, Cancel stops without one.
     /// </summary>
     public enum InteractiveRunPreparationResult
     {
         Continue,
         HaltCompilationErrors,
-        HaltTargetNotReady
+        HaltTargetNotReady,
+        // The remote target's preparation names (D5: in-process, no values).
+        Skip,
+        Cancel,
+        Proceed
     }
 
     public delegate bool IsDependentEnvoyBroken(Envoy callerEnvoy, CompileSpecification callerCompileSpecification, Envoy dependencyEnvoy);

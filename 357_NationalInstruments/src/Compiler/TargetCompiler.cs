@@ -719,6 +719,19 @@ namespace NationalInstruments.Compiler
         }
 
         /// <summary>
+        /// Gets what the completed build of <paramref name="name"/> (its default build spec) needs at run time directly,
+        /// not what those need in turn.
+        /// </summary>
+        /// <param name="name">The built item.</param>
+        /// <param name="symbolTable">Its symbol table.</param>
+        /// <returns>The names of its runtime dependencies (none when it wasn't compiled).</returns>
+        public IEnumerable<CompilableDefinitionName> ReciteImmediateRuntimeDependencies(CompilableDefinitionName name, IReadOnlySymbolTable symbolTable)
+        {
+            GetDependenciesOfCompletedBuild(new CompileSpecification(name, CreateDefaultBuildSpec(name, symbolTable)), out var dependencies);
+            return dependencies.Where(d => d.Dependency.IsDependencyNeededAtRuntime).Select(d => d.Name).ToList();
+        }
+
+        /// <summary>
         /// Gets <paramref name="compileSpecification"/> and every specification it depends on, directly or not, as
         /// their cache entries record them.
         /// </summary>

@@ -8,5 +8,8 @@ namespace NationalInstruments.Core
         Info = 0,
         Warning,
         Error,
+
+        /// <summary>A message the host shows whatever its filter (223's C debugger's run-time errors); in-process, no value.</summary>
+        AlwaysDisplayed,
     }
 }

@@ -49,13 +49,17 @@ namespace NationalInstruments.SourceModel
             return true;
         }
 
-        /// <inheritdoc />
+        /// <summary>Creates the layout context of a diagram: the whole diagram is laid out in layers by the hierarchical
+        /// layouter (the layouter that honours the diagram sides 351's VI layout visitor holds nodes to), selected items by
+        /// the staged layouter.</summary>
+        /// <param name="diagram">The diagram.</param>
+        /// <param name="selectedItems">The items to lay out.</param>
         public virtual SourceModelDiagramAutoLayoutContext CreateDefaultAutoLayoutContext(Diagram diagram, IEnumerable<Content> selectedItems)
         {
             var host = diagram.Host;
             return selectedItems != null && selectedItems.Any()
                 ? SourceModelDiagramAutoLayoutContext.CreateAutoLayoutContextForSelectiveLayout(host, "StagedLayouter", diagram, selectedItems)
-                : SourceModelDiagramAutoLayoutContext.Create(host, "StagedLayouter", diagram);
+                : SourceModelDiagramAutoLayoutContext.Create(host, "HierarchicalLayouter", diagram);
         }
 
         /// <inheritdoc />

@@ -173,6 +173,11 @@ namespace NationalInstruments.AutoLayout
         BottomAffinity = Bottom,
         /// <summary>Either the left or the right inner border.</summary>
         FlexAffinity = Flex,
+        /// <summary>The top left corner (351's layout visitor holds an event structure's data node there; added without
+        /// a value: no file gives one, and it is not saved).</summary>
+        TopLeft,
+        /// <summary>The bottom left corner (351's event filter node; added as <see cref="TopLeft"/> is).</summary>
+        BottomLeft,
     }
 
     /// <summary>
@@ -193,6 +198,11 @@ namespace NationalInstruments.AutoLayout
         Absolute = 8,
         /// <summary>Kept near the border, but may leave it.</summary>
         Loosely = 16,
+        /// <summary>At the start of the border (351's layout visitor; no file gives a number and it is not saved: the
+        /// next free flag, as the visitor combines it with <see cref="Center"/>).</summary>
+        Start = 32,
+        /// <summary>At the middle of the border (351's event timeout node; added as <see cref="Start"/> is).</summary>
+        Middle = 64,
     }
 
     /// <summary>
@@ -219,6 +229,9 @@ namespace NationalInstruments.AutoLayout
         PersistentPairing,
         /// <summary>A label paired with the node it labels.</summary>
         LabelPairing,
+        /// <summary>Paired loosely by the model (351's layout visitor pairs a VI's left and right tunnels so; added without
+        /// a value: no file gives one, and it is not saved).</summary>
+        Weak,
     }
 
     /// <summary>

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.AutoLayout;
+using NationalInstruments.Core;
 
 // Written new (no part held them; the facades of 341, 351 and 381 derive their visitors from them): the two halves of a
 // diagram's layout. The first maps the diagram's nodes and wires into a layout context's graph (a node for each node,
@@ -72,7 +73,20 @@ namespace NationalInstruments.SourceModel
         /// <param name="node">The node.</param>
         public virtual void VisitNode(Node node)
         {
-            var layoutNode = CurrentLayoutDiagram.AddNode("N" + ObjectId, node.Bounds);
+            MapWireable(node, node.Bounds);
+        }
+
+        /// <summary>Maps a border node of the current graph's diagram as a node is mapped (351's VI visitor maps the
+        /// border nodes it pairs through it).</summary>
+        /// <param name="borderNode">The border node.</param>
+        public virtual void VisitBorderNode(BorderNode borderNode)
+        {
+            MapWireable(borderNode, borderNode.Bounds);
+        }
+
+        private void MapWireable(Wireable node, SMRect bounds)
+        {
+            var layoutNode = CurrentLayoutDiagram.AddNode("N" + ObjectId, bounds);
             Context.AddNodeMap(node, layoutNode);
             foreach (var terminal in node.Terminals.OfType<WireableTerminal>())
             {
@@ -195,6 +209,17 @@ namespace NationalInstruments.SourceModel
             if (Context.NodeMapping.TryGetValue(node, out layoutNode))
             {
                 node.Bounds = layoutNode.Bounds;
+            }
+        }
+
+        /// <summary>Gives a mapped border node its laid-out bounds.</summary>
+        /// <param name="borderNode">The border node.</param>
+        public virtual void VisitBorderNode(BorderNode borderNode)
+        {
+            TerminalNode layoutNode;
+            if (Context.NodeMapping.TryGetValue(borderNode, out layoutNode))
+            {
+                borderNode.Bounds = layoutNode.Bounds;
             }
         }
 

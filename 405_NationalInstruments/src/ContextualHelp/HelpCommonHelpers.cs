@@ -55,6 +55,17 @@ namespace NationalInstruments.ContextualHelp
         }
 
         /// <summary>
+        /// Gets the file name of the static image the context help shows for a help identifier (223's C node passes its
+        /// domain and id joined by '_'; its terminals pass the full identifier): the separators become '_', as a PNG.
+        /// </summary>
+        /// <param name="helpId">The help identifier.</param>
+        /// <returns>The image's file name.</returns>
+        public static string ConstructContextHelpStaticImagePath(string helpId)
+        {
+            return helpId.Replace(Separator, '_') + ".png";
+        }
+
+        /// <summary>
         /// Splits a full help identifier made by <see cref="CreateFullHelpId(string, string, string)"/> into its domain,
         /// its id and its qualifier; the parts it lacks are empty.
         /// </summary>

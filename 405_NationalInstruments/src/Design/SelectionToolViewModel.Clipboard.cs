@@ -122,6 +122,15 @@ namespace NationalInstruments.Design
             bindings.Add(new CommandBinding(DocumentCommands.Cut, (sender, e) => CutSelection(), (sender, e) => e.CanExecute = CanCopy() && CanDeleteSelection() && !string.IsNullOrEmpty(ClipboardDataFormat)));
             bindings.Add(new CommandBinding(DocumentCommands.Paste, (sender, e) => Paste(), (sender, e) => e.CanExecute = CanPaste()));
             bindings.Add(new CommandBinding(DocumentCommands.Delete, (sender, e) => DeleteSelection(), (sender, e) => e.CanExecute = CanDeleteSelection()));
+            bindings.Add(new CommandBinding(DocumentCommands.CleanupDiagram, (sender, e) => CleanupDiagram(), (sender, e) => e.CanExecute = IsEditable && Designer?.RootModel is Diagram));
+        }
+
+        /// <summary>Cleans up the designer's diagram (the diagram editors' clean-up command, Ctrl+U): the whole diagram is
+        /// laid out through the auto-layout facade its model gives.</summary>
+        private void CleanupDiagram()
+        {
+            var diagram = (Diagram)Designer.RootModel;
+            diagram.Host.GetSharedExportedValue<AutoLayoutManager>().DoLayoutAsync(diagram, Enumerable.Empty<Content>(), AsyncTaskPriorityHelpers.UserInitiatedOrInheritedPriority);
         }
     }
 }

@@ -45,6 +45,8 @@ namespace NationalInstruments.SourceModel
         /// <param name="index">The flag's number.</param>
         protected DiagramFlag(Element element, int index)
         {
+            // A flag stands in no element tree: it takes its element's host (a C breakpoint finds its manager there).
+            Host = element?.Host;
             Index = index;
             ConnectableId = (element as Content)?.Identifier ?? default(ContentId);
             SetEnvoy(Envoy.GetEnvoy(element));

@@ -16,5 +16,11 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets the solid color that stands for the data type (the icons of its items).</summary>
         PlatformBrush SolidColor { get; }
+
+        /// <summary>Gets the color of <see cref="SolidColor"/> (351's async channel assets blend it).</summary>
+        PlatformColor SolidColorAsColor { get; }
+
+        /// <summary>Gets the color of the second color's brush.</summary>
+        PlatformColor SecondaryColorAsColor { get; }
     }
 }

@@ -29,5 +29,8 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets the transaction manager the settings are changed in.</summary>
         ITransactionManager TransactionManager { get; }
+
+        /// <summary>Gets the element that holds the settings (223's watch window observes it); null while detached.</summary>
+        Element Element { get; }
     }
 }

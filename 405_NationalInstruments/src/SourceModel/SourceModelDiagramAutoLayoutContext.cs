@@ -10,6 +10,43 @@ using NationalInstruments.Core;
 namespace NationalInstruments.SourceModel
 {
     /// <summary>
+    /// A constant docked to the terminal it feeds (written new from 351's VI layout visitor, its one caller): the
+    /// element it is docked to, the constant, the wire between them and that wire's two ends.
+    /// </summary>
+    public class NodeDockingInformation
+    {
+        /// <summary>Initializes a new instance of the <see cref="NodeDockingInformation"/> class.</summary>
+        /// <param name="dockedTo">The element the constant is docked to.</param>
+        /// <param name="dockedNode">The docked constant.</param>
+        /// <param name="wire">The wire between them.</param>
+        /// <param name="dockedNodeWireTerminal">The wire's end at the constant.</param>
+        /// <param name="dockedToWireTerminal">The wire's end at the element.</param>
+        public NodeDockingInformation(Wireable dockedTo, Node dockedNode, Wire wire, WireTerminal dockedNodeWireTerminal, WireTerminal dockedToWireTerminal)
+        {
+            DockedTo = dockedTo;
+            DockedNode = dockedNode;
+            Wire = wire;
+            DockedNodeWireTerminal = dockedNodeWireTerminal;
+            DockedToWireTerminal = dockedToWireTerminal;
+        }
+
+        /// <summary>Gets the element the constant is docked to.</summary>
+        public Wireable DockedTo { get; }
+
+        /// <summary>Gets the docked constant.</summary>
+        public Node DockedNode { get; }
+
+        /// <summary>Gets the wire between them.</summary>
+        public Wire Wire { get; }
+
+        /// <summary>Gets the wire's end at the constant.</summary>
+        public WireTerminal DockedNodeWireTerminal { get; }
+
+        /// <summary>Gets the wire's end at the element.</summary>
+        public WireTerminal DockedToWireTerminal { get; }
+    }
+
+    /// <summary>
     /// A diagram as a graph for a layouter: each node of the diagram is a node of the graph, each connection a wire
     /// makes from its source node to a node it drives an edge.
     /// </summary>
@@ -64,6 +101,10 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Gets the layout edges of each mapped wire.</summary>
         public IDictionary<Wire, IList<TerminalEdge>> EdgeMapping { get; } = new Dictionary<Wire, IList<TerminalEdge>>();
+
+        /// <summary>Gets the constants docked to a terminal that the mapping left out of the graph (351's VI visitor records
+        /// them; 309's docked-constant rule redocks each one when the node it feeds moves).</summary>
+        public IList<NodeDockingInformation> NodeDockingInformation { get; } = new List<NodeDockingInformation>();
 
         /// <summary>Gets whether any node has been given a cluster id.</summary>
         public bool HasClusters => _clusterIds.Count > 0;

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Media;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
@@ -5,19 +6,19 @@ using NationalInstruments.DataTypes;
 namespace NationalInstruments.SourceModel
 {
     // Written new: the type assets and the diagram background that 288's data viewer and data pane and 205's type
-    // picker use. The maker's palette of type colors is not in the tree: one neutral color stands for every type, and the
-    // diagram's background is plain white.
+    // picker use: the assets the type service providers exported for a type give; the maker's palette of type colors is
+    // not in the tree, so one neutral color stands for every other type, and the diagram's background is plain white.
     public partial class StockDiagramUIResources
     {
         /// <summary>Gets the background brush of a root diagram.</summary>
         public static Brush RootDiagramBackgroundBrush { get; } = Brushes.White;
 
-        /// <summary>Gets the assets of a data type.</summary>
+        /// <summary>Gets the assets of a data type: the first that an exported type asset provider gives, else the stock ones.</summary>
         /// <param name="type">The data type.</param>
         /// <returns>The type's assets.</returns>
         public ITypeAssetProvider GetTypeAssets(ValriTor type)
         {
-            return StockTypeAssets.Instance;
+            return QueryTypeService<ITypeAssetProvider>(type).FirstOrDefault() ?? StockTypeAssets.Instance;
         }
 
         /// <summary>Gets the assets of a data type as a view model shows it.</summary>
@@ -71,6 +72,10 @@ namespace NationalInstruments.SourceModel
             public string BaseResourceName => null;
 
             public PlatformBrush SecondaryColor => SolidColor;
+
+            public PlatformColor SolidColorAsColor => Colors.Gray;
+
+            public PlatformColor SecondaryColorAsColor => SolidColorAsColor;
 
             public string HelpId => null;
 

@@ -43,6 +43,9 @@ namespace NationalInstruments.SourceModel
         /// here, as no part gives the void type assets of its own.</summary>
         public static ITypeAssetProvider VoidAssets => DefaultAssets;
 
+        /// <summary>Gets the assets of the variant type (the neutral assets every type has here).</summary>
+        public static ITypeAssetProvider VariantAssets => DefaultAssets;
+
         /// <summary>Gets the assets of a data type: those the host's diagram resources give, else the neutral ones.</summary>
         /// <param name="type">The data type.</param>
         /// <param name="host">The host, or null.</param>

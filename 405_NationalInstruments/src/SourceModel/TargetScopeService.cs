@@ -120,9 +120,14 @@ namespace NationalInstruments.SourceModel
         public IEnumerable<Envoy> LocalResolve(QualifiedName name)
         {
             var envoy = AssociatedEnvoy;
-            if (envoy == null || name == null || name.IsEmpty || name.IsAbsolute)
+            if (envoy == null || name == null || name.IsEmpty)
             {
                 return Enumerable.Empty<Envoy>();
+            }
+            if (name.IsAbsolute)
+            {
+                // An absolute name (an executable's compiled name): the envoys below this scope with that absolute name.
+                return envoy.GetDescendantsBreadthFirst().OfType<Envoy>().Where(child => child.MakeAbsoluteQualifiedName() == name).ToList();
             }
             var prefix = envoy.MakeRelativeDependencyName();
             var relative = QualifiedName.Join(prefix, name);

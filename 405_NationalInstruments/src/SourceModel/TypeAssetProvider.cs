@@ -12,6 +12,22 @@ namespace NationalInstruments.SourceModel
     /// </summary>
     public class TypeAssetProvider : ITypeAssetProvider
     {
+        /// <summary>Initializes the assets of a type with a long name of its own (351's async channel: "channel of" its
+        /// element type's long name).</summary>
+        /// <param name="resourceType">A type of the assembly whose resources hold the type's images.</param>
+        /// <param name="baseResourceName">The name the type's image resources start with.</param>
+        /// <param name="baseColor">The color the type is drawn with.</param>
+        /// <param name="secondaryColor">The second color of its drawings.</param>
+        /// <param name="name">The name the type is shown by.</param>
+        /// <param name="longName">The long name (<see cref="GetLongName"/>).</param>
+        public TypeAssetProvider(Type resourceType, string baseResourceName, PlatformColor baseColor, PlatformColor secondaryColor, string name, string longName)
+            : this(resourceType, baseResourceName, baseColor, secondaryColor, name)
+        {
+            _longName = longName;
+        }
+
+        private readonly string _longName;
+
         /// <summary>
         /// Creates the assets of a data type.
         /// </summary>
@@ -173,6 +189,12 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets the brush of the type's second color (the interface's form of <see cref="SecondaryColor"/>).</summary>
         PlatformBrush ITypeAssetProvider.SecondaryColor => PlatformBrush.CreateSolidColorBrush(SecondaryColor);
 
+        /// <summary>Gets the color of <see cref="SolidColor"/> (the base color when the brush is no solid color).</summary>
+        public PlatformColor SolidColorAsColor => (SolidColor.Brush as System.Windows.Media.SolidColorBrush)?.Color ?? BaseColor.Color;
+
+        /// <summary>Gets the second color of the type's drawings (<see cref="SecondaryColor"/>).</summary>
+        public PlatformColor SecondaryColorAsColor => SecondaryColor;
+
         /// <summary>The most array dimensions the wire pens are kept for (more dimensions are drawn as this many).</summary>
         private const int MaxRenderDimensionality = 32;
 
@@ -224,7 +246,7 @@ namespace NationalInstruments.SourceModel
         /// <returns>The name.</returns>
         public virtual string GetLongName(ValriTor type)
         {
-            return GetShortName(type);
+            return _longName ?? GetShortName(type);
         }
 
         /// <summary>Gets the glyph a dialog shows a type with (by default the diagram glyph of its dimensionality, unzoomed).</summary>

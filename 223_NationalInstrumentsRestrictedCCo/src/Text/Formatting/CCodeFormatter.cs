@@ -290,7 +290,7 @@ namespace NationalInstruments.Restricted.CCode.Text.Formatting
             do
             {
                 token = reader.ReadToken();
-            } while (token != null && token.LexicalState is DefaultStateLexer && token.Id == (int)CTokens.Whitespace);
+            } while (token != null && token.LexicalState is DefaultStateLexer && token.Id == (int)DefaultStateLexer.TokenIds.Default);
 
             if (token == null || !(token.LexicalState is DefaultStateLexer))
             {
@@ -300,12 +300,12 @@ namespace NationalInstruments.Restricted.CCode.Text.Formatting
             bool isLabel = false;
             switch (token.Id)
             {
-                case (int)CTokens.Identifier:
+                case (int)DefaultStateLexer.TokenIds.Identifier:
                     isLabel = true;
                     break;
                 // case and default accept any expression before the colon, while a plain label
                 // must be a single identifier.
-                case (int)CTokens.Keyword:
+                case (int)DefaultStateLexer.TokenIds.Keyword:
                     if (token.TokenText != "case" && token.TokenText != "default")
                         return false;
                     break;
@@ -330,13 +330,13 @@ namespace NationalInstruments.Restricted.CCode.Text.Formatting
                     return false;
                 }
 
-                if (token.Id == (int)CTokens.Whitespace)
+                if (token.Id == (int)DefaultStateLexer.TokenIds.Default)
                 {
                     continue;
                 }
 
                 // An earlier colon on the line means this colon belongs to a ternary operator.
-                if (token.Id == (int)CTokens.Punctuator && token.TokenText == ":")
+                if (token.Id == (int)DefaultStateLexer.TokenIds.Operator && token.TokenText == ":")
                 {
                     // Not a label colon - it is the trailing portion of the "?:" ternary operator.
                     return false;
@@ -397,7 +397,7 @@ namespace NationalInstruments.Restricted.CCode.Text.Formatting
             ITextCodeToken token = reader.Token;
 
             // Check to see if I'm still in multiline token
-            if (token != null && (token.LexicalState is DefaultStateLexer) && token.Id == (int)CTokens.MultilineComment)
+            if (token != null && token.LexicalState is MultiLineCommentStateLexer)
             {
                 return false;
             }
@@ -514,8 +514,8 @@ namespace NationalInstruments.Restricted.CCode.Text.Formatting
                     do
                     {
                         currentToken = reader.ReadTokenReverse();
-                    } while (currentToken != null && currentToken.LexicalState is DefaultStateLexer &&
-                             (currentToken.Id == (int)CTokens.Whitespace || currentToken.Id == (int)CTokens.MultilineComment));
+                    } while (currentToken != null && (currentToken.LexicalState is MultiLineCommentStateLexer || (currentToken.LexicalState is DefaultStateLexer &&
+                             (currentToken.Id == (int)DefaultStateLexer.TokenIds.Default || currentToken.Id == (int)DefaultStateLexer.TokenIds.Newline))));
 
                     if (currentToken != null && currentToken.LexicalState is DefaultStateLexer && currentToken.TokenText == "\\")
                     {

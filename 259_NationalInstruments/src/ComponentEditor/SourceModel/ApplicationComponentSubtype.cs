@@ -48,7 +48,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
             }
         }
 
-        internal static string GetTargetType(Envoy componentEnvoy)
+        public static string GetTargetType(Envoy componentEnvoy)
         {
             // Only providers at the Invalid level are searched, and the first one that defines
             // TARGET_TYPE decides the result.

@@ -91,11 +91,11 @@ public class NativeContentProvider : PushCommandContent
         using (context.AddGroup(RuntimeGroup))
         {
             // The debugging checkbox is added for every target, ahead of the Windows-only options.
-            var enableDebugging = ComponentCommands.EnableDebuggingCommand.SetParameter(applicationProperties);
+            var enableDebugging = ComponentEditor.Design.ComponentCommands.EnableDebuggingCommand.SetParameter(applicationProperties);
             context.Add(enableDebugging, CheckBoxFactory.ForConfigurationPane);
 
             // Do not show Background Execution or Splash Screen for non Windows targets
-            bool isWindowsTarget = ApplicationComponentSubtype.GetTargetType(document.Envoy) == WindowsTarget;
+            bool isWindowsTarget = ComponentEditor.SourceModel.ApplicationComponentSubtype.GetTargetType(document.Envoy) == WindowsTarget;
             // Background warning, splash screen and binary-location editor are all Windows-only;
             // the comment above names only two of them.
             if (isWindowsTarget)

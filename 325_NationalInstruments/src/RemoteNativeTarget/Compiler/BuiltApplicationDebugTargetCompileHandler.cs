@@ -51,7 +51,7 @@ namespace NationalInstruments.RemoteNativeTarget.Compiler
         public override Task<System.Tuple<CompileCacheEntry, CompileSignature>> CompileCoreAsync(CompileSpecification compileSpecification, DfirRoot targetDfir, CompileCancellationToken cancellationToken, ProgressToken progressToken, CompileThreadState compileThreadState)
         {
             // We don't actually do any compiling here; we only report a successful cache entry.
-            return Task.FromResult(new System.Tuple<CompileCacheEntry, CompileSignature>(new CompileCacheEntry(CompileState.Success, Enumerable.Empty<DfirDependencyEntry>(), default(BuiltPackageToken), targetDfir.GetSemanticRevisionId()), null));
+            return Task.FromResult(new System.Tuple<CompileCacheEntry, CompileSignature>(new CompileCacheEntry(CompileState.Complete, Enumerable.Empty<DfirDependencyEntry>(), default(BuiltPackageToken), targetDfir.GetSemanticRevisionId()), null));
         }
     }
 

@@ -6,6 +6,7 @@ using NationalInstruments.NativeTarget.Serialization;
 using NationalInstruments.RemoteNativeTarget.DataTypes;
 using NationalInstruments.Restricted.RemoteNativeTarget;
 using NationalInstruments.Restricted.RemoteNativeTarget.Compiler;
+using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.RemoteNativeTarget.Compiler
 {

@@ -21,6 +21,8 @@ using NationalInstruments.NativeTarget.SourceModel;
 using NationalInstruments.Restricted.NativeTarget;
 using NationalInstruments.Restricted.NativeTarget.Compiler;
 using NationalInstruments.RemoteNativeTarget.SystemModel;
+using NationalInstruments.SourceModel;
+using IJsonTypeSerialization = NationalInstruments.NativeTarget.Serialization.IJsonTypeSerialization;
 
 namespace NationalInstruments.RemoteNativeTarget.Compiler
 {

@@ -105,6 +105,21 @@ namespace NationalInstruments.RemoteNativeTarget.Execution
         }
 
         /// <inheritdoc />
+        public bool IsAttachedAndDebugging => _debugSessionManagerMap.Any();
+
+        /// <inheritdoc />
+        public async Task AbortAllDebugSessionsAsync()
+        {
+            // As at project close: the tracked sessions are taken out first, then each is aborted.
+            var debugSessionManagers = _debugSessionManagerMap.Values.ToList();
+            _debugSessionManagerMap.Clear();
+            foreach (var debugSessionManager in debugSessionManagers)
+            {
+                await debugSessionManager.AbortDebugSessionAsync();
+            }
+        }
+
+        /// <inheritdoc />
         protected override async Task OnProjectCloseAsync(Envoy associatedEnvoy)
         {
             // Snapshot and clear before awaiting, so entries added or removed during the aborts do

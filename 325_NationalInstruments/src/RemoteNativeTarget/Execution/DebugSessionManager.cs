@@ -108,7 +108,7 @@ namespace NationalInstruments.RemoteNativeTarget.Execution
         private static void ThrowAttachableTerminatedUnexpectedlyException()
         {
             throw new FailedToDebugApplicationException("process terminated unexpectedly",
-                (new UserVisibleException(Resources.LocalizedStrings.BuiltApplicationProcessTerminatedUnexpectedly)));
+                (new UserVisibleException(Restricted.RemoteNativeTarget.Resources.LocalizedStrings.BuiltApplicationProcessTerminatedUnexpectedly)));
         }
 
         private bool HasAttachableExitedUnexpectedly(IDebugAttachable attachable, CompileCancellationToken callerCancellationToken)

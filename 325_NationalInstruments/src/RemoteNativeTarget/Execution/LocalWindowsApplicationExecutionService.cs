@@ -6,6 +6,7 @@ using System.Diagnostics;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core.IO;
 using NationalInstruments.Core.Web;
+using NationalInstruments.ExecutionFramework;
 using NationalInstruments.MocCommon.Components.Execution;
 using NationalInstruments.NativeTarget.Compiler;
 using NationalInstruments.NativeTarget.SourceModel;

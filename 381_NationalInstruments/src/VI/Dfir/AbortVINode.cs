@@ -2,13 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using NationalInstruments.CommonModel;
 using NationalInstruments.Compiler;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
-using NationalInstruments.Linking;
+using NationalInstruments.ExecutionFramework;
+using TerminalUsage = NationalInstruments.Dfir.TerminalUsage;
 
 namespace NationalInstruments.VI.Dfir
 {
@@ -32,7 +34,7 @@ namespace NationalInstruments.VI.Dfir
 		{
 		}
 
-		private AbortVINode(Diagram parentDiagram, PluginNodeTerminalInfo terminalInfo)
+		private AbortVINode(Diagram parentDiagram, IReadOnlyList<CommonPluginNodeTerminalInfo> terminalInfo)
 			: base(parentDiagram, terminalInfo)
 		{
 		}
@@ -42,37 +44,36 @@ namespace NationalInstruments.VI.Dfir
 			return new AbortVINode(diagram);
 		}
 
-		private static PluginNodeTerminalInfo FormPluginNodeTerminalInfo()
+		private static IReadOnlyList<CommonPluginNodeTerminalInfo> FormPluginNodeTerminalInfo()
 		{
-			return new PluginNodeTerminalInfo(
-				new List<CommonPluginNodeTerminalInfo>
+			return new List<CommonPluginNodeTerminalInfo>
 				{
 					new CommonPluginNodeTerminalInfo
 					{
-						DataType = PFTypes.Error,
+						DataType = SolvaNia.Error,
 						Direction = Direction.Output,
 						Name = ErrorOutTerminalName
 					},
 					new CommonPluginNodeTerminalInfo
 					{
-						DataType = DfirTypes.VIRefnum,
+						DataType = DfirTypes.VIReference,
 						Direction = Direction.Output,
 						Name = ReferenceOutTerminalName
 					},
 					new CommonPluginNodeTerminalInfo
 					{
-						DataType = PFTypes.Error,
+						DataType = SolvaNia.Error,
 						Direction = Direction.Input,
 						Name = ErrorInTerminalName
 					},
 					new CommonPluginNodeTerminalInfo
 					{
-						DataType = DfirTypes.VIRefnum,
+						DataType = DfirTypes.VIReference,
 						Direction = Direction.Input,
 						Name = ReferenceInTerminalName,
 						Usage = TerminalUsage.InputAutoInsertConstant
 					}
-				});
+				};
 		}
 
 		/// <summary>
@@ -96,7 +97,7 @@ namespace NationalInstruments.VI.Dfir
 		{
 			get
 			{
-				return GetTerminalByName(ErrorOutTerminalName);
+				return GetTerminal(ErrorOutTerminalName);
 			}
 		}
 
@@ -104,7 +105,7 @@ namespace NationalInstruments.VI.Dfir
 		{
 			get
 			{
-				return GetTerminalByName(ErrorInTerminalName);
+				return GetTerminal(ErrorInTerminalName);
 			}
 		}
 
@@ -112,7 +113,7 @@ namespace NationalInstruments.VI.Dfir
 		{
 			get
 			{
-				return GetTerminalByName(ReferenceOutTerminalName);
+				return GetTerminal(ReferenceOutTerminalName);
 			}
 		}
 
@@ -120,7 +121,7 @@ namespace NationalInstruments.VI.Dfir
 		{
 			get
 			{
-				return GetTerminalByName(ReferenceInTerminalName);
+				return GetTerminal(ReferenceInTerminalName);
 			}
 		}
 
@@ -134,13 +135,13 @@ namespace NationalInstruments.VI.Dfir
 			return DecomposeStrategy.AfterSemanticAnalysis;
 		}
 
-		public override Task DoTypePropagationAsync(Node node, ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
+		public override Task DoTypePropagationAsync(ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
 		{
-			base.DoTypePropagationAsync(node, typePropagationAccessor, cancellationToken);
+			base.DoTypePropagationAsync(typePropagationAccessor, cancellationToken);
 			// The refnum type is narrowed only when a strict VI refnum is wired in; otherwise both
 			// terminals keep the generic VIRefnum type.
 			if (ReferenceInTerminal.IsConnected &&
-				PFTypes.IsStrictVIRefnum(ReferenceInTerminal.ConnectedTerminal.DataType))
+				ReferenceInTerminal.ConnectedTerminal.DataType.IsStrictVIRefnum())
 			{
 				ReferenceInTerminal.DataType = ReferenceInTerminal.ConnectedTerminal.DataType;
 				ReferenceOutTerminal.DataType = ReferenceInTerminal.DataType;
@@ -157,43 +158,43 @@ namespace NationalInstruments.VI.Dfir
 			// The native call is declared to run from the UI thread, takes the reference as a
 			// UInt32 and reports through an error cluster handle.
 			NativeMethodTypeBuilder nmTypeBuilder = new NativeMethodTypeBuilder("LabVIEW", "NCGAbortVI", System.Runtime.InteropServices.CallingConvention.Cdecl)
-				{ThreadingRestriction = NativeMethodThreadingRestriction.CalledFromUIThread, ReturnType = PFTypes.Void};
-			nmTypeBuilder.AddParameter(PFTypes.UInt32, "vi reference", NIParameterPassingRule.DataOnly, NIParameterPassingRule.Alias);
+				{ThreadingRestriction = NativeMethodThreadingRestriction.UIThread, ReturnType = SolvaNia.Void};
+			nmTypeBuilder.AddParameter(SolvaNia.UInt32, "vi reference", NIParameterPassingRule.IsRequired, NIParameterPassingRule.IsConstant);
 			nmTypeBuilder.AddParameter(
 				NativeMethodParameterType.AdaptToTypePointerToHandle,
 				"Error",
-				NIParameterPassingRule.DataOnly,
-				NIParameterPassingRule.AliasOnEitherSide);
-			ValriTor nmValriTor = nmTypeBuilder.CreateNativeMethodType();
-			MethodCall abortVICall = MethodCall.CreateWithErrorTerminals(diagram, nmValriTor, ExtendedQualifiedName.Empty);
+				NIParameterPassingRule.IsRequired,
+				NIParameterPassingRule.IsReadWrite);
+			ValriTor nmValriTor = nmTypeBuilder.CreateType();
+			MethodCall abortVICall = MethodCall.CreateWithErrorTerminals(diagram, nmValriTor, CompilableDefinitionName.Empty);
 			// The call's own error input is fed a default, no-error constant, and the node's error
 			// in is associated with ErrorInputTerminal instead.
-			Terminal errorInConstantTerm = abortVICall.GetTerminalByName("Error in");
+			Terminal errorInConstantTerm = abortVICall.GetTerminal("Error in");
 			WiringHelpers.WireTogether(
-				Constant.Create(diagram, ValriTorDefaultDataExtensions.CreateDefaultValue(PFTypes.Error), PFTypes.Error).OutputTerminal,
+				Constant.Create(diagram, SolvaNia.Error.CreateDefaultValue(), SolvaNia.Error).OutputTerminal,
 				errorInConstantTerm,
-				SourceModelIdSource.None);
+				0);
 			// The call's two error outputs are merged, so an error passed in and an error raised
 			// by the native call both reach error out.
 			MergeErrorsNode mergeErrorsNode = MergeErrorsNode.Create(diagram, 2);
 			WiringHelpers.WireTogether(
-				abortVICall.ErrorOutputTerminal,
+				abortVICall.ErrorOutTerminal,
 				mergeErrorsNode.ErrorInTerminals.First(),
-				SourceModelIdSource.None);
+				0);
 
 			WiringHelpers.WireTogether(
-				abortVICall.GetTerminalByName("Error out"),
+				abortVICall.GetTerminal("Error out"),
 				mergeErrorsNode.ErrorInTerminals.ElementAt(1),
-				SourceModelIdSource.None);
+				0);
 
 			//Associate terminals with inputs and outputs of the native method 
-			terminalAssociator.AssociateTerminalByIdentifier(ErrorInTerminal.Name, abortVICall.ErrorInputTerminal);
-			terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminal.Name, mergeErrorsNode.ErrorOutTerminal);
+			terminalAssociator.AssociateTerminalByIdentifier(ErrorInTerminal.Identifier, abortVICall.ErrorInTerminal);
+			terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminal.Identifier, mergeErrorsNode.ErrorOutTerminal);
 
-			Terminal refNumInTerminal = abortVICall.GetTerminalByName("vi reference in");
+			Terminal refNumInTerminal = abortVICall.GetTerminal("vi reference in");
 			// vi refnum need typecast in IR to make LabVIEW work
-			var hybridTypecastIn = TypeCastPrimitive.CreateAndWire(diagram, null, refNumInTerminal, PFTypes.UInt32);
-			terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTerminal.Name, hybridTypecastIn.XTerminal);
+			var hybridTypecastIn = TypeCastPrimitive.CreateAndWire(diagram, null, refNumInTerminal, SolvaNia.UInt32);
+			terminalAssociator.AssociateTerminalByIdentifier(ReferenceInTerminal.Identifier, hybridTypecastIn.ValueInTerminal);
 
 			// The output cast is built only when reference out is wired, so an unwired output adds
 			// nothing to the diagram.
@@ -201,8 +202,8 @@ namespace NationalInstruments.VI.Dfir
 			{
 				// vi refnum need typecast in IR to make LabVIEW work
 				var hybridTypecastOut = TypeCastPrimitive.CreateAndWire(
-						diagram, abortVICall.GetTerminalByName("vi reference out"), null, ReferenceOutTerminal.DataType);
-				terminalAssociator.AssociateTerminalByIdentifier(ReferenceOutTerminal.Name, hybridTypecastOut.TypecastTerminal);
+						diagram, abortVICall.GetTerminal("vi reference out"), null, ReferenceOutTerminal.DataType);
+				terminalAssociator.AssociateTerminalByIdentifier(ReferenceOutTerminal.Identifier, hybridTypecastOut.ValueOutTerminal);
 			}
 			return AsyncHelpers.CompletedTask;
 		}

@@ -17,7 +17,8 @@ namespace NationalInstruments.ComponentEditor.Design
     // Written new from the newer component document (390's ComponentDocument), which shows them in its configuration
     // pane: the subtype of the configuration in edit, the label of the build output, and the user icon of a buildable
     // configuration (BuildableComponentSubtypeProperties.IconFileEnvoy, which the build writes out) chosen among the
-    // component's icon files or brought in from disk. Labels from 390's string table.
+    // component's icon files or brought in from disk, and its debugging switch (BuildableComponentSubtypeProperties.EnableDebugging, which
+    // the build reads; 313's native application content names it). Labels from 390's string table.
     public static partial class ComponentCommands
     {
         private const string IconFileExtension = ".ico";
@@ -61,6 +62,38 @@ namespace NationalInstruments.ComponentEditor.Design
             LabelTitle = ComponentsLocalizedStrings.Commands_SelectIconFileFromDiskCommandName
         };
 
+        /// <summary>
+        /// Turns debugging on or off in the build of the configuration in edit (BuildableComponentSubtypeProperties.EnableDebugging,
+        /// which the build reads). This command supports a parameter of type <see cref="ComponentsConfigurationViewModel"/>.
+        /// </summary>
+        public static readonly ICommandEx EnableDebuggingCommand = new ShellRelayCommand(HandleEnableDebugging, CanEnableDebugging)
+        {
+            UniqueId = FilterCommandsUniqueIdPrefix + "EnableDebuggingCommand",
+            LabelTitle = ComponentsLocalizedStrings.GLibraryComponentSubtype_EnableDebuggingCommandName
+        };
+
+        private static bool CanEnableDebugging(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
+        {
+            var properties = GetIconProperties(parameter);
+            if (properties == null)
+            {
+                return false;
+            }
+            CheckableCommandParameter.SetChecked(parameter, properties.EnableDebugging);
+            return true;
+        }
+
+        private static void HandleEnableDebugging(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
+        {
+            var properties = GetIconProperties(parameter);
+            if (properties == null)
+            {
+                return;
+            }
+            properties.TransactionManager.Transact(ComponentsLocalizedStrings.GLibraryComponentSubtype_EnableDebuggingCommandName ?? "Enable debugging", TransactionPurpose.User,
+                () => properties.EnableDebugging = CheckableCommandParameter.IsCheckedOrDefault(parameter, false));
+        }
+
         private static bool CanShowComponentSubtype(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
         {
             var subtype = (site?.ActiveDocument as ComponentsDocument)?.ComponentViewModel?.InEditConfigurationViewModel?.ComponentSubtype;
@@ -71,6 +104,7 @@ namespace NationalInstruments.ComponentEditor.Design
             return subtype != null;
         }
 
+        // The buildable properties of the configuration in edit (the icon and debugging commands' parameter).
         private static MocCommon.Components.SourceModel.BuildableComponentSubtypeProperties GetIconProperties(ICommandParameter parameter)
         {
             var configurationViewModel = ((parameter as ChoiceCommandParameter)?.Parameter as ICommandParameter)?.Parameter as ComponentsConfigurationViewModel

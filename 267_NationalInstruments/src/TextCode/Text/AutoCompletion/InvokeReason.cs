@@ -23,6 +23,16 @@ namespace NationalInstruments.TextCode.Text.AutoCompletion
         /// <summary>
         /// The list of parameters should show because of the code-completion item selection changed.
         /// </summary>
-        SelectionChange
+        SelectionChange,
+
+        /// <summary>
+        /// The caret moved.
+        /// </summary>
+        CaretMoved,
+
+        /// <summary>
+        /// A character was deleted.
+        /// </summary>
+        CharacterDeleted
     }
 }

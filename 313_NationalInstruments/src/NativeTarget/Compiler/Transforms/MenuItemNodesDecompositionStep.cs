@@ -39,6 +39,14 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
                 return DecompositionTransformResult.DecomposedIntoNewStructure;
             }
 
+            if (node is SetMenuItemInfoNode setMenuItemInfoNode)
+            {
+                DecomposeIntoProxyMethodCall(node, typeof(ApplicationMenuProxy).GetMethod(nameof(ApplicationMenuProxy.SetMenuItemInfo)),
+                    setMenuItemInfoNode.Terminals.IndexOf(setMenuItemInfoNode.ShortcutTerminal),
+                    (methodCall, associator, nodes) => UnbundleShortcutAndSetStatus(setMenuItemInfoNode, methodCall, associator, nodes));
+                return DecompositionTransformResult.DecomposedIntoNewStructure;
+            }
+
             return DecompositionTransformResult.DidNotDecompose;
         }
 
@@ -58,6 +66,35 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
         /// The call's include shift, include control and shortcut outputs follow the node's checked output; they are
         /// written into a default shortcut cluster whose value takes the node's shortcut wires.
         /// </summary>
+        // The shortcut cluster is unbundled into the call's three shortcut parameters (defaults when unwired); the last
+        // parameter tells the runtime which of name, enabled, checked and shortcut were wired, the ones it sets.
+        private void UnbundleShortcutAndSetStatus(SetMenuItemInfoNode node, MethodCall methodCall, DecompositionAssociator associator, List<Node> nodes)
+        {
+            int first = node.Terminals.IndexOf(node.ShortcutTerminal);
+            var diagram = methodCall.ParentDiagram;
+            string[] fields = { MenuItemInfoNodeBase.IncludeShiftKeyFieldName, MenuItemInfoNodeBase.IncludeControlKeyFieldName, MenuItemInfoNodeBase.ShortcutKeyFieldName };
+            PropertyNode unbundle = null;
+            if (node.ShortcutTerminal.IsConnected)
+            {
+                unbundle = PropertyNode.Create(diagram, node.ShortcutTerminal.DataType, false);
+                associator.UpdateConnections(node.ShortcutTerminal, unbundle.InstanceInTerminal);
+                nodes.Add(unbundle);
+            }
+            for (int i = 0; i < fields.Length; i++)
+            {
+                var input = methodCall.Terminals[first + i];
+                if (unbundle == null)
+                {
+                    CreateConstantAndWireWithTerminal(node, diagram, input, null, nodes);
+                    continue;
+                }
+                var item = unbundle.AddPropertyItem(NIFieldAccessPolicies.Read, input.DataType, new PropertyPath(fields[i]));
+                WiringHelpers.WireTogether(item.Terminal, input, SourceModelIdSource.NoSourceModelId);
+            }
+            bool[] status = { node.ItemNameTerminal.IsConnected, node.IsEnabledTerminal.IsConnected, node.IsCheckedTerminal.IsConnected, node.ShortcutTerminal.IsConnected };
+            CreateConstantAndWireWithTerminal(node, diagram, methodCall.Terminals[first + fields.Length], status, nodes);
+        }
+
         private static void BundleShortcut(GetMenuItemInfoNode node, MethodCall methodCall, DecompositionAssociator associator, List<Node> nodes)
         {
             int first = node.Terminals.IndexOf(node.ShortcutTerminal);

@@ -37,11 +37,11 @@ namespace NationalInstruments.CCode.Text.AutoCompletion
 			{
 				// A partly typed identifier and the whitespace before it are skipped, so the check
 				// also matches after letters are typed.
-				if (reader.Token.Id == (int)CTokenIds.Identifier && !reader.IsAtSnapshotStart)
+				if (reader.Token.Id == (int)DefaultStateLexer.TokenIds.Identifier && !reader.IsAtSnapshotStart)
 				{
 					reader.ReadTokenReverse();
 					tokensRead++;
-					while (reader.Token.LexicalState is DefaultStateLexer && reader.Token.Id == (int)CTokenIds.WhiteSpace
+					while (reader.Token.LexicalState is DefaultStateLexer && reader.Token.Id == (int)DefaultStateLexer.TokenIds.Default
 						 && !reader.IsAtSnapshotStart)
 					{
 						reader.ReadTokenReverse();
@@ -51,18 +51,18 @@ namespace NationalInstruments.CCode.Text.AutoCompletion
 
 				// Only a "(" right before the argument counts. After a comma the argument is a
 				// later one, so the result is None.
-				if (!reader.IsAtSnapshotStart && reader.Token.Id == (int)CTokenIds.Other && string.CompareOrdinal(reader.TokenText, "(") == 0)
+				if (!reader.IsAtSnapshotStart && reader.Token.Id == (int)DefaultStateLexer.TokenIds.Operator && string.CompareOrdinal(reader.TokenText, "(") == 0)
 				{
 					reader.ReadTokenReverse();
 					tokensRead++;
-					while (reader.Token.LexicalState is DefaultStateLexer && reader.Token.Id == (int)CTokenIds.WhiteSpace
+					while (reader.Token.LexicalState is DefaultStateLexer && reader.Token.Id == (int)DefaultStateLexer.TokenIds.Default
 						 && !reader.IsAtSnapshotStart)
 					{
 						reader.ReadTokenReverse();
 						tokensRead++;
 					}
 
-					if (reader.Token.LexicalState is DefaultStateLexer && reader.Token.Id == (int)CTokenIds.Identifier)
+					if (reader.Token.LexicalState is DefaultStateLexer && reader.Token.Id == (int)DefaultStateLexer.TokenIds.Identifier)
 					{
 						if (string.CompareOrdinal(reader.TokenText, "cnode_get_array_length") == 0
 							|| string.CompareOrdinal(reader.TokenText, "cnode_size_array") == 0)
@@ -144,7 +144,7 @@ namespace NationalInstruments.CCode.Text.AutoCompletion
 
 			if (reader.Token.LexicalState is MultiLineCommentStateLexer
 				|| reader.Token.LexicalState is StringStateLexer
-				|| reader.Token.LexicalState is CharacterLiteralStateLexer
+				|| (reader.Token.LexicalState is DefaultStateLexer && reader.Token.Id == (int)DefaultStateLexer.TokenIds.Character)
 				|| reader.Token.LexicalState is IncludePathStateLexer
 				|| reader.Token.LexicalState is IncludePreprocessorStateLexer)
 			{
@@ -160,26 +160,26 @@ namespace NationalInstruments.CCode.Text.AutoCompletion
 				}
 				else if (reader.Token.LexicalState is DefaultStateLexer)
 				{
-					if (reader.Token.Id == (int)CTokenIds.IntegerNumber)
+					if (reader.Token.Id == (int)DefaultStateLexer.TokenIds.Integer)
 					{
 						// if the caret follows a number, don't do auto-complete
 						yield break;
 					}
-					else if (reader.Token.Id == (int)CTokenIds.RealNumber)
+					else if (reader.Token.Id == (int)DefaultStateLexer.TokenIds.RealNumber)
 					{
 						// if the caret follows a number, don't do auto-complete
 						yield break;
 					}
 				}
 
-				// This is checked on the caret token before whitespace is skipped. Any Other token
+				// This is checked on the caret token before whitespace is skipped. Any operator token
 				// sets it, and the parse offset then uses the token end.
 				bool precededByArrowOrDot = reader.Token.LexicalState is DefaultStateLexer
-					&& reader.Token.Id == (int)CTokenIds.Other;
+					&& reader.Token.Id == (int)DefaultStateLexer.TokenIds.Operator;
 				
 				// Scan past whitespace
 				while (reader.Token.LexicalState is DefaultStateLexer
-					&& reader.Token.Id == (int)CTokenIds.WhiteSpace
+					&& reader.Token.Id == (int)DefaultStateLexer.TokenIds.Default
 					&& !reader.IsAtSnapshotStart)
 				{
 					reader.ReadTokenReverse();
@@ -265,30 +265,26 @@ namespace NationalInstruments.CCode.Text.AutoCompletion
 
 				// Only check ITermOperator if we're invoking manually or with
 				// the period, not an arrow
-				if ((invokeReason == InvokeReason.Manual) || (invokeReason == InvokeReason.CharacterAdded))
+				if ((invokeReason == InvokeReason.Explicit) || (invokeReason == InvokeReason.Typing))
 				{
 					if (reader.Token.LexicalState is DefaultStateLexer
-					&& reader.Token.Id == (int)CTokenIds.Other)
+					&& reader.Token.Id == (int)DefaultStateLexer.TokenIds.Operator)
 					{
 						if (string.CompareOrdinal(reader.TokenText, ".") == 0)
 						{
 							isTermOperator = true;
 						}
-						else if (string.CompareOrdinal(reader.TokenText, ">") == 0)
+						else if (string.CompareOrdinal(reader.TokenText, "->") == 0)
 						{
-							reader.ReadTokenReverse();
-							if (reader.Token.LexicalState is DefaultStateLexer && reader.Token.Id == (int)CTokenIds.Other
-							  && string.CompareOrdinal(reader.TokenText, "-") == 0)
-							{
-								isTermOperator = true;
-							}
+							// The C lexer reads the arrow as one operator.
+							isTermOperator = true;
 						}
 					}
 				}
 
 				// A typed character other than "." or "->" ends here. Manual and other invoke
 				// reasons go on to libclang.
-				if (invokeReason == InvokeReason.CharacterAdded
+				if (invokeReason == InvokeReason.Typing
 					 && !isTermOperator)
 				{
 					yield break;
@@ -361,32 +357,32 @@ namespace NationalInstruments.CCode.Text.AutoCompletion
 					// Kinds not listed here leave ImageSource null.
 					switch (result.Kind)
 					{
-						case CursorKind.FunctionDecl:
+						case CursorKind.FunctionDeclaration:
 							item.ImageSource = AutoCompleteImages.Function;
 							break;
-						case CursorKind.VariableDecl:
-						case CursorKind.ParmDecl:
+						case CursorKind.VariableDeclaration:
+						case CursorKind.ParameterDeclaration:
 							item.ImageSource = AutoCompleteImages.Variable;
 							break;
-						case CursorKind.StructDecl:
+						case CursorKind.StructDeclaration:
 							item.ImageSource = AutoCompleteImages.Struct;
 							break;
-						case CursorKind.UnionDecl:
+						case CursorKind.UnionDeclaration:
 							item.ImageSource = AutoCompleteImages.Union;
 							break;
-						case CursorKind.EnumDecl:
+						case CursorKind.EnumDeclaration:
 							item.ImageSource = AutoCompleteImages.Enum;
 							break;
-						case CursorKind.EnumConstantDecl:
+						case CursorKind.EnumConstantDeclaration:
 							item.ImageSource = AutoCompleteImages.EnumField;
 							break;
-						case CursorKind.FieldDecl:
+						case CursorKind.FieldDeclaration:
 							item.ImageSource = AutoCompleteImages.StructUnionField;
 							break;
 						case CursorKind.MacroDefinition:
 							item.ImageSource = AutoCompleteImages.Macro;
 							break;
-						case CursorKind.TypedefDecl:
+						case CursorKind.TypedefDeclaration:
 							item.ImageSource = AutoCompleteImages.TypedefType;
 							break;
 						case CursorKind.NotImplemented:

@@ -52,12 +52,12 @@ namespace NationalInstruments.CCode.Text.AutoCompletion
 
             // do not show parameter info immediately when '(' is typed for grouping parentheses, only
             // for function calls
-            if (invokeReason == InvokeReason.CharacterAdded)
+            if (invokeReason == InvokeReason.Typing)
             {
                 // When triggered by typing, a tip is shown only right after "(" or ",", so
                 // grouping parentheses stay silent.
                 if (!(calleeToken.LexicalState is DefaultStateLexer)
-                  || calleeToken.Id != (int)CTokenIds.Other
+                  || calleeToken.Id != (int)DefaultStateLexer.TokenIds.Operator
                   || !(calleeToken.TokenText == "("
                     || calleeToken.TokenText == ","))
                 {
@@ -163,12 +163,12 @@ namespace NationalInstruments.CCode.Text.AutoCompletion
             {
                 if (reader.Token.LexicalState is DefaultStateLexer)
                 {
-                    switch ((CTokenIds)reader.Token.Id)
+                    switch ((DefaultStateLexer.TokenIds)reader.Token.Id)
                     {
-                        case CTokenIds.WhiteSpace:
-                        case CTokenIds.EndOfLine:
+                        case DefaultStateLexer.TokenIds.Default:
+                        case DefaultStateLexer.TokenIds.Newline:
                             break;
-                        case CTokenIds.Other:
+                        case DefaultStateLexer.TokenIds.Operator:
                             switch (reader.Token.TokenText)
                             {
                                 case "(":
@@ -197,19 +197,11 @@ namespace NationalInstruments.CCode.Text.AutoCompletion
                                     break;
                             }
                             break;
-                        case CTokenIds.Identifier:
+                        case DefaultStateLexer.TokenIds.Identifier:
                             if (inParens && parenCount > 0)
                             {
                                 // We have a FunctionName followed by (
                                 return reader.Token;
-                            }
-                            inParens = false;
-                            break;
-                        case CTokenIds.EndOfProgram:
-                            if (inParens && parenCount > 0)
-                            {
-                                // We ran into the end of the program
-                                return null;
                             }
                             inParens = false;
                             break;

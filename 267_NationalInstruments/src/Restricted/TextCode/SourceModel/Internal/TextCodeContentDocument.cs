@@ -29,7 +29,7 @@ using TextPosition = NationalInstruments.Core.TextPosition;
 
 namespace NationalInstruments.Restricted.TextCode.SourceModel.Internal
 {
-    internal class TextCodeContentDocument : ITextCodeContent
+    internal class TextCodeContentDocument : ITextCodeContent, ITextDocument
     {
         /// <summary>
         /// Construct a TextCodeContentDocument

@@ -54,7 +54,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
         {
             UniqueId = "NI.HtmlVIDocumentCommands:EditHtmlSource",
             LabelTitle = LocalizedStrings.EditHtmlSourceCommandTitle,
-            SmallImageSource = ResourceHelpers.MakeResourceUri(typeof(VIDocument), "Resources/EditHtmlSource_16x24.xml").LoadToImage()
+            SmallImageSource = NineGridParsing.LoadToImage(ResourceHelpers.MakeResourceUri(typeof(VIDocument), "Resources/EditHtmlSource_16x24.xml"))
         };
     }
 }
