@@ -12,6 +12,7 @@ using NationalInstruments.NativeTarget.Compiler.Dfir;
 using NationalInstruments.Restricted.FeatureToggles;
 using NationalInstruments.Restricted.RemoteNativeTarget.Compiler;
 using NationalInstruments.VI.Dfir;
+using MessageSeverity = NationalInstruments.SourceModel.MessageSeverity;
 
 namespace NationalInstruments.Restricted.RemoteNativeTarget
 {
@@ -68,7 +69,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget
       // allowed here.
       bool valid = !type.HasActiveXAttribute() &&
                    !DotNetValriTorHelper.IsDotNetReference(type) &&
-                   !VI.DataTypes.VITypes.IsComponentRefnum(type);
+                   !NationalInstruments.VI.VITypes.IsComponentRefnum(type);
       return valid;
     }
 
@@ -89,7 +90,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget
 
       // The key is the library file name with wildcards resolved and no directory or extension. A
       // path such as ".../lvffrt.dll" is looked up as "lvffrt".
-      string libraryName = LongPath.GetFileNameWithoutExtension(methodSignature.GetLibraryPathWithWildcardsResolved());
+      string libraryName = LongPath.GetFileNameWithoutExtension(NativeMethodType.GetLibraryPathWithWildcardsResolved(methodSignature));
 
       // A library with no entry is never reported here. Only names listed under that library
       // count, so the same function name in another library passes.

@@ -123,6 +123,12 @@ namespace NationalInstruments.RemoteNativeTarget.DataTypes
         /// MAC Os X
         /// </summary>
         MacOsX64 = 20,
+
+        // The operating systems the remote compiler (325) maps to its code ids; their numbers are not in the
+        // tree: each takes the next free value.
+        WindowsCommon = 21,
+        Linux = 22,
+        LinuxRT = 23,
     }
 
     /// <summary>
@@ -185,5 +191,10 @@ namespace NationalInstruments.RemoteNativeTarget.DataTypes
         /// X64
         /// </summary>
         X64 = 9,
+
+        /// <summary>
+        /// X32 (named by the remote compiler, 325; its number is not in the tree: the next free value)
+        /// </summary>
+        X32 = 10,
     }
 }

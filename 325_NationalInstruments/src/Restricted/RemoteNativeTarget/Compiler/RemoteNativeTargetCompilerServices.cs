@@ -90,7 +90,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
                     break;
                 // Invalid is the expected state while the target's properties are unknown, so it
                 // is not reported. The checker is left as it was.
-                case CodeId.Invalid:
+                case CodeId.kNotACodeID:
                     break;
                 // Any other code id has no rule set. The error is logged and the previous checker
                 // is kept.
@@ -109,7 +109,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
             {
                 // Reading the code id before it is resolved is logged but does not throw, so
                 // callers still get Invalid back.
-                if (this._targetCodeId == CodeId.Invalid)
+                if (this._targetCodeId == CodeId.kNotACodeID)
                 {
                     Log.ReportError(159128314u, "Could not access TargetCodeId before it is initialized");
                 }
@@ -124,7 +124,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
             {
                 // Lets callers test for readiness without triggering the error that the
                 // TargetCodeId getter logs.
-                return this._targetCodeId != CodeId.Invalid;
+                return this._targetCodeId != CodeId.kNotACodeID;
             }
         }
 
@@ -165,7 +165,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
         /// <returns>The codeId for the Native Generic Target.</returns>
         public static CodeId GetCodeId(TargetOperatingSystem operatingSystem, TargetProcessor processor)
         {
-            CodeId toReturn = CodeId.Invalid;
+            CodeId toReturn = CodeId.kNotACodeID;
             switch (operatingSystem)
             {
                 // Windows is accepted only with an X64 processor.
