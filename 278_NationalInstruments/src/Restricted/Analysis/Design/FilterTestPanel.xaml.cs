@@ -14,7 +14,6 @@ using NationalInstruments.Design;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.Analysis.SourceModel;
 using NationalInstruments.Controls.Primitives;
-using NationalInstruments.Controls.Graphs;
 
 namespace NationalInstruments.Restricted.Analysis.Design
 {

@@ -363,23 +363,23 @@ namespace NationalInstruments.Restricted.Analysis.Design
                 inputTerminalInfo.AddSampleDataSet(
                     TPStrings.Filter_InputMenuSampleInputLabel1KHz,
                     SolvaNia.DoubleAnalogWaveform,
-                    generator: GenerateSampleInputSignalKHz);
+                    null, GenerateSampleInputSignalKHz);
                 inputTerminalInfo.AddSampleDataSet(
                     TPStrings.Filter_InputMenuSampleInputLabel500Hz,
                     SolvaNia.DoubleAnalogWaveform,
-                    generator: GenerateSampleInputSignal500Hz);
+                    null, GenerateSampleInputSignal500Hz);
                 inputTerminalInfo.AddSampleDataSet(
                     TPStrings.Filter_InputMenuSampleInputLabel4KHz,
                     SolvaNia.DoubleAnalogWaveform,
-                    generator: GenerateSampleInputSignal4KHz);
+                    null, GenerateSampleInputSignal4KHz);
                 inputTerminalInfo.AddSampleDataSet(
                     TPStrings.Filter_InputMenuSampleInputLabel24KHz,
                     SolvaNia.DoubleAnalogWaveform,
-                    generator: GenerateSampleInputSignal24KHz);
+                    null, GenerateSampleInputSignal24KHz);
                 inputTerminalInfo.AddSampleDataSet(
                     TPStrings.Filter_InputMenuSampleInputLabel96KHz,
                     SolvaNia.DoubleAnalogWaveform,
-                    generator: GenerateSampleInputSignal96KHz);
+                    null, GenerateSampleInputSignal96KHz);
 
                 yield return inputTerminalInfo;
             }
