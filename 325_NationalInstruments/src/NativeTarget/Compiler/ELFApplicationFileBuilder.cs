@@ -29,8 +29,8 @@ namespace NationalInstruments.NativeTarget.Compiler
         /// Accepts only LinuxArm and LinuxX64, each with its own application-shell template. Any
         /// other code id throws ArgumentException.
         /// </summary>
-        public ELFApplicationFileBuilder(CodeId codeId, DfirRoot targetDfir, ComponentBuildResult componentBuildResult, IExecutableDataBuilder leifBuilder)
-            : base(targetDfir, componentBuildResult, leifBuilder)
+        public ELFApplicationFileBuilder(CodeId codeId, DfirRoot targetDfir, ComponentBuildResult componentBuildResult, IExecutableDataBuilder leifBuilder, LeifConfiguration leifConfiguration)
+            : base(targetDfir, componentBuildResult, leifBuilder, leifConfiguration)
         {
             switch (codeId)
             {

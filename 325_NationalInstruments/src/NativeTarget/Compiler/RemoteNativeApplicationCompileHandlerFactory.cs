@@ -4,6 +4,7 @@ using NationalInstruments.MocCommon.Components.Compiler;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Restricted.NativeTarget.Compiler;
 using NationalInstruments.NativeTarget.Compiler;
+using NationalInstruments.Restricted.RemoteNativeTarget.Compiler;
 
 namespace NationalInstruments.NativeTarget.Compiler
 {
@@ -30,7 +31,7 @@ namespace NationalInstruments.NativeTarget.Compiler
             // Component information is taken from the parent scope of the associated envoy.
             var owningComponentInformationRetriever = new OwningComponentInformationRetriever(AssociatedEnvoy.ParentScope);
             // Throws InvalidCastException when parentCompiler is not a RemoteNativeTargetCompiler.
-            return new RemoteNativeApplicationCompileHandler((RemoteNativeTargetCompiler)parentCompiler, scheduledActivityManager, Host, owningComponentInformationRetriever);
+            return new RemoteNativeApplicationCompileHandler((RemoteNativeTargetCompiler)parentCompiler, scheduledActivityManager, Host, owningComponentInformationRetriever, new DebugSourceProvider(AssociatedEnvoy.ParentScope));
         }
         #endregion
     }
