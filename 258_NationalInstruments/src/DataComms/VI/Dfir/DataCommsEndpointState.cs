@@ -38,5 +38,13 @@ namespace NationalInstruments.DataComms.VI.Dfir
         /// No state is set: a create node made in this state adds no set-state step, so the value is never sent.
         /// </summary>
         Close,
+        /// <summary>
+        /// The tag create node's initial state: the endpoint can be written but is not started (number not in the tree).
+        /// </summary>
+        WriteonlyStopped,
+        /// <summary>
+        /// The message create node's initial state: the endpoint is made but not in use (number not in the tree).
+        /// </summary>
+        Idle,
     }
 }
