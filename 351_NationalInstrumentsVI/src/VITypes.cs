@@ -228,6 +228,15 @@ namespace NationalInstruments.VI
         public static readonly ValriTor Color = NationalInstruments.Controls.DataTypes.ControlsTypes.Color;
 
         /// <summary>
+        /// Whether the type is the color type (<see cref="Color"/>, the controls' Color typedef of UInt32), whose
+        /// constants and controls are color boxes (351's literal factory asks).
+        /// </summary>
+        public static bool IsColor(this ValriTor type)
+        {
+            return type == Color;
+        }
+
+        /// <summary>
         /// This type reference corresponds to the "Application Reference" refnum.
         /// </summary>
         public static ValriTor ApplicationRefnum

@@ -53,6 +53,27 @@ namespace NationalInstruments.MocCommon.Design
             LabelTitle = LocalizedStrings.TypeDefinitionCommands_RenamePropertyCommandName,
         };
 
+        /// <summary>
+        /// Adds the member commands to a context menu on a class's selected member rows (351's VI push content asks for
+        /// them on every selection): open, exclude and delete for member functions, else rename for a member property,
+        /// weighted as the member table weighs them; nothing when no member row is selected.
+        /// </summary>
+        /// <param name="context">The context menu's context.</param>
+        public static void AddContextMenuCommandsForClassMembers(ICommandPresentationContext context)
+        {
+            var members = MemberViewModels(context.Selection).ToList();
+            if (members.OfType<TypeDefinitionMemberFunctionViewModel>().Any())
+            {
+                context.Add(new ShellCommandInstance(OpenTypeDefinitionFunctionCommand) { Weight = .1 });
+                context.Add(new ShellCommandInstance(ExcludeTypeDefinitionFunctionCommand) { Weight = .7 });
+                context.Add(new ShellCommandInstance(DeleteTypeDefinitionMemberCommand) { Weight = .9 });
+            }
+            else if (members.OfType<TypeDefinitionMemberPropertyViewModel>().Any())
+            {
+                context.Add(new ShellCommandInstance(RenameTypeDefinitionPropertyCommand));
+            }
+        }
+
         /// <summary>The member function view models of the member table's selected rows.</summary>
         /// <param name="typeDefinitionViewModel">The class editor's view model.</param>
         /// <returns>The selected member functions.</returns>

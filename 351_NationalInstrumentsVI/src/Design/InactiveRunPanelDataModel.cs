@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Windows;
 using NationalInstruments.Compiler;
+using NationalInstruments.Controls.Dock;
 using NationalInstruments.Core;
 using NationalInstruments.ExecutionFramework;
 

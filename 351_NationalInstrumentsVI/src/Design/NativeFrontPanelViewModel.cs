@@ -57,6 +57,18 @@ namespace NationalInstruments.VI.Design
         }
 
         /// <summary>
+        /// Gives the design canvas the panel's minimum size while the panel enforces one (none else), then sizes the view again.
+        /// </summary>
+        private void UpdateMinimumSize()
+        {
+            NativeFrontPanel panel = (NativeFrontPanel)Model;
+            DesignTimeFrontPanelCanvas canvas = (DesignTimeFrontPanelCanvas)ProxiedElement;
+            canvas.MinWidth = panel.EnforceMinimumSize ? panel.MinWidth : 0;
+            canvas.MinHeight = panel.EnforceMinimumSize ? panel.MinHeight : 0;
+            UpdateViewSize();
+        }
+
+        /// <summary>
         /// Updates the view size of the front panel.
         /// </summary>
         protected override void UpdateViewSize()

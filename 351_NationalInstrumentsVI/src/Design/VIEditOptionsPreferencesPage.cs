@@ -1,7 +1,7 @@
 using System.Windows;
 using NationalInstruments.Composition;
 using NationalInstruments.Shell;
-using NationalInstruments.Restricted.FeatureToggles;
+using NationalInstruments.FeatureToggles;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.Core;
 

@@ -156,6 +156,10 @@ namespace NationalInstruments.Core
         DataTypes = InitializedFromDefaults + 24,
         Deployment = InitializedFromDefaults + 25,
 
+        // Named by the VI edit options page (351: it shows the subVI panel layout options at this readiness): a level of its
+        // own (no declared level is known to mean it), past every other, so that no readiness level the tree sets admits it.
+        Functional = InitializedFromDefaults + 26,
+
         // Named by the data-communications type provider (258): no readiness level set, the unset default (a release).
         None = Release,
     }

@@ -123,9 +123,12 @@ namespace NationalInstruments.Core
         /// <param name="command">Command that is binded to</param>
         public static void Add(this InputBindingCollection collection, ICommandEx command )
         {
-            // The command's own Shortcut becomes the gesture; this relies on the command having
-            // one.
-            collection.Add(new InputBinding(command, command.Shortcut));
+            // The command's own Shortcut becomes the gesture; a command without one has no key to bind
+            // (an InputBinding takes no null gesture), so it adds nothing.
+            if (command.Shortcut != null)
+            {
+                collection.Add(new InputBinding(command, command.Shortcut));
+            }
         }
 
         /// <summary>

@@ -63,5 +63,10 @@ namespace NationalInstruments.DataTypes
         /// Named by 313's data item storage: the value passed is a string (its storage is a managed string).
         /// </summary>
         String,
+
+        // Named by 351's UDR native execution helper (a UDR class's object kinds; number not in the tree).
+        RefnumRef,
+        TypedRefnumRef,
+        TagRef,
     }
 }

@@ -116,6 +116,10 @@ namespace NationalInstruments.Shell
                         if (editControl != null)
                         {
                             provider.CreateCommandContentForElement(builder);
+                            foreach (var binding in provider.InputBindings.OfType<System.Windows.Input.InputBinding>().Where(binding => !editControl.InputBindings.Contains(binding)).ToList())
+                            {
+                                editControl.InputBindings.Add(binding);
+                            }
                         }
                     }, editControl as IProvideCommandContent);
                 }

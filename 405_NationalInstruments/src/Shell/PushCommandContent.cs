@@ -22,6 +22,10 @@ namespace NationalInstruments.Shell
         /// bound to them are acquired there too.</summary>
         public virtual IEnumerable<BindingKeyword> BindingKeywords => Enumerable.Empty<BindingKeyword>();
 
+        /// <summary>Gets the key bindings of the provider's commands (351's VI content binds the edit-icon command): the
+        /// command content manager gives them to the active edit control while the provider's content is pushed there.</summary>
+        public System.Windows.Input.InputBindingCollection InputBindings { get; } = new System.Windows.Input.InputBindingCollection();
+
         /// <summary>Adds the application's content (menu bar, title bar, global commands).</summary>
         /// <param name="context">The application context.</param>
         public virtual void CreateApplicationContent(ICommandPresentationContext context)

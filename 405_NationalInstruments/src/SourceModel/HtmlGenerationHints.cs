@@ -65,6 +65,8 @@ namespace NationalInstruments.SourceModel
         CdfProperty = 1L << 31,
         // Named by 235's HTML panel's control generator (in-process, set by nothing in the tree; D5: no number given).
         GenerateJsonObject = 1L << 32,
+        // Named by 351's native front panel view model: the JSON is for the running panel's update (number not in the tree).
+        PanelRuntime = 1L << 33,
     }
 
     /// <summary>

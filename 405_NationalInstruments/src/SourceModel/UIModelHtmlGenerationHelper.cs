@@ -728,6 +728,28 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Generates one JSON object of several properties (351's native front panel sends its width and height so):
+        /// each property's JSON as <see cref="TryGeneratePropertyJson(UIModel, PropertySymbol, HtmlGenerationContext, out System.Json.JsonObject)"/>
+        /// makes it; whether any property was generated.
+        /// </summary>
+        public static bool TryGeneratePropertiesJson(
+            UIModel model, IEnumerable<PropertySymbol> propertySymbols, HtmlGenerationContext context, out System.Json.JsonObject propertiesJson)
+        {
+            propertiesJson = new System.Json.JsonObject();
+            foreach (var propertySymbol in propertySymbols)
+            {
+                if (TryGeneratePropertyJson(model, propertySymbol, context, out var propertyJson))
+                {
+                    foreach (var pair in propertyJson)
+                    {
+                        propertiesJson[pair.Key] = pair.Value;
+                    }
+                }
+            }
+            return propertiesJson.Count > 0;
+        }
+
+        /// <summary>
         /// Generates JSON for a property the model's generator makes up (one with no symbol, such as 219's data grid column field name).
         /// </summary>
         /// <param name="model">The model to generate.</param>

@@ -91,6 +91,10 @@ namespace NationalInstruments.NativeTarget.Runtime
             DataValueRefnumKind = RefnumKind.DataValRefnum,
             // A VI reference (313's CoreRefnumNativeExecutionHelper): no native refnum kind numbers it, so it takes the first value past them.
             VIRef = RefnumKind.NumRefnumKind,
+            // A UDR class's refnum flavors (351's UDR native execution helper; the kind where RefnumKind names one, else the next free value).
+            ClassTypedef = RefnumKind.ClassTypedef,
+            ClassTypeUdref = RefnumKind.ClassTypeUDRef,
+            ClassTypeRef = VIRef + 1,
 #pragma warning restore 1591
         }
 
@@ -207,6 +211,13 @@ namespace NationalInstruments.NativeTarget.Runtime
         public bool HasTypedef(NativeDataType type) => EntryPoint<TdrToInt>("NCGHasTypedef")(type.TdrPointer) != 0;
 
         public string GetNativeDataTypeName(NativeDataType type) => Utf8Marshaler.NativeToString(EntryPoint<TdrToPointer>("NCGGetNativeDataTypeName")(type.TdrPointer));
+
+        public void GetRefnumTypeAndClassNames(NativeDataType type, out string typeName, out string className)
+        {
+            EntryPoint<RefnumNamesDelegate>("NCGGetRefnumTypeAndClassNames")(type.TdrPointer, out var typeNamePointer, out var classNamePointer);
+            typeName = Utf8Marshaler.NativeToString(typeNamePointer);
+            className = Utf8Marshaler.NativeToString(classNamePointer);
+        }
 
         public string GetTypedefName(NativeDataType type) => Utf8Marshaler.NativeToString(EntryPoint<TdrToPointer>("NCGGetTypedefName")(type.TdrPointer));
 
@@ -424,6 +435,7 @@ namespace NationalInstruments.NativeTarget.Runtime
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate long AlignmentOffset(TdrPointer tdr, long offset);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate TdrPointer ElementType(TdrPointer tdr, uint index);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate IntPtr ElementName(TdrPointer tdr, uint index);
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate void RefnumNamesDelegate(TdrPointer tdr, out IntPtr typeName, out IntPtr className);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate void GetFixedPointInfoDelegate(TdrPointer tdr, out FixedPointInfo info);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate void GetArrayInfoDelegate(TdrPointer tdr, [Out] DimInfo[] dimInfos, int rank, out TdrPointer elementTdr);
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)] private delegate TdrPointer UnflattenTypeDelegate(NativeLVContext context, byte[] flattenedType, int length);

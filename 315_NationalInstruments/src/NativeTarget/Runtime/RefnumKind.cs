@@ -202,6 +202,12 @@ namespace NationalInstruments.NativeTarget.Runtime
         /// <summary>
         /// Reserved refnum constants for TagRefnums.
         /// </summary>
-        GenClassTag = 2000
+        GenClassTag = 2000,
+
+        // The UDR class kinds 351's UDR native execution helper names (numbers not in the tree).
+        ClassTypeUDRef,
+        ClassTypedef,
+        TaggedRef,
+        HybridRef,
     }
 }

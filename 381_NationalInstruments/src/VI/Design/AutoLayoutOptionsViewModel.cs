@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using NationalInstruments.AutoLayout.Algorithms.MinimalNudgeLayout;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.VI.Design
@@ -68,7 +69,7 @@ namespace NationalInstruments.VI.Design
 
         internal float AutoAlignConstantsMaximumX
         {
-            get { return MinimalNudgeLayoutUserPreferences.AutoAlignConstantsMaximumX; }
+            get { return (float)MinimalNudgeLayoutUserPreferences.AutoAlignConstantsMaximumX; }
             set
             {
                 MinimalNudgeLayoutUserPreferences.AutoAlignConstantsMaximumX = value;
@@ -77,7 +78,7 @@ namespace NationalInstruments.VI.Design
 
         internal float AutoAlignConstantsMaximumY
         {
-            get { return MinimalNudgeLayoutUserPreferences.AutoAlignConstantsMaximumY; }
+            get { return (float)MinimalNudgeLayoutUserPreferences.AutoAlignConstantsMaximumY; }
             set
             {
                 MinimalNudgeLayoutUserPreferences.AutoAlignConstantsMaximumY = value;
@@ -183,7 +184,7 @@ namespace NationalInstruments.VI.Design
         /// </summary>
         public float AutoLayoutFreeRadiusMinimalNudge
         {
-            get { return MinimalNudgeLayoutUserPreferences.FreeRadiusAroundNode; }
+            get { return (float)MinimalNudgeLayoutUserPreferences.FreeRadiusAroundNode; }
             set { MinimalNudgeLayoutUserPreferences.FreeRadiusAroundNode = value; }
         }
         

@@ -49,6 +49,26 @@ namespace NationalInstruments.VI.Design
         /// <summary>
         /// The shell command which groups the menu set commands, needed only for proper alignment with other commands in its group and has no other function.
         /// </summary>
+        /// <summary>
+        /// Shows the VI's other editor (its panel from its diagram, its diagram from its panel), which 351's VI push content
+        /// puts on the document tab and the editor switcher. Written new: the shell hosts one editor per site and no
+        /// floating document window, so the other editor is shown in the site.
+        /// </summary>
+        public static readonly ICommandEx FloatOtherVIEditor = new ShellRelayCommand(
+            (parameter, host, site) =>
+            {
+                var otherEditor = site?.ActiveDocument?.EditorInfos.FirstOrDefault(info => info != site.EditControl?.EditorInfo);
+                if (otherEditor != null)
+                {
+                    site.SwitchToEditor(otherEditor);
+                }
+            },
+            (parameter, host, site) => site?.ActiveDocument is VIDocument && site.ActiveDocument.EditorInfos.Count() > 1)
+        {
+            UniqueId = "NI.MenuCommands:FloatOtherVIEditor",
+            LabelTitle = "Float Other Editor"
+        };
+
         public static readonly ICommandEx MenuGroupCommand = new ShellRelayCommand()
         {
             UniqueId = "NI.MenuCommands:MenuGroupCommand",

@@ -25,6 +25,15 @@ namespace NationalInstruments.AutoLayout.Algorithms.MinimalNudgeLayout
 
         /// <summary>Gets or sets the room kept free around the moved node.</summary>
         public static double FreeRadiusAroundNode { get; set; } = 10;
+
+        /// <summary>Sets every choice back to its default (381's auto layout options reset them so).</summary>
+        public static void ResetToDefaults()
+        {
+            AutoAlignOnlyStraightenWire = AutoAlignOnlyConnectedNode = true;
+            AutoAlignConstantsMaximumX = 200;
+            AutoAlignConstantsMaximumY = 50;
+            FreeRadiusAroundNode = 10;
+        }
     }
 
     /// <summary>The options of the <see cref="MinimalNudgeAlignLayouter"/>.</summary>
