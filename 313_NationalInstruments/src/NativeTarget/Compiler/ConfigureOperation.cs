@@ -7,6 +7,9 @@ namespace NationalInstruments.NativeTarget.Compiler
     {
         Create = 0,
         Merge = 1,
-        Remove = 2
+        Remove = 2,
+        // Named by 325's application execution service (it adds its settings to the file the build wrote); its number
+        // is not in the tree: the next free value. The configuration file modifier keeps the file's lines, as for Merge.
+        Append = 3
     }
 }

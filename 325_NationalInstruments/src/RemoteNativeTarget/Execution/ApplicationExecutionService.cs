@@ -499,7 +499,7 @@ namespace NationalInstruments.RemoteNativeTarget.Execution
             var namespaces = associatedComponentDefinition.GetDescendantComponentNamespaces();
             foreach (var ns in namespaces)
             {
-                ns.AddObserver(this);
+                ns.AddObserver(_workaroundComponentObserver);
             }
 
             // workaround for component removed not being called when a component is loaded as part of a document (not a project)
@@ -578,7 +578,7 @@ namespace NationalInstruments.RemoteNativeTarget.Execution
                 else if (envoy.IsTargetScopingEnvoy())
                 {
                     // Watch child envoys in certain namespaces
-                    envoy.AddObserver(this);
+                    envoy.AddObserver(_workaroundComponentObserver);
                 }
             }
         }
@@ -599,7 +599,7 @@ namespace NationalInstruments.RemoteNativeTarget.Execution
                 else if (envoy.IsTargetScopingEnvoy())
                 {
                     // Stop watching child envoys in certain namespaces
-                    envoy.RemoveObserver(this);
+                    envoy.RemoveObserver(_workaroundComponentObserver);
                 }
             }
         }
