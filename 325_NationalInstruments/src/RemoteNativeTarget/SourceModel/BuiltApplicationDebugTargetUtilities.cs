@@ -1,4 +1,7 @@
 using System.Linq;
+using System.Threading.Tasks;
+using NationalInstruments.Compiler;
+using NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol;
 using NationalInstruments.Core;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
@@ -50,6 +53,40 @@ namespace NationalInstruments.RemoteNativeTarget.SourceModel
             var originalTargetName = EnvoyDebuggingGroup.GetDebuggingGroupTargets(debugTarget).First().Name.Last;
             var debugTargetName = debugTarget.Name.Last;
             return new QualifiedName(debugTargetMemberName.Identifiers.Select(i => i == debugTargetName ? originalTargetName : i));
+        }
+    
+        /// <summary>
+        /// Gets an absolute name moved from one target to another: a name under the old target's name is put under the
+        /// new target's name; any other name stays as it is.
+        /// </summary>
+        public static QualifiedName RetargetAbsoluteQualifiedName(QualifiedName name, QualifiedName oldTargetName, QualifiedName newTargetName)
+        {
+            return name.TryTrimBeginningSegment(oldTargetName, out var rest) ? QualifiedName.Join(newTargetName, rest) : name;
+        }
+
+        /// <summary>
+        /// Connects to a built application's debug target; a connection that fails throws, with the protocol's error.
+        /// </summary>
+        public static async Task ConnectToBuiltApplicationDebugTargetAsync(IInteractiveSessionConnectionService connectionService, CompileCancellationToken cancellationToken)
+        {
+            cancellationToken.ThrowIfCanceled();
+            var result = await connectionService.TryEnsureConnectedAsync();
+            if (!result.IsSuccess())
+            {
+                throw new RemoteNativeTargetProtocolDisconnectedException($"Unable to connect to the built application's debug target ({result}).");
+            }
+        }
+
+        /// <summary>
+        /// Deletes a debug target from its project when its debug session ends.
+        /// </summary>
+        public static void DeleteDebugTarget(ITargetScopeService debugTargetScope)
+        {
+            var envoy = debugTargetScope?.Envoy;
+            if (envoy != null && !envoy.IsDeleted)
+            {
+                envoy.Delete();
+            }
         }
     }
 }
