@@ -7,8 +7,8 @@ namespace NationalInstruments.LabVIEW.Application
     /// <summary>
     /// The product's licence information (written new: declared in no part). Its name is the family's identifier and its
     /// version this assembly's; the product's package and component licences are in no part of the tree, so it names none.
-    /// The product information reads it for the add-on licence folder only; the start's licensing provider stays the one
-    /// that refuses (the licence check stays in force).
+    /// 230's product information reads it for the add-on licence folder, and the themed start hands it to the licence
+    /// manager's provider, which refuses while the licence manager is not installed (the licence check stays in force).
     /// </summary>
     public sealed class LabVIEWApplicationLicenseInfo : ILicenseInfo
     {

@@ -9,8 +9,8 @@ namespace NationalInstruments.LabVIEW.Application
     /// <summary>
     /// The start information of the themed desktop application (written new: declared in no part; 230's product information
     /// makes it): its feature set, the product's, and the splash screen shown while the shell starts, closed when the start
-    /// ends. The product's licence information is not in the tree, so its licensing provider is the licence manager's made
-    /// without it: the provider that refuses (the licence check stays in force).
+    /// ends. Its licensing provider is the licence manager's, made with the product's licence information (the licence
+    /// check stays in force).
     /// </summary>
     public class LabVIEWThemedStartupInfo : StartupInfo
     {
@@ -40,7 +40,7 @@ namespace NationalInstruments.LabVIEW.Application
         public override IApplicationFeatureSet CreateFeatureSet() => new ProductFeatureSet(this);
 
         /// <inheritdoc />
-        public override ILicensingProvider CreateLicensingProvider() => PririZoLicensingProviderHelper.CreateLicensingProvider(null);
+        public override ILicensingProvider CreateLicensingProvider() => PririZoLicensingProviderHelper.CreateLicensingProvider(new LabVIEWApplicationLicenseInfo());
 
         /// <inheritdoc />
         public override void OnStartupEnded() => _splashScreen?.Close(TimeSpan.Zero);

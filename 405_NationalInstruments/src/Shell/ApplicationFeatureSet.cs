@@ -95,16 +95,11 @@ namespace NationalInstruments.Shell
         /// <returns>The resources, or null.</returns>
         public virtual System.Windows.ResourceDictionary GetApplicationResources() => null;
 
-        /// <summary>Initializes the application: adds the feature set's resources (<see cref="GetApplicationResources"/>)
-        /// to the application's.</summary>
+        /// <summary>Initializes the application; nothing unless overridden. The shell application adds the feature set's
+        /// resources (<see cref="GetApplicationResources"/>, which an override may make here) to the application's after it.</summary>
         /// <param name="app">The application.</param>
         public virtual void InitializeApplication(PlatformApplication app)
         {
-            var resources = GetApplicationResources();
-            if (resources != null && app.Application != null && !app.Application.Resources.MergedDictionaries.Contains(resources))
-            {
-                app.Application.Resources.MergedDictionaries.Add(resources);
-            }
         }
 
         /// <summary>Initializes a project the application made; nothing unless overridden.</summary>

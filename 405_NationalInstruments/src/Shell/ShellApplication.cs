@@ -58,11 +58,30 @@ namespace NationalInstruments.Shell
             var application = new StandaloneShellApplication { _licensingProvider = licensingProvider, _licenseActivationStorage = featureSet.LicenseActivationStorage };
             using (var host = CreateHost(featureSet, licensingProvider))
             {
-                featureSet.InitializeApplication(application);
-                var window = application.CreateStudioWindow(featureSet, host, Environment.GetCommandLineArgs().Skip(1).ToArray());
+                var window = application.InitializeStudioWindow(featureSet, host, Environment.GetCommandLineArgs().Skip(1).ToArray());
                 window.ContentRendered += (sender, e) => info.OnStartupEnded();
                 return application.Run(window);
             }
+        }
+
+        /// <summary>
+        /// The licensed start's steps before the window shows: the feature set initializes the application, the
+        /// resources it then gives (<see cref="ApplicationFeatureSet.GetApplicationResources"/>, its theme) join the
+        /// application's, and the studio window is made on the host.
+        /// </summary>
+        /// <param name="featureSet">The feature set of the window.</param>
+        /// <param name="host">The window's composition host.</param>
+        /// <param name="commandLine">The window's command line.</param>
+        /// <returns>The window.</returns>
+        public Window InitializeStudioWindow(ApplicationFeatureSet featureSet, ICompositionHost host, string[] commandLine)
+        {
+            featureSet.InitializeApplication(this);
+            var resources = featureSet.GetApplicationResources();
+            if (resources != null && !Resources.MergedDictionaries.Contains(resources))
+            {
+                Resources.MergedDictionaries.Add(resources);
+            }
+            return CreateStudioWindow(featureSet, host, commandLine);
         }
 
         /// <summary>Gets the windows of the application that show a composition host's studio window.</summary>
@@ -118,10 +137,12 @@ namespace NationalInstruments.Shell
 
         private Window CreateStudioWindow(ApplicationFeatureSet featureSet, ICompositionHost host, string[] commandLine)
         {
+            var studioWindow = host.GetExportedValue<Restricted.Shell.StudioWindow>();
+            studioWindow.LauncherPage = featureSet.CreateLauncherControl().Visual;
             var window = new Window
             {
                 Title = featureSet.ApplicationDisplayName,
-                Content = host.GetExportedValue<Restricted.Shell.StudioWindow>()
+                Content = studioWindow
             };
             _windowHosts.Add(window, host);
             window.Closed += (sender, e) => _windowHosts.Remove(window);
@@ -181,12 +202,14 @@ namespace NationalInstruments.Shell
         {
         }
 
-        /// <summary>Sets up a composition host for the application: its feature set becomes the host's shared export.</summary>
+        /// <summary>Sets up a composition host for the application: its feature set becomes the host's shared export, and
+        /// its imports (its <see cref="ApplicationFeatureSet.Host"/>) are satisfied from the host.</summary>
         public static void SetupHost(ICompositionHost host, IApplicationFeatureSet featureSet)
         {
             var batch = new CompositionBatch();
             batch.AddExportedValue(featureSet);
             host.Compose(batch);
+            host.SatisfyImportsOnce(featureSet);
         }
     }
 }

@@ -11,13 +11,15 @@ namespace NationalInstruments.Restricted.Shell
     /// <summary>
     /// The application's window as the bars of its template see it: the edit site of the window, whose command content
     /// the bars show. Written new (206's cache exports NationalInstruments.Restricted.Shell.StudioWindow; no part holds
-    /// it); the rest of the window (its documents, tool windows and start) comes with the desktop start, a later issue.
+    /// it). It shows the editor of the document its edit site edits (the document manager's EditDocument puts it there),
+    /// and the application's launcher page while no document is edited.
     /// </summary>
     [Export(typeof(StudioWindow))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class StudioWindow : ContentControl
     {
         private readonly DocumentEditSite _editSite;
+        private object _launcherPage;
 
         /// <summary>Initializes a new instance of the <see cref="StudioWindow"/> class.</summary>
         /// <param name="host">The composition host of the application.</param>
@@ -26,6 +28,7 @@ namespace NationalInstruments.Restricted.Shell
         {
             _editSite = new DocumentEditSite(host) { RootVisual = new PlatformVisual(this) };
             DocumentEditSite.SetEditSite(this, _editSite);
+            _editSite.ActiveDocumentChanged += (sender, e) => Content = _editSite.DocumentEditor ?? _launcherPage;
             // The window runs the file commands its document manager can: File>New>Project makes a new project (with the
             // default create information). Open, open project and the other routed file commands stay for the feature
             // sets that bind them.
@@ -33,6 +36,18 @@ namespace NationalInstruments.Restricted.Shell
                 (RoutedCommand)ShellCommands.NewProject,
                 (sender, e) => AsyncHelpers.IgnoreAwait(host.GetSharedExportedValueOrDefault<IDocumentManager>().NewProjectAsync(ProjectCreateInfo.Default)),
                 (sender, e) => e.CanExecute = host.GetSharedExportedValueOrDefault<IDocumentManager>() != null));
+        }
+
+        /// <summary>Gets or sets the launcher page the window shows while no document is edited (the feature set's launcher
+        /// control; null when the application has none).</summary>
+        public object LauncherPage
+        {
+            get { return _launcherPage; }
+            set
+            {
+                _launcherPage = value;
+                Content = _editSite.DocumentEditor ?? value;
+            }
         }
 
         /// <summary>Gets the command content of the window.</summary>
