@@ -81,7 +81,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
         {
             var interactiveSessionStateService = targetEnvoy.QueryService<IInteractiveSessionStateService>().FirstOrDefault();
             return interactiveSessionStateService != null &&
-                   interactiveSessionStateService.CurrentInteractiveSessionState == InteractiveSessionState.UnstableAndAlertShown;
+                   interactiveSessionStateService.CurrentInteractiveSessionState == InteractiveSessionState.Unstable;
         }
         /// <summary>
         /// False when there is no cache service or no last known execution state yet.
@@ -108,7 +108,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
                 // prompt enumerates PromptRequiredItems, so the target list reflects the state at
                 // the moment it is enumerated.
                 var remoteTargetWithTopLevelVIs =
-                    project.GetDescendantTargetScopes().Where(HasRemoteTopLevelRunningExecutables).Select(target => target.Envoy);
+                    project.GetTargets(true).Where(HasRemoteTopLevelRunningExecutables).Select(target => target.Envoy);
 
                 if (remoteTargetWithTopLevelVIs.Any())
                 {
@@ -213,9 +213,9 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
                 {
                     if (itemToProcess.GetOwningTrueTargetScope() == null) Log.ReportError(3464086878u, "The stop waiting prompt should only show for the document under a remote target");
                     
-                    // Tells the owning target's session-state service to stop waiting, then
-                    // reports true.
-                    itemToProcess.GetOwningTrueTargetScope().Envoy.QueryService<IInteractiveSessionStateService>().First().StopWaitingForUnresponsiveConnection();
+                    // Tells the owning target's session-state service to stop waiting (a disconnect
+                    // request, not awaited), then reports true.
+                    itemToProcess.GetOwningTrueTargetScope().Envoy.QueryService<IInteractiveSessionStateService>().First().RequestDisconnectAsync(LocalizedStrings.DisconnectReasonUserStoppedWaitingOnConnection).IgnoreAwait();
                     return AsyncHelpers.CompletedTaskFromBoolean(true);
                 }
 
