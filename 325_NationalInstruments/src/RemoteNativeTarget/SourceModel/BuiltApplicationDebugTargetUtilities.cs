@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using NationalInstruments.Compiler;
 using NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol;
 using NationalInstruments.Core;
+using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
@@ -87,6 +88,18 @@ namespace NationalInstruments.RemoteNativeTarget.SourceModel
             {
                 envoy.Delete();
             }
+        }
+
+        /// <summary>
+        /// Gets the application a debug target was launched for: the counterpart, in the debug target's original target,
+        /// of the application component the debug target holds (as a debug target's application finds it).
+        /// </summary>
+        public static Envoy GetOriginalApplicationEnvoy(this Envoy debugTarget)
+        {
+            var debugApplication = debugTarget.GetDescendantsBreadthFirst().OfType<Envoy>()
+                .First(envoy => envoy.TryGetComponentTypeUnsafe(out var type) && type == ComponentType.Application);
+            var originalName = GetDebuggingGroupCounterpartName(debugApplication.MakeAbsoluteQualifiedName(), debugTarget);
+            return debugTarget.Project.Resolve(originalName).First();
         }
     }
 }
