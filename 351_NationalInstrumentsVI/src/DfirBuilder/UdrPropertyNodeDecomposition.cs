@@ -24,6 +24,9 @@ using Tunnel = NationalInstruments.Dfir.Tunnel;
 using MethodCall = NationalInstruments.Dfir.MethodCall;
 using ForLoop = NationalInstruments.Dfir.ForLoop;
 using Wire = NationalInstruments.Dfir.Wire;
+using Structure = NationalInstruments.Dfir.Structure;
+using Node = NationalInstruments.Dfir.Node;
+using NationalInstruments.Compiler.SemanticAnalysis;
 
 namespace NationalInstruments.VI.DfirBuilder
 {
@@ -636,7 +639,7 @@ namespace NationalInstruments.VI.DfirBuilder
                     }
                     else
                     {
-                        string argumentValue = UdrFunction.LookupCustomArgumentValue(udrClass: null, property, fieldType.GetName());
+                        string argumentValue = UdrFunction.LookupCustomArgumentValue(udrFunction: null, property, fieldType.GetName());
                         clusterValue[valueIndex++] = ParseArgumentValue(fieldType.GetDataType(), argumentValue);
                     }
                 }
@@ -939,7 +942,7 @@ namespace NationalInstruments.VI.DfirBuilder
             var propertyId = propertyItem.Property.Path.First().MemberName;
             // Ancestors are searched as well, so inherited properties resolve. The first property
             // with the same identifier wins. A missing property throws instead of returning null.
-            var udrProperty = udrClass.CalculateAncestors(includeAllFamilies: false)
+            var udrProperty = udrClass.CalculateAncestors(allowInterfaces: false)
                 .SelectMany(c => c.Properties)
                 .FirstOrDefault(p => p.UdrIdentifier == propertyId);
 

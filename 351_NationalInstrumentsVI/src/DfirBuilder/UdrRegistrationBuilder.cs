@@ -3,6 +3,7 @@ using System.Linq;
 using NationalInstruments.Dfir;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Core;
+using NationalInstruments.Compiler;
 using NationalInstruments.VI.SourceModel;
 
 namespace NationalInstruments.VI.DfirBuilder
@@ -74,7 +75,7 @@ namespace NationalInstruments.VI.DfirBuilder
             // Include all ancestor registrations for the parent class
             string parentClassName = string.Empty;
             // If there are no runtime ancestors this stays null and nothing is scripted.
-            Dfir.MethodCall method = null;
+            NationalInstruments.Dfir.MethodCall method = null;
 
             // Reversing gives root-first order, so every class is registered after its parent. For
             // a chain returned as C, B, A, the calls register A with parent "", then B with "A",
@@ -108,7 +109,7 @@ namespace NationalInstruments.VI.DfirBuilder
             {
                 var nativeRegistrationInfo = udr.NativeRegistrationInformation;
 
-                var method = MethodCall.CreateWithErrorTerminals(diagram, _methodType, _methodType.GetExtendedQualifiedName());
+                var method = MethodCall.CreateWithErrorTerminals(diagram, _methodType, _methodType.GetExtendedQualifiedName().CreateCompilableDefinitionName());
                 // Terminals must exist before the GetTerminalByName lookups below.
                 method.UpdateTerminals();
 
@@ -116,7 +117,7 @@ namespace NationalInstruments.VI.DfirBuilder
                 var defaultError = Constant.Create(diagram, PFTypes.Error.CreateDefaultValue(), PFTypes.Error);
                 // The default error value wired in means each registration starts with no incoming
                 // error.
-                WiringHelpers.WireTogether(defaultError.OutputTerminal, method.ErrorInputTerminal, SourceModelIdSource.Diagram);
+                WiringHelpers.WireTogether(defaultError.OutputTerminal, method.ErrorInTerminal, SourceModelIdSource.Diagram);
 
                 // Assign the terminals with configuration information.
                 WiringHelpers.WireTogether(Constant.Create(diagram, udr.RefnumKind, PFTypes.Int32).OutputTerminal, method.GetTerminalByName("refnumKind"), SourceModelIdSource.Diagram);

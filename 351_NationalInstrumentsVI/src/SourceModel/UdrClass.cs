@@ -593,6 +593,28 @@ namespace NationalInstruments.VI.SourceModel
         /// Gets registration information associated with this class.
         /// </summary>
         public UdrNativeRegistrationInformation NativeRegistrationInformation => Components.OfType<UdrNativeRegistrationInformation>().FirstOrDefault();
+
+        /// <summary>
+        /// Gets the native refnum kind of the class's objects as determined by its object type and its native registration
+        /// information (the latter is only consulted if the object type is "Tag"); an int that holds a native RefnumKind.
+        /// Taken from 381's copy of this class (351's registration builder and 316's native target registration read it);
+        /// public, since 316 is another assembly.
+        /// </summary>
+        public int RefnumKind
+        {
+            get
+            {
+                bool existsRegistration = false;
+                if (ObjectType == RefnumOrTag.Tag)
+                {
+                    UdrNativeRegistrationInformation info = NativeRegistrationInformation;
+                    existsRegistration = !string.IsNullOrEmpty(info.FlattenFunction)
+                        && !string.IsNullOrEmpty(info.UnflattenFunction)
+                        && !string.IsNullOrEmpty(info.FlattenDuplicateFunction);
+                }
+                return (int)NationalInstruments.VI.Dfir.UdrNativeExecutionHelper.ObjectTypeToCGUdrKind(ObjectType, existsRegistration);
+            }
+        }
         
 
         protected override void Initialize(IElementCreateInfo info)

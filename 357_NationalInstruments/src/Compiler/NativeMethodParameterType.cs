@@ -149,6 +149,38 @@ namespace NationalInstruments.DataTypes
             return builder.CreateType();
         }
 
+        /// <summary>The attribute of the call-library layer saying whether strings are passed as arrays of bytes.</summary>
+        public const string StringAsArrayAttributeName = "NativeMethodParameterType.StringAsArray";
+
+        /// <summary>The attribute of the call-library layer naming the element type of a string passed as an array.</summary>
+        public const string ArrayElementTypeAttributeName = "NativeMethodParameterType.ArrayElementType";
+
+        /// <summary>
+        /// Makes the call-library layer around a parameter type that (when <paramref name="stringAsArray"/> is set) passes
+        /// its strings as arrays (351's UDR property node decomposition marks the values it writes so), carrying the array's
+        /// element type and the const flag; a type that already has the layer is returned as it is.
+        /// </summary>
+        /// <param name="type">The parameter type.</param>
+        /// <param name="stringAsArray">Whether strings are passed as arrays.</param>
+        /// <param name="arrayElmType">The arrays' element type; empty for the default.</param>
+        /// <param name="constant">Whether the library may not change the data.</param>
+        /// <returns>The attributed type.</returns>
+        public static ValriTor CreateCallLibraryAttributedType(ValriTor type, bool stringAsArray, string arrayElmType, bool constant = false)
+        {
+            if (IsCallLibraryAttributedLayerCreated(type))
+            {
+                return type;
+            }
+            var builder = type.DefineAttributed(CallLibraryAttributeName, true, true);
+            builder.AddAttribute(ConstantAttributeName, constant, true);
+            builder.AddAttribute(StringAsArrayAttributeName, stringAsArray, true);
+            if (!string.IsNullOrEmpty(arrayElmType))
+            {
+                builder.AddAttribute(ArrayElementTypeAttributeName, arrayElmType, true);
+            }
+            return builder.CreateType();
+        }
+
         /// <summary>Gets whether <paramref name="type"/> has the call-library layer.</summary>
         /// <param name="type">A parameter type.</param>
         /// <returns>Whether it has the layer.</returns>

@@ -50,6 +50,17 @@ namespace NationalInstruments.DataTypes
             IsNativeMethodType(type) && GetLibraryPathWithWildcardsResolved(type) == "LabVIEW";
 
         /// <summary>Gets the path (or name) of the library the method is in, as written.</summary>
+        /// <summary>
+        /// The name a call of the native method is compiled under (351's UDR property node decomposition and registration
+        /// builder name their calls so): the method's name, with no component, URL, content id or version, as 260's
+        /// JSMethodType names its calls.
+        /// </summary>
+        public static NationalInstruments.Linking.ExtendedQualifiedName GetExtendedQualifiedName(this ValriTor methodType)
+        {
+            return NationalInstruments.Linking.ExtendedQualifiedName.CreateName(new NationalInstruments.Core.QualifiedName(methodType.GetName()),
+                NationalInstruments.Linking.ExtendedQualifiedName.NoComponent, string.Empty, NationalInstruments.Core.ContentId.EmptyId, string.Empty);
+        }
+
         public static string GetLibraryPath(this ValriTor nativeMethod) => GetString(nativeMethod, LibraryPathAttributeName);
 
         /// <summary>Gets the library path with its wildcards resolved (see <see cref="GetLibraryPathWithWildcardsResolved(string)"/>).</summary>

@@ -42,5 +42,7 @@ namespace NationalInstruments.Dfir
         // Named by 313's timed loop decomposition (the wires between the ear clusters' property nodes and the ears): a plain value as
         // Right (no declared value is known to mean it; WireTogether's ids switch gives it none); not persisted (D5).
         Automatic = 26,
+        // Named by 351's UDR property node decomposition (the wires of its error merges): a plain value as Right; not persisted (D5).
+        Wire = 27,
     }
 }

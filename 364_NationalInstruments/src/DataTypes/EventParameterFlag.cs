@@ -43,6 +43,14 @@ namespace NationalInstruments.DataTypes
         /// <summary>
         /// The parameter will be both ConfigureAtRegistration and a DataNode.
         /// </summary>
-        ConfigureAtRegistrationAndDataNode = 1 << 5
+        ConfigureAtRegistrationAndDataNode = 1 << 5,
+
+        // Named by 316's UDR native target registration (the flags of a UDR event's data fields it hands the native object
+        // manager): the next free bits (numbers not in the tree).
+        EventCommonAttributes = 1 << 6,
+        Default = 1 << 7,
+        RegisterEventOnly = 1 << 8,
+        Ignore = 1 << 9,
+        Supplied = 1 << 10,
     }
 }

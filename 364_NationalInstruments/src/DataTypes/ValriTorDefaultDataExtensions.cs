@@ -86,6 +86,29 @@ namespace NationalInstruments.DataTypes
         }
 
         /// <summary>
+        /// Creates the default value of a type with its arrays allocated (351's UDR property node decomposition fills a
+        /// fixed-size array of clusters so): a one-dimensional fixed-size array of clusters as a cluster field collection
+        /// of its size, each cluster its type's default; any other type as <see cref="CreateDefaultValue"/> makes it.
+        /// </summary>
+        /// <param name="type">The type.</param>
+        /// <returns>The value.</returns>
+        public static object CreateDefaultValueAllocatingArrays(this ValriTor type)
+        {
+            var arrayType = type.IsModifier() ? type.GetModifiedType() : type;
+            if (arrayType.IsFixedSizeArray() && arrayType.GetRank() == 1 && arrayType.GetElementType().IsCluster())
+            {
+                var size = (int)arrayType.GetRankSizes().First();
+                var clusters = new NationalInstruments.DataValues.ClusterFieldCollection(size);
+                for (int index = 0; index < size; index++)
+                {
+                    clusters.SetCluster(index, (NationalInstruments.DataValues.ICluster)arrayType.GetElementType().CreateDefaultValue());
+                }
+                return clusters;
+            }
+            return type.CreateDefaultValue();
+        }
+
+        /// <summary>
         /// Creates the default value of a fixed size array type as the editor holds it: an array allocated to the type's
         /// sizes, each element its type's default.
         /// </summary>

@@ -69,6 +69,19 @@ namespace NationalInstruments.DataTypes
             return builder;
         }
 
+        /// <summary>
+        /// Returns a builder of the data a dynamic event of an event source receives (316's UDR native target registration
+        /// builds its classes' events' data so): the dynamic event data and a field of the source's reference type, named
+        /// "Reference" (the tree names it nowhere); the caller adds the event's own data.
+        /// </summary>
+        /// <param name="referenceType">The type of the event source's reference.</param>
+        public static NIClusterBuilder DefaultDynamicEventDataBuilder(ValriTor referenceType)
+        {
+            var builder = DefaultDynamicEventDataBuilder();
+            builder.DefineField(referenceType, "Reference");
+            return builder;
+        }
+
         /// <summary>Indicates whether the type is the data of a dynamic event (a cluster with the dynamic event id field).</summary>
         public static bool IsDynamicEventData(ValriTor type) =>
             !type.IsUnset() && type.IsCluster() && type.GetFields().Any(field => field.GetName() == DynamicEventIdFieldName);

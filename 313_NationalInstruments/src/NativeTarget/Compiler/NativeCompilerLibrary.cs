@@ -503,6 +503,47 @@ namespace NationalInstruments.NativeTarget.Compiler
             MgErrExtensions.ThrowIfError(result, "NCGAddELFResource");
         }
 
+        /// <summary>
+        /// Registers a UDR class with the native object manager (316's UDR native target registration): its refnum kind,
+        /// names, parent class, the library functions that open, close, flatten and handle events of its objects, and its
+        /// cleanup and naming rules. Invokes the NCGRegisterObjectManagerUdrClass native function (written from its caller).
+        /// </summary>
+        /// <exception cref="NIErrorException">Thrown if the native function returns an error code.</exception>
+        public void RegisterObjectManagerUdrClass(RefnumKind refnumKind, string udrNamespace, string udrClass, string parentClass,
+            string libraryName, string openFunction, string openWithContextFunction, string closeFunction, string flattenFunction,
+            string unflattenFunction, string flattenDuplicateFunction, string eventRegisterFunction, string eventRegisterCompleteFunction,
+            string eventUnregisterFunction, string nameToCompiledNameFunction, RefnumCleanupMode cleanupMode, bool caseSensitive, bool scopeToProject)
+        {
+            var register = NativeInstance.LoadFunction<RegisterUdrClassDelegate>("NCGRegisterObjectManagerUdrClass");
+            var result = register((int)refnumKind, udrNamespace, udrClass, parentClass, libraryName, openFunction, openWithContextFunction,
+                closeFunction, flattenFunction, unflattenFunction, flattenDuplicateFunction, eventRegisterFunction, eventRegisterCompleteFunction,
+                eventUnregisterFunction, nameToCompiledNameFunction, (int)cleanupMode, caseSensitive, scopeToProject);
+            MgErrExtensions.ThrowIfError(result, "NCGRegisterObjectManagerUdrClass");
+        }
+
+        /// <summary>
+        /// Registers an event of a UDR class with the native object manager: its id, the flags of its data's fields (a
+        /// comma-separated list of integers) and its data type (serialized). Invokes the NCGRegisterObjectManagerUdrClassEvent
+        /// native function (written from its caller).
+        /// </summary>
+        /// <exception cref="NIErrorException">Thrown if the native function returns an error code.</exception>
+        public void RegisterObjectManagerUdrClassEvent(RefnumKind refnumKind, string udrNamespace, string udrClass, int eventId, string parameterFlags, string eventDataType)
+        {
+            var register = NativeInstance.LoadFunction<RegisterUdrClassEventDelegate>("NCGRegisterObjectManagerUdrClassEvent");
+            MgErrExtensions.ThrowIfError(register((int)refnumKind, udrNamespace, udrClass, eventId, parameterFlags, eventDataType), "NCGRegisterObjectManagerUdrClassEvent");
+        }
+
+        /// <summary>
+        /// Adds, removes or renames a UDR class's resource (a user-visible name and the compiled name it maps to) in the native
+        /// object manager. Invokes the NCGCommitObjectManagerUdrResourceOperation native function (written from its caller).
+        /// </summary>
+        /// <exception cref="NIErrorException">Thrown if the native function returns an error code.</exception>
+        public void CommitObjectManagerUdrResourceOperation(int operationType, string name, string oldName, string compiledName, string udrClass, string udrNamespace)
+        {
+            var commit = NativeInstance.LoadFunction<CommitUdrResourceOperationDelegate>("NCGCommitObjectManagerUdrResourceOperation");
+            MgErrExtensions.ThrowIfError(commit(operationType, name, oldName, compiledName, udrClass, udrNamespace), "NCGCommitObjectManagerUdrResourceOperation");
+        }
+
         public void ReadSharedLibraryExports(string libraryPath, out string[] undecoratedNames, out string[] decoratedNames)
         {
             RuntimeErrorCode r;
@@ -701,6 +742,42 @@ namespace NationalInstruments.NativeTarget.Compiler
         #endregion
 
         #region Interop delegates
+
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate RuntimeErrorCode RegisterUdrClassDelegate(int refnumKind,
+            [MarshalAs(UnmanagedType.CustomMarshaler, MarshalTypeRef = typeof(Utf8Marshaler))][In] string udrNamespace,
+            [MarshalAs(UnmanagedType.CustomMarshaler, MarshalTypeRef = typeof(Utf8Marshaler))][In] string udrClass,
+            [MarshalAs(UnmanagedType.CustomMarshaler, MarshalTypeRef = typeof(Utf8Marshaler))][In] string parentClass,
+            [MarshalAs(UnmanagedType.CustomMarshaler, MarshalTypeRef = typeof(Utf8Marshaler))][In] string libraryName,
+            [MarshalAs(UnmanagedType.CustomMarshaler, MarshalTypeRef = typeof(Utf8Marshaler))][In] string openFunction,
+            [MarshalAs(UnmanagedType.CustomMarshaler, MarshalTypeRef = typeof(Utf8Marshaler))][In] string openWithContextFunction,
+            [MarshalAs(UnmanagedType.CustomMarshaler, MarshalTypeRef = typeof(Utf8Marshaler))][In] string closeFunction,
+            [MarshalAs(UnmanagedType.CustomMarshaler, MarshalTypeRef = typeof(Utf8Marshaler))][In] string flattenFunction,
+            [MarshalAs(UnmanagedType.CustomMarshaler, MarshalTypeRef = typeof(Utf8Marshaler))][In] string unflattenFunction,
+            [MarshalAs(UnmanagedType.CustomMarshaler, MarshalTypeRef = typeof(Utf8Marshaler))][In] string flattenDuplicateFunction,
+            [MarshalAs(UnmanagedType.CustomMarshaler, MarshalTypeRef = typeof(Utf8Marshaler))][In] string eventRegisterFunction,
+            [MarshalAs(UnmanagedType.CustomMarshaler, MarshalTypeRef = typeof(Utf8Marshaler))][In] string eventRegisterCompleteFunction,
+            [MarshalAs(UnmanagedType.CustomMarshaler, MarshalTypeRef = typeof(Utf8Marshaler))][In] string eventUnregisterFunction,
+            [MarshalAs(UnmanagedType.CustomMarshaler, MarshalTypeRef = typeof(Utf8Marshaler))][In] string nameToCompiledNameFunction,
+            int cleanupMode,
+            [MarshalAs(UnmanagedType.U1)] bool caseSensitive,
+            [MarshalAs(UnmanagedType.U1)] bool scopeToProject);
+
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate RuntimeErrorCode RegisterUdrClassEventDelegate(int refnumKind,
+            [MarshalAs(UnmanagedType.CustomMarshaler, MarshalTypeRef = typeof(Utf8Marshaler))][In] string udrNamespace,
+            [MarshalAs(UnmanagedType.CustomMarshaler, MarshalTypeRef = typeof(Utf8Marshaler))][In] string udrClass,
+            int eventId,
+            [MarshalAs(UnmanagedType.CustomMarshaler, MarshalTypeRef = typeof(Utf8Marshaler))][In] string parameterFlags,
+            [MarshalAs(UnmanagedType.CustomMarshaler, MarshalTypeRef = typeof(Utf8Marshaler))][In] string eventDataType);
+
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        private delegate RuntimeErrorCode CommitUdrResourceOperationDelegate(int operationType,
+            [MarshalAs(UnmanagedType.CustomMarshaler, MarshalTypeRef = typeof(Utf8Marshaler))][In] string name,
+            [MarshalAs(UnmanagedType.CustomMarshaler, MarshalTypeRef = typeof(Utf8Marshaler))][In] string oldName,
+            [MarshalAs(UnmanagedType.CustomMarshaler, MarshalTypeRef = typeof(Utf8Marshaler))][In] string compiledName,
+            [MarshalAs(UnmanagedType.CustomMarshaler, MarshalTypeRef = typeof(Utf8Marshaler))][In] string udrClass,
+            [MarshalAs(UnmanagedType.CustomMarshaler, MarshalTypeRef = typeof(Utf8Marshaler))][In] string udrNamespace);
 
         /// <summary>
         /// Cdecl must match the native export. With BestFitMapping off and ThrowOnUnmappableChar

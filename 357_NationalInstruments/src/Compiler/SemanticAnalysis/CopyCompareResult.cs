@@ -99,6 +99,15 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
 
         /// <summary>Fields or members whose names conflict.</summary>
         NamingConflict,
+
+        // Named by 351's UDR property node decomposition (its coercions of property values): the next free values; the
+        // comparison above returns neither (number not in the tree).
+
+        /// <summary>The types differ, and a coercion node converts one to the other.</summary>
+        CoercionPossible,
+
+        /// <summary>The types differ, and a type cast is needed before the coercion.</summary>
+        TypecastAndCoerceRequired,
     }
 }
 

@@ -11,5 +11,10 @@ namespace NationalInstruments.Dfir.Transforms
 
         // Named by the common model's member property decomposition: the node was decomposed in place.
         Decomposed = DecomposedIntoSameDiagram,
+
+        // Named by 351's UDR property node decomposition, as the common model's names above: Successful, the node was
+        // decomposed in place (into case structures on its diagram); Unsuccessful, it was not decomposed.
+        Successful = DecomposedIntoSameDiagram,
+        Unsuccessful = DidNotDecompose,
     }
 }

@@ -12,5 +12,8 @@ namespace NationalInstruments.Dfir.Transforms
 
         // Named by the common model's member property decomposition: the whole node is always decomposed at once.
         Always = AllAtOnce,
+
+        // Named by 351's UDR property node decomposition (number not in the tree; nothing reads a decomposition's strategy).
+        DecomposeWhenPropertyItemsFaulted = 4,
     }
 }

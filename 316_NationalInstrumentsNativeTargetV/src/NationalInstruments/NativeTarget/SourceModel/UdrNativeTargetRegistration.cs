@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
+using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.NativeTarget.Compiler;
@@ -51,6 +52,23 @@ namespace NationalInstruments.NativeTarget.SourceModel
         public void UnregisterUdrClass(UdrClass udrClass)
         {
             NativeExecutionHelper.UnregisterUdr(udrClass);
+        }
+
+        /// <summary>
+        /// Hands a UDR resource's add, remove or rename (351's IUdrTargetRegistration, which this older class did not
+        /// implement) to the native object manager; as in the registration, a failed native library load is swallowed.
+        /// </summary>
+        public void CommitResourceOperation(UdrResourceOperation operation)
+        {
+            try
+            {
+                NativeCompilerLibrary.Instance.CommitObjectManagerUdrResourceOperation((int)operation.OperationType, operation.Name,
+                    operation.OldName, operation.CompiledName, operation.UdrClass, operation.UdrNamespace);
+            }
+            catch (System.TypeInitializationException)
+            {
+                // this happens when Native Target fails to load
+            }
         }
 
         /// <summary>
