@@ -32,5 +32,11 @@ namespace NationalInstruments.SystemApi {
     Root,
 
     ComputerBus,
+
+    // Named by 285's C Series discovery creation service and DAQ network-device helpers: a bus the older enum names keeps
+    // its number there (cRio 7, cDaq 9).
+    CompactRIO = 7,
+
+    CompactDaq = 9,
   }
 }

@@ -10,5 +10,10 @@ namespace NationalInstruments.SystemApi {
 
     Implicit = 0x02,
 
+    // The choices of an RTSI line's reservation (285's RTSI command content service): next free values, not in the tree.
+    AutomaticLocalRouting = 0x03,
+
+    StaticLocalRoute = 0x04,
+
   }
 }

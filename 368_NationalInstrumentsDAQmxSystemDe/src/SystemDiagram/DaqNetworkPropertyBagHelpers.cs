@@ -1,5 +1,6 @@
 using NationalInstruments.SystemApi;
 using NationalInstruments.SystemApi.SystemManagement;
+using NationalInstruments.DAQmx.SysAPI.Internal;
 using System.Linq;
 using AttributeTag = NationalInstruments.SystemApi.AttributeTag;
 using RegistrationState = NationalInstruments.SystemManagement.RegistrationState;

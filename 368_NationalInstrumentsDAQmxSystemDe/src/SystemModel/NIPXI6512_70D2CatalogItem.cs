@@ -54,7 +54,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
  			// This flag is set because the power-up arrays above are filled.
  			builder.SetValue(moduleRoot, IsDigitalPowerUpStateSupported, true);
  			builder.SetValue(moduleRoot, SupportedResetModes, (int)(DeviceResetModes.Soft));
- 			builder.SetValue(moduleRoot, SupportedSelfTestModes, (int)(PXI.Symbols.DeviceSelfTestModes.Full));
+ 			builder.SetValue(moduleRoot, SupportedSelfTestModes, (int)(DeviceSelfTestModes.Full));
  			// Self-calibration is declared unsupported, while Soft reset and Full self-test are
  			// declared supported above.
  			builder.SetValue(moduleRoot, SupportsSelfCalibration, false);

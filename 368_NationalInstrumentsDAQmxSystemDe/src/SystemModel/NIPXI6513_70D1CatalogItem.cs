@@ -60,7 +60,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
  			// The enum value is cast to int because the property is stored as an integer.
  			// Combining modes would need the same cast on the combined value.
  			builder.SetValue(moduleRoot, SupportedResetModes, (int)(DeviceResetModes.Soft));
- 			builder.SetValue(moduleRoot, SupportedSelfTestModes, (int)(PXI.Symbols.DeviceSelfTestModes.Full));
+ 			builder.SetValue(moduleRoot, SupportedSelfTestModes, (int)(DeviceSelfTestModes.Full));
  			builder.SetValue(moduleRoot, SupportsSelfCalibration, false);
  			// The connector name must match the PxiHybridConnectorCatalogItem type in
  			// WithModuleMetadata, so the declared module and the offered slot agree.

@@ -58,7 +58,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
  			// This flag is set because the two power-up arrays above are filled.
  			builder.SetValue(moduleRoot, IsDigitalPowerUpStateSupported, true);
  			builder.SetValue(moduleRoot, SupportedResetModes, (int)(DeviceResetModes.Soft));
- 			builder.SetValue(moduleRoot, SupportedSelfTestModes, (int)(PXI.Symbols.DeviceSelfTestModes.Full));
+ 			builder.SetValue(moduleRoot, SupportedSelfTestModes, (int)(DeviceSelfTestModes.Full));
  			builder.SetValue(moduleRoot, SupportsSelfCalibration, false);
  			// The connector name must stay in step with the PxiHybridConnectorCatalogItem type
  			// given in WithModuleMetadata, so the slot the card offers matches the module it

@@ -65,7 +65,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel {
             IProcess usbConnector2 = hostConnector.CreateInstance(XName.Get("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector"), UsbConnectorCatalogItem.DisplayName, "USB");
             // The direction is set before the connector is attached to the device root, so the
             // device is added to the model as the side that provides the USB connection.
-            hostConnector.SetConnectorDirection(usbConnector2, ConnectorDirection.Provided);
+            hostConnector.SetConnectorDirection(usbConnector2, ConnectorDirection.Provider);
             directoryBuilder.AddConnector(deviceRoot, usbConnector2);
         }
     }    
@@ -134,7 +134,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel {
             IProcess usbConnector2 = hostConnector.CreateInstance(XName.Get("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector"), UsbConnectorCatalogItem.DisplayName, "USB");
             // The direction is set before the connector is attached below, marking the device as
             // the provider of the USB connection.
-            hostConnector.SetConnectorDirection(usbConnector2, ConnectorDirection.Provided);
+            hostConnector.SetConnectorDirection(usbConnector2, ConnectorDirection.Provider);
             directoryBuilder.AddConnector(deviceRoot, usbConnector2);
         }
     }    

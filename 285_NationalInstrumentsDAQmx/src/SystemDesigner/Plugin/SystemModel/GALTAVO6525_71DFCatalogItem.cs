@@ -25,7 +25,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     {
         // The local name matches the string passed to CreateRoot below; keep both equal when
         // renaming.
-        public static readonly XName Name = XName.Get("GALTAVO6525_71DF", DAQmxCanonicalData.PluginNamespace);
+        public static readonly XName Name = XName.Get("GALTAVO6525_71DF", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Builds the part of a SystemModel catalog regarding GALTAVO6525_71DF.

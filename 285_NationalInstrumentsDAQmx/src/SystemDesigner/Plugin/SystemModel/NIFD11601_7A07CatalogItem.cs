@@ -39,10 +39,10 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(chassis, DiscoverySymbols.SupportedSelfTestModes, (int)(SupportedSelfTestMode.SimpleIdentity));
             builder.SetValue(chassis, DiscoverySymbols.SupportsSelfCalibration, false);
 
-            IHighLevelHelper networkInterfaceHelper = builder.GetHighLevelHelper<INetworkInterfaceHighLevelHelper>();
+            IHighLevelCatalogBuilderHelper networkInterfaceHelper = builder.GetHighLevelHelper<INetworkInterfaceHighLevelHelper>();
             // The network interface is added to the chassis and marked as not configurable, the
             // same as the temperature device.
-            var networkInterface = ((INetworkInterfaceHighLevelHelper)networkInterfaceHelper).AddNetworkInterface(chassis);                        
+            var networkInterface = ((INetworkInterfaceHighLevelHelper)networkInterfaceHelper).AddNetworkInterface(chassis, null, ConnectorDirection.Upstream);                        
             builder.SetValue(networkInterface, NetworkConfigurationSymbols.SupportsConfiguration, false);            
             var connectorInfos = new List<SlotConnectorInfo>();
             connectorInfos.Add(new SlotConnectorInfo("Slot1Connector", (XName.Get("CompactDAQDefinition", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName))));
@@ -52,7 +52,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
             // Both slots take the same NIFD11601_7A06 bank; each call builds its own instance, so
             // two distinct banks are made.
-            IProcess module1 = (IProcess)builder.InstantiateCatalogItem(XName.Get("NIFD11601_7A06", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName));
+            IProcess module1 = (IProcess)builder.InstantiateCatalogItem(XName.Get("NIFD11601_7A06", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName), null);
             IProcess slot1 = chassis.Subprocesses.First(p => (p.Name == "Slot1"));
             builder.AddSubprocess(slot1, module1);
             builder.SetValue(module1, Symbols.AliasName, LocalizedStrings.FieldDAQVoltageInputDevice);
@@ -62,7 +62,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             connectorInfos2.Add(new SlotConnectorInfo("Slot2Connector", (XName.Get("CompactDAQDefinition", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName))));
             helper.AddSlot(chassis, "Slot2", 2, connectorInfos2);
 
-            IProcess module2 = (IProcess)builder.InstantiateCatalogItem(XName.Get("NIFD11601_7A06", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName));
+            IProcess module2 = (IProcess)builder.InstantiateCatalogItem(XName.Get("NIFD11601_7A06", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName), null);
             // First throws if "Slot2" is missing, so this lookup relies on the AddSlot call just
             // above.
             IProcess slot2 = chassis.Subprocesses.First(p => (p.Name == "Slot2"));

@@ -39,10 +39,10 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(chassis, DiscoverySymbols.SupportedSelfTestModes, (int)(SupportedSelfTestMode.SimpleIdentity));
             builder.SetValue(chassis, DiscoverySymbols.SupportsSelfCalibration, false);
 
-            IHighLevelHelper networkInterfaceHelper = builder.GetHighLevelHelper<INetworkInterfaceHighLevelHelper>();
+            IHighLevelCatalogBuilderHelper networkInterfaceHelper = builder.GetHighLevelHelper<INetworkInterfaceHighLevelHelper>();
             // The interface is created through a cast of the base helper; the designer then
             // refuses network configuration on it because SupportsConfiguration is false.
-            var networkInterface = ((INetworkInterfaceHighLevelHelper)networkInterfaceHelper).AddNetworkInterface(chassis);                        
+            var networkInterface = ((INetworkInterfaceHighLevelHelper)networkInterfaceHelper).AddNetworkInterface(chassis, null, ConnectorDirection.Upstream);                        
             builder.SetValue(networkInterface, NetworkConfigurationSymbols.SupportsConfiguration, false);
 
             var connectorInfos = new List<SlotConnectorInfo>();
@@ -53,7 +53,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
             // The bank is instantiated by its catalog name, so this string must match the Name
             // field of the bank class; a renamed bank breaks this lookup.
-            IProcess module1 = (IProcess)builder.InstantiateCatalogItem(XName.Get("NIFD11614_79FE", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName));
+            IProcess module1 = (IProcess)builder.InstantiateCatalogItem(XName.Get("NIFD11614_79FE", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName), null);
             IProcess slot1 = chassis.Subprocesses.First(p => (p.Name == "Slot1"));
             builder.AddSubprocess(slot1, module1);
             builder.SetValue(module1, Symbols.AliasName, LocalizedStrings.FieldDAQTemperatureInputDevice);
@@ -67,7 +67,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
             // The second slot takes a bank named NIFD11614_7A09, not the same bank as slot 1; that
             // name must match a catalog entry for the build to find it.
-            IProcess module2 = (IProcess)builder.InstantiateCatalogItem(XName.Get("NIFD11614_7A09", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName));
+            IProcess module2 = (IProcess)builder.InstantiateCatalogItem(XName.Get("NIFD11614_7A09", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName), null);
             IProcess slot2 = chassis.Subprocesses.First(p => (p.Name == "Slot2"));
             builder.AddSubprocess(slot2, module2);
             // Both banks get the device's display name as alias, so they show the same name rather

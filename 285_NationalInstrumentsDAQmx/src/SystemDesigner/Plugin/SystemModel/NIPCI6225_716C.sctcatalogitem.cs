@@ -4,6 +4,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemManagement;
+using NationalInstruments.SoftFrontPanel.SystemModel;
 
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel

@@ -11,10 +11,9 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// Catalog item for the NIPCI-6250 device.
     /// </summary>
     [ExportItemToCatalog(typeof(NIPCI6250_70B4CatalogItem), AccessModifier = CatalogAccessModifier.Catalog)]
-    [WithLicense("{9C23D3B6-4526-4651-9815-13ED5BB616EB}")] // DAQmx Base
-    [WithLicense("{CD798038-1278-4673-8EB9-C9AF2BC8807B}")] // DAQmx Module
+    [PartMetadata("LicenseIdentifier", new string[] { "{9C23D3B6-4526-4651-9815-13ED5BB616EB}", "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })] // DAQmx Base, DAQmx Module
     [WithHardwareDetectionMetadata(HardwareDetection.Detected)]
-    [WithHardwareIdentifierMetadata(NationalInstruments.HardwareIdentification.DeviceFamily.MSeries, 0x1093, 0x70B4)]
+    [WithHardwareIdentifierMetadata(HardwareIdentifier.PciPxiBusType, 0x1093, 0x70B4)]
     public class NIPCI6250_70B4CatalogItem : ICatalogItemExport<MSeriesPCIModuleKind>
     {
         /// <summary>
@@ -29,14 +28,15 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         {
             // The root created next carries every value below. This board gets no bus connector,
             // only a single accessory slot.
-            var moduleHelper = builder.GetModuleHighLevelHelper();
+            var moduleHelper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
 
             // The identifier string repeats the local name of Name, so a rename touches both.
             var catalogProcess = moduleHelper.CreateRoot(
                 MSeriesPCIModuleKind.Name,
                 LocalizedStrings.MultifunctionIODevice,
                 "NIPCI6250_70B4",
-                modelVersion: 1);
+                identifier: null,
+                numberOfSlotsTaken: 1);
 
             // There is no AnalogOutput panel because this board registers no AO channels and no AO
             // internal paths.

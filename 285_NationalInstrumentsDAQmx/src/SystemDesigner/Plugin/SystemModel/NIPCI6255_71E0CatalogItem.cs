@@ -24,7 +24,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     public class NIPCI6255_71E0CatalogItem : ICatalogItemExport<MSeriesPCIModuleKind>
     {
         // Must stay equal to the name string passed to CreateRoot below.
-        public static readonly XName Name = XName.Get("NIPCI6255_71E0", DAQmxCanonicalData.PluginNamespace);
+        public static readonly XName Name = XName.Get("NIPCI6255_71E0", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName);
 
         /// <summary>
         /// Builds the part of a SystemModel catalog regarding NIPCI6255_71E0.

@@ -5,6 +5,7 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Pxi.SystemModel;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemManagement;
+using NationalInstruments.SoftFrontPanel.SystemModel;
 
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel

@@ -14,8 +14,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     [ExportItemToCatalog(typeof(NIPXI6289_70B3CatalogItem), AccessModifier = CatalogAccessModifier.Catalog)]
     [WithModuleMetadata(typeof(PxiHybridConnectorCatalogItem))]
     [WithHardwareDetectionMetadata(HardwareDetection.Detected)]
-    [WithLicense("{CD798038-1278-4673-8EB9-C9AF2BC8807B}")] // DAQmx Module
-    [WithHardwareIdentifierMetadata(NationalInstruments.HardwareIdentification.DeviceFamily.MSeries, 0x1093, 0x70B3)]
+    [PartMetadata("LicenseIdentifier", new string[] { "{CD798038-1278-4673-8EB9-C9AF2BC8807B}" })] // DAQmx Module
+    [WithHardwareIdentifierMetadata(HardwareIdentifier.PciPxiBusType, 0x1093, 0x70B3)]
     public class NIPXI6289_70B3CatalogItem : ICatalogItemExport<MSeriesPXIModuleKind>
     {
         /// <summary>
@@ -30,7 +30,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         {
             // The helper comes first because it creates the root node that every later SetValue
             // and slot call attaches to.
-            var moduleHelper = builder.GetModuleHighLevelHelper();
+            var moduleHelper = builder.GetHighLevelHelper<IModuleHighLevelHelper>();
 
             // Every value below is set on this root, so it must exist before any SetValue call.
             // The identifier string repeats the local name of Name, so a rename touches both.
@@ -38,7 +38,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
                 MSeriesPXIModuleKind.Name,
                 LocalizedStrings.PXIMultifunctionIOModule,
                 "NIPXI6289_70B3",
-                modelVersion: 1);
+                identifier: null,
+                numberOfSlotsTaken: 1);
 
             // Each panel here matches a channel list set below: analog input and output, counters,
             // and digital input and output.
