@@ -1,7 +1,5 @@
 using NationalInstruments.Core;
 using System.ComponentModel.Composition;
-using NationalInstruments.Fpga.Design;
-using NationalInstruments.Fpga.SourceModel;
 using NationalInstruments.LabVIEW.DspDiagram.DocumentModel.Core;
 using NationalInstruments.Restricted.MultirateDiagram.SourceModel;
 using NationalInstruments.SourceModel;

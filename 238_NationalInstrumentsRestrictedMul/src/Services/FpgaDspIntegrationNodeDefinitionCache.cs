@@ -1,3 +1,4 @@
+using NationalInstruments.Fpga.DataTypes;
 using System;
 using System.Collections.Generic;
 using NationalInstruments.Core;
@@ -5,7 +6,6 @@ using NationalInstruments.Dfir;
 using System.Linq;
 using NationalInstruments.Restricted.MultirateDiagram.SourceModel;
 using NationalInstruments.Restricted.MocCommon.SourceModel;
-using NationalInstruments.Fpga.DataTypes;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.CommonModel;

@@ -3,7 +3,6 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.Restricted.MocCommon.SourceModel;
 using NationalInstruments.CommonModel;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.Fpga.DataTypes;
 using NationalInstruments.MultirateDiagram.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;

@@ -3,7 +3,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Fpga.Dfir;
-using NationalInstruments.Fpga.SourceModel;
 using NationalInstruments.Linking;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Dfir;

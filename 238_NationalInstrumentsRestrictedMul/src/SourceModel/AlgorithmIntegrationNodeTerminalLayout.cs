@@ -1,7 +1,5 @@
 using NationalInstruments.DataTypes;
 using NationalInstruments.Fpga.Dfir;
-using NationalInstruments.Fpga.SourceModel;
-using NationalInstruments.Restricted.Fpga.SourceModel;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Dfir;
 using NationalInstruments.SourceModel;

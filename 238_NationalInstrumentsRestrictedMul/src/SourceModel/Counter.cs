@@ -13,7 +13,6 @@ using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Dfir;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel;
 using NationalInstruments.Restricted.MultirateDiagram.SourceModel;
-using NationalInstruments.Restricted.MultirateDiagram.StringResources;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 

@@ -8,7 +8,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Restricted.MultirateDiagram.Base.Core;
-using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DataStorage;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel;
 using NationalInstruments.Restricted.MultirateDiagram.Resources;
 using NationalInstruments.SourceModel;

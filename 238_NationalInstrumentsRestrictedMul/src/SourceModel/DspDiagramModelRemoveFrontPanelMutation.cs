@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Xml.Linq;
 using NationalInstruments.SourceModel.Mutation;
 using NationalInstruments.Restricted.MultirateDiagram.Base.Core;
-using NationalInstruments.Restricted.MultirateDiagram.Base.Model;
 using NationalInstruments.Restricted.MultirateDiagram.SourceModel;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel

@@ -1,5 +1,6 @@
 using NationalInstruments.LabVIEW.DspDiagram.DocumentModel.Core;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.ProjectExplorer;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
 {

@@ -11,7 +11,6 @@ using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Dfir;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel;
 using DocumentModel = NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel;
-using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel.DocumentCommands;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using Dfir = NationalInstruments.Dfir;

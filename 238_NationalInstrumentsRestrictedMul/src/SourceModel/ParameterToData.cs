@@ -3,7 +3,6 @@ using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Dfir;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel;
-using NationalInstruments.Restricted.MultirateDiagram.SourceModel.Dfir;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using System.Xml.Linq;

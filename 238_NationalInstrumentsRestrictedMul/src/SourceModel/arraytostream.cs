@@ -8,12 +8,10 @@ using NationalInstruments.Dfir;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
-using NationalInstruments.Restricted.MultirateDiagram.Dfir.Overloads;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Dfir;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel;
 using NationalInstruments.Restricted.MultirateDiagram.SourceModel;
 
-using NationalInstruments.Restricted.MultirateDiagram.StringResources;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 

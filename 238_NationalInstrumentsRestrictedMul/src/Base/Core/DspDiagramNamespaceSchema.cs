@@ -1,5 +1,4 @@
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.Restricted.Fpga.SourceModel;
 using NationalInstruments.Restricted.MultirateDiagram.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;

@@ -1,3 +1,4 @@
+using NationalInstruments.Restricted.Fpga.Compiler;
 using System.Collections.Generic;
 using NationalInstruments.Compiler;
 using static NationalInstruments.Compiler.CompilerTracing;
@@ -7,7 +8,6 @@ using NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSimulat
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities;
-using NationalInstruments.Restricted.Fpga.Compiler;
 using NationalInstruments.Restricted.MultirateDiagram.Base.Core;
 using System.Linq;
 

@@ -11,7 +11,6 @@ using NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSimulat
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities;
-using NationalInstruments.Restricted.Fpga.Compiler.Transforms;
 using NationalInstruments.Restricted.MultirateDiagram.Editor.Simulation;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Dfir;
 using NationalInstruments.Restricted.MultirateDiagram.Resources;
@@ -2673,4 +2672,12 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             {BehavioralSimulationRuntimeError.InvalidParameterValueError, LocalizedStrings.BehavioralSimulationUtilities_InvalidParameterValue_Error }
         };
     }
+}
+
+namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSimulation
+{
+    /// <summary>
+    /// Makes a node on <paramref name="diagram"/> (the form of the nodes' own Create methods that CreateNode takes).
+    /// </summary>
+    public delegate T CreateNodeCallback<T>(NationalInstruments.Dfir.Diagram diagram) where T : NationalInstruments.Dfir.Node;
 }

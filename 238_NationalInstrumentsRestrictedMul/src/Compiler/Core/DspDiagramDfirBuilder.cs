@@ -18,7 +18,6 @@ using NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Dfir;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel;
 using NationalInstruments.Restricted.MultirateDiagram.SourceModel;
-using NationalInstruments.Restricted.MultirateDiagram.SourceModel.FunctionDefinitions;
 using NationalInstruments.Restricted.MultirateDiagram.UserMessages;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.DfirBuilder;

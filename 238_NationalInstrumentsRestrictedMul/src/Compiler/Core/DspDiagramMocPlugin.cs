@@ -13,7 +13,6 @@ using NationalInstruments.Fpga.Dfir;
 using NationalInstruments.LabVIEW.DspDiagram.DocumentModel.Core;
 using NationalInstruments.MultirateDiagram.SourceModel;
 using NationalInstruments.NativeTarget.Compiler;
-using NationalInstruments.Restricted.Fpga.Compiler.Hls;
 using NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling;
 using NationalInstruments.Restricted.MultirateDiagram.Base.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSimulation;

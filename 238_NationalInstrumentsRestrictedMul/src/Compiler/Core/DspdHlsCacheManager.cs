@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using NationalInstruments.Composition;
 using NationalInstruments.Compiler;
 using NationalInstruments.Dfir;
-using NationalInstruments.Fpga.Compiler.Hardware;
 using NationalInstruments.Fpga.Dfir;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core

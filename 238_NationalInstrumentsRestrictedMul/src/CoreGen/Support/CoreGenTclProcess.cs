@@ -10,8 +10,6 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
 using NationalInstruments.Fpga.Dfir;
-using NationalInstruments.Fpga.IP;
-using NationalInstruments.Fpga.Platform;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
 using Directory = System.IO.Directory;
 

@@ -8,11 +8,9 @@ using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transforms;
-using NationalInstruments.Restricted.MultirateDiagram.Dfir.Baseline;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Analysis;
-using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Analysis.Graphs;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Dfir;
 using NationalInstruments.Restricted.MultirateDiagram.UserMessages;
 

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.Dfir;
 
-using NationalInstruments.Restricted.Fpga.Model.Mapping;
 namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
 {
     /// <summary>

@@ -6,9 +6,6 @@ using NationalInstruments.Compiler;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 
-using NationalInstruments.Fpga.IP;
-using NationalInstruments.Fpga.Structures.Netlist;
-using NationalInstruments.Restricted.Fpga.DataTypes;
 namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
 {
   /// <summary>

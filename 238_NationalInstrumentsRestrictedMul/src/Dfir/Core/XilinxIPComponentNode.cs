@@ -8,7 +8,6 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Fpga.Dfir;
 
-using NationalInstruments.Fpga.IP;
 namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
 {
   public class XilinxIPComponentNode : XilinxCoregenComponent

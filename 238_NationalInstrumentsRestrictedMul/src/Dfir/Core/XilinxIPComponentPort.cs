@@ -1,9 +1,6 @@
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 
-using NationalInstruments.Fpga.IP;
-using NationalInstruments.Fpga.Structures.Netlist;
-using NationalInstruments.Restricted.Fpga.DataTypes;
 namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
 {
   public class XilinxIPComponentPort : IPort, IParameter

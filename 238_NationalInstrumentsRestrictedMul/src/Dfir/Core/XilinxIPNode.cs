@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.Dfir;
 using NationalInstruments.Fpga.Dfir;
-using NationalInstruments.Restricted.Fpga.Compiler.Emitter;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Analysis;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Configuration;

@@ -4,8 +4,6 @@ using System.Globalization;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 
-using NationalInstruments.Fpga.IP;
-using NationalInstruments.Fpga.Structures.Netlist;
 namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
 {
   /// <summary>

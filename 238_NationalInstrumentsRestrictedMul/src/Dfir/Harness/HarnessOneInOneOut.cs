@@ -1,9 +1,9 @@
+using NationalInstruments.Fpga.DataTypes;
 using System;
 using System.Linq;
 using NationalInstruments.Compiler;
 using NationalInstruments.Dfir;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Fpga.DataTypes;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Configuration;

@@ -1,3 +1,4 @@
+using NationalInstruments.Fpga.DataTypes;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,7 +16,6 @@ using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Dfir;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
 
-using NationalInstruments.Fpga.DataTypes;
 namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Harness
 {
     /// <summary>

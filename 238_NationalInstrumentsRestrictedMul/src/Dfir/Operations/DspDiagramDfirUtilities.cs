@@ -334,9 +334,9 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations
         {
             // An existing source model id is kept; only a terminal without one gets the source
             // terminal's qualified name.
-            if (!dfirTerm.HasAnySourceModelId)
+            if (!dfirTerm.HasAnySourceModelIds)
             {
-                dfirTerm.SetSourceModelId(sourceModelTerminal.CreateExtendedQualifiedName());
+                NationalInstruments.Compiler.DfirSourceModelUtilities.SetSourceModelIds(dfirTerm, sourceModelTerminal);
             }
 
             // The source terminal's Description becomes the terminal name.

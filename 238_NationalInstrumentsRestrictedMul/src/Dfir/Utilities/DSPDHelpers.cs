@@ -159,7 +159,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities
                 Diagram parentDiagram = sourceAccessor.ParentDiagram;
                 // The feedback buffer uses the given type and initializes only on the first
                 // iteration.
-                FeedbackNodeCreator feedbackNodeCreator = FeedbackNodeCreator.Create(parentDiagram, false, delay, InitStyle.SingleInitFirstIterationOnly, null, type);
+                FeedbackNodeCreator feedbackNodeCreator = FeedbackNodeCreator.Create(parentDiagram, false, delay, InitializationStyle.InitializeOnFirstCall, null, type);
                 // The initial value is the default of the given type. It is wired to the feedback
                 // node's initialization terminal after both accessors are replaced.
                 Constant initValue = Constant.Create(parentDiagram, type.CreateDefaultValue(), type);
@@ -221,7 +221,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities
                 // The feedback type is read from the wire's source before rewiring. No
                 // initialization value is wired to this feedback node.
                 FeedbackNodeCreator feedbackNodeCreator = FeedbackNodeCreator.Create(wire.ParentDiagram, false, delay,
-                    InitStyle.SingleInitFirstIterationOnly, null, wire.SourceTerminal.DataType);
+                    InitializationStyle.InitializeOnFirstCall, null, wire.SourceTerminal.DataType);
                 Log.Assert(wire.SourceTerminal.IsConnected, "Disconnected wire source terminal");
                 Terminal sourceConnectedTerminal = wire.SourceTerminal.ConnectedTerminal;
 

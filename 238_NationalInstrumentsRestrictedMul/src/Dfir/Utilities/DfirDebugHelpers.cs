@@ -1,8 +1,7 @@
+using NationalInstruments.Restricted.Fpga.Compiler;
 using System.Linq;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
-using NationalInstruments.Fpga.DataTypes;
-using NationalInstruments.Restricted.Fpga.Compiler;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
 

@@ -3,7 +3,6 @@ using NationalInstruments.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Resources;
 using NationalInstruments.Restricted.MultirateDiagram.Base.Core;
 
-using NationalInstruments.Restricted.MultirateDiagram.Editor.GraphicalDocumentModel;
 namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Controls
 {
     using Controls = NationalInstruments.Controls;

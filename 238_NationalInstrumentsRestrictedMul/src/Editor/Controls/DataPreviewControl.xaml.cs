@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Threading;
 using System.Globalization;
 using NationalInstruments.Restricted.MultirateDiagram.Base.Core;
-using NationalInstruments.Restricted.MultirateDiagram.Editor.GraphicalDocumentModel;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel;
 using NationalInstruments.Restricted.MultirateDiagram.Resources;
 

@@ -5,7 +5,6 @@ using System.Windows.Media;
 using NationalInstruments;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
-using NationalInstruments.Fpga.SourceModel;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;

@@ -17,7 +17,6 @@ using NationalInstruments.Restricted.MultirateDiagram.Base.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Base.ViewModel;
 using NationalInstruments.Restricted.MultirateDiagram.Editor.Controls;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel;
-using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Terminology;
 using NationalInstruments.Restricted.MultirateDiagram.Resources;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;

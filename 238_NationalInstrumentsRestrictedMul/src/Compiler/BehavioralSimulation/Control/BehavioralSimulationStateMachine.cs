@@ -9,7 +9,6 @@ using NationalInstruments.DataValues;
 using NationalInstruments.Dfir;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Simulation;
-using NationalInstruments.Restricted.MultirateDiagram.Interfaces.VenueInterfaces;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
 using NationalInstruments.SourceModel;
 using Diagram = NationalInstruments.Dfir.Diagram;

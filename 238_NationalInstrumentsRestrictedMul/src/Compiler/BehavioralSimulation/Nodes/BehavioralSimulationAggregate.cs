@@ -4,7 +4,6 @@ using System.Linq;
 using NationalInstruments.Dfir;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
-using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core.Wrappers;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSimulation.Nodes

@@ -3,7 +3,6 @@ using System.Linq;
 using NationalInstruments.Dfir;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
 
-using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core.Wrappers;
 namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSimulation.Nodes
 {
     /// <summary>

@@ -6,7 +6,7 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSimulation.Control;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
-using SimulationOperations = NationalInstruments.Restricted.MultirateDiagram.Compiler.Interop.SimulationOperations;
+using SimulationOperations = NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSimulation.SimulationOperations;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSimulation.Nodes
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using NationalInstruments.Dfir;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSimulation.Control;
-using NationalInstruments.Restricted.MultirateDiagram.Dfir.Control;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
 using NationalInstruments.Compiler;

@@ -1,3 +1,4 @@
+using NationalInstruments.Restricted.Fpga.Dfir;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -6,8 +7,6 @@ using NationalInstruments.MultirateDiagram.SourceModel;
 using NationalInstruments.Dfir;
 using NationalInstruments.Fpga.Dfir;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.Restricted.Fpga.Compiler;
-using NationalInstruments.Restricted.Fpga.Dfir;
 using NationalInstruments.Compiler;
 using ITemplateRepository = NationalInstruments.Dfir.ITemplateRepository;
 using TemplateRepositoryExtensions = NationalInstruments.Restricted.Fpga.Dfir.TemplateRepositoryExtensions;

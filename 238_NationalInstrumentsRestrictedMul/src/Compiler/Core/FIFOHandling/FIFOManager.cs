@@ -1,6 +1,6 @@
+using NationalInstruments.Fpga.DataTypes;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
-using NationalInstruments.Fpga.DataTypes;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSimulation;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Configuration;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;

@@ -1,6 +1,5 @@
 using NationalInstruments.Compiler;
 using NationalInstruments.Dfir;
-using NationalInstruments.Fpga.DataTypes;
 using NationalInstruments.Fpga.Dfir;
 using NationalInstruments.Linking;
 using NationalInstruments.DataTypes;

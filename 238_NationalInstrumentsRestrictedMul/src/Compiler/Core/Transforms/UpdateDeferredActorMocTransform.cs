@@ -16,7 +16,6 @@ using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
 using NationalInstruments.Restricted.MultirateDiagram.Resources;
 using NationalInstruments.Restricted.MultirateDiagram.UserMessages;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities;
-using NationalInstruments.Restricted.Fpga.Dfir;
 using System.Numerics;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel;
 using NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.FFT;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.Dfir;
 using NationalInstruments.Fpga.Dfir;
-using NationalInstruments.Fpga.IP;
 using NationalInstruments.DataTypes;
 using NationalInstruments.DataValues;
 using NationalInstruments.Compiler.SemanticAnalysis;
@@ -14,8 +13,6 @@ using NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
 
-using NationalInstruments.Restricted.MultirateDiagram.Compiler.Ipcg;
-using NationalInstruments.Fpga.IP.DataModel;
 namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DDS
 {
 	#pragma warning disable 0067

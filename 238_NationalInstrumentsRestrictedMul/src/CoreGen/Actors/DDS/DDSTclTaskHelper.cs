@@ -2,8 +2,6 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Dfir;
 using NationalInstruments.Fpga.Dfir;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Configuration;
-using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.SimDiagramGeneration;
-using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.SimDiagramGeneration.Dfir;
 using NationalInstruments.Restricted.MultirateDiagram.CoreGen.Support;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using NationalInstruments.Fpga.IP;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
 
 using System.Collections.Generic;

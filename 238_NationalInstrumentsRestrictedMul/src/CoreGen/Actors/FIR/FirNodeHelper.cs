@@ -4,7 +4,6 @@ using System.Linq;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Fpga.Dfir;
-using NationalInstruments.Fpga.IP;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
 using NationalInstruments.Restricted.MultirateDiagram.CoreGen.Support;

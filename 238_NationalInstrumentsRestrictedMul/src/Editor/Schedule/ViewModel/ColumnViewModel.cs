@@ -3,8 +3,6 @@ using System.Globalization;
 using System.Windows;
 using System.Windows.Media;
 using NationalInstruments.Restricted.MultirateDiagram.Base.ViewModel;
-using NationalInstruments.Restricted.MultirateDiagram.Editor.General.Utilities;
-using NationalInstruments.Restricted.MultirateDiagram.Editor.Schedule.View;
 using NationalInstruments.Restricted.MultirateDiagram.VirtualCanvas;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Schedule.ViewModel

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Media;
 using NationalInstruments.Restricted.MultirateDiagram.Base.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Base.ViewModel;
-using NationalInstruments.Restricted.MultirateDiagram.Editor.Schedule.View;
 using NationalInstruments.Restricted.MultirateDiagram.VirtualCanvas;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Schedule.ViewModel

@@ -13,7 +13,6 @@ using NationalInstruments.Restricted.MultirateDiagram.Base.ViewModel;
 using ViewModelBase = NationalInstruments.Restricted.MultirateDiagram.Base.ViewModel.ViewModelBase;
 using NationalInstruments.Restricted.MultirateDiagram.Editor.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Analysis;
-using NationalInstruments.Restricted.MultirateDiagram.Scheduling;
 using NationalInstruments.Restricted.MultirateDiagram.SourceModel;
 using NationalInstruments.Restricted.MultirateDiagram.VirtualCanvas;
 using NationalInstruments.Shell;

@@ -1,5 +1,4 @@
 using NationalInstruments.Core;
-using NationalInstruments.Fpga.SourceModel;
 using NationalInstruments.Restricted.MultirateDiagram.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 

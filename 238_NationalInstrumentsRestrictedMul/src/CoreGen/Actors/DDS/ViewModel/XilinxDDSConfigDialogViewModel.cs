@@ -1,5 +1,4 @@
 using System.Collections.ObjectModel;
-using NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DDS.Interfaces;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel.Dialogs;
 using NationalInstruments.Restricted.MultirateDiagram.Base.ViewModel;
 

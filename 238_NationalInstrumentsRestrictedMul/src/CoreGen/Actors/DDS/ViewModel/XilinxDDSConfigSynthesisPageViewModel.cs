@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.Windows;
 using NationalInstruments.DataTypes;
-using NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DDS.Interfaces;
 using NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DDS.View;
 using NationalInstruments.Restricted.MultirateDiagram.Base.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel.Dialogs;

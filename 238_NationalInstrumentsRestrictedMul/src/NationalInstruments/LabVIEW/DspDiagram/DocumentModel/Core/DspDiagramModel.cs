@@ -1,3 +1,4 @@
+using NationalInstruments.Fpga.DataTypes;
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -13,7 +14,6 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
 using NationalInstruments.DynamicProperties;
-using NationalInstruments.Fpga.DataTypes;
 using NationalInstruments.Linking;
 using NationalInstruments.MocCommon;
 using NationalInstruments.MocCommon.SourceModel;
