@@ -13,5 +13,9 @@ namespace NationalInstruments.Dfir
         ClusterOrDefault = InitializeOnFirstCall,
         CompileTimeConstant = InitializeOnCompileLoad,
         Constant = InitializeOnCompileLoad,
+        // Named by 238's multirate nodes (a delay's feedback node whose initial values travel separately, a template's
+        // feedback node that is never initialized): in-process values, no number in the tree (D5).
+        None = 3,
+        Never = 4,
     }
 }

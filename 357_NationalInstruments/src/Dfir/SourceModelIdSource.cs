@@ -44,5 +44,11 @@ namespace NationalInstruments.Dfir
         Automatic = 26,
         // Named by 351's UDR property node decomposition (the wires of its error merges): a plain value as Right; not persisted (D5).
         Wire = 27,
+        // Named by 238's DSPD helpers and behavioral simulation (the ids of wires inside a multirate node's decomposition, the
+        // implicit wire from an upstream terminal, and a wire that copies the source's ids or none): plain values as Right; not
+        // persisted (D5).
+        Internal = 28,
+        Implicit = 29,
+        CopyOrEmpty = 30,
     }
 }
