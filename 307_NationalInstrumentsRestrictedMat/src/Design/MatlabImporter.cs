@@ -107,9 +107,10 @@ namespace NationalInstruments.Restricted.Matlab.Design
                 // The results are read by position: 0 escaped values, 1 ids, 2 variables MATLAB
                 // skipped, 3 fatal errors.
                 var varNames = ((object[,])result[0]).MatlabRowVectorToArray<object>();
-                AssertNamesAreUnique(varNames.Cast<string>().ToArray());
-
                 var varIds = ((object[,])result[1]).MatlabRowVectorToArray<string>();
+                // The ids name the data elements; the values at 0 are no strings.
+                AssertNamesAreUnique(varIds);
+
                 var varsNotImported = ((object[,])result[2]).MatlabRowVectorToArray<string>().ToList();
                 var errorsEncountered = ((object[,])result[3]).MatlabRowVectorToArray<string>();
 

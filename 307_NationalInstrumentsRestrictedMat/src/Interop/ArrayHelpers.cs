@@ -238,7 +238,7 @@ namespace NationalInstruments.Restricted.Matlab.Interop
         }
 
         // Extract the first item in the row-based array into a new array.
-        public static T[] MatlabRowVectorToArray<T>(object[,] cellArray)
+        public static T[] MatlabRowVectorToArray<T>(this object[,] cellArray)
         {
             // Reads row 0 of every column and ignores other rows. The same exact-type cast rule
             // applies.

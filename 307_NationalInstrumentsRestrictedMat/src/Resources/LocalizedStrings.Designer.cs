@@ -69,7 +69,7 @@ namespace NationalInstruments.Restricted.Matlab.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Unable to export value for {0}: MATLAB failed with the following error: {1}.
+        ///   Looks up a localized string similar to Unable to export value: MATLAB failed with the following error: {0}.
         /// </summary>
         internal static string ExportFailure_MatlabError {
             get {

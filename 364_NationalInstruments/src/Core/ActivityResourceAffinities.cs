@@ -11,5 +11,8 @@ namespace NationalInstruments.Core
         None = 0,
         ThreadConsumingBackground = 1,
         UIThread = 2,
+        // 307's MATLAB importer and exporter name these two (number not in the tree: the next free bits).
+        ForegroundWorker = 4,
+        DataDirectory = 8,
     }
 }
