@@ -29,5 +29,29 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.Tests
             Assert.False(terminalBlock.DeviceSupportsReset());
             Assert.False(terminalBlock.DeviceSupportsSelfTest());
         }
+        [Fact]
+        public void ResetAndSelfTestAreOfferedAsEachCatalogItemNamesThemAndATerminalBlockThatNeedsNoResetOffersNeither()
+        {
+            var facade = DaqDeviceChannelTests.CreateSystemModel();
+            IProcess digitalBoard, usbDevice, terminalBlock;
+            using (var transaction = facade.TransactionManager.BeginTransaction("Build", TransactionPurpose.User))
+            {
+                digitalBoard = facade.Instantiate(NIPCIe6536B_766ECatalogItem.Name);
+                usbDevice = facade.Instantiate(GALTAVO6215_7271CatalogItem.Name);
+                terminalBlock = facade.Instantiate(NITB2708_7277CatalogItem.Name);
+                transaction.Commit();
+            }
+
+            // HardwareResetMode.NonDestructiveReset / HardwareSelfTestMode.SelfTest
+            Assert.True(digitalBoard.DeviceSupportsReset());
+            Assert.True(digitalBoard.DeviceSupportsSelfTest());
+            Assert.Equal(38, digitalBoard.GetValue(DAQmxSymbols.DigitalPowerUpStates).Count);
+            // HardwareResetMode.SoftwareResetNeeded / HardwareTestMode.SelfTestNotSupported
+            Assert.True(usbDevice.DeviceSupportsReset());
+            Assert.False(usbDevice.DeviceSupportsSelfTest());
+            // HardwareResetMode.NoResetNeeded / HardwareTestMode.NoSelfTestNeeded
+            Assert.False(terminalBlock.DeviceSupportsReset());
+            Assert.False(terminalBlock.DeviceSupportsSelfTest());
+        }
     }
 }

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel;
+using NationalInstruments.SystemApi;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
@@ -31,6 +33,37 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.Tests
             Assert.True(rtsi.DeviceSupportsReset());
             Assert.True(rtsi.DeviceSupportsSelfTest());
             Assert.Equal(rtsi.GetValue(DAQmxSymbols.DigitalPowerUpStateLines).Count, rtsi.GetValue(DAQmxSymbols.DigitalPowerUpStates).Count);
+        }
+        private sealed class RtsiChangeService : RtsiSystemApiResourceChangeService
+        {
+            public void Apply(ResourceChangeDescriptor change, PropertyBag bag) => ApplyChangeToBag(null, change, bag, null);
+        }
+
+        [Fact]
+        public void AnRtsiLinesReservationChoicesAreDeployedToTheDriversBagAsDistinctValues()
+        {
+            IFacade facade;
+            using (NationalInstruments.FeatureToggles.FeatureToggleSupport.TemporarilyEnableFeature("SystemDesigner.FeatureToggle.ConfigureRtsiCables"))
+            {
+                facade = DaqDeviceChannelTests.CreateSystemModel();
+            }
+            IProcess cable;
+            using (var transaction = facade.TransactionManager.BeginTransaction("Build", TransactionPurpose.User))
+            {
+                cable = facade.Instantiate(RtsiCatalogItem.Name);
+                transaction.Commit();
+            }
+            IReadOnlyList<SyncReservationType> lines = new[] { SyncReservationType.AutomaticLocalRouting, SyncReservationType.StaticLocalRoute, SyncReservationType.None };
+            var change = ResourceChangeDescriptor.CreateBuilder().WithMode(ResourceChangeMode.Create).WithContent(cable)
+                .WithSymbolValueChange(DAQmxSymbols.StaticSyncReservations, lines).Build();
+            var bag = new PropertyBag();
+
+            new RtsiChangeService().Apply(change, bag);
+
+            Assert.Equal(3u, (uint)bag[AttributeTag.NumSyncLines]);
+            var deployed = new[] { (uint)bag[AttributeTag.StaticSyncReservations], (uint)bag[AttributeTag.StaticSyncReservations + 1], (uint)bag[AttributeTag.StaticSyncReservations + 2] };
+            Assert.Equal(new[] { (uint)SyncReservationType.AutomaticLocalRouting, (uint)SyncReservationType.StaticLocalRoute, 0u }, deployed);
+            Assert.DoesNotContain(deployed[0], new[] { (uint)SyncReservationType.Explicit, (uint)SyncReservationType.Implicit, deployed[1] });
         }
     }
 }
