@@ -44,7 +44,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Services
         /// <summary>
         /// Get a the token count for a port from a method type
         /// </summary>
-        public static uint GetPortTokenCount(ValriTor method, string portName, IDictionary<ContentId, int> parameterValues)
+        public static uint GetPortTokenCount(this ValriTor method, string portName, IDictionary<ContentId, int> parameterValues)
         {
             var dspFields = method.GetAttributeValue(AttributeName).Value as DspMethodFields;
             var tokenCounts = dspFields.PortTokenCounts;
@@ -63,7 +63,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Services
         /// <summary>
         /// Get a port identifier for a port from a method type
         /// </summary>
-        public static ContentId GetPortIdentifier(ValriTor method, string portName)
+        public static ContentId GetPortIdentifier(this ValriTor method, string portName)
         {
             var dspFields = method.GetAttributeValue(AttributeName).Value as DspMethodFields;
             var portIdentifiers = dspFields.PortIdentifiers;
@@ -119,7 +119,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Services
         /// <summary>
         /// Gets the diagram execution time given the dsplang method type
         /// </summary>
-        public static IExecutionTime GetExecutionTime(ValriTor method)
+        public static IExecutionTime GetExecutionTime(this ValriTor method)
         {
             var dspFields = method.GetAttributeValue(AttributeName).Value as DspMethodFields;
             return dspFields.ExecutionTime;
@@ -128,7 +128,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Services
         /// <summary>
         /// Gets the diagram initiation interval given the dsplang method type
         /// </summary>
-        public static IInitiationInterval GetInitiationInterval(ValriTor method)
+        public static IInitiationInterval GetInitiationInterval(this ValriTor method)
         {
             var dspFields = method.GetAttributeValue(AttributeName).Value as DspMethodFields;
             return dspFields.InitiationInterval;
@@ -138,7 +138,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Services
         /// Gets the diagram execution time given the configuration index
         /// and parameter values
         /// </summary>
-        public static int GetExecutionTime(ValriTor method, IDictionary<ContentId, int> parameterValues)
+        public static int GetExecutionTime(this ValriTor method, IDictionary<ContentId, int> parameterValues)
         {
             var dspFields = method.GetAttributeValue(AttributeName).Value as DspMethodFields;
             // Uses the same configuration matching as the token-count overload.
@@ -149,7 +149,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Services
         /// Gets the diagram initiation interval given the configuration index
         /// and parameter values
         /// </summary>
-        public static int GetInitiationInterval(ValriTor method, IDictionary<ContentId, int> parameterValues)
+        public static int GetInitiationInterval(this ValriTor method, IDictionary<ContentId, int> parameterValues)
         {
             var dspFields = method.GetAttributeValue(AttributeName).Value as DspMethodFields;
             // Uses the same configuration matching as the token-count overload.
@@ -168,7 +168,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Services
         /// <summary>
         /// Returns the token count for a port on the signature, or null if the port does not exist.
         /// </summary>
-        public static ITokenCount GetPortTokenCount(ValriTor method, string portName)
+        public static ITokenCount GetPortTokenCount(this ValriTor method, string portName)
         {
             var dspFields = method.GetAttributeValue(AttributeName).Value as DspMethodFields;
             var tokenCounts = dspFields.PortTokenCounts;

@@ -1,3 +1,4 @@
+using NationalInstruments.Compiler;
 using NationalInstruments.Fpga.DataTypes;
 using System;
 using System.Collections.Generic;

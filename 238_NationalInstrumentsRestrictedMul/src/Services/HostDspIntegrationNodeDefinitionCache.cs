@@ -1,3 +1,4 @@
+using NationalInstruments.Compiler;
 using System;
 using System.Collections.Generic;
 using System.Linq;

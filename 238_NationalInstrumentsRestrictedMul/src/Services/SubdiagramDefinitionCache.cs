@@ -1,3 +1,4 @@
+using NationalInstruments.Compiler;
 using NationalInstruments.CommonModel;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Linking;

@@ -340,7 +340,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         {
             // Only the count and the input type go to the creator, with no init style. The initial
             // values travel separately, as a custom attribute named InitialTokens.
-            var createDfirResults = FeedbackNodeCreator.Create(owningDiagram, false, DelayCount, InitStyle.None, null,
+            var createDfirResults = FeedbackNodeCreator.Create(owningDiagram, false, DelayCount, InitializationStyle.None, null,
                 InputTerminal.DataType);
             FeedbackInputNode node = createDfirResults.InputNode;
 

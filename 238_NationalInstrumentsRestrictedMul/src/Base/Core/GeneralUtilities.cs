@@ -91,7 +91,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Base.Core
             return !(value.IsZero());
         }
 
-        public static string GenerateUniqueCommandId(string prefix, string command)
+        public static string GenerateUniqueCommandId(this string prefix, string command)
         {
             return $"{LocalizationHelpers.NotLocalized("NI.LabVIEW.DspDiagram[")}{DspDiagram.DspDiagramMocIdentifier}{LocalizationHelpers.NotLocalized("]:")}{prefix}.{command}";
         }

@@ -235,7 +235,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
         /// port or an Int32 constant. When the source is reached only through chained wires, an
         /// Int32 tunnel is also accepted.
         /// </summary>
-        public static bool IsInvalidParameterTerminalConnection(Terminal sinkTerminal)
+        public static bool IsInvalidParameterTerminalConnection(this Terminal sinkTerminal)
         {
             if (!sinkTerminal.IsConnected)
             {
@@ -609,7 +609,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             // Every connected terminal is unwired before reparenting, so no wire crosses into the
             // target diagram.
             var connectedTerminals = nodeToMove.Terminals.Where(Terminal.IsConnectedPredicate);
-            connectedTerminals.ForEach(terminal =>
+            connectedTerminals.SafeForEach(terminal =>
             {
                 terminal.Unwire();
             });
@@ -685,7 +685,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                 var leftType = nodePair.Key;
                 var rightTrue = nodePair.Value;
 
-                SourceModelIdCollection sourceModelIdCollection = null;
+                SourceModelIdCollection sourceModelIdCollection = default(SourceModelIdCollection);
                 // The id is looked up on the left terminal first, then on the right. If neither
                 // side was connected before the move, null is passed.
                 if (!wireSourceModelIdMap.TryGetValue(leftType, out sourceModelIdCollection))
@@ -724,7 +724,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
         {
             // A null associated node gives an empty id collection.
             var sourceModelIds = associatedNode != null ? associatedNode.SourceModelIds : SourceModelIdCollection.Empty;
-            element.SetSourceModelId(sourceModelIds);
+            element.SetSourceModelIds(sourceModelIds);
             return element;
         }
 
@@ -989,7 +989,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                         .SafeForEach(sink => sink.SetDataValidTerminal(dataValidTerminal));
                 }
 
-                newTerminal.SetSourceModelId(existingTerminal.SourceModelIds);
+                newTerminal.SetSourceModelIds(existingTerminal.SourceModelIds);
                 // The sinks and the wire ids are captured before Disconnect.
                 var existingSinkTerminals = existingTerminal.GetImmediateSinkTerminals();
                 var existingWireId = existingTerminal.ConnectedTerminal != null
@@ -1250,7 +1250,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             var simulationLoop = diagram.DfirRoot.GetBehavioralSimulationAttributes().MainLoop;
             // The feedback node is bound to the main simulation loop with loop initialization. Its
             // initial value is applied once rather than on every execution of the diagram.
-            var feedbackNode = FeedbackNodeCreator.Create(diagram, false, delay, InitStyle.Loop, simulationLoop, initialValue.DataType);
+            var feedbackNode = FeedbackNodeCreator.Create(diagram, false, delay, InitializationStyle.InitializerOnLoop, simulationLoop, initialValue.DataType);
             feedbackNode.ReflectNodeAnnotationToFeedbackNode(associatedNode, annotation);
 
             // Reparent the constant node into the init section of the feedback node
@@ -1284,7 +1284,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
         {
             // No loop is given, so initialization happens on the first call and the init value is
             // wired in the caller's diagram.
-            var feedbackNode = FeedbackNodeCreator.Create(diagram, false, delay, InitStyle.FirstCall, null, initialValue.DataType);
+            var feedbackNode = FeedbackNodeCreator.Create(diagram, false, delay, InitializationStyle.InitializeOnFirstCall, null, initialValue.DataType);
             feedbackNode.ReflectNodeAnnotationToFeedbackNode(associatedNode, annotation);
 
             initialValue.OutputTerminal.ConnectTerminals(feedbackNode.OutputNode.InitTerminal);

@@ -434,7 +434,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
                             diagram,
                             false,
                             1,
-                            InitStyle.Never,
+                            InitializationStyle.Never,
                             null,
                             PFTypes.Boolean);
 

@@ -44,7 +44,7 @@ internal static class DataValidPairExtensions
     /// </summary>
     /// <param name="sourceAccessor">Source DataValidPair</param>
     /// <param name="destinationAccessor">Destination DataValidPair</param>
-    public static void ConnectAndRemoveAccessors(DataValidPair sourceAccessor, DataValidPair destinationAccessor)
+    public static void ConnectAndRemoveAccessors(this DataValidPair sourceAccessor, DataValidPair destinationAccessor)
     {
         DSPDHelpers.ConnectAndRemoveAccessors(sourceAccessor.Data, destinationAccessor.Data);
         // Both halves of the pair are rewired, so data and valid move together to the destination.
@@ -64,7 +64,7 @@ internal static class DataValidPairExtensions
     /// Replaces the selected accessors with the given name along with a valid accessor.
     /// The data accessor will have the given type and the valid accessor will always be boolean.
     /// </summary>
-    public static DataValidPair ReplaceWithNewDataValidPair(DataValidPair dataValidPairToBeRemoved, string dataLabel, string validLabel, ValriTor dataType)
+    public static DataValidPair ReplaceWithNewDataValidPair(this DataValidPair dataValidPairToBeRemoved, string dataLabel, string validLabel, ValriTor dataType)
     {
         var newDataAccessor = DSPDHelpers.ReplaceAccessorWithNewAccessor(dataValidPairToBeRemoved.Data, dataLabel, dataType);
         // The valid accessor is always Boolean, whatever dataType is.
@@ -76,7 +76,7 @@ internal static class DataValidPairExtensions
     /// <summary>
     /// Connect the source node to the sink node, optionally delaying the wire by a specific amount.
     /// </summary>
-    public static void CreateConnectionWithOptionalDelay(DataValidPair sourceDataValidPair, DataValidPair sinkDataValidPair, int delay, ValriTor type)
+    public static void CreateConnectionWithOptionalDelay(this DataValidPair sourceDataValidPair, DataValidPair sinkDataValidPair, int delay, ValriTor type)
     {
         DSPDHelpers.ConnectAndRemoveAccessorsWithOptionalDelay(sourceDataValidPair.Data, sinkDataValidPair.Data, delay, type);
         // Data and valid get the same delay so they stay aligned cycle for cycle. Only the type

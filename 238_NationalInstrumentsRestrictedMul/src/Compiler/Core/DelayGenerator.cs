@@ -102,7 +102,7 @@ public class DelayGenerator
             if (delay > 0)
             {
                 // Keys are distinct and ascending, so delay - lastDelay is always at least 1 here.
-                var feedbackNodeCreator = FeedbackNodeCreator.Create(diagram, false, delay - lastDelay, InitStyle.Default, null, type);
+                var feedbackNodeCreator = FeedbackNodeCreator.Create(diagram, false, delay - lastDelay, InitializationStyle.InitializeOnFirstCall, null, type);
 
                 // input -> init
                 WiringHelpers.WireTogether(

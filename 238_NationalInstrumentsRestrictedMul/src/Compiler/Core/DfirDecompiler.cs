@@ -963,7 +963,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          var diagram = dfirNode as NationalInstruments.Dfir.Diagram;
          if (diagram != null)
          {
-            diagram.Nodes.ForEach(node => ConvertNode(conversionState, viDiagram, node));
+            diagram.Nodes.SafeForEach(node => ConvertNode(conversionState, viDiagram, node));
             return;
          }
 

@@ -166,7 +166,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Support
 
             // This is a one-cycle delay of the ready AND presented-valid result. Its output drives
             // both the valid selection and every channel's data hold.
-            var slaveValidReady = FeedbackNodeCreator.Create(diagram, false, 1, InitStyle.None, null, PFTypes.Boolean);
+            var slaveValidReady = FeedbackNodeCreator.Create(diagram, false, 1, InitializationStyle.None, null, PFTypes.Boolean);
             var vaildReadyArray = CompoundArithmeticNode.Create(diagram, new[] { true, false }, false, CompoundArithmeticNodeMode.AND);
             var invVaildReady = NotPrimitive.Create(diagram);
             // While the delayed handshake flag is true, the select outputs a constant true.
@@ -202,7 +202,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Support
                 // Holds the channel's last selected value for one cycle. While the delayed
                 // handshake flag is true, the stored value is emitted again. Otherwise the live
                 // four-wire data is taken, and the chosen value is fed back.
-                var storeData = FeedbackNodeCreator.Create(diagram, false, 1, InitStyle.None, null, dataType);
+                var storeData = FeedbackNodeCreator.Create(diagram, false, 1, InitializationStyle.None, null, dataType);
                 var fix2bool = ToFixedPointPrimitive.Create(diagram);
                 var byteAlign = NumberToBooleanArrayPrimitive.Create(diagram);
                 WiringHelpers.WireTogether(storeData.OutputNode.OutputTerminal, selectStatus.TTerminal, SourceModelIdSource.NoSourceModelId);

@@ -92,11 +92,11 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
 			if (this.InTerm.IsConnected) // Only propagate through node if input is connected, otherwise throw errors at output
 			{
 				// propagate input type to outputs.
-				OutputTerminals.ForEach(t => t.DataType = this.InTerm.ConnectedTerminal.DataType);
+				OutputTerminals.SafeForEach(t => t.DataType = this.InTerm.ConnectedTerminal.DataType);
 			}
 
 			// Test for the connections in DataType
-			OutputTerminals.ForEach(t => NationalInstruments.Compiler.SemanticAnalysis.SemanticAnalysisTools.TestRequiredTerminalConnected(t));
+			OutputTerminals.SafeForEach(t => NationalInstruments.Compiler.SemanticAnalysis.SemanticAnalysisTools.TestRequiredTerminalConnected(t));
 		}
 
         /// <summary>

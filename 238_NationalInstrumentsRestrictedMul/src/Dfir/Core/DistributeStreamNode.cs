@@ -121,7 +121,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
         DSPDHelpers.MarkDfirErrorsForParameterTerminalConnections(terminal);
       }
       // Runs after the input type is settled, because every output copies it.
-      this.OutputTerminals.ForEach((Action<Terminal>) (t => t.DataType = this.InTerm.DataType));
+      this.OutputTerminals.SafeForEach((Action<Terminal>) (t => t.DataType = this.InTerm.DataType));
       return AsyncHelpers.CompletedTask;
     }
 

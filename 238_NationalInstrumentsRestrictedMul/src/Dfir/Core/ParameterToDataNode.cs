@@ -102,7 +102,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
 				var newConstant = sourceDiagram.CopyNode(constant).GetMappingFor(constant) as Constant;
 
 				// The copy gets no source model id. The new wire takes the ids of the output wire.
-				newConstant.OutputTerminal.SetSourceModelId(default(SourceModelIdCollection));
+				newConstant.OutputTerminal.SetSourceModelIds(default(SourceModelIdCollection));
 
 				newConstant.OutputTerminal.WireTogether(outputSinkTerminal, sourceModelIds);
 			}

@@ -302,7 +302,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Harness
             _individualParameterLookups.Add(localStorageAccessor);
 
             var select = SelectPrimitive.Create(HarnessDiagram);
-            var feedback = FeedbackNodeCreator.Create(HarnessDiagram, false, 1, InitStyle.DefaultValue, null, PFTypes.Int32);
+            var feedback = FeedbackNodeCreator.Create(HarnessDiagram, false, 1, InitializationStyle.ClusterOrDefault, null, PFTypes.Int32);
             var indexer = ArrayIndexNode.Create(HarnessDiagram, 1, 1);
 
             DSPDHelpers.ReplaceOrCreateNumericConstantOnTerminal(indexer.GetIndexTerminal(0, 0), index, PFTypes.Int32);

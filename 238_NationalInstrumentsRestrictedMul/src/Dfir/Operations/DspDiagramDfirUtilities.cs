@@ -330,7 +330,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations
         #endregion
 
         #region Terminal
-        public static void SetupDfirTerminal(Terminal dfirTerm, bool harnessThisTerminal, NationalInstruments.SourceModel.Terminal sourceModelTerminal)
+        public static void SetupDfirTerminal(this Terminal dfirTerm, bool harnessThisTerminal, NationalInstruments.SourceModel.Terminal sourceModelTerminal)
         {
             // An existing source model id is kept; only a terminal without one gets the source
             // terminal's qualified name.
@@ -353,7 +353,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations
         /// have this dfir terminal registered to it via it's terminal coll.
         /// </param>
         /// <param name="name">The name of the terminal.</param>
-        public static void SetupDfirTerminal(Terminal dfirTerm, bool harnessThisTerminal, string name)
+        public static void SetupDfirTerminal(this Terminal dfirTerm, bool harnessThisTerminal, string name)
         {
             // Both the parent's actor attributes and the terminal's attributes must already exist.
             // Harnessing without actor attributes, or any call without terminal attributes,

@@ -15,7 +15,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations
         /// <summary>
         /// Set the type conflict error on the terminal - requiring an unsigned integer type, and cite the current wired type.
         /// </summary>
-        public static void SetTypeConflictRequiresUnsignedIntegerError(Terminal terminal, ValriTor wiredType)
+        public static void SetTypeConflictRequiresUnsignedIntegerError(this Terminal terminal, ValriTor wiredType)
         {
             // Reported as an error in the wire-breaking category.
             var message = new DfirMessage(
@@ -31,7 +31,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations
         /// <summary>
         /// Set the type conflict error on the terminal - array streams are not accepted.
         /// </summary>
-        public static void SetTypeConflictCannotAcceptArrays(Terminal terminal)
+        public static void SetTypeConflictCannotAcceptArrays(this Terminal terminal)
         {
             // Carries no attributes, unlike the unsigned-integer error.
             var message = new DfirMessage(
@@ -45,7 +45,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations
         /// <summary>
         /// Get the source model Node that corresponds to a given Dfir.Node.
         /// </summary>
-        public static NationalInstruments.SourceModel.Node MapDfirNodeToSourceModelNode(Node dfirNode, DfirToSourceModelMap map)
+        public static NationalInstruments.SourceModel.Node MapDfirNodeToSourceModelNode(this Node dfirNode, DfirToSourceModelMap map)
         {
             NationalInstruments.SourceModel.Node sourceModelNode = null;
             // A Dfir element may map to several model elements; only the first is used.
@@ -62,7 +62,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations
         /// <summary>
         /// Get the source model Terminal that corresponds to a given Dfir.Terminal.
         /// </summary>
-        public static NationalInstruments.SourceModel.Terminal MapDfirTerminalToModelTerminal(Terminal dfirTerminal, DfirToSourceModelMap map)
+        public static NationalInstruments.SourceModel.Terminal MapDfirTerminalToModelTerminal(this Terminal dfirTerminal, DfirToSourceModelMap map)
         {
             var mappingInfo = map.GetAllModelElements(dfirTerminal).ToList();
 
@@ -85,7 +85,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations
         /// <summary>
         /// Get the source model Wire that corresponds to a given Dfir.Wire
         /// </summary>
-        public static NationalInstruments.SourceModel.Wire MapDfirWireToSourceModelWire(Wire dfirWire, DfirToSourceModelMap map)
+        public static NationalInstruments.SourceModel.Wire MapDfirWireToSourceModelWire(this Wire dfirWire, DfirToSourceModelMap map)
         {
             NationalInstruments.SourceModel.Wire sourceModelWire = null;
             var mappingInfo = map.GetAllModelElements(dfirWire).ToList();

@@ -109,7 +109,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities
         /// </summary>
         /// <param name="sourceAccessor">The in accessor which will be connected and then removed.</param>
         /// <param name="destinationAccessor">The out accessor which will be connected and then removed.</param>
-        public static void ConnectAndRemoveAccessors(DataAccessor sourceAccessor, DataAccessor destinationAccessor)
+        public static void ConnectAndRemoveAccessors(this DataAccessor sourceAccessor, DataAccessor destinationAccessor)
         {
             // A null accessor on either side leaves the diagram unchanged.
             if (sourceAccessor == null || destinationAccessor == null)
@@ -360,7 +360,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities
         /// <param name="diagram">The diagram where this node will be placed.</param>
         /// <param name="numberInputs">The number of inputs this compound and will have.</param>
         /// <returns>The compound and node that will be created.</returns>
-        public static Node CreateCompoundAnd(Diagram diagram, int numberInputs)
+        public static Node CreateCompoundAnd(this Diagram diagram, int numberInputs)
         {
             return CreateCompoundNode(diagram, numberInputs, CompoundArithmeticNodeMode.And);
         }
@@ -421,7 +421,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities
         /// <param name="label">The name of the new accessor to be created.</param>
         /// <param name="dataType">The type of data the new accessor will transport.</param>
         /// <returns>The new accessor which is wired to accessor which was removed.</returns>
-        public static DataAccessor ReplaceAccessorWithNewAccessor(DataAccessor accessorToBeRemoved, string label, ValriTor dataType)
+        public static DataAccessor ReplaceAccessorWithNewAccessor(this DataAccessor accessorToBeRemoved, string label, ValriTor dataType)
         {
             // The new data item is created on the same root, and the new accessor takes the old
             // one's direction, so the direction check in ReplaceAccessorWithNodeConnection holds.
@@ -568,7 +568,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities
         /// <param name="valueForConst">The value for the constant.</param>
         /// <param name="dataType">The type of the node to create.</param>
         /// <returns>The newly created boolean constant</returns>
-        public static Constant ReplaceAccessorWithObjectConstant(DataAccessor accessor, object valueForConst, ValriTor dataType)
+        public static Constant ReplaceAccessorWithObjectConstant(this DataAccessor accessor, object valueForConst, ValriTor dataType)
         {
             Log.Assert(accessor != null);
             Log.Assert(!(valueForConst is string), "Creating a string-valued constant");
@@ -621,7 +621,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities
         /// </summary>
         /// <param name="accessor">The accessor which will be replaced.</param>
         /// <param name="nodeTerminal">The node terminal for which this accessor will be replaced with.</param>
-        public static void ReplaceAccessorWithNodeConnection(DataAccessor accessor, Terminal nodeTerminal)
+        public static void ReplaceAccessorWithNodeConnection(this DataAccessor accessor, Terminal nodeTerminal)
         {
             // A null accessor or terminal makes this a no-op rather than an error.
             if (accessor == null || nodeTerminal == null)
@@ -680,7 +680,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities
         /// <param name="terminal">The terminal for which to create the accessor.</param>
         /// <param name="label">The label of the created node.</param>
         /// <returns>The newly created accessor which satisfies this node.</returns>
-        public static DataAccessor CreateAccessorOnTerminal(Terminal terminal, string label)
+        public static DataAccessor CreateAccessorOnTerminal(this Terminal terminal, string label)
         {
             // An input terminal must be unconnected. An output terminal may already be connected.
             Log.Assert(terminal.Direction == Direction.Output || !terminal.IsConnected);
@@ -785,7 +785,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities
         /// <param name="terminal">The terminal to place the constant on.</param>
         /// <param name="valueForConst">The value for the constant.</param>
         /// <param name="dataType">The data type of the constant.</param>
-        public static void ReplaceOrCreateNumericConstantOnTerminal(Terminal terminal, object valueForConst, ValriTor dataType)
+        public static void ReplaceOrCreateNumericConstantOnTerminal(this Terminal terminal, object valueForConst, ValriTor dataType)
         {
             Log.Assert(terminal != null);
             Log.Assert(terminal.Direction == Direction.Input);
@@ -822,7 +822,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities
         /// <param name="valueForConst">The value for the constant.</param>
         /// <param name="dataType">The data type of the constant to create.</param>
         /// <returns>The constant if successfully added, null if not.</returns>
-        public static Constant CreateObjectConstantOnTerminal(Terminal terminal, object valueForConst, ValriTor dataType)
+        public static Constant CreateObjectConstantOnTerminal(this Terminal terminal, object valueForConst, ValriTor dataType)
         {
             Log.Assert(terminal != null);
             Log.Assert(terminal.Direction == Direction.Input);
@@ -917,7 +917,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities
         /// </summary>
         /// <param name="node">The node whose breadcrumb attribute need to be updated.</param>
         /// <param name="prefix">The prefix to add onto the breadcrumbs.</param>
-        public static void UpdateBreadcrumbsForNode(Node node, string prefix)
+        public static void UpdateBreadcrumbsForNode(this Node node, string prefix)
         {
             Log.Assert(node != null, "node != null");
 
@@ -961,7 +961,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities
         /// </summary>
         /// <param name="label"> The source string.</param>
         /// <returns> A stripped and trimmed representation of the input string.  </returns>
-        public static string RemoveNationalInstrumentsAndPrimitivePrefix(string label)
+        public static string RemoveNationalInstrumentsAndPrimitivePrefix(this string label)
         {
             // Plain case-sensitive replacements applied in this order. "Primitive" and "instance"
             // are removed anywhere, even inside a word, so "NationalInstruments.Dfir.AddPrimitive"
@@ -1065,7 +1065,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities
         /// </summary>
         /// <param name="candidateNode">The candidate node to be checked.</param>
         /// <returns>true if it passes the check as supported.</returns>
-        public static bool IsSupportedByHLS(Node candidateNode)
+        public static bool IsSupportedByHLS(this Node candidateNode)
         {
             return TargetSyntaxNodeChecker.IsSupportedWithDataTypeAndPolicy(candidateNode);
         }
@@ -1221,7 +1221,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities
         /// </summary>
         /// <param name="sinkTerminal">The sink terminal to get the source terminal of.</param>
         /// <returns>The ultimate source terminal of a structure skipping branch nodes.</returns>
-        public static Terminal GetUltimateSourceTerminalSkippingBranchNodes(Terminal sinkTerminal)
+        public static Terminal GetUltimateSourceTerminalSkippingBranchNodes(this Terminal sinkTerminal)
         {
             var terminal = sinkTerminal.GetUltimateSourceTerminal();
             // A branch node is passed by continuing from its first input. This repeats until the
@@ -1271,7 +1271,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities
         /// </summary>
         /// <param name="wire">The wire to get the buffer attributes for.</param>
         /// <returns>The buffer attributes</returns>
-        public static ChannelAttributes GetBufferProperties(Wire wire)
+        public static ChannelAttributes GetBufferProperties(this Wire wire)
         {
             // The attributes live on the terminal fed by the wire's first output, so only that
             // branch is read or changed.
@@ -1292,7 +1292,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities
         /// </summary>
         /// <param name="wire">The wire with terminals that the output terminals of the given node are connected to.</param>
         /// <param name="depth">The depth to adjust by</param>
-        public static void SetForcedDepth(Wire wire, int depth)
+        public static void SetForcedDepth(this Wire wire, int depth)
         {
             // Unlike the buffer property getters and setters, this updates every branch of the
             // wire. Each output is expected to be connected.
@@ -1382,7 +1382,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities
         /// <param name="validateFunc">Validates a candidate parameter value.</param>
         /// <param name="descriptor">The message to report.</param>
         /// <returns>true if the provided parameter terminal is invalid, false otherwise.</returns>
-        public static bool MarkDfirErrorsForParameterTerminalConnections(Terminal parameterTerminal, int configuredParameterValue, Func<int, bool> validateFunc, MessageDescriptor descriptor)
+        public static bool MarkDfirErrorsForParameterTerminalConnections(this Terminal parameterTerminal, int configuredParameterValue, Func<int, bool> validateFunc, MessageDescriptor descriptor)
         {
             // The connection check runs first. When it reports a wire-breaking error the value
             // check is skipped, so at most one message is set.
@@ -1407,7 +1407,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities
         /// </summary>
         /// <param name="parameterTerminal">The parameter terminal to validate.</param>
         /// <returns>true if the provided parameter terminal is invalid, false otherwise.</returns>
-        public static bool MarkDfirErrorsForParameterTerminalConnections(Terminal parameterTerminal)
+        public static bool MarkDfirErrorsForParameterTerminalConnections(this Terminal parameterTerminal)
         {
             if (BehavioralSimulationUtilities.IsInvalidParameterTerminalConnection(parameterTerminal))
             {

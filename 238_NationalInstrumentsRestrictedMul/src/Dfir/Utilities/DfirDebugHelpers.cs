@@ -111,7 +111,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities
         /// </summary>
         /// <param name="dfirRoot">The representation of the VI.</param>
         /// <param name="fileNamePostfix">The postfix for the file name.</param>
-        public static void DSPDWriteDotFile(DfirRoot dfirRoot, string fileNamePostfix)
+        public static void DSPDWriteDotFile(this DfirRoot dfirRoot, string fileNamePostfix)
         {
             if (dfirRoot != null)
             {

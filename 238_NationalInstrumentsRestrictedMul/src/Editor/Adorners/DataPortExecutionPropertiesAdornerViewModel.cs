@@ -1,3 +1,4 @@
+using NationalInstruments.Core;
 using System.Collections.Generic;
 using NationalInstruments.Restricted.MultirateDiagram.Base.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Resources;

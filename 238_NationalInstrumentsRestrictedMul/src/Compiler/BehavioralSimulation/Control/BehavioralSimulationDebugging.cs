@@ -72,7 +72,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
          });
          // Runs last so that ids set above are stripped from everything except the types and wires
          // ShouldClearId keeps.
-         dfirRoot.GetAllNodesIncludingSelf().Where(ShouldClearId).SafeForEach(node => node.SetSourceModelId(SourceModelIdCollection.Empty));
+         dfirRoot.GetAllNodesIncludingSelf().Where(ShouldClearId).SafeForEach(node => node.SetSourceModelIds(SourceModelIdCollection.Empty));
       }
 
       /// <summary>
@@ -95,7 +95,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
          // The id of the node connected to the probed terminal is copied to the node feeding the
          // debug point, so the probe maps back to the source element.
          var sourceModelId = terminalToProbe.ConnectedTerminal.ParentNode.SourceModelIds;
-         conditionalDebugPoint.InputTerminals.First().ConnectedTerminal.ParentNode.SetSourceModelId(sourceModelId);
+         conditionalDebugPoint.InputTerminals.First().ConnectedTerminal.ParentNode.SetSourceModelIds(sourceModelId);
       }
 
       private static void InjectNodeDebugProbes(this Tuple<Node, DebugPoint> nodeToProbe)
@@ -157,7 +157,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
 
       private static DebugPoint CreateNodeDebugPoint(this Node node, SourceModelIdCollection sourceModelId, bool createProbes)
       {
-         node.SetSourceModelId(sourceModelId);
+         node.SetSourceModelIds(sourceModelId);
          var debugPoint = DebugPoint.Create(node.ParentDiagram);
          if (createProbes)
          {
@@ -175,7 +175,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
          var debugPoint = DebugPoint.Create(diagram);
          debugPoint.RepresentNodeAfterExecution(diagram);
          var newSourceModelId = new SourceModelIdCollection(diagram.DfirRoot.Name.CreateContentName(contentId));
-         debugPoint.SetSourceModelId(newSourceModelId);
+         debugPoint.SetSourceModelIds(newSourceModelId);
          return debugPoint;
       }
 

@@ -52,7 +52,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             // Recorded while the parameters are still wired; they are reconnected only after the
             // sandbox has been moved into the true case.
             sandbox.InputTerminals.Where(
-                terminal => terminal.IsConnected && terminal.IsParameterTerminal()).ForEach(
+                terminal => terminal.IsConnected && terminal.IsParameterTerminal()).SafeForEach(
                     // Record the source terminal alongside the parameter terminal that we will use later to rewire the parameter values in
                     // without disturbing the source model ids attached to the wire (in particular, we want the ParameterInitValue ids)
                     parameterTerminal => parameterTerminalMap.Add(new Tuple<Terminal, Terminal>(parameterTerminal.GetSourceTerminal(), parameterTerminal)));
@@ -210,7 +210,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
         {
             var currentId = sourceTerminal.ConnectedTerminal.ParentNode.SourceModelIds;
             BehavioralSimulationUtilities.ConnectTerminals(sourceTerminal, sinkTerminal);
-            sourceTerminal.ConnectedTerminal.ParentNode.SetSourceModelId(currentId);
+            sourceTerminal.ConnectedTerminal.ParentNode.SetSourceModelIds(currentId);
         }
     }
 }

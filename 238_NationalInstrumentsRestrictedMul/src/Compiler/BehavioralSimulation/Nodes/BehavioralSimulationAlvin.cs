@@ -23,8 +23,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             foreach (var alvinNode in allNodes.OfType<AlvinNode>())
             {
                 var methodCall = MethodCall.Create(alvinNode.ParentDiagram, alvinNode.MethodType, alvinNode.TargetName);
-                methodCall.SetSourceModelId(alvinNode.SourceModelIds);
-                methodCall.SetSourceModelId(alvinNode.SourceModelIds);
+                methodCall.SetSourceModelIds(alvinNode.SourceModelIds);
+                methodCall.SetSourceModelIds(alvinNode.SourceModelIds);
 
                 // In this case we are replacing an old Alvin node with a simulation one.
                 // The DSP showed previously had the Alvin node set the UseFullSourceModelId flag.

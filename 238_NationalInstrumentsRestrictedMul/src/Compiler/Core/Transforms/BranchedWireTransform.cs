@@ -150,7 +150,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
             // One out terminal is created per destination. In the data-accessor case this is a
             // single out terminal.
             BranchNode branchNode = BranchNode.Create(parentDiagram, (uint)downstreamNodeTerminals.Count);
-            branchNode.SetSourceModelId(wireSourceId);
+            branchNode.SetSourceModelIds(wireSourceId);
 
             // on the reference data flow branch node set all data type terminals to the data type of the wire
             branchNode.SetAllDataTypes(wireType);
@@ -160,7 +160,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
 
             foreach (Terminal terminal in branchNode.Terminals)
             {
-                terminal.SetSourceModelId(wireSourceId);
+                terminal.SetSourceModelIds(wireSourceId);
             }
 
             // initialize the branch node for compilation
@@ -168,7 +168,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
 
             // Put the original upstream node terminal on a wire to the InTerminal on the branch node.
             Wire upstreamNodeFanOutWire = Wire.Create(parentDiagram, upstreamNodeDfirTerminal, branchNode.InTerm);
-            upstreamNodeFanOutWire.SetSourceModelId(wireSourceId);
+            upstreamNodeFanOutWire.SetSourceModelIds(wireSourceId);
             upstreamNodeFanOutWire.SetAllDataTypes(wireType);
             // Each branch terminal takes the name of the terminal it now stands in for.
             branchNode.InTerm.SetupDfirTerminal(true, upstreamNodeDfirTerminal.Name);
@@ -179,7 +179,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
             foreach (Terminal downstreamNodeTerminal in downstreamNodeTerminals)
             {
                 Wire downstreamNodeFanOutWire = Wire.Create(parentDiagram, branchNode.OutTerm(idx), downstreamNodeTerminal);
-                downstreamNodeFanOutWire.SetSourceModelId(wireSourceId);
+                downstreamNodeFanOutWire.SetSourceModelIds(wireSourceId);
                 downstreamNodeFanOutWire.SetAllDataTypes(wireType);
                 branchNode.OutTerm(idx).SetupDfirTerminal(true, downstreamNodeTerminal.Name);
                 idx++;
@@ -197,7 +197,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
             // The first destination keeps the original constant. Only the remaining destinations
             // get copies, so three destinations give the original plus two copies.
             var outputWire = Wire.Create(originalConstant.ParentDiagram, originalConstant.OutputTerminal, connectedOutputTerminals.First());
-            outputWire.SetSourceModelId(wireSourceId);
+            outputWire.SetSourceModelIds(wireSourceId);
             outputWire.SetAllDataTypes(originalConstant.DataType);
 
             var nodesToCopy = new List<Node> { originalConstant };
@@ -222,7 +222,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
             }
 
             var outputWire = Wire.Create(conversionBullet.ParentDiagram, conversionBullet.FixedPointTerminal, downstreamNodeTerminals.First());
-            outputWire.SetSourceModelId(wireSourceId);
+            outputWire.SetSourceModelIds(wireSourceId);
             outputWire.SetAllDataTypes(conversionBullet.FixedPointTerminal.DataType);
 
             // Order is important. Constant is before FxP conversion in list.
@@ -251,7 +251,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
             }
 
             var outputWire = Wire.Create(conversionBullet.ParentDiagram, conversionBullet.ComplexFixedPointTerminal, downstreamNodeTerminals.First());
-            outputWire.SetSourceModelId(wireSourceId);
+            outputWire.SetSourceModelIds(wireSourceId);
             outputWire.SetAllDataTypes(conversionBullet.ComplexFixedPointTerminal.DataType);
 
             // Order is important. Constant is before FxP conversion in list.
@@ -304,7 +304,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
                     // reversed list.
                     NationalInstruments.Verifier.VerifyValueIsNotNull(inputToConnect, "Should never iterate upstream past an output only node (like a constant).");
                     var newWire = Wire.Create(copiedNode.ParentDiagram, copiedNode.OutputTerminals.First(), inputToConnect);
-                    newWire.SetSourceModelId(sourceModelIdCollectionForWire);
+                    newWire.SetSourceModelIds(sourceModelIdCollectionForWire);
                     newWire.SetAllDataTypes(copiedNode.OutputTerminals.First().DataType);
 
                     inputToConnect = getNextInput(copiedNode);
