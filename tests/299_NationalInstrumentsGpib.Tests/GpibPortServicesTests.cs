@@ -43,7 +43,7 @@ namespace NationalInstruments.Gpib.Tests
             Assert.Equal(string.Empty, message);
         }
 
-        private static IFacade CreateSystemModel()
+        internal static IFacade CreateSystemModel()
         {
             var gpib = typeof(NationalInstruments.Gpib.SystemModel.GpibSymbols).Assembly;
             var host = SystemDesignHost.NewHost(

@@ -363,6 +363,11 @@ namespace NationalInstruments.SystemManagement
         /// </summary>
         Normal = 1,
         /// <summary>
+        /// Named by 299's end-of-life GPIB catalog items: the next free bit (number not in the tree); it lies outside the
+        /// warning and error masks, so the item's own end-of-life message is the one shown.
+        /// </summary>
+        DriverNotFound = 2,
+        /// <summary>
         /// Warning-level flags can be combined, for example Degraded | PredictiveFailure = 1280.
         /// </summary>
         Degraded = 256,
