@@ -160,5 +160,10 @@ namespace NationalInstruments.Restricted.Pxi.Platform.SystemManagement
         public static readonly AttributeTag HighDensityTrigPortState0 = new AttributeTag(200294400, PropertyType.Int);
         public static readonly AttributeTag HighDensityTrigPortRemoteDeviceAlias0 = new AttributeTag(200298496, PropertyType.UnicodeString);
         public static readonly AttributeTag HighDensityTrigPortConnectedRemoteDeviceInfoUI0 = new AttributeTag(200302592, PropertyType.UnicodeString);
+        /// <summary>
+        /// The chassis's alternate DNS server (PxiChassisNetworkInterfaceResourceChangeService): the table's next free
+        /// identifier, number not in the tree.
+        /// </summary>
+        public static readonly AttributeTag AlternateDnsServer = new AttributeTag(200306688, PropertyType.UnicodeString);
     }
 }
