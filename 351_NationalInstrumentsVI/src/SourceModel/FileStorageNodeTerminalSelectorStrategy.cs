@@ -27,9 +27,11 @@ namespace NationalInstruments.VI.SourceModel
                     terminalPair = new InputOutputTerminalPair(inputPath, inputPath.MatchedTerminal);
                 }
 
-                // A pair is taken only when both of its terminals are free; otherwise selection
-                // falls through to the base strategy.
-                if (terminalPair != null && !terminalPair.InputTerminal.Connected && !terminalPair.OutputTerminal.Connected)
+                // A pair is taken only when both of its terminals exist (the list view puts no terminal
+                // across from another, so there the matched terminal is null) and are free; otherwise
+                // selection falls through to the base strategy.
+                if (terminalPair != null && terminalPair.InputTerminal != null && terminalPair.OutputTerminal != null
+                    && !terminalPair.InputTerminal.Connected && !terminalPair.OutputTerminal.Connected)
                 {
                     return true;
                 }

@@ -63,7 +63,31 @@ namespace NationalInstruments.Core
         /// <summary>
         /// Gets the view this view model is bound to (set by <see cref="BindToView"/>).
         /// </summary>
-        public virtual PlatformVisual View { get; private set; }
+        public virtual PlatformVisual View
+        {
+            get
+            {
+                // A view model that makes its own view (351's event structure configuration dialog's) binds it the first
+                // time its view is asked for.
+                if (_view.IsEmpty && CreateViewHandler != null)
+                {
+                    BindToView(CreateViewHandler());
+                }
+                return _view;
+            }
+            private set
+            {
+                _view = value;
+            }
+        }
+
+        private PlatformVisual _view;
+
+        /// <summary>
+        /// Gets or sets the factory of the view model's own view (the dialogs' view models set it), which
+        /// <see cref="View"/> calls when no view is bound yet; null for a view model bound to a view made elsewhere.
+        /// </summary>
+        protected Func<PlatformVisual> CreateViewHandler { get; set; }
 
         /// <summary>
         /// Binds the view model to a view; overrides register their view-specific handlers after calling this.

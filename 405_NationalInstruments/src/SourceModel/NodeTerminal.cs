@@ -1,3 +1,4 @@
+using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 
@@ -47,5 +48,10 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets or sets the terminal's own bounds, where a kind of terminal is shown as an element of its own
         /// (267's text-code variables); empty until set.</summary>
         public virtual SMRect Bounds { get; set; }
+
+        /// <summary>Gets the terminal matched with this one (351's file storage nodes insert into a wire through the pair):
+        /// the node's terminal of the other direction on the same row of its icon, its hotspot at the same height (as a file
+        /// node's path in and refnum out, or error in and error out, stand across from each other), or null when none does.</summary>
+        public NodeTerminal MatchedTerminal => Node?.NodeTerminals.FirstOrDefault(terminal => terminal != this && terminal.Direction != Direction && terminal.Hotspot.Y == Hotspot.Y);
     }
 }
