@@ -139,6 +139,38 @@ namespace NationalInstruments.ContextualHelp
         }
 
         /// <summary>
+        /// Gets the link to a page of a compiled help file (316's ActiveX help broker links its server's help so): the help
+        /// file's address, then the topic inside it and the anchor on the topic's page when they are given, and the window
+        /// to show it in; null for no file. Written new from its caller (which gives only the file).
+        /// </summary>
+        /// <param name="chmFilePath">The path of the compiled help file.</param>
+        /// <param name="topic">The page inside the file, or empty.</param>
+        /// <param name="anchor">The anchor on the page, or empty.</param>
+        /// <param name="window">The help window to show the page in, or empty.</param>
+        /// <returns>The link, or null.</returns>
+        public static string CreateChmHelpLink(string chmFilePath, string topic, string anchor, string window)
+        {
+            if (string.IsNullOrEmpty(chmFilePath))
+            {
+                return null;
+            }
+            var link = new Uri(System.IO.Path.GetFullPath(chmFilePath)).AbsoluteUri;
+            if (!string.IsNullOrEmpty(topic))
+            {
+                link += "::/" + topic.TrimStart('/');
+            }
+            if (!string.IsNullOrEmpty(anchor))
+            {
+                link += "#" + anchor;
+            }
+            if (!string.IsNullOrEmpty(window))
+            {
+                link += ">" + window;
+            }
+            return link;
+        }
+
+        /// <summary>
         /// Gets the link to the specifications of a help identifier (341's Specifications command): the page of more help
         /// (<see cref="GetMoreHelpLink"/>) of the identifier qualified by "Specifications"; null when there is none.
         /// </summary>
