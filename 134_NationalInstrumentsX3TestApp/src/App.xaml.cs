@@ -66,20 +66,27 @@ namespace NationalInstruments.X3.TestApp
         /// </summary>
         private void Application_Startup(object sender, StartupEventArgs e)
         {
-            // The parts deployed beside the app, with the X3 assemblies of the editor's composition: the base, the
-            // launcher client, the shell's document manager, the editor's design and the app's own.
-            var rootHost = CompositionHost.InitializeNew(null);
-            foreach (var part in new[] { typeof(ConfigTokens), typeof(Client), typeof(DocumentManager), typeof(MultiProjectSupport), typeof(App) })
-            {
-                ((ICompositionHost)rootHost).AddToComposition(part.Assembly);
-            }
-
-            Action actionWhenReadyToShowDialogs = StartEditor(rootHost);
+            Action actionWhenReadyToShowDialogs = StartEditor(CreateRootHost());
             var page = new Page();
             MainWindow = page;
             page.Show();
+            // As the shell's page places its studio window: composed, the window becomes the document manager's editor.
+            RootHost.CompositionContainer.ComposeParts(page.RootView.StudioWindow);
             RootHost.CompositionContainer.GetExportedValue<IApplicationFeatureSet>().InitializeApplicationWindow(page);
             actionWhenReadyToShowDialogs();
+        }
+
+        /// <summary>
+        /// Written new: the editor's composition host, over the parts deployed beside the app (the libraries marked
+        /// ParticipatesInComposition: the core, the base, the launcher client, the shell's document manager, the
+        /// editor's design, the X3 app and model...) and the app's own, an exe, which the deployed libraries don't
+        /// include (adding a deployed library again would export its parts twice).
+        /// </summary>
+        public static CompositionHost CreateRootHost()
+        {
+            var rootHost = CompositionHost.InitializeNew(null);
+            ((ICompositionHost)rootHost).AddToComposition(typeof(App).Assembly);
+            return rootHost;
         }
 
         /// <summary>

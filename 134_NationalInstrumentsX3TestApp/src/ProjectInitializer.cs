@@ -7,7 +7,9 @@ using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Naming;
 using NationalInstruments.SourceModel.Shell;
 using NationalInstruments.X3.App;
+using NationalInstruments.X3.Model;
 using NationalInstruments.X3.PluginInterfaces;
+using NationalInstruments.X3.X3VI.Design;
 
 namespace NationalInstruments.X3.TestApp
 {
@@ -22,7 +24,7 @@ namespace NationalInstruments.X3.TestApp
         /// <summary>
         /// The name of a new project's program.
         /// </summary>
-        public const string FirstProgramName = "Program.ev3p";
+        public const string FirstProgramName = X3VIDocument.DefaultDocumentName;
 
         [Import]
         public ICompositionHost Host { get; set; }
@@ -31,7 +33,9 @@ namespace NationalInstruments.X3.TestApp
         {
             if (!project.GetDescendantsDepthFirst().OfType<SourceFileReference>().Any())
             {
-                project.AddNewSourceFileReference(VirtualInstrument.VIDocumentTypeIdentifier, new QualifiedName(FirstProgramName));
+                // A VI edited as an X3 program (its editor id, by which the document manager binds it and 077's loop
+                // names find the programs), under the default target as the project's files are.
+                project.DefaultTarget.AddNewSourceFileReference(VirtualInstrument.VIDocumentTypeIdentifier, DocumentTypeStrings.X3VIDocument, new QualifiedName(FirstProgramName));
             }
         }
 

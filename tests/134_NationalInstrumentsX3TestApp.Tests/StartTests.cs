@@ -117,25 +117,6 @@ namespace NationalInstruments.X3.TestApp.Tests
             Assert.Null(failure);
         }
 
-        /// <summary>The shell's document manager (059's, which needs the shell's WPF window): the project it makes at composition.</summary>
-        private sealed class DocumentManager : RealProxy
-        {
-            private readonly Lazy<Project> _project;
-
-            public DocumentManager(ICompositionHost host)
-                : base(typeof(IDocumentManager))
-            {
-                _project = new Lazy<Project>(() => (Project)Project.CreateNewProject(host, null).MainDefinition);
-            }
-
-            public override IMessage Invoke(IMessage message)
-            {
-                var call = (IMethodCallMessage)message;
-                Assert.Equal("get_ActiveProject", call.MethodName);
-                return new ReturnMessage(_project.Value, null, 0, call.LogicalCallContext, call);
-            }
-        }
-
         [Fact]
         public void TheEditorStartsWithTheLauncherInTheInstalledLanguageWithTheX3FeatureSetAndANewProjectOnTheVirtualMachine()
         {
@@ -144,21 +125,23 @@ namespace NationalInstruments.X3.TestApp.Tests
             IApplicationFeatureSet featureSet = null;
             string language = null;
             string block = null;
+            System.Collections.Generic.List<Document> opened = null;
+            // The editor's host as Application_Startup builds it, over the assemblies beside the tests. It is made off
+            // the UI thread: the VI model makes its WPF front panel only on the host's thread, and WPF doesn't run here.
+            var host = App.CreateRootHost();
             OnUiThread(() =>
             {
-                // The editor's composition: the launcher client's assembly, the app's parts, the source model's project parts.
-                var host = CompositionHost.InitializeWithCatalog(new AggregateCatalog(new AssemblyCatalog(typeof(Client).Assembly), new AssemblyCatalog(typeof(X3ApplicationFeatureSet).Assembly), new TypeCatalog(
-                    typeof(CompositionHost), typeof(MenuManager), typeof(SimpleSocketClient), typeof(ConfigTokens), typeof(PreferencesManager), typeof(X3LanguageProvider),
-                    typeof(AvailableLanguagesProvider), typeof(BlockCollectionModelCore), typeof(BlockCollectionParserCore), typeof(EditorStringsModel), typeof(VILibService),
-                    typeof(MultiProjectSupport), typeof(ProjectInitializer), typeof(SourceFile), typeof(SourceFileParser), typeof(Project), typeof(TargetEnvoy), typeof(RootScope),
-                    typeof(DefaultTarget), typeof(DefaultTargetParser), typeof(AsyncTransactionAvoider), typeof(AssemblyReference), typeof(EmbeddedProjectReference),
-                    typeof(SourceFileReference), typeof(VirtualInstrument), typeof(VIVirtualMachineTargetDefinition))));
-                var batch = new CompositionBatch();
-                batch.AddExportedValue((IDocumentManager)new DocumentManager(host).GetTransparentProxy());
-                host.CompositionContainer.Compose(batch);
-
                 var app = (App)FormatterServices.GetUninitializedObject(typeof(App));
-                app.StartEditor((CompositionHost)host);
+                app.StartEditor(host);
+                Assert.Same(host, host.CompositionContainer.GetExportedValue<ICompositionHost>());
+                Assert.IsType<ConfigTokens>(host.CompositionContainer.GetExportedValue<ConfigTokens>());
+                Assert.IsType<Client>(host.CompositionContainer.GetExportedValue<IClient>());
+                Assert.IsType<NationalInstruments.Shell.DocumentManager>(host.CompositionContainer.GetExportedValue<IDocumentManager>());
+                Assert.IsType<ProjectInitializer>(host.CompositionContainer.GetExportedValue<IX3ProjectInitializer>());
+                Assert.NotNull(host.CompositionContainer.GetExportedValue<MultiProjectSupport>());
+                // The window's part (Application_Startup): the feature set opens the project's programs.
+                host.CompositionContainer.GetExportedValue<IApplicationFeatureSet>().InitializeApplicationWindow(null);
+                opened = ((NationalInstruments.Shell.DocumentManager)host.CompositionContainer.GetExportedValue<IDocumentManager>()).OpenDocuments.ToList();
                 project = host.CompositionContainer.GetExportedValue<IDocumentManager>().ActiveProject;
                 featureSet = host.CompositionContainer.GetExportedValue<IApplicationFeatureSet>();
                 language = host.CompositionContainer.GetExportedValue<X3LanguageProvider>().LanguageString;
@@ -170,6 +153,7 @@ namespace NationalInstruments.X3.TestApp.Tests
             Assert.Equal("Addieren", block);
             Assert.Equal("VIVMTarget", project.DefaultTarget.DocumentTypeIdentifier);
             Assert.Equal(new[] { ProjectInitializer.FirstProgramName }, project.GetDescendantsDepthFirst().OfType<SourceFileReference>().Select(program => program.Name.ToString()));
+            Assert.Equal(ProjectInitializer.FirstProgramName, Assert.IsType<X3VIDocument>(Assert.Single(opened)).Envoy.Name.ToString());
         }
     }
 }

@@ -2,7 +2,7 @@
 // The image editor's view model is a view model of its view, a user control; naming the view needs the type to load.
 namespace System.Windows.Controls
 {
-    public class UserControl : FrameworkElement
+    public class UserControl : ContentControl
     {
     }
 }

@@ -21,9 +21,12 @@ namespace NationalInstruments.Core
         /// <summary>
         /// Gets the pen of the standard design grid lines.
         /// </summary>
-        public static Pen StandardGridPen { get; } = CreateFrozenPen(new SolidColorBrush(Color.FromArgb(0x40, 0x80, 0x80, 0x80)), 1.0);
+        public static Pen StandardGridPen => _standardGridPen ?? (_standardGridPen = CreateFrozenPen(new SolidColorBrush(Color.FromArgb(0x40, 0x80, 0x80, 0x80)), 1.0));
 
-        private static readonly Brush _gridDotBrush = CreateFrozenBrush(Color.FromArgb(0x80, 0x80, 0x80, 0x80));
+        // Made when first drawn, so the helpers' other members (the root visual) work where nothing draws.
+        private static Pen _standardGridPen;
+
+        private static Brush _gridDotBrush;
 
         /// <summary>
         /// Gets the root of the application's visual tree, its main window; null when it has none.
@@ -272,7 +275,7 @@ namespace NationalInstruments.Core
             {
                 for (double y = bounds.Top; y <= bounds.Bottom; y += gridSize.Height)
                 {
-                    drawingContext.DrawRectangle(_gridDotBrush, null, new Rect(x, y, dotSize, dotSize));
+                    drawingContext.DrawRectangle(_gridDotBrush ?? (_gridDotBrush = CreateFrozenBrush(Color.FromArgb(0x80, 0x80, 0x80, 0x80))), null, new Rect(x, y, dotSize, dotSize));
                 }
             }
         }

@@ -1,14 +1,30 @@
 using System.Windows;
 using System.Windows.Controls;
+using NationalInstruments.Shell;
 
 namespace NationalInstruments.X3.X3VI.Design.View.App
 {
     /// <summary>
-    /// Written new: the X3 editor's root view, which the editor's page (134) holds. Its content and view model (the
-    /// palette, the project's programs, the lobby) are not in the tree; only the members its callers read are here.
+    /// Written new: the X3 editor's root view, which the editor's page (134) holds. Its own content and view model (the
+    /// palette, the lobby) are not in the tree; it holds the shell's studio window, where the project's programs open,
+    /// as the shell's page does, and the members its callers read.
     /// </summary>
     public class RootView : UserControl
     {
+        /// <summary>
+        /// Initializes a new instance, holding the studio window.
+        /// </summary>
+        public RootView()
+        {
+            Content = StudioWindow = new StudioWindow();
+        }
+
+        /// <summary>
+        /// Gets the shell's studio window, which the application composes; it then edits the documents the document
+        /// manager opens.
+        /// </summary>
+        public StudioWindow StudioWindow { get; private set; }
+
         /// <summary>
         /// Gets or sets the context help window that is open over the editor, or null when none is.
         /// </summary>
