@@ -67,6 +67,8 @@ namespace NationalInstruments.SourceModel
         GenerateJsonObject = 1L << 32,
         // Named by 351's native front panel view model: the JSON is for the running panel's update (number not in the tree).
         PanelRuntime = 1L << 33,
+        // Named by 235's HTML panel control view model for its class attributes' JSON (in-process; number not in the tree).
+        NamespacesInGlobalAttributes = 1L << 34,
     }
 
     /// <summary>

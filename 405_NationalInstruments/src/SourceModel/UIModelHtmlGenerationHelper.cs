@@ -613,6 +613,30 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Generates the JSON of a model's class attributes, as the page generation writes them into its element's "class"
+        /// attribute (written new: 235's HTML panel control view model pushes it to the browser when they change).
+        /// </summary>
+        /// <param name="model">The model.</param>
+        /// <param name="context">The generation context.</param>
+        /// <param name="classAttributesJson">The JSON: "class", the model's class attributes separated by spaces.</param>
+        /// <returns>Whether the model has an HTML behavior to give its class attributes.</returns>
+        public static bool TryGenerateClassAttributesJson(
+            UIModel model, HtmlGenerationContext context, out System.Json.JsonObject classAttributesJson)
+        {
+            classAttributesJson = null;
+            var behaviors = model.QueryService<IHtmlBehavior>().ToList();
+            if (!behaviors.Any())
+            {
+                return false;
+            }
+            classAttributesJson = new System.Json.JsonObject
+            {
+                { "class", string.Join(" ", behaviors.SelectMany(behavior => behavior.ClassAttributes)) }
+            };
+            return true;
+        }
+
+        /// <summary>
         /// Generate JSON for font for the model.
         /// </summary>
         /// <param name="model">The model to generate.</param>

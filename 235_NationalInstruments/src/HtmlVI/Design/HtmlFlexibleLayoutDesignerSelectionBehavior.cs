@@ -1,6 +1,5 @@
 using System.Linq;
 using NationalInstruments.Design;
-using NationalInstruments.Html.Controls.Design;
 using NationalInstruments.HtmlControls.Design;
 
 namespace NationalInstruments.HtmlVI.Design

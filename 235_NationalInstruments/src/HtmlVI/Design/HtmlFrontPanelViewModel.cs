@@ -9,6 +9,8 @@ using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.Design;
 using PlatformVisual = NationalInstruments.Core.PlatformVisual;
+using IHtmlViewModel = NationalInstruments.PanelCommon.Design.IHtmlViewModel;
+using HtmlParentViewModelPositionMonitor = NationalInstruments.PanelCommon.Design.HtmlParentViewModelPositionMonitor;
 
 namespace NationalInstruments.HtmlVI.Design
 {

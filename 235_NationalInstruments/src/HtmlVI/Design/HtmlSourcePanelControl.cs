@@ -183,7 +183,7 @@ namespace NationalInstruments.HtmlVI.Design
         private void InitBrowser(WellaVan browser)
         {
             // The page comes from the source panel URI of the shared EnvoyHttpContentProvider.
-            browser.InitialUrlForCreation = Host.GetSharedExportedValue<EnvoyHttpContentProvider>().SourcePanelUri.AbsoluteUri;
+            browser.InitialUrlForCreation = Host.GetSharedExportedValue<NationalInstruments.VI.WebServer.VIHttpContentProvider>().SourcePanelUri.AbsoluteUri;
             browser.Focusable = true;
             browser.InitialViewWidthForCreation = (int)_sourcePanelCanvas.ActualWidth;
             browser.InitialViewHeightForCreation = (int)_sourcePanelCanvas.ActualHeight;

@@ -38,7 +38,7 @@ namespace NationalInstruments.HtmlVI.Design
         }
 
         /// <inheritdoc/>
-        public override DocumentEditControl DocumentEditor { get; set; }
+        public new DocumentEditControl DocumentEditor { get; set; }
 
         /// <inheritdoc/>
         public override object CreateView()

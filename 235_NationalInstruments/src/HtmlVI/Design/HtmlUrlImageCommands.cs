@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using NationalInstruments.ComponentEditor.SourceModel;
+using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.Composition;
 using NationalInstruments.Controls.Design;
 using NationalInstruments.Controls.Shell;
@@ -12,7 +12,6 @@ using NationalInstruments.ExternalFileSupport.SourceModel;
 using NationalInstruments.HtmlControls.Design;
 using NationalInstruments.LabVIEW.HtmlVI.Resources;
 using NationalInstruments.MocCommon.Design;
-using NationalInstruments.WellaVanSupport;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.Restricted.HtmlVI.Design;
 using NationalInstruments.Shell;
@@ -227,13 +226,13 @@ namespace NationalInstruments.HtmlVI.Design
         private static bool IsInApplicationComponent(
             HtmlUrlImageViewModel imageViewModel,
             out Envoy owningEnvoy,
-            out ComponentEditor.SourceModel.ComponentDefinition componentDefinition)
+            out ComponentDefinition componentDefinition)
         {
             owningEnvoy = imageViewModel.Model.ServiceScopingEnvoy;
             componentDefinition = owningEnvoy.GetOwningComponentDefinitionEnvoy()?.GetAssociatedComponentDefinition();
             // The result is true only when both the envoy and the definition exist and the
             // component type is Application.
-            return owningEnvoy != null && componentDefinition != null && componentDefinition.ComponentType == ComponentEditor.SourceModel.ComponentType.Application;
+            return owningEnvoy != null && componentDefinition != null && componentDefinition.ComponentType == ComponentType.Application;
         }
     }
 }

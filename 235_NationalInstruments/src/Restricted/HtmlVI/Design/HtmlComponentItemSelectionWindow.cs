@@ -1,16 +1,9 @@
-using NationalInstruments.Compiler.SourceModel;
-using NationalInstruments.Compiler.SourceModel.Design;
-using NationalInstruments.Compiler.SourceModel.Design.ProjectExplorer;
-using NationalInstruments.ComponentEditor.SourceModel;
+using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.Controls.Shell;
-using NationalInstruments.VI.SourceModel.Design.ProjectExplorer;
 using NationalInstruments.ContextualHelp;
 using NationalInstruments.Controls;
 using NationalInstruments.Core;
-using NationalInstruments.ControlDesign.Interfaces;
 using NationalInstruments.Linking;
-using NationalInstruments.Linking.Envoys;
-using NationalInstruments.Restricted.VI.SourceModel.ClassUIF.Hierarchy.Envoys;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
@@ -21,7 +14,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using Window = System.Windows.Window;
-using ObjectBuilderResources = NationalInstruments.Linking.Resources.LocalizedStrings;
 
 namespace NationalInstruments.Restricted.HtmlVI.Design
 {
@@ -127,7 +119,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
                 MinHeight = 300,                
                 WindowStartupLocation = System.Windows.WindowStartupLocation.CenterOwner,
                 FilteredTreeView = { 
-                    SelectionMode = multiselect ? FilteredTreeView.FilteredTreeViewSelectionMode.Multiple : FilteredTreeView.FilteredTreeViewSelectionMode.Single, 
+                    SelectionMode = multiselect ? FilteredTreeView.FilteredTreeViewSelectionMode.ZeroOrMore : FilteredTreeView.FilteredTreeViewSelectionMode.Single, 
                     OnlyLeavesSelectable = true,
                     AllNodesExpandedAtStartup = true,
                 },

@@ -1,10 +1,9 @@
-using NationalInstruments.ComponentEditor.SourceModel;
+using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.Composition;
 using NationalInstruments.HtmlVI.Design;
 using NationalInstruments.LabVIEW.HtmlVI.Resources;
 using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Design;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.VI.Design;
 using NationalInstruments.VI.WebServer;

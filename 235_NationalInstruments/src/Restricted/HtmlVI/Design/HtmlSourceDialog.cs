@@ -3,12 +3,12 @@ using NationalInstruments.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.HtmlControls.Design;
 using NationalInstruments.HtmlVI.SourceModel;
-using NationalInstruments.HtmlVI.SourceModel.Design;
 using NationalInstruments.LabVIEW.HtmlVI.Resources;
 using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.UsageDataLogging;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.WebServer;
+using HtmlGenerationHelpers = NationalInstruments.HtmlVI.SourceModel.HtmlGenerationHelpers;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -78,7 +78,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
         {
             WellaVan browser = new WellaVan();
             WellaVan.SetExcludeDefaultJavaScriptUtilities(browser, true);
-            browser.InitialUrlForCreation = Document.Host.GetSharedExportedValue<EnvoyHttpContentProvider>().SourcePanelUri.AbsoluteUri;
+            browser.InitialUrlForCreation = Document.Host.GetSharedExportedValue<NationalInstruments.VI.WebServer.VIHttpContentProvider>().SourcePanelUri.AbsoluteUri;
             browser.Focusable = true;
             browser.InitialViewWidthForCreation = (int)PART_WebBrowserGrid.ActualWidth;
             browser.InitialViewHeightForCreation = (int)PART_WebBrowserGrid.ActualHeight;
@@ -276,7 +276,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
             Close();
             Cleanup();
 
-            UserActionMetadata logData = UserActionMetadataHelper.Create("Close", CommandSourceType.Unknown, "HtmlSourceDialog");
+            UserActionMetadata logData = UserActionMetadataHelper.Create("Close", CommandSourceType.None, "HtmlSourceDialog");
             logData.AddCustomMetadata("CloseMode", closeMode.ToString());
             logData.AddCustomMetadata("WindowBounds", windowSize.ToString(CultureInfo.InvariantCulture));
             logData.AddCustomMetadata("WindowState", this.WindowState.ToString());

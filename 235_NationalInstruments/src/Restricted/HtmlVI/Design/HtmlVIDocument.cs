@@ -288,7 +288,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
         #region Active Panel Member
 
         /// <inheritdoc />
-        protected override void ChooseActivePanel(object sender, ExecutedRoutedEventArgs e)
+        private void ChooseActivePanel(object sender, ExecutedRoutedEventArgs e)
         {
             // The routed event's source wins over the sender when both are HTML panels.
             var editControl = e.Source as HtmlVIPanelControl ?? sender as HtmlVIPanelControl;
@@ -325,7 +325,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
         }
 
         /// <inheritdoc />
-        protected override void ChooseNextActivePanel(IRuntimePanelOwner oldOwner)
+        private void ChooseNextActivePanel(IRuntimePanelOwner oldOwner)
         {
             // NOT SUPPORTED ON WEBVIS
         }
@@ -333,7 +333,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
         /// <summary>
         /// Helper for updating which panel is to be presented.
         /// </summary>
-        protected override void UpdateAllInactiveRunPanels(bool forWindowedTopLevel)
+        private void UpdateAllInactiveRunPanels(bool forWindowedTopLevel)
         {
             // NOT SUPPORTED ON WEBVIS
         }

@@ -156,12 +156,12 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
 
         internal bool IsActiveForRun { get; set; }
 
-       protected override bool SupportsLayoutView
+       private bool SupportsLayoutView
         {
             get { return false; }
         }
 
-        protected override IDesignerToolViewModel RunTool
+        private IDesignerToolViewModel RunTool
         {
             get
             {
@@ -178,7 +178,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
             }
         }
 
-        protected override IDesignerToolViewModel DesignTool
+        private IDesignerToolViewModel DesignTool
         {
             get
             {
@@ -355,7 +355,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
         /// Callers must check HasRunPanel first, because this throws both when no executable is
         /// running and when a run panel already exists.
         /// </summary>
-        protected override void DisplayCompiledPanel()
+        private void DisplayCompiledPanel()
         {
             if (!HasRunPanel)
             {
@@ -380,7 +380,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
         /// Handle HTML Front Panel model source property changes. Only does
         /// an immediate requery of commands.
         /// </summary>
-        public override bool ReceiveWeakEvent(Type managerType, object sender, EventArgs e)
+        public bool ReceiveWeakEvent(Type managerType, object sender, EventArgs e)
         {
             if (managerType == typeof(HtmlFrontPanelSourcePropertyChangedEventManager))
             {
@@ -391,7 +391,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
             return base.ReceiveWeakEvent(managerType, sender, e);
         }
 
-        protected override void CompleteShowPanel(bool showEditPanel)
+        private void CompleteShowPanel(bool showEditPanel)
         {
             // We have to handle a special case here, which is that the "default" PanelState in this class is active, rather than inactive.
             // We need to display a compiled panel if there is none on display, but only if we're supposed to show the run panel.
@@ -403,7 +403,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
             base.CompleteShowPanel(showEditPanel);
         }
 
-        protected override void ShowPanel(PanelState panelState)
+        private void ShowPanel(PanelState panelState)
         {
             // The old state must be read before base.ShowPanel replaces PanelState.
             var oldState = PanelState;
@@ -442,12 +442,12 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
                 Dispatcher.BeginInvoke(new Action(RedrawDesignBrowser), System.Windows.Threading.DispatcherPriority.ContextIdle);
         }
 
-        protected override void TakeFocus()
+        private void TakeFocus()
         {
             _runtimeBrowser?.Focus();
         }
 
-        protected override void SwitchActivePanelBetweenPanelAndSplitView()
+        private void SwitchActivePanelBetweenPanelAndSplitView()
         {
             // Since we don't support LayoutView, no need for implementation. This
             // is available only to maintain consistency with the rest of the IDE
@@ -655,7 +655,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
             }
         }
 
-        protected override DebugMessage FormatJavaScriptErrorForOutputPane(ScriptMessageData errorData)
+        private DebugMessage FormatJavaScriptErrorForOutputPane(ScriptMessageData errorData)
         {
             var message = base.FormatJavaScriptErrorForOutputPane(errorData);
 

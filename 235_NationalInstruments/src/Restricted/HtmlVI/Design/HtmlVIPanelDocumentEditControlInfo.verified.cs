@@ -1,13 +1,11 @@
 using System;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Shell;
-using NationalInstruments.Panel.SourceModel;
 using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.Composition;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.PanelCommon;
-using NationalInstruments.VI.Diagram.SourceModel;
 
 namespace NationalInstruments.Restricted.HtmlVI.Design
 {

@@ -1,7 +1,5 @@
 using System;
 using NationalInstruments.Compiler;
-using NationalInstruments.VI.Diagram.SourceModel;
-using NationalInstruments.MocCommon.VeltaInterop;
 
 namespace NationalInstruments.Restricted.HtmlVI.Design
 {
@@ -15,9 +13,9 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
     /// <summary>
     /// HTML VI document 'EditHtmlSource' command.
     /// </summary>
-    internal static readonly Core.ICommandEx EditHtmlSourceCommand;
+    internal static readonly NationalInstruments.Core.ICommandEx EditHtmlSourceCommand;
 
-    private static void OnEditHtmlSource(Core.ICommandParameter parameter, Composition.ICompositionHost host, Shell.DocumentEditSite site)
+    private static void OnEditHtmlSource(NationalInstruments.Core.ICommandParameter parameter, NationalInstruments.Composition.ICompositionHost host, NationalInstruments.Shell.DocumentEditSite site)
     {
       // The command is shared across documents; any active document that is not an HtmlVIDocument
       // is ignored and no dialog opens.
@@ -30,7 +28,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
       }
     }
 
-    private static bool CanEditHtmlSource(Core.ICommandParameter parameter, Composition.ICompositionHost host, Shell.DocumentEditSite site)
+    private static bool CanEditHtmlSource(NationalInstruments.Core.ICommandParameter parameter, NationalInstruments.Composition.ICompositionHost host, NationalInstruments.Shell.DocumentEditSite site)
     {
       HtmlVIDocument document = site.ActiveDocument as HtmlVIDocument;
       if (document != null)
@@ -55,10 +53,10 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
     static HtmlVIDocumentCommands()
     {
       // Edit control menu
-      var editHTMLSourceCommand = new Controls.Shell.ShellRelayCommand(OnEditHtmlSource, CanEditHtmlSource)
+      var editHTMLSourceCommand = new NationalInstruments.Controls.Shell.ShellRelayCommand(OnEditHtmlSource, CanEditHtmlSource)
       { UniqueId = "NI.HtmlVIDocumentCommands:EditHtmlSource",
         LabelTitle = NationalInstruments.LabVIEW.HtmlVI.Resources.LocalizedStrings.EditHtmlSourceCommandTitle,
-        SmallImageSource = Core.NineGridParsing.LoadToImage(NationalInstruments.ResourceHelpers.MakeResourceUri(typeof(HtmlVIDocument), @"Resources/EditHtmlSource_16x24.xml"))
+        SmallImageSource = NationalInstruments.Core.NineGridParsing.LoadToImage(NationalInstruments.ResourceHelpers.MakeResourceUri(typeof(HtmlVIDocument), @"Resources/EditHtmlSource_16x24.xml"))
       };
       EditHtmlSourceCommand = editHTMLSourceCommand;
     }
