@@ -109,7 +109,7 @@ namespace NationalInstruments.Mxi.Tests
         }
 
         // The types that load without WPF (Mono has none), as tests/341 takes them.
-        private static Type[] LoadableTypes(System.Reflection.Assembly assembly)
+        internal static Type[] LoadableTypes(System.Reflection.Assembly assembly)
         {
             Type[] types;
             try

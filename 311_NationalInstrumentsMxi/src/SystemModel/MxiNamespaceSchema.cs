@@ -50,7 +50,15 @@ namespace NationalInstruments.Mxi.SystemModel
         /// <summary>
         /// The mutations for the SystemModel namespace go here.
         /// </summary>
-        private readonly IXmlMutation[] _mutations;
+        // The upgrade steps, oldest first. No file gives the versions and dates of the two steps declared below: they take the
+        // next free versions after 4.0.0d0 (numbers not in the tree), in the order of the upgrade chain (the older system
+        // designer names first, then the localized connector names), dated as the first step.
+        private readonly IXmlMutation[] _mutations =
+        {
+            new MxiPortMutations_4_0_0d0(),
+            new MigrateMxiFromSystemDesignerMutation("4.0.0d1", new DateTime(2015, 9, 30)),
+            new LocalizedToInvariantMxiConnectorMutation("4.0.0d2", new DateTime(2015, 9, 30)),
+        };
     }
 
     /// <summary>
