@@ -184,6 +184,15 @@ namespace NationalInstruments.Composition
         }
 
         /// <summary>
+        /// Creates a composition set over the application folder for the filter (the conversion tool's dedicated
+        /// dispatcher keeps one alive while its hosts are made).
+        /// </summary>
+        public static CompositionSet InitializeCompositionSet(ICompositionFilter filter)
+        {
+            return new CompositionSet(filter, new[] { new ComponentLocation(AppDomain.CurrentDomain.BaseDirectory) });
+        }
+
+        /// <summary>
         /// Initializes a new instance of the CompositionSet class over the assemblies found in the component
         /// locations, and this assembly, which holds the composition framework's own parts.
         /// </summary>
@@ -288,14 +297,14 @@ namespace NationalInstruments.Composition
             List<ComposablePartDefinition> parts;
             try
             {
-                parts = catalog.Parts.ToList();
+                parts = DiscoverParts(catalog);
             }
-            catch (ReflectionTypeLoadException e)
+            catch (Exception e) when (e is ReflectionTypeLoadException || e is TypeLoadException || e is IOException)
             {
                 // As with the deployment's assemblies, a type that cannot be loaded, or whose members need an
                 // assembly that is not there, does not stop the set from being built: the other parts are composed.
-                catalog = new TypeCatalog(e.Types.Where(type => type != null && IsPart(type)));
-                parts = catalog.Parts.ToList();
+                catalog = new TypeCatalog(((e as ReflectionTypeLoadException)?.Types ?? GetLoadableTypes(asm)).Where(type => type != null && IsPart(type)));
+                parts = DiscoverParts(catalog);
             }
             var license = parts.Select(part => part.Metadata.TryGetValue("AssemblyLicense", out object value) ? value as string : null)
                 .FirstOrDefault(value => value != null);
@@ -321,11 +330,38 @@ namespace NationalInstruments.Composition
             return catalog;
         }
 
+        /// <summary>
+        /// Gets a catalog's parts with their exports and imports, which a part reads from its type's members only when
+        /// first asked for: a member that needs an assembly that is not there fails here, while its assembly is added.
+        /// </summary>
+        private static List<ComposablePartDefinition> DiscoverParts(ComposablePartCatalog catalog)
+        {
+            var parts = catalog.Parts.ToList();
+            foreach (var part in parts)
+            {
+                part.ExportDefinitions.ToList();
+                part.ImportDefinitions.ToList();
+            }
+            return parts;
+        }
+
+        private static IEnumerable<Type> GetLoadableTypes(Assembly asm)
+        {
+            try
+            {
+                return asm.GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                return e.Types;
+            }
+        }
+
         private static bool IsPart(Type type)
         {
             try
             {
-                return new TypeCatalog(type).Parts.Any();
+                return DiscoverParts(new TypeCatalog(type)).Any();
             }
             catch (Exception e) when (e is TypeLoadException || e is IOException)
             {

@@ -23,7 +23,8 @@ namespace NationalInstruments.Shell
         /// <summary>The command-line switch (without its dash) that starts a studio window hidden.</summary>
         public const string HideWindowArgument = "hideWindow";
 
-        private readonly Dictionary<Window, ICompositionHost> _windowHosts = new Dictionary<Window, ICompositionHost>();
+        // The studio windows with their hosts, each window by reference.
+        private readonly List<KeyValuePair<Window, ICompositionHost>> _windowHosts = new List<KeyValuePair<Window, ICompositionHost>>();
         private ILicensingProvider _licensingProvider;
         private LicenseActivationStorage _licenseActivationStorage;
 
@@ -144,8 +145,8 @@ namespace NationalInstruments.Shell
                 Title = featureSet.ApplicationDisplayName,
                 Content = studioWindow
             };
-            _windowHosts.Add(window, host);
-            window.Closed += (sender, e) => _windowHosts.Remove(window);
+            _windowHosts.Add(new KeyValuePair<Window, ICompositionHost>(window, host));
+            window.Closed += (sender, e) => _windowHosts.RemoveAll(pair => ReferenceEquals(pair.Key, window));
             var arguments = new CommandLineArguments(commandLine);
             var documentManager = host.GetSharedExportedValueOrDefault<IDocumentManager>();
             if (documentManager is DocumentManager manager)
