@@ -43,6 +43,15 @@ namespace NationalInstruments.HtmlVI.SourceModel
             // oldest compatible version too. The two never differ here.
             Version = VersionExtensions.Parse(CurrentVersion);
             OldestCompatibleVersion = VersionExtensions.Parse(CurrentVersion);
+            // The web VI's page mutations (the field was read and never set). Only the style class mutation's version and
+            // date stand in the tree; the other two take the next free versions after it, in the order their pages need
+            // (the front panel section becomes the custom element, then its control id goes), and its date.
+            _mutations = new IXmlMutation[]
+            {
+                HtmlFrontPanelUpdatedRootPageMutations.AddNIStyleClass,
+                new HtmlFrontPanelCustomElementMutation("4.5.0f1", new DateTime(2017, 8, 7)),
+                new HtmlRemoveFrontPanelIdFromUpdatedRootPageMutation("4.5.0f2", new DateTime(2017, 8, 7))
+            };
         }
 
         /// <summary>
