@@ -3,30 +3,19 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.ComponentModel.Composition;
-using System.ComponentModel.Composition.Hosting;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Runtime.Serialization;
 using System.Threading;
 using System.Windows;
 using System.Windows.Threading;
 using NationalInstruments.Composition;
-using NationalInstruments.LabVIEW.VI.SourceModel;
-using NationalInstruments.LabVIEW.VI.VirtualMachine.Target;
-using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Common;
-using NationalInstruments.SourceModel.Aggregation;
-using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Shell;
 using NationalInstruments.X3.App;
 using NationalInstruments.X3.Base;
 using NationalInstruments.X3.ClientInterfaces;
-using NationalInstruments.X3.Communication.SocketClient;
 using NationalInstruments.X3.Communication.SocketServer;
 using NationalInstruments.X3.LauncherClient;
-using NationalInstruments.X3.Menu;
 using NationalInstruments.X3.Model;
 using NationalInstruments.X3.Model.Block;
 using NationalInstruments.X3.X3VI.Design;
@@ -38,10 +27,12 @@ using Xunit;
 namespace NationalInstruments.X3.TestApp.Tests
 {
     /// <summary>
-    /// The editor's start below its window (App.StartEditor, which Application_Startup runs before it shows the page),
-    /// with the launcher: its side set up as 272's LauncherStarter sets it up (web server, 144's service on 054's socket
-    /// server, the token file naming the install), without the brick service; the app's parts are those built beside
-    /// the tests. WPF doesn't run under Mono, so the App is made without its WPF base and the page is not shown.
+    /// The editor's start below its window: the host Application_Startup builds (App.CreateRootHost, over the
+    /// assemblies beside the tests), App.StartEditor on it, and the feature set opening the project's programs, with the
+    /// launcher: its side set up as 272's LauncherStarter sets it up (web server, 144's service on 054's socket server,
+    /// the token file naming the install), without the brick service. WPF doesn't run under Mono, so the App is made
+    /// without its WPF base and the page, with the studio window the document manager hands the programs to, is not
+    /// made: the program stops at the document manager.
     /// </summary>
     public sealed class StartTests : IDisposable
     {
@@ -118,7 +109,7 @@ namespace NationalInstruments.X3.TestApp.Tests
         }
 
         [Fact]
-        public void TheEditorStartsWithTheLauncherInTheInstalledLanguageWithTheX3FeatureSetAndANewProjectOnTheVirtualMachine()
+        public void TheEditorStartsOnItsHostWithTheLauncherAndOpensTheNewProjectsProgram()
         {
             X3Log.Initialize();
             Project project = null;
