@@ -71,6 +71,14 @@ namespace NationalInstruments.DataTypes
 
         // Named by the native target's serializer: the mode is inherited.
         Inherit,
+
+        // Named by the native divide decomposition beside the two's complement floor (the next free value, number not
+        // in the tree): the toward-zero rounding the divide supports translates to it.
+        Floor,
+
+        // Named by the native divide decomposition beside convergent rounding (the next free value, number not in the
+        // tree): rounds to the nearest value, halves to the odd one.
+        OddInf,
     }
 
     /// <summary>

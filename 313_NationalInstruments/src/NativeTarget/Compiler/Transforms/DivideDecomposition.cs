@@ -17,7 +17,7 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
         /// <summary>
         /// A set of supported round modes for the divide decomposition.
         /// </summary>
-        public static readonly IList<RoundMode> SupportedRoundModes = new[] { RoundMode.TwosCompFloor, RoundMode.TowardsZero, RoundMode.Convergent };
+        public static readonly IList<RoundMode> SupportedRoundModes = new[] { RoundMode.Down, RoundMode.ToZero, RoundMode.HalfEven };
 
         /// <summary>
         /// A set of supported overflow modes for the divide decomposition.
@@ -87,22 +87,22 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
             var wType = prim.OutputTerminal.DataType;
 
             // Delta constant
-            constants.GetNodeById(deltaConstantId).SetValue(wType.Delta().ConvertData(wType), wType);
+            constants.GetNodeById(deltaConstantId).SetValue(DataServices.ConvertData(wType.Delta(), wType), wType);
 
             // Zero constant
             constants.GetNodeById(zeroConstantId).SetValue(DataServices.ConvertData(0, wType), wType);
 
             // Negative Delta constant
-            constants.GetNodeById(negDeltaConstantId).SetValue((wType.IsSigned() ? -wType.Delta() : (Number)0).ConvertData(wType), wType);
+            constants.GetNodeById(negDeltaConstantId).SetValue(DataServices.ConvertData(wType.IsSigned() ? -wType.Delta() : (Number)0, wType), wType);
 
             // WMin constant
-            constants.GetNodeById(divMinConstantId).SetValue(wType.RangeMin().ConvertData(wType), wType);
+            constants.GetNodeById(divMinConstantId).SetValue(DataServices.ConvertData(wType.RangeMin(), wType), wType);
 
             // WMax constant
-            constants.GetNodeById(divMaxConstantId).SetValue(wType.RangeMax().ConvertData(wType), wType);
+            constants.GetNodeById(divMaxConstantId).SetValue(DataServices.ConvertData(wType.RangeMax(), wType), wType);
 
             // Validate inputs for different rounding modes.
-            var isConvergent = negativeQ == QuantizationMode.Convergent;
+            var isConvergent = negativeQ == QuantizationMode.RoundHalfEven;
             var roundMode3LowPrecisionFallback = isConvergent || negativeQ == QuantizationMode.OddInf;
             var overflowCheck = roundMode3LowPrecisionFallback ? 1 : 0;
             var mNumerator = xFPType.GetLeft() + yFPUnsigned.GetRight() + wType.GetRight() + overflowCheck;
@@ -155,8 +155,8 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
                     // fallback.
                     switch (negativeQ)
                     {
-                        case QuantizationMode.TwosCompInf:
-                        case QuantizationMode.TwosCompFloor:
+                        case QuantizationMode.RoundToPlusInfinity:
+                        case QuantizationMode.Truncate:
                             chooseLowPrecisionModeBehavior = 1;
                             break;
                         case QuantizationMode.Floor:
