@@ -3,8 +3,11 @@ using System.Collections.Generic;
 using System.IO;
 using System.Security;
 using NationalInstruments.Composition;
+using NationalInstruments.Comparison.CompareEngine.WrapperFactories;
 using NationalInstruments.Core;
+using NationalInstruments.LabVIEW.Application;
 using NationalInstruments.Shell;
+using NationalInstruments.Shell.Launcher;
 using Xunit;
 
 namespace NationalInstruments.LabVIEW.Tests
@@ -38,14 +41,49 @@ namespace NationalInstruments.LabVIEW.Tests
             }
         }
 
+        private sealed class TestShellApplication : ShellApplication
+        {
+        }
+
+        [Fact]
+        public void BehindTheLicenceGateTheProductComposesTheInstalledPlugInsAndShowsItsThemedLauncherPage()
+        {
+            // The test project lays the desktop program out as its install does (230's exe with the plug-ins beside it);
+            // the product's feature set composes the folder it runs from. The licence is not activated: the test starts
+            // behind the gate with its own call.
+            PreferencesHelper.InMemoryOnly = true;
+            // In test code the launcher shows no market segment chooser (the chooser's own rule): its page comes first.
+            GlobalTestingState.IsInTestCode = true;
+            var featureSet = (ApplicationFeatureSet)new LabVIEWDeclareProductInformation().CreateStartupInfo().CreateFeatureSet();
+            using (var host = ShellApplication.CreateHost(featureSet, null))
+            try
+            {
+                Assert.Same(host, featureSet.Host);
+                Assert.Contains(host.GetExports<ICompareWrapperFactory>(), factory => factory.Value.GetType().Assembly.GetName().Name == "270_NationalInstrumentsRestrictedCom");
+
+                var application = new TestShellApplication();
+                var window = application.InitializeStudioWindow(featureSet, host, new string[0]);
+                var theme = featureSet.GetApplicationResources();
+                Assert.Contains(theme, application.Resources.MergedDictionaries);
+                Assert.Equal(9, theme.MergedDictionaries.Count);
+                var studioWindow = Assert.IsType<NationalInstruments.Restricted.Shell.StudioWindow>(window.Content);
+                Assert.IsType<LauncherControl>(studioWindow.Content);
+            }
+            finally
+            {
+                GlobalTestingState.IsInTestCode = false;
+            }
+        }
+
         [Fact]
         public void WithoutALicenceTheDesktopStartRefusesBeforeAnyWindowOrHost()
         {
             // The start info's licensing provider is the licence manager's refusing one, and no provider is an authorized
             // caller in this unsigned build: the start stops before the application, its host or its window is made.
             var info = new ApplicationStartupInfo<StartFeatureSet>("StartTest", new Version(1, 0));
+            var application = System.Windows.Application.Current;
             Assert.Throws<SecurityException>(() => ShellApplication.RunStandalone(info));
-            Assert.Null(System.Windows.Application.Current);
+            Assert.Same(application, System.Windows.Application.Current);
         }
     }
 }

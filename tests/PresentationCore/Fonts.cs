@@ -17,6 +17,22 @@ namespace System.Windows.Media
         }
 
         public string Source { get; }
+
+        // The themed application names its IDE font: the core reads a family's first name from its source, else from
+        // its maps by culture.
+        public FontFamilyMapCollection FamilyMaps { get; } = new FontFamilyMapCollection();
+    }
+
+    public sealed class FontFamilyMapCollection : Collections.ObjectModel.Collection<FontFamilyMap>
+    {
+    }
+}
+
+namespace System.Windows.Markup
+{
+    public sealed class XmlLanguage
+    {
+        public Globalization.CultureInfo GetSpecificCulture() => Globalization.CultureInfo.InvariantCulture;
     }
 }
 

@@ -7,5 +7,8 @@ namespace System.Windows.Controls
     {
         // The designers' edit site finds its active edit control as the content of the site's editor.
         public object Content { get; set; }
+
+        // The launcher binds its content to its selected page; no binding engine runs here.
+        public static readonly DependencyProperty ContentProperty = DependencyProperty.Register("Content", typeof(object), typeof(ContentControl));
     }
 }
