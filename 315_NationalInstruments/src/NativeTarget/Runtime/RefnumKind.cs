@@ -209,5 +209,9 @@ namespace NationalInstruments.NativeTarget.Runtime
         ClassTypedef,
         TaggedRef,
         HybridRef,
+
+        // The async channel wire's refnum kind, which 313's channel wire serializer helper names (the next free value,
+        // number not in the tree).
+        AsyncChannel,
     }
 }
