@@ -3,6 +3,7 @@
 // a registry; the application-wide registry starts empty.
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Windows;
 using System.Windows.Media;
 using QuaneniaSoftware.Text;
@@ -28,7 +29,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Highlighting {
 	}
 
 	/// <summary>How text of a classification type is drawn.</summary>
-	public interface IHighlightingStyle : IKeyedObject {
+	public interface IHighlightingStyle : IKeyedObject, INotifyPropertyChanged {
 		Brush Background { get; set; }
 		bool BackgroundSpansVirtualSpace { get; set; }
 		bool? Bold { get; set; }
@@ -131,23 +132,74 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Highlighting.Implementa
 				this.Background = new SolidColorBrush(background.Value);
 		}
 
-		public Brush Background { get; set; }
-		public bool BackgroundSpansVirtualSpace { get; set; }
-		public bool? Bold { get; set; }
-		public Brush BorderBrush { get; set; }
-		public HighlightingStyleBorderCornerStyle BorderCornerStyle { get; set; }
-		public HighlightingStyleLineStyle BorderStyle { get; set; }
-		public string FontFamilyName { get; set; }
-		public double FontSize { get; set; }
-		public Brush Foreground { get; set; }
-		public bool IsBackgroundEditable { get; set; } = true;
-		public bool IsBoldEditable { get; set; } = true;
-		public bool IsForegroundEditable { get; set; } = true;
-		public bool IsItalicEditable { get; set; } = true;
-		public bool? Italic { get; set; }
+		private Brush _background;
+		public Brush Background { get { return this._background; } set { this.Set(ref this._background, value, "Background"); } }
+		private bool _backgroundSpansVirtualSpace;
+		public bool BackgroundSpansVirtualSpace { get { return this._backgroundSpansVirtualSpace; } set { this.Set(ref this._backgroundSpansVirtualSpace, value, "BackgroundSpansVirtualSpace"); } }
+		private bool? _bold;
+		public bool? Bold { get { return this._bold; } set { this.Set(ref this._bold, value, "Bold"); } }
+		private Brush _borderBrush;
+		public Brush BorderBrush { get { return this._borderBrush; } set { this.Set(ref this._borderBrush, value, "BorderBrush"); } }
+		private HighlightingStyleBorderCornerStyle _borderCornerStyle;
+		public HighlightingStyleBorderCornerStyle BorderCornerStyle { get { return this._borderCornerStyle; } set { this.Set(ref this._borderCornerStyle, value, "BorderCornerStyle"); } }
+		private HighlightingStyleLineStyle _borderStyle;
+		public HighlightingStyleLineStyle BorderStyle { get { return this._borderStyle; } set { this.Set(ref this._borderStyle, value, "BorderStyle"); } }
+		private string _fontFamilyName;
+		public string FontFamilyName { get { return this._fontFamilyName; } set { this.Set(ref this._fontFamilyName, value, "FontFamilyName"); } }
+		private double _fontSize;
+		public double FontSize { get { return this._fontSize; } set { this.Set(ref this._fontSize, value, "FontSize"); } }
+		private Brush _foreground;
+		public Brush Foreground { get { return this._foreground; } set { this.Set(ref this._foreground, value, "Foreground"); } }
+		private bool _isBackgroundEditable = true;
+		public bool IsBackgroundEditable { get { return this._isBackgroundEditable; } set { this.Set(ref this._isBackgroundEditable, value, "IsBackgroundEditable"); } }
+		private bool _isBoldEditable = true;
+		public bool IsBoldEditable { get { return this._isBoldEditable; } set { this.Set(ref this._isBoldEditable, value, "IsBoldEditable"); } }
+		private bool _isForegroundEditable = true;
+		public bool IsForegroundEditable { get { return this._isForegroundEditable; } set { this.Set(ref this._isForegroundEditable, value, "IsForegroundEditable"); } }
+		private bool _isItalicEditable = true;
+		public bool IsItalicEditable { get { return this._isItalicEditable; } set { this.Set(ref this._isItalicEditable, value, "IsItalicEditable"); } }
+		private bool? _italic;
+		public bool? Italic { get { return this._italic; } set { this.Set(ref this._italic, value, "Italic"); } }
 		public string Key { get; }
-		public HighlightingStyleLineStyle StrikethroughStyle { get; set; }
-		public HighlightingStyleLineStyle UnderlineStyle { get; set; }
+		private HighlightingStyleLineStyle _strikethroughStyle;
+		public HighlightingStyleLineStyle StrikethroughStyle { get { return this._strikethroughStyle; } set { this.Set(ref this._strikethroughStyle, value, "StrikethroughStyle"); } }
+		private HighlightingStyleLineStyle _underlineStyle;
+		public HighlightingStyleLineStyle UnderlineStyle { get { return this._underlineStyle; } set { this.Set(ref this._underlineStyle, value, "UnderlineStyle"); } }
+
+		/// <summary>Raised when a property of the style changes (a style preview redraws).</summary>
+		public event PropertyChangedEventHandler PropertyChanged;
+
+		private void Set<T>(ref T field, T value, string propertyName) {
+			if (EqualityComparer<T>.Default.Equals(field, value))
+				return;
+			field = value;
+			this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+		}
+
+		/// <summary>
+		/// The text decorations of a style's underline and strikethrough: a line of the style's kind (dotted, dashed, ...)
+		/// for each that the style draws; null when it draws neither.
+		/// </summary>
+		public static TextDecorationCollection CreateTextDecorations(IHighlightingStyle style) {
+			if (style == null)
+				return null;
+			var decorations = new TextDecorationCollection();
+			AddDecoration(decorations, TextDecorationLocation.Underline, style.UnderlineStyle, style.Foreground);
+			AddDecoration(decorations, TextDecorationLocation.Strikethrough, style.StrikethroughStyle, style.Foreground);
+			return (decorations.Count > 0) ? decorations : null;
+		}
+
+		private static void AddDecoration(TextDecorationCollection decorations, TextDecorationLocation location, HighlightingStyleLineStyle lineStyle, Brush brush) {
+			if ((lineStyle == HighlightingStyleLineStyle.Default) || (lineStyle == HighlightingStyleLineStyle.None))
+				return;
+			var pen = new Pen(brush ?? Brushes.Black, 1);
+			switch (lineStyle) {
+				case HighlightingStyleLineStyle.Dot: pen.DashStyle = DashStyles.Dot; break;
+				case HighlightingStyleLineStyle.Dash: pen.DashStyle = DashStyles.Dash; break;
+				case HighlightingStyleLineStyle.DashDot: pen.DashStyle = DashStyles.DashDot; break;
+			}
+			decorations.Add(new TextDecoration(location, pen, 0, TextDecorationUnit.FontRecommended, TextDecorationUnit.FontRecommended));
+		}
 
 		/// <summary>True where the style sets nothing: the text is drawn as plain text.</summary>
 		public bool HasDefaultFormatting {

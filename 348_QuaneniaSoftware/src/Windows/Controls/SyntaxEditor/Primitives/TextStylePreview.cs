@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Shapes;
+using QuaneniaSoftware.Text;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Highlighting;
 using QuaneniaSoftware.Windows.Themes;
 

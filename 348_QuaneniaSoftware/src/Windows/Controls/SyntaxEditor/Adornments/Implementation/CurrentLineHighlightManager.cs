@@ -162,7 +162,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Adornments.Implementati
 
 			// Get the bounds of the line the caret is on
 			IEditorViewLine viewLine = this.View.GetViewLine(this.View.Selection.EndPosition);
-			if (viewLine.Visibility != ViewLineVisibility.NotVisible) {
+			if (viewLine.Visibility != TextViewLineVisibility.Hidden) {
 				Rect rectangle = viewLine.Bounds;
 				// Width runs from the document's left edge to the viewport's right edge, so the
 				// highlight fills the view when scrolled horizontally. For example, FirstVisibleX
