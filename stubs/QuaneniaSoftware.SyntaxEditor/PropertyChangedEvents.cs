@@ -14,4 +14,15 @@ namespace QuaneniaSoftware.Windows {
 		public bool NewValue { get; }
 		public bool OldValue { get; }
 	}
+
+	/// <summary>The data of a change of a property, routed: its old and its new value.</summary>
+	public class PropertyChangedRoutedEventArgs<T> : RoutedEventArgs {
+		public PropertyChangedRoutedEventArgs(RoutedEvent routedEvent, T oldValue, T newValue) : base(routedEvent) {
+			this.OldValue = oldValue;
+			this.NewValue = newValue;
+		}
+
+		public T NewValue { get; }
+		public T OldValue { get; }
+	}
 }

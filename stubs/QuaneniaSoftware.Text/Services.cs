@@ -325,7 +325,7 @@ namespace QuaneniaSoftware.Text.Searching {
 	}
 
 	public interface ISearchPatternProviderFactory {
-		IEnumerable<ISearchPatternProvider> GetSearchPatternProviders();
+		IEnumerable<ISearchPatternProvider> CreateProviders();
 	}
 
 	public static class SearchPatternProviders {
@@ -510,6 +510,16 @@ namespace QuaneniaSoftware.Text {
 				}
 			}
 			return results;
+		}
+	}
+}
+
+namespace QuaneniaSoftware.Text.Searching.Implementation {
+
+	/// <summary>The search pattern providers a search view offers by default: the plain text and the regular expression.</summary>
+	public class DefaultSearchPatternProviderFactory : ISearchPatternProviderFactory {
+		public IEnumerable<ISearchPatternProvider> CreateProviders() {
+			return new[] { SearchPatternProviders.Normal, SearchPatternProviders.RegularExpression };
 		}
 	}
 }
