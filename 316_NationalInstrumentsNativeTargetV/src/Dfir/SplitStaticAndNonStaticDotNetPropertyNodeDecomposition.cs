@@ -38,7 +38,7 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
         /// </summary>
         public bool CanDecomposeInstanceDataType(ValriTor instanceDataType)
         {
-            bool canDecomposeInstanceDataType = instanceDataType.IsDotNetRefnum() && !instanceDataType.IsControlReference();
+            bool canDecomposeInstanceDataType = DotNetValriTorHelper.IsDotNetRefnum(instanceDataType) && !instanceDataType.IsControlReference();
             return canDecomposeInstanceDataType;
         }
 
@@ -214,12 +214,12 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
                 {
                     var referenceToInstanceDataTypeConstant = Constant.CreateConstantWithDefaultValue(propertyNode.ParentDiagram, propertyNode.InstanceDataType);
                     var toMoreGenericClassPrimitive = ToMoreGenericClassPrimitive.Create(propertyNode.ParentDiagram);
-                    WiringHelpers.WireTogether(toMoreGenericClassPrimitive.TargetClassTerminal, referenceToInstanceDataTypeConstant.OutputTerminal);
+                    WiringHelpers.WireTogether(toMoreGenericClassPrimitive.TypeTerminal, referenceToInstanceDataTypeConstant.OutputTerminal);
                     // The source's instance input also wires to the conversion primitive's
                     // reference input, so that input can fan out to several new terminals.
-                    terminalAssociator.AssociateTerminalByIndex((int) sourcePropertyNode.InstanceInTerminal.Index, toMoreGenericClassPrimitive.ReferenceTerminal);
-                    valriTorToTerminalMap[propertyNode.InstanceDataType] = toMoreGenericClassPrimitive.GenericClassReferenceTerminal;
-                    referenceToInstanceDataTypeTerminal = toMoreGenericClassPrimitive.GenericClassReferenceTerminal;
+                    terminalAssociator.AssociateTerminalByIndex((int) sourcePropertyNode.InstanceInTerminal.Index, toMoreGenericClassPrimitive.ReferenceInTerminal);
+                    valriTorToTerminalMap[propertyNode.InstanceDataType] = toMoreGenericClassPrimitive.ReferenceOutTerminal;
+                    referenceToInstanceDataTypeTerminal = toMoreGenericClassPrimitive.ReferenceOutTerminal;
                 }
                 WiringHelpers.WireTogether(referenceToInstanceDataTypeTerminal, propertyNode.InstanceInTerminal);
             }

@@ -16,5 +16,9 @@ namespace NationalInstruments.Dfir.Transforms
         // decomposed in place (into case structures on its diagram); Unsuccessful, it was not decomposed.
         Successful = DecomposedIntoSameDiagram,
         Unsuccessful = DidNotDecompose,
+
+        // Named by 316's split of static and instance .NET property nodes, as Successful and Unsuccessful above.
+        Success = DecomposedIntoSameDiagram,
+        NoDecomposition = DidNotDecompose,
     }
 }

@@ -15,5 +15,8 @@ namespace NationalInstruments.Dfir.Transforms
 
         // Named by 351's UDR property node decomposition (number not in the tree; nothing reads a decomposition's strategy).
         DecomposeWhenPropertyItemsFaulted = 4,
+
+        // Named by 316's split of static and instance .NET property nodes (number not in the tree).
+        Legacy = 5,
     }
 }
