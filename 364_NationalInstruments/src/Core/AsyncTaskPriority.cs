@@ -69,5 +69,7 @@ namespace NationalInstruments.Core
         // Named by the comparison: a background task of normal priority; no priority asked for.
         BackgroundNormal = WorkerNormal,
         None = DoNotCare,
+        // Named by 371's processing-element proxy for its task's UI activity (number not in the tree: the next free value).
+        LocalTask = 10,
     }
 }

@@ -163,8 +163,15 @@ namespace NationalInstruments.DynamicProperties
         // Named by the data-communications TCP/UDP mutations (258); all 32 bits are taken and nothing reads it: no flag of its own.
         RequireMutationInWhenMajorVersionChange = 0,
 
+        // Named by 371's value-per-pulse attribute renames; all 32 bits are taken and nothing reads it: no flag of its own.
+        KeepOldIfValueEqualsDefault = 0,
+
         // Named by the external code's obsolete namespace schema (its namespace rename); all 32 bits are taken and nothing
         // reads it: no flag of its own.
         RewriteFileOnLoad = 0,
+
+        // Named by 371's namespace schema for mutations of values the running task takes; all 32 bits are taken and nothing
+        // reads it: no flag of its own.
+        AffectsTunable = 0,
     }
 }

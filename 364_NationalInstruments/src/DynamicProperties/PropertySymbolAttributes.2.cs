@@ -149,5 +149,12 @@ namespace NationalInstruments.DynamicProperties
         RuntimeValue = None,
         DefaultNotReferenceable = None,
         IsDetailItem = None,
+        // Named by 371's calibration results (bridge offset and shunt gain, two-point and zero timestamps): where the value
+        // is written (the file only, not the design; the environment) and whether transactions show it. Nothing in the
+        // tree reads these distinctions: no flags of their own (every bit is taken).
+        PersistedInFileOnly = None,
+        DoNotPersistToDesign = None,
+        BrowsableForTransaction = None,
+        Environment = None,
     }
 }

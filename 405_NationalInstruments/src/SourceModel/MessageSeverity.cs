@@ -74,5 +74,8 @@ namespace NationalInstruments.SourceModel
         Verbose = -3,
         // The name 390's build monitor uses for its most detailed messages.
         Debug = Verbose,
+
+        // Named by 371's DAQmx error handlers: an error that invalidates the task (number not in the tree: the next free value).
+        MajorError = 15,
     }
 }

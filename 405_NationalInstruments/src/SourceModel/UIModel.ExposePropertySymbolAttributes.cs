@@ -1,3 +1,4 @@
+using System;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel.Persistence;
 
@@ -22,6 +23,15 @@ namespace NationalInstruments.SourceModel
             where T : UIModel
         {
             return new UIModelPropertySymbol(name, typeof(T), defaultValue, serializer, attributes, null);
+        }
+
+        /// <summary>
+        /// Exposes a field-backed property with its serializer and attributes (371's bridge sensor's shunt gain).
+        /// </summary>
+        public static PropertySymbol ExposeFieldPropertySymbol<T>(string name, object defaultValue, Func<T, object> getter, Action<T, object> setter, IElementPropertySerializer serializer, PropertySymbolAttributes attributes)
+            where T : UIModel
+        {
+            return new UIModelPropertySymbol(name, typeof(T), defaultValue, serializer, attributes, (m, v) => setter((T)m, v));
         }
     }
 }

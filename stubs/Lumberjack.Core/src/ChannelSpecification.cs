@@ -69,6 +69,18 @@ namespace NationalInstruments.Lumberjack.Core.ChannelSpecification
         public string Unit { get; }
 
         public DateTime Timestamp { get; }
+
+        /// <summary>The value with its unit, formatted in <paramref name="mode"/>.</summary>
+        public string GetFormattedValueWithUnit(NationalInstruments.CBSCommon.MeasurementValueFormatter.DoubleFormattingMode mode)
+        {
+            var text = mode == NationalInstruments.CBSCommon.MeasurementValueFormatter.DoubleFormattingMode.None
+                ? Value.ToString("R", System.Globalization.CultureInfo.CurrentCulture)
+                : Value.ToString("G6", System.Globalization.CultureInfo.CurrentCulture);
+            return string.IsNullOrEmpty(Unit) ? text : text + " " + Unit;
+        }
+
+        /// <summary>The time of the calibration in local time.</summary>
+        public string FormattedLocalTimeStamp => Timestamp.ToLocalTime().ToString(System.Globalization.CultureInfo.CurrentCulture);
     }
 
     /// <summary>

@@ -23,6 +23,12 @@ namespace NationalInstruments.PefSupervisor.IOPEFEngineMessages
             Value = value;
         }
 
+        public Parameter(string name, string[] value)
+        {
+            Name = name;
+            Value = value;
+        }
+
         public Parameter(string name, double value)
         {
             Name = name;

@@ -102,6 +102,9 @@ namespace NationalInstruments.Lumberjack.Core.HardwareTopology
             NumberOfSlots = other.NumberOfSlots;
             SupportsPlugAndPlayAccessories = other.SupportsPlugAndPlayAccessories;
             SupportedSoftFrontPanels = other.SupportedSoftFrontPanels;
+            SupportsSyncDomain = other.SupportsSyncDomain;
+            SupportsPxiMultiChassisSignalBasedSynchronization = other.SupportsPxiMultiChassisSignalBasedSynchronization;
+            Accessories = other.Accessories;
         }
 
         public ISystemModelContent Hardware { get; }
@@ -147,6 +150,15 @@ namespace NationalInstruments.Lumberjack.Core.HardwareTopology
 
         /// <summary>Whether accessories plugged into the hardware identify themselves.</summary>
         public bool SupportsPlugAndPlayAccessories { get; set; }
+
+        /// <summary>Whether the hardware synchronizes over a time-sensitive network domain.</summary>
+        public bool SupportsSyncDomain { get; set; }
+
+        /// <summary>Whether a PXI chassis synchronizes with the chassis daisy-chained to it by signals.</summary>
+        public bool SupportsPxiMultiChassisSignalBasedSynchronization { get; set; }
+
+        /// <summary>The accessories found on the hardware's connectors (each by its ancestor's alias and its slot).</summary>
+        public IReadOnlyCollection<HardwareInformation> Accessories { get; set; } = Array.Empty<HardwareInformation>();
 
         /// <summary>The names of the soft front panels the hardware supports (a provider adapts channels only for its own).</summary>
         public IReadOnlyCollection<string> SupportedSoftFrontPanels
@@ -520,6 +532,49 @@ namespace NationalInstruments.Lumberjack.Core.HardwareTopology
             get { return _ipAddresses; }
             set { _ipAddresses = value ?? Array.Empty<string>(); }
         }
+
+        public static readonly PropertySymbol DirectDaisyChainedPxiChassisNamesSymbol =
+            ExposePropertySymbol<ChassisModel>(nameof(DirectDaisyChainedPxiChassisNames), Array.Empty<string>());
+
+        /// <summary>The argument that opens the chassis in the hardware explorer: its device name.</summary>
+        public string NiMaxArgument => DeviceName;
+
+        /// <summary>Whether the chassis synchronizes over a time-sensitive network domain, as its hardware says.</summary>
+        public bool SupportsSyncDomain => HardwareInformation?.SupportsSyncDomain ?? false;
+
+        /// <summary>The device names of the PXI chassis cabled directly to this one.</summary>
+        public IReadOnlyCollection<string> DirectDaisyChainedPxiChassisNames
+        {
+            get { return ImmediateValueOrDefault<IReadOnlyCollection<string>>(DirectDaisyChainedPxiChassisNamesSymbol) ?? Array.Empty<string>(); }
+            set { SetOrReplaceImmediateValue(DirectDaisyChainedPxiChassisNamesSymbol, value); }
+        }
+
+        /// <summary>Every chassis of the system reached through daisy-chain cables from this one (itself included where
+        /// the chain holds another), found among the owner's chassis by device name; empty where none is cabled.</summary>
+        public IReadOnlyCollection<ChassisModel> AllDaisyChainedPxiChassisModels
+        {
+            get
+            {
+                var owner = Owner as ChassisModelOwner;
+                var all = owner?.ChassisModels.ToList() ?? new List<ChassisModel> { this };
+                var chain = new List<ChassisModel> { this };
+                for (int i = 0; i < chain.Count; i++)
+                {
+                    var current = chain[i];
+                    foreach (var other in all.Where(c => !chain.Contains(c)
+                        && (current.DirectDaisyChainedPxiChassisNames.Contains(c.DeviceName) || c.DirectDaisyChainedPxiChassisNames.Contains(current.DeviceName))).ToList())
+                    {
+                        chain.Add(other);
+                    }
+                }
+
+                return chain.Count > 1 ? chain : new List<ChassisModel>();
+            }
+        }
+
+        /// <summary>Whether the hardware is this chassis's: its ancestor is this chassis.</summary>
+        public bool IsAncestorOf(HardwareInformation hardwareInformation) =>
+            hardwareInformation != null && string.Equals(hardwareInformation.AncestorUserAlias, DeviceName, StringComparison.Ordinal);
     }
     /// <summary>
     /// The chassis of the system, kept in the channel specification: one chassis model for all the providers' proxies of

@@ -11,6 +11,10 @@ namespace NationalInstruments.Lumberjack.Core
     /// <summary>Helpers over sequences of values the selected models support, for the choices of a command.</summary>
     public static class IEnumerableExtensions
     {
+        /// <summary>Starts <paramref name="action"/> on every item at once and completes when all have (with their errors).</summary>
+        public static Task ParallelForEachAsync<T>(this IEnumerable<T> items, Func<T, Task> action) =>
+            Task.WhenAll(items.Select(action).ToList());
+
         /// <summary>
         /// The values every sequence holds and the values any sequence holds (in the order they first appear); both empty for no
         /// sequence.

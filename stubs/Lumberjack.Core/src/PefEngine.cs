@@ -49,6 +49,21 @@ namespace NationalInstruments.PefSupervisor
     public sealed class EngineConfigurationResponse
     {
         public List<IProcessingElement> ProcessingElements { get; set; } = new List<IProcessingElement>();
+
+        /// <summary>The errors the engine met configuring the elements, each by the engine alias of its element.</summary>
+        public List<EngineConfigurationError> Errors { get; set; } = new List<EngineConfigurationError>();
+    }
+
+    /// <summary>
+    /// An error of an engine configuration: the element (by its engine alias), the return code and the text.
+    /// </summary>
+    public sealed class EngineConfigurationError
+    {
+        public string EngineAlias { get; set; }
+
+        public int ReturnCode { get; set; }
+
+        public string ErrorMessage { get; set; }
     }
 
     /// <summary>
@@ -77,7 +92,7 @@ namespace NationalInstruments.PefSupervisor
     /// <summary>
     /// The engine the host program exports.
     /// </summary>
-    public static class PefEngineHostExtensions
+    public static class PefEngineExtensions
     {
         public static IPefEngine PefEngine(this ICompositionHost host) => host.GetSharedExportedValue<IPefEngine>();
     }

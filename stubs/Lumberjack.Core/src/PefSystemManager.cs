@@ -78,6 +78,9 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
         }
 
         /// <summary>The producer channel of the system with the given full name, or null.</summary>
+        /// <summary>The identifier of a channel's items in the engine's streams: its full name.</summary>
+        public string GetStreamItemIdentifierForFullName(string fullName) => fullName;
+
         public ProducerSubsystemChannel GetProducerForFullName(string fullName) =>
             AllChannels.OfType<ProducerSubsystemChannel>().FirstOrDefault(p => p.FullName == fullName);
 

@@ -142,6 +142,29 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
 
         /// <summary>The metadata logged with the channel's data; none at this level.</summary>
         public virtual IEnumerable<IMetadataItem> GetAllMetadata() => Array.Empty<IMetadataItem>();
+
+        /// <summary>Puts the channel back to an unconfigured one: on, its units and expected range cleared (its name and
+        /// source stay).</summary>
+        public virtual void ResetToDefault()
+        {
+            Disabled = false;
+            Units = string.Empty;
+            ExpectedMinimum = 0;
+            ExpectedMaximum = 0;
+        }
+
+        /// <summary>The channel's configuration as the host's merge script, which the stand-in does not rebuild (as
+        /// collecting a configuration for a copy).</summary>
+        public virtual string CreateMergeScript(bool includeComponents) =>
+            throw new NotSupportedException("The host copies a channel as its merge script, which this stand-in does not rebuild.");
+    }
+
+    /// <summary>
+    /// The owner of a system's subsystems: the tag of a full-name rename it makes without publishing it.
+    /// </summary>
+    public static class SourceModelSubsystemOwnerService
+    {
+        public const string UnpublishedFullNameRenameTransactionTag = "UnpublishedFullNameRename";
     }
 
     /// <summary>
@@ -166,6 +189,41 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
         }
 
         public SampleRate SampleRate { get; set; }
+
+        /// <summary>The channel's warning alarm, or null where none is set.</summary>
+        public AlarmModel WarningAlarm { get; set; }
+
+        /// <summary>The channel's critical alarm, or null where none is set.</summary>
+        public AlarmModel CriticalAlarm { get; set; }
+    }
+
+    /// <summary>
+    /// An alarm on a producer channel (its limits are the host's alarm feature's, which the providers don't read): the
+    /// source of the alarm's messages.
+    /// </summary>
+    public class AlarmModel
+    {
+    }
+
+    /// <summary>
+    /// Names the changes of a channel's alarms.
+    /// </summary>
+    public static class ChannelAlarmPropertyExtensions
+    {
+        /// <summary>Whether a changed property is one of the channel's alarms.</summary>
+        public static bool IsChannelAlarmPropertyChange(this string propertyName) =>
+            propertyName == nameof(ProducerSubsystemChannel.WarningAlarm) || propertyName == nameof(ProducerSubsystemChannel.CriticalAlarm);
+    }
+
+    /// <summary>A data type that a consumer channel takes from the producer mapped to it.</summary>
+    public sealed class SupportedDataType
+    {
+        public SupportedDataType(ValriTor supportedType)
+        {
+            SupportedType = supportedType;
+        }
+
+        public ValriTor SupportedType { get; }
     }
 
     /// <summary>
@@ -228,6 +286,9 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
 
         /// <summary>The reset value a new channel starts with.</summary>
         protected virtual double DefaultResetValue => 0d;
+
+        /// <summary>The data types a producer mapped to the channel may have (filled by the channel's kind; not saved).</summary>
+        public List<SupportedDataType> SupportedDataTypes { get; } = new List<SupportedDataType>();
 
         /// <summary>Whether the mapped producer is one of the active system's channels.</summary>
         public bool MappedProducerCanBeUsedAsSource =>

@@ -8,6 +8,9 @@ namespace NationalInstruments.CBSCommon.MeasurementValueFormatter
 		/// <summary>Numbers are rounded to the preset number of significant digits. This method is normally used for displaying floating point data</summary>
 		SignificantDigits,
 		/// <summary>Numbers are rounded to the preset number of digits after decimal point. This method is normally used for displaying integer data, and raw data acquisition</summary>
-		DigitsOfPrecision
+		DigitsOfPrecision,
+		// Named by 371's buffer warning and calibration details (numbers not in the tree: the next free values).
+		CompactNotation,
+		RecommendedPrecision
 	}
 }

@@ -265,6 +265,19 @@ namespace NationalInstruments.CBSCommon.MeasurementValueFormatter
         /// Kilopounds per square inch Unit
         /// </summary>
         KiloPsi = 64,
+        // Named by 371's DAQmx models (units from TEDS, relative Celsius, revolutions per second, the sensitivity units, the
+        // sample-clock rates, counts); numbers not in the tree: the next free values, the prefixed rates with their prefixes.
+        FromTeds = 65,
+        DegreesCRelative = 66,
+        RevsPerSecond = 67,
+        MillivoltsPerMillig = 68,
+        VoltsPerGee = 69,
+        MillivoltsPerMillibar = 70,
+        MillivoltsPerPascal = 71,
+        VoltsPerPascal = 72,
+        UpdatesPerSecond = 73,
+        SamplesPerSecond = 74,
+        Count = 75,
 
         BaseMask = 0x00FFFFFF,
 
@@ -691,6 +704,8 @@ namespace NationalInstruments.CBSCommon.MeasurementValueFormatter
         /// Gigawatts Unit.
         /// </summary>
         GigaWatts = Unit.Giga + Unit.Watts, 
+        KiloUpdatesPerSecond = Unit.Kilo + Unit.UpdatesPerSecond,
+        MegaUpdatesPerSecond = Unit.Mega + Unit.UpdatesPerSecond,
 
         // Prefixed units end
     }

@@ -22,7 +22,7 @@ namespace NationalInstruments.DAQmx.Datasheet.Internal
 		/// <summary>
 		/// Throws KeyNotFoundException if the default device is not among the sub-datasheets.
 		/// </summary>
-		protected IDatasheet DefaultDatasheet => Datasheets[DefaultDevice];
+		internal IDatasheet DefaultDatasheet => Datasheets[DefaultDevice];
 		protected string DefaultDevice { get; }
 		/// <summary>
 		/// Terminals of every device are merged, each prefixed with its own device name.

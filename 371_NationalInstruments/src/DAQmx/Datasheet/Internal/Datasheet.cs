@@ -213,6 +213,22 @@ namespace NationalInstruments.DAQmx.Datasheet.Internal
     /// <typeparam name="TValueType">The return type of the property</typeparam>
     /// <param name="attributeString">The property to be queried.</param>
     /// <returns>A value of type TValueType containing the value of the property.</returns>
+    /// <summary>
+    /// Reads an attribute the datasheet may leave out (the data-logging providers' legacy-counter, counter and PFI
+    /// checks): the default where no level holds it.
+    /// </summary>
+    internal TValueType GetAttributeValueOrDefault<TValueType>(string attributeString, TValueType defaultValue)
+    {
+      try
+      {
+        return GetAttributeValue<TValueType>(attributeString);
+      }
+      catch (AttributeNotFoundException)
+      {
+        return defaultValue;
+      }
+    }
+
     protected TValueType GetAttributeValue<TValueType>([CallerMemberName]string attributeString = "")
     {
       // The default attribute name is the calling property's name, so a property's name must match

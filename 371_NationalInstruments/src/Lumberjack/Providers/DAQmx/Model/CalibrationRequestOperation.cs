@@ -13,5 +13,8 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model
         LastValue = 3,
         OffsetNullCalibration = 4,
         ShuntCalibration = 5,
+        // Named by the calibration state rule: a request that restores the exact calibration (number not in the tree:
+        // the next free value).
+        RestoreToExactCalibration = 6,
     }
 }

@@ -101,7 +101,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model
 				var deviceNameOfNonLegacyCounterModule =
 					DAQmxModules.First(m => m.HasLegacyCounters).DeviceName;
 				_compositeDatasheetForLegacyCounters =
-					new CompositeCounterInputDatasheet(nameToDatasheet, deviceNameOfNonLegacyCounterModule);
+					new CompositeCounterInputDatasheet(nameToDatasheet.ToDictionary(p => p.Key, p => (IDatasheet)p.Value), deviceNameOfNonLegacyCounterModule);
 				return _compositeDatasheetForLegacyCounters;
 			}
 		}

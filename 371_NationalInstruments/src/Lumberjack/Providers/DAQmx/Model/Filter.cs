@@ -29,5 +29,8 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model
         CustomTimingMode7 = 18,
         CustomTimingMode8 = 19,
         CustomTimingMode9 = 20,
+        // Named by the SC Express filter strategy: the first of its numbered ADC timing modes, the others following it
+        // (number not in the tree: the next free value).
+        Delta1Ms = 21,
     }
 }

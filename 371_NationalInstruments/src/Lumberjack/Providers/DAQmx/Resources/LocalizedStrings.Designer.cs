@@ -53,6 +53,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Resources
 
         internal static string BufferAllocationSimulatedMessage => ResourceManager.GetString("BufferAllocationSimulatedMessage", Culture);
 
+        internal static string CoercionWarningFormatString => ResourceManager.GetString("CoercionWarningFormatString", Culture);
         internal static string BufferAllocationWarningString => ResourceManager.GetString("BufferAllocationWarningString", Culture);
 
         internal static string Calculate => ResourceManager.GetString("Calculate", Culture);

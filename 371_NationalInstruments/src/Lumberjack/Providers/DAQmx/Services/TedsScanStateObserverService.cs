@@ -238,7 +238,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Services
 
         private void ShowTedsScanInProgressDialog()
         {
-            var sequentialExecutorAsyncActivity = new BasicAsyncActivity<bool>(taskPriorityToken: AsyncTaskPriorityToken.WorkerNormal, activityName: "Wait for teds scan to complete", taskCreator: async () =>
+            var sequentialExecutorAsyncActivity = new BasicAsyncActivity<bool>(ActivityResourceAffinities.None, AsyncTaskPriorityToken.WorkerNormal, "Wait for teds scan to complete", async () =>
             {
                 // The busy dialog stays open until this task completes; the source field is read
                 // when the activity runs, which is after OnTedsScanStarted has replaced it.

@@ -29,7 +29,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
 
             // Internal excitation is required for IEPE support. External would be possible in theory, but
             // we would need to add support on the UI side to configure an actual excitation voltage value.
-            if (!datasheet.SupportedIepeCurrentExcitationSources.Contains(ExcitationSource.Internal))
+            if (!datasheet.SupportedIepeCurrentExcitationSources.Contains(NationalInstruments.DAQmx.Api.Internal.ExcitationSource.Internal))
             {
                 return false;
             }

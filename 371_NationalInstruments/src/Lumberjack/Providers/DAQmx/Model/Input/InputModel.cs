@@ -20,6 +20,11 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
     public abstract class InputModel : ConfigurationModel, IElectricalRangeUpdatingPropertyOwner
     {
         /// <summary>
+        /// The sensor specification the input was set up from (a load cell input takes its sticky voltage sensor's).
+        /// </summary>
+        public string DefaultSpec { get; set; }
+
+        /// <summary>
         /// This is the string representing the datasheet name in the CLS file.
         /// </summary>
         public const string DatasheetName = "Datasheet";

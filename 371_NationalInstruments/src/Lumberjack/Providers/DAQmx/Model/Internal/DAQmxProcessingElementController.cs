@@ -724,7 +724,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
             {
                 //Only create controllers for channels that are currently active and in a partially created channel set.
                 //Any channels that are already configured will be ignored.
-                var remainingChannelsToAdd = channelsToAdd.Where(c => c.IsActive()).ToList();
+                var remainingChannelsToAdd = channelsToAdd.Where(c => (c as ISubsystemChannel).IsActive()).ToList();
                 if (remainingChannelsToAdd.IsEmpty())
                 {
                     return;

@@ -49,6 +49,62 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
                         || (analogInputDatasheet.SupportedADCTimingModes.Any() && analogInputDatasheet.ADCCustomTimingModeRange.Any())));
         }
 
+        /// <summary>
+        /// Whether the device has the legacy counters of a CompactDAQ chassis, as its datasheet says.
+        /// </summary>
+        public static bool HasLegacyCounters(this IDatasheet datasheet)
+        {
+            return ReadAttribute(datasheet, nameof(HasLegacyCounters), false);
+        }
+
+        /// <summary>
+        /// Whether the counter can be routed to a CompactDAQ chassis's counters, as its datasheet says.
+        /// </summary>
+        public static bool CanConnectToCdaqChassisCounters(this ICounterInputDatasheet datasheet)
+        {
+            return ReadAttribute(datasheet, nameof(CanConnectToCdaqChassisCounters), false);
+        }
+
+        /// <summary>
+        /// Whether the counter measures linear velocity as a frequency, as its datasheet says.
+        /// </summary>
+        public static bool SupportsLinearVelocityFrequencyCounter(this ICounterInputDatasheet datasheet)
+        {
+            return ReadAttribute(datasheet, nameof(SupportsLinearVelocityFrequencyCounter), false);
+        }
+
+        /// <summary>
+        /// The device's legacy counter sources (without the device name), as its datasheet lists them.
+        /// </summary>
+        public static IEnumerable<string> GetLegacyCounterSources(this ICounterInputDatasheet datasheet)
+        {
+            return ReadAttribute(datasheet, "LegacyCounterSources", new string[0]);
+        }
+
+        /// <summary>
+        /// The PFI line a digital line doubles as: the line's datasheet entry names its number; a line the datasheet
+        /// gives none, or a source of another line, has none.
+        /// </summary>
+        public static bool TryGetPfiLineNumber(this IDatasheet datasheet, string source, out int pfiLineNumber)
+        {
+            var number = ReadAttribute<int?>(datasheet, "PfiLineNumber", null);
+            pfiLineNumber = number ?? -1;
+            return number.HasValue && source != null;
+        }
+
+        private static T ReadAttribute<T>(IDatasheet datasheet, string attribute, T defaultValue)
+        {
+            switch (datasheet)
+            {
+                case NationalInstruments.DAQmx.Datasheet.Internal.Datasheet device:
+                    return device.GetAttributeValueOrDefault(attribute, defaultValue);
+                case CompositeDatasheet composite:
+                    return ReadAttribute(composite.DefaultDatasheet, attribute, defaultValue);
+                default:
+                    return defaultValue;
+            }
+        }
+
         private static bool IsPxi(IDatasheet datasheet)
         {
             return datasheet.BusType == BusType.Pxi || datasheet.BusType == BusType.Pxie;

@@ -150,6 +150,56 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
             return false;
         }
 
+        /// <summary>
+        /// The device's product number, as the driver reports it; 0 where the driver knows no such device.
+        /// </summary>
+        internal static ulong GetProductIdentifier(this ISystemModelContent device)
+        {
+            try
+            {
+                DaqSystem.GetDevProductNum(device.GetUserAlias(), out uint productNumber, new NullLogger());
+                return productNumber;
+            }
+            catch (DaqException)
+            {
+                // Synthesized device: no product number.
+            }
+            catch (DllNotFoundException) when (GlobalTestingState.IsInTestCode)
+            {
+            }
+
+            return 0u;
+        }
+
+        /// <summary>
+        /// Whether the device sits on a PXI or PXI Express bus, as the driver reports it.
+        /// </summary>
+        internal static bool IsPxi(this ISystemModelContent device)
+        {
+            try
+            {
+                DaqSystem.GetDevBusType(device.GetUserAlias(), out NationalInstruments.DAQmx.Api.Internal.BusType busType, new NullLogger());
+                return busType == NationalInstruments.DAQmx.Api.Internal.BusType.Pxi || busType == NationalInstruments.DAQmx.Api.Internal.BusType.Pxie;
+            }
+            catch (DaqException)
+            {
+                // Synthesized device: no bus.
+            }
+            catch (DllNotFoundException) when (GlobalTestingState.IsInTestCode)
+            {
+            }
+
+            return false;
+        }
+
+        /// <summary>
+        /// Whether the hardware is a module of a chassis: a CompactDAQ module, a FieldDAQ bank or a PXI module.
+        /// </summary>
+        internal static bool IsModule(this ISystemModelContent hardware)
+        {
+            return hardware.IsCompactDAQModule() || hardware.IsFieldDAQBank() || hardware.IsPxi();
+        }
+
         internal static bool TryGetHostName(this ISystemModelContent device, out string hostName)
         {
             string userAlias = device.GetUserAlias();

@@ -572,7 +572,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
             // Task-level messages are cleared only when this task raised them, while on channels
             // any message raised by a task controller is cleared.
             context.ClearMessagesWhere(Model, message => message.OriginatingSourceAsObject == this, callerMemberName: "ClearErrors");
-            ActiveChannels.ForEach(c =>
+            ActiveChannels.OfType<Element>().ForEach(c =>
                                    context.ClearMessagesWhere(
                                            c,
                                            message => message.OriginatingSourceAsObject is ITaskController,
@@ -630,7 +630,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
         public async Task SetupLinksAsync(CancellationToken cancellationToken)
         {
             // Initial callbacks are added to every stage before any link is made.
-            var pefEngine = PefEngineExtensions.PefEngine(Model.Host);
+            var pefEngine = Model.Host.PefEngine();
 
             // Setup InitialCallback for supervisory PEs (DAQmx, Scaling, and Resampling)
             foreach (var proxy in ProcessingElementProxies)

@@ -46,6 +46,12 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
         {
         }
 
+        /// <summary>Follows a rename of the channel: its alias with the kind's suffix.</summary>
+        public void UpdateUserAlias(string scaledUserAlias)
+        {
+            UserAlias = _unscaledOutputInfoUtilities.GetUnscaledUserAlias(scaledUserAlias);
+        }
+
         /// <summary>Whether the output is logged as a tag (saved).</summary>
         public bool IsTag
         {

@@ -18,6 +18,11 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor
     public abstract class SensorModel : ConfigurationModel
     {
         /// <summary>
+        /// The sensor specification the sensor was set up from.
+        /// </summary>
+        public string DefaultSpec { get; set; }
+
+        /// <summary>
         /// The name of the <see cref="Properties"/> property.
         /// </summary>
         public const string PropertiesName = "Properties";

@@ -30,7 +30,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal.BatchRul
             {
                 return;
             }
-            if ((targetChannelSubsystem.ModuleModel.DeviceFamily != DeviceFamily.FieldDAQ) || (item.PropertyName != nameof(UModuleChannelSubsystemModel.SampleRateLevel)))
+            if ((targetChannelSubsystem.ModuleModel.DeviceFamily != DeviceFamily.FieldDAQ) || (item.PropertyName != nameof(ChannelSubsystemModel.SampleRateLevel)))
             {
                 return;
             }

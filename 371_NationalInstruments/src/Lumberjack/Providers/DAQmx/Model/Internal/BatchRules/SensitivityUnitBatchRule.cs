@@ -33,7 +33,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal.BatchRul
         protected override void ExecuteScaleModelRule(string propertyName, ScaleModel scaleModel, InputModel inputModel, RangeSensorModel sensorModel)
         {
             // Only apply scaled unit update if sensitivity scale type is selected
-            var sensivityScaleProperty = SearchableHelper.GetChildElements(scaleModel)
+            var sensivityScaleProperty = scaleModel.GetSelfAndDescendantsBreadthFirst()
                 .OfType<SensitivityScalePropertyModel>()
                 .FirstOrDefault();
 

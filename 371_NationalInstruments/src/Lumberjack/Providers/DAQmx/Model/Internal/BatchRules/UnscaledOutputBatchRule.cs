@@ -67,7 +67,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal.BatchRul
             {
                 if (channelModel != null)
                 {
-                    if (item.PropertyName == nameof(FullNameModel.FullName))
+                    if (item.PropertyName == nameof(SubsystemChannel.FullName))
                     {
                         unscaledOutput.UpdateUserAlias(channelModel.FullName);
                     }

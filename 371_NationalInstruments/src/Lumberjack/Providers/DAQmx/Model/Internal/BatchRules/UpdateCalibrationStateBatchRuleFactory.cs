@@ -33,7 +33,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal.BatchRul
             
             // Calibrate the channel unless the calibration sub-state is Restore to Exact Calibration, in which case set the state so
             // the channel is not calibrated.
-            bool calibrated = scaleModel.CalibrationRequestOperation != CalibrationSubState.RestoreToExactCalibration;
+            bool calibrated = scaleModel.CalibrationRequestOperation != CalibrationRequestOperation.RestoreToExactCalibration;
             // Every requested operation except RestoreToExactCalibration leaves the scale
             // Calibrated, so a newly added sub-state counts as calibrated unless it is listed
             // here.
