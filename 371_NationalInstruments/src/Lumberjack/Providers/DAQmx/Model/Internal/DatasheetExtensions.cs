@@ -83,7 +83,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
 
         /// <summary>
         /// The PFI line a digital line doubles as: the line's datasheet entry names its number; a line the datasheet
-        /// gives none, or a source of another line, has none.
+        /// gives none (or no source) has none.
         /// </summary>
         public static bool TryGetPfiLineNumber(this IDatasheet datasheet, string source, out int pfiLineNumber)
         {
