@@ -68,7 +68,7 @@ namespace NationalInstruments.DataManagement.IO
             {
                 // Permission and not-found errors become standard .NET exceptions so callers can
                 // catch them by type. Every other failure goes to ThrowIfError.
-                if (err == RuntimeErrorCode.FilePermissionError)
+                if (err == RuntimeErrorCode.FilePermission)
                 {
                     throw new UnauthorizedAccessException("Unable to open file");
                 }

@@ -327,6 +327,14 @@ namespace NationalInstruments.NativeTarget.Runtime
 
         public void DeflateNativeData(NativeDataType type, IntPtr data) => EntryPoint<TdrDataAction>("NCGDeflateNativeData")(type.TdrPointer, data);
 
+        /// <summary>Releases what a buffer of the type holds and fills it with the type's default data again (the inflate
+        /// entry point 313's TDMS interop loads).</summary>
+        public void ResetToNativeDefaultData(NativeDataType type, IntPtr data)
+        {
+            DeflateNativeData(type, data);
+            EntryPoint<TdrDataAction>("NCGInflateDefaultData")(type.TdrPointer, data);
+        }
+
         public IntPtr DSNewHandle(UIntPtr size) => EntryPoint<NewHandleDelegate>("DSNewHandle")(size);
 
         public void DSDisposeHandle(IntPtr handle) => EntryPoint<PointerAction>("DSDisposeHandle")(handle);

@@ -362,6 +362,10 @@ public enum RuntimeErrorCode
 	InvalidComponentPath = 1763,
 	/// <summary>A runtime callback that must not run on the runtime's UI thread was called there (named by 313's execution target).</summary>
 	NotOnUIThreadMessage = 1764,
+	/// <summary>The TDMS data item whose property was asked for was not found (named by 313's TDMS data provider; the next free code, number not in the tree).</summary>
+	TDMSDataItemWasNotFoundToGetProperty = 1765,
+	/// <summary>Deleting data is not supported for DAQmx data streamed to TDMS (named by 313's TDMS data provider; the next free code, number not in the tree).</summary>
+	TDMSDeleteNotSupportedForDAQmxStreamedData = 1766,
 	/// <summary> The specified type library could not be found in the specified location.</summary>
 	TypeLibraryNotFound = 3002
 }
