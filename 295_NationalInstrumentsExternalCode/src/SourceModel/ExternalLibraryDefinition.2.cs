@@ -260,7 +260,15 @@ namespace NationalInstruments.ExternalCode.SourceModel
         /// <summary>
         /// Represents data as interface to data
         /// </summary>
-        InterfaceToData
+        InterfaceToData,
+
+        /// <summary>
+        /// Named by the conversion's shared library parameter types (133): adapt to a generic array, a generic type
+        /// or a pointer to a generic type; the numbers are not in the tree (the next free values).
+        /// </summary>
+        AdaptToGenericArrayType,
+        AdaptToGenericType,
+        AdaptToGenericPointerType
     }
 
     /// <summary>

@@ -16,7 +16,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
     /// and scroll bars. Its data type is the array of its element's type, with <see cref="Dimensions"/> as rank.
     /// Every property is set in the current transaction.
     /// </summary>
-    public class ArrayViewerModel : PanelControlModel, IArrayModel, IDirectionalControl, ICreateDefaultValueProvider
+    public class ArrayViewerModel : PanelControlModel, IArrayModel, IDirectionalControl, ICreateDefaultValueProvider, IViewElementParent
     {
         private const string ElementName = "ArrayViewer";
 
@@ -111,6 +111,33 @@ namespace NationalInstruments.PanelCommon.SourceModel
             get => ArrayElement;
             set => ArrayElement = (UIModel)value;
         }
+
+        /// <summary>The symbol of <see cref="FirstIndex"/>.</summary>
+        public static readonly PropertySymbol FirstIndexSymbol = ExposePropertySymbol<ArrayViewerModel>(nameof(FirstIndex), null);
+
+        /// <summary>Gets or sets the index of the element shown first (the converted array's scroll position).</summary>
+        public NationalInstruments.DataValues.ArrayElementIndex FirstIndex
+        {
+            get => ImmediateValueOrDefault<NationalInstruments.DataValues.ArrayElementIndex>(FirstIndexSymbol);
+            set => SetOrReplaceImmediateValue(FirstIndexSymbol, value);
+        }
+
+        // As a view parent (the conversion puts the element into the array so): its one child is the element control.
+        System.Collections.Generic.IEnumerable<IViewElement> IViewElementParent.Children => Components.OfType<IViewElement>();
+
+        void IViewElementParent.MoveChild(int newIndex, IViewElement child)
+        {
+        }
+
+        void IViewElementParent.RemoveChild(IViewElement child)
+        {
+            if (child == ArrayElement)
+            {
+                ArrayElement = null;
+            }
+        }
+
+        void IViewElementParent.InsertChild(int index, IViewElement child) => ArrayElement = (UIModel)child;
 
         /// <summary>Gets or sets the array value.</summary>
         public object Value

@@ -83,6 +83,19 @@ namespace NationalInstruments.Core
             }
         }
 
+        /// <summary>
+        /// Gets or sets whether the window's title bar icon (the "Part_TitleBarIcon" of its template) is shown.
+        /// </summary>
+        public bool ShowTitleBarIcon
+        {
+            get { return _showTitleBarIcon; }
+            set
+            {
+                _showTitleBarIcon = value;
+                SetPartVisibility("Part_TitleBarIcon", value);
+            }
+        }
+
         private void SetPartVisibility(string partName, bool visible)
         {
             if (GetTemplateChild(partName) is UIElement part)
@@ -114,6 +127,7 @@ namespace NationalInstruments.Core
             }
             SetPartVisibility("Part_MinimizeButton", _showMinimizeButton);
             SetPartVisibility("Part_MaximizeButton", _showMaximizeButton);
+            SetPartVisibility("Part_TitleBarIcon", _showTitleBarIcon);
         }
 
         private void CloseButtonClicked(object sender, RoutedEventArgs e)
@@ -130,6 +144,7 @@ namespace NationalInstruments.Core
         private bool _showCloseButton = true;
         private bool _showMinimizeButton = true;
         private bool _showMaximizeButton = true;
+        private bool _showTitleBarIcon = true;
         private System.Windows.Controls.Primitives.ButtonBase _closeButton;
         private DialogCloseHandler _closeHandler;
         private object _userState;

@@ -162,5 +162,13 @@ namespace NationalInstruments.Core
 
         // Named by the data-communications type provider (258): no readiness level set, the unset default (a release).
         None = Release,
+
+        // Named by the conversion tool (133): All, the level that admits every other; AllIncomplete, every level up to
+        // incomplete code; Classic and Next, the readiness its two feature set providers are chosen by. Levels of their
+        // own (no declared level is known to mean All, Classic or Next), past every other.
+        All = InitializedFromDefaults + 27,
+        AllIncomplete = Incomplete,
+        Classic = InitializedFromDefaults + 28,
+        Next = InitializedFromDefaults + 29,
     }
 }

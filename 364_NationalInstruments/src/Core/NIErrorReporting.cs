@@ -11,6 +11,19 @@ namespace NationalInstruments.Core
     /// </summary>
     public static class NIErrorReporting
     {
+        /// <summary>The application whose errors are reported, as the conversion wizard's start names it.</summary>
+        public static string ApplicationTitle { get; private set; }
+
+        /// <summary>The readiness the reporting application runs at.</summary>
+        public static string CodeReadiness { get; private set; }
+
+        /// <summary>Names the application whose errors are reported (the conversion wizard's standalone start).</summary>
+        public static void Initialize(string applicationTitle, string codeReadiness)
+        {
+            ApplicationTitle = applicationTitle;
+            CodeReadiness = codeReadiness;
+        }
+
         /// <summary>
         /// Writes a mini dump for the error <paramref name="errorId"/>. Nothing is written in tests or off Windows,
         /// and a failure to write is ignored.

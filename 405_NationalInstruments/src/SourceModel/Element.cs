@@ -862,6 +862,12 @@ namespace NationalInstruments.SourceModel
             }
         }
 
+        /// <summary>
+        /// Gets the rules the element's model runs (<see cref="BatchRules"/>): the conversion finds its own rule on a
+        /// converted VI among them.
+        /// </summary>
+        public IReadOnlyList<ModelBatchRule> ActiveBatchRules => BatchRules;
+
         private IReadOnlyList<ModelBatchRule> _batchRules;
         private bool _factoryBatchRulesAdded;
 

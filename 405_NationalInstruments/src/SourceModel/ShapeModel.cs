@@ -17,6 +17,16 @@ namespace NationalInstruments.SourceModel
         /// <summary>The brush of the shape's outline; none draws no outline.</summary>
         public static readonly PropertySymbol StrokeSymbol = ExposePropertySymbol<ShapeModel>(nameof(Stroke), null);
 
+        /// <summary>The symbol of <see cref="StrokeThickness"/>.</summary>
+        public static readonly PropertySymbol StrokeThicknessSymbol = ExposePropertySymbol<ShapeModel>(nameof(StrokeThickness), 1f);
+
+        /// <summary>Gets or sets the width of the outline (the conversion's frame decorations set it).</summary>
+        public float StrokeThickness
+        {
+            get => ImmediateValueOrDefault<float>(StrokeThicknessSymbol);
+            set => SetOrReplaceImmediateValue(StrokeThicknessSymbol, value);
+        }
+
         /// <summary>Gets or sets the brush the shape is filled with.</summary>
         public SMBrush Fill
         {

@@ -385,7 +385,7 @@ namespace NationalInstruments.Conversion.Classic
             }
 
             // Without startup info, the host is composed from no extra component locations.
-            var compositionLocations = ConversionWizardHelpers.ProductStartupInfo?.ComponentPaths ??
+            var compositionLocations = (ConversionWizardHelpers.ProductStartupInfo?.CreateFeatureSet() as ApplicationFeatureSet)?.ComponentPaths ??
                 Enumerable.Empty<ComponentLocation>();
 
             var compositionHost = CompositionHost.InitializeNewHost(featureSet, compositionLocations);
@@ -404,7 +404,7 @@ namespace NationalInstruments.Conversion.Classic
         internal static void DisableNewProjectPackageDiscovery(ICompositionHost host)
         {
             foreach (var packageParticipant in
-                host.GetSharedExportedValues<IProjectCreationParticipant>().OfType<PackageDiscoveryProjectCreationParticipant>())
+                host.GetSharedExportedValues<IProjectCreationParticipant>().OfType<NationalInstruments.ComponentEditor.Design.PackageDiscoveryProjectCreationParticipant>())
             {
                 // This stops newly created projects from installing the latest packages during
                 // conversion.

@@ -213,14 +213,15 @@ namespace NationalInstruments.Conversion.Classic
             }
 
             /// <summary>
-            /// Test code gets a permissive licensing provider; everything else uses the base
-            /// provider.
+            /// Test code and everything else use the base provider.
             /// </summary>
             public override ILicensingProvider CreateLicensingProvider()
             {
                 if (GlobalTestingState.IsInTestCode)
                 {
-                    var licensingProvider = new PermissiveLicensingProvider();
+                    // No permissive provider is written (it would pass the licence check): test code runs behind the
+                    // product's own provider too.
+                    var licensingProvider = base.CreateLicensingProvider();
                     return licensingProvider;
                 }
                 else

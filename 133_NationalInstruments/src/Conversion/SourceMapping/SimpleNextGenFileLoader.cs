@@ -52,7 +52,7 @@ namespace NationalInstruments.Conversion.SourceMapping
 
             // Prefers the native target and falls back to the active target when none is found.
             var platform = _project.FindNativeTarget() ?? _project.ActiveTarget;
-            var defaultBuildSpec = DefaultComponentHelpers.GetOrCreateDefaultBuildSpec(platform);
+            var defaultBuildSpec = NationalInstruments.ComponentEditor.SourceModel.DefaultComponentHelpers.GetOrCreateDefaultBuildSpec(platform);
             // Definitions are resolved in the default build spec's parent scope.
             _scope = defaultBuildSpec.ParentScope;
         }

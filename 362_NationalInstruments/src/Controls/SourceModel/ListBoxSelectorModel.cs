@@ -94,6 +94,20 @@ using NationalInstruments.Core;
         }
 
         /// <summary>
+        /// The symbol of <see cref="HorizontalGridLineVisibility"/> (named by the conversion's list box, 133).
+        /// </summary>
+        public static readonly PropertySymbol HorizontalGridLineVisibilitySymbol = ExposePropertySymbol<ListBoxSelectorModel>(nameof(HorizontalGridLineVisibility), System.Windows.Visibility.Visible);
+
+        /// <summary>
+        /// Gets or sets whether the lines between the list box's rows show.
+        /// </summary>
+        public System.Windows.Visibility HorizontalGridLineVisibility
+        {
+            get => ImmediateValueOrDefault<System.Windows.Visibility>(HorizontalGridLineVisibilitySymbol);
+            set => SetOrReplaceImmediateValue(HorizontalGridLineVisibilitySymbol, value);
+        }
+
+        /// <summary>
         /// Gets a new instance of <see cref="ListBoxSelectorModel"/>.
         /// </summary>
         [XmlParserFactoryMethod(ListBoxModelName, FrontPanelNamespaceSchema.ParsableNamespaceName)]

@@ -186,7 +186,7 @@ namespace NationalInstruments.Conversion.Classic.ConversionWizard
                 ConversionIdUrlResources.GeneralLink);
 
             NationalInstruments.Core.LaunchProductWebRequestHelpers.LaunchProductWebRequest(
-                ConversionWizardHelpers.FeatureSet, link);
+                ConversionData.ConversionTask?.Host, link);
         }
 
         /// <summary>

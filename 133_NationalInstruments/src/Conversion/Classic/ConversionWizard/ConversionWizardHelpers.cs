@@ -56,7 +56,7 @@ namespace NationalInstruments.Conversion.Classic.ConversionWizard
       }
       internal static Version GetProductVersion()
       {
-         return ProductStartupInfo?.ApplicationVersion;
+         return ProductStartupInfo?.CreateFeatureSet().ApplicationVersion;
       }
       private static string GetProductMajorMinorVersion()
       {

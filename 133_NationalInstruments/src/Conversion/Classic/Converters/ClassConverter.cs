@@ -387,7 +387,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
             var accessScope = FromAccessScope(member.Scope);
 
             // If Friends&Community is set and the FF to use it is disabled, mimic LV24, and make Friends&Community act like a Public.
-            if (accessScope == NIAccessScope.Community && !MocCommonFeatureToggles.IsFriendsAndCommunityAccessScopeEnabled)
+            if (accessScope == NIAccessScope.Community && !NationalInstruments.FeatureToggles.MocCommonFeatureToggles.IsFriendsAndCommunityAccessScopeEnabled)
             {
                 accessScope = NIAccessScope.Public;
                 _errorLog.LogMessage(ConversionMessageFactory.CommunityAccessScopeNotSupported(memberName.ToString()));

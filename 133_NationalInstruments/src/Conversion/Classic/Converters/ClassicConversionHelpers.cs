@@ -1920,9 +1920,9 @@ namespace NationalInstruments.Conversion.Classic.Converters
 
         public static IActiveTransaction BeginConversionTransaction(this ITransactionManager transactionManager, string description, TransactionPurpose transactionType = TransactionPurpose.User)
         {
-            // Restricted hierarchy locking and the conversion tag mark these edits as coming from
-            // conversion.
-            IActiveTransaction activeTransaction = transactionManager.BeginTransaction(description, transactionType, HierarchyLockingStrategy.Restricted);
+            // The conversion tag marks these edits as coming from conversion (405's transactions take no locking
+            // strategy).
+            IActiveTransaction activeTransaction = transactionManager.BeginTransaction(description, transactionType);
             activeTransaction.AddTag(new ConversionTag());
             return activeTransaction;
         }
@@ -2919,7 +2919,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
             }
 
             //Do the size adjustment to accomodate any terminals that might not fit within the bounds of the original node.
-            nextgenPlaceholderNode.EnsureView(EnsureViewHints.GuidelineAdjustment);
+            nextgenPlaceholderNode.EnsureView(EnsureViewHints.ForceLayout);
         }
 
         /// <summary>
@@ -3168,7 +3168,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
 
         internal static ConversionMessagesBatchRule GetConversionBatchRuleForCleaningConversionMessages(this NationalInstruments.VI.SourceModel.VirtualInstrument convertedVI)
         {
-            return convertedVI.RuleRegistrar.ActiveBatchRules.OfType<ConversionMessagesBatchRule>().FirstOrDefault();
+            return convertedVI.ActiveBatchRules.OfType<ConversionMessagesBatchRule>().FirstOrDefault();
         }
 
         /// <summary>

@@ -121,12 +121,12 @@ namespace NationalInstruments.Conversion.Classic.Converters
         {
             try
             {
-                AdvanceEntryToAddingProject();
-                AddFileReference(target);
+                ConversionEntry.AdvancePhase(ConversionPhase.AddingToProject);
+                CreateFileReferenceAsync(target).Wait();
             }
             catch (Exception ex) when (ExceptionHelper.ShouldExceptionBeCaught(ex))
             {
-                AbortFromErrorAddingFileToProject(ex);
+                ConversionEntry.AbortOnUnexpectedError(ex);
             }
         }
 

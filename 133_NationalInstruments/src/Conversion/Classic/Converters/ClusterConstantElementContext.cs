@@ -35,7 +35,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
                                              Literal literal, DataDisplay dataDisplay)
         {
             var clusterElement = ParentConstantContainerContext.ContainerConstantElement as ClusterLiteral;
-            StdCluster parentCluster = GetVisualParentAsCluster(dataDisplay);
+            StdCluster parentCluster = ClassicConversionHelpers.GetVisualParentAsCluster(dataDisplay);
             // When the parent is not a cluster literal or there is no visual parent cluster,
             // nothing is added and the literal stays detached.
             if (clusterElement != null && parentCluster != null)

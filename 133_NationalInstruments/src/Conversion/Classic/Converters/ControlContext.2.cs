@@ -542,6 +542,16 @@ namespace NationalInstruments.Conversion.Classic.Converters
         }
 
         /// <summary>
+        /// Adds a node that already has its place (the property node converter's merge and reference nodes) at its own
+        /// bounds.
+        /// </summary>
+        public void AddNode<T>(T newNode)
+            where T : NationalInstruments.SourceModel.Node
+        {
+            AddNode(newNode, new Rectangle((int)newNode.Left, (int)newNode.Top, (int)newNode.Width, (int)newNode.Height));
+        }
+
+        /// <summary>
         /// Adds the given NodeType to the current Diagram/BlockDiagram.
         /// Use method if the caller has a expressly generated its own type of Node.
         /// </summary>

@@ -59,9 +59,9 @@ namespace NationalInstruments.Conversion.Classic.Converters
             // scan; the last assignment is the one kept.
             _installedPackagesTask = _installedPackagesTask ?? Task.Run<AbstractedPackageReference[]>(() =>
             {
-                // The scan covers both the Global and OS search locations and is materialized into
-                // an array so repeated queries do not enumerate the locator again.
-                return host.GetSharedExportedValue<IPackageLocator>().GetInstalledPackages(PackageSearchLocation.Global | PackageSearchLocation.OS).ToArray();
+                // The scan covers every search location (the global and system-wide ones among them) and is
+                // materialized into an array so repeated queries do not enumerate the locator again.
+                return host.GetSharedExportedValue<IPackageLocator>().GetInstalledPackages(PackageSearchLocation.All).ToArray();
             });
 
             return _installedPackagesTask;

@@ -143,7 +143,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         {
             get
             {
-                return ModesPaletteDocumentType.ModelDefinitionType;
+                return (NationalInstruments.Core.BindingKeyword)NationalInstruments.SourceModel.ModesPaletteDocumentType.ModelDefinitionTypeString;
             }
         }
     }

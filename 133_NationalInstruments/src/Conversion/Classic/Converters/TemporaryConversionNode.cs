@@ -29,11 +29,10 @@ namespace NationalInstruments.Conversion.Classic.Converters
 
             // Both hotspots sit at the node origin, so the incoming and outgoing wire ends meet at
             // one point and can be joined without a visible jog.
+            // The node owns the two terminals it lists when it is attached (405 owns a computed component so).
             _inTerminal.Hotspot = new SMPoint(0f, 0f);
-            _inTerminal.Owner = this;
 
             _outTerminal.Hotspot = new SMPoint(0, 0);
-            _outTerminal.Owner = this;
         }
 
         /// <summary>

@@ -151,7 +151,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
             {
                 // Only a node with a link reports a dependency. The linked VI must be available at
                 // compile time in the same MoC, so that its signature can be resolved.
-                LinkRefs.IUseToVIBaseLinkRef conditionalLink = Linkref;
+                NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage.LinkRefs.IUseToVIBaseLinkRef conditionalLink = Linkref;
                 if (conditionalLink != null)
                 {
                     yield return new TargetedDependency(conditionalLink.Path,
@@ -193,7 +193,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                     // Otherwise a placeholder is inserted and a not-supported message is logged.
                     if (VIFeatureToggles.IsOpenVIReferenceNodeInPaletteEnabled)
                     {
-                        await CreateCallByReferenceAsync(context, CallByReferenceStyles.Fork);
+                        await CreateCallByReferenceAsync(context, CallByReferenceStyles.ForkNode);
                         break;
                     }
                     ReplaceWithPlaceholderNode(context, ClassicNodeResources.StartAsynchronousCall, ConversionMessageFactory.NodeNotSupported(ClassicNodeResources.StartAsynchronousCall));
@@ -203,7 +203,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                     // toggle is off, the wait form becomes a placeholder.
                     if (VIFeatureToggles.IsOpenVIReferenceNodeInPaletteEnabled)
                     {
-                        await CreateCallByReferenceAsync(context, CallByReferenceStyles.Wait);
+                        await CreateCallByReferenceAsync(context, CallByReferenceStyles.JoinNode);
                         break;
                     }
                     ReplaceWithPlaceholderNode(context, ClassicNodeResources.WaitOnAsynchronousCall, ConversionMessageFactory.NodeNotSupported(ClassicNodeResources.WaitOnAsynchronousCall));
@@ -220,7 +220,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
             switch (conversionInfo.InstrumentUseCoreConversionStrategy)
             {
                 case InstrumentUseCoreConversionStrategy.BuiltInFunctionConversion:
-                    await this.ConvertToBuiltInFunctionAsync(context, conversionInfo.MappingTarget as FileQualifiedNameTarget);
+                    await this.ConvertToBuiltInFunctionAsync(context, conversionInfo.MappingTarget as NationalInstruments.Conversion.SourceMapping.FileQualifiedNameTarget);
                     break;
                 case InstrumentUseCoreConversionStrategy.PlaceholderConversion:
                     // For a placeholder, the missing-VI reason picks the logged message.
@@ -228,7 +228,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                     CreatePlaceholder(context, placeholderMessage);
                     break;
                 case InstrumentUseCoreConversionStrategy.ToXNameNodeConversion:
-                    this.ConvertToNodeWithXName(context, conversionInfo.MappingTarget as NodeNameTarget);
+                    this.ConvertToNodeWithXName(context, conversionInfo.MappingTarget as NationalInstruments.Conversion.SourceMapping.NodeNameTarget);
                     break;
                 case InstrumentUseCoreConversionStrategy.StandardMethodCall:
                     await ConvertToStandardMethodCallAsync(context);
@@ -365,7 +365,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
             var errorConstant =
                 await
                     context.VirtualInstrument.CreateLiteralAsync(DataTypes.SolvaNia.Error,
-                        DataTypes.SolvaNia.Error.CreateDefaultValue());
+                        NationalInstruments.DataTypes.ValriTorDefaultDataExtensions.CreateDefaultValue(DataTypes.SolvaNia.Error));
             context.VirtualInstrument.CommitAndBeginNewTransaction();
 
             context.VirtualInstrument.AddNode(errorConstant, new Rectangle(0, 0, Bounds.Width, Bounds.Height));
@@ -378,7 +378,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
         {
             // The reference type must be converted before the node is configured, because it sets
             // the new node's reference-in data type.
-            ReferenceType referenceInType =
+            var referenceInType =
                 await
                     ClassicConversionHelpers.ConvertTypeAsync(context.ClassicConverter.ConversionEntry,
                         ReferenceInTerminal.Controller.Type);
@@ -389,7 +389,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
             // The data type is set before LayoutMethodCall, so the layout can use the reference
             // type.
             callByReference.ReferenceInTerminal.DataType = referenceInType.ConvertedType;
-            callByReference.LayoutMethodCall();
+            callByReference.LayoutMethodCall(MethodCallSignatureChangeReason.Initialization);
             // The join timeout is copied for every style, including styles that are not the wait
             // form.
             callByReference.WaitOnAsynchronousTimeoutInMilliseconds = JoinTimeout;
@@ -414,7 +414,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
             foreach (Terminal cgTerminal in methodCallTerminals.Where(t => !String.IsNullOrEmpty(t.TerminalName)))
             {
                 WireableTerminal callByReferenceTerminal =
-                    callByReference.Terminals.FirstOrDefault(
+                    (WireableTerminal)callByReference.Terminals.FirstOrDefault(
                         t => callByReference.GetUserVisibleTerminalName(t).Equals(cgTerminal.TerminalName));
 
                 if (null != callByReferenceTerminal)

@@ -177,7 +177,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                // This requires CommentSelInfoArray to hold at least as many entries as there are
                // frames, otherwise ElementAt throws. A null expression yields an empty condition.
                ExpressionNode expression = CommentSelInfoArray.ElementAt(i).ExpressionRoot;
-               disableCondition = new DisableCondition(expression != null ? expression.ToNextGenExpression() : string.Empty);
+               disableCondition = new DisableCondition(expression != null ? expression.ToNextGenExpression(false) : string.Empty);
             }
             diagram.AddCondition(disableCondition);
          }

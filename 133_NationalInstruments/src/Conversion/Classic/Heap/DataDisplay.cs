@@ -163,7 +163,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
         /// <inheritdoc />
         protected override void ReplaceWithPlaceholder(BasicObjectConversionContext context, string originalName, ConversionMessage replacementMessage)
         {
-            ClassicConversionHelpers.AddDummyPlaceholderNode(context, Bounds, (Owner as DataController).Terminals, originalName, replacementMessage, isPolluting: false);
+            ClassicConversionHelpers.AddDummyPlaceholderNode(context, Bounds, (Owner as DataController).Terminals, originalName, replacementMessage, false);
         }
 
         internal override async Task DoPostTraversalAsync(BasicObjectConversionContext context)
@@ -676,7 +676,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
             if (literal != null)
             {
                 // The path check uses the original classic Type, not the converted one.
-                if (ClassicConversionHelpers.ContainsType<PathType>(this.Type))
+                if (ClassicConversionHelpers.ContainsType<NationalInstruments.Conversion.Classic.Types.PathType>(this.Type))
                 {
                     context.ErrorLog.LogMessage(ConversionMessageFactory.PathMayNeedToBeUpdated(ClassicNodeResources.PathConstant));
                 }

@@ -483,7 +483,11 @@ namespace NationalInstruments.Conversion.Classic.Heap
         Pattern6x4x4x6 = 4834,
         Pattern4834 = 4834,
         Pattern8x6x6x8 = 4835,
-        Pattern4835 = 4835
+        Pattern4835 = 4835,
+        // Named by the API migration's size check; the numbers are not in the tree: the next free values.
+        LVVariousAsymertical = 4836,
+        LVVariousAsyhorzleft = 4837,
+        LVVariousAsyhorzright = 4838,
     }
     /// <summary>
     /// Heap class numbers that are shared across several properties. These are plain ints, not
@@ -747,7 +751,11 @@ namespace NationalInstruments.Conversion.Classic.Heap
         /// A stored value that matches no member casts to an unnamed DecorationStyle, with no error
         /// raised.
         /// </summary>
-        RecessedFrameSystem = -303
+        RecessedFrameSystem = -303,
+        // Named by the cosmetic converter; the numbers are not in the tree: the next free values.
+        RecessedFrameUser = 1,
+        RecessedFrameVI = 2,
+        FrameShadow = 3,
     }
 
     /// <summary>
@@ -765,7 +773,14 @@ namespace NationalInstruments.Conversion.Classic.Heap
         /// Values run from 0 to 3 with no gaps. Anything larger read from a file is outside the
         /// enum.
         /// </summary>
-        AnyMocMatchingTarget = 3
+        AnyMocMatchingTarget = 3,
+
+        /// <summary>
+        /// Named by the converters (UseExtension: the target file's extension decides; ClassicLibrary: a dependency on
+        /// the classic library); their numbers are not in the tree: the next free values.
+        /// </summary>
+        UseExtension = 4,
+        ClassicLibrary = 5
     }
 
 }

@@ -624,34 +624,20 @@ namespace NationalInstruments.Conversion.Classic.Heap
 
         internal override async Task DoPostTraversalAsync(BasicObjectConversionContext context)
         {
-            var transaction = CreateConversionTransactionScope(context);
-
             MethodCall methodCall = await ConvertToMethodCall(context);
             if (methodCall == null)
             {
                 return;
             }
 
-            // This registers the node before terminal mapping and variant converters run, because
-            // they read it from the converter context.
-            context.CurrentDocumentConverter.Context.Add(Constants.Contexts.MethodCall, this);
+            // The converter context registration, link replacement and file-variant converters of the newer
+            // converter framework stand in no part: the call's terminals are mapped and its library location updated.
             MapTerminals(context, methodCall);
 
-            ReplaceLinks(context, this.FindAllLinkRefs<NodeToExternalFuncLinkRef>());
-
-            foreach (var variantConverter in context.BasicObjectConverter.GetConverters<FileVariantConverterAttribute>())
-            {
-                variantConverter.ConvertElement(context, context.CurrentDocumentConverter.Context,
-                    context.Results.GetTargetElement(this), this);
-            }
-
-            // This assumes the target element is a NativeMethodCall whose selected target is a
-            // NativeMethodCallTargetBuilder. Both casts throw otherwise.
-            await UpdateToNewLibraryLocationAsync(context, context.Results.GetTargetElement<NationalInstruments.VI.SourceModel.NativeMethodCall>(this),
-                (NativeMethodCallTargetBuilder) ((NationalInstruments.VI.SourceModel.NativeMethodCall) context.Results.GetTargetElement(this))
-                .SelectedCallTargetAs<NativeMethodCallTargetBuilder>());
-
-            transaction.Dispose();
+            // This assumes the method call is a NativeMethodCall; the cast throws otherwise. Its target is described
+            // by the builder this node's settings make.
+            await UpdateToNewLibraryLocationAsync(context, (NationalInstruments.VI.SourceModel.NativeMethodCall)methodCall,
+                CreateNativeMethodCallBuilderFromExternalFunction(context));
         }
 
         public async Task<MethodCall> ConvertToMethodCall(BasicObjectConversionContext context)

@@ -671,6 +671,13 @@ namespace NationalInstruments.Conversion.Classic.Heap
     /// Codes 628 to 630, 632 and 633 have no member, and casting them gives an unnamed enum value.
     /// </summary>
     DecomposeMapValueMapDCO = 631,
-    PythonShouldMarshalToNumPySetting = 634
+    PythonShouldMarshalToNumPySetting = 634,
+    // Named by heap classes (CommentSelectorInfo, ExpressionInfo, KeyMapElement, StdPath, SubLabel); their codes are
+    // not in the tree: the next free values.
+    RawCondition = 635,
+    Zero = 636,
+    VK = 637,
+    OwningDiagram = 638,
+    SubRect = 639
   }
 }

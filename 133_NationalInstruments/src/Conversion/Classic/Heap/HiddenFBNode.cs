@@ -194,7 +194,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                                            !inputTypeConversionResult.ConvertedType.IsArray());
 
             // Add a select node diagram output of the tunnels. This node will determine whether the feedback is delivered or the loop is initialized
-            Select nextGenSelect = context.VirtualInstrument.CreateNode<Select>();
+            var nextGenSelect = context.VirtualInstrument.CreateNode<NationalInstruments.VI.SourceModel.Select>();
             context.VirtualInstrument.AddNode(nextGenSelect, Bounds, null);
             // In the loop-initializer case the select output takes over the old output mapping.
             // That is why the direct output mapping, and the coerce step, are only done in the
@@ -223,7 +223,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
             // Support an optional enable terminal by using a select function to control the flow of the terminal
             if (nextGenNode.EnableTerminalVisible)
             {
-                Select select = context.VirtualInstrument.CreateNode<Select>();
+                var select = context.VirtualInstrument.CreateNode<NationalInstruments.VI.SourceModel.Select>();
                 context.VirtualInstrument.AddNode(select, Bounds, null);
                 context.VirtualInstrument.CurrentDiagram.WireWithin(nextGenNode.EnableTerminal, select.SelectTerminal);
                 context.VirtualInstrument.CurrentDiagram.WireWithin(incrementNode.InputTerminal, select.FalseValueTerminal);
@@ -296,7 +296,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                 StackedStructure stackedStructure = currentStructure as StackedStructure;
                 if (loop != null)
                 {
-                    RightShiftRegister shiftRegister = loop.MakeShiftRegisters();
+                    var shiftRegister = loop.MakeShiftRegisters();
                     currentDiagram.WireWithin(leftTerminal, shiftRegister.LeftShiftRegister.InnerTerminal);
                     currentDiagram.WireWithin(rightTerminal, shiftRegister.InnerTerminal);
 

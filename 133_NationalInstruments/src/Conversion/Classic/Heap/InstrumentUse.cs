@@ -288,8 +288,8 @@ var subVIEntry = GetSubVIConversionEntry(callerEntry, instrumentUse);
 // A callee in the caller's own package only needs linking; one elsewhere must be compiled to a
 // diagram first. A null entry compares its package as null.
 var convertMode = (subVIEntry?.PrimaryPackage == callerEntry.PrimaryPackage)
-? ConversionPhase.Link
-: ConversionPhase.CompileToDiagram;
+? ConversionPhase.ConvertedSignature
+: ConversionPhase.Converted;
 return new ConversionEntryMethodCallResolution(context, instrumentUse, subVIEntry) { DomainName = DomainName }
 .CreateMethodCallAsync(() =>
 {

@@ -113,8 +113,8 @@ namespace NationalInstruments.Conversion.Classic.Heap
                 // The first four invoke node terminals are positional: reference in, reference
                 // out, error in, error out, in that order. Reordering them would cross-wire the
                 // reference and error lines.
-                context.TerminalMapping.CreateTerminalMapping(invokeNode.Terminals[0], automationNode.ReferenceInTerminal);
-                context.TerminalMapping.CreateTerminalMapping(invokeNode.Terminals[1], automationNode.ReferenceOutTerminal);
+                context.TerminalMapping.CreateTerminalMapping(invokeNode.Terminals[0], automationNode.RefnumInTerminal);
+                context.TerminalMapping.CreateTerminalMapping(invokeNode.Terminals[1], automationNode.RefnumOutTerminal);
                 context.TerminalMapping.CreateTerminalMapping(invokeNode.Terminals[2], automationNode.ErrorInTerminal);
                 context.TerminalMapping.CreateTerminalMapping(invokeNode.Terminals[3], automationNode.ErrorOutTerminal);
 
@@ -191,7 +191,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
             {
                 var mutation = _compatibilityVITarget.Mutation as NodeMutation;
                 var inlineConverter = new NationalInstruments.Restricted.Conversion.Classic.Converters.VIInlining.InlineVIConverter(invokeNode.MethodName, _compatibilityVITarget);
-                await inlineConverter.TryConvertAsync(context, nodeToConvert: invokeNode, terminalMapper: mutation != null ? new NodeMutationTerminalMapperByName(invokeNode, mutation) : null, deleteOriginalNode: true);
+                await inlineConverter.TryConvertAsync(context, invokeNode, mutation != null ? new NodeMutationTerminalMapperByName(invokeNode, mutation) : null, replaceWithPlaceholderOnError: true);
             }
         }
 

@@ -120,7 +120,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
             {
                 if (this.Attachment != null || this.PartID == PartID.SubdiagramLabel)
                 {
-                    var comment = context.VirtualInstrument.CreateDecoration<Comment>();
+                    var comment = context.VirtualInstrument.CreateDecoration<NationalInstruments.MocCommon.SourceModel.Comment>();
                     comment.Text = this.Text != null ? this.Text.Value : string.Empty;
                     // SizeToText is turned off only when both the self-display and
                     // independent-objects bits are clear.

@@ -10,7 +10,7 @@ using IControlContext = NationalInstruments.Conversion.Classic.Converters.IContr
 using NumericTextBoxModel = NationalInstruments.Controls.SourceModel.NumericTextBoxModel;
 using ListBoxSelectorModel = NationalInstruments.Controls.SourceModel.ListBoxSelectorModel;
 using ListBoxSelectorInfoModel = NationalInstruments.Controls.SourceModel.ListBoxSelectorInfoModel;
-using SMListBoxSelectionMode = NationalInstruments.Controls.SourceModel.SMListBoxSelectionMode;
+using SMListBoxSelectionMode = NationalInstruments.Controls.ListBoxSelectionMode;
 using System;
 using System.Linq;
 using System.Windows;
@@ -116,12 +116,12 @@ namespace NationalInstruments.Conversion.Classic.Heap
                     if (multipleSelection)
                     {
                         listBoxSelectorModel.SelectionMode = selectionAllowed ?
-                            SMListBoxSelectionMode.Any : SMListBoxSelectionMode.OneOrMore;
+                            SMListBoxSelectionMode.AllowEmptyMultipleSelection : SMListBoxSelectionMode.MultipleSelection;
                     }
                     else
                     {
                         listBoxSelectorModel.SelectionMode = selectionAllowed ?
-                            SMListBoxSelectionMode.ZeroOrOne : SMListBoxSelectionMode.One;
+                            SMListBoxSelectionMode.AllowEmptySelection : SMListBoxSelectionMode.SingleSelection;
                     }
 
                     // get the shape of the data from the node, don't just use it for multiple selection

@@ -201,7 +201,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
             // ContainsType checks nested types too, so a cluster holding both a string and a path
             // is not reported.
             if (pathTerminal != null && pathTerminal.IsValid && pathTerminal.Controller.Type.ContainsType<StringType>() && 
-                !pathTerminal.Controller.Type.ContainsType<PathType>() && pathTerminal.OwnerSignal != null)
+                !pathTerminal.Controller.Type.ContainsType<NationalInstruments.Conversion.Classic.Types.PathType>() && pathTerminal.OwnerSignal != null)
             {
                 context.ErrorLog.LogMessage(ConversionMessageFactory.StringUsedAsPathMayNeedToBeUpdated(this.PrimitiveId.ToString()));
             }

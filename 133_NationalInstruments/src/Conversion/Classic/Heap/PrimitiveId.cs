@@ -639,5 +639,16 @@ namespace NationalInstruments.Conversion.Classic.Heap
         GetControlValuesByIndex = 24204,
         OpenPythonSession = 24206,
         ClosePythonSession = 24207,
+        // Named by the node helper's primitive table; the numbers are not in the tree: the next free values.
+        WaveformAdd = 24208,
+        WaveformSubtract = 24209,
+        WaveformMultiply = 24210,
+        WaveformDivide = 24211,
+        RefToSession = 24212,
+        NoWireingACE1 = 24213,
+        NoWireingACE2 = 24214,
+        NoWireingACE3 = 24215,
+        ToDoublePrecisionComplex1D = 24216,
+        ToDoublePrecisionFloat1D = 24217,
     }
 }

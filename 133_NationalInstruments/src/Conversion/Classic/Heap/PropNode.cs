@@ -135,9 +135,9 @@ namespace NationalInstruments.Conversion.Classic.Heap
         /// and error in/out, in that order. It assumes the controller is a PropItem whose first
         /// list entry is a PropItemInfo.
         /// </summary>
-        internal PlaceholderNode CreatePlaceholderForAccessor(BasicObjectConversionContext context, Terminal accessorTerminal)
+        internal NationalInstruments.MocCommon.SourceModel.PlaceholderNode CreatePlaceholderForAccessor(BasicObjectConversionContext context, Terminal accessorTerminal)
         {
-            PlaceholderNode placeHolderNode = context.VirtualInstrument.CreateNode<PlaceholderNode>();
+            var placeHolderNode = context.VirtualInstrument.CreateNode<NationalInstruments.MocCommon.SourceModel.PlaceholderNode>();
             // An empty rectangle is used here because EnsureView below lays out the node.
             context.VirtualInstrument.AddNode(placeHolderNode, new Rectangle(), null);
 
@@ -163,7 +163,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
             AddTerminalToPlaceholderNode(placeHolderNode, SolvaNia.Error, "error in", NationalInstruments.SourceModel.Direction.Input);
             AddTerminalToPlaceholderNode(placeHolderNode, SolvaNia.Error, "error out", NationalInstruments.SourceModel.Direction.Output);
 
-            placeHolderNode.EnsureView(SourceModel.EnsureViewHints.ComputeLayout);
+            placeHolderNode.EnsureView(SourceModel.EnsureViewHints.ForceLayout);
 
             return placeHolderNode;
         }
@@ -171,9 +171,10 @@ namespace NationalInstruments.Conversion.Classic.Heap
         /// Each terminal has its hotspot set to the empty point, so the placement is left to the
         /// layout computed afterwards.
         /// </summary>
-        static void AddTerminalToPlaceholderNode(PlaceholderNode nextgenPlaceholderNode, ValriTor newType, string terminalName, NationalInstruments.SourceModel.Direction direction)
+        static void AddTerminalToPlaceholderNode(NationalInstruments.MocCommon.SourceModel.PlaceholderNode nextgenPlaceholderNode, ValriTor newType, string terminalName, NationalInstruments.SourceModel.Direction direction)
         {
-            var terminal = nextgenPlaceholderNode.AddTerminal(terminalName);
+            var terminal = new NationalInstruments.SourceModel.NodeTerminal(direction, newType, terminalName);
+            nextgenPlaceholderNode.AddTerminal(terminal);
             terminal.Hotspot = Core.SMPoint.Empty;
             terminal.Direction = direction;
             terminal.DataType = newType;

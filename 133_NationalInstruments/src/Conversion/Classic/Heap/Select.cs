@@ -747,7 +747,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                     // Each enum member's value equals its diagram index, for example "Case 2" = 2.
                     // This is why GetDataRangesForDiagram can label diagram i with the single
                     // value i.
-                    enumBuilder.DefineEnumerationMember(string.Format("Case {0}", diagramIndex), diagramIndex);
+                    enumBuilder.DefineEnumerationMember(string.Format("Case {0}", diagramIndex), (uint)diagramIndex);
                     // No-error ranges are left out here because the no-error path is served by the
                     // outer "false" case, not by the inner error-code structure.
                     var dataRanges = int32Ranges.Where(r => r.DiagramIndex == diagramIndex && !IsNoErrorRange(r))
@@ -831,7 +831,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                 // give the translation structure an auto-arrange "original position to the left of the original select"
                 var translationCaseStructureDest = new Rectangle(_selectBounds.X - 2, _selectBounds.Y + (_selectBounds.Height / 2), 2, 2);
                 context.AutoLayoutContext.AddOrUpdateOriginalBoundsMapping(this._enumTranslationCaseStructure.Identifier, translationCaseStructureDest);
-                this._enumTranslationOutput = ClassicConversionHelpers.CreateTunnel<CaseTunnel>(this._enumTranslationCaseStructure, indicatorOnly: true);
+                this._enumTranslationOutput = ClassicConversionHelpers.CreateTunnel<CaseTunnel>(this._enumTranslationCaseStructure, output: true);
 
                 if (hasNoErrorCase)
                 {
@@ -874,7 +874,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
 
                 errorDiagram.AddChild(selectErrorInnerCaseStructure);
 
-                var innerTunnel = ClassicConversionHelpers.CreateTunnel<CaseTunnel>(selectErrorInnerCaseStructure, indicatorOnly: true);
+                var innerTunnel = ClassicConversionHelpers.CreateTunnel<CaseTunnel>(selectErrorInnerCaseStructure, output: true);
                 // The inner structure's output feeds the error diagram's side of the translation
                 // output tunnel. Its value is the enum value chosen by the error code.
                 errorDiagram.WireWithin(innerTunnel.OuterTerminal, this._enumTranslationOutput.GetTerminalInDiagram(errorDiagram));
@@ -912,7 +912,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
 
                 // This pass-through tunnel carries the original error value into every case of the
                 // converted structure. The classic selector's inner terminals are mapped to it.
-                var innerTunnel = ClassicConversionHelpers.CreateTunnel<CaseTunnel>(convertedCaseStructure, indicatorOnly: false);
+                var innerTunnel = ClassicConversionHelpers.CreateTunnel<CaseTunnel>(convertedCaseStructure, output: false);
                 convertedCaseStructure.OwningDiagram.WireWithin(this._enumTranslationCaseStructure.Selector.OuterTerminal, innerTunnel.OuterTerminal);
 
                 // The classic selector input maps to the translation selector, and its per-case

@@ -11,5 +11,9 @@ namespace NationalInstruments.Conversion.Classic.Reporting
         NotConverted,
         FrontPanel,
         Palette,
+        // Named by the usage data writer; the numbers are not in the tree: the next free values.
+        BrokenConnection,
+        MissingConnection,
+        IncompatibleType,
     }
 }

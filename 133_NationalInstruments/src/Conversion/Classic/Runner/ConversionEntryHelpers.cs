@@ -18,6 +18,7 @@ using NationalInstruments.VI;
 using System.Diagnostics.CodeAnalysis;
 using NationalInstruments.Composition;
 using NationalInstruments.Conversion.Classic.FileTypes.Common;
+using NationalInstruments.Conversion.Classic.FileTypes.ClassFiles;
 using LongPathDirectory = NationalInstruments.Core.IO.LongPathDirectory;
 
 namespace NationalInstruments.Conversion.Classic.Runner
@@ -144,7 +145,7 @@ namespace NationalInstruments.Conversion.Classic.Runner
             var messages = new List<ConversionMessage> { ConversionMessageFactory.ErrorConvertingFile() };
             // An abort wrapper is unwrapped so the log records the underlying exception along with
             // the wrapper's own messages.
-            if (exception is FileConversionAbortedException aborted)
+            if (exception is NationalInstruments.Conversion.Classic.Converters.FileConversionAbortedException aborted)
             {
                 exception = aborted.InnerException;
                 messages.AddRange(aborted.ConversionMessages);

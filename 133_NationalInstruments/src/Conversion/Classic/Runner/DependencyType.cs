@@ -10,5 +10,7 @@ namespace NationalInstruments.Conversion.Classic.Runner
         IncludeInProject,
         Owner,
         Unneeded,
+        // Named by the library file (a document that is no menu: a plain data file); the next free value.
+        Data,
     }
 }

@@ -367,5 +367,10 @@ namespace NationalInstruments.Conversion.Classic.Types
         /// The number of tags in this enum.
         /// </summary>
         Nums = 23,
+
+        /// <summary>
+        /// Named by the type mappings (the default old tag type code); its number is not in the tree: the next free value.
+        /// </summary>
+        Cluster = 24,
     }
 }

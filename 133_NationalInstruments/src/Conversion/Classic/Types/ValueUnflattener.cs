@@ -1249,12 +1249,12 @@ namespace NationalInstruments.Conversion.Classic.Types
             {
                 return new DynamicCluster(new[] { TypeConverter.FixedPointValueName, TypeConverter.FixedPointOverflowName })
                 {
-                    [0] = FixedPoint.GetNumberFromNativeFixedPoint(bits, fxpType),
+                    [0] = NationalInstruments.DataTypes.FixedPoint.GetNumberFromNativeFixedPoint(bits, fxpType),
                     [1] = overflow,
                 };
             }
 
-            return FixedPoint.GetNumberFromNativeFixedPoint(bits, fxpType);
+            return NationalInstruments.DataTypes.FixedPoint.GetNumberFromNativeFixedPoint(bits, fxpType);
         }
 
         /// <summary>

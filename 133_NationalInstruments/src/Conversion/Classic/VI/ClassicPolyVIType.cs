@@ -37,7 +37,7 @@ namespace NationalInstruments.Conversion.Classic.VI
             true;
 
         public override NationalInstruments.Core.BindingKeyword NextGenModelDefinitionType =>
-            ModesPaletteDocumentType.ModelDefinitionType;
+            (NationalInstruments.Core.BindingKeyword)NationalInstruments.SourceModel.ModesPaletteDocumentType.ModelDefinitionTypeString;
 
         public override NationalInstruments.Conversion.Classic.FileTypes.Common.ClassicFile CreateFile(NationalInstruments.Composition.ICompositionHost host, NationalInstruments.Conversion.Classic.LVPath path) =>
             new PolyVirtualInstrument(host, path);

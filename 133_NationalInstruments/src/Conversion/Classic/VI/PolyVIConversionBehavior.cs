@@ -23,7 +23,7 @@ namespace NationalInstruments.Conversion.Classic.VI
         /// Identifies the model definition type to be used when exporting NextGen VIs. This is always the modes palette document type.
         /// </summary>
         public BindingKeyword NextGenModelDefinitionType =>
-            ModesPaletteDocumentType.ModelDefinitionType;
+            (NationalInstruments.Core.BindingKeyword)NationalInstruments.SourceModel.ModesPaletteDocumentType.ModelDefinitionTypeString;
 
         /// <summary>
         /// This function returns a VIConversionBehavior for subvis of a Polymorphic VI.

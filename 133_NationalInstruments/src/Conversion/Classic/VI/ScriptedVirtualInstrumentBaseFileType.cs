@@ -17,6 +17,6 @@ namespace NationalInstruments.Conversion.Classic.VI
         public override IEnumerable<string> SupportedFileExtensions => Enumerable.Empty<string>();
 
         public override BindingKeyword NextGenModelDefinitionType =>
-            VirtualInstrument.ModelDefinitionTypeKeyword;
+            NationalInstruments.VI.SourceModel.VirtualInstrument.ModelDefinitionTypeKeyword;
     }
 }

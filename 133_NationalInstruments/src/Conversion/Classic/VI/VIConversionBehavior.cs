@@ -64,7 +64,7 @@ namespace NationalInstruments.Conversion.Classic.VI
             global::NationalInstruments.VI.SourceModel.VirtualInstrument definition = (global::NationalInstruments.VI.SourceModel.VirtualInstrument) context.VirtualInstrument.VirtualInstrumentDefinition;
             if ((context.OldVirtualInstrument.ContainingLibrary is ClassFile) && context.OldVirtualInstrument.ShouldInline())
             {
-                definition.Reentrancy = NationalInstruments.MocCommon.SourceModel.FunctionReentrancy.OffVIRef;
+                definition.Reentrancy = NationalInstruments.MocCommon.SourceModel.FunctionReentrancy.Stateful;
             }
             else
             {

@@ -367,9 +367,9 @@ namespace NationalInstruments.Restricted.Conversion.APIMigration
             switch (classicFile.LoadResult)
             {
                 // report these password-specific error messages
-                case LoadResult.FileOrFolderLocked:
-                // A locked file gets the same password message as a bad password.
-                case LoadResult.FilePasswordBad:
+                case LoadResult.LibraryPasswordMismatch:
+                // A file locked by its library's password gets the same message as its own password.
+                case LoadResult.PasswordProtected:
                     message = "Failed to load this classic file because it is password protected and the password was not provided. Use the 'passwordFile' option.";
                     break;
                 // default message

@@ -392,7 +392,7 @@ namespace NationalInstruments.Restricted.Conversion.APIMigration
             {
                 try
                 {
-                    sourceFile.LoadSynchronously(stream, new ModelParserOptions() { Name = LongPath.GetFileName(filePath) });
+                    sourceFile.LoadSynchronously(stream, new NationalInstruments.SourceModel.Persistence.ModelParserOptions() { Name = LongPath.GetFileName(filePath) });
                 }
                 catch (Exception exc)
                 when (ExceptionHelper.ShouldExceptionBeCaught(exc))

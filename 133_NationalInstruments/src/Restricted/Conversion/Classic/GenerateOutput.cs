@@ -10,6 +10,9 @@ using NationalInstruments.Conversion.Classic;
 
 namespace NationalInstruments.Restricted.Conversion.Classic
 {
+    // the reporting writers' base (the automated-testing manager's writer base of the same name stands in NationalInstruments.Restricted.Conversion.Classic)
+    using ReportingOutputWriter = NationalInstruments.Conversion.Classic.Reporting.BaseOutputWriter;
+
     /// <summary>
     /// Generates the message log report.
     /// </summary>
@@ -27,7 +30,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic
         /// <summary>
         /// Contains the concrete <see cref="BaseOutputWriter"/> instances that generate the output.
         /// </summary>
-        private BaseOutputWriter[] _outputWriters;
+        private ReportingOutputWriter[] _outputWriters;
 
         /// <summary>
         /// A set of packages that have completed -- we need this set to pass along to implementations at the end of the message log
@@ -37,7 +40,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic
         /// <summary>
         /// Gets the output writers
         /// </summary>
-        private IEnumerable<BaseOutputWriter> OutputWriters
+        private IEnumerable<ReportingOutputWriter> OutputWriters
         {
             get
             {
@@ -46,7 +49,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic
                 if (_outputWriters == null)
                 {
                     _outputWriters =
-                        Host.GetExports<BaseOutputWriter>().Select(export => export.Value).ToArray();
+                        Host.GetExports<ReportingOutputWriter>().Select(export => export.Value).ToArray();
                 }
                 return _outputWriters;
             }
@@ -82,7 +85,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic
             // after conversion; a package reported twice is stored once.
             _packagesProcessed.Add(package); // Don't need a lock because we synchonously generate the report after all conversion is complete
             // Every writer sees every package in the order writers were exported.
-            foreach (BaseOutputWriter outputWriter in OutputWriters)
+            foreach (ReportingOutputWriter outputWriter in OutputWriters)
             {
                 outputWriter.OutputMessageLogInPackage(package, path, nextGenFilePath, nextGenFileQualifiedName, startTime, endTime, messageLog);
             }
@@ -98,7 +101,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic
             // Each writer gets the three calls in this order: packages, then entries, then
             // completion, before the next writer starts, so a writer's completion step can rely on
             // the summaries it just received.
-            foreach (BaseOutputWriter outputWriter in OutputWriters)
+            foreach (ReportingOutputWriter outputWriter in OutputWriters)
             {
                 // This passes the live set, not a copy, so writers should not keep it past
                 // ResetState, which clears it.
@@ -113,7 +116,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic
         /// </summary>
         public virtual void CleanUp()
         {
-            foreach (BaseOutputWriter outputWriter in OutputWriters)
+            foreach (ReportingOutputWriter outputWriter in OutputWriters)
             {
                 outputWriter.CleanUp();
             }
@@ -139,7 +142,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic
             {
                 // Writers are disposed before the reference is dropped so each is released exactly
                 // once.
-                foreach (BaseOutputWriter item in _outputWriters)
+                foreach (ReportingOutputWriter item in _outputWriters)
                     item.Dispose();
 
                 _outputWriters = null;

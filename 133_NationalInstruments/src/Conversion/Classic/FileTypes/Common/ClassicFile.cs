@@ -320,7 +320,7 @@ namespace NationalInstruments.Conversion.Classic.FileTypes.Common
             var passwordPrompt = Host.GetSharedExportedValueOrDefault<IPasswordPrompt>();
             // The prompt is optional; if no prompt service is exported, a file without a stored
             // password fails the check.
-            if (passwordPrompt != null && passwordPrompt.PromptForPassword(LVPathHelper.GetFileName(filePath), validatePassword) == PasswordPromptResult.Valid)
+            if (passwordPrompt != null && passwordPrompt.PromptForPassword(LVPathHelper.GetFileName(filePath), validatePassword) == PasswordPromptResult.CorrectPasswordEntered)
             {
                 ErrorLog.LogMessage(ConversionMessageFactory.PasswordProtectionNotSupported());
                 return true;

@@ -46,13 +46,13 @@ namespace NationalInstruments.Conversion.Classic.FileTypes.Common
         /// <param name="path">The path of the classic file.</param>
         public override ClassicFile CreateFile(ICompositionHost host, LVPath path)
         {
-            return new NonLoadableFileType(host, path, this);
+            return new NationalInstruments.Restricted.LabVIEW.Conversion.Classic.FileTypes.Common.UnknownFileType(host, path, this);
         }
 
         /// <summary>
         /// Gets the binding keyword to use in the next gen project item.
         /// </summary>
-        public override BindingKeyword NextGenModelDefinitionType => ExternalFile.ModelDefinitionTypeKeyword;
+        public override BindingKeyword NextGenModelDefinitionType => NationalInstruments.ExternalFileSupport.SourceModel.ExternalFileType.ModelDefinitionTypeKeyword;
     }
 
     /// <summary>

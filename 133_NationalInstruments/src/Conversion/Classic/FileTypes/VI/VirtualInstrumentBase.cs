@@ -414,7 +414,7 @@ namespace NationalInstruments.Conversion.Classic.FileTypes.VI
             var pseudopath = LVPathHelper.IsPseudopath(relativeOrPseudopath) ? relativeOrPseudopath : null;
             if (pseudopath != null)
             {
-                if (host.GetSharedExportedValue<BasicObjectConversionTransformations.TransformationManager>()
+                if (host.GetSharedExportedValue<NationalInstruments.Restricted.Conversion.Classic.Converters.BasicObjectConversionTransformations.TransformationManager>()
                     .AllTransformers.OfType<StandardVITransform>()
                     .Any(transformer => transformer.SupportsPath(pseudopath)))
                 {
@@ -465,7 +465,7 @@ namespace NationalInstruments.Conversion.Classic.FileTypes.VI
         {
             if (WillConvertBasicObject(basicObject))
             {
-                var transformers = Host.GetSharedExportedValue<BasicObjectConversionTransformations.TransformationManager>()
+                var transformers = Host.GetSharedExportedValue<NationalInstruments.Restricted.Conversion.Classic.Converters.BasicObjectConversionTransformations.TransformationManager>()
                     .GetTransformers(basicObject);
                 // With no transformer, the object's own dependencies are used; otherwise only the
                 // first transformer's are.

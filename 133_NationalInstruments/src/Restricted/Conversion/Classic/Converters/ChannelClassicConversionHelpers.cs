@@ -13,6 +13,7 @@ using NationalInstruments.VI.SourceModel;
 using Node = NationalInstruments.Conversion.Classic.Heap.Node;
 using Terminal = NationalInstruments.Conversion.Classic.Heap.Terminal;
 using FlatSequence = NationalInstruments.VI.SourceModel.FlatSequence;
+using FlatSequenceTunnel = NationalInstruments.VI.SourceModel.FlatSequenceTunnel;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {
@@ -57,7 +58,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             sortedTerminals.Sort((a, b) => CompareTerminalTuples(a, b));
 
             //Left terminals are inputs (prior to wiring conversion), Right side terminals are outputs. At this point, we have a collection of terminals that are screen-based.
-            foreach (var terminal in sortedTerminals.Select(t => t.Item1).Where(t => t.Direction == Direction.Left))
+            foreach (var terminal in sortedTerminals.Select(t => t.Item1).Where(t => t.Direction == Direction.Input))
             {
                 // The transaction is committed across the awaited type conversion and reopened
                 // afterwards.
@@ -81,7 +82,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             tunnel = 0;
             var offset = 20;
 
-            foreach (var terminal in sortedTerminals.Select(t => t.Item1).Where(t => t.Direction == Direction.Right))
+            foreach (var terminal in sortedTerminals.Select(t => t.Item1).Where(t => t.Direction == Direction.Output))
             {
                 context.VirtualInstrument.CommitTransaction();
                 var typeConversionResult = await ClassicConversionHelpers.ConvertTypeAsync(context.ClassicConverter.ConversionEntry, terminal.Controller.Type);

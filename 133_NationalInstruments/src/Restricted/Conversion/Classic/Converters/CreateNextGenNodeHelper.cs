@@ -404,8 +404,9 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             if (NativeTargetVIFeatureToggles.IsPythonInteropNodesEnabled)
             {
                 // The Python session close node comes from the native target source model and is
-                // mapped only while the Python interop switch is on at construction.
-                options.Add(PrimitiveId.ClosePythonSession, typeof(NationalInstruments.NativeTarget.VI.SourceModel.ClosePythonSession));
+                // mapped only while the Python interop switch is on at construction (looked up by name: the native
+                // target's VI assembly of this tree holds no Python nodes).
+                options.Add(PrimitiveId.ClosePythonSession, Type.GetType("NationalInstruments.NativeTarget.VI.SourceModel.ClosePythonSession, NationalInstruments.NativeTarget.VI"));
             }
 
             #endregion

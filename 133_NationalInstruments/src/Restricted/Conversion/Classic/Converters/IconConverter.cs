@@ -38,7 +38,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             paletteContent.Icon = IconPanelModel.Create(ElementCreateInfo.ForNew);
             paletteContent.Icon.Width = size.Width;
             paletteContent.Icon.Height = size.Height;
-            ConvertIcon(paletteContent.Icon, host, pixels, size);
+            ConvertIcon((IconPanelModel)paletteContent.Icon, host, pixels, size);
         }
 
         private static IconPanelModel CreateIconPanelModelForIcon(Icon icon, Size size)

@@ -172,7 +172,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
         internal override EnvoyCreateInfo InitializeEnvoyCreateInfo(EnvoyCreateInfo createInfo)
         {
             ComponentCreateOptions componentCreateOptions = ComponentCreateOptions.DefaultComponentCreateOptions;
-            componentCreateOptions.Name = createInfo.Name;
+            componentCreateOptions.Name = QualifiedName.Parse(createInfo.Name);
             componentCreateOptions.RootNamespace = Component.CommonNamespace;
             // Only a top-level component, one that no other component references and that has
             // exactly one referencing project target, lets that target's converter adjust the

@@ -44,7 +44,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
         {
             // Throws if XNode has not been set yet, so XNode must be assigned before any member
             // that uses VirtualInstrument.
-            get { return XNode.VI; }
+            get { return (VirtualInstrument)XNode.VI; }
         }
 
         public Dictionary<XTunnel, string> TunnelTerminalNames { get; private set; }

@@ -161,7 +161,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                     }
                     else
                     {
-                        term.TypeOverrideKind = TypeOverrideKind.MatchTerminalOfSameFunction;
+                        term.TypeOverrideKind = TypeOverrideKind.None;
                     }
                 }
                 else
@@ -250,13 +250,13 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 case QuantizationPolicy.ShouldNotQuantize:
                     // This is an explicit mapping per policy, so different legacy values may end
                     // up on the same new mode.
-                    mode.QuantizationMode = QuantizationMode.NoQuantization;
+                    mode.QuantizationMode = QuantizationMode.DontCare;
                     break;
                 case QuantizationPolicy.Truncate:
                     mode.QuantizationMode = QuantizationMode.RoundTowardNegativeInfinity;
                     break;
                 case QuantizationPolicy.RoundToNearest:
-                    mode.QuantizationMode = QuantizationMode.RoundToNearestWithTiesTowardPositiveInfinity;
+                    mode.QuantizationMode = QuantizationMode.RoundToNearest;
                     break;
                 case QuantizationPolicy.ConvergentRounding:
                     mode.QuantizationMode = QuantizationMode.RoundToNearestTiesToEven;

@@ -122,7 +122,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                         // ClassicCompiler can't handle cross-file references before it has begun compiling a new file ("analyzeNewFile" state).
                         // If we're still waiting for source models to be created, we need to use placeholder types. Return an UnresolvableTypeName,
                         // which will only set the PlaceholderType and will leave resolution until later.
-                        if (entry.Phase < ConversionState.Importing)
+                        if (entry.Phase < ConversionPhase.ConvertingSignature)
                         {
                             return new UnresolvableTypeName(typeDefinitionCacheKey.TypeQualifiedName);
                         }

@@ -58,7 +58,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             string name = _target.ToUserVisibleString();
 
             var buildSpecScope = Context.VirtualInstrument.VirtualInstrumentDefinition.ElementServices.ReferencingEnvoy.GetOwningBuildSpecificationScope();
-            var scopeName = ((IQualifiedScopeService)buildSpecScope).Scope.Name.ToUserVisibleString();
+            var scopeName = ((IQualifiedScopeService)buildSpecScope).Envoy.Name.ToUserVisibleString();
             var message = ConversionMessageFactory.ErrorResolvingSubVI(name);
 
             var placeholderName = OldNode is InstrumentUse ? ((InstrumentUse)OldNode).VI.ResolvePath(((InstrumentUse)OldNode).Linkref.Path).GetFileNameWithoutExtension() : OldNode.GetType().Name;

@@ -23,7 +23,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
                 // The display has an equivalent control only if creation produced no
                 // not-equivalent message and no type mismatch was flagged; a null creation result
                 // counts as no such message.
-                return !(ControlCreationResult?.ConversionMessages.Any(m => m.MessageId == ConversionMessages.ControlNotEquivalentForControlReference) ?? false) 
+                return !(ControlCreationResult?.ConversionMessages.Any(m => m.MessageId == ConversionMessageId.ControlReferenceClassChanged) ?? false) 
                        && !_hasTypeMismatchError;
             }
         }

@@ -34,7 +34,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
         {
             // Every connection index up to the maximum is tried; indexes with no terminal
             // identifier or no matching method terminal are skipped, so gaps are normal.
-            for (byte connectionIndex = 0; connectionIndex < VIConstants.MaximumNumberOfConnections; connectionIndex++)
+            for (byte connectionIndex = 0; connectionIndex < NationalInstruments.Conversion.Classic.VIConstants.MaximumNumberOfConnections; connectionIndex++)
             {
                 var calledVirtualInstrumentTerminalIdentifier = _calledVirtualInstrumentConverter.GetTerminalIdentifierForConnectionIndex(connectionIndex);
                 NodeTerminal terminal;

@@ -60,8 +60,8 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
             {
                 yield return (Int32)ColorPairTags.ColorPairVal;
                 yield return (Int32)ColorPairTags.ColorPairColor;
-                // EndOfData is claimed as handled so the pair's reading loop stops cleanly.
-                yield return SystemTags.EndOfData;
+                // The end tag is claimed as handled so the pair's reading loop stops cleanly.
+                yield return (Int32)TagName.End;
             }
         }
     }
@@ -97,6 +97,16 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
     /// <typeparam name="T">The underlying type of the array.</typeparam>
     internal abstract class CommonMultiDimensionArraySpecialParser<T> : CommonArraySpecialParser<T>
     {
+        /// <summary>
+        /// The tags of a multi-dimension array's dimensions and items; their numbers are not in the tree (the next free
+        /// values).
+        /// </summary>
+        private static class ArrayTags
+        {
+            public const int Array_Dims = 0;
+            public const int Array_Item = 1;
+        }
+
         /// <summary>
         /// Dimension and item tags may come in either order; other tags are logged and skipped.
         /// </summary>

@@ -138,7 +138,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
                 // add a note to the block diagram indicating that the block diagram was stripped.
                 ClassicConversionHelpers.AddDummyPlaceholderNode(context, new Rectangle(0, 100, 10, 10), new Terminal[] { }, "StrippedBlockDiagram",
                     ConversionMessageFactory.BlockDiagramAddedToVI(), false);
-                var comment = context.VirtualInstrument.CreateDecoration<Comment>();
+                var comment = context.VirtualInstrument.CreateDecoration<NationalInstruments.MocCommon.SourceModel.Comment>();
                 comment.Text = ConversionMessageFactory.BlockDiagramAddedToVI().Text;
                 context.VirtualInstrument.AddDecoration(comment, new Rectangle(0, 0, 100, 100));
 

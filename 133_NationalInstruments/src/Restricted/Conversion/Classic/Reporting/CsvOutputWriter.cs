@@ -9,6 +9,9 @@ using NationalInstruments.Conversion.Classic.Runner;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Reporting
 {
+    // the reporting writers' base (the automated-testing manager's writer base of the same name stands in NationalInstruments.Restricted.Conversion.Classic)
+    using BaseOutputWriter = NationalInstruments.Conversion.Classic.Reporting.BaseOutputWriter;
+
     /// <summary>
     /// Not shared and not discoverable, so each manager that hooks it in gets its own writers and
     /// file streams.

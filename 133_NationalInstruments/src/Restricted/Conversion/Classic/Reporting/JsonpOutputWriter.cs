@@ -15,6 +15,9 @@ using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Reporting
 {
+    // the reporting writers' base (the automated-testing manager's writer base of the same name stands in NationalInstruments.Restricted.Conversion.Classic)
+    using BaseOutputWriter = NationalInstruments.Conversion.Classic.Reporting.BaseOutputWriter;
+
     /// <summary>
     /// Shared, so every package's report storage, timings and message counters live in this one
     /// instance across the run.

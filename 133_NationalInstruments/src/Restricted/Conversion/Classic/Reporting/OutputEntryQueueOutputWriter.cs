@@ -7,6 +7,9 @@ using NationalInstruments.Core;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Reporting
 {
+    // the reporting writers' base (the automated-testing manager's writer base of the same name stands in NationalInstruments.Restricted.Conversion.Classic)
+    using BaseOutputWriter = NationalInstruments.Conversion.Classic.Reporting.BaseOutputWriter;
+
     /// <summary>
     /// Holds each package's logs until the package completes, then writes them in arrival order
     /// through a writer made by the subclass.

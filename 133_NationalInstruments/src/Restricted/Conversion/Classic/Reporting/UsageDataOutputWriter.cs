@@ -11,6 +11,9 @@ using NationalInstruments.Restricted.Conversion.Classic.Runner;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Reporting
 {
+    // the reporting writers' base (the automated-testing manager's writer base of the same name stands in NationalInstruments.Restricted.Conversion.Classic)
+    using BaseOutputWriter = NationalInstruments.Conversion.Classic.Reporting.BaseOutputWriter;
+
     /// <summary>
     /// Collates conversion messages into usage data
     /// </summary>

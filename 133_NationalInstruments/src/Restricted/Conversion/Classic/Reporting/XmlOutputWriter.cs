@@ -12,6 +12,9 @@ using NationalInstruments.Restricted.Conversion.ConversionReport;
     
 namespace NationalInstruments.Restricted.Conversion.Classic.Reporting
 {
+    // the reporting writers' base (the automated-testing manager's writer base of the same name stands in NationalInstruments.Restricted.Conversion.Classic)
+    using BaseOutputWriter = NationalInstruments.Conversion.Classic.Reporting.BaseOutputWriter;
+
     /// <summary>
     /// This is an Xml writer for output
     /// </summary>

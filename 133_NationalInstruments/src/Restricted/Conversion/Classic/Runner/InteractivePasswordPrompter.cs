@@ -75,7 +75,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Runner
         private void PromptForPasswordCycle(string filename, Func<string, bool> validatePassword)
         {
             var dialog = new PasswordPromptDialog { FileName = filename, NoSkip = !AllowSkip };
-            dialog.ShowModal(WindowParent, (who, whatResult) => CloseHandler(who, validatePassword));
+            dialog.ShowModal(WindowParent, (who, whatResult) => CloseHandler(who, validatePassword), null);
         }
 
         private void CloseHandler(BaseWindow who, Func<string, bool> validatePassword)
@@ -96,7 +96,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Runner
 
             switch (dialog.UserAction)
             {
-                case PasswordPromptDialogAction.Enter:
+                case PasswordPromptDialogAction.Confirm:
                     var passwordIsCorrect = validatePassword(dialog.Password);
                     if (passwordIsCorrect)
                     {

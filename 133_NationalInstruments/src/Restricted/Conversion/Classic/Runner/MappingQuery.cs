@@ -130,8 +130,8 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Runner
             {
                 foreach (var target in targets)
                 {
-                    // Assumes each target's default build scope implements IQualifiedScopeService.
-                    var scopeService = (IQualifiedScopeService)target.GetDefaultBuildSpecScope();
+                    // Each target is itself a qualified scope (405's ITargetScopeService); names resolve in it.
+                    var scopeService = (IQualifiedScopeService)target;
                     // Targets are resolved one after another, each in its own scope.
                     var envoy = await new ReferencedFileEnvoyResolution(_host, _targetName, scopeService.Scope).ResolveAsync();
                     _targetEnvoys[target] = envoy;

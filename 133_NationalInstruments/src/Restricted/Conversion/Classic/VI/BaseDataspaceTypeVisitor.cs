@@ -185,3 +185,65 @@ namespace NationalInstruments.Restricted.Conversion.Classic.VI
         FirstInitializedItem = (1 << 20)
     }
 }
+
+namespace NationalInstruments.Restricted.Conversion.Classic.VI
+{
+    using System.Collections.Generic;
+
+    /// <summary>
+    /// Written new (the VI parser visits its dataspace types so, no file declares it): hands each dataspace type to the
+    /// visitor by its flags, in order, until the visitor stops.
+    /// </summary>
+    public static class BaseDataspaceTypeVisitorExtensions
+    {
+        /// <summary>
+        /// A default-default value goes to DefaultDefaultValue, void data to NonDataValue, a cluster saved as a special
+        /// cluster element by element between BeginSpecialCluster and EndSpecialCluster, any other type to NormalValue.
+        /// </summary>
+        public static void VisitAll(this IEnumerable<DataspaceType> types, IBaseDataspaceTypeVisitor visitor)
+        {
+            foreach (var type in types)
+            {
+                if (VisitOne(type, visitor) == BaseDataspaceTypeVisitorResult.Stop)
+                {
+                    return;
+                }
+            }
+        }
+
+        private static BaseDataspaceTypeVisitorResult VisitOne(DataspaceType type, IBaseDataspaceTypeVisitor visitor)
+        {
+            if ((type.Attributes & DataspaceTypeFlags.DefaultDefaultValue) != 0)
+            {
+                return visitor.DefaultDefaultValue(type);
+            }
+
+            if ((type.Attributes & DataspaceTypeFlags.VoidData) != 0)
+            {
+                return visitor.NonDataValue(type);
+            }
+
+            var cluster = type.Type as ClusterType;
+            if (cluster == null || (type.Attributes & DataspaceTypeFlags.SpecialClusterValueSavedImmediate) == 0)
+            {
+                return visitor.NormalValue(type);
+            }
+
+            if (visitor.BeginSpecialCluster(type) == BaseDataspaceTypeVisitorResult.Stop)
+            {
+                return BaseDataspaceTypeVisitorResult.Stop;
+            }
+
+            int index = 0;
+            foreach (BaseType element in cluster.Elements)
+            {
+                if (visitor.SpecialClusterElement(element, index++) == BaseDataspaceTypeVisitorResult.Stop)
+                {
+                    return BaseDataspaceTypeVisitorResult.Stop;
+                }
+            }
+
+            return visitor.EndSpecialCluster(type);
+        }
+    }
+}

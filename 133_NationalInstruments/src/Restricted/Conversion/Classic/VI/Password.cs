@@ -65,3 +65,77 @@ namespace NationalInstruments.Restricted.Conversion.Classic.VI
         UserSkipped
     }
 }
+
+namespace NationalInstruments.Restricted.Conversion.Classic.VI
+{
+    using System.IO;
+    using System.Text;
+    using NationalInstruments.Conversion.Classic.Reporting;
+    using NationalInstruments.Conversion.Classic.Types;
+    using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core.ResourceFile;
+
+    /// <summary>
+    /// The stored password of a VI: the raw bytes of its password resource, as read.
+    /// </summary>
+    internal class PasswordResourceData
+    {
+        public PasswordResourceData(byte[] data)
+        {
+            Data = data;
+        }
+
+        public byte[] Data { get; }
+    }
+
+    /// <summary>
+    /// What a password check of a VI is made from beside the stored password: its connector pane type and version.
+    /// </summary>
+    internal class PasswordIngredients
+    {
+        public PasswordIngredients(FunctionType connectorPaneType, LabVIEWVersion version)
+        {
+            ConnectorPaneType = connectorPaneType;
+            Version = version;
+        }
+
+        public FunctionType ConnectorPaneType { get; }
+
+        public LabVIEWVersion Version { get; }
+    }
+
+    /// <summary>
+    /// The VI password. The tree holds no algorithm for it and none is written: a VI that stores a password refuses
+    /// every password, so it stays closed and is reported as password-protected; a VI that stores none is open.
+    /// </summary>
+    internal static class Password
+    {
+        /// <summary>
+        /// Reads the VI's password resource (instance 0); null when the VI stores none.
+        /// </summary>
+        public static PasswordResourceData ParsePassword(ResourceStore store, IMessageLog errorLog)
+        {
+            ResourceInstance instance;
+            return store.TryToGetInstance(ResourceTypeFourLetterId.Password, 0, out instance)
+                ? new PasswordResourceData(instance.Data)
+                : null;
+        }
+
+        /// <summary>
+        /// Keeps what the check is made from beside the stored password.
+        /// </summary>
+        public static PasswordIngredients ExtractPasswordIngredients(
+            ResourceStore store, FunctionType connectorPaneType, LabVIEWVersion version, Encoding stringEncoding, IMessageLog errorLog)
+        {
+            return new PasswordIngredients(connectorPaneType, version);
+        }
+
+        /// <summary>
+        /// True only for a VI that stores no password: a stored password refuses every password hash.
+        /// </summary>
+        public static bool CheckPassword(
+            PasswordResourceData storedPassword, PasswordIngredients ingredients, byte[] passwordHash, LabVIEWVersion version)
+        {
+            return storedPassword == null;
+        }
+    }
+}

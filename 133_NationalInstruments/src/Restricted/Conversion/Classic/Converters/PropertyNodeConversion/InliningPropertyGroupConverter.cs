@@ -69,7 +69,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters.PropertyN
             // own.
             var index = PropertyGroup.OriginalPropertyItemIndices.First();
             Terminal currentGenTerminal = PropertyNode.GetTerminalForPropertyItem(index);
-            Heap.PropItemInfo propertyPathInfo = PropertyNode.GetPropertyPathInfo(index);
+            NationalInstruments.Conversion.Classic.Heap.PropItemInfo propertyPathInfo = PropertyNode.GetPropertyPathInfo(index);
 
             // Unlike the base class, this assumes PropertyItemMapper is not null.
             var propertyItemCompatibilityVITargetGroup = 

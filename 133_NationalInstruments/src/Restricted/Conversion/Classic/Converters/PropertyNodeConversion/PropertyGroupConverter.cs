@@ -74,7 +74,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters.PropertyN
                 {
                     // Unsupported propertyItemTerminal are no longer needed for an error case (CAR 1029067). Because the DataItemSource has error, which will produce a compile error.
                     // XNode.Terminals.SuppressUnavailableTerminalErrors unfortunately will prevent the compile error for regular terminals.
-                    currentPropertyItemTerminal.Property = new PropertyItem(new PropertyPath(classicTerminal.TerminalName), PropertyItemOptions.PlaceholderPropertyPath);
+                    currentPropertyItemTerminal.Property = new PropertyItem(new PropertyPath(classicTerminal.TerminalName), PropertyItemOptions.Placeholder);
 
                     switch (propertyPathConversionInfo.PlaceholderPropertyPathReason)
                     {
@@ -106,7 +106,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters.PropertyN
             propNode.HasErrorTerminals = true;
             propNode.HasSubItemTerminal = PropertyGroup.ShowSubItemsTerminal;
             propNode.FilterIdentifier = PropertyGroup.FilterId;
-            propNode.Mode = PropertyConversionState.IsStatic ? PropertyNodeMode.StaticMember : PropertyNodeMode.ReferenceMember;
+            propNode.Mode = PropertyConversionState.IsStatic ? PropertyNodeMode.SharedProperties : PropertyNodeMode.InstanceProperties;
             propNode.IgnoreErrorsInsideNode = PropertyConversionState.IgnoreErrorsInNode;
             // Sizes the node to one chunk per grouped item; ConvertPropertyItems later indexes
             // into exactly these terminals.

@@ -99,7 +99,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters.PropertyN
             var convertedPropertyNodes = new List<PropertyNode>();
             _currentNodeTerminalContainer = null;
             _previousNodeTerminalContainer = null;
-            Terminal previousReferenceInTerminal = null;
+            NationalInstruments.Conversion.Classic.Heap.Terminal previousReferenceInTerminal = null;
             for (int propertyGroupIndex = 0; propertyGroupIndex < propertyGroups.Count; ++propertyGroupIndex)
             {
                 // Each group after the first goes into the next frame. With a single-frame helper,
@@ -129,7 +129,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters.PropertyN
             return convertedPropertyNodes;
         }
 
-        private Terminal SetupInstanceTerminals(Terminal previousReferenceInTerminal, PropertyItemGroup propertyGroup)
+        private NationalInstruments.Conversion.Classic.Heap.Terminal SetupInstanceTerminals(NationalInstruments.Conversion.Classic.Heap.Terminal previousReferenceInTerminal, PropertyItemGroup propertyGroup)
         {
             if (!_propertyConversionState.IsStatic)
             {
@@ -241,7 +241,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters.PropertyN
         /// check every past property node's output for connectivity with this node, we just check the previous node ref in
         /// and make a simplifying assumption: if BOTH nodes have the same ref in and this node has a ref in, we'll railroad
         /// </summary>
-        private static bool ShouldRailroadReferenceFromPreviousPropertyNode(Terminal previousReferenceInTerminal, PropertyItemGroup propertyGroup)
+        private static bool ShouldRailroadReferenceFromPreviousPropertyNode(NationalInstruments.Conversion.Classic.Heap.Terminal previousReferenceInTerminal, PropertyItemGroup propertyGroup)
         {
             return ReferenceEquals(propertyGroup.ReferenceInTerminal, previousReferenceInTerminal);
         }

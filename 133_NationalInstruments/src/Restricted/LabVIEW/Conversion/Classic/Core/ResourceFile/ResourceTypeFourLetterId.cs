@@ -213,7 +213,11 @@ namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core.Resourc
         /// <summary>
         /// The comment marks this resource as belonging to versions before 12.0.
         /// </summary>
-        BKMK = 1112231243 // bookmark, with lv version < 12.0
+        BKMK = 1112231243, // bookmark, with lv version < 12.0
+        /// <summary>
+        /// A VI's stored password (read by Password.ParsePassword). Its code is not in the tree: the next free value.
+        /// </summary>
+        Password = 1986359924
     }
 }
 #pragma warning restore 1591
