@@ -92,5 +92,15 @@ namespace NationalInstruments.Restricted.SoftFrontPanel.Launcher
         }
 
 	    public LauncherPageViewModel Page => null;
+
+        /// <summary>
+        /// Gets a tile's margin (<see cref="SoftFrontPanelTileMarginConverter"/>): the tile margin, without its left
+        /// side for a tile in the first column, so that the first column lines up with the page's edge.
+        /// </summary>
+        public Thickness CalculateSoftFrontPanelTileMargin(SoftFrontPanelTile tile)
+        {
+            var column = GetWrapPanelCoordinatesOfViewModel(tile).Y;
+            return column == 0 ? new Thickness(0, TileMargin.Top, TileMargin.Right, TileMargin.Bottom) : TileMargin;
+        }
     }
 }
