@@ -66,6 +66,24 @@ namespace NationalInstruments.ContextualHelp
         }
 
         /// <summary>
+        /// Gets the path of the photo of the model a help identifier stands for (341's context help model image): the
+        /// static image of the identifier (<see cref="ConstructContextHelpStaticImagePath"/>) in the help resources
+        /// folder, or null when there is none.
+        /// </summary>
+        /// <param name="helpId">The help identifier.</param>
+        /// <param name="host">The composition host the help is shown in.</param>
+        /// <returns>The photo's path, or null.</returns>
+        public static string GetModelPhotoPath(string helpId, ICompositionHost host)
+        {
+            if (string.IsNullOrEmpty(helpId))
+            {
+                return null;
+            }
+            var path = System.IO.Path.Combine(HelpWebServer.HelpResourcesPath, ConstructContextHelpStaticImagePath(helpId));
+            return System.IO.File.Exists(path) ? path : null;
+        }
+
+        /// <summary>
         /// Splits a full help identifier made by <see cref="CreateFullHelpId(string, string, string)"/> into its domain,
         /// its id and its qualifier; the parts it lacks are empty.
         /// </summary>

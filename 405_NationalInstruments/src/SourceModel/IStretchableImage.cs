@@ -4,7 +4,7 @@ namespace NationalInstruments.SourceModel
 {
     /// <summary>
     /// Written new (no part declares it): an image control whose picture is stretched into its bounds (219's URL
-    /// image), whose stretch <see cref="Design.ImageCommands"/>' stretch mode commands set.
+    /// image), whose stretch <see cref="NationalInstruments.Design.ImageCommands"/>' stretch mode commands set.
     /// </summary>
     public interface IStretchableImage
     {

@@ -34,7 +34,7 @@ namespace NationalInstruments.SourceModel
 		#region Public
 
 		/// <inheritdoc />
-		public override Document CreateDocument(Envoy envoy) => new Design.ModesPaletteDocument() { Host = envoy.Host };
+		public override Document CreateDocument(Envoy envoy) => new NationalInstruments.Design.ModesPaletteDocument() { Host = envoy.Host };
 
 		#endregion
 	}
