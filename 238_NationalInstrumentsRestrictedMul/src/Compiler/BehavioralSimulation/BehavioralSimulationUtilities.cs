@@ -839,12 +839,12 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
         {
             if (node is ToFixedPointPrimitive toFixedPoint)
             {
-                return toFixedPoint.NumberTerminal.GetConstantConnectedToTerminal();
+                return toFixedPoint.ValueInTerminal.GetConstantConnectedToTerminal();
             }
 
             if (node is ToComplexFixedPointPrimitive toComplexFixedPoint)
             {
-                return toComplexFixedPoint.NumberTerminal.GetConstantConnectedToTerminal();
+                return toComplexFixedPoint.ValueInTerminal.GetConstantConnectedToTerminal();
             }
 
             return null;
@@ -1043,9 +1043,9 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             var fxpNode = ToFixedPointPrimitive.Create(diagram);
             // The fixed-point output feeds inputTerminal and is then forced to the given type. The
             // returned number input is unwired for the caller to feed.
-            fxpNode.FixedPointTerminal.ConnectTerminals(inputTerminal);
-            fxpNode.FixedPointTerminal.OverrideUnsafe(type);
-            return fxpNode.NumberTerminal;
+            fxpNode.ValueOutTerminal.ConnectTerminals(inputTerminal);
+            fxpNode.ValueOutTerminal.OverrideUnsafe(type);
+            return fxpNode.ValueInTerminal;
         }
 
         /// <summary>

@@ -178,12 +178,12 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          var dataInValidAndFiringStartAnd = AndPrimitive.Create(actorBd);
          // The OR result must be wired to the AND before the delay is inserted, because
          // GetWireIfConnected needs an existing wire on the result terminal.
-         WiringHelpers.WireTogether(tokenSumAdder.ResultTerminal, dataInValidAndFiringStartAnd.XTerminal, SourceModelIdCollection.Empty);
-         DSPDHelpers.InsertOptionalDelayOnWire(1, tokenSumAdder.ResultTerminal.GetWireIfConnected());
+         WiringHelpers.WireTogether(tokenSumAdder.OutputTerminal, dataInValidAndFiringStartAnd.XTerminal, SourceModelIdCollection.Empty);
+         DSPDHelpers.InsertOptionalDelayOnWire(1, tokenSumAdder.OutputTerminal.GetWireIfConnected());
 
          // Ready for input comes from the OR result. Output valid is that result ANDed with input
          // valid, so data counts as valid only in a token cycle whose input is also valid.
-         DSPDHelpers.CreateAccessorOnTerminal(tokenSumAdder.ResultTerminal, CycleAccurateHelpers.ReadyForInputLabel(0));
+         DSPDHelpers.CreateAccessorOnTerminal(tokenSumAdder.OutputTerminal, CycleAccurateHelpers.ReadyForInputLabel(0));
          DSPDHelpers.CreateAccessorOnTerminal(dataInValidAndFiringStartAnd.YTerminal, CycleAccurateHelpers.DataInValidLabel(0));
          DSPDHelpers.CreateAccessorOnTerminal(dataInValidAndFiringStartAnd.IsXAndYTerminal, CycleAccurateHelpers.DataOutValidLabel(0));
 
@@ -380,7 +380,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          for (var index = 0; index < actor.NumberOfInputStreams; index++)
          {
             // set the data input types of the build arrays
-            var dataInTerminal = buildArrayNode1.GetInputTerminal(index);
+            var dataInTerminal = buildArrayNode1.GetElementInTerminal(index);
 
             // LabVIEW has no arrays of arrays, so array-typed data is bundled into a cluster
             // before the build array, and the element type becomes that cluster.
@@ -390,13 +390,13 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
                actorOutType = DSPDHelpers.CalculateBuildClusterOutputType(actorOutType);
             }
 
-            buildArrayNode1.GetInputTerminal(index).DataType = actorOutType;
-            buildArrayNode2.GetInputTerminal(index).DataType = PFTypes.Boolean;
+            buildArrayNode1.GetElementInTerminal(index).DataType = actorOutType;
+            buildArrayNode2.GetElementInTerminal(index).DataType = PFTypes.Boolean;
 
             // wire on downstream accessors, to keep track of what the user pre-placed
             DSPDHelpers.CreateAccessorOnTerminal(dataInTerminal, CycleAccurateHelpers.DataInLabel(index + 1));
             // In this template, data and valid inputs are labelled from 1.
-            DSPDHelpers.CreateAccessorOnTerminal(buildArrayNode2.GetInputTerminal(index), CycleAccurateHelpers.DataInValidLabel(index + 1));
+            DSPDHelpers.CreateAccessorOnTerminal(buildArrayNode2.GetElementInTerminal(index), CycleAccurateHelpers.DataInValidLabel(index + 1));
          }
 
          // unbundle the output arrays coming into the template to make the returning template type the actor's out type
@@ -909,13 +909,13 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
                if (!streamCount.IsParameterized)
                {
-                  DSPDHelpers.ReplaceOrCreateNumericConstantOnTerminal(buildArray.GetInputTerminal(i), streamCount.SingleValue, smallestFxpType);
+                  DSPDHelpers.ReplaceOrCreateNumericConstantOnTerminal(buildArray.GetElementInTerminal(i), streamCount.SingleValue, smallestFxpType);
                }
                else
                {
                   // this algorithm works only for upstream parameters, if it's a wired constant the diagram that contains this node must be inlined before this point.
                   var parameters = DSPDHelpers.GetUpstreamDomainValues(inputTerm);
-                  await CycleAccurateHelpers.CreateAndConnectIndexerLogicForParameterTerminalAsync(inputTerm, buildArray.GetInputTerminal(i), parameters, smallestFxpType, actorTemplateVi, _compileInfo);
+                  await CycleAccurateHelpers.CreateAndConnectIndexerLogicForParameterTerminalAsync(inputTerm, buildArray.GetElementInTerminal(i), parameters, smallestFxpType, actorTemplateVi, _compileInfo);
                }
             }
 
@@ -1054,13 +1054,13 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
                if (!streamCount.IsParameterized)
                {
-                  DSPDHelpers.ReplaceOrCreateNumericConstantOnTerminal(tokenCountArray.GetInputTerminal(i), streamCount.SingleValue, smallestFxpType);
+                  DSPDHelpers.ReplaceOrCreateNumericConstantOnTerminal(tokenCountArray.GetElementInTerminal(i), streamCount.SingleValue, smallestFxpType);
                }
                else
                {
                   // this algorithm works only for upstream parameters, if it's a wired constant the diagram that contains this node must be inlined before this point.
                   var parameters = DSPDHelpers.GetUpstreamDomainValues(inputTerm);
-                  await CycleAccurateHelpers.CreateAndConnectIndexerLogicForParameterTerminalAsync(inputTerm, tokenCountArray.GetInputTerminal(i), parameters, smallestFxpType, actorTemplateVi, _compileInfo);
+                  await CycleAccurateHelpers.CreateAndConnectIndexerLogicForParameterTerminalAsync(inputTerm, tokenCountArray.GetElementInTerminal(i), parameters, smallestFxpType, actorTemplateVi, _compileInfo);
                }
             }
 
@@ -1084,9 +1084,9 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             WiringHelpers.WireTogether(indexNode.ArrayInTerminal, colorArrayOutputTerminal, SourceModelIdCollection.Empty, true);
             DSPDHelpers.CreateNumericConstantOnTerminal(indexNode.GetIndexTerminal(0, 0), inputIndex, PFTypes.Int32);
             WiringHelpers.WireTogether(indexNode.GetElementOutTerminal(0), DataAccessor.Create(actorTemplateVi.BlockDiagram, actorTemplateVi.CreateDataItem(CycleAccurateHelpers.ReadyForInputLabel(inputIndex), PFTypes.Boolean), Direction.Output).Terminal, SourceModelIdCollection.Empty, true);
-            WiringHelpers.WireTogether(DataAccessor.Create(actorTemplateVi.BlockDiagram, actorTemplateVi.CreateDataItem(CycleAccurateHelpers.DataInValidLabel(inputIndex), PFTypes.Boolean), Direction.Input).Terminal, adaptedInputValids.GetInputTerminal(inputIndex), SourceModelIdCollection.Empty, true);
+            WiringHelpers.WireTogether(DataAccessor.Create(actorTemplateVi.BlockDiagram, actorTemplateVi.CreateDataItem(CycleAccurateHelpers.DataInValidLabel(inputIndex), PFTypes.Boolean), Direction.Input).Terminal, adaptedInputValids.GetElementInTerminal(inputIndex), SourceModelIdCollection.Empty, true);
 
-            var dataInTerminal = adaptedDataIns.GetInputTerminal(inputIndex);
+            var dataInTerminal = adaptedDataIns.GetElementInTerminal(inputIndex);
             // LabVIEW has no arrays of arrays, so array-typed data is bundled into a cluster
             // before the build array, and the element type becomes that cluster.
             if (dataIsArray)
@@ -1095,7 +1095,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
                currentDataType = DSPDHelpers.CalculateBuildClusterOutputType(dataOutType);
             }
 
-            adaptedDataIns.GetInputTerminal(inputIndex).DataType = currentDataType;
+            adaptedDataIns.GetElementInTerminal(inputIndex).DataType = currentDataType;
 
             DSPDHelpers.CreateAccessorOnTerminal(dataInTerminal, CycleAccurateHelpers.DataInLabel(inputIndex));
          }
@@ -1178,10 +1178,10 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             // mrAggregateByOne
             var booleanToZeroOrOneNode = BooleanTo0Or1Primitive.Create(actorBd);
             var toFixedPoint = ToFixedPointPrimitive.Create(actorBd);
-            DSPDHelpers.CreateNumericConstantOnTerminal(toFixedPoint.FixedPointTypeTerminal, outputType.CreateDefaultValue(), outputType);
-            WiringHelpers.WireTogether(booleanToZeroOrOneNode.ZeroOrOneTerminal, toFixedPoint.NumberTerminal, SourceModelIdCollection.Empty);
+            DSPDHelpers.CreateNumericConstantOnTerminal(toFixedPoint.TypeTerminal, outputType.CreateDefaultValue(), outputType);
+            WiringHelpers.WireTogether(booleanToZeroOrOneNode.ZeroOrOneTerminal, toFixedPoint.ValueInTerminal, SourceModelIdCollection.Empty);
             WiringHelpers.WireTogether(dataInAccessor.Terminal, booleanToZeroOrOneNode.BooleanTerminal, SourceModelIdCollection.Empty);
-            WiringHelpers.WireTogether(dataOutAccessor.Terminal, toFixedPoint.FixedPointTerminal, SourceModelIdCollection.Empty);
+            WiringHelpers.WireTogether(dataOutAccessor.Terminal, toFixedPoint.ValueOutTerminal, SourceModelIdCollection.Empty);
          }
 
          return actorDfirRoot;

@@ -736,13 +736,13 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             var toFxpDfir = dfirNode as NationalInstruments.Dfir.ToFixedPointPrimitive;
             if (toFxpSrc != null && toFxpDfir != null && !toFxpSrc.FixedPointType.Connected)
             {
-                return toFxpDfir.FixedPointTypeTerminal;
+                return toFxpDfir.TypeTerminal;
             }
             var toCfxpSrc = sourceNode as NationalInstruments.VI.SourceModel.ToComplexFixedPoint;
             var toCfxpDfir = dfirNode as NationalInstruments.Dfir.ToComplexFixedPointPrimitive;
             if (toCfxpSrc != null && toCfxpDfir != null && !toCfxpSrc.ComplexFixedPointType.Connected)
             {
-                return toCfxpDfir.ComplexFixedPointTypeTerminal;
+                return toCfxpDfir.TypeTerminal;
             }
             var disagSrc = sourceNode as Disaggregate;
             var disagDfir = dfirNode as DisaggregateNode;

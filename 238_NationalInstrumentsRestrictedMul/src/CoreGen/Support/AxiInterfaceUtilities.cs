@@ -58,7 +58,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Support
             {
                 int termSize;
                 paddedTerms[index] = TerminalPadding(terms[index], out termSize);
-                WiringHelpers.WireTogether(paddedTerms[index], buildArray.GetInputTerminal(index), SourceModelIdSource.NoSourceModelId);
+                WiringHelpers.WireTogether(paddedTerms[index], buildArray.GetElementInTerminal(index), SourceModelIdSource.NoSourceModelId);
                 wholeTermSize += termSize;
             }
             // Example: a 12-bit fixed point and a 16-element boolean array give 16 + 16 = 32
@@ -133,8 +133,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Support
                     zeroArray.Initialize();
                     Constant zeroPadding = Constant.Create(term.ParentDiagram, zeroArray, arrayType);
                     var buildArray = BuildArrayNode.Create(term.ParentDiagram, 2, true);
-                    WiringHelpers.WireTogether(term, buildArray.GetInputTerminal(0), SourceModelIdSource.DefaultSourceModelId);
-                    WiringHelpers.WireTogether(zeroPadding.OutputTerminal, buildArray.GetInputTerminal(1), SourceModelIdSource.DefaultSourceModelId);
+                    WiringHelpers.WireTogether(term, buildArray.GetElementInTerminal(0), SourceModelIdSource.DefaultSourceModelId);
+                    WiringHelpers.WireTogether(zeroPadding.OutputTerminal, buildArray.GetElementInTerminal(1), SourceModelIdSource.DefaultSourceModelId);
                     buildArray.ArrayOutTerminal.DataType = PFTypes.Boolean.MakeFixedSizeArray(byteMultipleWidth);
                     return buildArray.ArrayOutTerminal;    
                 }   
@@ -172,15 +172,15 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Support
             // While the delayed handshake flag is true, the select outputs a constant true.
             // Otherwise it passes the AND of all channel valids.
             DSPDHelpers.CreateBooleanConstantOnTerminal(invertedInputValid.TTerminal, true);
-            WiringHelpers.WireTogether(inputValidArray.ResultTerminal, invertedInputValid.FTerminal, SourceModelIdSource.NoSourceModelId);
+            WiringHelpers.WireTogether(inputValidArray.OutputTerminal, invertedInputValid.FTerminal, SourceModelIdSource.NoSourceModelId);
             WiringHelpers.WireTogether(invertedInputValid.SelectTrueOrFalseTerminal, vaildReadyArray.InputTerminals.ElementAt(1), SourceModelIdSource.NoSourceModelId);
             WiringHelpers.WireTogether(invertedInputValid.SelectTrueOrFalseTerminal, axiInputValid, SourceModelIdSource.NoSourceModelId);
             WiringHelpers.WireTogether(axiSlaveReady, vaildReadyArray.InputTerminals.ElementAt(0), SourceModelIdSource.NoSourceModelId);
-            WiringHelpers.WireTogether(vaildReadyArray.ResultTerminal, slaveValidReady.InputNode.FeedbackTerminal, SourceModelIdSource.NoSourceModelId);
+            WiringHelpers.WireTogether(vaildReadyArray.OutputTerminal, slaveValidReady.InputNode.FeedbackTerminal, SourceModelIdSource.NoSourceModelId);
             WiringHelpers.WireTogether(slaveValidReady.OutputNode.OutputTerminal, invertedInputValid.STerminal, SourceModelIdSource.NoSourceModelId);
             // Every channel's ready terminal is this single NOT output, so channels are accepted
             // together and never individually.
-            WiringHelpers.WireTogether(vaildReadyArray.ResultTerminal, invVaildReady.XTerminal, SourceModelIdSource.NoSourceModelId);
+            WiringHelpers.WireTogether(vaildReadyArray.OutputTerminal, invVaildReady.XTerminal, SourceModelIdSource.NoSourceModelId);
 
             var inputData = BuildArrayNode.Create(diagram, numOfChannels, true);
             WiringHelpers.WireTogether(inputData.ArrayOutTerminal, axiInputData, SourceModelIdSource.NoSourceModelId);
@@ -212,9 +212,9 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Support
                 // Each channel is widened to the byte-aligned type and turned into bits. The build
                 // array concatenates channels in index order, so channel n starts at n times the
                 // aligned width.
-                WiringHelpers.WireTogether(bitalignConstant.OutputTerminal, fix2bool.FixedPointTypeTerminal, SourceModelIdSource.NoSourceModelId);
-                WiringHelpers.WireTogether(selectStatus.SelectTrueOrFalseTerminal, fix2bool.NumberTerminal, SourceModelIdSource.NoSourceModelId);
-                WiringHelpers.WireTogether(fix2bool.FixedPointTerminal, byteAlign.NumberTerminal, SourceModelIdSource.NoSourceModelId);
+                WiringHelpers.WireTogether(bitalignConstant.OutputTerminal, fix2bool.TypeTerminal, SourceModelIdSource.NoSourceModelId);
+                WiringHelpers.WireTogether(selectStatus.SelectTrueOrFalseTerminal, fix2bool.ValueInTerminal, SourceModelIdSource.NoSourceModelId);
+                WiringHelpers.WireTogether(fix2bool.ValueOutTerminal, byteAlign.NumberTerminal, SourceModelIdSource.NoSourceModelId);
                 WiringHelpers.WireTogether(byteAlign.BooleanArrayTerminal, inputData.InputTerminals.ElementAt(index), SourceModelIdSource.NoSourceModelId);
             }
         }
@@ -247,9 +247,9 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Support
                 numericAlignmentType.NumberTerminal.OverrideUnsafe(fullPrecisionOutputType);
                 WiringHelpers.WireTogether(byteGetBits.ArrayOutTerminal, numericAlignmentType.BooleanArrayTerminal, SourceModelIdSource.NoSourceModelId);
                 var convertBackToFxp = ToFixedPointPrimitive.Create(diagram);
-                convertBackToFxp.FixedPointTerminal.Override(desiredOutputType, overflowMode, quantizationMode);
-                WiringHelpers.WireTogether(numericAlignmentType.NumberTerminal, convertBackToFxp.NumberTerminal, SourceModelIdSource.NoSourceModelId);
-                fourWireOutputData[index] = convertBackToFxp.FixedPointTerminal;
+                convertBackToFxp.ValueOutTerminal.Override(desiredOutputType, overflowMode, quantizationMode);
+                WiringHelpers.WireTogether(numericAlignmentType.ValueInTerminal, convertBackToFxp.ValueInTerminal, SourceModelIdSource.NoSourceModelId);
+                fourWireOutputData[index] = convertBackToFxp.ValueOutTerminal;
             }
         }
         #endregion

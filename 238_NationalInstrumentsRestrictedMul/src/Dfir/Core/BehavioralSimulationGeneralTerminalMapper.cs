@@ -42,7 +42,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
                     var compoundArithmeticNode = CompoundArithmeticNode.Create(diagram, SourceTerminals.Count, compoundMode);
                     // Input i takes source i, which keeps the source order.
                     compoundArithmeticNode.InputTerminals.ForEach((terminal,i) => BehavioralSimulationUtilities.ConnectTerminals(SourceTerminals[i], terminal));
-                    resultTerminal = compoundArithmeticNode.ResultTerminal;
+                    resultTerminal = compoundArithmeticNode.OutputTerminal;
                     break;
             }
 

@@ -1324,7 +1324,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities
                 WiringHelpers.WireTogether(terminal, buildClusterNode.ClusterOutTerminal, SourceModelIdSource.Internal);
 
                 // Return an input terminal to the created bundle so it can be passed into the insertion method to bundle node input to connected child
-                return buildClusterNode.GetInputTerminal(0);
+                return buildClusterNode.GetElementInTerminal(0);
             }
             else
             {

@@ -121,7 +121,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                     dataValidAndNode.InputTerminals.ForEach(
                         (terminal, i) => BehavioralSimulationUtilities.ConnectTerminals(
                             _multirateInputBuffers[i].DataValidTerminal, terminal));
-                    dataValid = dataValidAndNode.ResultTerminal;
+                    dataValid = dataValidAndNode.OutputTerminal;
                     break;
             }
 

@@ -814,7 +814,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                     }
 
                     // Wire element count out to the build array prim
-                    arraySizeTerminal.ConnectTerminals(buildArray.GetInputTerminal(i));
+                    arraySizeTerminal.ConnectTerminals(buildArray.GetElementInTerminal(i));
                 });
 
             // The element-wise quotient followed by the minimum gives the number of iterations the
@@ -858,7 +858,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                         inputValidTerminals[i],
                         inputValidAndIndex.InputTerminals[i]));
 
-                hasSufficientInputDataTerminal = inputValidAndIndex.ResultTerminal;
+                hasSufficientInputDataTerminal = inputValidAndIndex.OutputTerminal;
             }
 
             // The selected count is what the zero check tests. A run with no input data and a
@@ -928,7 +928,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             {
                 invalidParameterValueOrNode = CompoundArithmeticNode.Create(loopDiagram, parameterPorts.Count, CompoundArithmeticNodeMode.Or);
                 BehavioralSimulationUtilities.ConnectTerminals(
-                    invalidParameterValueOrNode.ResultTerminal,
+                    invalidParameterValueOrNode.OutputTerminal,
                     stopConditionOrNode.InputTerminals[stopConditionIndex],
                     invalidParameterValueTunnel.GetInnerTerminal());
                 stopConditionIndex++;
@@ -968,7 +968,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                 // parameterized firings can be looked up correctly on each pass.
                 if (hasParameterizedFirings)
                 {
-                    BehavioralSimulationUtilities.ConnectTerminals(arrSearchPrimitive.IndexOfElementTerminal, configurationIndexBuildArray.GetInputTerminal(parameterIndex));
+                    BehavioralSimulationUtilities.ConnectTerminals(arrSearchPrimitive.IndexOfElementTerminal, configurationIndexBuildArray.GetElementInTerminal(parameterIndex));
                 }
 
                 // A value is invalid if it is not in the domain while there are still tokens left
@@ -1057,7 +1057,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                 stopConditionIndex++;
             }
 
-            BehavioralSimulationUtilities.ConnectTerminals(stopConditionOrNode.ResultTerminal, iterativeWhileLoop.LoopCondition.GetInnerTerminal(0, 0));
+            BehavioralSimulationUtilities.ConnectTerminals(stopConditionOrNode.OutputTerminal, iterativeWhileLoop.LoopCondition.GetInnerTerminal(0, 0));
 
             // The loop index is the number of iterations the input data supports
             var availableIterationsTerminal = iterativeWhileLoop.LoopIndex.IndexTerminal;
@@ -1094,7 +1094,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                 inputValidAndNode.InputTerminals.ForEach(
                     (terminal, i) => BehavioralSimulationUtilities.ConnectTerminals(inputValidTerminals[i], terminal));
 
-                iterationsAreValidTerminal = inputValidAndNode.ResultTerminal;
+                iterationsAreValidTerminal = inputValidAndNode.OutputTerminal;
             }
 
             // The invalid-value check wraps the iteration check, so an invalid parameter value is
@@ -1554,7 +1554,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                     var arrSearchPrimitive = Search1DArrayPrimitive.Create(indexGenerationDiagram);
                     domainConstant.OutputTerminal.ConnectTerminals(arrSearchPrimitive.OneDArrayTerminal);
                     // Slot index follows the canonical port order used for the weights.
-                    arrSearchPrimitive.IndexOfElementTerminal.ConnectTerminals(buildArray.GetInputTerminal(index));
+                    arrSearchPrimitive.IndexOfElementTerminal.ConnectTerminals(buildArray.GetElementInTerminal(index));
 
                     // Indexing by the current iteration and then searching the domain turns this
                     // pass's value into a domain position.
@@ -1599,15 +1599,15 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             var lastTerminal = ScaleRandomDouble(diagram, (double)(maximum - minimum), (double)minimum, null);
 
             var convertNode = ToFixedPointPrimitive.Create(diagram);
-            lastTerminal.ConnectTerminals(convertNode.NumberTerminal);
+            lastTerminal.ConnectTerminals(convertNode.ValueInTerminal);
             // The default-value constant only carries the fixed-point type that the conversion
             // targets.
             diagram.CreateAndConnectConstant(
                 fxpDataType.CreateDefaultValue(),
                 fxpDataType,
-                convertNode.FixedPointTypeTerminal);
+                convertNode.TypeTerminal);
 
-            return convertNode.FixedPointTerminal;
+            return convertNode.ValueOutTerminal;
         }
     } 
 }

@@ -144,8 +144,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                 // occupy the lower indices. For example, [a0,a1] then [b0,b1] gives [a0,a1,b0,b1].
                 // Because the register starts empty, the first iteration yields just the first
                 // chunk.
-                BehavioralSimulationUtilities.ConnectTerminals(lsr.GetInnerTerminal(0, 0), concatenateBooleanArraysNode.GetInputTerminal(0));
-                BehavioralSimulationUtilities.ConnectTerminals(disaggregateNode.BooleanArrayTerminal, concatenateBooleanArraysNode.GetInputTerminal(1));
+                BehavioralSimulationUtilities.ConnectTerminals(lsr.GetInnerTerminal(0, 0), concatenateBooleanArraysNode.GetElementInTerminal(0));
+                BehavioralSimulationUtilities.ConnectTerminals(disaggregateNode.BooleanArrayTerminal, concatenateBooleanArraysNode.GetElementInTerminal(1));
                 BehavioralSimulationUtilities.ConnectTerminals(concatenateBooleanArraysNode.ArrayOutTerminal, rsr.GetInnerTerminal(0, 0));
             }
 
@@ -164,11 +164,11 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             ValriTor outputType = outputTerminal.DataType;
             // The fixed-point output takes the aggregate's output type so the 0 or 1 lands in the
             // declared numeric width.
-            toInteger.FixedPointTerminal.OverrideUnsafe(outputType);
+            toInteger.ValueOutTerminal.OverrideUnsafe(outputType);
 
             BehavioralSimulationUtilities.ConnectTerminals(BehavioralSimulationUtilities.GetInputTerminalElement(inputTerminal), booleanToIntegerPrimitive.BooleanTerminal);
-            BehavioralSimulationUtilities.ConnectTerminals(booleanToIntegerPrimitive.ZeroOrOneTerminal, toInteger.NumberTerminal);
-            BehavioralSimulationUtilities.ReplaceOutputTerminal(outputTerminal, toInteger.FixedPointTerminal);
+            BehavioralSimulationUtilities.ConnectTerminals(booleanToIntegerPrimitive.ZeroOrOneTerminal, toInteger.ValueInTerminal);
+            BehavioralSimulationUtilities.ReplaceOutputTerminal(outputTerminal, toInteger.ValueOutTerminal);
         }
 
         /// <summary>

@@ -49,7 +49,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                     else if (!terminalHasMultipleElements && methodCallInput.DataType.IsArray())
                     {
                         var buildArray = BuildArrayNode.Create(alvinNode.ParentDiagram, 1, false);
-                        alvinInput.ReplaceInputTerminal(buildArray.GetInputTerminal(0));
+                        alvinInput.ReplaceInputTerminal(buildArray.GetElementInTerminal(0));
                         methodCallInput.ConnectTerminals(buildArray.ArrayOutTerminal);
                     }
                     else if (terminalHasMultipleElements && !methodCallInput.DataType.IsArray())

@@ -140,13 +140,13 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                 var constantClone = constant.OutputTerminal.GetImmediateSinkTerminals().First()
                     .ParentNode;
                 if (constantClone is ToFixedPointPrimitive convertConstantToFixedPoint &&
-                    convertConstantToFixedPoint.NumberTerminal.GetSourceTerminal() == constant.OutputTerminal)
+                    convertConstantToFixedPoint.ValueInTerminal.GetSourceTerminal() == constant.OutputTerminal)
                 {
                     return convertConstantToFixedPoint;
                 }
 
                 if (constantClone is ToComplexFixedPointPrimitive convertConstantToComplexFixedPoint &&
-                         convertConstantToComplexFixedPoint.NumberTerminal.GetSourceTerminal() ==
+                         convertConstantToComplexFixedPoint.ValueInTerminal.GetSourceTerminal() ==
                          constant.OutputTerminal)
                 {
                     return convertConstantToComplexFixedPoint;

@@ -112,13 +112,13 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
 
                 BehavioralSimulationUtilities.ConnectTerminals(
                     feedbackTerminalTunnel.GetInnerTerminal(0, 0),
-                    appendElementsNode.GetInputTerminal(0));
+                    appendElementsNode.GetElementInTerminal(0));
                 BehavioralSimulationUtilities.ConnectTerminals(
                     sourceTerminalTunnel.GetInnerTerminal(0, 0),
                     loopArraySubset.ArrayInTerminal);
                 BehavioralSimulationUtilities.ConnectTerminals(
                     loopArraySubset.ArrayOutTerminal,
-                    appendElementsNode.GetInputTerminal(1));
+                    appendElementsNode.GetElementInTerminal(1));
                 BehavioralSimulationUtilities.ConnectTerminals(
                     appendElementsNode.ArrayOutTerminal,
                     feedbackTerminalTunnel.AssociatedRightShiftRegister.GetInnerTerminal(0, 0));
@@ -179,7 +179,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                     var resizeN3 = BuildArrayNode.Create(caseStructureInnerDiagram, 1, true);
                     BehavioralSimulationUtilities.ReplaceInputTerminal(
                         inputTerminal,
-                        resizeN3.GetInputTerminal(0));
+                        resizeN3.GetElementInTerminal(0));
                     BehavioralSimulationUtilities.ConnectTerminals(resizeN3.ArrayOutTerminal, sourceTerminalTunnel.GetOuterTerminal(0));
                 }
                 else
@@ -221,10 +221,10 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                         outputPortDataType,
                         0,
                         "1-D Output Port Buffer");
-                BehavioralSimulationUtilities.ReplaceInputTerminal(inputTerminal, resize.GetInputTerminal(1));
+                BehavioralSimulationUtilities.ReplaceInputTerminal(inputTerminal, resize.GetElementInTerminal(1));
                 BehavioralSimulationUtilities.ConnectTerminals(
                     feedbackNode.OutputNode.OutputTerminal,
-                    resize.GetInputTerminal(0));
+                    resize.GetElementInTerminal(0));
                 BehavioralSimulationUtilities.ConnectTerminals(
                     resize.ArrayOutTerminal,
                     feedbackNode.InputNode.FeedbackTerminal);

@@ -136,7 +136,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                     // in an array of one element.
                     var buildArrayNode = BuildArrayNode.Create(parentDiagram, 1, false);
                     BehavioralSimulationUtilities.ConnectTerminals(buildArrayNode.ArrayOutTerminal, callTerminal);
-                    callTerminal = buildArrayNode.GetInputTerminal(0);
+                    callTerminal = buildArrayNode.GetElementInTerminal(0);
                 }
 
                 BehavioralSimulationUtilities.ReplaceInputTerminal(subdiagramTerminal, callTerminal);

@@ -215,22 +215,22 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
         /// <returns>True if the branch completed, false otherwise.</returns>
         private static bool HandleBranchWithUpstreamToFxpBullet(ToFixedPointPrimitive conversionBullet, List<Terminal> downstreamNodeTerminals, SourceModelIdCollection wireSourceId)
         {
-            var constant = TryGetUpstreamConstant(conversionBullet.NumberTerminal);
+            var constant = TryGetUpstreamConstant(conversionBullet.ValueInTerminal);
             if (constant == null)
             {
                 return false;
             }
 
-            var outputWire = Wire.Create(conversionBullet.ParentDiagram, conversionBullet.FixedPointTerminal, downstreamNodeTerminals.First());
+            var outputWire = Wire.Create(conversionBullet.ParentDiagram, conversionBullet.ValueOutTerminal, downstreamNodeTerminals.First());
             outputWire.SetSourceModelIds(wireSourceId);
-            outputWire.SetAllDataTypes(conversionBullet.FixedPointTerminal.DataType);
+            outputWire.SetAllDataTypes(conversionBullet.ValueOutTerminal.DataType);
 
             // Order is important. Constant is before FxP conversion in list.
             var nodesToCopy = new List<Node> { constant, conversionBullet };
 
             // The type override applies to the copied conversion output, matching the original
             // FixedPointTerminal.
-            CopyUpstreamNodesAndConnect(downstreamNodeTerminals.Skip(1), wireSourceId, nodesToCopy, conversionBullet.FixedPointTerminal.DataType);
+            CopyUpstreamNodesAndConnect(downstreamNodeTerminals.Skip(1), wireSourceId, nodesToCopy, conversionBullet.ValueOutTerminal.DataType);
 
             return true;
         }
@@ -244,22 +244,22 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
         /// <returns>True if the branch completed, false otherwise.</returns>
         private static bool HandleBranchWithUpstreamToComplexFxpBullet(ToComplexFixedPointPrimitive conversionBullet, List<Terminal> downstreamNodeTerminals, SourceModelIdCollection wireSourceId)
         {
-            var constant = TryGetUpstreamConstant(conversionBullet.NumberTerminal);
+            var constant = TryGetUpstreamConstant(conversionBullet.ValueInTerminal);
             if (constant == null)
             {
                 return false;
             }
 
-            var outputWire = Wire.Create(conversionBullet.ParentDiagram, conversionBullet.ComplexFixedPointTerminal, downstreamNodeTerminals.First());
+            var outputWire = Wire.Create(conversionBullet.ParentDiagram, conversionBullet.ValueOutTerminal, downstreamNodeTerminals.First());
             outputWire.SetSourceModelIds(wireSourceId);
-            outputWire.SetAllDataTypes(conversionBullet.ComplexFixedPointTerminal.DataType);
+            outputWire.SetAllDataTypes(conversionBullet.ValueOutTerminal.DataType);
 
             // Order is important. Constant is before FxP conversion in list.
             var nodesToCopy = new List<Node> { constant, conversionBullet };
 
             // This is the same as the real fixed-point case, using the complex fixed-point output
             // type for the override.
-            CopyUpstreamNodesAndConnect(downstreamNodeTerminals.Skip(1), wireSourceId, nodesToCopy, conversionBullet.ComplexFixedPointTerminal.DataType);
+            CopyUpstreamNodesAndConnect(downstreamNodeTerminals.Skip(1), wireSourceId, nodesToCopy, conversionBullet.ValueOutTerminal.DataType);
             return true;
         }
 
@@ -280,11 +280,11 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
                 {
                     if (node is ToFixedPointPrimitive conversionBullet)
                     {
-                        return conversionBullet.NumberTerminal;
+                        return conversionBullet.ValueInTerminal;
                     }
                     else if (node is ToComplexFixedPointPrimitive conversionComplexBullet)
                     {
-                        return conversionComplexBullet.NumberTerminal;
+                        return conversionComplexBullet.ValueInTerminal;
                     }
                     return node.InputTerminals.FirstOrDefault();
                 });
