@@ -543,7 +543,7 @@ namespace NationalInstruments.Restricted.Controls
                          }.SetValueFluent(ToolTipService.ShowDurationProperty, ToolTipTimeout)
                           .SetValueFluent(FrameworkElement.ToolTipProperty, DiagnosticToolTipConverter.GetDescription(typeof(DiagnosticData), nameof(DiagnosticData.Issues)))
                           .SetBindingFluent( // The DiagnosticData.Issues value is propagated as a single string, which contains newline characters: This is converted to a collection and assigned to the ItemsSource to provide better formatting in the UI.
-                                  ItemsControl.ItemsSourceProperty,
+                                  System.Windows.Controls.ItemsControl.ItemsSourceProperty,
                                   new Binding(nameof(DiagnosticData.Issues)) { Mode = BindingMode.OneWay, Converter = MultiLineTextConverter.Instance })
                           .SetBindingFluent( // The issues are hidden when the string is null.
                                   UIElement.VisibilityProperty,
