@@ -198,7 +198,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 
         private void LegendOnLoaded(object sender, RoutedEventArgs routedEventArgs)
         {
-            ItemsControl itemsControl = VisualTreeWalker.FindVisualChild<ItemsControl>(sender as Control);
+            System.Windows.Controls.ItemsControl itemsControl = VisualTreeWalker.FindVisualChild<System.Windows.Controls.ItemsControl>(sender as Control);
             if (itemsControl != null)
                 itemsControl.ItemContainerGenerator.StatusChanged += ItemContainerGeneratorOnStatusChanged;
         }
