@@ -26,9 +26,15 @@ namespace System.Windows.Input
         }
     }
 
-    public sealed class InputBindingCollection
+    public sealed class InputBindingCollection : System.Collections.IEnumerable
     {
         private readonly List<InputBinding> _bindings = new List<InputBinding>();
+
+        public int Count => _bindings.Count;
+
+        public bool Contains(InputBinding key) => _bindings.Contains(key);
+
+        public System.Collections.IEnumerator GetEnumerator() => _bindings.GetEnumerator();
 
         public int Add(InputBinding inputBinding)
         {

@@ -16,6 +16,9 @@ namespace System.Windows
 
         public System.Windows.Input.CommandBindingCollection CommandBindings => _commandBindings ?? (_commandBindings = new System.Windows.Input.CommandBindingCollection());
 
+        // The key bindings the shell's command content gives the active edit control (405's pushed content).
+        public System.Windows.Input.InputBindingCollection InputBindings { get; } = new System.Windows.Input.InputBindingCollection();
+
         // A separator in a popup menu is never enabled.
         public bool IsEnabled { get; set; } = true;
 

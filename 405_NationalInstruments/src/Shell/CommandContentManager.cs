@@ -116,9 +116,9 @@ namespace NationalInstruments.Shell
                         if (editControl != null)
                         {
                             provider.CreateCommandContentForElement(builder);
-                            foreach (var binding in provider.InputBindings.OfType<System.Windows.Input.InputBinding>().Where(binding => !editControl.InputBindings.Contains(binding)).ToList())
+                            if (provider.InputBindings.Count > 0)
                             {
-                                editControl.InputBindings.Add(binding);
+                                AddInputBindings(editControl, provider);
                             }
                         }
                     }, editControl as IProvideCommandContent);
@@ -234,6 +234,15 @@ namespace NationalInstruments.Shell
                 contentProvider.CreateCommandContent(builder);
             }
             return builder;
+        }
+
+        /// <summary>Gives the edit control the provider's key bindings that it does not hold yet.</summary>
+        private static void AddInputBindings(DocumentEditControl editControl, PushCommandContent provider)
+        {
+            foreach (var binding in provider.InputBindings.OfType<System.Windows.Input.InputBinding>().Where(binding => !editControl.InputBindings.Contains(binding)).ToList())
+            {
+                editControl.InputBindings.Add(binding);
+            }
         }
 
         /// <summary>The exported providers bound to the keywords: those that name one of them, or name none.</summary>
