@@ -26,7 +26,7 @@ namespace NationalInstruments.Visa.Conversion
             var enumType = type as TagType;
             // Only tag types whose subtype is a VISA resource name are filtered; any other type,
             // including null, is declined.
-            return enumType != null && enumType.SubTypeCode == TagTypeCode.VisaResourceName;
+            return enumType != null && enumType.SubTypeCode == TagTypeCode.VISA;
         }
 
         /// <inheritdoc />

@@ -186,7 +186,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
             Node oldNode,
             QualifiedName methodCallTarget,
             INodeTerminalMapper nodeTerminalMapper,
-            String domainName)
+            String domainName = "NI.LabVIEW.VI")
         {
             var builder = new VICallResolution(context, oldNode, methodCallTarget, nodeTerminalMapper) { DomainName = domainName };
             return builder.CreateMethodCallAsync(() => context.ClassicConverter.ResolveFileAsync(methodCallTarget));

@@ -6,7 +6,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
     /// The wiring call the converters make with the terminals a node's terminal lists give (405's Terminal): the
     /// wire is made between the same terminals as the wireable terminals they are.
     /// </summary>
-    internal static class DiagramWiringExtensions
+    public static class DiagramWiringExtensions
     {
         public static Wire WireWithin(this Diagram diagram, Terminal source, Terminal destination)
         {

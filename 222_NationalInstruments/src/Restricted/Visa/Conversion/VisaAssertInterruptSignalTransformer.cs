@@ -5,11 +5,10 @@ using System.Threading.Tasks;
 
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Heap;
-using NationalInstruments.Conversion.Classic.Nodes;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
-using NationalInstruments.VI.SourceModel.Validation;
+using Primitive = NationalInstruments.Conversion.Classic.Heap.Primitive;
 
 namespace NationalInstruments.Restricted.Visa.Conversion
 {

@@ -3,13 +3,12 @@ using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 
-using NationalInstruments.Compiler.Nucleus.Diagnostics;
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Heap;
-using NationalInstruments.Conversion.Classic.Nodes;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
+using Primitive = NationalInstruments.Conversion.Classic.Heap.Primitive;
 
 namespace NationalInstruments.Restricted.Visa.Conversion
 {

@@ -1,10 +1,10 @@
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Heap;
-using NationalInstruments.Conversion.Classic.Nodes;
 using NationalInstruments.Core;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
+using Primitive = NationalInstruments.Conversion.Classic.Heap.Primitive;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -44,7 +44,7 @@ namespace NationalInstruments.Restricted.Visa.Conversion
         /// </summary>
         private QualifiedName Target(BasicObject obj)
         {
-            if (!obj.GetFlag(BasicObjectFlag.Async))
+            if (!obj.GetFlag(BasicObjectFlag.PrimAsyncIOMask))
             {
                 return _syncTarget;
             }

@@ -30,7 +30,7 @@ namespace NationalInstruments.Restricted.Visa.Conversion
         /// </summary>
         private QualifiedName Target(BasicObject obj)
         {
-            if (!obj.GetFlag(BasicObjectFlag.Async))
+            if (!obj.GetFlag(BasicObjectFlag.PrimAsyncIOMask))
             {
                 return _syncTarget;
             }
