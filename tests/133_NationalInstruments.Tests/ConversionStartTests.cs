@@ -1,4 +1,8 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
+using NationalInstruments.Core;
+using NationalInstruments.Restricted.Conversion;
 using NationalInstruments.Conversion.Classic;
 using NationalInstruments.Restricted.Conversion.Classic;
 using NationalInstruments.Restricted.Conversion.Classic.VI;
@@ -20,6 +24,31 @@ namespace NationalInstruments.Conversion.Tests
 
             Assert.True(CommandLineUtilities.TryParseConversionToolModeArgument(new string[0], null, out mode, out rest));
             Assert.Equal(ConversionToolMode.Convert, mode);
+        }
+
+        // The convert mode's command line as --AutoRun gives it: an older project file named on the line is taken as a
+        // file to convert, with AutoRun set and nothing logged; a leftover that looks like an option (on Unix every
+        // absolute path starts with "/") ends the run with the help text, which is written to the run's log.
+        [Fact]
+        public void AutoRunTakesTheProjectFileAndAnOptionLikeLeftoverWritesTheHelpToTheLog()
+        {
+            var lines = new List<string>();
+            var log = NationalInstruments.Core.Log.Global.AddChildLog("conv133");
+            log.LineAppended += (s, e) => lines.Add(e.Message);
+            var dirs = new List<LVPath>();
+            var files = new List<LVPath>();
+            var settings = new ConversionUISettings();
+
+            Assert.True(ConvertToolMode.TryParseCommandLineArguments(
+                new Collection<string> { "--AutoRun", "Old.lvproj" }, dirs, files, log, settings));
+            Assert.True(settings.AutoRun);
+            Assert.Empty(dirs);
+            Assert.Equal("Old.lvproj", Assert.IsType<RelativePath>(Assert.Single(files)).ToString());
+            Assert.Empty(lines);
+
+            Assert.False(ConvertToolMode.TryParseCommandLineArguments(
+                new Collection<string> { "--AutoRun", "/tmp/Old" }, new List<LVPath>(), new List<LVPath>(), log, new ConversionUISettings()));
+            Assert.Contains(lines, l => l.Contains("Converts LabVIEW files") && l.Contains("--AutoRun"));
         }
 
         [Fact]

@@ -165,6 +165,8 @@ namespace NationalInstruments.Restricted.Conversion.CommandLine
                         CultureInfo.CurrentCulture,
                         postMessage));
             }
+
+            log.WriteLine(message.ToString());
         }
 
         #endregion Private/internal methods
