@@ -16,7 +16,7 @@ namespace NationalInstruments.VI.SourceModel
     [Obsolete("2020-07-06: " + nameof(UdrPropertyNodeTypeHelper) + " is obsolete. Use " + nameof(UdrPropertyNodeTypeBehavior) + " instead. (TechDebt: 1080379")]
     public class UdrPropertyNodeTypeHelper : IPropertyNodeTypeHelper, IUdrPropertyNodeFilterFactory
     {
-        internal UdrPropertyNodeTypeHelper(ValriTor udrType)
+        protected internal UdrPropertyNodeTypeHelper(ValriTor udrType)
         {
             // presumably this should always be the case because we should have registered UDR classes with this type convert strategy
             if (!RefnumAttributes.HasRefnumAttribute(udrType))

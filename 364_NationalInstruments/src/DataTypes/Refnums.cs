@@ -68,5 +68,8 @@ namespace NationalInstruments.DataTypes
         RefnumRef,
         TypedRefnumRef,
         TagRef,
+
+        // Named by 352's VISA property node filter (a VISA refnum's UDR object kind; number not in the tree).
+        VirtualInstrument,
     }
 }

@@ -66,8 +66,8 @@ namespace NationalInstruments.Visa.Design
             }
         }
 
-        public VisaPropertyNodeFilter() : base(CreateUserDefinedRefnumType(
-            new QualifiedName(Runtime.VisaRefnumInformation.GNamespaceIdentifiers.Concat("Visa.udr", "Alriren").ToList()),
+        public VisaPropertyNodeFilter() : base(UdrProjectExtensions.CreateUserDefinedRefnumType(
+            new QualifiedName(Runtime.VisaRefnumInformation.GNamespaceIdentifiers.Concat(new[] { "Visa.udr", "Alriren" }).ToList()),
             "Visa", T.RefnumOrTag.VirtualInstrument))
         {
         }
