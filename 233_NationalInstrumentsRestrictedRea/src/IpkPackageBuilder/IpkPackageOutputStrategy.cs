@@ -12,6 +12,9 @@ using NationalInstruments.ComponentEditor.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
 using NationalInstruments.DataValues;
+using NationalInstruments.MocCommon.Distributions.DistributionBuild;
+using NationalInstruments.MocCommon.Distributions.SourceModel;
+using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Restricted.RealTime.Resources;
@@ -41,10 +44,39 @@ namespace NationalInstruments.Restricted.RealTime.IpkPackageBuilder
         /// </summary>
         private static readonly Regex PackageValidationRegex = new Regex(LocalizationHelpers.NotLocalized(@"^[a-z0-9][a-z0-9.+-]{2,}$"));
 
-        public async Task<string> ConstructOutputAsync(DistributionDefinition distributionDefinition, IDistributionBuildStrategy distributionBuildStrategy, DistributionBuilder distributionBuilder)
+        public void SetupBuildState(DistributionBuildState state)
+        {
+        }
+
+        /// <summary>
+        /// The members are built by the build's own member phases; the package is made in the output phase.
+        /// </summary>
+        public IEnumerable<IDistributionBuildStep> GenerateBuildSteps(DistributionBuildState state)
+        {
+            yield return new ConstructOutputBuildStep(this);
+        }
+
+        public string GetBaseAddonsDirectory(DistributionBuildState state) => state.GetOutputDirectory();
+
+        private sealed class ConstructOutputBuildStep : DistributionBuildStep
+        {
+            private readonly IpkPackageOutputStrategy _strategy;
+
+            public ConstructOutputBuildStep(IpkPackageOutputStrategy strategy) : base(DistributionBuildPhases.OutputConstruction)
+            {
+                _strategy = strategy;
+            }
+
+            protected override Task ExecuteCoreAsync(DistributionBuildState state)
+            {
+                var builder = state.GetDistributionBuilder();
+                return _strategy.ConstructOutputAsync(builder.DistributionDefinition, builder);
+            }
+        }
+
+        public async Task<string> ConstructOutputAsync(DistributionDefinition distributionDefinition, DistributionBuilder distributionBuilder)
         {
             Verifier.VerifyArgumentIsNotNull(distributionDefinition, "distributionDefinition");
-            Verifier.VerifyArgumentIsNotNull(distributionBuildStrategy, "distributionBuildStrategy");
             Verifier.VerifyArgumentIsNotNull(distributionBuilder, "distributionBuilder");
 
             // The name is checked before anything is built. The same name becomes the install
@@ -53,12 +85,10 @@ namespace NationalInstruments.Restricted.RealTime.IpkPackageBuilder
 
             // Validate if the build top-level component exists.
             AssertHasOneMember(distributionDefinition);
-            var componentSource = distributionDefinition.ComponentMemberItems.First();
+            var componentSource = distributionDefinition.MemberItems.First();
 
-            // The members must be built before the application file path below can be checked for
-            // existence.
-            await PrepareMemberContentsAsync(distributionBuildStrategy, distributionDefinition, distributionBuilder);
-
+            // The members are built (the build's member phases) before the application file path below is
+            // checked for existence.
             var applicationFilePath = GetBuiltComponentFilePath(componentSource);
             if (!LongPathFile.Exists(applicationFilePath))
             {
@@ -120,9 +150,9 @@ namespace NationalInstruments.Restricted.RealTime.IpkPackageBuilder
             }
         }
 
-        public string GetBasePayloadDirectory(DistributionBuilder distributionBuilder, IDistributionMemberContent distributionMember)
+        public string GetBasePayloadDirectory(DistributionBuildState state, IDistributionMemberContent distributionMember)
         {
-            return distributionBuilder.DistributionDefinition.OutputDirectory;
+            return state.GetDistributionBuilder().DistributionDefinition.OutputDirectory;
         }
 
         public void VerifyBuildIsValid(DistributionDefinition distributionDefinition, DistributionBuilder distributionBuilder)
@@ -182,12 +212,6 @@ namespace NationalInstruments.Restricted.RealTime.IpkPackageBuilder
             {
                 Log.ReportErrorInternal(2029305442u, IpkPackageOutputStrategy.UnexpectedCountOfStartupApplicationsErrorMessage, new object[] { distributionDefinition.MemberItems.Count() });
             }
-        }
-
-        private async Task PrepareMemberContentsAsync(IDistributionBuildStrategy distributionBuildStrategy, DistributionDefinition distributionDefinition, DistributionBuilder distributionBuilder)
-        {
-            // Build all the members to be deployed.
-            await distributionBuildStrategy.BuildDistributionContentsAsync(distributionDefinition, distributionDefinition.OutputDirectory, distributionBuilder);
         }
 
         /// <summary>
@@ -351,7 +375,7 @@ namespace NationalInstruments.Restricted.RealTime.IpkPackageBuilder
         {
             var extendedQualifiedName = componentSource.GetSelectedDependencyTarget().CreateExtendedQualifiedName();
             // The runtime name is resolved relative to this envoy's absolute qualified name.
-            var runtimeName = extendedQualifiedName.DfirRootNameToRuntimeString().EditorNameToRuntimeName(this.AssociatedEnvoy.MakeAbsoluteQualifiedName());
+            var runtimeName = ExtendedQualifiedNameHelper.EditorNameToRuntimeName(extendedQualifiedName.DfirRootNameToRuntimeString(), this.AssociatedEnvoy.MakeAbsoluteQualifiedName());
             return runtimeName;
         }
     }

@@ -1,6 +1,7 @@
 using System.ComponentModel.Composition;
 using NationalInstruments.ComponentEditor.PackageBuilder;
 using NationalInstruments.Core;
+using NationalInstruments.MocCommon.Distributions.DistributionBuild;
 using NationalInstruments.RealTime.SystemModel;
 using NationalInstruments.RemoteNativeTarget.Compiler;
 using NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol;
