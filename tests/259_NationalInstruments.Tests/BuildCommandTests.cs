@@ -84,7 +84,7 @@ namespace NationalInstruments.Tests.ComponentEditor
                 new TypeCatalog(ComponentModelTests.LoadableTypes(System.Type.GetType("NationalInstruments.NativeTarget.Design.DesktopComponentOperationCommandServiceFactory, NationalInstruments.NativeTarget", true).Assembly,
                     type => type.Namespace == "NationalInstruments.NativeTarget.Compiler" || type.Namespace == "NationalInstruments.NativeTarget.Serialization")),
                 new TypeCatalog(typeof(Project).Assembly.GetType("NationalInstruments.SourceModel.StockDiagramUIResources", true)),
-                new TypeCatalog(typeof(CompositionHost), typeof(TaskSchedulerManager), typeof(FileTypeManager), typeof(DocumentManager), 
+                new TypeCatalog(typeof(CompositionHost), typeof(TaskSchedulerManager), typeof(FileTypeManager), typeof(DocumentManager), typeof(NationalInstruments.Dfir.Transforms.PropertyNodeDecompositionManager), typeof(NationalInstruments.Dfir.Transforms.NativeMethodCallPreambleDfirTransformManager), 
                     typeof(Project).Assembly.GetType("NationalInstruments.SourceModel.TargetScopeServiceFactory"))));
             // The host's activity manager. Its start (OnImportsSatisfied) hooks the WPF dispatcher, which Mono's WindowsBase
             // lacks: only the start's first step, the list of running activities, is taken.
