@@ -27,7 +27,7 @@ namespace NationalInstruments.Design
         /// <inheritdoc />
         protected override PlatformVisual CreateVisual()
         {
-            var group = new ShellRadioGroup();
+            var group = CreateGroup();
             if (Orientation == System.Windows.Controls.Orientation.Horizontal)
             {
                 var panel = new System.Windows.FrameworkElementFactory(typeof(System.Windows.Controls.StackPanel));
@@ -35,6 +35,13 @@ namespace NationalInstruments.Design
                 group.ItemsPanel = new System.Windows.Controls.ItemsPanelTemplate(panel);
             }
             return group;
+        }
+
+        /// <summary>Makes the group the choices stand in.</summary>
+        /// <returns>A new group.</returns>
+        protected virtual ShellRadioGroup CreateGroup()
+        {
+            return new ShellRadioGroup();
         }
 
         /// <inheritdoc />

@@ -1,11 +1,5 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Globalization;
-using System.Linq;
-using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Data;
+using NationalInstruments.Controls.Dialogs;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
 
@@ -19,7 +13,7 @@ namespace NationalInstruments.Design
     /// Shows a command with a choice parameter as a group of buttons, one a choice. With one choice at a time the chosen
     /// button is pressed and pressing another chooses it (the buttons of the radio group,
     /// <see cref="ChoiceRadioGroupFactory"/>); with <see cref="MultipleChoice"/> (a <see cref="MultipleChoiceCommandParameter"/>)
-    /// every chosen value's button is pressed and pressing a button adds or removes its value.
+    /// every chosen value's button is pressed and pressing a button adds or removes its value (a <see cref="ChoiceToggleButtonGroup"/>).
     /// </summary>
     public class ChoiceToggleButtonFactory : ChoiceRadioGroupFactory
     {
@@ -34,100 +28,15 @@ namespace NationalInstruments.Design
         public bool MultipleChoice { get; set; }
 
         /// <inheritdoc />
-        protected override PlatformVisual CreateVisual()
+        protected override ShellRadioGroup CreateGroup()
         {
-            var visual = base.CreateVisual();
-            if (MultipleChoice && visual.Visual is ShellRadioGroup group)
-            {
-                group.SetBinding(ItemsControl.ItemsSourceProperty, new Binding("CommandParameter.Choices")
-                {
-                    RelativeSource = RelativeSource.Self,
-                    Converter = new ChoicesToToggleButtonsConverter(group)
-                });
-            }
-            return visual;
+            return MultipleChoice ? new ChoiceToggleButtonGroup() : base.CreateGroup();
         }
 
-        /// <summary>Makes a toggle button of each choice; a button is pressed while its value is chosen, and pressing it
-        /// adds or removes its value and runs the group's command.</summary>
-        private sealed class ChoicesToToggleButtonsConverter : IValueConverter
+        /// <inheritdoc />
+        public override bool CanReuse(ICommandVisualFactory other)
         {
-            private readonly ShellRadioGroup _group;
-
-            public ChoicesToToggleButtonsConverter(ShellRadioGroup group)
-            {
-                _group = group;
-            }
-
-            public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
-            {
-                var choices = value as IEnumerable;
-                if (choices == null)
-                {
-                    return null;
-                }
-                var buttons = new List<ShellToggleButton>();
-                foreach (var choice in choices.OfType<ChoiceCommandParameterChoice>())
-                {
-                    var button = new ShellToggleButton { Margin = new Thickness(2), DataContext = choice };
-                    button.SetBinding(ContentControl.ContentProperty, new Binding("Label"));
-                    button.SetBinding(System.Windows.Controls.Primitives.ToggleButton.IsCheckedProperty, new Binding("CommandParameter.Chosen")
-                    {
-                        Source = _group,
-                        Mode = BindingMode.OneWay,
-                        Converter = new ChosenContainsConverter(choice.Value)
-                    });
-                    button.Click += (sender, e) => Toggle(choice.Value);
-                    buttons.Add(button);
-                }
-                return buttons;
-            }
-
-            public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
-            {
-                throw new NotSupportedException();
-            }
-
-            private void Toggle(object choiceValue)
-            {
-                var commandParameter = _group.CommandParameter as ICommandParameter;
-                if (commandParameter == null)
-                {
-                    return;
-                }
-                var chosen = (MultipleChoiceCommandParameter.GetChosen(commandParameter) ?? Enumerable.Empty<object>()).ToList();
-                if (chosen.Contains(choiceValue))
-                {
-                    chosen.Remove(choiceValue);
-                }
-                else
-                {
-                    chosen.Add(choiceValue);
-                }
-                MultipleChoiceCommandParameter.SetChosen(commandParameter, chosen);
-                CommandHelpers.ExecuteCommandSource(_group);
-            }
-        }
-
-        /// <summary>Gets whether a choice's value is among the chosen values.</summary>
-        private sealed class ChosenContainsConverter : IValueConverter
-        {
-            private readonly object _choiceValue;
-
-            public ChosenContainsConverter(object choiceValue)
-            {
-                _choiceValue = choiceValue;
-            }
-
-            public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
-            {
-                return (value as IEnumerable)?.Cast<object>().Contains(_choiceValue) ?? false;
-            }
-
-            public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
-            {
-                throw new NotSupportedException();
-            }
+            return base.CanReuse(other) && ((ChoiceToggleButtonFactory)other).MultipleChoice == MultipleChoice;
         }
     }
 }

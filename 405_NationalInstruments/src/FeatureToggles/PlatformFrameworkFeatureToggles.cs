@@ -16,6 +16,8 @@ namespace NationalInstruments.FeatureToggles
     // Project Cache Manager
     [ExposeFeatureToggle(ProjectCacheManager, enabledAtReadiness: CodeReadiness.Internal)]
     [ExposeFeatureToggle(ProjectResolveCache, enabledAtReadiness: CodeReadiness.Internal)]
+    // Warm up the shell's HTML editor with the configuration pane's controls
+    [ExposeFeatureToggle(ShellHtmlEditorWarmUpActivity, enabledAtReadiness: CodeReadiness.Internal)]
     // Collapse palette categories when it grows too wide
     [ExposeFeatureToggle(EditorCategory, CollapseThePaletteWhenTooWideDescription,
         CollapseThePaletteWhenTooWide)]
@@ -629,6 +631,20 @@ namespace NationalInstruments.FeatureToggles
         /// Gets a value indicating whether project cache manager is enabled.
         /// </summary>
         public static bool IsProjectCacheManagerEnabled => _projectCacheManager.IsEnabled;
+
+        // Written new (405's configuration pane warm-up asks for it): declared with a name only, as ProjectCacheManager.
+        /// <summary>
+        /// Whether the configuration pane's warm-up also makes the shell's HTML editor.
+        /// </summary>
+        public const string ShellHtmlEditorWarmUpActivity = FeaturePrefix + nameof(ShellHtmlEditorWarmUpActivity);
+
+        private static readonly FeatureToggleValueCache _shellHtmlEditorWarmUpActivity =
+            CreateFeatureToggleValueCache(ShellHtmlEditorWarmUpActivity);
+
+        /// <summary>
+        /// Gets a value indicating whether the configuration pane's warm-up makes the shell's HTML editor.
+        /// </summary>
+        public static bool IsShellHtmlEditorWarmUpActivityEnabled => _shellHtmlEditorWarmUpActivity.IsEnabled;
 
         /// <summary>
         /// Verify that project cache manager is enabled.

@@ -10,6 +10,7 @@ using NationalInstruments.Controls.Dialogs;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
+using NationalInstruments.FeatureToggles;
 using NationalInstruments.Restricted.FeatureToggles;
 using NationalInstruments.Shell;
 
@@ -29,15 +30,15 @@ namespace NationalInstruments.Restricted.Shell
         /// </summary>
         private static bool _executed = false;
 
-        public IEnumerable<ScheduledActivity> CreateWarmUpActivities(ICompositionHost host)
+        public ScheduledActivity CreateWarmUpActivity(ICompositionHost host)
         {
             if (!_executed)
             {
                 _executed = true;
-                // Later calls return an empty list so the controls are not instantiated again.
-                return new ConfigurationPaneWarmUpActivity().ToReadOnlyList();
+                // Later calls return no activity so the controls are not instantiated again.
+                return new ConfigurationPaneWarmUpActivity();
             }
-            return Array.Empty<ScheduledActivity>();
+            return null;
         }
 
         private sealed class ConfigurationPaneWarmUpActivity : ScheduledActivity
@@ -45,7 +46,7 @@ namespace NationalInstruments.Restricted.Shell
             /// <summary>
             /// Runs on the UI thread because WPF controls must be created there.
             /// </summary>
-            public ConfigurationPaneWarmUpActivity() : base(ActivityResourceAffinities.Ui, AsyncTaskPriority.WorkerHigh, CancellationToken.None,  "ConfigurationPaneWarmUpActivity")
+            public ConfigurationPaneWarmUpActivity() : base(ActivityResourceAffinities.UIThread, AsyncTaskPriority.WorkerHigh, CancellationToken.None,  "ConfigurationPaneWarmUpActivity")
             {
             }
 
