@@ -39,14 +39,11 @@ namespace NationalInstruments.Compiler
         /// </summary>
         kArmCodeID = 541938241,
 
-        // The remote native target's code ids (325's remote compiler, its VI and application compile handlers
-        // name them); their numbers are not in the tree: each takes the next free value.
+        // The remote native target's code ids (325's remote compiler names the x64 ones, and its VI compile handler and
+        // ELF application builder accept them; the builder also names an ARM one); their numbers are not in the tree: each takes the next free value.
         Target_X64_Windows = 909652846,
         Target_X64_Linux = 909652847,
         Target_X64_Linux_RealTime = 909652848,
-        LinuxRT = 909652849,
-        DesktopRestrictedLinux = 909652850,
-        LinuxArm = 909652851,
-        LinuxX64 = 909652852,
+        LinuxArm = 909652849,
     }
 }

@@ -26,7 +26,7 @@ namespace NationalInstruments.NativeTarget.Compiler
         public const string ELFSectionNameOfExecutableData = ".leif"; // dot is necessary, section names always start with a dot in ELF
 
         /// <summary>
-        /// Accepts only LinuxArm and LinuxX64, each with its own application-shell template. Any
+        /// Accepts only LinuxArm and the x64 Linux targets, each with its own application-shell template. Any
         /// other code id throws ArgumentException.
         /// </summary>
         public ELFApplicationFileBuilder(CodeId codeId, DfirRoot targetDfir, ComponentBuildResult componentBuildResult, IExecutableDataBuilder leifBuilder, LeifConfiguration leifConfiguration)
@@ -38,7 +38,8 @@ namespace NationalInstruments.NativeTarget.Compiler
                 _templateFileName = "linuxArm_appshell";
                 break;
 
-                case CodeId.LinuxX64:
+                case CodeId.Target_X64_Linux:
+                case CodeId.Target_X64_Linux_RealTime:
                 _templateFileName = "linuxX64_appshell";
                 break;
 

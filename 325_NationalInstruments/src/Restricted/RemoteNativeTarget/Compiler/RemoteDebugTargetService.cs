@@ -15,6 +15,7 @@ using System.Collections.Concurrent;
 
 namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
 {
+    using NativeTarget = NationalInstruments.NativeTarget;
     /// <summary>
     /// Registers this service as the IDebugTarget for the "RemoteExecutionTarget" model, with
     /// RemoteNativeTargetCompilerServices as its compiler services.

@@ -34,14 +34,14 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
 
         private string GetEndOfLineConstantValueForTargetOperatingSystem()
         {
-            // Only LinuxRT and DesktopRestrictedLinux are accepted; any other code id makes this
+            // Only the two Linux code ids are accepted; any other code id makes this
             // property throw NotSupportedException.
             CodeId targetCodeId = ((TargetCompiler)(RemoteNativeTargetCompiler)Compiler).TargetCodeId;
             // All remote targets should be Linux only or DesktopRestrictedLinux
             switch (targetCodeId)
             {
-                case CodeId.LinuxRT:
-                case CodeId.DesktopRestrictedLinux:
+                case CodeId.Target_X64_Linux_RealTime:
+                case CodeId.Target_X64_Linux:
                     // Both accepted targets use a single line feed as the end-of-line constant.
                     return LinuxEndOfLineConstantValue;
                 default:
