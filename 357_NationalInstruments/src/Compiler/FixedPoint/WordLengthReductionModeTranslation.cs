@@ -1,14 +1,12 @@
-using NationalInstruments.DataTypes;
-
-namespace NationalInstruments.NativeTarget.Compiler.Transforms
+namespace NationalInstruments.DataTypes
 {
     /// <summary>
     /// The translations from the rounding and overflow settings a fixed-point decomposition supports to the
-    /// word-length reduction modes of its output terminal, which the divide and reciprocal decompositions call on
-    /// <see cref="WordLengthReductionMode"/> (357). Each rounding mode goes to the quantization mode of the same
+    /// word-length reduction modes of its output terminal, which the native target's divide and reciprocal
+    /// decompositions and the classic fixed-point converters call on <see cref="WordLengthReductionMode"/>. Each rounding mode goes to the quantization mode of the same
     /// rule; a rounding mode with none stays unset.
     /// </summary>
-    internal static class WordLengthReductionModeTranslation
+    public static class WordLengthReductionModeTranslation
     {
         extension(WordLengthReductionMode)
         {
