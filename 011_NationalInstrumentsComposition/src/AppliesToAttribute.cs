@@ -32,5 +32,8 @@ namespace NationalInstruments.Composition
     {
         /// <summary>The editors of VIs.</summary>
         public const string VIDesigner = "VIDesigner";
+
+        /// <summary>The system diagram (368's RTSI command content service names it as ApplicationCapabilities.SystemDiagram).</summary>
+        public const string SystemDiagram = "SystemDiagram";
     }
 }

@@ -18,6 +18,7 @@ using NationalInstruments.SystemManagement;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
 {
+   using Task = System.Threading.Tasks.Task;
    /// <summary>
    /// Holds commands for connected RTSI cables.
    /// </summary>
@@ -28,18 +29,18 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
       /// </summary>
       public static readonly ICommandEx Group = new ShellRelayCommand
       {
-         LabelTitle = LocalizedStrings.ConnectedRtsiCableGroup,
+         LabelTitle = Resources.LocalizedStrings.ConnectedRtsiCableGroup,
          UniqueId = ContextHelpHelper.CreateCommandHelpId(@"ResourceCommands", @"ConnectedRtsiCableGroup")
       };
 
       /// <summary>
       /// Command for displaying a control to edit the properties of an RTSI cable.
       /// </summary>
-      public static readonly ICommandEx CableName = new ShellSelectionRelayCommand(updater: UpdateConnectedRtsiCableName)
+      public static readonly ICommandEx CableName = new ShellSelectionRelayCommand(canExecute: UpdateConnectedRtsiCableName)
       {
-         LabelTitle = LocalizedStrings.ConnectedRtsiCableNameLabel,
+         LabelTitle = Resources.LocalizedStrings.ConnectedRtsiCableNameLabel,
          UniqueId = ContextHelpHelper.CreateCommandHelpId(@"ConnectedRtsiCableGroup", @"ConnectedRtsiCableName"),
-         MultipleSelectionBehavior = MultipleSelectionSupport.SingleContentOnly
+         MultipleSelectionBehavior = MultipleSelectionSupport.SingleSelectionOnly
       };
 
       /// <summary>
@@ -47,11 +48,11 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
       /// </summary>
       public static readonly ICommandEx AddRtsiCableFromDeviceCommand = new ShellSelectionRelayCommand(OnAddRtsiCableFromDevice)
       {
-         LabelTitle = LocalizedStrings.AddRtsiCable,
+         LabelTitle = Resources.LocalizedStrings.AddRtsiCable,
          RequiredKeywords = SystemDiagramCommandHelpers.LiveViewSpecificKeywords,
          Weight = 0.75,
          UniqueId = "NI.DAQmx.SystemDesigner.AddRtsiCableFromModule",
-         MultipleSelectionBehavior = MultipleSelectionSupport.SingleContentOnly
+         MultipleSelectionBehavior = MultipleSelectionSupport.SingleSelectionOnly
       };
 
       /// <summary>

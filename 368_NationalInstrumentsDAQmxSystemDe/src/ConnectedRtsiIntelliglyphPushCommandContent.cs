@@ -30,7 +30,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
          new ShellSelectionRelayCommand(canExecute: UpdateConnectedRtsiCableIntelliglyph)
          {
             UniqueId = ContextHelpHelper.CreateCommandHelpId(@"ConnectedRtsiCableGroup", @"ConnectedRtsiCableIntelliglyph"),
-            MultipleSelectionBehavior = MultipleSelectionSupport.SingleContentOnly
+            MultipleSelectionBehavior = MultipleSelectionSupport.SingleSelectionOnly
          };
 
       /// <summary>
@@ -70,17 +70,17 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
             {
                // Clearing the image and tooltip stops a glyph from keeping stale cable details
                // after a cable is removed.
-               parameter.SetData(null);
-               InfoTipHelper.RemoveInfoTip(visual);
+               NineGridCommandParameter.SetData(parameter, null);
+               InfoTipFramework.RemoveInfoTip(visual);
                return false;
             }
 
-            parameter.SetData(_rtsiCableIcon.Value);
+            NineGridCommandParameter.SetData(parameter, _rtsiCableIcon.Value);
 
             var cableName = cable.GetDiscoveryContentHardwareAlias();
             // Evaluated lazily; the tooltip provider enumerates it once when building its text.
             var connectedDevicesNames = RtsiCommandHelpers.GetDevicesConnectedToRtsiCable(cable).Select(x => x.GetDiscoveryContentHardwareAlias());
-            InfoTipHelper.SetupInfoTip(visual, new ConnectedRtsiTooltipProvider(cableName, connectedDevicesNames));
+            InfoTipFramework.SetupInfoTip(visual, new ConnectedRtsiTooltipProvider(cableName, connectedDevicesNames));
          }
 
          return true;

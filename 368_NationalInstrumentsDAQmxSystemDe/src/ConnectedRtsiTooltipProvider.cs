@@ -17,17 +17,17 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
       /// <param name="cableName">The RTSI cable name.</param>
       /// <param name="connectedDeviceNames">The names of the devices connected to the RTSI cable.</param>
       public ConnectedRtsiTooltipProvider(string cableName, IEnumerable<string> connectedDeviceNames)
-         : base(LocalizedStrings.ConnectedRtsiCableTooltipTitle, null)
+         : base(Resources.LocalizedStrings.ConnectedRtsiCableTooltipTitle, null)
       {
          // Example: cable "RTSI0" with devices "Dev1" and "Dev2" gives the cable header, RTSI0, a
          // blank line, the devices header, Dev1, Dev2.
          var builder = new StringBuilder();
 
-         builder.AppendLine(LocalizedStrings.ConnectedRtsiCableTooltipCableNameHeader);
+         builder.AppendLine(Resources.LocalizedStrings.ConnectedRtsiCableTooltipCableNameHeader);
          builder.AppendLine(cableName);
          builder.AppendLine();
 
-         builder.AppendLine(LocalizedStrings.ConnectedRtsiCableTooltipConnectedDevicesHeader);
+         builder.AppendLine(Resources.LocalizedStrings.ConnectedRtsiCableTooltipConnectedDevicesHeader);
          foreach (string deviceName in connectedDeviceNames)
          {
             builder.AppendLine(deviceName);

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.ComponentModel.Composition;
 using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
@@ -21,6 +22,7 @@ using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemManagement;
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
 {
+    using Task = System.Threading.Tasks.Task;
     /// <summary>
     /// Defines commands for RTSI cable components available on the command palette and at design time.
     /// </summary>
@@ -28,7 +30,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
     [PartCreationPolicy(CreationPolicy.Shared)]
     [Export(typeof(ICommandContentService))]
     [ExportMetadata(CommandContentService.TargetTypeIdentityMetadataName, DAQmxUniqueIdentities.SystemModelRtsiType)]
-    [AppliesTo(ApplicationCapabilities.SystemDiagram)]
+    [AppliesTo(ApplicationCategories.SystemDiagram)]
     internal sealed class RtsiCommandContentService : CommandContentService
     {
         /// <summary>
@@ -36,7 +38,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
         /// </summary>
         public static readonly ICommandEx ConnectedDevicesCommand = new ShellSelectionRelayCommand(canExecute: CanDisplayDevicesTable)
         {
-            LabelTitle = LocalizedStrings.ConnectedDevices,
+            LabelTitle = Resources.LocalizedStrings.ConnectedDevices,
             UniqueId = $"NI.{nameof(RtsiCommandContentService)}:ConnectedDevices"
         };
 
@@ -44,8 +46,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
 
         private static readonly List<ChoiceCommandParameterChoice> _lineReservationChoices = new List<ChoiceCommandParameterChoice>()
         {
-            new ChoiceCommandParameterChoice(SyncReservationType.AutomaticLocalRouting, PlatformImage.NullImage, LocalizedStrings.LineAutoRouting),
-            new ChoiceCommandParameterChoice(SyncReservationType.StaticLocalRoute, PlatformImage.NullImage, LocalizedStrings.LineManualRouting)
+            new ChoiceCommandParameterChoice(SyncReservationType.AutomaticLocalRouting, PlatformImage.NullImage, Resources.LocalizedStrings.LineAutoRouting),
+            new ChoiceCommandParameterChoice(SyncReservationType.StaticLocalRoute, PlatformImage.NullImage, Resources.LocalizedStrings.LineManualRouting)
         };
 
         /// <summary>
@@ -53,7 +55,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
         /// </summary>
         public static readonly ICommandEx RemoveRtsiCableCommand = new ShellSelectionRelayCommand(execute: OnRemoveRtsiCable, canExecute: CanRemoveRtsiCable)
         {
-            LabelTitle = LocalizedStrings.RemoveRtsiCable,
+            LabelTitle = Resources.LocalizedStrings.RemoveRtsiCable,
             UniqueId = $"NI.{nameof(RtsiCommandContentService)}:RemoveRtsiCable",
             RequiredKeywords = SystemDiagramCommandHelpers.LiveViewSpecificKeywords,
             LargeImageSource = AdvancedCommands.RemoveHardware.LargeImageSource,
@@ -167,7 +169,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
                     {
                         var changeBehaviorCommand = new ShellSelectionRelayCommand(execute: ChangeLineBehavior, canExecute: CanChangeLineBehavior)
                         {
-                            LabelTitle = string.Format(CultureInfo.CurrentCulture, LocalizedStrings.LineNumber, i),
+                            LabelTitle = string.Format(CultureInfo.CurrentCulture, Resources.LocalizedStrings.LineNumber, i),
                             UniqueId = string.Format(CultureInfo.InvariantCulture, LineReservationCommandUniqueIdTemplate, i),
                         }.SetParameter(i);
                         context.Add(changeBehaviorCommand, ChoiceComboBoxFactory.ForConfigurationPane);
@@ -175,7 +177,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
                 }
 
                 //Command to remove this rtsi cable
-                    using (context.AddGroup(SystemDiagram.Design.AdvancedCommands.Group, WrapPanelLayoutFactory.ForConfigurationPaneCollapsed))
+                    using (context.AddGroup(NationalInstruments.SystemDiagram.Design.AdvancedCommands.Group, WrapPanelLayoutFactory.ForConfigurationPaneCollapsed))
                 {
                     context.Add(RemoveRtsiCableCommand);
                 }
@@ -405,7 +407,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
             }
             // IndexOf gives -1 when no entry is Rtsi. Callers rely on that to mean RTSI is not
             // supported.
-            return connectsTypes.IndexOf(SyncLinkType.Rtsi);
+            return connectsTypes.IndexOf(SyncLinkType.RTSI);
         }
     }
 }

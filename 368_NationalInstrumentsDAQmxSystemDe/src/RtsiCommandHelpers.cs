@@ -31,7 +31,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
 		/// Takes the refresh command off the configuration pane so that newly added, undeployed
 		/// content stays on the diagram.
 		/// </summary>
-		public static void RemoveRefreshCommand(ICommandPresentationContext context)
+		public static void RemoveRefreshCommand(this ICommandPresentationContext context)
 		{
 			using (context.AddConfigurationPaneContent())
 			using (context.AddGroup(AdvancedCommands.Group, WrapPanelLayoutFactory.ForConfigurationPane))

@@ -583,6 +583,10 @@ namespace NationalInstruments.SystemManagement
         /// </summary>
         DeleteDependenciesOnly = 3,
         DeleteDependentsOnly = 4,
+        /// <summary>
+        /// Leaves the dependencies out of the change (368's RTSI cable removal; number not in the tree: the next free value).
+        /// </summary>
+        Exclude = 5,
     }
     
     public static class SystemConfigurationErrorCodes

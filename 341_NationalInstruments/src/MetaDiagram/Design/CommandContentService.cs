@@ -10,8 +10,14 @@ namespace NationalInstruments.MetaDiagram.Design
     /// Abstract type to manage building command instances for the configuration pane.
     /// </summary>
     [StableApi]
-    public abstract class CommandContentService
+    public abstract class CommandContentService : ICommandContentService
     {
+        /// <summary>
+        /// The name of the export metadata that gives the type identity of the content a service's export targets
+        /// (written new: 368's RTSI command content service names it).
+        /// </summary>
+        public const string TargetTypeIdentityMetadataName = "TargetTypeIdentity";
+
         /// <summary>
         /// Creates commands for the top level content.
         /// </summary>
