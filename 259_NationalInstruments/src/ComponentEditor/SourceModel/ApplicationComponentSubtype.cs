@@ -2,6 +2,7 @@ using System.ComponentModel.Composition;
 using NationalInstruments.Compiler;
 using NationalInstruments.ComponentEditor.SourceModel;
 using NationalInstruments.Core;
+using NationalInstruments.Core.IO;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Component;
 using NationalInstruments.MocCommon.Components.Compiler;
@@ -26,6 +27,8 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// </summary>
         private static readonly string WindowsExecutableFileExtension = ".exe";
         private static readonly string LinuxExecutableFileExtension = string.Empty;
+        private const string WindowsConfigurationFileExtension = ".ini";
+        private const string RTConfigurationFileExtension = ".conf";
         private const string WindowsTarget = "Windows";
         private const string RTTarget = "RT";
         /// <summary>
@@ -46,6 +49,19 @@ namespace NationalInstruments.ComponentEditor.SourceModel
             {
                 return _semanticProperties;
             }
+        }
+
+        /// <summary>
+        /// Gets the configuration file path for the given application path: beside a Windows application (".exe") its
+        /// ".ini", beside any other its ".conf" (the names the native compile handlers write; 313's other version of this
+        /// class holds the same member).
+        /// </summary>
+        /// <param name="applicationPath">The application path.</param>
+        /// <returns>The configuration file path.</returns>
+        public static string GetConfigurationFilePath(string applicationPath)
+        {
+            return LongPath.ChangeExtension(applicationPath,
+                LongPath.GetExtension(applicationPath).Equals(WindowsExecutableFileExtension) ? WindowsConfigurationFileExtension : RTConfigurationFileExtension);
         }
 
         public static string GetTargetType(Envoy componentEnvoy)

@@ -46,7 +46,7 @@ namespace NationalInstruments.RemoteNativeTarget.Execution
             protected override Task PrepareDebuggingEnvironmentAsync(CompileCancellationToken compileCancellationToken)
             {
                 _outputTopLevelFilePath = GetCurrentOutputFilePath();
-                _iniFilePath = ApplicationComponentSubtype.GetConfigurationFilePath(_outputTopLevelFilePath);
+                _iniFilePath = NationalInstruments.ComponentEditor.SourceModel.ApplicationComponentSubtype.GetConfigurationFilePath(_outputTopLevelFilePath);
                 BackupIniFileContent();
                 return CreateOrMergeIniFileAsync(compileCancellationToken);
             }

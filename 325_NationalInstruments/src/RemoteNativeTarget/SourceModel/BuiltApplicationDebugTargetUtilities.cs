@@ -1,8 +1,13 @@
+using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Threading.Tasks;
 using NationalInstruments.Compiler;
 using NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol;
 using NationalInstruments.Core;
+using NationalInstruments.Core.Web;
+using NationalInstruments.RemoteNativeTarget.DataTypes;
+using NationalInstruments.RemoteNativeTarget.SystemModel;
 using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
@@ -100,6 +105,110 @@ namespace NationalInstruments.RemoteNativeTarget.SourceModel
                 .First(envoy => envoy.TryGetComponentTypeUnsafe(out var type) && type == ComponentType.Application);
             var originalName = GetDebuggingGroupCounterpartName(debugApplication.MakeAbsoluteQualifiedName(), debugTarget);
             return debugTarget.Project.Resolve(originalName).First();
+        }
+
+        /// <summary>
+        /// Gets the address of the machine an application runs on, where its debug service is looked up: the first of its
+        /// target's addresses that resolves to an IPv4 address; an application of a target with no remote target
+        /// information (the local desktop) runs on this machine.
+        /// </summary>
+        public static async Task<IPAddress> GetDebugMachineAddressAsync(Envoy applicationEnvoy, CompileCancellationToken cancellationToken)
+        {
+            var targetInformation = applicationEnvoy.GetOwningTrueTargetScope()?.Envoy
+                .QueryService<IRemoteNativeTargetInformationService>().FirstOrDefault()?.TargetInformation;
+            if (targetInformation == null)
+            {
+                return IPAddress.Loopback;
+            }
+            using (var translator = cancellationToken.AllocateSystemTokenTranslator())
+            {
+                foreach (var hostName in targetInformation.Addresses)
+                {
+                    cancellationToken.ThrowIfCanceled();
+                    var address = (await hostName.TryResolveToIPv4AddressesAsync(translator.SystemToken)).FirstOrDefault();
+                    if (address != null)
+                    {
+                        return address;
+                    }
+                }
+            }
+            throw new RemoteNativeTargetProtocolDisconnectedException($"None of the addresses of the target of {applicationEnvoy.Name} resolves.");
+        }
+
+        /// <summary>
+        /// Gets an application and the library components it can call: the libraries beside it under its target (the
+        /// tree records no list of the libraries an application calls, so all of its target's are taken).
+        /// </summary>
+        public static IEnumerable<Envoy> GetApplicationAndDependentComponents(this Envoy applicationEnvoy)
+        {
+            yield return applicationEnvoy;
+            var target = applicationEnvoy.GetOwningTrueTargetScope()?.Envoy;
+            if (target == null)
+            {
+                yield break;
+            }
+            foreach (var envoy in target.GetDescendantsBreadthFirst().OfType<Envoy>())
+            {
+                if (envoy != applicationEnvoy && envoy.TryGetComponentTypeUnsafe(out var type) && type == ComponentType.Library)
+                {
+                    yield return envoy;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Puts a component of the original target into a debug target: a duplicate of its envoy under the debug target,
+        /// which shares the original's file.
+        /// </summary>
+        public static Envoy DuplicateComponentToBuiltApplicationDebugTarget(this Envoy componentEnvoy, ITargetScopeService debugTargetScope)
+        {
+            return debugTargetScope.Envoy.AddDuplicateEnvoy(componentEnvoy);
+        }
+
+        /// <summary>
+        /// Gets the debug target of an application's target, made when the target has none yet: a built-application
+        /// debug target in the project, from the first factory that can debug on the machine at the given address, named
+        /// after the application with the first free debug number, in the original target's debugging group, and given
+        /// the machine's address and the original target's system and processor (the local desktop's: 64-bit Windows).
+        /// </summary>
+        public static ITargetScopeService GetOrCreateBuiltApplicationDebugTarget(this Envoy originalApplicationEnvoy, IPAddress debugMachineAddress)
+        {
+            var originalTarget = originalApplicationEnvoy.GetOwningTrueTargetScope().Envoy;
+            var existingDebugTarget = EnvoyDebuggingGroup.GetDebuggingGroupTargets(originalTarget).FirstOrDefault(IsDebugTarget);
+            if (existingDebugTarget != null)
+            {
+                return existingDebugTarget.QueryService<ITargetScopeService>().First();
+            }
+
+            var project = originalApplicationEnvoy.Project;
+            var debugTarget = CreateDebugTarget(project, debugMachineAddress, originalApplicationEnvoy.Name.Last);
+            EnvoyDebuggingGroup.AssociateDebuggingGroupTarget(originalTarget, debugTarget.Envoy);
+
+            var originalInformation = originalTarget.QueryService<IRemoteNativeTargetInformationService>().FirstOrDefault()?.TargetInformation;
+            var debugTargetInformation = debugTarget.Envoy.QueryService<IMutableTargetInformation>().FirstOrDefault();
+            debugTargetInformation?.UpdateTargetInformation(originalInformation?.Processor ?? TargetProcessor.X64,
+                originalInformation?.OperatingSystem ?? TargetOperatingSystem.WindowsCommon);
+            return debugTarget;
+        }
+
+        private static ITargetScopeService CreateDebugTarget(Project project, IPAddress debugMachineAddress, string applicationName)
+        {
+            var factory = project.Host.GetSharedExportedValues<IBuiltApplicationDebugTargetFactory>()
+                .FirstOrDefault(f => f.CanCreateDebugTarget(debugMachineAddress));
+            if (factory == null)
+            {
+                throw new System.NotSupportedException($"No debug target can debug an application on {debugMachineAddress}.");
+            }
+
+            var targetNames = new HashSet<string>(project.GetTargets(true).Select(t => t.Envoy.Name.Last));
+            var debugNumber = 1;
+            while (targetNames.Contains($"{applicationName} (Debug {debugNumber})"))
+            {
+                debugNumber++;
+            }
+            var debugTarget = factory.CreateDebugTarget(project, $"{applicationName} (Debug {debugNumber})");
+            debugTarget.Envoy.QueryService<IMutableTargetInformation>().FirstOrDefault()?.UpdateTargetAddresses(new[] { debugMachineAddress.ToString() });
+            return debugTarget;
         }
     }
 }
