@@ -129,9 +129,10 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
                                                               IDebugMaps debugMaps,
                                                               NationalInstruments.RemoteNativeTarget.Compiler.DebugStateInfo debugStateInfo)
         {
-            // The debugger type depends on the executable's reentrancy. Only the second
+            // The debugger type depends on the executable's reentrancy: a reentrant one gets the
+            // debugger that does no stepping, probing or highlighting. Only the second
             // constructor is given the host dispatcher.
-            if (remoteVI.Reentrancy == Reentrancy.NonReentrant)
+            if (remoteVI.Reentrancy == Reentrancy.Reentrant)
             {
                 return new RemoteReentrantNativeDebugVI(this, remoteVI, entry.AsyncMethodChannel, entry.OpCodeChannel, entry.Mediator, debugMaps, debugStateInfo);
             }
