@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using NationalInstruments.Shell;
+using NationalInstruments.X3.X3VI.Design.ViewModel.App;
 
 namespace NationalInstruments.X3.X3VI.Design.View.App
 {
@@ -24,6 +25,11 @@ namespace NationalInstruments.X3.X3VI.Design.View.App
         /// manager opens.
         /// </summary>
         public StudioWindow StudioWindow { get; private set; }
+
+        /// <summary>
+        /// Gets or sets the root view model (the overlay help composes through its host), or null while none is set.
+        /// </summary>
+        public RootViewModel ViewModel { get; set; }
 
         /// <summary>
         /// Gets or sets the context help window that is open over the editor, or null when none is.
