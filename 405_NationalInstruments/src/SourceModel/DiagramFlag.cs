@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Threading.Tasks;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel.Envoys;
@@ -31,6 +32,7 @@ namespace NationalInstruments.SourceModel
             nameof(EnvoyName), obj => obj.EnvoyName, (obj, value) => obj.EnvoyName = (QualifiedName)value, PropertySerializers.QualifiedNameSerializer);
 
         private Element _element;
+        private IDisposable _modelLock;
         private Element _observedOwner;
         private Envoy _envoy;
         private SMPoint _position = SMPoint.InvalidSMPoint;
@@ -164,6 +166,32 @@ namespace NationalInstruments.SourceModel
         protected virtual DiagramFlag CopyDiagramFlagToLinkedEnvoyCore(Envoy linkedEnvoy)
         {
             throw new NotSupportedException(GetType().Name + " is not copied to linked envoys.");
+        }
+
+        /// <summary>Connects the flag to its model: its envoy (found by <see cref="EnvoyName"/> in the project when the flag has
+        /// none) is loaded and held loaded, and the flag binds to its element there (325's debug target connects the flags of a
+        /// running application's sources so, and disconnects them when the application is unloaded).</summary>
+        /// <param name="project">The project that holds the flag's envoy.</param>
+        /// <returns>A task that completes when the flag is bound, or has no envoy to bind in.</returns>
+        public async Task ConnectToModelAsync(Project project)
+        {
+            var envoy = Envoy ?? project?.GetDescendantsBreadthFirst().OfType<Envoy>().FirstOrDefault(e => Equals(e.MakeAbsoluteQualifiedName(), EnvoyName));
+            if (envoy == null)
+            {
+                return;
+            }
+            SetEnvoy(envoy);
+            _modelLock?.Dispose();
+            _modelLock = await envoy.LoadAsync();
+            _ = Element;
+        }
+
+        /// <summary>Disconnects the flag from its model: it leaves its element, and its envoy is no longer held loaded.</summary>
+        public void DisconnectFromModel()
+        {
+            BindToElement(null);
+            _modelLock?.Dispose();
+            _modelLock = null;
         }
 
         /// <summary>Moves the flag to another element (of its envoy or another).</summary>

@@ -136,6 +136,18 @@ namespace NationalInstruments.RemoteNativeTarget.SourceModel
         }
 
         /// <summary>
+        /// Gets the diagram flags (probes and breakpoints) of the project that stand on the envoys under a target.
+        /// </summary>
+        public static IEnumerable<DiagramFlag> GetAllDiagramFlagsUnderTarget(Envoy targetEnvoy)
+        {
+            var managers = new DiagramFlagManager[] { ProbeManager.GetProbeManager(targetEnvoy), BreakpointManager.GetBreakpointManager(targetEnvoy) };
+            return managers.Where(manager => manager != null)
+                .SelectMany(manager => manager.Components.OfType<DiagramFlag>())
+                .Where(flag => flag.Envoy != null && flag.Envoy.GetOwningTrueTargetScope()?.Envoy == targetEnvoy)
+                .ToList();
+        }
+
+        /// <summary>
         /// Gets an application and the library components it can call: the libraries beside it under its target (the
         /// tree records no list of the libraries an application calls, so all of its target's are taken).
         /// </summary>
@@ -188,6 +200,23 @@ namespace NationalInstruments.RemoteNativeTarget.SourceModel
             var debugTargetInformation = debugTarget.Envoy.QueryService<IMutableTargetInformation>().FirstOrDefault();
             debugTargetInformation?.UpdateTargetInformation(originalInformation?.Processor ?? TargetProcessor.X64,
                 originalInformation?.OperatingSystem ?? TargetOperatingSystem.WindowsCommon);
+            return debugTarget;
+        }
+
+        /// <summary>
+        /// Makes the debug target for attaching to an application already running as a process (no original application in
+        /// the project): a built-application debug target named after the process with the first free debug number, given
+        /// the machine's address, and on this machine the local desktop's system and processor (64-bit Windows); elsewhere the
+        /// target's system stays unknown until the target reports it. Each attach gets its own debug target (the debug session
+        /// deletes it when it ends).
+        /// </summary>
+        public static ITargetScopeService GetOrCreateBuiltApplicationDebugTarget(Project project, IPAddress debugMachineAddress, NationalInstruments.MocCommon.Components.Execution.DebugServiceName debugServiceName)
+        {
+            var debugTarget = CreateDebugTarget(project, debugMachineAddress, debugServiceName.DebugAttachableName);
+            if (IPAddress.IsLoopback(debugMachineAddress))
+            {
+                debugTarget.Envoy.QueryService<IMutableTargetInformation>().FirstOrDefault()?.UpdateTargetInformation(TargetProcessor.X64, TargetOperatingSystem.WindowsCommon);
+            }
             return debugTarget;
         }
 

@@ -20,6 +20,18 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Adds under this envoy the envoy of an existing file (made by the file type of the create info's model definition
+        /// type, from its storage path), as <see cref="EnvoyManager.AddSourceFileReference"/> does under a manager (325's
+        /// debug target takes a running application's extracted sources so).
+        /// </summary>
+        /// <param name="createInfo">The file's model definition type, storage path and name.</param>
+        /// <returns>The new envoy.</returns>
+        public Envoy AddSourceFileReference(EnvoyCreateInfo createInfo)
+        {
+            return Host.GetSharedExportedValue<IFileTypeManager>().GetFileType(createInfo.ModelDefinitionType).AddEnvoyForFile(this, createInfo);
+        }
+
+        /// <summary>
         /// Adds under this envoy a duplicate of the envoy of a referenced file: a second envoy for the same file.
         /// </summary>
         /// <param name="referencedFileService">The file service of the envoy to duplicate.</param>
