@@ -88,7 +88,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
             (daqPid: 0x79C5, compactRioPid: 0x79C4, targetType: NI9253_79C5CatalogItem.Name),
             (daqPid: 0x77CF, compactRioPid: 0x7786, targetType: NI9260BNC_77CFCatalogItem.Name),
             (daqPid: 0x77D0, compactRioPid: 0x778C, targetType: NI9260MiniXLR_77D0CatalogItem.Name),
-            (daqPid: 0x7998, compactRioPid: 0x78B6, targetType: NI9262_7998CatalogItem.Name),
+            (daqPid: 0x7998, compactRioPid: 0x78B6, targetType: XName.Get("NI9262_7998", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName)), // the name NI9262_7998CatalogItem declares (368's CatalogItems.3.cs, not built)
             (daqPid: 0x71B4, compactRioPid: 0x70A7, targetType: NI9263_71B4CatalogItem.Name),
             (daqPid: 0x737C, compactRioPid: 0x7369, targetType: NI9263BNC_737CCatalogItem.Name),
             (daqPid: 0x72C3, compactRioPid: 0x72F6, targetType: NI9264_72C3CatalogItem.Name),
@@ -101,7 +101,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
             (daqPid: 0x77E6, compactRioPid: 0x77C5, targetType: NI9344_77E6CatalogItem.Name),
             (daqPid: 0x777F, compactRioPid: 0x777E, targetType: NI9361_777FCatalogItem.Name),
             (daqPid: 0x7338, compactRioPid: 0x7304, targetType: NI9375_7338CatalogItem.Name),
-            (daqPid: 0x7578, compactRioPid: 0x747A, targetType: NI9375DSUB_7578CatalogItem.Name),
+            (daqPid: 0x7578, compactRioPid: 0x747A, targetType: XName.Get("NI9375DSUB_7578", DAQmxSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName)), // the name NI9375DSUB_7578CatalogItem declares (not built: its licence identifiers are declared nowhere)
             (daqPid: 0x7165, compactRioPid: 0x7130, targetType: NI9401_7165CatalogItem.Name),
             (daqPid: 0x7337, compactRioPid: 0x7328, targetType: NI9402_7337CatalogItem.Name),
             (daqPid: 0x72BF, compactRioPid: 0x7131, targetType: NI9403_72BFCatalogItem.Name),
