@@ -43,7 +43,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Services
             base.CacheDspSignature(dspModel);
 
             // When this returns null, no commit is made here.
-            using (var transaction = TransactionManager.BeginTransactionIfNecessary("Updating Data Items in FunctionSignature Cache.", TransactionPurpose.InternalState))
+            using (var transaction = TransactionManager.BeginTransactionIfNecessary("Updating Data Items in FunctionSignature Cache.", TransactionPurpose.Internal))
             {
                 //remove any existing DataItemCacheInfo
                 foreach (FunctionParameterCacheInfo paramInfo in this.CachedParameters.ToList())

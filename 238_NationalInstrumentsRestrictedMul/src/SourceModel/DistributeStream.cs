@@ -264,7 +264,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
                     InputTerminals.First().Hotspot = TerminalHotspots.CreateListViewInputTerminalHotspot(ListViewHeaderHeight, 0u);
                 }
 
-                Height = this.ArrangeTerminals(TerminalVerticalPlacement.EvenlyDistributed);
+                Height = this.ArrangeTerminals(TerminalVerticalPlacement.Distributed);
             }
             else if (hints.HasBoundsHint())
             {

@@ -190,7 +190,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             var forLoop = ForLoop.Create(diagram);
             // The indexing tunnel makes the loop run once per element and exposes one element per
             // iteration on the inside.
-            var inputArrayTunnel = forLoop.CreateTunnel(Direction.Input, TunnelMode.Indexing, innerArrayElementType, iterationType);
+            var inputArrayTunnel = forLoop.CreateTunnel(Direction.Input, TunnelMode.AutoIndexing, innerArrayElementType, iterationType);
             BehavioralSimulationUtilities.ConnectTerminals(outerTerminal, inputArrayTunnel.GetOuterTerminal());
             var shiftRegister = forLoop.CreateShiftRegister(PFTypes.String, 1);
             return new Tuple<Diagram, Terminal, LeftShiftRegister>(forLoop.Diagram, inputArrayTunnel.GetInnerTerminal(0), shiftRegister);
@@ -444,7 +444,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             // dimensions - 1, and at rank 1 it is the bare element type. Example: dimensions 3
             // gives a 3D outside and a 2D inside.
             var innerdatatype = dimensions == 1 ? elementDataType : elementDataType.MakeArray(dimensions - 1);
-            var tunnel = structure.CreateTunnel(direction, TunnelMode.Indexing, datatype, innerdatatype);
+            var tunnel = structure.CreateTunnel(direction, TunnelMode.AutoIndexing, datatype, innerdatatype);
             // Either side can be left unwired by passing null. PrintArray wires only the outer
             // side.
             if (outerTerminal != null)

@@ -840,7 +840,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             var validInputCount = actorNode.Terminals.Count(t => t.Direction == Direction.Input);
             // The AND is sized by the actor node's input terminals. Its output becomes the HLS
             // node's input valid, so the node runs only when every input is valid.
-            var actorInputCompoundNode = DSPDHelpers.CreateCompoundNode(alvinDfirRoot.BlockDiagram, validInputCount, CompoundArithmeticNodeMode.LogicalAnd);
+            var actorInputCompoundNode = DSPDHelpers.CreateCompoundNode(alvinDfirRoot.BlockDiagram, validInputCount, CompoundArithmeticNodeMode.And);
 
             const string inputValidIdentifier = "input valid";
             const string outputValidIdentifier = "output valid";

@@ -184,8 +184,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
             // New index and update accessors are created as sources on the root block diagram and
             // get fed by the indexer inputs.
-            var indexAccessor = DataAccessor.Create(vi.BlockDiagram, vi.CreateDataItem(ParameterIndexLabel(parameterIndex), PFTypes.Int32), Direction.Source);
-            var updateAccessor = DataAccessor.Create(vi.BlockDiagram, vi.CreateDataItem(UpdateParameterLabel(parameterIndex), PFTypes.Boolean), Direction.Source);
+            var indexAccessor = DataAccessor.Create(vi.BlockDiagram, vi.CreateDataItem(ParameterIndexLabel(parameterIndex), PFTypes.Int32), Direction.Output);
+            var updateAccessor = DataAccessor.Create(vi.BlockDiagram, vi.CreateDataItem(UpdateParameterLabel(parameterIndex), PFTypes.Boolean), Direction.Output);
             // This query is deferred, so each Count, First or ToArray downstream converts the
             // values again.
             var convertedValues = values.Select(value => (object)DataServices.ConvertData(value, dataType));
@@ -375,7 +375,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             caseSelector.DefaultDiagramIndex = 0;
 
             // Input parameter
-            if (parameterTerminal.Direction == Direction.Source)
+            if (parameterTerminal.Direction == Direction.Output)
             {
                 WiringHelpers.WireTogether(parameterTerminal, caseSelector.GetOuterTerminal());
             }
@@ -391,9 +391,9 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             // in this same order.
             foreach (var terminal in upstreamTerminals)
             {
-                var tunnel = caseStructure.CreateTunnel(Direction.Sink, TunnelMode.Conditional, terminal.DataType, terminal.DataType);
+                var tunnel = caseStructure.CreateTunnel(Direction.Input, TunnelMode.Conditional, terminal.DataType, terminal.DataType);
                 parameterTunnels.Add(tunnel);
-                if (terminal.Direction == Direction.Source)
+                if (terminal.Direction == Direction.Output)
                 {
                     WiringHelpers.WireTogether(terminal, tunnel.GetOuterTerminal());
                 }
@@ -410,9 +410,9 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             // source is rewired so its readers take the tunnel instead.
             foreach (var terminal in downstreamTerminals)
             {
-                var tunnel = caseStructure.CreateTunnel(Direction.Source, TunnelMode.Conditional, terminal.DataType, terminal.DataType);
+                var tunnel = caseStructure.CreateTunnel(Direction.Output, TunnelMode.Conditional, terminal.DataType, terminal.DataType);
                 outputTunnels.Add(tunnel);
-                if (terminal.Direction == Direction.Sink)
+                if (terminal.Direction == Direction.Input)
                 {
                     WiringHelpers.WireTogether(terminal, tunnel.GetOuterTerminal());
                 }

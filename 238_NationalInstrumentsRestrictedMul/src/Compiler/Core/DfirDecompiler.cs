@@ -1171,13 +1171,13 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             case CompoundArithmeticNodeMode.Multiply:
                viNode = Multiply.Create(ElementCreateInfo.ForNew);
                break;
-            case CompoundArithmeticNodeMode.LogicalAnd:
+            case CompoundArithmeticNodeMode.And:
                viNode = LogicalAnd.Create(ElementCreateInfo.ForNew);
                break;
-            case CompoundArithmeticNodeMode.LogicalOr:
+            case CompoundArithmeticNodeMode.Or:
                viNode = LogicalOr.Create(ElementCreateInfo.ForNew);
                break;
-            case CompoundArithmeticNodeMode.LogicalExclusiveOr:
+            case CompoundArithmeticNodeMode.Xor:
                viNode = LogicalExclusiveOr.Create(ElementCreateInfo.ForNew);
                break;
             default:

@@ -381,7 +381,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             };
 
             // Error reflection is appended for the Target phase after the final pass.
-            ReflectErrorsTransform.AddErrorReflection(transforms, CompilePhase.Target);
+            ReflectErrorsTransform.AddErrorReflection(transforms, CompilePhase.TargetCompile);
             return transforms;
         }
 
@@ -444,7 +444,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             transforms.AddRange(coreTargetTransforms);
             transforms.AddRange(hlsTransforms);
 
-            ReflectErrorsTransform.AddErrorReflection(transforms, CompilePhase.Target);
+            ReflectErrorsTransform.AddErrorReflection(transforms, CompilePhase.TargetCompile);
             return transforms;
         }
 

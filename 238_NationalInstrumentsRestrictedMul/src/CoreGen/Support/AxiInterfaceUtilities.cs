@@ -157,7 +157,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Support
             // "inputValid" and "readyForInput" are described as structs within an array
             // one struct belongs to each data channel
             // {VALID, READY} -> {inputValid, readyForInput}
-            var inputValidArray = CompoundArithmeticNode.Create(diagram, numOfChannels, CompoundArithmeticNodeMode.AND);
+            var inputValidArray = CompoundArithmeticNode.Create(diagram, numOfChannels, CompoundArithmeticNodeMode.And);
 
             // Invert the output array of CompoundArithmeticNode compoundArithmetic which contains
             // inputValid for all four wire channels (either all or no chanell has valid data).
@@ -167,7 +167,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Support
             // This is a one-cycle delay of the ready AND presented-valid result. Its output drives
             // both the valid selection and every channel's data hold.
             var slaveValidReady = FeedbackNodeCreator.Create(diagram, false, 1, InitializationStyle.None, null, PFTypes.Boolean);
-            var vaildReadyArray = CompoundArithmeticNode.Create(diagram, new[] { true, false }, false, CompoundArithmeticNodeMode.AND);
+            var vaildReadyArray = CompoundArithmeticNode.Create(diagram, new[] { true, false }, false, CompoundArithmeticNodeMode.And);
             var invVaildReady = NotPrimitive.Create(diagram);
             // While the delayed handshake flag is true, the select outputs a constant true.
             // Otherwise it passes the AND of all channel valids.

@@ -47,7 +47,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
         protected ArrayToStreamNode(Diagram diagram)
             : base(diagram)
         {
-            AddSupportForLayer(DefinedLayers.MultirateDiagram);
+            AddSupportForLayer(DefinedLayers.DSPD);
             AllocateAllTerminals(1, 1);
             // A length of 1 holds until type propagation sees a one-dimensional fixed-size input.
             ArrayLength = 1;

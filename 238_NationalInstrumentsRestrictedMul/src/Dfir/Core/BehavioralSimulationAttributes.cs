@@ -262,8 +262,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
             // Several reset sources are ANDed in the execution diagram. Several termination
             // sources are ORed in the epilogue, so any one true source ends the loop. These
             // diagrams are only used when more than one source exists.
-            IterationResetTerminalMapper.Connect(ExecutionDiagram, CompoundArithmeticNodeMode.AND);
-            LoopTerminationTerminalMapper.Connect(EpilogDiagram, CompoundArithmeticNodeMode.OR);
+            IterationResetTerminalMapper.Connect(ExecutionDiagram, CompoundArithmeticNodeMode.And);
+            LoopTerminationTerminalMapper.Connect(EpilogDiagram, CompoundArithmeticNodeMode.Or);
             ConfigurationIndexTerminalMapper.Connect();
             ParameterValueTerminalMapper.Connect();
             CurrentIterationTerminalMapper.Connect();

@@ -39,7 +39,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
 		private BranchNode(Diagram diagram, uint numOutputs)
 			: base(diagram, numOutputs)
 		{
-			AddSupportForLayer(DefinedLayers.Fpga);
+			AddSupportForLayer(DefinedLayers.FPGA);
 		}
 
 		/// <summary>

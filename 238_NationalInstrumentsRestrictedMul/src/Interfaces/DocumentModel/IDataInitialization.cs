@@ -14,7 +14,10 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentMod
         Invalid,
         Manual,
         DataFile,
-        Random
+        Random,
+        // Named by the data initialization's callers (next free value, number not in the tree)
+        Default = 4,
+        Explicit = 5,
     }
 
     /// <summary>

@@ -201,7 +201,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             // Re-create the input ports in expected order, left to right
 
             // Create a map that corresponds the name of the input port on the plug-in's c prototype to the actual data accessors
-            foreach (var terminal in previousConnectorPaneTerminals.Where(terminal => terminal.Parameter.CallDirection == ParameterCallDirection.In))
+            foreach (var terminal in previousConnectorPaneTerminals.Where(terminal => terminal.Parameter.CallDirection == ParameterCallDirection.Input))
             {
                 var terminalName = terminal.Parameter.Name;
 
@@ -236,7 +236,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
 
             #region Create Right Terminals From Outputs
             // Re-create the output ports in expected order, left to right
-            foreach (ConnectorPaneTerminal terminal in previousConnectorPaneTerminals.Where(terminal => terminal.Parameter.CallDirection == ParameterCallDirection.Out))
+            foreach (ConnectorPaneTerminal terminal in previousConnectorPaneTerminals.Where(terminal => terminal.Parameter.CallDirection == ParameterCallDirection.Output))
             {
                 var terminalName = terminal.Parameter.Name;
 
@@ -1416,26 +1416,26 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                     return ScaleRandomDouble(diagram, 2, -1, ToDoublePrecisionFloatPrimitive.Create(diagram));
 
                 case ValriTorKind.FixedPoint:
-                case ValriTorKind.UFixedPoint:
+                case ValriTorKind.UnsignedFixedPoint:
                     return ScaleRandomFxp(diagram, elementDataType);
 
                 // Real and imaginary parts are drawn independently from the real fixed-point type
                 // with the same range.
-                case ValriTorKind.SComplex:
-                case ValriTorKind.UComplex:
+                case ValriTorKind.SignedComplexFixedPoint:
+                case ValriTorKind.UnsignedComplexFixedPoint:
                     var demotedFxPDataType = elementDataType.DemoteComplexToReal();
                     var realFxPRandomValue = ScaleRandomFxp(diagram, demotedFxPDataType);
                     var imgFxPRandomValue = ScaleRandomFxp(diagram, demotedFxPDataType);
 
                     return GenerateComplex(diagram, realFxPRandomValue, imgFxPRandomValue);
 
-                case ValriTorKind.SpComplex:
+                case ValriTorKind.ComplexSingle:
                     var spRealRandomValue = ScaleRandomDouble(diagram, 2, -1, ToSinglePrecisionFloatPrimitive.Create(diagram));
                     var spImgRandomValue = ScaleRandomDouble(diagram, 2, -1, ToSinglePrecisionFloatPrimitive.Create(diagram));
 
                     return GenerateComplex(diagram, spRealRandomValue, spImgRandomValue);
 
-                case ValriTorKind.DpComplex:
+                case ValriTorKind.ComplexDouble:
                     // A null conversion leaves both parts as double.
                     var realRandomValue = ScaleRandomDouble(diagram, 2, -1, null);
                     var imgRandomValue = ScaleRandomDouble(diagram, 2, -1, null);

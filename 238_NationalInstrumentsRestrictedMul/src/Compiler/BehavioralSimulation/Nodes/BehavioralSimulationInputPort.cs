@@ -99,8 +99,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                     forLoop.LoopMax.Terminals[0]);
 
                 forLoopArrayInTunnel = forLoop.CreateTunnel(
-                    Direction.In,
-                    TunnelMode.Indexing,
+                    Direction.Input,
+                    TunnelMode.AutoIndexing,
                     dataPortTerminalDataType.GetElementType(),
                     dataPortTerminalDataType);
 

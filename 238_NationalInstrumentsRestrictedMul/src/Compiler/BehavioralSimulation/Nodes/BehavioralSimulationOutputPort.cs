@@ -100,8 +100,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                 var loopDiagram = outputLoop.Diagram;
 
                 var sourceTerminalTunnel = outputLoop.CreateTunnel(
-                    Direction.Out,
-                    TunnelMode.Concatenate,
+                    Direction.Output,
+                    TunnelMode.Concatenating,
                     outputPortDataType,
                     outputPortDataType);
 

@@ -109,7 +109,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
                                                               isThreadSafe: true,
                                                               initializedIndex: 0,
                                                               false,
-                                                              dataItemBindingInfo: new DataItemBindingInfo[0], passingRule: NIParameterPassingRule.ByValue, paneAssignment: NIParameterPassingRule.PairedBuffer, connectorPaneIndex: connectionPaneIndex,
+                                                              dataItemBindingInfo: new DataItemBindingInfo[0], passingRule: NIParameterPassingRule.ByVal, paneAssignment: NIParameterPassingRule.PairedBuffer, connectorPaneIndex: connectionPaneIndex,
                                                               terminalIdentifier: portData.TerminalIdentifier);
 
                     

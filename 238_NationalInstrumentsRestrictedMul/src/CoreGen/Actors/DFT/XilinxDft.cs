@@ -167,7 +167,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DFT
                 targetMaximumWordLength: FixedPointParameters.Defaults.TargetMaximumWordLength,
                 activeOverflowMode: OverflowMode.Saturate,
                 supportedOverflowModes: ConfigurableTerminalCapabilities.DefaultSupportedOverflowModes,
-                activeQuantizationMode: QuantizationMode.Round,
+                activeQuantizationMode: QuantizationMode.RoundToNearest,
                 supportedQuantizationModes: ConfigurableTerminalCapabilities.DefaultSupportedQuantizationModes,
                 usesChosenTargetMaximumWordLength: true,
                 outputIsAlwaysSigned: false,

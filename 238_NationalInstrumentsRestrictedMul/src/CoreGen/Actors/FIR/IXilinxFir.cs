@@ -40,6 +40,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.FIR
         InvalidDecimationFactorOutOfRange,
 
         InvalidInterpolationFactorExceedsCoefficientCount,
+        // Named by the FIR node's callers (next free value, number not in the tree)
+        Undefined = 10,
     }
 
     /// <summary>
