@@ -2,9 +2,7 @@ using System.ComponentModel.Composition;
 
 using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel;
 using NationalInstruments.MetaDiagram.SourceModel;
-using NationalInstruments.PlatformFramework.Composition;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Composition;
 using NationalInstruments.SystemDiagram.SourceModel;
 using System.Diagnostics.CodeAnalysis;
 
