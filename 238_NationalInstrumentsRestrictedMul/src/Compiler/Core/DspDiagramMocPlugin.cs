@@ -10,6 +10,7 @@ using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Transforms;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Fpga.Dfir;
+using NationalInstruments.Restricted.Fpga.Compiler.Hls;
 using NationalInstruments.LabVIEW.DspDiagram.DocumentModel.Core;
 using NationalInstruments.MultirateDiagram.SourceModel;
 using NationalInstruments.NativeTarget.Compiler;

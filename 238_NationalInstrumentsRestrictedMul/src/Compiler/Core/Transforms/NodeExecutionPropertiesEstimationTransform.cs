@@ -179,7 +179,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
                 if (iiResult.EstimatedClockRate < directives.ClockRate)
                 {
                     var message = new DfirMessage(
-                        SourceModel.MessageSeverity.Warning,
+                        NationalInstruments.SourceModel.MessageSeverity.Warning,
                         DspDiagramMessages.ConsistencyTransformCategory,
                         DspDiagramErrorMessage.RequestedClockRateCannotBeMet);
                     // Every clump that misses the clock reports the same diagram-level warning.
@@ -264,7 +264,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
                         if (iiResult.EstimatedClockRate < directives.ClockRate)
                         {
                             alvinNode.SetDfirMessage(new DfirMessage(
-                                SourceModel.MessageSeverity.Warning,
+                                NationalInstruments.SourceModel.MessageSeverity.Warning,
                                 DspDiagramMessages.AlvinLatencyTransformCategory,
                                 DspDiagramErrorMessage.RequestedClockRateCannotBeMet));
                         }
@@ -283,7 +283,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
                 else
                 {
                     alvinNode.SetDfirMessage(new DfirMessage(
-                        SourceModel.MessageSeverity.Error,
+                        NationalInstruments.SourceModel.MessageSeverity.Error,
                         DspDiagramMessages.AlvinLatencyTransformCategory,
                         DspDiagramErrorMessage.AlgorithmicViNotFound));
                 }
