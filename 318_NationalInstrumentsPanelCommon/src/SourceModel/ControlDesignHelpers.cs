@@ -14,6 +14,17 @@ namespace NationalInstruments.PanelCommon.SourceModel
     public static class ControlDesignHelpers
     {
         /// <summary>
+        /// Adds the editing of the selected controls' design (loading a control style's settings or render data, the
+        /// commands of <see cref="Design.ControlDesignCommandProvider"/>) to the current group of a command context.
+        /// </summary>
+        /// <param name="context">The command context.</param>
+        public static void AddControlDesignEditor(ICommandPresentationContext context)
+        {
+            context.Add(Design.ControlDesignCommandProvider.LoadSettingsCommand);
+            context.Add(Design.ControlDesignCommandProvider.LoadRenderDataCommand);
+        }
+
+        /// <summary>
         /// Finds the control design for a UIModel
         /// </summary>
         /// <param name="model">The model to collect the control design</param>

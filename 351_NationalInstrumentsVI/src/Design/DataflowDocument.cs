@@ -266,7 +266,8 @@ namespace NationalInstruments.VI.Design
             }, "DataflowDocument.HandleExecutionError");
         }
 
-        /// <summary>Makes the clone's diagrams read-only while it runs and editable again when it stops.</summary>
+        /// <summary>Makes the clone's diagrams read-only while it runs and editable again when it stops; the VI's panel
+        /// editors show its running panel while it runs.</summary>
         /// <param name="cloneInfo">The clone.</param>
         /// <param name="args">The state change.</param>
         public void HandleSimpleExecutionStateChanged(CloneInfoContainer cloneInfo, CurrentStateChangedEventArgs<ISimpleExecutionState> args)
@@ -285,6 +286,10 @@ namespace NationalInstruments.VI.Design
                     {
                         diagram.ExecutionStopped();
                     }
+                }
+                foreach (var panel in Editors.OfType<VIPanelControl>())
+                {
+                    panel.UpdateRunPanelIfRunning();
                 }
                 if (!running)
                 {

@@ -14,6 +14,12 @@ namespace NationalInstruments.VI.Design
         /// <summary>The front panel is in a state with no user interaction.</summary>
         NoInteraction,
         /// <summary>The front panel is in run mode, and all controls can be interacted with.</summary>
-        Run
+        Run,
+        /// <summary>A VI panel editor shows the edited panel (235's web VI panel; number not in the tree).</summary>
+        Edit,
+        /// <summary>A VI panel editor shows the running panel of its VI (number not in the tree).</summary>
+        Active,
+        /// <summary>The VI runs and another editor shows its running panel (number not in the tree).</summary>
+        Inactive
     }
 }

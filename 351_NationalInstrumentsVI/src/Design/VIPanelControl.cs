@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -6,6 +9,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.MocCommon.Design;
+using NationalInstruments.MocCommon.Execution;
 using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.PanelRuntime;
@@ -22,7 +26,7 @@ namespace NationalInstruments.VI.Design
     /// margin grid) for editing; while the VI runs, the editor that holds the running panel (<see cref="HasActivePanel"/>)
     /// shows it in place of the edited one, as the owner of the executable's runtime panel.
     /// </summary>
-    public class VIPanelControl : PanelDocumentEditControl, IHtmlPanelEditControl, IFrontPanelEditControl, IRuntimePanelOwner
+    public class VIPanelControl : PanelDocumentEditControl, IHtmlPanelEditControl, IFrontPanelEditControl, IRuntimePanelOwner, IWeakEventListener
     {
         /// <summary>Clipboard data format of a VI's front panel content.</summary>
         public static readonly string ClipboardDataFormat = VirtualInstrument.PanelClipboardDataFormat;
@@ -33,7 +37,7 @@ namespace NationalInstruments.VI.Design
 
         private readonly DesignerEditControl _designer;
         private readonly PanelMarginGrid _editPanelGrid;
-        private readonly ContentControl _runPanelHost;
+        private readonly PanelMarginGrid _runPanelHost;
         private readonly Grid _root;
         private GuidelinePanel _editPanelCanvas;
         private bool? _hasActivePanel;
@@ -52,7 +56,7 @@ namespace NationalInstruments.VI.Design
                 }
             };
             _designer.EditPanel = new PlatformVisual(_editPanelGrid);
-            _runPanelHost = new ContentControl { Visibility = Visibility.Collapsed };
+            _runPanelHost = new PanelMarginGrid { Visibility = Visibility.Collapsed };
             _root = new Grid();
             _root.Children.Add(_designer);
             _root.Children.Add(_runPanelHost);
@@ -88,8 +92,33 @@ namespace NationalInstruments.VI.Design
         /// <inheritdoc />
         public bool CanReleaseRuntimePanel => true;
 
-        private ITopLevelPanelExecutable Executable
-            => VIDocument.ClonePathMap.GetExecutable((this as ICloneDocumentEditControl)?.ClonePath ?? VIDocument.MasterClonePath);
+        /// <summary>Gets the clone of the VI whose panel the editor shows (the master when the editor shows no clone).</summary>
+        protected ClonePath ClonePath => (this as ICloneDocumentEditControl)?.ClonePath ?? VIDocument.MasterClonePath;
+
+        private ITopLevelPanelExecutable Executable => VIDocument.ClonePathMap.GetExecutable(ClonePath);
+
+        /// <summary>Gets which panel the editor shows: the edited one, the running one, or (another editor shows the
+        /// running one) the running VI's inactive panel.</summary>
+        public PanelState PanelState { get; private set; } = PanelState.Edit;
+
+        /// <summary>Gets the grid that holds the running panel, in place of the edited one while it shows.</summary>
+        protected PanelMarginGrid RunPanelGrid => _runPanelHost;
+
+        /// <summary>Gets or sets the running panel the editor shows (the null visual when none).</summary>
+        protected PlatformVisual RunPanel
+        {
+            get { return _runPanelHost.Content; }
+            set { _runPanelHost.Content = value.AsPlatformSpecificView as UIElement; }
+        }
+
+        /// <summary>Gets the id of the alert of the design panel's JavaScript errors.</summary>
+        protected static Guid JavaScriptErrorAlertId { get; } = Guid.NewGuid();
+
+        /// <summary>Gets the JavaScript errors of the design (HTML) panel's scripts.</summary>
+        public List<ScriptMessageData> DesignPanelJavaScriptErrors { get; } = new List<ScriptMessageData>();
+
+        /// <summary>Gets all messages of the design panel's scripts, verbose logs too.</summary>
+        public List<ScriptMessageData> DesignPanelJavaScriptMessages { get; } = new List<ScriptMessageData>();
 
         /// <inheritdoc />
         protected override void Initialize()
@@ -126,26 +155,49 @@ namespace NationalInstruments.VI.Design
         public void ActivateRuntimePanel()
         {
             var executable = Executable;
-            if (executable == null || _runPanelHost.Content != null)
+            if (executable == null || PanelState == PanelState.Active)
             {
                 return;
             }
-            _runPanelHost.Content = executable.FindOrCreatePanel(this);
-            _runPanelHost.Visibility = Visibility.Visible;
-            _designer.Visibility = Visibility.Collapsed;
+            ShowPanel(PanelState.Active);
             executable.OnPanelShown();
+        }
+
+        /// <summary>Shows the edited panel (<see cref="PanelState.Edit"/>) or the running one.</summary>
+        /// <param name="panelState">The panel to show.</param>
+        protected virtual void ShowPanel(PanelState panelState)
+        {
+            PanelState = panelState;
+            CompleteShowPanel(panelState == PanelState.Edit);
+        }
+
+        /// <summary>Shows the edited panel, or the running one (made first when there is none) in its place.</summary>
+        /// <param name="showEditPanel">Whether the edited panel shows.</param>
+        protected virtual void CompleteShowPanel(bool showEditPanel)
+        {
+            if (!showEditPanel && RunPanel == PlatformVisual.NullVisual)
+            {
+                DisplayCompiledPanel();
+            }
+            _runPanelHost.Visibility = showEditPanel ? Visibility.Collapsed : Visibility.Visible;
+            _designer.Visibility = showEditPanel ? Visibility.Visible : Visibility.Collapsed;
+        }
+
+        /// <summary>Makes the running panel: the runtime panel of the VI's executable.</summary>
+        protected virtual void DisplayCompiledPanel()
+        {
+            RunPanel = Executable?.FindOrCreatePanel(this) as DependencyObject;
         }
 
         /// <summary>Gives up the running panel and shows the edited panel again.</summary>
         public void RemoveRunPanel()
         {
-            if (_runPanelHost.Content == null)
+            if (PanelState == PanelState.Edit)
             {
                 return;
             }
-            _runPanelHost.Content = null;
-            _runPanelHost.Visibility = Visibility.Collapsed;
-            _designer.Visibility = Visibility.Visible;
+            ShowPanel(PanelState.Edit);
+            RunPanel = null;
             Executable?.OnPanelClosed();
         }
 
@@ -188,6 +240,35 @@ namespace NationalInstruments.VI.Design
             {
                 browser.AddKeyToFilter(key);
             }
+        }
+
+        /// <inheritdoc />
+        public virtual bool ReceiveWeakEvent(Type managerType, object sender, EventArgs e)
+        {
+            return false;
+        }
+
+        /// <summary>Writes a message of the panel's scripts to the output pane.</summary>
+        /// <param name="errorData">The message.</param>
+        protected void AddJavaScriptErrorToOutputPane(ScriptMessageData errorData)
+        {
+            Host.GetSharedExportedValueOrDefault<NationalInstruments.Core.IDebugHost>()?.LogMessage(FormatJavaScriptErrorForOutputPane(errorData));
+        }
+
+        /// <summary>Gives a message of the panel's scripts as an output pane message, the document its source.</summary>
+        /// <param name="errorData">The message.</param>
+        protected virtual DebugMessage FormatJavaScriptErrorForOutputPane(ScriptMessageData errorData)
+        {
+            return new DebugMessage(Document.DocumentName, errorData.LevelAsDebugMessageSeverity,
+                string.Format(CultureInfo.CurrentCulture, "{0} ({1}:{2})", errorData.Message, errorData.SourceFileName, errorData.Line));
+        }
+
+        /// <summary>Shows an alert of the panel's JavaScript errors over the document.</summary>
+        /// <param name="message">The alert's text.</param>
+        /// <param name="alertId">The alert's id.</param>
+        protected void AddJavaScriptAlert(string message, Guid alertId)
+        {
+            Document.AddAlert(null, message, null, 0, alertId, null, AlertCategory.Error, AlertCloseBehavior.Default, true);
         }
 
         #region IHtmlPanelEditControl

@@ -29,6 +29,16 @@ namespace NationalInstruments.Design
             UniqueId = "NI.ShapeViewModel:PathsShellGroupCommand"
         };
 
+        /// <summary>Adds the content of selected shapes to the configuration pane: the group of their paths, which the
+        /// shapes' own view models fill or remove (381's mixed selection content).</summary>
+        /// <param name="context">The command context.</param>
+        public static void AddShapeContent(NationalInstruments.Core.ICommandPresentationContext context)
+        {
+            using (context.AddGroup(PathsShellGroupCommand))
+            {
+            }
+        }
+
         /// <summary>The choices of a shape's stroke style (the <see cref="NationalInstruments.Core.LineStyle"/> values), the
         /// parameter of a set-stroke-style command (341's documentation node border style).</summary>
         public static readonly NationalInstruments.Core.ICommandParameter SetStrokeStyleCommandParameter = new NationalInstruments.Core.ChoiceCommandParameter

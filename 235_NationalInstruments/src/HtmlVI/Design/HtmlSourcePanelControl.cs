@@ -110,7 +110,7 @@ namespace NationalInstruments.HtmlVI.Design
             _sourcePanelCanvas = viewModel.Entry.ProxiedElement as Canvas;
 
             // Attaches the canvas's own view model directly to the browser element.
-            ViewModelBase.SetViewModel(_sourceBrowser, ElementViewModel.GetNonInheritedViewModel(_sourcePanelCanvas));
+            ViewModelBase.SetViewModel(_sourceBrowser, _sourcePanelCanvas.GetValue(ViewModelBase.ViewModelProperty) as IViewModel);
 
             // The canvas is not in the visual tree yet, so its ActualWidth and ActualHeight are
             // still 0 here; the real size comes from the BrowserReady and SizeChanged resizes.

@@ -2,6 +2,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
+using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Shell;
 

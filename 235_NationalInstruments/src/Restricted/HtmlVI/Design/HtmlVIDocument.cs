@@ -102,7 +102,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
                     // receive a loaded panel.
                     if (!panel.IsLoaded)
                     {
-                        DocumentEditControl.CreateHiddenEditor(panel.Host, panel.EditorInfo);
+                        OpenEditControl(null, panel.EditorInfo, null, null);
                     }
 
                     return panel;
@@ -112,9 +112,9 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
                     // No HTML panel exists yet, so a hidden one is created from the editor info
                     // with this id; First throws if the document has no such info. The panel list
                     // is queried again to return the new editor.
-                    DocumentEditControl.CreateHiddenEditor(Host,
+                    OpenEditControl(null,
                         EditorInfos.First(editControlInfo =>
-                            editControlInfo.UniqueId == "NI.HtmlVI.HtmlVIPanelEditor"));
+                            editControlInfo.UniqueId == "NI.HtmlVI.HtmlVIPanelEditor"), null, null);
                     return HtmlVIPanelControls.FirstOrDefault();
                 }
             }
@@ -346,7 +346,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
             return new List<DocumentOverlayHelpContent>
             {
                 new DocumentOverlayHelpContent(
-                    OverlayHelpProviderVisualId.Page,
+                    OverlayHelpProviderVisualId.Document,
                     LocalizationHelpers.NotLocalized("NI.OverlayHelp:DocumentVIHTML"),
                     _Res.LocalizedStrings.HtmlVIDocument_DisplayName)
             };

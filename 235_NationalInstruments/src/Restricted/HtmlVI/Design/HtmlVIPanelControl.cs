@@ -260,7 +260,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
         {
             base.CreateContextMenuContent(context, sourceVisual);
 
-            var viewModel = (context as CreateContextMenuRoutedEventArgs)?.ViewModelSource as IHtmlViewModel;
+            var viewModel = (context as CreateContextMenuRoutedEventArgs)?.ViewModelSource as NationalInstruments.PanelCommon.Design.IHtmlViewModel;
             // The set-to-control command is removed for view models that cannot become controls.
             if (viewModel != null && !viewModel.CanSetToControl)
             {
@@ -321,8 +321,8 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
             {
                 _panelReloader = new HtmlVIReloadHtmlEditPanel(this);
                 _htmlEditEventDispatcher = new NationalInstruments.VI.Design.HtmlPanelEventDispatcher(_editorUpdateService);
-                var frontPanelViewModel = (HtmlFrontPanelViewModel)Designer.ViewModel.FindOrCreateViewModelForModel(ViewModel, HtmlPanelModel);
-                _boundsUpdateEventService = new HtmlBoundsUpdateEventService(_editorUpdateService, frontPanelViewModel);
+                Designer.ViewModel.FindOrCreateViewModelForModel(ViewModel, HtmlPanelModel);
+                _boundsUpdateEventService = new HtmlBoundsUpdateEventService(_editorUpdateService, HtmlPanelModel);
 
                 _editDataspaceMonitor = new HtmlPanelEditDataspaceMonitor(_editorUpdateService,
                     VIDocument.VirtualInstrument);
@@ -355,7 +355,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
         /// Callers must check HasRunPanel first, because this throws both when no executable is
         /// running and when a run panel already exists.
         /// </summary>
-        private void DisplayCompiledPanel()
+        protected override void DisplayCompiledPanel()
         {
             if (!HasRunPanel)
             {
@@ -380,7 +380,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
         /// Handle HTML Front Panel model source property changes. Only does
         /// an immediate requery of commands.
         /// </summary>
-        public bool ReceiveWeakEvent(Type managerType, object sender, EventArgs e)
+        public override bool ReceiveWeakEvent(Type managerType, object sender, EventArgs e)
         {
             if (managerType == typeof(HtmlFrontPanelSourcePropertyChangedEventManager))
             {
@@ -391,7 +391,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
             return base.ReceiveWeakEvent(managerType, sender, e);
         }
 
-        private void CompleteShowPanel(bool showEditPanel)
+        protected override void CompleteShowPanel(bool showEditPanel)
         {
             // We have to handle a special case here, which is that the "default" PanelState in this class is active, rather than inactive.
             // We need to display a compiled panel if there is none on display, but only if we're supposed to show the run panel.
@@ -403,7 +403,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
             base.CompleteShowPanel(showEditPanel);
         }
 
-        private void ShowPanel(PanelState panelState)
+        protected override void ShowPanel(PanelState panelState)
         {
             // The old state must be read before base.ShowPanel replaces PanelState.
             var oldState = PanelState;
@@ -655,7 +655,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
             }
         }
 
-        private DebugMessage FormatJavaScriptErrorForOutputPane(ScriptMessageData errorData)
+        protected override DebugMessage FormatJavaScriptErrorForOutputPane(ScriptMessageData errorData)
         {
             var message = base.FormatJavaScriptErrorForOutputPane(errorData);
 
@@ -739,7 +739,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
         /// </summary>
         private void InitDesignPanel()
         {
-            ViewModelBase.SetViewModel(_designBrowser, ElementViewModel.GetNonInheritedViewModel(FrontPanelCanvas));
+            ViewModelBase.SetViewModel(_designBrowser, FrontPanelCanvas.GetValue(ViewModelBase.ViewModelProperty) as IViewModel);
             _designBrowser.InitialUrlForCreation = 
                 Host.GetSharedExportedValue<VIHttpContentProvider>().BuildRedirectToEditPanelUri(Document.Envoy).AbsoluteUri;
 
@@ -890,7 +890,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
 
             if (isRuntimeBrowser)
             {
-                HtmlVILaunchWebBrowserHelpers.LaunchWebBrowser(this.Host, uri);
+                LaunchWebBrowserHelpers.LaunchWebBrowser(uri);
             }
 
             return true;
@@ -1006,7 +1006,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
         /// </summary>
         void OnAbsoluteNameChanged(object sender, EnvoyNameChangeEventArgs nameChangeArgs)
         {
-            var frontPanelViewModel = (HtmlFrontPanelViewModel)Designer.ViewModel.FindOrCreateViewModelForModel(ViewModel, HtmlPanelModel);
+            var frontPanelViewModel = (PanelViewModel)Designer.ViewModel.FindOrCreateViewModelForModel(ViewModel, HtmlPanelModel);
             _panelReloader.LoadPage(nameChangeArgs.Envoy, frontPanelViewModel);
         }
 
@@ -1167,7 +1167,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
         void CreateRuntimeMonitors()
         {
             // Could be different than top-level clone if we're executing a clone subVI
-            var dataspace = ((IPanelExecutable)VIDocument.GetTopLevelPanelExecutable(ClonePath)).Dataspace;
+            var dataspace = ((IPanelExecutable)VIDocument.ClonePathMap.GetExecutable(ClonePath)).Dataspace;
 
             var controls = VIDocument.VirtualInstrument.DataItems;
             
@@ -1255,7 +1255,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
             // not affect the result.
             if (_content == null)
             {
-                _content = new HtmlFrontPanelMixedSelectionCommandContent(HtmlFonts.WebFonts);
+                _content = new HtmlFrontPanelMixedSelectionCommandContent(new ReadOnlyCollection<string>(HtmlFonts.WebFonts.ToList()));
             }
             return _content;
         }
@@ -1286,7 +1286,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
                 if (_panelControl?._designBridge == null || _panelControl?._editorUpdateService == null)
                     return;
 
-                var htmlViewModel = viewModel as IHtmlViewModel;
+                var htmlViewModel = viewModel as NationalInstruments.PanelCommon.Design.IHtmlViewModel;
                 _loadInProgress = true;
                 _panelControl.HideDesignBrowserForLoad();
 
