@@ -63,8 +63,12 @@ namespace NationalInstruments.LabVIEW.Tests
 
                 var application = new TestShellApplication();
                 var window = application.InitializeStudioWindow(featureSet, host, new string[0]);
-                var theme = featureSet.GetApplicationResources();
-                Assert.Contains(theme, application.Resources.MergedDictionaries);
+                // This test assembly declares the communications product (MarketSegmentChooserTests' product information, found
+                // first), so the start makes that product's feature set (329), whose resources hold the themed application's.
+                Assert.Equal("RFCommsFeatureSet", featureSet.GetType().Name);
+                var resources = featureSet.GetApplicationResources();
+                Assert.Contains(resources, application.Resources.MergedDictionaries);
+                var theme = Assert.Single(resources.MergedDictionaries);
                 Assert.Equal(9, theme.MergedDictionaries.Count);
                 var studioWindow = Assert.IsType<NationalInstruments.Restricted.Shell.StudioWindow>(window.Content);
                 Assert.IsType<LauncherControl>(studioWindow.Content);

@@ -20,6 +20,11 @@ namespace System.Windows.Input
 
     public class KeyBinding : InputBinding
     {
+        public KeyBinding(ICommand command, KeyGesture gesture)
+            : base(command, gesture)
+        {
+        }
+
         public KeyBinding(ICommand command, Key key, ModifierKeys modifiers)
             : base(command, new KeyGesture(key, modifiers))
         {

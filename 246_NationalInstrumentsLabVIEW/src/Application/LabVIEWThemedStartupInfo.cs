@@ -8,7 +8,7 @@ namespace NationalInstruments.LabVIEW.Application
 {
     /// <summary>
     /// The start information of the themed desktop application (written new: declared in no part; 230's product information
-    /// makes it): its feature set, the product's, and the splash screen shown while the shell starts, closed when the start
+    /// makes it): its feature set, the product's (the communications product's where it runs), and the splash screen shown while the shell starts, closed when the start
     /// ends. Its licensing provider is the licence manager's, made with the product's licence information (the licence
     /// check stays in force).
     /// </summary>
@@ -37,7 +37,12 @@ namespace NationalInstruments.LabVIEW.Application
         public override string ApplicationIdentifier => LabVIEWFamilyApplicationFeatureSet.DefaultIdentifier;
 
         /// <inheritdoc />
-        public override IApplicationFeatureSet CreateFeatureSet() => new ProductFeatureSet(this);
+        /// <remarks>The communications product's feature set where that product runs (its licence is installed), else the product's.</remarks>
+        public override IApplicationFeatureSet CreateFeatureSet() =>
+            IsComms ? (IApplicationFeatureSet)Activator.CreateInstance(Type.GetType(CommsFeatureSetTypeName, true)) : new ProductFeatureSet(this);
+
+        // The communications product's feature set (329), installed beside the program; this part can't name its type, 329 builds on it.
+        private const string CommsFeatureSetTypeName = "NationalInstruments.Restricted.RFComms.Core.RFCommsFeatureSet, NationalInstruments.LabVIEW.Comms";
 
         /// <inheritdoc />
         public override ILicensingProvider CreateLicensingProvider() => PririZoLicensingProviderHelper.CreateLicensingProvider(new LabVIEWApplicationLicenseInfo());

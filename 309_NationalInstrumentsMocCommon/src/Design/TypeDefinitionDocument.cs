@@ -5,6 +5,8 @@ using NationalInstruments.MocCommon.Resources;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.PanelCommon.SourceModel;
+using NationalInstruments.Core;
+using NationalInstruments.Controls.Shell;
 using NationalInstruments.Shell;
 
 namespace NationalInstruments.MocCommon.Design
@@ -23,6 +25,12 @@ namespace NationalInstruments.MocCommon.Design
         /// The name of a new type definition file.
         /// </summary>
         public static readonly string DefaultDocumentName = string.Format(CultureInfo.CurrentCulture, "{0}.gtype", LocalizedStrings.TypeDefinitionDocumentType_DefaultDocumentName);
+
+        /// <summary>
+        /// Turns a type definition into a class (329's communications product hides it; no part of this generation adds
+        /// or executes it).
+        /// </summary>
+        public static readonly ICommandEx EnableClassCommand = new ShellRelayCommand { UniqueId = "NI.TypeDefinitionDocument:EnableClass", LabelTitle = "Enable Class" };
 
         /// <summary>
         /// Gets the type definition of the document (null until the document is bound to its envoy).

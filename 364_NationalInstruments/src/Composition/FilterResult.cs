@@ -10,5 +10,7 @@ namespace NationalInstruments.Composition
         // Named by 351's test panel composition filter: an export it lets through, one it keeps out.
         DoNotBlock = Include,
         Block = Exclude,
+        // Named by 329's communications feature set: an export the product doesn't support, kept out.
+        NotSupported = Exclude,
     }
 }

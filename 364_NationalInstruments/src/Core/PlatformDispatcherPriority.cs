@@ -17,5 +17,8 @@ namespace NationalInstruments.Core
         DataBind = 8,
         Normal = 9,
         Send = 10,
+        // Named by 133's conversion report window helper (its retry until the UI is loaded); the number is not in the tree:
+        // the next free value.
+        Foreground = 11,
     }
 }

@@ -12,6 +12,10 @@ namespace NationalInstruments.Licensing;
 /// </summary>
 public sealed class LicenseActivationStorage
 {
+    /// <summary>Gets whether the product activation has finished (<see cref="FinishProductActivation"/>): until then
+    /// nothing is licensed (405's FeatureStatusProvider asks it).</summary>
+    public bool ProductActivationFinished => _productActivationFinished;
+
     /// <summary>
     /// Gets a value indicating whether the product has a valid license. This assumes a product is only associated
     /// with one RTM number, so the same license is always valid for any product instance within an application.

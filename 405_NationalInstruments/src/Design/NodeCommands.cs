@@ -18,6 +18,22 @@ namespace NationalInstruments.Design
         /// <summary>The prefix of the node commands' unique ids.</summary>
         public const string UniqueIdPrefix = "NI.NodeCommands:";
 
+        /// <summary>The group of the commands that choose the instance of an overloaded node (329's communications product hides
+        /// it; nothing of this generation adds its items).</summary>
+        public static readonly ICommandEx SelectOverloadInstanceGroupCommand = new ShellRelayCommand
+        {
+            UniqueId = UniqueIdPrefix + "SelectOverloadInstanceGroup",
+            LabelTitle = "Select Instance"
+        };
+
+        /// <summary>Chooses the instance of an overloaded node (329's communications product hides it; no node of this
+        /// generation offers it).</summary>
+        public static readonly ICommandEx SelectOverloadInstanceCommand = new ShellRelayCommand
+        {
+            UniqueId = UniqueIdPrefix + "SelectOverloadInstance",
+            LabelTitle = "Select Instance"
+        };
+
         /// <summary>The group of a node's label commands.</summary>
         public static readonly ICommandEx LabelSubgroupCommand = new ShellRelayCommand
         {

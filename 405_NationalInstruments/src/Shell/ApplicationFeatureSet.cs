@@ -116,14 +116,37 @@ namespace NationalInstruments.Shell
         {
         }
 
-        /// <summary>Gets whether a command can execute in the application: every command unless overridden.</summary>
+        /// <summary>Initializes a saved project the command line opened; nothing unless overridden.</summary>
+        /// <param name="project">The project.</param>
+        /// <param name="arguments">The command line's arguments.</param>
+        public virtual void InitializeProjectFromCommandLine(Project project, CommandLineArguments arguments)
+        {
+        }
+
+        /// <summary>Gets whether a command can execute in the application: every command the application doesn't remove
+        /// (<see cref="CommandsToRemove"/>) unless overridden.</summary>
         /// <param name="command">The command.</param>
         /// <param name="sender">The visual or target.</param>
         /// <param name="commandParameter">The parameter.</param>
         /// <param name="editSite">The edit site.</param>
         /// <param name="handled">Set when the feature set decided.</param>
         /// <returns>Whether the command can execute.</returns>
-        public virtual bool CanExecuteCommand(ICommandEx command, object sender, object commandParameter, DocumentEditSite editSite, ref bool handled) => true;
+        public virtual bool CanExecuteCommand(ICommandEx command, object sender, object commandParameter, DocumentEditSite editSite, ref bool handled)
+        {
+            // A command the application removes (CommandsToRemove) is hidden and can't execute.
+            if (!CommandsToRemove.Any(removed => removed.AreEqual(command)))
+            {
+                return true;
+            }
+            if (commandParameter is ICommandParameter parameter)
+            {
+                parameter.Visible = false;
+            }
+            return false;
+        }
+
+        /// <summary>Gets the commands the application doesn't offer (hidden and refused by <see cref="CanExecuteCommand"/>); none unless overridden.</summary>
+        public virtual IEnumerable<ICommandEx> CommandsToRemove => Enumerable.Empty<ICommandEx>();
 
         /// <summary>Lets the application execute a command itself; none unless overridden.</summary>
         /// <param name="command">The command.</param>
@@ -150,6 +173,9 @@ namespace NationalInstruments.Shell
         /// <summary>Gets the version of the application; that of the feature set's assembly unless overridden.</summary>
         public virtual string VersionString => GetType().Assembly.GetName().Version.ToString();
 
+        /// <summary>Gets the application's key bindings; its studio windows take them over.</summary>
+        public System.Windows.Input.InputBindingCollection InputBindings { get; } = new System.Windows.Input.InputBindingCollection();
+
         /// <summary>Gets or sets the licence activation state recorded by the application's licence checks.</summary>
         public LicenseActivationStorage LicenseActivationStorage { get; set; } = new LicenseActivationStorage();
 
@@ -169,7 +195,14 @@ namespace NationalInstruments.Shell
             string.IsNullOrEmpty(licenseIdentifier) || LicenseActivationStorage.IsIdentifierActivated(licenseIdentifier) ? FilterResult.Include : FilterResult.Exclude;
 
         /// <inheritdoc />
-        public virtual FilterResult FilterExport(ComposablePartDefinition part, string exportIdentifier) => FilterResult.Include;
+        /// <remarks>An export whose licence the application's licence status provider refuses is excluded.</remarks>
+        public virtual FilterResult FilterExport(ComposablePartDefinition part, string exportIdentifier) =>
+            CreateLicenseStatusProvider()?.GetFeatureStatus(exportIdentifier) == LicenseStatus.NotLicensed ? FilterResult.Exclude : FilterResult.Include;
+
+        /// <summary>Creates the provider of the licence status of the application's licensed exports (asked by <see cref="FilterExport"/>,
+        /// made on each ask so that it reads the activation storage the start recorded last); none unless overridden.</summary>
+        /// <returns>The provider, or null.</returns>
+        protected virtual IFeatureStatusProvider CreateLicenseStatusProvider() => null;
 
         /// <summary>Includes a licensed export when one of its licences is activated.</summary>
         public virtual FilterResult FilterLicensedExport(ComposablePartDefinition part, IEnumerable<string> licenseIdentifiers) =>
@@ -241,15 +274,22 @@ namespace NationalInstruments.Shell
         /// <summary>Gets whether the application registers its document types with the system; no unless overridden.</summary>
         public virtual bool ShouldRegisterDocumentTypes => false;
 
-        /// <summary>Initializes the project the application made for its command line (<see cref="InitializeNewProjectFromCommandLine"/>),
-        /// then calls <paramref name="onCompleted"/>.</summary>
+        /// <summary>Initializes the project of the command line (a saved one: <see cref="InitializeProjectFromCommandLine"/>; else the one
+        /// the application made: <see cref="InitializeNewProjectFromCommandLine"/>), then calls <paramref name="onCompleted"/>.</summary>
         /// <param name="project">The project.</param>
         /// <param name="arguments">The command line's arguments.</param>
         /// <param name="onCompleted">Called when the initialization is complete; may be null.</param>
         /// <returns>Whether the command line was handled: true once the project is initialized.</returns>
         public virtual bool InitializeFromCommandLine(Project project, CommandLineArguments arguments, Action onCompleted)
         {
-            InitializeNewProjectFromCommandLine(project, arguments);
+            if (project?.IsNewAndUnsaved == false)
+            {
+                InitializeProjectFromCommandLine(project, arguments);
+            }
+            else
+            {
+                InitializeNewProjectFromCommandLine(project, arguments);
+            }
             onCompleted?.Invoke();
             return true;
         }

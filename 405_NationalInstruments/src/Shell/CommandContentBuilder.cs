@@ -251,6 +251,9 @@ namespace NationalInstruments.Shell
             }
         }
 
+        /// <summary>Gets the edit site the content is built for (the command content manager attaches it), or null.</summary>
+        public DocumentEditSite Site => AttachedServices?.OfType<DocumentEditSite>().FirstOrDefault();
+
         /// <inheritdoc />
         public int Depth => CurrentDepth;
 

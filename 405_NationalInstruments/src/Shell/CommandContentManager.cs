@@ -219,22 +219,34 @@ namespace NationalInstruments.Shell
             var builder = new CommandContentBuilder(selection, keywords);
             // the edit site the content is built for, which the commands' factories query (ShellCommands.GetEditSite)
             builder.AttachService(_site);
-            addOwnContent?.Invoke(builder);
-            var names = new HashSet<string>(builder.CurrentKeywords.Select(keyword => keyword.ToString()));
-            foreach (var provider in GetProviders(names))
+            var outer = ContextBeingBuilt;
+            ContextBeingBuilt = builder;
+            try
             {
-                foreach (var keyword in provider.BindingKeywords)
+                addOwnContent?.Invoke(builder);
+                var names = new HashSet<string>(builder.CurrentKeywords.Select(keyword => keyword.ToString()));
+                foreach (var provider in GetProviders(names))
                 {
-                    builder.Add(keyword);
+                    foreach (var keyword in provider.BindingKeywords)
+                    {
+                        builder.Add(keyword);
+                    }
+                    push(provider, builder);
                 }
-                push(provider, builder);
+                foreach (var contentProvider in contentProviders.Where(contentProvider => contentProvider != null))
+                {
+                    contentProvider.CreateCommandContent(builder);
+                }
             }
-            foreach (var contentProvider in contentProviders.Where(contentProvider => contentProvider != null))
+            finally
             {
-                contentProvider.CreateCommandContent(builder);
+                ContextBeingBuilt = outer;
             }
             return builder;
         }
+
+        /// <summary>Gets the context the manager is building, or null (where <see cref="PushedViewHelpers.PushContent"/> adds).</summary>
+        internal CommandContentBuilder ContextBeingBuilt { get; private set; }
 
         /// <summary>Gives the edit control the provider's key bindings that it does not hold yet.</summary>
         private static void AddInputBindings(DocumentEditControl editControl, PushCommandContent provider)

@@ -929,6 +929,12 @@ namespace NationalInstruments.Shell
             _toolWindows.Remove(id);
         }
 
+        /// <summary>Closes the tool window of an id and disposes its view model (<see cref="CloseToolWindow"/>; 133's conversion report).</summary>
+        public void CloseAndDisposeToolWindow(Guid id)
+        {
+            CloseToolWindow(id.ToString());
+        }
+
         private IToolWindowType FindToolWindowType(string id)
         {
             if (Host == null)

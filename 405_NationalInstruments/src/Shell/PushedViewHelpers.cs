@@ -19,6 +19,21 @@ namespace NationalInstruments.Shell
         private static readonly ICommandEx DocumentTabCommand = new ShellRelayCommand { UniqueId = "NI.PushedViews:DocumentTab" };
         private static readonly ICommandEx EditorSwitcherCommand = new ShellRelayCommand { UniqueId = "NI.PushedViews:EditorSwitcher" };
 
+        /// <summary>The content key of the document views' tile: content pushed under it
+        /// (<see cref="PushContent"/>) stands in that root (329's communications product adds its New file group there).</summary>
+        public static readonly ICommandEx DocumentViewsCommandContentKeyTile = new ShellRelayCommand { UniqueId = "NI.PushedViews:DocumentViewsTile" };
+
+        /// <summary>Adds content under a content key (a root of the content the window's command content manager is building,
+        /// else of its application content) until the result is disposed.</summary>
+        /// <param name="manager">The window's command content manager.</param>
+        /// <param name="contentKey">The key.</param>
+        /// <returns>The scope of the key.</returns>
+        public static IDisposable PushContent(this ICommandContentManager manager, ICommandEx contentKey)
+        {
+            var context = (manager as CommandContentManager)?.ContextBeingBuilt ?? manager.ApplicationContext;
+            return context.AddRootContentBuilder(new RootCommandContentBuilder { Command = contentKey });
+        }
+
         /// <summary>Adds content to the window's menu bar until the result is disposed.</summary>
         /// <param name="context">The context.</param>
         /// <returns>The scope of the menu bar.</returns>

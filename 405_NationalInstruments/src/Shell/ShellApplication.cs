@@ -145,6 +145,10 @@ namespace NationalInstruments.Shell
                 Title = featureSet.ApplicationDisplayName,
                 Content = studioWindow
             };
+            foreach (System.Windows.Input.InputBinding binding in featureSet.InputBindings)
+            {
+                window.InputBindings.Add(binding);
+            }
             _windowHosts.Add(new KeyValuePair<Window, ICompositionHost>(window, host));
             window.Closed += (sender, e) => _windowHosts.RemoveAll(pair => ReferenceEquals(pair.Key, window));
             var arguments = new CommandLineArguments(commandLine);

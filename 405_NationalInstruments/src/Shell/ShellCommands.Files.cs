@@ -63,6 +63,14 @@ namespace NationalInstruments.Shell
         /// <summary>Creates a new document (the parent of the File menu's New items); routed to the window that binds it.</summary>
         public static readonly ICommandEx NewDocument = new ShellRoutedCommand { UniqueId = "NI.Shell:NewDocument", LabelTitle = LocalizedStrings.ShellCommands_New };
 
+        /// <summary>The group of the commands that add a new file (the tool bar's New drop-down; 329's communications product
+        /// fills it and binds Ctrl+N to it).</summary>
+        public static readonly ICommandEx AddNewFileGroupCommand = new ShellRelayCommand { UniqueId = "NI.Shell:AddNewFileGroup", LabelTitle = LocalizedStrings.ShellCommands_New };
+
+        /// <summary>Opens the product's community page (a Help menu item the application's feature set executes: 329's
+        /// communications product); routed to the window that binds it.</summary>
+        public static readonly ICommandEx Community = new ShellRoutedCommand { UniqueId = "NI.Shell:Community", LabelTitle = "Community", MenuParent = MenuPathCommands.HelpMenu };
+
         /// <summary>Opens a file; routed to the window that binds it.</summary>
         public static readonly ICommandEx Open = new ShellRoutedCommand { UniqueId = "NI.Shell:Open", LabelTitle = LocalizedStrings.ShellCommands_Open };
 

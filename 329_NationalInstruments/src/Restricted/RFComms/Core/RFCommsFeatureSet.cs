@@ -18,14 +18,9 @@ using NationalInstruments.LabVIEW.Comms.Resources;
 using NationalInstruments.Shell;
 using NationalInstruments.Shell.Launcher;
 using NationalInstruments.Shell.Launcher.Model;
-using NationalInstruments.Shell.Launcher.ViewModel;
-using NationalInstruments.Shell.Proxies;
 using NationalInstruments.Composition;
 using NationalInstruments.Shell.Launcher.View;
-using NationalInstruments.Shell.Services;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.LabVIEW.Editing.Design.Palette;
-using NationalInstruments.Core.Exceptions;
 using NationalInstruments.UserAccount.ClientAdapter;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.ContextualHelp;
@@ -33,7 +28,6 @@ using NationalInstruments.PlatformFramework;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.ProjectExplorer;
 using NationalInstruments.SourceModel;
-using NationalInstruments.Core.Generic;
 using NationalInstruments.SourceModel.Design;
 
 namespace NationalInstruments.Restricted.RFComms.Core
@@ -175,7 +169,7 @@ namespace NationalInstruments.Restricted.RFComms.Core
                 // NewDocument is also matched in CanExecuteCommand, which hides it and enables it
                 // only outside the default project.
                 yield return ShellCommands.NewDocument;
-                yield return ShellCommands.Recent;
+                yield return ShellCommands.OpenRecent;
             }
         }
 
