@@ -116,11 +116,9 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
 
             // Copying the property's data to the wire
             var copyDataToWireType = DotNetCustomTypeSupportHelpers.CopyDataToWireMethodType;
-            var copyDataToWireMethodCall = MethodCall.CreateWithErrorTerminals(diagram, new[] { copyDataToWireType }, 
-                ExtendedQualifiedName.CreateName(new QualifiedName(copyDataToWireType.GetUserDefinedName())));
-            // The call was built with a single signature, so overload 0 is the only valid choice;
+            var copyDataToWireMethodCall = MethodCall.CreateWithErrorTerminals(diagram, copyDataToWireType, 
+                ExtendedQualifiedName.CreateName(new QualifiedName(copyDataToWireType.GetUserDefinedName())).CreateCompilableDefinitionName());
             // UpdateTerminals must follow to create its terminals.
-            copyDataToWireMethodCall.ResolvedOverload = 0;
             copyDataToWireMethodCall.UpdateTerminals();
             var copyDataToWireInputTypes = copyDataToWireType.GetParameters();
             // Parameters are fetched by enum position, so reordering the callback signature breaks
@@ -161,9 +159,8 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
 
             // Get the Reference to Data method and all of its components
             var getAddressOfWireDataType = DotNetCustomTypeSupportHelpers.GetAddressOfWireDataCallbackMethodType;
-            var getAddressOfWireDataMethodCall = MethodCall.CreateWithErrorTerminals(newPropertyItem.Terminal.ParentDiagram, new[] { getAddressOfWireDataType },
-                ExtendedQualifiedName.CreateName(new QualifiedName(getAddressOfWireDataType.GetUserDefinedName())));
-            getAddressOfWireDataMethodCall.ResolvedOverload = 0;
+            var getAddressOfWireDataMethodCall = MethodCall.CreateWithErrorTerminals(newPropertyItem.Terminal.ParentDiagram, getAddressOfWireDataType,
+                ExtendedQualifiedName.CreateName(new QualifiedName(getAddressOfWireDataType.GetUserDefinedName())).CreateCompilableDefinitionName());
             getAddressOfWireDataMethodCall.UpdateTerminals();
             var getAddressOfWireDataInputTypes = getAddressOfWireDataType.GetParameters();
             var getAddressOfWireDataInstanceInDataWireTerminalInfo = getAddressOfWireDataMethodCall.GetTerminalInfo(getAddressOfWireDataInputTypes.ElementAt((int)GetAddressOfWireDataParameters.InstanceInDataWire));
@@ -183,16 +180,15 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
                 // If we're returning an Options refnum, we get the address to the owning data and we discard the .NET ref obj cookie allocated
                 // earlier, so we will need to deallocate that cookie by calling another callback method.
                 var deallocateType = DotNetCustomTypeSupportHelpers.DeallocateRefObjCookieAllocationCallbackMethodType;
-                var deallocateRefObjCookieAllocationMethodCall = MethodCall.CreateWithErrorTerminals(newPropertyItem.Terminal.ParentDiagram, new[] {deallocateType},
-                    ExtendedQualifiedName.CreateName(new QualifiedName(deallocateType.GetUserDefinedName())));
-                deallocateRefObjCookieAllocationMethodCall.ResolvedOverload = 0;
+                var deallocateRefObjCookieAllocationMethodCall = MethodCall.CreateWithErrorTerminals(newPropertyItem.Terminal.ParentDiagram, deallocateType,
+                    ExtendedQualifiedName.CreateName(new QualifiedName(deallocateType.GetUserDefinedName())).CreateCompilableDefinitionName());
                 deallocateRefObjCookieAllocationMethodCall.UpdateTerminals();
                 var deallocateInputTypes = deallocateType.GetParameters();
                 var deallocateAddressOfWireDataInWire = deallocateRefObjCookieAllocationMethodCall.GetTerminalInfo(deallocateInputTypes.ElementAt(0));
 
                 // Wiring from the property node's error out orders the deallocation after the
                 // property write has finished.
-                WiringHelpers.WireTogether(newPropertyItem.Owner.ErrorOutTerminal, deallocateRefObjCookieAllocationMethodCall.ErrorInputTerminal);
+                WiringHelpers.WireTogether(newPropertyItem.Owner.ErrorOutTerminal, deallocateRefObjCookieAllocationMethodCall.ErrorInTerminal);
                 WiringHelpers.WireTogether(getAddressOfWireDataOutData.Output, deallocateAddressOfWireDataInWire.Input);
             }
         }

@@ -15,6 +15,12 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
     public static class PropertyNodeSemanticAnalysis
     {
         /// <summary>
+        /// The type a .NET property item's terminal takes once its data is marshaled by the native callbacks
+        /// (DotNetCustomTypeSupportHelpers): the address those callbacks read from and write to.
+        /// </summary>
+        public static ValriTor CustomDotNetPropertyType => SolvaNia.IntPtr;
+
+        /// <summary>
         /// Analyzes <paramref name="propertyNode"/>:
         /// <list type="number">
         /// <item>the instance type is pulled from the terminal wired to the instance input (when the node pulls it), a

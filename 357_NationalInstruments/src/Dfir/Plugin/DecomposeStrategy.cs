@@ -31,7 +31,9 @@ namespace NationalInstruments.Dfir.Plugin
         // Named by the web target's static control reference node (235): no synchronous decomposition stage reaches it, so the
         // node stays whole for the web code generator, which emits it itself.
         DecomposeAsynchronously = 14,
-        // Named by 316's split of static and instance .NET property nodes: the next free value (number not in the tree).
-        Decompose = 15,
+        // Named by 316's split of static and instance .NET property nodes and its .NET property node decomposition: decomposed
+        // after semantic analysis has set the terminal types (the stage the property node decomposition step runs in).
+        Decompose = AfterSemanticAnalysis,
+        Late = AfterSemanticAnalysis,
     }
 }

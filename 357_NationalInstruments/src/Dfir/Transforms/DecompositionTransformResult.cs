@@ -20,5 +20,9 @@ namespace NationalInstruments.Dfir.Transforms
         // Named by 316's split of static and instance .NET property nodes, as Successful and Unsuccessful above.
         Success = DecomposedIntoSameDiagram,
         NoDecomposition = DidNotDecompose,
+
+        // Named by 316's .NET property node decomposition, as Success and NoDecomposition above.
+        SomethingDecomposed = DecomposedIntoSameDiagram,
+        NothingDecomposed = DidNotDecompose,
     }
 }

@@ -16,7 +16,9 @@ namespace NationalInstruments.Dfir.Transforms
         // Named by 351's UDR property node decomposition (number not in the tree; nothing reads a decomposition's strategy).
         DecomposeWhenPropertyItemsFaulted = 4,
 
-        // Named by 316's split of static and instance .NET property nodes (number not in the tree).
-        Legacy = 5,
+        // Named by 316's split of static and instance .NET property nodes and its .NET property node decomposition: each
+        // takes the whole node at once (the splitter has no rule for other values).
+        Legacy = AllAtOnce,
+        DecomposeUnsupportedPropertyPath = AllAtOnce,
     }
 }
