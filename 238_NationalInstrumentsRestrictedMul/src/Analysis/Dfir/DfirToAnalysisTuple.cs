@@ -80,7 +80,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Dfir
                 ProcessWire(wire);
             }
 
-            ExtendedQualifiedName name = model.Name;
+            ExtendedQualifiedName name = model.Name.CreateExtendedQualifiedName();
             // Hertz to MHz, e.g. 40,000,000 Hz gives 40.
             double designClockFreqMHz = model.GetDiagramAttributes().DesignClockFrequencyHertz / 1000000;
 

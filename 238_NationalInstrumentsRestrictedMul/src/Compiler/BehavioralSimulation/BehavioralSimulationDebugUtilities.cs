@@ -296,7 +296,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                 CallingConvention.Cdecl) { ReturnType = PFTypes.Void };
             methodType.AddParameter(NativeMethodParameterType.CString, "Message");
             var nativeMethodType = methodType.CreateNativeMethodType();
-            var messageRegisterMethod = MethodCall.CreateWithErrorTerminals(diagram, nativeMethodType, NativeMethodType.GetExtendedQualifiedName(nativeMethodType));
+            var messageRegisterMethod = MethodCall.CreateWithErrorTerminals(diagram, nativeMethodType, NativeMethodType.GetExtendedQualifiedName(nativeMethodType).CreateCompilableDefinitionName());
             messageRegisterMethod.SetSourceModelId(diagram);
             BehavioralSimulationUtilities.ConnectTerminals(concatenatedMessage.StringOutTerminal, messageRegisterMethod.GetInputTerminal(0));
             return frame;

@@ -1257,7 +1257,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             initialValue.DisconnectAndMoveNode(simulationLoop.ParentDiagram);
             // The constant is moved to the diagram that holds the main loop and then wired to the
             // init border node.
-            initialValue.OutputTerminal.ConnectTerminals(feedbackNode.InputNode.InitBorderNode.Terminal);
+            initialValue.OutputTerminal.ConnectTerminals(feedbackNode.InputNode.InitializerBorderNode.Terminal);
 
             return feedbackNode;
         }
@@ -1287,7 +1287,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             var feedbackNode = FeedbackNodeCreator.Create(diagram, false, delay, InitializationStyle.InitializeOnFirstCall, null, initialValue.DataType);
             feedbackNode.ReflectNodeAnnotationToFeedbackNode(associatedNode, annotation);
 
-            initialValue.OutputTerminal.ConnectTerminals(feedbackNode.OutputNode.InitTerminal);
+            initialValue.OutputTerminal.ConnectTerminals(feedbackNode.OutputNode.InitialValueInTerminal);
 
             return feedbackNode;
         }
@@ -1724,7 +1724,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                 ReturnType = PFTypes.UInt32
             }.CreateNativeMethodType();
 
-            var getIidMc = MethodCall.CreateWithErrorTerminals(diagram, getIidType, NativeMethodType.GetExtendedQualifiedName(getIidType));
+            var getIidMc = MethodCall.CreateWithErrorTerminals(diagram, getIidType, NativeMethodType.GetExtendedQualifiedName(getIidType).CreateCompilableDefinitionName());
             getIidMc.SetSourceModelId(node);
             var returnOutTerminal = getIidMc.GetReturnValueTerminal();
             // The identifier is produced in the diagram holding the main loop and reaches the sink
@@ -1745,7 +1745,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             // getIidType is reused here for the delete signature; the get call above already holds
             // its own type.
             getIidType = deleteIntance.CreateNativeMethodType();
-            var deleteIidMc = MethodCall.CreateWithErrorTerminals(diagram, getIidType, NativeMethodType.GetExtendedQualifiedName(getIidType));
+            var deleteIidMc = MethodCall.CreateWithErrorTerminals(diagram, getIidType, NativeMethodType.GetExtendedQualifiedName(getIidType).CreateCompilableDefinitionName());
             deleteIidMc.SetSourceModelId(node);
             // The delete call consumes the same identifier through the tunnel, so it depends on
             // the value the get call produced.
@@ -2038,7 +2038,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             updateIterationCountType.AddParameter(PFTypes.UInt32, "Session Identifier");
             updateIterationCountType.AddParameter(PFTypes.Int32, "Iteration Count");
             var type = updateIterationCountType.CreateNativeMethodType();
-            var updateIterationCountMethodCall = MethodCall.CreateWithErrorTerminals(interactiveDiagram, type, NativeMethodType.GetExtendedQualifiedName(type));
+            var updateIterationCountMethodCall = MethodCall.CreateWithErrorTerminals(interactiveDiagram, type, NativeMethodType.GetExtendedQualifiedName(type).CreateCompilableDefinitionName());
             updateIterationCountMethodCall.SetSourceModelId(interactiveDiagram);
 
             var dfirRoot = diagram.DfirRoot;
@@ -2477,14 +2477,14 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
 
             formatString.OutputTerminal.ConnectTerminals(formatIntoString.FormatStringTerminal);
 
-            var formatStringElemTerminals = formatIntoString.ElementInputTerminals.ToArray();
+            var formatStringElemTerminals = formatIntoString.ValueInTerminals.ToArray();
             // Token i feeds element input i; the node is sized to the number of tokens.
             tokenTerminals.ForEach((elemTerminal, i) =>
             {
                 elemTerminal.ConnectTerminals(formatStringElemTerminals[i]);
             });
 
-            return formatIntoString.OutputTerminal;
+            return formatIntoString.StringOutTerminal;
         }
 
         /// <summary>
@@ -2627,7 +2627,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             var reshapeArrayNode = ReshapeArrayNode.Create(diagram, 1);
             // The product is the length of the flattened 1D array. For example, 3 tokens with a
             // data size of 4 give 12 elements.
-            inputSize.XTimesYTerminal.ConnectTerminals(reshapeArrayNode.GetDimensionTerminal(0));
+            inputSize.XTimesYTerminal.ConnectTerminals(reshapeArrayNode.GetDimensionSizeTerminal(0));
             inputTerminal = reshapeArrayNode.ArrayInTerminal;
 
             // Return output terminal
@@ -2652,9 +2652,9 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
 
             // Create the reshape array node
             var reshapeArrayNode = ReshapeArrayNode.Create(diagram, 2);
-            tokenCountTerminal.ConnectTerminals(reshapeArrayNode.GetDimensionTerminal(0));
+            tokenCountTerminal.ConnectTerminals(reshapeArrayNode.GetDimensionSizeTerminal(0));
             // For example, 12 elements with 3 tokens and a data size of 4 give a 3 by 4 array.
-            diagram.CreateAndConnectConstant(dataArraySize, PFTypes.Int32, reshapeArrayNode.GetDimensionTerminal(1));
+            diagram.CreateAndConnectConstant(dataArraySize, PFTypes.Int32, reshapeArrayNode.GetDimensionSizeTerminal(1));
             inputTerminal = reshapeArrayNode.ArrayInTerminal;
 
             // Return output terminal

@@ -812,7 +812,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
          var bufferType = node.ArrayOutTerminal.DataType;
          // The buffer is preallocated with the output array type's default value.
-         DSPDHelpers.ReplaceAccessorWithObjectConstant(actorTemplateDiagram, "Buffer", bufferType.CreateAllocatedDefaultArrayValue(), bufferType);
+         DSPDHelpers.ReplaceAccessorWithObjectConstant(actorTemplateDiagram, "Buffer", bufferType.CreateDefaultValueAllocatingArrays(), bufferType);
          return actorTemplateVi;
       }
 
@@ -1169,9 +1169,9 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             var reinterpretNumber = ReinterpretNumber.Create(actorBd);
             // The output is forced to the node's output type, so the reinterpretation changes the
             // type without a numeric conversion.
-            reinterpretNumber.DataOutTerminal.OverrideUnsafe(outputType);
-            WiringHelpers.WireTogether(reinterpretNumber.DataInTerminal, dataInAccessor.Terminal, SourceModelIdCollection.Empty);
-            WiringHelpers.WireTogether(reinterpretNumber.DataOutTerminal, dataOutAccessor.Terminal, SourceModelIdCollection.Empty);
+            reinterpretNumber.ValueOutTerminal.OverrideUnsafe(outputType);
+            WiringHelpers.WireTogether(reinterpretNumber.ValueInTerminal, dataInAccessor.Terminal, SourceModelIdCollection.Empty);
+            WiringHelpers.WireTogether(reinterpretNumber.ValueOutTerminal, dataOutAccessor.Terminal, SourceModelIdCollection.Empty);
          }
          else
          {

@@ -347,7 +347,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             // array, and other types get none.
             if (dataType.IsOrContainsFixedSizeArray())
             {
-                var defaultInitValue = dataType.CreateAllocatedDefaultArrayValue();
+                var defaultInitValue = dataType.CreateDefaultValueAllocatingArrays();
                 WiringHelpers.WireTogether(Constant.Create(diagram, defaultInitValue, dataType).OutputTerminal, feedback.InputNode.InitializationTerminalReference);
             }
 

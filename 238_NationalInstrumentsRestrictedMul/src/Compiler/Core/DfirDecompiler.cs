@@ -460,7 +460,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          var dfirFeedbackOutputNode = DowncastNode<NationalInstruments.Dfir.FeedbackOutputNode>(dfirNode);
          // Any terminal other than the init terminal is taken to be the output, so the DFIR output
          // node's terminals all land on the one shared VI feedback node.
-         var result = dfirTerminal == dfirFeedbackOutputNode.InitTerminal ? viFeedbackNode.InitializerTerminal : viFeedbackNode.OutputTerminal;
+         var result = dfirTerminal == dfirFeedbackOutputNode.InitialValueInTerminal ? viFeedbackNode.InitializerTerminal : viFeedbackNode.OutputTerminal;
          return result as NationalInstruments.SourceModel.WireableTerminal;
       }
 
@@ -670,7 +670,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
          // Any other terminal is taken to be an element input and is matched by its position among
          // the element inputs.
-         return MapTerminal(dfirTerminal, dfirFormatIntoStringNode.ElementInputTerminals, viFormatIntoStringNode.ElementInputTerminals);
+         return MapTerminal(dfirTerminal, dfirFormatIntoStringNode.ValueInTerminals, viFormatIntoStringNode.ValueInTerminals);
       }
 
       private static NationalInstruments.SourceModel.WireableTerminal MapCaseSelectorTerminal(ConversionState conversionState, NationalInstruments.Dfir.Node dfirNode, NationalInstruments.Dfir.Terminal dfirTerminal,

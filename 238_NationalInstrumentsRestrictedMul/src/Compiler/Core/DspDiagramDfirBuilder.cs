@@ -22,6 +22,8 @@ using NationalInstruments.Restricted.MultirateDiagram.UserMessages;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.DfirBuilder;
 using NationalInstruments.VI.SourceModel;
+using DataAccessor = NationalInstruments.Dfir.DataAccessor;
+using DataItem = NationalInstruments.Dfir.DataItem;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 {
@@ -50,7 +52,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
         /// <param name="cancellationToken">Used to check for early aborts of the <see cref="VIDfirBuilder.BuildDataflowGraph"/> operation.</param>
         /// <param name="onDfirRootCreation">Delegate called immediately after the <see cref="DfirRoot"/> is created.</param>
         public DspDiagramDfirBuilder(CompileCancellationToken cancellationToken, Action <VIDfirBuilder, DfirRoot> onDfirRootCreation)
-            : base(cancellationToken, onDfirRootCreation)
+            : base(cancellationToken, onDfirRootCreation, null)
         {
         }
 
@@ -75,7 +77,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
             // The root is created before the creation callback runs, so the callback sees the new
             // GraphRoot.
-            GraphRoot = DfirRoot.Create(extendedQualifiedName);
+            GraphRoot = DfirRoot.Create(extendedQualifiedName.CreateCompilableDefinitionName());
             OnDfirRootCreation();
             // When errors are detected in the MRD, the DFIR root becomes unsynchronized.
             // By marking the error category changed, the errors from the MRD will appear in the error list when the VI is broken.
@@ -369,7 +371,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
         /// </summary>
         private static bool ReportInitializeArrayConstantError(InitializeArrayNode initializeArray)
         {
-            NationalInstruments.Dfir.Terminal dimensionTerminal = initializeArray.GetDimensionTerminal(0).GetImmediateSourceTerminal();
+            NationalInstruments.Dfir.Terminal dimensionTerminal = initializeArray.GetDimensionSizeTerminal(0).GetImmediateSourceTerminal();
             if (dimensionTerminal == null || dimensionTerminal.ParentNode == null)
                 return false;
             return !(dimensionTerminal.ParentNode is NationalInstruments.Dfir.Constant);
@@ -525,7 +527,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             DataItem dataItem = dfirRoot.CreateDataItem(sourceModelNodeAsPortBase.Name, valritor, null, adaptToType);
             DataAccessor dataNode = DataAccessor.Create(dfirDiagram, dataItem, dataNodeType);
             DspDiagramDfirUtilities.InitializeActorAttributes(dataNode, sourceModelNode);
-            DfirSourceModelUtilities.SetSourceModelId(dataItem, sourceModelNodeAsPortBase);
+            DfirSourceModelUtilities.SetSourceModelIds(dataItem, sourceModelNodeAsPortBase);
 
             // A port under a disable structure is still built and mapped. Only an error is
             // attached to its data item.
@@ -643,12 +645,12 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
                 // The init terminal has no source model terminal of its own, so it is tagged with
                 // a content name built from the root name and the source node's identifier.
-                feedbackInput.OutputNode.InitTerminal.SetSourceModelId(GraphRoot.Name.CreateContentName(sourceModelNode.Identifier));
+                feedbackInput.OutputNode.InitialValueInTerminal.SetSourceModelIds(GraphRoot.Name.CreateExtendedQualifiedName().CreateContentName(sourceModelNode.Identifier));
 
                 DspDiagramDfirUtilities.SetupDfirTerminal(feedbackInput.FeedbackTerminal, true, sourceModelInputTerminal);
                 DspDiagramDfirUtilities.SetupDfirTerminal(feedbackInput.OutputNode.OutputTerminal, true, sourceModelOutputTerminal);
                 DspDiagramDfirUtilities.GetActorAttributes(feedbackInput).AddTerminal(feedbackInput.OutputNode.OutputTerminal);
-                DfirSourceModelUtilities.SetSourceModelId(feedbackInput.OutputNode, sourceModelNode);
+                DfirSourceModelUtilities.SetSourceModelIds(feedbackInput.OutputNode, sourceModelNode);
             }
             else
             {
@@ -734,13 +736,13 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             }
             var toFxpSrc = sourceNode as NationalInstruments.VI.SourceModel.ToFixedPoint;
             var toFxpDfir = dfirNode as NationalInstruments.Dfir.ToFixedPointPrimitive;
-            if (toFxpSrc != null && toFxpDfir != null && !toFxpSrc.FixedPointType.Connected)
+            if (toFxpSrc != null && toFxpDfir != null && !toFxpSrc.TypeTerminal.Connected)
             {
                 return toFxpDfir.TypeTerminal;
             }
             var toCfxpSrc = sourceNode as NationalInstruments.VI.SourceModel.ToComplexFixedPoint;
             var toCfxpDfir = dfirNode as NationalInstruments.Dfir.ToComplexFixedPointPrimitive;
-            if (toCfxpSrc != null && toCfxpDfir != null && !toCfxpSrc.ComplexFixedPointType.Connected)
+            if (toCfxpSrc != null && toCfxpDfir != null && !toCfxpSrc.TypeTerminal.Connected)
             {
                 return toCfxpDfir.TypeTerminal;
             }

@@ -101,7 +101,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
         private static bool IsMethodCall(object targetElement)
         {
-            return targetElement is MethodCall;
+            return targetElement is NationalInstruments.SourceModel.MethodCall;
         }
 
         /// <inheritdoc />
@@ -117,7 +117,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
                 // applied comes from the referencing envoy, not from DfirName.
                 if (!DfirName.IsEmpty)
                 {
-                    root.Name = dspModel.ReferencingEnvoy.CreateExtendedQualifiedName();
+                    root.Name = dspModel.ReferencingEnvoy.CreateExtendedQualifiedName().CreateCompilableDefinitionName();
                 }
 
                 return GenerateMocTransformManager(creationArguments.CompileSpecification, dspModel, root);
@@ -261,7 +261,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
                     new ReflectCalculatedTokenCountsTransform()
                 };
 
-            ReflectErrorsTransform.AddErrorReflection(transforms);
+            ReflectErrorsTransform.AddErrorReflection(transforms, CompilePhase.SemanticAnalysis);
 
             transforms.Add(new MarkDfirErrorsOntoCompileInfoTransform());
             transforms.Add(new DisableStructureDecompositionForMrd());
@@ -271,7 +271,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             transforms.Add(new MarkDfirErrorsOntoCompileInfoTransform());
             transforms.Add(new BehavioralSimulationElementsPerTokenTransform());
 
-            ReflectErrorsTransform.AddErrorReflection(transforms);
+            ReflectErrorsTransform.AddErrorReflection(transforms, CompilePhase.SemanticAnalysis);
 
             transforms.Add(new DeadCodeRemoverTransform());
             transforms.Add(new ConstantAndBranchClumpingTransform());
@@ -283,7 +283,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             transforms.Add(new UpdateDeferredActorMocTransform());
             transforms.Add(new DeadlockCheckingTransform(false));
 
-            ReflectErrorsTransform.AddErrorReflection(transforms);
+            ReflectErrorsTransform.AddErrorReflection(transforms, CompilePhase.SemanticAnalysis);
             // This comes after the final error reflection, so the connector pane is updated once
             // all semantic errors are known. Analysis-complete is reported last.
             transforms.Add(new UpdateInterfaceForBrokenDiagramTransform(dspDiagramModel.ConnectorPane));
@@ -309,7 +309,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             transforms.Add(new ParameterTerminalTransform(true));
             transforms.Add(new ReflectCalculatedTokenCountsTransform());
 
-            ReflectErrorsTransform.AddErrorReflection(transforms);
+            ReflectErrorsTransform.AddErrorReflection(transforms, CompilePhase.SemanticAnalysis);
 
             transforms.Add(new MarkDfirErrorsOntoCompileInfoTransform());
             transforms.Add(new DisableStructureDecompositionForMrd());
@@ -319,7 +319,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             transforms.Add(new MarkDfirErrorsOntoCompileInfoTransform());
             transforms.Add(new BehavioralSimulationElementsPerTokenTransform());
 
-            ReflectErrorsTransform.AddErrorReflection(transforms);
+            ReflectErrorsTransform.AddErrorReflection(transforms, CompilePhase.SemanticAnalysis);
 
             transforms.Add(new DeadCodeRemoverTransform());
             transforms.Add(new ConstantAndBranchClumpingTransform());
@@ -351,7 +351,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
                 transforms.Add(new MinimumClockEstimationReflectionTransform());
                 transforms.Add(new MarkDfirErrorsOntoCompileInfoTransform());
 
-                ReflectErrorsTransform.AddErrorReflection(transforms);
+                ReflectErrorsTransform.AddErrorReflection(transforms, CompilePhase.SemanticAnalysis);
 
                 transforms.Add(new AnalysisCompleteReflectionTransform());
             }

@@ -132,7 +132,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
             var terminal = CreateTerminal(direction, dataType);
             // The source model id is a content name built from this root's name and the source
             // terminal's identifier.
-            terminal.SetSourceModelId(terminal.DfirRoot.Name.CreateContentName(nodeTerminal.Identifier));
+            terminal.SetSourceModelIds(terminal.DfirRoot.Name.CreateExtendedQualifiedName().CreateContentName(nodeTerminal.Identifier));
             terminal.SetTokenCount(tokenCount);
 
             // Names are appended in creation order. Entry i must stay aligned with terminal index

@@ -594,7 +594,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities
 
             Diagram owningDiagram = accessor.ParentDiagram;
             // Arrays get an allocated default array value; other types get their plain default.
-            object valueForConst = dataType.IsArray() ? dataType.CreateAllocatedDefaultArrayValue() : dataType.CreateDefaultValue();
+            object valueForConst = dataType.IsArray() ? dataType.CreateDefaultValueAllocatingArrays() : dataType.CreateDefaultValue();
             Constant objectConst = Constant.Create(owningDiagram, valueForConst, dataType);
             var source = accessor.SourceModelIds.Cast<IEnumerable<ExtendedQualifiedName>>();
             UpdateBreadcrumbsForNode(objectConst, "@" + _createdNodeCount++ + "_" + ExtendedQualifiedNameHelper.DisplayString(source));
@@ -851,7 +851,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities
         public static Constant CreateDefaultConstantForTypeOnTerminal(Terminal terminal, ValriTor dataType)
         {
             // Arrays get an allocated default array value; other types get their plain default.
-            var valueForNode = dataType.IsArray() ? dataType.CreateAllocatedDefaultArrayValue() : dataType.CreateDefaultValue();
+            var valueForNode = dataType.IsArray() ? dataType.CreateDefaultValueAllocatingArrays() : dataType.CreateDefaultValue();
             return CreateObjectConstantOnTerminal(terminal, valueForNode, dataType);
         }
 

@@ -138,7 +138,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.ViewModel
 		{
             // A null common item is shown as an empty string, so the editor and dialog always get
             // non-null text.
-            get { return DataInitializations.GetCommonItem(dataInitialization => dataInitialization.Data) ?? string.Empty; }
+            get { return EnumerableHelper.GetCommonItem(DataInitializations, dataInitialization => dataInitialization.Data) ?? string.Empty; }
 			set
 			{
                 SetPropertyValue(value, 
@@ -158,7 +158,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.ViewModel
         /// </summary>
         public QualifiedName DataFile
         {
-            get { return QualifiedName.Parse(DataInitializations.GetCommonItem(dataInitialization => dataInitialization.DataFile)); }
+            get { return QualifiedName.Parse(EnumerableHelper.GetCommonItem(DataInitializations, dataInitialization => dataInitialization.DataFile)); }
             set
             {
                 // An unchanged value does not start file selection, which reports the chosen file

@@ -31,7 +31,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
       /// </summary>
       public static DebugPoint CreateNodeDebugPoint(this Node node, ContentId contentId, bool createProbes)
       {
-         ExtendedQualifiedName newId = node.DfirRoot.Name.CreateContentName(contentId);
+         ExtendedQualifiedName newId = node.DfirRoot.Name.CreateExtendedQualifiedName().CreateContentName(contentId);
          return CreateNodeDebugPoint(node, new SourceModelIdCollection(newId), createProbes);
       }
 
@@ -174,7 +174,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
       {
          var debugPoint = DebugPoint.Create(diagram);
          debugPoint.RepresentNodeAfterExecution(diagram);
-         var newSourceModelId = new SourceModelIdCollection(diagram.DfirRoot.Name.CreateContentName(contentId));
+         var newSourceModelId = new SourceModelIdCollection(diagram.DfirRoot.Name.CreateExtendedQualifiedName().CreateContentName(contentId));
          debugPoint.SetSourceModelIds(newSourceModelId);
          return debugPoint;
       }

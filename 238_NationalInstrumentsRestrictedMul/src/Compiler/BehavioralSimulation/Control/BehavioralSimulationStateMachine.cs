@@ -442,7 +442,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             var getSimulationOptionsMethodCallNode =
                 MethodCall.CreateWithErrorTerminals(rootCaseDiagram,
                     getSimulationOptionsMethodCallType,
-                    getSimulationOptionsMethodCallExtendedQualifiedName);
+                    getSimulationOptionsMethodCallExtendedQualifiedName.CreateCompilableDefinitionName());
             BehavioralSimulationUtilities.SetSourceModelId(getSimulationOptionsMethodCallNode, rootCaseDiagram);
 
             // Wire the simulation options string into the call node and the outputs in the tunnels 

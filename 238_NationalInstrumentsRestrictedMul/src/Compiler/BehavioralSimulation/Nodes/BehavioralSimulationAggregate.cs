@@ -234,9 +234,9 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             ReinterpretNumber reinterpretNumberNode = ReinterpretNumber.Create(diagram);
             // Reinterpretation keeps the bits unchanged; only the declared type becomes the
             // output's type.
-            reinterpretNumberNode.DataOutTerminal.OverrideUnsafe(outputTerminal.DataType);
-            BehavioralSimulationUtilities.ConnectTerminals(BehavioralSimulationUtilities.GetInputTerminalElement(inputTerminal), reinterpretNumberNode.DataInTerminal);
-            BehavioralSimulationUtilities.ReplaceOutputTerminal(outputTerminal, reinterpretNumberNode.DataOutTerminal);
+            reinterpretNumberNode.ValueOutTerminal.OverrideUnsafe(outputTerminal.DataType);
+            BehavioralSimulationUtilities.ConnectTerminals(BehavioralSimulationUtilities.GetInputTerminalElement(inputTerminal), reinterpretNumberNode.ValueInTerminal);
+            BehavioralSimulationUtilities.ReplaceOutputTerminal(outputTerminal, reinterpretNumberNode.ValueOutTerminal);
         }
     }
 }

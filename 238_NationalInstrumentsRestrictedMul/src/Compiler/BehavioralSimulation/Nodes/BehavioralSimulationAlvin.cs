@@ -22,7 +22,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
         {
             foreach (var alvinNode in allNodes.OfType<AlvinNode>())
             {
-                var methodCall = MethodCall.Create(alvinNode.ParentDiagram, alvinNode.MethodType, alvinNode.TargetName);
+                var methodCall = MethodCall.Create(alvinNode.ParentDiagram, alvinNode.MethodType, alvinNode.TargetName.CreateCompilableDefinitionName());
                 methodCall.SetSourceModelIds(alvinNode.SourceModelIds);
                 methodCall.SetSourceModelIds(alvinNode.SourceModelIds);
 

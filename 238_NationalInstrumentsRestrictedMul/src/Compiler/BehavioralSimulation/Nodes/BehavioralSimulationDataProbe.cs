@@ -83,8 +83,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                 // Only a scalar input with exactly one element per firing is wrapped, e.g. 1
                 // element per token × at most 1 token = 1. Array inputs are passed as they are.
                 var initCompat = InitializeArrayNode.Create(diagram, 1);
-                BehavioralSimulationUtilities.ConnectTerminals(srcTerminal, initCompat.ElementTerminal);
-                BehavioralSimulationUtilities.CreateAndConnectConstant(diagram, 1, PFTypes.Int32, new Terminal[] { initCompat.GetDimensionTerminal(0) });
+                BehavioralSimulationUtilities.ConnectTerminals(srcTerminal, initCompat.ValueInTerminal);
+                BehavioralSimulationUtilities.CreateAndConnectConstant(diagram, 1, PFTypes.Int32, new Terminal[] { initCompat.GetDimensionSizeTerminal(0) });
                 srcTerminal = initCompat.ArrayOutTerminal;
             }
 
@@ -103,7 +103,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             // Native method call takes IEV, so, the probe values parameter adapts input data to a type handle by value.
             ValriTor methodCallType = builder.CreateNativeMethodType();
             // Generate Method Call node and configure sessionID, ID, type and IEV
-            MethodCall methodCall = MethodCall.CreateWithErrorTerminals(diagram, methodCallType, NativeMethodType.GetExtendedQualifiedName(methodCallType));
+            MethodCall methodCall = MethodCall.CreateWithErrorTerminals(diagram, methodCallType, NativeMethodType.GetExtendedQualifiedName(methodCallType).CreateCompilableDefinitionName());
 
             // Set DSA profile data
             BehavioralSimulationUtilities.SetSourceModelId(methodCall, dataProbe);

@@ -41,7 +41,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             var parentDiagram = subdiagramNode.ParentDiagram;
             var methodType = subdiagramNode.MethodType;
             var targetName = subdiagramNode.TargetName;
-            var methodCall = MethodCall.Create(parentDiagram, methodType, targetName);
+            var methodCall = MethodCall.Create(parentDiagram, methodType, targetName.CreateCompilableDefinitionName());
             // Read the resolved overload before SetOverloads replaces the overload list.
             var resolvedOverload = methodCall.Overloads[methodCall.ResolvedOverload];
             var parameters = resolvedOverload.GetParameters();

@@ -34,5 +34,13 @@ namespace NationalInstruments.MultirateDiagram.SourceModel
         bool AccessPatternTestEnable { get; }
 
         IEnumerable<IPortCompileData> PortCompileData { get; }
+
+        int GetCalculatedBufferDepth(Wire wire);
+
+        bool HasForcedBufferDepth(Wire wire);
+
+        uint GetDisplayTokenCount(NodeTerminal terminal);
+
+        int GetFiringCount(Node node);
     }
 }
