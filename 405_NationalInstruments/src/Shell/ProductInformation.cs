@@ -46,9 +46,22 @@ namespace NationalInstruments.Shell
                 .OrderBy(assembly => assembly == entry ? 0 : 1)
                 .Where(assembly => !assembly.IsDynamic)
                 .SelectMany(GetLoadableTypes)
-                .FirstOrDefault(candidate => !candidate.IsAbstract && typeof(ProductInformation).IsAssignableFrom(candidate)
-                    && candidate.IsDefined(typeof(ExportProductInformationAttribute), false));
+                .FirstOrDefault(IsProductInformation);
             return type != null ? (ProductInformation)Activator.CreateInstance(type) : null;
+        }
+
+        private static bool IsProductInformation(Type candidate)
+        {
+            try
+            {
+                return !candidate.IsAbstract && typeof(ProductInformation).IsAssignableFrom(candidate)
+                    && candidate.IsDefined(typeof(ExportProductInformationAttribute), false);
+            }
+            catch (TypeLoadException)
+            {
+                // A type whose base can't be set up (a framework assembly this runtime lacks) declares no product.
+                return false;
+            }
         }
 
         private static Type[] GetLoadableTypes(Assembly assembly)
