@@ -35,5 +35,8 @@ namespace NationalInstruments.SystemApi {
 
     // The first service of a module that can be a PXI system controller, named by 406's bag tests (a plain value, appended).
     ComputerServer,
+
+    // The service a DAQ network device offers, which 368's DAQ network device helpers look for (a plain value, appended).
+    DaqNetworkDevice,
   }
 }

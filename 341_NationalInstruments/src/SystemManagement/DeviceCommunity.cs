@@ -445,6 +445,13 @@ namespace NationalInstruments.SystemManagement
         /// A plain value (named by 339's discovery back end): the hardware is known from a data source held in memory.
         /// </summary>
         InMemoryDataSource = 6,
+        /// <summary>
+        /// The registration states 368's DAQ network device helpers read from a device's reservation status (numbers not in
+        /// the tree: the next free values).
+        /// </summary>
+        RegisteredAndAccessable = 7,
+        RegisteredForExternalDriver = 8,
+        RegisteredButIncompatible = 9,
     }
     
     public enum RemoteSystemConnectionState
@@ -567,6 +574,18 @@ namespace NationalInstruments.SystemManagement
         /// The name the status services' callers give <see cref="NotSpecified"/>: the service has no status to report.
         /// </summary>
         Undefined = NotSpecified,
+        /// <summary>
+        /// The states 368's DAQ network chassis and module status services report (numbers not in the tree: the next free
+        /// values; the update processor treats them as it treats any state but Disconnected and RefreshRequired).
+        /// </summary>
+        Reserved = 4,
+        Unknown = 5,
+        Online = 6,
+        Offline = 7,
+        Disabled = 8,
+        Missing = 9,
+        Loaded = 10,
+        NotResponding = 11,
     }
     
     public enum ResourceDependencyMode
@@ -587,6 +606,11 @@ namespace NationalInstruments.SystemManagement
         /// Leaves the dependencies out of the change (368's RTSI cable removal; number not in the tree: the next free value).
         /// </summary>
         Exclude = 5,
+        /// <summary>
+        /// The dependents of the resource (368's DAQ network chassis status service prepares its reservation change with
+        /// them; number not in the tree: the next free value).
+        /// </summary>
+        Dependents = 6,
     }
     
     public static class SystemConfigurationErrorCodes

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 
 using NationalInstruments.Core;
+using NationalInstruments.DAQmx.SysAPI.Internal;
 using NationalInstruments.SystemApi;
 using NationalInstruments.SystemApi.SystemManagement;
 using NationalInstruments.SystemManagement;

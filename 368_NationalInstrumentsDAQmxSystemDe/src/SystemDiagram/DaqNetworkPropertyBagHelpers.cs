@@ -190,7 +190,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
         }
 
         private static bool IsSimulatedDeviceBag(IReadOnlyPropertyBag bag) =>
-            bag.GetPropertyOrDefault(AttributeTag.SimulatedVirtual, defaultIfNotFound: false);
+            bag.GetPropertyOrDefault(AttributeTag.SimulatedVirtual, false);
 
         private static bool IsDaqSystemDeviceClassBag(IReadOnlyPropertyBag bag) =>
             bag.GetPropertyOrDefault(AttributeTag.SystemDeviceClass, string.Empty) == DaqmxDeviceString;
@@ -219,7 +219,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
         /// </summary>
         private static bool IsRealNetworkDevice(IReadOnlyPropertyBag bag)
         {
-            bool connectsToBusTypeNetwork = bag.GetConnectsToBusType() == AttrBusType.Network;
+            bool connectsToBusTypeNetwork = bag.GetConnectsToBusType() == AttrBusType.Lan;
             bool simulated = IsSimulatedDeviceBag(bag);
             return connectsToBusTypeNetwork && !simulated;
         }
