@@ -210,6 +210,17 @@ namespace NationalInstruments.Compiler
     {
         RequiresUIThreadAndWriteLockOnHierarchy,
         RequiresUIThreadAndReadLockOnHierarchy,
-        CanRunOnBackgroundThread
+        CanRunOnBackgroundThread,
+        // Named by 238's multirate diagram (next free value, number not in the tree)
+        BackgroundThreadWithHierarchyLock = 3,
+        NoHierarchyLock = 4,
+        LockSubgraphsForStrictHierarchy = 5,
+        // Named by 238's multirate diagram (next free value, number not in the tree)
+        SourceModelReadTransaction = 6,
+        ReadDfir = 7,
+        WriteLock = 8,
+        UIThreadWithHierarchyLock = 9,
+        DoNotLockBuildHierarchy = 10,
+        UkieSafeBuildHierarchyLocked = 11,
     }
 }

@@ -502,6 +502,17 @@ namespace NationalInstruments.Compiler
         }
 
         /// <summary>
+        /// The source-model ids of a DFIR element as one line of text (238's DSPD helpers write it into a replaced node's
+        /// breadcrumb): each stack's names joined by '/', the stacks by ';'.
+        /// </summary>
+        /// <param name="sourceModelIds">The id stacks.</param>
+        /// <returns>The text.</returns>
+        public static string DisplayString(IEnumerable<IEnumerable<ExtendedQualifiedName>> sourceModelIds)
+        {
+            return string.Join(";", sourceModelIds.Select(stack => string.Join("/", stack.Select(name => name.ToString()))));
+        }
+
+        /// <summary>
         /// Given a DFIR URN style name, return the ExtendedQualifiedName representation used by the runtime.
         /// </summary>
         /// <param name="extendedName">The name that is in DFIR URN style format.</param>

@@ -107,5 +107,10 @@ namespace NationalInstruments.DataTypes
         // not persisted by number (the type XML names rules; the serializer maps rules to bits) (D5).
         RefNum,
         ValueType,
+        // Named by 238's multirate diagram (next free value, number not in the tree)
+        ByRef = 40,
+        PairedBuffer = 41,
+        // Named by 238's multirate diagram (next free value, number not in the tree)
+        NotAParameter = 42,
     }
 }

@@ -1,4 +1,5 @@
 using System.Linq;
+using NationalInstruments.Compiler;
 using NationalInstruments.Dfir;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Linking;

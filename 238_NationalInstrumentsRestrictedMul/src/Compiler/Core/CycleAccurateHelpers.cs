@@ -377,12 +377,12 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             // Input parameter
             if (parameterTerminal.Direction == Direction.Output)
             {
-                WiringHelpers.WireTogether(parameterTerminal, caseSelector.GetOuterTerminal());
+                WiringHelpers.WireTogether(parameterTerminal, caseSelector.GetOuterTerminal(0));
             }
             else
             {
                 Log.Assert(parameterTerminal.ParentNode is DataAccessor, "Expecting a DataAccessor");
-                parameterTerminal.ReconnectTo(caseSelector.GetOuterTerminal());
+                parameterTerminal.ReconnectTo(caseSelector.GetOuterTerminal(0));
                 parameterTerminal.ParentNode.RemoveFromGraphWithUnwire();
             }
 

@@ -95,7 +95,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
             foreach (var control in multirateNode.Controls)
             {
-                FeedbackNodeCreator feedbackNodeCreator = FeedbackNodeCreator.Create(_clumpDiagram, false, 1, default(InitStyle), null, control.DataItem.DataType);
+                FeedbackNodeCreator feedbackNodeCreator = FeedbackNodeCreator.Create(_clumpDiagram, false, 1, default(InitializationStyle), null, control.DataItem.DataType);
 
                 // This assumes control nodes will never depend on other upstream nodes.
                 IEnumerable<Terminal> immediateSinks = control.Terminal.GetImmediateSinkTerminals();

@@ -104,7 +104,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
             _actorTemplateFactory = actorTemplateFactory;
 
-            var clumpName = homogenousClumpMethodCall.TargetName.GetLastStringIdentifier();
+            var clumpName = homogenousClumpMethodCall.TargetName.CreateExtendedQualifiedName().GetLastStringIdentifier();
             _actorDfir = DSPDHelpers.CreateSubDfirRoot(clumpName, homogenousClumpMethodCall.ParentDiagram);
             _actorDfir.GetOrCreateNamedSparseAttributeToken<ActorAttributes>(DspDiagramAttributeTokenNames.ActorAttributesTokenName);
 
@@ -273,7 +273,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
                             // A Boolean feedback node of length delay is spliced between the
                             // actor's enable accessor and the terminal it drove.
                             var queue = FeedbackNodeCreator.Create(
-                                _inputEnableToHomogenousClump.ParentDiagram, false, delay, default(InitStyle), null,
+                                _inputEnableToHomogenousClump.ParentDiagram, false, delay, default(InitializationStyle), null,
                                 NationalInstruments.DataTypes.PFTypes.Boolean);
                             var terminalToBeReplaced = actorInputEnable.Terminal.ConnectedTerminal;
                             terminalToBeReplaced.Disconnect();

@@ -470,7 +470,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities
         /// <param name="accessor">The accessor which will be replaced.</param>
         /// <param name="valueForConstant">Does one want trues or falses!?</param>
         /// <returns>The newly created boolean constant</returns>
-        public static Constant ReplaceAccessorWithBooleanConstant(DataAccessor accessor, bool valueForConstant)
+        public static Constant ReplaceAccessorWithBooleanConstant(this DataAccessor accessor, bool valueForConstant)
         {
             Log.Assert(accessor != null);
             // Only Boolean accessors are expected. The constant's single terminal is an output, so
@@ -509,7 +509,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities
         /// <param name="valueForConst">Does one want trues or falses!?</param>
         /// <param name="dataType">The data type of the constant to create</param>
         /// <returns>The newly created boolean constant</returns>
-        public static Constant ReplaceAccessorWithNumericConstant(DataAccessor accessor, int valueForConst, ValriTor dataType)
+        public static Constant ReplaceAccessorWithNumericConstant(this DataAccessor accessor, int valueForConst, ValriTor dataType)
         {
             Log.Assert(accessor != null);
 

@@ -32,7 +32,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
             DfirDebugHelpers.DSPDWriteDotFile(dfirRoot, "Before embedding in SCTL transform");
             // For example, an identifier "Filter" gives a sub-definition named "impl_Filter.gcdl"
             // under this root's name.
-            ExtendedQualifiedName sctlName = dfirRoot.Name.CreateSubDefinitionName("impl_" + dfirRoot.LastNameStringIdentifier + ".gcdl");
+            NationalInstruments.ExecutionFramework.CompilableDefinitionName sctlName = dfirRoot.Name.CreateSubDefinitionName("impl_" + dfirRoot.LastNameStringIdentifier + ".gcdl");
             BuildSpec callerBuildSpec = dfirRoot.BuildSpec;
             BuildSpec calleeBuildSpec = callerBuildSpec.TargetCompiler.CreateChildBuildSpec(callerBuildSpec, sctlName);
             // The copy is taken before the outer nodes are removed below, so the implementation

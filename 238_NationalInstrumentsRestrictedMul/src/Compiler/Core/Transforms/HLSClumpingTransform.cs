@@ -147,12 +147,12 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
                             {
                                 var feedbackInputBranchToOutputWire =
                                     outputTerminal.ConnectedTerminal.ParentNode as Wire;
-                                region.ChannelHints[feedbackInputBranchToOutputWire] = new ChannelHints(0);
+                                region.ChannelHints[feedbackInputBranchToOutputWire] = new ChannelHints(0, 0);
                             }
                         }
 
                         regionActors.Add(feedbackInputNode);
-                        region.ChannelHints[feedbackInputNodeWire] = new ChannelHints(0);
+                        region.ChannelHints[feedbackInputNodeWire] = new ChannelHints(0, 0);
                     }
                 }
             }
@@ -238,7 +238,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
                     {
                         if (connectedWire != null)
                         {
-                            channelHints[connectedWire] = new ChannelHints(0);
+                            channelHints[connectedWire] = new ChannelHints(0, 0);
                         }
                     }
 

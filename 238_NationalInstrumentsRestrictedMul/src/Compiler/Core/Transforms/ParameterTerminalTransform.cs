@@ -18,6 +18,7 @@ using NationalInstruments.Compiler;
 using NationalInstruments.SourceModel;
 using Node = NationalInstruments.Dfir.Node;
 using Terminal = NationalInstruments.Dfir.Terminal;
+using Tunnel = NationalInstruments.Dfir.Tunnel;
 
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transforms

@@ -222,7 +222,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
 
             #region WireIoToMethodCall
             MethodCall methodCall = MethodCall.Create(clump.ParentDiagram, subVi);
-            methodCall.SetSourceModelId(clump.SourceModelIds);
+            methodCall.SetSourceModelIds(clump.SourceModelIds);
             // Carries the clump's single execution time and initiation interval over to the call.
             DspDiagramDfirUtilities.InitializeActorAttributes(methodCall, subVi.LastNameStringIdentifier, clumpAttr.ExecutionTime.SingleValue, clumpAttr.InitiationInterval.SingleValue);
 

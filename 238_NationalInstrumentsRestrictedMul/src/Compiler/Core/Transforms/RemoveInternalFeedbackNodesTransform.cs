@@ -83,7 +83,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
                         ActorAttributes terminalOwner = branchNode.InitializeActorAttributes(branchName);
                         terminalOwner.AddTerminal(branchNode.InTerm);
 
-                        branchNode.SetSourceModelId(feedbackInputNode.SourceModelIds);
+                        branchNode.SetSourceModelIds(feedbackInputNode.SourceModelIds);
                         feedbackInputNode.FeedbackTerminal.GetTerminalAttributes().CopyAttributeFieldsTo(
                             branchNode.InTerm.GetTerminalAttributes(), new NodeCopyInfo());
 

@@ -4,6 +4,7 @@ using NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSimulat
 using NationalInstruments.Compiler;
 using NationalInstruments.Dfir;
 using NationalInstruments.SourceModel;
+using Node = NationalInstruments.Dfir.Node;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Compiler;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Configuration;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Dfir;

@@ -6,6 +6,7 @@ using NationalInstruments.Compiler;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.SourceModel;
+using Direction = NationalInstruments.Dfir.Direction;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Compiler;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Configuration;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Dfir;
