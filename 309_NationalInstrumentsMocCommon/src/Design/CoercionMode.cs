@@ -19,6 +19,9 @@ namespace NationalInstruments.MocCommon.Design
         /// An attempt should be made to coerce the inspect value to an exact literal in the list.  If the exact type does not exist it does not coerce one.
         /// </summary>
         CoerceToExact,
+        // Named by 238's multirate diagram (next free value, number not in the tree)
+        RepresentableOnly = 3,
+        TypeBasedOnText = 4,
     }
 
     /// <summary>

@@ -11,5 +11,8 @@ namespace NationalInstruments.MocCommon.SourceModel
         Unset = 0,
         Numeric = 1,
         Exact = 2,
+        // Named by 238's multirate diagram (next free value, number not in the tree)
+        AnyText = 3,
+        SignalingLiteral = 4,
     }
 }

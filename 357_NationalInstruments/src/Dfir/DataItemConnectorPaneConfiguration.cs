@@ -25,6 +25,10 @@ namespace NationalInstruments.Dfir
         /// </summary>
         None,
         // Named by the native target's compile handler: a data item passed in by reference.
-        PassInReference
+        PassInReference,
+        // Named by 238's multirate diagram (next free value, number not in the tree)
+        DefaultUnwired = 5,
+        LeftJustified = 6,
+        RightJustified = 7,
     }
 }

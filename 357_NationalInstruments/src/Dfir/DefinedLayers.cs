@@ -61,6 +61,14 @@ namespace NationalInstruments.Dfir
 		/// <summary>
 		/// Layer that is only supported on RT LabVIEW. Code marked to this Dfir Layer will not be called in FPGA Code
 		/// </summary>
-		Desktop = 1
+		Desktop = 1,
+        // Named by 238's multirate diagram's DFIR nodes (next free bits, numbers not in the tree)
+        DataFlow = 0x400,
+        DataValueReference = 0x800,
+        Diagram = 0x1000,
+        FrontPanelBinding = 0x2000,
+        PFirmware = 0x4000,
+        // Every layer above (238's counter and IP nodes support them all).
+        All = Desktop | Standard | FPGA | Compiler | DSPD | Algorithmic | SCTL | SystemDiagram | SystemDiagramForFPGA | DataFlow | DataValueReference | Diagram | FrontPanelBinding | PFirmware,
     }
 }

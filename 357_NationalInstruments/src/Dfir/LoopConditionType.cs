@@ -13,5 +13,7 @@ namespace NationalInstruments.Dfir
         ContinueIfFalse = StopIfTrue,
         // Named by the native target's timed loop.
         Error = 3,
+        // Named by 238's multirate diagram (next free value, number not in the tree)
+        Patterned = 4,
     }
 }

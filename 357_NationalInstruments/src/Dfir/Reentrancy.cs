@@ -13,5 +13,10 @@ namespace NationalInstruments.Dfir
         // Named by the components' compile signatures: a signature of something no caller calls, whose reentrancy is
         // not given (neither None nor a reentrant kind).
         Unknown = 3,
+        // Named by 238's multirate diagram (next free value, number not in the tree)
+        Serial = 4,
+        SingleReentrant = 5,
+        SubVIs = 6,
+        ThreadSerialized = 7,
     }
 }

@@ -50,5 +50,9 @@ namespace NationalInstruments.Dfir
         Internal = 28,
         Implicit = 29,
         CopyOrEmpty = 30,
+        // Named by 238's multirate diagram (next free value, number not in the tree)
+        OutputTerminalWithSourceModelId = 31,
+        DefaultSourceModelId = 32,
+        CopyTarget = 33,
     }
 }

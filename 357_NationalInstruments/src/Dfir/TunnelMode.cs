@@ -16,5 +16,10 @@ namespace NationalInstruments.Dfir
         None = 7,
         NotATunnel = 8,
         Tunneled = 9,
+        // Named by 238's multirate diagram (next free value, number not in the tree)
+        Auto = 10,
+        Default = 11,
+        Conditional = 12,
+        lvVariantPassOldDataAfterDeinit = 13,
     }
 }

@@ -45,6 +45,11 @@ namespace NationalInstruments.Compiler
         Normal = Default,
         Value,
         Reference,
-        StringOut
+        StringOut,
+        // Named by 238's multirate diagram (next free value, number not in the tree)
+        CompileTimeData = 23,
+        Argument = 24,
+        ReturnValue = 25,
+        SimData = 26,
     }
 }

@@ -14,5 +14,7 @@ namespace NationalInstruments.Core
         // 307's MATLAB importer and exporter name these two (number not in the tree: the next free bits).
         ForegroundWorker = 4,
         DataDirectory = 8,
+        // Named by 238's multirate diagram (next free value, number not in the tree)
+        MultiThreaded = 0x10,
     }
 }

@@ -99,5 +99,8 @@ namespace NationalInstruments.DataTypes
         // numerics; saved by name, as every kind is (the type parser reads kinds with Enum.Parse), so without a value.
         PointerSizedInt,
         UnsignedPointerSizedInt,
+        // Named by 238's multirate diagram (next free value, number not in the tree)
+        FixedPointWithIndependerenreVo = 57,
+        ComplexFixedPointWithIndependerenreVo = 58,
     }
 }

@@ -82,6 +82,8 @@ namespace NationalInstruments.CommonModel
         // 309's data item editor: a bound control that takes no binding behavior (a transparent control) has no say
         // about the type, as Other.
         NotAvailable = Other,
+        // Named by 238's multirate diagram (next free value, number not in the tree)
+        IncompatibleCanAlwaysFix = 10,
     }
 
     /// <summary>

@@ -119,6 +119,10 @@ namespace NationalInstruments.SourceModel
         OcmComponentsChanged = 1L << 50,
         Headings = 1L << 51,
         Geometry = 1L << 52,
+        // Named by 238's multirate diagram (next free value, number not in the tree)
+        EnsureHotSpots = 1L << 53,
+        EnsureSubChildren = 1L << 54,
+        Terminals = 1L << 55,
     }
 }
 

@@ -29,5 +29,7 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>Beside the data accessor the element is bound to.</summary>
         NearDataAccessor,
+        // Named by 238's multirate diagram (next free value, number not in the tree)
+        ExactClipTotem = 7,
     }
 }

@@ -77,5 +77,10 @@ namespace NationalInstruments.SourceModel
 
         // Named by 371's DAQmx error handlers: an error that invalidates the task (number not in the tree: the next free value).
         MajorError = 15,
+        // Named by 238's multirate diagram (next free value, number not in the tree)
+        Critical = 16,
+        CriticalError = 17,
+        ErrorIndependent = 18,
+        PrestoError = 19,
     }
 }

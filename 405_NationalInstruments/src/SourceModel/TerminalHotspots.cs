@@ -59,6 +59,11 @@ namespace NationalInstruments.SourceModel
         Size16x16 = 12,
         Size24 = 13,
         MediumIconTerminal = 14,
+        // Named by 238's multirate diagram (next free value, number not in the tree)
+        Normal = 15,
+        Default = 16,
+        Regular = 17,
+        Larger = 18,
     }
 
     /// <summary>

@@ -186,5 +186,7 @@ namespace NationalInstruments.SourceModel
         /// <summary>The name 300's hierarchy documents give the changes they commit at once (the document's file made, its
         /// diagram cleared on close): a user's edit, as 381's VI compilation reads it (<see cref="User"/>).</summary>
         Commit = User,
+        // Named by 238's multirate diagram (next free value, number not in the tree)
+        Synchronization = 17,
     }
 }

@@ -16,6 +16,8 @@ namespace NationalInstruments.DataTypes
 
         /// <summary>The result keeps its formula's range, with at least the integer bits the limits request.</summary>
         AtLeastRequestedIntegerWordLength,
+        // Named by 238's multirate diagram (next free value, number not in the tree)
+        Exact = 3,
     }
 
     /// <summary>

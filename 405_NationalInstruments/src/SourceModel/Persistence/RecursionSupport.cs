@@ -29,6 +29,8 @@ namespace NationalInstruments.SourceModel.Persistence
         /// <summary>The name the function caches use for <see cref="DisallowsRecursion"/>: no recursion.</summary>
         None = DisallowsRecursion,
         /// <summary>The name the type caches use for <see cref="AllowsRecursion"/>: a reference type may hold itself.</summary>
-        ObjectCanReferToItself = AllowsRecursion
+        ObjectCanReferToItself = AllowsRecursion,
+        // Named by 238's multirate diagram (next free value, number not in the tree)
+        NotApplicable = 5,
     }
 }
