@@ -370,7 +370,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, DspDiagramModel.NamespaceString);
+                return XName.Get(ElementName, Constants.DspDiagramDocument.Namespace);
             }
         }
 

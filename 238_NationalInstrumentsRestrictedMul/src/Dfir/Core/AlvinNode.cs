@@ -57,7 +57,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
             diagram, 
             absoluteTargetName, 
             methodType,
-            NationalInstruments.Dfir.MethodCall.GetTargetBuildSpec(absoluteTargetName, diagram.DfirRoot))
+            NationalInstruments.Dfir.MethodCall.GetTargetBuildSpec(absoluteTargetName.CreateCompilableDefinitionName(), diagram.DfirRoot))
         {
             // Materialize once, because the sequence is read again by the filter below, by
             // AddTerminals and twice by GetTerminalMode; a lazy source would otherwise be

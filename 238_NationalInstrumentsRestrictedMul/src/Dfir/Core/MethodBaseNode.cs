@@ -57,8 +57,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
 
             // A method type that is not a function is recorded as Unset in the signature
             // dependency, so dynamic or unset targets are tracked only by name and build spec.
-            diagram.DfirRoot.AddDependency(this, new SignatureDependency(TargetName, MethodType.IsFunction() ? MethodType : ValriTor.Unset, TargetBuildSpec));
-            diagram.DfirRoot.AddDependency(this, new RunnableExistenceDependency(TargetName, TargetBuildSpec));
+            diagram.DfirRoot.AddDependency(this, new SignatureDependency(DfirDependencyName.CreateFromExtendedQualifiedName(TargetName, TargetBuildSpec), MethodType.IsFunction() ? MethodType : ValriTor.Unset));
+            diagram.DfirRoot.AddDependency(this, new RunnableExistenceDependency(DfirDependencyName.CreateFromExtendedQualifiedName(TargetName, TargetBuildSpec)));
         }
 
         /// <summary>
@@ -79,9 +79,9 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
             // same root the copy adds none.
             if (parentNode.DfirRoot != nodeToCopy.DfirRoot)
             {
-                parentNode.DfirRoot.AddDependency(this, new SignatureDependency(TargetName,
-                    MethodType.IsFunction() ? MethodType : ValriTor.Unset, TargetBuildSpec));
-                parentNode.DfirRoot.AddDependency(this, new RunnableExistenceDependency(TargetName, TargetBuildSpec));
+                parentNode.DfirRoot.AddDependency(this, new SignatureDependency(DfirDependencyName.CreateFromExtendedQualifiedName(TargetName, TargetBuildSpec),
+                    MethodType.IsFunction() ? MethodType : ValriTor.Unset));
+                parentNode.DfirRoot.AddDependency(this, new RunnableExistenceDependency(DfirDependencyName.CreateFromExtendedQualifiedName(TargetName, TargetBuildSpec)));
             }
         }
         

@@ -1,3 +1,4 @@
+using System.Linq;
 using NationalInstruments.Dfir;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transforms;
 

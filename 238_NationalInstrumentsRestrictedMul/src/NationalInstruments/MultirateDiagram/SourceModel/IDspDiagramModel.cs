@@ -41,6 +41,8 @@ namespace NationalInstruments.MultirateDiagram.SourceModel
 
         uint GetDisplayTokenCount(NodeTerminal terminal);
 
+        bool HasCalculatedTokenCount(NodeTerminal terminal);
+
         int GetFiringCount(Node node);
     }
 }
