@@ -611,6 +611,11 @@ namespace NationalInstruments.SystemManagement
         /// them; number not in the tree: the next free value).
         /// </summary>
         Dependents = 6,
+        /// <summary>
+        /// The resources embedded in the system (368's DAQ network discovery agent removes a device with them; number not in
+        /// the tree: the next free value).
+        /// </summary>
+        ResourcesEmbeddedInSystem = 7,
     }
     
     public static class SystemConfigurationErrorCodes

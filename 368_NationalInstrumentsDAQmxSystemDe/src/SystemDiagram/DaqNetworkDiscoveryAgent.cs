@@ -10,6 +10,7 @@ using System.Threading.Tasks;
 using System.Xml.Linq;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
+using NationalInstruments.DAQmx.SysAPI.Internal;
 using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemApi;
@@ -107,14 +108,14 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram {
                 return new List<DaqNetworkAvailableHardwareInfo>();
             }
 
-            var isDriverInstalled = await PackageManagementUtilities.IsDriverPackageInstalledAsync(_host, DAQmxHardwareDriverServiceBuilder.DriverPackageForNetworkDevices);
+            var isDriverInstalled = DiscoveryUtilities.IsDriverPackageInstalled(_host, DAQmxHardwareDriverServiceBuilder.DriverPackageForNetworkDevices, "localhost");
 
             DaqNetworkAvailableHardwareInfo availableHardware = GetHardwareAtAddressLocal(systemAddress);
 
             if (null != availableHardware) {
                 // When the driver package is missing, the hardware is still found but is reported
                 // through the exception, so the caller can name both the package and the device.
-                return isDriverInstalled ? availableHardware.ToEnumerable() : throw new AvailableHardwareNotSupportedException(DAQmxHardwareDriverServiceBuilder.DriverPackageForNetworkDevices, availableHardware);
+                return isDriverInstalled ? availableHardware.ToEnumerable() : throw new AvailableHardwareNotSupportedException(availableHardware, DAQmxHardwareDriverServiceBuilder.DriverPackageForNetworkDevices);
             }
 
             // Null credentials are replaced with empty strings before the remote manager is
@@ -128,7 +129,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram {
             }
 
             var daqNetworkDevice = DaqNetworkAvailableHardwareInfo.Build(daqNetworkDeviceSysApiPropertyBag, systemAddress);
-            return isDriverInstalled ? daqNetworkDevice.ToEnumerable() : throw new AvailableHardwareNotSupportedException(DAQmxHardwareDriverServiceBuilder.DriverPackageForNetworkDevices, daqNetworkDevice);
+            return isDriverInstalled ? daqNetworkDevice.ToEnumerable() : throw new AvailableHardwareNotSupportedException(daqNetworkDevice, DAQmxHardwareDriverServiceBuilder.DriverPackageForNetworkDevices);
         }
 
         /// <summary>
@@ -173,7 +174,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram {
             ResourceChangeDeploymentResult result;
 
             try {
-                result = await _deploymentManager.DeployResourceChangesAsync(persistentSystemId, descriptor);
+                result = await _deploymentManager.DeployResourceChangesAsync(persistentSystemId, descriptor, ResourceDependencyMode.FailIfDependenciesExist);
 
                 if (result.Failed) {
                     throw new DeploymentException(result);

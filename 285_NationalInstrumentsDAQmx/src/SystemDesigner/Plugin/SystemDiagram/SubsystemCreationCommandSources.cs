@@ -198,6 +198,17 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
         private const string DAQmx = "ni-daqmx";
         private const string DAQmxDisplayName = "NI-DAQmx";
 
+        /// <summary>
+        /// The driver package a DAQ network device needs (368's network discovery agent checks it is installed before it
+        /// offers a device). Written new: its minimum version is not in the tree; it takes the one this builder gives the
+        /// DAQ device kinds.
+        /// </summary>
+        public static readonly HardwareDriverPackageInfo DriverPackageForNetworkDevices =
+            HardwareDriverPackageInfo.CreateBuilder(DAQmx, DAQmxDisplayName)
+                .AsRequired(true)
+                .WithMinimumRequiredVersion("17.5.0")
+                .Build();
+
         /// <inheritdoc/>
         public void Build(IProcessServiceBuilderHelper helper)
         {
