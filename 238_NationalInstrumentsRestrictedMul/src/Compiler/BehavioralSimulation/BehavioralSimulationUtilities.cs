@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
+using NationalInstruments.Compiler;
 using NationalInstruments.Dfir;
 using NationalInstruments.Linking;
 using NationalInstruments.DataTypes;
@@ -801,6 +802,29 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
         }
 
         /// <summary>
+        /// Wire one output terminal to several input terminals.
+        /// </summary>
+        /// <param name="sourceTerminal">The output terminal</param>
+        /// <param name="sinkTerminals">The input terminals</param>
+        public static void ConnectTerminals(this Terminal sourceTerminal, params Terminal[] sinkTerminals)
+        {
+            ConnectTerminals(sourceTerminal, (IEnumerable<Terminal>)sinkTerminals);
+        }
+
+        /// <summary>
+        /// Wire one output terminal to several input terminals.
+        /// </summary>
+        /// <param name="sourceTerminal">The output terminal</param>
+        /// <param name="sinkTerminals">The input terminals</param>
+        public static void ConnectTerminals(this Terminal sourceTerminal, IEnumerable<Terminal> sinkTerminals)
+        {
+            foreach (var sinkTerminal in sinkTerminals)
+            {
+                ConnectTerminals(sourceTerminal, sinkTerminal);
+            }
+        }
+
+        /// <summary>
         /// Finds a data accessor by name from a collection of data accessors.
         /// </summary>
         /// <param name="dataAccessors">The collection of data accessors to search.</param>
@@ -1170,7 +1194,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             Node associatedNode,
             int delay,
             ValriTor dataType,
-            string annotation)
+            string annotation = null)
         {
             var initialValue = Constant.Create(diagram, dataType.CreateDefaultValue(), dataType);
 
@@ -1694,7 +1718,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
         /// <param name="previousFrame">The previous frame.</param>
         /// <returns>A flat sequence frame.</returns>
         public static FlatSequenceFrame CreateFlatSequenceFrame(
-            this Diagram diagram, string annotation, FlatSequenceFrame previousFrame)
+            this Diagram diagram, string annotation, FlatSequenceFrame previousFrame = null)
         {
             var frame = FlatSequenceFrame.Create(diagram, previousFrame);
             // No node is associated, so the source model id is an empty collection.

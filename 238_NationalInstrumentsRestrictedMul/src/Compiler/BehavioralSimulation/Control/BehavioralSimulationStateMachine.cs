@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using NationalInstruments.Compiler;
 using NationalInstruments.CommonModel;
 using NationalInstruments.Restricted.MultirateDiagram.Editor.Simulation;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;

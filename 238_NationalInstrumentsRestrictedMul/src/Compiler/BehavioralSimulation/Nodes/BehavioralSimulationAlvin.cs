@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using NationalInstruments.Compiler;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
