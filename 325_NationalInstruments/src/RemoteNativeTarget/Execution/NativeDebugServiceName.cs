@@ -30,6 +30,16 @@ namespace NationalInstruments.RemoteNativeTarget.Execution
             ServiceName = GetRemoteDebugServiceName(debugAttachableName, processId);
         }
 
+        /// <summary>
+        /// Gets the service parent under which every remote debug service is published (the names' first segment).
+        /// </summary>
+        internal static string ServiceParentName => DebugServiceNamePrefix;
+
+        /// <summary>
+        /// Gets the separator of a debug service name's segments.
+        /// </summary>
+        internal static char ServiceNameSeparator => ProcessNameAndPidSeparator;
+
         public override string ServiceName { get; }
         public override string DebugAttachableName { get; }
         public override int ProcessId { get; }

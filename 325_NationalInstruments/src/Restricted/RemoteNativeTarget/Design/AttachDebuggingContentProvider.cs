@@ -114,7 +114,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Design
             // must be added around window content
             using (DebuggingToolContentHelper.AddDebuggingWindowContent(context))
             {
-                var layout = new CategoryLayoutFactory(context)
+                var layout = new CategoryLayoutFactory()
                  {
                      StackPanelOrientation = Orientation.Vertical,
                      IsExpandedByDefault = true,
@@ -176,7 +176,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Design
 
                 // Place it *before* the group so that it focus isn't cleared when the group
                 // collapses.
-                context.AddBefore(new ShellCommandInstance(DebugModeChoiceCommand).SetParameter(buildSpec), DebugTargetGroupCommand,
+                context.Add(CommandHelpers.CreateAdjacentCommand(new ShellCommandInstance(DebugModeChoiceCommand).SetParameter(buildSpec), DebugTargetGroupCommand, false),
                     bottomLevelLabelFactory);
             }
         }
@@ -232,7 +232,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Design
                     NIMessageBox.Show(site.RootVisual.Window,
                         LocalizedStrings.SelectApplicationToAttach_IncompatibleWindow_ErrorMessage,
                         LocalizedStrings.SelectApplicatonToAttachCaption, NIMessageBoxButton.OK,
-                        MessageBoxImage.Error);
+                        null, null, null, null, NIMessageBoxImage.Error);
 
                     return;
                 }
@@ -250,7 +250,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Design
                 NIMessageBox.Show(site.RootVisual.Window,
                     LocalizedStrings.ServiceLocatorUnreachable_ErrorMessage,
                     LocalizedStrings.SelectApplicatonToAttachCaption, NIMessageBoxButton.OK,
-                    MessageBoxImage.Error);
+                    null, null, null, null, NIMessageBoxImage.Error);
             }
             finally
             {
@@ -536,7 +536,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Design
                     // The component is looked up by the process name with its extension replaced.
                     // For example, "App.exe" becomes "App.gcomp". When no symbol matches, the
                     // attach still succeeds, but no diagrams are opened.
-                    var componentSymbol = targetScope.GetDefaultBuildSpecScope().Scope.LocalResolve(new QualifiedName(targetComponentName)).FirstOrDefault();
+                    var componentSymbol = NationalInstruments.ComponentEditor.SourceModel.DefaultComponentHelpers.GetDefaultBuildSpecScope(targetScope).Scope.LocalResolve(new QualifiedName(targetComponentName)).FirstOrDefault();
 
                     if (componentSymbol is object)
                     {
@@ -577,7 +577,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Design
                 // Each envoy is kept loaded while its document is opened in a diagram editor.
                 using (await viEnvoy.LoadAsync())
                 {
-                    viEnvoy.EditDocument(typeof(DiagramDocumentEditControl));
+                    viEnvoy.Edit(new EditDocumentInfo(NationalInstruments.ProjectExplorer.EditReason.UserRequested) { EditorType = typeof(DiagramDocumentEditControl) });
                 }
             }
         }
@@ -656,7 +656,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Design
                 ExceptionLocalizer.GetUserVisibleMessage(exception));
 
             NIMessageBox.Show(activeEditSite.RootVisual.Window, errorMessage, caption,
-                NIMessageBoxButton.OK, MessageBoxImage.Error);
+                NIMessageBoxButton.OK, null, null, null, null, NIMessageBoxImage.Error);
         }
 
         #endregion AttachToProcess

@@ -1,6 +1,11 @@
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core.Web;
+using NationalInstruments.RemoteNativeTarget.Execution;
+using NationalInstruments.Restricted.RemoteNativeTarget.Design;
 
 namespace NationalInstruments.Restricted.RemoteNativeTarget.Execution
 {
@@ -39,6 +44,43 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Execution
             }
 
             return (int)port.Value;
+        }
+
+        /// <summary>
+        /// Gets whether a process publishes its remote debug service (the service named after its process name and id).
+        /// </summary>
+        public static async Task<bool> HasRemoteDebugServiceAsync(this IHttpServiceLocator serviceLocator, string processName, int processId, CompileCancellationToken cancellationToken)
+        {
+            using (var translator = cancellationToken.AllocateSystemTokenTranslator())
+            {
+                return await serviceLocator.HasServiceAsync(new NativeDebugServiceName(processName, processId).ServiceName, translator.SystemToken);
+            }
+        }
+
+        /// <summary>
+        /// Gets the applications whose remote debug services the locator lists: under the remote debug parent, a parent
+        /// per process name holding a service per process id.
+        /// </summary>
+        public static async Task<IEnumerable<RunningApplication>> QueryRemoteDebugServicesAsync(IHttpServiceLocator serviceLocator, CompileCancellationToken cancellationToken)
+        {
+            var applications = new List<RunningApplication>();
+            using (var translator = cancellationToken.AllocateSystemTokenTranslator())
+            {
+                var processEntries = await serviceLocator.ListEntriesUnderServiceParentAsync(NativeDebugServiceName.ServiceParentName, translator.SystemToken);
+                foreach (var processEntry in processEntries.Where(entry => entry.EntryType == ServiceEntryType.ServiceParent))
+                {
+                    var processIdEntries = await serviceLocator.ListEntriesUnderServiceParentAsync(
+                        NativeDebugServiceName.ServiceParentName + NativeDebugServiceName.ServiceNameSeparator + processEntry.EntryName, translator.SystemToken);
+                    foreach (var processIdEntry in processIdEntries.Where(entry => entry.EntryType == ServiceEntryType.Service))
+                    {
+                        if (int.TryParse(processIdEntry.EntryName, NumberStyles.Integer, CultureInfo.InvariantCulture, out var processId))
+                        {
+                            applications.Add(new RunningApplication(processEntry.EntryName, processId));
+                        }
+                    }
+                }
+            }
+            return applications;
         }
     }
 }
