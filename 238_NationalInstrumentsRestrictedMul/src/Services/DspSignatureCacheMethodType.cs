@@ -37,7 +37,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Services
             var methodTypeBuilder = methodType.DefineAttributed();
             // Every getter below casts this value back with "as", so it must stay a
             // DspMethodFields instance.
-            methodTypeBuilder.AddAttribute(AttributeName, dspMethodFields);
+            methodTypeBuilder.AddAttribute(AttributeName, dspMethodFields, persisted: false);
             return methodTypeBuilder.CreateType();
         }
 
@@ -186,7 +186,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Services
         /// Check if the input port is configured to be a parameter port 
         /// </summary>
         /// <returns> true if specified port is a parameter port</returns>
-        public static bool IsParameterPort(ValriTor method, string portName)
+        public static bool IsParameterPort(this ValriTor method, string portName)
         {
             var dspFields = method.GetAttributeValue(AttributeName).Value as DspMethodFields;
             var pdvs = dspFields.ParameterPortDomainValues;

@@ -166,7 +166,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         {
             using (IActiveTransaction transaction = dataPort.TransactionManager.BeginTransaction("Change to Stream Constant"))
             {
-                var newStreamConstant = StreamConstant.Create(new ElementCreateInfo());
+                var newStreamConstant = StreamConstant.Create(ElementCreateInfo.ForNew);
                 dataPort.GetFirstAncestorOfType<DspDiagramModel>().RootDiagram.AddNode(newStreamConstant);
                 newStreamConstant.DataType = dataPort.DataType;
                 // Runs after DataType is set on the new constant, with the same order and label

@@ -65,7 +65,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
 
             // DataType reads ValueTerminal, so the data initialization cannot take its type here.
             // Init does that once the terminal exists.
-            DataInitialization = DataInitialization.Create(ElementCreateInfo.ForNew);
+            DataInitialization = NationalInstruments.Restricted.MultirateDiagram.SourceModel.DataInitialization.Create(ElementCreateInfo.ForNew);
 
             // Starts as Int16, matching the default that DataTypePropertySymbol reports.
             ValueTerminal = new NodeTerminal(Direction.Output, DefaultDataType, ValueTerminalId);
@@ -370,7 +370,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         {
             get
             {
-                return XName.Get(ElementName, Constants.DspDiagramDocument.Namespace);
+                return XName.Get(ElementName, NationalInstruments.Restricted.MultirateDiagram.Constants.DspDiagramDocument.Namespace);
             }
         }
 

@@ -126,7 +126,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// </value>
         public override XName XmlElementName
         {
-            get { return XName.Get(ElementName, Constants.DspDiagramDocument.Namespace); }
+            get { return XName.Get(ElementName, NationalInstruments.Restricted.MultirateDiagram.Constants.DspDiagramDocument.Namespace); }
         }
 
         /// <summary>

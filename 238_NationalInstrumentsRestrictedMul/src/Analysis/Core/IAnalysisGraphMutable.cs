@@ -16,5 +16,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Core
             CreateSubGraph(HierarchicalVertexType hierarchicalVertexType, string name, ICollection<IAnalysisVertex> vertices);
 
         IDictionary<IAnalysisEdge, IAnalysisEdge> Flatten(IHierarchicalVertex hierarchicalVertex);
+
+        void GraphConstructVerification();
     }
 }

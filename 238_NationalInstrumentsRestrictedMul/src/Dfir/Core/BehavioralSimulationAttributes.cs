@@ -194,7 +194,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
             _mrdConstantNodes = dfirRoot.BlockDiagram.GetAllNodes().OfType<Constant>().Where(
                 node => node.GetActorAttributes().IsOnSourceModelDiagram).ToArray();
             // Feedback input nodes are replaced by their output node through MapNode.
-            _mrdNodes = dfirRoot.BlockDiagram.GetAllNodes().NotOfType<Constant>().Where(
+            _mrdNodes = dfirRoot.BlockDiagram.GetAllNodes().NotOfType<Constant, Node>().Where(
                 node => node.GetActorAttributes().IsOnSourceModelDiagram).Select(MapNode).ToArray();
         }
 

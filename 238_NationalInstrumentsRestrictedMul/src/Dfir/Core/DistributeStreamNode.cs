@@ -148,7 +148,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
         return;
       // Reads the attributes that the loop above just attached to each output terminal.
       List<ITokenCount> tokenCounts = ((IEnumerable<Terminal>) this.OutputTerminals).Select<Terminal, ITokenCount>((Func<Terminal, ITokenCount>) (terminal => DspDiagramDfirUtilities.GetTerminalAttributes(terminal).TokenCount)).ToList<ITokenCount>();
-      ParameterTerminalTransform.SetupTokenCountSumOfTokenCountsAttribute((Node) this, (IEnumerable<ITokenCount>) tokenCounts, this.InTerm);
+      ParameterTerminalTransform.SetupTokenCountSumOfTokenCountsAttribute((Node) this, ((IEnumerable<ITokenCount>) tokenCounts).ToList(), this.InTerm);
       for (int index = 0; (long) index < (long) numberOfStreams; ++index)
         flag1 = flag1 || ParameterTerminalTransform.MarkDfirErrorForParameterValues(this.ParameterTerm(index), tokenCounts[index], (Func<uint, bool>) (i => i >= 0U), DspDiagramErrorMessage.InvalidParameterizedTokenCount);
       if (flag1)

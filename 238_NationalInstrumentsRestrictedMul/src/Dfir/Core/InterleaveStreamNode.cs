@@ -131,7 +131,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
       if (flag)
         return;
       // The output token count is the sum of the input stream counts.
-      ParameterTerminalTransform.SetupTokenCountSumOfTokenCountsAttribute((Node) this, (IEnumerable<ITokenCount>) tokenCounts, this.OutTerm);
+      ParameterTerminalTransform.SetupTokenCountSumOfTokenCountsAttribute((Node) this, ((IEnumerable<ITokenCount>) tokenCounts).ToList(), this.OutTerm);
       for (int index = 0; (long) index < (long) numberOfStreams; ++index)
         flag = flag || ParameterTerminalTransform.MarkDfirErrorForParameterValues(this.ParameterTerm(index), tokenCounts[index], (Func<uint, bool>) (i => i >= 0U), DspDiagramErrorMessage.InvalidParameterizedTokenCount);
       if (flag)

@@ -57,7 +57,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
       // makes the result VHDL-legal. For example, "fft", "Top" and 42 give "fft_Top_42". UniqueId
       // keeps two nodes of the same core apart.
       return Utilities.MakeValidVhdlName(String.Format(CultureInfo.InvariantCulture, "{0}_{1}_{2}", coreTypeId,
-          DfirRoot.Name.Name.Last, UniqueId));
+          DfirRoot.Name.SourceName.Last, UniqueId));
     }
 
     /// <summary>

@@ -1112,7 +1112,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities
             SemanticRevisionIdHelper.SetSemanticRevisionId(hls, SemanticRevisionIdHelper.GetSemanticRevisionId(caller.DfirRoot));
 
             // Registers the new root as a code dependency of the caller.
-            caller.DfirRoot.AddDependencies(new[] { new CodeDependency(hls) });
+            caller.DfirRoot.AddDependency(caller, new CodeDependency(hls));
 
             // The cache revision is updated last, after the target, resolver and revision id are
             // set on the new root.

@@ -97,7 +97,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
 
         private static IBufferDepthResult<Wire> DoBufferDepthEstimation(DfirRoot dfirRoot)
         {
-            var tuple = dfirRoot.CreateAnalysisTupleUsing(ImplementationOptions.FixedCredit(dfirRoot.GetDiagramAttributes().OptimizationLevel, true));
+            var tuple = NationalInstruments.Restricted.MultirateDiagram.Analysis.Dfir.DfirToAnalysisTuple.CreateAnalysisTupleUsing(dfirRoot, ImplementationOptions.FixedCredit(dfirRoot.GetDiagramAttributes().OptimizationLevel, true));
 
             // Fixed credit amounts from the consistency check are written onto the terminal
             // connected to each wire's source before sizing runs.

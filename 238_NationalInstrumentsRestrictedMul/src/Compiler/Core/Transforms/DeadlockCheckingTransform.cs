@@ -61,7 +61,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
     {
       // Uses fixed-credit analysis at the diagram's optimization level, with automatic sequential
       // synchronization.
-      return ModelValidity.Check(dfirRoot.CreateAnalysisTupleUsing(
+      return ModelValidity.Check(NationalInstruments.Restricted.MultirateDiagram.Analysis.Dfir.DfirToAnalysisTuple.CreateAnalysisTupleUsing(dfirRoot, 
                      ImplementationOptions.FixedCredit(
                          dfirRoot.GetDiagramAttributes().OptimizationLevel,
                          true)), AnalysisOptions.AutoSequentialSync, considerBufferDepths);

@@ -94,10 +94,10 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
             // abandon, and this node stays in the caller un-inlined.
             if (DfirMessageHelper.CalculateIsBroken(subDiagramDfirRoot))
             {
-                subDiagramNode.DfirRoot.AddDependencies(new[]
+                subDiagramNode.DfirRoot.AddDependencies(null, new DfirDependency[]
                 {
                     new CodeDependency(subDiagramDfirRoot),
-                }, null);
+                });
                 DspDiagramCompileInfo.SetAbandonCompile(subDiagramDfirRoot);
                 return;
             }

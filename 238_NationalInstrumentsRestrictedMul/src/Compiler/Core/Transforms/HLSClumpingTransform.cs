@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using NationalInstruments.Compiler;
+using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Restricted.MultirateDiagram.Analysis.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Analysis.Dfir;
@@ -303,7 +304,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
             // These are the same implementation options MinimumClockEstimationTransform builds its
             // analysis with.
             IAnalysisTupleMutable<Node, Wire> analysisTuple =
-                dfirRoot.CreateAnalysisTupleUsing(ImplementationOptions.FixedCredit(dfirRoot.GetDiagramAttributes().OptimizationLevel, true));
+                NationalInstruments.Restricted.MultirateDiagram.Analysis.Dfir.DfirToAnalysisTuple.CreateAnalysisTupleUsing(dfirRoot, ImplementationOptions.FixedCredit(dfirRoot.GetDiagramAttributes().OptimizationLevel, true));
 
             var clumpingResult = HomogeneousClumping.Run(analysisTuple, HierarchicalVertexType.HLSHomogeneous);
 

@@ -40,7 +40,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
         /// <returns>Clock frequency in Hertz.</returns>
         private static int DoMinimumClockEstimation(DfirRoot dfirRoot)
         {
-            var analysisTuple = dfirRoot.CreateAnalysisTupleUsing(NationalInstruments.Restricted.MultirateDiagram.Interfaces.Analysis.ImplementationOptions.FixedCredit(dfirRoot.GetDiagramAttributes().OptimizationLevel, true));
+            var analysisTuple = NationalInstruments.Restricted.MultirateDiagram.Analysis.Dfir.DfirToAnalysisTuple.CreateAnalysisTupleUsing(dfirRoot, NationalInstruments.Restricted.MultirateDiagram.Interfaces.Analysis.ImplementationOptions.FixedCredit(dfirRoot.GetDiagramAttributes().OptimizationLevel, true));
             ModelConsistency.Check(analysisTuple, NationalInstruments.Restricted.MultirateDiagram.Interfaces.Analysis.AnalysisOptions.AutoSequentialSync);
 
             ThroughputConstraint target;

@@ -246,7 +246,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
                 if (algorithmicViDfir != null)
                 {
                     // The dependency is recorded even when the VI is broken.
-                    dfirRoot.AddDependencies(new CodeDependency(algorithmicViDfir).ToEnumerable());
+                    dfirRoot.AddDependency(alvinNode, new CodeDependency(algorithmicViDfir));
 
                     // A broken algorithmic VI or a missing II map skips estimation, leaving the
                     // node's timing attributes unchanged.

@@ -186,7 +186,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
         {
             // These are the same fixed-credit options that BufferDepthTransform uses for its own
             // consistency check.
-            var tuple = dfirRoot.CreateAnalysisTupleUsing(ImplementationOptions.FixedCredit(dfirRoot.GetDiagramAttributes().OptimizationLevel, true));
+            var tuple = NationalInstruments.Restricted.MultirateDiagram.Analysis.Dfir.DfirToAnalysisTuple.CreateAnalysisTupleUsing(dfirRoot, ImplementationOptions.FixedCredit(dfirRoot.GetDiagramAttributes().OptimizationLevel, true));
             return ModelConsistency.Check(tuple, AnalysisOptions.AutoSequentialSync);
         }
 
