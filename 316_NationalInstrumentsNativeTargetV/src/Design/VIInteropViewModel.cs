@@ -196,7 +196,7 @@ namespace NationalInstruments.NativeTarget.VI.Design
 			context.Add(VIPathCommand, new PathSelectorFactory
 			{
 				 Filters = _viFilters,
-				 BrowseOption = BrowseOption.FilePath,
+				 BrowseOption = BrowseOption.File,
 				 AllowTextBoxEditing = false,
 				 LabelOrientation = Orientation.Vertical
 			});
@@ -343,7 +343,7 @@ namespace NationalInstruments.NativeTarget.VI.Design
 			}
 
 			var visibleViewModels = selection.ToList();
-			choiceCommandParameter.SetChosen(GetCommonVIInteropVersion(visibleViewModels));
+			ChoiceCommandParameter.SetChosen(choiceCommandParameter, GetCommonVIInteropVersion(visibleViewModels));
 			VIInteropNodeEnvironment? viInteropNodeEnvironment = GetCommonInteropEnviroment(visibleViewModels);
 			choiceCommandParameter.Visible = viInteropNodeEnvironment != VIInteropNodeEnvironment.VIServerApplication || viInteropNodeEnvironment == null;
 			return viInteropNodeEnvironment == VIInteropNodeEnvironment.InstalledLabVIEW;
@@ -746,7 +746,7 @@ namespace NationalInstruments.NativeTarget.VI.Design
 			var bounds = new Rect(0, 0, size.Width - (2 * PaddingFactor / 2), size.Height - (2 * PaddingFactor / 2));
 			textModel.Bounds = bounds;
 			textModel.Text = name;
-			var icon = PlatformImage.CreateFromDrawing(textModel.ToDrawingGroup(bounds));
+			var icon = PlatformImage.CreateFromDrawing(textModel.ToDrawingGroup());
 			var nineGridData = new NineGridData()
 			{
 				Margin = new SMThickness(LeftMargin, TopMargin, RightMargin, BottomMargin),

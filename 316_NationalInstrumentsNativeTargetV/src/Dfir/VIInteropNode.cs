@@ -13,6 +13,7 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
+using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Linking;
 using NationalInstruments.NativeTarget.DataTypes;
 using NationalInstruments.SourceModel;
@@ -22,6 +23,7 @@ using Node = NationalInstruments.Dfir.Node;
 using Terminal = NationalInstruments.Dfir.Terminal;
 using Tunnel = NationalInstruments.Dfir.Tunnel;
 using MethodCall = NationalInstruments.Dfir.MethodCall;
+using Direction = NationalInstruments.Dfir.Direction;
 
 namespace NationalInstruments.NativeTarget.VI.Dfir
 {
@@ -267,12 +269,12 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
                     bool versionIsAtLeastLabVIEW2014 = (majorVersion >= 8);
                     if (!versionIsAtLeastLabVIEW2014)
                     {
-                        SetDfirMessage(IncompatibleInteropVersion);
+                        node.SetDfirMessage(IncompatibleInteropVersion);
                     }
                 }
                 catch (FileNotFoundException)
                 {
-                    SetDfirMessage(InteropVersionDoesNotExist);
+                    node.SetDfirMessage(InteropVersionDoesNotExist);
                 }
             }
 
@@ -301,7 +303,7 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
                         var passingRule = parameter.IsInputOnlyParameter()
                             ? parameter.GetInputParameterPassingRule()
                             : parameter.GetOutputParameterPassingRule();
-                        if (passingRule == NIParameterPassingRule.DynamicDispatchTypeDecided)
+                        if (passingRule == NIParameterPassingRule.DynamicDispatch)
                         {
                             terminal.SetDfirMessage(DynamicDispatchParameterNotAllowed);
                         }
@@ -334,7 +336,7 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
 
         public override DecomposeStrategy DecomposeWhen(ISemanticAnalysisTargetInfo targetInfo)
         {
-            return DecomposeStrategy.DecomposeForAllTargets;
+            return DecomposeStrategy.AfterSemanticAnalysis;
         }
 
         public override Task DecomposeAsync(Diagram diagram, DecompositionTerminalAssociator terminalAssociator,
@@ -361,15 +363,15 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
             CaseStructure viInteropCaseStructure = CreateBooleanCaseStructure(diagram);
 
             // Create tunnels
-            ValriTor strictVIRefnumType = _viConnectorPaneType.MakeStrictVIRefnum();
+            ValriTor strictVIRefnumType = _viConnectorPaneType.MakeStrictVIReference();
             Tunnel refnumByValueInputTunnel = viInteropCaseStructure.CreateTunnel(
-                Direction.Input, TunnelMode.SelectorStyle, strictVIRefnumType, strictVIRefnumType);
+                Direction.Input, TunnelMode.LastValue, strictVIRefnumType, strictVIRefnumType);
             Tunnel refnumByValueOutputTunnel = viInteropCaseStructure.CreateTunnel(
-                Direction.Output, TunnelMode.SelectorStyle, strictVIRefnumType, strictVIRefnumType);
+                Direction.Output, TunnelMode.LastValue, strictVIRefnumType, strictVIRefnumType);
             Tunnel errorInCaseTunnel = viInteropCaseStructure.CreateTunnel(
-                Direction.Input, TunnelMode.SelectorStyle, PFTypes.Error, PFTypes.Error);
+                Direction.Input, TunnelMode.LastValue, PFTypes.Error, PFTypes.Error);
             Tunnel errorOutCaseTunnel = viInteropCaseStructure.CreateTunnel(
-                Direction.Output, TunnelMode.SelectorStyle, PFTypes.Error, PFTypes.Error);
+                Direction.Output, TunnelMode.LastValue, PFTypes.Error, PFTypes.Error);
 
             // Create feedback node and wire to the case tunnels
             CreateVIReferenceFeedbackLogic(diagram, viInteropCaseStructure.Selector, strictVIRefnumType,
@@ -378,7 +380,7 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
             // Wire
             if (_interopEnvironment == InteropEnviroment.VIServerApplication && ErrorInTerminal.IsConnected)
             {
-                terminalAssociator.AssociateTerminalByName(ErrorInTerminal.Name, errorInCaseTunnel.GetOuterTerminal());
+                terminalAssociator.AssociateTerminalByIdentifier(ErrorInTerminal.Name, errorInCaseTunnel.GetOuterTerminal());
             }
             else
             {
@@ -413,19 +415,19 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
             // The node that invokes the VI
             CallByReferenceNode callByReference = CreateCallByReferenceNode(diagram, _viConnectorPaneType,
                 strictVIRefnumType);
-            WiringHelpers.WireTogether(refnumByValueOutputTunnel.GetOuterTerminal(), callByReference.RefnumInTerminal,
+            WiringHelpers.WireTogether(refnumByValueOutputTunnel.GetOuterTerminal(), callByReference.ReferenceInTerminal,
                 SourceModelIdSource.NoSourceModelId);
-            WiringHelpers.WireTogether(errorOutCaseTunnel.GetOuterTerminal(), callByReference.ErrorInputTerminal,
+            WiringHelpers.WireTogether(errorOutCaseTunnel.GetOuterTerminal(), callByReference.ErrorInTerminal,
                 SourceModelIdSource.NoSourceModelId);
 
             // Translate the Error In/Error Out
             MethodCall translateErrorCallNode = CreateMethodCallToTranslateInteropErrorCodes(diagram, _viNameOrPath,
-                DfirRoot.UnqualifiedProjectItemName, interopVersionForTranslate, callByReference.ErrorOutputTerminal);
+                DfirRoot.UnqualifiedProjectItemName, interopVersionForTranslate, callByReference.ErrorOutTerminal);
             // Error In is associated a second time with the translate call's error input, in
             // addition to the earlier association, and Error Out comes from the translate call's
             // "Error out" terminal so callers see translated codes.
-            terminalAssociator.AssociateTerminalByName(ErrorInTerminal.Name, translateErrorCallNode.ErrorInputTerminal);
-            terminalAssociator.AssociateTerminalByName(
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorInTerminal.Name, translateErrorCallNode.ErrorInTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(
                 ErrorOutTerminal.Name, translateErrorCallNode.GetTerminalByName("Error out"));
 
             AssociateCallByReferenceTypeTerminals(terminalAssociator, callByReference);
@@ -442,7 +444,7 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
             {
                 // First throws if the call-by-reference node has no terminal with a listed
                 // user-defined name, so terminal names must match parameter names exactly.
-                terminalAssociator.AssociateTerminalByName(interopVIParameterTerminalName,
+                terminalAssociator.AssociateTerminalByIdentifier(interopVIParameterTerminalName,
                     callByReference.Terminals.First(term => term.Name.Equals(interopVIParameterTerminalName)));
             }
         }
@@ -478,7 +480,7 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
             errorInForCaseStructure = mergeErrorsNode.ErrorOutTerminal;
             interopVersionForTranslate = interopVersionConstant.OutputTerminal;
             // Error In is associated with the launch call, so the caller's error gates the launch.
-            terminalAssociator.AssociateTerminalByName(ErrorInTerminal.Name, launchInteropMethodCall.ErrorInputTerminal);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorInTerminal.Name, launchInteropMethodCall.ErrorInTerminal);
         }
 
         private static void CreateMethodCallToConfigureInteropConnection(Diagram parentDiagram,
@@ -491,11 +493,11 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
                 ReturnType = PFTypes.Void,
             };
             nativeMethodType.AddParameter(PFTypes.UInt32, "appRefIn",
-                NIParameterPassingRule.Required, NIParameterPassingRule.NotAParameter);
+                NIParameterPassingRule.Required, NIParameterPassingRule.NotAllowed);
             var setInteropConnectionRefnumType = nativeMethodType.CreateNativeMethodType();
 
             MethodCall configureConnectionCallNode = MethodCall.CreateWithErrorTerminals(parentDiagram,
-                setInteropConnectionRefnumType, ExtendedQualifiedName.Empty);
+                setInteropConnectionRefnumType, CompilableDefinitionName.Empty);
             Terminal appRefInTerminal = configureConnectionCallNode.GetTerminalByName("appRefIn");
             // The application reference is type-cast to a 32-bit unsigned value because the native
             // function takes it as UInt32.
@@ -503,9 +505,9 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
             TypeCastPrimitive.CreateAndWire(
                 parentDiagram, appReferenceSourceTerminal, appRefInTerminal, PFTypes.UInt32);
 
-            WiringHelpers.WireTogether(errorSourceTerminal, configureConnectionCallNode.ErrorInputTerminal,
+            WiringHelpers.WireTogether(errorSourceTerminal, configureConnectionCallNode.ErrorInTerminal,
                 SourceModelIdSource.NoSourceModelId);
-            WiringHelpers.WireTogether(configureConnectionCallNode.ErrorOutputTerminal, errorSinkTerminal,
+            WiringHelpers.WireTogether(configureConnectionCallNode.ErrorOutTerminal, errorSinkTerminal,
                 SourceModelIdSource.NoSourceModelId);
         }
 
@@ -534,7 +536,7 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
             // The feedback node holds the strict VI refnum from one execution to the next,
             // starting from its initial value; its output feeds both the case tunnel and the test
             // that picks which case runs.
-            var feedbackNode = FeedbackInputNode.Create(diagram, false, 1, InitStyle.InitAlways, (Loop)null, strictVIRefnumType);
+            var feedbackNode = FeedbackInputNode.Create(diagram, false, 1, InitializationStyle.InitializeOnFirstCall, (Loop)null, strictVIRefnumType);
             feedbackNode.OutputNode.OutputTerminal.DataType = strictVIRefnumType;
             WiringHelpers.WireTogether(feedbackNode.OutputNode.OutputTerminal, viRefnumInputTunnel.GetOuterTerminal(),
                 SourceModelIdSource.NoSourceModelId);
@@ -583,9 +585,9 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
             else
             {
                 var stringToPathPrimitive = StringToPathPrimitive.Create(diagram);
-                WiringHelpers.WireTogether(viNameConstant.OutputTerminal, stringToPathPrimitive.StringTerminal,
+                WiringHelpers.WireTogether(viNameConstant.OutputTerminal, stringToPathPrimitive.StringInTerminal,
                     SourceModelIdSource.NoSourceModelId);
-                viPathSource = stringToPathPrimitive.PathTerminal;
+                viPathSource = stringToPathPrimitive.PathOutTerminal;
             }
 
             WiringHelpers.WireTogether(openInteropApplicationReference.ApplicationReferenceTerminal,
@@ -635,11 +637,10 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
             Diagram diagram,
             ValriTor viConnectorPaneType, ValriTor strictVIRefnumType)
         {
-            // A -1 option value and the root build spec are passed straight to the node factory.
+            // A plain synchronous call (neither fork nor join, the source call-by-reference node's defaults) with no timeout.
             var callByReference = CallByReferenceNode.Create(diagram,
-                viConnectorPaneType, CallByReferenceStyles.ControlLoadRun, CallByReferenceLoadTypes.VI, -1,
-                diagram.ParentStructure.DfirRoot.BuildSpec);
-            callByReference.RefnumInTerminal.DataType = strictVIRefnumType;
+                viConnectorPaneType, CallByReferenceStyles.None, CallByReferenceLoadTypes.None, -1);
+            callByReference.ReferenceInTerminal.DataType = strictVIRefnumType;
 
             return callByReference;
         }
@@ -654,17 +655,17 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
                     ReturnType = PFTypes.Void,
                 };
             nativeMethodType.AddParameter(NativeMethodParameterType.CString, "interopVersion", NIParameterPassingRule.Required,
-                NIParameterPassingRule.NotAParameter);
+                NIParameterPassingRule.NotAllowed);
             nativeMethodType.AddParameter(NativeMethodParameterType.CString, "interopInstallDir", NIParameterPassingRule.Required,
-                NIParameterPassingRule.NotAParameter);
+                NIParameterPassingRule.NotAllowed);
             nativeMethodType.AddParameter(NativeMethodParameterType.CString, "serviceName", NIParameterPassingRule.Required,
-                NIParameterPassingRule.NotAParameter);
+                NIParameterPassingRule.NotAllowed);
             nativeMethodType.AddParameter(NativeMethodParameterType.AdaptToTypePointerToHandle, "Error",
                 NIParameterPassingRule.Required, NIParameterPassingRule.Optional);
             ValriTor nativeMethodWrapperFunctionType = nativeMethodType.CreateNativeMethodType();
 
             return MethodCall.CreateWithErrorTerminals(diagram, nativeMethodWrapperFunctionType,
-                ExtendedQualifiedName.Empty);
+                CompilableDefinitionName.Empty);
         }
 
         private static void ConfigureLaunchInteropMethodCall(MethodCall launchInteropMethodCall,
@@ -687,7 +688,7 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
 
             // Both the error output terminal and the "Error out" terminal of the launch call feed
             // the two-input merge, so an error from either reaches the case structure.
-            WiringHelpers.WireTogether(launchInteropMethodCall.ErrorOutputTerminal, mergeErrorsNode.ErrorInTerminals.First(),
+            WiringHelpers.WireTogether(launchInteropMethodCall.ErrorOutTerminal, mergeErrorsNode.ErrorInTerminals.First(),
                 SourceModelIdSource.NoSourceModelId);
             WiringHelpers.WireTogether(launchInteropMethodCall.GetTerminalByName("Error out"),
                 mergeErrorsNode.ErrorInTerminals.ElementAt(1), SourceModelIdSource.NoSourceModelId);
@@ -703,11 +704,11 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
                     ReturnType = PFTypes.Void,
                 };
             nativeMethodType.AddParameter(NativeMethodParameterType.CString, "GVI Name",
-                NIParameterPassingRule.Required, NIParameterPassingRule.NotAParameter);
+                NIParameterPassingRule.Required, NIParameterPassingRule.NotAllowed);
             nativeMethodType.AddParameter(NativeMethodParameterType.CString, "VI Path",
-                NIParameterPassingRule.Required, NIParameterPassingRule.NotAParameter);
+                NIParameterPassingRule.Required, NIParameterPassingRule.NotAllowed);
             nativeMethodType.AddParameter(NativeMethodParameterType.CString, "Version String",
-                NIParameterPassingRule.Required, NIParameterPassingRule.NotAParameter);
+                NIParameterPassingRule.Required, NIParameterPassingRule.NotAllowed);
             // Error is optional on both sides, unlike the launch call, where it is required as
             // input.
             nativeMethodType.AddParameter(NativeMethodParameterType.AdaptToTypePointerToHandle, "Error",
@@ -715,7 +716,7 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
             ValriTor nativeMethodWrapperFunctionType = nativeMethodType.CreateNativeMethodType();
 
             MethodCall translateMethodCall = MethodCall.CreateWithErrorTerminals(
-                diagram, nativeMethodWrapperFunctionType, ExtendedQualifiedName.Empty);
+                diagram, nativeMethodWrapperFunctionType, CompilableDefinitionName.Empty);
 
             Constant gviNameConstant = Constant.Create(diagram, gviName, PFTypes.String);
             Constant viPathConstant = Constant.Create(diagram, viPath, PFTypes.String);

@@ -854,7 +854,7 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
             }
 
             // Update in case the list is changed
-            EnsureView(EnsureViewHints.TerminalsHint);
+            EnsureView(EnsureViewHints.TerminalList);
         }
 
         /// <summary>

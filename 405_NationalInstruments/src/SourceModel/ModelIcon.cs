@@ -79,8 +79,9 @@ namespace NationalInstruments.SourceModel
     /// </summary>
     public static class IconDrawingHelpers
     {
-        /// <summary>Gets the drawing of a model (an icon's panel, a layer, a shape), clipped to its size: the ellipses
-        /// and other shapes of it and of its layout children, at their positions, with their fill and stroke.</summary>
+        /// <summary>Gets the drawing of a model (an icon's panel, a layer, a shape, a text), clipped to its size: the ellipses,
+        /// other shapes and texts of it and of its layout children, at their positions, with their fill and stroke (a text in
+        /// its font and foreground, wrapped to its width).</summary>
         /// <param name="icon">The model.</param>
         /// <returns>The drawing.</returns>
         public static DrawingGroup ToDrawingGroup(this VisualModel icon)
@@ -103,6 +104,15 @@ namespace NationalInstruments.SourceModel
                 Geometry geometry = shape is EllipseModel ? new EllipseGeometry(bounds) : (Geometry)new RectangleGeometry(bounds);
                 var stroke = shape.Stroke?.ToBrush();
                 group.Children.Add(new GeometryDrawing(shape.Fill?.ToBrush(), stroke == null ? null : new Pen(stroke, 1), geometry));
+            }
+            else if (model is TextModel text && !string.IsNullOrEmpty(text.Text))
+            {
+                var font = text.Font;
+                var foreground = new SolidColorBrush(text.Foreground);
+                var formatted = new FormattedText(text.Text, System.Globalization.CultureInfo.CurrentUICulture, FlowDirection.LeftToRight,
+                    new Typeface(font.AsWpfFontFamily, font.AsWpfFontStyle, font.AsWpfFontWeight, FontStretches.Normal), font.AsWpfFontSize,
+                    foreground) { MaxTextWidth = Math.Max(1, model.Width) };
+                group.Children.Add(new GeometryDrawing(foreground, null, formatted.BuildGeometry(new Point(left, top))));
             }
             foreach (var child in model.Components.OfType<VisualModel>())
             {

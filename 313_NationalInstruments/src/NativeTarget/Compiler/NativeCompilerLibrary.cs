@@ -565,6 +565,48 @@ namespace NationalInstruments.NativeTarget.Compiler
             MgErrExtensions.ThrowIfError(r, "NCGReadWinLibExports");
         }
 
+        /// <summary>
+        /// Reads the connector pane of the VI at <paramref name="viPath"/> (its parameters, their connector pane
+        /// positions and ptabs, the pane's flags and pattern) and the version and bitness of the file it was compiled to.
+        /// The parameter table holds one entry per connector pane position: the index of the parameter in the parameter
+        /// cluster (negative for an empty position) and its ptab, two 32-bit values (layout not in the tree).
+        /// </summary>
+        /// <param name="viPath">The VI's path.</param>
+        /// <param name="typeSerializer">The caller's type serializer (the native types are read here directly).</param>
+        /// <param name="majorVersion">The file's major version.</param>
+        /// <param name="minorVersion">The file's minor version.</param>
+        /// <param name="is64Bit">Whether the file was compiled for 64 bits.</param>
+        /// <returns>The connector pane's function type.</returns>
+        /// <exception cref="NIErrorException">Thrown if the native function returns an error code.</exception>
+        public ValriTor ReadConnectorPaneAndVersionFromCGFile(string viPath, Runtime.IJsonTypeSerialization typeSerializer,
+            out uint majorVersion, out uint minorVersion, out bool is64Bit)
+        {
+            RuntimeErrorCode r = _getConnectorPaneAndVersionInfoFromVIPath(viPath, out TdrPointer parameterTdr, out IntPtr ptabElements,
+                out int flags, out int pattern, out int ptabElementCount, out majorVersion, out minorVersion, out is64Bit);
+            MgErrExtensions.ThrowIfError(r, "NCGGetConnectorPaneAndVersionInfoFromVIPath");
+
+            var functionBuilder = SolvaNia.Factory.DefineFunction(System.IO.Path.GetFileNameWithoutExtension(viPath));
+            using (var parameterCluster = new NativeDataType(parameterTdr, NativeExecutionLibrary.Instance))
+            {
+                var visitor = new NativeDataTypeToValriTorVisitor();
+                visitor.Visit(parameterCluster);
+                var parameters = visitor.ValriTor.GetFields().ToList();
+                for (int position = 0; position < ptabElementCount; position++)
+                {
+                    int parameterIndex = Marshal.ReadInt32(ptabElements, position * 8);
+                    if (parameterIndex >= 0 && parameterIndex < parameters.Count)
+                    {
+                        CreateParameterForNativeConnectorPane(parameters[parameterIndex].GetDataType(), position,
+                            Marshal.ReadInt32(ptabElements, position * 8 + 4), functionBuilder, parameters[parameterIndex].GetName());
+                    }
+                }
+            }
+            functionBuilder.AddAttribute(NativeDataLibrary.NumberOfElementsName, ptabElementCount, true);
+            functionBuilder.AddAttribute(NativeDataLibrary.FlagsAttributeName, flags, true);
+            functionBuilder.AddAttribute(NativeDataLibrary.PatternAttributeName, pattern, true);
+            return functionBuilder.CreateType();
+        }
+
         #endregion
 
         #region Private methods
@@ -860,7 +902,7 @@ namespace NationalInstruments.NativeTarget.Compiler
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
         private delegate RuntimeErrorCode GetConnectorPaneAndVersionInfoFromVIPathDelegate(
             [MarshalAs(UnmanagedType.CustomMarshaler, MarshalTypeRef = typeof(Utf8Marshaler))]string viPath,
-            out IntPtr paramTdrPtr,
+            out TdrPointer paramTdrPtr,
             out IntPtr ptabEltsPtr,
             out int flags,
             out int pattern,

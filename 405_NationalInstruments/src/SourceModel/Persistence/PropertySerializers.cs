@@ -25,6 +25,9 @@ namespace NationalInstruments.SourceModel.Persistence
         /// <summary>Writes 16-bit integers.</summary>
         public static readonly IElementPropertySerializer ShortSerializer = new ValueSerializer<short>(v => v.ToString(CultureInfo.InvariantCulture), (string text, out short v) => short.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out v));
 
+        /// <summary>Writes unsigned 16-bit integers.</summary>
+        public static readonly IElementPropertySerializer UnsignedShortSerializer = new ValueSerializer<ushort>(v => v.ToString(CultureInfo.InvariantCulture), (string text, out ushort v) => ushort.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out v));
+
         /// <summary>Writes unsigned 32-bit integers.</summary>
         public static readonly IElementPropertySerializer UnsignedIntegerSerializer = new ValueSerializer<uint>(v => v.ToString(CultureInfo.InvariantCulture), (string text, out uint v) => uint.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out v));
 
