@@ -81,8 +81,9 @@ namespace NationalInstruments.SourceModel.Envoys
                 unique = name.BeginningSegment.Add(name.Last + " " + number.ToString(System.Globalization.CultureInfo.InvariantCulture));
             }
             var reference = new NationalInstruments.Restricted.SourceModel.Envoys.EmbeddedDefinitionReference { ModelDefinitionType = modelDefinitionType, Name = unique };
-            reference.SetEmbeddedDefinition(definition);
+            // In the project first: the definition takes its host from the reference it attaches to.
             AddEnvoy(reference);
+            reference.SetEmbeddedDefinition(definition);
             return reference;
         }
 
