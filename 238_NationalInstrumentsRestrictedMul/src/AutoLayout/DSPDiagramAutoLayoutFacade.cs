@@ -58,7 +58,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.AutoLayout
             {
                 // A data port with at least one output terminal is placed on the input side; a
                 // port with no output terminals goes on the output side.
-                terminalNode.DiagramPosition = node.OutputTerminals.HasMoreThan(0) ? DiagramPosition.InputPort : DiagramPosition.OutputPort;
+                terminalNode.DiagramPosition = node.OutputTerminals.HasMoreThan(0) ? DiagramPosition.Left : DiagramPosition.Right;
             }
         }
     }

@@ -241,7 +241,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Simulation
             UpdateExecutionStatus(ExecutionStatus.Running);
 
             // Preparation is synchronous and always reports Success.
-            return Task.FromResult(InteractiveRunPreparationResult.Success);
+            return Task.FromResult(InteractiveRunPreparationResult.Continue);
         }
 
         // <summary>

@@ -34,7 +34,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Simulation
             {
                 // No simulation-specific logic required for actions triggered by Prepare for Run button until after deployment
                 // as referenced model hierarchy may have changed.
-                return Task.FromResult(InteractiveRunPreparationResult.Success);
+                return Task.FromResult(InteractiveRunPreparationResult.Continue);
             }
 
             public async Task<InteractiveRunPreparationResult> PostDeployActionAsync(ITopLevelExecutable executable)
@@ -51,7 +51,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Simulation
                 Log.Assert(1758004600, simulationManager == null, "SimulationManager instance is null.");
                 // Without a manager registered under this name, the interactive run preparation
                 // reports Failure.
-                return InteractiveRunPreparationResult.Failure;
+                return InteractiveRunPreparationResult.HaltTargetNotReady;
             }
         }
     }

@@ -44,5 +44,17 @@ namespace NationalInstruments.MultirateDiagram.SourceModel
         bool HasCalculatedTokenCount(NodeTerminal terminal);
 
         int GetFiringCount(Node node);
+
+        int GetBufferDepth(Wire wire);
+
+        int GetForcedBufferDepth(Wire wire);
+
+        void SetForcedBufferDepth(Wire wire, int depth);
+
+        void RemoveForcedBufferDepth(Wire wire);
+
+        int GetNodeExecutionTime(Node node);
+
+        int GetNodeInitiationInterval(Node node);
     }
 }
