@@ -26,11 +26,13 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
         /// <param name="markAsChangedIfCreate">Added to manually mark body properties as changed in the bag if the resource is being 
         /// created (from a nisyscfg property bag)</param>
         /// <param name="markAsChangedIfModify">Added to specify if the resource is modified</param>
+        /// <param name="includeNullElements">Whether null elements of the list are written (false: they are left out).</param>
         public static void UpdateBagFromChangeDescriptorList<T>(PropertyBag bag, AttributeTag countTag, AttributeTag valueTag0,
              DynamicPropertySymbol<IReadOnlyList<T>> symbol, ResourceChangeDescriptor changeDescriptor, Func<T, SysProperty> converter,
             bool markAsChangedIfExport = true,
             bool markAsChangedIfCreate = true,
-            bool markAsChangedIfModify = false)
+            bool markAsChangedIfModify = false,
+            bool includeNullElements = true)
         {
             // Only one of these three flags can be true for a given change.
             var isExport = changeDescriptor.Mode == ResourceChangeMode.Export;
@@ -45,6 +47,11 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
                 var content = changeDescriptor.Content;
                 if (!isExport || !content.TryGetValue(symbol, out returnedList))
                     return;
+            }
+            if (!includeNullElements)
+            {
+                // The caller leaves null elements out of the bag (the daqmx service's lines without a name).
+                returnedList = returnedList.Where(x => x != null).ToList();
             }
 
             // Update the bag

@@ -3,9 +3,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel.Mutation;
 using NationalInstruments.SystemApi;
-using NationalInstruments.SystemApi.Configuration;
 using NationalInstruments.SystemApi.SystemManagement;
-using NationalInstruments.SystemDesigner.Deployment.Plugin;
 using NationalInstruments.SystemManagement;
 using System;
 using System.Collections.Generic;
@@ -14,7 +12,6 @@ using System.Linq;
 using System.Net;
 using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel;
 using NationalInstruments.DAQmx.SysAPI.Internal;
-using NationalInstruments.SystemDesigner;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
 {
@@ -77,24 +74,24 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
 
             // Lines are stored as "alias/line"; for example, alias "Dev1" and line "port0/line3"
             // become "Dev1/port0/line3". Null lines are dropped.
-            bag.UpdateBagFromChangeDescriptorList(
-                DAQSysAPITags.DigitalPowerUpStateCount, DAQSysAPITags.DigitalPowerUpPhysChan0, DAQmxSymbols.DigitalPowerUpStateLines, changeDescriptor, x => (SysProperty)(resourceAlias + "/" + x), includeNullElements: false); 
+            ResourceChangeServiceUtilities.UpdateBagFromChangeDescriptorList(
+                bag, DAQSysAPITags.DigitalPowerUpStateCount, DAQSysAPITags.DigitalPowerUpPhysChan0, DAQmxSymbols.DigitalPowerUpStateLines, changeDescriptor, x => (SysProperty)(resourceAlias + "/" + x), includeNullElements: false); 
             // This list shares its count tag with the line list above, so the two must keep the
             // same element order.
-            bag.UpdateBagFromChangeDescriptorList(
-                DAQSysAPITags.DigitalPowerUpStateCount, DAQSysAPITags.DigitalPowerUpState0, DAQmxSymbols.DigitalPowerUpStates, changeDescriptor, x => (SysProperty)(int)x);
-            bag.UpdateBagFromChangeDescriptorList(
-                DAQSysAPITags.DigitalPullUpPullDownCount, DAQSysAPITags.DigitalPullUpPullDownState0, DAQmxSymbols.DigitalPullUpPullDownStates, changeDescriptor, x => (SysProperty)(int)x);
-            bag.UpdateBagFromChangeDescriptorList(
-                DAQSysAPITags.StaticAOPowerUpStateCount, DAQSysAPITags.StaticAOPowerUpStateValue0, DAQmxSymbols.StaticAOPowerUpStates, changeDescriptor, x => (SysProperty)x);
-            bag.UpdateBagFromChangeDescriptorList(
-                DAQSysAPITags.StaticAOPowerUpStateCount, DAQSysAPITags.StaticAOPowerUpStateType0, DAQmxSymbols.StaticAOPowerUpStateTypes, changeDescriptor, x => (SysProperty)(int)x);
-            bag.UpdateBagFromChangeDescriptorList(
-                DAQSysAPITags.PoweredSensorCount, DAQSysAPITags.PoweredSensorEnabled0, DAQmxSymbols.SensorPowerEnabledStates, changeDescriptor, x => (SysProperty)x);
-            bag.UpdateBagFromChangeDescriptorList(
-                DAQSysAPITags.PoweredSensorCount, DAQSysAPITags.PoweredSensorStateValue0, DAQmxSymbols.SensorPowerValues, changeDescriptor, x => (SysProperty)x);
-            bag.UpdateBagFromChangeDescriptorList(
-                DAQSysAPITags.PoweredSensorCount, DAQSysAPITags.PoweredSensorType0, DAQmxSymbols.SensorPowerTypes, changeDescriptor, x => (SysProperty)(int)x);
+            ResourceChangeServiceUtilities.UpdateBagFromChangeDescriptorList(
+                bag, DAQSysAPITags.DigitalPowerUpStateCount, DAQSysAPITags.DigitalPowerUpState0, DAQmxSymbols.DigitalPowerUpStates, changeDescriptor, x => (SysProperty)(int)x);
+            ResourceChangeServiceUtilities.UpdateBagFromChangeDescriptorList(
+                bag, DAQSysAPITags.DigitalPullUpPullDownCount, DAQSysAPITags.DigitalPullUpPullDownState0, DAQmxSymbols.DigitalPullUpPullDownStates, changeDescriptor, x => (SysProperty)(int)x);
+            ResourceChangeServiceUtilities.UpdateBagFromChangeDescriptorList(
+                bag, DAQSysAPITags.StaticAOPowerUpStateCount, DAQSysAPITags.StaticAOPowerUpStateValue0, DAQmxSymbols.StaticAOPowerUpStates, changeDescriptor, x => (SysProperty)x);
+            ResourceChangeServiceUtilities.UpdateBagFromChangeDescriptorList(
+                bag, DAQSysAPITags.StaticAOPowerUpStateCount, DAQSysAPITags.StaticAOPowerUpStateType0, DAQmxSymbols.StaticAOPowerUpStateTypes, changeDescriptor, x => (SysProperty)(int)x);
+            ResourceChangeServiceUtilities.UpdateBagFromChangeDescriptorList(
+                bag, DAQSysAPITags.PoweredSensorCount, DAQSysAPITags.PoweredSensorEnabled0, DAQmxSymbols.SensorPowerEnabledStates, changeDescriptor, x => (SysProperty)x);
+            ResourceChangeServiceUtilities.UpdateBagFromChangeDescriptorList(
+                bag, DAQSysAPITags.PoweredSensorCount, DAQSysAPITags.PoweredSensorStateValue0, DAQmxSymbols.SensorPowerValues, changeDescriptor, x => (SysProperty)x);
+            ResourceChangeServiceUtilities.UpdateBagFromChangeDescriptorList(
+                bag, DAQSysAPITags.PoweredSensorCount, DAQSysAPITags.PoweredSensorType0, DAQmxSymbols.SensorPowerTypes, changeDescriptor, x => (SysProperty)(int)x);
 
             // Driver, alias and network settings are written only when a resource is created.
             if (changeDescriptor.Mode == ResourceChangeMode.Create)
@@ -129,8 +126,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
                         index++;
                     }
                 }
-                // The MAC is written with overwriteChangeValue set to false.
-                bag.UpdateBagFromChangeDescriptor(AttributeTag.TcpDefaultPrimaryMAC, DAQmxSymbols.MACAddress, changeDescriptor, x => (SysProperty)x, overwriteChangeValue: false);
+                // The MAC is written with markAsChanged set to false.
+                bag.UpdateBagFromChangeDescriptor(AttributeTag.TcpDefaultPrimaryMAC, DAQmxSymbols.MACAddress, changeDescriptor, x => (SysProperty)x, false);
 
                 // Try Ethernet Hostname. We only really support one management mode at a time, so this expects that if we have a hostname, we wouldn't have an IP address
                 string hostnameValue;
@@ -146,7 +143,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
             if (changeDescriptor.Mode == ResourceChangeMode.Delete)
             {
                 // The enum goes to int and then to uint because the tag stores an unsigned value.
-                bag.UpdateBagFromChangeDescriptor(DAQSysAPITags.RequestedReservationStatus, DAQmxSymbols.RequestedReservationStatus, changeDescriptor, x => (SysProperty)((uint)(int)x), overwriteSymbolValue: true);
+                bag.UpdateBagFromChangeDescriptor(DAQSysAPITags.RequestedReservationStatus, DAQmxSymbols.RequestedReservationStatus, changeDescriptor, x => (SysProperty)((uint)(int)x), true);
             }
 
             // We need this when we reserve DAQmx CompactDAQ Modules for Create 

@@ -38,5 +38,11 @@ namespace NationalInstruments.SystemApi {
     CompactRIO = 7,
 
     CompactDaq = 9,
+
+    // The backplanes a CompactDAQ module reserved by 368's DAQmx resource change service connects to (in a DAQ chassis, or
+    // else): plain values, the next free numbers after ComputerBus (not in the tree; the older enum names neither).
+    DaqmxBackplane = 20,
+
+    SystemDesignerBackplane = 21,
   }
 }

@@ -562,6 +562,13 @@ namespace NationalInstruments.SystemManagement
         ModifyExisting = Modify,
         /// <summary>The name 368's RTSI commands give <see cref="Remove"/> (the cable's own removal).</summary>
         DeleteExisting = Remove,
+        /// <summary>The name 368's DAQmx resource change service gives <see cref="Remove"/> (a device's release).</summary>
+        Delete = Remove,
+        /// <summary>
+        /// A rewrite: the resource is written again in full (368's DAQmx resource change service reserves CompactDAQ modules
+        /// with it); a value of its own (nothing persists it).
+        /// </summary>
+        CreateAndDelete = NotAdded + 1,
     }
     
     public enum ResourceConnectionStatus
