@@ -79,6 +79,21 @@ namespace NationalInstruments.Conversion.Tests
             Assert.Contains(vi.ErrorLog.Messages, m => m.ToString().Contains("VIPriorityNotSupported"));
         }
 
+        // A library locked with a password (the hash of one no one gave): the load refuses the run's passwords and
+        // reports it password-protected, so it is not converted; an automatic run doesn't prompt.
+        [Fact]
+        public void LockedLibraryIsReportedPasswordProtected()
+        {
+            ((NationalInstruments.Restricted.Conversion.Classic.Runner.InteractivePasswordPrompter)_host.GetSharedExportedValue<NationalInstruments.Restricted.Conversion.Classic.VI.IPasswordPrompt>()).PromptForPasswords = false;
+            _host.GetSharedExportedValue<NationalInstruments.Restricted.Conversion.Classic.VI.IPasswordStore>().AddPassword("*", "guess");
+            var path = new InMemoryFilePath("Locked.lvlib");
+            var library = FileHelper.DetermineClassicFileTypeBasedOnExtension(path, _host).CreateFile(_host, path);
+            var xml = "<?xml version='1.0'?><Library LVVersion=\"18008000\"><Property Name=\"NI.Lib.Locked\" Type=\"Str\">" +
+                new string('1', 32) + "</Property></Library>";
+
+            Assert.Equal(LoadResult.PasswordProtected, library.LoadFromStreamAsync(new MemoryStream(System.Text.Encoding.ASCII.GetBytes(xml))).GetAwaiter().GetResult());
+        }
+
         private static byte[] ResourceFile(int resourceType, byte[] data)
         {
             var stream = new MemoryStream();
