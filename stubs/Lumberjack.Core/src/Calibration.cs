@@ -96,6 +96,12 @@ namespace NationalInstruments.Lumberjack.Core.Services
         public bool IsCalibrationModeEnabled => ToolBarStrategy != null;
 
         /// <summary>
+        /// Whether the calibration toolbar is about to be dismissed on its own (after a finished calibration): the commands that
+        /// would start another calibration wait meanwhile. The toolbar that dismisses itself sets it.
+        /// </summary>
+        public bool WaitingForAutoDismiss { get; set; }
+
+        /// <summary>
         /// The details provider exported for the current strategy's type, or null.
         /// </summary>
         public ICalibrationModeDetailsProvider CurrentDetailsProvider =>
@@ -118,6 +124,14 @@ namespace NationalInstruments.Lumberjack.Core.Services
     {
         protected override EnvoyService CreateService() => new CalibrationModeEnvoyService();
     }
+}
+
+namespace NationalInstruments.Lumberjack.Core.ChannelSpecification
+{
+    using System.Linq;
+    using NationalInstruments.Composition;
+    using NationalInstruments.Core;
+    using NationalInstruments.Lumberjack.Core.Services;
 
     public static class CalibrationModeHostExtensions
     {

@@ -41,6 +41,24 @@ namespace NationalInstruments.Lumberjack.Core
         }
 
         /// <summary>
+        /// The choices for the values the selected models support (<paramref name="supportedValues"/>, one sequence a model), in
+        /// the order they first appear: enabled where every model supports the value, and where only some do, disabled (or left
+        /// out with <paramref name="hideUnsupported"/>).
+        /// </summary>
+        public static List<ChoiceCommandParameterChoice> CreateChoices<T>(
+            this IEnumerable<IEnumerable<T>> supportedValues,
+            Func<T, string> getLabel,
+            Func<T, object> getChoiceValue = null,
+            bool hideUnsupported = false)
+        {
+            var sequences = supportedValues.Select(values => values.ToList()).ToList();
+            sequences.GetIntersectionAndUnion(out var enabled, out var union);
+            var possible = sequences.SelectMany(values => values).Distinct().ToList();
+            var supported = hideUnsupported ? (IEnumerable<T>)enabled : union;
+            return CreateChoicesCore(enabled, supported, possible, true, getLabel, getChoiceValue, false);
+        }
+
+        /// <summary>
         /// One choice for each possible value: enabled where all selected models support it, disabled where only some do, and left
         /// out (or, unless <paramref name="hideUnsupported"/>, disabled) where none does. The choice shows its label and holds the
         /// value <paramref name="getChoiceValue"/> gives, or the value itself.

@@ -115,6 +115,12 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
             set { SetOrReplaceImmediateValue(UnitsSymbol, value); }
         }
 
+        /// <summary>The messages of one category placed on the channel in its file.</summary>
+        public IEnumerable<LumberjackMessage> GetMessagesForCategory(string category) =>
+            System.Linq.Enumerable.Where(
+                System.Linq.Enumerable.OfType<LumberjackMessage>(MessageScope?.AllMessages.GetMessages(this) ?? System.Linq.Enumerable.Empty<object>()),
+                message => message.Category == category);
+
         /// <summary>The lowest value the channel is expected to show (displays scale to the expected range).</summary>
         public double ExpectedMinimum
         {

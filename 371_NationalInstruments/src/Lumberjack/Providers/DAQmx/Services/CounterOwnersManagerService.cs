@@ -193,7 +193,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Services
       // All counter input channel can need at most 4 inputs: input terminal, input terminal B, input terminal Z,
       // and reset input terminal.
       var availableDigitalInputChannels =
-        counterInputModel.GetDigitalChannelsAvailableForInputMapping(includeAlreadyMappedInState: true);
+        counterInputModel.GetDigitalChannelsAvailableForInputMapping();
       // With no candidate digital channels neither name can map, so no mapping is added or
       // removed.
       if (!availableDigitalInputChannels.Any())

@@ -22,16 +22,18 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
         /// When enumToStringDictionary is not provided, default localized strings are used. When provided,
         /// it's the client's responsibility to ensure all enum values are available in the dictionary.</param>
         /// <param name="sortAlphabetically">Determines whether or not to sort the returned list of choices inside the dropdown.</param>
+        /// <param name="isChoiceInvalid">Values it answers true for are shown disabled.</param>
         /// <returns>Returns a choice parameters for the property.</returns>
-        internal static List<ChoiceCommandParameterChoice> CreateChoices<T>(IReadOnlyDictionary<T, string>? enumToStringDictionary = null, bool sortAlphabetically = false) where T : struct, IConvertible
+        internal static List<ChoiceCommandParameterChoice> CreateChoices<T>(IReadOnlyDictionary<T, string>? enumToStringDictionary = null, bool sortAlphabetically = false, Func<T, bool>? isChoiceInvalid = null) where T : struct, IConvertible
         {
             Log.Assert(1584256411u, typeof(T).IsEnum, "CreateChoiceParameter method must be called on a list of Enums");
             // Enum members are listed in the order EnumUtility returns them; that order is kept
             // unless sortAlphabetically is set.
             T[]? allValues = EnumUtility.GetValues<T>();
-            // The same full value set is passed as enabled, supported and possible, so every enum
-            // member appears enabled and hideUnsupported has no effect.
-            return CreateEnumChoicesCore(allValues, allValues, allValues, false, enumToStringDictionary, sortAlphabetically);
+            // The full value set is passed as supported and possible, so every enum member appears
+            // (enabled unless isChoiceInvalid says otherwise) and hideUnsupported has no effect.
+            var enabledValues = isChoiceInvalid is null ? allValues : allValues.Where(value => !isChoiceInvalid(value));
+            return CreateEnumChoicesCore(enabledValues, allValues, allValues, false, enumToStringDictionary, sortAlphabetically);
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using NationalInstruments.Composition;
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
+using NationalInstruments.Lumberjack.Core.HelpManual;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
 using NationalInstruments.Shell;
@@ -119,6 +120,12 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
         public static int ShuntResistance { get; private set; }
 
         public static ICommandVisualFactory VisualFactory { get; }
+
+        public SetShuntCalibrationResistanceCommand()
+            : base(Execute)
+        {
+            UniqueId = CommandId;
+        }
 
         private static void Execute(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
         {
