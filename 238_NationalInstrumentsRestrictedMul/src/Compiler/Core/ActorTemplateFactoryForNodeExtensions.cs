@@ -528,12 +528,12 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          // results clamp at the type limits instead of wrapping.
          actorTemplateDiagram.GetAllNodes().OfType<CompoundArithmeticNode>().Where(node => node.Mode == CompoundArithmeticNodeMode.Add).SafeForEach(node =>
          {
-            node.ResultTerminal.Override(internalFxpType, OverflowMode.Saturate);
+            node.ResultTerminal.Override(internalFxpType, new WordLengthReductionMode(OverflowMode.Saturate, QuantizationMode.Unset));
          });
 
          actorTemplateDiagram.GetAllNodes().OfType<SubtractPrimitive>().SafeForEach(node =>
          {
-            node.XMinusYTerminal.Override(internalFxpType, OverflowMode.Saturate);
+            node.XMinusYTerminal.Override(internalFxpType, new WordLengthReductionMode(OverflowMode.Saturate, QuantizationMode.Unset));
          });
 
 
@@ -603,7 +603,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             WiringHelpers.WireTogether(to0Array.Terminal, numberToArray.NumberTerminal, SourceModelIdCollection.Empty);
 
             var to1Array = BooleanArrayToNumberPrimitive.Create(actorTemplateDiagram);
-            to1Array.NumberTerminal.Override(outputType, OverflowMode.Saturate);
+            to1Array.NumberTerminal.Override(outputType, new WordLengthReductionMode(OverflowMode.Saturate, QuantizationMode.Unset));
             var resultAcessor = DSPDHelpers.FindAccessorWithLabel(accessors, CycleAccurateHelpers.DataOutLabel(0));
             resultAcessor.SetAllDataTypes(outputType);
             WiringHelpers.ReconnectTo(resultAcessor.Terminal, to1Array.BooleanArrayTerminal);
@@ -699,7 +699,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             WiringHelpers.WireTogether(to0Array.Terminal, numberToArray.NumberTerminal, SourceModelIdCollection.Empty);
 
             var to1Array = BooleanArrayToNumberPrimitive.Create(actorTemplateDiagram);
-            to1Array.NumberTerminal.Override(outputType, OverflowMode.Saturate);
+            to1Array.NumberTerminal.Override(outputType, new WordLengthReductionMode(OverflowMode.Saturate, QuantizationMode.Unset));
             var resultAcessor = DSPDHelpers.FindAccessorWithLabel(accessors, CycleAccurateHelpers.DataOutLabel(0));
             resultAcessor.SetAllDataTypes(outputType);
             WiringHelpers.ReconnectTo(resultAcessor.Terminal, to1Array.BooleanArrayTerminal);
@@ -709,7 +709,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          {
             actorTemplateDiagram.GetAllNodes().OfType<BooleanArrayToNumberPrimitive>().SafeForEach(node =>
             {
-               node.NumberTerminal.Override(outputType, OverflowMode.Saturate);
+               node.NumberTerminal.Override(outputType, new WordLengthReductionMode(OverflowMode.Saturate, QuantizationMode.Unset));
             });
          }
 
@@ -972,7 +972,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          var arrayConvert = actorTemplateVi.BlockDiagram.GetAllNodes().OfType<BooleanArrayToNumberPrimitive>().First();
          arrayConvert.BooleanArrayTerminal.DataType = PFTypes.Boolean.MakeFixedSizeArray(new int[] { outputWordLength });
          // The converter saturates to the output type, and its terminal is then typed to match.
-         arrayConvert.NumberTerminal.Override(bitSliceNode.OutTerm.DataType, OverflowMode.Saturate);
+         arrayConvert.NumberTerminal.Override(bitSliceNode.OutTerm.DataType, new WordLengthReductionMode(OverflowMode.Saturate, QuantizationMode.Unset));
          arrayConvert.NumberTerminal.DataType = bitSliceNode.OutTerm.DataType;
          // A ReinterpretNumber, typed by a constant of the output type, goes on the wire after the
          // converter. The converter's number terminal must already be wired, or the cast to Wire

@@ -501,7 +501,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Harness
             // Wired from the captured source terminal, so it stays valid after the index array
             // accessor was removed above.
             WiringHelpers.WireTogether(decr.XTerminal, indexArrayTerminal, SourceModelIdCollection.Empty);
-            decr.XMinus1Terminal.Override(inputCountType, OverflowMode.Saturate, QuantizationMode.Truncate);
+            decr.XMinus1Terminal.Override(inputCountType, new WordLengthReductionMode(OverflowMode.Saturate, QuantizationMode.Truncate));
             var maximumInputBuffersForSubSdf = decr.XMinus1Terminal;
             return new Tuple<Terminal, Terminal, Terminal, Terminal, ValriTor>(
                 inputIfZeroParamTerminal,
@@ -531,7 +531,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Harness
             WiringHelpers.WireTogether(value, ii_minus_2.XTerminal, SourceModelIdCollection.Empty);
             WiringHelpers.WireTogether(two, ii_minus_2.YTerminal, SourceModelIdCollection.Empty);
             // Saturating keeps the difference inside the unsigned lookup type instead of wrapping.
-            ii_minus_2.XMinusYTerminal.Override(constantType, OverflowMode.Saturate, QuantizationMode.Truncate);
+            ii_minus_2.XMinusYTerminal.Override(constantType, new WordLengthReductionMode(OverflowMode.Saturate, QuantizationMode.Truncate));
 
             var select = SelectPrimitive.Create(HarnessDiagram);
             WiringHelpers.WireTogether(select.STerminal, isGreaterThan1.IsXGreaterThanYTerminal, SourceModelIdCollection.Empty);

@@ -129,7 +129,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                     var addPrimitive = diagram.CreateNode<AddPrimitive>(counterNode, null, AddPrimitive.Create);
                     // Modulo overflow makes the sum wrap at the word length instead of saturating,
                     // which is what makes this a modulo counter.
-                    addPrimitive.XPlusYTerminal.Override(dataType, OverflowMode.Wrap, QuantizationMode.RoundToNearest);
+                    addPrimitive.XPlusYTerminal.Override(dataType, new WordLengthReductionMode(OverflowMode.Wrap, QuantizationMode.RoundToNearest));
                     // The feedback value is wired to X and the step constant to Y, so each output
                     // is previous + step.
                     stepSizeTerminal = addPrimitive.XTerminal;
@@ -143,7 +143,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                 case CounterDirection.Down:
                     // Counter counting down require subtract node
                     var subtractPrimitive = diagram.CreateNode<SubtractPrimitive>(counterNode, null, SubtractPrimitive.Create);
-                    subtractPrimitive.XMinusYTerminal.Override(dataType, OverflowMode.Wrap, QuantizationMode.RoundToNearest);
+                    subtractPrimitive.XMinusYTerminal.Override(dataType, new WordLengthReductionMode(OverflowMode.Wrap, QuantizationMode.RoundToNearest));
                     // The feedback value is wired to X and the step constant to Y, so each output
                     // is previous - step.
                     stepSizeTerminal = subtractPrimitive.XTerminal;

@@ -255,7 +255,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             arrayIndex.GetElementOutTerminal(0).ConnectTerminals(toFxp.NumberTerminal);
             // Saturate and Round make out-of-range or fractional doubles clamp and round rather
             // than wrap or truncate before the bits are reinterpreted.
-            toFxp.FixedPointTerminal.Override(fixedPointType, OverflowMode.Saturate, QuantizationMode.RoundToNearest);
+            toFxp.FixedPointTerminal.Override(fixedPointType, new WordLengthReductionMode(OverflowMode.Saturate, QuantizationMode.RoundToNearest));
 
             var reinterpretNode = BehavioralSimulationUtilities.CreateNode<ReinterpretNumber>(diagram, ddsNode, null, ReinterpretNumber.Create);
             // Only the type of this default-value constant matters. It sets the type the

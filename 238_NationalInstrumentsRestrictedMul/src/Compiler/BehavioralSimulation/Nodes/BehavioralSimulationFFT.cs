@@ -242,7 +242,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             BehavioralSimulationUtilities.ConnectTerminals(outputTerminal, toInternalFixedPointPrimitive.NumberTerminal);
 
             // When the FFT rounds, it rounds to Floor and it overflows to Wrap
-            toInternalFixedPointPrimitive.FixedPointTerminal.Override(scaledOutputFixedPointBeforeReinterpret, OverflowMode.Wrap, QuantizationMode.Floor);
+            toInternalFixedPointPrimitive.FixedPointTerminal.Override(scaledOutputFixedPointBeforeReinterpret, new WordLengthReductionMode(OverflowMode.Wrap, QuantizationMode.Floor));
             var reinterpretNumber = ReinterpretNumber.Create(diagram);
             var nullConstant = Constant.Create(diagram, outputFixedPointBeforeReinterpret.CreateDefaultValue(), outputFixedPointBeforeReinterpret);
             BehavioralSimulationUtilities.ConnectTerminals(reinterpretNumber.DataInTerminal, toInternalFixedPointPrimitive.FixedPointTerminal);
