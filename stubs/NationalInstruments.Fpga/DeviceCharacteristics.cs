@@ -7,5 +7,13 @@ namespace NationalInstruments.Fpga.Dfir
     /// </summary>
     public class DeviceCharacteristics
     {
+        /// <summary>
+        /// The device a diagram is compiled for when its target serves none (the multirate compile's default part). Its facts are
+        /// the module's device database's, which is absent: the device stands without them.
+        /// </summary>
+        public static DeviceCharacteristics Create7975Device()
+        {
+            return new DeviceCharacteristics();
+        }
     }
 }

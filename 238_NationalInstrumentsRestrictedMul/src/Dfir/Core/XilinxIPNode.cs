@@ -3,6 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
+using NationalInstruments.Restricted.Fpga.Compiler.Emitter;
 using NationalInstruments.Dfir;
 using NationalInstruments.Fpga.Dfir;
 using NationalInstruments.Compiler.SemanticAnalysis;

@@ -1,3 +1,4 @@
+using NationalInstruments.Fpga.DataTypes;
 using NationalInstruments.Restricted.Fpga.Compiler;
 using System.Linq;
 using NationalInstruments.DataTypes;
@@ -71,7 +72,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities
         /// <param name="showWires">True to show second tier wire annotations.</param>
         public static string VisualizeWithSimpleAnnotator(DfirRoot vi, bool showWires)
         {
-            return DotGraphGenerator.GetDotString(vi, new SimpleAnnotator(showWires));
+            return DotGraphGenerator.GetDotString(vi, new CompilerAnnotator(showWires));
         }
 
         /// <summary>

@@ -1,3 +1,4 @@
+using NationalInstruments.Fpga.DataTypes;
 using NationalInstruments.Compiler;
 using NationalInstruments.Dfir;
 using NationalInstruments.Fpga.Dfir;

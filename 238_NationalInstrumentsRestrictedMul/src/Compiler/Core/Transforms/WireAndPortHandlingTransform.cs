@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using NationalInstruments.Restricted.Fpga.Dfir;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSimulation;
 using NationalInstruments.Compiler;
 using NationalInstruments.DataTypes;
