@@ -52,6 +52,12 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         public string ValueFormatter { get; set; } = String.Empty;
 
         /// <summary>
+        /// <see cref="ValueFormatter"/> parsed into the formatter it names; the default formatter when it names none.
+        /// </summary>
+        public NumericValueFormatterModel NumericValueFormatter =>
+            NumericValueFormatterParser.TryParse(ValueFormatter, out var parsed) ? parsed : this.GetDefaultValueFormatter();
+
+        /// <summary>
         /// Current value of the DataProbe.
         /// </summary>
         private Object _value;

@@ -1,4 +1,5 @@
 using NationalInstruments.Fpga.DataTypes;
+using NationalInstruments.Fpga.Dfir;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSimulation;
