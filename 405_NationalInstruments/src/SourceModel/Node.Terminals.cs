@@ -37,6 +37,19 @@ namespace NationalInstruments.SourceModel
             return terminal != null;
         }
 
+        /// <summary>Gets the node's wireable terminals (258's converters find a terminal among them by its name).</summary>
+        public IEnumerable<WireableTerminal> WireableTerminals => Terminals.OfType<WireableTerminal>();
+
+        /// <summary>Gets the node's wireable terminal of an identifier (<see cref="TryGetTerminal"/>), or null (258's static
+        /// variable converter maps the old node's terminals to it).</summary>
+        /// <param name="terminalIdentifier">The terminal identifier.</param>
+        /// <returns>The terminal, or null.</returns>
+        public WireableTerminal GetTerminal(string terminalIdentifier)
+        {
+            TryGetTerminal(terminalIdentifier, out var terminal);
+            return terminal;
+        }
+
         /// <summary>
         /// Gets the terminal a wire started at <paramref name="currentPoint"/> connects to: by default the node's
         /// wireable terminal whose hotspot is nearest to the point; null when the node has none.

@@ -937,5 +937,9 @@ namespace NationalInstruments.Conversion.Classic.Heap
         EventRegistrationItemConfigurationMask = 0x00040000,    // 18 -> 1h, 262144
         EventRegistrationItemVICallbackRefMask = 0x00080000,    // 19 -> 2h, 524288
         EventRegistrationItemUserParameterMask = 0x00100000,    // 20 -> 4h, 1048576
+        // Named by 258's DataComms converters; their numbers are not in the tree: the next free bit (bit 31, the only one
+        // left; flags of different object kinds share bits, as above): a node's (DidCall) and a terminal's.
+        DidCall = unchecked((int)0x80000000),
+        DangerallyUseFrontPanelFunction = unchecked((int)0x80000000),
     }
 }

@@ -19,5 +19,8 @@ namespace NationalInstruments.Conversion.Classic.Runner
         WritingToDisk,
         WrittenToDisk,
         Complete,
+        // Named by 258's type definition controller converter (the phase its dependency is used in); its place among the
+        // phases is not in the tree: the next free value, after the others.
+        TypeRefinement,
     }
 }

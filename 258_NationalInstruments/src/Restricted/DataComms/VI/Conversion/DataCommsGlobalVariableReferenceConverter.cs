@@ -6,7 +6,7 @@ using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using Generic = System.Collections.Generic;
 using System.ComponentModel.Composition;
-using NI.VI.FrontEnd;
+using NationalInstruments.Conversion.Classic.Reporting;
 using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.Conversion.Classic;

@@ -79,13 +79,13 @@ namespace NationalInstruments.Restricted.DataComms.VI.Conversion
             map[PrimitiveId.TcpWaitOnListener] = "TcpWaitOnListener";
             map[PrimitiveId.TcpWrite] = "TcpWrite";
 
-            map[PrimitiveId.UdpMulticastOpenReadWrite] = "UdpMulticastOpenReadWrite";
+            map[PrimitiveId.UdpMulticastOpen] = "UdpMulticastOpenReadWrite";
             map[PrimitiveId.UdpOpen] = "UdpOpen";
             map[PrimitiveId.UdpRead] = "UdpRead";
             map[PrimitiveId.UdpWrite] = "UdpWrite";
 
             // this is really in the networking palette, but since it's data related, I'm putting in the datacomms palette
-            map[PrimitiveId.IpAddressToString] = "IpAddressToString";
+            map[PrimitiveId.IPToString] = "IpAddressToString";
 
             return map;
         }

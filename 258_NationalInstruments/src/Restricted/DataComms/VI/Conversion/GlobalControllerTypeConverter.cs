@@ -60,7 +60,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Conversion
         {
             // Only the signature of the custom control is needed, and only once it has reached the
             // type refinement phase.
-            _typedefDependency = new ScheduledDependency(new QualifiedNameDependencyIdentifier(controllerTypeControl.QualifiedName), ConversionPhase.TypeRefinement, DependencyTargetUsage.SignatureOnly);
+            _typedefDependency = new ScheduledDependency(new QualifiedNameDependencyIdentifier(controllerTypeControl.QualifiedName), ConversionPhase.TypeRefinement, DependencyTargetUsage.Signature);
         }
 
         public override IEnumerable<FileDependency> Dependencies

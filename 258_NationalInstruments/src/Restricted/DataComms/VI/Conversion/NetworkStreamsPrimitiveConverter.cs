@@ -27,10 +27,10 @@ namespace NationalInstruments.Restricted.DataComms.VI.Conversion
         {
             // This list must stay in step with the map keys; the assert in the transform reports
             // an id missing from the map.
-            return obj.PrimitiveId == PrimitiveId.NetworkStreamCreateReader
-                || obj.PrimitiveId == PrimitiveId.NetworkStreamCreateWriter
-                || obj.PrimitiveId == PrimitiveId.NetworkStreamFlush
-                || obj.PrimitiveId == PrimitiveId.NetworkStreamDestroy;
+            return obj.PrimitiveId == PrimitiveId.CreateNetworkStreamReaderEndpoint
+                || obj.PrimitiveId == PrimitiveId.CreateNetworkStreamWriterEndpoint
+                || obj.PrimitiveId == PrimitiveId.FlushStream
+                || obj.PrimitiveId == PrimitiveId.DestroyStreamEndpoint;
         }
 
         protected override Task TransformOfTAsync(Primitive obj, BasicObjectConversionContext context)
@@ -51,10 +51,10 @@ namespace NationalInstruments.Restricted.DataComms.VI.Conversion
         {
             return new Dictionary<PrimitiveId, string>
             {
-                { PrimitiveId.NetworkStreamCreateReader, "NWStreamCreateReader" },
-                { PrimitiveId.NetworkStreamCreateWriter, "NWStreamCreateWriter" },
-                { PrimitiveId.NetworkStreamFlush, "NWStreamFlush" },
-                { PrimitiveId.NetworkStreamDestroy, "NWStreamDestroy" },
+                { PrimitiveId.CreateNetworkStreamReaderEndpoint, "NWStreamCreateReader" },
+                { PrimitiveId.CreateNetworkStreamWriterEndpoint, "NWStreamCreateWriter" },
+                { PrimitiveId.FlushStream, "NWStreamFlush" },
+                { PrimitiveId.DestroyStreamEndpoint, "NWStreamDestroy" },
             };
         }
     }

@@ -38,7 +38,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Conversion
          var found = _nodeIdToString.Value.TryGetValue((SharedVariableNode) obj.ResourceId, out var name);
          Log.Assert(1421170467, found, "Unsupported Node " + obj.ResourceId);
 
-         var node = context.VirtualInstrument.CreateNode<SourceModel.Node>(name, "http://www.ni.com/LabVIEW.DataComms");
+         var node = context.VirtualInstrument.CreateNode<NationalInstruments.SourceModel.Node>(name, "http://www.ni.com/LabVIEW.DataComms");
          var terminalCount = obj.Terminals.Count;
          context.VirtualInstrument.AddNode(node, obj.Bounds, obj.Label);
 
@@ -54,7 +54,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Conversion
             context.TerminalMapping.CreateTerminalMapping(obj.Terminals[i], node.Terminals.ElementAt(newNodeTermIndex));
          }
 
-         return Core.AsyncHelpers.CompletedTask;
+         return NationalInstruments.Core.AsyncHelpers.CompletedTask;
       }
 
       /// <summary>

@@ -27,9 +27,9 @@ namespace NationalInstruments.Restricted.DataComms.VI.Conversion
          Log.Assert(731667453, found, "Unsupported primitive " + obj.PrimitiveId);
 
          // The name is relative to the same DataComms namespace that the node converter uses.
-         var node = context.VirtualInstrument.CreateNode<SourceModel.Node>(name, "http://www.ni.com/LabVIEW.DataComms");
+         var node = context.VirtualInstrument.CreateNode<NationalInstruments.SourceModel.Node>(name, "http://www.ni.com/LabVIEW.DataComms");
          ClassicConversionHelpers.AddNode(context, obj, node);
-         return Core.AsyncHelpers.CompletedTask;
+         return NationalInstruments.Core.AsyncHelpers.CompletedTask;
       }
 
       // Converts the primitive's ResourceID (obj.PrimitiveId) to a name relative
@@ -38,8 +38,8 @@ namespace NationalInstruments.Restricted.DataComms.VI.Conversion
       {
          return new Dictionary<PrimitiveId, string>
          {
-            { PrimitiveId.SharedVariableDynamicClose, "SharedVariableDynamicClose" },
-            {PrimitiveId.SharedVariableDynamicSearchVariableContainer, "SharedVariableDynamicSearchVariableContainer"}
+            { PrimitiveId.CloseVariableConnection, "SharedVariableDynamicClose" },
+            {PrimitiveId.SearchVariableContainer, "SharedVariableDynamicSearchVariableContainer"}
          };
       }
 

@@ -17,7 +17,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Conversion
     {
         protected override bool ShouldTransformOfT(Primitive obj)
         {
-            if (obj.PrimitiveId == PrimId.Strings_StringToIpAddress)
+            if (obj.PrimitiveId == PrimitiveId.StringToIP)
             {
                 return true;
             }

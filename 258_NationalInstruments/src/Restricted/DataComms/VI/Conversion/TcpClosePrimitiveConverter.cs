@@ -10,6 +10,10 @@ using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
 using Node = NationalInstruments.SourceModel.Node;
+using Primitive = NationalInstruments.Conversion.Classic.Heap.Primitive;
+using FlatSequence = NationalInstruments.VI.SourceModel.FlatSequence;
+using FlatSequenceTunnel = NationalInstruments.VI.SourceModel.FlatSequenceTunnel;
+using Structure = NationalInstruments.SourceModel.Structure;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Conversion
 {
@@ -26,7 +30,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Conversion
         /// </summary>
         private static readonly Lazy<Dictionary<PrimitiveId, string>> _primitiveIdToNameMap = new Lazy<Dictionary<PrimitiveId, string>>(CreatePrimitiveIDToStringMap);
 
-        protected override bool ShouldTransformOfT(Primitive obj) => obj.PrimitiveId == PrimitiveId.TcpClose;
+        protected override bool ShouldTransformOfT(Primitive obj) => obj.PrimitiveId == PrimitiveId.TcpCloseConnection;
 
         protected override Task TransformOfTAsync(Primitive obj, BasicObjectConversionContext context)
         {
@@ -34,7 +38,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Conversion
             Log.Assert(2703064344u, mapExists, $"Primitive {obj.PrimitiveId} says it is supported, but is not in mapping");
             var node = context.VirtualInstrument.CreateNode<Node>(primitiveName, "http://www.ni.com/LabVIEW.DataComms");
 
-            if (obj.PrimitiveId == PrimitiveId.TcpClose)
+            if (obj.PrimitiveId == PrimitiveId.TcpCloseConnection)
             {
                 // A wire on terminal 1 selects the sequence-frame path. Terminal 1 is handled
                 // before terminal 4, so connectElement is set before the error input uses it.
@@ -91,7 +95,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Conversion
                                     //Existing connections won't be cut by conversion.
                                     //These connections will remained in place while the Instance must move on L2 block diagram.
                                     //Recreating the connection is the closest way to make-believe that the connection wasnt cut.
-                                    if ((obj.PrimitiveId == PrimitiveId.TcpClose && i == 4))
+                                    if ((obj.PrimitiveId == PrimitiveId.TcpCloseConnection && i == 4))
                                     {
                                         // Feeds terminal 1's wire into the error input as well.
                                         context.VirtualInstrument.WireTerminals(flatSequenceTunnel.InnerTerminals.First(), EnumerableHelper.ToEnumerable(connectElement));
@@ -130,7 +134,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Conversion
 
         private static Dictionary<PrimitiveId, string> CreatePrimitiveIDToStringMap() => new Dictionary<PrimitiveId, string>
         {
-            [PrimitiveId.TcpClose] = "TcpCloseConnection"
+            [PrimitiveId.TcpCloseConnection] = "TcpCloseConnection"
         };
     }
 

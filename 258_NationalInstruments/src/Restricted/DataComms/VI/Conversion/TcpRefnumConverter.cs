@@ -20,7 +20,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Conversion
         {
             // Every matching refnum becomes the TCP connection type, whatever the old refnum type
             // holds.
-            return Task.FromResult(new TypeConversionResult(TcpNetworkConnectionRefnum.Type));
+            return Task.FromResult(new TypeConversionResult(TcpNetworkConnectionRefnum));
         }
 
         public bool SupportsRefnumType(string className, string typeName)

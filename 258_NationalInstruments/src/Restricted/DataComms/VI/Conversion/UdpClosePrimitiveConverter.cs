@@ -10,6 +10,10 @@ using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
 using Node = NationalInstruments.SourceModel.Node;
+using Primitive = NationalInstruments.Conversion.Classic.Heap.Primitive;
+using FlatSequence = NationalInstruments.VI.SourceModel.FlatSequence;
+using FlatSequenceTunnel = NationalInstruments.VI.SourceModel.FlatSequenceTunnel;
+using Structure = NationalInstruments.SourceModel.Structure;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Conversion
 {
@@ -44,7 +48,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Conversion
                 dataInIndex = 4;
                 errorOutIndex = 3;
             }
-            else if (obj.PrimitiveId == PrimitiveId.TcpClose)
+            else if (obj.PrimitiveId == PrimitiveId.TcpCloseConnection)
             {
                 dataInIndex = 5;
                 errorOutIndex = 4;

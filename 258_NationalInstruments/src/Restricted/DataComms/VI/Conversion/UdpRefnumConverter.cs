@@ -20,7 +20,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Conversion
         {
             // Every matching refnum becomes the UDP connection type, whatever the old refnum type
             // holds.
-            return Task.FromResult(new TypeConversionResult(UdpNetworkConnectionRefnum.Type));
+            return Task.FromResult(new TypeConversionResult(UdpNetworkConnectionRefnum));
         }
 
         public bool SupportsRefnumType(string className, string typeName)
