@@ -29,7 +29,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
         {
             UniqueId = "NI.DAQmx.SystemDesigner.UnreserveDaqNetworkDevice",
             LabelTitle = AdvancedCommands.RemoveHardware.LabelTitle,
-            RequiredKeywords = ((IBindableService)AdvancedCommands.RemoveHardware).RequiredKeywords,
+            RequiredKeywords = AdvancedCommands.RemoveHardware.RequiredKeywords,
             LargeImageSource = AdvancedCommands.RemoveHardware.LargeImageSource,
             Weight = AdvancedCommands.RemoveHardware.Weight,
         };

@@ -25,6 +25,7 @@ using SystemBackEnd = NationalInstruments.SystemApi.SystemManagement.ISystemApiB
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
 {
+    using Task = System.Threading.Tasks.Task;
     /// <summary>
     /// CommandContentService for the PowerUpStatesPage.
     /// </summary>
@@ -325,7 +326,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
         private static async Task RefreshPowerUpStateDataWithProgressAsync(IProcess content, string progressMessage)
         {
             var task = RefreshPowerUpStateDataAsync(content);
-            var trackingInfo = new OperationTrackingInfo(content, task);
+            var trackingInfo = new OperationTrackingInfo(content, task, null);
             using (var progressInfo = new OperationProgressInfo(trackingInfo))
             {
                 progressInfo.ProgressCaption = LocalizedStrings.RetrievingSettings;

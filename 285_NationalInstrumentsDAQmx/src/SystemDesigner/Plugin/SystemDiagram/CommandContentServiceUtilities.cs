@@ -54,7 +54,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
         /// <param name="commandParameter">Possible ribbon bar parameter with <see cref="IProcess"/> content.</param>
         /// <param name="selection">The selection.</param>
         /// <returns>A single selected <see cref="IProcess"/> content item.</returns>
-        public static IProcess FindSingleSelectedContent(object commandParameter, IEnumerable<IViewModel> selection)
+        public static IProcess FindSingleSelectedContent(this object commandParameter, IEnumerable<IViewModel> selection)
         {
             // A process passed directly from the ribbon takes precedence over the current
             // selection.
@@ -76,7 +76,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
         /// <param name="original">The original dictionary.</param>
         /// <returns> Returns an inversed <see cref="IReadOnlyDictionary{TValue, TKey}"/>.</returns>
         public static IReadOnlyDictionary<TValue, TKey> Reverse<TKey, TValue>
-            (IReadOnlyDictionary<TKey, TValue> original)
+            (this IReadOnlyDictionary<TKey, TValue> original)
         {
             // Each value becomes a key, so the values must be unique. A repeated value makes
             // Dictionary.Add throw ArgumentException. For example, {a:1, b:1} fails on the second

@@ -8,6 +8,7 @@ using NationalInstruments.Core;
 using NationalInstruments.DAQmx.SystemDesigner.Controls;
 using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel;
 using NationalInstruments.DAQmx.SystemDesigner.SctWindow;
+using NationalInstruments.DAQmx.SysAPI.Internal;
 using NationalInstruments.DataManagement;
 using NationalInstruments.DataManagement.Resources;
 using NationalInstruments.Design;
@@ -21,9 +22,11 @@ using NationalInstruments.SystemApi.SystemManagement;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemManagement;
 using DAQmxSymbols = NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel.DAQmxSymbols;
+using TableCommon = NationalInstruments.DAQmx.SystemDesigner.Controls.TableCommon;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
 {
+    using Task = System.Threading.Tasks.Task;
     /// <summary>
     /// Defines the configuration pane commands for the power up states of a device.
     /// </summary>
@@ -104,16 +107,16 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
 
         private static readonly IReadOnlyDictionary<string, TableCommon.Units> OutputTypeStringToUnits = new Dictionary<string, TableCommon.Units>
         {
-            {LocalizedStrings.HighImpedance, TableCommon.Units.Unknown},
+            {LocalizedStrings.HighImpedance, TableCommon.Units.None},
             {LocalizedStrings.Voltage, TableCommon.Units.Volts},
-            {LocalizedStrings.Current, TableCommon.Units.Amperes}
+            {LocalizedStrings.Current, TableCommon.Units.Amps}
         };
 
         private static readonly IReadOnlyDictionary<StaticAoPowerUpStatesEnum, TableCommon.Units> OutputTypeEnumToUnits = new Dictionary<StaticAoPowerUpStatesEnum, TableCommon.Units>
         {
-           { StaticAoPowerUpStatesEnum.HighImpedance, TableCommon.Units.Unknown },
+           { StaticAoPowerUpStatesEnum.HighImpedance, TableCommon.Units.None },
            { StaticAoPowerUpStatesEnum.Voltage, TableCommon.Units.Volts },
-           { StaticAoPowerUpStatesEnum.Current, TableCommon.Units.Amperes }
+           { StaticAoPowerUpStatesEnum.Current, TableCommon.Units.Amps }
         };
 
         private static readonly IReadOnlyDictionary<DigitalPowerUpStatesEnum, string> DigitalPowerUpStateValueToString = new Dictionary<DigitalPowerUpStatesEnum, string>
@@ -225,7 +228,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
             IProcess content = CommandContentServiceUtilities.FindSingleSelectedContent(parameter.Parameter, selection);
             // The refresh has to finish before CreateDigitalPowerUpStateProperties runs, or the
             // window would show values cached before the last device read.
-            await OperationProgressUtilities.ShowSpinningProgressAsync(new OperationProgressInfo(RefreshPowerUpStateDataAsync(content))
+            await OperationProgressUtilities.ShowSpinningProgressAsync(new OperationProgressInfo(new OperationTrackingInfo(content, RefreshPowerUpStateDataAsync(content), null))
             {
                 ProgressCaption = LocalizedStrings.RetrievingSettings,
                 ProgressMessage = LocalizedStrings.RetrievingDigitalChannelStatesConfiguration
@@ -263,7 +266,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
         private static async Task StaticAoPowerUpStatesChannelSettingsExecuteAsync(ICommandParameter parameter, IEnumerable<IViewModel> selection)
         {
             IProcess content = CommandContentServiceUtilities.FindSingleSelectedContent(parameter.Parameter, selection);
-            await OperationProgressUtilities.ShowSpinningProgressAsync(new OperationProgressInfo(RefreshPowerUpStateDataAsync(content))
+            await OperationProgressUtilities.ShowSpinningProgressAsync(new OperationProgressInfo(new OperationTrackingInfo(content, RefreshPowerUpStateDataAsync(content), null))
             {
                 ProgressCaption = LocalizedStrings.RetrievingSettings,
                 ProgressMessage = LocalizedStrings.RetrievingAnalogChannelStatesConfiguration
@@ -312,7 +315,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
         private static async Task PullUpPullDownExecuteAsync(ICommandParameter parameter, IEnumerable<IViewModel> selection)
         {
             IProcess content = CommandContentServiceUtilities.FindSingleSelectedContent(parameter.Parameter, selection);
-            await OperationProgressUtilities.ShowSpinningProgressAsync(new OperationProgressInfo(RefreshPowerUpStateDataAsync(content))
+            await OperationProgressUtilities.ShowSpinningProgressAsync(new OperationProgressInfo(new OperationTrackingInfo(content, RefreshPowerUpStateDataAsync(content), null))
             {
                 ProgressCaption = LocalizedStrings.RetrievingSettings,
                 ProgressMessage = LocalizedStrings.RetrievingPullUpPullDownStatesConfiguration
@@ -341,7 +344,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
         private static async Task DigitalPowerupStateLogicFamilyExecuteAsync(ICommandParameter parameter, IEnumerable<IViewModel> selection)
         {
             IProcess content = CommandContentServiceUtilities.FindSingleSelectedContent(parameter.Parameter, selection);
-            await OperationProgressUtilities.ShowSpinningProgressAsync(new OperationProgressInfo(RefreshPowerUpStateDataAsync(content))
+            await OperationProgressUtilities.ShowSpinningProgressAsync(new OperationProgressInfo(new OperationTrackingInfo(content, RefreshPowerUpStateDataAsync(content), null))
             {
                 ProgressCaption = LocalizedStrings.RetrievingSettings,
                 ProgressMessage = LocalizedStrings.RetrievingDigitalLogicLevelConfiguration
@@ -439,7 +442,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
                 // Both ranges are attached to the value, so the right limit applies when the user
                 // switches between voltage and current.
                 value.SetRange(new NationalInstruments.Controls.Range<double>(minVoltage, maxVoltage), TableCommon.Units.Volts);
-                value.SetRange(new NationalInstruments.Controls.Range<double>(minCurrent, maxCurrent), TableCommon.Units.Amperes);
+                value.SetRange(new NationalInstruments.Controls.Range<double>(minCurrent, maxCurrent), TableCommon.Units.Amps);
                 // High impedance has no output level, so the value cell is marked empty for it,
                 // matching AnalogPowerUpDataUpdateHandler.
                 value.HasValue = configuration.SelectedItem != LocalizedStrings.HighImpedance;

@@ -23,6 +23,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
     using NationalInstruments.SystemManagement;
     using DAQmxSymbols = SystemModel.DAQmxSymbols;
     using NationalInstruments.DAQmx.SystemDesigner.Controls;
+    using NationalInstruments.DAQmx.SysAPI.Internal;
     using SystemModel;
 
     #endregion
@@ -164,7 +165,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
             var contentList = GetAssociatedContent(singleSelectedContent);
 
             // Retrieve power data.
-            await OperationProgressUtilities.ShowSpinningProgressAsync(new OperationProgressInfo(RefreshPoweredSensorStateDataAsync(contentList))
+            await OperationProgressUtilities.ShowSpinningProgressAsync(new OperationProgressInfo(new OperationTrackingInfo(singleSelectedContent, RefreshPoweredSensorStateDataAsync(contentList), null))
             {
                 ProgressCaption = LocalizedStrings.RetrievingSettings,
                 ProgressMessage = LocalizedStrings.RetrievingPoweredSensorStatesConfiguration,
@@ -289,7 +290,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
                 foreach (var item in results.Where(r => r.ChannelName.Contains(deviceName)))
                 {
                     enabledStates.Add(StringToSensorPowerEnabledState[item.EnabledState.SelectedItem]);
-                    analogValues.Add(item.PhysicalValue.Value);
+                    analogValues.Add(item.Value.Value);
                     powerTypes.Add(StringToSensorPowerType[item.PowerType.SelectedItem]);
                 }
 
@@ -390,7 +391,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
 
         private static double[] GetPowerValues(IList<PoweredSensorState> poweredSensorStates)
         {
-            return poweredSensorStates.Select(item => item.PhysicalValue.Value).ToArray();
+            return poweredSensorStates.Select(item => item.Value.Value).ToArray();
         }
         #endregion
     }
