@@ -223,6 +223,42 @@ namespace NationalInstruments.VI.DfirBuilder
             }
         }
 
+        /// <summary>
+        /// Maps the terminals and types (as 381's copy of this builder does; 238's DSP diagram builder calls it).
+        /// This mapper function works for most nodes assuming model nodes are defined with all of their inputs first.
+        /// </summary>
+        /// <param name="modelNode">The model node.</param>
+        /// <param name="dfirNode">The DFIR node.</param>
+        protected void StandardMapTerminalsAndTypes(Connectable modelNode, Node dfirNode)
+        {
+            // The n-th DFIR input pairs with the n-th model input, and likewise for outputs.
+            int i = 0;
+            foreach (var dfirTerminal in dfirNode.InputTerminals)
+            {
+                MapTerminalAndType(modelNode.InputTerminals.ElementAt(i), dfirTerminal);
+                i++;
+            }
+
+            i = 0;
+            foreach (var dfirTerminal in dfirNode.OutputTerminals)
+            {
+                MapTerminalAndType(modelNode.OutputTerminals.ElementAt(i), dfirTerminal);
+                i++;
+            }
+        }
+
+        /// <summary>
+        /// Sets the numeric profiling attributes of the DFIR root from the definition's numeric profiling settings (as 381's copy
+        /// of this builder does; 238's DSP diagram builder calls it).
+        /// </summary>
+        protected static void SetNumericProfilingAttributes(NationalInstruments.MocCommon.SourceModel.FunctionDefinition definition, DfirRoot dfirRoot)
+        {
+            var dfirRootIncludeInNPAttribute = NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling.ExtensionsForNumericProfiling.GetIncludeInNumericProfilingAttribute(dfirRoot);
+            dfirRootIncludeInNPAttribute[dfirRoot] = NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling.NumericProfilingServiceExtensions.IsIncludedInNumericProfiling(definition);
+            var dfirRootNPDataSetIdAttribute = NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling.ExtensionsForNumericProfiling.GetNumericProfileDataSetIdAttribute(dfirRoot);
+            dfirRootNPDataSetIdAttribute[dfirRoot] = NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling.NumericProfilingServiceExtensions.GetNumericProfileDataSet(definition).Id;
+        }
+
         #region Implementation of IMapPluginNodeTerminalAssociators
         /// <inheritdoc />
         public void MapPluginNodeToTerminalAssociator(Node pluginNode, DecompositionTerminalAssociator associator)
