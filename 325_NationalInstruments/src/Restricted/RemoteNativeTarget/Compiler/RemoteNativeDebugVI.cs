@@ -390,7 +390,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
         protected override void DoSetCallerTempBreakpoint()
         {
             var caller = DoGetImmediateCaller();
-            var callerDebugger = caller != null ? DebugTarget.GetDebuggerForFunction(caller.CallStackFunction) as RemoteNativeDebugVI : null;
+            var callerDebugger = caller?.CallSiteRuntimeIdentifier != null ? DebugTarget.GetDebuggerForFunction(caller.CallStackFunction) as RemoteNativeDebugVI : null;
             callerDebugger?.SendNodeMode(callerDebugger._debugMaps.GetNodeAfterDebugIndex(caller.CallSiteRuntimeIdentifier), NodeDebugMode.TempBreakpoint, FlagStatus.Set);
         }
 
