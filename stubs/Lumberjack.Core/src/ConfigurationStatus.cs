@@ -1,5 +1,5 @@
-// Stand-in for the data-logging program's core (D21): the test session (the host exports it; it is absent here, so asking
-// the composition for it stops with the composition's own error) and what a part of the system is told as a test session
+// Stand-in for the data-logging program's core (D21): the test session (the host exports it; the stand-in's, stopped until
+// the host starts it) and what a part of the system is told as a test session
 // takes its configuration for logging and gives it back, written from the DAQmx provider's (371) calls and
 // implementations only, with the test session's go-between the observers register with (the host exports it too). Nothing in
 // this tree calls the observers: the test session would.
@@ -40,6 +40,13 @@ namespace NationalInstruments.Lumberjack.Core.Logging
     public interface ITestSession
     {
         TestSessionState State { get; }
+    }
+
+    /// <summary>The host's test session as the stand-in exports it: stopped until the host starts it.</summary>
+    [System.ComponentModel.Composition.Export(typeof(ITestSession))]
+    public sealed class TestSession : ITestSession
+    {
+        public TestSessionState State { get; set; }
     }
 
     /// <summary>Where the host's test session stands: none, loading its configuration, or holding one.</summary>
