@@ -19,7 +19,7 @@ namespace NationalInstruments.NativeTarget.VI.Tests
     /// </summary>
     public class RefToSessionDecompositionTests
     {
-        private sealed class TestTarget : ISemanticAnalysisTargetInfo
+        internal sealed class TestTarget : ISemanticAnalysisTargetInfo
         {
             public string TargetKind => "Test";
             public ValriTor GetDefaultNumericType(Terminal terminal, ValriTor defaultType) => defaultType;

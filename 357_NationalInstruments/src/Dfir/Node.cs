@@ -683,7 +683,8 @@ namespace NationalInstruments.Dfir
             {
                 ParentChangedUpdateDfirRoot(newParent.DfirRoot);
             }
-            foreach (var associated in AssociatedNodes.ToList())
+            // Associated nodes name each other (a feedback node's input and output): each one not moved yet follows.
+            foreach (var associated in AssociatedNodes.Where(node => !ReferenceEquals(node.ParentNode, newParent)).ToList())
             {
                 associated.ReparentNodeInto(newParent, reparentInfo);
             }

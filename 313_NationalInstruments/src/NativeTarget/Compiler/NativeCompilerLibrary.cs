@@ -585,7 +585,9 @@ namespace NationalInstruments.NativeTarget.Compiler
                 out int flags, out int pattern, out int ptabElementCount, out majorVersion, out minorVersion, out is64Bit);
             MgErrExtensions.ThrowIfError(r, "NCGGetConnectorPaneAndVersionInfoFromVIPath");
 
+            // A VI's connector pane is a free function, as DfirMethodType makes a VI's signature.
             var functionBuilder = SolvaNia.Factory.DefineFunction(System.IO.Path.GetFileNameWithoutExtension(viPath));
+            functionBuilder.IsStatic = true;
             using (var parameterCluster = new NativeDataType(parameterTdr, NativeExecutionLibrary.Instance))
             {
                 var visitor = new NativeDataTypeToValriTorVisitor();

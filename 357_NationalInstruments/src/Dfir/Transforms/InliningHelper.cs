@@ -273,8 +273,9 @@ namespace NationalInstruments.Dfir.Transforms
             MoveDataItems(decomposeDiagram, parentDiagram, reparentInfo);
             
             // Iterates backward because reparenting removes each node from decomposeDiagram.Nodes,
-            // which would shift later indices in a forward loop.
-            for (int i = decomposeDiagram.Nodes.Count - 1; i > -1; i--)
+            // which would shift later indices in a forward loop; a node's associated nodes (a feedback
+            // node's input and output) move with it, so the index is kept within the nodes left.
+            for (int i = decomposeDiagram.Nodes.Count - 1; i > -1; i = Math.Min(i, decomposeDiagram.Nodes.Count) - 1)
             {
                 decomposeDiagram.Nodes[i].ReparentNodeInto(nodesParentDiagram, reparentInfo);
             }
