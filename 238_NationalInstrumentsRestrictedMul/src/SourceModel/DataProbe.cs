@@ -62,7 +62,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// </summary>
         private Object _value;
 
-        private RadixBase _radix = RadixBase.Dec;
+        private RadixBase _radix = RadixBase.Decimal;
         private readonly TransactedProperty<UInt32> _historySize;
         private readonly TransactedProperty<DataProbeViewMode> _viewMode; // value is of DataProbeViewMode enum
         /// <summary>
@@ -258,7 +258,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
             obj => obj.Radix, // getter
             (obj, value) => obj.Radix = (RadixBase) value, // setter
             PropertySerializers.CreateEnumSerializer<RadixBase>(), // persister
-            RadixBase.Dec); // default value
+            RadixBase.Decimal); // default value
 
         /// <summary>
         /// State from the viewmodel as to whether the Data Probe is displaying a number or a graph
@@ -301,7 +301,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
                 (obj, value) => obj._axisRanges.Value = NationalInstruments.Restricted.MultirateDiagram.SourceModel.AxisRanges.FromString((String)value), // setter
                 PropertySerializers.StringSerializer, // persister
                 String.Empty);
-        private void ModelChanged(object sender, PropertyChangedEventArgs e)
+        private void ModelChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             if (e.PropertyName == SharedPropertyNames.FiringCountPropertyName)
             {

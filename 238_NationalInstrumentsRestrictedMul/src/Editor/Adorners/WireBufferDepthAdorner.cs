@@ -22,7 +22,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Adorners
             PropertyChangedEventManager.AddHandler(_viewModel, OnWireBufferDepthPropertyChanged, string.Empty);
         }
 
-        private void OnWireBufferDepthPropertyChanged(object sender, PropertyChangedEventArgs e)
+        private void OnWireBufferDepthPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             // Changes may be raised on another thread, so the redraw is sent to this adorner's
             // dispatcher.

@@ -140,7 +140,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Adorners
         /// </summary>
         /// <param name="sender">The object initiating the call.</param>
         /// <param name="args">Additional information about the event.</param>
-        protected void ViewModelPropertyChanged(object sender, PropertyChangedEventArgs args)
+        protected void ViewModelPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs args)
         {
             if (PropertyAffectsAdorner(args.PropertyName))
             {

@@ -57,7 +57,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Controls
             SetPreviewData(previewData);
         }
         
-        private void OnPreviewDataChanged(object sender, PropertyChangedEventArgs e)
+        private void OnPreviewDataChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             var previewData = sender as IMultipleFormatPlotData;
             // Only the PlotDataChanged notification changes the count, so only it triggers new

@@ -353,7 +353,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.ViewModel
             return (viewModel as DataInitializationContextViewModel)?.DataInitialization as MultirateSourceModel.DataInitialization;
         }
 
-        private void OnDataChanged(object sender, PropertyChangedEventArgs propertyChangedEventArgs)
+        private void OnDataChanged(object sender, System.ComponentModel.PropertyChangedEventArgs propertyChangedEventArgs)
         {
             OnDataChanged();
         }

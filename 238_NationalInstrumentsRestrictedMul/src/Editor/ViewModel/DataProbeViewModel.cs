@@ -269,7 +269,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.ViewModel
                 radixFormatter.RadixBase = DataProbe.Radix;
                 // A null Signed value is passed for decimal. Hexadecimal, octal and binary are
                 // always formatted as unsigned.
-                radixFormatter.Signed = DataProbe.Radix == RadixBase.Dec
+                radixFormatter.Signed = DataProbe.Radix == RadixBase.Decimal
                     ? default(bool?)
                     : false;
             }
