@@ -3,7 +3,6 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
     using System.ComponentModel.Composition;
     using NationalInstruments.DAQmx.SystemDesigner.Plugin.Resources;
     using NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel;
-    using NationalInstruments.Desktop.SystemDesign.Catalog;
     using NationalInstruments.MetaDiagram.SourceModel;
     using NationalInstruments.SourceModel;
     using NationalInstruments.SystemDiagram.Design;
