@@ -58,6 +58,9 @@ namespace NationalInstruments.SourceModel
         /// <summary>The name a change made behind the scenes while the program runs goes by (205's test panel's hidden
         /// scope and grouping envoy): <see cref="Ephemeral"/>.</summary>
         Runtime = Ephemeral,
+        /// <summary>The name the application's own update of a model goes by (258's global VI converter makes the tags of a
+        /// converted resource collection): <see cref="NonUser"/>.</summary>
+        ApplicationModelUpdate = NonUser,
         /// <summary>The name a change made as a document opens or closes goes by: <see cref="NonUser"/>.</summary>
         OpenOrClose = NonUser,
         /// <summary>The name a change the model makes to keep its own state consistent goes by (309's breakpoint

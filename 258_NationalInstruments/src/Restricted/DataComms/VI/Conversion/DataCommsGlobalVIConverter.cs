@@ -26,6 +26,7 @@ using NationalInstruments.SharedResourceCollections.SourceModel;
 using NationalInstruments.SharedResourceCollections.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.SystemModel.Envoys;
 using DocumentModelUtilities = NationalInstruments.SystemDiagram.SourceModel.DocumentModelUtilities;
 using SharedResourceCollection = NationalInstruments.SharedResourceCollections.SourceModel.SharedResourceCollection;
 using Symbols = NationalInstruments.SystemModel.Symbols;
@@ -175,7 +176,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Conversion
             object convertedDefaultData = await context.SanitizeDefaultValueAsync(frontPanelController, dataType);
 
             // If we are unable to convert a value to the valritor, we fall back to the dataType's default value.
-            if (!convertedDefaultData.IsValueForValriTor(dataType))
+            if (!DataServices.IsValueForValriTor(convertedDefaultData, dataType))
             {
                 // If the sanitized value does not fit the converted type, the type's own default
                 // is used, with arrays allocated.
