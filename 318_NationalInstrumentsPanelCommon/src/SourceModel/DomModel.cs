@@ -329,7 +329,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
         }
 
         /// <summary>
-        /// Deployed and source panel locations both map to "BROWSER"; an undefined enum value
+        /// Deployed and source panel locations (235's deployed web VI page too) map to "BROWSER"; an undefined enum value
         /// throws.
         /// </summary>
         private static string SerializeLocation(HtmlFrontPanelLocation location)
@@ -342,6 +342,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
                     return "IDE_RUN";
                 case HtmlFrontPanelLocation.DeployedRun:
                 case HtmlFrontPanelLocation.SourcePanel:
+                case HtmlFrontPanelLocation.Deploy:
                     return "BROWSER";
                 default:
                     throw new ArgumentOutOfRangeException("location", location, "Invalid HtmlFrontPanelLocation");
@@ -397,7 +398,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
             var headNode = HeadNode;
             // Scripts and links are inserted before the first head style, so generated styles come
             // after them; with no style the insert goes to the end of the head.
-            var firstStyle = headNode.SelectNodes("./style").FirstOrDefault();
+            var firstStyle = headNode.SelectNodes("./style")?.FirstOrDefault();
 
             // Run locations load the browser engine script ahead of the other resources.
             if (location == HtmlFrontPanelLocation.DeployedRun || location == HtmlFrontPanelLocation.IdeRun)

@@ -237,7 +237,8 @@ namespace NationalInstruments.Shell
             {
                 return null;
             }
-            var documentType = FindDocumentType(envoy.ModelDefinitionType);
+            // An envoy whose kind is overridden (a web VI is a VI of the HTML VI's kind) opens in its overriding kind's document.
+            var documentType = FindDocumentType(envoy.OverridingModelDefinitionType) ?? FindDocumentType(envoy.ModelDefinitionType);
             envoy = documentType?.SelectAlternateEnvoyForDocument(envoy) ?? envoy;
             var document = _documents.FirstOrDefault(d => d.Envoy == envoy);
             if (document == null)

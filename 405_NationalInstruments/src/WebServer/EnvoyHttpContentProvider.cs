@@ -152,8 +152,11 @@ namespace NationalInstruments.WebServer
                 provider = _providers.Values.SelectMany(providers => providers).FirstOrDefault(p =>
                     TrimExtension(new Uri(BaseAddress, p.RequestUri).AbsolutePath) == requestPath);
             }
-            var content = new ContentProviderResponse();
-            var response = provider?.CreateResponse(GetExtension(requestUri.AbsolutePath), content);
+            var extension = GetExtension(requestUri.AbsolutePath);
+            var content = new ContentProviderResponse { MimeType = MimeAssistant.GetMimeType(extension) };
+            var response = provider?.CreateResponse(extension, content);
+            // Found, of its extension's type, unless the response clears it on a miss (as the VI web server's responses do).
+            content.ContentFound = response != null;
             response?.Response();
             return content;
         }
