@@ -10,6 +10,9 @@ namespace NationalInstruments.Conversion.Classic.Heap
     /// <summary>
     /// These flags can be combined, so a value of 3 means anti-aliased and hidden.
     /// </summary>
+    /// <summary>No flag set (DigitalWaveformGraphInitializer tests for it).</summary>
+    Empty = 0,
+
     AntiAlias = 1,
     Hidden = 2,
   }

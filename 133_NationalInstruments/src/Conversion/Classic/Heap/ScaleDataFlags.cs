@@ -8,6 +8,9 @@ namespace NationalInstruments.Conversion.Classic.Heap
     public enum ScaleDataFlags : int
     {
         AutoScale = 1,
+        /// <summary>No flag set (DigitalWaveformGraphInitializer tests for it).</summary>
+        Empty = 0,
+
         AutoScaleLocked = 2,
         ExpandDigitalBuses = 4,
         AutoSizeDigitalTrace = 8,

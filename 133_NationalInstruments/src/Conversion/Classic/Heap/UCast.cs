@@ -39,11 +39,11 @@ namespace NationalInstruments.Conversion.Classic.Heap
                         case ValriTorKind.Extended:
                             context.AddNode(this, ToDoublePrecisionFloat.Create(ElementCreateInfo.ForNew));
                             break;
-                        case ValriTorKind.SingleComplex:
+                        case ValriTorKind.ComplexSingle:
                             context.AddNode(this, ToSinglePrecisionComplex.Create(ElementCreateInfo.ForNew));
                             break;
-                        case ValriTorKind.DoubleComplex:
-                        case ValriTorKind.ExtendedComplex:
+                        case ValriTorKind.ComplexDouble:
+                        case ValriTorKind.ComplexExtended:
                             context.AddNode(this, ToDoublePrecisionComplex.Create(ElementCreateInfo.ForNew));
                             break;
                         default:

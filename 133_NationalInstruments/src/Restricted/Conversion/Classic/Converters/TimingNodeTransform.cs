@@ -89,11 +89,11 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             // and U32 are accepted.
             StdNumeric millisecondsTimoutTerminal = ((NationalInstruments.Conversion.Classic.VI.VirtualInstrument)instanceVI).FrontPanel.FindDescendant<StdNumeric>();
             if (millisecondsTimoutTerminal.Type is CBPTypes.UInt32Type)
-                node.CounterSize = TimingCounterSize.U32;
+                node.CounterSize = TimingCounterSize.ThirtyTwoBit;
             else if (millisecondsTimoutTerminal.Type is CBPTypes.UInt16Type)
-                node.CounterSize = TimingCounterSize.U16;
+                node.CounterSize = TimingCounterSize.SixteenBit;
             else if (millisecondsTimoutTerminal.Type is CBPTypes.UInt8Type)
-                node.CounterSize = TimingCounterSize.U8;
+                node.CounterSize = TimingCounterSize.EightBit;
             else
                 return false;
             return true;
@@ -154,9 +154,9 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 
         private ValriTor GetDatatype(TimingOperation node)
         {
-            if (node.CounterSize == TimingCounterSize.U8)
+            if (node.CounterSize == TimingCounterSize.EightBit)
                 return SolvaNia.UInt8;
-            else if (node.CounterSize == TimingCounterSize.U16)
+            else if (node.CounterSize == TimingCounterSize.SixteenBit)
                 return SolvaNia.UInt16;
             // Any counter size other than U8 or U16 maps to U32.
             return SolvaNia.UInt32;// U32

@@ -176,6 +176,9 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
         /// Nested list with the properties for a given plot...
         /// </summary>
         PlotData,
+
+        /// <summary>Read by the graph heap parsers; its number is not in the tree (the next free value).</summary>
+        ClusterArray,
     }
 
     /// <summary>
@@ -320,6 +323,21 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
         // MB: PDATA_MBITS contains the keylist that describes the objects in the optional multibit plots
         // ;        (I32) MSB (I32) LSB (I32) Value-Flags
         // ;        ...more keylists for each multibit value
-        // ;        both the MSB and LSB are treated as I32 for historical reasons.
+        // ;        both the MSB and LSB are treated as I32 for historical reasons.,
+
+        /// <summary>Read by the graph heap parsers; its number is not in the tree (the next free value).</summary>
+        FixPtWordLength,
+
+        // Read by the graph heap parsers; their numbers are not in the tree (the next free values).
+        Color2,
+        Count,
+        FillStyles,
+        FixPtFractionDigits,
+        FixPtIntLength,
+        FixPtIsSigned,
+        FixPtStyle,
+        Flags2,
+        GTOIndex,
+        GTOIndex2,
     }
 }

@@ -53,7 +53,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
                 yield return SelectorInfoTag;
                 yield return SelectorInfoExpressionInfo;
                 // EndTag must be listed so that the end of the object counts as handled.
-                yield return EndTag;
+                yield return (int)TagName.End;
             }
         }
     }

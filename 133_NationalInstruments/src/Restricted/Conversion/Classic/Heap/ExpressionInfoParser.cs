@@ -51,7 +51,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
                 yield return ExpressionInfoExpInfo;
                 // EndTag is included so the object's end marker counts as handled, as in the other
                 // specific parsers.
-                yield return EndTag;
+                yield return (int)TagName.End;
             }
         }
     }

@@ -60,7 +60,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
                 yield return TreeElementLeft;
                 yield return TreeElementRight;
                 yield return TreeElementTokenIndex;
-                yield return EndOfLevel;
+                yield return (int)TagName.End;
             }
         }
     }

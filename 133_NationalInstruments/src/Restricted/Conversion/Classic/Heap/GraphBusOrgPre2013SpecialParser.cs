@@ -50,7 +50,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
                 yield return (int)DigitalBusOrgTags.ClusterArray;
                 yield return (int)DigitalBusOrgTags.IsBus;
                 yield return (int)DigitalBusOrgTags.PlotData;
-                yield return EndOfLevel;
+                yield return (int)TagName.End;
             }
         }
     }

@@ -161,7 +161,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
                 // This tag is reported as handled but has no case in ParseCommonProperties, so
                 // reaching it there throws.
                 yield return UnnamedCursorDataTag;
-                yield return EndOfLevel;
+                yield return (int)TagName.End;
             }
         }
 

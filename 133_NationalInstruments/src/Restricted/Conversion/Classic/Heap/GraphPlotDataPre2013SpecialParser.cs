@@ -37,7 +37,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
                     break;
                 case (int)PlotDataTags.Flags:
                     // Flags is read as one byte while Flags2 is a full Int32 passed to SetBits.
-                    value.Flags = (PlotFlags)parser.GetByte();
+                    value.PlotDataFlags = (PlotFlags)parser.GetByte();
                     break;
                 case (int)PlotDataTags.Interpolation:
                     value.Interpolation = (InterpolationMode)parser.GetByte();
@@ -125,7 +125,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
                 yield return (int)PlotDataTags.GTOIndex2;
                 // Tag 17 is consumed as handled without a parsing case.
                 yield return UnnamedPlotDataTag;
-                yield return (int)EndOfLevel;
+                yield return (int)TagName.End;
             }
         }
     }

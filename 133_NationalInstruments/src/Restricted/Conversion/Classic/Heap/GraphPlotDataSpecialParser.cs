@@ -80,7 +80,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
                 yield return (int)PlotDataTags.FixPtIsSigned;
                 yield return (int)PlotDataTags.FixPtFractionDigits;
                 yield return (int)PlotDataTags.FixPtStyle;
-                yield return (int)EndOfLevel;
+                yield return (int)TagName.End;
             }
         }
     }

@@ -29,7 +29,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
                     value.PartOrder = parser.GetInt16();
                     break;
                 case (int)ScaleDataTags.Flags:
-                    value.Flags = (ScaleDataFlags)parser.GetInt32();
+                    value.ScaleFlags = (ScaleDataFlags)parser.GetInt32();
                     break;
                 case (int)ScaleDataTags.GridMaxColor:
                     value.GridMaxColor = parser.GetColor();
@@ -74,7 +74,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
                 yield return (int)ScaleDataTags.ScaleRect;
                 yield return (int)ScaleDataTags.Port;
                 yield return (int)ScaleDataTags.ScaleFlavor;
-                yield return (int)EndOfLevel;
+                yield return (int)TagName.End;
             }
         }
 
