@@ -120,6 +120,15 @@ namespace NationalInstruments.VI.Design
         /// <summary>Gets all messages of the design panel's scripts, verbose logs too.</summary>
         public List<ScriptMessageData> DesignPanelJavaScriptMessages { get; } = new List<ScriptMessageData>();
 
+        /// <summary>Gets the editor's own design tool set, or null for the panel editors' default set.</summary>
+        protected virtual IDesignerToolViewModel DesignTool => null;
+
+        /// <inheritdoc />
+        protected override IDesignerToolViewModel CreateDefaultTool()
+        {
+            return DesignTool ?? base.CreateDefaultTool();
+        }
+
         /// <inheritdoc />
         protected override void Initialize()
         {

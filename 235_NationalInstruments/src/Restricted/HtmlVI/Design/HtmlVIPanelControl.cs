@@ -178,7 +178,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
             }
         }
 
-        private IDesignerToolViewModel DesignTool
+        protected override IDesignerToolViewModel DesignTool
         {
             get
             {
