@@ -1,15 +1,9 @@
 using NationalInstruments.SourceModel;
-using NationalInstruments.CodeGeneration.SourceModel;
 using NationalInstruments.SystemModel;
-using NationalInstruments.SystemDesigner;
 using NationalInstruments.SoftFrontPanel;
 using NationalInstruments.SoftFrontPanel.SystemModel;
-using NationalInstruments.Compatibility.SystemModel;
 using NationalInstruments.SystemManagement;
-using NationalInstruments.HardwareManagement;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.SystemManagement.SystemModel;
-using NationalInstruments.DeviceDriver.SystemModel;
 using System.Xml.Linq;
 
 namespace NationalInstruments.SelbeDor.SystemDesigner.SystemModel
@@ -20,7 +14,7 @@ namespace NationalInstruments.SelbeDor.SystemDesigner.SystemModel
     /// to PCIDefinitionCatalogItem.
     /// </summary>
     [ExportItemToCatalog(typeof(NIPCIe4065CatalogItem), AccessModifier = CatalogAccessModifier.Public)]
-    [WithHardwareIdentifierMetadata(ModuleBusKind.PCI, 0x1093, 0x72A4)]
+    [WithHardwareIdentifierMetadata(HardwareIdentifier.PciPxiBusType, 0x1093, 0x72A4)]
     [WithModuleMetadata(typeof(PCIDefinitionCatalogItem), 1, 0)]
     /// <summary>
     /// Exports NIPCIe4065 to the catalog
@@ -51,8 +45,8 @@ namespace NationalInstruments.SelbeDor.SystemDesigner.SystemModel
             builder.SetValue(root, SoftFrontPanelSymbols.SupportedSoftFrontPanels, new string[] { "NationalInstruments.InstrumentFramework.Dmm" });
             // Reset, self-test and self-calibration are all declared unsupported, so maintenance
             // actions that depend on these values have none to offer for this module.
-            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, DiscoveryResetModes.NoReset);
-            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, DiscoverySelfTestModes.NoTest);
+            builder.SetValue(root, DiscoverySymbols.SupportedResetModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceResetModes.None);
+            builder.SetValue(root, DiscoverySymbols.SupportedSelfTestModes, (int)NationalInstruments.SystemDiagram.Design.SupportedDeviceSelfTestModes.None);
             builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, false);
             
             // The single slot connector is of type "PCI" and refers to PCIDefinition in the system
