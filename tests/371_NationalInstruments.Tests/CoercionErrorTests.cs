@@ -28,14 +28,14 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Tests
     /// </summary>
     public class CoercionErrorTests
     {
-        private sealed class Report
+        internal sealed class Report
         {
             public Element Element;
             public string Message;
             public MessageSeverity Severity;
         }
 
-        private sealed class Context : IMessageContext
+        internal sealed class Context : IMessageContext
         {
             public readonly List<Report> Reports = new List<Report>();
 

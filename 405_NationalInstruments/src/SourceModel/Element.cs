@@ -819,6 +819,8 @@ namespace NationalInstruments.SourceModel
         /// <param name="info">How the element is created.</param>
         protected virtual void Initialize(IElementCreateInfo info)
         {
+            // The host the element is created with serves it until it joins a tree (its children are created with it).
+            _host = info?.Host ?? _host;
             Init(info);
         }
 
