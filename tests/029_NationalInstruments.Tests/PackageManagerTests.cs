@@ -38,7 +38,8 @@ namespace NationalInstruments.PackageManagement.Tests
             Directory.CreateDirectory(_directory);
             _host = CompositionHost.InitializeNew(new TypeCatalog(
                 typeof(CompositionHost), typeof(PoolActivityManager), typeof(PackageManagerCoreApiWrapper), typeof(VelleviaCoreSessionInitializer),
-                typeof(VelleviaPackageCache), typeof(PackageManagerWrapper), typeof(StoreApiWrapper), typeof(StoreApiConfiguration), typeof(PackageDeploymentOptionsFactory)));
+                typeof(VelleviaPackageCache), typeof(PackageManagerWrapper), typeof(StoreApiWrapper), typeof(StoreApiConfiguration), typeof(PackageDeploymentOptionsFactory),
+                typeof(StoreItemInstaller), typeof(RecordingPackageManagerGui)));
             // Each test has a machine of its own: the session keeps its installed packages and feeds in this file.
             _host.GetSharedExportedValue<IVelleviaCoreSessionInitializer>().ConfigurationFilePath = Path.Combine(_directory, "machine.state");
         }
@@ -230,6 +231,73 @@ namespace NationalInstruments.PackageManagement.Tests
             await Assert.ThrowsAsync<PackageManagerExecutionException>(() => Wrapper.PackPackageAsync(Path.Combine(_directory, "none"), output, CancellationToken.None));
             await Assert.ThrowsAsync<PackageManagerExecutionException>(
                 () => Wrapper.AddPackagesToFeedAsync(feed, new[] { Path.Combine(stage, "control", "control") }, CancellationToken.None));
+        }
+
+        [Fact]
+        public async Task StoreItemInstallRegistersItsFeedsForTheGuiAndRemovesTheNewOnesWhenNothingWasInstalled()
+        {
+            var kept = await MakeRegisteredFeedAsync("kept");
+            var added = Path.Combine(_directory, "added");
+            var item = new StoreQueryResults
+            {
+                VirtualProductPackageName = "app",
+                Feeds = new[] { new StoreItemFeed("kept", kept), new StoreItemFeed("added", added) }
+            };
+            var gui = (RecordingPackageManagerGui)_host.GetSharedExportedValue<IPackageManagerUserInterface>();
+            gui.FeedsWhileRunning = () => Wrapper.QueryFeedConfigurationsAsync(CancellationToken.None).Result.Select(f => f.Name).OrderBy(n => n).ToList();
+            var installer = _host.GetSharedExportedValue<StoreItemInstaller>();
+
+            await installer.InstallStoreItemAsync(item, CancellationToken.None);
+            Assert.Equal(new[] { "app" }, gui.Parameters.PackagesToInstall);
+            Assert.Equal(new[] { "added", "kept" }, gui.FeedsSeen);
+            Assert.Equal(new[] { "kept" }, (await Wrapper.QueryFeedConfigurationsAsync(CancellationToken.None)).Select(f => f.Name));
+
+            gui.PerformedAnyTransaction = true;
+            await installer.InstallStoreItemAsync(item, CancellationToken.None);
+            Assert.Equal(2, (await Wrapper.QueryFeedConfigurationsAsync(CancellationToken.None)).Count());
+        }
+
+        /// <summary>
+        /// The test's package manager GUI: records what it was asked to install and the feeds registered while it ran.
+        /// </summary>
+        [Export(typeof(IPackageManagerUserInterface))]
+        [PartCreationPolicy(CreationPolicy.Shared)]
+        public sealed class RecordingPackageManagerGui : IPackageManagerUserInterface
+        {
+            public bool PerformedAnyTransaction { get; set; }
+
+            public Func<List<string>> FeedsWhileRunning { get; set; }
+
+            public List<string> FeedsSeen { get; private set; }
+
+            public VelleviaGuiInputParameters Parameters { get; private set; }
+
+            public Task<PackageManagerExitedEventArgs> RunApplicationInCommandModeAsync(VelleviaGuiInputParameters inputParameters, CancellationToken cancellationToken)
+            {
+                Parameters = inputParameters;
+                FeedsSeen = FeedsWhileRunning();
+                return Task.FromResult(new PackageManagerExitedEventArgs(PerformedAnyTransaction));
+            }
+
+            public bool IsInstalled => true;
+
+            public PackageVersion InstalledVersion => throw new NotSupportedException();
+
+            public bool CanRunCommandModeApplication => true;
+
+            public bool CanShowInteractiveApplication() => throw new NotSupportedException();
+
+            public IntPtr FindRunningInteractiveApplicationWindow() => throw new NotSupportedException();
+
+            public System.Diagnostics.Process LaunchApplication(VelleviaGuiInputParameters inputParameters) => throw new NotSupportedException();
+
+            public Task InstallStoreItemAsync(StoreQueryResults storeQueryResults, StoreItemInstallErrorMessageProvider errorMessageProvider) => throw new NotSupportedException();
+
+            public Task InstallStoreItemAsync(StoreQueryResults storeQueryResults, CancellationToken cancellationToken) => throw new NotSupportedException();
+
+            public event EventHandler<PackageManagerStartedEventArgs> ApplicationStarted;
+
+            public event EventHandler<PackageManagerExitedEventArgs> ApplicationExited;
         }
 
         /// <summary>

@@ -145,6 +145,32 @@ namespace NationalInstruments.PackageManagement
         }
 
         /// <summary>
+        /// Registers a feed unless a feed of that name is registered already (names compare as the engine compares them).
+        /// </summary>
+        /// <returns>True when this call registered the feed.</returns>
+        public async Task<bool> RegisterFeedIfNeededAsync(string feedUri, string feedName)
+        {
+            ThrowIfDisposed();
+            var feeds = await _coreApiWrapper.QueryFeedConfigurationsAsync(CancellationToken.None).ConfigureAwait(false);
+            if (feeds.Any(feed => string.Equals(feed.Name, feedName, StringComparison.OrdinalIgnoreCase)))
+            {
+                return false;
+            }
+
+            await _coreApiWrapper.RegisterFeedAsync(feedUri, feedName).ConfigureAwait(false);
+            return true;
+        }
+
+        /// <summary>
+        /// Removes the registered feed of the given name.
+        /// </summary>
+        public Task UnregisterFeedAsync(string feedName)
+        {
+            ThrowIfDisposed();
+            return _coreApiWrapper.UnregisterFeedAsync(feedName);
+        }
+
+        /// <summary>
         /// Packs a staged package folder (its control files and data) into a package file in the destination folder.
         /// </summary>
         public Task PackPackageAsync(string packageStageDirectory, string destinationDirectory, CancellationToken cancellationToken)

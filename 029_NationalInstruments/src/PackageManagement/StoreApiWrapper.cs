@@ -11,7 +11,7 @@ using NationalInstruments.PackageManagement.Store;
 using NationalInstruments.PackageManagement.Store.Models;
 using NationalInstruments.Restricted.PackageManagement;
 using StoreItemFeed = NationalInstruments.Restricted.PackageManagement.StoreItemFeed;
-using StoreItemInstaller = NationalInstruments.PackageManagement.Store.Models.StoreItemInstaller;
+using StoreApiInstaller = NationalInstruments.PackageManagement.Store.Models.StoreItemInstaller;
 using StoreItemUpdate = NationalInstruments.PackageManagement.Store.Models.StoreItemUpdate;
 using StoreItemDownload = NationalInstruments.PackageManagement.Store.Models.StoreItemDownload;
 using StoreItemSuiteContent = NationalInstruments.PackageManagement.Store.Models.StoreItemSuiteContent;
@@ -329,11 +329,12 @@ namespace NationalInstruments.PackageManagement
                 StoreItemInstallState = state,
                 ReleaseNotes = packageUpdate.ReleaseNotes,
                 Feeds = GetStoreItemFeeds(packageDownload).Select(r => new StoreItemFeed(GetValidFeedName(r), r.Path)),
-                InstallerId = installer.Guid
+                InstallerId = installer.Guid,
+                VirtualProductPackageName = packageUpdate.PackageName
             };
         }
 
-        private IEnumerable<Package> GetStoreItemStubPackages(StoreItemInstaller installer, StoreItemUpdate update, StoreItem storeItem)
+        private IEnumerable<Package> GetStoreItemStubPackages(StoreApiInstaller installer, StoreItemUpdate update, StoreItem storeItem)
         {
             var suiteContents = installer.SuiteContents.ToSafeEnumerable();
             // Suite contents take priority over the update's single package name. If both are
@@ -360,7 +361,7 @@ namespace NationalInstruments.PackageManagement
             }
         }
 
-        private StoreItemInstaller GetInstallerFromUpdate(StoreItemDownload storeItemDownload, StoreItemUpdate storeItemUpdate)
+        private StoreApiInstaller GetInstallerFromUpdate(StoreItemDownload storeItemDownload, StoreItemUpdate storeItemUpdate)
         {
             return storeItemDownload.Installers.FirstOrDefault(i => i.Updates.Contains(storeItemUpdate));
         }

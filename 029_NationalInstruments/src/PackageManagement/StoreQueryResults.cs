@@ -25,6 +25,9 @@ namespace NationalInstruments.PackageManagement
 
         /// <summary>Gets or sets the installer's identifier.</summary>
         public string InstallerId { get; set; }
+
+        /// <summary>Gets or sets the name of the package that installs the item: the chosen update's package.</summary>
+        public string VirtualProductPackageName { get; set; }
     }
 
     /// <summary>
