@@ -15,12 +15,12 @@ namespace NationalInstruments.Restricted.CCode.Conversion
 {
     internal class ExprNodeToCNodeConverter : ToCNodeConverter
     {
-        private readonly ExprNode _node;
+        private readonly TextExpressionNode _node;
 
         public ExprNodeToCNodeConverter(BasicObjectConversionContext context, Node source, CCodeNode destination, int errorReferenceNumber)
             : base(context, source, destination, errorReferenceNumber)
         {
-            _node = source as ExprNode;
+            _node = source as TextExpressionNode;
             SourceNodeTypeName = ClassicNodeResources.ExpressionNode;
         }
         #region Overrides of ToCNodeConverter
@@ -37,7 +37,7 @@ namespace NationalInstruments.Restricted.CCode.Conversion
         protected override string GetCgNodeScript(Node node)
         {
             // The script is the node's label text. Any other node type yields an empty script.
-            return (node is ExprNode exprCNode) ? exprCNode.TextLabel.Text.Value : string.Empty;
+            return (node is TextExpressionNode exprCNode) ? exprCNode.TextLabel.Text.Value : string.Empty;
         }
 
         /// <inheritdoc />

@@ -12,7 +12,7 @@ namespace NationalInstruments.Restricted.CCode.Conversion
     /// Converts ExpressionNode objects to CNodes
     /// </summary>
     [Export(typeof(IBasicObjectConversionTransformer))]
-    public class ExpressionNodeTransformer : SingleTypeConversionTransformer<ExprNode>
+    public class ExpressionNodeTransformer : SingleTypeConversionTransformer<TextExpressionNode>
     {
         #region Private Property
         /// <summary>
@@ -25,14 +25,14 @@ namespace NationalInstruments.Restricted.CCode.Conversion
         #region Implementation
 
         /// <inheritdoc />
-        protected override bool ShouldTransformOfT(ExprNode obj)
+        protected override bool ShouldTransformOfT(TextExpressionNode obj)
         {
             // Nodes flagged for MathScript conversion are left to another transformer.
             return !obj.ConvertToMScriptNode;
         }
 
         /// <inheritdoc />
-        protected override async Task TransformOfTAsync(ExprNode obj, BasicObjectConversionContext context)
+        protected override async Task TransformOfTAsync(TextExpressionNode obj, BasicObjectConversionContext context)
         {
             // The C node is created and placed at the source's original bounds before conversion,
             // because the converter writes its script and variables into it.
@@ -48,7 +48,7 @@ namespace NationalInstruments.Restricted.CCode.Conversion
                 (int)(cCodeNode.Bounds.X + errorOutputTerminal.Hotspot.X + 5),
                 (int)(cCodeNode.Bounds.Top + errorOutputTerminal.Hotspot.Y - 35), 40, 40);
             var methodCall = await ClassicConversionHelpers.AddVIMethodCallToDiagramAsync(context, obj,
-                new Core.QualifiedName("NI", "G Core", "Error", "Legacy", "Clear Errors.gvi"));
+                new NationalInstruments.Core.QualifiedName("NI", "G Core", "Error", "Legacy", "Clear Errors.gvi"));
             // If no Clear Errors call was added, the error output stays unwired.
             if (methodCall != null)
             {
@@ -63,7 +63,7 @@ namespace NationalInstruments.Restricted.CCode.Conversion
         /// <param name="context">Conversion context.</param>
         /// <param name="source">Expression node.</param>
         /// <param name="destination">C node.</param>
-        public void ConvertToCNode(BasicObjectConversionContext context, ExprNode source, CCodeNode destination)
+        public void ConvertToCNode(BasicObjectConversionContext context, TextExpressionNode source, CCodeNode destination)
         {
             var converter = new ExprNodeToCNodeConverter(context, source, destination, ErrorReferenceNumber);
             // Blocks until conversion finishes. Only then is the counter read back for the next
@@ -73,7 +73,7 @@ namespace NationalInstruments.Restricted.CCode.Conversion
         }
 
         /// <inheritdoc />
-        protected override void SkippedOfT(ExprNode obj, BasicObjectConversionContext context,
+        protected override void SkippedOfT(TextExpressionNode obj, BasicObjectConversionContext context,
             TransformSkipReason reason)
         {
             throw new InvalidStateException(

@@ -48,7 +48,7 @@ namespace NationalInstruments.Restricted.CCode.Conversion
                 (int)(cCodeNode.Bounds.X + errorOutputTerminal.Hotspot.X + 5),
                 (int)(cCodeNode.Bounds.Top + errorOutputTerminal.Hotspot.Y - 35), 40, 40);
             var methodCall = await ClassicConversionHelpers.AddVIMethodCallToDiagramAsync(context, obj,
-                new Core.QualifiedName("NI", "G Core", "Error", "Legacy", "Clear Errors.gvi"));
+                new NationalInstruments.Core.QualifiedName("NI", "G Core", "Error", "Legacy", "Clear Errors.gvi"));
             // When the call cannot be added, the error output is left unconnected.
             if (methodCall != null)
             {

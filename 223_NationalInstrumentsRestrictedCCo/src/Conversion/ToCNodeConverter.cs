@@ -194,7 +194,7 @@ namespace NationalInstruments.Restricted.CCode.Conversion
                 return false;
             }
 
-            var parseResult = await builder.ParseAsync(new Compiler.CompileCancellationToken());
+            var parseResult = await builder.ParseAsync(new NationalInstruments.Compiler.CompileCancellationToken());
 
             foreach (string function in GetFunctions(parseResult))
             {
@@ -346,7 +346,7 @@ namespace NationalInstruments.Restricted.CCode.Conversion
                     _context.ErrorLog.LogMessage(ConversionMessageFactory.TypeOnNodeNotSupported(
                         typeConversionResult.FirstErrorString,
                         NationalInstruments.Conversion.Classic.Resources.ClassicNodeResources.CNode));
-                    convertedType = PFTypes.Object;
+                    convertedType = SolvaNia.Object;
                 }
 
                 // Indicator-only terminals become outputs; all others become inputs.

@@ -285,6 +285,22 @@ namespace NationalInstruments.Restricted.CCode.Design
                         GeneralDomainId + "_" + GeneralHelpId), this));
         }
 
+        /// <summary>
+        /// Whether the context menu's click (the parameter's <see cref="ContextMenuInfo"/>) hit this node's
+        /// C editor: its text area or its margin. The debugging commands are off there.
+        /// </summary>
+        internal bool IsMouseClickInsideEditor(object parameter)
+        {
+            var contextMenuInfo = parameter.QueryService<ContextMenuInfo>().FirstOrDefault();
+            if (contextMenuInfo == null || contextMenuInfo.ClickPosition == UIPosition.InvalidPosition)
+            {
+                return false;
+            }
+
+            var location = GetEditorLocationFromMousePosition(contextMenuInfo.ClickPosition);
+            return location != null && location.EditorArea != EditorArea.Border;
+        }
+
         private string CreateHelpId(IEditorLocation editorLocation)
         {
             string domainId = GeneralDomainId;

@@ -6,7 +6,8 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
     /// <summary>
     /// The C parser's result: the semantic analyzer of one parse, whose context, errors and ranges the
     /// text editor reads. The semantic ranges of user types, enum values, labels and macros carry
-    /// the C language's highlighting styles.
+    /// the C language's highlighting styles; variables, terminal variables, functions (which the
+    /// node converters read) and excluded code carry the text editor's default styles.
     /// </summary>
     internal sealed class ParseResult : IParseResult
     {
@@ -34,6 +35,11 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
                     AddRanges(ranges, CSemanticRangeType.EnumValue, HighlightingStyles.EnumValueTokenStyle);
                     AddRanges(ranges, CSemanticRangeType.Label, HighlightingStyles.LabelTokenStyle);
                     AddRanges(ranges, CSemanticRangeType.Macro, HighlightingStyles.MacroTokenStyle);
+                    var settings = DefaultTextStyleProvider.Instance;
+                    AddRanges(ranges, CSemanticRangeType.Variable, settings.VariableStyle);
+                    AddRanges(ranges, CSemanticRangeType.TerminalVariable, settings.TerminalVariableStyle);
+                    AddRanges(ranges, CSemanticRangeType.FunctionName, settings.FunctionStyle);
+                    AddRanges(ranges, CSemanticRangeType.Excluded, settings.ExcludedCodeStyle);
                     _semanticRanges = ranges;
                 }
                 return _semanticRanges;
