@@ -503,3 +503,15 @@ namespace NationalInstruments.Lumberjack.Core
         }
     }
 }
+
+namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
+{
+    /// <summary>
+    /// Marks a service that watches the processing-element model (the host lists them; here the service's own envoy service
+    /// factory creates it, as the DAQmx provider's do).
+    /// </summary>
+    [System.AttributeUsage(System.AttributeTargets.Class)]
+    public sealed class ExportProcessingElementModelObserverServiceAttribute : System.Attribute
+    {
+    }
+}

@@ -102,3 +102,15 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
         }
     }
 }
+
+namespace NationalInstruments.Hmi.Core.SystemReflection
+{
+    /// <summary>
+    /// What a provider tells the host's usage reports of a node it owns: the kind of measurement it takes (empty where it
+    /// takes none). Providers export it; the host asks each.
+    /// </summary>
+    public interface ICeipReflector
+    {
+        string GetMeasurementType(string nodeName);
+    }
+}

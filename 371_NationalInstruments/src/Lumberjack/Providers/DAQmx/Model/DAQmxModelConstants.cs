@@ -14,6 +14,9 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model
     {
         public const string XmlNamespace = DAQmxModelConstants.XmlNamespace;
         public const string NamespaceURI = DAQmxModelConstants.XmlNamespace;
+
+        // The type name of the host's channel-specification document definition (the services bind to its envoys).
+        public const string ChannelSpecificationDefinitionTypeName = "NationalInstruments.Lumberjack.Core.ChannelSpecification.ChannelSpecificationDefinition";
     }
 
     internal static class DAQmxConstants

@@ -16,7 +16,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Services
     /// <summary>
     /// Service factory that supplies an instance of the <see cref="LowpassFilterCutoffFrequencyUpdateAlertService"/> service.
     /// </summary>
-    [BindsToModelDefinitionType(Constants.ChannelSpecificationDefinitionTypeName)]
+    [BindsToModelDefinitionType(Model.Constants.ChannelSpecificationDefinitionTypeName)]
     [BindOnTargeted]
     [ExportEnvoyServiceFactory(typeof(LowpassFilterCutoffFrequencyUpdateAlertService))]
     public class LowpassFilterUpdatePopupServiceFactory : EnvoyServiceFactory

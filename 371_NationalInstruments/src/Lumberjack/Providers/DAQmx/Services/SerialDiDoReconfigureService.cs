@@ -12,7 +12,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Services
     /// <summary>
     /// Serial DIDO service factory. Simply supplies an instance of the <see cref="SerialDiDoReconfigureService"/> service using dependency injection.
     /// </summary>
-    [BindsToModelDefinitionType(Constants.ChannelSpecificationDefinitionTypeName)]
+    [BindsToModelDefinitionType(Model.Constants.ChannelSpecificationDefinitionTypeName)]
     [BindOnTargeted]
     [ExportEnvoyServiceFactory(typeof(SerialDiDoReconfigureService))]
     public class SerialDiDoReconfigureServiceFactory : EnvoyServiceFactory
