@@ -3,6 +3,7 @@ using System.ComponentModel.Composition.Hosting;
 using System.Linq;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
+using NationalInstruments.MetaDiagram.Design;
 using NationalInstruments.Fgen.SystemDesign.plugin.SystemModel;
 using NationalInstruments.Fgen.SystemDesign.SystemModel;
 using NationalInstruments.Restricted.SystemDiagram.SourceModel;
@@ -40,6 +41,13 @@ namespace NationalInstruments.Fgen.SystemDesign.Tests
             Assert.Equal("NI PXIe-5451", identifier.ModelName);
             Assert.Equal((int)SupportedDeviceResetModes.ReinitializeHardware, desktopModule.GetValue(DiscoverySymbols.SupportedResetModes));
             Assert.True(pxiModule.GetValue(DiscoverySymbols.SupportsSelfCalibration));
+
+            // The plug-in's service builder gives the DAQmx kinds their driver packages and the configuration pane's commands.
+            var content = (ISystemModelContent)pxiModule;
+            var packages = content.QueryService<RequiredSoftwareService>().Single().GetAssociatedPackages(content).Select(package => package.PackageName).ToList();
+            Assert.Contains("ni-fgen-runtime-daqmx-devices", packages);
+            Assert.Contains("ni-fgen-daqmx", packages);
+            Assert.Equal("FgenCommandContentService", ((ISystemModelContent)desktopModule).QueryService<CommandContentService>().Single().GetType().Name);
         }
 
         [Fact]
@@ -58,7 +66,7 @@ namespace NationalInstruments.Fgen.SystemDesign.Tests
             var host = CompositionHost.InitializeNew(new AggregateCatalog(
                 new TypeCatalog(LoadableTypes(typeof(SystemDesignDefinition).Assembly)),
                 // The plug-in's system diagram pieces (its push command's WPF image) stay out, as the other designers' tests take them.
-                new TypeCatalog(LoadableTypes(typeof(FgenPxiModuleKind).Assembly).Where(type => !(type.Namespace?.EndsWith(".SystemDiagram") ?? false))),
+                new TypeCatalog(LoadableTypes(typeof(FgenPxiModuleKind).Assembly).Where(type => !(type.Namespace?.EndsWith(".SystemDiagram") ?? false) || type.Name == "FgenServiceBuilder")),
                 new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Pxi.SystemModel.PxieChassisKind).Assembly)),
                 new TypeCatalog(LoadableTypes(typeof(NationalInstruments.Desktop.SystemModel.DesktopKind).Assembly)),
                 new TypeCatalog(typeof(CompositionHost))));

@@ -1,6 +1,6 @@
 using NationalInstruments.Core;
 using NationalInstruments.Fgen.SystemDesign.Resources;
-using NationalInstruments.Fgen.SystemDesign.SystemModel;
+using NationalInstruments.Fgen.SystemDesign.plugin.SystemModel;
 using NationalInstruments.Fgen.SystemDesign.SystemManagement;
 using NationalInstruments.MetaDiagram.Design;
 using NationalInstruments.Pxi.SystemModel;

@@ -37,18 +37,6 @@ namespace NationalInstruments.Fgen.SystemDesign.SystemModel
     }
 
     /// <summary>
-    /// Module kind for FGEN PXI Module supports onboard signal processing which is driven by a DAQmx device task.
-    /// </summary>
-    [global::NationalInstruments.SourceModel.ExportKind(typeof(FgenPxiModuleOnboardSignalProcessingKind))]
-    public class FgenPxiModuleOnboardSignalProcessingKind : FgenPxiModuleDAQmxKind
-    {
-        /// <summary>
-        /// The monikor for this kind.
-        /// </summary>
-        public static new readonly global::NationalInstruments.SourceModel.KindName Name = global::NationalInstruments.SourceModel.KindName.Get("Fgen.FgenPxiModuleOnboardSignalProcessingKind", "http://www.ni.com/Fgen.SystemDesign.plugin/SystemModel");
-    }
-
-    /// <summary>
     /// Module kind for FGEN Desktop Module uses driven by a DAQmx device task.
     /// </summary>
     [global::NationalInstruments.SourceModel.ExportKind(typeof(FgenDesktopModuleDAQmxKind))]

@@ -17,5 +17,10 @@ namespace NationalInstruments.Core
 		/// An operating system that is neither Windows or Mac.
 		/// </summary>
 		Linux = 1,
+
+		/// <summary>
+		/// The real-time Linux of a target (number not in the tree: the next free value).
+		/// </summary>
+		LinuxRealTime = 2,
 	}
 }
