@@ -521,6 +521,60 @@ namespace NationalInstruments.XNET.SystemDesigner.Plugin {
             }
         }
         
+        public static string InterfaceName {
+            get {
+                return ResourceManager.GetString("InterfaceName", resourceCulture);
+            }
+        }
+        
+        public static string AdapterName {
+            get {
+                return ResourceManager.GetString("AdapterName", resourceCulture);
+            }
+        }
+        
+        public static string AdapterDescription {
+            get {
+                return ResourceManager.GetString("AdapterDescription", resourceCulture);
+            }
+        }
+        
+        public static string MacAddress {
+            get {
+                return ResourceManager.GetString("MacAddress", resourceCulture);
+            }
+        }
+        
+        public static string IPAddress {
+            get {
+                return ResourceManager.GetString("IPAddress", resourceCulture);
+            }
+        }
+        
+        public static string LinkSpeed {
+            get {
+                return ResourceManager.GetString("LinkSpeed", resourceCulture);
+            }
+        }
+        
+        public static string LinkSpeedConfigured {
+            get {
+                return ResourceManager.GetString("LinkSpeedConfigured", resourceCulture);
+            }
+        }
+        
+        public static string PortMode {
+            get {
+                return ResourceManager.GetString("PortMode", resourceCulture);
+            }
+        }
+        
+        public static string PhyState {
+            get {
+                return ResourceManager.GetString("PhyState", resourceCulture);
+            }
+        }
+        
         public static string PortNumber {
             get {
                 return ResourceManager.GetString("PortNumber", resourceCulture);

@@ -1,5 +1,6 @@
 using System.Linq;
 using NationalInstruments.Core;
+using NationalInstruments.Design;
 using NationalInstruments.MetaDiagram.Design;
 using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.SourceModel;
@@ -71,6 +72,30 @@ namespace NationalInstruments.XNET.SystemDesigner.Tests
                 context.Verify(c => c.Add(command, It.IsAny<ICommandVisualFactory>()));
             }
             context.Verify(c => c.Remove(IdentityCommands.SerialNumber));
+        }
+
+        [Fact]
+        public void AnAutomotiveEthernetPortPaneShowsItsAdapterAndOffersNoEditingWithoutDiscoveredHardware()
+        {
+            var facade = AutomotiveEthernetModuleCatalogItemTests.CreateSystemModel();
+            IProcess module;
+            using (var transaction = facade.TransactionManager.BeginTransaction("Build", TransactionPurpose.User))
+            {
+                module = facade.Instantiate(JalmeTec8523CatalogItem.Name);
+                transaction.Commit();
+            }
+            var port = module.SelfAndDescendantContent.OfKind<AutomotiveEthernetConnectorKind>().First();
+            var context = new Mock<ICommandPresentationContext> { DefaultValue = DefaultValue.Mock };
+            var commands = typeof(XNETSymbols).Assembly.GetType("NationalInstruments.XNET.SystemDesigner.Plugin.SystemDiagram.Design.XNETCommands", true);
+
+            Assert.Contains("AutomotiveEthernetPortCommandContentService", port.QueryService<CommandContentService>().Select(s => s.GetType().Name));
+            CommandContentService.CreateConfigurationPaneCommandContent(context.Object, port);
+
+            foreach (var name in new[] { "AdapterName", "MacAddress", "IPAddress", "PortMode", "PhyState", "LinkSpeedConfigured" })
+            {
+                var command = (ICommandEx)commands.GetField(name).GetValue(null);
+                context.Verify(c => c.Add(command, StaticTextFactory.ForConfigurationPane));
+            }
         }
 
         [Fact]

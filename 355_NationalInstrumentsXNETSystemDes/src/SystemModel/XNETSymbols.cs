@@ -67,5 +67,55 @@ namespace NationalInstruments.XNET.SystemDesigner.Plugin.SystemModel
 				("XNET_EnetLinkSpeed", XmlNamespace).WithDefaultValue(XNET_EnetLinkSpeedEnum.LinkDown)
 				.WithSerializer(PropertySerializers.CreateEnumSerializer<XNET_EnetLinkSpeedEnum>())
 				.ToSymbol();
+
+		/// <summary>
+		/// The name of the network adapter of an Automotive Ethernet port.
+		/// </summary>
+		public static readonly DynamicPropertySymbol<string> XNET_EnetAdapterName =
+			DynamicPropertySymbol.CreateBuilder<string>
+				("XNET_EnetAdapterName", XmlNamespace).WithDefaultValue(string.Empty)
+				.WithSerializer(PropertySerializers.StringSerializer).ToSymbol();
+
+		/// <summary>
+		/// The description of the network adapter of an Automotive Ethernet port.
+		/// </summary>
+		public static readonly DynamicPropertySymbol<string> XNET_EnetAdapterDescription =
+			DynamicPropertySymbol.CreateBuilder<string>
+				("XNET_EnetAdapterDescription", XmlNamespace).WithDefaultValue(string.Empty)
+				.WithSerializer(PropertySerializers.StringSerializer).ToSymbol();
+
+		/// <summary>
+		/// The MAC address of an Automotive Ethernet port.
+		/// </summary>
+		public static readonly DynamicPropertySymbol<string> XNET_EnetMacAddress =
+			DynamicPropertySymbol.CreateBuilder<string>
+				("XNET_EnetMacAddress", XmlNamespace).WithDefaultValue(string.Empty)
+				.WithSerializer(PropertySerializers.StringSerializer).ToSymbol();
+
+		/// <summary>
+		/// The IP address of an Automotive Ethernet port.
+		/// </summary>
+		public static readonly DynamicPropertySymbol<string> XNET_EnetIPAddress =
+			DynamicPropertySymbol.CreateBuilder<string>
+				("XNET_EnetIPAddress", XmlNamespace).WithDefaultValue(string.Empty)
+				.WithSerializer(PropertySerializers.StringSerializer).ToSymbol();
+
+		/// <summary>
+		/// The mode of an Automotive Ethernet port (direct or TAP).
+		/// </summary>
+		public static readonly DynamicPropertySymbol<XNET_EnetPortModeEnum> XNET_EnetPortMode =
+			DynamicPropertySymbol.CreateBuilder<XNET_EnetPortModeEnum>
+				("XNET_EnetPortMode", XmlNamespace).WithDefaultValue(XNET_EnetPortModeEnum.Direct)
+				.WithSerializer(PropertySerializers.CreateEnumSerializer<XNET_EnetPortModeEnum>())
+				.ToSymbol();
+
+		/// <summary>
+		/// The PHY state of an Automotive Ethernet port (master or slave).
+		/// </summary>
+		public static readonly DynamicPropertySymbol<XNET_EnetPhyStateEnum> XNET_EnetPhyState =
+			DynamicPropertySymbol.CreateBuilder<XNET_EnetPhyStateEnum>
+				("XNET_EnetPhyState", XmlNamespace).WithDefaultValue(XNET_EnetPhyStateEnum.Slave)
+				.WithSerializer(PropertySerializers.CreateEnumSerializer<XNET_EnetPhyStateEnum>())
+				.ToSymbol();
 	}
 }

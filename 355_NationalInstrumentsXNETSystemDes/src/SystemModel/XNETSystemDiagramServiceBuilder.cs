@@ -38,6 +38,9 @@ namespace NationalInstruments.XNET.SystemDesigner.Plugin.SystemModel
             var portAliasDisplayService = new SystemDiagram.Design.XNETPortBaseHardwareAliasDisplayService();
             helper.RegisterService<HardwareAliasDisplayService, XNETDongleKind>(portAliasDisplayService);
             helper.RegisterService<HardwareAliasDisplayService, SubD9ConnectorKind>(portAliasDisplayService);
+            helper.RegisterService<CommandContentService, AutomotiveEthernetConnectorKind>(
+               new SystemDiagram.Design.AutomotiveEthernetPortCommandContentService());
+            helper.RegisterService<HardwareAliasDisplayService, AutomotiveEthernetConnectorKind>(portAliasDisplayService);
             // One handler instance is shared by the dongle and SubD9 connector kinds, so resource
             // changes for both go through the same object.
             var xnetHandler = new XNETSystemApiResourceChangeService();

@@ -58,6 +58,23 @@ namespace NationalInstruments.XNET.SystemDesigner.Plugin.SystemDiagram.Design
             }
         }
         #endregion
+
+        /// <summary>
+        /// Adds a choice command to the configuration pane: as a combo box where it may be edited,
+        /// else as static text that shows its current value.
+        /// </summary>
+        internal static void AddEnumCommandConditionally(ICommandPresentationContext context, ICommandEx command, bool editable)
+        {
+            context.Add(command, editable ? ChoiceComboBoxFactory.ForConfigurationPane : (ICommandVisualFactory)StaticTextFactory.ForConfigurationPane);
+        }
+
+        /// <summary>
+        /// Whether the module that owns the port takes more than one link speed (only the PXIe-8523's catalog item sets it).
+        /// </summary>
+        internal static bool PortSupportsMultipleLinkSpeeds(ISystemModelContent content)
+        {
+            return content?.Parent?.CheckValueIsTrue(XNETSymbols.XNET_EnetSupportsMultipleLinkSpeeds) ?? false;
+        }
         #endregion
 
     }
