@@ -343,7 +343,7 @@ namespace NationalInstruments.Composition
                 var atts = Attribute.GetCustomAttribute(asm, typeof(ParticipatesInCompositionAttribute)) as ParticipatesInCompositionAttribute;
                 if (atts != null)
                 {
-                    catalogs.Catalogs.Add(new AssemblyCatalog(asm));
+                    catalogs.Catalogs.Add(CompositionSet.CreateAssemblyCatalog(asm));
                 }
             }
             

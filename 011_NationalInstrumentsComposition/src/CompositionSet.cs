@@ -158,13 +158,13 @@ namespace NationalInstruments.Composition
                         if (attr.RootCatalog)
                         {
                             _rootAssemblies.Add(asm);
-                            var aggCatalog = new AssemblyCatalog(asm);
+                            var aggCatalog = CreateAssemblyCatalog(asm);
                             rootCatalog.Catalogs.Add(aggCatalog);
                         }
                         else
                         {
                             _leafAssemblies.Add(asm);
-                            var aggCatalog = new AssemblyCatalog(asm);
+                            var aggCatalog = CreateAssemblyCatalog(asm);
                             leafCatalog.Catalogs.Add(aggCatalog);
                         }
                     }
@@ -293,19 +293,8 @@ namespace NationalInstruments.Composition
             {
                 return null;
             }
-            ComposablePartCatalog catalog = new AssemblyCatalog(asm);
-            List<ComposablePartDefinition> parts;
-            try
-            {
-                parts = DiscoverParts(catalog);
-            }
-            catch (Exception e) when (e is ReflectionTypeLoadException || e is TypeLoadException || e is IOException)
-            {
-                // As with the deployment's assemblies, a type that cannot be loaded, or whose members need an
-                // assembly that is not there, does not stop the set from being built: the other parts are composed.
-                catalog = new TypeCatalog(((e as ReflectionTypeLoadException)?.Types ?? GetLoadableTypes(asm)).Where(type => type != null && IsPart(type)));
-                parts = DiscoverParts(catalog);
-            }
+            ComposablePartCatalog catalog = CreateAssemblyCatalog(asm);
+            List<ComposablePartDefinition> parts = DiscoverParts(catalog);
             var license = parts.Select(part => part.Metadata.TryGetValue("AssemblyLicense", out object value) ? value as string : null)
                 .FirstOrDefault(value => value != null);
             if (license != null && Filter.FilterCatalog(license) == FilterResult.Exclude)
@@ -343,6 +332,25 @@ namespace NationalInstruments.Composition
                 part.ImportDefinitions.ToList();
             }
             return parts;
+        }
+
+        /// <summary>
+        /// The catalog of an assembly's parts, for the deployment's assemblies and those added later: a type that cannot be loaded, or
+        /// whose members need an assembly (or a type of one) that is not there, does not stop the set from being built:
+        /// the other parts are composed.
+        /// </summary>
+        internal static ComposablePartCatalog CreateAssemblyCatalog(Assembly asm)
+        {
+            ComposablePartCatalog catalog = new AssemblyCatalog(asm);
+            try
+            {
+                DiscoverParts(catalog);
+                return catalog;
+            }
+            catch (Exception e) when (e is ReflectionTypeLoadException || e is TypeLoadException || e is IOException)
+            {
+                return new TypeCatalog(((e as ReflectionTypeLoadException)?.Types ?? GetLoadableTypes(asm)).Where(type => type != null && IsPart(type)));
+            }
         }
 
         private static IEnumerable<Type> GetLoadableTypes(Assembly asm)

@@ -66,7 +66,9 @@ namespace NationalInstruments.SelbeDor.SystemDesigner.Tests
                 transaction.Commit();
             }
 
-            var validator = daq.QueryService<IValidateNameService>().First();
+            // The hardware-name rule every hardware instance is registered with (a DAQ device's first validator is the
+            // DAQ plug-in's alias validation, which leaves its names to the error detector).
+            var validator = daq.QueryService<IValidateNameService>().OfType<CheckForInvalidCharactersService>().Single();
             Assert.True(validator.ValidateName("PCIe-6320_1", daq, out var message));
             Assert.Equal(string.Empty, message);
             Assert.False(validator.ValidateName("Dev:1", daq, out message));

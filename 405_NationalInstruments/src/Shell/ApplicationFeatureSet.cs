@@ -173,8 +173,12 @@ namespace NationalInstruments.Shell
         /// <summary>Gets the version of the application; that of the feature set's assembly unless overridden.</summary>
         public virtual string VersionString => GetType().Assembly.GetName().Version.ToString();
 
-        /// <summary>Gets the application's key bindings; its studio windows take them over.</summary>
-        public System.Windows.Input.InputBindingCollection InputBindings { get; } = new System.Windows.Input.InputBindingCollection();
+        /// <summary>Gets the application's key bindings; its studio windows take them over. Made on first use, so a
+        /// feature set without a user interface (the command-line host's) loads without the presentation assemblies.</summary>
+        public System.Windows.Input.InputBindingCollection InputBindings =>
+            (System.Windows.Input.InputBindingCollection)(_inputBindings ?? (_inputBindings = new System.Windows.Input.InputBindingCollection()));
+
+        private System.Collections.IList _inputBindings;
 
         /// <summary>Gets or sets the licence activation state recorded by the application's licence checks.</summary>
         public LicenseActivationStorage LicenseActivationStorage { get; set; } = new LicenseActivationStorage();
