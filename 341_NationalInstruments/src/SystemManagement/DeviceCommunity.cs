@@ -464,6 +464,11 @@ namespace NationalInstruments.SystemManagement
         ConnectionFailed = 2,
         ConnectionSucceeded = 3,
         /// <summary>
+        /// Named by 239's remote systems manager for a minion that fails its update check (number not in the tree: the
+        /// next free value).
+        /// </summary>
+        Aging = 4,
+        /// <summary>
         /// The names some callers give <see cref="NoConnectionAttempted"/>: the system is not connected (callers test
         /// for it beside <see cref="ConnectionFailed"/> to know whether to connect).
         /// </summary>

@@ -78,11 +78,11 @@ namespace NationalInstruments.Skyline.SystemManagement
                 // Initialized and Failed are final. A failed manager never retries. Callers
                 // arriving while Initializing share the same task.
                 if (InitializationState == RemoteSystemsManagerState.Initialized
-                    || InitializationState == RemoteSystemsManagerState.Failed)
+                    || InitializationState == RemoteSystemsManagerState.FailedOrDisposed)
                 {
                     return Task.FromResult(InitializationState);
                 }
-                else if (InitializationState == RemoteSystemsManagerState.NotInitialized)
+                else if (InitializationState == RemoteSystemsManagerState.Uninitialized)
                 {
                     InitializationState = RemoteSystemsManagerState.Initializing;
                     _initializationTask = InitializeSystemsManagerAsync();
@@ -98,9 +98,9 @@ namespace NationalInstruments.Skyline.SystemManagement
             lock (_lock)
             {
                 // A failed manager starts over only when the caller asks for it.
-                if (reinitializeIfFailed && InitializationState == RemoteSystemsManagerState.Failed)
+                if (reinitializeIfFailed && InitializationState == RemoteSystemsManagerState.FailedOrDisposed)
                 {
-                    InitializationState = RemoteSystemsManagerState.NotInitialized;
+                    InitializationState = RemoteSystemsManagerState.Uninitialized;
                 }
             }
             return InitializeIfNeededAsync();
@@ -174,7 +174,7 @@ namespace NationalInstruments.Skyline.SystemManagement
                 {
                     if (InitializationState != RemoteSystemsManagerState.Initialized)
                     {
-                        InitializationState = RemoteSystemsManagerState.Failed;
+                        InitializationState = RemoteSystemsManagerState.FailedOrDisposed;
                         CleanupSystemsManager();
                     }
                 }
@@ -220,7 +220,7 @@ namespace NationalInstruments.Skyline.SystemManagement
             // A connected system that is also discovered is shown with the discovered details,
             // keeping the registered side's registration and connection state. A system that is
             // not connected keeps its own details.
-            if (objectFound && remoteSystem.ConnectionState == RemoteSystemConnectionState.Connected
+            if (objectFound && remoteSystem.ConnectionState == RemoteSystemConnectionState.ConnectionSucceeded
                 && _discoveredSystems.TryGetValue(id, out SkylineRemoteSystem discoveredSystem))
             {
                 remoteSystem = new SkylineRemoteSystem(discoveredSystem, remoteSystem);
@@ -254,7 +254,7 @@ namespace NationalInstruments.Skyline.SystemManagement
             // Marking the manager Failed makes later InitializeIfNeededAsync calls return Failed
             // instead of starting again.
             CleanupSystemsManager();
-            InitializationState = RemoteSystemsManagerState.Failed;
+            InitializationState = RemoteSystemsManagerState.FailedOrDisposed;
         }
 
         private void CleanupSystemsManager()
@@ -477,7 +477,7 @@ namespace NationalInstruments.Skyline.SystemManagement
 
             try
             {
-                await _minionManager.UnregisterMinionAsync(persistentSystemId, deletePelsaLor: true);
+                await _minionManager.UnregisterMinionAsync(persistentSystemId, force: true);
 
                 lock (_lock)
                 {
@@ -600,7 +600,7 @@ namespace NationalInstruments.Skyline.SystemManagement
                                 newConnectionErrorMessage = LocalizedStrings.RegistrationError_UnsupportedSystem;
                             }
                         }
-                        else if (MinionConnectionChangedToState(minion, e.PropertiesUpdated, ConnectionState.Failed))
+                        else if (MinionConnectionChangedToState(minion, e.PropertiesUpdated, ConnectionState.ConnectedUpdateFailed))
                         {
                             newConnectionErrorMessage = LocalizedStrings.RegistrationError_UpdateFailed;
                         }
@@ -620,7 +620,7 @@ namespace NationalInstruments.Skyline.SystemManagement
                         // Failed settles a pending registration for it. It completes with the
                         // stored system when the minion still has the required data, otherwise it
                         // fails.
-                        if (MinionConnectionChangedToState(minion, e.PropertiesUpdated, ConnectionState.FailedRuntimeCheck, ConnectionState.Failed))
+                        if (MinionConnectionChangedToState(minion, e.PropertiesUpdated, ConnectionState.Unsupported, ConnectionState.ConnectedUpdateFailed))
                         {
                             if (MinionStateSupported(minion))
                             {
@@ -658,7 +658,7 @@ namespace NationalInstruments.Skyline.SystemManagement
 
             // True only when this event updated the connection information and the new state is
             // one of the given states.
-            return updatedProperties.Any(p => p == UpdatableMinionProperty.ConnectionInformation)
+            return updatedProperties.Any(p => p == UpdatableMinionProperty.ConnectionInfo)
                 && minion.ConnectionInformation != null
                 && states.Contains(minion.ConnectionInformation.State);
         }
@@ -821,7 +821,7 @@ namespace NationalInstruments.Skyline.SystemManagement
                 ConnectionState = RemoteSystemConnectionState.Disconnected;
                 // Systems built from discovery are never Registered. A non-empty master means
                 // registered elsewhere.
-                RegistrationState = string.IsNullOrEmpty(RegisteredMaster) ? RegistrationState.Unregistered : RegistrationState.RegisteredToOtherMaster;
+                RegistrationState = string.IsNullOrEmpty(RegisteredMaster) ? RegistrationState.NotRegistered : RegistrationState.RegisteredToOther;
             }
 
             public SkylineRemoteSystem(SkylineRemoteSystem discoveredSystem, SkylineRemoteSystem registeredSystem)
@@ -842,7 +842,7 @@ namespace NationalInstruments.Skyline.SystemManagement
                 RegistrationState = registeredSystem.RegistrationState;
                 // A connection state is carried over only for a Registered system. Any other
                 // registration state shows as Disconnected.
-                ConnectionState = RegistrationState != RegistrationState.Registered ?
+                ConnectionState = RegistrationState != RegistrationState.RegisteredToCurrentSystem ?
                     RemoteSystemConnectionState.Disconnected : registeredSystem.ConnectionState;
             }
 
@@ -884,7 +884,7 @@ namespace NationalInstruments.Skyline.SystemManagement
                     UserComment = (string)description;
                 }
 
-                RegistrationState = RegistrationState.Registered;
+                RegistrationState = RegistrationState.RegisteredToCurrentSystem;
                 ConnectionState = ConvertToRemoteSystemConnectionState(system.ConnectionInformation.State);
                 PersistentSystemId = system.Id;
                 LastUpdated = system.LastUpdatedTimeStamp;
@@ -894,17 +894,17 @@ namespace NationalInstruments.Skyline.SystemManagement
 
             private RemoteSystemConnectionState ConvertToRemoteSystemConnectionState(ConnectionState minionState)
             {
-                // ResultUknown is counted as connected. Unlisted states map to Disconnected.
+                // A pending update is counted as connected. Unlisted states map to Disconnected.
                 switch (minionState)
                 {
-                    case ConnectionState.Successful:
-                    case ConnectionState.ResultUknown:
-                        return RemoteSystemConnectionState.Connected;
-                    case ConnectionState.FailedRuntimeCheck:
+                    case SystemsManagement.ConnectionState.ConnectedUpdateSuccessful:
+                    case SystemsManagement.ConnectionState.ConnectedUpdatePending:
+                        return RemoteSystemConnectionState.ConnectionSucceeded;
+                    case SystemsManagement.ConnectionState.Unsupported:
                         return RemoteSystemConnectionState.Aging;
-                    case ConnectionState.Failed:
-                        return RemoteSystemConnectionState.Lost;
-                    case ConnectionState.Offline:
+                    case SystemsManagement.ConnectionState.ConnectedUpdateFailed:
+                        return RemoteSystemConnectionState.ConnectionFailed;
+                    case SystemsManagement.ConnectionState.Disconnected:
                         return RemoteSystemConnectionState.Offline;
                     default:
                         return RemoteSystemConnectionState.Disconnected;
@@ -982,7 +982,7 @@ namespace NationalInstruments.Skyline.SystemManagement
                 // appended, skipping duplicates.
                 List<IPAddress> ipAddressesList = IPAddresses?.ToList() ?? new List<IPAddress>();
                 var networkBags = bagsWithResourceUris.Where(
-                    x => x.Bag != null && x.Bag.HasService(ServiceType.Network));
+                    x => x.Bag != null && x.Bag.HasService(ServiceType.LocalNetInterface));
                 foreach (PropertyBagWithResourceUri network in networkBags)
                 {
                     // Address tags are consecutive from TcpIPv4Address0. With a count of 3, tags
