@@ -118,6 +118,18 @@ namespace NationalInstruments.X3.Localization {
             }
         }
         
+        public static string ActionOpenMultipleProgramsArgument1 {
+            get {
+                return ResourceManager.GetString("ActionOpenMultipleProgramsArgument1", resourceCulture);
+            }
+        }
+        
+        public static string ActionOpenWebsiteArgument1 {
+            get {
+                return ResourceManager.GetString("ActionOpenWebsiteArgument1", resourceCulture);
+            }
+        }
+        
         public static string ActionOpenMultipleProgramsWatermark {
             get {
                 return ResourceManager.GetString("ActionOpenMultipleProgramsWatermark", resourceCulture);

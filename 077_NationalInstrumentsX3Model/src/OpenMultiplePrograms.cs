@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel.Composition;
 using NationalInstruments.GuidedHelpFramework.Model;
@@ -12,6 +13,15 @@ namespace NationalInstruments.X3.Model
     [Export(typeof(IOnSlideChange))]
     public class OpenMultiplePrograms : JavaScriptCommand, IRichTextButton, IOnSlideChange
     {
+        /// <summary>
+        /// The command the activity API handles as "OpenPrograms", named by its context help title.
+        /// </summary>
+        public OpenMultiplePrograms()
+            : base(ContextHelp.ContentEditorActionPickerOpenMultiplePrograms_Title, ContextHelp.ContentEditorActionPickerOpenMultiplePrograms_Title, "OpenPrograms",
+                new List<string> { ActivityEditor.ActionOpenMultipleProgramsArgument1 }, "ContentEditorActionPickerOpenMultiplePrograms", new List<string> { ActivityEditor.ActionOpenMultipleProgramsWatermark })
+        {
+        }
+
         #region IRichTextButton members
 
         /// <summary>

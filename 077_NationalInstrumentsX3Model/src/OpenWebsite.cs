@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel.Composition;
 using NationalInstruments.GuidedHelpFramework.Model;
@@ -13,6 +14,15 @@ namespace NationalInstruments.X3.Model
     [Export(typeof(IOnSlideChange))]
     public class OpenWebsite : JavaScriptCommand, IRichTextButton, IOnSlideChange
     {
+        /// <summary>
+        /// The command the activity API handles as "OpenWebsite", named by its context help title.
+        /// </summary>
+        public OpenWebsite()
+            : base(ContextHelp.ContentEditorActionPickerOpenWebsite_Title, ContextHelp.ContentEditorActionPickerOpenWebsite_Title, "OpenWebsite",
+                new List<string> { ActivityEditor.ActionOpenWebsiteArgument1 }, "ContentEditorActionPickerOpenWebsite", null)
+        {
+        }
+
         #region IRichTextButton members
 
         /// <summary>
