@@ -233,9 +233,19 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
     }
 
     /// <summary>
+    /// A channel that consumes values (an output): the producer it is mapped to and the data types it takes.
+    /// </summary>
+    public interface IConsumerSubsystemChannel
+    {
+        string MappingFullName { get; }
+
+        List<SupportedDataType> SupportedDataTypes { get; }
+    }
+
+    /// <summary>
     /// A channel that consumes values (an output).
     /// </summary>
-    public abstract class ConsumerSubsystemChannel : SubsystemChannel
+    public abstract class ConsumerSubsystemChannel : SubsystemChannel, IConsumerSubsystemChannel
     {
         public const string MappingAliasName = "MappingAlias";
         public const string IsSetpointControlledName = "IsSetpointControlled";
