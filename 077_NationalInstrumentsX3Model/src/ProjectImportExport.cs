@@ -222,7 +222,8 @@ namespace NationalInstruments.X3.Model
                                     using (MemoryStream stream = new MemoryStream())
                                     {
                                         // Get the reference for the sourceFile
-                                        file.ReferencedFile.Save(stream);
+                                        byte[] savedFile = file.ReferencedFile.Save();
+                                        stream.Write(savedFile, 0, savedFile.Length);
 
                                         var path = GetEnvoyExportPath(file);
                                         zipFile.Add(new InMemoryStaticDataSource(stream.ToArray()),path);
@@ -260,7 +261,7 @@ namespace NationalInstruments.X3.Model
                                         // carries a Name attribute, it is stripped and the
                                         // rewritten document is exported in place of the stored
                                         // bytes.
-                                        if (System.IO.Path.GetExtension(externalEnvoyReference.Name.ToString()) == ProjectContainer.MotorBlobExtension)
+                                        if (System.IO.Path.GetExtension(externalEnvoyReference.Name.ToString()) == FileExtensions.MyBlockDefinition)
                                         {
                                             var xdoc = System.Xml.Linq.XDocument.Load(externalFileStream);
                                             // XDocument.Load has consumed the stream, so it is
@@ -357,7 +358,7 @@ namespace NationalInstruments.X3.Model
                         {
                             ".rgf",
                             ".rsf",
-                            ProjectContainer.MotorBlobExtension,
+                            FileExtensions.MyBlockDefinition,
                         };
             }
         }
@@ -446,10 +447,10 @@ namespace NationalInstruments.X3.Model
                     {
                         string targetPath;
                         // This is temporary while Blob uses block def names
-                        if (PathExtensionEquals(externalFilePath, ProjectContainer.MotorBlobExtension))
+                        if (PathExtensionEquals(externalFilePath, FileExtensions.MyBlockDefinition))
                         {
-                            // HACK: the ArbitraryFileHelper adds a ProjectContainer.BlockExtension at the end of the name when we call it here.
-                            // Because of this we check for duplicates without the ProjectContainer.BlockExtension.
+                            // HACK: the ArbitraryFileHelper adds a FileExtensions.MyBlockDefinition at the end of the name when we call it here.
+                            // Because of this we check for duplicates without the FileExtensions.MyBlockDefinition.
                             // How it should work is the blob should just have a program name.
                             var redirectedFileName = this.ProjectImportDependencyRedirector.GetRedirectedDependency(BlockCollectionModel.GetProgramNameFromBlockDefinitionName(externalFilePath));
                             targetPath = BlockCollectionModel.GetBlockDefinitionNameFromProgramName(redirectedFileName);
@@ -594,7 +595,7 @@ namespace NationalInstruments.X3.Model
                         var result = parser.Parse();
                         // Settings that fail to parse are logged and skipped; the program stays
                         // imported without them.
-                        if (!result.HasErrors)
+                        if (!result.Messages.Any(m => m.Severity == MessageSeverity.Error))
                         {
                             using (var transaction = this.DocumentManager.ActiveProject.TransactionManager.BeginTransaction("Import", default(TransactionPurpose)))
                             {
