@@ -17,6 +17,12 @@ namespace NationalInstruments
             }
         }
 
+        /// <summary>Throws when <paramref name="condition"/>, evaluated now, is false.</summary>
+        public static void Verify(Func<bool> condition, Func<string, Exception> exception, string message)
+        {
+            Verify(condition(), exception, message);
+        }
+
         public static void Verify<T>(T value, bool condition, Func<string, Exception> exception, string message)
         {
             Verify(condition, exception, message);

@@ -26,5 +26,7 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
         internal static string Error_UnpairedSingleQuote => ResourceManager.GetString("Error_UnpairedSingleQuote", Culture);
 
         internal static string Error_UnsupportedConsumerDataType => ResourceManager.GetString("Error_UnsupportedConsumerDataType", Culture);
+
+        internal static string Resampler_DriftSolution => ResourceManager.GetString("Resampler_DriftSolution", Culture);
     }
 }

@@ -47,7 +47,7 @@ namespace NationalInstruments.ConfigurationUI.FormulaAnalyzer
         /// Helper method that will determine the error type from the error code.
         /// </summary>
         /// <param name="errorCode">Code of error.</param>
-        public static ErrorKind GetErrorKind(int errorCode)
+        public static ErrorKind GetErrorKind(this int errorCode)
         {
             if (errorCode == 0)
             {

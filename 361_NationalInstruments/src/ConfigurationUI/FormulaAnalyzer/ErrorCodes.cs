@@ -139,7 +139,11 @@ namespace NationalInstruments.ConfigurationUI.FormulaAnalyzer
         /// <summary>
         /// Warning.
         /// </summary>
-        Warning
+        Warning,
+        /// <summary>
+        /// An error of a processing element about a channel the formula names (number not in the tree).
+        /// </summary>
+        PESemantic
     }
 
     /// <summary>
@@ -174,7 +178,11 @@ namespace NationalInstruments.ConfigurationUI.FormulaAnalyzer
         /// <summary>
         /// Actual (source) type.
         /// </summary>
-        ActualType
+        ActualType,
+        /// <summary>
+        /// Public name of the channel an error is about (number not in the tree).
+        /// </summary>
+        Name
     }
 
     /// <summary>
