@@ -24,6 +24,17 @@ namespace NationalInstruments.Hmi.Core.SystemReflection
     }
 
     /// <summary>
+    /// An object told, inside the rename's transaction, when a user alias it refers to is renamed.
+    /// </summary>
+    public interface ITransactedRenameSubscriber
+    {
+        /// <summary>The aliases this subscriber refers to.</summary>
+        IList<string> GetWatchedAliases();
+
+        void AliasRenamed(string oldUserAlias, string newUserAlias);
+    }
+
+    /// <summary>
     /// Hands a user alias rename to each subscriber that watches the old alias (or every rename).
     /// </summary>
     public sealed class RenameHelper
