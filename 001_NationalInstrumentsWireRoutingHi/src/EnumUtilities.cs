@@ -29,7 +29,14 @@ namespace NationalInstruments.WireRouting.HighTowerRouting
 
         DestinationHorizontal,
 
-        DestinationVertical
+        DestinationVertical,
+
+        /// <summary>
+        /// The east and west sides of a box, named by X3's routing algorithm (077) (numbers not in the tree: next free values).
+        /// </summary>
+        EastBox,
+
+        WestBox
     }
 
     [SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRT007:InternalTypesAreInInternalNamespace", Justification = "TODO")]

@@ -336,7 +336,7 @@ namespace NationalInstruments.X3.Model.Behavior
         /// <param name="deltaX"></param>
         private static void GrowOrShrinkStructure(StructureBoundaryWalkingResult structureBoundaryWalkingResult, double deltaX)
         {
-            Structure structure = structureBoundaryWalkingResult.StructureBoundaryNode.StructureBuiltInHelperForStructureSpecialNode.Structure;
+            Structure structure = (Structure)structureBoundaryWalkingResult.StructureBoundaryNode.StructureBuiltInHelperForStructureSpecialNode.Structure;
             WireableTerminal nodeSequenceTerminal = X3WireHelper.GetNodeSequenceTerminal(structure, Direction.Output);
             Wire wire = X3WireHelper.GetWireIfConnected(nodeSequenceTerminal);
             // Records whether the structure's outgoing sequence wire is snapped before anything
@@ -377,7 +377,7 @@ namespace NationalInstruments.X3.Model.Behavior
             {
                 if (structureBoundaryWalkingResult.HitSnappedStructureBoundary)
                 {
-                    Structure structure = structureBoundaryWalkingResult.StructureBoundaryNode.StructureBuiltInHelperForStructureSpecialNode.Structure;
+                    Structure structure = (Structure)structureBoundaryWalkingResult.StructureBoundaryNode.StructureBuiltInHelperForStructureSpecialNode.Structure;
                     double requiredDiagramWidth = ComputeRequiredDiagramWidth(structure);
                     double currentDiagramWidth = structureBoundaryWalkingResult.StructureBoundaryNode.TerminalDiagram.Width;
                     // When shrinking, the step is the larger (less negative) of the requested move
@@ -399,7 +399,7 @@ namespace NationalInstruments.X3.Model.Behavior
                 }
                 else
                 {
-                    Structure structure = structureBoundaryWalkingResult.StructureBoundaryNode.StructureBuiltInHelperForStructureSpecialNode.Structure;
+                    Structure structure = (Structure)structureBoundaryWalkingResult.StructureBoundaryNode.StructureBuiltInHelperForStructureSpecialNode.Structure;
                     double requiredDiagramWidth = ComputeRequiredDiagramWidth(structure);
                     double currentDiagramWidth = structureBoundaryWalkingResult.StructureBoundaryNode.TerminalDiagram.Width;
                     // When growing without a snapped boundary, grow only as far as the contents
@@ -547,7 +547,7 @@ namespace NationalInstruments.X3.Model.Behavior
                 }
                 
                 // If this node links a pair of structures, continue the walk at its paired node
-                if (node.Kind == NodeKind.StructurePairingNode)
+                if (node.Node is PairedConfigurableMethodCall || node.Node is ConfigurableCaseStructure)
                 {
                     // Rightward walks jump from the call to its structure, and leftward walks from
                     // the structure back to the call. The return means this node's own sequence

@@ -49,7 +49,7 @@ namespace NationalInstruments.X3.Model.Block
             SnapperWrapper wrapper = new SnapperWrapper(wireable);
 
             // If the wireable has no output sequence terminal, stop here
-            if (wrapper.GetNodeSequenceTerminal(Direction.Output) == null)
+            if (X3WireHelper.GetNodeSequenceTerminal(wrapper, Direction.Output) == null)
             {
                 // Elements without an output sequence terminal end the chain, which is also what
                 // stops the recursion.
@@ -61,7 +61,7 @@ namespace NationalInstruments.X3.Model.Block
             using (IActiveTransaction transaction = diagram.TransactionManager.BeginTransaction("Retracting wire space on brick program import", TransactionPurpose.NonUser))
             {
                 // Retract the wire space
-                wrapper.RetractWireSpace();
+                X3BehaviorHelper.RetractWireSpace(wrapper);
                 transaction.Commit();
             }
 
@@ -83,12 +83,12 @@ namespace NationalInstruments.X3.Model.Block
             }
 
             // Handling all directly wired elements on the right
-            Wire wire = new SnapperWrapper(wireable).GetNodeSequenceTerminal(Direction.Output).GetWireIfConnected();
+            Wire wire = X3WireHelper.GetNodeSequenceTerminal(new SnapperWrapper(wireable), Direction.Output).GetWireIfConnected();
             if (wire != null)
             {
                 // A sequence wire can fan out to several output terminals; each connected one
                 // leads to an element that is retracted in turn.
-                foreach (WireTerminal terminal in wire.GetWireSequenceTerminals(Direction.Output))
+                foreach (WireTerminal terminal in X3WireHelper.GetWireSequenceTerminals(wire, Direction.Output))
                 {
                     if (terminal.ConnectedTerminal != null)
                     {

@@ -113,7 +113,7 @@ namespace NationalInstruments.X3.Model.Wiring
                 // otherwise the side-based default stays.
                 if (startPoint.Y < endPoint.Y)
                 {
-                    direction = WireRouteDirections.Down | WireRouteDirections.Up;
+                    direction = WireRouteDirections.South | WireRouteDirections.North;
                     Options.PreferMiddlePath = true;
                     return direction;
                 }
@@ -123,7 +123,7 @@ namespace NationalInstruments.X3.Model.Wiring
                 // A side wire whose end lies left of its start may end horizontally either way.
                 if (startPoint.X > endPoint.X)
                 {
-                    direction = WireRouteDirections.Right | WireRouteDirections.Left;
+                    direction = WireRouteDirections.East | WireRouteDirections.West;
                     return direction;
                 }
             }
@@ -140,16 +140,16 @@ namespace NationalInstruments.X3.Model.Wiring
             switch (wireableTerminal.Side)
             {
                 case TerminalSide.Left:
-                    direction = WireRouteDirections.Down;
+                    direction = WireRouteDirections.South;
                     break;
                 case TerminalSide.Right:
-                    direction = WireRouteDirections.Up;
+                    direction = WireRouteDirections.North;
                     break;
                 case TerminalSide.Top:
-                    direction = WireRouteDirections.Right;
+                    direction = WireRouteDirections.East;
                     break;
                 case TerminalSide.Bottom:
-                    direction = WireRouteDirections.Left;
+                    direction = WireRouteDirections.West;
                     break;
             }
             return direction;
@@ -160,23 +160,23 @@ namespace NationalInstruments.X3.Model.Wiring
             WireRouteDirections oppositeDirection = WireRouteDirections.None;
             switch (startDirection)
             {
-                case WireRouteDirections.Right:
-                    oppositeDirection = WireRouteDirections.Left;
+                case WireRouteDirections.East:
+                    oppositeDirection = WireRouteDirections.West;
                     break;
-                case WireRouteDirections.Left:
-                    oppositeDirection = WireRouteDirections.Right;
+                case WireRouteDirections.West:
+                    oppositeDirection = WireRouteDirections.East;
                     break;
-                case WireRouteDirections.Down:
-                    oppositeDirection = WireRouteDirections.Up;
+                case WireRouteDirections.South:
+                    oppositeDirection = WireRouteDirections.North;
                     break;
-                case WireRouteDirections.Up:
-                    oppositeDirection = WireRouteDirections.Down;
+                case WireRouteDirections.North:
+                    oppositeDirection = WireRouteDirections.South;
                     break;
-                case (WireRouteDirections.Down | WireRouteDirections.Up):
-                    oppositeDirection = WireRouteDirections.Right | WireRouteDirections.Left;
+                case (WireRouteDirections.South | WireRouteDirections.North):
+                    oppositeDirection = WireRouteDirections.East | WireRouteDirections.West;
                     break;
-                case (WireRouteDirections.Right | WireRouteDirections.Left):
-                    oppositeDirection = WireRouteDirections.Down | WireRouteDirections.Up;
+                case (WireRouteDirections.East | WireRouteDirections.West):
+                    oppositeDirection = WireRouteDirections.South | WireRouteDirections.North;
                     break;
             }
             return oppositeDirection;

@@ -77,7 +77,7 @@ public class X3HighTowerRoutingAlgorithm : HightowerRoutingAlgorithm, IWireRouti
 
                // A point is only inserted when AdjustEscapePoint reports that it changed the
                // point.
-               escapePoint = AdjustEscapePoint(line, escapePoint, false, false, out escapePointAdjusted);
+               escapePoint = AdjustEscapePoint(line, escapePoint, false, false, ref escapePointAdjusted);
 
                if (escapePointAdjusted)
                {
@@ -86,7 +86,7 @@ public class X3HighTowerRoutingAlgorithm : HightowerRoutingAlgorithm, IWireRouti
                   if (AutoRouter.Purpose != WireRoutingPurpose.ComputeLayoutObstacle)
                   {
                      // add the adjusted escape point to the short list of escape points
-                     InsertInitialEscapePoint(escapePoint, goals, lineIndex, direction, seedPoint.Point, 0, penalty);
+                     InsertInitialEscapePoint(escapePoint, goals, lineIndex, direction, seedPoint.Point, 0, penalty, 0);
                   }
                }
             }
@@ -110,7 +110,7 @@ public class X3HighTowerRoutingAlgorithm : HightowerRoutingAlgorithm, IWireRouti
 
             // left site
             escapePoint.X -= 25.0;
-            escapePoint = AdjustEscapePoint(line, escapePoint, false, false, out escapePointAdjusted);
+            escapePoint = AdjustEscapePoint(line, escapePoint, false, false, ref escapePointAdjusted);
 
             if (escapePointAdjusted)
             {
@@ -123,7 +123,7 @@ public class X3HighTowerRoutingAlgorithm : HightowerRoutingAlgorithm, IWireRouti
 
             // right site
             escapePoint.X += 50.0;
-            escapePoint = AdjustEscapePoint(line, escapePoint, false, false, out escapePointAdjusted);
+            escapePoint = AdjustEscapePoint(line, escapePoint, false, false, ref escapePointAdjusted);
             
             if (escapePointAdjusted)
             {
@@ -202,12 +202,12 @@ public class X3HighTowerRoutingAlgorithm : HightowerRoutingAlgorithm, IWireRouti
       Rect rightWall = new Rect(bounds.Right, bounds.Top, structure.OuterBorderThickness.Right + structure.InnerBorderThickness, bounds.Height + 40);
       Rect bottomWall = new Rect(bounds.Left, bounds.Bottom, bounds.Width, structure.OuterBorderThickness.Bottom + structure.InnerBorderThickness + 40);
 
-      Obstacles.Insert(topWall, hc, vc, TunnelableWeight.NotTunnelable, false);
-      Obstacles.Insert(leftWall, hc, vc, TunnelableWeight.NotTunnelable, false);
-      Obstacles.Insert(rightWall, hc, vc, TunnelableWeight.NotTunnelable, false);
+      Obstacles.Insert(topWall, hc, vc, TunnelableWeight.Opaque, false);
+      Obstacles.Insert(leftWall, hc, vc, TunnelableWeight.Opaque, false);
+      Obstacles.Insert(rightWall, hc, vc, TunnelableWeight.Opaque, false);
       // The bottom wall is the only wall with zero cushion that wires can tunnel through. The
       // other three walls keep the block cushions and cannot be crossed.
-      Obstacles.Insert(bottomWall, 0, 0, TunnelableWeight.CanBeTunneled, false);
+      Obstacles.Insert(bottomWall, 0, 0, TunnelableWeight.Transparent, false);
 
       // The diagram bounds are computed from the extended bottom wall, so they include the extra
       // 40 units below the structure.
@@ -222,10 +222,10 @@ public class X3HighTowerRoutingAlgorithm : HightowerRoutingAlgorithm, IWireRouti
       Point newMainSeedPoint = mainSeedPoint;
 
       List<FaceList> faceList = new List<FaceList>();
-      faceList.Add(FaceList.WestList);
-      faceList.Add(FaceList.NorthList);
-      faceList.Add(FaceList.EastList);
-      faceList.Add(FaceList.SouthList);
+      faceList.Add(FaceList.Left);
+      faceList.Add(FaceList.Top);
+      faceList.Add(FaceList.Right);
+      faceList.Add(FaceList.Bottom);
 
       // The faces are tried in the order west, north, east, south. The first face that moves the
       // point wins, and later faces are never tried. If no face moves the point, the caller gets
@@ -274,7 +274,7 @@ public class X3HighTowerRoutingAlgorithm : HightowerRoutingAlgorithm, IWireRouti
          wireableTerminal = wireTerminal.ConnectedWireableTerminal;
       }
       
-      FaceList faceList = FaceList.WestList;
+      FaceList faceList = FaceList.Left;
       bool allowOverlappingInLowwSide = true;
 
       // If the terminal is neither kind, wireableTerminal stays null and reading Side throws. If
@@ -282,10 +282,10 @@ public class X3HighTowerRoutingAlgorithm : HightowerRoutingAlgorithm, IWireRouti
       // low-side overlap allowed.
       switch (wireableTerminal.Side)
       {
-         case TerminalSide.Left:      faceList = FaceList.WestList;  break;
-         case TerminalSide.Top:       faceList = FaceList.NorthList; allowOverlappingInLowwSide = false; break;
-         case TerminalSide.Right:     faceList = FaceList.EastList;  break;
-         case TerminalSide.Bottom:    faceList = FaceList.SouthList; allowOverlappingInLowwSide = false; break;
+         case TerminalSide.Left:      faceList = FaceList.Left;  break;
+         case TerminalSide.Top:       faceList = FaceList.Top; allowOverlappingInLowwSide = false; break;
+         case TerminalSide.Right:     faceList = FaceList.Right;  break;
+         case TerminalSide.Bottom:    faceList = FaceList.Bottom; allowOverlappingInLowwSide = false; break;
       }
 
       mainSeedPoint = this.Obstacles.AdjustPointIfOverlapWithObstacle (mainSeedPoint, faceList, allowOverlappingInLowwSide, true);

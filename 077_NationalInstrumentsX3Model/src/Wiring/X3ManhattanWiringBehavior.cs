@@ -145,7 +145,7 @@ namespace NationalInstruments.X3.Model.Wiring
         {
             // Branching is never enabled here, so a wire has no cycles to remove; this only warns
             // if branching is turned on.
-            X3Log.DebugLog.Assert(!this.SupportsSegmentBranching, "Warning: Branching from wire segments enabled. This is not the default X3 behavior. Cannot remove visual cycles in wires.");
+            DebugLog.Assert(!this.SupportsSegmentBranching, "Warning: Branching from wire segments enabled. This is not the default X3 behavior. Cannot remove visual cycles in wires.");
         }
 
         /// <summary>
@@ -185,7 +185,7 @@ namespace NationalInstruments.X3.Model.Wiring
         /// <remarks>We don't have branches in X3, so this is a no-op.</remarks>
         public override void RemoveCyclesForNewJoints(Wire wire, Stack<WireJoint> newJoints, WireDanglingEndHandling danglingEndHandling)
         {
-            X3Log.DebugLog.Assert(!this.SupportsSegmentBranching, "Warning: Branching from wire segments enabled. This is not the default X3 behavior. Cannot remove visual cycles in wires.");
+            DebugLog.Assert(!this.SupportsSegmentBranching, "Warning: Branching from wire segments enabled. This is not the default X3 behavior. Cannot remove visual cycles in wires.");
         }
 
         /// <summary>
@@ -236,7 +236,7 @@ namespace NationalInstruments.X3.Model.Wiring
             // if either are not WireableTerminal, we cannot be 100% sure that the WithEnd_F_StartWithStart_F_FlippedFalse case will occur, so just try it and see...
             var thisWt = thisWiringEnd as WireableTerminal;
             var thatWt = thatWiringStart as WireableTerminal;
-            X3Log.DebugLog.Assert(thatWiringStart is WireableTerminal, "Warning: Didn't realize we could start wiring on something besides WireableTerminal");
+            DebugLog.Assert(thatWiringStart is WireableTerminal, "Warning: Didn't realize we could start wiring on something besides WireableTerminal");
 
             // let's think about 4 primary cases... (if we were able to get this far, we either know that,
             //     the ends are a WireableTerminal or we don't know
@@ -286,11 +286,11 @@ namespace NationalInstruments.X3.Model.Wiring
                 else
                 {
                     // This should never be reached...  maybe when one of the objects is null.
-                    X3Log.DebugLog.Assert(false, " Direction flipped but unable to flip back?");
+                    DebugLog.Assert(false, " Direction flipped but unable to flip back?");
                 }
                 // Expects both flags set together; when only one side is a WireableTerminal, the
                 // swap still happens and this assert fires.
-                X3Log.DebugLog.Assert(thisWtIsOutput && thatWtIsInput, "Warning: Expected endIsWireableTerminalStart iff. startIsWireableTerminalEnd at this point");
+                DebugLog.Assert(thisWtIsOutput && thatWtIsInput, "Warning: Expected endIsWireableTerminalStart iff. startIsWireableTerminalEnd at this point");
             }
             return false;
         }
@@ -322,7 +322,7 @@ namespace NationalInstruments.X3.Model.Wiring
             WireableTerminal thatTerminal = thatWiringStart as WireableTerminal;
             if (thatTerminal == null)
             {
-                X3Log.DebugLog.Assert(false, " thatTerminal == null");
+                DebugLog.Assert(false, " thatTerminal == null");
                 return true;
             }
 
@@ -330,7 +330,7 @@ namespace NationalInstruments.X3.Model.Wiring
             Content thatContent = thatWiringStart as Content;
             if (thisContent == null || thatContent == null)
             {
-                X3Log.DebugLog.Assert(false, " Non-content wiring?");
+                DebugLog.Assert(false, " Non-content wiring?");
                 return true;
             }
 
@@ -358,7 +358,7 @@ namespace NationalInstruments.X3.Model.Wiring
             // First item of the chain built above is thatContent itself, so this is the start
             // terminal's owning element when that is a node.
             Content nodeOrDiagram = thatNodeDiagrams.First();
-            X3Log.DebugLog.Assert(nodeOrDiagram is SourceModel.Modeling.Node, "Warning: thatNodeDiagram should be a node.");
+            DebugLog.Assert(nodeOrDiagram is SourceModel.Modeling.Node, "Warning: thatNodeDiagram should be a node.");
             // exception: if after we check if the connection is the same, e.g, input and output wire
             // for the same case structure, we allow to connect it,
             // (e.g. event output to add ).
@@ -582,7 +582,7 @@ namespace NationalInstruments.X3.Model.Wiring
         {
             // Overlaps are never collapsed, whatever the caller asks, matching
             // AllowsCollapseOfOverlappingSegments.
-            return base.SimplifyWire(wire, jointsToPreserve, WireOverlapHandling.DoNotCollapseOverlaps, danglingEndClipping);
+            return base.SimplifyWire(wire, jointsToPreserve, WireOverlapHandling.None, danglingEndClipping);
         }
 
         public override StructureIntersection GetStructureIntersection(Structure structure, DiagramPoint start, DiagramPoint end)
@@ -598,14 +598,14 @@ namespace NationalInstruments.X3.Model.Wiring
                     // Start is outside: placing it at Bottom + 1 makes the segment run vertically
                     // up through the bottom edge.
                     start = new DiagramPoint(start.Diagram, end.TransformTo(start.Diagram).Point.X, structure.Bounds.Bottom + 1);
-                    return structure.GetIntersection(start, end, this);
+                    return base.GetStructureIntersection(structure, start, end);
                 }
                 else
                 {
                     // End is outside, so it is placed at Bottom - 1 at the start point's x
                     // instead.
                     end = new DiagramPoint(end.Diagram, start.TransformTo(end.Diagram).Point.X, structure.Bounds.Bottom - 1);
-                    return structure.GetIntersection(start, end, this);
+                    return base.GetStructureIntersection(structure, start, end);
                 }
             }
             return originalIntersection;

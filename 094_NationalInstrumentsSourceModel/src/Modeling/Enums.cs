@@ -263,6 +263,8 @@ namespace NationalInstruments.SourceModel.Modeling
 		Branching,
 		/// <summary>The user toggled the direction the route leaves in.</summary>
 		Toggling,
+		/// <summary>Named by X3's routing algorithm (077): the route only computes a layout obstacle (number not in the tree: next free value).</summary>
+		ComputeLayoutObstacle,
 	}
 
 	/// <summary>
@@ -372,6 +374,8 @@ namespace NationalInstruments.SourceModel.Modeling
 		/// <summary>
 		/// Auto Adjacency will always happen
 		/// </summary>
-		ForceShapingAlways
+		ForceShapingAlways,
+		/// <summary>Named by X3's wiring behavior (077): the wire made is not selected (number not in the tree: next free value).</summary>
+		DoNotSelectResultingWire
 	}
 }

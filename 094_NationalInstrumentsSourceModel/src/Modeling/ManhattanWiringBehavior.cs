@@ -15,6 +15,9 @@ namespace NationalInstruments.SourceModel.Modeling
     /// </summary>
     public class ManhattanWiringBehavior : IWiringBehavior
     {
+        /// <summary>Gets or sets whether a segment may split while a terminal end is dragged (X3's wiring behavior (077) turns it off).</summary>
+        public static bool AllowSegmentSplitDuringTerminalSheer { get; set; } = true;
+
         private IWireAutoRouter _router;
 
         /// <summary>Initializes a new instance with auto routing, tacking and the 7 x 7 wiring grid.</summary>
