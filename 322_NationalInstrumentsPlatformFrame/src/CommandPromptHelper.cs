@@ -228,7 +228,7 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
         /// <summary>
         /// Ctor.
         /// </summary>
-        protected DropAllNodesActivity() : base(ActivityResourceAffinities.UserInterface, AsyncTaskPriority.AboveNormal, "Drop All")
+        protected DropAllNodesActivity() : base(ActivityResourceAffinities.UIThread, AsyncTaskPriority.AboveNormal, "Drop All")
         {
         }
 

@@ -6,9 +6,9 @@ using NationalInstruments.Design;
 using System.Windows;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
-using NationalInstruments.WellaVanSupport;
 using NationalInstruments.PlatformFramework.Diagnostics;
 using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Shell;
 
 namespace NationalInstruments.PlatformFramework.Diagnostics
@@ -211,7 +211,7 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
 		}
 		public IEnumerable<Element> PlacePaletteEntry(PaletteElementLeaf entry, UIPosition position, bool isTopLeftPlacement)
 		{
-			((ViewModelBase)PlacementTool).View.UpdateLayout();
+			PlacementTool.View.UpdateLayout();
 			string entryId = entry.Target;
 			PlacementViewModel placeTool = PlacementTool;
 			PlacementToolState state = BeginManualPlacement(PlacementTool, new[] { entryId }, position, null, isTopLeftPlacement);
@@ -224,7 +224,7 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
 				// we are active in another tool.   Trigger it.
 				// The placed element will automatically get selected.
 				Element[] result = placeTool.Elements.ToArray();
-				ShapeBuilderTool sbt = ActiveDesigner.ActiveTool.Tool as ShapeBuilderTool;
+				ShapeBuilderTool sbt = (ActiveDesigner.ActiveTool as DesignerToolViewModel)?.Tool as ShapeBuilderTool;
 				if (sbt == null)
 				{
 					// With no shape builder active, the helper tool is finished directly with the

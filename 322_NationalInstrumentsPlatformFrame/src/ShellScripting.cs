@@ -14,9 +14,10 @@ using NationalInstruments.Core;
 using NationalInstruments.Core.Diagnostics;
 using NationalInstruments.Design;
 using NationalInstruments.Restricted.Core;
-using NationalInstruments.Ribbon;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Envoys;
+using DragDrop = NationalInstruments.Core.DragDrop;
 
 namespace NationalInstruments.PlatformFramework.Diagnostics
 {
@@ -748,7 +749,7 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
         private static Task<bool> PlayPaletteAsync(string method, string args, DocumentEditSite userInterface)
         {
             var palette = userInterface.Host.GetSharedExportedValue<PaletteController>();
-            var element = palette.GetPalette(userInterface.ActiveDocument.Envoy, userInterface.ActiveDocumentEditor.ViewModel.PaletteIdentifier)
+            var element = palette.GetPalette(userInterface.ActiveDocument.Envoy, userInterface.ActiveDocumentEditor.ViewModel.PaletteIdentifier, userInterface.ActiveDocument.Envoy.InheritedBindingKeywords)
                                  .GetPaletteElement(args) as PaletteElementLeaf;
 
             var docInfo = userInterface.ActiveDocumentEditor.EditorInfo;

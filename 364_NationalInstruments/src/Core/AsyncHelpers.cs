@@ -22,6 +22,13 @@ namespace NationalInstruments.Core
         /// </summary>
         public static Task<bool> TrueCompletedTask { get; } = Task.FromResult(true);
 
+        /// <summary>Gets a task that completes once a dispatcher has run its work queued at a priority (the scripting's
+        /// playback lets the editor update between actions).</summary>
+        public static Task YieldWithPriority(PlatformDispatcher dispatcher, PlatformDispatcherPriority priority)
+        {
+            return dispatcher.InvokeAsync(priority, PlatformDispatcher.AsyncOperationAlwaysValid, () => { }, CancellationToken.None);
+        }
+
         /// <summary>
         /// Gets a task that has already completed with false.
         /// </summary>

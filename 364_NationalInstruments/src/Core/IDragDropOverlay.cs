@@ -16,5 +16,17 @@ namespace NationalInstruments.Core
         /// Ends routing the mouse input of a drag.
         /// </summary>
         void EndRouting();
+
+        /// <summary>The pointer entered the overlay while dragging.</summary>
+        void OnMouseEnter(object sender, UIPosition mousePosition);
+
+        /// <summary>The pointer left the overlay while dragging.</summary>
+        void OnMouseLeave(object sender, UIPosition mousePosition);
+
+        /// <summary>The pointer moved over the overlay while dragging.</summary>
+        void PerformDragOver(object sender, UIPosition mousePosition);
+
+        /// <summary>The button was released over the overlay: the drop.</summary>
+        void OnMouseLeftButtonUp(object sender, UIPosition mousePosition);
     }
 }

@@ -59,6 +59,10 @@ namespace NationalInstruments.Core
         /// </summary>
         public static UIPosition MouseLeftButtonDownPosition { get; set; } = UIPosition.InvalidPosition;
 
+        /// <summary>Gets or sets the time, in milliseconds, a press is held before it counts as a drag (the scripting's
+        /// playback sets 0 while it replays a press, 150 after); the drag tests here go by distance only.</summary>
+        public static int DragTimeThreshold { get; set; } = 150;
+
         /// <summary>
         /// Gets whether the user started a drag: the left button is still down and the mouse has moved farther than
         /// the system drag distance from <see cref="MouseLeftButtonDownPosition"/>.

@@ -71,6 +71,12 @@ namespace NationalInstruments.Design
             return added.Where(pair => pair.Key == owner).Select(pair => pair.Value).OfType<T>().FirstOrDefault();
         }
 
+        /// <summary>Gets an adorner of a type that an owner (a tool) added (<see cref="AddActiveAdorner"/>), on any element, or null.</summary>
+        public T GetAdorner<T>(object owner) where T : class
+        {
+            return _elementAdorners.Values.SelectMany(added => added).Where(pair => pair.Key == owner).Select(pair => pair.Value).OfType<T>().FirstOrDefault();
+        }
+
         /// <summary>Orders an adorner among the others by its weight.</summary>
         public void SetAdornerZOrder(Adorner adorner, double weight)
         {

@@ -77,6 +77,22 @@ namespace NationalInstruments.Design
             return ((visual as FrameworkElement)?.DataContext as IElementViewModel)?.Element;
         }
 
+        /// <summary>Gets the outermost visual, of a visual and its ancestors, that shows a model element (the view of the
+        /// designer's root element), or <see cref="PlatformVisual.NullVisual"/>.</summary>
+        public static PlatformVisual GetRootElement(PlatformVisual visual)
+        {
+            var root = PlatformVisual.NullVisual;
+            if (!visual.IsEmpty)
+            {
+                root = GetModelForVisual(visual.Visual) != null ? visual : root;
+                foreach (var ancestor in System.Linq.Enumerable.Where(visual.Visual.GetVisualAncestors(), ancestor => GetModelForVisual(ancestor.Visual) != null))
+                {
+                    root = ancestor;
+                }
+            }
+            return root;
+        }
+
         /// <summary>Gets the panel that holds the view of a view model (its nearest panel ancestor), or
         /// <see cref="PlatformVisual.NullVisual"/> when it has no view or no panel holds it.</summary>
         public static PlatformVisual GetParentPanel(this IElementViewModel viewModel)

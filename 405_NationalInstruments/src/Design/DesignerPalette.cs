@@ -17,6 +17,16 @@ namespace NationalInstruments.Design
         {
             SelectedPaletteElementsSource = source;
         }
+
+        /// <summary>Gets the merge scripts of the palette elements being placed (a script's placement sets them).</summary>
+        public static System.Collections.Generic.IReadOnlyList<SourceModel.Envoys.MergeScriptData> SelectedPaletteElements { get; private set; }
+
+        /// <summary>Sets the palette elements being placed.</summary>
+        /// <param name="elements">Their merge scripts.</param>
+        public static void SetSelectedPaletteElements(System.Collections.Generic.IEnumerable<SourceModel.Envoys.MergeScriptData> elements)
+        {
+            SelectedPaletteElements = System.Linq.Enumerable.ToList(elements ?? new SourceModel.Envoys.MergeScriptData[0]);
+        }
     }
 
     /// <summary>

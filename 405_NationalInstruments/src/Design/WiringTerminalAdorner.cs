@@ -41,6 +41,9 @@ namespace NationalInstruments.Design
         /// <summary>Gets the wiring tool that shows the adorner.</summary>
         public WiringTool WiringTool { get; }
 
+        /// <summary>Gets the visuals of the terminals the adorner shows, by terminal.</summary>
+        public IReadOnlyDictionary<WireableTerminal, FrameworkElement> TerminalVisuals => _terminalVisuals;
+
         /// <summary>Gets the designer the tool works in.</summary>
         public DesignerEditControlViewModel Designer => WiringTool?.Designer;
 

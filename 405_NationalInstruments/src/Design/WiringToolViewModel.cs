@@ -287,13 +287,22 @@ namespace NationalInstruments.Design
         /// <param name="child">The visual the terminal is shown in.</param>
         public void StartOrEndWiringFromTerminal(WireableTerminal terminal, PlatformVisual child)
         {
-            if (InWireOperation)
+            StartOrEndWiringFromTerminal(terminal, child, false);
+        }
+
+        /// <summary>Starts wiring from a terminal, or ends the gesture in progress on it.</summary>
+        /// <param name="terminal">The terminal.</param>
+        /// <param name="child">The visual the terminal is shown in.</param>
+        /// <param name="dropInWiringOperationContinues">Whether a start continues a wiring operation in progress.</param>
+        public void StartOrEndWiringFromTerminal(WireableTerminal terminal, PlatformVisual child, bool dropInWiringOperationContinues)
+        {
+            if (InWireOperation && !dropInWiringOperationContinues)
             {
                 EndWiring(ChangeWiringTargetsIfNecessary(terminal, terminal.HotspotDiagramPoint), terminal.HotspotDiagramPoint);
             }
             else if (CanStartWiring())
             {
-                StartWiring(child, terminal, terminal.HotspotDiagramPoint, terminal.HotspotDiagramPoint, false);
+                StartWiring(child, terminal, terminal.HotspotDiagramPoint, terminal.HotspotDiagramPoint, dropInWiringOperationContinues);
             }
         }
 
@@ -334,6 +343,11 @@ namespace NationalInstruments.Design
             {
                 CreateStartWiringTransaction(start, point, transactionManager);
                 CreateInitialStubTransaction(mousePoint, transactionManager);
+            }
+            var startEnd = WiringContext?.StartTerminal == null ? null : WiringContext.CurrentWire?.WireTerminals.FirstOrDefault(end => end.ConnectedWireableTerminal == WiringContext.StartTerminal);
+            if (startEnd != null)
+            {
+                transactionManager.ActiveCompositeTransaction?.AddTag(new StartWiringTerminalTransactionTag(startEnd));
             }
         }
 
@@ -416,6 +430,7 @@ namespace NationalInstruments.Design
             var context = WiringContext;
             TransactionManager.Transact("End Wiring", TransactionPurpose.User, () =>
             {
+                TransactionManager.ActiveCompositeTransaction?.AddTag(new EndWiringTransactionTag { End = wiringEnd });
                 if (wiringEnd != null)
                 {
                     wiringEnd.EndWiring(context, UserHint, position);
@@ -655,7 +670,7 @@ namespace NationalInstruments.Design
                     : new WiringTerminalAdorner(visual, WiringTool, position);
                 if (_terminalAdorner != null)
                 {
-                    AdornerManager.AdornerLayer.Add(_terminalAdorner);
+                    AdornerManager.AddActiveAdorner(WiringTool, _terminalAdorner);
                 }
             }
         }
@@ -664,7 +679,7 @@ namespace NationalInstruments.Design
         {
             if (_terminalAdorner != null)
             {
-                AdornerManager?.AdornerLayer?.Remove(_terminalAdorner);
+                AdornerManager?.RemoveAdorner(WiringTool, _terminalAdorner);
                 _terminalAdorner = null;
             }
         }

@@ -54,6 +54,11 @@ namespace NationalInstruments.Shell
         /// <param name="show">Whether the visual is to be shown (its window opened); by default it is only found.</param>
         /// <returns>The command source, or null.</returns>
         ICommandSourceEx FindCommandSource(ICommandEx command, bool show = false);
+
+        /// <summary>Finds the command of the application's or the active view's content with a unique id, or null.</summary>
+        /// <param name="identifier">The command's <see cref="ICommandEx.UniqueId"/>.</param>
+        /// <returns>The command, or null.</returns>
+        ICommandEx FindCommandFromIdentifier(string identifier);
     }
 
     /// <summary>The command content manager of an edit site.</summary>
@@ -193,6 +198,11 @@ namespace NationalInstruments.Shell
 
         /// <summary>The keywords of the active views: the application window, the active edit control's types and the
         /// active document's keywords (its envoy's and its own).</summary>
+        public ICommandEx FindCommandFromIdentifier(string identifier)
+        {
+            return MenuCommands.FirstOrDefault(command => command.UniqueId == identifier);
+        }
+
         private IEnumerable<BindingKeyword> GetActiveViewKeywords()
         {
             var keywords = new List<BindingKeyword> { new BindingKeyword(StudioWindowKeyword) };

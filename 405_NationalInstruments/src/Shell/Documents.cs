@@ -839,6 +839,18 @@ namespace NationalInstruments.Shell
             }
         }
 
+        /// <summary>Shows the active document's editor whose edit control is of a type (a script's recorded switch); none
+        /// when the document offers no such editor.</summary>
+        /// <param name="editorType">The edit control's type.</param>
+        public void SwitchToEditor(Type editorType)
+        {
+            var editorInfo = ActiveDocument?.EditorInfos.FirstOrDefault(info => info.EditorType == editorType);
+            if (editorInfo != null)
+            {
+                SwitchToEditor(editorInfo);
+            }
+        }
+
         /// <summary>Gets the active edit control (the document editor's content), or null.</summary>
         public DocumentEditControl ActiveDocumentEditor => EditControl;
 

@@ -42,8 +42,34 @@ namespace NationalInstruments.SourceModel
         /// <summary>The name of the tag.</summary>
         public const string Name = "NI.PF.EndWiring";
 
+        /// <summary>Gets or sets where the wire ended (a terminal, joint or segment), or null when it ended loose.</summary>
+        public IWiringEnd End { get; set; }
+
         /// <inheritdoc />
         public string TagName => Name;
+
+        /// <inheritdoc />
+        public bool ParticipatesInUndoRedo => false;
+    }
+
+    /// <summary>
+    /// Marks the transaction of a wiring gesture that started at a terminal: the end of the new wire at that terminal
+    /// (322's scripting records the terminal it is connected to). Written new: declared in no part of this generation.
+    /// </summary>
+    public sealed class StartWiringTerminalTransactionTag : ITag
+    {
+        /// <summary>Initializes the tag for the wire end at the start terminal.</summary>
+        /// <param name="terminal">The wire's end.</param>
+        public StartWiringTerminalTransactionTag(Terminal terminal)
+        {
+            Terminal = terminal;
+        }
+
+        /// <summary>Gets the wire's end at the start terminal.</summary>
+        public Terminal Terminal { get; }
+
+        /// <inheritdoc />
+        public string TagName => "Start_Wiring_Terminal";
 
         /// <inheritdoc />
         public bool ParticipatesInUndoRedo => false;

@@ -17,6 +17,9 @@ namespace NationalInstruments.SourceModel
         /// <see cref="TransactionStateChanged"/>: 351's stacked structure ends its label edit then.</summary>
         event EventHandler<TransactionEventArgs> TransactionEnded;
 
+        /// <summary>Raised when an outermost transaction is committed, after <see cref="TransactionStateChanged"/>.</summary>
+        event EventHandler<TransactionEventArgs> TransactionCommitted;
+
         /// <summary>Raised in passes after an outermost transaction is committed, undone or redone (see
         /// <see cref="AtomicActionCompleteEventArgs"/>).</summary>
         event EventHandler<AtomicActionCompleteEventArgs> AtomicActionComplete;

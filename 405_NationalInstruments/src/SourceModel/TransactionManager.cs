@@ -52,6 +52,9 @@ namespace NationalInstruments.SourceModel
         public event EventHandler<TransactionEventArgs> TransactionEnded;
 
         /// <inheritdoc />
+        public event EventHandler<TransactionEventArgs> TransactionCommitted;
+
+        /// <inheritdoc />
         public event EventHandler<AtomicActionCompleteEventArgs> AtomicActionComplete;
 
         /// <inheritdoc />
@@ -707,6 +710,10 @@ namespace NationalInstruments.SourceModel
             var endedArgs = new TransactionEventArgs(this, transaction, reason);
             TransactionStateChanged?.Invoke(this, endedArgs);
             TransactionEnded?.Invoke(this, endedArgs);
+            if (reason == TransactionChangeReason.Completed)
+            {
+                TransactionCommitted?.Invoke(this, endedArgs);
+            }
             if (_atomicActionDepth > 0)
             {
                 _atomicActionCompletePending = true;
