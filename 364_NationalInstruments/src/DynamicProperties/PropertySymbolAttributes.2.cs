@@ -109,6 +109,9 @@ namespace NationalInstruments.DynamicProperties
         // Named by the distributions' output type: a property that is written with its element, as every property is
         // unless it is marked DoNotPersist; no flag of its own.
         Serialized = None,
+        // Named by 372's formula model (its text): the value is kept in the element's property store, as every exposed
+        // property's is; no flag of its own.
+        StoreValueAsProperty = None,
         // Named by the system model's process symbols (their initial value) for the same meaning.
         Serializable = None,
         // Named by the system designer's merge-source glue symbols (one glue object kept on each merge script builder

@@ -1,5 +1,4 @@
 using Antlr.Runtime.Tree;
-using NationalInstruments.ComponentModel;
 using NationalInstruments.Composition;
 using NationalInstruments.ConfigurationUI;
 using NationalInstruments.ConfigurationUI.FormulaAnalyzer;
@@ -10,7 +9,6 @@ using NationalInstruments.Hmi.Core.SystemReflection;
 using NationalInstruments.Lumberjack.Core;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Core.Resampler;
-using NationalInstruments.Lumberjack.Core.Tools;
 using NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.Resources;
 using NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.Statistics;
 using NationalInstruments.SourceModel;
@@ -255,7 +253,7 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
 
                 // Metadata is replaced only when missing, not a string, or different, and the
                 // result reports whether anything changed.
-                if (metaData == null || metaData.DataType != SolvaNia.String || !Equals(value, metaData.Value as string))
+                if (metaData == null || metaData.Type != SolvaNia.String || !Equals(value, metaData.Value as string))
                 {
                     Producer.RemoveMetadata(name);
                     Producer.AddMetadata(new MetadataItem(name, value, SolvaNia.String));
@@ -520,7 +518,7 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
             {
                 var attributes = new Dictionary<ErrorMessageAttributes, object>
                 {
-                    { ErrorMessageAttributes.Type, GetReadableDataTypeString(resultType) }
+                    { ErrorMessageAttributes.ActualType, GetReadableDataTypeString(resultType) }
                 };
 
                 //NOTE: We do not specify the producer type as an error attribute as
@@ -584,6 +582,10 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
 
         bool IFormulaModel.IsValidConfiguration
         {
+            get
+            {
+                return IsValidConfiguration;
+            }
             set
             {
                 IsValidConfiguration = value;

@@ -28,5 +28,9 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
         internal static string Error_UnsupportedConsumerDataType => ResourceManager.GetString("Error_UnsupportedConsumerDataType", Culture);
 
         internal static string Resampler_DriftSolution => ResourceManager.GetString("Resampler_DriftSolution", Culture);
+
+        internal static string AddCalculationGroupTitle => ResourceManager.GetString("AddCalculationGroupTitle", Culture);
+
+        internal static string Formula_Identifier_DefaultChannelName_Formula => ResourceManager.GetString("Formula_Identifier_DefaultChannelName_Formula", Culture);
     }
 }

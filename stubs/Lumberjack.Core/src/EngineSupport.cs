@@ -91,7 +91,7 @@ namespace NationalInstruments.Lumberjack.Core
     /// <summary>
     /// The core's diagnostics (written to the trace).
     /// </summary>
-    public sealed class LumberjackEventSource
+    public sealed partial class LumberjackEventSource
     {
         public static LumberjackEventSource Log { get; } = new LumberjackEventSource();
 
@@ -101,7 +101,7 @@ namespace NationalInstruments.Lumberjack.Core
     /// <summary>
     /// The resampler's block size and history length: the host's plain values.
     /// </summary>
-    public static class SampleRateCalculator
+    public static partial class SampleRateCalculator
     {
         /// <summary>The time the resampler works in one block, in seconds (the host's value).</summary>
         public const double ResamplerBlockSizeSeconds = 0.1;
@@ -124,13 +124,14 @@ namespace NationalInstruments.Lumberjack.Core
     /// <summary>
     /// The type codes the resampler's outputs are given in: the host's plain values.
     /// </summary>
-    public static class ResamplerProducerConfiguration
+    public partial class ResamplerProducerConfiguration
     {
         private static readonly IReadOnlyList<KeyValuePair<ValriTor, string>> _typeCodes = new[]
         {
             new KeyValuePair<ValriTor, string>(SolvaNia.DoubleAnalogWaveform, "DoubleWaveform"),
             new KeyValuePair<ValriTor, string>(SolvaNia.Double, "Double"),
             new KeyValuePair<ValriTor, string>(SolvaNia.Boolean, "Boolean"),
+            new KeyValuePair<ValriTor, string>(SolvaNia.BooleanArray1D, "BooleanArray"),
         };
 
         /// <summary>The code of a data type; a type with no code is refused.</summary>

@@ -18,7 +18,7 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
     /// </summary>
     [Export(typeof(PefSystemManager))]
     [PartCreationPolicy(CreationPolicy.Shared)]
-    public sealed class PefSystemManager
+    public sealed partial class PefSystemManager
     {
         private readonly object _batchUpdateLock = new object();
         private readonly CancellationTokenSource _engineShutdown = new CancellationTokenSource();

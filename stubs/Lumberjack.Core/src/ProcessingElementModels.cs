@@ -109,7 +109,7 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
     /// <summary>
     /// The model of a provider's processing element in the system document: the channels it produces and consumes.
     /// </summary>
-    public abstract class ProcessingElementModel : UIModel, ISubsystem
+    public abstract partial class ProcessingElementModel : UIModel, ISubsystem
     {
         public abstract IList<ProducerSubsystemChannel> Producers { get; }
 

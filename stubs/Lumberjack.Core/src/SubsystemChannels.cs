@@ -52,7 +52,7 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
         public static bool operator !=(SampleRate left, SampleRate right) => !left.Equals(right);
     }
 
-    public abstract class SubsystemChannel : UIModel, ISubsystemChannel
+    public abstract partial class SubsystemChannel : UIModel, ISubsystemChannel
     {
         public static readonly PropertySymbol UserAliasSymbol = ExposePropertySymbol<SubsystemChannel>(nameof(UserAlias), string.Empty);
 
@@ -147,7 +147,7 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
         public virtual GroupRowPathData RowPath => null;
 
         /// <summary>The metadata logged with the channel's data; none at this level.</summary>
-        public virtual IEnumerable<IMetadataItem> GetAllMetadata() => Array.Empty<IMetadataItem>();
+        public virtual IEnumerable<IMetadataItem> GetAllMetadata() => _metadata.ToArray();
 
         /// <summary>Puts the channel back to an unconfigured one: on, its units and expected range cleared (its name and
         /// source stay).</summary>

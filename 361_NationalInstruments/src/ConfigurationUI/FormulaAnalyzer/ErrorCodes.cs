@@ -201,7 +201,17 @@ namespace NationalInstruments.ConfigurationUI.FormulaAnalyzer
         /// <summary>
         /// Automatic producer type.
         /// </summary>
-        Automatic
+        Automatic,
+        // Named by 372's calculated channels: the kinds of formula a user adds and the table shows are the analog (numeric)
+        // and digital (Boolean) producer types under other names; Unknown and InlineChannelExpression take the next free
+        // values (numbers not in the tree).
+        Formula = Analog,
+        NumericFormula = Analog,
+        FormulaWithDigitalOutput = Digital,
+        BooleanFormula = Digital,
+        Boolean = Digital,
+        Unknown = 3,
+        InlineChannelExpression = 4
     }
 
     /// <summary>
