@@ -11,5 +11,8 @@ namespace NationalInstruments.SystemApi {
 
     Installed = 1,
 
+    // The name 299's GPIB resource change service gives Installed (a connector whose driver the device reports installed).
+    ReportsDriverInstalled = Installed,
+
   }
 }

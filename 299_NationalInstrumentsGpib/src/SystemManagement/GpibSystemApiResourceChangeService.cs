@@ -11,6 +11,7 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using G = NationalInstruments.Gpib.SystemModel.GpibSymbols;
+using OperationalState = NationalInstruments.SystemManagement.OperationalState;
 
 namespace NationalInstruments.Gpib.SystemManagement
 {

@@ -367,6 +367,8 @@ namespace NationalInstruments.SystemManagement
         /// warning and error masks, so the item's own end-of-life message is the one shown.
         /// </summary>
         DriverNotFound = 2,
+        /// <summary>Named by 299's GPIB resource change service for counterfeit boards: the next free bit (number not in the tree).</summary>
+        RequiresMaintenanceCounterfeit = 4,
         /// <summary>
         /// Warning-level flags can be combined, for example Degraded | PredictiveFailure = 1280.
         /// </summary>
@@ -530,6 +532,13 @@ namespace NationalInstruments.SystemManagement
         NotMinimumRequiredVersion = 5,
     }
     
+    // A discovered device's reset modes (DiscoverySymbols.SupportedResetModes): 299's GPIB service names only None (counterfeit boards).
+    [System.Flags()]
+    public enum DiscoveryResetFlags
+    {
+        None = 0,
+    }
+    
     public enum ResourceChangeMode
     {
         None = 0,
@@ -574,6 +583,9 @@ namespace NationalInstruments.SystemManagement
         /// with it); a value of its own (nothing persists it).
         /// </summary>
         CreateAndDelete = NotAdded + 1,
+        // Named by 299's GPIB resource change service (the deployment modes it takes): values of their own (nothing persists them).
+        Move,
+        Replace,
     }
     
     public enum ResourceConnectionStatus
