@@ -109,3 +109,241 @@ namespace NationalInstruments.Lumberjack.Core
         }
     }
 }
+
+namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
+{
+    public partial interface IProducerSubsystemChannel
+    {
+        string FullName { get; }
+
+        ValriTor DataType { get; }
+
+        bool Disabled { get; }
+
+        bool Available { get; }
+
+        /// <summary>The processing-element model the channel belongs to.</summary>
+        ProcessingElementModel OwningSubsystem { get; }
+    }
+
+    public abstract partial class SubsystemChannel
+    {
+        /// <summary>The processing-element model the channel belongs to (its nearest owner of that kind), or null.</summary>
+        public ProcessingElementModel OwningSubsystem
+        {
+            get
+            {
+                for (var owner = Owner; owner != null; owner = owner.Owner)
+                {
+                    if (owner is ProcessingElementModel model)
+                    {
+                        return model;
+                    }
+                }
+                return null;
+            }
+        }
+    }
+
+    public static class ProducerSubsystemChannelExtensions
+    {
+        /// <summary>The controller of the producer in the controller of its model, or null while there is none.</summary>
+        public static ProducerChannelController GetProducerController(this IProducerSubsystemChannel producer)
+        {
+            var subsystem = producer?.OwningSubsystem;
+            return subsystem == null ? null : subsystem.Host.ActivePefSystemManager().GetControllerForSubsystem(subsystem)?.GetControllerForProducer(producer);
+        }
+
+        /// <summary>Whether the producer's controller says its data can be used.</summary>
+        public static bool Valid(this IProducerSubsystemChannel producer) => producer.GetProducerController()?.Valid ?? false;
+
+        /// <summary>Completes once the controller of the producer's model has run its first configuration.</summary>
+        public static Task WaitForProcessingElementControllerAsync(this IProducerSubsystemChannel producer)
+        {
+            var subsystem = producer.OwningSubsystem;
+            return subsystem?.Host.ActivePefSystemManager().GetControllerForSubsystem(subsystem)?.WaitForProcessingElementControllerAsync() ?? Task.CompletedTask;
+        }
+    }
+
+    /// <summary>What changed in the system manager's channels.</summary>
+    public enum SystemManagerActionType
+    {
+        ChangeSet,
+        Undo,
+        ProducerAdded,
+        ProducerRemoved,
+        ProducerRenamed,
+        ProducerValidStateChanged,
+    }
+
+    /// <summary>Told of the changes of the system manager's channels, in batches.</summary>
+    public interface ISystemManagerObserver
+    {
+        void SystemManagerStateChanged(IList<SystemManagerAction> actions);
+    }
+
+    public sealed class ProducerAction
+    {
+        public ProducerAction(IProducerSubsystemChannel producerChannel)
+        {
+            ProducerChannel = producerChannel;
+        }
+
+        public IProducerSubsystemChannel ProducerChannel { get; }
+    }
+
+    public sealed class ProducersAction
+    {
+        public ProducersAction(IEnumerable<IProducerSubsystemChannel> producers)
+        {
+            ProducerActions = producers.Select(p => new ProducerAction(p)).ToList();
+        }
+
+        public IReadOnlyList<ProducerAction> ProducerActions { get; }
+    }
+
+    public sealed class ProducerRenamedAction
+    {
+        public ProducerRenamedAction(string oldFullName, string newFullName)
+        {
+            OldFullName = oldFullName;
+            NewFullName = newFullName;
+        }
+
+        public string OldFullName { get; }
+
+        public string NewFullName { get; }
+    }
+
+    public sealed class ProducerValidStateChangedAction
+    {
+        public ProducerValidStateChangedAction(ProducerChannelController producerController)
+        {
+            ProducerController = producerController;
+        }
+
+        public ProducerChannelController ProducerController { get; }
+    }
+
+    public sealed class ProducersValidStateChangedAction
+    {
+        public ProducersValidStateChangedAction(IEnumerable<ProducerChannelController> controllers)
+        {
+            Actions = controllers.Select(c => new ProducerValidStateChangedAction(c)).ToList();
+        }
+
+        public IReadOnlyList<ProducerValidStateChangedAction> Actions { get; }
+    }
+
+    /// <summary>One change of the system manager's channels, with what it is about.</summary>
+    public sealed class SystemManagerAction
+    {
+        private readonly object _details;
+
+        public SystemManagerAction(SystemManagerActionType actionType, object details)
+        {
+            ActionType = actionType;
+            _details = details;
+        }
+
+        public SystemManagerActionType ActionType { get; }
+
+        public ProducersAction GetProducersAction() => _details as ProducersAction;
+
+        public ProducerRenamedAction GetProducerRenamedAction() => _details as ProducerRenamedAction;
+
+        public ProducersValidStateChangedAction GetProducersValidStateChangedAction() => _details as ProducersValidStateChangedAction;
+    }
+
+    public sealed partial class PefSystemManager
+    {
+        private readonly List<ISystemManagerObserver> _observers = new List<ISystemManagerObserver>();
+
+        public void AddSystemManagerObserver(ISystemManagerObserver observer)
+        {
+            lock (_observers)
+            {
+                if (!_observers.Contains(observer))
+                {
+                    _observers.Add(observer);
+                }
+            }
+        }
+
+        public void RemoveSystemManagerObserver(ISystemManagerObserver observer)
+        {
+            lock (_observers)
+            {
+                _observers.Remove(observer);
+            }
+        }
+
+        /// <summary>Takes a processing-element model out of the system; its producers are told removed.</summary>
+        public void RemoveChannelProvider(ProcessingElementModel provider)
+        {
+            bool removed;
+            lock (_channelProviders)
+            {
+                removed = _channelProviders.Remove(provider);
+            }
+            if (removed)
+            {
+                NotifyProducersChanged(SystemManagerActionType.ProducerRemoved, provider);
+            }
+        }
+
+        /// <summary>Tells the observers of a change of the system's channels.</summary>
+        public void NotifySystemManagerStateChanged(IList<SystemManagerAction> actions)
+        {
+            ISystemManagerObserver[] observers;
+            lock (_observers)
+            {
+                observers = _observers.ToArray();
+            }
+            foreach (var observer in observers)
+            {
+                observer.SystemManagerStateChanged(actions);
+            }
+        }
+
+        /// <summary>The producers of <paramref name="provider"/> were added or removed: told as that action and as a change set.</summary>
+        private void NotifyProducersChanged(SystemManagerActionType actionType, ProcessingElementModel provider)
+        {
+            var producers = new ProducersAction(provider.Producers);
+            NotifySystemManagerStateChanged(new[]
+            {
+                new SystemManagerAction(actionType, producers),
+                new SystemManagerAction(SystemManagerActionType.ChangeSet, producers),
+            });
+        }
+    }
+}
+
+namespace NationalInstruments.Hmi.Core.SystemReflection
+{
+    public abstract partial class SystemReflector
+    {
+        [System.ComponentModel.Composition.Import]
+        public NationalInstruments.Composition.ICompositionHost Host { get; set; }
+
+        /// <summary>The full names of the system's channels.</summary>
+        public IEnumerable<string> GetAllNodeNames() => Host.ActivePefSystemManager().AllChannels.Select(c => c.FullName).ToList();
+    }
+}
+
+namespace NationalInstruments.Lumberjack.Core.CycleDetection
+{
+    /// <summary>
+    /// A controller whose consumers feed its producers, so channels mapped onto each other can form a cycle: told when
+    /// a consumer closes a cycle and when it no longer does.
+    /// </summary>
+    public interface IParticipatesInCycleDetection
+    {
+        void SetCyclicReferenceError(string consumerMappingAlias, string producerAlias);
+
+        void RemoveCyclicReferenceError(string consumerMappingAlias, string producerAlias);
+
+        /// <summary>Whether the data of the consumer reaches the producer inside the element.</summary>
+        bool ExistsInternalRouteBetween(string consumerMappingAlias, string producerAlias);
+    }
+}

@@ -228,7 +228,7 @@ namespace NationalInstruments.Lumberjack.Core.ChannelSpecification
     }
 }
 
-namespace NationalInstruments.Lumberjack.Core
+namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
 {
     /// <summary>
     /// The names the user sees of the system's full names.

@@ -54,6 +54,7 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
                     _channelProviders.Add(provider);
                 }
             }
+            NotifyProducersChanged(SystemManagerActionType.ProducerAdded, provider);
         }
 
         /// <summary>Holds off other batches of changes to the engine's configuration until the result is disposed.</summary>

@@ -81,7 +81,7 @@ namespace NationalInstruments.Hmi.Core.SystemReflection
     /// <summary>
     /// What the host knows of the running system's nodes; here, its rename helper.
     /// </summary>
-    public abstract class SystemReflector
+    public abstract partial class SystemReflector
     {
         private readonly RenameHelper _renameHelper = new RenameHelper();
 

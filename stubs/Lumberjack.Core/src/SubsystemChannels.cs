@@ -176,7 +176,7 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
     /// <summary>
     /// A channel that produces samples (an input) in its units at its sample rate.
     /// </summary>
-    public interface IProducerSubsystemChannel
+    public partial interface IProducerSubsystemChannel
     {
         SampleRate SampleRate { get; }
     }
