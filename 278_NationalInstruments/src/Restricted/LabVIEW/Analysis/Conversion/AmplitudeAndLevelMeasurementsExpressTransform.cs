@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 
+using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Core;
 
 namespace NationalInstruments.Restricted.LabVIEW.Analysis.Conversion

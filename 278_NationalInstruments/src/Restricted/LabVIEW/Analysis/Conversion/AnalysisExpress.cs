@@ -5,6 +5,13 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Conversion
     using System.ComponentModel.Composition;
     using System.Linq;
     using System.Threading.Tasks;
+    using NationalInstruments.Conversion.Classic;
+    using NationalInstruments.Conversion.Classic.Converters;
+    using NationalInstruments.Conversion.Classic.FileTypes.VI;
+    using NationalInstruments.Conversion.Classic.Heap;
+    using NationalInstruments.Conversion.Classic.Reporting;
+    using NationalInstruments.Conversion.Classic.Runner;
+    using NationalInstruments.Conversion.Classic.Types;
     using NationalInstruments.Core;
     using NationalInstruments.SourceModel;
     
@@ -145,17 +152,17 @@ namespace NationalInstruments.Restricted.LabVIEW.Analysis.Conversion
                         // and one at index 8 goes to "L4". Reordering either list moves constants
                         // onto different terminals.
                         var nextGenTerminalName = this.TerminalMapper.GetTerminalPairs().ElementAt(terminalIndex).Value;
-                        await this.CreateConstantToTerminalAsync(newMethodCall, controller.Type, controller.DefaultValue, nextGenTerminalName, context);
+                        await this.CreateConstantToTerminalAsync(newMethodCall, controller.Type, controller.DefaultValue.GetValueOrDefault(), nextGenTerminalName, context);
                     }
                 }
                 else if (this.ConfigurationMapper.ContainsKey(controller.Name))
                 {
-                    await this.CreateConstantToTerminalAsync(newMethodCall, controller.Type, controller.DefaultValue, this.ConfigurationMapper[controller.Name], context);
+                    await this.CreateConstantToTerminalAsync(newMethodCall, controller.Type, controller.DefaultValue.GetValueOrDefault(), this.ConfigurationMapper[controller.Name], context);
                 }
             }
 
             // hard-coded ones are a bit harder, search the block diagram for the label text
-            var constants = instanceVI.BlockDiagram.GetChildren().OfType<Diagram>().FirstOrDefault().GetChildren().OfType<BlockDiagramConstant>();
+            var constants = instanceVI.BlockDiagram.GetChildren().OfType<NationalInstruments.Conversion.Classic.Heap.Diagram>().FirstOrDefault().GetChildren().OfType<BlockDiagramConstant>();
             foreach (var constant in constants)
             {
                 // Labels must equal a ConfigurationMapper key character for character, including
