@@ -1,5 +1,6 @@
 using NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.Resources;
 using NationalInstruments.Core;
+using NationalInstruments.CBSCommon;
 using NationalInstruments.SourceModel;
 using NationalInstruments.ConfigurationUI.FormulaAnalyzer;
 using NationalInstruments.Hmi.Core;
@@ -9,7 +10,6 @@ using NationalInstruments.Lumberjack.Core.ChannelSpecification;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Core.Resampler;
 using NationalInstruments.Lumberjack.Core.CycleDetection;
-using NationalInstruments.Lumberjack.Core.Tools;
 using NationalInstruments.PefSupervisor;
 using NationalInstruments.CommonModel;
 using NationalInstruments.DataTypes;

@@ -268,7 +268,7 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
         /// <summary>
         /// Handles the update of everything that depends on formula text.
         /// </summary>
-        internal void UpdateDependentPropertiesAfterStateChange(bool rewireConsumers)
+        internal void UpdateDependentPropertiesAfterStateChange(bool rewireChildren)
         {
             ErrorManager.ClearMessages();
 
@@ -286,7 +286,7 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
                 newJson = UpdateJson(tree, out newFormulaPublicNames);
             }
 
-            if (rewireConsumers)
+            if (rewireChildren)
             {
                 RewireConsumers(newFormulaPublicNames);
             }

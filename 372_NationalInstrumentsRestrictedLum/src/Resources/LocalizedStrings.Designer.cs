@@ -32,5 +32,7 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
         internal static string AddCalculationGroupTitle => ResourceManager.GetString("AddCalculationGroupTitle", Culture);
 
         internal static string Formula_Identifier_DefaultChannelName_Formula => ResourceManager.GetString("Formula_Identifier_DefaultChannelName_Formula", Culture);
+
+        internal static string Warning_LargeSampleRateDifference => ResourceManager.GetString("Warning_LargeSampleRateDifference", Culture);
     }
 }

@@ -67,7 +67,7 @@ namespace NationalInstruments.Lumberjack.Core
         public void ControllerReconfigureAsyncStop(string controller, string reason = null) => ControllerDiagnosticMessage(controller + ": reconfigure done " + reason);
     }
 
-    public static partial class SampleRateCalculator
+    public partial class SampleRateCalculator
     {
         /// <summary>The rate a new calculated channel starts at, until its sources give it one (the host's value).</summary>
         public static SampleRate DefaultSampleRate => SampleRate.WithSameRate(1.0);
@@ -345,5 +345,182 @@ namespace NationalInstruments.Lumberjack.Core.CycleDetection
 
         /// <summary>Whether the data of the consumer reaches the producer inside the element.</summary>
         bool ExistsInternalRouteBetween(string consumerMappingAlias, string producerAlias);
+    }
+}
+
+namespace NationalInstruments.Lumberjack.Core
+{
+    public partial class SampleRateCalculator
+    {
+        /// <summary>The ratio of the fastest to the slowest rate of a calculation's channels above which it warns (the host's value).</summary>
+        public const double LargeRateDifferenceRatio = 10.0;
+
+        private readonly IDictionary<string, Tuple<double, ValriTor>> _ratesAndTypes;
+
+        /// <summary>A calculator over the rates and types of a calculation's channels, by their full names.</summary>
+        public SampleRateCalculator(IDictionary<string, Tuple<double, ValriTor>> ratesAndTypes)
+        {
+            _ratesAndTypes = ratesAndTypes;
+        }
+
+        private List<double> Rates => _ratesAndTypes.Values.Select(v => v.Item1).Where(r => r > 0 && !double.IsInfinity(r)).ToList();
+
+        /// <summary>Whether the channels' rates lie further apart than <see cref="LargeRateDifferenceRatio"/>.</summary>
+        public bool HaveLargeRateDifference => Rates.Count > 0 && Rates.Max() / Rates.Min() > LargeRateDifferenceRatio;
+
+        /// <summary>The rate the calculation runs at: its fastest channel's (the others are resampled to it); none without channels.</summary>
+        public SampleRate GetSampleRateForRatesAndTypes() => Rates.Count > 0 ? SampleRate.WithSameRate(Rates.Max()) : SampleRate.Invalid;
+
+        /// <summary>The history the resampler keeps for these channels: the history at the slowest rate.</summary>
+        public double RequiredHistoryLength(Composition.ICompositionHost host) => RequiredHistoryLength(Rates.Count > 0 ? Rates.Min() : 0, host);
+    }
+
+    /// <summary>The data types of the system's channels that no built-in type names.</summary>
+    public static class CustomTypes
+    {
+        private static readonly Lazy<ValriTor> _xy = new Lazy<ValriTor>(() =>
+        {
+            var builder = SolvaNia.Factory.DefineCluster();
+            builder.DefineField(SolvaNia.DoubleArray1D, "X");
+            builder.DefineField(SolvaNia.DoubleArray1D, "Y");
+            return builder.CreateType();
+        });
+
+        /// <summary>XY data: the X and the Y values of each sample.</summary>
+        public static ValriTor XY => _xy.Value;
+    }
+
+    public static class ValriTorHelpers
+    {
+        /// <summary>Whether <paramref name="type"/> is one of <paramref name="supportedTypes"/>.</summary>
+        public static bool IsTypeSupported(IEnumerable<ValriTor> supportedTypes, ValriTor type) => supportedTypes.Contains(type);
+    }
+
+    public static class CalculatedChannelMessageExtensions
+    {
+        /// <summary>Removes the element's logging messages with the given code.</summary>
+        public static int ClearLumberjackMessagesByCode(this SourceModel.Element element, int code) =>
+            element.ClearLumberjackMessagesWhere(m => m.Code == code);
+
+        /// <summary>Runs <paramref name="action"/> on the UI thread with the token that cancels it.</summary>
+        public static Task RunCancellableUIActivityAsync(this NationalInstruments.Core.IScheduledActivityManager activityManager, NationalInstruments.Core.AsyncTaskPriorityToken priority,
+            CancellationToken cancellationToken, string description, Func<CancellationToken, Task> action) =>
+            NationalInstruments.Core.ScheduledActivityManagerExtensions.RunUIActivityAsync(activityManager, priority, cancellationToken, description, action);
+    }
+}
+
+namespace NationalInstruments.Lumberjack.Core.ChannelSpecification
+{
+    public static partial class ChannelSpecificationExtensions
+    {
+        /// <summary>The channel information of an element that produces <paramref name="producers"/>: one stream of their names.</summary>
+        public static string ChannelInfoForProducers(IList<ProducerSubsystemChannel> producers)
+        {
+            if (producers.Count == 0)
+            {
+                return string.Empty;
+            }
+            var data = new ChannelReconfigurationData();
+            data.StreamNames.Add("Output");
+            data.ChannelNameClusters.Add(new ChannelNameCluster(producers.Select(p => p.FullName)));
+            return PefHelper.ChannelInfoForChannelReconfigurationData(data);
+        }
+    }
+}
+
+namespace NationalInstruments.PefSupervisor
+{
+    public partial interface IPefEngine
+    {
+        /// <summary>Creates a processing element of the given kind in the engine's open transaction.</summary>
+        Task<IProcessingElement> CreateProcessingElementAsync(string processingElementTypeId, CancellationToken cancellationToken);
+
+        /// <summary>Commits the engine's open transaction.</summary>
+        Task CommitTransactionAsync(CancellationToken cancellationToken);
+    }
+
+    public sealed partial class Node
+    {
+        private readonly List<IProcessingElement> _processingElements = new List<IProcessingElement>();
+
+        /// <summary>The processing elements that run on the node.</summary>
+        public IReadOnlyList<IProcessingElement> ProcessingElements
+        {
+            get
+            {
+                lock (_processingElements)
+                {
+                    return _processingElements.ToList();
+                }
+            }
+        }
+
+        public Task AddProcessingElementAsync(IProcessingElement processingElement, CancellationToken cancellationToken)
+        {
+            lock (_processingElements)
+            {
+                if (!_processingElements.Contains(processingElement))
+                {
+                    _processingElements.Add(processingElement);
+                }
+            }
+            return Task.CompletedTask;
+        }
+    }
+}
+
+namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
+{
+    public partial interface IConsumerSubsystemChannel : ISubsystemChannel
+    {
+    }
+
+    public abstract partial class ConsumerSubsystemChannel
+    {
+        /// <summary>The producer the consumer is mapped to, under the name its property changes go by.</summary>
+        public string MappingAlias => MappingFullName;
+    }
+
+    public partial class ConsumerChannelController
+    {
+        /// <summary>The full name of the producer the consumer is mapped to.</summary>
+        public string MappingFullName => Subsystem.MappingFullName;
+
+        private ProducerSubsystemChannel MappedProducer => Subsystem.Host?.ActivePefSystemManager().GetProducerForFullName(MappingFullName);
+
+        /// <summary>The data type of the mapped producer; Unset when there is none.</summary>
+        public ValriTor DataType => MappedProducer?.DataType ?? ValriTor.Unset;
+
+        /// <summary>The rate of the mapped producer; no valid rate when there is none.</summary>
+        public SampleRate SampleRate => MappedProducer?.SampleRate ?? SampleRate.Invalid;
+    }
+
+    public abstract partial class SourceModelProcessingElementController
+    {
+        /// <summary>Configures an element of this controller on its node: its channel information.</summary>
+        protected Task NodeConfigurationAsync(IProcessingElement processingElement) => SetChannelInfoForProcessingElementAsync(processingElement);
+
+        /// <summary>Sets an element's channel information parameter.</summary>
+        protected Task SetChannelInfoAsync(string channelInfo, IProcessingElement processingElement) =>
+            processingElement.SetParameterAsync("ChannelInfo", channelInfo, StringParameter.HtmlUnsafeString, EngineShutdownToken);
+
+        /// <summary>
+        /// Gives an element the given number of channels on each of its terminals, named after the element and the
+        /// terminal, and sets them as its channel information; the names, by terminal.
+        /// </summary>
+        protected async Task<Dictionary<string, IList<string>>> SetGenericProducerChannelInfoAsync(IProcessingElement processingElement, IDictionary<string, int> channelCounts)
+        {
+            var names = channelCounts.ToDictionary(
+                c => c.Key,
+                c => (IList<string>)Enumerable.Range(0, c.Value).Select(i => $"{processingElement.EngineAlias}/{c.Key}/{i}").ToList());
+            var data = new ChannelReconfigurationData();
+            foreach (var terminal in names)
+            {
+                data.StreamNames.Add(terminal.Key);
+                data.ChannelNameClusters.Add(new ChannelNameCluster(terminal.Value));
+            }
+            await SetChannelInfoAsync(PefHelper.ChannelInfoForChannelReconfigurationData(data), processingElement).ConfigureAwait(false);
+            return names;
+        }
     }
 }

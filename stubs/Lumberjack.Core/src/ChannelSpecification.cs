@@ -107,7 +107,7 @@ namespace NationalInstruments.Lumberjack.Core.ChannelSpecification
     /// The channel providers (processing-element models) of the active system, kept by its system manager, and the
     /// channel-specification document of the active project that holds them.
     /// </summary>
-    public static class ChannelSpecificationExtensions
+    public static partial class ChannelSpecificationExtensions
     {
         public static IList<ProcessingElementModel> GetChannelProviders(this ICompositionHost host) =>
             host.ActivePefSystemManager().ChannelProviders.ToList();

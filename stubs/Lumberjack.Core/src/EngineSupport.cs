@@ -101,7 +101,7 @@ namespace NationalInstruments.Lumberjack.Core
     /// <summary>
     /// The resampler's block size and history length: the host's plain values.
     /// </summary>
-    public static partial class SampleRateCalculator
+    public partial class SampleRateCalculator
     {
         /// <summary>The time the resampler works in one block, in seconds (the host's value).</summary>
         public const double ResamplerBlockSizeSeconds = 0.1;

@@ -30,7 +30,7 @@ namespace NationalInstruments.PefSupervisor
     /// <summary>
     /// A node of the engine (a machine the engine runs processing elements on), by its alias.
     /// </summary>
-    public sealed class Node
+    public sealed partial class Node
     {
         public string EngineAlias { get; set; }
     }
@@ -69,7 +69,7 @@ namespace NationalInstruments.PefSupervisor
     /// <summary>
     /// The engine supervisor.
     /// </summary>
-    public interface IPefEngine
+    public partial interface IPefEngine
     {
         Task<Node> GetGroupSupervisorNodeAsync(string hostName, CancellationToken cancellationToken);
 

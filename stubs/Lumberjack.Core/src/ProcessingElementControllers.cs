@@ -131,7 +131,7 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
     }
 
     /// <summary>The controller of a consumer channel: its data enters a processing element at <see cref="DestinationLinkInfo"/>.</summary>
-    public class ConsumerChannelController : ProcessingElementController
+    public partial class ConsumerChannelController : ProcessingElementController
     {
         public ConsumerChannelController(ConsumerSubsystemChannel consumer)
             : base(consumer)
@@ -152,7 +152,7 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
     /// one request at a time on its work queue, requests arriving within <see cref="CollatingReconfiguresDelay"/> folded into
     /// one; keeps the controllers of its channels and the processing elements it owns, and reports their errors on the model.
     /// </summary>
-    public abstract class SourceModelProcessingElementController : IModelObserver
+    public abstract partial class SourceModelProcessingElementController : IModelObserver
     {
         private readonly object _controllersLock = new object();
         private readonly Dictionary<ISubsystemChannel, ProducerChannelController> _producerControllers = new Dictionary<ISubsystemChannel, ProducerChannelController>();

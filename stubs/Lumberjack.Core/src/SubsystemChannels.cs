@@ -235,7 +235,7 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
     /// <summary>
     /// A channel that consumes values (an output): the producer it is mapped to and the data types it takes.
     /// </summary>
-    public interface IConsumerSubsystemChannel
+    public partial interface IConsumerSubsystemChannel
     {
         string MappingFullName { get; }
 
@@ -245,7 +245,7 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
     /// <summary>
     /// A channel that consumes values (an output).
     /// </summary>
-    public abstract class ConsumerSubsystemChannel : SubsystemChannel, IConsumerSubsystemChannel
+    public abstract partial class ConsumerSubsystemChannel : SubsystemChannel, IConsumerSubsystemChannel
     {
         public const string MappingAliasName = "MappingAlias";
         public const string IsSetpointControlledName = "IsSetpointControlled";
