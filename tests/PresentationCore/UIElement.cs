@@ -9,6 +9,9 @@ namespace System.Windows
     {
         public System.Windows.Size DesiredSize => default(System.Windows.Size);
         public void Measure(System.Windows.Size availableSize) { }
+        // The placement's designer point names it (the Mono JIT resolves it when the method is compiled); the stand-in lays
+        // nothing out, so only positions given in the coordinates they are read in are read without it.
+        public System.Windows.Point TranslatePoint(System.Windows.Point point, UIElement relativeTo) => throw new NotSupportedException("The WPF stand-in lays nothing out.");
         public static readonly DependencyProperty VisibilityProperty =
             DependencyProperty.Register("Visibility", typeof(Visibility), typeof(UIElement), new PropertyMetadata(Visibility.Visible));
 
