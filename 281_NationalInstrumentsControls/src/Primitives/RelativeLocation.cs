@@ -9,5 +9,9 @@ namespace NationalInstruments.Controls
         Near,
         /// <summary>The position lies at the far end (the maximum).</summary>
         Far,
+        // named by 133's graph converters (an axis or color scale beside the plot area); numbers not in the tree
+        Right,
+        LeftOrTop,
+        RightOrBottom,
     }
 }

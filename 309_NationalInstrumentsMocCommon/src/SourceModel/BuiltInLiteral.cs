@@ -21,5 +21,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         String = 9,
         Timestamp = 10,
         Waveform = 11,
+        // named by 133's block diagram constant converter; number not in the tree
+        NotAPath = 12,
     }
 }

@@ -8,6 +8,9 @@ namespace NationalInstruments.VI.Dfir
         /// <summary>Build by columns</summary>
         AppendByColumns,
         /// <summary>Build by rows</summary>
-        AppendByRows
+        AppendByRows,
+        // named by 133's converters; numbers not in the tree
+        concatRows,
+        concatCols,
     }
 }

@@ -16,6 +16,10 @@ namespace NationalInstruments.VI.Dfir
         /// <summary>
         /// Use date-time and sequential numbering suffix.
         /// </summary>
-        Both
+        Both,
+        // named by 133's converters; numbers not in the tree
+        Time,
+        Periodically,
+        Daily,
     }
 }

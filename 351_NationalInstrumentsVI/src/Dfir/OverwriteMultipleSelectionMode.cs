@@ -22,6 +22,9 @@ namespace NationalInstruments.VI.Dfir
         /// <summary>
         /// Creates a new file with a unique name for each subsequent write operation (corresponds to 40). If disk full this option acts like overwrite option. 
         /// </summary>
-        NextAvailable
+        NextAvailable,
+        // named by 133's converters; numbers not in the tree
+        Error,
+        Append,
     }
 }

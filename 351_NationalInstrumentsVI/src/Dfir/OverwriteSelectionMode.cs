@@ -24,6 +24,9 @@ namespace NationalInstruments.VI.Dfir
         /// <summary>
         /// Creates a new file with a unique name for subsequent write operations if the  file at specified path already exists (corresponds to 40).
         /// </summary>
-        NextAvailable
+        NextAvailable,
+        // named by 133's converters; numbers not in the tree
+        Error,
+        RenameAddSuffix,
     }
 }

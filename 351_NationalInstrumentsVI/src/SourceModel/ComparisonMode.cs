@@ -9,6 +9,10 @@ namespace NationalInstruments.VI.SourceModel
         CompareElements,
 
         /// <summary>Compare the aggregates as a whole.</summary>
-        CompareAggregates
+        CompareAggregates,
+        // named by 133's converters; numbers not in the tree
+        EqualityOnly,
+        EqualityAndClusterTypeDefs,
+        Interval,
     }
 }

@@ -8,5 +8,7 @@ namespace NationalInstruments.Dfir
         Milliseconds = 0,
         Microseconds = 1,
         Ticks = 2,
+        // named by 133's timing node converter; number not in the tree
+        Nanoseconds,
     }
 }

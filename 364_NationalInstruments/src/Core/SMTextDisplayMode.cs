@@ -12,6 +12,8 @@ namespace NationalInstruments.Core
         /// <summary>
         /// Escaped text. Quotes/double quotes are displayed, returns/line feeds are shown per platform.
         /// </summary>
-        Escaped
+        Escaped,
+        // named by 133's string control converter (a password display); number not in the tree
+        Password,
     };
 }

@@ -20,6 +20,8 @@ namespace NationalInstruments.Core
         /// <summary>
         /// The element is hidden when it has nothing to show (362's digital axis labels).
         /// </summary>
-		HideWhenEmpty
+		HideWhenEmpty,
+		// named by 133's graph converter; number not in the tree
+		Suppressed,
 	}
 }

@@ -34,6 +34,9 @@ namespace NationalInstruments.DataTypes
 
         // Named by the native target's serializer: the mode is inherited.
         Inherit,
+        // named by 133's converters; numbers not in the tree
+        Overflow,
+        ModulusAfterTruncation,
     }
 
     /// <summary>
@@ -79,6 +82,9 @@ namespace NationalInstruments.DataTypes
         // Named by the native divide decomposition beside convergent rounding (the next free value, number not in the
         // tree): rounds to the nearest value, halves to the odd one.
         OddInf,
+        // named by 133's converters; numbers not in the tree
+        Round,
+        RoundingTowardsNearestWithTiesFromPositiveInfinity,
     }
 
     /// <summary>

@@ -24,13 +24,13 @@ namespace NationalInstruments.Controls.Design
         private static readonly ChoiceCommandParameterChoice NoneAutoScaleCommandParameterChoice;
         public static readonly ICommandEx SetAxisAutoScaleCommand;
         public static readonly NationalInstruments.PanelCommon.Design.EditTimeValueFormatterCommand EditTimeValueFormatCommand;
-        private static readonly string AutomaticShortFormat;
+        public static readonly string AutomaticShortFormat;
         private static readonly string RelativeSecondsFormatIdentifier;
         private static readonly string SIFormatIdentifier;
         private static readonly string AbsoluteTimeFormatIdentifier;
         private static readonly string RelativeTimeFormatIdentifier;
-        private static readonly SMTimeValueFormatter DefaultAbsoluteTimeFormatter;
-        private static readonly SMTimeValueFormatter DefaultRelativeTimeFormatter;
+        public static readonly SMTimeValueFormatter DefaultAbsoluteTimeFormatter;
+        public static readonly SMTimeValueFormatter DefaultRelativeTimeFormatter;
         private static readonly ChoiceCommandParameter ScaleLabelsCommandParameter;
         public static readonly ICommandEx ScaleLabelsCommandInstance;
         private static readonly ChoiceCommandParameter ScaleTickMarksCommandParameter;

@@ -685,7 +685,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// <param name="bounds">The bounds for the literal.</param>
         /// <param name="terminal">The terminal to insert the constant to</param>
         public static Task CreateAndWireOrDockConstantToTerminalAsync(
-            BasicObjectConversionContext context,
+            this BasicObjectConversionContext context,
             ValriTor literalType,
             Drawing.Rectangle bounds,
             NationalInstruments.SourceModel.Terminal terminal)
@@ -703,7 +703,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// <param name="dock">The flag to set if it is to be docked or not</param>
         /// <param name="literalValue">The defaut data value for the literal</param>
         public static async Task CreateAndWireOrDockConstantToTerminalAsync(
-           BasicObjectConversionContext context,
+           this BasicObjectConversionContext context,
            ValriTor literalType,
            Drawing.Rectangle bounds,
            NationalInstruments.SourceModel.Terminal terminal,
@@ -952,7 +952,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// <param name="originalOutputTerminal">The original output terminal.</param>
         /// <param name="originalInputTerminals">The original input terminals.</param>
         /// <param name="convertedOutputTerminalToCoerce">The converted output terminal to coerce.</param>
-        internal static async Task InsertCoerceToTypeIfInputTerminalsHaveClusterNameMismatchAsync(BasicObjectConversionContext context,
+        internal static async Task InsertCoerceToTypeIfInputTerminalsHaveClusterNameMismatchAsync(this BasicObjectConversionContext context,
             Terminal originalOutputTerminal,
             IEnumerable<Terminal> originalInputTerminals,
             SourceModel.Terminal convertedOutputTerminalToCoerce,

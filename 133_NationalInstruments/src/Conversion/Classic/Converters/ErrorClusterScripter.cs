@@ -701,7 +701,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
             // version.
             if (host.GetSharedExportedValue<MappingManager>().
                 TryFindFileMapping(subVICall.TargetAsPseudopathOrAbsolutePath, subVICall.Linkref.QualifiedName,
-                subVICall.APIVersion.Major, out mappingTarget))
+                (int)subVICall.APIVersion.Major, out mappingTarget))
             {
                 // Only file-qualified-name targets can be used here. Any other kind of target
                 // makes the cast result null, and the method then reports an empty name.

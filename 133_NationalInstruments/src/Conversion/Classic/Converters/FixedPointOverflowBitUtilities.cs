@@ -95,7 +95,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// <summary>
         /// create Fixed point with overflow bundle
         /// </summary>
-        internal static async Task<PropertyNode> CreateFixedPointWithOverflowBuilderAsync(BasicObjectConversionContext context, ValriTor numericType, FixedPointWithOverflowElementToUnbundle elementsToWrite, Rectangle bounds, bool oldTypeHasOverflow = false)
+        internal static async Task<PropertyNode> CreateFixedPointWithOverflowBuilderAsync(this BasicObjectConversionContext context, ValriTor numericType, FixedPointWithOverflowElementToUnbundle elementsToWrite, Rectangle bounds, bool oldTypeHasOverflow = false)
         {
             var fixedPointOverflowType = new ClusterField[]
             {
@@ -356,12 +356,12 @@ namespace NationalInstruments.Conversion.Classic.Converters
                 var rootDiagram = context.VirtualInstrument.CurrentDiagram.FindRootDiagram();
 
                 var valueLoopTunnelIn = ClassicConversionHelpers.CreateTunnel<LoopTunnel>(forLoop, true,
-                    new Point(forLoop.Bounds.Left, forLoop.Bounds.Top - 5));
+                    new Point((int)forLoop.Bounds.Left, (int)(forLoop.Bounds.Top - 5)));
                 // Auto-indexing on both tunnels makes the loop process one element per iteration
                 // and rebuild the coerced array on the way out.
                 valueLoopTunnelIn.AutoIndex = true;
                 var clusterLoopTunnelOut = ClassicConversionHelpers.CreateTunnel<LoopTunnel>(forLoop, true,
-                    new Point(forLoop.Bounds.Right, forLoop.Bounds.Top - 10));
+                    new Point((int)forLoop.Bounds.Right, (int)(forLoop.Bounds.Top - 10)));
                 clusterLoopTunnelOut.AutoIndex = true;
 
                 ngSinkTerminals.ForEach(x => rootDiagram.WireBetween(clusterLoopTunnelOut.OuterTerminal, x));
@@ -458,12 +458,12 @@ namespace NationalInstruments.Conversion.Classic.Converters
                     var fixedPointTerminal = outputConversion.ValueOutTerminal as ConfigurableTerminal;
 
                     fixedPointTerminal.DesiredType = expectedFixedPointType;
-                    fixedPointTerminal.TypeOverrideKind = TypeOverrideKind.Explicit;
+                    fixedPointTerminal.TypeOverrideKind = TypeOverrideKind.ExplicitDataType;
                     // Overflow mode with rounding is what makes the ToFixedPoint node raise an
                     // overflow output, which then feeds the flag field of the bundle.
                     fixedPointTerminal.WordLengthReductionMode =
                         new WordLengthReductionMode(OverflowMode.Overflow, QuantizationMode.Round);
-                    ClassicConversionHelpers.WireBetween(context, ngSourceTerminal, outputConversion.InputTerminals.First());
+                    ClassicConversionHelpers.WireBetween(context, ngSourceTerminal, (WireableTerminal)outputConversion.InputTerminals.First());
 
 
 
@@ -481,7 +481,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
 
                     // The ToFixedPoint input is returned because the caller treats the returned
                     // terminal as the entry point of the inserted coercion chain.
-                    return outputConversion.InputTerminals.First();
+                    return (WireableTerminal)outputConversion.InputTerminals.First();
                 }
 
                 // Update bit here

@@ -5,6 +5,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Desktop.SystemModel;
 using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.SourceModel;
+using NationalInstruments.ComponentEditor.SourceModel;
 
 namespace NationalInstruments.Conversion.Classic.Converters
 {

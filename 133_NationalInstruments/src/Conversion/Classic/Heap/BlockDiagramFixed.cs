@@ -61,7 +61,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
           createLiteralContext = new CreateLiteralContext(LiteralConstantType.ReciprocalOfPi);
           break;
         case BlockDiagramFixedConstantType.EulersNumber:
-          createLiteralContext = new CreateLiteralContext(LiteralConstantType.EulersNumber);
+          createLiteralContext = new CreateLiteralContext(LiteralConstantType.e);
           break;
         case BlockDiagramFixedConstantType.DoubleMachineEpsilon:
         // All three epsilon precisions map to one MachineEpsilon literal, so precision comes only
@@ -71,7 +71,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
           createLiteralContext = new CreateLiteralContext(LiteralConstantType.MachineEpsilon);
           break;
         case BlockDiagramFixedConstantType.MolarGasConstant:
-          createLiteralContext = new CreateLiteralContext(LiteralConstantType.MolarGasConstant);
+          createLiteralContext = new CreateLiteralContext(LiteralConstantType.MolarGas);
           break;
         case BlockDiagramFixedConstantType.ElementaryCharge:
           createLiteralContext = new CreateLiteralContext(LiteralConstantType.ElementaryCharge);
@@ -90,25 +90,25 @@ namespace NationalInstruments.Conversion.Classic.Heap
           createLiteralContext = new CreateLiteralContext(LiteralConstantType.EndOfLine);
           break;
         case BlockDiagramFixedConstantType.AvogadroConstant:
-          createLiteralContext = new CreateLiteralContext(LiteralConstantType.AvogadroConstant);
+          createLiteralContext = new CreateLiteralContext(LiteralConstantType.Avogadro);
           break;
         case BlockDiagramFixedConstantType.RydbergConstant:
-          createLiteralContext = new CreateLiteralContext(LiteralConstantType.RydbergConstant);
+          createLiteralContext = new CreateLiteralContext(LiteralConstantType.Rydberg);
           break;
         case BlockDiagramFixedConstantType.GravitationalConstant:
-          createLiteralContext = new CreateLiteralContext(LiteralConstantType.GravitationalConstant);
+          createLiteralContext = new CreateLiteralContext(LiteralConstantType.Gravitational);
           break;
         case BlockDiagramFixedConstantType.PlancksConstant:
-          createLiteralContext = new CreateLiteralContext(LiteralConstantType.PlancksConstant);
+          createLiteralContext = new CreateLiteralContext(LiteralConstantType.Planck);
           break;
         case BlockDiagramFixedConstantType.Tab:
           createLiteralContext = new CreateLiteralContext(LiteralConstantType.Tab);
           break;
         case BlockDiagramFixedConstantType.SpeedOfLightInAVacuum:
-          createLiteralContext = new CreateLiteralContext(LiteralConstantType.SpeedOfLightInAVacuum);
+          createLiteralContext = new CreateLiteralContext(LiteralConstantType.SpeedOfLight);
           break;
         case BlockDiagramFixedConstantType.NotARefnumConstant:
-          createLiteralContext = new CreateLiteralContext(LiteralConstantType.NotARefnumConstant);
+          createLiteralContext = new CreateLiteralContext(LiteralConstantType.NotARefnum);
           break;
         case BlockDiagramFixedConstantType.NotAPath:
           // NotAPath is the only case that builds from a built-in literal with an explicit Path

@@ -14,7 +14,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
         private const int ExpressionInfoHeapClass = 914;
         private ExpressionInfo _expressionInfo;
 
-        internal ExpressionNode ExpressionRoot { get; private set; }
+        internal ExpressionNode ExpressionRoot { get; set; }
 
         /// <summary>
         /// Self-description: "Raw Condition".

@@ -12,6 +12,7 @@ using NationalInstruments.VI.SourceModel;
 using DataValueReferenceWritePoser = NationalInstruments.VI.SourceModel.DataValueReferenceWritePoser;
 using ArrayIndexReplaceWritePoser = NationalInstruments.VI.SourceModel.ArrayIndexReplaceWritePoser;
 using UnbundleBundleWritePoser = NationalInstruments.VI.SourceModel.UnbundleBundleWritePoser;
+using InPlaceElementStructure = NationalInstruments.VI.SourceModel.InPlaceElementStructure;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {
@@ -135,7 +136,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
             }
 
             var staticLabelAndMarginsWidth = StockDiagramGeometries.ListViewNoMatchedTerminalsDefaultWidth;
-            var adjustedBoundsWidth = Math.Max(Bounds.Width, 2 * Math.Max(longestGetLabelWidth.Value, staticLabelAndMarginsWidth) + 10);
+            var adjustedBoundsWidth = (int)Math.Max(Bounds.Width, 2 * Math.Max(longestGetLabelWidth.Value, staticLabelAndMarginsWidth) + 10);
             var adjustedBounds = Bounds;
             adjustedBounds.Width = adjustedBoundsWidth;
             Bounds = adjustedBounds;

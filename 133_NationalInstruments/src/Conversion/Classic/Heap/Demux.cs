@@ -5,6 +5,7 @@ using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Resources;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

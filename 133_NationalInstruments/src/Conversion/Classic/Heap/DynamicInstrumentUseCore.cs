@@ -94,7 +94,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                 }
 
                 // This type the dynamic diagram links to is in a different file, so resolve to it.
-                bool useVIMOCASCaller = context.ClassicConverter.ConversionEntry.ConversionBehavior.UseVICallerMoc(this.GetSubVIMoc());
+                bool useVIMOCASCaller = ClassicFileConverter.UseVICallerMoc(context.ClassicConverter.ConversionEntry.ConversionBehavior, this.GetSubVIMoc());
                 var resolvedClassAPI = ClassAPIResolver.ResolveClassAPI(context.Host, targetPath, ClassAPILinkRef.QualifiedName, ClassAPILinkRef.Usage, this.VI, useVIMOCASCaller);
 
                 // The resolver returns one of two result kinds; any other kind falls through to a

@@ -110,7 +110,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
             context.TerminalMapping.CreateTerminalMapping(this.Limit.OuterTerminal, newForLoop.LoopMax.PrimaryOuterTerminal);
 
             // ConvertLoopAsync must be awaited because it depends on the created structure being present.
-            await ConvertLoopAsync(context, (Loop)this, newForLoop);
+            await ClassicConversionHelpers.ConvertLoopAsync(context, (Loop)this, newForLoop);
 
             // Nested diagrams are matched to classic diagrams by position, so differing counts
             // would misplace content.
@@ -148,8 +148,8 @@ namespace NationalInstruments.Conversion.Classic.Heap
                 LoopTunnel thrallingInputTunnel = legacyLoopTunnel.ThrallingInputTunnel!; // this was checked for null in the linq query above.
                 // Terminal indices 2 and 3 of the runtime class node take the input value and the
                 // loop output; 0 is its result.
-                WiringHelpers.WireBetween((context.TerminalMapping.GetTerminal(thrallingInputTunnel.OuterTerminal) as WireableTerminal)!, EnumerableHelper.ToEnumerable(runtimeClassNode.Terminals.ElementAt(2)));
-                WiringHelpers.WireBetween((context.TerminalMapping.GetTerminal(legacyLoopTunnel.OuterTerminal) as WireableTerminal)!, EnumerableHelper.ToEnumerable(runtimeClassNode.Terminals.ElementAt(3)));
+                WiringHelpers.WireBetween((context.TerminalMapping.GetTerminal(thrallingInputTunnel.OuterTerminal) as WireableTerminal)!, EnumerableHelper.ToEnumerable((IWiringEnd)runtimeClassNode.Terminals.ElementAt(2)));
+                WiringHelpers.WireBetween((context.TerminalMapping.GetTerminal(legacyLoopTunnel.OuterTerminal) as WireableTerminal)!, EnumerableHelper.ToEnumerable((IWiringEnd)runtimeClassNode.Terminals.ElementAt(3)));
 
                 // This remaps the tunnel's outer terminal to the node's result, so downstream
                 // wires attach after the preserve node instead of to the loop.
@@ -170,7 +170,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                 // here.
                 BlockDiagramController blockDiagramController = (BlockDiagramController)this.ParallelForLoopWorkersTerminal;
 
-                PlaceholderTunnel placeholderTunnel = CreatePlaceholderTunnel(
+                PlaceholderTunnel placeholderTunnel = ClassicConversionHelpers.CreatePlaceholderTunnel(
                     context,
                     blockDiagramController,
                     convertedStructure,
@@ -196,7 +196,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                 // A soft cast; the later null-forgiving use of chunkSizeDCO assumes the chunk size
                 // is always a BlockDiagramController.
                 BlockDiagramController? chunkSizeDCO = this.ChunkSize as BlockDiagramController;
-                PlaceholderTunnel placeholderTunnel = CreatePlaceholderTunnel(
+                PlaceholderTunnel placeholderTunnel = ClassicConversionHelpers.CreatePlaceholderTunnel(
                     context,
                     chunkSizeDCO,
                     convertedStructure,

@@ -10,7 +10,9 @@ namespace NationalInstruments.Conversion.Classic.Heap
     Dash,
     Dot,
     DashDot,
-    DashDotDotDash
+    DashDotDotDash,
+    // named by the cursor converter (a cursor drawn without a line); number not in the tree
+    None,
   }
 
 }

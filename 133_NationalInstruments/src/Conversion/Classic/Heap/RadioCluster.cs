@@ -17,6 +17,7 @@ using NationalInstruments.Restricted.Conversion.Classic.Converters;
 using NationalInstruments.Restricted.Conversion.Classic.TypeMaps;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
+using UniqueNameHelpers = NationalInstruments.SourceModel.UniqueNameHelpers;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

@@ -32,7 +32,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                 context.VirtualInstrument.AddNode(createArray, Bounds);
                 // Pairs come from Zip, so if the counts differ, extra outputs on either side get
                 // no BuildArray.
-                WiringHelpers.WireBetween(terminals.Key, createArray.InputTerminals.ElementAt(0).ToEnumerable());
+                WiringHelpers.WireBetween((IWiringStart)terminals.Key, ((IWiringEnd)createArray.InputTerminals.ElementAt(0)).ToEnumerable());
                 // Wires that fed the old output terminal are redirected to the BuildArray's
                 // result.
                 context.TerminalMapping.CreateTerminalMapping(terminals.Value, createArray.OutputTerminals.ElementAt(0));

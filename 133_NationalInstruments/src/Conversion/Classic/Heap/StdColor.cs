@@ -11,6 +11,7 @@ using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.Restricted.Conversion.Classic.Converters;
 using NationalInstruments.Restricted.Conversion.Classic.TypeMaps;
 using NationalInstruments.Conversion.Classic.Heap;
+using VITypes = NationalInstruments.VI.VITypes;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

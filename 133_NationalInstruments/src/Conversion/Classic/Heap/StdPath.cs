@@ -317,7 +317,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                     &&  (PathBrowseOptions.Flags & PathBrowseOptions.FileSelectionFlags.AllowFolderSelection)
                   != 0)
                 {
-                    pathSelectorModel.BrowseOptions = NationalInstruments.Controls.BrowseOption.ExistingFile;
+                    pathSelectorModel.BrowseOptions = NationalInstruments.Controls.BrowseOption.ExistingFiles;
                     // The warning names the original mode precisely: whether new files were also
                     // allowed.
                     string optionString = ((PathBrowseOptions.Flags & PathBrowseOptions.FileSelectionFlags.AllowNewFiles)
@@ -331,7 +331,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                   != 0)
                 {
                     // Folder-only selection maps directly with no warning.
-                    pathSelectorModel.BrowseOptions = NationalInstruments.Controls.BrowseOption.ExistingFolder;
+                    pathSelectorModel.BrowseOptions = NationalInstruments.Controls.BrowseOption.ExistingFolders;
                 }
                 else if ((PathBrowseOptions.Flags & PathBrowseOptions.FileSelectionFlags.AllowFileSelection)
                   != 0)
@@ -343,21 +343,21 @@ namespace NationalInstruments.Conversion.Classic.Heap
                         && (PathBrowseOptions.Flags & PathBrowseOptions.FileSelectionFlags.AllowExistingFiles) != 0)
                     {
                         // New-or-existing files narrow to existing files, with a warning.
-                        pathSelectorModel.BrowseOptions = NationalInstruments.Controls.BrowseOption.ExistingFile;
+                        pathSelectorModel.BrowseOptions = NationalInstruments.Controls.BrowseOption.ExistingFiles;
                         context.ErrorLog.LogMessage(ConversionMessageFactory.PathSelectionModeNotSupported(browserName, ClassicNodeResources.NewOrExistingFiles,
                              ClassicNodeResources.ExistingFiles));  
                     }
                     else if ((PathBrowseOptions.Flags & PathBrowseOptions.FileSelectionFlags.AllowExistingFiles) 
                         != 0)
                     {
-                        pathSelectorModel.BrowseOptions = NationalInstruments.Controls.BrowseOption.ExistingFile;
+                        pathSelectorModel.BrowseOptions = NationalInstruments.Controls.BrowseOption.ExistingFiles;
                     }
                     else if ((PathBrowseOptions.Flags & PathBrowseOptions.FileSelectionFlags.AllowNewFiles)
                       != 0)
                     {
                         // New-file-only maps to a new-file browse, and the warning reports that
                         // the behavior becomes save-as.
-                        pathSelectorModel.BrowseOptions = NationalInstruments.Controls.BrowseOption.NewFile;
+                        pathSelectorModel.BrowseOptions = NationalInstruments.Controls.BrowseOption.NewFiles;
                         context.ErrorLog.LogMessage(ConversionMessageFactory.PathSelectionModeNotSupported(browserName, ClassicNodeResources.NewFiles, ClassicNodeResources.SaveAs));  
                     }
                 }

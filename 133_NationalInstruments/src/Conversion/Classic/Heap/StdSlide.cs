@@ -311,11 +311,11 @@ namespace NationalInstruments.Conversion.Classic.Heap
             // with no flags set, values are not snapped.
             numericPointerModel.CoercionMode = stdslide.DataFlags != 0 ? NumericPointerCoercionMode.ToIntervalFromMinimum : NumericPointerCoercionMode.None;
             numericPointerModel.ValueType = controlDataType;
-            numericPointerModel.Minimum = minimumScaleValue.ConvertData(controlDataType);
-            numericPointerModel.Maximum = maximumScaleValue.ConvertData(controlDataType);
+            numericPointerModel.Minimum = DataServices.ConvertData(minimumScaleValue, controlDataType);
+            numericPointerModel.Maximum = DataServices.ConvertData(maximumScaleValue, controlDataType);
             // The increment is converted to the control's data type, like the range, so that
             // Interval matches the value type set above.
-            numericPointerModel.Interval = scale.DIncrement.ConvertData(controlDataType);
+            numericPointerModel.Interval = DataServices.ConvertData(scale.DIncrement, controlDataType);
 
             // Scale style must be applied before text labels, because ConfigureTextLabels copies
             // tick and label visibility into each custom division and compares the major division
@@ -353,7 +353,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                 customDivision.Label = stringArray[i];
                 // Without sparse ring values, each label's value is its position, so labels "a",
                 // "b", "c" get the values 0, 1 and 2.
-                customDivision.Value = (valuesArray != null ? valuesArray.GetValue(i) : (object)i).ConvertData(model.ValueType);
+                customDivision.Value = DataServices.ConvertData(valuesArray != null ? valuesArray.GetValue(i) : (object)i, model.ValueType);
                 customDivision.TickVisibility = model.MajorTickVisibility;
                 customDivision.LabelVisibility = model.RangeLabelsVisibility;
 

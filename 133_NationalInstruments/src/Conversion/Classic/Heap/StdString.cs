@@ -188,7 +188,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                 if (FindPart(PartID.StrText) is Label strText)
                 {
                     // Display Mode
-                    string_control.TextDisplayMode = (strText.Text.Mode & TextModes.Character) != 0 ? Core.SMTextDisplayMode.Normal : Core.SMTextDisplayMode.Password;
+                    string_control.TextDisplayMode = (strText.Text.Mode & TextModes.Character) != 0 ? Core.SMTextDisplayMode.Default : Core.SMTextDisplayMode.Password;
                     // Hex dump has no string-control equivalent, so it is logged and not applied.
                     if ((strText.Text.Mode & TextModes.HexDump) != 0)
                     {
@@ -217,7 +217,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
         internal override async Task<Literal> CreateConstantAsync(BasicObjectConversionContext context, TypeConversionResult result, IConstantContext constantContext)
         {
             ValriTor constantDataType = result.ConvertedType;
-            var constant = await context.VirtualInstrument.CreateLiteralAsync(constantDataType);
+            var constant = await context.VirtualInstrument.CreateLiteralAsync(constantDataType, null);
 
             if (constantDataType.IsUInt8() || constantDataType.IsArray())
             {
@@ -248,7 +248,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                     stringBehavior.SizeToContent = ((strText.Flags & BasicObjectFlag.GrpSelfDispMask) != 0) && ((strText.Flags & BasicObjectFlag.GrpIndependentObjectsMask) != 0);
 
                     // Display Mode
-                    stringBehavior.TextDisplayMode = (strText.Text.Mode & TextModes.Character) != 0 ? Core.SMTextDisplayMode.Normal : Core.SMTextDisplayMode.Password;
+                    stringBehavior.TextDisplayMode = (strText.Text.Mode & TextModes.Character) != 0 ? Core.SMTextDisplayMode.Default : Core.SMTextDisplayMode.Password;
                     // Constants cannot show password or hex dump modes. These are logged as
                     // unsupported instead of being converted.
                     if ((strText.Text.Mode & TextModes.Password) != 0 || (strText.Text.Mode & TextModes.HexDump) != 0)

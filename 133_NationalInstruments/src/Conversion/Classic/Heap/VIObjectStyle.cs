@@ -121,5 +121,8 @@ namespace NationalInstruments.Conversion.Classic.Heap
         WaveformChart = 3501,
         WaveformChart1 = 21717,
         TextRingStyleId = 21601,
+        // named by the axis format converter; numbers not in the tree
+        IntensityChart1 = 32601,
+        IntensityChart1Plain = 32602,
     }
 }

@@ -51,7 +51,14 @@ namespace NationalInstruments.Conversion.Classic.Linker
       /// <summary>
       /// Calls a particular static VI for a property of the class.
       /// </summary>
-      PropertyNoCareRW = 0x0008
+      PropertyNoCareRW = 0x0008,
+      // named by ClassAPIResolver; numbers not in the tree
+      ClassProperty = 0x0009,
+      InstanceOfVICallerMethod = 0x000A,
+      InstanceOfVIMethod = 0x000B,
+      InvokeStaticMethod = 0x000C,
+      InvokeVICallerMethod = 0x000D,
+      InvokeVIMethod = 0x000E,
    }
 
 

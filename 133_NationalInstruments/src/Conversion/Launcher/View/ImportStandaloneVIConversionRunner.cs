@@ -129,7 +129,7 @@ namespace NationalInstruments.Conversion.Launcher.View
                 Button = NationalInstruments.Core.NIMessageBoxButton.OK,
             };
             // No owner window is given, so the box is not parented to the editor.
-            var nationalInstrumentsMessageBoxWindow = new NIMessageBoxWindow(null, messageBoxShowOptions, (NIMessageBoxResult)System.Windows.MessageBoxResult.OK);
+            var nationalInstrumentsMessageBoxWindow = new NIMessageBoxWindow(null, messageBoxShowOptions, System.Windows.MessageBoxResult.OK);
             nationalInstrumentsMessageBoxWindow.ShowModal();
         }
 

@@ -13,6 +13,7 @@ using System.Globalization;
 using System.Linq;
 using System.Windows.Controls;
 using System.Windows.Input;
+using NationalInstruments.ComponentEditor.SourceModel;
 
 namespace NationalInstruments.Conversion.Launcher.View
 {
@@ -104,9 +105,8 @@ namespace NationalInstruments.Conversion.Launcher.View
         {
             // Resolves only within the dev system target's default build spec scope; the first
             // match wins.
-            var defaultBuildSpecScope = documentManager
-                .ActiveProject
-                .FindDevSystemTarget()
+            var defaultBuildSpecScope = DevSystemUtilities
+                .FindDevSystemTarget(documentManager.ActiveProject)
                 .GetDefaultBuildSpecScope();
             return defaultBuildSpecScope
                 .Scope

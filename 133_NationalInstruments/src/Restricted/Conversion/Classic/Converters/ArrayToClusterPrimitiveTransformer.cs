@@ -10,6 +10,7 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.SourceModel;
 using Primitive = NationalInstruments.Conversion.Classic.Heap.Primitive;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {

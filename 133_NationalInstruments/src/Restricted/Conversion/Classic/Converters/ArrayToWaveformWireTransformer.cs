@@ -51,9 +51,9 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             // wiring.
             var mappedSinks = sinksToCoerce.Select(sink => context.TerminalMapping.GetTerminal(sink)).Cast<IWiringEnd>();
 
-            WireCoercionTransformerHelpers.AddAndWireCoercingNode(node, diagram, position, node.OutputTerminals.First(), mappedSinks);
+            WireCoercionTransformerHelpers.AddAndWireCoercingNode(node, diagram, position, (WireableTerminal)node.OutputTerminals.First(), mappedSinks);
 
-            return node.InputTerminals.First().MakeEnumerable();
+            return ((IWiringEnd)node.InputTerminals.First()).MakeEnumerable();
         }
 
         private static bool IsOneDimensionalNumericArray(BaseType type)

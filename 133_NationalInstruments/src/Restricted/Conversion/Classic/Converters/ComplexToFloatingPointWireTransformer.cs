@@ -86,9 +86,9 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
         {
             ComplexToRealAndImaginary complexToReal = ComplexToRealAndImaginary.Create(ElementCreateInfo.ForNew);
 
-            WireCoercionTransformerHelpers.AddAndWireCoercingNode(complexToReal, diagram, sourcePosition, complexToReal.OutputTerminals.First(), sinks);
+            WireCoercionTransformerHelpers.AddAndWireCoercingNode(complexToReal, diagram, sourcePosition, (WireableTerminal)complexToReal.OutputTerminals.First(), sinks);
             // The first input is the complex input that the original source is wired to.
-            return complexToReal.InputTerminals.First();
+            return (WireableTerminal)complexToReal.InputTerminals.First();
         }
 
         private bool IsFloatingPointArrayOrScalarOrWaveform(BaseType terminalType)

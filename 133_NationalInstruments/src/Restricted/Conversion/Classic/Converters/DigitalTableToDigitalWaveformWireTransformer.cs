@@ -54,11 +54,11 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             var newSinksToWireTo = sinksToCoerce.Select(sink => context.TerminalMapping.GetTerminal(sink)).Cast<IWiringEnd>();
 
             var newWaveformNode = BuildDigitalWaveform.Create(ElementCreateInfo.ForNew);
-            AddAndWireCoercingNode(newWaveformNode, diagram, position, newWaveformNode.OutputTerminals.First(), newSinksToWireTo);
+            AddAndWireCoercingNode(newWaveformNode, diagram, position, (WireableTerminal)newWaveformNode.OutputTerminals.First(), newSinksToWireTo);
 
             // The caller wires the original signal into the waveform node's first input, which is
             // the only wiring end returned.
-            return newWaveformNode.InputTerminals.First().MakeEnumerable();
+            return ((IWiringEnd)newWaveformNode.InputTerminals.First()).MakeEnumerable();
         }
     }
 }

@@ -66,8 +66,8 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             context.OnBeginConversion(signal);
 
             var toUInt64 = context.VirtualInstrument.CreateNode<NationalInstruments.VI.SourceModel.ToUnsigned64BitInteger>();
-            var inputTerminal = toUInt64.InputTerminals.First();
-            var outputTerminal = toUInt64.OutputTerminals.First();
+            var inputTerminal = (WireableTerminal)toUInt64.InputTerminals.First();
+            var outputTerminal = (WireableTerminal)toUInt64.OutputTerminals.First();
 
             context.OnEndConversion(signal);
 

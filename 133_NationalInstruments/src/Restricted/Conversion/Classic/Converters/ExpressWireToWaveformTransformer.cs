@@ -53,8 +53,8 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 			IEnumerable<IWiringEnd> sinks = sinksToCoerce.Select(sink => context.TerminalMapping.GetTerminal(sink)).Cast<IWiringEnd>();
 			// The node's output feeds every sink, and the caller wires the source to the input
 			// returned below.
-			WireCoercionTransformerHelpers.AddAndWireCoercingNode(mergeSignals, diagram, position, mergeSignals.OutputTerminals.First(), sinks);
-			return new[] { mergeSignals.InputTerminals.First() };
+			WireCoercionTransformerHelpers.AddAndWireCoercingNode(mergeSignals, diagram, position, (WireableTerminal)mergeSignals.OutputTerminals.First(), sinks);
+			return new[] { (IWiringEnd)mergeSignals.InputTerminals.First() };
 		}
 
 		#endregion

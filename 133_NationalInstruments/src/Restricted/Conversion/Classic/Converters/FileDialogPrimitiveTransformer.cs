@@ -6,6 +6,7 @@ using NationalInstruments.VI.SourceModel;
 using System.ComponentModel.Composition;
 using System.Threading.Tasks;
 using Primitive = NationalInstruments.Conversion.Classic.Heap.Primitive;
+using Node = NationalInstruments.SourceModel.Node;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {

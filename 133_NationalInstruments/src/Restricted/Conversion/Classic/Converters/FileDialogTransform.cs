@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Threading.Tasks;
 using ClassicVirtualInstrument = NationalInstruments.Conversion.Classic.VI.VirtualInstrument;
+using FileDialog = NationalInstruments.VI.SourceModel.FileDialog;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {
@@ -60,47 +61,47 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                     case 0:   // Case 0 -> Open/Create/Replace File
                     case 6:   // Case 6 -> Open/Create/Replace PLANE -> use only upper bits of two bit enum
                         dialogNode.NewOrExistingMode = NewOrExisting.NewOrExisting;
-                        dialogNode.FileDialogSelectionMode = FileDialogSelectionMode.FilesOnly;
+                        dialogNode.FileDialogSelectionMode = FileDialogSelectionMode.File;
                         break;
                     case 3:   // Case 3 -> Open/Create/Replace Dir
                     case 10:  // Case 10 -> Open/Create/Replace Dir PLANE -> use only upper bits of two bit enum
                         dialogNode.NewOrExistingMode = NewOrExisting.NewOrExisting;
-                        dialogNode.FileDialogSelectionMode = FileDialogSelectionMode.FoldersOnly;
+                        dialogNode.FileDialogSelectionMode = FileDialogSelectionMode.Folder;
                         break;
                     case 13:  // Case 13 -> Open/Create/Replace Dir or File
                     case 16:  // Case 16 -> Open/Create/Replace Dir or File PLANE -> use only upper bits of two bit enum
                         dialogNode.NewOrExistingMode = NewOrExisting.NewOrExisting;
-                        dialogNode.FileDialogSelectionMode = FileDialogSelectionMode.FilesAndFolders;
+                        dialogNode.FileDialogSelectionMode = FileDialogSelectionMode.FileOrFolder;
                         break;
                     case 1:   // Case 1 -> New File
                     case 7:   // Case 7 -> New File PLANE -> use only upper bits of two bit enum
                         dialogNode.NewOrExistingMode = NewOrExisting.New;
-                        dialogNode.FileDialogSelectionMode = FileDialogSelectionMode.FilesOnly;
+                        dialogNode.FileDialogSelectionMode = FileDialogSelectionMode.File;
                         break;
                     case 4:   // Case 4 -> New Dir
                     case 11:   // Case 11 -> New Dir PLANE -> use only upper bits of two bit enum
                         dialogNode.NewOrExistingMode = NewOrExisting.New;
-                        dialogNode.FileDialogSelectionMode = FileDialogSelectionMode.FoldersOnly;
+                        dialogNode.FileDialogSelectionMode = FileDialogSelectionMode.Folder;
                         break;
                     case 14:   // Case 14 -> New Dir or File
                     case 17:   // Case 17 -> New Dir or File PLANE -> use only upper bits of two bit enum
                         dialogNode.NewOrExistingMode = NewOrExisting.New;
-                        dialogNode.FileDialogSelectionMode = FileDialogSelectionMode.FilesAndFolders;
+                        dialogNode.FileDialogSelectionMode = FileDialogSelectionMode.FileOrFolder;
                         break;
                     case 2:   // Case 2 -> Existing File
                     case 8:   // Case 8 -> Existing File PLANE -> use only upper bits of two bit enum
                         dialogNode.NewOrExistingMode = NewOrExisting.Existing;
-                        dialogNode.FileDialogSelectionMode = FileDialogSelectionMode.FilesOnly;
+                        dialogNode.FileDialogSelectionMode = FileDialogSelectionMode.File;
                         break;
                     case 5:   // Case 5 -> Existing Dir
                     case 12:   // Case 12 -> Existing Dir PLANE -> use only upper bits of two bit enum
                         dialogNode.NewOrExistingMode = NewOrExisting.Existing;
-                        dialogNode.FileDialogSelectionMode = FileDialogSelectionMode.FoldersOnly;
+                        dialogNode.FileDialogSelectionMode = FileDialogSelectionMode.Folder;
                         break;
                     case 9:   // Case 9 -> Existing Dir or File
                     case 15:   // Case 15 -> Existing Dir or File PLANE -> use only upper bits of two bit enum
                         dialogNode.NewOrExistingMode = NewOrExisting.Existing;
-                        dialogNode.FileDialogSelectionMode = FileDialogSelectionMode.FilesAndFolders;
+                        dialogNode.FileDialogSelectionMode = FileDialogSelectionMode.FileOrFolder;
                         break;
                     // Any value not listed lands here and keeps the node's default new-or-existing
                     // and selection modes.

@@ -219,7 +219,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                     .DesiredType = outputResult.ConvertedType;
                 (toFixedPoint.OutputTerminals.ElementAt(0) as
                         ConfigurableTerminal).TypeOverrideKind =
-                    NationalInstruments.SourceModel.TypeOverrideKind.Full;
+                    NationalInstruments.SourceModel.TypeOverrideKind.Total;
 
                 var typeTerminalSource =
                     primitive.InputTerminals.ElementAt(1);

@@ -115,7 +115,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 
                 context.VirtualInstrument.WireTerminals(
                     node.OutputTerminals.FirstOrDefault(),
-                    new List<WireableTerminal> {coerceToFixedPointNode.InputTerminals.FirstOrDefault()});
+                    new List<WireableTerminal> {(WireableTerminal)coerceToFixedPointNode.InputTerminals.FirstOrDefault()});
 
                 // Inputs are mapped by position, which assumes the new node has at least as many
                 // inputs as the old primitive.

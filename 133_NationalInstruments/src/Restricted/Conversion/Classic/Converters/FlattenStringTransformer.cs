@@ -43,7 +43,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 //cast the type input to TD (the data input terminal)
                 await ClassicConversionHelpers.AddCastToTypeForInputTerminalAsync(obj,
                                                                                   obj.Terminals[5],
-                                                                                  flattenToByteArray.Terminals.ElementAt(4),
+                                                                                  (WireableTerminal)flattenToByteArray.Terminals.ElementAt(4),
                                                                                   context);
 
                 context.ErrorLog.LogMessage(ConversionMessageFactory.FlattenToStringReplacedByFlattenToByteArray());
@@ -64,7 +64,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 //cast the type input to TD (the data input terminal)
                 await ClassicConversionHelpers.AddCastToTypeForInputTerminalAsync(obj,
                                                                                   obj.Terminals[5],
-                                                                                  unflattenFromByteArray.Terminals.ElementAt(5),
+                                                                                  (WireableTerminal)unflattenFromByteArray.Terminals.ElementAt(5),
                                                                                   context);
 
                 context.ErrorLog.LogMessage(ConversionMessageFactory.UnflattenFromStringReplacedByUnflattenFromByteArray());

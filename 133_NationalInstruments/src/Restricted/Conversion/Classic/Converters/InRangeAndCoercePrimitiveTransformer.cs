@@ -12,6 +12,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.DataTypes;
 using Primitive = NationalInstruments.Conversion.Classic.Heap.Primitive;
+using Terminal = NationalInstruments.Conversion.Classic.Heap.Terminal;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {
@@ -196,7 +197,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 var inRangeAndCoerceWireableTerminal = inRangeAndCoerce.InputTerminals.ElementAt(index);
                 var fixedPointNodeInsertedOnLowLimitInput = ToFixedPoint.Create(ElementCreateInfo.ForNew);
                 var toFixedPointNodeOutputTerminal = (ConfigurableTerminal)fixedPointNodeInsertedOnLowLimitInput.OutputTerminals.ElementAt(0);
-                toFixedPointNodeOutputTerminal.TypeOverrideKind = TypeOverrideKind.Desired;
+                toFixedPointNodeOutputTerminal.TypeOverrideKind = TypeOverrideKind.ExplicitDataType;
                 // Complex types and arrays are reduced to a real scalar for the desired output
                 // type.
                 toFixedPointNodeOutputTerminal.DesiredType = FixedPointHelperFunctions.DemoteComplexArrayOrScalarToRealScalar(nonGenericCoercedType);

@@ -6,6 +6,7 @@ using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.Heap;
 using NationalInstruments.Core;
 using NationalInstruments.VI.SourceModel;
+using MergeErrors = NationalInstruments.VI.SourceModel.MergeErrors;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {

@@ -77,8 +77,8 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 context.VirtualInstrument.AddNode(node, obj.Bounds, obj.Label);
                 // Both inputs go through the helper, so a 64-bit operand gets a narrowing step and
                 // any other operand is mapped straight through.
-                this.HandleJoinNumbersInput(obj, topType, obj.InputTerminals.ElementAt(0), node.InputTerminals.ElementAt(0), context);
-                this.HandleJoinNumbersInput(obj, bottomType, obj.InputTerminals.ElementAt(1), node.InputTerminals.ElementAt(1), context);
+                this.HandleJoinNumbersInput(obj, topType, obj.InputTerminals.ElementAt(0), (WireableTerminal)node.InputTerminals.ElementAt(0), context);
+                this.HandleJoinNumbersInput(obj, bottomType, obj.InputTerminals.ElementAt(1), (WireableTerminal)node.InputTerminals.ElementAt(1), context);
                 // The single output needs no conversion, so it is mapped one to one.
                 context.TerminalMapping.CreateTerminalMapping(obj.OutputTerminals.ElementAt(0), node.OutputTerminals.ElementAt(0));
             }
@@ -92,7 +92,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 var inputType = obj.InputTerminals.First().Controller.Type;
 
                 context.VirtualInstrument.AddNode(node, obj.Bounds, obj.Label);
-                this.HandleSplitNumberInput(obj, inputType, obj.InputTerminals.ElementAt(0), node.InputTerminals.ElementAt(0), context);
+                this.HandleSplitNumberInput(obj, inputType, obj.InputTerminals.ElementAt(0), (WireableTerminal)node.InputTerminals.ElementAt(0), context);
                 // Split Number has two outputs, and both are mapped in their original order.
                 context.TerminalMapping.CreateTerminalMapping(obj.OutputTerminals.ElementAt(0), node.OutputTerminals.ElementAt(0));
                 context.TerminalMapping.CreateTerminalMapping(obj.OutputTerminals.ElementAt(1), node.OutputTerminals.ElementAt(1));

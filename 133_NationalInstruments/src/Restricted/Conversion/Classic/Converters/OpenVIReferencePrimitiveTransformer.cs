@@ -12,6 +12,7 @@ using NationalInstruments.VI.SourceModel;
 using NationalInstruments.SourceModel;
 using BaseType = NationalInstruments.Conversion.Classic.Types.BaseType;
 using Primitive = NationalInstruments.Conversion.Classic.Heap.Primitive;
+using Terminal = NationalInstruments.SourceModel.Terminal;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {
@@ -76,18 +77,18 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             }
 
             // The old option flags are matched exactly, so a value with more than one flag set is
-            // not matched. Anything unmatched, 0 included, falls back to PrepareForReentrantRun,
+            // not matched. Anything unmatched, 0 included, falls back to SynchronousCall,
             // the same as flag 8.
             switch (optionsValue)
             {
                 case 8:
-                    return OpenVIReferenceCallOption.PrepareForReentrantRun;
+                    return OpenVIReferenceCallOption.SynchronousCall;
                 case 128:
-                    return OpenVIReferenceCallOption.CallAndForget;
+                    return OpenVIReferenceCallOption.AsynchronousCallWithoutWait;
                 case 256:
-                    return OpenVIReferenceCallOption.CallAndCollect;
+                    return OpenVIReferenceCallOption.AsynchronousCallWithWait;
                 default:
-                    return OpenVIReferenceCallOption.PrepareForReentrantRun;
+                    return OpenVIReferenceCallOption.SynchronousCall;
             }
         }
     }

@@ -41,7 +41,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                     context.TerminalMapping.CreateTerminalMappingForNode(obj, node);
 
                     // Input 3 gets a cast step so that its type matches what the new node expects.
-                    await ClassicConversionHelpers.AddCastToTypeForInputTerminalAsync(obj, obj.InputTerminals.ElementAt(3), node.InputTerminals.ElementAt(3), context);
+                    await ClassicConversionHelpers.AddCastToTypeForInputTerminalAsync(obj, obj.InputTerminals.ElementAt(3), (WireableTerminal)node.InputTerminals.ElementAt(3), context);
                     // For a read the data type is taken from output 2; a string there is reported
                     // but still converted.
                     if (obj.OutputTerminals.ElementAt(2).Controller.Type is StringType)
@@ -53,7 +53,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                     context.VirtualInstrument.AddNode(node, obj.Bounds, obj.Label);
                     context.TerminalMapping.CreateTerminalMappingForNode(obj, node);
 
-                    await ClassicConversionHelpers.AddCastToTypeForInputTerminalAsync(obj, obj.InputTerminals.ElementAt(3), node.InputTerminals.ElementAt(3), context);
+                    await ClassicConversionHelpers.AddCastToTypeForInputTerminalAsync(obj, obj.InputTerminals.ElementAt(3), (WireableTerminal)node.InputTerminals.ElementAt(3), context);
                     // For a write the data comes from input 4, and a string there is reported in
                     // the same way.
                     if (obj.InputTerminals.ElementAt(4).Controller.Type is StringType)

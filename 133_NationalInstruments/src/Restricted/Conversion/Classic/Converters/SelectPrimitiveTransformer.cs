@@ -177,7 +177,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 
                 var newToFxpNode = ToFixedPoint.Create(ElementCreateInfo.ForNew);
                 OverridableParameterConverter.Convert(primitive, newToFxpNode, context.Host, context.ErrorLog);
-                ((ConfigurableTerminal)newToFxpNode.OutputTerminals.ElementAt(0)).WordLengthReductionMode = new NationalInstruments.DataTypes.WordLengthReductionMode(NationalInstruments.DataTypes.OverflowMode.TwosComplement, NationalInstruments.DataTypes.QuantizationMode.RoundingTowardsNearestWithTiesFromPositiveInfinity);
+                ((ConfigurableTerminal)newToFxpNode.OutputTerminals.ElementAt(0)).WordLengthReductionMode = new NationalInstruments.DataTypes.WordLengthReductionMode(NationalInstruments.DataTypes.OverflowMode.WrapTwosComplement, NationalInstruments.DataTypes.QuantizationMode.RoundingTowardsNearestWithTiesFromPositiveInfinity);
 
                 context.VirtualInstrument.AddNode(newToFxpNode, primitive.Bounds);
                 context.VirtualInstrument.WireTerminals(

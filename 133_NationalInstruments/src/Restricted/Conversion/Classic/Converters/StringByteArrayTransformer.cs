@@ -39,7 +39,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
         /// <returns>A task that completes when the node has been converted.</returns>
         protected override async Task TransformOfTAsync(Primitive obj, BasicObjectConversionContext context)
         {
-            var newNode = CreateNodeFromCurrentGenPrimitive(context, obj.PrimitiveId);
+            var newNode = ClassicConversionHelpers.CreateNodeFromCurrentGenPrimitive(context, obj.PrimitiveId);
 
             context.VirtualInstrument.AddNode(newNode, obj.Bounds, obj.Label);
 

@@ -60,7 +60,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             var literal = await context.VirtualInstrument.CreateLiteralAsync(newMethodCall.InputTerminals.First().DataType, 5);
 
             context.VirtualInstrument.CurrentDiagram.AddNode(literal);
-            WiringHelpers.WireBetween(literal.OutputTerminal, newMethodCall.InputTerminals.ElementAt(0).ToEnumerable());
+            WiringHelpers.WireBetween(literal.OutputTerminal, ((IWiringEnd)newMethodCall.InputTerminals.ElementAt(0)).ToEnumerable());
             literal.DockConstantTransacted();
             // Wires leaving the primitive's output are moved to the call's first output.
             context.TerminalMapping.CreateTerminalMapping(obj.OutputTerminals.First(), newMethodCall.OutputTerminals.First());

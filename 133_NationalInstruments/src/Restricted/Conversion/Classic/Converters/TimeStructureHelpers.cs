@@ -52,7 +52,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             {
                 WireableTerminal newTerminal;
                 // Map the input terminal.
-                newTerminal = borderNode.InputTerminals.FirstOrDefault(term => term.TerminalIdentifier == TimedLoopPassThroughBuiltInHelpers.FormatInputTerminalName(baseTerminalList[i].Name));
+                newTerminal = (WireableTerminal)borderNode.InputTerminals.FirstOrDefault(term => term.TerminalIdentifier == TimedLoopPassThroughBuiltInHelpers.FormatInputTerminalName(baseTerminalList[i].Name));
                 NationalInstruments.Conversion.Classic.Heap.Terminal inputTerm = inputXNode.InputTerminals.FirstOrDefault(term => term.TerminalName == baseTerminalList[i].CurrentGenTerminalName);
                 // Input could have multiple terminals (one of them should be connected to the input terminal with a signal)
                 if (newTerminal != null && inputTerm != null && inputTerm.OwnerSignal != null)
@@ -97,7 +97,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                     }
                 }
                 // Map the output terminal.
-                newTerminal = borderNode.OutputTerminals.FirstOrDefault(term => term.TerminalIdentifier == TimedLoopPassThroughBuiltInHelpers.FormatOutputTerminalName(baseTerminalList[i].Name));
+                newTerminal = (WireableTerminal)borderNode.OutputTerminals.FirstOrDefault(term => term.TerminalIdentifier == TimedLoopPassThroughBuiltInHelpers.FormatOutputTerminalName(baseTerminalList[i].Name));
                 inputTerm = outputXNode.OutputTerminals.FirstOrDefault(term => term.TerminalName == baseTerminalList[i].CurrentGenTerminalName);
                 if (newTerminal != null && inputTerm != null && inputTerm.OwnerSignal != null)
                 {

@@ -148,7 +148,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 // the new wire.
                 var literal = await context.VirtualInstrument.CreateLiteralAsync(GetDatatype(node), 0);
                 node.OwningDiagram.AddNode(literal);
-                context.VirtualInstrument.WireTerminals(literal.OutputTerminal, new List<WireableTerminal>() { timeoutTerminal });
+                context.VirtualInstrument.WireTerminals(literal.OutputTerminal, new List<WireableTerminal>() { (WireableTerminal)timeoutTerminal });
             }
         }
 

@@ -11,6 +11,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
 using ClassicPrimitiveId = NationalInstruments.Conversion.Classic.Heap.PrimitiveId;
 using Primitive = NationalInstruments.Conversion.Classic.Heap.Primitive;
+using Node = NationalInstruments.SourceModel.Node;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {
@@ -44,7 +45,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
         {
             Node node = context.CreateNodeFromCurrentGenPrimitive(obj.PrimitiveId);
             context.VirtualInstrument.AddNode(node, obj.Bounds);
-            WireableTerminal terminalToWire = node.InputTerminals.First();
+            WireableTerminal terminalToWire = (WireableTerminal)node.InputTerminals.First();
 
             // A timestamp input cannot feed the new conversion node directly, so a To Double node
             // is placed in front and the classic input is mapped to that node's input instead.
@@ -58,7 +59,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 toDoubleNode.Top = obj.Bounds.Y;
                 context.VirtualInstrument.CurrentDiagram.AddNode(toDoubleNode);
                 WiringHelpers.WireBetween(toDoubleNode.OutputTerminals.First(), node.InputTerminals.First().ToEnumerable());
-                terminalToWire = toDoubleNode.InputTerminals.First();
+                terminalToWire = (WireableTerminal)toDoubleNode.InputTerminals.First();
             }
 
             // Both mappings must target the terminals that end up wired: the classic input goes to

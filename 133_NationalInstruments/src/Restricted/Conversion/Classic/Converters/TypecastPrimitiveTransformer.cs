@@ -43,7 +43,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 context.VirtualInstrument.CurrentDiagram.AddNode(literal);
                 WiringHelpers.WireBetween(
                     literal.OutputTerminal,
-                    newPrimitive.InputTerminals.ElementAt(1).ToEnumerable());
+                    ((IWiringEnd)newPrimitive.InputTerminals.ElementAt(1)).ToEnumerable());
                 LiteralHelpers.DockConstantTransacted(literal);
 
                 context.ErrorLog.LogMessage(ConversionMessageFactory.TypecastDefaultTypeChanged());

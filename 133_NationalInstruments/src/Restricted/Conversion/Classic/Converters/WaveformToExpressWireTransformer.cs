@@ -49,9 +49,9 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 			// sink.
 			BuildArray buildArray = BuildArray.Create(ElementCreateInfo.ForNew);
 			IEnumerable<IWiringEnd> sinks = sinksToCoerce.Select(sink => context.TerminalMapping.GetTerminal(sink)).Cast<IWiringEnd>();
-			WireCoercionTransformerHelpers.AddAndWireCoercingNode(buildArray, diagram, position, buildArray.OutputTerminals.First(), sinks);
+			WireCoercionTransformerHelpers.AddAndWireCoercingNode(buildArray, diagram, position, (WireableTerminal)buildArray.OutputTerminals.First(), sinks);
 			// The source connects to the first input of the build array node.
-			return new[] { buildArray.InputTerminals.First() };
+			return new[] { (IWiringEnd)buildArray.InputTerminals.First() };
 		}
 
 		#endregion

@@ -13,6 +13,7 @@ using NationalInstruments.VI.SourceModel;
 using System;
 using System.Globalization;
 using NationalInstruments.Conversion.Classic;
+using WriteToMeasurementFile = NationalInstruments.VI.SourceModel.WriteToMeasurementFile;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {
@@ -95,13 +96,13 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 switch (xColumns)
                 {
                     case 0:
-                        dialogNode.XColumns = XColumnsSelectionMode.Multi;
+                        dialogNode.XColumns = XColumnsSelectionMode.Multiple;
                         break;
                     case 1:
-                        dialogNode.XColumns = XColumnsSelectionMode.OneColumn;
+                        dialogNode.XColumns = XColumnsSelectionMode.One;
                         break;
                     case 2:
-                        dialogNode.XColumns = XColumnsSelectionMode.NoX;
+                        dialogNode.XColumns = XColumnsSelectionMode.None;
                         break;
                 }
 
@@ -111,13 +112,13 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 switch (columnHeadings)
                 {
                     case 0:
-                        dialogNode.ColumnHeadings = ColumnHeadingsSelectionMode.NoOutput;
+                        dialogNode.ColumnHeadings = ColumnHeadingsSelectionMode.None;
                         break;
                     case 1:
-                        dialogNode.ColumnHeadings = ColumnHeadingsSelectionMode.SingleHeader;
+                        dialogNode.ColumnHeadings = ColumnHeadingsSelectionMode.Once;
                         break;
                     case 2:
-                        dialogNode.ColumnHeadings = ColumnHeadingsSelectionMode.IndividualHeaders;
+                        dialogNode.ColumnHeadings = ColumnHeadingsSelectionMode.OnePerSegment;
                         break;
                 }
 

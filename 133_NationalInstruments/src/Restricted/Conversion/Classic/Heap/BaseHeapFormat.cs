@@ -340,4 +340,17 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
         GTOIndex,
         GTOIndex2,
     }
+
+    /// <summary>
+    /// The tags of a constant's or control's stored value that DDOOrDCOValueTypeParser reads (the value, and the
+    /// scale prefix tag that holds a complex value's imaginary part; a fixed-point value and its overflow flag).
+    /// Written new from that parser: the numbers are not in the tree.
+    /// </summary>
+    internal enum DCOTag
+    {
+        DataValue,
+        ScalePrefix,
+        CDTOverflow,
+        CDTValue,
+    }
 }

@@ -13,6 +13,7 @@ using NationalInstruments.PanelCommon.SourceModel;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using LineStyle = NationalInstruments.Conversion.Classic.Heap.PlotDataLineStyle;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Heap
 {

@@ -77,7 +77,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
             if (!host.GetSharedExportedValue<ConvertSettings>().ConvertBuiltInFiles)
             {
                 result = ResolveClassAPIForBuiltInFile(host, absoluteOrPseudopath, qualifiedName, usage,
-                    callingFile.Version.Major, useVICallerMoc);
+                    (int)callingFile.Version.Major, useVICallerMoc);
             }
             return result ?? ResolveClassAPIForLoadedFile(host, absoluteOrPseudopath, qualifiedName, usage, callingFile, useVICallerMoc);
         }
@@ -240,7 +240,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
         {
             // Classes replaced by a built-in equivalent, or shipped files that are skipped, are
             // never loaded from disk.
-            return ClassicConversionHelpers.ShouldUseBuiltInEquivalent(absoluteOrPseudopath, qualifiedNameToClass, callingFile.Version.Major, callingFile.Host) ||
+            return ClassicConversionHelpers.ShouldUseBuiltInEquivalent(absoluteOrPseudopath, qualifiedNameToClass, (int)callingFile.Version.Major, callingFile.Host) ||
                     ClassicConversionHelpers.IsLabVIEWFileToSkip(absoluteOrPseudopath, callingFile.Host);
         }
 

@@ -8,6 +8,8 @@ using NationalInstruments.Conversion.SourceMapping;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
 using Terminal = NationalInstruments.Conversion.Classic.Heap.Terminal;
+using EventDataNode = NationalInstruments.Conversion.Classic.Heap.EventDataNode;
+using VirtualInstrument = NationalInstruments.Conversion.Classic.VI.VirtualInstrument;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Heap
 {

@@ -3,6 +3,7 @@ using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Drawing;
+using System.Linq;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Heap
 {
@@ -30,7 +31,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
             switch ((CursorDataTags)parser.Name)
             {
                 case CursorDataTags.Flags:
-                    value.Flags = (CursorFlags)parser.GetInt32();
+                    value.CursorDataFlags = (CursorFlags)parser.GetInt32();
                     break;
                 case CursorDataTags.Plot:
                     value.Plot = parser.GetInt32();
@@ -109,7 +110,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
                     // Watch plots are a nested list of Int32 values read until that level ends; an
                     // empty level gives an empty list rather than null.
                     CommonSpecialParser.ParseAllTagsUntilEndRecursive(parser, () => watchPlots.Add(parser.GetInt32()));
-                    value.WatchPlots = watchPlots;
+                    value.WatchPlots = watchPlots.ToArray();
                     break;
                 default:
                     throw new System.NotSupportedException("Unsupported Tag encountered in GraphCursorDataSpecialParser");

@@ -13,6 +13,11 @@ using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
+using TreeControl = NationalInstruments.Conversion.Classic.Heap.TreeControl;
+using PlotData = NationalInstruments.Conversion.Classic.Heap.PlotData;
+using InterpolationMode = NationalInstruments.Conversion.Classic.Heap.InterpolationMode;
+using PointStyle = NationalInstruments.Conversion.Classic.Heap.PointStyle;
+using RelativeLocation = NationalInstruments.Controls.RelativeLocation;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Heap
 {
@@ -320,7 +325,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
                             }
                         }
 
-                        if (plotData.PointStyle != PointStyle.NoPoint)
+                        if (plotData.PointStyle != PointStyle.None)
                         {
                             // Points, area and line all share the same brush. A separate point
                             // color is not carried over; it is only reported when it differs from
@@ -353,7 +358,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
                                                             ClassicNodeResources.AntiAlias));
                         }
 
-                        if (plotData.Interpolation != InterpolationMode.NoInterpolation)
+                        if (plotData.Interpolation != InterpolationMode.None)
                         {
                             // The line stroke and style are set only when some interpolation is
                             // used. Modes other than Line are still drawn as lines, and a message
@@ -375,7 +380,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
                                                                 ClassicNodeResources.LineStyle));
                             }
                         }
-                        else if (plotData.PointStyle != PointStyle.NoPoint)
+                        else if (plotData.PointStyle != PointStyle.None)
                         {
                             // With no interpolation but a point style, the line stroke is cleared
                             // so that only markers are drawn. If there are neither points nor

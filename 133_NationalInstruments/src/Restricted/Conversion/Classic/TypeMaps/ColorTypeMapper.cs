@@ -12,6 +12,7 @@ using NationalInstruments.Restricted.Conversion.Classic.Converters;
 using NationalInstruments.VI.DataTypes;
 using NationalInstruments.Conversion.Classic.Heap;
 using System;
+using VITypes = NationalInstruments.VI.VITypes;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.TypeMaps
 {

@@ -66,8 +66,8 @@ namespace NationalInstruments.Restricted.Conversion.Launcher.View
 
 			// Both notifications always go out together, because StepDescription is derived from
 			// Step and the binding would go stale otherwise.
-			propertyChanged(this, new PropertyChangedEventArgs("Step"));
-			propertyChanged(this, new PropertyChangedEventArgs("StepDescription"));
+			propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs("Step"));
+			propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs("StepDescription"));
 		}
 	}
 }

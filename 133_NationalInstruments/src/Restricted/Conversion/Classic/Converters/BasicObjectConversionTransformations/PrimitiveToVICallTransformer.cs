@@ -15,6 +15,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Conversion.Classic;
 using NationalInstruments.Conversion.Classic.Runner;
 using Primitive = NationalInstruments.Conversion.Classic.Heap.Primitive;
+using Select = NationalInstruments.VI.SourceModel.Select;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters.BasicObjectConversionTransformations
 {
