@@ -1,6 +1,6 @@
 // Stand-in for the FPGA module's compile-information pieces that the multirate diagram's compile info (238) names: its
 // base class, the switch that forces cycle-accurate semantics, the compiler kinds and the template lookups. The module
-// is absent: the base holds nothing, no target compiler is an FPGA compiler here, and the module's templates stop with
+// is absent: the base holds the sub-VIs handed to it for the FPGA compile, no target compiler is an FPGA compiler here, and the module's templates stop with
 // its absence.
 using System;
 using System.Threading.Tasks;
@@ -15,6 +15,15 @@ namespace NationalInstruments.Fpga.Dfir
     /// </summary>
     public abstract class CompileInfoBase
     {
+        private readonly System.Collections.Generic.List<DfirRoot> _vis = new System.Collections.Generic.List<DfirRoot>();
+
+        /// <summary>
+        /// Adds a sub-VI that the FPGA compile compiles with the diagram.
+        /// </summary>
+        public void AddVI(DfirRoot vi)
+        {
+            _vis.Add(vi);
+        }
     }
 
     /// <summary>

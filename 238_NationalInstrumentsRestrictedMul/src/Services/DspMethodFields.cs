@@ -95,6 +95,24 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Services
 		}
 
 		/// <summary>
+		/// Whether two maps hold the same keys with equal values (a sequence of ints by its items).
+		/// </summary>
+		private static bool DictionaryEquals<TKey, TValue>(IDictionary<TKey, TValue> first, IDictionary<TKey, TValue> second)
+		{
+			if (ReferenceEquals(first, second)) { return true; }
+			if (first == null || second == null || first.Count != second.Count) { return false; }
+			foreach (var pair in first)
+			{
+				TValue otherValue;
+				if (!second.TryGetValue(pair.Key, out otherValue)) { return false; }
+				var sequence = pair.Value as IEnumerable<int>;
+				var otherSequence = otherValue as IEnumerable<int>;
+				if (sequence != null && otherSequence != null ? !sequence.SequenceEqual(otherSequence) : !Equals(pair.Value, otherValue)) { return false; }
+			}
+			return true;
+		}
+
+		/// <summary>
 		/// The runtime types must match exactly, so a derived type never compares equal to this
 		/// one.
 		/// </summary>

@@ -262,7 +262,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         {
             ValriTor dataType = OutputTerminal.DataType;
             // Unsupported types skip coercion but are still padded at the end.
-            if (DataTypeHelpers.IsSupportedDataType(dataType))
+            if (DataTypeHelpers.IsSupportedDataType(dataType, true))
             {
                 // Coerce values for boolean, since standard coercion doesn't. 
                 var initialValues = ListOfStringOperations.ParseListOfStrings(_initialTokenValues.Value).ToList();

@@ -284,7 +284,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Core
         /// up; the minimum throughput per edge; and whether every schedule reached steady state. An
         /// edge that is never updated keeps int.MaxValue.
         /// </summary>
-        private static Tuple<int, IDictionary<IAnalysisEdge, int>, bool> ThroughputComputationAfterBufferSizing(IAnalysisGraph analysisGraph, HashSet<int> configurationsToAnalyze,
+        internal static Tuple<int, IDictionary<IAnalysisEdge, int>, bool> ThroughputComputationAfterBufferSizing(IAnalysisGraph analysisGraph, HashSet<int> configurationsToAnalyze,
                                                                                                                 IList<IDictionary<IAnalysisVertex, int>> repetitionsVectors, int targetClockFrequency, IDictionary<IAnalysisEdge, int> fixedCredit,
                                                                                                                 ImplementationOptions implementationOptions, AnalysisOptions analysisOptions)
         {

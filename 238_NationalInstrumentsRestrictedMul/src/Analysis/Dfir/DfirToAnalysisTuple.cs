@@ -428,7 +428,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Dfir
                    node is NodeExtension ||
                    node is FeedbackInputNode ||
                    node is CompoundArithmeticNode ||
-                   node is VI.Dfir.MultiplyAccumulateNode || 
+                   node is NationalInstruments.VI.Dfir.MultiplyAccumulateNode || 
                    node is AlvinNode ||
                    node is ArrayIndexNode ||
                    node is BuildArrayNode ||

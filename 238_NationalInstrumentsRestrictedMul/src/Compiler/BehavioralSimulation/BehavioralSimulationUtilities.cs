@@ -544,7 +544,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
         {
             // Only the first overload describes the call; a missing one trips the logged
             // assertion.
-            var methodType = methodCall.Overloads.FirstOrDefault();
+            var methodType = methodCall.MethodSignature;
             Log.AssertIsNotNull(0xB2AF956, methodType, "No method type associated with method call");
             return methodType;
         }
@@ -776,7 +776,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                         .FirstOrDefault(sinkTerminal => sinkTerminal.ParentNode.IsChildOf(structure))
                     : WiringHelpers.GetUltimateSourceTerminal(innerTerminal);
 
-                node.ReflectTerminalAttributes(terminalToInheritValuesFrom, tunnel.GetOuterTerminal(), null);
+                terminalToInheritValuesFrom.ReflectTerminalAttributes(tunnel.GetOuterTerminal(), null);
             }
         }
 

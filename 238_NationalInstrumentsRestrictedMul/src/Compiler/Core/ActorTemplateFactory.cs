@@ -612,7 +612,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
                 terminals.Add(
                     new TerminalInfo(
                         "Data in " + inputCounter++,
-                         correspondingParameter.GetUserVisibleParameterName(),
+                         methodInfo.GetUserVisibleParameterName(correspondingParameter),
                          terminal.DataType,
                          Direction.Input));
             }
@@ -630,7 +630,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
                 terminals.Add(
                     new TerminalInfo(
                         "Data out " + inputCounter++,
-                        correspondingParameter.GetUserVisibleParameterName(),
+                        methodInfo.GetUserVisibleParameterName(correspondingParameter),
                         terminal.DataType,
                         Direction.Output));
             }
@@ -754,15 +754,15 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
             // and the terminal name, giving accessors such as "<name>.data" and "<name>.valid".
             var terminalInfos = actorAsMethodCall.Terminals.Select(
                     term => new { term, termInfo = actorAsMethodCall.GetParameterInfo(term) }).Select(a => new TerminalInfo(
-                    a.termInfo.GetUserVisibleParameterName(),
-                    a.termInfo.GetUserVisibleParameterName(),
+                    actorAsMethodCall.MethodSignature.GetUserVisibleParameterName(a.termInfo),
+                    actorAsMethodCall.MethodSignature.GetUserVisibleParameterName(a.termInfo),
                     a.termInfo.GetDataType(),
                     a.term.Direction));
             
             return GetAlgorithmHarnessViFromActorNode(
                 actorAsMethodCall,
                 algorithmVI,
-                targetName,
+                ExtendedQualifiedName.CreateDefinitionName(targetName.SourceName, targetName.OwningComponentRuntimeName),
                 terminalInfos,
                 methodInfo,
                 TerminalMode.Implicit,

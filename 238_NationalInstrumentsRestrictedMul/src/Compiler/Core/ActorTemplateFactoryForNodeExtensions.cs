@@ -526,9 +526,9 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
          // Adds and subtracts in the template compute on the internal type and saturate, so
          // results clamp at the type limits instead of wrapping.
-         actorTemplateDiagram.GetAllNodes().OfType<CompoundArithmeticNode>().Where(node => node.Mode == CompoundArithmeticNodeMode.Add).SafeForEach(node =>
+         actorTemplateDiagram.GetAllNodes().OfType<CompoundArithmeticNode>().Where(node => node.Mode == CompoundArithmeticNodeMode.Add).SafeForEach((CompoundArithmeticNode node) =>
          {
-            node.ResultTerminal.Override(internalFxpType, new WordLengthReductionMode(OverflowMode.Saturate, QuantizationMode.Unset));
+            node.OutputTerminal.Override(internalFxpType, new WordLengthReductionMode(OverflowMode.Saturate, QuantizationMode.Unset));
          });
 
          actorTemplateDiagram.GetAllNodes().OfType<SubtractPrimitive>().SafeForEach(node =>

@@ -341,7 +341,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 
             var read = MemoryMethods.CreateRead(diagram);
             WiringHelpers.WireTogether(read.RefInTerminal, memory.RefOutTerminal);
-            var feedback = FeedbackNodeCreator.Create(diagram, false, 1, InitializationStyle.None, initializationType: dataType);
+            var feedback = FeedbackNodeCreator.Create(diagram, false, 1, InitializationStyle.None, null, dataType);
 
             // An initialization value is wired only for types that are or contain a fixed-size
             // array, and other types get none.

@@ -44,7 +44,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 			Dispatcher dispatcher,
 			MultirateProbe probe,
 			ClonePath clonePath)
-			: base(dispatcher, probe.Identifiers, FunctionExecutionServiceHelper.GetFunctionExecutionService(probe.Envoy), clonePath)
+			: base(dispatcher, probe.Identifier, FunctionExecutionServiceHelper.GetFunctionExecutionService(probe.Envoy), clonePath)
 		{
 			_probe = probe;
 		}
@@ -147,7 +147,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 			var nativeProbeHitEventArgs = (NativeProbeHitEventArgs)probeHitEventArgs;
 
 			// confirm that we got the data we want
-			if(nativeProbeHitEventArgs.SignalId == ProbeIds.First())
+			if(nativeProbeHitEventArgs.SignalId == ProbeId)
 			{
 				// we should only get events corresponding to 'probeIds' because we are only subscribing
 				// to events for those ids.

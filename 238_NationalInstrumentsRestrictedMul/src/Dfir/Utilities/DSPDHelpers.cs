@@ -333,7 +333,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities
         /// </summary>
         /// <param name="node">The anonymous user data feedback node.</param>
         /// <returns>The output feedback terminal of the shown compound and node.</returns>
-        public static Terminal GetCompoundAndOutputTerminal(Node node)
+        public static Terminal GetCompoundAndOutputTerminal(this Node node)
         {
             // Returns the first output terminal; ElementAt throws ArgumentOutOfRangeException if
             // the node has none.
@@ -442,7 +442,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities
         /// <param name="accessors">A list of accessors to search through.</param>
         /// <param name="label">The name of the accessor to search for.</param>
         /// <returns>The found accessor, if any, if no accessor is found then null is returned.</returns>
-        public static DataAccessor FindAccessorWithLabel(IReadOnlyList<DataAccessor> accessors, string label)
+        public static DataAccessor FindAccessorWithLabel(this IReadOnlyList<DataAccessor> accessors, string label)
         {
             Log.Assert(accessors != null);
             // Unlike the name lookups on Diagram, this match ignores case and yields null when
@@ -1097,7 +1097,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities
             hls.Reentrancy = Reentrancy.SubVIs;
             // The child build spec comes from the caller's compiler and build spec, so the sub
             // root is set to the same target.
-            BuildSpec buildSpec = caller.DfirRoot.TargetCompiler.CreateChildBuildSpec(caller.DfirRoot.BuildSpec, hls.Name);
+            BuildSpec buildSpec = caller.DfirRoot.BuildSpec.TargetCompiler.CreateChildBuildSpec(caller.DfirRoot.BuildSpec, hls.Name);
             hls.SetTarget(buildSpec);
             DfirReflectionUtilities.SetReflectorOnOutlinedDfirRoot(hls, caller.DfirRoot);
 
@@ -1116,7 +1116,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities
 
             // The cache revision is updated last, after the target, resolver and revision id are
             // set on the new root.
-            caller.DfirRoot.TargetCompiler.UpdateCacheRevisionForOutlinedDfirRoot(hls);
+            caller.DfirRoot.BuildSpec.TargetCompiler.UpdateCacheRevisionForOutlinedDfirRoot(hls);
             return hls;
         }
 
@@ -1258,7 +1258,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities
         /// <param name="delay">The positive delay to set (assuming this wire's ultimate source is a feedback node)..</param>
         /// <param name="forcedDepth">The forcedDepth to set.</param>
         /// <returns>The <see cref="ChannelAttributes"/> for the given wire.</returns>
-        public static ChannelAttributes SetBufferProperties(Wire wire, int depth, int delay, int forcedDepth)
+        public static ChannelAttributes SetBufferProperties(this Wire wire, int depth, int delay, int forcedDepth)
         {
             var bufferAttributesForOutput = SetBufferProperties(wire, depth, delay);
             // The other overload sets depth and delay first; the forced depth is set afterwards.
@@ -1450,7 +1450,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities
                 throw new InvalidOperationException("Supplied port is not a parameter port(or null)");
             }
 
-            DataValueReference parameterDataValueReference = BehavioralSimulationUtilities.GetParameterInitializationForParameterPort(parameterPort).Domain;
+            string parameterDataValueReference = BehavioralSimulationUtilities.GetParameterInitializationForParameterPort(parameterPort).Domain;
             // The domain is parsed as Int32 values, as many as the port's domain size, and
             // returned flattened.
             ParsedDataValues dataValues = new ParsedDataValues(parameterDataValueReference, parameterPort.GetDomainSize(), PFTypes.Int32);
@@ -1671,7 +1671,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities
         /// <param name="templateVi">The template VI.</param>
         /// <param name="partId">The part ID to specify in the breadcrumbs information.</param>
         /// <returns><see cref="NodeCopyInfo" /> instance containing information about how nodes in the cloned body relate to the nodes in the original template VI body.</returns>
-        public static NodeCopyInfo CopyTemplateViIntoDiagram(Node actorNode, Diagram destinationDiagram, DfirRoot templateVi, string partId)
+        public static NodeCopyInfo CopyTemplateViIntoDiagram(this Node actorNode, Diagram destinationDiagram, DfirRoot templateVi, string partId)
         {
             // Remove the debug points from the template
             foreach (var debugPoint in templateVi.BlockDiagram.GetAllNodes().OfType<DebugPoint>().ToArray())

@@ -101,7 +101,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.ViewModel
                 // Convert the user input field into a list of token values
                 var tokenDataType = DelayNode.OutputTerminal.DataType;
                 // For an unsupported type the input is dropped without a change notification.
-                if (!tokenDataType.IsSupportedDataType())
+                if (!tokenDataType.IsSupportedDataType(true))
                 {
                     return;
                 }

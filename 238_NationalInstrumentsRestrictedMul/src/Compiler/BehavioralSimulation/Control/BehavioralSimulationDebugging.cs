@@ -223,8 +223,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
       {
          typeof(DebugPoint),
          typeof(MethodCall),
-         typeof(VI.Dfir.NumericProfileNode),
-         typeof(VI.Dfir.NumericProfileHierarchyIdNode),
+         typeof(NationalInstruments.VI.Dfir.NumericProfileNode),
+         typeof(NationalInstruments.VI.Dfir.NumericProfileHierarchyIdNode),
       };
    }
 }

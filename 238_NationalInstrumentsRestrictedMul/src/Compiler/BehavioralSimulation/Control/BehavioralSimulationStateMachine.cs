@@ -774,7 +774,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             var numNeededPerInputPortConst = Constant.Create(diagram, numNeededPerInputPort);
 
             var inputValidTerminals = new List<Terminal>();
-            BuildArrayNode buildArray = BuildArrayNode.Create(diagram, inputPorts.Count, expanding: true);
+            BuildArrayNode buildArray = BuildArrayNode.Create(diagram, inputPorts.Count, false);
             inputPorts.ForEach((inputPort, i) =>
                 {
                     // Get the terminal that was just built with the simulation inputs from above
@@ -794,8 +794,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                         // For multidimensional arrays, get the secondDimArraySize, which should be the first <element count>
                         var twoDimTerminalArraySize = ArrayIndexNode.Create(
                             diagram,
-                            dimensionCount: 1,
-                            indexCount: 2);
+                            numberOfDimensions: 1,
+                            numberOfChunks: 2);
                         arraySizeTerminal.ConnectTerminals(twoDimTerminalArraySize.ArrayInTerminal);
 
                         // Connect the actual element count
@@ -1243,7 +1243,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             intergerIndexerTunnelInnerTerminal.ConnectTerminals(multiplicationXInputTerminal);
 
             // Create a build array primitize with n elements, where n is the number of parameter ports
-            var buildArrayNode = BuildArrayNode.Create(diagram, parameterPorts.Count, expanding: true);
+            var buildArrayNode = BuildArrayNode.Create(diagram, parameterPorts.Count, false);
 
             // Create tunnel to bring the build array into the for loop
             var outputArrayTunnel =
@@ -1285,8 +1285,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                 // If it's 2-D, get the inner array size (width) then size of the inner array (tokens per iteration)
                 var twoDimTerminalArraySize = ArrayIndexNode.Create(
                     diagram,
-                    dimensionCount: 1,
-                    indexCount: 2);
+                    numberOfDimensions: 1,
+                    numberOfChunks: 2);
                 elementCountTerminal.ConnectTerminals(twoDimTerminalArraySize.ArrayInTerminal);
 
                 // Connect the actual element count

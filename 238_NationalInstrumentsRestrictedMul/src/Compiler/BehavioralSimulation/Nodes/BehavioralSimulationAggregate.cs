@@ -139,7 +139,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                 BehavioralSimulationUtilities.ConnectTerminals(inTunnel.GetInnerTerminal(0), disaggregateNode.NumberTerminal);
 
                 // Connect the disaggregate chunks with the previous chunking
-                BuildArrayNode concatenateBooleanArraysNode = BuildArrayNode.Create(loopDiagram, numberOfInputs: 2, isConcatenateNode: true);
+                BuildArrayNode concatenateBooleanArraysNode = BuildArrayNode.Create(loopDiagram, 2, true);
                 // The accumulated array comes first and the new chunk second, so earlier tokens
                 // occupy the lower indices. For example, [a0,a1] then [b0,b1] gives [a0,a1,b0,b1].
                 // Because the register starts empty, the first iteration yields just the first

@@ -80,7 +80,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                 if (elementsPerToken > 1)
                 {
                     MultiplyPrimitive multiplyByElementsPerToken =
-                        diagram.CreateNode<MultiplyPrimitive>(distributeStreamNode, createNode: MultiplyPrimitive.Create);
+                        diagram.CreateNode<MultiplyPrimitive>(distributeStreamNode, null, MultiplyPrimitive.Create);
                     tokenLength.ConnectTerminals(multiplyByElementsPerToken.XTerminal);
                     diagram.CreateAndConnectConstant(elementsPerToken, PFTypes.UInt32, multiplyByElementsPerToken.YTerminal);
                     tokenLength = multiplyByElementsPerToken.XTimesYTerminal;
@@ -98,7 +98,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                 else
                 { 
                     AddPrimitive addPreviousWithCurrent =
-                        diagram.CreateNode<AddPrimitive>(distributeStreamNode, createNode: AddPrimitive.Create);
+                        diagram.CreateNode<AddPrimitive>(distributeStreamNode, null, AddPrimitive.Create);
                     firstElementIndex.ConnectTerminals(addPreviousWithCurrent.XTerminal);
                     previousTokenLength.ConnectTerminals(addPreviousWithCurrent.YTerminal);
                     firstElementIndex = addPreviousWithCurrent.XPlusYTerminal;

@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.Dfir;
+using NationalInstruments.Fpga.Compiler.Simulation;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSimulation.Control;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSimulation.Nodes;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core;

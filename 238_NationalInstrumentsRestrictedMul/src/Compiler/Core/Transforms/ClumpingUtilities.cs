@@ -502,7 +502,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
         /// <param name="createClump"> The create clump. </param>
         /// <param name="name"> The name. </param>
         /// <returns> The <see cref="ClumpNode"/>. </returns>
-        public static ClumpNode CreateAnalysisClump(Region<Node, Wire> region, Func<Diagram, ClumpNode> createClump, string name)
+        public static ClumpNode CreateAnalysisClump(this Region<Node, Wire> region, Func<Diagram, ClumpNode> createClump, string name)
         {
             // Create the analysis clump node
             var newClumpNode = createClump(region.Actors.First().ParentDiagram);

@@ -90,7 +90,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
         }
       }
 
-      new DeadCodeRemover().Execute(dfirRoot, cancellationToken);
+      new NationalInstruments.Dfir.Transforms.DeadCodeElimination().Execute(dfirRoot, cancellationToken);
 
       // NTHREADS-311: mark unwired input ports non-dead: to be removed by algorithmic hard clock pass
 

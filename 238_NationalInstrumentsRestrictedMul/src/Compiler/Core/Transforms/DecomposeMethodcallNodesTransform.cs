@@ -83,7 +83,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
             dspdCompileInfo.SelectedClockFrequencyHertz = compileInfo.SelectedClockFrequencyHertz;
             dspdCompileInfo.OptimizationLevel = compileInfo.OptimizationLevel;
             dspdCompileInfo.SemanticAnalysisTransform = compileInfo.SemanticAnalysisTransform;
-            dspDiagramTransforms = NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.DspDiagramMocPlugin.CreateCycleAccurateSemanticTransforms(dspdCompileInfo, asTopLevel: false);
+            dspDiagramTransforms = NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.DspDiagramMocPlugin.CreateCycleAccurateSemanticTransforms(dspdCompileInfo, false);
 
             foreach (var transform in dspDiagramTransforms)
             {
@@ -181,7 +181,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
                 using (dspDiagramModel.AcquireModelReadLock())
                 {
                     subDiagramDfirRoot = reflector.DspDiagramMocPlugin.GenerateDfir(new DfirCreationArguments(specAndQName, dspDiagramModel, source.Envoy,
-                        new ReflectionCancellationToken(), transform: null, cancellationToken: cancellationToken), dspDiagramModel);
+                        new ReflectionCancellationToken(), null, cancellationToken), dspDiagramModel);
                 }
             }
             return subDiagramDfirRoot;

@@ -66,7 +66,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
             }
 
             // Create an Outer SCTL that contains the implementation.
-            var clockDataItem = dfirRoot.CreateDataItem("Clock", ClockDataType.Type, null, true, 0);
+            var clockDataItem = dfirRoot.CreateDataItem("Clock", ClockDataType.Type, null);
             var clockAccessor = DataAccessor.Create(dfirRoot.BlockDiagram, clockDataItem, Direction.Input);
             // The clock input is checked against the selected clock frequency before it drives the
             // loop.
@@ -106,19 +106,20 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
                     // carries the FIFO's type.
                     var newItem = dfirRoot.CreateDataItem(portData.Name,
                                                               fifoTerminal.DataType,
-                                                              defaultValue: null,
-                                                              isThreadSafe: true,
-                                                              initializedIndex: 0,
-                                                              false,
-                                                              dataItemBindingInfo: new DataItemBindingInfo[0], passingRule: NIParameterPassingRule.ByVal, paneAssignment: NIParameterPassingRule.PairedBuffer, connectorPaneIndex: connectionPaneIndex,
-                                                              terminalIdentifier: portData.TerminalIdentifier);
+                                                              null,
+                                                              NIParameterPassingRule.ByVal,
+                                                              NIParameterPassingRule.PairedBuffer,
+                                                              connectionPaneIndex);
+                    newItem.UpdateConnectorPaneInfo(connectionPaneIndex, portData.TerminalIdentifier);
 
                     
                     var dataaccessor = DataAccessor.Create(dfirRoot.BlockDiagram, newItem, Direction.Output);
                     WiringHelpers.WireTogether(fifoTerminal, dataaccessor.Terminal);
                     // The same FIFO terminal drives the outer accessor and the method call input;
                     // allowOverwrite lets it replace an existing connection on that terminal.
-                    WiringHelpers.WireTogether(fifoTerminal, methodCall.Terminals[implAccessorToDrop.DataItem.ConnectorPaneIndex], allowOverwrite: true);
+                    var methodCallTerminal = methodCall.Terminals[implAccessorToDrop.DataItem.ConnectorPaneIndex];
+                    methodCallTerminal.Disconnect();
+                    WiringHelpers.WireTogether(fifoTerminal, methodCallTerminal);
                     connectionPaneIndex++;
                 }
             }

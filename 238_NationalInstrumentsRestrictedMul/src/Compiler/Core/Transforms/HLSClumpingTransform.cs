@@ -257,7 +257,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
                     {
                         0
                     };
-                    var scheduleResult = new ScheduleResult<Node>(latency, 1, initiationInterval, scheduleDictionary, 1);
+                    var scheduleResult = new ScheduleResult<Node>(latency, 1, initiationInterval, scheduleDictionary, 1, true);
 
                     var newRegion =
                         new Region<Node, Wire>(

@@ -79,11 +79,11 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
             try
             {
 
-                var loaderResults = await _loader.LoadSourceModelAsync(_nameOfSourceModel, AsyncTaskPriorityHelpers.WorkerNormalOrInheritedPriority);
+                var loaderResults = await _loader.LoadSourceModelAsync(new CompilableEnvoyName(_nameOfSourceModel, NationalInstruments.ExecutionFramework.CompilableDefinitionName.NoComponent), AsyncTaskPriorityHelpers.WorkerNormalOrInheritedPriority);
                 // A null loader result completes the task with null rather than faulting it.
                 _completed.TrySetResult(loaderResults?.SourceFile);
             }
-            catch (Exception ex) when (ex is OperationCanceledException || ex.CodeBoundaryPolicyAllowsCatching())
+            catch (Exception ex) when (ex is OperationCanceledException || NationalInstruments.Compiler.CompileExceptionHelper.CodeBoundaryPolicyAllowsCatching(ex))
             {
                 // Cancellation and permitted failures both complete with null, so awaiting callers
                 // see no exception from these.

@@ -84,7 +84,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
 
         private static IEnumerable<Analysis.Core.Region<Node, Wire>> DoStaticScheduleClumping(DfirRoot dfirRoot)
         {
-            var options = Interfaces.Analysis.ImplementationOptions.FixedCredit(DspDiagramDfirUtilities.GetDiagramAttributes(dfirRoot).OptimizationLevel, alsoPerfectRepetition: true);
+            var options = Interfaces.Analysis.ImplementationOptions.FixedCredit(DspDiagramDfirUtilities.GetDiagramAttributes(dfirRoot).OptimizationLevel, true);
             var analysisTuple = Analysis.Dfir.DfirToAnalysisTuple.CreateAnalysisTupleUsing(dfirRoot, options);
             return Analysis.Core.StaticScheduleClumping.Run(analysisTuple);
         }
@@ -189,11 +189,11 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
                 channelHints,
                 new Analysis.Core.ScheduleResult<Node>(
                     ET + 2,
-                    repetitions: 1,
-                    scheduleLength: initiationInterval,
-                    actorStartTimes: actorStartTimes,
-                    staticRateAnalysisRounds: 1,
-                    useAccessPattern: true));
+                    1,
+                    initiationInterval,
+                    actorStartTimes,
+                    1,
+                    true));
         }
 
         private static void AddEnforcerOnTerminal(Terminal terminal, IList<Node> actorsList, IDictionary<Wire, Analysis.Core.ChannelHints> channelHints, IDictionary<Node, IList<int>> actorsStartTime)
