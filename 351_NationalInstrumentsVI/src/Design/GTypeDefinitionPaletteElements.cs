@@ -84,7 +84,7 @@ namespace NationalInstruments.VI.Design
 
             if (paletteKey.BaseName == "Diagram")
             {
-               var vIDiagramPaletteCategory = new GTypeDefinitionVIDiagramPaletteCategory(envoy, paletteKey, GetUniqueId(GTypeDefinitionPaletteElementKind.GTypePaletteCategory, envoy));
+               var vIDiagramPaletteCategory = new GTypeDefinitionVIDiagramPaletteCategory(envoy, GetUniqueId(GTypeDefinitionPaletteElementKind.GTypePaletteCategory, envoy));
                paletteElements.Add(vIDiagramPaletteCategory);
             }
 
@@ -92,7 +92,7 @@ namespace NationalInstruments.VI.Design
             {
                // No panel entry is offered when the type has no merge script for this palette and
                // its binding keywords.
-               var panelMergeScript = envoy.GetMergeScriptData(paletteKey.BaseName, paletteKey.BindingKeywords);
+               var panelMergeScript = envoy.GetMergeScriptData(paletteKey.BaseName, paletteKey.BindingKeywords.Select(keyword => (BindingKeyword)keyword));
                if (panelMergeScript != null)
                {
                   var vIPanelCategory = new GTypeDefinitionVIPanelPaletteLeaf(
@@ -290,8 +290,8 @@ namespace NationalInstruments.VI.Design
             {
                // Other property changes on a control definition leave the existing children in
                // place.
-               if(data.HasChangedProperty(nameof(GTypeControlDefinition.ControlDefinitionChanged)) ||
-                  data.HasChangedProperty(nameof(GTypeControlDefinition.ControlTypeChanged)))
+               if(data.HasChangedProperty(TypedControlDefinitionConstants.ControlDefinitionChangedPropertyName) ||
+                  data.HasChangedProperty(TypedControlDefinitionConstants.ControlTypeChangedPropertyName))
                {
                   base.ClearElements();
                   return PopulateItemsAsync();
@@ -348,6 +348,18 @@ namespace NationalInstruments.VI.Design
       private MergeScriptData _mergeScriptData;
 
       #endregion Data members
+   }
+
+   /// <summary>
+   /// Panel palette leaf of a type: drops the type's panel merge script; its element id is the type's component id.
+   /// </summary>
+   internal class GTypeDefinitionVIPanelPaletteLeaf : GTypeDefinitionPaletteLeaf
+   {
+      public GTypeDefinitionVIPanelPaletteLeaf(Envoy envoy, string name, string image, MergeScriptData target, string uniqueId, double weight) :
+         base(name, image, target, uniqueId, weight)
+      {
+         ElementId = ComponentItemPaletteElementLeaf.GetComponentElementId(envoy);
+      }
    }
 
    /// <summary>
@@ -672,7 +684,7 @@ namespace NationalInstruments.VI.Design
 
          // Matches by joined member display names, so a nested property path must equal the full
          // member property name.
-         var propertyItem = propertyNodeInstance.GetProperties().FirstOrDefault(p => PropertyPath.JoinStringsAsPath(p.Path.MemberDisplayNames) == memberProperty.MemberPropertyName);
+         var propertyItem = PropertyNodeSemanticAnalysis.GetProperties(propertyNodeInstance).FirstOrDefault(p => PropertyPath.JoinStringsAsPath(p.Path.MemberDisplayNames) == memberProperty.MemberPropertyName);
          if (propertyItem == default(PropertyItem))
          {
             // Property not defined by the class.
@@ -691,7 +703,7 @@ namespace NationalInstruments.VI.Design
 
          // When both a getter and a setter can be shown, the node reads the property; it writes
          // only when the getter is hidden.
-         var direction = showPropertyGetter ? Direction.Output : Direction.Input;
+         var direction = showPropertyGetter ? NationalInstruments.SourceModel.Direction.Output : NationalInstruments.SourceModel.Direction.Input;
          return CreatePropertyNode(classDefinition.Host, propertyNodeInstance, propertyItem, direction);
       }
 
@@ -706,7 +718,7 @@ namespace NationalInstruments.VI.Design
             callingScopeDeclaringType = typeFromCache.GetDeclaringType();
          }
 
-         return new PropertyNodeInstance(classType, callingScopeDeclaringType, callerRelativeName, DefaultPropertyNodeFilterProvider.AllowAnything);
+         return new PropertyNodeInstance(classType, callingScopeDeclaringType, callerRelativeName, DefaultPropertyNodeFilterProvider.AllowAnything, PropertyNodeMode.InstanceProperties, PropertyNodeSourceModelInfo.None);
       }
 
       private static PropertyNode CreatePropertyNode(ICompositionHost host, PropertyNodeInstance propertyNodeInstance, PropertyItem propertyItem, NationalInstruments.SourceModel.Direction terminalDirection)

@@ -1,10 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.Core;
-using NationalInstruments.Design.Properties;
 using NationalInstruments.Linking;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.MocCommon.SourceModel;
@@ -113,7 +113,7 @@ namespace NationalInstruments.VI.Design
 
             // While a batch is in progress the change is deferred and handled again after the
             // batch completes, so nothing is rebuilt here.
-            if (DeferredExportsChangedHandler.DeferUntilBatchComplete(this, envoy, data))
+            if (DeferredExportsChangedHandler.DeferHandling(this, envoy, data))
             {
                 return AsyncHelpers.CompletedTask;
             }
@@ -128,7 +128,7 @@ namespace NationalInstruments.VI.Design
 
             // Any other change rebuilds only for a control definition whose definition or control
             // type changed. Everything else is ignored.
-            var controlDefinition = envoy.ReferenceDefinition as ControlDefinition;
+            var controlDefinition = envoy.ReferenceDefinition as MocCommon.SourceModel.ControlDefinition;
             if (controlDefinition != null)
             {
                 if (data.HasChangedProperty("ControlDefinitionChanged") ||
@@ -152,18 +152,18 @@ namespace NationalInstruments.VI.Design
             // differs only in its type string.
             var constantMergeScriptFilter = new MergeScriptFilter(
                         "Diagram",
-                        TypeDefinitionMergeScriptDataService.LiteralTypeString,
+                        TypeDefinitionMergeScriptUniqueIds.Constant,
                         true);
 
             // Only the first matching script is used. This is null when the type offers none.
-            var gTypeConstantMergeScriptData = (await _envoy.GetFilteredMergeScriptsAsync(constantMergeScriptFilter)).FirstOrDefault();
+            var gTypeConstantMergeScriptData = (await GetFilteredMergeScriptsAsync(constantMergeScriptFilter)).FirstOrDefault();
 
             var terminalMergeScriptFilter = new MergeScriptFilter(
                         "Diagram",
-                        TypeDefinitionMergeScriptDataService.TerminalTypeString,
+                        TypeDefinitionMergeScriptUniqueIds.Terminal,
                         true);
 
-            var gTypeTerminalMergeScriptData = (await _envoy.GetFilteredMergeScriptsAsync(terminalMergeScriptFilter)).FirstOrDefault();
+            var gTypeTerminalMergeScriptData = (await GetFilteredMergeScriptsAsync(terminalMergeScriptFilter)).FirstOrDefault();
 
             PaletteElementLeaf gTypeConstant = null;
             if (gTypeConstantMergeScriptData != null)
@@ -171,7 +171,7 @@ namespace NationalInstruments.VI.Design
                 // The name is the type name, a space, then the kind. For a type whose last name
                 // segment is "Point", the name is "Point " followed by LiteralTypeString.
                 gTypeConstant = new GTypeDefinitionVIDiagramPaletteLeaf(
-                    _envoy.Name.Last + FormattableString.Invariant($" {TypeDefinitionMergeScriptDataService.LiteralTypeString}"),
+                    _envoy.Name.Last + FormattableString.Invariant($" {TypeDefinitionMergeScriptUniqueIds.Constant}"),
                     _genericConstantImagePath,
                     gTypeConstantMergeScriptData,
                     Guid.NewGuid().ToString(),
@@ -182,7 +182,7 @@ namespace NationalInstruments.VI.Design
             if (gTypeTerminalMergeScriptData != null)
             {
                 gTypeTerminal = new GTypeDefinitionVIDiagramPaletteLeaf(
-                    _envoy.Name.Last + FormattableString.Invariant($" {TypeDefinitionMergeScriptDataService.TerminalTypeString}"),
+                    _envoy.Name.Last + FormattableString.Invariant($" {TypeDefinitionMergeScriptUniqueIds.Terminal}"),
                     _genericTerminalImagePath,
                      gTypeTerminalMergeScriptData,
                      Guid.NewGuid().ToString(),
@@ -195,6 +195,13 @@ namespace NationalInstruments.VI.Design
             {
                 AddElements(new[] { gTypeConstant, gTypeTerminal });
             }
+        }
+
+        /// <summary>The scripts the type's merge script services give for a filter.</summary>
+        private async Task<IEnumerable<MergeScriptData>> GetFilteredMergeScriptsAsync(IMergeScriptFilter filter)
+        {
+            var scripts = await Task.WhenAll(_envoy.QueryService<IProvideMergeScriptData>().Select(service => service.GetFilteredMergeScriptsAsync(filter)));
+            return scripts.SelectMany(script => script);
         }
     }
 
