@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition.Hosting;
 using System.Json;
+using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
@@ -154,6 +155,28 @@ namespace NationalInstruments.HtmlControls.Tests
             viewModel.EndInteractiveOperation(InteractiveOperationKind.Resize);
 
             Assert.Equal(new[] { $"{id} Resize Start", $"{id} Resize End" }, page.Messages);
+        }
+
+        [ExportProvideViewModels(typeof(DocumentEditControl))]
+        public sealed class TestTreeViewModels : IProvideViewModels
+        {
+            public IElementViewModel CreateViewModel(Element model) => model is NationalInstruments.Controls.SourceModel.TreeControlModel ? new HtmlTreeControlViewModel(model) : null;
+
+            public void OnAnyViewModelCreated(Element model, IElementViewModel viewModel)
+            {
+            }
+        }
+
+        [Fact]
+        public void ATreeControlMadeAnIndicatorTellsThePageItIsReadOnly()
+        {
+            var tree = NationalInstruments.Controls.SourceModel.TreeControlModel.Create(ElementCreateInfo.ForNew);
+            var viewModel = CreateInEditor<HtmlTreeControlViewModel>(tree, out var page, typeof(TestTreeViewModels));
+            Assert.Same(tree, viewModel.QueryService<NationalInstruments.Controls.Design.TreeControlCommonViewModel>().First().Model);
+
+            tree.TransactionManager.TransactTopLevel("Indicator", TransactionPurpose.User, () => tree.Directionality = Directionality.Indicator);
+
+            Assert.Contains($"{viewModel.ConnectionHelper.HtmlId} {{\"readOnly\": true}}", page.Messages);
         }
     }
 }

@@ -32,5 +32,16 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>The element is resized in width and height.</summary>
         Both,
+
+        // The names 235's HTML panel view model provider offers (number not in the tree: the next free values).
+
+        /// <summary>The element is resized in width.</summary>
+        Width,
+
+        /// <summary>The element is resized in height.</summary>
+        Height,
+
+        /// <summary>The element is resized keeping its proportions.</summary>
+        Proportional,
     }
 }

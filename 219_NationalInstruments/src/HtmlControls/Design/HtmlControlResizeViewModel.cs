@@ -21,13 +21,13 @@ namespace NationalInstruments.HtmlControls.Design
         /// <summary>
         /// Initializes a new instance of the HtmlControlResizeViewModel class.
         /// </summary>
-        /// <param name="element">The reference element that is used to identify the resizability of the control in Html Array.</param>
-        /// <param name="primaryViewModel">The primary element view model.</param>
-        /// <param name="supportedResizeModes">The supported modes the control can be resized in, within a Html Array.</param> 
-        public HtmlControlResizeViewModel(Element element, IElementViewModel primaryViewModel, IEnumerable<NationalInstruments.SourceModel.ControlResizeMode> supportedResizeModes) :
-            base(element, primaryViewModel)
+        /// <param name="model">The reference element that is used to identify the resizability of the control in Html Array.</param>
+        /// <param name="container">The primary element view model.</param>
+        /// <param name="effectiveResizeModes">The supported modes the control can be resized in, within a Html Array.</param> 
+        public HtmlControlResizeViewModel(Element model, IElementViewModel container, IEnumerable<NationalInstruments.SourceModel.ControlResizeMode> effectiveResizeModes) :
+            base(model, container)
         {
-            _supportedControlResizeModes = supportedResizeModes;
+            _supportedControlResizeModes = effectiveResizeModes;
         }
 
         /// <inheritdoc />
