@@ -30,6 +30,12 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         private static readonly XNamespace _xmlNamespace = @"http://www.ni.com/DAQmx.SystemDesigner.Plugin/SystemModel";
 
         /// <summary>
+        /// The licence identifier of the OEM USB devices' part metadata (their catalog items name it here; its value is not
+        /// in the tree: the name as its text, which no licence activates, so those items stay locked).
+        /// </summary>
+        public const string DAQmxLicenseActivationId = "DAQmxLicenseActivationId";
+
+        /// <summary>
         /// DynamicProperty Symbol - AIInternalChannels
         /// </summary>
         public static readonly DynamicPropertySymbol<IReadOnlyList<string>> AIInternalChannels = DynamicPropertySymbol.CreateBuilder<IReadOnlyList<string>>("AIInternalChannels", _xmlNamespace)

@@ -6,6 +6,7 @@ using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SoftFrontPanel.SystemModel;
 using NationalInstruments.SystemManagement;
 using NationalInstruments.SystemModel;
+using NationalInstruments.MetaDiagram.SourceModel;
 using NationalInstruments.DAQmx.SystemDesigner.Plugin.Resources;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
@@ -13,7 +14,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// <summary>
     /// Describes how to build USB-6212 OEM
     /// </summary>
-    [PartMetadata(MetadataConstants.LicenseIdentifier, DAQmxSymbols.DAQmxLicenseActivationId)]
+    [PartMetadata(CatalogMetadataIds.LicenseIdentifier, DAQmxSymbols.DAQmxLicenseActivationId)]
     [ExportItemToCatalog(typeof(GALTAVO6212OEM_7361CatalogItem), AccessModifier = CatalogAccessModifier.Public)]
     [WithHardwareIdentifierMetadata(HardwareIdentifierTypes.IndustryId, 0x3923, 0x7361)]
     [WithHardwareDetectionMetadata(HardwareDetection.RequireInstallation)]

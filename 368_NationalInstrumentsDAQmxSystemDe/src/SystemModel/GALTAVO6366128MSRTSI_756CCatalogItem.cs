@@ -75,7 +75,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // caught by the compiler.
             var conx0 = connectorHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
 			// The direction is set before the connector is added.
-			connectorHelper.SetConnectorDirection(conx0, ConnectorDirection.Access);
+			connectorHelper.SetConnectorDirection(conx0, ConnectorDirection.Upstream);
 			// Without this call the connector exists but is not part of the device.
 			hwHighLevelHelper.AddConnector(model, conx0);
         }

@@ -74,7 +74,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // caught at compile time.
             var conx0 = connectorHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
 			// The direction is set before the connector is added to the model.
-			connectorHelper.SetConnectorDirection(conx0, ConnectorDirection.Access);
+			connectorHelper.SetConnectorDirection(conx0, ConnectorDirection.Upstream);
 			// The connector must be attached to the root to show up in the system design.
 			hwHighLevelHelper.AddConnector(model, conx0);
         }
