@@ -26,6 +26,7 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel
         protected CalculatedChannelProducerModel(string fullName, string source, ValriTor type, string units, SampleRate sampleRate)
             : base(fullName, source, type, units, sampleRate)
         {
+            FullName = fullName;
         }
 
         public override XName XmlElementName => XName.Get(LocalName, ProviderNamespace);

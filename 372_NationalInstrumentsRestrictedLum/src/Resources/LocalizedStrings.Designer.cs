@@ -34,5 +34,19 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
         internal static string Formula_Identifier_DefaultChannelName_Formula => ResourceManager.GetString("Formula_Identifier_DefaultChannelName_Formula", Culture);
 
         internal static string Warning_LargeSampleRateDifference => ResourceManager.GetString("Warning_LargeSampleRateDifference", Culture);
+
+        internal static string Statistics_BlockBased_Description => ResourceManager.GetString("Statistics_BlockBased_Description", Culture);
+
+        internal static string Statistics_Filter_Description => ResourceManager.GetString("Statistics_Filter_Description", Culture);
+
+        internal static string Statistics_Label_FilterLowpass => ResourceManager.GetString("Statistics_Label_FilterLowpass", Culture);
+
+        internal static string Statistics_Label_FilterHighpass => ResourceManager.GetString("Statistics_Label_FilterHighpass", Culture);
+
+        internal static string StatisticsModelType_RmsBlock => ResourceManager.GetString("StatisticsModelType_RmsBlock", Culture);
+
+        internal static string StatisticsModelType_MeanBlock => ResourceManager.GetString("StatisticsModelType_MeanBlock", Culture);
+
+        internal static string StatisticsModelType_ButterworthFilter => ResourceManager.GetString("StatisticsModelType_ButterworthFilter", Culture);
     }
 }

@@ -5,8 +5,6 @@ using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
-using NationalInstruments.IO;
-using NationalInstruments.Tdms.IO;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.Resources;
 

@@ -47,6 +47,11 @@ namespace NationalInstruments.SourceModel
         // The name 351's loop rule returns to run with the intermediate rules.
         ExecuteIntermediates = Intermediate,
 
+        // The names 372's statistics rules return: a rule for property changes and one for components added or removed,
+        // both run while the changes are made.
+        PropertyChanged = Intermediate,
+        AddRemove = Intermediate,
+
         // The names 371's batch rules return: a rule that runs while the changes are made (DuringDo) or before the
         // validation (PreValidate) runs in the intermediate pass, one that validates the model after them in the final
         // pass; Inner | Outer (always together) runs in both.

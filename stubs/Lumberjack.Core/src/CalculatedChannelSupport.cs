@@ -28,7 +28,16 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
 
     public abstract partial class SubsystemChannel
     {
+        private static readonly DynamicProperties.PropertySymbol DescriptionSymbol = ExposePropertySymbol<SubsystemChannel>(nameof(Description), string.Empty);
+
         private readonly List<IMetadataItem> _metadata = new List<IMetadataItem>();
+
+        /// <summary>The user's description of the channel.</summary>
+        public string Description
+        {
+            get { return ImmediateValueOrDefault<string>(DescriptionSymbol); }
+            set { SetOrReplaceImmediateValue(DescriptionSymbol, value); }
+        }
 
         /// <summary>The channel's metadata item with the given name, or null.</summary>
         public IMetadataItem GetMetadata(string name) => GetAllMetadata().FirstOrDefault(m => m.Name == name);
@@ -522,5 +531,26 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
             await SetChannelInfoAsync(PefHelper.ChannelInfoForChannelReconfigurationData(data), processingElement).ConfigureAwait(false);
             return names;
         }
+    }
+}
+
+namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
+{
+    public static partial class SourceModelSubsystemOwnerService
+    {
+        /// <summary>The tag of a transaction in which a channel's full name follows its source's.</summary>
+        public const string AutomaticFullNameUpdateTransactionTag = "AutomaticFullNameUpdate";
+    }
+}
+
+namespace NationalInstruments.Lumberjack.Core.EnvoyManagement
+{
+    /// <summary>
+    /// The rename of a channel's alias carried into the documents of type <typeparamref name="TDefinition"/> inside the
+    /// renaming transaction: the tag that marks that transaction.
+    /// </summary>
+    public static class TransactedRenameSubscriberOwnerRenameService<TDefinition>
+    {
+        public static readonly string TransactedRenamePropagationTag = "TransactedRenamePropagation:" + typeof(TDefinition).Name;
     }
 }

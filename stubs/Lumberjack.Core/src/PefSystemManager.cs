@@ -72,7 +72,9 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
         /// <param name="currentFullName">The channel's name now (it does not count as taken), or empty for a new channel.</param>
         /// <param name="derivedFromSource">Whether the wanted name comes from the channel's source rather than from the user
         /// (kept in the signature, not read: no caller shows a rule beyond uniqueness).</param>
-        public string GetValidAndUniqueFullName(string fullName, string currentFullName = "", bool derivedFromSource = false)
+        /// <param name="appendZeroSuffixIfUnique">Whether a name that is already unique is numbered all the same (kept in the
+        /// signature, not read: its only caller passes false, the rule above).</param>
+        public string GetValidAndUniqueFullName(string fullName, string currentFullName = "", bool derivedFromSource = false, bool appendZeroSuffixIfUnique = false)
         {
             var taken = AllChannels.Select(c => c.FullName).Where(n => !string.IsNullOrEmpty(n) && n != currentFullName).ToList();
             return taken.Contains(fullName) ? taken.CreateUniqueName(fullName) : fullName;

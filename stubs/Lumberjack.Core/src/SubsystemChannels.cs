@@ -168,7 +168,7 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
     /// <summary>
     /// The owner of a system's subsystems: the tag of a full-name rename it makes without publishing it.
     /// </summary>
-    public static class SourceModelSubsystemOwnerService
+    public static partial class SourceModelSubsystemOwnerService
     {
         public const string UnpublishedFullNameRenameTransactionTag = "UnpublishedFullNameRename";
     }
