@@ -18,7 +18,10 @@ namespace NationalInstruments.Controls
         Range = 1,
 
         /// <summary>A list of resources.</summary>
-        List = 2
+        List = 2,
+        // named by 133's refnum control converter; the next free bits, numbers not in the tree
+        MultipleSelectionWithTypeInput = 4,
+        Default = 8,
     }
 
     /// <summary>

@@ -88,6 +88,17 @@ namespace NationalInstruments.VI.SourceModel
 		}
 		#endregion
 
+        /// <summary>
+        /// How the output fills the bits above the array's last element (the values of <see cref="SignExtensionMode"/>); named
+        /// by 133's converter, numbers not in the tree.
+        /// </summary>
+        public enum OutputTerminalMode
+        {
+            FillWithZeros,
+            FillWithOnes,
+            FillWithLastValue,
+        }
+
 		#region BooleanArrayToNumber overrides
         /// <summary>
         /// Stored only as an int; this class places no limit on its range.

@@ -17,6 +17,7 @@ using NationalInstruments.PackageManagement;
 using NationalInstruments.Restricted.Conversion.SourceMapping;
 using NationalInstruments.SourceModel.Mutation;
 using QualifiedName = NationalInstruments.Core.QualifiedName;
+using PackageHelpers = NationalInstruments.ComponentEditor.SourceModel.PackageHelpers;
 
 namespace NationalInstruments.Conversion.SourceMapping
 {
@@ -359,13 +360,13 @@ namespace NationalInstruments.Conversion.SourceMapping
                 var forwardMutations = new ForwardMutation[]
                 {
                     new QualifiedNameDelimiterMutation("6.1.0d0", qualifiedNameDelimiterMutationArcEB40,
-                        XName.Get("FileQualifiedNameSource", MappingFileToCddConverter.MappingFileNamespaceName),
+                        XName.Get("FileQualifiedNameSource", MappingNamespaceSchema.ParsableNamespaceName),
                         "QualifiedName"),
                     new QualifiedNameDelimiterMutation("6.1.0d0", qualifiedNameDelimiterMutationArcEB40,
-                        XName.Get("ClassQualifiedNameSource", MappingFileToCddConverter.MappingFileNamespaceName),
+                        XName.Get("ClassQualifiedNameSource", MappingNamespaceSchema.ParsableNamespaceName),
                         "QualifiedName"),
                     new QualifiedNameDelimiterMutation("6.1.0d0", qualifiedNameDelimiterMutationArcEB40,
-                        XName.Get("RefnumTypeSource", MappingFileToCddConverter.MappingFileNamespaceName),
+                        XName.Get("RefnumTypeSource", MappingNamespaceSchema.ParsableNamespaceName),
                         "QualifiedName")
                 };
 
@@ -375,7 +376,7 @@ namespace NationalInstruments.Conversion.SourceMapping
                 {
                     // Passed by reference, so a mutation may replace rootElement; the caller keeps
                     // its own reference to the original root element.
-                    mutation.MutateForward(ref rootElement, ref userSettings);
+                    mutation.MutateForward(ref rootElement, out userSettings);
                 }
             }
 

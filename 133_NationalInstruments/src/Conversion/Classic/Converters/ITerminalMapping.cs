@@ -25,7 +25,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// <param name="classicNode">Classic node to map on.</param>
         /// <param name="nextGenNode">Next-gen node to map to.</param>
         /// <param name="terminalMapper">An object that handles terminal mapping for nodes with special requirements.</param>
-        void CreateTerminalMappingForNode(Node classicNode, NationalInstruments.SourceModel.Node nextGenNode, INodeTerminalMapper terminalMapper);
+        void CreateTerminalMappingForNode(Node classicNode, NationalInstruments.SourceModel.Node nextGenNode, INodeTerminalMapper terminalMapper = null);
 
         /// <summary>
         /// Gets a mapped next-gen terminal for the given classic terminal.

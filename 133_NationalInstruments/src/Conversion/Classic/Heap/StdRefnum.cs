@@ -15,6 +15,7 @@ using NationalInstruments.Restricted.Conversion.Classic.Converters;
 using NationalInstruments.Restricted.Conversion.Classic.TypeMaps;
 using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using NationalInstruments.SourceModel;
+using MultipleSelectionModes = NationalInstruments.Controls.MultipleSelectionModes;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

@@ -9,6 +9,7 @@ using NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core;
 using System.Threading.Tasks;
 using NationalInstruments.DataValues;
 using Literal = NationalInstruments.MocCommon.SourceModel.Literal;
+using IONameConstant = NationalInstruments.MocCommon.SourceModel.IONameConstant;
 
 namespace NationalInstruments.Conversion.Classic.Heap
 {

@@ -133,7 +133,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
 				{
 					if (tableModel.ColumnWidths == null)
 					{
-						tableModel.ColumnWidths = new Dictionary<int, DataViewerLength>();
+						tableModel.ColumnWidths = new Dictionary<int, System.Windows.Controls.DataGridLength>();
 					}
 					// A width below 20 is still applied after it is logged; the message only warns
 					// about it.
@@ -142,7 +142,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
 						context.ErrorLog.LogMessage(ConversionMessageFactory.TableColumnWidthTooSmall(nodeName, attribute.CellColumn, attribute.Width));
 					}
 					// As with heights, a repeated column index makes Add throw.
-					tableModel.ColumnWidths.Add(attribute.CellColumn, new DataViewerLength((double)attribute.Width));
+					tableModel.ColumnWidths.Add(attribute.CellColumn, new System.Windows.Controls.DataGridLength((double)attribute.Width));
 				}
 				else if (attribute.CellColumn == -1)
 				{

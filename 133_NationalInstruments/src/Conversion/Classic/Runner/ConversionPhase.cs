@@ -22,5 +22,8 @@ namespace NationalInstruments.Conversion.Classic.Runner
         // Named by 258's type definition controller converter (the phase its dependency is used in); its place among the
         // phases is not in the tree: the next free value, after the others.
         TypeRefinement,
+        // Named by StdRefnum's resource-name dependency (the front panel's control events, T2G); their places among the phases are not in the tree: the next free values (a dependency's phase only orders signature conversions, so no wait is made on them)
+        ProcessFpCtrlEvents,
+        ProcessT2G,
     }
 }

@@ -7,6 +7,7 @@ using NationalInstruments.Core.IO;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.Conversion.Classic.Converters;
+using NationalInstruments.Conversion.Classic.FileTypes.Common;
 
 namespace NationalInstruments.Conversion.Classic.Runner
 {

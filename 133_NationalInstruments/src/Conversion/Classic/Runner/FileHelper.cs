@@ -105,7 +105,7 @@ namespace NationalInstruments.Conversion.Classic.Runner
         /// <returns>
         /// The common root directory of the paths, or null if there is no common root.
         /// </returns>
-        public static LVPath CalculateCommonRoot(IEnumerable<LVPath> paths)
+        public static LVPath CalculateCommonRoot(this IEnumerable<LVPath> paths)
         {
             // An in-memory path counts only when it has an originating directory. It is placed
             // under that directory.

@@ -49,15 +49,15 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 // set the extension mode using the primitive data flag masks
                 if (obj.Flags.HasFlag(BasicObjectFlag.ClusterAutoSizeVerticalMask))
                 {
-                    booleanArrayToNumber.SignExtensionMode = BooleanArrayToNumber.OutputTerminalMode.FillWithZeros;
+                    booleanArrayToNumber.SignExtensionMode = (int)BooleanArrayToNumber.OutputTerminalMode.FillWithZeros;
                 }
                 else if (obj.Flags.HasFlag(BasicObjectFlag.ClearColorChgMask))
                 {
-                    booleanArrayToNumber.SignExtensionMode = BooleanArrayToNumber.OutputTerminalMode.FillWithOnes;
+                    booleanArrayToNumber.SignExtensionMode = (int)BooleanArrayToNumber.OutputTerminalMode.FillWithOnes;
                 }
                 else
                 {
-                    booleanArrayToNumber.SignExtensionMode = BooleanArrayToNumber.OutputTerminalMode.FillWithLastValue;
+                    booleanArrayToNumber.SignExtensionMode = (int)BooleanArrayToNumber.OutputTerminalMode.FillWithLastValue;
                 }
             }
 

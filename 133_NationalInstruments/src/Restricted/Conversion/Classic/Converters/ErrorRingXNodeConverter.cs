@@ -66,14 +66,14 @@ internal class ErrorRingXNodeConverter : XNodeConversionTransformer
         var includeCallChain  = methodCall.NodeTerminals.FirstOrDefault(t => t.TerminalIdentifier == "T0");
         var outError      = methodCall.NodeTerminals.FirstOrDefault(t => t.TerminalIdentifier == "R3");
 
-        await context.CreateAndWireOrDockConstantToTerminalAsync(SolvaNia.Int32, obj.Bounds, inCode, args: GetErrorCode(stateCluster));
+        await context.CreateAndWireOrDockConstantToTerminalAsync(SolvaNia.Int32, obj.Bounds, inCode, true, GetErrorCode(stateCluster));
 
         // The state holds an is-error flag while the subVI takes an is-warning input, so the value
         // is inverted.
-        await context.CreateAndWireOrDockConstantToTerminalAsync(SolvaNia.Boolean, obj.Bounds, isWarning, args: !GetIsError(stateCluster));
+        await context.CreateAndWireOrDockConstantToTerminalAsync(SolvaNia.Boolean, obj.Bounds, isWarning, true, !GetIsError(stateCluster));
 
         // Always true, since this path is reached only when the state asked for the call chain.
-        await context.CreateAndWireOrDockConstantToTerminalAsync(SolvaNia.Boolean, obj.Bounds, includeCallChain, args: true);
+        await context.CreateAndWireOrDockConstantToTerminalAsync(SolvaNia.Boolean, obj.Bounds, includeCallChain, true, true);
 
         context.TerminalMapping.CreateTerminalMapping(obj.OutputTerminals.First(), outError);
 
@@ -95,7 +95,7 @@ internal class ErrorRingXNodeConverter : XNodeConversionTransformer
 
                 formatIntoString.SetVerticalChunkCount(obj.InputTerminals.Count(), GrowNodeResizeDirection.AutoGrow);
 
-                await context.CreateAndWireOrDockConstantToTerminalAsync(SolvaNia.String, obj.Bounds, formatIntoString.FormatStringTerminal, args: fullErrorDescription);
+                await context.CreateAndWireOrDockConstantToTerminalAsync(SolvaNia.String, obj.Bounds, formatIntoString.FormatStringTerminal, true, fullErrorDescription);
 
                 methodCall.OwningDiagram.WireWithin(formatIntoString.StringOutTerminal, errorMessage);
 
@@ -108,7 +108,7 @@ internal class ErrorRingXNodeConverter : XNodeConversionTransformer
             }
             else
             {
-                await context.CreateAndWireOrDockConstantToTerminalAsync(SolvaNia.String, obj.Bounds, errorMessage, args: fullErrorDescription);
+                await context.CreateAndWireOrDockConstantToTerminalAsync(SolvaNia.String, obj.Bounds, errorMessage, true, fullErrorDescription);
             }
         }
     }

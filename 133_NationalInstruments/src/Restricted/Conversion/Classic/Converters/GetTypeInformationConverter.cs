@@ -153,8 +153,8 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 
         private static void SetPropertyNodeTerminalsToWrite(NationalInstruments.MocCommon.SourceModel.PropertyItemTerminal propertyItemNameTerminal, NationalInstruments.MocCommon.SourceModel.PropertyItemTerminal propertyItemTimestampTerminal)
         {
-            propertyItemNameTerminal.Direction = Direction.Left;
-            propertyItemTimestampTerminal.Direction = Direction.Left;
+            propertyItemNameTerminal.Direction = Direction.Input;
+            propertyItemTimestampTerminal.Direction = Direction.Input;
         }
 
         /// <summary>

@@ -81,10 +81,10 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 ClassicConversionHelpers.AddNode(context, obj, staticControlReference);
                 ClassicConversionHelpers.AddNode(context, obj, propertyNode);
                 
-                context.VirtualInstrument.WireTerminals(staticControlReference.OutputTerminal, propertyNode.InstanceInTerminal);
+                context.VirtualInstrument.WireTerminals(staticControlReference.OutputTerminal, new NationalInstruments.SourceModel.Terminal[] { propertyNode.InstanceInTerminal });
                 // The primitive's single output becomes the first terminal of the property node's
                 // first vertical chunk, the ApplicationMenu read.
-                context.TerminalMapping.CreateTerminalMapping(obj.OutputTerminals.First(), propertyNode.TerminalsInVerticalChunk(0).First());
+                context.TerminalMapping.CreateTerminalMapping(obj.OutputTerminals.First(), propertyNode.GetTerminalsInVerticalChunk(0).First());
             }
         }
 

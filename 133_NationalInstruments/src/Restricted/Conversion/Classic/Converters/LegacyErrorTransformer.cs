@@ -68,14 +68,14 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                         await ClassicConversionHelpers.AddVIMethodCallToDiagramAsync(context,
                         obj, new NationalInstruments.Core.QualifiedName("NI", "G Core", "Error", "Display Error.gvi"),
                         new PersistedNameTerminalMapper(_generalErrorHandlerToDisplayErrorList),
-                        host: "NI.LabVIEW.VI");
+                        domainName: "NI.LabVIEW.VI");
                     }
                     else
                     {
                         await ClassicConversionHelpers.AddVIMethodCallToDiagramAsync(context,
                         obj, new NationalInstruments.Core.QualifiedName("NI", "G Core", "Error", "Legacy", "General Error Handler.gvi"),
                         new PersistedNameTerminalMapper(_generalErrorHandlerToGeneralErrorHandlerList),
-                        host: "NI.LabVIEW.VI");
+                        domainName: "NI.LabVIEW.VI");
                     }
 
                     break;
@@ -85,14 +85,14 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                         await ClassicConversionHelpers.AddVIMethodCallToDiagramAsync(context,
                         obj, new NationalInstruments.Core.QualifiedName("NI", "G Core", "Error", "Display Error.gvi"),
                         new PersistedNameTerminalMapper(_simpleErrorHandlerToDisplayErrorList),
-                        host: "NI.LabVIEW.VI");
+                        domainName: "NI.LabVIEW.VI");
                     }
                     else
                     {
                         await ClassicConversionHelpers.AddVIMethodCallToDiagramAsync(context,
                         obj, new NationalInstruments.Core.QualifiedName("NI", "G Core", "Error", "Legacy", "Simple Error Handler.gvi"),
                         new PersistedNameTerminalMapper(_simpleErrorHandlerToSimpleErrorHandlerList),
-                        host: "NI.LabVIEW.VI");
+                        domainName: "NI.LabVIEW.VI");
                     }
 
                     break;
@@ -104,14 +104,14 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                         await ClassicConversionHelpers.AddVIMethodCallToDiagramAsync(context,
                         obj, new NationalInstruments.Core.QualifiedName("NI", "G Core", "Error", "Clear Error Cluster.gvi"),
                         new PersistedNameTerminalMapper(_clearErrorsToClearErrorClusterList),
-                        host: "NI.LabVIEW.VI");
+                        domainName: "NI.LabVIEW.VI");
                     }
                     else
                     {
                         await ClassicConversionHelpers.AddVIMethodCallToDiagramAsync(context,
                         obj, new NationalInstruments.Core.QualifiedName("NI", "G Core", "Error", "Legacy", "Clear Errors.gvi"),
                         new PersistedNameTerminalMapper(_clearErrorsToClearErrorsList),
-                        host: "NI.LabVIEW.VI");
+                        domainName: "NI.LabVIEW.VI");
                     }
                     break;
             }

@@ -7,6 +7,7 @@ using NationalInstruments.Conversion.Classic.Heap;
 using NationalInstruments.Core;
 using NationalInstruments.VI.SourceModel;
 using MergeErrors = NationalInstruments.VI.SourceModel.MergeErrors;
+using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {

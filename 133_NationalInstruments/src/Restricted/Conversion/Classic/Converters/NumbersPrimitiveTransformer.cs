@@ -140,7 +140,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 // The original wire lands on the conversion node's input, and its output then
                 // feeds the Join Numbers terminal.
                 context.TerminalMapping.CreateTerminalMapping(classicTerminal, node.InputTerminals.FirstOrDefault());
-                context.VirtualInstrument.WireTerminals(node.OutputTerminals.FirstOrDefault(), terminal);
+                context.VirtualInstrument.WireTerminals(node.OutputTerminals.FirstOrDefault(), new NationalInstruments.SourceModel.Terminal[] { terminal });
             }
             else
             {

@@ -61,7 +61,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 
             context.VirtualInstrument.CurrentDiagram.AddNode(literal);
             WiringHelpers.WireBetween(literal.OutputTerminal, ((IWiringEnd)newMethodCall.InputTerminals.ElementAt(0)).ToEnumerable());
-            literal.DockConstantTransacted();
+            LiteralHelpers.DockConstantTransacted(literal);
             // Wires leaving the primitive's output are moved to the call's first output.
             context.TerminalMapping.CreateTerminalMapping(obj.OutputTerminals.First(), newMethodCall.OutputTerminals.First());
         }

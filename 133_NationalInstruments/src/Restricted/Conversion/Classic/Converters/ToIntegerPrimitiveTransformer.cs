@@ -58,7 +58,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 toDoubleNode.Left = obj.Bounds.X + 1;
                 toDoubleNode.Top = obj.Bounds.Y;
                 context.VirtualInstrument.CurrentDiagram.AddNode(toDoubleNode);
-                WiringHelpers.WireBetween(toDoubleNode.OutputTerminals.First(), node.InputTerminals.First().ToEnumerable());
+                WiringHelpers.WireBetween((IWiringStart)toDoubleNode.OutputTerminals.First(), ((IWiringEnd)node.InputTerminals.First()).ToEnumerable());
                 terminalToWire = (WireableTerminal)toDoubleNode.InputTerminals.First();
             }
 

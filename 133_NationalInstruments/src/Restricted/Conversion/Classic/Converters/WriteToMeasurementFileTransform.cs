@@ -14,6 +14,7 @@ using System;
 using System.Globalization;
 using NationalInstruments.Conversion.Classic;
 using WriteToMeasurementFile = NationalInstruments.VI.SourceModel.WriteToMeasurementFile;
+using System.Linq;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {
@@ -208,7 +209,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 // the configured path is created and wired to input 6 of the new node.
                 if (isUnwired)
                 {
-                    WireableTerminal filenameTerminal = dialogNode.InputTerminals.ElementAt(6);
+                    WireableTerminal filenameTerminal = (WireableTerminal)dialogNode.InputTerminals.ElementAt(6);
                     await MeasurementFileHelper.CreateAndWireFileNameConstantAsync(context, instanceVICall, filenameTerminal, filePathValue);
                 }
 

@@ -10,6 +10,7 @@ using NationalInstruments.DataValues;
 using NationalInstruments.VI.DataTypes;
 
 using DataLogRefnumType = NationalInstruments.Conversion.Classic.Types.DataLogRefnumType;
+using NationalInstruments.VI;
 namespace NationalInstruments.Restricted.Conversion.Classic.TypeMaps
 {
     internal class RefnumTypeMapper : TypeMapper
@@ -66,7 +67,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.TypeMaps
                 {
                     // A tag value cannot go into a target that lacks refnum attributes or is a
                     // plain refnum, so it is logged and replaced by the target's default.
-                    if (!convertedType.HasRefnumAttribute() || convertedType.GetRefnumOrTag() == RefnumOrTag.RefnumType)
+                    if (!convertedType.HasRefnumAttribute() || convertedType.GetRefnumOrTag() == RefnumOrTag.Refnum)
                     {
                         context.ErrorLog.LogMessage(ConversionMessageFactory.ValueOfTypedefNotSupported(convertedType.AsFormattedStringSingleLine));
                         return Task.FromResult(convertedType.CreateDefaultValue());
