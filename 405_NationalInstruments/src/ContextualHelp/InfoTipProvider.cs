@@ -28,6 +28,8 @@ namespace NationalInstruments.ContextualHelp
 
         /// <summary>Shown only while the text it is for is trimmed (351's probe cells, with <see cref="TrimmedTextInfoTipProvider"/>).</summary>
         ShowWhenTrimmed,
+        // 371's line direction dialog: the default behavior.
+        Normal = ConditionallyHide,
     }
 
     /// <summary>

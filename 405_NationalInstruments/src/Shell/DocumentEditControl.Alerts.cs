@@ -47,6 +47,8 @@ namespace NationalInstruments.Shell
         Fixed = IgnoreClosable,
         // 341's live system alerts: closed by the user (D7).
         Disposable = Default,
+        // Named by 371's lowpass filter alert (next free value, number not in the tree): hidden on the next change of the document.
+        HideOnModified = 4,
     }
 
     /// <summary>An alert shown over an edit control.</summary>

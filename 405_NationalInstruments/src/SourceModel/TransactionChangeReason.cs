@@ -45,5 +45,9 @@ namespace NationalInstruments.SourceModel
 
         /// <summary>No transaction changed state (the compiler ignores such a notice).</summary>
         None = -1,
+        // Named by 371's lowpass filter alert service (number not in the tree): a transaction began; its end is the
+        // notification every transaction gives when it completes.
+        TransactionStarted = 4,
+        TransactionEnded = Completed,
     }
 }

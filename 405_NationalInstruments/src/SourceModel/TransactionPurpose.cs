@@ -191,5 +191,7 @@ namespace NationalInstruments.SourceModel
         Commit = User,
         // Named by 238's multirate diagram (next free value, number not in the tree)
         Synchronization = 17,
+        // 371's output channel: the user's update of a mapped source.
+        UserUpdated = User,
     }
 }

@@ -58,5 +58,7 @@ namespace NationalInstruments.SourceModel
         Clearing = 13,
         Executing = 14,
         Disposed = 15,
+        // Named by 371's lowpass filter alert service (next free value, number not in the tree): a transaction rolled back on failure.
+        Failed = 16,
     }
 }

@@ -76,12 +76,16 @@ namespace NationalInstruments.Lumberjack.Core.Services
 
     public class ToolBarStrategyChangedEventArgs : EventArgs
     {
-        public ToolBarStrategyChangedEventArgs(ICalibrationToolBarCommandStrategy toolBarStrategy)
+        public ToolBarStrategyChangedEventArgs(ICalibrationToolBarCommandStrategy toolBarStrategy, ICalibrationToolBarCommandStrategy oldStrategy = null)
         {
             ToolBarStrategy = toolBarStrategy;
+            OldStrategy = oldStrategy?.GetType();
         }
 
         public ICalibrationToolBarCommandStrategy ToolBarStrategy { get; }
+
+        /// <summary>The type of the strategy that was set before, or null.</summary>
+        public Type OldStrategy { get; }
     }
 
     /// <summary>
@@ -112,8 +116,9 @@ namespace NationalInstruments.Lumberjack.Core.Services
 
         public Task UpdateToolBarStrategyAndRefreshDocumentAsync(ICalibrationToolBarCommandStrategy toolBarStrategy)
         {
+            var oldStrategy = ToolBarStrategy;
             ToolBarStrategy = toolBarStrategy;
-            ToolBarStrategyChanged?.Invoke(this, new ToolBarStrategyChangedEventArgs(toolBarStrategy));
+            ToolBarStrategyChanged?.Invoke(this, new ToolBarStrategyChangedEventArgs(toolBarStrategy, oldStrategy));
             return Task.CompletedTask;
         }
     }

@@ -132,6 +132,30 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
             _attributes.Add(attribute);
         }
 
+        private readonly List<IMessage> _errors = new List<IMessage>();
+
+        /// <summary>The errors the processing element's view model routed to this row.</summary>
+        public IReadOnlyList<IMessage> Errors => _errors;
+
+        /// <summary>Shows an error of the row's channel on the row.</summary>
+        public virtual void AddError(IMessage message)
+        {
+            if (!_errors.Contains(message))
+            {
+                _errors.Add(message);
+                RefreshDetails();
+            }
+        }
+
+        /// <summary>Removes an error of the row's channel from the row.</summary>
+        public virtual void RemoveError(IMessage message)
+        {
+            if (_errors.Remove(message))
+            {
+                RefreshDetails();
+            }
+        }
+
         /// <summary>Tells the row's columns that the channel changed.</summary>
         protected virtual void RefreshDetails()
         {

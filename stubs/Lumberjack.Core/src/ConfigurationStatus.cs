@@ -68,6 +68,9 @@ namespace NationalInstruments.Lumberjack.Core.Logging
         void RemoveConfigurationStatusObserver(IConfigurationStatusObserver observer);
 
         TestSessionStatus GetTestSessionStatus();
+
+        /// <summary>Whether the configuration is locked (a test session runs).</summary>
+        bool IsLocked { get; }
     }
 
     /// <summary>The host's exported test-session mediator.</summary>

@@ -38,6 +38,11 @@ namespace NationalInstruments.CBSCommon.Controls
 		/// Open an <see cref="PopupAdorner"/>, which has not configuration buttons.
 		/// </summary>
 		Adorner,
+		/// <summary>
+		/// The OK/Cancel dialog 371's DAQmx channels open: two buttons, the edits applied on OK.
+		/// </summary>
+		DualCommit = TwoButtonDelayed,
+		OkCancel = TwoButtonDelayed,
 	}
 	/// <summary>
 	/// Interface which describes a service to open a configuration dialog.

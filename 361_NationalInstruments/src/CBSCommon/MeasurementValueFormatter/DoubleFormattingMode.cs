@@ -11,6 +11,8 @@ namespace NationalInstruments.CBSCommon.MeasurementValueFormatter
 		DigitsOfPrecision,
 		// Named by 371's buffer warning and calibration details (numbers not in the tree: the next free values).
 		CompactNotation,
-		RecommendedPrecision
+		RecommendedPrecision,
+		// 371's bridge offset value: the plain format with the digits given.
+		Normal = None
 	}
 }

@@ -17,6 +17,12 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Resources
 
         internal static string AccessoryAdded => ResourceManager.GetString("AccessoryAdded", Culture);
 
+        internal static string InputTerminalHysteresis => ResourceManager.GetString("InputTerminalHysteresis", Culture);
+        internal static string InputTerminalVoltageThreshold => ResourceManager.GetString("InputTerminalVoltageThreshold", Culture);
+        internal static string ResetTerminalHysteresis => ResourceManager.GetString("ResetTerminalHysteresis", Culture);
+        internal static string ResetTerminalVoltageThreshold => ResourceManager.GetString("ResetTerminalVoltageThreshold", Culture);
+        internal static string VoltageThresholdType => ResourceManager.GetString("VoltageThresholdType", Culture);
+        internal static string VoltageThresholdValue => ResourceManager.GetString("VoltageThresholdValue", Culture);
         internal static string AccessoryPosition => ResourceManager.GetString("AccessoryPosition", Culture);
 
         internal static string AccessoryDisconnectedMessage => ResourceManager.GetString("AccessoryDisconnectedMessage", Culture);

@@ -71,8 +71,11 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
         /// it's the client's responsibility to ensure all enum values are available in the dictionary.</param>
         /// <param name="sortAlphabetically">Determines whether or not to sort the returned list of choices inside the dropdown.</param>
         /// <returns>A list of choices for a given set of enum values.</returns>
-        internal static List<ChoiceCommandParameterChoice> CreateEnumChoices<T>(this IEnumerable<IEnumerable<T>> supportedValues, bool hideUnsupported = true, IEnumerable<T>? possibleEnumValues = null, IReadOnlyDictionary<T, string>? enumToStringDictionary = null, bool sortAlphabetically = false) where T : struct, IConvertible
+        internal static List<ChoiceCommandParameterChoice> CreateEnumChoices<T>(this IEnumerable<IEnumerable<T>> supportedValues, bool hideUnsupported = true, IEnumerable<T>? possibleEnumValues = null, IReadOnlyDictionary<T, string>? enumToStringDictionary = null, bool sortAlphabetically = false, bool displayNone = false, bool withDescriptionConverter = false) where T : struct, IConvertible
         {
+            // displayNone: values no selected model supports are shown disabled, not hidden. withDescriptionConverter: the
+            // text is the value's localized description, which is its localized string (the tree holds no other).
+            hideUnsupported &= !displayNone;
             Log.Assert(3766897345u, typeof(T).IsEnum, "CreateChoiceParameter method must be called on a list of Enums");
 
             // An empty sequence is treated like null, so passing no possible values means all enum

@@ -47,7 +47,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
                 // cannot match a real cutoff.
                 return new[]
                 {
-                    new ChoiceCommandParameterChoice(double.NaN, displayImage: null, LocalizedStrings.Calculating, true)
+                    new ChoiceCommandParameterChoice(double.NaN, null, LocalizedStrings.Calculating, true)
                     {
                         // The placeholder is set visible explicitly.
                         Visible = true

@@ -37,7 +37,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
             // of this symbol show the same unit.
             return this.GetSelectedModels<DigitalFilterModel>(selection)
                        .Select(m => m.SupportedDiscreteDigitalFilterMinimumPulseWidths)
-                       .CreateChoices(pulseWidth => pulseWidth.FormatForDisplayWithUnits(Unit.Second));
+                       .CreateChoices(pulseWidth => pulseWidth.FormatForDisplayWithUnits(Unit.Seconds));
         }
 
         private static readonly Lazy<EnumPropertySymbolCommand> _instance = new Lazy<EnumPropertySymbolCommand>(() => new SetDigitalFilterMinimumPulseWidthSelectionCommand());

@@ -55,9 +55,9 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
                 // The display text is the localized name followed by the abbreviation in
                 // parentheses.
                 choices.Add(new ChoiceCommandParameterChoice(unit,
-                                                             image: null,
-                                                             displayText: $"{unit.ToLocalizedString()} ({unit.ToAbbreviation()})",
-                                                             isApplicable: intersectionOfSupportedUnits.Contains(unit)));
+                                                             null,
+                                                             $"{unit.ToLocalizedString()} ({unit.ToAbbreviation()})",
+                                                             intersectionOfSupportedUnits.Contains(unit)));
             }
             return choices;
         }

@@ -33,7 +33,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Input.Interna
         {
             // The units are always unknown, because the null model has no measurement to take
             // units from.
-            get { return UnitsFactory.CreateMetricUnits(Unit.Unknown); }
+            get { return UnitsFactory.CreateMetricUnits(Unit.None); }
         }
 
         /// <inheritdoc/>
