@@ -48,5 +48,19 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
         internal static string StatisticsModelType_MeanBlock => ResourceManager.GetString("StatisticsModelType_MeanBlock", Culture);
 
         internal static string StatisticsModelType_ButterworthFilter => ResourceManager.GetString("StatisticsModelType_ButterworthFilter", Culture);
+
+        internal static string Statistics_Error_SourceDoesNotExist => ResourceManager.GetString("Statistics_Error_SourceDoesNotExist", Culture);
+
+        internal static string Statistics_Error_DisabledSource => ResourceManager.GetString("Statistics_Error_DisabledSource", Culture);
+
+        internal static string Statistics_Error_InvalidSource => ResourceManager.GetString("Statistics_Error_InvalidSource", Culture);
+
+        internal static string Statistics_Error_SampleRateBlockSizeMismatch => ResourceManager.GetString("Statistics_Error_SampleRateBlockSizeMismatch", Culture);
+
+        internal static string Statistics_Error_BlockSizeTooLarge => ResourceManager.GetString("Statistics_Error_BlockSizeTooLarge", Culture);
+
+        internal static string Statistics_Error_Cycle => ResourceManager.GetString("Statistics_Error_Cycle", Culture);
+
+        internal static string Statistics_Error_CutoffFrequencyNyquistError => ResourceManager.GetString("Statistics_Error_CutoffFrequencyNyquistError", Culture);
     }
 }

@@ -5,7 +5,6 @@ using NationalInstruments.Lumberjack.Core.ChannelSpecification;
 using NationalInstruments.Lumberjack.Core.CycleDetection;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Core.SourceModelExtensions;
-using NationalInstruments.Lumberjack.Core.Tools;
 using NationalInstruments.PefSupervisor;
 using NationalInstruments.SourceModel;
 using System;

@@ -16,7 +16,7 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
     /// the model id names.
     /// </summary>
     [Export(typeof(IProcessingElementModelType))]
-    public class StatisticsModelType : IProcessingElementModelType
+    public class StatisticsModelType : IProcessingElementModelType, IControllerCreator
     {
         /// <summary>The id of the statistics calculations' model type (an id no file gives).</summary>
         public const string StatisticsChannelProviderId = "StatisticsProvider";
@@ -46,6 +46,12 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
             var model = StatisticsModel.Create(info);
             model.AddChannel(CreateChannel(info, type));
             return model;
+        }
+
+        /// <summary>The statistics models run on the statistics controller.</summary>
+        public void AddProcessingElementController(ProcessingElementControllerFactory factory)
+        {
+            factory.AddSupportedSubsystem<StatisticsModel>(model => new StatisticsController((StatisticsModel)model));
         }
 
         /// <summary>A new calculation's channel of the given type, named after the calculation.</summary>

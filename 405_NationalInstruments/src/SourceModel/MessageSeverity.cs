@@ -82,5 +82,8 @@ namespace NationalInstruments.SourceModel
         CriticalError = 17,
         ErrorIndependent = 18,
         PrestoError = 19,
+        // Named by 372's statistics controller: a message shown with the control it is about (next free value, number not
+        // in the tree).
+        ToolBoxInformation = 20,
     }
 }

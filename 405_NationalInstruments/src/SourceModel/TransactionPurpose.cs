@@ -138,6 +138,8 @@ namespace NationalInstruments.SourceModel
         Ui = NonUser,
         // The name 341's live system files use for a change made in the background, not by the user.
         Background = NonUser,
+        // The name 372's statistics controller uses for a channel following its source's rate and units: not a user edit.
+        StateChange = NonUser,
 
         // More purposes 351's VI editors name: the user's edits (a node's setting set from its view model, a case added or
         // chosen, an undoable setting, a new element created, a diagram added in an interactive edit); the model's own

@@ -163,6 +163,13 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
             return subsystem == null ? null : subsystem.Host.ActivePefSystemManager().GetControllerForSubsystem(subsystem)?.GetControllerForProducer(producer);
         }
 
+        /// <summary>Whether the consumer's controller says its data can be used.</summary>
+        public static bool Valid(this ConsumerSubsystemChannel consumer)
+        {
+            var subsystem = consumer?.OwningSubsystem;
+            return subsystem != null && (subsystem.Host.ActivePefSystemManager().GetControllerForSubsystem(subsystem)?.GetControllerForConsumer(consumer)?.Valid ?? false);
+        }
+
         /// <summary>Whether the producer's controller says its data can be used.</summary>
         public static bool Valid(this IProducerSubsystemChannel producer) => producer.GetProducerController()?.Valid ?? false;
 
@@ -423,7 +430,13 @@ namespace NationalInstruments.Lumberjack.Core.ChannelSpecification
     public static partial class ChannelSpecificationExtensions
     {
         /// <summary>The channel information of an element that produces <paramref name="producers"/>: one stream of their names.</summary>
-        public static string ChannelInfoForProducers(IList<ProducerSubsystemChannel> producers)
+        public static string ChannelInfoForProducers(this IList<ProducerSubsystemChannel> producers) => producers.ChannelInfoForProducers(null);
+
+        /// <summary>
+        /// The channel information of an element that produces <paramref name="producers"/>, naming those whose history
+        /// the element resets (<paramref name="resetsHistory"/>, by full name; none where it is null).
+        /// </summary>
+        public static string ChannelInfoForProducers(this IList<ProducerSubsystemChannel> producers, Func<string, bool> resetsHistory)
         {
             if (producers.Count == 0)
             {
@@ -432,6 +445,10 @@ namespace NationalInstruments.Lumberjack.Core.ChannelSpecification
             var data = new ChannelReconfigurationData();
             data.StreamNames.Add("Output");
             data.ChannelNameClusters.Add(new ChannelNameCluster(producers.Select(p => p.FullName)));
+            if (resetsHistory != null)
+            {
+                data.ResetChannelNames.AddRange(producers.Select(p => p.FullName).Where(resetsHistory));
+            }
             return PefHelper.ChannelInfoForChannelReconfigurationData(data);
         }
     }
@@ -502,6 +519,9 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
 
         /// <summary>The rate of the mapped producer; no valid rate when there is none.</summary>
         public SampleRate SampleRate => MappedProducer?.SampleRate ?? SampleRate.Invalid;
+
+        /// <summary>The units of the mapped producer; empty when there is none.</summary>
+        public string Units => MappedProducer?.Units ?? string.Empty;
     }
 
     public abstract partial class SourceModelProcessingElementController
@@ -552,5 +572,56 @@ namespace NationalInstruments.Lumberjack.Core.EnvoyManagement
     public static class TransactedRenameSubscriberOwnerRenameService<TDefinition>
     {
         public static readonly string TransactedRenamePropagationTag = "TransactedRenamePropagation:" + typeof(TDefinition).Name;
+    }
+}
+
+namespace NationalInstruments.PefSupervisor
+{
+    public sealed partial class ChannelReconfigurationData
+    {
+        /// <summary>The channels whose history the element starts again (their calculation changed).</summary>
+        public List<string> ResetChannelNames { get; } = new List<string>();
+    }
+}
+
+namespace NationalInstruments.Lumberjack.Core
+{
+    /// <summary>The categories of the messages a provider places on its channels.</summary>
+    public enum ChannelMessageCategory
+    {
+        StatisticsMessageCategory,
+    }
+
+    public static class LumberjackCommandMessageExtensions
+    {
+        /// <summary>Reports a message on the element (the flag, whether it replaces the element's earlier ones, is kept in
+        /// the signature, not read: its caller clears them first).</summary>
+        public static void ReportLumberjackMessage(this SourceModel.Element element, string category, object message, int code, string errorMessage, SourceModel.MessageSeverity severity, bool replaceExisting) =>
+            element.ReportLumberjackMessage(category, message, code, errorMessage, severity);
+
+        /// <summary>Reports a message on the element, shown with the control of the command <paramref name="commandId"/>.</summary>
+        public static void ReportLumberjackCommandMessage(this SourceModel.Element element, string category, object message, int code, string errorMessage, SourceModel.MessageSeverity severity, string commandId, bool replaceExisting)
+        {
+            element.MessageScope?.AllMessages.Add(element, new LumberjackMessage(element, message ?? element, code, errorMessage, severity, category) { CommandId = commandId });
+        }
+    }
+}
+
+namespace NationalInstruments.Lumberjack.Core.SourceModelExtensions
+{
+    public static class ElementReadLockExtensions
+    {
+        /// <summary>Takes the model's read lock until the result is disposed.</summary>
+        public static IDisposable AcquireReadLock(this SourceModel.Element element) => element.AcquireModelReadLock();
+    }
+}
+
+namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
+{
+    /// <summary>The engine's links.</summary>
+    public static class LinkExtensions
+    {
+        /// <summary>The expression of the one channel at <paramref name="channelIndex"/> of a stream.</summary>
+        public static string ToChannelExpression(int channelIndex) => ChannelExpressionExtensions.ToChannelExpression(channelIndex);
     }
 }

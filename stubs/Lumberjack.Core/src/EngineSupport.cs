@@ -55,7 +55,7 @@ namespace NationalInstruments.PefSupervisor
     /// <summary>
     /// The channels an element's streams carry after a reconfiguration: the stream names and, per stream, its channels.
     /// </summary>
-    public sealed class ChannelReconfigurationData
+    public sealed partial class ChannelReconfigurationData
     {
         public List<string> StreamNames { get; } = new List<string>();
 
