@@ -27,6 +27,11 @@ namespace NationalInstruments.DataTypes
         /// <see cref="NoCleanup" />.
         /// </remarks>
         CleanupOnIdleWithVI = 8,
+
+        // The names 351's rcx parser gives the cleanup attribute's values ("None", "OnExit", "Idle"): the modes above.
+        None = NoCleanup,
+        Indisputable = CleanupOnExit,
+        All = CleanupOnIdleWithVI,
     }
 
     /// <summary>

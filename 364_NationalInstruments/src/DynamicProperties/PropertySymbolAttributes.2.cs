@@ -159,5 +159,9 @@ namespace NationalInstruments.DynamicProperties
         DoNotPersistToDesign = None,
         BrowsableForTransaction = None,
         Environment = None,
+        // Named by 351's rcx referenced file service (the assembly path of a resource class, set by its parser): a value
+        // not recorded for undo (as NotUndoable), and one only its parser sets (nothing in the tree reads it; no flag of its own).
+        NonTransactable = NotUndoable,
+        ReadOnly = None,
     }
 }

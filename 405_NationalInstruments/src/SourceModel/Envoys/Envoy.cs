@@ -451,6 +451,9 @@ namespace NationalInstruments.SourceModel.Envoys
             return new QueryResult<T>(self != null ? new object[] { self }.Concat(found) : found);
         }
 
+        /// <summary>Gets the services bound to the envoy (351's rcx file service tells each that the definition it parsed loaded).</summary>
+        public IEnumerable<EnvoyService> ActiveServices => _services.ToList();
+
         /// <summary>
         /// Queries the services of the envoy and, where it has none of the type, of its owning envoys.
         /// </summary>

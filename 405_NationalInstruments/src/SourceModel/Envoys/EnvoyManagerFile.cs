@@ -10,5 +10,13 @@ namespace NationalInstruments.SourceModel.Envoys
     {
         /// <summary>Gets the envoy of the manager's root definition: its first envoy.</summary>
         public Envoy RootDefinitionEnvoy => Envoys.FirstOrDefault();
+
+        /// <summary>Creates an empty envoy manager file (351's rcx parser adds it beside the definition it parses).</summary>
+        /// <param name="info">The create info.</param>
+        /// <returns>The manager.</returns>
+        public static EnvoyManagerFile CreateEnvoyManagerFile(NationalInstruments.SourceModel.IElementCreateInfo info)
+        {
+            return new EnvoyManagerFile();
+        }
     }
 }

@@ -29,6 +29,8 @@ namespace NationalInstruments.SourceModel.Envoys
         Strict = LocalToScope,
         ForceUniquenessByGeneratingUniqueName = LocalToScope,
         GlobalSourceFile = GloballyUnique,
+        /// <summary>The name 351's rcx repository gives a resource class library's file: <see cref="GloballyUnique"/>.</summary>
+        UniqueForProject = GloballyUnique,
         /// <summary>The name 309's class editor uses for a new member file whose name is changed when the folder
         /// already holds one of that name: <see cref="LocalToScope"/>.</summary>
         ModifyIfNotUnique = LocalToScope,

@@ -35,6 +35,14 @@ namespace NationalInstruments.SourceModel.Envoys
         public override bool Loading => _storageHelper?.Loading ?? false;
 
         /// <summary>
+        /// Makes a new empty file the envoy's loaded file (351's rcx parser fills it with the definition it parses).
+        /// </summary>
+        public void CreateReferencedFileDeprecated()
+        {
+            SetReferencedFile(SourceFile.CreateScratchSourceFile(Host));
+        }
+
+        /// <summary>
         /// Makes a file the envoy's loaded file.
         /// </summary>
         /// <param name="file">The file, or null to unload.</param>
