@@ -101,7 +101,7 @@ namespace NationalInstruments.Conversion.SourceMapping
             {
                 // Only pseudopaths or rooted paths are looked up; relative paths always map to
                 // nothing.
-                if (!sourcePath.IsPseudopath() && !LVPath.IsPathRooted(sourcePath))
+                if (!sourcePath.IsPseudopath() && !LVPathHelper.IsPathRooted(sourcePath))
                     return Enumerable.Empty<string>();
 
                 EnsurePackageMapLoaded();

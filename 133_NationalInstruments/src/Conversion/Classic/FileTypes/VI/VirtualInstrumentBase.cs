@@ -187,7 +187,7 @@ namespace NationalInstruments.Conversion.Classic.FileTypes.VI
         /// <summary>
         /// Convert Support: Qualified name of the Library, if any, that contains this file.
         /// </summary>
-        public QualifiedName LibraryName { get; internal set; }
+        public QualifiedName LibraryName { get; internal set; } = QualifiedName.Empty;
 
         /// <inheritdoc/>
         public override QualifiedName ComputeQualifiedName()

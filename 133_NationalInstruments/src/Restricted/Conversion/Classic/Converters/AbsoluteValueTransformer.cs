@@ -40,7 +40,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 
                 context.TerminalMapping.CreateTerminalMapping(obj.InputTerminals.ElementAt(0), absoluteValue.InputTerminals.ElementAt(0));
 
-                var convertToFixedPoint = VI.ToFixedPoint.Create(NationalInstruments.SourceModel.ElementCreateInfo.ForNew);
+                var convertToFixedPoint = global::NationalInstruments.VI.SourceModel.ToFixedPoint.Create(NationalInstruments.SourceModel.ElementCreateInfo.ForNew);
 
                 // Copies the overridable output configuration of the original primitive onto the
                 // ToFixedPoint node so the coerced type matches the one the legacy program

@@ -22,6 +22,7 @@ using PropertyItem = NationalInstruments.Dfir.PropertyItem;
 using Terminal = NationalInstruments.Conversion.Classic.Heap.Terminal;
 using Primitive = NationalInstruments.Conversion.Classic.Heap.Primitive;
 using LoopTunnel = NationalInstruments.VI.SourceModel.LoopTunnel;
+using Select = NationalInstruments.VI.SourceModel.Select;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {
@@ -279,7 +280,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 
                     context.TerminalMapping.CreateTerminalMapping(terminalPair.Key, tempConversionNode.InputTerminal);
 
-                    scalarInputTerminalPairInfo.Add(new TerminalPairInfo(terminalPair, (WireableTerminal)tempConversionNode.OutputTerminal));
+                    scalarInputTerminalPairInfo.Add(new TerminalPairInfo(new KeyValuePair<Terminal, WireableTerminal>(terminalPair.Key, (WireableTerminal)terminalPair.Value), (WireableTerminal)tempConversionNode.OutputTerminal));
                 }
             }
 
@@ -293,7 +294,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 
                 context.TerminalMapping.CreateTerminalMapping(terminalPair.Key, tempConversionNode.OutputTerminal);
 
-                scalarOutputTerminalPairInfo.Add(new TerminalPairInfo(terminalPair, (WireableTerminal)tempConversionNode.InputTerminal));
+                scalarOutputTerminalPairInfo.Add(new TerminalPairInfo(new KeyValuePair<Terminal, WireableTerminal>(terminalPair.Key, (WireableTerminal)terminalPair.Value), (WireableTerminal)tempConversionNode.InputTerminal));
             }
 
             await PolymorphicPrimitiveOverflowBitConversionAsync(context,
@@ -516,7 +517,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             context.VirtualInstrument.AddNode(noOp, oldPrimitive.Bounds);
 
             // Wire the value output to value input
-            ClassicConversionHelpers.WireBetween(context, noOp.InputTerminals.First(), noOp.InputTerminals.Last());
+            ClassicConversionHelpers.WireBetween(context, (IWiringStart)noOp.InputTerminals.First(), (IWiringEnd)noOp.InputTerminals.Last());
 
             // Break old connections to value input of NoOp and handle it
             context.TerminalMapping.CreateTerminalMapping(oldPrimitive.InputTerminals.First(), noOp.InputTerminals.First());
@@ -560,7 +561,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             {
                 if (terminals.Key.ContainsFixedPointOverflowStatus())
                 {
-                    var destinationOverflowTerminal = UnbundleOverflowInput(context, oldPrimitive.Bounds, terminals.Key, terminals.Value, elementsToRead);
+                    var destinationOverflowTerminal = UnbundleOverflowInput(context, oldPrimitive.Bounds, terminals.Key, (WireableTerminal)terminals.Value, elementsToRead);
                     if (destinationOverflowTerminal != null)
                     {
                         destinationOverflowTerminals.Add(destinationOverflowTerminal);
@@ -610,7 +611,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             context.TerminalMapping.CreateTerminalMapping(xTerminal, xTerminalStrippingNode.InputTerminal);
             var xConnectedTerminal = await FixedPointOverflowBitUtilities.AddOverflowBitCoercionAsync(context,
                  xTerminalStrippingNode.OutputTerminal,
-                 newXTerminal.ToEnumerable(),
+                 ((WireableTerminal)newXTerminal).ToEnumerable(),
                  xType,
                  strippedType,
                  oldPrimitive.Bounds);
@@ -621,10 +622,10 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             context.VirtualInstrument.AddNode(minIndexerNode, oldPrimitive.Bounds);
 
             ClassicConversionHelpers.WireBetween(context, maxIndexerNode.ArrayInTerminal, xConnectedTerminal);
-            ClassicConversionHelpers.WireBetween(context, maxIndexerNode.GetIndexTerminal(0, 0), maxIndexTerminal);
+            ClassicConversionHelpers.WireBetween(context, maxIndexerNode.GetIndexTerminal(0, 0), (IWiringEnd)maxIndexTerminal);
 
             ClassicConversionHelpers.WireBetween(context, minIndexerNode.ArrayInTerminal, xConnectedTerminal);
-            ClassicConversionHelpers.WireBetween(context, minIndexerNode.GetIndexTerminal(0, 0), minIndexTerminal);
+            ClassicConversionHelpers.WireBetween(context, minIndexerNode.GetIndexTerminal(0, 0), (IWiringEnd)minIndexTerminal);
 
             context.TerminalMapping.CreateTerminalMapping(
                 oldPrimitive.OutputTerminals.ElementAt(0),
@@ -666,7 +667,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                     oldPrimitive.OutputTerminals.Last(),
                     stringNumberConvertNode.OutputTerminals.Last());
                 
-                ClassicConversionHelpers.WireBetween(context, stringNumberConvertNode.InputTerminals.ElementAt(1), firstElementInputTerminalToUnbundle);
+                ClassicConversionHelpers.WireBetween(context, (IWiringStart)stringNumberConvertNode.InputTerminals.ElementAt(1), firstElementInputTerminalToUnbundle);
             }
             else
             {
@@ -684,7 +685,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                     oldPrimitive.OutputTerminals.Last(),
                     stringNumberConvertNode.OutputTerminals.Last());
 
-                ClassicConversionHelpers.WireBetween(context, stringNumberConvertNode.InputTerminals.First(), firstElementInputTerminalToUnbundle);
+                ClassicConversionHelpers.WireBetween(context, (IWiringStart)stringNumberConvertNode.InputTerminals.First(), firstElementInputTerminalToUnbundle);
             }
 
             var outputValueTerminal = oldPrimitive.OutputTerminals.First();
@@ -703,7 +704,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 outputValueTerminal,
                 outputValueBundle.InstanceOutTerminal);
 
-            ClassicConversionHelpers.WireBetween(context, stringNumberConvertNode.OutputTerminals.First(), outputValueBundle.PropertyItemTerminalsInSemanticOrder.First());
+            ClassicConversionHelpers.WireBetween(context, (IWiringStart)stringNumberConvertNode.OutputTerminals.First(), outputValueBundle.PropertyItemTerminalsInSemanticOrder.First());
         }
 
         private static async Task HandleInRangeAndCoerceCompareAggregateAsync(Primitive oldPrimitive, BasicObjectConversionContext context)
@@ -750,8 +751,8 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             context.VirtualInstrument.AddNode(andPrimitive, oldPrimitive.Bounds);
 
             context.TerminalMapping.CreateTerminalMapping(oldPrimitive.OutputTerminals.First(), andPrimitive.OutputTerminals.First());
-            ClassicConversionHelpers.WireBetween(context, compareHigh.OutputTerminals.First(), andPrimitive.InputTerminals.First());
-            ClassicConversionHelpers.WireBetween(context, compareLow.OutputTerminals.First(), andPrimitive.InputTerminals.Last());
+            ClassicConversionHelpers.WireBetween(context, (IWiringStart)compareHigh.OutputTerminals.First(), (IWiringEnd)andPrimitive.InputTerminals.First());
+            ClassicConversionHelpers.WireBetween(context, (IWiringStart)compareLow.OutputTerminals.First(), (IWiringEnd)andPrimitive.InputTerminals.Last());
 
             var compareXTerminal = oldPrimitive.InputTerminals.ElementAt(1);
             var inputTypeX = compareXTerminal.Controller.Type;
@@ -797,7 +798,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             context.TemporaryConversionNodes.Add(tempNodeXLow);
 
             context.TerminalMapping.CreateTerminalMapping(oldPrimitive.InputTerminals.First(), tempNodeXLow.InputTerminal);
-            await FixedPointOverflowBitUtilities.AddOverflowBitCoercionAsync(context, tempNodeXLow.OutputTerminal, compareLow.InputTerminals.First().ToEnumerable(), inputTypeXLow, inputTypeXLow.StripOverflowBitForType(), oldPrimitive.Bounds);
+            await FixedPointOverflowBitUtilities.AddOverflowBitCoercionAsync(context, tempNodeXLow.OutputTerminal, ((WireableTerminal)compareLow.InputTerminals.First()).ToEnumerable(), inputTypeXLow, inputTypeXLow.StripOverflowBitForType(), oldPrimitive.Bounds);
 
             // compareXHigh
             var inputTypeXHigh = oldPrimitive.InputTerminals.Last().Controller.Type;
@@ -806,10 +807,10 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             context.TemporaryConversionNodes.Add(tempNodeXHigh);
 
             context.TerminalMapping.CreateTerminalMapping(oldPrimitive.InputTerminals.Last(), tempNodeXHigh.InputTerminal);
-            await FixedPointOverflowBitUtilities.AddOverflowBitCoercionAsync(context, tempNodeXHigh.OutputTerminal, compareHigh.InputTerminals.Last().ToEnumerable(), inputTypeXHigh, inputTypeXHigh.StripOverflowBitForType(), oldPrimitive.Bounds);
+            await FixedPointOverflowBitUtilities.AddOverflowBitCoercionAsync(context, tempNodeXHigh.OutputTerminal, ((WireableTerminal)compareHigh.InputTerminals.Last()).ToEnumerable(), inputTypeXHigh, inputTypeXHigh.StripOverflowBitForType(), oldPrimitive.Bounds);
 
             // Both comparisons use x, so one coercion to the stripped type feeds both sinks.
-            await FixedPointOverflowBitUtilities.AddOverflowBitCoercionAsync(context, xConnectedTerminal, compareHigh.InputTerminals.First().ToEnumerable().Concat(compareLow.InputTerminals.Last().ToEnumerable()), inputTypeX, inputTypeX.StripOverflowBitForType(), oldPrimitive.Bounds);
+            await FixedPointOverflowBitUtilities.AddOverflowBitCoercionAsync(context, xConnectedTerminal, ((WireableTerminal)compareHigh.InputTerminals.First()).ToEnumerable().Concat(((WireableTerminal)compareLow.InputTerminals.Last()).ToEnumerable()), inputTypeX, inputTypeX.StripOverflowBitForType(), oldPrimitive.Bounds);
         }
 
         private static async Task HandleMaxMinCompareAggregateAsync(Primitive oldPrimitive, BasicObjectConversionContext context)
@@ -826,8 +827,8 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             context.TerminalMapping.CreateTerminalMapping(oldPrimitive.OutputTerminals.First(), maxSelect.OutputTerminals.First());
             context.TerminalMapping.CreateTerminalMapping(oldPrimitive.OutputTerminals.Last(), minSelect.OutputTerminals.First());
 
-            ClassicConversionHelpers.WireBetween(context, greaterEqualThan.OutputTerminal, maxSelect.InputTerminals.ElementAt(1));
-            ClassicConversionHelpers.WireBetween(context, greaterEqualThan.OutputTerminal, minSelect.InputTerminals.ElementAt(1));
+            ClassicConversionHelpers.WireBetween(context, greaterEqualThan.OutputTerminal, (IWiringEnd)maxSelect.InputTerminals.ElementAt(1));
+            ClassicConversionHelpers.WireBetween(context, greaterEqualThan.OutputTerminal, (IWiringEnd)minSelect.InputTerminals.ElementAt(1));
 
             // X coercion
             var xTerminal = oldPrimitive.InputTerminals.Last();
@@ -845,8 +846,8 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             var sinkTerminals = new List<WireableTerminal>();
             // Max takes x when true (index 0) and min takes x when false (index 2); the y sinks
             // mirror this.
-            sinkTerminals.Add(maxSelect.InputTerminals.ElementAt(0));
-            sinkTerminals.Add(minSelect.InputTerminals.ElementAt(2));
+            sinkTerminals.Add((WireableTerminal)maxSelect.InputTerminals.ElementAt(0));
+            sinkTerminals.Add((WireableTerminal)minSelect.InputTerminals.ElementAt(2));
             var tempNodeX = new TemporaryConversionNode(new SMPoint(oldPrimitive.Bounds.X, oldPrimitive.Bounds.Y));
             context.VirtualInstrument.CurrentDiagram.AddNode(tempNodeX);
             context.TemporaryConversionNodes.Add(tempNodeX);
@@ -855,12 +856,12 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             var xMaybeConnectedTerminal = await FixedPointOverflowBitUtilities.AddOverflowBitCoercionAsync(context, tempNodeX.OutputTerminal, sinkTerminals, inputTypeX, alignedType, oldPrimitive.Bounds);
 
             // The comparison needs no flag, so a second coercion strips it from the aligned value.
-            await FixedPointOverflowBitUtilities.AddOverflowBitCoercionAsync(context, xMaybeConnectedTerminal, greaterEqualThan.InputTerminals.Last().ToEnumerable(), inputTypeX, inputTypeX.StripOverflowBitForType(), oldPrimitive.Bounds);
+            await FixedPointOverflowBitUtilities.AddOverflowBitCoercionAsync(context, xMaybeConnectedTerminal, ((WireableTerminal)greaterEqualThan.InputTerminals.Last()).ToEnumerable(), inputTypeX, inputTypeX.StripOverflowBitForType(), oldPrimitive.Bounds);
 
             // Y coercions
             sinkTerminals = new List<WireableTerminal>();
-            sinkTerminals.Add(maxSelect.InputTerminals.ElementAt(2));
-            sinkTerminals.Add(minSelect.InputTerminals.ElementAt(0));
+            sinkTerminals.Add((WireableTerminal)maxSelect.InputTerminals.ElementAt(2));
+            sinkTerminals.Add((WireableTerminal)minSelect.InputTerminals.ElementAt(0));
 
             var tempNodeY = new TemporaryConversionNode(new SMPoint(oldPrimitive.Bounds.X, oldPrimitive.Bounds.Y));
             context.VirtualInstrument.CurrentDiagram.AddNode(tempNodeY);
@@ -869,7 +870,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             context.TerminalMapping.CreateTerminalMapping(yTerminal, tempNodeY.InputTerminal);
             var yMaybeConnectedTerminal = await FixedPointOverflowBitUtilities.AddOverflowBitCoercionAsync(context, tempNodeY.OutputTerminal, sinkTerminals, inputTypeY, alignedType, oldPrimitive.Bounds);
 
-            await FixedPointOverflowBitUtilities.AddOverflowBitCoercionAsync(context, yMaybeConnectedTerminal, greaterEqualThan.InputTerminals.First().ToEnumerable(), inputTypeY, inputTypeY.StripOverflowBitForType(), oldPrimitive.Bounds);
+            await FixedPointOverflowBitUtilities.AddOverflowBitCoercionAsync(context, yMaybeConnectedTerminal, ((WireableTerminal)greaterEqualThan.InputTerminals.First()).ToEnumerable(), inputTypeY, inputTypeY.StripOverflowBitForType(), oldPrimitive.Bounds);
         }
 
         private static async Task HandleCompareAggregateAsync(Primitive oldPrimitive, BasicObjectConversionContext context)
@@ -889,7 +890,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 
                 context.TerminalMapping.CreateTerminalMapping(t.Key, tempNode.InputTerminal);
 
-                await FixedPointOverflowBitUtilities.AddOverflowBitCoercionAsync(context, tempNode.OutputTerminal, t.Value.ToEnumerable(), inputType, strippedType, oldPrimitive.Bounds);
+                await FixedPointOverflowBitUtilities.AddOverflowBitCoercionAsync(context, tempNode.OutputTerminal, ((WireableTerminal)t.Value).ToEnumerable(), inputType, strippedType, oldPrimitive.Bounds);
             }
 
             context.TerminalMapping.CreateTerminalMapping(oldPrimitive.OutputTerminals.First(), newCompare.OutputTerminals.First());
@@ -1065,7 +1066,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 {
                     var node = newOperators.ElementAt(i);
                     inputTerminalSet.ElementAt(i).Add(new TerminalPairInfo(
-                        node.Terminals.First(x => (x.TerminalIdentifier == expectedTerminalId)),
+                        (WireableTerminal)node.Terminals.First(x => (x.TerminalIdentifier == expectedTerminalId)),
                         bundle.PropertyItemTerminalsInSemanticOrder.ElementAt(i),
                         elementTypes.ElementAt(i)));
                 }
@@ -1100,7 +1101,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                     var owner = newOperators[i];
 
                     outputTerminalSet.ElementAt(i).Add(new TerminalPairInfo(
-                        owner.Terminals.First(x => (x.TerminalIdentifier == expectedTerminalId)),
+                        (WireableTerminal)owner.Terminals.First(x => (x.TerminalIdentifier == expectedTerminalId)),
                         bundle.PropertyItemTerminalsInSemanticOrder.ElementAt(i),
                         elementType));
                 }
@@ -1165,8 +1166,8 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                         var newPrimitive = ClassicConversionHelpers.CreateNodeFromCurrentGenPrimitive(context, photonInt);
                         NextGeneration.AddNode(newPrimitive, bounds);
                         NextGeneration.WireTerminals(configurableTerminal,
-                            new List<WireableTerminal>() { newPrimitive.InputTerminals.FirstOrDefault() });
-                        valueOutTerminal = newPrimitive.OutputTerminals.FirstOrDefault();
+                            new List<WireableTerminal>() { (WireableTerminal)newPrimitive.InputTerminals.FirstOrDefault() });
+                        valueOutTerminal = (WireableTerminal)newPrimitive.OutputTerminals.FirstOrDefault();
                     }
                 }
 
@@ -1186,12 +1187,12 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 var copyNode = ClassicConversionHelpers.CreateNodeFromCurrentGenPrimitive(context, PrimitiveId.ToFixedPoint);
                 NextGeneration.AddNode(copyNode, bounds);
                 OverridableParameterConverter.Convert(oldPrimitive, copyNode, context.Host, context.ErrorLog);
-                root.WireBetween(terminalPair.NgNodeTerminal, copyNode.InputTerminals.First());
+                root.WireBetween(terminalPair.NgNodeTerminal, (WireableTerminal)copyNode.InputTerminals.First());
 
-                valueOutTerminal = copyNode.OutputTerminals.First(); //output of ToFixedPoint
+                valueOutTerminal = (WireableTerminal)copyNode.OutputTerminals.First(); //output of ToFixedPoint
                 // The overflow list is shared across outputs, so flags from earlier outputs also
                 // feed later ones.
-                allOverflowTerminals.Add(new KeyValuePair<WireableTerminal, bool>(copyNode.OutputTerminals.Last() /*overflowTerminal*/, terminalPair.IsArray));
+                allOverflowTerminals.Add(new KeyValuePair<WireableTerminal, bool>((WireableTerminal)copyNode.OutputTerminals.Last() /*overflowTerminal*/, terminalPair.IsArray));
             }
             else if (oldPrimitive.PrimitiveId == PrimitiveId.ToFixedPoint)
             {
@@ -1209,7 +1210,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 
             root.WireBetween(valueOutTerminal, fixedPointWithOverFlowBuilder.PropertyItemTerminalsInSemanticOrder.First());
 
-            MergeOverflowTerminals(root, oldPrimitive.Bounds, context, allOverflowTerminals.Select(x => x.Key).ToList(), fixedPointWithOverFlowBuilder.PropertyItemTerminalsInSemanticOrder.Last());
+            MergeOverflowTerminals((RootDiagram)root, oldPrimitive.Bounds, context, allOverflowTerminals.Select(x => x.Key).ToList(), fixedPointWithOverFlowBuilder.PropertyItemTerminalsInSemanticOrder.Last());
             return fixedPointWithOverFlowBuilder.InstanceOutTerminal;
         }
 
@@ -1234,8 +1235,8 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 var orNode = (GrowableArithmeticNode)ClassicConversionHelpers.CreateNodeFromCurrentGenPrimitive(context, PrimitiveId.Or);
                 context.VirtualInstrument.AddNode(orNode, bounds);
                 orNode.SetVerticalChunkCount(allOverflowTerminals.Count);
-                allOverflowTerminals.Zip(orNode.InputTerminals).SafeForEach(x => root.WireBetween(x.Key, x.Value));
-                root.WireBetween(orNode.OutputTerminals.First(), sinkTerminal);
+                allOverflowTerminals.Zip(orNode.InputTerminals, (k, v) => new KeyValuePair<WireableTerminal, WireableTerminal>(k, (WireableTerminal)v)).SafeForEach(x => root.WireBetween(x.Key, x.Value));
+                root.WireBetween((WireableTerminal)orNode.OutputTerminals.First(), sinkTerminal);
             }
         }
 
@@ -1362,7 +1363,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                     continue;
                 }
 
-                ClassicConversionHelpers.WireBetween(context, bundleInstanceOutTerminals[i], newInputTerminals[i]);
+                ClassicConversionHelpers.WireBetween(context, bundleInstanceOutTerminals[i], (IWiringEnd)newInputTerminals[i]);
                 context.TerminalMapping.CreateTerminalMapping(oldInputTerminals[i], bundleInTerminals[i]);
             }
         }
@@ -1464,8 +1465,8 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 
                 // wire to gfe and select node inputs
                 ClassicConversionHelpers.WireBetween(context, greaterEqualThan.XTerminal, xMaxAndMinDestinationTerminal);
-                ClassicConversionHelpers.WireBetween(context, sinkTerminal, maxSelect.InputTerminals.ElementAt(2));
-                ClassicConversionHelpers.WireBetween(context, sinkTerminal, minSelect.InputTerminals.ElementAt(0));
+                ClassicConversionHelpers.WireBetween(context, sinkTerminal, (IWiringEnd)maxSelect.InputTerminals.ElementAt(2));
+                ClassicConversionHelpers.WireBetween(context, sinkTerminal, (IWiringEnd)minSelect.InputTerminals.ElementAt(0));
             }
             else
             {
@@ -1485,8 +1486,8 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 
                 // Wire unbundle to Select inputs and GFE
                 ClassicConversionHelpers.WireBetween(context, greaterEqualThan.XTerminal, xBundleInfo.PropertyItemTerminalsInSourceModelOrder.First());
-                ClassicConversionHelpers.WireBetween(context, xBundleInfo.InstanceOutTerminal, maxSelect.InputTerminals.ElementAt(2));
-                ClassicConversionHelpers.WireBetween(context, xBundleInfo.InstanceOutTerminal, minSelect.InputTerminals.ElementAt(0));
+                ClassicConversionHelpers.WireBetween(context, xBundleInfo.InstanceOutTerminal, (IWiringEnd)maxSelect.InputTerminals.ElementAt(2));
+                ClassicConversionHelpers.WireBetween(context, xBundleInfo.InstanceOutTerminal, (IWiringEnd)minSelect.InputTerminals.ElementAt(0));
             }
 
             // Create handling for Y Input
@@ -1504,8 +1505,8 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 
                 // wire to gfe and select node inputs
                 ClassicConversionHelpers.WireBetween(context, greaterEqualThan.YTerminal, yMaxAndMinDestinationTerminal);
-                ClassicConversionHelpers.WireBetween(context, sinkTerminal, maxSelect.InputTerminals.ElementAt(0));
-                ClassicConversionHelpers.WireBetween(context, sinkTerminal, minSelect.InputTerminals.ElementAt(2));
+                ClassicConversionHelpers.WireBetween(context, sinkTerminal, (IWiringEnd)maxSelect.InputTerminals.ElementAt(0));
+                ClassicConversionHelpers.WireBetween(context, sinkTerminal, (IWiringEnd)minSelect.InputTerminals.ElementAt(2));
             }
             else
             {
@@ -1523,25 +1524,25 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 
                 // Wire unbundle to Select inputs and GFE
                 ClassicConversionHelpers.WireBetween(context, greaterEqualThan.YTerminal, yBundleInfo.PropertyItemTerminalsInSourceModelOrder.First());
-                ClassicConversionHelpers.WireBetween(context, yBundleInfo.InstanceOutTerminal, maxSelect.InputTerminals.ElementAt(0));
-                ClassicConversionHelpers.WireBetween(context, yBundleInfo.InstanceOutTerminal, minSelect.InputTerminals.ElementAt(2));
+                ClassicConversionHelpers.WireBetween(context, yBundleInfo.InstanceOutTerminal, (IWiringEnd)maxSelect.InputTerminals.ElementAt(0));
+                ClassicConversionHelpers.WireBetween(context, yBundleInfo.InstanceOutTerminal, (IWiringEnd)minSelect.InputTerminals.ElementAt(2));
             }
 
             sinkTerminalPairsInfo.ForEach(x => x.MakeConnection(context));
 
             // Do Max output
             var maxOutputTerminalPair = outputTerminalPairsInfo.Last();
-            maxOutputTerminalPair.NgNodeTerminal = maxSelect.OutputTerminals.First();
+            maxOutputTerminalPair.NgNodeTerminal = (WireableTerminal)maxSelect.OutputTerminals.First();
             maxOutputTerminalPair.MakeConnection(context);
 
             // Do Min output
             var minOutputTerminalPair = outputTerminalPairsInfo.First();
-            minOutputTerminalPair.NgNodeTerminal = minSelect.OutputTerminals.First();
+            minOutputTerminalPair.NgNodeTerminal = (WireableTerminal)minSelect.OutputTerminals.First();
             minOutputTerminalPair.MakeConnection(context);
 
             // Wire switch internally in new diagram
-            ClassicConversionHelpers.WireBetween(context, greaterEqualThan.OutputTerminal, maxSelect.InputTerminals.ElementAt(1));
-            ClassicConversionHelpers.WireBetween(context, greaterEqualThan.OutputTerminal, minSelect.InputTerminals.ElementAt(1));
+            ClassicConversionHelpers.WireBetween(context, greaterEqualThan.OutputTerminal, (IWiringEnd)maxSelect.InputTerminals.ElementAt(1));
+            ClassicConversionHelpers.WireBetween(context, greaterEqualThan.OutputTerminal, (IWiringEnd)minSelect.InputTerminals.ElementAt(1));
 
             // Finally delete the original node that we copied in order to port the configuration
             ((Element)newPrimitive).Delete();
@@ -1650,7 +1651,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             internal TerminalPairInfo CreateForNewOperator(Node newOperator, BasicObjectConversionContext context)
             {
                 return new TerminalPairInfo(
-                    newOperator.Terminals.First(t => t.TerminalIdentifier == NgNodeTerminal.TerminalIdentifier),
+                    (WireableTerminal)newOperator.Terminals.First(t => t.TerminalIdentifier == NgNodeTerminal.TerminalIdentifier),
                     NgTerminalToConnect,
                     CgType);
             }
@@ -1712,7 +1713,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                     }
 
                     object fxVal;
-                    if (convertedNgType.TryConvertData(unboundShiftValue, FixedPointHelperFunctions.PromoteToFixedPoint(convertedNgType), out fxVal))
+                    if (DataServices.TryConvertData(convertedNgType, unboundShiftValue, FixedPointHelperFunctions.PromoteToFixedPoint(convertedNgType), out fxVal))
                     {
                         Number justNumber = fxVal as Number;
                         // A shift of zero or less can only keep or shrink the value, so only then

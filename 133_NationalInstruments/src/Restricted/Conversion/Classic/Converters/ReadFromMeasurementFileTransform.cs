@@ -52,7 +52,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             if (bDiagram.FindConstant("storage_format").GetConstantValue<uint>() == 2u)
             {
                 //Create a ReadFromMeasurementFile node
-                var newVINode = VI.SourceModel.ReadFromMeasurementFile.Create(NationalInstruments.SourceModel.ElementCreateInfo.ForNew);
+                var newVINode = global::NationalInstruments.VI.SourceModel.ReadFromMeasurementFile.Create(NationalInstruments.SourceModel.ElementCreateInfo.ForNew);
 
                 //Map terminals by persisted names so that node can be wired
                 List<string> persistedName = new List<string>() { "error out", null, "File name Out", "Signals", "EOF?", "Comment", null, "Description", "error in (no error)", "File name", "Enable", "Reset" };
@@ -75,7 +75,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                     // This runs only when nothing is wired to the old Filename terminal. The new
                     // node's third input then gets a constant holding the configured path, so the
                     // node still reads the same file.
-                    var filenameNgTerminal = newVINode.InputTerminals.ElementAt(2);
+                    var filenameNgTerminal = (NationalInstruments.SourceModel.WireableTerminal)newVINode.InputTerminals.ElementAt(2);
                    await MeasurementFileHelper.CreateAndWireFileNameConstantAsync(context, instanceVICall, filenameNgTerminal, classicPath);
                 }
             }

@@ -22,6 +22,15 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
     [PartCreationPolicy(CreationPolicy.Shared)]
     internal class SelectPrimitiveTransformer : SingleTypeConversionTransformer<NationalInstruments.Conversion.Classic.Heap.Primitive>
     {
+        // The Select inputs by index (another version named them Select.InputTerminals, which beside the inherited
+        // InputTerminals property can't be declared): the order of 351's Select, f, s, t; the selector is index 1.
+        private enum SelectInputTerminals
+        {
+            F,
+            conditional,
+            T,
+        }
+
         /// <summary>
         /// Determines whether a select primitive has a cluster name mismatch between the T and F terminals
         /// or needs a fixed point conversion.
@@ -30,7 +39,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
         /// <returns>True if the object should be transformed, otherwise returns false.</returns>
         protected override bool ShouldTransformOfT(NationalInstruments.Conversion.Classic.Heap.Primitive obj)
             => obj.PrimitiveId == NationalInstruments.Conversion.Classic.Heap.PrimitiveId.Select
-            && (HasSimpleClusterNameMismatch(obj.InputTerminals.ElementAt((int)Select.InputTerminals.T).Controller.Type, obj.InputTerminals.ElementAt((int)Select.InputTerminals.F).Controller.Type)
+            && (ClassicConversionHelpers.HasSimpleClusterNameMismatch(obj.InputTerminals.ElementAt((int)SelectInputTerminals.T).Controller.Type, obj.InputTerminals.ElementAt((int)SelectInputTerminals.F).Controller.Type)
             || IsToFixedPointNeeded(obj));
 
         /// <summary>
@@ -44,7 +53,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
         {
             // The node type is chosen from the primitive id, which ShouldTransformOfT has already
             // limited to Select, so the cast to Select below is expected to succeed.
-            var newNode = CreateNodeFromCurrentGenPrimitive(context, obj.PrimitiveId);
+            var newNode = ClassicConversionHelpers.CreateNodeFromCurrentGenPrimitive(context, obj.PrimitiveId);
             return HandleSelectPrimitiveAsync(obj, newNode as Select, context);
         }
 
@@ -58,7 +67,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
         {
             // The Select node must be on the diagram before the fixed point nodes are wired to its
             // inputs and before the coercion is inserted on its output.
-            AddNode(context, primitive, select);
+            ClassicConversionHelpers.AddNode(context, primitive, select);
 
             if (IsToFixedPointNeeded(primitive))
             {
@@ -69,15 +78,15 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 
             // F is passed before T; the coercion is inserted only if these two input types differ
             // only in cluster names.
-            await InsertCoerceToTypeIfInputTerminalsHaveClusterNameMismatchAsync(context, primitive.OutputTerminals.First(),
-                    new[] { primitive.InputTerminals.ElementAt((int)Select.InputTerminals.F), primitive.InputTerminals.ElementAt((int)Select.InputTerminals.T) },
+            await ClassicConversionHelpers.InsertCoerceToTypeIfInputTerminalsHaveClusterNameMismatchAsync(context, primitive.OutputTerminals.First(),
+                    new[] { primitive.InputTerminals.ElementAt((int)SelectInputTerminals.F), primitive.InputTerminals.ElementAt((int)SelectInputTerminals.T) },
                     select.OutputTerminals.First(), primitive.Bounds);
         }
 
         private bool IsToFixedPointNeeded(NationalInstruments.Conversion.Classic.Heap.Primitive selectPrimitive)
         {
-            var oldInputTTerminal = selectPrimitive.InputTerminals.ElementAt((int)Select.InputTerminals.T);
-            var oldInputFTerminal = selectPrimitive.InputTerminals.ElementAt((int)Select.InputTerminals.F);
+            var oldInputTTerminal = selectPrimitive.InputTerminals.ElementAt((int)SelectInputTerminals.T);
+            var oldInputFTerminal = selectPrimitive.InputTerminals.ElementAt((int)SelectInputTerminals.F);
 
             // Both T and F must be wired; an unwired input contributes no type to the intermediate
             // width check.
@@ -190,8 +199,8 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             }
 
             // The selector terminal is mapped here because the loop above skips it.
-            context.TerminalMapping.CreateTerminalMapping(primitive.InputTerminals.ElementAtOrDefault((int)Select.InputTerminals.conditional),
-                select.InputTerminals.ElementAt((int)Select.InputTerminals.conditional));
+            context.TerminalMapping.CreateTerminalMapping(primitive.InputTerminals.ElementAtOrDefault((int)SelectInputTerminals.conditional),
+                select.InputTerminals.ElementAt((int)SelectInputTerminals.conditional));
         }
     }
 }

@@ -33,7 +33,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
         {
             // The literal is merged to create it, deleted, and then added again below at the old
             // call's bounds so that it takes the original position.
-            var constant = (await context.VirtualInstrument.CreateLiteralMergeScriptAsync(new CreateLiteralContext(LiteralConstantType.Number)))
+            var constant = (await context.VirtualInstrument.CreateLiteralMergeScriptAsync(new CreateLiteralContext(BuiltInLiteral.Numeric)))
                 .MergeInto<Literal>(context.VirtualInstrument.CurrentDiagram);
             constant.Delete();
 
