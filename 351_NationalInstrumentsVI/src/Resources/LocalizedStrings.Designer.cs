@@ -48,6 +48,12 @@ namespace NationalInstruments.VI.Resources
             }
         }
         
+        internal static string RcxStreamParser_LastBatchArgumentError {
+            get {
+                return ResourceManager.GetString("RcxStreamParser_LastBatchArgumentError", resourceCulture);
+            }
+        }
+        
         internal static string AbortVirtualInstrumentTriggerConfigurationUI_SelectVILabel {
             get {
                 return ResourceManager.GetString("AbortVirtualInstrumentTriggerConfigurationUI_SelectVILabel", resourceCulture);

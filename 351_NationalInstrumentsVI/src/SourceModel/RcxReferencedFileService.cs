@@ -118,7 +118,7 @@ namespace NationalInstruments.VI.SourceModel
             using (envoy.AcquireModelReadLock(ReadLockType.Shared))
             {
                 foreach (var service in envoy.ActiveServices)
-                    service.ModelLoaded(envoy);
+                    service.ModelLoaded();
             }
         }
 

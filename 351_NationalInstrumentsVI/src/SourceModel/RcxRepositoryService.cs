@@ -117,7 +117,8 @@ namespace NationalInstruments.VI.SourceModel
 
             if (rcxEnvoy == null)
             {
-                var envoyCreateInfo = EnvoyCreateInfo.CreateForFile(UdrDefinition.ModelDefinitionTypeKeyword, envoyName.Last, NameUniqueness.UniqueForProject);
+                var envoyCreateInfo = EnvoyCreateInfo.CreateForFile(UdrDefinition.ModelDefinitionTypeKeyword, envoyName.Last);
+                envoyCreateInfo.NameUniqueness = NameUniqueness.UniqueForProject;
                 rcxEnvoy = rcxLib.AddSourceFileReference(envoyCreateInfo);
 
                 // Keep the referenced file in memory for the lifetime of the envoy.

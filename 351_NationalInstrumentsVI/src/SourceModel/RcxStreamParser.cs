@@ -21,6 +21,8 @@ using NationalInstruments.Compiler;
 using NationalInstruments.Composition;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.Linking;
+using NationalInstruments.Restricted.FeatureToggles;
 using TaskEx = System.Threading.Tasks.Task;
 
 namespace NationalInstruments.VI.SourceModel
@@ -131,9 +133,9 @@ namespace NationalInstruments.VI.SourceModel
                 if (definition == null)
                 {
                     definition = UdrDefinition.Create(ElementCreateInfo.ForNew);
-                    sourceFileBase.AddDefinition(definition);
+                    ((SourceFile)sourceFileBase).AddDefinition(definition);
                     var envoyManagerFile = EnvoyManagerFile.CreateEnvoyManagerFile(new ElementCreateInfo(sourceFileBase.Host));
-                    sourceFileBase.AddDefinition(envoyManagerFile);
+                    ((SourceFile)sourceFileBase).AddDefinition(envoyManagerFile);
                 }
                 else
                 //UDR Definition already created. Remove all Envoys/ArgumentList values that we might create.
@@ -224,7 +226,7 @@ namespace NationalInstruments.VI.SourceModel
             {
                 Log.Assert(2726223547, !ForConversion, "null scope while converting rcx file.");
                 scopeName = udrNamespaceId;
-                var scopeEnvoyIService = envoyManager.AddNewScope(envoyManager, BindingKeyword.Empty, BindingKeyword.Empty, new QualifiedName(scopeName));
+                var scopeEnvoyIService = envoyManager.AddNewScope(null, BindingKeyword.Empty, BindingKeyword.Empty, new QualifiedName(scopeName));
                 scopeEnvoyIService.Scope.AutomaticallyResolveUp = true;
             }
 
@@ -632,7 +634,7 @@ namespace NationalInstruments.VI.SourceModel
 
             if (dataTypeString.StartsWith("UDR_", StringComparison.OrdinalIgnoreCase))
             {
-                udrPropertyBase.DependencyTarget = ParseUdrDataTypeString(dataTypeString, udrPropertyBase.ParentScope.Name.Last);
+                udrPropertyBase.DependencyTarget = ParseUdrDataTypeString(dataTypeString, udrPropertyBase.OwningClass.UdrDefinition.UdrNamespace);
                 udrPropertyBase.TypeArrayRank = ParseTypeArrayRank(dataTypeString);
             }
             else if (dataTypeString.StartsWith("Typedef(", StringComparison.OrdinalIgnoreCase))
@@ -872,7 +874,7 @@ namespace NationalInstruments.VI.SourceModel
             nativeRegistrationInformation.EventUnregisterFunction = GetOptionalAttribute(element, "EventUnregisterFunction", nativeRegistrationInformation.EventUnregisterFunction);
             // The compiled-name functions are read only when the feature toggle is on or under
             // tests.
-            if (FeatureToggles.VIFeatureToggles.IsIONameConstantResourceRegistrationEnabled || GlobalTestingState.IsInTestCode)
+            if (VIFeatureToggles.IsIONameConstantResourceRegistrationEnabled || GlobalTestingState.IsInTestCode)
             {
                 nativeRegistrationInformation.NameToCompiledNameFunction = GetOptionalAttribute(element, "NameToCompiledNameFunction", nativeRegistrationInformation.NameToCompiledNameFunction);
                 nativeRegistrationInformation.RegisterCompiledNameFunction = GetOptionalAttribute(element, "RegisterCompiledNameFunction", nativeRegistrationInformation.RegisterCompiledNameFunction);
@@ -880,7 +882,7 @@ namespace NationalInstruments.VI.SourceModel
             var cleanup = GetOptionalAttribute(element, "Cleanup", "");
             if (!string.IsNullOrEmpty(cleanup))
             {
-                nativeRegistrationInformation.CleanupMode = (int)ParseCleanupString(cleanup);
+                nativeRegistrationInformation.CleanupMode = (NationalInstruments.UserDefinedRefnums.CommonModel.CleanupMode)ParseCleanupString(cleanup);
             }
             parseResult.HelpDomain = GetOptionalAttribute(element, "HelpDomain", parseResult.HelpDomain);
         }

@@ -124,6 +124,11 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <summary>
+        /// The name of the class's deployment dependency (its rcx description's DeploymentDependency).
+        /// </summary>
+        public QualifiedName DeploymentDependencyName { get; set; } = QualifiedName.Empty;
+
+        /// <summary>
         /// The name of implemented interface
         /// </summary>
         public QualifiedName ImplementedClassName

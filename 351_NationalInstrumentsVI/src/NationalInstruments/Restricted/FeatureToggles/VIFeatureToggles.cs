@@ -27,6 +27,7 @@ namespace NationalInstruments.Restricted.FeatureToggles
     [ExposeFeatureToggle(FrontPanelCategory, DataEntryModeDescription, DataEntryMode)]
     [ExposeFeatureToggle(BlockDiagramCategory, RTRetainWireValuesDescription, RTRetainWireValues, CodeReadiness.PreRelease)]
     [ExposeFeatureToggle(VerticalGrowNodeCollapsibleToSingleInput, CodeReadiness.Internal)]
+    [ExposeFeatureToggle(IONameConstantResourceRegistration, CodeReadiness.Internal)]
     [ExposeFeatureToggle(BlockDiagramCategory, TabularProbeViewForClassAndClusterTypesDescription,
         TabularProbeViewForClassAndClusterTypes, CodeReadiness.PreRelease)]
     [ExposeFeatureToggle(BlockDiagramCategory, TabularProbeViewForArrayOfClassesAndClustersDescription,
@@ -67,6 +68,11 @@ namespace NationalInstruments.Restricted.FeatureToggles
         /// Gets a value indicating whether to enable RT retained wire feature.
         /// </summary>
         public static bool IsRTRetainWireValuesEnabled => _rtRetainWireValues.IsEnabled;
+
+        /// <summary>
+        /// Gets a value indicating whether the rcx parser reads a resource class's compiled-name registration functions.
+        /// </summary>
+        public static bool IsIONameConstantResourceRegistrationEnabled => _ioNameConstantResourceRegistration.IsEnabled;
 
         /// <summary>
         /// Gets a value indicating whether to invoke VIs in -while building- mode and return available front panels.
@@ -199,6 +205,7 @@ namespace NationalInstruments.Restricted.FeatureToggles
         private static readonly FeatureToggleValueCache _activeXReference = CreateFeatureToggleValueCache(ActiveXReference);
         private static readonly FeatureToggleValueCache _eventConfigurationForContainerControlsChildren = CreateFeatureToggleValueCache(EventConfigurationForContainerControlsChildren);
         private static readonly FeatureToggleValueCache _rtRetainWireValues = CreateFeatureToggleValueCache(RTRetainWireValues);
+        private static readonly FeatureToggleValueCache _ioNameConstantResourceRegistration = CreateFeatureToggleValueCache(IONameConstantResourceRegistration);
         private static readonly FeatureToggleValueCache _viServerRemoteExecution = CreateFeatureToggleValueCache(VIServerRemoteExecution);
         private static readonly FeatureToggleValueCache _openVIReferenceNodeInPalette = CreateFeatureToggleValueCache(OpenVIReferenceNodeInPalette);
         private static readonly FeatureToggleValueCache _configureVIReferenceNodesFromRightRail = CreateFeatureToggleValueCache(ConfigureVIReferenceNodesFromRightRail);
@@ -274,6 +281,11 @@ namespace NationalInstruments.Restricted.FeatureToggles
         /// </summary>
         /// <value>Enable Native VI optimization that allows VI to be invoked after partial compilation.</value>
         public const string VIServerRemoteExecution = FeaturePrefix + "VIServerRemoteExecution";
+
+        /// <summary>
+        /// Feature toggle name for the rcx parser's compiled-name registration functions.
+        /// </summary>
+        public const string IONameConstantResourceRegistration = FeaturePrefix + "IONameConstantResourceRegistration";
 
         /// <summary>
         /// When true, the VIReference node in the palette is labeled only with the file name, instead of the path. Also if it does not have an electron version, we will create one.
