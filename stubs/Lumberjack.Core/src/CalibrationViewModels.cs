@@ -54,15 +54,16 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
         }
     }
 
+}
+
+namespace NationalInstruments.Lumberjack.Core
+{
     public static class IOTableViewModelExtensions
     {
         /// <summary>The I/O table of the edit site.</summary>
         public static IOTableViewModel GetTableViewModel(this DocumentEditSite site) => new IOTableViewModel(site);
     }
-}
 
-namespace NationalInstruments.Lumberjack.Core
-{
     /// <summary>The calibrations the tool bar runs.</summary>
     public enum CalibrationCommandType
     {

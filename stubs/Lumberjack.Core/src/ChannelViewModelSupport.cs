@@ -7,14 +7,20 @@ using NationalInstruments.Core;
 using NationalInstruments.Lumberjack.Core.Logging;
 using NationalInstruments.SourceModel;
 
-namespace NationalInstruments.Lumberjack.Core
+namespace NationalInstruments.Hmi.Core.Services
 {
-    public static class ViewModelHostExtensions
+    public static class RunTimeServiceExtensions
     {
         /// <summary>A service of the running system the host exports, or null where it exports none.</summary>
         public static T GetRunTimeService<T>(this ICompositionHost host)
             where T : class => host.GetSharedExportedValueOrDefault<T>();
+    }
+}
 
+namespace NationalInstruments.Core
+{
+    public static class ViewModelHostExtensions
+    {
         /// <summary>Whether the project may not be edited: its configuration is locked while a test session runs.</summary>
         public static bool IsProjectLocked(this ICompositionHost host) =>
             host.GetSharedExportedValueOrDefault<ITestSessionConfigurationMediator>()?.IsLocked ?? false;

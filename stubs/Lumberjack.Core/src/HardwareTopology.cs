@@ -360,6 +360,16 @@ namespace NationalInstruments.Lumberjack.Core.HardwareTopology
 
         protected virtual IHardwareDisplayStrategy DefaultHardwareDisplayStrategy => UnknownHardwareDisplayStrategy.Instance;
 
+        /// <summary>The hardware's name, short name and description in the system's views, as its display strategy gives them.</summary>
+        public string DisplayName => DisplayStrategy.DisplayName;
+
+        public string ShortDisplayName => DisplayStrategy.ShortDisplayName;
+
+        public string DisplayDescription => DisplayStrategy.DisplayDescription;
+
+        /// <summary>The argument that opens the hardware in the hardware explorer: its device name.</summary>
+        public string NiMaxArgument => DeviceName;
+
         /// <summary>Sets up what the model derives from its saved or default state; nothing at this level.</summary>
         public virtual void InitializeModel()
         {
@@ -535,9 +545,6 @@ namespace NationalInstruments.Lumberjack.Core.HardwareTopology
 
         public static readonly PropertySymbol DirectDaisyChainedPxiChassisNamesSymbol =
             ExposePropertySymbol<ChassisModel>(nameof(DirectDaisyChainedPxiChassisNames), Array.Empty<string>());
-
-        /// <summary>The argument that opens the chassis in the hardware explorer: its device name.</summary>
-        public string NiMaxArgument => DeviceName;
 
         /// <summary>Whether the chassis synchronizes over a time-sensitive network domain, as its hardware says.</summary>
         public bool SupportsSyncDomain => HardwareInformation?.SupportsSyncDomain ?? false;

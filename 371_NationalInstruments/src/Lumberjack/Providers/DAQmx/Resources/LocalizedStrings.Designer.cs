@@ -23,6 +23,8 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Resources
         internal static string ResetTerminalVoltageThreshold => ResourceManager.GetString("ResetTerminalVoltageThreshold", Culture);
         internal static string VoltageThresholdType => ResourceManager.GetString("VoltageThresholdType", Culture);
         internal static string VoltageThresholdValue => ResourceManager.GetString("VoltageThresholdValue", Culture);
+        internal static string DistancePerPulse => ResourceManager.GetString("DistancePerPulse", Culture);
+        internal static string PulsesPerRevolution => ResourceManager.GetString("PulsesPerRevolution", Culture);
         internal static string AccessoryPosition => ResourceManager.GetString("AccessoryPosition", Culture);
 
         internal static string AccessoryDisconnectedMessage => ResourceManager.GetString("AccessoryDisconnectedMessage", Culture);

@@ -1,5 +1,6 @@
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
+using NationalInstruments.Design;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
 using NationalInstruments.Shell;

@@ -86,7 +86,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
             };
             // Weight .95 orders this group relative to the range group's .9 and the bridge offset
             // group's 4.
-            var groupCommand = ConfigurationPaneCommands.CreateGenericGroupCommand();
+            var groupCommand = (ShellRelayCommand)ConfigurationPaneCommands.CreateGenericGroupCommand();
             groupCommand.Weight = .95;
             return context.AddGroup(groupCommand,layoutFactory);
         }

@@ -14,6 +14,7 @@ using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
 using NationalInstruments.Shell;
 using NumericValueFormatter = NationalInstruments.CBSCommon.Controls.NumericValueFormatter;
+using MeasurementValueFormatter = NationalInstruments.CBSCommon.MeasurementValueFormatter;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
 {

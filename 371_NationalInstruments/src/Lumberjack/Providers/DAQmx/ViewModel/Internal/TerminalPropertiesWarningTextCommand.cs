@@ -1,5 +1,6 @@
 using NationalInstruments.Controls.Shell;
 using NationalInstruments.Core;
+using NationalInstruments.Design;
 using NationalInstruments.Lumberjack.Core;
 using NationalInstruments.Lumberjack.Core.Controls;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model;
