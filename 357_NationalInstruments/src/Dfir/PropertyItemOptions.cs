@@ -27,5 +27,7 @@ namespace NationalInstruments.Dfir
         NoDiagram = 512,
         Informational = 1024,
         NotReadable = GetterOutOfScope,
+        // Named by 133's event data node converter (a property the newer version no longer offers): the next free bit, number not in the tree
+        InvalidProperty = 2048,
     }
 }

@@ -175,5 +175,11 @@ namespace NationalInstruments.DataTypes
             }
             return Enumerable.Empty<ValriTor>();
         }
+
+        // Named by 133's event data node converter: whether an older version's event data (or event filter) property is
+        // no longer offered, so that its terminal is dropped or broken. The tree names no such property, so none is.
+        public static bool IsEventDataPropertyDeprecated(string propertyName) => false;
+
+        public static bool IsEventFilterPropertyDeprecated(string propertyName) => false;
     }
 }

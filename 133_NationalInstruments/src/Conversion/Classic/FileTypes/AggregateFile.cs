@@ -68,7 +68,7 @@ namespace NationalInstruments.Conversion.Classic.FileTypes
         /// A nested project file will have nested qualified names. If that 
         /// is indicated by the file, return the qualified name here.
         /// </summary>
-        public QualifiedName ContainingLibraryQualifiedName { get; private set; }
+        public QualifiedName ContainingLibraryQualifiedName { get; private set; } = QualifiedName.Empty;
         /// <summary>
         /// A nested project file will have nested qualified names. If that 
         /// is indicated by the file, return the lvlib path here.

@@ -69,7 +69,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                 // The info may be shared across different events, so don't loop across the list.
                 foreach (var convertedEvent in convertedEventDiagramInfo.ConvertedEvents)
                 {
-                    var nextGenEventDataNode = IsFilterEventDataNode ? convertedEventDiagramInfo.EventDiagram.EventFilterNode : convertedEventDiagramInfo.EventDiagram.EventDataNode;
+                    var nextGenEventDataNode = IsFilterEventDataNode ? (EventPropertyNode)convertedEventDiagramInfo.EventDiagram.EventFilterNode : convertedEventDiagramInfo.EventDiagram.EventDataNode;
                     await this.SetupEventDataNodeTerminalMappingAsync(context, nextGenEventDataNode, convertedEvent.ParameterNameMapper, convertedEvent.Event is NationalInstruments.VI.SourceModel.UserDefinedDiagramEvent, convertedEventDiagramInfo.EventDiagramIndex);
                 }
             }
@@ -199,7 +199,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
             {
                 if (nextGenEventDataNode.VerticalChunkCount > 1)
                 {
-                    var chunkIndex = nextGenEventDataNode.GetVerticalChunkIndexFromTerminal(deprecatedUnconnectedTerminal);
+                    var chunkIndex = NationalInstruments.SourceModel.VerticalGrowNodeExtensions.GetVerticalChunkIndexFromTerminal(nextGenEventDataNode, deprecatedUnconnectedTerminal);
                     nextGenEventDataNode.DeleteVerticalChunk(chunkIndex);
                 }
                 else

@@ -349,10 +349,10 @@ namespace NationalInstruments.Conversion.Classic.Heap
             // FirstOrDefault yields null when the old node has no destination terminal. The
             // mapping is then created with a null source.
             context.TerminalMapping.CreateTerminalMapping(oldNode.Terminals.
-                                FirstOrDefault(t => t.Direction == SourceModel.Direction.Destination), newNode.PrimaryOuterTerminal);
+                                FirstOrDefault(t => t.Direction == SourceModel.Direction.Input), newNode.PrimaryOuterTerminal);
 
             for (var eventDiagram = 0; eventDiagram < DiagramCount; eventDiagram++)
-                context.TerminalMapping.CreateTerminalMapping(oldNode.Terminals.Where(t => t.Direction == SourceModel.Direction.Source).ElementAt(eventDiagram),
+                context.TerminalMapping.CreateTerminalMapping(oldNode.Terminals.Where(t => t.Direction == SourceModel.Direction.Output).ElementAt(eventDiagram),
                                                    ((Wireable)newNode).OutputTerminals.ElementAt(eventDiagram));
         }
 
@@ -365,10 +365,10 @@ namespace NationalInstruments.Conversion.Classic.Heap
                                        BorderNode newNode)
         {
             context.TerminalMapping.CreateTerminalMapping(oldNode.Terminals.
-                           FirstOrDefault(t => t.Direction == SourceModel.Direction.Source), newNode.PrimaryOuterTerminal);
+                           FirstOrDefault(t => t.Direction == SourceModel.Direction.Output), newNode.PrimaryOuterTerminal);
 
             for (var eventDiagram = 0; eventDiagram < DiagramCount; eventDiagram++)
-                context.TerminalMapping.CreateTerminalMapping(oldNode.Terminals.Where(t => t.Direction == SourceModel.Direction.Destination).ElementAt(eventDiagram),
+                context.TerminalMapping.CreateTerminalMapping(oldNode.Terminals.Where(t => t.Direction == SourceModel.Direction.Input).ElementAt(eventDiagram),
                                                     ((Wireable)newNode).InputTerminals.ElementAt(eventDiagram));
         }
 
@@ -511,7 +511,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
             // The two differ once a cluster has taken a slot for itself.
             if (dynamicEventInfo != null)
             {
-                eventIndex = FlattenedInfoOfDynamicEvents.IndexOf(dynamicEventInfo);
+                eventIndex = FlattenedInfoOfDynamicEvents.ToList().IndexOf(dynamicEventInfo);
                 var eventRefnumInfo = dynamicEventInfo.RefnumEventInfo;
                 var controlEventRefnumType = eventRefnumInfo.EventType as ExternalRefnumType;
                 if (controlEventRefnumType != null)

@@ -21,8 +21,8 @@ namespace NationalInstruments.Restricted.Conversion.Classic.PathVisitors
 
         public void VisitAbsolutePath(AbsolutePath path)
         {
-            // The check the path was made with (its constructor's): GetValidPath would take a leading "/" for a name's.
-            _isRooted = LongPath.IsPathRooted(path.ToString());
+            // GetValidPath makes the text acceptable to LongPath before the check.
+            _isRooted = LongPath.IsPathRooted(path.ToString().GetValidPath());
         }
 
         public void VisitPseudopath(Pseudopath path)

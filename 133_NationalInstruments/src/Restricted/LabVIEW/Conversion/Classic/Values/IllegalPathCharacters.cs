@@ -13,7 +13,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Values
             // restored at the end.
             return path
                 .Replace(@"\\?\", LongPathSentinel)
-                .Replace("/", ForwardSlashSentinel)
+                .Replace("/", System.IO.Path.DirectorySeparatorChar == '/' ? "/" : ForwardSlashSentinel) // a name's "/", unless it is the separator
                 .Replace("?", QuestionMarkSentinel)
                 .Replace("\"", QuoteSentinel)
                 .Replace(LongPathSentinel, @"\\?\");
