@@ -55,7 +55,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Services
 			{
 				// Reports the signature of the first FPGA integration node target found for
 				// Target, or ValriTor.Unset when there is none.
-				var methodCallService = MethodCallExtensions.GetMethodCallTargets(Target).OfType<FpgaDspIntegrationNodeService>().FirstOrDefault();
+				var methodCallService = MethodCallTargetExtensions.GetMethodCallTargets(Target).OfType<FpgaDspIntegrationNodeService>().FirstOrDefault();
 				if(methodCallService == null) return ValriTor.Unset;
 				
 				return methodCallService.Signature;

@@ -70,7 +70,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Services
 			{
 				// Reports the signature of the first host integration node target found for
 				// Target, or ValriTor.Unset when there is none.
-				var methodCallService = MethodCallExtensions.GetMethodCallTargets(Target).OfType<HostDspIntegrationNodeService>().FirstOrDefault();
+				var methodCallService = MethodCallTargetExtensions.GetMethodCallTargets(Target).OfType<HostDspIntegrationNodeService>().FirstOrDefault();
 				if(methodCallService == null) return ValriTor.Unset;
 				
 				return methodCallService.Signature;

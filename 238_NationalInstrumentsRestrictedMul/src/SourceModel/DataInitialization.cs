@@ -454,7 +454,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
             if (string.IsNullOrEmpty(filePath)) return null;
 
             string absolutePath =
-                ProjectRelativeFiles.ConvertToAbsolutePath(((IElementServices) Definition).OwningNameScopingEnvoy(),
+                ProjectRelativeFiles.ConvertToAbsolutePath(Definition.OwningNameScopingEnvoy(),
                     QualifiedName.Parse(filePath));
             if (!LongPathFile.Exists(absolutePath))
             {

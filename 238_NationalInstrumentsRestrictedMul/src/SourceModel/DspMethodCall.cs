@@ -126,11 +126,11 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
             // Without a selected target, the name is built from TargetName within the owning
             // root's component.
             var extendedQualifiedName = methodCallTarget != null
-                                            ? NationalInstruments.SourceModel.ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(
+                                            ? NationalInstruments.Compiler.ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(
                                                 methodCallTarget.QualifiedTarget)
-                                            : ExtendedQualifiedName.CreateDefinitionName(TargetName, owningDiagram.DfirRoot.Name.ComponentName);
+                                            : ExtendedQualifiedName.CreateDefinitionName(Target, owningDiagram.DfirRoot.Name.OwningComponentRuntimeName);
 
-            var targetBuildSpec = NationalInstruments.Dfir.MethodCall.GetTargetBuildSpec(extendedQualifiedName, owningDiagram.DfirRoot);
+            var targetBuildSpec = NationalInstruments.Dfir.MethodCall.GetTargetBuildSpec(NationalInstruments.Compiler.ExtendedQualifiedNameHelper.CreateCompilableDefinitionName(extendedQualifiedName), owningDiagram.DfirRoot);
 
             var node = SubdiagramNode.Create(
                 owningDiagram,

@@ -171,7 +171,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
                 Terminal.Direction = value;
                 // A direction change moves the terminal between edges, so the label bounds and the
                 // hotspot geometry are recomputed.
-                LabelHelpers.UpdateLabelBounds(this, LabelPosition.ExactClipTotem);
+                LabelHelpers.SetLabelPosition(this, LabelPosition.ExactClipTotem);
                 SetIconViewGeometry();
             }
         }

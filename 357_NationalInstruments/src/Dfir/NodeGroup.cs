@@ -6,7 +6,7 @@ namespace NationalInstruments.Dfir
     /// <summary>
     /// Represents a group of nodes in the internal DataFlow graph representation
     /// </summary>
-    public sealed class NodeGroup
+    public class NodeGroup
     {
         /// <summary>
         /// The actual list of nodes.

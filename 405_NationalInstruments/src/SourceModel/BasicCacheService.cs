@@ -166,6 +166,17 @@ namespace NationalInstruments.SourceModel
             return changes;
         }
 
+        /// <summary>Makes the cache again from <paramref name="model"/>, the definition, and keeps and persists it.</summary>
+        /// <param name="model">The definition.</param>
+        protected void InitializeCacheFromModel(Element model)
+        {
+            var cache = CreateBasicModelCache();
+            cache.AssociatedEnvoy = AssociatedEnvoy;
+            cache.InitializeFromModel(model);
+            BasicModelCache = cache;
+            PersistCache(cache);
+        }
+
         /// <summary>Keeps a cache made from the definition in the envoy's user settings, where the service persists it.</summary>
         /// <param name="cache">The cache.</param>
         protected void PersistCache(BasicModelCache cache)

@@ -16,6 +16,7 @@ using Directory = System.IO.Directory;
 using LongPath = NationalInstruments.Core.IO.LongPath;
 using LongPathDirectory = NationalInstruments.Core.IO.LongPathDirectory;
 using System.Threading;
+using NationalInstruments.Fpga.IP;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Support
 {

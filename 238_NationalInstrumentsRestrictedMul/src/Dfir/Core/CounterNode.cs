@@ -16,6 +16,7 @@ using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Dfir;
 using NationalInstruments.Restricted.MultirateDiagram.Base.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Configuration;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
+using NationalInstruments.Restricted.Fpga.DataTypes;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
 {

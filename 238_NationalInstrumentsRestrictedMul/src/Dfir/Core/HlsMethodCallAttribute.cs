@@ -19,7 +19,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
             // The name comes from the class itself, so every call on the same root resolves to the
             // same token.
             return dfirRoot.GetOrCreateNamedSparseAttributeToken<HlsMethodCallAttribute>(
-                NationalInstruments.Restricted.Fpga.Dfir.GetAttributeClassName<HlsMethodCallAttribute>.Name);
+                new AttributeDescriptor(NationalInstruments.Restricted.Fpga.Dfir.GetAttributeClassName<HlsMethodCallAttribute>.Name, true));
         }
 
         /// <inheritdoc />

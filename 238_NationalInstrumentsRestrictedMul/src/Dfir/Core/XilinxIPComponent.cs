@@ -5,6 +5,9 @@ using System.Linq;
 using NationalInstruments.Compiler;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
+using NationalInstruments.Fpga.Structures.Netlist;
+using NationalInstruments.Restricted.Fpga.DataTypes;
+using NationalInstruments.Fpga.IP;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
 {

@@ -7,6 +7,7 @@ using NationalInstruments.Compiler;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Fpga.Dfir;
+using NationalInstruments.Fpga.IP;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
 {

@@ -1,5 +1,8 @@
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
+using NationalInstruments.Fpga.IP;
+using NationalInstruments.Fpga.Structures.Netlist;
+using NationalInstruments.Restricted.Fpga.DataTypes;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
 {

@@ -3,6 +3,8 @@ using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
+using NationalInstruments.Fpga.IP;
+using NationalInstruments.Fpga.Structures.Netlist;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
 {

@@ -46,7 +46,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Core
             var filesList = new ProjectFilesListLookupCollection();
 
             var project = Project.GetProject(element);
-            project?.ForEachDescendantOfType<ExternalFileType>(null,
+            project?.ForEachDescendantOfType<ExternalFileType>(
                 externalFile => AddFile(externalFile, fileExtension, filesList));                      
 
             return filesList;
@@ -102,7 +102,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Core
                         ProjectExplorerViewModelUtilities.GuessProjectExplorerViewModel(documentManager.ActiveProject);
                     // Checked before any transaction starts, so a refused file leaves the project
                     // unchanged and only shows a message.
-                    var addItemReturnValue = projectExplorerViewModel.Root.CanAddItem(LongPath.GetFileName(filepath),
+                    var addItemReturnValue = projectExplorerViewModel.RootItem.CanAddItem(LongPath.GetFileName(filepath),
                         filepath, false, false);
                     if (addItemReturnValue == CanAddItemReturnValues.Success)
                     {
@@ -111,7 +111,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Core
                         using (var scope = documentManager.ActiveProject.TransactionManager.BeginTransaction(
                             "Add File To Project", TransactionPurpose.User))
                         {
-                            envoy = documentManager.ActiveProject.AddExternalFile(filepath);
+                            envoy = documentManager.ActiveProject.AddExternalFile(documentManager.ActiveProject.ActiveTarget, filepath);
                             scope.Commit();
                         }
                     }
@@ -136,7 +136,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Core
         {
             // Only the first embedded-definition reference envoy is considered.
             var resolvedEnvoy =
-                targetScopeService.TargetScope.Resolve(qualifiedName).FirstOrDefault(e => e.IsEmbeddedDefinitionReferenceEnvoy());
+                targetScopeService.TargetScope.Resolve(qualifiedName, new NationalInstruments.Linking.ResolveOptions(NationalInstruments.Linking.AutoResolveModes.None)).FirstOrDefault(e => e.IsEmbeddedDefinitionReferenceEnvoy());
             var externalFile = resolvedEnvoy?.ReferenceDefinition as ExternalFileType;
             // Never null: an empty string is returned when nothing resolves or the definition is
             // not an external file.

@@ -9,6 +9,21 @@ namespace NationalInstruments.DataTypes
     /// </summary>
     public static class FixedPointHelperFunctions
     {
+        /// <summary>Gets the smallest and largest values of a fixed-point type and its step.</summary>
+        public static void GetFixedPointRanges(ValriTor fixedPointType, out NationalInstruments.DataValues.Number minimum, out NationalInstruments.DataValues.Number maximum, out NationalInstruments.DataValues.Number delta)
+        {
+            minimum = fixedPointType.RangeMin();
+            maximum = fixedPointType.RangeMax();
+            delta = fixedPointType.Delta();
+        }
+
+        /// <summary>Gets the largest whole number a fixed-point type holds (65535 for an unsigned type of 16 integer bits).</summary>
+        public static NationalInstruments.DataValues.Number GetFixedPointTypeMaxIntegerValue(ValriTor fixedPointType)
+        {
+            int left = fixedPointType.GetLeft();
+            return left > 0 ? NumericExtensions.RangeMax(fixedPointType.IsSigned(), left, 0) : NationalInstruments.DataValues.Number.Zero;
+        }
+
         /// <summary>The fewest integer bits a fixed-point type may have.</summary>
         public const int MinimumIntegerLength = -1024;
 

@@ -384,6 +384,14 @@ namespace NationalInstruments.ProjectExplorer.Design
             return ProjectExplorerViewModel?.FindProjectItemViewModel(envoy);
         }
 
+        /// <summary>Gets whether a file (or folder) can be added under the item (see <see cref="CanAddFileToParent"/>).</summary>
+        public CanAddItemReturnValues CanAddItem(string fileName, string fullFilePath, bool isFolder, bool checkDiskForFile) =>
+            CanAddFileToParent(fileName, fullFilePath, isFolder, checkDiskForFile);
+
+        /// <summary>Gets the message that tells why an item could not be added.</summary>
+        public static string CanAddItemReturnValuesToString(CanAddItemReturnValues value) =>
+            value == CanAddItemReturnValues.Success ? string.Empty : "The item cannot be added to the project: " + value + ".";
+
         /// <summary>
         /// Gets whether a file (or folder) of the given name can be added under the item: the item takes children, the
         /// name is a valid file name, no child has its path, and (when asked) nothing stands at the path on disk yet.

@@ -612,6 +612,42 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
         }
 
         /// <summary>
+        /// This method injects the programmatic input port logic onto the diagram specified: the caller's data for each
+        /// input port (one row per token when the port carries arrays) is validated against the requested iterations and
+        /// handed on, as one array of elements, to the port's simulation output tunnel.
+        /// </summary>
+        private static void InjectInputPortProgrammaticLogic(DfirRoot dfirRoot, Diagram diagram, IReadOnlyCollection<DataAccessor> inputPorts,
+            Terminal iterationsToExecuteSourceTerminal, Terminal iterationsToExecuteSinkTerminal, Terminal errorSinkTerminal)
+        {
+            foreach (var inputPort in inputPorts)
+            {
+                var inputPortAttributes = dfirRoot.GetDataAccessorAttributes(inputPort);
+                var programmaticDataTerminal = inputPortAttributes.SimulationInputTunnel.GetInnerTerminal(diagram.Index);
+                var outputTerminal = inputPortAttributes.SimulationOutputTunnel.GetInnerTerminal(diagram.Index);
+                inputPortAttributes.SimulationValidationSourceTerminal = programmaticDataTerminal;
+
+                if (programmaticDataTerminal.DataType.Equals(outputTerminal.DataType))
+                {
+                    programmaticDataTerminal.ConnectTerminals(outputTerminal);
+                    continue;
+                }
+
+                // Rows of array tokens become one array of elements: reshaped to the product of the dimension sizes.
+                var arraySize = ArraySizePrimitive.Create(diagram);
+                var elementCount = MultiplyArrayElementsPrimitive.Create(diagram);
+                var reshape = ReshapeArrayNode.Create(diagram, 1);
+                programmaticDataTerminal.ConnectTerminals(arraySize.ArrayTerminal, reshape.ArrayInTerminal);
+                arraySize.SizeTerminal.ConnectTerminals(elementCount.NumericArrayTerminal);
+                elementCount.ProductTerminal.ConnectTerminals(reshape.GetDimensionSizeTerminal(0));
+                reshape.ArrayOutTerminal.ConnectTerminals(outputTerminal);
+            }
+
+            // The requested iteration count feeds the validation, which writes the count to execute to the sink.
+            var inputValidationTerminalsList = InjectInputPortValidationLogic(dfirRoot, diagram, inputPorts, iterationsToExecuteSinkTerminal, errorSinkTerminal, SimulationContext.Programmatic);
+            iterationsToExecuteSourceTerminal.ConnectTerminals(inputValidationTerminalsList);
+        }
+
+        /// <summary>
         /// This method injects the interactive input port logic onto the diagram specified
         /// </summary>
         private static void InjectInputPortInteractiveLogic(DfirRoot dfirRoot, Diagram diagram, IReadOnlyCollection<DataAccessor> inputPorts, Terminal iterationsToExecuteSinkTerminal, Terminal errorSinkTerminal)

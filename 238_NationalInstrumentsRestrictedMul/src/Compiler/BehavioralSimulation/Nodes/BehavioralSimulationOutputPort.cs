@@ -148,7 +148,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                     BehavioralSimulationUtilities.ConnectTerminals(
                         BehavioralSimulationUtilities.InjectParameterizedArrayConstant(
                             caseStructureInnerDiagram,
-                            dataPortAttributes.SimulationOptimizedTokensPerFiring),
+                            dataPortAttributes.SimulationOptimizedTokensPerFiring, null, null),
                         outputLoop.LoopMax.GetOuterTerminal(0));
                 }
                 else

@@ -12,6 +12,7 @@ using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Configuratio
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
+using NationalInstruments.Fpga.IP;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DDS
 {

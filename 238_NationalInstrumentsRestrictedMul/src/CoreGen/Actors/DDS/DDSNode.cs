@@ -20,8 +20,9 @@ using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Dfir;
 using NationalInstruments.Restricted.MultirateDiagram.SourceModel;
-using ISimpleMessageInfo = NationalInstruments.SourceModel.ISimpleMessageInfo;
+using ISimpleMessageInfo = NationalInstruments.DataTypes.ISimpleMessageInfo;
 using MessageSeverity = NationalInstruments.SourceModel.MessageSeverity;
+using NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DDS.Interfaces;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DDS
 {

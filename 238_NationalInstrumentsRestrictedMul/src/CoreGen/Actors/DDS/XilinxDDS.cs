@@ -12,6 +12,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
 using NationalInstruments.Restricted.MultirateDiagram.UserMessages;
+using NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DDS.Interfaces;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DDS
 {
@@ -172,7 +173,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DDS
             return hasValidInputType;
         }
 
-        private static bool OutputTypeValidator(IEnumerable<ValriTor> inputTypes, ValriTor outputType, DataTypes.IFixedPointParameters parameters, FixedPointOutputFormula formula, out ISimpleMessageInfo errorMessage)
+        private static bool OutputTypeValidator(IEnumerable<ValriTor> inputTypes, ValriTor outputType, NationalInstruments.DataTypes.IFixedPointParameters parameters, FixedPointOutputFormula formula, out ISimpleMessageInfo errorMessage)
         {
             errorMessage = null;
             return true;

@@ -1,6 +1,7 @@
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
 
 using System.Collections.Generic;
+using NationalInstruments.Fpga.IP;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DFT
 {

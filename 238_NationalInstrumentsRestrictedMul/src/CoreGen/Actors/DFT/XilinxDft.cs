@@ -13,6 +13,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DFT
     using Interfaces.DocumentModel;
     using Interfaces.DocumentModel.Dialogs;
     using SourceModel;
+    using NationalInstruments.SourceModel;
     using NationalInstruments.SourceModel.Persistence;
 
     /// <summary>
@@ -54,7 +55,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DFT
         /// <summary>
         /// CTOR used by the xml parser
         /// </summary>
-        [XmlParserFactoryMethod(ElementName, Namespaces.DspDiagram)]
+        [XmlParserFactoryMethod(ElementName, MultirateDiagram.Constants.DspDiagramDocument.Namespace)]
         new public static XilinxDft Create(IElementCreateInfo elementCreateInfo)
         {
             XilinxDft element = new XilinxDft();
@@ -177,7 +178,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DFT
         /// <summary>
         /// Create Dfir.
         /// </summary>
-        public override Node CreateDfir(Diagram owningDiagram)
+        public override NationalInstruments.Dfir.Node CreateDfir(NationalInstruments.Dfir.Diagram owningDiagram)
         {
             var node = new DftNode(owningDiagram, this);
             // The element identifier is appended so that each DFT instance gets its own actor

@@ -113,7 +113,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.FFT
 		/// </summary>
 		/// <param name="elementCreateInfo"><see cref="IElementCreateInfo"/> object.</param>
 		/// <returns>A <see cref="XilinxFFT"/>.</returns>
-		[XmlParserFactoryMethod(ElementName, MultirateDiagramConstants.Namespace)]
+		[XmlParserFactoryMethod(ElementName, Constants.DspDiagramDocument.Namespace)]
 		public static XilinxFFT Create(IElementCreateInfo elementCreateInfo)
 		{
 			var xilinxFFT = new XilinxFFT();

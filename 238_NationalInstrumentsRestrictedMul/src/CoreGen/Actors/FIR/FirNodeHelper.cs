@@ -13,6 +13,7 @@ using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Configuration;
 
 using LongPath = NationalInstruments.Core.IO.LongPath;
+using NationalInstruments.Fpga.IP;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.FIR
 {

@@ -1,6 +1,7 @@
 using System.Collections.ObjectModel;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel.Dialogs;
 using NationalInstruments.Restricted.MultirateDiagram.Base.ViewModel;
+using NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DDS.Interfaces;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DDS.ViewModel
 {

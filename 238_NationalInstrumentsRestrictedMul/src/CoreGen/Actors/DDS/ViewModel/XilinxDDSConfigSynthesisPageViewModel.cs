@@ -6,6 +6,7 @@ using NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DDS.View;
 using NationalInstruments.Restricted.MultirateDiagram.Base.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel.Dialogs;
 using NationalInstruments.Restricted.MultirateDiagram.Base.ViewModel;
+using NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DDS.Interfaces;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DDS.ViewModel
 {
