@@ -40,6 +40,10 @@ namespace NationalInstruments.ProjectExplorer
             LabelTitle = LocalizedStrings.ProjectExplorerCommands_ProjectInformation
         };
 
+        /// <summary>The group of the explorer tool bar's drop-down of the commands that add items (133's conversion command
+        /// joins it).</summary>
+        public static readonly Core.ICommandEx AddItemGroupCommand = new Controls.Shell.ShellRelayCommand { UniqueId = "NI.ProjectExplorer:AddItemGroup" };
+
         /// <summary>The weight of the command that adds an existing file.</summary>
         public const double AddFileWeight = 0.2;
 

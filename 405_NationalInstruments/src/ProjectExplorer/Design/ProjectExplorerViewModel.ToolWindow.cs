@@ -17,6 +17,27 @@ namespace NationalInstruments.ProjectExplorer.Design
     /// <summary>Explorers made on demand, and whether an item can be duplicated.</summary>
     public static partial class ProjectExplorerViewModelUtilities
     {
+        /// <summary>Gets whether a visual lies within the explorer's tool window (133's conversion context menu asks it of a
+        /// click on the explorer's blank space): its data context is an explorer, shown in a tool window that holds it.</summary>
+        /// <param name="visual">The visual clicked.</param>
+        /// <returns>Whether it does.</returns>
+        public static bool IsWithinProjectExplorerWindowContent(this PlatformVisual visual)
+        {
+            var explorer = visual.IsEmpty ? null : visual.DataContext as ProjectExplorerViewModel;
+            if (explorer == null || explorer.ToolWindow.IsEmpty)
+            {
+                return false;
+            }
+            for (var element = visual; !element.IsEmpty; element = element.Parent)
+            {
+                if (element.AsPlatformSpecificView == explorer.ToolWindow.AsPlatformSpecificView)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
         /// <summary>Gets the explorer open over a project, making one when none is.</summary>
         /// <param name="project">The project.</param>
         /// <returns>The explorer, or null for no project.</returns>

@@ -216,9 +216,17 @@ namespace NationalInstruments.ProjectExplorer.Design
         FilesNotInProject,
     }
 
-    /// <summary>Helpers of the explorer's containers.</summary>
-    internal static class ProjectItemContainerHelpers
+    /// <summary>Helpers of the explorer's containers (public: 133's conversion command content asks IsRoot).</summary>
+    public static class ProjectItemContainerHelpers
     {
+        /// <summary>Gets whether an item is the explorer's root item (the project's).</summary>
+        /// <param name="item">The item.</param>
+        /// <returns>Whether it is.</returns>
+        public static bool IsRoot(ProjectItemViewModel item)
+        {
+            return item is ProjectRootItemViewModel;
+        }
+
         /// <summary>
         /// Brings the link items of a container up to date: the links find their targets again, and a link folder left
         /// empty goes away.

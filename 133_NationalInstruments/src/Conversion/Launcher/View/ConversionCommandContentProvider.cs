@@ -8,6 +8,7 @@ using NationalInstruments.Restricted.FeatureToggles;
 using NationalInstruments.Shell;
 using System.ComponentModel.Composition;
 using System.Linq;
+using NationalInstruments.Restricted.ProjectExplorer.Design;
 
 namespace NationalInstruments.Conversion.Launcher.View
 {
@@ -62,7 +63,7 @@ namespace NationalInstruments.Conversion.Launcher.View
                     {
                         // The tiny offset places the command directly after the Add File entry in
                         // the add-item drop-down without tying with its weight.
-                        AddStandaloneConversionCommand(context, ProjectExplorerCommands.AddFileAddMenuWeight + 0.0001);
+                        AddStandaloneConversionCommand(context, ProjectExplorerCommands.AddFileWeight + 0.0001);
                     }
                 }
             }
