@@ -1,9 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel.Composition;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using NationalInstruments.Composition;
 using NationalInstruments.Conversion.Classic;
+using NationalInstruments.Conversion.Classic.FileTypes;
 using NationalInstruments.Conversion.Classic.FileTypes.Common;
 using NationalInstruments.Conversion.Classic.Runner;
 using NationalInstruments.Conversion.Classic.VI;
@@ -24,6 +28,16 @@ namespace NationalInstruments.Conversion.Tests
             var featureSet = new ConversionApplicationFeatureSet();
             Host = CompositionHost.InitializeNewHost(featureSet, new[] { new ComponentLocation(AppDomain.CurrentDomain.BaseDirectory) });
             ShellApplication.SetupHost(Host, featureSet);
+            // The host's activity manager: its start (OnImportsSatisfied) hooks the WPF dispatcher, which Mono's WindowsBase
+            // lacks, so only the start's first step, the list of running activities, is taken (as tests/123 does).
+            var activities = new ScheduledActivityManager { Host = Host, TaskSchedulerManager = new TaskSchedulerManager() };
+            var field = typeof(ScheduledActivityManager).GetField("_activities", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            field.SetValue(activities, Activator.CreateInstance(field.FieldType, activities));
+            var batch = new System.ComponentModel.Composition.Hosting.CompositionBatch();
+            batch.AddExportedValue<IScheduledActivityManager>(activities);
+            Host.Compose(batch);
+            // The UI dispatcher, which the tool takes from its application (Mono runs none).
+            GlobalTestingState.UIDispatcherForTests = PlatformDispatcher.Current;
         }
     }
 
@@ -36,30 +50,114 @@ namespace NationalInstruments.Conversion.Tests
             _host = toolHost.Host;
         }
 
-        // The runner made from the command line's files, its manager's load. The engine takes Windows paths only (a
-        // "/" is a name's character), so the older project is named by a path without a root, which the engine reads
-        // beside the current directory.
+        private static ConversionPackage _package;
+        private static readonly List<string> _envoys = new List<string>();
+
+        // The tool's run below its window: the runner made from the command line's files (a path as the command line gives
+        // it, read beside the current directory), its manager's load and convert phases. The library item carries over into
+        // the newer project's folder; the project becomes a new project with its target and the conversion report.
         [Fact]
-        public void OlderProjectLoadsIntoAPackageForTheNewerProject()
+        public void OlderProjectIsConvertedIntoTheNewerProjectWithItsItems()
         {
+            var package = Converted();
+
+            Assert.Equal("Old", package.ProjectName);
+            Assert.Equal(ConversionPackageState.Saved, package.PackageState);
+            var project = Assert.Single(package.AllEntries, entry => entry.ClassicFileType is NationalInstruments.Conversion.Classic.FileTypes.ProjectFiles.ClassicProjectType);
+            Assert.Equal(ConversionPhase.Complete, project.Phase);
+            var library = Assert.Single(package.AllEntries, entry => entry.ClassicFileType is ClassicLibraryType);
+            Assert.Equal(ConversionPhase.Complete, library.Phase);
+            Assert.Equal(ConversionError.NoError, library.Error);
+            Assert.EndsWith(Path.Combine("out", "Old.lvproject", "Lib.lvlib"), library.NextGenFilePath.ToString());
+            Assert.Contains("NullTarget", _envoys);
+            Assert.Contains("NationalInstruments.ConversionReport.ConversionReport", _envoys);
+        }
+
+        // A VI the project names and the disk doesn't hold: its entry is aborted with the load's error, reported in its
+        // messages, and the rest of the project converts.
+        [Fact]
+        public void MissingVIIsReportedAndNotConverted()
+        {
+            var package = Converted();
+
+            Assert.Equal(ConversionPackageState.Saved, package.PackageState);
+            var vi = Assert.Single(package.AllEntries, entry => entry.ClassicFileType is ClassicVIType);
+            Assert.Equal(ConversionError.FileNotFound, vi.Error);
+            Assert.True(vi.Aborted);
+            Assert.Contains(vi.ErrorLog.Messages, message => message.ToString().Contains("FileNotFound"));
+        }
+
+        // An older project holding a library and a missing VI under My Computer, made in a new folder beside an empty
+        // library, loaded and converted once (a run of the tool); the envoys of the new project are taken while it is open.
+        private ConversionPackage Converted()
+        {
+            if (_package != null)
+            {
+                return _package;
+            }
+            var items = "<Item Name=\"Lib.lvlib\" Type=\"Library\" URL=\"../Lib.lvlib\"/><Item Name=\"Missing.vi\" Type=\"VI\" URL=\"../Missing.vi\"/>";
             var dir = Path.Combine(Path.GetTempPath(), "conv133", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
-            File.WriteAllText(Path.Combine(dir, "Old.lvproj"),
-                "<?xml version='1.0'?><Project Type=\"Project\" LVVersion=\"18008000\"><Item Name=\"My Computer\" Type=\"My Computer\">" +
-                "<Item Name=\"Missing.vi\" Type=\"VI\" URL=\"../Missing.vi\"/></Item></Project>");
+            File.WriteAllText(Path.Combine(dir, "Old.lvproj"), "<?xml version='1.0'?><Project Type=\"Project\" LVVersion=\"18008000\">" +
+                "<Item Name=\"My Computer\" Type=\"My Computer\">" + items + "</Item></Project>");
+            File.WriteAllText(Path.Combine(dir, "Lib.lvlib"), "<?xml version='1.0'?><Library LVVersion=\"18008000\"></Library>");
             Environment.CurrentDirectory = dir;
             _host.GetSharedExportedValue<ConvertSettings>().UserSpecifiedRawOutputDirectory = new AbsolutePath(Path.Combine(dir, "out"));
-            var path = new InMemoryFilePath("Old.lvproj");
-            var runner = ConversionHelper.CreateConversionRunner(Log.Global, new List<LVPath> { path }, new List<LVPath>(), null, _host, false);
+            var runner = ConversionHelper.CreateConversionRunner(Log.Global, new List<LVPath> { LVPathHelper.CreateLVPath("Old.lvproj") }, new List<LVPath>(), null, _host, false);
             var manager = runner.ProjectConversionManager;
             manager.InitializeMainThreadDependencies(_host);
-            manager.LoadAsync(_host).GetAwaiter().GetResult();
-
-            Assert.True(_host.GetSharedExportedValue<ClassicFileManager>().TryFindFile(path, out var project));
-            Assert.Equal(LoadResult.Success, project.LoadResult);
+            RunOnThisThread(() => manager.LoadAsync(_host));
             var package = Assert.Single(manager.AllConversionPackages);
-            Assert.Equal("Old", package.ProjectName);
-            Assert.EndsWith(Path.Combine("out", "Shared", "Old.lvproject"), Assert.Single(package.AllEntries).NextGenFilePath.ToString());
+            EventHandler<ConversionPackageEventArgs> stateChanged = (s, e) =>
+            {
+                if (package.PackageState == ConversionPackageState.Saved)
+                {
+                    _envoys.AddRange(package.Project.GetDescendantsBreadthFirst().OfType<NationalInstruments.SourceModel.Envoys.Envoy>().Select(envoy => envoy.ModelDefinitionType.ToString()));
+                }
+            };
+            ConversionPackage.ConversionPackageStateChanged += stateChanged;
+            try
+            {
+                RunOnThisThread(manager.ConvertAsync);
+            }
+            finally
+            {
+                ConversionPackage.ConversionPackageStateChanged -= stateChanged;
+            }
+            return _package = package;
+        }
+
+        // Runs a phase as the tool's runner starts it: on this thread, its awaits resuming here (the runner posts them to
+        // the thread's dispatcher, whose synchronization context Mono's WindowsBase lacks).
+        private static void RunOnThisThread(Func<Task> phase)
+        {
+            var previous = SynchronizationContext.Current;
+            var context = new QueueContext();
+            SynchronizationContext.SetSynchronizationContext(context);
+            try
+            {
+                var task = Task.Factory.StartNew(phase, CancellationToken.None, TaskCreationOptions.None, TaskScheduler.FromCurrentSynchronizationContext()).Unwrap();
+                while (!task.IsCompleted || context.Queue.Count > 0)
+                {
+                    if (context.Queue.TryTake(out var work, 100))
+                    {
+                        work.Item1(work.Item2);
+                    }
+                }
+                task.GetAwaiter().GetResult();
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(previous);
+            }
+        }
+
+        private sealed class QueueContext : SynchronizationContext
+        {
+            public System.Collections.Concurrent.BlockingCollection<Tuple<SendOrPostCallback, object>> Queue { get; } =
+                new System.Collections.Concurrent.BlockingCollection<Tuple<SendOrPostCallback, object>>();
+
+            public override void Post(SendOrPostCallback d, object state) => Queue.Add(Tuple.Create(d, state));
         }
 
         // A VI's resource file made by hand (big-endian, as the engine reads it) holding only its save record: the load

@@ -137,9 +137,10 @@ namespace NationalInstruments.SourceModel
         public IEnumerable<IMessage> GetMessages() => MessageScope?.AllMessages.GetMessages(this) ?? Enumerable.Empty<IMessage>();
 
         /// <summary>
-        /// Gets the scope of the messages reported about the element: its source file's.
+        /// Gets the scope of the messages reported about the element: its source file's, or, in a definition embedded in
+        /// an envoy (no file of its own), the envoy's.
         /// </summary>
-        public virtual IMessageGroupScope MessageScope => File;
+        public virtual IMessageGroupScope MessageScope => File ?? ElementServices as IMessageGroupScope;
 
         /// <summary>
         /// Gets the root of the element tree.

@@ -8,11 +8,16 @@ namespace NationalInstruments.Restricted.SourceModel.Envoys
 {
     /// <summary>
     /// An envoy whose definition is embedded in it (a component of the envoy, saved with its owner) rather than kept
-    /// in a file of its own. It is the services of its definition: the definition's referencing envoy is this one.
+    /// in a file of its own. It is the services of its definition: the definition's referencing envoy is this one, and
+    /// it holds the messages reported about the definition (341's system diagram's), as a file holds its definitions'.
     /// </summary>
-    public partial class EmbeddedDefinitionReference : DefinitionReference, IElementServices
+    public partial class EmbeddedDefinitionReference : DefinitionReference, IElementServices, IMessageGroupScope
     {
+        private readonly MessageCollection _messages = new MessageCollection();
         private string _storagePath;
+
+        /// <inheritdoc />
+        public IMessageCollection AllMessages => _messages;
 
         /// <inheritdoc />
         public override Definition ReferenceDefinition => Components.OfType<Definition>().FirstOrDefault();
