@@ -27,6 +27,20 @@ namespace NationalInstruments.CBSCommon.Controls
     }
 }
 
+namespace NationalInstruments.CBSCommon.Controls
+{
+    /// <summary>
+    /// The sections of a configuration popup: its main content, shown on all its tabs.
+    /// </summary>
+    public static class ConfigurationPopupSections
+    {
+        public const string MainContentKeyword = "ConfigurationPopup.Main";
+
+        public static IDisposable AddAllTabsMainContentBuilder(this ICommandPresentationContext context) =>
+            CommandContextHelpers.AddContentBuilder(context, MainContentKeyword, CommandContextHelpers.AllTabs);
+    }
+}
+
 namespace NationalInstruments.Core
 {
     using NationalInstruments.CBSCommon.Controls.Factories;

@@ -1,6 +1,7 @@
 using NationalInstruments.CBSCommon.Controls;
 using NationalInstruments.CBSCommon.Controls.Factories;
 using NationalInstruments.Core;
+using NationalInstruments.Design;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor;
 using NationalInstruments.Shell;
