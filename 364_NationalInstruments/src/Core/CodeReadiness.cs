@@ -170,5 +170,9 @@ namespace NationalInstruments.Core
         AllIncomplete = Incomplete,
         Classic = InitializedFromDefaults + 28,
         Next = InitializedFromDefaults + 29,
+        // Named by the conversion's readiness constants (ConversionCodeReadiness): Partial, a conversion done in part;
+        // Broken, one known not to work. Their places are not in the tree: the next free values.
+        Partial,
+        Broken,
     }
 }
