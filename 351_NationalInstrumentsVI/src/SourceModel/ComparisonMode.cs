@@ -14,5 +14,6 @@ namespace NationalInstruments.VI.SourceModel
         EqualityOnly,
         EqualityAndClusterTypeDefs,
         Interval,
+        Compound,
     }
 }
