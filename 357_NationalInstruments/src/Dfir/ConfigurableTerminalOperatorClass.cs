@@ -29,5 +29,12 @@ namespace NationalInstruments.Dfir
 
         /// <summary>Operates on an array of bits.</summary>
         BitArrayOperation,
+        // operator classes of the multirate diagram's IP nodes (numbers not in the tree)
+        Fft = 8,
+        MultiplyAdd = 9,
+        AddMultiply = 10,
+        // operator classes of the multirate diagram's IP nodes, continued (numbers not in the tree)
+        Trigonometric = 11,
+        NonStandardCast = 12,
     }
 }

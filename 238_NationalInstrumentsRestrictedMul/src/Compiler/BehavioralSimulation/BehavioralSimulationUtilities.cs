@@ -527,6 +527,19 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             return methodCall.GetTerminals().ElementAt(terminalIndex).Output;
         }
 
+        /// <summary>
+        /// Gets the terminal of the method call for the parameter that the called VI, <paramref name="calledDfirRoot"/>, shows
+        /// its users as <paramref name="userVisibleName"/>; null when it has no such parameter.
+        /// </summary>
+        public static Terminal GetTerminalByUserVisibleName(this MethodCall methodCall, string userVisibleName, DfirRoot calledDfirRoot)
+        {
+            var methodType = calledDfirRoot.MethodType;
+            return methodType.GetParameters()
+                .Where(parameter => methodType.GetUserVisibleParameterName(parameter) == userVisibleName)
+                .Select(parameter => methodCall.GetTerminalInfo(parameter).First)
+                .FirstOrDefault();
+        }
+
         public static Terminal GetReturnValueTerminal(this MethodCall methodCall)
         {
             var methodType = methodCall.GetDescribingType();

@@ -395,8 +395,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Harness
 
             //sort the harness accessors in the way they go (by label) so that they are in lockstep with the actor accessors, in accordance with their names
             //ConnectActorAndHarnessAccessorsOfSameKind relies on this index based algorithm to connect the right harnesses to correct actors
-            harnessDataValidPairsIn = harnessAccessorsWithInputDirection.ConvertDataAccessorList();
-            harnessDataValidPairsOut = harnessAccessorsWithOutputDirection.ConvertDataAccessorList();
+            harnessDataValidPairsIn = DataValidPairExtensions.ConvertDataAccessorList(harnessAccessorsWithInputDirection);
+            harnessDataValidPairsOut = DataValidPairExtensions.ConvertDataAccessorList(harnessAccessorsWithOutputDirection);
             (harnessInputAccessors as List<DataAccessor>).Sort(DSPDHelpers.DataAccessorComparerByName);
             (harnessOutputAccessors as List<DataAccessor>).Sort(DSPDHelpers.DataAccessorComparerByName);
             (harnessDataAccessorsRFI as List<DataAccessor>).Sort(DSPDHelpers.DataAccessorComparerByName);

@@ -88,13 +88,13 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             {
                 var sinCoerce = ToFixedPointPrimitive.Create(diagram);
                 var cosCoerce = ToFixedPointPrimitive.Create(diagram);
-                sinCoerce.FixedPointTerminal.OverrideUnsafe(ddsNode.OutputType);
-                cosCoerce.FixedPointTerminal.OverrideUnsafe(ddsNode.OutputType);
+                sinCoerce.ValueOutTerminal.OverrideUnsafe(ddsNode.OutputType);
+                cosCoerce.ValueOutTerminal.OverrideUnsafe(ddsNode.OutputType);
 
-                sinOut.ConnectTerminals(sinCoerce.NumberTerminal);
-                cosOut.ConnectTerminals(cosCoerce.NumberTerminal);
-                sinOut = sinCoerce.FixedPointTerminal;
-                cosOut = cosCoerce.FixedPointTerminal;
+                sinOut.ConnectTerminals(sinCoerce.ValueInTerminal);
+                cosOut.ConnectTerminals(cosCoerce.ValueInTerminal);
+                sinOut = sinCoerce.ValueOutTerminal;
+                cosOut = cosCoerce.ValueOutTerminal;
             }
             else if (ddsNode.OutputType.IsSingle())
             {
@@ -163,7 +163,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             builder.AddParameter(PFTypes.DoubleArray1D, "Cos data out");
             var nativeTargetType = builder.CreateNativeMethodType();
 
-            var methodCall = MethodCall.CreateWithErrorTerminals(diagram, nativeTargetType, nativeTargetType.GetExtendedQualifiedName());
+            var methodCall = MethodCall.CreateWithErrorTerminals(diagram, nativeTargetType, NationalInstruments.Compiler.ExtendedQualifiedNameHelper.CreateCompilableDefinitionName(nativeTargetType.GetExtendedQualifiedName()));
             methodCall.SetSourceModelId(ddsNode);
             var terminals = methodCall.GetTerminals();
             BehavioralSimulationUtilities.CreateCoreGenInstanceIdentifier(terminals[0].Input);
@@ -212,19 +212,19 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             var reinterpretNode = BehavioralSimulationUtilities.CreateNode<ReinterpretNumber>(diagram, ddsNode, null, ReinterpretNumber.Create);
 
             var fixedPointType = PFTypes.Factory.MakeFixedPoint(false, inputType.GetSizeOfTypeInBits(), 0);
-            reinterpretNode.DataOutTerminal.OverrideUnsafe(fixedPointType);
+            reinterpretNode.ValueOutTerminal.OverrideUnsafe(fixedPointType);
             var toDblNode = BehavioralSimulationUtilities.CreateNode<ToDoublePrecisionFloatPrimitive>(diagram, ddsNode, null, ToDoublePrecisionFloatPrimitive.Create);
 
-            reinterpretNode.DataOutTerminal.ConnectTerminals(toDblNode.NumberTerminal);
+            reinterpretNode.ValueOutTerminal.ConnectTerminals(toDblNode.NumberTerminal);
             var buildArr = BuildArrayNode.Create(diagram, 1, false);
 
-            toDblNode.DoublePrecisionFloatTerminal.ConnectTerminals(buildArr.GetInputTerminal(0));
+            toDblNode.DoublePrecisionFloatTerminal.ConnectTerminals(buildArr.GetElementInTerminal(0));
 
             buildArr.ArrayOutTerminal.ConnectTerminals(methodCallTerminal);
 
             // The caller wires the source value into this reinterpret input, which is the head of
             // the chain.
-            return reinterpretNode.DataInTerminal;
+            return reinterpretNode.ValueInTerminal;
         }
 
         /// <summary>
@@ -252,18 +252,18 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             var toFxp = BehavioralSimulationUtilities.CreateNode<ToFixedPointPrimitive>(diagram, ddsNode, null, ToFixedPointPrimitive.Create);
             var fixedPointType = PFTypes.Factory.MakeFixedPoint(false, outputType.GetSizeOfTypeInBits(), 0);
 
-            arrayIndex.GetElementOutTerminal(0).ConnectTerminals(toFxp.NumberTerminal);
+            arrayIndex.GetElementOutTerminal(0).ConnectTerminals(toFxp.ValueInTerminal);
             // Saturate and Round make out-of-range or fractional doubles clamp and round rather
             // than wrap or truncate before the bits are reinterpreted.
-            toFxp.FixedPointTerminal.Override(fixedPointType, new WordLengthReductionMode(OverflowMode.Saturate, QuantizationMode.RoundToNearest));
+            toFxp.ValueOutTerminal.Override(fixedPointType, new WordLengthReductionMode(OverflowMode.Saturate, QuantizationMode.RoundToNearest));
 
             var reinterpretNode = BehavioralSimulationUtilities.CreateNode<ReinterpretNumber>(diagram, ddsNode, null, ReinterpretNumber.Create);
             // Only the type of this default-value constant matters. It sets the type the
             // reinterpret node produces.
             Constant.Create(diagram, outputType.CreateDefaultValue(), outputType).OutputTerminal.ConnectTerminals(reinterpretNode.TypeTerminal);
 
-            toFxp.FixedPointTerminal.ConnectTerminals(reinterpretNode.DataInTerminal);
-            return reinterpretNode.DataOutTerminal;
+            toFxp.ValueOutTerminal.ConnectTerminals(reinterpretNode.ValueInTerminal);
+            return reinterpretNode.ValueOutTerminal;
         }
 
         /// <summary>

@@ -103,7 +103,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             builder.AddParameter(PFTypes.Int32Array1D, "Output Imaginary Data");
             builder.AddParameter(PFTypes.UInt32.MakePointer(), "Blk Exp");
             ValriTor nativeMethodPrototype = builder.CreateNativeMethodType();
-            MethodCall dftMethodCall = MethodCall.CreateWithErrorTerminals(diagram, nativeMethodPrototype, NativeMethodType.GetExtendedQualifiedName(nativeMethodPrototype));
+            MethodCall dftMethodCall = MethodCall.CreateWithErrorTerminals(diagram, nativeMethodPrototype, NationalInstruments.Compiler.ExtendedQualifiedNameHelper.CreateCompilableDefinitionName(NativeMethodType.GetExtendedQualifiedName(nativeMethodPrototype)));
             BehavioralSimulationUtilities.SetSourceModelId(dftMethodCall, dftNode);
 
             IList<TerminalInfo> dftMethodCallTerminal = BehavioralSimulationUtilities.GetTerminals(dftMethodCall);
@@ -144,8 +144,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
 
             // Element type built only from the sign, left and right of inputType.
             ValriTor negInputType = PFTypes.Factory.MakeFixedPoint(inputType.IsSigned(), inputType.GetLeft(), inputType.GetRight());
-            Tunnel inputDataTunnel  = loop.CreateTunnel(Direction.Input, TunnelMode.Indexing, negInputType.MakeArray(), negInputType);
-            Tunnel outputDataTunnel = loop.CreateTunnel(Direction.Output, TunnelMode.Indexing, PFTypes.Int32Array1D, PFTypes.Int32);
+            Tunnel inputDataTunnel  = loop.CreateTunnel(Direction.Input, TunnelMode.AutoIndexing, negInputType.MakeArray(), negInputType);
+            Tunnel outputDataTunnel = loop.CreateTunnel(Direction.Output, TunnelMode.AutoIndexing, PFTypes.Int32Array1D, PFTypes.Int32);
 
             NumberToBooleanArrayPrimitive convertNumberToBa = BehavioralSimulationUtilities.CreateNode<NumberToBooleanArrayPrimitive>(loopDiagram, dftNode, null, NumberToBooleanArrayPrimitive.Create);
             BooleanArrayToNumberPrimitive convertBaToNumber = BehavioralSimulationUtilities.CreateNode<BooleanArrayToNumberPrimitive>(loopDiagram, dftNode, null, BooleanArrayToNumberPrimitive.Create);
@@ -172,8 +172,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             Diagram loopDiagram = ((Loop)loop).Diagram;
 
             ValriTor negOutputType = PFTypes.Factory.MakeFixedPoint(outputType.IsSigned(), outputType.GetLeft(), outputType.GetRight());
-            Tunnel outputDataTunnel = loop.CreateTunnel(Direction.Input, TunnelMode.Indexing, PFTypes.Int32Array1D, PFTypes.Int32);
-            Tunnel inputDataTunnel = loop.CreateTunnel(Direction.Output, TunnelMode.Indexing, negOutputType.MakeArray(), negOutputType);
+            Tunnel outputDataTunnel = loop.CreateTunnel(Direction.Input, TunnelMode.AutoIndexing, PFTypes.Int32Array1D, PFTypes.Int32);
+            Tunnel inputDataTunnel = loop.CreateTunnel(Direction.Output, TunnelMode.AutoIndexing, negOutputType.MakeArray(), negOutputType);
 
             NumberToBooleanArrayPrimitive convertNumberToBa = BehavioralSimulationUtilities.CreateNode<NumberToBooleanArrayPrimitive>(loopDiagram, dftNode, null, NumberToBooleanArrayPrimitive.Create);
             BooleanArrayToNumberPrimitive convertBaToNumber = BehavioralSimulationUtilities.CreateNode<BooleanArrayToNumberPrimitive>(loopDiagram, dftNode, null, BooleanArrayToNumberPrimitive.Create);
@@ -211,10 +211,10 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             BehavioralSimulationUtilities.ConnectTerminals(complexJoin.YTerminal, imagOutTerm);
 
             ToComplexFixedPointPrimitive toComplexFxp = ToComplexFixedPointPrimitive.Create(diagram);
-            BehavioralSimulationUtilities.ConnectTerminals(complexJoin.XPlusIyTerminal, toComplexFxp.NumberTerminal);
+            BehavioralSimulationUtilities.ConnectTerminals(complexJoin.XPlusIyTerminal, toComplexFxp.ValueInTerminal);
             // Widening to the full-precision output type before scaling keeps the power-of-two
             // shift from discarding bits.
-            toComplexFxp.ComplexFixedPointTerminal.OverrideUnsafe(dftNode.FullPrecisionFixedPointOutputType);
+            toComplexFxp.ValueOutTerminal.OverrideUnsafe(dftNode.FullPrecisionFixedPointOutputType);
 
             ToSigned32BitIntegerPrimitive toSigned32BitsInteger = ToSigned32BitIntegerPrimitive.Create(diagram);
             // The block exponent is made signed so it can drive ScaleByPowerOf2. Example: an
@@ -222,17 +222,17 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             BehavioralSimulationUtilities.ConnectTerminals(blkExpTerm, toSigned32BitsInteger.NumberTerminal);
             ScaleByPowerOf2Primitive scaleByPower = ScaleByPowerOf2Primitive.Create(diagram);
             BehavioralSimulationUtilities.ConnectTerminals(toSigned32BitsInteger.ThirtyTwoBitIntegerTerminal, scaleByPower.NTerminal);
-            BehavioralSimulationUtilities.ConnectTerminals(toComplexFxp.ComplexFixedPointTerminal, scaleByPower.XTerminal);
+            BehavioralSimulationUtilities.ConnectTerminals(toComplexFxp.ValueOutTerminal, scaleByPower.XTerminal);
 
             ToComplexFixedPointPrimitive toOutputComplexFxp = ToComplexFixedPointPrimitive.Create(diagram);
-            BehavioralSimulationUtilities.ConnectTerminals(scaleByPower.XTimesTwoToTheNTerminal, toOutputComplexFxp.NumberTerminal);
+            BehavioralSimulationUtilities.ConnectTerminals(scaleByPower.XTimesTwoToTheNTerminal, toOutputComplexFxp.ValueInTerminal);
             // The final cast applies the original output's type and its overflow and quantization
             // modes, so the rest of the diagram sees unchanged behavior.
-            toOutputComplexFxp.ComplexFixedPointTerminal.Override(dftNode.Output.DataType, dftNode.Output.GetOverflowMode(), dftNode.Output.GetQuantizationMode());
+            toOutputComplexFxp.ValueOutTerminal.Override(dftNode.Output.DataType, dftNode.Output.GetOverflowMode(), dftNode.Output.GetQuantizationMode());
 
             // Now re-wire the old node.
             BehavioralSimulationUtilities.ReplaceInputTerminal(dftNode.InputTerminals.ElementAt(0), complexSplit.XPlusIyTerminal);
-            BehavioralSimulationUtilities.ReplaceOutputTerminal(dftNode.OutputTerminals.ElementAt(0), toOutputComplexFxp.ComplexFixedPointTerminal);
+            BehavioralSimulationUtilities.ReplaceOutputTerminal(dftNode.OutputTerminals.ElementAt(0), toOutputComplexFxp.ValueOutTerminal);
         }
     }
 }

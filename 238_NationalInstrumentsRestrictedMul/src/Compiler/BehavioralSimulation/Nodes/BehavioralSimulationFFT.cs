@@ -89,10 +89,10 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                     var overflowMode = fftNode.OutputTerminals.First().GetOverflowMode();
                     var quantizationMode = fftNode.OutputTerminals.First().GetQuantizationMode();
                     var toComplexFixedPointPrimitive = ToComplexFixedPointPrimitive.Create(dfirDiagram);
-                    toComplexFixedPointPrimitive.ComplexFixedPointTerminal.Override(fftNode.OutputTypeSourceLevel,
+                    toComplexFixedPointPrimitive.ValueOutTerminal.Override(fftNode.OutputTypeSourceLevel,
                         overflowMode, quantizationMode);
-                    BehavioralSimulationUtilities.ConnectTerminals(dataOut, toComplexFixedPointPrimitive.NumberTerminal);
-                    dataOut = toComplexFixedPointPrimitive.ComplexFixedPointTerminal;
+                    BehavioralSimulationUtilities.ConnectTerminals(dataOut, toComplexFixedPointPrimitive.ValueInTerminal);
+                    dataOut = toComplexFixedPointPrimitive.ValueOutTerminal;
                 }
                 else if (outputEnumerator.Current.DataType.IsComplexSingle())
                 {
@@ -167,7 +167,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             methodCallTypeBuilder.AddParameter(PFTypes.DoubleArray1D, "xk_re");
             methodCallTypeBuilder.AddParameter(PFTypes.DoubleArray1D, "xk_im");
             var nativeMethodType = methodCallTypeBuilder.CreateNativeMethodType();
-            var coreGenFFTMethodCall = MethodCall.CreateWithErrorTerminals(diagram, nativeMethodType, NativeMethodType.GetExtendedQualifiedName(nativeMethodType));
+            var coreGenFFTMethodCall = MethodCall.CreateWithErrorTerminals(diagram, nativeMethodType, NationalInstruments.Compiler.ExtendedQualifiedNameHelper.CreateCompilableDefinitionName(NativeMethodType.GetExtendedQualifiedName(nativeMethodType)));
             BehavioralSimulationUtilities.SetSourceModelId(coreGenFFTMethodCall, fftNode);
 
             // The indices follow the AddParameter order: 0 instance identifier, 1 configuration, 2
@@ -212,11 +212,11 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             var nullConstant = Constant.Create(diagram, scaledInputFixedPointType.CreateDefaultValue(), scaledInputFixedPointType);
             var toDoublePrecisionFloatPrimitive = ToDoublePrecisionFloatPrimitive.Create(diagram);
             BehavioralSimulationUtilities.ConnectTerminals(nullConstant.OutputTerminal, reinterpretNumber.TypeTerminal);
-            BehavioralSimulationUtilities.ConnectTerminals(reinterpretNumber.DataOutTerminal, toDoublePrecisionFloatPrimitive.NumberTerminal);
+            BehavioralSimulationUtilities.ConnectTerminals(reinterpretNumber.ValueOutTerminal, toDoublePrecisionFloatPrimitive.NumberTerminal);
             BehavioralSimulationUtilities.ConnectTerminals(toDoublePrecisionFloatPrimitive.DoublePrecisionFloatTerminal, methodCallTerminal);
             
             // Assumed valid because we directly calculated the inputFixedPointType from the original dfir node
-            return BehavioralSimulationUtilities.CreateAndConnectToFixedPointPrimitive(diagram, reinterpretNumber.DataInTerminal, inputFixedPointType);
+            return BehavioralSimulationUtilities.CreateAndConnectToFixedPointPrimitive(diagram, reinterpretNumber.ValueInTerminal, inputFixedPointType);
         }
 
         private static Terminal CreateOutputConversion(Diagram diagram, Terminal outputTerminal, FFTNode sourceDfirNode)
@@ -239,20 +239,20 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             // finally cast to the user output type with the node's own modes.
             var scaledOutputFixedPointBeforeReinterpret = GetScaledOutputDataType(inputFixedPointType, outputFixedPointBeforeReinterpret);
             var toInternalFixedPointPrimitive = ToFixedPointPrimitive.Create(diagram);
-            BehavioralSimulationUtilities.ConnectTerminals(outputTerminal, toInternalFixedPointPrimitive.NumberTerminal);
+            BehavioralSimulationUtilities.ConnectTerminals(outputTerminal, toInternalFixedPointPrimitive.ValueInTerminal);
 
             // When the FFT rounds, it rounds to Floor and it overflows to Wrap
-            toInternalFixedPointPrimitive.FixedPointTerminal.Override(scaledOutputFixedPointBeforeReinterpret, new WordLengthReductionMode(OverflowMode.Wrap, QuantizationMode.Floor));
+            toInternalFixedPointPrimitive.ValueOutTerminal.Override(scaledOutputFixedPointBeforeReinterpret, new WordLengthReductionMode(OverflowMode.Wrap, QuantizationMode.Floor));
             var reinterpretNumber = ReinterpretNumber.Create(diagram);
             var nullConstant = Constant.Create(diagram, outputFixedPointBeforeReinterpret.CreateDefaultValue(), outputFixedPointBeforeReinterpret);
-            BehavioralSimulationUtilities.ConnectTerminals(reinterpretNumber.DataInTerminal, toInternalFixedPointPrimitive.FixedPointTerminal);
+            BehavioralSimulationUtilities.ConnectTerminals(reinterpretNumber.ValueInTerminal, toInternalFixedPointPrimitive.ValueOutTerminal);
             BehavioralSimulationUtilities.ConnectTerminals(reinterpretNumber.TypeTerminal, nullConstant.OutputTerminal);
             var toFixedPointPrimitive = ToFixedPointPrimitive.Create(diagram);
-            BehavioralSimulationUtilities.ConnectTerminals(reinterpretNumber.DataOutTerminal, toFixedPointPrimitive.NumberTerminal);
+            BehavioralSimulationUtilities.ConnectTerminals(reinterpretNumber.ValueOutTerminal, toFixedPointPrimitive.ValueInTerminal);
             var overflowMode = sourceDfirNode.OutputTerminals.First().GetOverflowMode();
             var quantizationMode = sourceDfirNode.OutputTerminals.First().GetQuantizationMode();
-            toFixedPointPrimitive.FixedPointTerminal.Override(outputFixedPointType, overflowMode, quantizationMode);
-            return toFixedPointPrimitive.FixedPointTerminal;
+            toFixedPointPrimitive.ValueOutTerminal.Override(outputFixedPointType, overflowMode, quantizationMode);
+            return toFixedPointPrimitive.ValueOutTerminal;
         }
 
         /// <summary>
@@ -294,9 +294,9 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                                                                    PFTypes.Int32, arraySubset.GetIndexTerminal(0));
             BehavioralSimulationUtilities.CreateAndConnectConstant(diagram, (int)cyclicPrefixLength,
                                                                    PFTypes.Int32, arraySubset.GetLengthTerminal(0));
-            BehavioralSimulationUtilities.ConnectTerminals(upstreamTerminal, buildArray.GetInputTerminal(1));
+            BehavioralSimulationUtilities.ConnectTerminals(upstreamTerminal, buildArray.GetElementInTerminal(1));
             BehavioralSimulationUtilities.ConnectTerminals(upstreamTerminal, arraySubset.ArrayInTerminal);
-            BehavioralSimulationUtilities.ConnectTerminals(arraySubset.ArrayOutTerminal, buildArray.GetInputTerminal(0));
+            BehavioralSimulationUtilities.ConnectTerminals(arraySubset.ArrayOutTerminal, buildArray.GetElementInTerminal(0));
             return buildArray.ArrayOutTerminal;
         }
     }

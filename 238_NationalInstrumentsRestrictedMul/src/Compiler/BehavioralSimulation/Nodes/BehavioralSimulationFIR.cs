@@ -124,7 +124,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                 {
                     var buildArrayNode = BuildArrayNode.Create(diagram, 1, false);
                     buildArrayNode.ArrayOutTerminal.ConnectTerminals(dataIn);
-                    dataInToDoublePrecisionIn = buildArrayNode.GetInputTerminal(0);
+                    dataInToDoublePrecisionIn = buildArrayNode.GetElementInTerminal(0);
                 }
                 else
                 {
@@ -159,10 +159,10 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                     var overrideQuantizationMode = firNode.OutputTerminals.First().GetQuantizationMode();
 
                     var toFixedPointNode = ToFixedPointPrimitive.Create(diagram);
-                    toFixedPointNode.FixedPointTerminal.Override(firNode.OutputType, overrideOverflowMode,
+                    toFixedPointNode.ValueOutTerminal.Override(firNode.OutputType, overrideOverflowMode,
                         overrideQuantizationMode);
-                    dataOut.ConnectTerminals(toFixedPointNode.NumberTerminal);
-                    dataOut = toFixedPointNode.FixedPointTerminal;
+                    dataOut.ConnectTerminals(toFixedPointNode.ValueInTerminal);
+                    dataOut = toFixedPointNode.ValueOutTerminal;
                 }
 
                 // If the desired output is single precision floating-point, 
@@ -220,7 +220,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                 {
                     BuildArrayNode buildArrayNode = BuildArrayNode.Create(diagram, 1, false);
                     buildArrayNode.ArrayOutTerminal.ConnectTerminals(nativeMethodCallDataInTerminal);
-                    nativeMethodCallDataIn = buildArrayNode.GetInputTerminal(0);
+                    nativeMethodCallDataIn = buildArrayNode.GetElementInTerminal(0);
                 }
                 else
                 {
@@ -231,7 +231,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                 // the node input data needs to be converted
                 if (portInType.IsAnyRealFixedPoint() || portInType.IsSingle())
                 {
-                    var toDoublePrecision = diagram.CreateNode<ToDoublePrecisionFloatPrimitive>(firNode, createNode: ToDoublePrecisionFloatPrimitive.Create);
+                    var toDoublePrecision = diagram.CreateNode<ToDoublePrecisionFloatPrimitive>(firNode, null, ToDoublePrecisionFloatPrimitive.Create);
                     toDoublePrecision.DoublePrecisionFloatTerminal.ConnectTerminals(nativeMethodCallDataIn);
                     nativeMethodCallDataIn = toDoublePrecision.NumberTerminal;
                 }
@@ -243,11 +243,11 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                         firNode.InputTypeXilinxLevel.IsSigned(), (uint)firNode.InputTypeXilinxLevel.GetSizeOfTypeInBits(), (int)firNode.InputTypeXilinxLevel.GetSizeOfTypeInBits());
                     var reinterpretNumberTo64 = ReinterpretNumber.Create(diagram);
                     var outReInt64 = Constant.Create(diagram, inFullPrecisionType.CreateDefaultValue(), inFullPrecisionType);
-                    reinterpretNumberTo64.DataOutTerminal.ConnectTerminals(nativeMethodCallDataIn);
+                    reinterpretNumberTo64.ValueOutTerminal.ConnectTerminals(nativeMethodCallDataIn);
                     outReInt64.OutputTerminal.ConnectTerminals(reinterpretNumberTo64.TypeTerminal);
 
                     // Replace the actual input terminal with the Dfir subgraph operations
-                    nativeMethodCallDataIn = diagram.CreateAndConnectToFixedPointPrimitive(reinterpretNumberTo64.DataInTerminal, portInType);
+                    nativeMethodCallDataIn = diagram.CreateAndConnectToFixedPointPrimitive(reinterpretNumberTo64.ValueInTerminal, portInType);
                 }
                 else
                 {
@@ -259,7 +259,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                     consumptionFactorConstant.OutputTerminal.ConnectTerminals(scaleByConsumption.NTerminal);
                     nativeMethodCallDataIn = scaleByConsumption.XTerminal;
 
-                    var toDoublePrecisionIn = diagram.CreateNode<ToDoublePrecisionFloatPrimitive>(firNode, createNode: ToDoublePrecisionFloatPrimitive.Create);
+                    var toDoublePrecisionIn = diagram.CreateNode<ToDoublePrecisionFloatPrimitive>(firNode, null, ToDoublePrecisionFloatPrimitive.Create);
                     toDoublePrecisionIn.DoublePrecisionFloatTerminal.ConnectTerminals(nativeMethodCallDataIn);
                     nativeMethodCallDataIn = toDoublePrecisionIn.NumberTerminal;
                 }
@@ -279,42 +279,42 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                         Constant inConstantType = Constant.Create(diagram,
                             PFTypes.Int64.CreateDefaultValue(), PFTypes.Int64);
 
-                        nativeCallDataOutNewCoef.ConnectTerminals(reinterpretForAbs.DataInTerminal);
+                        nativeCallDataOutNewCoef.ConnectTerminals(reinterpretForAbs.ValueInTerminal);
                         inConstantType.OutputTerminal.ConnectTerminals(reinterpretForAbs.TypeTerminal);
 
-                        nativeCallDataOutNewCoef = reinterpretForAbs.DataOutTerminal;
+                        nativeCallDataOutNewCoef = reinterpretForAbs.ValueOutTerminal;
                     }
 
                     // This step always saturates and rounds, whatever the node's settings. It
                     // sizes the word to the full-precision output type before the bits are reread
                     // as that type.
-                    var bitShiftInt64 = diagram.CreateNode<ToFixedPointPrimitive>(firNode, createNode: ToFixedPointPrimitive.Create);
+                    var bitShiftInt64 = diagram.CreateNode<ToFixedPointPrimitive>(firNode, null, ToFixedPointPrimitive.Create);
                     var nType = PFTypes.Factory.MakeFixedPoint(firNode.InputType.IsSigned(),
                         firNode.FullPrecisionOutputType.GetSizeOfTypeInBits(),
                         (short)0);
-                    bitShiftInt64.FixedPointTerminal.Override(nType,
-                        primitiveOverflowMode: OverflowMode.saturate,
+                    bitShiftInt64.ValueOutTerminal.Override(nType,
+                        primitiveOverflowMode: OverflowMode.Saturate,
                         primitiveQuantizationMode: QuantizationMode.round);
-                    nativeCallDataOutNewCoef.ConnectTerminals(bitShiftInt64.NumberTerminal);
+                    nativeCallDataOutNewCoef.ConnectTerminals(bitShiftInt64.ValueInTerminal);
 
                     // Reinterpret the result as the full precision output type
                     var reinterpretNumberToFullPrecision = ReinterpretNumber.Create(diagram);
                     Constant inConstantTypeOutputFullPrecisionType = Constant.Create(diagram,
                         firNode.FullPrecisionOutputType.CreateDefaultValue(), firNode.FullPrecisionOutputType);
-                    bitShiftInt64.FixedPointTerminal.ConnectTerminals(reinterpretNumberToFullPrecision.DataInTerminal);
+                    bitShiftInt64.ValueOutTerminal.ConnectTerminals(reinterpretNumberToFullPrecision.ValueInTerminal);
                     inConstantTypeOutputFullPrecisionType.OutputTerminal.ConnectTerminals(reinterpretNumberToFullPrecision.TypeTerminal);
 
                     // Only this last conversion uses the port's own overflow and quantization
                     // modes, narrowing the full-precision result to the port's output type.
                     var toFixedPoint = diagram.CreateNode<ToFixedPointPrimitive>(firNode,
-                        createNode: ToFixedPointPrimitive.Create);
+                        null, ToFixedPointPrimitive.Create);
                     var primitiveOverflowMode = currentNodeOutputTerminal.GetOverflowMode();
                     var primitiveQuantizationMode = currentNodeOutputTerminal.GetQuantizationMode();
-                    toFixedPoint.FixedPointTerminal.Override(currentNodeOutputTerminal.DataType,
+                    toFixedPoint.ValueOutTerminal.Override(currentNodeOutputTerminal.DataType,
                         primitiveOverflowMode, primitiveQuantizationMode);
-                    reinterpretNumberToFullPrecision.DataOutTerminal.ConnectTerminals(toFixedPoint.NumberTerminal);
+                    reinterpretNumberToFullPrecision.ValueOutTerminal.ConnectTerminals(toFixedPoint.ValueInTerminal);
 
-                    nativeCallDataOutNewCoef = toFixedPoint.FixedPointTerminal;
+                    nativeCallDataOutNewCoef = toFixedPoint.ValueOutTerminal;
                 }
                 else
                 {
@@ -327,13 +327,13 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
 
                     if (portOutType.IsAnyFixedPoint())
                     {
-                        var toFixedPoint = diagram.CreateNode<ToFixedPointPrimitive>(firNode, createNode: ToFixedPointPrimitive.Create);
+                        var toFixedPoint = diagram.CreateNode<ToFixedPointPrimitive>(firNode, null, ToFixedPointPrimitive.Create);
                         var overflowMode = currentNodeOutputTerminal.GetOverflowMode();
                         var quantizationMode = currentNodeOutputTerminal.GetQuantizationMode();
-                        toFixedPoint.FixedPointTerminal
+                        toFixedPoint.ValueOutTerminal
                             .Override(portOutType, overflowMode, quantizationMode);
-                        nativeCallDataOutNewCoef.ConnectTerminals(toFixedPoint.NumberTerminal);
-                        nativeCallDataOutNewCoef = toFixedPoint.FixedPointTerminal;
+                        nativeCallDataOutNewCoef.ConnectTerminals(toFixedPoint.ValueInTerminal);
+                        nativeCallDataOutNewCoef = toFixedPoint.ValueOutTerminal;
                     }
                 }
 
@@ -382,7 +382,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             ValriTor nativeMethodDataType = nativeMethodFactory.CreateNativeMethodType();
 
             var methodCall = MethodCall.CreateWithErrorTerminals(diagram, nativeMethodDataType,
-                NativeMethodType.GetExtendedQualifiedName(nativeMethodDataType));
+                NationalInstruments.Compiler.ExtendedQualifiedNameHelper.CreateCompilableDefinitionName(NativeMethodType.GetExtendedQualifiedName(nativeMethodDataType)));
             methodCall.SetSourceModelId(firNode);
             IList<TerminalInfo> terminals = methodCall.GetTerminals();
 

@@ -171,10 +171,10 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DDS
             {
                 var xilinxIPPorts = new List<XilinxIPComponentPort>();
 
-                xilinxIPPorts.Add(new XilinxIPComponentPort("aclk", PFTypes.Boolean, Direction.In, IPXactPortClass.XilinxClock));
-                xilinxIPPorts.Add(new XilinxIPComponentPort("aclken", PFTypes.Boolean, Direction.In, IPXactPortClass.Reset));
-                xilinxIPPorts.AddDataPort("m_axis_data_tvalid", PFTypes.Boolean, Direction.Out);
-                xilinxIPPorts.AddDataPort("s_axis_phase_tvalid", PFTypes.Boolean, Direction.In);
+                xilinxIPPorts.Add(new XilinxIPComponentPort("aclk", PFTypes.Boolean, Direction.Input, IPXactPortClass.XilinxClock));
+                xilinxIPPorts.Add(new XilinxIPComponentPort("aclken", PFTypes.Boolean, Direction.Input, IPXactPortClass.Reset));
+                xilinxIPPorts.AddDataPort("m_axis_data_tvalid", PFTypes.Boolean, Direction.Output);
+                xilinxIPPorts.AddDataPort("s_axis_phase_tvalid", PFTypes.Boolean, Direction.Input);
 
                 // For example, a 26-bit increment and a 26-bit offset round to 32 bits each,
                 // giving a 64-bit phase port.
@@ -185,8 +185,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DDS
                 ValriTor dfirInputPhaseDataType = PFTypes.Boolean.MakeFixedSizeArray(phaseInputSizeInBits);
                 ValriTor dfirOutputSinCosDataType = PFTypes.Boolean.MakeFixedSizeArray(sinAndCosineOutputSizeInBits);
 
-                xilinxIPPorts.AddDataPort("s_axis_phase_tdata", dfirInputPhaseDataType, Direction.In);
-                xilinxIPPorts.AddDataPort("m_axis_data_tdata", dfirOutputSinCosDataType, Direction.Out);
+                xilinxIPPorts.AddDataPort("s_axis_phase_tdata", dfirInputPhaseDataType, Direction.Input);
+                xilinxIPPorts.AddDataPort("m_axis_data_tdata", dfirOutputSinCosDataType, Direction.Output);
 
                 return xilinxIPPorts;
             }

@@ -141,7 +141,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DFT
         }
 
         private static readonly DfirMessage InvalidInputTypeErrorMessage =
-            new DfirMessage(MessageSeverity.Error, BuiltInMessageCategory.WireBreaking, DspDiagramErrorMessage.PolymorphicTypeConflictDftComplexFixedPoint);
+            new DfirMessage(NationalInstruments.SourceModel.MessageSeverity.Error, BuiltInMessageCategory.WireBreaking, DspDiagramErrorMessage.PolymorphicTypeConflictDftComplexFixedPoint);
 
         /// <summary>
         /// Creates a DFT node.
@@ -162,7 +162,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DFT
             _transformLengthIndex = sourceModel.TransformLength.Index;
             // Unsigned, 4 integer bits and no fraction, so the block exponent ranges from 0 to 15.
             _blockExponentType = PFTypes
-                .Factory.MakeFixedPoint(isSigned: false, left: 4, right: 0);
+                .Factory.MakeFixedPoint(false, 4, 0);
             // The helper starts on the device from Create7975Device. CalculateActorMOC replaces it
             // with the compile target's device.
             UpdateDftNodeHelper(DeviceCharacteristics.Create7975Device());
@@ -189,7 +189,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DFT
         /// </summary>
         protected override Node CopyNodeInto(Node newParentNode, NodeCopyInfo copyInfo)
         {
-            return new DftNode((Dfir.Diagram)newParentNode, this, copyInfo);
+            return new DftNode((NationalInstruments.Dfir.Diagram)newParentNode, this, copyInfo);
         }
 
         /// <summary>
@@ -216,11 +216,11 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DFT
             // The helper is refreshed here so that CreateComponentNode later builds the IP
             // component for this target device.
             UpdateDftNodeHelper(device);
-            int executionTime = TransformLength.GetExecutionTime();
+            int executionTime = GetExecutionTime(TransformLength);
 #pragma warning disable 618 // Ignore deprecation warning on this constructor.
             // The execution time derived from the transform length is passed as both constructor
             // arguments.
-            return new Compiler.Core.SDFActorMOC(executionTime, executionTime);
+            return new SDFActorMOC(executionTime, executionTime);
 #pragma warning restore 618
         }
 
@@ -245,8 +245,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DFT
             var outputConverter = diagram.GetAllNodes().OfType<ToComplexFixedPointPrimitive>().Last();
             // The last converter narrows full precision to the output type, so it takes the
             // overflow and rounding modes chosen on the output terminal.
-            outputConverter.ComplexFixedPointTerminal.SetOverflowMode(Output.GetOverflowMode());
-            outputConverter.ComplexFixedPointTerminal.SetQuantizationMode(Output.GetQuantizationMode());
+            outputConverter.ValueOutTerminal.SetOverflowMode(Output.GetOverflowMode());
+            outputConverter.ValueOutTerminal.SetQuantizationMode(Output.GetQuantizationMode());
             var ipHelpers = CreateComponentNode(diagram);
             // The size port is a 6-bit unsigned value, so the length index must lie in 0..63.
             var sizeConstant = Number.Create(_transformLengthIndex);
@@ -258,7 +258,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DFT
             diagram.ReplaceAccessorWithBooleanConstant("isForward", _isForward);
             diagram.ReplaceAccessorWithNodeConnection("isForwardOut", ipHelpers["fwd_inv"]);
             diagram.ReplaceAccessorWithObjectConstant("SizeIn", sizeConstant,
-                PFTypes.Factory.MakeFixedPoint(isSigned: false, left: 6, right: 0));
+                PFTypes.Factory.MakeFixedPoint(false, 6, 0));
             diagram.ReplaceAccessorWithNodeConnection("SizeOut", ipHelpers["size"]);
             diagram.ReplaceAccessorWithNodeConnection("FdIn", ipHelpers["fd_in"]);
             diagram.ReplaceAccessorWithNodeConnection("Data Valid", ipHelpers["data_valid"]);
@@ -342,7 +342,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DFT
             }
 
             Output.DataType = outputType;
-            return AsyncHelpers.CompletedTask;
+            return NationalInstruments.Core.AsyncHelpers.CompletedTask;
 
         }
 
@@ -362,7 +362,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DFT
                 // word type as the inputs, and blk_exp carries the block exponent.
                 ports.AddDataPort("xn_re", TokenType, Direction.Input);
                 ports.AddDataPort("xn_im", TokenType, Direction.Input);
-                ports.AddDataPort("size", PFTypes.Factory.MakeFixedPoint(isSigned: false, left: 6, right: 0),
+                ports.AddDataPort("size", PFTypes.Factory.MakeFixedPoint(false, 6, 0),
                     Direction.Input);
                 ports.AddDataPort("fwd_inv", PFTypes.Boolean, Direction.Input);
                 ports.AddDataPort("fd_in", PFTypes.Boolean, Direction.Input);
@@ -390,8 +390,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DFT
             var component = _dftNodeHelper.GetXilinxIpComponent(
                 ipParameters,
                 ComponentPorts,
-                GetActorAttributes().ExecutionTime.SingleValue,
-                GetActorAttributes().InitiationInterval.SingleValue); // use SingleValue because dft is a single rate node
+                NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations.DspDiagramDfirUtilities.GetActorAttributes(this).ExecutionTime.SingleValue,
+                NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations.DspDiagramDfirUtilities.GetActorAttributes(this).InitiationInterval.SingleValue); // use SingleValue because dft is a single rate node
 
             var node = XilinxIPComponentNode.Create(diagram, component);
 
@@ -427,7 +427,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DFT
             // complex double path.
             if (!inputType.IsSignedComplexFixedPoint())
             {
-                Log.ReportErrorInternal(3869425266u, "Attempt to calculate fixed-point DFT output type from invalid input type; callers should never do this.");
+                NationalInstruments.Core.Log.ReportErrorInternal(3869425266u, "Attempt to calculate fixed-point DFT output type from invalid input type; callers should never do this.");
                 return ValriTor.Unset;
             }
 

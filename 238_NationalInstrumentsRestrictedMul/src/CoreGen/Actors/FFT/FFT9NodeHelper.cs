@@ -77,10 +77,10 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.FFT
             Constant constantScaleAddCount = Constant.Create(diagram, FFTNode.CyclicPrefixLength, PFTypes.Factory.Int32);
             ToFixedPointPrimitive toFixedPoint = ToFixedPointPrimitive.Create(diagram);
             Constant constantFixedPointType = Constant.Create(diagram, PFTypes.Factory.MakeFixedPoint(false, intWidth, 0).CreateDefaultValue(), PFTypes.Factory.MakeFixedPoint(false, intWidth, 0));
-            WiringHelpers.WireTogether(constantScaleAddCount.OutputTerminal, toFixedPoint.NumberTerminal);
-            WiringHelpers.WireTogether(constantFixedPointType.OutputTerminal, toFixedPoint.FixedPointTypeTerminal);
-            toFixedPoint.FixedPointTerminal.DataType = PFTypes.Factory.MakeFixedPoint(false, intWidth, 0);
-            Terminal fixedPointDataTerminal = toFixedPoint.FixedPointTerminal;
+            WiringHelpers.WireTogether(constantScaleAddCount.OutputTerminal, toFixedPoint.ValueInTerminal);
+            WiringHelpers.WireTogether(constantFixedPointType.OutputTerminal, toFixedPoint.TypeTerminal);
+            toFixedPoint.ValueOutTerminal.DataType = PFTypes.Factory.MakeFixedPoint(false, intWidth, 0);
+            Terminal fixedPointDataTerminal = toFixedPoint.ValueOutTerminal;
            
             //Setup the 'fwd-inv' configuration preamble and data so it spells out the 'data on the line' description 
             //Work out how many garbage bit we have to add 
@@ -92,10 +92,10 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.FFT
             BuildArrayNode boolArrayBuilder = BuildArrayNode.Create(diagram, FFTNode.ChannelCount, false);
             for (int i = 0; i < FFTNode.ChannelCount; i++)
             {
-                Terminal boolInTerm = boolArrayBuilder.GetInputTerminal(i);
+                Terminal boolInTerm = boolArrayBuilder.GetElementInTerminal(i);
                 WiringHelpers.WireTogether(forwardTerminal, boolInTerm);
             }
-            boolArrayBuilder.ArrayOutTerminal.DataType = PFTypes.Factory.MakeFixedSizeArray(PFTypes.Boolean, FFTNode.ChannelCount);
+            boolArrayBuilder.ArrayOutTerminal.DataType = PFTypes.Boolean.MakeFixedSizeArray(FFTNode.ChannelCount);
 
             Terminal[] axiDataTerminals;
             // The same helper adds padding to the port width in ComponentPorts, so both widths
@@ -103,11 +103,11 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.FFT
             int numOfConfigurationGarbageBits=GetNumOfConfigurationGarbageBit(FFTNode.ChannelCount);
             if(numOfConfigurationGarbageBits>0)
             {
-                ValriTor numConfigGarbageBitValriTor = PFTypes.Factory.MakeFixedSizeArray(PFTypes.Boolean, numOfConfigurationGarbageBits);
+                ValriTor numConfigGarbageBitValriTor = PFTypes.Boolean.MakeFixedSizeArray(numOfConfigurationGarbageBits);
                 // The padding bits are all false, the default for a new bool array.
                 bool[] fillBooleans = new bool[numOfConfigurationGarbageBits];
                 Constant numConfigGarbageBitValue = Constant.Create(diagram, fillBooleans,numConfigGarbageBitValriTor);
-                numConfigGarbageBitValue.OutputTerminal.DataType =PFTypes.Factory.MakeFixedSizeArray(PFTypes.Boolean, numOfConfigurationGarbageBits);
+                numConfigGarbageBitValue.OutputTerminal.DataType =PFTypes.Boolean.MakeFixedSizeArray(numOfConfigurationGarbageBits);
                 // The array order sets the bit layout of the configuration word: the prefix
                 // length, then one direction bit per channel, then the padding. Reordering it
                 // moves the fields.
@@ -226,7 +226,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.FFT
             QuantizationMode quantizationModeOverride = FFTNode.OutputTerminals.First().GetQuantizationMode();
             foreach (var toFixedPointNode in template.BlockDiagram.Nodes.OfType<ToFixedPointPrimitive>())
             {
-                toFixedPointNode.FixedPointTerminal.Override(outputOverrideType,overflowModeOverride,quantizationModeOverride);
+                toFixedPointNode.ValueOutTerminal.Override(outputOverrideType,overflowModeOverride,quantizationModeOverride);
             }
             
             parentDiagram.CopyNodesFromDiagram(template.BlockDiagram);
@@ -278,7 +278,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.FFT
                 // channel, then the same padding. Each part is rounded on its own. For example,
                 // 1024 points gives a 10-bit field before rounding.
                 int configPortBitWidth = AxiInterfaceUtilities.RoundUpToByteMultiple((int)(Math.Log(FFTNode.TransformLength, 2))) + AxiInterfaceUtilities.RoundUpToByteMultiple(FFTNode.ChannelCount)+GetNumOfConfigurationGarbageBit(FFTNode.ChannelCount);
-                ValriTor configPortValriTor = PFTypes.Factory.MakeFixedSizeArray(PFTypes.Boolean,configPortBitWidth);
+                ValriTor configPortValriTor = PFTypes.Boolean.MakeFixedSizeArray(configPortBitWidth);
                 ports.AddDataPort("s_axis_config_tdata", configPortValriTor, Direction.Input);
                 ports.AddDataPort("s_axis_config_tvalid",  PFTypes.Boolean, Direction.Input);
                 ports.AddDataPort("s_axis_config_tready", PFTypes.Boolean, Direction.Output);
@@ -286,14 +286,14 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.FFT
                 // Each lane's width is rounded to whole bytes, and there are two lanes per
                 // channel. Two channels give four lanes.
                 int bitWidth = AxiInterfaceUtilities.RoundUpToByteMultiple(FFTNode.InputTypeXilinxLevel.GetSizeOfTypeInBits()) * FFTNode.ChannelCount * 2;
-                ValriTor inputDataValriTor = PFTypes.Factory.MakeFixedSizeArray(PFTypes.Boolean, bitWidth);
+                ValriTor inputDataValriTor = PFTypes.Boolean.MakeFixedSizeArray(bitWidth);
                 ports.AddDataPort("s_axis_data_tdata", inputDataValriTor, Direction.Input);
                 ports.AddDataPort("s_axis_data_tvalid", PFTypes.Boolean, Direction.Input);
                 ports.AddDataPort("s_axis_data_tready", PFTypes.Boolean, Direction.Output);
                 ports.AddDataPort("s_axis_data_tlast", PFTypes.Boolean, Direction.Input);
 
                 int outputBitWidth = AxiInterfaceUtilities.RoundUpToByteMultiple(FFTNode.OutputTypeXilinxLevel.GetSizeOfTypeInBits()) * FFTNode.ChannelCount * 2;
-                ValriTor outputDataValriTor = PFTypes.Factory.MakeFixedSizeArray(PFTypes.Boolean, outputBitWidth);
+                ValriTor outputDataValriTor = PFTypes.Boolean.MakeFixedSizeArray(outputBitWidth);
                 ports.AddDataPort("m_axis_data_tdata", outputDataValriTor, Direction.Output);
                 ports.AddDataPort("m_axis_data_tvalid", PFTypes.Boolean, Direction.Output);
                 ports.AddDataPort("m_axis_data_tready", PFTypes.Boolean, Direction.Input);

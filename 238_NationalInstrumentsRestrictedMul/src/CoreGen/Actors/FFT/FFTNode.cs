@@ -131,8 +131,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.FFT
             // This reads _inputTypeXilinxLevel, so the two input types must be set first.
             OutputTypeSourceLevel = PFTypes.PromoteToComplex(OutputTypeXilinxLevel);
 
-            InputTerminals.ForEach(terminal => { terminal.DataType = _inputTypeSourceLevel; });
-            OutputTerminals.ForEach(terminal => { terminal.DataType = OutputTypeSourceLevel; });
+            InputTerminals.SafeForEach(terminal => { terminal.DataType = _inputTypeSourceLevel; });
+            OutputTerminals.SafeForEach(terminal => { terminal.DataType = OutputTypeSourceLevel; });
 
             // Default implementation algorithm
             Implementation = Implementation.radix_4_burst_io;
@@ -294,10 +294,10 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.FFT
         #endregion
         #region Type propagation
 
-        static readonly DfirMessage InvalidInputTypeErrorMessage = new DfirMessage(SourceModel.MessageSeverity.Error,
+        static readonly DfirMessage InvalidInputTypeErrorMessage = new DfirMessage(NationalInstruments.SourceModel.MessageSeverity.Error,
             BuiltInMessageCategory.WireBreaking, DspDiagramErrorMessage.PolymorphicTypeConflictFftComplexFixedPoint);
 
-        static readonly DfirMessage InvalidCoercionInputTypeErrorMessage = new DfirMessage(SourceModel.MessageSeverity.Error,
+        static readonly DfirMessage InvalidCoercionInputTypeErrorMessage = new DfirMessage(NationalInstruments.SourceModel.MessageSeverity.Error,
             BuiltInMessageCategory.Semantic, DspDiagramErrorMessage.InvalidCoercedTypeForFftComplexFixedPoint);
 
         /// <inheritdoc/>
@@ -314,7 +314,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.FFT
             {
                 var defaultInputType = GetDefaultInputType(UseFpgaTypeRules(typePropagationAccessor.Target));
                 // The widening starts from the default type and covers all connected inputs.
-                var widenedType = InputTerminals.ToList().WidenTypeAcrossConnectedInputs(defaultInputType, IsValidInputType);
+                var widenedType = NationalInstruments.Compiler.SemanticAnalysis.SemanticAnalysisTools.WidenTypeAcrossConnectedInputs(InputTerminals.ToList(), defaultInputType, IsValidInputType);
 
                 // An invalid widened type is reported on the node. The default is then used so
                 // propagation still yields a usable type.
@@ -366,7 +366,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.FFT
                 }
             }
 
-            OutputTerminals.ForEach(terminal => { terminal.DataType = OutputTypeSourceLevel;});
+            OutputTerminals.SafeForEach(terminal => { terminal.DataType = OutputTypeSourceLevel;});
 
             return AsyncHelpers.CompletedTask;
         }

@@ -253,7 +253,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.FIR
                 }
             }
 
-            OutputTerminals.ForEach(terminal => terminal.DataType = outputType);
+            OutputTerminals.SafeForEach(terminal => terminal.DataType = outputType);
 
             if (typeConflict)
             {
