@@ -339,7 +339,15 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.Implement
 	public class CompletionItem : ICompletionItem {
 		public CompletionItem() { }
 		public CompletionItem(string text) { this.Text = text; }
+		/// <summary>An item with its icon and its description.</summary>
+		public CompletionItem(string text, IImageSourceProvider imageSourceProvider, IContentProvider descriptionProvider) {
+			this.Text = text;
+			this.ImageSourceProvider = imageSourceProvider;
+			this.Description = descriptionProvider;
+		}
 		public string AutoCompletePreText { get; set; }
+		/// <summary>The text a committed item puts after the caret.</summary>
+		public string AutoCompletePostText { get; set; }
 		public object Description { get; set; }
 		/// <summary>The description as a content provider (the same value as <see cref="Description"/>).</summary>
 		public IContentProvider DescriptionProvider { get { return this.Description as IContentProvider; } set { this.Description = value; } }

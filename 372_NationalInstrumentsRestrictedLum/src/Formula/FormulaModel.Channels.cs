@@ -11,11 +11,12 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
     // channels, held as its components, and the analysis of a new formula text.
     public partial class FormulaModel
     {
+        private OwnerComponentCollection _components;
         private LockingSourceModelCollection<ProducerSubsystemChannel> _producers;
         private LockingSourceModelCollection<ConsumerSubsystemChannel> _consumers;
 
         /// <inheritdoc />
-        public override IEnumerable<Element> Components => ComponentsForModify;
+        public override IEnumerable<Element> Components => _components ?? (_components = new OwnerComponentCollection(this));
 
         /// <summary>The formula's producer channel (one, created on the first update).</summary>
         public override IList<ProducerSubsystemChannel> Producers => _producers ?? (_producers =

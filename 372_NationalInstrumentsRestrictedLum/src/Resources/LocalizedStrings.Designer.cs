@@ -62,5 +62,17 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
         internal static string Statistics_Error_Cycle => ResourceManager.GetString("Statistics_Error_Cycle", Culture);
 
         internal static string Statistics_Error_CutoffFrequencyNyquistError => ResourceManager.GetString("Statistics_Error_CutoffFrequencyNyquistError", Culture);
+
+        internal static string Formula_Tooltip_Category_Constant => ResourceManager.GetString("Formula_Tooltip_Category_Constant", Culture);
+
+        internal static string Formula_Tooltip_Category_Channel => ResourceManager.GetString("Formula_Tooltip_Category_Channel", Culture);
+
+        internal static string Formula_Tooltip_Channel_Usage => ResourceManager.GetString("Formula_Tooltip_Channel_Usage", Culture);
+
+        internal static string Formula_Tooltip_Constant_Usage => ResourceManager.GetString("Formula_Tooltip_Constant_Usage", Culture);
+
+        internal static string Formula_HintText_StartTyping => ResourceManager.GetString("Formula_HintText_StartTyping", Culture);
+
+        internal static string BooleanFormula_HintText_StartTyping => ResourceManager.GetString("BooleanFormula_HintText_StartTyping", Culture);
     }
 }

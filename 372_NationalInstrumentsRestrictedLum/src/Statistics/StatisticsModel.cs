@@ -20,6 +20,7 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
         internal const string ProviderNamespace = "http://www.ni.com/Lumberjack.Providers.CalculatedChannel";
         private const string LocalName = "StatisticsProvider";
 
+        private OwnerComponentCollection _components;
         private LockingSourceModelCollection<ProducerSubsystemChannel> _producers;
         private LockingSourceModelCollection<ConsumerSubsystemChannel> _consumers;
         private StatisticsSourceChannelManager _sourceChannelManager;
@@ -39,7 +40,7 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
 
         public override XName XmlElementName => XName.Get(LocalName, ProviderNamespace);
 
-        public override IEnumerable<Element> Components => ComponentsForModify;
+        public override IEnumerable<Element> Components => _components ?? (_components = new OwnerComponentCollection(this));
 
         public override IList<ProducerSubsystemChannel> Producers => _producers ?? (_producers =
             new LockingSourceModelCollection<ProducerSubsystemChannel>(new OwnerComponentSubsetCollection<ProducerSubsystemChannel>(this), AcquireModelReadLock));

@@ -146,7 +146,9 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
 
         public override XName XmlElementName => XName.Get(LocalName, Sync.SynchronizationModel.CoreNamespace);
 
-        public override IEnumerable<Element> Components => ComponentsForModify;
+        private OwnerComponentCollection _components;
+
+        public override IEnumerable<Element> Components => _components ?? (_components = new OwnerComponentCollection(this));
 
         /// <summary>Adds <paramref name="model"/> to the document, unless it is already in one.</summary>
         public void AddProcessingElementModel(ProcessingElementModel model)

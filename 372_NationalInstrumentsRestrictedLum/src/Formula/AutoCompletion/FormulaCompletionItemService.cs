@@ -138,7 +138,7 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
                 NationalInstruments.DataTypes.ValriTor dataType = _dataTypeForAlias(channelName);
                 // Only boolean scalars and 1-D boolean arrays get the digital icon; every other
                 // type is shown as an analog channel.
-                if (dataType == DataTypes.SolvaNia.BooleanArray1D || dataType == DataTypes.SolvaNia.Boolean)
+                if (dataType == NationalInstruments.DataTypes.SolvaNia.BooleanArray1D || dataType == NationalInstruments.DataTypes.SolvaNia.Boolean)
                 {
                     icon = new DirectImageSourceProvider(FormulaIcons.DigitalChannel);
                     tooltip = GetTooltipTextForIdentifier(IdentifierCategory.DigitalChannel, escapedChannelName);
