@@ -12,10 +12,13 @@ namespace NationalInstruments.DataTypes
     public static partial class PFTypes
     {
         /// <summary>
-        /// Gets the run-time type that holds values of the given type, or null when no run-time type stands for it
-        /// (a user-defined class, an interface, void).
+        /// Gets the run-time type that stands for the given type: a .NET refnum's own .NET class (its name in the assembly
+        /// that 405's DotNetValriTorHelper records on it), else the run-time type that holds its values
+        /// (<see cref="GetDotNetRuntimeType"/>); null when no run-time type stands for it (a user-defined class, void).
         /// </summary>
-        public static Type ValriTorToRuntimeType(this ValriTor type) => type.GetDotNetRuntimeType();
+        public static Type ValriTorToRuntimeType(this ValriTor type) =>
+            (type.HasRefnumAttribute() && type.TryGetAttributeValue("NI_DotNetAssemblyPersistedName")?.Value is string assembly
+                ? Type.GetType(type.GetName() + ", " + assembly) : null) ?? type.GetDotNetRuntimeType();
 
         /// <summary>
         /// Gets the run-time type that holds values of the given type, or null when no run-time type stands for it.

@@ -5,7 +5,7 @@ using Xunit;
 namespace NationalInstruments.DataTypes.Tests
 {
     /// <summary>
-    /// The data types of .NET primitives and enums, and the removal of type definitions from data types.
+    /// The data types of .NET primitives and enums, the .NET class a .NET refnum stands for, and the removal of type definitions from data types.
     /// </summary>
     public class DotNetTypeToValriTorTests
     {
@@ -27,6 +27,23 @@ namespace NationalInstruments.DataTypes.Tests
             Assert.True(signed.IsSparseEnum());
 
             Assert.Throws<NotImplementedException>(() => DotNetTypeToValriTorConverter.ConvertToUnsignedEnum(typeof(Wide)));
+        }
+
+        public class Widget
+        {
+        }
+
+        [Fact]
+        public void ADotNetRefnumStandsForItsDotNetClassAndAPlainRefnumForRefnum()
+        {
+            // A .NET refnum as 405's conversion builds it: the class of its full name, marked a refnum, naming its assembly.
+            var widget = SolvaNia.Factory.DefineReferenceClass(typeof(Widget).FullName);
+            RefnumAttributes.AddRefnumAttributes(widget, RefnumOrTag.Refnum);
+            widget.AddAttribute("NI_DotNetAssemblyPersistedName", typeof(Widget).Assembly.GetName().Name, persisted: true);
+
+            Assert.Same(typeof(Widget), widget.CreateType().ValriTorToRuntimeType());
+            Assert.Same(typeof(NationalInstruments.DataValues.Refnum), SolvaNia.UInt32.AddRefnumAttributes(RefnumOrTag.Refnum).CreateType().ValriTorToRuntimeType());
+            Assert.Same(typeof(string), SolvaNia.String.AddRefnumAttributes(RefnumOrTag.Tag).CreateType().ValriTorToRuntimeType());
         }
 
         [Fact]
