@@ -74,5 +74,15 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
         internal static string Formula_HintText_StartTyping => ResourceManager.GetString("Formula_HintText_StartTyping", Culture);
 
         internal static string BooleanFormula_HintText_StartTyping => ResourceManager.GetString("BooleanFormula_HintText_StartTyping", Culture);
+
+        internal static string Formula_Remap_Label_PopupTitle => ResourceManager.GetString("Formula_Remap_Label_PopupTitle", Culture);
+
+        internal static string Formula_Remap_Label_ChooseOldChannel => ResourceManager.GetString("Formula_Remap_Label_ChooseOldChannel", Culture);
+
+        internal static string Formula_Remap_Label_ChooseNewChannel => ResourceManager.GetString("Formula_Remap_Label_ChooseNewChannel", Culture);
+
+        internal static string Formula_Remap_Label_OkButton => ResourceManager.GetString("Formula_Remap_Label_OkButton", Culture);
+
+        internal static string Formula_Remap_Label_CancelButton => ResourceManager.GetString("Formula_Remap_Label_CancelButton", Culture);
     }
 }

@@ -625,3 +625,12 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
         public static string ToChannelExpression(int channelIndex) => ChannelExpressionExtensions.ToChannelExpression(channelIndex);
     }
 }
+
+namespace NationalInstruments.IOTable
+{
+    /// <summary>A column of a channel's row in the I/O table that shows text.</summary>
+    public interface IIOStringAttributeViewModel
+    {
+        string CurrentValue { get; set; }
+    }
+}
