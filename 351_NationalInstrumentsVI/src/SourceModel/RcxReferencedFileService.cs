@@ -17,14 +17,14 @@ namespace NationalInstruments.VI.SourceModel
     {
         /// <summary>
         /// This symbol is browsable but read-only and non-transactable, so it exposes a value
-        /// without being edited or recorded in undo history.
+        /// without being edited or recorded in undo history; the rcx parser attaches it to each class it reads.
         /// </summary>
         public static readonly PropertySymbol AssemblyStoragePathSymbol = new PropertySymbol(
             XName.Get("RcxReferencedFileServiceAssemblyStoragePathSymbol", "http://www.ni.com/LabVIEW.VI"),
             null,
             typeof(string),
             typeof(RcxReferencedFileService),
-            PropertySymbolAttributes.Browsable | PropertySymbolAttributes.NonTransactable | PropertySymbolAttributes.ReadOnly);
+            PropertySymbolAttributes.Browsable | PropertySymbolAttributes.NonTransactable | PropertySymbolAttributes.ReadOnly | PropertySymbolAttributes.SupportsAttachment);
 
         protected override DefaultReferencedFileStorageHelper CreateFileStorageHelper()
         {

@@ -18,6 +18,6 @@ namespace NationalInstruments.VI.SourceModel
             null,
             typeof(string),
             typeof(RcxTypeAssetProvider),
-            PropertySymbolAttributes.Transient | PropertySymbolAttributes.DoNotPersist);
+            PropertySymbolAttributes.Transient | PropertySymbolAttributes.DoNotPersist | PropertySymbolAttributes.SupportsAttachment);
     }
 }

@@ -3,10 +3,11 @@ using System;using System.ComponentModel.Composition;
 namespace NationalInstruments.VI.SourceModel
 {
     /// <summary>
-    /// Metadata for the Desired Namespace for a UDR property
+    /// Metadata for the Desired Namespace for a UDR property: a namespace array (351's IRcxProviderInfo reads it as one; a
+    /// single-valued attribute's string matched no rcx provider).
     /// </summary>
     [MetadataAttribute]
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class UdrNamespaceAttribute : Attribute
     {
         /// <summary>
