@@ -261,7 +261,7 @@ namespace NationalInstruments.LabVIEW.VI.Design
                 // Limits the offered events to those the selected control's type supports.
                 eventInfo.FilterEventList(referencedElement.GetType());
                 eventInfo.EventType = EventInfoEventType.LVEvent;
-                eventInfo.EventActionType = EventInfoActionType.AnimationProperties;
+                eventInfo.EventActionType = EventInfoActionType.RunAnimation;
                 eventInfo.PanelEventHelpers = new PanelEventHelpers();
                 eventInfo.EventName = candidateName + count;
                 collection.Add(eventInfo);

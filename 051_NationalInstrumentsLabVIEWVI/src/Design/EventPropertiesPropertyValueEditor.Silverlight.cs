@@ -12,6 +12,8 @@ namespace NationalInstruments.LabVIEW.VI.Design
     /// <summary>
     /// Represents a custom editor for EventInfoCollection.
     /// </summary>
+    [System.ComponentModel.Composition.Export(typeof(PropertyValueEditor))]
+    [NationalInstruments.PropertyEditing.Design.SupportedPropertyType(typeof(EventContainer))]
     public partial class EventPropertiesPropertyValueEditor : ExtendedPropertyValueEditor
     {
         /// <summary> Default constructor. </summary>

@@ -16,6 +16,7 @@ using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Modeling.Proxy;
 using NationalInstruments.SourceModel.Shell;
 using NationalInstruments.LabVIEW.FrontPanelRuntime;
+using EventInfo = NationalInstruments.LabVIEW.FrontPanelRuntime.EventInfo;
 
 namespace NationalInstruments.LabVIEW.VI.Design
 {
@@ -56,7 +57,7 @@ namespace NationalInstruments.LabVIEW.VI.Design
 
         private void OnOK(object sender, RoutedEventArgs e)
         {
-            HandleOK(Core.NIMessageBoxModes.None);
+            HandleOK(Core.NIMessageBoxModes.Standard);
         }
 
         internal void HandleOK(Core.NIMessageBoxModes messageBoxMode)
@@ -67,12 +68,12 @@ namespace NationalInstruments.LabVIEW.VI.Design
             EventInfo ev = GetNewEventInfo();
             // Each check returns early and leaves the dialog open. Only a passing event sets
             // DialogOK and closes.
-            if ((ev.EventActionType == EventInfoActionType.AnimationProperties) && String.IsNullOrEmpty(ev.EventAnimationActionInfo.AnimationName))
+            if ((ev.EventActionType == EventInfoActionType.RunAnimation) && String.IsNullOrEmpty(ev.EventAnimationActionInfo.AnimationName))
             {
                 NIMessageBox.Show((string)Resources["AnimationNameError"], (string)Resources["ErrorBoxTitle"], MessageBoxButton.OK);
                 return;
             }
-            else if (ev.EventActionType == EventInfoActionType.SetProperty)
+            else if (ev.EventActionType == EventInfoActionType.SetPropertyValue)
             {
                 // The property value is checked before the property name, so when both are empty
                 // the value error is shown.
@@ -137,10 +138,10 @@ namespace NationalInstruments.LabVIEW.VI.Design
                 ScriptErrors errors = FrontPanelRunTimeSupport.CheckScript(ev.EventScriptActionInfo, out errorMessage);
                 switch (errors)
                 {
-                    case ScriptErrors.Compiler:
+                    case ScriptErrors.ScriptError:
                         NIMessageBox.Show(errorMessage, (string)Resources["ScriptErrorBoxTitle"], MessageBoxButton.OK);
                         break;
-                    case ScriptErrors.None:
+                    case ScriptErrors.NoError:
                         DialogOK = true;
                         Close();
                         break;

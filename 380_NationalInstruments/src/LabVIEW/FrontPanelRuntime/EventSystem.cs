@@ -13,7 +13,7 @@ namespace NationalInstruments.LabVIEW.FrontPanelRuntime
     /// <summary>
     /// Enum to describe the different events that a panel can be setup to respond to.
     /// </summary>
-    public enum EventInfoEventType { NoEvent, MouseLeftButtonDown, MouseLeftButtonUp, MouseEnter, MouseLeave, MouseMove, Click, Loaded, PropertyChanged, VIStopped }
+    public enum EventInfoEventType { NoEvent, MouseLeftButtonDown, MouseLeftButtonUp, MouseEnter, MouseLeave, MouseMove, Click, Loaded, PropertyChanged, VIStopped, LVEvent /* LVEvent: number not in the tree (next free value) */ }
 
     /// <summary>
     /// Enum to describe the type of event to activate when an EventInfoEventType event occurs.
