@@ -10,7 +10,6 @@ using NationalInstruments.Lumberjack.Core;
 using NationalInstruments.Lumberjack.Core.Commands;
 using NationalInstruments.Lumberjack.Core.HelpManual;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
-using NationalInstruments.Lumberjack.Core.ViewModel.TraitsMetadata.AttributeViewModels;
 using NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.Resources;
 using NationalInstruments.Shell;
 using System;

@@ -84,5 +84,11 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
         internal static string Formula_Remap_Label_OkButton => ResourceManager.GetString("Formula_Remap_Label_OkButton", Culture);
 
         internal static string Formula_Remap_Label_CancelButton => ResourceManager.GetString("Formula_Remap_Label_CancelButton", Culture);
+
+        internal static string Formula_Label_Remap_Channels => ResourceManager.GetString("Formula_Label_Remap_Channels", Culture);
+
+        internal static string Formula_MoreInformation_LinkText => ResourceManager.GetString("Formula_MoreInformation_LinkText", Culture);
+
+        internal static string Formula_Label_Alias => ResourceManager.GetString("Formula_Label_Alias", Culture);
     }
 }
