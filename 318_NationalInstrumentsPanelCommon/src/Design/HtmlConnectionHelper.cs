@@ -69,6 +69,18 @@ namespace NationalInstruments.PanelCommon.Design
         }
 
         /// <inheritdoc />
+        public void AddOrUpdateHtmlElement()
+        {
+            var model = (UIModel)_viewModel.Element;
+            var updateService = EditorUpdateService;
+            if (updateService != null)
+            {
+                var context = new HtmlGenerationContext(HtmlGenerationHints.RequiresInlineStyles);
+                updateService.AddOrUpdateHtmlElement(((IControlBuilderProvider)HtmlGenerationHelper2.GenerateHtmlForModel(model, context)).ControlBuilder, GetParentId(model));
+            }
+        }
+
+        /// <inheritdoc />
         public void OnAddedToVisualTree()
         {
             AddToHtml();

@@ -24,6 +24,9 @@ namespace NationalInstruments.PanelCommon.Design
         /// <param name="model">The model.</param>
         void AddElementToHtml(UIModel model);
 
+        /// <summary>Adds the view model's own element to the page, or replaces the one the page has (235's front panel).</summary>
+        void AddOrUpdateHtmlElement();
+
         /// <summary>Called after the editor's page was loaded again.</summary>
         void OnPanelReloaded();
 

@@ -241,5 +241,18 @@ namespace NationalInstruments.Design
                 }
             }
         }
+
+        /// <summary>Hides the shown adorners that owners added through this manager, except those of a type, until the
+        /// returned object is disposed (235's container resize thumb keeps only the panel layout adorners during a drag).</summary>
+        /// <param name="requestor">The one that hides them.</param>
+        /// <param name="keptType">The type of the adorners that stay shown.</param>
+        /// <returns>The object whose disposal shows the hidden adorners again.</returns>
+        public System.IDisposable HideAllAdornersExceptType(object requestor, System.Type keptType)
+        {
+            var hidden = _elementAdorners.Values.SelectMany(added => added).Select(pair => pair.Value)
+                .Where(adorner => !keptType.IsInstanceOfType(adorner) && adorner.Visibility == Visibility.Visible).Distinct().ToList();
+            hidden.ForEach(adorner => adorner.Visibility = Visibility.Collapsed);
+            return new NationalInstruments.Core.DisposeAction(() => hidden.ForEach(adorner => adorner.Visibility = Visibility.Visible));
+        }
     }
 }

@@ -270,7 +270,11 @@ namespace NationalInstruments.Design
         {
             var hit = Definition == null ? null : HitTest(Definition, point.X, point.Y);
             var viewModel = hit == null ? null : FindOrCreateViewModelForModel(null, hit);
-            return hit == null ? null : new DesignerHitTest((viewModel as IForwardSelection)?.SelectionTargetViewModel ?? viewModel, point);
+            return hit == null ? null : new DesignerHitTest((viewModel as IForwardSelection)?.SelectionTargetViewModel ?? viewModel, point)
+            {
+                OverViewModel = viewModel,
+                Position = new UIPosition(EditPanel, point),
+            };
         }
 
         private static Element HitTest(Element owner, float x, float y)
@@ -322,5 +326,24 @@ namespace NationalInstruments.Design
         }
 
         private PlatformVisual _overVisual;
+
+        /// <summary>Gets the view model of the innermost element under the position (before a view model that forwards its
+        /// selection gives its target), else <see cref="ClosestSelectable"/>.</summary>
+        public IElementViewModel OverViewModel
+        {
+            get { return _overViewModel ?? ClosestSelectable; }
+            internal set { _overViewModel = value; }
+        }
+
+        private IElementViewModel _overViewModel;
+
+        /// <summary>Gets the position on the designer's surface (its <see cref="Point"/> in the surface's coordinates).</summary>
+        public UIPosition Position { get; internal set; }
+
+        /// <summary>Gets the view model that the position picks: <see cref="ClosestSelectable"/>.</summary>
+        public IElementViewModel BestViewModel() => ClosestSelectable;
+
+        /// <summary>Gets the visual that the position picks: <see cref="OverVisual"/>.</summary>
+        public PlatformVisual BestVisual() => OverVisual;
     }
 }

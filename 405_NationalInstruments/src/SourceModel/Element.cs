@@ -465,6 +465,10 @@ namespace NationalInstruments.SourceModel
                 {
                     yield break;
                 }
+                if (stopAt == StopAtAncestor.LayoutControl && element is LayoutControlModel && !(element.Owner is LayoutControlModel))
+                {
+                    yield break;
+                }
                 if (stopAt == StopAtAncestor.StopAtDefinition && element is Definition)
                 {
                     yield break;

@@ -69,6 +69,8 @@ namespace NationalInstruments.SourceModel
         PanelRuntime = 1L << 33,
         // Named by 235's HTML panel control view model for its class attributes' JSON (in-process; number not in the tree).
         NamespacesInGlobalAttributes = 1L << 34,
+        // 235's HTML front panel view model: property JSON sent to the editor's browser, as 219's view models send with ForEditor.
+        HtmlBrowser = ForEditor,
     }
 
     /// <summary>

@@ -71,5 +71,9 @@ namespace NationalInstruments.SourceModel
         TransactionInProgress = 14,
         // 219's drop-down selector (an in-process value): the search goes on to the root and the nearest match is taken.
         FirstMatch,
+        /// <summary>The search ends at the outermost layout control that holds the element through layout controls only (a
+        /// <see cref="LayoutControlModel"/> whose owner is none), which is still looked at: 235's flexible layout finds a
+        /// row from its containers so (next free value, number not in the tree).</summary>
+        LayoutControl = 16,
     }
 }

@@ -195,5 +195,7 @@ namespace NationalInstruments.SourceModel
         Synchronization = 17,
         // 371's output channel: the user's update of a mapped source.
         UserUpdated = User,
+        // 235's container resize thumb: each step of a drag, collated into the drag's interactive transaction.
+        FromOperation = CollatedUserActivity,
     }
 }

@@ -39,5 +39,7 @@ namespace NationalInstruments.SourceModel
         // that the transaction manager completes the same way.
         CommitOutside = ImmediatelyTransfer,
         CommitOutsideRepeatTransfer = 7,
+        // 235's container resize thumb: another interactive operation may take over its open transaction.
+        AcceptTransfer = PassOwnership,
     }
 }

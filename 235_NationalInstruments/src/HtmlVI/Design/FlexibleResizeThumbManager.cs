@@ -12,10 +12,12 @@ using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.PanelCommon.Design;
 using NationalInstruments.PanelCommon.SourceModel;
+using static NationalInstruments.Restricted.EnumerableExtensions;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.HtmlControls.Design;
 using NationalInstruments.HtmlVI.SourceModel;
+using FlexiblePanelModel = NationalInstruments.VI.SourceModel.HtmlFlexibleLayoutModel;
 
 namespace NationalInstruments.HtmlVI.Design
 {
@@ -95,7 +97,7 @@ namespace NationalInstruments.HtmlVI.Design
       if (visual == PlatformVisual.NullVisual)
         return false;
       var htmlContentPresenter = VisualTreeWalker.FindAncestorOfType<HtmlContentPresenter>(visual);
-      var groupViewModel = htmlContentPresenter.GetNonInheritedViewModel() as HtmlFlexibleLayoutGroupViewModel;
+      var groupViewModel = htmlContentPresenter?.GetValue(ViewModelBase.ViewModelProperty) as HtmlFlexibleLayoutGroupViewModel;
       // A gap needs at least two children.
       if (groupViewModel != null && groupViewModel.ChildViewModels.HasMoreThanOrExactly(2))
       {
@@ -295,11 +297,11 @@ namespace NationalInstruments.HtmlVI.Design
 
     private void HandleDragStarted(object sender, DragStartedEventArgs e)
     {
-      HandleDragStartedCore(UIPosition.GetMousePositionRelativeTo(_ownerViewModel.EditControl.View));
+      HandleDragStartedCore(UIPosition.GetCurrentMousePosition(_ownerViewModel.EditControl.View));
     }
     private void HandleDragDelta(object sender, DragDeltaEventArgs e)
     {
-      var position = UIPosition.GetMousePositionRelativeTo(_ownerViewModel.EditControl.View);
+      var position = UIPosition.GetCurrentMousePosition(_ownerViewModel.EditControl.View);
       HandleDragDeltaCore(position);
     }
     private void HandleDragCompleted(object sender, DragCompletedEventArgs e)

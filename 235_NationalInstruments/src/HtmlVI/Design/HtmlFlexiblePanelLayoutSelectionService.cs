@@ -106,7 +106,7 @@ namespace NationalInstruments.HtmlVI.Design
           {
             // Hovering a selectable container hard selects it. Its siblings are then added as soft
             // selections so they read as reorder targets.
-            results.Add(CreateSelectionInfo(containerViewModel, true));
+            results.Add(CreateSelectionInfo(containerViewModel, true, null));
 
             // This assumes the container sits inside a wrapper whose parent is the layout control.
             // Any other nesting throws InvalidCastException.
@@ -150,12 +150,12 @@ namespace NationalInstruments.HtmlVI.Design
           {
             if (selection[index].IsSoftSelected)
             {
-              selection[index] = CreateSelectionInfo(containerViewModel, false);
+              selection[index] = CreateSelectionInfo(containerViewModel, false, null);
             }
           }
           else
           {
-            selection.Add(CreateSelectionInfo(containerViewModel, false));
+            selection.Add(CreateSelectionInfo(containerViewModel, false, null));
           }
 
           PanelLayoutControlViewModel layoutControlViewModel = (PanelLayoutControlViewModel)containerViewModel.ParentViewModel.ParentViewModel;

@@ -11,6 +11,7 @@ using NationalInstruments.VI.Design;
 using PlatformVisual = NationalInstruments.Core.PlatformVisual;
 using IHtmlViewModel = NationalInstruments.PanelCommon.Design.IHtmlViewModel;
 using HtmlParentViewModelPositionMonitor = NationalInstruments.PanelCommon.Design.HtmlParentViewModelPositionMonitor;
+using HtmlConnectionHelper = NationalInstruments.PanelCommon.Design.HtmlConnectionHelper;
 
 namespace NationalInstruments.HtmlVI.Design
 {
@@ -150,7 +151,7 @@ namespace NationalInstruments.HtmlVI.Design
 
             switch (propertyName)
             {
-                case nameof(ControlPanelModel.UpdatedRootPage):
+                case ControlPanelModel.UpdatedRootPageName:
                     _updatedRootPage = true;
                     // The reload is deferred to UserModificationComplete so that several changes
                     // within one transaction lead to a single page load.
@@ -180,7 +181,7 @@ namespace NationalInstruments.HtmlVI.Design
                 // The flag is cleared before loading, so each UpdatedRootPage change gives at most
                 // one reload.
                 _updatedRootPage = false;
-                var editEnvoy = ((ElementViewModel)this).Model.ServiceScopingEnvoy;
+                var editEnvoy = ((ElementViewModel)this).Element.ServiceScopingEnvoy;
                 // EditPanelReloader takes First() of the query, so an IReloadHtmlEditPanel service
                 // must be registered on the document editor.
                 EditPanelReloader.LoadPage(editEnvoy, this);
@@ -226,7 +227,7 @@ namespace NationalInstruments.HtmlVI.Design
         public IElementServices ElementServices => Element.ElementServices;
 
         /// <inheritdoc />
-        public ContentId Identifier => Element.Identifier;
+        public ContentId Identifier => ((Content)Element).Identifier;
 
         /// <inheritdoc />
         public IHtmlConnectionHelper ConnectionHelper { get; }
@@ -239,7 +240,7 @@ namespace NationalInstruments.HtmlVI.Design
         /// <inheritdoc />
         public void DoSetProperty(PropertySymbol identifier, object value)
         {
-            ((LayoutControlViewModel)this).SetProperty(identifier, value);
+            base.SetProperty(identifier, value);
         }
 
         /// <inheritdoc />
