@@ -216,7 +216,7 @@ namespace NationalInstruments.Restricted.Builders.SystemModel.Envoys
         /// Some component children may be opened outside of the scope that their new form will live under.  This will prompt the editor manager to consider reopening those children under their correct scope.
         /// </summary>
         /// <param name="componentEnvoy">The component parent that knows about its children.</param>
-        private static void UpdateTargetSelectionForOpenComponentChildren(Envoy componentEnvoy)
+        internal static void UpdateTargetSelectionForOpenComponentChildren(Envoy componentEnvoy)
         {
             ITargetScopeService componentScope = componentEnvoy.GetOwningTrueTargetScope();
             foreach (Document componentOwnedOpenDocument in GetOpenDocumentsForMembersOfThisComponentOpenUnderDifferentTargets(componentEnvoy))
