@@ -36,14 +36,14 @@ namespace NationalInstruments.HtmlVI.Tests
                     NameUniqueness.LocalToScope, HtmlVirtualInstrumentHelpers.HtmlVIModelDefinitionType)).Envoy;
             });
             var vi = (VirtualInstrument)envoy.ReferenceDefinition;
-            var led = HtmlCheckBoxModel.Create(ElementCreateInfo.ForNew);
-            vi.TransactionManager.TransactTopLevel("Place", TransactionPurpose.User, () => vi.FrontPanel.AddChild(led));
+            var checkBox = HtmlCheckBoxModel.Create(ElementCreateInfo.ForNew);
+            vi.TransactionManager.TransactTopLevel("Place", TransactionPurpose.User, () => vi.FrontPanel.AddChild(checkBox));
 
             // The designer of the web panel editor asks the providers exported for its edit control's type (the editor's WPF
             // content can't be made here: Mono has no WPF).
             var provider = Assert.Single(ViewModelProvider.GetProviders(host, typeof(HtmlVIPanelControl)).OfType<HtmlPanelViewModelProvider>());
 
-            Assert.IsType<HtmlCheckBoxViewModel>(provider.CreateViewModel(led));
+            Assert.IsType<HtmlCheckBoxViewModel>(provider.CreateViewModel(checkBox));
             Assert.IsType<HtmlFrontPanelViewModel>(provider.CreateViewModel(vi.FrontPanel));
             Assert.Empty(ViewModelProvider.GetProviders(host, typeof(DocumentEditControl)).OfType<HtmlPanelViewModelProvider>());
         }
