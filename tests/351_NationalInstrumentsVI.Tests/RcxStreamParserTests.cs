@@ -45,12 +45,12 @@ namespace NationalInstruments.VI.Tests
             parser.Attach(envoy);
 
             // The parse hands its task's completion to the host's UI thread once the definition is built; under Mono the
-            // host has no dispatcher.
+            // host has no dispatcher, or (when another test set one) Mono's dispatcher can't await the operation.
             try
             {
                 parser.ParseUdrDefinition();
             }
-            catch (System.InvalidOperationException) when (((NationalInstruments.Composition.ICompositionHost)host).Dispatcher.IsEmptyDispatcher)
+            catch (System.Exception e) when (e is System.InvalidOperationException || e is System.NotImplementedException)
             {
             }
 

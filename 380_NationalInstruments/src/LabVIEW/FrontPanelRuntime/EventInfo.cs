@@ -496,6 +496,11 @@ namespace NationalInstruments.LabVIEW.FrontPanelRuntime
                         return "VIStopped";
                     }
 
+                case EventInfoEventType.LVEvent:
+                    {
+                        return "LVEvent";
+                    }
+
                 default:
                     {
                         return "NoEvent";
@@ -663,6 +668,11 @@ namespace NationalInstruments.LabVIEW.FrontPanelRuntime
             if (0 == string.Compare(eventName, "VIStopped", StringComparison.OrdinalIgnoreCase))
             {
                 return EventInfoEventType.VIStopped;
+            }
+
+            if (0 == string.Compare(eventName, "LVEvent", StringComparison.OrdinalIgnoreCase))
+            {
+                return EventInfoEventType.LVEvent;
             }
 
             return EventInfoEventType.NoEvent;
