@@ -9,6 +9,8 @@ namespace System.Windows
     {
         public System.Windows.Size DesiredSize => default(System.Windows.Size);
         public void Measure(System.Windows.Size availableSize) { }
+        // The docked palettes override it (their sub-palette follows their size); nothing lays out here, so nothing calls it.
+        protected internal virtual void OnRenderSizeChanged(SizeChangedInfo sizeInfo) { }
         // The placement's designer point names it (the Mono JIT resolves it when the method is compiled); the stand-in lays
         // nothing out, so only positions given in the coordinates they are read in are read without it.
         public System.Windows.Point TranslatePoint(System.Windows.Point point, UIElement relativeTo) => throw new NotSupportedException("The WPF stand-in lays nothing out.");
@@ -68,5 +70,10 @@ namespace System.Windows
         public event System.Windows.Input.KeyboardFocusChangedEventHandler GotKeyboardFocus { add { } remove { } }
 
         public event System.Windows.Input.KeyboardFocusChangedEventHandler LostKeyboardFocus { add { } remove { } }
+    }
+
+    // What an element's render size change gives its handler (UIElement.OnRenderSizeChanged).
+    public class SizeChangedInfo
+    {
     }
 }
