@@ -645,6 +645,9 @@ namespace NationalInstruments.Shell
 
         /// <summary>When a view is opened (248's cache of 223's C resources window).</summary>
         OnViewOpen,
+
+        /// <summary>After the startup integration has run (322's Diagnostics window).</summary>
+        AfterStartupIntegration,
     }
 
     /// <summary>How a tool window is created.</summary>
@@ -679,6 +682,9 @@ namespace NationalInstruments.Shell
 
         /// <summary>Created when it is first asked for (248's cache of 223's C resources window).</summary>
         Create,
+
+        /// <summary>Created at startup where the saved layout puts it (322's Diagnostics window).</summary>
+        AtStartupInSavedLocation,
     }
 
     /// <summary>Where a tool window is docked.</summary>
@@ -707,6 +713,9 @@ namespace NationalInstruments.Shell
 
         /// <summary>In the tab well group at the bottom (248's cache of 223's C resources window).</summary>
         BottomTabWellGroup,
+
+        /// <summary>Floating, at the middle of the right edge (322's Diagnostics window).</summary>
+        FloatingMiddleRight,
     }
 
     /// <summary>Where a floating tool window first opens (its metadata's InitialFloatingLocation, with X and Y offsets).</summary>

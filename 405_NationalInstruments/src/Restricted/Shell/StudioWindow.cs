@@ -28,6 +28,12 @@ namespace NationalInstruments.Restricted.Shell
         {
             _editSite = new DocumentEditSite(host) { RootVisual = new PlatformVisual(this) };
             DocumentEditSite.SetEditSite(this, _editSite);
+            // The drag overlay lies over the content: custom drags route through it (DragDrop finds it from any element
+            // below the window), and 322's scripting records drags on it.
+            var grid = new System.Windows.FrameworkElementFactory(typeof(Grid));
+            grid.AppendChild(new System.Windows.FrameworkElementFactory(typeof(ContentPresenter)));
+            grid.AppendChild(new System.Windows.FrameworkElementFactory(typeof(DragDropOverlay), DragDropOverlayPartName));
+            Template = new ControlTemplate(typeof(StudioWindow)) { VisualTree = grid };
             _editSite.ActiveDocumentChanged += (sender, e) => Content = _editSite.DocumentEditor ?? _launcherPage;
             // The window runs the file commands its document manager can: File>New>Project makes a new project (with the
             // default create information). Open, open project and the other routed file commands stay for the feature
@@ -36,6 +42,15 @@ namespace NationalInstruments.Restricted.Shell
                 (RoutedCommand)ShellCommands.NewProject,
                 (sender, e) => AsyncHelpers.IgnoreAwait(host.GetSharedExportedValueOrDefault<IDocumentManager>().NewProjectAsync(ProjectCreateInfo.Default)),
                 (sender, e) => e.CanExecute = host.GetSharedExportedValueOrDefault<IDocumentManager>() != null));
+        }
+
+        private const string DragDropOverlayPartName = "PART_DragDropOverlay";
+
+        /// <inheritdoc />
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+            _editSite.RootVisual.SetValue(DragDrop.DragDropOverlayProperty, GetTemplateChild(DragDropOverlayPartName));
         }
 
         /// <summary>Gets or sets the launcher page the window shows while no document is edited (the feature set's launcher
