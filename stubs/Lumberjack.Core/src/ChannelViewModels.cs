@@ -91,7 +91,7 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
     /// The view model of a channel's row: its columns, and the state the channel model gives (configured, available,
     /// disabled, in error). It observes its model; a change of one of <see cref="PropertiesCausingRefresh"/> refreshes it.
     /// </summary>
-    public abstract class BaseIOChannelViewModel : ViewModelBase, IIOChannel, IModelObserver
+    public abstract partial class BaseIOChannelViewModel : ViewModelBase, IIOChannel, IModelObserver
     {
         private readonly List<BaseAttributeViewModel> _attributes = new List<BaseAttributeViewModel>();
 
@@ -103,7 +103,9 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
         private SubsystemChannel Channel => (SubsystemChannel)base.Model;
 
         /// <summary>The row's columns, in the order they were added.</summary>
-        public IEnumerable<BaseAttributeViewModel> Attributes => _attributes;
+        public IList<BaseAttributeViewModel> Attributes => _attributes;
+
+        IEnumerable<BaseAttributeViewModel> IIOChannel.Attributes => _attributes;
 
         public bool Configured => Channel.Configured;
 
@@ -198,7 +200,7 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
     /// A channel row whose configuration the user sets: copy and paste of a configuration, the row's look by its
     /// configured state, the live value's text, disabling, deleting and zeroing the channel.
     /// </summary>
-    public abstract class ConfigurableChannelViewModel : BaseIOChannelViewModel
+    public abstract partial class ConfigurableChannelViewModel : BaseIOChannelViewModel
     {
         protected ConfigurableChannelViewModel(SubsystemChannel model)
             : base(model)

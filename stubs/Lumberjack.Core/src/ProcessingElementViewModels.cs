@@ -57,7 +57,7 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
     /// <summary>
     /// The channel rows of a processing element's view model; a batch of rows is added or removed in one call.
     /// </summary>
-    public sealed class ChannelViewModelCollection : ObservableCollection<ConfigurableChannelViewModel>
+    public sealed partial class ChannelViewModelCollection : ObservableCollection<ConfigurableChannelViewModel>
     {
         public void AddItems(IEnumerable<ConfigurableChannelViewModel> items)
         {
@@ -82,7 +82,7 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
     /// completion of each atomic action of its model's transactions, the tabs of its channels' configuration dialog.
     /// It observes its model; <see cref="Initialize"/> starts the observation and <see cref="CleanUp"/> ends it.
     /// </summary>
-    public abstract class BaseProcessingElementViewModel : ViewModelBase, IModelObserver
+    public abstract partial class BaseProcessingElementViewModel : ViewModelBase, IModelObserver
     {
         private readonly HashSet<IMessage> _knownErrors = new HashSet<IMessage>();
         private IMessageCollection _messages;
