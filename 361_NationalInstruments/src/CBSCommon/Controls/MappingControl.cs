@@ -57,7 +57,10 @@ namespace NationalInstruments.CBSCommon.Controls
         public bool ShowUndefinedSelectedChannels { get; set; }
 
         /// <summary>The data types a node must have to be offered.</summary>
-        public IList<object> SupportedTypes { get; set; }
+        public IList<NationalInstruments.DataTypes.ValriTor> SupportedTypes { get; set; }
+
+        /// <summary>The names of the nodes that are not offered.</summary>
+        public ISet<string> ExcludedNodeNames { get; set; }
 
         /// <summary>The capabilities a node must have to be offered.</summary>
         public IEnumerable<object> RequiredCapabilities { get; set; }

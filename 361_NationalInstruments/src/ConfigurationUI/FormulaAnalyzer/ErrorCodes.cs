@@ -143,7 +143,15 @@ namespace NationalInstruments.ConfigurationUI.FormulaAnalyzer
         /// <summary>
         /// An error of a processing element about a channel the formula names (number not in the tree).
         /// </summary>
-        PESemantic
+        PESemantic,
+        /// <summary>
+        /// An error, as the formula's view model ranks its messages (number not in the tree).
+        /// </summary>
+        Error,
+        /// <summary>
+        /// An information, as the formula's view model ranks its messages (number not in the tree).
+        /// </summary>
+        Information
     }
 
     /// <summary>

@@ -97,6 +97,16 @@ namespace NationalInstruments.CBSCommon.Controls.Factories
         }
 
 
+        /// <summary>
+        /// A text box of a value in a range, with its unit's label and the formatter it shows the value through; no hint
+        /// is shown where <paramref name="minimumHintText"/> is null, and this tree's text box keeps its focus on enter.
+        /// </summary>
+        public ErrorNumericTextBoxFactory(ValriTor valueType, IRange range, string minimumHintText, bool closeOnEnterKeyOrLoseFocus,
+            string unitLabel, ValueFormatter displayFormatter)
+            : base(new NumericTextBoxFactory(valueType, range) { UnitAnnotations = unitLabel, ValueFormatter = displayFormatter })
+        {
+        }
+
         public ErrorNumericTextBoxFactory(ValriTor valueType, IRange range, object interval, bool showButtons,
             string unitAnnotations, ValueFormatter valueFormatter, NumericCoercionMode coercionMode)
             : base(new NumericTextBoxFactory(valueType, range) { Interval = interval, ShowButtons = showButtons, UnitAnnotations = unitAnnotations, ValueFormatter = valueFormatter, CoercionMode = coercionMode })
