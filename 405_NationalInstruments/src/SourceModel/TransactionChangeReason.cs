@@ -49,5 +49,13 @@ namespace NationalInstruments.SourceModel
         // notification every transaction gives when it completes.
         TransactionStarted = 4,
         TransactionEnded = Completed,
+        // Named by 322's configurable transaction logger (numbers not in the tree).
+        Created = 5,
+        Deleted = 6,
+        Exception = 7,
+        Valid = 8,
+        Failed = 9,
+        Invalid = 10,
+        Rollback = 11,
     }
 }

@@ -12,6 +12,10 @@ namespace NationalInstruments.SourceModel
         Changed,
 
         /// <summary>The rule failed.</summary>
-        Failed
+        Failed,
+
+        // Named by 322's configurable transaction logger (numbers not in the tree).
+        Failure,
+        Success,
     }
 }
