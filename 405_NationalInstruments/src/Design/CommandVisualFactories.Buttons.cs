@@ -237,11 +237,23 @@ namespace NationalInstruments.Design
         /// <summary>Gets or sets where the button stands across its place.</summary>
         public HorizontalAlignment HorizontalAlign { get; set; } = HorizontalAlignment.Stretch;
 
+        /// <summary>Gets or sets the size of the button (371's calibration buttons); null leaves the width to
+        /// <see cref="ButtonWidth"/> and the height to the button.</summary>
+        public Size? ButtonSize { get; set; }
+
+        /// <summary>Gets or sets how the button's image and label stand beside each other; kept for the callers that
+        /// set it, the shell button lays its content out itself.</summary>
+        public Orientation ContentOrientation { get; set; } = Orientation.Horizontal;
+
         /// <inheritdoc />
         protected override PlatformVisual CreateVisual()
         {
             var button = CreateButton<ShellButton>(Large, RenderImageAsMask);
-            button.Width = ButtonWidth;
+            button.Width = ButtonSize?.Width ?? ButtonWidth;
+            if (ButtonSize.HasValue)
+            {
+                button.Height = ButtonSize.Value.Height;
+            }
             button.HorizontalAlignment = HorizontalAlign;
             return button;
         }

@@ -245,10 +245,13 @@ namespace NationalInstruments.Design
         /// <summary>Gets or sets the characters the box refuses as typed input (260's file name box: those a file name can't hold).</summary>
         public char[] CharactersToPrevent { get; set; }
 
+        /// <summary>Gets or sets how the text stands in the box (371's read-only values stand right).</summary>
+        public System.Windows.TextAlignment TextAlignment { get; set; } = System.Windows.TextAlignment.Left;
+
         /// <inheritdoc />
         protected override PlatformVisual CreateVisual()
         {
-            var textBox = new ShellTextBox { IsReadOnly = IsReadOnly, Height = Height, Width = Width, MaxLength = MaxLength };
+            var textBox = new ShellTextBox { IsReadOnly = IsReadOnly, Height = Height, Width = Width, MaxLength = MaxLength, TextAlignment = TextAlignment };
             if (CharactersToPrevent != null && CharactersToPrevent.Length > 0)
             {
                 char[] prevented = CharactersToPrevent;

@@ -68,6 +68,26 @@ namespace NationalInstruments.Shell
             return AddAlert(image, message, tooltip, 0, alertId, null, AlertCategory.Warning, closeBehavior, closeBehavior != AlertCloseBehavior.IgnoreClosable);
         }
 
+        /// <summary>
+        /// Adds a warning alert with a priority, a close button and commands (371's filter change alert: its details and
+        /// undo); see <see cref="AddAlert"/>.
+        /// </summary>
+        /// <param name="message">The alert's message.</param>
+        /// <param name="tooltip">The text shown when the pointer rests on the alert, or null.</param>
+        /// <param name="priority">The alert's priority (a greater one is shown first).</param>
+        /// <param name="alertId">The id by which the alert's owner finds it; a new one is made for an empty id.</param>
+        /// <param name="alertImage">The resource path of the alert's image, or null or empty for none.</param>
+        /// <param name="closeBehavior">Whether the user may close the alert.</param>
+        /// <param name="showCloseButton">Whether the alert shows a close button.</param>
+        /// <param name="commands">The commands the alert offers.</param>
+        /// <returns>The id of the alert.</returns>
+        public Guid AddWarningAlert(string message, string tooltip, double priority, Guid alertId, string alertImage,
+            AlertCloseBehavior closeBehavior, bool showCloseButton, params ICommandEx[] commands)
+        {
+            var image = string.IsNullOrEmpty(alertImage) ? null : new BitmapImage(new Uri(alertImage, UriKind.RelativeOrAbsolute));
+            return AddAlert(image, message, tooltip, priority, alertId, null, AlertCategory.Warning, closeBehavior, showCloseButton, commands);
+        }
+
         /// <summary>Gets whether the document shows an alert of an id.</summary>
         /// <param name="alertId">The alert's id.</param>
         /// <returns>True when it does.</returns>

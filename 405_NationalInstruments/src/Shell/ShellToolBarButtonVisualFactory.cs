@@ -12,6 +12,9 @@ namespace NationalInstruments.Shell
         /// <summary>Gets the shared factory of tool bar buttons whose image is drawn in its own colours (not as a mask).</summary>
         public static ShellToolBarButtonVisualFactory NoMask { get; } = new ShellToolBarButtonVisualFactory { RenderImageAsMask = false };
 
+        /// <summary>Gets the shared factory of tool bar buttons (image drawn as a mask).</summary>
+        public static ShellToolBarButtonVisualFactory Factory { get; } = new ShellToolBarButtonVisualFactory();
+
         /// <inheritdoc />
         protected override PlatformVisual CreateVisual()
         {
