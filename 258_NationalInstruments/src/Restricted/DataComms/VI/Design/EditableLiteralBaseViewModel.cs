@@ -10,7 +10,6 @@ using NationalInstruments.Design;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.MocCommon.SourceModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.Windows;
 
 namespace NationalInstruments.Restricted.DataComms.VI.Design
 {
@@ -64,7 +63,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Design
             {
                 // Handles follow Resizable, so turning size-to-content off is enough to show all
                 // four corner handles.
-                return Resizable ? ResizeDirections.FourCorners : ResizeDirections.None;
+                return Resizable ? ResizeDirections.All : ResizeDirections.None;
             }
         }
 
@@ -122,7 +121,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Design
             {
                 // A literal that is not resizable keeps a fixed size on both axes; otherwise it
                 // grows with its content.
-                return !Resizable ? ViewSizeMode.FixedBoth : ViewSizeMode.AutoGrow;
+                return !Resizable ? ViewSizeMode.None : ViewSizeMode.Both;
             }
         }
 
@@ -131,7 +130,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Design
             base.Placed(args);
             // Only a successful new placement enters edit mode; pastes and failed drops leave
             // focus alone.
-            if (args.Status == PlacementStatus.Success && !args.IsPaste) //Newly placed
+            if (args.Status == PlacementStatus.Placed && !args.IsPaste) //Newly placed
             {
                 FocusEdit();
             }
