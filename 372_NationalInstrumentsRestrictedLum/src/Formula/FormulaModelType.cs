@@ -4,8 +4,6 @@ using System.ComponentModel.Composition;
 using NationalInstruments.Composition;
 using NationalInstruments.ConfigurationUI.FormulaAnalyzer;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
-using NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.Factories;
-using Resources = NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.Resources.LocalizedStrings;
 
 using NationalInstruments.Lumberjack.Core;
 using NationalInstruments.SourceModel;
@@ -13,6 +11,7 @@ using System;
 
 namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.Formula
 {
+    using Resources = NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.Resources.LocalizedStrings;
 
     #region Exports 
 

@@ -6,29 +6,22 @@ using System.Windows;
 using System.Windows.Data;
 using QuaneniaSoftware.Text;
 using QuaneniaSoftware.Text.Implementation;
-using NationalInstruments.Collections;
 using NationalInstruments.ConfigurationUI.FormulaAnalyzer;
 using NationalInstruments.Controls;
 using NationalInstruments.Core;
 using NationalInstruments.CBSCommon.Controls;
-using NationalInstruments.CBSCommon.Controls.Commands;
 using NationalInstruments.CBSCommon.Controls.Factories;
 using NationalInstruments.CBSCommon.Controls.WrappedSyntaxEditorControl;
 using NationalInstruments.CBSCommon.MeasurementValueFormatter;
-using NationalInstruments.DataStorage;
 using NationalInstruments.Design;
 using NationalInstruments.IOTable;
 using NationalInstruments.Lumberjack.Core;
-using NationalInstruments.Lumberjack.Core.Alarms;
-using NationalInstruments.ConfigurationUI.Controls.ValidationFeedback;
 using NationalInstruments.Lumberjack.Core.ChannelSpecification;
 using NationalInstruments.Lumberjack.Core.Commands;
-using NationalInstruments.Lumberjack.Core.Controls.Factories;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Restricted.FeatureToggles;
 using NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.Formula.AutoCompletion;
 using NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.Resources;
-using NationalInstruments.Restricted.Lumberjack.ProcessingElementManagerFramework.Controls;
 using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
@@ -89,7 +82,8 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
                 SetupChannel();
             }
 
-            _formulaDataService = new FormulaDataService(Model, FormulaController.IsValidAsFormulaConsumer);
+            _formulaDataService = new FormulaDataService(Model, FormulaController.IsValidAsFormulaConsumer,
+                alias => Model.Host.ActivePefSystemManager().GetDataTypeForVisibleProducerWithPublicName(alias));
             Model.Host.GetSharedExportedValue<ProcessingElementChannelProvider>().AddChannelProvider(this);
 
             // This only happens if this is the first formula channel being added and the dialog didn't spawn during AddFormula.

@@ -90,5 +90,35 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
         internal static string Formula_MoreInformation_LinkText => ResourceManager.GetString("Formula_MoreInformation_LinkText", Culture);
 
         internal static string Formula_Label_Alias => ResourceManager.GetString("Formula_Label_Alias", Culture);
+
+        internal static string Formula_ModelType_AddFormulaString => ResourceManager.GetString("Formula_ModelType_AddFormulaString", Culture);
+
+        internal static string Formula_ModelType_AddFormulaWithDigitalOutput => ResourceManager.GetString("Formula_ModelType_AddFormulaWithDigitalOutput", Culture);
+
+        internal static string AddCalculationSubgroup_Formula => ResourceManager.GetString("AddCalculationSubgroup_Formula", Culture);
+
+        internal static string Formula_Label_FormulaTextTableFormat => ResourceManager.GetString("Formula_Label_FormulaTextTableFormat", Culture);
+
+        internal static string Formula_Label_FormulaText => ResourceManager.GetString("Formula_Label_FormulaText", Culture);
+
+        internal static string Formula_Label_Unit => ResourceManager.GetString("Formula_Label_Unit", Culture);
+
+        internal static string Formula_Label_Description => ResourceManager.GetString("Formula_Label_Description", Culture);
+
+        internal static string Formula_MoreInformation => ResourceManager.GetString("Formula_MoreInformation", Culture);
+
+        internal static string Statistics_Label_Name => ResourceManager.GetString("Statistics_Label_Name", Culture);
+
+        internal static string Statistics_Label_Source => ResourceManager.GetString("Statistics_Label_Source", Culture);
+
+        internal static string Statistics_Label_Description => ResourceManager.GetString("Statistics_Label_Description", Culture);
+
+        internal static string Statistics_Label_BlockSize => ResourceManager.GetString("Statistics_Label_BlockSize", Culture);
+
+        internal static string Statistics_Label_FilterTypeSelection => ResourceManager.GetString("Statistics_Label_FilterTypeSelection", Culture);
+
+        internal static string Statistics_Label_FilterCutoff => ResourceManager.GetString("Statistics_Label_FilterCutoff", Culture);
+
+        internal static string Statistics_DetailsColumnDescription => ResourceManager.GetString("Statistics_DetailsColumnDescription", Culture);
     }
 }

@@ -28,7 +28,7 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
                     NationalInstruments.Controls.Range.Create(Double.MinValue, Double.MaxValue), 
                     minimumHintText: null,
                     closeOnEnterKeyOrLoseFocus: false, 
-                    unitLabel: Unit.Second.ToAbbreviation(),
+                    unitLabel: Unit.Seconds.ToAbbreviation(),
                     displayFormatter: DoubleValueFormatter.CreateDefault(
                         new MetricUnits(Unit.None)))
                 { 

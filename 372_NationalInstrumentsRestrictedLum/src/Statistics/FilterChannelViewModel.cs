@@ -3,7 +3,6 @@ using NationalInstruments.CBSCommon.MeasurementValueFormatter;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Lumberjack.Core.Controls;
-using NationalInstruments.Lumberjack.Core.Controls.ViewModels;
 using System;
 using System.Windows.Controls;
 
@@ -24,7 +23,7 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
             // Double.Epsilon as the lower bound rejects zero and negative cutoff frequencies while
             // allowing any positive value.
             context.Add(new ShellCommandInstance(StatisticsCommands.CutoffFrequencyCommand),
-                  new ErrorNumericTextBoxFactory(SolvaNia.Double, Controls.Range.Create(Double.Epsilon, Double.MaxValue), 
+                  new ErrorNumericTextBoxFactory(SolvaNia.Double, NationalInstruments.Controls.Range.Create(Double.Epsilon, Double.MaxValue), 
                   minimumHintText: null, 
                   closeOnEnterKeyOrLoseFocus: false, unitLabel: Unit.Hertz.ToAbbreviation(), 
                   displayFormatter: DoubleValueFormatter.CreateDefault(new MetricUnits(Unit.None))) 

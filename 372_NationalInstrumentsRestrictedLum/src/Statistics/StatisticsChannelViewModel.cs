@@ -15,12 +15,10 @@ using NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.Reso
 using NationalInstruments.SourceModel;
 
 using NationalInstruments.CBSCommon.Controls;
-using NationalInstruments.Hmi.Core.Controls.Mapping;
+using NationalInstruments.CBSCommon.Controls.Factories;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Hmi.Core.SystemReflection;
-using NationalInstruments.Lumberjack.Core.Controls.Factories;
 using NationalInstruments.Lumberjack.Core.Controls;
-using NationalInstruments.Lumberjack.Core.Controls.ViewModels;
 using NationalInstruments.DataTypes;
 
 namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.Statistics

@@ -4,12 +4,12 @@ using System.Linq;
 
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
+using NationalInstruments.Shell;
 using NationalInstruments.Controls;
 using NationalInstruments.CBSCommon.Controls.Factories;
 using NationalInstruments.Lumberjack.Core;
-using NationalInstruments.Lumberjack.Core.Channels;
+using NationalInstruments.Lumberjack.Core.Commands;
 using NationalInstruments.Lumberjack.Core.Controls;
-using NationalInstruments.Lumberjack.Core.Controls.ViewModels;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.Resources;
 using System.Runtime.CompilerServices;

@@ -10,7 +10,8 @@ using NationalInstruments.SourceModel;
 namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.Statistics
 {
     // Written new (declared in no file; the statistics channels' rules, commands and view models read its names): the
-    // statistics calculations' model type, which the host lists among the kinds of processing element a user adds.
+    // statistics calculations' model type, which the host lists among the kinds of processing element a user adds, with
+    // the rows' headers and view models the statistics view model asks it for.
     /// <summary>
     /// The kind of processing element of the statistics calculations: creates a model with one calculation of the type
     /// the model id names.
@@ -29,6 +30,9 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
                 { StatisticsType.MeanBlock, LocalizedStrings.StatisticsModelType_MeanBlock },
                 { StatisticsType.ButterworthFilter, LocalizedStrings.StatisticsModelType_ButterworthFilter },
             });
+
+        /// <summary>The texts of the calculations' rows in the I/O table's source column: the calculations' names.</summary>
+        public static IReadOnlyDictionary<StatisticsType, string> LocalizedRowHeaders => LocalizedNames;
 
         [Import]
         public ICompositionHost Host { get; set; }
@@ -52,6 +56,22 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
         public void AddProcessingElementController(ProcessingElementControllerFactory factory)
         {
             factory.AddSupportedSubsystem<StatisticsModel>(model => new StatisticsController((StatisticsModel)model));
+        }
+
+        /// <summary>The statistics models are shown through the statistics view model.</summary>
+        public void AddProcessingElementViewModel(ProcessingElementViewModelFactory factory)
+        {
+            factory.AddSupportedModel<StatisticsModel>(model => StatisticsViewModel.Create((StatisticsModel)model));
+        }
+
+        /// <summary>The row of a calculation's channel: a block calculation's or a filter's.</summary>
+        internal static StatisticsChannelViewModel CreateChannelSpecificViewModel(IStatisticsChannelDescription channel)
+        {
+            if (channel is FilterChannelProducerModel filter)
+            {
+                return new FilterChannelViewModel(filter);
+            }
+            return new BlockChannelViewModel((BlockProducerModel)channel);
         }
 
         /// <summary>A new calculation's channel of the given type, named after the calculation.</summary>

@@ -10,7 +10,6 @@ using NationalInstruments.CBSCommon.Controls;
 using NationalInstruments.Hmi.Core.SystemReflection;
 using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Core.Controls;
-using NationalInstruments.Lumberjack.Core.Alarms;
 using NationalInstruments.Restricted.FeatureToggles;
 
 namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.Statistics
@@ -25,13 +24,13 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
         /// </summary>
         internal static bool ShouldSuppressAutomaticPopupsForTests
         {
-            get => NationalInstruments.Core.GlobalTestingState.IsInTestCode && _shouldSuppressAutomaticPopupsForTests;
+            get => GlobalTestingState.IsInTestCode && _shouldSuppressAutomaticPopupsForTests;
             set => _shouldSuppressAutomaticPopupsForTests = value;
         }
 
         private readonly Dictionary<object, StatisticsChannelViewModel> _producerToViewMap = new Dictionary<object, StatisticsChannelViewModel>();
         private readonly StatisticsModel _model;
-        private static bool _shouldSuppressAutomaticPopupsForTests = NationalInstruments.Core.GlobalTestingState.IsInTestCode;
+        private static bool _shouldSuppressAutomaticPopupsForTests = GlobalTestingState.IsInTestCode;
 
         /// <summary>
         /// Provides a controlling factory method for instantiating <see cref="StatisticsViewModel"/>
