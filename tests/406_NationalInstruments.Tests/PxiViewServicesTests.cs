@@ -1,7 +1,9 @@
 using System.Linq;
 using NationalInstruments.MetaDiagram.Design;
 using NationalInstruments.Mxi.SystemModel;
+using NationalInstruments.Pxi.Platform.SystemDiagram.Design;
 using NationalInstruments.Pxi.Platform.SystemModel;
+using NationalInstruments.Restricted.Pxi.Platform.SystemModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemDiagram.SourceModel;
@@ -58,6 +60,38 @@ namespace NationalInstruments.Pxi.Platform.Tests
             // Not matched to discovered hardware, the controller has no hostname: its model name alone.
             Assert.NotEmpty(controller.GetModelName());
             Assert.Equal(controller.GetModelName(), LabelService.GetLabelString(subLabel, controller));
+        }
+
+        // The desktop that controls a PXI system: its pane's PXI system settings, the manager to use shown only once the
+        // method is user-specified with more than one manager to choose from.
+        [Fact]
+        public void ADesktopShowsThePxiManagerMethodsAndTheCurrentResourceManagerOnceUserSpecified()
+        {
+            var facade = CreateSystemModel();
+            var desktop = (ISystemModelContent)Place(facade, NationalInstruments.Desktop.SystemModel.DesktopCatalogItem.Name);
+            var rows = new System.Func<string[]>(() =>
+            {
+                var pane = new NationalInstruments.Shell.CommandContentBuilder(new NationalInstruments.Core.IViewModel[0], null);
+                CommandContentService.CreateConfigurationPaneCommandContent(pane, desktop);
+                return Flatten(pane.CommandContents).Select(content => content.Command?.UniqueId).Where(id => id != null && id.Contains("Manager")).ToArray();
+            });
+            var methods = new[] { PxiControllerCommands.ResourceManagerMethod.UniqueId, PxiControllerCommands.TriggerManagerMethod.UniqueId };
+            Assert.Equal(methods, rows());
+
+            using (var transaction = facade.TransactionManager.BeginTransaction("Set", TransactionPurpose.User))
+            {
+                facade.SetValue(desktop, PxiSymbols.ResourceManagerSelectionMode, ManagerSelectionMode.UserSpecified);
+                facade.SetValue(desktop, PxiSymbols.ResourceManagerChoices, (System.Collections.Generic.IReadOnlyList<string>)new[] { "PXI1", "PXI2" });
+                facade.SetValue(desktop, PxiSymbols.TriggerManagerSelectionMode, ManagerSelectionMode.UserSpecified);
+                facade.SetValue(desktop, PxiSymbols.TriggerManagerChoices, (System.Collections.Generic.IReadOnlyList<string>)new[] { "PXI1" });
+                transaction.Commit();
+            }
+            Assert.Equal(new[] { methods[0], PxiControllerCommands.CurrentResourceManager.UniqueId, methods[1] }, rows());
+        }
+
+        private static System.Collections.Generic.IEnumerable<NationalInstruments.Shell.CommandContent> Flatten(System.Collections.Generic.IEnumerable<NationalInstruments.Shell.CommandContent> contents)
+        {
+            return contents.SelectMany(content => new[] { content }.Concat(content is NationalInstruments.Shell.VisualLayoutCommandContent group ? Flatten(group.Content) : Enumerable.Empty<NationalInstruments.Shell.CommandContent>()));
         }
 
         [Fact]

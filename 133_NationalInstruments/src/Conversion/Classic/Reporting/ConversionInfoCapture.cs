@@ -24,6 +24,11 @@ namespace NationalInstruments.Conversion.Classic.Reporting
       /// <summary>
       /// Automatically capture all available LabVIEW version specific conversion info (based on the version number )
       /// </summary>
-      AutoCaptureAllInfo
+      AutoCaptureAllInfo,
+
+      /// <summary>
+      /// Captured at the scope of the whole project (PXI target conversion's messages): no value in the tree, the next free bit.
+      /// </summary>
+      TotalProject
       }
    }

@@ -8,5 +8,6 @@ namespace NationalInstruments.Conversion.Classic.Reporting
         Info = 0,
         ReviewRequired,
         ManualFix,
+        Warning, // PXI target conversion's warning: no value in the tree, the next free one
     }
 }

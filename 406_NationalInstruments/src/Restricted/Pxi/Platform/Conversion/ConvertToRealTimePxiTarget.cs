@@ -3,12 +3,10 @@ using NationalInstruments.Conversion.Classic.FileTypes;
 using NationalInstruments.Conversion.Classic.Reporting;
 using NationalInstruments.Conversion.Classic.Runner;
 using NationalInstruments.Restricted.Pxi.Platform.Conversion;
-using NationalInstruments.Validation;
 using NationalInstruments.SystemModel;
 using NationalInstruments.SystemModel.Envoys;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Pxi.Platform.SystemModel;
-using NationalInstruments.RemoteNativeTarget.Conversion;
 
 namespace NationalInstruments.Restricted.Pxi.Platform.Conversion
 {

@@ -1,14 +1,11 @@
 using System.ComponentModel.Composition;
 using NationalInstruments.Conversion.Classic.Converters;
 using NationalInstruments.Conversion.Classic.FileTypes;
-using NationalInstruments.Conversion.Classic.Project;
 using NationalInstruments.Restricted.Pxi.Platform.Conversion;
-using NationalInstruments.Validation;
 using NationalInstruments.Pxi.Platform.SystemModel;
 using NationalInstruments.Conversion;
 using NationalInstruments.Conversion.Classic.Runner;
 using NationalInstruments.Conversion.Classic.Reporting;
-using NationalInstruments.Conversion.Classic.Conversions;
 
 namespace NationalInstruments.Restricted.Pxi.Platform.Conversion
 {

@@ -18,7 +18,7 @@ namespace NationalInstruments.Restricted.Pxi.Platform.SystemDiagram.Design
     /// This class builds the kind-specific services for core kinds that are not found in the Pxi.Platform plugin
     /// </summary>
     [PartCreationPolicy(CreationPolicy.Shared)]
-    [ProcessServiceBuilder("http://www.ni.com/Pxi.Framework.LabVIEW.Extensions/SystemModel", "http://www.ni.com/Pxi.Platform.LabVIEW.Extensions/SystemModel")]
+    [ProcessServiceBuilder("http://www.ni.com/Pxi.Framework.LabVIEW.Extensions/SystemModel", "http://www.ni.com/Pxi.Platform.LabVIEW.Extensions/SystemModel", "http://www.ni.com/SystemDesigner/Desktop/SystemModel")]
     internal class PxiViewProcessServiceBuilder : IProcessServiceBuilder
     {
         #region IProcessServiceBuilder Implementation
@@ -37,6 +37,8 @@ namespace NationalInstruments.Restricted.Pxi.Platform.SystemDiagram.Design
             // so a kind can carry several of them.
             helper.RegisterService<CommandContentService, PxiEmbeddedControllerKind>(new PxiEmbeddedControllerCommandContentService());
             helper.RegisterService<CommandContentService, PxiEmbeddedControllerKind>(new SystemControllerCommandContentService());
+            // The desktop that controls a PXI system shows the controllers' resource manager settings.
+            helper.RegisterService<CommandContentService, NationalInstruments.Desktop.SystemModel.DesktopKind>(new PxiDesktopCommandContentService());
             RemoteSystemCommandContentUtilities.RegisterRemoteSystemManagementServices<PxiRealTimeEmbeddedControllerKind, PxiRealTimeEmbeddedControllerKind>(Host, helper);
             RealTimeSoftwareUtilities.RegisterRealTimeRequiredSoftwareService<PxiRealTimeEmbeddedControllerKind>(helper);
 
