@@ -39,7 +39,9 @@ namespace NationalInstruments.VI.Common
                     {
                         // The web socket server must be running before the run page loads, because
                         // that page opens a remote panel connection.
-                        this.Envoy.Host.GetSharedExportedValue<ApplicationWebServer>().StartWebSocketServer();
+                        var applicationWebServer = this.Envoy.Host.GetSharedExportedValue<ApplicationWebServer>();
+                        applicationWebServer.Project = this.Envoy.Project;
+                        applicationWebServer.StartWebSocketServer();
                         return new RunVIResponse(this.Envoy, extension, contentResponse);
                     }
                     // Returns null when remote panels are disabled, so callers must handle a

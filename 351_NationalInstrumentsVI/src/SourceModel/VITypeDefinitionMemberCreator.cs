@@ -26,6 +26,7 @@ using TypeDefinitionMemberProperty = NationalInstruments.MocCommon.SourceModel.T
 using VIResources = NationalInstruments.VI.Resources.LocalizedStrings;
 using IO = System.IO;
 using MocCommonResources = NationalInstruments.MocCommon.Resources.LocalizedStrings;
+using ParameterCallUsage = NationalInstruments.Compiler.ParameterCallUsage;
 
 namespace NationalInstruments.VI.SourceModel
 {
@@ -183,7 +184,7 @@ namespace NationalInstruments.VI.SourceModel
                     {
                         // The new override takes the access scope of the base method rather than
                         // the NIAccessScope.None used for template-based members.
-                        var methodCall = ((DefinitionBoundary) envoy.File).ReferencingEnvoy.GetTypeFromSignatureCache();
+                        var methodCall = envoy.File.ReferencingEnvoy.GetTypeFromSignatureCache();
                         var methodAccessScope = methodCall.GetMemberAccessScopeByName(memberName.Last);
 
                         var preferredEnvoy = envoy.GetPreferredEnvoy();
@@ -191,12 +192,12 @@ namespace NationalInstruments.VI.SourceModel
                         // The override starts as a copy of the base method's saved file. The
                         // stream is only needed while the member is being added, so it is disposed
                         // right after.
-                        using (var updatedStream = preferredEnvoy.GetReferencedFileService().SaveReferencedFileToStream())
+                        using (var updatedStream = ((ReferencedFileService)preferredEnvoy.GetReferencedFileService()).SaveReferencedFileToStream())
                         {
                             // Overrides never trigger a rename prompt, and isForOverride sends the
                             // property lookup through the override-specific path.
                             overrideLockedSourceFile = await AddMemberFromStreamAsync(typeDefinition, envoy.Name, updatedStream, methodAccessScope, parentPropertyName,
-                                RenameMemberLocation.None, true);
+                                RenameMemberLocation.DoNotRename, true);
                         }
 
                         if (overrideLockedSourceFile != null)
@@ -261,7 +262,7 @@ namespace NationalInstruments.VI.SourceModel
 
             // The rename request is honoured only when a single accessor is created. With a read
             // and a write pair, no rename is triggered.
-            var lockedSourceFiles = await AddMembersFromTemplatePathsAsync(typeDefinition, qualifiedNames, templatePaths, propertyToAddMemberTo, qualifiedNames.Count > 1 ? RenameMemberLocation.None : renameMemberLocation);
+            var lockedSourceFiles = await AddMembersFromTemplatePathsAsync(typeDefinition, qualifiedNames, templatePaths, propertyToAddMemberTo, qualifiedNames.Count > 1 ? RenameMemberLocation.DoNotRename : renameMemberLocation);
             // Locked files are paired with options by position. This relies on the files coming
             // back in the same order as the options that produced them.
             var zippedResult = EnumerableHelper.Zip(lockedSourceFiles, readAndWriteAccessorOptions);
@@ -454,11 +455,11 @@ namespace NationalInstruments.VI.SourceModel
                     transaction.AddTag(new UnselectAllProjectItemsTag());
                     transaction.AddTag(new BasicTag(TransactionTagNames.SelectProjectItemTag));
 
-                    if (renameMember == RenameMemberLocation.Dialog)
+                    if (renameMember == RenameMemberLocation.RenameInFilesPane)
                     {
                         transaction.AddTag(new BasicTag(TransactionTagNames.RenameProjectItemTag));
                     }
-                    else if (renameMember == RenameMemberLocation.Inline)
+                    else if (renameMember == RenameMemberLocation.RenameInDocumentTab)
                     {
                         transaction.AddTag(new BasicTag(TransactionTagNames.RenameProjectItemInDocumentTabTag));
                     }
@@ -575,7 +576,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             foreach (var child in container.Children)
             {
-                var dataItem = child.ToBindable().GetDefaultPropertyDataItem();
+                var dataItem = (child as UIModel)?.ToBindable().GetDefaultPropertyDataItem();
                 if ((dataItem != null && dataItem.IsOnConnectorPane)
                     || (child is IViewElementParent && OwnsControlOnConnectorPane((IViewElementParent)child)))
                 {
@@ -742,7 +743,7 @@ namespace NationalInstruments.VI.SourceModel
             {
                 // The template is expected to hold exactly one property node anywhere in the
                 // diagram. Single throws otherwise.
-                var propertyNode = vi.BlockDiagram.GetSelfAndViewDescendants().OfType<PropertyNode>().Single();
+                var propertyNode = vi.BlockDiagram.GetSelfAndDescendantsBreadthFirst().OfType<PropertyNode>().Single();
                 propertyNode.InstanceDataType = instanceType;
                 // Any operation other than Write produces a read access policy.
                 var action = operation == TypeDefinitionAccessorCreateOptions.DataOperation.Write ? NIFieldAccessPolicies.Write : NIFieldAccessPolicies.Read;
@@ -803,7 +804,7 @@ namespace NationalInstruments.VI.SourceModel
 
             // The parameters are picked by their dynamic-dispatch call usage, not by name. They
             // are retyped to the declaring type and keep that usage.
-            var templateBasedDataItems = vi.DataItems.Where(di => di.CallUsage == ParameterCallUsage.AutoDynamicDispatch).ToList();
+            var templateBasedDataItems = vi.DataItems.Where(di => di.CallUsage == ParameterCallUsage.DynamicDispatch).ToList();
 
             foreach (var dataItem in templateBasedDataItems)
             {
@@ -822,7 +823,7 @@ namespace NationalInstruments.VI.SourceModel
                 dataItem.Name = name;
                 if (isDynamic)
                 {
-                    dataItem.CallUsage = ParameterCallUsage.AutoDynamicDispatch;
+                    dataItem.CallUsage = ParameterCallUsage.DynamicDispatch;
                 }
                 transaction.CommitAndDiscardUnsafely();
             }
@@ -847,7 +848,7 @@ namespace NationalInstruments.VI.SourceModel
         private static async Task<MergeScriptBuildResult> GetDataItemMergeScriptAsync(DataItem dataItem)
         {
             // Any direction other than In is treated as an output control.
-            var directionality = dataItem.CallDirection == ParameterCallDirection.In ? Directionality.Input : Directionality.Output;
+            var directionality = dataItem.CallDirection == ParameterCallDirection.Input ? Directionality.Input : Directionality.Output;
 
             var createControlContext = new CreateControlContext(
                 dataItem.Host,

@@ -8,6 +8,7 @@ using NationalInstruments.Linking;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.MocCommon.Execution;
 using NationalInstruments.MocCommon.SourceModel;
+using NationalInstruments.NativeTarget.Runtime;
 using NationalInstruments.PanelRuntime;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
@@ -89,7 +90,8 @@ namespace NationalInstruments.VI.WebServer
             // executing.
             InitializePanel();
 
-            await _topLevelExecutable.BeginRunAsync();
+            // A VI's top-level executable is the native target's panel executable (local or remote), which starts and aborts runs.
+            await ((NativeTopLevelPanelExecutable)_topLevelExecutable).BeginRunAsync();
         }
 
         public async Task OpenForDebuggingAsync()
@@ -102,7 +104,7 @@ namespace NationalInstruments.VI.WebServer
             }
 
             // Uses the clone path from StartAsync; before StartAsync it is still null.
-            ClonePathExtensions.Edit(viEnvoy, _clonePath, typeof(VIDiagramControl));
+            NationalInstruments.MocCommon.Design.ClonePathExtensions.Edit(viEnvoy, _clonePath, typeof(VIDiagramControl));
         }
 
         private async Task<Envoy> GetOrOpenVIEnvoyAsync()
@@ -124,7 +126,7 @@ namespace NationalInstruments.VI.WebServer
                 try
                 {
                     // Abort is all-or-nothing (except for timeouts), even for nested VIs.
-                    await _topLevelExecutable.AbortAsync();
+                    await ((NativeTopLevelPanelExecutable)_topLevelExecutable).AbortAsync();
                 }
                 catch (Exception e) when (ExceptionHelper.ShouldExceptionBeCaught(e))
                 {
@@ -135,7 +137,7 @@ namespace NationalInstruments.VI.WebServer
             // swallowed.
             _executable = null;
             _topLevelExecutable = null;
-            (_remotedPanel as FrontPanelRuntimeOwner)?.CleanupRemoteConnection();
+            ((_remotedPanel as FrontPanelRuntimeOwner)?.Content as IHtmlFrontPanelRoot)?.CleanupRemoteConnection();
             _remotedPanel = null;
 
             // The field is cleared before deleting, so a repeated StopAsync does not delete the
@@ -201,7 +203,7 @@ namespace NationalInstruments.VI.WebServer
             MocCommonMethodCall createdCallSite;
             using (var transaction = callerDiagram.TransactionManager.BeginTransaction("Create method call"))
             {
-                ElementCreateInfo createInfo = ElementCreateInfo.ForNew;
+                IElementCreateInfo createInfo = ElementCreateInfo.ForNew;
                 createdCallSite = MocCommonMethodCall.Create(createInfo);
                 createdCallSite.Target = callee.GetMethodCallTarget().Name;
                 // The call site's dependency is resolved straight to the callee envoy rather than
@@ -259,7 +261,8 @@ namespace NationalInstruments.VI.WebServer
             var root = _remotedPanel as FrontPanelRuntimeOwner;
             // Force the panel's code to execute on OpenAsync.
             root.ApplyTemplate();
-            root.InitializeForRemoteConnection();
+            // The panel's root (the content the runtime owner hosts) connects to the remote panel service.
+            (root.Content as IHtmlFrontPanelRoot)?.InitializeRemoteConnection();
         }
 
         /// <summary>

@@ -973,7 +973,10 @@ namespace NationalInstruments.VI.WebServer
         private void StartWebSocketServer()
         {
             // Called on every run-panel request that has remote panels enabled.
-            Host.GetSharedExportedValue<ApplicationWebServer>().StartWebSocketServer();
+            var applicationWebServer = Host.GetSharedExportedValue<ApplicationWebServer>();
+            // The remote panel sockets' handlers open the VIs of this provider's project.
+            applicationWebServer.Project = _project;
+            applicationWebServer.StartWebSocketServer();
         }
     }
 }

@@ -35,6 +35,25 @@ namespace NationalInstruments.SourceModel
         }
 
         /// <summary>
+        /// Creates the default layout context of a diagram: the one its model's auto-layout facade makes (the layouters its
+        /// model's layout uses), else the whole diagram for the hierarchical layouter, selected items for the staged one.
+        /// </summary>
+        /// <param name="diagram">The diagram.</param>
+        /// <param name="selectedItems">The items to lay out (none: the whole diagram).</param>
+        /// <returns>The layout context.</returns>
+        public SourceModelDiagramAutoLayoutContext CreateDefaultAutoLayoutContext(Diagram diagram, IEnumerable<Content> selectedItems)
+        {
+            var facade = Envoys.Envoy.GetEnvoy(diagram)?.QueryService<IDiagramAutoLayoutFacade>().FirstOrDefault() as SourceModelAutoLayoutFacade;
+            if (facade != null)
+            {
+                return facade.CreateDefaultAutoLayoutContext(diagram, selectedItems);
+            }
+            return selectedItems != null && selectedItems.Any()
+                ? SourceModelDiagramAutoLayoutContext.CreateAutoLayoutContextForSelectiveLayout(diagram.Host, "StagedLayouter", diagram, selectedItems)
+                : SourceModelDiagramAutoLayoutContext.Create(diagram.Host, "HierarchicalLayouter", diagram);
+        }
+
+        /// <summary>
         /// Lays a panel's controls out with a layout context made for it, in the caller's transaction: when the layouter
         /// succeeds the layout is written back to the panel.
         /// </summary>

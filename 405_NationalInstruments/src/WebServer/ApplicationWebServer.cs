@@ -51,6 +51,9 @@ namespace NationalInstruments.WebServer
         /// <summary>Gets the server's base address ("http://localhost:{port}/"), or null until it listens.</summary>
         public string Url { get; private set; }
 
+        /// <summary>Gets or sets the project whose VIs the web sockets' handlers open (the project of the panels it serves).</summary>
+        public NationalInstruments.SourceModel.Envoys.Project Project { get; set; }
+
         /// <summary>Starts taking web sockets: each opened from now on goes to the handler factory exported for its path.</summary>
         public void StartWebSocketServer()
         {
@@ -127,7 +130,7 @@ namespace NationalInstruments.WebServer
             }
             var socketContext = await context.AcceptWebSocketAsync(null).ConfigureAwait(false);
             var socket = socketContext.WebSocket;
-            using (var handler = factory.Value.CreateHandler(new WebSocketConnection(socket, context.Request.RemoteEndPoint)))
+            using (var handler = factory.Value.CreateHandler(new WebSocketConnection(socket, context.Request.RemoteEndPoint, Project)))
             {
                 handler.OnOpen();
                 var buffer = new byte[8192];
@@ -168,18 +171,21 @@ namespace NationalInstruments.WebServer
         }
 
         /// <summary>An opened web socket, as its handler sends through it.</summary>
-        private sealed class WebSocketConnection : Core.Web.IWebSocketService
+        private sealed class WebSocketConnection : IEditorWebSocketService
         {
             private readonly WebSocket _socket;
             private readonly object _sendLock = new object();
 
-            public WebSocketConnection(WebSocket socket, IPEndPoint endPoint)
+            public WebSocketConnection(WebSocket socket, IPEndPoint endPoint, NationalInstruments.SourceModel.Envoys.Project project)
             {
                 _socket = socket;
                 EndPoint = endPoint;
+                Project = project;
             }
 
             public IPEndPoint EndPoint { get; }
+
+            public NationalInstruments.SourceModel.Envoys.Project Project { get; }
 
             public void SendMessage(string message) => Send(Encoding.UTF8.GetBytes(message ?? string.Empty), WebSocketMessageType.Text);
 

@@ -240,6 +240,24 @@ namespace NationalInstruments.SourceModel.Envoys
         }
 
         /// <summary>
+        /// Creates the info of an envoy whose definition is read from a stream into a new file at a storage path (351's class
+        /// member creator adds an override member so, from the base member's saved file).
+        /// </summary>
+        /// <param name="modelDefinitionType">The model definition type.</param>
+        /// <param name="storagePath">The storage path of the new file.</param>
+        /// <param name="storageManager">The storage manager the path belongs to.</param>
+        /// <param name="stream">The stream.</param>
+        /// <returns>The info.</returns>
+        public static EnvoyCreateInfo CreateForStream(BindingKeyword modelDefinitionType, string storagePath, IStorageManager storageManager, Stream stream)
+        {
+            var info = CreateForStream(modelDefinitionType, stream);
+            info.StoragePath = storagePath;
+            info.StorageManager = storageManager;
+            info.Name = System.IO.Path.GetFileName(storagePath);
+            return info;
+        }
+
+        /// <summary>
         /// Creates the info of a named envoy whose definition is read from a stream, with an overriding model definition
         /// type (351's test panel preview clones a VI so, under the original's name and types).
         /// </summary>

@@ -35,6 +35,10 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <summary>Gets the name a new file of the type is given (the DefaultFileName metadata of its export), empty when
         /// none is named.</summary>
         string DefaultFileName { get; }
+
+        /// <summary>Gets the weight of the file type among the others (the RelativeImportance metadata of its export), 0
+        /// when none is named.</summary>
+        double RelativeImportance { get; }
     }
 
     /// <summary>
@@ -86,7 +90,8 @@ namespace NationalInstruments.SourceModel.Envoys
                 CreationAllowedForModelDefinitionTypes = MetadataList(export, "CreationAllowedForModelDefinitionTypes").Select(type => (BindingKeyword)type).ToList(),
                 CreationDisallowedForModelDefinitionTypes = MetadataList(export, "CreationDisallowedForModelDefinitionTypes").Select(type => (BindingKeyword)type).ToList(),
                 DefaultFileName = Metadata(export, "DefaultFileName"),
-                FileExtensionName = Metadata(export, "FileExtensionName")
+                FileExtensionName = Metadata(export, "FileExtensionName"),
+                RelativeImportance = export.Metadata.TryGetValue("RelativeImportance", out var importance) && importance is double weight ? weight : 0
             };
         }
 
@@ -141,6 +146,8 @@ namespace NationalInstruments.SourceModel.Envoys
             public string DefaultFileName { get; set; } = string.Empty;
 
             public string FileExtensionName { get; set; } = string.Empty;
+
+            public double RelativeImportance { get; set; }
         }
     }
 }

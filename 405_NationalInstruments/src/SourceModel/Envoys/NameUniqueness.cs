@@ -34,6 +34,9 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <summary>The name 309's class editor uses for a new member file whose name is changed when the folder
         /// already holds one of that name: <see cref="LocalToScope"/>.</summary>
         ModifyIfNotUnique = LocalToScope,
+        /// <summary>The name 351's class member creator uses for a member file added beside its class's file, made unique
+        /// among the files there: <see cref="LocalToScope"/>.</summary>
+        Physical = LocalToScope,
 
         /// <summary>The names 341's system model uses for a name unique among the scope's (its children's, its
         /// siblings', by name and type or by storage path): <see cref="LocalToScope"/>.</summary>
