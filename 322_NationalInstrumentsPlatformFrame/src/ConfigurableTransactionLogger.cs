@@ -28,7 +28,7 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
         /// <summary>
         /// A tree view that outputs the TransactionLogViewModel
         /// </summary>
-        public TransactionTreeViewModel Tree { get; set; }
+        public TransactionTreeViewModel Tree { get; set; } = new TransactionTreeViewModel();
 
         /// <summary>
         /// An optional string that's attached to the log
@@ -638,6 +638,19 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
             // The total grows with every call, so it equals the sum of all dictionary values since
             // the last reset.
             _totalRuleTime += value;
+        }
+
+        /// <summary>
+        /// Gets the identifier a message names an element by: a connectable's or terminal's identifier, "null" for no
+        /// element, else empty (as the older generation's copy of this logger, in 094, wrote it).
+        /// </summary>
+        private static string GetElementIdentifier(Element element)
+        {
+            if (element == null)
+            {
+                return "null";
+            }
+            return element is Connectable || element is Terminal ? ((Content)element).Identifier.ToString() : string.Empty;
         }
 
         private string CombineTypeAndId(string name, string id, Type type)

@@ -21,13 +21,13 @@ public partial class DebuggingMessageControl : UserControl, IPartImportsSatisfie
     {
         // The key must name a Storyboard in _rootElement's resources.
         System.Windows.Media.Animation.Storyboard storyBoard = _rootElement.Resources["_showAnimation"] as System.Windows.Media.Animation.Storyboard;
-        storyBoard.Begin();
+        storyBoard.Begin(_rootElement);
     }
     [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode", Justification = "TODO")]
     private void Grid_MouseLeave(object sender, MouseEventArgs e)
     {
         System.Windows.Media.Animation.Storyboard storyBoard = _rootElement.Resources["_hideAnimation"] as System.Windows.Media.Animation.Storyboard;
-        storyBoard.Begin();
+        storyBoard.Begin(_rootElement);
     }
 
     [ImportMany(ContractName)]

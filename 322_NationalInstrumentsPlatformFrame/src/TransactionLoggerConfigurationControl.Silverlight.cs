@@ -2,6 +2,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
+using NationalInstruments.Composition;
+using NationalInstruments.Core;
 
 
 namespace NationalInstruments.PlatformFramework.Diagnostics
@@ -9,8 +11,8 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
     public partial class TransactionLoggerConfigurationControl : UserControl
     {
         bool _loaded;
-        NationalInstruments.SourceModel.Modeling.DefaultTransactionLogger _defaultLogger;
-        NationalInstruments.SourceModel.Modeling.ConfigurableTransactionLogger _configurableLogger;
+        NationalInstruments.SourceModel.DefaultTransactionLogger _defaultLogger;
+        ConfigurableTransactionLogger _configurableLogger;
         System.ComponentModel.Composition.Primitives.ComposablePart _oldPart;
 
         public TransactionLoggerConfigurationControl()
@@ -53,8 +55,8 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
             // only the first time.
             if (!_loaded)
             {
-                _defaultLogger = Host.CompositionContainer.CreateInstance<NationalInstruments.SourceModel.Modeling.DefaultTransactionLogger>();
-                _configurableLogger = Host.CompositionContainer.CreateInstance<NationalInstruments.SourceModel.Modeling.ConfigurableTransactionLogger>();
+                _defaultLogger = Host.CompositionContainer.CreateInstance<NationalInstruments.SourceModel.DefaultTransactionLogger>();
+                _configurableLogger = Host.CompositionContainer.CreateInstance<ConfigurableTransactionLogger>();
 
                 var batch = new System.ComponentModel.Composition.Hosting.CompositionBatch();
                 // Keep the returned part so EnableLogging can remove it from the container when
@@ -94,8 +96,8 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
         {
             // enable must have a value; a null IsChecked throws here. Checked selects the
             // configurable logger, unchecked the default.
-            NationalInstruments.SourceModel.Modeling.ITransactionLogger logger = enable.Value ? _configurableLogger as NationalInstruments.SourceModel.Modeling.ITransactionLogger :
-                _defaultLogger as NationalInstruments.SourceModel.Modeling.ITransactionLogger;
+            NationalInstruments.SourceModel.TransactionLogger logger = enable.Value ? _configurableLogger as NationalInstruments.SourceModel.TransactionLogger :
+                _defaultLogger as NationalInstruments.SourceModel.TransactionLogger;
             var batch = new System.ComponentModel.Composition.Hosting.CompositionBatch();
             // Remove the previously composed logger before adding the new one, so the container
             // holds only one logger part at a time.
@@ -120,7 +122,7 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
         private void ShowTimings_Click(object sender, RoutedEventArgs e)
         {
             // With the default logger active, the cast yields null and nothing happens.
-            var logger = this.DataContext as NationalInstruments.SourceModel.Modeling.ConfigurableTransactionLogger;
+            var logger = this.DataContext as ConfigurableTransactionLogger;
             if (logger != null)
             {
                 logger.LogRuleTimes();
@@ -129,7 +131,7 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
 
         private void ResetTimings_Click(object sender, RoutedEventArgs e)
         {
-            var logger = this.DataContext as NationalInstruments.SourceModel.Modeling.ConfigurableTransactionLogger;
+            var logger = this.DataContext as ConfigurableTransactionLogger;
             if (logger != null)
             {
                 logger.ResetRuleTimes();
@@ -152,7 +154,7 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
                     // appended; any other choice discards them.
                     if (content == "Output Window")
                     {
-                        _configurableLogger.LogMessageAction = (msg) => { DebugHostSupport.LogMessage(msg + "\n"); };
+                        _configurableLogger.LogMessageAction = (msg) => { DebugHostSupport.LogMessage(new DebugMessage("Transactions", DebugMessageSeverity.Info, msg + "\n")); };
                     }
                     else
                     {

@@ -22,6 +22,16 @@ namespace System.Windows.Controls
         public void ScrollIntoView(object item)
         {
         }
+
+        // 322's transaction logger makes its condition lists multiple-choice.
+        public SelectionMode SelectionMode { get; set; }
+    }
+
+    public enum SelectionMode
+    {
+        Single,
+        Multiple,
+        Extended,
     }
 
     public class ListBoxItem : ContentControl

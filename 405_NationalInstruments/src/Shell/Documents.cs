@@ -468,14 +468,8 @@ namespace NationalInstruments.Shell
             }
             try
             {
-                // Saving a project is its services saving what they hold.
-                foreach (var envoy in project.GetDescendantsBreadthFirst().OfType<Envoy>().ToList())
-                {
-                    foreach (var service in envoy.QueryService<EnvoyService>().ToList())
-                    {
-                        await service.OnProjectSaveAsync().ConfigureAwait(true);
-                    }
-                }
+                // Its services save what they hold, then its items' files and the project file are written.
+                await project.SaveAsync().ConfigureAwait(true);
                 saveComplete?.Invoke(true, null);
             }
             catch (Exception e) when (ExceptionHelper.ShouldExceptionBeCaught(e))

@@ -71,9 +71,12 @@ namespace NationalInstruments.Tests.PlatformFramework.Shell
             new DocumentManager().SaveProject((done, error) => saved = done && error == null);
             Assert.False(saved);
 
+            // A project with no storage to be written to is not saved; its error is told.
+            System.Exception failure = null;
             var manager = new DocumentManager { ActiveProject = new Project(null, null, null) };
-            manager.SaveProject((done, error) => saved = done && error == null);
-            Assert.True(saved);
+            manager.SaveProject((done, error) => { saved = done; failure = error; });
+            Assert.False(saved);
+            Assert.NotNull(failure);
         }
 
         [Fact]

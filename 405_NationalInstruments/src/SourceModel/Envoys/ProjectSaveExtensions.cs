@@ -1,16 +1,21 @@
 using System.Linq;
 using System.Threading.Tasks;
+using NationalInstruments.Core;
 
 namespace NationalInstruments.SourceModel.Envoys
 {
     /// <summary>
-    /// Saves a project (written new from its caller, a project mutation that must save what it moved): saving a project is
-    /// its envoys' services saving what they hold, as the document manager saves the active project.
+    /// Saves a project (written new from its callers, a project mutation that must save what it moved and the conversion's
+    /// new project): its envoys' services save what they hold, the files of its items that are dirty or new are written, and
+    /// the project file is written in the form its reader reads (<see cref="ProjectSourceFile.LoadProjectAndUserSettingsAsync"/>).
     /// </summary>
     public static class ProjectSaveExtensions
     {
         /// <summary>
-        /// Tells the services of every envoy of the project, breadth first, that the project is saved, one after another.
+        /// Tells the services of every envoy of the project, breadth first, that the project is saved, one after another;
+        /// then saves each item's file that has unsaved changes or is not yet in the project's storage
+        /// (<see cref="EnvoyExtensions.SaveAsync"/>), and writes the project's source file (made now for a project that
+        /// stands in none) to the project's storage path through its storage manager.
         /// </summary>
         /// <param name="project">The project.</param>
         /// <returns>The save.</returns>
@@ -23,6 +28,26 @@ namespace NationalInstruments.SourceModel.Envoys
                     await service.OnProjectSaveAsync().ConfigureAwait(true);
                 }
             }
+            foreach (var reference in project.GetDescendantsBreadthFirst().OfType<SourceFileReference>().Where(reference => reference.ReferencedFileLoaded).ToList())
+            {
+                var storageManager = reference.GetOverridingStorageManager(project.StorageManager);
+                if (reference.ReferencedFile.TransactionManager.IsDirty || string.IsNullOrEmpty(reference.StoragePath)
+                    || !storageManager.FileExists(storageManager.MakeFullStoragePath(reference.StoragePath)))
+                {
+                    await reference.SaveAsync().ConfigureAwait(true);
+                }
+            }
+            var file = project.ProjectSourceFile ?? ProjectSourceFile.Create(project);
+            var stream = project.StorageManager.BeginSave(file, project.StorageManager.MakeFullStoragePath(project.StoragePath));
+            try
+            {
+                new Persistence.UniversalGenerator().WriteSourceFile(file, stream);
+            }
+            finally
+            {
+                project.StorageManager.EndSave(stream, PlatformDispatcher.EmptyDispatcher);
+            }
+            file.TransactionManager.MarkSaved();
         }
     }
 }

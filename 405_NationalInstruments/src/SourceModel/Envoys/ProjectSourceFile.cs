@@ -24,20 +24,40 @@ namespace NationalInstruments.SourceModel.Envoys
         public Project Project => GetProject(this);
 
         /// <summary>
-        /// Reads a project file: the file is parsed with the source file parser, the project is made with the storage and
-        /// the path of the options and joins the file (it shares the file's transactions), and its user settings are made.
+        /// Reads a project file: the project is made with the storage and the path of the options and joins the file (it
+        /// shares the file's transactions), the file is parsed into it with the source file parser, and its user settings are made.
         /// </summary>
         /// <param name="options">The file and how it is loaded.</param>
         /// <returns>The project's source file.</returns>
         public static Task<ProjectSourceFile> LoadProjectAndUserSettingsAsync(ProjectLoadOptions options)
         {
             var file = new ProjectSourceFile(options.Host);
-            file.LoadSynchronously(options.Stream, new ModelParserOptions { Name = options.FilePath });
             var project = new Project(options.Host, options.StorageManager, options.FilePath);
             project.JoinProjectFile(file);
+            // The file's project element (CreateProjectForParse) is read into the project, which takes its envoys.
+            file.LoadSynchronously(options.Stream, new ModelParserOptions { Name = options.FilePath });
             // The project's user settings are kept in memory (this model stores none beside the project file).
             _ = project.ProjectUserSettingsManager;
             return Task.FromResult(file);
+        }
+
+        /// <summary>
+        /// Gives the parser the project a project file is read for (joined to the file before the parse), as the file's
+        /// project element: the element the project is written as (<see cref="ProjectSaveExtensions.SaveAsync"/>).
+        /// </summary>
+        /// <param name="elementCreateInfo">The element create info; its new owner is the file being read.</param>
+        /// <returns>The project, or null outside a project file.</returns>
+        [XmlParserFactoryMethod(nameof(Envoys.Project), Constants.Namespace)]
+        public static Element CreateProjectForParse(IElementCreateInfo elementCreateInfo) => GetProject(elementCreateInfo.NewOwner as ProjectSourceFile);
+
+        /// <summary>Makes the file of a project that stands in none yet (a new project, made without its file).</summary>
+        /// <param name="project">The project.</param>
+        /// <returns>The project's file.</returns>
+        internal static ProjectSourceFile Create(Project project)
+        {
+            var file = new ProjectSourceFile(project.Host);
+            project.JoinProjectFile(file);
+            return file;
         }
 
         /// <summary>Closes the project that stands in a project file (<see cref="Envoys.Project.Close"/>); nothing is saved.</summary>

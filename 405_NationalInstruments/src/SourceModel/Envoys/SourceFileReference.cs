@@ -3,6 +3,8 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using NationalInstruments.Core;
+using NationalInstruments.DynamicProperties;
+using NationalInstruments.SourceModel.Persistence;
 
 namespace NationalInstruments.SourceModel.Envoys
 {
@@ -18,6 +20,27 @@ namespace NationalInstruments.SourceModel.Envoys
 
         /// <summary>Gets or sets the storage path of the file.</summary>
         public new string StoragePath { get; set; }
+
+        // The envoy as the project file holds it (written new, as EmbeddedDefinitionReference's XML form): its name, its
+        // file's storage path and its model definition type, read back by the parser factory below.
+
+        /// <summary>Describes the envoy's name, as the XML holds it.</summary>
+        public static new readonly PropertySymbol NamePropertySymbol = ExposeStaticProperty<SourceFileReference>(
+            nameof(Name), obj => obj.Name.ToEncodedString(), (obj, value) => obj.Name = QualifiedName.Parse((string)value), PropertySerializers.StringSerializer, string.Empty);
+
+        /// <summary>Describes the storage path of the envoy's file, as the XML holds it.</summary>
+        public static readonly PropertySymbol StoragePathPropertySymbol = ExposeStaticProperty<SourceFileReference>(
+            nameof(StoragePath), obj => obj.StoragePath, (obj, value) => obj.StoragePath = (string)value, PropertySerializers.StringSerializer);
+
+        /// <summary>Describes the envoy's model definition type, as the XML holds it.</summary>
+        public static new readonly PropertySymbol ModelDefinitionTypePropertySymbol = ExposeStaticProperty<SourceFileReference>(
+            nameof(ModelDefinitionType), obj => obj.ModelDefinitionType.ToString(), (obj, value) => obj.ModelDefinitionType = BindingKeyword.Parse((string)value), PropertySerializers.StringSerializer, string.Empty);
+
+        /// <summary>Creates an envoy for the parser; its properties are read after.</summary>
+        /// <param name="elementCreateInfo">The element create info.</param>
+        /// <returns>The new envoy.</returns>
+        [XmlParserFactoryMethod(nameof(SourceFileReference), Constants.Namespace)]
+        public static Element Create(IElementCreateInfo elementCreateInfo) => new SourceFileReference();
 
         /// <summary>Gets the loaded file, or null.</summary>
         public SourceFileBase ReferencedFile { get; private set; }
