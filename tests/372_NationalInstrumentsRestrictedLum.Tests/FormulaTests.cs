@@ -18,6 +18,7 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
         private static readonly Dictionary<string, ValriTor> Channels = new Dictionary<string, ValriTor>
         {
             ["Voltage"] = SolvaNia.DoubleAnalogWaveform,
+            ["Current"] = SolvaNia.DoubleAnalogWaveform,
             ["Door's open"] = SolvaNia.BooleanArray1D,
             ["Count"] = SolvaNia.Int32
         };
@@ -40,8 +41,14 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
             Assert.Equal(new[] { 1, 44, 57 }, service.UsedChannels["Voltage"]);
             string json = new FormulaAstJsonConverter().Convert(service.Tree, out var channelNames);
             Assert.Equal(new[] { "Voltage" }, channelNames);
-            Assert.Equal(20.0, Evaluate(json, channelNames, 20.0));
-            Assert.Equal(-10.0, Evaluate(json, channelNames, 10.0));
+            Assert.Equal(20.0, Evaluate(json, channelNames, new Dictionary<string, double> { ["Voltage"] = 20.0 }));
+            Assert.Equal(-10.0, Evaluate(json, channelNames, new Dictionary<string, double> { ["Voltage"] = 10.0 }));
+
+            // Over two channels: each channel's symbol reads its own values.
+            string twoChannels = new FormulaAstJsonConverter().Convert(Analyze("('Voltage' - 'Current') * 2 - 'Current'", out messages).Tree, out channelNames);
+            Assert.Empty(messages);
+            Assert.Equal(new[] { "Current", "Voltage" }, channelNames.OrderBy(n => n));
+            Assert.Equal(4.0, Evaluate(twoChannels, channelNames, new Dictionary<string, double> { ["Voltage"] = 5.0, ["Current"] = 2.0 }));
 
             var digital = Analyze("'Door''s open' & ~('Voltage' >= 3)", out messages);
             Assert.Empty(messages);
@@ -80,8 +87,9 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
             }
         }
 
-        // The logging runtime's side, for the operators the formula above uses: the postfix symbols on a stack.
-        private static double Evaluate(string json, IList<string> channelNames, double voltage)
+        // The logging runtime's side, for the operators the formulas use: the postfix symbols on a stack, a channel's
+        // symbol read by its index in the channel names.
+        private static double Evaluate(string json, IList<string> channelNames, IDictionary<string, double> channelValues)
         {
             var stack = new Stack<double>();
             foreach (var symbol in JArray.Parse(json))
@@ -90,7 +98,7 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
                 switch ((int)symbol["k"])
                 {
                     case 0: stack.Push((double)value); continue;
-                    case 1: Assert.Equal("Voltage", channelNames[(int)value]); stack.Push(voltage); continue;
+                    case 1: stack.Push(channelValues[channelNames[(int)value]]); continue;
                 }
                 string name = (string)value;
                 if (name == "neg" || name == "sin")

@@ -45,13 +45,23 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
         /// <summary>Cancelled when the engine shuts down (the engine is absent here, so it never is).</summary>
         public CancellationToken EngineShutdownToken => _engineShutdown.Token;
 
+        /// <summary>Adds a processing element's channels to the system; a model new to the system is brought up to date first.</summary>
         public void AddChannelProvider(ProcessingElementModel provider)
         {
+            bool added;
             lock (_channelProviders)
             {
-                if (!_channelProviders.Contains(provider))
+                added = !_channelProviders.Contains(provider);
+            }
+            if (added)
+            {
+                provider.UpdateModel();
+                lock (_channelProviders)
                 {
-                    _channelProviders.Add(provider);
+                    if (!_channelProviders.Contains(provider))
+                    {
+                        _channelProviders.Add(provider);
+                    }
                 }
             }
             NotifyProducersChanged(SystemManagerActionType.ProducerAdded, provider);

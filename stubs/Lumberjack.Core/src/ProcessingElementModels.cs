@@ -118,7 +118,7 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
         /// <summary>The elements whose messages are shown for this processing element: the element itself.</summary>
         public virtual IEnumerable<UIModel> PossibleMessageSources => new UIModel[] { this };
 
-        /// <summary>Brings the model's derived state up to date after it was loaded; nothing at this level.</summary>
+        /// <summary>Brings the model's derived state up to date when it joins the system; nothing at this level.</summary>
         public virtual void UpdateModel()
         {
         }
