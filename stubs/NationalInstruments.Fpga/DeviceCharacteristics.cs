@@ -13,7 +13,12 @@ namespace NationalInstruments.Fpga.Dfir
         /// </summary>
         public static DeviceCharacteristics Create7975Device()
         {
-            return new DeviceCharacteristics();
+            return new DeviceCharacteristics { DeviceFamily = "kintex7" };
         }
+
+        /// <summary>
+        /// The part family of the device, all lower case (the IP core generator's device family, e.g. "kintex7").
+        /// </summary>
+        public string DeviceFamily { get; private set; }
     }
 }

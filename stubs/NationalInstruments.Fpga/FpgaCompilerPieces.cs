@@ -90,6 +90,15 @@ namespace NationalInstruments.Fpga.Dfir
     }
 
     /// <summary>
+    /// How a FIFO of a given depth is built (the multirate diagram's analysis takes a block-RAM circular buffer as a
+    /// bounded FIFO).
+    /// </summary>
+    public enum FifoType
+    {
+        BlockRamCircularBuffer
+    }
+
+    /// <summary>
     /// The kind of RAM a memory is built of.
     /// </summary>
     public enum MemoryType

@@ -224,7 +224,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         public float NodeHeightForVerticalChunkCount(int chunkCount) => TopMargin + (chunkCount * this.GetFixedSizeVerticalChunkHeight()) + BottomMargin;
 
         /// <inheritdoc/>
-        public float TerminalHeight => Template == ViewElementTemplate.Classic ? Terminal.HeightClassic : Terminal.HeightListView;
+        public float TerminalHeight => Template == ViewElementTemplate.Classic ? TerminalHotspots.SmallTerminalSize : TerminalHotspots.LargeTerminalSize;
 
         /// <inheritdoc />
         public float TerminalHotspotVerticalOffset => TerminalHotspots.HotspotVerticalOffsetForTerminalSize(TerminalSize.Small);
@@ -264,7 +264,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
                     InputTerminals.First().Hotspot = TerminalHotspots.CreateListViewInputTerminalHotspot(ListViewHeaderHeight, 0u);
                 }
 
-                Height = this.ArrangeTerminals(TerminalVerticalPlacement.Distributed);
+                Height = TerminalHotspots.ArrangeTerminals(this, TerminalVerticalPlacement.Distributed);
             }
             else if (hints.HasBoundsHint())
             {

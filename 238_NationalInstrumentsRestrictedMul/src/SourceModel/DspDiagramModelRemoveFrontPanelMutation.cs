@@ -65,7 +65,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// These element names live in the VI editor namespace, not the diagram namespace that the
         /// DspDiagramModel search uses.
         /// </summary>
-        private static readonly XName _oldFrontPanelXName = XName.Get("CPFrontPanel", LVLanguageViewModel.ViEditorModelNamespace);
-        private static readonly XName _newFrontPanelXName = XName.Get("NativeFrontPanel", LVLanguageViewModel.ViEditorModelNamespace);
+        private static readonly XName _oldFrontPanelXName = XName.Get("CPFrontPanel", NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
+        private static readonly XName _newFrontPanelXName = XName.Get("NativeFrontPanel", NationalInstruments.VI.SourceModel.VirtualInstrumentNamespaceSchema.ParsableNamespaceName);
     }
 }

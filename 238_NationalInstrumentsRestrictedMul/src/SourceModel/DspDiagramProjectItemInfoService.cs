@@ -8,6 +8,7 @@ using NationalInstruments.LabVIEW.DspDiagram.DocumentModel.Core;
 using NationalInstruments.ProjectExplorer;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
+using XmlHelpers = NationalInstruments.VI.SourceModel.XmlHelpers;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
 {
@@ -79,7 +80,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
 
                 // The host script uses the VI diagram clipboard format under the "Diagram" palette
                 // name.
-                yield return CreateMergeScript(host, "Diagram", VI.Design.VIDiagramControl.ClipboardDataFormat);
+                yield return CreateMergeScript(host, "Diagram", NationalInstruments.VI.Design.VIDiagramControl.ClipboardDataFormat);
             }
         }
         #pragma warning restore CreateInterfaceInstancesWithFactoryMethods

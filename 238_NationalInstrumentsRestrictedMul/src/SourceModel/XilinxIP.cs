@@ -15,6 +15,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
 using NationalInstruments.Restricted.MultirateDiagram.UserMessages;
 using System;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
 {

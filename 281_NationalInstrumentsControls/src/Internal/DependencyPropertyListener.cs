@@ -16,7 +16,7 @@ namespace NationalInstruments.Controls.Internal
 	/// reference to a subscriber, which can cause memory leaks.
 	/// </summary>
 	[UsesWeakReferences]
-	internal sealed class DependencyPropertyListener : DependencyObject
+	public sealed class DependencyPropertyListener : DependencyObject
 	{
 		#region Constructors
 
@@ -139,7 +139,7 @@ namespace NationalInstruments.Controls.Internal
 	/// <summary>
 	/// Provides data for the <see cref="DependencyPropertyListener.Changed"/> event. 
 	/// </summary>
-	internal class DependencyPropertyListenerChangedEventArgs : EventArgs
+	public class DependencyPropertyListenerChangedEventArgs : EventArgs
 	{
 		#region Constructor
 

@@ -80,6 +80,15 @@ namespace NationalInstruments.PanelCommon.Design
             UniqueId = "NI.ArrayViewerCommands:SetArraySizeTypeCommand"
         };
 
+        /// <summary>
+        /// The entry of a fixed-size array's number of elements (238's data initialization offers it for array data). As
+        /// with <see cref="SetArraySizeTypeCommand"/>, the array of this generation keeps no fixed size in its model.
+        /// </summary>
+        public static readonly ICommandEx SetArrayElementsCommand = new ShellRelayCommand
+        {
+            UniqueId = "NI.ArrayViewerCommands:SetArrayElementsCommand"
+        };
+
         /// <summary>The group of the dimensions and size section.</summary>
         public static readonly ICommandEx DimensionsAndSizeGroupCommand = new ShellRelayCommand
         {

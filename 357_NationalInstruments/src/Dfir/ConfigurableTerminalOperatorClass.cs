@@ -36,5 +36,7 @@ namespace NationalInstruments.Dfir
         // operator classes of the multirate diagram's IP nodes, continued (numbers not in the tree)
         Trigonometric = 11,
         NonStandardCast = 12,
+        BinaryOperator = 13,
+        MultiplicationDivisionComparison = 14,
     }
 }

@@ -70,5 +70,9 @@ namespace NationalInstruments.CommonModel
         /// <summary>A terminal whose type the call works out at run time (316's ActiveX method call makes such an input a
         /// run-time dynamic terminal of its compiled node); a plain value, D5.</summary>
         Dynamic,
+        /// <summary>A terminal that takes a constant only (238's IP nodes' inputs); a plain value, D5.</summary>
+        Constant,
+        /// <summary>An input of a node's own parameter, such as a DDS's phase increment (238); a plain value, D5.</summary>
+        DomainSpecificParameterInput,
     }
 }

@@ -6,13 +6,22 @@ using NationalInstruments.SourceModel;
 namespace NationalInstruments.Design
 {
     // Written new (declared in no part; 309's create-constants command and 351's and 381's test panel preview wire the
-    // constants they create through it). Not written: GetImageData.
+    // constants they create through it; 238's multirate diagram view models load their icons through it).
 
     /// <summary>Wires and places the nodes made for a node's terminals (its constants).</summary>
     public static class NodeConfigurationHelper
     {
         /// <summary>The room left of a node's input terminals that a constant and its wire take.</summary>
         private const double ConstantRoom = 50;
+
+        /// <summary>Gets the nine-grid image at a pack path, drawn for a view model.</summary>
+        /// <param name="imagePath">The image's pack path.</param>
+        /// <param name="viewModel">The view model the image is drawn for.</param>
+        /// <returns>The image data.</returns>
+        public static NineGridData GetImageData(string imagePath, IViewModel viewModel)
+        {
+            return new ViewModelImageData(viewModel) { VectorSource = NineGridParsing.LoadVectorImage(new System.Uri(imagePath, System.UriKind.RelativeOrAbsolute)) };
+        }
 
         /// <summary>
         /// Moves the view model's node right, in one transaction, when its left edge is nearer the diagram's left edge than

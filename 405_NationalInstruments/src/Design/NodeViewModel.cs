@@ -24,6 +24,14 @@ namespace NationalInstruments.Design
 
         /// <summary>Gets the node.</summary>
         public new Node Model => (Node)base.Model;
+
+        /// <summary>Gets the resolutions the view model's glyphs are drawn at (238's data ports ask their data type's glyph
+        /// so): the glyph's own.</summary>
+        public virtual ImageResolutions SupportedImageResolutions => ImageResolutions.Automatic;
+
+        /// <summary>Gets the node's output terminals whose type the user may configure: none unless the node's view model
+        /// names them (238's data ports and stream constants name none).</summary>
+        public virtual System.Collections.Generic.IEnumerable<WireableTerminal> ConfigurableOutputTerminals => System.Linq.Enumerable.Empty<WireableTerminal>();
     }
 
     /// <summary>The view model of the icon facade (the node that stands for a definition's icon).</summary>

@@ -32,6 +32,9 @@ namespace NationalInstruments.Design
 
         /// <summary>Gets the terminal's tool tip: the view model's name.</summary>
         public virtual string ToolTip => Name;
+
+        /// <summary>Gets where wires connect to the terminal, relative to its owner's top left corner.</summary>
+        public SMPoint Hotspot => (Terminal as WireableTerminal)?.Hotspot ?? default(SMPoint);
     }
 
     /// <summary>
@@ -51,6 +54,25 @@ namespace NationalInstruments.Design
 
         /// <summary>Gets the node the terminal belongs to (the method call view model's terminal help reads its signature).</summary>
         public Node Node => NodeTerminal?.Owner as Node;
+
+        /// <summary>Gets the side of its node the terminal is on, by its hotspot: the top or bottom edge, else the left for
+        /// an input and the right for an output.</summary>
+        public NationalInstruments.CommonModel.TerminalSide Side
+        {
+            get
+            {
+                var hotspot = Hotspot;
+                if (Node != null && hotspot.Y <= 0)
+                {
+                    return NationalInstruments.CommonModel.TerminalSide.Top;
+                }
+                if (Node != null && hotspot.Y >= Node.Height)
+                {
+                    return NationalInstruments.CommonModel.TerminalSide.Bottom;
+                }
+                return NodeTerminal?.Direction == Direction.Output ? NationalInstruments.CommonModel.TerminalSide.Right : NationalInstruments.CommonModel.TerminalSide.Left;
+            }
+        }
 
         /// <summary>Adds the commands of a growable node's terminal (add or remove a terminal) to its context menu; none by
         /// default.</summary>

@@ -93,6 +93,13 @@ namespace NationalInstruments.Design
         // 351's test panel data accessors (in-process values).
         FixedToText = 1 << 27,
         FixedToWidthAndText = 1 << 28,
+
+        /// <summary>The view sizes its width itself (another name of <see cref="Width"/>; 238's data ports).</summary>
+        AutoSizeHorizontal = Width,
+
+        // 238's stream constants (next free bits, numbers not in the tree).
+        ShrinkToFit = 1 << 29,
+        Restricted = 1 << 30,
     }
 
     /// <summary>

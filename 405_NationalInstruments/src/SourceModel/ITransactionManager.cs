@@ -61,6 +61,10 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets whether a transaction of the manager has begun and not yet ended.</summary>
         bool IsTransactionStarted { get; }
 
+        /// <summary>Gets whether the outermost open transaction is a user's (the multirate diagram's IP nodes apply a
+        /// configuration dialog's changes only within one).</summary>
+        bool IsOuterTransactionAUser { get; }
+
         /// <summary>Gets whether an atomic action (<see cref="BeginAtomicAction"/>) is open.</summary>
         bool InAtomicAction { get; }
 

@@ -17,6 +17,13 @@ namespace NationalInstruments.SourceModel
             _items.Add(info);
         }
 
+        /// <summary>Writes the script to an XML writer.</summary>
+        /// <param name="writer">The writer.</param>
+        public void WriteToStream(System.Xml.XmlWriter writer)
+        {
+            writer.WriteRaw(ToString());
+        }
+
         private IEnumerable<XElement> ItemElements => _items.Where(info => !string.IsNullOrEmpty(info.MOCCode)).Select(info => XElement.Parse(info.MOCCode));
     }
 }

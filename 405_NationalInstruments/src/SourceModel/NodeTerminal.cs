@@ -38,6 +38,16 @@ namespace NationalInstruments.SourceModel
             Hotspot = hotspot;
         }
 
+        /// <summary>Creates a terminal (238's IP nodes add theirs so, then set its direction and identifier).</summary>
+        /// <param name="info">How it is created.</param>
+        /// <returns>The terminal.</returns>
+        public static NodeTerminal Create(IElementCreateInfo info)
+        {
+            var terminal = new NodeTerminal();
+            terminal.Initialize(info);
+            return terminal;
+        }
+
         /// <summary>Gets the node of the terminal.</summary>
         public Node Node => Owner as Node;
 

@@ -270,6 +270,9 @@ namespace NationalInstruments.SourceModel
         internal Transaction CurrentTransaction => _openTransactions.LastOrDefault();
 
         /// <inheritdoc />
+        public bool IsOuterTransactionAUser => _openTransactions.FirstOrDefault()?.Purpose == TransactionPurpose.User;
+
+        /// <inheritdoc />
         public IActiveTransaction BeginTransaction(string description)
         {
             return BeginTransaction(description, TransactionPurpose.User);

@@ -29,6 +29,15 @@ namespace NationalInstruments.SourceModel
             }
         }
 
+        /// <summary>Gets the left edge of the wire's bounds (238's wire adorners place themselves from it).</summary>
+        public float Left => Bounds.Left;
+
+        /// <summary>Gets the top edge of the wire's bounds.</summary>
+        public float Top => Bounds.Top;
+
+        /// <summary>Gets the joint the wire starts at: its source terminal's joint, else its first joint.</summary>
+        public WireJoint StartJoint => SourceTerminal?.Joint ?? Joints.FirstOrDefault();
+
         /// <summary>
         /// Gets or sets whether the wire is shown: not when it is hidden (309's docked constants hide the wire to their
         /// terminal), nor when one of its ends is wired to a terminal that is hidden.

@@ -136,6 +136,12 @@ namespace NationalInstruments.SourceModel
             set { var bounds = Bounds; Bounds = new SMRect(bounds.X, value, bounds.Width, bounds.Height); }
         }
 
+        /// <summary>Gets the segment's joint farther left (the first of two level ones).</summary>
+        public WireJoint LeftJoint => SecondJoint.X < FirstJoint.X ? SecondJoint : FirstJoint;
+
+        /// <summary>Gets the segment's joint farther up (the first of two level ones).</summary>
+        public WireJoint TopJoint => SecondJoint.Y < FirstJoint.Y ? SecondJoint : FirstJoint;
+
         /// <summary>Gets the right edge.</summary>
         public float Right => Bounds.Right;
 

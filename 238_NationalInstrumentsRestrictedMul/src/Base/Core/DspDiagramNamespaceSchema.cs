@@ -9,6 +9,7 @@ using NationalInstruments.VI.SourceModel.Mutation;
 using System.ComponentModel.Composition;
 using System.Xml.Linq;
 using System.Reflection;
+using NationalInstruments.Restricted.Fpga.SourceModel;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Base.Core
 {

@@ -28,6 +28,22 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Base.Core
         public const uint MinimumStreamLength = 0;
 
         /// <summary>
+        ///     The width of a node's icon (classic) view, as a node's own icon view width.
+        /// </summary>
+        public const float NodeWidthNormal = 25;
+
+        /// <summary>
+        ///     The largest radius a polar graph shows by default: the unit circle (the constellation graph's default
+        ///     range too).
+        /// </summary>
+        public const double DefaultRadiusMaximum = 1.0;
+
+        /// <summary>
+        ///     The width of a node's expanded list view: the platform's default list-view width.
+        /// </summary>
+        public const float ExpandedListViewNodeWidth = NationalInstruments.SourceModel.StockDiagramGeometries.ListViewNoMatchedTerminalsDefaultWidth;
+
+        /// <summary>
         /// The largest Valid value for the "Maximum Samples per Iteration (M)" property can have. Anything larger than
         /// this it will throw an Error.
         /// </summary>

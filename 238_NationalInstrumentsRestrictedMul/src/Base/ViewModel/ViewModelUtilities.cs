@@ -174,7 +174,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Base.ViewModel
 
         public static void AddModesGroup(this ICommandPresentationContext context, NodeViewModel viewModel, string paletteIdentifier)
         {
-            var modesCommandsTask = viewModel.GetModesCommands(paletteIdentifier);        
+            var modesCommandsTask = viewModel.GetModesCommandsAsync(paletteIdentifier);        
             if (!modesCommandsTask.IsCompleted)
             {
                 modesCommandsTask.ContinueWith(

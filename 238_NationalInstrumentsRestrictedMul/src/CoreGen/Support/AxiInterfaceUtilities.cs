@@ -248,7 +248,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Support
                 WiringHelpers.WireTogether(byteGetBits.ArrayOutTerminal, numericAlignmentType.BooleanArrayTerminal, SourceModelIdSource.NoSourceModelId);
                 var convertBackToFxp = ToFixedPointPrimitive.Create(diagram);
                 convertBackToFxp.ValueOutTerminal.Override(desiredOutputType, overflowMode, quantizationMode);
-                WiringHelpers.WireTogether(numericAlignmentType.ValueInTerminal, convertBackToFxp.ValueInTerminal, SourceModelIdSource.NoSourceModelId);
+                WiringHelpers.WireTogether(numericAlignmentType.NumberTerminal, convertBackToFxp.ValueInTerminal, SourceModelIdSource.NoSourceModelId);
                 fourWireOutputData[index] = convertBackToFxp.ValueOutTerminal;
             }
         }

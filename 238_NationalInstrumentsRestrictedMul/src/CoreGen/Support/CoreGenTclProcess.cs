@@ -17,6 +17,7 @@ using LongPath = NationalInstruments.Core.IO.LongPath;
 using LongPathDirectory = NationalInstruments.Core.IO.LongPathDirectory;
 using System.Threading;
 using NationalInstruments.Fpga.IP;
+using NationalInstruments.Fpga.Platform;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Support
 {

@@ -379,9 +379,9 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Harness
             // Builds an Int32 array of length combinedParameterCount. One replace-subset element
             // is set per parameter port, at the port's position in canonical order.
             var emptyArray = InitializeArrayNode.Create(HarnessDiagram, 1);
-            DSPDHelpers.ReplaceOrCreateNumericConstantOnTerminal(emptyArray.ElementTerminal, PFTypes.Int32.CreateDefaultValue(), PFTypes.Int32);
+            DSPDHelpers.ReplaceOrCreateNumericConstantOnTerminal(emptyArray.ValueInTerminal, PFTypes.Int32.CreateDefaultValue(), PFTypes.Int32);
 
-            DSPDHelpers.ReplaceOrCreateNumericConstantOnTerminal(emptyArray.GetDimensionTerminal(0), combinedParameterCount, PFTypes.UInt16);
+            DSPDHelpers.ReplaceOrCreateNumericConstantOnTerminal(emptyArray.GetDimensionSizeTerminal(0), combinedParameterCount, PFTypes.UInt16);
             var replaceParamDataArray = ReplaceArraySubsetNode.Create(HarnessDiagram, 1, combinedParameterCount);
             WiringHelpers.WireTogether(replaceParamDataArray.ArrayInTerminal, emptyArray.ArrayOutTerminal, SourceModelIdCollection.Empty);
             DSPDHelpers.ReplaceAccessorWithNodeConnection(packerCopyInfo.GetMappingFor(parameterAccessor) as DataAccessor, replaceParamDataArray.ArrayOutTerminal);

@@ -26,7 +26,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Adorners
             PropertyChangedEventManager.AddHandler(_viewModel, OnParameterDomainValuePropertyChanged, string.Empty);
         }
 
-        private void OnParameterDomainValuePropertyChanged(object sender, PropertyChangedEventArgs e)
+        private void OnParameterDomainValuePropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             // The redraw is marshalled to the adorner's own dispatcher, so notifications raised on
             // another thread still reach the visual.

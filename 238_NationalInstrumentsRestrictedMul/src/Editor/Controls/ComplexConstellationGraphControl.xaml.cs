@@ -54,7 +54,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Controls
         {
             switch (propertyName)
             {
-                case nameof(Interfaces.DocumentModel.IMultipleFormatPlotData.ComplexConstellationPlotDataSource):
+                case global::NationalInstruments.Restricted.MultirateDiagram.SourceModel.MultipleFormatPlotData.ComplexConstellationPlotDataSourcePropertyName:
                     Graph.DataSource = PlotData.ComplexConstellationPlot;
                     break;
                 case nameof(Interfaces.DocumentModel.IMultipleFormatPlotData.MaxComplexMagnitude):
@@ -119,8 +119,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Controls
             // For example, a maximum of 2.5 gives -2.5..2.5 on both axes. Manual mode makes
             // SetAxisRange apply it at once rather than leave it to the adjuster.
             var axisRange = new SourceModel.AxisRange(SourceModel.AxisScalingMode.Manual, -maxValue, maxValue);
-            SetAxisRange(XAxis, axisRange);
-            SetAxisRange(YAxis, axisRange);
+            SetAxisRange(XAxis, axisRange, false);
+            SetAxisRange(YAxis, axisRange, false);
 
             // Both axes share one label format derived from the same maximum, so their tick labels
             // match.

@@ -56,7 +56,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Controls
       /// </summary>
       /// <param name="sender">Source of the event.</param>
       /// <param name="e">Property changed event information.</param>
-      protected override void OnPlotDataChanged(object sender, PropertyChangedEventArgs e)
+      protected override void OnPlotDataChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
       {
          // Each half refreshes from its own PlotData. Property names other than these two are
          // ignored here.

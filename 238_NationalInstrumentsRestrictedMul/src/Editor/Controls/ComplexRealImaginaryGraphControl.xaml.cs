@@ -34,7 +34,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Controls
         }
 
         // protected methods
-        protected override void OnPlotDataChanged(object sender, PropertyChangedEventArgs e)
+        protected override void OnPlotDataChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             // Only the graph whose source changed is rebound. Other property names are ignored.
             switch (e.PropertyName)

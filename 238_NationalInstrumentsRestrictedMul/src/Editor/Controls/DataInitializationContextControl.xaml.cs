@@ -52,9 +52,9 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Controls
             _manualDataGrid = (Grid)GetTemplateChild("PART_ManualDataGrid");
             _dataFileGrid = (Grid)GetTemplateChild("PART_DataFileGrid");
 
-            InfoTipHelper.SetupInfoTip(_manualDataGrid, LocalizedStrings.DataInitializationContextControl_ManualData_ToolTip,
+            InfoTipFramework.SetupInfoTip(_manualDataGrid, LocalizedStrings.DataInitializationContextControl_ManualData_ToolTip,
                 GeneralUtilities.GenerateUniqueCommandId(_commandPrefix, "ManualData"));
-            InfoTipHelper.SetupInfoTip(_dataFileGrid, LocalizedStrings.DataInitializationContextControl_ProjectFiles_ToolTip,
+            InfoTipFramework.SetupInfoTip(_dataFileGrid, LocalizedStrings.DataInitializationContextControl_ProjectFiles_ToolTip,
                 GeneralUtilities.GenerateUniqueCommandId(_commandPrefix, "ProjectFiles"));
 
             // Binding is attempted both here and on DataContextChanged because either may happen

@@ -62,7 +62,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Controls
             var previewData = sender as IMultipleFormatPlotData;
             // Only the PlotDataChanged notification changes the count, so only it triggers new
             // labels.
-            if (previewData != null && e.PropertyName == nameof(EditableDataSource.PlotDataChanged))
+            if (previewData != null && e.PropertyName == global::NationalInstruments.Restricted.MultirateDiagram.SourceModel.MultipleFormatPlotData.PlotDataChangedPropertyName)
             {
                 // The notification may be raised off the UI thread; the label update is marshalled
                 // onto this control's dispatcher.

@@ -37,7 +37,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Controls
         }
 
         // protected methods
-        protected abstract void OnPlotDataChanged(object sender, PropertyChangedEventArgs e);
+        protected abstract void OnPlotDataChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e);
 
         // public properties
         public override bool HasPlotData

@@ -39,7 +39,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Core
       {
          if (wire == null)
             return null;
-         IList<WireSegment> segments = wire.Segments;
+         IList<WireSegment> segments = wire.Segments.ToList();
          int count = segments.Count;
          switch (count)
          {

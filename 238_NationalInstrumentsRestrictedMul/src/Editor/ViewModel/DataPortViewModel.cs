@@ -155,7 +155,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.ViewModel
             // model, its result replaces the port's own result.
             bool hardSelected = base.Select(mode, source, elementSelection, position);
 
-            if (EditControl.TryGetViewModelForModel(Label) is ISelectableItem label)
+            if (EditControl.TryGetViewModelForModel(Model.Label) is IElementViewModel label)
             {
                 hardSelected = label.Select(mode, source, elementSelection, position);
             }
@@ -167,7 +167,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.ViewModel
         {
             // The label is deselected with the port so it never stays selected alone.
             base.Deselect(wasHardSelected, deselectSoftSelectionOnly);
-            (EditControl.TryGetViewModelForModel(Label) as ISelectableItem)?.Deselect(wasHardSelected, deselectSoftSelectionOnly);
+            EditControl.TryGetViewModelForModel(Model.Label)?.Deselect(wasHardSelected, deselectSoftSelectionOnly);
         }
 
         public override void CreateCommandContent(ICommandPresentationContext context)
@@ -186,7 +186,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.ViewModel
                     // applied when the value is written back to the model.
                     context.Add(
                         DesignThroughputCommand,
-                        new NumericTextBoxFactory(PFTypes.Double, new Controls.Range<double>(0,1000)));
+                        new NumericTextBoxFactory(PFTypes.Double, new NationalInstruments.Controls.Range<double>(0,1000)));
                 }
             }
         }

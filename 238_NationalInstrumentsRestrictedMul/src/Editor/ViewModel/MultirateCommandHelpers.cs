@@ -27,7 +27,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.ViewModel
         /// <typeparam name="TNode">The type of Node for which the command can be executed.</typeparam>
         /// <typeparam name="TValue">The type of the value being changed.</typeparam>
         public static void TransactConfigurationValueChange<TNode, TValue>(
-            ICommandParameter parameter,
+            this ICommandParameter parameter,
             IEnumerable<IViewModel> viewModels,
             Func<TNode, TValue> valueGetter,
             Action<TNode, TValue> valueSetter)
@@ -77,7 +77,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.ViewModel
             IEnumerable<IViewModel> viewModels,
             Func<TNode, TValue> valueGetter,
             Action<TNode, TValue> valueSetter,
-            DocumentEditSite site)
+            DocumentEditSite site = null)
             where TNode : Element
             where TValue : IComparable
         {
@@ -186,7 +186,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.ViewModel
         /// <param name="viewModels">The view models from which the property value will be extracted.</param>
         /// <param name="valueFunc">The delegate that gets the value of a node.</param>
         public static void SetParameterValue<TNode>(
-                        ICommandParameter parameter,
+                        this ICommandParameter parameter,
                         IEnumerable<IViewModel> viewModels,
                         Func<TNode, object> valueFunc)
                         where TNode : class

@@ -142,7 +142,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.ViewModel
       // Selecting the node also selects its label; the returned result is the label's when a label
       // view model exists, otherwise the node's own.
       bool result = base.Select(mode, source, elementSelection, position);
-      ISelectableItem labelViewMode = EditControl.TryGetViewModelForModel(Label);
+      IElementViewModel labelViewMode = EditControl.TryGetViewModelForModel(Model.Label);
       if (labelViewMode != null)
       {
         result = labelViewMode.Select(mode, source, elementSelection, position);
@@ -155,7 +155,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.ViewModel
     {
       base.Deselect(wasHardSelected, deselectSoftSelectionOnly);
       // The label view model may be absent, in which case only the node is deselected.
-      EditControl.TryGetViewModelForModel(Label)?.Deselect(wasHardSelected, deselectSoftSelectionOnly);
+      EditControl.TryGetViewModelForModel(Model.Label)?.Deselect(wasHardSelected, deselectSoftSelectionOnly);
     }
 
     // Use the following to fit glyphs to our node.

@@ -38,6 +38,16 @@ namespace NationalInstruments.SourceModel
         {
         }
 
+        /// <summary>Creates an output terminal (238's IP nodes add theirs so, then set its identifier).</summary>
+        /// <param name="info">How it is created.</param>
+        /// <returns>The terminal.</returns>
+        public static ConfigurableTerminal CreateConfigurableTerminal(IElementCreateInfo info)
+        {
+            var terminal = new ConfigurableTerminal(Direction.Output, ValriTor.Unset, null);
+            terminal.Initialize(info);
+            return terminal;
+        }
+
         /// <inheritdoc />
         public ConfigurableTerminalCapabilities ConfigurableTerminalCapabilities =>
             (Owner as IConfigurableTerminalOwner)?.GetConfigurableTerminalCapabilities(this) ?? ConfigurableTerminalCapabilities.None;

@@ -85,6 +85,66 @@ namespace NationalInstruments.SourceModel
         public static readonly ConfigurableTerminalTypeVerifier FloatingPointIntegerAndFixedPointDataTypes =
             type => type.IsRealFloatingPoint() || type.IsInteger() || type.IsAnyRealFixedPoint();
 
+        // The other generation's form, as the multirate diagram's IP nodes (238) give their outputs' capabilities: the
+        // kinds of override, the formulas, the limits and the modes the output starts from and supports. The limits
+        // strategy and modes are the IP core's own (its generator takes them); what this generation reads of them is
+        // kept: the override kinds, the type verifier, the formula and the word-length bounds.
+
+        /// <summary>The output may be overridden: kept at full precision, or converted to a desired type.</summary>
+        public static readonly IEnumerable<TypeOverrideKind> SupportsOverride = new[] { TypeOverrideKind.Total, TypeOverrideKind.Convert, TypeOverrideKind.LimitConvert };
+
+        /// <summary>The output takes its natural (full-precision) result only.</summary>
+        public static readonly IEnumerable<TypeOverrideKind> SupportsNaturalResult = new[] { TypeOverrideKind.Total };
+
+        /// <summary>No limits strategies to choose from.</summary>
+        public static readonly IEnumerable<FixedPointOutputLimitsStrategy> NoStrategiesData = Enumerable.Empty<FixedPointOutputLimitsStrategy>();
+
+        /// <summary>The limits strategies of an operation whose result isn't exact.</summary>
+        public static readonly IEnumerable<FixedPointOutputLimitsStrategy> FixedPointOutputLimitsStrategiesForInexactOperators = new[] { FixedPointOutputLimitsStrategy.FullPrecision, FixedPointOutputLimitsStrategy.RequestedOutputLimits };
+
+        /// <summary>No word-length limits to choose from.</summary>
+        public static readonly IEnumerable<FixedPointWordLengthLimit> NoLimitsData = Enumerable.Empty<FixedPointWordLengthLimit>();
+
+        /// <summary>The overflow modes an output supports by default.</summary>
+        public static readonly IEnumerable<OverflowMode> DefaultSupportedOverflowModes = new[] { OverflowMode.Wrap, OverflowMode.Saturate };
+
+        /// <summary>No overflow modes to choose from.</summary>
+        public static readonly IEnumerable<OverflowMode> NoOverflowModesData = Enumerable.Empty<OverflowMode>();
+
+        /// <summary>The quantization modes an output supports by default.</summary>
+        public static readonly IEnumerable<QuantizationMode> DefaultSupportedQuantizationModes = new[] { QuantizationMode.Truncate, QuantizationMode.RoundToPlusInfinity, QuantizationMode.RoundHalfEven };
+
+        /// <summary>No quantization modes to choose from.</summary>
+        public static readonly IEnumerable<QuantizationMode> NoQuantizationModesData = Enumerable.Empty<QuantizationMode>();
+
+        /// <summary>Initializes the capabilities of an IP core's output (the other generation's form).</summary>
+        public ConfigurableTerminalCapabilities(ConfigurableTerminalOperatorClass operatorClass, ConfigurableTerminalTypeVerifier verifier, IEnumerable<TypeOverrideKind> defaultCapabilities,
+            FixedPointOutputFormula maxIntegerStrategy, FixedPointOutputFormula fixedPointStrategy, FixedPointOutputLimitsStrategy wordLengthLimitStrategy,
+            IEnumerable<FixedPointOutputLimitsStrategy> wordLengthLimitStrategyParametersData, FixedPointWordLengthLimit wordLengthLimitType, IEnumerable<FixedPointWordLengthLimit> hardLimitsData,
+            int maximumMaxInteger, int targetMaximumWordLength, OverflowMode activeOverflowMode, IEnumerable<OverflowMode> supportedOverflowModes,
+            QuantizationMode activeQuantizationMode, IEnumerable<QuantizationMode> supportedQuantizationModes, bool usesChosenTargetMaximumWordLength, bool outputIsAlwaysSigned,
+            bool supportsBothModes)
+            : this(operatorClass, defaultCapabilities, false, fixedPointStrategy, fixedPointStrategy)
+        {
+            TypeVerifier = verifier;
+            MaximumWordLength = targetMaximumWordLength;
+        }
+
+        /// <summary>Initializes the capabilities of an IP core's output whose word length lies in a range (the other
+        /// generation's form).</summary>
+        public ConfigurableTerminalCapabilities(ConfigurableTerminalOperatorClass operatorClass, ConfigurableTerminalTypeVerifier verifier, IEnumerable<TypeOverrideKind> defaultCapabilities,
+            FixedPointOutputFormula realFormula, FixedPointOutputFormula complexFormula, FixedPointOutputLimitsStrategy limitsStrategy,
+            IEnumerable<FixedPointOutputLimitsStrategy> supportedLimitsStrategies, FixedPointWordLengthLimit wordLengthLimit, IEnumerable<FixedPointWordLengthLimit> supportedWordLengthLimits,
+            int minimumWordLength, int maximumWordLength, OverflowMode overflowMode, IEnumerable<OverflowMode> supportedOverflowModes,
+            QuantizationMode quantizationMode, IEnumerable<QuantizationMode> supportedQuantizationModes, bool supportsExplicitInputCasts, bool supportsReinterpretInputCasts,
+            bool supportsExplicitOutputCasts, bool supportsReinterpretOutputCasts)
+            : this(operatorClass, defaultCapabilities, false, realFormula, complexFormula)
+        {
+            TypeVerifier = verifier;
+            MinimumWordLength = minimumWordLength;
+            MaximumWordLength = maximumWordLength;
+        }
+
         private ConfigurableTerminalCapabilities(ConfigurableTerminalOperatorClass? operatorClass, IEnumerable<TypeOverrideKind> supportedTypeOverrideKinds, bool canInvert,
             FixedPointOutputFormula realFormula = null, FixedPointOutputFormula complexFormula = null)
         {

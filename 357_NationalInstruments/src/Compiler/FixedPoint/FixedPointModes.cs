@@ -32,6 +32,12 @@ namespace NationalInstruments.DataTypes
         /// <summary>The value is clipped to the range's nearest end (another name of <see cref="Saturate"/>).</summary>
         Clip = Saturate,
 
+        /// <summary>The value is limited to the range's maximum or minimum (another name of <see cref="Saturate"/>).</summary>
+        SaturateToMaximumOrMinimum = Saturate,
+
+        /// <summary>The default of the operation applies (another name of <see cref="Unset"/>).</summary>
+        Default = Unset,
+
         // Named by the native target's serializer: the mode is inherited.
         Inherit,
         // named by 133's converters; numbers not in the tree
@@ -50,6 +56,9 @@ namespace NationalInstruments.DataTypes
 
         /// <summary>No mode given (another name of <see cref="Unset"/>).</summary>
         NotSet = Unset,
+
+        /// <summary>The default of the operation applies (another name of <see cref="Unset"/>).</summary>
+        Default = Unset,
 
         /// <summary>Any rounding will do (the bits dropped are known to be zero).</summary>
         DontCare,

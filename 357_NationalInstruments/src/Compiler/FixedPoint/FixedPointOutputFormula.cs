@@ -35,6 +35,16 @@ namespace NationalInstruments.DataTypes
             Descriptor = descriptor;
         }
 
+        /// <summary>Initializes the problem with the attributes it shows (the multirate diagram's IP nodes give them so).</summary>
+        /// <param name="severity">How severe it is.</param>
+        /// <param name="descriptor">What the message says.</param>
+        /// <param name="attributes">The attributes shown with it (title, value).</param>
+        public SimpleMessageInfo(MessageSeverity severity, MessageDescriptor descriptor, params Tuple<string, object>[] attributes)
+            : this(severity, descriptor)
+        {
+            _attributes.AddRange(attributes);
+        }
+
         /// <inheritdoc />
         public MessageDescriptor Descriptor { get; }
 
@@ -88,6 +98,21 @@ namespace NationalInstruments.DataTypes
         public static readonly MessageDescriptor MaximumInternalWordLengthExceeded = new MessageDescriptor(ResourceDictionaryName, "MaximumInternalWordLengthExceeded");
     }
 
+    /// <summary>Checks an input type of an operation with a formula of its own (an IP core's).</summary>
+    /// <param name="inputType">The input's type.</param>
+    /// <param name="message">The problem found, or null.</param>
+    /// <returns>True when the input is taken.</returns>
+    public delegate bool FixedPointInputValidator(ValriTor inputType, out ISimpleMessageInfo message);
+
+    /// <summary>Checks the result type of an operation with a formula of its own (an IP core's).</summary>
+    /// <param name="inputTypes">The inputs' types.</param>
+    /// <param name="outputType">The result's type.</param>
+    /// <param name="parameters">The settings.</param>
+    /// <param name="formula">The operation's formula.</param>
+    /// <param name="message">The problem found, or null.</param>
+    /// <returns>True when the result is taken.</returns>
+    public delegate bool FixedPointOutputValidator(IEnumerable<ValriTor> inputTypes, ValriTor outputType, IFixedPointParameters parameters, FixedPointOutputFormula formula, out ISimpleMessageInfo message);
+
     /// <summary>
     /// How an operation's fixed-point result type follows from its inputs' types at full precision (before output
     /// limits), with the checks of its inputs and result. A complex input gives the complex result of the same word
@@ -98,6 +123,8 @@ namespace NationalInstruments.DataTypes
         private readonly Func<Bits, Bits, IFixedPointParameters, Bits> _binary;
         private readonly Func<bool, IFixedPointParameters, Bits> _constant;
         private readonly bool _inputMustBeUnsigned;
+        private FixedPointInputValidator _inputValidator;
+        private FixedPointOutputValidator _outputValidator;
 
         private FixedPointOutputFormula(string name, Func<Bits, Bits, IFixedPointParameters, Bits> binary, bool inputMustBeUnsigned = false)
         {
@@ -197,6 +224,25 @@ namespace NationalInstruments.DataTypes
 
         #endregion
 
+        /// <summary>Creates the formula of an operation whose result is <paramref name="inputWordLengthMultiplier"/> times
+        /// as wide as its input plus <paramref name="additionalOutputWordLength"/> bits (the input's integer bits kept),
+        /// with the operation's own checks of its input and result (an IP core's).</summary>
+        /// <param name="inputWordLengthMultiplier">How many times the input's word length the result takes.</param>
+        /// <param name="additionalOutputWordLength">The bits the result takes beyond that.</param>
+        /// <param name="inputValidator">The check of the input.</param>
+        /// <param name="outputValidator">The check of the result.</param>
+        /// <returns>The formula.</returns>
+        public static FixedPointOutputFormula Create(string inputWordLengthMultiplier, string additionalOutputWordLength, FixedPointInputValidator inputValidator, FixedPointOutputValidator outputValidator)
+        {
+            int multiplier = int.Parse(inputWordLengthMultiplier, System.Globalization.CultureInfo.InvariantCulture);
+            int additional = int.Parse(additionalOutputWordLength, System.Globalization.CultureInfo.InvariantCulture);
+            return new FixedPointOutputFormula(nameof(Create), (x, y, p) => new Bits(x.Signed, x.Left, ((x.Left + x.Right) * multiplier) + additional - x.Left))
+            {
+                _inputValidator = inputValidator,
+                _outputValidator = outputValidator,
+            };
+        }
+
         /// <summary>Calculates the result of a unary operation on <paramref name="input"/>.</summary>
         /// <param name="input">The input's type.</param>
         /// <param name="parameters">The settings.</param>
@@ -241,6 +287,10 @@ namespace NationalInstruments.DataTypes
         public bool ValidateInput(ValriTor input, out ISimpleMessageInfo message)
         {
             message = null;
+            if (_inputValidator != null)
+            {
+                return _inputValidator(input, out message);
+            }
             if (_inputMustBeUnsigned && input.IsAnyFixedPoint() && input.IsSigned())
             {
                 message = new SimpleMessageInfo(MessageSeverity.Error, FixedPointCommonErrorMessage.InputShouldBeUnsigned);
@@ -283,6 +333,10 @@ namespace NationalInstruments.DataTypes
         public bool ValidateOutput(ValriTor x, ValriTor y, ValriTor output, IFixedPointParameters parameters, out ISimpleMessageInfo message)
         {
             message = null;
+            if (_outputValidator != null && !_outputValidator(new[] { x, y }, output, parameters, this, out message))
+            {
+                return false;
+            }
             if (output.IsAnyFixedPoint() && output.GetSizeOfTypeInBits() > parameters.TargetMaximumWordLength)
             {
                 message = new SimpleMessageInfo(MessageSeverity.Error, FixedPointCommonErrorMessage.MaximumInternalWordLengthExceeded)

@@ -18,6 +18,12 @@ namespace NationalInstruments.DataTypes
         AtLeastRequestedIntegerWordLength,
         // Named by 238's multirate diagram (next free value, number not in the tree)
         Exact = 3,
+        /// <summary>The default strategy (another name of <see cref="FullPrecision"/>).</summary>
+        Default = FullPrecision,
+        // Named by 238's IP nodes (next free values, numbers not in the tree): the limits follow the node's own formula;
+        // the node supplies the maximum word length.
+        GeneralFormula = 4,
+        Maximum = 5,
     }
 
     /// <summary>
@@ -58,6 +64,20 @@ namespace NationalInstruments.DataTypes
 
         /// <summary>The word length of the target hardware's types (the float-to-fixed tool's choice); the formula's range here.</summary>
         public static readonly FixedPointWordLengthLimit HardwareTypes = new FixedPointWordLengthLimit(LimitKind.HardwareTypes, 0);
+
+        // Other names of the limits above, as the multirate diagram's IP nodes (238) name them.
+
+        /// <summary>The default limit: the formula's range (another name of <see cref="FixedPointRange"/>).</summary>
+        public static readonly FixedPointWordLengthLimit Default = FixedPointRange;
+
+        /// <summary>Only a custom word length (another name of <see cref="Custom"/>).</summary>
+        public static readonly FixedPointWordLengthLimit SupportsCustomOnly = Custom;
+
+        /// <summary>Only the maximum word length (another name of <see cref="MaximumWordLength"/>).</summary>
+        public static readonly FixedPointWordLengthLimit MaximumOnly = MaximumWordLength;
+
+        /// <summary>The maximum word length the node's strategy supplies (another name of <see cref="MaximumWordLength"/>).</summary>
+        public static readonly FixedPointWordLengthLimit StrategySuppliesMaximum = MaximumWordLength;
 
         private readonly LimitKind _kind;
 

@@ -224,7 +224,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
          typeof(DebugPoint),
          typeof(MethodCall),
          typeof(NationalInstruments.VI.Dfir.NumericProfileNode),
-         typeof(NationalInstruments.VI.Dfir.NumericProfileHierarchyIdNode),
+         // (the numeric profile's hierarchy id node is 381's, the other version's, which no part of this build makes)
       };
    }
 }

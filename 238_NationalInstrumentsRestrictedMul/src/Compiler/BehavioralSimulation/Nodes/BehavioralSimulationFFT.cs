@@ -144,7 +144,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                 var reOrImageToComplexPrimitive = ReOrImToComplexPrimitive.Create(dfirDiagram);
                 BehavioralSimulationUtilities.SetSourceModelId(reOrImageToComplexPrimitive, fftNode);
                 // The rebuilt output keeps the source model ids of the original output terminal.
-                reOrImageToComplexPrimitive.XPlusIyTerminal.SetSourceModelId(fftNode.OutputTerminals.ElementAt(i).SourceModelIds);
+                reOrImageToComplexPrimitive.XPlusIyTerminal.SetSourceModelIds(fftNode.OutputTerminals.ElementAt(i).SourceModelIds);
                 BehavioralSimulationUtilities.ConnectTerminals(reOrImageToComplexPrimitive.XTerminal, realOutTerminal);
                 BehavioralSimulationUtilities.ConnectTerminals(reOrImageToComplexPrimitive.YTerminal, imagOutTerminal);
                 BehavioralSimulationUtilities.ReplaceInputTerminal(fftNode.InputTerminals.ElementAt(i), complexToReOrImageNode.XPlusIyTerminal);

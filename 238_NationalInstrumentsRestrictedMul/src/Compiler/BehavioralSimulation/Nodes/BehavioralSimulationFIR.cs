@@ -293,8 +293,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                         firNode.FullPrecisionOutputType.GetSizeOfTypeInBits(),
                         (short)0);
                     bitShiftInt64.ValueOutTerminal.Override(nType,
-                        primitiveOverflowMode: OverflowMode.Saturate,
-                        primitiveQuantizationMode: QuantizationMode.round);
+                        overflowMode: OverflowMode.Saturate,
+                        quantizationMode: QuantizationMode.Round);
                     nativeCallDataOutNewCoef.ConnectTerminals(bitShiftInt64.ValueInTerminal);
 
                     // Reinterpret the result as the full precision output type

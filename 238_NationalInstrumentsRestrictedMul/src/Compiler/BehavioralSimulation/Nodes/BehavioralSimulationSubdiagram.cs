@@ -42,8 +42,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             var methodType = subdiagramNode.MethodType;
             var targetName = subdiagramNode.TargetName;
             var methodCall = MethodCall.Create(parentDiagram, methodType, targetName.CreateCompilableDefinitionName());
-            // Read the resolved overload before SetOverloads replaces the overload list.
-            var resolvedOverload = methodCall.Overloads[methodCall.ResolvedOverload];
+            // Read the resolved signature before it is replaced by the expanded one.
+            var resolvedOverload = methodCall.MethodSignature;
             var parameters = resolvedOverload.GetParameters();
             // Call indexes follow the order parameters are added, so the two fixed inputs keep
             // indexes 0 and 1. The constants wired near the end depend on that through
@@ -63,7 +63,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             foreach (var parameter in parameters.Where(type => type.GetInputParameterPassingRule() != NIParameterPassingRule.NotAllowed))
             {
                 var expandedType = BehavioralSimulationUtilities.ExpandTypeToOneHigherDimension(parameter.GetDataType());
-                var parameterName = parameter.GetUserVisibleParameterName();
+                var parameterName = resolvedOverload.GetUserVisibleParameterName(parameter);
                 var signatureParameter = new CompileSignatureParameter(parameterName, parameterName, expandedType,
                     parameter.GetInputParameterPassingRule(), parameter.GetOutputParameterPassingRule(), callIndex++);
                 signatureParameters.Add(signatureParameter);
@@ -79,19 +79,18 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             foreach (var parameter in parameters.Where(type => type.GetOutputParameterPassingRule() != NIParameterPassingRule.NotAllowed))
             {
                 var expandedType = BehavioralSimulationUtilities.ExpandTypeToOneHigherDimension(parameter.GetDataType());
-                var parameterName = parameter.GetUserVisibleParameterName();
+                var parameterName = resolvedOverload.GetUserVisibleParameterName(parameter);
                 var signatureParameter = new CompileSignatureParameter(parameterName, parameterName, expandedType,
                     parameter.GetInputParameterPassingRule(), parameter.GetOutputParameterPassingRule(), callIndex++);
                 signatureParameters.Add(signatureParameter);
                 outputParameters.Add(signatureParameter);
             }
 
-            var expandedMethodType = DfirMethodType.CreateDfirMethodType(targetName, signatureParameters, resolvedOverload.GetDeclaringType());
-            // The expanded type becomes the only overload, so index 0 selects it. UpdateTerminals
+            var expandedMethodType = DfirMethodType.CreateDfirMethodType(targetName.CreateCompilableDefinitionName(), signatureParameters, resolvedOverload.GetDeclaringType());
+            // The expanded type becomes the call's signature. UpdateTerminals
             // must run before GetTerminalFromCallIndex so the terminals for the new signature
             // exist.
-            methodCall.SetOverloads(new[] { expandedMethodType });
-            methodCall.ResolvedOverload = 0;
+            methodCall.MethodSignature = expandedMethodType;
             methodCall.UpdateTerminals();
 
             // The nth input parameter pairs with the nth subdiagram input terminal, so parameter

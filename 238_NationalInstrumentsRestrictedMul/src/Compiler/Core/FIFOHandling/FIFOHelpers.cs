@@ -1,7 +1,9 @@
 // Stand-in: the FIFO facts of the FPGA target (how a FIFO's depth is implemented and its read latency) come from the
 // FPGA module, which the tree lacks. This plain form lets the analysis and the FIFO manager run: a depth is never
-// below the FIFO's empty threshold, and data is read one cycle after it is asked for.
+// below the FIFO's empty threshold, every FIFO is a block-RAM circular buffer, and data is read one cycle after it is
+// asked for.
 using NationalInstruments.DataTypes;
+using NationalInstruments.Fpga.Dfir;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.FIFOHandling
 {
@@ -16,6 +18,14 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.FIFOHand
         public static int CoerceFIFODepth(ValriTor dataType, int depth, int emptyThreshold)
         {
             return System.Math.Max(depth, emptyThreshold);
+        }
+
+        /// <summary>
+        /// How a FIFO of the given depth is built.
+        /// </summary>
+        public static FifoType ImplementationMethod(uint depth)
+        {
+            return FifoType.BlockRamCircularBuffer;
         }
 
         /// <summary>

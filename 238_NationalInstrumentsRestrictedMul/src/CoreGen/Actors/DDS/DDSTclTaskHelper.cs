@@ -30,6 +30,17 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DDS
         protected abstract String TclProcessGetLatency { get; }
 
         /// <summary>
+        ///     Asks the latency of the node's core for the target's device family: the arguments are the phase width and the
+        ///     phase angle width the core's settings give.
+        /// </summary>
+        protected DDSTclTaskHelper(DDSNode dfirNode, DeviceCharacteristics targetInfo)
+            : base(targetInfo.DeviceFamily, dfirNode.ComponentName)
+        {
+            uint phaseAngleWidth = CalculatePhaseAngleWidth(dfirNode.NoiseShapingMode, dfirNode.OutputWidth, dfirNode.PhaseWidth);
+            _args = new[] { dfirNode.PhaseWidth.ToString(CultureInfo.InvariantCulture), phaseAngleWidth.ToString(CultureInfo.InvariantCulture) };
+        }
+
+        /// <summary>
         ///     Algorithm to calculate the modified phase angle width.
         /// </summary>
         private uint CalculatePhaseAngleWidth(NoiseShapingMode noiseShapingMode, uint outputWidth, uint phaseWidth)

@@ -13,6 +13,8 @@ using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
 using NationalInstruments.Restricted.MultirateDiagram.UserMessages;
 using NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DDS.Interfaces;
+using ConfigurableTerminalOperatorClass = NationalInstruments.Dfir.ConfigurableTerminalOperatorClass;
+using TerminalUsage = NationalInstruments.CommonModel.TerminalUsage;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DDS
 {

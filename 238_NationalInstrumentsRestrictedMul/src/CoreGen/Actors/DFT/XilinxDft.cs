@@ -7,8 +7,10 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DFT
     using CoreGen.Actors.DFT.ViewModel;
     using Compiler.Core;
     using Compiler.Core.Configuration;
-    using DataTypes;
+    using NationalInstruments.DataTypes;
     using Dfir;
+    using Dfir.Operations;
+    using ConfigurableTerminalOperatorClass = NationalInstruments.Dfir.ConfigurableTerminalOperatorClass;
     using DynamicProperties;
     using Interfaces.DocumentModel;
     using Interfaces.DocumentModel.Dialogs;
@@ -39,8 +41,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DFT
         {
             // Both terminals start as Void. DftNode assigns their real types during type
             // propagation.
-            AddComponent(new NodeTerminal(SourceModel.Direction.Input, PFTypes.Void, InputTerminalId));
-            AddComponent(new ConfigurableTerminal(SourceModel.Direction.Output, PFTypes.Void, OutputTerminalId));
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Void, InputTerminalId));
+            AddComponent(new ConfigurableTerminal(Direction.Output, PFTypes.Void, OutputTerminalId));
             // Range 8..18 with a default of 16. This matches DftNode's word length limits and the
             // default in DataWidthPropertySymbol. The DFT node takes its width from the wired
             // input type, not from this property.
@@ -70,7 +72,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DFT
         /// </summary>
         public override XName XmlElementName
         {
-            get { return ElementName.ToXName(Namespaces.DspDiagram); }
+            get { return XName.Get(ElementName, global::NationalInstruments.Restricted.MultirateDiagram.Constants.DspDiagramDocument.Namespace); }
         }
 
         /// <summary>

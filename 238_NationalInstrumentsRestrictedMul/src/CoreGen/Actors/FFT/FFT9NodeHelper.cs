@@ -188,7 +188,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.FFT
             // destroyed, replaced or renamed before the next channel's copy, so every lookup finds
             // only this channel's instance.
             parentDiagram.CopyNodesFromDiagram(template.BlockDiagram);
-            vi.UpdateDependenciesForInline(parentDiagram, template);
+            vi.UpdateDependenciesForInline(parentDiagram, template, new NodeCopyInfo());
              
             Terminal dataValidInTerm=WiringHelpers.GetImmediateSourceTerminal(
                 parentDiagram.AccessorTerminal("DataValid Out"));
@@ -230,7 +230,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.FFT
             }
             
             parentDiagram.CopyNodesFromDiagram(template.BlockDiagram);
-            vi.UpdateDependenciesForInline(parentDiagram, template);
+            vi.UpdateDependenciesForInline(parentDiagram, template, new NodeCopyInfo());
 
             // Wire in the Shimmed connection so 
             parentDiagram.ReplaceAccessorWithNodeConnection("DataValid in", dataValidIn);

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System;
 using System.Globalization;
+using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.MultirateDiagram.CoreGen.Support;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.FFT
@@ -26,6 +27,22 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.FFT
             : base(deviceFamily, logContextInfo)
         {
             _args = args;
+        }
+
+        /// <summary>
+        /// Calls the core's procs for the target's device family with the node's settings: transform length,
+        /// implementation, input width, target clock frequency and throughput.
+        /// </summary>
+        protected FFTTclTaskHelper(FFTNode dfirNode, NationalInstruments.Fpga.Dfir.DeviceCharacteristics targetInfo)
+            : this(targetInfo.DeviceFamily, dfirNode.ComponentName, new[]
+            {
+                dfirNode.TransformLength.ToString(CultureInfo.InvariantCulture),
+                dfirNode.Implementation.ToString(),
+                dfirNode.InputTypeXilinxLevel.GetSizeOfTypeInBits().ToString(CultureInfo.InvariantCulture),
+                dfirNode.TargetClockFrequency.ToString(CultureInfo.InvariantCulture),
+                dfirNode.TargetThroughput.ToString(CultureInfo.InvariantCulture),
+            })
+        {
         }
 
         #region TclTaskHelper overrides

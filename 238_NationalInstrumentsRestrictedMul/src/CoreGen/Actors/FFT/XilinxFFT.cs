@@ -19,6 +19,7 @@ using NationalInstruments.Restricted.MultirateDiagram.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.Design;
+using ConfigurableTerminalOperatorClass = NationalInstruments.Dfir.ConfigurableTerminalOperatorClass;
 namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.FFT
 {
 	/// <summary>
@@ -103,7 +104,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.FFT
 			{
 				// This must use the same name and namespace as the XmlParserFactoryMethod
 				// attribute on Create, or saved elements will not be parsed back into this class.
-				return XName.Get(ElementName, MultirateDiagramConstants.Namespace);
+				return XName.Get(ElementName, Constants.DspDiagramDocument.Namespace);
 			}
 		}
 

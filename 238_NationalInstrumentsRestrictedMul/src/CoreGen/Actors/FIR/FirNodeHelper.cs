@@ -224,7 +224,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.FIR
 
             // The sub-diagram above is named from the root file name, ViName and node id, e.g.
             // "Top.gvi" with id 7 gives "Top_FIR7_7.gvi".
-            dfirRoot.SetSourceModelId(FirNode.SourceModelIds);
+            dfirRoot.SetSourceModelIds(FirNode.SourceModelIds);
             var diagram = dfirRoot.BlockDiagram;
 
             // The lookups below use the port ids declared in ComponentPorts; both must spell them

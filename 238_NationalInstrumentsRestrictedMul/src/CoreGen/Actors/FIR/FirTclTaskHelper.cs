@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.MultirateDiagram.CoreGen.Support;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.FIR
@@ -33,6 +34,31 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.FIR
 			_coefficientBatches = SplitCoefficientsIntoBatches(coefficientStrings);
 			_argsFinalizeCoefficients = argsFinalizeCoefficients;
 			_argsGetLatency = argsGetLatency;
+		}
+
+		/// <summary>
+		/// Calls the core's procs for the target's device family with the node's coefficients: they are finalized with
+		/// their width, sign and fractional bits, and the latency is asked with the data's width and sign and the rate
+		/// change.
+		/// </summary>
+		protected FirTclTaskHelper(FirNode dfirNode, NationalInstruments.Fpga.Dfir.DeviceCharacteristics targetInfo)
+			: this(targetInfo.DeviceFamily, dfirNode.ComponentName, dfirNode.BuildXilinxStyleCoefficientVector().ToList(),
+				new[]
+				{
+					dfirNode.CoefficientWordLength.ToString(CultureInfo.InvariantCulture),
+					ToSignString(dfirNode.CoefficientSign),
+					dfirNode.CoefficientFractionalBits.ToString(CultureInfo.InvariantCulture),
+				},
+				new[]
+				{
+					dfirNode.InputType.GetSizeOfTypeInBits().ToString(CultureInfo.InvariantCulture),
+					ToSignString(dfirNode.InputType.IsSigned()),
+					dfirNode.DecimationFactor.ToString(CultureInfo.InvariantCulture),
+					dfirNode.InterpolationFactor.ToString(CultureInfo.InvariantCulture),
+					dfirNode.NumberOfPaths.ToString(CultureInfo.InvariantCulture),
+					dfirNode.InputSamplePeriod.ToString(CultureInfo.InvariantCulture),
+				})
+		{
 		}
 
 		/// <summary>
