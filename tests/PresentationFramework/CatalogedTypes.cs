@@ -43,6 +43,13 @@ namespace System.Windows.Controls
 {
     public class ControlTemplate : FrameworkTemplate
     {
+        public ControlTemplate()
+        {
+        }
+
+        public ControlTemplate(Type targetType)
+        {
+        }
     }
 
     public class ComboBoxItem : ListBoxItem

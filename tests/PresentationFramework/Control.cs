@@ -8,5 +8,8 @@ namespace System.Windows.Controls
         public FontWeight FontWeight { get; set; } = FontWeights.Normal;
 
         public System.Windows.Media.Brush Foreground { get; set; }
+
+        // 405's studio window sets its own; nothing applies a template here.
+        public ControlTemplate Template { get; set; }
     }
 }

@@ -46,6 +46,16 @@ namespace System.Windows
             Type = type;
         }
 
+        // 405's studio window builds its template (its content under the drag overlay) with named children.
+        public FrameworkElementFactory(Type type, string name)
+            : this(type)
+        {
+        }
+
         public Type Type { get; }
+
+        public void AppendChild(FrameworkElementFactory child)
+        {
+        }
     }
 }

@@ -145,6 +145,9 @@ namespace NationalInstruments.Shell
                 Title = featureSet.ApplicationDisplayName,
                 Content = studioWindow
             };
+            // The window carries its studio window's edit site, so callers that find the site from the main window
+            // (DocumentEditSite.GuessEditSite) find it.
+            DocumentEditSite.SetEditSite(window, DocumentEditSite.GetEditSite(studioWindow));
             foreach (System.Windows.Input.InputBinding binding in featureSet.InputBindings)
             {
                 window.InputBindings.Add(binding);
