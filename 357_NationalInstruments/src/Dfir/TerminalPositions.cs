@@ -3,7 +3,7 @@ using System;
 namespace NationalInstruments.Dfir
 {
     /// <summary>
-    /// No member is zero, so default(TerminalPositions) names no position.
+    /// default(TerminalPositions) (None) names no position.
     /// </summary>
     [Flags]
     public enum TerminalPositions
@@ -23,5 +23,17 @@ namespace NationalInstruments.Dfir
         /// </summary>
         InputTerminals = OuterLeft | InnerRight,
         OutputTerminals = InnerLeft | OuterRight,
+
+        // Named by 133's timed-structure converters (another version's positions; next free bits, numbers not in the tree).
+        None = 0,
+        LeftInput = 16,
+        RightInput = 32,
+        Left = 64,
+        Right = 128,
+        PolymorphicRight = 256,
+        FrameLeftLoopEdge = 512,
+        RoutingFrameLeftLoopEdge = 1024,
+        RoutingFrameRightLoopEdge = 2048,
+        Bottom = 4096,
     }
 }

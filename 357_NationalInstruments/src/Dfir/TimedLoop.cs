@@ -241,6 +241,20 @@ namespace NationalInstruments.Dfir
         public uint NodePositionRank { get; private set; }
 
         /// <summary>
+        /// Create terminal info without a node position rank (133's timed flat sequence converter; rank 0, the default).
+        /// </summary>
+        public static TimedLoopBuiltInTerminalInfo Create(
+            string name,
+            ValriTor dataType,
+            object? outerDefaultValue,
+            object? innerDefaultValue,
+            TerminalPositions terminalPositions,
+            string currentGenTerminalName)
+        {
+            return Create(name, dataType, outerDefaultValue, innerDefaultValue, terminalPositions, currentGenTerminalName, null, 0);
+        }
+
+        /// <summary>
         /// Create terminal info without explicitly specifying the CurrentGen state data name.
         /// </summary>
         public static TimedLoopBuiltInTerminalInfo Create(

@@ -58,6 +58,10 @@ namespace NationalInstruments.ProjectExplorer
         /// <inheritdoc />
         public virtual bool CanRemoveFromProject => true;
 
+        /// <summary>Removes the item's envoy from the project (the explorer's Remove from Project; 133's conversion report
+        /// closes its window first).</summary>
+        public virtual void OnRemoveFromProject() => AssociatedEnvoy?.RemoveFromProject();
+
         /// <inheritdoc />
         public virtual bool CanMarkFavorite => true;
 

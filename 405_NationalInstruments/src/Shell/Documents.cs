@@ -642,6 +642,9 @@ namespace NationalInstruments.Shell
 
         /// <summary>After the startup integration has run (322's Diagnostics window).</summary>
         AfterStartupIntegration,
+
+        /// <summary>After a project is created (133's conversion report window).</summary>
+        AfterProjectCreated,
     }
 
     /// <summary>How a tool window is created.</summary>

@@ -60,6 +60,12 @@ namespace NationalInstruments.SourceModel
         Outside,
         /// <summary>Placed relative to the structure it follows (381's case selector; a plain value, D7).</summary>
         Follower,
+        /// <summary>Named by 133's timed-structure converters (next free values, numbers not in the tree): between two frames.</summary>
+        InnerVertical,
+        /// <summary>At the bottom left corner.</summary>
+        BottomLeft,
+        /// <summary>At the bottom right corner.</summary>
+        BottomRight,
         /// <summary>Same as <see cref="Right"/>.</summary>
         East = Right,
         /// <summary>Same as <see cref="Left"/>.</summary>

@@ -123,6 +123,9 @@ namespace NationalInstruments.SourceModel
         EnsureHotSpots = 1L << 53,
         EnsureSubChildren = 1L << 54,
         Terminals = 1L << 55,
+        // Named by 133's timed-structure converters (next free values, numbers not in the tree).
+        UpdateGuideBounds = 1L << 56,
+        EnsureUpdated = 1L << 57,
     }
 }
 

@@ -577,7 +577,15 @@ namespace NationalInstruments.ProjectExplorer.Design
                     {
                         if (removeFromProject)
                         {
-                            envoy.RemoveFromProject();
+                            var itemInfo = envoy.QueryService<IProjectItemInfo>().FirstOrDefault() as ProjectItemInfoDefaultService;
+                            if (itemInfo != null)
+                            {
+                                itemInfo.OnRemoveFromProject();
+                            }
+                            else
+                            {
+                                envoy.RemoveFromProject();
+                            }
                         }
                         else
                         {

@@ -7,6 +7,9 @@ using NationalInstruments.Controls.Primitives.Tables;
 using NationalInstruments.Controls.Tables.Model;
 using NationalInstruments.Controls.Tables.View;
 using NationalInstruments.Controls.Tables.ViewModel;
+using DataViewerTemplateColumn = NationalInstruments.Controls.DataGridTemplateColumn;
+using DataViewerLength = System.Windows.Controls.DataGridLength;
+using DataViewerLengthUnitType = System.Windows.Controls.DataGridLengthUnitType;
 
 namespace NationalInstruments.Restricted.Conversion.ConversionReport
 {

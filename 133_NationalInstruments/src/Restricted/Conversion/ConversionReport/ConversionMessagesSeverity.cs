@@ -58,7 +58,7 @@ namespace NationalInstruments.Restricted.Conversion.ConversionReport
 
         protected void NotifyPropertyChanged(string name)
         {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
+            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(name));
         }
 
         /// <summary>

@@ -173,7 +173,7 @@ namespace NationalInstruments.Restricted.Conversion.ConversionReport
         private ShellToggleButton CreateAndConfigureShellToggleButton(ICommandEx command, bool isChecked, string labelTitle, bool largeButton, bool renderImageAsMask, string infoTipTitle)
         {
             var shellButton = CreateShellToggleButton(command, isChecked, labelTitle);
-            shellButton.Content = shellButton.CreateStandardCommandContent(largeButton, renderImageAsMask);
+            shellButton.Content = shellButton.CreateStandardCommandContent(false, false, 2);
             Items.Add(shellButton);
             Items.Add(CreateVerticalSeparator(HorizontalAlignment.Left));
             RegisterCommandWithInfoTipFramework(command, shellButton, infoTipTitle);
@@ -182,8 +182,8 @@ namespace NationalInstruments.Restricted.Conversion.ConversionReport
 
         private ShellButton CreateAndConfigureTextShellButton(ICommandEx command, bool large, bool renderImageAsMask, string infoTipTitle)
         {
-            var button = CreateTextShellButton(command);
-            button.Content = button.CreateStandardCommandContent(large, renderImageAsMask);
+            var button = CreateShellButton(command);
+            button.Content = button.CreateStandardCommandContent(false, false, 2);
             RegisterCommandWithInfoTipFramework(command, button, infoTipTitle);
             Items.Add(button);
             Items.Add(CreateVerticalSeparator(HorizontalAlignment.Left));
@@ -192,8 +192,8 @@ namespace NationalInstruments.Restricted.Conversion.ConversionReport
 
         private void RegisterCommandWithInfoTipFramework(ICommandEx command, PlatformVisual visualElement, string infoTipTitle)
         {
-            var provider = new InfoTipProvider(infoTipTitle, null, () => InfoTipHelper.GetFullHelpIdFromCommand(command));
-            InfoTipHelper.SetupInfoTip(visualElement, provider);
+            var provider = new InfoTipProvider(infoTipTitle, null, () => InfoTipFramework.GetFullHelpIdFromCommand(command));
+            InfoTipFramework.SetupInfoTip(visualElement, provider);
         }
 
         private void InitializeCommands()
@@ -266,7 +266,6 @@ namespace NationalInstruments.Restricted.Conversion.ConversionReport
             {
                 HorizontalAlignment = HorizontalAlignment.Left,
                 Command = command,
-                CommandParameter = new SctCommandParameter(SctViewModel),
                 MinWidth = minWidth,
                 Margin = _margin,
                 FontSize = FontSize,
@@ -276,6 +275,7 @@ namespace NationalInstruments.Restricted.Conversion.ConversionReport
 
             // Selection changes execute the command directly, so a programmatic SelectedIndex
             // change also updates the filter.
+            ((ICommandSourceEx)comboBox).CommandParameter = new SctCommandParameter(SctViewModel);
             comboBox.SelectionChanged += command.Execute;
             return comboBox;
         }
@@ -486,7 +486,7 @@ namespace NationalInstruments.Restricted.Conversion.ConversionReport
                         new XElement(ConversionReportHelper.TabHeadingFile, message.NextGenFileName),
                         new XElement(ConversionReportHelper.TabHeadingCategory, message.Category),
                         new XElement(ConversionReportHelper.Notes, message.Notes))));
-            xDocument.SaveXDocument(fileName);
+            xDocument.Save(fileName);
             ProcessHelpers.LaunchLocationInExplorer(fileName, true);
         }
 
@@ -585,7 +585,7 @@ namespace NationalInstruments.Restricted.Conversion.ConversionReport
             if (FilterTextBox != null)
             {
                 _customFilterText = FilterTextBox.Text;
-                _conversionMessagesTableViewModel.AddFilterDescription(new FilterDescription(FilterView), true);
+                _conversionMessagesTableViewModel.AddFilterDescription(new FilterDescription(FilterView, null), true);
                 _conversionMessagesTableViewModel.Filter();
                 _conversionMessagesSeverity.UpdateFilteredData(_conversionMessagesTableViewModel);
             }

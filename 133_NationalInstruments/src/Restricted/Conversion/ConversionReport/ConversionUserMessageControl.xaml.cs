@@ -70,7 +70,7 @@ namespace NationalInstruments.Restricted.Conversion.ConversionReport
       ConversionMessagesTableViewModel = viewModel.ConversionMessagesTableViewModel;
 
       //Right click menu handling 
-      _displayConversionMessages.AddCreateContextMenuHandler(HandleCreateContextMenu);
+      ContextMenuSupport.AddCreateContextMenuHandler(_displayConversionMessages, HandleCreateContextMenu);
     }
     
     private void HandleCreateContextMenu(object sender, RoutedEventArgs e)

@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using NationalInstruments.Conversion.Classic;
 using NationalInstruments.ExternalFileSupport.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.ComponentEditor.SourceModel;
+using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.Conversion.SourceMapping;
 
 namespace NationalInstruments.Restricted.Conversion.SourceMapping
@@ -36,7 +36,7 @@ namespace NationalInstruments.Restricted.Conversion.SourceMapping
         /// <summary>
         /// Unloading has no work, so it returns an already completed task.
         /// </summary>
-        public Task HandleUnload()
+        public Task HandleUnloadAsync()
         {
             return Task.FromResult(0);
         }

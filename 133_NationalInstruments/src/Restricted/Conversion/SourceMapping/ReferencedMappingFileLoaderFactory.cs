@@ -4,7 +4,7 @@ using NationalInstruments.Conversion.Classic;
 using NationalInstruments.Core.IO;
 using NationalInstruments.ExternalFileSupport.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.ComponentEditor.SourceModel;
+using NationalInstruments.MocCommon.Components.SourceModel;
 
 namespace NationalInstruments.Restricted.Conversion.SourceMapping
 {

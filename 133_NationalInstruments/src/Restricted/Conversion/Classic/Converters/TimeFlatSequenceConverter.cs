@@ -273,11 +273,11 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 
         private static async Task CreateAndPlaceLeftPlaceholderNodeAsync(BasicObjectConversionContext context, TimeFlatSequence obj, PlaceholderMultiFrameStructure newSequence)
         {
-            var leftNode = TimeStructureHelpers.CreatePlaceholderBorderNode(context, newSequence, BorderNodeDocking.Left, Direction.Left);
+            var leftNode = TimeStructureHelpers.CreatePlaceholderBorderNode(context, newSequence, BorderNodeDocking.Left, Direction.Input);
 
             // Terminals in cluster1 are created on both the routing and frame left edges, while
             // protoFrame and cluster2 are each on one edge only.
-            var cluster1 = TimeStructureHelpers.CreateTerminals(LeftEarInfosForCurrentGen, TerminalPositions.RoutingFrameLeftLoopEdge, TerminalPositions.FrameLeftLoopEdge);
+            var cluster1 = TimeStructureHelpers.CreateTerminals(LeftEarInfosForCurrentGen, new[] { TerminalPositions.RoutingFrameLeftLoopEdge, TerminalPositions.FrameLeftLoopEdge });
             var protoFrame = TimeStructureHelpers.CreateTerminals(LeftEarInfosForCurrentGenOnlyLeft, TerminalPositions.RoutingFrameLeftLoopEdge.ToEnumerable<TerminalPositions>());
             var cluster2 = TimeStructureHelpers.CreateTerminals(LeftEarInfosForCurrentGenOnlyRight, TerminalPositions.FrameLeftLoopEdge.ToEnumerable<TerminalPositions>());
             var allTerminalsOnLeftNode = cluster1.Concat(protoFrame).Concat(cluster2);
@@ -293,7 +293,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             if (!await TimeStructureHelpers.MapTerminalsAsync(context, newSequence, all, leftNode, true,
                 obj.Timeseq.ConfigurationNode, obj.Timeseq.InnerMateList[0].SeqframeDMux))
             {
-                newSequence.RemoveChild(leftNode);
+                newSequence.RemoveComponent(leftNode);
             }
             else
             {
@@ -303,7 +303,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 
         private static async Task CreateAndPlaceLeftSubsetPlaceholderNodeAsync(BasicObjectConversionContext context, TimeFlatSequence obj, PlaceholderMultiFrameStructure newSequence)
         {
-            var leftNode = TimeStructureHelpers.CreatePlaceholderBorderNode(context, newSequence, BorderNodeDocking.Left, Direction.Left);
+            var leftNode = TimeStructureHelpers.CreatePlaceholderBorderNode(context, newSequence, BorderNodeDocking.Left, Direction.Input);
 
             // Unlike the plain left node, Mode and Period stay in this set, and all timing
             // statistics are included.
@@ -319,8 +319,8 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 TerminalPositions.FrameLeftLoopEdge.ToEnumerable<TerminalPositions>());
 
             var timingErrors = TimeStructureHelpers.CreateTerminals(TimingErrorTerminals.TimingErrorBaseTerminals,
-                TerminalPositions.RoutingFrameLeftLoopEdge,
-                TerminalPositions.FrameLeftLoopEdge);
+                new[] { TerminalPositions.RoutingFrameLeftLoopEdge,
+                TerminalPositions.FrameLeftLoopEdge });
             var protoFrame = new List<BorderNodeTerminal>(timingErrors.Concat(cluster1).Concat(cluster2));
             // Timing errors come first here to match the order of protoFrame, where the timing
             // error terminals precede cluster1 and cluster2.
@@ -333,7 +333,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 newSequence,
                 all, leftNode, true, ((TimeLoop)obj.Timeseq.OwnerDiagram.Owner).ConfigurationNode, obj.Timeseq.InnerMateList[0].SeqframeDMux))
             {
-                newSequence.RemoveChild(leftNode);
+                newSequence.RemoveComponent(leftNode);
             }
             else
             {
@@ -347,8 +347,8 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             // made.
             for (int i = 0; i < obj.Timeseq.InnerMateList.Count - 1; i++)
             {
-                var innerNode = TimeStructureHelpers.CreatePlaceholderBorderNode(context, newSequence, BorderNodeDocking.InnerVertical, Direction.Left);
-                var cluster1 = TimeStructureHelpers.CreateTerminals(InnerEarInfosForCurrentGen, TerminalPositions.RoutingFrameLeftLoopEdge, TerminalPositions.FrameLeftLoopEdge);
+                var innerNode = TimeStructureHelpers.CreatePlaceholderBorderNode(context, newSequence, BorderNodeDocking.InnerVertical, Direction.Input);
+                var cluster1 = TimeStructureHelpers.CreateTerminals(InnerEarInfosForCurrentGen, new[] { TerminalPositions.RoutingFrameLeftLoopEdge, TerminalPositions.FrameLeftLoopEdge });
                 var cluster2 = TimeStructureHelpers.CreateTerminals(InnerEarInfosForCurrentGenOnlyRight, TerminalPositions.FrameLeftLoopEdge.ToEnumerable<TerminalPositions>());
                 var aggregatePlaceholderProperties = new List<BorderNodeTerminal>(cluster1.Concat(cluster2));
                 var aggregatePlaceholderInfos = InnerEarInfosForCurrentGen.Concat(InnerEarInfosForCurrentGenOnlyRight);
@@ -361,7 +361,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 aggregatePlaceholderInfos, innerNode, i,
                 obj.Timeseq.InnerMateList[i].SeqframeMux, obj.Timeseq.InnerMateList[i + 1].SeqframeDMux))
                 {
-                    newSequence.RemoveChild(innerNode);
+                    newSequence.RemoveComponent(innerNode);
                 }
                 else
                 {
@@ -373,11 +373,9 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
         private static async Task CreateAndPlaceRightPlaceholderNodeAsync(BasicObjectConversionContext context, TimeFlatSequence obj,
         PlaceholderMultiFrameStructure newSequence)
         {
-            var rightNode = TimeStructureHelpers.CreatePlaceholderBorderNode(context, newSequence, BorderNodeDocking.Right, Direction.Right);
+            var rightNode = TimeStructureHelpers.CreatePlaceholderBorderNode(context, newSequence, BorderNodeDocking.Right, Direction.Output);
             // Timing errors on the right node sit on the routing right edge and at the bottom.
-            var cluster1 = TimeStructureHelpers.CreateTerminals(RightEarInfosForCurrentGen,
-                TerminalPositions.RoutingFrameRightLoopEdge,
-                TerminalPositions.Bottom);
+            var cluster1 = TimeStructureHelpers.CreateTerminals(RightEarInfosForCurrentGen, new[] { TerminalPositions.RoutingFrameRightLoopEdge, TerminalPositions.Bottom });
             var cluster2 = TimeStructureHelpers.CreateTerminals(RightEarInfosForCurrentGenOnlyRight,
                 TerminalPositions.FrameLeftLoopEdge.ToEnumerable<TerminalPositions>());
             var cluster3 = new List<BorderNodeTerminal>(cluster1.Concat(cluster2));
@@ -388,7 +386,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 obj.Timeseq.InnerMateList[obj.Timeseq.InnerMateList.Count - 1].SeqframeMux,
                 obj.Timeseq.OutputNode))
             {
-                newSequence.RemoveChild(rightNode);
+                newSequence.RemoveComponent(rightNode);
             }
             else
             {
@@ -399,7 +397,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
         private static async Task CreateAndPlaceRightSubsetPlaceholderNodeAsync(BasicObjectConversionContext context, TimeFlatSequence obj,
         PlaceholderMultiFrameStructure newSequence)
         {
-            var rightNode = TimeStructureHelpers.CreatePlaceholderBorderNode(context, newSequence, BorderNodeDocking.Right, Direction.Right);
+            var rightNode = TimeStructureHelpers.CreatePlaceholderBorderNode(context, newSequence, BorderNodeDocking.Right, Direction.Output);
             var timingSourceTerms = TimingSourceTerminals.TimingSourceBaseTerminals
                 .Where(term => term.Name != TimingSourceTerminals.Source && term.Name != TimingSourceTerminals.Structure);
             var execSys = ExecutionSystemTerminals.ExecutionSystemBaseTerminals;
@@ -416,7 +414,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             if (!await TimeStructureHelpers.MapTerminalsAsync(context, newSequence, all, rightNode, false,
                 obj.Timeseq.InnerMateList[obj.Timeseq.InnerMateList.Count - 1].SeqframeMux, ((TimeLoop)obj.Timeseq.OwnerDiagram.Owner).OutputNode))
             {
-                newSequence.RemoveChild(rightNode);
+                newSequence.RemoveComponent(rightNode);
             }
             else
             {

@@ -20,6 +20,7 @@ using Tunnel = NationalInstruments.SourceModel.Tunnel;
 using TimedLoop = NationalInstruments.VI.SourceModel.TimedLoop;
 using TimeLoop = NationalInstruments.Conversion.Classic.Heap.TimeLoop;
 using Direction = NationalInstruments.SourceModel.Direction;
+using PlaceholderBorderNode = NationalInstruments.SourceModel.PlaceholderBorderNode;
 
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {
@@ -83,10 +84,10 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 		{
 			// These casts throw if the configuration state lacks these entries or holds other
 			// types.
-			var config = (ICluster)obj.ConfigurationNode.StateData.GetValueFromName(@"Timing");
+			var config = (ICluster)((ICluster)obj.ConfigurationNode.StateData).GetValueFromName(@"Timing");
 			var cgTimingSourceName = (string)config.GetValueFromName(@"Source Name");
 			var cgTimingSourceType = (string)config.GetValueFromName(@"Source Type");
-			var timingSourceWired = (bool)obj.ConfigurationNode.StateData.GetValueFromName(@"timing src wired?");
+			var timingSourceWired = (bool)((ICluster)obj.ConfigurationNode.StateData).GetValueFromName(@"timing src wired?");
 
 			var newLoop = context.VirtualInstrument.CreateNode<TimedLoop>();
 			// The converted loop is registered before ConvertLoopAsync runs. This lets
@@ -297,7 +298,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 			if (!mappingResult)
 			{
 				// Remove border node if none of the terminals got mapped
-				newLoop.RemoveChild(rightNode);
+				newLoop.RemoveComponent(rightNode);
 			}
 			else
 			{

@@ -83,7 +83,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                             (int)literalNode.Bounds.Width,
                             (int)literalNode.Bounds.Height);
                         literalNewBounds.X = (int)((innerDiagram ? 0 : newLoop.Bounds.X) + borderNode.Bounds.X - (innerDiagram ? newLoop.NestedDiagrams.ElementAt(leftDiagramIndex).Bounds.X : 0) - literalNode.Bounds.Width - 30);
-                        literalNewBounds.Y = (int)((innerDiagram ? 0 : newLoop.Bounds.Y) + borderNode.Bounds.Y - (innerDiagram ? newLoop.NestedDiagrams.ElementAt(leftDiagramIndex).Bounds.Y : 0) + newTerminal.Bounds.Y + 5);
+                        literalNewBounds.Y = (int)((innerDiagram ? 0 : newLoop.Bounds.Y) + borderNode.Bounds.Y - (innerDiagram ? newLoop.NestedDiagrams.ElementAt(leftDiagramIndex).Bounds.Y : 0) + newTerminal.Hotspot.Y + 5);
 
                         context.VirtualInstrument.AddNode(literalNode, literalNewBounds);
 
@@ -194,7 +194,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                     Direction newDirection = (position & (TerminalPositions.LeftInput | TerminalPositions.RightInput)) != TerminalPositions.None ? Direction.Input : Direction.Output;
                     string newIdentifier = (position & (TerminalPositions.LeftInput | TerminalPositions.RightInput)) != TerminalPositions.None ? TimedLoopPassThroughBuiltInHelpers.FormatInputTerminalName(info.Name) : TimedLoopPassThroughBuiltInHelpers.FormatOutputTerminalName(info.Name);
 
-                    BorderNodeTerminal newTerminal = BorderNodeTerminal.Create(ElementCreateInfo.ForNew);
+                    BorderNodeTerminal newTerminal = new BorderNodeTerminal();
                     newTerminal.Direction = newDirection;
                     newTerminal.DataType = info.DataType;
                     newTerminal.TerminalIdentifier = newIdentifier;
