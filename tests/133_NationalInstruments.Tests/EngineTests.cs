@@ -81,26 +81,59 @@ namespace NationalInstruments.Conversion.Tests
             var package = Converted();
 
             Assert.Equal(ConversionPackageState.Saved, package.PackageState);
-            var vi = Assert.Single(package.AllEntries, entry => entry.ClassicFileType is ClassicVIType);
+            var vi = Assert.Single(package.AllEntries, entry => entry.ClassicFileType is ClassicVIType && entry.ClassicFileDiskPath.ToString().EndsWith("Missing.vi"));
             Assert.Equal(ConversionError.FileNotFound, vi.Error);
             Assert.True(vi.Aborted);
             Assert.Contains(vi.ErrorLog.Messages, message => message.ToString().Contains("FileNotFound"));
         }
 
-        // An older project holding a library and a missing VI under My Computer, made in a new folder beside an empty
-        // library, loaded and converted once (a run of the tool); the envoys of the new project are taken while it is open.
+        // A VI the project names whose resources store a password: the engine's full load of the VI (its save record, types,
+        // links, dataspace, both heaps) runs to the password check, which refuses the run's passwords (an automatic run
+        // doesn't prompt); its entry is aborted as password-protected and nothing is converted from it.
+        [Fact]
+        public void VIWithAStoredPasswordIsReportedPasswordProtectedAndNotConverted()
+        {
+            var package = Converted();
+
+            var vi = Assert.Single(package.AllEntries, entry => entry.ClassicFileType is ClassicVIType && entry.ClassicFileDiskPath.ToString().EndsWith("Locked.vi"));
+            Assert.Equal(ConversionError.PasswordProtected, vi.Error);
+            Assert.True(vi.Aborted);
+            Assert.Equal(LoadResult.PasswordProtected, vi.ClassicFile.LoadResult);
+        }
+
+        // The wizard runs a conversion again in the same host: the second older project's items convert as the first's did
+        // (the new project's system designer, set up again, starts its driver details' transaction after the open one).
+        [Fact]
+        public void ASecondConversionInTheSameHostConvertsItsItems()
+        {
+            Converted();
+
+            var second = Convert(new List<string>());
+
+            var library = Assert.Single(second.AllEntries, entry => entry.ClassicFileType is ClassicLibraryType);
+            Assert.Equal(ConversionPhase.Complete, library.Phase);
+            Assert.Equal(ConversionError.NoError, library.Error);
+        }
+
+        // An older project holding a library, a missing VI and a VI with a stored password under My Computer, made in a new
+        // folder beside an empty library and the locked VI, loaded and converted once (an automatic run of the tool, which
+        // doesn't prompt for passwords); the envoys of the new project are taken while it is open.
         private ConversionPackage Converted()
         {
-            if (_package != null)
-            {
-                return _package;
-            }
-            var items = "<Item Name=\"Lib.lvlib\" Type=\"Library\" URL=\"../Lib.lvlib\"/><Item Name=\"Missing.vi\" Type=\"VI\" URL=\"../Missing.vi\"/>";
+            return _package ?? (_package = Convert(_envoys));
+        }
+
+        private ConversionPackage Convert(List<string> envoys)
+        {
+            var items = "<Item Name=\"Lib.lvlib\" Type=\"Library\" URL=\"../Lib.lvlib\"/><Item Name=\"Missing.vi\" Type=\"VI\" URL=\"../Missing.vi\"/>" +
+                "<Item Name=\"Locked.vi\" Type=\"VI\" URL=\"../Locked.vi\"/>";
             var dir = Path.Combine(Path.GetTempPath(), "conv133", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             File.WriteAllText(Path.Combine(dir, "Old.lvproj"), "<?xml version='1.0'?><Project Type=\"Project\" LVVersion=\"18008000\">" +
                 "<Item Name=\"My Computer\" Type=\"My Computer\">" + items + "</Item></Project>");
             File.WriteAllText(Path.Combine(dir, "Lib.lvlib"), "<?xml version='1.0'?><Library LVVersion=\"18008000\"></Library>");
+            File.WriteAllBytes(Path.Combine(dir, "Locked.vi"), LockedVI());
+            ((NationalInstruments.Restricted.Conversion.Classic.Runner.InteractivePasswordPrompter)_host.GetSharedExportedValue<NationalInstruments.Restricted.Conversion.Classic.VI.IPasswordPrompt>()).PromptForPasswords = false;
             Environment.CurrentDirectory = dir;
             _host.GetSharedExportedValue<ConvertSettings>().UserSpecifiedRawOutputDirectory = new AbsolutePath(Path.Combine(dir, "out"));
             var runner = ConversionHelper.CreateConversionRunner(Log.Global, new List<LVPath> { LVPathHelper.CreateLVPath("Old.lvproj") }, new List<LVPath>(), null, _host, false);
@@ -112,7 +145,7 @@ namespace NationalInstruments.Conversion.Tests
             {
                 if (package.PackageState == ConversionPackageState.Saved)
                 {
-                    _envoys.AddRange(package.Project.GetDescendantsBreadthFirst().OfType<NationalInstruments.SourceModel.Envoys.Envoy>().Select(envoy => envoy.ModelDefinitionType.ToString()));
+                    envoys.AddRange(package.Project.GetDescendantsBreadthFirst().OfType<NationalInstruments.SourceModel.Envoys.Envoy>().Select(envoy => envoy.ModelDefinitionType.ToString()));
                 }
             };
             ConversionPackage.ConversionPackageStateChanged += stateChanged;
@@ -124,7 +157,7 @@ namespace NationalInstruments.Conversion.Tests
             {
                 ConversionPackage.ConversionPackageStateChanged -= stateChanged;
             }
-            return _package = package;
+            return package;
         }
 
         // Runs a phase as the tool's runner starts it: on this thread, its awaits resuming here (the runner posts them to
@@ -171,10 +204,29 @@ namespace NationalInstruments.Conversion.Tests
             record[35] = (byte)NationalInstruments.Restricted.Conversion.Classic.VI.VIType.Standard;
             var vi = _host.GetSharedExportedValue<ClassicVIType>().CreateFile(_host, new InMemoryFilePath("High.vi"));
 
-            var result = vi.LoadFromStreamAsync(new MemoryStream(ResourceFile(0x4C565352, record))).GetAwaiter().GetResult();
+            var result = vi.LoadFromStreamAsync(new MemoryStream(ResourceFile(Tuple.Create(0x4C565352, record)))).GetAwaiter().GetResult();
 
             Assert.Equal(LoadResult.ParseFailure, result);
             Assert.Contains(vi.ErrorLog.Messages, m => m.ToString().Contains("VIPriorityNotSupported"));
+        }
+
+        // A VI whose resources hold a save record, its (empty) type list and a stored password: every step of the VI's load
+        // runs, then the password check refuses the run's passwords.
+        private static byte[] LockedVI()
+        {
+            var record = new byte[112];
+            new byte[] { 0x18, 0x00, 0x80, 0x00 }.CopyTo(record, 0);
+            record[35] = (byte)NationalInstruments.Restricted.Conversion.Classic.VI.VIType.Standard;
+            var types = new MemoryStream();
+            types.Write(new byte[] { 0, 0, 0, 6 }, 0, 4); // the size of the list: no nested types, no top-level types
+            using (var zlib = new ICSharpCode.SharpZipLib.Zip.Compression.Streams.DeflaterOutputStream(types) { IsStreamOwner = false })
+            {
+                zlib.Write(new byte[6], 0, 6);
+            }
+            return ResourceFile(
+                Tuple.Create(0x4C565352, record),
+                Tuple.Create((int)NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core.ResourceFile.ResourceTypeFourLetterId.ConsolidatedVISrcTypes, types.ToArray()),
+                Tuple.Create((int)NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core.ResourceFile.ResourceTypeFourLetterId.Password, new byte[16]));
         }
 
         // A library locked with a password (the hash of one no one gave): the load refuses the run's passwords and
@@ -192,38 +244,51 @@ namespace NationalInstruments.Conversion.Tests
             Assert.Equal(LoadResult.PasswordProtected, library.LoadFromStreamAsync(new MemoryStream(System.Text.Encoding.ASCII.GetBytes(xml))).GetAwaiter().GetResult());
         }
 
-        private static byte[] ResourceFile(int resourceType, byte[] data)
+        // A VI resource file (big-endian, as the engine reads it) holding the given resources, instance 0 each.
+        private static byte[] ResourceFile(params Tuple<int, byte[]>[] resources)
         {
             var stream = new MemoryStream();
             void Int(int value) => stream.Write(Enumerable.Reverse(BitConverter.GetBytes(value)).ToArray(), 0, 4);
+            var dataLength = resources.Sum(r => 4 + r.Item2.Length);
             void Header()
             {
                 stream.Write(new byte[] { (byte)'R', (byte)'S', (byte)'R', (byte)'C', 0x0D, 0x0A, 0, 3 }, 0, 8);
                 Int(0x4C56494E); // a VI
                 Int(0);
-                Int(36 + data.Length); // the map, after the data
-                Int(72);
+                Int(32 + dataLength); // the map, after the data
+                Int(56 + 32 * resources.Length);
                 Int(32);
-                Int(4 + data.Length);
+                Int(dataLength);
             }
             Header();
-            Int(data.Length);
-            stream.Write(data, 0, data.Length);
+            foreach (var resource in resources)
+            {
+                Int(resource.Item2.Length);
+                stream.Write(resource.Item2, 0, resource.Item2.Length);
+            }
             Header();
             Int(0);
             Int(0);
             Int(0);
             Int(52); // the type list, from the map
-            Int(72);
-            Int(0); // one type
-            Int(resourceType);
-            Int(0); // one instance
-            Int(16);
-            Int(0);
-            Int(-1);
-            Int(0);
-            Int(0);
-            Int(0);
+            Int(56 + 32 * resources.Length); // no names
+            Int(resources.Length - 1);
+            for (var i = 0; i < resources.Length; i++)
+            {
+                Int(resources[i].Item1);
+                Int(0); // one instance
+                Int(4 + 12 * resources.Length + 20 * i);
+            }
+            var dataOffset = 0;
+            foreach (var resource in resources)
+            {
+                Int(0);
+                Int(-1);
+                Int(0);
+                Int(dataOffset);
+                Int(0);
+                dataOffset += 4 + resource.Item2.Length;
+            }
             return stream.ToArray();
         }
     }

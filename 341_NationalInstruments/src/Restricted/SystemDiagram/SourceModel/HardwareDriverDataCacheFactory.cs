@@ -263,7 +263,9 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
             private async Task SafeTransactTopLevelAndDiscardAsync(Action action)
             {
                 // Transactions must run on the UI thread, so every model write is marshalled there
-                // first.
+                // first; the yield lets a transaction open on that thread (an attach inside one) end before this one
+                // begins, as the write lock manager's top-level transactions do.
+                await Task.Yield();
                 await _activityManager.ContinueOnUI($"SafeTransactTopLevelAndDiscardAsync");
 
                 // If _facade is null (two-way caused the DDR to be freed before the transaction
