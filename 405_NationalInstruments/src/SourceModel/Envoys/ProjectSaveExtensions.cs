@@ -28,11 +28,13 @@ namespace NationalInstruments.SourceModel.Envoys
                     await service.OnProjectSaveAsync().ConfigureAwait(true);
                 }
             }
-            foreach (var reference in project.GetDescendantsBreadthFirst().OfType<SourceFileReference>().Where(reference => reference.ReferencedFileLoaded).ToList())
+            // An item whose file has no storage path (341's live system definition, made when it is loaded) is not written,
+            // as the document manager's save of the files leaves it (SaveAllAsync).
+            foreach (var reference in project.GetDescendantsBreadthFirst().OfType<SourceFileReference>()
+                .Where(reference => reference.ReferencedFileLoaded && !string.IsNullOrEmpty(reference.StoragePath)).ToList())
             {
                 var storageManager = reference.GetOverridingStorageManager(project.StorageManager);
-                if (reference.ReferencedFile.TransactionManager.IsDirty || string.IsNullOrEmpty(reference.StoragePath)
-                    || !storageManager.FileExists(storageManager.MakeFullStoragePath(reference.StoragePath)))
+                if (reference.ReferencedFile.TransactionManager.IsDirty || !storageManager.FileExists(storageManager.MakeFullStoragePath(reference.StoragePath)))
                 {
                     await reference.SaveAsync().ConfigureAwait(true);
                 }
