@@ -27,6 +27,10 @@ namespace NationalInstruments.SourceModel
         private bool _defaultDirtyState;
         private bool _locked;
 
+        // The host's transaction logger (its TransactionLoggerContainer's), when set and enabled, taken as the outermost
+        // transaction begins, so each transaction's end reaches the logger its begin reached.
+        private TransactionLogger _logger;
+
         /// <summary>
         /// Creates the transaction manager of a model.
         /// </summary>
@@ -474,7 +478,15 @@ namespace NationalInstruments.SourceModel
             }
             if (commit && (runRules || FinalRuleExecuteTag.GetShouldAlwaysExecute(transaction)) && transaction.ParentTransaction == null)
             {
-                RunBatchRules(transaction);
+                _logger?.LogBeginRules(Owner);
+                try
+                {
+                    RunBatchRules(transaction);
+                }
+                finally
+                {
+                    _logger?.LogEndRules(Owner);
+                }
             }
             transaction.Process = commit ? TransactionProcess.Committing : TransactionProcess.RollingBack;
             _openTransactions.RemoveAt(_openTransactions.Count - 1);
@@ -487,6 +499,7 @@ namespace NationalInstruments.SourceModel
             }
             transaction.TransactionEnding(commit, discard);
             transaction.Process = TransactionProcess.None;
+            _logger?.LogEndTransaction(Owner, transaction, commit ? TransactionChangeReason.Completed : TransactionChangeReason.Canceled);
             var parent = (ITransaction)transaction.ParentTransaction;
             if (parent != null)
             {
@@ -601,8 +614,11 @@ namespace NationalInstruments.SourceModel
             if (parent == null)
             {
                 transaction.LockToken = new SourceModelLockToken(Lock.AcquireWriteLock().Dispose);
+                _logger = Owner?.Host?.GetSharedExportedValueOrDefault<TransactionLoggerContainer>()?.Logger;
+                _logger = _logger?.IsEnabled == true ? _logger : null;
             }
             _openTransactions.Add(transaction);
+            _logger?.LogBeginTransaction(Owner, transaction, HierarchyLockingStrategy.LockHierarchy);
             return transaction;
         }
 
@@ -649,13 +665,17 @@ namespace NationalInstruments.SourceModel
             foreach (var rule in rules)
             {
                 _runningRule = rule;
+                var result = TransactionResultStatus.Failure;
+                var watch = System.Diagnostics.Stopwatch.StartNew();
                 try
                 {
                     rule.ExecuteRule(items, context);
+                    result = TransactionResultStatus.Success;
                 }
                 finally
                 {
                     _runningRule = null;
+                    _logger?.LogRanRule(Owner, rule.GetType(), result, watch.Elapsed.TotalMilliseconds);
                 }
             }
         }
@@ -842,6 +862,7 @@ namespace NationalInstruments.SourceModel
                 item.InitiatingRule = _manager._runningRule;
                 item.ParentTransaction = transaction;
                 transaction.AddTransactionItem(item, false);
+                _manager._logger?.LogTransactionItem(_manager.Owner, item);
             }
 
             public IDisposable DisableTransactionRecording()
