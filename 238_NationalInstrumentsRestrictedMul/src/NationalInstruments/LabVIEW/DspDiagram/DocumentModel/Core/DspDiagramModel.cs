@@ -342,7 +342,7 @@ namespace NationalInstruments.LabVIEW.DspDiagram.DocumentModel.Core
     public static DspDiagramModel Create(IElementCreateInfo elementCreateInfo)
     {
       var element = elementCreateInfo.Host.CreateInstance<DspDiagramModel>();
-      element.Init(elementCreateInfo);
+      element.Initialize(elementCreateInfo);
       return element;
     }
 
@@ -1429,10 +1429,17 @@ namespace NationalInstruments.LabVIEW.DspDiagram.DocumentModel.Core
       // INotifyCollectionChanged.
       if (ReferencingEnvoy?.MessageScope.AllMessages != null)
       {
+        SubscribeToAllMessages();
+      }
+    }
+
+    // In a method of its own, so that a runtime without WPF's weak event managers (Mono's WindowsBase, under which the
+    // tests run) compiles the attach of a model that no envoy refers to.
+    private void SubscribeToAllMessages()
+    {
         CollectionChangedEventManager.AddHandler(
           (INotifyCollectionChanged)ReferencingEnvoy.MessageScope.AllMessages,
           OnAllMessagesCollectionChanged);
-      }
     }
 
     protected override bool UsesUniqueIdentifier
