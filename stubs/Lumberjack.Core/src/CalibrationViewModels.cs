@@ -149,7 +149,7 @@ namespace NationalInstruments.Lumberjack.Core.Commands
     /// The calibration tool bar's status: the text of a running calibration, or of its result (its failures counted by
     /// the provider).
     /// </summary>
-    public abstract class CalibrationStatusCommand : ShellRelayCommand
+    public abstract partial class CalibrationStatusCommand : ShellRelayCommand
     {
         protected CalibrationStatusCommand(ICompositionHost host)
         {

@@ -1,8 +1,7 @@
 // Stand-in for the data-logging program's core: the configuration pane's pieces that the calculated-channel provider's
 // (372) view models add (a channel's graph and its command, the dialogs' basic and alarm tabs), the groups of the add
 // menu its model types fall in, the producer capability a mapping asks for, and two host helpers, written from their
-// calls only. The graph is the host's renderer of a running channel's values, which is absent: the graph's place shows
-// the channel's name.
+// calls only. The graph is fed by the host's value stream (see ChannelGraphs.cs).
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -36,7 +35,7 @@ namespace NationalInstruments
     /// The graph of a channel's values in the configuration pane: the channel, its units, the range of its value axis
     /// (none: the graph scales to the values), its alarm ranges and the graph's height.
     /// </summary>
-    public class ChannelGraphFactory : VisualFactory
+    public partial class ChannelGraphFactory : VisualFactory
     {
         public ChannelGraphFactory(string fullName, ICompositionHost host, IReadOnlyList<AlarmRange> alarmRanges)
             : this(fullName, host, null, null, alarmRanges)
@@ -68,21 +67,14 @@ namespace NationalInstruments
         /// <summary>The channel row whose graph settings the graph follows.</summary>
         public ConfigurableChannelViewModel GraphConfigurationProvider { get; set; }
 
-        protected override PlatformVisual CreateVisual()
-        {
-            return new Border
-            {
-                Height = GraphHeight,
-                Child = new TextBlock { Text = string.Join(", ", Channels), HorizontalAlignment = HorizontalAlignment.Center, VerticalAlignment = VerticalAlignment.Center }
-            };
-        }
+        protected override PlatformVisual CreateVisual() => CreateGraphVisual();
     }
 }
 
 namespace NationalInstruments.Lumberjack.Core.Commands
 {
     /// <summary>The commands that the providers' configuration panes share.</summary>
-    public static class CommonCommands
+    public static partial class CommonCommands
     {
         /// <summary>The command a channel's graph is shown under.</summary>
         public static ICommandEx GraphCommand { get; } = new ShellRelayCommand { UniqueId = "NI.LumberjackCommonCommands:Graph" };

@@ -105,7 +105,7 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
     /// </summary>
     [Export(typeof(ProcessingElementFrameworkReflector))]
     [PartCreationPolicy(CreationPolicy.Shared)]
-    public sealed class ProcessingElementFrameworkReflector : Hmi.Core.SystemReflection.SystemReflector
+    public sealed partial class ProcessingElementFrameworkReflector : Hmi.Core.SystemReflection.SystemReflector
     {
     }
 }

@@ -254,8 +254,8 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
 
         public static readonly PropertySymbol MappingAliasSymbol = ExposePropertySymbol<ConsumerSubsystemChannel>(MappingAliasName, string.Empty);
         public static readonly PropertySymbol IsSetpointControlledSymbol = ExposePropertySymbol<ConsumerSubsystemChannel>(IsSetpointControlledName, false);
-        private static readonly PropertySymbol ResetValueSymbol = ExposePropertySymbol<ConsumerSubsystemChannel>(ResetValueName, 0d);
-        private static readonly PropertySymbol ResetValueEnabledSymbol = ExposePropertySymbol<ConsumerSubsystemChannel>(ResetValueEnabledName, false);
+        public static readonly PropertySymbol ResetValueSymbol = ExposePropertySymbol<ConsumerSubsystemChannel>(ResetValueName, 0d);
+        public static readonly PropertySymbol ResetValueEnabledSymbol = ExposePropertySymbol<ConsumerSubsystemChannel>(ResetValueEnabledName, false);
 
         protected ConsumerSubsystemChannel()
         {

@@ -195,6 +195,14 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model
         public string DisplayNameWithChassis => ModuleDisplayStrategy.DisplayNameWithChassis;
 
         /// <summary>
+        /// Gets the module's context help (its pinout page is found by this help id): the device's product identifier,
+        /// under the module's name. (Written new: the pinout command reads it, no file declared it.)
+        /// </summary>
+        internal NationalInstruments.ContextualHelp.IContextHelpInfoService HelpInfoService =>
+            new NationalInstruments.ContextualHelp.DefaultContextHelpInfoService(
+                "DAQmx:0x" + ProductIdentifier.ToString("X", System.Globalization.CultureInfo.InvariantCulture), DisplayNameWithChassis, true);
+
+        /// <summary>
         /// Returns a list of available connectors on the module.
         /// </summary>
         /// <remarks>We need to be able to access this information even if the connector is not configured, thus we need to return connectors, even if we import this module in older Flex Logger versions.</remarks>

@@ -571,5 +571,27 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Resources
         internal static string MinEqualsMaxError => ResourceManager.GetString("MinEqualsMaxError", Culture);
     
         internal static string ResetValue => ResourceManager.GetString("ResetValue", Culture);
+    
+        internal static string ResistanceConfiguration => ResourceManager.GetString("ResistanceConfiguration", Culture);
+    
+        internal static string AlphaCoefficient => ResourceManager.GetString("AlphaCoefficient", Culture);
+    
+        internal static string ScaledMinimum => ResourceManager.GetString("ScaledMinimum", Culture);
+    
+        internal static string ScaledMaximum => ResourceManager.GetString("ScaledMaximum", Culture);
+    
+        internal static string PrescaledMinimum => ResourceManager.GetString("PrescaledMinimum", Culture);
+    
+        internal static string PrescaledMaximum => ResourceManager.GetString("PrescaledMaximum", Culture);
+    
+        internal static string ElectricalRange => ResourceManager.GetString("ElectricalRange", Culture);
+    
+        internal static string AutoRange => ResourceManager.GetString("AutoRange", Culture);
+    
+        internal static string ElectricalRangeFormat => ResourceManager.GetString("ElectricalRangeFormat", Culture);
+    
+        internal static string ConfigureSampleRates => ResourceManager.GetString("ConfigureSampleRates", Culture);
+    
+        internal static string ReassignModule => ResourceManager.GetString("ReassignModule", Culture);
     }
 }

@@ -74,7 +74,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.View
             if (_resetInfoTip == null)
             {
                 _resetInfoTip = new ResetButtonInfoTipProvider();
-                InfoTipHelper.SetupInfoTip(parameter.AssociatedVisual as ShellButton, _resetInfoTip);
+                InfoTipFramework.SetupInfoTip(parameter.AssociatedVisual as ShellButton, _resetInfoTip);
             }
 
             // ResetEnabled is kept in step with CanExecute so that the tip text matches whether

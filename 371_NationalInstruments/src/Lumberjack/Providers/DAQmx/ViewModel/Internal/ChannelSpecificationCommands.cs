@@ -137,10 +137,10 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
             // info tip explains why; otherwise any earlier tip is removed.
             if (_channelSubsystemModel.CanUpdateAllChannelDirections())
             {
-                InfoTipHelper.RemoveInfoTip(control);
+                InfoTipFramework.RemoveInfoTip(control);
                 return true;
             }
-            InfoTipHelper.SetupInfoTip(control, _lineDirectionInfoTip);
+            InfoTipFramework.SetupInfoTip(control, _lineDirectionInfoTip);
             return false;
         }
 

@@ -22,6 +22,7 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.Controls.Tables.Model;
 using ConfigurationViewModel = NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal.ConfigurationViewModel;
 using IMessage = NationalInstruments.SourceModel.IMessage;
+using MessageSeverity = NationalInstruments.SourceModel.MessageSeverity;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
 {

@@ -1,5 +1,6 @@
 using NationalInstruments.CBSCommon.MeasurementValueFormatter;
 using NationalInstruments.Controls;
+using NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework;
 using NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel;
 using System.Collections.Generic;
 using System.Windows.Controls;

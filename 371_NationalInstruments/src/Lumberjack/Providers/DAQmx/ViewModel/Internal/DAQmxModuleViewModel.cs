@@ -10,6 +10,7 @@ using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Channel;
 using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Channel.Internal;
 using NationalInstruments.CommonModel;
 using IMessage = NationalInstruments.SourceModel.IMessage;
+using MessageSeverity = NationalInstruments.SourceModel.MessageSeverity;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
 {

@@ -17,7 +17,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
         public HardwareRangeDataModel(IEnumerable<Element> models, PropertySymbol property)
             : base(models, property)
         {
-            AddObservedProperty(nameof(DAQmx.Scale.AnalogInputChannelScale.ActiveAutoRange));
+            AddObservedProperty(nameof(Model.Input.RangeInputModel.ActiveAutoRange));
         }
         
         #region Creator

@@ -68,7 +68,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
                 {
                     column.IsEnabled = false;
                     var tip = new CustomInfoTipProvider(string.Empty, LocalizedStrings.LineDirectionLockedOnSingleLine);
-                    InfoTipHelper.SetupInfoTip(column, tip);
+                    InfoTipFramework.SetupInfoTip(column, tip);
                 }
                 // Two-way binding that pushes to the view model immediately on toggle, through the
                 // converter between direction and the checked state.

@@ -88,7 +88,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
             {
                 // These names must match the properties the view model raises. nameof keeps them
                 // in step if those properties are renamed. A new array is returned on each read.
-                return new[] { nameof(ShuntCalibrationTwoPointViewModel.CalculatedShuntGain), nameof(ShuntCalibrationTwoPointViewModel.Configured)};
+                return new[] { nameof(Model.Sensor.BridgeSensorModel.CalculatedShuntGain), nameof(Core.ProcessingElementManagerFramework.BaseIOChannelViewModel.Configured)};
             }
         }
 

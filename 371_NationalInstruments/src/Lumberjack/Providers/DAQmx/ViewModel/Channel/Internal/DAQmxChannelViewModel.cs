@@ -16,6 +16,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
+using NationalInstruments.Lumberjack.Providers.DAQmx.Resources;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Channel.Internal
 {

@@ -22,6 +22,7 @@ using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Sensor;
 using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Sensor.Internal;
 using NationalInstruments.SourceModel;
+using NationalInstruments.Lumberjack.Providers.DAQmx.Model;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Channel.Internal
 {
@@ -320,16 +321,16 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Channel.Inter
         /// </summary>
         private void NotifyUpdateGraphIfNeeded(Element modelElement, string propertyName)
         {
-            if (propertyName == nameof(SensorModel.PhysicalMinimum) || propertyName == nameof(SensorModel.PhysicalMaximum))
+            if (propertyName == nameof(RangeSensorModel.PhysicalMinimum) || propertyName == nameof(RangeSensorModel.PhysicalMaximum))
             {
                 OnGraphConfigurationUpdated(SensorViewModel.Range, null, null);
 
             }
-            else if (propertyName == nameof(SensorModel.Units) || propertyName == nameof(SensorModel.CustomUnitAbbreviation))
+            else if (propertyName == nameof(UnitModel.Units) || propertyName == nameof(CustomUnitModel.CustomUnitAbbreviation))
             {
                 OnGraphConfigurationUpdated(null, SensorViewModel.PhysicalUnits, null);
             }
-            else if (propertyName == nameof(Model.ElectricalUnits))
+            else if (propertyName == nameof(RangeInputModel.ElectricalUnits))
             {
                 OnGraphConfigurationUpdated(null, null, InputViewModel.Units);
             }

@@ -22,6 +22,7 @@ using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal;
 using NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Output.Internal;
 using NationalInstruments.SourceModel;
 using NationalInstruments.Shell;
+using NationalInstruments.CBSCommon.Controls.Factories;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Channel.Internal
 {

@@ -237,7 +237,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Input.Interna
             availableChannels.AddRange(currentlyUnavailableTerminals);
 
             //Order the list of channels to be displayed alphabetically by source on the behavior and so they get ordered alphabetically too by the mapping control.
-            availableChannels = availableChannels.OrderBy(channel => channel.Source).ToList();
+            availableChannels = availableChannels.OrderBy(channel => ((IChannelModel)channel).Source).ToList();
 
             IList<ISystemNode> nodes = processingElementReflector.GetNodes(availableChannels);
             if (includeNone)
