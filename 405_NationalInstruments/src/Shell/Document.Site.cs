@@ -7,6 +7,12 @@ namespace NationalInstruments.Shell
     // 212's compare documents, 259's, 309's and 341's documents read.
     public partial class Document
     {
+        /// <summary>Gets the name of the document's language, which its editor's watermark shows (238's multirate diagram
+        /// shows its own in its place): none here, as the program has one language of documents.</summary>
+        /// <param name="onlyIfMoreThanOneLanguage">Whether a name is given only when the program has more than one.</param>
+        /// <returns>The name, or empty.</returns>
+        public virtual string GetDocumentLanguageName(bool onlyIfMoreThanOneLanguage) => string.Empty;
+
         /// <summary>Gets the edit control of the document that was active last (<see cref="ActiveEditControl"/>), or null.</summary>
         public DocumentEditControl LastActiveEditor => ActiveEditControl;
 

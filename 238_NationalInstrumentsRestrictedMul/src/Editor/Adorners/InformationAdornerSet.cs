@@ -7,6 +7,7 @@ using NationalInstruments.Core;
 using NationalInstruments.Design;
 using NationalInstruments.Restricted.MultirateDiagram.Editor.ViewModel;
 using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.SilverlightSupport;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Adorners
 {

@@ -1,5 +1,6 @@
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.SilverlightSupport;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Core
 {

@@ -434,7 +434,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.View
             return new ClipboardDataConversionResult(mergeScript, errorMessage);
         }
 
-        private static bool IsSupportedMergeItem(NationalInstruments.Composition.ICompositionHost host, MergeItem mergeItem)
+        private static bool IsSupportedMergeItem(NationalInstruments.Composition.ICompositionHost host, MergeItemInfo mergeItem)
         {
             // Only the first node read from the MOC code is examined: its name, xmlns and DataType
             // attribute. Nested content is accepted whenever that node passes.
@@ -1149,6 +1149,14 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.View
         }
 
         #region Context Palette
+        /// <summary>
+        /// Returns the palette items of each of the context palette types asked for, in order.
+        /// </summary>
+        IEnumerable<NationalInstruments.Design.IPaletteItemViewModel> IDocumentContextPaletteProvider.GetDocumentSpecificPaletteItemsForElement(IEnumerable<ContextPaletteType> contextPaletteTypes, NationalInstruments.Design.IElementViewModel viewModel)
+        {
+            return contextPaletteTypes.SelectMany(type => GetDocumentSpecificPaletteItemsForElement(type, viewModel)).ToList();
+        }
+
         /// <summary>
         /// Returns a collection of crossDocument common palette items.
         /// </summary>
