@@ -11,8 +11,8 @@ using NationalInstruments.Fpga;
 using NationalInstruments.Fpga.CommonModel;
 using NationalInstruments.Fpga.Compiler;
 using NationalInstruments.Fpga.Dfir;
-using NationalInstruments.Restricted.Fpga.Compiler.Simulation;
 using NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling;
+using NationalInstruments.Restricted.Fpga.Compiler.Simulation;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSimulation;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Configuration;
@@ -46,16 +46,16 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Df
       /// These names must match the user-visible terminal labels in the template VIs exactly,
       /// because terminals are looked up by name.
       /// </summary>
-      private static readonly string _inputNameXr = Core.LocalizationHelpers.NotLocalized("xr");
-      private static readonly string _inputNameXi = Core.LocalizationHelpers.NotLocalized("xi");
-      private static readonly string _inputNameYr = Core.LocalizationHelpers.NotLocalized("yr");
-      private static readonly string _inputNameYi = Core.LocalizationHelpers.NotLocalized("yi");
-      private static readonly string _inputNameSimConfigArray = Core.LocalizationHelpers.NotLocalized("SimConfigArray");
-      private static readonly string _inputNameFullType = Core.LocalizationHelpers.NotLocalized("full type");
-      private static readonly string _inputNameRsltType = Core.LocalizationHelpers.NotLocalized("rslt type");
-      private static readonly string _outputNamePr = Core.LocalizationHelpers.NotLocalized("pr");
-      private static readonly string _outputNamePi = Core.LocalizationHelpers.NotLocalized("pi");
-      private static readonly string _outputNameOverflow = Core.LocalizationHelpers.NotLocalized("overflow");
+      private static readonly string _inputNameXr = LocalizationHelpers.NotLocalized("xr");
+      private static readonly string _inputNameXi = LocalizationHelpers.NotLocalized("xi");
+      private static readonly string _inputNameYr = LocalizationHelpers.NotLocalized("yr");
+      private static readonly string _inputNameYi = LocalizationHelpers.NotLocalized("yi");
+      private static readonly string _inputNameSimConfigArray = LocalizationHelpers.NotLocalized("SimConfigArray");
+      private static readonly string _inputNameFullType = LocalizationHelpers.NotLocalized("full type");
+      private static readonly string _inputNameRsltType = LocalizationHelpers.NotLocalized("rslt type");
+      private static readonly string _outputNamePr = LocalizationHelpers.NotLocalized("pr");
+      private static readonly string _outputNamePi = LocalizationHelpers.NotLocalized("pi");
+      private static readonly string _outputNameOverflow = LocalizationHelpers.NotLocalized("overflow");
       #region CTor
       /// <summary>
       /// Initializes a constant vector size LinearAlgebraDotProductNode.
@@ -376,13 +376,13 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Df
                                                                                                 multiply.YTerminal, elementTypeY,
                                                                                                 new BinaryTypesStrategy(
                                                                                                    BinaryTypePropagation.AttachFixedPointVerifier(BinaryTypePropagation.BinaryNumericArrayClusterTypeVerifier,
-                                                                                                      DataTypes.FixedPointOutputFormula.RealMultiplyFormula,
-                                                                                                      DataTypes.FixedPointOutputFormula.ComplexMultiplyFormulaNoInternalWordLengthLimit), // Selected verifier
+                                                                                                      NationalInstruments.DataTypes.FixedPointOutputFormula.RealMultiplyFormula,
+                                                                                                      NationalInstruments.DataTypes.FixedPointOutputFormula.ComplexMultiplyFormulaNoInternalWordLengthLimit), // Selected verifier
                                                                                                    BinaryTypePropagation.BasicNumericTypeMergerCustomizedForFixedPoint(node.GetFixedPointParameters(), DotProductTerminal.GetDesiredOutputLimits(),
                                                                                                       node.GetFixedPointParameters().DefaultOutputLimitsForMultiply,
                                                                                                       DotProductTerminal.GetDesiredTypeOrUnset(),
-                                                                                                      DataTypes.FixedPointOutputFormula.RealMultiplyFormula,
-                                                                                                      DataTypes.FixedPointOutputFormula.ComplexMultiplyFormulaNoInternalWordLengthLimit)),
+                                                                                                      NationalInstruments.DataTypes.FixedPointOutputFormula.RealMultiplyFormula,
+                                                                                                      NationalInstruments.DataTypes.FixedPointOutputFormula.ComplexMultiplyFormulaNoInternalWordLengthLimit)),
                                                                                                  multiply.XTimesYTerminal
                                                                                                 );
             // Replaces the full type set in UpdateInternalStateValue, which for floating point is
@@ -637,7 +637,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Df
          if ((ultimateTerminal != null) && (!ultimateTerminal.DataType.IsArray()))
          {
             BuildArrayNode buildArrayNode = BuildArrayNode.Create(ParentDiagram, 1, false);
-            BehavioralSimulationUtilities.ReplaceInputTerminal(terminal, buildArrayNode.GetInputTerminal(0));
+            BehavioralSimulationUtilities.ReplaceInputTerminal(terminal, buildArrayNode.GetElementInTerminal(0));
             BehavioralSimulationUtilities.ConnectTerminals(buildArrayNode.ArrayOutTerminal, terminal);
             // The terminal type follows the inserted BuildArray so it matches the one-element
             // array now on the wire.
@@ -748,8 +748,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Df
          Terminal terminalX = dotProduct.XTerminal;
          Terminal terminalY = dotProduct.YTerminal;
 
-         Terminal requestedXRealVi = templateMethodCall.GetTerminalByUserVisibleName(Core.LocalizationHelpers.NotLocalized("x real"), templateDfir);
-         Terminal requestedXImagVi = templateMethodCall.GetTerminalByUserVisibleName(Core.LocalizationHelpers.NotLocalized("x imag"), templateDfir);
+         Terminal requestedXRealVi = templateMethodCall.GetTerminalByUserVisibleName(LocalizationHelpers.NotLocalized("x real"), templateDfir);
+         Terminal requestedXImagVi = templateMethodCall.GetTerminalByUserVisibleName(LocalizationHelpers.NotLocalized("x imag"), templateDfir);
          Terminal taskArraySize = null;
 
          // Data type of array size for task
@@ -764,8 +764,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Df
             // The zero element is an unsigned fixed-point value built for uFxp1_0.
             ValriTor uFxp1_0 = PFTypes.Factory.MakeUnsignedFixedPoint(1, 0);
             object uFxp1_0DefaultData = DataServices.ConvertData(0, uFxp1_0);
-            BehavioralSimulationUtilities.CreateAndConnectConstant(diagram, uFxp1_0DefaultData, uFxp1_0, initTask.ElementTerminal);
-            BehavioralSimulationUtilities.ConnectTerminals(size.SizeTerminal, initTask.GetDimensionTerminal(0));
+            BehavioralSimulationUtilities.CreateAndConnectConstant(diagram, uFxp1_0DefaultData, uFxp1_0, initTask.ValueInTerminal);
+            BehavioralSimulationUtilities.ConnectTerminals(size.SizeTerminal, initTask.GetDimensionSizeTerminal(0));
             taskArraySize = initTask.ArrayOutTerminal;
          }
 
@@ -787,8 +787,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Df
             BehavioralSimulationUtilities.ConnectTerminals(reOrImToComplexOutputProduct.YTerminal, requestedXImagVi);
          }
 
-         Terminal requestedYRealVi = templateMethodCall.GetTerminalByUserVisibleName(Core.LocalizationHelpers.NotLocalized("y real"), templateDfir);
-         Terminal requestedYImagVi = templateMethodCall.GetTerminalByUserVisibleName(Core.LocalizationHelpers.NotLocalized("y imag"), templateDfir);
+         Terminal requestedYRealVi = templateMethodCall.GetTerminalByUserVisibleName(LocalizationHelpers.NotLocalized("y real"), templateDfir);
+         Terminal requestedYImagVi = templateMethodCall.GetTerminalByUserVisibleName(LocalizationHelpers.NotLocalized("y imag"), templateDfir);
 
          if (isYReal)
          {
@@ -807,10 +807,10 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Df
             BehavioralSimulationUtilities.ConnectTerminals(reOrImToComplexOutputProduct.YTerminal, requestedYImagVi);
          }
 
-         Terminal conjugateTemplateTerminalX = templateMethodCall.GetTerminalByUserVisibleName(Core.LocalizationHelpers.NotLocalized("conjugate x"), templateDfir);
-         Terminal conjugateTemplateTerminalY = templateMethodCall.GetTerminalByUserVisibleName(Core.LocalizationHelpers.NotLocalized("conjugate y"), templateDfir);
-         Terminal overflowMode = templateMethodCall.GetTerminalByUserVisibleName(Core.LocalizationHelpers.NotLocalized("overflow mode"), templateDfir);
-         Terminal roundingMode = templateMethodCall.GetTerminalByUserVisibleName(Core.LocalizationHelpers.NotLocalized("rounding mode"), templateDfir);
+         Terminal conjugateTemplateTerminalX = templateMethodCall.GetTerminalByUserVisibleName(LocalizationHelpers.NotLocalized("conjugate x"), templateDfir);
+         Terminal conjugateTemplateTerminalY = templateMethodCall.GetTerminalByUserVisibleName(LocalizationHelpers.NotLocalized("conjugate y"), templateDfir);
+         Terminal overflowMode = templateMethodCall.GetTerminalByUserVisibleName(LocalizationHelpers.NotLocalized("overflow mode"), templateDfir);
+         Terminal roundingMode = templateMethodCall.GetTerminalByUserVisibleName(LocalizationHelpers.NotLocalized("rounding mode"), templateDfir);
          Terminal conjugateConstantX = Constant.Create(diagram, dotProduct.ConjugateX, PFTypes.Boolean).OutputTerminal;
          Terminal conjugateConstantY = Constant.Create(diagram, dotProduct.ConjugateY, PFTypes.Boolean).OutputTerminal;
          // Overflow and rounding modes are passed as UInt32 codes from the Translate helpers.
@@ -885,8 +885,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Df
             var initTask = InitializeArrayNode.Create(diagram, 1);
             ValriTor uFxp1_0 = PFTypes.Factory.MakeUnsignedFixedPoint(1, 0);
             object uFxp1_0DefaultData = DataServices.ConvertData(0, uFxp1_0);
-            BehavioralSimulationUtilities.CreateAndConnectConstant(diagram, uFxp1_0DefaultData, uFxp1_0, initTask.ElementTerminal);
-            BehavioralSimulationUtilities.ConnectTerminals(size.SizeTerminal, initTask.GetDimensionTerminal(0));
+            BehavioralSimulationUtilities.CreateAndConnectConstant(diagram, uFxp1_0DefaultData, uFxp1_0, initTask.ValueInTerminal);
+            BehavioralSimulationUtilities.ConnectTerminals(size.SizeTerminal, initTask.GetDimensionSizeTerminal(0));
             taskArraySizeTerminal = initTask.ArrayOutTerminal;
          }
 
@@ -953,13 +953,13 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Df
          // mode, rounding mode. For example, VectorSize 4 with real X and a conjugated complex Y
          // gives 4, 1, 0, 0, 1, then the two mode codes.
          BuildArrayNode select = BuildArrayNode.Create(diagram, 7, true);
-         Terminal selectArray = select.GetInputTerminal(0);
-         Terminal selectArray1 = select.GetInputTerminal(1);
-         Terminal selectArray2 = select.GetInputTerminal(2);
-         Terminal selectArray3 = select.GetInputTerminal(3);
-         Terminal selectArray4 = select.GetInputTerminal(4);
-         Terminal selectArray5 = select.GetInputTerminal(5);
-         Terminal selectArray6 = select.GetInputTerminal(6);
+         Terminal selectArray = select.GetElementInTerminal(0);
+         Terminal selectArray1 = select.GetElementInTerminal(1);
+         Terminal selectArray2 = select.GetElementInTerminal(2);
+         Terminal selectArray3 = select.GetElementInTerminal(3);
+         Terminal selectArray4 = select.GetElementInTerminal(4);
+         Terminal selectArray5 = select.GetElementInTerminal(5);
+         Terminal selectArray6 = select.GetElementInTerminal(6);
 
          uint isXReal = (uint)(dotProd.XTerminal.DataType.IsAnyRealFixedPoint() ? 1 : 0);
          uint isYReal = (uint)(dotProd.YTerminal.DataType.IsAnyRealFixedPoint() ? 1 : 0);

@@ -2,31 +2,26 @@ using NationalInstruments.Core;
 using NationalInstruments.Compiler;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Transforms;
-using NationalInstruments.LabVIEW.DspCommon;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.DataTypes;
+using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Fpga.CommonModel;
 using NationalInstruments.Fpga.Compiler;
 using NationalInstruments.Fpga.Dfir;
-using NationalInstruments.LabVIEW.UIModel.Fpga;
 using NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling;
 using NationalInstruments.Restricted.Fpga;
 using NationalInstruments.Restricted.Fpga.Dfir;
-using NationalInstruments.Restricted.Fpga.Compiler.Simulation;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler;
+using NationalInstruments.Restricted.Fpga.Compiler.Simulation;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSimulation;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Configuration;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Analysis;
-using NationalInstruments.Restricted.MultirateDiagram.Interfaces.CommonDfirOperators.Configuration;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Dfir;
-using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Dfir.CommonDfirOperators;
 using NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.DocumentModel;
 using NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Interfaces;
 using NationalInstruments.Restricted.MultirateDiagram.UserMessages;
-using NationalInstruments.VI.ErrorSupport;
-using NationalInstruments.VI.Services.ProxyAndSourceIdManagement;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
@@ -390,7 +385,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Df
             {
                 // Matrix multiply core can not accept vectors on both of the input terminals.
                 // It can accept one vector input port at a time.
-                node.SetDfirMessage(MessageSeverity.ERROR, BuiltInMessageCategory.Semantic,
+                node.SetDfirMessage(MessageSeverity.Error, BuiltInMessageCategory.Semantic,
                     FpgaTargetErrorMessage.MatrixMultiplyCannotAccept1By1, null);
             }
 
@@ -432,9 +427,9 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Df
                     FixedPointOutputFormula.ComplexMultiplyFormulaNoInternalWordLengthLimit),
                     BinaryTypePropagation.BasicNumericTypeMergerCustomizedForFixedPoint(
                     node.GetFixedPointParameters(),
-                    node.GetDesiredOutputLimits(CTerminal),
+                    CTerminal.GetDesiredOutputLimits(),
                     node.GetFixedPointParameters().DefaultOutputLimitsForMultiply,
-                    node.GetDesiredTypeOrUnset(CTerminal),
+                    CTerminal.GetDesiredTypeOrUnset(),
                     FixedPointOutputFormula.RealMultiplyFormula,
                     FixedPointOutputFormula.ComplexMultiplyFormulaNoInternalWordLengthLimit)),
                     multiply.XTimesYTerminal);
@@ -459,9 +454,9 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Df
                     BinaryTypePropagation.BinaryNumericScalarTypeVerifier,
                     BinaryTypePropagation.BasicNumericTypeMergerCustomizedForFixedPoint(
                     node.GetFixedPointParameters(),
-                    node.GetDesiredOutputLimits(CTerminal),
+                    CTerminal.GetDesiredOutputLimits(),
                     LinearAlgebraUtilities.GetDefaultFixedPointOutputLimits(FullAMultiplyBType),
-                    node.GetDesiredTypeOrUnset(CTerminal),
+                    CTerminal.GetDesiredTypeOrUnset(),
                     LinearAlgebraUtilities.GetFixedPointOutputFormula(FullAMultiplyBType)
                     )),
                     multiply.XTimesYTerminal);
@@ -533,12 +528,12 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Df
             {
                 if (isArrayInput)
                 {
-                    term.SetDfirMessage(MessageSeverity.ERROR, BuiltInMessageCategory.WireBreaking,
+                    term.SetDfirMessage(MessageSeverity.Error, BuiltInMessageCategory.WireBreaking,
                         DspDiagramErrorMessage.MustBeRealOrComplexFixedPointOrFloatingPointArray);
                 }
                 else
                 {
-                    term.SetDfirMessage(MessageSeverity.ERROR, BuiltInMessageCategory.WireBreaking,
+                    term.SetDfirMessage(MessageSeverity.Error, BuiltInMessageCategory.WireBreaking,
                         DspDiagramErrorMessage.MustBeRealOrComplexFixedPointOrFloatingPointScalar);
                 }
             }
@@ -878,7 +873,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Df
 
             MultiplyPrimitive multiply = BehavioralSimulationUtilities.CreateNode<MultiplyPrimitive>(cFLDiagram, this);
             BehavioralSimulationUtilities.ConnectTerminals(matrixInnerTerminal.GetInnerTerminal(0), multiply.XTerminal);
-            BehavioralSimulationUtilities.ConnectTerminals(indexRowAccessor.GetElementTerminal(0), multiply.YTerminal);
+            BehavioralSimulationUtilities.ConnectTerminals(indexRowAccessor.GetElementOutTerminal(0), multiply.YTerminal);
 
             AddArrayElementsPrimitive addSub = BehavioralSimulationUtilities.CreateNode<AddArrayElementsPrimitive>(cFLDiagram, this);
 
@@ -928,8 +923,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Df
             int secondDimension = (int)(shouldTranspose ? numberOfRows : numberOfColumns);
 
             ReshapeArrayNode reshape = ReshapeArrayNode.Create(diagram, 2);
-            BehavioralSimulationUtilities.CreateAndConnectConstant(diagram, firstDimension, PFTypes.Int32, reshape.GetDimensionTerminal(0));
-            BehavioralSimulationUtilities.CreateAndConnectConstant(diagram, secondDimension, PFTypes.Int32, reshape.GetDimensionTerminal(1));
+            BehavioralSimulationUtilities.CreateAndConnectConstant(diagram, firstDimension, PFTypes.Int32, reshape.GetDimensionSizeTerminal(0));
+            BehavioralSimulationUtilities.CreateAndConnectConstant(diagram, secondDimension, PFTypes.Int32, reshape.GetDimensionSizeTerminal(1));
 
             // The reshape takes over the original input's source, and the returned terminal stands
             // in for it downstream.
@@ -976,12 +971,12 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Df
             }
 
             ReshapeArrayNode reshape = ReshapeArrayNode.Create(diagram, 2);
-            BehavioralSimulationUtilities.CreateAndConnectConstant(diagram, 1, PFTypes.Int32, reshape.GetDimensionTerminal(0));
+            BehavioralSimulationUtilities.CreateAndConnectConstant(diagram, 1, PFTypes.Int32, reshape.GetDimensionSizeTerminal(0));
             BehavioralSimulationUtilities.CreateAndConnectConstant(
                 diagram,
                 (int)(numberOfRows * numberOfColumns),
                 PFTypes.Int32,
-                reshape.GetDimensionTerminal(1));
+                reshape.GetDimensionSizeTerminal(1));
 
             BehavioralSimulationUtilities.ConnectTerminals(traveller, reshape.ArrayInTerminal);
 
@@ -993,7 +988,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Df
 
             BehavioralSimulationUtilities.ConnectTerminals(reshape.ArrayOutTerminal, selectRowFrom1DArray.ArrayInTerminal);
 
-            return selectRowFrom1DArray.GetElementTerminal(0);
+            return selectRowFrom1DArray.GetElementOutTerminal(0);
         }
 
         /// <summary>
@@ -1125,13 +1120,13 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Df
                     diagram,
                     zeroAsLVFixed,
                     uint1,
-                    initialValueAi.ElementTerminal);
+                    initialValueAi.ValueInTerminal);
 
                 BehavioralSimulationUtilities.CreateAndConnectConstant(
                     diagram,
                     matrixASize,
                     PFTypes.Int32,
-                    initialValueAi.GetDimensionTerminal(0));
+                    initialValueAi.GetDimensionSizeTerminal(0));
 
                 Terminal aiTermValue = initialValueAi.ArrayOutTerminal;
 
@@ -1173,13 +1168,13 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Df
                     diagram,
                     zeroAsLVFixed,
                     uint1,
-                    initialValueBi.ElementTerminal);
+                    initialValueBi.ValueInTerminal);
 
                 BehavioralSimulationUtilities.CreateAndConnectConstant(
                     diagram,
                     matrixBSize,
                     PFTypes.Int32,
-                    initialValueBi.GetDimensionTerminal(0));
+                    initialValueBi.GetDimensionSizeTerminal(0));
 
                 Terminal biTermValue = initialValueBi.ArrayOutTerminal;
 
@@ -1426,21 +1421,21 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Df
             BuildClusterNode bundleSimConfigInputs = BuildClusterNode.Create(diagram, 11);
             bundleSimConfigInputs.ClusterOutTerminal.DataType = simConfigIOBundleType;
 
-            Terminal simConfigInMInValue = bundleSimConfigInputs.GetInputTerminal(0);
-            Terminal simConfigInLInValue = bundleSimConfigInputs.GetInputTerminal(1);
-            Terminal simConfigInNInValue = bundleSimConfigInputs.GetInputTerminal(2);
+            Terminal simConfigInMInValue = bundleSimConfigInputs.GetElementInTerminal(0);
+            Terminal simConfigInLInValue = bundleSimConfigInputs.GetElementInTerminal(1);
+            Terminal simConfigInNInValue = bundleSimConfigInputs.GetElementInTerminal(2);
 
-            Terminal simConfigInTransAInValue = bundleSimConfigInputs.GetInputTerminal(3);
-            Terminal simConfigInTransBInValue = bundleSimConfigInputs.GetInputTerminal(4);
+            Terminal simConfigInTransAInValue = bundleSimConfigInputs.GetElementInTerminal(3);
+            Terminal simConfigInTransBInValue = bundleSimConfigInputs.GetElementInTerminal(4);
 
-            Terminal simConfigInColASInValue = bundleSimConfigInputs.GetInputTerminal(5);
-            Terminal simConfigInColBInValue = bundleSimConfigInputs.GetInputTerminal(6);
-            Terminal simConfigInColCInValue = bundleSimConfigInputs.GetInputTerminal(7);
+            Terminal simConfigInColASInValue = bundleSimConfigInputs.GetElementInTerminal(5);
+            Terminal simConfigInColBInValue = bundleSimConfigInputs.GetElementInTerminal(6);
+            Terminal simConfigInColCInValue = bundleSimConfigInputs.GetElementInTerminal(7);
 
-            Terminal simConfigInOverflowInValue = bundleSimConfigInputs.GetInputTerminal(8);
-            Terminal simConfigInQuantInValue = bundleSimConfigInputs.GetInputTerminal(9);
+            Terminal simConfigInOverflowInValue = bundleSimConfigInputs.GetElementInTerminal(8);
+            Terminal simConfigInQuantInValue = bundleSimConfigInputs.GetElementInTerminal(9);
 
-            Terminal simConfigInPrimitiveInValue = bundleSimConfigInputs.GetInputTerminal(10);
+            Terminal simConfigInPrimitiveInValue = bundleSimConfigInputs.GetElementInTerminal(10);
 
             simConfigInMInValue.DataType = PFTypes.UInt32;
             simConfigInLInValue.DataType = PFTypes.UInt32;
@@ -1514,23 +1509,23 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Df
             // is fixed: M, L, N, conjugate A, conjugate B, column-wise A, column-wise B,
             // column-wise C, overflow mode, rounding mode, high resolution, and output vector.
             // Booleans are stored as 1 or 0 because the array holds one element type.
-            Terminal simConfigInMInValue = buildSimArray.GetInputTerminal(0);
-            Terminal simConfigInLInValue = buildSimArray.GetInputTerminal(1);
-            Terminal simConfigInNInValue = buildSimArray.GetInputTerminal(2);
+            Terminal simConfigInMInValue = buildSimArray.GetElementInTerminal(0);
+            Terminal simConfigInLInValue = buildSimArray.GetElementInTerminal(1);
+            Terminal simConfigInNInValue = buildSimArray.GetElementInTerminal(2);
 
-            Terminal simConfigInTransAInValue = buildSimArray.GetInputTerminal(3);
-            Terminal simConfigInTransBInValue = buildSimArray.GetInputTerminal(4);
+            Terminal simConfigInTransAInValue = buildSimArray.GetElementInTerminal(3);
+            Terminal simConfigInTransBInValue = buildSimArray.GetElementInTerminal(4);
 
-            Terminal simConfigInColASInValue = buildSimArray.GetInputTerminal(5);
-            Terminal simConfigInColBInValue = buildSimArray.GetInputTerminal(6);
-            Terminal simConfigInColCInValue = buildSimArray.GetInputTerminal(7);
+            Terminal simConfigInColASInValue = buildSimArray.GetElementInTerminal(5);
+            Terminal simConfigInColBInValue = buildSimArray.GetElementInTerminal(6);
+            Terminal simConfigInColCInValue = buildSimArray.GetElementInTerminal(7);
 
-            Terminal simConfigInOverflowInValue = buildSimArray.GetInputTerminal(8);
-            Terminal simConfigInQuantInValue = buildSimArray.GetInputTerminal(9);
+            Terminal simConfigInOverflowInValue = buildSimArray.GetElementInTerminal(8);
+            Terminal simConfigInQuantInValue = buildSimArray.GetElementInTerminal(9);
 
-            Terminal simConfigInPrimitiveInValue = buildSimArray.GetInputTerminal(10);
+            Terminal simConfigInPrimitiveInValue = buildSimArray.GetElementInTerminal(10);
 
-            Terminal simConfigInOutputVectorInValue = buildSimArray.GetInputTerminal(11);
+            Terminal simConfigInOutputVectorInValue = buildSimArray.GetElementInTerminal(11);
 
             // constant nodes to give config terminals their values.
             uint conjugatesAValue = matrixMultiply.ConjugateA ? (uint)1 : 0;

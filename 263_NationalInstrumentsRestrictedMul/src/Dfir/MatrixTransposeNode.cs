@@ -16,14 +16,17 @@ using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Configuratio
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities;
-using NationalInstruments.DataTypes.Diagnostics;
-using NationalInstruments.Restricted.Fpga.Dfir.CycleAccurate;
 using NationalInstruments.Restricted.MultirateDiagram.Compiler.Core;
 using NationalInstruments.Fpga.Dfir;
 using NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.DocumentModel;
-using NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSimulation;
 using NationalInstruments.Restricted.Fpga.Compiler.Simulation;
+using NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSimulation;
 using NationalInstruments.SourceModel;
+using Diagram = NationalInstruments.Dfir.Diagram;
+using Direction = NationalInstruments.Dfir.Direction;
+using MethodCall = NationalInstruments.Dfir.MethodCall;
+using Node = NationalInstruments.Dfir.Node;
+using Terminal = NationalInstruments.Dfir.Terminal;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Dfir
 {
@@ -751,8 +754,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Df
             int numColumns = (int)(isPatternColumnWise ? numberOfRows : numberOfColumns);
 
             ReshapeArrayNode node1 = ReshapeArrayNode.Create(diagram, 2);
-            BehavioralSimulationUtilities.CreateAndConnectConstant(diagram, numRows, PFTypes.Int32, node1.GetDimensionTerminal(0));
-            BehavioralSimulationUtilities.CreateAndConnectConstant(diagram, numColumns, PFTypes.Int32, node1.GetDimensionTerminal(1));
+            BehavioralSimulationUtilities.CreateAndConnectConstant(diagram, numRows, PFTypes.Int32, node1.GetDimensionSizeTerminal(0));
+            BehavioralSimulationUtilities.CreateAndConnectConstant(diagram, numColumns, PFTypes.Int32, node1.GetDimensionSizeTerminal(1));
 
             BehavioralSimulationUtilities.ReplaceInputTerminal(inTerminal, node1.ArrayInTerminal);
 
@@ -795,8 +798,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Df
             // Reshaping to 1 x (rows * columns) and then indexing row 0 flattens to 1D. For
             // example, a 4x3 transpose becomes a 1x12 array and then 12 elements.
             ReshapeArrayNode node2 = ReshapeArrayNode.Create(diagram, 2);
-            BehavioralSimulationUtilities.CreateAndConnectConstant(diagram, 1, PFTypes.Int32, node2.GetDimensionTerminal(0));
-            BehavioralSimulationUtilities.CreateAndConnectConstant(diagram, (int)(numberOfRows * numberOfColumns), PFTypes.Int32, node2.GetDimensionTerminal(1));
+            BehavioralSimulationUtilities.CreateAndConnectConstant(diagram, 1, PFTypes.Int32, node2.GetDimensionSizeTerminal(0));
+            BehavioralSimulationUtilities.CreateAndConnectConstant(diagram, (int)(numberOfRows * numberOfColumns), PFTypes.Int32, node2.GetDimensionSizeTerminal(1));
 
             BehavioralSimulationUtilities.ConnectTerminals(OutTerminal, node2.ArrayInTerminal);
 
@@ -805,7 +808,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Df
 
             BehavioralSimulationUtilities.ConnectTerminals(node2.ArrayOutTerminal, node3.ArrayInTerminal);
 
-            return node3.GetElementTerminal(0);
+            return node3.GetElementOutTerminal(0);
         }
         #endregion
         #region Fixed Point SM
@@ -930,8 +933,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Df
                 InitializeArrayNode lSundryInitArray = InitializeArrayNode.Create(diagram, 1);
                 ValriTor nyArrayElementTypeInt32 = PFTypes.Factory.MakeUnsignedFixedPoint(1, 0);
                 object defaultValue = DataServices.ConvertData(0, nyArrayElementTypeInt32);
-                BehavioralSimulationUtilities.CreateAndConnectConstant(diagram, defaultValue, nyArrayElementTypeInt32, lSundryInitArray.ElementTerminal);
-                BehavioralSimulationUtilities.CreateAndConnectConstant(diagram, arraySize, PFTypes.Int32, lSundryInitArray.GetDimensionTerminal(0));
+                BehavioralSimulationUtilities.CreateAndConnectConstant(diagram, defaultValue, nyArrayElementTypeInt32, lSundryInitArray.ValueInTerminal);
+                BehavioralSimulationUtilities.CreateAndConnectConstant(diagram, arraySize, PFTypes.Int32, lSundryInitArray.GetDimensionSizeTerminal(0));
 
                 Terminal lSundryArray = lSundryInitArray.ArrayOutTerminal;
 
@@ -975,13 +978,13 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Df
             // The template reads seven UInt32 entries in this fixed index order: row count, column
             // count, a constant 0, the pattern flag (1 for Column), overflow mode, quantization
             // mode and the vector flag.
-            Terminal xDimSizeDst = srcBuilder.GetInputTerminal(0);
-            Terminal yDimSizeDst = srcBuilder.GetInputTerminal(1);
-            Terminal matrixTransposeOrderDst = srcBuilder.GetInputTerminal(2);
-            Terminal isConjDst = srcBuilder.GetInputTerminal(3);
-            Terminal overflowModeDst = srcBuilder.GetInputTerminal(4);
-            Terminal quantModeDst = srcBuilder.GetInputTerminal(5);
-            Terminal returnVectorDst = srcBuilder.GetInputTerminal(6);
+            Terminal xDimSizeDst = srcBuilder.GetElementInTerminal(0);
+            Terminal yDimSizeDst = srcBuilder.GetElementInTerminal(1);
+            Terminal matrixTransposeOrderDst = srcBuilder.GetElementInTerminal(2);
+            Terminal isConjDst = srcBuilder.GetElementInTerminal(3);
+            Terminal overflowModeDst = srcBuilder.GetElementInTerminal(4);
+            Terminal quantModeDst = srcBuilder.GetElementInTerminal(5);
+            Terminal returnVectorDst = srcBuilder.GetElementInTerminal(6);
 
             bool IsPatternColumnWise = matrixTranspose.InputPattern == LinearAlgebraMatrixTransposeConstants.InputPatternType.Column;
 

@@ -10,7 +10,6 @@ using NationalInstruments.Fpga.CommonModel;
 using NationalInstruments.Fpga.Dfir;
 using NationalInstruments.PlatformFramework;
 using NationalInstruments.Restricted.MultirateDiagram.Base.Core;
-using NationalInstruments.Restricted.MultirateDiagram.CompilerModel;
 using NationalInstruments.Restricted.MultirateDiagram.DocumentModel;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Dfir;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel;
@@ -18,6 +17,10 @@ using NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Dfir;
 using NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Interfaces;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations;
 using NationalInstruments.SourceModel;
+using Diagram = NationalInstruments.Dfir.Diagram;
+using Node = NationalInstruments.Dfir.Node;
+using Terminal = NationalInstruments.SourceModel.Terminal;
+using Direction = NationalInstruments.SourceModel.Direction;
 using NationalInstruments.SourceModel.Persistence;
 namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.DocumentModel
 {

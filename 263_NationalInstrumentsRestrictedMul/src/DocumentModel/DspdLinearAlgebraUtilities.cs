@@ -39,7 +39,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Do
             else if (xElementType.IsFloatingPoint() || yElementType.IsFloatingPoint())
             {
                 if (xElementType.IsExtended() || yElementType.IsExtended())
-                    fullType = (ValriTor)PFTypes.Extended;
+                    fullType = (ValriTor)SolvaNia.Extended;
                 else
                     fullType = (ValriTor)PFTypes.Double;
             }
@@ -74,7 +74,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Do
                 capabilities = new ConfigurableTerminalCapabilities(
                     ConfigurableTerminalOperatorClass.Auto,
                     ConfigurableTerminalCapabilities.FixedPointAndFloatingPointDataTypes,
-                    new List<CommonModel.TypeOverrideKind>() { },
+                    new List<TypeOverrideKind>() { },
                     FixedPointOutputFormula.IdentityFormula,
                     FixedPointOutputFormula.IdentityFormula,
                     FixedPointOutputLimitsStrategy.PropagateInputs,
@@ -87,6 +87,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Do
                     new List<OverflowMode>() { },
                     QuantizationMode.RoundHalfEven,
                     new List<QuantizationMode>() { },
+                    false,
                     false,
                     false);
             }
@@ -147,7 +148,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Do
         /// </summary>
         private static bool IsFixedOrFloatingPointScalarOrArray(ValriTor terminalType)
         {
-            var elementType = terminalType.IsArray ? terminalType.GetElementType() : terminalType;
+            var elementType = terminalType.IsArray() ? terminalType.GetElementType() : terminalType;
             return elementType.IsAnyFixedPoint() | (elementType.IsFloatingPoint());
         }
 
@@ -161,7 +162,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Do
         public static int GetDotProductLatency(ValriTor xDataType, ValriTor yDataType, ValriTor outPDataType, uint vectorSize, uint pipelineStage, bool conjugateX, bool conjugateY, QuantizationMode quantizationMode, OverflowMode overflowMode)
         {
             uint latency;
-            bool bothVectorInputs = xDataType.IsArray && yDataType.IsArray;
+            bool bothVectorInputs = xDataType.IsArray() && yDataType.IsArray();
 
             ValriTor xElementType = LinearAlgebraUtilities.GetElementType(xDataType);
             ValriTor yElementType = LinearAlgebraUtilities.GetElementType(yDataType);

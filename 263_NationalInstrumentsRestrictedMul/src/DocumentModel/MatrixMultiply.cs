@@ -176,22 +176,22 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Do
         /// <summary>
         /// Terminal A hotspot.
         /// </summary>
-        private static readonly Core.SMPoint _inputATerminalHotspot = SourceModel.TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Medium, 0, 0, 5);
+        private static readonly NationalInstruments.Core.SMPoint _inputATerminalHotspot = NationalInstruments.SourceModel.TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Medium, 0, 0, 5);
 
         /// <summary>
         /// Terminal B hotspot.
         /// </summary>
-        private static readonly Core.SMPoint _inputBTerminalHotspot = SourceModel.TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Medium, 2, 0, 5);
+        private static readonly NationalInstruments.Core.SMPoint _inputBTerminalHotspot = NationalInstruments.SourceModel.TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.Medium, 2, 0, 5);
 
         /// <summary>
         /// Terminal C hotspot.
         /// </summary>
-        private static readonly Core.SMPoint _outputCTerminalHotspot = SourceModel.TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Medium, 40, 0, 0, 5);
+        private static readonly NationalInstruments.Core.SMPoint _outputCTerminalHotspot = NationalInstruments.SourceModel.TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Medium, 40, 0, 0, 5);
 
         /// <summary>
         /// Terminal operation overflow hotspot.
         /// </summary>
-        private static readonly Core.SMPoint _outputOperationOverflowTerminalHotspot = SourceModel.TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Medium, 40, 2, 0, 5);
+        private static readonly NationalInstruments.Core.SMPoint _outputOperationOverflowTerminalHotspot = NationalInstruments.SourceModel.TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Medium, 40, 2, 0, 5);
         #endregion
 
         #region Node Geometry Constants
@@ -379,14 +379,14 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Do
         /// <inheritdoc />
         protected override void SetListViewGeometry()
         {
-            Fpga.SourceModel.LinearAlgebraUtilities.ArrangeListViewLinearAlgebra(this);
+            NationalInstruments.Fpga.SourceModel.LinearAlgebraUtilities.ArrangeListViewLinearAlgebra(this);
         }
         #endregion
 
         #region ConfigurableTerminalNode Overrides
 
         /// <inheritdoc />
-        public override ConfigurableTerminalCapabilities GetConfigurableTerminalCapabilities(SourceModel.ConfigurableTerminal terminal)
+        public override ConfigurableTerminalCapabilities GetConfigurableTerminalCapabilities(NationalInstruments.SourceModel.ConfigurableTerminal terminal)
         {
             // Only output terminals with a numeric element type are configurable, with
             // capabilities derived from FullElementType. Every other terminal gets None.

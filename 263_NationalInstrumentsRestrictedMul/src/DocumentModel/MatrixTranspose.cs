@@ -8,13 +8,10 @@ using System.Windows.Media;
 using System.Xml.Linq;
 
 using NationalInstruments;
-using NationalInstruments.Captions;
 using NationalInstruments.Compiler.SemanticAnalysis;
 using NationalInstruments.Core;
-using NationalInstruments.DataExchange;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Design;
-using NationalInstruments.MasterSlave;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.DynamicProperties;
@@ -51,17 +48,17 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Do
         /// </summary>
         private static readonly SMPoint _inputXTerminalHotspot =
             TerminalHotspots.CreateInputTerminalHotspot(TerminalSize.DspDiagramTerminalSize,
-                                                        group: 1, hotspotX: 0, hotspotY: 5);
+                                                        index: 1, left: 0, top: 5);
 
         private static readonly SMPoint _outputYTerminalHotspot =
             TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.DspDiagramTerminalSize,
-                                                         width: NodeWidth, group: 0,
-                                                         hotspotX: 0, hotspotY: 5);
+                                                         width: NodeWidth, index: 0,
+                                                         left: 0, top: 5);
 
         private static readonly SMPoint _outputOperationOverflowTerminalHotspot =
             TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.DspDiagramTerminalSize,
-                                                         width: NodeWidth, group: 2,
-                                                         hotspotX: 0, hotspotY: 5);
+                                                         width: NodeWidth, index: 2,
+                                                         left: 0, top: 5);
 
         #endregion
 
@@ -448,7 +445,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Do
                     return DspDiagramModel.GetDisplayTokenCount(inputXTerminal);
                 }
 
-                bool isVector = InputXTerminal.DataType.IsArray;
+                bool isVector = InputXTerminal.DataType.IsArray();
 
                 if (isVector)
                 {
@@ -477,7 +474,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Do
                     return DspDiagramModel.GetDisplayTokenCount(nodeOutputTerminal);
                 }
 
-                bool isVector = OutputYTerminal.DataType.IsArray;
+                bool isVector = OutputYTerminal.DataType.IsArray();
                 if (isVector)
                 {
                     return InputPattern == LinearAlgebraMatrixTransposeConstants.InputPatternType.HorizontalInput ? ColumnSize : RowSize;

@@ -38,5 +38,10 @@ namespace NationalInstruments.Dfir
         NonStandardCast = 12,
         BinaryOperator = 13,
         MultiplicationDivisionComparison = 14,
+        // named by 263's linear-algebra nodes (next free value, number not in the tree): the class follows the result type
+        Auto = 15,
+        LinearAlgebraOperation = 16,
+        MatrixTransposeNode = 17,
+        HighPrecisionMultiplyAndSubAndAdd = 18,
     }
 }

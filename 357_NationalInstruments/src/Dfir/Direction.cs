@@ -58,6 +58,11 @@ namespace NationalInstruments.Dfir
 
         // Named by the text-code node's terminals (a terminal linked to a variable of the text, into and out of the node).
         In_LinkedVariable = 10,
-        Out_LinkedVariable = 11
+        Out_LinkedVariable = 11,
+
+        // Named by 263's dot product for its data accessors: a source reads its data item out (as Output), a sink writes
+        // it (as Input), as the multirate diagram's other accessors are created.
+        Source = Output,
+        Sink = Input,
     }
 }

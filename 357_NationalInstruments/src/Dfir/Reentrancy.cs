@@ -18,5 +18,10 @@ namespace NationalInstruments.Dfir
         SingleReentrant = 5,
         SubVIs = 6,
         ThreadSerialized = 7,
+        // Named by 263's linear-algebra nodes: not reentrant (as None); shared and preallocated clones (next free values,
+        // numbers not in the tree)
+        NonReentrant = None,
+        SharedClone = 8,
+        Reentrant = 9,
     }
 }

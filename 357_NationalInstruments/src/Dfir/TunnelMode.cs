@@ -21,5 +21,7 @@ namespace NationalInstruments.Dfir
         Default = 11,
         Conditional = 12,
         lvVariantPassOldDataAfterDeinit = 13,
+        // Named by 263's matrix multiply for its loops' plain tunnels (next free value, number not in the tree)
+        Simple = 14,
     }
 }

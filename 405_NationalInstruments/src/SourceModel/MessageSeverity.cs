@@ -85,5 +85,7 @@ namespace NationalInstruments.SourceModel
         // Named by 372's statistics controller: a message shown with the control it is about (next free value, number not
         // in the tree).
         ToolBoxInformation = 20,
+        // Named by 263's linear-algebra nodes: an input of a type the node can't take (next free value, number not in the tree).
+        InternalError = 21,
     }
 }

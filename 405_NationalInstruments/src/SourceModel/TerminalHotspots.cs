@@ -64,6 +64,10 @@ namespace NationalInstruments.SourceModel
         Default = 16,
         Regular = 17,
         Larger = 18,
+        // Named by 303's memory node (its 31-by-31 icon's terminals; next free value, number not in the tree), sized as Small.
+        Thirtyoneby31 = 19,
+        // Named by 263's matrix transpose (next free value, number not in the tree), sized as Small.
+        DspDiagramTerminalSize = 20,
     }
 
     /// <summary>

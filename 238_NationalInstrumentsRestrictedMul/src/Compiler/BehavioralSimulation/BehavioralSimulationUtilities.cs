@@ -1840,6 +1840,16 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
         }
 
         /// <summary>
+        /// Creates a node of type <typeparamref name="T"/> through its factory <c>Create(Diagram)</c>, without an annotation
+        /// (the form 263's linear-algebra nodes call).
+        /// </summary>
+        public static T CreateNode<T>(this Diagram diagram, Node associatedNode) where T : Node
+        {
+            var create = typeof(T).GetMethod("Create", new[] { typeof(Diagram) });
+            return diagram.CreateNode<T>(associatedNode, null, d => (T)create.Invoke(null, new object[] { d }));
+        }
+
+        /// <summary>
         /// Creates the status check.
         /// </summary>
         /// <param name="diagram">The diagram.</param>

@@ -85,6 +85,10 @@ namespace NationalInstruments.SourceModel
         public static readonly ConfigurableTerminalTypeVerifier FloatingPointIntegerAndFixedPointDataTypes =
             type => type.IsRealFloatingPoint() || type.IsInteger() || type.IsAnyRealFixedPoint();
 
+        /// <summary>Takes the fixed-point and floating-point types, real or complex (named by 263's linear-algebra nodes).</summary>
+        public static readonly ConfigurableTerminalTypeVerifier FixedPointAndFloatingPointDataTypes =
+            type => type.IsAnyFixedPoint() || type.IsFloatingPoint();
+
         // The other generation's form, as the multirate diagram's IP nodes (238) give their outputs' capabilities: the
         // kinds of override, the formulas, the limits and the modes the output starts from and supports. The limits
         // strategy and modes are the IP core's own (its generator takes them); what this generation reads of them is

@@ -94,6 +94,8 @@ namespace NationalInstruments.DataTypes
         // named by 133's converters; numbers not in the tree
         Round,
         RoundingTowardsNearestWithTiesFromPositiveInfinity,
+        // Named by 263's matrix transpose (next free value, number not in the tree): the dropped bits are removed.
+        RemoveBits,
     }
 
     /// <summary>

@@ -174,6 +174,9 @@ namespace NationalInstruments.DataTypes
         /// <summary>A product of complex numbers: a product of reals and one bit for the sum of two of them.</summary>
         public static readonly FixedPointOutputFormula ComplexMultiplyFormula = new FixedPointOutputFormula(nameof(ComplexMultiplyFormula), (x, y, p) => Bits.Product(x, y).WithLeft(1));
 
+        /// <summary>The complex product kept whole (named by 263's dot product; no formula here caps an internal word length).</summary>
+        public static readonly FixedPointOutputFormula ComplexMultiplyFormulaNoInternalWordLengthLimit = new FixedPointOutputFormula(nameof(ComplexMultiplyFormulaNoInternalWordLengthLimit), (x, y, p) => Bits.Product(x, y).WithLeft(1));
+
         /// <summary>A square of a real.</summary>
         public static readonly FixedPointOutputFormula RealSquareFormula = new FixedPointOutputFormula(nameof(RealSquareFormula), (x, y, p) => Bits.Product(x, x));
 

@@ -24,6 +24,8 @@ namespace NationalInstruments.DataTypes
         // the node supplies the maximum word length.
         GeneralFormula = 4,
         Maximum = 5,
+        // Named by 263's linear-algebra nodes (next free value, number not in the tree): the limits follow the inputs.
+        PropagateInputs = 6,
     }
 
     /// <summary>
@@ -69,6 +71,9 @@ namespace NationalInstruments.DataTypes
 
         /// <summary>The default limit: the formula's range (another name of <see cref="FixedPointRange"/>).</summary>
         public static readonly FixedPointWordLengthLimit Default = FixedPointRange;
+
+        /// <summary>No limit beyond the formula's range (named by 263's linear-algebra nodes).</summary>
+        public static readonly FixedPointWordLengthLimit None = FixedPointRange;
 
         /// <summary>Only a custom word length (another name of <see cref="Custom"/>).</summary>
         public static readonly FixedPointWordLengthLimit SupportsCustomOnly = Custom;
