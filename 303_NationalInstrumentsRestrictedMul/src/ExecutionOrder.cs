@@ -18,6 +18,12 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.Memory
         /// <summary>
         /// Reads occur prior to writes
         /// </summary>
-        ReadBeforeWrite
+        ReadBeforeWrite,
+
+        /// <summary>
+        /// The read operation goes first (named by the DFIR's simulation transform with the read-first orders; next free value,
+        /// number not in the tree)
+        /// </summary>
+        ReadOperationFirst
     }
 }

@@ -286,9 +286,9 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.Memory
 
             // With a single read, the last value makes the output a scalar. More reads are indexed
             // into an array of ReadsPerFiring tokens.
-            var tunnelMode = ReadsPerFiring == 1 ? TunnelMode.LastValue : TunnelMode.Indexing;
+            var tunnelMode = ReadsPerFiring == 1 ? TunnelMode.LastValue : TunnelMode.AutoIndexing;
             Tunnel readTunnel = readForLoop.CreateTunnel(Direction.Output, tunnelMode, memArrayDataType , memDataType);
-            readArrayIndex.GetElementTerminal(0).ConnectTerminals(readTunnel.GetInnerTerminal(0));
+            readArrayIndex.GetElementOutTerminal(0).ConnectTerminals(readTunnel.GetInnerTerminal(0));
 
             BehavioralSimulationEmitOutOfBoundsError(readLoopDiagram, readIndexTunnel.GetInnerTerminal(0), false);
 
@@ -303,13 +303,13 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.Memory
             RightShiftRegister rightShiftRegister = leftShiftRegister.AssociatedRightShiftRegister;
 
             // Setup the memory address input.
-            var indexTunnelMode = WritesPerFiring == 1 ? TunnelMode.LastValue : TunnelMode.Indexing;
+            var indexTunnelMode = WritesPerFiring == 1 ? TunnelMode.LastValue : TunnelMode.AutoIndexing;
             Tunnel writeIndexTunnel = CreateAddressInTunnel(writeForLoop, WritesPerFiring, WriteAddressTerminal);
             writeIndexTunnel.GetInnerTerminal(0).ConnectTerminals(replaceArraySubsetNode.GetIndexTerminal(0, 0));
 
             // Setup the data array input.
             Tunnel dataTunnel = writeForLoop.CreateTunnel(Direction.Input, indexTunnelMode, memArrayDataType, memDataType);
-            dataTunnel.GetInnerTerminal(0).ConnectTerminals(replaceArraySubsetNode.GetElementTerminal(0));
+            dataTunnel.GetInnerTerminal(0).ConnectTerminals(replaceArraySubsetNode.GetElementInTerminal(0));
 
             // Replace instance of data in with data from tunnel #1
             BehavioralSimulationUtilities.ReplaceInputTerminal(DataInTerminal, dataTunnel.GetOuterTerminal(0));
@@ -345,10 +345,10 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.Memory
             // slice on input 1, so tokens come out in read order. With 2 reads of 4 elements each,
             // the output holds 8 elements, read 0's elements first.
             BuildArrayNode buildArray = BuildArrayNode.Create(readLoopDiagram, 2, true);
-            readArraySubset.ArrayOutTerminal.ConnectTerminals(buildArray.GetInputTerminal(1));
+            readArraySubset.ArrayOutTerminal.ConnectTerminals(buildArray.GetElementInTerminal(1));
 
             LeftShiftRegister readLeftShiftRegister = CreateAndWireShiftRegister(readForLoop, memArrayDataType,
-               buildArray.GetInputTerminal(0), buildArray.ArrayOutTerminal);
+               buildArray.GetElementInTerminal(0), buildArray.ArrayOutTerminal);
             RightShiftRegister readRightShiftRegister = readLeftShiftRegister.AssociatedRightShiftRegister;
 
             // The read accumulator starts empty on every firing, so the output holds only this
@@ -386,7 +386,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.Memory
                writeForLoop.LoopIndex.Terminals[0], arraySubset.GetIndexTerminal(0));
             writeLoopDiagram.CreateAndConnectConstant(elementsPerToken, PFTypes.UInt32,
                arraySubset.GetLengthTerminal(0));
-            arraySubset.ArrayOutTerminal.ConnectTerminals(replaceArraySubsetNode.GetElementTerminal(0));
+            arraySubset.ArrayOutTerminal.ConnectTerminals(replaceArraySubsetNode.GetElementInTerminal(0));
 
             //Wire the feedback node to the left shift register
             arrayFeedbackNode.OutputNode.OutputTerminal.ConnectTerminals(writeLeftShiftRegister.GetOuterTerminal(0));
@@ -404,7 +404,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.Memory
       {
          // A single address is passed through as a scalar. With more, each iteration takes the
          // next element of the address array.
-         var tunnelMode = count == 1 ? TunnelMode.LastValue : TunnelMode.Indexing;
+         var tunnelMode = count == 1 ? TunnelMode.LastValue : TunnelMode.AutoIndexing;
          Tunnel tunnel = forLoop.CreateTunnel(Direction.Input, tunnelMode, PFTypes.UInt32Array1D, PFTypes.UInt32);
          BehavioralSimulationUtilities.ReplaceInputTerminal(addressTerminal, tunnel.GetOuterTerminal(0));
 
@@ -492,14 +492,14 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.Memory
          Diagram loopDiagram = forLoop.Diagram;
          diagram.CreateAndConnectConstant(minReadWrite, PFTypes.UInt32, forLoop.LoopMax.Terminals[0]);
 
-         var readTunnelMode = ReadsPerFiring == 1 ? TunnelMode.LastValue : TunnelMode.Indexing;
+         var readTunnelMode = ReadsPerFiring == 1 ? TunnelMode.LastValue : TunnelMode.AutoIndexing;
          Tunnel readTunnel = forLoop.CreateTunnel(Direction.Input, readTunnelMode, PFTypes.UInt32Array1D, PFTypes.UInt32);
          // The warning loop taps the original address sources, so it must be built before the
          // sequential transform replaces the address terminals with tunnels.
          // BehavioralSimulationTransformSimultaneous keeps that order.
          ReadAddressTerminal.GetImmediateSourceTerminal().ConnectTerminals(readTunnel.GetOuterTerminal(0));
 
-         var writeTunnelMode = WritesPerFiring == 1 ? TunnelMode.LastValue : TunnelMode.Indexing;
+         var writeTunnelMode = WritesPerFiring == 1 ? TunnelMode.LastValue : TunnelMode.AutoIndexing;
          Tunnel writeTunnel = forLoop.CreateTunnel(Direction.Input, writeTunnelMode, PFTypes.UInt32Array1D, PFTypes.UInt32);
          WriteAddressTerminal.GetImmediateSourceTerminal().ConnectTerminals(writeTunnel.GetOuterTerminal(0));
 

@@ -15,6 +15,7 @@ using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel;
 using NationalInstruments.Restricted.MultirateDiagram.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Persistence;
+using Direction = NationalInstruments.SourceModel.Direction;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.Memory
 {

@@ -19,7 +19,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.Memory
       /// Constructor
       /// </summary>
       /// <param name="node"></param>
-      public MemoryViewModel(SourceModel.Node node) : base(node) { }
+      public MemoryViewModel(NationalInstruments.SourceModel.Node node) : base(node) { }
 
       private MemoryNode MemoryNode
       {
@@ -51,7 +51,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.Memory
          }
       }
 
-      protected override SourceModel.ResourceUri ForegroundUri
+      protected override NationalInstruments.SourceModel.ResourceUri ForegroundUri
       {
          get
          {
@@ -71,7 +71,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.Memory
             }
             // Icons resolve as Resources/<name> relative to this type's assembly, for example
             // Resources/MemorySimultaneous.
-            return new SourceModel.ResourceUri(typeof(MemoryViewModel), "Resources/" + uriString);
+            return new NationalInstruments.SourceModel.ResourceUri(typeof(MemoryViewModel), "Resources/" + uriString);
          }
       }
 
@@ -122,7 +122,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.Memory
 
          // Dialog edits happen inside this transaction. Only a confirmed dialog commits it, so a
          // cancelled dialog disposes it uncommitted.
-         using (SourceModel.IActiveTransaction transaction = SourceModel.ITransactionManagerExtensions.BeginTransaction(((SourceModel.Element)Model).TransactionManager, "Memory Node Configuration"))
+         using (NationalInstruments.SourceModel.IActiveTransaction transaction = ((NationalInstruments.SourceModel.Element)Model).TransactionManager.BeginTransaction("Memory Node Configuration"))
          {
             if (ConcreteConfigurableNodeDialogService.Instance.ShowConfigDialog(View, viewModel))
             {

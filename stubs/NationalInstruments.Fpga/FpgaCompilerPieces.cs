@@ -104,7 +104,9 @@ namespace NationalInstruments.Fpga.Dfir
     public enum MemoryType
     {
         BlockRam,
-        DistributedRam
+        DistributedRam,
+        // Named by 303's memory node (its FPGA transform).
+        RandomAccessMemory
     }
 
     /// <summary>
@@ -112,13 +114,15 @@ namespace NationalInstruments.Fpga.Dfir
     /// </summary>
     public enum MemoryMode
     {
-        SynchronousReadSynchronousWrite
+        SynchronousReadSynchronousWrite,
+        // Named by 303's memory node (its FPGA transform).
+        CrossClockDomain
     }
 
     /// <summary>
     /// A memory node: the reference its readers take.
     /// </summary>
-    public abstract class MemoryNode
+    public abstract class MemoryNode : IMemoryCreate
     {
         public abstract Terminal RefOutTerminal { get; }
     }
@@ -126,13 +130,45 @@ namespace NationalInstruments.Fpga.Dfir
     /// <summary>
     /// A memory read node.
     /// </summary>
-    public abstract class MemoryReadNode
+    public abstract class MemoryReadNode : IMemoryRead
     {
         public abstract Terminal RefInTerminal { get; }
 
         public abstract Terminal AddressTerminal { get; }
 
         public abstract Terminal DataTerminal { get; }
+    }
+
+    /// <summary>
+    /// A node that creates a memory: the reference its readers and writers take (303's memory node names the nodes so).
+    /// </summary>
+    public interface IMemoryCreate
+    {
+        Terminal RefOutTerminal { get; }
+    }
+
+    /// <summary>
+    /// A memory read node.
+    /// </summary>
+    public interface IMemoryRead
+    {
+        Terminal RefInTerminal { get; }
+
+        Terminal AddressTerminal { get; }
+
+        Terminal DataTerminal { get; }
+    }
+
+    /// <summary>
+    /// A memory write node.
+    /// </summary>
+    public interface IMemoryWrite
+    {
+        Terminal RefInTerminal { get; }
+
+        Terminal AddressTerminal { get; }
+
+        Terminal DataTerminal { get; }
     }
 
     /// <summary>
@@ -147,6 +183,11 @@ namespace NationalInstruments.Fpga.Dfir
         }
 
         public static MemoryReadNode CreateRead(Diagram diagram)
+        {
+            throw new NotSupportedException("Memories are the FPGA module's, which is not installed.");
+        }
+
+        public static IMemoryWrite CreateWrite(Diagram diagram)
         {
             throw new NotSupportedException("Memories are the FPGA module's, which is not installed.");
         }

@@ -258,11 +258,11 @@ namespace NationalInstruments.MocCommon.Design
             {
                 result = converter.ConvertData(inputText, cultureInfo, type, inlineConverterModes);
 
-                // The formatter path runs when the converter already gave a value. It also runs
-                // when exact coercion is asked for, or any coercion of a float or complex type,
-                // but in those cases only when a view and a formatter exist. A non-decimal radix
-                // always takes this path, whatever the other conditions say.
-                if (((null != result) || ((CoercionMode.CoerceToExact == coercionMode) || (((typeof(double) == type) || (typeof(float) == type) || (typeof(ComplexDouble) == type) || (typeof(ComplexSingle) == type)) && (CoercionMode.CoerceToAny == coercionMode)))
+                // The formatter path runs, when a view and a formatter exist, if the converter
+                // already gave a value, or exact coercion is asked for, or any coercion of a float
+                // or complex type. A non-decimal radix always takes this path, whatever the other
+                // conditions say.
+                if ((((null != result) || ((CoercionMode.CoerceToExact == coercionMode) || (((typeof(double) == type) || (typeof(float) == type) || (typeof(ComplexDouble) == type) || (typeof(ComplexSingle) == type)) && (CoercionMode.CoerceToAny == coercionMode))))
                         && (null != view) && (null != formatter))
                     || ((null != radixMaintainer) && (radixMaintainer.RadixBase != RadixBase.Decimal)))
                 {

@@ -68,12 +68,14 @@ namespace NationalInstruments.Dfir
         Diagram = 0x1000,
         FrontPanelBinding = 0x2000,
         PFirmware = 0x4000,
+        // Named by 303's memory node DFIR (next free bit, number not in the tree)
+        GraphicalProgram = 0x8000,
         // Named by 263's linear-algebra DFIR nodes (next free bits, numbers not in the tree; 0x8000 is 303's)
         DspAnalysis = 0x10000,
         UserOne = 0x20000,
         BehavioralSimulation = 0x40000,
         FrameBased = 0x80000,
         // Every layer above (238's counter and IP nodes support them all).
-        All = Desktop | Standard | FPGA | Compiler | DSPD | Algorithmic | SCTL | SystemDiagram | SystemDiagramForFPGA | DataFlow | DataValueReference | Diagram | FrontPanelBinding | PFirmware,
+        All = Desktop | Standard | FPGA | Compiler | DSPD | Algorithmic | SCTL | SystemDiagram | SystemDiagramForFPGA | DataFlow | DataValueReference | Diagram | FrontPanelBinding | PFirmware | GraphicalProgram,
     }
 }

@@ -54,5 +54,8 @@ namespace NationalInstruments.Dfir
         OutputTerminalWithSourceModelId = 31,
         DefaultSourceModelId = 32,
         CopyTarget = 33,
+        // Named by 303's memory node DFIR (the wires from its FPGA memory to the memory's writer and reader): a plain value as Right
+        // (next free value, number not in the tree).
+        Local = 34,
     }
 }
