@@ -116,3 +116,83 @@ namespace NationalInstruments.Lumberjack.Core.Commands
         public void Refresh() => Refreshed?.Invoke(this, EventArgs.Empty);
     }
 }
+
+namespace NationalInstruments.Lumberjack.Core.CalibrationToolbar
+{
+    using System.Collections.Generic;
+    using System.Threading.Tasks;
+    using NationalInstruments.CBSCommon.Controls.Factories;
+    using NationalInstruments.Lumberjack.Core.Resources;
+
+    /// <summary>
+    /// The zero calibration tool bar (any provider's rows that can be zeroed): its label, the button that zeroes the
+    /// selected rows, the status and the close button.
+    /// </summary>
+    public sealed class ZeroCalibrationToolBarCommandStrategy : ICalibrationToolBarCommandStrategy
+    {
+        private static readonly Lazy<ZeroCalibrationToolBarCommandStrategy> _instance =
+            new Lazy<ZeroCalibrationToolBarCommandStrategy>(() => new ZeroCalibrationToolBarCommandStrategy());
+
+        private ZeroCalibrationToolBarCommandStrategy()
+        {
+        }
+
+        public static ZeroCalibrationToolBarCommandStrategy Instance => _instance.Value;
+
+        public void CreateCommandContentForCalibrationToolBar(ICommandPresentationContext context, ICompositionHost host)
+        {
+            using (context.AddCalibrationToolBarContent())
+            {
+                using (context.AddGroup(ShellToolBar.LeftGroupCommand))
+                {
+                    context.Add(new CalibrationToolBarLabelCommand(), CalibrationToolBarLabelCommand.GetVisualFactory(LocalizedStrings.Zero));
+                    context.Add(new CalibrationToolBarZeroCommand(), ToolBarTextButtonFactory.ForToolBar);
+                    context.Add(new CalibrationStatusCommand(host), ImageAndTextVisualFactory.ForToolBar);
+                }
+                using (context.AddGroup(ShellToolBar.RightGroupCommand))
+                {
+                    context.Add(new CloseCalibrationToolBarCommand());
+                }
+            }
+        }
+
+        public IReadOnlyCollection<string> PropertiesCausingRefresh => Array.Empty<string>();
+
+        public void RefreshCommandContent()
+        {
+        }
+    }
+
+    /// <summary>
+    /// Zeroes the selected rows that can be zeroed, in one discarded top-level transaction, and waits for the calibration
+    /// to complete.
+    /// </summary>
+    public sealed class CalibrationToolBarZeroCommand : CalibrationToolBarCommand
+    {
+        public CalibrationToolBarZeroCommand()
+            : base(Execute, CanExecute)
+        {
+            UniqueId = "NI.CalibrationToolBarCommands:CalibrationToolBarZero";
+        }
+
+        private static bool CanExecute(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site) =>
+            CanExecuteToolBarCalibration<ConfigurableChannelViewModel>(parameter, host, site, LocalizedStrings.Apply, LocalizedStrings.ApplyNChannels,
+                channel => channel.CanZeroChannel);
+
+        private static void Execute(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site) =>
+            ExecuteAsync(host, site).IgnoreAwait();
+
+        private static async Task ExecuteAsync(ICompositionHost host, DocumentEditSite site)
+        {
+            var channels = site.GetTableViewModel().GetSelectedChannelsOfType<ConfigurableChannelViewModel>().Where(channel => channel.CanZeroChannel).ToList();
+            var owner = host.GetActiveChannelProcessingElementSubsystemOwner();
+            if (owner == null)
+            {
+                return;
+            }
+            owner.TransactionManager.TransactTopLevelAndDiscard("Zero channels", () => channels.ForEach(channel => channel.ZeroChannel()));
+            await AwaitCalibrationCompletedAsync(host);
+            AutoDismissCalibrationToolBar(host);
+        }
+    }
+}

@@ -292,3 +292,16 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
             }, CreateTextVisualFactory());
     }
 }
+
+namespace NationalInstruments.Lumberjack.Core
+{
+    using NationalInstruments.SourceModel;
+
+    /// <summary>The devices of a system in the system model.</summary>
+    public static class SystemModelContentDeviceExtensions
+    {
+        /// <summary>The content below a system (its controllers, chassis and modules), without the system itself.</summary>
+        public static IEnumerable<ISystemModelContent> GetChildDevices(this ISystemModelContent system) =>
+            system.SelfAndDescendantContent.Where(content => !ReferenceEquals(content, system));
+    }
+}

@@ -8,6 +8,8 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model
     using Resources;
     using SourceModel;
     using SystemManagement;
+    using global::NationalInstruments.DAQmx.SystemDesigner.Plugin;
+    using LocalizedStrings = Resources.LocalizedStrings;
 
     /// <summary>
     /// The provider that returns a PXI HardwareDisplayStrategy

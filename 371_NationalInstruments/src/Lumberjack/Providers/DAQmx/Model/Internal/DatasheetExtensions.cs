@@ -58,6 +58,14 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
         }
 
         /// <summary>
+        /// Whether the device is a serial digital I/O module (its lines are reconfigured together), as its datasheet says.
+        /// </summary>
+        public static bool IsSerialDiDoModule(this IDatasheet datasheet)
+        {
+            return ReadAttribute(datasheet, nameof(IsSerialDiDoModule), false);
+        }
+
+        /// <summary>
         /// Whether the counter can be routed to a CompactDAQ chassis's counters, as its datasheet says.
         /// </summary>
         public static bool CanConnectToCdaqChassisCounters(this ICounterInputDatasheet datasheet)
