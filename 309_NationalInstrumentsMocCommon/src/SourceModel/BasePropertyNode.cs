@@ -1342,8 +1342,9 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <inheritdoc />
         public override IEnumerable<Element> ComponentsForGenerate(ElementGenerationOptions options)
         {
+            // The base already generates every component (terminals included): the item terminals are added only once.
             return base.ComponentsForGenerate(options)
-                .Concat(Components.OfType<PropertyItemTerminal>());
+                .Union(Components.OfType<PropertyItemTerminal>());
         }
 
         /// <summary>

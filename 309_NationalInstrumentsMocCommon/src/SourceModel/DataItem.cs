@@ -319,7 +319,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             // types are final first.
             if (info.ForParse && FixOutOfSyncControlDependenciesOnLoad)
             {
-                var persistedVersion = ((IParsableCreateInfo)info).ParsableVersionInformation?.GetPersistedVersion(XName.Get("MocCommon", "http://www.ni.com/MocCommon"));
+                var persistedVersion = info.ParsableVersionInformation?.GetPersistedVersion(XName.Get("MocCommon", "http://www.ni.com/MocCommon"));
                 // Only known to be an issue before 5.2 because this is only caused by a bug where the dependencies weren't resolved properly during terminal creation.
                 if ((persistedVersion == null) || (persistedVersion <= VersionExtensions.Parse("5.2.0f0")))
                 {

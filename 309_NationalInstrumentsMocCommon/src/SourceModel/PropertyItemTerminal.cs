@@ -140,6 +140,29 @@ namespace NationalInstruments.MocCommon.SourceModel
         #region Host Values
 
         /// <summary>
+        /// The element property symbol registered for the "Path" property, which describes what member we will bind to.
+        /// </summary>
+        // Declared before PathElementMemberKindsProperty: the properties are written in the order they are declared, and the
+        // member kinds are set on the path already read.
+        public static readonly PropertySymbol PathProperty = Element.ExposeStaticProperty<PropertyItemTerminal>(
+            "Path",
+            (obj) => obj.Property,
+            PathPropertySetter,
+            new PropertySerializer(),
+            null);
+
+        /// <summary>
+        /// Only the path is taken from the parsed item; the terminal's existing options and other
+        /// data on its PropertyItem are kept.
+        /// </summary>
+        private static void PathPropertySetter(PropertyItemTerminal obj, object value)
+        {
+            PropertyItem item = obj.Property;
+            item.Path = ((PropertyItem)value).Path;
+            obj.Property = item;
+        }
+
+        /// <summary>
         /// The element property symbol registered for the "PathElementMemberKinds" property, which is used by XML parsing to set PathElement's MemberKind value.
         /// </summary>
         public static readonly PropertySymbol PathElementMemberKindsProperty = Element.ExposeStaticProperty<PropertyItemTerminal>(
@@ -174,27 +197,6 @@ namespace NationalInstruments.MocCommon.SourceModel
             // Property setter runs and the change is enlisted in the transaction.
             item.Path = new PropertyPath(newPathElements);
             propertyItemTerminal.Property = item;
-        }
-
-        /// <summary>
-        /// The element property symbol registered for the "Path" property, which describes what member we will bind to.
-        /// </summary>
-        public static readonly PropertySymbol PathProperty = Element.ExposeStaticProperty<PropertyItemTerminal>(
-            "Path",
-            (obj) => obj.Property,
-            PathPropertySetter,
-            new PropertySerializer(),
-            null);
-
-        /// <summary>
-        /// Only the path is taken from the parsed item; the terminal's existing options and other
-        /// data on its PropertyItem are kept.
-        /// </summary>
-        private static void PathPropertySetter(PropertyItemTerminal obj, object value)
-        {
-            PropertyItem item = obj.Property;
-            item.Path = ((PropertyItem)value).Path;
-            obj.Property = item;
         }
 
         #region Serialization
