@@ -9,6 +9,7 @@ using NationalInstruments.Composition;
 using NationalInstruments.Conversion.Classic;
 using NationalInstruments.Conversion.Classic.Runner;
 using NationalInstruments.Core;
+using NationalInstruments.SourceModel.Envoys;
 using Xunit;
 
 // The conversions of the engine's tests share the process's statics (the current directory among them): one runs at a time.
@@ -25,9 +26,9 @@ namespace NationalInstruments.Conversion.Tests
             _host = toolHost.Host;
         }
 
-        // The convert phase ends with the new project's save: the project file is on disk at the package's path and holds
-        // the project with the envoys the conversion made under it (its target, system diagram and live system document),
-        // taken while the saved project is open (the package closes it after).
+        // The convert phase ends with the new project's save: the project file is on disk at the package's path, and read
+        // back it holds the envoys the conversion made (its target and report, and the items converted), taken while the
+        // saved project is open (the package closes it after).
         [Fact]
         public void TheNewProjectIsOnDiskAfterTheConvertPhase()
         {
@@ -48,7 +49,7 @@ namespace NationalInstruments.Conversion.Tests
             {
                 if (package.PackageState == ConversionPackageState.Saved)
                 {
-                    made.AddRange(package.Project.Envoys.Select(envoy => envoy.Name.ToString()));
+                    made.AddRange(package.Project.GetDescendantsBreadthFirst().OfType<Envoy>().Select(envoy => envoy.Name.ToString()));
                 }
             };
             ConversionPackage.ConversionPackageStateChanged += saved;
@@ -65,8 +66,15 @@ namespace NationalInstruments.Conversion.Tests
             var path = LVPathHelper.LVPathToString(package.NextGenProjectPath);
             Assert.True(File.Exists(path), path);
             Assert.NotEmpty(made);
-            var file = XDocument.Load(path).Root.Element(XName.Get("Project", "http://www.ni.com/PlatformFramework"));
-            Assert.Equal(made.Count, file.Elements().Count());
+            // Each content of the file has an identifier of its own (the embedded definitions' contents, made in their own
+            // identifier spaces, take new ones in the project's), which the references read back name.
+            var ids = XDocument.Load(path).Descendants().Select(e => (string)e.Attribute("Id")).Where(id => id != null).ToList();
+            Assert.Equal(ids.Count, ids.Distinct().Count());
+            using (var stream = File.OpenRead(path))
+            {
+                var read = ProjectSourceFile.LoadProjectAndUserSettingsAsync(new ProjectLoadOptions(_host, null, stream, path)).Result.Project;
+                Assert.Equal(made, read.GetDescendantsBreadthFirst().OfType<Envoy>().Select(envoy => envoy.Name.ToString()).ToList());
+            }
         }
 
         // Runs a phase as the tool's runner starts it: on this thread, its awaits resuming here (the runner posts them to

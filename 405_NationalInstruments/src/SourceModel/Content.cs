@@ -5,7 +5,8 @@ namespace NationalInstruments.SourceModel
 {
     /// <summary>
     /// An element that is content of a definition, with an identifier that is unique within its model: the identifier
-    /// is handed out when the content joins a model without one, and the content is found by it there.
+    /// is handed out when the content joins a model without one (or with one the model gives another content), and the
+    /// content is found by it there.
     /// </summary>
     public abstract partial class Content : Element
     {
@@ -46,8 +47,10 @@ namespace NationalInstruments.SourceModel
         /// <inheritdoc />
         private protected override void OnAttachingToTree(IElementServices services)
         {
+            // A content made in another identifier space (an embedded definition's) whose identifier the tree already
+            // gives another content takes a new one, as a content without one does; one a parse read keeps its file's.
             var dictionary = TransactionRecruiter.IdentifierDictionary;
-            if (_identifier.IsDefault())
+            if (_identifier.IsDefault() || (dictionary.HoldsOther(this) && Persistence.ParsedElementServices.Of(this) == null))
             {
                 _identifier = dictionary.CreateUniqueIdentifier();
             }

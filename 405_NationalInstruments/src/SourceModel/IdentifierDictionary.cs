@@ -96,6 +96,11 @@ namespace NationalInstruments.SourceModel
             }
         }
 
+        /// <summary>Gets whether another content than this one is registered under its identifier.</summary>
+        /// <param name="content">The content.</param>
+        /// <returns>Whether one is.</returns>
+        internal bool HoldsOther(Content content) => _items.TryGetValue(content.Identifier, out var registered) && registered != content;
+
         /// <summary>
         /// Removes content from the dictionary.
         /// </summary>
