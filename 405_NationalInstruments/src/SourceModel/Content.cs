@@ -5,8 +5,8 @@ namespace NationalInstruments.SourceModel
 {
     /// <summary>
     /// An element that is content of a definition, with an identifier that is unique within its model: the identifier
-    /// is handed out when the content joins a model without one (or with one the model gives another content), and the
-    /// content is found by it there.
+    /// is handed out when the content joins a model without one (or to the content that held the one it joins with), and
+    /// the content is found by it there.
     /// </summary>
     public abstract partial class Content : Element
     {
@@ -47,12 +47,16 @@ namespace NationalInstruments.SourceModel
         /// <inheritdoc />
         private protected override void OnAttachingToTree(IElementServices services)
         {
-            // A content made in another identifier space (an embedded definition's) whose identifier the tree already
-            // gives another content takes a new one, as a content without one does; one a parse read keeps its file's.
             var dictionary = TransactionRecruiter.IdentifierDictionary;
-            if (_identifier.IsDefault() || (dictionary.HoldsOther(this) && Persistence.ParsedElementServices.Of(this) == null))
+            if (_identifier.IsDefault())
             {
                 _identifier = dictionary.CreateUniqueIdentifier();
+            }
+            else if (!(TransactionRecruiter is NullRecruiter) && dictionary.GetOther(this) is Content holder)
+            {
+                // The joining content takes its identifier (one read from a file, or one given in another identifier
+                // space, as an embedded definition's made outside the model), and the content that held it a new one.
+                holder.Identifier = dictionary.CreateUniqueIdentifier();
             }
             dictionary.Register(this);
         }

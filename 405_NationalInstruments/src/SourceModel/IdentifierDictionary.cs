@@ -96,10 +96,10 @@ namespace NationalInstruments.SourceModel
             }
         }
 
-        /// <summary>Gets whether another content than this one is registered under its identifier.</summary>
+        /// <summary>Gets the other content registered under a content's identifier, or null.</summary>
         /// <param name="content">The content.</param>
-        /// <returns>Whether one is.</returns>
-        internal bool HoldsOther(Content content) => _items.TryGetValue(content.Identifier, out var registered) && registered != content;
+        /// <returns>The other content.</returns>
+        internal Content GetOther(Content content) => _items.TryGetValue(content.Identifier, out var registered) && registered != content ? registered : null;
 
         /// <summary>
         /// Removes content from the dictionary.
