@@ -66,8 +66,8 @@ namespace NationalInstruments.Conversion.Tests
             var path = LVPathHelper.LVPathToString(package.NextGenProjectPath);
             Assert.True(File.Exists(path), path);
             Assert.NotEmpty(made);
-            // Each content of the file has an identifier of its own (the embedded definitions' contents, made in their own
-            // identifier spaces, take new ones in the project's), which the references read back name.
+            // Each content of the file has an identifier of its own (the embedded definitions' contents were given theirs
+            // outside the project), which the references read back name.
             var ids = XDocument.Load(path).Descendants().Select(e => (string)e.Attribute("Id")).Where(id => id != null).ToList();
             Assert.Equal(ids.Count, ids.Distinct().Count());
             using (var stream = File.OpenRead(path))

@@ -16,8 +16,8 @@ namespace NationalInstruments.Tests.PlatformFramework.Shell
     /// <summary>
     /// A new project saved (<see cref="ProjectSaveExtensions.SaveAsync"/>): its new item's file and the project file are
     /// written to its storage, and the document manager opens the project again with the item in it. Its embedded
-    /// definition, made in the identifier space of its thread's elements outside a model, takes an identifier of its own
-    /// in the project, so that no two contents of the project file have one identifier.
+    /// definition was given its identifier in the space of its thread's elements outside a model; no two contents of the
+    /// project file have one identifier.
     /// </summary>
     public class ProjectSaveTests
     {
