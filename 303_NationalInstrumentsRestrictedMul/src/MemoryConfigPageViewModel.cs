@@ -6,6 +6,7 @@ using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel;
 using System.Globalization;
 using NationalInstruments.Restricted.MultirateDiagram.Nodes.Memory.Resources;
 using NationalInstruments.Restricted.MultirateDiagram.Editor.ViewModel;
+using NationalInstruments.Restricted.Comparison.ViewModel.Preferences;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.Memory
 {
