@@ -47,6 +47,17 @@ namespace NationalInstruments.MocCommon.Design
         private static readonly string _debuggingCommandsUniqueIdPrefix = "NI.DebuggingCommands:";
 
         /// <summary>
+        /// Written new (238's multirate diagram names it): adds the debugging commands a diagram's context menu offers,
+        /// toggling a breakpoint and a probe on the selection.
+        /// </summary>
+        /// <param name="context">The context menu's content.</param>
+        public static void AddDebuggingCommandsForContextMenu(ICommandPresentationContext context)
+        {
+            context.Add(ToggleBreakpoint);
+            context.Add(ToggleProbe);
+        }
+
+        /// <summary>
         /// The debug options command group.
         /// </summary>
         public static readonly ICommandEx DebugTab = new ShellRelayCommand(ShellDocumentCommandHelpers.HandleNoop)

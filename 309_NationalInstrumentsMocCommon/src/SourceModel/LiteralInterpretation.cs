@@ -14,5 +14,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         // Named by 238's multirate diagram (next free value, number not in the tree)
         AnyText = 3,
         SignalingLiteral = 4,
+        // Named by 238's multirate diagram (next free value, number not in the tree): a literal made for a terminal reads its text as an integer.
+        Integer = 5,
     }
 }

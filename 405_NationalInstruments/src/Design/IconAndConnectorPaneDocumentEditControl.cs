@@ -50,6 +50,8 @@ namespace NationalInstruments.Design
     /// </summary>
     public class IconDocumentEditControl : IconAndConnectorPaneDocumentEditControl
     {
+        /// <summary>The clipboard format of the icon editor's content (238's diagram document gives it to its icon editor).</summary>
+        public static readonly string ClipboardDataFormat = ClipboardFormatHelper.RegisterClipboardFormat(DragDrop.NIDataFormatPrefix + "Icon", "Icon");
     }
 
     /// <summary>

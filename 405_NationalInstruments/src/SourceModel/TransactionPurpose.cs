@@ -197,5 +197,7 @@ namespace NationalInstruments.SourceModel
         UserUpdated = User,
         // 235's container resize thumb: each step of a drag, collated into the drag's interactive transaction.
         FromOperation = CollatedUserActivity,
+        // 238's multirate diagram: a constant made by the application in a scratch diagram (a dropped data item): not the user's edit.
+        ApplicationAction = NonUser,
     }
 }

@@ -84,7 +84,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Adorners
                     // Without a designer, adorners are created at a 1:1 scale.
                     return 1;
                 }
-                return Designer.ControlZoomValue;
+                return Designer.EditControl.ControlZoomValue;
             }
         }
 
@@ -108,7 +108,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Adorners
             // OnVisibilityChanged later attaches or detaches every recorded adorner.
             if (Show)
             {
-                AdornerManager.AddActiveAdorner(Designer, visual, adorner);
+                AdornerManager.AddActiveAdorner(Designer, adorner);
             }
         }
 
@@ -155,7 +155,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Adorners
             }
         }
 
-        private void OnVisibilityChanged(object sender, PropertyChangedEventArgs args)
+        private void OnVisibilityChanged(object sender, System.ComponentModel.PropertyChangedEventArgs args)
         {
             // Every recorded adorner is re-evaluated on a change to any property of the helper,
             // not only Value.
@@ -172,7 +172,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Adorners
         {
             if (Show)
             {
-                AdornerManager.AddActiveAdorner(Designer, visual, adorner);
+                AdornerManager.AddActiveAdorner(Designer, adorner);
             }
             else
             {

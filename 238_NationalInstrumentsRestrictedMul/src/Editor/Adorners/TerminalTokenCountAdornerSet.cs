@@ -22,8 +22,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Adorners
         /// Collection-change events only give the collection as sender, so this map leads back to
         /// the node visual whose adorners must change.
         /// </summary>
-        private readonly Dictionary<ObservableCollection<IViewModel>, FrameworkElement> _terminalsCollectionToVisualMap =
-            new Dictionary<ObservableCollection<IViewModel>, FrameworkElement>();
+        private readonly Dictionary<ObservableCollection<WireableTerminal>, FrameworkElement> _terminalsCollectionToVisualMap =
+            new Dictionary<ObservableCollection<WireableTerminal>, FrameworkElement>();
 
         public TerminalTokenCountAdornerSet(AdornerManager adornerManager, DesignerEditControl designer, string commandName) : base(adornerManager, designer, commandName)
         {
@@ -51,7 +51,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Adorners
 
         private void OnTerminalsChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            if (sender is ObservableCollection<IViewModel> terminalsCollection)
+            if (sender is ObservableCollection<WireableTerminal> terminalsCollection)
             {
                 if (_terminalsCollectionToVisualMap.ContainsKey(terminalsCollection))
                 {
@@ -67,8 +67,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Adorners
                     {
                         // A new terminal gets an adorner only if it has none yet and its model is
                         // an Element with an owner. Other terminals are skipped.
-                        foreach (var terminalViewModel in e.NewItems.OfType<IViewModel>()
-                            .Select(terminalViewModel => new {terminalViewModel, element = terminalViewModel.Model as Element})
+                        foreach (var terminalViewModel in e.NewItems.OfType<WireableTerminal>()
+                            .Select(terminalViewModel => new {terminalViewModel, element = (Element)terminalViewModel})
                             .Where(x => GetAdorner(adorners, x.terminalViewModel) == null && x.element?.Owner != null)
                             .Select(x => x.terminalViewModel))
                         {
@@ -79,7 +79,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Adorners
                     {
                         // Only Add and Remove are handled. A removed terminal with no adorner is
                         // ignored.
-                        foreach (var adorner in e.OldItems.OfType<IViewModel>()
+                        foreach (var adorner in e.OldItems.OfType<WireableTerminal>()
                                                 .Select(terminalViewModel => GetAdorner(adorners, terminalViewModel))
                                                 .Where(adorner => adorner != null))
                         {
@@ -94,19 +94,19 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Adorners
             }
         }
 
-        private void AddAdorner(FrameworkElement visual, IViewModel terminalViewModel)
+        private void AddAdorner(FrameworkElement visual, WireableTerminal terminal)
         {
             // A model that is not a NodeTerminal reaches the view model as null.
-            var viewModel = new TerminalTokenCountAdornerViewModel(terminalViewModel.Model as NodeTerminal);
-            AddAdorner(visual, new TerminalTokenCountAdorner(visual, viewModel, terminalViewModel, ZoomLevel));
+            var viewModel = new TerminalTokenCountAdornerViewModel(terminal as NodeTerminal);
+            AddAdorner(visual, new TerminalTokenCountAdorner(visual, viewModel, new TerminalViewModel(terminal), ZoomLevel));
         }
 
         /// <summary>
-        /// Matches by reference on the terminal view model. Returns null when no adorner matches.
+        /// Matches by reference on the terminal of the adorner's terminal view model. Returns null when no adorner matches.
         /// </summary>
-        private static Adorner GetAdorner(IEnumerable<Adorner> adorners, IViewModel viewModel)
+        private static Adorner GetAdorner(IEnumerable<Adorner> adorners, WireableTerminal terminal)
         {
-            return adorners.FirstOrDefault(adorner => adorner is TerminalTokenCountAdorner && ((TerminalTokenCountAdorner) adorner).ViewModel == viewModel);
+            return adorners.FirstOrDefault(adorner => adorner is TerminalTokenCountAdorner && ((TerminalTokenCountAdorner) adorner).ViewModel.Terminal == terminal);
         }
     }
 }

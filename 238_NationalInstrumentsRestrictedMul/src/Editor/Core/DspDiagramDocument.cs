@@ -156,7 +156,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Core
             var diagramControl = new DspDiagramControlInfo("NI.DspDiagram.DspDiagramEditor", this);
             var iconControl =
                 new IconAndConnectorPaneDocumentEditControlInfo<DspIconDocumentEditViewModel, DspIconDocumentEditControl>(
-                    LocalizationHelpers.NotLocalized("NI.DspDiagram.DspIconDocumentEditor"), this, DspDiagramModel,
+                    LocalizationHelpers.NotLocalized("NI.DspDiagram.DspIconDocumentEditor"), this, (Element)DspDiagramModel,
                     LocalizedStrings.DspDiagramDocument_IconControl_Label, LocalizationHelpers.NotLocalized("Icon"),
                     LocalizationHelpers.NotLocalized("Designer/Resources/FrontPanel/IconEditor_32x32.png"),
                     LocalizationHelpers.NotLocalized("Designer/Resources/FrontPanel/IconEditor_16x16.png"),
@@ -227,7 +227,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Core
             // Commit only when an interactive transaction has an owner.
             if (dspDiagramModel.TransactionManager.InteractiveTransactionOwner != null)
             {
-                dspDiagramModel.TransactionManager.CommitInteractiveTransactions();
+                dspDiagramModel.TransactionManager.EndInteractiveTransaction(dspDiagramModel.TransactionManager.InteractiveTransactionOwner, false);
             }
         }
         #endregion Misc
@@ -391,7 +391,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Core
         /// Adds a command binding to be used for the current diagram.
         /// </summary>
         /// <param name="commandBinding">Command binding to add to the diagram.</param>
-        public void AddCommandBinding(CommandBinding commandBinding) => CommandBindings.Add(commandBinding);
+        public void AddCommandBinding(CommandBinding commandBinding) => Editors.ToList().ForEach(editor => editor.GetCommandBindings().Add(commandBinding));
 
         #region Simulation Command Implementations
 

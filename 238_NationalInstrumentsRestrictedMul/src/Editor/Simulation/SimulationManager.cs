@@ -196,7 +196,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Simulation
 
             // Log messages are output from a background thread, so we post the logging message through the
             // WPF dispatcher in order to satisfy our threading rules.
-            GeneralUtilities.InvokeOnOwningThread(Dispatcher, () => OnLogStatus(ContentId.Parse(serializedNodeId), severity, message));
+            GeneralUtilities.InvokeOnOwningThread(Dispatcher, () => OnLogStatus(ContentId.Parse(serializedNodeId), severity, message), DispatcherPriority.Normal);
 
             // At present, a status code does not strictly imply that the compiled code has terminated (due to failures),
             // as user displays may also issue status codes that do not correspond to termination of the compiled code.
@@ -253,7 +253,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Simulation
             // ExecutionStopped is raised from a background thread, so we post the actions to be performed through the
             // WPF dispatcher in order to satisfy our threading rules.
             // </remarks>
-            GeneralUtilities.InvokeOnOwningThread(Dispatcher, OnExecutionStopped);
+            GeneralUtilities.InvokeOnOwningThread(Dispatcher, OnExecutionStopped, DispatcherPriority.Normal);
         }
 
         // <summary>
@@ -427,7 +427,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Simulation
             }
             // Log messages are output from a background thread, so we post the logging message through the
             // WPF dispatcher in order to satisfy our threading rules.
-            GeneralUtilities.InvokeOnOwningThread(Dispatcher, () => DspDiagramControl.UpdateExecutionStatus(Document, statusMessage, _fatalError, _warningCount, _iterationCount));
+            GeneralUtilities.InvokeOnOwningThread(Dispatcher, () => DspDiagramControl.UpdateExecutionStatus(Document, statusMessage, _fatalError, _warningCount, _iterationCount), DispatcherPriority.Normal);
         }
         #endregion
 
@@ -529,7 +529,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Simulation
                 // Values enqueued afterwards never touch the batch being shown.
                 var dispatchedValues = _probeValues;
                 _probeValues = new Queue<object>();
-                GeneralUtilities.InvokeOnOwningThread(_dispatcher, () => _dataProbe.Update(dispatchedValues));
+                GeneralUtilities.InvokeOnOwningThread(_dispatcher, () => _dataProbe.Update(dispatchedValues), DispatcherPriority.Normal);
                 // The timestamp is taken after posting, so the next window starts from this
                 // dispatch.
                 _previousUpdateTimeStamp = DateTime.Now;

@@ -360,7 +360,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.View
         /// <inheritdoc />
         public DataObjectConversionResult ConvertDataObject(NationalInstruments.Composition.ICompositionHost host, IDataObject dataObject)
         {
-            var dataValue = dataObject.GetData(DataManagement.Design.DataDragDropHelper.ValueFormatString);
+            var dataValue = dataObject.GetData(DataDragDropHelper.ValueFormatString);
 
             // No value or an unsupported type returns null, leaving the drop unconverted.
             if (dataValue == null)
@@ -368,7 +368,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.View
                 return null;
             }
 
-            var dataType = (ValriTor)dataObject.GetData(DataManagement.Design.DataDragDropHelper.TypeFormatString);
+            var dataType = (ValriTor)dataObject.GetData(DataDragDropHelper.TypeFormatString);
 
             if (!DataTypeHelpers.IsSupportedDataType(dataType, true))
             {
@@ -524,7 +524,9 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.View
                     }
 
                     // The id is kept so the next call can remove this alert.
-                    editor._alertId = editor.AddAlert(severityImage, status, helpTopic);
+                    editor._alertId = Guid.NewGuid();
+                    editor.AddAlert(severityImage, fatalError ? AlertCategory.Error : warningCount > 0 ? AlertCategory.Warning : AlertCategory.Status, status, editor._alertId);
+                    editor.Alerts.Last().Details = helpTopic;
                 }
             }
         }
@@ -708,7 +710,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.View
                     ((PortBase)createdNode).Direction = portDirection;
                 }, FixupPortBaseNode);
 
-                return new TwoItemEnumerable<Element>(node, node.Label);
+                return new NationalInstruments.Core.TwoItemEnumerable<Element>(node, node.Label);
             });
 
             await PlaceCreatedNodeAsync(createMergeScriptAndMergeResult, terminal).ConfigureAwait(true);
@@ -767,7 +769,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.View
 
         private void AddNodeToDiagram(Node createdNode)
         {
-            DspDiagramModel dspDiagramModel = ((DspDiagramDocument)EditorInfo.Document).DspDiagramModel;
+            DspDiagramModel dspDiagramModel = (DspDiagramModel)((DspDiagramDocument)EditorInfo.Document).DspDiagramModel;
             dspDiagramModel.RootDiagram.AddChild(createdNode);
         }
 
@@ -775,8 +777,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.View
         {
             // The node is centred on the current mouse position in model coordinates, snapped to
             // the grid.
-            var centerPoint = UIPosition.GetMousePositionRelativeTo(Designer.EditPanel).GetAsModelPosition(Designer.EditPanel).Point;
-            centerPoint = Designer.EditPanel.RoundToGrid(centerPoint).ViewAsSMPoint();
+            var centerPoint = UIPosition.GetCurrentMousePosition(Designer.EditPanel).GetPosition(Designer.EditPanel);
+            centerPoint = Designer.EditPanel.RoundToGrid(centerPoint);
 
             createdNode.Top = centerPoint.Y;
             createdNode.Left = centerPoint.X;
@@ -954,7 +956,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.View
             }
             else if (viewModel.Model is Wire)
             {
-                DataflowDiagramControl.CreateWireMenu(this, createContextMenuArgs);
+                createContextMenuArgs.AddCommands(VIDiagramControl.CreateWireMenu(this));
                 createContextMenuArgs.Add(new ShellCommandInstance(DocumentCommands.ShowSelectionPropertiesCommand));
             }
             else if (viewModel.Model is WireableTerminal terminal && DataTypeHelpers.IsSupportedDataType(terminal.DataType, true))
@@ -1002,7 +1004,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.View
             var diagramViewModel = this.Designer.ViewModel.FindOrCreateViewModelForModel(ViewModel, document.DspDiagramModel.RootDiagram);
             if (diagramViewModel != null)
             {
-                DataContext.SetDataContext(this, diagramViewModel);
+                NationalInstruments.Core.DataContext.SetDataContext((FrameworkElement)this, diagramViewModel);
             }
 
             document.AddCommandBindings(this);
@@ -1036,13 +1038,12 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.View
         private void DspDiagramModelVisualAdded(object sender, RoutedEventArgs e)
         {
             var args = (ModelVisualAddedEventArgs)e;
-            _adorners.AddAdornersToVisual(args.View);
+            _adorners.AddAdornersToVisual(args.ViewModel.View);
         }
 
-        private void DspDiagramModelVisualRemoving(object sender, RoutedEventArgs e)
+        private void DspDiagramModelVisualRemoving(IViewModel viewModel)
         {
-            var args = (ModelVisualRemovingEventArgs)e;
-            _adorners.RemoveAdornersFromVisual(args.ViewModel.View);
+            _adorners.RemoveAdornersFromVisual(viewModel.View);
         }
 
         /// <inheritdoc />
@@ -1050,8 +1051,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.View
         {
             base.OnApplyTemplate();
             // These handlers keep adorners in step with visuals added or removed after Initialize.
-            Designer.AddModelVisualAddedHandler(DspDiagramModelVisualAdded);
-            Designer.AddModelVisualRemovingHandler(DspDiagramModelVisualRemoving);
+            DesignerEditControl.AddModelVisualAddedHandler(Designer, DspDiagramModelVisualAdded);
+            Designer.ViewModel.ViewModelRemoved += DspDiagramModelVisualRemoving;
         }
 
         /// <inheritdoc />
@@ -1101,8 +1102,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.View
         {
             // Each call adds 0.01, e.g. base w gives w+0.01, w+0.02 and, on FPGA targets, w+0.03.
             weight += 1 * 10.0 / 1000.0;
-            command.Weight = weight;
-            context.Add(command);
+            context.Add(command.SetWeight(weight));
         }
 
         /// <inheritdoc />

@@ -204,7 +204,7 @@ namespace NationalInstruments.VI.Design
       return (IEnumerable<ShellCommandInstance>) buttons;
     }
 
-    private IEnumerable<ShellCommandInstance> CreateWireMenu(object sender)
+    public static IEnumerable<ShellCommandInstance> CreateWireMenu(object sender)
     {
       return (IEnumerable<ShellCommandInstance>) new List<ShellCommandInstance>()
       {
@@ -268,7 +268,7 @@ namespace NationalInstruments.VI.Design
           {
             // The wire menu's cleanup command receives this control as its parameter, not the wire
             // view-model.
-            foreach (ICommandEx command in this.CreateWireMenu((object) this))
+            foreach (ICommandEx command in CreateWireMenu((object) this))
               contextMenuRoutedEventArgs.Add(command);
             contextMenuRoutedEventArgs.Add((ICommandEx) new ShellCommandInstance(DocumentCommands.ShowSelectionPropertiesCommand));
             contextMenuRoutedEventArgs.Add((ICommandEx) CommandHelpers.SeparatorItem.SetWeight(0.85));

@@ -8,5 +8,8 @@ namespace NationalInstruments.ContextualHelp.View
 
         /// <summary>A library document (260's JS library document).</summary>
         public const string LibraryDocument = "LibraryDocument";
+
+        /// <summary>A multirate diagram document (238's).</summary>
+        public const string DocumentMRD = "DocumentMRD";
     }
 }
