@@ -127,7 +127,8 @@ namespace NationalInstruments.DataTypes
         /// <summary>
         /// Checks that a value is a value of a type as the editor holds it: a value of the type's run-time type or of the
         /// type its default value has (<see cref="ValriTorDefaultDataExtensions.CreateDefaultValue"/>), a cluster with a
-        /// fitting value for each field, or null for a type whose default is null or for a string.
+        /// fitting value for each field, an array holding its elements as objects with each fitting (as <see cref="DataExtensions.GetValriTor(object)"/>
+        /// types it), or null for a type whose default is null or for a string.
         /// </summary>
         /// <param name="value">The value.</param>
         /// <param name="type">The type.</param>
@@ -148,6 +149,11 @@ namespace NationalInstruments.DataTypes
                 var cluster = value as DataValues.ICluster;
                 return cluster != null && cluster.Count == fields.Count
                     && fields.Select((field, index) => IsValueForValriTorForEditTime(cluster[index], field.GetDataType())).All(fits => fits);
+            }
+            if (type.IsArray() && value is Array objects && objects.GetType().GetElementType() == typeof(object))
+            {
+                // Elements held as objects, as GetValriTor types them by their values: each fits the element type.
+                return objects.Rank == type.GetRank() && objects.Cast<object>().All(element => IsValueForValriTorForEditTime(element, type.GetElementType()));
             }
             var defaultValue = type.CreateDefaultValueOrNullIfNone();
             if (value == null)
