@@ -60,16 +60,17 @@ namespace NationalInstruments.Fpga.CommonModel
         }
 
         /// <summary>
-        /// How the product leaves.
+        /// How the product leaves. The matrix multiply lists its valid patterns as Matrix, VectorColumnWise, VectorRowWise and
+        /// its view model binary-searches that list, which must so be ascending; the node's default pattern (0) is one of them.
         /// </summary>
         public enum OutputPattern
         {
+            Matrix,
+            VectorColumnWise,
+            VectorRowWise,
             Scalar,
             Row,
-            Column,
-            VectorRowWise,
-            VectorColumnWise,
-            Matrix
+            Column
         }
 
         /// <summary>

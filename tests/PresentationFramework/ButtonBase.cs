@@ -10,9 +10,12 @@ namespace System.Windows.Controls.Primitives
         public event RoutedEventHandler Click { add { AddHandler(ClickEvent, value); } remove { RemoveHandler(ClickEvent, value); } }
     }
 
-    // The collection editor's show boxes keep whether their entry's child is visible.
+    // The collection editor's show boxes keep whether their entry's child is visible; 263's view models bind their
+    // toggle commands to the state's property.
     public class ToggleButton : ButtonBase
     {
+        public static readonly DependencyProperty IsCheckedProperty = DependencyProperty.Register("IsChecked", typeof(bool?), typeof(ToggleButton));
+
         public bool? IsChecked { get; set; } = false;
     }
 }

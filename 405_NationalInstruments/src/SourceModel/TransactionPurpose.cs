@@ -197,6 +197,12 @@ namespace NationalInstruments.SourceModel
         UserUpdated = User,
         // 235's container resize thumb: each step of a drag, collated into the drag's interactive transaction.
         FromOperation = CollatedUserActivity,
+        // 263's linear-algebra view models: a size box's edit inside its sustained interactive transaction, collated into it;
+        // a setting set on its own (a toggle, a choice, a number), a source edit, an edit from a box or list: the user's.
+        Sustained = CollatedUserActivity,
+        Informational = User,
+        SourceMutation = User,
+        DialogOrListMutation = User,
         // 238's multirate diagram: a constant made by the application in a scratch diagram (a dropped data item): not the user's edit.
         ApplicationAction = NonUser,
     }

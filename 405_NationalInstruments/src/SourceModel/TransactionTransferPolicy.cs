@@ -41,5 +41,9 @@ namespace NationalInstruments.SourceModel
         CommitOutsideRepeatTransfer = 7,
         // 235's container resize thumb: another interactive operation may take over its open transaction.
         AcceptTransfer = PassOwnership,
+        // 263's linear-algebra view models: their open transaction is completed before a new one (Exclusive), or the new one
+        // begins inside it, which goes on (Ignore).
+        Exclusive = ImmediatelyTransfer,
+        Ignore = Nest,
     }
 }

@@ -212,7 +212,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Ed
         /// Render data for the view model
         /// </summary>
         /// <returns>Render Data Element</returns>
-        public override IEnumerable<RenderData> RenderData => this.LoadCompositeNodeImage(MyForegroundUri);
+        public override IEnumerable<RenderData> RenderData => this.LoadCompositeNodeImage(MyForegroundUri, null);
 
         /// <summary>
         /// Commands dictionary for the view model

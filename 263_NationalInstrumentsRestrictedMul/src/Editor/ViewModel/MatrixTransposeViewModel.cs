@@ -227,7 +227,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Ed
                 var resourceId = IsConjugation
                     ? "LinearAlgebraMatrixTransposeConjugation"
                     : "LinearAlgebraMatrixTransposeNoConjugation";
-                return  this.LoadCompositeNodeImage(typeof(MocCommonResource), string.Concat("Resources/Diagram/Nodes/", resourceId));
+                return  this.LoadCompositeNodeImage(typeof(MocCommonResource), string.Concat("Resources/Diagram/Nodes/", resourceId), null);
             }
         }
 

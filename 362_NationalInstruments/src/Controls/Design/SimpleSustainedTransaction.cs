@@ -1,9 +1,10 @@
 using NationalInstruments.SourceModel;
 
-namespace NationalInstruments.Controls.Design
+namespace NationalInstruments.Design
 {
     /// <summary>
-    /// Written new (declared in no part; the graph commands attach one to a command parameter): the transaction that the
+    /// Written new (declared in no part; the graph commands attach one to a command parameter, 263's linear-algebra view models
+    /// hold one a size box; both see it in NationalInstruments.Design): the transaction that the
     /// repeated edits of one box (a graph's plot area margins) share, so that they are undone as one step. The first edit
     /// begins an interactive transaction that this object owns; later edits find it still open and add to it; it is
     /// committed when another interactive transaction starts.
