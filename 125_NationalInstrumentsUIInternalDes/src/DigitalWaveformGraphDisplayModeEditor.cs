@@ -102,8 +102,10 @@ namespace NationalInstruments.UI.Internal.Design
             
                 // Calculate some rectanglular bounds and make sure they are proper.
                 Rectangle innerBounds = Rectangle.Inflate(plotBounds, 0, -Padding);
+                // the graph keeps SingleSignal and SplitSignal as SignalsOnly and WaveformAndSignals, which the drop-down lists
                 switch (displayMode)
                 {
+                    case DigitalWaveformGraphDisplayMode.SignalsOnly:
                     case DigitalWaveformGraphDisplayMode.SingleSignal:
                     {
                         // Negative sizes from very small items are replaced by 1 so a drawing call
@@ -113,6 +115,7 @@ namespace NationalInstruments.UI.Internal.Design
                         templateSignalPlot.Draw(new ComponentDrawArgs(graphics, innerBounds));
                     }
                     break;
+                case DigitalWaveformGraphDisplayMode.WaveformAndSignals:
                 case DigitalWaveformGraphDisplayMode.SplitSignal:
                     {
                         // Split mode stacks the waveform plot above the signal plot with a 2 times

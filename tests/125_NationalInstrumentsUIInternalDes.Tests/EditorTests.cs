@@ -8,7 +8,8 @@ using Xunit;
 
 namespace NationalInstruments.UI.Design.Tests
 {
-	// The collection editors' rule for the items they set, and the time span drop-down's result.
+	// The collection editors' rule for the items they set, the time span drop-down's result, and the digital plots'
+	// preview drop-downs.
 	public class EditorTests
 	{
 		private sealed class AxesEditor : AxisCollectionEditor
@@ -28,6 +29,57 @@ namespace NationalInstruments.UI.Design.Tests
 			public void CloseDropDown() { }
 			public void DropDownControl(Control control) { DropDowns++; }
 			public DialogResult ShowDialog(Form dialog) { return DialogResult.Cancel; }
+		}
+
+		// The Properties window editing one property of one object: its drop-down host picks the item named.
+		private sealed class PickingContext : ITypeDescriptorContext, IWindowsFormsEditorService
+		{
+			private readonly object instance;
+			private readonly string property;
+			private readonly string pick;
+			public object[] Items;
+
+			public PickingContext(object instance, string property, string pick) { this.instance = instance; this.property = property; this.pick = pick; }
+
+			public IContainer Container { get { return null; } }
+			public object Instance { get { return instance; } }
+			public PropertyDescriptor PropertyDescriptor { get { return TypeDescriptor.GetProperties(instance)[property]; } }
+			public bool OnComponentChanging() { return true; }
+			public void OnComponentChanged() { }
+			public object GetService(Type serviceType) { return serviceType == typeof(IWindowsFormsEditorService) ? this : null; }
+			public void CloseDropDown() { }
+			public DialogResult ShowDialog(Form dialog) { return DialogResult.Cancel; }
+			public void DropDownControl(Control control)
+			{
+				ListBox list = (ListBox)control;
+				Items = new object[list.Items.Count];
+				list.Items.CopyTo(Items, 0);
+				list.SelectedItem = Array.Find(Items, item => item.ToString() == pick);
+			}
+		}
+
+		[Fact]
+		public void TheDigitalPlotEditorsListTheModesTheirPreviewsDrawAndThePlotsKeepThem()
+		{
+			using (DigitalWaveformPlot plot = new DigitalWaveformPlot())
+			{
+				// The label mode drop-down lists the two modes it previews (not their other names), and the pick is kept.
+				PickingContext labels = new PickingContext(plot, "SampleLabelDisplayMode", "PerState");
+				plot.SampleLabelDisplayMode = (DigitalLabelDisplayMode)new DigitalWaveformPlotDigitalLabelDisplayModeEditor().EditValue(labels, labels, plot.SampleLabelDisplayMode);
+				Assert.Equal(new object[] { DigitalLabelDisplayMode.PerTransition, DigitalLabelDisplayMode.PerState }, labels.Items);
+				Assert.Equal(DigitalLabelDisplayMode.PerState, plot.SampleLabelDisplayMode);
+
+				PickingContext locations = new PickingContext(plot, "TransitionLocation", "Center");
+				plot.TransitionLocation = (DigitalTransitionLocation)new DigitalTransitionLocationEditor().EditValue(locations, locations, plot.TransitionLocation);
+				Assert.Equal(new object[] { DigitalTransitionLocation.Edge, DigitalTransitionLocation.Center }, locations.Items);
+				Assert.Equal(DigitalTransitionLocation.Center, plot.TransitionLocation);
+
+				// The previews set the modes by their other names; the plot keeps the mode each names, which it draws.
+				plot.SampleLabelDisplayMode = DigitalLabelDisplayMode.TransitionLabelsOnly;
+				plot.TransitionLocation = DigitalTransitionLocation.Start;
+				Assert.Equal(DigitalLabelDisplayMode.PerTransition, plot.SampleLabelDisplayMode);
+				Assert.Equal(DigitalTransitionLocation.Edge, plot.TransitionLocation);
+			}
 		}
 
 		[Fact]

@@ -168,7 +168,15 @@ namespace NationalInstruments.Restricted
 		public DigitalWaveformGraphDisplayMode DisplayMode
 		{
 			get { return displayMode; }
-			set { SetValue(ref displayMode, value, PropertyDisplayMode); }
+			set
+			{
+				// the other names of the two modes are stored as the mode they name
+				if (value == DigitalWaveformGraphDisplayMode.SingleSignal || value == DigitalWaveformGraphDisplayMode.Unified)
+					value = DigitalWaveformGraphDisplayMode.SignalsOnly;
+				else if (value == DigitalWaveformGraphDisplayMode.SplitSignal || value == DigitalWaveformGraphDisplayMode.Separate)
+					value = DigitalWaveformGraphDisplayMode.WaveformAndSignals;
+				SetValue(ref displayMode, value, PropertyDisplayMode);
+			}
 		}
 
 		public bool ShowGroupLines

@@ -6,7 +6,7 @@ namespace NationalInstruments.UI
 {
 	/// <summary>
 	/// A plot of digital data (the other piece of this class, written new: its members are those the digital
-	/// plots, their site provider and the legends call).
+	/// plots, their site provider, the legends and the design editors of 125 and 369 call).
 	/// </summary>
 	public abstract partial class DigitalPlot
 	{
@@ -29,6 +29,23 @@ namespace NationalInstruments.UI
 		internal DigitalPlotElement DigitalPlotElement
 		{
 			get { return (DigitalPlotElement)Element; }
+		}
+
+		/// <summary>Where the plot draws the transitions in their samples.</summary>
+		[System.ComponentModel.Description("Where the plot draws the transitions in their samples."), System.ComponentModel.Category("Appearance")]
+		[System.ComponentModel.DefaultValue(DigitalTransitionLocation.Edge)]
+		public DigitalTransitionLocation TransitionLocation
+		{
+			get
+			{
+				ThrowExceptionIfDisposed();
+				return DigitalPlotElement.TransitionLocation;
+			}
+			set
+			{
+				ThrowExceptionIfDisposed();
+				DigitalPlotElement.TransitionLocation = value;
+			}
 		}
 
 		/// <summary>Occurs when the look of the plot's legend item changed.</summary>

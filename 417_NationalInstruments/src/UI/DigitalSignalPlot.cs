@@ -389,6 +389,7 @@ namespace NationalInstruments.UI
         /// </summary>
         [Description("A style that specifies how the digital states are drawn on a digital signal plot.")]
         [Category("Appearance")]
+        [Editor("NationalInstruments.UI.Internal.Design.DigitalSignalStateStyleEditor, NationalInstruments.UI.Design, Version=19.0.45.49154, Culture=neutral, PublicKeyToken=4febd62461bf11a4", typeof(System.Drawing.Design.UITypeEditor))]
         public DigitalStateStyle StateStyle
         {
             get

@@ -9,7 +9,7 @@ namespace NationalInstruments.UI
 	/// <summary>
 	/// A plot of a digital waveform graph that shows a whole digital waveform, sample by sample (written new:
 	/// declared nowhere in the tree; built like <see cref="DigitalSignalPlot"/>, on DigitalWaveformPlotElement,
-	/// with the members its styles and callers read).
+	/// with the members its styles, callers and the design editors of 125 and 369 read).
 	/// </summary>
 	[TypeConverter(typeof(NationalInstruments.UI.Converters.DigitalWaveformPlotConverter))]
 	public class DigitalWaveformPlot : DigitalPlot, ICloneable
@@ -166,6 +166,53 @@ namespace NationalInstruments.UI
 				}
 				WaveformElement.SampleLabelFormat = value;
 			}
+		}
+
+		[Description("Whether the plot labels every sample or only the samples where a transition starts."), Category("Appearance")]
+		[DefaultValue(DigitalLabelDisplayMode.PerTransition)]
+		[Editor("NationalInstruments.UI.Internal.Design.DigitalWaveformPlotDigitalLabelDisplayModeEditor, NationalInstruments.UI.Design, Version=19.0.45.49154, Culture=neutral, PublicKeyToken=4febd62461bf11a4", typeof(System.Drawing.Design.UITypeEditor))]
+		public DigitalLabelDisplayMode SampleLabelDisplayMode
+		{
+			get
+			{
+				ThrowExceptionIfDisposed();
+				return WaveformElement.StateLabelDisplayMode;
+			}
+			set
+			{
+				ThrowExceptionIfDisposed();
+				WaveformElement.StateLabelDisplayMode = value;
+			}
+		}
+
+		[Description("How the plot draws the transitions between samples."), Category("Appearance")]
+		[Editor("NationalInstruments.UI.Internal.Design.DigitalWaveformPlotTransitionStyleEditor, NationalInstruments.UI.Design, Version=19.0.45.49154, Culture=neutral, PublicKeyToken=4febd62461bf11a4", typeof(System.Drawing.Design.UITypeEditor))]
+		public DigitalWaveformSampleTransitionStyle TransitionStyle
+		{
+			get
+			{
+				ThrowExceptionIfDisposed();
+				return WaveformElement.TransitionStyle;
+			}
+			set
+			{
+				ThrowExceptionIfDisposed();
+				if (value == null)
+				{
+					throw ExceptionBuilderBase.ArgumentNull("value");
+				}
+				WaveformElement.TransitionStyle = value;
+			}
+		}
+
+		private bool ShouldSerializeTransitionStyle()
+		{
+			return WaveformElement.ShouldSerializeValue(DigitalPlotElement.PropertyTransitionStyle);
+		}
+
+		private void ResetTransitionStyle()
+		{
+			WaveformElement.ResetValue(DigitalPlotElement.PropertyTransitionStyle);
 		}
 
 		internal override ControlElement CreateElement()

@@ -249,7 +249,10 @@ namespace NationalInstruments.UI
 	public enum CustomDivisionDisplayStyle
 	{
 		ShowValue,
-		ShowText
+		ShowText,
+		// another name of ShowValue, the division's tick labelled with its value (the division stores ShowValue)
+		[System.ComponentModel.Browsable(false)]
+		MarkAndLabel
 	}
 
 	/// <summary>Specifies whether the data of each plot stands in a row or a column.</summary>
@@ -260,10 +263,39 @@ namespace NationalInstruments.UI
 	}
 
 	/// <summary>Specifies what the labels of a digital X-axis show.</summary>
+	[System.ComponentModel.Editor("NationalInstruments.UI.Internal.Design.DigitalAxisDisplayModeEditor, NationalInstruments.UI.Design, Version=19.0.45.49154, Culture=neutral, PublicKeyToken=4febd62461bf11a4", typeof(System.Drawing.Design.UITypeEditor))]
 	public enum DigitalAxisDisplayMode
 	{
 		Samples,
-		TimeFormat
+		TimeFormat,
+		// labels that the axis's custom divisions give (values neither floored to samples nor given a format)
+		CustomDivision,
+		// the older design editors' names (369): labels across the range, and labels at its ends only
+		[System.ComponentModel.Browsable(false)]
+		EndToEnd,
+		[System.ComponentModel.Browsable(false)]
+		EndOnly
+	}
+
+	/// <summary>Specifies how a digital X-axis sets its range (the scaling mode of its element: see DigitalXAxis.Mode).</summary>
+	public enum DigitalAxisMode
+	{
+		Auto,
+		Manual,
+		Transitions,
+		// the older design editors' names (369)
+		[System.ComponentModel.Browsable(false)]
+		CustomDivisions,
+		[System.ComponentModel.Browsable(false)]
+		FixedLength,
+		[System.ComponentModel.Browsable(false)]
+		FixedRange,
+		[System.ComponentModel.Browsable(false)]
+		MinimalLabels,
+		[System.ComponentModel.Browsable(false)]
+		Overlaid,
+		[System.ComponentModel.Browsable(false)]
+		SignalIndex
 	}
 
 	/// <summary>Specifies where a digital signal plot emphasizes its states.</summary>
@@ -279,21 +311,48 @@ namespace NationalInstruments.UI
 	public enum DigitalLabelDisplayMode
 	{
 		PerTransition,
-		PerState
+		PerState,
+		// other names of PerState and PerTransition (the digital plots store those)
+		[System.ComponentModel.Browsable(false)]
+		AllLabels,
+		[System.ComponentModel.Browsable(false)]
+		TransitionLabelsOnly,
+		[System.ComponentModel.Browsable(false)]
+		PerSampleLabelMode,
+		[System.ComponentModel.Browsable(false)]
+		PerTransitionLabelMode
 	}
 
 	/// <summary>Specifies where a digital transition is drawn in its sample.</summary>
+	[System.ComponentModel.Editor("NationalInstruments.UI.Internal.Design.DigitalTransitionLocationEditor, NationalInstruments.UI.Design, Version=19.0.45.49154, Culture=neutral, PublicKeyToken=4febd62461bf11a4", typeof(System.Drawing.Design.UITypeEditor))]
 	public enum DigitalTransitionLocation
 	{
 		Edge,
-		Center
+		Center,
+		// other names of Edge and Center (the digital plots store those)
+		[System.ComponentModel.Browsable(false)]
+		Beginning,
+		[System.ComponentModel.Browsable(false)]
+		Middle,
+		[System.ComponentModel.Browsable(false)]
+		Start
 	}
 
 	/// <summary>Specifies what a digital waveform graph shows.</summary>
+	[System.ComponentModel.Editor("NationalInstruments.UI.Internal.Design.DigitalWaveformGraphDisplayModeEditor, NationalInstruments.UI.Design, Version=19.0.45.49154, Culture=neutral, PublicKeyToken=4febd62461bf11a4", typeof(System.Drawing.Design.UITypeEditor))]
 	public enum DigitalWaveformGraphDisplayMode
 	{
 		WaveformAndSignals,
-		SignalsOnly
+		SignalsOnly,
+		// other names of SignalsOnly and WaveformAndSignals (the graph stores those)
+		[System.ComponentModel.Browsable(false)]
+		SingleSignal,
+		[System.ComponentModel.Browsable(false)]
+		SplitSignal,
+		[System.ComponentModel.Browsable(false)]
+		Unified,
+		[System.ComponentModel.Browsable(false)]
+		Separate
 	}
 
 	/// <summary>Specifies how the user can interact with a digital waveform graph.</summary>

@@ -310,6 +310,11 @@ namespace NationalInstruments.UI
 		Bottom=2,
 		
 		TopBottom=3,
+		
+		// the next free bit (number not in the tree): a digital axis drawn under a thin reference line, as at the bottom
+		// of a plot area (the digital axis display mode preview); no place an axis stands
+		[System.ComponentModel.Browsable(false)]
+		MiddleThin=4,
 	}
 	
 	public enum XYCursorLabelDisplay

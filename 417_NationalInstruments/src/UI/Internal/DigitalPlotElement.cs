@@ -400,6 +400,11 @@ namespace NationalInstruments.UI.Internal
             }
             set
             {
+                // the other names of the two modes are stored as the mode they name
+                if (value == DigitalLabelDisplayMode.AllLabels || value == DigitalLabelDisplayMode.PerSampleLabelMode)
+                    value = DigitalLabelDisplayMode.PerState;
+                else if (value == DigitalLabelDisplayMode.TransitionLabelsOnly || value == DigitalLabelDisplayMode.PerTransitionLabelMode)
+                    value = DigitalLabelDisplayMode.PerTransition;
                 if (stateLabelDisplayMode != value)
                 {
                     stateLabelDisplayMode = value;
@@ -424,6 +429,11 @@ namespace NationalInstruments.UI.Internal
             }
             set
             {
+                // the other names of the two locations are stored as the location they name
+                if (value == DigitalTransitionLocation.Beginning || value == DigitalTransitionLocation.Start)
+                    value = DigitalTransitionLocation.Edge;
+                else if (value == DigitalTransitionLocation.Middle)
+                    value = DigitalTransitionLocation.Center;
                 if (transitionLocation != value)
                 {
                     transitionLocation = value;

@@ -4386,6 +4386,9 @@ namespace NationalInstruments.UI.Internal
 				}
 				set
 				{
+					// MarkAndLabel (a tick labelled with its value) is stored as ShowValue
+					if (value == CustomDivisionDisplayStyle.MarkAndLabel)
+						value = CustomDivisionDisplayStyle.ShowValue;
 					if (_displayStyle != value)
 					{
 						_displayStyle = value;
