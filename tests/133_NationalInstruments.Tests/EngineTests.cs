@@ -11,7 +11,12 @@ using NationalInstruments.Conversion.Classic.FileTypes;
 using NationalInstruments.Conversion.Classic.FileTypes.Common;
 using NationalInstruments.Conversion.Classic.Runner;
 using NationalInstruments.Conversion.Classic.VI;
+using NationalInstruments.Conversion.Classic.Converters;
+using NationalInstruments.Conversion.Classic.FileTypes.VI;
+using NationalInstruments.Conversion.Classic.Heap;
 using NationalInstruments.Core;
+using NationalInstruments.DataValues;
+using Heap = NationalInstruments.Conversion.Classic.Heap;
 using NationalInstruments.Shell;
 using Xunit;
 
@@ -101,6 +106,33 @@ namespace NationalInstruments.Conversion.Tests
             Assert.Equal(LoadResult.PasswordProtected, vi.ClassicFile.LoadResult);
         }
 
+        // A timed loop on a loaded older VI's diagram, converted by the VI's converter (the engine's traversal and its timed
+        // loop converter) into the newer timed loop: the older right data node, which the newer loop lacks, becomes a
+        // placeholder on the loop's right border holding its terminals (the values the loop body sets for the next
+        // iteration, the last iteration's statistics), the node's wired period mapped to the placeholder's. The VI is
+        // converted into a scratch VI: the tool's new project gets no development system target under this host.
+        [Fact]
+        public void TimedLoopsRightDataNodeKeepsItsTerminals()
+        {
+            var manager = Load("<Item Name=\"Timed.vi\" Type=\"VI\" URL=\"../Timed.vi\"/>", Tuple.Create("Timed.vi", LockedVI(false)));
+            var entry = Assert.Single(Assert.Single(manager.AllConversionPackages).AllEntries, e => e.ClassicFileDiskPath.ToString().EndsWith("Timed.vi"));
+            var period = AddTimedLoop((VirtualInstrumentBase)entry.ClassicFile);
+            var converter = (ClassicConverter)entry.Converter;
+            const System.Reflection.BindingFlags Private = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            typeof(ClassicConverter).GetField("_nextGenVI", Private).SetValue(converter, NationalInstruments.VI.SourceModel.ScratchVIHelper.CreateScratchVI(_host));
+            converter.OnAddedToProject();
+
+            RunOnThisThread(() => (Task)typeof(ClassicConverter).GetMethod("ConvertVIAsync", Private).Invoke(converter, null));
+
+            var loop = Assert.Single(converter.NextGenVirtualInstrument.BlockDiagram.Nodes.OfType<NationalInstruments.VI.SourceModel.TimedLoop>());
+            var right = Assert.Single(loop.BorderNodes.OfType<NationalInstruments.SourceModel.PlaceholderBorderNode>());
+            var terminals = right.Terminals.OfType<NationalInstruments.SourceModel.BorderNodeTerminal>().ToList();
+            Assert.Equal(new[] { "period_in", "deadline_in", "offset_in", "timeout_in", "mode_in" }, terminals.Take(5).Select(terminal => terminal.TerminalIdentifier));
+            Assert.Contains(terminals, terminal => terminal.TerminalIdentifier == "iterationduration_out");
+            Assert.Contains(terminals, terminal => terminal.TerminalIdentifier == "priority_in");
+            Assert.Same(terminals[0], converter.TerminalMapping.GetMapSubset(new[] { period })[period]);
+        }
+
         // The wizard runs a conversion again in the same host: the second older project's items convert as the first's did
         // (the new project's system designer, set up again, starts its driver details' transaction after the open one).
         [Fact]
@@ -127,19 +159,8 @@ namespace NationalInstruments.Conversion.Tests
         {
             var items = "<Item Name=\"Lib.lvlib\" Type=\"Library\" URL=\"../Lib.lvlib\"/><Item Name=\"Missing.vi\" Type=\"VI\" URL=\"../Missing.vi\"/>" +
                 "<Item Name=\"Locked.vi\" Type=\"VI\" URL=\"../Locked.vi\"/>";
-            var dir = Path.Combine(Path.GetTempPath(), "conv133", Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            File.WriteAllText(Path.Combine(dir, "Old.lvproj"), "<?xml version='1.0'?><Project Type=\"Project\" LVVersion=\"18008000\">" +
-                "<Item Name=\"My Computer\" Type=\"My Computer\">" + items + "</Item></Project>");
-            File.WriteAllText(Path.Combine(dir, "Lib.lvlib"), "<?xml version='1.0'?><Library LVVersion=\"18008000\"></Library>");
-            File.WriteAllBytes(Path.Combine(dir, "Locked.vi"), LockedVI());
-            ((NationalInstruments.Restricted.Conversion.Classic.Runner.InteractivePasswordPrompter)_host.GetSharedExportedValue<NationalInstruments.Restricted.Conversion.Classic.VI.IPasswordPrompt>()).PromptForPasswords = false;
-            Environment.CurrentDirectory = dir;
-            _host.GetSharedExportedValue<ConvertSettings>().UserSpecifiedRawOutputDirectory = new AbsolutePath(Path.Combine(dir, "out"));
-            var runner = ConversionHelper.CreateConversionRunner(Log.Global, new List<LVPath> { LVPathHelper.CreateLVPath("Old.lvproj") }, new List<LVPath>(), null, _host, false);
-            var manager = runner.ProjectConversionManager;
-            manager.InitializeMainThreadDependencies(_host);
-            RunOnThisThread(() => manager.LoadAsync(_host));
+            var manager = Load(items, Tuple.Create("Lib.lvlib", System.Text.Encoding.ASCII.GetBytes("<?xml version='1.0'?><Library LVVersion=\"18008000\"></Library>")),
+                Tuple.Create("Locked.vi", LockedVI()));
             var package = Assert.Single(manager.AllConversionPackages);
             EventHandler<ConversionPackageEventArgs> stateChanged = (s, e) =>
             {
@@ -158,6 +179,28 @@ namespace NationalInstruments.Conversion.Tests
                 ConversionPackage.ConversionPackageStateChanged -= stateChanged;
             }
             return package;
+        }
+
+        // An older project holding the given items under My Computer, made in a new folder beside the given files, and
+        // loaded as the tool's runner loads it (an automatic run, which doesn't prompt for passwords).
+        private ProjectConversionManager Load(string items, params Tuple<string, byte[]>[] files)
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "conv133", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "Old.lvproj"), "<?xml version='1.0'?><Project Type=\"Project\" LVVersion=\"18008000\">" +
+                "<Item Name=\"My Computer\" Type=\"My Computer\">" + items + "</Item></Project>");
+            foreach (var file in files)
+            {
+                File.WriteAllBytes(Path.Combine(dir, file.Item1), file.Item2);
+            }
+            ((NationalInstruments.Restricted.Conversion.Classic.Runner.InteractivePasswordPrompter)_host.GetSharedExportedValue<NationalInstruments.Restricted.Conversion.Classic.VI.IPasswordPrompt>()).PromptForPasswords = false;
+            Environment.CurrentDirectory = dir;
+            _host.GetSharedExportedValue<ConvertSettings>().UserSpecifiedRawOutputDirectory = new AbsolutePath(Path.Combine(dir, "out"));
+            var runner = ConversionHelper.CreateConversionRunner(Log.Global, new List<LVPath> { LVPathHelper.CreateLVPath("Old.lvproj") }, new List<LVPath>(), null, _host, false);
+            var manager = runner.ProjectConversionManager;
+            manager.InitializeMainThreadDependencies(_host);
+            RunOnThisThread(() => manager.LoadAsync(_host));
+            return manager;
         }
 
         // Runs a phase as the tool's runner starts it: on this thread, its awaits resuming here (the runner posts them to
@@ -211,8 +254,8 @@ namespace NationalInstruments.Conversion.Tests
         }
 
         // A VI whose resources hold a save record, its (empty) type list and a stored password: every step of the VI's load
-        // runs, then the password check refuses the run's passwords.
-        private static byte[] LockedVI()
+        // runs, then the password check refuses the run's passwords. Without the password the VI opens (its heaps empty).
+        private static byte[] LockedVI(bool locked = true)
         {
             var record = new byte[112];
             new byte[] { 0x18, 0x00, 0x80, 0x00 }.CopyTo(record, 0);
@@ -223,10 +266,42 @@ namespace NationalInstruments.Conversion.Tests
             {
                 zlib.Write(new byte[6], 0, 6);
             }
-            return ResourceFile(
+            return ResourceFile(new[] {
                 Tuple.Create(0x4C565352, record),
                 Tuple.Create((int)NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core.ResourceFile.ResourceTypeFourLetterId.ConsolidatedVISrcTypes, types.ToArray()),
-                Tuple.Create((int)NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core.ResourceFile.ResourceTypeFourLetterId.Password, new byte[16]));
+                Tuple.Create((int)NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core.ResourceFile.ResourceTypeFourLetterId.Password, new byte[16]) }.Take(locked ? 3 : 2).ToArray());
+        }
+
+        // An older timed loop as the VI's diagram heap holds it once parsed (set in memory: the tree writes no heap): its
+        // configuration node's timing values the loop's defaults, its right data node's values left unchanged but the
+        // period, wired from the loop body.
+        private static Heap.Terminal AddTimedLoop(VirtualInstrumentBase vi)
+        {
+            DynamicCluster Values(string names, params object[] values) => new DynamicCluster(names.Split(','), values);
+            const string names = "Source Name,Source Type,Period,Structure Name,Deadline,Offset,Timeout,Mode,Priority,Assigned CPU,Error";
+            var test = new LoopTest();
+            var index = new LoopCount();
+            var loop = new TimeLoop { Bounds = new System.Drawing.Rectangle(20, 20, 300, 200), Test = test, Index = index };
+            test.Terminals.Add(new Heap.Terminal { Owner = test });
+            index.Terminals.Add(new Heap.Terminal { Owner = index });
+            loop.ConfigurationNode = new XNode { Owner = loop, StateData = Values("Timing,timing src wired?",
+                Values(names, "1 kHz", "1", 1000L, string.Empty, -1L, 0L, -1, 2u, 100, -2, NationalInstruments.Dfir.TimingErrorTerminals.DefaultError), false) };
+            loop.TimeDataNodeMux = new XNode { Owner = loop, StateData = Values("Timing",
+                Values(names, string.Empty, string.Empty, -1L, string.Empty, -1L, -1L, 0, 0u, -1, -1, NationalInstruments.Dfir.TimingErrorTerminals.DoNotChangeError)) };
+            var period = new Heap.Terminal { Owner = loop.TimeDataNodeMux, OwnerSignal = new Signal(), Controller = new InnerChunkSize { Type = new NationalInstruments.Conversion.Classic.Types.PascalString { Name = "Period" } } };
+            loop.TimeDataNodeMux.Terminals.Add(period);
+            loop.TimeDataNodeDMux = new XNode { Owner = loop };
+            loop.OutputNode = new XNode { Owner = loop };
+            var body = new Heap.Diagram { Owner = loop };
+            body.Nodes.Add(new SelfReference { Owner = body });
+            loop.Diagrams.Add(body);
+            var diagram = new Heap.Diagram();
+            diagram.Nodes.Add(new SelfReference { Owner = diagram });
+            diagram.Nodes.Add(loop);
+            loop.Owner = diagram;
+            vi.BlockDiagram = new OHExtension { Root = diagram };
+            vi.FrontPanel = new OHExtension { Root = new SuperCluster { KeyMappings = new KeyMapList() } };
+            return period;
         }
 
         // A library locked with a password (the hash of one no one gave): the load refuses the run's passwords and

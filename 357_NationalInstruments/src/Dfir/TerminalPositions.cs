@@ -24,12 +24,14 @@ namespace NationalInstruments.Dfir
         InputTerminals = OuterLeft | InnerRight,
         OutputTerminals = InnerLeft | OuterRight,
 
-        // Named by 133's timed-structure converters (another version's positions; next free bits, numbers not in the tree).
+        // Named by 133's timed-structure converters (another version's positions). The left and right inputs are the
+        // input positions above, and Left/Right the left and right data nodes' inner sides (the timing statistics, the
+        // right data node's values); the others name no position here: next free bits, numbers not in the tree.
         None = 0,
-        LeftInput = 16,
-        RightInput = 32,
-        Left = 64,
-        Right = 128,
+        LeftInput = OuterLeft,
+        RightInput = InnerRight,
+        Left = InnerLeft,
+        Right = InnerRight,
         PolymorphicRight = 256,
         FrameLeftLoopEdge = 512,
         RoutingFrameLeftLoopEdge = 1024,
