@@ -279,6 +279,23 @@ namespace NationalInstruments.Tests.PlatformFramework
             });
             Assert.Equal(11, runs);
         }
+
+        [Fact]
+        public void AListenerIsToldWhenAnOutermostTransactionBeginsBeforeItsChangesAndWhenItEnds()
+        {
+            // 371's lowpass filter alert service takes the cutoffs at a user interaction's start to compare with its end.
+            var (file, definition) = CreateFile();
+            var manager = file.TransactionManager;
+            manager.TransactTopLevel("Label", TransactionPurpose.User, () => definition.Label = "before");
+            var seen = new System.Collections.Generic.List<(bool, string, TransactionPurpose, string, bool)>();
+            manager.TransactionStateChanged += (sender, e) => seen.Add((e.Reason == TransactionChangeReason.TransactionStarted,
+                e.TransactionInfo.Description, e.TransactionInfo.Purpose, definition.Label, manager.IsTransacting));
+
+            manager.TransactTopLevel("Outer", TransactionPurpose.UserInteraction, () =>
+                manager.Transact("Inner", TransactionPurpose.NonUser, () => definition.Label = "after"));
+
+            Assert.Equal(new[] { (true, "Outer", TransactionPurpose.UserInteraction, "before", true), (false, "Outer", TransactionPurpose.UserInteraction, "after", false) }, seen);
+        }
     }
 
     /// <summary>

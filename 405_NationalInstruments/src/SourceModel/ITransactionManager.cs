@@ -10,7 +10,8 @@ namespace NationalInstruments.SourceModel
     /// </summary>
     public interface ITransactionManager : INotifyPropertyChanged
     {
-        /// <summary>Raised when a transaction is committed, canceled, undone or redone.</summary>
+        /// <summary>Raised when an outermost transaction begins (once it is open), and when a transaction is committed,
+        /// canceled, undone or redone.</summary>
         event EventHandler<TransactionEventArgs> TransactionStateChanged;
 
         /// <summary>Raised when an outermost transaction has ended (committed, canceled, undone or redone), after

@@ -619,6 +619,10 @@ namespace NationalInstruments.SourceModel
             }
             _openTransactions.Add(transaction);
             _logger?.LogBeginTransaction(Owner, transaction, HierarchyLockingStrategy.LockHierarchy);
+            if (parent == null)
+            {
+                TransactionStateChanged?.Invoke(this, new TransactionEventArgs(this, transaction, TransactionChangeReason.TransactionStarted));
+            }
             return transaction;
         }
 
