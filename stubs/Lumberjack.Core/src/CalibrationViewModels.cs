@@ -22,14 +22,18 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
     /// The I/O table of an edit site: the channel rows of the processing elements that give the table channels, and
     /// the rows the site's selection holds.
     /// </summary>
-    public sealed class IOTableViewModel
+    public sealed class IOTableViewModel : NationalInstruments.Controls.Tables.ViewModel.ContentSctViewModel
     {
         private readonly DocumentEditSite _site;
 
         public IOTableViewModel(DocumentEditSite site)
+            : base(new IOTableDataSource(site?.Host))
         {
             _site = site;
         }
+
+        /// <summary>The table's rows, and the transactions that change what they show.</summary>
+        public IOTableDataSource TableDataSource => (IOTableDataSource)DataSource;
 
         private IEnumerable<ConfigurableChannelViewModel> AllChannels =>
             _site?.Host?.GetSharedExportedValueOrDefault<ProcessingElementChannelProvider>()?.GetChannelProviders().SelectMany(p => p.Channels)
@@ -54,6 +58,21 @@ namespace NationalInstruments.Lumberjack.Core.ProcessingElementManagerFramework
         }
     }
 
+    /// <summary>
+    /// The rows of the I/O table; a change the table makes runs in the transactions of the active channel
+    /// specification's processing elements.
+    /// </summary>
+    public sealed class IOTableDataSource : NationalInstruments.Controls.Tables.Model.ContentDataSource
+    {
+        private readonly ICompositionHost _host;
+
+        public IOTableDataSource(ICompositionHost host)
+        {
+            _host = host;
+        }
+
+        public SourceModel.ITransactionManager TransactionManager => _host?.GetActiveChannelProcessingElementSubsystemOwner()?.TransactionManager;
+    }
 }
 
 namespace NationalInstruments.Lumberjack.Core

@@ -27,6 +27,10 @@ namespace NationalInstruments.Lumberjack.Core.HardwareDiscovery
 
         public ICompositionHost Host { get; }
 
+        /// <summary>The providers that answer the named properties of discovered hardware (exported by the plug-ins).</summary>
+        protected IEnumerable<HardwareTopology.IHardwareInformationProvider> HardwareInformationProviders =>
+            Host.GetSharedExportedValues<HardwareTopology.IHardwareInformationProvider>();
+
         public IList<string> HiddenFilesAndFolders { get; } = new List<string>();
 
         /// <summary>Hands the discovered hardware to the provider and listens for the catalog's changes.</summary>

@@ -90,6 +90,7 @@ namespace NationalInstruments.Lumberjack.Core.HardwareTopology
             AncestorSerialNumber = other.AncestorSerialNumber;
             IsChassis = other.IsChassis;
             IsModule = other.IsModule;
+            IsAccessory = other.IsAccessory;
             IsStandaloneUsbDevice = other.IsStandaloneUsbDevice;
             HasLegacyCounters = other.HasLegacyCounters;
             DeviceFamily = other.DeviceFamily;
@@ -120,6 +121,9 @@ namespace NationalInstruments.Lumberjack.Core.HardwareTopology
         public bool IsChassis { get; set; }
 
         public bool IsModule { get; set; }
+
+        /// <summary>Whether the hardware is an accessory on a device's connector (it is no model entry of its own).</summary>
+        public bool IsAccessory { get; set; }
 
         public bool IsStandaloneUsbDevice { get; set; }
 

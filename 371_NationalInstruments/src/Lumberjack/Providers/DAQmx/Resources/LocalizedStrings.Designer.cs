@@ -438,6 +438,8 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Resources
 
         internal static string ScanningForTeds => ResourceManager.GetString("ScanningForTeds", Culture);
 
+        internal static string ScanForTeds => ResourceManager.GetString("ScanForTeds", Culture);
+
         internal static string Sensitivity => ResourceManager.GetString("Sensitivity", Culture);
 
         internal static string SensorClass => ResourceManager.GetString("SensorClass", Culture);

@@ -56,18 +56,18 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.TableAdorners
             // selected requesters show the plain caption.
             if (tedsScanRequesters.Count() != 1)
             {
-                return Resources.LocalizedStrings.ScanForTeds;
+                return DAQmx.Resources.LocalizedStrings.ScanForTeds;
             }
 
             var selectedTedsScanRequester = tedsScanRequesters.Single();
             // An invalid timestamp means no scan has been recorded, so no time is shown.
             if (!selectedTedsScanRequester.LastTedsScanTimestamp.IsValid())
             {
-                return Resources.LocalizedStrings.ScanForTeds;
+                return DAQmx.Resources.LocalizedStrings.ScanForTeds;
             }
 
             var timestamp = selectedTedsScanRequester.GetFormattedLastScanTimestamp();
-            return Resources.LocalizedStrings.ScanForTeds + "\r\n" + timestamp;
+            return DAQmx.Resources.LocalizedStrings.ScanForTeds + "\r\n" + timestamp;
         }
 
         /// <inheritdoc />
