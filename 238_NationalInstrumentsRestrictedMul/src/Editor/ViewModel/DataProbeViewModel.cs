@@ -971,18 +971,18 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.ViewModel
         /// </summary>
         /// <param name="type">The type of the terminal.</param>
         /// <returns>Display format enumerable for the type.</returns>
-        public IEnumerable<DisplayFormat> GetFormatsSupported(ValriTor type)
+        public IEnumerable<NationalInstruments.PanelCommon.SourceModel.NumericDisplayFormat> GetFormatsSupported(ValriTor type)
         {
             // Complex types support only the decimal display format.
             return type.IsComplex()
-                ? new Collection<DisplayFormat> {
-                    DisplayFormat.Decimal }
-                : new Collection<DisplayFormat> {
-                    DisplayFormat.Decimal,
-                    DisplayFormat.Exponential,
-                    DisplayFormat.Hexadecimal,
-                    DisplayFormat.Octal,
-                    DisplayFormat.Binary };
+                ? new Collection<NationalInstruments.PanelCommon.SourceModel.NumericDisplayFormat> {
+                    NationalInstruments.PanelCommon.SourceModel.NumericDisplayFormat.Decimal }
+                : new Collection<NationalInstruments.PanelCommon.SourceModel.NumericDisplayFormat> {
+                    NationalInstruments.PanelCommon.SourceModel.NumericDisplayFormat.Decimal,
+                    NationalInstruments.PanelCommon.SourceModel.NumericDisplayFormat.Exponential,
+                    NationalInstruments.PanelCommon.SourceModel.NumericDisplayFormat.Hexadecimal,
+                    NationalInstruments.PanelCommon.SourceModel.NumericDisplayFormat.Octal,
+                    NationalInstruments.PanelCommon.SourceModel.NumericDisplayFormat.Binary };
         }
     }
 }
