@@ -10,7 +10,7 @@ using Xunit;
 namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Tests
 {
     /// <summary>
-    /// A matrix multiply's view model on a multirate diagram: a size typed into its configuration box is set on the node, and the
+    /// A matrix multiply's view model on a multirate diagram, made by the part's view model provider: a size typed into its configuration box is set on the node, and the
     /// initiation interval and output pattern it shows are moved to the first the new size allows.
     /// </summary>
     public class LinearAlgebraViewModelTests
@@ -23,7 +23,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Te
             SourceFile.Create(host, diagram);
             var node = (MatrixMultiply)MatrixMultiply.Create(ElementCreateInfo.ForNew);
             diagram.TransactionManager.TransactTopLevel("Build", TransactionPurpose.User, () => diagram.RootDiagram.AddNode(node));
-            var viewModel = new MatrixMultiplyViewModel(node);
+            // The view model the part's provider makes for the node, as the multirate diagram's control asks it.
+            var viewModel = Assert.IsType<MatrixMultiplyViewModel>(new LinearAlgebraViewModelProvider().CreateViewModel(node));
             viewModel.OutputPatternC = (uint)LinearAlgebraMatrixMultiplyConstants.OutputPattern.VectorRowWise;
             Assert.Equal(4u, node.InitiationInterval);
             Assert.Equal((uint)LinearAlgebraMatrixMultiplyConstants.OutputPattern.VectorRowWise, node.OutputPatternC);
