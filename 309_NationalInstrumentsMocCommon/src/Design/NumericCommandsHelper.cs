@@ -217,6 +217,16 @@ namespace NationalInstruments.MocCommon.Design
             });
         }
 
+        /// <summary>
+        /// Sets the radix the selection's numeric models show (238's data probe's radix selector).
+        /// </summary>
+        /// <param name="selection">The view models.</param>
+        /// <param name="radix">The radix.</param>
+        public static void SetDisplayType(IEnumerable<IViewModel> selection, RadixBase radix)
+        {
+            SetOnModels(selection, "Set Display Type", model => model.Radix = radix);
+        }
+
         private static bool HasDigits(NumericDisplayFormat displayFormat)
         {
             // Integer radix formats show every digit of the value.

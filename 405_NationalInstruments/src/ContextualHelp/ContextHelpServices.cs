@@ -189,6 +189,28 @@ namespace NationalInstruments.ContextualHelp
         }
     }
 
+    /// <summary>The context help shows the static image of the element's help id instead of its live view (238's data probe,
+    /// whose view shows running data).</summary>
+    public class ElementStaticImageContextHelpNodeVisualService : DefaultContextHelpVisualService
+    {
+        /// <summary>Initializes a new instance of the <see cref="ElementStaticImageContextHelpNodeVisualService"/> class.</summary>
+        /// <param name="viewModel">The view model.</param>
+        public ElementStaticImageContextHelpNodeVisualService(ElementViewModel viewModel)
+            : base(string.Empty, viewModel)
+        {
+        }
+
+        /// <inheritdoc />
+        public override string ContextHelpStaticImageForDomain
+        {
+            get
+            {
+                var helpId = ((ElementViewModel)ViewModel).QueryService<IContextHelpInfoService>().FirstOrDefault()?.GetHelpId();
+                return string.IsNullOrEmpty(helpId) ? base.ContextHelpStaticImageForDomain : HelpCommonHelpers.ConstructContextHelpStaticImagePath(helpId);
+            }
+        }
+    }
+
     /// <summary>The HTML the context help shows for a view model.</summary>
     public interface IContextHelpHtmlService
     {

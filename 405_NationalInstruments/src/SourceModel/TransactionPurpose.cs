@@ -205,5 +205,7 @@ namespace NationalInstruments.SourceModel
         DialogOrListMutation = User,
         // 238's multirate diagram: a constant made by the application in a scratch diagram (a dropped data item): not the user's edit.
         ApplicationAction = NonUser,
+        // 238's data probe: a setting made in its view (the complex display mode, an axis range): the user's edit.
+        FinalizePropertyChanges = User,
     }
 }
