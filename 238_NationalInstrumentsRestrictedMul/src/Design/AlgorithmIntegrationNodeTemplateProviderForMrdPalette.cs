@@ -1,5 +1,7 @@
 using NationalInstruments.Core;
 using System.ComponentModel.Composition;
+using NationalInstruments.Fpga.Design;
+using NationalInstruments.Fpga.SourceModel;
 using NationalInstruments.LabVIEW.DspDiagram.DocumentModel.Core;
 using NationalInstruments.Restricted.MultirateDiagram.SourceModel;
 using NationalInstruments.SourceModel;
@@ -18,7 +20,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Design
     public IAlgorithmIntegrationNode CreateTemplateNode()
     {
       // Builds a new node on each call from default creation info.
-      return AlgorithmIntegrationNode.Create(new ElementCreateInfo());
+      return AlgorithmIntegrationNode.Create(new ElementCreateInfo(null));
     }
 
     public string ClipboardDataFormat

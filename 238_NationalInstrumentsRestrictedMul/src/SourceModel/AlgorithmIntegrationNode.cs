@@ -3,6 +3,7 @@ using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Fpga.Dfir;
+using NationalInstruments.Fpga.SourceModel;
 using NationalInstruments.Linking;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Dfir;
@@ -13,7 +14,8 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Xml.Linq;
-using Environment = NationalInstruments.SourceModel.Envoys.Environment;
+using NationalInstruments.DynamicProperties;
+using NationalInstruments.Restricted.SourceModel.Envoys;
 using Node = NationalInstruments.SourceModel.Node;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.DocumentModel;
 
@@ -167,7 +169,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
             if (data.IsForResolve)
             {
                 // The changes might have resolved the Source, we need to layout
-                LayoutMethodCall();
+                LayoutMethodCall(MethodCallSignatureChangeReason.None);
             }
         }
 
@@ -283,7 +285,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
                                                             PropertySerializers.QualifiedNameSerializer,
                                                             QualifiedName.Empty);
 
-        IQualifiedSource IAlgorithmIntegrationNode.Source => base.Source;
+        IQualifiedSource IAlgorithmIntegrationNode.Source => this;
 
         QualifiedName IAlgorithmIntegrationNode.Target
         {

@@ -1,5 +1,8 @@
 using NationalInstruments.DataTypes;
+using NationalInstruments.Core;
 using NationalInstruments.Fpga.Dfir;
+using NationalInstruments.Fpga.SourceModel;
+using NationalInstruments.Restricted.Fpga.SourceModel;
 using NationalInstruments.Restricted.MultirateDiagram.Dfir.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Dfir;
 using NationalInstruments.SourceModel;

@@ -29,10 +29,10 @@ namespace NationalInstruments.Design
         public float Top => ViewElement?.Top ?? 0;
 
         /// <summary>Gets the width of the element: its view element's.</summary>
-        public float Width => ViewElement?.Width ?? 0;
+        public virtual float Width => ViewElement?.Width ?? 0;
 
         /// <summary>Gets the height of the element: its view element's.</summary>
-        public float Height => ViewElement?.Height ?? 0;
+        public virtual float Height => ViewElement?.Height ?? 0;
 
         /// <summary>Gets the dimensions the element's view sizes itself: none by default.</summary>
         public virtual ViewSizeMode ViewSizeMode => ViewSizeMode.None;

@@ -1,3 +1,4 @@
+using System.Linq;
 using NationalInstruments.Linking;
 
 namespace NationalInstruments.SourceModel
@@ -11,7 +12,13 @@ namespace NationalInstruments.SourceModel
         private Dependency _targetDependency;
 
         /// <summary>Gets the dependencies of the call: the one on its target.</summary>
-        public DependencyCollection Dependencies => _dependencies ?? (_dependencies = new DependencyCollection());
+        public DependencyCollection Dependencies => _dependencies ?? (_dependencies = CreateDependencyCollection());
+
+        /// <summary>Creates the collection of the call's dependencies: one the call changes as its target changes. A call
+        /// whose collection is fixed (238's algorithm node: its one dependency made with it) has it made again when the
+        /// target changes.</summary>
+        /// <returns>The collection.</returns>
+        protected virtual DependencyCollection CreateDependencyCollection() => new DependencyCollection();
 
         /// <summary>Gets the envoy the call's <see cref="Target"/> names, as the call's dependency on it is resolved; null
         /// when the call names no target or it is not resolved (123's, 238's, 260's, 295's and 381's commands on a call).</summary>
@@ -41,6 +48,15 @@ namespace NationalInstruments.SourceModel
 
         private void UpdateTargetDependency()
         {
+            if (Dependencies.IsReadOnly)
+            {
+                var linker = _dependencies.Linker;
+                _dependencies.Detach();
+                _dependencies = CreateDependencyCollection();
+                _dependencies.Attach(linker);
+                _targetDependency = _dependencies.OfType<Dependency>(this).FirstOrDefault();
+                return;
+            }
             if (_targetDependency != null)
             {
                 Dependencies.Remove(this, _targetDependency);

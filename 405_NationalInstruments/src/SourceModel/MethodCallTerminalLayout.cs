@@ -85,6 +85,7 @@ namespace NationalInstruments.SourceModel
             {
                 MakeTerminals();
             }
+            UpdateTerminals(reason);
             var terminals = ParameterTerminals.ToList();
             var mapping = new Dictionary<ValriTor, IEnumerable<NodeTerminal>>();
             if (SelectedMethodCallTargetValid)
@@ -116,6 +117,13 @@ namespace NationalInstruments.SourceModel
             }
             PostLayoutMethodCall();
             (SelectedMethodCallTarget as IPatchMethodCallTerminalLayout)?.PatchMethodCallTerminalLayout(Node);
+        }
+
+        /// <summary>Makes the node's terminals again for the target before they are mapped and placed (the FPGA module's
+        /// algorithm node layout); nothing here.</summary>
+        /// <param name="reason">Why the call is laid out.</param>
+        protected virtual void UpdateTerminals(MethodCallSignatureChangeReason reason)
+        {
         }
 
         /// <summary>Gets the node's width: its present width, at least <see cref="MinimumWidth"/>.</summary>

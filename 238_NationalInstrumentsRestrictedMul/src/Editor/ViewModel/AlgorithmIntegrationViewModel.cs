@@ -5,8 +5,10 @@ using System.Windows.Media;
 using NationalInstruments;
 using NationalInstruments.Core;
 using NationalInstruments.Design;
+using NationalInstruments.Fpga.SourceModel;
 using NationalInstruments.MocCommon.Design;
 using NationalInstruments.Shell;
+using NationalInstruments.SourceView;
 using NationalInstruments.SourceModel;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Editor.ViewModel
@@ -81,7 +83,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.ViewModel
             }
         }
 
-        public override double Height
+        public override float Height
         {
             get
             {
@@ -89,21 +91,21 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.ViewModel
                 {
                     // Icon height plus the 5-unit margin on each side. For example, a 32-high icon
                     // gives 42.
-                    return this.Target.GetIcon(((Node)this.Model).Template).Height + 10;
+                    return (float)this.Target.GetIcon(((Node)this.Model).Template).Height + 10;
                 }
                 // Without a target, a fixed 53 by 53 box is used.
                 return 53;
             }
         }
 
-        public override double Width
+        public override float Width
         {
             get
             {
                 if (this.Target != null)
                 {
                     // Icon width plus the 5-unit margin on each side, matching the height rule.
-                    return this.Target.GetIcon(((Node)this.Model).Template).Width + 10;
+                    return (float)this.Target.GetIcon(((Node)this.Model).Template).Width + 10;
                 }
                 return 53;
             }
