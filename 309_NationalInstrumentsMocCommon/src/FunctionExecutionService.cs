@@ -161,6 +161,18 @@ namespace NationalInstruments.MocCommon
         }
 
         /// <summary>
+        /// Resolves the name of a function on the call stack in the scope of the associated envoy's file; services whose
+        /// functions are built under a build spec (238's multirate diagram) resolve it there.
+        /// </summary>
+        /// <param name="scopeContainingBuildSpec">The scope.</param>
+        /// <param name="name">The function's name.</param>
+        /// <returns>The envoys the name resolves to.</returns>
+        protected virtual IEnumerable<Envoy> ResolveUnderDefaultBuildSpec(IQualifiedScope scopeContainingBuildSpec, QualifiedName name)
+        {
+            return scopeContainingBuildSpec.Resolve(name);
+        }
+
+        /// <summary>
         /// Gets the ClonePath for the specified executable.
         /// </summary>
         /// <param name="executable">
@@ -187,7 +199,7 @@ namespace NationalInstruments.MocCommon
                         foreach (var callStackEntry in executable.ExecutionTarget.GetClonePath(executable))
                         {
                             var rootName = NationalInstruments.Compiler.ExtendedQualifiedNameHelper.ParseDfirRootNameFromRuntimeString(callStackEntry.VIName).Name;
-                            var envoy = scope.Resolve(rootName).FirstOrDefault();
+                            var envoy = ResolveUnderDefaultBuildSpec(scope, rootName).FirstOrDefault();
                             var cache = GetFunctionDefinitionSignatureCache(envoy);
 
                             ClonePathElement pathElement;

@@ -23,7 +23,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Services
         {
            // Build-spec resolution goes through the shared integration-node helper rather than the
            // base lookup.
-           return IntegrationNodeHelpers.ResolveUnderDefaultBuildSpec(scopeContainingBuildSpec, name);
+           return NationalInstruments.ComponentEditor.SourceModel.ComponentExtensions.ResolveUnderDefaultBuildSpec(scopeContainingBuildSpec, name);
         }
 
         /// <inheritdoc />

@@ -94,6 +94,8 @@ namespace NationalInstruments.SourceModel
 		// Named by the GPIB plug-in's catalog items (299).
 		Unlisted,
 		// Named by the DAQmx plug-in's X series USB item (368's GALTAVO635664MS_7563).
-		Baseline
+		Baseline,
+		// Named by the multirate diagram's DSP catalog item (238; next free value, number not in the tree).
+		SpecArchitecture
 	}
 }

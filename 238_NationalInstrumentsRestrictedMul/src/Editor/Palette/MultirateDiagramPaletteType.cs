@@ -3,6 +3,7 @@ using NationalInstruments.SourceModel;
 using System.Threading.Tasks;
 using System.ComponentModel.Composition;
 using NationalInstruments.ComponentEditor.Design;
+using NationalInstruments.MocCommon.Components.Design;
 using NationalInstruments.Restricted.MultirateDiagram.Resources;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Palette

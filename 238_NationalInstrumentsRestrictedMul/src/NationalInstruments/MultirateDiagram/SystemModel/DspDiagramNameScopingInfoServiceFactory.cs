@@ -1,4 +1,5 @@
 using NationalInstruments.Core;
+using NationalInstruments.Fpga.SourceModel;
 using NationalInstruments.Restricted.MultirateDiagram.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 

@@ -18,9 +18,9 @@ namespace NationalInstruments.Restricted.SystemDesigner.Dsp.SystemDesigner.Syste
     /// </summary>
     [ExportItemToCatalog(typeof(DspdCatalogItem), AccessModifier = CatalogAccessModifier.SpecArchitecture)]
     [WithSoftwareMetadata(
-        dataflowEngineType: "NationalInstruments.LabVIEW.DspDiagram.DocumentModel.Core.DspDiagramModel",
-        metadataExtension: "Function.gmrd",
-        supportsEditing: false)]
+        modelDefinitionTypeLocalName: "NationalInstruments.LabVIEW.DspDiagram.DocumentModel.Core.DspDiagramModel",
+        qualifiedName: "Function.gmrd",
+        alwaysCreateProcess: false)]
     public class DspdCatalogItem : ICatalogItemExport<DspdKind>
     {
         /// <summary>

@@ -46,7 +46,7 @@ namespace NationalInstruments.Restricted.SystemDesigner.Dsp.SystemDesigner.Syste
                     var paletteElement = new SystemDocumentSoftwareProcessPaletteElementLeaf(
                             LongPath.GetFileNameWithoutExtension(content.AliasName),
                             string.Empty,
-                            rule.MergeText,
+                            rule,
                             GetPaletteItemUniqueId(paletteManager, content),
                             0.5,
                             content,
@@ -63,14 +63,14 @@ namespace NationalInstruments.Restricted.SystemDesigner.Dsp.SystemDesigner.Syste
                             "DSPD",
                             "DSP Diagram"
                         });
-                    paletteElement.AddExcludeIfKeywords(new[]
+                    paletteElement.AddExcludeIfKeywords(NationalInstruments.Core.BindingKeyword.ToBindingKeywords(new[]
                     {
                         "SCL",
                         "Hls"
-                    });
+                    }));
 
                     // The id comes from the envoy, so every element built in this call shares it.
-                    paletteElement.ElementId = SystemDocumentPaletteUtilities.GetSoftwareElementId(envoy);
+                    paletteElement.ElementId = NationalInstruments.SystemDiagram.SourceModel.SystemDiagramProjectItemsPaletteUtilities.GetSoftwareElementId(envoy);
                     paletteElements.Add(paletteElement);
                 }
             }
