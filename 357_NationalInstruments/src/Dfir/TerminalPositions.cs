@@ -24,18 +24,21 @@ namespace NationalInstruments.Dfir
         InputTerminals = OuterLeft | InnerRight,
         OutputTerminals = InnerLeft | OuterRight,
 
-        // Named by 133's timed-structure converters (another version's positions). The left and right inputs are the
-        // input positions above, and Left/Right the left and right data nodes' inner sides (the timing statistics, the
-        // right data node's values); the others name no position here: next free bits, numbers not in the tree.
+        // Named by 133's timed-structure converters (another version's positions), each the position above it stands for:
+        // the left and right inputs are the input positions, Left/Right the left and right data nodes' inner sides (the
+        // timing statistics, the right data node's values), the polymorphic right the right node's output side (the
+        // processor out). A timed sequence's routing edges are its inputs (the left node's from outside, the right
+        // node's from the last frame), its frame edge the left side's outputs into a frame, its bottom the right node's
+        // outputs.
         None = 0,
         LeftInput = OuterLeft,
         RightInput = InnerRight,
         Left = InnerLeft,
         Right = InnerRight,
-        PolymorphicRight = 256,
-        FrameLeftLoopEdge = 512,
-        RoutingFrameLeftLoopEdge = 1024,
-        RoutingFrameRightLoopEdge = 2048,
-        Bottom = 4096,
+        PolymorphicRight = OuterRight,
+        FrameLeftLoopEdge = InnerLeft,
+        RoutingFrameLeftLoopEdge = OuterLeft,
+        RoutingFrameRightLoopEdge = InnerRight,
+        Bottom = OuterRight,
     }
 }
