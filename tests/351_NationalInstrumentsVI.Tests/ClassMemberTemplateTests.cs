@@ -21,7 +21,8 @@ namespace NationalInstruments.VI.Tests
         public void TheShippedReadTemplateIsFoundThroughItsCompositionAndLoadsWithWhatTheCreatorRewrites()
         {
             var host = CompositionHost.InitializeNew(new TypeCatalog(typeof(CompositionHost), typeof(VirtualInstrumentPersistenceTests.TestFeatureSet), typeof(VirtualInstrument),
-                typeof(BlockDiagram), typeof(DataAccessor), typeof(DataItem), typeof(PropertyNode), typeof(PropertyItemTerminal), typeof(ValueClassModel)));
+                typeof(BlockDiagram), typeof(DataAccessor), typeof(DataItem), typeof(PropertyNode), typeof(PropertyItemTerminal), typeof(ValueClassModel), typeof(DataItemBindingExpression),
+                typeof(NationalInstruments.Restricted.SourceModel.UIModeling.PropertyExpressionSerializerImports), typeof(NationalInstruments.PanelCommon.SourceModel.PanelPropertyBindingInfoServiceFactory), typeof(NativeFrontPanel), typeof(NationalInstruments.PanelCommon.SourceModel.LabelModel)));
             // What the composition set does for each .gtypetemplates file in a component folder (here the tests' folder,
             // where the templates are copied as beside the program).
             var manager = new GTypeTemplateSourceCompositionManager();
@@ -39,6 +40,8 @@ namespace NationalInstruments.VI.Tests
             var vi = Assert.IsType<VirtualInstrument>(file.MainDefinition);
             Assert.Equal(new[] { "DNL_LabVIEW Object in", "Value", "error in", "error out" }, vi.DataItems.Select(item => item.Name));
             Assert.All(vi.DataItems, item => Assert.True(item.IsOnConnectorPane));
+            // The class parameter is read back bound to its control (the creator replaces that control for the class).
+            Assert.NotNull(vi.DataItems.First().SingleBinding);
             var item = Assert.Single(Assert.Single(vi.BlockDiagram.Nodes.OfType<PropertyNode>()).PropertyItemTerminalsInSemanticOrder);
             Assert.Equal("Value", Assert.Single(item.Property.Path).MemberName);
         }

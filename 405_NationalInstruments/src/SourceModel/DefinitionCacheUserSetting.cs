@@ -63,20 +63,25 @@ namespace NationalInstruments.SourceModel
             {
                 return;
             }
-            var setting = GetSetting(envoy);
-            if (setting == null)
+            // The user settings are changed in a transaction of their manager (a cache service keeps its cache from
+            // outside one).
+            manager.TransactionManager.Transact("Keep definition cache", TransactionPurpose.NonUser, () =>
             {
-                setting = new DefinitionCacheUserSetting();
-                manager.SetUserSetting(setting);
-            }
-            foreach (var old in setting.Caches.Where(kept => kept != cache && kept.GetType() == cache.GetType()).ToList())
-            {
-                setting.RemoveComponent(old);
-            }
-            if (cache.Owner != setting)
-            {
-                setting.AddComponent(cache);
-            }
+                var setting = GetSetting(envoy);
+                if (setting == null)
+                {
+                    setting = new DefinitionCacheUserSetting();
+                    manager.SetUserSetting(setting);
+                }
+                foreach (var old in setting.Caches.Where(kept => kept != cache && kept.GetType() == cache.GetType()).ToList())
+                {
+                    setting.RemoveComponent(old);
+                }
+                if (cache.Owner != setting)
+                {
+                    setting.AddComponent(cache);
+                }
+            });
         }
 
         private static DefinitionCacheUserSetting GetSetting(Envoy envoy)

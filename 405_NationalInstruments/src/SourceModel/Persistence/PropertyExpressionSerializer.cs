@@ -1,8 +1,10 @@
 using System.Globalization;
+using System.Linq;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.Restricted.RuntimeSerialization;
+using NationalInstruments.Restricted.SourceModel.UIModeling;
 
 namespace NationalInstruments.SourceModel.Persistence
 {
@@ -11,7 +13,9 @@ namespace NationalInstruments.SourceModel.Persistence
     /// is resolved after parsing, in the post-parse fixup of this name, which other fixups are ordered after.
     /// A value is written in the tagged form "[tag]text" ("[float]12.5", "[bool]True", "[null]"), through the type
     /// converter that the composition host exports for the value's type (<see cref="TagValueConverterImports"/>),
-    /// and read back through the converter of its tag as a <see cref="ValueExpression"/>.
+    /// and read back through the converter of its tag as a <see cref="ValueExpression"/>. A binding (a markup extension
+    /// expression) is written in its markup form, "{DataItemBinding Id=..}", and read back as a new expression of the
+    /// extension exported under its name (<see cref="PropertyExpressionSerializerImports"/>).
     /// </summary>
     public class PropertyExpressionSerializer : BasePropertySerializer
     {
@@ -30,6 +34,11 @@ namespace NationalInstruments.SourceModel.Persistence
         /// <inheritdoc />
         public override void Generate(SerializablePropertySymbol symbol, IElementPropertyGenerator generator, object value)
         {
+            if ((generator.Owner as UIModel)?.GetPropertyExpression(symbol) is IMarkupExtensionExpression binding)
+            {
+                generator.WriteValue(binding.ToString());
+                return;
+            }
             // A model referred to (the expression, or the model its property reads) is written by its identifier.
             var referredIdentifier = value is ModelExpression modelExpression ? modelExpression.ModelIdentifier
                 : (value as UIModel)?.Identifier;
@@ -60,6 +69,10 @@ namespace NationalInstruments.SourceModel.Persistence
         {
             value = null;
             string tag, text;
+            if (parser.PropertyValue?.StartsWith("{", System.StringComparison.Ordinal) == true)
+            {
+                return TryParseMarkupExtension(parser, out value);
+            }
             if (!TrySplitTag(parser.PropertyValue, out tag, out text))
             {
                 return false;
@@ -85,7 +98,8 @@ namespace NationalInstruments.SourceModel.Persistence
         /// <inheritdoc />
         public override bool IsSet(SerializablePropertySymbol symbol, Element element, object currentValue, object defaultValue)
         {
-            return base.IsSet(symbol, element, (currentValue as PropertyExpression)?.CurrentValue ?? currentValue, defaultValue);
+            return (element as UIModel)?.GetPropertyExpression(symbol) is IMarkupExtensionExpression
+                || base.IsSet(symbol, element, (currentValue as PropertyExpression)?.CurrentValue ?? currentValue, defaultValue);
         }
 
         /// <summary>
@@ -137,6 +151,27 @@ namespace NationalInstruments.SourceModel.Persistence
                 }
             }, ResolveModelExpressionFixupName);
             return unresolved;
+        }
+
+        // "{Name Property=Value, ...}": the expression takes the extension's properties and registers its fixups (it binds
+        // once the file is read).
+        private static bool TryParseMarkupExtension(IElementPropertyParser parser, out object value)
+        {
+            var parts = parser.PropertyValue.Trim('{', '}', ' ').Split(new[] { ' ' }, 2);
+            var expression = parser.Host?.GetSharedExportedValueOrDefault<PropertyExpressionSerializerImports>()?.CreateMarkupExtensionExpression(parts[0]);
+            value = expression;
+            if (expression == null)
+            {
+                return false;
+            }
+            var extension = new MarkupExtension { Name = parts[0] };
+            foreach (var property in (parts.Length > 1 ? parts[1] : string.Empty).Split(',').Select(p => p.Split(new[] { '=' }, 2)).Where(p => p.Length == 2))
+            {
+                extension.Properties[property[0].Trim()] = property[1].Trim();
+            }
+            expression.Initialize(extension, parser);
+            expression.Register(extension, parser);
+            return true;
         }
 
         private static TagValueConverterImports FindConverters(ICompositionHost host)
