@@ -137,12 +137,12 @@ namespace NationalInstruments.DynamicProperties
 
         /// <summary>
         /// Gives the property, for the type and the types derived from it, the attributes of its metadata there with
-        /// some set and others cleared.
+        /// some set and others cleared; a serializable property's metadata stays serializable (its serializer inherited).
         /// </summary>
         public void OverrideMetadataAttributes(PropertySymbolAttributes set, PropertySymbolAttributes clear, Type forType)
         {
             var attributes = (GetMetadata(forType).Attributes | set) & ~clear;
-            OverrideMetadata(new PropertySymbolMetadata(attributes), forType);
+            OverrideMetadata(this is SerializablePropertySymbol ? new SerializablePropertySymbolMetadata(attributes) : new PropertySymbolMetadata(attributes), forType);
         }
 
         /// <summary>

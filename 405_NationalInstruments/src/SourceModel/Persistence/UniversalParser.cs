@@ -195,7 +195,11 @@ namespace NationalInstruments.SourceModel.Persistence
                 }
                 if (parsed)
                 {
-                    owner.TrySetValue(symbol, value);
+                    // A value the serializer reads later (in a post-parse fixup) comes back unset: nothing is set now.
+                    if (value != DataValueSerializer.UnsetValue)
+                    {
+                        owner.TrySetValue(symbol, value);
+                    }
                 }
                 else
                 {
