@@ -46,6 +46,10 @@ namespace NationalInstruments.DataManagement.Design
         /// <summary>The view shows the data and lets it be edited (the sampling probe's digital graph).</summary>
         Editable = 0x10,
 
+        /// <summary>The view shows the data only in part (the mini graph, without the big graph's data expansion); it is
+        /// supported, not a default choice. Number not in the tree: the next free bit.</summary>
+        Partial = 0x20,
+
         /// <summary>The view is made for exactly this type: a default choice, and a basic one.</summary>
         ExactMatch = Basic | Default,
 

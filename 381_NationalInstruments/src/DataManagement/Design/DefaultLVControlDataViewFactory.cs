@@ -7,7 +7,7 @@ using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.DataManagement.SourceModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.LabVIEW.VI.Resources;
+using NationalInstruments.VI.Resources;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
 using NationalInstruments.VI.SourceModel;
@@ -114,12 +114,7 @@ namespace NationalInstruments.DataManagement.Design
                 return;
             }
 
-            // Design control in to DefaultDesign
-            IControlDesignable neoControl = control as IControlDesignable;
-            if (neoControl != null)
-            {
-                await ControlColorTable.SetControlDesignAsync(neoControl, ControlColorTable.DefaultControlDesign);
-            }
+            // The control's design is set when the probe control is made (CreateProbeControlAsync).
 
             // Adjust array to fit control
             ArrayViewerModel arrayControl = control as ArrayViewerModel;
@@ -180,14 +175,14 @@ namespace NationalInstruments.DataManagement.Design
             // Unset types are never supported, whatever the range data says.
             if (type.IsUnset())
             {
-                return DataViewSupportLevel.NotSupported;
+                return DataViewSupportLevel.Unsupported;
             }
 
             // When the element carries range data, this factory is preferred without checking
             // whether a control can be built.
             if (info?.GetRangeData() != null)
             {
-                return DataViewSupportLevel.Preferred;
+                return DataViewSupportLevel.Strong;
             }
             
             // Ignore exceptions that can occur if the type is not a valid control.
@@ -196,7 +191,7 @@ namespace NationalInstruments.DataManagement.Design
                 var claimer = ControlBuilder.GetControlBuilder(Host);
                 // Builds a trial control context for the type; any control it yields means the
                 // type can be shown.
-                var createContext = new CreateControlContext(Host, "Panel", null, type, Directionality.Bidirectional);
+                var createContext = new CreateControlContext(Host, "Panel", null, type, Directionality.Both);
 
                 // GetImmediateResult makes this check synchronous, since SupportsType cannot
                 // await.
@@ -205,15 +200,15 @@ namespace NationalInstruments.DataManagement.Design
                     // Prefer reference controls over classic controls.
                     if (type.IsReferenceClass())
                     {
-                        return DataViewSupportLevel.PreferredDefault;
+                        return DataViewSupportLevel.Strong;
                     }
-                    return DataViewSupportLevel.Supported;
+                    return DataViewSupportLevel.Basic;
                 }
             }
             catch (System.InvalidOperationException)
             { }
             
-            return DataViewSupportLevel.NotSupported;
+            return DataViewSupportLevel.Unsupported;
         }
         #endregion
     }

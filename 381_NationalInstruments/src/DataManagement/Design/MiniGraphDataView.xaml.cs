@@ -7,7 +7,7 @@ using NationalInstruments.Controls.Primitives;
 using NationalInstruments.Core;
 using NationalInstruments.DataManagement.SourceModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.LabVIEW.VI.Resources;
+using NationalInstruments.VI.Resources;
 
 namespace NationalInstruments.DataManagement.Design
 {

@@ -4,7 +4,7 @@ using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.DataManagement.SourceModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.LabVIEW.VI.Resources;
+using NationalInstruments.VI.Resources;
 
 namespace NationalInstruments.DataManagement.Design
 {
@@ -41,7 +41,7 @@ namespace NationalInstruments.DataManagement.Design
         public DataViewSupportLevel SupportsType(ValriTor type, IDataElementInfo info)
         {
             // Simply check if the data is graph-compatible since we don't want to use the same expansion algorithm as the big graph.
-            if(!GraphDataTypeChecker.Check(type))
+            if(!GraphDataTypeChecker.Check(type, GraphDataTypeChecker.TypeFilterForGraphDataView))
             {
                 // Types the graph cannot plot get no support, so this view is never offered for
                 // them.

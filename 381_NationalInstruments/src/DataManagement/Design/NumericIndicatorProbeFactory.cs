@@ -5,8 +5,7 @@ using NationalInstruments.Controls;
 using NationalInstruments.Controls.Primitives;
 using NationalInstruments.DataManagement.SourceModel;
 using NationalInstruments.DataTypes;
-using NationalInstruments.DependencyAnalysis;
-using NationalInstruments.LabVIEW.VI.Resources;
+using NationalInstruments.VI.Resources;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.PanelCommon.SourceModel;
 using System.Threading.Tasks;
@@ -49,13 +48,13 @@ namespace NationalInstruments.DataManagement.Design
             // Don't add an indicator for unset types.
             if (type.IsUnset())
             {
-                return DataViewSupportLevel.NoSupport;
+                return DataViewSupportLevel.Unsupported;
             }
 
             // Only support numeric types.
             if (!type.IsNumeric())
             {
-                return DataViewSupportLevel.NoSupport;
+                return DataViewSupportLevel.Unsupported;
             }
 
             // If we have a numeric type we want to be tested early as we might be able to support
@@ -79,10 +78,7 @@ namespace NationalInstruments.DataManagement.Design
 
             if (viewElement is NumericTextBoxModel numericControl)
             {
-                if (viewElement is IControlDesignable designableControl)
-                {
-                    await ControlColorTable.SetControlDesignAsync(designableControl, ControlColorTable.DefaultControlDesign);
-                }
+                // The control's design is set when the probe control is made (CreateProbeControlAsync).
                 using (var transaction = scratchVI.TransactionManager.BeginTransaction("Update numeric control settings", TransactionPurpose.ModelToView))
                 {
                     if (!numericKindType.IsInteger())
