@@ -7,7 +7,8 @@ using NationalInstruments.NativeTarget.Runtime;
 
 namespace NationalInstruments.NativeTarget.Serialization
 {
-    public class JsonTypeSerialization : IJsonTypeSerialization
+    // Also the runtime's interface of the same members (315), which 316's user-defined-refnum registration imports.
+    public class JsonTypeSerialization : IJsonTypeSerialization, NationalInstruments.NativeTarget.Runtime.IJsonTypeSerialization
     {
         private readonly Dictionary<ValriTor, string> _basicTypeFromIParameterInfo = new Dictionary<ValriTor, string>();
         private readonly JsonSerializedTypeCache _basicTypeCache = new JsonSerializedTypeCache();

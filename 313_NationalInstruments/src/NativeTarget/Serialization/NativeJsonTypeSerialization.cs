@@ -9,6 +9,7 @@ using NationalInstruments.SourceModel;
 namespace NationalInstruments.NativeTarget.Serialization
 {
     [Export(typeof(IJsonTypeSerialization))]
+    [Export(typeof(NationalInstruments.NativeTarget.Runtime.IJsonTypeSerialization))]
     [PartCreationPolicy(CreationPolicy.Shared)]
     internal sealed class NativeJsonTypeSerialization : JsonTypeSerialization, IDisposable
     {

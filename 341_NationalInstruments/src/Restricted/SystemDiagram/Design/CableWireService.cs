@@ -16,13 +16,13 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
   internal class CableWireService : ISystemDiagramWireService
   {
     /// <summary>
-    /// The static pens are built once per type and shared by every service instance, so the brushes
-    /// they hold must not be changed after creation.
+    /// The static pens are built once per type, when first drawn, and shared by every service instance, so the
+    /// brushes they hold must not be changed after creation.
     /// </summary>
-    private static readonly WireRenderInfoEnumerable _highlightInnerPen = CreateHighlightInnerPen();
-    private static readonly WireRenderInfoEnumerable _defaultOuterPen = CreateDefaultOuterPen();
-    private static readonly WireRenderInfoEnumerable _highlightOuterPen = CreateHighlightOuterPen();
-    private static readonly WireRenderInfoEnumerable _selectedOuterPen = CreateSelectedOuterPen();
+    private static readonly Lazy<WireRenderInfoEnumerable> _highlightInnerPen = new Lazy<WireRenderInfoEnumerable>(CreateHighlightInnerPen);
+    private static readonly Lazy<WireRenderInfoEnumerable> _defaultOuterPen = new Lazy<WireRenderInfoEnumerable>(CreateDefaultOuterPen);
+    private static readonly Lazy<WireRenderInfoEnumerable> _highlightOuterPen = new Lazy<WireRenderInfoEnumerable>(CreateHighlightOuterPen);
+    private static readonly Lazy<WireRenderInfoEnumerable> _selectedOuterPen = new Lazy<WireRenderInfoEnumerable>(CreateSelectedOuterPen);
 
     /// <summary>
     /// This is a struct-like field whose Items is null until first use, and the inner pen is then
@@ -78,7 +78,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
     {
       if (highlight)
       {
-        return _highlightInnerPen;
+        return _highlightInnerPen.Value;
       }
 
       // An unset render info has null Items, so this check means the default pen is created only
@@ -103,15 +103,15 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
       // highlight pen.
       if (highlight)
       {
-        return _highlightOuterPen;
+        return _highlightOuterPen.Value;
       }
 
       if (selected)
       {
-        return _selectedOuterPen;
+        return _selectedOuterPen.Value;
       }
 
-      return _defaultOuterPen;
+      return _defaultOuterPen.Value;
     }
 
     /// <summary>
