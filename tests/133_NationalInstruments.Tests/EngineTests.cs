@@ -183,7 +183,7 @@ namespace NationalInstruments.Conversion.Tests
 
         // An older project holding the given items under My Computer, made in a new folder beside the given files, and
         // loaded as the tool's runner loads it (an automatic run, which doesn't prompt for passwords).
-        private ProjectConversionManager Load(string items, params Tuple<string, byte[]>[] files)
+        internal ProjectConversionManager Load(string items, params Tuple<string, byte[]>[] files)
         {
             var dir = Path.Combine(Path.GetTempPath(), "conv133", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
@@ -205,7 +205,7 @@ namespace NationalInstruments.Conversion.Tests
 
         // Runs a phase as the tool's runner starts it: on this thread, its awaits resuming here (the runner posts them to
         // the thread's dispatcher, whose synchronization context Mono's WindowsBase lacks).
-        private static void RunOnThisThread(Func<Task> phase)
+        internal static void RunOnThisThread(Func<Task> phase)
         {
             var previous = SynchronizationContext.Current;
             var context = new QueueContext();
@@ -255,7 +255,7 @@ namespace NationalInstruments.Conversion.Tests
 
         // A VI whose resources hold a save record, its (empty) type list and a stored password: every step of the VI's load
         // runs, then the password check refuses the run's passwords. Without the password the VI opens (its heaps empty).
-        private static byte[] LockedVI(bool locked = true)
+        internal static byte[] LockedVI(bool locked = true)
         {
             var record = new byte[112];
             new byte[] { 0x18, 0x00, 0x80, 0x00 }.CopyTo(record, 0);
@@ -275,7 +275,7 @@ namespace NationalInstruments.Conversion.Tests
         // An older timed loop as the VI's diagram heap holds it once parsed (set in memory: the tree writes no heap): its
         // configuration node's timing values the loop's defaults, its right data node's values left unchanged but the
         // period, wired from the loop body.
-        private static Heap.Terminal AddTimedLoop(VirtualInstrumentBase vi)
+        internal static Heap.Terminal AddTimedLoop(VirtualInstrumentBase vi)
         {
             DynamicCluster Values(string names, params object[] values) => new DynamicCluster(names.Split(','), values);
             const string names = "Source Name,Source Type,Period,Structure Name,Deadline,Offset,Timeout,Mode,Priority,Assigned CPU,Error";

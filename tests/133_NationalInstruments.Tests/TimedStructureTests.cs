@@ -29,9 +29,9 @@ namespace NationalInstruments.Conversion.Tests
         [Fact]
         public void TimedLoopsProcessorOutputIsMappedOnTheRightDataNode()
         {
-            var manager = (ProjectConversionManager)Call("Load", "<Item Name=\"Timed.vi\" Type=\"VI\" URL=\"../Timed.vi\"/>", new[] { Tuple.Create("Timed.vi", (byte[])Call("LockedVI", false)) });
+            var manager = _engine.Load("<Item Name=\"Timed.vi\" Type=\"VI\" URL=\"../Timed.vi\"/>", new[] { Tuple.Create("Timed.vi", EngineTests.LockedVI(false)) });
             var entry = Assert.Single(Assert.Single(manager.AllConversionPackages).AllEntries, e => e.ClassicFileDiskPath.ToString().EndsWith("Timed.vi"));
-            var loop = (TimeLoop)((Heap.Terminal)Call("AddTimedLoop", entry.ClassicFile)).Owner.Owner;
+            var loop = (TimeLoop)EngineTests.AddTimedLoop((VirtualInstrumentBase)entry.ClassicFile).Owner.Owner;
             var processor = new Heap.Terminal { Owner = loop.OutputNode, OwnerSignal = new Signal(), Controller = new InnerChunkSize { IndicatorOnly = true, Type = new NationalInstruments.Conversion.Classic.Types.PascalString { Name = "Processor" } } };
             loop.OutputNode.Terminals.Add(processor);
             var converter = (ClassicConverter)entry.Converter;
@@ -39,7 +39,7 @@ namespace NationalInstruments.Conversion.Tests
             typeof(ClassicConverter).GetField("_nextGenVI", Private).SetValue(converter, NationalInstruments.VI.SourceModel.ScratchVIHelper.CreateScratchVI(_toolHost.Host));
             converter.OnAddedToProject();
 
-            Call("RunOnThisThread", new Func<Task>(() => (Task)typeof(ClassicConverter).GetMethod("ConvertVIAsync", Private).Invoke(converter, null)));
+            EngineTests.RunOnThisThread(() => (Task)typeof(ClassicConverter).GetMethod("ConvertVIAsync", Private).Invoke(converter, null));
 
             var right = Assert.Single(Assert.Single(converter.NextGenVirtualInstrument.BlockDiagram.Nodes.OfType<NationalInstruments.VI.SourceModel.TimedLoop>())
                 .BorderNodes.OfType<NationalInstruments.SourceModel.PlaceholderBorderNode>());
@@ -49,7 +49,5 @@ namespace NationalInstruments.Conversion.Tests
             Assert.Same(right, mapped.Owner);
         }
 
-        private object Call(string name, params object[] args) =>
-            typeof(EngineTests).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static).Invoke(_engine, args);
     }
 }
