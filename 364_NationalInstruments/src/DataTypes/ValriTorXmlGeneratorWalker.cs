@@ -1003,7 +1003,7 @@ namespace NationalInstruments.DataTypes
                 XmlWriter.WriteAttributeString("Name", attributeValue.Name);
                 if (attributeValue.Value != null)
                 {
-                    XmlWriter.WriteAttributeString("Value", Convert.ToString(attributeValue.Value, CultureInfo.InvariantCulture));
+                    XmlWriter.WriteAttributeString("Value", attributeValue.Value is QualifiedName name ? name.ToEncodedString() : Convert.ToString(attributeValue.Value, CultureInfo.InvariantCulture));
                 }
                 XmlWriter.WriteEndElement();
             }

@@ -571,7 +571,8 @@ namespace NationalInstruments.DataTypes
             {
                 var attributeValue = valueAttribute.Value;
 
-                value = ParseValueString(attributeValue);
+                // A type's namespace is held as its QualifiedName (the generator writes its encoded form).
+                value = name == ValriTorExtensions.NamespaceAttributeName ? QualifiedName.Parse(attributeValue) : ParseValueString(attributeValue);
             }
 
             return new AttributeValue(name, value, true);

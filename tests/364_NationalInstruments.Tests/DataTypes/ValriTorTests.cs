@@ -205,6 +205,21 @@ namespace NationalInstruments.DataTypes.Tests
         }
 
         [Fact]
+        public void AClassInANamespaceIsReadBackFromXmlWithItsNamespaceName()
+        {
+            // As a class definition makes its type (309's GTypeDefinition): the namespace defined on the class builder.
+            var builder = _factory.DefineValueClass("Shape");
+            builder.DefineField(_factory.Int32, "count", NIFieldAccessPolicies.ReadWrite);
+            builder.DefineNamespaceName(new QualifiedName("Lib", "Shapes"));
+            var type = builder.CreateType();
+
+            var readBack = RoundTripThroughXml(type);
+            Assert.Equal(new QualifiedName("Lib", "Shapes"), readBack.GetNamespaceName());
+            Assert.Equal("Lib::Shapes::Shape", readBack.GetTypeDefinitionQualifiedName().ToString());
+            Assert.True(type == readBack);
+        }
+
+        [Fact]
         public void ReplacingATypedefReachesItInsideACluster()
         {
             var first = _factory.Int32.MakeTypedef("T1", false);
