@@ -1,0 +1,56 @@
+using System.ComponentModel.Composition;
+using System.ComponentModel.Composition.Hosting;
+using System.IO;
+using System.Linq;
+using NationalInstruments.Composition;
+using NationalInstruments.Core;
+using NationalInstruments.DataTypes;
+using NationalInstruments.MocCommon.SourceModel;
+using NationalInstruments.Shell;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.VI.SourceModel;
+using Xunit;
+
+namespace NationalInstruments.MocCommon.Tests
+{
+    // A VI's data accessor that writes its value out (an output terminal, as a class member template's class and error
+    // in accessors): saved and read back through the source file's writer and parser, it keeps its terminal's direction.
+    public class DataAccessorPersistenceTests
+    {
+        [Export(typeof(IApplicationFeatureSet))]
+        public sealed class TestFeatureSet : ApplicationFeatureSet
+        {
+            public override string ApplicationNameIdentifier => "Test";
+        }
+
+        [Fact]
+        public void AnOutputDataAccessorIsReadBackWithItsOutputTerminal()
+        {
+            var host = CompositionHost.InitializeNew(new TypeCatalog(typeof(CompositionHost), typeof(TestFeatureSet), typeof(VirtualInstrument),
+                typeof(BlockDiagram), typeof(DataAccessor), typeof(DataAccessor.SavedTerminalFactory), typeof(DataItem)));
+            var vi = VirtualInstrument.Create(new ElementCreateInfo(host));
+            var file = SourceFile.Create(host, vi);
+            file.TransactionManager.TransactTopLevel("Build", TransactionPurpose.User, () =>
+            {
+                var accessor = DataAccessor.Create(ElementCreateInfo.ForNew);
+                vi.BlockDiagram.AddNode(accessor);
+                accessor.DataItem = DataItem.CreateDataItemForType(vi, SolvaNia.Factory.Double, "x", 0.0, 0.0);
+                accessor.Direction = Direction.Output;
+            });
+
+            var stream = new MemoryStream();
+            new UniversalGenerator().WriteSourceFile(file, stream);
+            stream.Position = 0;
+            var loaded = new SourceFile(host, null);
+            using (loaded.TransactionManager.TransactionRecruiter.DisableTransactionRecording())
+            {
+                new SourceFileParser(host, stream, "Accessor.gvi", false).ParseSourceFile(loaded, out _);
+            }
+
+            var loadedAccessor = Assert.Single(Assert.IsType<VirtualInstrument>(loaded.MainDefinition).BlockDiagram.Nodes.OfType<DataAccessor>());
+            Assert.Equal("x", loadedAccessor.DataItemName);
+            Assert.Equal(Direction.Output, loadedAccessor.Terminal.Direction);
+        }
+    }
+}
