@@ -36,6 +36,17 @@ namespace NationalInstruments.PanelCommon.SourceModel
         /// <inheritdoc />
         public UIModel Control => Element as UIModel;
 
+        /// <summary>
+        /// Gets whether another bindable stands for the same element: the panel's binding info service makes a new
+        /// bindable each time a control is asked for one, and the binding managers find a control's bindings by this.
+        /// </summary>
+        /// <param name="obj">The other bindable.</param>
+        /// <returns>Whether both stand for the same element.</returns>
+        public override bool Equals(object obj) => obj is IPanelBindable other && ReferenceEquals(other.Element, Element);
+
+        /// <inheritdoc />
+        public override int GetHashCode() => Element?.GetHashCode() ?? 0;
+
         /// <inheritdoc />
         public string Name
         {

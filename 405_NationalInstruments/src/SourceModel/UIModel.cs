@@ -122,6 +122,13 @@ namespace NationalInstruments.SourceModel
                 .Select(symbol => new KeyValuePair<PropertySymbol, BindingExpression>(symbol, (BindingExpression)_propertyExpressions[symbol])).ToList();
 
         /// <summary>
+        /// Gets the properties whose values are set on the model, and its bound properties with their binding
+        /// expressions (a replaced control's bindable and its cluster look for those among the set properties).
+        /// </summary>
+        public override IEnumerable<KeyValuePair<PropertySymbol, object>> AllSetPropertyValues
+            => base.AllSetPropertyValues.Concat(AllBindingExpressions.Select(pair => new KeyValuePair<PropertySymbol, object>(pair.Key, pair.Value))).ToList();
+
+        /// <summary>
         /// Gets the expression of a property, or null when the property is not set.
         /// </summary>
         /// <param name="symbol">The property.</param>
