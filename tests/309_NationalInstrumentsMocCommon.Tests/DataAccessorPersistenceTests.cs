@@ -15,7 +15,8 @@ using Xunit;
 namespace NationalInstruments.MocCommon.Tests
 {
     // A VI's data accessor that writes its value out (an output terminal, as a class member template's class and error
-    // in accessors): saved and read back through the source file's writer and parser, it keeps its terminal's direction.
+    // in accessors), wired to one that reads it in: saved and read back through the source file's writer and parser, it
+    // keeps its terminal's direction, and the wire its two ends.
     public class DataAccessorPersistenceTests
     {
         [Export(typeof(IApplicationFeatureSet))]
@@ -25,18 +26,25 @@ namespace NationalInstruments.MocCommon.Tests
         }
 
         [Fact]
-        public void AnOutputDataAccessorIsReadBackWithItsOutputTerminal()
+        public void AWiredOutputDataAccessorIsReadBackWithItsOutputTerminalAndItsWire()
         {
             var host = CompositionHost.InitializeNew(new TypeCatalog(typeof(CompositionHost), typeof(TestFeatureSet), typeof(VirtualInstrument),
-                typeof(BlockDiagram), typeof(DataAccessor), typeof(DataAccessor.SavedTerminalFactory), typeof(DataItem)));
+                typeof(BlockDiagram), typeof(DataAccessor), typeof(DataAccessor.SavedTerminalFactory), typeof(DataItem),
+                typeof(ManhattanWire), typeof(WireTerminal), typeof(WireJoint)));
             var vi = VirtualInstrument.Create(new ElementCreateInfo(host));
             var file = SourceFile.Create(host, vi);
             file.TransactionManager.TransactTopLevel("Build", TransactionPurpose.User, () =>
             {
-                var accessor = DataAccessor.Create(ElementCreateInfo.ForNew);
-                vi.BlockDiagram.AddNode(accessor);
-                accessor.DataItem = DataItem.CreateDataItemForType(vi, SolvaNia.Factory.Double, "x", 0.0, 0.0);
-                accessor.Direction = Direction.Output;
+                DataAccessor accessor = null;
+                foreach (var name in new[] { "x", "y" })
+                {
+                    accessor = DataAccessor.Create(ElementCreateInfo.ForNew);
+                    vi.BlockDiagram.AddNode(accessor);
+                    accessor.DataItem = DataItem.CreateDataItemForType(vi, SolvaNia.Factory.Double, name, 0.0, 0.0);
+                }
+                var output = vi.BlockDiagram.Nodes.OfType<DataAccessor>().First();
+                output.Direction = Direction.Output;
+                vi.BlockDiagram.WireBetween(output.Terminal, accessor.Terminal);
             });
 
             var stream = new MemoryStream();
@@ -48,9 +56,11 @@ namespace NationalInstruments.MocCommon.Tests
                 new SourceFileParser(host, stream, "Accessor.gvi", false).ParseSourceFile(loaded, out _);
             }
 
-            var loadedAccessor = Assert.Single(Assert.IsType<VirtualInstrument>(loaded.MainDefinition).BlockDiagram.Nodes.OfType<DataAccessor>());
-            Assert.Equal("x", loadedAccessor.DataItemName);
+            var diagram = Assert.IsType<VirtualInstrument>(loaded.MainDefinition).BlockDiagram;
+            var loadedAccessor = diagram.Nodes.OfType<DataAccessor>().Single(a => a.DataItemName == "x");
             Assert.Equal(Direction.Output, loadedAccessor.Terminal.Direction);
+            var ends = diagram.Wires.Single().WireTerminals.Select(end => end.ConnectedWireableTerminal).ToList();
+            Assert.Equal(new[] { "x", "y" }, ends.Select(end => ((DataAccessor)end?.Owner)?.DataItemName).OrderBy(name => name));
         }
     }
 }

@@ -42,6 +42,11 @@ namespace NationalInstruments.MocCommon.SourceModel
         serializer: PropertySerializers.NonObservingIdentifierReferenceSerializer);
 #pragma warning restore CA1056 // Disable obsolete CA1056 due to IdentifierReferenceSerializer: Property of type Gobject should be of a specific type
 
+    /// <summary>
+    /// The NodeTerminals property symbol: the accessor's terminal with the wire end it is wired to, so that a read wires it again.
+    /// </summary>
+    public static readonly PropertySymbol NodeTerminalsPropertySymbol = ExposeReadOnlyVariableNodeTerminalsProperty<DataAccessor>(PropertySerializers.NodeTerminalsConnectedVariableReferenceSerializer);
+
     private const string ElementName = "DataAccessor";
 
     private NodeTerminal _terminal;
