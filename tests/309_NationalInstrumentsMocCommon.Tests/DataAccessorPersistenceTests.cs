@@ -15,8 +15,9 @@ using Xunit;
 namespace NationalInstruments.MocCommon.Tests
 {
     // A VI's data accessor that writes its value out (an output terminal, as a class member template's class and error
-    // in accessors), wired to one that reads it in: saved and read back through the source file's writer and parser, it
-    // keeps its terminal's direction, and the wire its two ends.
+    // in accessors), wired through a property node (its instance in, its item out) to one that reads it in, as the class
+    // member templates are: saved and read back through the source file's writer and parser, the accessor keeps its
+    // terminal's direction, and each wire its two ends.
     public class DataAccessorPersistenceTests
     {
         [Export(typeof(IApplicationFeatureSet))]
@@ -30,7 +31,7 @@ namespace NationalInstruments.MocCommon.Tests
         {
             var host = CompositionHost.InitializeNew(new TypeCatalog(typeof(CompositionHost), typeof(TestFeatureSet), typeof(VirtualInstrument),
                 typeof(BlockDiagram), typeof(DataAccessor), typeof(DataAccessor.SavedTerminalFactory), typeof(DataItem),
-                typeof(ManhattanWire), typeof(WireTerminal), typeof(WireJoint)));
+                typeof(PropertyNode), typeof(PropertyItemTerminal), typeof(StockDiagramUIResources), typeof(ManhattanWire), typeof(WireTerminal), typeof(WireJoint)));
             var vi = VirtualInstrument.Create(new ElementCreateInfo(host));
             var file = SourceFile.Create(host, vi);
             file.TransactionManager.TransactTopLevel("Build", TransactionPurpose.User, () =>
@@ -44,7 +45,10 @@ namespace NationalInstruments.MocCommon.Tests
                 }
                 var output = vi.BlockDiagram.Nodes.OfType<DataAccessor>().First();
                 output.Direction = Direction.Output;
-                vi.BlockDiagram.WireBetween(output.Terminal, accessor.Terminal);
+                var propertyNode = PropertyNode.Create(ElementCreateInfo.ForNew);
+                vi.BlockDiagram.AddNode(propertyNode);
+                vi.BlockDiagram.WireBetween(output.Terminal, propertyNode.InstanceInTerminal);
+                vi.BlockDiagram.WireBetween(propertyNode.PropertyItemTerminalsInSemanticOrder.Single(), accessor.Terminal);
             });
 
             var stream = new MemoryStream();
@@ -59,8 +63,9 @@ namespace NationalInstruments.MocCommon.Tests
             var diagram = Assert.IsType<VirtualInstrument>(loaded.MainDefinition).BlockDiagram;
             var loadedAccessor = diagram.Nodes.OfType<DataAccessor>().Single(a => a.DataItemName == "x");
             Assert.Equal(Direction.Output, loadedAccessor.Terminal.Direction);
-            var ends = diagram.Wires.Single().WireTerminals.Select(end => end.ConnectedWireableTerminal).ToList();
-            Assert.Equal(new[] { "x", "y" }, ends.Select(end => ((DataAccessor)end?.Owner)?.DataItemName).OrderBy(name => name));
+            var loadedNode = diagram.Nodes.OfType<PropertyNode>().Single();
+            var wired = new[] { loadedAccessor.Terminal, loadedNode.InstanceInTerminal, loadedNode.PropertyItemTerminalsInSemanticOrder.Single(), diagram.Nodes.OfType<DataAccessor>().Single(a => a.DataItemName == "y").Terminal };
+            Assert.Equal(wired, diagram.Wires.SelectMany(wire => wire.WireTerminals).Select(end => end.ConnectedWireableTerminal));
         }
     }
 }

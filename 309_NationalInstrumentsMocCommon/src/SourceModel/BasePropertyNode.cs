@@ -143,6 +143,15 @@ namespace NationalInstruments.MocCommon.SourceModel
                 PropertySerializers.CreateEnumSerializer<PropertyNodeMode>(),
                 PropertyNodeMode.Reference).WithOverridableMetadata();
 
+        /// <summary>
+        /// The NodeTerminals property symbol: each wired terminal, by its content identifier, with the wire end it is wired
+        /// to (the item terminals are read back with their identifiers, and the fixed ones through <see cref="ReadSavedFixedTerminal"/>).
+        /// </summary>
+        public static readonly PropertySymbol NodeTerminalsPropertySymbol = ExposeReadOnlyVariableNodeTerminalsProperty<BasePropertyNode>(PropertySerializers.NodeTerminalsWhereTerminalsUseContentId);
+
+        // How many of the saved fixed terminal elements have been read into the node's own fixed terminals.
+        private int _savedFixedTerminalsRead;
+
         private const string InstanceInTerminalIdentifier = "instance in";
         private const string InstanceOutTerminalIdentifier = "instance out";
         private const string ErrorInTerminalIdentifier = "error in";
@@ -1345,6 +1354,24 @@ namespace NationalInstruments.MocCommon.SourceModel
             // The base already generates every component (terminals included): the item terminals are added only once.
             return base.ComponentsForGenerate(options)
                 .Union(Components.OfType<PropertyItemTerminal>());
+        }
+
+        /// <summary>
+        /// Gets the node's own fixed terminal that the next saved fixed terminal element is read into (so that it takes
+        /// the saved identifier, which the node's terminals property names), or null once they are all read.
+        /// </summary>
+        internal NodeTerminal ReadSavedFixedTerminal() => NodeTerminals.Take(FixedTerminalCount).ElementAtOrDefault(_savedFixedTerminalsRead);
+
+        /// <inheritdoc />
+        protected override void AddParsedComponent(Element component)
+        {
+            // A saved fixed terminal was read into the node's own, which is a component already.
+            if (Components.Contains(component))
+            {
+                _savedFixedTerminalsRead++;
+                return;
+            }
+            base.AddParsedComponent(component);
         }
 
         /// <summary>

@@ -94,15 +94,17 @@ namespace NationalInstruments.MocCommon.SourceModel
 
     /// <summary>
     /// Reads the saved terminal element of a data accessor (a NodeTerminal with its direction) into the accessor's
-    /// terminal; other nodes make their terminals themselves, so their terminal elements are left unread. (A class of
-    /// its own, so that the factory that makes data accessors stays the only one declared on DataAccessor.)
+    /// terminal, and a property node's saved fixed terminals into its own (their identifiers name their wires); other
+    /// nodes make their terminals themselves, so their terminal elements are left unread. (A class of its own, so that
+    /// the factory that makes data accessors stays the only one declared on DataAccessor.)
     /// </summary>
     public sealed class SavedTerminalFactory
     {
-      /// <summary>Gets the terminal of the data accessor being read, or null for another node.</summary>
+      /// <summary>Gets the terminal of the data accessor or property node being read, or null for another node.</summary>
       /// <param name="elementCreateInfo">Element creation parameters; its new owner is the node being read.</param>
       [XmlParserFactoryMethod("NodeTerminal", PlatformFrameworkNamespace.NamespaceName)]
-      public static NodeTerminal Create(IElementCreateInfo elementCreateInfo) => (elementCreateInfo.NewOwner as DataAccessor)?.Terminal;
+      public static NodeTerminal Create(IElementCreateInfo elementCreateInfo) =>
+        (elementCreateInfo.NewOwner as DataAccessor)?.Terminal ?? (elementCreateInfo.NewOwner as BasePropertyNode)?.ReadSavedFixedTerminal();
     }
 
     /// <inheritdoc />
