@@ -81,6 +81,33 @@ namespace NationalInstruments.Tests.PlatformFramework
         }
 
         [Fact]
+        public void ANodeIsSavedWithItsBoundsAndReadBackWhereItWasPlaced()
+        {
+            var definition = new WiredDefinition();
+            var file = SourceFile.Create(Host, definition);
+            var diagram = new WiredDiagram();
+            file.TransactionManager.TransactTopLevel("Build", TransactionPurpose.User, () =>
+            {
+                definition.AddComponent(diagram);
+                diagram.AddComponent(new WiredNode { Bounds = new SMRect(40, 30, 25, 15.5f) });
+            });
+            var stream = new MemoryStream();
+            new UniversalGenerator().WriteSourceFile(file, stream);
+            stream.Position = 0;
+            Assert.Equal("40 30 25 15.5", XDocument.Load(stream).Descendants(XName.Get(WiredNode.ElementName, TestDefinition.Namespace)).Single().Attribute("Bounds")?.Value);
+            stream.Position = 0;
+
+            var loaded = new SourceFile(Host, null);
+            using (loaded.TransactionManager.TransactionRecruiter.DisableTransactionRecording())
+            {
+                new SourceFileParser(Host, stream, "Model.test", false).ParseSourceFile(loaded, out _);
+            }
+
+            var node = Assert.Single(Assert.Single(loaded.MainDefinition.Components.OfType<WiredDiagram>()).Nodes);
+            Assert.Equal(new SMRect(40, 30, 25, 15.5f), node.Bounds);
+        }
+
+        [Fact]
         public void AWiredTerminalIsWiredAgainAfterTheDiagramIsReadBack()
         {
             var (file, _, _) = CreateWiredModel();
@@ -167,9 +194,6 @@ namespace NationalInstruments.Tests.PlatformFramework
 
         public static readonly PropertySymbol NodeTerminalsSymbol =
             ExposeFixedNodeTerminalsProperty<WiredNode>(PropertySerializers.NodeTerminalsConnectedFixedReferenceSerializer);
-
-        public static readonly PropertySymbol BoundsSymbol = ExposeStaticProperty<WiredNode>(
-            "Left", n => (int)n.Bounds.Left, (n, v) => n.Bounds = new SMRect((int)v, 0, 20, 20), PropertySerializers.IntegerSerializer, -1);
 
         private readonly OwnerComponentCollection _components;
 

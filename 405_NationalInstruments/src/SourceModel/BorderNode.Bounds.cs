@@ -6,9 +6,9 @@ namespace NationalInstruments.SourceModel
 {
     public abstract partial class BorderNode
     {
-        /// <summary>The bounds of the border node as a property (not written: they follow from its view).</summary>
+        /// <summary>The bounds of the border node as a property (written as its "Bounds" attribute).</summary>
         public static readonly PropertySymbol BoundsPropertySymbol = ExposeStaticProperty<BorderNode>(
-            nameof(Bounds), borderNode => borderNode.Bounds, null, null, default(SMRect), PropertySymbolAttributes.DoNotPersist);
+            nameof(Bounds), borderNode => borderNode.Bounds, (borderNode, value) => borderNode.Bounds = (SMRect)value, Persistence.PropertySerializers.BoundsSerializer, default(SMRect));
 
         /// <summary>Gets or sets the bounds of the border node in its structure's diagram where it is a view element (empty,
         /// and not set, otherwise; 341's document regenerator places border nodes so).</summary>

@@ -7,9 +7,9 @@ namespace NationalInstruments.SourceModel
 {
     public abstract partial class Diagram
     {
-        /// <summary>The bounds of the diagram as a property (not written: they follow from the diagram's view).</summary>
+        /// <summary>The bounds of the diagram as a property (written as its "Bounds" attribute; a root diagram's stay empty).</summary>
         public static readonly PropertySymbol BoundsPropertySymbol = ExposeStaticProperty<Diagram>(
-            nameof(Bounds), diagram => diagram.Bounds, (diagram, value) => diagram.Bounds = (SMRect)value, null, default(SMRect), PropertySymbolAttributes.DoNotPersist);
+            nameof(Bounds), diagram => diagram.Bounds, (diagram, value) => diagram.Bounds = (SMRect)value, Persistence.PropertySerializers.BoundsSerializer, default(SMRect));
 
         private SMRect _bounds;
 

@@ -12,9 +12,9 @@ namespace NationalInstruments.SourceModel
         /// <summary>Gets or sets the bounds of the decoration on its diagram (341's document regeneration places them).</summary>
         public abstract Core.SMRect Bounds { get; set; }
 
-        /// <summary>The bounds of the decoration as a property (written with its view, not as a property of the decoration).</summary>
+        /// <summary>The bounds of the decoration as a property (written as its "Bounds" attribute).</summary>
         public static readonly PropertySymbol BoundsPropertySymbol = ExposeStaticProperty<DiagramDecoration>(
-            nameof(Bounds), decoration => decoration.Bounds, (decoration, value) => decoration.Bounds = (Core.SMRect)value, null, default(Core.SMRect), PropertySymbolAttributes.DoNotPersist);
+            nameof(Bounds), decoration => decoration.Bounds, (decoration, value) => decoration.Bounds = (Core.SMRect)value, Persistence.PropertySerializers.BoundsSerializer, default(Core.SMRect));
 
         /// <summary>The element a label names (<see cref="DiagramLabel.AttachedTo"/>) as a read-only property; null for a free decoration.</summary>
         public static readonly PropertySymbol AttachedToPropertySymbol = ExposeStaticProperty<DiagramDecoration>(

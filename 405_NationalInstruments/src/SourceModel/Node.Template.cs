@@ -9,9 +9,9 @@ namespace NationalInstruments.SourceModel
 {
     public abstract partial class Node
     {
-        /// <summary>The bounds of the node as a property (written with its view, not as a property of the node).</summary>
+        /// <summary>The bounds of the node as a property (written as its "Bounds" attribute).</summary>
         public static readonly PropertySymbol BoundsPropertySymbol = ExposeStaticProperty<Node>(
-            nameof(Bounds), node => node.Bounds, (node, value) => node.Bounds = (SMRect)value, null, default(SMRect), PropertySymbolAttributes.DoNotPersist);
+            nameof(Bounds), node => node.Bounds, (node, value) => node.Bounds = (SMRect)value, Persistence.PropertySerializers.BoundsSerializer, default(SMRect));
 
         /// <summary>The scale of the node as a property (written with its view, not as a property of the node).</summary>
         public static readonly PropertySymbol ScalePropertySymbol = ExposeStaticProperty<Node>(

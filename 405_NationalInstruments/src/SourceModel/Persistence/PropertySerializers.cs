@@ -161,6 +161,9 @@ namespace NationalInstruments.SourceModel.Persistence
                 return v != SMRect.InvalidSMRect;
             });
 
+        /// <summary>Writes a view element's bounds as "x y width height", the form files and merge scripts carry.</summary>
+        public static readonly IElementPropertySerializer BoundsSerializer = new ValueSerializer<SMRect>(v => v.ToXmlString(), XmlModelParserHelpers.TryParseRectXml);
+
         /// <summary>Writes nothing: for properties that are never saved (their value is computed).</summary>
         public static readonly IElementPropertySerializer NullSerializer = new NothingSerializer();
 
