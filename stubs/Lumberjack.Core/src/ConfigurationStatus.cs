@@ -1,8 +1,8 @@
 // Stand-in for the data-logging program's core (D21): the test session (the host exports it; the stand-in's, stopped until
 // the host starts it) and what a part of the system is told as a test session
 // takes its configuration for logging and gives it back, written from the DAQmx provider's (371) calls and
-// implementations only, with the test session's go-between the observers register with (the host exports it too). Nothing in
-// this tree calls the observers: the test session would.
+// implementations only, with the test session's go-between the observers register with (the host exports it too; the
+// stand-in's keeps them). Nothing in this tree calls the observers: the test session would.
 using System.Threading.Tasks;
 using NationalInstruments.Composition;
 
@@ -71,6 +71,46 @@ namespace NationalInstruments.Lumberjack.Core.Logging
 
         /// <summary>Whether the configuration is locked (a test session runs).</summary>
         bool IsLocked { get; }
+    }
+
+    /// <summary>
+    /// The host's test-session mediator as the stand-in exports it: it keeps the observers registered; the configuration is
+    /// locked while the host's test session runs; no session is ever loading (the logging engine is absent).
+    /// </summary>
+    [System.ComponentModel.Composition.Export(typeof(ITestSessionConfigurationMediator))]
+    public sealed class TestSessionConfigurationMediator : ITestSessionConfigurationMediator
+    {
+        private readonly System.Collections.Generic.List<IConfigurationStatusObserver> _observers = new System.Collections.Generic.List<IConfigurationStatusObserver>();
+        private readonly ITestSession _testSession;
+
+        [System.ComponentModel.Composition.ImportingConstructor]
+        public TestSessionConfigurationMediator(ITestSession testSession)
+        {
+            _testSession = testSession;
+        }
+
+        public bool IsLocked => _testSession.State == TestSessionState.Started;
+
+        public void AddConfigurationStatusObserver(IConfigurationStatusObserver observer)
+        {
+            lock (_observers)
+            {
+                if (!_observers.Contains(observer))
+                {
+                    _observers.Add(observer);
+                }
+            }
+        }
+
+        public void RemoveConfigurationStatusObserver(IConfigurationStatusObserver observer)
+        {
+            lock (_observers)
+            {
+                _observers.Remove(observer);
+            }
+        }
+
+        public TestSessionStatus GetTestSessionStatus() => TestSessionStatus.NoSession;
     }
 
     /// <summary>The host's exported test-session mediator.</summary>

@@ -500,7 +500,9 @@ namespace NationalInstruments.Lumberjack.Core.HardwareTopology
         /// <summary>The modules in this chassis, as its proxies hold them.</summary>
         public IReadOnlyCollection<HardwareModel> Modules => Proxies.SelectMany(p => p.Modules).OfType<HardwareModel>().ToList();
 
-        public override IEnumerable<Element> Components => ComponentsForModify;
+        private OwnerComponentCollection _components;
+
+        public override IEnumerable<Element> Components => _components ?? (_components = new OwnerComponentCollection(this));
 
         /// <summary>How the chassis's modules are synchronized: its synchronization model component, else none.</summary>
         public SynchronizationModel SynchronizationModel => Components.OfType<SynchronizationModel>().FirstOrDefault() ?? NullSynchronizationModel.Instance;
@@ -609,7 +611,9 @@ namespace NationalInstruments.Lumberjack.Core.HardwareTopology
 
         public override System.Xml.Linq.XName XmlElementName => System.Xml.Linq.XName.Get(LocalName, Sync.SynchronizationModel.CoreNamespace);
 
-        public override IEnumerable<Element> Components => ComponentsForModify;
+        private OwnerComponentCollection _components;
+
+        public override IEnumerable<Element> Components => _components ?? (_components = new OwnerComponentCollection(this));
 
         public IEnumerable<ChassisModel> ChassisModels => Components.OfType<ChassisModel>();
 
