@@ -56,6 +56,31 @@ namespace NationalInstruments.VI.Tests
         [Fact]
         public async Task AReadAccessorOfAClassFieldIsCreatedThroughTheCreatorAndSavedWithItsParametersBindings()
         {
+            var vi = await CreateReadAccessorOfAClassFieldAsync();
+
+            // Saved: each parameter's control is written with its binding to the parameter's data item.
+            var stream = new MemoryStream();
+            new UniversalGenerator().WriteSourceFile(vi.File, stream);
+            var saved = System.Xml.Linq.XDocument.Parse(System.Text.Encoding.UTF8.GetString(stream.ToArray()).TrimStart('\uFEFF')).Descendants().ToList();
+            string IdOf(string dataItemName) => (string)saved.Single(e => e.Name.LocalName == "DataItem" && (string)e.Attribute("Name") == dataItemName).Attribute("Id");
+            Assert.Equal(new[] { "{DataItemBinding Id=" + IdOf("Shape in") + "}", "{DataItemBinding Id=" + IdOf("Child") + "}" },
+                saved.Where(e => e.Name.LocalName == "ValueClassControl").Select(e => (string)e.Attribute("Value")));
+        }
+
+        [Fact]
+        public async Task AMemberMadeFromATemplateKeepsItsNodesPositions()
+        {
+            var diagram = (await CreateReadAccessorOfAClassFieldAsync()).BlockDiagram;
+
+            // Laid out as the template's nodes are: the class goes in at the left, the field's value comes out at the right.
+            var propertyNode = diagram.Nodes.OfType<PropertyNode>().Single();
+            var accessors = diagram.Nodes.OfType<DataAccessor>().ToDictionary(accessor => accessor.DataItemName);
+            Assert.True(accessors["Shape in"].Bounds.Right < propertyNode.Left && propertyNode.Bounds.Right < accessors["Child"].Left);
+        }
+
+        /// <summary>A class with a field, and its read accessor made through the member creator from the shipped template.</summary>
+        private static async Task<VirtualInstrument> CreateReadAccessorOfAClassFieldAsync()
+        {
             var host = CompositionHost.InitializeNew(new TypeCatalog(typeof(CompositionHost), typeof(VirtualInstrumentPersistenceTests.TestFeatureSet), typeof(VirtualInstrument),
                 typeof(BlockDiagram), typeof(DataAccessor), typeof(DataItem), typeof(PropertyNode), typeof(PropertyItemTerminal), typeof(ValueClassModel), typeof(GTypeDefinition),
                 typeof(ClassTypeDefinitionDocumentType), typeof(GTypeControlDefinition), typeof(GTypeDefinitionCacheServiceFactory),
@@ -94,14 +119,7 @@ namespace NationalInstruments.VI.Tests
 
             var file = Assert.Single(await host.GetSharedExportedValue<ITypeDefinitionMemberCreator>().AddFromFieldReadOrWriteTemplateAsync(type,
                 new[] { new TypeDefinitionAccessorCreateOptions("Child", TypeDefinitionAccessorCreateOptions.DataOperation.Read, false, true, false) }, RenameMemberLocation.DoNotRename));
-
-            // Saved: each parameter's control is written with its binding to the parameter's data item.
-            var stream = new MemoryStream();
-            new UniversalGenerator().WriteSourceFile(((VirtualInstrument)file.Envoy.ReferenceDefinition).File, stream);
-            var saved = System.Xml.Linq.XDocument.Parse(System.Text.Encoding.UTF8.GetString(stream.ToArray()).TrimStart('\uFEFF')).Descendants().ToList();
-            string IdOf(string dataItemName) => (string)saved.Single(e => e.Name.LocalName == "DataItem" && (string)e.Attribute("Name") == dataItemName).Attribute("Id");
-            Assert.Equal(new[] { "{DataItemBinding Id=" + IdOf("Shape in") + "}", "{DataItemBinding Id=" + IdOf("Child") + "}" },
-                saved.Where(e => e.Name.LocalName == "ValueClassControl").Select(e => (string)e.Attribute("Value")));
+            return (VirtualInstrument)file.Envoy.ReferenceDefinition;
         }
     }
 }
