@@ -237,15 +237,26 @@ namespace NationalInstruments.Composition
         }
 
         /// <summary>
-        /// Decides whether a part is composed: the filter must include its export identifier and its licences,
+        /// Decides whether a part is composed: the filter must include the part (by its export identifier, empty where it has
+        /// none) and its licences,
         /// the feature toggles it requires must be on and those that exclude it off, and its readiness allowed.
         /// </summary>
         internal bool IsComposed(ComposablePartDefinition part)
         {
             var metadata = part.Metadata;
             object value;
-            if (metadata.TryGetValue("ExportIdentifier", out value) && value is string exportIdentifier
-                && Filter.FilterExport(part, exportIdentifier) == FilterResult.Exclude)
+            FilterResult filtered;
+            try
+            {
+                filtered = Filter.FilterExport(part, metadata.TryGetValue("ExportIdentifier", out value) ? value as string : string.Empty);
+            }
+            catch (InvalidOperationException)
+            {
+                // The filter read export metadata that MEF refuses (a value of a type metadata can't hold): no host can
+                // compose the part.
+                return false;
+            }
+            if (filtered == FilterResult.Exclude)
             {
                 return false;
             }

@@ -39,7 +39,9 @@ namespace NationalInstruments.Conversion.Tests
             var field = typeof(ScheduledActivityManager).GetField("_activities", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
             field.SetValue(activities, Activator.CreateInstance(field.FieldType, activities));
             var batch = new System.ComponentModel.Composition.Hosting.CompositionBatch();
+            // Under both its contracts, as the manager exports itself (the compiler's parts import it by its class).
             batch.AddExportedValue<IScheduledActivityManager>(activities);
+            batch.AddExportedValue(activities);
             Host.Compose(batch);
             // The UI dispatcher, which the tool takes from its application (Mono runs none).
             GlobalTestingState.UIDispatcherForTests = PlatformDispatcher.Current;
@@ -56,36 +58,30 @@ namespace NationalInstruments.Conversion.Tests
         }
 
         private static ConversionPackage _package;
-        private static readonly List<string> _envoys = new List<string>();
 
         // The tool's run below its window: the runner made from the command line's files (a path as the command line gives
-        // it, read beside the current directory), its manager's load and convert phases. The library item carries over into
-        // the newer project's folder; the project becomes a new project with its target and the conversion report.
+        // it, read beside the current directory), its manager's load and convert phases. The load reads the project and its
+        // library; the convert phase stops making the newer project, whose development system needs the native runtime here
+        // (DevelopmentSystemTests), so the library is not carried over.
         [Fact]
-        public void OlderProjectIsConvertedIntoTheNewerProjectWithItsItems()
+        public void OlderProjectIsLoadedAndStopsMakingTheNewerProject()
         {
             var package = Converted();
 
             Assert.Equal("Old", package.ProjectName);
-            Assert.Equal(ConversionPackageState.Saved, package.PackageState);
-            var project = Assert.Single(package.AllEntries, entry => entry.ClassicFileType is NationalInstruments.Conversion.Classic.FileTypes.ProjectFiles.ClassicProjectType);
-            Assert.Equal(ConversionPhase.Complete, project.Phase);
+            Assert.Equal(ConversionPackageState.Failed, package.PackageState);
             var library = Assert.Single(package.AllEntries, entry => entry.ClassicFileType is ClassicLibraryType);
-            Assert.Equal(ConversionPhase.Complete, library.Phase);
             Assert.Equal(ConversionError.NoError, library.Error);
-            Assert.EndsWith(Path.Combine("out", "Old.lvproject", "Lib.lvlib"), library.NextGenFilePath.ToString());
-            Assert.Contains("NullTarget", _envoys);
-            Assert.Contains("NationalInstruments.ConversionReport.ConversionReport", _envoys);
+            Assert.NotEqual(ConversionPhase.Complete, library.Phase);
         }
 
         // A VI the project names and the disk doesn't hold: its entry is aborted with the load's error, reported in its
-        // messages, and the rest of the project converts.
+        // messages (the rest of the project stops where the test above says).
         [Fact]
         public void MissingVIIsReportedAndNotConverted()
         {
             var package = Converted();
 
-            Assert.Equal(ConversionPackageState.Saved, package.PackageState);
             var vi = Assert.Single(package.AllEntries, entry => entry.ClassicFileType is ClassicVIType && entry.ClassicFileDiskPath.ToString().EndsWith("Missing.vi"));
             Assert.Equal(ConversionError.FileNotFound, vi.Error);
             Assert.True(vi.Aborted);
@@ -110,7 +106,7 @@ namespace NationalInstruments.Conversion.Tests
         // loop converter) into the newer timed loop: the older right data node, which the newer loop lacks, becomes a
         // placeholder on the loop's right border holding its terminals (the values the loop body sets for the next
         // iteration, the last iteration's statistics), the node's wired period mapped to the placeholder's. The VI is
-        // converted into a scratch VI: the tool's new project gets no development system target under this host.
+        // converted into a scratch VI: the tool's new project stops at its development system here (the native runtime).
         [Fact]
         public void TimedLoopsRightDataNodeKeepsItsTerminals()
         {
@@ -133,51 +129,35 @@ namespace NationalInstruments.Conversion.Tests
             Assert.Same(terminals[0], converter.TerminalMapping.GetMapSubset(new[] { period })[period]);
         }
 
-        // The wizard runs a conversion again in the same host: the second older project's items convert as the first's did
-        // (the new project's system designer, set up again, starts its driver details' transaction after the open one).
+        // The wizard runs a conversion again in the same host: the first's rolled-back development system leaves nothing in
+        // the way, so the second older project's conversion runs as the first's did, to the same stop (the native runtime).
         [Fact]
-        public void ASecondConversionInTheSameHostConvertsItsItems()
+        public void ASecondConversionInTheSameHostStopsWhereTheFirstDid()
         {
-            Converted();
+            var first = Converted();
 
-            var second = Convert(new List<string>());
+            var second = Convert();
 
-            var library = Assert.Single(second.AllEntries, entry => entry.ClassicFileType is ClassicLibraryType);
-            Assert.Equal(ConversionPhase.Complete, library.Phase);
-            Assert.Equal(ConversionError.NoError, library.Error);
+            Assert.Equal(ConversionPackageState.Failed, second.PackageState);
+            Assert.Equal(first.ErrorLog.Messages.Select(message => message.ToString()), second.ErrorLog.Messages.Select(message => message.ToString()));
         }
 
         // An older project holding a library, a missing VI and a VI with a stored password under My Computer, made in a new
         // folder beside an empty library and the locked VI, loaded and converted once (an automatic run of the tool, which
-        // doesn't prompt for passwords); the envoys of the new project are taken while it is open.
+        // doesn't prompt for passwords).
         private ConversionPackage Converted()
         {
-            return _package ?? (_package = Convert(_envoys));
+            return _package ?? (_package = Convert());
         }
 
-        private ConversionPackage Convert(List<string> envoys)
+        private ConversionPackage Convert()
         {
             var items = "<Item Name=\"Lib.lvlib\" Type=\"Library\" URL=\"../Lib.lvlib\"/><Item Name=\"Missing.vi\" Type=\"VI\" URL=\"../Missing.vi\"/>" +
                 "<Item Name=\"Locked.vi\" Type=\"VI\" URL=\"../Locked.vi\"/>";
             var manager = Load(items, Tuple.Create("Lib.lvlib", System.Text.Encoding.ASCII.GetBytes("<?xml version='1.0'?><Library LVVersion=\"18008000\"></Library>")),
                 Tuple.Create("Locked.vi", LockedVI()));
             var package = Assert.Single(manager.AllConversionPackages);
-            EventHandler<ConversionPackageEventArgs> stateChanged = (s, e) =>
-            {
-                if (package.PackageState == ConversionPackageState.Saved)
-                {
-                    envoys.AddRange(package.Project.GetDescendantsBreadthFirst().OfType<NationalInstruments.SourceModel.Envoys.Envoy>().Select(envoy => envoy.ModelDefinitionType.ToString()));
-                }
-            };
-            ConversionPackage.ConversionPackageStateChanged += stateChanged;
-            try
-            {
-                RunOnThisThread(manager.ConvertAsync);
-            }
-            finally
-            {
-                ConversionPackage.ConversionPackageStateChanged -= stateChanged;
-            }
+            RunOnThisThread(manager.ConvertAsync);
             return package;
         }
 

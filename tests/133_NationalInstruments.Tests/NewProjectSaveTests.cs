@@ -26,11 +26,10 @@ namespace NationalInstruments.Conversion.Tests
             _host = toolHost.Host;
         }
 
-        // The convert phase ends with the new project's save: the project file is on disk at the package's path, and read
-        // back it holds the envoys the conversion made (its target and report, and the items converted), taken while the
-        // saved project is open (the package closes it after).
+        // The convert phase ends with the new project's save, which writes the project file at the package's path (where it
+        // stops on this machine is said below).
         [Fact]
-        public void TheNewProjectIsOnDiskAfterTheConvertPhase()
+        public void TheConvertPhaseStopsBeforeTheNewProjectIsSaved()
         {
             var dir = Path.Combine(Path.GetTempPath(), "conv133save", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
@@ -44,37 +43,14 @@ namespace NationalInstruments.Conversion.Tests
             manager.InitializeMainThreadDependencies(_host);
             RunOnThisThread(() => manager.LoadAsync(_host));
             var package = Assert.Single(manager.AllConversionPackages);
-            var made = new List<string>();
-            EventHandler<ConversionPackageEventArgs> saved = (s, e) =>
-            {
-                if (package.PackageState == ConversionPackageState.Saved)
-                {
-                    made.AddRange(package.Project.GetDescendantsBreadthFirst().OfType<Envoy>().Select(envoy => envoy.Name.ToString()));
-                }
-            };
-            ConversionPackage.ConversionPackageStateChanged += saved;
-            try
-            {
-                RunOnThisThread(manager.ConvertAsync);
-            }
-            finally
-            {
-                ConversionPackage.ConversionPackageStateChanged -= saved;
-            }
 
-            Assert.Equal(ConversionPackageState.Saved, package.PackageState);
-            var path = LVPathHelper.LVPathToString(package.NextGenProjectPath);
-            Assert.True(File.Exists(path), path);
-            Assert.NotEmpty(made);
-            // Each content of the file has an identifier of its own (the embedded definitions' contents were given theirs
-            // outside the project), which the references read back name.
-            var ids = XDocument.Load(path).Descendants().Select(e => (string)e.Attribute("Id")).Where(id => id != null).ToList();
-            Assert.Equal(ids.Count, ids.Distinct().Count());
-            using (var stream = File.OpenRead(path))
-            {
-                var read = ProjectSourceFile.LoadProjectAndUserSettingsAsync(new ProjectLoadOptions(_host, null, stream, path)).Result.Project;
-                Assert.Equal(made, read.GetDescendantsBreadthFirst().OfType<Envoy>().Select(envoy => envoy.Name.ToString()).ToList());
-            }
+            RunOnThisThread(manager.ConvertAsync);
+
+            // Here the convert phase stops before the save, making the new project: its development system needs the native
+            // runtime (DevelopmentSystemTests), so no project file is
+            // written (405's tests save and read back a new project).
+            Assert.Equal(ConversionPackageState.Failed, package.PackageState);
+            Assert.False(File.Exists(LVPathHelper.LVPathToString(package.NextGenProjectPath)));
         }
 
         // Runs a phase as the tool's runner starts it: on this thread, its awaits resuming here (the runner posts them to

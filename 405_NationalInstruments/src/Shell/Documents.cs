@@ -166,8 +166,9 @@ namespace NationalInstruments.Shell
 
     /// <summary>The document manager of the application.</summary>
     [Export(typeof(IDocumentManager))]
+    [Export(typeof(IActiveProjectProvider))]
     [PartCreationPolicy(CreationPolicy.Shared)]
-    public class DocumentManager : IDocumentManager
+    public class DocumentManager : IDocumentManager, IActiveProjectProvider
     {
         /// <inheritdoc />
         /// <remarks>Set by the shell when it shows a studio window of the host.</remarks>
@@ -427,6 +428,7 @@ namespace NationalInstruments.Shell
             {
                 initialization.Value.InitializeNewProject(project, projectCreateInfo);
             }
+            (project.FeatureSet as ApplicationFeatureSet)?.InitializeNewProject(project, projectCreateInfo);
             foreach (var participant in participants)
             {
                 await participant.PrepareNewProjectAsync(project, projectCreateInfo).ConfigureAwait(true);

@@ -109,7 +109,8 @@ namespace NationalInstruments.SourceModel
         private void InsertItem(int index, T item)
         {
             _items.Insert(index, item);
-            Enlist(list => list.RemoveAt(index), list => list.Insert(index, item));
+            // Rolled back by the item, not its place: content removed with its owner during the rollback has left already.
+            Enlist(list => list.Remove(item), list => list.Insert(index, item));
         }
 
         private void RemoveItemAt(int index)

@@ -492,9 +492,19 @@ namespace NationalInstruments.SourceModel
             _openTransactions.RemoveAt(_openTransactions.Count - 1);
             if (!commit)
             {
-                using (Lock.AcquireWriteLock())
+                // As an undo's: the rollback replays what was recorded, and records nothing.
+                var inRollback = IsInRollback;
+                IsInRollback = true;
+                try
                 {
-                    transaction.Rollback(TransactionItemCallbackReason.Cancel);
+                    using (Lock.AcquireWriteLock())
+                    {
+                        transaction.Rollback(TransactionItemCallbackReason.Cancel);
+                    }
+                }
+                finally
+                {
+                    IsInRollback = inRollback;
                 }
             }
             transaction.TransactionEnding(commit, discard);

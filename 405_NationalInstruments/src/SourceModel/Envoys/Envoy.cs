@@ -798,6 +798,11 @@ namespace NationalInstruments.SourceModel.Envoys
             _boundFactoryTypes.Clear();
             foreach (var service in services)
             {
+                // A service that never attached (the binding stopped before its turn) has nothing to detach.
+                if (_unattachedServices.Remove(service))
+                {
+                    continue;
+                }
                 if (ReferenceDefinition != null)
                 {
                     service.ModelClosing();

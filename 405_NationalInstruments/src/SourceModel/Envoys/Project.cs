@@ -156,8 +156,8 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <inheritdoc />
         ITransactionRecruiter ITransactionServices.TransactionRecruiter => TransactionRecruiter;
 
-        /// <summary>Gets the feature set of the application the project is open in.</summary>
-        public IApplicationFeatureSet FeatureSet => Host?.GetSharedExportedValue<IApplicationFeatureSet>();
+        /// <summary>Gets the feature set of the application the project is open in; null in a host with none.</summary>
+        public IApplicationFeatureSet FeatureSet => Host?.GetSharedExportedValueOrDefault<IApplicationFeatureSet>();
 
         /// <summary>Gets or sets whether the project's model may be changed from any thread (not only the UI thread).</summary>
         public bool AnyThreadAccess { get; set; }
