@@ -6,7 +6,9 @@ using NationalInstruments.Conversion.Classic.VI;
 using NationalInstruments.Conversion.Classic.Runner;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
+using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.Desktop.SystemModel;
 using Xunit;
 
 namespace NationalInstruments.Conversion.Tests
@@ -26,37 +28,50 @@ namespace NationalInstruments.Conversion.Tests
 
         // An older project holding a VI, converted by the tool's run: the new project is made through the document manager,
         // and the conversion feature set makes its development system the active target, which converted VIs go to. Making
-        // it binds and attaches the system's debug target, which starts its execution target in the native runtime (absent
-        // here): the conversion stops there and reports that error for the project, in its report and its log, as the engine
-        // reports a failed item; the development system is rolled back without a throw (a throw there would stand in the
-        // error's place).
+        // it binds and attaches only the system's immediate-bind services (its debug target, whose attach would start its
+        // execution target in the native runtime, absent here, waits until something asks for it, and nothing in the
+        // conversion does); the VI's file is made in the system's component and the project is saved.
         [Fact]
-        public void OlderProjectHoldingAVIStopsAtTheDevelopmentSystemsNativeRuntime()
+        public void OlderProjectHoldingAVILandsInTheDevelopmentSystem()
         {
             var manager = _engine.Load("<Item Name=\"Plain.vi\" Type=\"VI\" URL=\"../Plain.vi\"/>", Tuple.Create("Plain.vi", EngineTests.LockedVI(false)));
             var package = Assert.Single(manager.AllConversionPackages);
-            var lines = new List<string>();
-            EventHandler<LineAppendedEventArgs> logged = (s, e) => lines.Add(e.Message);
-            package.ConversionLog.LineAppended += logged;
+            ITargetScopeService activeTarget = null;
+            List<string> componentsInTheSystem = null;
+            // Seen while the converted entries are linked, before the save closes the project.
+            EventHandler<ConversionPackageEventArgs> linking = (s, e) =>
+            {
+                if (e.ConversionPackage == package && e.State == ConversionPackageState.Linking)
+                {
+                    activeTarget = package.Project.ActiveTarget;
+                    componentsInTheSystem = package.Project.GetDescendantsBreadthFirst().OfType<SourceFileReference>()
+                        .Where(envoy => envoy.GetSelfAndAncestors().Contains(activeTarget.Envoy)).Select(envoy => envoy.Name.Last).ToList();
+                }
+            };
             var settings = _host.GetSharedExportedValue<ConvertSettings>();
             var rethrow = settings.RethrowUnexpectedExceptions;
             settings.RethrowUnexpectedExceptions = true;
-            Exception error;
+            ConversionPackage.ConversionPackageStateChanged += linking;
             try
             {
-                error = Record.Exception(() => EngineTests.RunOnThisThread(manager.ConvertAsync));
+                EngineTests.RunOnThisThread(manager.ConvertAsync);
             }
             finally
             {
+                ConversionPackage.ConversionPackageStateChanged -= linking;
                 settings.RethrowUnexpectedExceptions = rethrow;
-                package.ConversionLog.LineAppended -= logged;
             }
 
-            Assert.Equal("The native runtime execution library is not loaded.", error.Message);
-            Assert.Equal(ConversionPackageState.Failed, package.PackageState);
-            Assert.Contains(Assert.Single(package.ErrorLog.Messages).ToString(), lines);
-            var vi = Assert.Single(package.AllEntries, entry => entry.ClassicFileType is ClassicVIType);
-            Assert.NotEqual(ConversionPhase.Complete, vi.Phase);
+            Assert.Equal(ConversionPackageState.Saved, package.PackageState);
+            Assert.True(activeTarget.IsDevSystemTarget());
+            // The target's component, which the converted items of My Computer go to, under its build specification.
+            Assert.Contains("My Computer.gcomp", componentsInTheSystem);
+            var viEntry = Assert.Single(package.AllEntries, entry => entry.ClassicFileType is ClassicVIType);
+            // The VI's file is made in that component; its signature's conversion then stops on the test's VI, whose heaps are
+            // empty (the tree writes no heap): it has no front panel to take the signature's data items from.
+            Assert.Equal(ConversionPhase.ConvertingSignature, viEntry.Phase);
+            Assert.Equal(ConversionError.UnexpectedError, viEntry.Error);
+            Assert.Equal("ErrorConvertingFile", Assert.Single(viEntry.ErrorLog.Messages).ToString().Split(' ')[0]);
         }
 
         // The tool's feature set keeps the compiler's services out of its host (it converts without compiling): no envoy

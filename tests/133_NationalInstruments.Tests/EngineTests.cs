@@ -61,22 +61,22 @@ namespace NationalInstruments.Conversion.Tests
 
         // The tool's run below its window: the runner made from the command line's files (a path as the command line gives
         // it, read beside the current directory), its manager's load and convert phases. The load reads the project and its
-        // library; the convert phase stops making the newer project, whose development system needs the native runtime here
-        // (DevelopmentSystemTests), so the library is not carried over.
+        // library; the convert phase makes the newer project in its development system (DevelopmentSystemTests), carries the
+        // library over and saves the project.
         [Fact]
-        public void OlderProjectIsLoadedAndStopsMakingTheNewerProject()
+        public void OlderProjectIsLoadedAndConvertedIntoTheNewerProject()
         {
             var package = Converted();
 
             Assert.Equal("Old", package.ProjectName);
-            Assert.Equal(ConversionPackageState.Failed, package.PackageState);
+            Assert.Equal(ConversionPackageState.Saved, package.PackageState);
             var library = Assert.Single(package.AllEntries, entry => entry.ClassicFileType is ClassicLibraryType);
             Assert.Equal(ConversionError.NoError, library.Error);
-            Assert.NotEqual(ConversionPhase.Complete, library.Phase);
+            Assert.Equal(ConversionPhase.Complete, library.Phase);
         }
 
         // A VI the project names and the disk doesn't hold: its entry is aborted with the load's error, reported in its
-        // messages (the rest of the project stops where the test above says).
+        // messages (the rest of the project is converted as the test above says).
         [Fact]
         public void MissingVIIsReportedAndNotConverted()
         {
@@ -106,7 +106,7 @@ namespace NationalInstruments.Conversion.Tests
         // loop converter) into the newer timed loop: the older right data node, which the newer loop lacks, becomes a
         // placeholder on the loop's right border holding its terminals (the values the loop body sets for the next
         // iteration, the last iteration's statistics), the node's wired period mapped to the placeholder's. The VI is
-        // converted into a scratch VI: the tool's new project stops at its development system here (the native runtime).
+        // converted into a scratch VI, as the timed loop converter alone is followed here.
         [Fact]
         public void TimedLoopsRightDataNodeKeepsItsTerminals()
         {
@@ -129,16 +129,16 @@ namespace NationalInstruments.Conversion.Tests
             Assert.Same(terminals[0], converter.TerminalMapping.GetMapSubset(new[] { period })[period]);
         }
 
-        // The wizard runs a conversion again in the same host: the first's rolled-back development system leaves nothing in
-        // the way, so the second older project's conversion runs as the first's did, to the same stop (the native runtime).
+        // The wizard runs a conversion again in the same host: the first's project leaves nothing in the way, so the second
+        // older project's conversion runs as the first's did, to the project's save, with the same messages.
         [Fact]
-        public void ASecondConversionInTheSameHostStopsWhereTheFirstDid()
+        public void ASecondConversionInTheSameHostRunsAsTheFirstDid()
         {
             var first = Converted();
 
             var second = Convert();
 
-            Assert.Equal(ConversionPackageState.Failed, second.PackageState);
+            Assert.Equal(ConversionPackageState.Saved, second.PackageState);
             Assert.Equal(first.ErrorLog.Messages.Select(message => message.ToString()), second.ErrorLog.Messages.Select(message => message.ToString()));
         }
 

@@ -26,10 +26,9 @@ namespace NationalInstruments.Conversion.Tests
             _host = toolHost.Host;
         }
 
-        // The convert phase ends with the new project's save, which writes the project file at the package's path (where it
-        // stops on this machine is said below).
+        // The convert phase ends with the new project's save, which writes the project file at the package's path.
         [Fact]
-        public void TheConvertPhaseStopsBeforeTheNewProjectIsSaved()
+        public void TheConvertPhaseSavesTheNewProject()
         {
             var dir = Path.Combine(Path.GetTempPath(), "conv133save", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
@@ -46,11 +45,8 @@ namespace NationalInstruments.Conversion.Tests
 
             RunOnThisThread(manager.ConvertAsync);
 
-            // Here the convert phase stops before the save, making the new project: its development system needs the native
-            // runtime (DevelopmentSystemTests), so no project file is
-            // written (405's tests save and read back a new project).
-            Assert.Equal(ConversionPackageState.Failed, package.PackageState);
-            Assert.False(File.Exists(LVPathHelper.LVPathToString(package.NextGenProjectPath)));
+            Assert.Equal(ConversionPackageState.Saved, package.PackageState);
+            Assert.True(File.Exists(LVPathHelper.LVPathToString(package.NextGenProjectPath)));
         }
 
         // Runs a phase as the tool's runner starts it: on this thread, its awaits resuming here (the runner posts them to

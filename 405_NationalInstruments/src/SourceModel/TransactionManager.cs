@@ -18,6 +18,7 @@ namespace NationalInstruments.SourceModel
     public partial class TransactionManager : ITransactionManager, ITransactionReporter
     {
         private readonly List<Transaction> _openTransactions = new List<Transaction>();
+        private readonly List<Action> _deferredTopLevelActions = new List<Action>();
         private ModelBatchRule _runningRule;
         private readonly List<ICompletedTransaction> _undoList = new List<ICompletedTransaction>();
         private readonly List<ICompletedTransaction> _redoList = new List<ICompletedTransaction>();
@@ -308,7 +309,13 @@ namespace NationalInstruments.SourceModel
         /// <inheritdoc />
         public void TransactTopLevelAndDiscard(string description, Action action)
         {
-            VerifyNoOpenTransaction(description);
+            // Asked for inside another transaction (a service attached while an envoy binds in it), it runs later, once the
+            // outermost transaction ends (its callers recheck what may have gone by then).
+            if (IsTransacting)
+            {
+                _deferredTopLevelActions.Add(() => TransactTopLevelAndDiscard(description, action));
+                return;
+            }
             using (var transaction = BeginTransaction(description, TransactionPurpose.NonUser))
             {
                 action();
@@ -542,6 +549,9 @@ namespace NationalInstruments.SourceModel
             {
                 Notify(transaction, commit ? NotificationOrder.Forward : NotificationOrder.Reverse, commit ? TransactionChangeReason.Completed : TransactionChangeReason.Canceled);
             }
+            var deferred = _deferredTopLevelActions.ToList();
+            _deferredTopLevelActions.Clear();
+            deferred.ForEach(action => action());
         }
 
         /// <summary>

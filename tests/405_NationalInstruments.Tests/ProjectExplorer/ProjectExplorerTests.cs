@@ -206,6 +206,9 @@ namespace NationalInstruments.Tests.PlatformFramework.ProjectExplorer
             {
                 var explorer = new ProjectExplorerViewModel(test.Project);
                 var root = explorer.RootItem;
+                // The explorer's window shows the root's icon, which its item service gives (the service that makes the
+                // project's folders when the project is saved).
+                Assert.NotNull(root.Icon);
                 var folder = explorer.CreateFolder(root, "New");
                 explorer.CreateFolder(folder, "Inner");
                 var documents = new DocumentManager { ActiveProject = test.Project };

@@ -29,6 +29,10 @@ namespace NationalInstruments.SourceModel.Envoys
         private bool _persistent = true;
         private bool _explicitlyDeleted;
         private bool _servicesBound;
+        private bool _bindingServices;
+        private List<Lazy<IEnvoyServiceFactory, IDictionary<string, object>>> _bindingExports;
+        private List<EnvoyService> _boundImmediateServices;
+        private readonly List<Lazy<IEnvoyServiceFactory, IDictionary<string, object>>> _lazyExports = new List<Lazy<IEnvoyServiceFactory, IDictionary<string, object>>>();
         private bool _loadedServicesBound;
 
         /// <summary>Raised when the envoys linked to this one change.</summary>
@@ -403,10 +407,15 @@ namespace NationalInstruments.SourceModel.Envoys
             {
                 // The scope asks again with the same keywords (a forced refresh): the factories that declined the envoy
                 // before (their VerifyBinding failed) are asked again; the services already bound stay.
-                var services = BindFactories(false).Concat(_loadedServicesBound ? BindFactories(true) : Enumerable.Empty<EnvoyService>()).ToList();
+                var attached = ActiveServices.ToList();
+                BindFactories(false);
+                if (_loadedServicesBound)
+                {
+                    BindFactories(true);
+                }
                 if (ReferenceDefinition != null)
                 {
-                    services.ForEach(service => service.ModelLoaded());
+                    ActiveServices.Except(attached).ToList().ForEach(service => service.ModelLoaded());
                 }
             }
         }
@@ -444,15 +453,21 @@ namespace NationalInstruments.SourceModel.Envoys
         public override QueryResult<T> QueryService<T>()
         {
             BindServices();
-            // A service looked up while the services bind (from another's OnAttached) is attached before it is handed out.
-            _services.Where(service => service is T).ToList().ForEach(AttachBoundService);
+            // Asked for while the services bind (by a factory that checks the envoy), the factories that provide the type
+            // bind first, as they would when first asked for.
+            _bindingExports?.Where(export => EnvoyServiceFactories.Provides(export.Metadata, typeof(T))).ToList().ForEach(BindFactory);
+            _lazyExports.Where(export => EnvoyServiceFactories.Provides(export.Metadata, typeof(T))).ToList().ForEach(BindFactory);
+            // The factories that provide the type bind when it is first asked for (a class, EnvoyService for all, is asked of
+            // every factory); their services, and one looked up while the services bind (from another's OnAttached), attach
+            // before they are handed out.
+            _services.Where(service => service is T).ToList().ForEach(AttachQueriedService);
             var self = this as T;
             var found = _services.OfType<T>().Cast<object>();
             return new QueryResult<T>(self != null ? new object[] { self }.Concat(found) : found);
         }
 
-        /// <summary>Gets the services bound to the envoy (351's rcx file service tells each that the definition it parsed loaded).</summary>
-        public IEnumerable<EnvoyService> ActiveServices => _services.ToList();
+        /// <summary>Gets the services attached to the envoy (351's rcx file service tells each that the definition it parsed loaded).</summary>
+        public IEnumerable<EnvoyService> ActiveServices => _services.Except(_unattachedServices).ToList();
 
         /// <summary>
         /// Queries the services of the envoy and, where it has none of the type, of its owning envoys.
@@ -707,39 +722,87 @@ namespace NationalInstruments.SourceModel.Envoys
                 _loadedServicesBound = true;
                 BindFactories(true);
             }
-            _services.ToList().ForEach(service => service.ModelLoaded());
+            ActiveServices.ToList().ForEach(service => service.ModelLoaded());
         }
 
         private List<EnvoyService> BindFactories(bool bindOnLoaded)
         {
-            // All the services bind before any attaches, so one that looks up another in OnAttached finds it, in whatever
-            // order the composition hands the factories. A factory (by its type) that bound a service is not asked again.
-            var factories = EnvoyServiceFactories.GetFactories(Host, FullBindingKeywords, bindOnLoaded)
-                .Where(factory => !_boundFactoryTypes.Contains(factory.GetType()))
-                .ToList();
-            var bound = new List<EnvoyService>();
-            // A factory that refused while the others were unbound (one whose binding asks the envoy for another of its
-            // services, as a target's type notification factory asks whether the envoy scopes a target) is asked once
-            // more with them in place.
-            for (var pass = 0; pass < 2; pass++)
+            // Only the factories marked ImmediateBind (or BindOnTargeted) bind now, all before any attaches, so one that looks
+            // up another in OnAttached finds it, in whatever order the composition hands the factories; the others bind and
+            // attach when their service is first asked for (QueryService). A factory (by its type) that bound a service is
+            // not asked again.
+            var outerExports = _bindingExports;
+            var outerImmediate = _boundImmediateServices;
+            var bound = _boundImmediateServices = new List<EnvoyService>();
+            _bindingExports = EnvoyServiceFactories.GetFactories(Host, FullBindingKeywords, bindOnLoaded).ToList();
+            _lazyExports.AddRange(_bindingExports.Where(export => !EnvoyServiceFactories.IsImmediateBind(export.Metadata)));
+            try
             {
-                var services = factories
-                    .Where(factory => !_boundFactoryTypes.Contains(factory.GetType()))
-                    .Select(factory => new { Factory = factory, Service = factory.BindToEnvoy(this) })
-                    .Where(pair => pair.Service != null)
-                    .ToList();
-                _boundFactoryTypes.UnionWith(services.Select(pair => pair.Factory.GetType()));
-                var passBound = services.Select(pair => pair.Service).ToList();
-                _services.AddRange(passBound);
-                _unattachedServices.AddRange(passBound);
-                bound.AddRange(passBound);
-                if (passBound.Count == 0)
+                // A factory that refused while the others were unbound (one whose binding asks the envoy for another of its
+                // services, as a target's type notification factory asks whether the envoy scopes a target) is asked once
+                // more with them in place.
+                for (var pass = 0; pass < 2; pass++)
                 {
-                    break;
+                    var count = _services.Count;
+                    _bindingExports.Where(export => EnvoyServiceFactories.IsImmediateBind(export.Metadata)).ToList().ForEach(BindFactory);
+                    if (_services.Count == count)
+                    {
+                        break;
+                    }
                 }
             }
-            bound.ForEach(AttachBoundService);
+            finally
+            {
+                _bindingExports = outerExports;
+                _boundImmediateServices = outerImmediate;
+            }
+            var wasBinding = _bindingServices;
+            _bindingServices = true;
+            try
+            {
+                bound.ForEach(AttachBoundService);
+            }
+            finally
+            {
+                _bindingServices = wasBinding;
+            }
             return bound;
+        }
+
+        private void BindFactory(Lazy<IEnvoyServiceFactory, IDictionary<string, object>> export)
+        {
+            var factoryType = export.Value.GetType();
+            if (!_boundFactoryTypes.Add(factoryType))
+            {
+                return;
+            }
+            var service = export.Value.BindToEnvoy(this);
+            if (service == null)
+            {
+                _boundFactoryTypes.Remove(factoryType);
+                return;
+            }
+            _services.Add(service);
+            _unattachedServices.Add(service);
+            if (EnvoyServiceFactories.IsImmediateBind(export.Metadata))
+            {
+                _boundImmediateServices.Add(service);
+            }
+        }
+
+        private void AttachQueriedService(EnvoyService service)
+        {
+            if (!_unattachedServices.Contains(service))
+            {
+                return;
+            }
+            AttachBoundService(service);
+            // One attached after the envoy told its services that the definition loaded is told so too (one attached while
+            // the services bind is told with them).
+            if (ReferenceDefinition != null && _loadedServicesBound && !_bindingServices)
+            {
+                service.ModelLoaded();
+            }
         }
 
         private void AttachBoundService(EnvoyService service)
@@ -755,7 +818,7 @@ namespace NationalInstruments.SourceModel.Envoys
         /// </summary>
         internal void NotifyModelClosing()
         {
-            _services.ToList().ForEach(service => service.ModelClosing());
+            ActiveServices.ToList().ForEach(service => service.ModelClosing());
         }
 
         /// <summary>
@@ -764,7 +827,7 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <returns>The task of their preparations.</returns>
         internal async System.Threading.Tasks.Task NotifyModelSavingAsync()
         {
-            foreach (var service in _services.ToList())
+            foreach (var service in ActiveServices.ToList())
             {
                 await service.ModelSavingAsync();
             }
@@ -775,7 +838,7 @@ namespace NationalInstruments.SourceModel.Envoys
         /// </summary>
         internal void NotifyModelClosed()
         {
-            _services.ToList().ForEach(service => service.ModelClosed());
+            ActiveServices.ToList().ForEach(service => service.ModelClosed());
         }
 
         /// <summary>
@@ -796,6 +859,7 @@ namespace NationalInstruments.SourceModel.Envoys
             var services = _services.ToList();
             _services.Clear();
             _boundFactoryTypes.Clear();
+            _lazyExports.Clear();
             foreach (var service in services)
             {
                 // A service that never attached (the binding stopped before its turn) has nothing to detach.

@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,7 +11,9 @@ namespace NationalInstruments.SourceModel.Envoys
     /// Finds the envoy service factories of a host that bind to an envoy: a factory binds where the envoy has one of
     /// the keywords it names (<see cref="BindsToKeywordAttribute"/>, <see cref="BindsToModelDefinitionTypeAttribute"/>);
     /// a factory that names none binds to every envoy. A factory marked <see cref="BindOnLoadedAttribute"/> binds only once
-    /// the envoy's definition is loaded.
+    /// the envoy's definition is loaded. A factory marked <see cref="ImmediateBindAttribute"/> (or
+    /// <see cref="BindOnTargetedAttribute"/>) binds and attaches its service as the envoy binds; the others when a type
+    /// they provide is first asked for.
     /// </summary>
     internal static class EnvoyServiceFactories
     {
@@ -18,6 +21,9 @@ namespace NationalInstruments.SourceModel.Envoys
         private const string ExcludedIfKeywordsKey = "ExcludedIfKeywords";
         private const string BindsToModelDefinitionTypeKey = "BindsToModelDefinitionType";
         private const string BindOnLoadedKey = "BindOnLoaded";
+        private const string ImmediateBindKey = "ImmediateBind";
+        private const string ProvidedInterfaceKey = "ProvidedInterface";
+        private static readonly Dictionary<string, Type> FoundTypes = new Dictionary<string, Type>();
 
         /// <summary>
         /// Gets the factories that bind to an envoy with the given keywords.
@@ -26,18 +32,60 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <param name="keywords">The envoy's keywords.</param>
         /// <param name="bindOnLoaded">Whether the factories marked BindOnLoaded are wanted, or the others.</param>
         /// <returns>The factories.</returns>
-        public static IEnumerable<IEnvoyServiceFactory> GetFactories(ICompositionHost host, IEnumerable<BindingKeyword> keywords, bool bindOnLoaded)
+        public static IEnumerable<Lazy<IEnvoyServiceFactory, IDictionary<string, object>>> GetFactories(ICompositionHost host, IEnumerable<BindingKeyword> keywords, bool bindOnLoaded)
         {
             var container = host?.CompositionContainer;
             if (container == null)
             {
-                return Enumerable.Empty<IEnvoyServiceFactory>();
+                return Enumerable.Empty<Lazy<IEnvoyServiceFactory, IDictionary<string, object>>>();
             }
             var names = new HashSet<string>(keywords.Select(keyword => keyword.ToString()));
             return container.GetExports<IEnvoyServiceFactory, IDictionary<string, object>>()
                 .Where(export => Binds(export.Metadata, names) && (export.Metadata.TryGetValue(BindOnLoadedKey, out var value) && value is true) == bindOnLoaded)
-                .Select(export => export.Value)
                 .ToList();
+        }
+
+        /// <summary>
+        /// Gets whether a factory provides a type: its ProvidedInterface metadata names the type or one that derives from it.
+        /// A class (a service's own, or <see cref="EnvoyService"/> for all of them) is asked of every factory.
+        /// </summary>
+        /// <param name="metadata">The factory's metadata.</param>
+        /// <param name="type">The type asked for.</param>
+        /// <returns>Whether it provides it.</returns>
+        public static bool Provides(IDictionary<string, object> metadata, Type type)
+        {
+            return !type.IsInterface || MetadataStrings(metadata, ProvidedInterfaceKey)
+                .SelectMany(names => names.Split('|', ','))
+                .Select(name => name.Trim())
+                .Where(name => name.Length > 0)
+                .Any(name => name == type.FullName || (FindType(name) != null && type.IsAssignableFrom(FindType(name))));
+        }
+
+        private static Type FindType(string name)
+        {
+            lock (FoundTypes)
+            {
+                Type type;
+                if (!FoundTypes.TryGetValue(name, out type))
+                {
+                    type = AppDomain.CurrentDomain.GetAssemblies().Select(assembly => assembly.GetType(name, false)).FirstOrDefault(found => found != null);
+                    FoundTypes[name] = type;
+                }
+                return type;
+            }
+        }
+
+        /// <summary>
+        /// Gets whether a factory binds as soon as its envoy does (ImmediateBind true in any of its entries, as
+        /// <see cref="ProjectServiceMetadataViewExtensions.IsImmediateBind"/> reads it); the others when first asked for.
+        /// </summary>
+        /// <param name="metadata">The factory's metadata.</param>
+        /// <returns>Whether it binds at once.</returns>
+        public static bool IsImmediateBind(IDictionary<string, object> metadata)
+        {
+            object value;
+            return metadata != null && metadata.TryGetValue(ImmediateBindKey, out value)
+                && (value is true || (value as IEnumerable)?.OfType<bool>().Any(flag => flag) == true);
         }
 
         /// <summary>

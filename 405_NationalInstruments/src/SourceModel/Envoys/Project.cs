@@ -188,7 +188,7 @@ namespace NationalInstruments.SourceModel.Envoys
         {
             _closing.Cancel();
             // The envoys' services are told, so they drop what they hold for the project.
-            foreach (var service in GetDescendantsBreadthFirst().OfType<Envoy>().SelectMany(envoy => envoy.QueryService<EnvoyService>()).ToList())
+            foreach (var service in GetDescendantsBreadthFirst().OfType<Envoy>().SelectMany(envoy => envoy.ActiveServices).ToList())
             {
                 service.ProjectCloseAsync();
             }

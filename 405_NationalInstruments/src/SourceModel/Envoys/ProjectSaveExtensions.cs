@@ -12,7 +12,8 @@ namespace NationalInstruments.SourceModel.Envoys
     public static class ProjectSaveExtensions
     {
         /// <summary>
-        /// Tells the services of every envoy of the project, breadth first, that the project is saved, one after another;
+        /// Tells the attached services of every envoy of the project (one never asked for holds nothing to save), breadth
+        /// first, that the project is saved, one after another;
         /// then saves each item's file that has unsaved changes or is not yet in the project's storage
         /// (<see cref="EnvoyExtensions.SaveAsync"/>), and writes the project's source file (made now for a project that
         /// stands in none) to the project's storage path through its storage manager.
@@ -23,7 +24,7 @@ namespace NationalInstruments.SourceModel.Envoys
         {
             foreach (var envoy in project.GetDescendantsBreadthFirst().OfType<Envoy>().ToList())
             {
-                foreach (var service in envoy.QueryService<EnvoyService>().ToList())
+                foreach (var service in envoy.ActiveServices)
                 {
                     await service.OnProjectSaveAsync().ConfigureAwait(true);
                 }
