@@ -625,9 +625,16 @@ namespace NationalInstruments.WireRouting.HighTowerRouting
             }
 
             List<JointInfo> joints = start.GetPathToSegment(end);
-            // Unlike TracePathBetweenPoints, a reversed path is not flipped back here, so the
-            // distance checks below run from the far end.
-            joints = joints == null ? end.GetPathToSegment(start) : joints;
+            // As in TracePathBetweenPoints, a reversed path is flipped back here, so the
+            // distance checks below run from the joint.
+            if (joints == null)
+            {
+                joints = end.GetPathToSegment(start);
+                if (joints != null)
+                {
+                    joints.Reverse();
+                }
+            }
             if (joints == null || !joints.Any())
             {
                 return false;
