@@ -232,9 +232,8 @@ namespace NationalInstruments.WireRouting.HighTowerRouting
             UseBackgroundWorker = true;
             FollowUserDirection = true;
             ConsiderJointPointsAsEndSeedPoints = true;
-            // This repeats the line above, so ConsiderJointPointsAsStartSeedPoints keeps its
-            // default of false.
-            ConsiderJointPointsAsEndSeedPoints = true;
+            // Joint points are also used as start seed points by default.
+            ConsiderJointPointsAsStartSeedPoints = true;
             ForceFirstSegmentToStartDirection = false;
             ForceLastSegmentToEndDirection = false;
             // With the background worker on and this false, the caller does not block waiting for
