@@ -45,6 +45,7 @@ namespace NationalInstruments.WireRouting.HighTowerRouting
         [System.Diagnostics.CodeAnalysis.SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRF004:InstanceFieldsArePrefixedWithUnderscore", Justification = "TODO")]
         internal int SessionId;
         object _lockObject;
+        volatile bool _workerPending;
         bool _endingWireSegmentChanged;
         List<Rect> _lastRoutedSegmentRects;
 
@@ -299,7 +300,7 @@ namespace NationalInstruments.WireRouting.HighTowerRouting
             Options.UseBackgroundWorker = true;
             Options.FollowUserDirection = true;
             Options.ConsiderJointPointsAsEndSeedPoints = true;
-            Options.ConsiderJointPointsAsEndSeedPoints = true;
+            Options.ConsiderJointPointsAsStartSeedPoints = true;
             Options.ForceFirstSegmentToStartDirection = false;
             Options.ForceLastSegmentToEndDirection = false;
             Options.AlgorithmWorksBackwards = true;
@@ -771,6 +772,7 @@ namespace NationalInstruments.WireRouting.HighTowerRouting
                     Worker.ProgressChanged += new ProgressChangedEventHandler(Worker_ProgressChanged);
                 }
                 _sameDiagramCountAfterSwitch = -1;
+                _workerPending = true;
                 Worker.RunWorkerAsync();
             }
             else
@@ -1219,6 +1221,7 @@ namespace NationalInstruments.WireRouting.HighTowerRouting
             // block.
             lock (_lockObject)
             {
+                _workerPending = false;
                 // RunAlgorithm points RoutedBendPoints at this same list, so the worker fills the
                 // shared list in place.
                 RunAlgorithm(RoutedBendPoints, senderWorker);
@@ -1230,7 +1233,9 @@ namespace NationalInstruments.WireRouting.HighTowerRouting
             if (Worker != null)
             {
                 // An empty lock blocks until the running search releases it. _lockObject is
-                // created together with Worker, so it exists whenever Worker does.
+                // created together with Worker, so it exists whenever Worker does. A run that has
+                // been started but has not yet taken the lock is waited for first.
+                SpinWait.SpinUntil(() => !_workerPending);
                 lock (_lockObject)
                 {
                 }
