@@ -165,16 +165,16 @@ namespace NationalInstruments.WireRouting.HighTowerRouting
             {
                 // On a repeat run the bounds are rebuilt from the sorted face lists: the first
                 // left or top face and the last right or bottom face give the extremes. Each
-                // end-point line overwrites the value set by the start-point line just above it,
-                // so only the end point and the faces take part in the result.
+                // end-point line widens the value set by the start-point line just above it,
+                // so both end points and the faces take part in the result.
                 CalculatedDiagramBoundsLeft = Math.Min(Obstacles.LeftFaces.First().X, AutoRouter.StartPoint.X);
                 CalculatedDiagramBoundsRight = Math.Max(Obstacles.RightFaces.Last().X, AutoRouter.StartPoint.X);
                 CalculatedDiagramBoundsBottom = Math.Max(Obstacles.BottomFaces.Last().Y, AutoRouter.StartPoint.Y);
                 CalculatedDiagramBoundsTop = Math.Min(Obstacles.TopFaces.First().Y, AutoRouter.StartPoint.Y);
-                CalculatedDiagramBoundsLeft = Math.Min(Obstacles.LeftFaces.First().X, AutoRouter.EndPoint.X);
-                CalculatedDiagramBoundsRight = Math.Max(Obstacles.RightFaces.Last().X, AutoRouter.EndPoint.X);
-                CalculatedDiagramBoundsBottom = Math.Max(Obstacles.BottomFaces.Last().Y, AutoRouter.EndPoint.Y);
-                CalculatedDiagramBoundsTop = Math.Min(Obstacles.TopFaces.First().Y, AutoRouter.EndPoint.Y);
+                CalculatedDiagramBoundsLeft = Math.Min(CalculatedDiagramBoundsLeft, AutoRouter.EndPoint.X);
+                CalculatedDiagramBoundsRight = Math.Max(CalculatedDiagramBoundsRight, AutoRouter.EndPoint.X);
+                CalculatedDiagramBoundsBottom = Math.Max(CalculatedDiagramBoundsBottom, AutoRouter.EndPoint.Y);
+                CalculatedDiagramBoundsTop = Math.Min(CalculatedDiagramBoundsTop, AutoRouter.EndPoint.Y);
 
                 GrowOutermostBounds(rootDiagram);
                 // The outermost faces are the diagram-bounds rectangle. The last left face is its
@@ -368,12 +368,12 @@ namespace NationalInstruments.WireRouting.HighTowerRouting
             Point offset = owner.Diagram.TransformPoint(new Point(), rootDiagram);
             Rect innerBounds = owner.Bounds;
             Thickness borderThickness = owner.OuterBorderThickness;
-            // Left and top border thickness shifts the origin. Only the right and bottom thickness
-            // reduce the size, so the width is not also reduced by the left border.
+            // Left and top border thickness shifts the origin. Both borders on each axis reduce
+            // the size, so the inner rectangle stays within the inner walls.
             innerBounds.X += offset.X + borderThickness.Left;
             innerBounds.Y += offset.Y + borderThickness.Top;
-            innerBounds.Width -= borderThickness.Right;
-            innerBounds.Height -= borderThickness.Bottom;
+            innerBounds.Width -= borderThickness.Left + borderThickness.Right;
+            innerBounds.Height -= borderThickness.Top + borderThickness.Bottom;
             return innerBounds;
         }
 
@@ -811,12 +811,12 @@ namespace NationalInstruments.WireRouting.HighTowerRouting
                     if (withinSegmentLimits)
                         InsertEscapePoint(escapePointLocation, newLineSegmentIndex, numberOfCrossings,
                             expandedPoint, false, 0.0);
-                    // The withinSegmentLimits computed here is tested, but the unadjusted EndPoint
-                    // is what gets inserted.
-                    escapePointLocation = AdjustEscapePoint(newLineSegment, newLineSegment.StartPoint, true, false, ref withinSegmentLimits);
-                    numberOfCrossings = newLineSegment.NumCrossings(newLineSegment.EndPoint);
+                    // The end point is adjusted the same way and queued when it stays within
+                    // the segment.
+                    escapePointLocation = AdjustEscapePoint(newLineSegment, newLineSegment.EndPoint, true, false, ref withinSegmentLimits);
+                    numberOfCrossings = newLineSegment.NumCrossings(escapePointLocation);
                     if (withinSegmentLimits)
-                        InsertEscapePoint(newLineSegment.EndPoint, newLineSegmentIndex, numberOfCrossings,
+                        InsertEscapePoint(escapePointLocation, newLineSegmentIndex, numberOfCrossings,
                             expandedPoint, false, 0.0);
                     // ensure escape points for front/back of obstacles
                     RoutingLineSegment b = RoutingLineSegments[(int)expandedPoint.LineListTypeToBeGenerated][expandedPoint.GeneratingLineIndex];
@@ -932,9 +932,10 @@ namespace NationalInstruments.WireRouting.HighTowerRouting
                 if (index < 0) index = ~index;
                 returnPoint = MovePointIfThereIsACrossing(index, point, crossingsList, wireObstacleCushion, wireThickness, coordinate, floor, useBackCrossigs, horizontalSegment);
             }
-            // Only Y is checked against the segment, so for horizontal segments this tests whether
-            // the point still lies on the line.
-            withinSegmentLimits = HighTowerHelper.IsInBetween(returnPoint.Y, newLineSegment.StartPoint.Y, newLineSegment.EndPoint.Y);
+            // The coordinate along the segment is checked against the segment ends.
+            withinSegmentLimits = HighTowerHelper.IsHorizontalList(newLineSegment.SelfList)
+                ? HighTowerHelper.IsInBetween(returnPoint.X, newLineSegment.StartPoint.X, newLineSegment.EndPoint.X)
+                : HighTowerHelper.IsInBetween(returnPoint.Y, newLineSegment.StartPoint.Y, newLineSegment.EndPoint.Y);
             return returnPoint;
         }// GetNewPointIfOverlappingWithTranslucentObstacle
 
