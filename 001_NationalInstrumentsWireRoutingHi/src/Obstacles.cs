@@ -604,10 +604,10 @@ namespace NationalInstruments.WireRouting.HighTowerRouting
 
             Rect longRectangle = node.Bounds;
             Rect actualRectangle = node.Bounds;
-            // The extra widths are shifted by the opposite side's count (X by right, Y by top),
+            // The rectangle is shifted by each side's own reserve (X by left, Y by top),
             // while the width and height grow by both sides. The inner rectangle stays at the
             // node's real bounds, so the reserve becomes extra face thickness.
-            longRectangle.X += offset.X - right;
+            longRectangle.X += offset.X - left;
             longRectangle.Y += offset.Y - top;
             actualRectangle.X += offset.X;
             actualRectangle.Y += offset.Y;
@@ -652,8 +652,8 @@ namespace NationalInstruments.WireRouting.HighTowerRouting
             outer.Y += offset.Y;
             inner.X += offset.X + structure.OuterBorderThickness.Left;
             inner.Y += offset.Y + structure.OuterBorderThickness.Top;
-            inner.Width -= structure.OuterBorderThickness.Right;
-            inner.Height -= structure.OuterBorderThickness.Bottom;
+            inner.Width -= structure.OuterBorderThickness.Left + structure.OuterBorderThickness.Right;
+            inner.Height -= structure.OuterBorderThickness.Top + structure.OuterBorderThickness.Bottom;
             Insert(outer, inner, AutoRouter.Options.BlockHorizontalCushion, AutoRouter.Options.BlockVerticalCushion, TunnelableWeight.Opaque, 0, structure.Identifier);
             return outer;
         }
@@ -829,7 +829,7 @@ namespace NationalInstruments.WireRouting.HighTowerRouting
             TopFaces.Add(topFace);
 
             //New bottom face
-            HorizontalFace bottomFace = new HorizontalFace(r.Top, r.Left, r.Right, 5, this.AutoRouter.Options.WireHorizontalCushion, TunnelableWeight.Opaque, 0, ownerId);
+            HorizontalFace bottomFace = new HorizontalFace(r.Top, r.Left, r.Right, 5, this.AutoRouter.Options.WireVerticalCushion, TunnelableWeight.Opaque, 0, ownerId);
             BottomFaces.Add(bottomFace);
         }
 
