@@ -170,13 +170,17 @@ namespace NationalInstruments.WireRouting.HighTowerRouting
                 (p1.Hint != LineListType.InvalidDirection ||
                  p2.Hint != LineListType.InvalidDirection))
             {
-                if (p1.Hint == LineListType.SourceVertical ||
-                    p1.Hint == LineListType.DestinationVertical)
+                if ((p1.Hint == LineListType.SourceVertical ||
+                     p1.Hint == LineListType.DestinationVertical) &&
+                    p2.Hint != LineListType.SourceVertical &&
+                    p2.Hint != LineListType.DestinationVertical)
                 {
                     return -1;
                 }
-                if (p2.Hint == LineListType.SourceVertical ||
-                    p2.Hint == LineListType.DestinationVertical)
+                if ((p2.Hint == LineListType.SourceVertical ||
+                     p2.Hint == LineListType.DestinationVertical) &&
+                    p1.Hint != LineListType.SourceVertical &&
+                    p1.Hint != LineListType.DestinationVertical)
                 {
                     return 1;
                 }
