@@ -90,9 +90,11 @@ namespace NationalInstruments.LabVIEW.DFIR.Transforms
 
                             input.WireTo(sglCast.NumberTerminal);
                             input = sglCast.SinglePrecisionFloatTerminal;
-                            // When the VI has no marking token this is null; the calls still run
-                            // with that token here, unlike the other transforms.
-                            sglCast.SetAttribute(ModifiedNodesAttributeToken, true);
+                            // When the VI has no marking token this is null, and nothing is marked.
+                            if (ModifiedNodesAttributeToken != null)
+                            {
+                                sglCast.SetAttribute(ModifiedNodesAttributeToken, true);
+                            }
                         }
 
                         NumberToDecimalStringPrimitive conversion = NumberToDecimalStringPrimitive.Create(wire.ParentDiagram);
@@ -103,17 +105,22 @@ namespace NationalInstruments.LabVIEW.DFIR.Transforms
                         Constant exponentCount = Constant.Create(wire.ParentDiagram, -16);
                         exponentCount.OutputTerminal.WireTo(conversion.WidthTerminal);
 
-                        exponentCount.SetAttribute(ModifiedNodesAttributeToken, true);
-                        conversion.SetAttribute(ModifiedNodesAttributeToken, true);
+                        if (ModifiedNodesAttributeToken != null)
+                        {
+                            exponentCount.SetAttribute(ModifiedNodesAttributeToken, true);
+                            conversion.SetAttribute(ModifiedNodesAttributeToken, true);
+                        }
                     }
                     else if (output.DataType.IsArray && output.DataType.GetElementType() == input.DataType)
                     {
                         // Converting a scalar to an array: concatenate the scalar onto an empty array constant.
                         Constant container = Constant.Create(wire.ParentDiagram, null, output.DataType);
-                        container.SetAttribute(ModifiedNodesAttributeToken, true);
-
                         BuildArrayNode build = BuildArrayNode.Create(wire.ParentDiagram, 2, true);
-                        build.SetAttribute(ModifiedNodesAttributeToken, true);
+                        if (ModifiedNodesAttributeToken != null)
+                        {
+                            container.SetAttribute(ModifiedNodesAttributeToken, true);
+                            build.SetAttribute(ModifiedNodesAttributeToken, true);
+                        }
                         container.OutputTerminal.WireTo(build.GetInputTerminal(0));
                         input.WireTo(build.GetInputTerminal(1));
                         build.ArrayOutTerminal.WireTo(output);
@@ -121,9 +128,12 @@ namespace NationalInstruments.LabVIEW.DFIR.Transforms
 
                     // Marks the wire and the nodes on both ends of the sink connection so later
                     // analysis revisits them.
-                    wire.SetAttribute(ModifiedNodesAttributeToken, true);
-                    output.ParentNode.SetAttribute(ModifiedNodesAttributeToken, true);
-                    output.ConnectedTerminal.ParentNode.SetAttribute(ModifiedNodesAttributeToken, true);
+                    if (ModifiedNodesAttributeToken != null)
+                    {
+                        wire.SetAttribute(ModifiedNodesAttributeToken, true);
+                        output.ParentNode.SetAttribute(ModifiedNodesAttributeToken, true);
+                        output.ConnectedTerminal.ParentNode.SetAttribute(ModifiedNodesAttributeToken, true);
+                    }
                 }
             }
         }

@@ -138,10 +138,13 @@ namespace NationalInstruments.LabVIEW.DFIR.Transforms.Decomposition
                         // Insert the conversion node
                         terminal.WireTo(conversion.Terminals.Single(Terminal.IsInput));
                         conversion.Terminals.Single(Terminal.IsOutput).WireTo(targetTerminal);
-                        conversion.SetAttribute(ModifiedNodesAttributeToken, true);
-                        terminal.ParentNode.SetAttribute(ModifiedNodesAttributeToken, true);
-                        targetTerminal.ParentNode.SetAttribute(ModifiedNodesAttributeToken, true);
-                        targetTerminal.ConnectedTerminal.ParentNode.SetAttribute(ModifiedNodesAttributeToken, true);
+                        if (ModifiedNodesAttributeToken != null)
+                        {
+                            conversion.SetAttribute(ModifiedNodesAttributeToken, true);
+                            terminal.ParentNode.SetAttribute(ModifiedNodesAttributeToken, true);
+                            targetTerminal.ParentNode.SetAttribute(ModifiedNodesAttributeToken, true);
+                            targetTerminal.ConnectedTerminal.ParentNode.SetAttribute(ModifiedNodesAttributeToken, true);
+                        }
                     }
                 }
             }
