@@ -74,6 +74,10 @@ namespace NationalInstruments.LabVIEW.DFIR.Transforms.Decomposition
                     // the callback as null.
                     int childrenMailboxValue = _handleMailboxName(mailboxConstant.GetAttribute<object>(_mailboxConstantToken) as Tuple<string, IDataType>);
                     mailboxConstant.Destroy();
+                    if (children == null)
+                    {
+                        continue;
+                    }
                     // The new constant takes the data type of the former sink terminal, so the
                     // index fits whatever numeric input it feeds.
                     Constant newConstant = Constant.Create(diagram, childrenMailboxValue, children.DataType);
