@@ -139,21 +139,33 @@ namespace NationalInstruments.LabVIEW.DFIR.Transforms.Optimization
         public void Execute(VirtualInstrument dfirVI)
         {
             // Seeded with every call in the top diagram. Calls found inside each newly inlined
-            // body are appended, so nested reentrant calls are inlined in turn; recursion among
-            // reentrant subVIs would keep growing the list.
+            // body are appended, so nested reentrant calls are inlined in turn; a call whose target
+            // is already being inlined further up its chain is left as a call.
             List<MethodCall> worklist = dfirVI.BlockDiagram.GetAllNodes().OfType<MethodCall>().ToList();
+            var inlinedChain = new Dictionary<MethodCall, HashSet<string>>();
 
             // Count is re-read on every pass because the list grows inside the loop.
             for (int i = 0; i < worklist.Count; i++)
             {
                 MethodCall caller = worklist[i];
+                string targetName = caller.TargetName.ToString();
+                HashSet<string> chain;
+                if (!inlinedChain.TryGetValue(caller, out chain))
+                {
+                    chain = new HashSet<string>();
+                }
                 // The target may not resolve to a subVI; IsInlineable rejects a null result, so
                 // such calls stay as they are.
-                VirtualInstrument subVI = _compileCache.GetSourceDFIRFor(caller.TargetName.ToString());
+                VirtualInstrument subVI = _compileCache.GetSourceDFIRFor(targetName);
 
-                if (_shouldInline(caller) && IsInlineable(subVI))
+                if (_shouldInline(caller) && IsInlineable(subVI) && !chain.Contains(targetName))
                 {
                     var modified = Inline(caller, subVI);
+                    var nestedChain = new HashSet<string>(chain) { targetName };
+                    foreach (var nested in modified.GetAllNodes().OfType<MethodCall>())
+                    {
+                        inlinedChain[nested] = nestedChain;
+                    }
 
                     worklist.AddRange(modified.GetAllNodes().OfType<MethodCall>());
                 }
