@@ -285,9 +285,9 @@ namespace NationalInstruments.LabVIEW.DFIR.Transforms.Optimization
                     }
                     else
                     {
-                        // For any other source, the moved node is wired to the ultimate source
-                        // outside the loop.
-                        loopMaxTerm = Terminal.GetUltimateSourceTerminal(leftTerm.ConnectedTerminal);
+                        // For any other source, the moved node is wired to the immediate source
+                        // of the tunnel's outer terminal, on the enclosing diagram.
+                        loopMaxTerm = Terminal.GetImmediateSourceTerminal(((BorderNode)leftTerm.ConnectedTerminal.ParentNode).GetOuterTerminal(0));
                     }
 
                     loopMaxTerm.WireTo(outTerm);
