@@ -213,6 +213,10 @@ namespace NationalInstruments.Web.RalmeMex.Base
                             // otherwise the WebException itself is the error.
                             if ((response == null) || (!FenraRo.IsStatusResponse(response)))
                             {
+                                if (response != null)
+                                {
+                                    response.Close();
+                                }
                                 error = webEx;
                             }
                         }
