@@ -88,8 +88,8 @@ namespace NationalInstruments.X3.PluginInterfaces.View
             base.OnApplyTemplate();
 
             // find all template parts by name
-            _horizontalThumb = (Thumb)GetTemplateChild("HorizontalThumb");
-            _verticalThumb = (Thumb)GetTemplateChild("VerticalThumb");
+            _horizontalThumb = (Thumb)GetTemplateChild("_horizontalThumb");
+            _verticalThumb = (Thumb)GetTemplateChild("_verticalThumb");
             _leftRect = (Rectangle)GetTemplateChild("_leftRect");
             _rightRect = (Rectangle)GetTemplateChild("_rightRect");
             _topRect = (Rectangle)GetTemplateChild("_topRect");

@@ -68,8 +68,8 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.CustomControls
             // The thumbs are looked up by the names "HorizontalThumb" and "VerticalThumb", not by
             // the names in the TemplatePart attributes. A style must use these exact names, or the
             // casts yield null and the subscriptions below throw.
-            _horizontalThumb = (Thumb)GetTemplateChild("HorizontalThumb");
-            _verticalThumb = (Thumb)GetTemplateChild("VerticalThumb");
+            _horizontalThumb = (Thumb)GetTemplateChild("_horizontalThumb");
+            _verticalThumb = (Thumb)GetTemplateChild("_verticalThumb");
             _leftRect = (Rectangle)GetTemplateChild("_leftRect");
             _rightRect = (Rectangle)GetTemplateChild("_rightRect");
             _topRect = (Rectangle)GetTemplateChild("_topRect");
