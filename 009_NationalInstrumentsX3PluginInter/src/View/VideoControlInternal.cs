@@ -325,10 +325,10 @@ namespace NationalInstruments.X3.PluginInterfaces.View
 
         private void VideoControlInternal_Unloaded(object sender, RoutedEventArgs e)
         {
-            // This runs before the ignore check, so a pending open is always abandoned on any
-            // unload, including a full-screen move. The handlers come off and the flag clears, so
+            // This runs before the ignore check, but a full-screen move keeps a pending open. On
+            // any other unload the handlers come off and the flag clears, so
             // a later SetVideoSource can call SetSource again instead of being skipped.
-            if (this._settingVideoSource)
+            if (this._settingVideoSource && !this._ignoreUnloaded)
             {
                 this._settingVideoSource = false;
                 this.MediaElement.MediaOpened -= _videoPlayer_MediaOpened;
@@ -612,6 +612,12 @@ namespace NationalInstruments.X3.PluginInterfaces.View
                     this.MediaElement.ClearValue(MediaElement.SourceProperty);
                     this._videoStream = videoStream;
                 }
+                else
+                {
+                    this._hasVideo = false;
+                    this._videoStream = null;
+                    this.MediaElement.ClearValue(MediaElement.SourceProperty);
+                }
             }
             else
             {
@@ -658,6 +664,7 @@ namespace NationalInstruments.X3.PluginInterfaces.View
             // new source; leaving them on would stack them.
             this.MediaElement.MediaOpened -= _videoPlayer_MediaOpened;
             this.MediaElement.MediaFailed -= _videoPlayer_MediaFailed;
+            this._startPlayingOnOpened = false;
 
             //In any of these cases, we want to show the image again and diable the slider
             if (this._hasOverlayImage)
@@ -749,13 +756,13 @@ namespace NationalInstruments.X3.PluginInterfaces.View
         //This is for the big play button only.  If you hit it, it should play if not already playing.
         private void PlayPause_Click(object sender, RoutedEventArgs e)
         {
-            // In states other than Playing, Paused and Stopped, such as Opening, a click does
-            // nothing.
+            // In states other than Playing, Paused, Stopped and Closed, such as Opening, a click
+            // does nothing.
             if (this.MediaElement.CurrentState == MediaElementState.Playing)
             {
                 Pause_Click(sender, e);
             }
-            else if (this.MediaElement.CurrentState == MediaElementState.Paused || this.MediaElement.CurrentState == MediaElementState.Stopped)
+            else if (this.MediaElement.CurrentState == MediaElementState.Paused || this.MediaElement.CurrentState == MediaElementState.Stopped || this.MediaElement.CurrentState == MediaElementState.Closed)
             {
                 Play_Click(sender, e);
             }
