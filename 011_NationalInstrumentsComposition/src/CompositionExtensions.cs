@@ -53,6 +53,10 @@ namespace NationalInstruments.Composition
                 // that case is treated the same as no export.
                 retVal = container.GetExportedValueOrDefault<T>();
             }
+            catch (ImportCardinalityMismatchException)
+            {
+                return null;
+            }
             catch (CompositionException)
             {
                 // Callers cannot tell "no export" from "ambiguous or failed composition", because
