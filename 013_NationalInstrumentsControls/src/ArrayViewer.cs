@@ -511,7 +511,7 @@ namespace NationalInstruments.Controls
         {
             var viewer = (ArrayViewer)d;
             object newValue = e.NewValue;
-            object coercedValue = FirstIndexCoerce(d, newValue);
+            object coercedValue = FirstIndexCoerce(d, newValue ?? e.OldValue);
             if (!Equals(coercedValue, newValue))
             {
                 viewer.SetValue(FirstIndexProperty, coercedValue);
