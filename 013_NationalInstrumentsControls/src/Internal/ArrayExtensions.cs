@@ -131,17 +131,35 @@ namespace NationalInstruments.Controls.Internal
             for (int i = rank - 2; i >= 0 && srcCardinality[i + 1] == dstCardinality[i + 1]; i--)
             {
                 blockRank++;
-                blockSize *= srcCardinality[i];
+                blockSize *= Math.Min(srcCardinality[i], dstCardinality[i]);
             }
 
             // The same multi-index is flattened against each array's own shape because the strides
             // differ when trailing dimensions differ.
             foreach (var index in src.EnumerateBlockIndices(blockRank))
             {
+                if (!IsIndexInRange(index, dstCardinality))
+                {
+                    continue;
+                }
+
                 var srcIndex = GetFlattenedArrayIndex(index, srcCardinality);
                 var dstIndex = GetFlattenedArrayIndex(index, dstCardinality);
                 Array.Copy(src, srcIndex, dst, dstIndex, blockSize);
             }
+        }
+
+        private static bool IsIndexInRange(IReadOnlyList<int> index, IReadOnlyList<int> cardinality)
+        {
+            for (int i = 0; i < index.Count; i++)
+            {
+                if (index[i] >= cardinality[i])
+                {
+                    return false;
+                }
+            }
+
+            return true;
         }
 
         private static IEnumerable<int[]> EnumerateBlockIndices(this Array array, int blockRank)
