@@ -204,7 +204,8 @@ namespace NationalInstruments.Controls.Internal
             {
                 // Fields the format does not show come from the previous value, so editing "hh:mm"
                 // leaves the date untouched.
-                var valueWithKind = CopyUnparsedTimeFields(Target.Value, parsedValue, _currentStringFormatOptions, _usedStringFormatOptions);
+                var valueWithKind = ApplyKind(parsedValue, Target.DisplayKind);
+                valueWithKind = CopyUnparsedTimeFields(Target.Value, valueWithKind, _currentStringFormatOptions, _usedStringFormatOptions);
                 Target.HandleInteractiveValueCommit(valueWithKind);
             }
             else
