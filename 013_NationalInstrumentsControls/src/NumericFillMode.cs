@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Media;
@@ -81,9 +82,9 @@ namespace NationalInstruments.Controls
 
             protected override void UpdateOpacityMaskCore<TValue, TOffset>(INumericPointerControl<TValue, TOffset> context, NumericPointerViewModel viewModel, LinearGradientBrush opacityMask)
             {
-                // Clearing the stops rather than adding opaque ones leaves the mask with no
-                // gradient, which is how None gives a plain solid fill.
-                opacityMask.GradientStops = null;
+                // A single opaque stop leaves the mask with no visible gradient, which is how None
+                // gives a plain solid fill.
+                opacityMask.GradientStops = new GradientStopCollection { new GradientStop(_visibleColor, 0.0) };
             }
 
             public static readonly NumericFillMode Instance = new NoneImpl();
@@ -176,6 +177,7 @@ namespace NationalInstruments.Controls
 
         private sealed class ToValueImpl : OrientedImpl
         {
+            private static readonly ConditionalWeakTable<NumericPointerViewModel, DependencyObject> _currentStates = new ConditionalWeakTable<NumericPointerViewModel, DependencyObject>();
             private readonly object _value;
 
             public ToValueImpl(object value)
@@ -211,6 +213,10 @@ namespace NationalInstruments.Controls
                 TValue targetValue = ConversionUtility.ConvertToType<TValue>(_value);
                 Log.Info(LogCategory, LocalizationHelpers.NotLocalized("Successfully converted {0} target value '{1}' to {2} value '{3}'."), valueType, _value, typeof(TValue), targetValue);
                 var state = new BindingState<TValue>(viewModel, dataMapper, targetValue);
+                // The stops' bindings hold the state weakly, so the view model keeps its current
+                // state alive and lets the one it replaces go.
+                _currentStates.Remove(viewModel);
+                _currentStates.Add(viewModel, state);
                 // Four stops form two hard edges, one at the target and one at the pointer. The
                 // middle colors are always the opposite of the outer ones, so only the span
                 // between target and pointer takes the other visibility.
@@ -248,7 +254,8 @@ namespace NationalInstruments.Controls
                 {
                     _dataMapper = dataMapper;
                     _targetValue = targetValue;
-                    ((IDataMapper)dataMapper).DataMapperChanged += OnDataMapperChanged;
+                    var listener = new MapperListener(this, dataMapper);
+                    ((IDataMapper)dataMapper).DataMapperChanged += listener.OnDataMapperChanged;
                     // Binding to RelativeValue triggers the changed callback, which keeps the
                     // colors right as the pointer moves.
                     FrameworkExtensions.SetBinding(this, ControlRelativeValueProperty, Create.Binding(viewModel, NumericPointerViewModel.RelativeValueProperty, null, null, BindingMode.Default));
@@ -320,6 +327,31 @@ namespace NationalInstruments.Controls
 
                     FirstColor = _visibleColor;
                     SecondColor = _transparentColor;
+                }
+
+                private sealed class MapperListener
+                {
+                    private readonly WeakReference<BindingState<TValue>> _state;
+                    private readonly IDataMapper _mapper;
+
+                    public MapperListener(BindingState<TValue> state, IDataMapper mapper)
+                    {
+                        _state = new WeakReference<BindingState<TValue>>(state);
+                        _mapper = mapper;
+                    }
+
+                    public void OnDataMapperChanged(object sender, DataMapperChangedEventArgs e)
+                    {
+                        BindingState<TValue> state;
+                        if (_state.TryGetTarget(out state))
+                        {
+                            state.OnDataMapperChanged(sender, e);
+                        }
+                        else
+                        {
+                            _mapper.DataMapperChanged -= OnDataMapperChanged;
+                        }
+                    }
                 }
             }
         }
