@@ -723,6 +723,15 @@ namespace NationalInstruments.Controls
 
         private void InitializeTemplateParts()
         {
+            // Drop the pointers created for the previous template
+            foreach (var oldInfo in _pointerInfoList)
+            {
+                BindingOperations.ClearAllBindings(oldInfo);
+            }
+
+            _pointerInfoList.Clear();
+            _pointers.Clear();
+
             // Update the list of mouse aware elements
             _mouseAwareRegions.Clear();
             AddMouseAwareRegion(RootPanel);
@@ -911,9 +920,14 @@ namespace NationalInstruments.Controls
                         ChangePointerValue(_lastMousePoint, mousePosition, true);
                         break;
 
-                    // SwitchWhileDragging has already written each step during the moves, so
-                    // nothing is left to commit.
+                    // With DragPointer, SwitchWhileDragging has already written each step during
+                    // the moves. Without it, the value is set from the release position.
                     case MechanicalAction.SwitchWhileDragging:
+                        if (!isDragPointerEnabled)
+                        {
+                            ChangePointerValue(_lastMousePoint, mousePosition, true);
+                        }
+
                         break;
                 }
             }
