@@ -188,13 +188,16 @@ namespace NationalInstruments.Controls
         /// <param name="newMode">The new value.</param>
         private void OnInteractionModeChanged(NumericTextBoxInteractionModes oldMode, NumericTextBoxInteractionModes newMode)
         {
-            // ReadOnly disables text editing only when it is the whole mode. Combined with other
-            // flags it leaves the box editable, while the arrow and wheel flags are read on their
-            // own.
+            // The whole box is read-only only when no flag is set. Text editing follows the text
+            // input flag, while the arrow and wheel flags are read on their own.
             IsKeyboardIncrementDecrementEnabled = newMode.HasFlag(NumericTextBoxInteractionModes.ArrowKeys);
             IsScrollWheelIncrementDecrementEnabled = newMode.HasFlag(NumericTextBoxInteractionModes.ScrollWheel);
             IsReadOnly = newMode == NumericTextBoxInteractionModes.ReadOnly;
+            UpdateValueInputReadOnly();
         }
+
+        /// <inheritdoc/>
+        protected override bool IsTextInputEnabled => InteractionMode.HasFlag(NumericTextBoxInteractionModes.TextInput);
 
         #region FormatInfo Dependency Property
 

@@ -272,10 +272,14 @@ namespace NationalInstruments.Controls
             NumericTextBoxInteractionModes value = InteractionMode;
             IsKeyboardIncrementDecrementEnabled = value.HasFlag(NumericTextBoxInteractionModes.ArrowKeys);
             IsScrollWheelIncrementDecrementEnabled = value.HasFlag(NumericTextBoxInteractionModes.ScrollWheel);
-            // ReadOnly is set only when the mode is exactly ReadOnly; a combination that includes
-            // other flags stays editable.
+            // The whole box is read-only only when the mode is exactly ReadOnly; text editing
+            // follows the text input flag.
             IsReadOnly = value == NumericTextBoxInteractionModes.ReadOnly;
+            UpdateValueInputReadOnly();
         }
+
+        /// <inheritdoc/>
+        protected override bool IsTextInputEnabled => InteractionMode.HasFlag(NumericTextBoxInteractionModes.TextInput);
 
         internal override IProxyLicenser LicenseCheck()
         {

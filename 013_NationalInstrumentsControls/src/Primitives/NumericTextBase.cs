@@ -802,6 +802,34 @@ namespace NationalInstruments.Controls.Primitives
         private void InitializeValueInput(TextBox oldValueInput, TextBox newValueInput)
         {
             OnValueInputChanged(oldValueInput, newValueInput);
+            UpdateValueInputReadOnly();
+        }
+
+        /// <summary>
+        /// Gets whether text can be typed into the value input. The arrow keys, the scroll wheel
+        /// and the buttons do not depend on it.
+        /// </summary>
+        protected virtual bool IsTextInputEnabled => true;
+
+        /// <summary>
+        /// Makes the value input refuse typing while text input is not enabled, and otherwise
+        /// leaves its read-only state to the template.
+        /// </summary>
+        protected void UpdateValueInputReadOnly()
+        {
+            if (ValueInput == null)
+            {
+                return;
+            }
+
+            if (IsTextInputEnabled)
+            {
+                ValueInput.ClearValue(TextBox.IsReadOnlyProperty);
+            }
+            else
+            {
+                ValueInput.IsReadOnly = true;
+            }
         }
 
         private void InitializeTemplateParts()
