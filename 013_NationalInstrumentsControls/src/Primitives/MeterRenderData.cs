@@ -60,8 +60,8 @@ namespace NationalInstruments.Controls.Primitives
             var ticksRenderSize = new SMSize(renderSize.Width + (float)(Margin.Left + Margin.Right), renderSize.Height + (float)(Margin.Top + Margin.Bottom));
             var renderGeometry = new PathGeometry();
             // The top arc spans the full width with a radius of half the width, so it forms a half
-            // circle. It ends 30 units above the bottom regardless of SpindleCenterOffset.
-            var circleArcSegment = new ArcSegment(new Point(ticksRenderSize.Width, ticksRenderSize.Height - 30f), new Size(ticksRenderSize.Width / 2f, ticksRenderSize.Width / 2f), 0, false, SweepDirection.Clockwise, false);
+            // circle. It ends SpindleCenterOffset above the bottom, level with its start point.
+            var circleArcSegment = new ArcSegment(new Point(ticksRenderSize.Width, ticksRenderSize.Height - SpindleCenterOffset), new Size(ticksRenderSize.Width / 2f, ticksRenderSize.Width / 2f), 0, false, SweepDirection.Clockwise, false);
             var topRightCornerLineSegment = new LineSegment(new Point(ticksRenderSize.Width, ticksRenderSize.Height - CornerArcSize.Height), false);
             var bottomRightCornerArcSegment = new ArcSegment(new Point(ticksRenderSize.Width - CornerArcSize.Width, ticksRenderSize.Height), CornerArcSize, 0, false, SweepDirection.Clockwise, false);
             var bottomLeftCornerLineSegment = new LineSegment(new Point(CornerArcSize.Width, ticksRenderSize.Height), false);
