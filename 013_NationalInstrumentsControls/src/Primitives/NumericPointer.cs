@@ -508,6 +508,7 @@ namespace NationalInstruments.Controls.Primitives
             // Pointers built for the old template are removed from the old panel before a pointer
             // is built in the new one.
             container?.Children.Clear();
+            ClearPointerViewModels();
 
             if (newPointerContainer != null)
             {
@@ -710,8 +711,20 @@ namespace NationalInstruments.Controls.Primitives
         private void OnPointerTemplateChanged(DataTemplate pointerTemplate)
         {
             Panel pointerContainer = PointerContainer;
+            pointerContainer?.Children.Clear();
+            ClearPointerViewModels();
 
             UpdatePointer(pointerContainer, pointerTemplate);
+        }
+
+        private void ClearPointerViewModels()
+        {
+            foreach (PointerViewModel pointerViewModel in _pointerInfoList)
+            {
+                BindingOperations.ClearAllBindings(pointerViewModel);
+            }
+
+            _pointerInfoList.Clear();
         }
 
         private void UpdatePointer(Panel pointerContainer, DataTemplate pointerTemplate)
@@ -731,7 +744,7 @@ namespace NationalInstruments.Controls.Primitives
                 pointerViewModel.Apply(pointer);
 
                 // Each pointer gets its own view model, kept in the list for as long as the
-                // control exists.
+                // pointer is displayed.
                 _pointerInfoList.Add(pointerViewModel);
 
                 pointerContainer.Children.Add(pointer);
