@@ -374,9 +374,9 @@ namespace NationalInstruments.Controls.Primitives
                 object sender,
             MouseButtonEventArgs args)
         {
-            // EnableTooltip is read from this popup itself, not from the pointer, so it must be
-            // set on the tooltip instance to take effect.
-            if (GetEnableTooltip(this))
+            // EnableTooltip is read from the associated numeric pointer, so it must be set on the
+            // pointer to take effect.
+            if (NumericPointer != null && GetEnableTooltip(NumericPointer))
             {
                 // Post to dispatcher to avoid having popup get shown before clicking handling is finished for 
                 // track
