@@ -410,6 +410,7 @@ namespace NationalInstruments.Controls.Primitives
 		{
 			// This public constructor creates no owner or bindings; only the private one ties a
 			// view model to a control.
+			_owner = new WeakReference(null);
 			FillOpacityMask = new LinearGradientBrush();
 		}
 
