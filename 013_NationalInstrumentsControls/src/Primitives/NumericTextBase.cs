@@ -432,6 +432,10 @@ namespace NationalInstruments.Controls.Primitives
                 // Note that the fractionalSignificand does not have the sign in it. The sign applies to the entire
                 // numberSignificand + fractionalSignificand.
                 int firstDigitIndex = numberSignificand.IndexOf(char.IsDigit);
+                if (firstDigitIndex < 0)
+                {
+                    firstDigitIndex = numberSignificand.Length;
+                }
                 string sign = numberSignificand.Substring(0, firstDigitIndex);
                 numberSignificand = numberSignificand.Substring(firstDigitIndex);
                 if (exponent >= numberSignificand.Length)
@@ -553,8 +557,9 @@ namespace NationalInstruments.Controls.Primitives
                     fractionalSignificand))
                 {
                     // The sign comes from the full input because an integral part such as "-0"
-                    // parses to 0 and loses it. The check is ordinal and ignores case.
-                    bool isNegative = input.OrdinalStartsWith(numberInfo.NegativeSign, true);
+                    // parses to 0 and loses it. The check is ordinal, ignores case and skips
+                    // leading whitespace.
+                    bool isNegative = input.TrimStart().OrdinalStartsWith(numberInfo.NegativeSign, true);
                     // Offsets one step away from zero, upward for positive input and downward for
                     // negative input.
                     result = TextBaseOperations.TryOffsetByOne(result, !isNegative);
@@ -623,9 +628,9 @@ namespace NationalInstruments.Controls.Primitives
             // parse attempt.
             if (overflow)
             {
-                // The sign is checked on the untrimmed input, so a leading space before the
-                // negative sign selects Range.Maximum.
-                bool isNegative = input.OrdinalStartsWith(negativeSign, true);
+                // The sign is checked after leading whitespace is skipped, so a leading space before the
+                // negative sign still selects Range.Minimum.
+                bool isNegative = input.TrimStart().OrdinalStartsWith(negativeSign, true);
                 result = isNegative ? Range.Minimum : Range.Maximum;
                 return true;
             }
