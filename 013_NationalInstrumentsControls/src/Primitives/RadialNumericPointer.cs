@@ -93,6 +93,7 @@ namespace NationalInstruments.Controls.Primitives
             {
                 // In Snap mode there is no offset, so the value follows the pointer directly.
                 _relativeAngleOffset = 0;
+                _mouseStart = GetRelativeValueFromMouseAngle(clickPoint, GetActualMouseAwareCenterPoint(), ScaleArc.StartAngle, ScaleArc.StartAngle + ScaleArc.SweepAngle, 0);
                 return;
             }
 
