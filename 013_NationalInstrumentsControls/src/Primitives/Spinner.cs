@@ -157,13 +157,13 @@ namespace NationalInstruments.Controls.Primitives
         /// <summary>
         /// Width is capped by height times ratio, then height by width over ratio, both within the
         /// container. Ratio 0.5 with height 20 in a 100 by 20 box gives width 10 and height 20. A
-        /// ratio of zero makes the second division infinite, so height falls back to the container
+        /// ratio of zero skips the second division, so height stays as given within the container
         /// height.
         /// </summary>
         private static void RestrictSizeToAspectRatio(ref Size restrictedSize, Size containingSize, double aspectRatio)
         {
             restrictedSize.Width = Math.Min(containingSize.Width, restrictedSize.Height * aspectRatio);
-            restrictedSize.Height = Math.Min(containingSize.Height, restrictedSize.Width / aspectRatio);
+            restrictedSize.Height = Math.Min(containingSize.Height, aspectRatio == 0 ? restrictedSize.Height : restrictedSize.Width / aspectRatio);
         }
 
         private double CalculateMaxHeightAmongSiblingsBeforeThisSpinner()

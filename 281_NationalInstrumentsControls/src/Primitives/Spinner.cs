@@ -207,7 +207,7 @@ namespace NationalInstruments.Controls.Primitives
             // constraint shrinks both. With height 40, ratio 0.5 and constraint width 15, width
             // becomes 15 and height becomes 30, if the height constraint allows it.
             size.Width = Math.Min(constraint.Width, size.Height * aspectRatio);
-            size.Height = Math.Min(constraint.Height, size.Width / aspectRatio);
+            size.Height = Math.Min(constraint.Height, aspectRatio == 0 ? size.Height : size.Width / aspectRatio);
         }
 
         /// <summary>
