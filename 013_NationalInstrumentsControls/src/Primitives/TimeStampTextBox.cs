@@ -463,6 +463,7 @@ namespace NationalInstruments.Controls.Primitives
             // Changing DisplayKind only alters formatting, so the cached text is rebuilt while the
             // value stays the same.
             InvalidateFormattedValue();
+            OnDisplayedValueChanged();
         }
 
         private void OnValueInputPreviewMouseDown(object sender, MouseButtonEventArgs e)
