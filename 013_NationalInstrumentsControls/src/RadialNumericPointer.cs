@@ -174,10 +174,6 @@ namespace NationalInstruments.Controls
                 // Without wraparound, the current value is passed in so pinning can tell which end
                 // a move past the arc's ends should stop at.
                 double valuePercent = dataMapper.Map(CoercedValue);
-                // On a reversed arc the percent runs the other way, so it is flipped to match the
-                // angle direction.
-                if (ScaleArc.SweepAngle < 0)
-                    valuePercent = 1 - valuePercent;
                 pinnedPercent = AngleUtility.PinAnglePercentWithoutWraparound(ScaleArc.StartAngle, ScaleArc.SweepAngle, valuePercent, pointerClickAngle);
             }
 
