@@ -155,7 +155,7 @@ namespace NationalInstruments.Controls
             // Setting the field to null makes the ValueFormatter getter call CreateValueFormatter
             // again on next use, so overrides take effect.
             ValueFormatter = null;
-            InvalidateFormattedValue();
+            OnRadixBaseChanged();
         }
 
         /// <summary>
@@ -251,7 +251,7 @@ namespace NationalInstruments.Controls
         private void OnRadixBaseChanged()
         {
             // The radix is pushed into the cached formatter directly. If the formatter is later
-            // recreated, it starts from CreateValueFormatter's defaults.
+            // recreated, InvalidateValueFormatter pushes the radix into the new one again.
             RadixBase value = RadixBase;
             ValueFormatter.RadixBase = value;
             // Casts the enum to a byte. For a power-of-two value, Signed is forced to false;
