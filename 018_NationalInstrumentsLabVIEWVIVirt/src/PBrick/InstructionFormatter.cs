@@ -41,11 +41,11 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.CompilerVisualizations.P
                 case PBrickOpCode.IntBranchIsGreaterThanOrEqual:
                 case PBrickOpCode.IntBranchIsGreaterThan:
                 case PBrickOpCode.Int32BranchIsGreaterThanOrEqual:
-                    instString = string.Format(CultureInfo.InvariantCulture, "{0,-10}  {1} == {2} -> {3}", inst.OpCode, inst.Parameters[0], inst.Parameters[1], inst.Parameters[2]);
+                    instString = string.Format(CultureInfo.InvariantCulture, "{0,-10}  {1} {4} {2} -> {3}", inst.OpCode, inst.Parameters[0], inst.Parameters[1], inst.Parameters[2], inst.OpCode == PBrickOpCode.IntBranchIsEqual ? "==" : inst.OpCode == PBrickOpCode.IntBranchIsGreaterThan ? ">" : ">=");
                     break;
-                // Nop leaves instString null, so the assert fires in debug builds and release
-                // builds print the address followed by an empty operation.
+                // Nop has no operands and prints only its name.
                 case PBrickOpCode.Nop:
+                    instString = string.Format(CultureInfo.InvariantCulture, "{0,-10} ", inst.OpCode);
                     break;
                 default:
                     // Opcodes not listed above print only their name; their parameters are not
