@@ -92,8 +92,13 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.CompilerVisualizations.P
             _instructionsAsStrings = new List<string>();
             _subCallOffsets = new List<int>();
 
-            // A single Read call; the image is decoded as if this call filled the whole buffer.
-            stream.Read(_imageData, 0, (int)length);
+            // Read repeatedly until the buffer is filled or the stream ends.
+            int total = 0;
+            int read;
+            while (total < length && (read = stream.Read(_imageData, total, (int)length - total)) > 0)
+            {
+                total += read;
+            }
 
             MemoryStream memStream = new MemoryStream(_imageData);
             BinaryReader reader = new BinaryReader(memStream);
