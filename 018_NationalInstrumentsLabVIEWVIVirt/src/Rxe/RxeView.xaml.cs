@@ -146,7 +146,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.CompilerVisualizations.R
 
             if (stream != null)
             {
-                string ttc = "Compile Time:" + diff.Milliseconds.ToString(CultureInfo.InvariantCulture);
+                string ttc = "Compile Time:" + ((long)diff.TotalMilliseconds).ToString(CultureInfo.InvariantCulture);
                 DebugHostSupport.LogMessage(ttc);
                 TimeToCompile.Text = ttc;
 
