@@ -142,7 +142,11 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.CompilerVisualizations.R
 
             _imageData = new byte[length];
 
-            stream.Read(_imageData, 0, (int)length);
+            int total = 0, n;
+            while (total < length && (n = stream.Read(_imageData, total, (int)length - total)) > 0)
+            {
+                total += n;
+            }
 
             var memStream = new MemoryStream(_imageData);
             var br = new BinaryReader(memStream);
