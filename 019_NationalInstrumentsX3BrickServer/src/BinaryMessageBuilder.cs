@@ -112,6 +112,7 @@ namespace NationalInstruments.X3.BrickServerShared
             // The header holds only the payload size. For example, a message with one Append("ab")
             // is 10 bytes long, so the header says 6.
             _bstream.Write(length - sizeof(int)); //write the length of the data skipping the length itself            
+            _bstream.Seek(0, SeekOrigin.End); //continue appending after the existing payload
             return _mstream.ToArray(); //now return the byte buffer
         }
     }
