@@ -70,9 +70,9 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler
             _typeCodeToNegativeInfinity.Add(TypeCode.UInt16, UInt16.MinValue);
             _typeCodeToNegativeInfinity.Add(TypeCode.UInt32, UInt32.MinValue);
             // Int64 and UInt64 hold boxed 32-bit values here, so the boxed type differs from the
-            // key's TypeCode. UInt64 is given UInt32.MaxValue as its least value.
+            // key's TypeCode. UInt64 is given UInt32.MinValue as its least value.
             _typeCodeToNegativeInfinity.Add(TypeCode.Int64, Int32.MinValue);
-            _typeCodeToNegativeInfinity.Add(TypeCode.UInt64, UInt32.MaxValue);
+            _typeCodeToNegativeInfinity.Add(TypeCode.UInt64, UInt32.MinValue);
                 
             // create the dictionary of greatest values
             _typeCodeToPositiveInfinity = new Dictionary<TypeCode, object>(); 
