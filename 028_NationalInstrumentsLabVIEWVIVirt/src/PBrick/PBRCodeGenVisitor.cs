@@ -105,7 +105,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.PBrick
         protected override void VisitForLoop(ForLoop forLoop)
         {
             Label beginLabel = Generator.DefineLabel();
-            Label endLabel;
+            Label endLabel = Generator.DefineLabel();
 
             foreach (LeftShiftRegister lsr in forLoop.LeftShiftRegisters)
             {
@@ -119,14 +119,16 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.PBrick
             DataBuilder LoopLimit = ViBuilder.DefineLocal(loopIncrement.BuilderType);
             Generator.Emit("Move", new List<Object> { loopIndex, ModuleBuilder.DefineConstant(0) }, false);
             Generator.Emit("Move", new List<Object> { loopIncrement, AllocMap.Find(forLoop.LoopMax.GetOuterTerminal(0)) }, false);
-            // The test comes after the body, so the body runs once even when the count is 0 or
-            // less.
+            // The index is 0 here, so the body is skipped when the count is 0 or less.
             Generator.Emit("Subtract", new List<Object> { LoopLimit, loopIncrement, ModuleBuilder.DefineConstant(1) }, false);
+            Generator.Emit("CompareAndJump",
+                            endLabel,
+                            ConditionCode.GreaterThanOrEqualTo,
+                            loopIndex,
+                            loopIncrement);
 
             Generator.MarkLabel(beginLabel);
             VisitStructure(forLoop);
-
-            endLabel = Generator.DefineLabel();
 
             // This exits once index >= count - 1, which is checked before the increment. That is
             // why the limit is count - 1 rather than count.
@@ -147,17 +149,21 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.PBrick
         /// <param name="caseStructure"> The Dfir node that we are visiting </param>
         protected override void VisitCaseStructure(CaseStructure caseStructure)
         {
-            // One label is queued per non-default range, in selector order. CaseStructureHelper
-            // dequeues them in diagram order, so ranges and non-default diagrams must line up one
-            // to one, in the same order.
+            // One label is defined per non-default diagram and shared by all of its ranges. Labels
+            // are queued in diagram order just before CaseStructureHelper dequeues them.
             var labelQueue = new Queue<Label>();
+            var diagramLabels = new Dictionary<int, Label>();
             Label endLabel = Generator.DefineLabel();
             foreach (CaseSelectorRange range in caseStructure.Selector.Ranges)
             {
                 if (range.DiagramIndex != caseStructure.Selector.DefaultDiagramIndex)
                 {
-                    Label temp = Generator.DefineLabel();
-                    labelQueue.Enqueue(temp);
+                    Label temp;
+                    if (!diagramLabels.TryGetValue(range.DiagramIndex, out temp))
+                    {
+                        temp = Generator.DefineLabel();
+                        diagramLabels.Add(range.DiagramIndex, temp);
+                    }
                     Terminal terminal = caseStructure.Selector.GetOuterTerminal(0);
                     // String selectors cannot be compared directly. Jr2Sp sub-command 3 writes a 1
                     // into resultLocal when the strings match, and the jump tests that value.
@@ -210,6 +216,12 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.PBrick
             {
                 if (diagram.Index != caseStructure.Selector.DefaultDiagramIndex)
                 {
+                    Label diagramLabel;
+                    if (!diagramLabels.TryGetValue(diagram.Index, out diagramLabel))
+                    {
+                        diagramLabel = Generator.DefineLabel();
+                    }
+                    labelQueue.Enqueue(diagramLabel);
                     CaseStructureHelper(diagram, caseStructure, endLabel, labelQueue);
                 }
             }
