@@ -202,7 +202,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Rxe
                 {
                     return -1;
                 }
-                if (dbB.BuilderType.CompiledType == typeof(RXEMutex))
+                if (dbA.BuilderType.CompiledType != typeof(RXEMutex) && dbB.BuilderType.CompiledType == typeof(RXEMutex))
                 {
                     return 1;
                 }
