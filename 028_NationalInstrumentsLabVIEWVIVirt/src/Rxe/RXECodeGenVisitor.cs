@@ -105,6 +105,9 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Rxe
             // The loop exits when index >= count - 1, and that check comes after the body. For a
             // count of 3 the body runs with index 0, 1 and 2, and the exit is taken after index 2.
             Generator.Emit("Subtract", new List<object> { maxExact, max, ModuleBuilder.DefineConstant(1) }, false);    // The last index is the loop count minus one
+            // A loop count of zero or less skips the body entirely.
+            Label skipLabel = Generator.DefineLabel();
+            Generator.Emit("CompareAndJump", skipLabel, ConditionCode.LessThan, maxExact, index);
 
             // When the body is split into clumps, it runs in its own clump. The body is reached
             // through a Call and repeated by re-finishing the clump rather than by a backward
@@ -117,6 +120,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Rxe
                 DataBuilder rootStore = ViBuilder.DefineLocal(BuiltinDataType.UInt32, null);
                 newClump.CallingClumpStore = rootStore;
                 Generator.Emit("Call", newClump);
+                Generator.MarkLabel(skipLabel);
                 var returnCodeGenerator = Generator;
                 // FireCount is fixed at 1 so the body clump depends only on this Call. It does not
                 // count its dataflow predecessors.
@@ -133,7 +137,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Rxe
                 // Each further iteration re-finishes the same clump instead of jumping within it.
                 Generator.Emit("RxeFinishClumpImmediate", newClump);
                 Generator.MarkLabel(doneLabel);
-                Generator.EmitCodeEnd("CodeEnd");
+                Generator.EmitCodeEnd("Return", newClump.CallingClumpStore);
                 // Later code for the enclosing diagram must go to the caller's generator, not the
                 // body clump's.
                 Generator = returnCodeGenerator;
@@ -152,6 +156,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Rxe
                 // Increment the loop index and jump back to the label for the For Loop if this is not the last iteration
                 Generator.Emit("Jump", forLoopStart);
                 Generator.MarkLabel(doneLabel);
+                Generator.MarkLabel(skipLabel);
             }
         }
         /// <summary>
@@ -237,10 +242,11 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Rxe
         /// <param name="caseStructure">CaseStructure</param>
         protected override void VisitCaseStructure(CaseStructure caseStructure)
         {
-            // One label is queued per non-default range, in range order. CaseStructureHelper
-            // dequeues them in diagram order, so a range's label is marked at the start of the
-            // diagram that is visited in that turn.
+            // One label is defined per non-default diagram and shared by all its ranges. Each is
+            // queued just before its diagram is visited, so CaseStructureHelper marks it at the
+            // start of that diagram.
             Queue<Label> labelQueue = new Queue<Label>();
+            Dictionary<int, Label> diagramLabels = new Dictionary<int, Label>();
             // Create the end label
             Label endLabel = Generator.DefineLabel();
             // Diagrams visited below may switch Generator to their own clump. The jump table,
@@ -251,8 +257,12 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Rxe
             {
                 if (range.DiagramIndex != caseStructure.Selector.DefaultDiagramIndex)
                 {
-                    Label nextLabel = Generator.DefineLabel();
-                    labelQueue.Enqueue(nextLabel);
+                    Label nextLabel;
+                    if (!diagramLabels.TryGetValue(range.DiagramIndex, out nextLabel))
+                    {
+                        nextLabel = Generator.DefineLabel();
+                        diagramLabels.Add(range.DiagramIndex, nextLabel);
+                    }
                     if (range.Range.IsSingleValue)
                     {
                         // Assemble instructions so that if the selector input terminal is EqualTo the range value,
@@ -296,6 +306,12 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Rxe
                 // Compile the rest of the diagrams
                 if (diagram.Index != caseStructure.Selector.DefaultDiagramIndex)
                 {
+                    Label diagramLabel;
+                    if (!diagramLabels.TryGetValue(diagram.Index, out diagramLabel))
+                    {
+                        diagramLabel = oldGenerator.DefineLabel();
+                    }
+                    labelQueue.Enqueue(diagramLabel);
                     CaseStructureHelper(diagram, caseStructure, oldGenerator, endLabel, labelQueue);
                 }
             }
