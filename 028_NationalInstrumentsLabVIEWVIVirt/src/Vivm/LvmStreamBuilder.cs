@@ -351,7 +351,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Vivm
                 case "Not":
                     // Not is emitted as Xor with the constant 1.
                     clumpStream.WriteOpCode(OpCode.opXor);
-                    WriteArgument(clumpStream, 1);
+                    clumpStream.WriteConstArgBytes(1);
                     WriteArgument(clumpStream, args[1]);
                     WriteArgument(clumpStream, args[0]);
                     break;
@@ -578,7 +578,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Vivm
                             clumpStream.WriteConstArgBytes((int)dataBuilderArg.Value);
                             break;
                         case TypeCode.Int64:
-                            clumpStream.WriteConstArgBytes((int)dataBuilderArg.Value);
+                            clumpStream.WriteConstArgBytes((int)(long)dataBuilderArg.Value);
                             break;
                         case TypeCode.Byte:
                             // Byte and UInt16 are widened as unsigned values, while SByte and
@@ -592,7 +592,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Vivm
                             clumpStream.WriteConstArgBytes((uint)dataBuilderArg.Value);
                             break;
                         case TypeCode.UInt64:
-                            clumpStream.WriteConstArgBytes((uint)dataBuilderArg.Value);
+                            clumpStream.WriteConstArgBytes((uint)(ulong)dataBuilderArg.Value);
                             break;
                         case TypeCode.Single:
                             clumpStream.WriteConstArgBytes((float)dataBuilderArg.Value);
@@ -601,8 +601,8 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Vivm
                             clumpStream.WriteConstArgBytes((double)dataBuilderArg.Value);
                             break;
                         case TypeCode.Boolean:
-                            // A true constant is written as 0 and a false one as 1.
-                            clumpStream.WriteConstArgBytes(((bool)dataBuilderArg.Value) ? 0 : 1);
+                            // A true constant is written as 1 and a false one as 0.
+                            clumpStream.WriteConstArgBytes(((bool)dataBuilderArg.Value) ? 1 : 0);
                             break;
                         default:
                             LogicException.ThrowLogicException("Unrecognized argument type");
@@ -636,6 +636,11 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Vivm
             else if (arg is Label)
             {
                 WriteLabelArgument(clumpStream, (Label)arg);
+            }
+            else if (arg is int)
+            {
+                // A plain number, such as the 1 that a Not is Xor-ed with, is written inline.
+                clumpStream.WriteConstArgBytes((int)arg);
             }
             else 
             {
