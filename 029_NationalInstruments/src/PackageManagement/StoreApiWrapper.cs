@@ -304,7 +304,7 @@ namespace NationalInstruments.PackageManagement
 
             // When no compatible download exists, packageDownload is null and the update list is
             // empty, so this returns null.
-            var packageUpdate = GetHighestVersionUpdate(packageDownload?.Installers.SelectMany(i => i.Updates).ToSafeEnumerable());
+            var packageUpdate = GetHighestVersionUpdate((packageDownload?.Installers.SelectMany(i => i.Updates)).ToSafeEnumerable());
             if (packageUpdate == null)
             {
                 return null;
