@@ -99,11 +99,21 @@ namespace NationalInstruments.PackageManagement
             if (!performedAnyTransaction)
             {
                 // Removes only the feeds this call added, so the package manager's feed list
-                // returns to how it was before the call. If unregistering throws, _isInstalling
-                // stays true and every later call fails.
-                foreach (var feedName in newlyRegisteredFeedNames)
+                // returns to how it was before the call. If unregistering throws, that exception
+                // is held back unless an earlier one is already held.
+                try
                 {
-                    await _packageManager.UnregisterFeedAsync(feedName).ConfigureAwait(false);
+                    foreach (var feedName in newlyRegisteredFeedNames)
+                    {
+                        await _packageManager.UnregisterFeedAsync(feedName).ConfigureAwait(false);
+                    }
+                }
+                catch (Exception e)
+                {
+                    if (exception == null)
+                    {
+                        exception = e;
+                    }
                 }
             }
 
