@@ -54,7 +54,7 @@ namespace NationalInstruments.Restricted.PackageManagement
                             // One leading space marks a continuation line and is removed; lines
                             // with two or more leading spaces keep all their indentation. For
                             // example " foo" becomes "foo" and "  foo" stays "  foo".
-                            var isHuman = line.Length > 2 && line[0] == ' ' && line[1] != ' ';
+                            var isHuman = line.Length > 1 && line[0] == ' ' && line[1] != ' ';
                             _currentAttribute.AddValue(isHuman ? line.Substring(1) : line);
                         }
                     }
