@@ -154,6 +154,10 @@ namespace NationalInstruments.ShellControls
         {
             if (!Animate)
             {
+                if (_storyboard != null)
+                {
+                    _storyboard.Stop();
+                }
                 AnimatedValue = Value;
                 return;
             }
