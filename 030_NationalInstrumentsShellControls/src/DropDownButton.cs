@@ -182,9 +182,9 @@ namespace NationalInstruments.ShellControls
 
         private static void OnCommandParameterPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            // A parameter change reruns the same refresh as a command change.
+            // A parameter change re-evaluates CanExecute for the current command.
             var button = d as DropDownButton;
-            button.UpdateFromCommand(e);
+            button.UpdateCanExecute();
         }
 
         /// <summary>
@@ -218,6 +218,7 @@ namespace NationalInstruments.ShellControls
                 var newCommand = (RoutedCommand)e.NewValue;
                 _canExecuteEventHandler = CanExecuteChanged;
                 newCommand.CanExecuteChanged += _canExecuteEventHandler;
+                UpdateCanExecute();
             }
 
             var command = Command as RibbonCommand;
