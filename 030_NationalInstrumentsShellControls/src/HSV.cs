@@ -77,8 +77,8 @@ namespace NationalInstruments.ShellControls
             // The bounds are inclusive: hue 0–360, saturation 0–1 and value 0–1. The default HSV
             // of all zeros also falls inside them.
             Verifier.Verify(h, (h >= 0) && (h <= 360), ExceptionGenerator.ArgumentOutOfRange, "h");
-            Verifier.Verify(h, (s >= 0) && (s <= 1), ExceptionGenerator.ArgumentOutOfRange, "s");
-            Verifier.Verify(h, (v >= 0) && (v <= 1), ExceptionGenerator.ArgumentOutOfRange, "v");
+            Verifier.Verify(s, (s >= 0) && (s <= 1), ExceptionGenerator.ArgumentOutOfRange, "s");
+            Verifier.Verify(v, (v >= 0) && (v <= 1), ExceptionGenerator.ArgumentOutOfRange, "v");
 
             _hue = h;
             _saturation = s;
