@@ -7,7 +7,7 @@ namespace NationalInstruments.ShellControls
     /// An adaptor class that wraps parameters that require an IImageStateCommandParameter
     /// to function properly into an object thats give it all this interface desires.
     /// </summary>
-    public class ImageStateCommandParameter : IImageStateCommandParameter
+    public class ImageStateCommandParameter : IImageStateCommandParameter, INotifyPropertyChanged
     {
         /// <summary>
         /// Backing fields. Each setter notifies only when it is given a different reference.
