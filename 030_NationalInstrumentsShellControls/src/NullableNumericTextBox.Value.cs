@@ -114,7 +114,10 @@ namespace NationalInstruments.ShellControls
         {
             // The hint is hidden on focus even when Value is null, so the user types into a
             // visible box.
-            Watermark.Opacity = 0;
+            if (Watermark != null)
+            {
+                Watermark.Opacity = 0;
+            }
 
             // Select all text when the control gets focus
             var originalTextBox = e.OriginalSource as TextBox;

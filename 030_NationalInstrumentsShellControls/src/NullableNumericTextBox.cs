@@ -206,7 +206,7 @@ namespace NationalInstruments.ShellControls
 
             var oldCoreNumeric = CoreNumeric;
             // A missing part or one of another type yields null; the sync code tolerates a null
-            // core, but the focus handler expects a watermark.
+            // core, and it and the focus handler a null watermark.
             _coreNumericControl = GetTemplateChild("PART_CoreNumeric") as System.Windows.Controls.Control;
             InitializeCoreNumeric(oldCoreNumeric, CoreNumeric);
 
