@@ -65,6 +65,7 @@ namespace NationalInstruments.ShellControls
         {
             // Types must match exactly, so nullable numbers and enums are not supported.
             return t.Equals(typeof(char)) ||
+                   t.Equals(typeof(SByte)) ||
                    t.Equals(typeof(byte)) ||
                    t.Equals(typeof(Int16)) ||
                    t.Equals(typeof(UInt16)) ||
