@@ -81,6 +81,7 @@ namespace NationalInstruments.ShellControls
             if (_rootPopup != null)
             {
                 // Subscribing before opening means a close raised during OpenPopup is still seen.
+                _rootPopup.PopupClosed -= HandleOverlayClosed;
                 _rootPopup.PopupClosed += HandleOverlayClosed;
                 _rootPopup.OpenPopup(this, relativeTo, preferredPlacement);
             }
