@@ -33,11 +33,11 @@ namespace NationalInstruments.ShellControls.Ribbon
         [SuppressMessage("Microsoft.Design", "CA1011:ConsiderPassingBaseTypesAsParameters", Justification = "Want people using ribboncommand")]
         public static RibbonButton Create(RibbonItemSize size, RibbonCommand command, object parameter)
         {
-            // Command is assigned before Size, so the Command setter sees the default Size when it
+            // Size is assigned before Command, so the Command setter sees the requested Size when it
             // picks tooltips, and a later Size does not redo them. The IsChecked and image
             // bindings keep the constructor's parameter object as their source even after
             // CommandParameter is replaced here.
-            return new RibbonButton() { Command = command, Size = size, CommandParameter = parameter};
+            return new RibbonButton() { Size = size, Command = command, CommandParameter = parameter};
         }
 
         /// <summary>
@@ -213,10 +213,11 @@ namespace NationalInstruments.ShellControls.Ribbon
                 _command = value as RoutedCommand;
                 if (_command != null)
                 {
-                    // Enabled state is not evaluated here; it follows on the next load or
-                    // CanExecuteChanged.
+                    // Enabled state is evaluated here when loaded; otherwise it follows on the next
+                    // load or CanExecuteChanged.
                     _canExecuteEventHandler = CanExecuteChanged;
                     _command.CanExecuteChanged += _canExecuteEventHandler;
+                    UpdateCanExecute();
                     RibbonCommand ribbonCommand = _command as RibbonCommand;
                     if (ribbonCommand != null)
                     {
