@@ -103,9 +103,9 @@ namespace NationalInstruments.ShellControls.Ribbon
         {
             get
             {
-                // The popup is created lazily when Content is empty. Any other Content makes
-                // Popup, and therefore Items, null.
-                if (Content == null)
+                // The popup is created lazily when Content is empty or holds the default text
+                // label. Any other Content makes Popup, and therefore Items, null.
+                if (Content == null || Content == _textContent)
                 {
                     Content = new RibbonPopup();
                 }
@@ -223,6 +223,7 @@ namespace NationalInstruments.ShellControls.Ribbon
                 {
                     _canExecuteEventHandler = CanExecuteChanged;
                     _command.CanExecuteChanged += _canExecuteEventHandler;
+                    UpdateCanExecute();
 
                     // Initialize ourselves based on our command.
                     RibbonCommand rc = _command as RibbonCommand;
@@ -270,8 +271,8 @@ namespace NationalInstruments.ShellControls.Ribbon
 
         private void UpdateCanExecute()
         {
-            // CanExecute receives this item rather than CommandParameter. This runs only on
-            // CanExecuteChanged, not when a command is assigned.
+            // CanExecute receives this item rather than CommandParameter. This runs when a command
+            // is assigned and on CanExecuteChanged.
             IsEnabled = Command.CanExecute(this);
         }
 
