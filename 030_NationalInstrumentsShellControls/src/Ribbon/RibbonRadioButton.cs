@@ -107,6 +107,7 @@ namespace NationalInstruments.ShellControls.Ribbon
                 {
                     _canExecuteEventHandler = CanExecuteChanged;
                     _command.CanExecuteChanged += _canExecuteEventHandler;
+                    UpdateCanExecute();
                     RibbonCommand ribbonCommand = _command as RibbonCommand;
                     if (ribbonCommand != null)
                     {
@@ -141,8 +142,8 @@ namespace NationalInstruments.ShellControls.Ribbon
         /// </summary>
         private void UpdateCanExecute()
         {
-            // Reached only through the current command's CanExecuteChanged, so Command is non-null
-            // here. IsEnabled is not evaluated when the command is assigned.
+            // Reached only through the command setter or the current command's CanExecuteChanged,
+            // so Command is non-null here. IsEnabled is also evaluated when the command is assigned.
             IsEnabled = Command.CanExecute(this);
         }
 
