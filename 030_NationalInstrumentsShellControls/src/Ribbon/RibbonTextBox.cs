@@ -43,6 +43,7 @@ namespace NationalInstruments.ShellControls.Ribbon
                 {
                     _canExecuteEventHandler = CanExecuteChanged;
                     _command.CanExecuteChanged += _canExecuteEventHandler;
+                    UpdateCanExecute();
                 }
             }
         }
@@ -54,8 +55,8 @@ namespace NationalInstruments.ShellControls.Ribbon
         
         void UpdateCanExecute()
         {
-            // Called only from the CanExecuteChanged handler, which is attached only while Command
-            // is non-null.
+            // Called only on assignment of a non-null Command and from the CanExecuteChanged
+            // handler, which is attached only while Command is non-null.
             IsEnabled = Command.CanExecute(this);
         }
 
