@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 
 namespace NationalInstruments.X3.ClientInterfaces
 {
@@ -359,13 +360,11 @@ namespace NationalInstruments.X3.ClientInterfaces
         /// </summary>
         public static string AbsolutizePathCore(string path, string rootDirectory, bool educationVersion = false)
         {
-            // The prefix check ignores case, but Replace compares by ordinal and with case. A
-            // prefix in different case therefore passes the check, is not removed, and ends up
-            // appended under rootDirectory.
+            // The prefix check ignores case, and so does the removal of the marker below.
             if (path.StartsWith(Pseudopaths.RootDirectory, StringComparison.OrdinalIgnoreCase))
             {
                 // Replaces every occurrence of the marker, not only the leading one.
-                path = path.Replace(Pseudopaths.RootDirectory, string.Empty);
+                path = Regex.Replace(path, Regex.Escape(Pseudopaths.RootDirectory), string.Empty, RegexOptions.IgnoreCase);
                 // Strips the leftover separator. Otherwise Path.Combine would see a rooted second
                 // argument and drop rootDirectory. For example, "install_guid_{...}\Resources"
                 // becomes "Resources" and then rootDirectory\Resources.
