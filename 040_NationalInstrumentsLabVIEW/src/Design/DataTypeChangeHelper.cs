@@ -47,7 +47,7 @@ namespace NationalInstruments.LabVIEW.Design
                 }
                 else
                 {
-                    int count = currentPropInfo.Count();
+                    int count = Math.Min(currentPropInfo.Count(), propInfo.Length);
                     for (int i = 0; i < count; i++)
                     {
                         // A name is added once for each later type whose property type differs
