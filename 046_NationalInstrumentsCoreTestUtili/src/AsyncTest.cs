@@ -49,7 +49,7 @@ namespace NationalInstruments.Core.TestUtilities
         {
             get
             {
-                return _finalRecordedFailures.AsReadOnly();
+                return (_finalRecordedFailures ?? _reportedFinalRecordedFailures).AsReadOnly();
             }
         }
 
@@ -93,6 +93,7 @@ namespace NationalInstruments.Core.TestUtilities
         public bool RedirectFinalRecordedFailuresToResult { get; set; }
 
         private List<string> _finalRecordedFailures;
+        private List<string> _reportedFinalRecordedFailures;
         private List<LoggingEventArgs> _failingLoggingEvents;
         private List<LoggingEventArgs> _whiteListedLoggingEvents;
 
@@ -178,6 +179,7 @@ namespace NationalInstruments.Core.TestUtilities
 
                 // Clearing the list marks the failures as reported and keeps a repeated
                 // TestComplete from asserting twice.
+                _reportedFinalRecordedFailures = _finalRecordedFailures;
                 _finalRecordedFailures = null;
             }
         }
@@ -336,8 +338,12 @@ namespace NationalInstruments.Core.TestUtilities
                 }
 
                 // Target may have been collected after the IsAlive check, in which case
-                // GetDebugString receives null.
-                var leakedReferencesString = string.Join(Environment.NewLine, leakedReferences.Select(obj=>this.GetDebugString(obj.Target)));
+                // a placeholder is written instead of calling GetDebugString.
+                var leakedReferencesString = string.Join(Environment.NewLine, leakedReferences.Select(obj =>
+                {
+                    var target = obj.Target;
+                    return target != null ? this.GetDebugString(target) : "(collected)";
+                }));
                 var errorMessage = string.Format("Leaked {0} objects:{1}{2}", leakedReferences.Count(), Environment.NewLine, leakedReferencesString);
                 TestLog.ReportError(errorMessage);
             }
