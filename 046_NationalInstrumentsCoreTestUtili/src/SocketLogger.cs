@@ -33,7 +33,7 @@ namespace NationalInstruments.Core.TestUtilities
                 logSocketEventArg.UserToken = log;
 
                 // Attached before ConnectAsync so the completion is not missed.
-                logSocketEventArg.Completed += (sender, connectionCompletedArgs) =>
+                EventHandler<SocketAsyncEventArgs> onConnected = (sender, connectionCompletedArgs) =>
                 {
                     if (connectionCompletedArgs.SocketError == SocketError.Success)
                     {
@@ -49,10 +49,7 @@ namespace NationalInstruments.Core.TestUtilities
                             {
                                 // Once the send finishes, the socket is closed and the send
                                 // arguments are released.
-                                if (dataSentArgs.ConnectSocket != null)
-                                {
-                                    dataSentArgs.ConnectSocket.Close();
-                                }
+                                loggerSocket.Close();
                                 dataSentArgs.Dispose();
                             };
 
@@ -61,13 +58,17 @@ namespace NationalInstruments.Core.TestUtilities
                     else
                     {
                         // Failed to connect, log socket should close and clean up itself.
-                        connectionCompletedArgs.ConnectSocket.Dispose();
+                        loggerSocket.Close();
                     }
                 };
+                logSocketEventArg.Completed += onConnected;
 
                 // Returns before the connection or send finishes; connect failures surface only in
                 // the handler.
-                loggerSocket.ConnectAsync(logSocketEventArg);
+                if (!loggerSocket.ConnectAsync(logSocketEventArg))
+                {
+                    onConnected(loggerSocket, logSocketEventArg);
+                }
             }
             catch
             {
