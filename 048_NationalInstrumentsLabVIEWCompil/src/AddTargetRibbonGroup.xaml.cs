@@ -160,10 +160,13 @@ namespace NationalInstruments.LabVIEW.Compiler
             //to be the same as the Target Model
             if (_IsDefaultCheckBox.IsChecked.Value)
             {
-                // With no selection this stores -1, and the _factoryList lookup below then throws.
+                // With no selection this stores -1, and the _factoryList lookup below is skipped.
                 _defaultSelectionIndex = _AddTargetModelComboBox.SelectedIndex;
-                _DefaultTarget.Text = _factoryList[_defaultSelectionIndex].UserFriendlyName;
-                TargetManager.DefaultTargetModel = _factoryList[_defaultSelectionIndex].TargetModel;
+                if (_factoryList != null && _defaultSelectionIndex >= 0 && _defaultSelectionIndex < _factoryList.Count)
+                {
+                    _DefaultTarget.Text = _factoryList[_defaultSelectionIndex].UserFriendlyName;
+                    TargetManager.DefaultTargetModel = _factoryList[_defaultSelectionIndex].TargetModel;
+                }
             }
             else //No Default Target, reset to "Target"
             {
