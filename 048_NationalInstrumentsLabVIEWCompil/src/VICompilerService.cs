@@ -512,12 +512,16 @@ namespace NationalInstruments.LabVIEW.Compiler
             foreach (var vi in preGenerationTargets)
             {
                 // Each target is built under its own read lock, and the builder is discarded
-                // afterwards. Exceptions from this loop are not caught in this method.
+                // afterwards. Exceptions from building a target are caught and ignored here.
                 vi.TransactionManager.AcquireBackgroundReadLock();
                 DFIRBuilder builder = new DFIRBuilder();
                 try
                 {
                     builder.VisitVirtualInstrument(vi);
+                }
+                catch (Exception)
+                {
+                    // Priming is optional; the analysis below reports real failures.
                 }
                 finally
                 {
@@ -1563,8 +1567,8 @@ namespace NationalInstruments.LabVIEW.Compiler
                             ourVi.VIDataContext = executionVI.GetDataContext();
 
                             // The reserved state and data set consulted here belong to the VI
-                            // being compiled, for every VI in the loop.
-                            if (oldVIDataContext != null && VirtualInstrument.IsReserved)
+                            // of the current loop entry.
+                            if (oldVIDataContext != null && ourVi.VirtualInstrument.IsReserved)
                             {
                                 // Push the current data set to the cache.
                                 ourVi.VIDataContext.CopyMatchingFrom(oldVIDataContext);
@@ -1572,7 +1576,7 @@ namespace NationalInstruments.LabVIEW.Compiler
                             else
                             {
                                 // Pull the data set from the cache.
-                                ourVi.VIDataContext.CopyMatchingFrom(VirtualInstrument.GetCurrentDataSet());
+                                ourVi.VIDataContext.CopyMatchingFrom(ourVi.VirtualInstrument.GetCurrentDataSet());
                             }
                         }
                         // Only this service listens for its own execution stopping.
