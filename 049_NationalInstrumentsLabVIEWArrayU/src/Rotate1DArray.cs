@@ -119,12 +119,17 @@ namespace NationalInstruments.LabVIEW.ArrayUtilities
         return;
       }
 
+      // When both sides are the same array, read from a copy of the unrotated data.
+      if (sourceArray == destArray)
+      {
+        sourceArray = (T[])sourceArray.Clone();
+      }
+
       if (rotateAmount > 0)
       {
         // positive rotations rotate to the right as laid out in memory.
         int dataLengthAfterRight = arrayLength - rotateAmount;
-        // Each of these two copies must read its cells from the unmodified source; that only holds
-        // when destArray is a different array.
+        // Each of these two copies reads its cells from the unmodified source.
         ArrayCopyN(sourceArray, 0, destArray, rotateAmount, dataLengthAfterRight);
         ArrayCopyN(sourceArray, dataLengthAfterRight, destArray, 0, rotateAmount);
       }
