@@ -37,8 +37,8 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
             ListModelElement model = xamlElement.GetReferenceProperty(new PropertyIdentifier("Children"), true) as ListModelElement;
             foreach (Timeline timeline in storyboard.Children)
             {
-                // Only the four timeline kinds below assign this. Every child of the storyboard is
-                // expected to be one of them.
+                // Only the four timeline kinds below assign this. A child of any other kind is
+                // skipped.
                 XamlElement xamlElementForModel = null;
                 if (timeline is DoubleAnimation)
                 {
@@ -65,6 +65,11 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
                     xamlElementForModel = factory.FromType(typeof(ColorAnimationUsingKeyFrames));                  
                 }
                 
+                if (xamlElementForModel == null)
+                {
+                    continue;
+                }
+
                 // Timing and targeting are set after the type-specific branch because they apply
                 // to all four kinds alike.
                 xamlElementForModel.SetValueProperty(new PropertyIdentifier("BeginTime"), timeline.BeginTime);
