@@ -116,7 +116,12 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
                             // On undo or redo, ValidateSelectedCase runs again so a restored
                             // selection that no longer exists gets replaced.
                             TransactionRecruiter.EnlistPropertyItem(this, "SelectedCase", oldValue, _selectedCase,
-                                (v, _) => ValidateSelectedCase());
+                                (v, _) =>
+                                {
+                                    _selectedCase = v;
+                                    _selectedIndex = NestedDiagrams.IndexOf(v);
+                                    ValidateSelectedCase();
+                                });
                             if (transaction != null)
                                 transaction.Commit();
                         }
