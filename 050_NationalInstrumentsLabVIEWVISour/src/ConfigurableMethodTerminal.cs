@@ -207,9 +207,9 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
             }
             else
             {
-                // Otherwise only its shape is simplified, keeping overlaps and dangling ends as
-                // they are.
-                wire.GetWiringBehavior().SimplifyWire( wire, null, WireOverlapHandling.Preserve, WireDanglingEndHandling.Preserve );
+                // Otherwise its shape is simplified, keeping overlaps as they are and deleting
+                // dangling ends.
+                wire.GetWiringBehavior().SimplifyWire( wire, null, WireOverlapHandling.Preserve, WireDanglingEndHandling.Delete );
                 return false;
             }            
         }
