@@ -19,7 +19,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
         /// <param name="entangledProperty">The entangled property whose data type must be kept.</param>
         public static void ReplaceWithType(this XamlElement xamlElement, Type newControlType, string entangledProperty)
         {
-            // This can be null, and the clear below dereferences it without a check.
+            // This can be null, in which case the clear below is skipped.
             var vi = VirtualInstrument.GetVirtualInstrument(xamlElement);
 
             //Create a new model xamlElement using the same API as used when instantiating controls from the toolbar.
@@ -31,7 +31,10 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
             // Bindings are copied first, then cleared from the old element before Replace so that
             // they are not carried over in two places; they are reapplied to the replacement
             // afterwards.
-            vi.BindingManager.ClearBindings(xamlElement);
+            if (vi != null)
+            {
+                vi.BindingManager.ClearBindings(xamlElement);
+            }
             xamlElement.Replace(replacement);
 
             // The moderator is taken from the old element, which must still be usable after
