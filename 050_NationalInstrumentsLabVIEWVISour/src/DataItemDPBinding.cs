@@ -46,9 +46,10 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
         /// <returns>Hashcode for this object.</returns>
         public override int GetHashCode()
         {
-            // Bindings that compare equal can still have different hash codes, so this type does
-            // not behave reliably as a hash key.
-            return base.GetHashCode();
+            // Combines the control and property so that bindings that compare equal share a hash code.
+            int controlHash = (object)Control != null ? Control.GetHashCode() : 0;
+            int propertyHash = (object)PropertyIdentifier != null ? PropertyIdentifier.GetHashCode() : 0;
+            return (controlHash * 397) ^ propertyHash;
         }
         
         /// <summary>
