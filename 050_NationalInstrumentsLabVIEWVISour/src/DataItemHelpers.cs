@@ -111,7 +111,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
                 {
                     dataItem.DefaultTerminalDirection =  (Direction)Enum.Parse(typeof(Direction), proxy.GetValueProperty(dirProperty) as string, true);
                 }
-                catch (FormatException)
+                catch (ArgumentException)
                 {
                 }
             }
