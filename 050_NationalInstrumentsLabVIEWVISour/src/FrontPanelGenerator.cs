@@ -73,7 +73,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
                         generator.XmlWriter.WriteAttributeString("BorderThickness", "0");
                         generator.XmlWriter.WriteAttributeString("IsTabStop", "False");
                         // Avoid line cross pixel-centers which will cause blur.
-                        generator.XmlWriter.WriteAttributeString("UseLayoutRounding", "False");
+                        generator.XmlWriter.WriteAttributeString("UseLayoutRounding", "True");
                         break;
                     case FrontPanelResizeMode.ScaleToFit:
                         //for Application sizing, don't nest in a scrollviewer, but rather an viewbox to scale the content
