@@ -23,16 +23,18 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
 			MessageId = "System.Double.TryParse(System.String,System.Double@)", Justification = "TODO")]
 		public void ValidateProperties(TypelessXamlElement elementToValidate)
 		{
-			// A missing or unparsable Width makes TryParse set width to 0, not the 1.0 default,
-			// and the relative values below then divide by zero.
+			// A missing or unparsable Width or Height falls back to the 1.0 default, since TryParse
+			// would set it to 0 and the relative values below would then divide by zero.
 			string sWidth = elementToValidate.AttributePropertyValues[new NameWithNamespace("Width",
 			                                                                                "http://schemas.ni.com/controls/2009/xaml/presentation")] as string;
 			double width = 1.0;
-			double.TryParse(sWidth, out width);
+			if (!double.TryParse(sWidth, out width))
+				width = 1.0;
 			string sHeight = elementToValidate.AttributePropertyValues[new NameWithNamespace("Height",
 			                                                                                 "http://schemas.ni.com/controls/2009/xaml/presentation")] as string;
 			double height = 1.0;
-			double.TryParse(sHeight, out height);
+			if (!double.TryParse(sHeight, out height))
+				height = 1.0;
 			//Find the single Canvas content object of the grouper.
 			TypelessXamlElement grouperCanvas = null;
 			// Only an old layout whose single content object is a Canvas is converted; any other
@@ -48,9 +50,9 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
 			{
 				elementToValidate.ContentObjects.Remove(grouperCanvas);
 				TypelessXamlElement[] children = grouperCanvas.ContentObjects.Cast<TypelessXamlElement>().ToArray();
-				// Walking backwards lets each child be removed from the canvas while the array
-				// snapshot is still being iterated.
-				for (int i = children.Length - 1; i >= 0; i--)
+				// Iterating the array snapshot lets each child be removed from the canvas while
+				// keeping the original order.
+				for (int i = 0; i < children.Length; i++)
 				{
 					//Read the Canvas.Left and Canvas.Top from the input xml.
 					string sLeft =
