@@ -110,8 +110,8 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
                     shapePathBounds = GetPathBounds(shape as Path);
                 }
 
-                // Bounds stay empty for a non-Path shape, and GetPathBounds returns a zero rect,
-                // not an empty one, so a Path never reaches this measure fallback.
+                // Bounds stay empty for a non-Path shape, and GetPathBounds returns an empty rect
+                // when a Path's bounds are unknown, so both reach this measure fallback.
                 if (shapePathBounds.IsEmpty)
                 {
                     //there's no path, let's see if the shape is just an empty shape
@@ -273,8 +273,8 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
                 return pathGeometry.Bounds;
             }
 
-            // A zero rect, unlike Rect.Empty, is not treated as empty by the caller.
-            return new Rect(0, 0, 0, 0);
+            // An empty rect tells the caller to measure the shape instead.
+            return Rect.Empty;
         }
     }
 }
