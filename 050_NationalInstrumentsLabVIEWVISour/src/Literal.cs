@@ -176,7 +176,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
         /// </summary>
         public override bool Resizable
         {
-            get { return DataType.IsArray && Facade.Equals("ArrayConstantFacade"); }
+            get { return DataType.IsArray && string.Equals(Facade, "ArrayConstantFacade"); }
         }
 
         private void DoSetData(object data, IDataType type, bool setMinimumSize)
@@ -413,6 +413,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
                     arrayData = Data as Array;
                 }
 
+                arrayData = (Array)arrayData.Clone();
                 bool success = false;
                 if (DataType.GetElementType().TypeCode == TypeCode.String)
                 {
@@ -441,7 +442,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
                     }
                 }
 
-                // The value is written into the array in place; assigning Data again records the
+                // The value is written into a copy of the array; assigning Data records the
                 // change and raises the change events.
                 Data = arrayData;
                 return success;
