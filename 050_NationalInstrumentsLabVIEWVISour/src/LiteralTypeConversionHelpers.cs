@@ -68,11 +68,23 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
 		{
 			if (NumericDataTypeHelper.IsNumeric(currentType) && NumericDataTypeHelper.IsNumeric(requestedType))
 			{
-				// The result array is one-dimensional with data.Length elements, and each element
+				// The result array has the same rank and dimension lengths as the source, and each element
 				// is clamped separately.
-				Array newData = Array.CreateInstance(requestedType.CompiledType, data.Length);
+				int[] lengths = new int[data.Rank];
+				for (int d = 0; d < data.Rank; d++)
+					lengths[d] = data.GetLength(d);
+				Array newData = Array.CreateInstance(requestedType.CompiledType, lengths);
+				int[] index = new int[data.Rank];
 				for (int i = 0; i < data.Length; i++)
-					newData.SetValue(LiteralDataConverter.Coerse(data.GetValue(i), currentType, requestedType, cultureInfo), i);
+				{
+					int rest = i;
+					for (int d = data.Rank - 1; d >= 0; d--)
+					{
+						index[d] = rest % lengths[d];
+						rest /= lengths[d];
+					}
+					newData.SetValue(LiteralDataConverter.Coerse(data.GetValue(index), currentType, requestedType, cultureInfo), index);
+				}
 
 				return newData;
 			}
