@@ -62,7 +62,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
             {
                 // Only indexing tunnels are allowed to autoindex.  Those are left
                 // tunnels that are arrays or right tunnels.
-                return PrimaryOuterTerminal.DataType.IsArray || PrimaryOuterTerminal.Direction == Direction.Input;
+                return PrimaryOuterTerminal.DataType.IsArray || PrimaryOuterTerminal.Direction == Direction.Output;
             }
         }
 
