@@ -253,10 +253,6 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
         [SuppressMessage("Microsoft.Naming", "CA1725:ParameterNamesShouldMatchBaseDeclaration", MessageId = "0#", Justification = "TODO")]
         public void EvaluateUnresolve(IQualifiedObject resolvedObject, DependencyUnresolveReason reason)
         {
-            // The rule is unregistered while _selectedMethod still refers to the element it was
-            // registered on. Clearing the selection first would leave that rule registered.
-            UnregisterRule();
-
             IMethodBase doomed = (IMethodBase)resolvedObject;
             if (_possibleMethods.Contains(doomed))
             {
@@ -265,11 +261,15 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
 
             if (_selectedMethod == doomed)
             {
+                // The rule is unregistered while _selectedMethod still refers to the element it was
+                // registered on. Clearing the selection first would leave that rule registered.
+                UnregisterRule();
                 _selectedMethod = null;
 
                 // Just grab the first one until we can get some Scope that can surface who is in scope, and thus
                 // what might be resolvable that isn't now.
                 _selectedMethod = _possibleMethods.FirstOrDefault();
+                RegisterRule();
             }
 
             // A refactoring rule may need to take action when this is unresolving, need to register
