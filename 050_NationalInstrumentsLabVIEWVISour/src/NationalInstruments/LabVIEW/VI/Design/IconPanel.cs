@@ -8,7 +8,7 @@ namespace NationalInstruments.LabVIEW.VI.Design
 {
     /// <summary>
     /// Arranges its child elements at the panel origin using the panel's desired size,
-    /// greatly enlarging the extent of children that stretch.
+    /// giving children that stretch the panel's full arranged size.
     /// </summary>
     public class IconPanel : Panel
     {
@@ -71,14 +71,13 @@ namespace NationalInstruments.LabVIEW.VI.Design
 
                 if (child.HorizontalAlignment == HorizontalAlignment.Stretch)
                 {
-                    // A stretching child gets an extent a billion times the panel size, so a
-                    // 32-wide panel gives a width of 3.2e10. The child is not clipped to the
-                    // panel, and a zero DesiredSize still gives zero.
-                    width = DesiredSize.Width * 1e9;
+                    // A stretching child gets the full arranged size of the panel. The child
+                    // is not clipped to the panel.
+                    width = finalSize.Width;
                 }
                 if (child.VerticalAlignment == VerticalAlignment.Stretch)
                 {
-                    height = DesiredSize.Height * 1e9;
+                    height = finalSize.Height;
                 }
 
                 child.Arrange(new Rect(xOffset, yOffset, width, height));
