@@ -23,9 +23,9 @@ namespace NationalInstruments.LabVIEW.VI.Modeling
             Height = 28;
             // Insertion order fixes the indexes the accessors below rely on: 0 is x, 1 is high(x),
             // 2 is low(x).
-            Terminals.Insert(0, new NodeTerminal(Direction.Input, BuiltinDataType.UInt32, "x", PrimitiveGeometries.Output1TerminalGeometry));
-            Terminals.Insert(1, new NodeTerminal(Direction.Output, BuiltinDataType.UInt16, "high(x)",PrimitiveGeometries.Input2TerminalGeometry));
-            Terminals.Insert(2, new NodeTerminal(Direction.Output, BuiltinDataType.UInt16, "low(x)", PrimitiveGeometries.Input1TerminalGeometry));
+            Terminals.Insert(0, new NodeTerminal(Direction.Input, BuiltinDataType.UInt32, "x", PrimitiveGeometries.Input1TerminalGeometry));
+            Terminals.Insert(1, new NodeTerminal(Direction.Output, BuiltinDataType.UInt16, "high(x)",PrimitiveGeometries.Output2TerminalGeometry));
+            Terminals.Insert(2, new NodeTerminal(Direction.Output, BuiltinDataType.UInt16, "low(x)", PrimitiveGeometries.Output1TerminalGeometry));
         }
 
         public Terminal XTerminal                   { get { return Terminals[0]; } }
