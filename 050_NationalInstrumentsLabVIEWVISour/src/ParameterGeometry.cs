@@ -148,6 +148,10 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
         /// </remarks>
         public ParameterGeometry Rotate(float degrees)
         {
+            Point rotatedWidth = RotatePoint(new Point(Width, 0), degrees);
+            Point rotatedHeight = RotatePoint(new Point(0, Height), degrees);
+            double newWidth = Math.Abs(rotatedWidth.X) + Math.Abs(rotatedHeight.X);
+            double newHeight = Math.Abs(rotatedWidth.Y) + Math.Abs(rotatedHeight.Y);
             TerminalGeometry[] tempTerminalGeometries = new TerminalGeometry[TerminalGeometries.Count];
             for (int x = 0; x < TerminalGeometries.Count; x++)
             {
@@ -162,10 +166,10 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
                 // top-left strip becomes a right-side column.
                 Point topLeft = RotatePoint(new Point(bounds.X, bounds.Y), degrees);
                 Point bottomRight = RotatePoint(new Point(bounds.Right, bounds.Bottom), degrees);
-                topLeft.X += Width / 2.0;
-                topLeft.Y += Height / 2.0;
-                bottomRight.X += Width / 2.0;
-                bottomRight.Y += Height / 2.0;
+                topLeft.X += newWidth / 2.0;
+                topLeft.Y += newHeight / 2.0;
+                bottomRight.X += newWidth / 2.0;
+                bottomRight.Y += newHeight / 2.0;
 
                 tempTerminalGeometries[x] =
                     new TerminalGeometry(NormalizeRect(topLeft, bottomRight),
@@ -173,9 +177,9 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
                                                    terminalGeometry.RelativeHotspotY));
             }
 
-            // Width and Height are kept as they were, even for rotations that are not multiples of
-            // 180 degrees.
-            return new ParameterGeometry(null, Width, Height, tempTerminalGeometries);
+            // Width and Height become the bounds of the rotated box, so they swap for rotations of
+            // 90 or 270 degrees.
+            return new ParameterGeometry(null, newWidth, newHeight, tempTerminalGeometries);
         }
 
         /// <summary>
