@@ -24,9 +24,9 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel.Resources
         [System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1810:InitializeReferenceTypeStaticFieldsInline", Justification = "TODO")]
         static VIModelResources()
         {
-            // The resource name must exactly match the manifest name of the embedded resources
-            // file; if it does not, the failure only appears when a resource is looked up.
-            _contextHelpResourceManager = new ResourceManager("NationalInstruments.LabVIEW.VI.SourceModel.Resources.ContextHelp.resources", typeof(VIModelResources).Assembly);
+            // The base name must match the manifest name of the embedded resources file without
+            // its extension; if it does not, the failure only appears when a resource is looked up.
+            _contextHelpResourceManager = new ResourceManager("NationalInstruments.LabVIEW.VI.SourceModel.Resources.ContextHelp", typeof(VIModelResources).Assembly);
         }
 
         /// <summary>
