@@ -161,7 +161,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
             // Clamps y below the top border and then so the node ends above the bottom border; the
             // second clamp wins if the node is too tall to fit.
             double y = Math.Max(borderThickness.Top, geometry.Bounds.Y);
-            y = Math.Min(y, _rect.Bottom - borderThickness.Bottom - geometry.Bounds.Height);
+            y = Math.Min(y, _rect.Bottom - geometry.Bounds.Height);
 
             // Create a new geometry if necessary
             switch (geometry.Docking)
