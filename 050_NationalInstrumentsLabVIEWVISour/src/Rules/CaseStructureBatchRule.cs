@@ -146,6 +146,12 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel.Rules
                         }
                         newBounds.Height = caseStructure.MinimumSize.Height;
                     }
+                    caseStructure.Left = newBounds.Left;
+                    caseStructure.Top = newBounds.Top;
+                    caseStructure.Width = newBounds.Width;
+                    caseStructure.Height = newBounds.Height;
+                    deltaLeft = newBounds.Left - oldBounds.Left;
+                    deltaTop = newBounds.Top - oldBounds.Top;
                     foreach (BorderNode border in caseStructure.BorderNodes)
                     {
                         // Horizontally docked nodes cancel the left shift and vertically docked
