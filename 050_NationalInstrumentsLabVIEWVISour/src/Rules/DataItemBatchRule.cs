@@ -291,11 +291,13 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel.Rules
                     {
                         var binding = bindings.First();
                         DependencyPropertyInfo defaultProperty;
-                        binding.ControlModel.TryGetDefaultDependencyProperty(out defaultProperty);
-                        var defaultPropertyName = defaultProperty.PropertyName;
-                        if (binding.Property == defaultPropertyName)
+                        if (binding.ControlModel.TryGetDefaultDependencyProperty(out defaultProperty))
                         {
-                            binding.ControlModel.Name = new NationalInstruments.SourceModel.Naming.QualifiedName(newName);
+                            var defaultPropertyName = defaultProperty.PropertyName;
+                            if (binding.Property == defaultPropertyName)
+                            {
+                                binding.ControlModel.Name = new NationalInstruments.SourceModel.Naming.QualifiedName(newName);
+                            }
                         }
                     }
                 }
