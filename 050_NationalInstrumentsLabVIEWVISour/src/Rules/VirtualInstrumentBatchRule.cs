@@ -74,9 +74,8 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel.Rules
             var addedVisualTransactions = transactions.OfType<ParentChildTransactionItem>().Where(
                 t => t.TargetElement is VirtualInstrument);
 
-            // The first added instrument refreshes its signature, registers its touch rule and
-            // ends the method with Pass, so the block diagram drop check below is skipped for that
-            // batch.
+            // Each added instrument refreshes its signature and registers its touch rule; the
+            // block diagram drop check below still runs for the whole batch.
             foreach (var transaction in addedVisualTransactions)
             {
                 // If the instrument was added, resave its signature.
@@ -85,7 +84,6 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel.Rules
                     VirtualInstrument instrument = transaction.TargetElement as VirtualInstrument;
                     instrument.UpdateSignature();
                     instrument.RuleRegistrar.RegisterTouchRule(typeof(VirtualInstrumentTouchRule), instrument);
-                    return TransactionResultStatus.Pass;
                 }
             }
 
