@@ -135,7 +135,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel.Rules
 						else
 						{
 							// only remove if not added at a later index
-							ParentChildTransactionItem secondAdd = transactions.SkipWhile(i => i != item).OfType<ParentChildTransactionItem>().FirstOrDefault(i => i.ChangeType == ParentChildChangeType.AddToTree && i.NewChildIndex != item.OldChildIndex && i.NewParent == item.OldParent);
+							ParentChildTransactionItem secondAdd = transactions.SkipWhile(i => i != item).OfType<ParentChildTransactionItem>().FirstOrDefault(i => i.ChangeType == ParentChildChangeType.AddToTree && i.TargetElement == item.TargetElement && i.NewChildIndex != item.OldChildIndex && i.NewParent == item.OldParent);
 
 							if (secondAdd == null)
 							{
@@ -209,8 +209,11 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel.Rules
                         // Panel could be within a content control within a content contrtol, or some other non-label supporting panel
                         panel = element.Parent as PanelModelElement;
                     }
-                    //  We're in a subsequent part of a content control chain
-                    panel = element as PanelModelElement;
+                    else
+                    {
+                        //  We're in a subsequent part of a content control chain
+                        panel = element as PanelModelElement;
+                    }
                 }
                 else if (panel.Parent is GrouperModelElement)
                 {
