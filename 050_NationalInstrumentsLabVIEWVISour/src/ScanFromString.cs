@@ -191,8 +191,8 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
         [SuppressMessage("Microsoft.Performance", "CA1822:MarkMembersAsStatic", Justification = "TODO")]
         public string GetDefaultTerminalIdentifier(int chunkNumber)
         {
-            // The identifier uses slot 0 for the chunk, the same call the output identifier makes,
-            // so both terminals of a chunk get the same identifier string.
+            // The identifier uses slot 0 for the chunk; the output identifier uses slot 1, so the
+            // two terminals of a chunk get distinct identifier strings.
             return VerticalGrowNodeExtensions.CreateTerminalIDString(chunkNumber, 0);
         }
 
@@ -217,9 +217,9 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
         [SuppressMessage("Microsoft.Performance", "CA1822:MarkMembersAsStatic", Justification = "TODO")]
         public string GetOutputTerminalIdentifier(int chunkNumber)
         {
-            // Same arguments as the default identifier, so this returns an identical string for
-            // the same chunk.
-            return VerticalGrowNodeExtensions.CreateTerminalIDString(chunkNumber, 0);
+            // Slot 1 matches the output's offset within its chunk, distinct from the default
+            // identifier for the same chunk.
+            return VerticalGrowNodeExtensions.CreateTerminalIDString(chunkNumber, 1);
         }
 
         #endregion
