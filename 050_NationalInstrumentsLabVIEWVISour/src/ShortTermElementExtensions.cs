@@ -23,10 +23,11 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
 			Element currentElement = element;
 			while (currentElement != null)
 			{
-				// The last value yielded is always null, because the loop only stops after a
-				// parent comes back null.
+				// The loop only stops after a parent comes back null; that null is not
+				// yielded.
 				Element parent = currentElement.GetLogicalParent();
-				yield return parent;
+				if (parent != null)
+					yield return parent;
 				currentElement = parent;
 			}
 		}
