@@ -36,10 +36,10 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
             _rules = new List<NameMappingRule>();
 
             // get a reader so we can walk the xml and pull out the rules
-            Stream ruleFile = typeof(VINameMappingProvider).Assembly.GetManifestResourceStream(_resourcePath);
+            using Stream ruleFile = typeof(VINameMappingProvider).Assembly.GetManifestResourceStream(_resourcePath);
             XmlReaderSettings settings = new XmlReaderSettings();
             settings.IgnoreWhitespace = true;
-            XmlReader reader = XmlReader.Create(ruleFile, settings);
+            using XmlReader reader = XmlReader.Create(ruleFile, settings);
 
             // Skip over first 3 nodes (well-formed-xml, element, whitespace)
             reader.Read();
