@@ -573,7 +573,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
                         {
                             dataItem.DefaultTerminalDirection = (Direction)Enum.Parse(typeof(Direction), _cachedReader.Value, true);
                         }
-                        catch (FormatException)
+                        catch (ArgumentException)
                         {
                             // ignored
                         }
@@ -1002,7 +1002,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
                         {
                             caseStructure.DefaultCase = diagram;
                         }
-                        else if (!string.IsNullOrEmpty(selectedId) && diagram.Identifier == selectedId)
+                        if (!string.IsNullOrEmpty(selectedId) && diagram.Identifier == selectedId)
                         {
                             caseStructure.SelectedCase = diagram;
                         }
