@@ -87,7 +87,7 @@ namespace NationalInstruments.LabVIEW.VI.Design
                     NIMessageBox.Show((string)Resources["PropertyNameError"], (string)Resources["ErrorBoxTitle"], MessageBoxButton.OK);
                     return;
                 }
-                else if (ev.EventSetPropertyActionInfo.IsConstant)
+                else if (ev.EventSetPropertyActionInfo.IsConstant && this._referencedElement != null)
                 {
                     FrameworkElement visual = null;
                     var topLevelCanvasNode = (XamlElement)DesignerNodeHelpers.GetModelForVisual(this._referencedElement);
@@ -132,7 +132,7 @@ namespace NationalInstruments.LabVIEW.VI.Design
                     }
                 }
             }
-            else
+            else if (ev.EventActionType != EventInfoActionType.RunAnimation)
             {
                 String errorMessage = "";
                 ScriptErrors errors = FrontPanelRunTimeSupport.CheckScript(ev.EventScriptActionInfo, out errorMessage);
