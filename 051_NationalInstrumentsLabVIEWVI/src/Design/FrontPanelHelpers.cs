@@ -540,7 +540,12 @@ namespace NationalInstruments.LabVIEW.VI.Design
             // Position among the visible top-level children, shifted by delta and clamped to the
             // ends. Example: list [A,B,C] with model B and delta 1 gives C; delta 5 is clamped to
             // C; delta -5 is clamped to A.
-            int index1 = list.IndexOf(model) + delta;
+            int position = list.IndexOf(model);
+            if (position < 0)
+            {
+                return modelParent.Children.IndexOf(model);
+            }
+            int index1 = position + delta;
             if (delta > 0 && index1 > list.Count - 1)
             {
                 index1 = list.Count - 1;
@@ -550,8 +555,8 @@ namespace NationalInstruments.LabVIEW.VI.Design
                 index1 = 0;
             }
             // Maps the clamped visible-list entry back to its index in the full child collection,
-            // so labels and collapsed items keep their slots in the count. Throws if model is not
-            // in the visible list, because IndexOf then yields -1 before delta is added.
+            // so labels and collapsed items keep their slots in the count. A model that is not in
+            // the visible list keeps its current index, as returned above.
             return dictSlider[list[index1]];
         }
 
@@ -634,6 +639,8 @@ namespace NationalInstruments.LabVIEW.VI.Design
             selectList.ForEach(f=>modeList.Add(f.GetModelForVisual()));
             // One outer transaction wraps every per-item ChangeZOrder transaction so the whole
             // move undoes as a single step.
+            if (modelParent == null)
+                return;
             var tran = modelParent.TransactionManager.BeginTransaction("Move element to front", TransactionPurpose.User);
             try
             { 
@@ -685,6 +692,8 @@ namespace NationalInstruments.LabVIEW.VI.Design
             var modelParent = selectList.First().GetModelForVisual().Parent;
             var modeList = new List<NationalInstruments.SourceModel.Modeling.Element>();
             selectList.ForEach(f=>modeList.Add(f.GetModelForVisual()));
+            if (modelParent == null)
+                return;
             var tran = modelParent.TransactionManager.BeginTransaction("Move element forwards", TransactionPurpose.User);
             try
             { 
@@ -731,6 +740,8 @@ namespace NationalInstruments.LabVIEW.VI.Design
             var modelParent = selectList.First().GetModelForVisual().Parent;
             var modeList = new List<NationalInstruments.SourceModel.Modeling.Element>();
             selectList.ForEach(f=>modeList.Add(f.GetModelForVisual()));
+            if (modelParent == null)
+                return;
             var tran = modelParent.TransactionManager.BeginTransaction("Move element to back", TransactionPurpose.User);
             try
             { 
@@ -777,6 +788,8 @@ namespace NationalInstruments.LabVIEW.VI.Design
             var modelParent = selectList.First().GetModelForVisual().Parent;
             var modeList = new List<NationalInstruments.SourceModel.Modeling.Element>();
             selectList.ForEach(f=>modeList.Add(f.GetModelForVisual()));
+            if (modelParent == null)
+                return;
             var tran = modelParent.TransactionManager.BeginTransaction("Move element backwards", TransactionPurpose.User);
             try
             { 
