@@ -389,6 +389,8 @@ namespace NationalInstruments.LabVIEW.VI.Design
             // count followed by x.
             if (x == System.Windows.Media.Animation.RepeatBehavior.Forever)
                 return "Forever";
+            else if (!x.HasCount)
+                return x.ToString(culture);
             else
                 return x.Count.ToString(culture) + "x";
         }
@@ -402,10 +404,10 @@ namespace NationalInstruments.LabVIEW.VI.Design
             // back to a count of 3.
             if (str.EndsWith("x", StringComparison.CurrentCulture))
                 str = str.Substring(0, str.Length - 1);
-            // Any text that does not parse as an integer falls back to a single repetition, so bad
-            // input never raises here.
+            // Any text that does not parse as a non-negative integer falls back to a single
+            // repetition, so bad input never raises here.
             int val = 1;
-            if (!int.TryParse(str, System.Globalization.NumberStyles.Integer, culture, out val))
+            if (!int.TryParse(str, System.Globalization.NumberStyles.Integer, culture, out val) || val < 0)
                 val = 1;
             return new System.Windows.Media.Animation.RepeatBehavior(val);
         }
