@@ -36,15 +36,21 @@ namespace NationalInstruments.LabVIEW.VI.Design
         }
         /// <summary>
         /// Each selected visual must map to a FrontPanelModelElement; the cast throws otherwise.
-        /// The flag is cleared only after Setup returns, so an exception in Setup leaves it set.
+        /// The flag is cleared when Setup ends, even if Setup throws.
         /// </summary>
         public void Initialize(IList<FrameworkElement> newSelectedElements, ShowHideInfo info)
         {
             _initializing = true;
-            _info = info;
-            _models = newSelectedElements.Select(element => (FrontPanelModelElement)DesignerNodeHelpers.GetModelForVisual(element)).ToArray();
-            this.Setup();
-            _initializing = false;
+            try
+            {
+                _info = info;
+                _models = newSelectedElements.Select(element => (FrontPanelModelElement)DesignerNodeHelpers.GetModelForVisual(element)).ToArray();
+                this.Setup();
+            }
+            finally
+            {
+                _initializing = false;
+            }
         }
         /// <summary>
         /// A control with a "Label" buddy is judged by that buddy; an element that has an owner is
