@@ -58,10 +58,13 @@ namespace NationalInstruments.LabVIEW.VI.Design
 				if (KeyframeIndex == 0)
 				{
 					//starting value
-					double doubleValue = ((DoubleAnimation)Animation).From.Value;
+					double? fromValue = ((DoubleAnimation)Animation).From;
 					// "G5" keeps at most five significant digits in the current culture, so
 					// 3.14159265 becomes "3.1416".
-					Value = doubleValue.ToString("G5", System.Globalization.CultureInfo.CurrentCulture);
+					if (fromValue.HasValue)
+					{
+						Value = fromValue.Value.ToString("G5", System.Globalization.CultureInfo.CurrentCulture);
+					}
 				}
 				else
 				{
