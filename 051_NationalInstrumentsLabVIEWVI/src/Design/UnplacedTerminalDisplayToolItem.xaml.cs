@@ -88,8 +88,10 @@ namespace NationalInstruments.LabVIEW.VI.Design
 			var tool = TerminalPanel;
             if (tool != null)
             {
-                // Subscribes for each drag; TerminalPlaced unsubscribes, so the handler runs once
+                // Subscribes for each drag, first dropping any subscription left by a drag that
+                // ended without a placement; TerminalPlaced unsubscribes, so the handler runs once
                 // for each drag that finishes with a placement.
+                tool.TerminalPlaced -= TerminalPlaced;
                 tool.TerminalPlaced += TerminalPlaced;
 				// The start position is taken relative to the tool, so the drag is placed in the
 				// tool's coordinates.
