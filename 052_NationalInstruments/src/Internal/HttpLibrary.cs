@@ -424,6 +424,7 @@ namespace NationalInstruments.Internal
                 request.Abort();
                 throw new WebException("HTTP request timed out", WebExceptionStatus.RequestCanceled);
             }
+            ((IDisposable)requestState.WaitHandle).Dispose();
 
             // Handle exceptions
             bool responseIsValidResponse = false;
@@ -472,34 +473,39 @@ namespace NationalInstruments.Internal
                 // headers.
                 responseHeaders = handler.GetResponseHeaders(response);
 
-                Stream stream = response.GetResponseStream();
+                try
+                {
+                    Stream stream = response.GetResponseStream();
 
-                // Read response only if content length is greater than zero
-                if (response.ContentLength == 0 || stream == null)
-                {
-                    responseBody = new byte[0];
-                }
-                else
-                {
-                    // Since response.ContentLength may be inaccurate sometimes, read into MemoryStream
-                    // and convert to byte array
-                    using (MemoryStream buf = new MemoryStream())
+                    // Read response only if content length is greater than zero
+                    if (response.ContentLength == 0 || stream == null)
                     {
-                        byte[] b = new byte[4096];
-                        int bytesRead;
-                        // This reads until Read returns 0. The trailing Write of 0 bytes on the
-                        // last pass has no effect.
-                        do
+                        responseBody = new byte[0];
+                    }
+                    else
+                    {
+                        // Since response.ContentLength may be inaccurate sometimes, read into MemoryStream
+                        // and convert to byte array
+                        using (MemoryStream buf = new MemoryStream())
                         {
-                            bytesRead = stream.Read(b, 0, b.Length);
-                            buf.Write(b, 0, bytesRead);
-                        } while (bytesRead > 0);
-                        responseBody = buf.ToArray();
+                            byte[] b = new byte[4096];
+                            int bytesRead;
+                            // This reads until Read returns 0. The trailing Write of 0 bytes on the
+                            // last pass has no effect.
+                            do
+                            {
+                                bytesRead = stream.Read(b, 0, b.Length);
+                                buf.Write(b, 0, bytesRead);
+                            } while (bytesRead > 0);
+                            responseBody = buf.ToArray();
+                        }
                     }
                 }
-
-                // Release request resources
-                response.Close();
+                finally
+                {
+                    // Release request resources
+                    response.Close();
+                }
             }
 
             // Create warning from HTTP status code if required
@@ -544,8 +550,14 @@ namespace NationalInstruments.Internal
                 try
                 {
                     Stream buf = state.Request.EndGetRequestStream(result);
-                    buf.Write(state.RequestBody, 0, state.RequestBody.Length);
-                    buf.Close();
+                    try
+                    {
+                        buf.Write(state.RequestBody, 0, state.RequestBody.Length);
+                    }
+                    finally
+                    {
+                        buf.Close();
+                    }
                 }
                 catch (Exception ex)
                 {
@@ -691,11 +703,11 @@ namespace NationalInstruments.Internal
                             int cookieValueIndex = cookieKeyVal.IndexOf('=');
                             // An index greater than 1 requires a name of at least two characters,
                             // and the value must be non-empty. Pairs like "a=1" or "x=" are
-                            // skipped. Spaces after ';' stay in the cookie name.
+                            // skipped. Spaces around the cookie name are trimmed.
                             if (cookieValueIndex > 1 && cookieValueIndex < cookieKeyVal.Length - 1)
                             {
                                 request.CookieContainer.Add(request.RequestUri, new Cookie(
-                                    cookieKeyVal.Substring(0, cookieValueIndex),
+                                    cookieKeyVal.Substring(0, cookieValueIndex).Trim(),
                                     cookieKeyVal.Substring(cookieValueIndex + 1)));
                             }
                         }
