@@ -325,7 +325,7 @@ namespace NationalInstruments.Internal
                 var dim = Int32.Parse(args.DescriptionElement.Attribute(XName.Get("Dimension")).Value,
                     CultureInfo.InvariantCulture);
                 //Get the dim sizes, to pass into the array constructor
-                var sizes = args.TerminalValue.Descendants(XName.Get("DimSize")).Select(x => Int32.Parse(x.Value, CultureInfo.InvariantCulture)).ToArray();
+                var sizes = args.TerminalValue.Elements(XName.Get("DimSize")).Select(x => Int32.Parse(x.Value, CultureInfo.InvariantCulture)).ToArray();
                 // Resolves the element type from the Array description's first child to allocate a
                 // typed array; element types whose Type throws cannot be arrays here.
                 var parser = GetParser(args);
