@@ -45,6 +45,7 @@ namespace NationalInstruments.LabVIEW.CoreRuntime
             // brush is read only after Set, so it is always the instance assigned on the UI
             // thread.
             handle.WaitOne();
+            handle.Dispose();
 
             return brush;
         }
