@@ -126,9 +126,8 @@ namespace NationalInstruments.LabVIEW.CoreRuntime.Internal.XPathEvaluator
                         var ancestors = new XPathAxisExpression(XPathAxis.Ancestor, _nodeType, _name, _nameSpaceNamePrefix);
                         var ancestorsEnum = ancestors.Evaluate(curNode).NodeSet;
                         // Reference equality on XName works because names are atomized; with no
-                        // name test both sides are null only when the context is neither element
-                        // nor attribute.
-                        if (curNodeName == name)
+                        // name test the context node is always kept.
+                        if (name == null || curNodeName == name)
                         {
                             var tmp = ancestorsEnum.ToList();
                             tmp.Insert(0, curNode);
@@ -150,7 +149,7 @@ namespace NationalInstruments.LabVIEW.CoreRuntime.Internal.XPathEvaluator
                         {
                             name = XName.Get(name.LocalName);
                         }
-                        nodes = curElement.Attributes(name).Cast<XObject>();
+                        nodes = (name == null ? curElement.Attributes() : curElement.Attributes(name)).Cast<XObject>();
                     }   
                     break;
                 case XPathAxis.Child:
@@ -160,7 +159,7 @@ namespace NationalInstruments.LabVIEW.CoreRuntime.Internal.XPathEvaluator
                         if (curElement == curElement.Document.Root && curElement.Name == name)
                             nodes = new List<XObject>() { curElement };
                         else
-                            nodes = GetNamedNodes(curElement.Elements(), name);
+                            nodes = name == null ? curElement.Nodes().Cast<XObject>() : GetNamedNodes(curElement.Elements(), name);
                     }
                     break;
                 case XPathAxis.Descendant:
@@ -178,33 +177,32 @@ namespace NationalInstruments.LabVIEW.CoreRuntime.Internal.XPathEvaluator
                 case XPathAxis.Following:
                     if (curElement != null)
                     {
-                        nodes = GetFollowingNodes(curElement);
+                        nodes = name == null ? GetFollowingNodes(curElement) : GetNamedNodes(GetFollowingNodes(curElement).OfType<XElement>(), name);
                     }
                     break;
                 case XPathAxis.FollowingSibling:
                     if (curContainer != null)
                     {
-                        nodes = curContainer.NodesAfterSelf().Cast<XObject>();
+                        nodes = name == null ? curContainer.NodesAfterSelf().Cast<XObject>() : GetNamedNodes(curContainer.ElementsAfterSelf(), name);
                     }
                     break;
                 case XPathAxis.Namespace:
                     throw new NotSupportedException("Namespace axis is not supported.");
                 case XPathAxis.Parent:
-                    // For the document root, Parent is null, so this yields a set holding a single
-                    // null entry.
-                    nodes = new List<XObject>() { parent };
+                    // For the document root, Parent is null, so this yields an empty set.
+                    nodes = parent == null ? new List<XObject>() : GetNamedNodes(new List<XElement>() { parent }, name);
                     break;
                 case XPathAxis.Preceding:
                     if (curElement != null)
                     {
-                        nodes = GetPrecedingNodes(curElement);
+                        nodes = name == null ? GetPrecedingNodes(curElement) : GetNamedNodes(GetPrecedingNodes(curElement).OfType<XElement>(), name);
                     }
                     break;
                 case XPathAxis.PrecedingSibling:
                     if (curContainer != null)
                     {
                         // Reversed so the nearest sibling comes first, in reverse document order.
-                        nodes = curContainer.NodesBeforeSelf().Reverse().Cast<XObject>();
+                        nodes = name == null ? curContainer.NodesBeforeSelf().Reverse().Cast<XObject>() : GetNamedNodes(curContainer.ElementsBeforeSelf().Reverse(), name);
                     }
                     break;
                 case XPathAxis.Root:
@@ -213,7 +211,12 @@ namespace NationalInstruments.LabVIEW.CoreRuntime.Internal.XPathEvaluator
                     }
                     break;
                 case XPathAxis.Self:
-                    nodes = new List<XObject>() { curNode };
+                    // An element is matched like any child, so a bare name also matches in the
+                    // default namespace.
+                    if (curElement != null)
+                        nodes = GetNamedNodes(new List<XElement>() { curElement }, name);
+                    else
+                        nodes = name == null || curNodeName == name ? new List<XObject>() { curNode } : new List<XObject>();
                     break;
                 default:
                     throw new NotSupportedException("Unknown axis type");
