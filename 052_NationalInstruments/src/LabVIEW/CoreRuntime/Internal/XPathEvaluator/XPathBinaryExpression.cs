@@ -68,11 +68,15 @@ namespace NationalInstruments.LabVIEW.CoreRuntime.Internal.XPathEvaluator
             {
                 throw new NotSupportedException("Operation between incompatible types not allowed");
             }
-            // Any empty node-set operand gives false for every operator, including arithmetic and
-            // union, before the operator is even looked at.
-            if ((leftResult.Type == XPathResultType.NodeSet && leftResult.NodeSet.Count() == 0) ||
-                (rightResult.Type == XPathResultType.NodeSet && rightResult.NodeSet.Count() == 0))
+            // Any empty node-set operand gives NaN for arithmetic and false for the other operators
+            // except union, before the operator is evaluated.
+            if (_op != XPathOperator.Union &&
+                ((leftResult.Type == XPathResultType.NodeSet && leftResult.NodeSet.Count() == 0) ||
+                (rightResult.Type == XPathResultType.NodeSet && rightResult.NodeSet.Count() == 0)))
             {
+                if (_op == XPathOperator.Plus || _op == XPathOperator.Minus || _op == XPathOperator.Multiply ||
+                    _op == XPathOperator.Divide || _op == XPathOperator.Modulo)
+                    return new XPathResult(double.NaN);
                 return new XPathResult(false); // empty boolean (false) must be returned instead (see xpath spec)
             }
             switch (_op)
