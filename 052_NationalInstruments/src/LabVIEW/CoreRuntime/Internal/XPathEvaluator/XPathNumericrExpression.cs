@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml.Linq;
 
 namespace NationalInstruments.LabVIEW.CoreRuntime.Internal.XPathEvaluator
@@ -14,7 +15,7 @@ namespace NationalInstruments.LabVIEW.CoreRuntime.Internal.XPathEvaluator
         public XPathNumericrExpression(string number)
         {
             // An unparsable literal leaves the value at 0 instead of throwing.
-            double.TryParse(number, out _value);
+            double.TryParse(number, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out _value);
         }
 
         public override XPathResult Evaluate(XObject node)
