@@ -49,7 +49,7 @@ namespace NationalInstruments.LabVIEW.CoreRuntime.Internal.XPathEvaluator
                 if (conditionResult.Type == XPathResultType.Numeric)
                     result = ((double)conditionResult) == index;
                 if (conditionResult.Type == XPathResultType.NodeSet)
-                    returnNodes.AddRange(conditionResult.NodeSet);
+                    result = conditionResult.NodeSet.Any();
                 index++;
 
                 if (result)
