@@ -103,10 +103,10 @@ namespace NationalInstruments.LabVIEW.CoreRuntime.Internal.XPathEvaluator
                 case XPathResultType.NodeSet:
                     var nodeSet = result.NodeSet;
                     if (nodeSet.Count() > 0)
-                        double.TryParse(nodeSet.ElementAt(0).GetContentString(), out outDouble);
+                        double.TryParse(nodeSet.ElementAt(0).GetContentString(), System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out outDouble);
                     return outDouble;
                 case XPathResultType.String:
-                    double.TryParse((string)result, out outDouble);
+                    double.TryParse((string)result, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out outDouble);
                     return outDouble;
                 default:
                     throw new NotSupportedException("Unknown type, cannot convert to numeric");
