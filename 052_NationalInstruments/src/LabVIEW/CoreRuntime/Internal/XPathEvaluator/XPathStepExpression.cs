@@ -49,6 +49,8 @@ namespace NationalInstruments.LabVIEW.CoreRuntime.Internal.XPathEvaluator
                 return res;
             }
 
+            XPathExpression predicate = _predicate;
+
             // Only at the document root, a predicate of the form /ROOTNAME/PATH names the root
             // itself, so that leading step can be dropped.
             if (node == node.Document.Root)
@@ -66,7 +68,10 @@ namespace NationalInstruments.LabVIEW.CoreRuntime.Internal.XPathEvaluator
                         if (firstAxis.NameSpacePrefix != null)
                         {
                             XNamespace resultNameSpace = node.Document.Root.GetNamespaceOfPrefix(firstAxis.NameSpacePrefix);
-                            resultName = XName.Get(firstAxis.Name, resultNameSpace.NamespaceName);
+                            if (resultNameSpace != null)
+                            {
+                                resultName = XName.Get(firstAxis.Name, resultNameSpace.NamespaceName);
+                            }
                         }
                         else
                         {
@@ -80,7 +85,7 @@ namespace NationalInstruments.LabVIEW.CoreRuntime.Internal.XPathEvaluator
                         // which equals the root name, so filtering continues with b alone.
                         if (resultName == node.Document.Root.Name)
                         {
-                            _predicate = axisExpression._predicate;
+                            predicate = axisExpression._predicate;
                         }
                     }
                 }
@@ -98,7 +103,7 @@ namespace NationalInstruments.LabVIEW.CoreRuntime.Internal.XPathEvaluator
                 // The flag stays false for node-set, string and other results, so the tested node
                 // itself is then not kept.
                 bool filterConditionResult = false;
-                XPathResult predRes = _predicate.Evaluate(nodeToFilter);
+                XPathResult predRes = predicate.Evaluate(nodeToFilter);
                 
                 if (predRes.Type == XPathResultType.Boolean)
                 {
