@@ -335,7 +335,7 @@ namespace NationalInstruments.LabVIEW.CoreRuntime
                     errorOut.Code = 1;
                     errorOut.Source = "Close NI Auth Session: Operation cancelled.";
                 }
-                else if (logoutResult.Code != System.Net.HttpStatusCode.OK)
+                else if (logoutResult.Error == null && logoutResult.Code != System.Net.HttpStatusCode.OK)
                 {
                     errorOut.Status = true;
                     errorOut.Code = 1;
