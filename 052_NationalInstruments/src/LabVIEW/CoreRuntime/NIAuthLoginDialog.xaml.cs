@@ -209,7 +209,16 @@ namespace NationalInstruments.LabVIEW.CoreRuntime
 
         private void DoLogin(string username, string password)
         {
-            LoginCompletedEventArgs loginResult = _niAuth.Login(_runContext, username, password, _isRelogin);
+            LoginCompletedEventArgs loginResult = null;
+            try
+            {
+                loginResult = _niAuth.Login(_runContext, username, password, _isRelogin);
+            }
+            catch (Exception)
+            {
+                // A call that throws is reported like a null result.
+                loginResult = null;
+            }
             _loggingIn = false;
             // This keeps the latest attempt, failed ones too, for the caller to report.
             this.LastLoginResult = loginResult;
