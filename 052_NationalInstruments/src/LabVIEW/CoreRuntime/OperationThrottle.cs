@@ -60,6 +60,11 @@ namespace NationalInstruments.LabVIEW.CoreRuntime
             {
                 // Returns false when the run aborts before a slot frees.
                 int index = WaitHandle.WaitAny(new WaitHandle[] { _event, ExecutionContextManager.GetCurrentRunContext().AbortEvent });
+                if (index != 0)
+                {
+                    // The aborted operation no longer waits for a slot, so it leaves the count.
+                    Interlocked.Decrement(ref _currentCount);
+                }
                 return index == 0;
             }
 
