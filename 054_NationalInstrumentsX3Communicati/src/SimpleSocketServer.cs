@@ -69,6 +69,16 @@ namespace NationalInstruments.X3.Communication.SocketServer
             {
                 return;
             }
+            if (e.SocketError != SocketError.Success)
+            {
+                if (e.AcceptSocket != null)
+                {
+                    e.AcceptSocket.Close();
+                }
+                e.Dispose();
+                _connectionAccepted.Set();
+                return;
+            }
             _acceptSocket = e.AcceptSocket;
             var helper = (SocketSendReceiveHelper)e.UserToken;
             e.Dispose();
