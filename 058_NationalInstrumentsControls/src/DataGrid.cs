@@ -556,8 +556,8 @@ namespace NationalInstruments.Controls
         internal void SetRowHeight(int rowIndex, DataGridLength rowHeight)
         {
             TabularView.RowHeightManager.SetCellLength(rowIndex, rowHeight.Value);
-            TabularView.ViewportRowHeightBehaviorManager.SetCellBehavior(rowIndex, CellLengthBehavior.TryCreateAuto(rowHeight.IsSizeToCells, true));
-            TabularView.RowHeaderHeightBehaviorManager.SetCellBehavior(rowIndex, CellLengthBehavior.TryCreateAuto(rowHeight.IsSizeToHeader, true));
+            TabularView.ViewportRowHeightBehaviorManager.SetCellBehavior(rowIndex, CellLengthBehavior.TryCreateAuto(rowHeight.IsSizeToCells || rowHeight.IsAuto, true));
+            TabularView.RowHeaderHeightBehaviorManager.SetCellBehavior(rowIndex, CellLengthBehavior.TryCreateAuto(rowHeight.IsSizeToHeader || rowHeight.IsAuto, true));
         }
 
         /// <summary>
@@ -1342,7 +1342,7 @@ namespace NationalInstruments.Controls
         {
             // A row is generated only at or past the end of ItemsSource and only when a
             // RowGenerator is set. null is returned when no row is made.
-            if (RowGenerator == null || index.RowIndex < ItemsSource.Count)
+            if (RowGenerator == null || ItemsSource == null || index.RowIndex < ItemsSource.Count)
             {
                 return null;
             }
