@@ -36,7 +36,7 @@ namespace NationalInstruments.Controls
         /// </summary>
         public static readonly DependencyProperty ValuePercentProperty =
             DependencyProperty.Register(
-                "Value",
+                "ValuePercent",
                 typeof(double),
                 typeof(Flare),
             new PropertyMetadata(100.0, ValuePercentChanged));
