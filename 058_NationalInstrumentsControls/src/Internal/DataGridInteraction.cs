@@ -162,9 +162,13 @@ namespace NationalInstruments.Controls.Internal
 		public void End(bool cancel)
 		{
 			// A cell that is missing or already in summary mode will never raise its own change
-			// back to summary, so the end is completed here directly.
+			// back to summary, so the end is completed here directly, a cancel as Canceled.
 			if (Cell == null || Cell.State == DataGridCellState.Summary)
 			{
+				if (cancel)
+				{
+					Status = InteractionStatus.Canceled;
+				}
 				CellChangedToSummary();
 			}
 			else
@@ -177,10 +181,8 @@ namespace NationalInstruments.Controls.Internal
 		private CellEditEventArgs GetEditEventArgs()
 		{
 			CellEditEventType eventType = CellEditEventType.Begin;
-			// Committed has no case and falls back to Begin. CellChangedToSummary therefore sends
-			// EndWithCommit only because it reads the status before that status becomes
-			// Committed... except it sets Committed first, so a committed end is reported with the
-			// default type.
+			// The event type follows the current status: Pending, Prepared and Begun report Begin,
+			// Committed reports EndWithCommit and Canceled reports EndWithNoCommit.
 			switch (Status)
 			{
 				case InteractionStatus.Pending:
@@ -190,6 +192,9 @@ namespace NationalInstruments.Controls.Internal
 					eventType = CellEditEventType.Begin;
 					break;
 				case InteractionStatus.Begun:
+					eventType = CellEditEventType.Begin;
+					break;
+				case InteractionStatus.Committed:
 					eventType = CellEditEventType.EndWithCommit;
 					break;
 				case InteractionStatus.Canceled:
