@@ -78,6 +78,7 @@ namespace NationalInstruments.Controls.Internal
 			if (key.IsEditCancellationKey(modifiers))
 			{
 				_target.EndEdit(true);
+				return true;
 			}
 
 			return HandlePossibleKeyboardNavigation(key, modifiers);
