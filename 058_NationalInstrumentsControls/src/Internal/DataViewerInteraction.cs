@@ -172,11 +172,15 @@ namespace NationalInstruments.Controls.Internal
         public void End(bool cancel)
         {
             // With no cell, or a cell in the Unknown visual state, the visual edit exit can't run,
-            // so the end path is driven directly. In that path the cancel flag is ignored, and the
-            // outcome comes only from the current Status.
+            // so the end path is driven directly. In that path a cancel is recorded as Canceled;
+            // otherwise the outcome comes from the current Status.
             if (null == Cell || Cell.State == DataViewerCellVisualState.Unknown)
             {
                 // Edit can occur without being on the table, i-e- dropdown never loades
+                if (cancel)
+                {
+                    Status = InteractionStatus.Canceled;
+                }
                 CellChangedToSummary();
             }
             else
@@ -195,8 +199,7 @@ namespace NationalInstruments.Controls.Internal
         {
             CellEditEventType editType = CellEditEventType.Begin;
             // Events are raised after Status changes, so Begun (set by CellChangedToEdit) maps to
-            // Begin only if raised first. Here Begun maps to EndWithCommit. Committed has no case
-            // and falls back to Begin.
+            // Begin and Committed maps to EndWithCommit.
             switch (Status)
             {
                 case InteractionStatus.Pending:
@@ -206,6 +209,9 @@ namespace NationalInstruments.Controls.Internal
                     editType = CellEditEventType.Begin;
                     break;
                 case InteractionStatus.Begun:
+                    editType = CellEditEventType.Begin;
+                    break;
+                case InteractionStatus.Committed:
                     editType = CellEditEventType.EndWithCommit;
                     break;
                 case InteractionStatus.Canceled:
