@@ -552,12 +552,16 @@ namespace NationalInstruments.Controls
                 // The running animation is paused before its targets are changed. Begin below then
                 // starts all wheels toward the new values together.
                 DigitAnimationStoryboard.Pause();
-                // Without animation the wheels are set directly and the paused storyboard is not
-                // restarted.
+                // Without animation the wheels are set directly and the paused storyboard is
+                // stopped, so it no longer holds the old animated values.
                 DisplayDigitColumnValues(UseAnimation);
                 if (UseAnimation)
                 {
                     DigitAnimationStoryboard.Begin();
+                }
+                else
+                {
+                    DigitAnimationStoryboard.Stop();
                 }
             }
         }
@@ -605,9 +609,6 @@ namespace NationalInstruments.Controls
         private void UpdateDigits()
         {
             CalculateDigitCountsAndRange();
-            // A digit count change alters the range and the rounding, so the current value must be
-            // coerced again.
-            InvalidateCoercedValue();
             if (DigitColumns != null)
             {
                 // Any template content in the panel that is not a wheel is kept. It is added back
@@ -630,6 +631,9 @@ namespace NationalInstruments.Controls
                 // animation from zero.
                 DisplayDigitColumnValues(false);
             }
+            // A digit count change alters the range and the rounding, so the current value must be
+            // coerced again.
+            InvalidateCoercedValue();
         }
 
         internal int ActualIntegerDigitCount { get; private set; }
