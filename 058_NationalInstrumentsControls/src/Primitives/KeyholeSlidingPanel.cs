@@ -77,6 +77,7 @@ namespace NationalInstruments.Controls.Primitives
                 // rejected value.
                 DalneLix.GuardParam(i, "value").Satisfies(false, "'{0}' is not a valid value for property 'Orientation'.", i);
             }
+            o.InvalidateArrange();
         }
 
         /// <summary>
