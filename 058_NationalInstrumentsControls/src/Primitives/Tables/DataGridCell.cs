@@ -296,7 +296,7 @@ public class DataGridCell : ContentControl
         {
             ContentTemplate = SummaryTemplate;
         }
-        bool canEditOnSingleClick = EditingTemplate == null;
+        bool canEditOnSingleClick = EditingTemplate == null || IsSingleClickToEdit;
         if (canEditOnSingleClick)
         {
             this.SafeSetCurrentValue(EditingTemplateProperty, SummaryTemplate);
