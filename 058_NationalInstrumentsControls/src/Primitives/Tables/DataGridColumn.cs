@@ -90,7 +90,7 @@ public abstract class DataGridColumn : DependencyObject
     /// <summary>
     /// Gets the current measured size of the column.
     /// </summary>
-    public double ActualWidth => ParentDataGrid.GetColumnCellWidth(this, ColumnIndex).Value;
+    public double ActualWidth => ParentDataGrid?.GetColumnCellWidth(this, ColumnIndex).Value ?? 0d;
 
     /// <summary>
     /// Specifies the template that defines the appearance of the column header 
