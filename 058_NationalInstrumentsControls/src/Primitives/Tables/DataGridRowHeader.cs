@@ -106,6 +106,7 @@ namespace NationalInstruments.Controls.Primitives.Tables
 
         private double _thumbDragStartOffset;
         private DataGridLength _rowHeightBeforeDrag;
+        private double _rowDisplayHeightBeforeDrag;
         private double _rowHeaderWidthBeforeDrag;
 
         /// <summary>
@@ -223,6 +224,8 @@ namespace NationalInstruments.Controls.Primitives.Tables
             if (rowHeight.HasValue)
             {
                 _rowHeightBeforeDrag = rowHeight.Value;
+                // An auto-sized row's length holds no height, so its displayed height is used.
+                _rowDisplayHeightBeforeDrag = rowHeight.Value.IsAbsolute ? rowHeight.Value.Value : ActualHeight;
                 e.Handled = true;
             }
         }
@@ -237,9 +240,9 @@ namespace NationalInstruments.Controls.Primitives.Tables
 
             double absoluteThumbOffset = BottomHeaderGripper.TranslatePoint(new Point(), dataGrid).Y;
             double dragHeightChange = absoluteThumbOffset - _thumbDragStartOffset + e.VerticalChange;
-            // Only the numeric part of the starting length is used. Whatever its unit, the row is
-            // set to a plain length of start plus travel, for example 30 + 12 = 42.
-            double newRowHeight = _rowHeightBeforeDrag.Value + dragHeightChange;
+            // The height at drag start is used. Whatever its unit, the row is set to a plain
+            // length of start plus travel, for example 30 + 12 = 42.
+            double newRowHeight = _rowDisplayHeightBeforeDrag + dragHeightChange;
 
             newRowHeight = Math.Max(MinInteractiveHeight, newRowHeight);
 
