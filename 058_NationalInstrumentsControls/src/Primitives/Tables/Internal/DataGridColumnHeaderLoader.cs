@@ -31,7 +31,7 @@ namespace NationalInstruments.Controls.Primitives.Tables.Internal
 
         private DataGridColumn Column { get; }
 
-        public override object ValueKey => new Tuple<object, bool, ListSortDirection?, bool>(base.ValueKey, IsSelected, SortDirection, CanUserSort);
+        public override object ValueKey => new Tuple<object, bool, ListSortDirection?, bool, bool>(base.ValueKey, IsSelected, SortDirection, CanUserSort, IsFrozen);
 
         public override FrameworkElement LoadFrameworkElement(FrameworkElement existingElement)
         {
