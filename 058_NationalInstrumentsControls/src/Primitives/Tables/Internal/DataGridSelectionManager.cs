@@ -44,6 +44,11 @@ namespace NationalInstruments.Controls.Primitives.Tables.Internal
 
         private TabularView _tabularView;
 
+        /// <summary>
+        /// Set by SelectCell once it has taken the snapshot, so Select keeps it.
+        /// </summary>
+        private bool _isPreviousSelectionStored;
+
         public event EventHandler<SelectedCellIndicesChangedEventArgs> SelectedCellIndicesChanged;
 
         public DataGridSelectionManager(ITabularCellContentProvider contentProvider, bool allowEmptySelection)
@@ -631,12 +636,17 @@ namespace NationalInstruments.Controls.Primitives.Tables.Internal
             }
 
             _tabularView?.SetActiveCellIndex(cellIndex, IsMouseCaptured);
+            _isPreviousSelectionStored = true;
             Select(new[] { _selectionStartCellIndex.Value }, new[] { cellIndex });
         }
 
         public void Select(TableIndex[] startIndices, TableIndex[] endIndices)
         {
-            StorePreviousSelection();
+            if (!_isPreviousSelectionStored)
+            {
+                StorePreviousSelection();
+            }
+            _isPreviousSelectionStored = false;
 
             List<Int32Rect> boundsList = GetAllSelectionBounds(startIndices, endIndices);
             // Single mode replaces the whole selection; otherwise the new ranges are added and any
