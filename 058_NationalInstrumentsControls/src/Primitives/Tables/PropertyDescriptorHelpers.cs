@@ -115,13 +115,16 @@ namespace NationalInstruments.Controls.Primitives.Tables
             /// as T.
             /// </summary>
             public override object GetValue(object component) => _getter(component.GuardParam(nameof(component)).Is<T>().Value, _state);
-            public override bool IsReadOnly => false;
+            public override bool IsReadOnly => _setter == null;
             /// <summary>
             /// The property type is always object, whatever the delegates actually return.
             /// </summary>
             public override Type PropertyType => typeof(object);
             public override void ResetValue(object component) { }
-            public override void SetValue(object component, object value) => _setter(component.GuardParam(nameof(component)).Is<T>().Value, _state, value);
+            /// <summary>
+            /// A read-only descriptor, one made without a setter, ignores the write.
+            /// </summary>
+            public override void SetValue(object component, object value) => _setter?.Invoke(component.GuardParam(nameof(component)).Is<T>().Value, _state, value);
             public override bool ShouldSerializeValue(object component) => false;
         }
     }
