@@ -15,6 +15,9 @@ namespace NationalInstruments.Controls.Primitives
         public static readonly DependencyProperty RefreshBindingOnHeaderUpdateProperty =
             DependencyProperty.RegisterAttached("RefreshBindingOnHeaderUpdate", typeof(object), typeof(UpdateTextBindingBehavior), new PropertyMetadata(null, OnRefreshBindingOnHeaderUpdateChanged));
 
+        private static readonly DependencyProperty SubscribedTableProperty =
+            DependencyProperty.RegisterAttached("SubscribedTable", typeof(Table), typeof(UpdateTextBindingBehavior), new PropertyMetadata(null));
+
         /// <summary>
         /// Gets the attached behavior property of the specified <c>UIElement</c>.
         /// </summary>
@@ -33,8 +36,8 @@ namespace NationalInstruments.Controls.Primitives
         /// <param name="value">The attached property value to set.</param>
         public static void SetRefreshBindingOnHeaderUpdate(FrameworkElement visual, object value)
         {
-            // Each new object array given here subscribes a further handler in the change
-            // callback.
+            // A new object array given here subscribes a handler in the change callback only
+            // when its table has none yet.
             visual.SetValue(RefreshBindingOnHeaderUpdateProperty, value);
         }
 
@@ -56,13 +59,19 @@ namespace NationalInstruments.Controls.Primitives
             // If the table and textbox are present, register our table changed event
             if (!(table is null) && !(textBox is null))
             {
-                // The handler is never removed, so the table keeps the text box alive, and each
-                // change of the value adds another handler.
+                // The handler is never removed, so the table keeps the element alive; a table
+                // gets only one handler per element.
+                if (ReferenceEquals(d.GetValue(SubscribedTableProperty), table))
+                    return;
+                d.SetValue(SubscribedTableProperty, table);
                 table.VisualPropertyChanged += (sender, args) =>
                 {
+                    if (!ReferenceEquals(d.GetValue(SubscribedTableProperty), table))
+                        return;
+                    var currentTextBox = (d.GetValue(RefreshBindingOnHeaderUpdateProperty) as object[])?.OfType<TextBox>().FirstOrDefault();
                     // Update our target when updating table headers
                     if (args.Property == Table.ColumnHeadersProperty || args.Property == Table.RowHeadersProperty)
-                        textBox.GetBindingExpression(TextBox.TextProperty)?.UpdateTarget();
+                        currentTextBox?.GetBindingExpression(TextBox.TextProperty)?.UpdateTarget();
                 };
             }
         }
