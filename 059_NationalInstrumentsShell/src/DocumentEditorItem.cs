@@ -268,11 +268,12 @@ namespace NationalInstruments.Shell
         
         private void Notify(string name)
         {
-            // Reading the field once into the null check and call is not atomic here; the handler
-            // is re-read between check and invoke.
-            if (_propertyChanged != null)
+            // The handler is read once into a local, so the null check and the invoke see the
+            // same list.
+            var handler = _propertyChanged;
+            if (handler != null)
             {
-                _propertyChanged(this, new PropertyChangedEventArgs(name));
+                handler(this, new PropertyChangedEventArgs(name));
             }
         }
 
