@@ -73,6 +73,17 @@ namespace NationalInstruments.Shell.Extensions
         /// </summary>
         private void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
+            if (e.Action == NotifyCollectionChangedAction.Reset)
+            {
+                this.Clear();
+                int count = this._allMessages.Count;
+                for (int i = 0; i < count; ++i)
+                {
+                    this.InsertMessageSorted(this._allMessages.ElementAt(i));
+                }
+                return;
+            }
+
             if (e.OldItems != null)
             {
                 foreach (Message item in e.OldItems)
