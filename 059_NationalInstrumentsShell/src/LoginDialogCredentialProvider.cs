@@ -66,9 +66,9 @@ namespace NationalInstruments.Shell
 						ui.ActiveRootVisual,
 						(BaseWindow window, object obj) =>
 						{
-							// Runs on every close without checking DialogOK; the credentials are
-							// the last ones tried, or null if none were.
-							onComplete(dlg.Credentials);
+							// Runs on every close; the credentials are passed only when DialogOK
+							// is set, otherwise null.
+							onComplete(dlg.DialogOK == true ? dlg.Credentials : null);
 						},
 						null);
 				});
