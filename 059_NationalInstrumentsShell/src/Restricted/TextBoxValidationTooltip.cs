@@ -89,13 +89,16 @@ namespace NationalInstruments.Shell.Restricted
 
         private void TextBoxValidationTooltip_LostFocus(object sender, RoutedEventArgs e)
         {
-            _validationTooltip.IsOpen = false;
+            if (_validationTooltip != null)
+            {
+                _validationTooltip.IsOpen = false;
+            }
         }
 
         private void TextBoxValidationTooltip_GotFocus(object sender, RoutedEventArgs e)
         {
             // Focus opens the tooltip only while the error border is visible.
-            if (_validationErrorElement.Visibility == Visibility.Visible)
+            if (_validationErrorElement != null && _validationTooltip != null && _validationErrorElement.Visibility == Visibility.Visible)
             {
                 _validationTooltip.IsOpen = true;
             }
