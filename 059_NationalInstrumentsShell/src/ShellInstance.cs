@@ -208,11 +208,12 @@ namespace NationalInstruments.Shell
             // SelectedChanged is raised even when the new items match the old ones.
             internal set
             {
+                List<IDesignerItem> items = value != null ? new List<IDesignerItem>(value) : null;
                 this._activeSelection.Clear();
 
-                if (value != null)
+                if (items != null)
                 {
-                    this._activeSelection.AddRange(value);
+                    this._activeSelection.AddRange(items);
                 }
 
                 this.OnSelectionChanged(this, new SelectedChangedArgs(this._activeSelection));
