@@ -153,7 +153,7 @@ namespace NationalInstruments.Shell
                     // so that a stale cookie is not left behind when we logout
                     LoginDialog.ClearAllSavedCredentials();
 
-                    var serviceState = _studioWindow.Host.GetExportedValueOrDefault<ServiceState>();
+                    var serviceState = ServiceState;
                     if (serviceState != null)
                     {
                         var authService = new AuthServiceClient(serviceState);
