@@ -253,11 +253,19 @@ namespace NationalInstruments.GuidedHelpFramework.Model
                     {
                         Slide slide;
                         // Unlike child slides, a top-level slide that fails to parse is silently
-                        // dropped and the rest of the list is kept. A rejected slide may stop
-                        // partway, though, leaving the reader inside its content.
+                        // dropped and the rest of the list is kept. The reader is then moved on
+                        // to the end tag of the rejected slide.
+                        int slideDepth = XmlReader.Depth;
+                        bool slideIsEmpty = XmlReader.IsEmptyElement;
                         if (TryParseSlide(out slide))
                         {
                             slides.Add(slide);
+                        }
+                        else if (!slideIsEmpty)
+                        {
+                            while (!(XmlReader.NodeType == XmlNodeType.EndElement && XmlReader.Depth == slideDepth) && XmlReader.Read())
+                            {
+                            }
                         }
                     }
                     else
