@@ -205,7 +205,7 @@ namespace NationalInstruments.GuidedHelpFramework.Model
                 // not an external file gives a null stream.
                 using (var envoyStream = ReadFileFromProject(envoy.Name.ToString()))
                 {
-                    if (CompareStreams(stream, envoyStream))
+                    if (envoyStream != null && CompareStreams(stream, envoyStream))
                         return envoy.Name.ToString();
                 }
             }
@@ -327,8 +327,8 @@ namespace NationalInstruments.GuidedHelpFramework.Model
 
                         if (sameFile == null)
                         {
-                            // The stream was rewound by CompareStreams only if a candidate of the
-                            // same extension existed.
+                            // AddExternalFileAsCopy rewinds the stream itself, wherever the copy
+                            // and any comparison left it.
                             AddFileToProject(fileName, bitmapStream);
                             fileNameInProject = fileName;
                         }
