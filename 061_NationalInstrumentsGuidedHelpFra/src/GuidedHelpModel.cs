@@ -94,6 +94,11 @@ namespace NationalInstruments.GuidedHelpFramework.Model
 				if (Slides != null)
 				{
 					Slides.CollectionChanged -= Slides_CollectionChanged;
+					foreach (Slide slide in Slides)
+					{
+						slide.RemoveModelChangedHandlers();
+						slide.SlideModelChanged -= Slide_SlideModelChanged;
+					}
 				}
 
 				_slides = value;
