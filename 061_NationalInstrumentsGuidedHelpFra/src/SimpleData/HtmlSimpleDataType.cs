@@ -113,9 +113,8 @@ namespace NationalInstruments.GuidedHelpFramework.Model.SimpleData
                     string webpage = Webpage;
 
                     // _localWebPrefix is set only in OnImportsSatisfied when ProductResources is
-                    // present; if it is still null, StartsWith throws ArgumentNullException for
-                    // any non-null Webpage.
-                    if (Webpage.StartsWith(_localWebPrefix, System.StringComparison.OrdinalIgnoreCase))
+                    // present; if it is still null, the local server prefix is not considered.
+                    if (_localWebPrefix != null && Webpage.StartsWith(_localWebPrefix, System.StringComparison.OrdinalIgnoreCase))
                     {
                         // It appears to use the local server
                         if (PseudoPaths != null)
