@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 using System.Xml;
 using NationalInstruments.GuidedHelpFramework.Interfaces;
@@ -412,13 +413,13 @@ namespace NationalInstruments.GuidedHelpFramework.Model.SimpleData
                         // Values must be separated by exactly one space: "80 80 120" gives [80,
                         // 80, 120]. A doubled space or an empty value yields an empty item, which
                         // fails double.TryParse and with it the whole parse. Numbers are read in
-                        // the current culture, as Generate writes them.
+                        // the invariant culture, as Generate writes them, or else in the current culture.
                         var widthsArray = xmlReader.Value.Split(new[] { ' ' }); // Space separated string.
                         var newWidths = new List<double>();
                         foreach (var widthString in widthsArray)
                         {
                             double width;
-                            if (double.TryParse(widthString, out width))
+                            if (double.TryParse(widthString, NumberStyles.Float, CultureInfo.InvariantCulture, out width) || double.TryParse(widthString, out width))
                             {
                                 newWidths.Add(width);
                             }
@@ -437,7 +438,7 @@ namespace NationalInstruments.GuidedHelpFramework.Model.SimpleData
                         foreach (var heightString in heightsArray)
                         {
                             double height;
-                            if (double.TryParse(heightString, out height))
+                            if (double.TryParse(heightString, NumberStyles.Float, CultureInfo.InvariantCulture, out height) || double.TryParse(heightString, out height))
                             {
                                 newHeights.Add(height);
                             }
@@ -557,9 +558,9 @@ namespace NationalInstruments.GuidedHelpFramework.Model.SimpleData
             xmlWriter.WriteStartElement(DataTablePropertyName);
             xmlWriter.WriteAttributeString(HideHorizontalGridLinesPropertyName, HideHorizontalGridLines.ToString());
             xmlWriter.WriteAttributeString(HideVerticalGridLinesPropertyName, HideVerticalGridLines.ToString());
-            // Values are space-separated, each from the double's current-culture ToString.
-            xmlWriter.WriteAttributeString(ColumnWidthsPropertyName, string.Join(" ", ColumnWidths));
-            xmlWriter.WriteAttributeString(RowHeightsPropertyName, string.Join(" ", RowHeights));
+            // Values are space-separated, each from the double's invariant-culture ToString.
+            xmlWriter.WriteAttributeString(ColumnWidthsPropertyName, string.Join(" ", ColumnWidths.Select(w => w.ToString(CultureInfo.InvariantCulture))));
+            xmlWriter.WriteAttributeString(RowHeightsPropertyName, string.Join(" ", RowHeights.Select(h => h.ToString(CultureInfo.InvariantCulture))));
 
             foreach (var row in DataTable)
             {
