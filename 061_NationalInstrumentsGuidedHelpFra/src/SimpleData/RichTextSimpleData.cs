@@ -237,10 +237,10 @@ namespace NationalInstruments.GuidedHelpFramework.Model.SimpleData
             // Grid.Column which we do.
             if (Text != null)
             {
-                // When no "?>" is present IndexOf returns -1, and adding 2 gives Substring(1),
-                // which drops the first character of the text.
+                // When no "?>" is present IndexOf returns -1,
+                // and the text is written whole.
                 var declarationEnd = Text.IndexOf("?>", StringComparison.OrdinalIgnoreCase);
-                xmlWriter.WriteRaw(Text.Substring(declarationEnd + 2));
+                xmlWriter.WriteRaw(declarationEnd < 0 ? Text : Text.Substring(declarationEnd + 2));
             }
 
             xmlWriter.WriteEndElement();
