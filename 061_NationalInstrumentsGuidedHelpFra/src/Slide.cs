@@ -280,8 +280,9 @@ namespace NationalInstruments.GuidedHelpFramework.Model
         {
             if (!ModelEventFireDisabled)
             {
-                // Only the first item of NewItems is passed as the args.
-                this.RaiseSlideModelChanged(this, SlideModelChangedType.SimpleData, (AbstractSimpleData)e.NewItems[0]);
+                // Only the first item of NewItems, or of OldItems when there are no new items, is passed as the args.
+                var changedItems = e.NewItems ?? e.OldItems;
+                this.RaiseSlideModelChanged(this, SlideModelChangedType.SimpleData, changedItems != null && changedItems.Count > 0 ? (AbstractSimpleData)changedItems[0] : null);
             }
         }
 
