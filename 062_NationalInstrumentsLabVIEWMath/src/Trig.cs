@@ -169,6 +169,11 @@ namespace NationalInstruments.LabVIEW.Math
                 return double.NegativeInfinity;
             }
 
+            if (x < 0)
+            {
+                return -Asinh(-x);
+            }
+
             return Math.Log(x + Math.Sqrt((x * x) + 1));
         }
 
