@@ -97,8 +97,14 @@ namespace NationalInstruments.ContextHelp.HelpBroker
                                     {
                                         if (!_disposed)
                                         {
-                                            returnValue = workerDelegate.DynamicInvoke();
-                                            _manualResetEvent.Set();
+                                            try
+                                            {
+                                                returnValue = workerDelegate.DynamicInvoke();
+                                            }
+                                            finally
+                                            {
+                                                _manualResetEvent.Set();
+                                            }
                                         }
                                     };
  
@@ -137,6 +143,7 @@ namespace NationalInstruments.ContextHelp.HelpBroker
             {
                 if (disposing)
                 {
+                    _manualResetEvent.Set();
                     _manualResetEvent.Dispose();
                 }
                 _disposed = true;
@@ -157,7 +164,7 @@ namespace NationalInstruments.ContextHelp.HelpBroker
         /// </summary>
         private void GetAndProcessHelpCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            HelpFramework.LatestHelpContent = e.Result as IHelpContent;
+            HelpFramework.LatestHelpContent = e.Error == null ? e.Result as IHelpContent : null;
         }
 
         #endregion
