@@ -376,12 +376,21 @@ namespace NationalInstruments.Web.Projects
                         // Balances the NotifyAsyncOperationBegin above, since no callback will
                         // run.
                         NotifyAsyncOperationEnd();
+                        zipManager.Dispose();
                         ShowError("Rename Project Failed", e);
                     }
                 }
                 else
                 {
                     RenameProjectNonZipBased(dlg, renState);
+                }
+            }
+            else
+            {
+                var cancelledZipManager = dlg.StorageManager as ZipStorageManager;
+                if (cancelledZipManager != null)
+                {
+                    cancelledZipManager.Dispose();
                 }
             }
         }
