@@ -146,7 +146,7 @@ namespace NationalInstruments.Web.Projects
             {
                 _ProjectName.Text = projectName;
                 _ProjectName.SelectAll();
-                CanSubmit = true;
+                ValidateName();
             }
             else
             {
