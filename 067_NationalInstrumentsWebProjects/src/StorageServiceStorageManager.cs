@@ -724,14 +724,14 @@ namespace NationalInstruments.Web.Projects
         /// <param name="error">Exception to be handled, could be null if no error</param>
         public override void HandleError(string caption, Exception error)
         {
-            // The exception's Message is appended to the message box text, so callers must pass a
-            // non-null exception.
+            // The exception's Message, when an exception is given, is appended to the message box
+            // text.
             var message = this.WebProjectErrorHelper.GetErrorMessage(error);
             NIMessageBox.Show(
                 caption + ":\n\n" +
                 message.Error + "\n\n" +
                 message.Suggestions + "\n\n" +
-                error.Message,
+                (error != null ? error.Message : string.Empty),
             caption,
             MessageBoxButton.OK);
         }
