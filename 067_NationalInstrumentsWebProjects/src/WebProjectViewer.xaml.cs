@@ -357,6 +357,10 @@ namespace NationalInstruments.Web.Projects
                 // The current client is switched before the request is issued, and it is passed as
                 // the user state, so the check inside the callback can match a response to the
                 // client that made it.
+                if (_client is IQuota)
+                {
+                    ((IQuota)_client).GetQuotaCompleted -= new EventHandler<GetQuotaCompletedEventArgs>(_client_GetQuotaCompleted);
+                }
                 _client = typeData.Client;
 
                 _ProjectsPanel.Visibility = Visibility.Collapsed;
