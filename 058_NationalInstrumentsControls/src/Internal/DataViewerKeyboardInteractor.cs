@@ -88,11 +88,11 @@ namespace NationalInstruments.Controls.Internal
         {
             if (!_target.IsCurrentlyEditing) return false;
 
-            // Escape cancels the edit but still falls through to navigation, which returns false
-            // for it, so the key is not marked handled here.
+            // Escape cancels the edit and is marked handled, so it does not reach the parents.
             if (key.IsEditCancellationKey(modifiers))
             {
                 _target.EndEdit(true);
+                return true;
             }
 
             return HandlePossibleKeyboardNavigation(key, modifiers);
