@@ -204,7 +204,7 @@ public abstract class DataViewerColumn : DependencyObject
 	/// <summary>
 	/// Get the width of the column after it has been laid out.
 	/// </summary>
-	public double ActualWidth => ParentDataViewer.GetColumnCellWidth(this, ColumnIndex).Value;
+	public double ActualWidth => ParentDataViewer?.GetColumnCellWidth(this, ColumnIndex).Value ?? 0d;
 
 	#endregion
 	#region Internal properties
