@@ -28,10 +28,10 @@ namespace NationalInstruments.Controls.Primitives.Tables.Internal
         private DataViewerColumn Column { get; }
 
         /// <summary>
-        /// Selection, sort direction and sort permission are part of the key, so a change in any of
-        /// them yields a different key.
+        /// Selection, sort direction, sort permission and frozen state are part of the key, so a
+        /// change in any of them yields a different key.
         /// </summary>
-        public override object ValueKey => new Tuple<object, bool, ListSortDirection?, bool>(base.ValueKey, IsSelected, SortDirection, CanUserSort);
+        public override object ValueKey => new Tuple<object, bool, ListSortDirection?, bool, bool>(base.ValueKey, IsSelected, SortDirection, CanUserSort, IsFrozen);
 
         public override FrameworkElement LoadFrameworkElement(FrameworkElement existingElement)
         {
