@@ -655,13 +655,18 @@ namespace NationalInstruments.Controls.Primitives.Tables.Internal
             _tabularView?.SetActiveCellIndex(cellIndex, IsMouseCaptured);
 
             // Selects instead of deselecting
+            _isPreviousSelectionStored = true;
             Select(new[] { _selectionStartCellIndex.AssertValue() }, new[] { cellIndex });
         }
 
         /// <include file="Primitives/Tables/doc.xml" path='docs/member[@name="DataViewerSelectionManager.Select(TableIndex[],TableIndex[])"]/*' />
         public void Select(TableIndex[] startIndices, TableIndex[] endIndices)
         {
-            StorePreviousSelection();
+            if (!_isPreviousSelectionStored)
+            {
+                StorePreviousSelection();
+            }
+            _isPreviousSelectionStored = false;
 
             var newSelection = GetAllSelectionBounds(startIndices, endIndices);
 
@@ -1006,6 +1011,8 @@ namespace NationalInstruments.Controls.Primitives.Tables.Internal
         private TableIndex? _previousSelectionEndCellIndex;
         private readonly List<Int32Rect> _selection = new List<Int32Rect>();
         private readonly List<Int32Rect> _previousSelection = new List<Int32Rect>();
+        // Set by SelectCell once it has taken the snapshot, so Select keeps it.
+        private bool _isPreviousSelectionStored;
         public event EventHandler<SelectedCellIndicesChangedEventArgs> SelectedCellIndicesChanged;
     }
 }
