@@ -69,6 +69,14 @@ namespace NationalInstruments.Controls.Tests
         }
 
         [Fact]
+        public void AWriteToAPropertyMadeWithoutASetterIsIgnored()
+        {
+            var cell = Context(new Part { Name = "valve" }, selected: false, readOnly: false);
+            cell["Tint"] = "red";
+            Assert.Equal("from the cell", cell["Tint"]);
+        }
+
+        [Fact]
         public void CellsThatShowTheSameValueInTheSameStateShareARenderKey()
         {
             var style = new PropertyBag { ["Tint"] = "from the column" };

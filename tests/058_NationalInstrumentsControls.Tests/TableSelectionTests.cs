@@ -184,5 +184,19 @@ namespace NationalInstruments.Controls.Tests
             Assert.Equal(new[] { 0 }, changes[1].RemovedRows);
             Assert.Empty(changes[1].RemovedColumns);
         }
+
+        [Fact]
+        public void APlainClickOnAnotherCellReportsTheCellsItClearedAsRemoved()
+        {
+            var manager = Manager();
+            Select(manager, Cell(0, 0), Cell(0, 1));
+            var changes = new List<SelectedCellIndicesChangedEventArgs>();
+            manager.SelectedCellIndicesChanged += (sender, e) => changes.Add(e);
+
+            manager.CellMouseDown(Cell(3, 3), isShiftDown: false, isCtrlDown: false);
+
+            Assert.Equal(new[] { Cell(3, 3) }, changes.Single().AddedCells);
+            Assert.Equal(new[] { Cell(0, 0), Cell(0, 1) }, changes.Single().RemovedCells);
+        }
     }
 }
