@@ -20,8 +20,9 @@ namespace NationalInstruments.ShellControls
         {
             _mappings = new Dictionary<String, Type>();
 
-            // These are the same eleven types that NumericEditor.SupportsType accepts.
+            // These are the same twelve types that NumericEditor.SupportsType accepts.
             _mappings.Add("CHAR", typeof(Char));
+            _mappings.Add("SBYTE", typeof(SByte));
             _mappings.Add("BYTE", typeof(Byte));
             _mappings.Add("INT16", typeof(Int16));
             _mappings.Add("UINT16", typeof(UInt16));
