@@ -170,9 +170,8 @@ namespace NationalInstruments.ShellControls
         private static void OnCommandParameterPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var item = (d as DropDownButtonItem);
-            // On a parameter change, e carries parameter values, not commands. The label, tooltip
-            // and image are still re-read from Command.
-            item.UpdateFromCommand(e);
+            // A parameter change re-evaluates CanExecute for the current command.
+            item.UpdateCanExecute();
         }
 
         [SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "withTransitions", Justification = "TODO")]
@@ -207,6 +206,7 @@ namespace NationalInstruments.ShellControls
             {
                 _canExecuteEventHandler = CanExecuteChanged;
                 newCommand.CanExecuteChanged += _canExecuteEventHandler;
+                UpdateCanExecute();
             }
 
             // Only a RibbonCommand supplies label, tooltip and image. Other commands leave Text,
