@@ -131,9 +131,8 @@ namespace NationalInstruments.ShellControls
         private static void OnCommandParameterPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var element = d as PopupButton;
-            // Parameter values go through the same path. When neither value is a RoutedCommand, no
-            // subscription changes and only the image and tooltip refresh.
-            element.UpdateFromCommand(e);
+            // A parameter change re-evaluates CanExecute for the current command.
+            element.UpdateCanExecute();
         }
 
         private EventHandler _canExecuteEventHandler;
@@ -156,10 +155,10 @@ namespace NationalInstruments.ShellControls
             {
                 _canExecuteEventHandler = CanExecuteChanged;
                 newCommand.CanExecuteChanged += _canExecuteEventHandler;
+                UpdateCanExecute();
             }
 
-            // This reads the current Command rather than e.NewValue, so it also refreshes after a
-            // parameter change.
+            // This reads the current Command rather than e.NewValue.
             RibbonCommand rc = Command as RibbonCommand;
             if (rc != null)
             {
