@@ -112,6 +112,7 @@ namespace NationalInstruments.ShellControls.Ribbon
                 {
                     _canExecuteEventHandler = CanExecuteChanged;
                     _command.CanExecuteChanged += _canExecuteEventHandler;
+                    UpdateCanExecute();
                     RibbonCommand ribbonCommand = _command as RibbonCommand;
                     if (ribbonCommand != null)
                     {
@@ -145,8 +146,8 @@ namespace NationalInstruments.ShellControls.Ribbon
         /// </summary>
         private void UpdateCanExecute()
         {
-            // Reached only through the current command's CanExecuteChanged, so Command is non-null
-            // here. Until that event first fires, IsEnabled keeps its prior value.
+            // Reached only through the command setter or the current command's CanExecuteChanged,
+            // so Command is non-null here.
             IsEnabled = Command.CanExecute(this);
         }
 
