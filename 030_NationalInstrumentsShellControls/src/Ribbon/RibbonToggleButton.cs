@@ -19,11 +19,11 @@ namespace NationalInstruments.ShellControls.Ribbon
         public static RibbonToggleButton Create(RibbonItemSize size, RibbonCommand command)
         {
             // Command and Size come straight from the arguments; a null command is passed through
-            // as given.
+            // as given. Size is assigned first, so the Command setter picks tooltips for it.
             return new RibbonToggleButton
             {
-                Command = command,
-                Size = size
+                Size = size,
+                Command = command
             };
         }
     }
