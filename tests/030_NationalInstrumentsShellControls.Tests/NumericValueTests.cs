@@ -8,7 +8,7 @@ namespace NationalInstruments.ShellControls.Tests
 {
     /// <summary>
     /// What the nullable numeric text boxes start from (the range and step their operations give each numeric type)
-    /// and the numeric type names a numeric editor accepts in markup.
+    /// and the numeric type names and types a numeric editor accepts.
     /// </summary>
     public class NumericValueTests
     {
@@ -65,6 +65,16 @@ namespace NationalInstruments.ShellControls.Tests
             Assert.True(converter.CanConvertFrom(typeof(string)));
             Assert.Equal(expected, converter.ConvertFromString(name));
             Assert.Equal(expected, converter.ConvertFrom(null, new CultureInfo("tr-TR"), name));
+        }
+
+        [Fact]
+        public void ANumericEditorTakesTheSignedByteTypeByNameAndKeepsTheCharacterType()
+        {
+            var converter = new NumericTypeConverter();
+
+            Assert.True(NumericEditor.SupportsType((Type)converter.ConvertFromString("SByte")));
+            Assert.True(NumericEditor.SupportsType((Type)converter.ConvertFromString("Char")));
+            Assert.False(NumericEditor.SupportsType(typeof(int?)));
         }
 
         [Fact]

@@ -1,13 +1,17 @@
 using System;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.Globalization;
 using System.Windows;
+using System.Windows.Media.Imaging;
 using Divelements.SandRibbon;
 using Xunit;
 
 namespace NationalInstruments.ShellControls.Tests
 {
     /// <summary>
-    /// The styles the shell controls take from the application's theme, and the ribbon button size a flag gives.
+    /// The styles the shell controls take from the application's theme, the ribbon button size a flag gives, and the
+    /// images a command parameter tells its bindings of.
     /// </summary>
     public class ThemeAndRibbonTests
     {
@@ -45,6 +49,21 @@ namespace NationalInstruments.ShellControls.Tests
             Assert.Equal(ButtonSize.Large, converter.Convert(null, typeof(ButtonSize), null, CultureInfo.InvariantCulture));
             Assert.Equal(ButtonSize.Large, converter.Convert("no", typeof(ButtonSize), null, CultureInfo.InvariantCulture));
             Assert.Throws<NotSupportedException>(() => converter.ConvertBack(ButtonSize.Large, typeof(bool), null, CultureInfo.InvariantCulture));
+        }
+
+        [Fact]
+        public void AnImageStateParameterTellsItsBindingsOfANewImage()
+        {
+            var parameter = new ImageStateCommandParameter();
+            var changes = new List<string>();
+            // A binding watches its source through the change-notification interface.
+            var source = Assert.IsAssignableFrom<INotifyPropertyChanged>(parameter);
+            source.PropertyChanged += (sender, e) => changes.Add(e.PropertyName);
+
+            parameter.LargeImage = new BitmapImage();
+            parameter.SmallImage = parameter.LargeImage;
+
+            Assert.Equal(new[] { "LargeImage", "SmallImage" }, changes);
         }
     }
 }
