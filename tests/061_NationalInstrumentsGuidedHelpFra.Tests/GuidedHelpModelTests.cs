@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using NationalInstruments.GuidedHelpFramework.Interfaces;
 using NationalInstruments.GuidedHelpFramework.Model.SimpleData;
 using NationalInstruments.SourceModel.Modeling;
@@ -168,6 +170,44 @@ namespace NationalInstruments.GuidedHelpFramework.Model.Tests
             Assert.Null(media.GetFileData("robot.png"));
             Assert.Null(media.AddFile(null, new byte[] { 6 }));
             Assert.False(media.ContainsKey(null));
+        }
+
+        [Fact]
+        public void ARejectedSlideWithContentIsSkippedWholeAndTheSlidesAfterItAreKept()
+        {
+            GuidedHelpModel model = _host.LoadActivity(Slide("Lost", "NoSuchTemplate", Title("Gone") + Empty) + Slide("Kept", "Full", Title("Here") + Empty));
+
+            Assert.Equal("Kept", Names(model.Slides));
+        }
+
+        [Fact]
+        public void RichTextSetWithoutADeclarationIsWrittenWhole()
+        {
+            GuidedHelpModel model = LoadLesson();
+            ((RichTextSimpleData)model.Slides[0].TemplateData.TemplateParts[0]).Text =
+                "<StackPanel xmlns=\"http://schemas.microsoft.com/winfx/2006/xaml/presentation\" Tag=\"Hi\" />";
+
+            Assert.Contains("<StackPanel", ((RichTextSimpleData)model.CreateSlideCopy(null, 0).TemplateData.TemplateParts[0]).Text);
+        }
+
+        [Fact]
+        public void APlainTableIsReadWithItsFractionalSizesOnAMachineWithACommaDecimalSeparator()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                GuidedHelpModel model = _host.LoadActivity(Slide("Table", "Full", Title("Sizes")
+                    + "<SimpleData UniqueID=\"PlainDataTable\" Version=\"0\"><DataTable ColumnWidths=\"80.5 40\" RowHeights=\"20.25\" /></SimpleData>"));
+
+                var table = (PlainDataTableSimpleData)model.Slides[0].TemplateData.TemplateParts[1];
+                Assert.Equal(new[] { 80.5, 40 }, table.ColumnWidths);
+                Assert.Equal(new[] { 20.25 }, table.RowHeights);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
     }
 }
