@@ -218,5 +218,30 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel.Tests
             Assert.Equal(geometry.TerminalGeometries.Select(t => t.Bounds), primitive.NodeTerminals.Select(t => t.Bounds));
             Assert.Equal(new Size(geometry.Width, geometry.Height), new Size(primitive.Width, primitive.Height));
         }
+
+        [Fact]
+        public void UndoingAnEditBringsBackTheCaseSelectedBeforeAndTheArrayConstantsCellAsItWas()
+        {
+            var structure = new CaseStructure();
+            var literal = new Literal();
+            Edit(TransactionPurpose.User, () =>
+            {
+                _vi.BlockDiagram.Children.Add(structure);
+                structure.Bounds = new Rect(0, 0, 200, 100);
+                structure.NestedDiagrams.Add(structure.CreateNestedDiagram());
+                structure.NestedDiagrams.Add(structure.CreateNestedDiagram());
+                structure.SelectedCase = (CaseDiagram)structure.NestedDiagrams[0];
+                _vi.BlockDiagram.Children.Add(literal);
+                literal.Data = new[] { 1.0, 2.0 };
+            });
+            Edit(TransactionPurpose.User, () => structure.SelectedCase = (CaseDiagram)structure.NestedDiagrams[1]);
+            Edit(TransactionPurpose.User, () => Assert.True(literal.SetArrayDataFromUserText("5", 0)));
+            Assert.Equal(new[] { 5.0, 2.0 }, (double[])literal.Data);
+
+            _file.TransactionManager.RollbackLastCommittedUserTransaction();
+            Assert.Equal(new[] { 1.0, 2.0 }, (double[])literal.Data);
+            _file.TransactionManager.RollbackLastCommittedUserTransaction();
+            Assert.Same(structure.NestedDiagrams[0], structure.SelectedCase);
+        }
     }
 }

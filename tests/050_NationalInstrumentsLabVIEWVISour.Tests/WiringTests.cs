@@ -270,5 +270,34 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel.Tests
             AssertManhattan(wire, from, to);
             Assert.True(wire.Segments.Count >= 3, string.Join(" ", Route(wire)));
         }
+
+        [Fact]
+        public void ACaseStructureIsLoadedBackWithTheCaseItHadSelectedWhenThatIsAlsoItsDefaultCase()
+        {
+            var structure = new CaseStructure();
+            Edit(() =>
+            {
+                _vi.BlockDiagram.Children.Add(structure);
+                structure.Bounds = new Rect(20, 20, 200, 100);
+                structure.NestedDiagrams.Add(structure.CreateNestedDiagram());
+                structure.NestedDiagrams.Add(structure.CreateNestedDiagram());
+                structure.DefaultCase = (CaseDiagram)structure.NestedDiagrams[1];
+                structure.SelectedCase = (CaseDiagram)structure.NestedDiagrams[1];
+            });
+
+            var loaded = _host.CreateInstance<SourceFile>();
+            byte[] saved = _file.Save();
+            OffTheHostThread(() =>
+            {
+                loaded.Load(new MemoryStream(saved), new ModelParserOptions());
+                return loaded;
+            });
+
+            var vi = loaded.Namespaces.Single().Definitions.OfType<VirtualInstrument>().Single();
+            var loadedStructure = vi.BlockDiagram.Children.OfType<CaseStructure>().Single();
+            Assert.Equal(2, loadedStructure.NestedDiagrams.Count);
+            Assert.Same(loadedStructure.NestedDiagrams[1], loadedStructure.DefaultCase);
+            Assert.Same(loadedStructure.NestedDiagrams[1], loadedStructure.SelectedCase);
+        }
     }
 }
