@@ -4,6 +4,7 @@ using System.ComponentModel.Composition.Hosting;
 using System.Linq;
 using System.Windows;
 using Moq;
+using NationalInstruments.SourceModel.DataTypes;
 using NationalInstruments.SourceModel.Modeling;
 using Xunit;
 
@@ -134,6 +135,26 @@ namespace NationalInstruments.WireRouting.HighTowerRouting.Tests
             Point end = route[route.Count - 1], lastBend = route[route.Count - 2];
             Assert.Equal(end.Y, lastBend.Y);
             Assert.Equal(end.X - 7, lastBend.X);
+        }
+
+        [Fact]
+        public void AWirePassingABlockKeepsOutOfTheRoomReservedForItsFreeInputs()
+        {
+            // Each unconnected terminal reserves 3 on its own side, up to two grid steps (14): five inputs on the left.
+            var from = _wiring.Diagram.AddBlock(0, 100).GetWireableTerminal("out");
+            var inputs = _wiring.Diagram.AddBlock(100, 160);
+            _wiring.Diagram.Run(() =>
+            {
+                for (int i = 2; i <= 5; i++)
+                {
+                    inputs.Terminals.Add(new NodeTerminal(Direction.Input, BuiltinDataType.Void, "in" + i, "in" + i, new Rect(0, 4 * i, 7, 7), new Point(0, 0.5)));
+                }
+            });
+
+            var route = _wiring.Route(_wiring.Diagram.StartWire(from), from, new Point(90, 300));
+
+            AssertOrthogonal(route);
+            Assert.False(Crosses(route, new Rect(inputs.Left - 14, inputs.Top, 14, inputs.Height)), string.Join(" ", route));
         }
 
         [Fact]
