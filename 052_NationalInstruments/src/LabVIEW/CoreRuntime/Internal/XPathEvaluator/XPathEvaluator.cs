@@ -31,6 +31,11 @@ namespace NationalInstruments.LabVIEW.CoreRuntime.Internal.XPathEvaluator
 
         public XPathExpression Operator(XPathOperator op, XPathExpression left, XPathExpression right)
         {
+            // The parser opens a union with a null left operand, so its first path stands alone.
+            if (op == XPathOperator.Union && left == null)
+            {
+                return right;
+            }
             // Only a negation becomes a unary expression; its right operand is unused.
             if(op == XPathOperator.UnaryMinus)
             {
