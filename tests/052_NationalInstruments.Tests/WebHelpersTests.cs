@@ -122,6 +122,19 @@ namespace NationalInstruments.LabVIEW.CoreRuntime.Tests
         }
 
         [Fact]
+        public void HttpGet_AcceptsACookieHeaderOfSeveralPairs()
+        {
+            string body, contentType;
+            string[] headers;
+            int status;
+            Error errorOut;
+
+            WebHelpers.HttpGetString(_server.Address + "data", null, new[] { "Cookie:ab=1; cd=2" }, out body, out errorOut, out status, out contentType, out headers);
+            Assert.False(errorOut.Status);
+            Assert.Equal(200, status);
+        }
+
+        [Fact]
         public void BytesToString_DecodesWithTheNamedCharset_AndDropsTheByteOrderMark()
         {
             string str;
@@ -176,6 +189,48 @@ namespace NationalInstruments.LabVIEW.CoreRuntime.Tests
 
             WebHelpers.FindFirstXMLNode(root, null, "book[price > 10]/@id", out nodeOut, out errorOut, out first, out value);
             Assert.Equal("2", value);
+        }
+
+        [Fact]
+        public void XmlNodes_AreFoundByAChildCondition_TextSteps_AndAUnionWithNothing()
+        {
+            XObject root, nodeOut;
+            Error errorOut;
+            XObject[] nodes;
+            string[] values;
+            WebHelpers.ReadXMLString(Catalog, null, out root, out errorOut);
+
+            WebHelpers.FindAllXMLNodes(root, null, "book[title]/@id", out nodeOut, out errorOut, out nodes, out values);
+            Assert.Equal(new[] { "1", "2" }, values);
+
+            WebHelpers.FindAllXMLNodes(root, null, "book/title/text()", out nodeOut, out errorOut, out nodes, out values);
+            Assert.Equal(new[] { "A", "B" }, values);
+
+            WebHelpers.FindAllXMLNodes(root, null, "book/isbn | book/title", out nodeOut, out errorOut, out nodes, out values);
+            Assert.False(errorOut.Status);
+            Assert.Equal(new[] { "A", "B" }, values);
+        }
+
+        [Fact]
+        public void XmlNodes_CompareDecimalsAlikeUnderACommaCulture()
+        {
+            XObject root, nodeOut;
+            Error errorOut;
+            XObject[] nodes;
+            string[] values;
+            WebHelpers.ReadXMLString(Catalog, null, out root, out errorOut);
+
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                WebHelpers.FindAllXMLNodes(root, null, "book[price > 5.5]/@id", out nodeOut, out errorOut, out nodes, out values);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Assert.Equal(new[] { "2" }, values);
         }
 
         [Fact]
