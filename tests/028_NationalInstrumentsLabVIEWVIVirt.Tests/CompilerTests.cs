@@ -11,6 +11,7 @@ using NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Vivm;
 using NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.PBrick;
 using NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.Rxe;
 using NationalInstruments.SourceModel.DataTypes;
+using DataRange = NationalInstruments.SourceModel.Modeling.DataRange;
 using Xunit;
 using VivmOpCode = NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.Vivm.OpCode;
 
@@ -183,6 +184,24 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Tests
             Assert.Equal(code, image.Skip(image.Length - code.Length));
             Assert.Equal(new[] { 0, 4, 8 }, new[] { sum, result, item }.Select(d => d.TargetOffset));
         }
+
+        [Fact]
+        public void AVivmNotIsAnXorWithOneAndATrueConstantIsOne()
+        {
+            var vi = VirtualInstrument.Create();
+            vi.Name = "Main.vix";
+            var not = NotPrimitive.Create(vi.BlockDiagram);
+            Constant.Create(vi.BlockDiagram, true, BuiltinDataType.Boolean).OutputTerminal.WireTo(not.XTerminal);
+            not.IsNotXTerminal.WireTo(DataAccessor.Create(vi.BlockDiagram, vi.CreateDataItem("off", BuiltinDataType.Boolean), Direction.Input).Terminal);
+            Type(vi.BlockDiagram, BuiltinDataType.Boolean, not);
+            var module = Generate(vi, m => new PBRCodeGenVisitor(m));
+            byte[] image = new LvmStreamBuilder(module).GenerateBytes();
+
+            DataBuilder result = module.AllocatorDictionary.Find(not.IsNotXTerminal);
+            var xor = new byte[] { (byte)VivmOpCode.opXor, 1, 1, (byte)(0x40 | result.TargetOffset) };
+            Assert.Contains(ToHex(xor), ToHex(image));
+        }
+
             private static VirtualInstrument StopAtOnce(out WhileLoop loop)
         {
             var vi = VirtualInstrument.Create();
@@ -234,6 +253,75 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Compiler.Tests
             Assert.Equal(new byte[] { (byte)PBrickOpCode.opJRGTEQ32, 5, 7 }, image.Skip(compare).Take(3));
             int xIsMaximum = Target(image, compare + 3);
             Assert.Equal(Op(PBrickOpCode.opMOVE3232, 5, Local(module.AllocatorDictionary.Find(maxMin.MaxTerminal))), image.Skip(xIsMaximum).Take(3));
+        }
+
+        [Fact]
+        public void AForLoopWithACountOfZeroJumpsPastItsBody()
+        {
+            foreach (var target in new Func<ModuleBuilder, CodeGenVisitor>[] { m => new RXECodeGenVisitor(m), m => new PBRCodeGenVisitor(m) })
+            {
+                var vi = VirtualInstrument.Create();
+                vi.Name = "Main.vix";
+                var loop = ForLoop.Create(vi.BlockDiagram);
+                Constant.Create(vi.BlockDiagram, 0, Int32).OutputTerminal.WireTo(loop.LoopMax.GetOuterTerminal(0));
+                var last = DataAccessor.Create(loop.Diagram, vi.CreateDataItem("last", Int32), Direction.Input);
+                loop.LoopIndex.GetInnerTerminal(0, 0).WireTo(last.Terminal);
+                Type(vi.BlockDiagram, Int32, loop.LoopMax, loop.LoopIndex);
+                Type(loop.Diagram, Int32);
+                var module = Generate(vi, target);
+
+                // The body writes the index to the item; a jump ahead of it must land past the jump back.
+                var code = module.ViBuilders["Main.vix"].Clumps.Values.Single().CodeGenerator.Instructions;
+                DataBuilder item = module.AllocatorDictionary.Find(last.DataItem);
+                int body = code.FindIndex(i => i.OpName == "Move" && i.GetArgs()[0] == item), back = code.FindLastIndex(i => i.OpName == "Jump");
+                Assert.Contains(code.Take(body).OfType<ConditionalBranchInstruction>(), jump => jump.Label.TargetInstructionIndex > back);
+            }
+        }
+
+        [Fact]
+        public void ACaseDispatchesEachSelectorValueToTheDiagramItsRangeNames()
+        {
+            foreach (var target in new Func<ModuleBuilder, CodeGenVisitor>[] { m => new RXECodeGenVisitor(m), m => new PBRCodeGenVisitor(m) })
+            {
+                var vi = VirtualInstrument.Create();
+                vi.Name = "Main.vix";
+                var caseStructure = CaseStructure.Create(vi.BlockDiagram);
+                caseStructure.CreateDiagram();
+                caseStructure.CreateDiagram();
+                Constant.Create(vi.BlockDiagram, 2, Int32).OutputTerminal.WireTo(caseStructure.Selector.GetOuterTerminal(0));
+                var output = caseStructure.CreateTunnel(Direction.Output, TunnelIndexingMode.NonIndexing, Int32, Int32);
+                foreach (var diagram in caseStructure.Diagrams)
+                {
+                    Constant.Create(diagram, diagram.Index, Int32).OutputTerminal.WireTo(output.GetInnerTerminal(diagram.Index, 0));
+                    Type(diagram, Int32);
+                }
+                caseStructure.Selector.DefaultDiagramIndex = 0;
+                caseStructure.Selector.CreateRange(1, DataRange.CreateSingleValueRange(1));
+                caseStructure.Selector.CreateRange(1, DataRange.CreateSingleValueRange(2));
+                caseStructure.Selector.CreateRange(2, DataRange.CreateSingleValueRange(3));
+                Type(vi.BlockDiagram, Int32, caseStructure.Selector);
+                var module = Generate(vi, target);
+
+                // Each value's compare jumps to the code of its range's diagram, which moves that diagram's value out.
+                var code = module.ViBuilders["Main.vix"].Clumps.Values.Single().CodeGenerator.Instructions;
+                foreach (var range in caseStructure.Selector.Ranges)
+                {
+                    DataBuilder low = module.AllocatorDictionary.Find(new KeyValuePair<CaseSelectorRange, CaseSelectorRangeBound>(range, CaseSelectorRangeBound.Low));
+                    var jump = code.OfType<ConditionalBranchInstruction>().Single(j => j.CompareOperand2 == low);
+                    Assert.Same(module.AllocatorDictionary.Find(output.GetInnerTerminal(range.DiagramIndex, 0)), jump.Label.TargetInstruction.GetArgs()[1]);
+                }
+            }
+
+            // A range open toward negative infinity on an unsigned 64-bit selector starts at zero.
+            var unsigned = VirtualInstrument.Create();
+            unsigned.Name = "Main.vix";
+            var structure = CaseStructure.Create(unsigned.BlockDiagram);
+            structure.CreateDiagram();
+            structure.Selector.DefaultDiagramIndex = 0;
+            var upToFive = structure.Selector.CreateRange(1, DataRange.CreateNegativelyUnboundedRange(5UL));
+            var allocated = new ModuleBuilder();
+            unsigned.AcceptVisitor(new AllocatorVisitor(allocated));
+            Assert.Equal(0u, allocated.AllocatorDictionary.Find(new KeyValuePair<CaseSelectorRange, CaseSelectorRangeBound>(upToFive, CaseSelectorRangeBound.Low)).Value);
         }
 
         [Fact]
