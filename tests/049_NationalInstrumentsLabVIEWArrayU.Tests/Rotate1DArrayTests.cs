@@ -42,6 +42,9 @@ namespace NationalInstruments.LabVIEW.ArrayUtilities.Tests
             Assert.Equal(new double[] { 2, 3, 4, 5, 1 }, dest);
             Rotate1DArray.RotateArray(source, dest, 0);
             Assert.Equal(source, dest);
+            // The same array as source and destination is rotated, not overwritten.
+            Rotate1DArray.RotateArray(source, source, 2);
+            Assert.Equal(new double[] { 4, 5, 1, 2, 3 }, source);
         }
 
         [Theory]

@@ -103,6 +103,10 @@ namespace NationalInstruments.Shell.Tests
             first.RemoveAt(1);
             group.RemoveCollection(second);
             Assert.Equal(new[] { 4, 1 }, list.Select(m => m.Code).ToArray());
+
+            // A cleared collection is told as a reset, and the list is rebuilt from what is left.
+            first.Clear();
+            Assert.Empty(list);
         }
     }
 }

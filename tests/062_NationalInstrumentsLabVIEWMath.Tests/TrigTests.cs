@@ -29,6 +29,7 @@ namespace NationalInstruments.LabVIEW.Math.Tests
         [InlineData("Csch", Ln2, 4.0 / 3)]
         [InlineData("Coth", Ln2, 5.0 / 3)]
         [InlineData("Asinh", 0.75, Ln2)]
+        [InlineData("Asinh", -1e8, -(Ln2 + 8 * 2.3025850929940457))]   // -ln(2e8): the sum does not cancel
         [InlineData("Acosh", 1.25, Ln2)]
         [InlineData("Atanh", 0.6, Ln2)]
         [InlineData("Asech", 0.8, Ln2)]
