@@ -121,6 +121,19 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel.Tests
             return wire;
         }
 
+        // The file saved, then loaded back into a new source file off the host's thread; its VI.
+        private VirtualInstrument SaveAndLoad()
+        {
+            var loaded = _host.CreateInstance<SourceFile>();
+            byte[] saved = _file.Save();
+            OffTheHostThread(() =>
+            {
+                loaded.Load(new MemoryStream(saved), new ModelParserOptions());
+                return loaded;
+            });
+            return loaded.Namespaces.Single().Definitions.OfType<VirtualInstrument>().Single();
+        }
+
         // The wire's joints from one end to the other (the wires here have no branches).
         private static List<Point> Route(Wire wire)
         {
@@ -159,15 +172,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel.Tests
             var wire = WireBetween(from, to);
             var route = Route(wire);
 
-            var loaded = _host.CreateInstance<SourceFile>();
-            byte[] saved = _file.Save();
-            OffTheHostThread(() =>
-            {
-                loaded.Load(new MemoryStream(saved), new ModelParserOptions());
-                return loaded;
-            });
-
-            var vi = loaded.Namespaces.Single().Definitions.OfType<VirtualInstrument>().Single();
+            var vi = SaveAndLoad();
             Assert.IsType<VirtualInstrumentWiringBehavior>(vi.DefaultWiringBehavior);
             var primitives = vi.BlockDiagram.Nodes.OfType<Primitive>().OrderBy(p => p.Left).ToList();
             Assert.Equal(2, primitives.Count);
@@ -285,15 +290,7 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel.Tests
                 structure.SelectedCase = (CaseDiagram)structure.NestedDiagrams[1];
             });
 
-            var loaded = _host.CreateInstance<SourceFile>();
-            byte[] saved = _file.Save();
-            OffTheHostThread(() =>
-            {
-                loaded.Load(new MemoryStream(saved), new ModelParserOptions());
-                return loaded;
-            });
-
-            var vi = loaded.Namespaces.Single().Definitions.OfType<VirtualInstrument>().Single();
+            var vi = SaveAndLoad();
             var loadedStructure = vi.BlockDiagram.Children.OfType<CaseStructure>().Single();
             Assert.Equal(2, loadedStructure.NestedDiagrams.Count);
             Assert.Same(loadedStructure.NestedDiagrams[1], loadedStructure.DefaultCase);
