@@ -177,6 +177,9 @@ namespace NationalInstruments.Controls.Internal
         {
             if (IsDragging)
             {
+                // Applies the release point directly, since the throttle may still hold back the
+                // latest moves.
+                MouseMove(sender, e);
                 var element = _element;
                 // Cleared before ReleaseMouse for the same reason as in CancelDrag: the
                 // LostMouseCapture raised by the release must find no drag in progress, or it
