@@ -80,7 +80,7 @@ namespace NationalInstruments.Controls.Internal
 				var mappedTexture = _backBuffer.Map(0, MapMode.Read, SharpDX.Direct3D10.MapFlags.None);
 
 				// Copy the Direct3D backbuffer to the managed WPF WriteableBitmap
-				wb.WritePixels(_bitmapRect, mappedTexture.DataPointer, _bytesToCopy, mappedTexture.Pitch);
+				wb.WritePixels(_bitmapRect, mappedTexture.DataPointer, Math.Max(_bytesToCopy, mappedTexture.Pitch * _bitmapRect.Height), mappedTexture.Pitch);
 			}
 			finally
 			{
