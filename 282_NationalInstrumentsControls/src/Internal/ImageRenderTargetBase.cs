@@ -185,10 +185,11 @@ namespace NationalInstruments.Controls.Internal
 
             // The phosphor ages after the drawing flags are reset and before EndDrawCore, so the
             // derived class gets this cycle's update.
+            var wasTimerRedraw = _phosphorRenderState == PhosphorRenderState.OnTimer;
             var phosphorUpdate = AgePhosphor();
             EndDrawCore(phosphorUpdate);
 
-            if (PhosphorEffect.Kind == DurationKind.Time)
+            if (PhosphorEffect.Kind == DurationKind.Time && !wasTimerRedraw)
             {
                 StartTimeBasedPhosphor();
             }
@@ -489,8 +490,8 @@ namespace NationalInstruments.Controls.Internal
             if (isPolar)
             {
                 RelativePanel.SetRelativeHorizontalAlignment(wrapper, RelativeAlignment.Center);
-                // For polar graphs the wrapper is centred at a quarter of the width.
-                RelativePanel.SetRelativeHorizontalPosition(wrapper, 0.25);
+                // For polar graphs the wrapper is centred horizontally.
+                RelativePanel.SetRelativeHorizontalPosition(wrapper, 0.5);
             }
 
             return wrapper;
