@@ -24,15 +24,21 @@ namespace NationalInstruments.Controls.Internal
                         genericType =>
                         new Func<Data.IDataMapper, System.Collections.IEnumerable, int, RangeDivisionsMode,
                             System.Collections.IList>(
-                            (dataMapperProxy, dependentRangeDivisions, divisionsEstimate, mirrorDivisionsMode) =>
-                            GetMirroredDivisions<object>(dataMapperProxy, dependentRangeDivisions,
-                                                         divisionsEstimate, mirrorDivisionsMode)))
+                            MakeGetMirroredDivisions(genericType)))
                     .RegisterForDevelopmentTime()
                     .GetGenericMaker<
                         Func<Data.IDataMapper, System.Collections.IEnumerable, int, RangeDivisionsMode,
                             System.Collections.IList>>();
 
         private RangeDivisionsMode _underlyingMode;
+
+        private static Func<Data.IDataMapper, System.Collections.IEnumerable, int, RangeDivisionsMode,
+            System.Collections.IList> MakeGetMirroredDivisions<TGeneric>(TGeneric genericType)
+        {
+            return (dataMapperProxy, dependentRangeDivisions, divisionsEstimate, mirrorDivisionsMode) =>
+                GetMirroredDivisions<TGeneric>(dataMapperProxy, dependentRangeDivisions,
+                                               divisionsEstimate, mirrorDivisionsMode);
+        }
 
         public MirrorRangeDivisionsMode(RangeDivisionsMode rangeDivisionsMode)
         {
