@@ -325,7 +325,7 @@ namespace NationalInstruments.Controls.Internal
 					{
 						//if it doesn't, commit the current target to the list and move the target into the next trait
 						consolidatedIntervalTraits.Add(new NamedValueTrait(targetRange, "Interval", targetValue));
-						targetRange = newTrait.Scope;
+						targetRange = Create.TraitScope(newTrait.Scope.StartIndex.AssertValue() + indexOffset, newTrait.Scope.EndIndex.AssertValue() + indexOffset);
 					}
 					else
 					{
@@ -744,8 +744,10 @@ namespace NationalInstruments.Controls.Internal
 						TResultOffset shift = ResultOps.Difference(valueStart, normalizedValue);
 						// A converter is created for each call, so this shift uses no cache that
 						// is kept between buffers.
-						OffsetConverter<TResult, TResult, TResultOffset, TResultOffset, TResultOperations, TResultOperations> resultsConversion = new OffsetConverter<TResult, TResult, TResultOffset, TResultOffset, TResultOperations, TResultOperations>(null);
-						converted = resultsConversion.TryConvertIntervalData(readableBuffer, normalizedStart, shift);
+						using (OffsetConverter<TResult, TResult, TResultOffset, TResultOffset, TResultOperations, TResultOperations> resultsConversion = new OffsetConverter<TResult, TResult, TResultOffset, TResultOffset, TResultOperations, TResultOperations>(null))
+						{
+							converted = resultsConversion.TryConvertIntervalData(readableBuffer, normalizedStart, shift);
+						}
 					}
 					else
 					{
