@@ -408,7 +408,7 @@ namespace NationalInstruments.Controls.Internal
 					// If the intercept from current is infinite or NaN, it is recomputed from
 					// previous.
 					if (y0Intercept.IsSpecialValue())
-						y0Intercept = previous.Y + slope * previous.X;
+						y0Intercept = previous.Y - slope * previous.X;
 					
 				}
 
