@@ -155,8 +155,10 @@ namespace NationalInstruments.Controls.Internal
             {
                 // Old buffers are released only when the data differs, which includes the case
                 // where new data is empty.
-                if (_plotData.TryGetValue(plotIndex, out var cachedData) && cachedData.Data != data.Data)
+                if (_plotData.TryGetValue(plotIndex, out var cachedData))
                 {
+                    if (cachedData.Data == data.Data)
+                        return;
                     CacheBufferOps.DisposeAllBuffers(cachedData.Buffers);
                 }
 
