@@ -438,7 +438,7 @@ namespace NationalInstruments.Controls.Internal
                     // Otherwise null is assigned, which disposes any previous cache, and the next
                     // update decimates from scratch.
                     CachedDecimatedChartData = decimatedData[0].Size < data[0].Size
-                        ? UseBufferOps.GetReadableBuffers(decimatedData)
+                        ? CacheBufferOps.GetReadableBuffers(decimatedData)
                         : null;
                 }
             }
