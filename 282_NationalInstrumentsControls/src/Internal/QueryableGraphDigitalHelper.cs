@@ -81,9 +81,10 @@ namespace NationalInstruments.Controls.Internal
 			else
 			{
 				ConversionUtility.TryConvertToType(verticalValue, out digitalSample);
-				// A converted sample takes the plot's index as its parent so it maps onto this
-				// plot's row.
-				digitalSample = digitalSample.ChangeParentIndex(plot.Index);
+				// A converted sample takes the plot's index (or a signal plot's parent index) as its
+				// parent so it maps onto this plot's row.
+				digitalSample = digitalSample.ChangeParentIndex(
+					plot.TryUnwrapTo<IChildPlot>(out childPlot) ? childPlot.PlotParent.Index : plot.Index);
 			}
 			return digitalSample;
 		}
