@@ -273,8 +273,8 @@ namespace NationalInstruments.Controls.Internal
                             if (IsValidAndCloserCore(state, relativeCurrent, out searchFinished)) 
                             { 
                                 // Once a closer point is found, pairs recorded earlier that are
-                                // now farther than the new minimum are dropped. MinimumDistance is
-                                // squared, and pair distances are squared as well.
+                                // now farther than the new minimum are dropped. MinimumDistance and
+                                // pair distances are measured the same way.
                                 results.RemoveAll(result => result.Distance > state.MinimumDistance); 
                             } 
  
@@ -853,10 +853,10 @@ namespace NationalInstruments.Controls.Internal
  
         private static double GetVectorLength(Vector vector) 
         { 
-            // Returns the squared length, so every radius and distance compared with this is
-            // squared. For example, a 3 by 4 pixel offset gives 25, not 5. RawDataRadiusResult's
-            // 0.5 tolerance is compared against this squared value.
-            return vector.LengthSquared; 
+            // Returns the length, so every radius and distance compared with this is linear.
+            // For example, a 3 by 4 pixel offset gives 5. RawDataRadiusResult's 0.5 tolerance is
+            // compared against this value.
+            return vector.Length; 
         } 
  
         protected static bool IsValidValue(double distance, SearchDirections direction, bool isInclusive) 
@@ -1503,7 +1503,7 @@ namespace NationalInstruments.Controls.Internal
                 if (result) 
                 { 
                     MinimumDistance = currentDistance; 
-                    // Squared distance; an exact zero ends the search.
+                    // An exact zero ends the search.
                     searchFinished = MathUtility.IsExactly(currentDistance, 0); 
                     return result; 
                 } 
@@ -1863,9 +1863,9 @@ namespace NationalInstruments.Controls.Internal
  
                 var continueRight = true; 
                 var initialRight = initialPixelRange.Last + 1; 
-                // The right walk stops one short of the last index, so a column that starts at the
-                // final index is never tested here.
-                while (continueRight && initialRight < mappedData.Size - 1) 
+                // The right walk runs up to the last index, so a column that starts at the final
+                // index is tested too.
+                while (continueRight && initialRight < mappedData.Size) 
                 { 
                     var testPixelGroup = GetXIndicesOnPixel(initialRight, mappedData[0], plotAreaWidth); 
  
@@ -2243,8 +2243,7 @@ namespace NationalInstruments.Controls.Internal
  
                 public bool StopSearch 
                 { 
-                    // Compared against a squared screen distance, so this stops at about 0.7
-                    // pixels.
+                    // Compared against a screen distance, so this stops at half a pixel.
                     get { return ScreenRadius <= NearestValuePixelTolerance; }
                 } 
             } 
