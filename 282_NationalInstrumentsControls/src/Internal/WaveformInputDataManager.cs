@@ -161,9 +161,10 @@ namespace NationalInstruments.Controls.Internal
                 removedIndices = new List<int>();
             }
 
+            var removedCount = 0;
             for (var i = lowIndex + 1; i < highIndex; i++)
             {
-                _data[i] = _ops.Add(_data[lowIndex], _ops.Multiply(step, i - lowIndex));
+                _data[i] = _ops.Add(_data[lowIndex], _ops.Multiply(step, i - lowIndex + removedCount));
 
                 if (removeOffInterval)
                 {
@@ -172,6 +173,7 @@ namespace NationalInstruments.Controls.Internal
                     {
                         _data.RemoveAt(i);
                         removedIndices.Add(i);
+                        removedCount++;
                         // Stepping back and shrinking the upper bound keeps the loop on the sample
                         // that slid into this slot and stops before the high endpoint.
                         i--;
