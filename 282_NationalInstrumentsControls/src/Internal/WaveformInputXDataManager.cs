@@ -154,10 +154,10 @@ namespace NationalInstruments.Controls.Internal
                 halfLogicalWidth = _ops.Multiply(GetInterval<TOffset>(_axis, _plot), 0.5);
                 if (validInsertionIndex > 0)
                 {
-                    if ((validInsertionIndex < _currentData.Size && (_ops.Compare(_ops.Difference(value, _currentData[validInsertionIndex]), halfLogicalWidth) < 0
+                    if ((validInsertionIndex < _currentData.Size && ((_ops.Compare(_ops.Difference(value, _currentData[validInsertionIndex]), halfLogicalWidth) < 0
                         && _ops.Compare(value, _currentData[validInsertionIndex]) > 0)
                         || (_ops.Compare(_currentData[validInsertionIndex], value) > 0
-                        && _ops.Compare(_ops.Difference(_currentData[validInsertionIndex], value), halfLogicalWidth) > 0)) ||
+                        && _ops.Compare(_ops.Difference(_currentData[validInsertionIndex], value), halfLogicalWidth) > 0))) ||
                         (_ops.Compare(_ops.Difference(value, _currentData[_currentData.Size - 1]), halfLogicalWidth) < 0
                         && _ops.Compare(value, _currentData[_currentData.Size - 1]) > 0)
                         )
