@@ -1391,7 +1391,7 @@ namespace NationalInstruments.Controls
 		{
 			if (HasParent)
 			{
-				UpdateFromAxisChange(true, false);
+				UpdateFromAxisChange(true, true);
 			}
 		}
 
