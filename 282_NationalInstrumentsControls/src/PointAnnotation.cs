@@ -201,9 +201,9 @@ namespace NationalInstruments.Controls
         [SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", Justification = "Partial method definitions are not required to use method parameters.")]
         private void ActualHorizontalAxisChanged(IScale oldValue)
         {
-            // Reads through the getter, so when the value was just reset to null the default axis
-            // is resolved at once and the listener moves straight to that axis's mapper.
-            var newValue = ActualHorizontalAxis;
+            // Reads the backing field, so when the value was just reset to null the listener is
+            // removed and the default axis is only resolved on the next read.
+            var newValue = _privateBackingFieldForProperty_ActualHorizontalAxis;
                 OnActualAxisChanged(oldValue, newValue);
         }
 
@@ -236,7 +236,7 @@ namespace NationalInstruments.Controls
         [SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", Justification = "Partial method definitions are not required to use method parameters.")]
         private void ActualVerticalAxisChanged(IScale oldValue)
         {
-            var newValue = ActualVerticalAxis;
+            var newValue = _privateBackingFieldForProperty_ActualVerticalAxis;
                 OnActualAxisChanged(oldValue, newValue);
         }
 
