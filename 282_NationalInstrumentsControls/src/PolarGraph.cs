@@ -400,7 +400,7 @@ namespace NationalInstruments.Controls
         {
             // Axis checks go through ContainsScaleCore, so they also refresh the plot scales
             // first.
-            return base.ContainsScaleCore(axis);
+            return ContainsScaleCore(axis);
         }
 
         /// <summary>
