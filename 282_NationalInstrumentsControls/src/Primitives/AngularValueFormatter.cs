@@ -98,7 +98,7 @@ namespace NationalInstruments.Controls.Primitives
          {
             parsedDouble = 1d;
             parsedValue = default;
-            success = parsedValue is Double;
+            success = typeof(TData).IsAssignableFrom(typeof(Double));
          }
          else
          {
