@@ -591,17 +591,17 @@ namespace NationalInstruments.Controls.Primitives
 
         private void OnInteractionModeChanged()
         {
+            // The flag is read once and applied to every context's helper, so all contexts
+            // agree on whether dragging is allowed.
+            bool isDragEnabled = IsDragEnabled;
+            foreach (GraphChildDragHelper dragHelper in _dragHelpers.Values)
+            {
+                dragHelper.IsDragEnabled = isDragEnabled;
+            }
             // Without a parent there is nothing to redraw; helpers created later still read
             // IsDragEnabled when they are built.
             if (HasParent)
             {
-                // The flag is read once and applied to every context's helper, so all contexts
-                // agree on whether dragging is allowed.
-                bool isDragEnabled = IsDragEnabled;
-                foreach (GraphChildDragHelper dragHelper in _dragHelpers.Values)
-                {
-                    dragHelper.IsDragEnabled = isDragEnabled;
-                }
                 OnInvalidated(RenderInvalidatedEventArgs.VisualChange);
             }
         }
@@ -1045,11 +1045,10 @@ namespace NationalInstruments.Controls.Primitives
             // so drag helpers stop acting on the graph while the cursor is hidden.
             foreach (GraphChildDragHelper dragHelper in _dragHelpers.Values)
             {
-                // The loop stops at the first helper that already has this target; helpers after
-                // it are left as they are.
+                // A helper that already has this target is skipped; the others are still updated.
                 if (dragHelper.Target == target)
                 {
-                    return;
+                    continue;
                 }
                 dragHelper.Target = target;
             }
