@@ -635,6 +635,7 @@ namespace NationalInstruments.Controls.Primitives
                 if (!PlotAreaPhosphorEffect.Kind.HasValue && RenderMode == RenderMode.VectorAutoMode)
                 {
                     ActualRenderMode = RenderMode.Vector;
+                    _autoModeVectorRedrawRequested = true;
                     OnRedrawNeeded(EventArgs.Empty);
                 }
             }
@@ -659,6 +660,7 @@ namespace NationalInstruments.Controls.Primitives
             {
                 // Without graphics-card support, hardware mode falls back to raster.
                 ActualRenderMode = hrt.IsHardwareAvailable ? RenderMode.Hardware : RenderMode.Raster;
+                hrt.IsHardwareAvailableChanged -= OnIsHardwareAvailableChanged;
                 hrt.IsHardwareAvailableChanged += OnIsHardwareAvailableChanged;
             }
             else
@@ -666,9 +668,9 @@ namespace NationalInstruments.Controls.Primitives
                 ActualRenderMode = newValue;
             }
 
-            // The handler is removed after it is added, so when both old and new are hardware the
-            // subscription ends up removed.
-            if (oldValue == RenderMode.Hardware && hrt != null)
+            // The handler is removed only when leaving hardware, so when both old and new are
+            // hardware the subscription stays.
+            if (oldValue == RenderMode.Hardware && newValue != RenderMode.Hardware && hrt != null)
             {
                 hrt.IsHardwareAvailableChanged -= OnIsHardwareAvailableChanged;
             }
