@@ -75,11 +75,12 @@ namespace NationalInstruments.Controls.Primitives
                     // Padding continues one past the last transition, so the transition list must
                     // not be empty when padding is needed.
                     uint start = transitionBufferToCompress[timeDimensionValue.Size - 1] + 1;
+                    using (var transitionBuffer = timeDimensionValue)
                     using (var timeDimensionBuffer = SequenceBufferPool.CreateIntervalBuffer<uint, uint, UInt32Descriptor>(bufferDeficiency, NationalInstruments.DataInfrastructure.Unit.None, start, intervalInSeconds, 1))
                     {
-                        // The padding buffer is disposed at the end of the using block, after the
-                        // join.
-                        timeDimensionValue = BufferExtensions.JoinBuffers(new IBuffer[] { timeDimensionValue, timeDimensionBuffer }, null, false);
+                        // The transition and padding buffers are disposed at the end of the using
+                        // block, after the join.
+                        timeDimensionValue = BufferExtensions.JoinBuffers(new IBuffer[] { transitionBuffer, timeDimensionBuffer }, null, false);
                     }
                 }
                 // Only the value buffer from the descriptor is returned, so the time buffer it
