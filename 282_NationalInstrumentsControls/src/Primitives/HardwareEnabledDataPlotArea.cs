@@ -129,16 +129,14 @@ namespace NationalInstruments.Controls.Primitives
         protected sealed override void RemoveRenderTargets()
         {
             // Walk backward so removing an entry never shifts the ones not yet visited. The loop
-            // stops at the first image target it meets from the end, so that target and every
-            // entry before it stay in the list. Only targets added after the last image target are
-            // removed.
+            // skips image targets, so they stay in the list. Every other target is removed.
             for (int i = RenderTargets.Count - 1; i >= 0; i--)
             {
                 if (RenderTargets[i] is IImageRenderTarget)
                 {
-                    // Stopping here, rather than skipping, also keeps any non-image targets that
+                    // Skipping here, rather than stopping, still removes any non-image targets that
                     // sit before the image target.
-                    break;
+                    continue;
                 }
 
                 RemoveRenderTarget(RenderTargets[i]);
