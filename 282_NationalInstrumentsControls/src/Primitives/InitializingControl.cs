@@ -4,17 +4,19 @@ using System.Windows.Controls;
 namespace NationalInstruments.Controls.Primitives
 {
     /// <summary>
-    /// Implements ISupportInitialize with empty hooks so derived controls can override only what
+    /// Implements ISupportInitialize with overridable hooks so derived controls can override only what
     /// they need.
     /// </summary>
     public abstract class InitializingControl : Control, ISupportInitialize
     {
-        public virtual void BeginInit()
+        public override void BeginInit()
         {
+            base.BeginInit();
         }
 
-        public virtual void EndInit()
+        public override void EndInit()
         {
+            base.EndInit();
         }
     }
 }
