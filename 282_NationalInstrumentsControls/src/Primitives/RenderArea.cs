@@ -92,8 +92,8 @@ namespace NationalInstruments.Controls.Primitives
 			var renderable = RenderableCollection[index].AssertType<IRenderable>();
 
 			// A renderable that is not a DependencyObject, or that has no position set, falls back
-			// to the enum default.
-			renderTarget.DefaultPosition = (renderable as DependencyObject).GetValueOrDefault<DependencyObject, GraphLayerPosition?>(LayeredGraph.GetPosition) ?? default(GraphLayerPosition);
+			// to this area's position.
+			renderTarget.DefaultPosition = (renderable as DependencyObject).GetValueOrDefault<DependencyObject, GraphLayerPosition?>(LayeredGraph.GetPosition) ?? Position;
 			var args = new RenderArgs(renderTarget);
 			RenderTargetHelper.RenderInDrawCycle(_logCategory, renderable, args, null);
 		}
