@@ -639,8 +639,7 @@ namespace NationalInstruments.Controls.Primitives
 
 		/// <summary>
 		/// Equality by tagged source: a source and its copy compare equal because both unwrap to
-		/// the same object. Non-dependency objects unwrap to null, so all of them compare equal to
-		/// one another.
+		/// the same object. Untagged items, including non-dependency objects, unwrap to themselves.
 		/// </summary>
 		private sealed class TaggedCopyEqualityComparer : IEqualityComparer
 		{
@@ -664,10 +663,11 @@ namespace NationalInstruments.Controls.Primitives
 				var dependencyObject = baseItem as DependencyObject;
 				if(dependencyObject == null)
 				{
-					return null;
+					return baseItem;
 				}
-				// A collected source or a missing tag also gives null.
-				return GetSource(dependencyObject)?.Target;
+				// A collected source gives null; an untagged item is its own source.
+				var source = GetSource(dependencyObject);
+				return source != null ? source.Target : baseItem;
 			}
 
 			internal static readonly TaggedCopyEqualityComparer Instance = new TaggedCopyEqualityComparer();
