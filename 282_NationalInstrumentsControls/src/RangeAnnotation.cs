@@ -367,7 +367,7 @@ namespace NationalInstruments.Controls
         private void UpdateRelativeTargetCenter()
         {
             // Nothing can be mapped before a parent exists or while either range is null. A range
-            // can be null here if a range property is set back to null after registration.
+            // is not expected to be null here, but the check keeps the mapping safe.
             if (_actualHorizontalRange == null || _actualVerticalRange == null || GraphParent == null)
             {
                 return;
@@ -391,13 +391,13 @@ namespace NationalInstruments.Controls
         {
             // Setting the property to a value, or to null, replaces any offset applied by
             // dragging.
-            _actualHorizontalRange = HorizontalRange;
+            _actualHorizontalRange = HorizontalRange ?? (GraphParent != null ? GetDefaultRange(ActualHorizontalAxis, DefaultHorizontalRelativeRange) : DefaultHorizontalRelativeRange);
             UpdateRelativeTargetCenter();
         }
 
         private void OnVerticalRangeChanged()
         {
-            _actualVerticalRange = VerticalRange;
+            _actualVerticalRange = VerticalRange ?? (GraphParent != null ? GetDefaultRange(ActualVerticalAxis, DefaultVerticalRelativeRange) : DefaultVerticalRelativeRange);
             UpdateRelativeTargetCenter();
         }
 
