@@ -33,9 +33,10 @@ namespace NationalInstruments.Controls.Rendering
             // position data.
             _legendPositionData = BufferPool.Default.GetBuffer(new[] { DigitalPlotRendererBase.RelativeMinimumBound, 1d }, RelativeValueUnit.Instance);
 
-            var legendData = new DigitalSample[1];
+            var legendData = new DigitalSample[2];
             // The legend sample is force-off, so a signal legend is drawn at the off level.
             legendData[0] = new DigitalSample(new[] { DigitalState.ForceOff });
+            legendData[1] = legendData[0];
             _legendDigitalData = BufferPool.Default.GetBuffer(legendData, Unit.None);
         }
 
@@ -236,7 +237,7 @@ namespace NationalInstruments.Controls.Rendering
                         var halfInterval = (position - prevPosition) / 2.0;
                         // Limits the slant to half the distance to the next sample so adjacent
                         // transitions cannot cross.
-                        if (desiredPositionOffset > Math.Abs(halfInterval))
+                        if (Math.Abs(desiredOffset) > Math.Abs(halfInterval))
                         {
                             adjustedOffset = halfInterval;
                         }
@@ -271,8 +272,8 @@ namespace NationalInstruments.Controls.Rendering
                     // Sample needs to be added to columns, update upper and lower pixel boundaries.
                     UpdatePixelBoundaries(currentPosition, renderTargetWidth, ref lastPixelBoundary, ref nextPixelBoundary);
 
-                    // The first visible sample has no previous bar to close.
-                    if (i != visibleStartIndex)
+                    // The first valid sample has no previous bar to close.
+                    if (sampleStartIndex >= 0)
                     {
                         currentPosition += adjustedOffset;
                         manager.EndPreviousValue(barEnd, summary, currentPosition, nextSummary);
