@@ -90,6 +90,12 @@ namespace NationalInstruments.Controls.Rendering
         public RelativeDataCollection GetExampleData(RelativeDataCollection initialData)
         {
             initialData.GuardParam("initialData").NotNull();
+            // The core is only called for data of size > 0; callers dispose the result, so empty
+            // data gives the shared empty collection, not their own.
+            if (initialData.Size == 0)
+            {
+                return RelativeDataCollection.Empty;
+            }
             // Each buffer is copied into a readable form before the subclass sees it.
             return GetExampleDataCore(initialData.Select(b => b.GetReadable()).ToArray());
         }
