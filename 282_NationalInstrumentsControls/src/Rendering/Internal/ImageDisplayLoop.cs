@@ -107,7 +107,7 @@ namespace NationalInstruments.Controls.Rendering.Internal
 		{
 			using (ScopedAccess<SizedPixelArray> scope = _source.TryGetPixels())
 			{
-				if (scope != null)
+				if (scope?.Value != null)
 				{
 					SizedPixelArray pixels = scope.Value;
 					UpdateImageSource(pixels.Sizes.Backing);
