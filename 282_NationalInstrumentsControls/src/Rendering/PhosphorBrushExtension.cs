@@ -89,7 +89,7 @@ namespace NationalInstruments.Controls.Rendering
             // With a colour only, brushColor equals color, so the mode stays Immediate.
             var mode = (color != null &&
                           colorRamp != null &&
-                          color != brushColor)
+                          color != GetBrushColor(colorRamp))
                           ? PhosphorMode.Paused
                           : PhosphorMode.Immediate;
 
