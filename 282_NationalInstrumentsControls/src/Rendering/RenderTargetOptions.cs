@@ -78,8 +78,8 @@ namespace NationalInstruments.Controls.Rendering
 			new ScopedVariable<RenderTargetOption[]>("Color Channel Override Options", EmptyOverrides);
 
 		/// <summary>
-		/// One-entry cache keyed by the option's value, so repeated Update calls with the same
-		/// value return the same child instead of allocating.
+		/// One-entry cache keyed by the option's property, setting and value, so repeated Update
+		/// calls with the same option and value return the same child instead of allocating.
 		/// </summary>
 		private KeyValuePair<object, RenderTargetOptions> _cachedChild;
 
@@ -117,7 +117,9 @@ namespace NationalInstruments.Controls.Rendering
 				throw ExceptionBuilderBase.InvalidArgument(nameof(option), "Owner must be a DependencyObject to use bindings.");
 			}
 
-			var key = option.Value;
+			var key = option.Value == null
+				? null
+				: Tuple.Create<object, object, object>(option.Property, option.Setting, option.Value);
 			// A null value never matches the cache and always builds a new child. The cache holds
 			// one entry, so alternating between two values rebuilds every time.
 			if (!(key?.Equals(_cachedChild.Key) ?? false))
