@@ -679,7 +679,7 @@ namespace NationalInstruments.Controls
         [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "axis")]
         protected override bool ContainsAxisCore(IScale axis)
         {
-            return base.ContainsScaleCore(axis);
+            return ContainsScaleCore(axis);
         }
 
         /// <summary>
