@@ -452,13 +452,15 @@ namespace NationalInstruments.Controls
 			OnGraphChildrenChanging(sender, e);
 
 			// Start and count are captured now, before the collection is modified. The callback
-			// then reprocesses the affected range once the change is complete, when
+			// then reprocesses from the start through the end of the collection, since later
+			// entries shift, once the change is complete, when
 			// InputData.Count is final. For removals the indices past the new end resolve to null
 			// data in ProcessInputData.
 			var start = e.StartingIndex;
 			// The larger of added and removed counts covers replacements of unequal size.
 			var change = Math.Max(e.NewItems.Count, e.OldItems.Count);
-			e.AddChangeCompleteCallback(() => ProcessInputData(IndexSet.Create(new TraitScope(start, change))));
+			var oldCount = InputData.Count;
+			e.AddChangeCompleteCallback(() => ProcessInputData(IndexSet.Create(new TraitScope(start, Math.Max(start + change, Math.Max(oldCount, InputData.Count)) - start))));
 		}
 
 		private void OnInputPlotsCollectionChanging(object sender, NotifyCollectionChangingEventArgs e)
