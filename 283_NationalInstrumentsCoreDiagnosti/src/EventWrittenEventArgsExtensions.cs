@@ -56,9 +56,9 @@ namespace NationalInstruments.Core.Diagnostics
                 throw new ArgumentException("Path should end with the .nietw extension", nameof(path));
             }
 
-            // The entries are passed through unchanged; the serializer is built for List of
+            // The entries are copied into a List, since the serializer is built for List of
             // EventEntry.
-            WriteToFileCore(eventEntries, path);
+            WriteToFileCore(eventEntries.ToList(), path);
         }
 
         /// <summary>
