@@ -64,7 +64,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
         public static bool ReplaceAllValueOccurences(ref XElement rootElement, IDictionary<string, string> valueRenames)
         {
             var mutated = false;
-            foreach(var element in rootElement.Descendants())
+            foreach(var element in rootElement.DescendantsAndSelf())
             {
                 foreach(var attribute in element.Attributes())
                 {
