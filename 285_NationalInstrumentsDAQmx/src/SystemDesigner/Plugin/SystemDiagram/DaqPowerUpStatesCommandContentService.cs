@@ -544,10 +544,10 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
             var previousConfiguration = StringToDigitalPullUpPullDownStateValue[results.First().InputBiasing.SelectedItem];
             foreach (var lineName in lineNames)
             {
-                // Contains is a substring test, so a port name that appears inside another line's
-                // name (such as "port1" in "port10/line0") keeps the previous configuration. The
+                // The port name is matched as the leading segment followed by "/", so a port name
+                // that is a prefix of another (such as "port1" and "port10") is not confused. The
                 // lookup below adds "/" to narrow the match.
-                if (!lineName.Contains(previousPortName))
+                if (!lineName.StartsWith(previousPortName + "/"))
                 {
                     // This throws if no result port matches the line. Results are built from the
                     // same line list, so every port is represented.
