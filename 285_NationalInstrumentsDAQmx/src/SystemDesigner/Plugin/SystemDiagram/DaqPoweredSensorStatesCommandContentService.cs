@@ -283,11 +283,13 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
                 var analogValues = new List<double>();
                 var powerTypes = new List<SensorPowerTypesEnum>();
 
-                // Channels are matched to a device by substring: any row whose name contains the
-                // device alias is taken, so an alias that is part of another alias also picks up
-                // that device's rows. The rows keep their table order, which must match the order
-                // of the device's SensorPowerLines list.
-                foreach (var item in results.Where(r => r.ChannelName.Contains(deviceName)))
+                // Channels are matched to a device by the full row names built from its alias and
+                // its sensor power lines. The rows keep their table order, which must match the
+                // order of the device's SensorPowerLines list.
+                var deviceChannelNames = new HashSet<string>(
+                    content.GetValue<IReadOnlyList<string>>(DAQmxSymbols.SensorPowerLines)
+                        .Select(channelName => $"{deviceName}-{channelName}"));
+                foreach (var item in results.Where(r => deviceChannelNames.Contains(r.ChannelName)))
                 {
                     enabledStates.Add(StringToSensorPowerEnabledState[item.EnabledState.SelectedItem]);
                     analogValues.Add(item.Value.Value);
