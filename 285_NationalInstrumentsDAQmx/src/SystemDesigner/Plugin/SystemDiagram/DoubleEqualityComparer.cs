@@ -36,7 +36,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
         {
             if (a == null || b == null)
             {
-                return Equals(a, b);
+                return ReferenceEquals(a, b);
             }
 
             // Lists are equal only when they have the same length and every pair at the same index
