@@ -58,11 +58,12 @@ namespace NationalInstruments.DAQmx.SystemDesigner.SctWindow
         /// <returns>True if the channel name, enabled state, value and power type match</returns>
         public bool Equals(PoweredSensorState other)
         {
-            // Throws if other or any compared member is null. Selector lists are compared by
+            // Returns false if other is null; throws if any compared member is null. Selector lists are compared by
             // selected item only, and Value by its numeric Value alone. Channel names use ordinal,
             // case-sensitive equality. GetHashCode is not overridden, so hash-based collections
             // will not treat equal instances as matches.
-            return ChannelName.Equals(other.ChannelName) &&
+            return other != null &&
+                ChannelName.Equals(other.ChannelName) &&
                 EnabledState.SelectedItem.Equals(other.EnabledState.SelectedItem) &&
                 Value.Value == other.Value.Value &&
                 PowerType.SelectedItem.Equals(other.PowerType.SelectedItem);
