@@ -163,8 +163,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.SctWindow
 
             this.dataGridExpanders = new Dictionary<DataGrid, Expander>();
 
-            // This subscribes on every call, so each grouped SetDataItems call adds one more
-            // ScrollChanged handler.
+            // ClearDataGrids has already removed any earlier subscription, so only one
+            // ScrollChanged handler is attached.
             this.DataScrollViewer.ScrollChanged += this.DataScrollViewer_ScrollChanged;
 
             for (int i = 0; i < dataItemGroups.Count; i++)
@@ -281,6 +281,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.SctWindow
             EnumerableHelper.ForEach(this.dataGrids, dataGrid =>
                 EnumerableHelper.ForEach(this.onDataUpdateHandlers, handler => dataGrid.OnDataUpdate -= handler));
 
+            this.DataScrollViewer.ScrollChanged -= this.DataScrollViewer_ScrollChanged;
             this.dataGrids.Clear();
             this.DataContainer.Children.Clear();
         }
