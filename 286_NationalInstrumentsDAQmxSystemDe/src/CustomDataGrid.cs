@@ -209,13 +209,20 @@ namespace NationalInstruments.DAQmx.SystemDesigner.SctWindow
             this.editCommitted = e.EditAction == DataGridEditAction.Commit;
             var dataGrid = (DataGrid)sender;
             var editedItem = e.EditingElement.DataContext;
-            // With fewer than two selected rows, the update event fires right away; with more, the
-            // edit is saved and applied to every selected row after the commit.
+            // With fewer than two selected rows, a committed edit raises the update event once written
+            // back; with more, the edit is saved and applied to every selected row after the commit.
             if (dataGrid.SelectedItems.Count < 2)
             {
                 this.bulkEditArgs = null;
-                this.OnDataUpdate?.Invoke(this, new DataGridItemChangedEventArgs(dataGrid, editedItem));
-                this.RefreshItem(editedItem);
+                if (this.editCommitted)
+                {
+                    // Deferred so the edited value is written back before the row is refreshed.
+                    this.Dispatcher.BeginInvoke(new Action(() =>
+                    {
+                        this.OnDataUpdate?.Invoke(this, new DataGridItemChangedEventArgs(dataGrid, editedItem));
+                        this.RefreshItem(editedItem);
+                    }));
+                }
             }
             else
             {
