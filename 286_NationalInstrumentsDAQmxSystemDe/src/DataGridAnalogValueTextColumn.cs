@@ -109,9 +109,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.SctWindow
                 }
 
                 // The parsed value is clamped into range; for example, with a range of 0 to 10,
-                // input 12 becomes "10". The result is returned as a string in the current
-                // culture.
-                return Math.Min(Math.Max(result, this.valueRange.Minimum), this.valueRange.Maximum).ToString();
+                // input 12 becomes 10. The result is returned as a double.
+                return Math.Min(Math.Max(result, this.valueRange.Minimum), this.valueRange.Maximum);
             }
         }
     }
