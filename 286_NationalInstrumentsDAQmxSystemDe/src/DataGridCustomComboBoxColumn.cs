@@ -64,6 +64,16 @@ namespace NationalInstruments.DAQmx.SystemDesigner.SctWindow
             comboBox.SelectionChanged += (s, e) => this.SelectionChanged(cell);
             this.cellMapping[cell] = comboBox;
             this.dataMapping[comboBox] = selectorList;
+            cell.Loaded += (s, e) =>
+            {
+                this.cellMapping[cell] = comboBox;
+                this.dataMapping[comboBox] = selectorList;
+            };
+            cell.Unloaded += (s, e) =>
+            {
+                this.cellMapping.Remove(cell);
+                this.dataMapping.Remove(comboBox);
+            };
 
             return comboBox;
         }
