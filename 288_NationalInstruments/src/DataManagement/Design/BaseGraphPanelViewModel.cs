@@ -689,7 +689,7 @@ namespace NationalInstruments.DataManagement.Design
             if (axisY != null && _mainGraphX != null)
             {
                 // A change made by the user is clipped to the thumbnail range. If clipping leaves
-                // zero width, the previous range is restored instead.
+                // zero or negative width, the previous range is restored instead.
                 if (e.Source == PropertyChangeSource.Interactive)
                 {
                     double newMin = e.NewValue.Minimum;
@@ -705,7 +705,7 @@ namespace NationalInstruments.DataManagement.Design
                     // Assigning _mainGraphX.Range raises RangeChanged again and re-enters this
                     // handler. Equal ranges, or ranges already inside the limits, are what stop
                     // the recursion.
-                    if (newMin == newMax)
+                    if (newMin >= newMax)
                     {
                         _mainGraphX.Range = Range.Create(e.OldValue.Minimum, e.OldValue.Maximum);
                     }
@@ -1252,7 +1252,7 @@ namespace NationalInstruments.DataManagement.Design
             foreach (var waveform in data)
             {
                 // The first pass finds the reference start time. A later waveform replaces it only
-                // when its TimeStamp is earlier, and then its sample interval becomes the
+                // when its StartTime is earlier, and then its sample interval becomes the
                 // reference too.
                 if (currentTime == null)
                 {
@@ -1261,7 +1261,7 @@ namespace NationalInstruments.DataManagement.Design
                 }
                 else
                 {
-                    if (waveform.PrecisionTiming.TimeStamp < currentTime)
+                    if (waveform.PrecisionTiming.StartTime < currentTime)
                     {
                         currentTime = waveform.PrecisionTiming.StartTime;
                         sampleInterval = waveform.PrecisionTiming.SampleInterval;
@@ -1288,7 +1288,7 @@ namespace NationalInstruments.DataManagement.Design
                     {
                         if (sampleInterval == waveform.PrecisionTiming.SampleInterval)
                         {
-                            var newTiming = PrecisionWaveformTiming.CreateWithRegularInterval(sampleInterval, currentTime.Value, waveform.PrecisionTiming.TimeOffset);
+                            var newTiming = PrecisionWaveformTiming.CreateWithRegularInterval(sampleInterval, currentTime.Value - waveform.PrecisionTiming.TimeOffset, waveform.PrecisionTiming.TimeOffset);
                             result.Add(new GraphPanelDataWrapper(waveform, newTiming));
                             continue;
                         }
