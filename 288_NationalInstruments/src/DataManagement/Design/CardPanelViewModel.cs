@@ -22,6 +22,7 @@ namespace NationalInstruments.DataManagement.Design
     public class CardPanelViewModel : ViewModelBase
     {
         private int _visChangeCounter;
+        private bool _inVisibilityBatch;
 
         public CardPanelViewModel(
             DocumentEditSite editSite,
@@ -36,22 +37,31 @@ namespace NationalInstruments.DataManagement.Design
         }
 
         /// <summary>
-        /// IsPlotVisible changes are counted, and CardVisibilityChanged is raised once per batch
-        /// equal in size to the current selection. Example: with 3 cards selected, hiding them
-        /// raises the event after the third change only.
+        /// IsPlotVisible changes made by the show/hide commands are counted, and
+        /// CardVisibilityChanged is raised once when the command's batch ends. Example: with 3
+        /// cards selected, hiding them raises the event once. Other changes raise it at once.
         /// </summary>
         private void CardOnPropertyChanged(object sender, PropertyChangedEventArgs propertyChangedEventArgs)
         {
             if (propertyChangedEventArgs.PropertyName == nameof(ICardViewModel.IsPlotVisible))
             {
                 _visChangeCounter++;
-                // With nothing selected, Count() is 0, so every change raises the event. A batch
-                // that is smaller than the selection carries its count over into the next batch.
-                if (_visChangeCounter >= SelectedCards.Count())
+                // Outside a command batch, every change raises the event.
+                if (!_inVisibilityBatch)
                 {
                     _visChangeCounter = 0;
                     OnCardVisibilityChanged();
                 }
+            }
+        }
+
+        private void EndVisibilityBatch()
+        {
+            _inVisibilityBatch = false;
+            if (_visChangeCounter > 0)
+            {
+                _visChangeCounter = 0;
+                OnCardVisibilityChanged();
             }
         }
 
@@ -162,12 +172,18 @@ namespace NationalInstruments.DataManagement.Design
             var cardPanelView = parameter.QueryService<CardPanelView>().FirstOrDefault();
             if (cardPanelView != null)
             {
-                // The selection is copied to a list before any change. Each IsPlotVisible change
-                // can then raise CardVisibilityChanged without the loop reading the live
-                // selection.
+                // The selection is copied to a list before any change, so CardVisibilityChanged
+                // can be raised without the loop reading the live selection.
                 var selection = cardPanelView.CardPanelListBox.SelectedItems.Cast<ICardViewModel>().ToList();
                 if (!selection.Any())
                     return;
+
+                var panelViewModel = cardPanelView.ViewModel as CardPanelViewModel;
+                if (panelViewModel != null)
+                {
+                    panelViewModel._visChangeCounter = 0;
+                    panelViewModel._inVisibilityBatch = true;
+                }
 
                 if (hide)
                 {
@@ -181,6 +197,8 @@ namespace NationalInstruments.DataManagement.Design
                     foreach(var vm in selection)
                         vm.IsPlotVisible = true;
                 }
+
+                panelViewModel?.EndVisibilityBatch();
             }
             else
             {
