@@ -41,8 +41,8 @@ namespace NationalInstruments.DataManagement.Design
 		{
 			UniqueId = "NI.DataCommands:DataTableCopy",
 			LabelTitle = PlatformFramework.Resources.LocalizedStrings.DocumentCommands_Copy,
-			LargeImageSource = ResourceHelpers.LoadImage(typeof(DataTableProbeControl), "SourceModel/Shell/Images/Copy_16x16.png"),
-			SmallImageSource = ResourceHelpers.LoadImage(typeof(DataTableProbeControl), "SourceModel/Shell/Images/Copy_32x32.png")
+			LargeImageSource = ResourceHelpers.LoadImage(typeof(DataTableProbeControl), "SourceModel/Shell/Images/Copy_32x32.png"),
+			SmallImageSource = ResourceHelpers.LoadImage(typeof(DataTableProbeControl), "SourceModel/Shell/Images/Copy_16x16.png")
 		};
 
 		private static readonly ShellRelayCommand _captureSelectedDataCommand = new ShellRelayCommand(
