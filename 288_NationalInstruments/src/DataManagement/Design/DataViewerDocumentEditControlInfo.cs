@@ -78,6 +78,7 @@ namespace NationalInstruments.DataManagement.Design
             set
             {
                 _viewModel = value;
+                OnPropertyChanged("ViewModel");
             }
         }
 
