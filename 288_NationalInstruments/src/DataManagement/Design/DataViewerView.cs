@@ -493,6 +493,10 @@ namespace NationalInstruments.DataManagement.Design
         protected override void OnWindowZoomChanged()
         {
             // Zoom is also triggered via command bindings. To not apply WindowZoom twice, only ZoomViewer is used to zoom
+            if (IsUnloaded || !ContainsVisuals())
+            {
+                return;
+            }
             ZoomViewer.Execute(WindowZoom, _viewerGrid.Children[0]);
         }
 
