@@ -265,9 +265,8 @@ namespace NationalInstruments.DataManagement.Design
 
                 foreach (var waveform in buffer)
                 {
-                    // Only the first waveform that overlaps the range advances the counter, so
-                    // when earlier ones fall outside, each of them adds another dt and the dt list
-                    // grows longer than the signal list.
+                    // Only the first waveform of each row adds a dt, so the dt list stays the same
+                    // length as the signal list.
                     if (waveformCount == 0)
                     {
                         //Since all the waveforms share the same dt, only need to store the first waveform data's dt
@@ -290,9 +289,9 @@ namespace NationalInstruments.DataManagement.Design
                                 }
                             }
                         }
-
-                        waveformCount++;
                     }
+
+                    waveformCount++;
                 }
 
                 // One concatenated signal per buffer row, possibly empty when no samples fall in
