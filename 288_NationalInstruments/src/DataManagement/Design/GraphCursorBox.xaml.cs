@@ -74,9 +74,9 @@ namespace NationalInstruments.DataManagement.Design
                 }
                 else
                 {
-                    // Hidden, unlike Collapsed, still reserves the element's space in the
+                    // Collapsed, unlike Hidden, does not reserve the element's space in the
                     // StackPanel.
-                    elementUi.Visibility = Visibility.Hidden;
+                    elementUi.Visibility = Visibility.Collapsed;
                 }
             }
 
