@@ -11,12 +11,12 @@ namespace NationalInstruments.DataManagement.Design
     public class MetadataExistsMultiConverter : IMultiValueConverter
     {
         /// <summary>
-        /// Every value is cast to string, so a non-string value throws InvalidCastException. Null
+        /// Every value is read as a string, so a non-string value counts as missing. Null
         /// and empty strings count as missing, and an empty array gives Collapsed.
         /// </summary>
         public object Convert(object[] values, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            return values.Any(t => !String.IsNullOrEmpty((string) t)) ? Visibility.Visible : Visibility.Collapsed;
+            return values.Any(t => !String.IsNullOrEmpty(t as string)) ? Visibility.Visible : Visibility.Collapsed;
         }
 
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, System.Globalization.CultureInfo culture)
