@@ -710,9 +710,9 @@ namespace NationalInstruments.DataManagement.Design
             for (int i = 0; i < numberOfKids; i++)
             {
                 var childDependencyObject = VisualTreeHelper.GetChild(dependencyObject, i);
-                // Each child's subtree is searched; the node itself is tested in full-document
-                // mode at every pass of the loop, so a node with no children is never tested.
-                if (CanCaptureDependencyObject(dependencyObject, DataCaptureMode.EntireDocument) || WalkDownCanCapture(childDependencyObject))
+                // Each child is tested in full-document mode, then its own subtree is searched,
+                // matching the order of the capture walk.
+                if (CanCaptureDependencyObject(childDependencyObject, DataCaptureMode.EntireDocument) || WalkDownCanCapture(childDependencyObject))
                 {
                     return true;
                 }
