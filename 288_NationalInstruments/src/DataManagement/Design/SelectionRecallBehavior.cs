@@ -126,9 +126,12 @@ namespace NationalInstruments.DataManagement.Design {
         return;
       }
 
-      // The cast throws if the parent is not a FrameworkElement, and a null parent fails when the
-      // event is raised.
-      var container = (FrameworkElement)tb.Parent;
+      // Nothing is raised when the parent is missing or is not a FrameworkElement.
+      var container = tb.Parent as FrameworkElement;
+      if (container == null) {
+        return;
+      }
+
       // A new MouseDown event is raised on the parent so that it sees presses the TextBox would
       // otherwise handle.
       var newArgs = new MouseButtonEventArgs(mouseArgs.MouseDevice, mouseArgs.Timestamp,
