@@ -182,33 +182,38 @@ namespace NationalInstruments.DataManagement.Design
 
         private async Task UpdateDataCoreAsync()
         {
-            // Series labels, visibility and formatters are read from the binders on the UI thread,
-            // before the heavy work moves to the background.
-            await ActivityHelpers.ContinueOnUI(OwningViewModel.Host, AsyncTaskPriorityHelpers.WorkerNormalOrInheritedPriority);
-
-            var plotProperties = OwningViewModel.GraphBinders.Select(binder => Tuple.Create(binder.Label, binder.IsVisible, binder.CustomYValueFormatter)).ToList();
-            var newDatasets = await GetStatisticsDataAsync(plotProperties);
-
-            // Update StatisticsDatas
-            _datasetsList.Clear();
-            _datasetsList.AddRange(newDatasets);
-            NotifyPropertyChanged(nameof(IsAnyPlotDataDecimated));
-
-            // The slot is released on a background thread. A pending skip starts exactly one new
-            // refresh.
-            await ActivityHelpers.ContinueOnBackground(OwningViewModel.Host, AsyncTaskPriorityToken.LowestPriority);
-
-            lock (_readyForUpdateLock)
+            try
             {
-                // Must be reset before the UpdateData call below, or its check would find the slot
-                // still taken and only mark another skip. Monitor locks are reentrant, so
-                // UpdateData taking this lock again on the same thread does not deadlock.
-                _readyForNextDataUpdate = true;
+                // Series labels, visibility and formatters are read from the binders on the UI thread,
+                // before the heavy work moves to the background.
+                await ActivityHelpers.ContinueOnUI(OwningViewModel.Host, AsyncTaskPriorityHelpers.WorkerNormalOrInheritedPriority);
 
-                if (_skippedUpdate)
+                var plotProperties = OwningViewModel.GraphBinders.Select(binder => Tuple.Create(binder.Label, binder.IsVisible, binder.CustomYValueFormatter)).ToList();
+                var newDatasets = await GetStatisticsDataAsync(plotProperties);
+
+                // Update StatisticsDatas
+                _datasetsList.Clear();
+                _datasetsList.AddRange(newDatasets);
+                NotifyPropertyChanged(nameof(IsAnyPlotDataDecimated));
+            }
+            finally
+            {
+                // The slot is released on a background thread. A pending skip starts exactly one new
+                // refresh.
+                await ActivityHelpers.ContinueOnBackground(OwningViewModel.Host, AsyncTaskPriorityToken.LowestPriority);
+
+                lock (_readyForUpdateLock)
                 {
-                    _skippedUpdate = false;
-                    UpdateData();
+                    // Must be reset before the UpdateData call below, or its check would find the slot
+                    // still taken and only mark another skip. Monitor locks are reentrant, so
+                    // UpdateData taking this lock again on the same thread does not deadlock.
+                    _readyForNextDataUpdate = true;
+
+                    if (_skippedUpdate)
+                    {
+                        _skippedUpdate = false;
+                        UpdateData();
+                    }
                 }
             }
         }
