@@ -142,9 +142,21 @@ namespace NationalInstruments.DataManagement.Design
             //During the unload of the DataViewer, the DataContext is asigned to the WorkingData of the TabSwitcher.
             //We do not need to execute the following code in this scenario because it won't never be going to show in live mode
             //Also, the calls to update the axis are heavy for this scenario because we are not showing anything.
+            var oldViewModel = e.OldValue as TimeDomainGraphViewModel;
+            if (oldViewModel != null)
+            {
+                oldViewModel.PropertyChanged -= ViewModel_PropertyChanged;
+                if (oldViewModel.OwningViewModel != null)
+                {
+                    WeakEventManager<ObservableCollection<GraphPlotBinder>, EventArgs>.RemoveHandler(oldViewModel.OwningViewModel.GraphBinders, nameof(ObservableCollection<GraphPlotBinder>.CollectionChanged), OwningViewModelGraphBindersCollectionChanging);
+                    WeakEventManager<INotifyPropertyChanged, PropertyChangedEventArgs>.RemoveHandler(oldViewModel.OwningViewModel, nameof(INotifyPropertyChanged.PropertyChanged), OwningViewModelPropertyChanged);
+                }
+            }
             if (ViewModel != null)
             {
                 ViewModel.PropertyChanged += ViewModel_PropertyChanged;
+                Cursor1.PositionChanged -= Cursor1PositionChanged;
+                Cursor2.PositionChanged -= Cursor2PositionChanged;
                 GraphCursorDragThumb thumb = new GraphCursorDragThumb(Cursor1, MainGraph, "C1:", ViewModel.OwningViewModel);
                 thumb.TextContainerPanel.Background = StockDiagramUIResources.RootDiagramBackgroundBrush;
                 thumb.PositionChanged += FirstStaticCursorThumbPositionChanged;
@@ -242,11 +254,12 @@ namespace NationalInstruments.DataManagement.Design
 
         private void MainGraph_PlotAreaMouseLeave(object sender, MouseEventArgs e)
         {
-            // The cached layer may still be null if cursor labels were never added. In that case
-            // only the mouse cursor is hidden.
-            if (_adornerLayer != null && _adornerLayer.Contains(_graphCursorAdorner))
+            // The layer is looked up the same way as in the mouse-move handler. If there is no
+            // layer, only the mouse cursor is hidden.
+            var adornerLayer = AdornerLayer.GetAdornerLayer(MainGraph);
+            if (adornerLayer != null && adornerLayer.Contains(_graphCursorAdorner))
             {
-                _adornerLayer.Remove(_graphCursorAdorner);
+                adornerLayer.Remove(_graphCursorAdorner);
             }
 
             MouseCursor.Visibility = Visibility.Hidden;
@@ -681,7 +694,7 @@ namespace NationalInstruments.DataManagement.Design
 
             // The formatter is read from the binder even when no line renderer was found, so every
             // plot gets a value text.
-            IMeasurementValueFormatter customValueFormatter = ViewModel.OwningViewModel.GraphBinders.ElementAt(plot.Index).CustomYValueFormatter;
+            IMeasurementValueFormatter customValueFormatter = graphBinder != null ? graphBinder.CustomYValueFormatter : null;
             var valueBind = new Binding(nameof(MultiPlotCursor.Values))
             {
                 Source = MouseCursor,
