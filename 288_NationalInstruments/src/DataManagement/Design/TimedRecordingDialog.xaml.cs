@@ -96,7 +96,7 @@ namespace NationalInstruments.DataManagement.Design
             // value against the current values of the other two parts.
             if (lastDuration is not null)
             {
-                Hours = lastDuration.Value.Hours;
+                Hours = (int)lastDuration.Value.TotalHours;
                 Minutes = lastDuration.Value.Minutes;
                 // Milliseconds are folded into fractional seconds, e.g. 5 s 250 ms becomes 5.25.
                 Seconds = lastDuration.Value.Seconds + ((double)lastDuration.Value.Milliseconds / 1000);
@@ -244,7 +244,8 @@ namespace NationalInstruments.DataManagement.Design
             if (StartRecordingButton != null)
             {
                 // A zero duration disables Start.
-                StartRecordingButton.IsEnabled = hours > 0 || minutes > 0 || seconds > 0;
+                StartRecordingButton.IsEnabled = (hours > 0 || minutes > 0 || seconds > 0)
+                    && (NameControl == null || !string.IsNullOrWhiteSpace(NameControl.Text));
             }
         }
 
@@ -400,7 +401,8 @@ new ValuePresenterArgs(control, CultureInfo.CurrentCulture), out value);
             string name = ((TextBox)sender).Text;
             // An empty or whitespace-only name disables Start; the FileName setter keeps the
             // previous name in that case.
-            StartRecordingButton.IsEnabled = !(string.IsNullOrEmpty(name) || string.IsNullOrWhiteSpace(name));
+            StartRecordingButton.IsEnabled = !(string.IsNullOrEmpty(name) || string.IsNullOrWhiteSpace(name))
+                && (Hours > 0 || Minutes > 0 || Seconds > 0);
         }
     }
 
