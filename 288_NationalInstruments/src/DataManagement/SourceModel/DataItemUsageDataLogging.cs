@@ -68,9 +68,9 @@ namespace NationalInstruments.DataManagement.SourceModel
             {
                 if (projectItemInfo is TDMSGroupProjectItemInfo)
                 {
-                    // Removal is keyed by ToString, but group items are added by Name, so a
-                    // removal may not match its add. The maximum stays where it was either way.
-                    _dataItemsSet.Remove(projectItemInfo.AssociatedEnvoy.ToString());
+                    // Removal is keyed by Name, matching how group items are added. The maximum
+                    // stays where it was.
+                    _dataItemsSet.Remove(projectItemInfo.AssociatedEnvoy.Name.ToString());
                 }
                 else
                 {
