@@ -422,7 +422,7 @@ namespace NationalInstruments.DataManagement.SourceModel
         /// <value>false</value> to let model detaching continue.</returns>
         public bool ModelDetached(Element modelElement)
         {
-            return true; // no modifications to the model
+            return false; // no modifications to the model
         }
 
         #endregion
