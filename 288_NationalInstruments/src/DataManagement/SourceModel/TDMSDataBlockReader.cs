@@ -174,22 +174,31 @@ namespace NationalInstruments.DataManagement.SourceModel
 
             Session = DataIOProvider.NewSession(filePath, FileOpenMode.ReadOnly);
 
-            if (channelNames == null)
+            try
             {
-                // With no channel names given, every channel in the group is read.
-                channelNames = DataIOProvider.GetChannels(Session, GroupName);
+                if (channelNames == null)
+                {
+                    // With no channel names given, every channel in the group is read.
+                    channelNames = DataIOProvider.GetChannels(Session, GroupName);
+                }
+
+                ChannelNames = channelNames.ToList();
+                int channelCount = ChannelNames.Count;
+
+                // cache data type of all channels. 
+                ChannelTypeMap = new Dictionary<string, ValriTor>(channelCount);
+                foreach (string channelName in ChannelNames)
+                {
+                    // Types are looked up once here, so each block read needs no type query. A
+                    // repeated channel name just overwrites the same entry.
+                    ChannelTypeMap[channelName] = TDMSDataBlockReaderHelper.GetChannelDataType(DataIOProvider, Session, GroupName, channelName);
+                }
             }
-
-            ChannelNames = channelNames.ToList();
-            int channelCount = ChannelNames.Count;
-
-            // cache data type of all channels. 
-            ChannelTypeMap = new Dictionary<string, ValriTor>(channelCount);
-            foreach (string channelName in ChannelNames)
+            catch
             {
-                // Types are looked up once here, so each block read needs no type query. A
-                // repeated channel name just overwrites the same entry.
-                ChannelTypeMap[channelName] = TDMSDataBlockReaderHelper.GetChannelDataType(DataIOProvider, Session, GroupName, channelName);
+                Session.Dispose();
+                Session = null;
+                throw;
             }
         }
     }
