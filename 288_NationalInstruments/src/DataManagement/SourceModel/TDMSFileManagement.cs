@@ -154,8 +154,11 @@ namespace NationalInstruments.DataManagement.SourceModel
         /// <returns>The full path to the TDMS index.</returns>
         public static string GetAssociatedIndexFilePath(string tdmsFilePath)
         {
-            // Replaces every occurrence of ".tdms" in the path, not just the extension: "a.tdms"
-            // becomes "a.tdms_index".
+            // Replaces only the trailing ".tdms" extension: "a.tdms" becomes "a.tdms_index".
+            if (tdmsFilePath.EndsWith(_tdmsExtension, StringComparison.Ordinal))
+            {
+                return tdmsFilePath.Substring(0, tdmsFilePath.Length - _tdmsExtension.Length) + _tdmsIndexExtension;
+            }
             return tdmsFilePath.Replace(_tdmsExtension, _tdmsIndexExtension);
         }
 
