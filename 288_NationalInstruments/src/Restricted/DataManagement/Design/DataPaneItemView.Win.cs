@@ -104,6 +104,7 @@ namespace NationalInstruments.Restricted.DataManagement.Design
             base.OnPreviewMouseLeftButtonDown(e);
             if (!ReferenceEquals(e.Source, TextBlock))
             {
+                _clickCount = 0;
                 return;
             }
             // Only clicks on the name text take part in slow-click and double-click tracking;
