@@ -401,6 +401,7 @@ namespace NationalInstruments.Restricted.DataManagement.Design
             // Unknown envoys are ignored, so removing an item twice does nothing.
             if (_envoyToViewModel.TryGetValue(envoy, out var item))
             {
+                _envoyToViewModel.Remove(envoy);
                 var parent = item.Parent;
                 parent.Children.Remove(item);
 
@@ -409,8 +410,8 @@ namespace NationalInstruments.Restricted.DataManagement.Design
                     !sourceItem.Children.Any())
                 {
                     sourceItem.Parent!.Children.Remove(sourceItem);
-                    // Removing the envoy's own map entry is left out here, so the
-                    // envoy-to-view-model map keeps the removed item.
+                    // The envoy's own map entry was already removed above, so the
+                    // envoy-to-view-model map no longer holds the removed item.
                     _sourceToViewModel.Remove(sourceItem.DisplayName);
                 }
             }
