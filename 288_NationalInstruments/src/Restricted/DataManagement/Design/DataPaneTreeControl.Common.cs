@@ -142,10 +142,8 @@ namespace NationalInstruments.Restricted.DataManagement.Design
             // Find the given item in the tree view
             // (i.e. the tree view item that covers this presentation item)
             var treeViewItem = GetDataTreeViewItem(treeView, itemToHighlight);
-            // A container with no child items is treated as not ready and retried, so an item
-            // without children never flashes.
-            if (treeViewItem is not null
-                    && treeViewItem.Items.Count > 0)
+            // A container that is not generated yet is treated as not ready and retried.
+            if (treeViewItem is not null)
             {
                 treeViewItem.BringIntoView();       // Scroll the tree to make sure the Item is fully visible
 
