@@ -303,7 +303,7 @@ namespace NationalInstruments.Restricted.DataManagement.Design
                     {
                         // Each lookup uses the previous container's generator; a collapsed or not
                         // yet realized level yields null here.
-                        item = (TreeViewItem)item.ItemContainerGenerator.ContainerFromItem(a);
+                        item = (TreeViewItem)item?.ItemContainerGenerator.ContainerFromItem(a);
                     }
 
                     return item as DataTreeViewItem;
@@ -385,6 +385,11 @@ namespace NationalInstruments.Restricted.DataManagement.Design
         private void FinishHighlighting(DataPaneItemViewModel item, Action highlightComplete)
         {
             var treeItem = this.GetTreeViewItemFromItem(item);
+            if (treeItem == null)
+            {
+                highlightComplete();
+                return;
+            }
             treeItem.BringIntoView();
             PlatformSupport.PlatformBeginInvokeMilliseconds(
                 Dispatcher,
