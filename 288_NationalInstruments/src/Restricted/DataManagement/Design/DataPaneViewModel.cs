@@ -1067,6 +1067,11 @@ namespace NationalInstruments.Restricted.DataManagement.Design
                 // The exporter must both accept the item and match the chosen extension
                 // case-insensitively. Among several candidates, the lowest weight wins.
                 IExportData exporter = _dataExporters.Value.Where(e => selectedItem.CanExport(e)).Where(e => string.Equals(e.FileExtension, ext, StringComparison.OrdinalIgnoreCase)).FirstOrDefault();
+                if (exporter == null)
+                {
+                    NIMessageBox.Show(exportLocation, LocalizedStrings.FailedExportCaption);
+                    return;
+                }
 
                 await DoExportDataAsync(site, selectedItem, exporter, exportLocation);
             }
@@ -1163,7 +1168,7 @@ namespace NationalInstruments.Restricted.DataManagement.Design
 
             // An importer can still refuse a file whose extension matches. In that case an empty
             // sequence is returned and no dialog is shown.
-            if (importer.CanImport(path) == false)
+            if (importer == null || importer.CanImport(path) == false)
                 return Enumerable.Empty<Envoy>();
 
             return await DoImportDataAsync(site, Root.Project, importer, path);
@@ -1340,9 +1345,8 @@ namespace NationalInstruments.Restricted.DataManagement.Design
             foreach (string filter in filters)
             {
                 string useRegexPattern = FileFilterToRegex(filter);
-                // The pattern is matched with default regex options, so the comparison is case
-                // sensitive.
-                if (Regex.IsMatch(path, useRegexPattern))
+                // The pattern is matched ignoring case, as file names on the platform are.
+                if (Regex.IsMatch(path, useRegexPattern, RegexOptions.IgnoreCase))
                 {
                     return true;
                 }
