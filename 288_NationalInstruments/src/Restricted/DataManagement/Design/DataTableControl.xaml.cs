@@ -304,6 +304,8 @@ namespace NationalInstruments.Restricted.DataManagement.Design
                 int i = 0;
 
                 TableGrid.Loaded += (s, e) =>
+                {
+                    i = 0;
                     TableGrid.Columns.SafeForEach(column =>
                 {
                     if (i != 0 && i % 2 == 0)
@@ -313,6 +315,7 @@ namespace NationalInstruments.Restricted.DataManagement.Design
 
                     i++;
                 });
+                };
             }
         }
         #endregion CursorTable Data Coloring
