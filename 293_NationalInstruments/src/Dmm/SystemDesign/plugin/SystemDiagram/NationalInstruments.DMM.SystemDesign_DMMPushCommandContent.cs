@@ -195,12 +195,15 @@ namespace NationalInstruments.DMM.SystemDesign.plugin.SystemDiagram
 		/// </summary>
 		private static string ResolveExecutable(RegistryHive hive, RegistryView view, string key, string value, string executable)
 		{
-			var registryKey = RegistryKey.OpenBaseKey(hive, view).OpenSubKey(key);
-			// The cast throws if the registry value exists but is not a string.
-			var path = (registryKey != null) ? (string)registryKey.GetValue(value) : string.Empty;
-			// Joining is skipped for a null or empty folder, so LongPath.Combine never gets an
-			// empty base.
-			return string.IsNullOrEmpty(path) || string.IsNullOrEmpty(executable) ? path : LongPath.Combine(path, executable);
+			using (var baseKey = RegistryKey.OpenBaseKey(hive, view))
+			using (var registryKey = baseKey.OpenSubKey(key))
+			{
+				// The cast throws if the registry value exists but is not a string.
+				var path = (registryKey != null) ? (string)registryKey.GetValue(value) : string.Empty;
+				// Joining is skipped for a null or empty folder, so LongPath.Combine never gets an
+				// empty base.
+				return string.IsNullOrEmpty(path) || string.IsNullOrEmpty(executable) ? path : LongPath.Combine(path, executable);
+			}
 		}
 
 		/// <summary>
@@ -214,7 +217,7 @@ namespace NationalInstruments.DMM.SystemDesign.plugin.SystemDiagram
 			// FileName when the registry entry is missing, still reach the caller.
 			try
 			{
-				Process.Start(processStartInfo);
+				Process.Start(processStartInfo)?.Dispose();
 			}
 			catch (System.ComponentModel.Win32Exception)
 			{
