@@ -68,8 +68,9 @@ namespace NationalInstruments.ExecutionFramework
 			lock (_lock)
 			{
 				var entityIdentity = package.RuntimeEntityIdentity.EditorName;
-				// Re-adding a runtime name replaces its entry. If the editor name has changed, the
-				// old editor's set still holds that runtime name.
+				// Re-adding a runtime name replaces its entry and removes that runtime name from the
+				// old editor's set.
+				RemovePackageFromMapCore(runtimeName);
 				_deployedPackagesMap[runtimeName] = new PackageTokenAndEditorName(package);
 
 				if (!_editorNameToRuntimeNamesMap.TryGetValue(entityIdentity, out var runtimeNames))
