@@ -247,7 +247,7 @@ namespace NationalInstruments.ExecutionFramework
 			var textToParse = text.Trim();
 			// The original text is checked for a trailing space, because trimming would turn "a\ "
 			// into "a\", which ends in a bare escape.
-			if (text[text.Length - 1] == ' ' && textToParse[textToParse.Length - 1] == '\\')
+			if (text[text.Length - 1] == ' ' && textToParse.Length > 0 && textToParse[textToParse.Length - 1] == '\\')
 			{
 				textToParse += " ";
 			}
@@ -470,12 +470,12 @@ namespace NationalInstruments.ExecutionFramework
 			private sealed class CaseSensitiveTargetNameComparer : IEqualityComparer<QualifiedName>
 			{
 				/// <summary>
-				/// Target names are compared only by their last identifier, case-sensitively. Two
-				/// targets with different parents but the same last identifier share an entry.
+				/// Target names are compared by all of their identifiers, case-sensitively. The hash
+				/// uses only the last identifier.
 				/// </summary>
 				public bool Equals(QualifiedName x, QualifiedName y)
 				{
-					return StringComparer.Ordinal.Equals(x.Last, y.Last);
+					return x.Identifiers.SequenceEqual(y.Identifiers, StringComparer.Ordinal);
 				}
 
 				public int GetHashCode(QualifiedName obj)
@@ -534,8 +534,12 @@ namespace NationalInstruments.ExecutionFramework
 						_recentList.RemoveLast();
 						if (_results.TryGetValue(old.Value.Item1, out inner))
 						{
-							// The inner dictionary is left in place even when it becomes empty.
+							// The inner dictionary is removed once it becomes empty.
 							inner.Remove(old.Value.Item2);
+							if (inner.Count == 0)
+							{
+								_results.Remove(old.Value.Item1);
+							}
 						}
 					}
 
