@@ -163,7 +163,7 @@ namespace NationalInstruments.ExternalCode.Compiler
             // Determine how to map this type
             if (dereferencedActualType.IsComplex())
             {
-                return NativeMethodParameterType.AdaptToTypeHandleByValue;
+                return pointerAdaptationTypeToUse;
             }
 
             // Arrays of complex values use the adaptation type chosen above, such as pointer to
