@@ -141,6 +141,11 @@ namespace NationalInstruments.ExternalCode.Design
                     await populationTask;
                     HideUpdateMessage();
                 }
+                // A load for a page that is no longer selected must not replace the current items.
+                if (GetCurrentlySelectedPageProvider() != pageProvider)
+                {
+                    return;
+                }
                 // Result does not block here because the task has completed by this point on both
                 // paths.
                 FilteredTreeView.ItemsSource = populationTask.Result;
