@@ -46,9 +46,9 @@ namespace NationalInstruments.ExternalCode.Design
         {
             _viCount++;
             _totalVirtualInstruments++;
-            // Only Finished is notified here. DisplayString shows the new total only after a later
-            // CLN count change raises it.
+            // DisplayString is notified too, so the text shows the new total right away.
             OnPropertyChanged("Finished");
+            OnPropertyChanged("DisplayString");
         }
 
         /// <summary>
