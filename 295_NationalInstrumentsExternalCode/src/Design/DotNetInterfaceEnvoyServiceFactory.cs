@@ -100,8 +100,11 @@ namespace NationalInstruments.ExternalCode.Design
 
             private DocumentEditSite GetDocumentEditSite()
             {
-                // This assumes a document is open, because _document is dereferenced without a
-                // check.
+                // Without an open document there is no edit site, so null is returned.
+                if (_document == null)
+                {
+                    return null;
+                }
                 return DocumentEditSite.GuessEditSite(_document.Host);
             }
 
