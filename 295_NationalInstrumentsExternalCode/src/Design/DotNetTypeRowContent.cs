@@ -142,14 +142,14 @@ namespace NationalInstruments.ExternalCode.Design
             }
             else
             {
-                // Uses the display name logic, so when the state is not explicitly false the path
-                // name also holds the palette count.
-                dotNetTypeName = ComputeDisplayName();
+                // The path name is the bare type name; the palette count shows only in the display
+                // name.
+                dotNetTypeName = DotNetReflector.GetDotNetTypeDisplayName(DotNetType);
                 DotNetTypeKind = DotNetReflector.GetDotNetTypeKind(DotNetType);
             }
 
             // The type path is nested under the namespace path, which must already be set.
-            Path = new PathData(NamespaceRowContent.Path, dotNetTypeName) { DisplayName = dotNetTypeName };
+            Path = new PathData(NamespaceRowContent.Path, dotNetTypeName) { DisplayName = DotNetType == null ? dotNetTypeName : ComputeDisplayName() };
         }
     }
 }
