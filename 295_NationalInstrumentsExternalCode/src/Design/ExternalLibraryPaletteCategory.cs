@@ -56,8 +56,8 @@ namespace NationalInstruments.ExternalCode.Design
             {
                 var newEnvoy = newComponent as Envoy;
                 // IsEntryPointReference dereferences its argument, so a component that is not an
-                // Envoy reaches it as null.
-                if (IsEntryPointReference(newEnvoy))
+                // Envoy is skipped before reaching it.
+                if (newEnvoy != null && IsEntryPointReference(newEnvoy))
                 {
                     AddPaletteElement(newEnvoy);
                 }
@@ -75,7 +75,7 @@ namespace NationalInstruments.ExternalCode.Design
             if (owner == Scope)
             {
                 var removedEnvoy = oldComponent as Envoy;
-                if (IsEntryPointReference(removedEnvoy))
+                if (removedEnvoy != null && IsEntryPointReference(removedEnvoy))
                 {
                     // Removal matches leaves by display name, so every leaf showing the same name
                     // as this envoy is removed.
