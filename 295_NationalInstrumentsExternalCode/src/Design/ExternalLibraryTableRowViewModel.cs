@@ -45,9 +45,8 @@ namespace NationalInstruments.ExternalCode.Design
                 // apply changes to all selected rows that can be edited
                 foreach (ExternalLibraryTableRowViewModel rowViewModel in SourceTableViewModel.SelectedViewModels.Cast<ExternalLibraryTableRowViewModel>())
                 {
-                    // Editability is checked on this row's content, not on each selected row's
-                    // content, so all selected rows share this row's answer.
-                    if (rowViewModel.CanSetCellValue(column) && RowContent.IsEditable(column))
+                    // Editability is checked on each selected row's own content.
+                    if (rowViewModel.CanSetCellValue(column) && rowViewModel.RowContent.IsEditable(column))
                     {
                         rowRanges.Add(DataRowRange.CreateSingleRange(rowViewModel.GetGlobalIndex()));
                     }
