@@ -81,7 +81,7 @@ namespace NationalInstruments.ExternalCode.Design
             {
                 // The GAC page only records the full name and always reports success; nothing is
                 // loaded or checked here.
-                GetDotNetInterfaceViewModel(activeDocument).FullyQualifiedAssemblyName = selectedItem.DisplayContent;
+                GetDotNetInterfaceViewModel(activeDocument).FullyQualifiedAssemblyName = selectedItem?.DisplayContent;
                 return true;
             }
         }
