@@ -282,9 +282,9 @@ namespace NationalInstruments.ExternalCode.Design
                 }
                 else
                 {
-                    // Passing false means an array or composite field is embedded by its plain
-                    // typedef label, not by its Hdl type.
-                    typedefStruct.Append(Indent).Append(MakeBasicTypeSpecifier(memberName, memberDataType, false)).Append(";").AppendLine();
+                    // Passing true means an array or composite field is embedded by its Hdl
+                    // type, not by its plain typedef label.
+                    typedefStruct.Append(Indent).Append(MakeBasicTypeSpecifier(memberName, memberDataType, true)).Append(";").AppendLine();
                 }
 
                 elementCount++;
