@@ -1693,10 +1693,10 @@ namespace NationalInstruments.ExternalCode.Design
                 CreateChoice(ParameterNumericPassingMode.PointerToValue, SharedLibraryCommandsDescriptions.ParameterPointerToValue)
             };
 
-            // This unique id matches the one given to the numeric representation command.
+            // This unique id differs from the one given to the numeric representation command.
             ParameterNumericPassingStyleCommand = new ShellCommandInstance(new ShellSelectionRelayCommand(ExecuteParameterNumericPassingStyleChange, CanExecuteParameterNumericPassingStyleChange)
             {
-                UniqueId = _sharedLibraryParameterViewModelUniqueIdPrefix + "ParameterNumericRepresentationChangeCommand",
+                UniqueId = _sharedLibraryParameterViewModelUniqueIdPrefix + "ParameterNumericPassingStyleChangeCommand",
                 LabelTitle = SharedLibraryCommandsDescriptions.ParameterNumericPassingCommand,
                 UIType = "comboBox"
             });
