@@ -231,7 +231,8 @@ namespace NationalInstruments.ExternalCode.Design
 				//visit the underlying array contents type to obtain parameter numeric type (else we just threw out the contents type, and we didn't have this info)
 				type.VisitedType.GetDereferenceType().AcceptVisitor(this);
 
-				this.ParameterDataType = SourceModel.ArrayType.Create(_parameterNumericType, _arrayDimensions, ParameterArrayFormat.ArrayHandlePtr, _minimumSize, _isConstant);
+				if (!_isWaveform)
+					this.ParameterDataType = SourceModel.ArrayType.Create(_parameterNumericType, _arrayDimensions, ParameterArrayFormat.ArrayHandlePtr, _minimumSize, _isConstant);
 				_conversionSuccess = true;
 			}
 			else if (NativeMethodParameterType.IsAdaptToType(type.VisitedType.GetDereferenceType()))
