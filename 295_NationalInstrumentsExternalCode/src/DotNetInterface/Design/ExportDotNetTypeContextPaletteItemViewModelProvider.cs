@@ -41,6 +41,7 @@ namespace NationalInstruments.ExternalCode.DotNetInterface.Design
 
             private readonly ObservableCollection<IPaletteItemViewModel> _children = new ObservableCollection<IPaletteItemViewModel>();
             private bool _populated;
+            private bool _populating;
 
             public override string InfoTipTitle
             {
@@ -129,9 +130,10 @@ namespace NationalInstruments.ExternalCode.DotNetInterface.Design
                 DocumentEditSite editSite)
             {
                 // Every read of Children before population schedules another run, so this check
-                // keeps later runs from adding the same items twice once one has completed.
-                if (!_populated)
+                // keeps later runs from adding the same items twice once one has started.
+                if (!_populated && !_populating)
                 {
+                    _populating = true;
                     await PopulatePaletteElementsForExportCategoryAsync(dotNetTypePaletteCategory, dniEnvoy);
 
                     // Items are copied into the collection already handed to the palette, so its
