@@ -41,12 +41,26 @@ namespace NationalInstruments.ExternalCode.DotNetInterface.SourceModel
         /// </summary>
         internal void AddPaletteUniqueId(string uniqueId)
         {
-            _palettesCreatedForType.Value.Add(uniqueId);
+            lock (_lockPalettesCreatedForType)
+            {
+                _palettesCreatedForType.Value.Add(uniqueId);
+            }
         }
 
         internal void RemovePaletteUniqueId(string uniqueId)
         {
-            _palettesCreatedForType.Value.Remove(uniqueId);
+            lock (_lockPalettesCreatedForType)
+            {
+                _palettesCreatedForType.Value.Remove(uniqueId);
+            }
+        }
+
+        private List<string> GetPaletteUniqueIdsSnapshot()
+        {
+            lock (_lockPalettesCreatedForType)
+            {
+                return _palettesCreatedForType.Value.ToList();
+            }
         }
 
         /// <summary>
@@ -57,7 +71,7 @@ namespace NationalInstruments.ExternalCode.DotNetInterface.SourceModel
         {
             // Deferred query: each enumeration below re-resolves the ids, so ids whose element the
             // palette no longer has drop out.
-            var paletteElements = _palettesCreatedForType.Value.Select(palette.GetPaletteElement)
+            var paletteElements = GetPaletteUniqueIdsSnapshot().Select(palette.GetPaletteElement)
                 .WhereNotNull();
 
             foreach (var paletteElement in paletteElements)
@@ -90,10 +104,10 @@ namespace NationalInstruments.ExternalCode.DotNetInterface.SourceModel
                         NationalInstruments.Core.ActivityResourceAffinities.None,
                         AsyncTaskPriorityToken.WorkerNormal,
                         "Wait for exported type palette to populate",
-                        () => _palettesCreatedForType.Value.Select(palette.GetPaletteElement).Any())
+                        () => GetPaletteUniqueIdsSnapshot().Select(palette.GetPaletteElement).WhereNotNull().Any())
                         .ConfigureAwait(true);
 
-                    return _palettesCreatedForType.Value.Select(palette.GetPaletteElement)
+                    return GetPaletteUniqueIdsSnapshot().Select(palette.GetPaletteElement)
                                 .WhereNotNull();
                 }
                 else
@@ -102,7 +116,7 @@ namespace NationalInstruments.ExternalCode.DotNetInterface.SourceModel
                     // category for this type.
                     lock (_lockPalettesCreatedForType)
                     {
-                        var elements = _palettesCreatedForType.Value.Select(palette.GetPaletteElement)
+                        var elements = GetPaletteUniqueIdsSnapshot().Select(palette.GetPaletteElement)
                             .WhereNotNull();
 
                         if (elements.IsEmpty())
