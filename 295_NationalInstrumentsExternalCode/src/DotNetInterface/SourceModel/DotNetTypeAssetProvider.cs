@@ -115,7 +115,7 @@ namespace NationalInstruments.ExternalCode.DotNetInterface.SourceModel
             if (dataType.IsArray())
             {
                 // For arrays, the enum test below is made against the element type.
-                terminalTypeOrElementType = dataType.GetDereferenceType();
+                terminalTypeOrElementType = dataType.GetElementType();
             }
 
             // Takes the enum path only when the terminal type is not already an enumeration but
