@@ -89,7 +89,7 @@ namespace NationalInstruments.ExternalCode.DotNetInterface.SourceModel
             lock (_lockDotNetInterfaceEnvoys)
             {
                 // Matches by envoy equality, so each entry equal to the given envoy is removed.
-                ListHelper.RemoveWhere(_dotNetInterfaceEnvoys, dni => ((Envoy)dni.Target).Equals(dniDefinitionEnvoy));
+                ListHelper.RemoveWhere(_dotNetInterfaceEnvoys, dni => object.Equals(dni.Target, dniDefinitionEnvoy));
             }
         }
 
@@ -102,9 +102,18 @@ namespace NationalInstruments.ExternalCode.DotNetInterface.SourceModel
         {
             // Loads each envoy in list order and returns the first whose fully qualified assembly
             // name matches exactly; null when none does.
-            foreach (var dni in _dotNetInterfaceEnvoys)
+            List<System.WeakReference> dotNetInterfaceEnvoys;
+            lock (_lockDotNetInterfaceEnvoys)
+            {
+                dotNetInterfaceEnvoys = new List<System.WeakReference>(_dotNetInterfaceEnvoys);
+            }
+            foreach (var dni in dotNetInterfaceEnvoys)
             {
                 var dniDefinitionEnvoy = (Envoy)dni.Target;
+                if (dniDefinitionEnvoy == null)
+                {
+                    continue;
+                }
                 // The definition is read only while the load result is held; it is disposed on
                 // leaving the block.
                 using (await dniDefinitionEnvoy.LoadAsync())
