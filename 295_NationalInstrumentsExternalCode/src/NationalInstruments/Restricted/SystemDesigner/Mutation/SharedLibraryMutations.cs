@@ -110,8 +110,8 @@ namespace NationalInstruments.Restricted.SystemDesigner.Mutation {
 		}
 
 		/// <summary>
-		/// Only replaces a keyword that sits next to a comma, so a list with a single entry and no
-		/// comma is never changed. For example, "A,B" with A replaced by X becomes "X,B".
+		/// Replaces a keyword that sits next to a comma, or that makes up the whole list.
+		/// For example, "A,B" with A replaced by X becomes "X,B".
 		/// </summary>
 		private string ReplaceKeyword (string keyWordsList, string keyWordToReplace, string replacementString, out bool mutated) {
 			string result = keyWordsList;
@@ -128,6 +128,11 @@ namespace NationalInstruments.Restricted.SystemDesigner.Mutation {
 
 			if (result.Contains (wordWithPrefixComma)) {
 				result = result.Replace (wordWithPrefixComma, "," + replacementString);
+				mutated = true;
+			}
+
+			if (result == keyWordToReplace) {
+				result = replacementString;
 				mutated = true;
 			}
 			return result;
