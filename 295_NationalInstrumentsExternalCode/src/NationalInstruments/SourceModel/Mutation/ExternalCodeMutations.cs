@@ -377,9 +377,8 @@ namespace NationalInstruments.SourceModel.Mutation {
 		}
 
 		XElement CreateNIPathXmlElement (NIPath pathData) {
-			// The second argument becomes the element's text content, not its namespace, so the
-			// element is named "Path" with no namespace.
-			var element = new XElement ("Path", "http://www.ni.com/ExternalCode");
+			// The element is named "Path" in the external code namespace.
+			var element = new XElement (XName.Get ("Path", "http://www.ni.com/ExternalCode"));
 
 			// A path that cannot be parsed is written as an absolute path with a single empty
 			// component.
