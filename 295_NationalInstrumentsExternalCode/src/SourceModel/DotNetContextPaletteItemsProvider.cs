@@ -43,15 +43,15 @@ namespace NationalInstruments.ExternalCode.SourceModel
 
         public Task<IEnumerable<PaletteElement>> GetPaletteElementsAsync(Palette palette, Envoy envoyForPalette)
         {
-            // The query is deferred. IsEmpty and the returned sequence each enumerate it again and
-            // call GetPaletteElement again, so every enumeration may produce new elements.
-            var paletteList = PalettesCreatedForType.Select(palette.GetPaletteElement).WhereNotNull();
+            // The query is materialized once, so the elements styled below are the same elements
+            // that IsEmpty checks and the caller receives.
+            IEnumerable<PaletteElement> paletteList = PalettesCreatedForType.Select(palette.GetPaletteElement).WhereNotNull().ToList();
             foreach (PaletteElement paletteElement in paletteList)
             {
                 paletteElement.DefaultPaletteViewStyleForContext = PaletteViewStyle.Large16;
             }
 
-            // An empty result is replaced by Enumerable.Empty rather than the deferred query.
+            // An empty result is replaced by Enumerable.Empty rather than the list.
             return paletteList.IsEmpty() ? Task.FromResult(Enumerable.Empty<PaletteElement>()) : Task.FromResult(paletteList);
         }
     }
