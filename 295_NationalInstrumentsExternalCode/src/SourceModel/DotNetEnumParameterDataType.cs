@@ -135,8 +135,8 @@ namespace NationalInstruments.ExternalCode.SourceModel
         {
             // Arrays are unwrapped to their element type on both sides, so an array of enums is
             // judged like a single enum.
-            var ptype = ParameterType.IsArray() ? ParameterType.GetDereferenceType() : ParameterType;
-            var paraEnumType = ParameterEnumType.IsArray() ? ParameterEnumType.GetDereferenceType() : ParameterEnumType;
+            var ptype = ParameterType.IsArray() ? ParameterType.GetElementType() : ParameterType;
+            var paraEnumType = ParameterEnumType.IsArray() ? ParameterEnumType.GetElementType() : ParameterEnumType;
             // A ring is wanted only when the .NET side is an enum but the wire type is not; if the
             // wire type is already an enumeration, no ring is made.
             return paraEnumType.IsEnumeration() && !ptype.IsEnumeration();
