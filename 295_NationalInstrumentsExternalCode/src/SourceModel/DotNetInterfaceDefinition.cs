@@ -655,10 +655,14 @@ namespace NationalInstruments.ExternalCode.SourceModel
         {
             var assemblyName = new AssemblyName(FullyQualifiedAssemblyName);
 
-            // A failed load does not clear IsSelectedAssemblyPresent. It only skips setting it.
+            // A failed load clears IsSelectedAssemblyPresent.
             if (TryLoadAssembly())
             {
                 OnAssemblyLoaded();
+            }
+            else
+            {
+                IsSelectedAssemblyPresent = false;
             }
 
             AssemblyFileName = assemblyName.Name;
