@@ -324,30 +324,39 @@ namespace NationalInstruments.ExternalCode.SourceModel
         {
             AppDomain newAppDomain = null;
             DotNetAssemblyDependencyFinder dotNetAssemblyDependencyFinder;
-            // A separate domain lets AppDomain.Unload release the assemblies loaded during the
-            // check. In the current domain, whatever gets loaded stays for the domain's lifetime.
-            if (useNewAppDomain)
+            try
             {
-                // The new domain copies the current evidence and setup, so it probes the same
-                // application base and can load this assembly to create the finder.
-                newAppDomain = AppDomain.CreateDomain(NewAppDomainName, AppDomain.CurrentDomain.Evidence, AppDomain.CurrentDomain.SetupInformation);
-                // The finder derives from MarshalByRefObject, so this returns a proxy and the call
-                // below runs inside the new domain.
-                dotNetAssemblyDependencyFinder = (DotNetAssemblyDependencyFinder)newAppDomain.CreateInstanceAndUnwrap(Assembly.GetExecutingAssembly().FullName, typeof(DotNetAssemblyDependencyFinder).FullName);
+                // A separate domain lets AppDomain.Unload release the assemblies loaded during the
+                // check. In the current domain, whatever gets loaded stays for the domain's lifetime.
+                if (useNewAppDomain)
+                {
+                    // The new domain copies the current evidence and setup, so it probes the same
+                    // application base and can load this assembly to create the finder.
+                    newAppDomain = AppDomain.CreateDomain(NewAppDomainName, AppDomain.CurrentDomain.Evidence, AppDomain.CurrentDomain.SetupInformation);
+                    // The finder derives from MarshalByRefObject, so this returns a proxy and the call
+                    // below runs inside the new domain.
+                    dotNetAssemblyDependencyFinder = (DotNetAssemblyDependencyFinder)newAppDomain.CreateInstanceAndUnwrap(Assembly.GetExecutingAssembly().FullName, typeof(DotNetAssemblyDependencyFinder).FullName);
+                }
+                else
+                {
+                    dotNetAssemblyDependencyFinder = new DotNetAssemblyDependencyFinder();
+                }
+                var assemblyLoadResult = dotNetAssemblyDependencyFinder.TryLoadAssemblyAndGetDependencyInformation(assemblySearchOptions);
+                if (useNewAppDomain)
+                {
+                    // The result is copied so that it does not reference an object in the domain being unloaded.
+                    var clonedAssemblyLoadResult = new AssemblyLoadResult(assemblyLoadResult);
+                    return clonedAssemblyLoadResult;
+                }
+                return assemblyLoadResult;
             }
-            else
+            finally
             {
-                dotNetAssemblyDependencyFinder = new DotNetAssemblyDependencyFinder();
+                if (newAppDomain != null)
+                {
+                    AppDomain.Unload(newAppDomain);
+                }
             }
-            var assemblyLoadResult = dotNetAssemblyDependencyFinder.TryLoadAssemblyAndGetDependencyInformation(assemblySearchOptions);
-            if (useNewAppDomain)
-            {
-                // The result is copied so that it does not reference an object in the domain being unloaded.
-                var clonedAssemblyLoadResult = new AssemblyLoadResult(assemblyLoadResult);
-                AppDomain.Unload(newAppDomain);
-                return clonedAssemblyLoadResult;
-            }
-            return assemblyLoadResult;
         }
 
         /// <summary>
