@@ -76,7 +76,7 @@ namespace NationalInstruments.ExternalCode.SourceModel
             var valriTor = terminalTypeInProperty;
             if (terminalTypeInProperty.IsArray())
             {
-                valriTor = terminalTypeInProperty.GetDereferenceType();
+                valriTor = terminalTypeInProperty.GetElementType();
             }
 
             // The special path applies only when the .NET property is an enum, or an array of
