@@ -213,22 +213,23 @@ namespace NationalInstruments.ExternalCode.SourceModel
                 if (!Equals(_defaultValue, value))
                 {
                     var oldDefaultValue = _defaultValue;
-                    // The field changes before conversion, so a failed conversion throws with the
-                    // unconverted value already stored and nothing enlisted for undo.
-                    _defaultValue = value;
+                    // The value is converted before the field changes, so a failed conversion throws
+                    // with the old value still stored.
+                    var newDefaultValue = value;
 
                     // coerce value to data type
-                    if (_defaultValue != null)
+                    if (newDefaultValue != null)
                     {
                         var dataType = DataType;
                         // Non-null values are converted to DataType so the stored default always
                         // matches the parameter's type.
-                        if (!DataServices.TryConvertData(dataType, _defaultValue, dataType, out object cd))
+                        if (!DataServices.TryConvertData(dataType, newDefaultValue, dataType, out object cd))
                         {
                             throw new InvalidOperationException("Could not convert new value to default type value.");
                         }
-                        _defaultValue = cd;
+                        newDefaultValue = cd;
                     }
+                    _defaultValue = newDefaultValue;
 
                     TransactionRecruiter.EnlistPropertyItem<object>(
                         this,
