@@ -207,7 +207,10 @@ namespace NationalInstruments.ExternalCode.SourceModel
                 // A toggling type hides both diagram parameters.
                 UpdateDiagramParameterVisibility(ParameterCallDirection.None);
             }
-            UpdateDiagramParameterDataType();
+            if (newType != null)
+            {
+                UpdateDiagramParameterDataType();
+            }
         }
 
         private string _name;
