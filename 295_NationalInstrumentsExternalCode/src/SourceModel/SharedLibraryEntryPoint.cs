@@ -298,12 +298,12 @@ namespace NationalInstruments.ExternalCode.SourceModel
             {
                 if (_overridingErrorChecking != value)
                 {
-                    // The property name enlisted here does not match this property's name, so
-                    // anything that looks the item up by name will not find
+                    // The property name enlisted here matches this property's name, so
+                    // anything that looks the item up by name will find
                     // "OverridingErrorChecking".
                     this.TransactionRecruiter.EnlistPropertyItem<ErrorCheckingLevel?>(
                         this,
-                        "OverridingThreadRequirement",
+                        "OverridingErrorChecking",
                         _overridingErrorChecking,
                         value,
                         (f, _) => _overridingErrorChecking = f);
