@@ -113,13 +113,15 @@ namespace NationalInstruments.Fgen.SystemDesign.SystemDiagram
 
         private static string ResolveExecutable(RegistryHive hive, RegistryView view, string key, string value, string executable)
         {
-            var registryKey = RegistryKey.OpenBaseKey(hive, view)
-                .OpenSubKey(key);
-
-            // A missing key or value yields an empty or null folder; the path is then returned
-            // as-is without the executable name, and the existence check in
-            // CanLaunchSoftFrontPanel fails.
-            string execFolder = registryKey == null ? string.Empty : (string)registryKey.GetValue(value);
+            string execFolder;
+            using (var baseKey = RegistryKey.OpenBaseKey(hive, view))
+            using (var registryKey = baseKey.OpenSubKey(key))
+            {
+                // A missing key or value yields an empty or null folder; the path is then returned
+                // as-is without the executable name, and the existence check in
+                // CanLaunchSoftFrontPanel fails.
+                execFolder = registryKey == null ? string.Empty : (string)registryKey.GetValue(value);
+            }
 
             // For example, a folder of C:\X and the executable name give C:\X\NI-FGEN Soft Front
             // Panel.exe.
