@@ -136,12 +136,14 @@ namespace NationalInstruments.Fgen.SystemDesign.plugin.SystemDiagram
             // A missing key yields an empty path. A key without the value yields null, since
             // GetValue returns null. A value that is not a string makes the cast throw
             // InvalidCastException.
-            RegistryKey rootKey = RegistryKey.OpenBaseKey(hive, view);
-            RegistryKey productKey = rootKey.OpenSubKey(key);
-            string path = (productKey != null) ? (string)productKey.GetValue(value) : string.Empty;
-            // The executable name is appended only to a non-empty path. An empty or null path is
-            // returned unchanged.
-            return (string.IsNullOrEmpty(path) || string.IsNullOrEmpty(executable)) ? path : LongPath.Combine(path, executable);
+            using (RegistryKey rootKey = RegistryKey.OpenBaseKey(hive, view))
+            using (RegistryKey productKey = rootKey.OpenSubKey(key))
+            {
+                string path = (productKey != null) ? (string)productKey.GetValue(value) : string.Empty;
+                // The executable name is appended only to a non-empty path. An empty or null path is
+                // returned unchanged.
+                return (string.IsNullOrEmpty(path) || string.IsNullOrEmpty(executable)) ? path : LongPath.Combine(path, executable);
+            }
         }
 
         private static void LaunchProcess(ProcessStartInfo processStartInfo)
