@@ -12,8 +12,8 @@ using NationalInstruments.SystemModel;
 namespace NationalInstruments.Gpib.SystemManagement.HardwareDiscovery
 {
    /// <summary>
-   /// Describes one GPIB-ENET controller found on the network; equality comes from the base, while
-   /// the hash also mixes in the catalog item name.
+   /// Describes one GPIB-ENET controller found on the network; equality and the hash both come
+   /// from the base.
    /// </summary>
    internal sealed class GpibEnetAvailableHardwareInfo : AvailableHardwareInfo, IEquatable<GpibEnetAvailableHardwareInfo>
    {
@@ -83,14 +83,14 @@ namespace NationalInstruments.Gpib.SystemManagement.HardwareDiscovery
 
       public override bool Equals(object obj)
       {
-         return Equals(obj as GpibEnetAvailableHardwareInfo);
+         return base.Equals(obj);
       }
 
       public override int GetHashCode()
       {
-         // Equality ignores the catalog item name, but every model maps to exactly one catalog
-         // item, so equal instances still hash alike.
-         return HashCodeHelper.CombineHashCodes(base.GetHashCode(), CatalogItemName.GetHashCode());
+         // Equality ignores the catalog item name, so the hash comes from the base alone and
+         // matches base-type entries.
+         return base.GetHashCode();
       }
    }
 }
