@@ -200,7 +200,7 @@ namespace NationalInstruments.HierarchyViewer.Design
         private static void HandleCollapseAll(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
         {
             var diagram = GetHierarchyDiagram(site);
-            if (!ShouldCollapseAll(diagram))
+            if (diagram == null || !ShouldCollapseAll(diagram))
                 return;
 
             // Top-level nodes stay on the diagram but lose their output wires and their
