@@ -16,6 +16,8 @@ namespace NationalInstruments.HierarchyViewer.Design
     {
         private readonly HierarchyWireViewModel _hierarchyWireViewModel;
 
+        private DocumentEditControl _listenedEditControl;
+
         /// <summary>The wire control related to this panel.</summary>
         public HierarchyWireControl WireControl => (HierarchyWireControl)(FrameworkElement)_hierarchyWireViewModel.View;
 
@@ -49,6 +51,7 @@ namespace NationalInstruments.HierarchyViewer.Design
             if (editControl != null)
             {
                 zoom = 2 * editControl.ControlZoomValue;
+                ListenForZoom(editControl);
             }
 
             PlatformBrush highlightBrush = PlatformBrushes.NIHighlightBrush;
@@ -67,6 +70,22 @@ namespace NationalInstruments.HierarchyViewer.Design
             }
 
             RenderSelectedSegments(dc, transform, zoom, highlightBrush);
+        }
+
+        private void ListenForZoom(DocumentEditControl editControl)
+        {
+            if (editControl == _listenedEditControl)
+            {
+                return;
+            }
+
+            if (_listenedEditControl != null)
+            {
+                PropertyChangedEventManager.RemoveListener(_listenedEditControl, this, nameof(DocumentEditControl.ControlZoomValue));
+            }
+
+            PropertyChangedEventManager.AddListener(editControl, this, nameof(DocumentEditControl.ControlZoomValue));
+            _listenedEditControl = editControl;
         }
 
         private void RenderSelectedSegments(DrawingContext dc, GeneralTransform transform, double penWidth, PlatformBrush brush)
@@ -116,7 +135,7 @@ namespace NationalInstruments.HierarchyViewer.Design
                 PropertyChangedEventArgs propEvent = (PropertyChangedEventArgs)e;
 
                 // If zoom value is changed, reevaluate the highlight's stroke width
-                if (sender is DesignerEditControl)
+                if (sender is DocumentEditControl)
                 {
                     HandleDesignerPropertyChanged(sender, propEvent);
                 }
