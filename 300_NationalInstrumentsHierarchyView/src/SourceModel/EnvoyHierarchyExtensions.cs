@@ -199,7 +199,7 @@ namespace NationalInstruments.HierarchyViewer.SourceModel
 			catch (EnvoyLoadException)
 			{
 				// Non-fatal envoy load exception shouldn't prevent the entire graph from building.
-				hierarchyNode.ErrorMessage = LocalizedStrings.EnvoyLoadError;
+				hierarchyNode.ErrorMessage = string.Format(LocalizedStrings.EnvoyLoadError, envoy.Name);
 			}
 
 			// If a load error occurred, any names collected before it are still followed.
