@@ -94,11 +94,12 @@ namespace NationalInstruments.LabVIEW.Generator.Documentation
         public void writeXml()
         {
             // The writer is closed in finally so the file handle is released even when writing
-            // fails partway; if Create itself throws, writer is still null and Close throws
-            // instead.
+            // fails partway; if Create itself throws, writer is still null and Close is
+            // skipped.
             try
             {
                 //Create the Writer with our settings
+                writer = null;
                 writer = XmlWriter.Create(filePath, xmlSettings);
 
                 //Initializing the Document
@@ -118,7 +119,10 @@ namespace NationalInstruments.LabVIEW.Generator.Documentation
             }
             finally
             {
-                writer.Close();
+                if (writer != null)
+                {
+                    writer.Close();
+                }
             }
         }
 
