@@ -200,6 +200,7 @@ namespace NationalInstruments.LabVIEW.Generator
             //Second loop put a child class to the back of a parent
             while (otherClassInfoList.Count != 0) //compare between this list
             {
+                int sortedCount = sortedClassInfoList.Count;
                 foreach (NationalInstruments.LabVIEW.VIParser.LVClassInfo classInfo in otherClassInfoList)
                 {
                     NationalInstruments.LabVIEW.VIParser.LVClassInfo cls = classInfo; //You can't access a foreach control variable from inside 
@@ -210,6 +211,13 @@ namespace NationalInstruments.LabVIEW.Generator
                         //put this class to sorted list
                         sortedClassInfoList.Add(cls);
                     }
+                }
+
+                if (sortedClassInfoList.Count == sortedCount)
+                {
+                    //No parent of the remaining classes is in the list; keep them in their order
+                    sortedClassInfoList.AddRange(otherClassInfoList);
+                    break;
                 }
 
                 //Remove those that get add to sorted list
