@@ -94,9 +94,12 @@ namespace NationalInstruments.LabVIEW.Generator
             // the stream closed before the assembly is defined.
             if (!String.IsNullOrEmpty(this.targetSignFile))
             {
-                FileStream fs = new FileStream (this.targetSignFile, FileMode.Open, FileAccess.Read);
-                StrongNameKeyPair keypair = new StrongNameKeyPair (fs);
-                fs.Close ();
+                StrongNameKeyPair keypair;
+                using (FileStream fs = new FileStream (this.targetSignFile, FileMode.Open, FileAccess.Read))
+                {
+                    keypair = new StrongNameKeyPair (fs);
+                    fs.Close ();
+                }
                 AssembliesName.KeyPair = keypair;
             }
             // Create an assembly.
