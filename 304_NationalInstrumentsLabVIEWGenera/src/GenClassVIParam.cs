@@ -47,12 +47,13 @@ namespace NationalInstruments.LabVIEW.Generator
                     }
 
                     int count = 0;
-                    // A repeated name gets a number appended, so a second "x" becomes "x2"; only
-                    // the suffixed name is recorded, so a third "x" also comes out as "x2".
+                    // A repeated name gets a number appended, so a second "x" becomes "x2"; the
+                    // original name's count is advanced, so a third "x" comes out as "x3".
                     if (fieldNames.TryGetValue(newName, out count))
                     {
-                        newName = newName + (count + 1).ToString();
                         fieldNames[newName] = count + 1;
+                        newName = newName + (count + 1).ToString();
+                        fieldNames[newName] = 1;
                     }
                     else
                     {
