@@ -327,10 +327,11 @@ namespace NationalInstruments.LabVIEW.Generator
             ilGen.Emit(OpCodes.Ldc_I4_0);
             ilGen.Emit(OpCodes.Stloc_0);
             GenSizeOf(ilGen, typeof(NationalInstruments.LabVIEW.Interop.EntryPointDSRec));
-            // Unmanaged memory sized for one EntryPointDSRec; it is freed further down only on the
-            // path that does not throw.
+            // Unmanaged memory sized for one EntryPointDSRec; it is freed in the finally block
+            // further down.
             ilGen.Emit(OpCodes.Call, typeof(Marshal).GetMethod("AllocHGlobal", new Type[] { typeof(int) }));
             ilGen.Emit(OpCodes.Stloc_1);
+            ilGen.BeginExceptionBlock();
             // The static field is read and discarded so the type initializer, and with it the
             // runtime, is certain to have run before the delegates are used.
             ilGen.Emit(OpCodes.Ldsfld, (FieldInfo)GenerateLVClient.GetCachedField("LVRuntimeInst"));
@@ -349,6 +350,7 @@ namespace NationalInstruments.LabVIEW.Generator
             ilGen.Emit(OpCodes.Ldsfld, (FieldInfo)GenerateLVClient.GetCachedField("LVRuntimeInst"));
             ilGen.Emit(OpCodes.Callvirt, GenerateLVClient.GetCachedField("LVRuntimeInst").FieldType.GetMethod("throwMissingDependencyException"));
             ilGen.MarkLabel(rc3);
+            ilGen.BeginExceptionBlock();
             // Parameter marshalling adds .NET object cookies to this list so they can be released
             // after the call.
             ilGen.Emit(OpCodes.Newobj, typeof(List<Int32>).GetConstructor(Type.EmptyTypes));
@@ -377,6 +379,7 @@ namespace NationalInstruments.LabVIEW.Generator
             LocalBuilder[] lbErrorOutArray = MarshalOutErrorClusters(ilGen, exportViInfo);
 
             GenParameterOut(ilGen, exportViInfo);
+            ilGen.BeginFinallyBlock();
             GenRefnumReleaseCode(ilGen, exportViInfo);
             ilGen.Emit(OpCodes.Ldsfld, typeof(NationalInstruments.LabVIEW.Interop.LVRuntime).GetField("ReleaseEntryPointDataSpaceFunc"));
             GenBestLdc_I4(ilGen, exportViInfo.ExportVIIndex);
@@ -384,8 +387,11 @@ namespace NationalInstruments.LabVIEW.Generator
             ilGen.Emit(OpCodes.Ldloc_1);
             ilGen.Emit(OpCodes.Callvirt, typeof(NationalInstruments.LabVIEW.Interop.LVRuntime.ReleaseEntryPointDataSpace).GetMethod("Invoke"));
             GenBestStloc(ilGen, 0);
+            ilGen.EndExceptionBlock();
+            ilGen.BeginFinallyBlock();
             GenBestLdloc(ilGen, 1);
             ilGen.Emit(OpCodes.Call, typeof(Marshal).GetMethod("FreeHGlobal"));
+            ilGen.EndExceptionBlock();
             string VIName = exportViInfo.VIName;
             string methodName = exportViInfo.MethodName;
             if (!BuildConfig.UseLV2011Compatibility)
@@ -420,7 +426,7 @@ namespace NationalInstruments.LabVIEW.Generator
                     {
                         parameterBase.GenParameterIn(ilGen);
                     }
-                    catch (Exception ex) { Console.WriteLine(ex.Message); }
+                    catch (Exception ex) { Console.WriteLine(ex.Message); throw; }
                 }
             }
         }
