@@ -48,9 +48,12 @@ namespace NationalInstruments.LabVIEW.Generator.GenerateParameter
         public override void GenParameterIn(ILGenerator ilGen)
         {
             GenerateClass.GenBestLdloc(ilGen, GenerateLVClient.EntryPointDataSpaceLocation);
-            // The argument is passed as it stands, with no dereference for ref parameters, unlike
-            // the enumeration generator.
+            // Ref parameters are dereferenced so the object, not its address, is passed.
             GenerateClass.GenBestLdarg(ilGen, index - 1);
+            if (this.IsRef)
+            {
+                ilGen.Emit(GetLoadInstruction());
+            }
             GenerateClass.GenBestLdc_I4(ilGen, viParam.inputIndex);
             ilGen.Emit(OpCodes.Ldsfld, GenerateLVClient.GenerateLVClient.GetCachedField("LVClient"));
             ilGen.Emit(OpCodes.Call, typeof(Interop.DataMarshal).GetMethod("MarshalInput" + GetMarshalMethodSuffix()));
