@@ -43,13 +43,13 @@ namespace NationalInstruments.LabVIEW.Generator.GenerateParameter
             try
             {
                 Assembly asm = Assembly.Load(asmName);
-                type = asm.GetType(typName);
+                type = asm.GetType(typName, true);
             }
             catch (System.IO.FileNotFoundException)
             {
                 try
                 {
-                    type = Assembly.LoadFrom(asmPath).GetType(typName);
+                    type = Assembly.LoadFrom(asmPath).GetType(typName, true);
                 }
                 catch
                 {
@@ -166,7 +166,7 @@ namespace NationalInstruments.LabVIEW.Generator.GenerateParameter
             ilGen.Emit(OpCodes.Ldsfld, GenerateLVClient.GenerateLVClient.GetCachedField("LVClient"));
             // The magic cookie is read from the refnum struct local by address, which is why the
             // short-form local address load is used.
-            ilGen.Emit(OpCodes.Ldloca_S, refnumLocalBuilder.LocalIndex);
+            ilGen.Emit(OpCodes.Ldloca_S, refnumLocalBuilder);
             ilGen.Emit(OpCodes.Ldfld, typeof(LVReferenceNumber).GetField("magicCookie"));
             ilGen.Emit(OpCodes.Callvirt, typeof(LVRuntime.DNGetObjectFromRefnum).GetMethod("Invoke"));
             GenerateClass.GenBestStloc(ilGen, gcHandleIntPtrLocalBuilder.LocalIndex);
@@ -201,7 +201,7 @@ namespace NationalInstruments.LabVIEW.Generator.GenerateParameter
             }
 
             //Generate code to unwrap the object from the the gcHandle
-            ilGen.Emit(OpCodes.Ldloca_S, gcHandleObjLocalBuilder.LocalIndex);
+            ilGen.Emit(OpCodes.Ldloca_S, gcHandleObjLocalBuilder);
             ilGen.Emit(OpCodes.Call, typeof(GCHandle).GetMethod("get_Target"));
             // Reference types are cast and stored as references; value types are unboxed and
             // copied with Stobj.
