@@ -166,8 +166,23 @@ namespace NationalInstruments.LabVIEW.Generator
             // Each byte of the character in the system default code page is written as decimal
             // digits and prefixed with "__", so one bad character turns into "__" followed by one
             // or more numbers.
-            byte[] Bytes = Encoding.Default.GetBytes(str);
+            // A character the code page cannot represent is written as "__u" plus its UTF-16 code.
+            Encoding strict = (Encoding)Encoding.Default.Clone();
+            strict.EncoderFallback = EncoderFallback.ExceptionFallback;
+            byte[] Bytes;
             String Result = "";
+            try
+            {
+                Bytes = strict.GetBytes(str);
+            }
+            catch (EncoderFallbackException)
+            {
+                foreach (char c in str)
+                {
+                    Result += ((int)c).ToString();
+                }
+                return "__u" + Result;
+            }
             foreach (byte b in Bytes)
             {
                 Result += b.ToString();
