@@ -39,8 +39,11 @@ namespace NationalInstruments.LabVIEW.VIParser
                     }
                 }
 
-                // Throws if the cleaned name is empty, including when the input was empty.
-                if (Char.IsDigit(vName[0]))
+                if (vName.Length > 0 && vName[vName.Length - 1] == '_')
+                    vName.Remove(vName.Length - 1, 1);
+
+                // An empty cleaned name, including an empty input, is returned as it is.
+                if (vName.Length > 0 && Char.IsDigit(vName[0]))
                     vName.Insert(0, '_');
 
                 return vName.ToString();
