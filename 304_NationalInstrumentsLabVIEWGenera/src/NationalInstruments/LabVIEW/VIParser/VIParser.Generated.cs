@@ -179,9 +179,14 @@ namespace NationalInstruments.LabVIEW.VIParser
                 // for this method; columns past it are ignored.
                 for (int parmIndex = 0; parmIndex < parameterNumber[vi]; parmIndex++)
                 {
-                    // Unlike SetVIInformation, a null slot here stays null in Parameter, and an
-                    // empty string is still passed to LoadXml.
-                    if (dataTypes[vi, parmIndex] != null)
+                    // Unlike SetVIInformation, a null slot here stays null in Parameter, while an
+                    // empty string becomes a void parameter.
+                    if (dataTypes[vi, parmIndex] == String.Empty)
+                    {
+                        Ast voidAst = new AstVoid(parameterName[vi, parmIndex], AssemblyNameHelper.GenerateUniqueControlName(parameterName[vi, parmIndex]));
+                        ViParam.Parameter[parmIndex] = voidAst.GenerateParameter();
+                    }
+                    else if (dataTypes[vi, parmIndex] != null)
                     {
                         xmld.LoadXml(dataTypes[vi, parmIndex]);
                         Ast viParamAst = ParseXml(xmld, AssemblyNameHelper.GenerateUniqueControlName(parameterName[vi, parmIndex]));
@@ -388,16 +393,16 @@ namespace NationalInstruments.LabVIEW.VIParser
         {
             XmlNodeList numElts = xmld.DocumentElement.GetElementsByTagName("NumElts");
             String typeDef = "";
-            if (xmld.DocumentElement.GetElementsByTagName("TypeDef").Count != 0) typeDef = xmld.DocumentElement.GetElementsByTagName("TypeDef").Item(0).InnerText;
+            foreach (XmlNode child in xmld.DocumentElement) if (child.LocalName == "TypeDef") { typeDef = child.InnerText; break; }
             String typeDefPath = "";
-            if (xmld.DocumentElement.GetElementsByTagName("TypeDefPath").Count != 0) typeDefPath = xmld.DocumentElement.GetElementsByTagName("TypeDefPath").Item(0).InnerText;
+            foreach (XmlNode child in xmld.DocumentElement) if (child.LocalName == "TypeDefPath") { typeDefPath = child.InnerText; break; }
 
             int tN = Int32.Parse(numElts.Item(0).InnerText);
             Ast[] types = new Ast[tN];
             int i = 0;
 
             // Only direct children are walked, while GetElementsByTagName above searches all
-            // descendants, so a nested TypeDef or NumElts can be picked up here.
+            // descendants, so a nested NumElts can be picked up here.
             foreach (XmlNode baseTypeNode in xmld.DocumentElement)
             {
                 if (baseTypeNode.LocalName != "NumElts" && baseTypeNode.LocalName != "Name" &&
