@@ -211,18 +211,18 @@ namespace NationalInstruments.Restricted.Matlab.Design
       Element oldComponent,
       TransactionItem transactionItem)
     {
-      // Unlike ComponentAdded, these calls are not null-conditional, so a removed parameter is
-      // expected to have both an input and an output.
+      // As in ComponentAdded, these calls are null-conditional, since a removed parameter may
+      // lack an input or an output.
       if (oldComponent is MatlabParameter parameter)
       {
         var diagramParameter = parameter.Input;
-        diagramParameter.RemoveObserver(this);
+        diagramParameter?.RemoveObserver(this);
       }
 
       if (oldComponent is MatlabParameter matlabParameter)
       {
         var diagramParameter = matlabParameter.Output;
-        diagramParameter.RemoveObserver(this);
+        diagramParameter?.RemoveObserver(this);
       }
 
       base.ComponentRemoved(owner, oldComponent, transactionItem);
