@@ -36,7 +36,7 @@ namespace NationalInstruments.Restricted.Matlab.Design
         /// </summary>
         public static readonly ICommandEx ChooseShapeCommand = new ShellSelectionRelayCommand(ExecuteChooseShape, UpdateChooseShape)
         {
-            UniqueId = UniqueIdPrefix + @"ChooseDataTypeCommand",
+            UniqueId = UniqueIdPrefix + @"ChooseShapeCommand",
             UIType = "radioGroup",
             LabelTitle = LocalizedStrings.MatlabParameterCommands_ShapeLabel,
         };
