@@ -63,7 +63,7 @@ namespace NationalInstruments.Restricted.Matlab.Design
         /// </summary>
         public static readonly ICommandEx ChooseShapeCommand = new ShellSelectionRelayCommand(ExecuteChooseShape, UpdateChooseShape)
         {
-            UniqueId = UniqueIdPrefix + "ChooseDataTypeCommand",
+            UniqueId = UniqueIdPrefix + "ChooseShapeCommand",
             UIType = "radioGroup",
             LabelTitle = LocalizedStrings.MatlabParameterCommands_ShapeLabel
         };
@@ -389,7 +389,11 @@ namespace NationalInstruments.Restricted.Matlab.Design
             var inputOrOutput = (ParameterCallDirection)parameter.Parameter;
             // This command reads MatlabParameterViewModel.Parameter rather than
             // MatlabParameterRowContent, unlike the other commands here.
-            var matlabParameters = selection.OfType<MatlabParameterViewModel>().Select(vm => (MatlabParameter)vm.Parameter);
+            var matlabParameters = selection.OfType<MatlabParameterViewModel>().Select(vm => (MatlabParameter)vm.Parameter).ToList();
+            if (matlabParameters.IsEmpty())
+            {
+                return;
+            }
             using (matlabParameters.First().TransactionManager.BeginAtomicAction())
             {
                 foreach (MatlabParameter param in matlabParameters)
