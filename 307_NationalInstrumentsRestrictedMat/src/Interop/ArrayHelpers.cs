@@ -418,7 +418,7 @@ namespace NationalInstruments.Restricted.Matlab.Interop
 
             public bool MoveNext()
             {
-                if (_overflow) return false;
+                if (_overflow || LVSize.Contains(0L)) return false;
 
                 // MATLAB dimension 0 advances fastest, then dimension 1, and so on, which gives
                 // column-major order.
