@@ -179,11 +179,12 @@ namespace NationalInstruments.Restricted.Matlab.Interop
             {
                 // Keeps requesting cancellation every 50 ms until the holder ends exclusive
                 // access.
-                while (_matlabThreadId != null)
+                int? threadId;
+                while ((threadId = _matlabThreadId) != null)
                 {
                     try
                     {
-                        NativeMethods.CoCancelCall((uint)_matlabThreadId, 0);
+                        NativeMethods.CoCancelCall((uint)threadId, 0);
                     }
                     catch (COMException ex) when (ex.HResult == -2147417826 /*Client Thread or Server Thread Did Not Setup For Cancelation*/)
                     {
@@ -237,7 +238,7 @@ namespace NationalInstruments.Restricted.Matlab.Interop
             {
                 if (disposing)
                 {
-                    _cancelOnExitTask?.Dispose();
+                    if (_cancelOnExitTask?.IsCompleted == true) _cancelOnExitTask.Dispose();
                     _exclusiveAccess.Dispose();
                     _noPendingCancel.Dispose();
                     _mlApps.Clear();
