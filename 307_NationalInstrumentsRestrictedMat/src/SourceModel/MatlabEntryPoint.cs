@@ -60,8 +60,9 @@ namespace NationalInstruments.Restricted.Matlab.SourceModel
         /// </summary>
         public override void AddErrorDiagramParameter()
         {
-            // Always creates a new ErrorIn/ErrorOut pair.
-            AddErrorParameters();
+            // Creates the ErrorIn/ErrorOut pair only when none exists yet.
+            if (ErrorIn == null && ErrorOut == null)
+                AddErrorParameters();
         }
 
         /// <summary>
