@@ -46,16 +46,23 @@ namespace NationalInstruments.MocCommon.Design
         }
 
         /// <summary>
-        /// Runs on any change of the property, including a change to false, so setting it never
-        /// removes the handler and setting it again on the same control adds another.
+        /// Marks a control on which the context menu handler has already been added.
+        /// </summary>
+        private static readonly DependencyProperty IsContextMenuHandlerAddedProperty =
+               DependencyProperty.RegisterAttached("IsContextMenuHandlerAdded", typeof(bool), typeof(ArrayLiteralContextMenuManager), new PropertyMetadata(false));
+
+        /// <summary>
+        /// Runs on any change of the property; the handler is added once per control, the first
+        /// time the property becomes true, and only acts while the property is true.
         /// </summary>
         private static void AttachContextMenuChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var arrayLiteralControl = d as ArrayLiteralControl;
             // Only an ArrayLiteralControl gets the handler; setting the property on any other
             // element does nothing.
-            if (arrayLiteralControl != null)
+            if (arrayLiteralControl != null && (bool)e.NewValue && !(bool)arrayLiteralControl.GetValue(IsContextMenuHandlerAddedProperty))
             {
+                arrayLiteralControl.SetValue(IsContextMenuHandlerAddedProperty, true);
                 ContextMenuSupport.AddCreateContextMenuHandler(arrayLiteralControl, new RoutedEventHandler(HandleCreateContextMenu));
             }
         }
@@ -65,7 +72,7 @@ namespace NationalInstruments.MocCommon.Design
             var populateContextMenuSource = sender as ArrayLiteralControl;
             // A null or non-ArrayLiteralControl sender counts as run time, so no commands are
             // added.
-            if (IsNotRunTime(populateContextMenuSource))
+            if (IsNotRunTime(populateContextMenuSource) && GetAttachContextMenu(populateContextMenuSource))
             {
                 ArrayViewerContextMenuCommands.AddToContextMenuIfNeeded(populateContextMenuSource, (CreateContextMenuRoutedEventArgs)args);
             }
