@@ -110,6 +110,15 @@ namespace NationalInstruments.Core.Diagnostics.Tests
                 Assert.Throws<ArgumentException>(() => events.WriteToFile(refused));
                 Assert.Throws<ArgumentException>(() => ((IReadOnlyCollection<EventEntry>)entries).WriteToFile(refused));
                 Assert.False(Directory.Exists(Path.GetDirectoryName(refused)));
+
+                // Entries held in an array are written as the list the serializer is made for.
+                var copy = Path.Combine(directory, "copy.nietw");
+                entries.ToArray().WriteToFile(copy);
+                using (var archive = ZipFile.OpenRead(copy))
+                using (var stream = archive.Entries.Single().Open())
+                {
+                    Assert.Equal(2, ((List<EventEntry>)new XmlSerializer(typeof(List<EventEntry>)).Deserialize(stream)).Count);
+                }
             }
             finally
             {
