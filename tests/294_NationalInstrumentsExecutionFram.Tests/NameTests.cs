@@ -44,6 +44,15 @@ namespace NationalInstruments.ExecutionFramework.Tests
 		}
 
 		[Fact]
+		public void ARuntimeNameComesBackUnderEachOfTwoTargetsThatEndInTheSameName()
+		{
+			var runtimeName = new CompilableDefinitionName(new QualifiedName("One", "Target", "Shared.gvi"), "Comp").ConvertToEncodedRuntimeName(new QualifiedName("One", "Target"));
+
+			Assert.Equal(@"One\:\:Target\:\:Shared.gvi::", runtimeName.RuntimeNameToEditorName(new QualifiedName("One", "Target")));
+			Assert.Equal(@"Two\:\:Target\:\:Shared.gvi::", runtimeName.RuntimeNameToEditorName(new QualifiedName("Two", "Target")));
+		}
+
+		[Fact]
 		public void EditorNameGoesToTheRuntimeUnderItsComponentAndComesBackUnderTheTarget()
 		{
 			var editorName = new CompilableDefinitionName(new QualifiedName("Project", "Target", "Main.gvi"), "Comp");
