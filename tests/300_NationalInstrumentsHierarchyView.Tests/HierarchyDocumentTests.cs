@@ -102,6 +102,18 @@ namespace NationalInstruments.Tests.HierarchyViewer
         }
 
         [Fact]
+        public async Task CollapseAllWhileTheActiveHierarchyDocumentHasNoDefinitionDoesNothing()
+        {
+            var (fixture, _, parameter) = await OpenDiamondAsync();
+            parameter.QueryService<SelectionCommandParameter>().First().Site.DocumentEditor = new DocumentEditor(new TestHierarchyDocument());
+
+            Assert.True(HierarchyDocumentCommands.CollapseAllCommand.CanExecute(parameter, null));
+            HierarchyDocumentCommands.CollapseAllCommand.Execute(parameter, null);
+
+            Assert.Equal(4, fixture.Diagram.HierarchyNodes.Count());
+        }
+
+        [Fact]
         public async Task CleanUpLaysTheDiagramOutAgainCallersAbove()
         {
             var (fixture, _, parameter) = await OpenDiamondAsync();
