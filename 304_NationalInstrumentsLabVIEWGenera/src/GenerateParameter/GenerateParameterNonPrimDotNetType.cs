@@ -143,9 +143,8 @@ namespace NationalInstruments.LabVIEW.Generator.GenerateParameter
             }
             catch(Exception e)
             {
-                // Errors during generation are only written to the console, so the emitted method
-                // can end up missing this parameter's code.
                 Console.WriteLine(e.Message);
+                throw;
             }
         }
 
