@@ -123,9 +123,9 @@ namespace NationalInstruments.DAQmx.SystemDesigner.SctWindow.Tests
             var culture = CultureInfo.InvariantCulture;
 
             Assert.Equal("4.2000 mV", converter.Convert(0.0042, typeof(string), null, culture));
-            Assert.Equal(0.005.ToString(), converter.ConvertBack("5 mV", typeof(double), null, culture));
-            Assert.Equal("10", converter.ConvertBack("12 V", typeof(double), null, culture));
-            Assert.Equal("-10", converter.ConvertBack("-12", typeof(double), null, culture));
+            Assert.Equal(0.005, converter.ConvertBack("5 mV", typeof(double), null, culture));
+            Assert.Equal(10.0, converter.ConvertBack("12 V", typeof(double), null, culture));
+            Assert.Equal(-10.0, converter.ConvertBack("-12", typeof(double), null, culture));
         }
 
         [Fact]
