@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
+using System.Threading.Tasks;
 using Microsoft.CSharp;
 using NationalInstruments.LabVIEW.Generator;
 using NationalInstruments.LabVIEW.Interop;
@@ -39,10 +40,10 @@ namespace NationalInstruments.LabVIEW.Generator.Tests
             try { Directory.Delete(_dir, true); } catch (IOException) { } catch (UnauthorizedAccessException) { }
         }
 
-        private string Generate(string name, bool genLVClass, Action<VIParser.VIParser> describe)
+        private string Generate(string name, bool genLVClass, Action<VIParser.VIParser> describe, bool compatible = false)
         {
             Directory.CreateDirectory(_dir);
-            var generator = new GenAssembly(_dir, name, "Demo", name, null, false);
+            var generator = new GenAssembly(_dir, name, "Demo", name, null, compatible);
             describe(generator.Parser);
             generator.GenerateInteropAssembly("20.0", false, false, true, genLVClass, "1.0.0.0", true);
             return Path.Combine(_dir, name + ".dll");
@@ -122,6 +123,27 @@ namespace NationalInstruments.LabVIEW.Generator.Tests
         }
 
         [Fact]
+        public void AnEmptyReturnDescriptionGivesAClassMethodNoReturnValue()
+        {
+            Type shapeType = Assembly.LoadFrom(Generate("PlainShapeLib", true, parser => parser.SetLVClassInformation("Shape.lvclass", "",
+                new[] { "Area.vi" }, new[] { "Area" }, new[] { 2 }, new[,] { { "", "area" } }, new[,] { { Out, Out } }, new[,] { { -1, -1 } },
+                new[,] { { -1, 0 } }, new[,] { { "", "<DBL><Name>area</Name></DBL>" } }, new[] { false }, new[] { "" }))).GetType("Demo.Shape", true);
+
+            Assert.Equal(typeof(void), shapeType.GetMethod("Area").ReturnType);
+        }
+
+        [Fact]
+        public void AClassWhoseParentIsNotExportedEndsTheGenerationInsteadOfHangingIt()
+        {
+            Task generation = Task.Run(() => Generate("CircleLib", true, parser => parser.SetLVClassInformation("Circle.lvclass", "Shape.lvclass",
+                new[] { "Radius.vi" }, new[] { "Radius" }, new[] { 2 }, new[,] { { "", "radius" } }, new[,] { { Out, Out } }, new[,] { { -1, -1 } },
+                new[,] { { -1, 0 } }, new[,] { { "<Void/>", "<DBL><Name>radius</Name></DBL>" } }, new[] { false }, new[] { "" })));
+
+            var failure = Assert.Throws<AggregateException>(() => generation.Wait(TimeSpan.FromMinutes(1)));
+            Assert.IsType<KeyNotFoundException>(failure.InnerException);
+        }
+
+        [Fact]
         public void MethodSignatureFollowsTheDescribedTerminals()
         {
             string point = "<Cluster><Name>point</Name><NumElts>2</NumElts><I32><Name>x</Name></I32><String><Name></Name></String></Cluster>";
@@ -144,6 +166,30 @@ namespace NationalInstruments.LabVIEW.Generator.Tests
             Assert.True(parameters[3].IsOut);
             Assert.Equal(typeof(double).MakeByRefType(), parameters[3].ParameterType);
             Assert.Equal(typeof(ErrorCluster), parameters[4].ParameterType);
+        }
+
+        [Fact]
+        public void ClusterElementsOfOneNameAreNumberedInTurn()
+        {
+            string triple = "<Cluster><Name>triple</Name><NumElts>3</NumElts><I32><Name>x</Name></I32><DBL><Name>x</Name></DBL><U8><Name>x</Name></U8></Cluster>";
+            Type lib = Assembly.LoadFrom(Generate("TripleLib", false, parser => parser.SetVIInformation("", "T.vi", "T", new[] { "", "triple" },
+                new[] { Out, In }, new[] { -1, 0 }, new[] { -1, -1 }, new[] { null, triple }, ""))).GetType("Demo.TripleLib", true);
+
+            Assert.Equal(new[] { "x", "x2", "x3" }, lib.GetMethod("T").GetParameters()[0].ParameterType.GetFields().Select(f => f.Name));
+        }
+
+        [Fact]
+        public void UnderTheCompatibilitySettingNamesAreCleanedAndATypeDefNamesOnlyItsOwnCluster()
+        {
+            string plain = "<Cluster><Name>plain</Name><NumElts>2</NumElts><DBL><Name>rate!!</Name></DBL><Cluster><Name>pt</Name><NumElts>1</NumElts>"
+                + "<TypeDef>Point.ctl</TypeDef><TypeDefPath>Point.ctl</TypeDefPath><DBL><Name>v</Name></DBL></Cluster></Cluster>";
+            Type lib = Assembly.LoadFrom(Generate("OldLib", false, parser => parser.SetVIInformation("", "Old.vi", "Old", new[] { "", "plain" },
+                new[] { Out, In }, new[] { -1, 0 }, new[] { -1, -1 }, new[] { null, plain }, ""), true)).GetType("Demo.OldLib", true);
+
+            Type plainType = lib.GetMethod("Old").GetParameters()[0].ParameterType;
+            Assert.Equal("LVCluster_1", plainType.Name);
+            Assert.Equal(new[] { "rate", "pt" }, plainType.GetFields().Select(f => f.Name));
+            Assert.Equal("Point_ctl", plainType.GetField("pt").FieldType.Name);
         }
 
         [Fact]
