@@ -151,8 +151,8 @@ namespace NationalInstruments.DataManagement.Design
                 {
                     LabelTitle = NationalInstruments.PlatformFramework.Resources.LocalizedStrings.DocumentCommands_Copy,
 
-                    LargeImageSource = ResourceHelpers.LoadBitmapImage(typeof(DataTableProbeControl), "SourceModel/Shell/Images/Copy_16x16.png"),
-                    SmallImageSource = ResourceHelpers.LoadBitmapImage(typeof(DataTableProbeControl), "SourceModel/Shell/Images/Copy_32x32.png")
+                    LargeImageSource = ResourceHelpers.LoadBitmapImage(typeof(DataTableProbeControl), "SourceModel/Shell/Images/Copy_32x32.png"),
+                    SmallImageSource = ResourceHelpers.LoadBitmapImage(typeof(DataTableProbeControl), "SourceModel/Shell/Images/Copy_16x16.png")
                 };
 
         private static void HandleContextMenuCopyExecuted(ICommandParameter parameter,
