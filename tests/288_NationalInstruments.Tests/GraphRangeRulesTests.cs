@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using NationalInstruments.Controls;
+using NationalInstruments.DataManagement.Design;
 using NationalInstruments.DataManagement.SourceModel;
 using Xunit;
 
@@ -57,6 +59,23 @@ namespace NationalInstruments.Tests.DataManagement
             // The total width over the selected width.
             Assert.Equal(5.0, new Range<double>(2, 4).GetRatio(new Range<double>(0, 10)));
             Assert.Throws<ArgumentException>(() => new Range<double>(2, 4).GetRatio(new Range<int>(0, 10)));
+        }
+
+        [Fact]
+        public void MultiplexedWaveformsWithTimeOffsetsAreAlignedToTheEarliestStartTime()
+        {
+            // Both sampled every 1 ms: the first starts at 10 s, the second half a sample later (9 s and an offset of
+            // 1.0005 s).
+            var zero = PrecisionDateTime.FromLabViewTime(0L, 0L);
+            var interval = PrecisionTimeSpan.FromSeconds(0.001);
+            var first = AnalogWaveform<double>.FromArray1D(new[] { 1.0, 2 });
+            first.PrecisionTiming = PrecisionWaveformTiming.CreateWithRegularInterval(interval, zero.AddSeconds(10));
+            var second = AnalogWaveform<double>.FromArray1D(new[] { 3.0, 4 });
+            second.PrecisionTiming = PrecisionWaveformTiming.CreateWithRegularInterval(interval, zero.AddSeconds(9), PrecisionTimeSpan.FromSeconds(1.0005));
+
+            var aligned = (List<GraphPanelDataWrapper>)BaseGraphPanelViewModel.AlignMultiplexedWaveformData(new[] { first, second });
+
+            Assert.All(aligned, wrapper => Assert.Equal(zero.AddSeconds(10), wrapper.Timing.StartTime));
         }
     }
 }

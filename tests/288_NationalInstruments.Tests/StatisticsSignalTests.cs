@@ -78,6 +78,19 @@ namespace NationalInstruments.Tests.DataManagement
         }
 
         [Fact]
+        public void AHistoryBufferChannelGivesOneSampleIntervalWhenItsFirstWaveformIsBeforeTheRange()
+        {
+            var buffer = new HistoryBuffer2D<AnalogWaveform<double>>(4);
+            buffer.Append(new[,] { { Waveform(100, 5) }, { Waveform(105, 5, 10) } });
+
+            // 100..104 s lies before the range; the channel still has one signal and one interval.
+            var signals = Signals(buffer, new Range<double>(106, 108));
+
+            Assert.Single(signals.Item2);
+            Assert.Equal(new[] { 1.0 }, signals.Item1);
+        }
+
+        [Fact]
         public void BucketsSumNeighbouringBinsAndTheLastTakesTheRest()
         {
             var data = Enumerable.Range(0, 10).Select(i => (double)i).ToArray();

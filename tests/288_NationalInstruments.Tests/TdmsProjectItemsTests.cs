@@ -246,6 +246,13 @@ namespace NationalInstruments.Tests.DataManagement
         }
 
         [Fact]
+        public void TheIndexOfADataFileIsBesideItEvenInAFolderNamedLikeADataFile()
+        {
+            var folder = Path.Combine(_projectDirectory, "Runs.tdms");
+            Assert.Equal(Path.Combine(folder, "Run.tdms_index"), TdmsFileManagement.GetAssociatedIndexFilePath(Path.Combine(folder, FileName)));
+        }
+
+        [Fact]
         public async Task ClosingTheProjectDeletesWhatItsRecordingsLeftInTheTemporaryFolder()
         {
             var root = AddRecording(GetOrCreateDataScope(), FileName, "Trial", "Voltage");
