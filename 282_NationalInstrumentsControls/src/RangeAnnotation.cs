@@ -604,9 +604,9 @@ namespace NationalInstruments.Controls
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", Justification = "Partial method definitions are not required to use method parameters.")]
         private void ActualHorizontalAxisChanged(IScale oldValue)
         {
-            // Reading through the getter here may resolve a default axis when the new value is
-            // null.
-            IScale newValue = ActualHorizontalAxis;
+            // Reads the backing field, so when the value was just reset to null the listener is
+            // removed and the default axis is only resolved on the next read.
+            IScale newValue = _privateBackingFieldForProperty_ActualHorizontalAxis;
             OnActualAxisChanged(oldValue, newValue);
         }
 
@@ -636,7 +636,7 @@ namespace NationalInstruments.Controls
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", Justification = "Partial method definitions are not required to use method parameters.")]
         private void ActualVerticalAxisChanged(IScale oldValue)
         {
-            IScale newValue = ActualVerticalAxis;
+            IScale newValue = _privateBackingFieldForProperty_ActualVerticalAxis;
             OnActualAxisChanged(oldValue, newValue);
         }
 
