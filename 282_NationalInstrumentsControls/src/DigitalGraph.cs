@@ -849,7 +849,7 @@ namespace NationalInstruments.Controls
         /// <inheritdoc />
         protected override bool ContainsAxisCore(IScale axis)
         {
-            return base.ContainsScaleCore(axis);
+            return ContainsScaleCore(axis);
         }
 
         /// <inheritdoc />
