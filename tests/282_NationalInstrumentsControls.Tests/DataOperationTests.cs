@@ -11,6 +11,8 @@ namespace NationalInstruments.Controls.Graphs.Tests
     /// <summary>
     /// Decimation and culling of plot data that is already mapped to the plot area (relative values, 0 to 1 visible):
     /// dense data is cut to the few points that each pixel column shows, and points off the plot area are dropped.
+    /// Drawn, a line is cut where it leaves the area's margin (-0.1 to 1.1); a fill baseline makes a legend's example
+    /// data from such data.
     /// </summary>
     public class DataOperationTests
     {
@@ -72,6 +74,27 @@ namespace NationalInstruments.Controls.Graphs.Tests
             var data = new RelativeDataCollection(x, Relative(3.0, -1.0, 0.5, 4.0, 0.5));
 
             Assert.Same(data, DataCulling.PreserveLines.Cull(data, new[] { 0 }, new[] { 1 }));
+        }
+
+        [Fact]
+        public void ALineToAPointAtInfinityIsCutWhereItLeavesThePlotArea()
+        {
+            // From the centre towards (+inf, +inf): a diagonal that leaves the margin at its top right corner (1.1, 1.1).
+            var iterator = PathPointsIterator.GetCartesian(Relative(0.5, double.PositiveInfinity), Relative(0.5, double.PositiveInfinity),
+                new Size(100, 100), PathPointsIterator.Type.Lines);
+
+            var points = iterator.GetNext();
+            Assert.Equal(2, points.Count);
+            Assert.Equal(new Point(50, 50), points[0]);
+            Assert.Equal(110, points[1].X, 9);
+            Assert.Equal(-10, points[1].Y, 9);
+            Assert.Null(iterator.GetNext());
+        }
+
+        [Fact]
+        public void AFillBaselineMakesNoExampleDataFromNoData()
+        {
+            Assert.Equal(0, FillBaseline.Zero.GetExampleData(new RelativeDataCollection()).Count);
         }
     }
 }
