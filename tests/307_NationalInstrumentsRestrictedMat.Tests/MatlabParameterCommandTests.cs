@@ -74,5 +74,25 @@ namespace NationalInstruments.Restricted.Matlab.Tests
             Run(MatlabParameterCommands.ChooseShapeCommand, shape, selection, true);
             Assert.Equal(PFTypes.Double.MakeArray(1), parameter.DataType);
         }
+
+        private static IEnumerable<ICommandEx> Flatten(CommandContent content)
+        {
+            var group = content as VisualLayoutCommandContent;
+            return group == null ? new[] { content.Command } : group.Content.SelectMany(Flatten);
+        }
+
+        // The pane keeps one command for each id, so the data type picker and the shape choice need ids of their own.
+        [Fact]
+        public void ConfigurationPaneShowsTheDataTypePickerBesideTheShapeChoice()
+        {
+            var viewModel = new MatlabParameterViewModel(MatlabParameter.Create("x"));
+            var pane = new CommandContentBuilder(new IViewModel[] { viewModel }, null);
+
+            viewModel.CreateCommandContent(pane);
+
+            var commands = pane.CommandContents.SelectMany(Flatten).ToList();
+            Assert.Contains(MatlabParameterCommands.ChooseDataTypeCommand, commands);
+            Assert.Contains(MatlabParameterCommands.ChooseShapeCommand, commands);
+        }
     }
 }
