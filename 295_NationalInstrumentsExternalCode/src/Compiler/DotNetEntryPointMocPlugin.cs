@@ -212,7 +212,7 @@ namespace NationalInstruments.ExternalCode.Compiler
             // rank 2 of the enum's underlying integer type.
             if (parameterEnumType.IsArray())
             {
-                return this.GetDataTypeForEnumParameterTerminal(parameterEnumType.GetDereferenceType()).DefineArray(
+                return this.GetDataTypeForEnumParameterTerminal(parameterEnumType.GetElementType()).DefineArray(
                 parameterEnumType.GetRank()).CreateType();
             }
 
