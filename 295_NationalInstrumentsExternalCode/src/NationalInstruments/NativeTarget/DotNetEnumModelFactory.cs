@@ -42,7 +42,7 @@ namespace NationalInstruments.NativeTarget
             else if (type.IsArray())
             {
                 // Create and configure both an array control and a ring control
-                ArrayViewerModel arrayViewerModel = CreateArrayViewerModel(type.GetDereferenceType(), host);
+                ArrayViewerModel arrayViewerModel = CreateArrayViewerModel(type.GetElementType(), host);
                 createControlContext.AddControlModel(arrayViewerModel);
             }
 
@@ -70,7 +70,7 @@ namespace NationalInstruments.NativeTarget
             {
                 // The element type configures the ring, while the full array type becomes the
                 // literal's data type.
-                ringModel = CreateArrayLiteral(type.GetDereferenceType(), type);
+                ringModel = CreateArrayLiteral(type.GetElementType(), type);
             }
 
             return ringModel;
