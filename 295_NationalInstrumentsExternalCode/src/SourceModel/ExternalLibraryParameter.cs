@@ -253,7 +253,10 @@ namespace NationalInstruments.ExternalCode.SourceModel
 
             // Call usage is updated before the terminal types are refreshed.
             UpdateParameterCallUsage();
-            UpdateDiagramParameterDataType();
+            if (newType != null)
+            {
+                UpdateDiagramParameterDataType();
+            }
         }
 
         /// <summary>
