@@ -279,18 +279,20 @@ namespace NationalInstruments.ExternalCode.SourceModel
                     var oldDefaultValue = _defaultValue;
                     // Non-null values are converted to the parameter's type before storing, for
                     // example a value given as another numeric type is stored as the parameter's
-                    // type; null is stored as it is.
-                    _defaultValue = value;
-                    if (_defaultValue != null)
+                    // type; null is stored as it is. A failed conversion throws with the old value
+                    // still stored.
+                    var newDefaultValue = value;
+                    if (newDefaultValue != null)
                     {
                         var parameterType = DataType;
-                        if (!DataServices.TryConvertData(parameterType, _defaultValue, parameterType, out var convertedDefaultValue))
+                        if (!DataServices.TryConvertData(parameterType, newDefaultValue, parameterType, out var convertedDefaultValue))
                         {
                             // This shouldn't happen because this setter should throw if the conversion is not possible
                             throw new InvalidOperationException("Could not convert new value to default type value.");
                         }
-                        _defaultValue = convertedDefaultValue;
+                        newDefaultValue = convertedDefaultValue;
                     }
+                    _defaultValue = newDefaultValue;
 
                     // The undo item is enlisted after conversion, so undo and redo restore the
                     // converted value and not the raw input.
