@@ -15,7 +15,7 @@ namespace NationalInstruments.ExternalCode.Tests
     // ExternalLibraryParameter): a new parameter gets an input and an output terminal (a return parameter only an
     // output), both typed by its data type (Numeric: Int32 by default); the visible terminals follow the call direction,
     // and a terminal carries a direction suffix unless it is the only one shown; a Void data type (a return parameter's
-    // default) hides both.
+    // default) hides both. Clearing the data type removes it and leaves the terminals as they were.
     public sealed class ExternalLibraryParameterTests : System.IDisposable
     {
         private const string Namespace = "http://tests.example/ExternalCode";
@@ -72,6 +72,20 @@ namespace NationalInstruments.ExternalCode.Tests
             Assert.True(parameter.Input.Visible);
             Assert.True(parameter.Output.Visible);
             Assert.Equal("x out", parameter.Output.Name);
+        }
+
+        [Fact]
+        public void ClearingTheDataTypeLeavesTheTerminalsTyped()
+        {
+            var definition = new TestDefinition();
+            var file = SourceFile.Create(_host, definition);
+            var parameter = SharedLibraryParameter.Create(false);
+            file.TransactionManager.TransactTopLevel("Add", TransactionPurpose.User, () => definition.AddComponent(parameter));
+
+            file.TransactionManager.TransactTopLevel("Clear", TransactionPurpose.User, () => parameter.ParameterDataType = null);
+
+            Assert.Null(parameter.ParameterDataType);
+            Assert.Equal(ParameterNumericType.Int32.ToValriTor(), parameter.Input.DataType);
         }
     }
 }
