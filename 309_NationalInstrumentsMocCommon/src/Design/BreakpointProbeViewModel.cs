@@ -71,6 +71,7 @@ namespace NationalInstruments.MocCommon.Design
                 OnPropertyChanged(nameof(ProbeState));
                 OnPropertyChanged(nameof(ProbeIndex));
                 OnPropertyChanged(nameof(ProbeHasValue));
+                OnPropertyChanged(nameof(DataView));
 
                 // The probe icon depends on the probe's brush, and the breakpoint icon depends on
                 // HasProbe, so both icons are rebuilt.
