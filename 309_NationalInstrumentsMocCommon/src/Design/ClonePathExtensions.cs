@@ -72,11 +72,11 @@ namespace NationalInstruments.MocCommon.Design
                 ObservableCollection<DocumentEditControl> editors = document.Editors;
                 if (matchesRequestedClonePath && editors.Count > 0)
                 {
-                    // Any() is true whenever Count is above zero, which the enclosing test already
-                    // requires, so this branch is taken whenever an editor to match exists.
-                    var containsEditor = editors.Any();
-                    if (editorToMatch != null &&
-                        (desiredEditorType == null || containsEditor ||
+                    // This branch is taken only when the editor to match is of the desired type (if any)
+                    // and belongs to the document's editors.
+                    var containsEditor = editors.Contains(editorToMatch);
+                    if (editorToMatch != null && containsEditor &&
+                        (desiredEditorType == null ||
                          editorToMatch.GetType() == desiredEditorType))
                     {
                         // The candidate matches if it is the editor to match, or if a sibling editor of the desired type edits the same ClonePath.
