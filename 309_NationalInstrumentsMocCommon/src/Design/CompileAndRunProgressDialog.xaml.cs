@@ -198,6 +198,7 @@ namespace NationalInstruments.MocCommon.Design
 
         private void OnDialogClosed(object sender, EventArgs e)
         {
+            _progressToken.Progressed -= OnProgressReceived;
             // A dialog closed without being shown modally never created the timer.
             if (_timer == null)
                 return;
