@@ -108,8 +108,8 @@ namespace NationalInstruments.MocCommon.Design
                 }
 
                 // Class type definitions also allow renaming unless their default control is a
-                // single root cluster; when both checks pass the rename command is added twice.
-                if (typeDefinition.IsClass
+                // single root cluster; the rename command is added only once.
+                else if (typeDefinition.IsClass
                     && typeDefinition.DefaultControl != null
                     && !HasOneRootControlWhichIsCluster(typeDefinition.DefaultControl))
                 {
