@@ -144,7 +144,7 @@ namespace NationalInstruments.MocCommon.Design
 
             // Falls back to the edit control when the matching root has no rendering view model.
             // If no root matches at all, editingRoot is null here.
-            return editingRoot.RenderingViewModel ?? designerEditControlViewModel;
+            return editingRoot?.RenderingViewModel ?? designerEditControlViewModel;
         }
 
         private static EditingRootContext GetEditingRoot(DesignerEditControlViewModel? designerEditControlViewModel, string? mocName)
