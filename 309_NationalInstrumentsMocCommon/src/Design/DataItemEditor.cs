@@ -1255,10 +1255,9 @@ namespace NationalInstruments.MocCommon.Design
                             var binding = DataItemHelpers.GetBindings(model).FirstOrDefault();
                             if (binding != null)
                             {
-                                // This casts the bound control to an array model without a check.
-                                // A binding whose element is not an array model yields null here
-                                // before the member access.
-                                var panelEnumModel = (binding.Bindable.Element as IArrayModel).ArrayElement as IEnumSelectorModel;
+                                // A binding whose element is not an array model yields no enum
+                                // selector here.
+                                var panelEnumModel = (binding.Bindable.Element as IArrayModel)?.ArrayElement as IEnumSelectorModel;
                                 if (panelEnumModel != null)
                                 {
                                     //Indicates that the array is bound to an array selector
@@ -1273,10 +1272,23 @@ namespace NationalInstruments.MocCommon.Design
                         }
                         else if (model.DataType.IsEnumeration())
                         {
-                            // For an enumeration this assumes at least one binding exists. The
-                            // first binding's element is passed to the converter, cast as an enum
-                            // selector.
-                            model.DataType = SelectorHelpers.ConvertEnumType(DataItemHelpers.GetBindings(model).FirstOrDefault().Bindable.Element as IEnumSelectorModel, model.DataType, elementType);
+                            // For an enumeration the first binding's element, if any, gives the
+                            // converter its members; an item bound to no enum selector keeps its
+                            // own members over the new type.
+                            var enumModel = DataItemHelpers.GetBindings(model).FirstOrDefault()?.Bindable.Element as IEnumSelectorModel;
+                            if (enumModel != null || !SelectorHelpers.ValidEnumTypes.Contains(elementType))
+                            {
+                                model.DataType = SelectorHelpers.ConvertEnumType(enumModel, model.DataType, elementType);
+                            }
+                            else
+                            {
+                                var enumBuilder = elementType.DefineEnumeration();
+                                foreach (var member in model.DataType.GetMembers())
+                                {
+                                    enumBuilder.DefineEnumerationMember(member.GetName(), member.GetEnumerationValue<uint>());
+                                }
+                                model.DataType = enumBuilder.CreateType();
+                            }
                         }
                         else
                         {
