@@ -74,9 +74,10 @@ namespace NationalInstruments.MocCommon.Design
 
         private void OnDebuggingItemPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            // Only this property changes which commands the list holds, so other changes do not
+            // Only these properties change which commands the list holds, so other changes do not
             // trigger a rebuild.
-            if (e.PropertyName == nameof(DebuggingItemViewModel.CanSetBreakpointToPauseOnCondition))
+            if (e.PropertyName == nameof(DebuggingItemViewModel.CanSetBreakpointToPauseOnCondition)
+                || e.PropertyName == nameof(DebuggingItemViewModel.HasBreakpoint))
             {
                 RebuildDropDown();
             }
@@ -104,10 +105,12 @@ namespace NationalInstruments.MocCommon.Design
         {
             // Nothing is built until a breakpoint exists. The items are cleared first so a rebuild
             // replaces the list instead of appending a second copy of every command.
-            if (DropDownButton != null && ViewModel.HasBreakpoint)
+            if (DropDownButton != null)
             {
                 DropDownButton.ClearItems();
-
+            }
+            if (DropDownButton != null && ViewModel.HasBreakpoint)
+            {
                 DebuggingCommands.AddDebuggingCommand(DebuggingCommands.SetBreakpointToDisabled, DropDownButton, AdornedElement, ViewModel);
                 DebuggingCommands.AddDebuggingCommand(DebuggingCommands.SetBreakpointToAlwaysPause, DropDownButton, AdornedElement, ViewModel);
                 if (ViewModel.CanSetBreakpointToPauseOnCondition)
