@@ -404,7 +404,7 @@ namespace NationalInstruments.MocCommon.Design
         /// Command to run the VI.
         /// </summary>
         public static readonly ShellRoutedCommand Run = (ShellRoutedCommand)DocumentCommands.CreateShellCommand($"{_debuggingCommandsUniqueIdPrefix}Run",
-                                                                                                   LocalizedStrings.DebuggingCommands_RunningLabel,
+                                                                                                   LocalizedStrings.DebuggingCommands_RunLabel,
                                                                                                    typeof(ShellCommands),
                                                                                                          /*large*/"Resources/RunIdle_16x16.xml",
                                                                                                          /*small*/"Resources/RunIdle_16x16.xml")

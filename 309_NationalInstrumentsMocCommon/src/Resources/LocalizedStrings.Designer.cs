@@ -670,6 +670,12 @@ namespace NationalInstruments.MocCommon.Resources {
             }
         }
         
+        public static string DebuggingCommands_RunLabel {
+            get {
+                return ResourceManager.GetString("DebuggingCommands_RunLabel", resourceCulture);
+            }
+        }
+        
         public static string DebuggingCommands_RunningLabel {
             get {
                 return ResourceManager.GetString("DebuggingCommands_RunningLabel", resourceCulture);
