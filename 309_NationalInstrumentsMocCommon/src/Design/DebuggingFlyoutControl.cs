@@ -215,7 +215,7 @@ namespace NationalInstruments.MocCommon.Design
             DebuggingFlyoutAdorner.Position =
                 new Point(
                     DebuggingFlyoutAdorner.Position.X,
-                    _startAdornerYPosition + deltaY);
+                    _startAdornerYPosition + Math.Min(deltaY, _startDataViewerRect.Height - ProbeDataView.MinHeight));
 
             // Need to adjust Height and Width.
             float newWidth = (float)Math.Max(ProbeDataView.MinWidth, _startDataViewerRect.Width + deltaX);
