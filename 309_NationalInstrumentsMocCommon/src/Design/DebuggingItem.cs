@@ -733,9 +733,11 @@ namespace NationalInstruments.MocCommon.Design
                 UpdateItemState();
             }
 
-            // Runs even when nothing matched, so any Remove call detaches this item from its group
-            // root.
-            GroupRoot?.RemoveSubItem(this);
+            // Detaches this item from its group root once it holds nothing.
+            if (IsEmpty)
+            {
+                GroupRoot?.RemoveSubItem(this);
+            }
 
             return removeItem != null;
         }
@@ -880,6 +882,7 @@ namespace NationalInstruments.MocCommon.Design
             OnPropertyChanged(nameof(ProbeBrush));
             OnPropertyChanged(nameof(HasBreakpoint));
             OnPropertyChanged(nameof(HasProbeOnly));
+            OnPropertyChanged(nameof(HasBreakpointOnly));
             OnPropertyChanged(nameof(HasBreakpointAndProbe));
             OnPropertyChanged(nameof(Enabled));
             OnPropertyChanged(nameof(TextValue));
