@@ -57,6 +57,9 @@ namespace NationalInstruments.MocCommon.Design
             DefaultStyleKey = typeof(DebuggingProbeDataViewerControl);
             // Enables routed context menu handling on this control.
             ContextMenuSupport.SetIsRoutedContextMenuSupportEnabled(this, true);
+            DataContextChanged += OnDataContextChanged;
+            Loaded += OnLoaded;
+            Unloaded += OnUnloaded;
         }
 
         /// <summary>
@@ -159,6 +162,39 @@ namespace NationalInstruments.MocCommon.Design
             // applied.
             ViewModel.PropertyChanged -= OnDebuggingItemPropertyChanged;
             ViewModel.PropertyChanged += OnDebuggingItemPropertyChanged;
+        }
+
+        private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
+        {
+            var oldViewModel = e.OldValue as DebuggingItemViewModel;
+            if (oldViewModel != null)
+            {
+                oldViewModel.PropertyChanged -= OnDebuggingItemPropertyChanged;
+            }
+
+            if (IsLoaded && e.NewValue is DebuggingItemViewModel)
+            {
+                SubscribeToDebuggingItemViewModelPropertyChanges();
+                RebuildDropDown();
+            }
+        }
+
+        private void OnLoaded(object sender, RoutedEventArgs e)
+        {
+            if (DataContext is DebuggingItemViewModel)
+            {
+                SubscribeToDebuggingItemViewModelPropertyChanges();
+                RebuildDropDown();
+            }
+        }
+
+        private void OnUnloaded(object sender, RoutedEventArgs e)
+        {
+            var viewModel = DataContext as DebuggingItemViewModel;
+            if (viewModel != null)
+            {
+                viewModel.PropertyChanged -= OnDebuggingItemPropertyChanged;
+            }
         }
 
         /// <summary>
