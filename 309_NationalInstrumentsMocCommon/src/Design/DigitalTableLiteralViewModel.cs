@@ -41,10 +41,10 @@ namespace NationalInstruments.MocCommon.Design
                 if (_digitalTable == null)
                 {
                     _digitalTable = new DigitalTableLiteralView();
-                    // This binding sets no Source, so "Data" resolves against the view's
-                    // DataContext rather than this view model.
+                    // This binding uses this view model as its Source, so "Data" resolves here
+                    // rather than against the view's DataContext.
                     _digitalTable.SetBinding(DigitalTable.DigitalDataProperty,
-                        new Binding("Data") { Mode = BindingMode.TwoWay });
+                        new Binding("Data") { Source = this, Mode = BindingMode.TwoWay });
                     // Tracks the editor's zoom so the grid scales with the diagram.
                     _digitalTable.SetBinding(VirtualizedGrid.ScaleFactorProperty,
                         new Binding("WindowZoom") { Source = DocumentEditor });
