@@ -706,11 +706,11 @@ namespace NationalInstruments.MocCommon.Design
                         selectorModel.AllowUndefinedValueEntry = value;
                         // we need to set a value if undefined value is no longer allowed and the value is undefined
                         // otherwise the panel will be in an error state
-                        if (!value)
+                        if (!value && !selectorModel.SelectorInfos.Any(info => Equals(info.Value, selectorModel.Value)))
                         {
-                            // When undefined values are no longer allowed, the value is reset to
-                            // the first labeled value so it cannot remain undefined. First throws
-                            // if the selector has no entries.
+                            // When undefined values are no longer allowed and the value is not a
+                            // labeled value, it is reset to the first labeled value so it cannot
+                            // remain undefined. First throws if the selector has no entries.
                             selectorModel.Value = selectorModel.SelectorInfos.First().Value;
                         }
                     }
