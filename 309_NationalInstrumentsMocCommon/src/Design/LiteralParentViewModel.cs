@@ -180,7 +180,7 @@ namespace NationalInstruments.MocCommon.Design
         TransactionPurpose purpose = TransactionPurpose.User;
         // When an interactive transaction is already active, the edit joins it as interactive, so
         // it merges with that gesture rather than becoming its own undo step.
-        if (this.Element.TransactionManager.InteractiveTransactionOwner != null)
+        if (this.Element.TransactionManager?.InteractiveTransactionOwner != null)
           purpose = TransactionPurpose.Interactive;
         // The transaction manager may be null; the data is then set with no transaction, and the
         // null-conditional Commit does nothing.
