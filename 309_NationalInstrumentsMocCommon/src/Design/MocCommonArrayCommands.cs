@@ -189,13 +189,17 @@ namespace NationalInstruments.MocCommon.Design
       var arrayModel = arrayModels.FirstOrDefault();
       if (arrayModel != null)
       {
-        // The new rank is taken from the first model and applied to every selected array, so with
-        // a first rank of 2, Add makes every selected array rank 3, whatever their own ranks were.
-        var newNumberOfDimensions = isAdd ? arrayModel.Dimensions + 1 : arrayModel.Dimensions - 1;
+        // Each selected array gains or loses one dimension from its own rank; arrays that cannot
+        // change are left as they are.
         using (var transaction = ((Element)arrayModel).TransactionManager.BeginTransaction(isAdd ? "Add dimension" : "Remove dimension"))
         {
           foreach (IArrayModel model in arrayModels)
           {
+            if (isAdd ? (model.RepresentationType.IsFixedSizeArray() || model.Dimensions >= MaxArrayRank) : model.Dimensions <= 1)
+            {
+              continue;
+            }
+            var newNumberOfDimensions = isAdd ? model.Dimensions + 1 : model.Dimensions - 1;
             // Visible rows and columns are adjusted while Dimensions still holds the old rank,
             // because the call takes both the old and new counts.
             model.AdjustVisibleRowsAndColumnsWhenDimensionChanges(model.Dimensions, newNumberOfDimensions);
