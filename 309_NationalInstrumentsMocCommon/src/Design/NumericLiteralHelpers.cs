@@ -789,9 +789,9 @@ namespace NationalInstruments.MocCommon.Design
                 if (dataType.IsNumeric() && NumericLiteralHelpers.ParseNumericText((string)value,
                     ref dataType, LiteralInterpretation.Exact, CultureInfo.CurrentCulture, CoercionMode.CoerceToExact, _formatHelper.GetFormatter(), _formatHelper.GetElement(), out ans))
                 {
-                    // _oldValue is set to the text here, not to the parsed value. A later failed
+                    // _oldValue is set to the parsed value here, not to the text. A later failed
                     // parse returns this stored object.
-                    _oldValue = value;
+                    _oldValue = ans;
                     return ans;
                 }
                 return _oldValue;
