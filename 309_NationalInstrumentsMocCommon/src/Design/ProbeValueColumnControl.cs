@@ -81,6 +81,7 @@ namespace NationalInstruments.MocCommon.Design
         private DebuggingFlyoutControl _flyoutControl;
         private AdornerLayer _adornerLayer;
         private ContentAdorner _debuggingFlyoutAdorner;
+        private DebuggingItemViewModel _subscribedItem;
 
         #endregion
 
@@ -164,10 +165,11 @@ namespace NationalInstruments.MocCommon.Design
 				_adornerLayer = AdornerHelper.GetRootAdornerLayer(this);
 
 			//Hook for the conditional breakpoint created event
-			if (DebuggingItem != null)
+			_subscribedItem = DebuggingItem;
+			if (_subscribedItem != null)
 			{
-				DebuggingItem.BreakpointConditionCreated += OnBreakpointConditionCreated;
-				DebuggingItem.PropertyChanged += ItemPropertyChanged;
+				_subscribedItem.BreakpointConditionCreated += OnBreakpointConditionCreated;
+				_subscribedItem.PropertyChanged += ItemPropertyChanged;
 			}
 		}
 
@@ -182,12 +184,13 @@ namespace NationalInstruments.MocCommon.Design
 			if (ToggleDebuggingFlyoutButton.IsChecked == true)
 				ToggleDebuggingFlyoutButton.IsChecked = false;
 
-			if (DebuggingItem != null)
+			if (_subscribedItem != null)
 			{
-				// The unload path looks up DebuggingItem again, so if the DataContext has changed
-				// since load, the handlers on the old item are not removed.
-				DebuggingItem.PropertyChanged -= ItemPropertyChanged;
-				DebuggingItem.BreakpointConditionCreated -= OnBreakpointConditionCreated;
+				// The unload path removes the handlers from the item that was hooked at load,
+				// even if the DataContext has changed since.
+				_subscribedItem.PropertyChanged -= ItemPropertyChanged;
+				_subscribedItem.BreakpointConditionCreated -= OnBreakpointConditionCreated;
+				_subscribedItem = null;
 			}
 		}
 
