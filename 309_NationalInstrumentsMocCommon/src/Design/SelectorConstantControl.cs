@@ -247,7 +247,7 @@ namespace NationalInstruments.MocCommon.Design
         private void CommitValue(string value)
         {
             // Every item in ItemsSource must be a SelectorInfo, or Cast throws.
-            var list = ItemsSource.Cast<SelectorInfo>().ToList();
+            var list = ItemsSource?.Cast<SelectorInfo>().ToList();
             // Typed text is matched first against display text, then against item values.
             int indexOfItemValue = GetIndexOfSelectorInfoContainingValue(this, list, value);
             if (indexOfItemValue >= 0)
