@@ -191,20 +191,20 @@ namespace NationalInstruments.MocCommon.Design
 			if (_thresholdForNextScroll < System.DateTime.UtcNow)
 			{
 				//If cursor is near the borders, let's scroll, with time break between each scroll
-				System.Windows.Point cursorPointFromSelector = ItemsDataGrid.PointToScreen(Mouse.GetPosition(row));
 				var scrollViewer = VisualTreeWalker.FindVisualChild<System.Windows.Controls.ScrollViewer>(ItemsDataGrid);
+				System.Windows.Point cursorPointFromSelector = Mouse.GetPosition(scrollViewer);
 				// Top and bottom fifths of the viewer trigger scrolling; with a 300-pixel viewer
 				// the boundaries are 60 and 240.
 				var scrollUpBoundary = 0.2 * scrollViewer.ActualHeight;
 				var scrollDownBoundary = 0.8 * scrollViewer.ActualHeight;
-				if (cursorPointFromSelector.Y * -1 < scrollUpBoundary)
+				if (cursorPointFromSelector.Y < scrollUpBoundary)
 				{
 					scrollViewer.LineUp();
 					// The deadline resets only after an actual scroll, so hovering in the middle
 					// band leaves scrolling ready at once.
 					_thresholdForNextScroll = System.DateTime.UtcNow + _timeBetweenScrolls;
 				}
-				else if (cursorPointFromSelector.Y * -1 > scrollDownBoundary)
+				else if (cursorPointFromSelector.Y > scrollDownBoundary)
 				{
 					scrollViewer.LineDown();
 					_thresholdForNextScroll = System.DateTime.UtcNow + _timeBetweenScrolls;
@@ -226,7 +226,11 @@ namespace NationalInstruments.MocCommon.Design
 				// The drop row is cleared first, then the last entered row, since the two may
 				// differ.
 				OnDropOverRow(row, e);
+			}
+			if (_currentRow != null)
+			{
 				DragLeftRow(_currentRow, e);
+				_currentRow = null;
 			}
 		}
 
