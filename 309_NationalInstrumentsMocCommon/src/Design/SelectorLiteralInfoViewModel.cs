@@ -71,8 +71,6 @@ namespace NationalInstruments.MocCommon.Design
 							// for a double.
 							this.Content.Value = Convert.ChangeType(0, runtimeType, System.Globalization.CultureInfo.InvariantCulture);
 						}
-						// Overwrites the converted value just assigned with the raw model value.
-						Content.Value = (model as ISelectorInfoModel).Value;
 						break;
 					case nameof(ISelectorInfoModel.DisplayValue):
 						this.Content.DisplayValue = (model as ISelectorInfoModel).DisplayValue;
