@@ -521,10 +521,15 @@ namespace NationalInstruments.MocCommon.Design
         private void AddSelectorInfoComponents()
         {
             var newSelectorInfoVMs = new List<SelectorInfo>();
-            // Runs once when the view is first created; a duplicate model entry would make
-            // Dictionary.Add throw.
+            // Runs once when the view is first created; entries already tracked, such as one
+            // reported as added before, are skipped.
             foreach (var selectorInfoEntry in ((Element)GetSelectorModelBehavior()).Components.OfType<ISelectorInfoModel>())
             {
+                if (_selectorEntries.ContainsKey(selectorInfoEntry))
+                {
+                    continue;
+                }
+
                 SelectorInfo infoVisual = GetSelectorInfo(selectorInfoEntry);
                 Log.Assert(1134541082u, infoVisual != null, "invalid info visual");
                 newSelectorInfoVMs.Add(infoVisual);
@@ -570,17 +575,22 @@ namespace NationalInstruments.MocCommon.Design
                 _selectorRemoved = true;
                 NeedUserModificationComplete();
 
-                // The indexer throws if the entry was never tracked.
-                SelectorInfo selectorInfoVisual = _selectorEntries[selectorEntry];
+                // An entry that was never tracked has no visual to remove.
+                SelectorInfo selectorInfoVisual;
+                _selectorEntries.TryGetValue(selectorEntry, out selectorInfoVisual);
 
                 IModelNotificationManager manager = ((Element)selectorEntry).GetModelNotificationManager();
 
                 // Stop observing the removed entry.
                 manager?.RemoveObserver((Element)selectorEntry, this);
 
-                _backingCollection.Remove(selectorInfoVisual);
-                _selectorEntries.Remove(selectorEntry);
-                _selectorInfoToEntryDictionary.Remove(selectorInfoVisual);
+                if (selectorInfoVisual != null)
+                {
+                    _backingCollection.Remove(selectorInfoVisual);
+                    _selectorEntries.Remove(selectorEntry);
+                    _selectorInfoToEntryDictionary.Remove(selectorInfoVisual);
+                    UpdateDropDownEnabled();
+                }
 
                 // Compares the removed entry's value with the current data; the selection is
                 // reconciled later in UserModificationComplete.
