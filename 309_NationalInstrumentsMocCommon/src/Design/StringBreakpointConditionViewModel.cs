@@ -125,6 +125,8 @@ namespace NationalInstruments.MocCommon.Design
                         break;
                     case "CompareMode":
                         NotifyPropertyChanged("CompareMode");
+                        NotifyPropertyChanged("CaseSensitive");
+                        NotifyPropertyChanged("IsCaseSensitiveCheckboxEnabled");
                         break;
                     case "CaseSensitive":
                         NotifyPropertyChanged("CaseSensitive");
