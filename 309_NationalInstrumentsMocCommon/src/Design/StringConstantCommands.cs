@@ -61,7 +61,7 @@ namespace NationalInstruments.MocCommon.Design
         private static bool? GetIsEscapedText(IEnumerable<IViewModel> selection)
         {
             var escapeText = from i in selection select IsEscapeText(i);
-            var test = escapeText.First();
+            var test = escapeText.FirstOrDefault();
             if (!escapeText.All(i => i.Equals(test)))
             {
                 return null;
