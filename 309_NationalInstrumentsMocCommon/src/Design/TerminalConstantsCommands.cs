@@ -241,11 +241,11 @@ namespace NationalInstruments.MocCommon.Design
             }
         }
         /// <summary>
-        /// Always enabled; HandleToggleDockConstants makes the real decisions.
+        /// Enabled whenever something is selected; HandleToggleDockConstants makes the real decisions.
         /// </summary>
         private static bool HandleCanToggleDockConstants(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
         {
-            return true;
+            return selection.Any();
         }
         private static void HandleToggleDockConstants(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
         {
