@@ -106,9 +106,10 @@ namespace NationalInstruments.MocCommon.Design
             // This goes through the setter, so it is skipped while Executing and when Value
             // already equals NullBrush.
             PlatformBrush = PlatformBrush.NullBrush;
-            // The backing field is cleared directly, so no ShowWiredIcon change notification is
-            // raised and the Executing guard does not apply.
+            // The backing field is cleared directly, so the Executing guard does not apply; the
+            // ShowWiredIcon change notification is raised explicitly.
             _showWiredIcon = null;
+            OnPropertyChanged("ShowWiredIcon");
         }
         #endregion
 
