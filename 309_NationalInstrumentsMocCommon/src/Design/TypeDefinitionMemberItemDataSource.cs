@@ -166,8 +166,8 @@ namespace NationalInstruments.MocCommon.Design
 			{
 				// Get the property row
 				var propertyRowContent = UnderlyingRows.FirstOrDefault(row => row.MemberViewModel.Element == owningProperty);
-				// This is null when no row matches the property, and
-				// RowContainsElementAndNotUnderPropertyRow would then throw.
+				// This is null when no row matches the property, and then no row counts as
+				// under it.
 				var owningPropertyRow = propertyRowContent as TypeDefinitionMemberPropertyRowContent;
 				// Remove all rows that contain oldComponent and are not children of the property row
 				RemoveWhere(row => RowContainsElementAndNotUnderPropertyRow(row, oldComponent, owningPropertyRow));
@@ -192,7 +192,7 @@ namespace NationalInstruments.MocCommon.Design
 			// Check if the row content has the same element
 			var rowContainsElement = rowContent.Member == element;
 			// Check if the row content is a child of the property row
-			var rowIsChildOfPropertyRow = propertyRow.AccessorRowContents.Contains(rowContent);
+			var rowIsChildOfPropertyRow = propertyRow != null && propertyRow.AccessorRowContents.Contains(rowContent);
 			return rowContainsElement && !rowIsChildOfPropertyRow;
 		}
 
@@ -242,7 +242,7 @@ namespace NationalInstruments.MocCommon.Design
 		{
 			// A top-level function path holds a single segment, the last part of the function's
 			// target name.
-			return AddMemberFunctionRowContentForViewModel(memberFunctionViewModel, new PathData(memberFunctionViewModel.MemberFunction.Target.Last));
+			return memberFunctionViewModel.MemberFunction == null ? null : AddMemberFunctionRowContentForViewModel(memberFunctionViewModel, new PathData(memberFunctionViewModel.MemberFunction.Target.Last));
 		}
 
 		private void AddMemberPropertyRowContentForViewModel(TypeDefinitionMemberPropertyViewModel memberPropertyViewModel)
