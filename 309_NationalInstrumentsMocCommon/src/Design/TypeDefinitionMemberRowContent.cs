@@ -114,7 +114,7 @@ namespace NationalInstruments.MocCommon.Design
                 TypeDefinitionMemberRowContentBaseValues[column] = newValue;
                 DataSource.NotifyRowColumnValueChanged(
                     this,
-                    DataSource.ActiveRowIndices.FirstOrDefault(),
+                    ListHelper.IndexOf<IRowContent>(DataSource, this),
                     column,
                     oldValue,
                     newValue);
