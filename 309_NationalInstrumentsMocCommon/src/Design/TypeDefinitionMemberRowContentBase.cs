@@ -67,7 +67,7 @@ namespace NationalInstruments.MocCommon.Design
         public override bool SetValue(IDataColumn column, object newValue)
         {
             // Don't do anything if the cell isn't being changed
-            if (IsSet(column) && TypeDefinitionMemberRowContentBaseValues.TryGetValue(column, out var oldValue) && oldValue == newValue)
+            if (IsSet(column) && TypeDefinitionMemberRowContentBaseValues.TryGetValue(column, out var oldValue) && Equals(oldValue, newValue))
             {
                 return false;
             }
