@@ -44,9 +44,8 @@ namespace NationalInstruments.MocCommon.Design
                 var rowRanges = new List<DataRowRange>();
                 foreach (var rowViewModel in MemberSourceTableViewModel.SelectedViewModels.Cast<TypeDefinitionMemberRowViewModel>())
                 {
-                    // Editability is checked on this row's content rather than on each selected
-                    // row's content, while CanSetCellValue is checked per row.
-                    if (rowViewModel.CanSetCellValue(column) && RowContent.IsEditable(column))
+                    // Editability and CanSetCellValue are both checked on each selected row.
+                    if (rowViewModel.CanSetCellValue(column) && rowViewModel.RowContent.IsEditable(column))
                     {
                         rowRanges.Add(DataRowRange.CreateSingleRange(rowViewModel.GetGlobalIndex()));
                     }
