@@ -269,7 +269,7 @@ namespace NationalInstruments.MocCommon.Design
                 var draggedMemberFunctionsFromSctArray = draggedMemberFunctionsFromSct.ToArray();
                 // Only reached when DraggingFromSct found at least one dragged row, so First() has
                 // an element. The owner of the first function is cast to a property, and every
-                // dragged function is unparented from that one property. IsValidDrop rejects a
+                // dragged function is unparented from the property that owns it. IsValidDrop rejects a
                 // drop with no target row when any dragged function is owned directly by the type
                 // definition, so this cast expects only accessors to get here.
                 UnparentAccessorsFromProperty((TypeDefinitionMemberProperty)draggedMemberFunctionsFromSctArray.First().Owner, draggedMemberFunctionsFromSctArray);
@@ -296,7 +296,7 @@ namespace NationalInstruments.MocCommon.Design
                 {
                     foreach (var accessor in accessors)
                     {
-                        property.UnparentAccessor(accessor);
+                        ((accessor.Owner as TypeDefinitionMemberProperty) ?? property).UnparentAccessor(accessor);
                     }
                 });
         }
@@ -529,7 +529,7 @@ namespace NationalInstruments.MocCommon.Design
             if (Project.IsNewAndUnsaved)
             {
                 ShowDragDropTooltipMessage(LocalizedStrings.TypeDefinitionMemberFunction_ProjectNotSaved);
-                return false;
+                return true;
             }
             return true;
         }
