@@ -21,7 +21,7 @@ namespace NationalInstruments.MocCommon.Design
         {
             for (IViewModel currVM = viewModel; currVM != null; currVM = currVM.ParentViewModel)
             {
-                Element model = viewModel.Model as Element;
+                Element model = currVM.Model as Element;
                 if (model == null)
                     continue;
 
