@@ -85,9 +85,8 @@ namespace NationalInstruments.MocCommon.Design
             {
                 var baseName = (Model as Literal).GetLiteralResourceBaseName();
                 const string path = @"Resources/Diagram/Constants/";
-                // The result depends only on the fixed folder path; baseName does not enter into
-                // it.
-                return new ResourceUri(typeof(MocCommonResource), path);
+                // The result combines the fixed folder path with the constant's base name.
+                return new ResourceUri(typeof(MocCommonResource), path + baseName);
             }
         }
 
