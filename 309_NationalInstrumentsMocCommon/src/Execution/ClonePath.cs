@@ -112,8 +112,9 @@ namespace NationalInstruments.MocCommon.Execution
             unchecked
             {
                 // Order-sensitive hash: with an element hash of 5 followed by 7, the result is
-                // (5*397)^7. Hashes of paths that are equal only through the master rule may
-                // differ.
+                // (5*397)^7. Paths that are equal through the master rule share one hash.
+                if (this.IsUsingMaster())
+                    return 0;
                 var hashCode = 0;
                 foreach (var element in _elements)
                 {
