@@ -427,10 +427,10 @@ namespace NationalInstruments.MocCommon.Execution
 
                 if (matchFound && editorCollection.Count > 0)
                 {
-                    // This is always true once the count is above zero, so when an editor to match
-                    // exists, the type check after it is never reached.
+                    // This is always true once the count is above zero; the editor to match must
+                    // still be of the desired type when one is given.
                     bool editorExists = editorCollection.Any();
-                    if (editorToMatch != null && (desiredEditorType == null || editorExists || editorToMatch.GetType() == desiredEditorType))
+                    if (editorToMatch != null && (desiredEditorType == null || (editorExists && editorToMatch.GetType() == desiredEditorType)))
                     {
                         //Thereas no editor selection made at source level i.e only a ClonePath is provided.                        
                         var siblingDocumentEditControl = PlatformVisual.CastToVisual(control).Parent;
