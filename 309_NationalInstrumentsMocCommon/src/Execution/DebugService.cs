@@ -211,10 +211,13 @@ namespace NationalInstruments.MocCommon.Execution
             ConnectToBreakpointManager();
             ConnectToProbeManager();
 
-            // May be null when no execution service is found; that case is logged, and the
-            // subscription on the next line then fails.
+            // May be null when no execution service is found; that case is logged, and no
+            // subscription is made.
             _cachedExecutionService = QueryCurrentExecutionService();
-            _cachedExecutionService.DebuggableFunctionsCollectionChanged += HandleDebuggableCollectionChanged;
+            if (_cachedExecutionService != null)
+            {
+                _cachedExecutionService.DebuggableFunctionsCollectionChanged += HandleDebuggableCollectionChanged;
+            }
         }
 
         private IFunctionExecutionService? QueryCurrentExecutionService()
@@ -233,7 +236,10 @@ namespace NationalInstruments.MocCommon.Execution
             // Every debug operation below relies on the service cached at attach, so detaching
             // without it is not expected.
             Debug.Assert(_cachedExecutionService is not null);
-            _cachedExecutionService.DebuggableFunctionsCollectionChanged -= HandleDebuggableCollectionChanged;
+            if (_cachedExecutionService != null)
+            {
+                _cachedExecutionService.DebuggableFunctionsCollectionChanged -= HandleDebuggableCollectionChanged;
+            }
 
             // Removes everything through the normal paths so observers, debuggables and
             // clone-executable requests are released; anything still registered afterward is
@@ -628,8 +634,8 @@ namespace NationalInstruments.MocCommon.Execution
             // Register the new observer under lock and return it.
             lock (_probeObserverMap)
             {
-                // Check if the probe is being observed at all, if not, observersToClonePath will be null, and we create a new map for it.
-                if (observersToClonePath == null)
+                // Look up the probe's map again, since it may have been created or removed meanwhile; if there is none, we create a new map for it.
+                if (!_probeObserverMap.TryGetValue(probe, out observersToClonePath))
                 {
                     observersToClonePath = new Dictionary<Tuple<ClonePath, DataManagement.SourceModel.IDataValueProcessorFactory?>, ProbeValueObserver>();
                     _probeObserverMap[probe] = observersToClonePath;
