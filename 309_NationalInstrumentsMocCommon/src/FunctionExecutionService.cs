@@ -263,16 +263,11 @@ namespace NationalInstruments.MocCommon
                 return null;
             }
 
-            // Unlocked fast path; a miss is rechecked under the lock so two threads cannot assign
+            // The lookup and the assignment share one lock, so two threads cannot assign
             // different numbers to the same path.
-            if (_clonePathToWindowIdentifier.TryGetValue(clonePath, out int cloneNumber))
-            {
-                return cloneNumber;
-            }
-
             lock (_clonePathToWindowIdentifier)
             {
-                if (_clonePathToWindowIdentifier.TryGetValue(clonePath, out cloneNumber))
+                if (_clonePathToWindowIdentifier.TryGetValue(clonePath, out int cloneNumber))
                 {
                     return cloneNumber;
                 }
