@@ -470,6 +470,10 @@ namespace NationalInstruments.Restricted.MocCommon.Design
 		private void OnUnloaded(object sender, RoutedEventArgs routedEventArgs)
 		{
 			UnregisterForAdornerDecoratorSizeChangedEvents();
+			if (IsAdorningANode)
+			{
+				_associatedElementViewModel.View.AsFrameworkElement.SizeChanged -= OnAdornedViewModelSizeChangedEvents;
+			}
 			ClearCachedUIElements();
 		}
 
@@ -500,8 +504,7 @@ namespace NationalInstruments.Restricted.MocCommon.Design
         {
             if (IsAdorningANode)
             {
-                // This handler is never removed on unload. Loading the control again adds it a
-                // second time.
+                // This handler is removed again on unload, so each load adds it only once.
                 _associatedElementViewModel.View.AsFrameworkElement.SizeChanged += OnAdornedViewModelSizeChangedEvents;
             }
         }
