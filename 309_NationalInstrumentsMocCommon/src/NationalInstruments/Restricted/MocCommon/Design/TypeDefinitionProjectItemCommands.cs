@@ -60,7 +60,7 @@ namespace NationalInstruments.Restricted.MocCommon.Design
             var task = CanExecuteGoToParentAsync(envoy, site);
             // The task may still be running; in that case the command reports false now, and the
             // requery raised once the base name is known lets it re-evaluate.
-            bool result = task.IsCompleted;
+            bool result = task.Status == TaskStatus.RanToCompletion;
             AsyncHelpers.IgnoreAwait(task);
             return result && task.Result;
         }
