@@ -113,9 +113,9 @@ namespace NationalInstruments.Restricted.MocCommon.Modeling
                         return;
 
                     // The envoy may not be in the set, since resolves of other envoys also pass
-                    // the filter above; Remove is then a no-op and the count check below decides
-                    // as before.
-                    _pendingResolves.Remove(envoy);
+                    // the filter above; Remove then returns false and such a resolve is ignored.
+                    if (!_pendingResolves.Remove(envoy))
+                        return;
                     // Only the resolve that empties the set continues past here, so the deferred
                     // notifications and the load deferral are released once per load.
                     if (_pendingResolves.Count != 0)
