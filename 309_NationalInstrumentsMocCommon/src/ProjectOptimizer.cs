@@ -99,7 +99,15 @@ namespace NationalInstruments.MocCommon
                         foreach (var envoy in envoysToLoad)
                             tasks.Add(LoadAndOptimizeEnvoyAsync(envoy));
 
-                        locks = await Task.WhenAll(tasks);
+                        try
+                        {
+                            locks = await Task.WhenAll(tasks);
+                        }
+                        catch
+                        {
+                            locks = tasks.Where(t => t.Status == TaskStatus.RanToCompletion).Select(t => t.Result).ToArray();
+                            throw;
+                        }
 
                         // Settings compression runs only after every load has finished, because it
                         // reaches the envoy managers behind those loads.
@@ -116,7 +124,7 @@ namespace NationalInstruments.MocCommon
                 }
                 finally
                 {
-                    // locks stays null if a load step threw, in which case there is nothing to
+                    // locks stays null if a step before the loads threw, in which case there is nothing to
                     // release; entries can also be null for envoys whose load failed.
                     if (locks != null)
                     {
