@@ -4,14 +4,13 @@ using System.Collections.Generic;
 namespace NationalInstruments.MocCommon
 {
     /// <summary>
-    /// The default constructor's set uses the default case-sensitive comparer, unlike the overload,
-    /// which ignores case.
+    /// The sets created by both constructors ignore case.
     /// </summary>
     public sealed class ProjectOptimizerOptions
     {
         public ProjectOptimizerOptions()
         {
-            TargetsToSkip = new HashSet<string>();
+            TargetsToSkip = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
         }
 
         /// <summary>
