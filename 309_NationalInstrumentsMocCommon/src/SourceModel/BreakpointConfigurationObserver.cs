@@ -38,10 +38,10 @@ namespace NationalInstruments.MocCommon.SourceModel
                     ConfigurationChanged?.Invoke(breakpoint, EventArgs.Empty);
                 }
             }
-            else if (modelElement is BreakpointCondition breakpointCondition)
+            else if (modelElement is BreakpointCondition breakpointCondition && breakpointCondition.Breakpoint != null)
             {
-                // Any condition property change counts; the sender may be null if the condition
-                // has no owning breakpoint.
+                // Any condition property change counts; a condition with no owning breakpoint
+                // does not raise the event.
                 ConfigurationChanged?.Invoke(breakpointCondition.Breakpoint, EventArgs.Empty);
             }
         }
