@@ -431,6 +431,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             _nameToEnvoyMap.Clear();
             _childToParentMap.Clear();
             _parentToChildrenMap.Clear();
+            _startingNode = null;
             return BuildClassHierarchyAsync();
         }
 
