@@ -177,6 +177,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             _nameToEnvoyMap.Clear();
             _childToParentMap.Clear();
             _parentToChildrenMap.Clear();
+            _startingNode = null;
 
             var rootNode = await CalculateHierarchyAndCreateRootNodeAsync(host);
 
