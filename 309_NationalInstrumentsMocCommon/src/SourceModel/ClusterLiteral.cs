@@ -152,7 +152,8 @@ namespace NationalInstruments.MocCommon.SourceModel
 
             // The list is copied first because renaming a child below can change the sequence
             // being walked.
-            foreach (Literal child in clusterLiteral.ChildrenInDataOrder.OfType<Literal>().ToList())
+            var memberNames = clusterLiteral.ClusterType.IsVoid() ? new List<string>() : clusterLiteral.ClusterType.GetMembers().Select(member => member.GetName()).ToList();
+            foreach (Literal child in clusterLiteral.Children.OfType<Literal>().OrderBy(c => memberNames.IndexOf(c.Name) < 0 ? int.MaxValue : memberNames.IndexOf(c.Name)).ToList())
             {
                 // A false result means a field name is already taken. Two children parsed with the
                 // same name would otherwise leave one child with no data type element.
