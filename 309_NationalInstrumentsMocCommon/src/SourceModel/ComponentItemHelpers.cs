@@ -212,10 +212,13 @@ namespace NationalInstruments.MocCommon.SourceModel
             {
                 if (ComponentItemHelpers.IsMergeScriptAvailableForTargetType(childEnvoy, paletteBaseName))
                 {
-                    // This returns null for an envoy without a method call target, and that null
-                    // is added as a child.
+                    // This returns null for an envoy without a method call target, and then no
+                    // child is added.
                     var leaf = CreatePaletteContentLeafForEnvoyRepresentingMethodCall(childEnvoy);
-                    category.AddChild(leaf);
+                    if (leaf != null)
+                    {
+                        category.AddChild(leaf);
+                    }
                 }
             }
 
