@@ -244,7 +244,13 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// its own specified literal, returns the BuiltInLiteral provided by the
         /// ContextOwner.
         /// </summary>
-        public BuiltInLiteral? BuiltInLiteral { get; private set; }
+        public BuiltInLiteral? BuiltInLiteral
+        {
+            get { return _builtInLiteral ?? (ContextOwner as CreateLiteralContext)?.BuiltInLiteral; }
+            private set { _builtInLiteral = value; }
+        }
+
+        private BuiltInLiteral? _builtInLiteral;
 
         /// <summary>
         /// Gets the CreateLiteralContext owning this one for returning
