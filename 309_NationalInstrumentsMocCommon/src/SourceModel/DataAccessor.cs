@@ -479,9 +479,8 @@ namespace NationalInstruments.MocCommon.SourceModel
       OwningDiagram.AddContent(newDataAccessor);
       newDataAccessor.DataItem = DataItem;
       TransferProperties(newDataAccessor, new PropertyTransferOptions(PropertyTransferReason.Duplication));
-      // RightOf is already part of the starting flags, so the input branch leaves them unchanged;
-      // only outputs gain LeftOf.
-      RelativeLocation locationFlag = RelativeLocation.RightOf | RelativeLocation.Below;
+      // The starting flags hold only Below; inputs gain RightOf and outputs gain LeftOf.
+      RelativeLocation locationFlag = RelativeLocation.Below;
       if (newDataAccessor.Terminal.Direction == Direction.Output)
       {
         locationFlag = locationFlag | RelativeLocation.LeftOf;
@@ -623,6 +622,11 @@ namespace NationalInstruments.MocCommon.SourceModel
     {
       // It's buffered!  No overrides.
       // return default value instead of current value.
+      if (_dataItem == null)
+      {
+        return base.GetCurrentValueForTerminal(terminal);
+      }
+
       if (_dataItem.IsBuffered)
       {
         return terminal.DataType.CreateDefaultValue();
@@ -1007,7 +1011,7 @@ namespace NationalInstruments.MocCommon.SourceModel
       // NOTE: context.Element should always be null
       // because the first check will fail and it will not have an item binding when called this way
       // (this is called from anchor menu which there is currently no way of creating a param bound to the nodes)
-      return await controlBuilder.CreateControlAsync(context);
+      return await controlBuilder.CreateControlAsync(createControlContext);
     }
 
     /// <inheritdoc />
