@@ -2240,10 +2240,10 @@ namespace NationalInstruments.MocCommon.SourceModel
             // We don't want to respect call indexes in resource contents since they will be recalculated by the
             // BlockDiagram when the dataitem is added.
             SerializationReason serializationReason = default;
-            if (SelectionToolViewModel.TryGetSerializationReason(resolver.Script.MergeData, ref serializationReason)
-                || serializationReason == SerializationReason.TransactionItemCopiedToPartialTransaction
-                || serializationReason == SerializationReason.Undo
-                || serializationReason == SerializationReason.MergeFailed)
+            if (!SelectionToolViewModel.TryGetSerializationReason(resolver.Script.MergeData, ref serializationReason)
+                || (serializationReason != SerializationReason.TransactionItemCopiedToPartialTransaction
+                && serializationReason != SerializationReason.Undo
+                && serializationReason != SerializationReason.MergeFailed))
             {
                 CallDirection = ParameterCallDirection.None;
                 CallIndex = -1;
