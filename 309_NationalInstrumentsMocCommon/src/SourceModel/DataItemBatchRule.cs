@@ -468,7 +468,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             // The direction is copied from a ControlDirectionTag for the bound control, with
             // output meaning read-only and anything else write-only; with no matching tag the
             // accessor keeps its default direction.
-            if (dataItem.SingleBinding.Bindable != null && dataItem.SingleBinding.Bindable.Control != null)
+            if (dataItem.SingleBinding != null && dataItem.SingleBinding.Bindable != null && dataItem.SingleBinding.Bindable.Control != null)
             {
                 var associatedControl = dataItem.SingleBinding.Bindable.Control;
                 var controlDirection = context.GetTag<ControlDirectionTag>().Where(tag => tag.Control == associatedControl).FirstOrDefault();
