@@ -155,9 +155,13 @@ namespace NationalInstruments.MocCommon.SourceModel
         ///</summary>
         public override int GetHashCode()
         {
-            // The hash comes from the object's identity, not from the bindable and property used
-            // for equality, so two equal bindings usually hash differently.
-            return base.GetHashCode();
+            // The hash comes from the bindable and property used for equality.
+            unchecked
+            {
+                int bindableHash = ReferenceEquals(Bindable, null) ? 0 : Bindable.GetHashCode();
+                int propertyHash = ReferenceEquals(PropertySymbol, null) ? 0 : PropertySymbol.GetHashCode();
+                return (bindableHash * 397) ^ propertyHash;
+            }
         }
 
         #endregion
