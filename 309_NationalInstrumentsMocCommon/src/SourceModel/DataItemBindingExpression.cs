@@ -314,9 +314,8 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <inheritdoc />
         public override int GetHashCode()
         {
-            // The hash is 0 for every unresolved binding; it uses the data item while Equals uses
-            // the identifier.
-            return this.DataItem != null ? this.DataItem.GetHashCode() : 0;
+            // The hash uses the identifier, as Equals does.
+            return DataItemIdentifier.GetHashCode();
         }
 
         /// <inheritdoc />
