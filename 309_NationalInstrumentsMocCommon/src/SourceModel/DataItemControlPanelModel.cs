@@ -81,13 +81,13 @@ namespace NationalInstruments.MocCommon.SourceModel
 
         /// <summary>
         /// The label is forced visible only when a previous name exists and the control's name
-        /// ended up different from it.
+        /// ended up the same as it.
         /// </summary>
         private static void FixupLabelVisibility(UIModel addedModel, LabelModel label, string previousName)
         {
             var replacedControl = addedModel.ToPanelControl();
             if (previousName != null
-                && replacedControl.Name != previousName)
+                && replacedControl.Name == previousName)
             {
                 label.Visible = true;
             }
