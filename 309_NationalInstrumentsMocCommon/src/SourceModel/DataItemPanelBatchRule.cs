@@ -43,15 +43,16 @@ namespace NationalInstruments.MocCommon.SourceModel
                 // so the unique name base will not be changed, see CR 442562
                 if (oldUniqueName.IsBaseNameEquivalentTo(newUniqueName))
                 {
-                    // This restore is immediately overwritten by the line after it; its effect
-                    // depends on how the label's text-changed handling reacts to the intermediate
-                    // value.
+                    // The label keeps its old name, and the data item keeps its name with it.
                     labelModel.Text = oldName;
                 }
-                // On a clash, the label and the data item both take the data item's generated
-                // default name, so the two stay in step.
-                labelModel.Text = dataItem.MakeDefaultName();
-                dataItem.Name = labelModel.Text;
+                else
+                {
+                    // On a clash, the label and the data item both take the data item's generated
+                    // default name, so the two stay in step.
+                    labelModel.Text = dataItem.MakeDefaultName();
+                    dataItem.Name = labelModel.Text;
+                }
             }
             else
             {
