@@ -265,14 +265,14 @@ namespace NationalInstruments.MocCommon.SourceModel
         }
 
         /// <summary>
-        /// Returns true if the envoy belongs to exactly one debugging group target.
+        /// Returns true if the envoy belongs to at least one debugging group target.
         /// </summary>
         /// <param name="envoy">Envoy instance.</param>
         protected bool IsInDebuggingGroup(Envoy envoy)
         {
-            // An envoy whose debugging group has zero targets, or two or more, counts as outside
-            // the group, and its flags are not copied.
-            return EnumerableHelper.HasExactly(EnvoyDebuggingGroup.GetDebuggingGroupTargets(envoy), 1);
+            // An envoy whose debugging group has zero targets counts as outside the group, and
+            // its flags are not copied.
+            return EnvoyDebuggingGroup.GetDebuggingGroupTargets(envoy).Any();
         }
 
         /// <summary>
@@ -315,10 +315,10 @@ namespace NationalInstruments.MocCommon.SourceModel
 
             // Delete diagram flags that are no longer in existing Envoys.
             var currentDiagramFlags = GetDiagramFlagsForEnvoy(newEnvoy);
-            // Only flags sharing a connectable id with a copied flag are kept. For example, if the
-            // source has flags at ids A and B and the new envoy already has B, only A is copied,
-            // and the existing B on the new envoy is deleted as outdated.
-            var candidatesFlagsForDeletion = GetDiagramFlagsForConnectableIdOnEnvoy(diagramFlagsToCopy.Select(b => b.ConnectableId), newEnvoy);
+            // Only flags sharing a connectable id with a flag on the reference envoy are kept. For
+            // example, if the source has flags at ids A and B and the new envoy already has B, only
+            // A is copied, and the existing B on the new envoy is kept.
+            var candidatesFlagsForDeletion = GetDiagramFlagsForConnectableIdOnEnvoy(GetDiagramFlagsForEnvoy(reference).Select(b => b.ConnectableId).ToList(), newEnvoy);
             var outdatedFlags = currentDiagramFlags.Except(candidatesFlagsForDeletion).ToList();
             if (outdatedFlags.Any())
             {
@@ -423,9 +423,12 @@ namespace NationalInstruments.MocCommon.SourceModel
 
             AddDiagramFlagCore(flag);
 
-            CopyAndAddDebuggingGroupLinkedDiagramFlags(flag);
-            // Not awaited, so AddDiagramFlag returns before linked envoys finish resolving.
-            AsyncHelpers.IgnoreAwait(ResolveLinkedEnvoyInDebuggingGroupAsync(flag.Envoy));
+            if (flag.Envoy != null)
+            {
+                CopyAndAddDebuggingGroupLinkedDiagramFlags(flag);
+                // Not awaited, so AddDiagramFlag returns before linked envoys finish resolving.
+                AsyncHelpers.IgnoreAwait(ResolveLinkedEnvoyInDebuggingGroupAsync(flag.Envoy));
+            }
         }
 
         private void CopyAndAddDebuggingGroupLinkedDiagramFlags(DiagramFlag flag)
