@@ -225,7 +225,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         public ValriTor ValueType
         {
-            get { return (Owner as Literal).DataType; }
+            get { return (Owner as Literal).DataType.GetDataType(); }
             set { throw new NotSupportedException("We don't support setting the enum value type via this property"); }
         }
 
