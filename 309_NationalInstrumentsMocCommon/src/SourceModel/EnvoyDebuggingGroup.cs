@@ -57,9 +57,8 @@ namespace NationalInstruments.MocCommon.SourceModel
             // target scope (which is needed below)
             if (((EnvoyManager)envoy.Project).IsClosing)
             {
-                // Closing projects are reported by exception rather than an empty result, so
-                // callers can tell shutdown apart from "no group".
-                throw new ShutdownException();
+                // Closing projects are reported as an empty result, the same as "no group".
+                return Enumerable.Empty<Envoy>();
             }
 
             // Deleted envoys and envoys with no real target scope have no group; an empty sequence
