@@ -684,10 +684,11 @@ namespace NationalInstruments.MocCommon.SourceModel
         public IEnumerable<ParameterCallUsage> GetAllowedParameterCallUsages(IDiagramParameter parameter)
         {
             // A parameter of the declaring class's own type must be wired; it cannot be a
-            // constant. Every parameter may be a constant, a reset value or a static constant.
+            // constant. Every other parameter may be a constant, a reset value or a static constant.
             if (DeclaringType.IsClass() && parameter.DataType == DeclaringType)
             {
                 yield return ParameterCallUsage.UseWireOnly;
+                yield break;
             }
             yield return ParameterCallUsage.AllowConstant;
             yield return ParameterCallUsage.AllowResetValue;
@@ -1038,7 +1039,7 @@ namespace NationalInstruments.MocCommon.SourceModel
 
                 if (ReferencedFileService != null && !string.IsNullOrEmpty(ReferencedFileService.StoragePath))
                 {
-                    _modDate = LongPathFile.GetLastWriteTime(ReferencedFileService.StoragePath);
+                    _modDate = LongPathFile.GetLastWriteTime(ReferencedFileService.StoragePath).ToUniversalTime();
                 }
                 else
                 {
