@@ -164,8 +164,7 @@ namespace NationalInstruments.MocCommon.SourceModel
                 // The cast yields null for UIModel items that are not property expressions, and
                 // the overload then does nothing.
                 UpdateDataTypeIfNecessary(controlDefinition, change as PropertyExpressionTransactionItem);
-                // This call has no null check of its own, so a non-expression item here relies on
-                // the pattern match inside failing on null.
+                // A non-expression item gives null here too, and the method then does nothing.
                 UpdateDataItemNameIfNecessary(change as PropertyExpressionTransactionItem);
             }
         }
@@ -196,7 +195,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </summary>
         private void UpdateDataItemNameIfNecessary(PropertyExpressionTransactionItem propertyItem)
         {
-            if (propertyItem.TargetElement is LabelModel labelModel)
+            if (propertyItem?.TargetElement is LabelModel labelModel)
             {
                 // Only rooted labels and only their Text property drive a rename; other label
                 // properties never touch the data item.
