@@ -153,9 +153,9 @@ namespace NationalInstruments.MocCommon.SourceModel
                         var data = modelElement.DescendantsAndSelf(XName.Get("p.Data", "http://www.ni.com/MocCommon")).FirstOrDefault();
                         var singleData = modelElement.DescendantsAndSelf(XName.Get("p.ConstantSingleData", "http://www.ni.com/MocCommon")).FirstOrDefault();
                         var doubleData = modelElement.DescendantsAndSelf(XName.Get("p.ConstantDoubleData", "http://www.ni.com/MocCommon")).FirstOrDefault();
-                        // Stored data is removed only when double constant data exists and a
+                        // Stored data is removed only when single or double constant data exists and a
                         // numeric behavior can hold the constant type.
-                        if (doubleData is not null)
+                        if (doubleData is not null || singleData is not null)
                         {
                             var numericBehavior = modelElement.DescendantsAndSelf(XName.Get("NumericBehavior", "http://www.ni.com/MocCommon")).FirstOrDefault();
                             if (numericBehavior is not null)
@@ -169,7 +169,7 @@ namespace NationalInstruments.MocCommon.SourceModel
                                     // Every stale data form is removed so that only ConstantType
                                     // defines the value.
                                     singleData?.Remove();
-                                    doubleData.Remove();
+                                    doubleData?.Remove();
                                     data?.Remove();
                                     didMutate = true;
                                 }
