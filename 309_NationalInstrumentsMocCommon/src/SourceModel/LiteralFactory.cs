@@ -354,8 +354,13 @@ namespace NationalInstruments.MocCommon.SourceModel
             /// </summary>
             protected override void ConfigureLiteral(ICreateLiteralContext context, Literal literal)
             {
-                // The facade creator and the literal are used without null checks, so a null
-                // creator or a builder that returns no literal throws here.
+                // No facade is attached when either the facade name or the creator is null. The
+                // literal is used without a null check, so a builder that returns no literal throws here.
+                if (_facadeName == null || _modelFacadeCreator == null)
+                {
+                    return;
+                }
+
                 var terminalFacade = _modelFacadeCreator(ElementCreateInfo.ForNew);
                 literal.AddLiteralFacade(terminalFacade);
                 terminalFacade.Facade = _facadeName;
