@@ -851,8 +851,8 @@ namespace NationalInstruments.MocCommon.SourceModel
             }
 
             // If errors exist on either connected wire, return false
-            if (constantTerminal.ConnectedWire.GetMessages().Any(message => message.Severity == MessageSeverity.Error) ||
-                nodeTerminal.ConnectedWire.GetMessages().Any(message => message.Severity == MessageSeverity.Error))
+            if ((constantTerminal.ConnectedWire?.GetMessages().Any(message => message.Severity == MessageSeverity.Error) ?? false) ||
+                (nodeTerminal.ConnectedWire?.GetMessages().Any(message => message.Severity == MessageSeverity.Error) ?? false))
             {
                 return false;
             }
