@@ -33,11 +33,15 @@ namespace NationalInstruments.MocCommon.SourceModel
             addedNamespaces = null;
 
             // Every ControlDefinition element, including the root itself, gets its parent's
-            // Bindings attribute extended; the parent must exist and carry Bindings or this
-            // throws.
+            // Bindings attribute extended; elements with no parent or no Bindings attribute
+            // are skipped.
             foreach (var controlDefElement in rootElement.DescendantsAndSelf(XName.Get("ControlDefinition", "http://www.ni.com/MocCommon")))
             {
-                var bindingsAttribute = controlDefElement.Parent.Attribute(XName.Get("Bindings"));
+                var bindingsAttribute = controlDefElement.Parent?.Attribute(XName.Get("Bindings"));
+                if (bindingsAttribute == null)
+                {
+                    continue;
+                }
                 // Appends rather than replaces, so existing bindings survive; running twice adds
                 // the NeverLazy entry twice.
                 string newBindingsValue = bindingsAttribute.Value + ",{http://www.ni.com/PlatformFramework}NeverLazy";
