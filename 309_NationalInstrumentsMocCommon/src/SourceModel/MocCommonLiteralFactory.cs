@@ -604,7 +604,7 @@ namespace NationalInstruments.MocCommon.SourceModel
                 if (context.Type.IsAnyComplexFixedPoint() || context.Type.IsAnyFixedPoint())
                 {
                     string format = LVFixedPointFormatter.GetFixedPointFormatString(context.Type, ValueFormatterConverter.DefaultLVFormatterSuffix, null);
-                    numericBehavior.ApplyNumericValueFormatterChange(format, formatterModel => formatterModel.DisplayFormat = NumericDisplayFormat.AbsoluteTime);
+                    numericBehavior.ApplyNumericValueFormatterChange(format, formatterModel => formatterModel.DisplayFormat = NumericDisplayFormat.Automatic);
                 }
                 else
                 {
