@@ -132,20 +132,22 @@ namespace NationalInstruments.MocCommon.SourceModel
             if (binder == null)
                 return null;
 
+            // A provider registered in the proxy (such as the RTE Plugin) wins; the binder is only a fallback.
+            // The proxy can be null, for example when the element has no valid envoy.
+            var nameControlProviderProxy = GetOrCreateNameControlProviderProxy(element);
+            if (nameControlProviderProxy != null)
+            {
+                nameControlProviderProxy.TryGetProvider(binder.Identifier, out var registeredProvider);
+                if (registeredProvider != null)
+                {
+                    return registeredProvider;
+                }
+            }
+
             // This binder can create its own provider, but the exact implementation may depend on the instance data.
             // E.g. TypeRefComboBox is capable of representing aliases, classes and strict refnums. Each of these must
             // create a different name control provider class to get the name of the target type.
             var provider = binder.CreateEditTimeProvider(element, dataType);
-            // A provider made directly by the binder wins; the proxy lookup is only a fallback.
-            if (provider != null)
-            {
-                return provider;
-            }
-
-            // Here the proxy can be null, for example when the element has no valid envoy, and
-            // this call would then throw.
-            var nameControlProviderProxy = GetOrCreateNameControlProviderProxy(element);
-            nameControlProviderProxy.TryGetProvider(binder.Identifier, out provider);
             return provider;
         }
 
