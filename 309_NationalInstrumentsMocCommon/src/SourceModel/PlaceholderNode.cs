@@ -203,12 +203,12 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// <summary>
         /// Gets or sets the width of the icon
         /// </summary>
-        public float IconWidth { get; set; }
+        public float IconWidth { get; set; } = 40f;
 
         /// <summary>
         /// Gets or sets the height of the icon
         /// </summary>
-        public float IconHeight { get; set; }
+        public float IconHeight { get; set; } = 40f;
 
         /// <summary>
         /// Don't allow people to instantiate this class
