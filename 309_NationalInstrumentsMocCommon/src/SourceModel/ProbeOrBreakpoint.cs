@@ -35,8 +35,8 @@ namespace NationalInstruments.MocCommon.SourceModel
 
         private static int GetDiagramFlagIndexCore(Envoy diagramFlagEnvoy, Func<DiagramFlag, bool> matchDiagramFlagPredicate)
         {
-            var probesInEnvoy = ProbeManager.GetProbeManager(diagramFlagEnvoy).GetProbesForEnvoy(diagramFlagEnvoy).Cast<DiagramFlag>();
-            var breakpointsInEnvoy = BreakpointManager.GetBreakpointManager(diagramFlagEnvoy).GetBreakpointsForEnvoy(diagramFlagEnvoy).Cast<DiagramFlag>();
+            var probesInEnvoy = ProbeManager.GetProbeManager(diagramFlagEnvoy)?.GetProbesForEnvoy(diagramFlagEnvoy).Cast<DiagramFlag>() ?? Enumerable.Empty<DiagramFlag>();
+            var breakpointsInEnvoy = BreakpointManager.GetBreakpointManager(diagramFlagEnvoy)?.GetBreakpointsForEnvoy(diagramFlagEnvoy).Cast<DiagramFlag>() ?? Enumerable.Empty<DiagramFlag>();
             // Probes and breakpoints share one numbering on the same envoy, so a new flag must
             // avoid indices taken by either kind.
             var diagramFlagsInEnvoy = probesInEnvoy.Union(breakpointsInEnvoy);
