@@ -762,14 +762,20 @@ namespace NationalInstruments.MocCommon.SourceModel
             {
                 // Copies the path's elements into a new list, giving the copy its own list of
                 // elements. A null value copies to null and still counts as success.
-                var path = owner.GetPropertyValue(symbol) as PropertyPath;
-                if (path == null)
+                var storedValue = owner.GetPropertyValue(symbol);
+                if (!(storedValue is PropertyItem))
                 {
                     copiedValue = null;
                     return true;
                 }
 
-                copiedValue = path.ToList();
+                var item = (PropertyItem)storedValue;
+                if (item.Path != null)
+                {
+                    item.Path = new PropertyPath(item.Path.ToList());
+                }
+
+                copiedValue = item;
                 return true;
             }
         }
