@@ -68,8 +68,12 @@ namespace NationalInstruments.MocCommon.SourceModel
         /// </remarks>
         public bool MutateForward(ref XElement rootElement, out IDictionary<string, Version> addedNamespaces)
         {
-            // Assumes rootElement is not null despite the remarks above; a null root throws here.
+            // A null root, allowed by the remarks above, yields no change.
             addedNamespaces = null;
+            if (rootElement == null)
+            {
+                return false;
+            }
             bool dirty = false;
 
             // The descendants are copied to a list before any removal, so taking nodes out of the
