@@ -67,7 +67,7 @@ namespace NationalInstruments.MocCommon.SourceModel
         public static readonly PropertySymbol TextDisplayModeSymbol =
             ExposeStaticProperty<StringBehavior>("TextDisplayMode",
                 obj => obj.TextDisplayMode, (obj, value) => obj.TextDisplayMode = (SMTextDisplayMode)value,
-                PropertySerializers.CreateEnumSerializer<SMTextDisplayMode>(), true);
+                PropertySerializers.CreateEnumSerializer<SMTextDisplayMode>(), default(SMTextDisplayMode));
         #endregion
 
         /// <summary>
