@@ -334,7 +334,7 @@ namespace NationalInstruments.MocCommon.SourceModel
       {
         ret.LoadImage(ResourceHelpers.MakeResourceUri(typeof(MocCommonResource), "Resources\\ClassGlyph.xml"));
       }
-      else if (type.IsArray())
+      else if (type.IsArray() && type.GetElementType().IsUserDefinedClass())
       {
         ret.LoadImage(ResourceHelpers.MakeResourceUri(typeof(MocCommonResource), "Resources\\ClassArrayGlyph.xml"));
       }
