@@ -179,9 +179,9 @@ namespace NationalInstruments.MocCommon.SourceModel
             Element dependentElement,
             QualifiedName typeQualifiedName)
         {
-            // Assumes dependentRoot is non-null, since BlockDiagram is read before any null check;
+            // A null dependentRoot gives no resolver;
             // dependentElement is only used once no resolver or scope service is found.
-            var resolver = ResolveUtilities.FindResolver(dependentRoot.BlockDiagram);
+            var resolver = dependentRoot != null ? ResolveUtilities.FindResolver(dependentRoot.BlockDiagram) : null;
             var absoluteCompilableEnvoyName = resolver?.ResolveAbsoluteDependencyName(typeQualifiedName)?.FirstOrDefault();
             // An empty resolved name counts as a failed resolve and falls through to the
             // scope-based prediction.
@@ -565,7 +565,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             // serialized type and replace it with the valid one from the resolved signature type.
             if (!lastResolvedName.IsEmpty && lastResolvedName == currentTypeName)
             {
-                return resolvedType;
+                return currentType.UpdateTypeForNameChange(resolvedTypeName);
             }
 
             return currentType;
