@@ -233,7 +233,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             string? checksum = typeDefinition?.DefaultControl?.Checksum.Checksum;
             // When prohibitCookies is set, the cache is skipped entirely, both for lookup and for
             // storing further down.
-            if (!prohibitCookies && cache.TryGetMergeScript("Literal", type, checksum, out result))
+            if (!prohibitCookies && data is null && cache.TryGetMergeScript("Literal", type, checksum, out result))
             {
                 return result;
             }
@@ -286,9 +286,9 @@ namespace NationalInstruments.MocCommon.SourceModel
                 builder.AddElement(new MergeElementInfo(generatedLiteral));
                 result = builder.CreateResult();
 
-                // Results built from null data are never cached. Only scripts built from an actual
-                // value are stored under the (kind, type, checksum) key.
-                if (!prohibitCookies && data is not null)
+                // Results built from an actual value are never cached. Only scripts built from null
+                // data are stored under the (kind, type, checksum) key.
+                if (!prohibitCookies && data is null)
                 {
                     cache.AddMergeScript("Literal", type, checksum, result);
                 }
@@ -395,7 +395,7 @@ namespace NationalInstruments.MocCommon.SourceModel
                 typedefEnvoy = controlDefinition.TypeDefinition.ReferencingEnvoy;
             }
 
-            var typedefCache = typedefEnvoy != null ? (GTypeDefinitionCache?)TypeDefinitionCacheService.GetCacheService(typedefEnvoy)?.TypeDefinitionCache : null;
+            var typedefCache = typedefEnvoy != null ? TypeDefinitionCacheService.GetCacheService(typedefEnvoy)?.TypeDefinitionCache as GTypeDefinitionCache : null;
             // The typedef is resizable when any resize direction is set. A cache that is missing
             // or of a different kind gives false.
             return typedefCache != null ? typedefCache.ResizeDirections != default : false;
