@@ -621,7 +621,7 @@ namespace NationalInstruments.MocCommon.SourceModel
             obj => obj.AccessScope,
             (obj, value) => obj.AccessScope = (NIAccessScope)value,
             PropertySerializers.NIAccessScopeSerializer,
-            false);
+            default(NIAccessScope));
 
         /// <summary>
         /// DynamicProperty symbol for the HintSignature property.
