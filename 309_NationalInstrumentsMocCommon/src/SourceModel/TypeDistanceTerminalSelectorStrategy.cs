@@ -33,8 +33,8 @@ namespace NationalInstruments.MocCommon.SourceModel
                 Func<NodeTerminal, TypeDistance> distanceFunction =
                     t => new TypeDistance(targetCompilerService.Compiler, type, t.DataType);
 
-                // The distance path returns true whenever a candidate exists, even if no distance
-                // beat MaxDistance and terminal stays null.
+                // The distance path returns true only when some candidate's distance beats
+                // MaxDistance and a terminal is chosen.
                 if (nodeTerminals.FirstOrDefault() != null)
                 {
                     TypeDistance minDistance = TypeDistance.MaxDistance;
@@ -48,7 +48,7 @@ namespace NationalInstruments.MocCommon.SourceModel
                             terminal = nodeTerminal;
                         }
                     }
-                    return true;
+                    return terminal != null;
                 }
             }
 
