@@ -174,7 +174,7 @@ namespace NationalInstruments.MocCommon.SourceModel
                     WireableTerminal otherSrc = propChange.TargetElement.GetOppositeTerminal();
                     if (otherSrc != null)
                     {
-                        (otherSrc.Wireable as Literal).UndockConstantTransacted();
+                        (otherSrc.Wireable as Literal)?.UndockConstantTransacted();
                     }
                 }
                 else
