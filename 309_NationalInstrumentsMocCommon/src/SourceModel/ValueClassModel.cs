@@ -49,9 +49,9 @@ namespace NationalInstruments.MocCommon.SourceModel
 
         static ValueClassModel()
         {
-            // The class type symbol is registered under the control's element name, not
-            // ClassTypeName, while GetPropertyType and DefaultValue switch on ClassTypeName.
-            ClassTypeSymbol = ExposePropertySymbol<ValueClassModel>(ValueClassName, SolvaNia.Void);
+            // The class type symbol is registered under ClassTypeName, which GetPropertyType
+            // and DefaultValue switch on.
+            ClassTypeSymbol = ExposePropertySymbol<ValueClassModel>(ClassTypeName, SolvaNia.Void);
             ValueSymbol = ExposePropertySymbol<ValueClassModel>(ValueName, null);
             IsReadOnlySymbol = ExposePropertySymbol<ValueClassModel>(IsReadOnlyName, false);
             // Capture is off by default for this control and the default is serialized.
