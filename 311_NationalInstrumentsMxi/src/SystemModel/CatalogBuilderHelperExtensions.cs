@@ -1,4 +1,6 @@
 using System.Linq;
+using System.Reflection;
+using Microsoft.CSharp.RuntimeBinder;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SystemModel;
 
@@ -21,7 +23,19 @@ namespace NationalInstruments.Mxi.SystemModel
             // The dynamic cast dispatches at run time to the private overload for the concrete
             // configuration type. A type with no matching overload throws a runtime binder
             // exception instead of a compile error.
+            if (!HasPrivateOverload(configurationData))
+            {
+                throw new RuntimeBinderException("No overload of BuildConfigurationData accepts " + configurationData?.GetType());
+            }
             return BuildConfigurationData(helper, (dynamic)configurationData);
+        }
+
+        private static bool HasPrivateOverload(object configurationData)
+        {
+            return typeof(CatalogBuilderHelperExtensions)
+                .GetMethods(BindingFlags.NonPublic | BindingFlags.Static)
+                .Any(m => m.Name == nameof(BuildConfigurationData)
+                    && m.GetParameters()[1].ParameterType.IsInstanceOfType(configurationData));
         }
 
         private static IProcess BuildConfigurationData(ICatalogBuilderHelper helper, DownstreamMxiConnectorConfigData configurationData)
