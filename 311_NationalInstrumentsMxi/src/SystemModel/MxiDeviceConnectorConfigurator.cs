@@ -37,7 +37,7 @@ namespace NationalInstruments.Mxi.SystemModel
             }
             else if (content.FindSystemModelFacade() == null)
             {
-                return new MxiDeviceConnectorConfigurator(content);
+                return new MxiDeviceConnectorConfigurator(hardware);
             }
             else
             {
