@@ -53,9 +53,9 @@ namespace NationalInstruments.NativeTarget.Compiler.Dfir
         private ValueClassFieldAccessorNode(Diagram newParentNode, ValueClassFieldAccessorNode accessorToCopy, NodeCopyInfo copyInfo)
             : base(newParentNode, accessorToCopy, copyInfo)
         {
-            // Assigned directly from the source node, without the new PropertyNodeInstance that
-            // the other constructor builds.
-            Instance = accessorToCopy.Instance;
+            // Built as a new PropertyNodeInstance from the source node's instance, as the other
+            // constructor does.
+            Instance = new PropertyNodeInstance(accessorToCopy.Instance);
 
             // Copy the property items and their terminals
             int propertyItemTerminalIndex = this.PropertyItemsTerminalOffset();
