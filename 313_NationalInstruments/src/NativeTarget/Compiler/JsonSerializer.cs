@@ -3268,9 +3268,8 @@ namespace NationalInstruments.NativeTarget.Compiler
                     return callIndex;
                 }
 
-                // Equal call indices return -1 for either argument order, so ties are not ordered
-                // consistently.
-                return -1;
+                // Equal call indices keep the terminals in their index order.
+                return item1.Index.CompareTo(item2.Index);
             }
         }
 
@@ -5029,9 +5028,18 @@ namespace NationalInstruments.NativeTarget.Compiler
                 WiresOutput.Append(terminal.ConnectedTerminal.UniqueId);
             }
             WiresOutput.Append("]");
-            // This writes into VIOutput, not WiresOutput; if the wire has order links they end up
-            // in the node text.
-            AppendDownstreamNodes(wire);
+            // AppendDownstreamNodes writes into VIOutput, so it is pointed at WiresOutput while
+            // the wire's order links are written.
+            var nodesOutput = VIOutput;
+            VIOutput = WiresOutput;
+            try
+            {
+                AppendDownstreamNodes(wire);
+            }
+            finally
+            {
+                VIOutput = nodesOutput;
+            }
             WiresOutput.Append(ObjectEnd);
         }
 
