@@ -635,7 +635,15 @@ namespace NationalInstruments.NativeTarget.Compiler
             // Wrap specified action with new action that will signal the task object when complete
             Action asyncAction = () =>
             {
-                action();
+                try
+                {
+                    action();
+                }
+                catch (Exception ex)
+                {
+                    completionSource.SetException(ex);
+                    throw;
+                }
                 // Signalled only after the action returns normally.
                 completionSource.SetResult(true);
             };
