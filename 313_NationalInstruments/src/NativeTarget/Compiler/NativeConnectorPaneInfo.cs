@@ -221,9 +221,13 @@ namespace NationalInstruments.NativeTarget.Compiler
             {
                 lock (_connectorPaneMap)
                 {
+                    if (_connectorPaneMap.TryGetValue(dfirRootName, out var storedValue))
+                    {
+                        return valueGetter(storedValue);
+                    }
                     var viInfo = compileSignature.CreateNativeConnectorPaneInfo();
-                    // Whichever caller stores last wins, and the value returned comes from the
-                    // info stored by this call.
+                    // Info already stored by another caller is kept; otherwise the value returned
+                    // comes from the info stored by this call.
                     _connectorPaneMap[dfirRootName] = viInfo;
                     // We might have lost in the race to populate the map, in which case we prefer the value transfered in the lock
                     // to avoid a bug where we say someone else won, but then don't actually find the value
