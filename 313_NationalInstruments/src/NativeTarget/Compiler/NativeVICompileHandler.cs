@@ -564,7 +564,7 @@ namespace NationalInstruments.NativeTarget.Compiler
                 // CompileCanceledException is swallowed inside the activity so that it does not
                 // crash the bundle; cancellation is checked again by the caller.
                 // ObsoleteCompileSignatureException is stored and rethrown outside the activity.
-                return ScheduledActivityManager.ForkActivityAsync("Get Connector Pane Settings", async () =>
+                return AwaitForkAndRethrowAsync(ScheduledActivityManager.ForkActivityAsync("Get Connector Pane Settings", async () =>
                 {
                     try
                     {
@@ -583,7 +583,7 @@ namespace NationalInstruments.NativeTarget.Compiler
                         exceptionToThrow = e;
                     }
                     return;
-                });
+                }), () => exceptionToThrow);
             }
             catch (InvalidOperationException)
             {
@@ -598,6 +598,16 @@ namespace NationalInstruments.NativeTarget.Compiler
                 throw exceptionToThrow;
             }
             return Task.CompletedTask;
+        }
+
+        private static async Task AwaitForkAndRethrowAsync(Task forkedTask, Func<Exception> getStoredException)
+        {
+            await forkedTask;
+            var storedException = getStoredException();
+            if (storedException != null)
+            {
+                throw storedException;
+            }
         }
 
         /// <summary>
