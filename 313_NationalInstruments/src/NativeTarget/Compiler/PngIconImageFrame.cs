@@ -24,7 +24,7 @@ namespace NationalInstruments.NativeTarget.Compiler
         public PngIconImageFrame(byte[] buffer) 
         {
             // The offsets refer to a PNG header, so it has to be at least 24 bytes.
-            if (buffer.Length <= MinimumLength)
+            if (buffer.Length < MinimumLength)
 				throw new ComponentTargetIconFileInvalidException("This icon file is not supported/valid.");
 
             //the first 8 bytes are a signature so we have to skip them, then we have 4 bytes length header and 4 bytes chunk type (4 bytes + 4 bytes = 8 bytes)
