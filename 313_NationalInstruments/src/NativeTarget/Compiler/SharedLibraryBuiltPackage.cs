@@ -93,14 +93,13 @@ namespace NationalInstruments.NativeTarget.Compiler
                 try
                 {
                     var destination = LongPath.Combine(destinationDirectory, _externalFileDependencyInfo.RelativePathToCopyTo);
-                    // An existing file at the destination is kept and never overwritten. A
-                    // repeated deploy to the same directory skips the copy.
-                    if (!LongPathFile.Exists(destination))
+                    // An existing file at the destination is overwritten. A repeated deploy to
+                    // the same directory replaces the library there.
                     {
                         // Creates any missing parent directories of the destination before
                         // copying.
                         LongPathDirectory.CreateDirectory(LongPath.GetDirectoryName(destination));
-                        LongPathFile.Copy(LibraryPathOrName, destination);
+                        LongPathFile.Copy(LibraryPathOrName, destination, true);
                     }
                 }
                 catch
