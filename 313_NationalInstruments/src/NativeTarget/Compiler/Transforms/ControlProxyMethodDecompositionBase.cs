@@ -87,13 +87,13 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
 
         /// <summary>
         /// Used for output terminals: the outgoing connections move to the conversion primitive's
-        /// string input, and its path output is wired to the proxy terminal.
+        /// path output, and the proxy terminal is wired to its string input.
         /// </summary>
         private static void CreateAndWireStringToPathPrimitive(MethodCall proxyMethodCall, DecompositionAssociator decompositionAssociator, Terminal controlMethodNodeTerminal, Terminal proxyMethodTerminal)
         {
             var stringToPathPrimitive = NationalInstruments.VI.Dfir.StringToPathPrimitive.Create(proxyMethodCall.ParentDiagram);
-            decompositionAssociator.UpdateConnections(controlMethodNodeTerminal, stringToPathPrimitive.StringInTerminal);
-            WiringHelpers.WireTogether(stringToPathPrimitive.PathOutTerminal, proxyMethodTerminal, SourceModelIdSource.NoSourceModelId);
+            decompositionAssociator.UpdateConnections(controlMethodNodeTerminal, stringToPathPrimitive.PathOutTerminal);
+            WiringHelpers.WireTogether(proxyMethodTerminal, stringToPathPrimitive.StringInTerminal, SourceModelIdSource.NoSourceModelId);
         }
 
         /// <summary>
