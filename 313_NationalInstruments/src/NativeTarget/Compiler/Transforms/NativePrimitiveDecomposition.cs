@@ -361,9 +361,9 @@ namespace NationalInstruments.NativeTarget.Compiler.Transforms
                 secondCastOutTerminal.Direction = Direction.Output;
                 secondCastOutTerminal.DataType = targetType;
 
-                // The default value of the target type is wired in only to supply the type input
-                // of the first cast.
-                Constant _0fxp = Constant.Create(node.ParentDiagram, targetType.CreateDefaultValue(), targetType);
+                // The default value of the intermediate fixed-point type is wired in only to supply
+                // the type input of the first cast.
+                Constant _0fxp = Constant.Create(node.ParentDiagram, fxpType.CreateDefaultValue(), fxpType);
                 WiringHelpers.WireTogether(_0fxp.OutputTerminal, firstCastTypeTerminal);
                 decompositionElements.Add(_0fxp);
 
