@@ -92,9 +92,9 @@ namespace NationalInstruments.NativeTarget.Design
 
         private static bool IsFunctionNameUnique(string newFunctionName, CLibraryEntryPoint currentEntryPoint)
         {
-            // The current entry point is among its own siblings, so entering the name it already
-            // has is reported as a conflict.
-            var siblingEntrypoints = currentEntryPoint.Owner.Components.OfType<CLibraryEntryPoint>();
+            // The current entry point is excluded from its siblings, so keeping the name it already
+            // has is not reported as a conflict.
+            var siblingEntrypoints = currentEntryPoint.Owner.Components.OfType<CLibraryEntryPoint>().Where(e => !object.ReferenceEquals(e, currentEntryPoint));
             foreach (CLibraryEntryPoint entryPoint in siblingEntrypoints)
             {
                 // Comparison is ordinal, so names that differ only in case count as distinct.
