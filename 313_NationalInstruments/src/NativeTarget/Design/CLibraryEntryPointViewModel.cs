@@ -79,7 +79,10 @@ namespace NationalInstruments.NativeTarget.Design
                 {
                     // Parameters that are error typed or not in the Parameters list get no view
                     // model in the visible list.
-                    _parameterViewModels.Add(viewModel);
+                    int index = EntryPoint.Parameters
+                        .TakeWhile(p => !ReferenceEquals(p, parameter))
+                        .Count(p => _parameterViewModels.Any(vm => ReferenceEquals(vm.Model, p)));
+                    _parameterViewModels.Insert(index, viewModel);
                 }
             }
 
