@@ -88,6 +88,10 @@ namespace NationalInstruments.NativeTarget.Design
             }
             set
             {
+                if (Parameter.ParameterDatatype.IsError())
+                {
+                    value = RemoveErrorParameterNamePrefix(value);
+                }
                 if (Parameter.ParameterName != value)
                 {
                     using (IActiveTransaction trans = Parameter.TransactionManager.BeginTransaction("Update CLibrary function parameter name"))
@@ -97,6 +101,19 @@ namespace NationalInstruments.NativeTarget.Design
                     }
                 }
             }
+        }
+
+        private static string RemoveErrorParameterNamePrefix(string value)
+        {
+            string[] parts = LocalizedStrings.CLibraryErrorParameterNamePrefix.Split(new[] { "{0}" }, StringSplitOptions.None);
+            if (parts.Length == 2 && value != null
+                && value.Length >= parts[0].Length + parts[1].Length
+                && value.StartsWith(parts[0], StringComparison.Ordinal)
+                && value.EndsWith(parts[1], StringComparison.Ordinal))
+            {
+                return value.Substring(parts[0].Length, value.Length - parts[0].Length - parts[1].Length);
+            }
+            return value;
         }
 
         public string VITerminalName => Parameter.VITerminalName;
