@@ -237,9 +237,9 @@ namespace NationalInstruments.NativeTarget
                         // Missing or mistyped fields fall back to warning, code 0 and an empty
                         // source.
                         bool boolStatus = status is bool b && b;
-                        // Json.NET reads JSON integers as long, not int, so this test may not
-                        // match and the code may fall back to 0.
-                        int intCode = code is int c ? c : 0;
+                        // Json.NET reads JSON integers as long, not int, so both are accepted
+                        // here.
+                        int intCode = code is long l ? (int)l : code is int c ? c : 0;
                         string sourceString = sourceObj as string ?? string.Empty;
                         string locationString = ReadLocation(sourceString);
                         if (string.IsNullOrEmpty(locationString))
