@@ -36,13 +36,13 @@ namespace NationalInstruments.NativeTarget
         private IEnumerable<TypeLibraryInformation> CreateListOfInstalledTypeLibraries()
         {
             var infoList = new List<TypeLibraryInformation>();
-            var registryKey = GetTypeLibRegistryKey();
+            using var registryKey = GetTypeLibRegistryKey();
             // If the TypeLib key cannot be opened, the result is an empty list, not null.
             if (registryKey != null)
             {
                 foreach (var keyString in registryKey.NIGetSubKeyNames())
                 {
-                    var openSubKey = registryKey.OpenSubKey(keyString);
+                    using var openSubKey = registryKey.OpenSubKey(keyString);
                     // Each subkey name is parsed as the library GUID, and Guid.Parse throws for a
                     // name that is not a GUID.
                     var libInfo = GetLibraryInformationForTypeId(openSubKey, Guid.Parse(keyString));
@@ -65,7 +65,7 @@ namespace NationalInstruments.NativeTarget
                 var keyList = typeIdRegistry.NIGetSubKeyNames();
                 foreach (var keyString in keyList)
                 {
-                    var versionRegistryKey = typeIdRegistry.OpenSubKey(keyString);
+                    using var versionRegistryKey = typeIdRegistry.OpenSubKey(keyString);
                     // A version key with no default value has no library name, so it is skipped
                     // before any parsing.
                     if ((string)GetDefaultValue(versionRegistryKey) != null)
@@ -117,8 +117,15 @@ namespace NationalInstruments.NativeTarget
             return null;
         }
 
-        private static string GetVersionKeyInfo(RegistryKey versionRegistryKey) =>
-            versionRegistryKey != null ? GetSystemPathInfo(GetLanguageIdRegistryKey(versionRegistryKey)) : null;
+        private static string GetVersionKeyInfo(RegistryKey versionRegistryKey)
+        {
+            if (versionRegistryKey == null)
+            {
+                return null;
+            }
+            using var languageIdRegistryKey = GetLanguageIdRegistryKey(versionRegistryKey);
+            return GetSystemPathInfo(languageIdRegistryKey);
+        }
 
         /// <summary>
         /// Finds the language sub key of a type library version key. The system default locale is tried first,
@@ -127,11 +134,11 @@ namespace NationalInstruments.NativeTarget
         private static RegistryKey GetLanguageIdRegistryKey(RegistryKey versionRegistryKey)
         {
             // The cast keeps the low 16 bits of the LCID, the language ID, which is looked up as a
-            // decimal key name, e.g. 0x0409 becomes "1033".
+            // hexadecimal key name, e.g. 0x0409 becomes "409".
             var defaultLanguageId = (ushort) NativeMethods.GetSystemDefaultLCID();
 
             // First to try use default language ID (LocaleID).
-            var defaultLanguageRegistryKey = versionRegistryKey.OpenSubKey(defaultLanguageId.ToString(CultureInfo.InvariantCulture));
+            var defaultLanguageRegistryKey = versionRegistryKey.OpenSubKey(defaultLanguageId.ToString("x", CultureInfo.InvariantCulture));
             if (defaultLanguageRegistryKey == null)
             {
                 // Try use primary language ID.
@@ -148,17 +155,18 @@ namespace NationalInstruments.NativeTarget
                     {
                         // Try use English (PrimaryID=9).
                         defaultLanguageRegistryKey = versionRegistryKey.OpenSubKey(languageEnglishId);
-                        if (defaultLanguageRegistryKey == null)
+                    }
+                    if (defaultLanguageRegistryKey == null)
+                    {
+                        // Try use any key other than FLAGS or HELPDIR.
+                        foreach (var keyString in versionRegistryKey.NIGetSubKeyNames())
                         {
-                            // Try use any key other than FLAGS or HELPDIR.
-                            foreach (var keyString in versionRegistryKey.NIGetSubKeyNames())
+                            // FLAGS and HELPDIR are not language keys. The loop does not stop
+                            // early, so the last qualifying subkey in enumeration order wins.
+                            if (!keyString.Equals(flagsName) && !keyString.Equals(helpDirectoryName))
                             {
-                                // FLAGS and HELPDIR are not language keys. The loop does not stop
-                                // early, so the last qualifying subkey in enumeration order wins.
-                                if (!keyString.Equals(flagsName) && !keyString.Equals(helpDirectoryName))
-                                {
-                                    defaultLanguageRegistryKey = versionRegistryKey.OpenSubKey(keyString);
-                                }
+                                defaultLanguageRegistryKey?.Dispose();
+                                defaultLanguageRegistryKey = versionRegistryKey.OpenSubKey(keyString);
                             }
                         }
                     }
@@ -169,9 +177,9 @@ namespace NationalInstruments.NativeTarget
 
         /// <summary>
         /// The low 10 bits of a language ID hold the primary language, e.g. 0x0409 &amp; 0x3FF = 9,
-        /// returned as the string "9".
+        /// returned as the hexadecimal key name "9" (0x0411 gives "11").
         /// </summary>
-        private static string GetPrimaryLanguageId(ushort defaultLanguageId) => ((defaultLanguageId & PrimaryLanguageIdMask).ToString(CultureInfo.InvariantCulture));
+        private static string GetPrimaryLanguageId(ushort defaultLanguageId) => ((defaultLanguageId & PrimaryLanguageIdMask).ToString("x", CultureInfo.InvariantCulture));
 
         private static string GetSystemPathInfo(RegistryKey languageIdRegistryKey)
         {
@@ -181,7 +189,7 @@ namespace NationalInstruments.NativeTarget
                 // win32, and win32 over win16.
                 foreach (var pathKey in pathsList)
                 {
-                    var pathRegistryKey = languageIdRegistryKey.OpenSubKey(pathKey);
+                    using var pathRegistryKey = languageIdRegistryKey.OpenSubKey(pathKey);
                     if (pathRegistryKey != null)
                     {
                         var result = GetDefaultValue(pathRegistryKey);
