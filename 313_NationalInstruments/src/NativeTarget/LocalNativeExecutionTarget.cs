@@ -500,9 +500,10 @@ namespace NationalInstruments.NativeTarget
                     var sourceExecutableFunction = (LocalNativeExecutableFunction?)(await sourceNativeExecutableTask);
                     if (sourceExecutableFunction is null)
                     {
-                        // A missing source executable is only logged; the call on the next line
-                        // still runs on it.
+                        // A missing source executable is logged and the error is not dispatched
+                        // to any executable.
                         Log.ReportError(935898246, $"There was an error during execution of user's G-code, but failed to find the source executable for reporting the error.{Environment.NewLine}Execution error code: {(int)errorCode}{Environment.NewLine}Execution error message: {message}");
+                        return;
                     }
                     sourceExecutableFunction!.OnExecutionError(new NativeErrorReportedEventArgs(topLevelExecutableFunction, sourceExecutableFunction, sourceId, errorCode, message));
                 }
