@@ -116,9 +116,17 @@ namespace NationalInstruments.NativeTarget
                 lock (_libraryLock)
                 {
                     // The unmanaged buffer is handed to ActiveXTypeInformation, which then holds
-                    // it; nothing in this method frees it, including when the native call fails.
+                    // it; this method frees it only when the native call fails.
                     var activeXStructBuffer = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(ActiveXTypeInfoStruct)));
-                    _loadActiveXTypeClassInfo(activeXStructBuffer, omidInfoInfo.TypeLibraryGuid, omidInfoInfo.MajorVersion, omidInfoInfo.MinorVersion, omidInfoInfo.InterfaceGuid, omidInfoInfo.CoClassGuid).ThrowIfError("NCGLoadAutomationTypeInfo");
+                    try
+                    {
+                        _loadActiveXTypeClassInfo(activeXStructBuffer, omidInfoInfo.TypeLibraryGuid, omidInfoInfo.MajorVersion, omidInfoInfo.MinorVersion, omidInfoInfo.InterfaceGuid, omidInfoInfo.CoClassGuid).ThrowIfError("NCGLoadAutomationTypeInfo");
+                    }
+                    catch
+                    {
+                        Marshal.FreeHGlobal(activeXStructBuffer);
+                        throw;
+                    }
                     return new ActiveXTypeInformation(activeXStructBuffer);
                 }
             }
