@@ -64,7 +64,7 @@ namespace NationalInstruments.NativeTarget
             // not use other managed objects that may already be finalized.
             if (isDispose)
             {
-                _nativeDataType.Dispose();
+                _nativeDataType?.Dispose();
             }
             _nativeDataType = null;
 
