@@ -124,7 +124,7 @@ namespace NationalInstruments.NativeTarget
                 // id reuses it.
                 if (_probeDataTable.TryGetValue(contentId, out NativeDataBuffer existingNativeData))
                 {
-                    existingNativeData.Dispose();
+                    existingNativeData?.Dispose();
                     _probeDataTable.Remove(contentId);
                 }
             }
