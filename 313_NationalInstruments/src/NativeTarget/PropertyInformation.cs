@@ -150,7 +150,7 @@ namespace NationalInstruments.NativeTarget
         {
             // Only an explicit Dispose disposes the wrapped type. From the finalizer the reference
             // is just dropped.
-            if (isDispose)
+            if (isDispose && _nativePropertyType != null)
             {
                 _nativePropertyType.Dispose();
             }
