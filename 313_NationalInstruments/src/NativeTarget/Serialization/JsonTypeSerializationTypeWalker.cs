@@ -680,9 +680,9 @@ namespace NationalInstruments.NativeTarget.Serialization
         {
             if (type.VisitedType.IsGenericParameter())
             {
-                // The code has the form "(\"genericName\":code)". The code part is whatever is in
-                // _result when this line runs, because no inner walk happens here first.
-                _result = "(" + JsonSerializationHelper.EscapeStringLiteralTwiceForJsonSerialization(type.VisitedType.GetGenericName()) + ":" + _result + ")";
+                // The code has the form "(\"genericName\":v)": the void code, as for the other
+                // generics below, so it never depends on an earlier result.
+                _result = "(" + JsonSerializationHelper.EscapeStringLiteralTwiceForJsonSerialization(type.VisitedType.GetGenericName()) + ":" + "v" + ")";
             }
             else if(type.VisitedType.HasRefnumAttribute())
             {
