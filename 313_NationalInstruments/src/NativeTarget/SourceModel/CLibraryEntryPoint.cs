@@ -151,6 +151,7 @@ namespace NationalInstruments.NativeTarget.SourceModel
             {
                 RemoveComponent(component);
             }
+            ReturnParameter = null;
             foreach (var parameter in Signature.GetParameters())
             {
                 // Parameters that are neither input only nor output only are skipped.
