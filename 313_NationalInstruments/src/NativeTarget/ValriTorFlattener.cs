@@ -104,7 +104,7 @@ namespace NationalInstruments.NativeTarget
             // use other managed objects.
             if (isDisposing)
             {
-                _defaultContextWrapper.Uninitialize();
+                _defaultContextWrapper?.Uninitialize();
                 _defaultContextWrapper = null;
                 _typeSerializer = null;
             }
@@ -310,15 +310,25 @@ namespace NationalInstruments.NativeTarget
             NativeCompilerMarshal marshal = new NativeCompilerMarshal(
                 NativeExecutionLibrary.Instance, _typeSerializer, _defaultContextWrapper.LVContext);
 
-            NativeDataType nType = NativeDataTypeFactory.FromValriTor(
-                type, _typeSerializer, NativeExecutionLibrary.Instance, _defaultContextWrapper.LVContext);
+            using (NativeDataType nType = NativeDataTypeFactory.FromValriTor(
+                type, _typeSerializer, NativeExecutionLibrary.Instance, _defaultContextWrapper.LVContext))
+            {
+                // value must be a managed object that fits type. The marshal writes it into native
+                // memory laid out as nType, and the flattening below reads from there.
+                var pointer = marshal.WriteIntoNativeHandle(nType, value);
 
-            // value must be a managed object that fits type. The marshal writes it into native
-            // memory laid out as nType, and the flattening below reads from there.
-            var pointer = marshal.WriteIntoNativeHandle(nType, value);
-
-            return Convert.ToBase64String(
-                NativeExecutionLibraryRestricted.FlattenTdrData(nType, pointer));
+                try
+                {
+                    return Convert.ToBase64String(
+                        NativeExecutionLibraryRestricted.FlattenTdrData(nType, pointer));
+                }
+                finally
+                {
+                    // The handle belongs to this method: its contents, then the handle, are released.
+                    NativeExecutionLibrary.Instance.DeflateNativeData(nType, pointer);
+                    NativeExecutionLibrary.Instance.DSDisposePointer(pointer);
+                }
+            }
         }
         
         /// <summary>
@@ -352,15 +362,24 @@ namespace NationalInstruments.NativeTarget
                 // The buffer is allocated first because the unflatten call writes into an existing
                 // buffer.
                 IntPtr tdrData = NativeExecutionLibraryRestricted.AllocateTdrDataBuffer(type, false);
-
-                // Reads the whole flattened value from offset 0.
-                NativeExecutionLibraryRestricted.UnflattenDataToTdrDataPointer(flatData, flatData.Length, 0, type, tdrData);
-
-                // GetManagedValue runs before the buffer is disposed. Only the returned managed
-                // object outlives this block.
-                using (NativeDataBuffer buffer = NativeDataBuffer.CreateNativeDataBuffer(marshal, tdrData, type))
+                try
                 {
-                    return buffer.GetManagedValue();
+                    // Reads the whole flattened value from offset 0.
+                    NativeExecutionLibraryRestricted.UnflattenDataToTdrDataPointer(flatData, flatData.Length, 0, type, tdrData);
+
+                    // GetManagedValue runs before the buffer is disposed. Only the returned managed
+                    // object outlives this block.
+                    using (NativeDataBuffer buffer = NativeDataBuffer.CreateNativeDataBuffer(marshal, tdrData, type))
+                    {
+                        return buffer.GetManagedValue();
+                    }
+                }
+                finally
+                {
+                    // The buffer copies the data, so the allocated one is released here, also when
+                    // the unflatten call throws.
+                    NativeExecutionLibrary.Instance.DeflateNativeData(type, tdrData);
+                    NativeExecutionLibrary.Instance.DSDisposePointer(tdrData);
                 }
             }
         }
