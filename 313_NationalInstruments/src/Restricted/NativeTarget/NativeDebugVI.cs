@@ -1020,9 +1020,11 @@ namespace NationalInstruments.Restricted.NativeTarget
                                            CallStackFunction = callerDebugVI.Executable,
                                            CallSiteRuntimeIdentifier = callSiteRuntimeIdentifier
                                        };
-                // The caller's callee set is changed under this callee's lock, not the caller's.
-                // This stays consistent only while all such updates go through these two methods.
-                callerDebugVI._cachedCurrentlyExecutingCalleesSet.Add(this);
+                // The caller's callee set is changed under the caller's lock as well as this callee's.
+                lock (callerDebugVI._callStackLock)
+                {
+                    callerDebugVI._cachedCurrentlyExecutingCalleesSet.Add(this);
+                }
                 CachedImmediateCaller = callStackElement;
             }
         }
@@ -1033,7 +1035,10 @@ namespace NationalInstruments.Restricted.NativeTarget
             callerDebugVI.ThrowIfDisposed();
             lock (_callStackLock)
             {
-                callerDebugVI._cachedCurrentlyExecutingCalleesSet.Remove(this);
+                lock (callerDebugVI._callStackLock)
+                {
+                    callerDebugVI._cachedCurrentlyExecutingCalleesSet.Remove(this);
+                }
                 CachedImmediateCaller = null;
             }
         }
@@ -1104,7 +1109,7 @@ namespace NationalInstruments.Restricted.NativeTarget
                 // Invoke handlers to this event cannot unsubscribe while we are in the middle.  
                 lock (executionPausedForHighlightExecutionEvent)
                 {
-                    invocationList = ExecutionPausedForHighlightExecution.GetInvocationList();
+                    invocationList = executionPausedForHighlightExecutionEvent.GetInvocationList();
                 }
             }
                 
