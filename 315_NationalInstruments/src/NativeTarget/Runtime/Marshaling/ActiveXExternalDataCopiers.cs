@@ -85,27 +85,33 @@ namespace NationalInstruments.NativeTarget.Runtime.Marshaling
                     // A temporary block that only carries the variant to the native side; it is
                     // freed after SetActiveXVariantInformation returns.
                     var outVariant = Marshal.AllocCoTaskMem(_sizeOfNativeVariant);
-                    var val = activeXVariant.Data;
-                    // Date arrays are held managed-side as OLE Automation doubles, so they are
-                    // turned back into DateTime values; the interop then writes them as native
-                    // dates.
-                    if (activeXVariant.ActiveXVariantType == (VarEnum.VT_ARRAY | VarEnum.VT_DATE) && ActiveXArray.IsArrayOfTypeAnyDimensions(typeof(double), val))
+                    try
                     {
-                        val = ((Array)val).TransformToArrayWithSameDimensionsOfType(x => DateTime.FromOADate((double)x));
+                        var val = activeXVariant.Data;
+                        // Date arrays are held managed-side as OLE Automation doubles, so they are
+                        // turned back into DateTime values; the interop then writes them as native
+                        // dates.
+                        if (activeXVariant.ActiveXVariantType == (VarEnum.VT_ARRAY | VarEnum.VT_DATE) && ActiveXArray.IsArrayOfTypeAnyDimensions(typeof(double), val))
+                        {
+                            val = ((Array)val).TransformToArrayWithSameDimensionsOfType(x => DateTime.FromOADate((double)x));
+                        }
+
+                        Marshal.GetNativeVariantForObject(val, outVariant);
+
+                        var activeXVariantInformation = new ActiveXVariantInformationStruct
+                        {
+                            ActiveXVariantType = activeXVariant.ActiveXVariantType,
+                            VariantDataPointer = outVariant
+                        };
+
+                        marshaler.InteropLibrary.SetActiveXVariantInformation((IntPtr)nativeVariantPointer, activeXVariantInformation);
                     }
-
-                    Marshal.GetNativeVariantForObject(val, outVariant);
-
-                    var activeXVariantInformation = new ActiveXVariantInformationStruct
+                    finally
                     {
-                        ActiveXVariantType = activeXVariant.ActiveXVariantType,
-                        VariantDataPointer = outVariant
-                    };
-
-                    marshaler.InteropLibrary.SetActiveXVariantInformation((IntPtr)nativeVariantPointer, activeXVariantInformation);
-                    // If SetActiveXVariantInformation or the conversion throws, this block is not
-                    // freed.
-                    Marshal.FreeCoTaskMem(outVariant);
+                        // If SetActiveXVariantInformation or the conversion throws, this block is still
+                        // freed.
+                        Marshal.FreeCoTaskMem(outVariant);
+                    }
                 };
             }
 
