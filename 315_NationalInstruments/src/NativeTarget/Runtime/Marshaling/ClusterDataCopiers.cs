@@ -119,11 +119,11 @@ namespace NationalInstruments.NativeTarget.Runtime.Marshaling
       var fieldTypes = PackFieldTypes(marshaler, builder, clusterType, fieldReaders);
       var fieldNames = PackFieldNames(builder, clusterType, fieldReaders);
 
-      // The returned names vector is never passed to CreatePackedClusterType, so field names are
-      // not referenced by the packed type.
-      PackedClusterType.CreateFieldNamesVector(builder, fieldNames);
+      // The returned names vector is passed to CreatePackedClusterType, so field names are
+      // referenced by the packed type.
+      var fieldNamesVector = PackedClusterType.CreateFieldNamesVector(builder, fieldNames);
       var fieldTypesVector = PackedClusterType.CreateFieldTypesVector(builder, fieldTypes);
-      var ret = PackedClusterType.CreatePackedClusterType(builder, fieldTypesVector, default);
+      var ret = PackedClusterType.CreatePackedClusterType(builder, fieldTypesVector, fieldNamesVector);
       return ret;
     }
 
