@@ -688,12 +688,12 @@ namespace NationalInstruments.NativeTarget.Runtime.Marshaling
 		private static unsafe DataToBufferCopier GetDigitalTableWriter(NativeMarshal marshaler, NativeDataType waveformType)
 		{
 			var info = GetDigitalTableInfo(marshaler, waveformType, marshaler.GetWriter);
-			// These captured arrays live for the whole writer. A null input rewrites the values
-			// from the previous call rather than empty ones.
-			uint[] transitions = null;
-			byte[,] data = null;
 			return (void* nativeData, object data1) =>
 			{
+				// These arrays are local to each call. A null input writes null values rather
+				// than those of an earlier call.
+				uint[] transitions = null;
+				byte[,] data = null;
 				if (data1 != null)
 				{
 					var digitalWaveform = (DigitalWaveform)data1;
@@ -708,9 +708,9 @@ namespace NationalInstruments.NativeTarget.Runtime.Marshaling
 							data[i, j] = (byte)copiedData[i, j];
 						}
 					}
-					// This cast throws if the waveform has no transitions property, or if that
-					// property is not a uint array.
-					transitions = (uint[])digitalWaveform.ExtendedProperties["NI.TransitionsToCompressData"];
+					// This cast throws if the transitions property is not a uint array. A waveform
+					// without that property writes null transitions.
+					transitions = digitalWaveform.ExtendedProperties.Contains("NI.TransitionsToCompressData") ? (uint[])digitalWaveform.ExtendedProperties["NI.TransitionsToCompressData"] : null;
 				}
 
 				info.TransitionCopier((byte*)nativeData + info.TransitionsOffset, transitions);
