@@ -124,6 +124,7 @@ namespace NationalInstruments.NativeTarget.Runtime.Marshaling
                 if (variantNativeType == null)
                 {
                     Log.ReportError(1551494163, $"Failed to find or serialize native data type from NI type: {variantType}. Should choose the correct marshaler or collect type map in run-time.");
+                    return;
                 }
 
                 // Always copy the native data type to inflate the default size to native.
