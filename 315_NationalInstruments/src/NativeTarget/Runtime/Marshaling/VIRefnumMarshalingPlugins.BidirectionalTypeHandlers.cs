@@ -84,7 +84,7 @@ namespace NationalInstruments.NativeTarget.Runtime.Marshaling
         /// </summary>
         ~ClassDataCopyCookieHolder()
         {
-            if (!_interopHelper.IsDisposed)
+            if (_interopHelper != null && !_interopHelper.IsDisposed)
             {
                 _interopHelper.ReleaseClassDataCookie(_cookie);
             }
