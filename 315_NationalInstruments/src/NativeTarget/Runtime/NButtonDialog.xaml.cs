@@ -39,10 +39,11 @@ namespace NationalInstruments.NativeTarget.Runtime
         public bool CancelButtonIsDefault => _defaultButton == NativeDialogButton.Cancel && !_delaySettingIsDefault;
 
         /// <summary>
-        /// This compares against Ok, as OkButtonIsCancel does, so whenever Ok is the cancel button,
-        /// Cancel and No are cancel buttons too.
+        /// This compares against Cancel, so the Cancel button is the cancel button whenever
+        /// Cancel is set as the dialog's cancel button. The three-button form is left out: there
+        /// this button reports No.
         /// </summary>
-        public bool CancelButtonIsCancel => _cancelButton == NativeDialogButton.Ok;
+        public bool CancelButtonIsCancel => _cancelButton == NativeDialogButton.Cancel && !_threeButtonDialog;
 
         public string NoButtonTitle { get; }
         public Visibility NoButtonVisible { get; }
