@@ -49,6 +49,12 @@ namespace NationalInstruments.NativeTarget.Runtime
                 else
                 {
                     _log = _coreEventLogs[kind];
+                    if (!_nativeLogRegistrations.ContainsKey(kind))
+                    {
+                        _nativeLogRegistrations[kind] = new NativeLogRegistration(
+                            _nativeInstances[kind],
+                            HandleLogEntry);
+                    }
                 }
  
                 NativeInstance = _nativeInstances[kind];
@@ -81,6 +87,13 @@ namespace NationalInstruments.NativeTarget.Runtime
                             // failure raises an exception naming the call.
                             _waitLVClientReady(_client).ThrowIfError("WaitLVClientReady");
                         }
+                        catch
+                        {
+                            _nativeLogRegistrations[kind].Dispose();
+                            _nativeLogRegistrations.Remove(kind);
+                            _nativeInstances.Remove(kind);
+                            throw;
+                        }
                         finally
                         {
                             Utf8Marshaler.GetInstance(string.Empty).CleanUpNativeData(initParam);
@@ -88,6 +101,7 @@ namespace NationalInstruments.NativeTarget.Runtime
                     }
                     _setUseSharedErrorFiles(true);
                 }
+                _liveInstanceCount++;
             }
 
             // This runs outside the lock because it may block until the native UI thread runs a
@@ -178,14 +192,21 @@ namespace NationalInstruments.NativeTarget.Runtime
                 NativeUIThreadDispatcher = null;
                 _client = IntPtr.Zero;
 
-                // The log registrations are static and shared by all instances, so disposing any
-                // one instance unregisters logging for every kind.
-                foreach (var instance in _nativeLogRegistrations.Values)
+                // The log registrations are static and shared by all instances, so they are
+                // unregistered only when the last live instance is disposed.
+                lock (_nativeInstanceLock)
                 {
-                    instance.Dispose();
+                    _liveInstanceCount--;
+                    if (_liveInstanceCount == 0)
+                    {
+                        foreach (var instance in _nativeLogRegistrations.Values)
+                        {
+                            instance.Dispose();
+                        }
+
+                        _nativeLogRegistrations.Clear();
+                    }
                 }
-                
-                _nativeLogRegistrations.Clear();
                
                 _initLVClient = null;
                 _waitLVClientReady = null;
@@ -448,6 +469,7 @@ namespace NationalInstruments.NativeTarget.Runtime
             new Dictionary<NCGLibraryKind, NativeSharedLibrary>();
 
         private static readonly object _nativeInstanceLock = new object();
+        private static int _liveInstanceCount;
         private IntPtr _client;
         private readonly CoreEventLog _log;
         private static bool _shouldInitializeUnmanagedRuntime = true;
