@@ -113,11 +113,21 @@ namespace NationalInstruments.NativeTarget.Runtime
             // The buffer takes ownership of this allocation and releases it on first read or on
             // dispose.
             IntPtr pDataBuffer = NativeRuntimeExecutionLibrary.Instance.AllocateTdrDataBuffer(type, false);
-            NativeRuntimeExecutionLibrary.Instance.UnflattenDataToTdrDataPointer(flattenedData, flattenedData.Length, 0, type, pDataBuffer);
 
             // The type code stored is that of the unflattened type itself, with no sub-array or
             // substring remapping.
-            return new NativeDataBuffer(marshaler, pDataBuffer, type.Copy(), type.NativeTypeCode);
+            var dataBuffer = new NativeDataBuffer(marshaler, pDataBuffer, type.Copy(), type.NativeTypeCode);
+            try
+            {
+                NativeRuntimeExecutionLibrary.Instance.UnflattenDataToTdrDataPointer(flattenedData, flattenedData.Length, 0, type, pDataBuffer);
+            }
+            catch
+            {
+                dataBuffer.Dispose();
+                throw;
+            }
+
+            return dataBuffer;
         }
 
         /// <summary>
