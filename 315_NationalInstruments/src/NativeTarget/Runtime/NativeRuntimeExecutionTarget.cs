@@ -213,9 +213,9 @@ namespace NationalInstruments.NativeTarget.Runtime
         {
             using (AcquireExecutableMapLock())
             {
-                // Where is lazy, so the predicate runs when the caller enumerates, after the lock
-                // is released and without any synchronization of the map.
-                return _executionVIMap.Values.Where(predicate);
+                // ToList runs the predicate and copies the matches while the lock is held, so the
+                // caller can enumerate them after it is released.
+                return _executionVIMap.Values.Where(predicate).ToList();
             }
         }
 
