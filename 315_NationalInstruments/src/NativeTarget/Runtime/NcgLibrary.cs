@@ -251,6 +251,10 @@ namespace NationalInstruments.NativeTarget.Runtime
         {
             IsDisposed = true;
             NativeUIThreadDispatcher = null!;
+            if (_client != IntPtr.Zero)
+            {
+                _uninitializeLVClient?.Invoke(_client);
+            }
             _client = IntPtr.Zero;
 
             _nativeLogRegistration?.Dispose();
@@ -288,7 +292,7 @@ namespace NationalInstruments.NativeTarget.Runtime
         private void PostToNativeUIThreadToSetNativeUIThreadDispatcher()
         {
             // The caller stays blocked until the native UI thread runs the posted procedure.
-            var nativeUIThreadDispatcherSetEvent = new ManualResetEvent(false);
+            using var nativeUIThreadDispatcherSetEvent = new ManualResetEvent(false);
             var onNativeThreadDelegate = new PostedUserProcedure((a, b, c, d) =>
             {
                 NativeUIThreadDispatcher = new NativeDispatcher(PlatformDispatcher.Current);
