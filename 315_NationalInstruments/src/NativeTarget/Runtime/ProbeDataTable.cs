@@ -72,12 +72,16 @@ namespace NationalInstruments.NativeTarget.Runtime
             ThrowIfDisposed();
             lock (_probeDataTable)
             {
-                // The keys are copied first because ClearProbeValues removes entries while
-                // iterating; it re-enters the same lock on this thread.
+                // The keys are copied first because entries are removed while iterating.
                 var dfirRootExtraInfos = _probeDataTable.Keys.ToList();
                 foreach (var id in dfirRootExtraInfos)
                 {
-                    ClearProbeValues(id);
+                    NativeDataBuffer storedBuffer = _probeDataTable[id];
+                    if (storedBuffer != null)
+                    {
+                        storedBuffer.Dispose();
+                    }
+                    _probeDataTable.Remove(id);
                 }
             }
         }
@@ -98,7 +102,10 @@ namespace NationalInstruments.NativeTarget.Runtime
                 {
                     // The buffer is disposed before removal since the table owns it; the stored
                     // data type is kept for later values.
-                    buffer.Dispose();
+                    if (buffer != null)
+                    {
+                        buffer.Dispose();
+                    }
                     _probeDataTable.Remove(dfirRootExtraInfo);
                 }
             }
