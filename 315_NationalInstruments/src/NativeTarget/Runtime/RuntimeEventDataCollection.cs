@@ -17,7 +17,6 @@ namespace NationalInstruments.NativeTarget.Runtime
         /// empty collection with Count zero.
         /// </summary>
         private Lazy<List<string>> _names;
-        private Lazy<List<object>> _values;
         private object _eventData;
 
         // MemberInfo.GetValue is expensive and caching this in a list is a performance optimization.
@@ -32,11 +31,6 @@ namespace NationalInstruments.NativeTarget.Runtime
             }
 
             _names = new Lazy<List<string>>(() => _fields.Select(f => f.Name).ToList());
-
-            // Values are captured on first enumeration and never refreshed, while the indexer
-            // reads and writes the live fields.
-            _values = new Lazy<List<object>>(() => new List<object>(
-                eventData != null ? eventData.GetType().GetFields().Select(f => f.GetValue(_eventData)) : Enumerable.Empty<object>()));
         }
 
         public IList<string> Names => _names.Value;
@@ -48,14 +42,17 @@ namespace NationalInstruments.NativeTarget.Runtime
 
         public int Count => _fields.Count;
 
+        /// <summary>
+        /// Enumeration reads the live fields, as the indexer does.
+        /// </summary>
         public IEnumerator<object> GetEnumerator()
         {
-            return _values.Value.GetEnumerator();
+            return _fields.Select(f => f.GetValue(_eventData)).GetEnumerator();
         }
 
         IEnumerator IEnumerable.GetEnumerator()
         {
-            return _values.Value.GetEnumerator();
+            return GetEnumerator();
         }
 
         public object DeepCopy()
