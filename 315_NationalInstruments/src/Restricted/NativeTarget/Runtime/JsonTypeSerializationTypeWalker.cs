@@ -768,9 +768,9 @@ namespace NationalInstruments.Restricted.NativeTarget.Runtime
 		{
 			if (type.VisitedType.IsGenericParameter())
 			{
-				// This wraps whatever _result holds when the method runs, labelled with the
-				// escaped generic name.
-				_result = "(" + JsonSerializationHelper.EscapeStringLiteralTwiceForJsonSerialization(type.VisitedType.GetGenericName()) + ":" + this._result + ")";
+				// This wraps the void code, labelled with the escaped generic name, so the
+				// output never depends on an earlier result.
+				_result = "(" + JsonSerializationHelper.EscapeStringLiteralTwiceForJsonSerialization(type.VisitedType.GetGenericName()) + ":" + "v" + ")";
 			}
 			else if (type.VisitedType.HasRefnumAttribute())
 			{
