@@ -114,7 +114,7 @@ namespace NationalInstruments.Restricted.NativeTarget.Runtime
 
 		private static bool NameEquals(string? name, string? other)
 		{
-			return name.Equals(other, System.StringComparison.OrdinalIgnoreCase);
+			return string.Equals(name, other, System.StringComparison.OrdinalIgnoreCase);
 		}
 	}
 }
