@@ -80,8 +80,10 @@ namespace NationalInstruments.NativeTarget.VI.Design
         {
             // When the key is missing, hkey is null and the null-conditional yields null.
             // Concatenating null gives just the bare file name, not an exception.
-            RegistryKey hkey = Registry.ClassesRoot.OpenSubKey(_testStandHelpRegKeyName);
-            return (string)hkey?.GetValue(null) + _testStandAPIReference;
+            using (RegistryKey hkey = Registry.ClassesRoot.OpenSubKey(_testStandHelpRegKeyName))
+            {
+                return (string)hkey?.GetValue(null) + _testStandAPIReference;
+            }
         }
     }
 }
