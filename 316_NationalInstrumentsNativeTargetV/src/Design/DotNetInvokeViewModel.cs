@@ -308,7 +308,7 @@ namespace NationalInstruments.NativeTarget.VI.Design
                             }
                             else
                             {
-                                if (input.Count() == 5)
+                                if (input.Count() == 5 && input.Skip(1).Take(3).All(s => s.Contains("=")))
                                 {
                                     changed = true;
                                     var value = input.First();
@@ -323,8 +323,11 @@ namespace NationalInstruments.NativeTarget.VI.Design
                                     value = strValue.Replace(assemblyName, string.Empty);
                                     value = value.Trim().TrimEnd(',').Trim();
                                     ValriTor valriTor = ParseAssembly(assemblyName, value, version, culture, publicKeyToken);
-                                    call.AssemblyClassName = strValue;
-                                    call.DotNetClassType = valriTor;
+                                    if (valriTor != PFTypes.Unknown)
+                                    {
+                                        call.AssemblyClassName = strValue;
+                                        call.DotNetClassType = valriTor;
+                                    }
                                 }
                             }
                             if (changed)
@@ -408,7 +411,8 @@ namespace NationalInstruments.NativeTarget.VI.Design
             {
                 AppDomain.CurrentDomain.SetData("NI_ASSEMBLY_LOAD_DIRECTORY", LongPath.GetDirectoryName(assemblyName));
                 ResolveEventHandler myResolver = new ResolveEventHandler(CustomReflectionOnlyResolver);
-                // A new handler is added on every call and never removed.
+                // Any earlier registration is removed first so only one handler stays attached.
+                AppDomain.CurrentDomain.AssemblyResolve -= myResolver;
                 AppDomain.CurrentDomain.AssemblyResolve += myResolver;
 
                 var assembly = Assembly.Load(assemblyName);
@@ -430,6 +434,7 @@ namespace NationalInstruments.NativeTarget.VI.Design
                 // Uses the parent of the file's directory as the search location for dependencies.
                 AppDomain.CurrentDomain.SetData("NI_ASSEMBLY_LOAD_DIRECTORY", LongPath.GetDirectoryName(LongPath.GetDirectoryName(filename)));
                 ResolveEventHandler myResolver = new ResolveEventHandler(CustomReflectionOnlyResolver);
+                AppDomain.CurrentDomain.AssemblyResolve -= myResolver;
                 AppDomain.CurrentDomain.AssemblyResolve += myResolver;
 
                 var assembly = Assembly.LoadFrom(filename);
