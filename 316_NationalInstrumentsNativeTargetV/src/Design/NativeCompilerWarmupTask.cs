@@ -108,6 +108,7 @@ namespace NationalInstruments.NativeTarget.VI.Design
             /// </summary>
             protected override async Task<bool> OnDoWorkAsync()
             {
+                Window window = null;
                 try 
                 {
                     // Warm up the FFRT as quickly as possible since that's the most expensive thing.
@@ -130,7 +131,7 @@ namespace NationalInstruments.NativeTarget.VI.Design
                         });
 
                     // Window to hide the UI.
-                    Window window = new Window
+                    window = new Window
                     {
                         AllowsTransparency = true,
                         Opacity = 0.0,
@@ -166,7 +167,6 @@ namespace NationalInstruments.NativeTarget.VI.Design
                     VIDiagramControl diagram = new VIDiagramControl();
                     window.Content = diagram;
                     diagram.ApplyTemplate();
-                    window.Close();
 
                     // Awaited last so the native load overlaps the compile and UI work.
                     await ffrtTask;
@@ -179,6 +179,7 @@ namespace NationalInstruments.NativeTarget.VI.Design
                 {
                     // The cloned host is owned by this activity and released even if warm-up
                     // fails.
+                    window?.Close();
                     _host.Dispose();
                 }
 
