@@ -133,9 +133,10 @@ namespace NationalInstruments.NativeTarget.VI.Design
 		public override void ModelPropertyChanged(Element modelElement, string propertyName, TransactionItem transactionItem)
 		{
 			base.ModelPropertyChanged(modelElement, propertyName, transactionItem);
-			// The node draws the file name taken from VIPath, so a path change must redraw it.
+			// The node draws the file name taken from VIPath or the VI name, depending on the
+			// environment, so a change to any of these must redraw it.
 			// Other property changes rely on the base handling.
-			if (propertyName == "VIPath")
+			if (propertyName == "VIPath" || propertyName == "VIName" || propertyName == "VIInteropNodeEnvironment")
 			{
 				this.InvalidateRender();
 			}
