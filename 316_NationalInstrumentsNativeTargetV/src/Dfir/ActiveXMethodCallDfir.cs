@@ -30,9 +30,9 @@ namespace NationalInstruments.NativeTarget.VI.Dfir
             : base(parentNode, pluginNodeToCopy, copyInfo)
         {
             MethodType = pluginNodeToCopy.MethodType;
-            // The copy shares the original's mapping dictionary rather than building its own, so
-            // its lists still hold the original node's terminals.
-            _parameterTerminalMapping = pluginNodeToCopy._parameterTerminalMapping;
+            // The copy builds its own mapping dictionary so its lists hold the copy's terminals.
+            _parameterTerminalMapping = new Dictionary<ValriTor, List<Terminal>>();
+            CreateParameterTerminalMap();
         }
 
         private ActiveXMethodCallDfir(Node parentNode, PluginNodeTerminalInfo terminalInfo, ValriTor methodType)
