@@ -177,10 +177,12 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
                 if (!_callTarget.Signature.Equals(value.Signature))
                 {
                     ActiveXMethodCallTarget oldCallTarget = _callTarget;
+                    var oldParameterToTerminalMap = _parameterToTerminalMap;
                     _callTarget = value;
                     // The layout runs before enlisting, so the terminals already match the new
                     // target when the transaction item is recorded.
                     OnSelectedMethodChanged(_callTarget);
+                    var newParameterToTerminalMap = _parameterToTerminalMap;
                     TransactionRecruiter.EnlistPropertyItem<ActiveXMethodCallTarget>(
                         this,
                         "CallTarget",
@@ -188,9 +190,10 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
                         _callTarget,
                         delegate(ActiveXMethodCallTarget x, TransactionItemCallbackReason _)
                         {
-                            // Undo and redo only restore the field; they do not rerun
-                            // OnSelectedMethodChanged or rebuild _parameterToTerminalMap.
+                            // Undo and redo restore the field and the matching parameter map; they
+                            // do not rerun OnSelectedMethodChanged.
                             _callTarget = x;
+                            _parameterToTerminalMap = ReferenceEquals(x, oldCallTarget) ? oldParameterToTerminalMap : newParameterToTerminalMap;
                         },
                         TransactionHints.Semantic);
                 }
