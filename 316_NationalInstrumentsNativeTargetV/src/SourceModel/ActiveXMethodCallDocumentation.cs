@@ -16,9 +16,9 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
         {
             get
             {
-                // A real ActiveX method gets an empty name; only a non-method type reports its own
+                // A real ActiveX method reports its own name; a non-method type gets an empty
                 // name.
-                if (!(_activeXMethodCall.ActiveXMethodType.IsActiveXMethod()))
+                if (_activeXMethodCall.ActiveXMethodType.IsActiveXMethod())
                 {
                     return _activeXMethodCall.ActiveXMethodType.GetName();
                 }
@@ -35,7 +35,7 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
         }
 
         /// <summary>
-        /// Mirrors Name, so it is also empty for real ActiveX methods.
+        /// Mirrors Name, so it is also empty for non-method types.
         /// </summary>
         public string InstanceName
         {
