@@ -57,11 +57,11 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
         public static RefToSession Create(IElementCreateInfo elementCreateInfo, ValriTor refType)
         {
             var retVal = new RefToSession();
-            retVal.Init(elementCreateInfo);
-            // Replaces the default Void-typed input with one of the given type; this happens after
-            // Init and after the constructor set hotspots, so the new terminal has no hotspot
-            // until the view is next arranged.
+            // Replaces the default Void-typed input with one of the given type before Init, and
+            // reapplies the icon geometry so the new terminal gets its hotspot.
             retVal._sessionInTerminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, refType, "VI Reference In");
+            retVal.SetIconViewGeometry();
+            retVal.Init(elementCreateInfo);
             return retVal;
         }
 
