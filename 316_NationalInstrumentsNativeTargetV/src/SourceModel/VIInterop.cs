@@ -903,10 +903,10 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
                             string versionString = labVIEWKey.GetValue("VersionString")?.ToString() ?? string.Empty;
                             string interopInstallPath = labVIEWKey.GetValue("Path")?.ToString() ?? string.Empty;
                             // A version is kept only when both registry values are present,
-                            // LabVIEW.exe exists at the install path, and the raw version string
-                            // is not already a key.
+                            // LabVIEW.exe exists at the install path, and the version string with
+                            // its bitness suffix is not already a key.
                             if (!versionString.IsEmpty() && !interopInstallPath.IsEmpty() &&
-                                !InstalledInteropVersions.ContainsKey(versionString) &&
+                                !InstalledInteropVersions.ContainsKey(versionString + " " + GetLocalizedBitnessString(interopBitness)) &&
                                 LongPathFile.Exists(LongPath.Combine(interopInstallPath, "LabVIEW.exe")))
                             {
                                 // The key stored in the dictionary carries a localized bitness
