@@ -99,7 +99,8 @@ namespace NationalInstruments.Controls
                CoherentUI.LicenseKey = CoherentKey;
                CoherentUI.HostDirectory = _coherentLocation;
                CoherentUI.LogSeverity = Severity.Debug ;
-               CoherentUI.LogHandler = new CoherentLogger();
+               _logger = new CoherentLogger();
+               CoherentUI.LogHandler = _logger;
 
                _browserViewContext = new BrowserViewContext();
                _browserViewContext.AllowCookies = true;
