@@ -72,8 +72,7 @@ namespace NationalInstruments.Controls
         /// <returns>True if the dynamic content was located, false if the uri was not found.</returns>
         public static bool UnregisterDynamicContent(Uri dynamicContentUri)
         {
-            // The content is only dropped here; OneTimeUse is stored but lookups never remove the
-            // entry.
+            // Content marked OneTimeUse is also dropped by its first lookup.
             return _dynamicContent.Remove(dynamicContentUri.ToString());
         }
 
@@ -97,6 +96,7 @@ namespace NationalInstruments.Controls
         /// registered.
         /// </summary>
         internal static byte[] FindDynamicContent(string resourceUri) => _dynamicContent.TryGetValue(resourceUri, out var content)
+            && (!content.OneTimeUse || _dynamicContent.Remove(resourceUri))
             ? Encoding.UTF8.GetBytes(content.Content)
             : null;
 
