@@ -67,9 +67,11 @@ namespace NationalInstruments.Controls
 
                     var resourceSegmentPath = resourceLocation.SegmentName + "/";
                     // Everything after the first "segment/" in the URL is used as the relative
-                    // path. If the segment is missing, IndexOf returns -1 and the cut starts at
-                    // segment length minus one.
-                    urlPath = urlPath.Substring(urlPath.IndexOf(resourceSegmentPath, 0, StringComparison.InvariantCultureIgnoreCase) + resourceSegmentPath.Length);
+                    // path. If the segment is missing, the location is skipped.
+                    var segmentIndex = urlPath.IndexOf(resourceSegmentPath, 0, StringComparison.InvariantCultureIgnoreCase);
+                    if (segmentIndex < 0)
+                        continue;
+                    urlPath = urlPath.Substring(segmentIndex + resourceSegmentPath.Length);
 
                     // Skips paths that resolve outside the root, such as ones using "..".
                     if (!IsWithinResourceRoot(resourceLocation.ResourcePath, urlPath))
