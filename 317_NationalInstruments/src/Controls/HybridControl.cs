@@ -151,10 +151,10 @@ namespace NationalInstruments.Controls
 				// LV-616450: Make sure to do this after all of the initialization is done.  The issue with the
 				// original sequence is that the activation was causing the HTML to load, but that was happening
 				// before the JS events were registered, so the JS events weren't being triggered.
-				_browser.ActivateBrowser();
 				// InitializeHtmlHost registers "setCallResponse"; without it no CallJSAsync task
 				// would ever complete.
 				this.InitializeHtmlHost();
+				_browser.ActivateBrowser();
 
                 RaiseEvent(new RoutedEventArgs(LifetimeManagedControl.RegisterEvent));
                 // Content is set last, after registration, so the browser joins the visual tree
@@ -509,9 +509,10 @@ namespace NationalInstruments.Controls
 						}
 						catch (Exception exception) when (ExceptionHelper.ShouldExceptionBeCaught(exception))
 						{
-							// When conversion fails the error is logged but the task is never
-							// completed, so the awaiting caller keeps waiting.
+							// When conversion fails the error is logged and the task is faulted
+							// with it, so the awaiting caller sees the exception.
 							Log.ReportErrorInternal(3464729159, exception, "Error handling JavaScript call response");
+							resultSource.TrySetException(exception);
 						}
 					},
 					resultSource.TrySetCanceled));
