@@ -118,11 +118,17 @@ namespace NationalInstruments.Restricted.Controls
       {
         if (_stream != null)
         {
-          // The whole body goes out in one read. GetBuffer avoids a copy, and the data starts at
-          // offset 0 because this MemoryStream was created empty.
-          Marshal.Copy(_stream.GetBuffer(), 0, e.DataOut, (int) _stream.Length);
-          e.BytesRead = (int) _stream.Length;
-          e.SetReturnValue(true);
+          // Each read sends at most BytesToRead bytes from the current position. GetBuffer avoids
+          // a copy, and the data starts at offset 0 because this MemoryStream was created empty.
+          int count = (int) Math.Min(e.BytesToRead, _stream.Length - _stream.Position);
+          Marshal.Copy(_stream.GetBuffer(), (int) _stream.Position, e.DataOut, count);
+          _stream.Position += count;
+          e.BytesRead = count;
+          e.SetReturnValue(count > 0);
+          if (count > 0)
+          {
+            return;
+          }
         }
         else
         {
@@ -130,7 +136,7 @@ namespace NationalInstruments.Restricted.Controls
           // A null stream means a 404 was sent; returning false ends the response with no body.
           e.SetReturnValue(false);
         }
-        // Each handler is read once, so it is released here whether or not it had a body.
+        // The handler is released once its response has ended, whether or not it had a body.
         HandlerComplete(this);
       }
     }
