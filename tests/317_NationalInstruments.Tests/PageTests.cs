@@ -61,7 +61,8 @@ namespace NationalInstruments.NorteTix.Tests
             Assert.EndsWith(".html", uri.AbsolutePath);
             Assert.Equal(Encoding.UTF8.GetBytes("<p>hé</p>"), EmbeddedAppContentSource.FindDynamicContent(uri.ToString()));
 
-            Assert.True(EmbeddedAppContentSource.UnregisterDynamicContent(uri));
+            // One-time content is dropped by its first lookup.
+            Assert.False(EmbeddedAppContentSource.UnregisterDynamicContent(uri));
             Assert.Null(EmbeddedAppContentSource.FindDynamicContent(uri.ToString()));
         }
     }
