@@ -149,6 +149,16 @@ namespace NationalInstruments.NativeTarget.Runtime
                             _waitLVClientReady(_client)
                                 .ThrowIfError("WaitLVClientReady");
                         }
+                        catch
+                        {
+                            // A failed start leaves the kind unloaded, so a retry initializes again.
+                            _nativeLogRegistration?.Dispose();
+                            _nativeLogRegistration = null;
+                            _nativeFeatureToggleRegistration?.Dispose();
+                            _nativeFeatureToggleRegistration = null;
+                            _nativeInstances.Remove(kind);
+                            throw;
+                        }
                         finally
                         {
                             Utf8Marshaler.GetInstance(string.Empty).CleanUpNativeData(languageStringPtr);
