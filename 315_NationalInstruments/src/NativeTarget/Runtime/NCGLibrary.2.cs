@@ -239,7 +239,7 @@ namespace NationalInstruments.NativeTarget.Runtime
         {
             // The posted callback runs on the native UI thread; this thread blocks until it has
             // set the dispatcher.
-            var nativeUIThreadDispatcherSetEvent = new ManualResetEvent(false);
+            using var nativeUIThreadDispatcherSetEvent = new ManualResetEvent(false);
             PostedUserProc setNativeUIThreadDispatcher = (ignoredParameter1, ignoredParameter2, ignoredParameter3, ignoredParameter4) =>
             {
                 NativeUIThreadDispatcher = new NativeDispatcher(PlatformDispatcher.Current);
