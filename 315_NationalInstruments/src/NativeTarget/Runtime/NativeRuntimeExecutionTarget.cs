@@ -628,11 +628,9 @@ namespace NationalInstruments.NativeTarget.Runtime
             byte[] valueBytes = Convert.FromBase64String(flattenedValue);
             using (NativeDataType dataType = NativeRuntimeExecutionLibrary.Instance.UnflattenNativeDataType(LVContext, Convert.FromBase64String(flattenedType)))
             {
-                // The buffer is allocated for the unflattened type and then filled from the value
-                // bytes, starting at offset 0.
-                IntPtr dataPointer = NativeRuntimeExecutionLibrary.Instance.AllocateTdrDataBuffer(dataType, false);
-                NativeRuntimeExecutionLibrary.Instance.UnflattenDataToTdrDataPointer(valueBytes, valueBytes.Length, 0, dataType, dataPointer);
-                using (NativeDataBuffer dataBuffer = NativeDataBuffer.CreateNativeDataBuffer(marshaler, dataPointer, dataType))
+                // The buffer allocated for the unflattened type is filled from the value bytes and
+                // owned by the data buffer, which frees it when unflattening fails or once read.
+                using (NativeDataBuffer dataBuffer = NativeDataBuffer.CreateNativeDataBuffer(valueBytes, dataType, marshaler))
                 {
                     return dataBuffer.GetManagedValue();
                 }
