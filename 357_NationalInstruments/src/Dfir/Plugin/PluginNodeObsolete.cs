@@ -59,9 +59,12 @@ namespace NationalInstruments.Dfir.Plugin
             DecomposeImplementation = nodeToCopy.DecomposeImplementation;
             TypePropagationImplementation = nodeToCopy.TypePropagationImplementation;
             _terminalNamesInOrder = nodeToCopy._terminalNamesInOrder;
-            // This is the same dictionary instance as the source node, so it maps names to the
-            // source node's Terminal objects, not to this copy's terminals.
-            _terminalNameMap = nodeToCopy._terminalNameMap;
+            // The copy maps the names to its own terminals, which stand in the source's order.
+            _terminalNameMap = new Dictionary<string, Terminal>();
+            for (int i = 0, n = _terminalNamesInOrder.Length; i < n; i++)
+            {
+                _terminalNameMap[_terminalNamesInOrder[i]] = Terminals[i];
+            }
             // A fresh associator is built for the copy, but the names array is shared because it
             // is only read.
             _associator = new DecompositionTerminalAssociator(_terminalNamesInOrder);
