@@ -70,15 +70,16 @@ namespace NationalInstruments.VI.SourceModel
         public static RefToSession Create(IElementCreateInfo elementCreateInfo, ValriTor refType)
         {
             RefToSession element = new RefToSession();
-            element.Init(elementCreateInfo);
-            // This replaces the Void-typed default input with one of the given reference type; the
-            // output keeps its UInt64 type.
+            // This replaces the Void-typed default input with one of the given reference type before
+            // Init, and gives it its hotspot; the output keeps its UInt64 type.
             element._sessionInTerminal = new NodeTerminal(Direction.Input, refType, "VI Reference In");
+            element.SetIconViewGeometry();
+            element.Init(elementCreateInfo);
             return element;
         }
 
         /// <summary>
-        /// Not readonly, because the typed Create overload swaps this terminal after Init has run.
+        /// Not readonly, because the typed Create overload swaps this terminal after construction.
         /// </summary>
         private NodeTerminal _sessionInTerminal = new NodeTerminal(Direction.Input, PFTypes.Void, "VI Reference In");
         private readonly NodeTerminal _errorInTerminal = new NodeTerminal(Direction.Input, PFTypes.Error, "Error In");
@@ -90,8 +91,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         private RefToSession()
         {
-            // Runs before the typed Create replaces the session input, so SetIconViewGeometry must
-            // run again, through EnsureView, before that new terminal gets a hotspot.
+            // Runs before the typed Create replaces the session input, which then runs it again.
             SetIconViewGeometry();
         }
 
