@@ -285,10 +285,10 @@ namespace NationalInstruments.VI.SourceModel
                             : versionRegistryValue.ToString();
 
                         // An entry is kept only when it has a version string, a path, an unseen
-                        // version, and a LabVIEW.exe in that path.
+                        // version of this bitness, and a LabVIEW.exe in that path.
                         if (version.IsEmpty()
                             || interopInstallationPath.IsEmpty()
-                            || InstalledInteropVersions.ContainsKey(version)
+                            || InstalledInteropVersions.ContainsKey($"{version} {(int)interopBitness}-bit")
                             || !LongPathFile.Exists(LongPath.Combine(interopInstallationPath, "LabVIEW.exe")))
                         {
                             continue;
