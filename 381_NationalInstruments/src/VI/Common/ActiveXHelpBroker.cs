@@ -69,10 +69,12 @@ namespace NationalInstruments.VI.Common
 
         private string GetTestStandChmFilePath()
         {
-            var registryKey = Registry.ClassesRoot.OpenSubKey(_testStandHelpRegKeyName);
-            // A null default value joins as an empty string, so no exception is thrown here.
-            string registryValue = (string)registryKey?.GetValue(null);
-            return registryValue + _testStandAPIReference;
+            using (var registryKey = Registry.ClassesRoot.OpenSubKey(_testStandHelpRegKeyName))
+            {
+                // A null default value joins as an empty string, so no exception is thrown here.
+                string registryValue = (string)registryKey?.GetValue(null);
+                return registryValue + _testStandAPIReference;
+            }
         }
     }
 }
