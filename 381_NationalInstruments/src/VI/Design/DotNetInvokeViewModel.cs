@@ -278,7 +278,7 @@ namespace NationalInstruments.VI.Design
                                     }
                                 }
                             }
-                            else if (strings.Count() == 5)
+                            else if (strings.Count() == 5 && strings.Skip(1).Take(3).All(s => s.Contains("=")))
                             {
                                 validAssemblyBlock = true;
                                 string fileName = strings.First();
@@ -294,8 +294,11 @@ namespace NationalInstruments.VI.Design
                                 ValriTor newDotNetClassType = ParseAssembly(className, fileName, version, culture, publicKeyToken);
                                 // In the five-part form the raw text is stored, not the resolved
                                 // type name.
-                                model.AssemblyClassName = commandParameterText;
-                                model.DotNetClassType = newDotNetClassType;
+                                if (newDotNetClassType != PFTypes.Unknown)
+                                {
+                                    model.AssemblyClassName = commandParameterText;
+                                    model.DotNetClassType = newDotNetClassType;
+                                }
                             }
 
                             // A recognised format clears every selected view model's cache so the
@@ -359,7 +362,8 @@ namespace NationalInstruments.VI.Design
                 AppDomain.CurrentDomain.SetData("NI_ASSEMBLY_LOAD_DIRECTORY",
                     LongPath.GetDirectoryName(assemblyName));
                 ResolveEventHandler resolver = CustomReflectionOnlyResolver;
-                // Each call adds another handler to the AppDomain, and none of them is removed.
+                // Any earlier registration is removed first so only one handler stays attached.
+                AppDomain.CurrentDomain.AssemblyResolve -= resolver;
                 AppDomain.CurrentDomain.AssemblyResolve += resolver;
                 //
                 // We are loading the assembly from the assembly name here because we want to load
@@ -393,6 +397,7 @@ namespace NationalInstruments.VI.Design
                 AppDomain.CurrentDomain.SetData("NI_ASSEMBLY_LOAD_DIRECTORY",
                     LongPath.GetDirectoryName(LongPath.GetDirectoryName(filename)));
                 ResolveEventHandler resolver = CustomReflectionOnlyResolver;
+                AppDomain.CurrentDomain.AssemblyResolve -= resolver;
                 AppDomain.CurrentDomain.AssemblyResolve += resolver;
                 //
                 // We are loading the assembly from the filepath because we want to
