@@ -60,10 +60,13 @@ namespace NationalInstruments.MocCommon.Design
 
 		public void AddMemberAccessorRow(TypeDefinitionMemberFunctionViewModel memberFunctionViewModel)
 		{
+			// A view model whose function is null gets no row.
+			if (memberFunctionViewModel.MemberFunction == null)
+			{
+				return;
+			}
 			var memberPropertyPath = new PathData(MemberProperty.MemberPropertyName);
-			// The row is added to the source before it is tracked here. A null function makes
-			// AddMemberFunctionRowContentForViewModel return null, which then fails in
-			// UpdateAccessorPath.
+			// The row is added to the source before it is tracked here.
 			var accessorRowContent = ((TypeDefinitionMemberItemDataSource)DataSource).AddMemberFunctionRowContentForViewModel(memberFunctionViewModel, new PathData(memberPropertyPath, memberFunctionViewModel.MemberFunction.Target.Last));
 			UpdateAccessorPath(accessorRowContent);
 			AccessorRowContents.Add(accessorRowContent);
