@@ -180,8 +180,12 @@ namespace NationalInstruments.MocCommon.Execution
         {
             // Folds each element's hash in path order, so the same elements in another order give
             // a different hash. For an element hash h1 then h2 the result is (h1*397)^h2, wrapping
-            // on overflow. Two different paths that both count as master compare equal yet may
-            // hash differently.
+            // on overflow. Paths that both count as master compare equal and share one hash.
+            if (this.IsUsingMaster())
+            {
+                return 0;
+            }
+
             var hashCode = 0;
 
             foreach (var element in _elements)
