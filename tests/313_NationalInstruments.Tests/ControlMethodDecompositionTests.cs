@@ -6,6 +6,8 @@ using NationalInstruments.DataTypes;
 using NationalInstruments.Dfir;
 using NationalInstruments.Dfir.Plugin;
 using NationalInstruments.Dfir.Transforms;
+using NationalInstruments.CommonModel;
+using NationalInstruments.MocCommon.Dfir;
 using NationalInstruments.NativeTarget.Compiler.Transforms;
 using NationalInstruments.VI.Dfir;
 using Xunit;
@@ -14,8 +16,9 @@ namespace NationalInstruments.NativeTarget.Compiler.Tests
 {
     /// <summary>
     /// The native compile's control-method and VI-server steps (the compile handler lists them): a node becomes a call of its
-    /// proxy's method, an editor enum input cast to the method's .NET enum or given its default; an open component reference
-    /// becomes the get-component-by-name node, which decomposes into the runtime's call.
+    /// proxy's method, an editor enum input cast to the method's .NET enum or given its default, a path output converted from
+    /// the method's text; an open component reference becomes the get-component-by-name node, which decomposes into the
+    /// runtime's call.
     /// </summary>
     public class ControlMethodDecompositionTests
     {
@@ -82,6 +85,33 @@ namespace NationalInstruments.NativeTarget.Compiler.Tests
             Assert.Same(unbundle.InstanceInTerminal, bundle.InstanceOutTerminal.GetImmediateSinkTerminals().Single().ParentNode.Terminals.Single(t => t.IsOutput).GetImmediateSinkTerminals().Single());
             Assert.Equal(new[] { "include shift key", "include control key", "shortcut key" }, bundle.PropertyItems.Select(item => item.Property.Path.ToString()));
             Assert.Equal(Enumerable.Range(9, 3).Select(i => infoCall.Terminals[i]), bundle.PropertyItems.Select(item => item.Terminal.GetImmediateSourceTerminal()));
+        }
+
+        /// <summary>A control's proxy whose method answers a folder as text, which the node shows as a path.</summary>
+        public sealed class FolderProxy
+        {
+            public string GetFolder() => string.Empty;
+        }
+
+        [Fact]
+        public void AControlMethodsPathOutputComesFromTheProxysTextThroughAStringToPathConversion()
+        {
+            var root = DfirRoot.Create();
+            var referenceType = DotNetValriTorHelper.CreateControlReferenceValriTorForDotNetType(typeof(FolderProxy), null, null, null);
+            var terminals = ControlMethodNode.CreateBasicTerminalInfo(referenceType);
+            terminals.Add(new CommonPluginNodeTerminalInfo { Name = "folder", Direction = Direction.Output, DataType = SolvaNia.Path });
+            var node = ControlMethodNode.Create(root.BlockDiagram, typeof(FolderProxy), "GetFolder", terminals);
+            var sink = PathToStringPrimitive.Create(root.BlockDiagram);
+            WiringHelpers.WireTogether(node.Terminals[4], sink.PathInTerminal);
+
+            Decompose(root, "ControlProxyMethodDecomposition");
+
+            var frameDiagram = root.BlockDiagram.Nodes.OfType<Frame>().Single().Diagram;
+            var call = frameDiagram.Nodes.OfType<MethodCall>().Single();
+            var conversion = frameDiagram.Nodes.OfType<StringToPathPrimitive>().Single();
+            Assert.Same(call.Terminals[4], conversion.StringInTerminal.GetImmediateSourceTerminal());
+            Assert.NotEmpty(conversion.PathOutTerminal.GetImmediateSinkTerminals());
+            Assert.True(sink.PathInTerminal.IsConnected);
         }
 
         [Fact]

@@ -10,7 +10,8 @@ namespace NationalInstruments.NativeTarget.Compiler.Tests
 {
     /// <summary>
     /// The native compile's decomposition of To Fixed-Point: the node is replaced by the runtime's to-fixed-point
-    /// primitive feeding its remove-overflow primitive.
+    /// primitive feeding its remove-overflow primitive; and of Reinterpret Number between integers, cast through a
+    /// fixed-point type.
     /// </summary>
     public class ToFixedPointDecompositionTests
     {
@@ -30,6 +31,28 @@ namespace NationalInstruments.NativeTarget.Compiler.Tests
             var removal = diagram.Nodes.OfType<LegacyPrimitive>().Single(p => p.ResourceId == 5563);
             Assert.Same(input.OutputTerminal, conversion.Terminals[0].GetImmediateSourceTerminal());
             Assert.Same(conversion.Terminals[2], removal.Terminals[2].GetImmediateSourceTerminal());
+        }
+
+        [Fact]
+        public void AnIntegerReinterpretedAsAnotherIntegerIsCastThroughAFixedPointTypeGivenByAFixedPointConstant()
+        {
+            var root = DfirRoot.Create();
+            var diagram = root.BlockDiagram;
+            var input = Constant.Create(diagram, 5, SolvaNia.Int32);
+            var reinterpret = ReinterpretNumber.Create(diagram);
+            input.OutputTerminal.WireTogether(reinterpret.ValueInTerminal, SourceModelIdSource.NoSourceModelId);
+            // The types semantic analysis gives the terminals.
+            reinterpret.ValueInTerminal.DataType = SolvaNia.Int32;
+            reinterpret.ValueOutTerminal.DataType = SolvaNia.UInt16;
+
+            new NativePrimitiveDecomposition().Execute(root, CompileCancellationToken.NonCancellableToken);
+
+            Assert.DoesNotContain(reinterpret, diagram.Nodes);
+            var toFixedPoint = diagram.Nodes.OfType<LegacyPrimitive>().Single(p => p.ResourceId == 5567);
+            var typeInput = toFixedPoint.Terminals[1];
+            Assert.True(typeInput.DataType.IsAnyRealFixedPoint());
+            var typeSource = Assert.IsType<Constant>(typeInput.GetImmediateSourceTerminal().ParentNode);
+            Assert.Equal(typeInput.DataType, typeSource.OutputTerminal.DataType);
         }
     }
 }
