@@ -43,7 +43,7 @@ namespace NationalInstruments.VI.SourceModel
 				"AppendMode",
 				obj => obj.AppendMode,
 				(obj, value) => obj.AppendMode = (BuildMatrixMode)value,
-				PropertySerializers.CreateEnumSerializer<BuildMatrixMode>(), false);
+				PropertySerializers.CreateEnumSerializer<BuildMatrixMode>(), default(BuildMatrixMode));
 
 		public BuildMatrixMode AppendMode
 		{
