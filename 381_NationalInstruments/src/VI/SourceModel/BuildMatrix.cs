@@ -221,7 +221,7 @@ namespace NationalInstruments.VI.SourceModel
             "AppendMode",
             // Getter, Setter
             obj => obj.AppendMode, (obj, value) => obj.AppendMode = (BuildMatrixMode)value,
-            PropertySerializers.CreateEnumSerializer<BuildMatrixMode>(), false);
+            PropertySerializers.CreateEnumSerializer<BuildMatrixMode>(), default(BuildMatrixMode));
         /// <summary>
         /// The chunk count is exposed with a floor of 1, matching MinimumVerticalChunkCount.
         /// </summary>
