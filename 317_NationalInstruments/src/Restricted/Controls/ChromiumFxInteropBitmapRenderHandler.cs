@@ -163,7 +163,7 @@ namespace NationalInstruments.Restricted.Controls
             [DllImport("kernel32.dll", SetLastError = true)]
             public static extern bool CloseHandle(IntPtr hHandle);
             
-            [DllImport("kernel32.dll")]
+            [DllImport("kernel32.dll", EntryPoint = "RtlMoveMemory")]
             public static extern void CopyMemory(IntPtr dest, IntPtr source, uint count);
         }
 
