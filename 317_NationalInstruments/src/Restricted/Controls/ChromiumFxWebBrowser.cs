@@ -120,7 +120,7 @@ namespace NationalInstruments.Restricted.Controls
                 _defaultBrowserSettings = new CfxBrowserSettings { BackgroundColor = new CfxColor(0xFF, 0xFF, 0xFF, 0xFF), WindowlessFrameRate = MaxFPS };
 
                 // A failure here is logged by the catch below rather than rethrown. Execution then
-                // carries on to register scheme handlers and marks the engine initialized.
+                // returns without registering scheme handlers or marking the engine initialized.
                 if (!CfxRuntime.Initialize(settings, _cefApp))
                 {
                     throw new InvalidOperationException("Failed to initialize CEF library.");
@@ -135,6 +135,7 @@ namespace NationalInstruments.Restricted.Controls
                     directoryInfo = "ChromiumFX directory not found.";
 
                 Log.ReportError(3694497313u, ex, "Web browser initialization failed. " + directoryInfo);
+                return;
             }
 
             // Default SchemeHandlers for any serialized HTML
@@ -194,9 +195,9 @@ namespace NationalInstruments.Restricted.Controls
         {
             CfxRuntime.ClearSchemeHandlerFactories();
 
-            // This re-initialize call runs after the factories are cleared and before the static
+            // This shutdown call runs after the factories are cleared and before the static
             // objects are disposed.
-            CfxRuntime.Initialize(new CfxSettings(), null);
+            if (!_cefShutdown) ShutdownCfx();
             _browserSupportSchemeHandlerFactory?.Dispose();
             _browserSupportSchemeHandlerFactory = null;
             _embeddedAppSchemeHandlerFactory?.Dispose();
@@ -366,11 +367,13 @@ namespace NationalInstruments.Restricted.Controls
             // Scripts sent before the browser exists are dropped, not queued.
             if (Browser != null)
             {
-                var message = CfxProcessMessage.Create(EvaluationMessageName);
-                message.ArgumentList.SetString(0, code);
-                // Evaluation runs in the renderer process. The message carries the code as
-                // argument 0 under the "eval" name.
-                Browser.SendProcessMessage(CfxProcessId.Renderer, message);
+                using (var message = CfxProcessMessage.Create(EvaluationMessageName))
+                {
+                    message.ArgumentList.SetString(0, code);
+                    // Evaluation runs in the renderer process. The message carries the code as
+                    // argument 0 under the "eval" name.
+                    Browser.SendProcessMessage(CfxProcessId.Renderer, message);
+                }
             }
         }
 
