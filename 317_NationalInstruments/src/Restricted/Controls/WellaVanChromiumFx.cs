@@ -830,7 +830,7 @@ namespace NationalInstruments.Restricted.Controls
 
         public void ShowDeveloperTools()
         {
-            _cfxBrowser.ShowDeveloperTools();
+            _cfxBrowser?.ShowDeveloperTools();
         }
 
         private void LoadHandler_OnLoadingStateChange(object sender, CfxOnLoadingStateChangeEventArgs e)
@@ -1006,18 +1006,20 @@ namespace NationalInstruments.Restricted.Controls
         /// </summary>
         private void OnReturnPageSize(int width, int height, int id)
         {
-            if (_sizeTasks.TryGetValue(id, out var tcs))
+            TaskCompletionSource<Size> tcs;
+            lock (_sizeTasks)
             {
-                tcs.TrySetResult(new Size
+                if (!_sizeTasks.TryGetValue(id, out tcs))
                 {
-                    Width = width,
-                    Height = height
-                });
-                lock (_sizeTasks)
-                {
-                    _sizeTasks.Remove(id);
+                    return;
                 }
+                _sizeTasks.Remove(id);
             }
+            tcs.TrySetResult(new Size
+            {
+                Width = width,
+                Height = height
+            });
         }
 
         private void TriggerJavaScriptEventCore(string eventName, params object[] args)
