@@ -7,7 +7,6 @@ using System.Linq;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Threading.Tasks;
-using System.Web;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -345,9 +344,9 @@ namespace NationalInstruments.Restricted.Controls
                 {
                     if (_coherentBrowser.BrowserView != null)
                     {
-                        // The decoded form is kept for proxy lookups and restarts, and the URL as
-                        // given is what gets loaded.
-                        _owner.LastUrlLoaded = HttpUtility.UrlDecode(url);
+                        // The URL as given is kept for proxy lookups and restarts, and is also
+                        // what gets loaded.
+                        _owner.LastUrlLoaded = url;
                         _coherentBrowser.BrowserView.Load(url);
                     }
                     else
@@ -659,9 +658,9 @@ namespace NationalInstruments.Restricted.Controls
             // of as a retry.
             _proxyAuthenticationInProgress = false;
 
-            // A null header array becomes an empty dictionary, so handlers never see null. A
-            // repeated field name makes ToDictionary throw.
-            Dictionary<string, string> headerCollection = (headers != null) ? headers.ToDictionary(header => header.Field, header => header.Content) : new Dictionary<string, string>();
+            // A null header array becomes an empty dictionary, so handlers never see null. The
+            // values of a repeated field name are joined into one comma separated value.
+            Dictionary<string, string> headerCollection = (headers != null) ? headers.GroupBy(header => header.Field).ToDictionary(group => group.Key, group => string.Join(", ", group.Select(header => header.Content))) : new Dictionary<string, string>();
 
             _owner.OnFrameLoadCompleted(new FrameLoadCompletedEventArgs(frameid, validatedpath, ismainframe, statuscode, headerCollection));
         }
