@@ -65,9 +65,13 @@ namespace NationalInstruments.PanelCommon.Design
             var arrayViewer = d as Controls.ArrayViewer;
             if (arrayViewer != null)
             {
-                // The handler is added on every change, including a change back to false; the
-                // property never removes it.
-                ContextMenuSupport.AddCreateContextMenuHandler(arrayViewer, HandleCreateContextMenu);
+                // The handler is added when the property becomes true and removed when it becomes
+                // false.
+                ContextMenuSupport.RemoveCreateContextMenuHandler(arrayViewer, HandleCreateContextMenu);
+                if ((bool)e.NewValue)
+                {
+                    ContextMenuSupport.AddCreateContextMenuHandler(arrayViewer, HandleCreateContextMenu);
+                }
             }
         }
 
