@@ -37,7 +37,7 @@ namespace NationalInstruments.PanelCommon.Design
         /// <summary>Command to drop down the list that contains the cluster arrange options.</summary>
         public static readonly ICommandEx ClusterArrangeMenuCommand = new ShellRelayCommand(ShellDocumentCommandHelpers.HandleNoop)
         {
-            UniqueId = $"NI.ClusterCommands:{nameof(SelectClusterArrangeCommand)}",
+            UniqueId = $"NI.ClusterCommands:{nameof(ClusterArrangeMenuCommand)}",
             LabelTitle = PanelCommon.Resources.LocalizedStrings.ClusterCommands_ClusterArrangeMenuCommandName,
             Weight = 0.71
         };
