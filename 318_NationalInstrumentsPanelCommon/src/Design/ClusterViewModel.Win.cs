@@ -107,14 +107,14 @@ namespace NationalInstruments.PanelCommon.Design
 
         private void ClusterOnLoadedOrUnloaded(object sender, RoutedEventArgs routedEventArgs)
         {
-            // The handler sets null, not NullVisual, so the next FindContentPanel call treats the
-            // cache as filled with null and returns it without searching.
-            _contentPanel = null;
+            // The handler resets the cache to NullVisual, so the next FindContentPanel call
+            // searches the visual tree again.
+            _contentPanel = PlatformVisual.NullVisual;
         }
 
         private PlatformVisual FindContentPanel()
         {
-            // A non-NullVisual cache, including null, is returned as is; only NullVisual triggers
+            // A non-NullVisual cache is returned as is; only NullVisual (a wrapped null) triggers
             // a search.
             if (_contentPanel != PlatformVisual.NullVisual)
             {
