@@ -66,6 +66,10 @@ namespace NationalInstruments.PanelCommon.Design
             // other senders skip it and go straight to dispatch.
             var updateService = sender as HtmlEditorUpdateService;
             updateService?.TryProcessFocusEvent(e);
+            if (jsValues == null)
+            {
+                return;
+            }
 
             // Each top-level key of the event data is treated as an event name, so one message can
             // carry several events for the same control. Data is null when the page sent an empty
