@@ -335,15 +335,16 @@ namespace NationalInstruments.PanelCommon.Design
 		private void ConnectToOwnerView(SW.Controls.TextBlock label)
 		{
 			// Set visibilty binding
-			var labelOwnerViewModel = SelectionTargetViewModel as IPanelLabelOwnerViewModel;
+			var ownerViewModel = (IViewElementViewModel)EditControl.TryGetViewModelForModel(Model.LabelOwner);
+			var labelOwnerViewModel = ownerViewModel as IPanelLabelOwnerViewModel;
 			if (labelOwnerViewModel != null && label != null)
 			{
 				// Force the labelOwnerViewModel to create it's view(and the label bindings) if they haven't already been created. Fixes PALM-6731.
-				UIViewModelHelpers.EnsureViewCreated(SelectionTargetViewModel);
+				UIViewModelHelpers.EnsureViewCreated(ownerViewModel);
 				labelOwnerViewModel.ConnectLabelToOwnerViewModel(label);
 			}
 
-			IUIViewModel targetElement = SelectionTargetViewModel as IUIViewModel;
+			IUIViewModel targetElement = ownerViewModel as IUIViewModel;
 			if (targetElement != null)
 			{
 				// Force the proxiedelement to exist if it hasn't been created yet. Fixes PALM-6731.
