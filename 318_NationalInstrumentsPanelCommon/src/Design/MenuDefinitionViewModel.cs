@@ -205,10 +205,13 @@ namespace NationalInstruments.PanelCommon.Design
 		/// </summary>
 		public bool PasteMenuItem()
 		{
-			// Returns false only when the clipboard holds no menu data; otherwise it returns true
-			// whatever the merge produces.
+			// Returns false when the clipboard holds no menu data or no menu item is selected;
+			// otherwise it returns true whatever the merge produces.
 			var json = PlatformClipboard.GetData(MenuDocumentEditControl.ClipboardDataFormat) as string;
 			if (string.IsNullOrEmpty(json))
+				return false;
+			var selectedMenuItem = SelectedMenuItemViewModel;
+			if (selectedMenuItem == null)
 				return false;
 
 			var pasteScript = MergeScript.FromString(json, Host);
@@ -219,7 +222,7 @@ namespace NationalInstruments.PanelCommon.Design
 			{
 				// Merging into the selected item places pasted items at that item's nesting level;
 				// this requires a selected menu item.
-				pasteResult = pasteProcess.Merge(SelectedMenuItemViewModel.Model);
+				pasteResult = pasteProcess.Merge(selectedMenuItem.Model);
 			});
 			return true;
 		}
