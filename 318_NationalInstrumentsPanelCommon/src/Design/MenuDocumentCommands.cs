@@ -456,12 +456,11 @@ namespace NationalInstruments.PanelCommon.Design
 					if (selectedItemIndex > 0)
 					{
 						// The item directly above becomes the new parent. If it is not a
-						// user-defined item, it stays null, the item is still deleted below and
-						// not re-added, and the transaction still commits.
+						// user-defined item, it stays null and the item is left where it is.
 						newItemParent = GetSelectedItemParent(viewModel).Components.ElementAt(selectedItemIndex - 1) as UserDefinedMenuItemModel;
 
 						IMenuItemContainer menuItemParentModel = viewModel.SelectedMenuItemViewModel.Model.Owner as IMenuItemContainer;
-						if (menuItemParentModel != null)
+						if (menuItemParentModel != null && newItemParent != null)
 						{
 							menuItemParentModel.DeleteMenuItem(viewModel.SelectedMenuItemViewModel.Model);
 						}
