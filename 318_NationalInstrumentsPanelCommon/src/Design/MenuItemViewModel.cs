@@ -180,10 +180,13 @@ namespace NationalInstruments.PanelCommon.Design
         {
             // Only these three model properties are forwarded as view model change notifications.
             if (propertyName == nameof(ItemName) ||
-                propertyName == nameof(ItemTag) ||
-                propertyName == nameof(IsEnabled))
+                propertyName == nameof(ItemTag))
             {
                 NotifyPropertyChanged(propertyName);
+            }
+            else if (propertyName == nameof(MenuItemModel.Enabled))
+            {
+                NotifyPropertyChanged(nameof(IsEnabled));
             }
             base.ModelPropertyChanged(modelElement, propertyName, transactionItem);
         }
