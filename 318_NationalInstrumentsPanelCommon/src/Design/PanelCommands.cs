@@ -111,8 +111,8 @@ namespace NationalInstruments.PanelCommon.Design
           // triggers the zoom.
           if (panel.LayoutSystem == LayoutSystem.Flexible)
           {
-            // Designer is not null-checked here, unlike the block above.
-            panelDocEditControl.Designer.ZoomToWidth();
+            // Designer is null-checked here, as in the block above.
+            panelDocEditControl.Designer?.ZoomToWidth();
           }
         }
       }
