@@ -49,7 +49,7 @@ namespace NationalInstruments.PanelCommon.Design
             // A null model counts as unlinked here, but the support check that follows requires a
             // model.
             var isUnlinked = visualModel?.LabelLinked != true;
-            if (!isUnlinked || !ModelSupportsUnlinkedLabelToolTip(visualModel) || frameworkElement == null)
+            if (!isUnlinked || visualModel == null || !ModelSupportsUnlinkedLabelToolTip(visualModel) || frameworkElement == null)
             {
                 return false;
             }
