@@ -31,7 +31,7 @@ namespace NationalInstruments.PanelCommon.Design
       // Hash codes are compared first as a quick rejection before the field comparison.
       if (this.GetHashCode() != other.GetHashCode())
         return false;
-      return this.ViewModel == other.ViewModel && this.SelectionRect.Equals((object) other.SelectionRect) && this.IsSoftSelected.Equals(other.IsSoftSelected);
+      return this.ViewModel == other.ViewModel && object.Equals((object) this.SelectionRect, (object) other.SelectionRect) && this.IsSoftSelected.Equals(other.IsSoftSelected);
     }
     public override bool Equals(object obj)
     {
@@ -39,7 +39,7 @@ namespace NationalInstruments.PanelCommon.Design
     }
     public override int GetHashCode()
     {
-      return HashCodeHelper.CombineHashCodes(HashCodeHelper.CombineHashCodes(HashCodeHelper.CombineHashCodes(base.GetHashCode(), this.ViewModel.GetHashCode()), this.SelectionRect.GetHashCode()), this.IsSoftSelected.GetHashCode());
+      return HashCodeHelper.CombineHashCodes(HashCodeHelper.CombineHashCodes(HashCodeHelper.CombineHashCodes(base.GetHashCode(), this.ViewModel?.GetHashCode() ?? 0), this.SelectionRect?.GetHashCode() ?? 0), this.IsSoftSelected.GetHashCode());
     }
     public static bool operator ==(
       PanelLayoutSelectionInfo left,
