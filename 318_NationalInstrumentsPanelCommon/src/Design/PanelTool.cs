@@ -100,7 +100,7 @@ namespace NationalInstruments.PanelCommon.Design
                 {
                     // inline rename must be invoked on a live label object. If it doesn't exist, we could be in
                     // the array place, or while testing label placement from markup
-                    if (viewModelFromModel.View.Visual != null)
+                    if (viewModelFromModel != null && viewModelFromModel.View.Visual != null)
                     {
                         TextToolViewModel.GetTextTool(Designer).EditText(viewModelFromModel.Element);
                     }
