@@ -243,9 +243,9 @@ namespace NationalInstruments.PanelCommon.Design
         public IEnumerable<string> UpdateSkinsForNewElement(string controlSkin, Type type)
         {
             _pendingTypes.Add(type);
-            // The new type is loaded together with earlier pending ones, then the pending set is
-            // emptied whatever the outcome.
-            var ret = UpdateFrontPanelSkins(controlSkin, _pendingTypes);
+            // The new type is loaded together with earlier pending and required ones, then the
+            // pending set is emptied whatever the outcome.
+            var ret = UpdateFrontPanelSkins(controlSkin, _requiredSkinnableTypes.Union(_pendingTypes).ToArray());
             _pendingTypes.Clear();
             return ret;
         }
