@@ -92,7 +92,7 @@ namespace NationalInstruments.PanelCommon.Design
         {
             // A grouped member is measured through its owner, so the result covers the whole group
             // and not just the member.
-            var uiModel = GetOwnerOfGroupControls(model as UIModel) ?? (UIModel)model;
+            var uiModel = GetOwnerOfGroupControls(model as UIModel) ?? (model as UIModel);
             if (IsOwnerOfGroupedControls(uiModel))
             {
                 // Determine the model that is at the appropriate z-position ("whole" of visibleItems and children).
@@ -110,14 +110,14 @@ namespace NationalInstruments.PanelCommon.Design
                 {
                     // The lowest index of the owner and its grouped controls.
                     int index = visibleItems.IndexOf(uiModel);
-                    // With the same indices, sending backward returns 2. Here a missing control's
-                    // -1 wins the Min.
-                    return groupedControls.Select(viewElement => visibleItems.IndexOf(viewElement as Element)).Concat(new[] { index }).Min();
+                    // With the same indices, sending backward returns 2. A missing control's
+                    // -1 is skipped unless everything is missing.
+                    return groupedControls.Select(viewElement => visibleItems.IndexOf(viewElement as Element)).Concat(new[] { index }).Where(i => i >= 0).DefaultIfEmpty(-1).Min();
                 }
             }
             else
             {
-                return visibleItems.IndexOf(uiModel);
+                return visibleItems.IndexOf(uiModel ?? model);
             }
         }
 
