@@ -138,7 +138,7 @@ namespace NationalInstruments.PanelCommon.Design
                             // handled at the previous index of the same name.
                             QualifiedNameTreeViewDataItem parentItem = newTreeInfo.GetHierarchyItem(parentPath);
 
-                            newTreeItem = CreateTreeItem(pathToIndex, parentItem);
+                            newTreeItem = CreateTreeItem(pathToIndex, parentItem, i == name.NumberOfIdentifiers - 1);
                             parentItem.ChildItems.Add(newTreeItem);
                             newTreeInfo.AddNonRootItem(pathToIndex, newTreeItem);
                         }
@@ -167,7 +167,7 @@ namespace NationalInstruments.PanelCommon.Design
                 isLeafDataItem : false);
         }
 
-        private static QualifiedNameTreeViewDataItem CreateTreeItem(QualifiedName itemName, QualifiedNameTreeViewDataItem parentItem)
+        private static QualifiedNameTreeViewDataItem CreateTreeItem(QualifiedName itemName, QualifiedNameTreeViewDataItem parentItem, bool isLeafDataItem)
         {
             string displayName = itemName.Last;
             string infoTip = parentItem.InfoTip + "::" + itemName.Last;
@@ -176,7 +176,7 @@ namespace NationalInstruments.PanelCommon.Design
                 itemName,
                 displayName,
                 infoTip,
-                isLeafDataItem : true);
+                isLeafDataItem);
         }
 
         private static QualifiedName GetNameAtIndex(QualifiedName name, int index)
