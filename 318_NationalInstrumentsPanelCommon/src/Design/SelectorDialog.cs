@@ -148,7 +148,7 @@ namespace NationalInstruments.PanelCommon.Design
 
         /// <summary>
         /// Clears the highlight on both the drop row and the last tracked row; _currentRow itself
-        /// is not reset here.
+        /// is then reset.
         /// </summary>
         protected void OnDrop(object sender, DragEventArgs e)
         {
@@ -157,6 +157,7 @@ namespace NationalInstruments.PanelCommon.Design
             {
                 OnDropOverRow(row, e);
                 DragLeftRow(_currentRow, e);
+                _currentRow = null;
             }
         }
 
