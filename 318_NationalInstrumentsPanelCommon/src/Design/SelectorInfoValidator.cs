@@ -130,13 +130,17 @@ namespace NationalInstruments.PanelCommon.Design
             }
 
             /// <summary>
-            /// Hashes the object itself, so a match needs equal hash codes as well as a comparer
-            /// result of zero; values that compare equal but hash differently are not treated as
-            /// duplicates.
+            /// Strings hash under the current culture; other values share one hash code so that
+            /// any values the numeric compare finds equal land in the same bucket.
             /// </summary>
             int IEqualityComparer<object>.GetHashCode(object obj)
             {
-                return obj.GetHashCode();
+                if (obj is string text)
+                {
+                    return StringComparer.CurrentCulture.GetHashCode(text);
+                }
+
+                return 0;
             }
         }
     }
