@@ -132,6 +132,11 @@ namespace NationalInstruments.PanelCommon.Design
                 }
             }
 
+            foreach (ISelectorInfoModel selectorInfoModel in _selectorModel.SelectorInfos)
+            {
+                ((Element)selectorInfoModel).RemoveObserver(this);
+            }
+
             ((Element)_selectorModel).RemoveObserver(this);
         }
 
@@ -710,8 +715,9 @@ namespace NationalInstruments.PanelCommon.Design
             {
                 // The model list is rebuilt from scratch in editor order. Any component-added and
                 // component-removed callbacks this causes reset the editor collection.
+                var editableItems = EditableSelectorInfoItems.ToList();
                 _selectorModel.ClearSelectorInfos();
-                foreach (var model in EditableSelectorInfoItems)
+                foreach (var model in editableItems)
                 {
                     var selectorInfoModel = BuildSelectorInfoModel(model);
                     if (selectorInfoModel is ISelectorInfoControlModel selectorInfoControlModel)
@@ -1591,6 +1597,7 @@ namespace NationalInstruments.PanelCommon.Design
         public void StartDrag(SelectorInfoDataModel item)
         {
             _draggingItem = item;
+            _dragEndIndex = -1;
             // The start index is found by display text, so two items with the same text would
             // resolve to the first one.
             _dragStartIndex = EditableSelectorInfoItems.IndexOf(infoItem => infoItem.DisplayValue.Equals(_draggingItem.DisplayValue));
