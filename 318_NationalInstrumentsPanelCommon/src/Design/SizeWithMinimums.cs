@@ -102,8 +102,15 @@ namespace NationalInstruments.PanelCommon.Design
 			// therefore normally changes the hash.
 			return HashCodeHelper.CombineHashCodes(
 				HashCodeHelper.CombineHashCodes(
-					HashCodeHelper.CombineHashCodes(Width.GetHashCode(), Height.GetHashCode()),
-						MinWidth.GetHashCode()), MinHeight.GetHashCode());
+					HashCodeHelper.CombineHashCodes(HashOf(Width), HashOf(Height)),
+						HashOf(MinWidth)), HashOf(MinHeight));
+		}
+
+		private static int HashOf(double value)
+		{
+			if (value == 0.0) { return 0.0.GetHashCode(); }
+			if (double.IsNaN(value)) { return double.NaN.GetHashCode(); }
+			return value.GetHashCode();
 		}
 
 		/// <summary>
