@@ -237,9 +237,8 @@ namespace NationalInstruments.PanelCommon.Design
 		/// <param name="overIndex">The index currently being dragged over.</param>
 		public void DragOver(int overIndex)
 		{
-			// The dragged entry is found by Name, so entries with the same name can pick the wrong
-			// entry.
-			var index = TabOrderControlEntries.IndexOf(TabOrderControlEntries.First(info => info.Name == _draggingItem.Name));
+			// The dragged entry is found by its model, so entries with the same name stay distinct.
+			var index = TabOrderControlEntries.IndexOf(TabOrderControlEntries.First(info => info.Model == _draggingItem.Model));
 			if (overIndex == index)
 			{
 				return;
@@ -254,7 +253,7 @@ namespace NationalInstruments.PanelCommon.Design
 					LastTransaction = null;
 					// The index is looked up again because reverting the move put the dragged
 					// entry back at its original position.
-					index = TabOrderControlEntries.IndexOf(TabOrderControlEntries.First(info => info.Name == _draggingItem.Name));
+					index = TabOrderControlEntries.IndexOf(TabOrderControlEntries.First(info => info.Model == _draggingItem.Model));
 				}
 				using (var transaction = TransactionManager.BeginTransaction("Reorder controls",
 					TransactionPurpose.CollatedUserActivity))
