@@ -466,6 +466,10 @@ namespace NationalInstruments.PanelCommon.Design
                     // Each owner gets a new formatter built from its own current Mode. A mixed
                     // selection therefore keeps each control's mode, while sharing the editor's
                     // date, time and fractional-second settings.
+                    if (modelOwner.ValueFormatter is null)
+                    {
+                        continue;
+                    }
                     var newFormatter = editorViewModel.GetUpdatedFormatter(modelOwner.ValueFormatter);
                     modelOwner.ValueFormatter = newFormatter;
                 }
