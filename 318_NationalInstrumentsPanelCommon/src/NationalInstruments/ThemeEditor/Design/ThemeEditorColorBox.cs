@@ -59,8 +59,9 @@ namespace NationalInstruments.ThemeEditor.Design
         {
             base.OnApplyTemplate();
 
-            // Subscribed each time the template is applied; if the template is applied again, the
-            // handler is attached again and the command runs once per subscription.
+            // Subscribed each time the template is applied; any earlier subscription is removed first
+            // so the command runs once per brush change.
+            BrushChanged -= ThemeEditorColorBoxBrushChanged;
             BrushChanged += ThemeEditorColorBoxBrushChanged;
         }
 
