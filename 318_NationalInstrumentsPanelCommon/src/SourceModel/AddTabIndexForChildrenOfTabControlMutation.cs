@@ -56,10 +56,13 @@ namespace NationalInstruments.PanelCommon.SourceModel
                     // Apply to all the children of the TabControlPanel.
                     foreach (var tabControlPanel in tabControl.Elements())
                     {
-                        tabControlPanel.SetAttributeValue(_tabIndexAttributeXName, tabIndexAttribute.Value);
-                        // Set once per child, so a tab control with a TabIndex but no children
-                        // leaves the result false.
-                        result = true;
+                        foreach (var child in tabControlPanel.Elements())
+                        {
+                            child.SetAttributeValue(_tabIndexAttributeXName, tabIndexAttribute.Value);
+                            // Set once per child, so a tab control with a TabIndex but no children
+                            // leaves the result false.
+                            result = true;
+                        }
                     }
                 }
             }
