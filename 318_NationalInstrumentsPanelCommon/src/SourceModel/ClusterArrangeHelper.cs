@@ -117,7 +117,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
         public static bool ArrangeCluster(IClusterModel cluster, ClusterAutoArrange autoArrange,
             Predicate<IViewElement> isLiteral)
         {
-            bool isClusterAllLiterals = GetChildrenForArrangement(cluster, autoArrange).Any(x => isLiteral(x));
+            bool isClusterAllLiterals = GetChildrenForArrangement(cluster, autoArrange).All(x => isLiteral(x));
 
             // The defaults apply when the cluster has text labels. The Constants values replace
             // them below.
@@ -330,9 +330,9 @@ namespace NationalInstruments.PanelCommon.SourceModel
                         if (autoArrange == ClusterAutoArrange.Horizontally ||
                             autoArrange == ClusterAutoArrange.Vertically)
                         {
-                            // Shifts the cluster by its change in width so that centered content
+                            // Shifts the cluster by half its change in width so that centered content
                             // stays in place.
-                            finalRect.X += (cluster.Bounds.Width - finalRect.Width);
+                            finalRect.X += (cluster.Bounds.Width - finalRect.Width) / 2;
                         }
                     }
 
@@ -420,7 +420,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
         private static SMRect InitializeClusterBoundsForSizeToFit(IClusterModel cluster, Predicate<IViewElement> isLiteral)
         {
             // Check that there's anything visible inside there
-            IViewElement anyVisChild = cluster.ViewElements.FirstOrDefault(v => v is VisualModel visualModel && visualModel.IsVisualChild);
+            IViewElement anyVisChild = cluster.ViewElements.FirstOrDefault(v => v is VisualModel visualModel && visualModel.IsVisualChild && v.Visible);
             // The first visible visual child seeds the union.
             if (anyVisChild != null)
             {
