@@ -91,16 +91,21 @@ namespace NationalInstruments.PanelCommon.SourceModel
             if (transacting)
             {
                 EnsureValueAccessors();
+                if (_valueIndex == null)
+                {
+                    return base.TryReplaceValue(newValue, transacting);
+                }
 
                 var copy = DataCopyHelper.DeepCopy(_cluster.Value);
                 // The index is only resolved lazily by EnsureValueAccessors; if the cluster value
                 // does not yet match its type the resolve returns early and the index stays null,
-                // so this line assumes the binding was already resolved.
+                // so an unresolved binding falls back to the base implementation above.
                 copy[_valueIndex!.Value] = newValue;
                 _cluster.Value = copy;
                 // Recording the written cluster lets EnsureValidCachedValue see that the cache
                 // matches and skip re-reading the field.
                 _cachedCluster = copy;
+                _cacheValue = newValue;
                 return true;
             }
             return base.TryReplaceValue(newValue, transacting);
