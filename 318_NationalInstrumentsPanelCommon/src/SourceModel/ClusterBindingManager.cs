@@ -23,22 +23,23 @@ namespace NationalInstruments.PanelCommon.SourceModel
         }
 
         /// <summary>
-        /// Only the first binding for the bindable is removed, whatever the property. Its index is
+        /// The binding for the bindable and property is removed. Its index is
         /// cleared before the list change is enlisted, so undo puts back both the list entry and
         /// the index.
         /// </summary>
         public override void RemoveBinding(IPanelBindable bindable, PropertySymbol propertySymbol)
         {
-            var matchingBinding = Bindings.FirstOrDefault(binding => binding.Bindable.Equals(bindable));
+            var matchingBinding = Bindings.FirstOrDefault(binding => binding.Bindable.Equals(bindable) && binding.PropertySymbol == propertySymbol);
             if (matchingBinding != null)
             {
+                var removedIndex = Bindings.IndexOf(matchingBinding);
                 Bindings.Remove(matchingBinding);
                 var clusterExpression = matchingBinding.Expression;
                 if (clusterExpression != null)
                 {
                     clusterExpression.ClearValueAccessor();
                 }
-                _cluster.TransactionRecruiter.EnlistListItem(_cluster, "ClusterBindings", c => Bindings, ListChangeType.Remove, matchingBinding, null, Bindings.Count, TransactionHints.Semantic);
+                _cluster.TransactionRecruiter.EnlistListItem(_cluster, "ClusterBindings", c => Bindings, ListChangeType.Remove, matchingBinding, null, removedIndex, TransactionHints.Semantic);
             }
         }
 
@@ -163,8 +164,8 @@ namespace NationalInstruments.PanelCommon.SourceModel
             {
                 var control = binding.Bindable.Control;
                 // Bindings whose cached type already equals the cluster type are skipped, which
-                // stops repeated passes from re-resolving them. Fields that cannot be found keep
-                // their old index and cached type.
+                // stops repeated passes from re-resolving them. Fields that cannot be found have
+                // their index cleared.
                 if (control.GetPropertyExpression(binding.PropertySymbol) is ClusterBindingExpression cb && cb.CachedClusterExpressionType != clusterType &&
                     cb.TryGetFieldIndex(out var index))
                 {
@@ -181,6 +182,10 @@ namespace NationalInstruments.PanelCommon.SourceModel
                     // The type is cached only after nested clusters are handled, so a failure
                     // partway leaves this binding to be tried again.
                     cb.CachedClusterExpressionType = clusterType;
+                }
+                else if (control.GetPropertyExpression(binding.PropertySymbol) is ClusterBindingExpression staleExpression && staleExpression.CachedClusterExpressionType != clusterType)
+                {
+                    staleExpression.ClearValueAccessorNonTransacting();
                 }
             }
         }
