@@ -1015,6 +1015,10 @@ namespace NationalInstruments.PanelCommon.SourceModel
             if (_dataTypeElements.Any())
             {
                 TransactionRecruiter.EnlistListItem(this, "ClusterDataTypeElements", c => ((ClusterModel)c)._dataTypeElements, ListChangeType.Clear, null, null, -1);
+                foreach (var element in _dataTypeElements)
+                {
+                    UnregisterForTypeChangeEventsIfPossible(element);
+                }
                 _dataTypeElements.Clear();
             }
         }
