@@ -586,7 +586,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
                             // A field is removed only if the old owner's data type still has one
                             // under this name, so removing twice or removing an unknown name does
                             // nothing.
-                            if (oldOwner != null && oldOwner.FindDataTypeElement(explicitName) >= 0)
+                            if (oldOwner != null && oldOwner.FindDataTypeElement(formerName) >= 0)
                             {
                                 helper.RemoveElement(oldOwner, explicitName, changedModel, GetDefaultBindableProperty(changedModel, ownerComponentChange.OldOwner), formerName);
                             }
