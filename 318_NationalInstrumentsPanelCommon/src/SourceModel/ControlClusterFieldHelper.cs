@@ -57,9 +57,9 @@ namespace NationalInstruments.PanelCommon.SourceModel
         {
             // The property is cleared only when it holds a cluster binding; other expressions on
             // the same symbol are left alone.
-            if (_visualModel.GetPropertyExpression(Symbol) is ClusterBindingExpression)
+            if (_visualModel.GetPropertyExpression(Symbol ?? Bindable.DefaultBindableProperty) is ClusterBindingExpression)
             {
-                _visualModel.ClearProperty(Symbol);
+                _visualModel.ClearProperty(Symbol ?? Bindable.DefaultBindableProperty);
             }
         }
 
@@ -72,7 +72,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
         /// <inheritdoc/>
         public override void SetClusterBinding(IClusterModel cluster, string newName)
         {
-            ((ClusterModel)cluster).BindingManager.SetBinding(_visualModel.ToBindable(), Symbol, newName);
+            ((ClusterModel)cluster).BindingManager.SetBinding(_visualModel.ToBindable(), Symbol ?? Bindable.DefaultBindableProperty, newName);
         }
 	}
 }
