@@ -125,10 +125,9 @@ namespace NationalInstruments.PanelCommon.SourceModel
                             }
 
                             var scriptAndEnvoy = sb.ToString();
-                            // Encoding.Default is the machine's ANSI code page, so non-ASCII text
-                            // in the script can hash differently on machines with different system
-                            // locales.
-                            var hashBytes = sha256.ComputeHash(Encoding.Default.GetBytes(scriptAndEnvoy));
+                            // UTF-8 is used so the hash of non-ASCII text does not depend on the
+                            // machine's system locale.
+                            var hashBytes = sha256.ComputeHash(Encoding.UTF8.GetBytes(scriptAndEnvoy));
                             _checksum = Convert.ToBase64String(hashBytes);
                         }
                         else
