@@ -117,9 +117,10 @@ namespace NationalInstruments.PanelCommon.SourceModel
             // is a second pass scheduled after the transaction.
             if (newModel != null)
             {
-                // This reruns on attachedModel, which by then is normally rooted no longer, so the
-                // rerun stops at its own rooted check.
-                Action updateAction = () => { UpdateInstanceFromControlDefinition(attachedModel, envoy, out newModel); };
+                // This reruns on the replacement control, since attachedModel is by then normally
+                // rooted no longer.
+                var replacementModel = newModel;
+                Action updateAction = () => { UIModel rerunModel; UpdateInstanceFromControlDefinition(replacementModel, envoy, out rerunModel); };
                 attachedModel.TransactionManager.AttachNamedPostTransactionSideEffect(attachedModel, "UpdateFromControlDefinition", updateAction);
             }
             if (!PlatformFrameworkFeatureToggles.IsManualLinkedContextSynchronizationEnabled &&
@@ -427,16 +428,16 @@ namespace NationalInstruments.PanelCommon.SourceModel
                 }
 
                 bool comparableValue;
-                // The equality result is ignored; only whether the values are comparable is used.
-                DataServices.AreDataValuesComparableAndEquivalent(
+                // Both the equality result and whether the values are comparable are used.
+                bool equivalentValue = DataServices.AreDataValuesComparableAndEquivalent(
                 controlType,
                 controlType.CreateDefaultValue(),
                 defaultValueProvider.DefaultValue,
                 out comparableValue);
 
-                // A value that cannot be compared with the type's default is treated as custom and
-                // blocks the update.
-                return !comparableValue;
+                // A value that cannot be compared with the type's default, or differs from it, is
+                // treated as custom and blocks the update.
+                return !comparableValue || !equivalentValue;
             }
 
             return false;
