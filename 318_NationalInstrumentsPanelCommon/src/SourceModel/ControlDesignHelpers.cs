@@ -52,8 +52,8 @@ namespace NationalInstruments.PanelCommon.SourceModel
                 ConvertGuidelineCollection(part.HorizontalGuidelines, design.HorizontalGuidelines);
                 ConvertGuidelineCollection(part.VerticalGuidelines, design.VerticalGuidelines);
                 // Serializes the design into LocalControlDesignXml when the transaction manager
-                // allows; this is deferred, so it may run after the return. Because it rebuilds
-                // the design itself, it does not set image keys the way this method does.
+                // allows; this is deferred, so it may run after the return. It rebuilds the
+                // design itself, keying images the same way this method does.
                 model.TransactionManager.TransactWhenPossible("update control design property", TransactionPurpose.User, () => { model.LocalControlDesignXml = UpdateControlDesignXml(model); });
                 return design;
             }
@@ -78,6 +78,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
                     var rdc = part.GetImageData(pi.PropertyName, pi.Behaviors);
                     if (rdc != null)
                     {
+                        rdc.Key = pi.PropertyName;
                         design.Add(rdc);
                     }
                 }
