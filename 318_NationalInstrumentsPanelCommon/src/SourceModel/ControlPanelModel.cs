@@ -613,20 +613,19 @@ namespace NationalInstruments.PanelCommon.SourceModel
       {
          MergeResult base_result = base.Merge(resolver, toMerge);
 
-         // Each merged guideline is added to the list matching its orientation before it is
-         // customized, so its own resolved position is also collected as occupied in the list that
-         // is searched.
+         // Each merged guideline is customized against the guidelines already in the panel before
+         // it is added to the list matching its orientation.
          foreach (var guideline in toMerge.OfType<GuidelineModel>())
          {
-            if (guideline.IsHorizontal)
+            GuidelineModel adjusted = CustomizePastedGuideline(guideline);
+            if (adjusted.IsHorizontal)
             {
-               AddHorizontalGuideline(guideline);
+               AddHorizontalGuideline(adjusted);
             }
             else
             {
-               AddVerticalGuideline(guideline);
+               AddVerticalGuideline(adjusted);
             }
-            GuidelineModel adjusted = CustomizePastedGuideline(guideline);
             base_result.ElementsAdded.Add(adjusted);
          }
 
