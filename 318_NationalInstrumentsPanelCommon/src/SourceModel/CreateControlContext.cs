@@ -135,10 +135,10 @@ namespace NationalInstruments.PanelCommon.SourceModel
         /// <returns>A new context.</returns>
         public ICreateControlContext CreateBuiltInContext(BuiltInControl builtInControl)
         {
-            // The built-in variant keeps the same type and scope builder but passes a null owner,
-            // so the new context reports IsRoot as true rather than being treated as a child of
+            // The built-in variant keeps the same type and scope builder and records this context
+            // as owner, so the new context reports IsRoot as false and is treated as a child of
             // this one.
-            return new CreateControlContext(Host, ScopedControlBuilder, PanelPaletteIdentifier, TargetScope, Type, Directionality, IsBuffered, builtInControl, null);
+            return new CreateControlContext(Host, ScopedControlBuilder, PanelPaletteIdentifier, TargetScope, Type, Directionality, IsBuffered, builtInControl, this);
         }
 
         /// <summary>
