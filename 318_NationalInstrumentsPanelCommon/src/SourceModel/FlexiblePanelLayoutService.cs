@@ -486,7 +486,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
             switch (container.HorizontalContentAlignment)
             {
                 case FlexibleLayoutHorizontalContentAlignment.Right:
-                    insertionPoint += container.Padding.Left + container.BorderThickness.Left;
+                    insertionPoint += container.Padding.Right + container.BorderThickness.Right;
                     // Right alignment measures in from the right edge. For a column, the 40-long
                     // marker runs leftward from there.
                     endX = startX = container.Width - insertionPoint;
