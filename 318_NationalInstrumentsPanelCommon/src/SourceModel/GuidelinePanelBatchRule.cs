@@ -305,7 +305,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
         /// </summary>
         private void RemoveAttachedControlOnDeletion(string guidelineName, bool isHorizontal, GuidelinePanelModel panel, VisualModel control)
         {
-            GuidelineModel guideline = panel.GetGuideline(guidelineName, isHorizontal);
+            GuidelineModel guideline = panel?.GetGuideline(guidelineName, isHorizontal);
 
             if (guideline != null)
             {
