@@ -25,10 +25,9 @@ namespace NationalInstruments.PanelCommon.SourceModel
             // Only UI models can be on an HTML panel; other numeric models are generated for a
             // non-HTML panel.
             bool viewOnHtmlPanel = numericModel is UIModel uiModel && ControlExtensions.IsOnHtmlPanel(uiModel);
-            // An empty formatter string falls back to the shared default model, not the
-            // radix-based default.
+            // An empty formatter string falls back to the radix-based default for this model.
             return NumericValueFormatterViewGenerator.Generate(numericModel.ValueFormatter.IsEmpty()
-                ? NumericValueFormatterModel.DefaultNumericValueFormatterModel : numericModel.NumericValueFormatter, numericModel.ModelType, viewOnHtmlPanel);
+                ? numericModel.GetDefaultValueFormatter() : numericModel.NumericValueFormatter, numericModel.ModelType, viewOnHtmlPanel);
         }
 
         /// <summary>
@@ -140,6 +139,13 @@ namespace NationalInstruments.PanelCommon.SourceModel
         /// <returns>The default value formatter for this <see cref="INumericModel"/> instance.</returns>
         public static NumericValueFormatterModel GetDefaultValueFormatter(this INumericModel numericModel)
         {
+            bool isFixedPoint = numericModel.ModelType.IsAnyFixedPoint() || numericModel.ModelType.IsAnyComplexFixedPoint();
+            if (!isFixedPoint && numericModel.Radix == INumericModelExtensions.DefaultRadixBase)
+            {
+                // Non-fixed-point types with the default radix use the shared default model.
+                return NumericValueFormatterModel.DefaultNumericValueFormatterModel;
+            }
+
             // An unset radix is formatted as base 10.
             RadixBase utilizedRadixBase = (numericModel.Radix == INumericModelExtensions.DefaultRadixBase)
                 ? NationalInstruments.Controls.RadixBase.Decimal : numericModel.Radix;
@@ -150,20 +156,15 @@ namespace NationalInstruments.PanelCommon.SourceModel
             };
 
             NumericValueFormatterModel valueFormatterModel;
-            if (numericModel.ModelType.IsAnyFixedPoint() || numericModel.ModelType.IsAnyComplexFixedPoint())
+            if (isFixedPoint)
             {
                 // Fixed-point types always use a fixed-point format string, whatever the radix;
                 // the parse result is ignored.
                 NumericValueFormatterParser.TryParse(LVFixedPointFormatter.GetFixedPointFormatString(numericModel.ModelType, ValueFormatterConverter.DefaultLVFormatterSuffix, radixValueFormatter.ToString()), out valueFormatterModel);
             }
-            else if (numericModel.Radix != INumericModelExtensions.DefaultRadixBase)
-            {
-                NumericValueFormatterParser.TryParse(radixValueFormatter.ToString(), out valueFormatterModel);
-            }
             else
             {
-                // Non-fixed-point types with the default radix use the shared default model.
-                valueFormatterModel = NumericValueFormatterModel.DefaultNumericValueFormatterModel;
+                NumericValueFormatterParser.TryParse(radixValueFormatter.ToString(), out valueFormatterModel);
             }
 
             return valueFormatterModel;
