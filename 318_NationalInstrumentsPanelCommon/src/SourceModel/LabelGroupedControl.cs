@@ -83,7 +83,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
             _labelModel.SetPropertyExpression(LabelModel.LabelOwnerSymbol, new ModelExpression(newControlModel));
 
             // The call to reparent control model can produce ReparentLabel twice on the same label.
-            if (!_labelModel.IsVisualChild && _labelModel.Owner != oldControlModel.Owner)
+            if (!_labelModel.IsVisualChild && (oldControlModel == null || _labelModel.Owner != oldControlModel.Owner))
                 _labelModel.ReparentUnder(newControlModel);
         }
     }
