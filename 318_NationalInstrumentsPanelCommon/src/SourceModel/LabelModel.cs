@@ -214,11 +214,10 @@ namespace NationalInstruments.PanelCommon.SourceModel
             get => ImmediateValueOrDefault<string>(TextSymbol);
             set
             {
-                // Null and empty are both refused, so a stored label text is never blank once set
-                // through this property.
-                if (string.IsNullOrEmpty(value))
+                // Null is refused; empty text, the label's default, is allowed.
+                if (value == null)
                 {
-                    throw new InvalidOperationException("Label text cannot be null or empty.");
+                    throw new InvalidOperationException("Label text cannot be null.");
                 }
                 SetOrReplaceImmediateValue(TextSymbol, value);
             }
