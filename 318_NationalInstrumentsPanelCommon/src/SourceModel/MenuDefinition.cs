@@ -194,15 +194,15 @@ namespace NationalInstruments.PanelCommon.SourceModel
 
         /// <summary>
         /// SHA-256 of the generated merge script, Base64 encoded, so a 32-byte hash gives a
-        /// 44-character string. Encoding.Default depends on the platform, so the same menu may hash
-        /// differently on other systems.
+        /// 44-character string. The script is encoded as UTF-8, so the same menu hashes alike on
+        /// all systems.
         /// </summary>
         private string CalculateChecksum()
         {
             using (var sha256 = HashAlgorithmHelper.CreateSHA256())
             {
                 var mergeBuilder = GetMergeScriptForReplacement();
-                return Convert.ToBase64String(sha256.ComputeHash(Encoding.Default.GetBytes(mergeBuilder.ToString())));
+                return Convert.ToBase64String(sha256.ComputeHash(Encoding.UTF8.GetBytes(mergeBuilder.ToString())));
             }
         }
 
