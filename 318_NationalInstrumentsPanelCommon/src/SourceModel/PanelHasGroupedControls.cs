@@ -23,7 +23,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
                 var control = _model.ToPanelControl();
 
                 // Yields nothing when the control has no label or the label is not a view element.
-                if (control.Label is IViewElement label)
+                if (control?.Label is IViewElement label)
                     yield return label;
             }
         }
