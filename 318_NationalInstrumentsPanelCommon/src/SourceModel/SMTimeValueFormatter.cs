@@ -184,9 +184,9 @@ namespace NationalInstruments.PanelCommon.SourceModel
             {
                 return false;
             }
-            // Kind and short format are not compared, so formatters that differ only in mode
-            // compare equal, even though the hash code includes the kind.
-            return otherSMTimeValueFormmatter.Format == Format
+            // Short format is not compared; the kind is, as the hash code includes it.
+            return otherSMTimeValueFormmatter.Kind == Kind
+                && otherSMTimeValueFormmatter.Format == Format
                 && otherSMTimeValueFormmatter.FractionalSeconds == FractionalSeconds
                 && otherSMTimeValueFormmatter.ExpandStandardFormats == ExpandStandardFormats;
         }
