@@ -165,9 +165,8 @@ namespace NationalInstruments.PanelCommon.SourceModel
         /// <inheritdoc/>
         public virtual bool Equals(SMValueFormatter other)
         {
-            // A null argument throws here; the object overload and the operators avoid that only
-            // through their own checks.
-            return other.Kind == Kind && other.Format == Format && other.ShortFormat == ShortFormat;
+            // A null argument is never equal to this formatter.
+            return other is not null && other.Kind == Kind && other.Format == Format && other.ShortFormat == ShortFormat;
         }
 
         #endregion Equals
@@ -187,7 +186,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
             }
 
             // For "abc:def", the kind == abc. Otherwise, kind == string.Empty
-            int formatStart = invariantString.IndexOf(':') + 1;
+            int formatStart = invariantString.Split(new[] { ">>" }, 2, StringSplitOptions.None)[0].IndexOf(':') + 1;
             // IndexOf returns -1 when there is no colon, so formatStart is already 0 or more and
             // this clamp never changes it.
             formatStart = Math.Max(formatStart, 0);
@@ -211,7 +210,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
                 shortFormat = invariantString.Substring(formatEnd + 2, shortFormatLength);
             }
 
-            // When ">>" comes before the first colon the length is negative and Substring throws.
+            // Only a colon before ">>" marks the kind, so the length is never negative.
             int formatLength = formatEnd - formatStart;
             string format = invariantString.Substring(formatStart, formatLength);
             return new SMValueFormatter(kind, format, shortFormat);
