@@ -277,7 +277,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
                 {
                     // An enum item's value is its position, so a transferred list is renumbered 0,
                     // 1, 2 and so on.
-                    info.Value = convert(infoIndex);
+                    info.Value = _convertMaker.Make(selectorValueType.ValriTorToRuntimeType(), typeof(int))(infoIndex);
                 }
                 else
                 {
