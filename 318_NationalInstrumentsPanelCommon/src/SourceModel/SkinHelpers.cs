@@ -184,9 +184,9 @@ namespace NationalInstruments.PanelCommon.SourceModel
         public static void AddSkinToResourcesUnsafe(ICompositionHost host, ResourceDictionary resources, Uri skin)
         {
             // Skips a skin whose URI text already matches a merged dictionary, ordinal, so adding
-            // the same skin twice leaves one copy; a merged dictionary with no Source will throw
-            // here.
-            if (skin != null && !(resources.MergedDictionaries.Any(r => string.CompareOrdinal(r.Source.ToString(), skin.ToString()) == 0)))
+            // the same skin twice leaves one copy; a merged dictionary with no Source never
+            // matches.
+            if (skin != null && !(resources.MergedDictionaries.Any(r => string.CompareOrdinal(r.Source?.ToString(), skin.ToString()) == 0)))
             {
                 var resourceSkinDictionary = new ResourceDictionary();
                 resourceSkinDictionary.Source = skin;
