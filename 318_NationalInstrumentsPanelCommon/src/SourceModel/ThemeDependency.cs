@@ -58,6 +58,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
             // Any earlier theme dependency is removed first, so at most one is kept; an empty name
             // only clears it.
             source.Dependencies.RemoveOfType<ThemeDependency>(source);
+            source.ClearPropertyValue(ThemeDependencySymbol);
             if (!name.IsEmpty)
             {
                 var newDependency = new ThemeDependency(source) { Target = name};
