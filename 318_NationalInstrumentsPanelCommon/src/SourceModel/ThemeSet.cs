@@ -118,7 +118,11 @@ namespace NationalInstruments.PanelCommon.SourceModel
             // Walks the components in order, so the palette follows document order.
             foreach (var themeBrush in Components.OfType<ThemeBrush>())
             {
-                // A brush with no value throws here, since ToBrush is called on a null value.
+                // A brush with no value is skipped, since ToBrush cannot be called on a null value.
+                if (themeBrush.Value == null)
+                {
+                    continue;
+                }
                 var themeClr = NineGridColor.FromBrush(themeBrush.PropertyName, themeBrush.Value.ToBrush());
                 themeColors.Add(themeClr);
             }
