@@ -257,7 +257,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
                 // referencing envoy, and, if a root control is required, there is exactly one
                 // valid one.
                 return !HasRecursiveControlTypeDefinitionDependency &&
-                    (!TypeDefinition.RequiresRootControl || HasValidRootControl);
+                    (TypeDefinition?.RequiresRootControl != true || HasValidRootControl);
             }
         }
 
