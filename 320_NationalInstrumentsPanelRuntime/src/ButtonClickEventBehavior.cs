@@ -40,12 +40,17 @@ namespace NationalInstruments.PanelRuntime
         }
 
         /// <summary>
-        /// Only a non-null new value binds, so clearing the attached property does nothing here and
-        /// leaves the Click handler attached.
+        /// Only a non-null new value binds; the Click handler of any previous behavior is detached first.
         /// </summary>
         static void HandleClickEventBehaviorChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             DependencyObject target = sender as DependencyObject;
+            ButtonClickEventBehavior oldBehavior = e.OldValue as ButtonClickEventBehavior;
+            ButtonBase oldButton = target as ButtonBase;
+            if (oldBehavior != null && oldButton != null)
+            {
+                oldButton.Click -= oldBehavior.HandleClick;
+            }
             ButtonClickEventBehavior behavior = e.NewValue as ButtonClickEventBehavior;
             if (behavior != null)
             {
