@@ -99,12 +99,13 @@ namespace NationalInstruments.PanelRuntime
             // If we get a subsequent mouse down or up event we don't want to send the click.
             // We need to compare the root panel relative position to clear some automation failures 
             // where we have to set synthetic coordinates on screen for mouse down and mouse up events.
-            if (_gotMouseDown && Math.Abs(panelRelativePosition.X - _buttonDownPanelPosition.X) < ClickDragThreshold &&
+            // Every release clears the flag, also one that fails the drag test, so a second button
+            // up with no new button down sends nothing.
+            bool gotMouseDown = _gotMouseDown;
+            _gotMouseDown = false;
+            if (gotMouseDown && Math.Abs(panelRelativePosition.X - _buttonDownPanelPosition.X) < ClickDragThreshold &&
                 Math.Abs(panelRelativePosition.Y - _buttonDownPanelPosition.Y) < ClickDragThreshold)
             {
-                // Clearing the flag means a second button up with no new button down sends
-                // nothing. A release that fails the drag test leaves the flag set.
-                _gotMouseDown = false;
                 // The native data carries two positions. XPosition and YPosition are relative to
                 // the control itself. The Panel positions are relative to the root panel.
                 Point position = e.GetPosition(Target.AsFrameworkElement);
