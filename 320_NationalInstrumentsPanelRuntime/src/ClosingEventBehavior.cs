@@ -44,14 +44,14 @@ namespace NationalInstruments.PanelRuntime
         /// <summary>
         /// Sets the behavior for the specified <see cref="DependencyObject"/>.
         /// </summary>
-        public static void SetBehavior(DependencyObject visual, ClosedEventBehavior behavior)
+        public static void SetBehavior(DependencyObject visual, ClosingEventBehavior behavior)
             => visual.SetValue(ClosedEventBehaviorProperty, behavior);
 
         /// <summary>
         /// Gets the behavior for the specified <see cref="DependencyObject"/>.
         /// </summary>
-        public static ClosedEventBehavior GetBehavior(DependencyObject visual)
-            => visual.GetValue(ClosedEventBehaviorProperty) as ClosedEventBehavior;
+        public static ClosingEventBehavior GetBehavior(DependencyObject visual)
+            => visual.GetValue(ClosedEventBehaviorProperty) as ClosingEventBehavior;
         #endregion
 
         /// <summary>
