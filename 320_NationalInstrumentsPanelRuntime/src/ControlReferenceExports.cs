@@ -157,12 +157,12 @@ namespace NationalInstruments.PanelRuntime
         /// <param name="control">Control to delete.</param>
         public static void DeleteDynamicControl(ControlReferenceProxy control)
         {
-            if (control == null)
+            if (control == null || control.Owner == null)
             {
                 throw new NIErrorException(ControlReferenceExports.InvalidReference);
             }
 
-            // Owner is not null-checked here, unlike in CreateDynamicControlOnParent.
+            // Owner is null-checked above, as in CreateDynamicControlOnParent.
             control.Owner.DeleteControl(control);
         }
     }
