@@ -464,10 +464,10 @@ namespace NationalInstruments.PanelRuntime
                 try
                 {
                     var response = await SendRemoteGetHtmlPropertyRequestAsync(HtmlElementId, propertyName);
-                    // The response JSON string is converted with the invariant culture, so for
+                    // The response JSON string is deserialized with the invariant culture, so for
                     // example "3.5" parses the same under any locale. Any caught failure,
                     // including no response, returns default(T).
-                    return (T)Convert.ChangeType(response.ResponseJson, typeof(T), CultureInfo.InvariantCulture);
+                    return JsonConvert.DeserializeObject<T>(response.ResponseJson);
                 }
                 catch (Exception ex) when (ExceptionHelper.ShouldExceptionBeCaught(ex))
                 {
