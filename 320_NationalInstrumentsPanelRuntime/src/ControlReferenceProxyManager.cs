@@ -44,9 +44,9 @@ namespace NationalInstruments.PanelRuntime
             // Don't allow blank Proxy kinds or we will end up creating the wrong proxy.
             if (string.IsNullOrEmpty(identifier))
             {
-                // Reporting the error does not stop the call, so a blank identifier still reaches
-                // the lookup below.
+                // A blank identifier is reported and no proxy is created.
                 Log.ReportError(3031994825u, "No proxy kind associated with control of type " + control.GetType().Name);
+                return null;
             }
 
             var factory = FindProxyFactory(identifier);
