@@ -39,8 +39,8 @@ namespace NationalInstruments.PanelRuntime
             this.Storyboard.AutoReverse = original.Storyboard.AutoReverse;
             this.Storyboard.RepeatBehavior = original.Storyboard.RepeatBehavior ;
 
-            // Only the four animation types handled below are rebuilt; any other Timeline leaves
-            // newAnim null, and the target property and Children.Add steps then receive null.
+            // Only the four animation types handled below are rebuilt; any other Timeline is
+            // cloned as a whole.
             foreach (Timeline animation in original.Storyboard.Children)
             {
                 Timeline newAnim = null;
@@ -99,6 +99,10 @@ namespace NationalInstruments.PanelRuntime
                     }
 
                     newAnim = d;
+                }
+                else
+                {
+                    newAnim = animation.Clone();
                 }
 
                 // TargetName is not copied here; CreateStoryboard assigns it later from the
