@@ -52,11 +52,12 @@ namespace NationalInstruments.PanelRuntime
 
         private void ClosePopup(WellaVan browserVisual)
         {
-            // The disposed popup stays in the map until open replaces it, so calling close twice
-            // disposes the same popup again.
-            if (_activePopups.TryGetValue(browserVisual, out var existingPopup))
+            // The disposed popup is cleared from the map, so calling close twice does not
+            // dispose the same popup again.
+            if (_activePopups.TryGetValue(browserVisual, out var existingPopup) && existingPopup != null)
             {
                 existingPopup.Dispose();
+                _activePopups[browserVisual] = null;
             }
         }
 
