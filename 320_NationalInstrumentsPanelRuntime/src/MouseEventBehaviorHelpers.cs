@@ -83,8 +83,8 @@ namespace NationalInstruments.PanelRuntime
         }
 
         /// <summary>
-        /// Browser button numbers differ from the desktop mapping: middle becomes 6 here but 3 in
-        /// the desktop overload.
+        /// Browser button numbers are mapped to the same codes as the desktop overload, so middle
+        /// becomes 3 here as well.
         /// </summary>
         public static ushort GetMouseButton(JsonObject htmlEventData)
         {
@@ -100,7 +100,7 @@ namespace NationalInstruments.PanelRuntime
                 if ((buttons & 2) != 0 /* Right */)
                     return 2;
                 if ((buttons & 4) != 0 /* Middle */)
-                    return 6;
+                    return 3;
                 if ((buttons & 8) != 0 /* Backward */)
                     return 4;
                 if ((buttons & 16) != 0 /* Forward */)
@@ -122,7 +122,7 @@ namespace NationalInstruments.PanelRuntime
                         case 0: // Left
                             return 1;
                         case 1: // Middle
-                            return 6;
+                            return 3;
                         case 2: // Right
                             return 2;
                         default:
