@@ -350,7 +350,7 @@ namespace NationalInstruments.PanelRuntime
             // There's a little bit of feedback to this method of calculating margin and padding. BorderThickness also adds to the width
             // of the window's decoration, but the FrameworkElement.ActualWidth is the size of the control without a border, so lets
             // omit it from the calculation as well.
-            Size chromeSize = Size.Empty;
+            Size chromeSize = new Size(0, 0);
 
             var panelContent = GetPanelContent();
             if (panelContent != null)
@@ -373,7 +373,7 @@ namespace NationalInstruments.PanelRuntime
             {
                 // This only runs when no explicit size was set, for example by CloneWindow. It
                 // assumes _dockPanel is not null; if no panel content was found, chromeSize stays
-                // Size.Empty.
+                // zero.
                 Width = _dockPanel.ActualWidth + chromeSize.Width;
             }
 
