@@ -222,6 +222,8 @@ namespace NationalInstruments.PanelRuntime
                             return;
                         }
 
+                        window = this.GetWindowAndReplaceIfAlreadyClosed();
+
                         // A loaded window is resized at once; otherwise the size is stored and
                         // applied on the first SizeChanged.
                         if (window.IsLoaded)
