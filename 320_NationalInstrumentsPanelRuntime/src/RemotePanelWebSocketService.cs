@@ -151,7 +151,10 @@ namespace NationalInstruments.PanelRuntime
                 case RemotePanelRequestType.RemotePanelControlChanged:
                     {
                         var controlChangedData = wrapper.Request<RemotePanelControlChanged>().Value;
-                        RemotePanelManager.ControlChanged(this.Executable, controlChangedData);
+                        if (!_disposed)
+                        {
+                            RemotePanelManager.ControlChanged(this.Executable, controlChangedData);
+                        }
                         break;
                     }
                 case RemotePanelRequestType.RemotePanelConnect:
@@ -169,11 +172,18 @@ namespace NationalInstruments.PanelRuntime
         private async Task OpenAsync(string name)
         {
             // The instance is created and started on the UI thread; a second connect message
-            // replaces the instance without stopping the earlier one.
+            // stops the earlier instance and removes its connection, as cleanup does, before
+            // replacing it.
             await ActivityHelpers.ContinueOnUI(Host, "OpenAsync");
 
             var qualifiedName = Core.QualifiedName.Parse(name);
 
+            var previousInstance = _executableInstance;
+            if (previousInstance != null)
+            {
+                await previousInstance.StopAsync();
+                this.RemotePanelManager.RemoveConnection(this);
+            }
             _executableInstance = this.CreateExecutable(qualifiedName);
             this.RemotePanelManager.AddConnection(this);
             await _executableInstance.StartAsync();
