@@ -131,6 +131,7 @@ namespace NationalInstruments.PanelRuntime.Native
 
       internal static bool CreateAndShowPanel(string frontPanelXml, VIRuntimeInfo viRuntimeInfo, bool isModal)
       {
+         bool startLogged = false;
          try
          {
             // Throws RuntimePanelException when the XML does not parse; the catch below turns that
@@ -151,10 +152,10 @@ namespace NationalInstruments.PanelRuntime.Native
             {
                window = new PanelExecutionWindow(panelExecutable, null, null);
 
-               // Stop is written in finally whenever ShowPanelWindow is true, including for a
-               // reused window or failed parsing, so Stop events can appear without a matching
-               // Start.
+               // Stop is written in finally only when this Start was logged, so each Stop has a
+               // matching Start.
                NativePanelRuntimeEventSource.Log.CreateAndShowPanelStart(viRuntimeInfo.RuntimeName, isModal);
+               startLogged = true;
 
                if (isModal)
                {
@@ -175,7 +176,7 @@ namespace NationalInstruments.PanelRuntime.Native
          }
          finally
          {
-            if (viRuntimeInfo.ShowPanelWindow)
+            if (startLogged)
             {
                NativePanelRuntimeEventSource.Log.CreateAndShowPanelStop(viRuntimeInfo.RuntimeName);
             }
