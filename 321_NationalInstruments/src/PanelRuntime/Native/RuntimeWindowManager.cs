@@ -71,7 +71,7 @@ namespace NationalInstruments.PanelRuntime.Native
          }
 
          WindowClosed?.Invoke(this,
-            new BaseWindowShowCloseEventArgs(window, true, _windowToDisabledWindowsDictionary.Count));
+            new BaseWindowShowCloseEventArgs(window, window.IsModal, _windowToDisabledWindowsDictionary.Count));
          window.Closed -= OnWindowClosed;
       }
 
