@@ -272,9 +272,9 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
             var comPar = parameter as ICheckableCommandParameter;
             if (comPar != null)
             {
-                // This needs an active project; a null ActiveProject would throw here.
+                // ActiveProject is null while no project is open, so the linker may be null here.
                 var documentManager = host.GetSharedExportedValue<IDocumentManager>();
-                var linker = documentManager.ActiveProject.Linker;
+                var linker = documentManager.ActiveProject?.Linker;
                 comPar.IsChecked = _starveLowPriority != null;
             }
             return true;
