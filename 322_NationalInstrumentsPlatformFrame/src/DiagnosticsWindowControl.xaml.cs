@@ -38,8 +38,8 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
         public DiagnosticsWindowControl()
         {
             InitializeComponent();
-            // Return then inserts a newline, and KeyUp fires after it is in Text, so the last
-            // non-empty line is the command just typed.
+            // Return then inserts a newline, and KeyUp fires after it is in Text, so the line
+            // before that final newline is the command just typed.
             _commandPrompt.AcceptsReturn = true;
             _commandPrompt.KeyUp += TextBoxOnKeyUp;
             _commandPrompt.Text = "Type 'help' to get started" + Environment.NewLine;
@@ -50,9 +50,14 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
         {
             if (e.Key == Key.Return)
             {
-                // The command is the last non-empty line of the whole text, not the line at the
-                // caret. Empty text gives an empty command.
-                string command = _commandPrompt.Text.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries).LastOrDefault() ?? string.Empty;
+                // The command is the last line of the whole text before the newline just typed,
+                // not the line at the caret. Empty text gives an empty command.
+                string text = _commandPrompt.Text;
+                if (text.EndsWith(Environment.NewLine, StringComparison.Ordinal))
+                {
+                    text = text.Substring(0, text.Length - Environment.NewLine.Length);
+                }
+                string command = text.Split(new[] { Environment.NewLine }, StringSplitOptions.None).LastOrDefault() ?? string.Empty;
                 // Split on single spaces, so repeated spaces produce empty parameters.
                 string baseCommand = command.Split(' ').First();
                 IEnumerable<string> parameters = command.Split(' ').Skip(1);
