@@ -44,7 +44,13 @@ public partial class GPUPerformanceCounter : UserControl, INotifyPropertyChanged
         InitializeComponent();
         this.DataContext = this;
         // Rendering fires once per drawn frame, so counting its calls gives the frame rate.
-        CompositionTarget.Rendering += CompositionTarget_Rendering;
+        // The handler is attached only while the control is in the visual tree.
+        Loaded += (s, e) =>
+        {
+            CompositionTarget.Rendering -= CompositionTarget_Rendering;
+            CompositionTarget.Rendering += CompositionTarget_Rendering;
+        };
+        Unloaded += (s, e) => CompositionTarget.Rendering -= CompositionTarget_Rendering;
         _lastTime = DateTime.Now;
         // Settings come from the plug-in host, so edits made here change the live host settings.
         GPUSettings = Application.Current.Host.Settings;
@@ -69,12 +75,13 @@ public partial class GPUPerformanceCounter : UserControl, INotifyPropertyChanged
     {
         // After a second has passed, show the count and start a new window. _fps is set to -1
         // because the increment below counts this frame in the new window. _lastTime advances by
-        // exactly one second rather than to now, so windows don't drift.
-        if ((DateTime.Now - _lastTime).Seconds >= 1)
+        // exactly one second rather than to now, so windows don't drift, unless it has fallen
+        // more than a second behind.
+        if ((DateTime.Now - _lastTime).TotalSeconds >= 1)
         {
             _currentFrameText.Text = _fps.ToString(CultureInfo.CurrentCulture);
             _fps = -1;
-            _lastTime = _lastTime.AddSeconds(1);
+            _lastTime = (DateTime.Now - _lastTime).TotalSeconds >= 2 ? DateTime.Now : _lastTime.AddSeconds(1);
         }
         _fps++;
     }
