@@ -488,7 +488,7 @@ namespace NationalInstruments.PlatformFramework.Diagnostics.Localization
                         {
                             // Unsupported value types are reported but do not stop localization of
                             // the remaining properties.
-                            Core.Log.Assert(1648261912u, false, $"Unsupported property value! element: {element.XmlElementName}, property: {propSymbol.Key.Name}, value type: {value.GetType().FullName}");
+                            Core.Log.Assert(1648261912u, false, $"Unsupported property value! element: {element.XmlElementName}, property: {propSymbol.Key.Name}, value type: {value?.GetType().FullName}");
                         }
                     }
                 }
@@ -499,11 +499,10 @@ namespace NationalInstruments.PlatformFramework.Diagnostics.Localization
                     var subElement = element.GetPropertyValue(propSymbol) as Element;
                     if (subElement != null)
                     {
-                        // keyBase is reassigned rather than copied into a local. Each later
-                        // child-element property in this loop builds its key on top of the
-                        // previous child's key, not on the original keyBase.
-                        keyBase = element.GetLocalizedAttributeResourceKey(propSymbol, keyBase);
-                        ApplyLocalizedStringsCore(subElement, dictionary, keyBase);
+                        // Each child-element property in this loop builds its key on the
+                        // original keyBase.
+                        var childKeyBase = element.GetLocalizedAttributeResourceKey(propSymbol, keyBase);
+                        ApplyLocalizedStringsCore(subElement, dictionary, childKeyBase);
                     }
                 }
             }
