@@ -23,6 +23,7 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
     {
         private IQualifiedObject _itemData;
         private SolidColorBrush _color;
+        private INotifyPropertyChanged _fileTransactionManager;
 
         /// <summary>
         /// Gets or sets the item this node represents
@@ -86,7 +87,7 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
         /// <returns>Hash code</returns>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return (ItemData != null) ? ItemData.GetHashCode() : 0;
         }
 
         private ObservableCollection<ProjectItemViewModel> _children;
@@ -113,7 +114,7 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
                         {
                             // A starting index of -1 or one past the end appends instead, so
                             // Insert is never given an index outside 0..Count.
-                            var newIndex = e.NewStartingIndex;
+                            var newIndex = ToChildIndex(sender, e.NewStartingIndex);
                             if ((newIndex >= 0) && (newIndex <= _children.Count))
                             {
                                 _children.Insert(newIndex, new ProjectItemViewModel(qualifiedObject));
@@ -141,6 +142,32 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
 
                     break;
             }
+        }
+
+        private static int ToChildIndex(object sender, int sourceIndex)
+        {
+            var source = sender as System.Collections.IEnumerable;
+            if ((source == null) || (sourceIndex < 0))
+            {
+                return sourceIndex;
+            }
+
+            int position = 0;
+            int count = 0;
+            foreach (var item in source)
+            {
+                if (position++ >= sourceIndex)
+                {
+                    break;
+                }
+
+                if (item is Envoy)
+                {
+                    count++;
+                }
+            }
+
+            return count;
         }
 
         private void InitializeDataTypeChildren(BuiltinDataType dataType)
@@ -246,7 +273,8 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
                 var sourceFile = envoy as SourceFileReference;
                 if ((sourceFile != null) && sourceFile.ReferencedFileLoaded)
                 {
-                    PropertyChangedEventManager.AddListener(sourceFile.ReferencedFile.TransactionManager, this, string.Empty);
+                    _fileTransactionManager = sourceFile.ReferencedFile.TransactionManager;
+                    PropertyChangedEventManager.AddListener(_fileTransactionManager, this, string.Empty);
                 }
 
                 System.Collections.Specialized.CollectionChangedEventManager.AddListener(envoy.Children, this);
@@ -275,12 +303,11 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
             {
                 PropertyChangedEventManager.RemoveListener(envoy, this, string.Empty);
 
-                var sourceFile = envoy as SourceFileReference;
-                // Only a listener on a loaded file is removed; the file is checked in the same way
-                // as when the listener was added.
-                if ((sourceFile != null) && sourceFile.ReferencedFileLoaded)
+                // Only the transaction manager that was subscribed is removed.
+                if (_fileTransactionManager != null)
                 {
-                    PropertyChangedEventManager.RemoveListener(sourceFile.ReferencedFile.TransactionManager, this, string.Empty);
+                    PropertyChangedEventManager.RemoveListener(_fileTransactionManager, this, string.Empty);
+                    _fileTransactionManager = null;
                 }
 
                 System.Collections.Specialized.CollectionChangedEventManager.RemoveListener(envoy.Children, this);
@@ -327,12 +354,19 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
             else if (e.PropertyName == "ReferencedFile")
             {
                 var sourceFile = ItemData as SourceFileReference;
+                if (_fileTransactionManager != null)
+                {
+                    PropertyChangedEventManager.RemoveListener(_fileTransactionManager, this, string.Empty);
+                    _fileTransactionManager = null;
+                }
+
                 if ((sourceFile != null) && sourceFile.ReferencedFileLoaded)
                 {
                     // The file's transaction manager only exists once the file is loaded, so it is
                     // subscribed here when the ReferencedFile changes. Later dirty changes then
                     // reach DirtyName.
-                    PropertyChangedEventManager.AddListener(sourceFile.ReferencedFile.TransactionManager, this, string.Empty);
+                    _fileTransactionManager = sourceFile.ReferencedFile.TransactionManager;
+                    PropertyChangedEventManager.AddListener(_fileTransactionManager, this, string.Empty);
                 }
 
                 NotifyChanged("Name");
