@@ -51,6 +51,7 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
         private ProjectItemViewModel _projectModel;
         private ICompositionHost _host;
         private bool _colorsEnabled;
+        private SourceFileReference _pendingReference;
 
         #endregion
 
@@ -154,8 +155,9 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
         /// <param name="selectedItem">The selected item.</param>
         public void UpdateProjectItemColors(ProjectItemViewModel selectedItem)
         {
-            // With colours off this does nothing, so any colours already shown stay until
+            // With colours off nothing is painted, so any colours already shown stay until
             // ClearProjectItemColors runs.
+            _pendingReference = null;
             if (ColorsEnabled)
             {
                 if (selectedItem != null)
@@ -173,6 +175,7 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
                             // An unloaded file is loaded asynchronously; the weak listener
                             // repaints the hierarchy once the reference reports it is loaded, then
                             // removes itself.
+                            _pendingReference = sourceFileReference;
                             PropertyChangedEventManager.AddListener(sourceFileReference, this, string.Empty);
                             sourceFileReference.BeginGetSourceFile(_host.Dispatcher, null);
                         }
@@ -297,7 +300,12 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
             // file is loaded.
             if (sourceFileReference.ReferencedFileLoaded)
             {
-                SetProjectItemColorsHierarchy(sourceFileReference.ReferencedFile);
+                if (ColorsEnabled && sourceFileReference == _pendingReference)
+                {
+                    _pendingReference = null;
+                    SetProjectItemColorsHierarchy(sourceFileReference.ReferencedFile);
+                }
+
                 PropertyChangedEventManager.RemoveListener(sourceFileReference, this, string.Empty);
             }
         }
