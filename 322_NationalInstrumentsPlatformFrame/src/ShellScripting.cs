@@ -340,6 +340,7 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
                     // editor. Wait until this is available.
                     if (designer.ActiveTool == null)
                     {
+                        designer.PropertyChanged -= HandleDesignerEditControlPropertyChanged;
                         designer.PropertyChanged += HandleDesignerEditControlPropertyChanged;
                         return;
                     }
@@ -377,7 +378,10 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
             {
                 var designer = (DesignerEditControl) sender;
                 designer.PropertyChanged -= HandleDesignerEditControlPropertyChanged;
-                RegisterDesignerHandlers(designer);
+                if (RecordEnabled)
+                {
+                    RegisterDesignerHandlers(designer);
+                }
             }
         }
 
@@ -665,9 +669,9 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
 
         private static async Task<bool> PlayValidateAsync(string method, string args, DocumentEditSite userInterface)
         {
-            await WaitForAsync(() => userInterface.ActiveSelection.Any());
+            await WaitForAsync(() => method == ValidateCountMethod || userInterface.ActiveSelection.Any());
             var selectedItem = userInterface.ActiveSelection.FirstOrDefault();
-            if (selectedItem == null)
+            if (selectedItem == null && method != ValidateCountMethod)
             {
                 throw new InvalidStateException("Validate failed: No selection found.");
             }
