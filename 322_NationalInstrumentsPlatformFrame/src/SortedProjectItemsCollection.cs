@@ -15,6 +15,7 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
     public class SortedProjectItemsCollection : ObservableCollection<ProjectItemViewModel>, IWeakEventListener
     {
         private IDocumentManager _projectManager;
+        private INotifyCollectionChanged _projectItems;
 
         /// <summary>
         /// Gets or sets the project manager.
@@ -32,9 +33,19 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
                 // value must not be null. Each assignment rebuilds the whole list from the active
                 // project and then adds it in one batch.
                 Verifier.VerifyArgumentIsNotNull(value, "value");
+                if (_projectItems != null)
+                {
+                    CollectionChangedEventManager.RemoveListener(_projectItems, this);
+                    foreach (ProjectItemViewModel oldItem in this)
+                    {
+                        PropertyChangedEventManager.RemoveListener((INotifyPropertyChanged)oldItem.ItemData, this, string.Empty);
+                    }
+                }
+
                 _projectManager = value;
             
-                CollectionChangedEventManager.AddListener(_projectManager.ActiveProject.ProjectItems, this);
+                _projectItems = _projectManager.ActiveProject.ProjectItems;
+                CollectionChangedEventManager.AddListener(_projectItems, this);
                 Clear();
                 var projectItems = _projectManager.ActiveProject.ProjectItems.ToArray();
                 // The items are sorted by leaf name, current-culture compare. Example: "b.gvi",
@@ -64,6 +75,7 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
                 foreach (Envoy item in e.OldItems)
                 {
                     // A removed envoy is matched to its wrapper by ItemData equality.
+                    PropertyChangedEventManager.RemoveListener(item, this, String.Empty);
                     ProjectItemViewModel projectItem = this.Find(x => x.ItemData.Equals(item));
                     Remove(projectItem);
                 }
