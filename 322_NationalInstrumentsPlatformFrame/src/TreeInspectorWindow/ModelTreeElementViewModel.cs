@@ -132,7 +132,7 @@ namespace NationalInstruments.PlatformFramework.Diagnostics.TreeInspectorWindow
 				}
 			    // Every read builds a fresh view model, so two reads never return the same
 			    // instance.
-			    return new ModelTreeElementViewModel(_element.Parent);
+			    return _element.Parent == null ? null : new ModelTreeElementViewModel(_element.Parent);
 			}
 		}
 
