@@ -25,8 +25,8 @@ namespace NationalInstruments.PlatformFramework.Diagnostics.TreeInspectorWindow
         private List<PropertyValue> _values = new List<PropertyValue>();
         private object _element;
         /// <summary>
-        /// Only properties whose declared type equals one of these types exactly are listed. A
-        /// subclass of a listed type does not match.
+        /// Only properties whose declared type equals one of these types exactly, or is an enum
+        /// type, are listed. Any other subclass of a listed type does not match.
         /// </summary>
         private static readonly List<Type> _types;
         #endregion
@@ -96,7 +96,8 @@ namespace NationalInstruments.PlatformFramework.Diagnostics.TreeInspectorWindow
                         MethodInfo setter = property.GetSetMethod(false);
                         // CanWrite is also true for a non-public setter. GetSetMethod(false)
                         // returns null in that case, so such properties are excluded here.
-                        if (getter != null && setter != null && _types.Contains(property.PropertyType))
+                        if (getter != null && setter != null &&
+                            (_types.Contains(property.PropertyType) || property.PropertyType.IsEnum))
                         {
                             TreeItemPropertyEntry entry =
                                 new TreeItemPropertyEntry(property.PropertyType,
