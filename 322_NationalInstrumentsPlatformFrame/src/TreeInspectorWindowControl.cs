@@ -103,6 +103,10 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
             // instances that were added.
             _mouseMove = new MouseEventHandler(Root_MouseMove);
             _rootClick = new MouseButtonEventHandler(Root_Click);
+            if (_spyButton.IsChecked == true)
+            {
+                _spyButton_Click(this, EventArgs.Empty);
+            }
         }
         
         #region Event Handlers
@@ -198,6 +202,7 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
         private void HandleUnloaded(object sender, RoutedEventArgs e)
         {
             RemoveHighlight();
+            _spyTimer.Stop();
             // Detaches the root handlers so the root stops calling into this control once it
             // leaves the tree.
             VisualRoot.MouseLeftButtonDown -= _rootClick;
@@ -233,6 +238,7 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
 
             if (_spyButton.IsChecked == false)
             {
+                _spyTimer.Stop();
                 RemoveHighlight();
                 return;
             }
@@ -560,7 +566,7 @@ namespace NationalInstruments.PlatformFramework.Diagnostics
             }
             set
             {
-                if (_selectedItem.Text == "Search Results")
+                if (_selectedItem.Text != null && _selectedItem.Text.StartsWith("Search Results", StringComparison.Ordinal))
                 {
                     Binding newBinding = new Binding("SelectedTreeElement.Name");
                     _selectedItem.SetBinding(TextBlock.TextProperty, newBinding);
