@@ -46,6 +46,8 @@ namespace NationalInstruments.RemoteNativeTarget.Compiler
         private IDialogMessageMediator _mediator;
         private ILogicalSendChannel _channel;
         private IScheduledActivityManager _scheduledActivityManager;
+        private readonly object _userInputLock = new object();
+        private int _openDialogCount;
         /// <summary>
         /// The handler is created lazily on first dialog use and rethrows exceptions rather than
         /// swallowing them.
@@ -68,14 +70,14 @@ namespace NationalInstruments.RemoteNativeTarget.Compiler
             _mediator = mediator;
             // First() throws if the envoy has no protocol channel management service.
             var protocolChannelManagementService = AssociatedEnvoy.QueryService<IProtocolChannelManagementService>().First();
-            // The channel is created with the mediator before the handlers are subscribed, so a
-            // request arriving in between has no handler.
-            _channel = protocolChannelManagementService.ProtocolDispatcher.CreateGlobalLogicalChannelForOpCodes(_dialogOpCodes, mediator);
+            // The handlers are subscribed before the channel is created with the mediator, so a
+            // request arriving right after creation has a handler.
             _scheduledActivityManager = this.Host.GetSharedExportedValue<IScheduledActivityManager>();
             _mediator.OneButtonDialogRequest += HandleOneButtonDialogRequest;
             _mediator.TwoButtonDialogRequest += HandleTwoButtonDialogRequest;
             _mediator.ThreeButtonDialogRequest += HandleThreeButtonDialogRequest;
             _mediator.DetailsDisplayDialogRequest += HandleDetailsDisplayDialogRequest;
+            _channel = protocolChannelManagementService.ProtocolDispatcher.CreateGlobalLogicalChannelForOpCodes(_dialogOpCodes, mediator);
         }
 
         // For testing
@@ -198,10 +200,22 @@ namespace NationalInstruments.RemoteNativeTarget.Compiler
 
         private IDisposable CreateUserInputMonitor()
         {
-            // The flag is a single boolean, not a counter, so when two overlapping dialogs run,
-            // the first one to close clears it while the other is still open.
-            IsDialogBlockedByUserInput = true;
-            return new DisposeAction(() => { IsDialogBlockedByUserInput = false; });
+            // Open dialogs are counted, so the flag is cleared only when the last one closes.
+            lock (_userInputLock)
+            {
+                _openDialogCount++;
+                IsDialogBlockedByUserInput = true;
+            }
+            return new DisposeAction(() =>
+            {
+                lock (_userInputLock)
+                {
+                    if (--_openDialogCount == 0)
+                    {
+                        IsDialogBlockedByUserInput = false;
+                    }
+                }
+            });
         }
     }
 }
