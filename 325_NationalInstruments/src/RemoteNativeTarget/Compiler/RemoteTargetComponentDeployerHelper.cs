@@ -69,7 +69,7 @@ namespace NationalInstruments.RemoteNativeTarget.Compiler
             // package name.
             string convertUnderscores = convertSpacesAndUnderscores.Replace(lastStringIdentifier, "-");
             // We are also replacing all unsupported characters with a 'u' followed by their UTF16 code in hex.
-            string advancedEncode = Regex.Replace(convertUnderscores, "[^0-9a-zA-Z+-.]+", ReplaceWithUnicodeRepresentation);
+            string advancedEncode = Regex.Replace(convertUnderscores, "[^0-9a-zA-Z+.-]+", ReplaceWithUnicodeRepresentation);
             // Lowercasing comes after encoding, so hex digits and letters are lowercase, e.g.
             // "Main.gcomp" gives "nilvrtapp-main".
             return IpkPackageNamePrefix + "-" + advancedEncode.ToLowerInvariant();
