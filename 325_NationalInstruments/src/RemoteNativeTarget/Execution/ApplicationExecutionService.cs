@@ -295,7 +295,11 @@ namespace NationalInstruments.RemoteNativeTarget.Execution
                 _applicationAttachable = null;
             }
 
-            await CleanupDebuggingEnvironmentAsync();
+            // A begin task that did not complete has already cleaned up the environment itself.
+            if (_beginRunWithDebuggingTask.Status == TaskStatus.RanToCompletion)
+            {
+                await CleanupDebuggingEnvironmentAsync();
+            }
         }
 
         /// <summary>
@@ -343,6 +347,7 @@ namespace NationalInstruments.RemoteNativeTarget.Execution
             }
 
             _internalBeginDebugCancellationTokenSource.Cancel();
+            await WaitForBeginRunWithDebuggingTaskToCompleteAsync();
 
             if (_applicationAttachable != null)
             {
@@ -351,7 +356,11 @@ namespace NationalInstruments.RemoteNativeTarget.Execution
                 _applicationAttachable = null;
             }
 
-            await CleanupDebuggingEnvironmentAsync();
+            // A begin task that did not complete has already cleaned up the environment itself.
+            if (_beginRunWithDebuggingTask.Status == TaskStatus.RanToCompletion)
+            {
+                await CleanupDebuggingEnvironmentAsync();
+            }
         }
 
         private bool NotDebuggingBuiltApplication()
@@ -544,9 +553,12 @@ namespace NationalInstruments.RemoteNativeTarget.Execution
                 return;
             }
 
-            // The reserve count is left as is when observing stops, even if the file is still
-            // reserved.
+            // A file that is still reserved gives back the count it added while observed.
             executionService.ReservedUnreserved -= OnEnvoyReservedUnreserved;
+            if (executionService.IsReserved)
+            {
+                DecrementReservedCount();
+            }
         }
 
         private void OnEnvoyReservedUnreserved(object sender, ReservedUnreservedEventArgs e)
