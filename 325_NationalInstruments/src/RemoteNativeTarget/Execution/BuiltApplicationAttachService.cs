@@ -92,13 +92,13 @@ namespace NationalInstruments.RemoteNativeTarget.Execution
                 throw new ArgumentException("Debug target envoy expected. The input is null or not a debug target envoy.");
             }
 
-            // An unknown target is only logged. The lookup leaves the manager null, so the call
-            // after it throws.
+            // An unknown target is only logged, and there is no session to abort.
             if (!_debugSessionManagerMap.TryGetValue(debugTarget, out var debugSessionManager))
             {
                 var message = $"Trying to abort the debug session with an unexpected debug target {debugTarget}." +
                     $" All debug target should have been tracked by {nameof(_debugSessionManagerMap)}, but the given debug target is not found.";
                 Log.ReportError(2549111930u, message);
+                return;
             }
             await debugSessionManager.AbortDebugSessionAsync();
             _debugSessionManagerMap.Remove(debugTarget);
@@ -161,7 +161,7 @@ namespace NationalInstruments.RemoteNativeTarget.Execution
 
         /// <summary>
         /// Without a linked debugging-group scope a new manager is created. If the scope exists but
-        /// is untracked, it is logged and the method returns null.
+        /// is untracked, it is logged and a new manager is created.
         /// </summary>
         private DebugSessionManager GetOrCreateDebugSessionManager(Envoy originalApplicationEnvoy)
         {
@@ -175,6 +175,7 @@ namespace NationalInstruments.RemoteNativeTarget.Execution
             if (!_debugSessionManagerMap.TryGetValue(trueTargetScope, out var debugSessionManager))
             {
                 Log.ReportError(3633308713u, $"Cannot find debug target {trueTargetScope} of application {originalApplicationEnvoy} in {nameof(_debugSessionManagerMap)}.");
+                debugSessionManager = new DebugSessionManager(Project);
             }
             return debugSessionManager;
         }
