@@ -62,7 +62,7 @@ namespace NationalInstruments.RemoteNativeTarget.Execution
         /// </summary>
         private IComponentDebugFilesLocatorProviderService ComponentDebugFilesLocatorProviderService =>
             GetOriginalApplicationEnvoyService<IComponentDebugFilesLocatorProviderService>() ??
-            GetDebugTargetEnvoyService<IComponentDebugFilesLocatorProviderService>();
+            ((IQualifiedScopeService) DebugTargetScope).Envoy.QueryService<IComponentDebugFilesLocatorProviderService>().FirstOrDefault();
 
         public async Task ConnectToDebugServiceAsync(string debugServiceName, CompileCancellationToken cancellationToken)
         {
