@@ -41,18 +41,26 @@ namespace NationalInstruments.RemoteNativeTarget.Execution
         public async Task<IDisposable> LoadApplicationOntoDebugTargetAsync(DebugAttachmentServiceContainer serviceContainer,
             CompileCancellationToken cancellationToken)
         {
-            // The directory is created before any debug file is read and is only deleted when the
-            // returned DebugApplication is disposed, so an exception in the following steps leaves
-            // it on disk.
+            // The directory is created before any debug file is read and is deleted when the
+            // DebugApplication is disposed, which also happens if any of the following steps throws.
             string temporaryDirectoryPath = TempFileManagement.CreateUniqueTempDirectory(string.Empty);
-            // Extraction must finish before the next step, because the source components are
-            // discovered by enumerating the subdirectories this call writes.
-            await LoadComponentDebugFilesAsync(serviceContainer, temporaryDirectoryPath, cancellationToken);
-            AddTemporarySourceComponentsToDebugTarget(serviceContainer, temporaryDirectoryPath);
-            // Flags are connected only after the linked sources exist under the target, otherwise
-            // GetAllDiagramFlagsUnderTarget would not see the flags inside them.
-            await ConnectAllProbesAndBreakpointsToModelAsync(serviceContainer);
-            return new DebugApplication(serviceContainer.DebugTargetScope, temporaryDirectoryPath);
+            var debugApplication = new DebugApplication(serviceContainer.DebugTargetScope, temporaryDirectoryPath);
+            try
+            {
+                // Extraction must finish before the next step, because the source components are
+                // discovered by enumerating the subdirectories this call writes.
+                await LoadComponentDebugFilesAsync(serviceContainer, temporaryDirectoryPath, cancellationToken);
+                AddTemporarySourceComponentsToDebugTarget(serviceContainer, temporaryDirectoryPath);
+                // Flags are connected only after the linked sources exist under the target, otherwise
+                // GetAllDiagramFlagsUnderTarget would not see the flags inside them.
+                await ConnectAllProbesAndBreakpointsToModelAsync(serviceContainer);
+                return debugApplication;
+            }
+            catch
+            {
+                debugApplication.Dispose();
+                throw;
+            }
         }
 
         /// <summary>
@@ -176,11 +184,11 @@ namespace NationalInstruments.RemoteNativeTarget.Execution
         /// <param name="debugTargetScopeService">The debug target.</param>
         private static void RemoveLinkedSourceFiles(ITargetScopeService debugTargetScopeService)
         {
-            // The query is lazy, so it is evaluated while removing; the enumerated set is the
+            // The query is evaluated into a list before removing; the enumerated set is the
             // reference envoys followed by all their linked envoys.
             var linkedSourceFiles = debugTargetScopeService.Envoy.GetDescendantEnvoys().Where(e => e.IsSourceFileReference());
             var linkedSourceFileChildrenEnvoys = linkedSourceFiles.SelectMany(e => e.LinkedEnvoys);
-            var linkedSourceFileDescendantEnvoys = linkedSourceFiles.Concat(linkedSourceFileChildrenEnvoys);
+            var linkedSourceFileDescendantEnvoys = linkedSourceFiles.Concat(linkedSourceFileChildrenEnvoys).ToList();
             foreach (var sourceFile in linkedSourceFileDescendantEnvoys)
             {
                 sourceFile.RemoveFromProject();
