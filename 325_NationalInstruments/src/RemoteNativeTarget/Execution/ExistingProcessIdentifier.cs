@@ -13,8 +13,8 @@ namespace NationalInstruments.RemoteNativeTarget.Execution
     internal sealed class ExistingProcessIdentifier : NativeDebugAttachableIdentifier
     {
         /// <summary>
-        /// Compared by reference in Equals while hashed by value, so two equal-valued addresses
-        /// from separate instances produce different identifiers.
+        /// Compared by value in Equals and hashed by value, so two equal-valued addresses
+        /// from separate instances produce equal identifiers.
         /// </summary>
         private readonly IPAddress _processMachineAddress;
 
@@ -53,10 +53,10 @@ namespace NationalInstruments.RemoteNativeTarget.Execution
 
         private bool Equals(ExistingProcessIdentifier other)
         {
-            // Reference comparison means only identifiers built from the very same address and
-            // service name objects are equal.
-            return ReferenceEquals(_processMachineAddress, other._processMachineAddress)
-                && ReferenceEquals(DebugServiceName, other.DebugServiceName);
+            // Value comparison means identifiers built from equal address and
+            // service name values are equal.
+            return object.Equals(_processMachineAddress, other._processMachineAddress)
+                && object.Equals(DebugServiceName, other.DebugServiceName);
         }
 
         public override int GetHashCode()
