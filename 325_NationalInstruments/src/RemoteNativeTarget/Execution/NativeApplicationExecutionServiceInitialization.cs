@@ -113,6 +113,7 @@ namespace NationalInstruments.RemoteNativeTarget.Execution
                 if (compileCancellationToken.IsCancellationRequested)
                 {
                     await applicationProcess.TryTerminateApplicationProcessAsync();
+                    applicationProcess.Dispose();
                     compileCancellationToken.ThrowIfCanceled();
                 }
 
