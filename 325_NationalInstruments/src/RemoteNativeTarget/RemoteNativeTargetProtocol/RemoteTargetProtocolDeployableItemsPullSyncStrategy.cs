@@ -92,9 +92,9 @@ namespace NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol
                     var runtimeName = e.Identity.RuntimeName.ToCompilableDefinitionName();
                     if (_attachingTaskCompletionSources.ContainsKey(runtimeName))
                     {
-                        // SetResult throws if the same name reports twice during one pull sync,
-                        // since the source is already completed.
-                        _attachingTaskCompletionSources[runtimeName].SetResult(true);
+                        // TrySetResult, because the source may already be completed or canceled
+                        // if the same name reports twice or the pull sync was canceled.
+                        _attachingTaskCompletionSources[runtimeName].TrySetResult(true);
                     }
                     else
                     {
