@@ -39,6 +39,7 @@ namespace NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol
         private IScheduledActivityManager _activityManager;
         private IDocumentManager _documentManager;
         private Restricted.RemoteNativeTarget.RemoteNativeTargetProtocol.IAttachStrategy _currentAttachStrategy;
+        private Restricted.RemoteNativeTarget.RemoteNativeTargetProtocol.IRemoteNativeTargetPullSyncService _pullSyncService;
         internal const string DisconnectReasonChangedKey = "NG_RT_DISCONNECT";
         internal const string DisconnectReasonChangedUID = "]N\\cKSbJY]UOR[";
 
@@ -94,6 +95,7 @@ namespace NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol
             _documentManager = documentManager;
             _infoService = infoService;
             _userDialogService = userDialogService;
+            _pullSyncService = pullSyncService;
             pullSyncService.PullSyncStatusUpdate += OnPullSyncStatusUpdate;
 
             var stopWaitingString = LocalizedStrings.DisconnectReasonUserStoppedWaitingOnConnection;
@@ -114,6 +116,7 @@ namespace NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol
             // teardown see ShuttingDown and stop early.
             _serviceDetachedCancellationSource.Cancel();
             _communicationManager.RemoveStatusChangedHandler(OnClientStatusChanged);
+            _pullSyncService.PullSyncStatusUpdate -= OnPullSyncStatusUpdate;
             // Setting NoSession here notifies listeners of the session end before the disconnect
             // is started.
             CurrentInteractiveSessionState = InteractiveSessionState.NoSession;
@@ -385,9 +388,9 @@ namespace NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol
 
         private void RetryConnectionAfterUnexpectedDisconnect()
         {
-            // Skips retrying when this service is detached, except while the activity manager
+            // Skips retrying when this service is detached or while the activity manager
             // itself is shutting down.
-            if (ShuttingDown && !_activityManager.IsShuttingDown)
+            if (ShuttingDown || _activityManager.IsShuttingDown)
             {
                 return;
             }
