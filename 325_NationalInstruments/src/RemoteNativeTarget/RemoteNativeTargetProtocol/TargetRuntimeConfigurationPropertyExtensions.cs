@@ -1,7 +1,9 @@
 using NationalInstruments.Core;
 using NationalInstruments.DataValues;
 using System;
+using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 
 namespace NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol
 {
@@ -55,14 +57,14 @@ namespace NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol
             {
                 // A string array is joined with commas and no spaces, for example {"a","b"}
                 // becomes "a,b".
-                return string.Join(",", (string[])property.Value);
+                return string.Join(",", (IEnumerable<string>)property.Value);
             }
             if (property.ValueType == TargetRuntimeConfigurationPropertyValueType.Path)
             {
                 // Path values are stored as segment arrays and are rebuilt into an absolute path
                 // in Windows format.
                 var name = Restricted.RemoteNativeTarget.ConnectionManager.SerializableLvPathExtension.GetAbsolutePathInWindowsFormat(
-                    new Restricted.RemoteNativeTarget.ConnectionManager.SerializableLvPath((string[])property.Value));
+                    new Restricted.RemoteNativeTarget.ConnectionManager.SerializableLvPath(((IEnumerable<string>)property.Value).ToArray()));
 
                 return name;
             }
@@ -82,7 +84,7 @@ namespace NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol
             if (property.ValueType == TargetRuntimeConfigurationPropertyValueType.String)
                 return new[] { property.GetValueAsString() };
             else if (property.ValueType == TargetRuntimeConfigurationPropertyValueType.StringArray || property.ValueType == TargetRuntimeConfigurationPropertyValueType.Path)
-                return (string[])property.Value;
+                return ((IEnumerable<string>)property.Value).ToArray();
 
             throw new ArgumentException(string.Format(CultureInfo.InvariantCulture, "Invalid property value type: {0}", property.ValueType));
         }
@@ -138,7 +140,7 @@ namespace NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol
             {
                 // Path values bypass the quoting step: the parser's output is returned as is,
                 // converted to the target's format.
-                var path = property.Value as string[];
+                var path = ((IEnumerable<string>)property.Value).ToArray();
                 var niPath = new NIPath(NIPathType.Absolute, path);
                 return pathParser.ToString(niPath);
             }
