@@ -149,10 +149,15 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
         {
             var extendedQualifiedName = ExtendedQualifiedNameHelper.ParseSimpleFullyQualifiedNameWithExtraNameInfo(identity);
             var targetVIQualifiedName = GenerateOriginalTargetVIQualifiedNameWithEmptyComponent(extendedQualifiedName);
+            if (targetVIQualifiedName == null)
+            {
+                return null;
+            }
             var originalTargetVIEnvoy = AssociatedEnvoy.Project.Resolve(targetVIQualifiedName).FirstOrDefault();
             if (originalTargetVIEnvoy == null)
             {
                 Log.ReportError(558253207, $"Failed to resolve {targetVIQualifiedName} in the project.");
+                return null;
             }
 
             var queryResult = originalTargetVIEnvoy.QueryInheritedService<ITargetCompilerServices>();
@@ -170,6 +175,10 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
         private QualifiedName GenerateOriginalTargetVIQualifiedNameWithEmptyComponent(ExtendedQualifiedName extendedQualifiedNameWithEmptyComponent)
         {
             var originalTargetName = GetOriginalTargetName();
+            if (originalTargetName == null)
+            {
+                return null;
+            }
             return new QualifiedName(ReplaceDebugTargetNameWithOriginalTargetName(extendedQualifiedNameWithEmptyComponent, originalTargetName));
         }
 
@@ -183,6 +192,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
                 if (originalTarget == null)
                 {
                     Log.ReportError(2175782923, "Cannot find the original target for application " + AssociatedEnvoy.Name.Last + ".");
+                    return null;
                 }
 
                 return originalTarget.Name.Last;
