@@ -121,8 +121,10 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
                 return false;
             }
             
-            // Equality compares hash codes only, and GetHashCode is not overridden here.
-            return GetHashCode() == obj.GetHashCode();
+            // Equality compares every field.
+            var other = (RemoteItemInfo)obj;
+            return Equals(_linkIdentity, other._linkIdentity) && _linkObjType == other._linkObjType &&
+                Equals(_signature, other._signature) && _executionState == other._executionState;
         }
 
         public static bool operator ==(RemoteItemInfo left, RemoteItemInfo right)
