@@ -90,11 +90,10 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
             {
                 // %s becomes {0} for string.Format. Braces already in the description would make
                 // Format throw or misread it.
-                description = string.Format(CultureInfo.CurrentCulture, description.Replace("%s", "{0}"), messageInfo.Trim());
+                return string.Format(CultureInfo.CurrentCulture, description.Replace("%s", "{0}"), messageInfo.Trim()).Trim();
             }
-            // The text is appended after ": " even when it was already placed into the
-            // description; for example "Missing x.dll" with text "x.dll" gives "Missing x.dll:
-            // x.dll". An empty text leaves a trailing ": " that Trim reduces to ":".
+            // For other codes the text is appended after ": ". An empty text leaves a trailing
+            // ": " that Trim reduces to ":".
             return string.Join(": ", description, messageInfo).Trim();
         }
 
