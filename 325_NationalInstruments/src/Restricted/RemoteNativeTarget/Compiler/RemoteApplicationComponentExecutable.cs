@@ -131,13 +131,19 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
             // The state is Reserved for the whole remote run, and it is set before the package
             // name is built.
             CurrentSimpleExecutionState = DefaultExecutionState.Reserved;
-            // The package name is derived from the last segment of the compiled source name.
-            var packageName = RemoteTargetComponentDeployerHelper.MakeIpkPackageName(CompiledName.SourceName.Last);
-            // The run cannot be cancelled from here; the await lasts until the package manager
-            // reports completion.
-            await _remoteTargetPackageManager.RunApplicationAsync(packageName, CompileCancellationToken.NonCancellableToken);
-            // If RunApplicationAsync throws, this line is skipped and the state stays Reserved.
-            CurrentSimpleExecutionState = DefaultExecutionState.Idle;
+            try
+            {
+                // The package name is derived from the last segment of the compiled source name.
+                var packageName = RemoteTargetComponentDeployerHelper.MakeIpkPackageName(CompiledName.SourceName.Last);
+                // The run cannot be cancelled from here; the await lasts until the package manager
+                // reports completion.
+                await _remoteTargetPackageManager.RunApplicationAsync(packageName, CompileCancellationToken.NonCancellableToken);
+            }
+            finally
+            {
+                // The state returns to Idle whether the run completes or throws.
+                CurrentSimpleExecutionState = DefaultExecutionState.Idle;
+            }
         }
 
         private ISimpleExecutionState _currentExecutionState;
