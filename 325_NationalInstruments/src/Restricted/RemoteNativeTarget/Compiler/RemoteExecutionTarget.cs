@@ -51,12 +51,15 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
             // Every deployed application executable is invalidated when the connection is lost,
             // but the map is not cleared here. A later deploy under the same name invalidates the
             // stored entry again before replacing it.
-            foreach (var kvp in _applicationExecutableMap)
+            lock (this._applicationExecutableMap)
             {
-                var name = kvp.Key;
-                var executable = kvp.Value;
+                foreach (var kvp in _applicationExecutableMap)
+                {
+                    var name = kvp.Key;
+                    var executable = kvp.Value;
 
-                OnExecutableInvalidated(executable, name.ToEnumerable());
+                    OnExecutableInvalidated(executable, name.ToEnumerable());
+                }
             }
         }
 
@@ -130,7 +133,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
             // Any live executable is cleaned up before the base call removes handlers, so the
             // handlers being removed still receive its invalidation.
             var executableId = GetNativeExecutableRuntimeId(executableName);
-            if (TryGetNativeExecutable(executableId) != null)
+            if (TryGetNativeExecutable(executableId) != null || _nonFunctionExecutableMap.ContainsKey(executableId))
             {
                 CleanupRemoteExecutable(executableId);
             }
