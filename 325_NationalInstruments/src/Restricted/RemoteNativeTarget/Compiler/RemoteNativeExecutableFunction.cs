@@ -236,9 +236,8 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
             NITaskCompletionSource<RemoteNativeExecutableFunction> taskCompletionSource =
                 new NITaskCompletionSource<RemoteNativeExecutableFunction>(
                     "Get top level caller VI for remote through RT Protocol.");
-            // Cancelling the token completes the task as canceled.
-            token.Register(() => taskCompletionSource.TrySetCanceled());
             EventHandler<GetRunningTopLevelVIAckEventArgs> handleGetTopLevelCallerVIAck = null;
+            var registration = default(CancellationTokenRegistration);
 
             // A response with an unknown server id cancels the task instead of completing it. The
             // handler unsubscribes itself after the first response, so each request is answered
@@ -256,11 +255,19 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
                 }
                 // synchronization is not needed since this is done on the UI thread.
                 _executionMediator.GetRunningTopLevelVIAck -= handleGetTopLevelCallerVIAck;
+                registration.Dispose();
             };
 
             // The handler is subscribed before the request is sent, so the acknowledgement cannot
             // arrive unobserved.
             _executionMediator.GetRunningTopLevelVIAck += handleGetTopLevelCallerVIAck;
+
+            // Cancelling the token completes the task as canceled and removes the handler.
+            registration = token.Register(() =>
+            {
+                taskCompletionSource.TrySetCanceled();
+                _executionMediator.GetRunningTopLevelVIAck -= handleGetTopLevelCallerVIAck;
+            });
 
             SendGetRunningTopLevelVI();
 
