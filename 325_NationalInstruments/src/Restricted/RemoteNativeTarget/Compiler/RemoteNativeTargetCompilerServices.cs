@@ -149,6 +149,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
             if (_checker == null)
             {
                 Log.ReportError(1764860708u, "NativeTargetSyntaxNodeChecker could not be null");
+                return AsyncHelpers.CompletedTask;
             }
 
             // Property nodes are accepted when any of the native handlers accepts them.
@@ -329,7 +330,10 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
         protected override void TargetNameChanged(QualifiedName newTargetName)
         {
             // Uses the cached execution target directly, without going through Initialize.
-            _executionTarget.TargetName = newTargetName;
+            if (_executionTarget != null)
+            {
+                _executionTarget.TargetName = newTargetName;
+            }
         }
 
         /// <summary>
@@ -366,6 +370,11 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
                     else
                     {
                         _compiler.UpdateCodeId(info.OperatingSystem, info.Processor);
+                    }
+
+                    if (!_compiler.IsTargetCodeIdInitialized)
+                    {
+                        return;
                     }
 
                     var channelManagementService = AssociatedEnvoy.QueryService<IProtocolChannelManagementService>().First();
@@ -581,7 +590,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
             // Resolution uses no auto-resolve modes, so only definitions already present in the
             // target scope are found.
             var def = AssociatedEnvoy.GetTargetScopeService().TargetScope.Resolve(identity.SourceName, new ResolveOptions(AutoResolveModes.None)).FirstOrDefault();
-            var owningComponentRuntimeName = def.GetOwningComponentRuntimeName();
+            var owningComponentRuntimeName = def?.GetOwningComponentRuntimeName();
 
             // Keeps the source name and subscope, but replaces the component with the resolved
             // definition's owning runtime component.
