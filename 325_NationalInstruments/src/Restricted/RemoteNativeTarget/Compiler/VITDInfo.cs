@@ -147,6 +147,10 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Compiler
                 if (typeIndex >= 0 && typeIndex < _dataspaceTypeMap.Count)
                 {
                     var dataspaceType = _dataspaceTypeMap[typeIndex].NativeType;
+                    if (dataspaceType == null)
+                    {
+                        return null;
+                    }
 
                     // An array signal reports its element type and a string signal reports a plain
                     // string type; other types pass through unchanged.
