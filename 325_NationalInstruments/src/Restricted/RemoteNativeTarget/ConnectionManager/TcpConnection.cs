@@ -179,10 +179,10 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.ConnectionManager
             {
                 try
                 {
-                    // This reads the list entry, not the name just resolved, so after a ".local"
-                    // retry the next failure sees a name containing a dot and moves on to the next
+                    // After a ".local" retry the name just resolved is carried in the async state,
+                    // so the next failure sees a name containing a dot and moves on to the next
                     // address instead of appending ".local" again.
-                    string address = _potentialAddressesForHost[_currentAddressIndex];
+                    string address = (result.AsyncState as string) ?? _potentialAddressesForHost[_currentAddressIndex];
                     IPAddress optimalIpAddress = PickIpAddressForNewConnection(Dns.EndGetHostAddresses(result));
 
                     // If we get a valid IP address connect
@@ -196,7 +196,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.ConnectionManager
                         // Only single-label names get this retry, for example "target" becomes
                         // "target.local".
                         address = address + ".local";
-                        Dns.BeginGetHostAddresses(address, OnDnsLookupComplete, null);
+                        Dns.BeginGetHostAddresses(address, OnDnsLookupComplete, address);
                     }
                     // Try the next address
                     else if (!StartHostLookupOnNextAddress())
@@ -233,6 +233,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.ConnectionManager
                 }
 
                 _hostIpAddress = hostIpAddress;
+                InternalCloseSocket();
                 // The socket is created for the resolved address family, so IPv6 results work as
                 // well as IPv4.
                 _socket = new Socket(_hostIpAddress.AddressFamily, SocketType.Stream, ProtocolType.Tcp)
@@ -445,6 +446,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.ConnectionManager
             lock (_lockObject)
             {
                 InternalCloseSocket();
+                _activeReceiveExpectedMessageLength = 0;
                 RemoteNativeTargetEventSource.Log.CloseTcpConnection(
                     _potentialAddressesForHost[_currentAddressIndex],
                     _portInHostByteOrder);
