@@ -425,7 +425,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Design
             }
 
             // Try to resolve the host name
-            return (await hostNameValue.TryResolveToIPv4AddressesAsync(CancellationToken.None)).First();
+            return (await hostNameValue.TryResolveToIPv4AddressesAsync(CancellationToken.None)).FirstOrDefault();
         }
 
         #endregion
@@ -689,7 +689,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Design
 
         public static readonly ICommandEx RemoteMachineAddressCommand = new ShellRelayCommand(HandleSelectRemoteMachineAddress, CanHandleRemoteMachineAddress)
         {
-            UniqueId = $"{DebuggingCommandsUniqueIdPrefix}DebugMachineChoiceCommand",
+            UniqueId = $"{DebuggingCommandsUniqueIdPrefix}RemoteMachineAddressCommand",
             LabelTitle = LocalizedStrings.RemoteMachineAddressCommand_LabelTitle
         };
 
