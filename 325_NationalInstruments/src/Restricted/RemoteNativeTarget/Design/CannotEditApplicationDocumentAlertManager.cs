@@ -112,9 +112,10 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.Design
 
         private void RemoveAlert()
         {
+            var documentManager = _documentManager;
             _activityManager.RunUIActivityIfNecessaryAsync("remove cannot edit application document alert", () =>
             {
-                var doc = _documentManager.GetAlreadyBoundDocument(_associatedEnvoy);
+                var doc = documentManager.GetAlreadyBoundDocument(_associatedEnvoy);
                 if (doc != null)
                 {
                     doc.RemoveAlert(CannotEditApplicationDocumentAlertId);
