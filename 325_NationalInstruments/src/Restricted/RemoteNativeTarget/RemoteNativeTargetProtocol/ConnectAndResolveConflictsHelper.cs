@@ -78,7 +78,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
             }
             else
             {
-                _taskCompletionSource.SetResult(InteractiveRunPreparationResult.Ok);
+                _taskCompletionSource.TrySetResult(InteractiveRunPreparationResult.Ok);
             }
 
             return _taskCompletionSource.Task;
@@ -192,7 +192,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
             switch(args.State)
             {
                 case PullSyncState.PullSyncCanceled:
-                    _taskCompletionSource.SetResult(InteractiveRunPreparationResult.CancelDeploy);
+                    _taskCompletionSource.TrySetResult(InteractiveRunPreparationResult.CancelDeploy);
                     break;
                 // NotStarted leaves the task pending; a started sync already completes Ok, so
                 // preparation does not wait for the sync to finish.
