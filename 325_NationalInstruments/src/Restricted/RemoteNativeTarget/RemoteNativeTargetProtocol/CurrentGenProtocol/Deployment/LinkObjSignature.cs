@@ -21,7 +21,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
         public LinkObjSignature(byte[] binary)
         {
             Verifier.VerifyArgumentIsNotNull(binary, nameof(binary));
-            _signatureBytes = Enumerable.Repeat<byte>(0, SignatureLength).ToArray();
+            _signatureBytes = binary;
         }
 
         public LinkObjSignature(IMessageDeserializer deserializer)
