@@ -30,15 +30,23 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
             lock (_lockObject)
             {
                 _isSecure = targetInfo.IsSecure;
-                if (_conn != null)
+                if (_conn != null || _pendingConnect != null)
                  return;
 
+                _pendingConnect = new object();
                 ThreadPool.QueueUserWorkItem(state => Connect(targetInfo.Addresses, targetInfo, onConnectionStateChanged));
             }
         }
 
         private void Connect(IEnumerable<string> addressList, IRemoteNativeTargetInformation targetInfo, OnConnectionStateChangedDelegate onConnectionStateChanged)
         {
+            object token;
+            lock (_lockObject)
+            {
+                token = _pendingConnect;
+            }
+            if (token == null)
+                return;
             try
             {
                 int? port = targetInfo.ProtocolPort;
@@ -49,8 +57,17 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
                 }
                 if (port != null)
                 {
-                    _conn = TcpConnectionManager.Create(addressList, (int)port, onConnectionStateChanged, null);
-                    _conn.OpenConnection();
+                    var conn = TcpConnectionManager.Create(addressList, (int)port, onConnectionStateChanged, null);
+                    lock (_lockObject)
+                    {
+                        if (_pendingConnect != token || _conn != null)
+                        {
+                            conn.Dispose();
+                            return;
+                        }
+                        _conn = conn;
+                    }
+                    conn.OpenConnection();
                 }
             }
             catch (SocketException)
@@ -60,6 +77,14 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
             catch (ArgumentException)
             {
                 _owner.RecordErrorAndChangeToDisconnectedState(ProtocolError.TcpConnectionFailed);
+            }
+            finally
+            {
+                lock (_lockObject)
+                {
+                    if (_pendingConnect == token)
+                        _pendingConnect = null;
+                }
             }
         }
 
@@ -88,6 +113,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
                 if (_isSecure.HasValue && _isSecure.Value)
                     _sshConnectUtility.StopForward();
                 _isSecure = null;
+                _pendingConnect = null;
             }
         }
 
@@ -327,12 +353,14 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
 
         private readonly SshConnectUtility _sshConnectUtility;
         private bool? _isSecure;
+        private object _pendingConnect;
         private bool _disposedValue;
 
         private class SshConnectUtility : IDisposable
         {
             public int? ForwardMessage(IRemoteNativeTargetInformation targetInfo, IEnumerable<string> targetAddresses, Action<ProtocolError> reportError)
             {
+                StopForward();
                 PasswordConnectionInfo connInfo = new PasswordConnectionInfo(targetAddresses.First(), targetInfo.UserName, targetInfo.Password);
                 _sshClient = new SshClient(connInfo);
                 _forwardedPort = new ForwardedPortLocal(IPAddress.Loopback.ToString(), targetAddresses.First(), (uint)targetInfo.ProtocolPort);
