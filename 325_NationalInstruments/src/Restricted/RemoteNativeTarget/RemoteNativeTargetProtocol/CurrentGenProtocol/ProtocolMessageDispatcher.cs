@@ -400,15 +400,6 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
         private ProtocolChannel CreateOpCodeChannelCore(CompilableDefinitionName identity, IEnumerable<OpCode> opCodeList, IMethodBuilder builder)
         {
             ScopedChannelTable table;
-            lock (_recordKeepingLock)
-            {
-                if (!_scopedSubTables.TryGetValue(identity, out table))
-                {
-                    table = new ScopedChannelTable();
-                    _scopedSubTables.Add(identity, table);
-                }
-            }
-
 
             bool isChannelResolved;
 
@@ -426,7 +417,15 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
             }
 
             var result = ProtocolChannelFactory.CreateChannel(builder, _endpoint, isChannelResolved ? ChannelState.Attached : ChannelState.Detached, getServerId);
-            return table.MapChannel(opCodeList, result);
+            lock (_recordKeepingLock)
+            {
+                if (!_scopedSubTables.TryGetValue(identity, out table))
+                {
+                    table = new ScopedChannelTable();
+                    _scopedSubTables.Add(identity, table);
+                }
+                return table.MapChannel(opCodeList, result);
+            }
         }
 
 
@@ -471,11 +470,13 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
         private ProtocolChannel GetScopedChannel(int serverChannelId, OpCode opCode)
         {
             CompilableDefinitionName serverChannelIdIdentity;
-            // Reads the maps without _recordKeepingLock while other threads may change them under
-            // it.
-            if (_serverIdToIdentityMap.TryGetValue(serverChannelId, out serverChannelIdIdentity))
+            // Reads the maps under _recordKeepingLock, which guards every change to them.
+            lock (_recordKeepingLock)
             {
-                return TryGetChannel(serverChannelIdIdentity, opCode);
+                if (_serverIdToIdentityMap.TryGetValue(serverChannelId, out serverChannelIdIdentity))
+                {
+                    return TryGetChannel(serverChannelIdIdentity, opCode);
+                }
             }
 
             return null;
@@ -484,9 +485,12 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
         private ProtocolChannel TryGetChannel(CompilableDefinitionName identity, OpCode opCode)
         {
             ScopedChannelTable scopedChannelTable;
-            if (_scopedSubTables.TryGetValue(identity, out scopedChannelTable))
+            lock (_recordKeepingLock)
             {
-                return scopedChannelTable.Lookup(opCode);
+                if (_scopedSubTables.TryGetValue(identity, out scopedChannelTable))
+                {
+                    return scopedChannelTable.Lookup(opCode);
+                }
             }
             return null;
         }
@@ -505,7 +509,13 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
         {
             ScopedChannelTable globalScopedChannelTable;
 
-            if (_scopedSubTables.TryGetValue(ScopedChannelResolveHandlerHelper.GlobalScopeIdentity, out globalScopedChannelTable))
+            bool found;
+            lock (_recordKeepingLock)
+            {
+                found = _scopedSubTables.TryGetValue(ScopedChannelResolveHandlerHelper.GlobalScopeIdentity, out globalScopedChannelTable);
+            }
+
+            if (found)
             {
                 globalScopedChannelTable.ResolveForGlobalChannels();
             }
