@@ -53,9 +53,10 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
         }
         protected void CheckAndFireStatusChangedHandlers(ClientStatus newState)
         {
-            if (_statusChangedHandlers != null)
+            var handlers = _statusChangedHandlers;
+            if (handlers != null)
             {
-                _statusChangedHandlers(newState);
+                handlers(newState);
             }
         }
         /// <summary>
@@ -151,6 +152,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
             var needToStartNewConnect = false;
             var needToNotifyNow = false;
             var needToCreateClient = false;
+            IRemoteNativeTargetClient oldNegotiatingClient = null;
 
             ClientStatus currentStatus;
             lock (_connectDisconnectSubscriptionLock)
@@ -195,6 +197,10 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
                     if (_client != null)
                     {
                         _client.StatusChanged -= HandleClientStatusChange;
+                        if (currentStatus == ClientStatus.NegotiatingConnection)
+                        {
+                            oldNegotiatingClient = _client;
+                        }
                     }
 
                     _client = _factory.Create();
@@ -205,6 +211,10 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
                     _lockProtectedStatusForConnectDisconnectHandlers = ClientStatus.NegotiatingConnection;
                 }
             }
+
+            // CloseConnection ignores a client that is still negotiating, so the old one is moved to
+            // Disconnected, which stops its connection.
+            (oldNegotiatingClient as CurrentGenProtocol.IProtocolStateOwner)?.RecordErrorAndChangeToDisconnectedState(ProtocolError.NotConnected);
 
             if (needToStartNewConnect)
             {
