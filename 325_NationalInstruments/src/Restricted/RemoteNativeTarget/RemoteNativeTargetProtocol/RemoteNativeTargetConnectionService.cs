@@ -281,6 +281,10 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
             // Unsubscribe from the communication manager before clearing the other fields, so
             // status and disconnect callbacks stop reaching this service once its state is gone.
             CommunicationManager = null;
+            if (_documentManager != null)
+            {
+                _documentManager.OpenDocumentsCollectionChanged -= DocumentsCollectionChanged;
+            }
             _scheduledActivityManager = null;
             _infoService = null;
             _executionTarget= null;
@@ -730,10 +734,13 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
             // scope, and FirstOrDefault yields null when nothing matches.
             Envoy envoy = targetScopeService.TargetScope.Resolve(extendedName.Name, new ResolveOptions(AutoResolveModes.None)).FirstOrDefault();
             
-            string componentName = envoy.GetComponentName();
-            // Keeps every part of the parsed name except the component name, which comes from the
-            // resolved envoy.
-            extendedName = ExtendedQualifiedName.CreateName(extendedName.Name, componentName, extendedName.ExtraInfo, extendedName.SourceModelId, extendedName.SubpartId);
+            if (envoy != null)
+            {
+                string componentName = envoy.GetComponentName();
+                // Keeps every part of the parsed name except the component name, which comes from the
+                // resolved envoy.
+                extendedName = ExtendedQualifiedName.CreateName(extendedName.Name, componentName, extendedName.ExtraInfo, extendedName.SourceModelId, extendedName.SubpartId);
+            }
 
             IReadOnlySymbolTable symbolTable = (envoy == null)
                 ? ReadOnlySymbolTable.Empty
