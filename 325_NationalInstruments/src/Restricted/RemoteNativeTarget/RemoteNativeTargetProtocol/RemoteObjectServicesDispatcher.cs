@@ -114,9 +114,9 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
                     // Detached to handlers if one was attached.
                     resolvableChannel.DisconnectChannel(childChannel => _serverRefDispatcher.RemoveChannel(childChannel));
                     resolvableChannelEntry.Channel = null;
-                    // The whole entry is dropped, including any resolved server reference, so a
-                    // later Subscribe must wait for a fresh resolve.
-                    _channelRegistry.Remove(resolvableChannel.Key);
+                    // The entry is dropped only if no resolved server reference remains, so a
+                    // later Subscribe can attach at once.
+                    TryCleanupEntry(resolvableChannel.Key, resolvableChannelEntry);
                 }
             }
             else
