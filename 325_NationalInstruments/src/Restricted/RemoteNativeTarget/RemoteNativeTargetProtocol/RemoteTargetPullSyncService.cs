@@ -103,7 +103,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
 
                     if (_attachingTaskCompletionSources.ContainsKey(identity))
                     {
-                        _attachingTaskCompletionSources[identity].SetResult(true);
+                        _attachingTaskCompletionSources[identity].TrySetResult(true);
                     }
                     else
                     {
