@@ -46,7 +46,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
         {
             Verifier.VerifyArgumentIsNotNull(values, "values");
 
-            return MakePropertyInternal(identifier, TargetRuntimeConfigurationPropertyValueType.StringArray, values);
+            return MakePropertyInternal(identifier, TargetRuntimeConfigurationPropertyValueType.StringArray, values.ToArray());
         }
 
         /// <summary>
@@ -56,7 +56,7 @@ namespace NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetPr
         {
             Verifier.VerifyArgumentIsNotNull(value, "value");
 
-            return MakePropertyInternal(identifier, TargetRuntimeConfigurationPropertyValueType.Path, value);
+            return MakePropertyInternal(identifier, TargetRuntimeConfigurationPropertyValueType.Path, value.ToArray());
         }
 
         internal static TargetRuntimeConfigurationProperty MakePropertyInternal(TargetRuntimeConfigurationPropertyIdentifier identifier, TargetRuntimeConfigurationPropertyValueType valueType, object value)
