@@ -118,7 +118,7 @@ namespace NationalInstruments.Restricted.RFComms.Core
             if (commsFeatureSet != null)
             {
                 var res = commsFeatureSet.InitializeApplication(app);
-                res.MergedDictionaries.Add(base.GetApplicationResources());
+                _appResources.MergedDictionaries.Add(res);
             }
             // The call names base explicitly because the override returns _appResources itself. An
             // unqualified call would merge the dictionary into its own MergedDictionaries.
