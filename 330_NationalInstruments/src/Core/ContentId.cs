@@ -91,7 +91,7 @@ public readonly struct ContentId :
         // A null or non-ContentId value sorts before this one.
         if (obj == null || obj is not ContentId)
         {
-            return -1;
+            return 1;
         }
 
         return CompareTo((ContentId)obj);

@@ -41,7 +41,7 @@ namespace NationalInstruments.Core.Tests
 
             Assert.NotEqual(ContentId.InvalidId, id);
             Assert.NotEqual(id, id.GetNextId());
-            Assert.Equal(-1, id.CompareTo(null));
+            Assert.Equal(1, id.CompareTo(null));
             Assert.False(id.Equals(null));
             Assert.Throws<ArgumentException>(() => id.Equals("1a"));
         }
