@@ -716,7 +716,7 @@ namespace NationalInstruments.RuntimeSerialization
             // gives the default empty Rect.
             if (splitStr.Length == 4)
             {
-                return new Rect(double.Parse(splitStr[0], culture), double.Parse(splitStr[1], culture), double.Parse(splitStr[2], culture), double.Parse(splitStr[3], culture));
+                return new Rect(double.Parse(splitStr[0], CultureInfo.InvariantCulture), double.Parse(splitStr[1], CultureInfo.InvariantCulture), double.Parse(splitStr[2], CultureInfo.InvariantCulture), double.Parse(splitStr[3], CultureInfo.InvariantCulture));
             }
             return new Rect();
         }
