@@ -30,9 +30,9 @@ public class DurationConverter : ToStringSerializer<Duration>
                 return Duration.Forever;
 
             default:
-                // Any other text must be a time span in the current culture; otherwise
+                // Any other text must be a time span in the given culture; otherwise
                 // TimeSpan.Parse throws.
-                return new Duration(TimeSpan.Parse(input, System.Globalization.CultureInfo.CurrentCulture));
+                return new Duration(TimeSpan.Parse(input, culture));
         }
     }
 }
