@@ -293,10 +293,6 @@ namespace NationalInstruments.RuntimeSerialization
 				}
 			}
 
-			// Recorded before merging, so ReQueueLastMessage stores the message as it first
-			// arrived, not the merged one.
-			CurrentMessage = message;
-
 			if(message.message == NativeMessagePump.WM_MOUSEWHEEL)
 			{
 				HighLowParameter accumulator = new HighLowParameter(message.wParam);
@@ -370,6 +366,9 @@ namespace NationalInstruments.RuntimeSerialization
 				}
 			}
 
+			// Recorded after merging, so ReQueueLastMessage stores the merged message.
+			CurrentMessage = message;
+
 			System.Windows.FrameworkElement deferMessageForItem = null;
 			// Only mouse and key-focus types are routed. DeferSpecial messages match neither
 			// branch, so they still pass through.
@@ -438,9 +437,9 @@ namespace NationalInstruments.RuntimeSerialization
 			if(message.message == NativeMessagePump.WM_KEYUP)
 			{
 				// Bit 30 of lParam is the previous key state. When it is 0, the key-up is marked
-				// handled, overriding any earlier setting of handled.
+				// handled; otherwise any earlier setting of handled is kept.
 				bool transitionMask = (message.lParam.ToInt64() & 0x40000000) == 0;
-				handled = transitionMask;
+				handled = handled || transitionMask;
 			}
 
 			if(!handled && RuntimeSerializationEventSource.Log.IsEnabled())
