@@ -5,7 +5,7 @@ using NationalInstruments.Core;
 namespace NationalInstruments.RuntimeSerialization;
 
 /// <summary>
-/// Reads "Forever" or a whole repeat count with an optional "x" marker.
+/// Reads "Forever", a repeat count with an optional "x" marker, or a duration.
 /// </summary>
 [ExportTypeConverter(typeof(RepeatBehavior), "RepeatBehavior")]
 public class RepeatBehaviorConverter : ToStringSerializer<RepeatBehavior>
@@ -24,9 +24,14 @@ public class RepeatBehaviorConverter : ToStringSerializer<RepeatBehavior>
             return RepeatBehavior.Forever;
         }
 
-        // Every "x" is removed, so "3x" becomes "3"; a fractional count such as "1.5x" then throws
-        // in int.Parse.
+        // Every "x" is removed, so "3x" becomes "3" and "1.5x" becomes "1.5"; a value that is not
+        // a number is read as a duration.
         input = input.Replace("x", string.Empty);
-        return new RepeatBehavior(int.Parse(input, System.Globalization.CultureInfo.InvariantCulture));
+        if (double.TryParse(input, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double count))
+        {
+            return new RepeatBehavior(count);
+        }
+
+        return new RepeatBehavior(System.TimeSpan.Parse(input, System.Globalization.CultureInfo.InvariantCulture));
     }
 }
