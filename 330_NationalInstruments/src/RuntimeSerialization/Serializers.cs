@@ -641,9 +641,8 @@ namespace NationalInstruments.RuntimeSerialization
             SMFont input)
         {
             StringBuilder result = new StringBuilder();
-            // The family goes in as a format string, so a '{' or '}' in the name makes
-            // AppendFormat throw.
-            result.AppendFormat(CultureInfo.InvariantCulture, input.Family);
+            // The family name is appended as literal text.
+            result.Append(input.Family);
             // "Arial" at 12 gives "Arial,12," and the trailing comma stays even for Normal, so
             // the read-back has three parts with an empty style.
             result.AppendFormat(CultureInfo.InvariantCulture, ",{0},", input.Size);
