@@ -63,14 +63,14 @@ namespace NationalInstruments.RuntimeSerialization
                         return PlatformTransform.CreateMatrixTransform(System.Windows.Media.Matrix.Identity);
                     }
 
-                    // Values are parsed as float with the invariant culture, so '.' is the decimal
+                    // Values are parsed as double with the invariant culture, so '.' is the decimal
                     // mark and ',' can only separate items.
-                    float m11 = float.Parse(items[0], CultureInfo.InvariantCulture);
-                    float m12 = float.Parse(items[1], CultureInfo.InvariantCulture);
-                    float m21 = float.Parse(items[2], CultureInfo.InvariantCulture);
-                    float m22 = float.Parse(items[3], CultureInfo.InvariantCulture);
-                    float offsetX = float.Parse(items[4], CultureInfo.InvariantCulture);
-                    float offsetY = float.Parse(items[5], CultureInfo.InvariantCulture);
+                    double m11 = double.Parse(items[0], CultureInfo.InvariantCulture);
+                    double m12 = double.Parse(items[1], CultureInfo.InvariantCulture);
+                    double m21 = double.Parse(items[2], CultureInfo.InvariantCulture);
+                    double m22 = double.Parse(items[3], CultureInfo.InvariantCulture);
+                    double offsetX = double.Parse(items[4], CultureInfo.InvariantCulture);
+                    double offsetY = double.Parse(items[5], CultureInfo.InvariantCulture);
 
                     return PlatformTransform.CreateMatrixTransform(
                         new System.Windows.Media.Matrix(m11, m12, m21, m22, offsetX, offsetY));
