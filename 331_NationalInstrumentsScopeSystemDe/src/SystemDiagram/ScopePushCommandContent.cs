@@ -131,17 +131,19 @@ namespace NationalInstruments.Scope.SystemDesign.SystemDiagram
 
         private static string ResolveExecutable(RegistryHive hive, RegistryView view, string key, string value, string executable)
         {
-            RegistryKey baseKey = RegistryKey.OpenBaseKey(hive, view);
-            RegistryKey registryKey = baseKey.OpenSubKey(key);
-            // A missing key yields an empty path, so the executable name is not appended and the
-            // path check in CanLaunchSoftFrontPanel then fails, which keeps the button disabled.
-            string path = registryKey != null ? (string)registryKey.GetValue(value) : string.Empty;
-            if (string.IsNullOrEmpty(path) || string.IsNullOrEmpty(executable))
+            using (RegistryKey baseKey = RegistryKey.OpenBaseKey(hive, view))
+            using (RegistryKey registryKey = baseKey.OpenSubKey(key))
             {
-                return path;
-            }
+                // A missing key yields an empty path, so the executable name is not appended and the
+                // path check in CanLaunchSoftFrontPanel then fails, which keeps the button disabled.
+                string path = registryKey != null ? (string)registryKey.GetValue(value) : string.Empty;
+                if (string.IsNullOrEmpty(path) || string.IsNullOrEmpty(executable))
+                {
+                    return path;
+                }
 
-            return LongPath.Combine(path, executable);
+                return LongPath.Combine(path, executable);
+            }
         }
 
         private static void LaunchProcess(ProcessStartInfo processStartInfo)
