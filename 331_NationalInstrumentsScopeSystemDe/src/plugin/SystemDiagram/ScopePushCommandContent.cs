@@ -158,8 +158,12 @@ namespace NationalInstruments.Scope.SystemDesign.plugin.SystemDiagram
 
         private static string ResolveExecutable(RegistryHive hive, RegistryView view, String key, String value, String executable)
         {
-            RegistryKey regKey = RegistryKey.OpenBaseKey(hive, view).OpenSubKey(key);
-            string path = (regKey != null) ? (string)regKey.GetValue(value) : String.Empty;
+            string path;
+            using (RegistryKey baseKey = RegistryKey.OpenBaseKey(hive, view))
+            using (RegistryKey regKey = baseKey.OpenSubKey(key))
+            {
+                path = (regKey != null) ? (string)regKey.GetValue(value) : String.Empty;
+            }
             // The executable name is appended only when the registry gives a non-empty directory.
             // For example, a directory of C:\SFP gives C:\SFP\NI-SCOPE Soft Front Panel.exe, while
             // a missing value stays empty.
