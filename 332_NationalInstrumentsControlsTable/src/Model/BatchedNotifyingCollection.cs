@@ -110,7 +110,6 @@ namespace NationalInstruments.Controls.Tables.Model
             CheckReentrancy();
 
             List<T> removedItems = null;
-            var startingIndex = -1;
             // The flag is read once, so the whole batch uses one mode even if it changes while the
             // items are being enumerated.
             var suppressNotifications = SuppressNotifications;
@@ -121,17 +120,7 @@ namespace NationalInstruments.Controls.Tables.Model
 
             items.ForEach(item =>
             {
-                if (!suppressNotifications)
-                {
-                    // The index is read before the item is removed. The event reports the lowest
-                    // index seen as its start: removing items found at 5 and then at 2 reports 2.
-                    var removedItemIndex = _list.IndexOf(item);
-                    startingIndex = startingIndex < 0
-                        ? removedItemIndex
-                        : Math.Min(startingIndex, removedItemIndex);
-                }
-
-                // Only items actually removed go into the event. Items not in the list are
+                // Only items actually removed are counted. Items not in the list are
                 // skipped, and a duplicate loses only its first occurrence.
                 if (_list.Remove(item) && removedItems != null)
                 {
@@ -144,8 +133,7 @@ namespace NationalInstruments.Controls.Tables.Model
             {
                 return;
             }
-            NotifyCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove,
-                removedItems, startingIndex));
+            NotifyCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
             NotifyPropertyChanged(CountPropertyName);
         }
 
@@ -163,7 +151,7 @@ namespace NationalInstruments.Controls.Tables.Model
             {
                 // Officially, the key indices should be maintained internally as well.
                 // However some of consumers of the collection, namely the tab control, rely on it.
-                var index = _list.IndexOf(item);
+                var index = _list.Count - 1;
                 NotifyCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, item,
                     index));
                 NotifyPropertyChanged(CountPropertyName);
@@ -336,13 +324,14 @@ namespace NationalInstruments.Controls.Tables.Model
             set
             {
                 CheckReentrancy();
-                // Observers receive this as an Add of the new value at the index, with no old item
-                // reported. Count is raised even though it does not change.
+                // Observers receive this as a Replace of the old item by the new value at the
+                // index. Count is raised even though it does not change.
+                var oldItem = _list[index];
                 _list[index] = value;
                 if (!SuppressNotifications)
                 {
-                    NotifyCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, value,
-                        index));
+                    NotifyCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Replace, value,
+                        oldItem, index));
                     NotifyPropertyChanged(CountPropertyName);
                 }
             }
