@@ -144,11 +144,15 @@ namespace NationalInstruments.Controls.Tables.Model
             // list. An empty list raises nothing.
             if (columnsToAdd.Any())
             {
+                var wasSuppressed = SuppressNotifications;
                 SuppressNotifications = true;
                 columnsToAdd.ForEach(sd => Add(sd));
-                SuppressNotifications = false;
-                OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add,
-                    (IList)columnsToAdd));
+                SuppressNotifications = wasSuppressed;
+                if (!wasSuppressed)
+                {
+                    OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add,
+                        (IList)columnsToAdd));
+                }
             }
         }
 
@@ -186,11 +190,15 @@ namespace NationalInstruments.Controls.Tables.Model
             var actualRemovedItems = columnsToRemove.Where(Contains).ToList();
             if (actualRemovedItems.Any())
             {
+                var wasSuppressed = SuppressNotifications;
                 SuppressNotifications = true;
                 columnsToRemove.ForEach(Remove);
-                SuppressNotifications = false;
-                OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove,
-                    (IList)actualRemovedItems));
+                SuppressNotifications = wasSuppressed;
+                if (!wasSuppressed)
+                {
+                    OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove,
+                        (IList)actualRemovedItems));
+                }
             }
         }
 
@@ -205,11 +213,15 @@ namespace NationalInstruments.Controls.Tables.Model
             var actualRemovedItems = this.Where(sd => removePredicate(sd)).ToList();
             if (actualRemovedItems.Any())
             {
+                var wasSuppressed = SuppressNotifications;
                 SuppressNotifications = true;
                 actualRemovedItems.ForEach(Remove);
-                SuppressNotifications = false;
-                OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove,
-                    (IList)actualRemovedItems));
+                SuppressNotifications = wasSuppressed;
+                if (!wasSuppressed)
+                {
+                    OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove,
+                        (IList)actualRemovedItems));
+                }
             }
         }
 
