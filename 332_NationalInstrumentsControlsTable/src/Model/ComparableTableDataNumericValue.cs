@@ -35,13 +35,13 @@ namespace NationalInstruments.Controls.Tables.Model
         /// <inheritdoc />
         public int CompareTo(object obj)
         {
-            // Ordering looks at Value only. Null or any object that is not
+            // Ordering looks at Value only. Null ranks as smaller; any other object that is not
             // ITableDataNumericValue<T> ranks as greater, because -1 is returned.
             if (obj is ITableDataNumericValue<T> other)
             {
                 return Value.CompareTo(other.Value);
             }
-            return -1;
+            return obj is null ? 1 : -1;
         }
 
         /// <inheritdoc />
@@ -70,14 +70,14 @@ namespace NationalInstruments.Controls.Tables.Model
         /// <inheritdoc />
         public static bool operator ==(ComparableTableDataNumericValue<T> left, ComparableTableDataNumericValue<T> right)
         {
-            // These operators call through the left operand, so it must be non-null.
-            return left.Equals(right);
+            // A null left operand is equal only to a null right operand.
+            return left is null ? right is null : left.Equals(right);
         }
 
         /// <inheritdoc />
         public static bool operator !=(ComparableTableDataNumericValue<T> left, ComparableTableDataNumericValue<T> right)
         {
-            return !left.Equals(right);
+            return !(left == right);
         }
 
         /// <inheritdoc />
