@@ -25,9 +25,9 @@ namespace NationalInstruments.Controls.Tables.Model
             bool success = true;
 
             convertedValue = value;
-            // A null value throws here before any conversion is attempted, so callers must not
-            // pass null.
-            if (value.GetType() != dataColumn.Type)
+            // A null value passes through for reference-typed columns and fails for value-typed
+            // columns.
+            if (value?.GetType() != dataColumn.Type)
             {
                 try
                 {
