@@ -736,9 +736,11 @@ namespace NationalInstruments.Controls.Tables.Model
             // never announced.
             if (_messages.TryGetValue(message.ReportingRowContent, out rowMessages))
             {
-                rowMessages.Remove(message);
                 // The row's set is kept even when it becomes empty.
-                NotifyMessagesRemoved(new IMessage<T>[] { message });
+                if (rowMessages.Remove(message))
+                {
+                    NotifyMessagesRemoved(new IMessage<T>[] { message });
+                }
             }
         }
 
