@@ -18,8 +18,12 @@ namespace NationalInstruments.Controls.Tables.Model
         /// </returns>
         public int Compare(object x, object y)
         {
-            // Two GroupRowPathData values use their own CompareTo. Any other pair must both cast
-            // to GroupPathData, and the cast throws for other types.
+            // Null values sort before any path. Two GroupRowPathData values use their own CompareTo.
+            // Any other non-null pair must both cast to GroupPathData, and the cast throws for other types.
+            if (x == null || y == null)
+            {
+                return x == null ? (y == null ? 0 : -1) : 1;
+            }
             if (x is GroupRowPathData && y is GroupRowPathData)
             {
                 var first = ((GroupRowPathData)x);
