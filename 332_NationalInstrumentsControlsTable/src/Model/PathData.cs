@@ -27,11 +27,20 @@ namespace NationalInstruments.Controls.Tables.Model
         /// </summary>
         private string _displayName;
         private readonly IList<PathElement> _listElements;
+        private string _separator;
 
         /// <summary>
         /// Gets/Sets the separator string used by the path
         /// </summary>
-        public string Separator { get; set; }
+        public string Separator
+        {
+            get => _separator;
+            set
+            {
+                _separator = value;
+                _pathString = null;
+            }
+        }
 
         /// <summary>
         /// Gets the path elements.
@@ -299,7 +308,6 @@ namespace NationalInstruments.Controls.Tables.Model
         {
             int hash = 17;
             hash = hash * 23 + ElementCount.GetHashCode();
-            hash = hash * 23 + Separator.GetHashCode();
             hash = hash * 23 + StringComparer.OrdinalIgnoreCase.GetHashCode(ToString());
             return hash;
         }
