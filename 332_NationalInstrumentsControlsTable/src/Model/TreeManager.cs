@@ -48,7 +48,6 @@ namespace NationalInstruments.Controls.Tables.Model
         /// </summary>
         public void Clear()
         {
-            _pathColumnDescriptor = null;
             _pathToItemsMap.Clear();
             _itemToChildrenMap.Clear();
             _itemToParentMap.Clear();
@@ -304,7 +303,7 @@ namespace NationalInstruments.Controls.Tables.Model
         private bool RemovePathFromItemsMap(PathData path, T item)
         {
             bool hasOtherItemsWithSamePath = false;
-            if (_pathToItemsMap.TryGetValue(path, out var items))
+            if (!(path is null) && _pathToItemsMap.TryGetValue(path, out var items))
             {
                 // True only when the item was in this path's set. The path key is removed once its
                 // set becomes empty.
