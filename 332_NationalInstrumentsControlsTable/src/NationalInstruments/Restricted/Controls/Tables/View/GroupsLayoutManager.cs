@@ -146,7 +146,7 @@ namespace NationalInstruments.Restricted.Controls.Tables.View
         {
             // Uses the height from the last arrange, so this property is only accurate after
             // layout has run.
-            return GroupHeight(group) >= group.NonRowHeight;
+            return GroupHeight(group) > group.NonRowHeight;
         }
 
         private static double GroupHeight(GroupLayoutInfo group)
