@@ -37,7 +37,7 @@ namespace NationalInstruments.Restricted.Controls.Tables.View
         public void ScrollTo(DataRowRange globalIndices)
         {
             var firstOffset = FindOffsetOfRow(globalIndices.StartIndex, ScrollDirection.Up);
-            var lastOffset = FindOffsetOfRow(globalIndices.EndIndex, ScrollDirection.Down) + RowHeight; // Add row height to get the last row's bottom edge to ensure we display the whole row
+            var lastOffset = FindOffsetOfRow(globalIndices.EndIndex, ScrollDirection.Down);
             ScrollVerticalOffsetsIntoView(firstOffset, lastOffset);
         }
 
