@@ -290,7 +290,7 @@ namespace NationalInstruments.Restricted.SCT.View
         {
             // Each enumeration creates new Group instances, so identity between passes must be
             // checked through Visual.
-            get { return GroupVisuals.Select(groupVisual => MakeGroup(groupVisual)); }
+            get { return GroupVisuals.Where(c => c.IsNotDisconnected()).Select(groupVisual => MakeGroup(groupVisual)); }
         }
 
         // Forms the Group from the visual
