@@ -260,11 +260,11 @@ namespace NationalInstruments.Controls.Tables.View
             {
                 if (expandRow)
                 {
-                    group.SctViewModel.ExpandRow(minimumRow);
+                    group.SctViewModel.ExpandRow(group.LocalToGlobalIndex(minimumRow));
                 }
 
-                // Range indices are local to the group; only the scroll target is converted to
-                // global indices, while ExpandRow receives the local minimum.
+                // Range indices are local to the group; both the scroll target and the row passed
+                // to ExpandRow are converted to global indices.
                 var globalMinimumRow = group.LocalToGlobalIndex(minimumRow);
                 var globalMaximumRow = group.LocalToGlobalIndex(maximumRow);
                 sctTable.ScrollTo(DataRowRange.Create(globalMinimumRow, globalMaximumRow));
@@ -369,7 +369,7 @@ namespace NationalInstruments.Controls.Tables.View
         /// </summary>
         private static Rect Nudge(Rect rect)
         {
-            if (rect.Width == 0.0 || rect.Height == 0.0)
+            if (rect.IsEmpty || rect.Width == 0.0 || rect.Height == 0.0)
             {
                 return rect;
             }
