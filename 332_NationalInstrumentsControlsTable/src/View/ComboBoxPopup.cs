@@ -155,9 +155,9 @@ namespace NationalInstruments.Controls.Tables.View
                     var localizedString = enumValue.GetLocalizedEnumString(cellType);
                     itemsSource.Add(localizedString);
                     _comboBoxValues.Add(localizedString, enumValue);
-                    // Compares the value's text with the localized string. With no match, the
-                    // first enum value (index 0) stays selected.
-                    if (Cell.Value != null && Cell.Value.ToString() == localizedString)
+                    // Compares the value's text with the enum member's name or the localized
+                    // string. With no match, the first enum value (index 0) stays selected.
+                    if (Cell.Value != null && (Cell.Value.ToString() == enumValue.ToString() || Cell.Value.ToString() == localizedString))
                     {
                         selectedIndex = count;
                     }
