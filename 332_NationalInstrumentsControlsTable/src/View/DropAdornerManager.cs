@@ -104,9 +104,9 @@ namespace NationalInstruments.Controls.Tables.View
 		/// <returns></returns>
 		public bool Equals(DropResult other)
 		{
-			// A null Cell on either side matches any cell. Otherwise the cells must not differ
+			// A null Cell matches only a null Cell. Otherwise the cells must not differ
 			// according to IsDifferent.
-			return CanDrop == other.CanDrop && DropPosition.Equals(other.DropPosition) && (Cell == null || other.Cell == null || !Cell.IsDifferent(other.Cell));
+			return CanDrop == other.CanDrop && DropPosition.Equals(other.DropPosition) && (Cell == null ? other.Cell == null : other.Cell != null && !Cell.IsDifferent(other.Cell));
 		}
 
 		/// <summary>
