@@ -100,8 +100,8 @@ namespace NationalInstruments.Controls.Tables.View
         private string EnsureTextEndsInFileExtension(string textValue)
         {
             // The extension recorded at focus is appended when the committed text does not already
-            // end with it. This check is case-sensitive.
-            if (!string.IsNullOrEmpty(_fileNameExtension) && !textValue.EndsWith(_fileNameExtension))
+            // end with it. This check is case-insensitive.
+            if (!string.IsNullOrEmpty(_fileNameExtension) && !textValue.EndsWith(_fileNameExtension, StringComparison.OrdinalIgnoreCase))
             {
                 textValue += _fileNameExtension;
             }
