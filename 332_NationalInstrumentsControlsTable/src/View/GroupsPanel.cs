@@ -259,7 +259,7 @@ namespace NationalInstruments.Controls.Tables.View
                 }
                 _groups.Clear();
 
-                foreach (var visual in GroupVisuals)
+                foreach (var visual in GroupVisuals.Where(GroupsPanelExtensions.IsNotDisconnected))
                 {
                     var group = new GroupLayoutInfo(visual, GetOffsetRange(visual), this);
                     // An invalid group clears the snapshot, so the next read rebuilds everything
