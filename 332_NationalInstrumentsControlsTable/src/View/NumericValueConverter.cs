@@ -14,7 +14,7 @@ namespace NationalInstruments.Controls.Tables.View
     {
       // A null value becomes the default of the target type, such as 0 for a double. For a
       // reference target type such as string this is still null.
-      return value ?? Activator.CreateInstance(targetType);
+      return value ?? (targetType.IsValueType ? Activator.CreateInstance(targetType) : null);
     }
 
     /// <inheritdoc/>
