@@ -34,7 +34,7 @@ namespace NationalInstruments.Controls.Tables.View
       // The same culture pattern is used as in Convert, so text that Convert produced parses back.
       // Text that does not parse becomes default(PrecisionDateTime).
       return DateTime.TryParseExact(value as string,
-        GetPattern(culture), null, DateTimeStyles.None, out parsedValue)
+        GetPattern(culture), culture, DateTimeStyles.None, out parsedValue)
         ? new PrecisionDateTime(parsedValue)
         : default(PrecisionDateTime);
     }
