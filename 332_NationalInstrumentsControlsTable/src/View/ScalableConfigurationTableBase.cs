@@ -88,6 +88,7 @@ namespace NationalInstruments.Controls.Tables.View
         public virtual void ClearChildControlCache()
         {
             _groupsPanel = null;
+            _groupsPanelScrollHelper = null;
         }
 
         /// <summary>
@@ -434,6 +435,8 @@ namespace NationalInstruments.Controls.Tables.View
             base.OnApplyTemplate();
             // The template must contain PART_GroupsItemsControl, or the cast and Loaded hookup
             // fail.
+            _internalScrollViewer = null;
+            ClearChildControlCache();
             ItemsControl = (ItemsControl)Template.FindName("PART_GroupsItemsControl", this);
             ItemsControl.Loaded += (sender, eventArgs) => LoadGroupsPanel();
         }
@@ -712,19 +715,27 @@ namespace NationalInstruments.Controls.Tables.View
         #region New Cell Popup code
 
         private static ICellPopup _activeCellPopup;
+        private static bool _windowHandlersRegistered;
 
         private void MonitorEventsThatShouldDismissCellPopup()
         {
             //  These events need to close the popups.
 
-            EventManager.RegisterClassHandler(typeof(Window), PreviewMouseDownEvent, new MouseButtonEventHandler(Window_OnPreviewMouseDown));
-            EventManager.RegisterClassHandler(typeof(Window), PreviewMouseWheelEvent, new MouseWheelEventHandler(Window_OnPreviewMouseWheel));
+            if (!_windowHandlersRegistered)
+            {
+                _windowHandlersRegistered = true;
+                EventManager.RegisterClassHandler(typeof(Window), PreviewMouseDownEvent, new MouseButtonEventHandler(Window_OnPreviewMouseDown));
+                EventManager.RegisterClassHandler(typeof(Window), PreviewMouseWheelEvent, new MouseWheelEventHandler(Window_OnPreviewMouseWheel));
+            }
             // These handlers are weak, so Application and window events do not keep the table
             // alive.
-            WeakEventManager<Application, EventArgs>.AddHandler(Application.Current, "Deactivated", (_, __) => DismissCellPopup());
+            if (Application.Current != null)
+            {
+                WeakEventManager<Application, EventArgs>.AddHandler(Application.Current, "Deactivated", (_, __) => DismissCellPopup());
+            }
             WeakEventManager<ScalableConfigurationTableBase, SizeChangedEventArgs>.AddHandler(this, "SizeChanged", (_, __) => DismissCellPopup());
 
-            foreach (var window in Application.Current.Windows.OfType<Window>())
+            foreach (var window in Application.Current?.Windows.OfType<Window>() ?? Enumerable.Empty<Window>())
             {
                 WeakEventManager<Window, EventArgs>.AddHandler(window, "LocationChanged", (_, __) => DismissCellPopup());
                 WeakEventManager<Window, EventArgs>.AddHandler(window, "Closing", (_, __) => DismissCellPopup());
@@ -1227,11 +1238,11 @@ namespace NationalInstruments.Controls.Tables.View
                 case Key.PageUp:
                 case Key.PageDown:
                     // Home and PageUp target row 0, and End and PageDown target the last row,
-                    // based on the group's total row count. For example, with 10 rows End targets
+                    // based on the group's expanded row count. For example, with 10 rows End targets
                     // row 9. These keys move only within the current group, never across groups.
                     // They return true only when the row actually changes, so pressing them again
                     // at the target row is left unhandled.
-                    var desiredTreebleRowIndex = key == Key.Home || key == Key.PageUp ? 0 : currentGroup.GetTotalRowCount() - 1;
+                    var desiredTreebleRowIndex = key == Key.Home || key == Key.PageUp ? 0 : lastRowInGroup;
                     if (currentRowInGroup == desiredTreebleRowIndex)
                     {
                         return false;
@@ -1296,7 +1307,7 @@ namespace NationalInstruments.Controls.Tables.View
         }
 
         /// <summary>
-        /// The helper is created once, with the panel and viewer that exist at first use.
+        /// The helper is created with the panel and viewer that exist at first use, and again after the cache is cleared.
         /// </summary>
         private GroupsPanelScrollHelper GroupsPanelScrollHelper => _groupsPanelScrollHelper ??= new GroupsPanelScrollHelper(GroupsPanel, ScrollViewer, SctViewModel);
 
