@@ -413,7 +413,7 @@ namespace NationalInstruments.Controls.Tables.View
             // that the grid settings and handlers are in place.
             if (!_isFirstBind)
             {
-                BindToGroupViewModel(TableGroupViewModel, null);
+                BindToGroupViewModel(TableGroupViewModel, TableGroupViewModel);
             }
 
             // During the initialization some selections may occur. An example is programmatic selection of the first
@@ -746,7 +746,7 @@ namespace NationalInstruments.Controls.Tables.View
         private Point GetMousePointRelativeToCell(Point point, ICell cell)
         {
             var offset = (MatrixTransform)DataGrid.TransformToVisual(ScalableConfigurationTable.ItemsControl);
-            return new Point(point.X - offset.Matrix.OffsetX - cell.Bounds.Left, point.Y + offset.Matrix.OffsetY - cell.Bounds.Top);
+            return new Point(point.X + offset.Matrix.OffsetX - cell.Bounds.Left, point.Y + offset.Matrix.OffsetY - cell.Bounds.Top);
         }
 
         private void OnDragOverHeader(object sender, DragEventArgs e)
@@ -1948,7 +1948,7 @@ namespace NationalInstruments.Controls.Tables.View
 
         private void SelectAllRows()
         {
-            TableViewModel.SelectRange(DataRowRange.Create(0, TableViewModel.TotalRowCount));
+            TableViewModel.SelectRange(DataRowRange.CreateWithLength(0, TableViewModel.TotalRowCount));
         }
 
         private void TableGroupViewModel_OnPropertyChanged(object sender, PropertyChangedEventArgs e)
