@@ -304,6 +304,10 @@ namespace NationalInstruments.Controls.Tables.View
                 // The column is located by descriptor rather than index because each nested grid
                 // can order its columns differently; a missing column gives -1.
                 int columnIndex = ActiveColumnIndex(dataGrid);
+                if (columnIndex < 0)
+                {
+                    continue;
+                }
                 foreach (int rowIndex in ActiveRowIndices(dataGrid, Column))
                 {
                     yield return VisibleBoundsOfIndex(dataGrid, new TableIndex(rowIndex, columnIndex));
