@@ -177,7 +177,7 @@ namespace NationalInstruments.Controls.Tables.View {
 				if (focusedTreebleIndex >= 0 && focusedTreebleIndex < SctGroupViewModel.GetTotalRowCount()) {
 					// Tree groups map rows through row view models, flat groups through the group
 					// offset; either way the result is used as a global index.
-					focusedRowIndex = SctViewModel.IsTree ? TreebleIndexToLocalIndex(focusedTreebleIndex) : SctGroupViewModel.LocalToGlobalIndex(focusedTreebleIndex);
+					focusedRowIndex = SctViewModel.IsTree ? SctGroupViewModel.LocalToGlobalIndex(TreebleIndexToLocalIndex(focusedTreebleIndex)) : SctGroupViewModel.LocalToGlobalIndex(focusedTreebleIndex);
 				} else {
 					focusedRowIndex = -1;
 				}
@@ -1526,9 +1526,9 @@ namespace NationalInstruments.Controls.Tables.View {
 		}
 
 		private void SelectAllRows() {
-			// The range is created from 0 with the total row count as its second argument, so it
-			// covers every row.
-			SctViewModel.SelectRange(DataRowRange.Create(0, SctViewModel.TotalRowCount));
+			// The range is created from 0 to the last row index, inclusive, so it covers every
+			// row.
+			SctViewModel.SelectRange(DataRowRange.Create(0, SctViewModel.TotalRowCount - 1));
 		}
 
 		#endregion
