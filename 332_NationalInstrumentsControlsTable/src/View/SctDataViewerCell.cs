@@ -253,7 +253,7 @@ namespace NationalInstruments.Controls.Tables.View
         {
             // The same column is looked up in every DataViewer of the table, so the selection
             // highlight covers all groups and not only this cell's group.
-            foreach (var dataViewer in DataViewers)
+            foreach (var dataViewer in DataViewers ?? Enumerable.Empty<DataViewer>())
             {
                 // This returns -1 when the DataViewer has no column with this descriptor; the -1
                 // still passes the column check in VisibleBoundsOfIndex.
