@@ -330,10 +330,11 @@ namespace NationalInstruments.Controls.Tables.View
           catch (FormatException)
           {
           }
-
-          // The flag is reset only after a normal return or a FormatException. Any other exception
-          // escapes the handler with the flag still set.
-          _isCommitting = false;
+          finally
+          {
+            // The flag is reset however the commit ends, including when an exception escapes.
+            _isCommitting = false;
+          }
         }
 
         IsFinished = true;
