@@ -937,7 +937,7 @@ namespace NationalInstruments.Controls.Tables.View
             if ((key == Key.A) && ctrl && shift)
             {
                 // Select All (including hidden)
-                TableViewModel.SelectRange(DataRowRange.Create(0, TableViewModel.TotalRowCount));
+                TableViewModel.SelectRange(DataRowRange.CreateWithLength(0, TableViewModel.TotalRowCount));
                 return true;
             }
 
