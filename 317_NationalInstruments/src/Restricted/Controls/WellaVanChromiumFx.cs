@@ -5,7 +5,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
-using System.Web;
 using System.Windows;
 using System.Windows.Data;
 using Chromium;
@@ -268,8 +267,8 @@ namespace NationalInstruments.Restricted.Controls
         {
             if (_cfxBrowser != null)
             {
-                // The decoded URL is stored for the owner, while the raw URL is what gets loaded.
-                _owner.LastUrlLoaded = HttpUtility.UrlDecode(url);
+                // The URL as given is stored for the owner, and is also what gets loaded.
+                _owner.LastUrlLoaded = url;
                 _cfxBrowser.LoadUrl(url);
             }
         }
