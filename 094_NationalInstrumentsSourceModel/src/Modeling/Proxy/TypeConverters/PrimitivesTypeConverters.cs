@@ -80,7 +80,7 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy.TypeConverters
 			// them. Any other count returns the default, all-zero Rect.
 			if (parts.Length == 4)
 			{
-				var doubles = parts.Select(str => double.Parse(str, culture)).ToArray();
+				var doubles = parts.Select(str => double.Parse(str, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
 				return new System.Windows.Rect(doubles[0], doubles[1], doubles[2], doubles[3]);
 			}
 			else
