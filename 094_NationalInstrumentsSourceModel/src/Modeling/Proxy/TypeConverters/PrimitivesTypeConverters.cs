@@ -330,7 +330,7 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy.TypeConverters
 				case "Forever":
 					return System.Windows.Duration.Forever;
 				default:
-					var value = new System.Windows.Duration(System.TimeSpan.Parse(input, System.Globalization.CultureInfo.CurrentCulture));
+					var value = new System.Windows.Duration(System.TimeSpan.Parse(input, culture));
 					return value;
 			}
 		}
