@@ -346,17 +346,22 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy.TypeConverters
 		/// <inheritdoc />
 		protected override System.Windows.Media.Animation.RepeatBehavior StringToType(System.ComponentModel.ITypeDescriptorContext context, System.Globalization.CultureInfo culture, string input)
 		{
-			// "Forever" must match exactly, because any other word reaches int.Parse and throws.
+			// "Forever" must match exactly; any other text is a count or a duration.
 			if (input == "Forever")
 			{
 				return System.Windows.Media.Animation.RepeatBehavior.Forever;
 			}
 			else
 			{
-				// Every 'x' is removed, so "3x" becomes the iteration count 3. What remains must
-				// be a whole number, or int.Parse throws.
+				// Every 'x' is removed, so "3x" becomes the iteration count 3 and "1.5x" the count
+				// 1.5. What remains, if not a number, must be a duration, or TimeSpan.Parse throws.
 				input = input.Replace("x", string.Empty);
-				return new System.Windows.Media.Animation.RepeatBehavior(int.Parse(input, System.Globalization.CultureInfo.InvariantCulture));
+				if (double.TryParse(input, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double count))
+				{
+					return new System.Windows.Media.Animation.RepeatBehavior(count);
+				}
+
+				return new System.Windows.Media.Animation.RepeatBehavior(System.TimeSpan.Parse(input, System.Globalization.CultureInfo.InvariantCulture));
 			}
 		}
 	}
