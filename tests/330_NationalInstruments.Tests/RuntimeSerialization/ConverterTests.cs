@@ -43,6 +43,27 @@ namespace NationalInstruments.RuntimeSerialization.Tests
         }
 
         [Fact]
+        public void ARectWithFractionsReadsBackUnderACommaDecimalCulture()
+        {
+            var converter = new RectConverter();
+            var culture = new CultureInfo("de-DE");
+            var rect = new System.Windows.Rect(1.5, 2.25, 3.5, 4.75);
+
+            Assert.Equal(rect, converter.ConvertFromString(null, culture, converter.ConvertToString(null, culture, rect)));
+        }
+
+        [Fact]
+        public void AFontFamilyWithBracesIsWrittenAsItIsAndReadBack()
+        {
+            var converter = new SMFontConverter();
+            var font = new SMFont("{Lab} Sans", SMFontStyles.Bold, 12);
+
+            string text = Write(converter, font);
+            Assert.Equal("{Lab} Sans,12,Bold", text);
+            Assert.Equal(font, Read(converter, text));
+        }
+
+        [Fact]
         public void AutoReadsAsNotANumber()
         {
             Assert.Equal(double.NaN, Read(new DoubleConverter(), "Auto"));
