@@ -56,6 +56,10 @@ public class ButtonClickEventBehavior : EventBehaviorManager
     private static void HandleClickEventBehaviorChanged(object sender, DependencyPropertyChangedEventArgs e)
     {
         var visual = sender as DependencyObject;
+        if (e.OldValue is ButtonClickEventBehavior oldBehavior && visual is ButtonBase oldButton)
+        {
+            oldButton.Click -= oldBehavior.HandleClick;
+        }
         if (e.NewValue is ButtonClickEventBehavior behavior)
         {
             // Attaching the same behavior to several visuals binds it to each, since every
