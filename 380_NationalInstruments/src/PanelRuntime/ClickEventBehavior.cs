@@ -96,13 +96,12 @@ public class ClickEventBehavior : EventBehaviorManager
         var position = e.GetPosition(FrontPanelRuntimeOwner.GetRootPanel(Target));
         // Only notify the runtime if this is a mouse down and mouse up.  Don't report if the mouse
         //   has moved between mouse down and mouse up.
-        if (_gotMouseDown && Math.Abs(position.X - _buttonDownPanelPosition.X) < 4 &&
+        // Every release clears the flag, also one after a drag.
+        bool gotMouseDown = _gotMouseDown;
+        _gotMouseDown = false;
+        if (gotMouseDown && Math.Abs(position.X - _buttonDownPanelPosition.X) < 4 &&
             Math.Abs(position.Y - _buttonDownPanelPosition.Y) < 4)
         {
-            // Cleared only after a valid click; after a drag the flag stays set until the next
-            // click resets it.
-            _gotMouseDown = false;
-
             var nativeData = new ClickEventNativeData
             {
                 ClickCount = e.ClickCount,
