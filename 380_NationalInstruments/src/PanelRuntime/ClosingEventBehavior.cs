@@ -42,7 +42,7 @@ public class ClosingEventBehavior : EventBehaviorManager
     /// </summary>
     /// <param name="visual">the visual to set the behavior on.</param>
     /// <param name="behavior">the behavior value to set.</param>
-    public static void SetBehavior(DependencyObject visual, ClosedEventBehavior behavior)
+    public static void SetBehavior(DependencyObject visual, ClosingEventBehavior behavior)
     {
         visual.SetValue(ClosedEventBehaviorProperty, behavior);
     }
@@ -52,9 +52,9 @@ public class ClosingEventBehavior : EventBehaviorManager
     /// </summary>
     /// <param name="visual">the visual to get the behavior from.</param>
     /// <returns>the behavior.</returns>
-    public static ClosedEventBehavior GetBehavior(DependencyObject visual)
+    public static ClosingEventBehavior GetBehavior(DependencyObject visual)
     {
-        return visual.GetValue(ClosedEventBehaviorProperty) as ClosedEventBehavior;
+        return visual.GetValue(ClosedEventBehaviorProperty) as ClosingEventBehavior;
     }
 
     /// <inheritdoc />
