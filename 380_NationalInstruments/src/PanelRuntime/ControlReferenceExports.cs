@@ -115,13 +115,11 @@ public static class ControlReferenceExports
 
     public static void DeleteDynamicControl(ControlReferenceProxy control)
     {
-        if (control == null)
+        if (control == null || control.Owner == null)
         {
             throw new NIErrorException(InvalidReference);
         }
 
-        // A control with no owner throws a null reference here rather than the InvalidReference
-        // error.
         control.Owner.DeleteControl(control);
     }
 }
