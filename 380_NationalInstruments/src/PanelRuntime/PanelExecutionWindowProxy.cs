@@ -207,6 +207,8 @@ namespace NationalInstruments.PanelRuntime
                             return;
                         }
 
+                        window = GetWindowAndReplaceIfAlreadyClosed();
+
                         // A loaded window is resized at once within its Min and Max limits; an
                         // unloaded one keeps the request until its first layout, since the initial
                         // size-to-content pass would overwrite it.
