@@ -110,6 +110,10 @@ namespace NationalInstruments.LabVIEW.FrontPanelRuntime
                     }
                     d = cc;
                 }
+                else
+                {
+                    d = t.Clone();
+                }
                 // The copy targets the same element name and property path as the source, so both
                 // animate the same control once started.
                 Storyboard.SetTargetName(d, Storyboard.GetTargetName(t));
