@@ -1,13 +1,15 @@
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using NationalInstruments.Composition;
+using NationalInstruments.Core;
 using NationalInstruments.PanelRuntime;
 using Xunit;
 
 namespace NationalInstruments.PanelRuntime.Tests
 {
     /// <summary>
-    /// The proxy manager finds the factory for a control's proxy kind among the factories exported to MEF.
+    /// The proxy manager finds the factory for a control's proxy kind among the factories exported to MEF; the exports
+    /// that act on a control reference refuse one that has no owner panel.
     /// </summary>
     public class ProxyFactoryTests
     {
@@ -29,6 +31,12 @@ namespace NationalInstruments.PanelRuntime.Tests
                 Assert.IsType<PanelExecutionWindowProxyFactory>(manager.FindProxyFactory(typeof(PanelExecutionWindow).FullName));
                 Assert.Equal(typeof(TextProxy), manager.FindProxyFactory(TextProxyFactory.ProxyKind).ProxyType);
             }
+        }
+
+        [Fact]
+        public void DeletingAControlReferenceWithNoOwnerPanel_GivesTheInvalidReferenceError()
+        {
+            Assert.Throws<NIErrorException>(() => ControlReferenceExports.DeleteDynamicControl(new ControlReferenceProxy()));
         }
     }
 }
