@@ -72,9 +72,9 @@ namespace NationalInstruments.PlatformFramework.Diagnostics.TreeInspectorWindow
                     return null;
                 }
 
-                // At the root GetParent returns null, so this yields a wrapper around null rather
-                // than null. That wrapper's own Parent is null.
-                return new VisualTreeElementViewModel(VisualTreeHelper.GetParent(_element));
+                // At the root GetParent returns null, and so does this.
+                var parent = VisualTreeHelper.GetParent(_element);
+                return parent == null ? null : new VisualTreeElementViewModel(parent);
             }
         }
 
