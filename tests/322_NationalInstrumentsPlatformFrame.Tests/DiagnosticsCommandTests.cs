@@ -115,6 +115,17 @@ namespace NationalInstruments.Tests.PlatformFramework.Diagnostics
         }
 
         [Fact]
+        public void TheStarveCommandShowsItsStateWhileNoProjectIsOpen()
+        {
+            var site = CreateSite();
+            var starve = MenuCommand(site, "NI.Diagnostics:StarveLowPriority");
+
+            var state = ParameterIn<CheckableCommandParameter>(site);
+            Assert.True(starve.CanExecute(state, null));
+            Assert.False(state.IsChecked);
+        }
+
+        [Fact]
         public void CommandWeightsAreAddedToTitlesOnceWhileTheyAreShown()
         {
             var site = CreateSite();

@@ -40,6 +40,29 @@ namespace NationalInstruments.Tests.PlatformFramework.Diagnostics
         }
     }
 
+    /// <summary>A definition holding two localizable definitions in element-valued properties.</summary>
+    public sealed class LocalizedTestPanel : Definition
+    {
+        public static readonly PropertySymbol FirstSymbol = ExposeStaticProperty<LocalizedTestPanel>(
+            "First", p => p.First, (p, v) => p.First = (LocalizedTestDefinition)v, null, null, typeof(LocalizedTestDefinition), PropertySymbolAttributes.None, null);
+
+        public static readonly PropertySymbol SecondSymbol = ExposeStaticProperty<LocalizedTestPanel>(
+            "Second", p => p.Second, (p, v) => p.Second = (LocalizedTestDefinition)v, null, null, typeof(LocalizedTestDefinition), PropertySymbolAttributes.None, null);
+
+        public LocalizedTestDefinition First { get; set; }
+
+        public LocalizedTestDefinition Second { get; set; }
+
+        public override XName XmlElementName => XName.Get("LocalizedTestPanel", "http://tests.example/Localization");
+
+        public override QueryResult<T> QueryService<T>()
+        {
+            return typeof(T) == typeof(ILocalizableContentService)
+                ? new QueryResult<T>(new ElementLocalizableContentService(e => null) as T)
+                : base.QueryService<T>();
+        }
+    }
+
     /// <summary>
     /// The localization menu's rules: the project's dictionary languages are its folders named after cultures (the
     /// Localize command is enabled by them), and a dictionary's strings replace only the localizable properties it holds
@@ -106,6 +129,26 @@ namespace NationalInstruments.Tests.PlatformFramework.Diagnostics
             var other = new LocalizedTestDefinition { Caption = "Kept" };
             LocalizationContentProvider.ApplyLocalizedStrings(other, new LocalizedStringsDictionary { { "Other.Caption", "x" } });
             Assert.Equal("Kept", other.Caption);
+        }
+
+        [Fact]
+        public void EachChildElementIsLocalizedUnderTheKeyOfThePropertyHoldingIt()
+        {
+            var panel = new LocalizedTestPanel
+            {
+                First = new LocalizedTestDefinition { Caption = "First" },
+                Second = new LocalizedTestDefinition { Caption = "Second" },
+            };
+            var dictionary = new LocalizedStringsDictionary
+            {
+                { panel.First.GetLocalizedAttributeResourceKey(LocalizedTestDefinition.CaptionSymbol, panel.GetLocalizedAttributeResourceKey(LocalizedTestPanel.FirstSymbol)), "Erste" },
+                { panel.Second.GetLocalizedAttributeResourceKey(LocalizedTestDefinition.CaptionSymbol, panel.GetLocalizedAttributeResourceKey(LocalizedTestPanel.SecondSymbol)), "Zweite" },
+            };
+
+            LocalizationContentProvider.ApplyLocalizedStrings(panel, dictionary);
+
+            Assert.Equal("Erste", panel.First.Caption);
+            Assert.Equal("Zweite", panel.Second.Caption);
         }
     }
 }
