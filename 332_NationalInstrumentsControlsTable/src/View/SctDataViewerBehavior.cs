@@ -352,7 +352,7 @@ namespace NationalInstruments.Controls.Tables.View {
 			if (!_isFirstBind) {
 				// This is needed when the DataContext on the DataViewer changes while the behavior is still attached; there
 				// seems to be a DataContext leak if the property changed event handler below remains uncleaned.
-				BindToGroupViewModel(SctGroupViewModel, null);
+				BindToGroupViewModel(SctGroupViewModel, SctGroupViewModel);
 			}
 		}
 
@@ -582,9 +582,7 @@ namespace NationalInstruments.Controls.Tables.View {
 
 		private Point GetMousePointRelativeToCell(Point point, ICell cell) {
 			var matrixTransform = (MatrixTransform)DataViewer.TransformToVisual(ScalableConfigurationTable.ItemsControl);
-			// The X offset is subtracted while the Y offset is added; callers' drop logic depends
-			// on this exact formula.
-			return new Point(point.X - matrixTransform.Matrix.OffsetX - cell.Bounds.Left, point.Y + matrixTransform.Matrix.OffsetY - cell.Bounds.Top);
+			return new Point(point.X + matrixTransform.Matrix.OffsetX - cell.Bounds.Left, point.Y + matrixTransform.Matrix.OffsetY - cell.Bounds.Top);
 		}
 
 		private void OnDragOverHeader(object sender, DragEventArgs e) {
