@@ -255,9 +255,12 @@ namespace NationalInstruments.Controls.Tables.View
             // highlight covers all groups and not only this cell's group.
             foreach (var dataViewer in DataViewers ?? Enumerable.Empty<DataViewer>())
             {
-                // This returns -1 when the DataViewer has no column with this descriptor; the -1
-                // still passes the column check in VisibleBoundsOfIndex.
+                // A DataViewer with no column of this descriptor (-1) has no active cells.
                 var activeColumnIndex = ActiveColumnIndex(dataViewer);
+                if (activeColumnIndex < 0)
+                {
+                    continue;
+                }
                 foreach (var row in ActiveRowIndices(dataViewer, Column))
                 {
                     yield return VisibleBoundsOfIndex(dataViewer, new TableIndex(row, activeColumnIndex));
