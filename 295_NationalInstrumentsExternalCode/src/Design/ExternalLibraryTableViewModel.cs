@@ -95,10 +95,10 @@ namespace NationalInstruments.ExternalCode.Design
         /// </summary>
         public void SelectAll()
         {
-            // The old selection is cleared first so SelectRange covers every row exactly once from
-            // 0 to TotalRowCount.
+            // The old selection is cleared first so SelectRange covers every row exactly once, the
+            // TotalRowCount rows from 0.
             ClearSelection();
-            SelectRange(DataRowRange.Create(0, TotalRowCount));
+            SelectRange(DataRowRange.CreateWithLength(0, TotalRowCount));
         }
 
         /// <summary> 
