@@ -7,6 +7,7 @@ using NationalInstruments.Core;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.NativeTarget.Compiler;
 using NationalInstruments.NativeTarget.Runtime;
+using NationalInstruments.RemoteNativeTarget.Compiler;
 using NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol;
 using NationalInstruments.Restricted.RemoteNativeTarget.Compiler;
 using NationalInstruments.Restricted.RemoteNativeTarget.ConnectionManager;
@@ -129,6 +130,26 @@ namespace NationalInstruments.RemoteNativeTarget.Tests
 
             await Assert.ThrowsAsync<DeployFailedException>(() => deployer.DeploySinglePackageAsync(package, true));
             Assert.Empty(endpoint.Sent);
+        }
+
+        [Fact]
+        public void AComponentNameWithAComma_GivesAPackageNameWithTheCommaEncoded()
+        {
+            var name = new CompilableDefinitionName(new QualifiedName(new[] { "Project", "My App,v2.gcomp" }), null);
+            Assert.Equal("nilvrtapp-my-appu002cv2", RemoteTargetComponentDeployerHelper.MakeIpkPackageName(name.DfirRootNameToRuntimeString()));
+        }
+
+        [Fact]
+        public void ConfigurationValuesMadeFromLists_ReadBackAsTheirStrings()
+        {
+            var access = TargetRuntimeConfigurationProperty.MakeStringArrayProperty(
+                TargetRuntimeConfigurationPropertyIdentifier.VIServerTcpAccessList, new List<string> { "+a", "+b" });
+            var path = TargetRuntimeConfigurationProperty.MakePathProperty(
+                TargetRuntimeConfigurationPropertyIdentifier.BaseVirtualInstrumentPath, new List<string> { "home", "lvuser" });
+
+            Assert.Equal("\"+a,+b\"", access.GetValueAsIniValueString(LinuxPathParser.Instance));
+            Assert.Equal(new[] { "home", "lvuser" }, path.GetValueAsStringArray());
+            Assert.Equal("/home/lvuser", path.GetValueAsIniValueString(LinuxPathParser.Instance));
         }
 
         private sealed class PlaceholderPackage : IBuiltPackage
