@@ -101,6 +101,13 @@ namespace NationalInstruments.RemoteNativeTarget.Tests
         }
 
         [Fact]
+        public void TargetErrorText_FillsTheDescriptionsPlaceholderOnce_AndOtherwiseFollowsTheDescription()
+        {
+            Assert.Equal("Missing x.dll", ProtocolRemoteErrorsBuilderMediator.FormatMessage("Missing %s", ProtocolRemoteErrorsBuilderMediator.RtTargetDllMissing, "x.dll"));
+            Assert.Equal("bad type: in Main", ProtocolRemoteErrorsBuilderMediator.FormatMessage("bad type", 1, "in Main"));
+        }
+
+        [Fact]
         public async Task UnloadAll_CleansTheTargetsTestSet_AndTheNextDeploySendsTheImageAgain()
         {
             var (deployer, dispatcher, endpoint) = CreateDeployer();
@@ -150,6 +157,33 @@ namespace NationalInstruments.RemoteNativeTarget.Tests
             Assert.Equal("\"+a,+b\"", access.GetValueAsIniValueString(LinuxPathParser.Instance));
             Assert.Equal(new[] { "home", "lvuser" }, path.GetValueAsStringArray());
             Assert.Equal("/home/lvuser", path.GetValueAsIniValueString(LinuxPathParser.Instance));
+        }
+
+        /// <summary>A device on which running a built application fails.</summary>
+        private sealed class FailingRunPackageManager : IRemoteTargetPackageManager
+        {
+            public Task<int> RunApplicationAsync(string packageName, CompileCancellationToken cancellationToken) => Task.FromException<int>(new IOException("run failed"));
+            public Task InstallAsync(string packageName, string localPackageFilePath, CompileCancellationToken cancellationToken) => throw new System.NotSupportedException();
+            public Task UninstallAsync(string packageName, CompileCancellationToken cancellationToken) => throw new System.NotSupportedException();
+            public Task<bool> IsInstalledAsync(string packageName, CompileCancellationToken cancellationToken) => throw new System.NotSupportedException();
+            public Task<IEnumerable<BuiltApplicationPackageInfo>> QueryInstalledApplicationsAsync(CompileCancellationToken cancellationToken) => throw new System.NotSupportedException();
+            public Task<bool> IsRunningAsync(string packageName, CompileCancellationToken cancellationToken) => throw new System.NotSupportedException();
+            public Task<BuiltApplicationTrigger> LookupTriggerModeForBuiltApplicationAsync(string packageName, CompileCancellationToken cancellationToken) => throw new System.NotSupportedException();
+            public Task SetBuiltApplicationTriggerAsync(string packageName, BuiltApplicationTrigger trigger, CompileCancellationToken cancellationToken) => throw new System.NotSupportedException();
+            public bool IsConnected => true;
+            public event System.EventHandler ConnectedToTarget { add { } remove { } }
+            public event System.EventHandler DisconnectedFromTarget { add { } remove { } }
+        }
+
+        [Fact]
+        public async Task AFailedRunOfABuiltApplication_LeavesItIdle()
+        {
+            var name = new CompilableDefinitionName(new QualifiedName(new[] { "Project", "App.gcomp" }), null);
+            var executable = new RemoteApplicationComponentExecutable(name, "App", new FailingRunPackageManager(),
+                RemoteExecutionTarget.Create(null, null, null, null, QualifiedName.Empty, null, null, null, null));
+
+            await Assert.ThrowsAsync<IOException>(() => executable.BeginRunAsync());
+            Assert.Equal(DefaultExecutionState.Idle, executable.CurrentSimpleExecutionState);
         }
 
         private sealed class PlaceholderPackage : IBuiltPackage

@@ -1,8 +1,10 @@
 using System;
 using System.IO;
+using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Restricted.RemoteNativeTarget.ConnectionManager;
+using NationalInstruments.Restricted.RemoteNativeTarget.RemoteNativeTargetProtocol.CurrentGenProtocol.Deployment;
 using Xunit;
 
 namespace NationalInstruments.RemoteNativeTarget.Tests
@@ -55,6 +57,19 @@ namespace NationalInstruments.RemoteNativeTarget.Tests
 
             Assert.Equal(name, buffer.ReadCompilableDefinitionName());
             Assert.Equal(0, buffer.UnreadData);
+        }
+
+        [Fact]
+        public void LinkObjSignature_KeepsTheBytesItIsGiven_SoDifferentSignaturesDiffer()
+        {
+            var bytes = Enumerable.Range(1, LinkObjSignature.SignatureLength).Select(i => (byte)i).ToArray();
+            var signature = new LinkObjSignature(bytes);
+            Assert.NotEqual(new LinkObjSignature(new byte[LinkObjSignature.SignatureLength]), signature);
+            Assert.Equal(new LinkObjSignature((byte[])bytes.Clone()), signature);
+
+            var buffer = new MessageBuffer(LinkObjSignature.SignatureLength);
+            signature.WriteMessage(buffer);
+            Assert.Equal(bytes, buffer.GetRawMessageBytes().Take(LinkObjSignature.SignatureLength));
         }
     }
 }
