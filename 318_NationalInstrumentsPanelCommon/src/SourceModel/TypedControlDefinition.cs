@@ -173,9 +173,9 @@ namespace NationalInstruments.PanelCommon.SourceModel
 
                     using (var sha256 = HashAlgorithmHelper.CreateSHA256())
                     {
-                        // Encoding.Default is UTF-8 on .NET 6; the 32-byte SHA-256 hash becomes a
-                        // 44-character Base64 string.
-                        var bytes = Encoding.Default.GetBytes(forCheckSum);
+                        // UTF-8 keeps the hash independent of the system locale; the 32-byte
+                        // SHA-256 hash becomes a 44-character Base64 string.
+                        var bytes = Encoding.UTF8.GetBytes(forCheckSum);
                         var hash = sha256.ComputeHash(bytes);
 
                         checksum = Convert.ToBase64String(hash);
