@@ -109,7 +109,7 @@ namespace NationalInstruments.VI.Design
                     {
                         // Dictionaries are matched to the previously merged skin URIs by an
                         // ordinal compare of their Source strings.
-                        var oldDictionary = canvas.Resources.MergedDictionaries.FirstOrDefault(d => String.Compare(d.Source.ToString(), oldSkin.ToString(), StringComparison.Ordinal) == 0);
+                        var oldDictionary = canvas.Resources.MergedDictionaries.FirstOrDefault(d => String.Compare(d.Source?.ToString(), oldSkin.ToString(), StringComparison.Ordinal) == 0);
                         if (oldDictionary != null)
                             canvas.Resources.MergedDictionaries.Remove(oldDictionary);
                     }
