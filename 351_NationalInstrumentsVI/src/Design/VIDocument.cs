@@ -1001,7 +1001,7 @@ namespace NationalInstruments.VI.Design
                         // dictionary merged from another source, or one already removed, is left
                         // alone.
                         ResourceDictionary dict = (from ResourceDictionary d in canvas.Resources.MergedDictionaries
-                            where string.Compare(d.Source.ToString(), oldSkin.ToString(), StringComparison.Ordinal) == 0
+                            where string.Compare(d.Source?.ToString(), oldSkin.ToString(), StringComparison.Ordinal) == 0
                             select d).FirstOrDefault();
 
                         if (dict != null)
