@@ -629,7 +629,7 @@ namespace NationalInstruments.HtmlVI.SourceModel
             switch (container.HorizontalContentAlignment)
             {
                 case FlexibleLayoutHorizontalContentAlignment.Right:
-                    widthWithFlexOffset += container.Padding.Left + container.BorderThickness.Left;
+                    widthWithFlexOffset += container.Padding.Right + container.BorderThickness.Right;
                     p1x = p2x = container.Width - widthWithFlexOffset;
                     // In column direction the line is horizontal and extends edgeLength left of
                     // the offset point.
