@@ -229,8 +229,8 @@ namespace NationalInstruments.PanelCommon.SourceModel
         {
             // HasRecursiveControlTypeDefinitionDependency must be tested first. Root-control
             // checks can build the data type, and a self-referencing definition would recurse
-            // without end. TypeDefinition must be non-null here, or this throws.
-            get { return !HasRecursiveControlTypeDefinitionDependency && (!TypeDefinition.RequiresRootControl || HasValidRootControl); }
+            // without end. A definition without a type definition needs no root control.
+            get { return !HasRecursiveControlTypeDefinitionDependency && (TypeDefinition?.RequiresRootControl != true || HasValidRootControl); }
         }
 
         private bool HasValidRootControl
