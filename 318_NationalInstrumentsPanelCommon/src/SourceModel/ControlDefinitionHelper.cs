@@ -157,7 +157,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
                 !envoy.Rooted ||
                 controlDefinition == null ||
                 !controlDefinition.IsValid ||
-                !controlDefinition.TypeDefinition.IsValid)
+                controlDefinition.TypeDefinition?.IsValid != true)
             {
                 return false;
             }
