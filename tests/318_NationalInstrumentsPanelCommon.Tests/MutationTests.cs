@@ -42,19 +42,21 @@ namespace NationalInstruments.PanelCommon.Tests
         }
 
         [Fact]
-        public void TabControlPassesItsTabIndexToEveryPanelOfItsItems()
+        public void TabControlPassesItsTabIndexToTheControlsInEveryPanelOfItsItems()
         {
             XName tabControl = XName.Get("TabControl", "http://www.ni.com/PanelCommon");
             var root = new XElement("Panel",
-                new XElement(tabControl, new XAttribute("TabIndex", "7"), new XElement("TabControlPanel"), new XElement("TabControlPanel")),
-                new XElement(tabControl, new XElement("TabControlPanel")));
+                new XElement(tabControl, new XAttribute("TabIndex", "7"),
+                    new XElement("TabControlPanel", new XElement("Button")), new XElement("TabControlPanel", new XElement("Numeric"))),
+                new XElement(tabControl, new XElement("TabControlPanel", new XElement("Button"))));
             var mutation = new AddTabIndexForChildrenOfTabControlMutation(tabControl, new Version(4, 5), DateTime.Today, default(MutationAttributes));
 
             Assert.True(mutation.MutateForward(ref root, out _));
 
             var controls = root.Elements().ToList();
-            Assert.All(controls[0].Elements(), panel => Assert.Equal("7", (string)panel.Attribute("TabIndex")));
-            Assert.Null(controls[1].Elements().Single().Attribute("TabIndex"));
+            Assert.All(controls[0].Elements(), panel => Assert.Null(panel.Attribute("TabIndex")));
+            Assert.All(controls[0].Elements().Elements(), child => Assert.Equal("7", (string)child.Attribute("TabIndex")));
+            Assert.Null(controls[1].Elements().Single().Element("Button").Attribute("TabIndex"));
             Assert.Throws<NotSupportedException>(() => mutation.MutateBackward(ref root, out _));
         }
 
