@@ -163,5 +163,29 @@ namespace NationalInstruments.PanelCommon.Tests
             Assert.Equal(60f, second.Left);
             Assert.Equal(70 + horizontal, cluster.Width);
         }
+
+        [Fact]
+        public void AHiddenControlDoesNotStretchAClusterSizedToFit()
+        {
+            var definition = new ClusterTestDefinition();
+            var file = SourceFile.Create(null, definition);
+            var cluster = new ClusterModel();
+            var hidden = new PanelTestControl();
+            var shown = new PanelTestControl();
+            using (file.TransactionManager.TransactionRecruiter.DisableTransactionRecording())
+            {
+                definition.AddComponent(cluster);
+                cluster.Bounds = new SMRect(100, 100, 200, 200);
+                cluster.AddChild(hidden);
+                cluster.AddChild(shown);
+                hidden.Bounds = new SMRect(150, 150, 30, 30);
+                hidden.Visible = false;
+                shown.Bounds = new SMRect(10, 20, 30, 40);
+            }
+
+            file.TransactionManager.TransactTopLevel("Fit", TransactionPurpose.User, () => cluster.AutoArrange = ClusterAutoArrange.SizeToFit);
+            Assert.Equal(30 + 2 * ClusterArrangeHelper.LeftMargin + ClusterArrangeHelper.WidthOffset, cluster.Width);
+            Assert.Equal(40 + 2 * ClusterArrangeHelper.TopMargin + ClusterArrangeHelper.HeightOffset, cluster.Height);
+        }
     }
 }

@@ -29,6 +29,17 @@ namespace NationalInstruments.PanelCommon.Tests
         }
 
         [Fact]
+        public void InvariantStringWithoutKindWhoseShortFormatHoldsAColonRoundTrips()
+        {
+            var formatter = SMValueFormatter.GetFormatterFromInvariantString("%H>>%H:%M");
+
+            Assert.Equal(string.Empty, formatter.Kind);
+            Assert.Equal("%H", formatter.Format);
+            Assert.Equal("%H:%M", formatter.ShortFormat);
+            Assert.Equal("%H>>%H:%M", formatter.AsInvariantString);
+        }
+
+        [Fact]
         public void EmptyInvariantStringGivesTheDefaultFormatter()
         {
             var formatter = SMValueFormatter.GetFormatterFromInvariantString(string.Empty);
@@ -61,6 +72,16 @@ namespace NationalInstruments.PanelCommon.Tests
             Assert.True(relative.ExpandStandardFormats);
             Assert.Equal(SMTimeValueFormatterMode.Absolute, SMTimeValueFormatter.KindToMode("LVTime"));
             Assert.Equal(SMTimeValueFormatterMode.Regular, SMTimeValueFormatter.KindToMode("Numeric"));
+        }
+
+        [Fact]
+        public void TimeFormattersThatDifferOnlyInModeAreNotEqual()
+        {
+            var relative = SMTimeValueFormatter.Default.WithMode(SMTimeValueFormatterMode.Relative);
+            var absolute = SMTimeValueFormatter.Default.WithMode(SMTimeValueFormatterMode.Absolute);
+
+            Assert.NotEqual(relative, absolute);
+            Assert.Equal(relative, SMTimeValueFormatter.Default.WithMode(SMTimeValueFormatterMode.Relative));
         }
     }
 }
