@@ -72,6 +72,12 @@ namespace NationalInstruments.VI.Design
                 return;
             }
 
+            // Data is null when the page sent an empty payload.
+            if (allInternalEvents == null)
+            {
+                return;
+            }
+
             foreach (KeyValuePair<string, JsonValue> eventItem in allInternalEvents)
             {
                 string key = eventItem.Key;
