@@ -1076,8 +1076,6 @@ namespace NationalInstruments.VI.Design
             }
 
             // The indexer assumes every remaining required type was in `types`.
-            // UpdateSkinsForNewElement passes one type, so any other required type that is not in
-            // typeToURI throws when the sequence is enumerated.
             return _requiredSkinnableTypes.Select(type => typeToURI[type].ToString());
         }
 
@@ -1120,7 +1118,7 @@ namespace NationalInstruments.VI.Design
         /// </summary>
         public IEnumerable<string> UpdateSkinsForNewElement(string controlSkin, Type type)
         {
-            return UpdateFrontPanelSkins(controlSkin, Enumerable.Repeat(type, 1));
+            return UpdateFrontPanelSkins(controlSkin, _requiredSkinnableTypes.Union(Enumerable.Repeat(type, 1)).ToArray());
         }
 
         /// <summary>
