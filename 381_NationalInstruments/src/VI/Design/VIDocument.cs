@@ -238,7 +238,7 @@ namespace NationalInstruments.VI.Design
             Justification = "None")]
         public IEnumerable<string> UpdateSkinsForNewElement(string controlSkin, Type type)
         {
-            return UpdateFrontPanelSkins(controlSkin, Enumerable.Repeat(type, 1));
+            return UpdateFrontPanelSkins(controlSkin, _requiredSkinnableTypes.Union(Enumerable.Repeat(type, 1)).ToArray());
         }
 
         /// <summary>
