@@ -134,6 +134,21 @@ namespace NationalInstruments.PanelCommon.Tests
         }
 
         [Fact]
+        public void AnItemsEnabledSettingAndItsUndoAreToldToItsViews()
+        {
+            var (definition, viewModel, _) = OpenMenu("File");
+            var file = Select(viewModel, Item(definition.Menu, 0));
+            var told = 0;
+            file.PropertyChanged += (sender, e) => told += e.PropertyName == nameof(MenuItemViewModel.IsEnabled) ? 1 : 0;
+
+            file.IsEnabled = false;
+            definition.TransactionManager.Undo();
+
+            Assert.True(file.IsEnabled);
+            Assert.Equal(2, told);
+        }
+
+        [Fact]
         public void AnItemWithChildrenDoesNotBecomeASeparator()
         {
             var (definition, viewModel, _) = OpenMenu("File");

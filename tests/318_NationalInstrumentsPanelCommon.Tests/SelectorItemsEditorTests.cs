@@ -127,6 +127,20 @@ namespace NationalInstruments.PanelCommon.Tests
         }
 
         [Fact]
+        public void ADragThatHoversNoRowAfterAnEarlierDragLeavesTheOrder()
+        {
+            var (comboBox, editor) = CreateEditor("Low", "Mid", "High");
+            editor.StartDrag(editor.EditableSelectorInfoItems[2]);
+            editor.DragOver(0);
+            editor.EndDrag();
+
+            editor.StartDrag(editor.EditableSelectorInfoItems[2]);
+            editor.EndDrag();
+
+            Assert.Equal(new object[] { "High", "Low", "Mid" }, Names(comboBox));
+        }
+
+        [Fact]
         public void RenamingAnItemRenamesItsValueWhenValuesMatchTheTextAndARepeatedNameIsRefused()
         {
             var (comboBox, editor) = CreateEditor("Low", "High");
