@@ -1084,7 +1084,7 @@ namespace NationalInstruments.Controls.Tables.ViewModel
                   VisibleColumns.Insert(SctViewModel.TreeColumnIndex, TreeColumnDescriptor);
                }
             }
-            else if ((treeColumn.AssociatedPathColumnDescriptor != null) && (!ReferenceEquals(treeColumn.AssociatedPathColumnDescriptor.Column, pathColumn)))
+            else if ((treeColumn.AssociatedPathColumnDescriptor != null) && (!ReferenceEquals(treeColumn.AssociatedPathColumnDescriptor.Column, pathColumn)) && (VisibleColumns.IndexOf(treeColumn.AssociatedPathColumnDescriptor) < 0))
             {
                ShowPathColumn(treeColumn.AssociatedPathColumnDescriptor);
             }
