@@ -447,7 +447,7 @@ namespace NationalInstruments.Controls.Tables.ViewModel
             if (GroupViewModel.SctViewModel.IsTree)
             {
                 // Actual range end index may need changing due to collapsed nodes with children.
-                int currentStartIndex = range.StartIndex;
+                int currentStartIndex = GroupViewModel.LocalTreebleToLocalIndex(range.StartIndex);
                 // Every hidden row pushes the end out by one, so fetchCount visible rows are
                 // collected when enough exist. The index is passed to IsRowExpanded as a local
                 // index.
