@@ -28,9 +28,9 @@ namespace NationalInstruments.Controls.Tables.ViewModel
         {
             _columns = columns;
             _itemsProvider = itemsProvider;
-            // Captured on the constructing thread, and null if that thread has no context.
-            // IsSynchronized and SyncRoot both report this captured context.
-            _syncRoot = SynchronizationContext.Current;
+            // Captured on the constructing thread, or a private object if that thread has no context.
+            // SyncRoot reports this object.
+            _syncRoot = SynchronizationContext.Current ?? new object();
             _virtualizedItemsCollection = new VirtualizedItemsCollection<SctRowViewModel<T>>(_itemsProvider)
             {
                 PageSize = pageSize,
@@ -69,6 +69,10 @@ namespace NationalInstruments.Controls.Tables.ViewModel
             {
                 // Drops all cached pages and raises Reset.
                 this.NotifyCollectionReset();
+            }
+            else
+            {
+                this._virtualizedItemsCollection.ResetPages();
             }
         }
 
@@ -326,7 +330,7 @@ namespace NationalInstruments.Controls.Tables.ViewModel
 
         bool ICollection.IsSynchronized
         {
-            get { return this._syncRoot != null; }
+            get { return false; }
         }
 
         object ICollection.SyncRoot
