@@ -444,7 +444,7 @@ namespace NationalInstruments.Controls.Tables.ViewModel
 				// Tree mode is dropped when tree display is switched off or when the first sort no
 				// longer uses the helper's path column; any existing helper is discarded first,
 				// and a new one is built below if tree mode still applies.
-				if (!IsTree || TreeHelper.PathColumn != sortDescription.Column)
+				if (!IsTree || TreeHelper.PathColumn != sortDescription?.Column)
 				{
 					// We were using Tree mode but we aren't anymore so discard the old helper.
 					TreeHelper.Discard(RowToRowViewModelMap.Values);
