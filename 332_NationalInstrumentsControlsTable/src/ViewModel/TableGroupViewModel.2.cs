@@ -1096,7 +1096,13 @@ namespace NationalInstruments.Controls.Tables.ViewModel
 					var index = DataSource.AllColumns.IndexOf(pathColumnDescriptor);
 					if (index >= 0)
 					{
-						VisibleColumns.Insert(index, pathColumnDescriptor);
+						var visibleIndex = 0;
+						while (visibleIndex < VisibleColumns.Count && DataSource.AllColumns.IndexOf(VisibleColumns[visibleIndex]) < index)
+						{
+							visibleIndex++;
+						}
+
+						VisibleColumns.Insert(visibleIndex, pathColumnDescriptor);
 					}
 				}
 				else
