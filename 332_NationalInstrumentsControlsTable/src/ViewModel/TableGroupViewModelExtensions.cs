@@ -263,7 +263,7 @@ namespace NationalInstruments.Controls.Tables.ViewModel
             int index;
             // The loop walks forward until it has passed the treeble index plus the collapsed rows
             // seen so far. With rows 1 and 2 collapsed, treeble 2 maps back to local 4.
-            for (index = 0; treebleIndex + numCollapsed > index; index++)
+            for (index = 0; treebleIndex + numCollapsed >= index; index++)
             {
                 if (!group.TableViewModel.IsRowExpanded(local ? group.LocalToGlobalIndex(index) : index))
                 {
@@ -271,7 +271,7 @@ namespace NationalInstruments.Controls.Tables.ViewModel
                 }
             }
 
-            return index;
+            return index - 1;
         }
 
         /// <summary>
