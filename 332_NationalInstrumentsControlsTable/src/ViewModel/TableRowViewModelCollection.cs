@@ -284,9 +284,9 @@ namespace NationalInstruments.Controls.Tables.ViewModel
             var rowIndex = _itemsProvider.DataSource.IndexOf(item.RowContent);
             var visibleRange = _itemsProvider.GroupDescription.RowRange.StartIndex;
             // Converts the absolute data-source index into a position relative to the group's
-            // range start, e.g. row 25 with a range starting at 20 gives 5. A result of -1 is not
-            // guaranteed for missing content.
-            return rowIndex - visibleRange;
+            // range start, e.g. row 25 with a range starting at 20 gives 5. Content outside the
+            // group's range gives -1.
+            return _itemsProvider.GroupDescription.RowRange.Contains(rowIndex) ? rowIndex - visibleRange : -1;
         }
 
         /// <summary>
@@ -336,8 +336,9 @@ namespace NationalInstruments.Controls.Tables.ViewModel
                     // Any other index is shifted down once for each removed index below it, to
                     // reach the same row in the already shrunk collection. For example, with index
                     // 2 removed, a request for index 5 reads item 4.
+                    var requestedIndex = index;
                     _rowsBeingRemoved.ForEach(pair => {
-                        if (pair.Key < index)
+                        if (pair.Key < requestedIndex)
                             --index;
                     });
                 }
