@@ -15,6 +15,7 @@ namespace NationalInstruments.Controls.Tables.ViewModel {
     public abstract class TableViewModel : INotifyPropertyChanged, IWeakEventListener {
         readonly IDataSource _dataSource;
         int _frozenColumnCount;
+        bool _frozenColumnRemovedByFilter;
         IDataColumn _lastSetColumn;
         DataRowRange _lastScrollBarRange;
 
@@ -474,11 +475,11 @@ namespace NationalInstruments.Controls.Tables.ViewModel {
             // id and reapplied once the groups have refiltered.
             var selectedIds = GetRowIds(SelectedRowRanges.Indices());
             _dataSource.Filter();
-            // In a tree, filtering takes away one frozen column and ClearFilters gives it back
-            // only when none is frozen, so repeated calls do not keep shrinking or growing the
-            // count.
-            if (IsTree && FrozenColumnCount > 0) {
+            // In a tree, filtering takes away one frozen column once and ClearFilters gives it
+            // back, so repeated calls do not keep shrinking or growing the count.
+            if (IsTree && FrozenColumnCount > 0 && !_frozenColumnRemovedByFilter) {
                 FrozenColumnCount--;
+                _frozenColumnRemovedByFilter = true;
             }
 
             AllGroupViewModels.ForEach(group => group.Filter());
@@ -492,9 +493,10 @@ namespace NationalInstruments.Controls.Tables.ViewModel {
             var selectedIds = GetRowIds(SelectedRowRanges.Indices());
             _dataSource.ClearFilters();
             AllGroupViewModels.ForEach(group => group.ClearFilter());
-            if (IsTree && FrozenColumnCount == 0) {
+            if (IsTree && (FrozenColumnCount == 0 || _frozenColumnRemovedByFilter)) {
                 FrozenColumnCount++;
             }
+            _frozenColumnRemovedByFilter = false;
 
             this.SelectRangesOnly(GetRowRangesFromIds(selectedIds));
             timer.CheckNullStop();
