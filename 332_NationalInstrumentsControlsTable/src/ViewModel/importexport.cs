@@ -321,6 +321,7 @@ namespace NationalInstruments.Controls.Tables.ViewModel
                     // A cancelled import returns an empty result, so none of the changes gathered
                     // so far are applied.
                     result = new ImportExportResult();
+                    e.Cancel = true;
                     break;
                 }
 
@@ -353,11 +354,15 @@ namespace NationalInstruments.Controls.Tables.ViewModel
         /// <summary>
         /// Handler for what to do when the export worker is done.
         /// </summary>
-        /// <param name="e">Not used.</param>
+        /// <param name="e">The RunWorkerCompletedEventArgs which may contain an export error.</param>
         /// <param name="progressWindow">The progress window to close.</param>
         private static void ExportWorkerFinishedHandler(RunWorkerCompletedEventArgs e, ImportExportProgressWindow progressWindow)
         {
             progressWindow.Close();
+            if (e.Error != null)
+            {
+                NIMessageBox.Show(e.Error.Message);
+            }
         }
 
         /// <summary>
@@ -368,10 +373,14 @@ namespace NationalInstruments.Controls.Tables.ViewModel
         /// <param name="progressDialog">The progress window to close.</param>
         private static void ImportWorkerFinishedHandler(RunWorkerCompletedEventArgs e, ITableViewModel table, ImportExportProgressWindow progressDialog)
         {
-            ImportExportResult result = e.Result as ImportExportResult;
+            ImportExportResult result = e.Error == null && !e.Cancelled ? e.Result as ImportExportResult : null;
             // The progress window closes before any message or error dialog appears, so the two
             // modal windows never stack.
             progressDialog.Close();
+            if (e.Error != null)
+            {
+                NIMessageBox.Show(e.Error.Message);
+            }
             if (result == null)
             {
                 return;
@@ -406,7 +415,7 @@ namespace NationalInstruments.Controls.Tables.ViewModel
         /// <param name="table">the Table View Model to import the change to.</param>
         private static void ImportAcceptOnly(RunWorkerCompletedEventArgs e, ITableViewModel table)
         {
-            ImportExportResult result = e.Result as ImportExportResult;
+            ImportExportResult result = e.Error == null && !e.Cancelled ? e.Result as ImportExportResult : null;
             if (result != null)
             {
                 MakeChangesToTable(table, result.ChangesInFile);
