@@ -186,7 +186,7 @@ namespace NationalInstruments.Design
             {
                 foreach (WeakReference indexBuiltPalette in this._indexBuiltPalettes)
                 {
-                    if (indexBuiltPalette.IsAlive && indexBuiltPalette.Target is Palette palette)
+                    if (indexBuiltPalette.IsAlive && indexBuiltPalette.Target is Palette palette && palette.PaletteIdentifier == paletteIdentifier)
                     {
                         foreach (var paletteElement in palette.PaletteElements)
                         {
