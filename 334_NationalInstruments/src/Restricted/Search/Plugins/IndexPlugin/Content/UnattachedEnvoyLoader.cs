@@ -54,6 +54,7 @@ namespace NationalInstruments.Restricted.Search.Plugins.IndexPlugin.Content
               // Exceptions the helper judges inappropriate to surface fall through to an empty
               // result.
               EnvoyLoadExceptionHelpers.ThrowEnvoyLoadExceptionIfAppropriate(ex, envoy);
+              loadedDocument = null;
           }
           return new EnvoyLoadResult(loadedDocument);
       }
