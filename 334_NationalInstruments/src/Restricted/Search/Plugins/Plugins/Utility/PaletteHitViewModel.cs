@@ -38,7 +38,8 @@ namespace NationalInstruments.Restricted.Search.Plugins.Plugins.Utility
 				// editor.
 				if (_host != null  &&  Hit.Properties.TryGetValue(FieldName.PaletteIdentifier, out paletteBase))
 				{
-					DocumentEditControl tempDocumentEditor = DocumentEditSite.GuessEditSite(_host).EditControl;
+					var editSite = DocumentEditSite.GuessEditSite(_host);
+					DocumentEditControl tempDocumentEditor = editSite != null ? editSite.EditControl : null;
 
 					return tempDocumentEditor != null ? tempDocumentEditor.ContainedEditControls.FirstOrDefault(editor => editor.EditorInfo.PaletteIdentifier == paletteBase as string) : null;
 				}
