@@ -188,6 +188,10 @@ namespace NationalInstruments.Restricted.Search.Plugins.SearchPlugin.PackageMana
             catch (Win32Exception e) when (e.NativeErrorCode == ErrorNotFoundStatusCode)
             {
             }
+            finally
+            {
+                pProcess.Dispose();
+            }
         }
 
         private string GetQuery(IHit hit)
