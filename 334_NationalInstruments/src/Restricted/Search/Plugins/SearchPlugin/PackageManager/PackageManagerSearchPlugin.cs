@@ -195,7 +195,16 @@ namespace NationalInstruments.Restricted.Search.Plugins.SearchPlugin.PackageMana
                         ? new StoreApi(_storeRequestExecutor, UserAgentValue)
                         : new StoreApi(UserAgentValue);
                     storeApi.ProxyAuthenticationRequired += StoreApiProxyAuthenticationRequiredHandler;
-                    await storeApi.InitAsync(ServiceDefinitionFactory, CultureInfo.CurrentUICulture);
+                    try
+                    {
+                        await storeApi.InitAsync(ServiceDefinitionFactory, CultureInfo.CurrentUICulture);
+                    }
+                    catch
+                    {
+                        storeApi.ProxyAuthenticationRequired -= StoreApiProxyAuthenticationRequiredHandler;
+                        storeApi.Dispose();
+                        throw;
+                    }
 
                     _storeApi = storeApi;
                 }
