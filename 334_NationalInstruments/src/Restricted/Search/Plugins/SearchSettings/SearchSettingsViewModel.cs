@@ -378,7 +378,10 @@ namespace NationalInstruments.Restricted.Search.Plugins.SearchSettings
             }
             catch (Exception e) when (ExceptionHelper.ShouldExceptionBeCaught(e))
             {
-                // no need to notify user - when the export doesn't succeed, there is no ui changed
+                // let the user know the shortcuts were not saved
+                NIMessageBox.Show(e.Message,
+                    LocalizedStrings.QuickDropShortcutMessageBoxCaptionId,
+                    NIMessageBoxButton.OK, MessageBoxImage.Exclamation, NIMessageBoxResult.OK);
             }
             // The usage event is logged even when the export fails, in which case the count is
             // zero.
@@ -639,7 +642,8 @@ namespace NationalInstruments.Restricted.Search.Plugins.SearchSettings
                     var quickDropNodeVm = selectedRows[0] as QuickDropNodeViewModel;
                     if (quickDropNodeVm != null)
                     {
-                        QuickDropModel.RemoveShortcut(SelectedPaletteIdentifier, quickDropNodeVm.Shortcut, quickDropNodeVm.UniqueId);
+                        QuickDropModel.RemoveShortcut(SelectedPaletteIdentifier, quickDropNodeVm.Shortcut,
+                            quickDropNodeVm.UniqueId ?? QuickDropModel.GetPaletteItemIdAssociatedWithShortcut(SelectedPaletteIdentifier, quickDropNodeVm.Shortcut));
                         NodeShortcutsList.Remove(quickDropNodeVm);
                     }
                 }
@@ -732,15 +736,16 @@ namespace NationalInstruments.Restricted.Search.Plugins.SearchSettings
                     // Each loop pass appends a trailing separator, so the last one is stripped
                     // before wrapping in parentheses. For an element under Root > Math > Numeric,
                     // location is built as "Math->Numeric->", which becomes " ( Math->Numeric )".
-                    // An element sitting directly under the root leaves location empty, and
-                    // LastIndexOf then returns -1, which Remove rejects.
-                    location = " ( " + location.Remove(location.LastIndexOf(LocationSeparator, StringComparison.Ordinal)) + " )";
+                    // An element sitting directly under the root leaves location empty, so no
+                    // location is appended.
+                    var separatorIndex = location.LastIndexOf(LocationSeparator, StringComparison.Ordinal);
+                    location = separatorIndex < 0 ? string.Empty : " ( " + location.Remove(separatorIndex) + " )";
                     return _paletteElement.Display + location;
                 }
 
                 // Only this path tolerates a null element, which occurs when a stored shortcut
-                // refers to an item no longer found in the palette. The location branch above and
-                // UniqueId both dereference _paletteElement without a check.
+                // refers to an item no longer found in the palette. The location branch above
+                // dereferences _paletteElement without a check.
                 return _paletteElement?.Display ?? string.Empty;
             }
         }
@@ -752,7 +757,7 @@ namespace NationalInstruments.Restricted.Search.Plugins.SearchSettings
         {
             get
             {
-                return _paletteElement.UniqueId;
+                return _paletteElement?.UniqueId;
             }
         }
     }
