@@ -278,7 +278,7 @@ namespace NationalInstruments.Restricted.Search.Plugins.UI.FindReplace
         {
             // The stored options are only set when a single-target search found more than one
             // non-default target. A collected envoy leaves this call with nothing to do.
-            if (_findAllInstancesForEnvoy?.Target is not null)
+            if (_findAllInstancesForEnvoy?.Target is Envoy envoy)
             {
                 var options = new FindInstanceOptions
                 {
@@ -288,7 +288,7 @@ namespace NationalInstruments.Restricted.Search.Plugins.UI.FindReplace
                 };
 
                 // Call FindAllInstances for all targets option with stored Envoy and its search options.
-                await FindAllInstancesAsync(_findAllInstancesForEnvoy.Target as Envoy, options);
+                await FindAllInstancesAsync(envoy, options);
             }
         }
 
