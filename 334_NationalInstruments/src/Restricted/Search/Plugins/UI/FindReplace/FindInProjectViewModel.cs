@@ -103,6 +103,11 @@ namespace NationalInstruments.Restricted.Search.Plugins.UI.FindReplace
             // equal titles in their previous order.
             Items = new ObservableCollection<ProjectHitViewModel>(
                 Items.OrderBy(projectHitViewModel => projectHitViewModel.Hit.Title));
+            Items.CollectionChanged += (o, e) =>
+            {
+                NotifyPropertyChanged(nameof(HitsNumber));
+            };
+            NotifyPropertyChanged(nameof(Items));
         }
     }
 
