@@ -72,11 +72,17 @@ namespace NationalInstruments.Restricted.Search.Plugins.UI.FindReplace
 
       // Search all root elements in the active document editor.
       var searchContentHelper = new SearchContentHelper(Host, new Guid("{823C210B-5109-4591-BD22-5BEBF4A381C0}"));
-      await searchContentHelper.TrySearchAsync(query, "Document Text Content", progressHandler,
-                                               cancellationToken, SearchBoxHelpers.GetActiveEditorRoot(_editSite));
-      // Not reached if the search throws or is cancelled with an exception, so the override would
-      // stay in place.
-      overrides.Dispose();
+      try
+      {
+        await searchContentHelper.TrySearchAsync(query, "Document Text Content", progressHandler,
+                                                 cancellationToken, SearchBoxHelpers.GetActiveEditorRoot(_editSite));
+      }
+      finally
+      {
+        // Runs even if the search throws or is cancelled with an exception, so the override does
+        // not stay in place.
+        overrides.Dispose();
+      }
     }
 
     /// <summary>
