@@ -124,14 +124,17 @@ namespace NationalInstruments.Restricted.Search.Plugins.UI.FindReplace
             }
             set
             {
-                // With an override whose value already equals the new one, the local field is
-                // updated instead and raises a change event. The override is left as it is.
-                if (_overridingSettings != null && _overridingSettings.ExactMatch != value)
+                // With an override active, only the override is updated, and only when its value
+                // differs from the new one. The local field is left as it is.
+                if (_overridingSettings != null)
                 {
-                    _overridingSettings.ExactMatch = value;
-                    // Listeners are told even though the local field does not change, because the
-                    // value they read comes from the override.
-                    NotifyPropertyChanged(nameof(ExactMatch));
+                    if (_overridingSettings.ExactMatch != value)
+                    {
+                        _overridingSettings.ExactMatch = value;
+                        // Listeners are told even though the local field does not change, because the
+                        // value they read comes from the override.
+                        NotifyPropertyChanged(nameof(ExactMatch));
+                    }
                 }
                 else if (_exactMatch != value)
                 {
