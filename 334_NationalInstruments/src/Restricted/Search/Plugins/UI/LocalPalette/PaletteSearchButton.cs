@@ -144,6 +144,12 @@ namespace NationalInstruments.Restricted.Search.Plugins.UI.LocalPalette
             _adornerLayer = AdornerLayer.GetAdornerLayer(this);
             ViewModel.EditControl = ParentDocumentEditor;
             ViewModel.PropertyChanged += ViewModelPropertyChangedHandler;
+            var dockedPaletteViewModel = ViewModel.DockedPaletteViewModel;
+            if (dockedPaletteViewModel != null)
+            {
+                dockedPaletteViewModel.PropertyChanged -= DockedPalettePropertyChangedHandler;
+                dockedPaletteViewModel.PropertyChanged += DockedPalettePropertyChangedHandler;
+            }
         }
         
         private void PaletteSearchButtonUnloadedHandler(object o, RoutedEventArgs e)
