@@ -382,7 +382,8 @@ namespace NationalInstruments.Restricted.Search.Plugins.UI.UnifiedPopup
             }
                 
             // Starting at Items.Count appends only hits not yet shown, because progress reports
-            // hand over the growing list again. A skipped null hit is retried on the next update.
+            // hand over the growing list again. Adding stops at a null hit, so it is retried on the
+            // next update.
             for (int i = Items.Count; i < hitList.Count; i++)
             {
                 var hit = hitList.TryGetHit(i);
@@ -395,6 +396,10 @@ namespace NationalInstruments.Restricted.Search.Plugins.UI.UnifiedPopup
                         hitViewModel.CheckTitleConflicts(_titleToHit);
                         Items.Add(hitViewModel);
                     }
+                }
+                else
+                {
+                    break;
                 }
             }
         }
