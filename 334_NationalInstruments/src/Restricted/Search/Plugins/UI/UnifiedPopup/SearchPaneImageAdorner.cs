@@ -72,6 +72,7 @@ namespace NationalInstruments.Restricted.Search.Plugins.UI.UnifiedPopup
                 // larger than the cap.
                 _image.Stretch = Stretch.None;
                 _firstMeasure = true;
+                InvalidateMeasure();
             }
         }
 
