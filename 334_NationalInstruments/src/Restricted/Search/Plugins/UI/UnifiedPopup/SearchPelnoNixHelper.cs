@@ -106,10 +106,12 @@ namespace NationalInstruments.Restricted.Search.Plugins.UI.UnifiedPopup
             var encodedQuery = System.Web.HttpUtility.UrlEncode(query);
             var url = entryPoint + "/query/en-US/globalresults.xml?query=" + encodedQuery;
             Uri uri;
-            // An invalid URL is reported but not thrown, so null is returned and then passed to
-            // the request.
+            // An invalid URL is reported and then thrown as SearchException.
             if (!Uri.TryCreate(url, UriKind.Absolute, out uri))
+            {
                 Log.ReportError(3803608921u, url + " is not a valid uri.");
+                throw new SearchException(url + " is not a valid uri.");
+            }
             return uri;
         }
 
