@@ -87,12 +87,15 @@ namespace NationalInstruments.Serial.SystemDiagram.Design
                     Verb = "runas"
                 };
 
-                Process cleanupToolProcess = Process.Start(startInfo);
-                // Blocks the calling thread until the tool exits, so the result message appears
-                // only after the tool finishes.
-                cleanupToolProcess.WaitForExit();
+                int exitCode;
+                using (Process cleanupToolProcess = Process.Start(startInfo))
+                {
+                    // Blocks the calling thread until the tool exits, so the result message appears
+                    // only after the tool finishes.
+                    cleanupToolProcess.WaitForExit();
 
-                int exitCode = cleanupToolProcess.ExitCode;
+                    exitCode = cleanupToolProcess.ExitCode;
+                }
                 if (exitCode == 0 || exitCode == 2)
                 {
                     ShowNIMessageBox(LocalizedStrings.RecoverCOMFail, NIMessageBoxImage.Error);
