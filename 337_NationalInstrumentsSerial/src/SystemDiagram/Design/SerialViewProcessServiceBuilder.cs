@@ -56,7 +56,7 @@ namespace NationalInstruments.Serial.SystemDiagram.Design
             ContextHelpService.RegisterContextHelpService<UsbSerialModuleKind>(
                 helper,
                 new ContextHelpProcessService(
-                    (domain, content) => HyphenatePlatformName(content.Name, @"(usb?)-?(\w+)", toProperCase: true),
+                    (domain, content) => HyphenatePlatformName(content.Name, @"(usb)-?(\w+)", toProperCase: true),
                     "Model"));
 
             // Register IHardwareDriverService
