@@ -20,12 +20,15 @@ namespace NationalInstruments.Switch.SystemDesign.SystemModel
             var topologyOptions = switchDevice.GetValue(SwitchSymbols.TopologyOptions);
 
             IReadOnlyList<TopologyOption> descendantTopologyOptions = null;
-            // Skip(1) drops the device itself. Any stops at the first descendant that carries
-            // options, so only that descendant's list is used in the intersection.
-            if (switchDevice.SelfAndDescendantContent.Skip(1).Any(d => d.TryGetValue(SwitchSymbols.TopologyOptions, out descendantTopologyOptions)))
+            // Skip(1) drops the device itself. Every descendant that carries options
+            // restricts the list in turn.
+            foreach (var descendant in switchDevice.SelfAndDescendantContent.Skip(1))
             {
-                // only accept the topologies available in all installed FIC modules
-                topologyOptions = topologyOptions.Intersect(descendantTopologyOptions).ToList();
+                if (descendant.TryGetValue(SwitchSymbols.TopologyOptions, out descendantTopologyOptions))
+                {
+                    // only accept the topologies available in all installed FIC modules
+                    topologyOptions = topologyOptions.Intersect(descendantTopologyOptions).ToList();
+                }
             }
 
             // With no descendant carrying options, the device's list comes back unchanged. After
