@@ -231,6 +231,11 @@ namespace NationalInstruments.Restricted.SystemApi.SystemManagement
             {
                 lock (Lock)
                 {
+                    if (_hardwareManager == null)
+                    {
+                        return;
+                    }
+
                     SystemApiResource newResource = new SystemApiResource(args.ID.ToString(), args.Item);
 
                     // Once RefreshAll has completed, the item is a newly arrived device and is
@@ -263,7 +268,13 @@ namespace NationalInstruments.Restricted.SystemApi.SystemManagement
 
             lock (Lock)
             {
+                if (_hardwareManager == null)
+                {
+                    return;
+                }
+
                 string removedID = args.ID.ToString();
+                _addedResourcesDuringRefreshAll.RemoveWhere(r => r.ResourceId == removedID);
                 // Only resources currently visible are looked up, so removal of an item that was
                 // never reported raises no notification.
                 SystemApiResource resource = VisibleCachedResources
@@ -299,6 +310,11 @@ namespace NationalInstruments.Restricted.SystemApi.SystemManagement
 
             lock (Lock)
             {
+                if (_hardwareManager == null)
+                {
+                    return;
+                }
+
                 string changedID = args.ID.ToString();
                 bool oldIsRelevant = IsRelevantBag(args.OldItem);
                 bool newIsRelevant = IsRelevantBag(args.Item);
@@ -312,11 +328,15 @@ namespace NationalInstruments.Restricted.SystemApi.SystemManagement
 
                     SystemApiResource resource = VisibleCachedResources.FirstOrDefault(r => r.ResourceId == changedID);
 
-                    // A relevant item that is not yet visible needs no update or removal, so
-                    // nothing is recorded for it.
+                    // A relevant item that is not yet visible needs no update or removal; if it is
+                    // no longer relevant, a queued addition for it is dropped.
                     if (resource == null)
                     {
                         // this resource can be cleared from our tracking lists
+                        if (!newIsRelevant)
+                        {
+                            _addedResourcesDuringRefreshAll.RemoveWhere(r => r.ResourceId == changedID);
+                        }
                     }
                     else if (newIsRelevant)
                     {
