@@ -225,8 +225,8 @@ namespace NationalInstruments.Restricted.SystemApi.SystemManagement
                             // instead of failing the whole type.
                             List<HardDriveMonitorData> drives = new List<HardDriveMonitorData>(new HardDriveMonitorData[]
                             {
-                                new HardDriveMonitorData((double)populatedBag.GetPropertyOrDefault(SystemAttribute.Disk0Total, -1),
-                                    (double)populatedBag.GetPropertyOrDefault(SystemAttribute.Disk0Free, -1))
+                                new HardDriveMonitorData((double)populatedBag.GetPropertyOrDefault(SystemAttribute.Disk0Total, -1.0),
+                                    (double)populatedBag.GetPropertyOrDefault(SystemAttribute.Disk0Free, -1.0))
                             });
                             monitorData.HardDriveMonitorData = drives;
                         }
@@ -238,10 +238,10 @@ namespace NationalInstruments.Restricted.SystemApi.SystemManagement
                             // Any one of the four memory values present is enough. The others
                             // default to -1, so consumers must treat -1 as unknown.
                             monitorData.MemoryMonitorData = new MemoryMonitorData(
-                                (double)populatedBag.GetPropertyOrDefault(SystemAttribute.MemoryPhysTotal, -1),
-                                (double)populatedBag.GetPropertyOrDefault(SystemAttribute.MemoryPhysFree, -1),
-                                (double)populatedBag.GetPropertyOrDefault(SystemAttribute.MemoryVirtTotal, -1),
-                                (double)populatedBag.GetPropertyOrDefault(SystemAttribute.MemoryVirtFree, -1));
+                                (double)populatedBag.GetPropertyOrDefault(SystemAttribute.MemoryPhysTotal, -1.0),
+                                (double)populatedBag.GetPropertyOrDefault(SystemAttribute.MemoryPhysFree, -1.0),
+                                (double)populatedBag.GetPropertyOrDefault(SystemAttribute.MemoryVirtTotal, -1.0),
+                                (double)populatedBag.GetPropertyOrDefault(SystemAttribute.MemoryVirtFree, -1.0));
                         }
                         break;
                     case MonitorDataTypes.TemperatureSensorData:
@@ -272,10 +272,10 @@ namespace NationalInstruments.Restricted.SystemApi.SystemManagement
                     case MonitorDataTypes.Clock10Source:
                         if (populatedBag.ContainsProperty(_pxiClock10Source))
                         {
-                            // The boxed value is unboxed to int, not Int16, before the enum cast.
-                            // A boxed short here throws InvalidCastException, which is caught
-                            // below.
-                            monitorData.Clock10SourceData = (ClockSource)(int)populatedBag[_pxiClock10Source];
+                            // The boxed value is converted to int before the enum cast, so a boxed
+                            // Int16 or int is accepted; a non-numeric value throws
+                            // InvalidCastException, which is caught below.
+                            monitorData.Clock10SourceData = (ClockSource)Convert.ToInt32(populatedBag[_pxiClock10Source], CultureInfo.InvariantCulture);
                         }
                         break;
                 }
