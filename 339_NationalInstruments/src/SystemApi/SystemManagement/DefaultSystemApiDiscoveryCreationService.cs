@@ -90,9 +90,9 @@ namespace NationalInstruments.SystemApi.SystemManagement
             if (!string.IsNullOrEmpty(moduleLinkName) && busType == AttrBusType.ModuleLink)
             {
                 var moduleResource = backEnd.GetLinkParentForResource(resource);
-                // A module with no link parent is still created; only a link parent that exists
-                // but has no content marks the chassis as unable to hold modules.
-                if (moduleResource != null && context.GetAssociatedContentForResource(moduleResource) == null)
+                // A missing link parent, or a link parent without content, marks the chassis as
+                // unable to hold modules.
+                if (moduleResource == null || context.GetAssociatedContentForResource(moduleResource) == null)
                 {
                     return true;
                 }
