@@ -1033,6 +1033,7 @@ namespace NationalInstruments.SystemApi.SystemManagement
                 }
             }
 
+            _scopedSystemBag = null;
             foreach (var resource in VisibleCachedResources)
             {
                 var providesName = FormatCombinedLinkName(resource.Bag, false);
@@ -1044,8 +1045,8 @@ namespace NationalInstruments.SystemApi.SystemManagement
                 // Null children clears the list for resources that provide no matching link.
                 resource.SetChildren(children);
 
-                // The scoped system resource is reassigned to the last matching resource, but it
-                // is not cleared when none matches.
+                // The scoped system resource is reassigned to the last matching resource, and it
+                // stays cleared when none matches.
                 if (resource.Bag.HasService(ServiceType.CfpRtPlatformRole))
                 {
                     _scopedSystemBag = resource;
@@ -1107,9 +1108,12 @@ namespace NationalInstruments.SystemApi.SystemManagement
         /// <inheritdoc />
         public void RegisterDriverRuntimeQuery(IDiscoveryResource resource, Func<CancellationToken, Task<IEnumerable<DriverRuntimePackageInfo>>> query)
         {
-            // Registered without the lock while other members read it under the lock; a later
+            // Registered under the lock like the other members that use it; a later
             // registration for the same resource replaces the earlier one.
-            _driverPackageQueries[resource] = query;
+            lock (Lock)
+            {
+                _driverPackageQueries[resource] = query;
+            }
         }
 		
 		/// <summary>
