@@ -51,7 +51,7 @@ namespace NationalInstruments.MetaDiagram.Design
 
             return Task.CompletedTask;
         }
-        private static Task SetAliasNameAsync(ISystemModelContent content, string newLabelValue, DocumentEditSite site)
+        private static async Task SetAliasNameAsync(ISystemModelContent content, string newLabelValue, DocumentEditSite site)
         {
             // Note: This is an intentional violation of the pattern to call CurrentMergeScript.
             // Some domains set RefactorPropertyDescriptor.IncludesAllRelationships to false, 
@@ -62,8 +62,8 @@ namespace NationalInstruments.MetaDiagram.Design
             var refactorSetter = new AliasNameRefactorSetter(
                 content, site);
             // Requires the UI thread before the refactor runs.
-            content.Curator.Host.ContinueOnUI(nameof(SetAliasNameAsync));
-            return refactorSetter.RefactorAndRenameAsync(newLabelValue);
+            await content.Curator.Host.ContinueOnUI(nameof(SetAliasNameAsync));
+            await refactorSetter.RefactorAndRenameAsync(newLabelValue);
         }
     }
 }
