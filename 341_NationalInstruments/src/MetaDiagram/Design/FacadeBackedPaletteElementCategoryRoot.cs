@@ -88,7 +88,7 @@ namespace NationalInstruments.MetaDiagram.Design
         {
             // A palette extension will go through this constructor even if there is no envoy for the palette - (i.e. in cases where the associated content has been removed from the
             // document). In these cases, we return early and don't initialize anything.
-            if(envoyForPalette.Target is null)
+            if(envoyForPalette?.Target is null)
             {
                 // The early return leaves the to-do lists, UniqueIdMap and every weak reference
                 // unset, so members that read them must tolerate an uninitialized instance.
@@ -609,9 +609,10 @@ namespace NationalInstruments.MetaDiagram.Design
         {
             var uniqueId = GetUniqueIdForResourceCategory(categoryName);
 
-            // Categories that are not yet added are found only as the Parent of a queued
-            // operation, so a category with nothing queued under it cannot be found here.
-            return ElementsToAdd.ToArray().Select(x => x.Parent).FirstOrDefault(element => element.UniqueId == uniqueId) as SystemDiagramResourcePaletteElementCategory;
+            // Categories that are not yet added are found either as a queued element or as the
+            // Parent of a queued operation.
+            var enlisted = ElementsToAdd.ToArray();
+            return enlisted.Select(x => x.ElementToAdd).Concat(enlisted.Select(x => x.Parent)).FirstOrDefault(element => element.UniqueId == uniqueId) as SystemDiagramResourcePaletteElementCategory;
         }
 
         private SystemDiagramResourcePaletteElementCategory CreateCategory(SystemHardwareGroup group)
