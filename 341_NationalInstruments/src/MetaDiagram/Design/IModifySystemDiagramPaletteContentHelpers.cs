@@ -47,9 +47,16 @@ namespace NationalInstruments.MetaDiagram.Design
                         foreach (var modifier in modifiers)
                         {
                             mutatedElement = modifier.Modify(mutatedElement, paletteManager.PaletteKey.Envoy, envoy, paletteName);
+                            if (mutatedElement == null)
+                            {
+                                break;
+                            }
                         }
 
-                        finalPalette.Add(mutatedElement);
+                        if (mutatedElement != null)
+                        {
+                            finalPalette.Add(mutatedElement);
+                        }
                     }
                 }
             }
