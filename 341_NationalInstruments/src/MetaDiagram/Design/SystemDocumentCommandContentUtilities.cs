@@ -534,7 +534,7 @@ namespace NationalInstruments.MetaDiagram.Design
          // Any empty set will cause to not show the labels.
          foreach (var provider in selection)
          {
-            var content = provider.SystemModelContent;
+            var content = provider?.SystemModelContent;
             var labelService = content?.QueryService<LabelService>().FirstOrDefault();
             if (labelService != null)
             {
