@@ -199,9 +199,8 @@ namespace NationalInstruments.Restricted.MetaDiagram.Design
 
         private void RemoveSystemModelContentObserver(ISystemDocumentContent content)
         {
-            // Unlike the add path, SystemModelContent is not checked for null here before the cast
-            // and call.
-            if (content != null)
+            // As in the add path, only content that has a system model is unobserved.
+            if (content != null && content.SystemModelContent != null)
             {
                 ((NationalInstruments.SourceModel.Element)content.SystemModelContent).RemoveObserver(this);
             }
