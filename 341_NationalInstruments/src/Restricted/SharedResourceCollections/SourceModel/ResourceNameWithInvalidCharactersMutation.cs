@@ -162,10 +162,10 @@ namespace NationalInstruments.Restricted.SharedResourceCollections.SourceModel
 		// - The lower-dash ( _ )
 		// - The dash ( - )
 		// - The period ( . )
-		private const string InvalidCharacters = @"/&'""<>|\:";
+		private const string InvalidCharacters = @"/&'""<>|\:" + "\t\n";
 		/// <summary>
-		/// The regex also rejects tab and newline, but the replace list has neither, so such names
-		/// stay invalid after the rename.
+		/// The regex also rejects tab and newline, and the replace list covers both, so such names
+		/// become valid after the rename.
 		/// </summary>
 		private readonly Regex ValidNameRegex = new Regex(@"^[^/&'""<>|\t\n\\:]*$");
 	}
