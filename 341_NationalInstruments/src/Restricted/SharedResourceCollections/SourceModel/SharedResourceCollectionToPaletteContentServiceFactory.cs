@@ -78,6 +78,7 @@ namespace NationalInstruments.Restricted.SharedResourceCollections.SourceModel
 				{
 					targetGroupCategory = PaletteContentCategory.Create(ElementCreateInfo.ForNew);
 					targetGroupCategory.Display = group.Name;
+					targetGroupCategory.Weight = group.Weight;
 
 					groupCategories.Add(targetGroupCategory);
 				}
