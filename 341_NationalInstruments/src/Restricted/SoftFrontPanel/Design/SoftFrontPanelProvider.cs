@@ -241,11 +241,16 @@ namespace NationalInstruments.Restricted.SoftFrontPanel.Design
                 // Despite the name this is a stack, so the walk through connected systems is depth
                 // first.
                 var bfsq = new Stack<IProcess>();
+                var visitedRoots = new HashSet<IProcess>();
                 bfsq.Push(process);
                 while (envoy == null && bfsq.Any())
                 {
                     var currentProcess = bfsq.Pop();
                     var root = currentProcess.SelfAndAncestorProcesses.First(c => c.Parent == null);
+                    if (!visitedRoots.Add(root))
+                    {
+                        continue;
+                    }
                     // A software process in the same root tree that can adopt the panel's model
                     // definition supplies the envoy.
                     var workloadProcess = root.SelfAndDescendantProcesses.FirstOrDefault(p => CanAdoptSoftFrontPanel(p, facade, sfp.ModelDefinitionType));
