@@ -88,6 +88,12 @@ namespace NationalInstruments.Restricted.SourceModel
       {
          // Splits on the first colon only, so "T:a,b" becomes "T" and "a,b"; a value with no colon
          // leaves one element and makes combined[1] throw.
+         if (string.IsNullOrEmpty(parser.PropertyValue.Trim()))
+         {
+            // An empty value is what Generate writes for a null collection.
+            value = null;
+            return true;
+         }
          string[] combined = parser.PropertyValue.Trim().Split(new[] { ':' }, 2);
 
          List<IContentReferenceResolver> resolverList = new List<IContentReferenceResolver>();
