@@ -133,7 +133,10 @@ namespace NationalInstruments.Restricted.SourceModel
             // rootless item throws KeyNotFoundException there.
             if (firstRootContent != null)
             {
-                SystemModelSerializationUtilities.UpdateMapOfTreeContentsToRelativePathFromRoot(item, _pathFromCatalogRoot);
+                lock (_kindLookup)
+                {
+                    SystemModelSerializationUtilities.UpdateMapOfTreeContentsToRelativePathFromRoot(item, _pathFromCatalogRoot);
+                }
             }
             foreach (var content in item.SelfAndDescendantContent)
             {
@@ -355,7 +358,7 @@ namespace NationalInstruments.Restricted.SourceModel
             /// <summary>
             /// Gets the item that has been built.
             /// </summary>
-            public ICatalogTree Item => _contentRoot.Item;
+            public ICatalogTree Item => _contentRoot?.Item;
 
             /// <summary>
             /// Gets the content that has not been added to the built item or added to an existing process for building.
