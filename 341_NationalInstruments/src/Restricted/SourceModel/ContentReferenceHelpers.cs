@@ -191,7 +191,7 @@ namespace NationalInstruments.Restricted.SourceModel
             // The catalog name ends with the last closing brace of its XML namespace; a slash
             // inside the braces is not a separator.
             var endOfNamespaceIndex = catalogPath.LastIndexOf('}');
-            bool success = endOfNamespaceIndex > 0 && catalogPath.Length > endOfNamespaceIndex;
+            bool success = endOfNamespaceIndex > 0 && catalogPath.Length > endOfNamespaceIndex + 1;
             var pathStart = 0;
             if (success)
             {
