@@ -47,7 +47,7 @@ namespace NationalInstruments.Restricted.SourceModel
                 throw new InvalidOperationException("mappingManager must have valid Id");
 
             var superimpositionMapping = rootMappingManagerElement.Elements(SuperimpositionXName).First();
-            if (rootMappingManagerElement.Attributes().Any(a => a.Name != (XName)"Id"
+            if (superimpositionMapping.Attributes().Any(a => a.Name != (XName)"Id"
                                                                 && a.Name != (XName)"Name"
                                                                 && !a.IsNamespaceDeclaration))
             {
@@ -958,7 +958,7 @@ namespace NationalInstruments.Restricted.SourceModel
                 {
                     var envoyId = symbols.Attribute(ProcessAssociatedIdentifierXName)?.Value;
                     if(!string.IsNullOrEmpty(envoyId))
-                        fileReferenceIdToInstance.Add(envoyId, instance);
+                        fileReferenceIdToInstance[envoyId] = instance;
                 }
             }
             return fileReferenceIdToInstance;
