@@ -108,7 +108,7 @@ namespace NationalInstruments.Restricted.SourceModel
                 Endpoints = SystemModelPathListSerializer.ConvertCommaSeparatedStringToSystemModelContentPathList(endpoints).ToList();
             }
             // lets pull out the roots of the superimposition we've created up to this point
-            var superimposeCollectionRoot = parentSuperimposeCommand?.ParsedSystemModelContents.ToList();
+            var superimposeCollectionRoot = (info.NewOwner as SuperimposeCommand)?.ParsedSystemModelContents.ToList();
 
             // Runs while parsing, so a parent has executed before its children parse and read its
             // ParsedSystemModelContents.
