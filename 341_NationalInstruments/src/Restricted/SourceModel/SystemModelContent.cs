@@ -503,6 +503,8 @@ namespace NationalInstruments.Restricted.SourceModel
         /// </summary>
         public bool RemovePrototype(SystemModelContent prototype)
         {
+            if (_isPropertiesReadOnly)
+                throw new InvalidOperationException("Tried to remove a prototype on read-only content.");
             // The back link is removed only when the prototype was actually in the list; the
             // prototype may have no derivative collection, in which case nothing is removed.
             if (_prototypes != null && _prototypes.Remove(prototype))
@@ -520,6 +522,8 @@ namespace NationalInstruments.Restricted.SourceModel
         /// <param name="prototype">Prototype element to be inserted.</param>
         public void InsertPrototype(int index, SystemModelContent prototype)
         {
+            if (_isPropertiesReadOnly)
+                throw new InvalidOperationException("Tried to add a prototype on read-only content.");
             // Prototypes are created lazily so content with no inheritance carries no collection.
             if (_prototypes == null)
                 _prototypes = ContentCollection<SystemModelContent>.Create(this, PrototypesProperty, true);
@@ -889,7 +893,7 @@ namespace NationalInstruments.Restricted.SourceModel
                 {
                     // When the serialization root excludes this prototype, its derivative
                     // collection is still null at this point.
-                    prototype._derivatives.Add(content);
+                    prototype._derivatives?.Add(content);
 
                     // Give the parent content a chance to know when another object has been linked to an element.
                     // Call this on the content and not the prototype because we want this to be called once per
