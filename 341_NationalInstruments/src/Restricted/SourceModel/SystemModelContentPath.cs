@@ -207,13 +207,16 @@ namespace NationalInstruments.Restricted.SourceModel
                     throw new ModelParserException("The specified XName doesn't exist: " + contentName);
                 }
 
-                // Non-process matches leave the child set unchanged, so a further token searches
-                // the previous process's children.
+                // Non-process matches have no children, so a further token finds nothing.
                 if (match is IProcess matchProcess)
                 {
                     subProcess = ((IProcess)match).Subprocesses;
                     subProcess = subProcess.Concat(matchProcess.Ports);
                     subProcess = subProcess.Concat(matchProcess.Channels);
+                }
+                else
+                {
+                    subProcess = Enumerable.Empty<ISystemModelContent>();
                 }
             }
 
