@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
@@ -62,7 +63,7 @@ namespace NationalInstruments.Restricted.SourceModel
             // Enum.TryParse accepts a member name or a numeric value and is case-sensitive.
             var canParseStyle = Enum.TryParse(propertyValues[1], out style);
             float size;
-            var canParseSize = float.TryParse(propertyValues[2], out size);
+            var canParseSize = float.TryParse(propertyValues[2], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out size);
 
             if (canParseStyle && canParseSize)
             {
