@@ -37,7 +37,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Compiler
                     LocalizedStrings.InvalidSourceFileSourceModel_ErrorMessageAttributeName,
                     service.LastLoadException.Message);
             }
-            else if (!service.HasSetLocation() && !sourceFileEnvoy.IsNewAndUnsaved)
+            else if (service != null && !service.HasSetLocation() && !sourceFileEnvoy.IsNewAndUnsaved)
             {
                 // The storage path is appended directly to the localized message text.
                 string message = LocalizedStrings.FileDoesNotExistError + service.StoragePath;
