@@ -154,7 +154,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Compiler
                 var envoy = oldComponent.AsContentReference();
                 // The set entry is dropped only while the envoy still has a reference definition.
                 // A removed reference can therefore have RemoveObserver called twice.
-                if (AssociatedEnvoy?.ReferenceDefinition != null && _buildSpecReferences.Contains(envoy))
+                if (envoy?.ReferenceDefinition != null && _buildSpecReferences.Contains(envoy))
                 {
                     oldComponent.RemoveObserver(this);
                     _buildSpecReferences.Remove(envoy);
