@@ -558,6 +558,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
             try
             {
                 await AddHardwareAsync();
+                AddChosenHardwareDialogState = AddChosenHardwareDialogState.Initial;
                 // The dialog closes only after a successful add; a failure leaves it open in the
                 // AddFailed state.
                 CloseAddHardwareDialog();
