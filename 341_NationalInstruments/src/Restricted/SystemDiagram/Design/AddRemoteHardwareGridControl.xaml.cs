@@ -63,7 +63,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
 
         private void IpAddressTextBox_OnKeyDown(object sender, KeyEventArgs e)
         {
-            if (e.Key == Key.Return || e.Key == Key.Return)
+            if ((e.Key == Key.Return || e.Key == Key.Return) && ConnectButton.IsEnabled)
             {
                 ConnectToRemoteAddress();
             }
