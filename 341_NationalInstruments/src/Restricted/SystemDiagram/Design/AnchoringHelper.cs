@@ -26,11 +26,13 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
     {
         private IList<KindName> _supportedAnchorableKinds;
         private Adorner _previewReparentAdorner;
-        private readonly DesignerEditControlViewModel _designer;
+        private DesignerEditControlViewModel _designer;
+        private readonly ICompositionHost _host;
 
         [ImportingConstructor]
         public AnchoringHelper(ICompositionHost host)
         {
+            _host = host;
             _designer = DesignerEditControl.GetActiveDesigner(host);
             ConstructSupportedAnchorableKinds();
         }
@@ -188,6 +190,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
                 if (_previewReparentAdorner != null)
                 {
                     _previewReparentAdorner.IsHitTestVisible = false;
+                    _designer = DesignerEditControl.GetActiveDesigner(_host);
                     _designer.AdornerManager.AddActiveAdornerWhileHiding(_previewReparentAdorner, (PlatformVisual)_previewReparentAdorner.AdornedElement, _previewReparentAdorner);
                 }
             }
