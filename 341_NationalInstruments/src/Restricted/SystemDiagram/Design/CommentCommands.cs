@@ -67,13 +67,16 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
         }
 
         /// <summary>
-        /// Always enabled, even with no comments selected. It seeds the editor with the shared text
-        /// when every selected comment agrees, and with an empty string when they differ or none
-        /// are selected.
+        /// Disabled when no comment is selected. It seeds the editor with the shared text
+        /// when every selected comment agrees, and with an empty string when they differ.
         /// </summary>
         private static bool CanExecuteDescription(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
         {
             var viewModels = selection.OfType<DocumentationNodeViewModel>();
+            if (!viewModels.Any())
+            {
+                return false;
+            }
             // Distinct then HasExactly(1) means all descriptions are equal; for example "A","A"
             // gives "A", while "A","B" gives an empty string.
             var initialText = viewModels.Select(node => node.Description).Distinct().HasExactly(1) ? viewModels.First().Description : string.Empty;
