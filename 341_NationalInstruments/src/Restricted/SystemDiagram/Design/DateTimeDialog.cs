@@ -38,6 +38,11 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
             // One-second ticks keep the shown device time advancing like a clock.
             _secondsTimer.Interval = new TimeSpan(0, 0, 1);
             _secondsTimer.Tick += SecondsTimer_Tick;
+            Closed += (sender, e) =>
+            {
+                _secondsTimer.Stop();
+                _secondsTimer.Tick -= SecondsTimer_Tick;
+            };
             Title = string.Format(CultureInfo.CurrentCulture, LocalizedStrings.SystemDiagramCommands_DateTimeDialogTitle, hostname);
             StatusText = LocalizedStrings.SystemDiagramCommands_Loading;
             DataLoaded = false;
