@@ -242,6 +242,11 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
                 return wire;
             }
 
+            if (systemModelContent == null)
+            {
+                return null;
+            }
+
             return DocumentModelSerializationUtilities.CreateElementFromModelContent(systemModelContent, systemModelContent.Curator.Host);
         }
     }
