@@ -251,9 +251,9 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
 					{
 						context.Add(CalibrationCommands.SelfCalibrationDate, StaticTextFactory.ForConfigurationPane);
 						context.Add(CalibrationCommands.SelfCalibrationTemperature, StaticTextFactory.ForConfigurationPane);
-						// The shared configuration pane factory is cast and its alignment changed
-						// in place, so the change applies to that shared instance as well.
-						FixedSizeButtonFactory selfCalibrateHardwareFactory = (FixedSizeButtonFactory)FixedSizeButtonFactory.ForConfigurationPane;
+						// A separate factory is created here so the left alignment applies only to
+						// this button.
+						FixedSizeButtonFactory selfCalibrateHardwareFactory = new FixedSizeButtonFactory { CreateLabel = true };
 						selfCalibrateHardwareFactory.HorizontalAlign = HorizontalAlignment.Left;
 						context.Add(CalibrationCommands.SelfCalibrateHardware, selfCalibrateHardwareFactory);
 						// The adjacent separator after the self-calibrate button is added only for
