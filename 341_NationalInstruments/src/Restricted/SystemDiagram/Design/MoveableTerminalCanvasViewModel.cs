@@ -44,9 +44,10 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
 
         public void Rebind(Element newElement)
         {
+            var oldElement = Element;
             Element = newElement;
-            // Element is already replaced here, so both arguments refer to the new element.
-            Rebind(Element, newElement);
+            // The previously bound element is passed so the base rebind can detach it.
+            Rebind(oldElement, newElement);
         }
 
         public override void CreateContextHelpServices()
