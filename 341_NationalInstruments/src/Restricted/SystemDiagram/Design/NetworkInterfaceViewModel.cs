@@ -379,8 +379,23 @@ namespace NationalInstruments.SystemDiagram.Design
 
             NetworkAdapterModes originalAdapterMode;
             NetworkAdapterModes updatedAdapterMode;
-            TcpIpv4RequestModes originalRequestMode = ParseMode(_originalIpMode, out originalAdapterMode);
-            TcpIpv4RequestModes updatedRequestMode = ParseMode(_ipMode, out updatedAdapterMode);
+            ChoiceCommandParameterChoice updatedIpMode = IPMode;
+            TcpIpv4RequestModes originalRequestMode;
+            if (_originalIpMode != null)
+            {
+                originalRequestMode = ParseMode(_originalIpMode, out originalAdapterMode);
+            }
+            else
+            {
+                DiscoveredContent.TryGetValue(NetworkConfigurationSymbols.AdapterMode, out originalAdapterMode);
+                DiscoveredContent.TryGetValue(NetworkConfigurationSymbols.IPv4RequestMode, out originalRequestMode);
+            }
+            updatedAdapterMode = originalAdapterMode;
+            TcpIpv4RequestModes updatedRequestMode = originalRequestMode;
+            if (updatedIpMode != null)
+            {
+                updatedRequestMode = ParseMode(updatedIpMode, out updatedAdapterMode);
+            }
             // An adapter mode change is recorded on its own, whatever the request mode does.
             if (originalAdapterMode != updatedAdapterMode)
             {
