@@ -64,14 +64,15 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
         public override int NumberOfElementsToDisplay => _numberOfElementsToDisplay;
 
         /// <summary>
-        /// Raises a notification only when the count actually changes. The notification is for
-        /// DisplayNumberOfElements because badge visibility is derived from the count.
+        /// Raises notifications only when the count actually changes. Notifications are for
+        /// NumberOfElementsToDisplay and DisplayNumberOfElements because badge visibility is derived from the count.
         /// </summary>
         public void SetNumberOfElementsToDisplay(int numberOfElementsToDisplay)
         {
             if (_numberOfElementsToDisplay != numberOfElementsToDisplay)
             {
                 _numberOfElementsToDisplay = numberOfElementsToDisplay;
+                Notify(nameof(NumberOfElementsToDisplay));
                 Notify(nameof(DisplayNumberOfElements));
             }
         }
