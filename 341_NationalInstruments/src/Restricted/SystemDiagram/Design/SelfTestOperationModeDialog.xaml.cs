@@ -82,6 +82,9 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
       DataContext = this;
       SystemModelContent = content;
       _supportedSelfTestModes = content.GetValue(DiscoverySymbols.SupportedSelfTestModes);
+      // A device without Basic starts on the first mode it supports.
+      if (!ShowBasicModeOption)
+        _selfTestMode = ShowIntermediateModeOption ? SupportedDeviceSelfTestModes.Intermediate : SupportedDeviceSelfTestModes.Full;
 
       InitializeComponent();
 
