@@ -51,6 +51,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
             var mismatchAlert = args.Source == MatchChangeSource.HardwareChange;
             if (!IsHardwareMatchingEnabled())
             {
+                UpdateMismatchAlert(false);
                 return;
             }
 
