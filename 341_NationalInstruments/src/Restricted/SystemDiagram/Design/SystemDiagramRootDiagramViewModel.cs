@@ -390,11 +390,11 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
             // comes out empty and TryCloseDocuments returns true without asking again.
             var allEnvoysInTags = tags.Where(t => !t.Prompted).SelectMany(x => x.DirtyEnvoys).ToList();
 
-            // A redo pop always rolls back, with no prompt. Otherwise the rollback happens only
-            // when the user refuses to close the documents. If they agree, the reparent is
-            // reapplied inside the close transaction.
-            var resultToReturn = reason == TransactionChangeReason.TransactionRedoPopped
-                || !TryCloseDocuments(allEnvoysInTags, allEnvoysInTags, () => ReapplyReparentFromTagOnDocumentsClosed(tags));
+            // A redo pop of a tagged transaction always rolls back, with no prompt. Otherwise the
+            // rollback happens only when the user refuses to close the documents. If they agree,
+            // the reparent is reapplied inside the close transaction.
+            var resultToReturn = tags.Any() && (reason == TransactionChangeReason.TransactionRedoPopped
+                || !TryCloseDocuments(allEnvoysInTags, allEnvoysInTags, () => ReapplyReparentFromTagOnDocumentsClosed(tags)));
             if (resultToReturn)
             {
                 foreach (var tag in tags)
