@@ -79,12 +79,12 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
         {
             string diagramObjectId;
             _onTriggerComplete = triggerComplete;
-            // The trigger name is compared case-insensitively by upper-casing it with the current
+            // The trigger name is compared case-insensitively by upper-casing it with the invariant
             // culture.
-            if (triggerName.ToUpper(CultureInfo.CurrentCulture) == HighlightSystemDiagramElementTriggerName)
+            if (triggerName.ToUpper(CultureInfo.InvariantCulture) == HighlightSystemDiagramElementTriggerName)
             {
                 string[] value;
-                // If the object id parameter is missing, no completion callback is raised at all.
+                // If the object id parameter is missing, the completion callback reports the object as not found.
                 if (parameters.TryGetValue(SystemDiagramElementName, out value))
                 {
                     // Only the first value of the parameter is used; any further values are
@@ -93,6 +93,10 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
                     // The highlight is queued on the host instead of run inline, so the completion
                     // callback is raised later, from that queued work.
                     Host.BeginInvoke(AsyncTaskPriority.Normal, () => HighlightSystemDiagramObject(diagramObjectId), "InvokeTrigger");
+                }
+                else
+                {
+                    _onTriggerComplete.InvokeIfNotNull(TriggerStatus.UnknownException, LocalizationHelpers.GetLocalizedString(ResourceAssemblyName, ResourceClass, "ErrorSourceFileObjectNotFound"));
                 }
             }
             else
@@ -120,7 +124,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
                 if (systemDiagramDocument != null)
                 {
                     ContentId contentId = ContentId.EmptyId;
-                    // An id that does not parse returns false and raises no completion callback.
+                    // An id that does not parse returns false and reports the object as not found.
                     if (ContentId.TryParse(commandName, out contentId))
                     {
                         Content element = null;
@@ -141,6 +145,10 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
                         {
                             _onTriggerComplete.InvokeIfNotNull(TriggerStatus.UnknownException, LocalizationHelpers.GetLocalizedString(ResourceAssemblyName, ResourceClass, "ErrorSourceFileObjectNotFound"));
                         }
+                    }
+                    else
+                    {
+                        _onTriggerComplete.InvokeIfNotNull(TriggerStatus.UnknownException, LocalizationHelpers.GetLocalizedString(ResourceAssemblyName, ResourceClass, "ErrorSourceFileObjectNotFound"));
                     }
                 }
                 else
