@@ -58,10 +58,10 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
             var register = Model.Host.GetSharedExportedValue<IImageUsageRegister>();
 
             //Register in the current project if we aren't using the default icon
-            if (!String.IsNullOrEmpty(ImagePath) && ImagePath != DefaultImagePath && register != null)
+            if (!String.IsNullOrEmpty(ImagePath) && ImagePath != DefaultImagePath)
             {
                 var project = ImagePersistenceManager.GetCurrentProject(SystemModelContent);
-                if (project != null)
+                if (project != null && register != null)
                     register.RegisterImagePath(project, ImagePath);
 
                 // The load is not awaited, so initialization finishes before the custom image
@@ -295,7 +295,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
             else if (propertyName == "DocumentModel.CustomIconPath")
             {
                 // Changing the custom path reloads the image; if the path is cleared or reset to
-                // the default, the load is skipped and _iconImage keeps its previous image.
+                // the default, the load is skipped and _iconImage is reset to the default image.
                 AsyncHelpers.IgnoreAwait(SetNodeImageAndNotifyAsync());
             }
         }
@@ -305,15 +305,21 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
         /// </summary>
         private async Task SetNodeImageAndNotifyAsync()
         {
-            // Default or empty paths are skipped because IconImage already falls back to
-            // DefaultImage, so no background load is needed.
+            // Default or empty paths reset the cached image to DefaultImage, so no background
+            // load is needed.
             if (IsDefaultImageOrNoImage(ImagePath))
+            {
+                _iconImage = DefaultImage;
+                NotifyPropertyChanged(nameof(IconImage));
                 return;
+            }
 
-            // ImagePath is read again after the await starts, so the load uses the path current at
-            // call time; a later CustomIconPath change starts its own load, and whichever load
-            // finishes last sets _iconImage.
-            var img = await ImagePersistenceManager.LoadImageOnBackgroundThreadAsync(ImagePath, SystemModelContent);
+            // The load uses the path current at call time; a later CustomIconPath change starts
+            // its own load, and a load whose path is no longer current is discarded.
+            var path = ImagePath;
+            var img = await ImagePersistenceManager.LoadImageOnBackgroundThreadAsync(path, SystemModelContent);
+            if (!string.Equals(path, ImagePath))
+                return;
             // A failed or empty load falls back to the default image rather than leaving a stale
             // custom image on the node.
             _iconImage = img ?? DefaultImage;
