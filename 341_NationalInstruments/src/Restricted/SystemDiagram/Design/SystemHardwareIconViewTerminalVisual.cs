@@ -123,10 +123,9 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
                 {
                     rotate = new RotateTransform(0);
                 }
-                // The zoom is truncated to an integer here, so at zoom 1.5 the background is sized
-                // as at zoom 1.
-                float backgroundWidth = (6 + data.ImageSize.Width * (int)_tool.Designer.WindowZoom);
-                float backgroundHeight = 2 + data.ImageSize.Width * (int)_tool.Designer.WindowZoom;
+                // The background is sized from the handle image scaled by the window zoom.
+                float backgroundWidth = (6 + data.ImageSize.Width * zoom);
+                float backgroundHeight = 2 + data.ImageSize.Height * zoom;
 
                 // Rotation is pushed before scaling, and both are popped in reverse order.
                 drawingContext.PushTransform(rotate);
