@@ -18,6 +18,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
     internal class SystemHardwarePartsViewControl : SystemHardwareControl
     {
         private Panel _childContentPanel;
+        private INotifyCollectionChanged _nestedDiagrams;
 
         /// <inheritdoc/>
         public override void OnApplyTemplate()
@@ -54,12 +55,23 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
             base.BindToElement(viewModel);
             UpdateNestedDiagrams();
 
+            if (_nestedDiagrams != null)
+            {
+                _nestedDiagrams.CollectionChanged -= OnNestedDiagramsCollectionChanged;
+                _nestedDiagrams = null;
+            }
+
             if (ViewModel.NestedDiagrams is INotifyCollectionChanged nestedDiagrams)
             {
-                // The handler is added on each bind and is never removed here, so rebinding to the
-                // same collection adds another handler.
-                nestedDiagrams.CollectionChanged += (_, __) => UpdateNestedDiagrams();
+                // The handler from any earlier bind is removed above, so only one handler is attached.
+                _nestedDiagrams = nestedDiagrams;
+                nestedDiagrams.CollectionChanged += OnNestedDiagramsCollectionChanged;
             }
+        }
+
+        private void OnNestedDiagramsCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            UpdateNestedDiagrams();
         }
 
         /// <inheritdoc />
