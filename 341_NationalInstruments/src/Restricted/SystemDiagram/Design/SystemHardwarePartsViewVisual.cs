@@ -99,10 +99,10 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
 			var rightPadding = 3;
 			var topBottomPadding = 2;
 			
-			// The cast truncates zoom, so 1.5 counts as 1 and 0.5 as 0, leaving only the padding;
+			// The image size is scaled by the full zoom and added to the padding;
 			// height also uses the image width, giving a square.
-			var length = rightPadding + terminalMarginData.ImageSize.Width * (int)Designer.WindowZoom;
-			var height = topBottomPadding + terminalMarginData.ImageSize.Width * (int)Designer.WindowZoom;
+			var length = rightPadding + terminalMarginData.ImageSize.Width * Designer.WindowZoom;
+			var height = topBottomPadding + terminalMarginData.ImageSize.Width * Designer.WindowZoom;
 			drawingContext.DrawRectangle(SelectionFill, null, new Rect(0, 0, length, height));
 
 			TranslateTransform translate = null;
