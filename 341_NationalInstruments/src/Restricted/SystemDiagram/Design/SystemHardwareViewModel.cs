@@ -927,11 +927,11 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
             {
                 return;
             }
-            // The handler is removed after the first ActiveDocumentEditor change whether or not
-            // setup worked, so only one retry is ever made.
-            if (!_intelliglyphsInitialized)
+            // The handler is removed only once setup has worked, so later ActiveDocumentEditor
+            // changes retry it.
+            if (!_intelliglyphsInitialized && !TrySetUpIntelliglyphVisualRecycler())
             {
-                TrySetUpIntelliglyphVisualRecycler();
+                return;
             }
             // Don't need to react to toolbar changes anymore, intelliglyphs are initialized.
             EditSite.PropertyChanged -= EditSite_PropertyChanged;
