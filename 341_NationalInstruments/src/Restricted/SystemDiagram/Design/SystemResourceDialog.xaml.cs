@@ -25,6 +25,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
 		private Brush _columnDividerBrush;
 		private readonly List<TextBlock> _cpuTotalLoadBlocks;
 		private readonly List<TextBlock> _cpuInterruptLoadBlocks;
+		private readonly List<Border> _cpuDividerBorders = new List<Border>();
 		private bool _windowOpen;
 
 		/// <summary>
@@ -233,6 +234,12 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
 			IEnumerable<CpuMonitorData> cpuMonitorData = monitorData.CpuData;
 
 			PcLoads.ColumnDefinitions.Clear();
+			foreach (var oldDivider in _cpuDividerBorders)
+			{
+				PcLoads.Children.Remove(oldDivider);
+			}
+
+			_cpuDividerBorders.Clear();
 			int column = 0;
 			int count = 0;
 			// Column 0 holds the row labels, so processor columns start at 1.
@@ -242,12 +249,13 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
 			foreach (var cpuMonitor in cpuMonitorData)
 			{
 				// Every processor after the first is preceded by a 1-pixel divider column. Each
-				// refresh adds another divider Border, and those Borders are never removed.
+				// refresh replaces the divider Borders added by the previous one.
 				if (count != 0)
 				{
 					PcLoads.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(_cpuLoadSpacerWidth) });
 					var border = new Border { Background = _columnDividerBrush };
 					PcLoads.Children.Add(border);
+					_cpuDividerBorders.Add(border);
 					Grid.SetRowSpan(border, PcLoads.RowDefinitions.Count);
 					Grid.SetColumn(border, column);
 					column++;
