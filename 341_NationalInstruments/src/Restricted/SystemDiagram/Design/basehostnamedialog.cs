@@ -120,6 +120,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
       this._updateButton.Click -= new RoutedEventHandler(this.UpdateButton_Click);
       this._diagramContent = (ISystemModelContent) null;
       this.Owner = (Window) null;
+      base.OnClosed(e);
     }
 
     protected void InitializeHostNameTextBox()
