@@ -79,11 +79,14 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
                 RemoveAnchoringInfoInternal(node, info);
             }
 
-            // On commit the record is inserted again; this throws if the same instance is still in
-            // the list.
+            // On commit the record is inserted again unless the same instance is still in the list.
             if (reason == TransactionItemCallbackReason.PreTransactionCommit)
             {
-                InsertAnchoringInfoInternal(node, info);
+                IEnumerable<AnchoringInfo> existing;
+                if (!TryGetAnchoringInfo(node, out existing) || !existing.Contains(info))
+                {
+                    InsertAnchoringInfoInternal(node, info);
+                }
             }
         }
 
