@@ -120,9 +120,9 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
                 if (!connectedPoints.Contains(topFacePoint) && !interferingNodes.Any(r => r.Contains(topFacePoint)))
                 {
                     AdjustForWhisker(moveableTerminal, TerminalSide.Top, ref topFacePoint, ref hint, source, snapToGrid: true);
-                    // The adjusted point returned here is discarded; topFacePoint keeps its
-                    // whisker-adjusted value.
-                    AdjustSeedPointOverlapWithObstacle(topFacePoint, canMoveTop: true , canMoveBottom: false);
+                    // The adjusted point returned here replaces the whisker-adjusted value of
+                    // topFacePoint.
+                    topFacePoint = AdjustSeedPointOverlapWithObstacle(topFacePoint, canMoveTop: true , canMoveBottom: false);
                     // The hint is flipped to the other list after the whisker adjustment, so the
                     // route leaves perpendicular to the face.
                     routePoints.SeedPoints.Add(new SeedPoint() { Hint = HighTowerHelper.GetOtherList(hint), Point = topFacePoint, Location = PointLocation.Node, Penalty = penalty });
@@ -133,7 +133,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
                 if (!connectedPoints.Contains(bottomFacePoint) && !interferingNodes.Any(r => r.Contains(bottomFacePoint)))
                 {
                     AdjustForWhisker(moveableTerminal, TerminalSide.Bottom, ref bottomFacePoint, ref hint1, source, snapToGrid: true);
-                    AdjustSeedPointOverlapWithObstacle(bottomFacePoint, canMoveTop: true, canMoveBottom: false);
+                    bottomFacePoint = AdjustSeedPointOverlapWithObstacle(bottomFacePoint, canMoveTop: true, canMoveBottom: false);
                     routePoints.SeedPoints.Add(new SeedPoint() { Hint = HighTowerHelper.GetOtherList(hint1), Point = bottomFacePoint, Location = PointLocation.Node, Penalty = penalty });
                 }
             }
@@ -159,7 +159,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
                 if (!connectedPoints.Contains(leftFacePoint) && !interferingNodes.Any(r => r.Contains(leftFacePoint)))
                 {
                     AdjustForWhisker(moveableTerminal, TerminalSide.Left, ref leftFacePoint, ref hint, source, snapToGrid: true);
-                    AdjustSeedPointOverlapWithObstacle(leftFacePoint, canMoveTop: true, canMoveBottom: false);
+                    leftFacePoint = AdjustSeedPointOverlapWithObstacle(leftFacePoint, canMoveTop: true, canMoveBottom: false);
                     routePoints.SeedPoints.Add(new SeedPoint() { Hint = HighTowerHelper.GetOtherList(hint), Point = leftFacePoint, Location = PointLocation.Node, Penalty = penalty });
                 }
 
@@ -169,7 +169,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
                 if (!connectedPoints.Contains(rightFacePoint) && !interferingNodes.Any(r => r.Contains(rightFacePoint)))
                 {
                     AdjustForWhisker(moveableTerminal, TerminalSide.Right, ref rightFacePoint, ref hint1, source, snapToGrid: true);
-                    AdjustSeedPointOverlapWithObstacle(rightFacePoint, canMoveTop: true, canMoveBottom: false);
+                    rightFacePoint = AdjustSeedPointOverlapWithObstacle(rightFacePoint, canMoveTop: true, canMoveBottom: false);
                     routePoints.SeedPoints.Add(new SeedPoint() { Hint = HighTowerHelper.GetOtherList(hint1), Point = rightFacePoint, Location = PointLocation.Node, Penalty = penalty });
                 }
             }
