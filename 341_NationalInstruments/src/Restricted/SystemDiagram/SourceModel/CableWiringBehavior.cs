@@ -139,7 +139,9 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
 		{
 			var connectedHardware =
 				 from wt in cableWire.WireTerminals
-				 select wt.ConnectedWireableTerminal.Wireable as SystemHardware;
+				 let hw = wt.ConnectedWireableTerminal?.Wireable as SystemHardware
+				 where hw != null
+				 select hw;
 
 			var hardwareNotInPartsView =
 				from hw in connectedHardware
