@@ -121,7 +121,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
         /// <param name="fromLoadOrCopyPaste">True if loading or copypasting</param>
         protected DocumentationNode(bool fromLoadOrCopyPaste)
         {
-            SkipImageResize &= fromLoadOrCopyPaste;
+            SkipImageResize = fromLoadOrCopyPaste;
             InitializeDocumentationNode();
         }
 
