@@ -205,7 +205,10 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                     }
                     else
                     {
-                        _rule.ClearErrorOnContent(_content);
+                        foreach (var content in _content.SelfAndDescendantContent)
+                        {
+                            _rule.ClearErrorOnContent(content);
+                        }
                     }
                 });
             }
