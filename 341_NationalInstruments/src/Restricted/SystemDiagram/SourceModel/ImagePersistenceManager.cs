@@ -238,23 +238,28 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
                             // BeginSave is called before the null check, so EndSave runs even when
                             // no frame was encoded. The save is always ended.
                             var image = storageManager.BeginSave(null, imagePath);
-                            // The encoder always writes PNG, whatever the name or extension of the
-                            // target file.
-                            var enc = new PngBitmapEncoder { Interlace = PngInterlaceOption.On };
-                            if (imageSource != null)
+                            try
                             {
-                                // The cast throws InvalidCastException for an ImageSource that is
-                                // not a BitmapSource, such as a DrawingImage. None of the catch
-                                // clauses below handle that exception.
-                                enc.Frames.Add(BitmapFrame.Create((BitmapSource) imageSource));
-                                enc.Save(image);
+                                // The encoder always writes PNG, whatever the name or extension of the
+                                // target file.
+                                var enc = new PngBitmapEncoder { Interlace = PngInterlaceOption.On };
+                                if (imageSource != null)
+                                {
+                                    // The cast throws InvalidCastException for an ImageSource that is
+                                    // not a BitmapSource, such as a DrawingImage. That exception is
+                                    // reported as an error message below.
+                                    enc.Frames.Add(BitmapFrame.Create((BitmapSource) imageSource));
+                                    enc.Save(image);
+                                }
+                                else
+                                {
+                                    errorMessage = "Image source is null".NotLocalized();
+                                }
                             }
-                            else
+                            finally
                             {
-                                errorMessage = "Image source is null".NotLocalized();
+                                storageManager.EndSave(image, PlatformDispatcher.EmptyDispatcher, null, null);
                             }
-
-                            storageManager.EndSave(image, PlatformDispatcher.EmptyDispatcher, null, null);
                         }
                         break;
 
@@ -287,6 +292,10 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
             {
                 errorMessage = ex.Message;
             }
+            catch (InvalidCastException ex)
+            {
+                errorMessage = ex.Message;
+            }
 
             return errorMessage;
         }
@@ -305,10 +314,16 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
                         using (var sourceStream = LongPathFile.OpenRead(sourcePath))
                         {
                             var saveStream = storageManager.BeginSave(null, destinationPath);
-                            sourceStream.CopyTo(saveStream);
-                            // EndSave is not reached if CopyTo throws. The IOException is reported
-                            // as a message, but the save stream is left open.
-                            storageManager.EndSave(saveStream, PlatformDispatcher.EmptyDispatcher, null, null);
+                            try
+                            {
+                                sourceStream.CopyTo(saveStream);
+                            }
+                            finally
+                            {
+                                // EndSave runs even if CopyTo throws, so the save stream is not
+                                // left open. The IOException is reported as a message.
+                                storageManager.EndSave(saveStream, PlatformDispatcher.EmptyDispatcher, null, null);
+                            }
                         }
 
                         break;
