@@ -37,6 +37,11 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
         /// </summary>
         private readonly Dictionary<string,PersistenceState> _pathPersistenceMappings = new Dictionary<string, PersistenceState>();
 
+        /// <summary>
+        /// Maps each path registered while transacting to the transaction manager it was registered against.
+        /// </summary>
+        private readonly Dictionary<string, object> _transactingPathOwners = new Dictionary<string, object>();
+
         /// <inheritdoc/>
         public IReadOnlyCollection<string> KnownImagePaths
         {
@@ -67,6 +72,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
                 if(project.TransactionManager.IsTransacting)
                 {
                     _pathPersistenceMappings.Add(imagePath,PersistenceState.Transacting);
+                    _transactingPathOwners[imagePath] = project.TransactionManager;
                     // Each deferred registration adds a subscription; the handler removes only
                     // one, so several registrations in one transaction leave extra subscriptions
                     // that run again later.
@@ -86,10 +92,12 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
             // loop does not invalidate the enumeration.
             foreach(var knownImagePath in KnownImagePaths)
             {
-                if(_pathPersistenceMappings[knownImagePath] == PersistenceState.Transacting)
+                object owner;
+                if(_pathPersistenceMappings[knownImagePath] == PersistenceState.Transacting
+                    && _transactingPathOwners.TryGetValue(knownImagePath, out owner)
+                    && ReferenceEquals(owner, transactionManager))
                 {
-                    // Every pending path is resolved at once, including ones registered against
-                    // another project's transaction manager.
+                    // Only pending paths registered against this transaction manager are resolved.
                     _pathPersistenceMappings[knownImagePath] = transactionManager.IsDirty ? PersistenceState.NotPersisted : PersistenceState.Persisted;
                 }
             }
