@@ -92,7 +92,10 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
                     return;
                 }
 
-                _definition.TransactionManager.TransactionStateChanged -= TransactionStateChanged;
+                if (_definition.TransactionManager != null)
+                {
+                    _definition.TransactionManager.TransactionStateChanged -= TransactionStateChanged;
+                }
                 _definition = null;
             }
 
