@@ -28,6 +28,6 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
 
 		public IEnumerable<IMessageAttribute> Attributes => _originalMessage == null ? Enumerable.Empty<IMessageAttribute>() : _originalMessage.Attributes;
 
-		public SpecAndQName SpecAndQName => _originalMessage.SpecAndQName;
+		public SpecAndQName SpecAndQName => _originalMessage == null ? default(SpecAndQName) : _originalMessage.SpecAndQName;
 	}
 }
