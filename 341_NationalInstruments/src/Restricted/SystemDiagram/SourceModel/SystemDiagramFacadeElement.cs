@@ -181,7 +181,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             obj => obj.Size,
             (obj, value) => obj.Size = (SMSize) value,
             PropertySerializers.SMSizeSerializer,
-            new SMPoint(0, 0));
+            new SMSize(0, 0));
 
         /// <summary>
         /// Describes whether or not the Name property should be serialized
