@@ -107,7 +107,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
         {
             // Layout is recalculated only while the owner is active, which avoids layout work
             // while the diagram is loading or being torn down.
-            if (component is ISystemDiagramContent && Owner.State == ElementState.Active)
+            if (component is ISystemDiagramContent && Owner?.State == ElementState.Active)
             {
                 // If neither this diagram nor its owner provides a layout manager, this call
                 // throws a null reference exception.
