@@ -55,8 +55,8 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
                 // This node has no incoming connections
                 return 0;
             }
-            // -1 marks that no mapped terminal has been seen yet. If none maps, -1 stays and the
-            // result becomes -10 or -9, ranking ahead of root nodes.
+            // -1 marks that no mapped terminal has been seen yet. If none maps, the node falls
+            // back to priority 0, so it never ranks ahead of root nodes.
             int priority = -1;
             foreach (var layoutTerminal in layoutNode.InputTerminals)
             {
@@ -69,7 +69,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
                     priority = priority == -1 || terminalPriority < priority ? terminalPriority : priority;
                 }
             }
-            return AdjustNodePriorityForLeafNode(layoutNode, priority);
+            return AdjustNodePriorityForLeafNode(layoutNode, priority == -1 ? 0 : priority);
         }
 
         internal static int StandardPriority(ISystemDiagramTerminal terminal)
