@@ -119,9 +119,9 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
                             availablePosition = SystemDiagramWiringHelper.GetAvailableTerminalPosition(anchorMoveableTerminalNodeBounds, anchorWireable.Terminals.Where(t => !t.Equals(anchorMoveableTerminal)),
                                 new SMPoint(anchorMoveableTerminalNodeBounds.Right, anchorMoveableTerminalNodeBounds.Top + anchorMoveableTerminalNodeBounds.Height/2),
                                 out var termialSide) - anchorMoveableTerminalNodeBounds.TopLeft();
-                            // The helper's position is used only when the reported side is None;
+                            // The helper's position is used only when the reported side is Right;
                             // any other side keeps the old offset and direction.
-                            if (termialSide != CommonModel.TerminalSide.None)
+                            if (termialSide != CommonModel.TerminalSide.Right)
                                 isAdjustTerminalSucceed = false;
                         }
 
