@@ -99,8 +99,11 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
                     return;
                 }
 
-                // This assumes the definition being detached has a transaction manager.
-                _definition.TransactionManager.TransactionStateChanged -= TransactionStateChanged;
+                // A handler is only removed when the definition being detached has a transaction manager.
+                if (_definition.TransactionManager != null)
+                {
+                    _definition.TransactionManager.TransactionStateChanged -= TransactionStateChanged;
+                }
                 _definition = null;
             }
 
