@@ -198,7 +198,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
                     }
                 }
                 // Hide empty slots unless we are in fully expanded.
-                else if (!diagram.IsSoftwareGroup && diagram.IsEmpty && setting == PartsViewVerticalSize.EmptyHidden)
+                else if (!diagram.IsSoftwareGroup && diagram.IsEmpty && setting != PartsViewVerticalSize.FullyExpanded)
                 {
                     diagram.IsContentVisible = false;
                 }
@@ -328,11 +328,10 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
                 if (NestLevel == 0 && HasRootBorderTreatment)
                 {
                     // The first check requires at least one diagram that isn't a slot. The second
-                    // then asks whether any diagram is outside the default group, and a slot
-                    // counts for that.
+                    // then asks whether any such diagram is also outside the default group.
                     if (Components.OfType<SystemHardwareDiagram>().Any(x => !x.IsSlot))
                     {
-                        return Components.OfType<SystemHardwareDiagram>().Any(x => !x.IsDefaultGroup);
+                        return Components.OfType<SystemHardwareDiagram>().Any(x => !x.IsSlot && !x.IsDefaultGroup);
                     }
                 }
                 return false;
@@ -789,10 +788,6 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
 
         private static void ParseCompleteFixup(SystemHardware hardware, IElementCreateInfo info)
         {
-            if (hardware.SystemModelContent == null)
-            {
-                return;
-            }
             // Expand all diagrams initially
             foreach (var diagram in hardware.NestedDiagrams.OfType<SystemHardwareDiagram>())
             {
