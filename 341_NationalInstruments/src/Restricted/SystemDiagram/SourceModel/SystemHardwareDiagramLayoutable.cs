@@ -95,11 +95,11 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
             }
 
             totalHeight = LayoutHeightForNestedDiagram(totalHeight);
-            // The returned height may be smaller than the height set on the diagram, which is
+            // The returned height matches the height set on the diagram, which is
             // clamped to its minimum size.
             _diagram.Height = Math.Max(_diagram.MinimumSize.Height, totalHeight);
 
-            return totalHeight;
+            return _diagram.Height;
         }
 
         private IEnumerable<ILayoutable> GetLayoutableContent()
