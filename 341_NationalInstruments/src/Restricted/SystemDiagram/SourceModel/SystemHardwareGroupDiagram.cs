@@ -82,6 +82,8 @@ namespace NationalInstruments.Restricted.SystemDiagram.SourceModel
 		/// <inheritdoc/>
 		protected override void Init(IElementCreateInfo info)
 		{
+			base.Init(info);
+
 			// Only parsed diagrams need fixup; diagrams built from a group already hold the right
 			// one.
 			if (!info.ForParse)
