@@ -214,13 +214,16 @@ namespace NationalInstruments.Restricted.SystemManagement
                 }
             }
 
-            // The value is written before the uniqueness check, so a duplicate address throws
-            // after the facade already holds it.
+            // The uniqueness check runs before the value is written, so a duplicate address throws
+            // before the facade holds it.
+            if (symbolIsDiscoveryAddress)
+            {
+                ThrowIfAddressIsNotUnique((DiscoveryAddress)value);
+            }
             SystemFacade.SetValueUnsafe(discoveryContent, symbol, value);
             if (symbolIsDiscoveryAddress)
             {
                 var discoveryAddress = (DiscoveryAddress)value;
-                ThrowIfAddressIsNotUnique(discoveryAddress);
 
                 // Setting the discovery address is what registers content in the hardware list and
                 // the address map. Content without one is never listed.
@@ -493,18 +496,22 @@ namespace NationalInstruments.Restricted.SystemManagement
             // These sets only deduplicate within one batch, so they are cleared before the queued
             // actions run. Content added in the next batch then gets fresh added events and its
             // own modified events.
-            _newlyAddedContent.Clear();
-            _modifiedEvents.Clear();
-            if (_actionsQueue.IsEmpty())
+            // The queue is copied and cleared before any handler runs, so a handler that enqueues
+            // more work leaves it for the next batch instead of changing the queue while it is
+            // being walked.
+            Action[] eventsToRun;
+            lock (_lock)
+            {
+                _newlyAddedContent.Clear();
+                _modifiedEvents.Clear();
+                eventsToRun = _actionsQueue.ToArray();
+                _actionsQueue.Clear();
+            }
+            if (eventsToRun.Length == 0)
             {
                 return;
             }
 
-            // The queue is copied and cleared before any handler runs, so a handler that enqueues
-            // more work leaves it for the next batch instead of changing the queue while it is
-            // being walked.
-            var eventsToRun = _actionsQueue.ToArray();
-            _actionsQueue.Clear();
             foreach (var action in eventsToRun)
             {
                 action();
@@ -641,9 +648,18 @@ namespace NationalInstruments.Restricted.SystemManagement
         }
 
         /// <summary>
-        /// The sorted list is returned directly, not as a copy, and it is read outside the lock.
+        /// A copy of the sorted list is returned, taken under the lock.
         /// </summary>
-        public IEnumerable<ISystemModelContent> Hardware => _hardware.GetSorted();
+        public IEnumerable<ISystemModelContent> Hardware
+        {
+            get
+            {
+                lock (_lock)
+                {
+                    return _hardware.GetSorted().ToList();
+                }
+            }
+        }
         ISystemFacade ISystemModelFacadeProvider<ISystemFacade>.SystemModelFacade => SystemFacade;
     }
 
