@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 using System.Threading.Tasks;
@@ -649,7 +650,7 @@ namespace NationalInstruments.Restricted.SystemManagement
                             // incomplete updates during back end discovery/initialization.
                             backEnd.ResourcesUpdated += BackEnd_ResourcesUpdated;
                         }
-                        catch (InvalidCastException)
+                        catch (TargetInvocationException e) when (e.InnerException is InvalidCastException)
                         {
                             Log.ReportErrorInternal(3078225103,
                                 string.Format(CultureInfo.CurrentCulture,
@@ -852,46 +853,51 @@ namespace NationalInstruments.Restricted.SystemManagement
                 // and new events will be fired
                 _isProcessingUpdates = true;
 
-                // Handling an update can raise further events that queue more updates, so draining
-                // repeats until a pass finds nothing.
-                while (true)
+                try
                 {
-                    var backEndUpdates =
-                        new List<KeyValuePair<IDiscoveryBackEnd, DiscoveryResourcesUpdatedEventArgs[]>>();
-                    foreach (var backEndWithPendingUpdates in
-                        _pendingUpdates.Where(u => u.Key.PersistentSystemId == systemUniqueName))
+                    // Handling an update can raise further events that queue more updates, so draining
+                    // repeats until a pass finds nothing.
+                    while (true)
                     {
-                        backEndUpdates.Add(
-                            new KeyValuePair<IDiscoveryBackEnd, DiscoveryResourcesUpdatedEventArgs[]>(
-                                backEndWithPendingUpdates.Key,
-                                backEndWithPendingUpdates.Value.ToArray()));
-                        // Cleared under the lock right after copying, so nothing queued in between
-                        // is lost.
-                        backEndWithPendingUpdates.Value.Clear();
-                    }
-
-                    // if no updates are processed end the loop
-                    if (!backEndUpdates.Any(x => x.Value.Any()))
-                    {
-                        break;
-                    }
-
-                    foreach (var backEndWithUpdates in backEndUpdates)
-                    {
-                        foreach (var update in backEndWithUpdates.Value)
+                        var backEndUpdates =
+                            new List<KeyValuePair<IDiscoveryBackEnd, DiscoveryResourcesUpdatedEventArgs[]>>();
+                        foreach (var backEndWithPendingUpdates in
+                            _pendingUpdates.Where(u => u.Key.PersistentSystemId == systemUniqueName))
                         {
-                            UpdateDiscoveryCatalog(backEndWithUpdates.Key,
-                                update.AddedResources, update.ChangedResources, update.RemovedResources);
-                            processedArgs.Add(update);
+                            backEndUpdates.Add(
+                                new KeyValuePair<IDiscoveryBackEnd, DiscoveryResourcesUpdatedEventArgs[]>(
+                                    backEndWithPendingUpdates.Key,
+                                    backEndWithPendingUpdates.Value.ToArray()));
+                            // Cleared under the lock right after copying, so nothing queued in between
+                            // is lost.
+                            backEndWithPendingUpdates.Value.Clear();
+                        }
+
+                        // if no updates are processed end the loop
+                        if (!backEndUpdates.Any(x => x.Value.Any()))
+                        {
+                            break;
+                        }
+
+                        foreach (var backEndWithUpdates in backEndUpdates)
+                        {
+                            foreach (var update in backEndWithUpdates.Value)
+                            {
+                                UpdateDiscoveryCatalog(backEndWithUpdates.Key,
+                                    update.AddedResources, update.ChangedResources, update.RemovedResources);
+                                processedArgs.Add(update);
+                            }
                         }
                     }
+
+                    // Marked complete even when nothing was processed, so EnsureFirstDiscoveryAsync
+                    // does not run discovery again.
+                    _firstDiscoveryComplete[systemUniqueName] = true;
                 }
-
-                // Marked complete even when nothing was processed, so EnsureFirstDiscoveryAsync
-                // does not run discovery again.
-                _firstDiscoveryComplete[systemUniqueName] = true;
-
-                _isProcessingUpdates = false;
+                finally
+                {
+                    _isProcessingUpdates = false;
+                }
             }
 
             // this must be done on UI thread
@@ -1004,10 +1010,10 @@ namespace NationalInstruments.Restricted.SystemManagement
             HashSet<IDiscoveryResource> unmappedUpdatedResources,
             HashSet<IDiscoveryResource> mappedUpdatedResources)
         {
-            // Creation comes first so content for new resources exists before removals disconnect
-            // older content and before secondary and modification services run.
-            CreateContentAndUpdateResourceMaps(backEnd, unmappedUpdatedResources, mappedUpdatedResources);
+            // Removal comes first so content of removed resources is gone before creation,
+            // secondary and modification services run.
             RemoveContentForResources(backEnd, removedResources);
+            CreateContentAndUpdateResourceMaps(backEnd, unmappedUpdatedResources, mappedUpdatedResources);
             // Run after removal so secondary services see only content that survived it.
             CreateSecondaryContentAndUpdateResourceMaps(backEnd, mappedUpdatedResources);
             ModifyContent(backEnd, mappedUpdatedResources);
