@@ -144,7 +144,7 @@ namespace NationalInstruments.Restricted.SystemManagement
 
             // Systems whose only addresses are reserved or belong to this machine are skipped,
             // which avoids treating the local computer as a remote target.
-            var systemsToIntialize = remoteSystems.Where(s => s.IsConnected() && HasValidRemoteAddress(s, localAddresses));
+            var systemsToIntialize = remoteSystems.Where(s => s.IsConnected() && HasValidRemoteAddress(s, localAddresses)).ToList();
 
             var allInitTasks = new List<BackEndInitTask>();
 
