@@ -114,18 +114,23 @@ namespace NationalInstruments.Restricted.SystemManagement
             // Subscribed before registration starts, so a catalog batch that finishes during
             // registration is not missed.
             _discoveryCatalog.BatchHardwareUpdatesCompleted += handleHardwareAdded;
+            try
+            {
+                // Register each remote system.
+                await Task.WhenAll(
+                     remoteSystemsToBeAdded
+                        .Select(s => _remoteSystemsManager.RegisterSystemAsync(s, userName, password, null, (a, b) => AsyncHelpers.TrueCompletedTask))
+                        .ToList());
 
-            // Register each remote system.
-            await Task.WhenAll(
-                 remoteSystemsToBeAdded
-                    .Select(s => _remoteSystemsManager.RegisterSystemAsync(s, userName, password, null, (a, b) => AsyncHelpers.TrueCompletedTask))
-                    .ToList());
-
-            // Waits with no timeout. If a registered system never appears in the catalog, this
-            // await never finishes and the handler stays subscribed. The same happens if a
-            // registration throws.
-            await getHardwareContentTask.Task;
-            _discoveryCatalog.BatchHardwareUpdatesCompleted -= handleHardwareAdded;
+                // Waits with no timeout. If a registered system never appears in the catalog, this
+                // await never finishes and the handler stays subscribed. If a registration throws,
+                // the handler is removed before the exception propagates.
+                await getHardwareContentTask.Task;
+            }
+            finally
+            {
+                _discoveryCatalog.BatchHardwareUpdatesCompleted -= handleHardwareAdded;
+            }
 
             // Newly added contents come first, in the order their batches arrived, followed by the
             // systems that were already connected.
