@@ -281,7 +281,7 @@ namespace NationalInstruments.Restricted.SystemManagement
             foreach (IChannel addedChannel in args.Select(r => r.Hardware).OfType<IChannel>())
             {
                 var diagramRoot = GetDiagramRootWithMatchingAddress(addedChannel);
-                if (diagramRoot.IsRooted())
+                if (diagramRoot != null && diagramRoot.IsRooted())
                 {
                     _diagramFacade.RemoveContent(diagramRoot);
                 }
@@ -354,9 +354,13 @@ namespace NationalInstruments.Restricted.SystemManagement
                 var diagramContent = GetMatchInDiagramOrDefault(discoveredContent);
                 if (diagramContent != null)
                 {
-                    // If the new parent has no diagram match, diagramParent is null, and
-                    // GetMatchingDiagramChild dereferences it.
+                    // If the new parent has no diagram match, diagramParent is null, and the
+                    // diagram content is left where it is.
                     var diagramParent = GetMatchInDiagramOrDefault(discoveredContent.Parent) as IProcess;
+                    if (diagramParent == null)
+                    {
+                        continue;
+                    }
                     var existingTargetElement = GetMatchingDiagramChild(diagramParent, discoveredContent);
                     if (existingTargetElement == null)
                     {
