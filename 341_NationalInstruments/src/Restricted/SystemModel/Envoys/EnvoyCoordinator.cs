@@ -64,10 +64,12 @@ namespace NationalInstruments.Restricted.SystemModel.Envoys
             }
 
             var didReparent = false;
+            var originalAncestorScope = ancestorScope;
             // Only envoys whose owner differs from the computed ancestor scope are moved, so
             // calling this twice for the same move reports false the second time.
             foreach (var subprocessEnvoyPair in subprocessDisplayEnvoyPairs)
             {
+                ancestorScope = originalAncestorScope;
                 var reparentedProcess = subprocessEnvoyPair.Item1;
                 var reparentedProcessEnvoy = subprocessEnvoyPair.Item2;
                 var subprocessIsKindOfSoftwareOrSubtarget = reparentedProcess.IsKind<SoftwareKind>() || reparentedProcess.IsKind<SubtargetKind>();
@@ -75,8 +77,8 @@ namespace NationalInstruments.Restricted.SystemModel.Envoys
                 // Account for the fact that sticky subcontent should not be reparented under NullTarget.
                 if (ReferenceEquals(ancestorScope, _rootEnvoy) && subprocessIsKindOfSoftwareOrSubtarget && reparentedProcessEnvoy.Project.GetNullTarget() != null)
                 {
-                    // This reassignment persists for the remaining pairs, so later items in the
-                    // same loop compare against the null target's envoy instead of the root.
+                    // This reassignment applies to the current pair only; the scope is restored
+                    // at the start of each iteration.
                     ancestorScope = reparentedProcessEnvoy.Project.GetNullTarget().Envoy;
                 }
 
@@ -167,6 +169,10 @@ namespace NationalInstruments.Restricted.SystemModel.Envoys
                     // lives in the enclosing scope.
                     Log.Assert(0x5AF6CE6Au, possibleNameConflictHashSet.Add(descendantEnvoy.Name),
                         "Names are not longer unique after reparent operation");
+                }
+                else
+                {
+                    descendantsYetToBeTested.EnqueueRange(descendant.Subprocesses);
                 }
             }
 
