@@ -189,9 +189,10 @@ namespace NationalInstruments.Restricted.SystemModel.Envoys
                 {
                     throw new System.InvalidOperationException("Do not set the alias name directly on envoy-backed content. Use AliasNameRefactorSetter instead.");
                 }
-                // The alias name is then also written by the base call below, after
-                // SetAliasNameUnsafe has already applied the trimmed and possibly uniquified name.
+                // SetAliasNameUnsafe writes the trimmed and possibly uniquified name itself, so the
+                // base call below is not made for the alias name.
                 SetAliasNameUnsafe(content, newAliasName);
+                return;
             }
 
             base.SetValueUnsafeCore(content, symbol, value);
@@ -980,12 +981,15 @@ namespace NationalInstruments.Restricted.SystemModel.Envoys
                 transaction = RootEnvoy.TransactionManager.BeginTransaction("Add existing software");
             }
 
-            var softwareMetadata = SoftwareMetadata.GetFrom(Catalog.GetMetadata(catalogItemName));
-            Log.AssertIsNotNull(844060060, softwareMetadata, "Creating existing software process called with catalog item that isn't software");
-            var process = Instantiate(Catalog.GetItem(catalogItemName), owningProcess, info);
+            using (transaction)
+            {
+                var softwareMetadata = SoftwareMetadata.GetFrom(Catalog.GetMetadata(catalogItemName));
+                Log.AssertIsNotNull(844060060, softwareMetadata, "Creating existing software process called with catalog item that isn't software");
+                var process = Instantiate(Catalog.GetItem(catalogItemName), owningProcess, info);
 
-            transaction?.Commit();
-            return process;
+                transaction?.Commit();
+                return process;
+            }
         }
 
         /// <summary>
@@ -1006,10 +1010,10 @@ namespace NationalInstruments.Restricted.SystemModel.Envoys
         private IProcess Instantiate(ITree catalogItem, IProcess parent, Action<IProcess> prepareProcess)
         {
             var process = (IProcess)InstantiateItem(catalogItem, parent);
-            prepareProcess?.Invoke(process);
-            // The preparation callback runs even when instantiation returned null.
+            // The preparation callback runs only when instantiation returned a process.
             if (process != null)
             {
+                prepareProcess?.Invoke(process);
                 PostInstantiate(process, null);
             }
             return process;
