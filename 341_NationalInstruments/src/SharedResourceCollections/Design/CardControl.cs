@@ -147,8 +147,9 @@ namespace NationalInstruments.SharedResourceCollections.Design
         /// <inheritdoc />
         public override PlatformVisual EditText(PlatformVisual source)
         {
-            // Only the alias text block is editable. Other sources return null.
-            if (source != AliasTextBlock)
+            // Only the alias text block is editable, reached from itself or from this control.
+            // Other sources return null.
+            if (source != AliasTextBlock && source != this)
             {
                 return null;
             }
