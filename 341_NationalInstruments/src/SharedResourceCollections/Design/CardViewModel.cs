@@ -84,8 +84,8 @@ namespace NationalInstruments.SharedResourceCollections.Design
                 // The model symbol name is mapped to user-facing view names. A change is raised
                 // under each view name as well as the original name, so bindings on either name
                 // update.
-                var viewNames = _propertyMapper.GetViewNamesForSymbol(propertyName);
-                foreach (var viewName in viewNames)
+                var viewNames = _propertyMapper?.GetViewNamesForSymbol(propertyName);
+                foreach (var viewName in viewNames ?? Enumerable.Empty<string>())
                 {
                     ResourcePropertyChanged(viewName);
                     base.ModelPropertyChanged(modelElement, viewName, transactionItem);
