@@ -46,9 +46,11 @@ namespace NationalInstruments.SharedResourceCollections.Design
                 _propertyMapper = service.UserFacingPropertyMapper;
             }
 
-            // Resolves the designer from the content's curator host, so the content must be
-            // non-null by this point.
-            EditControl = DesignerEditControl.GetActiveDesigner(_content.Curator.Host);
+            // Resolves the designer from the content's curator host when content is available.
+            if (_content != null)
+            {
+                EditControl = DesignerEditControl.GetActiveDesigner(_content.Curator.Host);
+            }
             _owner = owner;
             // Any selection change in the owning list can change IsCardSelected, so the card
             // re-renders whenever the list selection moves.
