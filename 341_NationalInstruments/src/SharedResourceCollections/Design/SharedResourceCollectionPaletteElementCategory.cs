@@ -121,7 +121,7 @@ namespace NationalInstruments.SharedResourceCollections.Design
             if (associatedDocumentRoot == null)
                 return;
 
-            associatedDocumentRoot.AddObserver(this);
+            associatedDocumentRoot.RemoveObserver(this);
         }
 
         /// <inheritdoc />
@@ -157,7 +157,7 @@ namespace NationalInstruments.SharedResourceCollections.Design
                     // A rename changes both the unique id and the display name, so they are
                     // recomputed together under the read lock.
                     UniqueId = DiagramProjectItemsPaletteUniqueIdUtilities.GetUniqueId(definition.ReferencingEnvoy);
-                    Display = definition.ReferencingEnvoy.Name.Last;
+                    Display = LongPath.GetFileNameWithoutExtension(definition.ReferencingEnvoy.Name.Last);
                 }
             }
             
