@@ -260,6 +260,7 @@ namespace NationalInstruments.SoftFrontPanel.Design
             var facade = device.FindSystemModelFacade();
 
             var toVisit = new Stack<IProcess>();
+            var visitedRoots = new HashSet<IProcess>();
             toVisit.Push(device);
 
             Envoy envoy = null;
@@ -269,6 +270,11 @@ namespace NationalInstruments.SoftFrontPanel.Design
                 // Each step climbs to the root process and searches its whole tree, so the search
                 // covers the root's tree and not only the popped process.
                 var rootment = process.SelfAndAncestorProcesses.First(c => c.Parent is null);
+                if (!visitedRoots.Add(rootment))
+                {
+                    continue;
+                }
+
                 process = rootment.SelfAndDescendantProcesses.FirstOrDefault(p => CanAdoptSoftFrontPanel(p, facade, softFrontPanel.ModelDefinitionType));
 
                 if (process != null)
@@ -278,8 +284,8 @@ namespace NationalInstruments.SoftFrontPanel.Design
                 else
                 {
                     // When the tree has no adopter, the search follows connections from upstream
-                    // connectors to downstream devices and visits them depth-first. Cycles are not
-                    // tracked, so a loop of connections with no adopter keeps the loop running.
+                    // connectors to downstream devices and visits them depth-first. Each root tree
+                    // is searched only once, so a loop of connections ends the search.
                     var downStreamDeviceConnections = rootment.GetDescendantConnectedPorts()
                                                               .Where(p => p.Parent.IsConnectorUpstream())
                                                               .GetConnectedEndpoints()
