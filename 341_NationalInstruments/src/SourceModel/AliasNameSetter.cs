@@ -44,9 +44,13 @@ namespace NationalInstruments.SourceModel
         /// <param name="newAliasName">The new alias name.</param>
         public void RenameWithoutRefactor(string newAliasName)
         {
-            // The returned envoy is discarded; only the side effects of the lookup happen before
+            // The associated envoy is checked for a required refactor before
             // the rename.
-            EnvoyManagementUtilities.GetAssociatedEnvoy(InternalsHelper.GetInternalsIfDefinedOrDesktopHost(Content));
+            var envoy = EnvoyManagementUtilities.GetAssociatedEnvoy(InternalsHelper.GetInternalsIfDefinedOrDesktopHost(Content));
+            if (RequiresRefactor(envoy, newAliasName))
+            {
+                throw new System.InvalidOperationException(RequiresRefactorErrorMessage);
+            }
             Rename(newAliasName);
         }
 
