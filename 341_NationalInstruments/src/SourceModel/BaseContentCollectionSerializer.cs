@@ -118,8 +118,8 @@ namespace NationalInstruments.SourceModel
             }
             else
             {
-                // A null collection is saved as an empty string with no prefix. That string fails
-                // to parse back, because it has no colon.
+                // A null collection is saved as an empty string with no prefix. That string parses
+                // back as a null collection.
                 generator.WriteValue(String.Empty);
             }
         }
@@ -130,6 +130,11 @@ namespace NationalInstruments.SourceModel
             // T:<anything> == auto-delete items from the collection when their targets are deleted
             // F:<anything> == don't automatically delete items from the collection
             var prefixCheck = parser.PropertyValue.Trim().Split(new[] { ':' }, 2);
+            if (prefixCheck.Length == 1 && prefixCheck[0].Length == 0)
+            {
+                value = null;
+                return true;
+            }
 
             var resolverList = new List<IContentReferenceResolver>();
 
