@@ -151,7 +151,10 @@ namespace NationalInstruments.SourceModel
             {
                 // Fills the path map that ISerializationRoot.PathFromCatalogRoot reads; content
                 // from an item without a root is never added, so a lookup for it throws.
-                SystemModelSerializationUtilities.UpdateMapOfTreeContentsToRelativePathFromRoot(item, _pathFromCatalogRoot);
+                lock (_kindLookup)
+                {
+                    SystemModelSerializationUtilities.UpdateMapOfTreeContentsToRelativePathFromRoot(item, _pathFromCatalogRoot);
+                }
             }
 
             foreach (ISystemModelContent content in ((ISystemModelContent)item).SelfAndDescendantContent)
@@ -528,10 +531,10 @@ namespace NationalInstruments.SourceModel
             }
 
             /// <summary>
-            /// Throws NullReferenceException if read before CreateCatalogItem, because _contentRoot
+            /// Returns null if read before CreateCatalogItem, because _contentRoot
             /// is only set there.
             /// </summary>
-            public ICatalogTree Item => _contentRoot.Item;
+            public ICatalogTree Item => _contentRoot?.Item;
 
             private static void VerifyUniqueName(string name, Content parent)
             {
