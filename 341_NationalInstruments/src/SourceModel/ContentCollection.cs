@@ -81,10 +81,9 @@ namespace NationalInstruments.SourceModel
 		/// <param name="targetObject">The targetObject to register with.</param>
 		private void UnregisterObserver(T targetObject)
 		{
-			if (_autoRemoveItems)
+			if (_autoRemoveItems && Owner.TransactionRecruiter != null)
 			{
-				// Unlike registering, this does not check the recruiter, so it throws if the owner
-				// has none.
+				// As with registering, nothing is unregistered if the owner has no recruiter yet.
 				Owner.TransactionRecruiter.IdentifierDictionary.UnregisterObserver(targetObject, this);
 			}
 		}
