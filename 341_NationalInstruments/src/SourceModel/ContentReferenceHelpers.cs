@@ -137,7 +137,7 @@ namespace NationalInstruments.SourceModel
             catalogName = null;
             var list = new List<string>();
             // If the path is invalid, stop now
-            int firstCatalogEndIndex = catalogPath.LastIndexOf('}');
+            int firstCatalogEndIndex = catalogPath.IndexOf('}');
             // A '}' at index 0 or a missing one makes the path invalid; tokens is then empty and
             // catalogName stays null.
             bool isValid = firstCatalogEndIndex > 0 && catalogPath.Length > firstCatalogEndIndex;
