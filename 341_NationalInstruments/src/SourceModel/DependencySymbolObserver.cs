@@ -95,7 +95,7 @@ namespace NationalInstruments.SourceModel
 
                     // Adding requires the content to be a concrete SystemModelContent; other
                     // implementations throw here.
-                    if (value != null)
+                    if (value != null && !ReferenceEquals(oldSymbolDependency, value))
                     {
                         ((SystemModelContent)Content).AddDependency(value);
                     }
