@@ -145,15 +145,15 @@ namespace NationalInstruments.SourceModel
             public void MoveSoftwareUnderDesktopToDevSystem()
             {
                 var softwareInstancesUnderDesktop = FindSoftwareInstancesUnderDesktop().ToList();
-                // With no desktop software the default build spec stays under the desktop target
-                // as well.
+                // The default build spec moves to the DevSystem target even with no desktop
+                // software.
+                MoveDefaultBuildSpecUnderDesktopToDevSystem();
                 if (!softwareInstancesUnderDesktop.Any())
                 {
                     return;
                 }
 
                 MoveSoftwareSuperimpositionsUnderDesktopToDevSystem(softwareInstancesUnderDesktop);
-                MoveDefaultBuildSpecUnderDesktopToDevSystem();
             }
 
             public void DeleteAllSystemDiagramContentsExceptDevSystem()
@@ -312,7 +312,7 @@ namespace NationalInstruments.SourceModel
             private void MoveDefaultBuildSpecUnderDesktopToDevSystem()
             {
                 var desktopInstance = FindDesktopInstance();
-                var desktopTarget = GetAssociatedIdentifiers(desktopInstance).FirstOrDefault();
+                var desktopTarget = desktopInstance == null ? null : GetAssociatedIdentifiers(desktopInstance).FirstOrDefault();
                 var defaultBuildSpec = GetBuildSpecUnderTarget(desktopTarget);
                 if (defaultBuildSpec != null)
                 {
