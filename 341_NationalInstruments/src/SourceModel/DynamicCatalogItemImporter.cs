@@ -548,9 +548,9 @@ namespace NationalInstruments.SourceModel
                     // Reading MetadataCache from here on runs the name and kind validation, which
                     // may throw.
                     AddMetadata(builder, deserializedCatalogItem);
-                    // Checks every cached file, including this file's earlier entry on a reload. A
-                    // name already exported anywhere rejects this item.
-                    if (IsExported(builder.CatalogItemName))
+                    // Checks every other cached file and the items already read from this file. A
+                    // name already exported elsewhere rejects this item.
+                    if (exportInfos.ContainsKey(builder.CatalogItemName.ToString()) || IsExported(builder.CatalogItemName, filePath))
                     {
                         LogError(filePath, LocalizedStrings.DynamicCatalogBuilder_DuplicateCatalogItemName);
                         throw new CatalogItemBuilderException();
@@ -595,9 +595,9 @@ namespace NationalInstruments.SourceModel
             return exportInfos;
         }
 
-        private bool IsExported(XName catalogItemName)
+        private bool IsExported(XName catalogItemName, string filePath)
         {
-            return _exportCache.Any(i => i.Value.ContainsKey(catalogItemName.ToString()));
+            return _exportCache.Any(i => i.Key != filePath && i.Value.ContainsKey(catalogItemName.ToString()));
         }
 
         private IEnumerable<Export> CreateExports(string filePath, ICompositionHost compositionHost, IDynamicCompositionHost dynamicHost, IDictionary<string, ExportInfo> exportInfos)
