@@ -111,7 +111,7 @@ namespace NationalInstruments.SourceModel
                 valueType,
                 ownerType,
                 attributes,
-                new DynamicPropertySerializerProxy(serializer, equalityComparer),
+                serializer == null ? null : new DynamicPropertySerializerProxy(serializer, equalityComparer),
                 displayName)
         {
             // The flags are decoded once here and stored as plain bools, so later changes to the
