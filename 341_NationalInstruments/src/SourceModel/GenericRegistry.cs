@@ -243,7 +243,22 @@ namespace NationalInstruments.SourceModel
                 if (!item.Final)
                 {
                     item.StartRegistration(key);
-                    Register(key);
+                    try
+                    {
+                        Register(key);
+                    }
+                    catch (Exception ex) when (!(ex is CompositionException))
+                    {
+                        var resetItem = new GenericRegistryItem<T>();
+                        if (item.Added)
+                        {
+                            resetItem.Add(key, item.Value);
+                        }
+
+                        _items[key] = resetItem;
+                        throw;
+                    }
+
                     item.FinishRegistration(key);
                 }
 
