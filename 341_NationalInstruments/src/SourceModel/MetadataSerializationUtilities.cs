@@ -20,12 +20,12 @@ namespace NationalInstruments.SourceModel
         private const string EscapedArrayDelimiter = "\\;";
 
         /// <summary>
-        /// Splits on a ';' unless it follows a non-backslash character and then an odd run of
+        /// Splits on a ';' unless it follows the start or a non-backslash character and then an odd run of
         /// backslashes, which marks it as escaped. For example "a\;b;c" splits into "a\;b" and "c",
         /// and "a\\;b" splits into "a\\" and "b".
         /// </summary>
         private static readonly Regex DelimiterSplitRegex =
-            new Regex(@"(?<!($|[^\\])(\\\\)*?\\);");
+            new Regex(@"(?<!(^|[^\\])(\\\\)*?\\);");
 
         /// <summary>
         /// Deserializes a collection of names and serialized values into key-value pairs.
