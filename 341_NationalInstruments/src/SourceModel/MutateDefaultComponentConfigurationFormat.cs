@@ -77,10 +77,10 @@ namespace NationalInstruments.SourceModel
                     // the defaultness on the write. As a result, IsDefault attribute was never serialized in such configuration file. For such cases, we
                     // might not find a default component configuration. Here we default to the first component configuration we find as the default
                     // configuration name.
-                    if (string.IsNullOrEmpty(defaultName))
+                    if (string.IsNullOrEmpty(defaultName) && componentConfigurations.Count > 0)
                     {
-                        // First() throws when a definition has no ComponentConfiguration
-                        // descendants. It also throws when the first one has no Name attribute.
+                        // Skipped when a definition has no ComponentConfiguration descendants.
+                        // The lookup throws when the first one has no Name attribute.
                         defaultName = componentConfigurations.First().Attribute("Name").Value;
                     }
 
