@@ -413,9 +413,8 @@ namespace NationalInstruments.SourceModel
                 if (ReferenceEquals(x, y)) return true;
                 if (x == null || y == null) return false;
 
-                // Equality uses Name only, while the hash joins all attribute values; elements
-                // with the same Name but other differing attributes can hash apart, so set lookups
-                // may miss them.
+                // Equality and the hash both use Name only, so elements with the same Name but
+                // other differing attributes are treated as duplicates.
                 return x.Attribute("Name").Value == y.Attribute("Name").Value;
             }
 
@@ -423,10 +422,8 @@ namespace NationalInstruments.SourceModel
             {
                 if (obj == null) return 0;
 
-                var valueArray = from el in obj.Attributes()
-                                 select el.Value;
-                var strArray = valueArray.ToArray();
-                return string.Join(",", strArray).GetHashCode();
+                var name = obj.Attribute("Name")?.Value;
+                return name == null ? 0 : name.GetHashCode();
             }
         }
 
@@ -1085,17 +1082,15 @@ namespace NationalInstruments.SourceModel
         private bool SoftwareInstanceHasInvalidEnvoyId(XElement instance, IReadOnlyDictionary<string, XElement> allIdToContents,
 XElement[] deadTargets)
         {
-            // Only instances whose Source parses to the Instance element name are checked; any
-            // catalog item name returns false here.
-            var source = instance.Attribute("Source").Value;
-            if (XName.Get(source) != InstanceXName)
+            // Only software instances are checked; any other instance returns false here.
+            if (!IsSoftwareInstance(instance))
             {
                 //Not a software instance. No need to check further
                 return false;
             }
 
             var alias = instance.Element(SymbolsXName);
-            var envoyId = alias.Attribute("Process.AssociatedIdentifier");
+            var envoyId = alias.Attribute(ProcessAssociatedIdentifierXName);
             if (envoyId == null)
             {
                 // Holds only in debug builds; an instance without an envoy id must still have a
