@@ -92,10 +92,10 @@ namespace NationalInstruments.SourceModel
       }
       foreach(var idItem in valueIdSet)
       {
+        value = default;
         if (TryResolveIdentifier(idItem, host, services, out content))
         {
-          // value is not reset on a failed lookup, so an unresolved id reuses the previously
-          // resolved value, and the Add below repeats it.
+          // value is reset for each id, so an unresolved id is skipped and adds nothing.
           value = content as TValue;
         }
 
