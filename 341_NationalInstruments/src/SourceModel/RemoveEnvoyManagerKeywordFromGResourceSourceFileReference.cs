@@ -37,8 +37,8 @@ namespace NationalInstruments.SourceModel
             XName sourceFileReference = XName.Get("SourceFileReference", "http://www.ni.com/PlatformFramework");
             foreach (XElement fileReference in rootElement.Descendants(sourceFileReference))
             {
-                // Throws if a SourceFileReference has no ModelDefinitionType attribute.
-                if (fileReference.Attribute("ModelDefinitionType").Value == "GResourceDefinition")
+                // Skips a SourceFileReference that has no ModelDefinitionType attribute.
+                if ((string)fileReference.Attribute("ModelDefinitionType") == "GResourceDefinition")
                 {
                     XAttribute bindingsAttribute = fileReference.Attribute("Bindings");
                     if (bindingsAttribute != null)
