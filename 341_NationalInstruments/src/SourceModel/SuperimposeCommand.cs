@@ -196,7 +196,7 @@ namespace NationalInstruments.SourceModel
 
                 foreach (ISystemModelContent content in ParsedSystemModelContents)
                 {
-                    if (content is Channel channel)
+                    if (content is Channel channel && Endpoints != null)
                     {
                         foreach (SystemModelContentPath desiredEndpointPath in Endpoints)
                         {
