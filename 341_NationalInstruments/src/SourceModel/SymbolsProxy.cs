@@ -95,7 +95,7 @@ namespace NationalInstruments.SourceModel
       {
         _parsedMapping = parsedOwner as Mapping,
         _parsedSuperimposeCommand = parsedOwner as SuperimposeCommand,
-        _parsingBackingObjectProperties = path == null,
+        _parsingBackingObjectProperties = path != null,
       };
 
       // eagerly resolve the path, because we want to load the catalog item definition information eagerly
