@@ -83,7 +83,7 @@ namespace NationalInstruments.SourceModel
 
                     // Take the attribute and create our Symbols element.
                     var newSymbolElement = element.Descendants(_symbolsXName).FirstOrDefault(s =>
-                        s.Attribute(_symbolPathName).Value == catalogItemInternalProcessFormFactorProcess.Item3);
+                        s.Attribute(_symbolPathName).Value == $"[{catalogItemInternalProcessFormFactorProcess.Item1}]{catalogItemInternalProcessFormFactorProcess.Item3}");
                     if (newSymbolElement == null)
                     {
                         // The element is added before its Path is set, so the new Symbols entry is
