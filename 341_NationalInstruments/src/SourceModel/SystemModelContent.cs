@@ -1093,8 +1093,8 @@ namespace NationalInstruments.SourceModel
                 if (!prototype.Derivatives.Contains(content))
                 {
                     // If the root declined to create a derivatives list above, _derivatives is
-                    // null here and Add throws.
-                    prototype._derivatives.Add(content);
+                    // null here and nothing is added.
+                    prototype._derivatives?.Add(content);
                     content.GetFirstAncestorOfType<IFixupLinkedContent>()?.FixupLinkedContent(prototype, content);
                 }
             }
