@@ -148,14 +148,14 @@ namespace NationalInstruments.SourceModel
                 : ContentId.Parse(idRef);
 
             // we don't lookup our root, itself!
-            if (transactionRecruiter.IdentifierDictionary.TryGetValue(guid, out Content guidContent) && !guidContent.IsDetachedOrDetaching())
+            if (transactionRecruiter.IdentifierDictionary.TryGetValue(guid, out Content guidContent))
             {
                 // Since we're looking up a superimposed element, it is ok if its owning mapping is detached or detaching
                 // because thats where superimpositions live
 
                 var systemModelContent = ((Mapping)guidContent).FindContent(EscapedAbsoluteModelContentPath);
                 // A path that fails to resolve throws only when throwIfNotResolved is set;
-                // otherwise null is returned. An id that cannot be found or is detaching always
+                // otherwise null is returned. An id that cannot be found always
                 // throws.
                 if (throwIfNotResolved && systemModelContent == null && !string.IsNullOrEmpty(EscapedAbsoluteModelContentPath))
                 {
