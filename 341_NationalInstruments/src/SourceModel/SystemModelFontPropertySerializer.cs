@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using NationalInstruments.Core;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel.Persistence;
@@ -65,9 +66,9 @@ namespace NationalInstruments.SourceModel
             float size;
             
             // When the style or size does not parse, value becomes null and the default is
-            // dropped. float.TryParse uses the current culture, while writing uses
-            // FormatForPersistence.
-            if (Enum.TryParse(propertyValues[1], out style) && float.TryParse(propertyValues[2], out size))
+            // dropped. float.TryParse uses the invariant culture, matching the
+            // FormatForPersistence used when writing.
+            if (Enum.TryParse(propertyValues[1], out style) && float.TryParse(propertyValues[2], NumberStyles.Float, CultureInfo.InvariantCulture, out size))
             {
                 value = new SMFont(family, style, size);
                 return true;
