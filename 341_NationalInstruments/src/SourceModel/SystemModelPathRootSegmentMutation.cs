@@ -59,6 +59,7 @@ namespace NationalInstruments.SourceModel
             // Missing envoy facade manager, mapping manager or superimposition means there is
             // nothing to rewrite, so the file is reported as unchanged.
             addedNamespaces = null;
+            _mutated = false;
 
             var envoyFacadeManager = rootElement.Descendants(EnvoyNamespaces.EnvoyManagement + FacadeSymbols.EnvoyFacadeManagerXmlName)
                 .FirstOrDefault();
