@@ -323,9 +323,8 @@ namespace NationalInstruments.SourceModel
                 path = string.Join(ContentReferenceHelpers.EscapedPathSeparator, new List<string>{parentPath, path});
             }
 
-            // Add throws on a content that is already mapped, so the map must not hold this tree's
-            // contents from an earlier call.
-            pathFromCatalogRoot.Add(content, path);
+            // A content that is already mapped from an earlier call gets its path replaced.
+            pathFromCatalogRoot[content] = path;
 
             // recur over children
             foreach (var childContent in ((Element)content).Components.OfType<SystemModelContent>())
