@@ -771,9 +771,9 @@ namespace NationalInstruments.SystemDiagram.Design
                 CanCreateHardwareOnTarget = packages.All(IsPackageInstalled);
                 return;
             }
-            // Models with no required-software service are always treated as not creatable on the
-            // target, so the installed-package filter hides them.
-            CanCreateHardwareOnTarget = false;
+            // Models with no required-software service need no packages, so they are treated as
+            // creatable on the target and the installed-package filter keeps them.
+            CanCreateHardwareOnTarget = true;
         }
 
         private bool IsPackageInstalled(HardwareDriverPackageInfo package)
