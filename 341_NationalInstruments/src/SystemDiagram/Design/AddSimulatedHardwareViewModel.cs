@@ -316,6 +316,17 @@ namespace NationalInstruments.SystemDiagram.Design
 					if (old != null)
 					{
 						UpdateModelFilter();
+						RestrictedNameChoices = _model?.CreationSupportService.GetHardwareNameChoices(TargetSystem.PersistentSystemId, _model.CatalogName) ?? Array.Empty<string>();
+						if (RestrictedNameChoices.Count == 0)
+						{
+							UpdateSuggestedDeviceName();
+						}
+						else if (!RestrictedNameChoices.Contains(DeviceName))
+						{
+							DeviceName = RestrictedNameChoices[0];
+							_lastSuggestedDeviceName = DeviceName;
+						}
+						CheckSelectedModelRequirements();
 					}
 				}
 			}
