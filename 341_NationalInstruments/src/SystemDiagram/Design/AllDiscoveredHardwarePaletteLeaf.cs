@@ -75,6 +75,7 @@ namespace NationalInstruments.SystemDiagram.Design
 			if (_numberOfElementsToDisplay != numberOfElementsToDisplay)
 			{
 				_numberOfElementsToDisplay = numberOfElementsToDisplay;
+				Notify(nameof(NumberOfElementsToDisplay));
 				Notify(nameof(DisplayNumberOfElements));
 			}
 		}
