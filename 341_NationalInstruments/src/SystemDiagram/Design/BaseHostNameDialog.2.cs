@@ -120,6 +120,8 @@ namespace NationalInstruments.SystemDiagram.Design
 
 			RemoteSystemsManager = null;
 			ScheduledActivityManager = null;
+
+			base.OnClosed(e);
 		}
 
 		protected void InitializeHostNameTextBox()
