@@ -80,6 +80,7 @@ namespace NationalInstruments.SystemDiagram.Design
             Owner = null;
             RemoteSystemsManager = null;
             ScheduledActivityManager = null;
+            base.OnClosed(e);
         }
 
         protected void InitializeHostnameTextBox()
