@@ -101,7 +101,7 @@ namespace NationalInstruments.SystemDiagram.Design
             }
             else
             {
-                return timeTillCalibration.ToString(@"h\:mm\:ss", CultureInfo.CurrentCulture);
+                return ((int)timeTillCalibration.TotalHours).ToString(CultureInfo.CurrentCulture) + timeTillCalibration.ToString(@"\:mm\:ss", CultureInfo.CurrentCulture);
             }
         }
 
