@@ -4,6 +4,7 @@ using NationalInstruments.Design;
 using NationalInstruments.Shell;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
 
 namespace NationalInstruments.SystemDiagram.Design
 {
@@ -90,9 +91,9 @@ namespace NationalInstruments.SystemDiagram.Design
         protected override PlatformVisual CreateVisual()
         {
             var groupBox = new ShellGroupBox();
-            // Header takes CommandParameter as it stands at creation, before any command is
+            // Header is bound to CommandParameter so it follows the value set once a command is
             // attached.
-            groupBox.Header = groupBox.CommandParameter;
+            groupBox.SetBinding(HeaderedContentControl.HeaderProperty, new Binding("CommandParameter") { RelativeSource = RelativeSource.Self });
             // Child visuals go into this StackPanel; GetVisualCollectionProvider casts Content
             // back to it.
             groupBox.Content = new StackPanel() { HorizontalAlignment = HorizontalAlignment.Stretch, VerticalAlignment = VerticalAlignment.Top };
