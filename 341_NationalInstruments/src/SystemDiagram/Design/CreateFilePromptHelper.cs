@@ -4,6 +4,7 @@ using NationalInstruments.SourceModel.Envoys;
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.ExceptionServices;
 using System.Text;
 using NationalInstruments.Internal;
 
@@ -243,17 +244,24 @@ namespace NationalInstruments.SystemDiagram.Design
         private FileStreamInfo PromptForStorageName(PromptForStorageNameOptions options)
         {
             FileStreamInfo selectedFile = null;
+            Exception promptError = null;
             // The callback runs through the empty dispatcher, so selectedFile is expected to be
             // set by the time the call returns.
             Project.StorageManager.PromptForStorageName(options, PlatformDispatcher.EmptyDispatcher, delegate (System.Collections.Generic.IEnumerable<FileStreamInfo> fileInfo, Exception error)
             {
-                // On error the result stays null and the error is dropped.
+                // On error the result stays null and the error is passed on to the caller.
+                promptError = error;
                 if (error == null)
                 {
                     // Only the first name is used, even when several are returned.
                     selectedFile = fileInfo.FirstOrDefault();
                 }
             });
+
+            if (promptError != null)
+            {
+                ExceptionDispatchInfo.Capture(promptError).Throw();
+            }
 
             return selectedFile;
         }
