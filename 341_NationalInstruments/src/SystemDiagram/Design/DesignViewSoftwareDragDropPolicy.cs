@@ -52,9 +52,8 @@ namespace NationalInstruments.SystemDiagram.Design
         public void OnCleanup()
         {
             DragDrop.RemoveDragEnterHandler(_editControl, HandleDragEnter);
-            // This removes a DragOver handler, but the constructor registered the handler as
-            // PreviewDragOver.
-            DragDrop.RemoveDragOverHandler(_editControl, HandlePreviewDragOver);
+            // This removes the PreviewDragOver handler that the constructor registered.
+            DragDrop.RemovePreviewDragOverHandler(_editControl, HandlePreviewDragOver);
             DragDrop.RemoveDragLeaveHandler(_editControl, HandleDragLeave);
             DragDrop.RemoveDropHandler(_editControl, HandleDrop);
             DragDrop.RemoveDragEnterHandler(_canvas, HandleCanvasDragEnter);
