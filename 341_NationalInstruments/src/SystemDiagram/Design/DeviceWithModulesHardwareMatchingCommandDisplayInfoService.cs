@@ -160,8 +160,9 @@ namespace NationalInstruments.SystemDiagram.Design
             if (_numberOfElementsToDisplay != numberOfElementsToDisplay)
             {
                 _numberOfElementsToDisplay = numberOfElementsToDisplay;
-                // The notification names DisplayNumberOfElements because that property depends on
-                // the count.
+                // The count is announced, and so is DisplayNumberOfElements because that property
+                // depends on the count.
+                Notify("NumberOfElementsToDisplay");
                 Notify("DisplayNumberOfElements");
             }
         }
