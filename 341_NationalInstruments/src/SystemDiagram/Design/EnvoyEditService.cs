@@ -72,7 +72,7 @@ namespace NationalInstruments.SystemDiagram.Design
             // even if the project item is valid.
             Envoy editedEnvoy = await envoy.TryEditAsync(info);
             ProjectItemViewModel? projectItem = ProjectExplorerViewModelUtilities.GetProjectItemViewModel(envoy, editSite);
-            if (editedEnvoy is not null && ProjectItemHasNoError(projectItem))
+            if (editedEnvoy is not null && (projectItem is null || ProjectItemHasNoError(projectItem)))
             {
                 ClearMessages(content);
             }
