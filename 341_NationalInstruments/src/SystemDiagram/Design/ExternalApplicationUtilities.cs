@@ -32,7 +32,11 @@ namespace NationalInstruments.SystemDiagram.Design
                 {
                     StartInfo = processStartInfo,
                 };
-                process.Start();
+                if (!process.Start())
+                {
+                    ShowErrorDialog(processStartInfo);
+                    return null;
+                }
                 return process;
             }
             catch (Win32Exception e)
