@@ -222,10 +222,15 @@ namespace NationalInstruments.SystemDiagram.Design
             // Without a filter service, a null manager is used that treats every system as
             // selected. All alerts then display at once.
             var filterManager = _document.Definition.QueryService<ISystemFilterManager>().FirstOrDefault() ?? NullSystemFilterManager.Instance;
-            // This lambda is never unsubscribed in DisposeManagedResources.
-            filterManager.SelectedSystemFilterChanged += (sender, args) => UpdateAlertsInDocument(args.OldOption.Id, args.NewOption.Id);
+            // This handler is unsubscribed in DisposeManagedResources.
+            filterManager.SelectedSystemFilterChanged += HandleSelectedSystemFilterChanged;
             filterManager.AvailableSystemFilters.CollectionChanged += HandleRemoteSystemsCollectionChanged;
             return filterManager;
+        }
+
+        private void HandleSelectedSystemFilterChanged(object? sender, SystemFilterChangedEventArgs args)
+        {
+            UpdateAlertsInDocument(args.OldOption.Id, args.NewOption.Id);
         }
 
         private void HandleRemoteSystemsCollectionChanged(object? sender, NotifyCollectionChangedEventArgs e)
@@ -262,6 +267,7 @@ namespace NationalInstruments.SystemDiagram.Design
             if (_filterManager is not null)
             {
                 _filterManager.AvailableSystemFilters.CollectionChanged -= HandleRemoteSystemsCollectionChanged;
+                _filterManager.SelectedSystemFilterChanged -= HandleSelectedSystemFilterChanged;
             }
         }
 
