@@ -214,9 +214,9 @@ namespace NationalInstruments.SystemDiagram.Design
             // In case progress is shown and then stopped before ShowProgress returns, guard against a null action.
             // For example, if installed firmware == selected firmware in versions dialog.
             _progressUpdateAction = _ => { };
-            // SetResult throws if the source already completed, so calling this twice after an
-            // indeterminate dialog is not allowed.
+            // The source is cleared once completed, so a later stop does not complete it again.
             _indeterminateProgressSource?.SetResult(true);
+            _indeterminateProgressSource = null;
             // Covers no dialog, an indeterminate dialog, or a progress dialog already closed;
             // nothing needs to be awaited in those cases.
             if (_progressDialog is not { IsVisible: true })
