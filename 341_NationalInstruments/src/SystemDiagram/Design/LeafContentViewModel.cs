@@ -408,6 +408,7 @@ namespace NationalInstruments.SystemDiagram.Design
             }
 
             _textBox.Cursor = Cursors.IBeam;
+            _textBox.IsEnabled = true;
             _textBox.Focusable = true;
             _textBox.Focus();
 
