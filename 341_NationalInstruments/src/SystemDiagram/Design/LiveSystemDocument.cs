@@ -387,7 +387,7 @@ namespace NationalInstruments.SystemDiagram.Design
 
         private static void LogCeipData()
         {
-            var cEIPData = UserActionMetadataHelper.Create(ReconnectSystemFromBannerCeipValue, CommandSourceType.KeyboardPush, ConnectionLostBannerCeipValue);
+            var cEIPData = UserActionMetadataHelper.Create(ReconnectSystemFromBannerCeipValue, CommandSourceType.Button, ConnectionLostBannerCeipValue);
             UserActionUsageEvent.LogUserAction(cEIPData);
         }
 
