@@ -22,6 +22,11 @@ namespace NationalInstruments.SystemDiagram.Design
         /// <param name="initialState">The initial state of the operation.</param>
         public MutableMultistageDialogOperation(MultistageDialogState initialState) : base(initialState)
         {
+            if (initialState != MultistageDialogState.Closed)
+            {
+                _currentOperationCompletionSource = new NITaskCompletionSource<bool>(nameof(MutableMultistageDialogOperation));
+                CurrentOperation = _currentOperationCompletionSource.Task;
+            }
         }
 
         /// <summary>
@@ -29,6 +34,11 @@ namespace NationalInstruments.SystemDiagram.Design
         /// </summary>
         public MutableMultistageDialogOperation(MultistageDialogState initialState, string initialDescription, RemoteSystemAccessIdentifier systemIdentifier) : base(initialState, initialDescription, systemIdentifier)
         {
+            if (initialState != MultistageDialogState.Closed)
+            {
+                _currentOperationCompletionSource = new NITaskCompletionSource<bool>(nameof(MutableMultistageDialogOperation));
+                CurrentOperation = _currentOperationCompletionSource.Task;
+            }
         }
 
         /// <summary>
