@@ -37,15 +37,15 @@ namespace NationalInstruments.SystemDiagram.Design
             {
                 member = value;
                 // IsDirty is set before the property's own notification, so listeners see the page
-                // as dirty when they handle it; for IsDirty itself this recursion stops because
-                // the value is then already true.
-                IsDirty = true;
+                // as dirty when they handle it; IsDirty itself is skipped so it can be cleared.
+                if (propertyName != nameof(IsDirty))
+                    IsDirty = true;
 
                 OnPropertyChanged(propertyName);
                 return true;
             }
             // Setting IsDirty to false through this method does not mark it dirty again, because
-            // the equality check fails only on change and the nested set is a no-op.
+            // the nested set is skipped for IsDirty.
             return false;
         }
 
