@@ -32,6 +32,7 @@ namespace NationalInstruments.SystemDiagram.Design
     /// </summary>
     private readonly VisualRecycler _recycler = new VisualRecycler(GestureLocation);
     private Action _closeParentAction;
+    private Popup _parentPopup;
 
     public PopupCommandContentControl(string header, DocumentEditSite editSite)
     {
@@ -60,13 +61,15 @@ namespace NationalInstruments.SystemDiagram.Design
     {
       base.OnVisualParentChanged(oldParent);
 
-      if (oldParent is Popup oldParentPopup)
+      if (_parentPopup is Popup oldParentPopup)
         oldParentPopup.Closed -= OnParentPopupClosed;
+      _parentPopup = null;
 
       // The logical parent is read, since a popup hosts its child in a separate visual tree.
       if (LogicalTreeHelper.GetParent(this) is Popup newParentPopup)
       {
         newParentPopup.Closed += OnParentPopupClosed;
+        _parentPopup = newParentPopup;
         _closeParentAction = () => newParentPopup.IsOpen = false;
       }
     }
