@@ -182,13 +182,13 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                         }
                     }
                 }
-                else if (!nestedDiagram.IsSoftwareGroup && nestedDiagram.IsEmpty && setting == PartsViewVerticalSize.EmptyHidden)
+                else if (!nestedDiagram.IsSoftwareGroup && nestedDiagram.IsEmpty && setting != PartsViewVerticalSize.FullyExpanded)
                 {
                     nestedDiagram.IsContentVisible = false;
                 }
                 else if (!nestedDiagram.IsDefaultGroup)
                 {
-                    // Default groups are left untouched by every branch; only named groups follow
+                    // Default groups are left untouched by this branch; only named groups follow
                     // the setting. For example, Minimized hides a non-empty slot group, while
                     // FullyExpanded and EmptyHidden show it.
                     nestedDiagram.IsContentVisible = setting != PartsViewVerticalSize.Minimized;
@@ -332,7 +332,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                 if (NestLevel == 0 && HasRootBorderTreatment)
                 {
                     return this.Components.OfType<SystemHardwareDiagram>().Any(x => !x.IsSlot) &&
-                           this.Components.OfType<SystemHardwareDiagram>().Any(x => !x.IsDefaultGroup);
+                           this.Components.OfType<SystemHardwareDiagram>().Any(x => !x.IsSlot && !x.IsDefaultGroup);
                 }
 
                 return false;
