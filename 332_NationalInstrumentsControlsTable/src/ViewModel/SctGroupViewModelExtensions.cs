@@ -241,7 +241,7 @@ namespace NationalInstruments.Controls.Tables.ViewModel
 
         /// <summary>
         /// Walks local positions from 0, and each hidden row found pushes the stop point one
-        /// further out. The result is the smallest local index L for which L minus the hidden rows
+        /// further out. The result is the visible local index L for which L minus the hidden rows
         /// before L equals treebleIndex, so ToTreebleIndex of the result gives treebleIndex back.
         /// </summary>
         private static int ToLocalIndex(this SctGroupViewModel group, int treebleIndex, bool local)
@@ -251,7 +251,7 @@ namespace NationalInstruments.Controls.Tables.ViewModel
 
             int offset = 0;
             int localIndex = 0;
-            while (treebleIndex + offset > localIndex)
+            while (treebleIndex + offset >= localIndex)
             {
                 var globalLocalIndex = local ? group.LocalToGlobalIndex(localIndex) : localIndex;
                 if (!group.SctViewModel.IsRowExpanded(globalLocalIndex))
@@ -262,7 +262,7 @@ namespace NationalInstruments.Controls.Tables.ViewModel
                 localIndex++;
             }
 
-            return localIndex;
+            return localIndex - 1;
         }
 
         /// <summary>
