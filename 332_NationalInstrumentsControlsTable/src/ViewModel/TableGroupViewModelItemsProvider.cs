@@ -59,7 +59,7 @@ namespace NationalInstruments.Controls.Tables.ViewModel
 
             if (GroupViewModel.TableViewModel.IsTree)
             {
-                int index = range.StartIndex;
+                int index = GroupViewModel.LocalTreebleToLocalIndex(range.StartIndex);
                 // Each collapsed row pushes the limit out by one, so capacity visible rows are
                 // collected by skipping hidden ones.
                 int limit = index + capacity - 1;
