@@ -1064,7 +1064,7 @@ namespace NationalInstruments.Controls.Tables.ViewModel
 						VisibleColumns.Insert(0, TreeColumnDescriptor);
 					}
 				}
-				else if (currentTreeColumn.AssociatedPathColumnDescriptor != null && currentTreeColumn.AssociatedPathColumnDescriptor.Column != pathColumn)
+				else if (currentTreeColumn.AssociatedPathColumnDescriptor != null && currentTreeColumn.AssociatedPathColumnDescriptor.Column != pathColumn && VisibleColumns.IndexOf(currentTreeColumn.AssociatedPathColumnDescriptor) < 0)
 				{
 					// The tree column was tied to a different path column, so that column is shown
 					// again.
