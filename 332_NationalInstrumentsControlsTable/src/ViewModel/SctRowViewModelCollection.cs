@@ -207,8 +207,13 @@ namespace NationalInstruments.Controls.Tables.ViewModel
         {
             // Returns a local position, not a treeble one: the content's data source index minus
             // the group start. Example: a group starting at 40 with the content at 45 gives 5.
-            // Content from another group gives a value outside this group's range.
+            // Content from another group gives -1.
             int index = ListHelper.IndexOf(_itemsProvider.DataSource, item.RowContent);
+            if (!_itemsProvider.GroupDescription.RowRange.Contains(index))
+            {
+                return -1;
+            }
+
             return index - _itemsProvider.GroupDescription.RowRange.StartIndex;
         }
 
