@@ -17,7 +17,7 @@ namespace NationalInstruments.Controls.Tables.ViewModel
     public sealed class TableRowViewModelCollection<T> : CollectionViewSource, ITableRowViewModelCollection, IList, ITypedList, INotifyCollectionChanged, IList<TableRowViewModel<T>>
     {
         private readonly PropertyDescriptorCollection _columns;
-        private readonly SynchronizationContext _syncRoot;
+        private readonly object _syncRoot;
         private readonly TableGroupViewModelItemsProvider<T> _itemsProvider;
 
         // We use the VirtualizedItemsCollection to retrieve the TableRowViewModels which are exposed to the WPF DataGrid.
@@ -45,9 +45,9 @@ namespace NationalInstruments.Controls.Tables.ViewModel
         {
             _columns = columns;
             _itemsProvider = itemsProvider;
-            // Captured on the constructing thread; when that thread has no synchronization context
-            // this is null and ICollection.IsSynchronized reports false.
-            _syncRoot = SynchronizationContext.Current;
+            // Captured on the constructing thread, or a private object if that thread has no
+            // synchronization context. ICollection.SyncRoot reports this object.
+            _syncRoot = SynchronizationContext.Current ?? new object();
             _virtualizedItemsCollection = new VirtualizedItemsCollection<TableRowViewModel<T>>(_itemsProvider) { PageSize = pageSize };
         }
 
@@ -131,10 +131,11 @@ namespace NationalInstruments.Controls.Tables.ViewModel
         /// <param name="notify"><b>True</b> to notify the Grid that the collection has been changed, otherwise <c>false</c>.</param>
         public void Clear(bool notify)
         {
-            // With notify false nothing happens at all: the pages are not reset and no event is
-            // raised.
+            // With notify false the pages are reset but no event is raised.
             if (notify)
                 NotifyCollectionReset();
+            else
+                _virtualizedItemsCollection.ResetPages();
         }
 
         /// <summary>
@@ -440,9 +441,7 @@ namespace NationalInstruments.Controls.Tables.ViewModel
 
         bool ICollection.IsSynchronized
         {
-            // Only reports whether a synchronization context was captured at construction, not
-            // whether access is actually synchronized.
-            get { return _syncRoot != null; }
+            get { return false; }
         }
 
         object ICollection.SyncRoot
