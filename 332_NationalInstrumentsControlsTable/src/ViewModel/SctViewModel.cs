@@ -26,6 +26,7 @@ namespace NationalInstruments.Controls.Tables.ViewModel
     {
         private readonly IDataSource _dataSource;
         private int _frozenColumnCount;
+        private bool _frozenColumnRemovedByFilter;
         private IDataColumn _lastSetColumn;
         private DataRowRange _lastScrollBarRange;
         private bool _isInBatchExpansionOperation;
@@ -808,11 +809,12 @@ namespace NationalInstruments.Controls.Tables.ViewModel
             ClearSelection();
             _dataSource.Filter();
 
-            // In a tree, filtering drops one frozen column. The guard keeps the count from going
-            // below zero.
-            if (IsTree && FrozenColumnCount > 0)
+            // In a tree, filtering drops one frozen column once, however often it is called. The
+            // guard keeps the count from going below zero.
+            if (IsTree && FrozenColumnCount > 0 && !_frozenColumnRemovedByFilter)
             {
                 FrozenColumnCount--;
+                _frozenColumnRemovedByFilter = true;
             }
 
             AllGroupViewModels.ForEach(group => group.Filter());
@@ -834,12 +836,13 @@ namespace NationalInstruments.Controls.Tables.ViewModel
 
             AllGroupViewModels.ForEach(group => group.ClearFilter());
 
-            // This restores a frozen column only when none is left, so repeated calls raise it to
-            // one at most.
-            if (IsTree && FrozenColumnCount == 0)
+            // This restores the frozen column that filtering dropped, or one when none is left, so
+            // repeated calls do not keep raising the count.
+            if (IsTree && (FrozenColumnCount == 0 || _frozenColumnRemovedByFilter))
             {
                 FrozenColumnCount++;
             }
+            _frozenColumnRemovedByFilter = false;
 
             this.SelectRangesOnly(GetRowRangesFromIds(selectedIds));
 
