@@ -549,7 +549,7 @@ namespace NationalInstruments.Controls.Tables.ViewModel
             var treeModelNotNull = TreeHelper != null;
             // The tree is dropped when tree mode is off or the primary sort column is no longer
             // the tree's path column.
-            if (treeModelNotNull && (IsTree == false || TreeHelper.PathColumn != primarySortDescriptions.Column))
+            if (treeModelNotNull && (IsTree == false || TreeHelper.PathColumn != primarySortDescriptions?.Column))
             {
                 TreeHelper.Discard(RowToRowViewModelMap.Values);
                 TreeHelper = null;
