@@ -42,10 +42,8 @@ namespace NationalInstruments.Serial.SystemDesign.SystemDiagram
             ContextHelpService.RegisterContextHelpService<PciSerialModuleKind>(helper, new ContextHelpProcessService(
                 (domain, content) => HyphenatePlatformName(content.Name, @"(pcie?)-?(\w+)", true), "Model"));
             
-            // "usb?" also matches "us", so a name such as "US-232" gives "us" as the bus, which is
-            // then not rewritten to upper case.
             ContextHelpService.RegisterContextHelpService<UsbSerialDeviceKind>(helper, new ContextHelpProcessService(
-                (domain, content) => HyphenatePlatformName(content.Name, @"(usb?)-?(\w+)", true), "Model"));
+                (domain, content) => HyphenatePlatformName(content.Name, @"(usb)-?(\w+)", true), "Model"));
 
             // This will allow drivers to discover which driver packages are needed for Serial hardware
             var requiredSoftwareService = new SimpleRequiredSoftwareService(
