@@ -35,6 +35,7 @@ namespace NationalInstruments.SystemDiagram.Design
         [ImportingConstructor]
         public AnchoringHelper(ICompositionHost host)
         {
+            _host = host;
             _designer = DesignerEditControl.GetActiveDesigner(host);
             // The supported kinds list must exist before any IsAnchorable call, so it is built
             // here rather than lazily.
@@ -228,6 +229,7 @@ namespace NationalInstruments.SystemDiagram.Design
                     // Not hit-testable so the highlight does not intercept the mouse and get found
                     // by the next hit test under the cursor.
                     _previewReparentAdorner.IsHitTestVisible = false;
+                    _designer = DesignerEditControl.GetActiveDesigner(_host);
                     _designer.AdornerManager.AddActiveAdornerWhileHiding(_previewReparentAdorner, (PlatformVisual)_previewReparentAdorner.AdornedElement, _previewReparentAdorner);
                 }
             }
@@ -244,6 +246,7 @@ namespace NationalInstruments.SystemDiagram.Design
         }
 
         private IList<KindName> _supportedAnchorableKinds;
-        readonly DesignerEditControlViewModel _designer;
+        DesignerEditControlViewModel _designer;
+        readonly ICompositionHost _host;
     }
 }
