@@ -97,8 +97,7 @@ namespace NationalInstruments.SystemDiagram.Design
         }
 
         /// <summary>
-        /// Description is always enabled, even with no documentation nodes selected; in that case
-        /// the text is set to empty.
+        /// Description is disabled when no documentation node is selected.
         /// </summary>
         private static bool CanExecuteDescription(
              ICommandParameter parameter,
@@ -107,14 +106,17 @@ namespace NationalInstruments.SystemDiagram.Design
              DocumentEditSite site)
         {
             var documentationNodeViewModels = selection.OfType<DocumentationNodeViewModel>();
+            if (!documentationNodeViewModels.Any())
+            {
+                return false;
+            }
 
             // If all documentation nodes have the same description, use that in the parameter
             var firstDistinctDescription = documentationNodeViewModels
                 .Select(node => node.Description)
                 .Distinct();
 
-            // A single distinct description is shown as is. Mixed descriptions, or none at all,
-            // show as empty.
+            // A single distinct description is shown as is. Mixed descriptions show as empty.
             var commonDescription = firstDistinctDescription.HasExactly(1) ?
                 documentationNodeViewModels.First().Description :
                 string.Empty;
