@@ -254,8 +254,9 @@ namespace NationalInstruments.SystemDiagram.Design
           {
             context.Add(CalibrationCommands.SelfCalibrationDate, StaticTextFactory.ForConfigurationPane);
             HardwareCommandContentService.AddSelfCalibrationDetails(forSelfOrFirstDescendant, context);
-            // The button is left-aligned here so it lines up with the static text rows above it.
-            FixedSizeButtonFactory defaultInstance = (FixedSizeButtonFactory) FixedSizeButtonFactory.ForConfigurationPane;
+            // The button is left-aligned here so it lines up with the static text rows above it; a
+            // factory of its own keeps the shared configuration pane factory as it is.
+            FixedSizeButtonFactory defaultInstance = new FixedSizeButtonFactory { CreateLabel = true };
             defaultInstance.HorizontalAlign = HorizontalAlignment.Left;
             context.Add(CalibrationCommands.SelfCalibrateHardware, (ICommandVisualFactory) defaultInstance);
             if (hasExpectedRefresh)
