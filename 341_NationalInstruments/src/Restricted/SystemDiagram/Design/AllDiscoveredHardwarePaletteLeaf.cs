@@ -63,8 +63,8 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
         }
 
         /// <summary>
-        /// Conditionally re-notifies the DisplayNumberOfElements property if the new
-        /// value differs from the old one.
+        /// Conditionally re-notifies the NumberOfElementsToDisplay and DisplayNumberOfElements
+        /// properties if the new value differs from the old one.
         /// </summary>
         /// <param name="numberOfElementsToDisplay">The new value for NumberOfElementsToDisplay.</param>
         public void SetNumberOfElementsToDisplay(int numberOfElementsToDisplay)
@@ -74,9 +74,9 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
             if (_numberOfElementsToDisplay != numberOfElementsToDisplay)
             {
                 _numberOfElementsToDisplay = numberOfElementsToDisplay;
-                // Notifies DisplayNumberOfElements rather than the count property, because the
-                // view binds to the derived flag; a change from 3 to 5 re-raises it even though
-                // the flag stays true.
+                // The count is notified, and DisplayNumberOfElements too because it is derived
+                // from the count.
+                Notify("NumberOfElementsToDisplay");
                 Notify("DisplayNumberOfElements");
             }
         }
