@@ -21,7 +21,8 @@ namespace NationalInstruments.SystemDiagram.Design
         /// </summary>
         private bool? _isCanceled;
         /// <summary>
-        /// Basic is the starting selection, even when the device's mask does not include Basic.
+        /// Basic is the starting selection; a device whose mask does not include Basic starts on
+        /// the first mode it supports.
         /// </summary>
         private SupportedDeviceSelfTestModes _selfTestMode = SupportedDeviceSelfTestModes.Basic;
         private readonly int _supportedSelfTestModes;
@@ -37,6 +38,8 @@ namespace NationalInstruments.SystemDiagram.Design
             // Read before InitializeComponent so the visibility bindings see the bit mask on first
             // evaluation.
             _supportedSelfTestModes = content.GetValue<int>(DiscoverySymbols.SupportedSelfTestModes);
+            if (!ShowBasicModeOption)
+                _selfTestMode = ShowIntermediateModeOption ? SupportedDeviceSelfTestModes.Intermediate : SupportedDeviceSelfTestModes.Full;
             InitializeComponent();
             SetTitle();
         }
