@@ -331,12 +331,20 @@ namespace NationalInstruments.SystemDiagram.Design
     //*****************************************************************************
     private async Task SetNodeImageAndNotifyAsync()
     {
-      // No load is started for an empty path or the default path.
+      // No load is started for an empty path or the default path; the default image is shown again.
       if (IsDefaultImageOrNoImage(ImagePath))
+      {
+        _iconImage = DefaultImage;
+        NotifyPropertyChanged("IconImage");
+        return;
+      }
+      string imagePath = ImagePath;
+      BitmapImage image = await ImagePersistenceManager.LoadImageOnBackgroundThreadAsync(imagePath, SystemModelContent);
+      // A load whose path was changed again meanwhile is discarded; the later load sets the image.
+      if (!string.Equals(imagePath, ImagePath))
       {
         return;
       }
-      BitmapImage image = await ImagePersistenceManager.LoadImageOnBackgroundThreadAsync(ImagePath, SystemModelContent);
 
       // A failed load (null) falls back to the default image.
       _iconImage = image != null ? image : DefaultImage;
