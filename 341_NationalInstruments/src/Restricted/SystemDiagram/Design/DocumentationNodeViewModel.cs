@@ -717,14 +717,23 @@ namespace NationalInstruments.SystemDiagram.Design
 
         private async Task SetNodeImageAndNotifyAsync()
         {
-            // An empty path or the default path loads nothing, and _nodeImage keeps whatever it
-            // already holds.
+            // An empty path or the default path loads nothing, and _nodeImage is reset to the
+            // default image.
             if (IsDefaultImageOrNoImage(ImagePath))
+            {
+                _nodeImage = DefaultImage;
+                NotifyImageUpdate();
                 return;
+            }
 
             // A load that yields null falls back to the cached default image, so _nodeImage is
-            // never left null once this line runs.
-            _nodeImage = await ImagePersistenceManager.LoadImageOnBackgroundThreadAsync(ImagePath, SystemModelContent) ?? DefaultImage;
+            // never left null once this line runs. A load whose path was changed again meanwhile
+            // is discarded.
+            var imagePath = ImagePath;
+            var image = await ImagePersistenceManager.LoadImageOnBackgroundThreadAsync(imagePath, SystemModelContent);
+            if (!string.Equals(imagePath, ImagePath))
+                return;
+            _nodeImage = image ?? DefaultImage;
             NotifyImageUpdate();
         }
 
