@@ -155,10 +155,9 @@ namespace NationalInstruments.SystemDiagram.Design
                     rotateTransform = new RotateTransform(0);
                 }
 
-                // The zoom is truncated to a whole number here, so at 1.5 zoom an image width of
-                // 10 gives 6 + 10 = 16. The height also uses the image width, giving 2 + 10 = 12.
-                var rectangleWidth = 6 + nineGridData.ImageSize.Width * (int)_tool.Designer.WindowZoom;
-                var rectangleHeight = 2 + nineGridData.ImageSize.Width * (int)_tool.Designer.WindowZoom;
+                // The padding rectangle is the handle image scaled by the zoom, plus 6 across and 2 down.
+                var rectangleWidth = 6 + nineGridData.ImageSize.Width * zoom;
+                var rectangleHeight = 2 + nineGridData.ImageSize.Height * zoom;
 
                 // Pushes and pops must stay paired. The rotation wraps both the padding rectangle
                 // and the scaled handle, and the scale applies only to the handle image.
