@@ -91,11 +91,10 @@ namespace NationalInstruments.SystemDiagram.Design
             var zoom = (float)Designer.WindowZoom;
             var zoomTransform = new ScaleTransform(zoom, zoom);
 
-            // The cast to int truncates zoom, so at zoom 1.5 the padding rectangle is sized as at
-            // zoom 1, while the image itself scales by 1.5. The 3 and 2 match the padding added in
-            // MeasureOverride.
-            var width = 3f + clickHandle.ImageSize.Width * (int)Designer.WindowZoom;
-            var height = 2f + clickHandle.ImageSize.Width * (int)Designer.WindowZoom;
+            // The padding rectangle is the image scaled by the zoom; the 3 and 2 match the padding
+            // added in MeasureOverride.
+            var width = 3f + clickHandle.ImageSize.Width * zoom;
+            var height = 2f + clickHandle.ImageSize.Height * zoom;
             drawingContext.DrawRectangle(SelectionFill, null,
                 new Rect(0, 0, width, height));
 
