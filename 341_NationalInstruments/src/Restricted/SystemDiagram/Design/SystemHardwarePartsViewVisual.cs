@@ -99,10 +99,9 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
 			var rightPadding = 3;
 			var topBottomPadding = 2;
 			
-			// The image size is scaled by the full zoom and added to the padding;
-			// height also uses the image width, giving a square.
+			// The image size is scaled by the full zoom and added to the padding.
 			var length = rightPadding + terminalMarginData.ImageSize.Width * Designer.WindowZoom;
-			var height = topBottomPadding + terminalMarginData.ImageSize.Width * Designer.WindowZoom;
+			var height = topBottomPadding + terminalMarginData.ImageSize.Height * Designer.WindowZoom;
 			drawingContext.DrawRectangle(SelectionFill, null, new Rect(0, 0, length, height));
 
 			TranslateTransform translate = null;
