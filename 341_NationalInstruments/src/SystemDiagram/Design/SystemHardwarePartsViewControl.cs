@@ -17,6 +17,7 @@ namespace NationalInstruments.SystemDiagram.Design
     internal sealed class SystemHardwarePartsViewControl : SystemHardwareControl
     {
         private Panel _childContentPanel;
+        private INotifyCollectionChanged _nestedDiagrams;
 
         /// <summary>
         /// When overridden in a derived class, is invoked whenever application code or internal processes (such as a rebuilding layout pass) call <see cref="M:System.Windows.Controls.Control.ApplyTemplate" />. In simplest terms, this means the method is called just before a UI element displays in an application. For more information, see Remarks.
@@ -60,12 +61,23 @@ namespace NationalInstruments.SystemDiagram.Design
 
             UpdateNestedDiagrams();
 
+            if (_nestedDiagrams != null)
+            {
+                _nestedDiagrams.CollectionChanged -= OnNestedDiagramsCollectionChanged;
+                _nestedDiagrams = null;
+            }
+
             if (ViewModel.NestedDiagrams is INotifyCollectionChanged notifyCollectionChanged)
             {
-                // The handler is added on each bind and never removed, so binding again to the
-                // same collection adds another handler.
-                notifyCollectionChanged.CollectionChanged += (sender, args) => UpdateNestedDiagrams();
+                // The handler of an earlier bind is removed above, so only one handler is attached.
+                _nestedDiagrams = notifyCollectionChanged;
+                notifyCollectionChanged.CollectionChanged += OnNestedDiagramsCollectionChanged;
             }
+        }
+
+        private void OnNestedDiagramsCollectionChanged(object sender, NotifyCollectionChangedEventArgs args)
+        {
+            UpdateNestedDiagrams();
         }
 
         /// <summary>
