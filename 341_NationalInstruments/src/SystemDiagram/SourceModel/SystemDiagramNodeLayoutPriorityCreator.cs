@@ -41,7 +41,7 @@ internal static class SystemDiagramNodeLayoutPriorityCreator
 			return 0;
 		}
 		// The value -1 means no mapped input terminal has been seen yet. The lowest terminal
-		// priority wins.
+		// priority wins; if none maps, the node falls back to priority 0.
 		int num = -1;
 		foreach (ITerminal inputTerminal in layoutNode.InputTerminals)
 		{
@@ -51,7 +51,7 @@ internal static class SystemDiagramNodeLayoutPriorityCreator
 				num = ((num == -1 || num2 < num) ? num2 : num);
 			}
 		}
-		return AdjustNodePriorityForLeafNode(layoutNode, num);
+		return AdjustNodePriorityForLeafNode(layoutNode, num == -1 ? 0 : num);
 	}
 
 	/// <summary>
@@ -74,7 +74,7 @@ internal static class SystemDiagramNodeLayoutPriorityCreator
 	{
 		// The priority is multiplied by 10 and 1 is added for nodes with outgoing edges. For
 		// example, an Ethernet-fed node with children gives 21, and an MXI-fed leaf gives 10. A
-		// node whose inputs are all unmapped gives -10 or -9.
+		// node whose inputs are all unmapped gives 0 or 1.
 		return priority * 10 + (node.OutEdges.Any() ? 1 : 0);
 	}
 }
