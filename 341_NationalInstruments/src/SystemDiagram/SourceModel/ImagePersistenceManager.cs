@@ -212,7 +212,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                         if (imageSource != null)
                         {
                             // The cast assumes imageData is a BitmapSource. Any other ImageSource
-                            // throws InvalidCastException, which is not caught here.
+                            // throws InvalidCastException, which is reported as a message below.
                             var frame = BitmapFrame.Create((BitmapSource)imageSource);
                             var encoder = new PngBitmapEncoder();
                             encoder.Frames.Add(frame);
@@ -262,6 +262,10 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                 resultString = e.Message;
             }
             catch (ArgumentException e)
+            {
+                resultString = e.Message;
+            }
+            catch (InvalidCastException e)
             {
                 resultString = e.Message;
             }
