@@ -26,6 +26,11 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         /// </summary>
         private readonly Dictionary<string, PersistenceState> _pathPersistenceMappings = new Dictionary<string, PersistenceState>();
 
+        /// <summary>
+        /// Maps each path registered while transacting to the transaction manager it was registered against.
+        /// </summary>
+        private readonly Dictionary<string, object> _transactingPathOwners = new Dictionary<string, object>();
+
         public IReadOnlyCollection<string> KnownImagePaths => _pathPersistenceMappings.Keys.ToList().AsReadOnly();
         public IReadOnlyCollection<string> NonPersistedImagePaths => KnownImagePaths.Where(path => _pathPersistenceMappings[path] == PersistenceState.NotPersisted).ToList().AsReadOnly();
 
@@ -41,9 +46,10 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             if (project.TransactionManager.IsTransacting)
             {
                 _pathPersistenceMappings.Add(imagePath, PersistenceState.Transacting);
+                _transactingPathOwners[imagePath] = project.TransactionManager;
                 // Each registration made during a transaction adds its own handler. Each handler
-                // removes one instance after the first state change, and the first call settles
-                // every Transacting path.
+                // removes one instance after the first state change, and settles the Transacting
+                // paths registered against its own transaction manager.
                 project.TransactionManager.TransactionStateChanged += TransactionManagerOnTransactionStateChanged;
             }
             else
@@ -58,7 +64,10 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             var transactionManager = transactionEventArgs.TransactionManager;
             foreach (var imagePath in KnownImagePaths)
             {
-                if (_pathPersistenceMappings[imagePath] == PersistenceState.Transacting)
+                object owner;
+                if (_pathPersistenceMappings[imagePath] == PersistenceState.Transacting
+                    && _transactingPathOwners.TryGetValue(imagePath, out owner)
+                    && ReferenceEquals(owner, transactionManager))
                 {
                     _pathPersistenceMappings[imagePath] = transactionManager.IsDirty ? PersistenceState.NotPersisted : PersistenceState.Persisted;
                 }
