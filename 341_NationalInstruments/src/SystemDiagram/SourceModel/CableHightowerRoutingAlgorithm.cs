@@ -153,7 +153,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                 if (Terminals.Contains(topFacePoint) == false && otherNodesToIgnore.Any(r => r.Contains(topFacePoint)) == false)
                 {
                     AdjustForWhisker(moveableTerminal, CommonModelTerminalSide.Top, ref topFacePoint, ref topPointHint, source, true);
-                    AdjustSeedPointOverlapWithObstacle(topFacePoint, true, false);
+                    topFacePoint = AdjustSeedPointOverlapWithObstacle(topFacePoint, true, false);
                     // The stored hint is the opposite list of the one set by AdjustForWhisker,
                     // because these points are approached from outside the face.
                     routePoints.SeedPoints.Add(new SeedPoint() { Hint = HighTowerHelper.GetOtherList(topPointHint), Point = topFacePoint, Location = PointLocation.Normal, Penalty = penalty });
@@ -168,7 +168,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                 {
                     AdjustForWhisker(moveableTerminal, CommonModelTerminalSide.Bottom, ref bottomFacePoint,
                         ref bottomFaceHint, source, true);
-                    AdjustSeedPointOverlapWithObstacle(bottomFacePoint, true, false);
+                    bottomFacePoint = AdjustSeedPointOverlapWithObstacle(bottomFacePoint, true, false);
                     routePoints.SeedPoints.Add(new SeedPoint() { Hint = HighTowerHelper.GetOtherList(bottomFaceHint), Point = bottomFacePoint, Location = PointLocation.Normal, Penalty = penalty });
                 }
                 #endregion
@@ -199,7 +199,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                 if (Terminals.Contains(leftFacePoint) == false && otherNodesToIgnore.Any(r => r.Contains(leftFacePoint)) == false)
                 {
                     AdjustForWhisker(moveableTerminal, CommonModelTerminalSide.Left, ref leftFacePoint, ref leftPointHint, source, true);
-                    AdjustSeedPointOverlapWithObstacle(leftFacePoint, true, false);
+                    leftFacePoint = AdjustSeedPointOverlapWithObstacle(leftFacePoint, true, false);
                     routePoints.SeedPoints.Add(new SeedPoint() { Hint = HighTowerHelper.GetOtherList(leftPointHint), Point = leftFacePoint, Location = PointLocation.Normal, Penalty = penalty });
                 }
                 #endregion
@@ -211,7 +211,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                 if (Terminals.Contains(rightFacePoint) == false && otherNodesToIgnore.Any(r => r.Contains(rightFacePoint)) == false)
                 {
                     AdjustForWhisker(moveableTerminal, CommonModelTerminalSide.Right, ref rightFacePoint, ref rightFaceHint, source, true);
-                    AdjustSeedPointOverlapWithObstacle(rightFacePoint, true, false);
+                    rightFacePoint = AdjustSeedPointOverlapWithObstacle(rightFacePoint, true, false);
                     routePoints.SeedPoints.Add(new SeedPoint() { Hint = HighTowerHelper.GetOtherList(rightFaceHint), Point = rightFacePoint, Location = PointLocation.Normal, Penalty = penalty });
                 }
                 #endregion
