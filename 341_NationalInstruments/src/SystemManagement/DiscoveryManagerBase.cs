@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Xml;
 using System.Threading.Tasks;
@@ -601,7 +602,7 @@ namespace NationalInstruments.SystemManagement
                         // pending-update queue exists.
                         backEnd.AsyncResourcesUpdated += HandleResourcesUpdatedAsync;
                     }
-                    catch (InvalidCastException)
+                    catch (TargetInvocationException e) when (e.InnerException is InvalidCastException)
                     {
                         //The backend wasn't initialized with the correct interface
                         Log.ReportErrorInternal(3078225103,
@@ -882,41 +883,47 @@ namespace NationalInstruments.SystemManagement
                 _isProcessingUpdates = true;
                 List<KeyValuePair<IDiscoveryBackEnd, DiscoveryResourcesUpdatedEventArgs[]>> updateEventArgs;
 
-                // The processing of one set of updates could lead to another update
-                // event that should be processed immediately.
-                while (true)
+                try
                 {
-                    updateEventArgs = new List<KeyValuePair<IDiscoveryBackEnd, DiscoveryResourcesUpdatedEventArgs[]>>();
-                    foreach (var pendingUpdate in
-                        _pendingUpdates.Where(u => u.Key.PersistentSystemId == systemUniqueName))
+                    // The processing of one set of updates could lead to another update
+                    // event that should be processed immediately.
+                    while (true)
                     {
-                        updateEventArgs.Add(new KeyValuePair<IDiscoveryBackEnd, DiscoveryResourcesUpdatedEventArgs[]>(
-                            pendingUpdate.Key, pendingUpdate.Value.ToArray()));
-                        // The args are copied to an array before the list is cleared. Events
-                        // queued while they are being applied therefore go to the next pass
-                        // instead of mutating the list being iterated.
-                        pendingUpdate.Value.Clear();
-                    }
-                    if (!updateEventArgs.Any(x => x.Value.Any()))
-                    {
-                        break;
-                    }
-                    foreach (var pendingUpdate in updateEventArgs)
-                    {
-                        foreach (var args in pendingUpdate.Value)
+                        updateEventArgs = new List<KeyValuePair<IDiscoveryBackEnd, DiscoveryResourcesUpdatedEventArgs[]>>();
+                        foreach (var pendingUpdate in
+                            _pendingUpdates.Where(u => u.Key.PersistentSystemId == systemUniqueName))
                         {
-                            UpdateDiscoveryCatalog(pendingUpdate.Key,
-                                args.AddedResources, args.ChangedResources,
-                                args.RemovedResources, args.ResourcesRequiringRefresh);
-                            allArgs.Add(args);
+                            updateEventArgs.Add(new KeyValuePair<IDiscoveryBackEnd, DiscoveryResourcesUpdatedEventArgs[]>(
+                                pendingUpdate.Key, pendingUpdate.Value.ToArray()));
+                            // The args are copied to an array before the list is cleared. Events
+                            // queued while they are being applied therefore go to the next pass
+                            // instead of mutating the list being iterated.
+                            pendingUpdate.Value.Clear();
+                        }
+                        if (!updateEventArgs.Any(x => x.Value.Any()))
+                        {
+                            break;
+                        }
+                        foreach (var pendingUpdate in updateEventArgs)
+                        {
+                            foreach (var args in pendingUpdate.Value)
+                            {
+                                UpdateDiscoveryCatalog(pendingUpdate.Key,
+                                    args.AddedResources, args.ChangedResources,
+                                    args.RemovedResources, args.ResourcesRequiringRefresh);
+                                allArgs.Add(args);
+                            }
                         }
                     }
+                    // This marks first discovery complete even when there was nothing to process, so
+                    // EnsureFirstDiscoveryAsync stops refreshing after any completed ProcessUpdates
+                    // for this system.
+                    _firstDiscoveryComplete[systemUniqueName] = true;
                 }
-                // This marks first discovery complete even when there was nothing to process, so
-                // EnsureFirstDiscoveryAsync stops refreshing after any completed ProcessUpdates
-                // for this system.
-                _firstDiscoveryComplete[systemUniqueName] = true;
-                _isProcessingUpdates = false;
+                finally
+                {
+                    _isProcessingUpdates = false;
+                }
             }
 
             foreach (var args in allArgs)
