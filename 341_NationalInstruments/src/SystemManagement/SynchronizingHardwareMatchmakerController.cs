@@ -352,7 +352,7 @@ namespace NationalInstruments.SystemManagement
 
         private void RemoveContentIfRooted(ISystemModelContent diagramContent)
         {
-            if (diagramContent.IsRooted())
+            if (diagramContent != null && diagramContent.IsRooted())
             {
                 _diagramFacade.RemoveContent(diagramContent);
             }
@@ -435,6 +435,10 @@ namespace NationalInstruments.SystemManagement
                 if (diagramContent != null) // in case it was never added to the diagram
                 {
                     var diagramParent = GetMatchInDiagramOrDefault(discoveryContent.Parent) as IProcess;
+                    if (diagramParent == null)
+                    {
+                        continue;
+                    }
                     // The new parent is searched for a child of the same kind with the same
                     // discovery address.
                     var matchingDiagramChild = GetMatchingDiagramChild(diagramParent, discoveryContent);
