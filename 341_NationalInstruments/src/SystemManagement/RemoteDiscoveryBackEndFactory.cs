@@ -131,7 +131,7 @@ namespace NationalInstruments.SystemManagement
 
             // Only connected systems with at least one non-reserved, non-local address get back
             // ends.
-            var validSystems = remoteSystems.Where(s => s.IsConnected() && HasValidRemoteAddress(s, localAddresses));
+            var validSystems = remoteSystems.Where(s => s.IsConnected() && HasValidRemoteAddress(s, localAddresses)).ToList();
 
             var allInitializationTasks = new List<BackEndInitializationTask>();
             foreach (var system in validSystems)
