@@ -67,8 +67,10 @@ namespace NationalInstruments.SystemModel.Envoys
 				}
 			}
 			var envoyMoved = false;
+			var ancestorEnvoy = firstEnvoyInAncestorChain;
 			foreach (var contributor in eventContributors)
 			{
+				firstEnvoyInAncestorChain = ancestorEnvoy;
 				//We need to re-parent each eligible envoy associated with interesting model content.
 				var eventContent = contributor.Item1;
 				var envoy = contributor.Item2;
@@ -79,8 +81,8 @@ namespace NationalInstruments.SystemModel.Envoys
 					//If this envoy is being reparented under a root external application use that instead.
 					if (envoy.Project.GetNullTarget() is not null)
 					{
-						// This overwrites the shared new owner, so later contributors in the same
-						// loop are compared against the null-target envoy, not the root.
+						// This reassignment applies to the current contributor only; the owner is
+						// restored at the start of each iteration.
 						firstEnvoyInAncestorChain = envoy.Project.GetNullTarget()!.Envoy;
 					}
 				}
@@ -165,6 +167,10 @@ namespace NationalInstruments.SystemModel.Envoys
 					// HashSet.Add returns false for a name already seen in this scope, which fails
 					// the assert.
 					Log.Assert(0x5af6ce6a, envoyNamespace.Add(currentProcessAssociatedEnvoy.Name), "Names are not longer unique after reparent operation");
+				}
+				else
+				{
+					processesToExamine.EnqueueRange(currentProcess.Subprocesses);
 				}
 			}
 			if (namedScopesToExamine is not null)
