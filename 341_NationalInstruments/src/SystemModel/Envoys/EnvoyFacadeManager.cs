@@ -175,7 +175,10 @@ namespace NationalInstruments.SystemModel.Envoys
                     throw new InvalidOperationException("Do not set the alias name directly on envoy-backed content. Use AliasNameRefactorSetter instead.");
                 }
 
+                // SetAliasNameUnsafe writes the trimmed and possibly uniquified name itself, so the
+                // base call below is not made for the alias name.
                 SetAliasNameUnsafe(content, name);
+                return;
             }
             base.SetValueUnsafeCore(content, symbol, value);
         }
@@ -1019,13 +1022,10 @@ namespace NationalInstruments.SystemModel.Envoys
             IProcess content = (IProcess)InstantiateItem(catalogItem, parent);
             // The prepare step runs before PostInstantiate. CreateSoftwareProcess relies on this
             // to set the envoy identifier before syncing, so an existing envoy is mapped instead
-            // of a new one being created.
-            if (prepareProcess != null)
-            {
-                prepareProcess(content);
-            }
+            // of a new one being created. It runs only when instantiation returned a process.
             if (content != null)
             {
+                prepareProcess?.Invoke(content);
                 PostInstantiate(content, null);
             }
             return content;
