@@ -221,7 +221,10 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                 // both teardown paths.
                 if (_definition == null) { return; }
 
-                _definition.TransactionManager.TransactionStateChanged -= TransactionStateChanged;
+                if (_definition.TransactionManager != null)
+                {
+                    _definition.TransactionManager.TransactionStateChanged -= TransactionStateChanged;
+                }
                 _definition = null;
             }
 
