@@ -30,8 +30,8 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         }
 
         /// <summary>
-        /// Diagram heights are never set below MinimumSize.Height, while the returned height can be
-        /// smaller.
+        /// Diagram heights are never set below MinimumSize.Height, and the returned height matches the
+        /// height set on the diagram.
         /// </summary>
         public float Layout(LayoutableData layoutableData)
         {
@@ -74,7 +74,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
 
             height = LayoutHeightForNestedDiagram(height);
             _diagram.Height = Math.Max(_diagram.MinimumSize.Height, height);
-            return height;
+            return _diagram.Height;
         }
 
         private IEnumerable<ILayoutable> GetLayoutableContent()
