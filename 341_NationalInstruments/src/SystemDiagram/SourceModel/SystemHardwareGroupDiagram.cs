@@ -93,6 +93,8 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         /// <inheritdoc />
         protected override void Initialize(IElementCreateInfo info)
         {
+            base.Initialize(info);
+
             // Only parsing needs the fixup, because a diagram created in code already received its
             // group in the constructor.
             if (!info.ForParse)
