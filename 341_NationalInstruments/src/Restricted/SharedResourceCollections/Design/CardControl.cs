@@ -136,7 +136,7 @@ namespace NationalInstruments.Restricted.SharedResourceCollections.Design
         /// <see cref="Restricted.SystemDiagram.Design.TextEditableSystemDiagramControl.EditText(PlatformVisual)"/>
         public override PlatformVisual EditText(PlatformVisual source)
         {
-            if (source != AliasTextBlock)
+            if (source != AliasTextBlock && source != this)
             {
                 return PlatformVisual.NullVisual;
             }
