@@ -15,10 +15,10 @@ namespace NationalInstruments.SharedResourceCollections.SourceModel
     internal class ResourceNameWithInvalidCharactersMutation : ForwardMutation
     {
         /// <summary>
-        /// Each of these characters is replaced by '_'. Tab and newline fail the regex below but
-        /// are not in this list, so they are kept.
+        /// Each of these characters is replaced by '_', tab and newline included, since they fail
+        /// the regex below too.
         /// </summary>
-        private const string InvalidCharacters = "/&'\"<>|\\:";
+        private const string InvalidCharacters = "/&'\"<>|\\:\t\n";
         /// <summary>
         /// A name is valid only if it contains none of the listed characters, tab or newline. An
         /// empty name matches.
