@@ -88,6 +88,7 @@ namespace NationalInstruments.SharedResourceCollections.SourceModel
                 {
                     category = PaletteContentCategory.Create(ElementCreateInfo.ForNew);
                     category.Display = group.Name;
+                    category.Weight = group.Weight;
                     groupCategories.Add(category);
                 }
                 return category;
