@@ -140,7 +140,7 @@ namespace NationalInstruments.SourceModel
             int firstCatalogEndIndex = catalogPath.IndexOf('}');
             // A '}' at index 0 or a missing one makes the path invalid; tokens is then empty and
             // catalogName stays null.
-            bool isValid = firstCatalogEndIndex > 0 && catalogPath.Length > firstCatalogEndIndex;
+            bool isValid = firstCatalogEndIndex > 0 && catalogPath.Length > firstCatalogEndIndex + 1;
             if (isValid)
             {
                 // The first slash after the namespace separates the catalog name from the path
