@@ -1144,9 +1144,9 @@ XElement[] deadTargets)
                     var id = symbols.Attribute(ProcessAssociatedIdentifierXName)?.Value;
                     if (!string.IsNullOrEmpty(id))
                     {
-                        // Dictionary.Add throws when two software instances with an alias name the
-                        // same envoy id.
-                        dic.Add(id, instance);
+                        // Two software instances with an alias may name the same envoy id (a target
+                        // holds one source file under two aliases); the last one is kept.
+                        dic[id] = instance;
                     }
                 }
             }
@@ -1317,7 +1317,7 @@ XElement[] deadTargets)
 
             var superimposition = mappingManager.Elements(SuperimpositionXName).First();
             // Expect only one superimposition per mapping manager
-            var anyInvalidAttribute = mappingManager.Attributes().Any
+            var anyInvalidAttribute = superimposition.Attributes().Any
                 (a => a.Name != "Id" && a.Name != "Name" && !a.IsNamespaceDeclaration);
             if (anyInvalidAttribute)
             {
