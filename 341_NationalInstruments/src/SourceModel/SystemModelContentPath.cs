@@ -265,6 +265,11 @@ namespace NationalInstruments.SourceModel
                     children = children.Concat(cprocess.Ports);
                     children = children.Concat(cprocess.Channels);
                 }
+                else
+                {
+                    // A port or channel has no children, so a further token finds nothing.
+                    children = Enumerable.Empty<ISystemModelContent>();
+                }
             }
 
             if (currentContent == null)
