@@ -90,9 +90,13 @@ namespace NationalInstruments.SystemModel.Envoys
         /// <param name="newName">Name to set the content's name to</param>
         public void RenameWithoutRefactor(string newName)
         {
-            // The envoy lookup result is not used here; the rename goes ahead without any refactor
-            // check.
+            // A rename that needs a refactor is refused; it must go through the refactor setter.
             var envoy = Content.GetInternalsIfDefinedOrDesktopHost().GetAssociatedEnvoy();
+            if (!CanRenameWithoutRefactor(envoy, newName))
+            {
+                throw new InvalidOperationException(RequiresRefactorErrorMessage);
+            }
+
             Rename(newName);
         }
 
