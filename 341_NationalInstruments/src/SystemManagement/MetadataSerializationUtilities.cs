@@ -18,7 +18,7 @@ namespace NationalInstruments.SystemManagement
         /// Splits on a semicolon only when an even number of backslashes, zero included, precedes
         /// it. A semicolon after an odd number of backslashes is an escaped part of an element.
         /// </summary>
-        private static readonly Regex DelimiterSplitRegex = new Regex(@"(?<!($|[^\\])(\\\\)*?\\);");
+        private static readonly Regex DelimiterSplitRegex = new Regex(@"(?<!(^|[^\\])(\\\\)*?\\);");
 
         /// <summary>
         /// Deserializes a <see cref="IBaseExportMetadataAttributeMetadataView"/>'s collection of names, values, and types into pairs of XNames and objects.
