@@ -26,7 +26,7 @@ namespace NationalInstruments.Restricted.SourceModel
         private Mapping _parsedMapping;
         private SuperimposeCommand _parsedSuperimposeCommand;
         /// <summary>
-        /// This flag is true when no Path attribute is present, or once the Path setter runs; while
+        /// This flag is true when a Path attribute is present, or once the Path setter runs; while
         /// false, BackingObject returns the proxy itself.
         /// </summary>
         private bool _parsingBackingObjectProperties;
@@ -65,7 +65,7 @@ namespace NationalInstruments.Restricted.SourceModel
             {
                 _parsedMapping = parsedOwner as Mapping,
                 _parsedSuperimposeCommand = parsedOwner as SuperimposeCommand,
-                _parsingBackingObjectProperties = path == null,
+                _parsingBackingObjectProperties = path != null,
             };
 
             // Only when parsing under an InstanceMapping is the path resolved at once, against the
