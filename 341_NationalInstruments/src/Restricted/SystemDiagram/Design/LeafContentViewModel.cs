@@ -246,6 +246,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
 		{
 			// Assumes the text box was already built through Content.
 			_textBox.Cursor = System.Windows.Input.Cursors.IBeam;
+			_textBox.IsEnabled = true;
 			_textBox.Focusable = true;
 			_textBox.Focus();
 			// Only the part before the extension is selected, e.g. "Chassis.cfg" selects 7
