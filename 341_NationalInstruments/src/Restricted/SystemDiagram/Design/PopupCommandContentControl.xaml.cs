@@ -15,6 +15,7 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
     {
         private readonly VisualRecycler _recycler = new VisualRecycler();
         private Action _closeParentAction;
+        private Popup _parentPopup;
 
         /// <summary>
         /// Commands shown in the popup must be published under this root; its id is the lookup key.
@@ -53,16 +54,18 @@ namespace NationalInstruments.Restricted.SystemDiagram.Design
         {
             base.OnVisualParentChanged(oldParent);
 
-            if (oldParent is Popup oldParentPopup)
+            if (_parentPopup is Popup oldParentPopup)
             {
                 oldParentPopup.Closed -= OnParentPopupClosed;
             }
+            _parentPopup = null;
 
             // The logical parent is checked because a popup hosts its child logically, not as a
             // visual parent.
             if (LogicalTreeHelper.GetParent(this) is Popup newParentPopup)
             {
                 newParentPopup.Closed += OnParentPopupClosed;
+                _parentPopup = newParentPopup;
                 _closeParentAction = () => newParentPopup.IsOpen = false;
             }
         }
