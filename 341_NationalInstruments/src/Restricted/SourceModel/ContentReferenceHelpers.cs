@@ -188,9 +188,9 @@ namespace NationalInstruments.Restricted.SourceModel
         {
             catalogName = null;
             var modelPath = new List<string>();
-            // The catalog name ends with the last closing brace of its XML namespace; a slash
+            // The catalog name ends with the closing brace of its XML namespace; a slash
             // inside the braces is not a separator.
-            var endOfNamespaceIndex = catalogPath.LastIndexOf('}');
+            var endOfNamespaceIndex = catalogPath.IndexOf('}');
             bool success = endOfNamespaceIndex > 0 && catalogPath.Length > endOfNamespaceIndex + 1;
             var pathStart = 0;
             if (success)
