@@ -32,7 +32,7 @@ namespace NationalInstruments.Restricted.Search.Plugins.UI.LocalPalette
         public void PaletteSearchOnActiveDocument(string query)
         {
             // With no active editor there is no palette to show, so the request is dropped.
-            DocumentEditControl activeDocumentEditor = DocumentEditSite.GuessEditSite(Host).ActiveDocumentEditor;
+            DocumentEditControl activeDocumentEditor = DocumentEditSite.GuessEditSite(Host)?.ActiveDocumentEditor;
             if (activeDocumentEditor == null)
             {
                 return;
