@@ -37,7 +37,7 @@ namespace NationalInstruments.Restricted.Design
                 // Both this property and PaletteIdentifier follow whichever document editor is
                 // active when they are read, so their values change as the user moves between
                 // editors.
-                DocumentEditControl activeEditor = DocumentEditSite.GuessEditSite(Host).ActiveDocumentEditor;
+                DocumentEditControl activeEditor = DocumentEditSite.GuessEditSite(Host)?.ActiveDocumentEditor;
                 if (activeEditor != null)
                 {
                     return activeEditor.EditorInfo.ClipboardDataFormat;
@@ -58,7 +58,7 @@ namespace NationalInstruments.Restricted.Design
                 // Stays empty when no editor is active, so callers always receive a non-null
                 // identifier.
                 string paletteIdentifier = string.Empty;
-                DocumentEditControl editorControl = DocumentEditSite.GuessEditSite(Host).ActiveDocumentEditor;
+                DocumentEditControl editorControl = DocumentEditSite.GuessEditSite(Host)?.ActiveDocumentEditor;
                 if (editorControl != null)
                 {
                     paletteIdentifier = editorControl.ViewModel.PaletteIdentifier;
