@@ -43,7 +43,7 @@ namespace NationalInstruments.Design
                 // Ready is returned only when an active editor shows this plugin's palette and its
                 // docked palette is not locked; every other case falls through to
                 // DisabledPerPreferences.
-                var activeEditorControl = DocumentEditSite.GuessEditSite(Host).EditControl;
+                var activeEditorControl = DocumentEditSite.GuessEditSite(Host)?.EditControl;
                 if (activeEditorControl != null)
                 {
                     var activeVisibleEditControl = activeEditorControl.VisibleEditControls.FirstOrDefault(editor => editor.EditorInfo.PaletteIdentifier == PaletteIdentifier);
