@@ -15,7 +15,7 @@ namespace NationalInstruments.Search.Plugins.Tests
 {
     /// <summary>
     /// The palette search: the palette index holds the elements of the palettes a search names (their names, short
-    /// names, synonyms and quick-drop shortcuts), follows the palettes' changes, and ranks shortcuts first and category
+    /// names, synonyms and their own quick-drop shortcuts), follows the palettes' changes, and ranks shortcuts first and category
     /// headers below elements.
     /// </summary>
     public sealed class PaletteSearchTests : IDisposable
@@ -75,6 +75,31 @@ namespace NationalInstruments.Search.Plugins.Tests
             Assert.Equal(new[] { "Repeat Loop" }, (await SearchAsync("repeat loop")).Select(h => h.Title).ToArray());
             structures.RemoveElement(whileLoop, true);
             Assert.Empty(await SearchAsync("repeat"));
+        }
+
+        [Fact]
+        public async Task AShortcutOfOnePaletteIsNotFoundInAnotherPaletteWithAnElementOfTheSameId()
+        {
+            Assert.True(new QuickDropModel().AddNodeShortcutToPersistence("Diagram", "dl", "Loop"));
+            var diagram = new Palette("Diagram");
+            diagram.TopElement.AddElement(new PaletteElementLeaf("Loop", null, "Loop", 1));
+            var panel = new Palette("Panel");
+            panel.TopElement.AddElement(new PaletteElementLeaf("Loop", null, "Loop", 1));
+            var host = CompositionHost.InitializeNew(new TypeCatalog(
+                typeof(CompositionHost), typeof(Session), typeof(PaletteIndexPlugin), typeof(QuickDropModel), typeof(PaletteController)));
+            var session = host.GetNonSharedExportedValue<ISession>();
+            session.Initialize(PaletteClient);
+
+            async Task<IList<IHit>> SearchAsync(string text, Palette editorsPalette)
+            {
+                var query = new Query(text, Category) { Groups = new[] { editorsPalette.Identifier.ToString() } };
+                query.QueryOptions[SearchIndexQueryOptions.PalettesToSearch] = new[] { diagram, panel };
+                return (await session.SearchAsync(query, CancellationToken.None)).TryGetHitList(Category).ToList();
+            }
+
+            var diagramHit = (await SearchAsync("dl", diagram)).Single();
+            Assert.Equal("dl", diagramHit.Properties[FieldName.Shortcut]);
+            Assert.Empty(await SearchAsync("dl", panel));
         }
     }
 }
