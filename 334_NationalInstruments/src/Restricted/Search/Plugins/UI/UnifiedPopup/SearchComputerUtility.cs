@@ -62,7 +62,7 @@ namespace NationalInstruments.Restricted.Search.Plugins.UI.UnifiedPopup
             {
                 // UseShellExecute is required on .NET 6 so the shell resolves the "search:"
                 // protocol instead of looking for an executable.
-                Process.Start(new ProcessStartInfo(FormattableString.Invariant($"search:{scopequeryPrefix}{scopequery}{folders}")) { UseShellExecute = true });
+                Process.Start(new ProcessStartInfo(FormattableString.Invariant($"search:{scopequeryPrefix}{scopequery}{folders}")) { UseShellExecute = true })?.Dispose();
             }
             catch (Win32Exception ex)
             {
