@@ -201,9 +201,12 @@ namespace NationalInstruments.SystemDiagram.Design
 
             _dialogState = await LaunchSystemDialogAsync();
 
-            // Only a long operation keeps an alert. Dialogs that close or finish quickly return
-            // without touching alerts.
-            if (wasAlreadyInProgress || _dialogState.State != MultistageDialogState.RunningLongOperation)
+            // A dialog hidden while it waits for user input or runs an operation keeps an alert.
+            // Dialogs that close or finish return without touching alerts.
+            if (wasAlreadyInProgress
+                || (_dialogState.State != MultistageDialogState.WaitingForUserInput
+                    && _dialogState.State != MultistageDialogState.RunningShortOperation
+                    && _dialogState.State != MultistageDialogState.RunningLongOperation))
             {
                 return;
             }
