@@ -26,9 +26,8 @@ namespace NationalInstruments.SystemDiagram.Design
         where TDerived : SystemDesignCommandBuilder<TDerived>
     {
         /// <summary>
-        /// Every content selector that this builder composes starts from this default, so changing
-        /// it changes what all of the discovery and content-transforming variants see as their
-        /// input.
+        /// The discovery variants, and content-transforming variants with no earlier selector,
+        /// start from this default, so changing it changes what they see as their input.
         /// </summary>
         private static readonly Func<IEnumerable<IViewModel>, ISystemModelContent> _defaultContentSelector =
             SystemDiagramCommandHelpers.GetFirstSelectedSystemModelContent;
@@ -403,12 +402,13 @@ namespace NationalInstruments.SystemDiagram.Design
         /// returns a null content, and the command is considered "not enabled" for the UI.</param>
         public TDerived WithContentSelector(Func<ISystemModelContent, ISystemModelContent> contentSelector)
         {
-            // The selector is captured by the lambda, while the default selector is read each time
-            // the lambda is invoked. The lambda ignores any selector set earlier.
+            // The selector and the earlier content selector are both captured by the lambda, so
+            // the callback transforms the content that the earlier selector returns.
+            var previousSelector = ContentSelector;
             ContentSelector = s =>
                 {
-                    var c = _defaultContentSelector(s);
-                    // Any non-rooted first-selected content yields null before the callback runs,
+                    var c = previousSelector(s);
+                    // Any non-rooted selected content yields null before the callback runs,
                     // so the callback never sees non-rooted content.
                     if (!c.IsRooted())
                     {
@@ -606,7 +606,7 @@ namespace NationalInstruments.SystemDiagram.Design
                 bool useLongDuration = _customToolTipLongDuration;
                 attachToVisualHandlers.Add((visual, parameter, selection, content, host, site) =>
                 {
-                    if (isInstalledPredicate != null)
+                    if (isInstalledPredicate != null && !string.IsNullOrEmpty(helpId))
                     {
                         // Installation is evaluated once per attach, not each time the tip opens.
                         // The help-ID lambda reuses that result.
@@ -619,7 +619,7 @@ namespace NationalInstruments.SystemDiagram.Design
                     else
                     {
                         // This assumes customToolTipSelector is non-null. The condition above
-                        // guarantees that whenever the predicate is null.
+                        // guarantees that whenever the predicate or the help ID is missing.
                         var toolTipProvider = new CustomInfoTipProvider(string.Empty, customToolTipSelector(content), null);
                         InfoTipFramework.SetupInfoTip(visual, toolTipProvider);
                         if (useLongDuration)
