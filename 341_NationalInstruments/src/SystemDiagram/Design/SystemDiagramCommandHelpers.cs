@@ -465,7 +465,10 @@ namespace NationalInstruments.SystemDiagram.Design
             var result = await task.ConfigureAwait(true);
             // ConfigureAwait(true) keeps the continuation on the captured context, so the
             // post-update action can touch UI state.
-            await action().ConfigureAwait(true);
+            if (!result.Failed)
+            {
+                await action().ConfigureAwait(true);
+            }
             return result;
         }
 
