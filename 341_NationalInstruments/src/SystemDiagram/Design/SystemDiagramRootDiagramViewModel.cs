@@ -275,7 +275,7 @@ namespace NationalInstruments.SystemDiagram.Design
                             SelectionToolViewModel selectionTool = EditControl.FindTool<SelectionToolViewModel>();
                             // Only renamed processes that are currently selected are brought into
                             // view.
-                            IEnumerable<IProcess> renamedSelectionItems = renameProcessTag.Processes.Where(renamedProcess => selectionTool.SelectedItems.Any(selectedItem => ((IProvideSystemDocumentContent)(ISystemDocumentContentViewModel)selectedItem)?.SystemModelContent == renamedProcess));
+                            IEnumerable<IProcess> renamedSelectionItems = renameProcessTag.Processes.Where(renamedProcess => selectionTool.SelectedItems.Any(selectedItem => ((IProvideSystemDocumentContent)(selectedItem as ISystemDocumentContentViewModel))?.SystemModelContent == renamedProcess));
                             AsyncHelpers.IgnoreAwait(ShowContentAfterLayoutAsync(layoutTask, renamedSelectionItems), nameof(HandleStateChanged), "C:\\dev\\_r\\2\\Source\\SystemDesign\\SystemDesign\\SystemDiagram\\Design\\SystemDiagramRootDiagramViewModel.cs", 279);
                         }
                     }
