@@ -585,6 +585,9 @@ namespace NationalInstruments.SystemDiagram.Design
             if (element == null && ProxiedElement is Grid && ((Grid)(ProxiedElement as Grid)).Children != null && ((Grid)(ProxiedElement as Grid)).Children.Count > 0)
             {
                 element = ((Grid)(ProxiedElement as Grid)).Children[0] as LVLine;
+            }
+            if (element != null)
+            {
                 // use base to set the margin 
                 base.UpdateSelectionMargin(element);
             }
