@@ -56,8 +56,8 @@ namespace NationalInstruments.SystemDiagram.Design
                   innerAdornerRect.Contains(modelPoint) :
                   innerAdornerRect.Contains(modelPoint) && !innerRect.Contains(modelPoint);
 
-      // During a wire operation this branch is never taken, so any terminal is cleared.
-      if (!inMiddle && showAdorner && !WiringTool.WiringToolViewModel.InWireOperation)
+      // Outside the middle, a terminal is shown wherever showAdorner allows it; otherwise it is cleared.
+      if (!inMiddle && showAdorner)
       {
         // The position is stored first so that a newly created terminal starts at it.
         _lastMouseMovePosition = position;
