@@ -193,7 +193,7 @@ namespace NationalInstruments.SystemDiagram.Design
                 // snapped to that terminal's centre rather than following the mouse around the
                 // edge.
                 var startTerminal = _tool.WiringToolViewModel.WiringContext?.StartTerminal as MoveableTerminal;
-                if (startTerminal != null)
+                if (startTerminal != null && _iconViewModel.Hardware.Terminals.Any(t => ReferenceEquals(t, startTerminal)))
                 {
                     // Mouse over the icon view on a terminal, return where the terminal is on the icon view
                     side = startTerminal.Side;
