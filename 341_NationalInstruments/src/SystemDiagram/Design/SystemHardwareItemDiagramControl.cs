@@ -28,7 +28,7 @@ namespace NationalInstruments.SystemDiagram.Design
             // The Add button is in a popup which is outside the control, but is a child of it.
             // We need to ensure that this button does not interfere with selecting items and be selectable
             // if not the border of the add button will be surrounded by the blue selected rectangle
-            return !visual.IsDescendantOf(_addButton);
+            return _addButton == null || !visual.IsDescendantOf(_addButton);
         }
 
         /// <summary>
