@@ -73,9 +73,12 @@ namespace NationalInstruments.SystemDiagram.Design
         public override void HandleDragCompleted(MoveThumb thumb)
         {
             base.HandleDragCompleted(thumb);
-            // Anchoring runs on every drag completion, whatever the thumb index, using the target
+            // Anchoring runs on drag completion of endpoint thumbs only, using the target
             // cached during the last drag delta.
-            PathAdornerEventHelper.HandleThumbDragCompletedInternal(thumb);
+            if (System.Enum.IsDefined(typeof(EndpointOperation), Thumbs.IndexOf(thumb)))
+            {
+                PathAdornerEventHelper.HandleThumbDragCompletedInternal(thumb);
+            }
         }
     }
 }
