@@ -17,7 +17,7 @@ namespace NationalInstruments.SystemDiagram.Design
         private readonly SystemHardwareArrow _arrowModel;
         /// <summary>
         /// Holds the anchorable element found under the mouse during the last drag delta, or null
-        /// when there was none; it is not cleared between drags.
+        /// when there was none; it is cleared when a drag completes.
         /// </summary>
         private ISystemModelContent _targetNode = null;
         private readonly Canvas _canvasParent;
@@ -76,6 +76,7 @@ namespace NationalInstruments.SystemDiagram.Design
 
                 transaction.Commit();
             }
+            _targetNode = null;
         }
     }
 }
