@@ -84,8 +84,8 @@ namespace NationalInstruments.SystemDiagram.Design
             if (OSInformation.OSType == OSType.Linux)
             {
                 // On Linux the utility runs through /bin/sh so the open-file limit can be set to
-                // 1024 first; path and arguments are joined unquoted into one command string.
-                startInfo.Arguments = $@"-c ""ulimit -n 1024; {startInfo.FileName} {startInfo.Arguments}""";
+                // 1024 first; path and arguments are passed as positional parameters to the script.
+                startInfo.Arguments = $@"-c ""ulimit -n 1024; \""$0\"" \""$@\"""" ""{startInfo.FileName}"" {startInfo.Arguments}";
                 startInfo.FileName = @"/bin/sh";
             }
             return StartProcess(host, startInfo);
