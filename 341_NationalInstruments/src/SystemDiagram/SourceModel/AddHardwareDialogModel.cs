@@ -341,9 +341,12 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                 // handled without error.
                 agent.DiscoveredHardware.CollectionChanged -= handler!;
             }
-            // After this the model has no agents, so a later SubscribeToDiscoveryEvents finds
-            // none.
-            _agentAndHandlers.Clear();
+            // The agents are kept with no handler, so a later SubscribeToDiscoveryEvents
+            // attaches to them again.
+            foreach (var agent in _agentAndHandlers.Keys.ToList())
+            {
+                _agentAndHandlers[agent] = null;
+            }
         }
 
         /// <summary>
