@@ -31,9 +31,9 @@ internal sealed class AddOptOutKeywordsToSystemDiagramMutation : ForwardMutation
 			return false;
 		}
 		bool result = false;
-		// An empty Bindings value splits into one empty entry, so the joined result then starts
-		// with a comma, for example ",ProjectDefaultDragDropServiceOptOut,...".
-		List<string> list = MutationHelper.Bindings(xElement).Split(',').ToList();
+		// Empty entries are dropped when splitting, so an empty Bindings value yields only
+		// the added names, for example "ProjectDefaultDragDropServiceOptOut,...".
+		List<string> list = MutationHelper.Bindings(xElement).Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList();
 		if (!list.Contains("ProjectDefaultDragDropServiceOptOut"))
 		{
 			list.Add("ProjectDefaultDragDropServiceOptOut");
