@@ -101,10 +101,15 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         /// </summary>
         public void CleanCableWires()
         {
-            // Only the first wire is examined, and it is cast to CableWire without a type check.
+            // Only the first wire is examined; a wire that is not a cable wire is left as it is.
             if (Wires.Any())
             {
                 var wire = Wires.First() as CableWire;
+                if (wire == null)
+                {
+                    return;
+                }
+
                 // Only non-branching cable wires that are broken get clipped; other wires only
                 // have their dangling joints preserved below.
                 if (!wire.CanBranch && wire.IsBroken)
@@ -115,7 +120,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
 
                     // If there are two dangling ends, but one is the stating joint
                     // for this wire wiring session, we still need to clean.
-                    if (danglingJoints.Count(j => j != StartJoint) > 1)
+                    if (danglingJoints.Count() > 1)
                     {
                         farthestDanglingEnd = wire.GetClosestOrFarthestDanglingJoint(StartJoint, false, null);
                         needsCleaning = true;
