@@ -62,12 +62,12 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         /// <returns>Returns whether or not the input is equal to the category display info</returns>
         public override bool Equals(object obj)
         {
-            // Only a CatalogItemDisplayInfo argument is compared by display name and icon path;
-            // any other object, including another CategoryDisplayInfo, falls back to reference
+            // Only a CategoryDisplayInfo argument is compared by display name and icon path;
+            // any other object falls back to reference
             // equality.
-            if (obj is CatalogItemDisplayInfo)
+            if (obj is CategoryDisplayInfo)
             {
-                CatalogItemDisplayInfo categoryTypeDisplayInfo = (CatalogItemDisplayInfo)obj;
+                CategoryDisplayInfo categoryTypeDisplayInfo = (CategoryDisplayInfo)obj;
                 return categoryTypeDisplayInfo.DisplayName == DisplayName && categoryTypeDisplayInfo.PaletteIconPath == PaletteIconPath;
             }
             else
@@ -84,7 +84,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         /// <returns>Returns the result of comparing the category display info to another category display info.</returns>
         public static bool operator ==(CategoryDisplayInfo left, CategoryDisplayInfo right)
         {
-            // Operators == and != compare display name and palette icon path, so they can disagree
+            // Operators == and != compare display name and palette icon path, in agreement
             // with Equals for two distinct category infos with the same values.
             if (ReferenceEquals(left, right))
             {
