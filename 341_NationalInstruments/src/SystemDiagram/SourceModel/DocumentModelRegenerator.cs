@@ -265,12 +265,13 @@ namespace NationalInstruments.SystemDiagram.SourceModel
 
         private void SaveLayoutBounds(ISystemDiagramContent systemDiagramContent)
         {
-            // Existing saved bounds are never overwritten, so the first position recorded is kept;
+            // Saved bounds are updated whenever they differ from the node's current position;
             // non-node content and unrooted model content are skipped.
             if (systemDiagramContent is Node && systemDiagramContent.SystemModelContent.IsRooted())
             {
                 SMRect bounds;
-                if (!systemDiagramContent.SystemModelContent.TryGetValue(LayoutSymbols.Bounds, out bounds))
+                if (!systemDiagramContent.SystemModelContent.TryGetValue(LayoutSymbols.Bounds, out bounds) ||
+                    !bounds.Equals(((Node)systemDiagramContent).Bounds))
                 {
                     bounds = ((Node)systemDiagramContent).Bounds;
                     Facade.SetValue(systemDiagramContent.SystemModelContent, LayoutSymbols.Bounds, bounds);
