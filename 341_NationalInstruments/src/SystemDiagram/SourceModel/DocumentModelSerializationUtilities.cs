@@ -104,6 +104,12 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                 activeProjectProvider.ActiveProject.TransactionRecruiter.IdentifierDictionary.TryGetValue(contentId, out refKst);
 
                 var envoy = refKst as Envoy;
+                if (envoy == null)
+                {
+                    processContent = facade.Instantiate(metadata.Kind.Name.InnerName);
+                    new AliasNameSetter(processContent).RenameWithoutRefactor(activeProjectProvider.ActiveProject.GetDefaultFileName(modelDefnKC));
+                    return processContent;
+                }
 
                 // If the code content is within a project but not in root or it is already associated with content, create the source file reference / duplicate file envoy.
                 if (envoy.Target != null && !envoy.Target.Envoy.IsNullTargetOrUnderNullTarget() || facade.GetAssociatedContent(envoy) != null)
