@@ -200,6 +200,9 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                 process.RemoveObserver(this);
             }
 
+            _matchStateHelper?.RemoveObservers();
+            _matchStateHelper = null;
+
             base.RemoveObservers();
         }
 
