@@ -60,7 +60,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         {
             // A project that has no root directory yet gets a temporary root first, so the media
             // folder has somewhere to live until the first save.
-            if (project.RootDirectoryPath == null)
+            if (project.RootDirectoryPath == null && !_tempProjectRootDirectories.ContainsKey(project.Guid))
             {
                 CreateTemporaryProjectPath(project);
             }
@@ -129,7 +129,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                     !string.IsNullOrEmpty(projectMediaFolder) &&
                     projectMediaFolder.Equals(
                         project.StorageManager.GetDirectory(imagePath),
-                        StringComparison.CurrentCultureIgnoreCase);
+                        StringComparison.OrdinalIgnoreCase);
                 var sourceFileName = project.StorageManager.GetFileName(imagePath);
 
                 if (!imageIsFromProjectMediaFolder)
