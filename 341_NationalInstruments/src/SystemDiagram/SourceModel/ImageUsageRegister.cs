@@ -120,9 +120,12 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                 {
                     try
                     {
-                        // The indexer setter does not throw KeyNotFoundException, so an unknown
-                        // image path is added as Persisted rather than skipped.
-                        _pathPersistenceMappings[image] = PersistenceState.Persisted;
+                        // Only image paths already in the register are marked Persisted; an
+                        // unknown image path is skipped.
+                        if (_pathPersistenceMappings.ContainsKey(image))
+                        {
+                            _pathPersistenceMappings[image] = PersistenceState.Persisted;
+                        }
                     }
                     catch (KeyNotFoundException)
                     {
