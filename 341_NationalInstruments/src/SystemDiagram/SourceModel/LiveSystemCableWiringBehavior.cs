@@ -96,7 +96,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
          }
       }
 
-      private static IEnumerable<WireTerminal> GetConnectedTerminals(Wire wire) => wire.WireTerminals.Where(t => t.ConnectedWireableTerminal.Wireable is SystemHardware);
+      private static IEnumerable<WireTerminal> GetConnectedTerminals(Wire wire) => wire.WireTerminals.Where(t => t.ConnectedWireableTerminal?.Wireable is SystemHardware);
 
       /// <summary>
       /// Only cable wires whose terminals all fall inside the range count, and the current wire is
