@@ -204,10 +204,11 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                 if (ReferenceEquals(_definition, AssociatedEnvoy.ReferenceDefinition)) { return; }
                 DisconnectFromDefinition();
 
-                _definition = (LiveSystemDefinition)AssociatedEnvoy.ReferenceDefinition;
+                var definition = (LiveSystemDefinition)AssociatedEnvoy.ReferenceDefinition;
                 // When the definition or its transaction manager is missing, nothing is
                 // subscribed; a later model load connects again.
-                if (_definition?.TransactionManager == null) { return; }
+                if (definition?.TransactionManager == null) { return; }
+                _definition = definition;
 
                 _definition.TransactionManager.TransactionStateChanged += TransactionStateChanged;
 
