@@ -18,8 +18,8 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         }
         
         /// <summary>
-        /// Walks owner changes from the last transaction: removing a subtree that holds any
-        /// observed element stops observing the removed target itself, and adding a system
+        /// Walks owner changes from the last transaction: removing a subtree stops observing
+        /// every observed element within it, and adding a system
         /// controller starts observing it.
         /// </summary>
         public override void Execute(IProvideFilteredTransactionCaches provider)
@@ -30,10 +30,9 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             {
                 if (change.Kind == OwnerChangeKind.Remove)
                 {
-                    // Tests the whole removed subtree, yet StopObserving is called on the target,
-                    // so an observed descendant stays in the observed set.
-                    if (change.Target.SelfAndDescendantContent.Cast<Element>().Any(_controllerObserver.IsObserving))
-                        _controllerObserver.StopObserving((Element)change.Target);
+                    // Stops observing each observed element in the whole removed subtree.
+                    foreach (var element in change.Target.SelfAndDescendantContent.Cast<Element>().Where(_controllerObserver.IsObserving).ToList())
+                        _controllerObserver.StopObserving(element);
                 }
                 else if (DiscoveryUtilities.IsSystemController(change.Target))
                 {
