@@ -236,7 +236,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
 
                         if (selectTag.AddedSystemDocumentContent != null)
                         {
-                            _propertyCopier.CopySystemDiagramProperties(selectTag.AddedSystemDocumentContent.ToArray(), content.ToArray(), true);
+                            _propertyCopier.CopySystemDiagramProperties(selectTag.AddedSystemDocumentContent.ToArray(), content.ToArray(), !((Element)content.First()).TransactionManager.ActiveCompositeTransaction.HasTag(typeof(InteractiveOperationTag)));
                         }
                     }
                 }
