@@ -317,11 +317,12 @@ namespace NationalInstruments.SystemDiagram.SourceModel
          tag.Handled = true;
          // Hardware matching resumes when this block exits, whether deployment succeeds, fails or
          // throws.
+         DeploymentResult deploymentResult;
          using (tag.PausedHardwareMatchingDisposeAction)
          {
             var deploymentManager = transactionManager.Host.GetSharedExportedValue<IDeploymentManager>();
             var changeDescriptor = tag.ResourceChangeDescriptorBuilder.Build();
-            var deploymentResult = await deploymentManager.DeployResourceChangesAsync(tag.PersistentSystemId,
+            deploymentResult = await deploymentManager.DeployResourceChangesAsync(tag.PersistentSystemId,
                 changeDescriptor,
                 ResourceDependencyMode.FailIfDependenciesExist);
             if (deploymentResult.Failed)
@@ -331,15 +332,16 @@ namespace NationalInstruments.SystemDiagram.SourceModel
                transactionManager.RollbackThroughTransaction(transaction);
                transactionManager.ClearRedoStack();
             }
-            else if (tag.DiagramContentToMatch != null)
-            {
-               // After a successful create, the alias given by the hardware is copied back to the
-               // diagram item.
-               CopyHardwareAliasToDiagramContent(transactionManager, tag.DiagramContentToMatch);
-            }
-
-            return deploymentResult;
          }
+
+         if (!deploymentResult.Failed && tag.DiagramContentToMatch != null)
+         {
+            // After a successful create, the alias given by the hardware is copied back to the
+            // diagram item.
+            CopyHardwareAliasToDiagramContent(transactionManager, tag.DiagramContentToMatch);
+         }
+
+         return deploymentResult;
       }
 
       private static void CopyHardwareAliasToDiagramContent(ITransactionManager transactionManager, ISystemModelContent diagramContent)
