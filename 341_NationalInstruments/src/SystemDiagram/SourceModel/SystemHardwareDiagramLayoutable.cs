@@ -138,7 +138,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             if (lastOne != null)
             {
                 // The last accessory slot doesn't need a spacing after it, so the heigth is adjusted.
-                return (_diagram == lastOne) ? 4 : 5;
+                return (_diagram == lastOne) ? -4 : 5;
             }
 
             return 0;
