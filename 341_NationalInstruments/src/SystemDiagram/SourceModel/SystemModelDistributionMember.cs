@@ -328,9 +328,8 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             // to match the symbol as well as any symbols added in the property dialog.
             if (userSymbol != null)
             {
-                // Add throws on a duplicate symbol, so each dynamic symbol can be set only once
-                // per instance.
-                _values.Add(userSymbol, value);
+                // Setting a dynamic symbol again replaces its stored value.
+                _values[userSymbol] = value;
                 return true;
             }
 
@@ -366,10 +365,10 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         {
             get
             {
-                // CatalogItemName is appended even when it was not saved. When absent it is null,
-                // and reading NamespaceName would throw.
+                // CatalogItemName is appended only when it was saved.
+                XName catalogItemName = CatalogItemName;
                 return _values.Keys.Select(s => s.FullyQualifiedName.NamespaceName)
-                    .Append(CatalogItemName.NamespaceName)
+                    .Concat(catalogItemName == null ? Enumerable.Empty<string>() : new[] { catalogItemName.NamespaceName })
                     .Select(ns => new ParsableNamespaceVersionCompatibility(ns, NamespaceSchema.VersionZero));
             }
         }
