@@ -36,7 +36,7 @@ namespace NationalInstruments.SystemDiagram.SourceModel
         {
             base.OnModelClosed(associatedEnvoy);
             // Cleared so that reopening the model counts as a change and recomputes the errors.
-            _cachedBuildTarget = QualifiedName.Empty;
+            _cachedBuildTarget = null;
         }
 
         private DistributionDefinition Distribution => (DistributionDefinition)AssociatedEnvoy?.ReferenceDefinition;
