@@ -102,10 +102,10 @@ namespace NationalInstruments.SystemDiagram.SourceModel
             }
 
             var facade = content.FindSystemModelFacade();
-            // The current value is read through TryGetValue, so it is already converted and
-            // comparable with the converted new value.
+            // The current value is read in its stored model form, so it is comparable with the
+            // converted new value.
             object originalValue = null;
-            TryGetValue(content, out originalValue);
+            content.TryGetValueUnsafe(Symbols.First(), out originalValue);
             var newValue = ConvertValueBackFunction(value);
             // A null converted value is never written, and an equal value is skipped to avoid a
             // redundant model change.
