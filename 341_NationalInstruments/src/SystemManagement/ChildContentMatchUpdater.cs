@@ -184,9 +184,21 @@ namespace NationalInstruments.SystemManagement
 
         private IProcess GetSlotOrParentSlot(ISystemModelContent content)
         {
-            // SelfAndAncestorContent includes the content itself, so a slot returns itself and
-            // anything under a slot returns the nearest enclosing slot.
-            return content?.SelfAndAncestorContent.OfType<IProcess>().OfKind<SlotKind>().FirstOrDefault();
+            // A slot returns itself and a direct child of a slot returns that slot; deeper
+            // content returns null so it is matched on its own.
+            var process = content as IProcess;
+            if (process == null)
+            {
+                return null;
+            }
+
+            if (process.IsKind<SlotKind>())
+            {
+                return process;
+            }
+
+            var parent = process.Parent as IProcess;
+            return parent != null && parent.IsKind<SlotKind>() ? parent : null;
         }
 
         /// <summary>
