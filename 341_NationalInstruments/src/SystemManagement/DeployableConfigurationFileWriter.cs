@@ -107,9 +107,11 @@ namespace NationalInstruments.SystemManagement
 
                 await WriteNonProjectConfigurationFileCoreAsync(maxConfigurationFilePath, nonProjectItems, nonProjectHardwareProvider);
                 // The zip is opened with CreateNew, so this fails if filePath already exists; the
-                // staged and device files remain next to it afterwards.
+                // staged and device files are deleted once the zip is written.
                 await WriteCombinedConfigurationFileAsync(filePath,
                     systemModelConfigurationFilePath, maxConfigurationFilePath);
+                LongPathFile.Delete(systemModelConfigurationFilePath);
+                LongPathFile.Delete(maxConfigurationFilePath);
             }
         }
 
