@@ -316,13 +316,16 @@ namespace NationalInstruments.SystemManagement
 
 			// A system counts as busy when it has its own system operation or when any device
 			// address within it has one.
-			if (!_deploymentOperationsBySystem.Contains(systemUniqueName))
+			lock (_lock)
 			{
-				// This read path does not take the lock, unlike the address overload.
-				return _deploymentOperationsByAddress.Select(x => x.PersistentSystemId).Contains(systemUniqueName);
-			}
+				if (!_deploymentOperationsBySystem.Contains(systemUniqueName))
+				{
+					// This read path takes the lock, like the address overload.
+					return _deploymentOperationsByAddress.Select(x => x.PersistentSystemId).Contains(systemUniqueName);
+				}
 
-			return true;
+				return true;
+			}
 		}
 
 		/// <summary>
