@@ -149,7 +149,14 @@ namespace NationalInstruments.SystemManagement
 					await Task.Delay(UpdateInterval, cancellationToken);
 					if (!cancellationToken.IsCancellationRequested)
 					{
-						await UpdateAsync();
+						try
+						{
+							await UpdateAsync();
+						}
+						catch (Exception)
+						{
+							// a failed update does not end periodic polling; the next interval tries again.
+						}
 					}
 				}
 			}
@@ -174,12 +181,18 @@ namespace NationalInstruments.SystemManagement
 				StopPollingCore();
 				updateTask = UpdateAsync();
 			}
-			await updateTask;
-			lock (_lock)
+			try
 			{
-				if (UpdaterEnabled && _clientCount > 0)
+				await updateTask;
+			}
+			finally
+			{
+				lock (_lock)
 				{
-					StartPollingCore();
+					if (UpdaterEnabled && _clientCount > 0)
+					{
+						StartPollingCore();
+					}
 				}
 			}
 		}
