@@ -168,9 +168,13 @@ namespace NationalInstruments.SystemManagement
 
             try
             {
-                // A fault in the previous discovery propagates here and ends this discovery too,
-                // and the finally block still clears the flag.
+                // A fault in the previous discovery was already reported to its own caller, so it
+                // does not end this discovery, and the finally block still clears the flag.
                 await discoveryTask.ConfigureAwait(false);
+            }
+            catch (Exception)
+            {
+                // The previous discovery's failure does not prevent a new discovery.
             }
             finally
             {
@@ -290,7 +294,11 @@ namespace NationalInstruments.SystemManagement
             IReadOnlyList<TResource> resourcesRequiringRefresh)
         {
             return UpdateResourcesAsync(() =>
-                new ResourceUpdates(addedResources, modifiedResources, removedResources, resourcesRequiringRefresh));
+                new ResourceUpdates(
+                    addedResources ?? Array.Empty<TResource>(),
+                    modifiedResources ?? Array.Empty<TResource>(),
+                    removedResources ?? Array.Empty<TResource>(),
+                    resourcesRequiringRefresh));
         }
 
         /// <summary>
@@ -331,18 +339,20 @@ namespace NationalInstruments.SystemManagement
                 var dependentResources = resourceUpdates.AddedResources.SelectMany(GetDependenciesOfResource);
                 // Newly added resources are excluded because listeners already receive them as
                 // added; a dependency shared by several added resources is reported once.
-                // Listeners receive this computed list as "modified" and the caller's list as
+                // Listeners receive this computed list, together with the caller's list, as
                 // "requiring refresh".
-                resourcesRequiringRefresh = updatedResources.Concat(dependentResources).Except(resourceUpdates.AddedResources).ToList();
+                resourcesRequiringRefresh = updatedResources.Concat(dependentResources)
+                    .Concat(resourceUpdates.ResourcesRequiringRefresh ?? Enumerable.Empty<TResource>())
+                    .Except(resourceUpdates.AddedResources).ToList();
             }
 
             // The handlers are invoked outside the lock so that they can call back into this back
             // end without deadlocking.
             return OnResourcesUpdatedAsync(
                 resourceUpdates.AddedResources,
-                resourcesRequiringRefresh,
+                resourceUpdates.ModifiedResources,
                 resourceUpdates.RemovedResources,
-                resourceUpdates.ResourcesRequiringRefresh);
+                resourcesRequiringRefresh);
         }
 
         private bool IsResourceStillInCache(TResource resource)
