@@ -87,7 +87,7 @@ namespace NationalInstruments.SystemManagement
             // While this isn't a high runner, we can avoid the installer lookup cost by checking to see if there are any hardware added
             // event args in this batch event. The ones we are interested in are nested somewhere under hardware added event args. Note that if this
             // linear search becomes a high-runner, a dictionary of added event args keyed by hardware would be a reasonable optimization.
-            foreach (var addedProcess in args.AllUpdates.Where(u => u is HardwareAddedEventArgs || u is HardwareModifiedEventArgs)
+            foreach (var addedProcess in args.AllUpdates.Where(u => u is HardwareAddedEventArgs)
                                                         .Select(u => u.Hardware)
                                                         .OfType<IProcess>())
             {
