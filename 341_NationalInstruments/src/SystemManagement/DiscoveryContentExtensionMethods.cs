@@ -150,10 +150,10 @@ namespace NationalInstruments.SystemManagement
 			var systemController = FindConnectedSystemController(diagramContent);
 			if (systemController != null)
 			{
-				// A controller with no discovery match counts as remote.
+				// A controller with no discovery match does not count as remote.
 				var controllerDiscoveryContent = FindMatchingDiscoveryContent(systemController);
 
-				return controllerDiscoveryContent == null || DiscoveryUtilities.IsContentInRemoteSystem(controllerDiscoveryContent);
+				return controllerDiscoveryContent != null && DiscoveryUtilities.IsContentInRemoteSystem(controllerDiscoveryContent);
 			}
 
 			return false;
