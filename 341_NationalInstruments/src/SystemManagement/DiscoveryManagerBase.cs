@@ -843,10 +843,14 @@ namespace NationalInstruments.SystemManagement
                 }
                 var backEnd = (IDiscoveryBackEnd)sender;
                 systemUniqueName = backEnd.PersistentSystemId;
-                // Back-end events arrive on background threads. This throws if the sender was
-                // unregistered, because UnregisterBackEndCore removes its queue; unsubscribing
-                // from the event happens under the same lock.
-                _pendingUpdates[backEnd].Add(args);
+                // Back-end events arrive on background threads. An event from a sender that was
+                // unregistered is dropped, because UnregisterBackEndCore removes its queue;
+                // unsubscribing from the event happens under the same lock.
+                if (!_pendingUpdates.TryGetValue(backEnd, out var pendingQueue))
+                {
+                    return;
+                }
+                pendingQueue.Add(args);
                 // If an update is already in progress or discovery is still running,
                 // we will simply queue this update.
                 if (_isProcessingUpdates || !_discoveryTasks[systemUniqueName].IsCompleted)
