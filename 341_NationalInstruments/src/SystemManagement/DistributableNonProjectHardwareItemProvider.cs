@@ -44,7 +44,7 @@ namespace NationalInstruments.SystemManagement
 
             try
             {
-                string exePath = @"Win32\nipcexport.exe";
+                string exePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"Win32\nipcexport.exe");
 
                 // A new GUID name for each launch, so several instances do not collide on one
                 // pipe.
@@ -56,8 +56,8 @@ namespace NationalInstruments.SystemManagement
                     CreateNoWindow = true,
                     UseShellExecute = false
                 };
-                // The pipe name is the process's only argument. The relative exe path is resolved
-                // against the current working directory.
+                // The pipe name is the process's only argument. The exe path is resolved against
+                // the install folder.
                 _process32 = Process.Start(startInfo);
 
                 // Blocks the calling thread until the helper connects. If the helper never
@@ -66,13 +66,23 @@ namespace NationalInstruments.SystemManagement
             }
             catch (IOException ex)
             {
-                // IO and launch failures are swallowed in release builds. _pipe may then be left
-                // set while the process is null, or not connected at all.
+                // IO and launch failures release the partly created pipe and process, then
+                // propagate to the caller.
                 Debug.Fail(ex.Message);
+                Cleanup();
+                throw;
             }
             catch (InvalidOperationException ex)
             {
                 Debug.Fail(ex.Message);
+                Cleanup();
+                throw;
+            }
+            catch (System.ComponentModel.Win32Exception ex)
+            {
+                Debug.Fail(ex.Message);
+                Cleanup();
+                throw;
             }
         }
 
@@ -178,15 +188,20 @@ namespace NationalInstruments.SystemManagement
         {
             // This won't work if the pipe died already. Fortunatly, we can guard against that,
             // and also allow the pipe to not exist at all.
-            await WriteApplicationCommandAsync(_pipe, 0);
+            try
+            {
+                await WriteApplicationCommandAsync(_pipe, 0);
 
-            // We still have the wait in place since I don't want to risk terminating a running process
-            // since the app crashed or something weird happened. It might be good to have the interlocked
-            // namepiped communication to have some sort of ability to "cancel", this might be a way to get
-            // control back sooner, but the interface gets more complicated. 
-            _process32.WaitForExit();
-
-            Cleanup();
+                // We still have the wait in place since I don't want to risk terminating a running process
+                // since the app crashed or something weird happened. It might be good to have the interlocked
+                // namepiped communication to have some sort of ability to "cancel", this might be a way to get
+                // control back sooner, but the interface gets more complicated. 
+                _process32.WaitForExit();
+            }
+            finally
+            {
+                Cleanup();
+            }
         }
 
         /// <summary>
@@ -218,11 +233,11 @@ namespace NationalInstruments.SystemManagement
             byte[] encodedBytes = new byte[sizeof(int)];
 
             // Read the result
-            await pipe.ReadAsync(encodedBytes, 0, sizeof(int));
+            await ReadExactAsync(pipe, encodedBytes, sizeof(int));
             var result = BitConverter.ToInt32(encodedBytes, 0);
 
             // Read the string length
-            await pipe.ReadAsync(encodedBytes, 0, sizeof(int));
+            await ReadExactAsync(pipe, encodedBytes, sizeof(int));
             var stringLength = BitConverter.ToInt32(encodedBytes, 0);
 
             if (stringLength == 0)
@@ -232,11 +247,24 @@ namespace NationalInstruments.SystemManagement
 
             // Read the actual string
             byte[] dataBytes = new byte[stringLength];
-            // Expects a single read to fill the whole buffer, because the count actually read is
-            // not checked.
-            await pipe.ReadAsync(dataBytes, 0, stringLength);
+            // Reads repeatedly until the whole buffer is filled.
+            await ReadExactAsync(pipe, dataBytes, stringLength);
             
             return Tuple.Create(_stringEncoder.GetString(dataBytes), result);
+        }
+
+        private static async Task ReadExactAsync(PipeStream pipe, byte[] buffer, int count)
+        {
+            int offset = 0;
+            while (offset < count)
+            {
+                int read = await pipe.ReadAsync(buffer, offset, count - offset);
+                if (read == 0)
+                {
+                    throw new EndOfStreamException();
+                }
+                offset += read;
+            }
         }
     }
 }
