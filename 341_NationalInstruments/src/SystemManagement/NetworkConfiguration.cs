@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using NationalInstruments.SystemModel;
 using Core = NationalInstruments.Core;
@@ -148,7 +149,9 @@ namespace NationalInstruments.SystemManagement
                 && object.Equals(IPv4Address, other.IPv4Address)
                 && object.Equals(IPv4SubnetMask, other.IPv4SubnetMask)
                 && object.Equals(IPv4Gateway, other.IPv4Gateway)
-                && object.Equals(IPv4DnsServers, other.IPv4DnsServers)
+                && (object.Equals(IPv4DnsServers, other.IPv4DnsServers)
+                    || (IPv4DnsServers != null && other.IPv4DnsServers != null
+                        && IPv4DnsServers.SequenceEqual(other.IPv4DnsServers)))
                 && AdapterMode.Equals(other.AdapterMode)
                 && IPv4RequestMode.Equals(other.IPv4RequestMode);
         }
