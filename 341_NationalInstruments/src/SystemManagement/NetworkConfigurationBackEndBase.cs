@@ -103,8 +103,9 @@ namespace NationalInstruments.SystemManagement
       if (changeMode != ResourceChangeMode.Modify || existingResource == null)
         return (IDiscoveryResource) null;
       NetworkConfigurationResourceChange configurationResourceChange = new NetworkConfigurationResourceChange(((NetworkConfigurationResource) existingResource).NetworkConfiguration);
-      // This list is not guarded by Lock here, unlike the methods that read and clear it.
-      this._pendingResourceChanges.Add(configurationResourceChange);
+      // This list is guarded by Lock here, like the methods that read and clear it.
+      lock (this.Lock)
+        this._pendingResourceChanges.Add(configurationResourceChange);
       return (IDiscoveryResource) configurationResourceChange;
     }
 
