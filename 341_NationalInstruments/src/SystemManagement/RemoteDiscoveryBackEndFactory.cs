@@ -68,7 +68,7 @@ namespace NationalInstruments.SystemManagement
             // Subscribing before importing the current systems means a system added during the
             // import is still seen through the event.
             _remoteSystemsManager.RemoteSystems.CollectionChanged += RemoteSystems_CollectionChanged;
-            await ImportBackEndsForSystemsAsync(_remoteSystemsManager.RemoteSystems);
+            await ImportBackEndsForSystemsAsync(_remoteSystemsManager.RemoteSystems.ToList());
         }
 
         protected override void DisposeManagedResources()
