@@ -113,7 +113,15 @@ _discoveryCatalog.BatchHardwareUpdatesCompleted += fn;
 
 // The timeout only starts after every registration call has returned, so the total wait can exceed
 // 30 seconds.
+try
+{
 await Task.WhenAll(remoteSystemsToBeAdded.Select(s => _remoteSystemsManager.RegisterSystemAsync(s, userName, password)).ToList());
+}
+catch
+{
+_discoveryCatalog.BatchHardwareUpdatesCompleted -= fn;
+throw;
+}
 
 // Just in case the program never gets into the BatchHardwareUpdatesCompleted, time out.
 var timeoutTask = InitializeTimeoutAsync(HardwareConnectionTimeout);
