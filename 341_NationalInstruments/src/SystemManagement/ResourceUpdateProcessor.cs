@@ -373,11 +373,16 @@ namespace NationalInstruments.SystemManagement
                 serviceWrapper.TryRefreshResourceStatus(resource, context, out Task refreshTask))
             {
                 _activeResourceRefreshTasks[resource] = refreshTask;
-                await refreshTask;
-                // The entry is removed only when the refresh task completes normally; if it
-                // throws, the await rethrows and the entry stays, blocking later refreshes for
-                // that resource.
-                _activeResourceRefreshTasks.Remove(resource);
+                try
+                {
+                    await refreshTask;
+                }
+                finally
+                {
+                    // The entry is removed when the refresh task completes, whether or not it
+                    // throws.
+                    _activeResourceRefreshTasks.Remove(resource);
+                }
             }
         }
 
