@@ -145,9 +145,12 @@ namespace NationalInstruments.SystemManagement
             {
                 foreach (var diagramPair in diagramContentsByAddress)
                 {
-                    // Each diagram address is looked up directly in the catalog dictionary. The
-                    // indexer throws KeyNotFoundException when no catalog item has that address.
-                    var discovery = discoveryContentsByAddress[diagramPair.Key];
+                    // Each diagram address is looked up directly in the catalog dictionary. Diagram
+                    // content whose address no catalog item has is skipped.
+                    if (!discoveryContentsByAddress.TryGetValue(diagramPair.Key, out var discovery))
+                    {
+                        continue;
+                    }
                     var diagram = diagramPair.Value;
 
                      _cache.MakeMatch(discovery, diagram, HardwareMatchType.Exact);
