@@ -57,17 +57,21 @@ namespace NationalInstruments.SystemManagement
                     if (systemFilter is null)
                     {
                         // This waits with no timeout until the system appears or the token is
-                        // cancelled. Cancellation does not throw; the code falls through to the
-                        // lookup, and the lookup may still come back empty.
+                        // cancelled. Cancellation throws; otherwise the code falls through to the
+                        // lookup.
                         await Task.WhenAny(completionSource.Task, Task.Delay(Timeout.Infinite, token));
+                        token.ThrowIfCancellationRequested();
                         systemFilter = systemFilterManger.AvailableSystemFilters.FirstOrDefault(s => s.Id == persistentSystemId);
                     }
 
-                    // If the system is still missing, the method returns without throwing, so the
-                    // caller must check SelectedSystemFilter itself.
+                    // If the system is still missing, the method throws.
                     if (systemFilter is not null)
                     {
                         await systemFilterManger.SetSelectedSystemFilterAsync(systemFilter);
+                    }
+                    else
+                    {
+                        throw new InvalidOperationException("The requested system is not available.");
                     }
                 }
             }
