@@ -54,6 +54,11 @@ namespace NationalInstruments.SystemModel
         /// </summary>
         internal IEnumerable<KeyValuePair<XName, object>> Build()
         {
+            if (!_built)
+            {
+                BuildMetadata();
+            }
+
             //When the build is called (on save or load) we prevent further metadata edits.
             _built = true;
 
