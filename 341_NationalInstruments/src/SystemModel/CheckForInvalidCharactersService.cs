@@ -14,7 +14,7 @@ namespace NationalInstruments.SystemModel
         /// Whole-name match: every character must be outside the set of quotes, angle brackets,
         /// pipe, tab, newline and backslash, and an empty name passes.
         /// </summary>
-        private const string DefaultInvalidCharacterValidationRegex = @"^[^'""<>|\t\n\\]*$";
+        private const string DefaultInvalidCharacterValidationRegex = @"^[^'""<>|\t\n\\]*\z";
         /// <summary>
         /// Used only for the error message, so it need not list every character the regex rejects,
         /// such as tab and newline.
