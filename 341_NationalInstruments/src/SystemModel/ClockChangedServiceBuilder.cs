@@ -45,7 +45,7 @@ namespace NationalInstruments.SystemModel
                     }
 
                     var minFrequency = content.GetValueOrProvidedSymbolDefault<double>(ResourceSymbols.MinimumFrequency);
-                    if (currentValue < minFrequency)
+                    if (currentValue < minFrequency && minFrequency <= maxFrequency)
                     {
                         content.SetValue<double>(ResourceSymbols.FrequencyInHz, minFrequency);
                         return true;
