@@ -158,9 +158,10 @@ namespace NationalInstruments.SystemModel.Envoys
             // A process that has no envoy, including a null process, is treated as supporting
             // every type.
             var envoy = parentProcess?.GetInternalsIfDefinedOrDesktopHost()?.GetAssociatedEnvoy();
-            // The overriding type is ignored. Only modelDefinitionType is checked against the
+            // A non-empty overriding type is checked in place of modelDefinitionType against the
             // outermost true target scope.
-            return (envoy == null || envoy.GetOwningTrueTargetScope().SupportsModelDefinitionType(modelDefinitionType));
+            var typeToCheck = overridingModelDefinitionType.Equals(BindingKeyword.Empty) ? modelDefinitionType : overridingModelDefinitionType;
+            return (envoy == null || envoy.GetOwningTrueTargetScope().SupportsModelDefinitionType(typeToCheck));
         }
 
         #region Project Diagram Utilities
