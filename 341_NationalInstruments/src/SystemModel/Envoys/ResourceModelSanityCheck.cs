@@ -661,14 +661,14 @@ namespace NationalInstruments.SystemModel.Envoys
                             }
 
                             // All or nothing, if associated content is persistent all the processes should be created for rest of the linked files.
-                            if (scopesWithContents.Count == 0)
+                            if (scopesWithContents.Count == 0 || scopesWithContents.Count != allTargetScopes.Count)
                             {
                                 if (associatedContent != null)
                                 {
                                     LogError(envoyProperties, null,
                                         "Except null target, process is missing under some of the non null target");
                                 }
-                                else if (IsAnyLinkedEnvoyEligibleForProcessUnderAnyNonNullTarget(envoyProperties, rule))
+                                else if (scopesWithContents.Count == 0 && IsAnyLinkedEnvoyEligibleForProcessUnderAnyNonNullTarget(envoyProperties, rule))
                                 {
                                     LogError(envoyProperties, null, "No process for eligible envoy");
                                 }
