@@ -196,7 +196,7 @@ namespace NationalInstruments.SystemModel.Envoys
                     }
                 }
 
-                var signatureService = FindSystemDiagramResourceSignatureService(content);
+                var signatureService = content != null ? FindSystemDiagramResourceSignatureService(content) : null;
 
                 // If there is no service then leave the signature as it is.
                 if (signatureService != null)
@@ -207,6 +207,10 @@ namespace NationalInstruments.SystemModel.Envoys
 
             internal IEnumerable<string> OnModelEdits(ISystemModelContent model, ISystemDiagramResourceSignatureService signatureService)
             {
+                if (signatureService == null)
+                {
+                    return Enumerable.Empty<string>();
+                }
                 ValriTor sig = signatureService.GetSignature(model);
 
                 // A changed signature is reported as the cache signature property; an unchanged
