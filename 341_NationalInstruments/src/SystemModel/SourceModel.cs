@@ -162,14 +162,14 @@ namespace NationalInstruments.SystemModel
         }
 
         /// <summary>
-        /// True only for the trigger tristate kind. The plain digital tristate kind is not listed
-        /// here, even though the direction text shows it as Input/Output.
+        /// True for the trigger tristate kind and the plain digital tristate kind, which the
+        /// direction text shows as Input/Output.
         /// </summary>
         public static bool IsInputAndOutput(IPort port)
         {
-            // Any result from this check also holds for the digital tristate base kind only if
-            // IsKind matches derived kinds.
-            return port.IsKind<TriggerInputAndOutputIntTristateKind>();
+            // Both tristate kinds are listed, so the result does not depend on whether IsKind
+            // matches derived kinds.
+            return port.IsKind<TriggerInputAndOutputIntTristateKind>() || port.IsKind<DigitalInputAndOutputIntTristatePortKind>();
         }
 
         /// <summary>
