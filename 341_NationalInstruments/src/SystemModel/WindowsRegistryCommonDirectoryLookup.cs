@@ -26,15 +26,17 @@ namespace NationalInstruments.SystemModel
             get 
             {
                 // The registry is read through the 32-bit view, even in a 64-bit process.
-                var key = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32);
-                key = key.OpenSubKey(NiRegistrySubKey);
-                // When the installer key is absent, an empty string is returned instead of a path.
-                if (key == null)
+                using (var baseKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32))
+                using (var key = baseKey.OpenSubKey(NiRegistrySubKey))
                 {
-                    return string.Empty;
-                }
+                    // When the installer key is absent, an empty string is returned instead of a path.
+                    if (key == null)
+                    {
+                        return string.Empty;
+                    }
 
-                return LongPath.Combine(key.GetValue(NiSharedDirectoryValueName) as string, FirmwareWindowsSubDirectoryName);               
+                    return LongPath.Combine(key.GetValue(NiSharedDirectoryValueName) as string, FirmwareWindowsSubDirectoryName);               
+                }
             }
         }
 
