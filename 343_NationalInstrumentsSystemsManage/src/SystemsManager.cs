@@ -598,20 +598,21 @@ namespace NationalInstruments.SystemsManagement
                 Service.PublishRequest(request, true);
 
                 // The task is returned without awaiting it, so the finally block below removes the
-                // context from the cancelable list right away. Dispose then cannot fail this
-                // request. Only the response callback or the timer completes it, and the callback
-                // also removes the message context.
+                // context from the cancelable list only once the task completes. Dispose can then
+                // still fail this request. The response callback, the timer or dispose completes
+                // it, and the callback also removes the message context.
                 return context.TaskCompletionSource.Task;
             }
             catch (SkylineException ex)
             {
                 // We need to remove the message context in the event that we fail to publish the message
                 RemoveMessageContext(request);
+                RemoveCancelableTask(context);
                 throw TranslateSkylineException(ex);
             }
             finally
             {
-                RemoveCancelableTask(context);
+                context.TaskCompletionSource.Task.ContinueWith(t => RemoveCancelableTask(context), System.Threading.Tasks.TaskScheduler.Default);
             }
         }
 
@@ -891,9 +892,10 @@ namespace NationalInstruments.SystemsManagement
             var response = message.ToSystemsManagementUnregisterMinionResponse();
             // On success nothing is set here. The task stays pending until the
             // unregistration-completed broadcast arrives, or until the timer expires.
-            context.SetExceptionIfFatal(response.StatusCode);
-
-            RemoveMessageContext(message);
+            if (context.SetExceptionIfFatal(response.StatusCode))
+            {
+                RemoveMessageContext(message);
+            }
         }
         
         /// <summary>
@@ -917,11 +919,12 @@ namespace NationalInstruments.SystemsManagement
             catch (SkylineException ex)
             {
                 RemoveMessageContext(request);
+                RemoveCancelableTask(context);
                 throw TranslateSkylineException(ex);
             }
             finally
             {
-                RemoveCancelableTask(context);
+                context.TaskCompletionSource.Task.ContinueWith(t => RemoveCancelableTask(context), System.Threading.Tasks.TaskScheduler.Default);
             }
         }
 
@@ -952,11 +955,12 @@ namespace NationalInstruments.SystemsManagement
             catch (SkylineException ex)
             {
                 RemoveMessageContext(request);
+                RemoveCancelableTask(context);
                 throw TranslateSkylineException(ex);
             }
             finally
             {
-                RemoveCancelableTask(context);
+                context.TaskCompletionSource.Task.ContinueWith(t => RemoveCancelableTask(context), System.Threading.Tasks.TaskScheduler.Default);
             }
         }
 
@@ -1023,11 +1027,12 @@ namespace NationalInstruments.SystemsManagement
             catch (SkylineException ex)
             {
                 RemoveMessageContext(request);
+                RemoveCancelableTask(context);
                 throw TranslateSkylineException(ex);
             }
             finally
             {
-                RemoveCancelableTask(context);
+                context.TaskCompletionSource.Task.ContinueWith(t => RemoveCancelableTask(context), System.Threading.Tasks.TaskScheduler.Default);
             }
         }
 
@@ -1237,7 +1242,13 @@ namespace NationalInstruments.SystemsManagement
         /// </summary>
         private void MandatoryMessageNotDeliveredCallback(GenericMessage message)
         {
-            GetMessageContext(message).SetException(
+            var context = GetMessageContext(message);
+            if (context == null)
+            {
+                return;
+            }
+
+            context.SetException(
                 new SystemsManagementException(ErrorCode.Fail, $"The request {message.MessageName} could not be delivered"));
             RemoveMessageContext(message);
         }
