@@ -11,10 +11,11 @@ namespace NationalInstruments.TextCode.CLanguageParsing
     public struct CxCursor
     {
         /// <summary>
-        /// The kind comes first and the pointers after it. Field order and types set the marshalled
+        /// The kind comes first, then an integer, and the pointers after it. Field order and types set the marshalled
         /// layout, so reordering changes what native code reads.
         /// </summary>
         public CursorKind Kind;
+        public int Xdata;
         public IntPtr Data1;
         public IntPtr Data2;
         /// <summary>
@@ -169,7 +170,7 @@ namespace NationalInstruments.TextCode.CLanguageParsing
         /// This corresponds to the 
         /// CXTranslationUnit_CreatePreambleOnFirstParse enum value.
         /// </summary>
-        TranslationUnit_XPrecompiledPreamble = 0x10,
+        TranslationUnit_XPrecompiledPreamble = 0x100,
         /// <summary>
         /// Deprecated.
         /// </summary>
