@@ -78,9 +78,9 @@ namespace NationalInstruments.TextCode.CLanguageParsing
         /// <inheritdoc/>
         public void Reset()
         {
-            SetTokenPointerOffset(_arrayHandle.ArrayBasePointer, 0);
-            _current = (T)Marshal.PtrToStructure(_elementPointer, typeof(T));
-            _index = 0;
+            SetTokenPointerOffset(_arrayHandle.ArrayBasePointer, 0 - _elementSize);
+            _current = default(T);
+            _index = -1;
         }
         #endregion
 
