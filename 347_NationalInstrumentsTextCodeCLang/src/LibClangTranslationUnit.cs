@@ -516,7 +516,7 @@ namespace NationalInstruments.TextCode.CLanguageParsing
                 if (string.Equals(unsavedFile.Filename, FilePath, StringComparison.OrdinalIgnoreCase))
                 {
                     unsavedFiles[i].Contents = fileContentsString;
-                    unsavedFiles[i].Length = (uint) (fileContentsString.Length + 1);
+                    unsavedFiles[i].Length = (uint) fileContentsString.Length;
                     unsavedFiles[i].Filename = FilePath;
                 }
                 else
