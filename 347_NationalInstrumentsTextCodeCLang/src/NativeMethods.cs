@@ -1,6 +1,8 @@
 using System;
 using System.Runtime.InteropServices;
 
+[assembly: DefaultDllImportSearchPaths(DllImportSearchPath.AssemblyDirectory)]
+
 namespace NationalInstruments.TextCode.CLanguageParsing
 {
     /// <summary>
@@ -9,8 +11,8 @@ namespace NationalInstruments.TextCode.CLanguageParsing
     public static class NativeMethods
     {
         /// <summary>
-        /// The path is relative, so the loader resolves it against the process working directory
-        /// rather than the assembly folder; every import below uses this one path.
+        /// The path is relative, and the assembly-level search path setting makes the loader resolve
+        /// it against the assembly folder; every import below uses this one path.
         /// </summary>
         private const string LibClangDllPath = ".\\CVI\\libclang\\x64\\libclang.dll";
 
