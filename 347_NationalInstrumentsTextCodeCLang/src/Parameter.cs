@@ -93,9 +93,8 @@ namespace NationalInstruments.TextCode.CLanguageParsing
         public override int GetHashCode()
         {
             // Addition binds tighter than XOR, so this computes Name ^ (DataType + Direction + 7).
-            // It throws NullReferenceException when Name is null, even though Equals accepts null
-            // names.
-            return this.Name.GetHashCode() ^ this.DataType.GetHashCode() + this.ParameterDirection.GetHashCode() + 7;
+            // A null Name hashes as zero, consistent with Equals accepting null names.
+            return (this.Name?.GetHashCode() ?? 0) ^ this.DataType.GetHashCode() + this.ParameterDirection.GetHashCode() + 7;
         }
     }
 }
