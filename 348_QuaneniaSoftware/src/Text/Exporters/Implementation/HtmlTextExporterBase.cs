@@ -155,6 +155,10 @@ namespace QuaneniaSoftware.Text.Exporters.Implementation
             // A null or empty key yields null, and the caller then writes the text without a span.
             if (!string.IsNullOrEmpty(classificationTypeKey))
             {
+                string[] existingNames;
+                if (classNames.TryGetValue(highlightingStyle, out existingNames))
+                    return existingNames[1];
+
                 // Sanitize the key, replacing invalid chars with hex codes, but building an unescaped version
                 var keyBuilder = new StringBuilder();
                 var normalizedKeyBuilder = new StringBuilder();
@@ -182,8 +186,8 @@ namespace QuaneniaSoftware.Text.Exporters.Implementation
                 }
 
                 // Index 0 holds the CSS-escaped name used in the style block, and index 1 holds
-                // the entity-escaped name used in class attributes. A style seen again replaces
-                // its entry, so each style is written once.
+                // the entity-escaped name used in class attributes. A style seen again reuses
+                // its first entry, so each style is written once.
                 classNames[highlightingStyle] = new string[] { keyBuilder.ToString(), normalizedKeyBuilder.ToString() };
 
                 return normalizedKeyBuilder.ToString();
@@ -354,6 +358,7 @@ http://www.syntax-highlighter.example/
 
                 resultBuilder.Insert(0, headerText.ToString());
 
+                resultBuilder.Append("</pre>\r\n");
                 resultBuilder.Append("</body>\r\n");
                 resultBuilder.Append("</html>\r\n");
             }
