@@ -91,13 +91,17 @@ namespace QuaneniaSoftware.Text.Tagging.Implementation {
 
 
 		private void OnSyntaxEditorDocumentChanged(object sender, EditorDocumentChangedEventArgs e) {
-			if (view is null || !view.SyntaxEditor.IsDelimiterHighlightingEnabled) {
+			if (view is null) {
 				return;
 			}
 
 			// Re-targets the tag collection to the new document before clearing, so old tags are
 			// never kept against the previous document.
 			ChangeDocument(e.NewValue);
+			if (!view.SyntaxEditor.IsDelimiterHighlightingEnabled) {
+				return;
+			}
+
 			ResetHighlights(view.HasFocus);
 		}
 
@@ -304,6 +308,11 @@ namespace QuaneniaSoftware.Text.Tagging.Implementation {
 				if (view.SyntaxEditor is not null) {
 					view.SyntaxEditor.DocumentChanged -= OnSyntaxEditorDocumentChanged;
 					view.SyntaxEditor.DocumentTextChanged -= OnSyntaxEditorDocumentTextChanged;
+					if (view.HasFocus) {
+						StopHighlightTimer();
+						view.SyntaxEditor.UniversalTimer?.UnregisterHandler(5);
+						universalTimerDescriptionTipHandler = null;
+					}
 				}
 
 				view = null;
