@@ -117,7 +117,7 @@ namespace QuaneniaSoftware.Text.Tagging.Implementation {
 							// Leave the result as null to reset highlights
 						}
 						CompatibilityHelper.CheckAccessAndBeginInvoke<object>(currentView.VisualElement, (o) => {
-							if (currentSearchOptions is not null && options.Equals(currentSearchOptions)) {
+							if (view is not null && currentSearchOptions is not null && options.Equals(currentSearchOptions)) {
 								if (resultSet is not null && resultSet.Results is not null) {
 									UpdateTags(resultSet.Results.ToArray());
 								}
@@ -174,7 +174,7 @@ namespace QuaneniaSoftware.Text.Tagging.Implementation {
 						// Check for a deleted range
 						if (result.FindSnapshotRange.IsDeleted == false) {
 							// Check for a match in this editor's document
-							if (result.FindSnapshotRange.Snapshot == view!.CurrentSnapshot) {
+							if (result.FindSnapshotRange.Snapshot.Document == view!.CurrentSnapshot.Document) {
 								// Translate to the current snapshot
 								TextSnapshotRange matchRange = result.FindSnapshotRange.TranslateTo(view.CurrentSnapshot, TextRangeTrackingModes.ExpandFirstEdge | TextRangeTrackingModes.ExpandLastEdge);
 								// Zero-length matches are skipped because they would produce an
