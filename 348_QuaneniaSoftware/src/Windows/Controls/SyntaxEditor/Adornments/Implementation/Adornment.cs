@@ -12,13 +12,13 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Adornments.Implementati
 	{
 		/// <summary>
 		/// Moves the tagged range onto the given snapshot so it keeps marking the same text after
-		/// edits, letting it grow with text typed at either edge. Does nothing when no range is
-		/// tagged.
+		/// edits, following its tracking modes, or growing with text typed at either edge when none
+		/// were given. Does nothing when no range is tagged.
 		/// </summary>
 		internal void SetCurrentSnapshot(ITextSnapshot snapshot)
 		{
 			if (SnapshotRange != null)
-				SnapshotRange = ((TextSnapshotRange)SnapshotRange).TranslateTo(snapshot, TextRangeTrackingModes.ExpandBothEdges);
+				SnapshotRange = ((TextSnapshotRange)SnapshotRange).TranslateTo(snapshot, TrackingModes ?? TextRangeTrackingModes.ExpandBothEdges);
 		}
 
 		#region Constructor
