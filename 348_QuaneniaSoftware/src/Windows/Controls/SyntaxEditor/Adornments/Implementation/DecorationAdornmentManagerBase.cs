@@ -64,10 +64,13 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Adornments.Implementati
 						if (this.View.CollapsedRegionManager != null) {
 							NormalizedTextSnapshotRangeCollection collapsedRegions = this.View.CollapsedRegionManager.GetCollapsedRanges(tagRange.SnapshotRange);
 							if (collapsedRegions != null) {
+								bool isCollapsed = false;
 								foreach (TextSnapshotRange collapsedRegion in collapsedRegions) {
 									if (collapsedRegion.Contains(tagRange.SnapshotRange))
-										return;
+										isCollapsed = true;
 								}
+								if (isCollapsed)
+									continue;
 							}
 						}
 					}
