@@ -44,9 +44,9 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Adornments.Implementati
 
 				// Add the rectangle
 				Point point = new Point(Math.Round(bounds.Left), Math.Round(bounds.Top));
-				// ExpandBothEdges lets the tracked range grow when text is typed at either edge of
-				// the delimiter.
-				this.AdornmentLayer.AddAdornment(rectangle, point, viewLine, tagRange.SnapshotRange, TextRangeTrackingModes.ExpandBothEdges);
+				// Default tracking keeps the tracked range from growing when text is typed at either
+				// edge of the delimiter.
+				this.AdornmentLayer.AddAdornment(rectangle, point, viewLine, tagRange.SnapshotRange, TextRangeTrackingModes.Default);
 			}
 		}
 
