@@ -260,7 +260,8 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Automation.Peers {
 			if (syntaxEditor.ActiveView != null) {
 				// BestFit turns the point into a nearby position. The result is a zero-length
 				// range at that offset.
-				TextPosition position = syntaxEditor.ActiveView.LocationToPosition(screenLocation, LocationToPositionAlgorithm.BestFit);
+				Point location = syntaxEditor.ActiveView.TransformToTextArea(syntaxEditor.ActiveView.VisualElement.PointFromScreen(screenLocation));
+				TextPosition position = syntaxEditor.ActiveView.LocationToPosition(location, LocationToPositionAlgorithm.BestFit);
 				int offset = syntaxEditor.ActiveView.PositionToOffset(position);
 				return new TextRangeProvider(syntaxEditor, TextRange.FromSpan(offset, 0));
 			}
