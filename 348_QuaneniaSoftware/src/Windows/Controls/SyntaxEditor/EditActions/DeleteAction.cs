@@ -67,7 +67,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions
         if (string.IsNullOrEmpty(virtualCharacterFillString))
           length = Math.Max(1, Helper.GetVisibleOffset(view, new TextSnapshotOffset(view.CurrentSnapshot, normalizedTextRange.EndOffset), false) - normalizedTextRange.EndOffset);
         // Keeps surrogate pairs whole: deleting a high surrogate also takes the low one after it.
-        if (CompatibilityHelper.IsLowSurrogate(view.CurrentSnapshot[normalizedTextRange.EndOffset + length]))
+        if (normalizedTextRange.EndOffset + length < view.CurrentSnapshot.Length && CompatibilityHelper.IsLowSurrogate(view.CurrentSnapshot[normalizedTextRange.EndOffset + length]))
           ++length;
         // The fill string pads virtual space up to the caret, so the deletion and the padding form
         // one change.
