@@ -87,8 +87,8 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions
 					// Validate that we have something to do
 					if (removeRangeStartOffset < firstOffset)
 					{
-						// The options are built from this action rather than from the view.
-						ITextChange textChange = reader.Snapshot.CreateTextChange(TextChangeTypes.Outdent, new EditorViewTextChangeOptions(this) { CheckReadOnly = true });
+						// The options are built from the view.
+						ITextChange textChange = reader.Snapshot.CreateTextChange(TextChangeTypes.Outdent, new EditorViewTextChangeOptions(view) { CheckReadOnly = true });
 						textChange.DeleteText(new TextRange(removeRangeStartOffset, firstOffset));
 						// The result of Apply is not checked, and the method returns either way
 						// without falling back to outdent.
