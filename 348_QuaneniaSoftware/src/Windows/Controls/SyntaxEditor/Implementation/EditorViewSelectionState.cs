@@ -84,7 +84,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 				// modes collapse to an empty selection at the end position.
 				if (collapseColumns) {
 					if (this.mode == SelectionModes.Block)
-						positionFrom = this.view.PositionFinder.GetPositionForLineDelta(snapshotRange.EndPosition, snapshotRange.StartPosition.Line - snapshotRange.EndPosition.Line, false, true);
+						positionFrom = this.view.PositionFinder.GetPositionForLineDelta(postionTo, snapshotRange.StartPosition.Line - postionTo.Line, false, true);
 					else
 						positionFrom = postionTo;
 				} else
