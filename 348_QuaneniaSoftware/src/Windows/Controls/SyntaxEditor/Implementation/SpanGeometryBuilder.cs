@@ -184,7 +184,6 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 			if (textRangeObj == null) throw new ArgumentNullException("textRangeObj");
 
 			TextRange textRange = textRangeObj.TextRange.NormalizedTextRange;
-			if (textRange.IsZeroLength) return null;
 
 			var visibleViewLines = new List<IEditorViewLine>(view.VisibleViewLines);
 			if ((visibleViewLines == null) || (visibleViewLines.Count == 0)) return null;
