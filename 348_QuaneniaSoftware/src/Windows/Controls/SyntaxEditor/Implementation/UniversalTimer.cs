@@ -149,6 +149,13 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation
                     }
                 }
 
+                // Handlers may have started slots the loop above already passed, so include every pending slot.
+                for (var j = 0; j < this.handlers.Length; j++)
+                {
+                    if (this.handlers[j].Interval > 0)
+                        minInt = Math.Min(minInt, Math.Max(50, this.handlers[j].Interval - (Int32)DateTime.Now.Subtract(this.handlers[j].StartTime).TotalMilliseconds));
+                }
+
                 // minInt stays Int32.MaxValue when nothing is pending, and the timer is then
                 // stopped.
                 if (minInt > 0 && minInt != Int32.MaxValue) {
