@@ -124,6 +124,8 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.Implement
         }
         catch (IOException) {
         }
+        catch (UnauthorizedAccessException) {
+        }
       }
 
       // Load sub-folders
@@ -143,6 +145,8 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.Implement
       catch (SecurityException) {
       }
       catch (IOException) {
+      }
+      catch (UnauthorizedAccessException) {
       }
 
       // Don't bother returning folder if there's nothing useful
