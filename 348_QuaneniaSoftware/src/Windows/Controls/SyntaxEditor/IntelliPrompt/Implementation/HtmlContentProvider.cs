@@ -136,11 +136,14 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.Implement
 										// treated as carrying a two-letter unit and that unit is
 										// cut off. For example, "9pt" becomes 9 * 96 / 72 = 12
 										// device-independent units. A bare number is read as
-										// points too, so both branches scale the same way.
+										// points too, while a "px" value is used as is.
 										if ((styleValue.Length > 2) && (!char.IsNumber(styleValue[styleValue.Length - 2]))) {
 											double pixelSize;
 											if (double.TryParse(styleValue.Substring(0, styleValue.Length - 2), out pixelSize)) {
-												inline.FontSize = pixelSize * 96 / 72; // Based on 96 DPI resolution
+												if (styleValue.EndsWith("px", StringComparison.OrdinalIgnoreCase))
+													inline.FontSize = pixelSize;
+												else
+													inline.FontSize = pixelSize * 96 / 72; // Based on 96 DPI resolution
 											}
 										}
 										else {
@@ -302,11 +305,11 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.Implement
 					// Anchor
 					string href = reader.GetAttribute("href");
 					// An anchor without an href, or a self-closing one, yields no inline at all.
-					// Its children are then read as siblings by the caller. A relative href makes
-					// the Uri constructor throw.
+					// Its children are then read as siblings by the caller. A relative href is
+					// kept as a relative Uri.
 					if ((href != null) && (!reader.IsEmptyElement))
 						inline = CreateBlockSpan(reader, localName, new Hyperlink() {
-							NavigateUri	= new Uri(href),
+							NavigateUri	= new Uri(href, UriKind.RelativeOrAbsolute),
 							Focusable	= false
 						});
 					break;
