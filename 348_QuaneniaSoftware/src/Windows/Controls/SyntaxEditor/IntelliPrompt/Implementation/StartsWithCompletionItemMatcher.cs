@@ -9,6 +9,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.Implement
   internal class StartsWithCompletionItemMatcher : RegexCompletionItemMatcherBase {
     // Cached values
     private Regex lastCaseSensitiveRegex;
+    private string lastCaseSensitiveText;
 
     /// <summary>Gets the <see cref="Regex"/> for the specified text.</summary>
     /// <param name="text">The text to get the <see cref="Regex"/> for.</param>
@@ -63,8 +64,9 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.Implement
       ICompletionItem foundItem = null;
       bool returnedEarly = false;
 
-      if (text != this.lastText) {
+      if ((text != this.lastText) || (text != this.lastCaseSensitiveText)) {
         this.lastText = text;
+        this.lastCaseSensitiveText = text;
         this.lastRegex = this.GetRegex(text);
         // Both regexes are rebuilt together, so the pair always belongs to lastText.
         this.lastCaseSensitiveRegex = GetRegex(text, false);
