@@ -37,12 +37,12 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Outlining.Implementatio
 				}
 			}
 			catch (Exception e) {
-				throw new ArgumentException(String.Format(CultureInfo.CurrentCulture, SR.GetString(SRName.ExOutliningSourceConstructorNotFound), typeof(TOutliningSource).FullName), e);
+				throw new ArgumentException(String.Format(CultureInfo.CurrentCulture, SR.GetString(SRName.ExOutliningSourceConstructorUnableToLoad), typeof(TOutliningSource).FullName), e);
 			}
 
 			// Validate
 			if (constructorParameterCount == 0)
-				throw new ArgumentException(String.Format(CultureInfo.CurrentCulture, SR.GetString(SRName.ExOutliningSourceConstructorUnableToLoad), typeof(TOutliningSource).FullName));
+				throw new ArgumentException(String.Format(CultureInfo.CurrentCulture, SR.GetString(SRName.ExOutliningSourceConstructorNotFound), typeof(TOutliningSource).FullName));
 		}
 
 		#region IOutliner
