@@ -580,6 +580,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives
 							{
 								node.IsCollapsed = true;
 								isToggled = true;
+								break;
 							}
 						}
 					}
