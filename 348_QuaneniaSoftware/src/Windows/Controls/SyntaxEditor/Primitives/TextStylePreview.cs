@@ -69,10 +69,10 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 		/// <param name="newHighlightingStyle">The new <see cref="IHighlightingStyle"/>.</param>
 		private void AttachDetachHighlightingStyle(IHighlightingStyle oldHighlightingStyle, IHighlightingStyle newHighlightingStyle) {
 			if (oldHighlightingStyle != null)
-				oldHighlightingStyle.PropertyChanged -= this.OnHighlightingStylePropertyChanged;
+				PropertyChangedEventManager.RemoveHandler((INotifyPropertyChanged)oldHighlightingStyle, this.OnHighlightingStylePropertyChanged, string.Empty);
 
 			if (newHighlightingStyle != null)
-				newHighlightingStyle.PropertyChanged += this.OnHighlightingStylePropertyChanged;
+				PropertyChangedEventManager.AddHandler((INotifyPropertyChanged)newHighlightingStyle, this.OnHighlightingStylePropertyChanged, string.Empty);
 		}
 
 		/// <summary>
