@@ -16,14 +16,14 @@ public class GradientBrushThumbPanel : Panel
 
     /// <summary>Identifies the Offset attached dependency property.</summary>
     public static readonly DependencyProperty OffsetProperty = DependencyProperty.RegisterAttached("Offset", typeof(double), typeof(GradientBrushThumbPanel),
-        new FrameworkPropertyMetadata(0.0d, FrameworkPropertyMetadataOptions.AffectsArrange));
+        new FrameworkPropertyMetadata(0.0d, FrameworkPropertyMetadataOptions.AffectsParentArrange));
 
     /// <summary>Arranges the content of the <see cref="GradientBrushThumbPanel"/> element.</summary>
     /// <param name="finalSize">The System.Windows.Size the <see cref="GradientBrushThumbPanel"/> element should use to arrange its child elements.</param>
     /// <returns>A System.Windows.Size that represents the arranged size of this <see cref="GradientBrushThumbPanel"/> element and its child elements.</returns>
     protected override Size ArrangeOverride(Size finalSize)
     {
-        // Orientation and Offset are registered as AffectsArrange only, because measure never
+        // Orientation (AffectsArrange) and Offset (AffectsParentArrange) affect arrange only, because measure never
         // reads them.
         var isHorizontal = this.Orientation == Orientation.Horizontal;
 
