@@ -104,9 +104,9 @@ namespace QuaneniaSoftware.Windows.Data {
 		/// <param name="culture">The <see cref="CultureInfo"/> to use in the converter.</param>
 		/// <returns>The value to be passed to the target's source property.</returns>
 		public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) {
-			// Maps back to true only when the target value matches TrueValue by ==. Everything
+			// Maps back to true only when the target value matches TrueValue by Equals. Everything
 			// else becomes false.
-			return (value == this.TrueValue);
+			return object.Equals(value, this.TrueValue);
 		}
 
 		/// <summary>
