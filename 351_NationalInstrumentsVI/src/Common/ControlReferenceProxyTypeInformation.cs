@@ -122,10 +122,13 @@ namespace NationalInstruments.VI.Common
                 if (!_proxyTypeInformation.TryGetValue(key, out info))
                 {
                     // If the key holds a void dependent type, it never equals any key, itself
-                    // included. Such lookups always miss and construct a new entry, and Add
-                    // inserts yet another entry under an equal hash each time.
+                    // included. Such lookups always miss and construct a new entry, which is
+                    // returned without being cached.
                     info = new ControlReferenceProxyTypeInformation(factory, propertyDescriber, host);
-                    _proxyTypeInformation.Add(key, info);
+                    if (key.IsValid)
+                    {
+                        _proxyTypeInformation.Add(key, info);
+                    }
                 }
             }
 
@@ -155,7 +158,10 @@ namespace NationalInstruments.VI.Common
                 if (!_proxyTypeInformation.TryGetValue(key, out info))
                 {
                     info = new ControlReferenceProxyTypeInformation(factory, propertyDescriber, host);
-                    _proxyTypeInformation.Add(key, info);
+                    if (key.IsValid)
+                    {
+                        _proxyTypeInformation.Add(key, info);
+                    }
                 }
             }
 
