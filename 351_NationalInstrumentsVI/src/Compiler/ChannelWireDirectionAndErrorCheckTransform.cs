@@ -111,7 +111,7 @@ namespace NationalInstruments.VI.Compiler
                 var startingChannelType = anySource?.DataType ?? firstMember.DataType;
                 // When the web has no source, every endpoint is cut as a sink connection, since no
                 // terminal can drive the temporary data item.
-                endpointTerminals.ForEach((t) => { this.CutEndpoint(t, (anySource == null), startingChannelType, ref startingDataItem, ref startingDataItemCount); });
+                endpointTerminals.ForEach((t) => { this.CutEndpoint(t, (anySource != null), startingChannelType, ref startingDataItem, ref startingDataItemCount); });
                 // Runs after the endpoints are cut so that each wire joining several outer tunnel
                 // terminals is also broken into its own segment.
                 spiderWires.ForEach((w) => { CutCycleThreads(w, startingChannelType, ref startingDataItem, ref startingDataItemCount); });
