@@ -217,9 +217,9 @@ namespace NationalInstruments.VI.Compiler
             }
             else
             {
-                // For a non-MethodCall node this dereferences the target scope result without a
-                // null check, so a node without a target scope throws here.
-                allEnvoys = await VIOverloadCallerHelper.GetTargetScopeForOverload(currentNode).Envoy.Project.GetAllEnvoysWithKindAsync(EnvoyIndexesUserSettingExtension.OverloadKind);
+                // For a non-MethodCall node without a target scope no envoys are looked up.
+                var scopeServiceForEnvoys = VIOverloadCallerHelper.GetTargetScopeForOverload(currentNode);
+                allEnvoys = scopeServiceForEnvoys == null ? null : await scopeServiceForEnvoys.Envoy.Project.GetAllEnvoysWithKindAsync(EnvoyIndexesUserSettingExtension.OverloadKind);
             }
             var targetScopeService = VIOverloadCallerHelper.GetTargetScopeForOverload(currentNode);
             // Without a target scope service the user-defined envoys are skipped and only built-in
