@@ -255,13 +255,13 @@ namespace NationalInstruments.VI.Compiler
                                    let propertyBase = desc as UdrPropertyBase
                                    select propertyBase;
 
-                // Only the first property base is inspected: if it resolved to an invalid type, a
-                // single recursive cycle error is reported, otherwise the loop stops.
+                // Property bases are inspected in turn: at the first one resolved to an invalid
+                // type, a single recursive cycle error is reported and the loop stops.
                 foreach (var desc in invalidTypes)
                 {
                     if (!desc.IsResolvedToInvalidType)
                     {
-                        break;
+                        continue;
                     }
 
                     var msg = new DfirMessage(MessageSeverity.Error, BuiltInMessageCategory.Semantic, UdrUserMessages.InvalidRecursiveCycle);
