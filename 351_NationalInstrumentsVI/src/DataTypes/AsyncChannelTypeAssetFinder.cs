@@ -195,9 +195,8 @@ namespace NationalInstruments.VI.DataTypes
 
             private static string ComputeLongName(ITypeAssetProvider innerTypeAsset, ValriTor transmissionType)
             {
-                // Uses the raw inner asset, not the variant fallback, so a null inner asset fails
-                // here.
-                return System.String.Format(System.Globalization.CultureInfo.CurrentCulture, SourceModel.Resources.LocalizedStrings.NationalInstruments_DataTypeName_AsyncChannel_Long, innerTypeAsset.GetLongName(transmissionType));               
+                // A null inner asset falls back to the variant assets for the name.
+                return System.String.Format(System.Globalization.CultureInfo.CurrentCulture, SourceModel.Resources.LocalizedStrings.NationalInstruments_DataTypeName_AsyncChannel_Long, InnerAssetOrDefault(innerTypeAsset).GetLongName(transmissionType));               
             }
 
             private NineGridData GetAnyNineGridGlyph(string basePath)
