@@ -99,7 +99,7 @@ namespace NationalInstruments.VI.Design
             // refresh only when the requested flag changes.
             if (propertyName == "ConcatenateInputsIsRequested")
             {
-                NotifyPropertyChanged(propertyName);
+                NotifyPropertyChanged(nameof(ConcatenateInputs));
             }
         }
 
