@@ -103,12 +103,20 @@ namespace NationalInstruments.VI.Design
         #endregion
 
         #region Static Helpers
+        private static void HandleSetAppendByRows(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
+        {
+            SetAppendMode(selection, BuildMatrixMode.AppendByRows);
+        }
+
+        private static void HandleSetAppendByColumns(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
+        {
+            SetAppendMode(selection, BuildMatrixMode.AppendByColumns);
+        }
+
         /// <summary>
-        /// Both radio commands share this handler, and it never reads which command was invoked. It
-        /// flips each selected node between rows and columns, so nodes with different modes in a
-        /// mixed selection each swap to the other mode.
+        /// Sets each selected node to the mode of the invoked command.
         /// </summary>
-        private static void HandleSetAppendMode(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
+        private static void SetAppendMode(IEnumerable<IViewModel> selection, BuildMatrixMode mode)
         {
             // Other view model types in the selection are ignored. If none remain, nothing happens
             // and no transaction is opened.
@@ -122,7 +130,7 @@ namespace NationalInstruments.VI.Design
                 {
                     // ForEach works on the lazy OfType sequence, so the selection is filtered
                     // again at this point.
-                    viewModels.ForEach(vm => vm.AppendMode = vm.AppendMode == BuildMatrixMode.AppendByRows ? BuildMatrixMode.AppendByColumns : BuildMatrixMode.AppendByRows);
+                    viewModels.ForEach(vm => vm.AppendMode = mode);
                     transaction.Commit();
                 }
             }
@@ -175,7 +183,7 @@ namespace NationalInstruments.VI.Design
         /// <summary>
         /// Corresponds to the <see cref="BuildMatrixViewModel.AppendMode"/> property.  Multi-part libraries must set <see cref="ICommandEx.Repository"/> to the <see cref="BuildMatrixViewModel"/> type.
         /// </summary>
-        public static readonly ICommandEx AppendByRowsCommand = new ShellSelectionRelayCommand(HandleSetAppendMode, HandleCanSetAppendByRows)
+        public static readonly ICommandEx AppendByRowsCommand = new ShellSelectionRelayCommand(HandleSetAppendByRows, HandleCanSetAppendByRows)
         {
             UniqueId = "NI.LabVIEW.VI:BuildMatrix.AppendByRowsCommand",
             LabelTitle = LocalizedStrings.BuildMatrixModeCommand_AppendByRowsChoiceName,
@@ -186,7 +194,7 @@ namespace NationalInstruments.VI.Design
         /// <summary>
         /// Corresponds to the <see cref="BuildMatrixViewModel.AppendMode"/> property.  Multi-part libraries must set <see cref="ICommandEx.Repository"/> to the <see cref="BuildMatrixViewModel"/> type.
         /// </summary>
-        public static readonly ICommandEx AppendByColumnsCommand = new ShellSelectionRelayCommand(HandleSetAppendMode, HandleCanSetAppendByColumns)
+        public static readonly ICommandEx AppendByColumnsCommand = new ShellSelectionRelayCommand(HandleSetAppendByColumns, HandleCanSetAppendByColumns)
         {
             UniqueId = "NI.LabVIEW.VI:BuildMatrix.AppendByColumnsCommand",
             LabelTitle = LocalizedStrings.BuildMatrixModeCommand_AppendByColumnsChoiceName,
