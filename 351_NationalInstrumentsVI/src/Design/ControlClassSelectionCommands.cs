@@ -357,16 +357,16 @@ namespace NationalInstruments.VI.Design
 			// in the _parentProxyToChildrenMap.
 			foreach (var type in EnumerableHelper.NotOfType<WireViewModel, IViewModel>(selection).GetUniqueControlClassTypes())
 			{
-				// A single type without children makes the whole selection strict, so the note
-				// shows only when every selected class has at least one subclass. An empty
-				// selection yields true.
-				if (!_parentProxyToChildrenMap.ContainsKey(type.ValriTorToRuntimeType()))
+				// A single type with children makes the whole selection non-strict, so the note
+				// shows when any selected class has at least one subclass. An empty
+				// selection yields false.
+				if (_parentProxyToChildrenMap.ContainsKey(type.ValriTorToRuntimeType()))
 				{
-					return false;
+					return true;
 				}
 			}
 
-			return true;
+			return false;
 		}
 
 		private static IEnumerable<ValriTor> GetUniqueControlClassTypes(this IEnumerable<IViewModel> selection)
@@ -429,10 +429,10 @@ namespace NationalInstruments.VI.Design
 
 			// Keeps the array shape of the existing data item: a fixed-size array keeps its rank
 			// sizes, otherwise the new element type is wrapped with the same rank. Note the
-			// fixed-size test is on the chosen class, not on the current data type.
+			// fixed-size test is on the current data type, not on the chosen class.
 			if (dataItem.DataType.IsArray())
 			{
-				dataItem.DataType = updatedControlClass.IsFixedSizeArray()
+				dataItem.DataType = dataItem.DataType.IsFixedSizeArray()
 					? updatedControlClass.MakeFixedSizeArray(dataItem.DataType.GetRankSizes().ToArray())
 					: updatedControlClass.MakeArray(dataItem.DataType.GetRank());
 			}
@@ -468,6 +468,7 @@ namespace NationalInstruments.VI.Design
 
 		private static ValriTor GetClassSelection(IEnumerable<IViewModel> selection, ICompositionHost host)
 		{
+			EnsureClassesDiscovered(host);
 			FilteredTreeViewSelectionWindow chooseClassWindow = ConstructClassBrowserWindow(selection);
 
 			// A modal dialog is used so that the user does not mess
