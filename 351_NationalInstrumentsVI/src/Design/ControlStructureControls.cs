@@ -220,6 +220,7 @@ namespace NationalInstruments.VI.Design
             // when the selected diagram is the default one.
             if (Model.AdvancedMode)
             {
+                StackedStructureControl.SetIsInvalid(ComboBox, false);
                 foreach (DisableCondition condition in disableDiagram.Conditions)
                 {
                     if (!first)
@@ -248,8 +249,8 @@ namespace NationalInstruments.VI.Design
             }
             else
             {
-                // The invalid flag is only set inside the loop, so with no conditions the combo
-                // box's previous invalid state stays as it was.
+                // The invalid flag is set after the loop, so with no conditions the combo box is
+                // cleared.
                 bool invalidConditionsExist = false;
                 foreach (DisableCondition condition in disableDiagram.Conditions)
                 {
@@ -267,8 +268,8 @@ namespace NationalInstruments.VI.Design
                         invalidConditionsExist = true;
                     }
                     SelectorText.Inlines.Add(conditionText);
-                    StackedStructureControl.SetIsInvalid(ComboBox, invalidConditionsExist);
                 }
+                StackedStructureControl.SetIsInvalid(ComboBox, invalidConditionsExist);
             }
         }
 
