@@ -1119,7 +1119,7 @@ namespace NationalInstruments.VI.Design
 				{
 					createDocumentTransaction.AddTag(new BasicTag(TransactionTagNames.RenameProjectItemTag));
 					// A failure before this assignment leaves lockedSourceFile null, and the
-					// finally block then throws a null reference.
+					// finally block then has nothing to release.
 					lockedSourceFile = originalDocument.Envoy.Project.CreateNewFile(newParentElement, modelDefinitionType);
 					// The new file is stored next to the original, in the original's relative
 					// directory, under the generated envoy name.
@@ -1170,7 +1170,7 @@ namespace NationalInstruments.VI.Design
 			finally
 			{
 				// The locked file is released whether or not the document was bound.
-				lockedSourceFile.Dispose();
+				lockedSourceFile?.Dispose();
 			}
 			return doc;
 		}
@@ -1591,7 +1591,7 @@ namespace NationalInstruments.VI.Design
 					dataAccessor = terminal.Value;
 					methodCallTerminalIndex++;
 					// When there are more distinct accessors than call terminals, the method
-					// returns without wiring the rest, and the message built here is not thrown.
+					// throws without wiring the rest, using the message built here.
 					if (methodCallTerminalIndex >= methodCallTerminals.Count())
 					{
 						var sb = new StringBuilder();
@@ -1604,7 +1604,7 @@ namespace NationalInstruments.VI.Design
 							sb.Append("\n  Item [" + sbTerminalIndex + "] -- Terminal = " + item.Key.DataType.GetName() + ", Data Accessor = " + item.Value.DataItemName);
 							sbTerminalIndex++;
 						}
-						return;
+						throw new ArgumentException(sb.ToString());
 					}
 				}
 				owningDiagram.WireWithin(originalTerminal, methodCallTerminals.ElementAt(methodCallTerminalIndex));
