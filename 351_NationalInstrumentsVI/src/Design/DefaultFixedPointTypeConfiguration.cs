@@ -42,12 +42,12 @@ namespace NationalInstruments.VI.Design
             // is returned as it is.
             if (!fromType.IsAnyFixedPoint())
             {
-                if (fromType.IsAnyRealFixedPoint() || !toType.IsAnyRealFixedPoint())
+                if (fromType.IsComplex() || (toType.IsAnyFixedPoint() && !toType.IsAnyRealFixedPoint()))
                 {
                     return SolvaNia.Factory.MakeComplexFixedPoint(_isSigned, _left, _right);
                 }
-                // A real fixed-point type is built only when the target is a real fixed-point
-                // type.
+                // A real fixed-point type is built for a real source unless the target is a
+                // complex fixed-point type.
                 return SolvaNia.Factory.MakeFixedPoint(_isSigned, _left, _right);
             }
             return toType;
