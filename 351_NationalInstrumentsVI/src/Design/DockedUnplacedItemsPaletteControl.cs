@@ -144,7 +144,10 @@ namespace NationalInstruments.VI.Design
       {
         _showUnplacedItemsTip = value;
         // The tip is rebuilt right away so that the adorner matches the new value.
-        ShowTip();
+        if (ViewModel != null)
+        {
+          ShowTip();
+        }
       }
     }
     
@@ -351,8 +354,11 @@ namespace NationalInstruments.VI.Design
       }
       // These detachments mirror OnLoaded so that a reloaded control does not handle each event
       // twice.
-      ViewModel.PropertyChanged -= HandlePropertyChanged;
-      ViewModel.HighlightElementEvent -= HandleHighlightEvent;
+      if (ViewModel != null)
+      {
+        ViewModel.PropertyChanged -= HandlePropertyChanged;
+        ViewModel.HighlightElementEvent -= HandleHighlightEvent;
+      }
     }
     #endregion
 
@@ -620,7 +626,7 @@ namespace NationalInstruments.VI.Design
         PlatformDispatcher.AsyncOperationAlwaysValid, () =>
       {
         FrameworkElement visual;
-        if (highlightedVm != null && DockedPaletteControl.TryGetVisualForViewModel(highlightedVm, out visual))
+        if (highlightedVm != null && DockedPaletteControl != null && DockedPaletteControl.TryGetVisualForViewModel(highlightedVm, out visual))
         {
           visual.BringIntoView();
           DesignerNodeHelpers.FlashFrameworkElement(visual, null);
