@@ -279,7 +279,9 @@ namespace NationalInstruments.VI.Design
             {
                 HandlePossibleItemChanges();
             }
-            else if (managerType == typeof(PropertyChangedEventManager) && ((PropertyChangedEventArgs)e).PropertyName.Equals(IsDocumentLockedPropertyName))
+            else if (managerType == typeof(PropertyChangedEventManager) &&
+                (((PropertyChangedEventArgs)e).PropertyName.Equals(IsDocumentLockedPropertyName) ||
+                ((PropertyChangedEventArgs)e).PropertyName.Equals(ForceShowUnplacedItemPalettePropertyName)))
             {
                 NotifyPropertyChanged(IsDockedPaletteHiddenPropertyName);
             }
