@@ -169,7 +169,7 @@ namespace NationalInstruments.VI.Design
                 EventStructureConfigurationDialogTreeItemViewModel parentItem;
                 // Walking up stops at the first owner that is not a listed control. The chain is
                 // then rooted under the Controls group.
-                if (!sourceParentItemMapping.TryGetValue(source, out parentItem))
+                if (source == null || !sourceParentItemMapping.TryGetValue(source, out parentItem))
                 {
                     // we know the source model is not a child of any Event Structure source
                     break;
@@ -182,8 +182,8 @@ namespace NationalInstruments.VI.Design
                 }
 
                 unplacedSources.Push(source);
-                // If an owner does not provide diagram events, source becomes null. The next
-                // TryGetValue would then throw on a null key.
+                // If an owner does not provide diagram events, source becomes null. The check
+                // above then ends the walk.
                 source = ((Element)source).Owner as IProvideDiagramEvents;
             }
             rootItem = ControlsItem;
