@@ -410,18 +410,22 @@ namespace NationalInstruments.VI.Design
 		{
 			// Null attached events are skipped. Only events whose option is currently set are
 			// kept, so this list holds the "true" side of the tri-state.
-			var attachExtendedAttributes = eventStructures
+			var allAttachedEvents = eventStructures
 					.SelectMany(es => ((EventDiagram)es.SelectedDiagram).AttachedEvents)
-					.Where(attached => attached != null && valueGetter(attached))
+					.Where(attached => attached != null)
+					.ToList();
+			var attachExtendedAttributes = allAttachedEvents
+					.Where(attached => valueGetter(attached))
 					.ToList();
 
 			// If some of the events have it true and some false the result should be indeterminate.
 			var include = attachExtendedAttributes.Any();
-			// anyFalse compares the number of structures with the number of attached events whose
-			// option is set. For example, 3 structures with 1 matching event give include = true
-			// and anyFalse = true, so the result is null. With 0 matches the result is false, and
-			// with 3 matches it is true.
-			var anyFalse = eventStructures.Count > attachExtendedAttributes.Count;
+			// anyFalse compares the number of structures and the number of attached events with
+			// the number of attached events whose option is set. For example, 3 events with 1
+			// match give include = true and anyFalse = true, so the result is null. With 0 matches
+			// the result is false, and with 3 matches it is true.
+			var anyFalse = eventStructures.Count > attachExtendedAttributes.Count ||
+				allAttachedEvents.Count > attachExtendedAttributes.Count;
 			if (include && anyFalse)
 			{
 				return null;
