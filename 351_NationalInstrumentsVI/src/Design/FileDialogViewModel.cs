@@ -135,7 +135,7 @@ namespace NationalInstruments.VI.Design
       {
          LabelTitle = LocalizedStrings.FileDialogSelectionModeFileOrFolderLabel,
          PopupMenuParent = FileDialogSelectionModeCommand,
-         UniqueId = FileDialogCommandsUniqueIdPrefix + "FileDialogSelectionModeFile"
+         UniqueId = FileDialogCommandsUniqueIdPrefix + "FileDialogSelectionModeFileOrFolder"
       }.SetParameter(Dfir.FileDialogSelectionMode.FileOrFolder);
 
       /// <summary>
