@@ -436,7 +436,8 @@ namespace NationalInstruments.VI.Design
             // Only dataflow functions that are not tied to a by-reference root go on. Later steps
             // assume the first entry is the document to bind, so an empty list would make the
             // first-entry lookup below fail.
-            List<SourceFileLoadInfo> filteredHierarchy = hierarchy.Where(e => e.LockedSourceFile.Envoy.ReferenceDefinition is DataflowFunctionDefinition)
+            List<SourceFileLoadInfo> loadedHierarchy = hierarchy.ToList();
+            List<SourceFileLoadInfo> filteredHierarchy = loadedHierarchy.Where(e => e.LockedSourceFile.Envoy.ReferenceDefinition is DataflowFunctionDefinition)
                                                                   .Where(src => IsVIModifiable(src.LockedSourceFile.Envoy))
                                                                   .ToList();
             try
@@ -479,10 +480,10 @@ namespace NationalInstruments.VI.Design
             }
             finally
             {
-                // Every locked source file in the filtered list is disposed here, even when the
+                // Every locked source file in the loaded hierarchy is disposed here, even when the
                 // view model has no diagram instances and the method returns early. Files that the
-                // filter dropped are not disposed here.
-                filteredHierarchy.ForEach(sfinfo => { sfinfo.LockedSourceFile.Dispose(); });
+                // filter dropped are disposed as well.
+                loadedHierarchy.ForEach(sfinfo => { sfinfo.LockedSourceFile.Dispose(); });
             }
         }
 
