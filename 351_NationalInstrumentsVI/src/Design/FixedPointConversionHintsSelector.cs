@@ -72,7 +72,7 @@ namespace NationalInstruments.VI.Design
       }
 
       var messages = sourceTerminal.GetMessages();
-      var messageList = messages as IList<IMessage> ?? messages.ToList();
+      var messageList = messages as IList<IMessage> ?? (messages != null ? messages.ToList() : null);
 
       if (messages != null)
       {
