@@ -65,6 +65,7 @@ namespace NationalInstruments.VI.Design
         /// </summary>
         internal void InitializeProfileStatus()
         {
+            IsUnsupportedTarget = false;
             UpdateProfileStatus();
             // Nothing can be on or enabled for an unsaved, unrooted, running or unprofiled
             // function, so there is nothing to turn off.
