@@ -246,7 +246,7 @@ namespace NationalInstruments.VI.Design
                 // removed, OldComponentIndex is 1 and C is selected. The "|| firstNestedDiagram ==
                 // null" term lets the loop run past components that are not FlatSequenceDiagram
                 // until it finds a frame.
-                for (int i = 0; i < itemInfo.OldComponentIndex || firstNestedDiagram == null; i++)
+                for (int i = 0; i <= itemInfo.OldComponentIndex || firstNestedDiagram == null; i++)
                 {
                     // This check guards ElementAt against running past the end. That happens when
                     // the removed frame was last, or when no component is a frame; in the second
