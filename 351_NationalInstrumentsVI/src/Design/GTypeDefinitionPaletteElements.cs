@@ -658,9 +658,9 @@ namespace NationalInstruments.VI.Design
                if (propertyNode != null)
                {
                   string mergeScript = GetMergeScriptForElement(propertyNode, _envoy.Host);
-                  // Every leaf uses the same PropertyLeaf id for this envoy, so the ids do not
-                  // tell leaves apart.
-                  var paletteLeaf = new PaletteElementLeaf(memberProperty.MemberPropertyName, _classPropertiesPaletteElementIconPath, mergeScript, GTypeDefinitionPaletteElementKind.PropertyLeaf.GetUniqueId(_envoy), 0.5);
+                  // Each leaf id combines the PropertyLeaf id for this envoy with the property
+                  // name, so the ids tell leaves apart.
+                  var paletteLeaf = new PaletteElementLeaf(memberProperty.MemberPropertyName, _classPropertiesPaletteElementIconPath, mergeScript, GTypeDefinitionPaletteElementKind.PropertyLeaf.GetUniqueId(_envoy) + @"_" + memberProperty.MemberPropertyName, 0.5);
                   AddElement(paletteLeaf);
                }
             }
