@@ -113,6 +113,7 @@ namespace NationalInstruments.VI.Design
             // If we already have an outstanding request we'll pass a true value to overwrite
             // any possibly unsent panel position requests.
             bool overwrite = !_waitForSetPanelPositionTask.Task.IsCompleted;
+            ResetSetPanelPositionState();
             // While a request is still unanswered, the overwrite flag lets the page replace a
             // queued position instead of adding another.
             Bridge.SendEventToJS(SetPanelPositionEventName, new JsonArray(x, y).ToString(), overwrite);
