@@ -296,9 +296,8 @@ namespace NationalInstruments.VI.Design
         public virtual bool ProcessFocusEvent(UpdateServiceProcessInternalEventEventArgs e)
         {
             JsonValue data = e.Data;
-            // This throws if Data is null, which happens when the internal event arrived with
-            // empty data.
-            if (!data.ContainsKey(FocusChangeEventName))
+            // Data is null when the internal event arrived with empty data.
+            if (data == null || !data.ContainsKey(FocusChangeEventName))
             {
                 return false;
             }
