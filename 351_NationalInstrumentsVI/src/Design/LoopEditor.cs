@@ -304,7 +304,7 @@ namespace NationalInstruments.VI.Design
                var rightRect = new SMRect(model.Width + ShiftRegisterEditor.ShiftRegisterGripCreateShortThickness -
                                           ShiftRegisterEditor.ShiftRegisterGripCreateFullThickness,
                   top,
-                  ShiftRegisterEditor.ShiftRegisterGripCreateHeight,
+                  ShiftRegisterEditor.ShiftRegisterGripCreateFullThickness,
                   ShiftRegisterEditor.ShiftRegisterGripCreateHeight);
 
                // Walks both probe rectangles down one grid step at a time until neither overlaps
