@@ -559,10 +559,10 @@ namespace NationalInstruments.VI.Design
                     {
                         context.Add(ReplaceWithShiftRegisterCommand);
                     }
-                    // The radio group appears only when both last value and concatenating are
-                    // allowed. When only auto-index can be set, it is shown as a single checkbox.
-                    // If neither last value nor auto-index can be set, no mode control appears.
-                    if (CanSetLastValue && CanSetConcatenating)
+                    // The radio group appears when last value or concatenating is allowed.
+                    // When only auto-index can be set, it is shown as a single checkbox.
+                    // If none of the three modes can be set, no mode control appears.
+                    if (CanSetLastValue || CanSetConcatenating)
                     {
 
                         using (context.AddGroup(TunnelModeCommand, RadioGroupLayoutFactory.ForConfigurationPane))
