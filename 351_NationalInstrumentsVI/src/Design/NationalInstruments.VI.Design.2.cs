@@ -93,11 +93,11 @@ namespace NationalInstruments.VI.Design
 	[UnmanagedFunctionPointer(CallingConvention.Cdecl)]
     public delegate int SingleToneMeasurementsMethodSignature(double[] signal, int lengthSignal, double startTime, double timeInterval, double centerFrequency, double frequencyWidth, uint exportMode, out double amplitude, out double frequency, out double phase, double[] exportedWaveform, int lengthExportedWaveform, double[] exportedSpectrum, int lengthExportedSpectrum, out double startFrequency, out double frequencyResolution);
 	/// <summary>
-	/// decibelOn and convertToDegree are one-byte bools passed by reference. SizeParamIndex 8 and
-	/// 10 point at lengthMagnitude and lengthPhase respectively.
+	/// decibelOn and convertToDegree are one-byte bools passed by reference. SizeParamIndex 9 and
+	/// 11 point at lengthMagnitude and lengthPhase respectively.
 	/// </summary>
 	[UnmanagedFunctionPointer(CallingConvention.Cdecl)]
-    public delegate int SpectrumMeasurementsMethodSignature(double[] signal, int lengthSignal, double startTime, double timeInterval, uint window, [MarshalAs(UnmanagedType.U1)] ref bool decibelOn, [MarshalAs(UnmanagedType.U1)] ref bool convertToDegree, ushort measurement, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex=8), Out] double[] magnitude, int lengthMagnitude, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex=10), Out] double[] phase, int lengthPhase, out double startFrequency, out double frequencyInterval);
+    public delegate int SpectrumMeasurementsMethodSignature(double[] signal, int lengthSignal, double startTime, double timeInterval, uint window, [MarshalAs(UnmanagedType.U1)] ref bool decibelOn, [MarshalAs(UnmanagedType.U1)] ref bool convertToDegree, ushort measurement, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex=9), Out] double[] magnitude, int lengthMagnitude, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex=11), Out] double[] phase, int lengthPhase, out double startFrequency, out double frequencyInterval);
 	/// <summary>
 	/// interquartileRange is supplied with a capacity, lengthInterquartileRangeIn. The native side
 	/// reports how many elements it actually wrote through lengthInterquartileRangeOut.
@@ -119,10 +119,10 @@ namespace NationalInstruments.VI.Design
     public delegate int WaveGeneratorSawtoothMethodSignature(double frequency, double amplitude, double phaseIn, double samplesPerSecond, [MarshalAs(UnmanagedType.U1)] ref bool resetSignal, int numberOfSamples, double offset, out double phaseOut, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex=11), Out] double[] signal, out double startTime, out double timeInterval, int lengthSignal);
 	/// <summary>
 	/// Parameter order differs from the sawtooth and triangle signatures: phaseIn comes before
-	/// amplitude. SizeParamIndex=10 targets the trailing lengthSignal.
+	/// amplitude. SizeParamIndex=11 targets the trailing lengthSignal.
 	/// </summary>
 	[UnmanagedFunctionPointer(CallingConvention.Cdecl)]
-    public delegate int WaveGeneratorSineMethodSignature(double frequency, double phaseIn, double amplitude, double offset, double samplesPerSecond, int numberOfSamples, [MarshalAs(UnmanagedType.U1)] ref bool resetSignal, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex=10), Out] double[] signal, out double startTime, out double timeInterval, out double phaseOut, int lengthSignal);
+    public delegate int WaveGeneratorSineMethodSignature(double frequency, double phaseIn, double amplitude, double offset, double samplesPerSecond, int numberOfSamples, [MarshalAs(UnmanagedType.U1)] ref bool resetSignal, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex=11), Out] double[] signal, out double startTime, out double timeInterval, out double phaseOut, int lengthSignal);
 	/// <summary>
 	/// SizeParamIndex=12 targets lengthSignal, which directly follows signal.
 	/// </summary>
