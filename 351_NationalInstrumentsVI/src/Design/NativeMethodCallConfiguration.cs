@@ -472,6 +472,7 @@ namespace NationalInstruments.VI.Design
             _callingConvention = builder.NativeCallingConvention;
             _threadingRestriction = builder.ThreadingRestriction;
             _specifyPathOnDiagram = builder.SpecifyPathOnDiagram;
+            _stringEncoding = builder.StringEncoding;
             _methodIOs = new ObservableCollection<NativeMethodIODescriptor>();
 
             // Add the return type.
@@ -504,6 +505,7 @@ namespace NationalInstruments.VI.Design
 
         private const string DefaultLibraryPath = @"NotAPath";
         private const string DefaultMethodName = "NotAMethod";
+        private NativeMethodStringEncoding _stringEncoding;
 
         public NativeMethodCallTargetBuilder ToNativeMethodCallTargetBuilder()
         {
@@ -516,7 +518,7 @@ namespace NationalInstruments.VI.Design
                 UnreserveCallbackMethodName = UnreserveCallbackMethodName,
                 AbortCallbackMethodName = AbortCallbackMethodName,
                 ErrorCheckingLevel = ErrorCheckingLevel,
-                StringEncoding = NativeMethodStringEncoding.Utf8,
+                StringEncoding = _stringEncoding,
             };
 
             // List order becomes parameter order, and the non-parameter entry becomes the return
