@@ -56,9 +56,9 @@ namespace NationalInstruments.VI.Design
         /// <summary />
         protected override ResourceUri ForegroundUri
         {
-            // This path has no "Design/" prefix, unlike the binary and text writer icons, so it
-            // resolves against a different folder inside the same resource assembly.
-            get { return new ResourceUri(typeof(VIModelResources), "Resources/WriteToMeasurementFile"); }
+            // This path uses the same "Design/" prefix as the binary and text writer icons, so it
+            // resolves against the same folder inside the resource assembly.
+            get { return new ResourceUri(typeof(VIModelResources), "Design/Resources/WriteToMeasurementFile"); }
         }
     }
 }
