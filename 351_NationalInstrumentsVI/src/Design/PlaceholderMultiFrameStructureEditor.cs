@@ -55,7 +55,7 @@ namespace NationalInstruments.VI.Design
                 // found; for example, removing index 2 of [A,B,C,D] leaves [A,B,D] and selects D.
                 // Removing the last frame selects the frame before it, and with no frame left the
                 // selection becomes null.
-                while ((i < ownerComponentTransactionItem.OldComponentIndex || frame is null) && i < PlaceholderMultiFrameStructure.Components.Count())
+                while ((i <= ownerComponentTransactionItem.OldComponentIndex || frame is null) && i < PlaceholderMultiFrameStructure.Components.Count())
                 {
                     frame = PlaceholderMultiFrameStructure.Components.ElementAt(i) as PlaceholderFrame;
                     i++;
