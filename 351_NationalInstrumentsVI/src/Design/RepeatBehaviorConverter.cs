@@ -48,9 +48,12 @@ namespace NationalInstruments.VI.Design
                     str = str.Substring(0, str.Length - 1);
                 }
                 int iterationCount = 1;
-                // TryParse writes 0 on failure, overwriting the initial 1, so unparsable text
-                // yields a zero-iteration behavior; a null string throws before this at EndsWith.
-                int.TryParse(str, NumberStyles.Integer, culture, out iterationCount);
+                // Unparsable text produces no value, which the binding reports as a conversion
+                // error; a null string throws before this at EndsWith.
+                if (!int.TryParse(str, NumberStyles.Integer, culture, out iterationCount))
+                {
+                    return DependencyProperty.UnsetValue;
+                }
                 return new RepeatBehavior(iterationCount);
             }
         }
