@@ -43,9 +43,9 @@ namespace NationalInstruments.VI.Design
             root.Children.Add(_frameRoot);
             var nodeCanvas = new DiagramCanvas { Background = null, IsHitTestVisible = true};
             nodeCanvas.SetBinding(FrameworkElement.DataContextProperty, new Binding("BorderNodeDiagram"));
-            // The source is DataContext as it is during construction, so the binding does not
-            // follow a DataContext set later.
-            nodeCanvas.SetBinding(UIElement.OpacityProperty, new Binding("Opacity") { Source = DataContext});
+            // The path goes through this control's DataContext, so the binding follows a
+            // DataContext set later.
+            nodeCanvas.SetBinding(UIElement.OpacityProperty, new Binding("DataContext.Opacity") { Source = this });
             root.Children.Add(nodeCanvas);
             Child = root;
         }
@@ -124,11 +124,6 @@ namespace NationalInstruments.VI.Design
             {
                 return;
             }
-             // Built before stale frames are removed, so this lookup still contains them. A new
-             // diagram whose frame was just removed would not get a replacement. Duplicate
-             // diagrams would make ToDictionary throw.
-             var frames = _frameRoot.Children.OfType<SequenceStructureFrame>().ToDictionary(frame => frame.Diagram, frame => frame);
-
             foreach (var frame in _frameRoot.Children.OfType<SequenceStructureFrame>().ToArray())
             {
                 if (frame.Diagram == null || !ReferenceEquals(frame.Diagram.Structure, ViewModel.SequenceStructure))
@@ -136,6 +131,11 @@ namespace NationalInstruments.VI.Design
                     _frameRoot.Children.Remove(frame);
                 }
             }
+
+             // Built after stale frames are removed, so this lookup no longer contains them. A new
+             // diagram whose frame was just removed gets a replacement. Duplicate
+             // diagrams would make ToDictionary throw.
+             var frames = _frameRoot.Children.OfType<SequenceStructureFrame>().ToDictionary(frame => frame.Diagram, frame => frame);
 
             int index = 0;
             foreach (ViewElementParentViewModel sequenceStructureFrameViewModel in ViewModel.NestedDiagrams)
