@@ -199,7 +199,7 @@ namespace NationalInstruments.VI.Design
 				case DiagramPosition.Only:
 				default:
 					{
-						return new Thickness(10, 18, 12, 18);
+						return new Thickness(10, 18, 10, 18);
 					}
 			}
 		}
