@@ -123,9 +123,8 @@ namespace NationalInstruments.VI.Design
 
 			set
 			{
-				// Only a width change triggers a resync of the inner diagram; a change in height
-				// alone leaves the diagram bounds as they are.
-				bool sizeChanged = value.Width != this.Width;
+				// A change in width or height triggers a resync of the inner diagram.
+				bool sizeChanged = value.Width != this.Width || value.Height != this.Height;
 				base.Bounds = value;
 
 				// We can now bind the sequence structure's size to the diagrams.
