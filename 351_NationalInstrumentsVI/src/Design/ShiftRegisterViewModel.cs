@@ -233,13 +233,14 @@ namespace NationalInstruments.VI.Design
 		private static void HandleAddHistory(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
 		{
 			// A selected terminal belonging to a shift register counts as selecting that register.
-			// Selecting both a register and its terminal yields the same view model twice, so it
-			// gets history added twice.
+			// Selecting both a register and its terminal yields the same view model twice, so the
+			// list is reduced to one view model per shared register.
 			IEnumerable<ShiftRegisterViewModel> parentShiftRegisterVMs
 				= selection.OfType<TerminalViewModel>().Where(x => x.ParentViewModel is ShiftRegisterViewModel)
 				.Select(x => x.ParentViewModel as ShiftRegisterViewModel);
 
-			IEnumerable<ShiftRegisterViewModel> AllShiftRegisterVMs = selection.OfType<ShiftRegisterViewModel>().Concat(parentShiftRegisterVMs);
+			IEnumerable<ShiftRegisterViewModel> AllShiftRegisterVMs = selection.OfType<ShiftRegisterViewModel>().Concat(parentShiftRegisterVMs)
+				.GroupBy(x => x.LeftShiftRegister).Select(g => g.First());
 			AllShiftRegisterVMs.ForEach((ShiftRegisterViewModel vm) =>
 			{
                 // Each register gets its own transaction, so one command over several registers
@@ -258,7 +259,8 @@ namespace NationalInstruments.VI.Design
 				= selection.OfType<TerminalViewModel>().Where(x => x.ParentViewModel is ShiftRegisterViewModel)
 				.Select(x => x.ParentViewModel as ShiftRegisterViewModel);
 
-			IEnumerable<ShiftRegisterViewModel> AllShiftRegisterVMs = selection.OfType<ShiftRegisterViewModel>().Concat(parentShiftRegisterVMs);
+			IEnumerable<ShiftRegisterViewModel> AllShiftRegisterVMs = selection.OfType<ShiftRegisterViewModel>().Concat(parentShiftRegisterVMs)
+				.GroupBy(x => x.LeftShiftRegister).Select(g => g.First());
 			AllShiftRegisterVMs.ForEach((ShiftRegisterViewModel vm) =>
 			{
                 // Runs without a per-item depth check; the command is enabled only when every
