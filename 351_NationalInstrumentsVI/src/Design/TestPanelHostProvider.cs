@@ -50,20 +50,30 @@ namespace NationalInstruments.VI.Design
                         CopyTestPanelPreviewProjectToTempDirectory();
                     });
 
-                // Initialize while project is being copied.
-                await InitializeTestPanelHostAsync();
+                try
+                {
+                    // Initialize while project is being copied.
+                    await InitializeTestPanelHostAsync();
 
-				// Awaiting here lets a failure from the copy surface before any attempt to open a
-				// project that may be only partly copied.
-				await copyTask;
+                    // Awaiting here lets a failure from the copy surface before any attempt to open a
+                    // project that may be only partly copied.
+                    await copyTask;
 
-                // The project open must be UI threaded.
-                await scheduledActivityManager.RunUIActivityAsync(
-                    "Open test panel preview project",
-                    async () =>
-                    {
-                        await OpenPreviewProjectAsync();
-                    });
+                    // The project open must be UI threaded.
+                    await scheduledActivityManager.RunUIActivityAsync(
+                        "Open test panel preview project",
+                        async () =>
+                        {
+                            await OpenPreviewProjectAsync();
+                        });
+                }
+                catch
+                {
+                    ICompositionHost failedHost = _testPanelHost;
+                    _testPanelHost = null;
+                    failedHost?.Dispose();
+                    throw;
+                }
             }
             // When the host already exists, this returns it without copying or reopening anything.
             return _testPanelHost;
@@ -79,6 +89,7 @@ namespace NationalInstruments.VI.Design
             // callback still reaches the host being torn down.
             IDocumentManager temporaryTPDocManager = _testPanelHost?.GetSharedExportedValue<IDocumentManager>();
             ICompositionHost testPanelHostLocalVersion = _testPanelHost;
+            string tempDirectoryLocalVersion = _newTempDirectory;
             _testPanelHost = null;
 
             // A null here means no preview host was ever created, or it was already disposed. In
@@ -98,7 +109,7 @@ namespace NationalInstruments.VI.Design
                     // The temp copy is deleted only after the project has closed, because files
                     // still open in the project could block the delete. The delete and dispose run
                     // whatever value ok has.
-                    LongPathDirectory.Delete(_newTempDirectory, true);
+                    LongPathDirectory.Delete(tempDirectoryLocalVersion, true);
                     testPanelHostLocalVersion.Dispose();
                 });
         }
