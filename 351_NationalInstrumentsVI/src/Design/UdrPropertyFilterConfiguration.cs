@@ -86,8 +86,12 @@ namespace NationalInstruments.VI.Design
             if (choice != null)
             {
                 var propertyNode = selection.OfType<PropertyNodeViewModel>().FirstOrDefault(vm => vm.Model.InstanceDataType.HasRefnumUdrNamespaceAndClassAttributes());
-                // propertyNode is used here before the null check below, so this line assumes the
-                // selection still holds a qualifying node.
+                // The selection may no longer hold a qualifying node, so propertyNode is checked
+                // before it is used.
+                if (propertyNode == null)
+                {
+                    return true;
+                }
                 var nodeValriTor = propertyNode.Model.InstanceDataType;
                 if (choice.Choices == null)
                 {
