@@ -43,7 +43,7 @@ namespace NationalInstruments.VI.Design
             }
             _visual.PanelSmartGuides.IsChecked = FrontPanelHelpers.PanelShowSmartGuides;
             
-            // Hidden, yet CommitChanges still writes this checkbox's value, which is set only
+            // Hidden; CommitChanges writes this checkbox's value only once it has been set
             // through InitializeAutomaticErrorHandlingControl.
             _visual.AutomaticErrorHandlingPanel.Visibility = Visibility.Collapsed;
 
@@ -65,9 +65,11 @@ namespace NationalInstruments.VI.Design
             FrontPanelHelpers.PanelSnapToGrid = _visual.PanelSnapToGrid.IsChecked.Value;
             FrontPanelHelpers.PanelShowRulers = _visual.PanelAlwaysShowRulers.IsChecked.Value;
             FrontPanelHelpers.PanelShowGridLines = _visual.PanelAlwaysShowGridlines.IsChecked.Value;
-            // Runs even though the checkbox is hidden; it is unchecked unless a host value was
-            // loaded first.
-            _visual.AutomaticErrorHandling.IsChecked.Value.SetAutomaticErrorHandlingProductSetting();
+            // Runs only when a host value was loaded into the checkbox first.
+            if (_automaticErrorHandlingLoaded)
+            {
+                _visual.AutomaticErrorHandling.IsChecked.Value.SetAutomaticErrorHandlingProductSetting();
+            }
 
             // commit layout options
             CommitDiagramLayoutOptions();
@@ -82,6 +84,7 @@ namespace NationalInstruments.VI.Design
         internal void InitializeAutomaticErrorHandlingControl(ICompositionHost host)
         {
             _visual.AutomaticErrorHandling.IsChecked = host.GetAutomaticErrorHandlingProductSetting();
+            _automaticErrorHandlingLoaded = true;
         }
 
         /// <inheritdoc/>
@@ -102,6 +105,7 @@ namespace NationalInstruments.VI.Design
         }
 
         private readonly AutoLayoutOptionsViewModel _viewModel;
+        private bool _automaticErrorHandlingLoaded;
         private VIEditOptionsControl _visual = new VIEditOptionsControl();
         void InitializePanelLayoutOptions()
         {
