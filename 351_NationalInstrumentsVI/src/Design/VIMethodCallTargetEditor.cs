@@ -164,7 +164,19 @@ namespace NationalInstruments.VI.Design
             var result = Array.Empty<ILockedSourceFile>();
             if (loadTasks.Any())
             {
-                result = await Task.WhenAll(loadTasks);
+                try
+                {
+                    result = await Task.WhenAll(loadTasks);
+                }
+                catch
+                {
+                    // Release the locks of the loads that did succeed before passing the error on.
+                    foreach (var loadTask in loadTasks.Where(t => t.Status == TaskStatus.RanToCompletion))
+                    {
+                        loadTask.Result?.Dispose();
+                    }
+                    throw;
+                }
             }
 
             return result;
