@@ -152,8 +152,7 @@ namespace NationalInstruments.VI.Design
       return nodeMovementSource == MovementSource.Copy ||
              nodeMovementSource == MovementSource.Duplicate ||
              nodeMovementSource == MovementSource.NewFromPaste ||
-             nodeMovementSource == MovementSource.ExistingFromPaste ||
-             nodeMovementSource == MovementSource.Create;
+             nodeMovementSource == MovementSource.ExistingFromPaste;
     }
 
     /// <inheritdoc />
@@ -165,8 +164,8 @@ namespace NationalInstruments.VI.Design
       // has already ensured the target exists.
       Literal.DataType = DfirTypes.MakeStrictVIReference(methodCall.SelectedMethodCallTarget.Signature);
 
-      // Pasted, copied, duplicated or newly created call nodes exist only to carry their target,
-      // so they are removed once the type is taken. Moved existing nodes are repositioned instead.
+      // Pasted, copied or duplicated call nodes exist only to carry their target,
+      // so they are removed once the type is taken. Moved or newly created nodes are repositioned instead.
       if (ShouldDeleteNode(reparentingInfo.MovementContext.MovementSource))
       {
         // For a pasted node, either link or call node or directly being dropped (CtrlShift + Drag), then delete the node from
