@@ -67,6 +67,11 @@ namespace NationalInstruments.VI.Design
 
         private void InitializeProbeObserver()
         {
+            if (Envoy == null)
+            {
+                return;
+            }
+
             IFunctionExecutionService functionExecutionService = GetFunctionExecutionService();
 
             // Don't create a probe if 'Retain Wire Values' is not enabled.
