@@ -55,9 +55,9 @@ namespace NationalInstruments.VI.Design
             base.ComponentAdded(owner, newComponent, insertedAtIndex, transactionItem);
             var dataItem = newComponent as DataItem;
 
-            // Data items without a File are not given an editor, so they never appear in Inputs or
+            // Every data item is given an editor, as at construction, so it appears in Inputs or
             // Outputs.
-            if (dataItem != null && dataItem.File != null)
+            if (dataItem != null)
             {
                 var insertIndex = insertedAtIndex;
                 var newItem = new MMD.DataItemEditor(dataItem);
