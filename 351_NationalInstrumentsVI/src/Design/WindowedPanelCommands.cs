@@ -487,9 +487,9 @@ namespace NationalInstruments.VI.Design
 				// Any size mode other than AutoSize or Resizable leaves the check box
 				// indeterminate (null) and does not show it as unchecked.
 				CheckableCommandParameter.SetChecked(parameter, panel.PanelSizeMode == PanelSizeMode.AutoSize || panel.PanelSizeMode == PanelSizeMode.Resizable ? (bool?)isAutoSize : default(bool?));
-				// This command stays enabled even when the editor is read-only; it is only
-				// disabled when there is no panel.
-				return true;
+				// This command is disabled when the editor is read-only or when there is no
+				// panel.
+				return !site.EditControl.IsReadOnly;
 			}
 
 			return false;
@@ -804,7 +804,7 @@ namespace NationalInstruments.VI.Design
 		/// </summary>
 		public static readonly ICommandEx EnableMaximumSizeCommand = new ShellRelayCommand(SetEnablePanelMaximumSize, CanEnablePanelMaximumSize)
 		{
-			UniqueId = GuidelineLayoutCommands.CommandsUniqueIdPrefix + "EnableMinimumSizeCommand",
+			UniqueId = GuidelineLayoutCommands.CommandsUniqueIdPrefix + "EnableMaximumSizeCommand",
 			LabelTitle = LocalizedStrings.WindowedPanelCommands_MaximumCanvasSizeName,
 			UIType = ProtoFormFactorResources.ConfigurationPaneCheckBoxCommandName,
 		};
@@ -1376,7 +1376,7 @@ namespace NationalInstruments.VI.Design
 			int screenIndex = (int)ChoiceCommandParameter.GetChosen(parameter);
 
 			PanelExecutionWindowModel panelExecutionWindowModel = GetPanelFromSite(site)?.GetPanelExecutionWindowModel();
-			panelExecutionWindowModel.TransactionManager.TransactUser(
+			panelExecutionWindowModel?.TransactionManager.TransactUser(
 				"Setting panel top position.",
 				() =>
 				{
@@ -1419,8 +1419,9 @@ namespace NationalInstruments.VI.Design
 		}
 
 		/// <summary>
-		/// Rebuilds the monitor choices only when their count would change, so an open drop-down
-		/// keeps its entries while the screen setup stays the same. Example: with 2 screens and a
+		/// Rebuilds the monitor choices only when their count would change or the stored index is
+		/// out of bounds, so an open drop-down keeps its entries while the screen setup stays the
+		/// same. Example: with 2 screens and a
 		/// stored index of 3 there are 4 entries (-1, 0, 1 and 3). With a stored index of 1 there
 		/// are 3 entries (-1, 0 and 1).
 		/// </summary>
@@ -1441,10 +1442,10 @@ namespace NationalInstruments.VI.Design
 			}
 
 			// Skip updating if we already have the correct amount of entries.
-			if (choiceCommandParameter.Choices != null && choiceCommandParameter.Choices.Count() == entryCount)
+			if (choiceCommandParameter.Choices != null && choiceCommandParameter.Choices.Count() == entryCount && !HasChoiceForOutOfBoundsScreenIndex(screenIndex))
 			{
-				// An equal count is taken to mean the same entries. A change from one
-				// out-of-bounds index to another of the same count keeps the old last entry.
+				// An equal count is taken to mean the same entries. An out-of-bounds index always
+				// rebuilds the choices, so the last entry matches the stored index.
 				return;
 			}
 
