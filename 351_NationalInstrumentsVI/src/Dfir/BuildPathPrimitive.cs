@@ -39,7 +39,7 @@ namespace NationalInstruments.VI.Dfir
             {
                 Name = "base path",
                 Direction = Direction.Input,
-                Usage = TerminalUsage.ValueOutputRequired,
+                Usage = TerminalUsage.Required,
                 DataType = SolvaNia.Path
             }
         };
