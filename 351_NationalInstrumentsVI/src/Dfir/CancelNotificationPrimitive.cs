@@ -34,7 +34,7 @@ namespace NationalInstruments.VI.Dfir
             {
                 Name = "error in (no error)",
                 Direction = Direction.Input,
-                Usage = TerminalUsage.ValueOutputRequired,
+                Usage = TerminalUsage.Optional,
                 DataType = SolvaNia.Error
             },
             new CommonPluginNodeTerminalInfo()
