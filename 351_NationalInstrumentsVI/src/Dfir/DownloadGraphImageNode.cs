@@ -116,9 +116,8 @@ namespace NationalInstruments.VI.Dfir
     /// <inheritdoc />
     public override RuntimeBehaviorFlags RuntimeBehavior
     {
-      // Only interruptible: with no side effect or state flags, the node is flagged differently
-      // from the deletion and dequeue nodes.
-      get { return RuntimeBehaviorFlags.PerformsInterruptibleOperation; }
+      // Interruptible and side-effecting, so the node is kept even when its outputs are not wired.
+      get { return RuntimeBehaviorFlags.PerformsInterruptibleOperation | RuntimeBehaviorFlags.HasSideEffects; }
     }
 
     /// <inheritdoc />
