@@ -697,13 +697,6 @@ namespace NationalInstruments.SystemDiagram.SourceModel
 
         private static void ParseCompleteFixup(SystemHardware hardware, IElementCreateInfo info)
         {
-            // This early return already handles null content, so the same check after the loop
-            // never runs.
-            if (hardware.SystemModelContent == null)
-            {
-                return;
-            }
-
             // Needed for fixing up existing projects after changing the expanded default from true to false
             foreach (var hardwareDiagram in hardware.NestedDiagrams.OfType<SystemHardwareDiagram>())
             {
