@@ -308,9 +308,8 @@ namespace NationalInstruments.SystemManagement
         {
             if (symbol is DynamicPropertySymbol dynamicSymbol)
             {
-                // Add throws when the symbol is already set, so a duplicate property in loaded XML
-                // fails instead of overwriting.
-                _values.Add(dynamicSymbol, value);
+                // Setting a dynamic symbol again replaces its stored value.
+                _values[dynamicSymbol] = value;
                 return true;
             }
             return base.TrySetValue(symbol, value);
