@@ -15,7 +15,7 @@ namespace NationalInstruments.SystemModel
         /// This regular expression matches registered names that contain no invalid characters
         /// for a target, hardware instance, accessory instance, port, bus, or other connector.
         /// </summary>
-        public const string HardwareInvalidCharactersRegex = @"^[^'""<>|\t\n\\?*:]*$";
+        public const string HardwareInvalidCharactersRegex = @"^[^'""<>|\t\n\\?*:]*\z";
 
         /// <summary>
         /// This is the set of invalid characters for a name for a target, hardware instance,
