@@ -124,7 +124,7 @@ namespace NationalInstruments.Restricted.DataComms.SystemModel
             // The pattern rejects any name that contains / & ' " < > | \ :, a tab or a newline.
             // For example, "Tag_1" passes and "Tag:1" fails. It matches an empty name. The second
             // string is the character list and does not include tab or newline.
-            helper.RegisterService<IValidateNameService, TagBaseKind>(new CheckForInvalidCharactersService(@"^[^/&'""<>|\t\n\\:]*$", @"/&'""<>|\:"));
+            helper.RegisterService<IValidateNameService, TagBaseKind>(new CheckForInvalidCharactersService(@"^[^/&'""<>|\t\n\\:]*\z", @"/&'""<>|\:"));
         }
 
         /// <summary>
