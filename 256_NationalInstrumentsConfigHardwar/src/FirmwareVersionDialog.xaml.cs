@@ -144,13 +144,16 @@ namespace NationalInstruments.Config.Hardware
         {
             // The 32-bit registry view is opened explicitly so that a 64-bit process reads the
             // same installer key as a 32-bit one.
-            RegistryKey key = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32);
-            key = key.OpenSubKey("Software\\National Instruments\\Common\\Installer");
-            if (key == null)
+            string path;
+            using (RegistryKey baseKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32))
+            using (RegistryKey key = baseKey.OpenSubKey("Software\\National Instruments\\Common\\Installer"))
             {
-                return string.Empty;
+                if (key == null)
+                {
+                    return string.Empty;
+                }
+                path = key.GetValue("NISHAREDDIR") as string;
             }
-            string path = key.GetValue("NISHAREDDIR") as string;
             // A missing value gives a null path, which Directory.Exists rejects, so the browser
             // starts in its default folder.
             if (!Directory.Exists(path))
