@@ -1241,7 +1241,10 @@ namespace NationalInstruments.VI.Design
         {
             // Resets data values without an undo entry before recording is stopped and the manager
             // is disposed, so a closed VI holds no leftover panel values.
-            RevertAllToDefaults(VirtualInstrument);
+            if (VirtualInstrument != null)
+            {
+                RevertAllToDefaults(VirtualInstrument);
+            }
 
             if (RecordingStatus.IsRecording)
             {
