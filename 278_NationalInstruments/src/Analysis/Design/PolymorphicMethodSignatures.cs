@@ -40,7 +40,7 @@ namespace NationalInstruments.Analysis.Design
         [In] Double samplesPerSecond,
         [In] Int32 numberOfSamples,
         [In,Out] ref Boolean resetSignal,
-        [In,Out][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 9, ArraySubType = UnmanagedType.R8)] Double[] signal,
+        [In,Out][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 11, ArraySubType = UnmanagedType.R8)] Double[] signal,
         [Out] out Double startTime,
         [Out] out Double timeInterval,
         [Out] out Double phaseOut,
