@@ -322,9 +322,9 @@ namespace NationalInstruments.Analysis.Design
         [In] ref Boolean decibelOn,
         [In] ref Boolean convertToDegree,
         [In] UInt16 measurement,
-        [Out][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 10, ArraySubType = UnmanagedType.R8)] Double[] magnitude,
+        [Out][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 9, ArraySubType = UnmanagedType.R8)] Double[] magnitude,
         [In] Int32 lengthMagnitude,
-        [Out][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 12, ArraySubType = UnmanagedType.R8)] Double[] phase,
+        [Out][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 11, ArraySubType = UnmanagedType.R8)] Double[] phase,
         [In] Int32 lengthPhase,
         [Out] out Double startFrequency,
         [Out] out Double frequencyInterval
