@@ -238,12 +238,12 @@ namespace NationalInstruments.VI.Dfir
             // then uses for the add and the feedback node.
             InitialValueTerminal.DataType = sum;
 
-            // A desired output type wins, promoted to complex when the product is complex so real
-            // and imaginary parts are both kept.
+            // A desired output type wins, promoted to complex when the product or accumulator is
+            // complex so real and imaginary parts are both kept.
             var datatype = OutputTerminal.GetDesiredTypeOrUnset();
             if (!datatype.IsUnset())
             {
-                OutputTerminal.DataType = _multiplyOutputType.IsComplex() ? datatype.PromoteToComplex() : datatype;
+                OutputTerminal.DataType = _multiplyOutputType.IsComplex() || sum.IsComplex() ? datatype.PromoteToComplex() : datatype;
             }
             else if (_multiplyOutputType.IsAnyFixedPoint() && sum.IsAnyFixedPoint())
             {
