@@ -110,7 +110,7 @@ namespace NationalInstruments.VI.Dfir
             // the proxy passes null here.
             if (errorInTerminal != null)
             {
-                Wire.Create(diagram, errorInTerminal, errorInTerminal, noUsedErrorInTerminal);
+                Wire.Create(diagram, errorInTerminal, noUsedErrorInTerminal);
             }
         }
 
@@ -167,9 +167,9 @@ namespace NationalInstruments.VI.Dfir
             viReferenceTerminal.DataType = VIReferenceType;
             viReferenceTerminal.Direction = Direction.Input;
 
-            // The output is typed as the Int32 VI reference, not ManagedVIReferenceType. It is
+            // The output is typed as ManagedVIReferenceType, not the Int32 VI reference. It is
             // then wired into a terminal declared with the managed type.
-            managedVIReferenceTerminal.DataType = VIReferenceType;
+            managedVIReferenceTerminal.DataType = ManagedVIReferenceType;
             managedVIReferenceTerminal.Direction = Direction.Output;
         }
     }
