@@ -106,16 +106,19 @@ namespace NationalInstruments.VI.Dfir
             {
                 _dataItemOldType = DataItem.DataType;
                 // Anything other than exactly one binding is reported, but processing continues
-                // and uses the first binding; with zero bindings First() throws.
+                // and uses the first binding; with zero bindings the proxy information is kept.
                 if (!DataItem.BindingInfo.Count.Equals(1))
                 {
                     this.SetDfirMessage(MessageSeverity.Error, BuiltInMessageCategory.Semantic, VIUserMessage.MoreThanOneControlBindingToDataItemNotAllowed);
                 }
 
-                var moderator = DataItem.BindingInfo.First().Moderator;
-                var bindingBehavior = new PropertyBindingBehavior(DataItem.DataType, DataItem.AdaptToDiagramType, DataItem.BufferSize, DataItem.IsLatched);
+                if (DataItem.BindingInfo.Count > 0)
+                {
+                    var moderator = DataItem.BindingInfo.First().Moderator;
+                    var bindingBehavior = new PropertyBindingBehavior(DataItem.DataType, DataItem.AdaptToDiagramType, DataItem.BufferSize, DataItem.IsLatched);
 
-                ProxyInformation = moderator.GetControlReferenceProxyInformation(bindingBehavior);
+                    ProxyInformation = moderator.GetControlReferenceProxyInformation(bindingBehavior);
+                }
             }
 
             // The output type is always refreshed from the proxy information, even when the data
