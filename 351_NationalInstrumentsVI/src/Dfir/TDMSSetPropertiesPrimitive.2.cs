@@ -300,7 +300,7 @@ namespace NationalInstruments.VI.Dfir
                 // node.  Otherwise, use the non-array version.
                 PropertyNamesTerminal.DataType = PropertyValuesTerminal.DataType.IsArray() ? PFTypes.StringArray1D : PFTypes.String;
             }
-            else if (PropertyNamesTerminal.DataType.IsArray())
+            else if (PropertyNamesTerminal.IsConnected && PropertyNamesTerminal.DataType.IsArray())
             {
                 // The "property values" input is not connected.  If "property names" is connected
                 // to an array, we will propagate to the array version of the property node.
