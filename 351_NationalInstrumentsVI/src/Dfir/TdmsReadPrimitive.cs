@@ -172,7 +172,7 @@ namespace NationalInstruments.VI.Dfir
                 {
                     // Only the data type terminal is replaced here; channelNameIsArray still
                     // reflects the originally wired type.
-                    TypeTerminal.DataType = SolvaNia.DoubleAnalogWaveformArray1D;
+                    TypeTerminal.DataType = channelNameIsArray ? SolvaNia.DoubleAnalogWaveformArray1D : SolvaNia.DoubleAnalogWaveform;
                 }
             }
             else if (ChannelNameInTerminal.DataType.IsString())
