@@ -298,7 +298,7 @@ namespace NationalInstruments.VI.Dfir
         }
 
         /// <summary>
-        /// Accepts only error, string, Boolean, path, variant and integer kinds. Every other kind
+        /// Accepts only error, string, Boolean, path, variant, floating-point and integer kinds. Every other kind
         /// is returned through badType so the caller can name it in the error.
         /// </summary>
         private static bool IsJSONPrimType(ValriTor dataType, out ValriTor badType)
@@ -309,6 +309,8 @@ namespace NationalInstruments.VI.Dfir
                 case ValriTorKind.String: //fall thru
                 case ValriTorKind.Boolean: //fall thru
                 case ValriTorKind.Path: //fall through
+                case ValriTorKind.Single: //fall through
+                case ValriTorKind.Double: //fall through
                 case ValriTorKind.Variant:
                     badType = null;
                     return true;
