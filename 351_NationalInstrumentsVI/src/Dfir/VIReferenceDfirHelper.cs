@@ -164,7 +164,8 @@ namespace NationalInstruments.VI.Dfir
         private static void GenerateConvertToManagedReference(Diagram diagram, out Terminal viReferenceTerminal, out Terminal managedVIReferenceTerminal, out Terminal errorInTerminal, out Terminal errorOutTerminal)
         {
             // The terminal layout set by hand below is: 0/1 the target reference in and out, 2/3
-            // error in and out, 4/5 the VI reference parameter. Callers depend on these indexes.
+            // error in and out, 4 the VI reference parameter, 5 the managed reference output.
+            // Callers depend on these indexes.
             var managedVIMethodCall = MethodCall.CreateWithErrorTerminals(diagram, LocalNativeRuntimeExecutionTargetType, GetPanelExecutableOfVIMethodSignatureType);
             managedVIMethodCall.Terminals.ElementAt(0).DataType = LocalNativeRuntimeExecutionTargetType;
             managedVIMethodCall.Terminals.ElementAt(0).Direction = Direction.Input;
@@ -176,9 +177,8 @@ namespace NationalInstruments.VI.Dfir
             managedVIMethodCall.Terminals.ElementAt(3).Direction = Direction.Output;
             managedVIMethodCall.Terminals.ElementAt(4).DataType = VIReferenceType;
             managedVIMethodCall.Terminals.ElementAt(4).Direction = Direction.Input;
-            // Terminal 5 is given VIReferenceType here yet is handed out as the managed reference
-            // output.
-            managedVIMethodCall.Terminals.ElementAt(5).DataType = VIReferenceType;
+            // Terminal 5 is the managed reference output.
+            managedVIMethodCall.Terminals.ElementAt(5).DataType = ManagedVIReferenceType;
             managedVIMethodCall.Terminals.ElementAt(5).Direction = Direction.Output;
             errorInTerminal = managedVIMethodCall.Terminals.ElementAt(2);
             errorOutTerminal = managedVIMethodCall.Terminals.ElementAt(3);
