@@ -180,8 +180,8 @@ namespace NationalInstruments.VI.Dfir
             else if (this is WaveformEqualityNode) // Equality & NotEqual
             {
                 // Element-wise equality gives Booleans of the same array rank as x. A scalar
-                // waveform x gives rank 0, which is a Boolean scalar.
-                onitxTypeToApply = SolvaNia.Boolean.MakeArray(XTerminal.DataType.GetRankIfArray());
+                // waveform x compares its samples, which gives a 1D Boolean array.
+                onitxTypeToApply = SolvaNia.Boolean.MakeArray(Math.Max(1, XTerminal.DataType.GetRankIfArray()));
             }
             else // all other comparison nodes and not compare aggregates.
             {
