@@ -225,7 +225,8 @@ namespace NationalInstruments.VI.Dfir
                 // numeric array, a single waveform or a numeric value.
                 var nDArrayInput = (XTerminal.DataType.IsArray() && XTerminal.DataType.GetElementTypeUsingEphemeral().IsAnalogWaveform()) ? XTerminal : YTerminal;
                 var otherInput = (XTerminal.DataType.IsArray() && XTerminal.DataType.GetElementTypeUsingEphemeral().IsAnalogWaveform()) ? YTerminal : XTerminal;
-                var otherType = otherInput.DataType.IsArray() ? otherInput.DataType.GetElementType() : otherInput.DataType;
+                var otherType = otherInput.DataType.IsArray() ? otherInput.DataType.GetElementType()
+                    : otherInput.DataType.IsAnalogWaveform() ? otherInput.DataType.GetAnalogWaveformSampleType() : otherInput.DataType;
                 var widenedSampleType = WidenVisitor.Widen(nDArrayInput.DataType.GetElementType().GetAnalogWaveformSampleType(), otherType);
 
                 if (otherInput.DataType.IsArray())
