@@ -317,7 +317,7 @@ namespace NationalInstruments.VI.DfirBuilder
             CompileSpecification compileSpecification = null;
             // When there is no selected target or no compiler service, the code dependency still
             // gets added with an invalid revision and a null compile specification.
-            var compilerService = dependency?.SelectedTargetEnvoy?.QueryService<CompilerService>().First();
+            var compilerService = dependency?.SelectedTargetEnvoy?.QueryService<CompilerService>().FirstOrDefault();
             if (compilerService != null)
             {
                 semanticRevisionId = compilerService.GetCurrentSemanticRevisionId(signatureDependency.DependeeName);
