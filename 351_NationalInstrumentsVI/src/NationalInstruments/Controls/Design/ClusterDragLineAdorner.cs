@@ -95,9 +95,8 @@ namespace NationalInstruments.Controls.Design
             {
                 bounds = new Rect(boundsTopLeft, new Size(4, adornedElementBounds.Height));
             }
-            // Inflated returns a new rect and its result is discarded here, so bounds is arranged
-            // unshrunk.
-            bounds.Inflated(-1, 0);
+            // Inflated returns a new rect, so its result is assigned back to bounds before arranging.
+            bounds = bounds.Inflated(-1, 0);
             _visual.Arrange(bounds);
             return finalSize;
         }
