@@ -55,6 +55,12 @@ namespace NationalInstruments.DataManagement.Design
                 ((LayeredGraph)e.OldValue).DataProcessed -= ((HorizontalZoomControl)source).OnDataProcessed;
             }
 
+            if (e.NewValue == null)
+            {
+                ((HorizontalZoomControl)source).HorizontalAxis = null;
+                return;
+            }
+
             ((IInteractiveGraph)e.NewValue).ZoomFactor = 1.25;
             ((HorizontalZoomControl)source).HorizontalAxis = ((IProxy<IScale>)((IQueryableGraph)(LayeredGraph)e.NewValue).GetDefaultAxis(Orientation.Horizontal)).Value as AxisDouble;
 
@@ -204,7 +210,7 @@ namespace NationalInstruments.DataManagement.Design
 
         private void SliderThumb_OnPreviewLeftMouseButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (e.ChangedButton == MouseButton.Left && e.ButtonState == MouseButtonState.Pressed)
+            if (e.ChangedButton == MouseButton.Left && e.ButtonState == MouseButtonState.Pressed && HorizontalAxis != null)
             {
                 // While the thumb is dragged without a cursor in view, the zoom centre is held at
                 // the midpoint from mouse-down. If a cursor is in view, the cursor position is
