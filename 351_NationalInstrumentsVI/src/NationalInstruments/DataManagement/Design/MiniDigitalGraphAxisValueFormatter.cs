@@ -69,7 +69,7 @@ namespace NationalInstruments.DataManagement.Design
             var widthOfTick = (displayRange.Maximum - displayRange.Minimum) / 10;
             // For example, range 0 to 0.01 gives a tick width of 0.001, log10 of -3, and precision
             // 3. Wide ranges give a negative log and clamp to 0.
-            var precision = (int)Math.Max(0, -Math.Floor(Math.Log10(widthOfTick)));
+            var precision = (int)Math.Min(15, Math.Max(0, -Math.Floor(Math.Log10(widthOfTick))));
             
             //We use the precisionBoost to show more fractional digits than what's necessary to 
             //disambiguate the ticks (used in cursors, which have the whole signal plot width available).
