@@ -320,6 +320,7 @@ namespace NationalInstruments.DataManagement.Design
             // The plot is dropped, so the next Plot access makes a new one with no bindings until
             // the setters run again.
             _plot = null;
+            _bindingSource = null;
         }
     }
 }
