@@ -786,8 +786,8 @@ namespace NationalInstruments.DataManagement.Design
             }
 
             // The signal count is taken from the first converted sample, so every row is expected
-            // to flatten to the same width.
-            int numberOfSignals = allSamples[0].ToArray().Length;
+            // to flatten to the same width. Without rows it comes from the data type.
+            int numberOfSignals = numOfRows > 0 ? allSamples[0].ToArray().Length : GetSizeOfDataTypeInBits(dataType);
 
             // pad the waveform if necessary
             PadWaveformData(ref allSamples, ref times, numberOfSignals, finalTime);
@@ -1123,8 +1123,8 @@ namespace NationalInstruments.DataManagement.Design
                 var bitCount = type.VisitedType.GetSizeOfTypeInBits();
                 var imag = BitConverter.ToUInt64(_sourceData, _sourceDataIndex + 8);
                 var real = BitConverter.ToUInt64(_sourceData, _sourceDataIndex);
-                var convertedReal = UnsignedToDigitalSample(imag, bitCount);
-                var convertedImag = UnsignedToDigitalSample(real, bitCount);
+                var convertedReal = UnsignedToDigitalSample(real, bitCount);
+                var convertedImag = UnsignedToDigitalSample(imag, bitCount);
                 _result = new DigitalSample(convertedReal.Concat(convertedImag).ToList());
                 // A complex fixed-point value occupies 16 bytes, two 8-byte halves, and produces 2
                 // * bitCount signals.
