@@ -163,7 +163,7 @@ namespace NationalInstruments.DataManagement.Design
       ClusterProbePathData itemPathData,
       object fieldValue)
     {
-      // An existing row keeps its first type in the type map and only its value text is refreshed.
+      // An existing row has its type in the type map and its value text refreshed.
       if (!_pathDataAndRowMap.TryGetValue(itemPathData, out var itemContent))
       {
         itemContent = CreateRowContent(itemPathData, name, fieldType, fieldValue);
@@ -173,6 +173,7 @@ namespace NationalInstruments.DataManagement.Design
       }
       else
       {
+        _rowAndDataTypeMap[itemContent] = fieldType;
         SetRowContentValue(itemContent, fieldType, fieldValue);
       }
 
