@@ -60,6 +60,7 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
             {
                 // Runs even when the handler throws, so the task returned by Run always completes.
                 _taskCompletionSource.SetResult(null);
+                _cancellationTokenSource.Dispose();
             }
 
             return true;
@@ -68,7 +69,14 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
         protected override void OnCancelling()
         {
             base.OnCancelling();
-            _cancellationTokenSource.Cancel();
+            try
+            {
+                _cancellationTokenSource.Cancel();
+            }
+            catch (ObjectDisposedException)
+            {
+                // The work has already ended; nothing is left to cancel.
+            }
         }
 
         public override bool IsValid() => true;
