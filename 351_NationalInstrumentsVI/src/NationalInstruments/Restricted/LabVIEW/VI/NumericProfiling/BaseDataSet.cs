@@ -119,7 +119,7 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
         /// <summary>
         /// Returns true if the given sequential id is a valid observed index
         /// </summary>
-        public bool IsValid(ushort terminalSequentialId) => terminalSequentialId != 0 && terminalSequentialId < _nextTerminalSequentialId;
+        public bool IsValid(ushort terminalSequentialId) => terminalSequentialId < _nextTerminalSequentialId;
 
         /// <summary>
         /// Returns true as constant values will be logged only once
