@@ -126,6 +126,7 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
         /// </summary>
         public IEnumerable<Datum> Data(CancellationToken cancellationToken)
         {
+            var readerCancellation = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken);
             try
             {
                 // Created per enumeration. Nothing is read until the caller starts enumerating.
@@ -133,7 +134,7 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
 
                 var backgroundReaderThread = new Thread(() =>
                 {
-                    BackgroundTdmsReader(cancellationToken);
+                    BackgroundTdmsReader(readerCancellation.Token);
                     return;
                 }) { IsBackground = true };
                 // A background thread does not keep the process alive if the enumeration is
@@ -162,8 +163,10 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
             {
                 // Waits for the reader thread to finish, so the collection is not disposed while
                 // the reader may still call Add or CompleteAdding.
+                readerCancellation.Cancel();
                 _backgroundFinishedEvent.WaitOne();
                 _prefetchDatumCollection.Dispose();
+                readerCancellation.Dispose();
             }
         }
         #endregion
