@@ -640,7 +640,7 @@ namespace NationalInstruments.Restricted.VI.Design
                         // The literal may have been rewired to something else by the time the
                         // queued activity runs. Its value is copied only if its wire still feeds
                         // the tracked target terminal.
-                        if (t.Wire.Terminals.Any(terminal => terminal.ConnectedTerminal.Equals(_targetNodeTerminal)))
+                        if (t.Wire.Terminals.Any(terminal => terminal.ConnectedTerminal?.Equals(_targetNodeTerminal) == true))
                         {
                             // _targetValue is set before PreviewLiteralValue so that the preview
                             // literal's own Data notification already sees the new target value
