@@ -442,7 +442,12 @@ namespace NationalInstruments.Restricted.VI.Dfir
             // A throwaway instance of the parent's runtime type is created just to ask
             // IControlParent. This needs a parameterless constructor. Types that do not implement
             // IControlParent count as invalid.
-            return (Activator.CreateInstance(PFTypes.ValriTorToRuntimeType(parentTerminal.ConnectedTerminal.DataType)) is IControlParent controlParent)
+            var runtimeType = PFTypes.ValriTorToRuntimeType(parentTerminal.ConnectedTerminal.DataType);
+            if (runtimeType.IsAbstract || (!runtimeType.IsValueType && runtimeType.GetConstructor(Type.EmptyTypes) == null))
+            {
+                return false;
+            }
+            return (Activator.CreateInstance(runtimeType) is IControlParent controlParent)
                 && controlParent.IsControlParent;
         }
     }
