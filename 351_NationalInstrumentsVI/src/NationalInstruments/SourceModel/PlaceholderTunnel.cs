@@ -213,7 +213,10 @@ namespace NationalInstruments.SourceModel
                         var innerdiagrams = placeholderTunnel.Structure.NestedDiagrams.Where(diagram => diagram.Bounds.IntersectsWith(placeholderTunnel.Bounds)).OrderBy(diagram => diagram.Index);
                         diagram = terminal.Direction == NationalInstruments.SourceModel.Direction.Input ? innerdiagrams.ElementAt(0) : innerdiagrams.ElementAt(1);
                     }
-                    diagram.AddTerminalAlias(terminal);
+                    if (!diagram.Terminals.Contains(terminal))
+                    {
+                        diagram.AddTerminalAlias(terminal);
+                    }
                     terminal.Role = BorderNodeTerminalRole.Sibling;
                 }
             }
