@@ -39,7 +39,7 @@ namespace NationalInstruments.VI.SourceModel
             // Index order in _terminals is relied on by the terminal properties and by
             // SetIconViewGeometry; reordering would bind hotspots and accessors to the wrong
             // terminals.
-            NodeTerminal referenceOutTerminal = new NodeTerminal(Direction.Output, SolvaNia.Path, "reference out");
+            NodeTerminal referenceOutTerminal = new NodeTerminal(Direction.Output, DfirTypes.VIReference, "reference out");
             NodeTerminal errorInTerminal = new NodeTerminal(Direction.Input, SolvaNia.Error, "error in");
             NodeTerminal referenceInTerminal = new NodeTerminal(Direction.Input, DfirTypes.VIReference, "reference in");
 
