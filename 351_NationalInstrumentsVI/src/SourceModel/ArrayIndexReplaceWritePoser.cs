@@ -421,7 +421,8 @@ public class ArrayIndexReplaceWritePoser : NationalInstruments.SourceModel.Tunne
     public override void EnsureView(EnsureViewHints hints)
     {
         EnsureViewWork(hints, new RectDifference());
-        EnsureTerminals();
+        if (InPlaceElementStructure != null)
+            EnsureTerminals();
     }
     
     /// <summary>
