@@ -40,8 +40,8 @@ namespace NationalInstruments.VI.SourceModel
         {
             var stringOut = new NodeTerminal(Direction.Output, SolvaNia.String, "string");
             var errorOut = new NodeTerminal(Direction.Output, SolvaNia.Error, "error out");
-            // Labelled as unsigned bytes, while the declared element type is SolvaNia.Int8Array1D.
-            var byteArrayIn = new NodeTerminal(Direction.Input, SolvaNia.Int8Array1D, "unsigned byte array");
+            // Labelled as unsigned bytes, matching the declared element type SolvaNia.UInt8Array1D.
+            var byteArrayIn = new NodeTerminal(Direction.Input, SolvaNia.UInt8Array1D, "unsigned byte array");
             var encodingInput = new NodeTerminal(Direction.Input, StandardLibraryExports.StringEncodingType, "encoding");
             var errorIn = new NodeTerminal(Direction.Input, SolvaNia.Error, "error in");
             // Creation order here sets the indexes: string, error out, byte array, encoding, error
