@@ -513,10 +513,11 @@ namespace NationalInstruments.VI.SourceModel
                 {
                     ArrangeListView();
                     // List view lays terminals out for a right arrow. For a left arrow the input
-                    // is moved to the right edge at x = Width.
+                    // is moved to the right edge at x = Width and the output to the left edge.
                     if (ArrowDirection == ArrowDirection.Left)
                     {
                         InputTerminal.Hotspot = new SMPoint(Width, InputTerminal.Hotspot.Y);
+                        OutputTerminal.Hotspot = new SMPoint(0, OutputTerminal.Hotspot.Y);
                     }
                 }
             }
