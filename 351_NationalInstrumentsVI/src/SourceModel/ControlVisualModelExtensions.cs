@@ -113,7 +113,7 @@ namespace NationalInstruments.VI.SourceModel
             // Binding changes apply only when the control has a default bindable property that
             // maps to an attribute already present in the generated XAML.
             if (bindable?.DefaultBindableProperty is not null
-                && control.XamlGenerationHelper.AttributeName(control, bindable.DefaultBindableProperty) is { } defaultPropertyName
+                && helper?.AttributeName(control, bindable.DefaultBindableProperty) is { } defaultPropertyName
                 && controlXaml.AttributePropertyValues.TryGetValue(defaultPropertyName, out var bindingHook))
             {
                 if (bindingHook is MarkupExtension binding)
