@@ -774,7 +774,7 @@ namespace NationalInstruments.VI.SourceModel
             var headNode = HeadNode;
             // Resources go before the first existing style tag. If the head has none, firstStyle
             // is null; this assumes InsertBefore with a null reference node appends at the end.
-            var firstStyle = headNode.SelectNodes("./style").FirstOrDefault();
+            var firstStyle = headNode.SelectNodes("./style")?.FirstOrDefault();
 
             if (location == HtmlFrontPanelLocation.DeployedRun || location == HtmlFrontPanelLocation.IdeRun)
             {
