@@ -9,7 +9,7 @@ namespace NationalInstruments.VI.SourceModel
     /// Behavior class for NIEvents
     /// </summary>
     [Export(typeof(EventPropertyNodeTypeBehavior))]
-    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [PartCreationPolicy(CreationPolicy.Any)]
     internal sealed class EventPropertyNodeTypeBehavior : EventPropertyNodeTypeHelper, IPropertyNodeTypeBehavior
     {
         /// <summary>
