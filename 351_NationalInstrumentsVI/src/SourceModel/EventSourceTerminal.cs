@@ -122,6 +122,7 @@ namespace NationalInstruments.VI.SourceModel
                 if (!DataType.Equals(value))
                 {
                     base.DataType = value;
+                    InitializeEventName();
                 }
             }
         }
