@@ -17,8 +17,8 @@ namespace NationalInstruments.VI.SourceModel
       public override ModelBatchRuleExecuteLevels InitializeForTransaction(IRuleInitializeContext context)
       {
          // Skipped entirely unless the transaction's root is unset or a block diagram, and then it
-         // runs only at the final level.
-         return context.IsRootElementUnsetOrMatches<BlockDiagram>() ? ModelBatchRuleExecuteLevels.Final : ModelBatchRuleExecuteLevels.None;
+         // runs at the intermediate level.
+         return context.IsRootElementUnsetOrMatches<BlockDiagram>() ? ModelBatchRuleExecuteLevels.Intermediate : ModelBatchRuleExecuteLevels.None;
       }
 
       /// <summary>
