@@ -226,8 +226,10 @@ namespace NationalInstruments.VI.SourceModel
             OwningDiagram.AddNode(whileLoop);
             MergeScript replacement = MergeScript.FromString(MergeScriptBuilder.Create(Enumerable.Repeat(whileLoop, 1), Host).ToString(), Host);
             OwningDiagram.RemoveNode(whileLoop);
-            Replace(replacement);
-            return whileLoop;
+            var result = Replace(replacement);
+            return result.PrimaryElementsAdded.OfType<WhileLoop>().FirstOrDefault()
+                ?? result.ElementsAdded.OfType<WhileLoop>().FirstOrDefault()
+                ?? whileLoop;
         }
 
         /// <inheritdoc />
