@@ -245,6 +245,7 @@ namespace NationalInstruments.VI.SourceModel
             // the last successful run are left as they are.
             if (dfirHasErrors)
             {
+                _remotePanelHtml = string.Empty;
                 return null;
             }
 
