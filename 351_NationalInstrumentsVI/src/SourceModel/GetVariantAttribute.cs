@@ -214,7 +214,14 @@ namespace NationalInstruments.VI.SourceModel
             {
                 if (Template == ViewElementTemplate.IconView)
                 {
-                    SetIconViewGeometry();
+                    if (_getAllAttributes)
+                    {
+                        SetIconViewGeometryForAllAttributes();
+                    }
+                    else
+                    {
+                        SetIconViewGeometry();
+                    }
                 }
                 else
                 {
