@@ -118,7 +118,12 @@ namespace NationalInstruments.VI.SourceModel
             if (hints.HasTemplateHint())
             {
                 if (Template == ViewElementTemplate.IconView)
-                    SetIconViewGeometry();
+                {
+                    if (_getAllAttributes)
+                        SetIconViewGeometryForAllAttributes();
+                    else
+                        SetIconViewGeometry();
+                }
                 else
                     ArrangeListView();
             }
@@ -297,9 +302,9 @@ namespace NationalInstruments.VI.SourceModel
                     return;
                 TransactionRecruiter!.EnlistPropertyItem(this, nameof(WaveformDataType), _waveformDataType, value, (v, _) => _waveformDataType = v, TransactionHints.Semantic);
                 _waveformDataType = value;
-                // Only the waveform input carries the chosen type; the duplicate waveform output
-                // keeps its constructor type here.
+                // The waveform input and the duplicate waveform output both carry the chosen type.
                 WaveformInTerminal.DataType = value;
+                WaveformOutTerminal.DataType = value;
             }
         }
 
@@ -362,9 +367,9 @@ namespace NationalInstruments.VI.SourceModel
                 // the inputs before waveform in, which ends at index 7.
                 _terminals.Insert(1, new NodeTerminal(Direction.Output, SolvaNia.Variant, "value"));
                 _terminals.Insert(2, new NodeTerminal(Direction.Output, SolvaNia.Boolean, "found"));
-                // The label here differs from the one the constructor uses, so a node that has
-                // been toggled back does not show the same caption as a new one.
-                _terminals.Insert(5, new NodeTerminal(Direction.Input, SolvaNia.Variant, "default value"));
+                // The label here matches the one the constructor uses, so a node that has
+                // been toggled back shows the same caption as a new one.
+                _terminals.Insert(5, new NodeTerminal(Direction.Input, SolvaNia.Variant, "default value (empty Variant)"));
                 _terminals.Insert(6, new NodeTerminal(Direction.Input, SolvaNia.String, "name"));
                 SetIconViewGeometry();
             }
