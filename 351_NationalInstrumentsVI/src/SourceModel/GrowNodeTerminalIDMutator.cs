@@ -40,17 +40,17 @@ namespace NationalInstruments.VI.SourceModel
 				// The name must be 2 to 20 non-digit characters, so single-letter names or IDs
 				// without a digit do not match and are returned unchanged.
 				Match match = Regex.Match(oldTerminalID, @"([^0-9]{2,20})([0-9]+)");                
-				// The casing of the name is kept as it is, so the comparisons below match only
-				// lowercase names.
+				// The name is trimmed and lowercased, so the comparisons below ignore case and
+				// surrounding spaces.
 				if (match.Success)
 				{
-					string name = match.Groups[1].Value;
+					string name = match.Groups[1].Value.Trim().ToLowerInvariant();
 					int index;
 					// If the number is too large for an int, index stays 0.
 					int.TryParse(match.Groups[2].Value, out index);
 
                     // See if there's more than one number. If so, the second number is the chunk number
-                    Match secondMatch = match.NextMatch();
+                    Match secondMatch = Regex.Match(oldTerminalID.Substring(match.Index + match.Length), @"([^0-9]*)([0-9]+)");
                     // A second number in the ID is taken as the chunk index, so the node-specific
                     // rules below apply only to IDs with a single number.
                     if (secondMatch.Success)
