@@ -314,13 +314,13 @@ namespace NationalInstruments.VI.SourceModel
          //
          if (group.Docking == BorderNodeDocking.West || group.Docking == BorderNodeDocking.East)
          {
-            // West and east groups are spread between the inner edges of the left and right
-            // borders, for example 5 to 195 on a 200-wide structure with 5-wide borders.
+            // West and east groups are spread between the inner edges of the top and bottom
+            // borders, for example 5 to 195 on a 200-high structure with 5-high borders.
             var region = (InPlaceElementStructure)group.Structure;
             var borders = region.OuterBorderThickness;
-            var left = borders.Left;
-            var right = region.Width - borders.Right;
-            group.PreventHorizontalOverlap(left, right);
+            var top = borders.Top;
+            var bottom = region.Height - borders.Bottom;
+            group.PreventVerticalOverlap(top, bottom);
          }
          // Overlap prevention for BorderNodes on the north and south sides handled by the default.
          else
