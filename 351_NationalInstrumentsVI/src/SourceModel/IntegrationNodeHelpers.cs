@@ -101,9 +101,9 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         private static Content FindContentInMirrorChild(ITargetScopeService fpgaTarget, Content node)
         {
-            // FirstOrDefault takes the first child's result even when it is null, so later
-            // mirroring scopes are never searched. With no children, the result is null.
-            return fpgaTarget.MirroringScopes.Select(mirroringScope => FindMirrorContentInScope(mirroringScope, node)).FirstOrDefault();
+            // The first non-null result among the mirroring scopes is returned. With no children,
+            // or no match in any child, the result is null.
+            return fpgaTarget.MirroringScopes.Select(mirroringScope => FindMirrorContentInScope(mirroringScope, node)).FirstOrDefault(found => found != null);
         }
 
         /// <summary>
@@ -118,7 +118,7 @@ namespace NationalInstruments.VI.SourceModel
 
             // The current scope is excluded by reference so that the search does not return to its
             // own content.
-            return fpgaTarget.MirroredScope.MirroringScopes.Where(mirroringScope => !ReferenceEquals(mirroringScope, fpgaTarget)).Select(mirroringScope => FindMirrorContentInScope(mirroringScope, node)).FirstOrDefault();
+            return fpgaTarget.MirroredScope.MirroringScopes.Where(mirroringScope => !ReferenceEquals(mirroringScope, fpgaTarget)).Select(mirroringScope => FindMirrorContentInScope(mirroringScope, node)).FirstOrDefault(found => found != null);
         }
 
         /// <summary>
