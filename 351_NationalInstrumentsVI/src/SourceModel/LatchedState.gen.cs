@@ -27,7 +27,7 @@ namespace NationalInstruments.VI.SourceModel
 		/// <summary>
 		/// Gets/Sets Latched state
 		/// </summary>
-		public bool Latched { get; set; }
+		public bool Latched { get { return _latched; } set { _latched = value; } }
 
 		/// <summary>
 		/// Returns and resets the value. True if the value is latched; otherwise, false. 
