@@ -53,10 +53,10 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         public LeftDynamicEventRegistration()
         {
-            // The single terminal sits outside the structure and is an output, since it supplies
+            // The single terminal sits outside the structure and is an input, since it carries
             // the registration reference into the event structure.
             var primaryOuterTerminal = MakePrimaryOuterTerminal(null);
-            primaryOuterTerminal.Direction = Direction.Output;
+            primaryOuterTerminal.Direction = Direction.Input;
             primaryOuterTerminal.DataType = EventDataTypes.DefaultEventRegistrationReference;
             primaryOuterTerminal.Hotspot = TerminalHotspots.Input1;
             Docking = BorderNodeDocking.Left;
