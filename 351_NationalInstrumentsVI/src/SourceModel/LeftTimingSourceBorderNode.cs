@@ -36,6 +36,7 @@ namespace NationalInstruments.VI.SourceModel
         public static readonly PropertySymbol DefaultTimingSourceTypePropertySymbol = ExposeStaticProperty<LeftTimingSourceBorderNode>(
             "DefaultTimingSourceType", obj => obj.DefaultTimingSourceType, (obj, value) => obj.DefaultTimingSourceType = (string)value, PropertySerializers.StringSerializer);
 
+        private string _alarmName;
         private string _defaultTimingSourceName;
         private string _defaultTimingSourceType;
                 
@@ -44,7 +45,18 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Gets/Sets the AlarmName property
         /// </summary>
-        public string AlarmName { get; set; }
+        public string AlarmName
+        {
+            get => _alarmName;
+            set
+            {
+                if (_alarmName != value)
+                {
+                    TransactionRecruiter.EnlistPropertyItem(this, "AlarmName", _alarmName, value, (name, _) => _alarmName = name, TransactionHints.Semantic);
+                    _alarmName = value;
+                }
+            }
+        }
                 
         /// <summary>
         /// Gets/Sets the DefaultTimingSourceName property
