@@ -167,9 +167,14 @@ namespace NationalInstruments.VI.SourceModel
 			}
 			internal set
 			{
-				// Setting a mode that is not allowed returns early, but any existing condition has
-				// already been removed by then. In that case the loop ends up with no condition
-				// and no change notification.
+				// The mode is checked against the list from the derived class, so a subclass can
+				// forbid one of the modes. A mode that is not allowed returns early, before any
+				// existing condition is removed: the loop keeps its condition and no change
+				// notification is sent.
+				if (value != null && !AllowedLoopConditionModes.Contains(value.LoopConditionMode))
+				{
+					return;
+				}
 				bool conditionChanged = false;
 				if (LoopCondition != null)
 				{
@@ -178,12 +183,6 @@ namespace NationalInstruments.VI.SourceModel
 				}
 				if (value != null)
 				{
-					// The mode is checked against the list from the derived class, so a subclass
-					// can forbid one of the modes.
-					if (!AllowedLoopConditionModes.Contains(value.LoopConditionMode))
-					{
-						return;
-					}
 					NestedDiagram.AddNode(value);
 					conditionChanged = true;
 				}
@@ -268,14 +267,14 @@ namespace NationalInstruments.VI.SourceModel
 				return new RightShiftRegisterGuide(new SMRect(0, 0, Width, maxRight), borderNode as RightShiftRegister,
 					OuterBorderThickness, unpinned) { EdgeOverflow = 4 };
 			}
-			// A left shift register docks only on the sides named by RectangleSides.Top. Every
+			// A left shift register docks only on the sides named by RectangleSides.Left. Every
 			// other border node counts as an obstacle for it.
 			if (borderNode is LeftShiftRegister)
 			{
 				var maxRight = Structure.GetMaxXYForBorderNode(this, borderNode).Y + borderNode.Height +
 				               OuterBorderThickness.Bottom;
 				return new RectangleBorderNodeGuide(new SMRect(0, 0, Width, maxRight),
-					RectangleSides.Top, BorderNodeDocking.Relaxed, OuterBorderThickness,
+					RectangleSides.Left, BorderNodeDocking.Relaxed, OuterBorderThickness,
 					BorderNodes.Where(node => node != borderNode).Select(node => node.Bounds)) { EdgeOverflow = 4 };
 			}
 			if (borderNode is LoopTunnel)
