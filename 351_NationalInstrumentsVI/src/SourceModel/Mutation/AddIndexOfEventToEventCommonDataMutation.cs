@@ -152,7 +152,7 @@ namespace NationalInstruments.VI.SourceModel.Mutation
             var indexLabel = new XElement(valueLabel);
             indexLabel.SetAttributeValue(XName.Get("Id"), indexNumericId);
             indexLabel.SetAttributeValue(XName.Get("Label"), "[UIModel]" + indexLabelId);
-            indexLabel.SetAttributeValue(XName.Get("Top"), "[float]" + (GetFloat(valueLabel, "Top") + sourceHeight));
+            indexLabel.SetAttributeValue(XName.Get("Top"), "[float]" + (GetFloat(valueLabel, "Top") + sourceHeight).ToString(CultureInfo.InvariantCulture));
             indexLabel.SetAttributeValue(XName.Get("Value"), "{ClusterBinding FieldName=Index}");
             cluster.Add(indexLabel);
 
@@ -166,12 +166,12 @@ namespace NationalInstruments.VI.SourceModel.Mutation
             indexCaption.SetAttributeValue(XName.Get("Id"), indexLabelId);
             indexCaption.SetAttributeValue(XName.Get("LabelOwner"), "[UIModel]" + indexNumericId);
             indexCaption.SetAttributeValue(XName.Get("Text"), "[string]Index");
-            indexCaption.SetAttributeValue(XName.Get("Top"), "[float]" + (GetFloat(valueLabel, "Top") + sourceHeight));
+            indexCaption.SetAttributeValue(XName.Get("Top"), "[float]" + (GetFloat(valueLabel, "Top") + sourceHeight).ToString(CultureInfo.InvariantCulture));
             cluster.Add(indexCaption);
 
             // increase height of the cluster
 
-            cluster.SetAttributeValue(XName.Get("Height"), "[float]" + (GetFloat(cluster, "Height") + sourceHeight));
+            cluster.SetAttributeValue(XName.Get("Height"), "[float]" + (GetFloat(cluster, "Height") + sourceHeight).ToString(CultureInfo.InvariantCulture));
         }
 
         private void AddIndexOfEventToMembersOfComposite(XElement members)
@@ -221,11 +221,11 @@ namespace NationalInstruments.VI.SourceModel.Mutation
                     ScheduleFixUpForEnclosingTypeReference(attribute.Parent, typesToFixUp);
                 }
 
-                // Same rewrite for element text; Value joins all descendant text, so ancestors of
-                // a match match too.
+                // Same rewrite for element text; only elements without child elements are
+                // matched, so ancestors of a match keep their structure.
                 foreach (var element in
                     (from e in rootElement.Descendants()
-                     where e.Value.EndsWith(oldTypeId)
+                     where !e.HasElements && e.Value.EndsWith(oldTypeId)
                      select e).ToArray())
                 {
                     element.SetValue(element.Value.Replace(oldTypeId, newTypeId));
@@ -248,7 +248,7 @@ namespace NationalInstruments.VI.SourceModel.Mutation
         {
             // A missing attribute or a value that does not parse gives 0; the value is expected to
             // start with "[float]".
-            if (!float.TryParse(element.Attribute(XName.Get(attribute))?.Value.Substring("[float]".Length), out float value))
+            if (!float.TryParse(element.Attribute(XName.Get(attribute))?.Value.Substring("[float]".Length), NumberStyles.Float, CultureInfo.InvariantCulture, out float value))
             {
                 return 0;
             }
