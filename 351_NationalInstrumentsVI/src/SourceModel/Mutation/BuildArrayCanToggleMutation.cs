@@ -42,11 +42,10 @@ namespace NationalInstruments.VI.SourceModel.Mutation
             var buildArrays = rootElement.Descendants().Where(e => e.Name.Equals(_buildArray));
             foreach (var buildArray in buildArrays)
             {
-                // Only the removal of CanToggle sets the mutated flag; a lone ConcatenateInputs
-                // removal does not, so the caller may be told nothing changed even though an
-                // attribute was deleted.
+                // The removal of either CanToggle or ConcatenateInputs sets the mutated flag.
                 mutated |= GetCanToggleValueAndDeleteAttribute(buildArray, out var newCanToggle);
 				var oldConcatenateInputs = GetConcatenateInputsValueAndDeleteAttribute(buildArray, out var concatenateInputs);
+				mutated |= oldConcatenateInputs;
 				// A node that could not toggle cannot keep concatenation on, so the new value is
 				// forced to false whatever was saved.
 				if (concatenateInputs && !newCanToggle)
