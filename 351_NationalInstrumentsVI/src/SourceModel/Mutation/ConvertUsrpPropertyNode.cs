@@ -14,11 +14,11 @@ namespace NationalInstruments.VI.SourceModel.Mutation
     internal class ConvertUsrpPropertyNode : IXmlMutation
     {
         /// <summary>
-        /// These fields are static, so building a second instance overwrites the Version and
-        /// DateAdded seen by every existing instance.
+        /// These fields belong to each instance, so every instance keeps its own Version and
+        /// DateAdded.
         /// </summary>
-        private static  Version _version;
-        private static DateTime _dateAdded;
+        private  Version _version;
+        private DateTime _dateAdded;
 
         /// <summary>
         /// Mutated node is persistent
@@ -70,6 +70,7 @@ namespace NationalInstruments.VI.SourceModel.Mutation
         {
             addedNamespaces = null;
             bool mutated = false;
+            var propertyNodesWithTarget = new HashSet<XElement>();
             // Only PropertyItemTerminal elements in the LabVIEW.VI namespace are looked at; all
             // other elements are left alone.
             foreach (var pin in rootElement.Descendants(XName.Get("PropertyItemTerminal", NamespaceName)))
@@ -93,7 +94,7 @@ namespace NationalInstruments.VI.SourceModel.Mutation
                             XElement targetNode = XElement.Parse(_addTypedefTargetString);
                             // The target goes on the terminal's parent; if the terminal has no
                             // parent, the path is still renamed but no target is added.
-                            if (xAttribute.Parent != null && xAttribute.Parent.Parent != null)
+                            if (xAttribute.Parent != null && xAttribute.Parent.Parent != null && propertyNodesWithTarget.Add(xAttribute.Parent.Parent))
                             {
                                 // AddFirst puts the target before the existing children of the
                                 // property node.
