@@ -43,9 +43,10 @@ namespace NationalInstruments.VI.SourceModel.Mutation
 
 			foreach (var eventDataNode in eventDataNodes)
 			{
-				// Nodes without Mode keep their default; the flag is set even when the value was
-				// already InstanceProperties, so it reports true on every run.
-				if (eventDataNode.Attribute(_modeAttributeName) != null)
+				// Nodes without Mode keep their default; the flag is set only when the value
+				// actually changes.
+				var modeAttribute = eventDataNode.Attribute(_modeAttributeName);
+				if (modeAttribute != null && modeAttribute.Value != "InstanceProperties")
 				{
 					eventDataNode.SetAttributeValue(_modeAttributeName, "InstanceProperties");
 					mutated = true;
