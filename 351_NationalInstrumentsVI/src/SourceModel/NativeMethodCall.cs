@@ -535,7 +535,7 @@ namespace NationalInstruments.VI.SourceModel
             uint layoutInputPosition = (HasLibraryPathTerminals ? 2u : 1u);
             foreach (NodeTerminal terminal in ParameterTerminals)
             {
-                if (terminal.Direction == Direction.Output)
+                if (terminal.Direction == Direction.Output && terminal != ReturnValueTerminal)
                 {
                     terminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(default, Width, layoutOutputPosition);
                     layoutOutputPosition++;
