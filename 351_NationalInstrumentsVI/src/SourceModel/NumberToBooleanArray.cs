@@ -24,9 +24,8 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         private NumberToBooleanArray()
         {
-            // The output is declared with the scalar Boolean type even though it is labeled as an
-            // array.
-            NodeTerminal booleanArrayTerminal = new NodeTerminal(Direction.Output, SolvaNia.Boolean, "Boolean array");
+            // The output is declared as a one-dimensional array of Boolean, matching its label.
+            NodeTerminal booleanArrayTerminal = new NodeTerminal(Direction.Output, SolvaNia.BooleanArray1D, "Boolean array");
             NodeTerminal inputTerminal = new NodeTerminal(Direction.Input, SolvaNia.UInt32, "number");
             // Index 0 is the output and index 1 is the input, matching the properties and
             // hotspots.
