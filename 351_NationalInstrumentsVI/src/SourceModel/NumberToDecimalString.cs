@@ -25,9 +25,8 @@ namespace NationalInstruments.VI.SourceModel
         private NumberToDecimalString()
         {
             NodeTerminal stringOutTerminal = new NodeTerminal(Direction.Output, SolvaNia.String, "decimal integer string");
-            // The width terminal is declared as a one-dimensional Int16 array rather than a
-            // scalar.
-            NodeTerminal widthTerminal = new NodeTerminal(Direction.Input, SolvaNia.Int16Array1D, "width (-)");
+            // The width terminal is declared as a scalar character count.
+            NodeTerminal widthTerminal = new NodeTerminal(Direction.Input, SolvaNia.Int16, "width (-)");
             NodeTerminal valueInTerminal = new NodeTerminal(Direction.Input, SolvaNia.Int32, "number");
             // Order fixes the indexes: 0 string out, 1 width, 2 number. The properties and
             // hotspots rely on this order.
