@@ -46,7 +46,7 @@ namespace NationalInstruments.VI.SourceModel
             // The creation order fixes the index of each terminal: error out is 0, reference out
             // is 1, error in is 2 and reference in is 3.
             var ed = new NodeTerminal(Direction.Output, SolvaNia.Error, "error out");
-            var rd = new NodeTerminal(Direction.Output, SolvaNia.Path, "reference out");
+            var rd = new NodeTerminal(Direction.Output, NationalInstruments.Dfir.DfirTypes.VIReference, "reference out");
             var ec = new NodeTerminal(Direction.Input, SolvaNia.Error, "error in");
             var rv = new NodeTerminal(Direction.Input, NationalInstruments.Dfir.DfirTypes.VIReference, "reference in");
 
