@@ -438,7 +438,7 @@ namespace NationalInstruments.VI.SourceModel
             // names. Index 1 carries the label "delimiter" and is DelimiterTerminal. Index 2 is
             // the 2D double array "array type". Index 3 is "spreadsheet string" and index 4 is
             // "format string".
-            NodeTerminal output = new NodeTerminal(Direction.Output, SolvaNia.DoubleArray1D, "array");
+            NodeTerminal output = new NodeTerminal(Direction.Output, SolvaNia.DoubleArray2D, "array");
             NodeTerminal inputArrayType = new NodeTerminal(Direction.Input, SolvaNia.String, "delimiter");
             NodeTerminal inputType = new NodeTerminal(Direction.Input, SolvaNia.DoubleArray2D, "array type");
             NodeTerminal inputDelimiter = new NodeTerminal(Direction.Input, SolvaNia.String, "spreadsheet string");
