@@ -84,9 +84,20 @@ namespace NationalInstruments.VI.SourceModel
             }
 
             // All streams are opened up front; a missing or unreadable file throws here, and
-            // streams opened before it are not closed by the finally block below.
-            var rcxStreams = rcxPaths.Select(
-                p => LongPathFile.Open(p, FileMode.Open, FileAccess.Read)).ToList();
+            // streams opened before it are closed before the exception is rethrown.
+            var rcxStreams = new List<Stream>();
+            try
+            {
+                foreach (var p in rcxPaths)
+                {
+                    rcxStreams.Add(LongPathFile.Open(p, FileMode.Open, FileAccess.Read));
+                }
+            }
+            catch
+            {
+                rcxStreams.ForEach(s => s.Dispose());
+                throw;
+            }
 
             // An empty path list is rejected before any project or document is created.
             if (rcxStreams.Count == 0)
