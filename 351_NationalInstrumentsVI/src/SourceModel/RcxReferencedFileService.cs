@@ -163,7 +163,11 @@ namespace NationalInstruments.VI.SourceModel
                 // segment.
                 var provider = AssociatedEnvoy?.Host.GetExports<IRcxProvider, IRcxProviderInfo>()
                     .OrderByDescending(e => e.Metadata.IsPrimary)
-                    .FirstOrDefault(e => e.Metadata.UdrNamespace.ToSafeEnumerable().SingleOrDefault() == this.AssociatedEnvoy.Name.Last);
+                    .FirstOrDefault(e =>
+                    {
+                        var namespaces = e.Metadata.UdrNamespace.ToSafeEnumerable().Take(2).ToList();
+                        return namespaces.Count <= 1 && namespaces.FirstOrDefault() == this.AssociatedEnvoy.Name.Last;
+                    });
                 // The path is the assembly of the matching provider; without a match the base path
                 // is used.
                 return provider != null
