@@ -76,10 +76,13 @@ namespace NationalInstruments.VI.SourceModel
             var udrClassName = new QualifiedName(relativeTargetName.Last);
 
             var rcxLib = AssociatedEnvoy;
-            // Here the service is detached, and this return skips loadComplete, unlike the other
+            // Here the service is detached, and this exit calls loadComplete(null), like the other
             // exits.
             if (rcxLib is null)
+            {
+                loadComplete(null);
                 return;
+            }
             
             rcxLib.TransactionManager.TransactTopLevelAndDiscard("Add UdrDefinition", () =>
             {
