@@ -213,7 +213,7 @@ namespace NationalInstruments.VI.SourceModel
             viReferenceTerminal.Usage = TerminalUsage.Configuration;
 
             // The user parameter is a variant input.
-            userParameterTerminal.Usage = TerminalUsage.Error;
+            userParameterTerminal.Usage = TerminalUsage.InputData;
 
             result.Add(eventSourceTerminal);
             result.Add(viReferenceTerminal);
@@ -385,6 +385,7 @@ namespace NationalInstruments.VI.SourceModel
                 // Width.
                 Width = (Template == ViewElementTemplate.Default) ? 40 : 150;
 
+                ArrangeFixedTerminals();
                 ArrangeGrowableTerminals();
             }
             else if (hints.HasBoundsHint())
