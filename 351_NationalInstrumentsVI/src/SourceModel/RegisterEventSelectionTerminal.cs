@@ -52,8 +52,8 @@ namespace NationalInstruments.VI.SourceModel
             }
             set
             {
-                // Setting the type also overwrites the name, so the two stay consistent. Only the
-                // type change is enlisted for undo here.
+                // Setting the type also overwrites the name, so the two stay consistent. Both the
+                // type change and the name change are enlisted for undo.
                 if (value != _selectedEventType)
                 {
                     var oldEventType = _selectedEventType;
@@ -62,7 +62,7 @@ namespace NationalInstruments.VI.SourceModel
                     // resolves the type again from the name.
                     this.EnlistPropertyItem(TransactionRecruiter, this, SelectedEventTypePropertyName, oldEventType, _selectedEventType, (v, _) => _selectedEventType = v, TransactionHints.Semantic);
 
-                    _selectedEventName = SelectedEventType.GetName();
+                    SelectedEventName = SelectedEventType.GetName();
                 }
             }
         }
