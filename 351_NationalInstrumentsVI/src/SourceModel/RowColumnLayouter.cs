@@ -445,8 +445,8 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="otherName">Option name to check</param>
         protected bool CheckName(string name, string otherName)
         {
-            // Names match regardless of case, using current-culture comparison.
-            return string.Equals(name, otherName, StringComparison.CurrentCultureIgnoreCase);
+            // Names match regardless of case, using ordinal comparison.
+            return string.Equals(name, otherName, StringComparison.OrdinalIgnoreCase);
         }
     }
 
