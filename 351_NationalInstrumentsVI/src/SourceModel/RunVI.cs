@@ -45,7 +45,7 @@ namespace NationalInstruments.VI.SourceModel
         protected RunVI()
         {
             var errorOut = new NodeTerminal(Direction.Output, SolvaNia.Error, "error out");
-            var referenceOut = new NodeTerminal(Direction.Output, SolvaNia.Path, "reference out");
+            var referenceOut = new NodeTerminal(Direction.Output, DfirTypes.VIReference, "reference out");
             var errorIn = new NodeTerminal(Direction.Input, SolvaNia.Error, "error in");
             var autoDispose = new NodeTerminal(Direction.Input, SolvaNia.Boolean, "auto dispose");
             var waitUntilDone = new NodeTerminal(Direction.Input, SolvaNia.Boolean, "wait until done");
