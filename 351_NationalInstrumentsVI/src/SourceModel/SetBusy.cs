@@ -68,9 +68,9 @@ namespace NationalInstruments.VI.SourceModel
             // failing before initialization.
             if (Terminals.Any())
             {
-                // Uses CustomWidth for both sides, so the node is square even though CustomHeight
-                // places the lower hotspots.
-                Bounds = new SMRect(Left, Top, CustomWidth, CustomWidth);
+                // Uses CustomWidth and CustomHeight, so the bounds match the edges where the
+                // hotspots are placed.
+                Bounds = new SMRect(Left, Top, CustomWidth, CustomHeight);
                 var terminals = Terminals.OfType<NodeTerminal>().ToArray();
                 // Four terminals are expected: index 0 and 2 on the left edge, 1 and 3 on the
                 // right, each 5 units in from top or bottom.
