@@ -13,7 +13,7 @@ namespace NationalInstruments.VI.SourceModel
         protected override void OnEndExecuteTransactionItems(IRuleExecuteContext context)
         {
             // Bounds and border-node work runs only when intermediate rules are allowed;
-            // InitializeForTransaction requests only the Intermediate level, and only for
+            // InitializeForTransaction requests the Intermediate and Final levels, and only for
             // transactions whose root element is unset or a RootDiagram.
             if (context.ShouldRunIntermediateRules)
             {
@@ -29,7 +29,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             if (RootEditElementTagHelpers.IsRootElementUnsetOrMatches<RootDiagram>(context))
             {
-                return ModelBatchRuleExecuteLevels.Intermediate;
+                return ModelBatchRuleExecuteLevels.Intermediate | ModelBatchRuleExecuteLevels.Final;
             }
 
             return ModelBatchRuleExecuteLevels.None;
@@ -161,9 +161,9 @@ namespace NationalInstruments.VI.SourceModel
 
         private static void PreventBorderNodeOverlap(IBorderNodeGrouping group)
         {
-            // Right-docked nodes are spread horizontally between the inner border edges and must
+            // Top-docked nodes are spread horizontally between the inner border edges and must
             // avoid the user selector rectangle; other sides use the default overlap rule.
-            if (group.Docking == BorderNodeDocking.Right)
+            if (group.Docking == BorderNodeDocking.Top)
             {
                 var innerStructure = (StackedStructure)group.Structure;
                 var innerLeft = innerStructure.OuterBorderThickness.Left;
