@@ -336,10 +336,11 @@ namespace NationalInstruments.VI.SourceModel
             // the reference stays on it.
             if (TransactionRecruiter.IdentifierDictionary.TryGetValue(originalReferredControlId, out var originalModel))
             {
-                // The duplicate is deleted before SourceVisual is reassigned, so the setter
-                // removes this node from a model that is already detaching.
-                DeleteRedundantModel(SourceVisual);
+                // SourceVisual is reassigned before the duplicate is deleted, so this node is no
+                // longer associated with the duplicate when it is removed.
+                var redundantModel = SourceVisual;
                 SourceVisual = originalModel as NationalInstruments.SourceModel.VisualModel;
+                DeleteRedundantModel(redundantModel);
             }
         }
 
