@@ -34,7 +34,7 @@ namespace NationalInstruments.VI.SourceModel
 		private StringToByteArray()
 		{
 			var errOutTerminal = new NodeTerminal(Direction.Output, SolvaNia.Error, "error out");
-			var byteOutTerminal = new NodeTerminal(Direction.Output, SolvaNia.Int8Array1D, "unsigned byte array");
+			var byteOutTerminal = new NodeTerminal(Direction.Output, SolvaNia.UInt8Array1D, "unsigned byte array");
 			var inTerminal = new NodeTerminal(Direction.Input, SolvaNia.String, "string");
 			var encodingTerminal = new NodeTerminal(Direction.Input, StandardLibraryExports.StringEncodingType, "encoding");
 			var errInTerminal = new NodeTerminal(Direction.Input, SolvaNia.Error, "error in (no error)");
