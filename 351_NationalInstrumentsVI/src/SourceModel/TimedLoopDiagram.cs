@@ -60,7 +60,7 @@ namespace NationalInstruments.VI.SourceModel
                 // timed-loop behavior is appended after whatever the base returns.
                 return base.QueryService<T>().AppendedWith(
                     new NationalInstruments.Core.QueryResult<T>(
-                        _behaviors as System.Collections.Generic.IEnumerable<T>));
+                        System.Linq.Enumerable.OfType<T>(_behaviors)));
             }
 
             return base.QueryService<T>();
