@@ -12,7 +12,7 @@ namespace NationalInstruments.VI.SourceModel
 {
     /// <summary>
     /// Diagram node for converting its "number" input, typed Double, to a 16-bit integer. The
-    /// output terminal is declared as Int16Array1D.
+    /// output terminal is declared as Int16.
     /// </summary>
     [ExportOverloadInformation("NI:ToSigned16BitInteger")]
     public class ToSigned16BitInteger : Primitive
@@ -30,7 +30,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         private ToSigned16BitInteger()
         {
-            var outputTerminal = new NodeTerminal(Direction.Output, SolvaNia.Int16Array1D, "16bit integer");
+            var outputTerminal = new NodeTerminal(Direction.Output, SolvaNia.Int16, "16bit integer");
             var inputTerminal = new NodeTerminal(Direction.Input, SolvaNia.Double, "number");
             _terminals = ReadOnlyList.Create(outputTerminal, inputTerminal);
             // Gives a new node its icon bounds and hotspots before any layout hint arrives.
