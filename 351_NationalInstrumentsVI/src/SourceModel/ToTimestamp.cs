@@ -28,8 +28,8 @@ namespace NationalInstruments.VI.SourceModel
 		private ToTimestamp()
 		{
 			// create terminals
-			var terminal0 = new NodeTerminal(Direction.Output, SolvaNia.Double, "time stamp");
-			var terminal1 = new NodeTerminal(Direction.Input, SolvaNia.Timestamp, "number");
+			var terminal0 = new NodeTerminal(Direction.Output, SolvaNia.Timestamp, "time stamp");
+			var terminal1 = new NodeTerminal(Direction.Input, SolvaNia.Double, "number");
 			
 			_terminals = ReadOnlyList.Create(terminal0, terminal1);
 			// Geometry is set at construction, so the node has bounds before Initialize runs.
