@@ -49,9 +49,9 @@ namespace NationalInstruments.VI.SourceModel
         private string _dataFormat = string.Empty;
 
         /// <summary>
-        /// Left as default(ValriTor) instead of ValriTor.Unset, the default of DataTypePropertySymbol.
+        /// Starts as ValriTor.Unset, the default of DataTypePropertySymbol.
         /// </summary>
-        private ValriTor _dataType;
+        private ValriTor _dataType = ValriTor.Unset;
 
         private bool _passByReference;
 
