@@ -468,8 +468,8 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         public IEnumerable<UdrPropertyBase> GetAllDescendantPropertyBases()
         {
-            // Only filters and events are matched, so UdrProperty elements are not included unless
-            // they are also one of those types.
+            // Every component is visited, properties included; only filters and events are also
+            // searched for the elements they hold.
             return GetDescendantsBreadthFirst(e => e is UdrFilter || e is UdrEvent)
                 .OfType<UdrPropertyBase>();
         }
@@ -492,11 +492,11 @@ namespace NationalInstruments.VI.SourceModel
                 // class's, because the walk moves into other classes' models.
                 using (cls.AcquireModelReadLock())
                 {
-                    // A class may hold several base references; ordering by !ReferencesInterface
+                    // A class may hold several base references; ordering by ReferencesInterface
                     // puts the non-interface base first, so a real base class is followed before
                     // an interface.
                     var dependency = cls.Components.OfType<UdrBaseClassReference>()
-                        .OrderBy(r => !r.ReferencesInterface)
+                        .OrderBy(r => r.ReferencesInterface)
                         .FirstOrDefault();
                     
                     var nameDependency = dependency?.Dependency;
