@@ -37,7 +37,7 @@ namespace NationalInstruments.VI.SourceModel
         // Types reported so far, used to detect when the types of a UDR file change.
         private static Dictionary<QualifiedName, ValriTor> _reportedTypes = new();
 
-        private object _lockObject = new object();
+        private static object _lockObject = new object();
         private Dictionary<QualifiedName, UdrFileRecord> _udrFileRecords = new Dictionary<QualifiedName, UdrFileRecord>();
         private HashSet<string> _udrFilePathHints = new HashSet<string>();
 
