@@ -54,7 +54,7 @@ namespace NationalInstruments.VI.SourceModel
             {
                 // Tag objects use the generic IO name control look; every other object type uses
                 // the reference look.
-                return (UdrClass.ObjectType != RefnumOrTag.Tag)
+                return (UdrClass.ObjectType == RefnumOrTag.Tag)
                                         ? StockTypeAssets.GenericIONameControlAssets : StockTypeAssets.ReferenceAssets;
             }
         }
