@@ -185,7 +185,8 @@ namespace NationalInstruments.VI.SourceModel
             {
                 if (_typeSupportMap.TryGetValue(udrName, out var typeSupportList))
                 {
-                    typeSupportList.Add(typeSupport);
+                    if (!typeSupportList.Any(ts => ts.UdrClassEnvoy == typeSupport.UdrClassEnvoy))
+                        typeSupportList.Add(typeSupport);
                 }
                 else
                 {
