@@ -67,9 +67,9 @@ namespace NationalInstruments.VI.SourceModel
             // fail.
             if (Terminals.Any())
             {
-                // The icon is square, using CustomWidth for both sides, while the lower hotspots
-                // use CustomHeight; the two only line up when they are equal.
-                Bounds = new NationalInstruments.Core.SMRect(Left, Top, CustomWidth, CustomWidth);
+                // The icon uses CustomWidth and CustomHeight, so the lower hotspots, which use
+                // CustomHeight, sit on its bottom edge.
+                Bounds = new NationalInstruments.Core.SMRect(Left, Top, CustomWidth, CustomHeight);
                 NationalInstruments.SourceModel.NodeTerminal[] nodeTerminals = Terminals.OfType<NationalInstruments.SourceModel.NodeTerminal>().ToArray();
                 // Assumes at least four terminals in the order given by
                 // UnsetBusyNode.CreateTerminalInfo: left and right at the top, then left and right
