@@ -7,7 +7,7 @@ namespace NationalInstruments.VI.SourceModel
    /// </summary>
    [DebuggerDisplay("VIFunctionSignatureCacheService: Name = {Name.ToString()}, " 
       + "FunctionSignatureCacheCreated = {FunctionSignatureCache != null}, "
-      + "VirtualInstrumentLoaded = {VirtualInstrument != null")]
+      + "VirtualInstrumentLoaded = {VirtualInstrument != null}")]
    public sealed class VIFunctionSignatureCacheService : FunctionDefinitionSignatureCacheService
    {
       /// <summary>
