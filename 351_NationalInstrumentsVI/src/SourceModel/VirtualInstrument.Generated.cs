@@ -55,9 +55,9 @@ namespace NationalInstruments.VI.SourceModel
                 resolvedDeclaringType = t.GetTypeDefinitionQualifiedName().Add(viName.Last);
                 while (!t.IsVoid())
                 {
-                    // Names are compared as whole qualified names, so a method with the same last
-                    // segment under a different path does not match.
-                    if (t.GetFunctionNames().Where(f => new QualifiedName(f).Equals(viName)).Any())
+                    // Names are compared by their last segment, since an ancestor's function
+                    // names do not carry the VI's own path.
+                    if (t.GetFunctionNames().Where(f => new QualifiedName(f).Last.Equals(viName.Last)).Any())
                     {
                         // The target is always the defining ancestor's type name plus the method's
                         // last segment.
@@ -222,9 +222,8 @@ namespace NationalInstruments.VI.SourceModel
         private bool IsExportsChangedFromDeclaringType(NationalInstruments.SourceModel.Envoys.Envoy envoy, ValriTor newType)
         {
             var vi = VirtualInstrument.GetVirtualInstrument(this);
-            // This assumes GetVirtualInstrument returns a VI here. An unrooted VI never counts as
-            // a change.
-            if (vi.Rooted)
+            // A missing or unrooted VI never counts as a change.
+            if (vi != null && vi.Rooted)
             {
                 return vi.DeclaringType.GetTypeDefinitionQualifiedName().Equals(newType.GetTypeDefinitionQualifiedName())
                     || vi.GetEnvoyManager().ReferencingEnvoy == envoy;
