@@ -13,11 +13,10 @@ namespace NationalInstruments.VI.SourceModel
     public class VisionROIEventValueMutation : IXmlMutation
     {
         /// <summary>
-        /// These fields are static, so every new instance overwrites Version and DateAdded for all
-        /// instances made before it.
+        /// These fields hold the Version and DateAdded of this instance.
         /// </summary>
-        static Version _version;
-        static DateTime _dateAdded;
+        Version _version;
+        DateTime _dateAdded;
         const string NamespaceName = "http://www.ni.com/LabVIEW.VI";
 
         /// <summary>
