@@ -112,9 +112,9 @@ namespace NationalInstruments.VI.SourceModel
         // deserialization logic.
         private WaveformMaxAndMin()
         {
-            // Both outputs are typed Boolean, even though they carry min and max values.
-            var minValueTerminal = new NodeTerminal(Direction.Output, SolvaNia.Boolean, "min(x,y)");
-            var maxValueTerminal = new NodeTerminal(Direction.Output, SolvaNia.Boolean, "max(x,y)");
+            // Both outputs are typed Double, since they carry min and max values.
+            var minValueTerminal = new NodeTerminal(Direction.Output, SolvaNia.Double, "min(x,y)");
+            var maxValueTerminal = new NodeTerminal(Direction.Output, SolvaNia.Double, "max(x,y)");
             // The inputs are scalar doubles, not waveforms.
             var yTerminal = new NodeTerminal(Direction.Input, SolvaNia.Double, "y");
             var xTerminal = new NodeTerminal(Direction.Input, SolvaNia.Double, "x");
