@@ -316,7 +316,7 @@ namespace NationalInstruments.VI.SourceModel
             _terminals.Add(new NodeTerminal(Direction.Input, SolvaNia.Boolean, NodeData.ResetTerminalName));
             _terminals.Add(new NodeTerminal(Direction.Input, SolvaNia.Boolean, NodeData.EnableTerminalName));
             _terminals.Add(new NodeTerminal(Direction.Input, SolvaNia.Boolean, NodeData.NewFileTerminalName));
-            _terminals.Add(new NodeTerminal(Direction.Input, SolvaNia.String, NodeData.ErrorInTerminalName));
+            _terminals.Add(new NodeTerminal(Direction.Input, SolvaNia.Error, NodeData.ErrorInTerminalName));
             _terminals.Add(new NodeTerminal(Direction.Input, SolvaNia.String, NodeData.DaqmxTaskTerminalName));
             _terminals.Add(new NodeTerminal(Direction.Input, SolvaNia.String, NodeData.CommentTerminalName));
             _terminals.Add(new NodeTerminal(Direction.Input, SolvaNia.Path, NodeData.FileNameTerminalName));
