@@ -282,9 +282,8 @@ namespace NationalInstruments.VI.WebServer
             // ignored; use UpdateCacheForEnvoy to change which panels are mapped.
             if (!_registeredVIEnvoys.Contains(envoy))
             {
-                // The envoy is added before the project check, so an envoy from another project
-                // stays in the set even though the call throws.
-                _registeredVIEnvoys.Add(envoy);
+                // The envoy is added only after the project check, so an envoy from another project
+                // is not kept when the call throws.
                 if (_project == null)
                 {
                     _project = envoy.Project;
@@ -296,6 +295,7 @@ namespace NationalInstruments.VI.WebServer
                     throw new InvalidOperationException("HtmlVIContentProvider can only be used with a single project at one time");
                 }
 
+                _registeredVIEnvoys.Add(envoy);
                 // Adds the panel addresses only after the project check passes.
                 UpdateCacheForEnvoy(envoy, registerEditPanel, registerRunPanel);
             }
@@ -590,6 +590,7 @@ namespace NationalInstruments.VI.WebServer
             if (requestUri.AbsoluteUri.StartsWith(_redirectVirtualBaseUri.AbsoluteUri))
             {
                 // Logic: replace {apphost}\\HtmlVI\\... with {apphost}:{runningport}\\HtmlVI\\...
+                InitializeForWebServerAndThrowIfUnavailable();
                 var redirectUrlWithoutRedirectSegment = requestUri.AbsoluteUri.Substring(_redirectVirtualBaseUri.AbsoluteUri.Length);
                 // The tail after "Redirect/" is kept, e.g. "Edit/A.vi.html" becomes
                 // {server}/HtmlVI/Edit/A.vi.html on the current port.
@@ -792,9 +793,9 @@ namespace NationalInstruments.VI.WebServer
             Envoy component = _project.Resolve(componentName).FirstOrDefault();
             if (component == null)
             {
-                // The response object itself is passed as the format argument.
+                // The missing component's name is passed as the format argument.
                 UserVisibleErrorMessageResponse(string.Format(CultureInfo.CurrentCulture,
-                                                          LocalizedStrings.VIHttpContentProvider_MissingComponent, contentResponse), contentResponse);
+                                                          LocalizedStrings.VIHttpContentProvider_MissingComponent, componentName), contentResponse);
                 return true;
             }
 
