@@ -163,7 +163,7 @@ namespace NationalInstruments.Visa.Design
 
 		private IONameControlResource ResourceFromName(IEnumerable<string> openSessions, string resourceName)
 		{
-			return openSessions.Contains(resourceName)
+			return openSessions.Contains(resourceName, StringComparer.CurrentCultureIgnoreCase)
 				? new IONameControlResource(string.Empty, true, _openSessionImage.Value, resourceName)
 				: new IONameControlResource(resourceName);
 		}
@@ -301,14 +301,8 @@ namespace NationalInstruments.Visa.Design
 		{
 			foreach (var c in e.AllUpdates.Where(IsChangeOfInterest))
 			{
-				// One cleared system is enough to stop; later updates in the batch are not
-				// examined.
-				if (SetChangeDetectedIfVisaResource(c.Hardware))
-				{
-					// Once we detect that at least one of our resources has changed all we care about
-					// is that we mark our state as not refreshed, so we can immediately stop evaluating.
-					break;
-				}
+				// Every update in the batch is examined, so each affected system is cleared.
+				SetChangeDetectedIfVisaResource(c.Hardware);
 			}
 		}
 
