@@ -90,10 +90,9 @@ namespace NationalInstruments.Visa.Runtime
         /// <returns>An IONameControlResource type.</returns>
         private IONameControlResource ResourceFromName(IEnumerable<string> openSessions, string resourceName)
         {
-            // Contains uses the collection's default comparer, which is case-sensitive, unlike the
-            // Union above, so a name that differs from its session only by case gets the plain
-            // form.
-            if (!openSessions.Contains(resourceName))
+            // Contains uses the same case-insensitive comparer as the Union above, so a name that
+            // differs from its session only by case still gets the open-session form.
+            if (!openSessions.Contains(resourceName, StringComparer.CurrentCultureIgnoreCase))
             {
                 return new IONameControlResource(resourceName);
             }
