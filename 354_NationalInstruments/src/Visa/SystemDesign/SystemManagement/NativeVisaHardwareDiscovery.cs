@@ -26,9 +26,10 @@ namespace NationalInstruments.Visa.SystemDesign.SystemManagement
 		/// </summary>
 		private static LibraryReferences LoadVisaDiscoveryLibrary()
         {
+            NativeSharedLibrary library = null;
             try
             {
-                var library = new NativeSharedLibrary(FindHardwareDiscoveryLibrary(), false);
+                library = new NativeSharedLibrary(FindHardwareDiscoveryLibrary(), false);
                 return new LibraryReferences
                 {
                     HardwareDiscoveryDll = library,
@@ -42,6 +43,7 @@ namespace NationalInstruments.Visa.SystemDesign.SystemManagement
             catch (NativeSharedLibraryException)
             {
                 // nivisaHardwareDiscovery might not be reachable
+                library?.Dispose();
                 return null;
             }
         }
