@@ -198,7 +198,7 @@ namespace NationalInstruments.Visa.SystemDesigner.SystemManagement
             var lxiDeployResult = await _deploymentManager.DeployResourceChangesAsync(
                 persistentSystemId,
                 addDescriptor,
-                ResourceDependencyMode.Remove);
+                ResourceDependencyMode.IncludeDependencies);
 
             // A failed deployment throws, so no part of the combined result is returned when any
             // new hardware fails.
