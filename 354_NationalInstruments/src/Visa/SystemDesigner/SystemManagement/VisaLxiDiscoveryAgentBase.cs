@@ -240,8 +240,12 @@ namespace NationalInstruments.Visa.SystemDesigner.SystemManagement
                     VisaTcpipInstrumentCatalogItem.Name, resourceHostName.ToString(), lxiDeviceName, resourcePortNumber, resourceResourceName.ToString());
                 vendorHardware.Add(visaLxiHardwareInfo);
             }
-            // The driver check runs against the first entry only; First() throws if numRes was
-            // zero.
+            // The driver check runs against the first entry only; no entries is reported as
+            // hardware not found.
+            if (vendorHardware.Count == 0)
+            {
+                throw new AvailableHardwareNotFoundException();
+            }
             await VerifyDriverPackageInstalledAsync(vendorHardware.First());
             return vendorHardware;
         }
