@@ -154,13 +154,13 @@ namespace NationalInstruments.XNET.SystemDesigner.Plugin.SystemModel
                     // whose name contains "Port" is used.
                     if (systemModelContent.SelfAndDescendantContent.OfKind<SubD9PortKind>().Count() == 1)
                     {
-                        connector = connectorList.First(x => x.Name.Contains("Port"));
+                        connector = connectorList.FirstOrDefault(x => x.Name.Contains("Port"));
                     }
                     else
                     {
-                        // First throws when no name matches, so the null check below never catches
-                        // a missing port.
-                        connector = connectorList.First(x => x.Name.Contains("Port" + portNumber));
+                        // FirstOrDefault gives null when no name matches, so the null check below
+                        // skips a missing port.
+                        connector = connectorList.FirstOrDefault(x => x.Name.Contains("Port" + portNumber));
                     }
                     
                     if (connector != null)
