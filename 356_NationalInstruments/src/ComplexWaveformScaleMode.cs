@@ -193,13 +193,15 @@ namespace NationalInstruments
                 if (_properties == null)
                 {
                     // Create dictionary with properties for this scaling mode
-                    _properties = new ExtendedPropertyDictionary();
+                    ExtendedPropertyDictionary properties = new ExtendedPropertyDictionary();
                     foreach (KeyValuePair<string, object> pair in GetPropertyValues())
                     {
                         // Add is used rather than an indexer, so GetPropertyValues must not yield
                         // the same key twice.
-                        _properties.Add(pair.Key, pair.Value);
+                        properties.Add(pair.Key, pair.Value);
                     }
+
+                    _properties = properties;
                 }
 
                 return _properties;
