@@ -263,7 +263,10 @@ namespace NationalInstruments.DataInfrastructure.Descriptors
 
             public bool TryGetValue(Type resultType, out ConversionPath instance)
             {
-                return m_paths.TryGetValue(resultType, out instance);
+                lock (DescriptorsLock)
+                {
+                    return m_paths.TryGetValue(resultType, out instance);
+                }
             }
 
             /// <summary>
