@@ -583,8 +583,8 @@ namespace NationalInstruments.DataInfrastructure
             }
             else
             {
-                // A negative or non-numeric parent index makes the whole parse fail.
-                success = int.TryParse(parentTemp, out parentIndex) && parentIndex >= 0;
+                // A negative, too large or non-numeric parent index makes the whole parse fail.
+                success = int.TryParse(parentTemp, out parentIndex) && parentIndex >= 0 && parentIndex <= 32767;
             }
 
             var stateIndex = input.IndexOf(LeftBracket);
