@@ -143,7 +143,7 @@ namespace NationalInstruments.DataInfrastructure.Internal
 
                 var newScope = new TraitScope(intersectionStart, intersectionEnd - intersectionStart + 1);
                 // The clipped range fits inside a single run, so one contiguous run describes it.
-                if (intersectionEnd - intersectionStart < _count)
+                if (sectionIndex + intersectionEnd - intersectionStart < _count)
                 {
                     // happens if only the ends are in scope or nothing is in scope; return something simple
                     return new ScopeImpl(newScope).AssertType<Indices>();
@@ -206,7 +206,7 @@ namespace NationalInstruments.DataInfrastructure.Internal
                 }
 
                 // A pattern no longer than one run is a single contiguous run.
-                return adjustedIndices.Scope.Length <= _count ? new ScopeImpl(adjustedIndices.Scope) : adjustedIndices;
+                return adjustedIndices.Scope.Length + ((PatternImpl)adjustedIndices)._trailingOverlap <= _count ? new ScopeImpl(adjustedIndices.Scope) : adjustedIndices;
             }
 
             private Indices AddWithinLastSection(int index, int count = 1)
