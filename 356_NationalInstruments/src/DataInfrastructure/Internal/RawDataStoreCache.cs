@@ -80,6 +80,10 @@ namespace NationalInstruments.DataInfrastructure.Internal
                     if (ReferenceEquals(tryDataStore, dataStore))
                     {
                         token.IncrementReferenceCount();
+                        if (m_availableTokens.TryGetValue(token.Size, out HashSet<RawDataStoreToken> available))
+                        {
+                            available.Remove(token);
+                        }
                         return;
                     }
                 }
@@ -119,13 +123,16 @@ namespace NationalInstruments.DataInfrastructure.Internal
         /// <returns>The token for the given <see cref="RawDataStore{TData}"/> regardless of reference count</returns>
         internal RawDataStoreToken FindToken<TData>(RawDataStore<TData> dataStore)
         {
-            // Throws KeyNotFoundException when no token of this size was ever added. Unlike the
-            // other lookups, it does not take the lock.
-            HashSet<RawDataStoreToken> tokens = m_allTokens[dataStore.Size];
-            IEnumerable<RawDataStoreToken> sameReference = tokens.Where(t =>
-                    ReferenceEquals(dataStore, t.GetDataStore<TData>()));
+            // Throws KeyNotFoundException when no token of this size was ever added. Like the
+            // other lookups, it takes the lock.
+            lock (m_lock)
+            {
+                HashSet<RawDataStoreToken> tokens = m_allTokens[dataStore.Size];
+                IEnumerable<RawDataStoreToken> sameReference = tokens.Where(t =>
+                        ReferenceEquals(dataStore, t.GetDataStore<TData>()));
 
-            return sameReference.FirstOrDefault();
+                return sameReference.FirstOrDefault();
+            }
         }
 
         /// <summary>
