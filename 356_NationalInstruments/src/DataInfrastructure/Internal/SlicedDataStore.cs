@@ -94,9 +94,9 @@ namespace NationalInstruments.DataInfrastructure.Internal
         {
             int dataStoreOffset;
             TData[] dataStoreArray = dataStore.TryGetUnderlyingArrayForIndexer(out dataStoreOffset);
-            // Wraps the combined offset into the array. For example, start 6, parent offset 5 and
-            // array length 8 give offset 3. The offset is -1 when the parent exposes no array.
-            offset = (dataStoreArray == null) ? -1 : (startIndex + dataStoreOffset) % dataStoreArray.Length;
+            // Adds the slice start to the parent offset. For example, start 6 and parent offset 5
+            // give offset 11. The offset is -1 when the parent exposes no array.
+            offset = (dataStoreArray == null) ? -1 : startIndex + dataStoreOffset;
             return dataStoreArray;
         }
     }
