@@ -71,9 +71,13 @@ namespace NationalInstruments.DataInfrastructure.Internal
                     TraitCollection newTraits = new TraitCollection();
                     foreach (Trait trait in traitsNotOverlappingScope.Concat(createdTraits))
                     {
-                        // Add returns null for a structural duplicate, so a later duplicate here
-                        // would leave newTraits null.
-                        newTraits = newTraits.Add(trait);
+                        // Add returns null for a structural duplicate, so such a trait is skipped
+                        // and newTraits is kept.
+                        TraitCollection added = newTraits.Add(trait);
+                        if (added != null)
+                        {
+                            newTraits = added;
+                        }
                     }
                     {
                         TraitAggregator aggregator = Create(newTraits);
