@@ -291,7 +291,7 @@ namespace NationalInstruments.DataInfrastructure
             // non-monotonic trait the empty word leaves a double space before the value.
             String monotonic = IsMonotonic ? "Monotonic" : String.Empty;
             String sequence = IsSequence ? " Sequence" : String.Empty;
-            return "{0} {1}{2}{3}".FormatWithCurrentCulture(Scope, monotonic, Monotonicity, sequence);
+            return "{0} {1} {2}{3}".FormatWithCurrentCulture(Scope, monotonic, Monotonicity, sequence);
         }
 
         #endregion
