@@ -73,7 +73,7 @@ namespace NationalInstruments.DataInfrastructure.Primitives
         private static ICollection<TData> ToCollection<TData>(IEnumerable<TData> samples)
         {
             var collection = samples as ICollection<TData>;
-            if (!IsKnownCollection(collection))
+            if (collection == null || !IsKnownCollection(collection))
             {
                 ICollection<TData> list = samples.ToList();
                 return list;
