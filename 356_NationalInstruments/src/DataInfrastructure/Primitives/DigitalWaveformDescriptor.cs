@@ -133,8 +133,14 @@ namespace NationalInstruments.DataInfrastructure.Primitives
             var bufferSize = sampleSeriesBuffer.Size;
 
             // The "Largest Sample Size" trait, when present, sets the per-sample width. Otherwise
-            // the width is the first sample's count, or 0 when there are no samples.
-            var maxSampleSize = NamedValueTrait.GetNamedTrait(sampleSeriesBuffer.Traits, TraitScope.BufferScope, "Largest Sample Size").GetValueOrDefault(t => t.Value.AssertType<int>(), bufferSize == 0 ? 0 : sampleSeriesBuffer[0].Count);
+            // the width is the largest sample's count, or 0 when there are no samples.
+            var defaultSampleSize = 0;
+            for (var i = 0; i < bufferSize; i++)
+            {
+                defaultSampleSize = Math.Max(defaultSampleSize, sampleSeriesBuffer[i].Count);
+            }
+
+            var maxSampleSize = NamedValueTrait.GetNamedTrait(sampleSeriesBuffer.Traits, TraitScope.BufferScope, "Largest Sample Size").GetValueOrDefault(t => t.Value.AssertType<int>(), defaultSampleSize);
 
             // Samples are preallocated at the full width, and the states are copied into them
             // below.
