@@ -499,9 +499,9 @@ namespace NationalInstruments.DataInfrastructure.Primitives
 			result = value;
 			// The float has a 24-bit mantissa, so larger ints can round: 16777217 becomes 16777216
 			// and reports LossOfPrecision. int.MaxValue becomes 2^31, which is outside int, so the
-			// first test compares in float instead of casting back. Any value that rounds to 2^31
-			// reports Lossless.
-			ConversionResult conversion = result == int.MaxValue || (int)result == value ? ConversionResult.Lossless : ConversionResult.LossOfPrecision;
+			// test casts back to long instead of int. Any value that rounds to 2^31
+			// reports LossOfPrecision.
+			ConversionResult conversion = (long)result == value ? ConversionResult.Lossless : ConversionResult.LossOfPrecision;
 			return conversion;
 		}
 		#endregion IOpConversion<int, float>
