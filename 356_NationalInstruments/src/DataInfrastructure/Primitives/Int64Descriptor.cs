@@ -686,8 +686,8 @@ namespace NationalInstruments.DataInfrastructure.Primitives
             result = value;
             // A double holds 53 significant bits, so long values beyond 2^53 may round. MaxValue
             // rounds up to 2^63, which cannot be cast back to long, so that case is tested before
-            // the round trip.
-            return result == Int64.MaxValue || (Int64) result == value ? ConversionResult.Lossless : ConversionResult.LossOfPrecision;
+            // the round trip and reported as loss of precision.
+            return result != Int64.MaxValue && (Int64) result == value ? ConversionResult.Lossless : ConversionResult.LossOfPrecision;
         }
 
         /// <summary>
@@ -747,7 +747,7 @@ namespace NationalInstruments.DataInfrastructure.Primitives
             result = value;
             // float keeps only 24 significant bits, so far more long values lose precision than
             // with double; MaxValue is handled as in the double overload.
-            return result == Int64.MaxValue || (Int64) result == value ? ConversionResult.Lossless : ConversionResult.LossOfPrecision;
+            return result != Int64.MaxValue && (Int64) result == value ? ConversionResult.Lossless : ConversionResult.LossOfPrecision;
         }
 
         /// <summary>
