@@ -824,7 +824,14 @@ namespace NationalInstruments.DataInfrastructure.Primitives
             // The date converts as seconds since the zero date. The result is found by converting
             // back and checking whether the round trip was exact.
             result = ToSeconds(value);
-            return TryConvert(result, out PrecisionDateTime ret);
+            ConversionResult cr = TryConvert(result, out PrecisionDateTime ret);
+            if (cr == ConversionResult.Lossless
+                && (ret.WholeSeconds != value.WholeSeconds || ret.FractionalSecondTicks != value.FractionalSecondTicks))
+            {
+                cr = ConversionResult.Lossy;
+            }
+
+            return cr;
         }
 
         /// <inheritdoc/>
