@@ -159,8 +159,8 @@ namespace NationalInstruments.DataInfrastructure.Primitives
 
         public sbyte AbsoluteValue(sbyte value)
         {
-            // Math.Abs throws OverflowException for sbyte.MinValue.
-            return Math.Abs(value);
+            // The absolute value is taken in int, so sbyte.MinValue wraps back to -128 like Negate.
+            return (sbyte)Math.Abs((int)value);
         }
 
         public int BitCount => DescriptorBitCount;
