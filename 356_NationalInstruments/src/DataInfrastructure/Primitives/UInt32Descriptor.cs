@@ -736,10 +736,9 @@ namespace NationalInstruments.DataInfrastructure.Primitives
             // A float has a 24-bit significand, so larger values round. 16777217 becomes 16777216,
             // and the cast back differs, giving LossOfPrecision.
             result = value;
-            // The comparison with MaxValue is done in float, where 4294967295 rounds to
-            // 4294967296. Any value that rounds to that float reports Lossless without the cast
-            // back, which would not fit a uint.
-            var succeeded = (result == UInt32.MaxValue) || (UInt32)result == value;
+            // In float, 4294967295 rounds to 4294967296. Only MaxValue itself reports Lossless
+            // there; other values that round to that float skip the cast back, which would not fit a uint.
+            var succeeded = (value == UInt32.MaxValue) || (result < UInt32.MaxValue && (UInt32)result == value);
             return succeeded ? ConversionResult.Lossless : ConversionResult.LossOfPrecision;
         }
 
