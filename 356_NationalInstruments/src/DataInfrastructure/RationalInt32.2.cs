@@ -136,7 +136,7 @@ namespace NationalInstruments.DataInfrastructure
                 remainder = 1d / (remainder - term);
                 // A very large reciprocal means the fraction part was tiny; continuing would
                 // overflow the next term, so the expansion ends here.
-                if (remainder > MaxNumerator)
+                if (Math.Abs(remainder) > MaxNumerator)
                     break;
 
                 term = (Int64)remainder;
