@@ -1258,7 +1258,7 @@ namespace NationalInstruments.DataInfrastructure
         {
             // Built from the sorted formula, with each step multiplying by 33 and XOR-ing in the
             // next field.
-            int hashCode = _namedUnit.GetHashCode();
+            int hashCode = 0;
             var components = GetFormula();
             foreach (var component in components)
             {
@@ -1568,7 +1568,7 @@ namespace NationalInstruments.DataInfrastructure
                     }
 
                     foundComponents.Add(component);
-                    for (int i = foundComponents.Count - 2, j = 0; j < i; j++)
+                    for (int i = foundComponents.Count - 2, j = 0; j <= i; j++)
                     {
                         if (foundComponents[j]._namedUnit == component._namedUnit)
                         {
