@@ -30,9 +30,9 @@ namespace NationalInstruments.DataInfrastructure
         private static readonly SequenceBufferPool _instance = new SequenceBufferPool();
 
         /// <summary>
-        /// Maps a (data type, increment type) pair to a typed factory. Only the four registered
-        /// pairs resolve, so TimeSpan with TimeSpan has no entry and its overloads get null from
-        /// TryCreateIntervalBuffer.
+        /// Maps a (data type, increment type) pair to a typed factory. The four pairs below are
+        /// seeded; any other pair, such as TimeSpan with TimeSpan, is made from its descriptor
+        /// types on first use.
         /// </summary>
         private static readonly IGenericMaker<Func<int, Unit, object, object, int, IBuffer>> _tryCreateIntervalMaker =
             GenericMemberUtility.CreateMethodMaker<int, Unit, object, object, int, IBuffer>(
@@ -319,12 +319,12 @@ namespace NationalInstruments.DataInfrastructure
             }
 
             /// <summary>
-            /// Any match reports 0, the first index, because every index holds the same value. This
-            /// holds even when the size is 0.
+            /// Any match reports 0, the first index, because every index holds the same value. An
+            /// empty store reports -1.
             /// </summary>
             public override int IndexOf(TData item)
             {
-                if (!EqualityComparer<TData>.Default.Equals(item, _value))
+                if (_size == 0 || !EqualityComparer<TData>.Default.Equals(item, _value))
                 {
                     return -1;
                 }
@@ -698,7 +698,7 @@ namespace NationalInstruments.DataInfrastructure
                                 result[i] = fallbackResult;
 
                                 // Record that the elements that have been transformed into the invalid state during the expansion of the interval
-                                while (invalidStartIndex > 0 && invalidSamples[invalidStartIndex - 1] > i)
+                                while (invalidStartIndex > 0 && invalidSamples[invalidStartIndex - 1] >= i)
                                 {
                                     --invalidStartIndex;
                                 }
