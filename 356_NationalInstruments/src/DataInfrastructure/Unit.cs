@@ -349,9 +349,9 @@ namespace NationalInstruments.DataInfrastructure
         protected static T MatchStandardFormatArgument<T>(String format, T symbol, T name, T pluralName)
         {
             // A null or whitespace-only format becomes the empty default format and selects the
-            // symbol; matching is otherwise exact, so "Symbol" or "SYM" fall through to
-            // default(T).
-            format = (format ?? "").Trim();
+            // symbol; matching otherwise ignores letter case, so "Symbol" or "SYM" select the
+            // symbol.
+            format = (format ?? "").Trim().ToLowerInvariant();
             switch (format)
             {
                 case DefaultFormat:
