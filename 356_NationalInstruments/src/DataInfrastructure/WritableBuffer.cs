@@ -54,7 +54,7 @@ namespace NationalInstruments.DataInfrastructure
 
             // Only set when the store exposes an array; _startIndex is the offset of sample 0 in
             // it and is fixed for the life of this buffer.
-            _indexedCacheArray = dataStore.TryGetUnderlyingArrayForIndexer(out _startIndex);
+            _indexedCacheArray = _dataStore.TryGetUnderlyingArrayForIndexer(out _startIndex);
             if (_indexedCacheArray != null
                 && _startIndex + _size > _indexedCacheArray.Length)
             {
