@@ -69,9 +69,17 @@ namespace NationalInstruments
         void ICollection.CopyTo(Array array, int index)
         {
             WaveformUtility.VerifyArray1DIsAssignable(array, typeof(DigitalState));
-            // The cast throws unless the array's runtime type is a DigitalState array; the bounds
-            // checks in CopyTo then apply.
-            CopyTo((DigitalState[]) array, index);
+            // A DigitalState array is copied into directly; any other assignable array is filled
+            // through a same-length buffer, so the bounds checks in CopyTo apply either way.
+            DigitalState[] states = array as DigitalState[];
+            if (states != null)
+            {
+                CopyTo(states, index);
+                return;
+            }
+            DigitalState[] buffer = new DigitalState[array.Length];
+            CopyTo(buffer, index);
+            Array.Copy(buffer, index, array, index, Count);
         }
 
         object ICollection.SyncRoot
