@@ -254,7 +254,7 @@ namespace NationalInstruments
                     // The member containing the text earliest wins; on equal positions, fewer
                     // parameters wins. For "Sine", a member named Sine at index 0 sorts before
                     // ASine at index 1.
-                    int result = ix1 == ix2 ? x.Parameters.Count.CompareTo(y.Parameters.Count) : ix2.CompareTo(ix1);
+                    int result = ix1 == ix2 ? x.Parameters.Count.CompareTo(y.Parameters.Count) : (ix1 < 0 ? 1 : (ix2 < 0 ? -1 : ix1.CompareTo(ix2)));
                     return result;
                 });
 
