@@ -93,7 +93,10 @@ namespace NationalInstruments.Internal
                 // If the key or value is missing, OpenSubKey returns null and the resulting
                 // exception is caught. In that case only the bare name is tried and SlcpDllPath
                 // stays null.
-                _slcpDllPath = (string)Microsoft.Win32.Registry.LocalMachine.OpenSubKey(SLCPRegistrySubkeyName).GetValue(SLCPRegistrySubkeyValue);
+                using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(SLCPRegistrySubkeyName))
+                {
+                    _slcpDllPath = (string)key.GetValue(SLCPRegistrySubkeyValue);
+                }
                 candidatePaths.Add(_slcpDllPath);
             }
             catch
