@@ -382,7 +382,7 @@ namespace NationalInstruments.Internal
 							var lastNonZero = fractional.LastIndexOfAny(s_nonZeroDecimalDigits, optionalLastIndex);
 							// Trailing zeros are dropped. If every digit is zero, nothing is
 							// appended, because nextIndex equals baseIndex.
-							var nextIndex = 1 + Math.Max(baseIndex, lastNonZero);
+							var nextIndex = Math.Max(baseIndex, 1 + lastNonZero);
 							formatted.Append(fractional, baseIndex, nextIndex - baseIndex);
 						}
 						break;
@@ -612,7 +612,20 @@ namespace NationalInstruments.Internal
 			ulong fractionalSecondTicks;
 			bool isNegative;
 			long wholeDays;
-			ParseAndRemoveFractionalSeconds(timeSpanString, culture, out isNegative, out trimmedTimeSpan, out wholeDays, out fractionalSecondTicks);
+			try
+			{
+				ParseAndRemoveFractionalSeconds(timeSpanString, culture, out isNegative, out trimmedTimeSpan, out wholeDays, out fractionalSecondTicks);
+			}
+			catch (FormatException)
+			{
+				precisionTimeSpan = PrecisionTimeSpan.Zero;
+				return false;
+			}
+			catch (OverflowException)
+			{
+				precisionTimeSpan = PrecisionTimeSpan.Zero;
+				return false;
+			}
 
 			// parse whole seconds last
 			TimeSpan adjusted;
@@ -637,9 +650,9 @@ namespace NationalInstruments.Internal
 					var daysInSeconds = wholeDays * 86400L;
 
 					precisionTimeSpan = precisionTimeSpan + new PrecisionTimeSpan(daysInSeconds, 0);
-					// Unchecked multiplication: if the product wraps around, its sign differs from
-					// wholeDays, and that is reported as failure.
-					result = (Math.Sign(daysInSeconds) == Math.Sign(wholeDays));
+					// Unchecked multiplication: if the product wraps around, dividing it back does
+					// not give wholeDays, and that is reported as failure.
+					result = (daysInSeconds / 86400L == wholeDays);
 				}
 			}
 
@@ -1017,6 +1030,7 @@ namespace NationalInstruments.Internal
 
 			public static PreciseFloat Multiply(PreciseFloat a, PreciseFloat b)
 			{
+				var formatProvider = a.m_formatProvider;
 				// Clones protect the caller's operands, because Add and MakeBase change them.
 				a = a.Clone();
 				b = b.Clone();
@@ -1026,7 +1040,7 @@ namespace NationalInstruments.Internal
 					a = b;
 					b = temp;
 				}
-				PreciseFloat result = new PreciseFloat(a.m_formatProvider),
+				PreciseFloat result = new PreciseFloat(formatProvider),
 										 result2;
 				var resultList = new List<PreciseFloat>();
 
