@@ -172,9 +172,9 @@ namespace NationalInstruments.Internal
                     // ticks to the start time; checked turns a 64-bit overflow into a false
                     // result.
                     var computedTimestamp = checked(timing.StartTime.Ticks + timing.SampleInterval.Ticks * last);
-                    // With a negative interval the same bound is used; a result below MinValue
-                    // fails only if the multiplication overflows.
-                    if (computedTimestamp > DateTime.MaxValue.Ticks /* Also will capture computedTimestamp < DateTime.MinValue.Ticks*/)
+                    // With a negative interval the result can fall below MinValue, so both
+                    // bounds are checked.
+                    if (computedTimestamp > DateTime.MaxValue.Ticks || computedTimestamp < DateTime.MinValue.Ticks)
                     {
                         return false;
                     }
