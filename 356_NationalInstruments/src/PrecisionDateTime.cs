@@ -532,7 +532,7 @@ namespace NationalInstruments
             if (dateTime < NearDateTimeMin)
                 dateTime = new DateTime(2, dateTime.Month, dateTime.Day);
             else if (dateTime > NearDateTimeMax)
-                dateTime = new DateTime(9998, Month, Day);
+                dateTime = new DateTime(9998, Month, Math.Min(Day, DateTime.DaysInMonth(9998, Month)));
 
             // Convert the precision date time to a .NET date time using the effective time zone
             DateTime convertedDateTime = newKind == DateTimeKind.Utc
