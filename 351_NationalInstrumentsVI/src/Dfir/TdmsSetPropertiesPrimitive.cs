@@ -151,8 +151,8 @@ namespace NationalInstruments.VI.Dfir
             else
             {
                 // With no values wired, the names input decides: an array of names pairs with a
-                // variant array, and a single name pairs with a single variant.
-                if (PropertyNamesTerminal.DataType.IsArray())
+                // variant array, and a single or unwired name pairs with a single variant.
+                if (PropertyNamesTerminal.IsConnected && PropertyNamesTerminal.DataType.IsArray())
                 {
                     PropertyNamesTerminal.DataType = SolvaNia.StringArray1D;
                     PropertyValuesTerminal.DataType = SolvaNia.VariantArray1D;
