@@ -86,7 +86,7 @@ namespace NationalInstruments.VI.Dfir
             // Without a caller error the getter's error input stays unwired.
             if (errorInTerminal != null)
             {
-                Wire.Create(diagram, errorInTerminal, errorInTerminal, errorPassthroughTerminal);
+                Wire.Create(diagram, errorInTerminal, errorPassthroughTerminal);
             }
         }
 
@@ -127,9 +127,8 @@ namespace NationalInstruments.VI.Dfir
             convertMethodCall.Terminals.ElementAt(3).Direction = Direction.Output;
             convertMethodCall.Terminals.ElementAt(4).DataType = VIReferenceType;
             convertMethodCall.Terminals.ElementAt(4).Direction = Direction.Input;
-            // The output is typed as the Int32 VI reference rather than ManagedVIReferenceType,
-            // yet it is returned to callers as the managed reference terminal.
-            convertMethodCall.Terminals.ElementAt(5).DataType = VIReferenceType; // reference out
+            // The output is the managed reference, returned to callers as such.
+            convertMethodCall.Terminals.ElementAt(5).DataType = ManagedVIReferenceType; // reference out
             convertMethodCall.Terminals.ElementAt(5).Direction = Direction.Output;
 
             // Only terminals 2 to 5 are returned; the target terminals 0 and 1 stay unwired by
