@@ -305,7 +305,7 @@ namespace NationalInstruments.VI.Dfir
             {
                 // A complex input might being connected to a complex fixed pointer type. If the desired type of
                 // output is a complex float, then there will be complex fixed point type. To handle this, the output type is promoted.
-                if (_multiplyOutputType.IsComplex())
+                if (_multiplyOutputType.IsComplex() || selectResultType.IsComplex())
                     Result.DataType = PFTypes.PromoteToComplex(runResult);
                 else
                     Result.DataType = runResult;
