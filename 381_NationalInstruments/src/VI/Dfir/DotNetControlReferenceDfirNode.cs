@@ -126,26 +126,28 @@ namespace NationalInstruments.VI.Dfir
                 // The old type is recorded before any error is reported, so a failing binding
                 // check is not repeated until the type changes again.
                 _dataItemOldType = _dataItem.DataType;
-                // Exactly one binding is required; with zero or several an error is set, but the
-                // code below still reads the first binding, so an empty binding list reaches
-                // First() with nothing to return.
+                // Exactly one binding is required; with zero or several an error is set, and the
+                // code below reads the first binding when there is one.
                 if (!_dataItem.BindingInfo.Count.Equals(1))
                 {
                     DfirMessageHelper.SetDfirMessage(node, MessageSeverity.Error,
                         BuiltInMessageCategory.Semantic, VIUserMessage.MoreThanOneControlBindingToDataItemNotAllowed);
                 }
 
-                var controlBinding = _dataItem.BindingInfo.First();
-                var moderator = controlBinding.Moderator;
-                var uiControlType = moderator.GetControlTypeBasedOnDataType(_dataItem.DataType);
+                if (_dataItem.BindingInfo.Count > 0)
+                {
+                    var controlBinding = _dataItem.BindingInfo.First();
+                    var moderator = controlBinding.Moderator;
+                    var uiControlType = moderator.GetControlTypeBasedOnDataType(_dataItem.DataType);
 
-                var factory = ControlReferenceProxyTypeInformation.GetProxyFactoryBasedOnControlType(
-                    uiControlType, _proxyFactoryName, _host);
+                    var factory = ControlReferenceProxyTypeInformation.GetProxyFactoryBasedOnControlType(
+                        uiControlType, _proxyFactoryName, _host);
 
-                var proxyType = factory.ProxyType;
-                var ctyp = moderator.GetPropertyTypeDescriber(proxyType, _dataItem.DataType);
-                _proxyInformation = ControlReferenceProxyTypeInformation.GetProxyInformationForControlType(
-                    uiControlType, ctyp, _proxyFactoryName, _host);
+                    var proxyType = factory.ProxyType;
+                    var ctyp = moderator.GetPropertyTypeDescriber(proxyType, _dataItem.DataType);
+                    _proxyInformation = ControlReferenceProxyTypeInformation.GetProxyInformationForControlType(
+                        uiControlType, ctyp, _proxyFactoryName, _host);
+                }
             }
 
 
