@@ -385,8 +385,8 @@ namespace NationalInstruments.VI.Dfir
                 if (!TDMSTypePropagationHelper.IsAllowedStandardTDMSReadOrWriteDataType(dataType, isMatrix: false))
                 {
                     // There is a connected type that is not a supported standard TDMS read type.
-                    // Default to an analog waveform array.
-                    DataTypeTerminal.DataType = SolvaNia.DoubleAnalogWaveformArray1D;
+                    // Default to an analog waveform, an array of them for several channels.
+                    DataTypeTerminal.DataType = getMultipleChannels ? SolvaNia.DoubleAnalogWaveformArray1D : SolvaNia.DoubleAnalogWaveform;
                 }
             }
             else if (ChannelNameInTerminal.DataType.IsString())
