@@ -93,7 +93,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Adorners
 
             // The line is 1 pixel high, with its left edge at the cursor point.
             var dragLineBounds = new Rect(cursorPositionInAdornerSpace, new Size(controlBoundsInAdornerSpace.Width, 1));
-            dragLineBounds.Inflated(-1, 0);
+            dragLineBounds = dragLineBounds.Inflated(-1, 0);
             _visual.Arrange(dragLineBounds);
 
             return finalSize;
