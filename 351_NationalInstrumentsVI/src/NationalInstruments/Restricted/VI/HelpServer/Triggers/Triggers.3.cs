@@ -159,6 +159,7 @@ namespace NationalInstruments.Restricted.VI.HelpServer.Triggers
 				errorMessage = LocalizedStrings.GuidedHelpTriggerConfiguration_InvalidVIErrorMessage;
 
 				//Add event handlers to hide the error message when the configuration is changed.
+				_viName.SelectionChanged -= OnPostErrorTriggerConfigurationChanged;
 				_viName.SelectionChanged += OnPostErrorTriggerConfigurationChanged;
 				// PART_EditableTextBox is the editable combo box's template part. The lookup can
 				// return null if the template has not been applied, and then only selection
@@ -166,6 +167,7 @@ namespace NationalInstruments.Restricted.VI.HelpServer.Triggers
 				TextBox editableTextBox = _viName.Template.FindName("PART_EditableTextBox", _viName) as TextBox;
 				if (editableTextBox != null)
 				{
+					editableTextBox.TextChanged -= OnPostErrorTriggerConfigurationChanged;
 					editableTextBox.TextChanged += OnPostErrorTriggerConfigurationChanged;
 				}
 			}
