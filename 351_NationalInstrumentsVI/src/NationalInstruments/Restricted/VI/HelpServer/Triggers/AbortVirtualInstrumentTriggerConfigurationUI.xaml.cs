@@ -113,6 +113,7 @@ namespace NationalInstruments.Restricted.VI.HelpServer.Triggers
                 // After an error, the next selection or typed change raises
                 // PostErrorTriggerConfigurationChanged once. The handler removes itself on first
                 // use.
+                _viName.SelectionChanged -= OnPostErrorTriggerConfigurationChanged;
                 _viName.SelectionChanged += OnPostErrorTriggerConfigurationChanged;
 
                 // PART_EditableTextBox is the standard editable part of the ComboBox template.
@@ -120,6 +121,7 @@ namespace NationalInstruments.Restricted.VI.HelpServer.Triggers
                 TextBox editableTextBox = _viName.Template.FindName("PART_EditableTextBox", _viName) as TextBox;
                 if (editableTextBox != null)
                 {
+                    editableTextBox.TextChanged -= OnPostErrorTriggerConfigurationChanged;
                     editableTextBox.TextChanged += OnPostErrorTriggerConfigurationChanged;
                 }
             }
