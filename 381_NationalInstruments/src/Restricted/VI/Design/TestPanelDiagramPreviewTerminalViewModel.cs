@@ -473,7 +473,7 @@ namespace NationalInstruments.Restricted.VI.Design
             {
                 // Checked again when it runs, because the constant may have been rewired away from
                 // the target input in the meantime.
-                if (((connectedLiteral.Terminals?.FirstOrDefault()?.ConnectedTerminal) is WireTerminal wireTerminal && wireTerminal.Wire.Terminals.Any(terminal => terminal.ConnectedTerminal.Equals(this._targetNodeTerminal))))
+                if (((connectedLiteral.Terminals?.FirstOrDefault()?.ConnectedTerminal) is WireTerminal wireTerminal && wireTerminal.Wire.Terminals.Any(terminal => terminal.ConnectedTerminal?.Equals(this._targetNodeTerminal) == true)))
                 {
                     this._targetValue = connectedLiteral.Value;
                     this.PreviewLiteralValue = connectedLiteral.Value;
