@@ -389,7 +389,10 @@ namespace NationalInstruments.VI.SourceModel
         public override void EnsureView(EnsureViewHints hints)
         {
             EnsureViewWork(hints, new RectDifference());
-            EnsureTerminals();
+            if (InPlaceElementStructure != null)
+            {
+                EnsureTerminals();
+            }
         }
 
         /// <inheritdoc/>
