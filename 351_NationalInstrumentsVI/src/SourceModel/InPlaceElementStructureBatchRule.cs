@@ -18,9 +18,9 @@ namespace NationalInstruments.VI.SourceModel
       /// <returns>the levels that this batch rule should execute</returns>
       public override ModelBatchRuleExecuteLevels InitializeForTransaction(IRuleInitializeContext context)
       {
-         // Same gating as the event structure rule: only block-diagram roots, only the final
-         // level.
-         return context.IsRootElementUnsetOrMatches<BlockDiagram>() ? ModelBatchRuleExecuteLevels.Final : ModelBatchRuleExecuteLevels.None;
+         // Same gating as the event structure rule: only block-diagram roots, at the
+         // intermediate level.
+         return context.IsRootElementUnsetOrMatches<BlockDiagram>() ? ModelBatchRuleExecuteLevels.Intermediate : ModelBatchRuleExecuteLevels.None;
       }
 
       /// <summary>
