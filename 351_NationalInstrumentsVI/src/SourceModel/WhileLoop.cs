@@ -140,7 +140,7 @@ public class WhileLoop : Loop
 
 	/// <summary>
 	/// The for-loop is added only long enough to record a merge script for it, then removed;
-	/// Replace puts it back in place of this loop.
+	/// Replace puts its copy in place of this loop, and that copy is returned.
 	/// </summary>
 	public ForLoop ConvertToForLoop()
 	{
@@ -148,7 +148,9 @@ public class WhileLoop : Loop
 		OwningDiagram.AddNode(forLoop);
 		MergeScript mergeScript = MergeScript.FromString(MergeScriptBuilder.Create(Enumerable.Repeat(forLoop, 1), Host).ToString(), Host);
 		OwningDiagram.RemoveNode(forLoop);
-		((Content)this).Replace(mergeScript);
-		return forLoop;
+		var result = ((Content)this).Replace(mergeScript);
+		return result.PrimaryElementsAdded.OfType<ForLoop>().FirstOrDefault()
+			?? result.ElementsAdded.OfType<ForLoop>().FirstOrDefault()
+			?? forLoop;
 	}
 }
