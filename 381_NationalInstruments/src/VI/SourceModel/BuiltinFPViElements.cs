@@ -167,7 +167,7 @@ namespace NationalInstruments.VI.SourceModel
             _terminals = new FourItemEnumerable<Element>
             {
                 Item0 = new NodeTerminal(Direction.Output, PFTypes.Error, LocalizationHelpers.NotLocalized("error out")),
-                Item1 = new NodeTerminal(Direction.Output, PFTypes.Path, LocalizationHelpers.NotLocalized("reference out")),
+                Item1 = new NodeTerminal(Direction.Output, DfirTypes.VIRefnum, LocalizationHelpers.NotLocalized("reference out")),
                 Item2 = new NodeTerminal(Direction.Input, PFTypes.Error, LocalizationHelpers.NotLocalized("error in")),
                 Item3 = new NodeTerminal(Direction.Input, DfirTypes.VIRefnum, LocalizationHelpers.NotLocalized("reference in"))
             };
