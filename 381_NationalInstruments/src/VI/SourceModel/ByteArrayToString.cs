@@ -37,7 +37,7 @@ namespace NationalInstruments.VI.SourceModel
             // StringToByteArray.
             _terminals.Item0 = new NodeTerminal(Direction.Output, PFTypes.String, "string");
             _terminals.Item1 = new NodeTerminal(Direction.Output, PFTypes.Error, "error out");
-            _terminals.Item2 = new NodeTerminal(Direction.Input, PFTypes.Int8Array1D, "unsigned byte array");
+            _terminals.Item2 = new NodeTerminal(Direction.Input, PFTypes.UInt8Array1D, "unsigned byte array");
             // The encoding input uses the string encoding enum typedef.
             _terminals.Item3 = new NodeTerminal(Direction.Input, NationalInstruments.Dfir.DfirTypes.StringEncodingEnumTypedef, "encoding");
             _terminals.Item4 = new NodeTerminal(Direction.Input, PFTypes.Error, "error in");
