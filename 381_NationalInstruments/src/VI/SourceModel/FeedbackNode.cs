@@ -268,11 +268,12 @@ namespace NationalInstruments.VI.SourceModel
                 else
                 {
                     // After the list layout, a left-pointing node keeps its input on the right
-                    // edge, mirroring the icon layout.
+                    // edge and its output on the left, mirroring the icon layout.
                     ArrangeListView();
                     if (ArrowDirection == ArrowDirection.Left)
                     {
                         InputTerminal.Hotspot = new Core.SMPoint(Width, InputTerminal.Hotspot.Y);
+                        OutputTerminal.Hotspot = new Core.SMPoint(0, OutputTerminal.Hotspot.Y);
                     }
                 }
             }
