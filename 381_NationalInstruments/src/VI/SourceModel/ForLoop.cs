@@ -263,15 +263,17 @@ namespace NationalInstruments.VI.SourceModel
             WhileLoop newWhileLoop = WhileLoop.Create(ElementCreateInfo.ForNew);
 
             // The new loop sits on the diagram only long enough to build a merge script from it,
-            // and is then removed so that Replace can add it.
+            // and is then removed; Replace adds its copy, which is returned.
             this.Diagram.AddNode(newWhileLoop);
             MergeScript script =
                 MergeScript.FromString(MergeScriptBuilder.Create(Enumerable.Repeat(newWhileLoop, 1), this.Host).ToString(), this.Host);
             this.Diagram.RemoveNode(newWhileLoop);
             
-            Replace(script);
+            var result = Replace(script);
             
-            return newWhileLoop;
+            return result.PrimaryElementsAdded.OfType<WhileLoop>().FirstOrDefault()
+                ?? result.ElementsAdded.OfType<WhileLoop>().FirstOrDefault()
+                ?? newWhileLoop;
         }
 
         /// <inheritdoc />
