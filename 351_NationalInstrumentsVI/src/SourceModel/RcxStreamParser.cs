@@ -54,8 +54,12 @@ namespace NationalInstruments.VI.SourceModel
             var rcxStreams = new List<Stream>();
             var providerPaths = new List<string>();
             // Only providers whose metadata names exactly one namespace equal to this envoy's name
-            // are used; SingleOrDefault throws if a provider lists several.
-            foreach (var provider in AssociatedEnvoy.Host.GetExports<IRcxProvider, IRcxProviderInfo>().Where(e => e.Metadata.UdrNamespace.ToSafeEnumerable().SingleOrDefault() == namespaceId))
+            // are used; a provider that lists several is skipped.
+            foreach (var provider in AssociatedEnvoy.Host.GetExports<IRcxProvider, IRcxProviderInfo>().Where(e =>
+            {
+                var namespaces = e.Metadata.UdrNamespace.ToSafeEnumerable().Take(2).ToList();
+                return namespaces.Count <= 1 && namespaces.FirstOrDefault() == namespaceId;
+            }))
             {
                 var assemblyPath = provider.Value.GetType().Assembly.GetAssemblyLocation();
                 // One path is added per stream, so providerPaths stays index-aligned with the
