@@ -63,7 +63,11 @@ namespace NationalInstruments.VI.SourceModel
 
                 // target should be of the form RcxFileName.UdrClassName, e.g: Widget Library.nDotNETReplaceWidgetAndNeedsTranslation
                 // Is it starting with the correct namespace for this service?
-                if (!associatedEnvoy.Host.GetExports<IRcxProvider, IRcxProviderInfo>().Any(rcx => rcx.Metadata.UdrNamespace.ToSafeEnumerable().SingleOrDefault() == relativeTargetName.First))
+                if (!associatedEnvoy.Host.GetExports<IRcxProvider, IRcxProviderInfo>().Any(rcx =>
+                {
+                    var namespaces = rcx.Metadata.UdrNamespace.ToSafeEnumerable().Take(2).ToList();
+                    return namespaces.Count <= 1 && namespaces.FirstOrDefault() == relativeTargetName.First;
+                }))
                 {
                     loadComplete(null);
                     return;
