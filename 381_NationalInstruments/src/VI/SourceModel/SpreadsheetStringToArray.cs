@@ -41,10 +41,10 @@ namespace NationalInstruments.VI.SourceModel
             // this order.
             _terminals = new FiveItemEnumerable<Element>();  // Just to document up front.
             // A terminal is an xelement that has a direction and whose parent is a node.
-            _terminals.Item0 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "array");
+            _terminals.Item0 = new NodeTerminal(Direction.Output, PFTypes.DoubleArray2D, "array");
             _terminals.Item1 = new NodeTerminal(Direction.Input, PFTypes.String, "delimiter");
-            // "array type" is an input typed as a two-dimensional double array, while the output
-            // "array" is declared one-dimensional.
+            // "array type" is an input typed as a two-dimensional double array, like the output
+            // "array".
             _terminals.Item2 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, "array type");
             _terminals.Item3 = new NodeTerminal(Direction.Input, PFTypes.String, "spreadsheet string");
             _terminals.Item4 = new NodeTerminal(Direction.Input, PFTypes.String, "format string");
