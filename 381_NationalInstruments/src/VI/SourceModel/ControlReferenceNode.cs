@@ -390,10 +390,11 @@ namespace NationalInstruments.VI.SourceModel
             // are left as they are.
             if (TransactionRecruiter.IdentifierDictionary.TryGetValue(originalReferredControlId, out var content))
             {
-                // The pasted copy is deleted while SourceVisual still points at it, and only then
-                // does the reference move to the original.
-                DeleteRedundantModel(SourceVisual);
+                // The reference moves to the original before the pasted copy is deleted, so this
+                // node is no longer associated with the copy when it is removed.
+                var redundantModel = SourceVisual;
                 SourceVisual = content as VisualModel;
+                DeleteRedundantModel(redundantModel);
             }
         }
 
