@@ -83,7 +83,7 @@ namespace NationalInstruments.VI.SourceModel
                         (newValue, reason) => _selectedEventType = newValue,
                         TransactionHints.Semantic);
                     // The name is refreshed from the newly set type so the two stay in step.
-                    _selectedEventName = SelectedEventType.GetName();
+                    SelectedEventName = SelectedEventType.GetName();
                 }
             }
         }
