@@ -400,6 +400,7 @@ namespace NationalInstruments.VI.SourceModel
                 // Width is set before arranging so the output hotspots use the new width; the
                 // standard template is 40 wide and the list one 150.
                 Width = Template == ViewElementTemplate.Standard ? 40 : 150;
+                ArrangeFixedTerminals();
                 ArrangeGrowableTerminals();
             }
             else if (hints.HasBoundsHint())
