@@ -49,7 +49,7 @@ namespace NationalInstruments.VI.SourceModel
                 new NodeTerminal(Direction.Input, SolvaNia.Boolean, DfirReadFromMeasurementFile.ResetTerminalName),
                 new NodeTerminal(Direction.Input, SolvaNia.Boolean, DfirReadFromMeasurementFile.EnableTerminalName),
                 new NodeTerminal(Direction.Input, SolvaNia.Path, DfirReadFromMeasurementFile.FileNameTerminalName),
-                new NodeTerminal(Direction.Input, SolvaNia.String, DfirReadFromMeasurementFile.ErrorInTerminalName),
+                new NodeTerminal(Direction.Input, SolvaNia.Error, DfirReadFromMeasurementFile.ErrorInTerminalName),
                 new NodeTerminal(Direction.Output, SolvaNia.Path, DfirReadFromMeasurementFile.FileNameOutTerminalName),
                 new NodeTerminal(Direction.Output, SolvaNia.Error, DfirReadFromMeasurementFile.ErrorOutTerminalName),
                 new NodeTerminal(Direction.Output, SolvaNia.Boolean, DfirReadFromMeasurementFile.EndTerminalName),
