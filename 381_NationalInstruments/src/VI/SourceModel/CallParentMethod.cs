@@ -63,9 +63,9 @@ namespace NationalInstruments.VI.SourceModel
                 // Loop up the class hierarchy until we hit void
                 while (!currentParent.IsVoid())
                 {
-                    // Matching compares the whole qualified name, not only its last segment, so a
-                    // same-named method under another path does not count.
-                    if (currentParent.GetFunctionNames().Where(t => new QualifiedName(t).Equals(viName)).Any())
+                    // Matching compares the last segment, since a class's function names carry
+                    // no path of their own.
+                    if (currentParent.GetFunctionNames().Where(t => new QualifiedName(t).Last.Equals(viName.Last)).Any())
                     {
                         retVal = currentParent.GetTypeDefinitionQualifiedName().Add(viName.Last);
                         break;
