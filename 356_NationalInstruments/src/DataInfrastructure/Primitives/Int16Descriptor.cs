@@ -192,7 +192,8 @@ namespace NationalInstruments.DataInfrastructure.Primitives
 		/// <inheritdoc/>
 		public short AbsoluteValue(short value)
 		{
-			return Math.Abs(value);
+			// Taken in int, so short.MinValue wraps back to -32768 like Negate.
+			return (short)Math.Abs((int)value);
 		}
 		#endregion IOpSigned<short>
 
