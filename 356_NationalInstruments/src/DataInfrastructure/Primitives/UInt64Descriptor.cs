@@ -857,9 +857,9 @@ namespace NationalInstruments.DataInfrastructure.Primitives
             // A double holds only 53 bits of mantissa. For example, 2^53+1 rounds to 2^53, and
             // converting back shows the loss.
             result = value;
-            // MaxValue rounds up to 2^64 as a double, and casting that back is out of range. It is
-            // therefore special-cased as Lossless before the cast is checked.
-            return result == UInt64.MaxValue || (ulong)result == value ?
+            // MaxValue rounds up to 2^64 as a double, and casting that back is out of range. Only
+            // MaxValue itself reports Lossless there; other values that round to 2^64 skip the cast.
+            return value == UInt64.MaxValue || (result < UInt64.MaxValue && (ulong)result == value) ?
                 ConversionResult.Lossless : ConversionResult.LossOfPrecision;
         }
 
@@ -884,7 +884,7 @@ namespace NationalInstruments.DataInfrastructure.Primitives
             // A float holds only 24 bits of mantissa, so any value above 2^24 that is not a
             // multiple of the step size reports LossOfPrecision.
             result = value;
-            return result == UInt64.MaxValue || (ulong)result == value ?
+            return value == UInt64.MaxValue || (result < UInt64.MaxValue && (ulong)result == value) ?
                 ConversionResult.Lossless : ConversionResult.LossOfPrecision;
         }
 
