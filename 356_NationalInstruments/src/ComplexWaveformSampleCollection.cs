@@ -80,7 +80,15 @@ namespace NationalInstruments
         void ICollection.CopyTo(System.Array array, int index)
         {
             WaveformUtility.VerifyArray1DIsAssignable(array, typeof(ComplexWaveformSample<TData>));
-            CopyTo((ComplexWaveformSample<TData>[])array, index);
+            ComplexWaveformSample<TData>[] samples = array as ComplexWaveformSample<TData>[];
+            if (samples != null)
+            {
+                CopyTo(samples, index);
+                return;
+            }
+            ComplexWaveformSample<TData>[] buffer = new ComplexWaveformSample<TData>[array.Length];
+            CopyTo(buffer, index);
+            Array.Copy(buffer, index, array, index, Count);
         }
         void ICollection<ComplexWaveformSample<TData>>.CopyTo(ComplexWaveformSample<TData>[] array, int index)
         {
