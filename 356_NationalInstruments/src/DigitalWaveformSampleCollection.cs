@@ -193,10 +193,19 @@ namespace NationalInstruments
 
         void ICollection.CopyTo(Array array, int index)
         {
-            // Checks that the untyped array is one-dimensional and can hold samples before the
-            // cast, so a wrong array type gets a library exception instead of an invalid cast.
+            // Checks that the untyped array is one-dimensional and can hold samples, so a wrong
+            // array type gets a library exception. Any other assignable array, such as object[],
+            // is filled through a same-length buffer.
             WaveformUtility.VerifyArray1DIsAssignable(array, typeof(DigitalWaveformSample));
-            CopyTo((DigitalWaveformSample[])array, index);
+            DigitalWaveformSample[] samples = array as DigitalWaveformSample[];
+            if (samples != null)
+            {
+                CopyTo(samples, index);
+                return;
+            }
+            DigitalWaveformSample[] buffer = new DigitalWaveformSample[array.Length];
+            CopyTo(buffer, index);
+            Array.Copy(buffer, index, array, index, Count);
         }
 
         object ICollection.SyncRoot
