@@ -274,7 +274,12 @@ namespace NationalInstruments.Visa.SystemDesign.SystemManagement
                 hardware.Add(info);
             }
 
-            // First throws if count was 0 but the resource list was not null.
+            // No entries is reported as hardware not found.
+            if (hardware.Count == 0)
+            {
+                throw new AvailableHardwareNotFoundException();
+            }
+
             VerifyDriverPackageInstalled(hardware.First());
             return hardware;
         }
