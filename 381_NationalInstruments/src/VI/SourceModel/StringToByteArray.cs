@@ -42,7 +42,7 @@ namespace NationalInstruments.VI.SourceModel
             _terminals = new FiveItemEnumerable<Element>();
             // Outputs come first: error out at Item0, then the byte array at Item1.
             _terminals.Item0 = new NodeTerminal(Direction.Output, PFTypes.Error, "error out");
-            _terminals.Item1 = new NodeTerminal(Direction.Output, PFTypes.Int8Array1D, "unsigned byte array");
+            _terminals.Item1 = new NodeTerminal(Direction.Output, PFTypes.UInt8Array1D, "unsigned byte array");
             _terminals.Item2 = new NodeTerminal(Direction.Input, PFTypes.String, "string");
             // The encoding input uses the string encoding enum typedef rather than a plain numeric
             // type.
