@@ -104,7 +104,7 @@ namespace NationalInstruments.VI.SourceModel
             // the list view outputs.
             if (EnsureViewHintsExtensions.HasTemplateHint(hints))
             {
-                if (Template == ViewElementTemplate.Static)
+                if (Template == ViewElementTemplate.Icon)
                 {
                     SetIconViewGeometry();
                 }
