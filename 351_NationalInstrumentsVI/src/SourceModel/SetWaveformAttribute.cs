@@ -277,8 +277,10 @@ namespace NationalInstruments.VI.SourceModel
             // field through the setter callback.
             TransactionRecruiter.EnlistPropertyItem(this, nameof(WaveformDataType), _waveformDataType, value, (v, _) => _waveformDataType = v, TransactionHints.Semantic);
             _waveformDataType = value;
-            // The input terminal is kept in step with the field; the getter reads this terminal.
+            // The input and the waveform output terminals are kept in step with the field; the
+            // getter reads the input terminal.
             WaveformInTerminal.DataType = value;
+            WaveformOutTerminal.DataType = value;
          }
       }
 
