@@ -26,8 +26,8 @@ namespace NationalInstruments.VI.SourceModel
         private NumberToOctalString ()
         {
             NodeTerminal octalIntegerString = new NodeTerminal (Direction.Output, SolvaNia.String, "octal integer string");
-            // The width input takes an Int16 1-D array rather than a scalar Int16.
-            NodeTerminal width = new NodeTerminal (Direction.Input , SolvaNia.Int16Array1D, "width (-)");
+            // The width input takes a scalar Int16 character count.
+            NodeTerminal width = new NodeTerminal (Direction.Input , SolvaNia.Int16, "width (-)");
             NodeTerminal number = new NodeTerminal (Direction.Input , SolvaNia.Int32, "number");
             _terminals = ReadOnlyList.Create (octalIntegerString, width, number);
             SetIconViewGeometry ();
