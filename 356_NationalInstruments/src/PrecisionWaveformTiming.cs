@@ -768,9 +768,9 @@ namespace NationalInstruments
         public bool Equals(PrecisionWaveformTiming other)
         {
             // Raw values are compared even when no time stamp is present, so the public getters,
-            // which throw in that case, are never called. HasTimeStamp itself is not part of the
+            // which throw in that case, are never called. HasTimeStamp itself is also part of the
             // comparison.
-            return other != null && EqualityComparer<PrecisionDateTime>.Default.Equals(RawTimeStamp, other.RawTimeStamp) && EqualityComparer<PrecisionTimeSpan>.Default.Equals(TimeOffset, other.TimeOffset) && EqualityComparer<PrecisionTimeSpan>.Default.Equals(RawSampleInterval, other.RawSampleInterval) && EqualityComparer<WaveformSampleIntervalMode>.Default.Equals(SampleIntervalMode, other.SampleIntervalMode) && CompareTimeStamps(other);
+            return other != null && HasTimeStamp == other.HasTimeStamp && EqualityComparer<PrecisionDateTime>.Default.Equals(RawTimeStamp, other.RawTimeStamp) && EqualityComparer<PrecisionTimeSpan>.Default.Equals(TimeOffset, other.TimeOffset) && EqualityComparer<PrecisionTimeSpan>.Default.Equals(RawSampleInterval, other.RawSampleInterval) && EqualityComparer<WaveformSampleIntervalMode>.Default.Equals(SampleIntervalMode, other.SampleIntervalMode) && CompareTimeStamps(other);
         }
 
         /// <summary>
