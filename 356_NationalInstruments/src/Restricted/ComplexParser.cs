@@ -89,8 +89,7 @@ namespace NationalInstruments.Restricted
 		/// <returns>Retrieves the <see cref="NumberFormatInfo"/> associated with the provided format provider. Uses current culture if not provided.</returns>
 		public static NumberFormatInfo GetNumberFormat(IFormatProvider provider)
 		{
-			var cultureInfo = provider as CultureInfo ?? CultureInfo.CurrentCulture;
-			return cultureInfo.NumberFormat;
+			return NumberFormatInfo.GetInstance(provider);
 		}
 
 		/// <summary>
