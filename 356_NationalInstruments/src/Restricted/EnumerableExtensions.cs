@@ -237,10 +237,9 @@ namespace NationalInstruments.Restricted
 		public static bool TryGetItem<T>(this IList<T> list, int index, out T value)
 		{
 			// Performing a single unsigned comparison covers both index < 0 and index >= list.Count.
-			bool isValid = unchecked((uint)index < (uint)list.Count);
+			bool isValid = list != null && unchecked((uint)index < (uint)list.Count);
 			// The indexer is read only after the bounds check, so an invalid index returns
-			// default(T) instead of throwing. A null list throws on Count despite the documented
-			// behavior.
+			// default(T) instead of throwing. A null list likewise returns default(T) and false.
 			value = isValid ? list[index] : default(T);
 
 			// For a reference T, true with a null value means the stored item itself is null.
@@ -266,8 +265,8 @@ namespace NationalInstruments.Restricted
 		{
 			// Null stands for "remove", so a null item can never be stored through this method.
 			bool hasNewItem = newItem != null;
-			// Only the upper bound is checked; a negative index goes to the indexer or RemoveAt.
-			bool isValidIndex = index < list.Count;
+			// A single unsigned comparison covers both index < 0 and index >= list.Count.
+			bool isValidIndex = unchecked((uint)index < (uint)list.Count);
 
 			if (hasNewItem && isValidIndex)
 			{
