@@ -557,9 +557,16 @@ namespace NationalInstruments.Restricted
             // by re-registration takes effect without a new snapshot.
             if (logMessage.Level >= registration.MinimumLevel)
             {
-              // An exception thrown by a logger is not caught here. It would end this dispatch
+              // An exception thrown by a logger is caught here so it cannot end this dispatch
               // thread.
-              registration.Logger.Log(logMessage);
+              try
+              {
+                registration.Logger.Log(logMessage);
+              }
+              catch (Exception)
+              {
+                // Delivery continues with the remaining loggers and messages.
+              }
             }
           }
         }
