@@ -59,6 +59,7 @@ namespace System.Collections.Concurrent
                 // One signal may stand for several adds, so each wake drains everything queued.
                 _event.WaitOne();
                 T[] dequeued;
+                bool completed;
                 lock (_sync)
                 {
                     var count = Count;
@@ -71,12 +72,13 @@ namespace System.Collections.Concurrent
                         Increment(ref tail);
                     }
                     _tail = _head;
+                    completed = _addingCompleted;
                 }
                 foreach (var item in dequeued)
                     yield return item;
-                // Checked only after the drained batch is yielded, so items added before
-                // completion still reach the consumer.
-                if (IsAddingCompleted)
+                // Read under the same lock as the drain and acted on only after the batch is
+                // yielded, so items added before completion still reach the consumer.
+                if (completed)
                     break;
             }
         }
