@@ -25,9 +25,9 @@ namespace System.Collections.Concurrent
 
         public int Count { get { lock (_sync)return _dictionary.Count; } }
 
-        public IEnumerable<TKey> Keys { get { lock (_sync) return _dictionary.Keys; } }
+        public IEnumerable<TKey> Keys { get { lock (_sync) return new List<TKey>(_dictionary.Keys); } }
 
-        public IEnumerable<TValue> Values { get { lock (_sync)return _dictionary.Values; } }
+        public IEnumerable<TValue> Values { get { lock (_sync)return new List<TValue>(_dictionary.Values); } }
 
         public bool TryGetValue(TKey key, out TValue value) { lock (_sync)return _dictionary.TryGetValue(key, out value); }
 
@@ -58,7 +58,7 @@ namespace System.Collections.Concurrent
         public IEnumerator<KeyValuePair<TKey, TValue>> GetEnumerator()
         {
             lock (_sync)
-                return _dictionary.GetEnumerator();
+                return new List<KeyValuePair<TKey, TValue>>(_dictionary).GetEnumerator();
         }
 
         System.Collections.IEnumerator IEnumerable.GetEnumerator()
