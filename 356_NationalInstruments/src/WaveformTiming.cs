@@ -887,6 +887,7 @@ namespace NationalInstruments
 		{
 			// The time stamp arrays are compared element by element, not by reference.
 			return other != null &&
+				this.HasTimeStamp == other.HasTimeStamp &&
 				EqualityComparer<DateTime>.Default.Equals(this.RawTimeStamp, other.RawTimeStamp) &&
 				EqualityComparer<TimeSpan>.Default.Equals(this.TimeOffset, other.TimeOffset) &&
 				EqualityComparer<TimeSpan>.Default.Equals(this.RawSampleInterval, other.RawSampleInterval) &&
