@@ -18,13 +18,13 @@ namespace NationalInstruments.CommonModel
             List<NIParameterBuilder> potentialDynamicDispatchOutputs = new List<NIParameterBuilder>();
             foreach (var parameter in functionBuilder.ParameterBuilders)
             {
-                // A parameter marked as a dispatch input is only counted as an input, so its
-                // output rule is not checked here.
+                // A parameter may be marked for both input and output, so it is counted in
+                // each list whose rule it carries.
                 if (parameter.InputParameterPassingRule == NIParameterPassingRule.DynamicDispatch)
                 {
                     potentialDynamicDispatchInputs.Add(parameter);
                 }
-                else if (parameter.OutputParameterPassingRule == NIParameterPassingRule.DynamicDispatch)
+                if (parameter.OutputParameterPassingRule == NIParameterPassingRule.DynamicDispatch)
                 {
                     potentialDynamicDispatchOutputs.Add(parameter);
                 }
