@@ -51,7 +51,10 @@ namespace NationalInstruments.Compiler
             // Unsubscribing first keeps later compile cancellations from reaching the disposed
             // source.
             _compileCancelToken.Canceled -= OnCompileCancelTokenCanceled;
-            _systemCancelSource.Dispose();
+            lock (_systemCancelSourceLock)
+            {
+                _systemCancelSource.Dispose();
+            }
         }
 
         /// <summary>
