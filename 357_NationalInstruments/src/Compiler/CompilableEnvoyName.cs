@@ -81,7 +81,7 @@ namespace NationalInstruments.Compiler
 		{
 			return
 				(QualifiedName == other.QualifiedName)
-				&& (OwningComponentRuntimeName == other.OwningComponentRuntimeName);
+				&& ((OwningComponentRuntimeName ?? string.Empty) == (other.OwningComponentRuntimeName ?? string.Empty));
 		}
 
 		/// <inheritdoc />
