@@ -75,11 +75,12 @@ namespace NationalInstruments.Compiler
     public static void SynchronouslyDoOnUIThreadCancelable(PlatformDispatcher dispatcher, Func<bool> operationValid, Action<bool> action, [CallerMemberName] string description = "")
     {
       var done = false;
+      var pending = 1;
       // Spins on the caller's thread until the UI thread runs the action or operationValid turns
       // false; done is set only after the action completes.
       dispatcher.BeginInvokeIfNecessary(() => operationValid(), () =>
       {
-        if (operationValid())
+        if (operationValid() && Interlocked.Decrement(ref pending) == 0)
         {
           action(false);
           done = true;
@@ -92,7 +93,7 @@ namespace NationalInstruments.Compiler
         Thread.Sleep(0);
       }
 
-      if (!done)
+      if (!done && Interlocked.Decrement(ref pending) == 0)
       {
         // operationValid has turned false, so the action never was executed. In this case we call the action with canceled == true.
         action(true);
