@@ -145,7 +145,7 @@ CREATE TABLE IF NOT EXISTS RunnableExistenceDependency (
     FOREIGN KEY ({TableId("BuildSpec")}) REFERENCES BuildSpec ({TableId("BuildSpec")}),
     UNIQUE (ExtendedQualifiedName, {TableId("BuildSpec")}, Status)
 );
-CREATE UNIQUE INDEX IF NOT EXISTS REDIndex on RunnableExistenceDependency (ExtendedQualifiedName ASC, {TableId("BuildSpec")} ASC);
+CREATE UNIQUE INDEX IF NOT EXISTS REDIndex on RunnableExistenceDependency (ExtendedQualifiedName ASC, {TableId("BuildSpec")} ASC, Status ASC);
 
 CREATE TABLE IF NOT EXISTS ExistenceDependency (
     {TableId("ExistenceDependency")} INTEGER PRIMARY KEY AUTOINCREMENT NOT NULL,
