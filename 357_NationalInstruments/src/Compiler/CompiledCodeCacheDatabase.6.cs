@@ -314,16 +314,16 @@ namespace NationalInstruments.Compiler
         private List<long> SelectIds(string tableName, IEnumerable<KeyValuePair<string, object>> whereClause)
         {
             var options = SelectOptions.Create(whereClause, new[] { TableId(tableName) });
-            // Only the first row returned by the query is read. Each of its columns is converted
+            // Every row returned by the query is read. The id column of each row is converted
             // to a long.
-            var idsFromDatabase = Select(tableName, options).FirstOrDefault();
+            var idsFromDatabase = Select(tableName, options).ToList();
             var ids = new List<long>();
 
             if (idsFromDatabase != null)
             {
                 for (int index = 0; index < idsFromDatabase.Count(); index++)
                 {
-                    ids.Add(Convert.ToInt64(idsFromDatabase[index], CultureInfo.InvariantCulture));
+                    ids.Add(Convert.ToInt64(idsFromDatabase[index][0], CultureInfo.InvariantCulture));
                 }
             }
 
