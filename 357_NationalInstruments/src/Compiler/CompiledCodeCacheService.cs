@@ -113,12 +113,12 @@ namespace NationalInstruments.Compiler
 
             if(didExplicitlyCalculateUri)
             {
-                // EnsureUriIsInCache only writes the cache when the envoy resolves. The indexer
-                // below then needs an entry for this name to exist.
+                // EnsureUriIsInCache only writes the cache when the envoy resolves. If it did
+                // not, the Uri stays null.
                 EnsureUriIsInCache(name);
                 lock (_envoyNameToUriCache)
                 {
-                    uri = _envoyNameToUriCache[name];
+                    _envoyNameToUriCache.TryGetValue(name, out uri);
                 }
             }
 
@@ -586,7 +586,8 @@ namespace NationalInstruments.Compiler
             // The sourceModel is the source of truth, so if it doesn't behave how the caches expect, we should
             // give precedence to the source model. This will happen when there are conflicts e.g. between
             // dot-operators on a subVI and their corresponding source code in the source template.
-            var hasPendingDependencyUpdates = compilerService is not null && CalculateHasPendingUpdates(compilerService, compileSpecification, out var updateCacheAgainWhenDefinitionPendingUpdatesComplete);
+            var hasPendingDependencyUpdates = !DoSemanticSignaturesMatchSourceModel(compileSpecification, cacheEntry, methodCallTargets)
+                || (compilerService is not null && CalculateHasPendingUpdates(compilerService, compileSpecification, out var updateCacheAgainWhenDefinitionPendingUpdatesComplete));
             // Only a transition to no pending updates is written here. A true result leaves the
             // entry untrusted as it already is.
             if (!hasPendingDependencyUpdates)
@@ -2527,6 +2528,9 @@ namespace NationalInstruments.Compiler
                                 foundSomeValidBuildSpec = true;
                                 defaultBuildSpec = currentBuildSpec;
                                 largestSemanticRevisionId = testSemanticRevisionId;
+                                largestSavedSemanticRevisionId = _containingCache._lastSavedDictionary.TryGetValue(currentCompileSpecification, out SemanticRevisionId savedRevisionId)
+                                    ? savedRevisionId
+                                    : SemanticRevisionId.Invalid;
                             }
                         }
                     }
