@@ -209,10 +209,11 @@ namespace NationalInstruments.Compiler
         public void UnregisterAndRemoveSingleDependency(CompilerQualifiedDependency dependency)
         {
             Unregister(dependency);
-            // The entry is found by comparing the target specification, so every status variant of
-            // the same dependee in that phase is dropped.
-            GetDependenciesForPhase(dependency.SourceIdentity, dependency.Phase).RemoveKeysWhere(
-                key => key.DependeeName.CompileSpecification == dependency.TargetIdentity);
+            // The entry is found by comparing the stored dependency, so other status variants of
+            // the same dependee in that phase are kept.
+            var phaseDependencies = GetDependenciesForPhase(dependency.SourceIdentity, dependency.Phase);
+            phaseDependencies.RemoveKeysWhere(
+                key => ReferenceEquals(phaseDependencies[key], dependency));
         }
 
         // Returns true if any dependency of the source for the given phase has not yet found its dependee envoy
