@@ -700,11 +700,11 @@ namespace NationalInstruments.Compiler
 				var allMessages = MessageScope.AllMessages;
 				if (allMessages != null)
 				{
-					// The query is lazy and is run after the read lock is released, when the
-					// caller enumerates it.
+					// The query is run while the read lock is held, and the caller gets a
+					// snapshot of the matching messages.
 					return allMessages.Where(
 						m =>
-							MessageSatisfiesCriteria(m.Message, minimumSeverity, compileSpecification, buildSpecSource, latestPhase, upToDateOnly, includeLinkingMessages));
+							MessageSatisfiesCriteria(m.Message, minimumSeverity, compileSpecification, buildSpecSource, latestPhase, upToDateOnly, includeLinkingMessages)).ToList();
 				}
 			}
 			return Enumerable.Empty<MessageInfo>();
