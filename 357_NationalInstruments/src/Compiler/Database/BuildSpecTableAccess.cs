@@ -112,7 +112,7 @@ CREATE TABLE IF NOT EXISTS {SymbolIntersectionTableName} (
         private IEnumerable<KeyValuePair<string, object>> CreateUniqueKeySelectQuery(BuildSpec buildSpec)
         {
             // Only the hash is queried, so several rows may match; FindBuildSpecIdFromDatabase
-            // compares full specs when more than one does.
+            // compares full specs with each match.
             var buildSpecHashCodePair = GetPair(BuildSpecHashCode, buildSpec.GetHashCode());
             return new[] { buildSpecHashCodePair };
         }
@@ -338,8 +338,8 @@ CREATE TABLE IF NOT EXISTS {SymbolIntersectionTableName} (
             {
                 return 0;
             }
-            // A single hash match is accepted without comparing the full spec.
-            if (ids.Count == 1)
+            // A single hash match is accepted only after comparing the full spec.
+            if ((ids.Count == 1) && (LoadBuildSpec(ids[0]) is { } singleMatch) && buildSpec.Equals(singleMatch))
             {
                 return ids[0];
             }
