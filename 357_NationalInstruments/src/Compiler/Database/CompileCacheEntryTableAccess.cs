@@ -125,11 +125,23 @@ namespace NationalInstruments.Compiler.Database
         {
             // The id is read before the holder is marked deleted, because the delete clears the
             // row and the id would then read as 0.
-            var entryId = GetCompileCacheEntryId(key);
-            // Only the cache is updated here; the row stays in the file until
-            // CompleteDeleteCompileCacheEntry runs with the returned id.
-            _compileCacheEntryCache.Remove(key);
-            return entryId;
+            var holder = GetHolder(key);
+            if (holder == null)
+            {
+                _compileCacheEntryCache.Remove(key);
+                return 0;
+            }
+
+            // The holder's lock is held across the id read and the removal so that no insertion
+            // completes in between.
+            using (holder.AcquireLock())
+            {
+                var entryId = GetCompileCacheEntryId(holder);
+                // Only the cache is updated here; the row stays in the file until
+                // CompleteDeleteCompileCacheEntry runs with the returned id.
+                _compileCacheEntryCache.Remove(key);
+                return entryId;
+            }
         }
 
         internal void CompleteDeleteCompileCacheEntry(long cacheEntryId)
