@@ -476,6 +476,7 @@ CREATE INDEX IF NOT EXISTS {intersectionTableName}{TableId(dependencyTableName)}
                     database.LoadAndCacheAllCompileCacheEntries();
                 }
             }
+            CompiledCodeCacheDatabase? database = null;
             try
             {
                 // Create a wrapper for the action to set a boolean if an exception occurs
@@ -489,7 +490,7 @@ CREATE INDEX IF NOT EXISTS {intersectionTableName}{TableId(dependencyTableName)}
                     exceptionOccurred = true;
                 };
 
-                var database = new CompiledCodeCacheDatabase(projectInfo, getRevisionToken,
+                database = new CompiledCodeCacheDatabase(projectInfo, getRevisionToken,
                     databaseFilePath, actionWrapper, currentDatabaseVersion, supportedPriorReleasedDatabaseVersions);
                 // The preload order matters: build specs must be cached first because
                 // dependencies, semantic entries and compile entries are resolved through cached
@@ -503,6 +504,7 @@ CREATE INDEX IF NOT EXISTS {intersectionTableName}{TableId(dependencyTableName)}
             }
             catch (Exception e) when (ShouldCatchDuringDatabaseCreate(e))
             {
+                database?.Dispose();
                 databaseAccessExceptionAction?.Invoke(e);
             }
             return null;
@@ -552,6 +554,7 @@ CREATE INDEX IF NOT EXISTS {intersectionTableName}{TableId(dependencyTableName)}
                 {
                     return database;
                 }
+                database.Dispose();
             }
             catch (Exception e) when (ShouldCatchDuringDatabaseCreate(e))
             {
