@@ -287,9 +287,10 @@ internal sealed class CompiledCodeCacheDatabaseConnection : Disposable
                         "A WHERE clause must be included or all of the rows will be deleted");
         lock (AccessLock)
         {
-            // Reset clears the previous parameters and state of the shared command before it is
-            // prepared for this delete.
+            // Reset clears the previous state and Clear the previous parameters of the shared
+            // command before it is prepared for this delete.
             _reusableCommand.Reset();
+            _reusableCommand.Parameters.Clear();
             _reusableCommand.Transaction = _currentTransaction;
             string parameterName = "@W" + columnName;
             _reusableCommand.CommandText = FormattableString.Invariant($"DELETE FROM {tableName} WHERE {columnName} = {parameterName}");
@@ -305,9 +306,10 @@ internal sealed class CompiledCodeCacheDatabaseConnection : Disposable
                 LogSQLCommand(_reusableCommand);
             }
 
-            // Resetting again leaves the shared command free of this delete's parameter for its
-            // next user.
+            // Resetting and clearing again leaves the shared command free of this delete's
+            // parameter for its next user.
             _reusableCommand.Reset();
+            _reusableCommand.Parameters.Clear();
         }
     }
 
