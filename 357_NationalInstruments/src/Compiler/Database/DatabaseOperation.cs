@@ -83,7 +83,7 @@ namespace NationalInstruments.Compiler.Database
 
         }
 
-        private sealed class RemoveClassInformationDatabaseOperation : CompileSpecificationEquatableDatabaseOperation<SaveClassInformationDatabaseOperation>
+        private sealed class RemoveClassInformationDatabaseOperation : CompileSpecificationEquatableDatabaseOperation<RemoveClassInformationDatabaseOperation>
         {
             public RemoveClassInformationDatabaseOperation(CompileSpecification className) : base(className)
             {
