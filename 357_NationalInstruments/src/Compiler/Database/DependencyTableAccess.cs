@@ -107,7 +107,7 @@ namespace NationalInstruments.Compiler.Database
         
         public DfirDependencyCreationArguments? LoadDependency(long dependencyId)
         {
-            // A null result is cached as well, so a missing row or uncached build spec is not
+            // A null result is cached as well, so a missing row or build spec is not
             // looked up again until the entry is removed.
             return _loadedDependencies.GetOrAdd(dependencyId,
                 LoadDependencyFromTable);
@@ -177,7 +177,7 @@ namespace NationalInstruments.Compiler.Database
             }
 
             var columns = row.Skip(1).ToArray();
-            return LoadDependencyFromRowUsingCachedBuildSpecs(columns);
+            return LoadDependencyFromRow(columns);
         }
 
         private IReadOnlyList<DfirDependencyCreationArguments?> LoadDependenciesFromRows(
