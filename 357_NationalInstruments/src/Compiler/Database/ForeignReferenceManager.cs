@@ -70,10 +70,10 @@ namespace NationalInstruments.Compiler.Database
                 // Throws InvalidOperationException when the table has no registered references, so
                 // an untracked table is never emptied by accident.
                 VerifyHasTrackedForeignReferences(tableName);
-                // Only the set reference is taken under the lock, not a copy. A concurrent
-                // AddForeignReference for this table can change the set while the connection is
+                // A copy of the set is taken under the lock, so a concurrent
+                // AddForeignReference for this table cannot change it while the connection is
                 // iterating it.
-                referencesCopy = m_foreignReferences[tableName];
+                referencesCopy = new HashSet<TableNameAndColumn>(m_foreignReferences[tableName]);
             }
 
             // Will be called only if referenced, otherwise callers should be handling it.
@@ -91,7 +91,7 @@ namespace NationalInstruments.Compiler.Database
             lock (m_foreignReferences)
             {
                 VerifyHasTrackedForeignReferences(tableName);
-                referencesCopy = m_foreignReferences[tableName];
+                referencesCopy = new HashSet<TableNameAndColumn>(m_foreignReferences[tableName]);
             }
 
             // Will be called only if referenced, otherwise callers should be handling it.
