@@ -40,9 +40,14 @@ namespace NationalInstruments.Compiler.Database
         {
             lock (m_intersections)
             {
+                if (m_intersections.TryGetValue(leftId, out List<long> existing) && existing.Contains(rightId))
+                {
+                    return;
+                }
+
                 List<long> ids = Insert(leftId, rightId);
-                // Sorts the whole list again on every single insert. Duplicates are not filtered,
-                // so inserting the same pair twice stores the right id twice.
+                // Sorts the whole list again on every single insert. A pair already present is
+                // skipped, so each right id is stored once.
                 ids.Sort();
             }
         }

@@ -102,7 +102,7 @@ namespace NationalInstruments.Compiler.Database
             KeyValuePair<string, object> leftPair = GetPair(LeftColumnName, leftEntryId);
             KeyValuePair<string, object> rightPair = GetPair(RightColumnName, rightEntryId);
             // Ignore conflict resolution makes repeated saves of the same pair a no-op in the
-            // database. The cache, however, still gets a duplicate.
+            // database, and the cache skips a pair it already holds.
             m_connection.Insert(TableName, new[] { leftPair, rightPair }, InsertionConflictResolution.Ignore);
 
             m_intersectionCache.InsertAndSort(leftEntryId, rightEntryId);
