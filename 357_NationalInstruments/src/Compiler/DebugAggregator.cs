@@ -75,9 +75,8 @@ namespace NationalInstruments.Compiler
                 // reported a state at least once.
                 _debuggableToLastReportedStateChange[debuggable] = DenotesStale.Stale;
                 debuggable.AboutToEmitDebugEvent += OnAboutToEmitDebuggingEvent;
-                // Detached is subscribed here directly, and also through the lazy list when
-                // subscribers come and go. DisposeManagedResources removes the direct
-                // subscription.
+                // Detached is subscribed here directly, and the lazy list keeps exactly one
+                // subscription when subscribers come and go. DisposeManagedResources removes it.
                 debuggable.Detached += OnDetached;
 
                 // If we've been given a debuggable that is already paused, track it as paused so that
@@ -197,12 +196,12 @@ namespace NationalInstruments.Compiler
                     {
                         if (args.SubscriberAddedOrRemoved == OnlySubscriberAddedOrRemoved.Added)
                         {
-                            _debuggables.ForEach((function, i) => function.Detached += OnDetached);
+                            _debuggables.ForEach((function, i) => { function.Detached -= OnDetached; function.Detached += OnDetached; });
                         }
                         else
                         {
                             _debuggables.ForEach(
-                                (function, i) => function.Detached -= OnDetached);
+                                (function, i) => { function.Detached -= OnDetached; function.Detached += OnDetached; });
                         }
                     };
         }        
@@ -1368,8 +1367,13 @@ namespace NationalInstruments.Compiler
                         // setting the code state to running but paused.  As such, we need to check to 
                         // see if the PAUSED event has been raised for the function.  We only let the 
                         // already paused state through if the function has raised its paused event.
-                        if (!_aggregatedPauseEventsQueue.Exists(record =>
-                                    record.SourceDebuggable == _debuggables[i] && record.StoredPauseEvent != null))
+                        bool pauseRaised;
+                        lock (_aggregatedPauseEventsQueue)
+                        {
+                            pauseRaised = _aggregatedPauseEventsQueue.Exists(record =>
+                                    record.SourceDebuggable == _debuggables[i] && record.StoredPauseEvent != null);
+                        }
+                        if (!pauseRaised)
                         {
                             item &= ~DebugState.Paused;
                         }
