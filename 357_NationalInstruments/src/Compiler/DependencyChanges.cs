@@ -201,7 +201,7 @@ namespace NationalInstruments.Compiler
         public void CacheCurrentDependencies(IEnumerable<DfirDependencyEntry> currentDependencies)
         {
             // An empty input leaves Outdated unchanged rather than replacing it with an empty set.
-            if (currentDependencies.Any())
+            if (_outdated == null && currentDependencies.Any())
             {
                 _outdated = new HashSet<DfirDependencyEntry>(currentDependencies);
             }
