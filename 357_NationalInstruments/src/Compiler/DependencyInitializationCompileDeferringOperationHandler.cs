@@ -109,8 +109,9 @@ namespace NationalInstruments.Compiler
                 var envoyPriority = _compilerService.AssociatedEnvoy.AssociatedWorkerPriority;
                 // A snapshot list is passed, because completed dependencies are removed from the
                 // live set under the lock while the task runs.
+                var dependenciesNeedingInitializationList = _dependenciesNeedingInitializationSet.ToList();
                 _compilerService.ScheduledActivityManager.RunUIActivityAsync(envoyPriority,
-                    "Initialize dependencies required for Semantic Analysis", async token => InitializeDependenciesAsync(_dependenciesNeedingInitializationSet.ToList(), token)
+                    "Initialize dependencies required for Semantic Analysis", async token => await InitializeDependenciesAsync(dependenciesNeedingInitializationList, token)
                     ).IgnoreAwait();
             }
         }
