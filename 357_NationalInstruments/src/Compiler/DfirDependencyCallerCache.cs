@@ -89,11 +89,11 @@ namespace NationalInstruments.Compiler
             {
                 List<KeyValuePair<DfirDependencyCreationArguments, CompileSpecification>> loadedCallersForCallee;
                 // Pending callers are answered straight from their raw arguments, without
-                // inflating them. The result is a list, so a caller that appears under several
-                // entries is repeated.
+                // inflating them. A hash set is used, so a caller that appears under several
+                // entries is returned only once.
                 if (_loadedCallerDictionary.TryGetValue(callee, out loadedCallersForCallee))
                 {
-                    var callerCompileSpecifications = new List<CompileSpecification>();
+                    var callerCompileSpecifications = new HashSet<CompileSpecification>();
                     foreach (var kvp in loadedCallersForCallee)
                     {
                         if (kvp.Key.DependencyType == dependencyType)
