@@ -64,14 +64,14 @@ namespace NationalInstruments.Compiler
 		/// <inheritdoc />
 		public bool Equals(DfirDependencyCreationArgs other)
 		{
-			// Signature is compared with ==, which on object compares references. Two equal but
-			// separately boxed signatures therefore make the whole value unequal. The SpecAndQName
+			// Signature is compared with object.Equals, so equal but separately boxed signatures
+			// compare equal. The SpecAndQName
 			// == operator is assumed to be defined on that type.
 			return SpecAndQName == other.SpecAndQName
                 && RequireRunnable == other.RequireRunnable
                 && IsDependencyNeededAtRuntime == other.IsDependencyNeededAtRuntime
                 && Status == other.Status
-                && Signature == other.Signature
+                && Equals(Signature, other.Signature)
                 && DependencyType == other.DependencyType;
 		}
 
@@ -85,8 +85,7 @@ namespace NationalInstruments.Compiler
         public override int GetHashCode()
         {
             // All six fields feed into the hash, matching Equals. A null Signature or
-            // DependencyType throws NullReferenceException here, although Equals handles nulls
-            // without error.
+            // DependencyType hashes as zero, as Equals handles nulls without error.
             return HashCodeHelper.CombineHashCodes(
                 HashCodeHelper.CombineHashCodes(
                     HashCodeHelper.CombineHashCodes(
@@ -94,8 +93,8 @@ namespace NationalInstruments.Compiler
                             HashCodeHelper.CombineHashCodes(SpecAndQName.GetHashCode(), RequireRunnable.GetHashCode()),
                             IsDependencyNeededAtRuntime.GetHashCode()),
                         Status.GetHashCode()),
-                    Signature.GetHashCode()),
-                DependencyType.GetHashCode());
+                    Signature?.GetHashCode() ?? 0),
+                DependencyType?.GetHashCode() ?? 0);
         }
 
         /// <summary>
