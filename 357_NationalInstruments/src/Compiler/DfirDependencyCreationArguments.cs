@@ -103,12 +103,12 @@ namespace NationalInstruments.Compiler
                 return true;
             }
 
-            // PersistedInformation is compared with object ==, which is reference equality, so two
-            // equal but distinct persisted objects make the arguments unequal.
+            // PersistedInformation is compared with object.Equals, so two equal but distinct
+            // persisted objects make the arguments equal.
             return (this.DependeeName == other.DependeeName
                 && this.IsDependencyNeededAtRuntime == other.IsDependencyNeededAtRuntime
                 && this.Status == other.Status
-                && this.PersistedInformation == other.PersistedInformation
+                && object.Equals(this.PersistedInformation, other.PersistedInformation)
                 && this.DependencyType == other.DependencyType);
         }
 
