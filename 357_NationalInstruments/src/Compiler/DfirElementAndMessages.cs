@@ -95,9 +95,9 @@ namespace NationalInstruments.Compiler
         public override int GetHashCode()
         {
             var hashCode = 0;
-            // XOR is order-independent, matching the set-based Equals; duplicate pairs cancel, so
-            // [a, a] hashes like an empty list, which only adds collisions.
-            _dfirMessages.ForEach(m => hashCode ^= m.GetHashCode());
+            // XOR over distinct messages ignores order and duplicates, matching the set-based
+            // Equals, so [a, a] hashes like [a].
+            _dfirMessages.Distinct().ForEach(m => hashCode ^= m.GetHashCode());
             // Messages are mixed with the element hash, e.g. messages hash 5 and element 7 give
             // (5*397)^7.
             hashCode = (hashCode * 397) ^ _dfirElement.GetHashCode();
