@@ -148,7 +148,7 @@ namespace NationalInstruments.Compiler
         public void CopyReflectorsFrom(ReflectorList copyFrom)
         {
             // Copy the reflectors over from another list
-            foreach (var reflector in copyFrom.Reflectors)
+            foreach (var reflector in copyFrom._reflectors.Values)
             {
                 // Reflectors for an envoy already present are kept and the incoming one is
                 // skipped, so copying from several lists never overwrites an existing entry.
