@@ -71,6 +71,8 @@ namespace NationalInstruments.Compiler
         public async static Task<System.Tuple<DfirRoot, System.Action<CompileCancellationToken>>> SpecializeFunctionAsync(QualifiedName addonFunctionName, string specializationName, Diagram callingDiagram, IAnyMocCompiler anyMocCompiler, TargetCompiler targetCompiler, IScheduledActivityManager scheduledActivityManager, CompileCancellationToken compileCancellationToken)
         {
             var resolvedGraph = await ResolveAndGetTargetDfirAsync(addonFunctionName, callingDiagram, anyMocCompiler, compileCancellationToken);
+            if (resolvedGraph == null)
+                throw new System.InvalidOperationException($"Failed to resolve {addonFunctionName}");
             var specializedGraph = resolvedGraph.CopyAndSpecialize(specializationName, anyMocCompiler, targetCompiler, scheduledActivityManager,
                 out var codeDependencyToAddToCaller, out var afterSpecializationCompleteCallThisIfNotInlining);
             // Add a code dependency from the user diagram to avoid multipasses.
