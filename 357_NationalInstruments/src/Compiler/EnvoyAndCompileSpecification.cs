@@ -45,7 +45,7 @@ namespace NationalInstruments.Compiler
             {
                 // This combines the same two fields that Equals compares, with the same multiplier
                 // of 397 that DependentSourceItem uses, but it leaves out the phase.
-                return ((_envoy != null ? _envoy.GetHashCode() : 0) * 397) ^ _compileSpecification.GetHashCode();
+                return ((_envoy != null ? _envoy.GetHashCode() : 0) * 397) ^ (_compileSpecification != null ? _compileSpecification.GetHashCode() : 0);
             }
         }
 
