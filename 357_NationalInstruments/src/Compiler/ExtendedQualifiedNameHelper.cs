@@ -649,10 +649,9 @@ namespace NationalInstruments.Compiler
             {
                 bool IEqualityComparer<QualifiedName>.Equals(QualifiedName x, QualifiedName y)
                 {
-                    // Targets are equal here when their last identifiers match ordinally. Two
-                    // targets that differ only in earlier identifiers share a cache entry, so the
-                    // first conversion stored is returned for both.
-                    return StringComparer.Ordinal.Equals(x.Last, y.Last);
+                    // Targets are equal here when the whole names are equal and their last
+                    // identifiers also match ordinally.
+                    return x.Equals(y) && StringComparer.Ordinal.Equals(x.Last, y.Last);
                 }
 
                 int IEqualityComparer<QualifiedName>.GetHashCode(QualifiedName obj)
