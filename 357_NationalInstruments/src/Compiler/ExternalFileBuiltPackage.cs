@@ -79,9 +79,9 @@ namespace NationalInstruments.Compiler
         /// <inheritdoc/>
         public override int GetHashCode()
         {
-            // A null path contributes a null hash; the hash must stay consistent with the
-            // path-aware Equals.
-            return HashCodeHelper.CombineHashCodes(base.GetHashCode(), PathRelativeToComponentRoot?.GetHashCode());
+            // The path is hashed by the comparer of LongPath.PathNameEquals, so the hash stays
+            // consistent with the path-aware Equals.
+            return HashCodeHelper.CombineHashCodes(base.GetHashCode(), LongPath.PathEqualityComparer.GetHashCode(PathRelativeToComponentRoot));
         }
 
         /// <summary>
