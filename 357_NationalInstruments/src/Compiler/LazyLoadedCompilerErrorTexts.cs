@@ -60,7 +60,7 @@ namespace NationalInstruments.Compiler
             Dictionary<string, string> unpackedReplacements;
             // A missing key means the dictionary has not been loaded yet. A present null value
             // means it was looked up before with no usable data.
-            if (_descriptions.TryGetValue(resourceDictionaryName, out unpackedReplacements)) //returns null if resource dictionary doesn't exist, because essentially the dll doesn't implement this translator
+            if (TryGetLocked(_descriptions, resourceDictionaryName, out unpackedReplacements)) //returns null if resource dictionary doesn't exist, because essentially the dll doesn't implement this translator
             {
                 if (unpackedReplacements == null) //indicates that we have tried to load this dictionary previously and failed, so we don't want to repeatedly try to load it again
                 {
@@ -107,7 +107,7 @@ namespace NationalInstruments.Compiler
             }
             Dictionary<string, string> unpackedTitles;
             // A null name makes TryGetValue throw; only a null or empty title is guarded.
-            if (_attributeTitles.TryGetValue(resourceDictionaryName, out unpackedTitles)) //returns null if resource dictionary doesn't exist, because essentially the dll doesn't implement this translator
+            if (TryGetLocked(_attributeTitles, resourceDictionaryName, out unpackedTitles)) //returns null if resource dictionary doesn't exist, because essentially the dll doesn't implement this translator
             {
                 if (unpackedTitles == null) //indicates that we have tried to load this dictionary previously and failed, so we don't want to repeatedly try to load it again
                 {
@@ -140,7 +140,7 @@ namespace NationalInstruments.Compiler
         public string TranslateAttributeValue(string resourceDictionaryName, string untranslatedTitle, object attributeValue)
         {
             Func<string, object, string> valueTranslator;
-            if (_attributeValues.TryGetValue(resourceDictionaryName, out valueTranslator))
+            if (TryGetLocked(_attributeValues, resourceDictionaryName, out valueTranslator))
             {
                 return valueTranslator != null ? valueTranslator(untranslatedTitle, attributeValue) : null;
             }
@@ -152,10 +152,18 @@ namespace NationalInstruments.Compiler
             return null;
         }
 
+        private bool TryGetLocked<T>(Dictionary<string, T> cache, string key, out T value)
+        {
+            lock (_descriptions)
+            {
+                return cache.TryGetValue(key, out value);
+            }
+        }
+
         private bool LazyLoadResourceDictionary(string resourceDictionaryName)
         {
             // Loading is serialized on the descriptions dictionary. Reads from the three caches
-            // elsewhere take no lock.
+            // elsewhere take the same lock.
             lock (_descriptions)
             {
                 if (!_alreadyAbsorbedEnumerable) //If this is the first time, we haven't already absorbed the enumerable.  Do so, since we need to search over it
@@ -176,9 +184,9 @@ namespace NationalInstruments.Compiler
                             ResourceManager descriptionManager = mefContainer.Value.Descriptions, attributeTitleManager = mefContainer.Value.AttributeTitles;
                             Func<string, object, string> valueTranslationFunction = mefContainer.Value.AttributeValuesTranslator;
 
-                            // The three Adds are not atomic. If an Add throws partway, the name
-                            // may be left in some caches and not others, and the provider is still
-                            // removed.
+                            // The three Adds are not atomic. If an Add throws partway after the
+                            // descriptions entry, the remaining caches get null entries, and the
+                            // provider is still removed.
                             _descriptions.Add(resourceDictionaryName, descriptionManager != null ? descriptionManager.ToDictionary() : null);
                             _attributeTitles.Add(resourceDictionaryName, attributeTitleManager != null ? attributeTitleManager.ToDictionary() : null);
                             _attributeValues.Add(resourceDictionaryName, valueTranslationFunction);
@@ -186,6 +194,18 @@ namespace NationalInstruments.Compiler
                         catch (Exception e) when(CompileExceptionHelper.CodeBoundaryPolicyAllowsCatching(e))
                         {
                             // Don't crash the IDE if we can't load a resource dictionary
+                            if (_descriptions.ContainsKey(resourceDictionaryName))
+                            {
+                                if (!_attributeTitles.ContainsKey(resourceDictionaryName))
+                                {
+                                    _attributeTitles.Add(resourceDictionaryName, null);
+                                }
+
+                                if (!_attributeValues.ContainsKey(resourceDictionaryName))
+                                {
+                                    _attributeValues.Add(resourceDictionaryName, null);
+                                }
+                            }
                         }
 
                         // A matched provider is removed even when loading it failed, so a failing
