@@ -25,7 +25,7 @@ namespace NationalInstruments.Compiler
         /// <summary>
         /// Gets the severity of the message.
         /// </summary>
-        public MessageSeverity MessageSeverity => MessageSeverity.Error | MessageSeverity.Warning | MessageSeverity.Info;
+        public MessageSeverity MessageSeverity => MessageSeverity.Error;
 
         /// <inheritdoc/>
         public override LinkingMessage CreateLinkingMessage(Envoy reportingEnvoy, CompileSpecification compileSpecification, Element buildSpecSource, CompilePhase compilePhase, 
@@ -35,11 +35,11 @@ namespace NationalInstruments.Compiler
             // Descriptor reports.
             string linkedContextUnappliedChanges = LocalizedStrings.OutOfSyncWithLinkedContextError;
 
-            // Both the target envoy and the hint element are the reporting envoy, so the message
-            // is located on the file that reports it and not on the linked manager. The severity
-            // passed is the combined Error, Warning and Info value from MessageSeverity.
+            // The target envoy is the given target and the hint element is the reporting envoy, so the
+            // message is located on the file that reports it. The severity passed is the Error value
+            // from MessageSeverity.
             return CreateLinkingMessageInternal(reportingEnvoy, compileSpecification, buildSpecSource, compilePhase,
-                targetName, reportingEnvoy, reportingEnvoy, dependencyStatus, linkedContextUnappliedChanges, MessageSeverity, Descriptor);
+                targetName, targetEnvoy, reportingEnvoy, dependencyStatus, linkedContextUnappliedChanges, MessageSeverity, Descriptor);
         }
 
         /// <inheritdoc/>
@@ -66,10 +66,10 @@ namespace NationalInstruments.Compiler
                         // The set is created lazily so that null keeps meaning "no artificial
                         // dependency".
                         artificialDependency = artificialDependency ?? new HashSet<DependencyInfo>();
-                        // The dependency is reported as Enabled so the compiler treats it as live
-                        // and recompiles when the linked envoy changes.
+                        // The dependency is reported as Disabled so the compiler is notified to
+                        // recompile when the linked envoy becomes enabled.
                         DependencyInfo dependencyInfo = new DependencyInfo(
-                            linkedEnvoy.MakeAbsoluteQualifiedName(), linkedEnvoy, DependencyStatus.Enabled);
+                            linkedEnvoy.MakeAbsoluteQualifiedName(), linkedEnvoy, DependencyStatus.Disabled);
                         artificialDependency.Add(dependencyInfo);
                         // One dependency is enough to make the caller recompile, so the rest of
                         // the linked envoys are not checked.
