@@ -318,16 +318,16 @@ namespace NationalInstruments.Compiler
 
         private void SetMessageOutOfDateIfNecessaryAndAddToEnvoy(LinkingMessage message)
         {
-            SetMessageOutOfDateIfPhaseNotYetComplete(message);
+            SetMessageOutOfDateIfPhaseAlreadyComplete(message);
             _currentEnvoy.MessageScope.AllMessages.Add(_currentEnvoy, message);
         }
 
-        private void SetMessageOutOfDateIfPhaseNotYetComplete(LinkingMessage message)
+        private void SetMessageOutOfDateIfPhaseAlreadyComplete(LinkingMessage message)
         {
             // We can still add updated linking messages for phases that are already completed. We need to mark
             // those as out-of-datae so that they run the next time within the next CompileRequest.
             // See comment in CompilerService.EvaluateExpression([...]) for more information.
-            if ((message.Phase == _compilePhase) && !_compilerService.IsPhaseComplete(_compileSpecification, _compilePhase))
+            if ((message.Phase == _compilePhase) && _compilerService.IsPhaseComplete(_compileSpecification, _compilePhase))
             {
                 message.OutOfDate = true;
             }
