@@ -631,9 +631,9 @@ namespace NationalInstruments.Compiler
             //to remove and add the appropriate messages to the diffing algorithm.
             ClearLinkingMessagesReportedInThisPhase(compilePhase, depender);
 
-            // Dependencies are keyed by the source name of their compile specification, which is
+            // Dependencies are keyed by their qualified name, which is
             // the same key the resolved map uses.
-            var dependencyNames = dependenciesWithStatus.Select(dependency => new QualifiedNameWithDependencyStatus(dependency.CompileSpecification.Name.SourceName, dependency.DependencyStatus)).ToHashSet();
+            var dependencyNames = dependenciesWithStatus.Select(dependency => new QualifiedNameWithDependencyStatus(dependency.QualifiedName, dependency.DependencyStatus)).ToHashSet();
             // Figure out what dependencies are unresolved.
             var unResolvedDependencies = GetUnresolvedDependencies(dependencyNames, resolvedDependencies);
             // Figure out what dependencies have errors
