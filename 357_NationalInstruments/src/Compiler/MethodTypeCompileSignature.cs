@@ -25,7 +25,7 @@ namespace NationalInstruments.Compiler
 			// The base constructor has already called GetName and GetCompileParameters on
 			// methodType before this check runs. Any type that is not a function is rejected here.
 			if (!methodType.IsFunction())
-				throw new ArgumentNullException("methodType");
+				throw new ArgumentException("Type is not a function type.", "methodType");
 
 			_methodType = methodType;
 		}
