@@ -194,7 +194,7 @@ namespace NationalInstruments.Compiler
 			Token.Equals(other.Token) &&
 			(ReferenceEquals(GetDependencies(), other.GetDependencies()) || (GetDependencies() is not null && other.GetDependencies() is not null &&
 			GetDependencies().SequenceEqual(other.GetDependencies()))) &&
-			((GetBinary() == null && other.GetBinary() == null) || Equals(GetBinary(), other.GetBinary())) &&
+			((GetBinary() == null && other.GetBinary() == null) || (GetBinary() != null && other.GetBinary() != null && Equals(GetBinary(), other.GetBinary()))) &&
 			Metadata.Equals(other.Metadata);
 		}
 
