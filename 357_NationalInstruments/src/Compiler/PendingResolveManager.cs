@@ -313,9 +313,9 @@ namespace NationalInstruments.Compiler
             {
                 foreach (var taskCompletionSourceAndCompileSpecTupleList in _taskCompletionSourcesToSetWhenPendingResolvesEvaluated)
                 {
-                    // Waiters see cancellation rather than success, so their awaits throw a
-                    // cancellation exception when the service detaches.
-                    taskCompletionSourceAndCompileSpecTupleList.Value.SetCanceled();
+                    // Waiters are completed normally, so their awaits return when the service
+                    // detaches.
+                    taskCompletionSourceAndCompileSpecTupleList.Value.SetResult(true);
                 }
 
                 _taskCompletionSourcesToSetWhenPendingResolvesEvaluated.Clear();
