@@ -320,8 +320,8 @@ namespace NationalInstruments.Compiler
                 if (await Task.WhenAny(_waitHandle.Task, Task.Delay(millisecondsTimeout, tokenSource.Token)) ==
                     _waitHandle.Task)
                 {
-                    //This means that wait handle was finished and returned true. 
-                    return true;
+                    //This means that wait handle was completed; return its result (false if canceled). 
+                    return await _waitHandle.Task;
                 }
 
                 return false;
@@ -329,6 +329,7 @@ namespace NationalInstruments.Compiler
             finally
             {
                 cancellationToken.Canceled -= handler;
+                tokenSource.Cancel();
             }
         }
 
