@@ -143,10 +143,10 @@ namespace NationalInstruments.Compiler
 						if (execObject != null)
 						{
 							// With recursion disabled the first top-level instance decides the
-							// result as not running.
+							// result as running.
 							if (recursion == RecursionSupport.Disabled)
 							{
-								returnValue = false;
+								returnValue = true;
 								return;
 							}
 							else if (recursion == RecursionSupport.SupportedInNonInitiatorContexts &&
