@@ -39,7 +39,7 @@ namespace NationalInstruments.Compiler
 			// Get also creates the token if needed, so a read before any Set does not fail on a
 			// missing token name.
 			var token = graph.GetOrCreateNamedSparseAttributeToken<ProviderAttributeValue>(_tokenName);
-			return token.GetAttribute(graph).Provider;
+			return token.GetAttribute(graph)?.Provider;
 		}
 
 		/// <summary>
