@@ -76,9 +76,9 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
         public virtual string GetErrorString()
         {
             string errorString;
-            // IsUnset is negated here, so the branch runs when an output type was given; it then
+            // The branch runs when no output type was given; it then
             // appends only the generic invalid-input text and ignores OutputType.
-            if(!OutputType.IsUnset())
+            if(OutputType.IsUnset())
             {
                 // The ValriTor is turned into text by string concatenation, so its string form
                 // appears at the start of the message.
@@ -86,8 +86,8 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             }
             else
             {
-                // Only the two-type constructor sets InputType and OutputType; after the other
-                // constructors both keep their default values when formatted here.
+                // Only the two-type constructor sets InputType and OutputType; this branch runs
+                // only when an output type was given.
                 errorString = InputType + SpecificTypeRelatedErrorStrings.NonMatchingTypesDescriptorPlaceHolder + OutputType;
             }
             return errorString;
