@@ -426,11 +426,11 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
 
                 case ArraySizeInferenceResult.VariableArray:
                     // type must be variable if any input is variable
-                    var isAnyInputUnconnected = buildClusterArrayNode.InputTerminals.All(Terminal.IsConnectedPredicate);
+                    var isAnyInputUnconnected = !buildClusterArrayNode.InputTerminals.All(Terminal.IsConnectedPredicate);
                     if (isAnyInputUnconnected)
                     {
                         // unconnected inputs will be initialized with their default value
-                        buildClusterArrayNode.ClusterArrayOutTerminal.DataType.MakeEphemeral();
+                        buildClusterArrayNode.ClusterArrayOutTerminal.DataType = buildClusterArrayNode.ClusterArrayOutTerminal.DataType.MakeEphemeral();
                     }
 
                     break;
@@ -939,7 +939,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             // Only compute the full output dimensions if not out of bounds or previous chunk isn't variable
             if (!previousIsOutOfBounds && !previousIsVariable)
             {
-                computationResult = new Tuple<ArraySizeInferenceResult, long[]>(isArrayIndexOutOfBounds ? ArraySizeInferenceResult.FixedSizeInferred : ArraySizeInferenceResult.VariableArray, outputSizes);
+                computationResult = new Tuple<ArraySizeInferenceResult, long[]>(isArrayIndexOutOfBounds ? ArraySizeInferenceResult.DefaultValueForType : ArraySizeInferenceResult.FixedSizeInferred, outputSizes);
             }
 
             return computationResult;
