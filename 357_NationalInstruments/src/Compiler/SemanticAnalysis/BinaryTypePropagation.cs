@@ -1123,8 +1123,8 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
         {
             if (typeX.IsAnyFixedPoint() && typeY.IsAnyFixedPoint())
             {
-                // The formula is chosen from X alone; Y's complexity is not considered.
-                FixedPointOutputFormula formula = typeX.IsComplex() ? complexFormula : realFormula;
+                // Either input being complex selects the complex formula.
+                FixedPointOutputFormula formula = (typeX.IsComplex() || typeY.IsComplex()) ? complexFormula : realFormula;
 
                 if (!formula.ValidateInputs(typeX, typeY,
                     out ISimpleMessageInfo xMessage, out ISimpleMessageInfo yMessage))
@@ -1183,8 +1183,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             // flagged on the given output terminal.
             if (outputType.IsAnyFixedPoint())
             {
-                // Here, unlike the input check, either input being complex selects the complex
-                // formula.
+                // As in the input check, either input being complex selects the complex formula.
                 FixedPointOutputFormula formula = (inputX.IsComplex() || inputY.IsComplex()) ? complexFormula : realFormula;
 
                 if (!formula.ValidateOutput(inputX, inputY, outputType, parameters, out ISimpleMessageInfo message))
@@ -2245,7 +2244,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
 
                     // After a Y coercion, an unbounded fixed-point word length is reported at the
                     // node against the target maximum.
-                    if (!terminalY.DataType.IsUnset() && SemanticAnalysisTools.HasUnboundedWordLength(terminalY.DataType, outputTerminal.GetFixedPointParameters()))
+                    if (null != outputTerminal && !terminalY.DataType.IsUnset() && SemanticAnalysisTools.HasUnboundedWordLength(terminalY.DataType, outputTerminal.GetFixedPointParameters()))
                     {
                         DfirMessageHelper.SetDfirMessage(terminalY.ParentNode, CommonNodeUserMessages.CreateFixedPointTypeExceededMaximumWordLengthMessage(terminalY.DataType, outputTerminal.GetFixedPointParameters().TargetMaximumWordLength));
                     }
