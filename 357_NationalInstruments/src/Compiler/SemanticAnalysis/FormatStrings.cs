@@ -151,6 +151,12 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
                 // Positions are one-based in the format string: "%3$d" gives index 2, and the loop
                 // below pads slots 0 and 1 with Void.
                 index = int.Parse(dollarModifierMatcher.Value, CultureInfo.InvariantCulture) - 1;
+                if (index < 0)
+                {
+                    node.SetDfirMessage(StringNodesUserMessages.CreateInvalidFormatSpecifier(formatSpecifier));
+                    return;
+                }
+
                 while (dataTypesList.Count < index)
                 {
                     // Fill with blank types
