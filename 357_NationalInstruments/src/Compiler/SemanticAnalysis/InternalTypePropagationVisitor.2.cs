@@ -80,10 +80,10 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
                 index++;
             }
 
-            // Reports only when the fold ended bounded, every input is wired and the node is
+            // Reports only when the fold ended unbounded, every input is wired and the node is
             // otherwise error free; the per-step errors were cleared in
             // CheckForUnboundedFixedPointWordLength, so this node-level message replaces them.
-            if (fixedPointWordLengthsTrackable && !anyTerminalsOpen && !accumulatorType.HasUnboundedWordLength(parameters) &&  !compoundArithmeticNode.HasAnyErrors())
+            if (fixedPointWordLengthsTrackable && !anyTerminalsOpen && accumulatorType.HasUnboundedWordLength(parameters) &&  !compoundArithmeticNode.HasAnyErrors())
             {
                 // Fixed-point word lengths aren't open (not constants), and the math nodes have exceeded the target maximum word length.
                 compoundArithmeticNode.SetDfirMessage(CommonNodeUserMessages.CreateInternalFixedPointTypeExceededTargetMaximumWordLengthMessage(unboundedType, parameters.TargetMaximumWordLength));
