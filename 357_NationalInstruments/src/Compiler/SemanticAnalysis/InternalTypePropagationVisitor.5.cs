@@ -165,7 +165,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             // structures.
             foreach (var dataItem in CallingSemanticAnalyzer.DfirRoot.DataItems)
             {
-                foreach (var bindingInfo in dataItem.BindingInfo)
+                foreach (var bindingInfo in dataItem.BindingInfo ?? Enumerable.Empty<DataItemBindingInfo>())
                 {
                     // The first item and binding that match win. A later item bound to the same
                     // control and property is never returned.
@@ -446,7 +446,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             }
 
             // A latched item allows at most one binding.
-            if (dataItem.BindingInfo.Count > 1)
+            if (dataItem.BindingInfo != null && dataItem.BindingInfo.Count > 1)
             {
                 DfirMessageHelper
                   .SetDfirMessage(dataItem, DataAccessorAndDataItemSpecificUserMessages.TooManyBindingsOnLatchedDataItem);
