@@ -33,6 +33,10 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             // outputs is resolved once and shared by all terminals.
             ICompileResolver resolver = ResolveUtilities.FindResolver(methodCall.ParentDiagram);
             Dictionary<QualifiedName, ValriTor> nameToResolvedType = new Dictionary<QualifiedName, ValriTor>();
+            if (resolver == null)
+            {
+                return nameToResolvedType;
+            }
 
             // Only output terminal types are scanned. Distinct() keeps a typedef that appears on
             // several terminals from being resolved more than once.
