@@ -67,7 +67,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
                     
                     // A change in type, or a change in only its ephemeral part, means the left
                     // register fed the body a stale type. The whole structure must run again.
-                    if (!newRightInnerType.Equals(associatedLeftInnerType) || 
+                    if (!newRightInnerType.Equals(rightShiftRegister.AssociatedLeftShiftRegister.InnerTerminal.DataType) || 
                         SemanticAnalysisTools.CheckEphemeralDifference.CheckDifference(rightShiftRegister.AssociatedLeftShiftRegister.InnerTerminal.DataType, newRightInnerType))
                     {
                         restart = true;
@@ -655,6 +655,8 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             if (inputType.IsOrContainsFixedSizeArray())
             {
                 ArraySizeInferenceHelper.InferSizeAndFinalizeType(coercionNode);
+                inputType = coercionNode.InputTerminal.DataType;
+                outputType = coercionNode.OutputTerminal.DataType;
             }
             
             CopyCompareResult result = Target.CompareTypesForCopy(inputType, outputType);
