@@ -258,7 +258,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
                 // twice.
                 if (correctedValueInElementType.GetSizeOfTypeInBits() != valueInElementType.GetSizeOfTypeInBits() && !reinterpretNumber.TypeTerminal.IsConnected && (correctedValueInElementType.IsRealFloatingPoint() || valueInElementType.IsRealFloatingPoint() || reinterpretNumber.RestrictToSameWordLength))
                 {
-                    TerminalUserMessages.SetReinterpretNumberWordLengthMismatchErrorMessage(reinterpretNumber, typeConstTypeInCorrected, (uint)correctedValueInElementType.GetSizeOfTypeInBits());
+                    TerminalUserMessages.SetReinterpretNumberWordLengthMismatchErrorMessage(reinterpretNumber, correctedValueInElementType, (uint)valueInElementType.GetSizeOfTypeInBits());
                 }
             }
             else if (reinterpretNumber.TypeTerminal.IsConnected || !reinterpretNumber.ValueOutTerminal.GetDesiredTypeOrUnset().IsUnset())
