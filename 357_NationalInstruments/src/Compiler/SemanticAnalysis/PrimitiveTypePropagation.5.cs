@@ -328,11 +328,14 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
                         && FormatValueHasEvenNumberOfPercentSigns(formatString.Substring(endIndex)))
                     {
                         // If there is an even number of percent signs, we advance the index
-                        // by 2 letters because we know we just passed a literal "%%" which
+                        // past the whole run because it is made of literal "%%" pairs which
                         // should not interfere with any of our checks. Should there be an
                         // odd number of percent signs, the following code will detect the
                         // first char and be an occurrence of a format specifier
-                        endIndex += 2;
+                        while (endIndex < formatString.Length && formatString[endIndex] == '%')
+                        {
+                            endIndex++;
+                        }
                         // With "100%%" the skip moves past the end of the text, so no specifier
                         // exists and null is returned.
                         if (endIndex >= formatString.Length)
@@ -341,8 +344,7 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
                         }
                     }
 
-                    // This check reads the index that results after any skip above, so a '%'
-                    // directly after a "%%" pair is examined on the same pass.
+                    // This check reads the index that results after any skip above.
                     if (formatString[endIndex] == '%')
                     {
                         // Flags, width and precision are all non-letters, so this stops on the
