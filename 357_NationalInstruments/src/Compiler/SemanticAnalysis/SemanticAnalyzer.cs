@@ -607,14 +607,14 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
                     node.SetAttribute(NeedsTypePropAttributeToken, true);
                 }
 
-                // Walking up stops at the first ancestor already marked, since its ancestors were
-                // marked with it; diagrams are skipped but walked through.
+                // Walking up continues past ancestors already marked, since one may have been
+                // marked alone without its ancestors; diagrams are skipped but walked through.
                 if (CurrentCommand == MarkingCommand.MarkUp)
                 {
                     for (Node? current = node.ParentNode; current != null; current = current.ParentNode)
                     {
                         if (current.GetAttribute(NeedsTypePropAttributeToken))
-                            break;
+                            continue;
                         if (!(current is Diagram))
                         {
                             current.SetAttribute(NeedsTypePropAttributeToken, true);
