@@ -428,8 +428,8 @@ public class ThrallMapVisitor : NodeVisitor
             {
                 try
                 {
-                    // Convert.ToInt32 can also throw OverflowException or FormatException, and
-                    // only InvalidCastException is caught here.
+                    // Convert.ToInt32 can also throw FormatException, and only InvalidCastException
+                    // and OverflowException are caught here.
                     if (Convert.ToInt32(constant.Value, CultureInfo.CurrentCulture) >= 1
                         && !loop.Tunnels.Any(t => BorderNode.IsInput(t) && t.IsAutoIndexed))
                     {
@@ -437,6 +437,9 @@ public class ThrallMapVisitor : NodeVisitor
                     }
                 }
                 catch (InvalidCastException)
+                {
+                }
+                catch (OverflowException)
                 {
                 }
             }
@@ -735,11 +738,12 @@ public class ThrallMapVisitor : NodeVisitor
 
         if (_currentTerminalDictionary.TryGetValue(toMoreSpecificClassPrimitive.ReferenceInTerminal, out ThrallEntry? thrallEntry)
             && toMoreSpecificClassPrimitive.TypeTerminal.IsConnected
-            && toMoreSpecificClassPrimitive.ReferenceOutTerminal.IsConnected)
+            && toMoreSpecificClassPrimitive.ReferenceOutTerminal.IsConnected
+            && thrallEntry.AllTerminalSources.All(t => t is not null))
         {
             ValriTor targetType = toMoreSpecificClassPrimitive.TypeTerminal.DataType;
-            // All sources are assumed non-null here; a null merge source would make t.DataType
-            // throw.
+            // All sources are non-null here; an entry with a null merge source is not tied to
+            // inputs and is not passed on.
             ValriTor commonAncestorType = thrallEntry.AllTerminalSources.Select(t => t.DataType).GetClosestCommonAncestorClass();
 
             // The output keeps the input's thralling only when the cast target is the closest
