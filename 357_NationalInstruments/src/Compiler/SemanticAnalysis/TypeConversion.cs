@@ -87,12 +87,12 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
                 var convertedUnderlying = RecursiveConvert(elementType, scalarConverter, preConverter);
                 if (!convertedUnderlying.Equals(elementType))
                 {
-                    // This checks the original type, not the pre-converted result. A fixed-size
+                    // This checks the pre-converted result, not the original type. A fixed-size
                     // array keeps its rank sizes, for example 3x4 of Int8 converted to 3x4 of
                     // Double.
-                    if (typeToConvert.IsFixedSizeArray())
+                    if (result.IsFixedSizeArray())
                     {
-                        result = convertedUnderlying.MakeFixedSizeArray(typeToConvert.GetRankSizes().ToArray());
+                        result = convertedUnderlying.MakeFixedSizeArray(result.GetRankSizes().ToArray());
                     }
                     else
                     {
@@ -130,9 +130,9 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
             }
             else
             {
-                // Leaves get the scalar converter applied to the original type, so any
-                // pre-converter result for a scalar is overwritten here.
-                result = scalarConverter.Invoke(typeToConvert);
+                // Leaves get the scalar converter applied to the pre-converted type, so any
+                // pre-converter result for a scalar is kept here.
+                result = scalarConverter.Invoke(result);
             }
             return result;
         }
