@@ -642,9 +642,9 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
 			// the element check compare the two types directly.
 			ValriTor sourceElemental = TryGetElementalType(source);
 			ValriTor targetElemental = TryGetElementalType(target);
-			// This is zero when the elements match, when both are numeric (the numeric tally
+			// Nothing is added when the elements match, when both are numeric (the numeric tally
 			// weighs those instead), or when the target element is a variant.
-			ElementalTypeDifference = (sourceElemental == targetElemental || (sourceElemental.IsNumeric() && targetElemental.IsNumeric())||  targetElemental.IsVariant()) ? 0 : 1;
+			Increment(ref ElementalTypeDifference, !(sourceElemental == targetElemental || (sourceElemental.IsNumeric() && targetElemental.IsNumeric())||  targetElemental.IsVariant()));
 
 			// IncludeComparison instead of a few specific Analyzer_NameComparison calls because each element may itself be
 			//        a typedef of an array, refnum, or ephemeral type, or possibly even a typedef of a typedef.
