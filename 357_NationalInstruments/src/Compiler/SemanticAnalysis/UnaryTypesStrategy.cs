@@ -86,10 +86,9 @@ namespace NationalInstruments.Compiler.SemanticAnalysis
                 if (!complexFormula.ValidateOutput(inputType, outputType, parameters, out simpleMessageInfo))
                 {
                     validityFlags.ValidityFlags |= UnaryTypeValidityFlags.InvalidType;
-                    // Complex inputs are checked with the complex formula, but the output failure
-                    // is reported on the output terminal only when the input terminal is non-null;
-                    // a null output terminal here is passed through as is.
-                    if (inputTerminal != null)
+                    // Complex inputs are checked with the complex formula, and the output failure
+                    // is reported on the output terminal when it is non-null.
+                    if (outputTerminal != null)
                     {
                         TerminalUserMessages.AddFixedPointErrorOnTerminal(simpleMessageInfo, outputTerminal);
                     }
