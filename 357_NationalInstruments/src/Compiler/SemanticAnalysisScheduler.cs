@@ -819,6 +819,10 @@ namespace NationalInstruments.Compiler
 		void ISemanticAnalysisScheduler.OnModelClosingWithUnsavedChanges(CompilableEnvoyName envoyName)
 		{
 			// The envoy isn't detached yet, so only the pending trust requests are canceled here.
+			if (!IsValid)
+			{
+				return;
+			}
 			CancelTrustRequests(envoyName);
 		}
 
@@ -1042,6 +1046,7 @@ namespace NationalInstruments.Compiler
 							}
 							_chainedProgressTokens.Remove(trustedName);
 						}
+						_primaryProgressTokens.Remove(trustedName);
 					}
 				}
 			}
