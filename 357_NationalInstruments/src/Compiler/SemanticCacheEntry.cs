@@ -132,6 +132,7 @@ namespace NationalInstruments.Compiler
             // shallow copy of code dependencies because they are readonly
             CodeDependencies = entryToCopy.CodeDependencies.ToList();
             SemanticRevisionId = entryToCopy.SemanticRevisionId;
+            SemanticRevisionIdMatchesCacheEntryContents = entryToCopy.SemanticRevisionIdMatchesCacheEntryContents;
 
             // shallow copy of dependencies because they are readonly
             Dependencies = entryToCopy.Dependencies.ToList();
@@ -147,7 +148,7 @@ namespace NationalInstruments.Compiler
             // belonging to another revision, so that mismatch is recorded and takes part in
             // equality.
             SemanticRevisionId = revisionId;
-            SemanticRevisionIdMatchesCacheEntryContents = entryToCopy.SemanticRevisionId == revisionId;
+            SemanticRevisionIdMatchesCacheEntryContents = entryToCopy.SemanticRevisionIdMatchesCacheEntryContents && entryToCopy.SemanticRevisionId == revisionId;
         }
 
         /// <summary>
