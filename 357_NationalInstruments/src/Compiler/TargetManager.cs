@@ -180,9 +180,9 @@ namespace NationalInstruments.Compiler
                 // held by the caller.
                 using (IActiveTransaction transaction = project.TransactionManager.BeginTransactionIfNecessary("Adding new scope to project", TransactionPurpose.CreateUserData))
                 {
-                    // The scope is created with the model name that was passed in, even when an
-                    // empty name made the lookup fall back to the default model.
-                    project.ActiveTarget = project.AddNewScope((BindingKeyword)targetModelName, new global::NationalInstruments.Core.QualifiedName(userFriendlyTargetName));
+                    // The scope is created with the resolved model's name, so an empty name that
+                    // made the lookup fall back to the default model uses that model's name.
+                    project.ActiveTarget = project.AddNewScope((BindingKeyword)targetModel.TargetModel, new global::NationalInstruments.Core.QualifiedName(userFriendlyTargetName));
                     // If the caller's transaction is being used, transaction is null and that
                     // caller decides whether to commit.
                     if (transaction != null)
