@@ -72,7 +72,7 @@ namespace NationalInstruments.Compiler
 
                     // FirstOrDefault yields null when no envoy offers the service; the result is
                     // copied to a list so nothing is enumerated after the read lock is released.
-                    return !debugTargets.Any()
+                    return debugTargets == null || !debugTargets.Any()
                                ? Enumerable.Empty<IDebugTarget>()
                                : debugTargets.ToList();
                 }
@@ -293,7 +293,11 @@ namespace NationalInstruments.Compiler
             var targetName = e.Envoy.MakeAbsoluteQualifiedName();
             // The compiler is updated before derived classes are notified, so their overrides see
             // the new name.
-            Compiler.TargetName = targetName;
+            if (Compiler != null)
+            {
+                Compiler.TargetName = targetName;
+            }
+
             TargetNameChanged(targetName);
         }
 
