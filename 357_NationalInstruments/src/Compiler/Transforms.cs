@@ -179,6 +179,7 @@ namespace NationalInstruments.Compiler
                     bool threadAbortException = false;
                     bool completedWithoutException = false;
                     bool canceled = false;
+                    bool cancellationReported = false;
                     try
                     {
                         CompilerEventSource.Log.CompileToTargetDfir(CompileSpecification);
@@ -195,6 +196,7 @@ namespace NationalInstruments.Compiler
 
                         if (_invalidDueToCancellation)
                         {
+                            cancellationReported = true;
                             onCancellation?.Invoke();
                             return null;
                         }
@@ -215,7 +217,7 @@ namespace NationalInstruments.Compiler
                             // invalid.
                             canceled = compileCancellationToken.IsCancellationRequested;
                             MarkTargetDfirComplete(canceled);
-                            if (canceled)
+                            if (canceled && !cancellationReported)
                             {
                                 onCancellation?.Invoke();
                             }
