@@ -154,7 +154,7 @@ namespace NationalInstruments.Dfir
         /// <param name="diagramIndex">The diagram to remove</param>
         internal void DiagramRemoved(int diagramIndex)
         {
-            for (var terminalIndex = 0; terminalIndex < InnerTerminalsPerDiagramCount; terminalIndex++)
+            for (var terminalIndex = InnerTerminalsPerDiagramCount - 1; terminalIndex >= 0; terminalIndex--)
             {
                 // The diagram is removed by terminal index, so the inner terminals of later
                 // diagrams shift down by InnerTerminalsPerDiagramCount and the layout stays
