@@ -308,6 +308,22 @@ namespace NationalInstruments.Dfir
                 }
             }
 
+            // Values that match no range go to the default diagram, so the defaults must
+            // correspond under the same diagram mapping.
+            if (DefaultDiagramIndex != -1)
+            {
+                int mappedDefault;
+                if (diagramIndexMap.TryGetValue(DefaultDiagramIndex, out mappedDefault))
+                {
+                    if (mappedDefault != compareSelector.DefaultDiagramIndex)
+                        return false;
+                }
+                else if (diagramIndexMap.ContainsValue(compareSelector.DefaultDiagramIndex))
+                {
+                    return false;
+                }
+            }
+
             return true;
         }
     }
