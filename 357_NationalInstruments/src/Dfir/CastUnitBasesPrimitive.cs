@@ -46,7 +46,7 @@ namespace NationalInstruments.Dfir
                 // Terminal 0: x
                 new TypeSpecificTerminalData("x", 0, -1, true /*IsInput*/, false /*IsOutput*/, true /*IsRequired*/, false /*Is32BitWide*/, false /*HasAlternateSymbol*/, false /*SupportsAlternateSymbol*/, false /*AccessedInPlace*/, PFTypes.Double),
                 // Terminal 1: unit (none)
-                new TypeSpecificTerminalData("unit (none)", 1, -1, true /*IsInput*/, true /*IsOutput*/, false /*IsRequired*/, false /*Is32BitWide*/, false /*HasAlternateSymbol*/, false /*SupportsAlternateSymbol*/, false /*AccessedInPlace*/, PFTypes.Double),
+                new TypeSpecificTerminalData("unit (none)", 1, -1, true /*IsInput*/, false /*IsOutput*/, false /*IsRequired*/, false /*Is32BitWide*/, false /*HasAlternateSymbol*/, false /*SupportsAlternateSymbol*/, false /*AccessedInPlace*/, PFTypes.Double),
                 // Terminal 2: x
                 new TypeSpecificTerminalData("x", 2, -1, false /*IsInput*/, true /*IsOutput*/, false /*IsRequired*/, false /*Is32BitWide*/, false /*HasAlternateSymbol*/, false /*SupportsAlternateSymbol*/, false /*AccessedInPlace*/, PFTypes.Double),
             };
