@@ -59,7 +59,7 @@ namespace NationalInstruments.Dfir.Component
             }
 
             //This just contains a list of DfirDependencies. It contains dependencies that this ComponentRoot has on other ComponentRoots, which we will add during component compile when we discover them.
-            _dependenciesToEstablishDuringCompile = componentRootToCopy._dependenciesToEstablishDuringCompile;
+            _dependenciesToEstablishDuringCompile = new HashSet<DfirDependency>(componentRootToCopy._dependenciesToEstablishDuringCompile);
         }
 
         /// <summary>
