@@ -171,8 +171,8 @@ namespace NationalInstruments.Dfir
         /// </summary>
         protected internal override void RecursivelyDisconnectReferencesOutsideParent()
         {
-            // Throws NullReferenceException when the accessor was created without a data item.
-            DataItem.DataAccessors.Remove(this);
+            // An accessor created without a data item has no registration to remove.
+            DataItem?.DataAccessors.Remove(this);
             base.RecursivelyDisconnectReferencesOutsideParent();
         }
         
