@@ -197,7 +197,7 @@ namespace NationalInstruments.Dfir
         {
             // Only the ids this merge reports are added to AfterNodesCount. This keeps the after
             // span at the front in step with SourceModelIds.
-            AfterNodesCount += MergeSourceModelIdsAfter(node);
+            AfterNodesCount += MergeSourceModelIdsBefore(node.SourceModelIds);
 
             // A diagram gets no order connection; it only sets IsForDiagram.
             if (node is Diagram)
