@@ -76,7 +76,7 @@ namespace NationalInstruments.Dfir
         {
             // Every terminal is preferred on both sides, so the caller's heuristic chooses the
             // side for each class.
-            return NIFieldAccessPolicies.Launch | NIFieldAccessPolicies.Read | NIFieldAccessPolicies.Write;
+            return NIFieldAccessPolicies.Read | NIFieldAccessPolicies.Write;
         }
     }
 }
