@@ -314,8 +314,8 @@ namespace NationalInstruments.Dfir
             {
                 int hash = 17;
                 hash = hash * 37 + this.Name.GetHashCode();
-                // This throws when Value is null, although equality allows null values.
-                hash = hash * 37 + this.Value.GetHashCode();
+                // A null Value hashes as zero, matching equality, which allows null values.
+                hash = hash * 37 + (this.Value != null ? this.Value.GetHashCode() : 0);
                 hash = hash * 37 + this.IsUserVisible.GetHashCode();
                 return hash;
             }
