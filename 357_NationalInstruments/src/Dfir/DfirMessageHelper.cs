@@ -70,8 +70,7 @@ namespace NationalInstruments.Dfir
         internal static void ClearAllCategories(this DfirRoot root)
         {
             var changed = root.GetOrCreateNamedSparseAttributeToken<ChangedCategorySet>(_categoriesChangedTokenName).GetAttribute(root);
-            // The reflected set only grows in this file and is never cleared here. A category
-            // therefore stays in it once it has been recorded.
+            // A category stays in the reflected set until it is marked as changed again.
             root.GetOrCreateNamedSparseAttributeToken<ChangedCategorySet>(_categoriesReflectedTokenName).GetAttribute(root).AddRange(changed);
 
             // After this line, GetAllChangedCategoriesAfterLastReflection returns an empty set
@@ -98,7 +97,7 @@ namespace NationalInstruments.Dfir
         /// <summary>
         /// Returns the changed categories minus the reflected ones. For example, changed {A, B} and
         /// reflected {B} give {A}. A category that was reflected earlier and is then marked again
-        /// still gives an empty result, because it stays in the reflected set.
+        /// is returned again, because marking removes it from the reflected set.
         /// </summary>
         internal static HashSet<string> GetAllChangedCategoriesAfterLastReflection(this DfirRoot root)
         {
@@ -126,6 +125,7 @@ namespace NationalInstruments.Dfir
             Verifier.VerifyArgumentIsNotNullOrEmpty(transformCategory, nameof(transformCategory));
             // Marking a category that is already in the set has no further effect.
             root.GetOrCreateNamedSparseAttributeToken<ChangedCategorySet>(_categoriesChangedTokenName).GetAttribute(root).Add(transformCategory);
+            root.GetOrCreateNamedSparseAttributeToken<ChangedCategorySet>(_categoriesReflectedTokenName).GetAttribute(root).Remove(transformCategory);
         }
 
         /// <summary>
