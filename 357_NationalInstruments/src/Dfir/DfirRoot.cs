@@ -783,7 +783,7 @@ namespace NationalInstruments.Dfir
         public void DisconnectAndRemoveNodesFromGraph(IEnumerable<Node> nodes)
         {
             var diagramToNodesMapping = new Dictionary<Diagram, ISet<Node>>();
-            foreach (var node in nodes)
+            foreach (var node in nodes ?? Enumerable.Empty<Node>())
             {
                 // Border nodes are removed one by one, outside the per-diagram grouping.
                 if (node is BorderNode)
