@@ -306,11 +306,16 @@ namespace NationalInstruments.Dfir
         internal void RemoveFrame(int frameIndex)
         {
             Verifier.Verify(frameIndex, frameIndex >= 0 && (frameIndex < Frames.Count), ExceptionGenerator.ArgumentOutOfRange, "frameIndex");
-            // The default reference is cleared before removal so that it cannot point at a frame
-            // that is no longer in the structure. The active frame is not touched here.
+            // The default and active references are cleared before removal so that they cannot
+            // point at a frame that is no longer in the structure.
             if (DefaultFrame != null && DefaultFrame.FrameIndex == frameIndex)
             {
                 DefaultFrame = null;
+            }
+            if (ActiveFrame != null && ActiveFrame.FrameIndex == frameIndex)
+            {
+                _activeFrame = null;
+                NotifyPropertyChange(ActiveFrameName);
             }
             // The frame and its diagram are removed at the same index to keep the positional
             // correspondence.
