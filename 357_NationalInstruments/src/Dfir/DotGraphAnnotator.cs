@@ -480,8 +480,8 @@ namespace NationalInstruments.Dfir
                     {
                         // The parameter is tripleColonIndex - 1, so the search finds the colon
                         // before the ":::". That leaves the tail of the root ID plus the node's
-                        // ID.
-                        int preDoubleColonIndex = sourceModelIds.LastIndexOf(':', tripleColonIndex - 1);
+                        // ID. A ":::" at the start has nothing before it to remove.
+                        int preDoubleColonIndex = tripleColonIndex > 0 ? sourceModelIds.LastIndexOf(':', tripleColonIndex - 1) : -1;
                         if (preDoubleColonIndex > -1)
                         {
                             sourceModelIds = sourceModelIds.Remove(0, preDoubleColonIndex + 1);
@@ -495,9 +495,10 @@ namespace NationalInstruments.Dfir
                         if (doubleColonIndex > -1)
                         {
                             // The code goes back two single colons before the "::" so that the
-                            // last two segments of the root ID are kept. If the inner search
-                            // returns -1, the outer start index becomes -2 and LastIndexOf throws.
-                            int preSecondToLastSingleColonIndex = sourceModelIds.LastIndexOf(':', sourceModelIds.LastIndexOf(':', doubleColonIndex - 1) - 1);
+                            // last two segments of the root ID are kept. If either colon is
+                            // missing, nothing is removed before the "::".
+                            int preLastSingleColonIndex = doubleColonIndex > 0 ? sourceModelIds.LastIndexOf(':', doubleColonIndex - 1) : -1;
+                            int preSecondToLastSingleColonIndex = preLastSingleColonIndex > 0 ? sourceModelIds.LastIndexOf(':', preLastSingleColonIndex - 1) : -1;
                             if (preSecondToLastSingleColonIndex > -1)
                             {
                                 sourceModelIds = sourceModelIds.Remove(0, preSecondToLastSingleColonIndex + 1);
