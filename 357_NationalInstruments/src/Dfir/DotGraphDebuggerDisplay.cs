@@ -231,20 +231,22 @@ namespace NationalInstruments.Dfir
                                                             _dotFile);
                 process.Start();
                 bool exited = process.WaitForExit(DotExeTimeoutMilliseconds);
-                if (!exited)
+                if (!exited || process.ExitCode != 0)
                 {
-                    // On timeout the SVG may be missing, so the viewer is not opened. The path is
+                    // On timeout or error the SVG may be missing, so the viewer is not opened. The path is
                     // still returned.
                     return;
                 }
             }
 
             // The shell opens the SVG with its registered viewer.
-            var p = new Process
+            using (var p = new Process
             {
                 StartInfo = {FileName = _svgFile, UseShellExecute = true}
-            };
-            p.Start();
+            })
+            {
+                p.Start();
+            }
         }
 
         private string GenerateDotFileName()
