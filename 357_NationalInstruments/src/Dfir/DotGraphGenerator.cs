@@ -404,9 +404,8 @@ namespace NationalInstruments.Dfir
             _stringBuilder.Append('n');
             _stringBuilder.Append(NodeDotIndex(sink));
 
-            // This also tests the source rather than the sink, so the "io" suffix depends on
-            // whether the source is a Diagram.
-            if (source is Diagram)
+            // Diagram sinks get the "io" suffix on their DOT node id.
+            if (sink is Diagram)
             {
                 _stringBuilder.Append("io");
             }
@@ -950,6 +949,7 @@ namespace NationalInstruments.Dfir
                     case '\"':
                     case '{':
                     case '}':
+                    case '|':
                         // These characters carry meaning in DOT quoted strings and record labels,
                         // so a backslash is put before each.
                         builder.Append('\\');
