@@ -42,14 +42,16 @@ namespace NationalInstruments.Dfir
         #region Copy-Related
 
         /// <summary>
-        /// Terminals and their types come from the base copy constructor, and only the parent
-        /// association is redone here.
+        /// Terminals and their types come from the base copy constructor, and the parent
+        /// association and registration settings are redone here.
         /// </summary>
         private LeftDynamicEventRegistrationNode(EventStructure newParentEventStructure, LeftDynamicEventRegistrationNode nodeToCopy, NodeCopyInfo copyInfo)
             : base(newParentEventStructure, nodeToCopy, copyInfo)
         {
             // Keep in sync with CTors above
             newParentEventStructure.AssociateLeftDynamicEventRegistration(this);
+            DynamicEventType = nodeToCopy.DynamicEventType;
+            UseDynamicEvents = nodeToCopy.UseDynamicEvents;
         }
 
         /// <inheritdoc />
