@@ -372,6 +372,7 @@ namespace NationalInstruments.Dfir
             CallType = callType;
             _callIndexByTerminalIndex = (int[])nodeToCopy._callIndexByTerminalIndex.Clone();
             FixedTerminals = nodeToCopy.FixedTerminals;
+            _targetBuildSpec = nodeToCopy._targetBuildSpec == null ? GetTargetBuildSpec(TargetName, newParentDiagram.DfirRoot) : nodeToCopy._targetBuildSpec;
             _typeDependencies = nodeToCopy._typeDependencies;
         }
         #endregion Construction
@@ -1519,10 +1520,20 @@ namespace NationalInstruments.Dfir
                     }
                 }
 
+                if (HasErrorTerminals)
+                {
+                    terminalIndex += 2;
+                }
+
                 foreach (ValriTor parameterInfo in parameters)
                 {
-                    // This walk does not skip error terminals, unlike GetTerminalInfo, so with a
-                    // DotNetMethodHack signature the positions fall two terminals short.
+                    // Error terminals are skipped above, as in GetTerminalInfo, and parameters
+                    // without a terminal take no position.
+                    if (!ParameterHasTerminal(parameterInfo))
+                    {
+                        continue;
+                    }
+
                     if (terminal == Terminals[terminalIndex++])
                     {
                         return parameterInfo;
