@@ -62,7 +62,7 @@ namespace NationalInstruments.Dfir
             var message = new StringBuilder();
             // Only the extraneous-terminal error has a message; every other error type returns an
             // empty string.
-            if (ErrorType == MethodCallConfigurationErrors.ExtraneousTerminalWired)
+            if ((ErrorType & MethodCallConfigurationErrors.ExtraneousTerminalWired) == MethodCallConfigurationErrors.ExtraneousTerminalWired)
             {
                 // TerminalType is formatted with the current culture into the localized template,
                 // so the text follows the user's locale.
