@@ -245,26 +245,23 @@ namespace NationalInstruments.Dfir
         public void AddNodeList(IEnumerable<Node> nodeList, bool append)
         {
             Verifier.VerifyArgumentIsNotNull(nodeList, nameof(nodeList));
-            
-            if (append)
-            {
-                // preserve order
-                NodeList.AddRange(nodeList);
-            }
-            else
-            {
-                // preserve order by reversing before inserting
-                NodeList.InsertRange(0, nodeList.Reverse());
-            }
 
-            // nodeList is enumerated again here, so a lazy sequence must give the same nodes both
-            // times.
             foreach (Node node in nodeList)
             {
-                // Each node is checked for a duplicate only against nodes added before it. A node
-                // listed twice in the batch throws on its second pass, but both copies are already
-                // in the list.
+                // Each node is checked for a duplicate against nodes added before it, and is put in
+                // the list only after the check passes.
                 AddNodeHelper(node);
+
+                if (append)
+                {
+                    // preserve order
+                    NodeList.Add(node);
+                }
+                else
+                {
+                    // each node goes in front, as AddNode(node, false) does
+                    NodeList.Insert(0, node);
+                }
             }
         }
 
@@ -425,6 +422,10 @@ namespace NationalInstruments.Dfir
                 }
             }
 
+            // The node leaves _nodeSet before the order checks, so a self-loop is removed rather
+            // than added as a perimeter link.
+            _nodeSet.Remove(node);
+
             // find order connections where upstream node is in Node Group
             foreach (Node upstreamNode in node.OrderUpstreamNodes)
             {
@@ -453,11 +454,7 @@ namespace NationalInstruments.Dfir
                 }
             }
 
-            // The node is taken out of _nodeSet last so the order checks above still see the group
-            // as it was. A self-loop is therefore added back here as a perimeter link.
             NodeList.Remove(node);
-
-            _nodeSet.Remove(node);
         }
     }
 }
