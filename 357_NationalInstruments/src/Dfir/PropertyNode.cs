@@ -871,6 +871,7 @@ namespace NationalInstruments.Dfir
         private PropertyItemTerminalWrapper CopyPropertyItem(Terminal existingTerminal, PropertyItemTerminalWrapper itemToCopy)
         {
             var newPropertyItem = PropertyItemTerminalWrapper.Copy(this, itemToCopy, existingTerminal);
+            _actionCache = null;
             return AddPropertyItem(newPropertyItem);
         }
 
