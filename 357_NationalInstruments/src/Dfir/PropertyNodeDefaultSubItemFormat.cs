@@ -95,8 +95,8 @@ namespace NationalInstruments.Dfir
                 var startId = int.Parse(match.Groups[2].Value, CultureInfo.InvariantCulture);
                 var endId = int.Parse(match.Groups[3].Value, CultureInfo.InvariantCulture);
                 // Ranges may run downward; "a3:1" yields a3, a2, a1. When start equals end, the
-                // direction is zero, and the loop then never reaches its end value.
-                var direction = Math.Sign(endId - startId);
+                // direction is taken as upward so the single id is still produced.
+                var direction = endId == startId ? 1 : Math.Sign(endId - startId);
                 // The end is moved one step past the last id so the loop can test with != and
                 // still include the end value in both directions.
                 endId += direction;
@@ -163,7 +163,7 @@ namespace NationalInstruments.Dfir
                     || !groupComparer.Equals(group, startGroup)
                     || id.HasValue != previousId.HasValue
                     || (id.HasValue
-                        && (id.Value - previousId.Value == 0
+                        && (Math.Abs(id.Value - previousId.Value) != 1
                             || (previousId.Value != startId.Value && id.Value - previousId.Value != Math.Sign(previousId.Value - startId.Value)))))
                 {
                     // Produce a range with the previous item as a result, if there was one.
