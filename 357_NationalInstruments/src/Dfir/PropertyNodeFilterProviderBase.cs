@@ -20,6 +20,14 @@ namespace NationalInstruments.Dfir
         private IPropertyNodeTypeBehaviorProvider _typeBehaviorProvider;
 
         /// <summary>
+        /// The provider object that was assigned, rather than the wrapper created around it. A clone
+        /// shares the wrapper, so it is unwrapped here too.
+        /// </summary>
+        private object AssignedProvider => _typeBehaviorProvider is NationalInstruments.Restricted.Dfir.WrappedPropertyNodeTypeHelperProvider wrapped
+            ? (object)wrapped.HelperProvider
+            : _typeBehaviorProvider;
+
+        /// <summary>
         /// Determines if <paramref name="propertyItem"/> should be hidden in the current configuration and the given <paramref name="instance"/>.
         /// </summary>
         protected abstract bool ShouldHidePropertyItem(PropertyNodeInstance instance, PropertyItem propertyItem);
@@ -159,7 +167,7 @@ namespace NationalInstruments.Dfir
         public override int GetHashCode()
         {
             // HashCodeHelper does not short-circuit when given a null value, so we can't assume the Properties can't be null.
-            return HashCodeHelper.CombineHashCodes(HashCodeHelper.CombineHashCodes(HashCodeHelper.CombineHashCodes(FilterIdentifier.GetHashCode(), FilterData.GetHashCode()), SubItems?.GetHashCode()), TypeBehaviorProvider.GetHashCode());
+            return HashCodeHelper.CombineHashCodes(HashCodeHelper.CombineHashCodes(HashCodeHelper.CombineHashCodes(FilterIdentifier.GetHashCode(), FilterData.GetHashCode()), SubItems?.GetHashCode()), AssignedProvider?.GetHashCode());
         }
 
         /// <inheritdoc/>
@@ -176,12 +184,12 @@ namespace NationalInstruments.Dfir
                 return false;
             }
 
-            // Providers must be the same instance. Two equal but separate provider objects make
+            // Assigned providers must be the same instance. Two equal but separate provider objects make
             // the filters compare unequal while possibly hashing the same.
             return FilterIdentifier == other.FilterIdentifier
                 && FilterData == other.FilterData
                 && SubItems == other.SubItems
-                && ReferenceEquals(TypeBehaviorProvider, other.TypeBehaviorProvider);
+                && ReferenceEquals(AssignedProvider, other.AssignedProvider);
         }
 
         /// <inheritdoc/>
