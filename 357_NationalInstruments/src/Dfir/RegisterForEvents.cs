@@ -50,16 +50,18 @@ namespace NationalInstruments.Dfir
                 int eventSourceTerminalIndex = otherEventSource.EventSource.Index;
                 EventSourceWrapper newEventSource = new EventSourceWrapper(
                     Terminals[eventSourceTerminalIndex],
-                    otherEventSource.SelectedEventName,
-                    otherEventSource.Parameters
+                    otherEventSource.SelectedEventName
                     );
+                foreach (Terminal otherParameter in otherEventSource.Parameters)
+                {
+                    newEventSource.AddParameter(Terminals[otherParameter.Index]);
+                }
                 AddEventSource(newEventSource);
             }
         }
 
         /// <summary>
-        /// Lazy creation means callers of this property never see null, unlike the EventSources
-        /// property.
+        /// Lazy creation means callers of this property never see null.
         /// </summary>
         private List<EventSourceWrapper> EventSourceList => _eventSources ?? (_eventSources = new List<EventSourceWrapper>());
         
@@ -99,7 +101,7 @@ namespace NationalInstruments.Dfir
         public IEnumerable<Terminal> GrowableTerminals => Terminals.Skip(FirstEventTerminalIndex);
 
         /// <summary>The event sources and related parameters created and owned by this node.</summary>
-        public IEnumerable<EventSourceWrapper> EventSources => _eventSources;
+        public IEnumerable<EventSourceWrapper> EventSources => _eventSources ?? Enumerable.Empty<EventSourceWrapper>();
 
         #endregion
 
