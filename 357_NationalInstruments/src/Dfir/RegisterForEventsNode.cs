@@ -49,9 +49,9 @@ namespace NationalInstruments.Dfir
             foreach (EventSourceWrapper sourceWrapper in nodeToCopy.EventSources)
             {
                 var index = sourceWrapper.EventSource.Index;
-                // The parameter terminals passed here are the original node's terminals, not the
-                // copy's. Only the event source terminal is remapped by index.
-                EventSourceWrapper newSourceWrapper = new EventSourceWrapper(Terminals[index], sourceWrapper.SelectedEventName, sourceWrapper.Parameters);
+                // The parameter terminals are remapped by index to the copy's terminals, like the
+                // event source terminal.
+                EventSourceWrapper newSourceWrapper = new EventSourceWrapper(Terminals[index], sourceWrapper.SelectedEventName, sourceWrapper.Parameters.Select(t => Terminals[t.Index]).ToList());
                 AddEventSource(newSourceWrapper);
             }
         }
