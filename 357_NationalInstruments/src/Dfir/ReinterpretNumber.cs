@@ -7,7 +7,7 @@ namespace NationalInstruments.Dfir
     public sealed class ReinterpretNumber : Primitive
     {
         /// <summary>
-        /// Defaults to false. Only Create and the two-argument DeprecatedCreate assign it.
+        /// Defaults to false. Create, the two-argument DeprecatedCreate and the copy constructor assign it.
         /// </summary>
         private bool _restrictToSameWordLength;
 
@@ -22,12 +22,12 @@ namespace NationalInstruments.Dfir
         }
 
         /// <summary>
-        /// This constructor does not assign _restrictToSameWordLength, so a copy reads false even
-        /// when the source node was made with Create, which sets true.
+        /// This constructor copies _restrictToSameWordLength from the source node.
         /// </summary>
         private ReinterpretNumber(Diagram newParentDiagram, ReinterpretNumber nodeToCopy, NodeCopyInfo copyInfo)
             : base(newParentDiagram, nodeToCopy, copyInfo)
         {
+            _restrictToSameWordLength = nodeToCopy._restrictToSameWordLength;
         }
 
         /// <summary>
