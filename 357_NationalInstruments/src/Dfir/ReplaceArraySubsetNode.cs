@@ -340,10 +340,9 @@ namespace NationalInstruments.Dfir
                 }
                 else
                 {
-                    // Each chunk's index terminals are spaced by NumberOfChunks rather than
-                    // NumberOfDimensions, so positions from different chunks overlap when the two
-                    // differ.
-                    return new SideIndex(TerminalSide.Right, 1 + NumberOfChunks + (NumberOfChunks * chunk) + offset);
+                    // Each chunk's index terminals are spaced by NumberOfDimensions, so positions
+                    // from different chunks do not overlap.
+                    return new SideIndex(TerminalSide.Right, 1 + NumberOfChunks + (NumberOfDimensions * chunk) + offset);
                 }
             }
         }
