@@ -196,8 +196,8 @@ namespace NationalInstruments.Dfir
         /// <inheritdoc/>
         public override string ToString()
         {
-            // The opening parenthesis is not closed in this format string.
-            return Invariant($"([{Dependency.DependeeName}, {Dependency.Signature}], {RuntimeName}");
+            // The opening parenthesis is closed at the end of this format string.
+            return Invariant($"([{Dependency.DependeeName}, {Dependency.Signature}], {RuntimeName})");
         }
 
         /// <inheritdoc/>
