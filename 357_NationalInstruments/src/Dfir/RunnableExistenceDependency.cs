@@ -74,9 +74,8 @@ namespace NationalInstruments.Dfir
         /// <inheritdoc />
         override internal DfirDependency CloneWithNewBuildSpec(BuildSpec buildSpec)
         {
-            // The mustBeDeployed value is not carried over. The clone always uses the constructor
-            // that passes true.
-            return new RunnableExistenceDependency(DependeeName.CloneWithNewBuildSpec(buildSpec));
+            // The mustBeDeployed value is carried over to the clone.
+            return new RunnableExistenceDependency(DependeeName.CloneWithNewBuildSpec(buildSpec), IsDependencyNeededAtRuntime);
         }
 
         /// <summary>
