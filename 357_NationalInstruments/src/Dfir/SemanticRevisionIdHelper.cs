@@ -83,6 +83,10 @@ namespace NationalInstruments.Dfir
         /// no cache is associated.</returns>
         public static SemanticRevisionId GetDefaultSemanticRevisionId(this DfirRoot dfirRoot)
         {
+            if (!dfirRoot.HasNamedBaseAttributeToken(_defaultRevisionIdAttributeDescriptor))
+            {
+                return dfirRoot.GetSemanticRevisionId();
+            }
             return dfirRoot.GetOrCreateNamedSparseAttributeToken<SemanticRevisionId>(_defaultRevisionIdAttributeDescriptor).GetAttribute(dfirRoot);
         }
 
