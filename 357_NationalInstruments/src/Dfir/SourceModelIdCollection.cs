@@ -172,7 +172,7 @@ namespace NationalInstruments.Dfir
                 // so existing stacks are kept ahead of the copies.
                 if (_singleElement.IsEmpty)
                 {
-                    _elements = AllocateForCopy(copyFrom);
+                    _elements = _elements ?? AllocateForCopy(copyFrom);
                 }
                 else
                 {
