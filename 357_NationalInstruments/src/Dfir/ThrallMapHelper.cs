@@ -180,7 +180,13 @@ namespace NationalInstruments.Dfir
                         // The brackets are optional, since only leading '[' and trailing ']' are
                         // trimmed. "a:[]" gives a set holding a single empty name.
                         var inputStrings = EnumerableHelper.ToHashSet(splitString[1].TrimEnd(']').TrimStart('[').Split(','));
-                        // Add throws when an output name occurs twice, instead of returning false.
+                        // An output name that occurs twice fails the whole parse.
+                        if (resultMap.ContainsKey(splitString[0]))
+                        {
+                            value = null;
+                            return false;
+                        }
+
                         resultMap.Add(splitString[0], inputStrings);
                     }
                     else
