@@ -322,7 +322,15 @@ namespace NationalInstruments.Dfir.Transforms
                 if (y.ElementAt(i).IsConnected)
                 {
                     Wire yWire = (Wire)y.ElementAt(i).ConnectedTerminal.ParentNode;
+                    Terminal yWireTerminal = y.ElementAt(i).ConnectedTerminal;
                     y.ElementAt(i).Disconnect();
+                    if (!x.ElementAt(i).IsConnected)
+                    {
+                        // The survivor's output is unwired, so it takes over y's wire directly.
+                        x.ElementAt(i).ConnectTo(yWireTerminal);
+                        continue;
+                    }
+
                     Wire xWire = (Wire)x.ElementAt(i).ConnectedTerminal.ParentNode;
                     foreach (Terminal sink in yWire.SinkTerminals)
                     {
