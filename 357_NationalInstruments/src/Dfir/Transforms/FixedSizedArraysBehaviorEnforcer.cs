@@ -36,9 +36,9 @@ namespace NationalInstruments.Dfir.Transforms
             // enumerated.
             foreach (var node in dfirRoot.GetAllNodesIncludingSelf().Where(n => n is ArrayIndexNode || n is ForLoop || n is LeftShiftRegister).ToList())
             {
-                // A node is matched by at most one branch; an array index node whose outputs
+                // A node is matched by at most one branch; an array index node whose inputs
                 // contain no fixed-size array is left untouched.
-                if (node is ArrayIndexNode arrayIndexNode && arrayIndexNode.OutputTerminals.Any(t => t.DataType.IsOrContainsFixedSizeArray()))
+                if (node is ArrayIndexNode arrayIndexNode && arrayIndexNode.InputTerminals.Any(t => t.DataType.IsOrContainsFixedSizeArray()))
                 {
                     HandleArrayIndexNode(arrayIndexNode);
                 }
