@@ -90,6 +90,8 @@ namespace NationalInstruments.Dfir.Transforms
         {
             Verifier.VerifyArgumentIsNotNull(forLoop, "forLoop");
 
+            ZeroNHandledForLoopsAttributeToken = forLoop.DfirRoot.GetOrCreateNamedSparseAttributeToken<bool>(TokenName);
+
             // The handled flag makes this method idempotent; without it a second call would nest
             // the loop in another case structure.
             if (IsForLoopAlreadyDecomposed(forLoop))
