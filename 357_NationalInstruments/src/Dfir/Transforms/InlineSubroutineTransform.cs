@@ -642,8 +642,11 @@ namespace NationalInstruments.Dfir.Transforms
                     replacementState.NodesToDestroy.Add(dataAccessor);
                 }
                 // Items are removed only after UpdateTerminalsAndDestroyNodesForInline, so their
-                // accessors are unwired before the items disappear.
-                replacementState.DataItemsToDestroy.Add(dataItem);
+                // accessors are unwired before the items disappear. Items of the subroutine itself are kept.
+                if (!subroutine.DataItems.Contains(dataItem))
+                {
+                    replacementState.DataItemsToDestroy.Add(dataItem);
+                }
             }
 
             UpdateTerminalsAndDestroyNodesForInline(nodeToBeReplaced, replacementState.AllInlinedTerminals, replacementState.NodesToDestroy, replacementState.AllNewNodes);
@@ -686,8 +689,9 @@ namespace NationalInstruments.Dfir.Transforms
                 var methodCall = terminal.ParentNode as MethodCall;
                 if (methodCall != null)
                 {
-                    // Use the datatitem from the terminal and subroutine.
-                    dataItem = GetDataItemFromMethodCall(methodCall, terminal, subroutine);
+                    // Use the datatitem from the terminal and subroutine, preferring its copy.
+                    var originalDataItem = GetDataItemFromMethodCall(methodCall, terminal, subroutine);
+                    dataItem = originalDataItem != null ? nodeCopyInfo.GetMappingFor(originalDataItem) ?? originalDataItem : null;
                 }
                 // Cannot continue if the dataitem is null
                 if (dataItem == null)
