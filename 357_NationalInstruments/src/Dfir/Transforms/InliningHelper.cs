@@ -478,9 +478,8 @@ namespace NationalInstruments.Dfir.Transforms
                         {
                             untransferredMessages = new List<DfirMessage>();
                         }
-                        // Every message of the terminal is collected here, including the ones the
-                        // filter would drop.
-                        untransferredMessages.AddRange(DfirMessageHelper.GetDfirMessages(terminal));
+                        // Only the messages of the terminal that pass the filter are collected here.
+                        untransferredMessages.AddRange(dfirMessages);
                     }
                 }
             }
