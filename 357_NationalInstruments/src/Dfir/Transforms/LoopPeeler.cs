@@ -19,6 +19,11 @@ namespace NationalInstruments.Dfir.Transforms
         /// <returns>Indicates if the loop was peeled</returns>
         public static bool PeelLastIteration(ForLoop peelableLoop)
         {
+            if (!IsLoopPeelable(peelableLoop))
+            {
+                return false;
+            }
+
             // Step 1 - move inside a frame in order to move any outside connections inside - it will be merged back in later
             MoveIntoFrame(peelableLoop);
 
@@ -320,7 +325,7 @@ namespace NationalInstruments.Dfir.Transforms
         /// </summary>
         private static bool IsLoopPeelable(ForLoop loop)
         {
-            if (loop.LoopCondition.InputTerminal.IsConnected)
+            if (loop.LoopCondition != null && loop.LoopCondition.InputTerminal.IsConnected)
             {
                 return false;
             }
@@ -422,7 +427,7 @@ namespace NationalInstruments.Dfir.Transforms
 
         /// <summary>
         /// The copy runs the last `terminal` iterations. With a count of 10 and 3 peeled
-        /// iterations, the copy sees iterations 7..9, each inner iteration index being offset by 3.
+        /// iterations, the copy sees iterations 7..9, each inner iteration index being offset by 7.
         /// </summary>
         private static void HandleBorderNodeWiring(Terminal terminal, ForLoop peelableLoop, ForLoop newLoop)
         {
@@ -431,7 +436,7 @@ namespace NationalInstruments.Dfir.Transforms
             bool autoIndex = false;
             if (peelableLoop.LoopIteration.OutputTerminal.IsConnected)
             {
-                // Offset the loop iteration of the copied loop by the value of the given terminal
+                // Offset the loop iteration of the copied loop by the loop count minus the value of the given terminal
                 var plus = AddPrimitive.Create(newLoop.Diagram);
                 var loopIterConnection = newLoop.LoopIteration.OutputTerminal.ConnectedTerminal.ParentNode as Wire;
                 var connectionList = new List<Terminal>();
@@ -440,7 +445,10 @@ namespace NationalInstruments.Dfir.Transforms
                     connectionList.Add(connection.ConnectedTerminal);
                 }
                 WiringHelpers.WireTogether(plus.XTerminal, newLoop.LoopIteration.OutputTerminal);
-                WiringHelpers.WireTogether(plus.YTerminal, terminal);
+                autoIndex = true;
+                WiringHelpers.WireTogether(sub.XTerminal, WiringHelpers.GetUltimateSourceTerminal(peelableLoop.LoopMax.OuterTerminal));
+                WiringHelpers.WireTogether(terminal, sub.YTerminal);
+                WiringHelpers.WireTogether(plus.YTerminal, sub.OutputTerminal);
                 foreach (var connection in connectionList)
                 {
                     WiringHelpers.WireTogether(plus.OutputTerminal, connection);
@@ -532,8 +540,8 @@ namespace NationalInstruments.Dfir.Transforms
                     var newSHR = newLoop.BorderNodes[borderNodeCount] as RightShiftRegister;
                     // Every consumer of the original right shift register is moved to the copy,
                     // except border nodes of the copy itself.
-                    var oldSHRConnection = (peelableLoop.BorderNodes[borderNodeCount] as RightShiftRegister).OuterTerminal.ConnectedTerminal.ParentNode as Wire;
-                    for (int sinkCount = 0; sinkCount < oldSHRConnection.SinkTerminals.Count; ++sinkCount)
+                    var oldSHRConnection = (peelableLoop.BorderNodes[borderNodeCount] as RightShiftRegister).OuterTerminal.ConnectedTerminal?.ParentNode as Wire;
+                    for (int sinkCount = 0; oldSHRConnection != null && sinkCount < oldSHRConnection.SinkTerminals.Count; ++sinkCount)
                     {
                         var sink = oldSHRConnection.SinkTerminals.ElementAt(sinkCount);
                         if (sink.ConnectedTerminal.ParentNode is BorderNode)
