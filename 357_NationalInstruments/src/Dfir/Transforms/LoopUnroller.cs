@@ -166,7 +166,7 @@ namespace NationalInstruments.Dfir.Transforms
 		private bool HasUnrollableNodes()
 		{
 			// check current condVI
-			if(_targetLoop.LoopCondition != null && !_targetLoop.LoopCondition.InputTerminal.IsConnected)
+			if(_targetLoop.LoopCondition != null && _targetLoop.LoopCondition.InputTerminal.IsConnected)
 			{
 				return false;
 			}
@@ -184,10 +184,10 @@ namespace NationalInstruments.Dfir.Transforms
 				{
 					LeftShiftRegister shiftRegister = inputNode as LeftShiftRegister;
 
-					// This flag is overwritten for each left shift register, so only the last one
-					// visited decides the outcome. That register needs a history depth of 1 and a
+					// This flag is combined across all left shift registers, so every one decides the
+					// outcome. Each register needs a history depth of 1 and a
 					// connected outer terminal.
-					isAutoIndex = shiftRegister.HistoryDepth == 1 && shiftRegister.OuterTerminal.IsConnected;
+					isAutoIndex = isAutoIndex && shiftRegister.HistoryDepth == 1 && shiftRegister.OuterTerminal.IsConnected;
 				}
 			}
 			if(!isAutoIndex)
@@ -771,7 +771,7 @@ namespace NationalInstruments.Dfir.Transforms
             for (int i = 0; i < wire.SinkTerminals.Count; i++)
             {
                 // The index is re-read on each pass because DisconnectTerminals may shrink
-                // SinkTerminals. A removal can skip the element that slides into the freed index.
+                // SinkTerminals. A removal steps the index back so the element that slides into the freed index is still visited.
                 Terminal outputTerminal = wire.SinkTerminals.ElementAt(i).ConnectedTerminal;
                             if (outputTerminal.ParentNode is BorderNode)
                             {
@@ -780,8 +780,13 @@ namespace NationalInstruments.Dfir.Transforms
                                 // cut, meaning wires that pass straight through the body.
                                 if (outputNode.ParentStructure == _forLoopPointer)
                                 {
+                                    int sinkCount = wire.SinkTerminals.Count;
                                     LoopUnrollerHelperFunctions.DisconnectTerminals(inputNode.GetInnerTerminal(0, 0),
                                         outputTerminal);
+                                    if (wire.SinkTerminals.Count < sinkCount)
+                                    {
+                                        --i;
+                                    }
                                     if (outputNode is Tunnel)
                                     {
                                         if(inputNode is Tunnel)
