@@ -107,18 +107,21 @@ namespace NationalInstruments.Dfir.Transforms
             newNodeList.Add(constantOneBit);
 
             var leftShiftCarry = RotateLeftWithCarryPrimitive.Create(diagram);
+            newNodeList.Add(leftShiftCarry);
             WiringHelpers.WireTogether(data, leftShiftCarry.ValueInTerminal);
             WiringHelpers.WireTogether(constantOneBit.OutputTerminal, leftShiftCarry.CarryInTerminal);
 
             // Despite its name this is a second rotate-left, so its carry-out is the bit that sat
             // just below the top bit of the input.
             var rightShiftCarry = RotateLeftWithCarryPrimitive.Create(diagram);
+            newNodeList.Add(rightShiftCarry);
             WiringHelpers.WireTogether(leftShiftCarry.ValueOutTerminal, rightShiftCarry.ValueInTerminal);
             WiringHelpers.WireTogether(constantOneBit.OutputTerminal, rightShiftCarry.CarryInTerminal);
 
             // The two carry-outs differ exactly when the top two bits of the input differ, which
             // is read as an overflow once a bit is discarded.
             var xor = ExclusiveOrPrimitive.Create(diagram);
+            newNodeList.Add(xor);
             WiringHelpers.WireTogether(leftShiftCarry.CarryOutTerminal, xor.XTerminal);
             WiringHelpers.WireTogether(rightShiftCarry.CarryOutTerminal, xor.YTerminal);
 
