@@ -728,8 +728,9 @@ namespace NationalInstruments.Dfir.Transforms
 
 			// coerce the status member to the boolean output
 			associator.UpdateConnections(node.OutputTerminals.First(), propertyNode.OutputTerminals.First(term => term.DataType.IsBoolean()));
-			// Unlike the other decomposers, this one does not call UpdateNodes and does not remove
-			// the original node.
+			// As in the other decomposers, UpdateNodes runs before the original node is removed.
+			associator.UpdateNodes(node, nodeList);
+			node.RemoveFromGraphWithUnwire();
 			return nodeList;
 		}
 
