@@ -36,6 +36,8 @@ namespace NationalInstruments.Dfir.Transforms
                 return;
             }
 
+            _finished = false;
+
             // Decomposing one node can expose new qualifying nodes, so sweeps repeat until none
             // remain, with semantic analysis rerun between sweeps so terminal types are current
             // for the next check.
