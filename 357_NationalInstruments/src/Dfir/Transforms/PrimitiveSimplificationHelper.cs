@@ -239,8 +239,8 @@ namespace NationalInstruments.Dfir.Transforms
                     WiringHelpers.WireTogether(toFixedPoint.ValueOutTerminal, complexRecomposer.ImaginaryTerminal, SourceModelIdSource.NoSourceModelId);
                 }
 
-                firstComplexDecomposer.RealTerminal.DataType = realFirstInputDataType;
-                firstComplexDecomposer.ImaginaryTerminal.DataType = realFirstInputDataType; 
+                firstComplexDecomposer.RealTerminal.DataType = realSecondInputDataType;
+                firstComplexDecomposer.ImaginaryTerminal.DataType = realSecondInputDataType; 
                 complexRecomposer.ComplexOutTerminal.DataType = outputTerminal.DataType;
 
                 nodes.ForEach(n => n.PullInputTypes());
@@ -390,7 +390,6 @@ namespace NationalInstruments.Dfir.Transforms
             if (node.OutputTerminals.First().IsOverridden())
                 notReal.OutputTerminals.First().Override(outputTerminal.DataType.DemoteComplexArrayOrScalarToRealScalar(),
                     node.OutputTerminals.First().GetOverflowMode(), node.OutputTerminals.First().GetQuantizationMode());
-            replacementNodes.Add((Node)toFixedPoint);
             WiringHelpers.WireTogether(toFixedPoint.ValueOutTerminal, complexRecomposer.ImaginaryTerminal, SourceModelIdSource.NoSourceModelId);
 
             da.UpdateConnections(outputTerminal, complexRecomposer.ComplexOutTerminal);
