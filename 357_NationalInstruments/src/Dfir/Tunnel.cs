@@ -220,7 +220,7 @@ namespace NationalInstruments.Dfir
             // The base check returning true is taken to mean the types match; otherwise this cast
             // throws.
             Tunnel compareTunnel = (Tunnel)compareAgainst;
-            return (Mode == compareTunnel.Mode) && (IsConcatenating == compareTunnel.IsConcatenating);
+            return (Mode == compareTunnel.Mode) && (IsConditional == compareTunnel.IsConditional) && (UseDefaultIfUnwired == compareTunnel.UseDefaultIfUnwired);
         }
         
         /// <summary>
