@@ -143,6 +143,7 @@ foreach(var item in dfirRoot.DataItems)
 {
 badIdsFound|=TestSourceModelIdMatchesRoot(item,dfirRoot.Name);
 }
+TestTrue(!badIdsFound,"Dfir contains elements whose SourceModelIds do not match the DfirRoot name.");
 }
 }
 
@@ -2052,6 +2053,10 @@ Direction expectedDirection,
 ValriTor expectedDataType=default(ValriTor))
 {
 Test(expectedParent,terminal.ParentNode,"Unexpected Parent Node");
+if(!EqualityComparer<ValriTor>.Default.Equals(expectedDataType,default(ValriTor)))
+{
+Test(expectedDataType,terminal.DataType,"Unexpected Terminal Data Type");
+}
 var direction=terminal.Direction;
 // A terminal whose direction is Invalid is exempt from the direction check, so this helper can be
 // called on terminals that have not been assigned a direction.
