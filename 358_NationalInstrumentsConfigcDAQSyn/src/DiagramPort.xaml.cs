@@ -39,7 +39,7 @@ namespace NationalInstruments.Config.cDAQSync
             {
                 x = this.ActualWidth / 2 + border.ActualWidth / 2 + offset;
             }
-            // TransformToVisual throws ArgumentException when relativeTo shares no visual tree
+            // TransformToVisual throws InvalidOperationException when relativeTo shares no visual tree
             // with this port, for example before it is loaded. In that case the origin is returned
             // instead of letting the exception escape.
             try
@@ -48,6 +48,10 @@ namespace NationalInstruments.Config.cDAQSync
                 return t.Transform(new Point(x, this.ActualHeight / 2));
             }
             catch (ArgumentException)
+            {
+                return new Point(0, 0);
+            }
+            catch (InvalidOperationException)
             {
                 return new Point(0, 0);
             }
