@@ -45,9 +45,11 @@ namespace NationalInstruments.Config.DAQAsync
 		/// </summary>
 		internal void ProviderOnComplete()
 		{
-			// Throws NullReferenceException if nothing subscribed to Complete before the job
+			// Does nothing if nothing subscribed to Complete before the job
 			// finished.
-			Complete(this, this);
+			var handler = Complete;
+			if (handler != null)
+				handler(this, this);
 		}
 	}
 }
