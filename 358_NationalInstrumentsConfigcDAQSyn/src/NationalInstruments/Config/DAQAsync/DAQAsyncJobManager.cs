@@ -54,10 +54,15 @@ namespace NationalInstruments.Config.DAQAsync
 				arg.Results = resultSet;
 
 				//Invoke Complete
-				arg.ProviderOnComplete();
-
-				//remove the job after completing.
-				taskDict.Remove(arrKey);
+				try
+				{
+					arg.ProviderOnComplete();
+				}
+				finally
+				{
+					//remove the job after completing.
+					taskDict.Remove(arrKey);
+				}
 			}
 			catch (Exception)
 			{
