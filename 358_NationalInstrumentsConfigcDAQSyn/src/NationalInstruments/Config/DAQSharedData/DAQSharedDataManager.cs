@@ -83,15 +83,22 @@ namespace NationalInstruments.Config.DAQSharedData
 		[ComVisible(true)]
 		public void ProviderSharedDataUpdate(string updatedKey)
 		{
-			// Called from page script. Either event throws NullReferenceException if it has no
-			// subscriber.
+			// Called from page script. An event with no subscriber is not raised.
 			if (updatedKey == kMXSUpdateKey)
 			{
-				MXSUpdated(this, new DAQMXSUpdateEventArgs());
+				EventHandler<DAQMXSUpdateEventArgs> mxsHandler = MXSUpdated;
+				if (mxsHandler != null)
+				{
+					mxsHandler(this, new DAQMXSUpdateEventArgs());
+				}
 			}
 			else
 			{
-				DataChanged(this, new DAQSharedDataChangedEventArgs(updatedKey));
+				EventHandler<DAQSharedDataChangedEventArgs> changedHandler = DataChanged;
+				if (changedHandler != null)
+				{
+					changedHandler(this, new DAQSharedDataChangedEventArgs(updatedKey));
+				}
 			}
 		}
 	}
