@@ -131,7 +131,7 @@ namespace NationalInstruments.Compiler
         public override int GetHashCode()
         {
             // Nested combining folds the five fields in declaration order; a null
-            // PersistedInformation or DependencyType throws here.
+            // PersistedInformation or DependencyType hashes as zero.
             return HashCodeHelper.CombineHashCodes(
                 HashCodeHelper.CombineHashCodes(
                     HashCodeHelper.CombineHashCodes(
@@ -139,8 +139,8 @@ namespace NationalInstruments.Compiler
                             this.DependeeName.GetHashCode(),
                             this.IsDependencyNeededAtRuntime.GetHashCode()),
                         this.Status.GetHashCode()),
-                    this.PersistedInformation.GetHashCode()),
-                this.DependencyType.GetHashCode());
+                    this.PersistedInformation?.GetHashCode() ?? 0),
+                this.DependencyType?.GetHashCode() ?? 0);
         }
 
         /// <summary>
