@@ -1,0 +1,43 @@
+using System.Threading.Tasks;
+using NationalInstruments.Core;
+using NationalInstruments.Dfir;
+using Xunit;
+
+namespace NationalInstruments.Compiler.Tests
+{
+    /// <summary>
+    /// Issue 95: a canceled progress token, the runtime-to-editor name cache, and copies of semantic cache
+    /// entries.
+    /// </summary>
+    public class Issue95CompilerTests
+    {
+        [Fact]
+        public async Task AWaitEndsWithFalseWhenTheTokenIsCanceled()
+        {
+            var token = new ProgressToken("wait");
+            var wait = token.WaitAsync(CompileCancellationToken.NonCancellableToken);
+            token.MarkCanceled();
+            Assert.False(await wait);
+        }
+
+        [Fact]
+        public void TargetsThatShareTheirLastIdentifierGetTheirOwnEditorNames()
+        {
+            var runtimeName = new QualifiedName("Issue95Runtime", "lib", "function").DfirRootNameToRuntimeString();
+            var first = ExtendedQualifiedNameHelper.RuntimeNameToEditorName(runtimeName, new QualifiedName("Issue95First", "Target"));
+            var second = ExtendedQualifiedNameHelper.RuntimeNameToEditorName(runtimeName, new QualifiedName("Issue95Second", "Target"));
+            Assert.Contains("Issue95First", first);
+            Assert.Contains("Issue95Second", second);
+        }
+
+        [Fact]
+        public void CopiesOfAReStampedEntryKeepItsContentsMismatch()
+        {
+            var analyzed = new SemanticCacheEntry(SemanticRevisionId.InitialValue);
+            var restamped = new SemanticCacheEntry(analyzed, SemanticRevisionId.InitialValue.CreateNextSemanticRevisionId());
+            Assert.NotEqual(analyzed, restamped);
+            Assert.Equal(restamped, new SemanticCacheEntry(restamped));
+            Assert.Equal(restamped, new SemanticCacheEntry(restamped, restamped.SemanticRevisionId));
+        }
+    }
+}
