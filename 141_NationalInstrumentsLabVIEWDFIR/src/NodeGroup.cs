@@ -224,23 +224,22 @@ namespace NationalInstruments.LabVIEW.DFIR
         /// <param name="append">if set to <c>true</c>, append.</param>
         public void AddNodeList(IList<Node> nodeList, bool append)
         {
-            // Appending copies the list before any AddNodeHelper check, so a border node or
-            // duplicate throws only after _nodeList has already grown and leaves the group half
-            // updated.
+            // Each node is checked by AddNodeHelper before it goes in the list, so a border node
+            // or duplicate throws without leaving the group half updated.
             Verifier.VerifyArgumentIsNotNull(nodeList, "nodeList");
-            if (append)
-            {
-                _nodeList.AddRange(nodeList);
-            }
-            else
-            {
-                // Reversed and then inserted at index 0 as one range. Example: list [A, B] with
-                // new nodes [X, Y] gives [Y, X, A, B].
-                _nodeList.InsertRange(0, nodeList.Reverse());
-            }
             foreach (Node node in nodeList)
             {
                 AddNodeHelper(node);
+                if (append)
+                {
+                    _nodeList.Add(node);
+                }
+                else
+                {
+                    // Each node goes in at index 0. Example: list [A, B] with new nodes [X, Y]
+                    // gives [Y, X, A, B].
+                    _nodeList.Insert(0, node);
+                }
             }
         }
 
@@ -369,6 +368,10 @@ namespace NationalInstruments.LabVIEW.DFIR
                 }
             }
 
+            // The node leaves _nodeSet before the order checks, so it does not count as a member
+            // there and a self-loop is removed rather than added as a perimeter link.
+            _nodeSet.Remove(node);
+
             foreach (Node upstreamNode in node.OrderUpstreamNodes)
             {
                 // The link was internal and now crosses the boundary, so it is added back; a link
@@ -394,10 +397,7 @@ namespace NationalInstruments.LabVIEW.DFIR
                     _orderConnectionSet.Remove(new OrderConnection(node, downstreamNode));
                 }
             }
-            // Both collections are trimmed last because the loops above test _nodeSet, and this
-            // node must not count as a member in those checks.
             _nodeList.Remove(node);
-            _nodeSet.Remove(node);
         }
     }
 }
