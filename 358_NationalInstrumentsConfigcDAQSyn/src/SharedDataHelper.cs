@@ -233,11 +233,11 @@ namespace NationalInstruments.Config.cDAQSync
 		}
 
 		/// <summary>
-		/// Invoke throws NullReferenceException if nobody has subscribed to MXSUpdated yet.
+		/// Does nothing if nobody has subscribed to MXSUpdated yet.
 		/// </summary>
 		private static void cDAQSyncSharedDataManager_MXSUpdated(object sender, DAQMXSUpdateEventArgs e)
 		{
-			MXSUpdated.Invoke(sender, e);
+			MXSUpdated?.Invoke(sender, e);
 		}
 
 		/// <summary>
@@ -256,8 +256,8 @@ namespace NationalInstruments.Config.cDAQSync
 				{
 					// For PreviousSystemConnections AssociatedProperty is null, so subscribers
 					// still get an event but with a null property name. With no subscribers,
-					// Invoke throws.
-					DataChanged.Invoke(sender, new cDAQSyncSharedDataChangedEventArgs() { AssociatedProperty = item.Value.AssociatedProperty }) ;
+					// nothing is raised.
+					DataChanged?.Invoke(sender, new cDAQSyncSharedDataChangedEventArgs() { AssociatedProperty = item.Value.AssociatedProperty }) ;
 					// Keys are unique across items, so the first match is the only one.
 					return;
 				}
