@@ -227,11 +227,10 @@ namespace NationalInstruments.MocCommon.Execution
                 return left.Equals(right);
             }
 
-            // Checks for elements with the enumerator first, so that Last is only called on a
-            // sequence that is not empty.
-            var hasElements = right != null && right.GetEnumerator().MoveNext();
+            // Copies the sequence once, so that Last is only called on a list that is not empty.
+            var elements = right?.ToList();
 
-            return right == null || !hasElements || right.Last().IsRootElement();
+            return elements == null || elements.Count == 0 || elements.Last().IsRootElement();
         }
 
         /// <summary>
