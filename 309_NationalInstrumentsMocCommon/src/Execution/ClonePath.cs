@@ -138,8 +138,11 @@ namespace NationalInstruments.MocCommon.Execution
         /// <summary> Checks for equality with potentially missing elements in path. Missing elements are assumed to be outermost, root level. </summary>
         public static bool operator ==(ClonePath left, IEnumerable<ClonePathElement> right)
         {
-            if (left is null)            
-                return right is null || !right.GetEnumerator().MoveNext() || right.Last().IsRootElement();            
+            if (left is null)
+            {
+                var elements = right?.ToList();
+                return elements is null || elements.Count == 0 || elements.Last().IsRootElement();
+            }
 
             return left.Equals(right);
         }
