@@ -224,7 +224,7 @@ namespace NationalInstruments.LabVIEW.DFIR
                 _stringBuilder.Append(indentString);
                 _stringBuilder.Append("n");
                 _stringBuilder.Append(NodeDotIndex(source));
-                // When a diagram is the source, "oo" and "io" are added to the node id. No node
+                // A diagram source gets "oo" and a diagram destination "io" on its node id. No node
                 // declaration in this file writes ids with these suffixes.
                 if (source is Diagram)
                 {
@@ -236,7 +236,7 @@ namespace NationalInstruments.LabVIEW.DFIR
                 _stringBuilder.Append("->");
                 _stringBuilder.Append("n");
                 _stringBuilder.Append(NodeDotIndex(destination));
-                if (source is Diagram)
+                if (destination is Diagram)
                 {
                     _stringBuilder.Append("io");
                 }
@@ -678,6 +678,7 @@ namespace NationalInstruments.LabVIEW.DFIR
                 case '>':
                 case '"':
                 case '&':
+                case '|':
                     sb.Append('\\');
                     break;
                 }
