@@ -86,6 +86,15 @@ namespace NationalInstruments.Config.cDAQSync
         }
 
         /// <summary>
+        /// Applies the current visual state once the template is available.
+        /// </summary>
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+            this.UpdateVisualState();
+        }
+
+        /// <summary>
         /// Updates the visual state of this control.
         /// </summary>
         private void UpdateVisualState()
@@ -94,8 +103,8 @@ namespace NationalInstruments.Config.cDAQSync
             // the shadow; an offset equal to the threshold is Hidden.
             string stateName = this.ScrollOffset > this.OffsetThreshold
                 ? VisibleVisualStateName : HiddenVisualStateName;
-            // A state is set only when one of the two properties changes, never when the template
-            // is applied, and always with transitions.
+            // A state is set when one of the two properties changes and when the template is
+            // applied, and always with transitions.
             VisualStateManager.GoToState(this, stateName, true);
         }
     }
