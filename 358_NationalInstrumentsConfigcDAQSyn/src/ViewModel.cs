@@ -440,8 +440,19 @@ namespace NationalInstruments.Config.cDAQSync
             string url;
             helpUtils.GetLocalizedHelpFile(helpFilePath, out url, ref status);
 
+            if (status.ErrorCode != 0)
+            {
+                SharedData.DAQmxError = status;
+                return;
+            }
+
             // Give that localized file path to MAX to launech
             helpUtils.LaunchHelpFile(url, ref status);
+
+            if (status.ErrorCode != 0)
+            {
+                SharedData.DAQmxError = status;
+            }
         }
         #endregion
 
