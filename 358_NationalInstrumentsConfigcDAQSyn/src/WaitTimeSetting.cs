@@ -21,7 +21,8 @@ namespace NationalInstruments.Config.cDAQSync
 			{
 				//We are using the whole file store so we don't get overwrites from
 				//other processes
-				IsolatedStorageFile targetFile = IsolatedStorageFile.GetUserStoreForApplication();
+				using (IsolatedStorageFile targetFile = IsolatedStorageFile.GetUserStoreForApplication())
+				{
 
 				//Open the Wait Time file, creating an empty one if it doesn't exist.
 				string value;
@@ -50,6 +51,7 @@ namespace NationalInstruments.Config.cDAQSync
 					}
 				}
 				return waitTimeInMilliSeconds;
+				}
 			}
 			catch (Exception)
 			{
