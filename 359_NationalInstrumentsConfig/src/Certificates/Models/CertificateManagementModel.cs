@@ -229,7 +229,7 @@ namespace NationalInstruments.Config.Certificates.Models
                     byte[] byteArray = encoding.GetBytes(postData);
 
                     // Write to the request stream.
-                    requestStream.Write(byteArray, 0, postData.Length);
+                    requestStream.Write(byteArray, 0, byteArray.Length);
                 }
 
                 // Asynchronously get the response
