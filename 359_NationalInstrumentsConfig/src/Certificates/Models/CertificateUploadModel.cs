@@ -217,8 +217,8 @@ namespace NationalInstruments.Config.Certificates.Models
                         // The whole file is held in memory as one buffer sized from the stream
                         // length.
                         buffer = new byte[fileStream.Length];
-                        fileStream.Read(buffer, 0, buffer.Length);
-                        requestStream.Write(buffer, 0, buffer.Length);
+                        int length = ReadAll(fileStream, buffer);
+                        requestStream.Write(buffer, 0, length);
                     }
 
                     // Check for a private key upload.
@@ -237,8 +237,8 @@ namespace NationalInstruments.Config.Certificates.Models
                         using (FileStream fileStream = PrivateKeyFile.OpenRead())
                         {
                             buffer = new byte[fileStream.Length];
-                            fileStream.Read(buffer, 0, buffer.Length);
-                            requestStream.Write(buffer, 0, buffer.Length);
+                            int length = ReadAll(fileStream, buffer);
+                            requestStream.Write(buffer, 0, length);
                         }
                     }
 
@@ -287,6 +287,17 @@ namespace NationalInstruments.Config.Certificates.Models
             {
                 state.SyncContext.Post(CompleteUpload, new RequestResponse(ex));
             }
+        }
+
+        private static int ReadAll(Stream stream, byte[] buffer)
+        {
+            int offset = 0;
+            int read;
+            while (offset < buffer.Length && (read = stream.Read(buffer, offset, buffer.Length - offset)) > 0)
+            {
+                offset += read;
+            }
+            return offset;
         }
 
         private void CompleteUpload(object param)
