@@ -54,14 +54,14 @@ namespace NationalInstruments.Config.NetworkConfig.Models
                     {
                         if (_certificateModel.Certificates[i].Type == CertificateType.ClientCertificate)
                         {
-                            if (_certificateModel.Certificates[i].ID != currentID)
+                            if (_certificateModel.Certificates[i].ID != currentID || newIndex == _clientCertificates.Count)
                             {
                                 _clientCertificates.Insert(newIndex, _certificateModel.Certificates[i]);
                             }
 
                             // newIndex also counts the selected certificate, so it is skipped over
-                            // and later entries land after it. Example: server list A,
-                            // B(selected), C gives A, B, C.
+                            // (or inserted, when the list did not hold it yet) and later entries land
+                            // after it. Example: server list A, B(selected), C gives A, B, C.
                             newIndex++;
                         }
                     }
