@@ -71,11 +71,12 @@ namespace NationalInstruments.Config.SysConfig.Models
             get { return _loadState; }
             set
             {
-                // Only Value and IsPresent are raised, because NormalString does not depend on the
-                // load state.
+                // LoadState, Value and IsPresent are raised; NormalString is not, because it does not
+                // depend on the load state.
                 if (_loadState != value)
                 {
                     _loadState = value;
+                    OnPropertyChanged("LoadState");
                     OnPropertyChanged("Value");
                     OnPropertyChanged("IsPresent");
                 }
