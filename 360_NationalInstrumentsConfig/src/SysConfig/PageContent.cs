@@ -529,6 +529,7 @@ namespace NationalInstruments.Config.SysConfig
                 SaveButton.Visibility = Visibility.Visible;
                 RevertButton.Visibility = Visibility.Visible;
                 GeneralSettingsData.Visibility = Visibility.Visible;
+                SystemMonitorGroup.Visibility = Visibility.Visible;
                 // Passing null is fine because the handler does not use its arguments; this
                 // recomputes the module group visibility.
                 this.Model_ModuleInformationChanged(this, null);
