@@ -161,7 +161,19 @@ namespace NationalInstruments.CBSCommon
                     // own scheduled activity.
                     _scheduledActivityManager
                         .RunActivityAsync(ActivityResourceAffinities.None, AsyncTaskPriorityToken.WorkerNormal,
-                            "run condensed work", () => ExecuteWorkItemAsync(nextWorkItem)).IgnoreAwait();
+                            "run condensed work", () => ExecuteWorkItemAsync(nextWorkItem))
+                        .ContinueWith(t =>
+                        {
+                            if (t.IsCanceled || t.Exception?.InnerException is OperationCanceledException)
+                            {
+                                CleanUp();
+                                nextWorkItem.NotificationSource.TrySetResult(false);
+                            }
+                            else
+                            {
+                                t.IgnoreAwait();
+                            }
+                        }, TaskScheduler.Default).IgnoreAwait();
                 }
                 catch (OperationCanceledException)
                 {
