@@ -44,7 +44,7 @@ namespace NationalInstruments.CBSCommon.Controls
         {
             // Unwraps a selected choice back to its raw value for the binding source.
             var choice = value as ChoiceCommandParameterChoice;
-            return choice.Value;
+            return choice != null ? choice.Value : value;
         }
     }
 }
