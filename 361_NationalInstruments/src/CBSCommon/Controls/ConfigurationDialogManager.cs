@@ -537,6 +537,7 @@ namespace NationalInstruments.CBSCommon.Controls
             catch (Exception ex) when (ExceptionHelper.ShouldExceptionBeCaught(ex))
             {
                 manager.EndInteractiveTransaction(transactionManager, true);
+                LastTransacter.Dispose();
                 throw;
             }
         }
