@@ -64,6 +64,7 @@ namespace NationalInstruments.CBSCommon.Controls.Factories
             }
             else
             {
+                ErrorPositionGrid.RowDefinitions.Clear();
                 ErrorPositionGrid.RowDefinitions.Add(_offsetRow);
                 ErrorPositionGrid.RowDefinitions.Add(_imageRow);
                 Grid.SetRow(ErrorStateImage, 1);
