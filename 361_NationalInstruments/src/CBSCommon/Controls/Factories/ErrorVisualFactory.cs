@@ -177,7 +177,7 @@ namespace NationalInstruments.CBSCommon.Controls.Factories
 			else
 			{
 				//Previous layout settings display controls with overlapping status images.
-				element.Margin = hasNoLabel ? _defaultStandardMargin : _defaultNoLabelMargin;
+				element.Margin = hasNoLabel ? _defaultNoLabelMargin : _defaultStandardMargin;
 			}
 		}
 	}
