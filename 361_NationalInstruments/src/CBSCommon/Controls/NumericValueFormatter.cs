@@ -28,8 +28,8 @@ namespace NationalInstruments.CBSCommon.Controls
         /// <returns>The string that represents the formatted double converted from the value.</returns>
         public string FormatValue(double value)
         {
-            // Uses no presenter and the current UI culture for separators.
-            var valuePresenterArgs = new ValuePresenterArgs(null, CultureInfo.CurrentUICulture);
+            // Uses no presenter and the current culture for separators.
+            var valuePresenterArgs = new ValuePresenterArgs(null, CultureInfo.CurrentCulture);
             return base.Format(value, valuePresenterArgs);
         }
 
