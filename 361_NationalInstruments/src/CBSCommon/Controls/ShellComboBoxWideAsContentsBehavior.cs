@@ -47,7 +47,7 @@ namespace NationalInstruments.CBSCommon.Controls
             popupChild.Measure(new Size(Double.PositiveInfinity, Double.PositiveInfinity));
 
             // Only adjust the width if the popup is wider than the content. 
-            if (AssociatedObject.Width < popupChild.DesiredSize.Width - 4)
+            if (AssociatedObject.ActualWidth < popupChild.DesiredSize.Width - 4)
             {
                 AssociatedObject.Width = popupChild.DesiredSize.Width + 15;
             }
