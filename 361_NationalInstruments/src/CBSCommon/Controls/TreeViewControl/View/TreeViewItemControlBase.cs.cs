@@ -53,6 +53,11 @@ namespace NationalInstruments.CBSCommon.Controls.TreeViewControl.View
         /// Finish/CancelRename no-ops when no rename is open.
         /// </summary>
         private bool _trackRename;
+        /// <summary>
+        /// True once Initialize has wired its handlers, so a reapplied template does not add them
+        /// again.
+        /// </summary>
+        private bool _initialized;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="TreeViewItemControlBase"/> class.
@@ -79,6 +84,13 @@ namespace NationalInstruments.CBSCommon.Controls.TreeViewControl.View
             // Drag and drop handlers are wired only when at least one IDragDropSupport service
             // exists. The DataContext must already be a TreeViewItemViewModel here, or this
             // dereferences null.
+            if (_initialized)
+            {
+                return;
+            }
+
+            _initialized = true;
+
             if (ItemViewModel.CanDragDrop)
             {
                 DragDrop.AddDragOverHandler(this, OnDragOver);
@@ -115,8 +127,8 @@ namespace NationalInstruments.CBSCommon.Controls.TreeViewControl.View
 
             TextBlock = (TextBlock)GetTemplateChild("_textBlock");
 
-            // Runs on every template application, so the handlers are added again each time the
-            // template is reapplied.
+            // Runs on every template application; Initialize wires its handlers only the first
+            // time.
             Initialize();
         }
 
@@ -207,7 +219,7 @@ namespace NationalInstruments.CBSCommon.Controls.TreeViewControl.View
             var targetItemViewModel = ItemViewModel;
 
             // Determine if copy should be done
-            var copy = e.KeyStates == DragDropKeyStates.ControlKey;
+            var copy = e.KeyStates.HasFlag(DragDropKeyStates.ControlKey);
 
             // Control is entered - determine if it is allowed to be dropped
             var dragItem = GetDragDropData(e.Data).FirstOrDefault(i => i.CanItemBeDropped(targetItemViewModel, copy));
@@ -262,7 +274,7 @@ namespace NationalInstruments.CBSCommon.Controls.TreeViewControl.View
             var targetItemViewModel = ItemViewModel;
 
             // Determine if copy should be done
-            var copy = e.KeyStates == DragDropKeyStates.ControlKey;
+            var copy = e.KeyStates.HasFlag(DragDropKeyStates.ControlKey);
 
             // Control is entered - determine if it is allowed to be dropped
             var dragItem = GetDragDropData(e.Data).FirstOrDefault(i => i.CanItemBeDropped(targetItemViewModel, copy));
@@ -290,7 +302,7 @@ namespace NationalInstruments.CBSCommon.Controls.TreeViewControl.View
         {
             // Find out where the item is being dropped
             TreeViewItemViewModel targetItem = null;
-            var copy = e.KeyStates == DragDropKeyStates.ControlKey;
+            var copy = e.KeyStates.HasFlag(DragDropKeyStates.ControlKey);
 
             // Any dragged item that passes both checks makes this control's view model the target.
             // OnDropItem is then called once, with the whole data object, not once per item.
