@@ -202,9 +202,8 @@ namespace NationalInstruments.CBSCommon.Controls.TreeViewControl.ViewModels
         public override ITreeViewItems Parent
         {
             get { return _parent; }
-            // A parent that is not a TreeViewItemViewModel is stored as null, even though the
-            // constructor accepts any ITreeViewItems.
-            set { _parent = value as TreeViewItemViewModel; }
+            // Any ITreeViewItems is stored as the parent, as the constructor accepts.
+            set { _parent = value; }
         }
 
         /// <summary>
@@ -226,11 +225,12 @@ namespace NationalInstruments.CBSCommon.Controls.TreeViewControl.ViewModels
         /// <param name="item">The child to add to an TreeViewItemViewModel's collection</param>
         public void InsertChild(int index, ITreeViewItem item)
         {
-            // An index equal to Count or outside the range appends instead. Unlike AddChild, this
-            // branch leaves the item's Parent unchanged.
+            // An index equal to Count or outside the range appends instead. Like AddChild, this
+            // branch sets the item's Parent to this model.
             if (index >= 0 && index < Children.Count)
             {
                 Children.Insert(index, item as TreeViewItemViewModel);
+                item.Parent = this;
             }
             else
             {
