@@ -72,8 +72,12 @@ namespace NationalInstruments.CBSCommon.DataExport
 
 				if (resamplerOutOfBoundsCount == _resamplers.Count)
 				{
-					// The values just added for this row are kept without a matching timestamp;
-					// the following export still passes them along.
+					// The values just added for this row have no matching timestamp and are
+					// dropped so the columns stay aligned with the time array.
+					foreach (var el in dataElements)
+					{
+						el.RemoveAt(el.Count - 1);
+					}
 					break;
 				}
 
