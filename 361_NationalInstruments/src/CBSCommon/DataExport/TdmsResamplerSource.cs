@@ -147,7 +147,7 @@ namespace NationalInstruments.CBSCommon.DataExport
 				}
 
 				// ReSharper disable once PossibleNullReferenceException
-				_lastValue = _cache[_cache.Length - 1];
+				_lastValue = _cache.Length > 0 ? _cache[_cache.Length - 1] : double.NaN;
 			}
 		}
 	}
