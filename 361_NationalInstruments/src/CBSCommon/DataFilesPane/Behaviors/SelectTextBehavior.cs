@@ -31,6 +31,10 @@ namespace NationalInstruments.CBSCommon.DataFilesPane.Behaviors
     {
       // Only select the file name, not the extension.
       var lastDot = AssociatedObject.Text.LastIndexOf(".");
+      if (lastDot < 0)
+      {
+        lastDot = AssociatedObject.Text.Length;
+      }
       AssociatedObject.Select(0, lastDot);
     }
   }
