@@ -607,7 +607,10 @@ namespace NationalInstruments.CBSCommon.DataFilesPane.ViewModel
         // Each pane window is assumed to hold this item type in its list.
         var items = listView.Items.Cast<DataFilesPaneListViewItemViewModel>();
         var sameItemInOtherWindow = items.FirstOrDefault(vm => vm.FullFileName.OrdinalEqual(listViewItemViewModel.FullFileName));
-        sameItemInOtherWindow.IsBeingDeleted = true;
+        if (sameItemInOtherWindow != null)
+        {
+          sameItemInOtherWindow.IsBeingDeleted = true;
+        }
       }
     }
 
