@@ -51,11 +51,11 @@ namespace NationalInstruments.CBSCommon
             }
 
             // Example: 100.25 splits into 100 seconds and 0.25 / 2^-64 = 2^62 fractional units.
-            // For negative input the cast truncates toward zero and the remainder is negative, so
-            // its cast to ulong is not a plain fraction.
+            // For negative input the seconds round down, so the remainder stays a plain fraction.
+            double wholeSeconds = Math.Floor(absoluteTime);
             return PrecisionDateTime.FromLabViewTime(
-                (long)absoluteTime,
-                (ulong)((absoluteTime % 1) / FractionalSecondTicksScaler),
+                (long)wholeSeconds,
+                (ulong)((absoluteTime - wholeSeconds) / FractionalSecondTicksScaler),
                 DateTimeKind.Utc);
         }
     }
