@@ -155,9 +155,14 @@ namespace NationalInstruments.CBSCommon.MeasurementValueFormatter
             // restore must follow FormatCore.
             bool showUnits = _showUnits;
             _showUnits = true;
-            string formatted = FormatCore(value, args);            
-            _showUnits = showUnits;
-            return formatted;
+            try
+            {
+                return FormatCore(value, args);
+            }
+            finally
+            {
+                _showUnits = showUnits;
+            }
         }
 
         /// <summary>
@@ -197,9 +202,17 @@ namespace NationalInstruments.CBSCommon.MeasurementValueFormatter
         /// <returns>A boolean indicating whether the value was parsed successfully.</returns>
         public override bool TryParse<TData>(string value, ValuePresenterArgs args, out TData parsedValue)
         {
-            // RemoveUnitFromInput can still throw FormatException here when text follows the unit,
-            // before base TryParse runs.
-            RemoveUnitFromInput(ref value, args.Culture);
+            // RemoveUnitFromInput throws FormatException when text follows the unit; that is
+            // reported as a failed parse before base TryParse runs.
+            try
+            {
+                RemoveUnitFromInput(ref value, args.Culture);
+            }
+            catch (FormatException)
+            {
+                parsedValue = default(TData);
+                return false;
+            }
             return base.TryParse(value, args, out parsedValue);
         }
         #endregion
