@@ -105,7 +105,15 @@ namespace NationalInstruments.CBSCommon.MeasurementValueFormatter
         public override bool TryParse<TData>(string value, ValuePresenterArgs args, out TData parsedValue)
         {
             // RemoveUnitFromInput can throw FormatException here, before base TryParse runs.
-            RemoveUnitFromInput(ref value, args.Culture);
+            try
+            {
+                RemoveUnitFromInput(ref value, args.Culture);
+            }
+            catch (FormatException)
+            {
+                parsedValue = default(TData);
+                return false;
+            }
             return base.TryParse(value, args, out parsedValue);
         }
         #endregion
