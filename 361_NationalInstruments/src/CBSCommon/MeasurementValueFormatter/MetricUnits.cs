@@ -48,7 +48,7 @@ namespace NationalInstruments.CBSCommon.MeasurementValueFormatter
         /// </summary>
         /// <param name="other">The other instance of MetricUnits passed to the copy constructor.</param>
         public MetricUnits(MetricUnits other)
-            : this(other.Numerator, other.Denominator, other.PinNumerator, false)
+            : this(other.Numerator, other.Denominator, other.PinNumerator, other._autoScalePrefix)
         { }
 
         /// <summary>
@@ -226,7 +226,7 @@ namespace NationalInstruments.CBSCommon.MeasurementValueFormatter
             // different prefixes compares unequal.
             if (Numerator == other.Numerator && Denominator == other.Denominator && PinNumerator == other.PinNumerator)
             {
-                if (_autoScalePrefix = other._autoScalePrefix)
+                if (_autoScalePrefix == other._autoScalePrefix)
                     return SupportedEntryPrefixesInternal.SequenceEqual(other.SupportedEntryPrefixesInternal);
             }
 
@@ -397,7 +397,7 @@ namespace NationalInstruments.CBSCommon.MeasurementValueFormatter
                 UnitsLabel = Numerator.ToLocalizedString() + "/" + Denominator.ToLocalizedString();
                 Units = UnitsLabel + " (" + FormatUnitsStringWithDivision(_unitNumeratorString, _unitDenominatorString) + ")";
             }
-            LargestUnits = LargestStringForUnits(Units);
+            LargestUnits = LargestStringForUnits(BaseUnits);
             // The prefix list comes from the side that carries the prefix.
             // CoerceIntoSupportedPrefixRange reads its first and last entries as the minimum and
             // maximum, so it must be non-empty and ordered by exponent.
