@@ -186,7 +186,7 @@ namespace NationalInstruments.CBSCommon.MeasurementValueFormatter
 
             var unitString = unitsInformation.LocalizedName;
             string prefixToPrepend = MetricUnitsUtility.StringForLabel(value);
-            if (!string.IsNullOrEmpty(prefixToPrepend))
+            if (!string.IsNullOrEmpty(prefixToPrepend) && !string.IsNullOrEmpty(unitString))
             {
                 // for the non "-en" cultures the first letter in the prefix (such as 'G' in 'Gigahertz') are for some reason capitalized on ToLower()
                 // So we need to handle this issue by converting the first letter to lower case.
