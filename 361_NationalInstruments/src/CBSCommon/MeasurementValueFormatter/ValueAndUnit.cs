@@ -59,7 +59,7 @@ namespace NationalInstruments.CBSCommon.MeasurementValueFormatter
             // The typed Equals is preferred when T provides it, and object.Equals is the fallback.
             var equatable = Value as IEquatable<T>;
             if (equatable != null) { return equatable.Equals(other.Value); }
-            return Value.Equals(other.Value);
+            return object.Equals(Value, other.Value);
         }
         /// <summary>
         ///   Determines if this instance is equal to <paramref name="obj" />.
@@ -82,7 +82,7 @@ namespace NationalInstruments.CBSCommon.MeasurementValueFormatter
         {
             // Equal instances share Unit and equal values, so their hashes match. Both properties
             // are settable, so mutating an instance held in a hash-based collection breaks lookup.
-            return Value.GetHashCode() ^ (int)Unit;
+            return (Value == null ? 0 : Value.GetHashCode()) ^ (int)Unit;
         }
         /// <summary>
         ///   Returns a <see cref="string"  /> that represents this instance.
