@@ -10,12 +10,12 @@ namespace NationalInstruments.CBSCommon.Persistence
     public static class PropertySerializers
     {
         /// <summary>
-        /// Dates are written in round-trip form. Parsing with DateTimeStyles.None converts a value
-        /// carrying "Z" or an offset to local time on load.
+        /// Dates are written in round-trip form. Parsing with DateTimeStyles.RoundtripKind preserves
+        /// the Kind of the value on load.
         /// </summary>
         private static readonly SerializeFunction<DateTime> _dateTimeSerializeFunction = value => value.ToString("O", CultureInfo.InvariantCulture);
         private static readonly TryDeserializeFunction<DateTime> _dateTimeDeserializeFunction =
-            (string representation, out DateTime value) => DateTime.TryParse(representation, CultureInfo.InvariantCulture, DateTimeStyles.None, out value);
+            (string representation, out DateTime value) => DateTime.TryParse(representation, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out value);
 
         /// <summary>
         /// Gets a standard property serializer that handles DateTime values.
