@@ -262,7 +262,7 @@ namespace NationalInstruments.CBSCommon.RecordedFileManager
                 }
                 catch (IOException)
                 {
-                    // Only I/O failures can tell the user. A missing file or denied access fails
+                    // I/O failures and denied access can tell the user. A missing file fails
                     // silently.
                     if (throwException)
                     {
@@ -271,6 +271,10 @@ namespace NationalInstruments.CBSCommon.RecordedFileManager
                 }
                 catch (UnauthorizedAccessException)
                 {
+                    if (throwException)
+                    {
+                        NIMessageBox.Show(Resources.LocalizedStrings.CannotDeleteFileBody, Resources.LocalizedStrings.CannotDeleteFileHeader);
+                    }
                 }
             }
             return false;
@@ -389,7 +393,7 @@ namespace NationalInstruments.CBSCommon.RecordedFileManager
         }
         
         /// <summary>
-        /// Handlers are detached but the watchers are neither disposed nor stopped.
+        /// Handlers are detached and the watchers are stopped and disposed.
         /// </summary>
         private void ClearAllFileSystemWatcher()
         {
@@ -398,6 +402,8 @@ namespace NationalInstruments.CBSCommon.RecordedFileManager
                 watcher.Created -= FileSystemWatcher_Created;
                 watcher.Renamed -= FileSystemWatcher_Renamed;
                 watcher.Deleted -= FileSystemWatcher_Deleted;
+                watcher.EnableRaisingEvents = false;
+                watcher.Dispose();
             }
             _fileSystemWatchers.Clear();
         }
@@ -410,6 +416,8 @@ namespace NationalInstruments.CBSCommon.RecordedFileManager
             watcher.Renamed -= FileSystemWatcher_Renamed;
             watcher.Deleted -= FileSystemWatcher_Deleted;
             _fileSystemWatchers.Remove(watcher);
+            watcher.EnableRaisingEvents = false;
+            watcher.Dispose();
         }
 
         private void AddFileSystemWatcher(string path)
