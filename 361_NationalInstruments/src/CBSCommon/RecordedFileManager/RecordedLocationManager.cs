@@ -185,11 +185,12 @@ namespace NationalInstruments.CBSCommon.RecordedFileManager
                     return false;
                 }
                 Dictionary<string, DateTime> result = new Dictionary<string, DateTime>();
-                // Steps into the first child; when the next node is already the closing
-                // RecordedFiles element, the saved dictionary was empty and an empty result is
-                // returned.
+                // Steps into the first child; when the property element is self-closed or the next
+                // node is already the closing RecordedFiles element, the saved dictionary was empty
+                // and an empty result is returned.
+                bool isEmptyElement = reader.IsEmptyElement;
                 reader.Read();
-                if (reader.LocalName.Equals(ElementName))
+                if (isEmptyElement || reader.LocalName.Equals(ElementName))
                 {
                     value = result;
                     return true;
