@@ -41,7 +41,7 @@ namespace NationalInstruments.CBSCommon.Services
                 if (transaction is OwnerComponentTransactionItem)
                 {
                     // The first two state checks determine whether to add or remove the component's following the redo (TransactionState.Redone) operation.
-                    // The final state check determines whether to add or remove the component's following the reversal (TransactionState.TransactionReversed) operation.
+                    // The final state check determines whether to add or remove the component's following the reversal (TransactionState.TransactionReversed) or undo (TransactionState.Undone) operation.
                     if (transaction.State == TransactionState.Redone || transaction.State == TransactionState.RedoneOrDone)
                     {
                         // For redo the recorded change is applied as recorded: Added adds, Removed
@@ -72,9 +72,9 @@ namespace NationalInstruments.CBSCommon.Services
                                 break;
                         }
                     }
-                    else if (transaction.State == TransactionState.TransactionReversed)
+                    else if (transaction.State == TransactionState.TransactionReversed || transaction.State == TransactionState.Undone)
                     {
-                        // For a reversal each change is inverted, so the owner passed on removal
+                        // For a reversal or undo each change is inverted, so the owner passed on removal
                         // is NewOwner, where the element was before being taken back.
                         switch ((transaction as OwnerComponentTransactionItem).ChangeType)
                         {
