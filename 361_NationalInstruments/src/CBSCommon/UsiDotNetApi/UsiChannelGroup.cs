@@ -13,7 +13,7 @@ namespace NationalInstruments.CBSCommon.UsiDotNetApi
 
         private int _channelGroup;
         private int _matrix;
-        private readonly int _size;
+        private int _size;
         private int[] _keyArray;
         private UsiFile _parent;
         private readonly UsiChannelGroupOpenMode _openMode;
@@ -194,6 +194,7 @@ namespace NationalInstruments.CBSCommon.UsiDotNetApi
                 usiChannels[i].Key = _keyArray[i];
                 usiChannels[i].Bulk = relative_key;
             }
+            _size = usiChannels.Length;
         }
 
         public string[] GetPropertyNames()
