@@ -57,7 +57,6 @@ namespace NationalInstruments.CBSCommon.UsiDotNetApi
         /// </summary>
         public UsiFile(String filePath, String storeType, TELRAVIK.USI.tUsiOpenMode openMode, String additionalStoreParameter)
         {
-            _usi = new TELRAVIK.USI.Tdm(_clientId, additionalStoreParameter);
             _isOpen = false;
             UsiOpenMode = openMode;
             _storeType = storeType;
@@ -73,6 +72,8 @@ namespace NationalInstruments.CBSCommon.UsiDotNetApi
             {
                 throw new ArgumentException(Properties.Resources_LanguageInvariant.EmptyStoreType);
             }
+
+            _usi = new TELRAVIK.USI.Tdm(_clientId, additionalStoreParameter);
 
             try
             {
@@ -103,6 +104,7 @@ namespace NationalInstruments.CBSCommon.UsiDotNetApi
             }
             catch (ApplicationException)
             {
+                _usi.Close();
                 throw new ArgumentException(Properties.Resources_LanguageInvariant.InvalidUsiFile, filePath);
             }
         }
@@ -118,10 +120,10 @@ namespace NationalInstruments.CBSCommon.UsiDotNetApi
         /// </summary>
         public UsiFile(String filePath, TELRAVIK.USI.tUsiOpenMode openMode)
         {
-            _usi = new TELRAVIK.USI.Tdm(_clientId);
             _isOpen = false;
             UsiOpenMode = openMode;
             String fullyQualifiedPathName = CheckIfValidFilePath(filePath);
+            _usi = new TELRAVIK.USI.Tdm(_clientId);
 
             try
             {
@@ -147,6 +149,7 @@ namespace NationalInstruments.CBSCommon.UsiDotNetApi
             }
             catch (ApplicationException)
             {
+                _usi.Close();
                 throw new ArgumentException(Properties.Resources_LanguageInvariant.InvalidUsiFile, fullyQualifiedPathName);
             }
         }
