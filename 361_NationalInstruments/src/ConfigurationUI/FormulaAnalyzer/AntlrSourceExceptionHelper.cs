@@ -112,7 +112,9 @@ namespace NationalInstruments.ConfigurationUI.FormulaAnalyzer
                     errCode = 11;
                     // Expecting is a token type used as an index into the parser's TokenNames
                     // table.
-                    var expectedToken = formulaParser.TokenNames[mismatchException.Expecting];
+                    var expectedToken = mismatchException.Expecting == TokenTypes.EndOfFile
+                        ? "EOF"
+                        : formulaParser.TokenNames[mismatchException.Expecting];
                     attributes[ErrorMessageAttributes.IdentifierName] = expectedToken;
                 }
             }
