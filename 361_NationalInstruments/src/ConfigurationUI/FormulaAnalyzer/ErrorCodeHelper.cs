@@ -38,9 +38,9 @@ namespace NationalInstruments.ConfigurationUI.FormulaAnalyzer
         /// <param name="errorCode">Code of error</param>
         public static bool IsError(int errorCode)
         {
-            // Any positive code counts as an error, including codes of 300 or more; only zero and
-            // negative codes do not.
-            return errorCode > 0;
+            // Positive codes below the warning start count as errors; zero, negative codes and
+            // codes of 300 or more do not.
+            return errorCode > 0 && errorCode < WarningStart;
         }
 
         /// <summary>
