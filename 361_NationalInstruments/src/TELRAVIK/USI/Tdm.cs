@@ -66,9 +66,9 @@ namespace TELRAVIK.USI
         /// </summary>
         public void Close()
         {
-        // Releases every native object issued by GetKey_, including the environment, but only when
-        // a file is open. Keys issued before a successful Open stay in the map otherwise.
-        if (alreadyOpen_)
+        // Releases every native object issued by GetKey_, including the environment, whether or
+        // not a file is open.
+        if (alreadyOpen_ || keys_.Count > 0)
         {
            foreach (KeyValuePair<int, IntPtr> pair in keys_)
            {
@@ -77,6 +77,7 @@ namespace TELRAVIK.USI
            // Keys are not reused after clearing because nextKey_ keeps counting. A key held from
            // before Close makes GetInstance_ throw "Key is no longer valid!".
            keys_.Clear();
+           environment_ = 0;
            alreadyOpen_ = false;
         }
         }
@@ -254,7 +255,7 @@ namespace TELRAVIK.USI
                     case tUsiType.eInt8Usi:
                         {
                             IntPtr array = Api.usiContainerGetArrayInt8(src, ref stat);
-                            ArrayToObject_<Byte>(array, size, ref target);
+                            ArrayToObject_<SByte>(array, size, ref target);
                             break;
                         }
                     case tUsiType.eInt16Usi:
@@ -1305,6 +1306,8 @@ namespace TELRAVIK.USI
                     case tUsiType.eStringUsi:
                         IntPtr newStr = Api.usiStringCreateW((string)(object)value, ref stat);
                         Api.usiBulkScalarSetScalarString(bulk, 0, newStr, ref stat);
+                        tUsiStatus freeStatus = tUsiStatus.eUSI_SUCCESS;
+                        Api.usiStringFree(newStr, ref freeStatus);
                         break;
                     case tUsiType.eTimeUsi:
                         tUsiTime time = new tUsiTime();
@@ -1313,7 +1316,7 @@ namespace TELRAVIK.USI
                         break;
                 }
                 Api.usiRelease(bulk);
-                return true;
+                return tUsiStatus.eUSI_SUCCESS == stat;
             }
             return false;
         }
