@@ -718,10 +718,16 @@ namespace NationalInstruments.Controls.Design
 		private static bool CanSetContentGlyph(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host,
 											   DocumentEditSite site)
 		{
-			// Content is cast straight to ImageModel here. Unlike ChangeContentGlyph, the
-			// selection is not filtered first.
+			// As in ChangeContentGlyph, only models whose Content is an ImageModel are
+			// considered.
 			IEnumerable<ImageModel> imageModels = selection.GetSelectedModels<BooleanControlModel>()
+														   .Where(buttonModel => buttonModel.Content is ImageModel)
 														   .Select(buttonModel => (ImageModel)buttonModel.Content);
+
+			if (!imageModels.Any())
+			{
+				return false;
+			}
 
 			ConfigureImageParameter(parameter, imageModels, host);
 
@@ -737,7 +743,7 @@ namespace NationalInstruments.Controls.Design
 			// differ. A preview of the actual image is shown only when every selected image shares
 			// one source. First() requires at least one model in imageModels.
 			if (firstImageSource == null ||
-				imageModels.All(x => x.ImageSource.Equals(firstImageSource)) == false)
+				imageModels.All(x => object.Equals(x.ImageSource, firstImageSource)) == false)
 			{
 				// This is the same placeholder icon that the image commands use by default.
 				image = ResourceHelpers.LoadBitmapImage(typeof(ImageCommands), "SourceModel/Design/Resources/SetEmbeddedImageData_32x32.png");
@@ -1025,12 +1031,13 @@ namespace NationalInstruments.Controls.Design
 		{
 			var choiceCommandParameter = (ChoiceCommandParameter)parameter;
 
-			// Only the first selected model decides whether the command is enabled and which
-			// choice shows. First() requires a non-empty selection.
+			// Every selected model must have a provider for the command to be enabled; the first
+			// one decides which choice shows. First() requires a non-empty selection.
 			var selectedModel = selection.GetSelectedModels<BooleanControlModel>().First();
 			var defaultValueProvider = selectedModel.GetDefaultValueProvider();
 			// A model with no default value provider disables the choice.
-			if (defaultValueProvider == null)
+			if (defaultValueProvider == null ||
+				selection.GetSelectedModels<BooleanControlModel>().Any(model => model.GetDefaultValueProvider() == null))
 			{
 				return false;
 			}
@@ -1057,7 +1064,7 @@ namespace NationalInstruments.Controls.Design
 												  DocumentEditSite site)
 		{
 			// canExecute is cleared from inside the All predicate when a provider is missing. All
-			// stops at the first false result, so only models up to that point are checked.
+			// stops at the first false result, so every model's provider is checked again on return.
 			bool canExecute = true;
 			var selectedModels = selection.GetSelectedModels<BooleanControlModel>();
 			((ICheckableCommandParameter)parameter).IsChecked = selectedModels.All(booleanModel =>
@@ -1075,7 +1082,7 @@ namespace NationalInstruments.Controls.Design
 					return defaultValue != null && defaultValue.Equals(true);
 				});
 
-			return canExecute;
+			return canExecute && selectedModels.All(model => model.GetDefaultValueProvider() != null);
 		}
 
 		static void SetDefaultValueTrueHandler(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, 
@@ -1104,7 +1111,7 @@ namespace NationalInstruments.Controls.Design
 					return defaultValue != null && defaultValue.Equals(false);
 				});
 
-			return canExecute;
+			return canExecute && selectedModels.All(model => model.GetDefaultValueProvider() != null);
 		}
 
 		static void SetDefaultValueFalseHandler(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, 
