@@ -93,6 +93,10 @@ namespace NationalInstruments.Controls.Design
             // what is inconvenient if we want to add a lot markers.
             UIElementCollection markers = MarkerPanel.Children;
             NationalInstruments.Controls.Primitives.ColorScaleMarkerCollection colorScaleMarkers = _colorScale.Markers;
+            foreach (Slider oldView in markers.Cast<Slider>())
+            {
+                (oldView.DataContext as ColorScaleMarkerDataModel)?.CleanupHandlers(oldView);
+            }
             markers.Clear();
             for (int indexScaleMarker = 0; indexScaleMarker < colorScaleMarkers.Count; indexScaleMarker++)
             {
@@ -411,6 +415,8 @@ namespace NationalInstruments.Controls.Design
             
             while (markers.Count > colorScaleMarkers.Count)
             {
+                Slider removedView = (Slider)markers[markers.Count - 1];
+                (removedView.DataContext as ColorScaleMarkerDataModel)?.CleanupHandlers(removedView);
                 markers.RemoveAt(markers.Count - 1);
             }
 
