@@ -350,8 +350,8 @@ namespace NationalInstruments.Controls.Design
             columnModel.Header = NationalInstruments.Core.UniqueNameHelpers.CreateUniqueName(Columns.Select(x => x.Header), type.Label);
             columnModel.Index = count;
             columnModel.Width = LVDataGridModelBase.DefaultDataGridColumnWidth;
-            // New columns are editable only for a grid that takes its data from the diagram.
-            columnModel.IsReadOnly = Model.Directionality != Directionality.FromDiagram;
+            // New columns are editable only for a grid that is an input control.
+            columnModel.IsReadOnly = Model.Directionality != Directionality.Input;
             return new DataGridColumnDataModel(columnModel, ColumnTypes);
         }
 
