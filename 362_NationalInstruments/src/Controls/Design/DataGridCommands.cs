@@ -341,13 +341,13 @@ namespace NationalInstruments.Controls.Design
         private static bool CanSetIsReadOnly(ICommandParameter parameter, IEnumerable<IViewModel> selection, Composition.ICompositionHost host, DocumentEditSite site)
         {
             // The checkbox reflects only the first selected column. The option is enabled only
-            // when the owning grid's Directionality is Output; when no column is selected it stays
+            // when the owning grid's Directionality is not Output; when no column is selected it stays
             // enabled without changing the value.
             var model = selection.FirstOrDefault()?.Model as LVDataGridColumnModel;
             if (model != null)
             {
                 ((CheckableCommandParameter)parameter).Value = model.IsReadOnly;
-                return model.DataGridOwner.Directionality == Directionality.Output;
+                return model.DataGridOwner.Directionality != Directionality.Output;
             }
             return true;
         }
