@@ -213,7 +213,7 @@ public class GraphCommands
         // IGraphModelWithPlotAreaMargin.
         bool suppressScaleLayout = ((IGraphModelWithPlotAreaMargin)selection.First().Model).SuppressScaleLayout;
         bool allSame = selection.All((IViewModel g) => ((IGraphModelWithPlotAreaMargin)g.Model).SuppressScaleLayout == suppressScaleLayout);
-        ((ICheckableCommandParameter)parameter).IsChecked = (allSame ? new bool?(!suppressScaleLayout) : null);
+        ((ICheckableCommandParameter)parameter).IsChecked = (allSame ? new bool?(suppressScaleLayout) : null);
         return true;
     }
 
