@@ -467,7 +467,7 @@ namespace NationalInstruments.Controls.Design
                     choiceParameter.Chosen = 2;
                 else if (selectedModel.LineStroke == null && selectedModel.PointFill == null && selectedModel.BarFill != null && selectedModel.AreaFill == null)
                     choiceParameter.Chosen = 4;
-                else if (selectedModel.LineStroke == null && selectedModel.BarFill == null && selectedModel.BarFill == null && selectedModel.AreaFill != null)
+                else if (selectedModel.LineStroke == null && selectedModel.PointFill == null && selectedModel.BarFill == null && selectedModel.AreaFill != null)
                     choiceParameter.Chosen = 5;
                 else if (selectedModel.LineStroke != null && selectedModel.PointFill != null && selectedModel.BarFill == null && selectedModel.AreaFill == null)
                     choiceParameter.Chosen = 3;
@@ -946,7 +946,7 @@ namespace NationalInstruments.Controls.Design
                 var selectedDigitalPlot = GetSelectedDigitalPlot(selection);
                 // If neither a renderable plot nor a digital plot is selected, the command is
                 // disabled.
-                if (selectedDigitalPlot.Plot == null)
+                if (selectedDigitalPlot?.Plot == null)
                     return false;
                 // A digital plot without its own renderers shows its default stroke instead of a
                 // renderer colour.
@@ -1300,7 +1300,7 @@ namespace NationalInstruments.Controls.Design
         private static bool CanSetDigitalPlotDisplayMode(ICommandParameter parameter, IEnumerable<IViewModel> selection, Composition.ICompositionHost host, DocumentEditSite site)
         {
             var choiceParameter = parameter.As<ChoiceCommandParameter>();
-            var digitalPlot = GetSelectedDigitalPlot(selection).Plot;
+            var digitalPlot = GetSelectedDigitalPlot(selection)?.Plot;
             if (digitalPlot == null)
                 return false;
             choiceParameter.Chosen = digitalPlot.DisplayMode;
@@ -1325,10 +1325,10 @@ namespace NationalInstruments.Controls.Design
         {
             var choiceParameter = parameter.As<ChoiceCommandParameter>();
             var digitalPlot = GetSelectedDigitalPlot(selection);
-            var hasRenderersSet = digitalPlot.HasRenderersSet();
+            var hasRenderersSet = digitalPlot?.HasRenderersSet() == true;
             // A digital plot without renderers shows Edge as its transition location.
             choiceParameter.Chosen = hasRenderersSet ? digitalPlot.Renderer.TransitionLocation : DigitalTransitionLocation.Edge;
-            return digitalPlot.Plot != null;
+            return digitalPlot?.Plot != null;
         }
 
         private static void SetDigitalTransitionLocation(ICommandParameter parameter, IEnumerable<IViewModel> selection, Composition.ICompositionHost host, DocumentEditSite site)
@@ -1354,7 +1354,7 @@ namespace NationalInstruments.Controls.Design
             var digitalPlot = GetSelectedDigitalPlot(selection);
 
             RadixBase rbase;
-            if (digitalPlot.HasRenderersSet())
+            if (digitalPlot?.HasRenderersSet() == true)
             {
                 var valuePresenter = digitalPlot.Renderer.ValuePresenter;
                 var valueFormatterConverter = new ValueFormatterConverter();
@@ -1372,7 +1372,7 @@ namespace NationalInstruments.Controls.Design
             }
 
             parameter.As<CheckableCommandParameter>().IsChecked = param == rbase;
-            return digitalPlot.Plot != null;
+            return digitalPlot?.Plot != null;
         }
 
         private static void SetDigitalRadixBase(ICommandParameter parameter, IEnumerable<IViewModel> selection, Composition.ICompositionHost host, DocumentEditSite site)
