@@ -432,10 +432,9 @@ namespace NationalInstruments.Controls.Design
             
             base.ModelPropertyChanged(modelElement, propertyName, transactionItem);
 
-            // Commit and reconstitution replays skip the width adaptation, so it runs only for the
-            // original change and is not applied again on undo or redo.
-            if (transactionItem.State == TransactionState.Committing ||
-                transactionItem.State == TransactionState.Reconstituting)
+            // Only the committed change runs the width adaptation, so it runs only for the
+            // original change and is not applied again on undo, redo or document load.
+            if (transactionItem.State != TransactionState.Committed)
                 return;
 
             switch (propertyName)
