@@ -326,9 +326,9 @@ namespace NationalInstruments.Controls.Design
         private static void HandleSetRadioButtonOrientation(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
         {
             var firstItem = selection as IViewModel[] ?? selection.ToArray();
-            // Only the first selected view model is type-checked. The models actually changed are
+            // The whole selection is checked for a radio button group. The models actually changed are
             // gathered separately from the whole selection below.
-            if (firstItem.FirstOrDefault() is RadioButtonGroupViewModel)
+            if (firstItem.OfType<RadioButtonGroupViewModel>().Any())
             {
                 // Chosen holds one of the SMOrientation values listed in
                 // OrientationCommandParameter.
@@ -396,7 +396,7 @@ namespace NationalInstruments.Controls.Design
                 command.AutoToolTipText = LocalizedStrings.LVSelectorCommands_AdaptToWiredToolTip;
                 command.SelectionFilter = vm => vm is LVSelectorViewModel;
                 command.ShowAuto = selection.OfType<LVSelectorViewModel>()
-                    .Any(vm => !(vm.Model is IDirectionalControl) || (vm.Model as IDirectionalControl).Directionality == Directionality.Output && vm.Model.ToBindable().HasDefaultPropertyBinding());
+                    .Any(vm => (!(vm.Model is IDirectionalControl) || (vm.Model as IDirectionalControl).Directionality == Directionality.Output) && vm.Model.ToBindable().HasDefaultPropertyBinding());
                 command.ShowFixedPoint = false;
                 command.ShowNumericTypes = true;
                 // Ring selectors may use any fixed-width integer type as well as double and
