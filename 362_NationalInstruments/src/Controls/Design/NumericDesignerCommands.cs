@@ -1379,9 +1379,14 @@ namespace NationalInstruments.Controls.Design
 
 	    internal static bool? CurrentCoercionModeMatchesExpectedCore(IEnumerable<NumericPointerModel> selectionModels, NumericPointerCoercionMode coercionMode)
 	    {
-		    // Only the first pointer's mode decides the check state. First() throws if no pointer
-		    // is selected.
-		    return selectionModels.First().CoercionMode == coercionMode;
+		    // The check state is indeterminate when the pointers' modes differ, and unchecked when
+		    // no pointer is selected.
+		    var modes = selectionModels.Select(m => m.CoercionMode).Distinct().ToList();
+		    if (modes.Count != 1)
+		    {
+			    return modes.Count == 0 ? (bool?)false : null;
+		    }
+		    return modes[0] == coercionMode;
 	    }
 		#endregion
 
