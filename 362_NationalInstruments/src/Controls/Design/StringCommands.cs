@@ -81,8 +81,8 @@ namespace NationalInstruments.Controls.Design
         }
 
         /// <summary>
-        /// Shared by both scroll bar commands, so the Chosen value written by one can-execute
-        /// handler is seen by the other.
+        /// Used by the horizontal scroll bar command. The vertical command has its own instance, so
+        /// the Chosen value written by one can-execute handler is not seen by the other.
         /// </summary>
         public static readonly ICommandParameter ScrollBarCommandParameter = new ChoiceCommandParameter()
         {
@@ -128,8 +128,8 @@ namespace NationalInstruments.Controls.Design
         {
             ChoiceCommandParameter commandParameter = (ChoiceCommandParameter)parameter;
             var visiblityChoice = GetHorizontalScrollBarVisibility(selection);
-            // This overwrites the shared parameter, so the vertical handler's Chosen value is
-            // replaced here and the other way round.
+            // Each scroll bar command has its own parameter, so this does not replace the
+            // vertical handler's Chosen value.
             commandParameter.Chosen = visiblityChoice;
 
             return true;
@@ -178,7 +178,19 @@ namespace NationalInstruments.Controls.Design
                     LabelTitle = LocalizedStrings.StringRibbonCommands_VerticalScrollBarVisibilityCommandName,
                     UniqueId = "TELRAVIK.TextControlCommands:ShowVerticalScrollbarCommand",
                 },
-                ScrollBarCommandParameter);
+                CreateScrollBarCommandParameter());
+
+        private static ICommandParameter CreateScrollBarCommandParameter()
+        {
+            return new ChoiceCommandParameter()
+            {
+                Choices = new[]
+                {
+                    new ChoiceCommandParameterChoice(ScrollBarVisibilitySelection.AllNone, null, LocalizedStrings.StringRibbonCommands_NoneScrollbarVisibilityName),
+                    new ChoiceCommandParameterChoice(ScrollBarVisibilitySelection.AllAutomatic, null, LocalizedStrings.StringRibbonCommands_AutoScrollbarVisibilityName),
+                }
+            };
+        }
 
         private static void HandleSetVerticalScrollBarVisibility(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
         {
@@ -506,7 +518,7 @@ namespace NationalInstruments.Controls.Design
                 else
                 {
                     // Keep the background only while it is the same as the preceding one
-                    firstValue = ReferenceEquals(firstValue, model.Background) ? firstValue : SMBrush.FromBrush(Brushes.Black);
+                    firstValue = Equals(firstValue, model.Background) ? firstValue : SMBrush.FromBrush(Brushes.Black);
                 }
             }
 
