@@ -505,11 +505,11 @@ namespace NationalInstruments.Controls.Design
                 var autoOption = galleryEditor.RegisteredOptions.OfType<AutoDataTypeOption>().FirstOrDefault();
 
                 // The auto option is selected only while the table adapts to the diagram type and
-                // that option is reported as incompatible. Otherwise the first non-auto option
+                // that option is reported as compatible. Otherwise the first non-auto option
                 // that matches the element type is used, or null if none does.
                 if (IsAdaptToDiagramType)
                 {
-                    if (autoOption != null && galleryEditor.IsCompatibleOption(autoOption) == PropertyTypeCompatibility.None)
+                    if (autoOption != null && galleryEditor.IsCompatibleOption(autoOption) != PropertyTypeCompatibility.None)
                     {
                         return autoOption;
                     }
