@@ -348,7 +348,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Adorners
             // Each handle is pulled inward along its normal by half its size, so the whole handle
             // lies inside the panel. Example: for SouthEast on a 100x50 panel the target is (95,
             // 45).
-            target = new Point(source.X - (normal.X * GrabHandleSize / 2), source.Y - (normal.Y * GrabHandleSize / 2));
+            target = new Point(source.X + (normal.X * GrabHandleSize / 2), source.Y + (normal.Y * GrabHandleSize / 2));
             return transform.Transform(target);
         }
 
