@@ -69,7 +69,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Adorners
         /// </summary>
         /// <param name="index">The index</param>
         /// <returns>The visual child at the index</returns>
-        protected override UIElement GetVisualChild(int index)
+        protected override Visual GetVisualChild(int index)
         {
             return _visualChildren[index];
         }
