@@ -152,7 +152,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Adorners
         /// </summary>
         /// <param name="index">The index where the Visual child is placed</param>
         /// <returns>Child Visual</returns>
-        protected override UIElement GetVisualChild(int index)
+        protected override Visual GetVisualChild(int index)
         {
             return _visualCollection[index];
         }
