@@ -195,8 +195,8 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Adorners
                 
                 RemoveIsEnabled = true;
                 // After a successful add the list has at least one item.
-                MoveUpIsEnabled = (AdornedElement as ListBox).Items.Count > 0;
-                MoveDownIsEnabled = (AdornedElement as ListBox).Items.Count > 0;
+                MoveUpIsEnabled = (AdornedElement as ListBox).Items.Count > 1;
+                MoveDownIsEnabled = (AdornedElement as ListBox).Items.Count > 1;
                 SelectNextIsEnabled = (AdornedElement as ListBox).Items.Count > 0;
                 SelectPrevIsEnabled = (AdornedElement as ListBox).Items.Count > 0;
             }
