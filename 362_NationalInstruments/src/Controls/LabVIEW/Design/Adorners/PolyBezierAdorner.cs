@@ -246,13 +246,14 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Adorners
     }
 
     /// <summary>
-    /// Returns a cached copy of the model element's PathGeometry.
+    /// Returns a copy of the model element's PathGeometry, read anew on every call.
     /// </summary>
     /// <returns> a new PathGeometry if any.</returns>
     private PathGeometry GetPathGeometry()
     {
-      // The geometry is read from the model only once and then reused, so later edits to the model
-      // Data are not seen here through this method.
+      // The geometry is read from the model on every call, so later edits to the model Data are
+      // seen here through this method.
+      _cachedGeometry = null;
       if (_cachedGeometry == null)
       {
         PathGeometry pathGeometry = null;
@@ -463,9 +464,8 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Adorners
       {
         cg.Arrange(adornerTransform);
       }
-      // This assumes the point adder exists, which the constructor ensures only when
-      // UseAdornerThumbs is set.
-      _pathPointAdder.UpdatePaths();
+      // The point adder exists only when UseAdornerThumbs is set.
+      _pathPointAdder?.UpdatePaths();
       return finalSize;
     }
 
@@ -791,12 +791,11 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Adorners
 
         PathSegment psLast = pfLast.Segments[pfLast.Segments.Count - 1];
 
-        // p2 is the first control point of the last segment, not its end point, and stays (0,0) if
-        // that segment is not a Bezier.
+        // p2 is the end point of the last segment, and stays (0,0) if that segment is not a Bezier.
         BezierSegment p = psLast as BezierSegment;
         if (p != null)
         {
-          p2 = p.Point1;
+          p2 = p.Point3;
         }
 
         UIElementModel modelElem = (UIElementModel)_fromAdorner.AdornedElement.GetModelForVisual();
