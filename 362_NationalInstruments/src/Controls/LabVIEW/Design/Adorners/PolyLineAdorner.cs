@@ -304,8 +304,9 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Adorners
 
         private void DragCancelled(object sender, MouseEventArgs e)
         {
-            // Cancelling rolls back the transaction opened when the drag started.
-            if (ActiveTransaction != null)
+            // Cancelling rolls back the transaction opened when the drag started. Capture lost
+            // after the button is released belongs to a normal completion, which commits instead.
+            if (ActiveTransaction != null && Mouse.LeftButton == MouseButtonState.Pressed)
             {
                 ActiveTransaction.Cancel();
                 ActiveTransaction = null;
@@ -337,7 +338,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Adorners
             else if (geometry is GeometryGroup)
             {
                 var group = (GeometryGroup)geometry;
-                return (PathGeometry)group.Children.FirstOrDefault(o =>
+                pathGeometry = (PathGeometry)group.Children.FirstOrDefault(o =>
                             o is PathGeometry);
             }
             return ShapeBuilderBase.CopyPathGeometry(pathGeometry);
@@ -501,12 +502,12 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Adorners
                 else if (lastPathSegment is BezierSegment)
                 {
                     BezierSegment bezier = lastPathSegment as BezierSegment;
-                    endPoint = bezier.Point1;
+                    endPoint = bezier.Point3;
                 }
                 else if (lastPathSegment is QuadraticBezierSegment)
                 {
                     QuadraticBezierSegment quadraticBezier = lastPathSegment as QuadraticBezierSegment;
-                    endPoint = quadraticBezier.Point1;
+                    endPoint = quadraticBezier.Point2;
                 }
                 else if (lastPathSegment is ArcSegment)
                 {
@@ -628,9 +629,9 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Adorners
                             {
                                 bitMask = 0;
                                 pathFig.StartPoint = newPoint;
-                                // Index 0 is updated, not i, because the start point of the first
-                                // figure sits at _points[0].
-                                this._points[0] = pathFig.StartPoint;
+                                // Index i is updated, because the dragged start point sits at
+                                // _points[i].
+                                this._points[i] = pathFig.StartPoint;
                                 foundSegment = true;
                             }
                             else
@@ -959,14 +960,19 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Adorners
         private void ConnectThumbsToEndPoints()
         {
 
+            int i = 0; //index into _points[]
+            int k = 0; //counts index of _lines[]
             foreach (PathFigure fig in GetPathGeometry().Figures)
             {
-                int i = 1; //index into _points[]
-                int k = 0; //counts index of _lines[]
+                i++; // the figure's start point
                 foreach (PathSegment segment in fig.Segments)
                 {
+                    if (segment is PolyLineSegment)
+                    {
+                        i += ((PolyLineSegment)segment).Points.Count;
+                    }
                     // Line and arc segments add one point and no guide lines.
-                    if (segment is LineSegment || segment is ArcSegment)
+                    else if (segment is LineSegment || segment is ArcSegment)
                     {
                         i++;
                     }
