@@ -32,7 +32,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Adorners
 
         /// <summary>
         /// Row grids are kept in step with ItemsList by index, so deletes and moves apply to both.
-        /// Grids are added in the order they load.
+        /// Grids are added in the order they load, and a regenerated grid replaces the one at its row.
         /// </summary>
         List<Grid> _itemGrids = new List<Grid>();
 
@@ -305,7 +305,15 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Adorners
 
         private void ItemGridLoaded(object sender, RoutedEventArgs e)
         {
-            _itemGrids.Add((Grid)sender);
+            Grid loadedGrid = (Grid)sender;
+            int index = ItemsList.IndexOf(loadedGrid.DataContext as RingValue);
+            if (index >= 0 && index < _itemGrids.Count)
+            {
+                _itemGrids[index] = loadedGrid;
+                HandleSelection();
+            }
+            else
+                _itemGrids.Add(loadedGrid);
             if (_adding == true)
             {
                 this.TextBlockClick(((Grid)sender).Children[0], null);
