@@ -598,7 +598,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Adorners
 
 		/// <summary>
 		/// Alignment changes only refresh the marker states. Margin and cell changes move the
-		/// control, so layout is redone. The return value is always false.
+		/// control, so layout is redone. Returns true for property-change events and false otherwise.
 		/// </summary>
 		public bool ReceiveWeakEvent(Type managerType, object sender, EventArgs e)
 		{
@@ -628,7 +628,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Adorners
 					this.InvalidateMeasure();
 				}
 			}
-			return false;
+			return managerType == typeof(PropertyChangedEventManager);
 		}
 
 		#endregion
