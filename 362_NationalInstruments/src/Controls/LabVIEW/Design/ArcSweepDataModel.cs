@@ -152,13 +152,13 @@ namespace NationalInstruments.Controls.LabVIEW.Design
 				return new ArcSweep
 					{
 						StartAngle = angleValue,
-						SweepAngle = currentArc.SweepAngle
+						SweepAngle = GetAngleFromArc(currentArc, AngleType.Sweep)
 					};
 			}
 
 			return new ArcSweep
 				{
-					StartAngle = currentArc.StartAngle,
+					StartAngle = GetAngleFromArc(currentArc, AngleType.Start),
 					SweepAngle = angleValue
 				};
 		}
