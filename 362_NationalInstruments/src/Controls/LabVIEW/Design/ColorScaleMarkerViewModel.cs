@@ -162,7 +162,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design
         /// <param name="managerType">Type of the manager</param>
         /// <param name="sender">Sender</param>
         /// <param name="e">Event args</param>
-        /// <returns>false</returns>
+        /// <returns>true for property change events, otherwise false</returns>
         public bool ReceiveWeakEvent(Type managerType, object sender, EventArgs e)
         {
             bool ret = false;
@@ -172,6 +172,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design
             if (managerType == typeof(PropertyChangedEventManager))
             {
                 PropertyChangedEventArgs propChangedEvent = (PropertyChangedEventArgs)e;
+                ret = true;
                 if (propChangedEvent.PropertyName == "Color")
                 {
                     RaisePropertyChanged("Color");
