@@ -386,9 +386,21 @@ namespace NationalInstruments.Controls.LabVIEW.Design
                 PropertyChangedEventArgs args = (PropertyChangedEventArgs)e;
                 // Only the property names listed here are forwarded to this view model's
                 // listeners. A change to any other model property raises nothing.
-                if (args.PropertyName == "TargetFill")
+                if (args.PropertyName == "TargetBrush")
                 {
-                    RaisePropertyChanged("TargetFill");
+                    RaisePropertyChanged("TargetBrush");
+                }
+                else if (args.PropertyName == "HorizontalCrosshairLength")
+                {
+                    RaisePropertyChanged("HorizontalCrosshairLength");
+                }
+                else if (args.PropertyName == "VerticalCrosshairLength")
+                {
+                    RaisePropertyChanged("VerticalCrosshairLength");
+                }
+                else if (args.PropertyName == "SnapToData")
+                {
+                    RaisePropertyChanged("SnapToData");
                 }
                 else if (args.PropertyName == "TargetSize")
                 {
