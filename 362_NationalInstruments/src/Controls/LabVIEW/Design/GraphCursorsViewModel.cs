@@ -86,9 +86,12 @@ namespace NationalInstruments.Controls.LabVIEW.Design
                 _graphModel.SelectedCursor = selectedItem.Model;
             }
             // Delete availability depends on the cursor count, so it is re-evaluated whenever the
-            // selection changes. This requires DeleteCommand to have been read once, since the
-            // field is created lazily.
-            _deleteCommand.InvalidateCanExecute();
+            // selection changes. The field is created lazily, so there is nothing to re-evaluate
+            // before DeleteCommand has been read once.
+            if (_deleteCommand != null)
+            {
+                _deleteCommand.InvalidateCanExecute();
+            }
         }
 
         /// <summary>
@@ -242,7 +245,10 @@ namespace NationalInstruments.Controls.LabVIEW.Design
             // being last in both the view model collection and the model list.
             _graphModel.SelectedCursor = _cursorsModel[Collection.Count - 1];
             // The new count can enable deletion.
-            _deleteCommand.InvalidateCanExecute();
+            if (_deleteCommand != null)
+            {
+                _deleteCommand.InvalidateCanExecute();
+            }
         }
 
         private void RemoveCursor()
