@@ -163,9 +163,8 @@ namespace NationalInstruments.Controls.LabVIEW.Design
 		protected override void OnCollectionItemsChanged(object sender, NotifyCollectionChangedEventArgs e)
 		{
 			base.OnCollectionItemsChanged(sender, e);
-			// _deleteCommand is created lazily by DeleteCommand, so this assumes that property was
-			// read first.
-			_deleteCommand.InvalidateCanExecute();
+			// _deleteCommand is created lazily by DeleteCommand, so it may not exist yet.
+			if (_deleteCommand != null) _deleteCommand.InvalidateCanExecute();
 		}
 
 		protected override XamlElementViewModel GetSelectedViewModel()
@@ -190,7 +189,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design
 			}
 
 		    // Selection changes can alter whether delete is allowed, so the command re-queries.
-		    _deleteCommand.InvalidateCanExecute();
+		    if (_deleteCommand != null) _deleteCommand.InvalidateCanExecute();
 		}
 
 		/// <summary>
