@@ -442,7 +442,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Modeling
 
             // The change is enlisted as a property transaction on Value, with the data item's
             // value as the old value and the element's current value as the new value.
-            TransactionRecruiter.EnlistPropertyItem(this, _valueIdentifier.Name, oldValue, newValue, (v, reason) => ((XamlElement)this).SetValueProperty(_valueIdentifier, newValue, false), TransactionHints.None);
+            TransactionRecruiter.EnlistPropertyItem(this, _valueIdentifier.Name, oldValue, newValue, (v, reason) => ((XamlElement)this).SetValueProperty(_valueIdentifier, v, false), TransactionHints.None);
         }
 
         /// <summary>
