@@ -131,7 +131,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Modeling
                 }
                 else
                 {
-                    SelectedMarker = listMarkers[0];
+                    SelectedMarker = listMarkers.Count > 0 ? listMarkers[0] : null;
                 }
             }
 
