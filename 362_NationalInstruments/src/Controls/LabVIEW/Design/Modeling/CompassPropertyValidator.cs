@@ -40,13 +40,13 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Modeling
                 elementToValidate.RenameAttribute("ReadOnly", "InteractionMode", mode);
             }
 
-            // Update DisplayBackCourse
+            // Update ReverseNeedleVisibility (formerly DisplayBackCourse)
             if (elementToValidate.TryGetNamedAttributeStringValue("DisplayBackCourse", out stringValue))
             {
                 string visibility = stringValue.ToUpper(CultureInfo.InvariantCulture) == "FALSE" ? "Collapsed" : "Visible";
-                // The attribute name is kept and only its boolean value is rewritten as a
-                // Visibility value; anything other than false becomes Visible.
-                elementToValidate.RenameAttribute("DisplayBackCourse", visibility);
+                // Renamed and its boolean value rewritten as a Visibility value; anything other
+                // than false becomes Visible.
+                elementToValidate.RenameAttribute("DisplayBackCourse", "ReverseNeedleVisibility", visibility);
             }
 
             // Update NumericHeadingVisibility (formerly DisplayDigits)
