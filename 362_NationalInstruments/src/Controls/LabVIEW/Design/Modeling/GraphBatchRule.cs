@@ -151,10 +151,11 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Modeling
             // get rid of binding and remove legend
             foreach (var element in elements)
             {
-                // Bindings are cleared before the legend is taken off the front panel, so no
+                // Bindings are cleared before the legend is taken off its parent, so no
                 // binding is left pointing at the removed graph.
-                vi.BindingManager.ClearBindings((XamlElement)element);
-                fp.Children.Remove(element);
+                var legendElement = (XamlElement)element;
+                vi.BindingManager.ClearBindings(legendElement);
+                legendElement.Parent.Children.Remove(legendElement);
             }
         }
 
