@@ -298,8 +298,8 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Modeling
                 }
 
                 // After a removal, selection moves to the previous axis, or to the first axis when
-                // the removed one was at index 0. This indexes axesList[0] without checking
-                // whether the list is now empty.
+                // the removed one was at index 0. If the list is now empty, no axis is
+                // selected.
                 if (axesList.ContainsObject(axis))
                 {
                     // Before we delete the axis, update the selected Axis
@@ -307,8 +307,10 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Modeling
                     axesList.RemoveObject(axis);
                     if (originalCount > 0)
                         SelectedAxis = axesList[originalCount - 1];
-                    else
+                    else if (axesList.Count > 0)
                         SelectedAxis = axesList[0];
+                    else
+                        SelectedAxis = null;
                 }
             }
 
@@ -379,11 +381,13 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Modeling
                 var modelIndex = plotsList.IndexOfObject(plot);
                 plotsList.RemoveObject(plot);
                 // Selection falls back to the previous plot, or else to index 0. Like SetAxes,
-                // this assumes the list is not empty after the removal.
+                // an empty list leaves no plot selected.
                 if (modelIndex > 0)
                     SelectedPlot = plotsList[modelIndex - 1];
-                else
+                else if (plotsList.Count > 0)
                     SelectedPlot = plotsList[0];
+                else
+                    SelectedPlot = null;
             }
 
             foreach (Plot plot in plotToAdd)
@@ -515,7 +519,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Modeling
                 {
                     var modelIndex = children.IndexOfObject(cursor);
                     children.RemoveObject(cursor);
-                    // Unlike axes and plots, an empty children list leaves no cursor selected.
+                    // As with axes and plots, an empty children list leaves no cursor selected.
                     if (modelIndex > 0)
                         SelectedCursor = children[modelIndex - 1];
                     else if (children.Count > 0)
