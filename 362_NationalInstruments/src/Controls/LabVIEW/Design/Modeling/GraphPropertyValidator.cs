@@ -83,7 +83,10 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Modeling
                             object grid = null;
                             if (scale != null)
                             {
-                                scnm = axis.AttributePropertyValues[scale] as string;
+                                // Scale="{StaticResource key}" is read as a markup extension that holds
+                                // the key as its property name.
+                                var scaleReference = axis.AttributePropertyValues[scale] as MarkupExtension;
+                                scnm = scaleReference != null ? scaleReference.Properties.Keys.FirstOrDefault() : axis.AttributePropertyValues[scale] as string;
                             }
                             if (label != null)
                             {
@@ -136,11 +139,11 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Modeling
                     for (int i = 0; i < scales.Count; i++)
                     {
                         var info = scales[i] as Tuple<string, string, string, string>;
-                        // Scales and axes are matched by position. The i-th scale pairs with the
-                        // i-th axis, so there must be at least as many axes as scales. If a graph
-                        // has two scales but one Axis, the second pass fails when it reaches index
-                        // 1.
-                        var axInfo = axes[i] as Tuple<string, string, string, string, object, object, object>;
+                        // Each scale pairs with the axis whose Scale names its key. When no axis
+                        // names it, the axis at the same position is used, and when there is none
+                        // the axis settings are left empty.
+                        var axInfo = (string.IsNullOrEmpty(info.Item1) ? null : axes.FirstOrDefault(a => a.Item1 == info.Item1))
+                            ?? (i < axes.Count ? axes[i] : new Tuple<string, string, string, string, object, object, object>(string.Empty, string.Empty, string.Empty, string.Empty, null, null, null));
 
                         var daType = new TypelessXamlElement()
                         {
