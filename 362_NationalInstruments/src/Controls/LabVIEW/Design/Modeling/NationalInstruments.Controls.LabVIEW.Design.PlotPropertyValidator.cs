@@ -117,7 +117,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Modeling
                 subRenderers.Add(bar);
                 subRenderers.Add(line);
                 subRenderers.Add(point);
-                rendererGroup.ElementPropertyValues.Add(new NameWithNamespace("PlotRenderers", "http://schemas.ni.com/controls/2009/xaml/presentation"), subRenderers);
+                rendererGroup.ElementPropertyValues.Add(new NameWithNamespace("PlotRendererGroup.PlotRenderers", "http://schemas.ni.com/controls/2009/xaml/presentation"), subRenderers);
             }
         }
 
