@@ -46,7 +46,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Modeling
                 case NotifyCollectionChangedAction.Add:
                     {
                         if (e.NewStartingIndex <= SelectedIndex)
-                            proposedIndex = e.NewItems.Count + e.NewStartingIndex;
+                            proposedIndex = e.NewItems.Count + SelectedIndex;
                         break;
                     }
                 case NotifyCollectionChangedAction.Remove:
@@ -55,7 +55,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Modeling
                         // Removing items that lie wholly before the selection moves it back by the
                         // number removed. For example, removing 2 items at 0 while 5 is selected
                         // gives lastIndex 2, which is less than 5, so the new index is 3.
-                        if (lastIndex < SelectedIndex)
+                        if (lastIndex <= SelectedIndex)
                             proposedIndex = SelectedIndex - e.OldItems.Count;
                         break;
                     }
