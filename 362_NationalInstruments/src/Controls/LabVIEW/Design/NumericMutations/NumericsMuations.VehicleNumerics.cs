@@ -55,7 +55,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.NumericMutations
 			string mapAttributeValue = null;
 			// These start as empty elements so the Speedometer branch can set a type and
 			// attributes on them even when no old dependent scale existed. A successful lookup
-			// replaces them, but a failed lookup sets them to null through the out parameter.
+			// replaces them, and a failed lookup leaves a fresh empty element in their place.
 			TypelessXamlElement xamlMajorDivisions = new TypelessXamlElement();
 			TypelessXamlElement xamlMinorDivisions = new TypelessXamlElement();
 
@@ -68,11 +68,13 @@ namespace NationalInstruments.Controls.LabVIEW.Design.NumericMutations
 				// below, so the old dependent scale's visibility and map are dropped.
 				genericPointerScale.TryGetNamedAttributeStringValue("ScaleVisibility", out scaleVisibilityAttributeValue);
 				genericPointerScale.TryGetNamedAttributeStringValue("Map", out mapAttributeValue);
-				// If the old dependent scale lacks either divisions element, the out parameter
-				// leaves that variable null. The Speedometer branch would then fail when it sets
-				// ParsedType on it.
-				TryGetNamedElementValue(genericPointerScale, "DependentNumericScaleDefinition.MajorDivisions", out xamlMajorDivisions);
-				TryGetNamedElementValue(genericPointerScale, "DependentNumericScaleDefinition.MinorDivisions", out xamlMinorDivisions);
+				// If the old dependent scale lacks either divisions element, that variable is
+				// reset to an empty element so the Speedometer branch can still set ParsedType
+				// on it.
+				if (!TryGetNamedElementValue(genericPointerScale, "DependentNumericScaleDefinition.MajorDivisions", out xamlMajorDivisions))
+					xamlMajorDivisions = new TypelessXamlElement();
+				if (!TryGetNamedElementValue(genericPointerScale, "DependentNumericScaleDefinition.MinorDivisions", out xamlMinorDivisions))
+					xamlMinorDivisions = new TypelessXamlElement();
 				
 				elementToValidate.RemoveNamedPropertyElement(ClassName + ".DependentScaleDefinition");
 			}
