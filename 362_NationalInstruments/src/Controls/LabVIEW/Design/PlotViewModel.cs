@@ -566,16 +566,15 @@ namespace NationalInstruments.Controls.LabVIEW.Design
                     {
                         pointRenderer.Fill = new SolidColorBrush(Colors.Black);
                     } //default to black
-                    // The branch order differs from the other styles. A null stroke becomes black
-                    // even when a remembered line brush exists, and the remembered brush is
-                    // applied only when a stroke is already present.
-                    if (lineRenderer.Stroke == null)
-                    {
-                        lineRenderer.Stroke = new SolidColorBrush(Colors.Black);
-                    }
-                    else if (_lastLineBrush != null)
+                    // The remembered line brush is restored when present; otherwise a null stroke
+                    // defaults to black.
+                    if (_lastLineBrush != null)
                     {
                         lineRenderer.Stroke = _lastLineBrush;
+                    }
+                    else if (lineRenderer.Stroke == null)
+                    {
+                        lineRenderer.Stroke = new SolidColorBrush(Colors.Black);
                     }
                     if (barRenderer.Fill != null) _lastBarFillBrush = barRenderer.Fill;
                     SetPlotStyleBrushes(pointRenderer.Fill, lineRenderer.Stroke, null, null);
@@ -731,7 +730,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design
                     {
                         RaisePropertyChanged("LineStroke");
                     }
-                    else if (args.PropertyName == "Width")
+                    else if (args.PropertyName == "StrokeThickness")
                     {
                         RaisePropertyChanged("LineWidth");
                     }
@@ -753,7 +752,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design
                     {
                         RaisePropertyChanged("BarFill");
                     }
-                    else if (args.PropertyName == "Width")
+                    else if (args.PropertyName == "BarWidth")
                     {
                         RaisePropertyChanged("BarWidth");
                     }
