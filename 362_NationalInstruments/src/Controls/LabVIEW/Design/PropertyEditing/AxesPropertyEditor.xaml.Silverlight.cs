@@ -50,6 +50,11 @@ namespace NationalInstruments.Controls.LabVIEW.Design.PropertyEditing
                 // Every change to Axes, including the new collections the interactor assigns, runs
                 // OnAxesChanged, which rebuilds both lists.
                 AxesPropertyEditor picker = (AxesPropertyEditor) sender;
+                AxisCollection oldAxes = e.OldValue as AxisCollection;
+                if (oldAxes != null)
+                {
+                    WeakEventManagerBase<INotifyCollectionChanged, CollectionChangedEventManager>.RemoveListener(oldAxes, picker);
+                }
                 picker.OnAxesChanged();
             }));
 
