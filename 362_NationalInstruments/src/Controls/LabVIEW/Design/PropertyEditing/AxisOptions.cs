@@ -125,8 +125,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.PropertyEditing
             // because the flag is still set.
             _Adjuster.SelectedItem = (RangeAdjuster)_axisModel.GetValueProperty(_adjusterPropIdentifier);
             // Index 0 is "Top or Left" by item order in the XAML; every other location shows as
-            // index 1. ChangeLocation takes no initializing flag, so this assignment writes the
-            // same location back to the model.
+            // index 1. The Location handler skips ChangeLocation while the flag is set.
             _Location.SelectedIndex = (RelativeLocation)_axisModel.GetValueProperty(_locationPropIdentifier) == RelativeLocation.TopOrLeft ? 0 : 1;
             // Index 0 is "Linear"; every other scale kind shows as "Logarithmic".
             _Mapping.SelectedIndex = (RangeScaleKind)_axisModel.GetValueProperty(_scaleKindPropIdentifier) == RangeScaleKind.Linear ? 0 : 1;
@@ -217,7 +216,10 @@ namespace NationalInstruments.Controls.LabVIEW.Design.PropertyEditing
         /// <param name="e">EventArgs</param>
         private void _Location_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            Interactor.ChangeLocation(_Location.SelectedIndex == 0 ? RelativeLocation.TopOrLeft : RelativeLocation.BottomOrRight);
+            if (!_initializing)
+            {
+                Interactor.ChangeLocation(_Location.SelectedIndex == 0 ? RelativeLocation.TopOrLeft : RelativeLocation.BottomOrRight);
+            }
         }
 
         /// <summary>
@@ -379,7 +381,10 @@ namespace NationalInstruments.Controls.LabVIEW.Design.PropertyEditing
             // is written before the scale kind.
             if (!initializing)
             {
-                _editor.AxisModel.SetValueProperty(_rangePropIdentifier, range);
+                if (range.Minimum < range.Maximum)
+                {
+                    _editor.AxisModel.SetValueProperty(_rangePropIdentifier, range);
+                }
                 _editor.AxisModel.SetValueProperty(_scaleKindPropIdentifier, scaleKind);
             }
         }
