@@ -102,7 +102,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.PropertyEditing
                 {
                     Editor._editButton.Visibility = Visibility.Visible;
                     Editor._mixedMessage.Visibility = Visibility.Collapsed;
-                    Editor._graphModel = DesignerNodeHelpers.GetModelForVisual(graphEditors[0]) as XamlElement;
+                    Editor._graphModel = count == 1 ? DesignerNodeHelpers.GetModelForVisual(graphEditors[0]) as XamlElement : null;
                 }
                 if (null != Editor._graphModel)
                 {
@@ -112,7 +112,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.PropertyEditing
                     {
                         Editor._axisModel = ((Modeling.GraphModelElement)(Editor._graphModel)).SelectedAxis;
                     }
-                    else if (Editor._graphModel is IntensityGraphModelElement)
+                    else if (Editor._graphModel is IntensityGraphModelElement && Editor.Axis != null)
                     {
                         if (Editor.Axis.Orientation == Orientation.Horizontal)
                         {
@@ -170,7 +170,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.PropertyEditing
         {
             if (_dialog != null)
             {
-                _dialog.DialogOK = cancel;
+                _dialog.DialogOK = !cancel;
                 _dialog.Close();
             }
         }
