@@ -150,9 +150,12 @@ namespace NationalInstruments.Controls.LabVIEW.Design.PropertyEditing
                 _colorScaleGroup.Visibility = Visibility.Visible;
                 _mixedMessage.Visibility = Visibility.Collapsed;
 
-                // With no intensity graph selected the list is empty and indexing its first entry
-                // throws.
-                _graphModel = DesignerNodeHelpers.GetModelForVisual(visualsOfGraphsSelected[0]) as NationalInstruments.Controls.LabVIEW.Design.Modeling.GraphModelElement;
+                // With no intensity graph selected the list is empty and the graph model it had
+                // before is kept.
+                if (visualsOfGraphsSelected.Count > 0)
+                {
+                    _graphModel = DesignerNodeHelpers.GetModelForVisual(visualsOfGraphsSelected[0]) as NationalInstruments.Controls.LabVIEW.Design.Modeling.GraphModelElement;
+                }
             }
             // A null new scale would throw here, so the property must be set to a scale, not
             // cleared.
