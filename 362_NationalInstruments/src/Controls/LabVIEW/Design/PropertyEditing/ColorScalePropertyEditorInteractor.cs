@@ -97,10 +97,13 @@ namespace NationalInstruments.Controls.LabVIEW.Design.PropertyEditing
             // Only Adjuster, Range and the two colors are copied; markers are left for the caller
             // to add.
             ColorDataScale newScale = new ColorDataScale();
-            newScale.Adjuster = _editor.ColorScale.Adjuster;
-            newScale.Range = _editor.ColorScale.Range;
-            newScale.HighColor = _editor.ColorScale.HighColor;
-            newScale.LowColor = _editor.ColorScale.LowColor;
+            if (_editor.ColorScale != null)
+            {
+                newScale.Adjuster = _editor.ColorScale.Adjuster;
+                newScale.Range = _editor.ColorScale.Range;
+                newScale.HighColor = _editor.ColorScale.HighColor;
+                newScale.LowColor = _editor.ColorScale.LowColor;
+            }
 
             return newScale;
         }
