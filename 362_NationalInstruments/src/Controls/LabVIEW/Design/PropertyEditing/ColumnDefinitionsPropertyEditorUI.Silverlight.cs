@@ -175,7 +175,9 @@ namespace NationalInstruments.Controls.LabVIEW.Design.PropertyEditing
             {
                 // A whole new ColumnDefinition replaces the entry instead of the existing one
                 // being changed.
+                _internalUpdate = true;
                 ColumnDefinitions[index] = bag.CreateColumnDefinition();
+                _internalUpdate = false;
             }
         }
 
