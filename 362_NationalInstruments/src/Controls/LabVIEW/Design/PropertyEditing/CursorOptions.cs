@@ -129,6 +129,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.PropertyEditing
 
             // The handler is attached before the index is set, so it fires during loading;
             // _initializing makes it ignore that call.
+            _SnapTypeSelector.SelectionChanged -= SnapTypeSelector_SelectionChanged;
             _SnapTypeSelector.SelectionChanged += SnapTypeSelector_SelectionChanged;
 
             // The unboxing cast requires the model to hold a bool; null or any other type throws.
@@ -146,11 +147,13 @@ namespace NationalInstruments.Controls.LabVIEW.Design.PropertyEditing
             }
 
             // set the values
+            _LineWidth.ValueChanged -= OnLineWidthValChanged;
             _LineWidth.Value = (double)_cursorModel.GetValueProperty(_horizontalCrosshairLengthPropIdentifier);
             // The width box is loaded from the horizontal length only. The handler is attached
             // after the value is set, so loading it does not write back.
             _LineWidth.ValueChanged += OnLineWidthValChanged;
 
+            _PointSize.SizeChanged -= PointSize_SizeChanged;
             _PointSize.SizeValue = (Size)_cursorModel.GetValueProperty(_targetSizePropIdentifier);
             // Attached after loading for the same reason as the width handler.
             _PointSize.SizeChanged += PointSize_SizeChanged;
