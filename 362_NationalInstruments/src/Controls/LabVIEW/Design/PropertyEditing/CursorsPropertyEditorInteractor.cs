@@ -136,7 +136,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.PropertyEditing
         {
             if (_dialog != null)
             {
-                _dialog.DialogOK = cancel;
+                _dialog.DialogOK = !cancel;
                 _dialog.Close();
             }
         }
