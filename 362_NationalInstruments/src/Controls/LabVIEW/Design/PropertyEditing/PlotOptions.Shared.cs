@@ -181,8 +181,8 @@ namespace NationalInstruments.Controls.LabVIEW.Design.PropertyEditing
 			_BarStrokeWidth.Value = (double)_barRendererProxy.GetValueProperty(_strokeThicknessIdentifier);
 			_BarWidth.Value = (double)_barRendererProxy.GetValueProperty(_barWidthIdentifier);
 
-            // InitLineStyleSelector subscribes its handler each time it runs, so every SetPlot
-            // adds another LineStyleSelector_SelectionChanged subscription.
+            // InitLineStyleSelector removes and re-adds its handler each time it runs, so only one
+            // LineStyleSelector_SelectionChanged subscription exists.
             InitLineStyleSelector();
             InitPointShapeSelector();
 		    SetLineBrushBinding();
@@ -307,10 +307,15 @@ namespace NationalInstruments.Controls.LabVIEW.Design.PropertyEditing
 			_barRendererProxy = _rendererListProxy[barRendererIndex];
 
 			//Update event handlers
+			_XAxisSelector.SelectionChanged -= _XAxisSelector_SelectionChanged;
 			_XAxisSelector.SelectionChanged += _XAxisSelector_SelectionChanged;
+			_YAxisSelector.SelectionChanged -= _YAxisSelector_SelectionChanged;
 			_YAxisSelector.SelectionChanged += _YAxisSelector_SelectionChanged;
+            _PointShapeSelector.SelectionChanged -= _PointShapeSelector_SelectionChanged;
             _PointShapeSelector.SelectionChanged += _PointShapeSelector_SelectionChanged;
+			_LineWidth.ValueChanged -= _LineWidth_ValueChanged;
 			_LineWidth.ValueChanged += _LineWidth_ValueChanged;
+	        _PointSize.SizeChanged -= _PointSize_SizeChanged;
 	        _PointSize.SizeChanged += _PointSize_SizeChanged;
 
             _xAxes = new AxisCollection();
@@ -320,11 +325,11 @@ namespace NationalInstruments.Controls.LabVIEW.Design.PropertyEditing
 			Graph graph = (graphProxy as XamlElement).ProxiedObject as Graph;
 			if (graph != null)
 			{
-				// Vertical axes go to _xAxes and horizontal ones to _yAxes; SetAxesBindings finds
+				// Horizontal axes go to _xAxes and vertical ones to _yAxes; SetAxesBindings finds
 				// the plot's HorizontalScale in _xAxes and its VerticalScale in _yAxes by
 				// reference.
-				_xAxes.AddRange(graph.Axes.Where(p => p.Orientation == Orientation.Vertical));
-				_yAxes.AddRange(graph.Axes.Where(p => p.Orientation == Orientation.Horizontal));
+				_xAxes.AddRange(graph.Axes.Where(p => p.Orientation == Orientation.Horizontal));
+				_yAxes.AddRange(graph.Axes.Where(p => p.Orientation == Orientation.Vertical));
 			}
 
 			UpdateInterface();
@@ -544,6 +549,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.PropertyEditing
                 }
             }
 
+            _LineStyleSelector.SelectionChanged -= LineStyleSelector_SelectionChanged;
             _LineStyleSelector.SelectionChanged += LineStyleSelector_SelectionChanged;
         }
 
