@@ -210,9 +210,9 @@ namespace NationalInstruments.Controls.LabVIEW.Design.PropertyEditing
         {
             if (_dialog != null)
             {
-                // The flag passed as cancel is stored as DialogOK, and the close handler cancels
+                // The inverse of the cancel flag is stored as DialogOK, and the close handler cancels
                 // the transaction when DialogOK is false.
-                _dialog.DialogOK = cancel;
+                _dialog.DialogOK = !cancel;
                 _dialog.Close();
             }
         }
