@@ -175,7 +175,9 @@ namespace NationalInstruments.Controls.LabVIEW.Design.PropertyEditing
             {
                 // A new RowDefinition replaces the entry instead of the existing one being
                 // changed.
+                _internalUpdate = true;
                 RowDefinitions[index] = bag.CreateRowDefinition();
+                _internalUpdate = false;
             }
         }
 
