@@ -294,7 +294,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
                 }
                 #endregion
 
-                #region Assign first x-axis to the horizontal scale of the first plot with the removed axis
+                #region Assign first x-axis to the horizontal scale of each plot with the removed axis
 
                 using (IActiveTransaction transaction = _graphProxy.TransactionManager.BeginTransaction("Changing axis properties", TransactionPurpose.SourceModification))
                 {
@@ -302,19 +302,28 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
                     ListModelElement plots = plotsPropertyElement;
 
                     // The cast assumes that every proxied element in the Plots list is a Plot.
-                    // Only the first plot that uses the removed axis is relinked; any later plots
-                    // keep their old horizontal scale.
+                    // Every plot that uses the removed axis is relinked.
                     Predicate<XamlElement> predicate = p => object.ReferenceEquals(((Plot)p.ProxiedObject).HorizontalScale, currentAxis);
-                    XamlElement plotProxy = NationalInstruments.ListHelper.Find<XamlElement>(plots, predicate);
-                    if (plotProxy != null)
+                    foreach (XamlElement plotProxy in plots.Where(p => predicate(p)).ToList())
                     {
                         DoubleAxis firstXAxis = Axes.FirstOrDefault(a => a.Orientation == Orientation.Horizontal) as DoubleAxis;
                         if (firstXAxis != null)
                         {
-                            // The key is built as label plus "Scale", the same rule
-                            // UpdateGraphResources uses. A plot only resolves if a resource with
-                            // that key exists.
-                            plotProxy.SetPropertyAsStaticResource(_hScalePropIdentifier, ((Scale)firstXAxis).Label + "Scale", true);
+                            // The key is looked up by identity in the graph resources. If the axis
+                            // has no resource, the link is cleared.
+                            string axisKey = string.Empty;
+                            foreach (string key in _graph.Resources.Keys)
+                            {
+                                if (object.ReferenceEquals(_graph.Resources[key], firstXAxis))
+                                {
+                                    axisKey = key;
+                                    break;
+                                }
+                            }
+                            if (axisKey.Length > 0)
+                                plotProxy.SetPropertyAsStaticResource(_hScalePropIdentifier, axisKey, true);
+                            else
+                                plotProxy.ClearValueProperty(_hScalePropIdentifier);
                         }
                         else
                         {
@@ -408,24 +417,23 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
                 }
                 #endregion
 
-                #region Assign first y-axis to the vertical scale of the first plot with the removed axis
+                #region Assign first y-axis to the vertical scale of each plot with the removed axis
 
                 using (IActiveTransaction transaction = _graphProxy.TransactionManager.BeginTransaction("Changing axis properties", TransactionPurpose.SourceModification))
                 {
                     ListModelElement plotsPropertyElement = _graphProxy.GetReferenceProperty(_plotsPropIdentifier, true) as ListModelElement;
                     ListModelElement plots = plotsPropertyElement;
 
-                    // As in the x-axis branch, only the first plot whose vertical scale is the
+                    // As in the x-axis branch, every plot whose vertical scale is the
                     // removed axis gets relinked.
                     Predicate<XamlElement> predicate = p => object.ReferenceEquals(((Plot)p.ProxiedObject).VerticalScale, currentAxis);
-                    XamlElement plotProxy = NationalInstruments.ListHelper.Find<XamlElement>(plots, predicate);
-                    if (plotProxy != null)
+                    foreach (XamlElement plotProxy in plots.Where(p => predicate(p)).ToList())
                     {
                         DoubleAxis firstYAxis = Axes.FirstOrDefault(a => a.Orientation == Orientation.Vertical) as DoubleAxis;
                         if (firstYAxis != null)
                         {
                             // The key is looked up by identity in the graph resources. If the axis
-                            // has no resource, the key stays empty.
+                            // has no resource, the key stays empty and the link is cleared.
                             string axisKey = string.Empty;
                             foreach (string key in _graph.Resources.Keys)
                             {
@@ -435,7 +443,10 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
                                     break;
                                 }
                             }
-                            plotProxy.SetPropertyAsStaticResource(_vScalePropIdentifier, axisKey, true);
+                            if (axisKey.Length > 0)
+                                plotProxy.SetPropertyAsStaticResource(_vScalePropIdentifier, axisKey, true);
+                            else
+                                plotProxy.ClearValueProperty(_vScalePropIdentifier);
                         }
                         else
                         {
