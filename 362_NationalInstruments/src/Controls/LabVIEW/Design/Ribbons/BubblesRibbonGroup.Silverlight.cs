@@ -39,6 +39,7 @@ public partial class BubblesRibbonGroup : RibbonGroup, IWeakEventListener
     /// </summary>
     public void InitializeFromElements(IEnumerable<FrameworkElement> elements)
     {
+        UnregisterForPropertyChanges();
         _selectedElements = elements.ToList();
         // Controls are filled before listening so the first model notifications compare against
         // values already captured.
@@ -65,7 +66,20 @@ public partial class BubblesRibbonGroup : RibbonGroup, IWeakEventListener
         foreach (FrameworkElement element in _selectedElements)
         {
             var elementModel = (XamlElement)element.GetModelForVisual();
+            PropertyChangedEventManager.RemoveListener(elementModel, this, string.Empty);
             PropertyChangedEventManager.AddListener(elementModel, this, string.Empty);
+        }
+    }
+
+    /// <summary>
+    /// Stops listening to property changes from the current selection.
+    /// </summary>
+    private void UnregisterForPropertyChanges()
+    {
+        foreach (FrameworkElement element in _selectedElements)
+        {
+            var elementModel = (XamlElement)element.GetModelForVisual();
+            PropertyChangedEventManager.RemoveListener(elementModel, this, string.Empty);
         }
     }
 
@@ -76,6 +90,9 @@ public partial class BubblesRibbonGroup : RibbonGroup, IWeakEventListener
     {
         // Not using a property set here, in case we are entering this method due to weak event manager
         _lastValuesInitialized = false;
+
+        _fluidHeightTextBox.Visibility = Visibility.Visible;
+        _fluidHeightLabel.Visibility = Visibility.Visible;
 
         // The first element sets the shared values; each later element only compares against them
         // and marks a field mixed on a mismatch.
@@ -126,14 +143,19 @@ public partial class BubblesRibbonGroup : RibbonGroup, IWeakEventListener
         // UpdateBubbleCount returns early, so seeding does not write back to the models.
         if (!_lastValuesInitialized)
         {
+            if (_bubbleCountMixed)
+            {
+                _bubbleCountTextBox.Value = bubbleCount;
+            }
+
+            _bubbleCountMixed = false;
             _lastBubbleCount = bubbleCount;
             BubbleCount = bubbleCount;
         }
         else if (!_bubbleCountMixed)
         {
-            // Once a field is mixed it stays mixed, because the mixed flag is never cleared. For
-            // example, counts 5, 5, 7 blank the box at the third element, and a later return to 5
-            // does not restore it.
+            // Once a field is mixed it stays mixed until the next scan clears the flag. For
+            // example, counts 5, 5, 7 blank the box at the third element.
             if (bubbleCount != _lastBubbleCount)
             {
                 _bubbleCountMixed = true;
@@ -200,6 +222,12 @@ public partial class BubblesRibbonGroup : RibbonGroup, IWeakEventListener
 
         if (!_lastValuesInitialized)
         {
+            if (_bubbleSizeMixed)
+            {
+                _bubbleSizeTextBox.Value = bubbleSize;
+            }
+
+            _bubbleSizeMixed = false;
             _lastBubbleSize = bubbleSize;
             BubbleSize = bubbleSize;
         }
@@ -266,6 +294,12 @@ public partial class BubblesRibbonGroup : RibbonGroup, IWeakEventListener
 
         if (!_lastValuesInitialized)
         {
+            if (_bubbleGrowTimeMixed)
+            {
+                _bubbleGrowTimeTextBox.Value = bubbleGrowTime;
+            }
+
+            _bubbleGrowTimeMixed = false;
             _lastBubbleGrowTime = bubbleGrowTime;
             BubbleGrowTime = bubbleGrowTime;
         }
@@ -330,6 +364,12 @@ public partial class BubblesRibbonGroup : RibbonGroup, IWeakEventListener
 
         if (!_lastValuesInitialized)
         {
+            if (_bubbleRiseTimeMixed)
+            {
+                _bubbleRiseTimeTextBox.Value = bubbleRiseTime;
+            }
+
+            _bubbleRiseTimeMixed = false;
             _lastBubbleRiseTime = bubbleRiseTime;
             BubbleRiseTime = bubbleRiseTime;
         }
@@ -396,6 +436,12 @@ public partial class BubblesRibbonGroup : RibbonGroup, IWeakEventListener
 
         if (!_lastValuesInitialized)
         {
+            if (_fluidHeightMixed)
+            {
+                _fluidHeightTextBox.Value = fluidHeight;
+            }
+
+            _fluidHeightMixed = false;
             _lastFluidHeight = fluidHeight;
             FluidHeight = fluidHeight;
         }
@@ -487,6 +533,7 @@ public partial class BubblesRibbonGroup : RibbonGroup, IWeakEventListener
                 var selectedElement = (XamlElement)element.GetModelForVisual();
 
                 InitializeBubbleCount(selectedElement);
+                _lastValuesInitialized = true;
             }
         }
         else if (e.PropertyName == "BubbleSize")
@@ -496,6 +543,7 @@ public partial class BubblesRibbonGroup : RibbonGroup, IWeakEventListener
                 var selectedElement = (XamlElement)element.GetModelForVisual();
 
                 InitializeBubbleSize(selectedElement);
+                _lastValuesInitialized = true;
             }
         }
         else if (e.PropertyName == "BubbleGrowTime")
@@ -505,6 +553,7 @@ public partial class BubblesRibbonGroup : RibbonGroup, IWeakEventListener
                 var selectedElement = (XamlElement)element.GetModelForVisual();
 
                 InitializeBubbleGrowTime(selectedElement);
+                _lastValuesInitialized = true;
             }
         }
         else if (e.PropertyName == "BubbleRiseTime")
@@ -514,6 +563,7 @@ public partial class BubblesRibbonGroup : RibbonGroup, IWeakEventListener
                 var selectedElement = (XamlElement)element.GetModelForVisual();
 
                 InitializeBubbleRiseTime(selectedElement);
+                _lastValuesInitialized = true;
             }
         }
         else if (e.PropertyName == "FluidHeight")
@@ -522,7 +572,11 @@ public partial class BubblesRibbonGroup : RibbonGroup, IWeakEventListener
             {
                 var selectedElement = (XamlElement)element.GetModelForVisual();
 
-                InitializeFluidHeight(selectedElement);
+                if (selectedElement.ReflectedType != typeof(Bubbles))
+                {
+                    InitializeFluidHeight(selectedElement);
+                    _lastValuesInitialized = true;
+                }
             }
         }
 
