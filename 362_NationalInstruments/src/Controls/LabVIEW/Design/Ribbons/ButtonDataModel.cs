@@ -553,12 +553,18 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
                     _inUpdate = true;
                     // _inUpdate holds back source notifications raised during the write. A single
                     // raise follows the commit.
-                    using (var transaction = _sources.First().TransactionManager.BeginTransaction("update direction"))
+                    try
                     {
-                        _directionDataModel.Value = value;
-                        transaction.Commit();
+                        using (var transaction = _sources.First().TransactionManager.BeginTransaction("update direction"))
+                        {
+                            _directionDataModel.Value = value;
+                            transaction.Commit();
+                        }
                     }
-                    _inUpdate = false;
+                    finally
+                    {
+                        _inUpdate = false;
+                    }
                     _valuesDirty = true;
                     RaiseAllPropertiesChanged();
                 }
