@@ -160,9 +160,10 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
 		/// </summary>
 		public void SetMixed()
 		{
-			// Each call appends another placeholder if one is already present; the last added item
-			// is selected.
-			_valueComboBox.Items.Add(MixedValue);
+			// The placeholder is appended only if it is not already present; the last item, the
+			// placeholder, is selected.
+			if (!_valueComboBox.Items.Contains(MixedValue))
+				_valueComboBox.Items.Add(MixedValue);
 			_valueComboBox.SelectedIndex = _valueComboBox.Items.Count - 1;
 		}
 	}
