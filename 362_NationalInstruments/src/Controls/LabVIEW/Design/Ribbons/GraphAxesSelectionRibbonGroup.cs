@@ -52,13 +52,14 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
 
         #region IWeakEventListener Members
         /// <summary>
-        /// Either property change replaces both bindings; the result is always false.
+        /// Either property change replaces both bindings; property change events are reported as handled.
         /// </summary>
         public bool ReceiveWeakEvent(Type managerType, object sender, EventArgs e)
         {
             bool handled = false;
             if (managerType == typeof(PropertyChangedEventManager))
             {
+                handled = true;
                 PropertyChangedEventArgs pce = (PropertyChangedEventArgs)e;
                 if (pce.PropertyName == "Collection" ||
                     pce.PropertyName == "SelectedItem")
