@@ -80,8 +80,9 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
                     // button.
                     System.ComponentModel.PropertyChangedEventManager.RemoveListener(oldBinding, graphCursorsDeleteRibbonGroup, "SelectedItem");
                 }
-                // There is no null check: a null view model throws here.
-                if ((graphCursorsDeleteRibbonGroup.CursorsViewModel.SelectedItem == null)) {
+                // A null view model disables the button.
+                if (((graphCursorsDeleteRibbonGroup.CursorsViewModel == null) 
+                            || (graphCursorsDeleteRibbonGroup.CursorsViewModel.SelectedItem == null))) {
                     graphCursorsDeleteRibbonGroup._deleteButton.IsEnabled = false;
                 }
                 else {
@@ -90,7 +91,9 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
                 NationalInstruments.Controls.LabVIEW.Design.Ribbons.GraphCursorsViewModel graphCursorsVM = graphCursorsDeleteRibbonGroup.CursorsViewModel;
                 // The new listener is added after the button state has been set from the current
                 // selection.
-                System.ComponentModel.PropertyChangedEventManager.AddListener(graphCursorsVM, graphCursorsDeleteRibbonGroup, "SelectedItem");
+                if ((graphCursorsVM != null)) {
+                    System.ComponentModel.PropertyChangedEventManager.AddListener(graphCursorsVM, graphCursorsDeleteRibbonGroup, "SelectedItem");
+                }
             }
         }
         
