@@ -141,6 +141,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
         public bool ReceiveWeakEvent(System.Type managerType, object sender, System.EventArgs e) {
             bool result = false;
             if ((managerType == typeof(System.ComponentModel.PropertyChangedEventManager))) {
+                result = true;
                 System.ComponentModel.PropertyChangedEventArgs cast = ((System.ComponentModel.PropertyChangedEventArgs)(e));
                 if (((cast.PropertyName == "Collection") 
                             || (cast.PropertyName == "SelectedItem"))) {
@@ -156,7 +157,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
                     }
                 }
             }
-            // result is never set to true, so the method always returns false.
+            // result is true only for events from the PropertyChangedEventManager.
             return result;
         }
         
