@@ -123,10 +123,9 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
                     PropertyChangedEventManager.RemoveListener(oldBinding, graphCursorsSelectionRibbonGroup, "SelectedItem");
                 }
                 //See if we need to diable the box because nothing is selected.
-                if (graphCursorsSelectionRibbonGroup.GraphCursorsViewModel.SelectedItem == null)
+                if (graphCursorsSelectionRibbonGroup.GraphCursorsViewModel == null || graphCursorsSelectionRibbonGroup.GraphCursorsViewModel.SelectedItem == null)
                 {
-                    // There is no null check here: assigning a null view model throws. The box is
-                    // disabled while nothing is selected.
+                    // The box is disabled while there is no view model or nothing is selected.
                     graphCursorsSelectionRibbonGroup._CursorsList.IsEnabled = false;
                 }
                 else
@@ -138,8 +137,11 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
                 var graphCursorsVM = graphCursorsSelectionRibbonGroup.GraphCursorsViewModel;
                 // Listening to both Collection and SelectedItem means a replaced list or a new
                 // selection both lead to a rebind.
-                PropertyChangedEventManager.AddListener(graphCursorsVM, graphCursorsSelectionRibbonGroup, "Collection");
-                PropertyChangedEventManager.AddListener(graphCursorsVM, graphCursorsSelectionRibbonGroup, "SelectedItem");
+                if (graphCursorsVM != null)
+                {
+                    PropertyChangedEventManager.AddListener(graphCursorsVM, graphCursorsSelectionRibbonGroup, "Collection");
+                    PropertyChangedEventManager.AddListener(graphCursorsVM, graphCursorsSelectionRibbonGroup, "SelectedItem");
+                }
 
             }
         }
@@ -160,6 +162,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
             bool result = false;
             if (managerType == typeof(PropertyChangedEventManager))
             {
+                result = true;
                 System.ComponentModel.PropertyChangedEventArgs cast = (System.ComponentModel.PropertyChangedEventArgs)e;
                 if ( cast.PropertyName == "Collection" || cast.PropertyName == "SelectedItem")
                 {
@@ -177,8 +180,8 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
                    
                 }
             }
-            // result is never set to true in this method, so it always returns false, even for
-            // notifications it has acted on.
+            // result is true for notifications from the PropertyChangedEventManager, and false
+            // otherwise.
             return result;
         }
     }
