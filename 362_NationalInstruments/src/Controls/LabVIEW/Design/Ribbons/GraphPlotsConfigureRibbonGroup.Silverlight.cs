@@ -193,9 +193,10 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
             bool handled = false;
             if (managerType == typeof(PropertyChangedEventManager))
             {
+                handled = true;
                 var propChanged = (PropertyChangedEventArgs)e;
                 // Only a change of the selected plot rebuilds the axis bindings; other property
-                // changes are ignored. The method always returns false.
+                // changes are ignored. The method returns true for every property change event.
                 if (propChanged.PropertyName == "SelectedPlot")
                 {
                     SetupBindings();
