@@ -106,6 +106,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
             if (managerType == typeof(PropertyChangedEventManager))
             {
                 var propChanged = (PropertyChangedEventArgs)e;
+                handled = true;
                 // A new Collection or SelectedItem rebuilds both bindings so the combo box shows
                 // the current list and selection.
                 if (propChanged.PropertyName == "Collection" ||
