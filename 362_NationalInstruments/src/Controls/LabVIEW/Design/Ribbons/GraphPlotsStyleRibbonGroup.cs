@@ -194,14 +194,14 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
 
         /// <summary>
         /// The _initializing guard keeps programmatic selection changes from being written back to
-        /// the plot. AddedItems[0] is read before the guard, so a change that empties the selection
-        /// fails here even while initializing.
+        /// the plot. A change that empties the selection, or one made while no plot is selected,
+        /// writes nothing.
         /// </summary>
         private void PointStyle_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             PlotViewModel selectedPlotVM = GraphPlotsViewModel.SelectedItem as PlotViewModel;
-            Path ptPath = e.AddedItems[0] as Path;
-            if (!_initializing)
+            Path ptPath = e.AddedItems.Count > 0 ? e.AddedItems[0] as Path : null;
+            if (!_initializing && selectedPlotVM != null && ptPath != null)
             {
                 selectedPlotVM.PointGeometry = ptPath.Data;
             }
@@ -210,7 +210,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
         private void PointSize_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             PlotViewModel selectedPlotVM = GraphPlotsViewModel.SelectedItem as PlotViewModel;
-            if (!_initializing)
+            if (!_initializing && selectedPlotVM != null)
             {
                 // The combo items are Size values, so the selected item unboxes straight into
                 // PointSize.
@@ -244,6 +244,10 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
                 }
 
                 LinePlotRenderer renderer = rendererGroup.PlotRenderers.OfType<LinePlotRenderer>().FirstOrDefault();
+                if (renderer == null)
+                {
+                    return;
+                }
                 
                 var renderDashes = renderer.StrokeDashArray;
                 // A null dash array matches the solid entry, whose StrokeDashArray is null or
@@ -448,13 +452,14 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
 
         /// <summary>
         /// Resyncs only the selector tied to the changed property; other properties are ignored.
-        /// The result stays false.
+        /// Property change events are reported as handled.
         /// </summary>
         public bool ReceiveWeakEvent(Type managerType, object sender, EventArgs e)
         {
             bool result = false;
             if (managerType == typeof(PropertyChangedEventManager))
             {
+                result = true;
                 var ev = (PropertyChangedEventArgs)e;
 
                 //Something changed about the plot view models let's update the ribbon accordingly.
