@@ -107,6 +107,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
             if (managerType == typeof(PropertyChangedEventManager))
             {
                 PropertyChangedEventArgs changed = (PropertyChangedEventArgs)e;
+                visited = true;
                 // A Collection change rebuilds both bindings so the list shows the new marker set.
                 if (changed.PropertyName == "Collection"
                     || changed.PropertyName == "SelectedItem")
