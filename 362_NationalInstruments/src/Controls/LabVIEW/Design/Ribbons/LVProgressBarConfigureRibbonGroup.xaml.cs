@@ -33,8 +33,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
         private static PropertyIdentifier _controlValueId = new PropertyIdentifier("Value");
         private double _lastControlValue;
         /// <summary>
-        /// Once set to true, the mixed flags are never cleared in the code shown, so a later
-        /// agreement of values does not restore the display.
+        /// The mixed flags are cleared whenever the controls are re-initialized for a selection.
         /// </summary>
         private bool _controlValueMixed;
         private bool _isIndeterminateMixed;
@@ -69,10 +68,11 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
         /// <param name="elements">elements instance.</param>
         public void InitializeFromElements(IEnumerable<FrameworkElement> elements)
         {
+            UnregisterForPropertyChanges();
             _selectedElements = elements.ToList();
 
             // The controls are re-initialized before subscribing. Listeners added on the earlier
-            // selection are not removed here.
+            // selection are removed above.
             InitializeAllRibbonControls();
             RegisterForPropertyChanges();
         }
@@ -80,13 +80,23 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
         private void OnLoaded(object sender, RoutedEventArgs e)
         {
             InitializeAllRibbonControls();
-            // OnLoaded and InitializeFromElements may both run for one selection, and each call
-            // adds another listener to the same models.
+            // OnLoaded and InitializeFromElements may both run for one selection; registering
+            // removes any existing listener first so each model has only one.
             RegisterForPropertyChanges();
+        }
+
+        private void UnregisterForPropertyChanges()
+        {
+            foreach (var element in _selectedElements)
+            {
+                XamlElement model = (XamlElement)DesignerNodeHelpers.GetModelForVisual(element);
+                PropertyChangedEventManager.RemoveListener(model, this, string.Empty);
+            }
         }
 
         private void RegisterForPropertyChanges()
         {
+            UnregisterForPropertyChanges();
             // Register for property change events.        
             foreach (var element in _selectedElements)
             {
@@ -102,6 +112,8 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
             // Reset so the first element seeds the values and later elements are compared against
             // it.
             _lastValuesInitialized = false;
+            _controlValueMixed = false;
+            _isIndeterminateMixed = false;
             foreach (var element in _selectedElements)
             {
                 XamlElement model = (XamlElement)DesignerNodeHelpers.GetModelForVisual(element);
@@ -160,6 +172,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
                 // The transaction is taken from the first element's manager and assumes all
                 // selected elements share it and the list is not empty. Committing once makes the
                 // change a single undo step.
+                _lastIsIndeterminate = newValue;
                 using (IActiveTransaction transaction = DesignerNodeHelpers.GetModelForVisual(_selectedElements[0]).TransactionManager.BeginTransaction("Set 'is indeterminate'"))
                 {
                     foreach (var element in _selectedElements)
@@ -216,6 +229,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
             {
                 // As with IsIndeterminate, a single transaction covers all selected models, so the
                 // change is undone in one step.
+                _lastControlValue = newControlValue;
                 using (IActiveTransaction transaction = DesignerNodeHelpers.GetModelForVisual(_selectedElements[0]).TransactionManager.BeginTransaction("Set 'value'"))
                 {
                     foreach (var element in _selectedElements)
