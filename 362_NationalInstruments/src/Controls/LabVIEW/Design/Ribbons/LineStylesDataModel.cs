@@ -446,7 +446,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
         /// </summary>
         public LineDashes? LineDashStyle
         {
-            get { return (LineDashes?)_lineDashDataModel.Value; }
+            get { return _lineDashDataModel == null ? null : (LineDashes?)_lineDashDataModel.Value; }
             set { _lineDashDataModel.Value = (LineDashes)value; }
         }
 
