@@ -146,7 +146,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons {
             return null;
         }
         public System.Collections.Generic.IEnumerable<string> GetEditingContexts(System.Collections.Generic.IEnumerable<NationalInstruments.SourceModel.Shell.IDesignerItem> elements) {
-            if (elements.OfType<Graph>().Count() == 1)
+            if (elements.Select(item => item.View).OfType<Graph>().Count() == 1)
                 return new string[] {
                         "GraphSelectionContext"};
             // Null signals no editing context for this selection.
