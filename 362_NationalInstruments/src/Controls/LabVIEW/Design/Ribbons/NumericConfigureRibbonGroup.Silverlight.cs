@@ -334,11 +334,13 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
             if (_minimumHelper != null)
             {
                 _minimumHelper.ClearEvents();
+                _minimumHelper = null;
             }
 
             if (_maximumHelper != null)
             {
                 _maximumHelper.ClearEvents();
+                _maximumHelper = null;
             }
 
             //Determining which settings container and control group we are viewing
@@ -525,11 +527,13 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
             if (_valueHelper != null)
             {
                 _valueHelper.ClearEvents();
+                _valueHelper = null;
             }
 
             if (_intervalHelper != null)
             {
                 _intervalHelper.ClearEvents();
+                _intervalHelper = null;
             }
 
             //Determining which settings container and control group we are viewing
