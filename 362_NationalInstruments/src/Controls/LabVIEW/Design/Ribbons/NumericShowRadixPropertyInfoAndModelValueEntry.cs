@@ -91,9 +91,11 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
             /// </returns>
             private bool IsIntegerNumeric(Type controlType)
             {
-                // Any type other than the two floating-point text boxes counts as an integer
-                // numeric, including types that are not numeric at all.
-                return typeof(DoubleNumericTextBox) != controlType && typeof(SingleNumericTextBox) != controlType;
+                // Only the signed and unsigned integer text boxes count as integer numerics.
+                return typeof(Int64NumericTextBox) == controlType || typeof(Int32NumericTextBox) == controlType
+                    || typeof(Int16NumericTextBox) == controlType || typeof(Int8NumericTextBox) == controlType
+                    || typeof(UInt64NumericTextBox) == controlType || typeof(UInt32NumericTextBox) == controlType
+                    || typeof(UInt16NumericTextBox) == controlType || typeof(UInt8NumericTextBox) == controlType;
             }
 
             /// <summary>
