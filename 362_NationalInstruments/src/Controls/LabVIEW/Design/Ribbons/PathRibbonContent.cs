@@ -129,9 +129,8 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
             int numLines = 0;
             foreach (FrameworkElement element in _selectedElements)
             {
-                // Data is assumed to be a PathGeometry. Any other geometry type makes the cast
-                // yield null, and Figures is then dereferenced.
-                if (element is Path && (element as Path).Data != null)
+                // Only PathGeometry data is inspected; any other geometry type is skipped.
+                if (element is Path && (element as Path).Data is PathGeometry)
                 {
                     PathGeometry pathGeometry = (element as Path).Data as PathGeometry;
                     foreach (PathFigure kid in pathGeometry.Figures)
@@ -143,7 +142,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
                             // An open figure whose start point differs from its last segment's end
                             // can be combined. For example, a start of (0,0) with an end at (5,5)
                             // enables the command.
-                            if (!kid.IsClosed)
+                            if (!kid.IsClosed && kid.Segments.Count > 0)
                                 if (!kid.StartPoint.Equals(PathHelpers.GetEndOfSegment(kid.Segments.Last())))
                                     return true;
                         }
@@ -178,7 +177,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
                 return false;
             foreach (FrameworkElement element in _selectedElements)
             {
-                if (element is Path && (element as Path).Data != null)
+                if (element is Path && (element as Path).Data is PathGeometry)
                 {
                     PathGeometry pathGeometry = (element as Path).Data as PathGeometry;
                     foreach (PathFigure kid in pathGeometry.Figures)
