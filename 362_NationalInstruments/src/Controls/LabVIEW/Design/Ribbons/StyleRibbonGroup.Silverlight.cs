@@ -121,6 +121,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
         private void OnLoaded(object sender, RoutedEventArgs e)
         {
             InitializeAllRibbonControls();
+            UnregisterForPropertyChanges();
             RegisterForPropertyChanges();
         }
 
@@ -218,9 +219,12 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
         private void InitializeValues()
         {
             bool first = true;
-            for (int i = 0; i < _valueMixed.Length; i++)
+            if (_valueMixed != null)
             {
-                _valueMixed[i] = false;
+                for (int i = 0; i < _valueMixed.Length; i++)
+                {
+                    _valueMixed[i] = false;
+                }
             }
 
             foreach (var model in _models)
@@ -272,7 +276,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
                 int index = 0;
                 foreach (IRibbonStyleValueEditor ed in _valueElements)
                 {
-                    if (ed.Equals(editor))
+                    if (ed != null && ed.Equals(editor))
                     {
                         // An editor's position in _valueElements is taken as the position of its
                         // entry in _valueStyleInfo.
@@ -951,11 +955,17 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
             {
                 if (info.ValueType == typeof(TextAlignment) && ownerElementNull)
                 {
+                    ++index;
                     continue;
                 }
 
                 IRibbonStyleValueEditor editor = MakeValueEditor(info.ValueType, info.Name);
                 _valueElements[index] = editor;
+                if (editor == null)
+                {
+                    ++index;
+                    continue;
+                }
                 DataTemplate template = (DataTemplate)Resources[editor.DataTemplateName];
                 if (template != null)
                 {
