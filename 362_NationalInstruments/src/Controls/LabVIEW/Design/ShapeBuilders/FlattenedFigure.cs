@@ -68,10 +68,10 @@ namespace NationalInstruments.Controls.LabVIEW.Design.ShapeBuilders
                 else if (ps is PolyLineSegment)
                 {
                     // A polyline is split into LineSegments. The first one runs from the segment
-                    // start to the polyline's end point, and the loop then adds a line between
+                    // start to the polyline's first point, and the loop then adds a line between
                     // each pair of consecutive points.
                     LineSegment ls = new LineSegment();
-                    ls.Point = PathHelpers.GetEndOfSegment(ps);
+                    ls.Point = (ps as PolyLineSegment).Points[0];
                     _flattenedSegments.Add(new FlattenedSegment(ls, PathHelpers.GetStartOfSegment(figure, i)));
                     for (int j = 0; j < (ps as PolyLineSegment).Points.Count - 1; j++)
                     {
