@@ -882,6 +882,12 @@ namespace NationalInstruments.Controls.LabVIEW.Design.ShapeBuilders
                 {
                     geom = ((LVArc)sender).Data as PathGeometry;
                 }
+                else if (sender is Ellipse)
+                {
+                    PathFigure pf = ConvertEllipseToBeziers(((Ellipse)sender).ActualWidth, ((Ellipse)sender).ActualHeight);
+                    geom = new PathGeometry();
+                    geom.Figures.Add(pf);
+                }
                 else if (sender is Panel)
                 {
                     foreach (UIElement ue in (sender as Panel).Children)
@@ -931,8 +937,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.ShapeBuilders
             using (var txn = tm.BeginTransaction("Make Path", TransactionPurpose.User))
             {
                 // Passing false keeps Rectangles from being deleted, because MakePath does not
-                // convert them. Ellipses are still deleted even though their geometry is not
-                // merged.
+                // convert them. Ellipses are deleted because their geometry is merged.
                 DeleteSelectedPathItems(selectionList, false);
 
                 //add back the merged path, if there is one
