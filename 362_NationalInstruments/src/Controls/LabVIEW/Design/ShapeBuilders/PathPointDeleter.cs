@@ -31,9 +31,9 @@ namespace NationalInstruments.Controls.LabVIEW.Design.ShapeBuilders
             _adornedPath = path;
             _fromAdorner = adorner;
             _thumbs = thumbs;
-            // Assumes the VisualCollection can be cast to List<UIElement>. Only MoveThumb children
+            // Walks the visuals in the VisualCollection. Only MoveThumb children
             // are subscribed; the other elements are ignored.
-            foreach (UIElement el in (List<UIElement>)thumbs)
+            foreach (Visual el in thumbs)
             {
                 if (el is MoveThumb)
                 {
