@@ -325,7 +325,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.ShapeBuilders
             // A plain click with no movement gets a bezier one unit down and right of
             // InitialPoint, for example (10,10) becomes (11,11). The path then never has zero
             // segments, which GetEndPoint's cast of the last segment needs.
-            if (!_moved)
+            if (!_moved || ((PathGeometry)CurrentShapeElement.GetValueProperty(ShapeBuilderBase.DataIdentifier)).Figures[0].Segments.Count == 0)
             {
                 // If the user has not moved, it is possible they just clicked. If that is
                 // the case, we are going to give a simulated second click.
@@ -402,12 +402,13 @@ namespace NationalInstruments.Controls.LabVIEW.Design.ShapeBuilders
                 if (PathHelpers.Distance(startPoint, endPoint) < ShapeJoinerHelper.GetProximity(parent))
                 {
                     var firstBezier = (BezierSegment)lastFigure.Segments[0];
+                    var lastStart = PathHelpers.GetStartOfSegment(lastFigure, lastFigure.Segments.Count - 1);
                     // The end is snapped exactly onto the start, so the closed figure has no gap.
                     lastBezier.Point3 = startPoint;
                     lastFigure.IsClosed = true;
 
                     if (smoothClose)
-                        PathHelpers.SmoothBeziers(startPoint, lastBezier, firstBezier);
+                        PathHelpers.SmoothBeziers(lastStart, lastBezier, firstBezier);
                 }
             }
         }
