@@ -64,6 +64,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.ShapeBuilders
                 BeginNewShape(ShapeType);
                 InitialPoint = position;
                 _lastGeometryOrigin = position;
+                _moved = false;
 
                 // Create a new data structure for the polyline
                 var pg = new PathGeometry();
