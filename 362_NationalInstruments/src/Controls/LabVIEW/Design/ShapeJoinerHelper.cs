@@ -208,7 +208,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design
             // Reverse direction of any lines at the end of a path
             if (figures[0].Segments.Count > 2) {
                 LineSegment lastSegment = (LineSegment) figures[0].Segments[2];
-                lastSegment.Point = tempPoint;
+                lastSegment.Point = figures[0].StartPoint;
             }
             dp.SetValueProperty(_dataIdentifier, geometry);
         }
@@ -441,6 +441,10 @@ namespace NationalInstruments.Controls.LabVIEW.Design
 
                 figures = geometry.Figures;
                 paintedFigure = figures[figures.Count - 1];
+                if (paintedFigure.Segments.Count > 2) {
+                    paintedFigure.Segments.RemoveAt(2);
+                    paintedFigure.Segments.RemoveAt(1);
+                }
                 
                 // Handle the visuals
                 parent.Children.Add((FrameworkElement) shape1.ProxiedObject);
