@@ -66,6 +66,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design
             }
             finally
             {
+                _textDataModel.PropertyChanged -= OnDataModelValueChanged;
                 _textDataModel.PropertyChanged += OnDataModelValueChanged;
             }
         }
