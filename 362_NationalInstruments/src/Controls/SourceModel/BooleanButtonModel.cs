@@ -85,7 +85,10 @@ namespace NationalInstruments.Controls.SourceModel
                             case ArrowDirection.Left:
                                 id += "Left";
                                 break;
-                            // Directions other than Down, Up and Left add nothing, leaving just
+                            case ArrowDirection.Right:
+                                id += "Right";
+                                break;
+                            // Directions other than Down, Up, Left and Right add nothing, leaving just
                             // "Arrow".
                             default:
                                 break;
