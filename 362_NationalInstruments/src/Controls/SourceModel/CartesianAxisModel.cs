@@ -638,9 +638,9 @@ namespace NationalInstruments.Controls.SourceModel
                         var range = (IRange)propertyExpression.CurrentValue;
                         // The range is cast to double for the minimum and maximum output; values
                         // are taken from the expression rather than from model.Range.
-                        context.GenerateDouble("minimum", (double)range.GetMinimum());
+                        context.GenerateDouble("minimum", Convert.ToDouble(range.GetMinimum(), CultureInfo.InvariantCulture));
                         var maximumContext = context.CreatePropertyContext();
-                        maximumContext.GenerateDouble("maximum", (double)range.GetMaximum());
+                        maximumContext.GenerateDouble("maximum", Convert.ToDouble(range.GetMaximum(), CultureInfo.InvariantCulture));
                         return true;
                     case ScaleKindName:
                         context.AttributeName = "log-scale";
@@ -693,9 +693,9 @@ namespace NationalInstruments.Controls.SourceModel
                             (SMVisibility)propertyExpression.CurrentValue);
                     case RangeName:
                         var range = (IRange)propertyExpression.CurrentValue;
-                        context.GenerateDouble("minimum", (double)range.GetMinimum());
+                        context.GenerateDouble("minimum", Convert.ToDouble(range.GetMinimum(), CultureInfo.InvariantCulture));
                         var maximumContext = context.CreatePropertyContext();
-                        maximumContext.GenerateDouble("maximum", (double)range.GetMaximum());
+                        maximumContext.GenerateDouble("maximum", Convert.ToDouble(range.GetMaximum(), CultureInfo.InvariantCulture));
                         return true;
                     case ScaleKindName:
                         context.AttributeName = "logScale";
