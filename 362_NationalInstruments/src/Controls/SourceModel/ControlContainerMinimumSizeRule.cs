@@ -214,9 +214,9 @@ namespace NationalInstruments.Controls.SourceModel
                         var newBottom = adjustedRoundedBounds.Top + adjustedRoundedBounds.Height;
                         // For example, an unrounded Left of 10.4 with Width 20.3 gives a right
                         // edge of 30.7. Rounding gives Left 11 and Width 21, so the right edge
-                        // becomes 32 and 2 is taken off the width.
-                        var widthOffset = (float)Math.Ceiling(newRight - oldRight);
-                        var heightOffset = (float)Math.Ceiling(newBottom - oldBottom);
+                        // becomes 32 and 1 is taken off the width.
+                        var widthOffset = (float)Math.Floor(newRight - oldRight);
+                        var heightOffset = (float)Math.Floor(newBottom - oldBottom);
                         var sizeChangedMode = containersNeedingChecks[container];
                         if ((sizeChangedMode & SizeChangeMode.Width) != 0)
                         {
@@ -322,7 +322,6 @@ namespace NationalInstruments.Controls.SourceModel
                     do
                     {
                         containersToProcess.Push(currentContainer);
-                        currentContainer = parent;
                         // A canvas is the parent of the actual container to reach up and get the tab control and then go to tab control
                         // Since this is a lv only thing, I'm going to especially cast it here
                         parent = (currentContainer as IViewElement).GetParent() as IViewElementParent;
@@ -338,6 +337,8 @@ namespace NationalInstruments.Controls.SourceModel
                             depth = parentDepth + 1;
                             break;
                         }
+
+                        currentContainer = parent;
                     } while (parent != null && containersNeedingChecks.ContainsKey(parent));
 
                     while (containersToProcess.Count > 0)
