@@ -241,8 +241,8 @@ namespace NationalInstruments.Controls.SourceModel
         #region Model Overrides
 
         /// <summary>
-        /// LegendHeaderVisibility is stored as SMVisibility yet reported here as string. Names not
-        /// listed return null rather than falling back to the base type lookup.
+        /// LegendHeaderVisibility is stored and reported as SMVisibility. Names not
+        /// listed fall back to the base type lookup.
         /// </summary>
         public override System.Type GetPropertyType(PropertySymbol identifier)
         {
@@ -260,7 +260,7 @@ namespace NationalInstruments.Controls.SourceModel
 
                 case LegendHeaderVisibilityName:
                     {
-                        return typeof(string);
+                        return typeof(SMVisibility);
                     }
 
                 case NameHeaderNameName:
@@ -295,7 +295,7 @@ namespace NationalInstruments.Controls.SourceModel
 
                 default:
                     {
-                        return null;
+                        return base.GetPropertyType(identifier);
                     }
             }
         }
