@@ -224,7 +224,8 @@ namespace NationalInstruments.Controls.SourceModel
                             // directly.
                             var type = customDivisionModel.Value.GetType();
                             valueXamlElement = new TypelessXamlElement(new NameWithNamespace(type.Name, type.GetXmlnsFromType()));
-                            valueXamlElement.ContentObjects.Add(customDivisionModel.Value.ToString());
+                            valueXamlElement.ContentObjects.Add(Convert.ToString(customDivisionModel.Value,
+                                System.Globalization.CultureInfo.InvariantCulture));
                             var key = new NameWithNamespace(ValueName, uiElement.ParsedType.Namespace);
                             uiElement.ElementPropertyValues.Add(key, valueXamlElement);
                             break;
