@@ -166,6 +166,7 @@ namespace NationalInstruments.Controls.SourceModel
                 {
                     division.LabelVisibility = SMVisibility.Visible;
                 }
+                return;
             }
             
             // The comparison is made for the runtime type of the pointer's value type, so division
