@@ -330,9 +330,9 @@ namespace NationalInstruments.Controls.SourceModel
                 // The value type becomes the enum's underlying integer type.
                 ValueType = value.GetDataType();
                 var old = EnumType;
-                EnumType = value;
-                // Setting EnumType above already raises OnTypeChanged, so this second call raises
-                // it again with the same pair of types.
+                SetOrReplaceImmediateValue(EnumTypeSymbol, value);
+                // The value is stored directly, so OnTypeChanged is raised only once, below, after
+                // the bindings are updated.
                 this.ToBindable().UpdateEnumSelectorType(ValueSymbol, old, value);
                 OnTypeChanged(old, value);
             }
