@@ -69,9 +69,9 @@ namespace NationalInstruments.Controls.SourceModel
         /// </summary>
         protected virtual void UpdateMinimumHeight()
         {
-            // Minimum height is one full row plus the border, floored. For example an item height
-            // of 26.6 with a border of 2 gives a minimum of 28.
-            this.MinHeight = (float)Math.Floor(ItemHeight + LegendBorderHeight);
+            // Minimum height is one full row plus the border, rounded up. For example an item height
+            // of 26.6 with a border of 2 gives a minimum of 29.
+            this.MinHeight = (float)Math.Ceiling(ItemHeight + LegendBorderHeight);
         }
 
         /// <summary>
