@@ -115,9 +115,8 @@ namespace NationalInstruments.Controls.SourceModel
                 case "Color":
                     return typeof(SMColor);
                 default:
-                    // Unknown properties report no type here instead of deferring to the base
-                    // class.
-                    return null;
+                    // Other properties defer to the base class for their type.
+                    return base.GetPropertyType(identifier);
             }
         }
 
