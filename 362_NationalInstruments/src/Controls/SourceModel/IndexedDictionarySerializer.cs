@@ -56,6 +56,8 @@ namespace NationalInstruments.Controls.SourceModel
                 return true;
             var data = (sourceValue as ValueExpression)?.CurrentValue;
             var targetData = (targetValue as ValueExpression)?.CurrentValue;
+            if (data == null && targetData == null)
+                return true;
             if(data != null && targetData != null)
             {
                 var converter = new IndexedDictionaryConverter<T>();
@@ -63,7 +65,7 @@ namespace NationalInstruments.Controls.SourceModel
                 // as equal whenever they would be saved the same way.
                 return converter.ConvertToString(data) == converter.ConvertToString(targetData);
             }
-            // When only one side has data, or neither side does, the values count as different
+            // When only one side has data, the values count as different
             // unless they passed the reference check above.
             return false;
         }
