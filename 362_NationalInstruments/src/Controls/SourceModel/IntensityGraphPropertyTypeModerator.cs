@@ -99,7 +99,7 @@ namespace NationalInstruments.Controls.SourceModel
             // Only value types are tried, because the check converts a default instance created
             // with Activator.CreateInstance; for example, the default of int is 0, which converts
             // to double.
-            if (clrType.IsValueType
+            if (clrType != null && clrType.IsValueType
                 && DataConverter.CanConvert(Activator.CreateInstance(clrType), typeof(double))
             )
             {
