@@ -194,10 +194,10 @@ namespace NationalInstruments.Controls.SourceModel
                 }
                 else
                 {
-                    var headers = oldColumnHeaders.Select(x => x.Header).ToArray();
-                    // New columns are always appended at the old column count. Header uniqueness
-                    // is checked only against the headers the columns had before this call.
-                    InsertNewColumn(oldColumnHeaders.Count, headers, newElementDataType, newColumnHeader);
+                    var headers = Columns.Select(x => x.Header).ToArray();
+                    // New columns are appended at the current field index. Header uniqueness
+                    // is checked against the headers of all columns present so far.
+                    InsertNewColumn(index, headers, newElementDataType, newColumnHeader);
                 }
             }
 
