@@ -36,10 +36,10 @@ namespace NationalInstruments.Controls.SourceModel
         /// </summary>
         protected LVLinearProgressBarModel()
         {
-            // The constructor sets minimums of 8 high and 40 wide, but DefaultValue reports 10 and
-            // 60, so a fresh bar's minimums differ from its defaults.
-            MinHeight = 8;
-            MinWidth = 40;
+            // The constructor sets minimums of 10 high and 60 wide, matching what DefaultValue
+            // reports, so a fresh bar's minimums equal its defaults.
+            MinHeight = 10;
+            MinWidth = 60;
         }
 
         /// <summary>
