@@ -433,7 +433,7 @@ namespace NationalInstruments.Controls.SourceModel
         public bool Add(int index)
         {
             // The header is assigned before insertion so NextTabName sees only the existing tabs.
-            LVTabItemModel tabItem = LVTabItemModel.Create(new ElementCreateInfo(this.Host));
+            LVTabItemModel tabItem = CreateTab(new ElementCreateInfo(this.Host));
 
             tabItem.Header = NextTabName();
             return Add(index, tabItem);
