@@ -88,14 +88,17 @@ namespace NationalInstruments.Controls.SourceModel
 
             foreach (var enumSelElement in enumSelectorInfos)
             {
+                if (matching == _lexicalClassMembers.Length)
+                {
+                    return false;
+                }
                 XAttribute displayValue = enumSelElement.Attribute("DisplayValue");
                 // A missing DisplayValue compares as null and ends the match.
                 if (!_lexicalClassMembers[matching].Equals(displayValue?.Value))
                 {
                     break;
                 }
-                // Once all seven members match, any further infos stop the loop with an index past
-                // the end of the list, which throws instead of returning false.
+                // Once all seven members match, any further infos make this return false.
                 matching++;
             }
             return matching == _lexicalClassMembers.Length;
