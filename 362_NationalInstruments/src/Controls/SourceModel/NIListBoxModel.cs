@@ -548,7 +548,7 @@ namespace NationalInstruments.Controls.SourceModel
                         uiElement.AttributePropertyValues.Add(new NameWithNamespace("ViewAppearance.RenderIndicator", typeof(ViewAppearance).GetXmlnsFromType()), true);
                     }
                     GenerateItems(lbModel.ItemsSource, uiElement);
-                    if (lbModel.AlternatingRowBackgrounds && lbModel.Directionality == Directionality.Control)
+                    if (lbModel.Directionality == Directionality.Control)
                     {
                         if (!lbModel.AlternatingRowBackgrounds)
                         {
