@@ -101,7 +101,7 @@ namespace NationalInstruments.Controls.SourceModel
 
         #region DataInfrastructure
 
-        private List<ValriTor> _validValueTypes = new List<ValriTor> { PFTypes.UInt64, PFTypes.UInt32, PFTypes.UInt16, PFTypes.UInt8, PFTypes.Int64, PFTypes.Int32, PFTypes.Int16, PFTypes.UInt8, PFTypes.Int8, PFTypes.Single, PFTypes.Double};
+        private List<ValriTor> _validValueTypes = new List<ValriTor> { PFTypes.UInt64, PFTypes.UInt32, PFTypes.UInt16, PFTypes.UInt8, PFTypes.Int64, PFTypes.Int32, PFTypes.Int16, PFTypes.Int8, PFTypes.Single, PFTypes.Double};
 
         // Will be lazily created when first needed
         private static IGenericMaker<Func<object>> _numericOperationsMaker;
