@@ -395,7 +395,7 @@ namespace NationalInstruments.Controls.SourceModel
             {
                 // When no coercion is set, the control reports no step interval, whatever value is
                 // stored.
-                if (ImmediateValueOrDefault<object>(CoercionSymbol) == (object)NumericCoercionMode.None)
+                if (CoercionMode == NumericPointerCoercionMode.None)
                 {
                     return null;
                 }
