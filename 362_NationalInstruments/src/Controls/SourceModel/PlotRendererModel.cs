@@ -464,6 +464,7 @@ namespace NationalInstruments.Controls.SourceModel
             {
                 PointFill = SMBrush.FromBrush(point.Fill);
                 PointShape = point.Shape;
+                PointSize = new SMSize(point.Size.Width, point.Size.Height);
                 if (!partOfGroup)
                 {
                     ClearProperty(LineStrokeSymbol);
