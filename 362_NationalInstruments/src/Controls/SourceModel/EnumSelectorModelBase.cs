@@ -202,8 +202,8 @@ namespace NationalInstruments.Controls.SourceModel
                 int addCount = newCount - currentCount;
                 for (int i = 0; i < addCount; ++i)
                 {
-                    // The base CreateInfoModel is called here, not the hidden 'new' method of a
-                    // subclass, so this always adds EnumSelectorInfoModel items.
+                    // CreateInfoModel is virtual, so a subclass adds its own kind of info model
+                    // here.
                     AddSelectorInfo(CreateInfoModel());
                 }
             }
@@ -249,7 +249,7 @@ namespace NationalInstruments.Controls.SourceModel
         /// Creates an <see cref="EnumSelectorInfoModel"/> with default values.
         /// </summary>
         /// <returns>An <see cref="EnumSelectorInfoModel"/>.</returns>
-        public ISelectorInfoModel CreateInfoModel()
+        public virtual ISelectorInfoModel CreateInfoModel()
         {
             // ForNew creates the item with default values, not as part of a parse.
             return EnumSelectorInfoModel.Create(ElementCreateInfo.ForNew);

@@ -136,9 +136,8 @@ namespace NationalInstruments.Controls.SourceModel
                 null,
                 SMBrushPropertyExpressionSerializer.StaticInstance);
 
-            // The Foreground default is overridden for LVTabControlModel here, not for
-            // RadioButtonGroupModel.
-            VisualModel.ForegroundSymbol.OverrideMetadata(new SerializablePropertySymbolMetadata(SMColors.NIBlack), typeof(LVTabControlModel));
+            // The Foreground default is overridden for RadioButtonGroupModel here.
+            VisualModel.ForegroundSymbol.OverrideMetadata(new SerializablePropertySymbolMetadata(SMColors.NIBlack), typeof(RadioButtonGroupModel));
         }
 
         /// <summary>
@@ -399,11 +398,11 @@ namespace NationalInstruments.Controls.SourceModel
         /// Creates a <see cref="RadioButtonGroupInfoModel"/> with default values.
         /// </summary>
         /// <returns>A <see cref="RadioButtonGroupInfoModel"/>.</returns>
-        public new ISelectorInfoModel CreateInfoModel()
+        public override ISelectorInfoModel CreateInfoModel()
         {
-            // 'new' hides the base method rather than overriding it, so a call through an
-            // EnumSelectorModelBase reference, including the base's AddNewInfosFromType, still
-            // creates EnumSelectorInfoModel items.
+            // 'override' replaces the base method, so a call through an
+            // EnumSelectorModelBase reference, including the base's AddNewInfosFromType, also
+            // creates RadioButtonGroupInfoModel items.
             return RadioButtonGroupInfoModel.Create(ElementCreateInfo.ForNew);
         }
 
