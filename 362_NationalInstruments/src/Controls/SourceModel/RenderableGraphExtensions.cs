@@ -121,8 +121,9 @@ namespace NationalInstruments.Controls.SourceModel
                 }
             }
 
-            // The renderer returned is the first new default, not one chosen by the plot's index.
-            return dynamicPlotRenderers.First();
+            // The renderer returned is chosen by the plot's index, as on later calls.
+            var plotIndex = graphModel.Plots.IndexOf(plotModel);
+            return plotIndex < 0 ? dynamicPlotRenderers.First() : dynamicPlotRenderers[plotIndex % dynamicPlotRenderers.Count];
         }
     }
 }
