@@ -335,10 +335,8 @@ namespace NationalInstruments.Controls.SourceModel
         {
             get
             {
-                // This appends to the base list on every get, so Minimum and Maximum appear again
-                // each time the property is read.
-                base.EntangledProperties.AddRange(_entangledProperties);
-                return base.EntangledProperties;
+                // Minimum and Maximum are added to a copy of the base list (a fixed-size array), which stays as it is.
+                return base.EntangledProperties.Concat(_entangledProperties).ToList();
             }
         }
 
