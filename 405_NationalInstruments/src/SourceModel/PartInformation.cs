@@ -86,8 +86,10 @@ namespace NationalInstruments.SourceModel
         VariantSpecific = 1L << 35,
         /// <summary>The part's content is drawn as a placeholder image so that it doesn't overlap the label.</summary>
         PreventContentAndLabelOverlap = 1L << 36,
+        /// <summary>The part's height changes at run time.</summary>
+        DynamicHeight = 1L << 37,
         /// <summary>All the options.</summary>
-        AllOptions = (1L << 37) - 1
+        AllOptions = (1L << 38) - 1
     }
 
     /// <summary>

@@ -100,17 +100,17 @@ namespace NationalInstruments.Controls.SourceModel
                             PartBehaviors.DynamicVisibility),
                         new PartInformation(NumericRenderProperties.VerticalOrientationLinearNumericTrackImageProperty,
                             LocalizedStrings.NumericRenderProperties_VerticalOrientationLinearNumericTrackImageName,
-                            PartBehaviors.DynamicVisibility | PartBehaviors.Positionable),
+                            PartBehaviors.DynamicVisibility | PartBehaviors.DynamicHeight),
                         new PartInformation(NumericRenderProperties.VerticalOrientationLinearNumericFillImageProperty,
                             LocalizedStrings.NumericRenderProperties_VerticalOrientationLinearNumericFillImageName,
-                            PartBehaviors.DynamicVisibility | PartBehaviors.Positionable),
+                            PartBehaviors.DynamicVisibility | PartBehaviors.DynamicHeight),
                         new PartInformation(CommonRenderProperties.VerticalOrientationContentPlaceholderImageProperty,
                             LocalizedStrings.NumericRenderProperties_VerticalOrientationContentPlaceholderImageName,
                             PartBehaviors.DynamicVisibility | PartBehaviors.DynamicPosition)
                     };
                 }
                 // Horizontal track and fill stretch by width, while their vertical counterparts
-                // are only positionable.
+                // stretch by height.
                 return new[]
                 {
                     new PartInformation(NumericRenderProperties.HorizontalOrientationPointerBackgroundImageProperty,
