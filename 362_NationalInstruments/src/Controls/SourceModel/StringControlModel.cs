@@ -560,9 +560,9 @@ namespace NationalInstruments.Controls.SourceModel
 
             private static bool ScrollbarVisibilityToBoolean(SMScrollBarVisibility visibility)
             {
-                // Visible and Disabled both reserve scrollbar space and map to true; every other
-                // value, Auto included, maps to false.
-                return visibility == SMScrollBarVisibility.Visible || visibility == SMScrollBarVisibility.Disabled;
+                // Visible and Auto both allow a scrollbar and map to true; every other
+                // value, Disabled included, maps to false.
+                return visibility == SMScrollBarVisibility.Visible || visibility == SMScrollBarVisibility.Auto;
             }
         }
         #endregion
