@@ -59,9 +59,8 @@ namespace NationalInstruments.Controls.SourceModel
         /// </summary>
         protected TimeStampTextBoxModel()
         {
-            // These minimums are assigned at construction. DefaultValue reports MinHeight as 22
-            // rather than 24, so a control read back at its default height will not match this
-            // value.
+            // These minimums are assigned at construction and match the values DefaultValue
+            // reports for MinWidth and MinHeight.
             MinHeight = 24;
             MinWidth = 40;
         }
@@ -260,7 +259,7 @@ namespace NationalInstruments.Controls.SourceModel
                 case ValueName: return PrecisionDateTime.FromLabViewTime(0, 0, DateTimeKind.Utc);
                 case InteractionModeName: return AllInteractionModes;
                 case MinWidthName: return 40.0F;
-                case MinHeightName: return 22.0F;
+                case MinHeightName: return 24.0F;
             }
 
             return base.DefaultValue(identifier);
@@ -431,9 +430,8 @@ namespace NationalInstruments.Controls.SourceModel
                     return new PropertyBindingBehavior(PFTypes.Timestamp, false);
                 }
 
-                // This calls the public GetPreferredBehavior rather than the base
-                // GetPreferredBehaviorCore.
-                return base.GetPreferredBehavior(propertyName);
+                // Every other property falls back to the base GetPreferredBehaviorCore.
+                return base.GetPreferredBehaviorCore(propertyName);
             }
 
             protected override PropertyTypeCompatibilityResult IsCompatibleBehaviorCore(string propertyName,
