@@ -85,6 +85,7 @@ namespace NationalInstruments.Controls.SourceModel
             else if(nodeType == XmlNodeType.Element)
             {
                 result = TryParseValueFormatterFromElement(xmlReader, out valueFormatter);
+                xmlReader.MoveToElement();
                 // An empty element has no end tag, so the reader is advanced past it here; a
                 // non-empty element is left for the caller to finish.
                 if (xmlReader.IsEmptyElement)
