@@ -16,9 +16,9 @@ namespace NationalInstruments.Controls.SourceModel
         /// </summary>
         public WaveformViewerPropertyTypeModerator(WaveformViewerModel model) : base(model)
         {
-            // The sample type is captured when the moderator is built. Later changes to
-            // WaveformDataType do not update this moderator.
-            _sampleType = model.WaveformDataType;
+            // The model is kept, not its sample type, so later changes to WaveformDataType are
+            // seen by the default binding behavior.
+            _model = model;
         }
         #endregion
 
@@ -40,9 +40,9 @@ namespace NationalInstruments.Controls.SourceModel
         {
             get
             {
-                // The captured sample type is turned into its analog waveform type. For example,
+                // The model's current sample type is turned into its analog waveform type. For example,
                 // the default Double sample type gives a waveform of doubles.
-                return new PropertyBindingBehavior(_sampleType.GetAnalogWaveformFromSample(), true);
+                return new PropertyBindingBehavior(_model.WaveformDataType.GetAnalogWaveformFromSample(), true);
             }
         }
 
@@ -86,9 +86,9 @@ namespace NationalInstruments.Controls.SourceModel
         #region private members
 
         /// <summary>
-        /// The sample type.
+        /// The model whose sample type is reported.
         /// </summary>
-        private readonly ValriTor _sampleType;
+        private readonly WaveformViewerModel _model;
 
         #endregion
     }
