@@ -625,8 +625,8 @@ namespace NationalInstruments.Controls.
             if (_definitionExtentCache.Count == 0)
             {
                 // Used only when no definitions exist, where the whole grid is one definition;
-                // width is returned for rows as well.
-                return _adornedGrid.ActualWidth;
+                // the grid's extent along the edited axis is returned.
+                return _impl.GetUIElementExtent(_adornedGrid);
             }
             return _definitionExtentCache[ definitionIndex ];
         }
