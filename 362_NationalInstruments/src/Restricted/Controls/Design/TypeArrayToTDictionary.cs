@@ -26,6 +26,7 @@ namespace NationalInstruments.Restricted.Controls.Design
         /// <summary>
         /// Compares two ValriTorArrays whether they are equal
         /// </summary>
+        [Serializable]
         private class TypeArrayComparer : IEqualityComparer<ValriTor[]>
         {
             /// <inheritdoc/>
