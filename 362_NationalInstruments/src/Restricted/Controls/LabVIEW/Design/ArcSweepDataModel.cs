@@ -167,9 +167,9 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design
         {
             if (IsStartAngle(angleType))
             {
-                return new ArcSweep {StartAngle = angleValue, SweepAngle = currentArc.SweepAngle};
+                return new ArcSweep {StartAngle = angleValue, SweepAngle = GetAngleFromArc(currentArc, AngleType.Sweep)};
             }
-            return new ArcSweep {StartAngle = currentArc.StartAngle, SweepAngle = angleValue};
+            return new ArcSweep {StartAngle = GetAngleFromArc(currentArc, AngleType.Start), SweepAngle = angleValue};
         }
         /// <summary>
         /// Gets the angle from value.
