@@ -62,6 +62,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                     // The axis holds the handler, so capturing this weakly keeps the axis from
                     // keeping the helper alive once nothing else references it.
                     var weakThis = new WeakReference(this);
+                    var axis = _view;
                     EventHandler<ValueChangedEventArgs<Range<TData>>> changed = null;
                     // The handler names itself so it can detach itself; it must be declared null
                     // first because a lambda cannot refer to a variable it is still initialising.
@@ -76,7 +77,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                         {
                             // The handler detaches only on the first event raised after the helper
                             // has been collected, not at the moment of collection.
-                            _view.RangeChanged -= changed;
+                            axis.RangeChanged -= changed;
                         }
                     };
                     _view.RangeChanged += changed;
