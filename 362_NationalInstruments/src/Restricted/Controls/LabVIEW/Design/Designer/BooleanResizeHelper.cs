@@ -743,14 +743,14 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 
             double newWidth = booleanButton.ActualWidth;
             double newHeight = booleanButton.ActualHeight;
-            // Growth happens only when the desired content is bigger than the whole button, and
+            // Growth happens only when the desired content is bigger than its arranged size, and
             // then only by the content's own growth.
-            if (desiredContentSize.Width > newWidth)
+            if (desiredContentSize.Width > oldContentSize.Width)
             {
                 newWidth += desiredContentSize.Width - oldContentSize.Width;
             }
 
-            if (desiredContentSize.Height > newHeight)
+            if (desiredContentSize.Height > oldContentSize.Height)
             {
                 newHeight += desiredContentSize.Height - oldContentSize.Height;
             }
