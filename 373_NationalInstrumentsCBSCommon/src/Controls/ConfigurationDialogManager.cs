@@ -421,6 +421,7 @@ namespace NationalInstruments.CBSCommon.Controls
             catch (Exception e) when (ExceptionHelper.ShouldExceptionBeCaught(e))
             {
                 manager.EndInteractiveTransaction(interactiveManager, true);
+                LastTransacter.Dispose();
                 throw;
             }
         }
