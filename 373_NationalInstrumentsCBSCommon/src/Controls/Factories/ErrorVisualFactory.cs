@@ -201,7 +201,7 @@ namespace NationalInstruments.CBSCommon.Controls.Factories
             }
             else
             {
-                element.Margin = noLabelOrNoLabelCreated ? _defaultStandardMargin : _defaultNoLabelMargin;
+                element.Margin = noLabelOrNoLabelCreated ? _defaultNoLabelMargin : _defaultStandardMargin;
             }
         }
     }
