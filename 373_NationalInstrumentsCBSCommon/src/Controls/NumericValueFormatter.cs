@@ -25,8 +25,8 @@ namespace NationalInstruments.CBSCommon.Controls
         /// <param name="value">Value to get a formatted string representation.</param>
         public string FormatValue(double value)
         {
-            // Grouping and decimal separators follow the current UI culture.
-            ValuePresenterArgs args = new ValuePresenterArgs(null, CultureInfo.CurrentUICulture);
+            // Grouping and decimal separators follow the current culture.
+            ValuePresenterArgs args = new ValuePresenterArgs(null, CultureInfo.CurrentCulture);
             return Format(value, args);
         }
 
