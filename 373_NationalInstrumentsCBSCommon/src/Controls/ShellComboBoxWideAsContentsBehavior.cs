@@ -44,7 +44,7 @@ namespace NationalInstruments.CBSCommon.Controls
             // The box widens only when the list is more than 4 wider than the box, and then adds
             // 15. For example, a width of 100 and a list of 120 gives 135. An unset (NaN) Width
             // never compares as smaller, so it is never widened.
-            if (AssociatedObject.Width < childPanel.DesiredSize.Width - 4)
+            if (AssociatedObject.ActualWidth < childPanel.DesiredSize.Width - 4)
             {
                 AssociatedObject.Width = childPanel.DesiredSize.Width + 15;
             }
