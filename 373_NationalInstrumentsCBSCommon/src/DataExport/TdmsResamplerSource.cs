@@ -184,7 +184,7 @@ namespace NationalInstruments.CBSCommon.DataExport
                 }
 
                 // This is the workaround for the bug
-                _lastValue = _cache[_cache.Length - 1];
+                _lastValue = _cache.Length > 0 ? _cache[_cache.Length - 1] : double.NaN;
             }
         }
         #endregion
