@@ -40,12 +40,12 @@ namespace NationalInstruments.DataValues
                 return PrecisionDateTime.MaxValue;
             }
 
-            // The cast to long truncates toward zero and the remainder keeps the sign of the
-            // input, so a negative time stamp yields a negative remainder before the unsigned
-            // cast.
+            // The seconds round down, so for a negative time stamp the remainder stays a plain
+            // fraction.
+            double wholeSeconds = Math.Floor(absoluteTime);
             return PrecisionDateTime.FromLabViewTime(
-                (long)absoluteTime,
-                (ulong)(absoluteTime % 1d / _fractionalSecondTicksScalar),
+                (long)wholeSeconds,
+                (ulong)((absoluteTime - wholeSeconds) / _fractionalSecondTicksScalar),
                 DateTimeKind.Utc);
         }
 
