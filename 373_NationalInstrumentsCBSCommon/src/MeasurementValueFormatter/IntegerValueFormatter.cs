@@ -75,8 +75,17 @@ namespace NationalInstruments.CBSCommon.MeasurementValueFormatter
 
         public override bool TryParse<TData>(string value, ValuePresenterArgs args, out TData parsedValue)
         {
-            // Same stripping as Parse, so both entry points accept the same text.
-            RemoveUnitFromInput(ref value, args.Culture);
+            // Same stripping as Parse, so both entry points accept the same text; text after the
+            // unit is a failed parse rather than an exception.
+            try
+            {
+                RemoveUnitFromInput(ref value, args.Culture);
+            }
+            catch (FormatException)
+            {
+                parsedValue = default(TData);
+                return false;
+            }
             return base.TryParse<TData>(value, args, out parsedValue);
         }
 
