@@ -46,7 +46,7 @@ namespace NationalInstruments.CBSCommon.MeasurementValueFormatter
         /// </summary>
         /// <param name="other"><see cref="MetricUnits"/> to copy.</param>
         public MetricUnits(MetricUnits other)
-            : this(other.Numerator, other.Denominator, other.PinNumerator, false)
+            : this(other.Numerator, other.Denominator, other.PinNumerator, other._autoScalePrefix)
         {
         }
 
@@ -346,7 +346,7 @@ namespace NationalInstruments.CBSCommon.MeasurementValueFormatter
                 // "/".
                 Units = UnitsLabel + " (" + FormatUnitsStringWithDivision(_unitNumeratorString, _unitDenominatorString) + ")";
             }
-            LargestUnits = LargestStringForUnits(Units);
+            LargestUnits = LargestStringForUnits(BaseUnits);
             // The supported prefixes come from whichever side carries the prefix, so they depend
             // on PinNumerator.
             SupportedEntryPrefixesInternal = UnitThatHasPrefix.GetSupportedPrefixes();
