@@ -22,7 +22,7 @@ namespace NationalInstruments.CBSCommon.Persistence
             {
                 // TryParse returns false instead of throwing on text it cannot read, and then
                 // leaves value at default(DateTime).
-                return DateTime.TryParse(representation, CultureInfo.InvariantCulture, DateTimeStyles.None, out value);
+                return DateTime.TryParse(representation, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out value);
             };
 
         private static readonly SerializeFunction<PrecisionDateTime> _precisionDateTimeSerializeFunc =
