@@ -20,16 +20,22 @@ namespace NationalInstruments.Controls.Design
     public static class PictureControlCommands
     {
         /// <summary>
-        /// Gets the ICommandParameter for choosing ScrollBar visibility.
+        /// Gets the ICommandParameter for choosing the horizontal ScrollBar visibility. The vertical command has its own
+        /// instance, so the Chosen value written by one can-execute handler is not seen by the other.
         /// </summary>
-        public static readonly ICommandParameter ScrollBarCommandParameter = new ChoiceCommandParameter()
+        public static readonly ICommandParameter ScrollBarCommandParameter = CreateScrollBarCommandParameter();
+
+        private static ICommandParameter CreateScrollBarCommandParameter()
         {
-            Choices = new ChoiceCommandParameterChoice[]
+            return new ChoiceCommandParameter()
             {
-                new ChoiceCommandParameterChoice(ScrollBarVisibility.Hidden, null, LocalizedStrings.PictureControlCommands_ScrollBarVisibilityHiddenName),
-                new ChoiceCommandParameterChoice(ScrollBarVisibility.Auto, null, LocalizedStrings.PictureControlCommands_ScrollBarVisibilityAutoName),
-            }
-        };
+                Choices = new ChoiceCommandParameterChoice[]
+                {
+                    new ChoiceCommandParameterChoice(ScrollBarVisibility.Hidden, null, LocalizedStrings.PictureControlCommands_ScrollBarVisibilityHiddenName),
+                    new ChoiceCommandParameterChoice(ScrollBarVisibility.Auto, null, LocalizedStrings.PictureControlCommands_ScrollBarVisibilityAutoName),
+                }
+            };
+        }
 
         /// <summary>
         /// Gets the Horizontal ScrollBarVisibility Command.
@@ -74,7 +80,7 @@ namespace NationalInstruments.Controls.Design
                 LabelTitle = LocalizedStrings.PictureControlCommands_VerticalScrollBarVisibilityCommandName,
                 UniqueId = "NI.PictureControlCommands:VerticalScrollBarVisibilityCommand"
             },
-            ScrollBarCommandParameter);
+            CreateScrollBarCommandParameter());
 
         /// <summary>
         /// Same mapping as the horizontal handler, applied to the vertical scrollbar.
