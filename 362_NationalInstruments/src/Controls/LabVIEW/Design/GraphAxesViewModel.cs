@@ -115,7 +115,10 @@ namespace NationalInstruments.Controls.LabVIEW.Design
             base.OnCollectionItemsChanged(sender, e);
             // Delete availability depends on the number of axes of each orientation, so it is
             // re-evaluated on every item change.
-            _deleteCommand.InvalidateCanExecute();
+            if (_deleteCommand != null)
+            {
+                _deleteCommand.InvalidateCanExecute();
+            }
         }
 
         /// <summary>
@@ -148,7 +151,10 @@ namespace NationalInstruments.Controls.LabVIEW.Design
 
             // Delete availability depends on the selected axis, so it is re-evaluated on every
             // selection change.
-            _deleteCommand.InvalidateCanExecute();
+            if (_deleteCommand != null)
+            {
+                _deleteCommand.InvalidateCanExecute();
+            }
         }
 
         /// <summary>
@@ -249,7 +255,10 @@ namespace NationalInstruments.Controls.LabVIEW.Design
 
                 // Every add or remove changes how many axes share an orientation, which decides
                 // whether delete is allowed.
-                _deleteCommand.InvalidateCanExecute();
+                if (_deleteCommand != null)
+                {
+                    _deleteCommand.InvalidateCanExecute();
+                }
             }
 
             return handled;
@@ -585,7 +594,10 @@ namespace NationalInstruments.Controls.LabVIEW.Design
                 activeTransaction.Commit();
             }
 
-            _deleteCommand.InvalidateCanExecute();
+            if (_deleteCommand != null)
+            {
+                _deleteCommand.InvalidateCanExecute();
+            }
         }
 
         /// <summary>
