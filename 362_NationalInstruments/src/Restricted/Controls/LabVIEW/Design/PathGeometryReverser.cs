@@ -40,6 +40,13 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design
             else
             {
                 figure.StartPoint = _points.Pop();
+                var segments = new List<PathSegment>(figure.Segments);
+                segments.Reverse();
+                figure.Segments.Clear();
+                foreach (PathSegment segment in segments)
+                {
+                    figure.Segments.Add(segment);
+                }
             }
         }
         
