@@ -619,12 +619,18 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
                 {
                     _buttonContent = value;
                     _inUpdate = true;
-                    using (var transaction = _sources.First().TransactionManager.BeginTransaction("update Content"))
+                    try
                     {
-                        _contentDataModel.Value = value;
-                        transaction.Commit();
+                        using (var transaction = _sources.First().TransactionManager.BeginTransaction("update Content"))
+                        {
+                            _contentDataModel.Value = value;
+                            transaction.Commit();
+                        }
                     }
-                    _inUpdate = false;
+                    finally
+                    {
+                        _inUpdate = false;
+                    }
                     _valuesDirty = true;
                     RaiseAllPropertiesChanged();
                 }
@@ -670,12 +676,18 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
                 {
                     _buttonTrueContent = value;
                     _inUpdate = true;
-                    using (var transaction = _sources.First().TransactionManager.BeginTransaction("update true Content"))
+                    try
                     {
-                        _trueContentDataModel.Value = value;
-                        transaction.Commit();
+                        using (var transaction = _sources.First().TransactionManager.BeginTransaction("update true Content"))
+                        {
+                            _trueContentDataModel.Value = value;
+                            transaction.Commit();
+                        }
                     }
-                    _inUpdate = false;
+                    finally
+                    {
+                        _inUpdate = false;
+                    }
                     _valuesDirty = true;
                     RaiseAllPropertiesChanged();
                 }
@@ -719,12 +731,18 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
                 {
                     _buttonFalseContent = value;
                     _inUpdate = true;
-                    using (var transaction = _sources.First().TransactionManager.BeginTransaction("update false Content"))
+                    try
                     {
-                        _falseContentDataModel.Value = value;
-                        transaction.Commit();
+                        using (var transaction = _sources.First().TransactionManager.BeginTransaction("update false Content"))
+                        {
+                            _falseContentDataModel.Value = value;
+                            transaction.Commit();
+                        }
                     }
-                    _inUpdate = false;
+                    finally
+                    {
+                        _inUpdate = false;
+                    }
                     _valuesDirty = true;
                     RaiseAllPropertiesChanged();
                 }
