@@ -77,10 +77,9 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
                     PropertyChangedEventManager.RemoveListener(oldBinding, graphCursorsDeleteRibbonGroup, "SelectedItem");
                 }
                 //See if we need to diable the button because nothing is selected.
-                if (graphCursorsDeleteRibbonGroup.CursorsViewModel.SelectedItem == null)
+                if (graphCursorsDeleteRibbonGroup.CursorsViewModel == null || graphCursorsDeleteRibbonGroup.CursorsViewModel.SelectedItem == null)
                 {
-                    // This reads CursorsViewModel.SelectedItem without a null check, so assigning
-                    // a null view model throws here.
+                    // The button is disabled while there is no view model or nothing is selected.
                     graphCursorsDeleteRibbonGroup._deleteButton.IsEnabled = false;
                 }
                 else
@@ -92,7 +91,10 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
                 var graphCursorsVM = graphCursorsDeleteRibbonGroup.CursorsViewModel;
                 // The listener for the new view model is only added after the button state has
                 // been set from its current selection.
-                PropertyChangedEventManager.AddListener(graphCursorsVM, graphCursorsDeleteRibbonGroup, "SelectedItem");
+                if (graphCursorsVM != null)
+                {
+                    PropertyChangedEventManager.AddListener(graphCursorsVM, graphCursorsDeleteRibbonGroup, "SelectedItem");
+                }
 
             }
         }
