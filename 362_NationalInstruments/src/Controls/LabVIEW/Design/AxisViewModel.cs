@@ -422,6 +422,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design
             bool received = false;
             if (managerType == typeof(PropertyChangedEventManager))
             {
+                received = true;
                 PropertyChangedEventArgs args = (PropertyChangedEventArgs)e;
                 // Maximum and Minimum both derive from the one Range property, so a single change
                 // refreshes both.
