@@ -552,9 +552,10 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
                 {
                     _newCursor = true;
                 }
+
+                ret = true;
             }
 
-            // Collection events return false, so they are reported as not handled.
             return ret;
         }
 
