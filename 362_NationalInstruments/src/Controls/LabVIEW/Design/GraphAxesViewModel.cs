@@ -259,6 +259,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design
                 {
                     _deleteCommand.InvalidateCanExecute();
                 }
+                handled = true;
             }
 
             return handled;
