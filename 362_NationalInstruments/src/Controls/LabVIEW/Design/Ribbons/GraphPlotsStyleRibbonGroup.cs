@@ -221,7 +221,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
         private void LineWidth_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             PlotViewModel selectedPlotVM = GraphPlotsViewModel.SelectedItem as PlotViewModel;
-            if (!_initializing)
+            if (!_initializing && selectedPlotVM != null)
             {
                 selectedPlotVM.LineWidth = (double)_plotLineWidthSelector.SelectedItem;
             }
@@ -279,8 +279,8 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Ribbons
         private void LineStyle_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             PlotViewModel selectedPlotVM = GraphPlotsViewModel.SelectedItem as PlotViewModel;
-            Line line = e.AddedItems[0] as Line;
-            if (!_initializing)
+            Line line = e.AddedItems.Count > 0 ? e.AddedItems[0] as Line : null;
+            if (!_initializing && selectedPlotVM != null && line != null)
             {
                 selectedPlotVM.LineStrokeDashArray = line.StrokeDashArray;
             }
