@@ -241,7 +241,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.ShapeBuilders
 
             // A plain click gets a one-unit segment, for example (10,10) becomes (11,11). This
             // keeps GetEndPoint from reading an empty figure.
-            if (!_moved)
+            if (!_moved || ((PathGeometry)CurrentShapeElement.GetValueProperty(ShapeBuilderBase.DataIdentifier)).Figures[0].Segments.Count == 0)
             {
                 // If the user has not moved, it is possible they just clicked. If that is
                 // the case, we are going to give a simulated second click.
