@@ -94,6 +94,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design
             }
             finally
             {
+                _textDataModel.PropertyChanged -= OnDataModelValueChanged;
                 _textDataModel.PropertyChanged += OnDataModelValueChanged;
             }
         }
