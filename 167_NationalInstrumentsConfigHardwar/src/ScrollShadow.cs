@@ -102,6 +102,15 @@ namespace NationalInstruments.Config.Hardware
             ((ScrollShadow)sender).UpdateVisualState();
         }
 
+        /// <summary>
+        /// Applies the current visual state once the template is available.
+        /// </summary>
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+            this.UpdateVisualState();
+        }
+
         // Updates the visual state to match the scroll offset against the threshold.
         private void UpdateVisualState()
         {

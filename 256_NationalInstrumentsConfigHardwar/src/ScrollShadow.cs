@@ -66,6 +66,15 @@ namespace NationalInstruments.Config.Hardware
         }
 
         /// <summary>
+        /// Applies the current visual state once the template is available.
+        /// </summary>
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+            this.UpdateVisualState();
+        }
+
+        /// <summary>
         /// Updates the visual state of the ScrollShadow based on the ScrollOffset and OffsetThreshold.
         /// </summary>
         private void UpdateVisualState()
@@ -74,8 +83,8 @@ namespace NationalInstruments.Config.Hardware
             // both at their default of 0.0 it stays hidden, and an offset equal to the threshold
             // is also hidden.
             var stateName = this.ScrollOffset > this.OffsetThreshold ? VisibleVisualStateName : HiddenVisualStateName;
-            // Changes made before a template is applied find no states, so the first state only
-            // takes effect once a later offset change calls this again.
+            // Changes made before a template is applied find no states; OnApplyTemplate sets the
+            // state again once the template is there.
             VisualStateManager.GoToState(this, stateName, true);
         }
 
