@@ -61,12 +61,12 @@ namespace TELRAVIK.USI
         }
 
         /// <summary>
-        /// Releases every registered handle, but only when a file is open. Handles registered
-        /// without a successful Open, such as the environment, stay in keys_.
+        /// Releases every registered handle, including the environment, whether or not a file is
+        /// open.
         /// </summary>
         public void Close()
         {
-            if(alreadyOpen_)
+            if(alreadyOpen_ || keys_.Count > 0)
             {
                 // close all opened elements
                 foreach(KeyValuePair<int, System.IntPtr> entry in keys_)
@@ -74,6 +74,7 @@ namespace TELRAVIK.USI
                     Api.usiRelease(entry.Value);
                 }
                 keys_.Clear();
+                environment_ = 0;
                 alreadyOpen_ = false;
             }
         }
@@ -221,7 +222,7 @@ namespace TELRAVIK.USI
                     case tUsiType.eInt8Usi:
                         {
                             IntPtr data = Api.usiContainerGetArrayInt8(src, ref stat);
-                            ArrayToObject_<byte>(data, byteSize, ref target);
+                            ArrayToObject_<sbyte>(data, byteSize, ref target);
                         }
                         break;
                     case tUsiType.eInt16Usi:
@@ -1125,6 +1126,8 @@ namespace TELRAVIK.USI
                         {
                             System.IntPtr pStr = Api.usiStringCreateW((string)(object)value, ref stat);
                             Api.usiBulkScalarSetScalarString(pAttr, 0, pStr, ref stat);
+                            tUsiStatus freeStat = tUsiStatus.eUSI_SUCCESS;
+                            Api.usiStringFree(pStr, ref freeStat);
                         }
                         break;
                     case tUsiType.eTimeUsi:
@@ -1138,7 +1141,7 @@ namespace TELRAVIK.USI
                         break;
                 }
                 Api.usiRelease(pAttr);
-                return true;
+                return tUsiStatus.eUSI_SUCCESS == stat;
             }
             return false;
         }
