@@ -219,6 +219,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design
 					// the list is empty.
 					_graphModel.SelectedPlot = _plotsModel.Count > 0 ? _plotsModel[0] : null;
 				}
+				handled = true;
 			}
 			return handled;
 		}
