@@ -82,7 +82,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design
             var valueType = PFTypes.ValriTorToRuntimeType(elementType);
             // Only value types qualify; a default instance is created and must be convertible to
             // double, so element types whose default cannot convert are refused.
-            if (valueType.IsValueType && DataConverter.CanConvert(Activator.CreateInstance(valueType), typeof(double)))
+            if (valueType != null && valueType.IsValueType && DataConverter.CanConvert(Activator.CreateInstance(valueType), typeof(double)))
             {
                 return true;
             }
