@@ -181,9 +181,8 @@ namespace NationalInstruments.Controls.SourceModel
             {
                 case DisplayModeName: return typeof(DigitalPlotDisplayMode);
                 case IsExpandedName: return typeof(bool);
-                // Only DisplayMode and IsExpanded declare an editable type here; every other
-                // symbol returns null.
-                default: return null;
+                // Other symbols defer to the base class for their type.
+                default: return base.GetPropertyType(identifier);
             }
         }
 
