@@ -155,9 +155,8 @@ namespace NationalInstruments.Controls.SourceModel
                 case TransitionLocationName:
                     return typeof(DigitalTransitionLocation);
             }
-            // Any property not listed here yields null instead of falling back to the base type
-            // lookup.
-            return null;
+            // Any property not listed here falls back to the base type lookup.
+            return base.GetPropertyType(identifier);
         }
 
         #region Naming
