@@ -247,9 +247,8 @@ namespace NationalInstruments.Controls.SourceModel
                 case ModeName:
                     return typeof(RangeDivisionsMode);
 
-                // Unknown names give null instead of deferring to the base class, so this model
-                // reports types only for its own four properties.
-                default: return null;
+                // Other names defer to the base class for their type.
+                default: return base.GetPropertyType(identifier);
             }
         }
 
