@@ -245,8 +245,8 @@ namespace NationalInstruments.Controls.SourceModel
         /// <inheritdoc />
         public override Type GetPropertyType(PropertySymbol identifier)
         {
-            // Maps each persisted property name to its value type. Names outside this model give
-            // null.
+            // Maps each persisted property name to its value type. Names outside this model defer
+            // to the base class.
             switch (identifier.Name)
             {
                 case PointFillName:
@@ -272,7 +272,7 @@ namespace NationalInstruments.Controls.SourceModel
                 case BarBaselineName:
                     return typeof(FillBaseline);
             }
-            return null;
+            return base.GetPropertyType(identifier);
         }
 
         /// <inheritdoc />
