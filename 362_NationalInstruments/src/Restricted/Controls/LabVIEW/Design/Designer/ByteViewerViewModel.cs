@@ -81,7 +81,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 
             // This pushes the view value whenever the model value is null or differs byte for
             // byte; a null view value is never written to the model.
-            if (!(model.Value != null && view.Value.SequenceEqual(model.Value)))
+            if (!(model.Value != null && view.Value != null && view.Value.SequenceEqual(model.Value)))
             {
                 if (view.Value != null)
                 {
