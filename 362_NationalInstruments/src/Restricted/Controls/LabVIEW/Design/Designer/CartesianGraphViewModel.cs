@@ -493,10 +493,10 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                     {
                         int currentStartingindex = e.StartingIndex;
                         // Maps the view index e.StartingIndex to an index among cursors only:
-                        // every non-cursor child at or before that position shifts it down by one.
+                        // every non-cursor child before that position shifts it down by one.
                         // Example: children [plot, plot, cursor] with StartingIndex 2 gives cursor
                         // index 0.
-                        for (int i = 0; currentStartingindex > 0 && i <= Math.Min(GraphElement.Children.Count - 1, e.StartingIndex); i++)
+                        for (int i = 0; currentStartingindex > 0 && i < Math.Min(GraphElement.Children.Count, e.StartingIndex); i++)
                         {
                             if (!(GraphElement.Children[i] is CursorBase))
                             {
