@@ -430,11 +430,11 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                         // On a rotated label the text runs vertically, so Up and Down move the
                         // caret by one character; the direction flips depending on whether the
                         // scale sits Outside or not.
-                        textBox.CaretIndex = _location == RelativePosition.Outside ? textBox.CaretIndex + 1 : textBox.CaretIndex - 1;
+                        textBox.CaretIndex = _location == RelativePosition.Outside ? textBox.CaretIndex + 1 : Math.Max(0, textBox.CaretIndex - 1);
                         e.Handled = true;
                         break;
                     case Key.Down:
-                        textBox.CaretIndex = _location == RelativePosition.Outside ? textBox.CaretIndex - 1 : textBox.CaretIndex + 1;
+                        textBox.CaretIndex = _location == RelativePosition.Outside ? Math.Max(0, textBox.CaretIndex - 1) : textBox.CaretIndex + 1;
                         e.Handled = true;
                         break;
                 }
