@@ -420,22 +420,23 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             }
 
             // While a user modification complete is pending, the insert is deferred and replayed
-            // from UserModificationComplete. Only the first deferral creates the closure, because
-            // later plots are added to the same _plotsToAdd list and are flushed with it.
+            // from UserModificationComplete. Each deferred batch keeps its own plots and start
+            // index, so the batches are inserted in turn as they would have been.
             if (IsNeedUserModificationCompletePending && !_userModificationCompleteInProgress)
             {
-                // Only capture the first time around since all additions will be captured as they're already enqueued
-                if (_capturedAddPlotsBatch == null)
-                {
-                    // QUEUES an action which will be executed when UserModificationComplete is called later.
-                    _capturedAddPlotsBatch = () => AddPlotsBatch(plots);
-                }
+                var batch = _plotsToAdd.Cast<TPlot>().ToList();
+                int start = _firstPlotAddIndex.GetValueOrDefault();
+                // QUEUES an action which will be executed when UserModificationComplete is called later.
+                _capturedAddPlotsBatch += () => plots.InsertRange(Math.Min(start, plots.Count), batch);
+                _plotsToAdd.Clear();
+                _firstPlotAddIndex = null;
                 return;
             }
 
-            // The captured action is cleared before inserting, so a flush that runs directly does
-            // not also replay later from UserModificationComplete.
+            // Deferred batches are inserted first, so a flush that runs directly keeps them.
+            var captured = _capturedAddPlotsBatch;
             _capturedAddPlotsBatch = null;
+            captured?.Invoke();
 
             // The start index is clamped to the runtime collection's count so that InsertRange
             // stays in range. For example, a batch that begins at model index 5 on a collection of
@@ -467,7 +468,9 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 
             // The replay runs after the base completion so the deferred plots are inserted once
             // the modification has finished.
-            _capturedAddPlotsBatch?.Invoke();
+            var captured = _capturedAddPlotsBatch;
+            _capturedAddPlotsBatch = null;
+            captured?.Invoke();
 
             _userModificationCompleteInProgress = false;
         }
