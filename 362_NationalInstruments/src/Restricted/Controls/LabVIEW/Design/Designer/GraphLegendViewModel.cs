@@ -297,9 +297,9 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             if (Model?.TransactionManager == null)
                 return;
 
-            // Reads the effective Visibility, the aggregate of the graph and this part, not the
-            // attached current visibility.
-            bool visible = ((Control)ProxiedElement).Visibility == Visibility.Visible;
+            // Reads the attached current visibility of this part, not the effective Visibility,
+            // which also folds in the graph.
+            bool visible = AttachedPartsManager.GetCurrentVisibility((Control)ProxiedElement) == Visibility.Visible;
             // Skipping equal values avoids an extra undo entry and a loop back through
             // SetProperty("Visible").
             if (Model.Visible == visible)
