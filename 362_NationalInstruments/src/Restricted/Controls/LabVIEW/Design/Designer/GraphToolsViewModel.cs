@@ -104,6 +104,10 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 
             // Listens to the effective Visibility, so a change coming from the graph also reaches
             // the model.
+            if (_visibilityListener != null)
+            {
+                _visibilityListener.Changed -= VisibilityListenerOnChanged;
+            }
             _visibilityListener = new DependencyPropertyListener(palette, UIElement.VisibilityProperty);
             _visibilityListener.Changed += VisibilityListenerOnChanged;
 
