@@ -226,15 +226,14 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                     if (ionameControlModel.ShowType)
                     {
                         // When ShowType is on, the measured text height is divided by the
-                        // bottom-of-text percentage here and again in the adjusted-height formula
-                        // below, so it is divided twice. If the guideline is missing, that
-                        // percentage is 0 and both divisions give infinity or NaN.
+                        // bottom-of-text percentage here, once. If the guideline is missing, that
+                        // percentage is 0 and the division gives infinity or NaN.
                         newHeight = newHeight / originalTextPercentage;
                     }
 
                     // Keep in mind that newHeight was adjusted to give us a ratio of text height : control height
                     // separately we also need to account for the minimum height of the name control.
-                    var adjustedHeight = ionameControlModel.ShowType ? Math.Max(((newHeight / originalTextPercentage) + this.Model.Height), IONameControlViewModel.MinumHeightWhenShowType)
+                    var adjustedHeight = ionameControlModel.ShowType ? Math.Max((newHeight + this.Model.Height), IONameControlViewModel.MinumHeightWhenShowType)
                         : Math.Max(newHeight + this.Model.Height, IONameControlViewModel.MinumHeightWhenShowType * originalTextPercentage);
                     
                     // Restore the original selected resource properties.
@@ -511,6 +510,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             ViewAppearance.SetRenderIndicator(control, model.IsReadOnly);
             // The handler is detached before it is attached, because IsEditable may be set to true
             // repeatedly and each call would otherwise subscribe again.
+            control.SelectedResourceChanged -= SelectedResourceChanged;
             control.SelectedResourceChanged += SelectedResourceChanged;
         }
 
