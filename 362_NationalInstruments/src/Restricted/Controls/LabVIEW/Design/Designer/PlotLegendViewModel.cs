@@ -34,6 +34,11 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         private int _plotCountDelta = 0;
 
         /// <summary>
+        /// Removes the plot change handler from the graph it was last added to, if any.
+        /// </summary>
+        private Action _unhookPlotsChanging;
+
+        /// <summary>
         /// Constructor.
         /// </summary>
         /// <param name="model">The model.</param>
@@ -91,6 +96,11 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             switch (identifier.Name)
             {
                 case "Graph":
+                    if (_unhookPlotsChanging != null)
+                    {
+                        _unhookPlotsChanging();
+                        _unhookPlotsChanging = null;
+                    }
                     if (value != null)
                     {
                         // The graph's view must exist before its proxied element is bound to
@@ -115,14 +125,18 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
                         }
 
                         // Only Cartesian and polar graph elements report plot changes for resizing
-                        // the legend; handlers are added each time a non-null graph is set.
+                        // the legend; the handler on any previous graph is removed before it is added here.
                         if (GraphModel is CartesianGraphViewModel)
                         {
-                            ((CartesianGraphViewModel)GraphModel).GraphElement.Plots.CollectionChanging += PlotsOnCollectionChanging;
+                            var cartesianPlots = ((CartesianGraphViewModel)GraphModel).GraphElement.Plots;
+                            cartesianPlots.CollectionChanging += PlotsOnCollectionChanging;
+                            _unhookPlotsChanging = () => { cartesianPlots.CollectionChanging -= PlotsOnCollectionChanging; };
                         }
                         else if (GraphModel is PolarGraphViewModel)
                         {
-                            ((PolarGraphViewModel)GraphModel).GraphElement.Plots.CollectionChanging += PlotsOnCollectionChanging;
+                            var polarPlots = ((PolarGraphViewModel)GraphModel).GraphElement.Plots;
+                            polarPlots.CollectionChanging += PlotsOnCollectionChanging;
+                            _unhookPlotsChanging = () => { polarPlots.CollectionChanging -= PlotsOnCollectionChanging; };
                         }
 
                         var plotAreaBackgroundBinding =
