@@ -190,7 +190,8 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
 
                 // A zero interval means none was set: snapping is turned off and the interval
                 // becomes a tenth of the range, e.g. Minimum 0 and Maximum 50 give 5.
-                if (operatorEquals.Compare((T)interval, typeNumeric.Zero) == 0)
+                var intervalValue = interval is T typedInterval ? typedInterval : (T)Convert.ChangeType(interval, typeof(T), CultureInfo.InvariantCulture);
+                if (operatorEquals.Compare(intervalValue, typeNumeric.Zero) == 0)
                 {
                     this._view.CoercionMode = NumericPointerCoercionMode.None;
                     var difference = operatorSubstraction.Subtract(this._view.Range.Maximum, this._view.Range.Minimum);
