@@ -68,7 +68,7 @@ namespace NationalInstruments.Design
         /// <summary>362's radio button group.</summary>
         AutoSnapToIdeal = 1 << 17,
         /// <summary>362's radio button group.</summary>
-        FixedWithAutoSnap = 1 << 18,
+        FixedWithAutoSnap = ResizeFixed | Ideal | AutoSnapToIdeal,
         /// <summary>351's VI panels.</summary>
         All = 1 << 19,
         /// <summary>351's VI panels.</summary>

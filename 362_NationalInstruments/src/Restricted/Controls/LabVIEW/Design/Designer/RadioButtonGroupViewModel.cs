@@ -58,7 +58,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             // Without wrapping, the group sizes to its content and reports a fixed ideal size;
             // with wrapping, the user can resize it freely. ResizeDirections follows the same
             // flag.
-            get { return ((RadioButtonGroupModel)Model).WrapRadioButtonText ? ViewSizeMode.ResizeEverything : ViewSizeMode.ResizeFixed | ViewSizeMode.Ideal; }
+            get { return ((RadioButtonGroupModel)Model).WrapRadioButtonText ? ViewSizeMode.ResizeEverything : ViewSizeMode.FixedWithAutoSnap; }
         }
 
         /// <inheritdoc />
