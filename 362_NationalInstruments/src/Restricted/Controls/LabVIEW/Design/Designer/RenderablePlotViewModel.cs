@@ -133,7 +133,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
             PlotMonitor.DisableViewNotifications = true;
 
             base.ComponentRemoved(owner, oldComponent, transactionItem);
-            if (RenderablePlotElement != null)
+            if (RenderablePlotElement != null && oldComponent is PlotRendererModel)
             {
                 // With the renderer component gone, the plot view drops its renderer too.
                 RenderablePlotElement.Renderer = null;
