@@ -276,7 +276,7 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         /// <summary>
         /// Determines the compatibility with the specified data type option.
         /// Reason to have the method overridden:
-        ///   A non-complex <see cref="ValriTorDataTypeOption"/> is not compatible.
+        ///   A complex <see cref="ValriTorDataTypeOption"/> is not compatible.
         ///   An <see cref="AutoDataTypeOption"/> is not compatible for a read-only control or one without a default property binding.
         ///   Otherwise the ring selector is compatible.
         /// </summary>
@@ -286,8 +286,8 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
         /// </returns>
         protected override PropertyTypeCompatibility IsItCompatible(DataTypeOption dataTypeOption)
         {
-            // Only complex NI types are accepted as explicit type options.
-            if (dataTypeOption is ValriTorDataTypeOption && !dataTypeOption.DataType.IsComplex())
+            // Complex NI types are not accepted as explicit type options.
+            if (dataTypeOption is ValriTorDataTypeOption && dataTypeOption.DataType.IsComplex())
             {
                 return PropertyTypeCompatibility.Incompatible;
             }
