@@ -102,8 +102,9 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design.Designer
           var cartesianGraphViewModel = GraphModel as CartesianGraphViewModel;
           if (cartesianGraphViewModel != null)
           {
-            // This subscription is added on every non-null Graph assignment and is never removed
-            // here.
+            // Any earlier subscription is removed first, so repeated Graph assignments keep only
+            // one handler.
+            cartesianGraphViewModel.GraphElement.Axes.CollectionChanging -= AxesOnCollectionChanging;
             cartesianGraphViewModel.GraphElement.Axes.CollectionChanging += AxesOnCollectionChanging;
           }
         }
