@@ -74,7 +74,8 @@ namespace NationalInstruments.Restricted.Controls.SourceModel
                 GraphBaseModel destParent = (GraphBaseModel)newOwner;
 
                 // The follower is removed from the old graph before it is given its new graph. The
-                // transaction records below use the list counts taken after this change.
+                // remove record below uses the follower's original index, and the add record uses the list count taken after this change.
+                int oldIndex = oldParent.FollowerControls.IndexOf(_followerModel);
                 oldParent.FollowerControls.Remove(_followerModel);
                 _followerModel.Graph = destParent;
 
@@ -85,7 +86,7 @@ namespace NationalInstruments.Restricted.Controls.SourceModel
                     ListChangeType.Remove,
                     _followerModel,
                     null,
-                    oldParent.FollowerControls.Count,
+                    oldIndex,
                     TransactionHints.Semantic);
 
                 destParent.TransactionRecruiter.EnlistListItem(
