@@ -43,9 +43,9 @@ namespace NationalInstruments.Restricted.Controls.SourceModel
         {
             var names = new HashSet<string>(_usedNames, StringComparer.OrdinalIgnoreCase);
             names.UnionWith(ignore.WhereNotNull());
-            // Only names that start with the untrimmed prefix, ignoring case, are kept as
+            // Only names that start with the trimmed prefix, ignoring case, are kept as
             // candidates for collision.
-            names.RemoveWhere(ignored => !ignored.OrdinalStartsWith(prefix, true));
+            names.RemoveWhere(ignored => !ignored.OrdinalStartsWith(prefix.Trim(), true));
 
             // The search starts after the count of matching names. With names "Plot 1" and "Plot
             // 3", start is 3, so "Plot 1" and "Plot 2" are never checked and the result is "Plot
@@ -56,8 +56,7 @@ namespace NationalInstruments.Restricted.Controls.SourceModel
             // overflow.
             int count = integralSuffixRange - start + 1;
 
-            // Trimming comes after the filter, so a prefix with surrounding spaces can match fewer
-            // candidate names.
+            // The trimmed prefix is followed by a single space to form the candidate names.
             prefix = prefix.Trim() + ' ';
 
             return Enumerable.Range(start, count)
