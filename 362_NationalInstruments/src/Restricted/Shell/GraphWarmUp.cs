@@ -143,7 +143,8 @@ namespace NationalInstruments.Restricted.Shell
 
                         // The dispatcher loop blocks the thread. It stops when the window closes
                         // or when the token is cancelled.
-                        using (CancellationTokenRegistration registration = CancellationToken.Register(Dispatcher.ExitAllFrames))
+                        Dispatcher warmUpDispatcher = Dispatcher.CurrentDispatcher;
+                        using (CancellationTokenRegistration registration = CancellationToken.Register(() => warmUpDispatcher.BeginInvoke(new Action(Dispatcher.ExitAllFrames))))
                         {
                             window.Show();
                             Dispatcher.Run();
