@@ -116,9 +116,11 @@ namespace NationalInstruments.Restricted.SourceModel.Mutation
                     else
                     {
                         // An existing legend loses its stored Width and keeps every other
-                        // attribute. modifiedFile is not set by this branch.
+                        // attribute. modifiedFile is set when a Width was removed.
+                        var hadWidth = existingLegend.Attributes().Any(attr => attr.Name.LocalName == XName.Get("Width").LocalName);
                         var attributes = existingLegend.Attributes().Where(attr => attr.Name.LocalName != XName.Get("Width").LocalName);
                         existingLegend.ReplaceAttributes(attributes);
+                        modifiedFile |= hadWidth;
                     }
                 }
             }
