@@ -50,8 +50,10 @@ namespace NationalInstruments.Restricted.SourceModel.Mutation
                         ? labviewZeroDigitNumericFormatString
                         : "0." + new string('0', significantDigits);
 
-                    // The new value is written without a type prefix.
-                    element.SetAttributeValue(_valueFormatterXName, "LV:" + labviewNumeric);
+                    // The new value keeps the type prefix of the old value.
+                    var oldValueFormatter = element.Attribute(_valueFormatterXName).Value;
+                    var typePrefix = oldValueFormatter.Substring(0, oldValueFormatter.IndexOf(']') + 1);
+                    element.SetAttributeValue(_valueFormatterXName, typePrefix + "LV:" + labviewNumeric);
                     modifiedFile = true;
                 }
             }
