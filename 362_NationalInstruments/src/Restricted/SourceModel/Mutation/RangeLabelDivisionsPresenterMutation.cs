@@ -44,8 +44,8 @@ namespace NationalInstruments.Restricted.SourceModel.Mutation
                     element.Attribute(_labelPresenterXName)?.Value.Substring((element.Attribute(_labelPresenterXName)?.Value.IndexOf(']')).Value + 1);
                 if (labelPresenter != null && (labelPresenter == lvRelativeSecondsNumericString || labelPresenter == lvRelativeSecondsLogarithmicNumericString))
                 {
-                    // The replacement is written without a type prefix.
-                    element.SetAttributeValue(_labelPresenterXName, lvRelativeDefaultNumericReplacementString);
+                    // The replacement keeps the original type prefix.
+                    element.SetAttributeValue(_labelPresenterXName, element.Attribute(_labelPresenterXName).Value.Substring(0, element.Attribute(_labelPresenterXName).Value.IndexOf(']') + 1) + lvRelativeDefaultNumericReplacementString);
                     modifiedFile = true;
                 }
             }
