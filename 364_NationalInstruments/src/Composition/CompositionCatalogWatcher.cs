@@ -156,12 +156,10 @@ namespace NationalInstruments.Composition
                     || e.ChangeType.HasFlag(WatcherChangeTypes.Created)
                     || e.ChangeType.HasFlag(WatcherChangeTypes.Deleted))
                 {
-                    WatcherChangeTypes storedChangeTypes = default;
-                    _changedPaths.TryGetValue(fullPath, out storedChangeTypes);
+                    _changedPaths.AddOrUpdate(fullPath, e.ChangeType, (key, stored) => stored | e.ChangeType);
                     // Change flags are OR-ed into any value already stored, so Created followed by
                     // Deleted keeps Deleted set and the path is then reported by
                     // ExtractPathsToDelete rather than ExtractPathsToAdd.
-                    _changedPaths[fullPath] = storedChangeTypes | e.ChangeType;
                     CoreEventSource.Log.CatalogWatcherRecordedFileChange(fullPath, e.ChangeType);
 
                     _lastFileSystemWatcherActivity = DateTime.Now;
@@ -172,7 +170,15 @@ namespace NationalInstruments.Composition
                         // firing until a tick finds a full quiet period. With a 2000 ms delay and
                         // changes at 0 ms and 1500 ms, the tick at 2000 ms sees 500 ms of quiet
                         // and returns, and the tick at 4000 ms sees 2500 ms and raises the event.
-                        bool changed = _raiseCompositionChanged.Change(BatchDelay, BatchDelay);
+                        var timer = _raiseCompositionChanged;
+                        bool changed = false;
+                        try
+                        {
+                            changed = timer != null && timer.Change(BatchDelay, BatchDelay);
+                        }
+                        catch (ObjectDisposedException)
+                        {
+                        }
                         CoreEventSource.Log.CatalogWatcherStartedTimer(changed ? BatchDelay : -1);
                     }
                 }
@@ -216,9 +222,14 @@ namespace NationalInstruments.Composition
             fileSystemWatcher.Created += OnCatalogChanged;
             fileSystemWatcher.EnableRaisingEvents = true;
 
-            // If the directory is already tracked, TryAdd returns false, but the new watcher has
-            // already been started and is not stored, so it is never disposed by this class.
-            return _trackedPaths.TryAdd(directory, fileSystemWatcher);
+            // If the directory is already tracked, TryAdd returns false and the new watcher,
+            // which is not stored, is disposed here.
+            var added = _trackedPaths.TryAdd(directory, fileSystemWatcher);
+            if (!added)
+            {
+                DisposeFileSystemWatcher(fileSystemWatcher);
+            }
+            return added;
         }
 
         private bool RemoveFileSystemWatcher(string directory)
@@ -246,7 +257,7 @@ namespace NationalInstruments.Composition
         {
             // The timer is disposed and set to null before the watchers are shut down, so a file
             // event already in progress could reach OnCatalogChanged while the timer field is
-            // null.
+            // null; OnCatalogChanged then leaves the timer alone.
             _raiseCompositionChanged.Dispose();
             _raiseCompositionChanged = null;
             foreach (var fileSystemWatcher in _trackedPaths.Values)
