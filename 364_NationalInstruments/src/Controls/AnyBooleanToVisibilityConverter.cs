@@ -17,11 +17,11 @@ namespace NationalInstruments.Controls
       // Stays Collapsed when values is empty, so an empty binding list hides the element.
       Visibility visibility = Visibility.Collapsed;
 
-      // The foreach casts each element to bool, so a null or non-bool value (such as
-      // DependencyProperty.UnsetValue) throws InvalidCastException.
-      foreach (bool kind in values)
+      // Each element is tested for bool, so a null or non-bool value (such as
+      // DependencyProperty.UnsetValue) counts as false.
+      foreach (object kind in values)
       {
-        if (kind)
+        if (kind is bool && (bool)kind)
         {
           visibility = Visibility.Visible;
         }
