@@ -404,8 +404,10 @@ namespace NationalInstruments.Controls
             // collected, are ignored.
             if (_target.IsAlive && _target.Target is UIElement frameworkElement)
             {
-                // Only the render is invalidated here. Measure and arrange are invalidated through
-                // the property metadata options, and only when the whole collection is replaced.
+                // Measure, arrange and render are all invalidated, since the guidelines drive
+                // layout as well as drawing.
+                frameworkElement.InvalidateMeasure();
+                frameworkElement.InvalidateArrange();
                 frameworkElement.InvalidateVisual();
             }
         }
