@@ -106,8 +106,8 @@ namespace NationalInstruments.Controls
                 var info = new GuidelineLayoutItemInfo(PlatformVisual.CastToVisual(obj));
                 layoutItems.Add(info);
             }
-            // Only this overload and the mixed UIElementCollection one set a separate default
-            // size. The others use totalSize for both, so delta is 0 and scale is 1.
+            // Overloads that take a defaultSize set it separately. The others use totalSize for
+            // both, so delta is 0 and scale is 1.
             return new GuidelineLayout(layoutItems, horizontalGuidelines, verticalGuidelines, totalSize) { _defaultSize = defaultSize };
         }
 
@@ -152,7 +152,7 @@ namespace NationalInstruments.Controls
                 layoutItems.Add(new GuidelineLayoutItemInfo(element));
             }
 
-            return new GuidelineLayout(layoutItems, horizontalGuidelines, verticalGuidelines, totalSize);
+            return new GuidelineLayout(layoutItems, horizontalGuidelines, verticalGuidelines, totalSize) { _defaultSize = defaultSize };
         }
 
         #endregion FrameworkElement Based Methods
@@ -1231,8 +1231,10 @@ namespace NationalInstruments.Controls
                         // This is a guideline with a Percent which is valid to collapse from.
                         // Skip layout calculation entirely by resolving solely against the guideline
                         // it is to be collapsed in favor of.
-                        return GetResolvedPosition(autoCollapseGuideline, isHorizontal, totalSize, oppositeDimensionSize,
+                        var collapsedPosition = GetResolvedPosition(autoCollapseGuideline, isHorizontal, totalSize, oppositeDimensionSize,
                                                    recursionCheck);
+                        recursionCheck.Remove(guideline.Id);
+                        return collapsedPosition;
                     }
                 }
             }
@@ -1330,6 +1332,8 @@ namespace NationalInstruments.Controls
                                                         guideline.RelativeStart);
                 IGuideline relativeEnd = GetGuideline(isHorizontal ? _horizontalGuidelines : _verticalGuidelines,
                                                       guideline.RelativeEnd);
+                if (relativeStart == null || relativeEnd == null)
+                    throw new InvalidOperationException(LocalizationHelpers.NotLocalized("Missing RelativeStart or RelativeEnd guideline: ") + guideline.Id);
                 var startPosition = GetResolvedPosition(relativeStart, isHorizontal, totalSize,
                                                         oppositeDimensionSize, recursionCheck);
                 double endPosition = GetResolvedPosition(relativeEnd, isHorizontal, totalSize,
