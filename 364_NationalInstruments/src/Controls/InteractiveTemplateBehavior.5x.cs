@@ -115,6 +115,13 @@ namespace NationalInstruments.Controls
             }
             else
             {
+                var manager = GetInteractiveTemplateManager(targetControl);
+                if (manager != null && manager._inInteractive)
+                {
+                    manager._inInteractive = false;
+                    targetControl.Template = manager._normalTemplate;
+                }
+
                 RemoveEventHandlers(targetControl);
 
                 SetInteractiveTemplateManager(targetControl, null);
