@@ -94,15 +94,15 @@ namespace NationalInstruments.Controls
             {
                 // Need to calculate approximately desired direction because slider track jumps lot further than
                 // scrolling of known amount.
-                if (e.NewValue > _trackValue && _scrollDirection != ScrollingDirection.Decrease)
-                {
-                    _scrollDirection = ScrollingDirection.Decrease;
-                    SetScrollDirection(_scrollbar, ScrollingDirection.Decrease);
-                }
-                else if (e.NewValue < _trackValue && _scrollDirection != ScrollingDirection.Increase)
+                if (e.NewValue > _trackValue && _scrollDirection != ScrollingDirection.Increase)
                 {
                     _scrollDirection = ScrollingDirection.Increase;
                     SetScrollDirection(_scrollbar, ScrollingDirection.Increase);
+                }
+                else if (e.NewValue < _trackValue && _scrollDirection != ScrollingDirection.Decrease)
+                {
+                    _scrollDirection = ScrollingDirection.Decrease;
+                    SetScrollDirection(_scrollbar, ScrollingDirection.Decrease);
                 }
             }
 
