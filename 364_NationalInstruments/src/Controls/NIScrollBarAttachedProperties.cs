@@ -86,6 +86,11 @@ namespace NationalInstruments.Controls
                 var parentScrollViewer =
                     VisualTreeWalker.FindAncestorOfType<ScrollViewer>(d);
 
+                if (parentScrollViewer == null)
+                {
+                    return;
+                }
+
                 if ((bool)e.NewValue)
                 {
                     parentScrollViewer.PreviewMouseDown += ScrollbarPreviewMouseDown;
@@ -158,10 +163,9 @@ namespace NationalInstruments.Controls
                     && DidHitButton(clickPoint, hIncreaseButton)
                     && !hIncreaseButton.IsEnabled)
                 {
-                    // The increase button scrolls left and the decrease button scrolls right here.
-                    // A disabled increase button therefore moves the view the opposite way from
-                    // its enabled behavior.
-                    scrollViewer.LineLeft();
+                    // A disabled increase button scrolls right and a disabled decrease button
+                    // left, the same way as their enabled behavior.
+                    scrollViewer.LineRight();
                     e.Handled = true;
                 }
 
@@ -170,7 +174,7 @@ namespace NationalInstruments.Controls
                     && DidHitButton(clickPoint, hDecreaseButton)
                     && !hDecreaseButton.IsEnabled)
                 {
-                    scrollViewer.LineRight();
+                    scrollViewer.LineLeft();
                     e.Handled = true;
                 }
 
@@ -179,9 +183,9 @@ namespace NationalInstruments.Controls
                     && DidHitButton(clickPoint, vIncreaseButton)
                     && !vIncreaseButton.IsEnabled)
                 {
-                    // In the same way, the vertical increase button scrolls up and the decrease
-                    // button scrolls down.
-                    scrollViewer.LineUp();
+                    // In the same way, the vertical increase button scrolls down and the
+                    // decrease button up.
+                    scrollViewer.LineDown();
                     e.Handled = true;
                 }
 
@@ -190,7 +194,7 @@ namespace NationalInstruments.Controls
                     && DidHitButton(clickPoint, vDecreaseButton)
                     && !vDecreaseButton.IsEnabled)
                 {
-                    scrollViewer.LineDown();
+                    scrollViewer.LineUp();
                     e.Handled = true;
                 }
             }
@@ -220,6 +224,11 @@ namespace NationalInstruments.Controls
                 var parentScrollViewer =
                     VisualTreeWalker.FindAncestorOfType<ScrollViewer>(d);
 
+                if (parentScrollViewer == null)
+                {
+                    return;
+                }
+
                 if ((bool)e.NewValue)
                 {
                     parentScrollViewer.PreviewMouseWheel += ScrollbarPreviewMouseWheel;
@@ -248,10 +257,10 @@ namespace NationalInstruments.Controls
                 if (bounds.Contains(position))
                 {
                     // The ScrollContentPresenter is skipped so that the inner scrolling panel
-                    // receives the wheel. First() throws when no other IScrollInfo child exists,
-                    // so the null check below never sees null.
+                    // receives the wheel. FirstOrDefault() returns null when no other IScrollInfo
+                    // child exists.
                     var scrollInfo =
-                        VisualTreeWalker.FindVisualChildren<IScrollInfo>(scrollViewer).First(x => !(x is ScrollContentPresenter));
+                        VisualTreeWalker.FindVisualChildren<IScrollInfo>(scrollViewer).FirstOrDefault(x => !(x is ScrollContentPresenter));
                     if (scrollInfo != null)
                     {
                         // A positive delta (wheel away from the user) scrolls left, and zero or
