@@ -38,8 +38,8 @@ namespace NationalInstruments.Controls
             // instance must not be used from two threads at once.
             _lastEndPoint = new SMPoint(0f, 0f);
 
-            // Each pass consumes one whole figure. A string of only whitespace still enters the
-            // loop once, and ParsePathFigure returns null at end of stream, so the result is a
+            // Each pass consumes one whole figure. A string of only whitespace never enters the
+            // loop, and ParsePathFigure returns null at end of stream, so the result is a
             // geometry with no figures.
             while ( !tokenizer.EndOfStream )
             {
@@ -79,7 +79,7 @@ namespace NationalInstruments.Controls
             {
                 fill = SMFillRule.Nonzero;
             }
-            else
+            else if (type != PathTokenType.EndOfStream)
             {
                 tokenizer.RevertToken();
             }
@@ -183,9 +183,9 @@ namespace NationalInstruments.Controls
                     _lastTokenType = PathTokenType.Line;
 					break;
 				case PathTokenType.MoveRelative:
-                    // A relative move is offset from the end point of the previous figure, or from
-                    // the origin for the first one: after a figure ending at (5, 5), "m 1,1"
-                    // starts at (6, 6).
+                    // A relative move is offset from the current point, or from the origin for the
+                    // first figure: after a figure that starts at (5, 5) and is closed by z,
+                    // "m 1,1" starts at (6, 6).
                     startPoint = _lastEndPoint + ParsePoint(tokenizer);
                     _lastTokenType = PathTokenType.LineRelative;
 					break;
@@ -358,6 +358,7 @@ namespace NationalInstruments.Controls
 					case PathTokenType.EndFigure:
 						parsingPathFigure = true;
 						isClosed          = true;
+						_lastEndPoint     = startPoint;
 						break;
 					case PathTokenType.EndOfStream:
 						parsingPathFigure = true;
