@@ -317,13 +317,13 @@ namespace NationalInstruments.Controls
         /// <returns>New segment based on flipped end-point of the segment <see cref="SMPathSegment"/></returns>
         public override SMPathSegment Flip(bool horizontalFlip, bool verticalFlip, SMPoint origin)
         {
-            // Size is passed through the same point mirror as EndPoint, so its radii are mirrored
-            // about origin as if they were a position. The sweep flag is not changed.
+            // Size holds radii, not a position, so it is kept as is. The sweep flag is reversed
+            // when exactly one axis is flipped.
             return new SMEllipticalArcSegment(
-                ModelGeometryHelpers.Mirror(Size, horizontalFlip, verticalFlip, origin),
+                Size,
                 RotationAngle, 
                 IsLarge, 
-                IsClockwise, 
+                IsClockwise ^ (horizontalFlip != verticalFlip), 
                 ModelGeometryHelpers.Mirror(EndPoint, horizontalFlip, verticalFlip, origin));
         }
 
