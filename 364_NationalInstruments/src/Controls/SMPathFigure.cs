@@ -67,10 +67,10 @@ namespace NationalInstruments.Controls
                 var figureSegment = figureSegmentIterator.Current;
                 var otherFigureSegment = otherFigureSegmentIterator.Current;
 
-                // Returns true at the first pair of null segments without checking the segments
-                // after it.
+                // A pair of null segments counts as equal; the segments after it are still
+                // checked.
                 if(figureSegment == null && otherFigureSegment == null)
-                    return true;
+                    continue;
                 if (figureSegment == null || otherFigureSegment == null)
                     return false;
 
