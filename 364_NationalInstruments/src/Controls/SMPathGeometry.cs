@@ -54,7 +54,7 @@ namespace NationalInstruments.Controls
             return new SMPathGeometry(Figures.Select(
                 figure => new SMPathFigure(new SMPoint(figure.StartPoint.X * scaleX, figure.StartPoint.Y * scaleY),
                     figure.Segments.Select(segment => segment.Scale(scaleX, scaleY))){ IsClosed = figure.IsClosed}
-                ).ToList());
+                ).ToList()) { FillRule = FillRule };
         }
 
         /// <summary>
@@ -74,7 +74,7 @@ namespace NationalInstruments.Controls
                             verticalFlip, origin),
                             figure.Segments.Select(segment => segment.Flip(horizontalFlip, verticalFlip, origin)))
                     { IsClosed = figure.IsClosed }
-                ).ToList());
+                ).ToList()) { FillRule = FillRule };
         }
 
         /// <summary>
