@@ -24,9 +24,9 @@ namespace NationalInstruments.Controls
             Uri uri = value as Uri;
             if (uri != null)
             {
-                // AbsoluteUri throws InvalidOperationException for a relative Uri, so only
-                // absolute Uris can be shown through this converter.
-                return uri.AbsoluteUri;
+                // AbsoluteUri throws InvalidOperationException for a relative Uri, so a
+                // relative Uri is shown by its original string.
+                return uri.IsAbsoluteUri ? uri.AbsoluteUri : uri.OriginalString;
             }
             return string.Empty;
         }
