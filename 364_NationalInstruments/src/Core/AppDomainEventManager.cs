@@ -2,6 +2,7 @@ using System;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.IO;
+using System.Threading;
 
 namespace NationalInstruments.Core
 {
@@ -44,12 +45,12 @@ namespace NationalInstruments.Core
         /// Rely on the <code>using</code> statement to dispose it; it should only be disposed once.</returns>
         public static IDisposable DisableFirstChanceExceptionHandling()
         {
-            // This is a counter, not a flag, so nested disable scopes work. The increment is not
-            // atomic, so concurrent callers can lose counts.
-            _instance._firstChanceExceptionHandlingDisableCount++;
+            // This is a counter, not a flag, so nested disable scopes work. The increment is
+            // atomic, so concurrent callers do not lose counts.
+            Interlocked.Increment(ref _instance._firstChanceExceptionHandlingDisableCount);
             // Disposing twice decrements twice and can re-enable handling early, or push the count
             // negative. A negative count also disables handling.
-            return new DisposeAction(() => _instance._firstChanceExceptionHandlingDisableCount--);
+            return new DisposeAction(() => Interlocked.Decrement(ref _instance._firstChanceExceptionHandlingDisableCount));
         }
 
         private void AppDomainFirstChanceException(object sender, FirstChanceExceptionEventArgs e)
