@@ -48,13 +48,13 @@ namespace NationalInstruments.Core
         public override unsafe MemoryHandle Pin(int elementIndex = 0)
         {
             // Pinning happens at most once; repeated Pin calls share one handle and elementIndex
-            // is not applied to the address.
+            // offsets the returned address.
             if (!_handle.IsAllocated)
             {
                 _handle = System.Runtime.InteropServices.GCHandle.Alloc(_array, GCHandleType.Pinned);
             }
 
-            return new MemoryHandle(_handle.AddrOfPinnedObject().ToPointer(), _handle);
+            return new MemoryHandle((byte*)_handle.AddrOfPinnedObject().ToPointer() + (long)elementIndex * Marshal.SizeOf<T>(), default, this);
         }
 
         /// <summary>
