@@ -24,6 +24,11 @@ namespace NationalInstruments.Core
         private readonly HashSet<Func<object, T, Task>> _callbacks = new HashSet<Func<object, T, Task>>();
 
         /// <summary>
+        /// The registered callbacks in the order they were registered.
+        /// </summary>
+        private readonly List<Func<object, T, Task>> _orderedCallbacks = new List<Func<object, T, Task>>();
+
+        /// <summary>
         /// Registers an callback using the addition assignment overload operator of type Func&lt;object, T, Task&gt;.
         /// </summary>
         /// <param name="asyncCallbackHandler">The async callback handler.</param>
@@ -57,7 +62,10 @@ namespace NationalInstruments.Core
         {
 			lock (_lock)
             {
-                _callbacks.Add(asyncCallback);
+                if (_callbacks.Add(asyncCallback))
+                {
+                    _orderedCallbacks.Add(asyncCallback);
+                }
             }
         }
 
@@ -69,7 +77,10 @@ namespace NationalInstruments.Core
         {
 			lock (_lock)
             {
-                _callbacks.Remove(asyncCallback);
+                if (_callbacks.Remove(asyncCallback))
+                {
+                    _orderedCallbacks.Remove(asyncCallback);
+                }
             }
         }
 
@@ -86,7 +97,7 @@ namespace NationalInstruments.Core
             {
                 // The snapshot is taken under the lock so callbacks can register or unregister
                 // during invocation without breaking the loop.
-                registeredCallbacks = _callbacks.ToList();
+                registeredCallbacks = _orderedCallbacks.ToList();
             }
 
             List<Exception> exceptions = new List<Exception>();
