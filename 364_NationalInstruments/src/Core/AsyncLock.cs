@@ -140,12 +140,12 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
-        /// Completed acquires skip the await, avoiding the state machine suspension when the lock
-        /// was free; a canceled or faulted acquire also takes this path and returns the section
-        /// without the lock held.
+        /// Successfully completed acquires skip the await, avoiding the state machine suspension when the lock
+        /// was free; a canceled or faulted acquire is awaited so its exception surfaces and the
+        /// section is not returned.
         /// </summary>
         private async Task<CriticalSection> LockAsyncCore(Task acquire) {
-            if (acquire.IsCompleted) return _criticalSection;
+            if (acquire.Status == TaskStatus.RanToCompletion) return _criticalSection;
             await acquire;
             return _criticalSection;
         }
