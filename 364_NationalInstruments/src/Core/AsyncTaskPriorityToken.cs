@@ -128,12 +128,12 @@ namespace NationalInstruments.Core
         }
 
         /// <summary>
-        /// Hashes by source when one exists. Equals compares effective Priority, so two tokens that
-        /// are Equal but have different sources can hash differently.
+        /// Hashes by effective Priority, which is what Equals compares, so tokens that are Equal
+        /// hash the same.
         /// </summary>
         public override int GetHashCode()
         {
-            return _source != null ? _source.GetHashCode() : _priority.GetHashCode();
+            return Priority.GetHashCode();
         }
 
         internal AsyncTaskPriorityTokenSource Source
