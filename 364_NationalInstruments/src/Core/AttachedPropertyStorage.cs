@@ -211,15 +211,15 @@ namespace NationalInstruments.Core
             lock (this)
             {
                 ThriftyHashSet<PropertySymbol> ownerSymbolMap;
-                // The Select runs lazily after the lock is released, so it reads the tables
-                // without holding it; pairs whose value is null are left out.
+                // The pairs are copied while the lock is held, so callers can enumerate them
+                // after it is released; pairs whose value is null are left out.
                 return _definedSymbols.TryGetValue(owner, out ownerSymbolMap) ?
                     ownerSymbolMap.Select(symbol =>
                         {
                             object value;
                             _allAttachedSymbols[symbol].TryGetValue(owner, out value);
                             return new KeyValuePair<PropertySymbol, object>(symbol, value);
-                        }).Where(pair => pair.Value != null) :
+                        }).Where(pair => pair.Value != null).ToArray() :
                     Enumerable.Empty<KeyValuePair<PropertySymbol, object>>();
             }
         }
