@@ -129,19 +129,19 @@ namespace NationalInstruments.Core
             get { return _maxfontsize; }
             set
             {
-                // Stored before validation, so an invalid value stays in effect even though the
-                // setter throws.
-                _maxfontsize = value;
-                if (MaxFontSize <= 0)
+                // Validated before storing, so an invalid value is not kept when the setter
+                // throws.
+                if (value <= 0)
                 {
                     throw new ArgumentOutOfRangeException("value",
                                                           "Cannot Set MaxFontSize to zero or less in AutoResizeTextBehavior");
                 }
 
-                if (MaxFontSize < MinFontSize)
+                if (value < MinFontSize)
                 {
                     throw new ArgumentException("Cannot Set MaxFontSize less than MinFontSize in AutoResizeTextBehavior", "value");
                 }
+                _maxfontsize = value;
             }
         }
 
@@ -153,19 +153,19 @@ namespace NationalInstruments.Core
             get { return _minfontsize; }
             set
             {
-                // Stored before the check, as in MaxFontSize, so an exception still leaves the new
+                // Checked before storing, as in MaxFontSize, so an exception leaves the previous
                 // value assigned.
-                _minfontsize = value;
-                if (MinFontSize <= 0)
+                if (value <= 0)
                 {
                     throw new ArgumentOutOfRangeException("value",
                                                           "Cannot Set MinFontSize to zero or less in AutoResizeTextBehavior");
                 }
 
-                if (MaxFontSize < MinFontSize)
+                if (MaxFontSize < value)
                 {
                     throw new ArgumentException("Cannot Set MinFontSize greater than MaxFontSize in AutoResizeTextBehavior", "value");
                 }
+                _minfontsize = value;
             }
         }
 
@@ -260,7 +260,7 @@ namespace NationalInstruments.Core
                             maxFontSize,
                             Brushes.Transparent,
                             PlatformScreen.Primary.DpiScale
-                            ),
+                            ) { MaxTextWidth = maximumBoundWidth },
                         maximumBoundWidth,
                         maximumBoundHeight)
                         )
