@@ -156,9 +156,9 @@ namespace NationalInstruments.Core
             var rect = new SMRect(default(SMPoint), new SMSize(visual.Width, visual.Height));
             if (scrollWhenOutsideContainer)
             {
-                // The rect grows by the gutter on every side, so a pointer just outside the visual
+                // The rect grows by half the gutter on every side, so a pointer just outside the visual
                 // falls in the zone and the visual's own edge lies mid-gutter.
-                rect = rect.Inflated(AutoScrollGutterSize, AutoScrollGutterSize);
+                rect = rect.Inflated(AutoScrollGutterSize / 2, AutoScrollGutterSize / 2);
             }
             else if (!rect.Contains(point))
             {
