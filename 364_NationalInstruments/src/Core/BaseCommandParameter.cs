@@ -326,6 +326,7 @@ namespace NationalInstruments.Core
             Visible = true;
             Parameter = null;
             ToolTip = null;
+            State = null;
             _serviceAggregator.Clear();
         }
 
