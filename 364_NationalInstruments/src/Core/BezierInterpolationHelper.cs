@@ -15,6 +15,10 @@ namespace NationalInstruments.Core
 		{
 			// Convert to set of points (X,Y)
 			var points = BezierInterpolation.ConvertToPoints(figure);
+			if (points == null)
+			{
+				return new SMPathFigure(figure.StartPoint, new List<SMPathSegment>());
+			}
 			// Simplify the points if we have more than 2 (so we're not just dealing with a straight line)
 			points = BezierInterpolation.Simplify(points, zoomFactor);
 			// We know that the line is no longer straight, so lets interpolate the points
@@ -276,8 +280,8 @@ namespace NationalInstruments.Core
 			public static SMPoint[] ConvertToPoints(SMPathFigure figure)
 			{
 				var segments = new List<SMPathSegment>(figure.Segments);
-				// A figure without segments yields null, and the callers above index the result
-				// without a check.
+				// A figure without segments yields null, which the caller above checks before
+				// using the result.
 				if (segments.Count == 0)
 				{
 					return null;
