@@ -379,7 +379,20 @@ namespace NationalInstruments.Core
             // A string is compared by its parsed form, so Equals("{ns}k") holds for the matching
             // keyword. This makes Equals asymmetric with string.Equals, so don't mix strings and
             // keywords in the same hash set.
-            return (obj is string) && Equals(Parse(obj as string));
+            if (!(obj is string))
+            {
+                return false;
+            }
+
+            // A string that isn't a well-formed expanded name equals no keyword.
+            try
+            {
+                return Equals(Parse(obj as string));
+            }
+            catch (ArgumentException)
+            {
+                return false;
+            }
         }
 
         /// <summary>
