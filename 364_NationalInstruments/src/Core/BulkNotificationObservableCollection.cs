@@ -16,19 +16,15 @@ namespace NationalInstruments.Core
         /// <param name="range">The range of items to add.</param>
         public void AddRange(IEnumerable<T> range)
         {
-            // The start index is read before adding so the event reports where the new block
-            // begins.
-            var start = Items.Count;
             foreach (T item in range)
             {
                 // Adding through Items bypasses the per-item CollectionChanged events; a single
-                // Add event follows below.
+                // Reset event follows below.
                 Items.Add(item);
             }
-            // range is enumerated a second time here, so a lazy or one-shot sequence could report
-            // different items than the ones added. WPF's CollectionView rejects multi-item change
-            // events, so bound lists may throw.
-            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, range.ToList(), start));
+            // A Reset event is raised because WPF's CollectionView rejects multi-item change
+            // events; range is not enumerated again.
+            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
         }
     }
 }
