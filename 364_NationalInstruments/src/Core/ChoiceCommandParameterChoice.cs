@@ -298,14 +298,14 @@ namespace NationalInstruments.Core
 		/// Provides a hash code for the current object.
 		/// </summary>
 		/// <returns>The hashcode value of the <see cref="Value"/> property if it exists,
-		/// otherwise the hashcode for the current object.</returns>
+		/// otherwise zero.</returns>
 		public override int GetHashCode()
 		{
 			if (Value != null)
 			{
 				return Value.GetHashCode();
 			}
-			return base.GetHashCode();
+			return 0;
 		}
 
 		/// <summary>
