@@ -39,6 +39,7 @@ namespace NationalInstruments.Core
             {
                 ret.ColorTable.Add(item);
             }
+            ret.Target = Target;
             ret.DesignWidth = DesignWidth;
             ret.DesignHeight = DesignHeight;
 
