@@ -110,9 +110,9 @@ namespace NationalInstruments.Core
             Verifier.VerifyArgumentIsNotNull(format, "format");
 
             object data = null;
-            // A format key stored with null data throws NullReferenceException here. The match
-            // succeeds only when the stored type is the requested type or a base of it.
-            if (_dictionary.TryGetValue(format.FullName, out data) && data.GetType().IsAssignableFrom(format))
+            // A format key stored with null data yields null here. The match succeeds only when
+            // the stored data is an instance of the requested type.
+            if (_dictionary.TryGetValue(format.FullName, out data) && format.IsInstanceOfType(data))
             {
                 return data;
             }
@@ -166,7 +166,7 @@ namespace NationalInstruments.Core
         public bool GetDataPresent(System.Type format)
         {
             object data = null;
-            if (_dictionary.TryGetValue(format.FullName, out data) && data.GetType().IsAssignableFrom(format))
+            if (_dictionary.TryGetValue(format.FullName, out data) && format.IsInstanceOfType(data))
             {
                 return true;
             }
