@@ -85,7 +85,7 @@ namespace NationalInstruments.Core
             }
             // TrimEnd removes every trailing delimiter character, including any that belong to the
             // last identifier.
-            return returnString.TrimEnd(Delimiter.ToCharArray());
+            return Delimiter.Length == 0 ? returnString : returnString.TrimEnd(Delimiter.ToCharArray());
         }
 
         public int NumberOfIdentifiers()
@@ -97,9 +97,9 @@ namespace NationalInstruments.Core
         {
             if (IsQualifiedName)
             {
-                // For qualified names the stored value is replaced; the RemoveAt below then only
-                // changes a throwaway copy.
+                // For qualified names the stored value is replaced and nothing further is needed.
                 QualifiedName = QualifiedName.RemoveIdentifiers(identifierIndex, 1);
+                return;
             }
 
             Identifiers.RemoveAt(identifierIndex);
