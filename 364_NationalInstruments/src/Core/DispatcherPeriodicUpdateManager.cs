@@ -307,13 +307,17 @@ namespace NationalInstruments.Core
          if (timer.Dispatcher.CheckAccess())
          {
             timer.Start();
-            // _lastFireTime is only reset when the start runs synchronously. After a queued start,
-            // the first interval measured covers the time since the previous firing.
+            // _lastFireTime is reset whenever the timer starts, whether the start runs
+            // synchronously or is queued to the dispatcher.
             _lastFireTime = DateTime.UtcNow;
          }
          else
          {
-            timer.Dispatcher.BeginInvoke(new CheckAsyncOperationValid(PlatformDispatcher.AsyncOperationAlwaysValid), new Action(timer.Start), "StartTimer");
+            timer.Dispatcher.BeginInvoke(new CheckAsyncOperationValid(PlatformDispatcher.AsyncOperationAlwaysValid), new Action(() =>
+            {
+               timer.Start();
+               _lastFireTime = DateTime.UtcNow;
+            }), "StartTimer");
          }
       }
 
