@@ -72,12 +72,13 @@ namespace NationalInstruments.Core
             }
 
             // This is an optimization of creating a CancellationTokenSourceand registering the canceled state. This creates fewer objects in general.
-            var cts = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken, _disposingCancellationTokenSource.Token);
-
-            // Throws OperationCanceledException when either token fires, and the lock is not held
-            // in that case.
-            await _lock.WaitAsync(cts.Token);
-            return _releaseLockDisposable;
+            using (var cts = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken, _disposingCancellationTokenSource.Token))
+            {
+                // Throws OperationCanceledException when either token fires, and the lock is not held
+                // in that case.
+                await _lock.WaitAsync(cts.Token);
+                return _releaseLockDisposable;
+            }
         }
 
         /// <summary>
