@@ -15,9 +15,13 @@ namespace NationalInstruments.Core
         /// <returns> The horizontal scale factor. </returns>
         public static double GetDpi(this Visual visual)
         {
-            // This returns null for a visual that isn't connected to a PresentationSource, so this
-            // line throws unless the visual is shown.
+            // This returns null for a visual that isn't connected to a PresentationSource, so a
+            // scale of 1.0 is returned unless the visual is shown.
             var source = PresentationSource.FromVisual(visual);
+            if (source?.CompositionTarget == null)
+            {
+                return 1.0;
+            }
             // M11 is only the horizontal scale. For example, at 144 DPI it is 1.5; it is 1.0 at 96
             // DPI.
             return source.CompositionTarget.TransformToDevice.M11;
