@@ -60,13 +60,14 @@ namespace NationalInstruments.Core
 		private static void OnDragDropOverlayChanged(PlatformVisual d, DependencyPropertyChangedEventArgs e)
 		{
 			// Registered overlays are kept in a static list so click placement can route through
-			// all of them. A change from one overlay straight to another adds the new one but does
-			// not remove the old one.
+			// all of them. A change from one overlay straight to another adds the new one and
+			// removes the old one.
 			if (e.NewValue is IDragDropOverlay newOverlay)
 			{
 				_overlays.Add(newOverlay);
 			}
-			else if (e.OldValue is IDragDropOverlay oldOverlay)
+
+			if (e.OldValue is IDragDropOverlay oldOverlay)
 			{
 				_overlays.Remove(oldOverlay);
 			}
@@ -553,6 +554,7 @@ namespace NationalInstruments.Core
 					// With native drag-drop, DoDragDrop blocks until the drop ends, so
 					// FinishDragDrop can run right after it with the effect the system returned.
 					var dataObject = new System.Windows.DataObject(System.Windows.DataFormats.GetDataFormat(NIDataObjectFormat).Name, _data, false);
+					_currentArgs = new DragEventArgs(_data, UIPosition.InvalidPosition, null, _allowedEffects, KeyStates);
 					_currentArgs.Effects = (DragDropEffects)System.Windows.DragDrop.DoDragDrop((DependencyObject)dragSource, dataObject, (System.Windows.DragDropEffects)allowedEffects);
 					FinishDragDrop(false);
 				}
@@ -1002,7 +1004,7 @@ namespace NationalInstruments.Core
 			catch (ArgumentException)
 			{
 				// A null result means the list could not be built; NotifyMouseEvent then skips
-				// notification, but TranslateMouseLeftButton passes the null into Intersect.
+				// notification.
 				return null;
 			}
 
@@ -1062,7 +1064,7 @@ namespace NationalInstruments.Core
 			EndOverlayRouting();
 			PlatformMouse.OverrideCursor = null;
 
-			IEnumerable<PlatformVisual> currentElements = null;
+			IEnumerable<PlatformVisual> currentElements = Enumerable.Empty<PlatformVisual>();
 			NotifyMouseEvent(
 				sender,
 				mousePosition,
