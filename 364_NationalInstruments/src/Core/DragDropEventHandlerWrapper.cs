@@ -11,7 +11,7 @@ namespace NationalInstruments.Core
     {
         /// <summary>
         /// Holds every registration for one visual, across all event types; at most one entry per
-        /// handler delegate.
+        /// handler delegate and event type.
         /// </summary>
         private readonly List<DragEventHandler> _dragEvents;
 
@@ -53,9 +53,9 @@ namespace NationalInstruments.Core
             bool isRegistered = false;
             foreach (DragEventHandler registration in _dragEvents)
             {
-                // The check compares only the delegate, not the type, so a handler already
-                // registered for one event type is not added again for another type.
-                if (registration.AreEqual(handler))
+                // The check compares both the type and the delegate, so a handler may be
+                // registered once for each event type.
+                if (registration.Type == eventType && registration.AreEqual(handler))
                 {
                     isRegistered = true;
                     break;
@@ -86,7 +86,7 @@ namespace NationalInstruments.Core
                 {
                     _dragEvents.RemoveAt(i);
                     // Only the first match is removed; AddEventHandler keeps at most one per
-                    // delegate.
+                    // delegate and type.
                     break;
                 }
             }
