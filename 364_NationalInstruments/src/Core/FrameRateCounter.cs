@@ -149,6 +149,7 @@ namespace NationalInstruments.Core
             Log.Assert(3402786438, this._isStarted);
             this._isStarted = false;
             _provider.Stop();
+            _provider.Stopwatch.Stop();
             FrameRateData data = ComputeFrameData();
             if (logFrameRate)
                 LogBasicRateInformation(log);
@@ -885,6 +886,7 @@ namespace NationalInstruments.Core
                 if (renderArgs.RenderingTime != _lastRenderingTime)
                 {
                     _lastRenderingTime = renderArgs.RenderingTime;
+                    _counter.CountNextFrame();
                     ProviderCountFrame(_counter, Stopwatch.ElapsedTicks);
                 }
             }
