@@ -322,6 +322,10 @@ namespace NationalInstruments.Core
             }
 
             var parentItem = CreateParentCommandVisual(menuCommand);
+            if (parentItem == null)
+            {
+                return null;
+            }
 
             AddItem(menu, parentItem);
 
