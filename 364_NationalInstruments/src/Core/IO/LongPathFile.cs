@@ -69,8 +69,12 @@ namespace NationalInstruments.Core.IO
 		[FileIOPermission(SecurityAction.Demand, AllLocalFiles = FileIOPermissionAccess.Read | FileIOPermissionAccess.PathDiscovery)]
 		public static bool CheckFile(string path)
 		{
-			// This checks through FileInfo.Exists and has no path-form checks of its own, so a
+			// This checks through FileInfo.Exists and only checks for a blank path itself, so a
 			// directory at the path gives false.
+			if (string.IsNullOrWhiteSpace(path))
+			{
+				return false;
+			}
 			return (new FileInfo(LongPath.EnsureLongPathCompatible(path))).Exists;
 		}
 
