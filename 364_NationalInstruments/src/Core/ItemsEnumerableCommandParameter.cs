@@ -45,17 +45,15 @@ namespace NationalInstruments.Core
                 _items = value;
 
                 // For a collection that raises its own notices, the listener forwards them as
-                // Items changes and no immediate notice is raised here; for a plain enumerable or
-                // null one notice is raised at once.
+                // Items changes; in every case, including a plain enumerable or null, one notice
+                // is raised at once.
                 if (_items is INotifyPropertyChanged itemsCollection)
                 {
                     _currentListener = new ObservableCollectionChangedListener(itemsCollection,
                         () => OnPropertyChanged(nameof(Items)));
                 }
-                else
-                {
-                    OnPropertyChanged(nameof(Items));
-                }
+
+                OnPropertyChanged(nameof(Items));
             }
         }
 
