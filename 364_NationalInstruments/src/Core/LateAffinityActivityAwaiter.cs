@@ -80,7 +80,7 @@ namespace NationalInstruments.Core
                     {
                         // if the task completed asynchronously, first check the affinity of the code being awaited. If
                         // it doesn't already have an affinity of the UI thread, it shouldn't start running on the UI thread.
-                        var ts = SafeGetActivityAffinity() == ActivityResourceAffinities.UIThread
+                        var ts = SafeGetActivityAffinity() != ActivityResourceAffinities.UIThread
                             ? TaskScheduler.Default
                             : scheduler;
                         // RunSynchronously on the chosen scheduler keeps the continuation on this
