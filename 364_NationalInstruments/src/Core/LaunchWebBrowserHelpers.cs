@@ -112,10 +112,18 @@ namespace NationalInstruments.Core
             iQueryAssociations.GetString(ASSOCF.NOTRUNCATE, ASSOCSTR.COMMAND, "open", sb, ref pcchOut);
             string result = sb.ToString();
 
-            // The open command often holds a quoted executable path followed by arguments; cutting
-            // after ".exe" keeps only the path and its closing quote.
+            // The open command often holds a quoted executable path followed by arguments; a quoted
+            // path is kept with both its quotes, otherwise cutting after ".exe" keeps only the path.
+            if (result.StartsWith("\"", StringComparison.Ordinal))
+            {
+                int closing = result.IndexOf('"', 1);
+                if (closing > 0)
+                {
+                    return result.Substring(0, closing + 1);
+                }
+            }
             int index = result.IndexOf(".exe", StringComparison.CurrentCultureIgnoreCase);
-            return result.Substring(0, index + ".exe".Length) + "\"";
+            return index >= 0 ? result.Substring(0, index + ".exe".Length) : result;
         }
 
         private static void LaunchIE(string args)
