@@ -57,11 +57,9 @@ namespace NationalInstruments.Core
         /// <param name="endPoint">Defines the end (100%) of the gradient.</param>
         public SMLinearGradientBrush(SMColor startColor, SMColor endColor, SMPoint startPoint, SMPoint endPoint)
         {
-            // Unlike the other constructors this list is not wrapped read-only, so a caller that
-            // casts GradientStops can still change it.
-            _stops = new List<SMGradientStop>();
-            _stops.Add(new SMGradientStop(startColor, 0));
-            _stops.Add(new SMGradientStop(endColor, 1));
+            // Like the other constructors this list is wrapped read-only, so GradientStops cannot
+            // be changed through it.
+            _stops = new List<SMGradientStop> { new SMGradientStop(startColor, 0), new SMGradientStop(endColor, 1) }.AsReadOnly();
             _start = startPoint;
             _end = endPoint;
         }
