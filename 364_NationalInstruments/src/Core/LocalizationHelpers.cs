@@ -630,7 +630,7 @@ namespace NationalInstruments.Core
       var dirName = LongPath.GetFileName(directory);
       // The check is by folder name alone and ignores case, so any folder named like a culture,
       // such as "de", counts.
-      return _allCultures.Value.ContainsKey(dirName);
+      return !string.IsNullOrEmpty(dirName) && _allCultures.Value.ContainsKey(dirName);
     }
 
     /// <summary>
@@ -931,8 +931,9 @@ namespace NationalInstruments.Core
     /// <param name="typeName">Name of the type in which the caller is a member of (may not be null or empty).</param>
     public static string GetLocalizedString(string assemblyName, string typeName)
     {
-      return GetLocalizedString(
-        GetTypeFromAssembly(LoadAssemblyByName(assemblyName), typeName),
+      Type type = GetTypeFromAssembly(LoadAssemblyByName(assemblyName), typeName);
+      return type == null ? null : GetLocalizedString(
+        type,
         DefaultLocalizedNameResourceKey,
         null,
         false, true, null);
@@ -946,8 +947,9 @@ namespace NationalInstruments.Core
     /// <param name="resourceKey">Unique name of the StringTable key to use to query the string table for a localized string.</param>
     public static string GetLocalizedString(string assemblyName, string typeName, string resourceKey)
     {
-      return GetLocalizedString(
-        GetTypeFromAssembly(LoadAssemblyByName(assemblyName), typeName),
+      Type type = GetTypeFromAssembly(LoadAssemblyByName(assemblyName), typeName);
+      return type == null ? null : GetLocalizedString(
+        type,
         resourceKey,
         null,
         false, true, null);
@@ -1226,7 +1228,12 @@ namespace NationalInstruments.Core
       // The cache is keyed only by assembly full name, so the first name resolved for an assembly
       // is returned on later calls whatever resourceName or defaultNamespace they pass. Nothing is
       // cached when resolution fails, so a miss is tried again next time.
-      if (!_localizedStringsResourceNames.TryGetValue(assembly.FullName, out localizedResourceName))
+      bool cached;
+      lock (_localizedStringsResourceNames)
+      {
+        cached = _localizedStringsResourceNames.TryGetValue(assembly.FullName, out localizedResourceName);
+      }
+      if (!cached)
       {
         bool assumeFound = false;
         //// Name of the built assembly
@@ -1280,7 +1287,10 @@ namespace NationalInstruments.Core
         // Cache the resource name to use next time.
         if (!string.IsNullOrEmpty(localizedResourceName))
         {
-          _localizedStringsResourceNames[assembly.FullName] = localizedResourceName;
+          lock (_localizedStringsResourceNames)
+          {
+            _localizedStringsResourceNames[assembly.FullName] = localizedResourceName;
+          }
         }
       }
 
