@@ -89,10 +89,10 @@ namespace NationalInstruments.Core
                 if (trailingElementsToRetain > 0 && trailingElementsToRetain < elements.Count())
                 {
                     var tempKey = string.Empty;
-                    // The tail is built from the raw elements and appended after shortening. With
+                    // The tail is built from the normalized trailing elements and appended after shortening. With
                     // maxKeyLength 40 and last element "Label", the tail "_Label" leaves 34
                     // characters for the hashed head.
-                    var tailKey = $"_{string.Join("_", elements.Skip(elements.Count() - trailingElementsToRetain))}";
+                    var tailKey = StringUtilities.MakeIdentifier($"_{string.Join("_", elements.Skip(elements.Count() - trailingElementsToRetain))}", MakeIdentifierPolicies.ReplaceWithUnderscore | MakeIdentifierPolicies.UseHexCodes);
                     var maxLength = maxKeyLength - tailKey.Length;
 
                     if (maxLength > 0)
@@ -263,14 +263,14 @@ namespace NationalInstruments.Core
         /// <param name="reader">The <see cref="XmlReader" /> stream from which the object is deserialized.</param>
         public override void ReadXml(XmlReader reader)
         {
+            // Read while still positioned on the root element. Once Read moves on, the attribute
+            // is no longer available. An empty root still carries the attribute.
+            Language = reader.GetAttribute(_languageAttributeName);
+
             if (reader.IsEmptyElement)
             {
                 return;
             }
-
-            // Read while still positioned on the root element. Once Read moves on, the attribute
-            // is no longer available. An empty root leaves Language null.
-            Language = reader.GetAttribute(_languageAttributeName);
 
             reader.Read();
 
