@@ -147,9 +147,9 @@ namespace NationalInstruments.Core.Logging
                     return;
                 }
 
+                _enabled = false;
                 _timer._stopwatch.Stop();
-                // Disposing the same lap twice adds its time again, because nothing marks the lap
-                // as finished.
+                // The lap is marked as finished above, so disposing it again records nothing.
                 _timer._lapTimes.Add(_timer._stopwatch.Elapsed);
             }
         }
