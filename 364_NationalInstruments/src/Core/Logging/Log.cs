@@ -412,7 +412,7 @@ namespace NationalInstruments.Core.Logging
                 // The failure text is also written as a line, so it appears in line output even
                 // where nobody listens to AssertionFailed; it is skipped when WriteLineEnabled is
                 // false.
-                WriteLine(eventArgs.FullMessage);
+                ((ILog)this).WriteLine(eventArgs.FullMessage);
 
                 OnAssertionFailed(eventArgs);
             }
@@ -425,7 +425,7 @@ namespace NationalInstruments.Core.Logging
             // As with assertions, the full error message goes to line output before the
             // ErrorReported event is raised. This happens on every call, with no condition
             // checked.
-            WriteLine(eventArgs.FullMessage);
+            ((ILog)this).WriteLine(eventArgs.FullMessage);
 
             OnErrorReported(eventArgs);
         }
