@@ -482,11 +482,11 @@ namespace NationalInstruments.Core.Logging
                 return new LapTimer(timer =>
                 {
                     var lapTimes = timer.LapTimes;
-                    // When this callback runs with no laps recorded, it throws instead of writing
+                    // When this callback runs with no laps recorded, it writes nothing instead of
                     // an empty measurement.
                     if (!lapTimes.Any())
                     {
-                        throw new InvalidOperationException("The lap timer has nothing to output.");
+                        return;
                     }
                     // All laps go on one measurement line in milliseconds, for example
                     // "MEASUREMENT: Iteration: 12.5 ms, 13 ms".
