@@ -285,7 +285,14 @@ namespace NationalInstruments.Core.Logging
             try
             {
                 var field = member as FieldInfo;
-                if (field != null)
+                var eventInfo = member as EventInfo;
+                if (eventInfo != null)
+                {
+                    // An event shows the delegate in its backing field; an event without one prints as null.
+                    field = eventInfo.DeclaringType.GetField(member.Name, BindingFlags.Instance | BindingFlags.NonPublic);
+                    memberValue = field != null ? field.GetValue(obj) : null;
+                }
+                else if (field != null)
                 {
                     memberValue = field.GetValue(obj);
                 }
