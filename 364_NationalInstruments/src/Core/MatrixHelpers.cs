@@ -11,9 +11,9 @@ namespace NationalInstruments.Core
 		}
 		public static Matrix Multiply(Matrix lhs, Matrix rhs)
 		{
-			// Each element is computed by hand. The offsets use lhs's linear part applied to rhs's
-			// offset plus lhs's offset, so the argument order matters.
-			return PlatformSupport.PlatformCreateMatrix(lhs.M11 * rhs.M11 + lhs.M12 * rhs.M21, lhs.M11 * rhs.M12 + lhs.M12 * rhs.M22, lhs.M21 * rhs.M11 + lhs.M22 * rhs.M21, lhs.M21 * rhs.M12 + lhs.M22 * rhs.M22, lhs.M11 * rhs.OffsetX + lhs.M12 * rhs.OffsetY + lhs.OffsetX, lhs.M21 * rhs.OffsetX + lhs.M22 * rhs.OffsetY + lhs.OffsetY);
+			// Each element is computed by hand. The offsets use lhs's offset transformed by rhs's
+			// linear part plus rhs's offset, so the argument order matters.
+			return PlatformSupport.PlatformCreateMatrix(lhs.M11 * rhs.M11 + lhs.M12 * rhs.M21, lhs.M11 * rhs.M12 + lhs.M12 * rhs.M22, lhs.M21 * rhs.M11 + lhs.M22 * rhs.M21, lhs.M21 * rhs.M12 + lhs.M22 * rhs.M22, lhs.OffsetX * rhs.M11 + lhs.OffsetY * rhs.M21 + rhs.OffsetX, lhs.OffsetX * rhs.M12 + lhs.OffsetY * rhs.M22 + rhs.OffsetY);
 		}
 		public static Matrix Invert(Matrix matrix)
 		{
@@ -33,8 +33,8 @@ namespace NationalInstruments.Core
 				M12 = ((double)matrix.OffsetX * 0.0 - (double)matrix.M12 * 1.0) / num,
 				M21 = ((double)matrix.OffsetY * 0.0 - (double)matrix.M21 * 1.0) / num,
 				M22 = ((double)matrix.M11 * 1.0 - (double)matrix.OffsetX * 0.0) / num,
-				OffsetX = ((double)matrix.M12 * (double)matrix.OffsetY - (double)matrix.OffsetX * (double)matrix.M22) / num,
-				OffsetY = ((double)matrix.OffsetX * (double)matrix.M21 - (double)matrix.M11 * (double)matrix.OffsetY) / num
+				OffsetX = ((double)matrix.M21 * (double)matrix.OffsetY - (double)matrix.OffsetX * (double)matrix.M22) / num,
+				OffsetY = ((double)matrix.OffsetX * (double)matrix.M12 - (double)matrix.M11 * (double)matrix.OffsetY) / num
 			};
 		}
 	}
