@@ -89,9 +89,10 @@ namespace NationalInstruments.Core
                     // value as given, which may be null.
                     if (_chosen == null || !Enumerable.SequenceEqual(_chosen, valueAsCollection))
                     {
-                        // No change notice is raised here; Chosen notices come only through Value
-                        // changes in OnPropertyChanged.
+                        // A Chosen notice is raised here; Value changes in OnPropertyChanged also
+                        // raise one.
                         _chosen = value;
+                        OnPropertyChanged(nameof(Chosen));
                     }
                 }
             }
