@@ -3,6 +3,7 @@ using NationalInstruments.PackedData;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace NationalInstruments.Core
 {
@@ -202,20 +203,38 @@ namespace NationalInstruments.Core
             {
                 return packedValue.GetArrayElement<PackedStringValue>(index).Value.Value;
             }
-            else if (typeof(T).BaseType == typeof(Array))
+            else if (type != null && type.BaseType == typeof(Array))
             {
-                if(!PackedDataTypeUtils.IsBlittableType(typeof(T)))
-                {
-                    return UnpackArray<T>(packedValue.GetArrayElement<PackedArrayValue>(index).Value);
-                }
-                else if(typeof(T).GetArrayRank() != 1)
-                {
-                    return UnpackBlittableArray<T>(packedValue.GetArrayElement<PackedBlittableArrayValue>(index).Value);
-                }
-                return UnpackBlittableArray<T>(packedValue.GetArrayElement<PackedBlittable1DArrayValue>(index).Value);
+                return typeof(NIPackedArrayDataAdaptor).GetMethod(nameof(UnpackNestedArrayValue), BindingFlags.NonPublic | BindingFlags.Static)
+                    .MakeGenericMethod(type).Invoke(null, new object[] { packedValue, index });
             }
 
             throw new ArgumentException("Type not supported for unpacking");
+        }
+
+        private static object UnpackNestedArrayValue<TElement>(PackedArrayValue packedValue, int index)
+        {
+            if(!PackedDataTypeUtils.IsBlittableType(typeof(TElement)))
+            {
+                return UnpackArray<TElement>(packedValue.GetArrayElement<PackedArrayValue>(index).Value);
+            }
+            else if(typeof(TElement).GetArrayRank() != 1)
+            {
+                return UnpackBlittableArray<TElement>(packedValue.GetArrayElement<PackedBlittableArrayValue>(index).Value);
+            }
+            return UnpackBlittableArray<TElement>(packedValue.GetArrayElement<PackedBlittable1DArrayValue>(index).Value);
+        }
+
+        private static int[] GetIndices(Array array, int linearIndex)
+        {
+            var indices = new int[array.Rank];
+            for (int dim = array.Rank - 1; dim >= 0; dim--)
+            {
+                int length = array.GetLength(dim);
+                indices[dim] = linearIndex % length;
+                linearIndex /= length;
+            }
+            return indices;
         }
 
         private static object UnpackArray<T>(PackedArrayValue packedDataValue)
@@ -224,7 +243,7 @@ namespace NationalInstruments.Core
             for (int i = 0; i < packedDataValue.ValueLength; i++)
             {
                 var element = UnpackArrayValue<T>(packedDataValue, i);
-                array.SetValue(element, i);
+                array.SetValue(element, GetIndices(array, i));
             }
             return array;
         }
