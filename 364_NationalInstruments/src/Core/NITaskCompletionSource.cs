@@ -20,9 +20,9 @@ namespace NationalInstruments.Core
         /// </summary>
         public NITaskCompletionSource(string name, TaskCreationOptions options)
         {
-            // The options argument is not stored or passed on, so the underlying source is always
-            // created with default options.
+            // The options argument is stored and passed on when the underlying source is created.
             _name = name;
+            _options = options;
         }
 
         /// <summary>
@@ -139,6 +139,8 @@ namespace NationalInstruments.Core
         private TaskCompletionSource<T> _source;
         // The name of the TaskCompletionSource, will be written out to etw.
         private readonly string _name;
+        // The creation options passed on to the underlying TaskCompletionSource.
+        private readonly TaskCreationOptions _options;
 
         //Allow creation of TaskCompletionSource and set it only once, its clients may frequently
         //invoke complete routines to signal multiple calls and thus triggering creation of
@@ -157,7 +159,7 @@ namespace NationalInstruments.Core
                 {
                     if (_source == null)
                     {
-                        _source = new TaskCompletionSource<T>();
+                        _source = new TaskCompletionSource<T>(_options);
                         // The start event and the diagnostic record are only written here, when
                         // the source is created, so a source that is never touched produces
                         // neither.
