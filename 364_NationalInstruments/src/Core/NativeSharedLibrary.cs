@@ -210,9 +210,10 @@ namespace NationalInstruments.Core
                     // Trims the builder to the number of characters actually written. If
                     // GetDllDirectory returns 0, the saved value is empty.
                     sb.Length = sbLength;
-                    // The library path itself is passed as the DLL directory for the duration of
-                    // this load.
-                    NativeMethods.SetDllDirectory(libraryPath);
+                    // The library's directory, or the default search when it has none, is used as
+                    // the DLL directory for the duration of this load.
+                    string libraryDirectory = LongPath.GetDirectoryName(libraryPath);
+                    NativeMethods.SetDllDirectory(String.IsNullOrEmpty(libraryDirectory) ? null : libraryDirectory);
                 }
             }
             else
@@ -227,9 +228,9 @@ namespace NationalInstruments.Core
             // In case we have changed the loading folder we reset it to the default behavior.
             if (resetDllDirectory)
             {
-                // Restores the saved directory even when the load failed. Restoring an empty
-                // string gives a different result from never having set one.
-                NativeMethods.SetDllDirectory(sb.ToString());
+                // Restores the saved directory even when the load failed. An empty saved value
+                // restores the default search order.
+                NativeMethods.SetDllDirectory(sb.Length == 0 ? null : sb.ToString());
             }
 
             return libHandle;
@@ -355,7 +356,7 @@ namespace NationalInstruments.Core
         {
             // Frees the handle straight away instead of waiting for dispose. Marking it invalid
             // afterwards keeps the SafeHandle from freeing it a second time.
-            if (!IsInvalid)
+            if (!IsInvalid && !IsClosed)
             {
                 ReleaseHandle();
                 SetHandleAsInvalid();
