@@ -91,6 +91,7 @@ namespace NationalInstruments.Core
             int value2Index = 0;
             CompareOptions compareOptions;
             CompareInfo comparer = GetStringCompareInfo(comparisonType, out compareOptions);
+            int tiebreaker = 0;
 
             while (value1Index < value1.Length && value2Index < value2.Length)
             {
@@ -156,10 +157,10 @@ namespace NationalInstruments.Core
                     }
 
                     // Only save "tiebreaker" result if none of the other comparisons worked out.
-                    if (value1IndividualNumberZeroCount != value2IndividualNumberZeroCount)
+                    if (tiebreaker == 0 && value1IndividualNumberZeroCount != value2IndividualNumberZeroCount)
                     {
                         // string-word style comparison.
-                        return Math.Sign(value2IndividualNumberZeroCount - value1IndividualNumberZeroCount);
+                        tiebreaker = Math.Sign(value2IndividualNumberZeroCount - value1IndividualNumberZeroCount);
                     }
                 }
                 else
@@ -239,7 +240,7 @@ namespace NationalInstruments.Core
                 return -1;
             }
 
-            return 0;
+            return tiebreaker;
         }
     }
 }
