@@ -384,21 +384,27 @@ namespace NationalInstruments.Core
         /// so edited files reload on the next request; a path never seen before compares against
         /// the default time and is recorded.
         /// </summary>
-        private static void UpdateFileCacheInfo(string path)
+        private static void UpdateFileCacheInfo(Uri location)
         {
             try
             {
                 // Callers already hold this lock; the nested lock is reentrant on the same thread.
                 lock (_lock)
                 {
+                    // The caches are keyed by the full URI string, and a dictionary's entries by "Key;<URI>".
+                    var key = location.ToString();
                     DateTime existingFileTime;
-                    _fileWriteCacheTimes.TryGetValue(path, out existingFileTime);
-                    var lastWriteTime = LongPathFile.GetLastWriteTimeUtc(path);
+                    _fileWriteCacheTimes.TryGetValue(key, out existingFileTime);
+                    var lastWriteTime = LongPathFile.GetLastWriteTimeUtc(location.AbsolutePath);
                     if (lastWriteTime != existingFileTime)
                     {
-                        _loadedDictionaries.Remove(path);
-                        _loadedData.Remove(path);
-                        _fileWriteCacheTimes[path] = lastWriteTime;
+                        _loadedDictionaries.Remove(key);
+                        _loadedData.Remove(key);
+                        foreach (var itemKey in _loadedData.Keys.Where(k => k.EndsWith(";" + key, StringComparison.Ordinal)).ToList())
+                        {
+                            _loadedData.Remove(itemKey);
+                        }
+                        _fileWriteCacheTimes[key] = lastWriteTime;
                     }
                 }
             }
@@ -992,7 +998,7 @@ namespace NationalInstruments.Core
                     {
                         // Checked before the cache lookup, so a file changed on disk evicts its
                         // stale entry first.
-                        UpdateFileCacheInfo(location.AbsolutePath);
+                        UpdateFileCacheInfo(location);
                     }
 
                     NineGridDictionary cachedDictionary;
@@ -1048,7 +1054,7 @@ namespace NationalInstruments.Core
                     // dictionaries and data.
                     if (location.IsFile)
                     {
-                        UpdateFileCacheInfo(location.AbsolutePath);
+                        UpdateFileCacheInfo(location);
                     }
 
                     ControlDesignDictionary cachedDictionary;
@@ -1076,12 +1082,12 @@ namespace NationalInstruments.Core
                     }
 
                     // mark it as not found
-                    _loadedDictionaries[location.ToString()] = null;
+                    _loadedThemes[location.ToString()] = null;
                 }
                 catch (Exception ex) when (ExceptionHelper.ShouldExceptionBeCaught(ex))
                 {
                     // mark it as not found
-                    _loadedDictionaries[location.ToString()] = null;
+                    _loadedThemes[location.ToString()] = null;
                 }
                 return null;
             }
@@ -1126,7 +1132,7 @@ namespace NationalInstruments.Core
                 {
                     if (location.IsFile)
                     {
-                        UpdateFileCacheInfo(location.AbsolutePath);
+                        UpdateFileCacheInfo(location);
                     }
 
                     NineGridSource cachedDictionary;
