@@ -179,7 +179,7 @@ namespace NationalInstruments.Core
 
             // If we are dealing with color tokens, we might be using a new theme, and can't cache it.
             // In this case, we have to do a brush resolve.
-            if (!_brush.HasValue || !Color.StartsWith("#", StringComparison.OrdinalIgnoreCase))
+            if (!_brush.HasValue || (NineGridColor == null && !Color.StartsWith("#", StringComparison.OrdinalIgnoreCase)))
             {
                 _brush = sourceData.ResolveBrush(Color);
             }
@@ -194,6 +194,11 @@ namespace NationalInstruments.Core
         /// <returns>PlatformBrush</returns>
         public PlatformBrush? StrokeBrush(NineGridData sourceData)
         {
+            if (StrokeColor == null)
+            {
+                return null;
+            }
+
             // If we are dealing with color tokens, we might be using a new theme, and can't cache it.
             // In this case, we have to do a brush resolve.
             if (!_strokeBrush.HasValue || !StrokeColor.StartsWith("#", StringComparison.OrdinalIgnoreCase))
@@ -495,9 +500,9 @@ namespace NationalInstruments.Core
                         // Compute reflection
                         if (lastQuadraticControlPoint != null)
                         {
-                            controlPoint = lastQuadraticControlPoint.Value;
                             controlPointSliced = SliceOffset(lastQuadraticControlPoint.Value, currentFigureOffsetX, currentFigureOffsetY);
                             controlPointSliced = ComputeReflection(controlPointSliced, lastPoint);
+                            controlPoint = SliceOffset(controlPointSliced, -currentFigureOffsetX, -currentFigureOffsetY);
                         }
                         else
                         {
