@@ -10,10 +10,10 @@ namespace NationalInstruments.Core.Platform
 	public class ModalDialog : Control
 	{
 		/// <summary>
-		/// This is an instance field, so every ModalDialog registers "Window" again; registration
-		/// happens per construction and not once per type.
+		/// This is a static field, so "Window" is registered once per type and not on every
+		/// construction.
 		/// </summary>
-		private readonly DependencyProperty _windowProperty = DependencyProperty.Register("Window", typeof(BaseWindow),  typeof(ModalDialog), null);
+		private static readonly DependencyProperty _windowProperty = DependencyProperty.Register("Window", typeof(BaseWindow),  typeof(ModalDialog), null);
 
 		private Button _closeButton;
 
