@@ -72,15 +72,15 @@ namespace NationalInstruments.Core.Platform.Restricted
 		}
 
 		/// <summary>
-		/// Type queries look only at the serializable entry, and match when the stored object's
-		/// type is assignable from the requested type.
+		/// Type queries look only at the serializable entry, and match when the requested
+		/// type is assignable from the stored object's type.
 		/// </summary>
 		object IDataObject.GetData(Type dataType)
 		{
 			object data;
 			if (_dictionary.TryGetValue(DataFormats.Serializable, out data))
 			{
-                if (data.GetType().IsAssignableFrom(dataType))
+                if (dataType.IsAssignableFrom(data.GetType()))
 				{
 					return data;
 				}
@@ -106,7 +106,7 @@ namespace NationalInstruments.Core.Platform.Restricted
 			object data;
 			if (_dictionary.TryGetValue(DataFormats.Serializable, out data))
 			{
-                return data.GetType().IsAssignableFrom(dataType);
+                return dataType.IsAssignableFrom(data.GetType());
 			}
 			return false;
 		}
