@@ -202,7 +202,7 @@ namespace NationalInstruments.Core.Platform.Restricted
 		/// Gets or sets the AllowDrop dependency property.  This enables a UIElement to serve as a target of a drag/drop action.
 		/// </summary>
 		public static readonly DependencyProperty AllowDropProperty =
-			DependencyProperty.RegisterAttached("AllowDrop", typeof(bool), typeof(DragDrop), new PropertyMetadata(null));
+			DependencyProperty.RegisterAttached("AllowDrop", typeof(bool), typeof(DragDrop), new PropertyMetadata(false));
 
 
 		/// <summary>
@@ -227,8 +227,7 @@ namespace NationalInstruments.Core.Platform.Restricted
 		/// <returns>AllowDrop property value.</returns>
 		public static bool GetAllowDrop(DependencyObject element)
 		{
-			// Throws if the value was never set: the property's default is null, and casting null
-			// to bool fails.
+			// Returns false if the value was never set, since that is the property's default.
 			return (bool)element.GetValue(AllowDropProperty);
 		}
 
