@@ -27,8 +27,9 @@ namespace NationalInstruments.Core.Platform.Restricted
             // Start the drag drop, hooking in to the callback from Native Drag drop
             DragDrop.DoDragDrop(dragSource, data, allowedEffects, (e) => DragDropComplete(e, savedRootAllowsDrop, dragComplete));
 
-            // The preview handler is added after DoDragDrop starts and is never removed in this
-            // class, so each call adds another subscription on the root.
+            // The preview handler is added after DoDragDrop starts; any earlier subscription is
+            // removed first so the root holds only one.
+            DragDrop.RemovePreviewDragOverHandler(UIHelpers.RootVisual, HandlePreviewDragOver);
             DragDrop.AddPreviewDragOverHandler(UIHelpers.RootVisual, HandlePreviewDragOver);
         }
 
