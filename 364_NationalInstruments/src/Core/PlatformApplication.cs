@@ -9,7 +9,7 @@ namespace NationalInstruments.Core
 
 		/// <summary>
 		/// NullApplication wraps null; IsEmpty is true for it, but Resources, GetHashCode and
-		/// Equals throw on it.
+		/// Equals (unless given a PlatformApplication) throw on it.
 		/// </summary>
 		public static readonly PlatformApplication NullApplication = new PlatformApplication(null);
 
@@ -74,8 +74,12 @@ namespace NationalInstruments.Core
 		}
 		public override bool Equals(object obj)
 		{
-			// Compares the wrapped Application with obj itself, so passing another
-			// PlatformApplication boxed as obj does not match it.
+			// Another PlatformApplication is compared by its wrapped Application; any other
+			// obj is compared with the wrapped Application itself.
+			if (obj is PlatformApplication)
+			{
+				return this == (PlatformApplication)obj;
+			}
 			return this._application.Equals(obj);
 		}
 		public static bool operator ==(PlatformApplication lhs, PlatformApplication rhs)
