@@ -165,8 +165,12 @@ namespace NationalInstruments.Core
 		}
 		public override bool Equals(object obj)
 		{
-			// Compares reference identity with obj itself; a boxed PlatformBinding never equals
-			// this one.
+			// A boxed PlatformBinding is compared by its wrapped binding; any other obj is compared
+			// by reference identity with the wrapped binding.
+			if (obj is PlatformBinding)
+			{
+				return this._binding == ((PlatformBinding)obj)._binding;
+			}
 			return this._binding == obj;
 		}
 		public override int GetHashCode()
