@@ -80,12 +80,12 @@ namespace NationalInstruments.Core
 				color = LocalizationHelpers.NotLocalized("#FFFFFFFF");
 			}
 			uint num = 0u;
-			// The first character is skipped whatever it is, so "#FF102030" gives alpha FF, red
-			// 10, green 20, blue 30. A six-digit value such as "#102030" gets alpha 0, which is
-			// fully transparent. A null or empty string throws.
-			if (uint.TryParse(color.Substring(1), NumberStyles.AllowHexSpecifier, CultureInfo.InvariantCulture, out num))
+			// The leading '#' is skipped, so "#FF102030" gives alpha FF, red
+			// 10, green 20, blue 30. A six-digit value such as "#102030" gets alpha FF, which is
+			// fully opaque. A null or empty string throws.
+			if (color[0] == '#' && uint.TryParse(color.Substring(1), NumberStyles.AllowHexSpecifier, CultureInfo.InvariantCulture, out num))
 			{
-				byte alpha = (byte)(num >> 24 & 255u);
+				byte alpha = color.Length == 7 ? (byte)255 : (byte)(num >> 24 & 255u);
 				byte red = (byte)(num >> 16 & 255u);
 				byte green = (byte)(num >> 8 & 255u);
 				byte blue = (byte)(num & 255u);
@@ -110,9 +110,9 @@ namespace NationalInstruments.Core
 				color = LocalizationHelpers.NotLocalized("#FFFFFFFF");
 			}
 			uint num = 0u;
-			if (uint.TryParse(color.Substring(1), NumberStyles.AllowHexSpecifier, CultureInfo.InvariantCulture, out num))
+			if (color[0] == '#' && uint.TryParse(color.Substring(1), NumberStyles.AllowHexSpecifier, CultureInfo.InvariantCulture, out num))
 			{
-				byte a = (byte)(num >> 24 & 255u);
+				byte a = color.Length == 7 ? (byte)255 : (byte)(num >> 24 & 255u);
 				byte r = (byte)(num >> 16 & 255u);
 				byte g = (byte)(num >> 8 & 255u);
 				byte b = (byte)(num & 255u);
@@ -133,8 +133,12 @@ namespace NationalInstruments.Core
 		}
 		public override bool Equals(object obj)
 		{
-			// Compares the wrapped brush with obj by reference, so a boxed PlatformBrush does not
-			// match.
+			// Compares the wrapped brush with obj, or with the brush wrapped by a boxed
+			// PlatformBrush, by reference.
+			if (obj is PlatformBrush)
+			{
+				return this._brush == ((PlatformBrush)obj)._brush;
+			}
 			return this._brush == obj;
 		}
 		public override int GetHashCode()
