@@ -24,11 +24,10 @@ namespace NationalInstruments.Core
         {
             get 
             {
-                // The first read caches the debugger state, so a debugger attached later is not
-                // noticed unless the override is reset to null.
+                // When no override is set, the live debugger state is read each time.
                 if (!OverriddenAttachedState.HasValue)
                 {
-                    OverriddenAttachedState = Debugger.IsAttached;
+                    return Debugger.IsAttached;
                 }
 
                 return OverriddenAttachedState.Value;
