@@ -376,9 +376,12 @@ namespace NationalInstruments.Core
         /// <returns>true if the PlatformDependencyProperty instances wrap the same dependency property instance; otherwise false.</returns>
         public override bool Equals(Object obj)
         {
-            // Delegates to the wrapped property, so a boxed PlatformDependencyProperty compares
-            // against the wrapper object itself rather than its contents. The == operator is the
-            // comparison between wrappers.
+            // A boxed PlatformDependencyProperty is compared by its wrapped property; any other
+            // object is compared against the wrapped property itself.
+            if(obj is PlatformDependencyProperty)
+            {
+                return Object.Equals(_wrapped, ((PlatformDependencyProperty)obj)._wrapped);
+            }
             return _wrapped.Equals(obj);
         }
 
