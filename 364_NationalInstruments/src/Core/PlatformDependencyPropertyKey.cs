@@ -58,9 +58,8 @@ namespace NationalInstruments.Core
         /// <returns>The hashcode.</returns>
         public override int GetHashCode()
         {
-            // Throws NullReferenceException for NullKey or a default instance, since no key is
-            // wrapped.
-            return _key.GetHashCode();
+            // NullKey or a default instance wraps no key and yields zero.
+            return _key != null ? _key.GetHashCode() : 0;
         }
 
         /// <summary>
@@ -70,9 +69,13 @@ namespace NationalInstruments.Core
         /// <returns>true if the PlatformDependencyPropertyKey instances wrap the same dependency property key instance; otherwise false.</returns>
         public override bool Equals(Object obj)
         {
-            // Compares the wrapped key with obj itself, so a boxed PlatformDependencyPropertyKey
-            // does not equal its own key. Use == to compare wrappers.
-            return _key.Equals(obj);
+            // A boxed PlatformDependencyPropertyKey is compared by its wrapped key; otherwise the
+            // wrapped key is compared with obj itself.
+            if( obj is PlatformDependencyPropertyKey )
+            {
+                return this == (PlatformDependencyPropertyKey)obj;
+            }
+            return _key != null && _key.Equals(obj);
         }
 
         /// <summary>
