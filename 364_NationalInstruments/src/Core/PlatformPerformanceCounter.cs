@@ -29,7 +29,10 @@ namespace NationalInstruments.Core
         {
             get
             {
-                return _allCounters;
+                lock (_allCounters)
+                {
+                    return _allCounters.ToArray();
+                }
             }
         }
 
@@ -169,6 +172,10 @@ namespace NationalInstruments.Core
                     // The value is written to both the system counter and the cached Value so the
                     // two stay equal.
                     entry.Value = entry.Counter.RawValue = value;
+                }
+                else
+                {
+                    entry.Value = value;
                 }
             }
         }
