@@ -26,13 +26,13 @@ namespace NationalInstruments.Core
 		public static Rect GetVisualRect(UIElement element,
 			FrameworkElement forWho)
 		{
-			// The rectangle's far corner is taken from forWho's size, not from element's size.
+			// The rectangle's far corner is taken from element's rendered size.
 			// Both corners are mapped through element's transform to forWho, and Rect(Point,
 			// Point) spans them in whatever order they land. A flipping or rotating transform
 			// therefore still yields a non-negative width and height.
 			Point start = new Point(0, 0);
 			FrameworkElement fork = forWho;
-			Point ends = new Point(fork.ActualWidth, fork.ActualHeight);
+			Point ends = new Point(element.RenderSize.Width, element.RenderSize.Height);
 
 			// TransformToVisual throws when the two visuals share no common ancestor, so forWho
 			// must really sit above element.
