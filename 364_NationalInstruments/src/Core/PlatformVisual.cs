@@ -951,7 +951,7 @@ namespace NationalInstruments.Core
         /// <returns></returns>
         public string ToHierarchyString()
         {
-            return ToHierarchyString(ToStringDetails);
+            return ToHierarchyString(HierarchyToStringDetails);
         }
 
         /// <summary>
@@ -1602,8 +1602,8 @@ namespace NationalInstruments.Core
 
             public void TrySetValue(PlatformVisual visual, PlatformDependencyProperty property, object propertyValue)
             {
-                // Only empty visuals are skipped. For any other visual the value is always set.
-                if (!visual.IsEmpty)
+                // Empty visuals are skipped, as are visuals that already hold a non-null value.
+                if (!visual.IsEmpty && visual.GetValue(property) == null)
                     visual.SetValue(property, propertyValue);
             }
 
