@@ -214,14 +214,11 @@ namespace NationalInstruments.Core
         /// <returns><see langword="true"/> if <paramref name="other"/> is contained within this range.</returns>
         public bool Contains(PositionRange other)
         {
-            // Lines and columns are compared separately, not as positions in order. For example, a
-            // range from 1,5 to 3,2 does not contain 2,1 to 2,8, because 1 < 5 fails the start
-            // column check.
+            // Starts and ends are compared as positions in order. For example, a range from 1,5
+            // to 3,2 contains 2,1 to 2,8, because the start column only applies on the start line.
             return this.IsInvalid == false &&
-                   other.StartLine >= this.StartLine &&
-                   other.StartColumn >= this.StartColumn &&
-                   other.EndLine <= this.EndLine &&
-                   other.EndColumn <= this.EndColumn;
+                   (other.StartLine > this.StartLine || (other.StartLine == this.StartLine && other.StartColumn >= this.StartColumn)) &&
+                   (other.EndLine < this.EndLine || (other.EndLine == this.EndLine && other.EndColumn <= this.EndColumn));
         }
 
         /// <summary>
@@ -231,14 +228,11 @@ namespace NationalInstruments.Core
         /// <returns><see langword="true"/> if <paramref name="position"/> is contained within this range.</returns>
         public bool Contains(TextPosition position)
         {
-            // The column is checked against both the start and end columns on every line, so
-            // positions near line edges can be excluded even when they fall inside a multi-line
-            // range.
+            // The start column is checked only on the start line and the end column only on the
+            // end line, so any position on a middle line of a multi-line range is contained.
             return this.IsInvalid == false &&
-                   position.Line >= this.StartLine &&
-                   position.Column >= this.StartColumn &&
-                   position.Line <= this.EndLine &&
-                   position.Column <= this.EndColumn;
+                   (position.Line > this.StartLine || (position.Line == this.StartLine && position.Column >= this.StartColumn)) &&
+                   (position.Line < this.EndLine || (position.Line == this.EndLine && position.Column <= this.EndColumn));
         }
 
         #region IEquatable<PositionRange> Members
