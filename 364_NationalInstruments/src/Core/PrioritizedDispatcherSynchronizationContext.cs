@@ -265,8 +265,8 @@ namespace NationalInstruments.Core
         /// </returns>
         public override SynchronizationContext CreateCopy()
         {
-            // The copy always re-enables elevation, whatever this instance was built with.
-            return new PrioritizedDispatcherSynchronizationContext(_dispatcher, _asyncPriority, _description);
+            // The copy keeps the elevation setting this instance was built with.
+            return new PrioritizedDispatcherSynchronizationContext(_dispatcher, _asyncPriority, _description, _enableElevation);
         }
 
         private bool ElevationEnabled
@@ -477,13 +477,13 @@ namespace NationalInstruments.Core
                 finally
                 {
                     SynchronizationContext.SetSynchronizationContext(previousContext);
-                }
-                // After the callback the thread's async priority is set to WorkerHigh, not back to
-                // its earlier value.
-                PrioritizedTaskSchedulerManager.CurrentThreadAsyncPriority = (AsyncTaskPriorityToken)AsyncTaskPriority.WorkerHigh;
-                PrioritizedTaskSchedulerManager.SetThreadIsProcessingATask(false);
+                    // After the callback the thread's async priority is set to WorkerHigh, not back to
+                    // its earlier value.
+                    PrioritizedTaskSchedulerManager.CurrentThreadAsyncPriority = (AsyncTaskPriorityToken)AsyncTaskPriority.WorkerHigh;
+                    PrioritizedTaskSchedulerManager.SetThreadIsProcessingATask(false);
 
-                CoreEventSource.Log.UIThreadTaskStop(id, priority, _context._description);
+                    CoreEventSource.Log.UIThreadTaskStop(id, priority, _context._description);
+                }
             }
 
             private void HandleOperationAborted(object sender, EventArgs e)
@@ -547,7 +547,7 @@ namespace NationalInstruments.Core
                 // True when the second-highest priority chain is also at Loaded or above, which
                 // means more than one foreground operation.
                 var highPriorityOperationsCount = Expression.Condition(
-                    Expression.And(
+                    Expression.AndAlso(
                         Expression.GreaterThan(hcKeysCount, Expression.Constant(1)),
                         Expression.GreaterThanOrEqual(
                             Expression.Property(hcKeys, "Item", Expression.Subtract(hcKeysCount, Expression.Constant(2))),
@@ -618,27 +618,38 @@ namespace NationalInstruments.Core
 
                 // Elevation happens only when more than one background handler is queued on this
                 // thread.
-                if (handlerInfo.Handlers.Count > 1)
+                DispatcherOperationHandler firstValue = null;
+                DispatcherOperationHandler secondValue = null;
+                lock (handlerInfo.Handlers)
+                {
+                    if (handlerInfo.Handlers.Count > 1)
+                    {
+                        firstValue = handlerInfo.Handlers.First.Value;
+                        secondValue = handlerInfo.Handlers.First.Next.Value;
+                    }
+                }
+
+                if (firstValue != null)
                 {
                     var foregroundOperations = _getForegroundOperationCount(Dispatcher.CurrentDispatcher);
                     if (foregroundOperations != ForegroundOperationCount.MoreThanOne)
                     {
-                        var firstHandler = handlerInfo.Handlers.First;
+                        var firstHandler = firstValue;
                         // The head handler is raised only if it isn't already the elevated one and
                         // some window message is waiting, so input doesn't starve behind
                         // background work.
-                        if ((!ReferenceEquals(firstHandler.Value, handlerInfo.Elevated)) && NativeMessagePump.PeekMessage(out _, IntPtr.Zero, 0, Convert.ToUInt32(UInt16.MaxValue), 0))
+                        if ((!ReferenceEquals(firstHandler, handlerInfo.Elevated)) && NativeMessagePump.PeekMessage(out _, IntPtr.Zero, 0, Convert.ToUInt32(UInt16.MaxValue), 0))
                         {
-                            firstHandler.Value.Priority = AsyncTaskPriority.DispatcherLoaded;
+                            firstHandler.Priority = AsyncTaskPriority.DispatcherLoaded;
                             // With no foreground work, the next handler is raised too, so two
                             // operations are in flight at Loaded priority.
                             if (foregroundOperations == ForegroundOperationCount.None)
                             {
-                                firstHandler = firstHandler.Next;
-                                firstHandler.Value.Priority = AsyncTaskPriority.DispatcherLoaded;
+                                firstHandler = secondValue;
+                                firstHandler.Priority = AsyncTaskPriority.DispatcherLoaded;
                             }
 
-                            handlerInfo.Elevated = firstHandler.Value;
+                            handlerInfo.Elevated = firstHandler;
                             resetPriority = false;
                         }
                     }
