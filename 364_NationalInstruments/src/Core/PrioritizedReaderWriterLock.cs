@@ -356,9 +356,11 @@ namespace NationalInstruments.Core
         /// <exception cref="LockRecursionException">Thrown if you try to enter a read lock when you're in a write lock</exception>
         public bool TryEnterReadLock(int millisecondsTimeout)
         {
-            // The source is never disposed, so its timer stays alive until it fires.
-            var cancellationTokenSource = new CancellationTokenSource(millisecondsTimeout);
-            return DoTryEnterReadLock(cancellationTokenSource.Token);
+            // The source is disposed once the wait is over, so its timer does not linger.
+            using (var cancellationTokenSource = new CancellationTokenSource(millisecondsTimeout))
+            {
+                return DoTryEnterReadLock(cancellationTokenSource.Token);
+            }
         }
 
         /// <summary>
@@ -369,8 +371,10 @@ namespace NationalInstruments.Core
         /// <exception cref="LockRecursionException">Thrown if you try to enter a read lock when you're in a write lock</exception>
         public bool TryEnterReadLock(TimeSpan timeout)
         {
-            var cancellationTokenSource = new CancellationTokenSource(timeout);
-            return DoTryEnterReadLock(cancellationTokenSource.Token);
+            using (var cancellationTokenSource = new CancellationTokenSource(timeout))
+            {
+                return DoTryEnterReadLock(cancellationTokenSource.Token);
+            }
         }
 
         /// <summary>
@@ -436,8 +440,10 @@ namespace NationalInstruments.Core
         /// </exception>
         public bool TryEnterUpgradeableReadLock(int millisecondsTimeout)
         {
-            var cancellationTokenSource = new CancellationTokenSource(millisecondsTimeout);
-            return DoTryEnterUpgradeableReadLock(cancellationTokenSource.Token);
+            using (var cancellationTokenSource = new CancellationTokenSource(millisecondsTimeout))
+            {
+                return DoTryEnterUpgradeableReadLock(cancellationTokenSource.Token);
+            }
         }
 
         /// <summary>
@@ -454,8 +460,10 @@ namespace NationalInstruments.Core
         /// </exception>
         public bool TryEnterUpgradeableReadLock(TimeSpan timeout)
         {
-            var cancellationTokenSource = new CancellationTokenSource(timeout);
-            return DoTryEnterUpgradeableReadLock(cancellationTokenSource.Token);
+            using (var cancellationTokenSource = new CancellationTokenSource(timeout))
+            {
+                return DoTryEnterUpgradeableReadLock(cancellationTokenSource.Token);
+            }
         }
 
         private bool DoTryEnterUpgradeableReadLock(CancellationToken cancellationToken)
@@ -499,8 +507,10 @@ namespace NationalInstruments.Core
         /// <exception cref="LockRecursionException">Thrown if you try to enter a write lock when you're in a read lock</exception>
         public bool TryEnterWriteLock(int millisecondsTimeout)
         {
-            var cancellationTokenSource = new CancellationTokenSource(millisecondsTimeout);
-            return DoTryEnterWriteLock(cancellationTokenSource.Token);
+            using (var cancellationTokenSource = new CancellationTokenSource(millisecondsTimeout))
+            {
+                return DoTryEnterWriteLock(cancellationTokenSource.Token);
+            }
         }
 
         /// <summary>
@@ -511,8 +521,10 @@ namespace NationalInstruments.Core
         /// <exception cref="LockRecursionException">Thrown if you try to enter a write lock when you're in a read lock</exception>
         public bool TryEnterWriteLock(TimeSpan timeout)
         {
-            var cancellationTokenSource = new CancellationTokenSource(timeout);
-            return DoTryEnterWriteLock(cancellationTokenSource.Token);
+            using (var cancellationTokenSource = new CancellationTokenSource(timeout))
+            {
+                return DoTryEnterWriteLock(cancellationTokenSource.Token);
+            }
         }
 
         /// <summary>
@@ -866,9 +878,9 @@ namespace NationalInstruments.Core
                 }
             }
 
-            // The && binds tighter than ||, so an empty writer queue alone takes this branch, even
-            // when an upgradeable reader already holds the lock.
-            if (CurrentOwnerKind != PrioritizedReaderWriterLockWaiterKind.UpgradeableReader && upgradeablePriority > writerPriority || _waitingWriters.Count == 0)
+            // This branch is taken only when no upgradeable reader holds the lock, and the waiting
+            // upgradeable reader outranks the writers or no writer waits.
+            if (CurrentOwnerKind != PrioritizedReaderWriterLockWaiterKind.UpgradeableReader && (upgradeablePriority > writerPriority || _waitingWriters.Count == 0))
             {
                 var nextUpgradable = _waitingUpgreadeableReaders.Dequeue();
                 if (nextUpgradable != null)
