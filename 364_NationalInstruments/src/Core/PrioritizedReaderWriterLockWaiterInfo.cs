@@ -23,6 +23,8 @@ namespace NationalInstruments.Core
 
         private CancellationToken _cancellationToken;
 
+        private bool _cancellationRegistered;
+
         private int _uniqueId;
 
         private string _contextName;
@@ -93,8 +95,12 @@ namespace NationalInstruments.Core
             // CancellationToken.Register runs the callback at once on an already canceled token.
             // _taskCompletion is assigned first, so the callback's Task read gets this source
             // instead of re-entering setup.
-            if (_cancellationToken.CanBeCanceled)
+            // The token is registered once per waiter; the callback cancels whichever source is
+            // current, so a reused waiter adds no further registrations; a token already canceled
+            // is registered again, which cancels the new source at once and registers nothing.
+            if (_cancellationToken.CanBeCanceled && (!_cancellationRegistered || _cancellationToken.IsCancellationRequested))
             {
+                _cancellationRegistered = true;
                 _cancellationToken.Register(() =>
                 {
                     var owner = Owner;
@@ -223,8 +229,8 @@ namespace NationalInstruments.Core
 
         internal void ResetTask()
         {
-            // The next Task read builds a fresh source, registers the cancellation token again and
-            // re-captures WaitingQueue from the scheduler current at that time.
+            // The next Task read builds a fresh source and re-captures WaitingQueue from the
+            // scheduler current at that time.
             _taskCompletion = null;
         }
 
