@@ -180,6 +180,10 @@ namespace NationalInstruments.Core
                 // state they depend on.
                 PrioritizedTaskScheduler.DisableInlineTaskExecution();
                 _wrapped.TrySetResult(true);
+                lock (_waiters)
+                {
+                    ClearWaiters();
+                }
             }
             finally
             {
@@ -202,6 +206,10 @@ namespace NationalInstruments.Core
                 }
                 PrioritizedTaskScheduler.DisableInlineTaskExecution();
                 _wrapped.TrySetCanceled();
+                lock (_waiters)
+                {
+                    ClearWaiters();
+                }
             }
             finally
             {
