@@ -311,16 +311,20 @@ namespace NationalInstruments.Core
                 oldPriority = AsyncTaskPriorityHelpers.MaxPriority(_latchedDefaultPriority, _boostedPriority.ExplicitPriority);
                 _latchedDefaultPriority = _defaultPriority.Priority;
 
-                // A high default priority only increments the counter here, guarded by the flag.
-                // The counter is decremented only by ReturnToNormalPriorityCore or Dispose.
+                // A high default priority increments the counter here, guarded by the flag. A
+                // default at or below Priority2 with no high boost decrements it.
                 if (_defaultPriority.Priority > AsyncTaskPriority.Priority2)
                 {
                     IncrementHighPrioritySchedulers();
                 }
+                else if (_incrementedHighPriorityCounter && _boostedPriority.ExplicitPriority <= AsyncTaskPriority.Priority2)
+                {
+                    _incrementedHighPriorityCounter = false;
+                    PrioritizedTaskSchedulerManager.DecrementHighPrioritySchedulers(this);
+                }
 
-                // Only a rise above the previous effective priority raises the event. A drop in
-                // the default priority is latched silently.
-                if (_defaultPriority.Priority > oldPriority)
+                // Any change of the effective priority, up or down, raises the event.
+                if (AsyncTaskPriorityHelpers.MaxPriority(_latchedDefaultPriority, _boostedPriority.ExplicitPriority) != oldPriority)
                 {
                     priorityChangedEvent = true;
                 }
