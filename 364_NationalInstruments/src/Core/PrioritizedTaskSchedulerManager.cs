@@ -391,10 +391,11 @@ namespace NationalInstruments.Core
 
         private static async Task<bool> DoStarveWhileActiveHighPriorityAsync(PrioritizedTaskScheduler currentScheduler, NITaskCompletionSource<bool> toWaitOn, CancellationToken cancellationToken, int timeout)
         {
+            var registration = default(CancellationTokenRegistration);
             try
             {
                 // Cancellation token.
-                cancellationToken.Register(() =>
+                registration = cancellationToken.Register(() =>
                 {
                     toWaitOn.TrySetCanceled();
                 });
@@ -414,6 +415,7 @@ namespace NationalInstruments.Core
                     var winner = await Task.WhenAny(toWaitOn.Task, Task.Delay(timeout));
                     if (winner == toWaitOn.Task)
                     {
+                        await toWaitOn.Task; // throws if the wait was cancelled
                         break; // wait completed; resume normal processing
                     }
                     else
@@ -438,6 +440,7 @@ namespace NationalInstruments.Core
             }
             finally
             {
+                registration.Dispose();
                 // Runs on every exit path, including timeout and cancellation, so the scheduler
                 // never stays marked as starved and its entry is removed from the shared waiter
                 // list.
@@ -934,7 +937,7 @@ namespace NationalInstruments.Core
                     // on the task can see it.  Note that I'm not exactly sure why this is being done --
                     // the "correct" thing to do would be to pass these things explicitly as parameters to the
                     // task, thereby not needing the helper methods.
-                    Thread.CurrentThread.Priority = ThreadPriority.AboveNormal; // Lets ensure that it is pinned
+                    Thread.CurrentThread.Priority = scheduler.ThreadPriority; // Lets ensure that it is pinned
                     _taskSource.Value = scheduler.TaskSource;
                     _threadTaskPriority.Value = scheduler.Priority;
                     scheduler.ExecuteTask(task);
