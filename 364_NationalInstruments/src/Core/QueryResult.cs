@@ -382,7 +382,7 @@ namespace NationalInstruments.Core
             {
                 // The remaining items go to the fourth slot and are walked by EnumerableEnumerator
                 // once the fixed slots are exhausted.
-                fourth = list.Skip(i).GetEnumerator();
+                fourth = list.Skip(i);
                 enumerator = QueryResult<T>.EnumerableEnumerator.Instance;
             }
         }
@@ -672,13 +672,13 @@ namespace NationalInstruments.Core
                 IEnumerator<T> enumerator = (IEnumerator<T>)state;
                 nextState = enumerator;
                 nextResult = null;
-                if (enumerator.MoveNext())
+                while (nextResult == null && enumerator.MoveNext())
                 {
                     nextResult = enumerator.Current;
                 }
 
-                // A null item stops the enumeration, even when the underlying enumerator has more
-                // items.
+                // Null items are skipped, so the enumeration stops only when the underlying
+                // enumerator has no more items.
                 return nextResult != null;
             }
         }
