@@ -208,6 +208,7 @@ namespace NationalInstruments.Core
         /// </summary>
         private static Collection<XmlnsDefinition> _xmlnsDefinitions = null;
         private static Collection<XmlnsPrefixAttribute> _xmlnsPrefixes = null;
+        private static readonly object _xmlnsLock = new object();
 
         /// <summary>
         /// Gets the set of definitions for the provided XML namespace
@@ -218,12 +219,14 @@ namespace NationalInstruments.Core
         {
             // The first call scans every loaded assembly and subscribes to future loads. Later
             // calls only filter the cached list.
-            if (_xmlnsDefinitions == null)
-                LoadXmlnsMappings();
+            lock (_xmlnsLock)
+            {
+                if (_xmlnsDefinitions == null)
+                    LoadXmlnsMappings();
 
-            // The result is deferred: it is evaluated when enumerated, so it includes mappings
-            // that were added after this call returned.
-            return _xmlnsDefinitions.Where(xmlnsDefinition => xmlnsDefinition.XmlNamespace == xmlns);
+                // The result is a snapshot taken now; mappings added later appear on the next call.
+                return _xmlnsDefinitions.Where(xmlnsDefinition => xmlnsDefinition.XmlNamespace == xmlns).ToArray();
+            }
         }
 
         private static Memo<Type, string> _typeXmlnsMemo =
@@ -272,13 +275,17 @@ namespace NationalInstruments.Core
         /// <returns>the prefix, or null if none is defined</returns>
         public static string GetPrefixForXmlns(string xmlns)
         {
-            if (_xmlnsPrefixes == null)
-                LoadXmlnsMappings();
+            XmlnsPrefixAttribute prefixAttribute;
+            lock (_xmlnsLock)
+            {
+                if (_xmlnsPrefixes == null)
+                    LoadXmlnsMappings();
 
-            // If several assemblies declare a prefix for the same namespace, the first one found
-            // in load order wins.
-            XmlnsPrefixAttribute prefixAttribute =
-                    _xmlnsPrefixes.FirstOrDefault(prefix => prefix.XmlNamespace == xmlns);
+                // If several assemblies declare a prefix for the same namespace, the first one found
+                // in load order wins.
+                prefixAttribute =
+                        _xmlnsPrefixes.FirstOrDefault(prefix => prefix.XmlNamespace == xmlns);
+            }
 
             if (prefixAttribute != null)
                 return prefixAttribute.Prefix;
@@ -333,7 +340,10 @@ namespace NationalInstruments.Core
         {
             // This runs on whichever thread loaded the assembly, adding into the shared
             // collections.
-            LoadXmlnsMappingsForAssembly(args.LoadedAssembly, _xmlnsDefinitions, _xmlnsPrefixes);
+            lock (_xmlnsLock)
+            {
+                LoadXmlnsMappingsForAssembly(args.LoadedAssembly, _xmlnsDefinitions, _xmlnsPrefixes);
+            }
         }
 
         #endregion
