@@ -43,7 +43,7 @@ namespace NationalInstruments.Core
         /// By default the command will always execute, and have no visual impact. This is expected to be overridden by derived classes.
         /// </summary>
         protected RelayCommandEx()
-            : this(null, null, null)
+            : this(HandleNoOp, null, null)
         {
         }
         
@@ -181,9 +181,8 @@ namespace NationalInstruments.Core
             {
                 if (_execute != null)
                 {
-                    // A direct cast, unlike the "as" casts elsewhere: a non-null parameter of
-                    // another type throws InvalidCastException here.
-                    _execute((ICommandParameter)parameter);
+                    // As elsewhere, a parameter that is not an ICommandParameter is passed as null.
+                    _execute(parameter as ICommandParameter);
                 }
             }
         }
