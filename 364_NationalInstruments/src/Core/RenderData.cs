@@ -301,9 +301,8 @@ namespace NationalInstruments.Core
             cloned._verticalAlignment = _verticalAlignment;
             cloned.Width = Width;
             cloned.Height = Height;
-            // Copying through the property marks the clone's margin as set even when the
-            // original's was not.
-            cloned.Margin = Margin;
+            // Copying the field keeps the clone's margin unset when the original's was not.
+            cloned._margin = _margin;
             cloned.Opacity = Opacity;
             cloned._leftGuideline = _leftGuideline;
             cloned._topGuideline = _topGuideline;
