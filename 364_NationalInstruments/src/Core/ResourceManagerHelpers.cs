@@ -39,16 +39,30 @@ namespace NationalInstruments.Core
 
             // Parents are tried so keys missing from the current UI culture fall back to the
             // parent and neutral cultures.
-            var resourceSet = manager.GetResourceSet(CultureInfo.CurrentUICulture, createIfNotExists: true, tryParents: true);
-            var enumerator = resourceSet.GetEnumerator();
-            while (enumerator.MoveNext())
+            CultureInfo culture = CultureInfo.CurrentUICulture;
+            while (true)
             {
-                // The casts assume every resource in the set is a string; any other resource type
-                // throws InvalidCastException.
-                var key = (string)enumerator.Key;
-                var value = (string)enumerator.Value;
-                // Add throws on a duplicate key.
-                dictionary.Add(key, value);
+                var resourceSet = manager.GetResourceSet(culture, createIfNotExists: true, tryParents: true);
+                var enumerator = resourceSet.GetEnumerator();
+                while (enumerator.MoveNext())
+                {
+                    // The casts assume every resource in the set is a string; any other resource type
+                    // throws InvalidCastException.
+                    var key = (string)enumerator.Key;
+                    var value = (string)enumerator.Value;
+                    // A key already taken from a more specific culture is kept.
+                    if (!dictionary.ContainsKey(key))
+                    {
+                        dictionary.Add(key, value);
+                    }
+                }
+
+                if (string.IsNullOrEmpty(culture.Name))
+                {
+                    break;
+                }
+
+                culture = culture.Parent;
             }
 
             return dictionary;
