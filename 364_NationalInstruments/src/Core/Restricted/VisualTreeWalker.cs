@@ -84,9 +84,9 @@ namespace NationalInstruments.Core.Restricted
 				throw new ArgumentNullException("frameworkElement");
 			}
 
-			// Starts from the logical Parent and not the visual parent, so an element whose Parent
+			// Starts from the visual parent, so an element whose visual parent
 			// is not a FrameworkElement yields an empty sequence.
-			var element = frameworkElement.Parent as FrameworkElement;
+			var element = GetParent(frameworkElement) as FrameworkElement;
 
 			return element == null ? Enumerable.Empty<DependencyObject>() : GetVisualAncestorsAndSelf(element);
 		}
