@@ -518,7 +518,8 @@ namespace NationalInstruments.Core
                 {
                     // The DeviceFonts.Engine class has the same sort of handling to find a font that can
                     // be used for many languages using global fonts to find matches.
-                    firstFontFamilyName = fontFamily.FamilyMaps.Where(m => m.Language == null).First().Target;
+                    var globalMap = fontFamily.FamilyMaps.FirstOrDefault(m => m.Language == null);
+                    firstFontFamilyName = (globalMap != null) ? globalMap.Target : string.Empty;
                 }
             }
             return firstFontFamilyName;
