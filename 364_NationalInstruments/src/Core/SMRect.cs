@@ -846,6 +846,10 @@ namespace NationalInstruments.Core
       {
         return invalidRect;
       }
+      catch (ArgumentException)
+      {
+        return invalidRect;
+      }
     }
 
     /// <summary>
