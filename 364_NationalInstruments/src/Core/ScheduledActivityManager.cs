@@ -308,10 +308,10 @@ namespace NationalInstruments.Core
                 try
                 {
                     var scheduler = currentScheduler;
-                    // A fork runs on the caller's scheduler. A normal run obtains a scheduler for
-                    // its own priority and affinity, and that scheduler is released in the finally
-                    // block below.
-                    if (!fork)
+                    // A fork runs on the caller's scheduler when there is one. A normal run, or a fork
+                    // without a caller's scheduler, obtains a scheduler for its own priority and
+                    // affinity, and that scheduler is released in the finally block below.
+                    if (!fork || scheduler == null)
                     {
                         scheduler = GetTaskScheduler(activity);
                     }
@@ -333,7 +333,7 @@ namespace NationalInstruments.Core
                         }
                         finally
                         {
-                            if (!fork && activity.Scheduler != null)
+                            if ((!fork || currentScheduler == null) && activity.Scheduler != null)
                             {
                                 // Lock around setting scheduler to null and releasing the scheduler so we don't race with IncreaseActivityPriority
                                 lock (activity)
@@ -1116,10 +1116,14 @@ namespace NationalInstruments.Core
             Tuple<int, string> uiTaskInfo;
             // Testing Any first skips the dictionary lookup when no start events were recorded,
             // for example when logging was enabled between start and completion.
-            if (CoreEventSource.Log.IsEnabled() && _UIOperationIds.Any() && _UIOperationIds.TryGetValue(e.Operation, out uiTaskInfo))
+            if (_UIOperationIds.Any() && _UIOperationIds.TryGetValue(e.Operation, out uiTaskInfo))
             {
-                // Log an "End" entry so it can be seen how long UI thread tasks are taking.
-                CoreEventSource.Log.UIThreadTaskStop(uiTaskInfo.Item1, (AsyncTaskPriority)((int)e.Operation.Priority - 1), uiTaskInfo.Item2);
+                _UIOperationIds.Remove(e.Operation);
+                if (CoreEventSource.Log.IsEnabled())
+                {
+                    // Log an "End" entry so it can be seen how long UI thread tasks are taking.
+                    CoreEventSource.Log.UIThreadTaskStop(uiTaskInfo.Item1, (AsyncTaskPriority)((int)e.Operation.Priority - 1), uiTaskInfo.Item2);
+                }
             }
         }
 
@@ -1647,7 +1651,7 @@ namespace NationalInstruments.Core
             /// This is round-robin within one priority list. The search starts at the entry after
             /// the current pointer and walks the list at most once, skipping busy activities. For
             /// example, with A, B and C in the list and the pointer on A, B is returned and the
-            /// pointer moves to C. If all are busy, null is returned.
+            /// pointer stays on B. If all are busy, null is returned.
             /// </summary>
             private static ScheduledActivity GetNextUIActivityToRun(OrderedSet<ScheduledActivity> uiActivities, ref ScheduledActivity currentActivity)
             {
@@ -1661,7 +1665,10 @@ namespace NationalInstruments.Core
                         result = currentActivity;
                         // Skip activities that are already busy.
                         result = (result == null || result.IsBusy) ? null : result;
-                        UpdateCurrentActivity(uiActivities, ref currentActivity);
+                        if (result == null)
+                        {
+                            UpdateCurrentActivity(uiActivities, ref currentActivity);
+                        }
                     } while (result == null && !ReferenceEquals(currentActivity, startActivity));
                 }
                 return result;
@@ -1785,7 +1792,7 @@ namespace NationalInstruments.Core
         /// </summary>
         private async Task ExecuteUIActivitiesFromActivityQueueAsync(AsyncTaskPriority minimumPriority)
         {
-            var totalTimeSpanMilliseconds = 0;
+            var totalTimeSpanMilliseconds = 0.0;
             // UI activities run in slices of about 15 ms. For example, three 6 ms activities add
             // up to 18 ms, so the loop stops after the third. A null activity ends the slice
             // early.
@@ -1798,10 +1805,9 @@ namespace NationalInstruments.Core
                     break;
                 }
                 var timeSpan = (DateTime.UtcNow - startTime);
-                // Each duration is rounded to whole milliseconds, so activities shorter than half
-                // a millisecond add 0. Many of them can run in one slice before the 15 ms limit is
-                // reached.
-                var timeSpanMilliseconds = (int)Math.Round(timeSpan.TotalMilliseconds);
+                // Each duration is added with its fractional part, so short activities still count
+                // toward the 15 ms limit.
+                var timeSpanMilliseconds = timeSpan.TotalMilliseconds;
                 totalTimeSpanMilliseconds += timeSpanMilliseconds;
             }
         }
