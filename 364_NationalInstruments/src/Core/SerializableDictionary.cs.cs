@@ -110,8 +110,8 @@ namespace NationalInstruments.Core
         public override string ToString()
         {
             StringBuilder builder = new StringBuilder();
-            // An empty dictionary yields an empty string instead of an empty element, so
-            // FromString on that result has no content to read.
+            // An empty dictionary yields an empty string instead of an empty element; FromString
+            // reads that back as an empty dictionary.
             if (Count > 0)
             {
                 using (XmlWriter writer = XmlExtensions.CreateFragmentWriter(builder))
@@ -134,6 +134,8 @@ namespace NationalInstruments.Core
         public static SerializableDictionary<TKey, TValue> FromString(string xml)
         {
             SerializableDictionary<TKey, TValue> dictionary = new SerializableDictionary<TKey, TValue>();
+            if (xml == string.Empty)
+                return dictionary;
             using (StringReader reader = new StringReader(xml))
             {
                 XmlReader xmlReader = XmlReader.Create(reader);
