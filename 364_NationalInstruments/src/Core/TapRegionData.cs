@@ -59,12 +59,15 @@ namespace NationalInstruments.Core
 		///<inheritdoc/>
 		public override RenderData Clone()
 		{
-			// Besides what CopyToClone handles, only the hit-test predicate, Command and
-			// CommandParameter are carried over.
-			TapRegionData result = new TapRegionData(_shouldFailHitTest);
+			// Besides what CopyToClone handles, the highlight image, the hit-test predicate,
+			// the commands and their parameters are carried over.
+			TapRegionData result = new TapRegionData(_highlightImage, _shouldFailHitTest);
 			CopyToClone(result);
 			result.Command = Command;
 			result.CommandParameter = CommandParameter;
+			result.TouchdownCommand = TouchdownCommand;
+			result.TouchupCommand = TouchupCommand;
+			result.TouchCommandParameter = TouchCommandParameter;
 			return result;
 		}
 
