@@ -35,7 +35,8 @@ namespace NationalInstruments.Core
             tempFile = LongPath.Combine(TempDirectoryPath,
                 LongPath.GetFileNameWithoutExtension(existingFile) + "_" + Guid.NewGuid() + LongPath.GetExtension(existingFile));
             // The copy must exist before it is opened with FileMode.Open. The temp directory is
-            // only created afterwards, inside CreateTempFile, so the copy fails if it is missing.
+            // created first in case it is missing or has been deleted.
+            LongPathDirectory.CreateDirectory(TempDirectoryPath);
             LongPathFile.Copy(existingFile, tempFile, true);
             // tempFile is reassigned to the same path by the callee. The file is deleted when the
             // stream closes.
