@@ -107,8 +107,12 @@ namespace NationalInstruments.Core
             var actualContentHeight = textBlock.DesiredSize.Height - (textBlock.Margin.Top + textBlock.Margin.Bottom);
 
             var lineHeight = textBlock.LineHeight;
+            if (double.IsNaN(lineHeight))
+            {
+                lineHeight = textBlock.FontSize * textBlock.FontFamily.LineSpacing;
+            }
 
-            // LineHeight is NaN unless it is set explicitly, and the division then gives NaN.
+            // LineHeight is NaN unless it is set explicitly, and the font's line spacing is then used.
             // Where it is set, a content height of 45 with a line height of 20 rounds up to 3
             // lines.
             return (int)Math.Ceiling(actualContentHeight / lineHeight);
@@ -185,7 +189,8 @@ namespace NationalInstruments.Core
             {
                 // The tooltip is refreshed just before it opens, so a Text change made since the
                 // last resize is shown.
-                textBlock.SetValue(ToolTipService.ToolTipProperty, textBlock.Text);
+                ComputeAutoToolTip(textBlock);
+                e.Handled = textBlock.ToolTip == null;
             }
         }
 
