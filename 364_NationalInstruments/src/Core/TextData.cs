@@ -280,8 +280,8 @@ namespace NationalInstruments.Core
 		/// <returns></returns>
 		public override RenderData Clone()
 		{
-			// The new instance's Initialize supplies the background brush and wrapping, so this
-			// instance's values for those are not carried over. FormattedText is rebuilt on first
+			// The background brush and wrapping set by Initialize are replaced with this
+			// instance's values. FormattedText is rebuilt on first
 			// use.
 			TextData result = new TextData();
 			result._fontFamily = _fontFamily;
@@ -291,6 +291,8 @@ namespace NationalInstruments.Core
 			result._textAlignment = _textAlignment;
 			result._textTrimming = _textTrimming;
 			result._brush = _brush;
+			result._backgroundBrush = _backgroundBrush;
+			result._textWrapping = _textWrapping;
 			CopyToClone(result);
 			return result;
 		}
