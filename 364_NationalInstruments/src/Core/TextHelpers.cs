@@ -242,7 +242,8 @@ namespace NationalInstruments.Core
             // they do intersect.
             return this.IsInvalid == false &&
                    ((other.StartOffset >= this.StartOffset && other.StartOffset < this.EndOffset) ||
-                   (other.EndOffset <= this.EndOffset && other.EndOffset > this.StartOffset));
+                   (other.EndOffset <= this.EndOffset && other.EndOffset > this.StartOffset) ||
+                   (other.StartOffset < this.StartOffset && other.EndOffset > this.EndOffset));
         }
 
         /// <summary>
@@ -387,10 +388,8 @@ namespace NationalInstruments.Core
         public static bool TryParse(string representation, char openMarker, char closeMarker, out TextOffsetRange range)
         {
             range = Invalid;
-            // A null or empty string fails at once. A whitespace-only string trims to empty and
-            // then throws on the index below, because unlike PositionRange this parser has no
-            // IsNullOrWhiteSpace check.
-            if (string.IsNullOrEmpty(representation))
+            // A null, empty or whitespace-only string fails at once.
+            if (string.IsNullOrWhiteSpace(representation))
             {
                 return false;
             }
