@@ -182,9 +182,28 @@ namespace NationalInstruments.Core
             this DependencyObject element,
             DependencyProperty property)
         {
-            // GetValue already resolves inherited and coerced values, so this performs no explicit
-            // walk of the logical tree.
-            return element.GetValue(property);
+            // Walks up the logical tree to the first element whose value does not come from the
+            // property default, then coerces that value with this element's callback.
+            object value = element.GetValue(property);
+            DependencyObject current = element;
+            while (current != null)
+            {
+                if (DependencyPropertyHelper.GetValueSource(current, property).BaseValueSource != BaseValueSource.Default)
+                {
+                    value = current.GetValue(property);
+                    if (current != element)
+                    {
+                        CoerceValueCallback coerce = property.GetMetadata(element).CoerceValueCallback;
+                        if (coerce != null)
+                        {
+                            value = coerce(element, value);
+                        }
+                    }
+                    break;
+                }
+                current = LogicalTreeHelper.GetParent(current);
+            }
+            return value;
         }
     }
 }
