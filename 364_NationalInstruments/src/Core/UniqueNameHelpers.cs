@@ -155,7 +155,7 @@ namespace NationalInstruments.Core
         {
             // Hashes the same case-insensitive text that Equals compares, so equal names give
             // equal hashes.
-            var hash = StringComparer.InvariantCultureIgnoreCase.GetHashCode(_baseName + (_postfix ?? string.Empty));
+            var hash = StringComparer.OrdinalIgnoreCase.GetHashCode(_baseName + (_postfix ?? string.Empty));
 
             // Null numbers hash as 0.
             return hash ^ (_uniqueNumber ?? 0);
