@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 
 namespace NationalInstruments.Core
@@ -150,11 +151,10 @@ namespace NationalInstruments.Core
             else
             {
                 var negative = toAppend < 0;
-                toAppend = System.Math.Abs(toAppend);
 
                 while (toAppend != 0)
                 {
-                    var current = toAppend % 10;
+                    var current = System.Math.Abs(toAppend % 10);
                     toAppend = toAppend / 10;
                     singleBuffer[currentIndex] = (byte)(current + 48);
                     currentIndex--;
@@ -184,9 +184,17 @@ namespace NationalInstruments.Core
         /// </remarks>
         public Utf8StringBuilder Append(long toAppend)
         {
-            // The value is narrowed to int, so longs outside the int range are written as their
-            // truncated value.
-            Append((int)toAppend);
+            // Values within the int range use the int path; larger values are converted to a
+            // string first.
+            if (toAppend >= int.MinValue && toAppend <= int.MaxValue)
+            {
+                Append((int)toAppend);
+            }
+            else
+            {
+                AppendString(toAppend.ToString(CultureInfo.InvariantCulture));
+            }
+
             return this;
         }
 
