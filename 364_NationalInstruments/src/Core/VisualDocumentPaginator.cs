@@ -45,6 +45,7 @@ namespace NationalInstruments.Core
             return new VisualDocumentPaginator(new Size(printDialog.PrintableAreaWidth, printDialog.PrintableAreaHeight),
                 new Thickness(imageableArea.OriginWidth, imageableArea.OriginHeight, imageableArea.OriginWidth, imageableArea.OriginHeight))
                     {
+                        IncludeHeader = header != null,
                         Header = header,
                         Content = UIHelpers.CreateDrawingVisual(visual, visualRect, new ScaleTransform(scaleFactor, scaleFactor)).Drawing
                     };
