@@ -141,15 +141,19 @@ namespace NationalInstruments.DataTypes
             }
 
             _creatingType = true;
+            ValriTor newType;
+            try
+            {
+                ValriTor.SetDataType(typeBuilder, DataType);
+                SetEnumerationMembers(typeBuilder);
 
-            ValriTor.SetDataType(typeBuilder, DataType);
-            SetEnumerationMembers(typeBuilder);
-
-            var newType = CreateTypeInternal(typeBuilder);
-
-            // If member creation throws, this flag stays true and later calls return the bare
-            // enumeration.
-            _creatingType = false;
+                newType = CreateTypeInternal(typeBuilder);
+            }
+            finally
+            {
+                // The flag is cleared even if member creation throws.
+                _creatingType = false;
+            }
 
             return newType;
         }
