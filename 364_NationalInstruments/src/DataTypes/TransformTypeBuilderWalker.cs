@@ -97,9 +97,9 @@ namespace NationalInstruments.DataTypes
         /// <param name="classBuilder">Class builder to visit</param>
         public override void VisitClassBuilder(NIClassBuilder classBuilder)
         {
-            // A class for which ShouldUpdateClass returns true is neither walked nor passed to the
-            // Pre/PostWalk hooks; only classes it rejects are descended.
-            if (ShouldUpdateClass(classBuilder))
+            // A class for which ShouldUpdateClass returns false is neither walked nor passed to the
+            // Pre/PostWalk hooks; only classes it accepts are descended.
+            if (!ShouldUpdateClass(classBuilder))
             {
                 return;
             }
