@@ -2639,9 +2639,9 @@ namespace NationalInstruments.DataTypes
         {
             if (!type.IsUnset() && type.IsCluster())
             {
-                // Only one field needs to be real floating-point-like numeric here. The count
+                // Every field needs to be real floating-point-like numeric here. The count
                 // check then requires exactly two fields.
-                if (type.GetFields().Any(field => field.GetDataType().IsNumeric() && !field.GetDataType().IsAnyFixedPoint() &&
+                if (type.GetFields().All(field => field.GetDataType().IsNumeric() && !field.GetDataType().IsAnyFixedPoint() &&
                                                !field.GetDataType().IsComplex() && !field.GetDataType().IsEnumeration()))
                 {
                     return type.GetFields().HasExactly(2);
@@ -3819,7 +3819,7 @@ namespace NationalInstruments.DataTypes
                 throw new InvalidOperationException();
             }
             var constraints = genericType.GetConstraints();
-            var ancestorList = type.GetAllAncestorInterfacesAndClasses().ToList();
+            var ancestorList = type.GetAllAncestorInterfacesAndClasses().Prepend(type).ToList();
 
             // A generic with no constraints accepts any class or interface.
             if (!constraints.Any())
@@ -3834,9 +3834,9 @@ namespace NationalInstruments.DataTypes
                                               {
                                                   // Constraints are matched by type-table-entry
                                                   // equality against every ancestor. The compared type
-                                                  // itself is not among its own ancestors, so a
-                                                  // constraint equal to the type only matches through
-                                                  // an ancestor.
+                                                  // itself is included in the list, so a
+                                                  // constraint equal to the type matches directly
+                                                  // as well as through an ancestor.
                                                   found |= CheckTypeTableEntryEquality.CheckEquality(type1.TypeTableEntry,
                                                                                                      t.TypeTableEntry);
                                               }
@@ -3988,7 +3988,7 @@ namespace NationalInstruments.DataTypes
         {
             // Only attribute layers are removed. The loop stops at the first typedef, although
             // IsAttributed also returns true for a typedef with an attribute below it.
-            while (type.IsAttributed())
+            while (type.IsModifier() && type.GetModifierKind() == ValriTorKind.Attributed)
             {
                 type = type.TypeTableEntry.AttributedType;
             }
