@@ -494,11 +494,12 @@ namespace NationalInstruments.DataTypes
 
                     CacheTopLevelBuilder(attributedBuilder);
 
-                    // Only reached when AttributeValues exists. Without it, control falls through
-                    // to the Typedef check and then the final throw, because the kind is
-                    // Attributed and not Typedef.
+                    // Only reached when AttributeValues exists. Without it, the builder is
+                    // returned below as it is.
                     return attributedBuilder;
                 }
+
+                return attributedBuilder;
             }
 
             if (typeKind == ValriTorKind.Typedef)
@@ -1011,6 +1012,9 @@ namespace NationalInstruments.DataTypes
         {
             var unionBuilder = Factory.DefineUnion(name);
             _parserContext.AddBuilder(unionBuilder);
+            // The union is cached by id before its fields are parsed, so a field can refer
+            // back to it through RefId.
+            CacheTypeBuilder(id, unionBuilder);
             var members = typeElement.Element("Members");
             if (members != null)
             {
@@ -1021,9 +1025,6 @@ namespace NationalInstruments.DataTypes
                 }
             }
 
-            // The union is cached by id only after its fields are parsed, so a field cannot refer
-            // back to it through RefId.
-            CacheTypeBuilder(id, unionBuilder);
             _parserContext.RemoveBuilderAndConnectedBuilders(unionBuilder);
             return unionBuilder;
         }
