@@ -142,27 +142,27 @@ namespace NationalInstruments.DataValues
         /// <inheritdoc/>
         public override RawDataStore<TData> TryTransformInPlace(Func<TData, TData> transformer)
         {
-            // These overloads write into the wrapped array itself and return this same store, even
-            // though the indexer setter refuses writes.
-            var data = GetArray();
+            // These overloads write into a copy of the wrapped array and return a new store, since
+            // the indexer setter refuses writes.
+            var data = (TData[])GetArray().Clone();
             for (var i = 0; i < data.Length; i++)
             {
                 data[i] = transformer(data[i]);
             }
 
-            return this;
+            return new Array1DImmutableDataStore<TData>(data);
         }
 
         /// <inheritdoc/>
         public override RawDataStore<TData> TryTransformInPlace(Func<TData, int, TData> transformer)
         {
-            var data = GetArray();
+            var data = (TData[])GetArray().Clone();
             for (var i = 0; i < data.Length; i++)
             {
                 data[i] = transformer(data[i], i);
             }
 
-            return this;
+            return new Array1DImmutableDataStore<TData>(data);
         }
 
         /// <inheritdoc/>
