@@ -109,9 +109,8 @@ namespace NationalInstruments.DataValues
                 var rowOffset = i * Columns;
                 for (var j = 0; j < Columns; j++)
                 {
-                    // The index passed to the transformer is the row number, not the flat
-                    // position; every element in a row gets the same value.
-                    result[rowOffset + j] = transformer(data[i, j], i);
+                    // The index passed to the transformer is the flat row-major position.
+                    result[rowOffset + j] = transformer(data[i, j], rowOffset + j);
                 }
             }
 
@@ -142,8 +141,8 @@ namespace NationalInstruments.DataValues
             {
                 for (var j = 0; j < Columns; j++)
                 {
-                    // As in Transform, the index argument is the row number.
-                    data[i, j] = transformer(data[i, j], i);
+                    // As in Transform, the index argument is the flat row-major position.
+                    data[i, j] = transformer(data[i, j], (i * Columns) + j);
                 }
             }
 
