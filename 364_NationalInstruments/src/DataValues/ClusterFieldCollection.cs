@@ -500,9 +500,9 @@ namespace NationalInstruments.DataValues
 		public virtual object Clone()
 		{
 			var result = new ClusterFieldCollection(_clusterCapacity);
-			// Uses Count, the full capacity, rather than ClusterCount, so cluster reads on a
-			// collection with no fields throw here.
-			for (int i = 0; i < Count; i++)
+			// Uses ClusterCount, which is zero when there are no fields, so a collection with no
+			// fields clones to an empty one.
+			for (int i = 0; i < ClusterCount; i++)
 			{
 				// SetCluster copies each field value into the new arrays, so the result does not
 				// share field arrays with this collection.
