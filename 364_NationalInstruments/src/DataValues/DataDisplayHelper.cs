@@ -189,8 +189,7 @@ namespace NationalInstruments.DataValues
 				{
 				    var analogWaveformDbl = (AnalogWaveform<double>) data;
 				    display.Append(LocalizedStrings.DataDisplayHelper__Waveform_DBL_Prefix);
-				    // Only the double waveform checks for a timestamp before reading it; the
-				    // single waveform reads the first timestamp unconditionally.
+				    // The timestamp is shown only when the timing carries one.
 				    if (analogWaveformDbl.PrecisionTiming.HasTimeStamp)
 				    {
 				        var timestamp = analogWaveformDbl.PrecisionTiming.GetTimeStamps(1).First();
@@ -213,11 +212,14 @@ namespace NationalInstruments.DataValues
 				{
 				    var analogWaveformSgl = (AnalogWaveform<float>) data;
 				    display.Append(LocalizedStrings.DataDisplayHelper__Waveform_SGL_Prefix);
-				    PrecisionDateTime timestamp = analogWaveformSgl.PrecisionTiming.GetTimeStamps(1).First();
-				    display.Append(
-				        TimeZoneInfo.ConvertTimeFromUtc(timestamp.ToDateTime(), TimeZoneInfo.Local)
-				            .ToString(CultureInfo.CurrentCulture));
-				    display.Append(", ");
+				    if (analogWaveformSgl.PrecisionTiming.HasTimeStamp)
+				    {
+				        PrecisionDateTime timestamp = analogWaveformSgl.PrecisionTiming.GetTimeStamps(1).First();
+				        display.Append(
+				            TimeZoneInfo.ConvertTimeFromUtc(timestamp.ToDateTime(), TimeZoneInfo.Local)
+				                .ToString(CultureInfo.CurrentCulture));
+				        display.Append(", ");
+				    }
 				    display.Append(
 				        analogWaveformSgl.ExtendedProperties.Contains("NI.DeltaTimeOverride")
 				            ? analogWaveformSgl.ExtendedProperties["NI.DeltaTimeOverride"]
@@ -459,7 +461,7 @@ namespace NationalInstruments.DataValues
 				display.Append("   \"");
 				display.Append(attribute);
 				display.Append("\": ");
-				condensed = AppendElementString(display, variantData.GetAttribute(attribute).Data, maxLength - 6, variantData.InnerType);
+				condensed = AppendElementString(display, variantData.GetAttribute(attribute).Data, maxLength - 6, variantData.GetAttribute(attribute).InnerType);
 				display.Append("\n");
 				if (condensed)
 				{
