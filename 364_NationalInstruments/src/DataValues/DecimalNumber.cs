@@ -91,7 +91,13 @@ namespace NationalInstruments.DataValues
         /// <summary>
         /// Gets a value indicating whether this represents an integer.
         /// </summary>
-        public bool IsInteger => _numberSignificand.IsInteger && !(_exponentBase5 < 0);
+        public bool IsInteger => _exponentBase5 < 0 ? IsIntegerWithNegativeBase5Exponent() : _numberSignificand.IsInteger;
+
+        private bool IsIntegerWithNegativeBase5Exponent()
+        {
+            var quotient = BigInteger.DivRem(Significand, BigInteger.Pow(5, -_exponentBase5), out var remainder);
+            return remainder.IsZero && Number.Create(quotient, ExponentBase2).IsInteger;
+        }
 
         public static DecimalNumber Create(Number number, int exponentBase5)
         {
