@@ -146,11 +146,11 @@ namespace NationalInstruments.DataValues
                     }
                     else
                     {
-                        // Reading Size after Dispose assumes the size stays readable on a disposed
-                        // buffer.
+                        // The size is read before the buffer is disposed.
+                        var size = timingBuffer.Size;
                         timingBuffer.Dispose();
                         var deltaT = waveform.PrecisionTiming.SampleInterval;
-                        timingBuffer = SequenceBufferPool.CreateIntervalBuffer(timingBuffer.Size, Unit.None, LVEpoch, deltaT);
+                        timingBuffer = SequenceBufferPool.CreateIntervalBuffer(size, Unit.None, LVEpoch, deltaT);
                     }
                 }
                 // Currently we always assume the incoming waveform is monotonic and therefore so is 
