@@ -142,8 +142,10 @@ namespace NationalInstruments.DataValues
 			if (newCapacity == Capacity)
 				return Clone();
 
-			// For a different capacity the result is empty and has a new verifier.
-			return new HistoryBuffer<T>(newCapacity);
+			// For a different capacity the result holds the most recent data and has a new verifier.
+			var result = new HistoryBuffer<T>(newCapacity);
+			result.UpdateFrom(this);
+			return result;
 		}
 
 		/// <summary>
