@@ -138,13 +138,13 @@ namespace NationalInstruments.DataValues
             // FNV offset basis
             var result = unchecked((int)0x811C9DC5);
 
-            // The value returned by CombineHashCodes is discarded here, so the result stays the
-            // starting constant for every path; equal paths still hash alike.
-            HashCodeHelper.CombineHashCodes(result, PathType.GetHashCode());
+            // The path type and each component are folded into the result in order, so equal
+            // paths hash alike.
+            result = HashCodeHelper.CombineHashCodes(result, PathType.GetHashCode());
 
             foreach (var xi in Components)
             {
-                HashCodeHelper.CombineHashCodes(result, xi.GetHashCode());
+                result = HashCodeHelper.CombineHashCodes(result, xi.GetHashCode());
             }
 
             return result;
@@ -168,10 +168,10 @@ namespace NationalInstruments.DataValues
                 bool consolidated = true;
 
                 string firstComponent = components.First();
-                // The scan skips index 0 and the last character, looking for an inner backslash.
+                // The scan skips indices 0 and 1 and the last character, looking for an inner backslash.
                 // Example: "\\server" has none, so it is still split; "\\server\share" has one and
                 // is treated as already merged.
-                for (int i = firstComponent.Length - 2; i > 0; --i)
+                for (int i = firstComponent.Length - 2; i > 1; --i)
                 {
                     if (firstComponent[i] == '\\')
                     {
