@@ -246,8 +246,8 @@ namespace NationalInstruments.DataValues
             foreach (string attributeName in attributeNames)
             {
                 var attribute = GetAttribute(attributeName);
-                // Only attribute values feed the hash, not names; a null value would throw here.
-                hash = unchecked((hash * 397) ^ attribute.GetHashCode());
+                // Only attribute values feed the hash, not names; a null value counts as 0.
+                hash = unchecked((hash * 397) ^ (attribute != null ? attribute.GetHashCode() : 0));
             }
 
             return hash;
