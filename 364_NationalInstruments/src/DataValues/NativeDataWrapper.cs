@@ -47,8 +47,13 @@ namespace NationalInstruments.DataValues
         /// <param name="millisecondsTimeout">The milliseconds timeout.</param>
         /// <param name="dataView">The data view.</param>
         /// <returns></returns>
-        public bool TryGetReadLockedDataView(int millisecondsTimeout, out IReadLockedDataView dataView) =>
-            TryGetReadLockedDataViewGeneric(new CancellationTokenSource(millisecondsTimeout).Token, out dataView);
+        public bool TryGetReadLockedDataView(int millisecondsTimeout, out IReadLockedDataView dataView)
+        {
+            using (var cancellationTokenSource = new CancellationTokenSource(millisecondsTimeout))
+            {
+                return TryGetReadLockedDataViewGeneric(cancellationTokenSource.Token, out dataView);
+            }
+        }
 
         /// <summary>
         /// Tries to get a wrapper around the data for locked read access
@@ -56,8 +61,13 @@ namespace NationalInstruments.DataValues
         /// <param name="timeout">The timeout.</param>
         /// <param name="dataView">The data view.</param>
         /// <returns></returns>
-        public bool TryGetReadLockedDataView(TimeSpan timeout, out IReadLockedDataView dataView) =>
-            TryGetReadLockedDataViewGeneric(new CancellationTokenSource(timeout).Token, out dataView);
+        public bool TryGetReadLockedDataView(TimeSpan timeout, out IReadLockedDataView dataView)
+        {
+            using (var cancellationTokenSource = new CancellationTokenSource(timeout))
+            {
+                return TryGetReadLockedDataViewGeneric(cancellationTokenSource.Token, out dataView);
+            }
+        }
 
         /// <summary>
         /// Tries to get a wrapper around the data for locked read access
@@ -101,8 +111,13 @@ namespace NationalInstruments.DataValues
         /// <param name="millisecondsTimeout">The milliseconds timeout.</param>
         /// <param name="dataView">The data view.</param>
         /// <returns></returns>
-        public bool TryGetWriteLockedDataView(int millisecondsTimeout, out IWriteLockedDataView dataView) =>
-            TryGetWriteLockedDataViewGeneric(new CancellationTokenSource(millisecondsTimeout).Token, out dataView);
+        public bool TryGetWriteLockedDataView(int millisecondsTimeout, out IWriteLockedDataView dataView)
+        {
+            using (var cancellationTokenSource = new CancellationTokenSource(millisecondsTimeout))
+            {
+                return TryGetWriteLockedDataViewGeneric(cancellationTokenSource.Token, out dataView);
+            }
+        }
 
         /// <summary>
         /// Tries to get a wrapper around the data for locked write access
@@ -110,8 +125,13 @@ namespace NationalInstruments.DataValues
         /// <param name="timeout">The timeout.</param>
         /// <param name="dataView">The data view.</param>
         /// <returns></returns>
-        public bool TryGetWriteLockedDataView(TimeSpan timeout, out IWriteLockedDataView dataView) =>
-            TryGetWriteLockedDataViewGeneric(new CancellationTokenSource(timeout).Token, out dataView);
+        public bool TryGetWriteLockedDataView(TimeSpan timeout, out IWriteLockedDataView dataView)
+        {
+            using (var cancellationTokenSource = new CancellationTokenSource(timeout))
+            {
+                return TryGetWriteLockedDataViewGeneric(cancellationTokenSource.Token, out dataView);
+            }
+        }
 
         /// <summary>
         /// Tries to get a wrapper around the data for locked write access
