@@ -22,7 +22,7 @@ namespace NationalInstruments.DataValues
         /// <returns>The list of element data types of the dimension after value is decomposed with the given decomposition option.</returns>
         public ReadOnlyCollection<Type> GetDimensionDataTypes(NativeDataWrapperArray2D<T> value, Trait decomposeOption)
         {
-            // Integer index type and element type; the same collection is returned for every
+            // Row and column integer index types and element type; the same collection is returned for every
             // value.
             return _dimensionDataTypes;
         }
@@ -91,6 +91,7 @@ namespace NationalInstruments.DataValues
         /// </summary>
         private static readonly ReadOnlyCollection<Type> _dimensionDataTypes = new[]
         {
+            typeof(int),
             typeof(int),
             typeof(T)
         }.ToReadOnlyCollection();
