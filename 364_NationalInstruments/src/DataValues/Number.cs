@@ -2639,8 +2639,8 @@ namespace NationalInstruments.DataValues
         /// </returns>
         public int CompareTo(Number other)
         {
-            // Null sorts below every Number. Values that are not Equals are ordered by <, so their
-            // order comes from the comparison operators.
+            // Null sorts below every Number, and NaN sorts below every other Number. Other values
+            // that are not Equals take their order from the comparison operators.
             if (object.Equals(other, null))
             {
                 return 1;
@@ -2651,7 +2651,12 @@ namespace NationalInstruments.DataValues
                 return 0;
             }
 
-            return (this < other) ? -1 : 1;
+            if (this.IsNaN || other.IsNaN)
+            {
+                return (this.IsNaN ? 0 : 1) - (other.IsNaN ? 0 : 1);
+            }
+
+            return (this < other) ? -1 : ((this > other) ? 1 : 0);
         }
 
         #endregion
