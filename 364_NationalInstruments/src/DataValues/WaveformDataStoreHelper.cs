@@ -310,7 +310,7 @@ namespace NationalInstruments.DataValues
                     // after removing waveform 1 total duration is 3.5 seconds.
                     int sizeToRemove = 0;
                     
-                    for (int i = numRemoved; i < numToRemove - numRemoved; i++)
+                    for (int i = numRemoved; i < numToRemove; i++)
                     {
                         // Sample counts are read from the buffer by waveform position, since the
                         // interval entry only stores a combined total.
