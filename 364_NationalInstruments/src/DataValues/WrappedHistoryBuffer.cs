@@ -266,8 +266,8 @@ namespace NationalInstruments.DataValues
 
                 if (cachedTimingBuffer != null)
                 {
-                    timingBuffers.Add(cachedTimingBuffer);
-                    sampleBuffers.Add(cachedSampleBuffer);
+                    timingBuffers.Add(cachedTimingBuffer.GetReadable(t => null));
+                    sampleBuffers.Add(cachedSampleBuffer.GetReadable(t => null));
                 }
 
                 // Only the last count waveforms are decomposed; the earlier ones are assumed to be
