@@ -172,9 +172,9 @@ namespace NationalInstruments.Restricted.Controls.LabVIEW.Design
             }
             else if (e.Key == Key.Return)
             {
-                // This assignment alone does not validate; the typed text reached the data model
-                // through the binding first.
-                UriString = _editor.Text;
+                // The typed text is passed to the data model, which validates it and sets
+                // UriString when it is legal.
+                _textDataModel.Value = _editor.Text;
                 _preEditText = UriString;
             }
         }
