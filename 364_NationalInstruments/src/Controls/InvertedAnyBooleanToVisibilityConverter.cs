@@ -17,11 +17,10 @@ namespace NationalInstruments.Controls
       // Stays Visible when values is empty, the opposite of AnyBooleanToVisibilityConverter.
       Visibility visibility = Visibility.Visible;
 
-      // The foreach casts each element to bool, so a null or non-bool value throws
-      // InvalidCastException.
-      foreach (bool kind in values)
+      // Each element is tested for bool, so a null or non-bool value counts as false.
+      foreach (object kind in values)
       {
-        if (kind)
+        if (kind is bool && (bool)kind)
         {
           visibility = Visibility.Collapsed;
         }
