@@ -17,7 +17,7 @@ namespace NationalInstruments.Core.ValueConverters
             // null, so a bound text target never receives null.
             Uri uri = value as Uri;
             if (uri != null)
-                return uri.AbsoluteUri;
+                return uri.IsAbsoluteUri ? uri.AbsoluteUri : uri.OriginalString;
 
             return string.Empty;
         }
