@@ -398,9 +398,10 @@ namespace NationalInstruments.Core.TestUtilities
 
             double retVal = 0;
 
-            // Counting stops before the logs read the buffers. The stopwatch is not stopped, so
-            // the duration logged below runs up to the moment of logging.
+            // Counting stops before the logs read the buffers. The stopwatch is stopped too, so
+            // the duration logged below ends when counting stopped.
             _provider.Stop();
+            _provider.Stopwatch.Stop();
 
             if (logFrameRate)
             {
