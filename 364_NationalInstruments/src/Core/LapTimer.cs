@@ -213,8 +213,7 @@ namespace NationalInstruments.Core
           return;
         }
 
-        // Disposing the same lap twice adds a second entry, because the stopped stopwatch still
-        // reports the same elapsed time.
+        _enabled = false;
         _timer._stopwatch.Stop();
         _timer._lapTimes.Add(_timer._stopwatch.Elapsed);
       }
