@@ -26,12 +26,11 @@ namespace NationalInstruments.Core.Platform.Restricted
         /// <returns></returns>
         public static Rect GetVisualRect(UIElement element, FrameworkElement forWho)
         {
-            // The rect runs from the element's origin to the point (forWho.ActualWidth,
-            // forWho.ActualHeight). Both corners are mapped into forWho's space, so the far corner
-            // uses forWho's size, not the element's.
+            // The rect runs from the element's origin to its far corner at the element's rendered
+            // size. Both corners are mapped into forWho's space.
             Point visualTopLeft = new Point(0, 0);
             FrameworkElement me = forWho;
-            Point meInMyCoordinates = new Point(me.ActualWidth, me.ActualHeight);
+            Point meInMyCoordinates = new Point(element.RenderSize.Width, element.RenderSize.Height);
             GeneralTransform gt = element.TransformToVisual(forWho);
             visualTopLeft = gt.Transform(visualTopLeft);
             meInMyCoordinates = gt.Transform(meInMyCoordinates);
