@@ -364,9 +364,8 @@ namespace NationalInstruments.Core
         /// <returns>The hashcode.</returns>
         public override int GetHashCode()
         {
-            // Throws NullReferenceException when no property is wrapped, for example on a default
-            // instance.
-            return _wrapped.GetHashCode();
+            // A default instance wraps no property and yields zero.
+            return _wrapped != null ? _wrapped.GetHashCode() : 0;
         }
 
         /// <summary>
