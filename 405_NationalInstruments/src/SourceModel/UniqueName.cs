@@ -471,12 +471,11 @@ namespace NationalInstruments.SourceModel
         /// Conforms to the Guidelines for GetHashCode (see remarks section)
         /// </summary>
         /// <returns>A hash code for the current instance.</returns>
-        [SuppressMessage("Microsoft.Performance", "CA1309:UseOrdinalStringComparison", Justification = "We're hashing the string with an invariant, case insensitive comparer.")]
         public override int GetHashCode()
         {
             // Hashes the base name and postfix case-insensitively and XORs in the number (null as
             // 0), consistent with Equals ignoring case.
-            return StringComparer.InvariantCultureIgnoreCase.GetHashCode(_baseName + (_postfix ?? string.Empty)) ^
+            return StringComparer.OrdinalIgnoreCase.GetHashCode(_baseName + (_postfix ?? string.Empty)) ^
                    (_uniqueNumber ?? 0);
         }
         #endregion
