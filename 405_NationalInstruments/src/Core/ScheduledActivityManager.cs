@@ -522,10 +522,12 @@ namespace NationalInstruments.Core
                             activity = uiActivities[currentIndex];
 
                             activity = (activity.IsBusy) ? null : activity;
-                            // The cursor is advanced past the chosen item, so the next call's
-                            // pre-increment skips one more slot. Successive picks therefore step
-                            // by two.
-                            currentIndex++;
+                            // The cursor stays on the chosen item, so the next call's
+                            // pre-increment moves on to the item after it.
+                            if (activity == null)
+                            {
+                                currentIndex++;
+                            }
                             
                             if (currentIndex >= uiActivities.Count)
                             {
@@ -751,11 +753,10 @@ namespace NationalInstruments.Core
                 bool started = false;
                 try
                 {
-                    // When forking, the ambient scheduler is reused and may be null, so StartNew
-                    // runs on the default scheduler. Otherwise a scheduler at the activity's
-                    // priority is requested.
+                    // When forking, the ambient scheduler is reused. Otherwise, or when there is
+                    // no ambient scheduler, a scheduler at the activity's priority is requested.
                     var scheduler = currentScheduler;
-                    if (!fork)
+                    if (!fork || scheduler == null)
                     {
                         scheduler = GetTaskScheduler(activity);
                     }
@@ -778,7 +779,7 @@ namespace NationalInstruments.Core
                         // Only schedulers obtained here (not forked) are given back to the
                         // manager. The recheck under the lock avoids a double release racing with
                         // IncreaseActivityPriority.
-                        if (!fork && activity.Scheduler != null)
+                        if ((!fork || currentScheduler == null) && activity.Scheduler != null)
                         {
                             // This is in case the activity sets its own scheduler.
                             lock (activity)
@@ -1465,7 +1466,7 @@ namespace NationalInstruments.Core
 
         private async Task ExecuteUIActivitiesFromActivityQueueAsync(AsyncTaskPriority minimumPriority)
         {
-            int totalTimeSpanMilliseconds = 0;
+            double totalTimeSpanMilliseconds = 0;
             // We have a maximum amount of time we want to hold the UI thread.
             while (totalTimeSpanMilliseconds < DesiredHighPriorityUIActivityInterval && !IsShuttingDown)
             {
@@ -1477,7 +1478,7 @@ namespace NationalInstruments.Core
                     break;
                 }
                 TimeSpan timeToRunFunction = DateTime.UtcNow.Subtract(startTime);
-                int activityTimeMilliseconds = (int)Math.Round(timeToRunFunction.TotalMilliseconds);
+                double activityTimeMilliseconds = timeToRunFunction.TotalMilliseconds;
 
                 // Record the time elapsed
                 totalTimeSpanMilliseconds += activityTimeMilliseconds;
