@@ -112,9 +112,13 @@ namespace NationalInstruments.Shell.Launcher.View
                 double mainTextOverallHeight = textBlock.DesiredSize.Height - (textBlock.Margin.Top +
                                textBlock.Margin.Bottom);
                 double singleLineHeight = textBlock.LineHeight;
+                if (double.IsNaN(singleLineHeight))
+                {
+                    singleLineHeight = textBlock.FontSize * textBlock.FontFamily.LineSpacing;
+                }
 
-                // Relies on LineHeight being set explicitly; e.g. 50 of text at LineHeight 16
-                // gives 3.125, rounded up to 4 lines.
+                // LineHeight is NaN unless set explicitly, and the font's line spacing is then
+                // used; e.g. 50 of text at LineHeight 16 gives 3.125, rounded up to 4 lines.
                 return (int)Math.Ceiling(mainTextOverallHeight / singleLineHeight);
             }
         }
