@@ -153,12 +153,16 @@ namespace NationalInstruments.DataTypes
             else
             {
                 _creatingType = true;
-                ApplyMembers(typeTableEntry);
-                ValriTor newType = base.CreateTypeInternal(typeTableEntry);
-                // This is not reset if ApplyMembers throws, and the builder then stays in
-                // re-entrant mode.
-                _creatingType = false;
-                return newType;
+                try
+                {
+                    ApplyMembers(typeTableEntry);
+                    return base.CreateTypeInternal(typeTableEntry);
+                }
+                finally
+                {
+                    // The flag is cleared even if ApplyMembers throws.
+                    _creatingType = false;
+                }
             }
         }
     }
