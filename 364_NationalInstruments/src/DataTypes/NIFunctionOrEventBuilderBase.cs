@@ -163,6 +163,19 @@ public class NIFunctionOrEventBuilderBase : ValriTorNameBuilder
         }
 
         _creatingType = true;
+        try
+        {
+            return CreateTypeWithGuardSet(typeTableEntry);
+        }
+        finally
+        {
+            // The guard is cleared even if an exception is thrown.
+            _creatingType = false;
+        }
+    }
+
+    private ValriTor CreateTypeWithGuardSet(TypeTableEntry typeTableEntry)
+    {
         // set up the generics
         var genericParams = GenericParameterListBuilder.CreateTypeListInternal();
         ValriTor.SetGenericParameters(typeTableEntry, genericParams.AsReadOnly());
@@ -201,9 +214,6 @@ public class NIFunctionOrEventBuilderBase : ValriTorNameBuilder
             function = new ValriTor(ReplaceGenericParametersWalker.Replace(function.TypeTableEntry.GenericTypeDefinition, GenericParameterListBuilder.ClosedGenericParameters.ToArray(), true));
         }
 
-        // This reset is skipped when an exception is thrown, which leaves the guard set and sends
-        // later calls down the re-entry path.
-        _creatingType = false;
         return function;
     }
 
