@@ -105,14 +105,16 @@ namespace NationalInstruments.DataValues
         }
 
         /// <summary>
-        /// A clone with a different capacity starts empty; no rows are carried over.
+        /// A clone with a different capacity holds the most recent rows that fit.
         /// </summary>
         public IHistoryBuffer CloneWithNewCapacity(int newCapacity)
         {
             if (newCapacity == Capacity)
                 return Clone();
 
-            return new HistoryBuffer2D<T>(newCapacity);
+            var clone = new HistoryBuffer2D<T>(newCapacity);
+            clone.UpdateFrom(this);
+            return clone;
         }
 
         /// <summary>
