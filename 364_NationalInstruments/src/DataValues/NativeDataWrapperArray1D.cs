@@ -47,8 +47,13 @@ namespace NationalInstruments.DataValues
         /// <param name="millisecondsTimeout">The milliseconds timeout.</param>
         /// <param name="dataView">The data view.</param>
         /// <returns></returns>
-        public bool TryGetReadLockedDataView(int millisecondsTimeout, out IReadLockedDataView<T[]> dataView) =>
-            TryGetReadLockedDataViewGeneric(new CancellationTokenSource(millisecondsTimeout).Token, out dataView);
+        public bool TryGetReadLockedDataView(int millisecondsTimeout, out IReadLockedDataView<T[]> dataView)
+        {
+            using (var cancellationTokenSource = new CancellationTokenSource(millisecondsTimeout))
+            {
+                return TryGetReadLockedDataViewGeneric(cancellationTokenSource.Token, out dataView);
+            }
+        }
 
         /// <summary>
         /// Tries to get a wrapper around the data for locked read access
@@ -56,8 +61,13 @@ namespace NationalInstruments.DataValues
         /// <param name="timeout">The timeout.</param>
         /// <param name="dataView">The data view.</param>
         /// <returns></returns>
-        public bool TryGetReadLockedDataView(TimeSpan timeout, out IReadLockedDataView<T[]> dataView) =>
-            TryGetReadLockedDataViewGeneric(new CancellationTokenSource(timeout).Token, out dataView);
+        public bool TryGetReadLockedDataView(TimeSpan timeout, out IReadLockedDataView<T[]> dataView)
+        {
+            using (var cancellationTokenSource = new CancellationTokenSource(timeout))
+            {
+                return TryGetReadLockedDataViewGeneric(cancellationTokenSource.Token, out dataView);
+            }
+        }
 
         /// <summary>
         /// Tries to get a wrapper around the data for locked read access
@@ -84,8 +94,13 @@ namespace NationalInstruments.DataValues
         /// <param name="millisecondsTimeout">The milliseconds timeout.</param>
         /// <param name="dataView">The data view.</param>
         /// <returns></returns>
-        public bool TryGetWriteLockedDataView(int millisecondsTimeout, out IWriteLockedDataView<T[]> dataView) =>
-            TryGetWriteLockedDataViewGeneric(new CancellationTokenSource(millisecondsTimeout).Token, out dataView);
+        public bool TryGetWriteLockedDataView(int millisecondsTimeout, out IWriteLockedDataView<T[]> dataView)
+        {
+            using (var cancellationTokenSource = new CancellationTokenSource(millisecondsTimeout))
+            {
+                return TryGetWriteLockedDataViewGeneric(cancellationTokenSource.Token, out dataView);
+            }
+        }
 
         /// <summary>
         /// Tries to get a wrapper around the data for locked write access
@@ -93,8 +108,13 @@ namespace NationalInstruments.DataValues
         /// <param name="timeout">The timeout.</param>
         /// <param name="dataView">The data view.</param>
         /// <returns></returns>
-        public bool TryGetWriteLockedDataView(TimeSpan timeout, out IWriteLockedDataView<T[]> dataView) =>
-            TryGetWriteLockedDataViewGeneric(new CancellationTokenSource(timeout).Token, out dataView);
+        public bool TryGetWriteLockedDataView(TimeSpan timeout, out IWriteLockedDataView<T[]> dataView)
+        {
+            using (var cancellationTokenSource = new CancellationTokenSource(timeout))
+            {
+                return TryGetWriteLockedDataViewGeneric(cancellationTokenSource.Token, out dataView);
+            }
+        }
 
         /// <summary>
         /// Tries to get a wrapper around the data for locked write access
@@ -120,11 +140,21 @@ namespace NationalInstruments.DataValues
         /// A timeout that expires before the read lock is free makes this return false with a null
         /// view instead of throwing.
         /// </summary>
-        bool IReadLockedDataViewProvider<IReadLockedArrayView>.TryGetReadLockedDataView(int millisecondsTimeout, out IReadLockedArrayView dataView) =>
-            TryGetReadLockedDataViewGeneric(new CancellationTokenSource(millisecondsTimeout).Token, out dataView);
+        bool IReadLockedDataViewProvider<IReadLockedArrayView>.TryGetReadLockedDataView(int millisecondsTimeout, out IReadLockedArrayView dataView)
+        {
+            using (var cancellationTokenSource = new CancellationTokenSource(millisecondsTimeout))
+            {
+                return TryGetReadLockedDataViewGeneric(cancellationTokenSource.Token, out dataView);
+            }
+        }
 
-        bool IReadLockedDataViewProvider<IReadLockedArrayView>.TryGetReadLockedDataView(TimeSpan timeout, out IReadLockedArrayView dataView) =>
-            TryGetReadLockedDataViewGeneric(new CancellationTokenSource(timeout).Token, out dataView);
+        bool IReadLockedDataViewProvider<IReadLockedArrayView>.TryGetReadLockedDataView(TimeSpan timeout, out IReadLockedArrayView dataView)
+        {
+            using (var cancellationTokenSource = new CancellationTokenSource(timeout))
+            {
+                return TryGetReadLockedDataViewGeneric(cancellationTokenSource.Token, out dataView);
+            }
+        }
 
         bool IReadLockedDataViewProvider<IReadLockedArrayView>.TryGetReadLockedDataView(CancellationToken cancellationToken, out IReadLockedArrayView dataView) =>
             TryGetReadLockedDataViewGeneric(cancellationToken, out dataView);
@@ -140,11 +170,21 @@ namespace NationalInstruments.DataValues
         IWriteLockedArrayView IWriteLockedDataViewProvider<IWriteLockedArrayView>.GetWriteLockedDataView() =>
             (IWriteLockedArrayView)base.GetWriteLockedDataView();
 
-        bool IWriteLockedDataViewProvider<IWriteLockedArrayView>.TryGetWriteLockedDataView(int millisecondsTimeout, out IWriteLockedArrayView dataView) =>
-            TryGetWriteLockedDataViewGeneric(new CancellationTokenSource(millisecondsTimeout).Token, out dataView);
+        bool IWriteLockedDataViewProvider<IWriteLockedArrayView>.TryGetWriteLockedDataView(int millisecondsTimeout, out IWriteLockedArrayView dataView)
+        {
+            using (var cancellationTokenSource = new CancellationTokenSource(millisecondsTimeout))
+            {
+                return TryGetWriteLockedDataViewGeneric(cancellationTokenSource.Token, out dataView);
+            }
+        }
 
-        bool IWriteLockedDataViewProvider<IWriteLockedArrayView>.TryGetWriteLockedDataView(TimeSpan timeout, out IWriteLockedArrayView dataView) =>
-            TryGetWriteLockedDataViewGeneric(new CancellationTokenSource(timeout).Token, out dataView);
+        bool IWriteLockedDataViewProvider<IWriteLockedArrayView>.TryGetWriteLockedDataView(TimeSpan timeout, out IWriteLockedArrayView dataView)
+        {
+            using (var cancellationTokenSource = new CancellationTokenSource(timeout))
+            {
+                return TryGetWriteLockedDataViewGeneric(cancellationTokenSource.Token, out dataView);
+            }
+        }
 
         bool IWriteLockedDataViewProvider<IWriteLockedArrayView>.TryGetWriteLockedDataView(CancellationToken cancellationToken, out IWriteLockedArrayView dataView) =>
             TryGetWriteLockedDataViewGeneric(cancellationToken, out dataView);
