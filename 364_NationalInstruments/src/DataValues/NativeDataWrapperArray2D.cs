@@ -42,8 +42,13 @@ namespace NationalInstruments.DataValues
         /// <param name="millisecondsTimeout">The milliseconds timeout.</param>
         /// <param name="dataView">The data view.</param>
         /// <returns></returns>
-        public bool TryGetReadLockedDataView(int millisecondsTimeout, out IReadLockedDataView<T[,]> dataView) =>
-            TryGetReadLockedDataViewGeneric(new CancellationTokenSource(millisecondsTimeout).Token, out dataView);
+        public bool TryGetReadLockedDataView(int millisecondsTimeout, out IReadLockedDataView<T[,]> dataView)
+        {
+            using (var cancellationTokenSource = new CancellationTokenSource(millisecondsTimeout))
+            {
+                return TryGetReadLockedDataViewGeneric(cancellationTokenSource.Token, out dataView);
+            }
+        }
 
         /// <summary>
         /// Tries to get a wrapper around the data for locked read access
@@ -51,8 +56,13 @@ namespace NationalInstruments.DataValues
         /// <param name="timeout">The timeout.</param>
         /// <param name="dataView">The data view.</param>
         /// <returns></returns>
-        public bool TryGetReadLockedDataView(TimeSpan timeout, out IReadLockedDataView<T[,]> dataView) =>
-            TryGetReadLockedDataViewGeneric(new CancellationTokenSource(timeout).Token, out dataView);
+        public bool TryGetReadLockedDataView(TimeSpan timeout, out IReadLockedDataView<T[,]> dataView)
+        {
+            using (var cancellationTokenSource = new CancellationTokenSource(timeout))
+            {
+                return TryGetReadLockedDataViewGeneric(cancellationTokenSource.Token, out dataView);
+            }
+        }
 
         /// <summary>
         /// Tries to get a wrapper around the data for locked read access
@@ -79,8 +89,13 @@ namespace NationalInstruments.DataValues
         /// <param name="millisecondsTimeout">The milliseconds timeout.</param>
         /// <param name="dataView">The data view.</param>
         /// <returns></returns>
-        public bool TryGetWriteLockedDataView(int millisecondsTimeout, out IWriteLockedDataView<T[,]> dataView) =>
-            TryGetWriteLockedDataViewGeneric(new CancellationTokenSource(millisecondsTimeout).Token, out dataView);
+        public bool TryGetWriteLockedDataView(int millisecondsTimeout, out IWriteLockedDataView<T[,]> dataView)
+        {
+            using (var cancellationTokenSource = new CancellationTokenSource(millisecondsTimeout))
+            {
+                return TryGetWriteLockedDataViewGeneric(cancellationTokenSource.Token, out dataView);
+            }
+        }
 
         /// <summary>
         /// Tries to get a wrapper around the data for locked write access
@@ -88,8 +103,13 @@ namespace NationalInstruments.DataValues
         /// <param name="timeout">The timeout.</param>
         /// <param name="dataView">The data view.</param>
         /// <returns></returns>
-        public bool TryGetWriteLockedDataView(TimeSpan timeout, out IWriteLockedDataView<T[,]> dataView) =>
-            TryGetWriteLockedDataViewGeneric(new CancellationTokenSource(timeout).Token, out dataView);
+        public bool TryGetWriteLockedDataView(TimeSpan timeout, out IWriteLockedDataView<T[,]> dataView)
+        {
+            using (var cancellationTokenSource = new CancellationTokenSource(timeout))
+            {
+                return TryGetWriteLockedDataViewGeneric(cancellationTokenSource.Token, out dataView);
+            }
+        }
 
         /// <summary>
         /// Tries to get a wrapper around the data for locked write access
@@ -115,11 +135,21 @@ namespace NationalInstruments.DataValues
         /// A timeout that expires before the read lock is free makes this return false with a null
         /// view instead of throwing.
         /// </summary>
-        bool IReadLockedDataViewProvider<IReadLockedArrayView>.TryGetReadLockedDataView(int millisecondsTimeout, out IReadLockedArrayView dataView) =>
-            TryGetReadLockedDataViewGeneric(new CancellationTokenSource(millisecondsTimeout).Token, out dataView);
+        bool IReadLockedDataViewProvider<IReadLockedArrayView>.TryGetReadLockedDataView(int millisecondsTimeout, out IReadLockedArrayView dataView)
+        {
+            using (var cancellationTokenSource = new CancellationTokenSource(millisecondsTimeout))
+            {
+                return TryGetReadLockedDataViewGeneric(cancellationTokenSource.Token, out dataView);
+            }
+        }
 
-        bool IReadLockedDataViewProvider<IReadLockedArrayView>.TryGetReadLockedDataView(TimeSpan timeout, out IReadLockedArrayView dataView) =>
-            TryGetReadLockedDataViewGeneric(new CancellationTokenSource(timeout).Token, out dataView);
+        bool IReadLockedDataViewProvider<IReadLockedArrayView>.TryGetReadLockedDataView(TimeSpan timeout, out IReadLockedArrayView dataView)
+        {
+            using (var cancellationTokenSource = new CancellationTokenSource(timeout))
+            {
+                return TryGetReadLockedDataViewGeneric(cancellationTokenSource.Token, out dataView);
+            }
+        }
 
         bool IReadLockedDataViewProvider<IReadLockedArrayView>.TryGetReadLockedDataView(CancellationToken cancellationToken, out IReadLockedArrayView dataView) =>
             TryGetReadLockedDataViewGeneric(cancellationToken, out dataView);
@@ -135,11 +165,21 @@ namespace NationalInstruments.DataValues
         IWriteLockedArrayView IWriteLockedDataViewProvider<IWriteLockedArrayView>.GetWriteLockedDataView() =>
             (IWriteLockedArrayView)base.GetWriteLockedDataView();
 
-        bool IWriteLockedDataViewProvider<IWriteLockedArrayView>.TryGetWriteLockedDataView(int millisecondsTimeout, out IWriteLockedArrayView dataView) =>
-            TryGetWriteLockedDataViewGeneric(new CancellationTokenSource(millisecondsTimeout).Token, out dataView);
+        bool IWriteLockedDataViewProvider<IWriteLockedArrayView>.TryGetWriteLockedDataView(int millisecondsTimeout, out IWriteLockedArrayView dataView)
+        {
+            using (var cancellationTokenSource = new CancellationTokenSource(millisecondsTimeout))
+            {
+                return TryGetWriteLockedDataViewGeneric(cancellationTokenSource.Token, out dataView);
+            }
+        }
 
-        bool IWriteLockedDataViewProvider<IWriteLockedArrayView>.TryGetWriteLockedDataView(TimeSpan timeout, out IWriteLockedArrayView dataView) =>
-            TryGetWriteLockedDataViewGeneric(new CancellationTokenSource(timeout).Token, out dataView);
+        bool IWriteLockedDataViewProvider<IWriteLockedArrayView>.TryGetWriteLockedDataView(TimeSpan timeout, out IWriteLockedArrayView dataView)
+        {
+            using (var cancellationTokenSource = new CancellationTokenSource(timeout))
+            {
+                return TryGetWriteLockedDataViewGeneric(cancellationTokenSource.Token, out dataView);
+            }
+        }
 
         bool IWriteLockedDataViewProvider<IWriteLockedArrayView>.TryGetWriteLockedDataView(CancellationToken cancellationToken, out IWriteLockedArrayView dataView) =>
             TryGetWriteLockedDataViewGeneric(cancellationToken, out dataView);
