@@ -184,8 +184,8 @@ namespace NationalInstruments.Controls.Internal
 				int rowStart = row * _columns;
 				for (int col = 0; col < _columns; col++)
 				{
-					// The int passed to the transformer is the row, not the flat index.
-					resultStore.UnderlyingArray[rowStart + col] = transformer(_array[row, col], row);
+					// The int passed to the transformer is the flat row-major index.
+					resultStore.UnderlyingArray[rowStart + col] = transformer(_array[row, col], rowStart + col);
 				}
 			}
 
@@ -216,7 +216,7 @@ namespace NationalInstruments.Controls.Internal
 			for (int row = 0; row < _rows; row++)
 				for (int col = 0; col < _columns; col++)
 				{
-					_array[row, col] = transformer(_array[row, col], row);
+					_array[row, col] = transformer(_array[row, col], (row * _columns) + col);
 				}
 
 			return this;
