@@ -176,7 +176,7 @@ namespace NationalInstruments.DynamicProperties
 			object valueToSet = value;
 
 			if (_converter != null)
-				valueToSet = _converter.Convert(value, TargetProperty.GetDefaultValue(Target).GetType(), _converterParameter, CultureInfo.CurrentCulture);
+				valueToSet = _converter.Convert(value, TargetProperty.GetDefaultValue(Target)?.GetType() ?? TargetProperty.ValueType, _converterParameter, CultureInfo.CurrentCulture);
 
 			if (forward)
 			{
@@ -237,7 +237,7 @@ namespace NationalInstruments.DynamicProperties
 			_getSourceValue = null;
 			_sourceDescriptor = null;
 
-			var activeSource = ActiveSource;
+			var activeSource = Source ?? (_activeSource != null ? _activeSource.Target : null);
 
 			if (activeSource != null)
 			{
