@@ -126,22 +126,22 @@ namespace NationalInstruments.DynamicProperties
                     if (_serviceMap.TryGetValue(BindingKeyword, out pairs))
                     {
                         pairs.AllTypesEnsuredInitialized = true;
-                        // The live list is returned and not a copy. A caller enumerating it lazily
-                        // while another thread registers could see it change.
-                        return pairs;
+                        // A copy is returned, so a caller enumerating it lazily is not affected
+                        // by another thread registering.
+                        return pairs.ToList();
                     }
                     pairs = new SymbolServicePairs {AllTypesEnsuredInitialized = true};
                     _serviceMap[BindingKeyword] = pairs;
-                    return pairs;
+                    return pairs.ToList();
                 }
                 else if (!pairs.AllTypesEnsuredInitialized)
                 {
                     ExposeExportedPropertySymbolsHelpers.AwakenMatchingTypes(host, BindingKeyword);
                     pairs.AllTypesEnsuredInitialized = true;
-                    return pairs;
+                    return pairs.ToList();
                 }
                 Verifier.VerifyValueIsNotNull(pairs, "Pairs should never be null at this point");
-                return pairs;
+                return pairs.ToList();
             }
         }
         /// <summary>
