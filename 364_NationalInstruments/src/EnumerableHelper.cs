@@ -294,13 +294,15 @@ namespace NationalInstruments
             Verifier.VerifyArgumentIsNotNull(first, nameof(first));
             Verifier.VerifyArgumentIsNotNull(second, nameof(second));
 
-            IEnumerator<T0> firstEnum = first.GetEnumerator();
-            IEnumerator<T1> secondEnum = second.GetEnumerator();
-            // The non-short-circuit & advances both enumerators on every step. Pairs stop at the
-            // shorter sequence. For example, [a, b, c] with [1, 2] gives (a,1) and (b,2).
-            while (firstEnum.MoveNext() & secondEnum.MoveNext())
+            using (IEnumerator<T0> firstEnum = first.GetEnumerator())
+            using (IEnumerator<T1> secondEnum = second.GetEnumerator())
             {
-                yield return new KeyValuePair<T0, T1>(firstEnum.Current, secondEnum.Current);
+                // The non-short-circuit & advances both enumerators on every step. Pairs stop at the
+                // shorter sequence. For example, [a, b, c] with [1, 2] gives (a,1) and (b,2).
+                while (firstEnum.MoveNext() & secondEnum.MoveNext())
+                {
+                    yield return new KeyValuePair<T0, T1>(firstEnum.Current, secondEnum.Current);
+                }
             }
         }
 
@@ -317,7 +319,7 @@ namespace NationalInstruments
             var enumerators = source.Select(e => e.GetEnumerator()).ToArray();
             try
             {
-                while (enumerators.All(e => e.MoveNext()))
+                while (enumerators.Length > 0 && enumerators.All(e => e.MoveNext()))
                 {
                     yield return enumerators.Select(e => e.Current).ToArray();
                 }
