@@ -240,9 +240,14 @@ namespace NationalInstruments.FeatureToggles
             private void HandlePropertyChanged(object sender, PropertyChangedEventArgs e)
             {
                 string prefName = e.PropertyName;
-                // This lookup is made outside the lock, while the caches and handlers are copied
-                // inside it.
-                if (_invalidatableItems.TryGetValue(prefName, out InvalidatableItem item))
+                // The lookup, like the copies of the caches and handlers, is made inside the lock.
+                bool found;
+                InvalidatableItem item;
+                lock (_invalidatableItems)
+                {
+                    found = _invalidatableItems.TryGetValue(prefName, out item);
+                }
+                if (found)
                 {
                     FeatureToggleValueCache[] itemsToUpdate;
                     List<Action<string>> callbacks;
