@@ -69,7 +69,7 @@ public struct PackedBlittable1DArrayValue : IFlatbufferObject
       int valueLength = elementSize * numberOfElements;
       builder.StartVector(1, valueLength, 1);
 
-      int previouslyAllocatedBytes = elementSize * (valueLength - 1);
+      int previouslyAllocatedBytes = elementSize * (numberOfElements - 1);
       builder.Prep(elementSize, previouslyAllocatedBytes);
 
       // The span reads valueLength bytes straight from the pinned memory.
