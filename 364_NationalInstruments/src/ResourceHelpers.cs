@@ -318,6 +318,8 @@ namespace NationalInstruments
                         resourceInfo = new StreamResourceInfo(embeddedStream, LocalizationHelpers.NotLocalized("text/xml"));
                     }
 
+                    using var resourceStream = resourceInfo?.Stream;
+
                     // XML detection goes only by the ".xml" suffix on the uri, not by content.
                     if (resourceInfo is not null && resourceInfo.ContentType != LocalizationHelpers.NotLocalized("image/png") && IsValidNineGridXml(resourceInfo.Stream, uri)) // First check to see if this is an XML based image.
                     {
@@ -644,7 +646,9 @@ namespace NationalInstruments
             }
             // Probing the stream first avoids an exception from setting Source on a missing
             // dictionary.
-            if (GetResourceStream(resourceUri) is not null)
+            var resourceInfo = GetResourceStream(resourceUri);
+            resourceInfo?.Stream?.Dispose();
+            if (resourceInfo is not null)
             {
                 var dictionary = new ResourceDictionary() { Source = resourceUri };
 
