@@ -103,7 +103,7 @@ namespace NationalInstruments.Restricted.Core.DataValues
                     returnValue.Add(decomposeClusterFieldCollection(value, fieldIndex));
                 }
             }
-            else
+            else if (value != null)
             {
                 // The index buffer has ClusterCount entries and is marked as the index dimension.
                 returnValue.Add(SequenceBufferPool.CreateIntervalBuffer(value.ClusterCount, Unit.None, 0, 1));
