@@ -196,12 +196,11 @@ namespace NationalInstruments.Restricted.Core.DataValues
         }
 
         /// <summary>
-        /// The double is converted to Number and then cast to TNumber; that cast only succeeds when
-        /// the converted object is already a TNumber.
+        /// The double is converted to Number and then rebuilt as a TNumber through CreateNewInstance.
         /// </summary>
         public TNumber Multiply(TNumber value, double factor)
         {
-            return Multiply(value, (TNumber)(Number)factor);
+            return Multiply(value, CreateNewInstance(Number.Create(factor)));
         }
 
         [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "0", Justification = "TryMultiply(TNumber value, double factor, out TNumber product)")]
