@@ -374,9 +374,13 @@ namespace NationalInstruments.Restricted.Core.DataValues
         {
             //  a % b := a - ((a / b) truncated toward zero) * b
             Number quotient = Number.DivideToPrecision(value, factor, 0, RoundMode.Down);
-            // The quotient is rounded to 0 digits in Down mode, so it is truncated toward zero and
-            // the remainder takes the sign of value. For example, -7 and 2 give a quotient of -3
-            // and a remainder of -1.
+            // Down floors the quotient (DivideToPrecision takes no ToZero), so a negative inexact
+            // quotient is raised by one: it is then truncated toward zero and the remainder takes
+            // the sign of value. For example, -7 and 2 give a quotient of -3 and a remainder of -1.
+            if (quotient.IsNegative && quotient * factor != value)
+            {
+                quotient += Number.One;
+            }
             return CreateNewInstance(value - (quotient * factor));
         }
         #endregion
