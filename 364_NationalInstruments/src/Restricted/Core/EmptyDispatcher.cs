@@ -123,8 +123,8 @@ namespace NationalInstruments.Restricted.Core
         /// <param name="description">Optional description for the operation (e.g., "Synchronize FPProperties write").</param>
         public override void Invoke(NationalInstruments.Core.PlatformDispatcherPriority priority, Action action, string description = "")
         {
-            // Unlike the Invoke overload without a priority, this one throws.
-            throw CreateEmptyDispatcherException();
+            // Like the Invoke overload without a priority, this one runs inline.
+            action();
         }
 
         /// <summary>
