@@ -182,17 +182,17 @@ namespace NationalInstruments.Restricted.DataTypes
 
         protected override void EitherTypeIsUnset(VisitedValriTor type1, VisitedValriTor type2)
         {
-            if (type1.VisitedType.IsUnset())
+            if (type1.VisitedType.IsUnset() && type2.VisitedType.IsUnset())
+            {
+                _difference = "Both types are Unset";
+            }
+            else if (type1.VisitedType.IsUnset())
             {
                 _difference = "First type is Unset";
             }
-            else if (type2.VisitedType.IsUnset())
-            {
-                _difference = "Second type is Unset";
-            }
             else
             {
-                _difference = "Both types are Unset";
+                _difference = "Second type is Unset";
             }
 
             base.EitherTypeIsUnset(type1, type2);
