@@ -78,9 +78,12 @@ namespace System.Diagnostics
         /// </summary>
         public void Start()
         {
-            // Start always resets the begin tick; calling it on a running stopwatch drops the time
-            // since the earlier start, but keeps time gathered before the last Stop.
-            _beginTicks = DateTime.UtcNow.Ticks;
+            // Start sets the begin tick only when stopped; calling it on a running stopwatch has no
+            // effect, and time gathered before the last Stop is kept.
+            if (!IsRunning)
+            {
+                _beginTicks = DateTime.UtcNow.Ticks;
+            }
         }
 
         /// <summary>
