@@ -111,17 +111,19 @@ namespace System.IO.IsolatedStorage
 
             // The map check must come before Load, so a second instance on an open file shares
             // entries instead of rereading the file.
-            if (!(true == CheckOpenDictionaryMap()))
+            if (!(fileName != string.Empty && true == CheckOpenDictionaryMap()))
             {
                 _dictionary = new SerializableDictionary<TKey, TValue>();
                 Load();
-                // Add throws on a null file name, and the parameterless constructor registers the
-                // empty name as a key.
-                _openDictionaryMap.Add(fileName, this);
+                // A null file name throws in the map check; the empty name is never registered.
+                if (fileName != string.Empty)
+                {
+                    _openDictionaryMap.Add(fileName, this);
+                }
             }
 
-            // The exit handler keeps this instance reachable from the application for its
-            // lifetime.
+            // The exit handler keeps this instance reachable from the application until it is
+            // disposed.
             Application.Current.Exit += Current_Exit;
         }
 
@@ -370,13 +372,16 @@ namespace System.IO.IsolatedStorage
                 else
                 {
                     // With a previous name the old file is closed, saved if save-on-exit was on,
-                    // then the new file is loaded and registered.
+                    // then the new file is shared if already open, else loaded and registered.
                     Close(_saveOnDestruct);
                     _fileName = value;
                     _closed = false;
-                    Reload();
-                    // Add throws if another instance already holds the new name.
-                    _openDictionaryMap.Add(FileName, this);
+                    _dictionary = new SerializableDictionary<TKey, TValue>();
+                    if (!CheckOpenDictionaryMap())
+                    {
+                        Reload();
+                        _openDictionaryMap.Add(FileName, this);
+                    }
                 }
             }
         }
@@ -480,9 +485,10 @@ namespace System.IO.IsolatedStorage
 
         public bool Contains(KeyValuePair<TKey, TValue> item)
         {
-            // Key and value are checked separately, so a pair matches if the value appears under
-            // any key.
-            return _dictionary.ContainsKey(item.Key) && _dictionary.ContainsValue(item.Value);
+            // A pair matches only if the value is stored under that key.
+            TValue value;
+            return _dictionary.TryGetValue(item.Key, out value)
+                && EqualityComparer<TValue>.Default.Equals(value, item.Value);
         }
 
         public void CopyTo(KeyValuePair<TKey, TValue>[] array, int arrayIndex)
@@ -498,16 +504,15 @@ namespace System.IO.IsolatedStorage
                 throw new ArgumentOutOfRangeException("arrayIndex", "arrayIndex cannot be negative");
             }
 
+            if (array.Length - arrayIndex < _dictionary.Count)
+            {
+                throw new ArgumentException("array is too small to hold all entries", "array");
+            }
+
             // copy over the items we have in our dictionary
             int j = arrayIndex;
             foreach (KeyValuePair<TKey, TValue> item in _dictionary)
             {
-                // Items past the end of the array are dropped with no error.
-                if (j >= array.Length)
-                {
-                    break;
-                }
-
                 array[j] = item;
                 j++;
             }
@@ -525,8 +530,8 @@ namespace System.IO.IsolatedStorage
 
         public bool Remove(KeyValuePair<TKey, TValue> item)
         {
-            // Removes by key only; the value in the pair is not compared.
-            return _dictionary.Remove(item.Key);
+            // Removes only when both key and value match.
+            return Contains(item) && _dictionary.Remove(item.Key);
         }
 
         public IEnumerator<KeyValuePair<TKey, TValue>> GetEnumerator()
@@ -546,9 +551,12 @@ namespace System.IO.IsolatedStorage
 
         protected virtual void Dispose(bool disposeAll)
         {
-            // Dispose saves only when save-on-exit is set; it does not close the file or
-            // unsubscribe from the exit event.
+            // Dispose saves only when save-on-exit is set; it does not close the file.
             Current_Exit(this, EventArgs.Empty);
+            if (disposeAll)
+            {
+                Application.Current.Exit -= Current_Exit;
+            }
             GC.SuppressFinalize(this);
         }
     }
