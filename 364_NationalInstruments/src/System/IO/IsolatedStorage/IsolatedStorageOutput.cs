@@ -18,7 +18,15 @@ namespace System.IO.IsolatedStorage
             _file = DefaultStorage(scope);
             // Create truncates any existing file, so a failed save after this point leaves it
             // empty.
-            _stream = new IsolatedStorageFileStream(filename, FileMode.Create, _file);
+            try
+            {
+                _stream = new IsolatedStorageFileStream(filename, FileMode.Create, _file);
+            }
+            catch
+            {
+                _file.Dispose();
+                throw;
+            }
         }
 
         /// <summary>
