@@ -40,7 +40,12 @@ namespace System.IO.IsolatedStorage
                 file = IsolatedStorageFile.GetUserStoreForApplication();
             }
 
-            // Null when no known bit is set; callers then throw when they use the file.
+            // Throws when no known bit is set, so callers never receive a null file.
+            if (file == null)
+            {
+                throw new ArgumentException("The scope does not name a supported isolated storage store.", "scope");
+            }
+
             return file;
         }
     }
