@@ -56,7 +56,12 @@ namespace System.Windows
         public void Remove( CommandBinding binding)
         {
             // Removal is by command, so passing a different binding that shares the command
-            // removes the stored one from the dictionary but leaves the list unchanged.
+            // removes the stored one from both the dictionary and the list.
+            CommandBinding stored;
+            if (Bindings.TryGetValue(binding.Command, out stored))
+            {
+                binding = stored;
+            }
             Bindings.Remove(binding.Command);
             BindingList.Remove(binding);
         }
