@@ -593,7 +593,7 @@ namespace System.Windows
 			foreach (var wr in _eventReferences)
 			{
 				// Removes only the first matching entry; a handler added twice needs two removals.
-				if (ReferenceEquals(wr.Target, handler))
+				if (Equals(wr.Target, handler))
 				{
 					_eventReferences.Remove(wr);
 					return;
