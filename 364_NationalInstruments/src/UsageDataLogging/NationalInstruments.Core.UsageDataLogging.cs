@@ -74,14 +74,14 @@ namespace NationalInstruments.UsageDataLogging
         }
 
         /// <summary>
-        /// Splitting on ';' with empty entries removed means an empty value is skipped, and the
-        /// first detail is then read as the value.
+        /// Splitting on ';' keeps an empty first part, so an empty value is read as null and the
+        /// details that follow are still read as details.
         /// </summary>
         internal static UsageDataValueAndMetadataInfo ParseCombinedValueAndMetaDataString(string combinedValueAndMetadata)
         {
             // Only strings built with at least one detail have escaped parts; a bare value
             // containing ';' splits here into several parts.
-            var seperatedParts = combinedValueAndMetadata.Split(new char[] { ValueSeparator }, System.StringSplitOptions.RemoveEmptyEntries);
+            var seperatedParts = combinedValueAndMetadata.Split(new char[] { ValueSeparator }, System.StringSplitOptions.None);
 
             string value = null;
             List<KeyValuePair<string, string>> nameValuePairs = new List<KeyValuePair<string, string>>();
@@ -90,19 +90,19 @@ namespace NationalInstruments.UsageDataLogging
             char[] parameterSeparatorChar = new[] { ParameterSeparator };
             foreach (var part in seperatedParts)
             {
-                // The first non-empty part is taken as the value and every later part as a
-                // name=value detail.
+                // The first part is taken as the value (null when empty) and every later
+                // non-empty part as a name=value detail.
                 if (firstPart)
                 {
-                    value = part;
+                    value = part.Length == 0 ? null : part;
                     firstPart = false;
                 }
-                else
+                else if (part.Length > 0)
                 {
                     // Expecting a name and a value
                     string[] nameValueParts = part.Split(parameterSeparatorChar, 2);
-                    // A part without '=' gives a one-element array, so this index throws.
-                    KeyValuePair<string, string> keyValuePair = new KeyValuePair<string, string>(nameValueParts[0], nameValueParts[1]);
+                    // A part without '=' gives a one-element array, so its value is taken as empty.
+                    KeyValuePair<string, string> keyValuePair = new KeyValuePair<string, string>(nameValueParts[0], nameValueParts.Length > 1 ? nameValueParts[1] : string.Empty);
                     nameValuePairs.Add(keyValuePair);
                 }
             }
@@ -137,7 +137,7 @@ namespace NationalInstruments.UsageDataLogging
     }
 
     /// <summary>
-    /// Result of parsing a combined string. Value is null when the input holds no non-empty part.
+    /// Result of parsing a combined string. Value is null when the first part of the input is empty.
     /// </summary>
     internal class UsageDataValueAndMetadataInfo
     {
