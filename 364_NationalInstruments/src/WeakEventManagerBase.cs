@@ -38,6 +38,7 @@ public abstract class WeakEventManagerBase<TEventSource, TEventArgs, TEventManag
     /// </summary>
     private readonly EventHandler<TEventArgs> _deliverEvent;
     private bool _notifying;
+    private int _notifyingDepth;
 
     /// <summary>
     /// Initializes a new instance of the <see cref="WeakEventManagerBase{TEventSource, TEventArgs, TEventManager}"/> class.
@@ -200,6 +201,7 @@ public abstract class WeakEventManagerBase<TEventSource, TEventArgs, TEventManag
 
             // Set under the lock but the listeners are called outside it, so adds and removes made
             // meanwhile are queued instead of changing the table while it is being enumerated.
+            _notifyingDepth++;
             _notifying = true;
         }
 
@@ -224,8 +226,8 @@ public abstract class WeakEventManagerBase<TEventSource, TEventArgs, TEventManag
             // listener both added and removed during delivery ends with its count unchanged.
             lock (_lock)
             {
-                _notifying = false;
-                if (_delayedListenersToAdd.Count > 0)
+                _notifying = --_notifyingDepth > 0;
+                if (!_notifying && _delayedListenersToAdd.Count > 0)
                 {
                     foreach (var listenerPair in _delayedListenersToAdd)
                     {
@@ -235,7 +237,7 @@ public abstract class WeakEventManagerBase<TEventSource, TEventArgs, TEventManag
                     _delayedListenersToAdd.Clear();
                 }
 
-                if (_delayedListenersToRemove.Count > 0)
+                if (!_notifying && _delayedListenersToRemove.Count > 0)
                 {
                     foreach (var listenerPair in _delayedListenersToRemove)
                     {
