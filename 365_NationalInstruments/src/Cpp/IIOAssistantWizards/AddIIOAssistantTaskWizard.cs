@@ -35,7 +35,7 @@ namespace NationalInstruments.Cpp.IIOAssistantWizards
             // Element 4 of the context parameters holds the item name typed by the user. When that
             // name lacks the ".mxb" extension it gets appended, so "Task1" becomes "Task1.mxb". A
             // name that already ends in ".mxb" passes through unchanged.
-            if (Path.GetExtension(contextParams[4] as string) != ".mxb")
+            if (!string.Equals(Path.GetExtension(contextParams[4] as string), ".mxb", StringComparison.OrdinalIgnoreCase))
                 contextParams[4] = (contextParams[4] as string) + ".mxb";
                 
             // The base wizard only runs after the name has been fixed up, so it works with the
