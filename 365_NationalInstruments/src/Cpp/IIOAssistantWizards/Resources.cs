@@ -85,6 +85,7 @@ namespace NationalInstruments.Cpp.IIOAssistantWizards
 
             // Get a GDI bitmap handle out of the GDI+ bitmap.
             IntPtr bitmapHandle = bmp.GetHbitmap();
+            bmp.Dispose();
             // GetHbitmap returns a GDI handle, and a zero handle means it failed.
             if (bitmapHandle == IntPtr.Zero)
                 throw new Win32Exception();
