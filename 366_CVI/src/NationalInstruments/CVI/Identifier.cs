@@ -72,13 +72,14 @@ namespace NationalInstruments.CVI
                     do
                     {
                         // Each child is compared with the current name, which may already have a
-                        // suffix, in one pass in list order. Children "x", "x_1" turn a new "x"
-                        // into "x_2".
+                        // suffix; after a rename the scan starts again from the first child.
+                        // Children "x", "x_1" turn a new "x" into "x_2".
                         if (((Identifier)enumerator.Current)._name.Equals(ident._name))
                         {
                             num = num + 1;
                             int num2 = num;
                             ident._name = str + "_" + num2.ToString();
+                            enumerator.Reset();
                         }
                     } while (enumerator.MoveNext());
                 }
