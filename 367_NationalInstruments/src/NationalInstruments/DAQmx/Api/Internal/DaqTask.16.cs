@@ -103,9 +103,9 @@ namespace NationalInstruments.DAQmx.Api.Internal
                 // Either of these codes means the value may have changed size between the two
                 // calls. The size is reset to 0 so that the next pass asks for the length again
                 // instead of reusing a stale one.
-                if ((int)ErrorCode.BufferTooSmallForString == result || (int)ErrorCode.PropertyValNotSupportedByHrdware == result)
+                if (((int)ErrorCode.BufferTooSmallForString == result || (int)ErrorCode.PropertyValNotSupportedByHrdware == result) && 0 != size)
                 {
-                    size = 0; continue;
+                    result = 0; continue;
                 }
                 // A positive result is a length only while the buffer is empty. Once a buffer has
                 // been offered, the loop stops on any code that is not handled above.
@@ -218,9 +218,9 @@ namespace NationalInstruments.DAQmx.Api.Internal
                 result = Native.DAQmxGetCOCtrTimebaseDigFltrTimebaseSrc(handle, marshaledChannel, builder.Bytes, (uint)size);
                 // This retries from an empty buffer when the driver says the value no longer fits.
                 // The next pass then learns the new length.
-                if ((int)ErrorCode.BufferTooSmallForString == result || (int)ErrorCode.PropertyValNotSupportedByHrdware == result)
+                if (((int)ErrorCode.BufferTooSmallForString == result || (int)ErrorCode.PropertyValNotSupportedByHrdware == result) && 0 != size)
                 {
-                    size = 0; continue;
+                    result = 0; continue;
                 }
                 if (0 < result && 0 == size) continue;
                 break;
@@ -518,9 +518,9 @@ namespace NationalInstruments.DAQmx.Api.Internal
                 result = Native.DAQmxGetPwrVoltageDevScalingCoeff(handle, marshaledChannel, data, (uint)size);
                 // Only this one status value sends the loop back to a fresh count query. Any other
                 // negative status ends the loop and is thrown below.
-                if (-200234 == result)
+                if (-200234 == result && 0 != size)
 				{
-                    size = 0; continue;
+                    result = 0; continue;
                 }
                 // A positive result counts as a length only after the empty-array probe. After a
                 // sized call, the loop exits.
@@ -561,9 +561,9 @@ namespace NationalInstruments.DAQmx.Api.Internal
                 result = Native.DAQmxGetPwrCurrentDevScalingCoeff(handle, marshaledChannel, data, (uint)size);
                 // This is the same retry code as for the voltage coefficients. The size is reset
                 // so that the count is asked for again.
-                if (-200234 == result)
+                if (-200234 == result && 0 != size)
 				{
-                    size = 0; continue;
+                    result = 0; continue;
                 }
                 if (0 < result && 0 == size) continue;
                 break;
@@ -650,9 +650,9 @@ namespace NationalInstruments.DAQmx.Api.Internal
                 result = Native.DAQmxGetPhysicalChanName(handle, marshaledChannel, builder.Bytes, (uint)size);
                 // A string that grew or a status that is not supported sends the loop back to a
                 // zero-size length query.
-                if ((int)ErrorCode.BufferTooSmallForString == result || (int)ErrorCode.PropertyValNotSupportedByHrdware == result)
+                if (((int)ErrorCode.BufferTooSmallForString == result || (int)ErrorCode.PropertyValNotSupportedByHrdware == result) && 0 != size)
                 {
-                    size = 0; continue;
+                    result = 0; continue;
                 }
                 if (0 < result && 0 == size) continue;
                 break;
@@ -682,9 +682,9 @@ namespace NationalInstruments.DAQmx.Api.Internal
                 builder = new Utf8.Builder(size);
                 result = Native.DAQmxGetChanDescr(handle, marshaledChannel, builder.Bytes, (uint)size);
                 // Size mismatches between the probe and the fill restart the probe at 0.
-                if ((int)ErrorCode.BufferTooSmallForString == result || (int)ErrorCode.PropertyValNotSupportedByHrdware == result)
+                if (((int)ErrorCode.BufferTooSmallForString == result || (int)ErrorCode.PropertyValNotSupportedByHrdware == result) && 0 != size)
                 {
-                    size = 0; continue;
+                    result = 0; continue;
                 }
                 if (0 < result && 0 == size) continue;
                 break;
@@ -743,9 +743,9 @@ namespace NationalInstruments.DAQmx.Api.Internal
                 result = Native.DAQmxGetExportedAIConvClkOutputTerm(handle, builder.Bytes, (uint)size);
                 // The query is restarted from an empty buffer when either of these codes comes
                 // back.
-                if ((int)ErrorCode.BufferTooSmallForString == result || (int)ErrorCode.PropertyValNotSupportedByHrdware == result)
+                if (((int)ErrorCode.BufferTooSmallForString == result || (int)ErrorCode.PropertyValNotSupportedByHrdware == result) && 0 != size)
                 {
-                    size = 0; continue;
+                    result = 0; continue;
                 }
                 if (0 < result && 0 == size) continue;
                 break;
@@ -790,9 +790,9 @@ namespace NationalInstruments.DAQmx.Api.Internal
                 builder = new Utf8.Builder(size);
                 result = Native.DAQmxGetExported10MHzRefClkOutputTerm(handle, builder.Bytes, (uint)size);
                 // These two codes reset the size to 0 so that the length is queried again.
-                if ((int)ErrorCode.BufferTooSmallForString == result || (int)ErrorCode.PropertyValNotSupportedByHrdware == result)
+                if (((int)ErrorCode.BufferTooSmallForString == result || (int)ErrorCode.PropertyValNotSupportedByHrdware == result) && 0 != size)
                 {
-                    size = 0; continue;
+                    result = 0; continue;
                 }
                 if (0 < result && 0 == size) continue;
                 break;
@@ -822,9 +822,9 @@ namespace NationalInstruments.DAQmx.Api.Internal
                 builder = new Utf8.Builder(size);
                 result = Native.DAQmxGetExported20MHzTimebaseOutputTerm(handle, builder.Bytes, (uint)size);
                 // These two codes restart the length query from zero.
-                if ((int)ErrorCode.BufferTooSmallForString == result || (int)ErrorCode.PropertyValNotSupportedByHrdware == result)
+                if (((int)ErrorCode.BufferTooSmallForString == result || (int)ErrorCode.PropertyValNotSupportedByHrdware == result) && 0 != size)
                 {
-                    size = 0; continue;
+                    result = 0; continue;
                 }
                 if (0 < result && 0 == size) continue;
                 break;
