@@ -716,16 +716,14 @@ namespace NationalInstruments.DAQmx.Api.Internal {
             } else {
                 outputTypeArray = null;
             }
-            // Expiration states are passed to the native call as freshly allocated arrays, and
-            // then copied back into the caller's structs, overwriting ExpirState and OutputType
-            // with whatever those arrays hold after the call.
-            int error = Native.DAQmxCfgWatchdogAOExpirStates(handle, channelNames_native, expirStateArray, outputTypeArray, arraySizeInSamps);
+            // Expiration states are copied from the caller's structs into parallel arrays, which
+            // are then passed to the native call.
             for (int i = 0; i < arraySizeInSamps; i++) {
-                value[i].ExpirState = expirStateArray[i];
-                value[i].OutputType = outputTypeArray[i];
+                expirStateArray[i] = value[i].ExpirState;
+                outputTypeArray[i] = value[i].OutputType;
             }
-            // The error is raised only after the copy back, so the caller's array is updated even
-            // when the native call fails.
+            int error = Native.DAQmxCfgWatchdogAOExpirStates(handle, channelNames_native, expirStateArray, outputTypeArray, arraySizeInSamps);
+            // The error from the native call is raised here; the caller's array is not changed.
             DaqException.ThrowOnError(error, logger);
         }
 
