@@ -52,7 +52,7 @@ namespace NationalInstruments.DAQmx.Api.Internal
             ulong ls = cviTime.lsb;
             // lsb is a fraction of a second scaled to the full ulong range: UInt64.MaxValue / 2 is
             // about 0.5 s. The double loses precision well below TimeSpan's 100 ns tick.
-            var fractionalSeconds = TimeSpan.FromSeconds((double)ls / UInt64.MaxValue);
+            var fractionalSeconds = TimeSpan.FromTicks((long)Math.Round((double)ls / UInt64.MaxValue * TimeSpan.TicksPerSecond));
 
             var result = wholeSeconds.Add(fractionalSeconds);
             return result;
