@@ -258,10 +258,10 @@ namespace NationalInstruments.DAQmx
             m_owner.m_pTask.GetWriteRawDataWidth(out rawDataWidth);
             m_owner.m_pTask.GetWriteNumChans(out numChannels);
 
-            // The array length times the channel count must be a whole multiple of the raw data
-            // width. Otherwise the call throws -200103 and nothing is written. An empty array
+            // The array length must be a whole multiple of the raw data width times the channel
+            // count. Otherwise the call throws -200103 and nothing is written. An empty array
             // passes this check.
-            if ((data.Length * numChannels) % rawDataWidth != 0)
+            if (data.Length % (rawDataWidth * numChannels) != 0)
             {
                 throw ExceptionBuilder.DaqExceptionWithCodeAndTaskName((-200103), m_owner.Name);
             }
@@ -1859,8 +1859,8 @@ namespace NationalInstruments.DAQmx
 
                 uint value;
                 m_owner.m_pTask.GetWriteRawDataWidth(out value);  // throws a DAQmxException on error
-                // The width is in bits. WriteRaw requires the data length times the channel count
-                // to be a whole multiple of this value.
+                // The width is in bits. WriteRaw requires the data length to be a whole multiple
+                // of this value times the channel count.
                 return value;
             }
         }
