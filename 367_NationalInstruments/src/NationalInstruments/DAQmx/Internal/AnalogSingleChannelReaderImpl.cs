@@ -456,7 +456,7 @@ namespace NationalInstruments.DAQmx.Internal
 					throw global::NationalInstruments.DAQmx.Internal.ExceptionBuilder.InvalidArrayLength();
 				}
 			}
-			numberOfSamples = global::NationalInstruments.DAQmx.Internal.ReaderUtilities.CalculateSamplesPerChannelCappingIfNeeded(this.m_owner, numberOfSamples, 8);
+			numberOfSamples = global::NationalInstruments.DAQmx.Internal.ReaderUtilities.CalculateSamplesPerChannelCappingIfNeeded(this.m_owner, numberOfSamples, 16);
 			global::NationalInstruments.DAQmx.AIPowerMeasurement[] array2 = data;
 			if (array2 != null && numberOfSamples > array2.GetLength(0))
 			{
@@ -494,7 +494,7 @@ namespace NationalInstruments.DAQmx.Internal
 
 		private global::NationalInstruments.DAQmx.AIPowerMeasurement[] ReadMultiSamplePowerCore(int numberOfSamples)
 		{
-			numberOfSamples = global::NationalInstruments.DAQmx.Internal.ReaderUtilities.CalculateSamplesPerChannelCappingIfNeeded(this.m_owner, numberOfSamples, 8);
+			numberOfSamples = global::NationalInstruments.DAQmx.Internal.ReaderUtilities.CalculateSamplesPerChannelCappingIfNeeded(this.m_owner, numberOfSamples, 16);
 			global::NationalInstruments.DAQmx.Internal.ReaderUtilities.ValidateSingleChannel(this.m_owner);
 			global::NationalInstruments.DAQmx.Api.Internal.AIPowerMeasurement[] array = new NationalInstruments.DAQmx.Api.Internal.AIPowerMeasurement[numberOfSamples];
 			int num;
