@@ -310,6 +310,7 @@ namespace NationalInstruments.DAQmx.Internal
             // The supplied or nulled buffer is passed straight through. Conversion from the native
             // structs happens inside ReadPulse1D.
             CIDataFrequency[] readFrequency = this.ReadPulse1D(numberOfSamples, m_owner.Stream.TimeoutAsDouble, data, ref tempActualNumberOfSamplesRead);
+            data = readFrequency;
             // Update the actualNumberOfSamplesRead out parameter
             actualNumberOfSamplesRead = tempActualNumberOfSamplesRead;
             return readFrequency;
@@ -368,6 +369,7 @@ namespace NationalInstruments.DAQmx.Internal
             ReaderUtilities.ValidateReallocationPolicy(policy);
             int tempActualNumberOfSamplesRead = 0;
             CIDataTime[] readTime = this.ReadPulse1D(numberOfSamples, m_owner.Stream.TimeoutAsDouble, data, ref tempActualNumberOfSamplesRead);
+            data = readTime;
             // Update the actualNumberOfSamplesRead out parameter
             actualNumberOfSamplesRead = tempActualNumberOfSamplesRead;
             return readTime;
@@ -425,6 +427,7 @@ namespace NationalInstruments.DAQmx.Internal
             ReaderUtilities.ValidateReallocationPolicy(policy);
             int tempActualNumberOfSamplesRead = 0;
             CIDataTicks[] readArray = this.ReadPulse1D(numberOfSamples, m_owner.Stream.TimeoutAsDouble, data, ref tempActualNumberOfSamplesRead);
+            data = readArray;
             // Update the actualNumberOfSamplesRead out parameter
             actualNumberOfSamplesRead = tempActualNumberOfSamplesRead;
             return readArray;
