@@ -826,6 +826,7 @@ namespace NationalInstruments.DAQmx.Internal
             // Unlike the count readers, the result is not truncated here; its length depends on
             // whether the helper allocated it.
             CIDataFrequency[] returnArray = ReadPulse1D(numberOfSamples, m_owner.Stream.TimeoutAsDouble, data, ref sampsPerChanRead);
+            data = returnArray;
             actualNumberOfSamplesRead = sampsPerChanRead;
             return returnArray; 
         }
@@ -865,6 +866,7 @@ namespace NationalInstruments.DAQmx.Internal
 
             int sampsPerChanRead = 0;
             CIDataTime[] returnArray = ReadPulse1D(numberOfSamples, m_owner.Stream.TimeoutAsDouble, data, ref sampsPerChanRead);
+            data = returnArray;
             actualNumberOfSamplesRead = sampsPerChanRead;
             return returnArray; 
         }
@@ -903,6 +905,7 @@ namespace NationalInstruments.DAQmx.Internal
             ReaderUtilities.ValidateReallocationPolicy(policy);
             int sampsPerChanRead = 0;
             CIDataTicks[] returnArray = ReadPulse1D(numberOfSamples, m_owner.Stream.TimeoutAsDouble, data, ref sampsPerChanRead);
+            data = returnArray;
             actualNumberOfSamplesRead = sampsPerChanRead;
             return returnArray;
         }
