@@ -19,12 +19,12 @@ namespace NationalInstruments.DAQmx.Internal
         /// </summary>
         public static void InitializeOrDie()
         {
-            // A false result is not returned to the caller; the current process object is closed
-            // and execution then continues.
+            // A false result is not returned to the caller; the current process is terminated
+            // instead.
             if (!Initialize())
             {
                 Process theApp = Process.GetCurrentProcess();
-                theApp.Close();
+                theApp.Kill();
             }            
         } // InitializeOrDie    
 
