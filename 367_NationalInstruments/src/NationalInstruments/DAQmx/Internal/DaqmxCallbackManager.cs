@@ -43,14 +43,13 @@ namespace NationalInstruments.DAQmx.Internal
             lock (m_lock)
             {
                 Delegate wrappedDelegate = TranslateDelegate(eh);
-                // The count is taken before removal, so the observer is released when the last
-                // handler goes. Removing a handler that was never added while exactly one other
-                // remains also releases the observer.
-                if (m_task.CallbackManager.GetHandlerCount(m_eventKey) == 1)
+                // The count is taken after removal, so the observer is released only when no
+                // handler remains.
+                m_task.CallbackManager.RemoveEventHandler(m_eventKey, wrappedDelegate);
+                if (m_task.CallbackManager.GetHandlerCount(m_eventKey) == 0)
                 {
                     ReleaseObserver();
                 }
-                m_task.CallbackManager.RemoveEventHandler(m_eventKey, wrappedDelegate);
             }
         }
 
