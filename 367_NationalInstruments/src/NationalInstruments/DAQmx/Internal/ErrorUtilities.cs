@@ -107,8 +107,8 @@ namespace NationalInstruments.DAQmx.Internal
             string oldDescriptionText = ErrorUtilities.GetStaticDescription(oldCode);
             string newDescriptionText = ErrorUtilities.GetStaticDescription(newCode);
             // StartsWith without a comparison argument is culture-sensitive. A null result from
-            // GetStaticDescription throws here.
-            if (description.StartsWith(oldDescriptionText))
+            // GetStaticDescription skips the prefix swap.
+            if (oldDescriptionText != null && description.StartsWith(oldDescriptionText))
             {
 
                 returnDescription = description.Remove(0, oldDescriptionText.Length);
