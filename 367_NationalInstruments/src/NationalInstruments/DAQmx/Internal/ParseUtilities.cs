@@ -634,10 +634,10 @@ namespace NationalInstruments.DAQmx.Internal
                 }
                 else if (stringWithNumericSuffix[suffixOffset] == MaxValInString[0])
                 {
-                    UInt32 finalDigits = (UInt32)UInt32.Parse(subStr);
-                    if (finalDigits <= 0)
+                    UInt32 finalDigits = (UInt32)UInt32.Parse(subStr.Substring(1));
+                    if (finalDigits < 294967296u)
                     {
-                        result = (UInt32)(finalDigits - 294967296u);
+                        result = (UInt32)(finalDigits + 4000000000u);
                         return true;
                     }
                 }
