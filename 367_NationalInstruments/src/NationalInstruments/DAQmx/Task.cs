@@ -949,8 +949,12 @@ namespace NationalInstruments.DAQmx
             this.ThrowIfDisposed();
             // TimeSpan.MaxValue cannot be expressed as whole seconds for the driver, so it maps to
             // a fixed ceiling of 4294967.294 seconds. That is 0xFFFFFFFE milliseconds divided by
-            // 1000. Any other span, including zero, passes through as TotalSeconds, so 1500 ms
-            // becomes 1.5.
+            // 1000. Any other non-negative span, including zero, passes through as TotalSeconds, so 1500 ms
+            // becomes 1.5. Negative spans are rejected.
+            if (timeout < TimeSpan.Zero)
+            {
+                throw NationalInstruments.DAQmx.Internal.ExceptionBuilder.InvalidNegativeTimeSpan("timeout");
+            }
             double totalSeconds = (timeout == TimeSpan.MaxValue) ? 4294967.294 : timeout.TotalSeconds;
             this.m_pTask.WaitUntilTaskDone(totalSeconds);
         }
