@@ -2106,8 +2106,8 @@ public class Timing : MarshalByRefObject, IFilteredTypeDescriptor, IServiceProvi
             int I;
             for (I = 0; I < taskDevices.Length; I++)
             {
-                // Matching ignores case under the current culture, so "dev1" matches "Dev1".
-                if (taskDevices[I].Equals(requestedDevice, StringComparison.CurrentCultureIgnoreCase)) break;
+                // Matching ignores case independent of culture, so "dev1" matches "Dev1".
+                if (taskDevices[I].Equals(requestedDevice, StringComparison.OrdinalIgnoreCase)) break;
             }
             if (I == taskDevices.Length)
             {
