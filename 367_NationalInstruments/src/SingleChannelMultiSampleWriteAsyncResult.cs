@@ -24,6 +24,7 @@ internal class SingleChannelMultiSampleWriteAsyncResult : WriteAsyncResultBase
             // Exceptions from the write are kept through Fail and signaled like a completion, and
             // WrittenCount rethrows them.
             this.writer.WriteMultiSample(this.autoStart, this.data);
+            this.sampsWritten = this.data.Length;
             Complete();
         }
         catch (Exception e)
