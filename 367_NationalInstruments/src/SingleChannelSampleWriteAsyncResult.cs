@@ -24,6 +24,7 @@ internal class SingleChannelSampleWriteAsyncResult : WriteAsyncResultBase
             // Exceptions from the write are kept through Fail and signaled like a completion, and
             // WrittenCount rethrows them.
             this.writer.WriteSingleSample(this.autoStart, this.data);
+            sampsWritten = 1;
             Complete();
         }
         catch (Exception e)
