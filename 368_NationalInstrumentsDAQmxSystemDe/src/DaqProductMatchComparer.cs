@@ -20,9 +20,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
         {
             get
             {
-                // Current-culture comparison, so results can differ by the user's locale as well
-                // as by case.
-                return StringComparison.CurrentCultureIgnoreCase;
+                // Ordinal comparison ignoring case, so results do not depend on the user's locale.
+                return StringComparison.OrdinalIgnoreCase;
             }
         }
 
