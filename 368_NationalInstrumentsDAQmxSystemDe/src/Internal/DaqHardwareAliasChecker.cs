@@ -6,6 +6,7 @@ using NationalInstruments.SystemModel;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 
 namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.Internal
 {
@@ -47,13 +48,15 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.Internal
             {
                 WeakReference<IProcess> weakVal = null;
                 IProcess target = null;
+                // for warning to be given the module should be under the same chassis
+                ISystemModelContent ancester = process.AncestorContent.OfKind<ChassisKind>().FirstOrDefault();
+                // Each chassis keeps its own aliases, so a holder in another chassis neither hides nor takes
+                // over the entry that a duplicate in this chassis is checked against.
+                var aliasCache = _aliasCaches.GetOrCreateValue((object)ancester ?? NoChassis);
 
                 // Compare the user aliases and give a warning "Duplicate alias found"
-                if (_aliasCache.TryGetValue(currentDeviceName, out weakVal) && weakVal.TryGetTarget(out target) && target != process)
+                if (aliasCache.TryGetValue(currentDeviceName, out weakVal) && weakVal.TryGetTarget(out target) && target != process)
                 {
-                    // for warning to be given the module should be under the same chassis
-                    ISystemModelContent ancester = process.AncestorContent.OfKind<ChassisKind>().FirstOrDefault();
-                    
                     // A warning needs both entries to be cDAQ modules under the same chassis,
                     // still in the same tree, and with a target alias that is still equal.
                     if (process.Tree.SelfAndDescendantContent.Contains(target) &&
@@ -72,12 +75,12 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.Internal
 
                     // A stale or unrelated entry is dropped so that the current process takes over
                     // the alias below.
-                    _aliasCache.Remove(currentDeviceName);
+                    aliasCache.Remove(currentDeviceName);
                 }
 
                 // The weak reference keeps the cache from holding removed processes alive; dead
                 // targets fail TryGetTarget and are replaced.
-                _aliasCache[currentDeviceName] = new WeakReference<IProcess>(process);
+                aliasCache[currentDeviceName] = new WeakReference<IProcess>(process);
             }
         }
 
@@ -95,6 +98,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.Internal
         /// This cache is keyed by the exact alias string, so names that differ only in case count
         /// as different names.
         /// </summary>
-        private readonly Dictionary<string, WeakReference<IProcess>> _aliasCache = new Dictionary<string, WeakReference<IProcess>>();
+        private readonly ConditionalWeakTable<object, Dictionary<string, WeakReference<IProcess>>> _aliasCaches = new ConditionalWeakTable<object, Dictionary<string, WeakReference<IProcess>>>();
+
+        private static readonly object NoChassis = new object();
     }
 }
