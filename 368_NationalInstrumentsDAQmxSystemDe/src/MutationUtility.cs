@@ -42,9 +42,9 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
                     {
                         addedNamespaces = new Dictionary<string, Version>();
                     }
-                    // Dictionary.Add throws if the same new namespace is rewritten twice, for
-                    // example when two ParsableNamespace elements match.
-                    addedNamespaces.Add(newNS, version);
+                    // The same new namespace may be rewritten twice, for example when two
+                    // ParsableNamespace elements match, so it keeps a single entry.
+                    addedNamespaces[newNS] = version;
                     mutated = true;
                 }
             }
