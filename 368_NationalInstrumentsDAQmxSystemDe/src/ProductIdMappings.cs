@@ -128,7 +128,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
             (daqPid: 0x7164, compactRioPid: 0x70A2, targetType: NI9481_7164CatalogItem.Name),
             (daqPid: 0x76F5, compactRioPid: 0x76E3, targetType: NI9482_76F5CatalogItem.Name),
             (daqPid: 0x72BE, compactRioPid: 0x71F6, targetType: NI9485_72BECatalogItem.Name),
-            (daqPid: 0x7889, compactRioPid: 0x78A0, targetType: NI9775_78A0CatalogItem.Name)
+            (daqPid: 0x78A0, compactRioPid: 0x7889, targetType: NI9775_78A0CatalogItem.Name)
         };
 
         /// <summary>
