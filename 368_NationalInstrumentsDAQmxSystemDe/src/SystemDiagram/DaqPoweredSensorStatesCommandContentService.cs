@@ -253,10 +253,10 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
         var enabledStates = new List<bool>();
         var analogValues = new List<double>();
         var powerTypes = new List<SensorPowerTypesEnum>();
-        // Results are matched to a device by substring of the display name built as alias + "-" +
-        // channel, so an alias contained in another device's alias also picks up that device's
-        // rows; the order of rows kept here is the order the device receives values.
-        foreach (var state in results.Where(r => r.ChannelName.Contains(deviceName)))
+        // Results are matched to a device by the exact display names built as alias + "-" +
+        // channel for its own lines; the order of rows kept here is the order the device receives values.
+        var deviceChannelNames = new HashSet<string>(content.GetValue<IReadOnlyList<string>>(DAQmxSymbols.SensorPowerLines).Select(channelName => deviceName + "-" + channelName));
+        foreach (var state in results.Where(r => deviceChannelNames.Contains(r.ChannelName)))
         {
           var enabledState = _stringToSensorPowerEnabledState[state.EnabledState.SelectedItem];
           enabledStates.Add(enabledState);
