@@ -56,7 +56,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemDiagram
 
         public int GetHashCode(double obj)
         {
-            return obj.GetHashCode();
+            // Values within a non-zero tolerance may compare equal, so they must share one hash code.
+            return _tolerance > 0 ? 0 : obj.GetHashCode();
         }
     }
 }
