@@ -26,7 +26,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         /// Must be kept equal to the version string in the ParsableNamespaceSchema attribute.
         /// </summary>
         const String CurrentVersion = "19.0.0d2";
-        private readonly IXmlMutation[] _statelessMutations;
+        private readonly IXmlMutation[] _statelessMutations = new IXmlMutation[0];
 
         public DAQmxSystemDesignerPluginSystemModelNamespaceSchema() : base(Assembly.GetExecutingAssembly())
         {
