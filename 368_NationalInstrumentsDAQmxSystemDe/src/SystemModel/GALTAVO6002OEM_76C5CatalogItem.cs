@@ -153,7 +153,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
                 DiscoverySymbols.SupportsSelfCalibration,
                 false);
             IConnectorHighLevelHelper connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
-            // USB connector set as an output and then attached to the device root; the connector
+            // USB connector set as female and then attached to the device root; the connector
             // must exist before AddConnector can be called.
             IProcess usbConnector = connectorHelper.CreateInstance(
                 "{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector",
@@ -161,7 +161,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
                 "USB");
             connectorHelper.SetConnectorDirection(
                 usbConnector,
-                ConnectorDirection.Output);
+                ConnectorDirection.Female);
             deviceHelper.AddConnector(
                 device,
                 usbConnector);
