@@ -149,7 +149,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
                 DiscoverySymbols.SupportsSelfCalibration,
                 false);
             IConnectorHighLevelHelper connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
-            // The connector is created, given the output direction, and only then added to the
+            // The connector is created, given the input direction, and only then added to the
             // device.
             IProcess usbConnector = connectorHelper.CreateInstance(
                 "{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector",
@@ -157,7 +157,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
                 "USB");
             connectorHelper.SetConnectorDirection(
                 usbConnector,
-                ConnectorDirection.Output);
+                ConnectorDirection.Input);
             deviceHelper.AddConnector(
                 device,
                 usbConnector);
