@@ -84,7 +84,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
                 caption_1);
             // The device provides the USB connection, so a peer that consumes USB can attach to
             // it.
-            connectorHighLevelHelper.SetConnectorDirection(instance_1, ConnectorDirection.Provide);
+            connectorHighLevelHelper.SetConnectorDirection(instance_1, ConnectorDirection.Provider);
             // The connector is attached only after its direction is set, so the root never holds a
             // connector without a direction.
             deviceHighLevelHelper.AddConnector(rootProcess, instance_1);
