@@ -84,7 +84,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
                 caption_1);
             // The direction is set before AddConnector, so the connector is attached already
             // configured as a provider.
-            connectorHighLevelHelper.SetConnectorDirection(instance_1, ConnectorDirection.Provide);
+            connectorHighLevelHelper.SetConnectorDirection(instance_1, ConnectorDirection.Provider);
             // This is the device's only connector.
             deviceHighLevelHelper.AddConnector(rootProcess, instance_1);
         }
