@@ -64,7 +64,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // The USB connector is created, given its direction and only then attached to the
             // root.
             var usbConnector = connectorHelper.CreateInstance((XName)"{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
-            connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Outbound);
+            connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Inbound);
             deviceHelper.AddConnector(root, usbConnector);
             // Connector0 uses index 0 and accepts five 68-pin accessory kinds. Connector1 accepts
             // only two, so the slots are not interchangeable.
