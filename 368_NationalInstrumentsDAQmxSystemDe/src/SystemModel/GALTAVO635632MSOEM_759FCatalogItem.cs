@@ -11,7 +11,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
     /// NI USB-6356 32-ch MS OEM Catalog Item
     /// </summary>
     [PartMetadata("LicenseIdentifier", new[] { "{CD798038-1278-4673-8EB9-C9AF2BC8807B}", "{D040593E-F184-4AE5-9FEF-C98560B096D8}" })]
-    [ExportItemToCatalog(typeof(GALTAVO635632MSOEM_759FCatalogItem), AccessModifier = CatalogAccessModifier.@public)]
+    [ExportItemToCatalog(typeof(GALTAVO635632MSOEM_759FCatalogItem), AccessModifier = CatalogAccessModifier.Public)]
     [WithHardwareIdentifierMetadata(2, 0x3923, 0x759F)]
     [WithHardwareDetectionMetadata(HardwareDetection.Absent)]
     public class GALTAVO635632MSOEM_759FCatalogItem : ICatalogItemExport<XSeriesUSBDeviceKind>, ICatalogItemExport
