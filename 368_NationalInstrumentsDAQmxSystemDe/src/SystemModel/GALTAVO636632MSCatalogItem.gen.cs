@@ -62,8 +62,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
 			var connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
 			var connector = connectorHelper.CreateInstance(XName.Get("UsbConnector", "http://www.ni.com/SystemDesigner/Common/SystemModel"), UsbConnectorCatalogItem.DisplayName, "USB");
-            // The USB connector is set to Downline before it is added to the device.
-            connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Downline);
+            // The USB connector is set to Upline before it is added to the device.
+            connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Upline);
 			deviceHelper.AddConnector(device, connector);
 		}
 		
