@@ -35,10 +35,10 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(fieldDAQDevice, DiscoverySymbols.SupportedSelfTestModes, (int)DeviceCapabilityModes.All);
             builder.SetValue(fieldDAQDevice, DiscoverySymbols.SupportsSelfCalibration, false);
 
-            // The network controller and interface give the device its output-direction network
+            // The network controller and interface give the device its input-direction network
             // connection, which can be configured.
             builder.CreateSubprocess<NetworkControllerKind>(fieldDAQDevice, "NetworkController");
-            var networkInterface = builder.GetHighLevelHelper<INetworkInterfaceHighLevelHelper>().AddNetworkInterface(fieldDAQDevice, null, ConnectorDirection.Output);
+            var networkInterface = builder.GetHighLevelHelper<INetworkInterfaceHighLevelHelper>().AddNetworkInterface(fieldDAQDevice, null, ConnectorDirection.Input);
             builder.SetValue(networkInterface, NetworkConfigurationSymbols.SupportsConfiguration, true);
 
             var slotConnectorInfos = new List<SlotConnectorInfo>();
