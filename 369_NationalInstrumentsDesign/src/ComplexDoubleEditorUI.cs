@@ -83,7 +83,8 @@ namespace NationalInstruments.Design
 		{
 			this._labelReal = new System.Windows.Forms.Label();
 			this._labelImaginary = new System.Windows.Forms.Label();
-			this._errorProvider = new System.Windows.Forms.ErrorProvider();
+			this.components = new System.ComponentModel.Container();
+			this._errorProvider = new System.Windows.Forms.ErrorProvider(this.components);
 			this._labelSeparator = new System.Windows.Forms.Label();
 			this._textboxReal = new System.Windows.Forms.TextBox();
 			this._textboxImaginary = new System.Windows.Forms.TextBox();
@@ -204,7 +205,7 @@ namespace NationalInstruments.Design
         /// <inheritdoc />
         protected override bool ProcessDialogKey(Keys keyData)
         {
-            if ((keyData & Keys.Escape) == Keys.Escape)
+            if ((keyData & Keys.KeyCode) == Keys.Escape)
             {
                 // Restores the value from construction; the text boxes keep what was typed.
                 _value = _oldValue;
