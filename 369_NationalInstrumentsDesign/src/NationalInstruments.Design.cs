@@ -150,10 +150,9 @@ namespace NationalInstruments.Design.UI
 			// take the bounds and shrink them on every side by a
 			// fraction of the width.
 			int inflateWidthBy = (bounds.Width / PreviewInflationFactor);
-			// The vertical inset is derived from the width, not the height, so both insets are the
-			// same. For a 100 x 20 cell both come to 20, which shrinks the height to a negative
-			// value and leaves nothing visible to draw.
-			int inflateHeightBy = (bounds.Width/ PreviewInflationFactor);
+			// The vertical inset is derived from the height, so each dimension shrinks in
+			// proportion to its own size. For a 100 x 20 cell the insets come to 20 and 4.
+			int inflateHeightBy = (bounds.Height/ PreviewInflationFactor);
 			return Rectangle.Inflate(bounds,-inflateWidthBy,-inflateHeightBy);
 		}
 		#endregion
