@@ -74,14 +74,14 @@ namespace NationalInstruments.Design.Net
 		private string GetDefaultBindingName(DataSocketBindingCollection bindings)
 		{
 			// Keys in a SortedList must be unique, so two bindings whose names parse to the same
-			// number, such as "Binding1" and "Binding01", make Add throw.
+			// number, such as "Binding1" and "Binding01", share one entry set through the indexer.
 			SortedList orderedList = new SortedList();
 			foreach (DataSocketBinding existingBinding in bindings)
 			{
 			    Match match = DefaultBindingNameMatcher.Match(existingBinding.Name);
 				if (match.Success)
 				{
-					orderedList.Add(int.Parse(match.Groups[BindingNumGroup].Value), null);
+					orderedList[int.Parse(match.Groups[BindingNumGroup].Value)] = null;
 				}
 			}
 			
