@@ -119,7 +119,7 @@ namespace NationalInstruments.Design
 		/// </summary>
 		protected override bool ProcessDialogKey(System.Windows.Forms.Keys keyData)
 		{
-			if( (keyData & Keys.Escape) == Keys.Escape )
+			if( (keyData & Keys.KeyCode) == Keys.Escape )
 			{
 				_hour = _oldHour;
 				_minutes = _oldMinutes;
