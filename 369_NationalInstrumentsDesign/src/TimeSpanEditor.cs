@@ -42,19 +42,19 @@ namespace NationalInstruments.Design
                         _editorService.DropDownControl(timeSpanUI);
                         // Out-of-range parts throw instead of being carried into the next unit.
                         // Days are not range-checked.
-                        if (timeSpanUI.Hours < 0 || timeSpanUI.Hours > 23)
+                        if (timeSpanUI.Hours < -23 || timeSpanUI.Hours > 23)
                         {
                             throw ExceptionBuilderBase.ArgumentOutOfRange("Hours");
                         }
-                        if (timeSpanUI.Minutes < 0 || timeSpanUI.Minutes > 59)
+                        if (timeSpanUI.Minutes < -59 || timeSpanUI.Minutes > 59)
                         {
                             throw ExceptionBuilderBase.ArgumentOutOfRange("Minutes");
                         }
-                        if (timeSpanUI.Seconds < 0 || timeSpanUI.Seconds > 59)
+                        if (timeSpanUI.Seconds < -59 || timeSpanUI.Seconds > 59)
                         {
                             throw ExceptionBuilderBase.ArgumentOutOfRange("Seconds");
                         }
-                        if (timeSpanUI.MilliSeconds < 0 || timeSpanUI.MilliSeconds > 999)
+                        if (timeSpanUI.MilliSeconds < -999 || timeSpanUI.MilliSeconds > 999)
                         {
                             throw ExceptionBuilderBase.ArgumentOutOfRange("MilliSeconds");
                         }
