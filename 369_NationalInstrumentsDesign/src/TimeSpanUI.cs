@@ -87,7 +87,7 @@ namespace NationalInstruments.Design
             _textBoxMinutes = new System.Windows.Forms.TextBox();
             _textBoxSeconds = new System.Windows.Forms.TextBox();
             _textBoxMilliSeconds = new System.Windows.Forms.TextBox();
-            _errorProvider = new System.Windows.Forms.ErrorProvider();
+            _errorProvider = new System.Windows.Forms.ErrorProvider(this.components);
             this.SuspendLayout();
             this._labelDays.Location = new System.Drawing.Point(8, 10);
             this._labelDays.Name = "_labelDays";
