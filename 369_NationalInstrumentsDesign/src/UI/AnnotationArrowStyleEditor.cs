@@ -49,9 +49,9 @@ namespace NationalInstruments.Design.UI
             get
             {
                 Color foreColor = base.ForeColor;
-                // This uses a plain cast on Instance, unlike BackColor, so an annotation reached
-                // only through GetInstanceOfType keeps the default white.
-                Annotation annotation = Instance as Annotation;
+                // As in BackColor, the annotation is looked up by type on Instance;
+                // otherwise the default white is kept.
+                Annotation annotation = DesignUtility.GetInstanceOfType(Instance, typeof(Annotation)) as Annotation;
 
                 if (annotation != null)
                 {
