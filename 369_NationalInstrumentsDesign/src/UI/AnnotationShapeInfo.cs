@@ -161,9 +161,13 @@ namespace NationalInstruments.Design.UI
 			// of 22, not 22.5.
 			PointF drawPoint = new PointF(bounds.Left + bounds.Width / 2, bounds.Top + bounds.Height / 2);
 
-			// The call passes 0 and 1 after drawPoint and after lineColor, and the computed
-			// backColor is not passed in.
+			// The call passes 0 and 1 after drawPoint and after lineColor; the computed backColor
+			// is painted over the bounds before the shape is drawn.
 			ShapeStyleDrawArgs drawArgs = new ShapeStyleDrawArgs(g, drawSize, drawPoint, 0, fillStyle, lineStyle, fillColor, lineColor, 1);
+			using (Brush backBrush = new SolidBrush(backColor))
+			{
+				g.FillRectangle(backBrush, bounds);
+			}
 			style.Draw(annotation, drawArgs);
 		}
 	}
