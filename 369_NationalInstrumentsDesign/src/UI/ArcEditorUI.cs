@@ -115,7 +115,7 @@ namespace NationalInstruments.Design.UI
             {
                 processed = false;
             }
-            else if ((keyData & Keys.Escape) == Keys.Escape)
+            else if ((keyData & Keys.KeyCode) == Keys.Escape)
             {
                 // Escape sets the flag only; it does not raise Canceled.
                 _editCanceled = true;
