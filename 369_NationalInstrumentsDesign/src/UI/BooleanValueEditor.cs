@@ -63,8 +63,8 @@ namespace NationalInstruments.Design.UI
         {
             get
             {
-                // Always uses the SwitchStyle converter, even for LED instances.
-                return TypeDescriptor.GetConverter(typeof(SwitchStyle));
+                // Uses the boolean converter for both switch and LED instances.
+                return TypeDescriptor.GetConverter(typeof(bool));
             }
         }
 
