@@ -47,9 +47,10 @@ namespace NationalInstruments.Design.UI
             this._value = value;
             // Setting Text raises TextChanged, which reparses the text into _value. Because
             // formatting and parsing both use the current culture, the text round-trips, but
-            // _value can differ from value in its last digits.
+            // _value can differ from value in its last digits, so it is set again afterwards.
             this._textboxReal.Text = this._value.Real.ToString();
             this._textboxImaginary.Text = this._value.Imaginary.ToString();
+            this._value = value;
         }
 
 		/// <summary>
@@ -62,6 +63,10 @@ namespace NationalInstruments.Design.UI
 				if (components != null) 
 				{
 					components.Dispose();
+				}
+				if (this._errorProvider != null)
+				{
+					this._errorProvider.Dispose();
 				}
 			}
 			base.Dispose(disposing);
