@@ -98,7 +98,7 @@ namespace NationalInstruments.Design.UI
             this._countNumericEdit.InteractionMode = NumericEditInteractionModes.Text | NumericEditInteractionModes.Buttons;
             this._countNumericEdit.Location = new Point(0x9a, 14);
             this._countNumericEdit.Name = "_countNumericEdit";
-            this._countNumericEdit.Range = new Range(0.0, double.PositiveInfinity);
+            this._countNumericEdit.Range = new Range(0.0, (double)int.MaxValue);
             this._countNumericEdit.Size = new Size(120, 20);
             this._countNumericEdit.TabIndex = 7;
             this.ClientSize = new Size(0x11f, 0x70);
