@@ -143,9 +143,9 @@ namespace NationalInstruments.Design.UI
                 scrollBarStyle.DrawTrack(digitalWaveformGraph, new ScrollBarDrawArgs(graphics, horizontalScrollBarBounds, digitalWaveformGraph.ForeColor, digitalWaveformGraph.BackColor, ScrollBarState.Normal, ScrollBarOrientation.Horizontal));
             }
 
-            // This reads the graph outside the null check above, so the plot area can only be
-            // drawn when the instance resolves to an IDigitalWaveformGraph.
-            Color plotAreaColor = digitalWaveformGraph.PlotAreaColor;
+            // The plot area color falls back to empty when the instance does not resolve to an
+            // IDigitalWaveformGraph.
+            Color plotAreaColor = digitalWaveformGraph != null ? digitalWaveformGraph.PlotAreaColor : Color.Empty;
             GraphicsUtility.DrawBackgroundUsingPlotAreaColor(graphics, plotBounds, plotAreaColor);
         }
 
