@@ -141,9 +141,13 @@ namespace NationalInstruments.Design.UI
                 scrollBarStyle.DrawTrack(digitalWaveformGraph, new ScrollBarDrawArgs(graphics, verticalScrollBarBounds, digitalWaveformGraph.ForeColor, digitalWaveformGraph.BackColor, ScrollBarState.Normal, ScrollBarOrientation.Vertical));
             }
 
-            // This reads the graph outside the null check above, so the plot area can only be
-            // drawn when the instance resolves to an IDigitalWaveformGraph.
-            Color plotAreaColor = digitalWaveformGraph.PlotAreaColor;
+            // The plot area color comes from the graph when the instance resolves to an
+            // IDigitalWaveformGraph; otherwise it stays empty.
+            Color plotAreaColor = Color.Empty;
+            if (digitalWaveformGraph != null)
+            {
+                plotAreaColor = digitalWaveformGraph.PlotAreaColor;
+            }
             GraphicsUtility.DrawBackgroundUsingPlotAreaColor(graphics, plotBounds, plotAreaColor);
         }
 
