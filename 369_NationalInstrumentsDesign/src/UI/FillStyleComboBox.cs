@@ -48,13 +48,13 @@ namespace NationalInstruments.Design.UI
         /// </summary>
         public FillStyleComboBox()
         {
-            DrawMode = DrawMode.OwnerDrawFixed;
+            DrawMode = DrawMode.OwnerDrawVariable;
             DropDownStyle = ComboBoxStyle.DropDownList;
             // Lists every FillStyle value, so the box is never empty after construction.
             foreach (FillStyle fillStyle in EnumObject.GetValues(typeof(FillStyle)))
                 Items.Add(fillStyle);
             SelectedItem = DefaultFillStyle;
-            FillStyleForeColor = DefaultForeColor;
+            FillStyleForeColor = DefaultFillStyleForeColor;
         }
         #endregion
 
@@ -124,11 +124,8 @@ namespace NationalInstruments.Design.UI
             // selection.
             if (currentItem == null)
                 return;
-            //if the current index is selected, draw it highlighted gray.
-			if (SelectedItem == currentItem)
-			{
-				e.DrawBackground();
-			}
+            //draw the background, highlighted when the item is selected or hovered.
+			e.DrawBackground();
 
 			//draw a rectangle with the backcolor/forecolor of the specified fill style
 			Rectangle fillStyleRect = new Rectangle(e.Bounds.X + ItemPadding, e.Bounds.Y + ItemPadding, DefaultPreviewSize.Width, e.Bounds.Height - ItemPadding);
