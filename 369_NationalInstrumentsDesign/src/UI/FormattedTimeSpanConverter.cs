@@ -48,11 +48,13 @@ namespace NationalInstruments.Design.UI
 		{
 			string result = String.Empty;
 
-			// Only positive day counts add the day field. 1 day 2 h 3 min 4.5 s gives
+			// Only non-zero day counts add the day field; a negative span gets a single leading
+			// minus sign. 1 day 2 h 3 min 4.5 s gives
 			// "1.02:03:04.500"; 90 min gives "01:30:00.000". Invariant culture keeps the
 			// separators the same in every locale.
-			if (time.Days > 0) result = String.Format(CultureInfo.InvariantCulture, "{0}.{1:00}:{2:00}:{3:00}.{4:000}", time.Days, time.Hours, time.Minutes, time.Seconds, time.Milliseconds);
-			else result = String.Format(CultureInfo.InvariantCulture, "{0:00}:{1:00}:{2:00}.{3:000}", time.Hours, time.Minutes, time.Seconds, time.Milliseconds);
+			string sign = time < TimeSpan.Zero ? "-" : String.Empty;
+			if (time.Days != 0) result = String.Format(CultureInfo.InvariantCulture, "{0}{1}.{2:00}:{3:00}:{4:00}.{5:000}", sign, Math.Abs(time.Days), Math.Abs(time.Hours), Math.Abs(time.Minutes), Math.Abs(time.Seconds), Math.Abs(time.Milliseconds));
+			else result = String.Format(CultureInfo.InvariantCulture, "{0}{1:00}:{2:00}:{3:00}.{4:000}", sign, Math.Abs(time.Hours), Math.Abs(time.Minutes), Math.Abs(time.Seconds), Math.Abs(time.Milliseconds));
 
 			return result;
 		}
