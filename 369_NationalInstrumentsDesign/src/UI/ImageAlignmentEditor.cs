@@ -87,8 +87,7 @@ namespace NationalInstruments.Design.UI
             using (Bitmap bitmap = new Bitmap(thisAssembly.GetManifestResourceStream("NationalInstruments.Design.MStudio.bmp")))
             using (Bitmap bitmap2 = new Bitmap(bitmap, BitmapWidth, BitmapHeight))
             {
-                // Only the three top alignments draw anything. Every other value leaves the item
-                // area blank.
+                // Every alignment draws the scaled image at its position within the item area.
                 switch (alignment)
                 {
                     case ImageAlignment.TopLeft:
@@ -99,6 +98,9 @@ namespace NationalInstruments.Design.UI
                         break;
                     case ImageAlignment.TopRight:
                         GraphicsInternal.DrawBackgroundImage(new ComponentDrawArgsInternal(graphics, bounds), bitmap2, ImageAlignment.TopRight);
+                        break;
+                    default:
+                        GraphicsInternal.DrawBackgroundImage(new ComponentDrawArgsInternal(graphics, bounds), bitmap2, alignment);
                         break;
                 }
             }
