@@ -63,6 +63,7 @@ namespace NationalInstruments.Design.UI
             if (Target is System.Windows.Forms.Control)
             {
                 AddPropertyItem(MemberNameBlinkMode, DisplayNameBlinkMode);
+                AddPropertyItem(MemberNameBlinkInterval, DisplayNameBlinkInterval);
                 // The fourth argument names the shared InteractionMode property on this list, so
                 // both platforms expose one smart-tag member.
                 AddPropertyItem(MemberNameWindowsInteractionMode, DisplayNameInteractionMode, MemberNameInteractionMode, CategoryDefault);
