@@ -149,7 +149,7 @@ namespace NationalInstruments.Design.UI
                         or = 5;
                         hDiv = bounds.Width / 8;
                         vDiv = bounds.Height / or;
-                        arrowTail = new PointF( bounds.X + hDiv, bounds.Height - vDiv );
+                        arrowTail = new PointF( bounds.X + hDiv, bounds.Bottom - vDiv );
                         arrowLineRect = new Rectangle( new Point( bounds.X + hDiv, bounds.Y + vDiv ), new Size( 2, vDiv * ( or - 2) ) );
                         // 270 turns the arrow head to point along the vertical line.
                         angle = 270;
@@ -219,7 +219,7 @@ namespace NationalInstruments.Design.UI
                         // division down.
                         hDiv = bounds.Width / 2;
                         vDiv = bounds.Height / 6;
-                        arrowTail = new PointF( bounds.X + hDiv, bounds.Height - vDiv );
+                        arrowTail = new PointF( bounds.X + hDiv, bounds.Bottom - vDiv );
                         arrowLineRect = new Rectangle( new Point( bounds.X + hDiv, bounds.Y + vDiv ), new Size( 1, vDiv * 4 ) );
                         angle = 270;
                         break;
