@@ -38,9 +38,9 @@ namespace NationalInstruments.Design.UI
             get
             {
                 Color result = base.ForeColor;
-                // A direct cast is used here, unlike BackColor, so the arrow color appears only
-                // when the instance itself is a ComplexPlot.
-                ComplexPlot complexPlot = this.Instance as ComplexPlot;
+                // The instance is resolved as in BackColor, so the arrow color appears whenever
+                // the instance resolves to a ComplexPlot.
+                ComplexPlot complexPlot = DesignUtility.GetInstanceOfType(this.Instance, typeof(ComplexPlot)) as ComplexPlot;
                 if (complexPlot != null)
                     result = complexPlot.ArrowColor;
                 return result;
