@@ -671,6 +671,7 @@ namespace NationalInstruments.Design.UI
                                 {
                                     ImageList imageList = new ImageList();
                                     listView.SmallImageList = imageList;
+                                    listView.Disposed += (s, args) => imageList.Dispose();
                                     TypeConverter.StandardValuesCollection objects = converter.GetStandardValues(context);
                                     Graphics graphics = listView.CreateGraphics();
                                     try
@@ -840,6 +841,7 @@ namespace NationalInstruments.Design.UI
                             // The sorted order is captured in items and re-added with Sorting set
                             // to None. Otherwise the list view's own name sort would reorder them
                             // again as they are added.
+                            lv.Items.CopyTo(items, 0);
                             lv.BeginUpdate();
                             lv.Items.Clear();
                             lv.Sorting = SortOrder.None;
