@@ -63,9 +63,14 @@ namespace NationalInstruments.Design.UI
 
             if (double.IsNegativeInfinity(minimum))
             {
-                // Unbounded below: the box shows -10 if the maximum is 0 or less, otherwise 0. For
+                // Unbounded below: the box shows 10 less than the maximum if the maximum is -10
+                // or less, -10 if the maximum is 0 or less, otherwise 0. For
                 // example, a maximum of -5 gives -10 to -5, and a maximum of 5 gives 0 to 5.
-                if (maximum <= 0)
+                if (maximum <= DefaultBound - DefaultBoundDelta)
+                {
+                    _textboxMinimum.Text = (maximum - DefaultBoundDelta).ToString();
+                }
+                else if (maximum <= 0)
                 {
                     _textboxMinimum.Text = (DefaultBound - DefaultBoundDelta).ToString();
                 }
@@ -81,9 +86,14 @@ namespace NationalInstruments.Design.UI
 
             if (double.IsPositiveInfinity(maximum))
             {
-                // Unbounded above: the box shows 10 if the minimum is 0 or more, otherwise 0. For
+                // Unbounded above: the box shows 10 more than the minimum if the minimum is 10 or
+                // more, 10 if the minimum is 0 or more, otherwise 0. For
                 // example, a minimum of 3 gives 3 to 10.
-                if (minimum >= DefaultBound)
+                if (minimum >= DefaultBoundDelta)
+                {
+                    _textboxMaximum.Text = (minimum + DefaultBoundDelta).ToString();
+                }
+                else if (minimum >= DefaultBound)
                 {
                     _textboxMaximum.Text = DefaultBoundDelta.ToString();
                 }
@@ -259,9 +269,8 @@ namespace NationalInstruments.Design.UI
         /// </summary>
         protected override bool ProcessDialogKey(Keys keyData)
         {
-            // Keys.Escape shares bits with other key codes, so this mask test can also match keys
-            // other than Escape.
-            if ((keyData & Keys.Escape)==Keys.Escape)
+            // Only the key code is compared, so modifiers do not affect the Escape test.
+            if ((keyData & Keys.KeyCode)==Keys.Escape)
             {
                 _minimum = _oldMinimum;
                 _maximum = _oldMaximum;
