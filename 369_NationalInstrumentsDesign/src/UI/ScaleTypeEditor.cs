@@ -101,8 +101,8 @@ namespace NationalInstruments.Design.UI
                     firstTick = padding * SecondTick;
                     secondTick = padding * FourthTick;
                     thirdTick = padding * SixthTick;
-                    // Tick x positions are measured from zero, not from bounds.Left, and any scale
-                    // type other than Linear or Log leaves all four ticks at zero.
+                    // Tick x positions are offsets from bounds.Left, and any scale
+                    // type other than Linear or Log leaves all four ticks at offset zero.
                     fourthTick = padding * EightTick;
                     break;
                 case ScaleType.Logarithmic:
@@ -119,10 +119,10 @@ namespace NationalInstruments.Design.UI
             // All four ticks are drawn with the minor tick color.
             using (Pen minorTickPen = new Pen(minorTickColor))
             {
-                DrawTickMark(graphics, minorTickPen, new Point(firstTick, startY), new Point(firstTick, endY));
-                DrawTickMark(graphics, minorTickPen, new Point(secondTick, startY), new Point(secondTick, endY));
-                DrawTickMark(graphics, minorTickPen, new Point(thirdTick, startY), new Point(thirdTick, endY));
-                DrawTickMark(graphics, minorTickPen, new Point(fourthTick, startY), new Point(fourthTick, endY));
+                DrawTickMark(graphics, minorTickPen, new Point(bounds.Left + firstTick, startY), new Point(bounds.Left + firstTick, endY));
+                DrawTickMark(graphics, minorTickPen, new Point(bounds.Left + secondTick, startY), new Point(bounds.Left + secondTick, endY));
+                DrawTickMark(graphics, minorTickPen, new Point(bounds.Left + thirdTick, startY), new Point(bounds.Left + thirdTick, endY));
+                DrawTickMark(graphics, minorTickPen, new Point(bounds.Left + fourthTick, startY), new Point(bounds.Left + fourthTick, endY));
             }
         }
 
