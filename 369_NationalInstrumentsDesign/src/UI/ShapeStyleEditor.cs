@@ -167,13 +167,13 @@ namespace NationalInstruments.Design.UI
                 ComplexPointAnnotation tmpComplexPointAnnotation = _annotation as ComplexPointAnnotation;
                 if (tmpXYPointAnnotation != null)
                 {
-                    GraphicsUtility.DrawShapePreview(graphics, bounds, tmpXYPointAnnotation, tmpXYPointAnnotation.ShapeStyle, 
+                    GraphicsUtility.DrawShapePreview(graphics, bounds, tmpXYPointAnnotation, _shapeStyle, 
                         ShapeFillStyle, ShapeLineStyle, ShapeFillColor, ShapeLineColor);
                 }
                 else if (tmpComplexPointAnnotation != null)
                 {
                     GraphicsUtility.DrawShapePreview(graphics, bounds, tmpComplexPointAnnotation,
-                        tmpComplexPointAnnotation.ShapeStyle, ShapeFillStyle, ShapeLineStyle, ShapeFillColor, ShapeLineColor);
+                        _shapeStyle, ShapeFillStyle, ShapeLineStyle, ShapeFillColor, ShapeLineColor);
                 }
             }
             else
