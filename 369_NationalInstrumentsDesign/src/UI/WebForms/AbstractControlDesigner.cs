@@ -56,6 +56,8 @@ namespace NationalInstruments.Design.UI.WebForms
 		/// </summary>
 		protected override void Dispose(bool disposing)
 		{
+			if(disposing && RootDesigner != null)
+				RootDesigner.LoadComplete -= new EventHandler(this.OnDesignerLoadComplete);
 			UnsiteSubObjects(this.Component);
 			base.Dispose(disposing);
 		}
