@@ -154,6 +154,7 @@ namespace NationalInstruments.Design.UI.WebForms
                     // The control renders itself to an image of the bounds' size, which is then
                     // decoded and scaled into the bounds.
                     cb.ToStream(stream, cb.ImageType, args.Bounds.Size);
+                    stream.Position = 0;
                     using (Image img = Image.FromStream(stream))
                        args.Graphics.DrawImage(img, args.Bounds);
                 }
