@@ -513,13 +513,13 @@ namespace NationalInstruments.DAQmx.Api.Internal
 
 		/// <summary>
 		/// Unlike the array getters, this passes one double by reference along with the caller's
-		/// bufferSize, with no size query. adjustmentPoints starts at 0.0 so the out value is
-		/// assigned even if the driver writes nothing.
+		/// bufferSize capped at one, with no size query. adjustmentPoints starts at 0.0 so the out
+		/// value is assigned even if the driver writes nothing.
 		/// </summary>
 		public void Get11601CalAdjustPoints(out double adjustmentPoints, uint bufferSize)
 		{
 			adjustmentPoints = 0.0;
-			DaqException.ThrowOnError(Native.DAQmxGet11601CalAdjustPoints(handle, ref adjustmentPoints, bufferSize), logger);
+			DaqException.ThrowOnError(Native.DAQmxGet11601CalAdjustPoints(handle, ref adjustmentPoints, Math.Min(bufferSize, 1u)), logger);
 		}
 
 		public void Adjust11601Cal(string channelNames, double value)
@@ -529,12 +529,12 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		}
 
 		/// <summary>
-		/// Same single-double form as Get11601CalAdjustPoints, bufferSize passed through unchanged.
+		/// Same single-double form as Get11601CalAdjustPoints, bufferSize capped at one.
 		/// </summary>
 		public void Get11603CalAdjustPoints(out double adjustmentPoints, uint bufferSize)
 		{
 			adjustmentPoints = 0.0;
-			DaqException.ThrowOnError(Native.DAQmxGet11603CalAdjustPoints(handle, ref adjustmentPoints, bufferSize), logger);
+			DaqException.ThrowOnError(Native.DAQmxGet11603CalAdjustPoints(handle, ref adjustmentPoints, Math.Min(bufferSize, 1u)), logger);
 		}
 
 		public void Adjust11603Cal(string channelNames, double value)
@@ -549,12 +549,12 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		}
 
 		/// <summary>
-		/// Same single-double form as Get11601CalAdjustPoints, bufferSize passed through unchanged.
+		/// Same single-double form as Get11601CalAdjustPoints, bufferSize capped at one.
 		/// </summary>
 		public void Get11605CalAdjustPoints(out double adjustmentPoints, uint bufferSize)
 		{
 			adjustmentPoints = 0.0;
-			DaqException.ThrowOnError(Native.DAQmxGet11605CalAdjustPoints(handle, ref adjustmentPoints, bufferSize), logger);
+			DaqException.ThrowOnError(Native.DAQmxGet11605CalAdjustPoints(handle, ref adjustmentPoints, Math.Min(bufferSize, 1u)), logger);
 		}
 
 		public void Adjust11605Cal(string channelNames, double value)
@@ -564,12 +564,12 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		}
 
 		/// <summary>
-		/// Same single-double form as Get11601CalAdjustPoints, bufferSize passed through unchanged.
+		/// Same single-double form as Get11601CalAdjustPoints, bufferSize capped at one.
 		/// </summary>
 		public void Get11613CalAdjustPoints(out double adjustmentPoints, uint bufferSize)
 		{
 			adjustmentPoints = 0.0;
-			DaqException.ThrowOnError(Native.DAQmxGet11613CalAdjustPoints(handle, ref adjustmentPoints, bufferSize), logger);
+			DaqException.ThrowOnError(Native.DAQmxGet11613CalAdjustPoints(handle, ref adjustmentPoints, Math.Min(bufferSize, 1u)), logger);
 		}
 
 		public void Adjust11613Cal(string channelNames, double value)
@@ -579,12 +579,12 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		}
 
 		/// <summary>
-		/// Same single-double form as Get11601CalAdjustPoints, bufferSize passed through unchanged.
+		/// Same single-double form as Get11601CalAdjustPoints, bufferSize capped at one.
 		/// </summary>
 		public void Get11614CalAdjustPoints(out double adjustmentPoints, uint bufferSize)
 		{
 			adjustmentPoints = 0.0;
-			DaqException.ThrowOnError(Native.DAQmxGet11614CalAdjustPoints(handle, ref adjustmentPoints, bufferSize), logger);
+			DaqException.ThrowOnError(Native.DAQmxGet11614CalAdjustPoints(handle, ref adjustmentPoints, Math.Min(bufferSize, 1u)), logger);
 		}
 
 		public void Adjust11614Cal(string channelNames, double value)
@@ -599,12 +599,12 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		}
 
 		/// <summary>
-		/// Same single-double form as Get11601CalAdjustPoints, bufferSize passed through unchanged.
+		/// Same single-double form as Get11601CalAdjustPoints, bufferSize capped at one.
 		/// </summary>
 		public void Get11634CalAdjustPoints(out double adjustmentPoints, uint bufferSize)
 		{
 			adjustmentPoints = 0.0;
-			DaqException.ThrowOnError(Native.DAQmxGet11634CalAdjustPoints(handle, ref adjustmentPoints, bufferSize), logger);
+			DaqException.ThrowOnError(Native.DAQmxGet11634CalAdjustPoints(handle, ref adjustmentPoints, Math.Min(bufferSize, 1u)), logger);
 		}
 
 		public void Adjust11634Cal(string channelNames, double value)
