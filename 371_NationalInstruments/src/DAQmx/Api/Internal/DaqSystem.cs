@@ -504,9 +504,9 @@ namespace NationalInstruments.DAQmx.Api.Internal
                 types[i] = (Int32)value[i].ChannelType;
             }
 
-            // arraySizePtr is passed by ref, so it needs a value first. The driver reports the
-            // size through it.
-            arraySizePtr = 0;
+            // arraySizePtr is passed by ref and carries the capacity of the arrays in. The driver
+            // reports the size through it.
+            arraySizePtr = (UInt32)len;
             var error = Native.DAQmxGetAnalogPowerUpStatesWithOutputType(channelNamesBytes, power, types, ref arraySizePtr);
 
             // Results are copied into the caller's structs before the status is checked, as in the
