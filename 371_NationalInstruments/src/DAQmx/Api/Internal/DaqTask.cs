@@ -36,7 +36,14 @@ namespace NationalInstruments.DAQmx.Api.Internal
         /// </summary>
         ~DaqTask()
         {
-            Dispose(false);
+            try
+            {
+                Dispose(false);
+            }
+            catch (Exception)
+            {
+                // An error from the driver cannot be reported from the finalizer thread.
+            }
         }
 
         public void Dispose()
