@@ -235,12 +235,14 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
                 return jsonTaskQueryManager.GetAttributeValues<GainUnits1>(6167);
             }
             /// <summary>
-            /// Unlike most setters in this class, this one queues no read-back request. To get the
-            /// value after load, call AddAIGainUnitsRequest as well.
+            /// Like most setters in this class, this one also queues the read-back request for the
+            /// same channel name.
             /// </summary>
             public void SetAIGainUnits(string activeChannel, GainUnits1 value)
             {
                 jsonTaskConfigurationBuilder.AddChannelAttribute<GainUnits1>(6167, value, true, activeChannel);
+                // Update query so that we automatically read back the attribute value after a Task.Control( Load ) or Commit()
+                AddAIGainUnitsRequest(activeChannel);
             }
             /// <summary>
             /// Removes only the units entry. The SetAIGain value is kept.
