@@ -208,13 +208,14 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
 			}
 
 			/// <summary>
-			/// Unlike the other setters in this file, this one queues no read request after
-			/// writing. GetAllAIFreqAutoRngVoltage only includes the channel if
-			/// AddAIFreqAutoRngVoltageRequest was called separately.
+			/// Like the other setters in this file, this one queues a read request after
+			/// writing. GetAllAIFreqAutoRngVoltage then includes the channel without a
+			/// separate call to AddAIFreqAutoRngVoltageRequest.
 			/// </summary>
 			public void SetAIFreqAutoRngVoltage(string activeChannel, int value)
 			{
 				jsonTaskConfigurationBuilder.AddChannelAttribute(6117, value, true, activeChannel);
+				AddAIFreqAutoRngVoltageRequest(activeChannel);
 			}
 
 			/// <summary>
