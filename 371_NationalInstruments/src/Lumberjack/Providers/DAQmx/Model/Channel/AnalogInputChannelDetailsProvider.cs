@@ -51,7 +51,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel
             // The TEDS scan flags are always listed because GetDetails checks them before anything
             // else.
             var baseDetails = new[] { "TedsScanRequested", "TedsScanError" };
-            if (ShouldUseCalibrationModeDetailsProvider(model, out var calibrationModeDetailsProvider))
+            if (model.Configured && ShouldUseCalibrationModeDetailsProvider(model, out var calibrationModeDetailsProvider))
             {
                 return calibrationModeDetailsProvider.GetPropertiesAffectingDetails(model.SensorModel)
                     .Concat(baseDetails).ToList();
