@@ -750,7 +750,7 @@ public abstract class InputChannelModel:
         oldSensorModel.ConfigureHardwareSpecificSettings(newInputModel);
 
         // If we have an StickyVoltageOutput sensor model and a LoadcellInputModel, we have to make sure we get the old channels DefaultSpec
-        if (copiedChannel.SensorModel is StickyVoltageOutputSensorModel &&
+        if (oldSensorModel is StickyVoltageOutputSensorModel &&
             oldInputModel is LoadCellInputModel)
         {
             newInputModel.DefaultSpec = oldSensorModel.DefaultSpec;
