@@ -315,7 +315,8 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Channel
 
             // The current model is removed before the copied one is reparented, keeping exactly
             // one OutputModel component.
-            RemoveComponent(OutputModel);
+            if (OutputModel != NullOutputModel.Instance)
+                RemoveComponent(OutputModel);
             copiedOutputModel.ReparentUnder(this);
 
             // Update the name only if the channel's source has been changed (otherwise, it will contain the channel source)
