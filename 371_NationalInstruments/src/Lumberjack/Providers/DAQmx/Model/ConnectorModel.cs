@@ -552,7 +552,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model
         /// <summary>
         /// Gets the <see cref="IReadOnlyCollection{T}"/> of property names that will affect the model's path name.
         /// </summary>
-        public IReadOnlyCollection<string> PropertiesCausingPathNameChange => new string[] { AccessoryStateName, ConnectorNumberName };
+        public IReadOnlyCollection<string> PropertiesCausingPathNameChange => new string[] { AccessoryStateName, ConnectorNumberName, AccessoryIdentifierName };
 
         /// <summary>
         /// Called when a property that affects path name changes. Invalidates the model's path name so it may be recalculated.
