@@ -19,7 +19,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model
         {
             // Only the output adapter provider applies, since these lines cannot read input.
             var isSupportedProvider = provider is DigitalOutputChannelAdapterProvider;
-            var isSupportedHardware = hardwareInformation.GetUnidirectionalDigitalSources().Any();
+            var isSupportedHardware = hardwareInformation.GetUnidirectionalDigitalOutputLines().Any();
 
             return isSupportedProvider && isSupportedHardware;
         }
