@@ -141,9 +141,9 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Excitation
             }
             else if (SupportedExcitationSources.Contains(ExcitationSource.External))
             {
-                // This branch runs only when External is supported and Internal is not; the first
-                // supported source is used with a fixed default value.
-                ExcitationSource = SupportedExcitationSources.First();
+                // This branch runs only when External is supported and Internal is not; External
+                // is used with a fixed default value.
+                ExcitationSource = ExcitationSource.External;
                 ExcitationValue = DefaultExternalExcitationValue;
             }
             else
