@@ -27,8 +27,8 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Excitation
         private const string LocalName = "SensorPowerExcitationModel";
 
         /// <summary>
-        /// Only None and Internal have entries. Any other ExcitationSource would make the metadata
-        /// lookup throw KeyNotFoundException.
+        /// Only None and Internal have entries. Any other ExcitationSource is reported in the metadata
+        /// by its name.
         /// </summary>
         private static readonly IReadOnlyDictionary<ExcitationSource, string> _excitationSourceToSensorPowerStrings = new Dictionary<ExcitationSource, string>
         {
@@ -95,8 +95,12 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Excitation
                 var items = new List<IMetadataItem>();
 
                 var propertyName = MetadataItemNames_LanguageInvariant.SensorPowerConfiguration;
-                // This lookup throws if ExcitationSource is anything other than None or Internal.
-                var value = _excitationSourceToSensorPowerStrings[ExcitationSource];
+                // Sources other than None or Internal fall back to the source name.
+                string value;
+                if (!_excitationSourceToSensorPowerStrings.TryGetValue(ExcitationSource, out value))
+                {
+                    value = ExcitationSource.ToString();
+                }
                 var valriTor = value.GetValriTor();
                 items.Add(new MetadataItem(propertyName, value, valriTor));
 
