@@ -52,9 +52,10 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Filtering
         /// <inheritdoc />
         internal override void ConfigureHardwareFilter(IDaqTask task, string physicalChannelName, Filter filter)
         {
-            // None writes nothing, so the channel keeps the timing mode the driver already has.
+            // None writes the high-speed timing mode, so the channel applies no filtering.
             if (filter == Filter.None)
             {
+                task.SetAIADCTimingMode(physicalChannelName, AdcTimingModeConverter.ConvertValueToDriver(filter));
                 return;
             }
 
