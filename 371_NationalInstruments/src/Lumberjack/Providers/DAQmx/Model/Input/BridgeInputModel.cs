@@ -287,11 +287,11 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
         internal override ConfigurationStatus CanReceiveConfiguration(InputModel otherInputModel, string userAlias, SensorModel copiedSensorModel)
         {
             // The copied sensor is expected to be a bridge sensor. A different type makes the cast
-            // null, and the next line then throws.
+            // null, and the configuration is then rejected.
             var bridgeSensorModel = copiedSensorModel as BridgeSensorModel;
             // A copied bridge configuration that this hardware cannot use is rejected before the
             // base checks run.
-            if (!SupportedBridgeConfigurations.Contains(bridgeSensorModel.BridgeConfiguration))
+            if (bridgeSensorModel == null || !SupportedBridgeConfigurations.Contains(bridgeSensorModel.BridgeConfiguration))
             {
                 return ConfigurationStatus.ConfigurationErrorForAliasAndProperty(userAlias, Resources.LocalizedStrings.BridgeConfiguration);
             }
