@@ -36,9 +36,9 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Input
             {
                 lock (_dictionaryLock)
                 {
-                    // The live key collection is returned, so reading it after the lock is
-                    // released can race with TryParseSource.
-                    return _parseResults.Keys;
+                    // A copy of the keys is returned, so reading it after the lock is
+                    // released cannot race with TryParseSource.
+                    return new List<string>(_parseResults.Keys);
                 }
             }
         }
