@@ -41,21 +41,20 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal.BatchRul
                 return;
             }
 
-            // if somehow min ends up beyond max, offset by the smallest positive double
+            // if somehow min ends up beyond max, offset to the adjacent representable double
             if (analogOutputModel.Minimum >= analogOutputModel.Maximum)
             {
                 // Whichever limit the user just edited is the one moved, so the other limit keeps
                 // its value.
                 if (item.PropertyName == nameof(analogOutputModel.Minimum))
                 {
-                    // double.Epsilon is the smallest positive double; subtracting it from a
-                    // Maximum far from zero rounds back to Maximum, so the two limits can still
-                    // end up equal.
-                    analogOutputModel.Minimum = analogOutputModel.Maximum - double.Epsilon;
+                    // The adjacent representable double below Maximum is used, so the two limits
+                    // never end up equal whatever the magnitude of Maximum.
+                    analogOutputModel.Minimum = NextDown(analogOutputModel.Maximum);
                 }
                 else
                 {
-                    analogOutputModel.Maximum = analogOutputModel.Minimum + double.Epsilon;
+                    analogOutputModel.Maximum = NextUp(analogOutputModel.Minimum);
                 }
             }
 
@@ -101,6 +100,34 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal.BatchRul
             {
                 channel.ResetValue = clippedResetValue;
             }
+        }
+
+        private static double NextDown(double x)
+        {
+            if (double.IsNaN(x) || double.IsNegativeInfinity(x))
+            {
+                return x;
+            }
+            if (x == 0)
+            {
+                return -double.Epsilon;
+            }
+            long bits = BitConverter.DoubleToInt64Bits(x);
+            return BitConverter.Int64BitsToDouble(x > 0 ? bits - 1 : bits + 1);
+        }
+
+        private static double NextUp(double x)
+        {
+            if (double.IsNaN(x) || double.IsPositiveInfinity(x))
+            {
+                return x;
+            }
+            if (x == 0)
+            {
+                return double.Epsilon;
+            }
+            long bits = BitConverter.DoubleToInt64Bits(x);
+            return BitConverter.Int64BitsToDouble(x > 0 ? bits + 1 : bits - 1);
         }
     }
 }
