@@ -37,8 +37,8 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
         }
 
         /// <summary>
-        /// When the toggle is off, Comb becomes None. If None is already in the list it will appear
-        /// twice.
+        /// When the toggle is off, Comb becomes None. If None is already in the list it is not
+        /// added again.
         /// </summary>
         private void ReplaceFilterTypeCombWithFilterTypeNoneIfNecessary(List<Filter> supportedLowpassFilters)
         {
@@ -49,7 +49,10 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
             }
 
             supportedLowpassFilters.Remove(Filter.Comb);
-            supportedLowpassFilters.Add(Filter.None);
+            if (!supportedLowpassFilters.Contains(Filter.None))
+            {
+                supportedLowpassFilters.Add(Filter.None);
+            }
         }
     }
 }
