@@ -196,9 +196,9 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
         {
             get
             {
-                // NaN and infinite rates are ignored; for example, rates 10, NaN and 50 give 10,
+                // NaN and infinite rates are ignored; for example, rates 10, NaN and 50 give 50,
                 // and no finite rate gives 0.
-                return _services.Select(s => s.MinimumSampleRate).Where(r => !r.IsNanOrInfinity()).MinOrDefault(0);
+                return _services.Select(s => s.MinimumSampleRate).Where(r => !r.IsNanOrInfinity()).MaxOrDefault(0);
             }
         }
 
