@@ -12,15 +12,15 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
             get
             {
                 DateTime invalidDate = DateTime.MinValue;
-                // The marker is compared in UTC on both sides, so a MinValue of any Kind converts
-                // the same way.
+                // The marker is compared in UTC on both sides; IsValid also matches a MinValue
+                // of any Kind directly, since conversion differs by Kind.
                 return invalidDate.ToUniversalTime();
             }
         }
 
         public static bool IsValid(this DateTime dateTime)
         {
-            return dateTime.ToUniversalTime() != InvalidDateTime;
+            return dateTime != DateTime.MinValue && dateTime.ToUniversalTime() != InvalidDateTime;
         }
     }
 }
