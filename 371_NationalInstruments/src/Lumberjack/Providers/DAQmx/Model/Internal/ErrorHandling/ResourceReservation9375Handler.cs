@@ -29,7 +29,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal.ErrorHan
             }
 
             // The query is deferred, so it runs once for the Any check and again for the loop.
-            var modules = taskController.ActiveChannels.Select(c => c.ModuleModel).Where(DAQmxModuleModelExtensions.Is9375).Where(InputAndOutputConfigured);
+            var modules = taskController.ActiveChannels.Select(c => c.ModuleModel).Distinct().Where(DAQmxModuleModelExtensions.Is9375).Where(InputAndOutputConfigured);
 
             // Returning false when no active 9375 module mixes input and output leaves the error
             // to later handlers.
