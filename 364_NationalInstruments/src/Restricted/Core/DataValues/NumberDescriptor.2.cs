@@ -233,12 +233,17 @@ namespace NationalInstruments.Restricted.Core.DataValues
         }
 
         /// <summary>
-        /// Quotient is truncated toward zero to 0 decimal places, so the remainder keeps the sign
-        /// of value, e.g. -7 and 2 give quotient -3 and remainder -1.
+        /// Quotient is truncated toward zero to 0 decimal places (Down floors it, so a negative
+        /// inexact quotient is raised by one), so the remainder keeps the sign of value, e.g. -7
+        /// and 2 give quotient -3 and remainder -1.
         /// </summary>
         public TNumber Remainder(TNumber value, TNumber factor)
         {
             var quotient = Number.DivideToPrecision(value, factor, 0, RoundMode.Down);
+            if (quotient.IsNegative && quotient * factor != value)
+            {
+                quotient += Number.One;
+            }
             return CreateNewInstance(value - quotient*factor);
         }
 
