@@ -21,7 +21,15 @@ namespace System.IO.IsolatedStorage
             // treats as nothing to read.
             if (!string.IsNullOrEmpty(filename) && _file.FileExists(filename))
             {
-                _stream = new IsolatedStorageFileStream(filename, FileMode.Open, _file);
+                try
+                {
+                    _stream = new IsolatedStorageFileStream(filename, FileMode.Open, _file);
+                }
+                catch
+                {
+                    _file.Dispose();
+                    throw;
+                }
             }
         }
 
