@@ -96,7 +96,7 @@ namespace NationalInstruments.SourceModel
             }
             return false;
         }
-        public override bool Remove(KeyValuePair<TKey, TValue> item) => Remove(item.Key);
+        public override bool Remove(KeyValuePair<TKey, TValue> item) => Contains(item) && Remove(item.Key);
         // Contract: Clear is only called when transacting and both the transaction and owner
         // are still valid
         public override void Clear()
