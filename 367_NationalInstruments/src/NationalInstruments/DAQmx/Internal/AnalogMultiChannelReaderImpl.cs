@@ -700,7 +700,7 @@ namespace NationalInstruments.DAQmx.Internal
                 }
             }
 
-            samplesPerChannel = ReaderUtilities.CalculateSamplesPerChannelCappingIfNeeded(m_owner, samplesPerChannel, 8);
+            samplesPerChannel = ReaderUtilities.CalculateSamplesPerChannelCappingIfNeeded(m_owner, samplesPerChannel, 16);
 
             var locDataForChannels = data;
             if (locDataForChannels != null && samplesPerChannel > locDataForChannels.GetLength(1))
@@ -772,7 +772,7 @@ namespace NationalInstruments.DAQmx.Internal
 
         private AIPowerMeasurement[,] ReadMultiSamplePowerCore(int samplesPerChannel)
         {
-            samplesPerChannel = ReaderUtilities.CalculateSamplesPerChannelCappingIfNeeded(m_owner, samplesPerChannel, 8);
+            samplesPerChannel = ReaderUtilities.CalculateSamplesPerChannelCappingIfNeeded(m_owner, samplesPerChannel, 16);
 
             int locA;
             int locB;
