@@ -28,7 +28,7 @@ namespace NationalInstruments.DotNET.IIOAssistantWizards
         protected override wizardResult Initialize(object[] contextParams, object[] customParams)
         {
             // I will force the extension to be appended to the filename.
-            if (Path.GetExtension( contextParams[4] as string ) != ".mxb")
+            if (!string.Equals( Path.GetExtension( contextParams[4] as string ), ".mxb", StringComparison.OrdinalIgnoreCase ))
                 contextParams[4] = ( contextParams[4] as string ) + ".mxb";
 
             // The base wizard reads contextParams[4] after this point, so the extension must
