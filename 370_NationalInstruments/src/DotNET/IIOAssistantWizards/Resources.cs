@@ -121,6 +121,7 @@ namespace NationalInstruments.DotNET.IIOAssistantWizards
 			// A non-bitmap resource makes bmp null here, and GetHbitmap then fails.
 			Bitmap bmp = b as Bitmap;
 			IntPtr handle = bmp.GetHbitmap();
+			bmp.Dispose();
 			
 			// Win32Exception with no arguments takes the last Win32 error as its code.
 			if( handle == IntPtr.Zero )
