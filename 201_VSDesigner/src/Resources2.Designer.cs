@@ -46,6 +46,7 @@ internal sealed class Resources2
 		}
 		System.Drawing.Bitmap bitmap = resourceObject as System.Drawing.Bitmap;
 		System.IntPtr hBitmap = bitmap.GetHbitmap();
+		bitmap.Dispose();
 		if( hBitmap == System.IntPtr.Zero )
 		{
 			throw new System.ComponentModel.Win32Exception();
