@@ -57,6 +57,7 @@ internal sealed class ResourceStrings
 
         Bitmap bitmap = resource as Bitmap;
         IntPtr hBitmap = bitmap.GetHbitmap();
+        bitmap.Dispose();
         if (hBitmap == IntPtr.Zero)
         {
             throw new Win32Exception();
