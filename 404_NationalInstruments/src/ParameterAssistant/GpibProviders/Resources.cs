@@ -181,6 +181,7 @@ namespace NationalInstruments.ParameterAssistant.GpibProviders
 			Bitmap b = t as Bitmap;
 			
 			IntPtr hBitmap = b.GetHbitmap();
+			b.Dispose();
 
 			if (hBitmap == IntPtr.Zero)
 			{
