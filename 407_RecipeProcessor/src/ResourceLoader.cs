@@ -87,6 +87,7 @@ internal sealed class ResourceLoader
         if (value == null) throw new Exception(string.Format(LiteralStrings.a("0^~w2fxn`dGV\'"), name));
         Bitmap bitmap = (value as Bitmap);
         IntPtr hbitmap = bitmap.GetHbitmap();
+        bitmap.Dispose();
         if (hbitmap == IntPtr.Zero) throw new Win32Exception();
         PictureDesc desc = new PictureDesc();
         desc.Size = 0x00000014;
