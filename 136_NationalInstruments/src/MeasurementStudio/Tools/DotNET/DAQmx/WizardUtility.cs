@@ -315,8 +315,7 @@ namespace NationalInstruments.MeasurementStudio.Tools.DotNET.DAQmx
 
             string mxbTemplate = solution.GetProjectItemTemplate(DaqComponentTemplateName, projectItems.ContainingProject.Kind);
 
-            // The check is case-sensitive, so "Acq1.MXB" becomes "Acq1.MXB.mxb".
-            if (!mxbName.EndsWith(".mxb"))
+            if (!mxbName.EndsWith(".mxb", StringComparison.OrdinalIgnoreCase))
             {
                 mxbName += ".mxb";
             }
