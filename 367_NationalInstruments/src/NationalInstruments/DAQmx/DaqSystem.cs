@@ -1062,7 +1062,7 @@ namespace NationalInstruments.DAQmx
 
             // deviceName is not null-checked, so a null name throws here as a null reference
             // rather than as an argument error.
-            if (!deviceName.Equals(deviceFromChannels, StringComparison.CurrentCultureIgnoreCase))
+            if (!deviceName.Equals(deviceFromChannels, StringComparison.OrdinalIgnoreCase))
             {
                 throw Internal.ExceptionBuilder.DaqExceptionWithCode(-200648);
             }
@@ -1150,7 +1150,7 @@ namespace NationalInstruments.DAQmx
 
                 // Only the first channel's device is compared with deviceName; later channels are
                 // not checked.
-                if (!deviceName.Equals(deviceFromChannels, StringComparison.CurrentCultureIgnoreCase))
+                if (!deviceName.Equals(deviceFromChannels, StringComparison.OrdinalIgnoreCase))
                 {
                     throw Internal.ExceptionBuilder.DaqExceptionWithCode(-200648);
                 }
@@ -1167,7 +1167,7 @@ namespace NationalInstruments.DAQmx
                 checkChannel = null;
                 Internal.ParseUtilities.ParseNameToComponents(currentChannels[0], out deviceFromChannels, out checkChannel);
 
-                if (!deviceName.Equals(deviceFromChannels, StringComparison.CurrentCultureIgnoreCase))
+                if (!deviceName.Equals(deviceFromChannels, StringComparison.OrdinalIgnoreCase))
                 {
                     throw Internal.ExceptionBuilder.DaqExceptionWithCode(-200648);
                 }
@@ -1229,7 +1229,7 @@ namespace NationalInstruments.DAQmx
             string deviceFromChannels = null, checkChannel = null;
             Internal.ParseUtilities.ParseNameToComponents(virtualChannels[0], out deviceFromChannels, out checkChannel);
 
-            if (!deviceName.Equals(deviceFromChannels, StringComparison.CurrentCultureIgnoreCase))
+            if (!deviceName.Equals(deviceFromChannels, StringComparison.OrdinalIgnoreCase))
             {
                 throw Internal.ExceptionBuilder.DaqExceptionWithCode(-200648);
             }
@@ -1684,7 +1684,7 @@ namespace NationalInstruments.DAQmx
             string[] validNames = Devices;
             foreach (string validName in validNames)
             {
-                if (deviceName.Equals(validName, StringComparison.CurrentCultureIgnoreCase))
+                if (deviceName.Equals(validName, StringComparison.OrdinalIgnoreCase))
                 {
                     return;
                 }
@@ -1709,7 +1709,7 @@ namespace NationalInstruments.DAQmx
             //
             // Get the distinct device names used in the channels.
             //
-            HashSet<string> devicesWithChannels = new HashSet<string>(StringComparer.CurrentCultureIgnoreCase);
+            HashSet<string> devicesWithChannels = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
             foreach (string channelName in channelList)
             {
                 string deviceNameInChannel = null;
@@ -1722,8 +1722,8 @@ namespace NationalInstruments.DAQmx
             //
             // Ensure the device names are valid.
             //
-            HashSet<string> validNames = new HashSet<string>(Devices, StringComparer.CurrentCultureIgnoreCase);
-            HashSet<string> validChannels = new HashSet<string>(StringComparer.CurrentCultureIgnoreCase);
+            HashSet<string> validNames = new HashSet<string>(Devices, StringComparer.OrdinalIgnoreCase);
+            HashSet<string> validChannels = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
             foreach (var deviceName in devicesWithChannels)
             {
                 if (!validNames.Contains(deviceName))
