@@ -169,7 +169,7 @@ namespace NationalInstruments.DAQmx.Internal
                         int rightNumStart = ParseUtilities.LastIndexNotOfAny(rightRangeString, NumericsArray);
                         var tempString = rightRangeString.Substring(0, rightNumStart + 1);
 
-                        if (string.Compare(prefix, tempString, StringComparison.CurrentCultureIgnoreCase) != 0)
+                        if (string.Compare(prefix, tempString, StringComparison.OrdinalIgnoreCase) != 0)
                         {
                             throw ExceptionBuilder.DaqExceptionWithCode(-200498);
                         }
@@ -341,7 +341,7 @@ namespace NationalInstruments.DAQmx.Internal
 
                     if (numericSubstring.Length != 0 && (beginOfRun != UInt32.MaxValue))
                     {
-                        bool samePrefix = nonNumericSuffix.Equals(nonNumericPrefix, StringComparison.CurrentCultureIgnoreCase);
+                        bool samePrefix = nonNumericSuffix.Equals(nonNumericPrefix, StringComparison.OrdinalIgnoreCase);
                         bool continuesRun = false;
                         if (samePrefix)
                         {
