@@ -319,7 +319,7 @@ internal partial class Module1 {
     }
 
     /// <summary>
-    /// Every expanded name must match a task channel, ignoring case under the current culture. The
+    /// Every expanded name must match a task channel, ignoring case independent of culture. The
     /// first missing name is reported in the error and stops the check.
     /// </summary>
     internal static void VerifyChannelNames(NationalInstruments.DAQmx.Task task, string namesToVerify)
@@ -334,7 +334,7 @@ internal partial class Module1 {
             bool found = false;
             for (int index = 0; index < channelNames.Length; ++index)
             {
-              if (channelNames[index].Equals(name, System.StringComparison.CurrentCultureIgnoreCase))
+              if (channelNames[index].Equals(name, System.StringComparison.OrdinalIgnoreCase))
               {
                 found = true;
                 break;
