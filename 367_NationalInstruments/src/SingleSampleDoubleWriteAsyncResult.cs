@@ -23,6 +23,7 @@ internal class SingleSampleDoubleWriteAsyncResult : WriteAsyncResultBase
         {
             // Exceptions from the write are kept through Fail, and WrittenCount rethrows them.
             this.writer.WriteSingleSample(this.autoStart, this.data);
+            sampsWritten = 1;
             Complete();
         }
         catch (Exception e)
