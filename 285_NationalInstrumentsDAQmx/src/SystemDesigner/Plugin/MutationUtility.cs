@@ -41,9 +41,9 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
                             if (addedNamespaces == null)
                                 addedNamespaces = new Dictionary<string, Version>();
 
-                            // Add throws if two matching elements map to the same new name, or if
-                            // that name was already present.
-                            addedNamespaces.Add(kvp.Value, version);
+                            // Two matching elements may map to the same new name, which keeps a
+                            // single entry.
+                            addedNamespaces[kvp.Value] = version;
 
                             mutated = true;
                         }
