@@ -8,11 +8,11 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
 
     /// <summary>
     /// Adds DAQ-specific settings that must match between the planned and the real hardware. String
-    /// values are compared ignoring case in the current culture.
+    /// values are compared ignoring case, whatever the user's locale.
     /// </summary>
     public class DaqProductMatchComparer : HardwareMatchComparer
     {
-        protected override StringComparison StringSymbolComparison => StringComparison.CurrentCultureIgnoreCase;
+        protected override StringComparison StringSymbolComparison => StringComparison.OrdinalIgnoreCase;
 
         protected override void AddBasicMatchingSymbols(ISystemModelContent content, ISet<DynamicPropertySymbol> symbolSet)
         {
