@@ -14,11 +14,11 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin
         /// <inheritdoc />
         protected override StringComparison StringSymbolComparison
         {
-            // Symbol names are matched by the current culture's rules and ignore case, so the
-            // outcome can differ between machine locales.
+            // Symbol names are matched ignoring case, so the outcome does not depend on the
+            // machine's locale.
             get
             {
-                return StringComparison.CurrentCultureIgnoreCase;
+                return StringComparison.OrdinalIgnoreCase;
             }
         }
 
