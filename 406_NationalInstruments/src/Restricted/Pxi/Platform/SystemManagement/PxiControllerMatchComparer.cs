@@ -11,6 +11,6 @@ namespace NationalInstruments.Restricted.Pxi.Platform.SystemManagement
         /// <summary>
         /// The comparison method used for string symbols
         /// </summary>
-        protected override StringComparison StringSymbolComparison => StringComparison.CurrentCultureIgnoreCase;
+        protected override StringComparison StringSymbolComparison => StringComparison.OrdinalIgnoreCase;
     }
 }
