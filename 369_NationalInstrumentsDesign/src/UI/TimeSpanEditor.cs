@@ -44,21 +44,21 @@ namespace NationalInstruments.Design.UI
                         // read below are final.
                         this._editorService.DropDownControl(timeSpanUI);
                         // Double check validity of values we got back.
-                        if (timeSpanUI.Hours < 0 || timeSpanUI.Hours > 23)
+                        if (timeSpanUI.Hours < -23 || timeSpanUI.Hours > 23)
                         {
                             // An out-of-range component throws out of EditValue rather than
                             // returning the original value.
                             throw ExceptionBuilderBase.ArgumentOutOfRange("Hours");
                         }
-                        if (timeSpanUI.Minutes < 0 || timeSpanUI.Minutes > 59)
+                        if (timeSpanUI.Minutes < -59 || timeSpanUI.Minutes > 59)
                         {
                             throw ExceptionBuilderBase.ArgumentOutOfRange("Minutes");
                         }
-                        if (timeSpanUI.Seconds < 0 || timeSpanUI.Seconds > 59)
+                        if (timeSpanUI.Seconds < -59 || timeSpanUI.Seconds > 59)
                         {
                             throw ExceptionBuilderBase.ArgumentOutOfRange("Seconds");
                         }
-                        if (timeSpanUI.MilliSeconds < 0 || timeSpanUI.MilliSeconds > 999)
+                        if (timeSpanUI.MilliSeconds < -999 || timeSpanUI.MilliSeconds > 999)
                         {
                             throw ExceptionBuilderBase.ArgumentOutOfRange("MilliSeconds");
                         }
