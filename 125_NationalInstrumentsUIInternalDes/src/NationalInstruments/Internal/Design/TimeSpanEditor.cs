@@ -42,16 +42,16 @@ namespace NationalInstruments.Internal.Design
 						// These checks run after the drop-down closes, so an out-of-range field
 						// throws and discards the edit rather than carrying into the next unit.
 						// Days are not checked.
-						if (editorUI.Hours < 0 || editorUI.Hours >23)
+						if (editorUI.Hours < -23 || editorUI.Hours >23)
 							throw ExceptionBuilderBase.ArgumentOutOfRange("Hours");
     
-						if (editorUI.Minutes < 0 || editorUI.Minutes >59)
+						if (editorUI.Minutes < -59 || editorUI.Minutes >59)
 							throw ExceptionBuilderBase.ArgumentOutOfRange("Minutes");
             
-						if (editorUI.Seconds < 0 || editorUI.Seconds>59)
+						if (editorUI.Seconds < -59 || editorUI.Seconds>59)
 							throw ExceptionBuilderBase.ArgumentOutOfRange("Seconds");
             
-						if (editorUI.MilliSeconds < 0 || editorUI.MilliSeconds > 999)
+						if (editorUI.MilliSeconds < -999 || editorUI.MilliSeconds > 999)
 							throw ExceptionBuilderBase.ArgumentOutOfRange("MilliSeconds");
             
 						// The value is rebuilt at millisecond precision, so ticks below a
