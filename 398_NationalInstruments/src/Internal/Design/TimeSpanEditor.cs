@@ -46,22 +46,22 @@ namespace NationalInstruments.Internal.Design
 							// Each part must fit its unit of time; days are not checked. An
 							// out-of-range part throws instead of carrying over, so a typed 60
 							// minutes does not become 1 hour.
-							if (timeSpanUI.Hours < 0 || timeSpanUI.Hours > 23)
+							if (timeSpanUI.Hours < -23 || timeSpanUI.Hours > 23)
 							{
 								throw NationalInstruments.Restricted.ExceptionBuilderBase.ArgumentOutOfRange("Hours");
 							}
 
-							if (timeSpanUI.Minutes < 0 || timeSpanUI.Minutes > 59)
+							if (timeSpanUI.Minutes < -59 || timeSpanUI.Minutes > 59)
 							{
 								throw NationalInstruments.Restricted.ExceptionBuilderBase.ArgumentOutOfRange("Minutes");
 							}
 
-							if (timeSpanUI.Seconds < 0 || timeSpanUI.Seconds > 59)
+							if (timeSpanUI.Seconds < -59 || timeSpanUI.Seconds > 59)
 							{
 								throw NationalInstruments.Restricted.ExceptionBuilderBase.ArgumentOutOfRange("Seconds");
 							}
 
-							if (timeSpanUI.MilliSeconds < 0 || timeSpanUI.MilliSeconds > 999)
+							if (timeSpanUI.MilliSeconds < -999 || timeSpanUI.MilliSeconds > 999)
 							{
 								throw NationalInstruments.Restricted.ExceptionBuilderBase.ArgumentOutOfRange("MilliSeconds");
 							}
