@@ -31,16 +31,17 @@ namespace NationalInstruments.UI.Internal.Design
         private static string FormatTimeSpan(TimeSpan time)
         {
             string result = string.Empty;
-            // The days part is included only when Days is positive; for example 1 day 2h 3m 4.005s
+            // The days part is included only when Days is not zero; for example 1 day 2h 3m 4.005s
             // gives "1.02:03:04.005", and 2h 3m 4.005s gives "02:03:04.005". A negative span
-            // yields negative components in each field.
-            if (time.Days > 0)
+            // gets a single leading minus sign.
+            string sign = time < TimeSpan.Zero ? "-" : string.Empty;
+            if (time.Days != 0)
             {
-                result = string.Format(CultureInfo.InvariantCulture, "{0}.{1:00}:{2:00}:{3:00}.{4:000}", time.Days, time.Hours, time.Minutes, time.Seconds, time.Milliseconds);
+                result = string.Format(CultureInfo.InvariantCulture, "{0}{1}.{2:00}:{3:00}:{4:00}.{5:000}", sign, Math.Abs(time.Days), Math.Abs(time.Hours), Math.Abs(time.Minutes), Math.Abs(time.Seconds), Math.Abs(time.Milliseconds));
             }
             else
             {
-                result = string.Format(CultureInfo.InvariantCulture, "{0:00}:{1:00}:{2:00}.{3:000}", time.Hours, time.Minutes, time.Seconds, time.Milliseconds);
+                result = string.Format(CultureInfo.InvariantCulture, "{0}{1:00}:{2:00}:{3:00}.{4:000}", sign, Math.Abs(time.Hours), Math.Abs(time.Minutes), Math.Abs(time.Seconds), Math.Abs(time.Milliseconds));
             }
             return result;
         }
