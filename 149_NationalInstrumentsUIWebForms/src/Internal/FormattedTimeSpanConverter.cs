@@ -36,19 +36,20 @@ namespace NationalInstruments.UI.WebForms.Internal
         private static string FormatTimeSpan(TimeSpan time)
         {
             string result = string.Empty;
-            // The day part is shown only when Days is above zero. Negative spans fall to the
-            // second branch and show each field with its own sign, for example "-01:-30:00.000".
-            if(time.Days > 0)
+            // The day part is shown only when Days is not zero. A negative span gets a single
+            // leading minus sign, for example "-01:30:00.000".
+            string sign = time < TimeSpan.Zero ? "-" : string.Empty;
+            if(time.Days != 0)
             {
                 // For example, 1 day 2 h 3 min 4.005 s gives "1.02:03:04.005". Milliseconds always
                 // show three digits.
-                result = string.Format(CultureInfo.InvariantCulture, "{0}.{1:00}:{2:00}:{3:00}.{4:000}", time.Days, time.Hours, time.Minutes, time.Seconds, time.Milliseconds);
+                result = string.Format(CultureInfo.InvariantCulture, "{0}{1}.{2:00}:{3:00}:{4:00}.{5:000}", sign, Math.Abs(time.Days), Math.Abs(time.Hours), Math.Abs(time.Minutes), Math.Abs(time.Seconds), Math.Abs(time.Milliseconds));
             }
             else
             {
                 // Hours take at least two digits and never roll over into days here, because Days
                 // is zero.
-                result = string.Format(CultureInfo.InvariantCulture, "{0:00}:{1:00}:{2:00}.{3:000}", time.Hours, time.Minutes, time.Seconds, time.Milliseconds);
+                result = string.Format(CultureInfo.InvariantCulture, "{0}{1:00}:{2:00}:{3:00}.{4:000}", sign, Math.Abs(time.Hours), Math.Abs(time.Minutes), Math.Abs(time.Seconds), Math.Abs(time.Milliseconds));
             }
             return result;
         }
