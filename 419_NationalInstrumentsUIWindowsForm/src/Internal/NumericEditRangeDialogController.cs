@@ -609,17 +609,19 @@ namespace NationalInstruments.UI.WindowsForms.Internal
 		{
 			string retVal = string.Empty;
 
-			// Days appear only for positive spans of a day or more. For example, 1 day 2 h 3 min
+			// Days appear only for spans of a day or more; a negative span gets a single leading
+			// minus sign. For example, 1 day 2 h 3 min
 			// 4.005 s gives "1.02:03:04.005", and 2 h 3 min 4.005 s gives "02:03:04.005".
-			if (time.Days > 0)
+			string sign = time < TimeSpan.Zero ? "-" : string.Empty;
+			if (time.Days != 0)
 			{
 				// The invariant culture fixes '.' and ':' as separators whatever culture was
 				// passed to ConvertTo.
-				retVal = string.Format(CultureInfo.InvariantCulture, "{0}.{1:00}:{2:00}:{3:00}.{4:000}", time.Days, time.Hours, time.Minutes, time.Seconds,time.Milliseconds);
+				retVal = string.Format(CultureInfo.InvariantCulture, "{0}{1}.{2:00}:{3:00}:{4:00}.{5:000}", sign, Math.Abs(time.Days), Math.Abs(time.Hours), Math.Abs(time.Minutes), Math.Abs(time.Seconds), Math.Abs(time.Milliseconds));
 			}
 			else
 			{
-				retVal = string.Format(CultureInfo.InvariantCulture, "{0:00}:{1:00}:{2:00}.{3:000}", time.Hours, time.Minutes, time.Seconds,time.Milliseconds);
+				retVal = string.Format(CultureInfo.InvariantCulture, "{0}{1:00}:{2:00}:{3:00}.{4:000}", sign, Math.Abs(time.Hours), Math.Abs(time.Minutes), Math.Abs(time.Seconds), Math.Abs(time.Milliseconds));
 			}
 			return retVal;
 
