@@ -180,7 +180,7 @@ namespace NationalInstruments.UI.Internal.Design
 			{
 				baseCalled = false;
 			}
-			else if ((keyData & Keys.Escape) == Keys.Escape)
+			else if ((keyData & Keys.KeyCode) == Keys.Escape)
 			{
 				_editCanceled = true;
 			}
