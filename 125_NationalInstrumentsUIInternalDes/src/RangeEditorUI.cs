@@ -271,7 +271,7 @@ namespace NationalInstruments.UI.Internal.Design
         {
             // Escape restores the bounds from open time before the default dialog-key handling
             // runs.
-            if ((keyData & Keys.Escape) == Keys.Escape)
+            if ((keyData & Keys.KeyCode) == Keys.Escape)
             {
                 _minimum = _oldMinimum;
                 _maximum = _oldMaximum;
