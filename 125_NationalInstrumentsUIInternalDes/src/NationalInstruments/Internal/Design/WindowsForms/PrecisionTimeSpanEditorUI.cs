@@ -148,9 +148,8 @@ namespace NationalInstruments.Internal.Design.WindowsForms
         /// </returns>
         protected override bool ProcessDialogKey(Keys keyData)
         {
-            // Escape is tested as a bit mask, so any key combination whose bits include those of
-            // Escape also restores the snapshot.
-            if ((keyData & Keys.Escape) == Keys.Escape)
+            // Only the key code is compared, so Escape with any modifier restores the snapshot.
+            if ((keyData & Keys.KeyCode) == Keys.Escape)
             {
                 _hour = _oldHour;
                 _minutes = _oldMinutes;
