@@ -78,10 +78,14 @@ namespace NationalInstruments.UI.Internal.Design
             else if (Double.IsNegativeInfinity(minimum))
             {
                 // The minimum is -infinity. With maximum 5 the box shows 0. With maximum -3 it
-                // shows -10, so it stays below the maximum.
+                // shows -10, and with maximum -15 it shows -25, so it stays below the maximum.
                 if (maximum > DefaultBound)
                 {
                     _textboxMinimum.Text = DefaultBound.ToString();
+                }
+                else if (maximum <= DefaultBound - DefaultBoundDelta)
+                {
+                    _textboxMinimum.Text = (maximum - DefaultBoundDelta).ToString();
                 }
                 else
                 {
@@ -96,10 +100,14 @@ namespace NationalInstruments.UI.Internal.Design
             if (Double.IsPositiveInfinity(maximum))
             {
                 // The maximum is +infinity. With minimum -5 the box shows 0. With minimum 3 it
-                // shows 10.
+                // shows 10, and with minimum 15 it shows 25.
                 if (minimum < DefaultBound)
                 {
                     _textboxMaximum.Text = DefaultBound.ToString();
+                }
+                else if (minimum >= DefaultBoundDelta)
+                {
+                    _textboxMaximum.Text = (minimum + DefaultBoundDelta).ToString();
                 }
                 else
                 {
