@@ -69,10 +69,10 @@ namespace NationalInstruments.Net.Internal.Design
                 Match m = DefaultBindingNameMatcher.Match(binding.Name);
                 if (m.Success)
                 {
-                    // Duplicate numbers such as Binding1 and Binding01 both parse to 1, and the
-                    // SortedList.Add would throw on the second.
+                    // Duplicate numbers such as Binding1 and Binding01 both parse to 1 and share
+                    // one entry, set through the indexer.
                     int currentNum = int.Parse(m.Groups[BindingNumGroup].Value, CultureInfo.CurrentCulture);
-                    numbers.Add(currentNum, null);
+                    numbers[currentNum] = null;
                 }
             }
             // At most 1000 numbers can be taken, so the search ends by 1001 long before the
