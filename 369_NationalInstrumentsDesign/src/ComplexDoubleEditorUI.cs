@@ -55,8 +55,11 @@ namespace NationalInstruments.Design
 			this._oldValue = value;
 			this._value = value;
 			// Formats with the current culture, the same culture OnValueValidate parses with.
+			// Setting Text reparses it into _value, which can lose the last digits, so _value is
+			// set again afterwards.
 			this._textboxReal.Text = this._value.Real.ToString();
 			this._textboxImaginary.Text = this._value.Imaginary.ToString();
+			this._value = value;
         }
 
         /// <summary>
