@@ -97,7 +97,8 @@ namespace NationalInstruments.Design.UI
             this._textBoxMinutes = new System.Windows.Forms.TextBox();
             this._textBoxSeconds = new System.Windows.Forms.TextBox();
             this._textBoxMilliSeconds = new System.Windows.Forms.TextBox();
-            this._errorProvider = new System.Windows.Forms.ErrorProvider();
+            this.components = new System.ComponentModel.Container();
+            this._errorProvider = new System.Windows.Forms.ErrorProvider(this.components);
             this.SuspendLayout();
             //
             // labelDays
