@@ -129,7 +129,8 @@ namespace NationalInstruments.Design.UI
         {
             this._labelMinimum = new System.Windows.Forms.Label();
             this._labelMaximum = new System.Windows.Forms.Label();
-            this._errorProvider = new System.Windows.Forms.ErrorProvider();
+            this.components = new System.ComponentModel.Container();
+            this._errorProvider = new System.Windows.Forms.ErrorProvider(this.components);
             this._labelSeparator = new System.Windows.Forms.Label();
             this._textboxMinimum = new System.Windows.Forms.TextBox();
             this._textboxMaximum = new System.Windows.Forms.TextBox();
