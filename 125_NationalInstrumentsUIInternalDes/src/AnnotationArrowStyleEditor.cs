@@ -49,9 +49,8 @@ namespace NationalInstruments.UI.Internal.Design
 			get
 			{
 				Color foreColor = base.ForeColor;
-				// Unlike BackColor, this uses a direct cast, so only a single Annotation instance
-				// supplies its arrow colour.
-				Annotation bindableArrow = Instance as Annotation;
+				// As in BackColor, the annotation is looked up by type on Instance.
+				Annotation bindableArrow = DesignUtility.GetInstanceOfType(Instance, typeof(Annotation)) as Annotation;
 				if(null != bindableArrow)
 				{
 					foreColor = bindableArrow.ArrowColor;
