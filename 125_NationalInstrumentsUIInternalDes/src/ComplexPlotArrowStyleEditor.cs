@@ -43,9 +43,9 @@ namespace NationalInstruments.UI.Internal.Design
             get
             {
                 Color color = base.ForeColor;
-                // Uses a direct cast only, so the base fore color is kept unless the instance is
-                // itself a ComplexPlot.
-                ComplexPlot plot = this.Instance as ComplexPlot;
+                // The instance is resolved as in BackColor, so the arrow color appears whenever
+                // the instance resolves to a ComplexPlot.
+                ComplexPlot plot = DesignUtility.GetInstanceOfType(this.Instance, typeof(ComplexPlot)) as ComplexPlot;
                 if (plot != null)
                 {
                     color = plot.ArrowColor;
