@@ -14,7 +14,7 @@ namespace NationalInstruments.UI.Internal.Design
 	{
 		protected override TypeConverter ConverterFromTypeDescriptor
 		{
-            get { return TypeDescriptor.GetConverter(typeof(SwitchStyle)); }
+            get { return TypeDescriptor.GetConverter(typeof(bool)); }
 		}
 
 		protected override int ItemHeight
