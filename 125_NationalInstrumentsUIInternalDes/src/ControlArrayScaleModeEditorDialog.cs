@@ -124,7 +124,7 @@ namespace NationalInstruments.UI.Internal.Design
             this._countNumericEdit.Location = new System.Drawing.Point(170, 0);
             this._countNumericEdit.Margin = new System.Windows.Forms.Padding(0);
             this._countNumericEdit.Name = "_countNumericEdit";
-            this._countNumericEdit.Range = new Range(0, double.PositiveInfinity);
+            this._countNumericEdit.Range = new Range(0, int.MaxValue);
             this._countNumericEdit.Size = new System.Drawing.Size(97, 20);
             this._countNumericEdit.TabIndex = 2;
             // 
