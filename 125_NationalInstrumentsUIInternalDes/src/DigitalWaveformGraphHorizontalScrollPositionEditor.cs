@@ -113,9 +113,8 @@ namespace NationalInstruments.UI.Internal.Design
 				scrollBarStyle.DrawArrowButton(digitalWaveformGraph, new ScrollBarButtonDrawArgs(graphics, rightButtonBounds, digitalWaveformGraph.BackColor, digitalWaveformGraph.ForeColor, ScrollBarState.Normal, ScrollBarOrientation.Horizontal, ScrollBarButton.Right));
 				scrollBarStyle.DrawTrack(digitalWaveformGraph, new ScrollBarDrawArgs(graphics, trackBounds, digitalWaveformGraph.ForeColor, digitalWaveformGraph.BackColor, ScrollBarState.Normal, ScrollBarOrientation.Horizontal));
 			}
-			// This line runs even when no graph was found, so the graph lookup is expected to
-			// succeed here.
-			Color plotAreaColor = digitalWaveformGraph.PlotAreaColor;
+			// The plot area color stays empty when no graph was found.
+			Color plotAreaColor = digitalWaveformGraph != null ? digitalWaveformGraph.PlotAreaColor : Color.Empty;
 			NationalInstruments.UI.Internal.Design.GraphicsUtility.DrawBackgroundUsingPlotAreaColor(graphics, plotAreaRect, plotAreaColor);
 		}
 
