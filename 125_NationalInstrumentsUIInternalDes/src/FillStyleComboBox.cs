@@ -20,7 +20,7 @@ namespace NationalInstruments.UI.Internal.Design
 		{
 			// Each item is painted by OnDrawItem; without owner drawing the preview swatches would
 			// not appear.
-			DrawMode = DrawMode.OwnerDrawFixed;
+			DrawMode = DrawMode.OwnerDrawVariable;
 			DropDownStyle = ComboBoxStyle.DropDownList;
 			foreach(FillStyle fillStyle in EnumObject.GetValues(typeof(FillStyle)))
 			{
@@ -28,7 +28,7 @@ namespace NationalInstruments.UI.Internal.Design
 			}
 			// Starts on Solid so FillStyle is non-null until a caller chooses another item.
 			SelectedItem = DefaultFillStyle;
-			FillStyleForeColor = DefaultForeColor;
+			FillStyleForeColor = DefaultFillStyleForeColor;
 		}
 
 		[Browsable(false)]
@@ -105,11 +105,8 @@ namespace NationalInstruments.UI.Internal.Design
 			FillStyle fillStyle = GetCurrentItemAtIndex(e.Index);
 			if (fillStyle != null)
 			{
-				// Reference comparison: only the selected item gets the highlight background.
-				if (SelectedItem == (object)fillStyle)
-				{
-					e.DrawBackground();
-				}
+				// The background is highlighted when the item is selected or hovered.
+				e.DrawBackground();
 
 				Rectangle previewRect = new Rectangle(e.Bounds.X + ItemPadding, e.Bounds.Y + ItemPadding, DefaultPreviewSize.Width, e.Bounds.Height - ItemPadding);
 				using (Brush brush = fillStyle.CreateBrush(null, new FillStyleDrawArgs(previewRect, _fillStyleForeColor, _fillStyleBackColor)))
