@@ -49,6 +49,7 @@ namespace NationalInstruments.UI.Internal.Design
                 // a Windows Forms Control; a Web Forms target gets the web interaction mode
                 // instead, and any other target gets neither.
                 AddPropertyItem(MemberNameBlinkMode, DisplayNameBlinkMode);
+                AddPropertyItem(MemberNameBlinkInterval, DisplayNameBlinkInterval);
                 AddPropertyItem(MemberNameWindowsInteractionMode, DisplayNameInteractionMode, MemberNameInteractionMode, CategoryDefault);
             }
             else if (ControlBroker.IsWebForms(Target))
