@@ -779,6 +779,7 @@ namespace NationalInstruments.UI.Internal.Design
                                     System.Windows.Forms.ImageList          imageList = new System.Windows.Forms.ImageList();
 
                                     listView.SmallImageList = imageList;
+                                    listView.Disposed += (s, args) => imageList.Dispose();
 
                                     System.ComponentModel.TypeConverter.StandardValuesCollection    values = converter.GetStandardValues(context);
 
@@ -955,14 +956,15 @@ namespace NationalInstruments.UI.Internal.Design
                             // performance tweak - wrapping this group of calls in a BeginUpdate/EndUpdate pair makes
                             // .Net only recalculate the layout once at the end of a group of calls instead forcing a
                             // recalculation after each call
+                            listView.Items.CopyTo(tempItems, 0);
                             listView.BeginUpdate();
                             try
                             {
                                 listView.Items.Clear();
                                 // Sorting must be None before the items are re-added. Otherwise
                                 // the ListView would re-sort them by name as they are inserted and
-                                // lose the type order. Note that the re-added items are the
-                                // snapshot taken before sorting.
+                                // lose the type order. The re-added items are in the sorted order,
+                                // captured before the list is cleared.
                                 listView.Sorting = System.Windows.Forms.SortOrder.None;
                                 listView.Items.AddRange(tempItems);
                             }
