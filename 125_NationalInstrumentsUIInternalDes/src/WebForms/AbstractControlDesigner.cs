@@ -67,6 +67,10 @@ namespace NationalInstruments.UI.Internal.Design.WebForms
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing && RootDesigner != null)
+            {
+                RootDesigner.LoadComplete -= new EventHandler(this.OnDesignerLoadComplete);
+            }
             // remove the subcomponents from the site.
             UnsiteSubObjects(this.Component);
             base.Dispose(disposing);
