@@ -392,6 +392,7 @@ namespace NationalInstruments.UI.Internal.Design.WebForms
                     // The control renders itself into an in-memory image at exactly the preview
                     // size. That image is then decoded and drawn over the bounds.
                     controlBase.ToStream(stream, controlBase.ImageType, args.Bounds.Size);
+                    stream.Position = 0;
                     using (Image graph = Image.FromStream(stream))
                     {
                         args.Graphics.DrawImage(graph, args.Bounds);
