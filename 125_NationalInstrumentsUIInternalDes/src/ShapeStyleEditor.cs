@@ -149,8 +149,8 @@ namespace NationalInstruments.UI.Internal.Design
                 // from each edge.
                 adjustedBounds.Inflate(-PaintValuePadding, -PaintValuePadding);
 
-                // Only one of these three casts can succeed. The preview draws the annotation's
-                // own ShapeStyle, not the value being painted.
+                // Only one of these three casts can succeed. The preview draws the value being
+                // painted.
                 XYPointAnnotation xyAnnotation = _annotation as XYPointAnnotation;
                 ComplexPointAnnotation complexAnnotation = _annotation as ComplexPointAnnotation;
                 IntensityPointAnnotation intensityAnnotation = _annotation as IntensityPointAnnotation;
@@ -161,7 +161,7 @@ namespace NationalInstruments.UI.Internal.Design
                         graphics,
                         adjustedBounds,
                         xyAnnotation,
-                        xyAnnotation.ShapeStyle,
+                        value,
                         ShapeFillStyle,
                         ShapeLineStyle,
                         ShapeFillColor,
@@ -174,7 +174,7 @@ namespace NationalInstruments.UI.Internal.Design
                         graphics,
                         adjustedBounds,
                         complexAnnotation,
-                        complexAnnotation.ShapeStyle,
+                        value,
                         ShapeFillStyle,
                         ShapeLineStyle,
                         ShapeFillColor,
@@ -187,7 +187,7 @@ namespace NationalInstruments.UI.Internal.Design
                         graphics,
                         adjustedBounds,
                         intensityAnnotation,
-                        intensityAnnotation.ShapeStyle,
+                        value,
                         ShapeFillStyle,
                         ShapeLineStyle,
                         ShapeFillColor,
