@@ -36,11 +36,11 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(chassis, DiscoverySymbols.SupportedResetModes, 1);
             builder.SetValue(chassis, DiscoverySymbols.SupportedSelfTestModes, 1);
             builder.SetValue(chassis, DiscoverySymbols.SupportsSelfCalibration, false);
-            // USB host connector comes from the shared UsbConnector type, direction Output.
+            // USB host connector comes from the shared UsbConnector type, direction Upstream.
             var connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             var usbInterface = connectorHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector",
                 UsbConnectorCatalogItem.DisplayName, "USB");
-            connectorHelper.SetConnectorDirection(usbInterface, ConnectorDirection.Out);
+            connectorHelper.SetConnectorDirection(usbInterface, ConnectorDirection.Upstream);
             chassisHelper.AddConnector(chassis, usbInterface);
             // Each slot gets a fresh one-element connector array accepting CompactDAQDefinition
             // modules.
