@@ -381,11 +381,11 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(device, DiscoverySymbols.SupportedSelfTestModes, 1);
             builder.SetValue(device, DiscoverySymbols.SupportsSelfCalibration, true);
 
-            // The USB connector is created as its own instance, set to Output and only then
+            // The USB connector is created as its own instance, set to Upstream and only then
             // attached to the device. That way the device receives it already configured.
             var connectors = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             var usbConnector = connectors.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
-            connectors.SetConnectorDirection(usbConnector, ConnectorDirection.Out);
+            connectors.SetConnectorDirection(usbConnector, ConnectorDirection.Upstream);
             deviceHighLevelHelper.AddConnector(device, usbConnector);
 
             // The device helper is reused through its accessory interface. The assignment compiles
