@@ -57,8 +57,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, true);
             var connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             var usbConnector = connectorHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
-            // The USB connector is set as an output, the end a host cable connects to.
-            connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Out);
+            // The USB connector is set as upstream, the end a host cable connects to.
+            connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Upstream);
             deviceHelper.AddConnector(root, usbConnector);
             // Slots 0 and 1 accept the same five 68-pin accessory types.
             deviceHelper.AddAccessorySlot(root, "Connector0", 0, new[] { "68-Pin TB", "68-Pin SC", "Base 68-Pin BNC", "Extended 68-Pin BNC", "68-Pin MIO16" }, LocalizedStrings.Connector0);
