@@ -70,9 +70,9 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // Each call creates a new connector instance for this device, so connectors are not
             // shared between catalog items.
             var connector = connectorHighLevelHelper.CreateInstance(XName.Get("UsbConnector", "http://www.ni.com/SystemDesigner/Common/SystemModel"), UsbConnectorCatalogItem.DisplayName, "USB");
-            // The direction is set before AddConnector, so the connector already carries Output
+            // The direction is set before AddConnector, so the connector already carries Upstream
             // when it is attached to root.
-            connectorHighLevelHelper.SetConnectorDirection(connector, ConnectorDirection.Out);
+            connectorHighLevelHelper.SetConnectorDirection(connector, ConnectorDirection.Upstream);
             deviceHighLevelHelper.AddConnector(root, connector);
         }
     }
@@ -174,7 +174,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
             var connectorHighLevelHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             var connector = connectorHighLevelHelper.CreateInstance(XName.Get("UsbConnector", "http://www.ni.com/SystemDesigner/Common/SystemModel"), UsbConnectorCatalogItem.DisplayName, "USB");
-            connectorHighLevelHelper.SetConnectorDirection(connector, ConnectorDirection.Out);
+            connectorHighLevelHelper.SetConnectorDirection(connector, ConnectorDirection.Upstream);
             deviceHighLevelHelper.AddConnector(root, connector);
         }
     }
@@ -232,7 +232,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
             var connectorHighLevelHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             var connector = connectorHighLevelHelper.CreateInstance(XName.Get("UsbConnector", "http://www.ni.com/SystemDesigner/Common/SystemModel"), UsbConnectorCatalogItem.DisplayName, "USB");
-            connectorHighLevelHelper.SetConnectorDirection(connector, ConnectorDirection.Out);
+            connectorHighLevelHelper.SetConnectorDirection(connector, ConnectorDirection.Upstream);
             deviceHighLevelHelper.AddConnector(root, connector);
         }
     }
@@ -290,7 +290,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // The connector type name uses the common SystemModel namespace, not the plugin
             // namespace used by Name.
             var connector = connectorHighLevelHelper.CreateInstance(XName.Get("UsbConnector", "http://www.ni.com/SystemDesigner/Common/SystemModel"), UsbConnectorCatalogItem.DisplayName, "USB");
-            connectorHighLevelHelper.SetConnectorDirection(connector, ConnectorDirection.Out);
+            connectorHighLevelHelper.SetConnectorDirection(connector, ConnectorDirection.Upstream);
             deviceHighLevelHelper.AddConnector(root, connector);
         }
     }
