@@ -61,9 +61,9 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, true);
             var connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             var usbConnector = connectorHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
-            // The USB connector is marked as an output on this device, the side that a host link
+            // The USB connector is marked as upstream on this device, the side that a host link
             // joins to.
-            connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Out);
+            connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Upstream);
             deviceHelper.AddConnector(root, usbConnector);
             // Both slots take the same five accessory types and differ only by index and label:
             // slot 0 here and slot 1 below.
