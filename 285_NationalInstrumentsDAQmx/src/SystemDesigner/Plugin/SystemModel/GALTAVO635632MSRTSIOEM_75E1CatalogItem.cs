@@ -62,10 +62,10 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
             // Add USB port
             IConnectorHighLevelHelper connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
-            // The USB connector is created as an output and then attached to the device root, so
+            // The USB connector is created as upstream and then attached to the device root, so
             // the root must already exist at this point.
             IProcess usbConnector = connectorHelper.CreateInstance(XName.Get("UsbConnector", "http://www.ni.com/SystemDesigner/Common/SystemModel"), UsbConnectorCatalogItem.DisplayName, "USB");
-            connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Out);
+            connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Upstream);
             helper.AddConnector(result, usbConnector);
         }
     }
