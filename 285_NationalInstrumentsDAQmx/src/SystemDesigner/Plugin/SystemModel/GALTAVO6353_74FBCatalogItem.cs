@@ -23,7 +23,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         public static readonly XName Name = XName.Get("GALTAVO6353_74FB", "http://www.ni.com/DAQmx.SystemDesigner.Plugin/SystemModel");
 
         // Fills the builder with the device root, its channel lists, digital power-up defaults,
-        // reset, self-test and self-calibration support, and one USB output connector.
+        // reset, self-test and self-calibration support, and one upstream USB connector.
         public void Build(ICatalogItemBuilder builder)
         {
             IDeviceHighLevelHelper deviceHighLevelHelper = builder.GetHighLevelHelper<IDeviceHighLevelHelper>();
@@ -360,7 +360,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // the root.
             IConnectorHighLevelHelper connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             var connector = connectorHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
-            connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Out);
+            connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Upstream);
             deviceHighLevelHelper.AddConnector(rootProcess, connector);
         }
     }
