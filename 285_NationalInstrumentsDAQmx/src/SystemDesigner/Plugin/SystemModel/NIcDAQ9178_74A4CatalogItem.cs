@@ -43,7 +43,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             var usbInterface = connectorHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector",
                 UsbConnectorCatalogItem.DisplayName, "USB");
             // Direction must be set before the connector is added to the chassis.
-            connectorHelper.SetConnectorDirection(usbInterface, ConnectorDirection.Out);
+            connectorHelper.SetConnectorDirection(usbInterface, ConnectorDirection.Upstream);
             chassisHelper.AddConnector(chassis, usbInterface);
             // Each slot gets a fresh one-element connector array accepting CompactDAQDefinition
             // modules.
