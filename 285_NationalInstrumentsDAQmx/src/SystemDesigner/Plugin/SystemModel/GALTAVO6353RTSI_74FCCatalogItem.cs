@@ -21,7 +21,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         public static readonly XName Name = XName.Get("GALTAVO6353RTSI_74FC", "http://www.ni.com/DAQmx.SystemDesigner.Plugin/SystemModel");
 
         // Builds the same structure as the 0x74FB entry: root, channel lists, digital power-up
-        // defaults, capability flags and a USB output connector.
+        // defaults, capability flags and an upstream USB connector.
         public void Build(ICatalogItemBuilder builder)
         {
             IDeviceHighLevelHelper deviceHighLevelHelper = builder.GetHighLevelHelper<IDeviceHighLevelHelper>();
@@ -353,7 +353,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // The connector gets its direction before AddConnector attaches it to the root.
             IConnectorHighLevelHelper connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             var connector = connectorHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
-            connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Out);
+            connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Upstream);
             deviceHighLevelHelper.AddConnector(rootProcess, connector);
         }
     }
