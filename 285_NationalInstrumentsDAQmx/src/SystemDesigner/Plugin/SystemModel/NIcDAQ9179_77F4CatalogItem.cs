@@ -21,7 +21,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 	{
 	    // Qualified name of the chassis item. It must match the identifier given to CreateRoot.
 	    public static readonly System.Xml.Linq.XName Name = System.Xml.Linq.XName.Get("NIcDAQ9179_77F4", "http://www.ni.com/DAQmx.SystemDesigner.Plugin/SystemModel");
-	    // Builds a USB chassis with one outgoing USB connector and fourteen module slots, numbered
+	    // Builds a USB chassis with one upstream USB connector and fourteen module slots, numbered
 	    // 1 to 14.
 	    public void Build(ICatalogItemBuilder builder)
 	    {
@@ -51,11 +51,11 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 	            "{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector",   // Connector type name
 	            NationalInstruments.SystemModel.UsbConnectorCatalogItem.DisplayName, // Connector display name
 	            "USB");      // Connector Id
-	        // Direction Out marks this USB port as the chassis's link to a host, not a port for
+	        // Direction Upstream marks this USB port as the chassis's link to a host, not a port for
 	        // devices.
 	        connectorHelper.SetConnectorDirection(
 	            connector0,
-	            NationalInstruments.SystemModel.ConnectorDirection.Out);
+	            NationalInstruments.SystemModel.ConnectorDirection.Upstream);
 	        // Until this call the connector belongs to no hardware node.
 	        hardwareDiscoveryHelper.AddConnector(root, connector0);
 	        // Each slot has an id "SlotN", position N and one connector "SlotNConnector". All of
