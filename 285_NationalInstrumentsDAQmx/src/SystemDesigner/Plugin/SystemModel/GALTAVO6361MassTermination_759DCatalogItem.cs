@@ -137,7 +137,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
                 #region Hardware configuration
                 var connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
                 var propertyConnector= connectorHelper.CreateInstance(XName.Get("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector"), UsbConnectorCatalogItem.DisplayName, "USB");
-                connectorHelper.SetConnectorDirection(propertyConnector, ConnectorDirection.Out);
+                connectorHelper.SetConnectorDirection(propertyConnector, ConnectorDirection.Upstream);
                 deviceHelper.AddConnector(rootItem, propertyConnector);
                 // This compiles only because IDeviceHighLevelHelper converts implicitly to
                 // IAccessoryConnectorHighLevelHelper. No second helper is fetched from the
