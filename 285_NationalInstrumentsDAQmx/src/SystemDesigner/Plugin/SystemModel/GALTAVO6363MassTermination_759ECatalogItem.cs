@@ -138,7 +138,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
                 // root item.
                 var connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
                 var propertyConnector= connectorHelper.CreateInstance(XName.Get("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector"), UsbConnectorCatalogItem.DisplayName, "USB");
-                connectorHelper.SetConnectorDirection(propertyConnector, ConnectorDirection.Out);
+                connectorHelper.SetConnectorDirection(propertyConnector, ConnectorDirection.Upstream);
                 deviceHelper.AddConnector(rootItem, propertyConnector);
                 // This works as a plain assignment because the device helper converts implicitly
                 // to the accessory helper interface.
