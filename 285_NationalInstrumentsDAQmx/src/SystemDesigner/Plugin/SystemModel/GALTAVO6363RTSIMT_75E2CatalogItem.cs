@@ -64,7 +64,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // Add USB port
             IConnectorHighLevelHelper connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             IProcess usbConnector = connectorHelper.CreateInstance(XName.Get("UsbConnector", "http://www.ni.com/SystemDesigner/Common/SystemModel"), UsbConnectorCatalogItem.DisplayName, "USB");
-            connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Out);
+            connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Upstream);
             helper.AddConnector(result, usbConnector);
 
             // The device helper is also used as the accessory connector helper. This assignment
