@@ -44,9 +44,9 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
          builder.SetValue<int>((ISystemModelContent) process, DiscoverySymbols.SupportedSelfTestModes, 1);
          builder.SetValue<bool>((ISystemModelContent) process, DiscoverySymbols.SupportsSelfCalibration, false);
          IConnectorHighLevelHelper connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
-         // The device exposes its USB connector as an output.
+         // The device exposes its USB connector as upstream, toward its host.
          IProcess connector = connectorHelper.CreateInstance((XName) "{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
-         connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Out);
+         connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Upstream);
          deviceHelper.AddConnector(process, connector);
       }
    }
