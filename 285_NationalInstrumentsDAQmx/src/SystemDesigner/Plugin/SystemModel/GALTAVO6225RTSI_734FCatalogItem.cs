@@ -301,8 +301,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // The connector type is named by its full XML name, namespace in braces and then the
             // local name.
             IProcess connector = connectorHighLevelHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
-            // The connector is marked as signal output before it is attached to the root.
-            connectorHighLevelHelper.SetConnectorDirection(connector, ConnectorDirection.Out);
+            // The connector is marked as upstream before it is attached to the root.
+            connectorHighLevelHelper.SetConnectorDirection(connector, ConnectorDirection.Upstream);
             hardwareHighLevelHelper.AddConnector(root, connector);
             IAccessoryConnectorHighLevelHelper accessorySlotHighLevelHelper = hardwareHighLevelHelper;
             // Slot 0 accepts five accessory kinds; these names are matched as plain strings, so
