@@ -67,14 +67,14 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
             var connector = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
 
-            // The USB connector setup matches the multifunction device: it is created, set as an
-            // output, then attached to the root, and the device is reached only through this
+            // The USB connector setup matches the multifunction device: it is created, set as
+            // upstream, then attached to the root, and the device is reached only through this
             // connector.
             var usbConnector = connector.CreateInstance((XName)"{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector",
                 UsbConnectorCatalogItem.DisplayName,
                 "USB");
 
-            connector.SetConnectorDirection(usbConnector, ConnectorDirection.Out);
+            connector.SetConnectorDirection(usbConnector, ConnectorDirection.Upstream);
 
             device.AddConnector(root, usbConnector);
         }
