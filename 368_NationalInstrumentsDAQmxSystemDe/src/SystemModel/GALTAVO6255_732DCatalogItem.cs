@@ -64,7 +64,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             var connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             // The connector is created, given its direction and only then attached to the root.
             var usbConnector = connectorHelper.CreateInstance((XName)"{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
-            connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Out);
+            connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Upstream);
             deviceHelper.AddConnector(root, usbConnector);
         }
     }
