@@ -68,9 +68,9 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, true);
 			var connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
 			var usbConnector = connectorHelper.CreateInstance(@"{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, @"USB");
-			// The USB connector is marked Out. Both USB devices in this catalog set it the same
+			// The USB connector is marked Upstream. Both USB devices in this catalog set it the same
 			// way, so a change here should be made to both.
-			connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Out);
+			connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Upstream);
 			deviceHelper.AddConnector(root, usbConnector);
 			// The only accessory name given is "_Unsupported", so no real accessory is offered for
 			// Connector0 on this device, unlike the RTSI variant, which lists terminal and
