@@ -187,10 +187,10 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(device, DiscoverySymbols.SupportsSelfCalibration, true);
             // add USB connector
             var helper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
-            // The connector points outward from the device, so the USB link is drawn from this
+            // The connector faces upstream from the device, so the USB link is drawn from this
             // device toward a host.
             var connector = helper.CreateInstance(XName.Get("UsbConnector", "http://www.ni.com/SystemDesigner/Common/SystemModel"), UsbConnectorCatalogItem.DisplayName, "USB");
-            helper.SetConnectorDirection(connector, ConnectorDirection.Out);
+            helper.SetConnectorDirection(connector, ConnectorDirection.Upstream);
             deviceHelper.AddConnector(device, connector);
         }
     }
