@@ -63,9 +63,9 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, true);
             var connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             var connector = connectorHelper.CreateInstance((XName)"{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
-            // The USB connector is marked as an output on this device before it is attached to the
+            // The USB connector is marked as upstream on this device before it is attached to the
             // root.
-            connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Out);
+            connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Upstream);
             deviceHelper.AddConnector(root, connector);
         }
     }
