@@ -55,8 +55,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			// The connector kind is given as a qualified XML name string, so it is not checked at
 			// compile time.
 			var connectorIntroduction = connectorHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
-			// Output direction marks this device as the side that plugs into a host's USB port.
-			connectorHelper.SetConnectorDirection(connectorIntroduction, ConnectorDirection.Out);
+			// Upstream direction marks this device as the side that plugs into a host's USB port.
+			connectorHelper.SetConnectorDirection(connectorIntroduction, ConnectorDirection.Upstream);
 			helper.AddConnector(rootProcess, connectorIntroduction);
 
 			// The only connector slot, named "Connector0" at index 0; it accepts any of the five
