@@ -62,8 +62,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			var connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
 			var connector = connectorHelper.CreateInstance(XName.Get("UsbConnector", "http://www.ni.com/SystemDesigner/Common/SystemModel"), UsbConnectorCatalogItem.DisplayName, "USB");
             // The direction is set before AddConnector so the connector is attached already
-            // configured as Downline.
-            connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Out);
+            // configured as Upstream.
+            connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Upstream);
 			deviceHelper.AddConnector(device, connector);
 		}
 		
