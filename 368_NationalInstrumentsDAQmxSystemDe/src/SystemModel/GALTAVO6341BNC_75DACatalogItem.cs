@@ -63,8 +63,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // then added to the device root.
             var connectorHighLevelHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
             var usb = connectorHighLevelHelper.CreateInstance(XName.Get("UsbConnector", "http://www.ni.com/SystemDesigner/Common/SystemModel"), NationalInstruments.SystemModel.UsbConnectorCatalogItem.DisplayName, @"USB");
-            // The connector is set to Out before it is attached to the device in the next step.
-            connectorHighLevelHelper.SetConnectorDirection(usb, NationalInstruments.SystemModel.ConnectorDirection.Out);
+            // The connector is set to Upstream before it is attached to the device in the next step.
+            connectorHighLevelHelper.SetConnectorDirection(usb, NationalInstruments.SystemModel.ConnectorDirection.Upstream);
             deviceHighLevelHelper.AddConnector(root, usb);
         }
         
