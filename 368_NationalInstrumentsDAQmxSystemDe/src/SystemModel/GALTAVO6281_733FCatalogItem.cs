@@ -58,8 +58,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			// The connector kind is named by its qualified XML name string rather than a type
 			// reference; a typo here is only caught when the catalog is built.
 			var connectorIntroduction = connectorHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
-			// Output direction marks this device as the side that plugs into a host's USB port.
-			connectorHelper.SetConnectorDirection(connectorIntroduction, ConnectorDirection.Out);
+			// Upstream direction marks this device as the side that plugs into a host's USB port.
+			connectorHelper.SetConnectorDirection(connectorIntroduction, ConnectorDirection.Upstream);
 			helper.AddConnector(rootProcess, connectorIntroduction);
 		}
 
