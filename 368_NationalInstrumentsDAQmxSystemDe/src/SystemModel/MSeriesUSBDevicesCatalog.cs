@@ -186,7 +186,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 				"USB");
 
 			// The direction is set before the connector is attached to the device.
-			connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Out);
+			connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Upstream);
 
 			// The connector is attached only after it is fully configured.
 			hardwareSoHelper.AddConnector(deviceInstance, connector);
@@ -361,7 +361,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 				"USB");
 
 			// The direction is set before the connector is attached to the device.
-			connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Out);
+			connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Upstream);
 
 			// The connector is attached only after it is fully configured.
 			hardwareSoHelper.AddConnector(deviceInstance, connector);
