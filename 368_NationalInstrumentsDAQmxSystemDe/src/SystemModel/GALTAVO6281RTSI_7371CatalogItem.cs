@@ -58,7 +58,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			builder.SetValue(root, DiscoverySymbols.SupportsSelfCalibration, true);
 			var connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
 			var usbConnector = connectorHelper.CreateInstance(@"{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, @"USB");
-			connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Out);
+			connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Upstream);
 			deviceHelper.AddConnector(root, usbConnector);
 			// These five names are the accessories accepted on Connector0; slot index 0 is its
 			// position. Entries are matched against accessory names, so spelling and spacing must
