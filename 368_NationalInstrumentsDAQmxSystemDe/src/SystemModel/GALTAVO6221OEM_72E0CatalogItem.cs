@@ -262,8 +262,8 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			var newUsbConnectorProcess = connectorHighLevelHelper.CreateInstance("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector",
 				UsbConnectorCatalogItem.DisplayName,
 				"USB");
-            // The USB connector is marked as Output on this device.
-            connectorHighLevelHelper.SetConnectorDirection(newUsbConnectorProcess, ConnectorDirection.Out);
+            // The USB connector is marked as Upstream on this device.
+            connectorHighLevelHelper.SetConnectorDirection(newUsbConnectorProcess, ConnectorDirection.Upstream);
             // This attaches the configured connector to the device root created at the top of
             // Build.
             deviceHighLevelHelper.AddConnector(process, newUsbConnectorProcess);
