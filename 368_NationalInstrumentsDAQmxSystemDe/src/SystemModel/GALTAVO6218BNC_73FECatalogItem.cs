@@ -205,13 +205,13 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
             var connector = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
 
-            // The USB connector is marked as an output and attached to the root, which lets the
+            // The USB connector is marked as upstream and attached to the root, which lets the
             // device be connected to a USB port in the system model.
             var usbConnector = connector.CreateInstance((XName)"{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector",
                 UsbConnectorCatalogItem.DisplayName,
                 "USB");
 
-            connector.SetConnectorDirection(usbConnector, ConnectorDirection.Out);
+            connector.SetConnectorDirection(usbConnector, ConnectorDirection.Upstream);
 
             device.AddConnector(root, usbConnector);
         }
