@@ -64,9 +64,9 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 
 			var connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
 			var connector = connectorHelper.CreateInstance(XName.Get("UsbConnector", "http://www.ni.com/SystemDesigner/Common/SystemModel"), UsbConnectorCatalogItem.DisplayName, "USB");
-            // Downline marks this USB port as the device's host-facing side; the connector is
+            // Upstream marks this USB port as the device's host-facing side; the connector is
             // configured before it is attached.
-            connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Out);
+            connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Upstream);
 			deviceHelper.AddConnector(device, connector);
 		}
 		
