@@ -97,10 +97,10 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             builder.SetValue(rootElement, DiscoverySymbols.SupportsSelfCalibration, true);
             
             var connectorHelper = builder.GetHighLevelHelper<IConnectorHighLevelHelper>();
-            // Same connector as the 75DD item: a USB connector instance marked Outgoing and
+            // Same connector as the 75DD item: a USB connector instance marked Upstream and
             // attached to the root.
             var usbConnector = connectorHelper.CreateInstance((XName)"{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
-            connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Out);
+            connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Upstream);
             deviceHelper.AddConnector(rootElement, usbConnector);
         }
     }
