@@ -231,10 +231,10 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             
             var connectorHelper = builder.GetHighLevelHelper<NationalInstruments.SystemModel.IConnectorHighLevelHelper>();
             // The connector setup is identical to the 6353 entry: a USB kind named by fully
-            // qualified XName, output direction, and one connector on the root.
+            // qualified XName, upstream direction, and one connector on the root.
             var connector = connectorHelper.CreateInstance((XName)"{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
             
-            connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Out);
+            connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Upstream);
             
             deviceBuilder.AddConnector(root, connector);
         }
