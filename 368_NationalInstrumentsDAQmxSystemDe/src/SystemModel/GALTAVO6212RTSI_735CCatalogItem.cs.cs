@@ -244,9 +244,9 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 				"{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector",
 				UsbConnectorCatalogItem.DisplayName,
 				"USB");
-			// Output direction marks the device side of the USB link, which plugs into a host-side
+			// Upstream direction marks the device side of the USB link, which plugs into a host-side
 			// connector.
-			connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Out);
+			connectorHelper.SetConnectorDirection(connector, ConnectorDirection.Upstream);
 			deviceHelper.AddConnector(system, connector);
 		}
 	}
