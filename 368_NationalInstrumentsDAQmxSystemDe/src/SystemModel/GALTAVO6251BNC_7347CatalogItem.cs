@@ -69,7 +69,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
 			// instead of a device-specific connector type.
 			var connector0 = connectorHighLevelHelper.CreateInstance(XName.Get("UsbConnector", "http://www.ni.com/SystemDesigner/Common/SystemModel"), UsbConnectorCatalogItem.DisplayName, "USB");
 			// The direction is set before the connector is attached to the root on the next line.
-			connectorHighLevelHelper.SetConnectorDirection(connector0, ConnectorDirection.Out);
+			connectorHighLevelHelper.SetConnectorDirection(connector0, ConnectorDirection.Upstream);
 			deviceHighLevelHelper.AddConnector(instrument, connector0);
 		}
 		#endregion
