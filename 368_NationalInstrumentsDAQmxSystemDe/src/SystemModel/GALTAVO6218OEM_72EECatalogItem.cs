@@ -55,7 +55,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // The connector type is named by its full XML name, namespace and local name together,
             // so a typo here yields a different type rather than the USB connector.
             var connector = connectorHighLevelHelper.CreateInstance(XName.Get("{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector"), UsbConnectorCatalogItem.DisplayName, "USB");
-            connectorHighLevelHelper.SetConnectorDirection(connector, ConnectorDirection.Out);
+            connectorHighLevelHelper.SetConnectorDirection(connector, ConnectorDirection.Upstream);
 
             // The connector is created and given its direction before it is attached to the device
             // root.
