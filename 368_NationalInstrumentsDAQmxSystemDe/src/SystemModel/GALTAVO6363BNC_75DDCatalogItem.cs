@@ -26,7 +26,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
         public static readonly XName Name = XName.Get("GALTAVO6363BNC_75DD", "http://www.ni.com/DAQmx.SystemDesigner.Plugin/SystemModel");
 
         // Fills the root element with channel lists, panels, power-up states, discovery flags and
-        // one outgoing USB connector. The order of the SetValue calls does not depend on one
+        // one upstream USB connector. The order of the SetValue calls does not depend on one
         // another. The USB connector must exist and have its direction set before AddConnector
         // attaches it to the root.
         public void Build(ICatalogItemBuilder builder)
@@ -148,9 +148,9 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.SystemModel
             // The connector kind is named by its qualified XName, and its display name is taken
             // from UsbConnectorCatalogItem.
             var usbConnector = connectorHelper.CreateInstance((XName)"{http://www.ni.com/SystemDesigner/Common/SystemModel}UsbConnector", UsbConnectorCatalogItem.DisplayName, "USB");
-            // The connector is marked Outgoing, meaning this device is the side that connects out
-            // over USB.
-            connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Out);
+            // The connector is marked Upstream, meaning this device is the side that connects to its
+            // host over USB.
+            connectorHelper.SetConnectorDirection(usbConnector, ConnectorDirection.Upstream);
             deviceHelper.AddConnector(rootElement, usbConnector);
         }
     }
