@@ -730,8 +730,14 @@ public abstract class InputChannelModel:
         }
 
         // Remove Sensor and Input models
-        RemoveComponent(SensorModel);
-        RemoveComponent(InputModel);
+        if (SensorModel != NullSensorModel.Instance)
+        {
+            RemoveComponent(SensorModel);
+        }
+        if (InputModel != NullInputModel.Instance)
+        {
+            RemoveComponent(InputModel);
+        }
 
         // Replace with new models
         var newInputModel = CreateInputModel(copiedChannel.PhysicalMeasurement, copiedChannel.SensorClass);
