@@ -43,14 +43,14 @@ namespace NationalInstruments.PropertyEditing.Design
         /// <summary>Converts a boolean or visibility value into a visibility or boolean value.</summary>
         /// <param name="value">The boolean value to convert.</param>
         /// <param name="targetType">The type to convert from visibility to bool.</param>
-        /// <param name="param">Not used.</param>
+        /// <param name="param">"InvertLogic" if the boolean value is to be inverted.</param>
         /// <param name="info">A CultureInfo.</param>
         /// <returns>The converted value.</returns>
         [SuppressMessage("Microsoft.Naming", "CA1725:ParameterNamesShouldMatchBaseDeclaration", MessageId = "3#", Justification = "TODO")]
         [SuppressMessage("Microsoft.Naming", "CA1725:ParameterNamesShouldMatchBaseDeclaration", MessageId = "2#", Justification = "TODO")]
         public object ConvertBack(object value, Type targetType, object param, System.Globalization.CultureInfo info)
         {
-            // The parameter is ignored here, so "InvertLogic" affects only Convert. A bool still
+            // A parameter equal to "InvertLogic" inverts the bool returned for a Visibility. A bool still
             // becomes a Visibility, and a Visibility becomes a bool.
             if (value.GetType() == typeof(Boolean))
             {
@@ -60,7 +60,8 @@ namespace NationalInstruments.PropertyEditing.Design
             else
             {
                 var boolean = (Visibility)value;
-                return boolean == Visibility.Visible;
+                bool doInvert = (param != null && param.Equals("InvertLogic"));
+                return (boolean == Visibility.Visible) != doInvert;
             }
         }
     }
