@@ -105,10 +105,10 @@ namespace NationalInstruments.PropertyEditing.Design
         [SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "Propeties", Justification = "TODO")]
         public void SetPropeties(IEnumerable<PropertyValue> properties)
         {
-            // The flag is cleared first, so afterwards IsEmpty depends only on whether the new
-            // properties are empty.
+            // The old state is read, then the flag is cleared, so afterwards IsEmpty depends only on
+            // whether the new properties are empty.
+            var wasEmpty = IsEmpty;
             _allPropertiesUnused = false;
-            var wasEmpty = _properties.Count == 0;
             // Clear raises one Reset and AddMany raises one more after all inserts. Listeners see
             // two resets, not one event per property.
             _properties.Clear();
