@@ -70,6 +70,8 @@ namespace NationalInstruments.PropertyEditing.Design
         {
             if (e.PropertyName == "Properties")
             {
+                _unconsumedProperties = null;
+                NotifyPropertyChanged("Properties");
                 NotifyPropertyChanged("UnconsumedProperties");
             }
 
@@ -121,7 +123,7 @@ namespace NationalInstruments.PropertyEditing.Design
         {
             get
             {
-                // Built on first read and kept until the category is replaced.
+                // Built on first read and kept until the category is replaced or its properties change.
                 if (_unconsumedProperties == null)
                 {
                     ComputeUnconsumedProperties();
