@@ -36,10 +36,10 @@ namespace NationalInstruments.PropertyEditing.Design
             DoubleCollection doubleCollection = (DoubleCollection)value;
             foreach (double d in doubleCollection)
             {
-                // Each value becomes a two-decimal string on its own line, so digits beyond two
-                // places are lost once the text is converted back. For example, {1, 1.234} gives
-                // "1.00\n1.23\n".
-                stringCollection.Append(string.Format(culture, "{0:F2}", d) + "\n");
+                // Each value becomes a round-trip string on its own line, so no digits are lost
+                // once the text is converted back. For example, {1, 1.234} gives
+                // "1\n1.234\n".
+                stringCollection.Append(string.Format(culture, "{0:R}", d) + "\n");
             }
 
             return stringCollection.ToString();
