@@ -200,12 +200,18 @@ namespace NationalInstruments.PropertyEditing.Design
         }
 
         /// <summary>
-        /// Adds one item per public static field, in declaration order; this appends to the
-        /// existing list without clearing it.
+        /// Adds one item per public static field, in declaration order; the existing list is
+        /// cleared first.
         /// </summary>
         private void InitComboBox()
         {
             RemoveTempItem();
+            _infos.Clear();
+
+            if (EnumType == null)
+            {
+                return;
+            }
 
             var fields = EnumType.GetFields(
                 System.Reflection.BindingFlags.Public |
