@@ -109,9 +109,12 @@ namespace NationalInstruments.PropertyEditing.Design
                             // Uses the first equal item; with duplicates, this may not be the one
                             // that was removed from the source.
                             int index = _storage.IndexOf(item);
-                            _storage.Remove(item);
-                            NotifyCollectionChangedEventArgs args = new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, item, index);
-                            RaiseCollectionChanged(args);
+                            if (index >= 0)
+                            {
+                                _storage.RemoveAt(index);
+                                NotifyCollectionChangedEventArgs args = new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, item, index);
+                                RaiseCollectionChanged(args);
+                            }
                         }
                     }
 
