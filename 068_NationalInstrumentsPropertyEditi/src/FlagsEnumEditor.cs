@@ -95,7 +95,10 @@ namespace NationalInstruments.PropertyEditing.Design
 
         private void OnEnumTypeChanged()
         {
-            InitBitSwitch();
+            if (EnumType != null)
+            {
+                InitBitSwitch();
+            }
             UpdateBitsValueFromEnum();
         }
 
@@ -124,12 +127,12 @@ namespace NationalInstruments.PropertyEditing.Design
                 _maxValue |= val;
 
                 // don't add any unmapped values or combined flags
-                if (val != 0)
+                if (val != 0 && (val & (val - 1)) == 0)
                 {
                     customLabelsCollection.Add(field.Name);
                     numFilledInBits--;
                 }
-                else
+                else if (val == 0)
                 {
                     noneStr = field.Name;
                 }
