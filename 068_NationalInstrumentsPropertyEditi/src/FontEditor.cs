@@ -128,6 +128,10 @@ namespace NationalInstruments.PropertyEditing.Design
 
         private void InitComboBox()
         {
+            _infos.Clear();
+            if (FontPropType == null)
+                return;
+
             // Only these four type names add entries. Any other type adds nothing.
             switch (FontPropType.Name)
             {
