@@ -28,10 +28,14 @@ namespace NationalInstruments.PropertyEditing.Design
         /// </summary>
         private readonly Dictionary<Type, HashSet<IAttributeTableBuilder>> _resolvedBuilders = new Dictionary<Type, HashSet<IAttributeTableBuilder>>();
         /// <summary>
-        /// Holds one table per type. A later AddAttributeTable for the same type replaces the
-        /// earlier one.
+        /// Holds the first table added for each type. Later tables for the same type are kept in
+        /// _additionalCustomAttributes.
         /// </summary>
         private readonly Dictionary<Type, AttributeTable> _customAttributes = new Dictionary<Type, AttributeTable>();
+        /// <summary>
+        /// Holds the tables added for a type after the first one, in the order they were added.
+        /// </summary>
+        private readonly Dictionary<Type, List<AttributeTable>> _additionalCustomAttributes = new Dictionary<Type, List<AttributeTable>>();
         /// <summary>
         /// Caches attributes read by reflection, per type and member.
         /// </summary>
@@ -57,15 +61,42 @@ namespace NationalInstruments.PropertyEditing.Design
             {
                 ResolveTables(search);
 
-                AttributeTable table;
                 Attribute[] attributes;
-                if (_customAttributes.TryGetValue(search, out table) && table.GetCustomAttributes(memberName, attributeType, out attributes))
+                if (TryGetTableAttributes(search, memberName, attributeType, out attributes))
                 {
                     return attributes;
                 }
             }
 
             return GetCompiledAttributes(t, memberName, attributeType);
+        }
+
+        private bool TryGetTableAttributes(Type t, string memberName, Type attributeType, out Attribute[] attributes)
+        {
+            var tables = new List<AttributeTable>();
+            AttributeTable table;
+            if (_customAttributes.TryGetValue(t, out table))
+            {
+                tables.Add(table);
+            }
+            List<AttributeTable> more;
+            if (_additionalCustomAttributes.TryGetValue(t, out more))
+            {
+                tables.AddRange(more);
+            }
+            var found = new List<Attribute>();
+            var any = false;
+            foreach (var candidate in tables)
+            {
+                Attribute[] part;
+                if (candidate.GetCustomAttributes(memberName, attributeType, out part))
+                {
+                    any = true;
+                    found.AddRange(part);
+                }
+            }
+            attributes = found.ToArray();
+            return any;
         }
 
         private void ResolveTables(Type t)
@@ -87,8 +118,7 @@ namespace NationalInstruments.PropertyEditing.Design
             foreach (var builder in unresolvedBuilders)
             {
                 var table = builder.BuildTableForType(t);
-                // When several builders match one type, only the table from the last builder run
-                // is kept.
+                // When several builders match one type, the tables from all of them are kept.
                 AddAttributeTable(t, table);
                 set.Add(builder);
             }
@@ -135,7 +165,18 @@ namespace NationalInstruments.PropertyEditing.Design
 
         private void AddAttributeTable(Type t, AttributeTable table)
         {
-            _customAttributes[t] = table;
+            if (!_customAttributes.ContainsKey(t))
+            {
+                _customAttributes[t] = table;
+                return;
+            }
+            List<AttributeTable> tables;
+            if (!_additionalCustomAttributes.TryGetValue(t, out tables))
+            {
+                tables = new List<AttributeTable>();
+                _additionalCustomAttributes[t] = tables;
+            }
+            tables.Add(table);
         }
 
         /// <summary>
