@@ -48,6 +48,7 @@ namespace NationalInstruments.PropertyEditing.Design
             settings.IgnoreComments = true;
             settings.IgnoreWhitespace = true;
             settings.IgnoreProcessingInstructions = true;
+            settings.CloseInput = true;
             using (XmlReader reader = XmlReader.Create(stream, settings))
             {
                 ReadXmlResource(reader, registry);
@@ -150,7 +151,11 @@ namespace NationalInstruments.PropertyEditing.Design
                         ReadTypeIconPair(reader, registry);
                         break;
                     case XmlNodeType.EndElement:
-                        return;
+                        if (reader.Name != PairElementName)
+                        {
+                            return;
+                        }
+                        break;
                     default:
                         throw new XmlException("unknown node type while reading list");
                 }
@@ -419,9 +424,9 @@ namespace NationalInstruments.PropertyEditing.Design
             /// </summary>
             public int Compare(Type x, Type y)
             {
-                // Orders a subclass before its base, with unrelated types ordered by
-                // assembly-qualified name. Two unrelated types with equal names compare as 0 and
-                // only one is kept in the sorted set.
+                // Orders a subclass before its base, with unrelated types ordered by inheritance
+                // depth, deepest first, then by assembly-qualified name. Two unrelated types with
+                // equal depth and names compare as 0 and only one is kept in the sorted set.
                 if (object.ReferenceEquals(x, y))
                 {
                     return 0;
@@ -436,8 +441,23 @@ namespace NationalInstruments.PropertyEditing.Design
                 }
                 else
                 {
+                    int depthOrder = Depth(y).CompareTo(Depth(x));
+                    if (depthOrder != 0)
+                    {
+                        return depthOrder;
+                    }
                     return string.Compare(x.AssemblyQualifiedName, y.AssemblyQualifiedName, StringComparison.Ordinal);
                 }
+            }
+
+            private static int Depth(Type t)
+            {
+                int depth = 0;
+                for (Type b = t.BaseType; b != null; b = b.BaseType)
+                {
+                    depth++;
+                }
+                return depth;
             }
 
             #endregion
