@@ -41,7 +41,7 @@ namespace NationalInstruments.PropertyEditing.Design
         private static void RotAngleChanged(object sender, DependencyPropertyChangedEventArgs args)
         {
             // The template may not be applied yet. The angle is still stored and the change event
-            // still fires, and OnApplyTemplate does not copy RotAngle into the transform
+            // still fires, and OnApplyTemplate copies RotAngle into the transform
             // afterwards.
             if (((RotationAngle)sender)._rotTrans != null)
             {
@@ -199,6 +199,10 @@ namespace NationalInstruments.PropertyEditing.Design
             // A template without these parts leaves the fields null, and every use checks for
             // that.
             _rotTrans = (RotateTransform)GetTemplateChild("_rotTransform");
+            if (_rotTrans != null)
+            {
+                _rotTrans.Angle = RotAngle;
+            }
 
             _lineObj = (Line)GetTemplateChild("RotLine");
             _rotScale = (ScaleTransform)GetTemplateChild("_rotScale");
