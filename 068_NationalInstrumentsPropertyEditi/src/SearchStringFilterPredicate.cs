@@ -43,10 +43,10 @@ namespace NationalInstruments.PropertyEditing.Design
         {
             if (!CaseSensitive)
             {
-                // The cached needle is lowered with the current culture, but property names are
-                // lowered with the invariant culture below. Keep both in mind when changing either
+                // The cached needle is lowered with the invariant culture, as property names are
+                // lowered below. Keep both in mind when changing either
                 // one.
-                _searchStringXForm = _searchString?.ToLower(System.Globalization.CultureInfo.CurrentCulture);
+                _searchStringXForm = _searchString?.ToLower(System.Globalization.CultureInfo.InvariantCulture);
             }
             else
             {
