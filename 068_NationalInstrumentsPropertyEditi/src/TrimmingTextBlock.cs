@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
 using System.Windows.Media;
 using NationalInstruments.SourceModel.Design;
 using NationalInstruments.Controls;
@@ -165,12 +166,12 @@ namespace NationalInstruments.PropertyEditing.Design
         {
             if (textBlock != null)
             {
-                textBlock.FontFamily = this.FontFamily;
-                textBlock.FontSize = this.FontSize;
+                textBlock.SetBinding(TextBlock.FontFamilyProperty, new Binding("FontFamily") { Source = this });
+                textBlock.SetBinding(TextBlock.FontSizeProperty, new Binding("FontSize") { Source = this });
                 textBlock.FontSource = FontSource;
-                textBlock.FontStretch = this.FontStretch;
-                textBlock.FontWeight = this.FontWeight;
-                textBlock.Foreground = this.Foreground;              
+                textBlock.SetBinding(TextBlock.FontStretchProperty, new Binding("FontStretch") { Source = this });
+                textBlock.SetBinding(TextBlock.FontWeightProperty, new Binding("FontWeight") { Source = this });
+                textBlock.SetBinding(TextBlock.ForegroundProperty, new Binding("Foreground") { Source = this });
                 
                 SetAlignment();
 
@@ -205,7 +206,7 @@ namespace NationalInstruments.PropertyEditing.Design
 
             // Text is walked by text elements, so a surrogate pair or a base character with its
             // combining marks is never split before the ellipsis.
-            var graphemeEnumerator = StringInfo.GetTextElementEnumerator(originalText);
+            var graphemeEnumerator = StringInfo.GetTextElementEnumerator(originalText ?? string.Empty);
             var trimmedText = string.Empty;
             var fittingText = string.Empty;
             while(graphemeEnumerator.MoveNext())
