@@ -43,6 +43,12 @@ namespace NationalInstruments.PropertyEditing.Design
         private void InitFromResource()
         {
             Stream xmlSource = OpenResourceStream();
+            if (xmlSource == null)
+            {
+                _hasRead = true;
+                return;
+            }
+
             try
             {
                 XmlReaderSettings readerSettings = new XmlReaderSettings();
@@ -106,6 +112,11 @@ namespace NationalInstruments.PropertyEditing.Design
         {
             // Each call reads the children of the current element and returns at its end tag,
             // which lets the readers nest.
+            if (reader.IsEmptyElement)
+            {
+                return;
+            }
+
             while (reader.Read())
             {
                 switch (reader.NodeType)
@@ -148,11 +159,15 @@ namespace NationalInstruments.PropertyEditing.Design
                 Skip(reader, OwningTypeName);
             }
 
-            // A matching owner without a TypeName is not read as a list, and its children are not
+            // A matching owner without a TypeName is not read as a list, and its children are
             // skipped.
             if (owningTypeName != null)
             {
                 ReadListOfElements(reader, ReadMemberInfo, owningTypeName);
+            }
+            else if (platform == null || platform == Platform)
+            {
+                Skip(reader, OwningTypeName);
             }
         }
 
@@ -164,6 +179,11 @@ namespace NationalInstruments.PropertyEditing.Design
         [SuppressMessage("Microsoft.Performance", "CA1822:MarkMembersAsStatic", Justification = "TODO")]
         private void Skip(XmlReader reader, string nodeNameToSkip)
         {
+            if (reader.IsEmptyElement)
+            {
+                return;
+            }
+
             while (reader.Read())
             {
                 if (reader.NodeType == XmlNodeType.EndElement && reader.LocalName == nodeNameToSkip)
@@ -182,13 +202,16 @@ namespace NationalInstruments.PropertyEditing.Design
         {
             string owningTypeName = (string)owningTypeNameObject;
             string memberName = reader.GetAttribute("Name");
-            // A member without a Name has its child elements left unread, so the enclosing list
-            // reader meets them next.
+            // A member without a Name has its child elements skipped.
             if (!string.IsNullOrEmpty(memberName))
             {
                 List<Attribute> memberAttributes = new List<Attribute>();
                 ReadListOfElements(reader, ReadCustomAttribute, memberAttributes);
                 RegisterAttributes(owningTypeName, memberName, memberAttributes);
+            }
+            else
+            {
+                Skip(reader, reader.LocalName);
             }
         }
 
