@@ -212,7 +212,7 @@ namespace NationalInstruments.Config.TimeSync.Models
         private void UpdateBagTimezoneAndDST()
         {
             // Before the first successful read there is no bag, and edits stay local.
-            if (_bag == null)
+            if (_bag == null || _currentTimeZone == null)
             {
                 return;
             }
@@ -345,6 +345,7 @@ namespace NationalInstruments.Config.TimeSync.Models
             {
                 // A failed read resets the date, so no value from an earlier read is shown.
                 _currentDate = new DateTime();
+                OnPropertyChanged("CurrentDate");
                 IsDateTimeSupported = false;
             }
 
