@@ -609,7 +609,10 @@ namespace NationalInstruments.Config.TimeSync.Models
             }
             // This runs for every tag change, not only the enable flag, so the buttons on every
             // source are refreshed after any edit.
-            _parentList.UpdatePriorityButtons();
+            if (_parentList != null)
+            {
+                _parentList.UpdatePriorityButtons();
+            }
             // Any tag change on the bag marks the source as unsaved.
             IsDirty = true;
         }
