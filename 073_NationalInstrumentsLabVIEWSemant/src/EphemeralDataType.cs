@@ -91,8 +91,12 @@ namespace NationalInstruments.LabVIEW.SemanticAnalysis
         public IDataType BaseType
         {
             // Rewrapped so that walking up the hierarchy stays in the ephemeral space. A null base
-            // type makes MakeEphemeral throw.
-            get { return EphemeralDataType.MakeEphemeral(_wrappedType.BaseType); }
+            // type is returned as null.
+            get
+            {
+                var baseType = _wrappedType.BaseType;
+                return baseType == null ? null : EphemeralDataType.MakeEphemeral(baseType);
+            }
         }
 
         public Type CompiledType
