@@ -94,7 +94,7 @@ namespace NationalInstruments.LabVIEW.SemanticAnalysis
 
         /// <summary>
         /// Data items are not visited through the diagram walk, so their messages are raised to the
-        /// VI here. Flags are only ever set true on this path, so the VI keeps whatever its
+        /// VI here. The VI's flags are only ever set true on this path, so the VI keeps whatever its
         /// structure visit already set.
         /// </summary>
         private void PropagateDataItemMessagesToVI()
@@ -107,6 +107,8 @@ namespace NationalInstruments.LabVIEW.SemanticAnalysis
             foreach (DataItem dataItem in virtualInstrument.DataItems)
             {
                 semUserMsgCollection= NodeSemanticUserMessagesHelper.GetSemanticUserMessages(dataItem, CallingSemanticAnalyzer);
+                semUserMsgCollection.AnyErrorInThisNodeOrItsChildren = false;
+                semUserMsgCollection.AnyWarningInThisNodeOrItsChildren = false;
                 if (semUserMsgCollection.AreAnyMessagesSet(SemanticUserMessageSeverity.Warning))
                 {
                     semUserMsgCollection.AnyWarningInThisNodeOrItsChildren = true;
