@@ -1412,7 +1412,8 @@ namespace NationalInstruments.LabVIEW.SemanticAnalysis
             // If it doesn't end at "From+", then it does not reach high data value, so it's a potential gap
             if (!sortedRangeList[count - 1].Range.IsRangeToPositiveInfinity)
             {
-                if (((IConvertible)sortedRangeList[count - 1].Range.HighValue).ToUInt64(null) != maxValue)
+                IConvertible lastHighValue = (IConvertible)sortedRangeList[count - 1].Range.HighValue;
+                if (NumericDataTypeHelper.IsUnsignedInteger(caseSelectorType) ? lastHighValue.ToUInt64(null) != maxValue : lastHighValue.ToInt64(null) != (long)maxValue)
                 {
                     return true;                // a gap
                 }
