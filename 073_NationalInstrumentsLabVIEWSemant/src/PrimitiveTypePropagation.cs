@@ -448,7 +448,7 @@ namespace NationalInstruments.LabVIEW.SemanticAnalysis
                     // reset. Float inputs are then turned into UInt32.
                     IDataType naNType = UnaryCorrectInputCalculateOutput(callingVisitor, inputTerminal, new UnaryTypesStrategy(_UnaryNumericScalarTypeVerifier));
                     inputTerminal.DataType = RecursiveConvert(naNType, _FloatDemoterUnsigned);
-                    outputTerminal.DataType = BuiltinDataType.BooleanArray1D;
+                    outputTerminal.DataType = RecursiveConvert(inputTerminal.DataType, (IDataType t) => BuiltinDataType.Boolean);
                     break;
                 case (int)BuiltinFunctionIds.RoundModule:               // Round
                 case (int)BuiltinFunctionIds.FloorModule:               // Floor
@@ -553,8 +553,8 @@ namespace NationalInstruments.LabVIEW.SemanticAnalysis
                 #region Error Handling Primitives
 
                 case (int)BuiltinFunctionIds.MergeErrorsModule:
-                    inputTerminal.DataType = BuiltinDataType.Boolean;
-                    outputTerminal.DataType = BuiltinDataType.Int16;
+                    inputTerminal.DataType = _ErrorClusterType;
+                    outputTerminal.DataType = _ErrorClusterType;
                     break;
                 #endregion
                 #region Auto-Forward Convert Primitives
@@ -1087,6 +1087,7 @@ namespace NationalInstruments.LabVIEW.SemanticAnalysis
                     break;
                 case AndPrimitive.StaticResourceId:
                 case (int)BuiltinFunctionIds.NandIntrinsic:
+                case (int)BuiltinFunctionIds.AndIntrinsic:
                 case (int)BuiltinFunctionIds.OrIntrinsic:
                 case (int)BuiltinFunctionIds.XOrIntrinsic:
                 case (int)BuiltinFunctionIds.NOrIntrinsic:
@@ -1097,10 +1098,9 @@ namespace NationalInstruments.LabVIEW.SemanticAnalysis
                     inputTerminalY.DataType = RecursiveConvert(inputTerminalY.DataType, _FloatDemoterUnsigned);
                     outputTerminal.DataType = RecursiveConvert(logicantType, _FloatDemoterUnsigned);
                     break;
-                case (int)BuiltinFunctionIds.AndIntrinsic:
                 case (int)BuiltinFunctionIds.AugmentIntrinsic:
                     IDataType andType = BinaryCorrectInputsCalculateOutput(callingVisitor, inputTerminalX, inputTerminalY, new BinaryTypesStrategy(_BinaryNumericArrayTypeVerifier, _BasicNumericTypeMerger));
-                    // And and Augment promote integer elements to Double on all three terminals.
+                    // Augment promotes integer elements to Double on all three terminals.
                     outputTerminal.DataType = RecursiveConvert(andType, _FloatPromoter);
                     inputTerminalX.DataType = RecursiveConvert(inputTerminalX.DataType, _FloatPromoter);
                     inputTerminalY.DataType = RecursiveConvert(inputTerminalY.DataType, _FloatPromoter);
