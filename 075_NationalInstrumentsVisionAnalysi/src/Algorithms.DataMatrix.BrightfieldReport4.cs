@@ -3,6 +3,7 @@ namespace NationalInstruments.Vision.Analysis
     using System;
     using System.Collections.ObjectModel;
     using System.Diagnostics.CodeAnalysis;
+    using System.Runtime.InteropServices;
 
     using NationalInstruments.Vision.Analysis.Internal;
     using NationalInstruments.Vision.Internal;
@@ -428,6 +429,8 @@ namespace NationalInstruments.Vision.Analysis
             IntPtr cviDataMatrixAdvancedOptions =
                 Utilities.ConvertCollectionToIntPtr<DataMatrixAdvancedOptions, CVI_DataMatrixAdvancedOptions>(advancedOptions);
 
+            try
+            {
             // The native call writes the measured mean light through the reference as well as
             // returning the report.
             IntPtr reply = VisionDll.imaqReadDataMatrixBarcode4(
@@ -447,6 +450,14 @@ namespace NationalInstruments.Vision.Analysis
 
             // The report is copied out and the native memory is released.
             return Utilities.ConvertIntPtrToStructure<DataMatrixReport, CVI_DataMatrixReport>(reply, true);
+            }
+            finally
+            {
+                if (cviDataMatrixAdvancedOptions != IntPtr.Zero)
+                {
+                    Marshal.FreeCoTaskMem(cviDataMatrixAdvancedOptions);
+                }
+            }
         }
     }
 }
