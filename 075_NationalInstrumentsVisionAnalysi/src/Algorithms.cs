@@ -637,7 +637,10 @@ namespace NationalInstruments.Vision.Analysis
 			// These are the defaults used by the shortest overloads: counter-clockwise processing,
 			// all edges, a step of 5 pixels and a newly built EdgeOptions. The Roi built here
 			// holds just this one annulus.
-			return ConcentricRake(image, new Roi(new Shape[] { annulus }), ConcentricRakeDirection.CounterClockwise, EdgeProcess.All, 5, new EdgeOptions());
+			using (Roi roi = new Roi(new Shape[] { annulus }))
+			{
+				return ConcentricRake(image, roi, ConcentricRakeDirection.CounterClockwise, EdgeProcess.All, 5, new EdgeOptions());
+			}
 		}
 
 		/// <summary>
@@ -679,7 +682,10 @@ namespace NationalInstruments.Vision.Analysis
 			if (annulus == null)
 				throw new ArgumentNullException("annulus");
 
-			return ConcentricRake(image, new Roi(new Shape[] { annulus }), direction, EdgeProcess.All, 5, new EdgeOptions());
+			using (Roi roi = new Roi(new Shape[] { annulus }))
+			{
+				return ConcentricRake(image, roi, direction, EdgeProcess.All, 5, new EdgeOptions());
+			}
 		}
 
 		/// <summary>
@@ -727,7 +733,10 @@ namespace NationalInstruments.Vision.Analysis
 			if (annulus == null)
 				throw new ArgumentNullException("annulus");
 
-			return ConcentricRake(image, new Roi(new Shape[] { annulus }), direction, process, 5, new EdgeOptions());
+			using (Roi roi = new Roi(new Shape[] { annulus }))
+			{
+				return ConcentricRake(image, roi, direction, process, 5, new EdgeOptions());
+			}
 		}
 
 		/// <summary>
@@ -781,7 +790,10 @@ namespace NationalInstruments.Vision.Analysis
 			if (annulus == null)
 				throw new ArgumentNullException("annulus");
 
-			return ConcentricRake(image, new Roi(new Shape[] { annulus }), direction, process, stepSize, new EdgeOptions());
+			using (Roi roi = new Roi(new Shape[] { annulus }))
+			{
+				return ConcentricRake(image, roi, direction, process, stepSize, new EdgeOptions());
+			}
 		}
 
 		/// <summary>
@@ -840,7 +852,10 @@ namespace NationalInstruments.Vision.Analysis
 			if (annulus == null)
 				throw new ArgumentNullException("annulus");
 
-			return ConcentricRake(image, new Roi(new Shape[] { annulus }), direction, process, stepSize, edgeOptions);
+			using (Roi roi = new Roi(new Shape[] { annulus }))
+			{
+				return ConcentricRake(image, roi, direction, process, stepSize, edgeOptions);
+			}
 		}
 
 		/// <summary>
