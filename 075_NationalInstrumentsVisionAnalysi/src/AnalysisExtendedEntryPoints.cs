@@ -305,7 +305,7 @@ namespace NationalInstruments.Vision.Analysis
                 ^ _searchLinesColor.GetHashCode()
                 ^ _searchEdgesColor.GetHashCode()
                 ^ _resultColor.GetHashCode()
-                ^ _overlayGroupName.GetHashCode();
+                ^ (_overlayGroupName == null ? 0 : _overlayGroupName.GetHashCode());
         }
 
         /// <summary>Returns a string that describes this instance.</summary>
@@ -585,7 +585,7 @@ namespace NationalInstruments.Vision.Analysis
                 ^ _searchLinesColor.GetHashCode()
                 ^ _searchEdgesColor.GetHashCode()
                 ^ _resultColor.GetHashCode()
-                ^ _overlayGroupName.GetHashCode();
+                ^ (_overlayGroupName == null ? 0 : _overlayGroupName.GetHashCode());
         }
 
         /// <summary>Returns a string that describes this instance.</summary>
@@ -863,7 +863,7 @@ namespace NationalInstruments.Vision.Analysis
                 ^ _searchLinesColor.GetHashCode()
                 ^ _searchEdgesColor.GetHashCode()
                 ^ _resultColor.GetHashCode()
-                ^ _overlayGroupName.GetHashCode();
+                ^ (_overlayGroupName == null ? 0 : _overlayGroupName.GetHashCode());
         }
 
         /// <summary>Returns a string that describes this instance.</summary>
@@ -1699,7 +1699,8 @@ namespace NationalInstruments.Vision.Analysis
         /// <returns>Returns <c>true</c> if the specified FindCircularEdgeReport object is equal to this instance.</returns>
         public bool Equals(FindCircularEdgeReport other)
         {
-            // The circle flag, both centres, both radii, the SNR and the strength are compared.
+            // The circle flag, both centres, both radii, the roundness, the SNR and the strength
+            // are compared.
             // The centres use PointContour's own Equals, and the constructor and setters keep both
             // centres non-null.
             return other != null
@@ -1708,6 +1709,7 @@ namespace NationalInstruments.Vision.Analysis
                 && _centerCalibrated.Equals(other._centerCalibrated)
                 && _radius == other._radius
                 && _radiusCalibrated == other._radiusCalibrated
+                && _roundness == other._roundness
                 && _avgSNR == other._avgSNR
                 && _avgStrength == other._avgStrength;
         }
