@@ -99,7 +99,7 @@ namespace NationalInstruments.Vision.Analysis
             get { return _pixelCoords; }
             internal set
             {
-                // Null is refused because Equals calls into this field without a guard.
+                // Null is refused by this setter.
                 if (value == null)
                 {
                     throw new ArgumentNullException("value");
@@ -182,8 +182,8 @@ namespace NationalInstruments.Vision.Analysis
         {
             // Comparison starts from this instance's fields. The unit compares as an enum and the
             // image size by value through ImageSize.Equals.
-            return other != null && this._pixelCoords.Equals(other._pixelCoords) &&
-                this._realCoords.Equals(other._realCoords) && 
+            return other != null && object.Equals(this._pixelCoords, other._pixelCoords) &&
+                object.Equals(this._realCoords, other._realCoords) && 
                 this._calibrationUnit.Equals(other._calibrationUnit) &&
                 this._imageSize.Equals(other._imageSize);
         }
