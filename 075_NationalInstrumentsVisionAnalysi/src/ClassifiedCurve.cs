@@ -137,7 +137,7 @@ namespace NationalInstruments.Vision.Analysis
             internal set
             {
                 // Only this setter rejects null. A null passed through the constructor is stored
-                // and makes Equals throw when it calls _curvePoints.Equals.
+                // as given.
                 if (value == null)
                 {
                     throw new ArgumentNullException("value");
@@ -165,7 +165,7 @@ namespace NationalInstruments.Vision.Analysis
                     _maxCurvature == other._maxCurvature &&
                     _maxCurvatureReal == other._maxCurvatureReal &&
                     _label == other._label &&
-                    _curvePoints.Equals(other._curvePoints);
+                    object.Equals(_curvePoints, other._curvePoints);
         }
 
         /// <summary>
