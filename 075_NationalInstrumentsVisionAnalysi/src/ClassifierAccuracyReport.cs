@@ -124,7 +124,7 @@ namespace NationalInstruments.Vision.Analysis
         {
             // XOR of the three field hashes, so instances equal under Equals always produce the
             // same value.
-            return _name.GetHashCode() ^ _accuracy.GetHashCode() ^ _predictiveValue.GetHashCode();
+            return (_name == null ? 0 : _name.GetHashCode()) ^ _accuracy.GetHashCode() ^ _predictiveValue.GetHashCode();
         }
 
         /// <summary>
@@ -263,8 +263,9 @@ namespace NationalInstruments.Vision.Analysis
         /// </returns>
         public override int GetHashCode()
         {
-            return _classes.GetHashCode() ^ _classifierDistribution.GetHashCode()
-                                          ^ _accuracy.GetHashCode();
+            // Only the overall accuracy is hashed, since the class list and table are compared by
+            // content in Equals.
+            return _accuracy.GetHashCode();
         }
 
         /// <summary>
