@@ -365,8 +365,8 @@ namespace NationalInstruments.Vision.Analysis
         /// </returns>
         public override int GetHashCode()
         {
-            return _bestClassName.GetHashCode() ^ _classificationScore.GetHashCode()
-                                                ^ _identificationScore.GetHashCode() ^ _allScores.GetHashCode();
+            return (_bestClassName == null ? 0 : _bestClassName.GetHashCode()) ^ _classificationScore.GetHashCode()
+                                                ^ _identificationScore.GetHashCode() ^ _allScores.Count.GetHashCode();
         }
 
         /// <summary>
@@ -470,10 +470,10 @@ namespace NationalInstruments.Vision.Analysis
         /// </returns>
         public override int GetHashCode()
         {
-            return BestClassName.GetHashCode() ^ ClassificationScore.GetHashCode()
+            return (BestClassName == null ? 0 : BestClassName.GetHashCode()) ^ ClassificationScore.GetHashCode()
                                                ^ IdentificationScore.GetHashCode()
-                                               ^ AllScores.GetHashCode()
-                                               ^ SampleScores.GetHashCode();
+                                               ^ AllScores.Count.GetHashCode()
+                                               ^ SampleScores.Count.GetHashCode();
         }
 
         /// <summary>
