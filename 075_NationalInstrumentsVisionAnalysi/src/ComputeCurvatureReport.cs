@@ -61,10 +61,10 @@ namespace NationalInstruments.Vision.Analysis
         /// </returns>
         public bool Equals(ComputeCurvatureReport other)
         {
-            // This compares the collections by reference, and throws if this instance's
-            // curvatureReal is null.
+            // This compares the collections by reference, and treats null collections as equal
+            // only to null.
             return other != null &&
-                    _curvatureReal.Equals(other._curvatureReal) && _curvaturePixel.Equals(other._curvaturePixel);
+                    object.Equals(_curvatureReal, other._curvatureReal) && object.Equals(_curvaturePixel, other._curvaturePixel);
         }
 
         /// <summary>
