@@ -689,8 +689,8 @@ namespace NationalInstruments.Vision.Analysis
         /// </returns>
         public bool Equals(ContourFitSplineReport other)
         {
-            // The comparison goes through the collection's own Equals.
-            return other != null && other.Points.Equals(_points);
+            // The points are compared one by one, in order.
+            return other != null && Vision.Internal.Utilities.CollectionsEqual(other.Points, _points);
         }
 
         /// <summary>
@@ -730,9 +730,8 @@ namespace NationalInstruments.Vision.Analysis
         /// </returns>
         public override int GetHashCode()
         {
-            // The hash is the collection's own hash, so it follows whatever that collection
-            // reports.
-            return _points.GetHashCode();
+            // The hash is the number of points, so equal reports hash alike.
+            return _points.Count.GetHashCode();
         }
 
         /// <summary>
@@ -846,10 +845,10 @@ namespace NationalInstruments.Vision.Analysis
         /// </returns>
         public bool Equals(ContourFitPolynomialReport other)
         {
-            // Points are compared before coefficients, each through its collection's own Equals.
+            // Points are compared before coefficients, each one by one, in order.
             return other != null && 
-                other.Points.Equals(_points) &&
-                other.PolynomialCoefficients.Equals(_polynomialCoefficients);
+                Vision.Internal.Utilities.CollectionsEqual(other.Points, _points) &&
+                Vision.Internal.Utilities.CollectionsEqual(other.PolynomialCoefficients, _polynomialCoefficients);
         }
 
         /// <summary>
@@ -890,9 +889,9 @@ namespace NationalInstruments.Vision.Analysis
         /// </returns>
         public override int GetHashCode()
         {
-            // XOR of the two collection hashes; order of the terms does not matter.
-            return _points.GetHashCode() ^ 
-                _polynomialCoefficients.GetHashCode();
+            // XOR of the two collection counts; order of the terms does not matter.
+            return _points.Count.GetHashCode() ^ 
+                _polynomialCoefficients.Count.GetHashCode();
         }
 
         /// <summary>
