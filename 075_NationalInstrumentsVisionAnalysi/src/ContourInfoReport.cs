@@ -182,13 +182,12 @@ namespace NationalInstruments.Vision.Analysis
         /// <returns>String that contains all parameters of ContourInfoReport settings.</returns>
         public override string ToString()
         {
-            // The curvature-real section is appended twice, and the length fields have no
-            // separators between them.
+            // The length fields have no separators between them.
             return "ContourInfoReport: " + ((_contourPoints != null) ? "ContourPoints: " + _contourPoints.ToString() : "") +
                     ((_sourcePoints != null) ? "SourcePoints: " + _sourcePoints.ToString() : "") +
                     ((_curvaturePixel != null) ? "Curvature Pixel: " + _curvaturePixel.ToString() : "") +
                     ((_curvatureReal != null) ? "Curvature Real: " + _curvatureReal.ToString() : "") +
-                    ((_curvatureReal != null) ? "Curvature Real: " + _curvatureReal.ToString() : "") + "Length : " + _length +
+                    "Length : " + _length +
                     "Length Real: " + _lengthReal + "Has Equation : " + _hasEquation;
         }
        
