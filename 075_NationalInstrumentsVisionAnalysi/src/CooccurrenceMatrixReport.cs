@@ -103,8 +103,8 @@ namespace NationalInstruments.Vision.Analysis
         public override int GetHashCode()
         {
             // A null array adds 0 to the hash.
-            return (_cooccurrenceMatrix != null ? _cooccurrenceMatrix.GetHashCode() : 0) ^
-                (_featureVector != null ? _featureVector.GetHashCode() : 0);
+            return (_cooccurrenceMatrix != null ? _cooccurrenceMatrix.Length : 0) * 397 ^
+                (_featureVector != null ? _featureVector.Length : 0);
         }
 
         /// <summary>
