@@ -75,6 +75,10 @@ namespace NationalInstruments.Vision.Analysis
         {
             // The parameterless constructor passes 16 levels and a fresh default vector, so
             // default instances never share one.
+            if (displacement == null)
+            {
+                throw new ArgumentNullException(nameof(displacement));
+            }
             _level = level;
             _displacement = displacement;
         }
