@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Linq;
 using NationalInstruments.Design;
 using NationalInstruments.Vision.Internal;
 
@@ -85,8 +86,8 @@ namespace NationalInstruments.Vision.Analysis
 				return false;
 			}
 
-			return _points.Equals(other._points) &&
-				_validPoints.Equals(other._validPoints);
+			return _points.SequenceEqual(other._points) &&
+				_validPoints.SequenceEqual(other._validPoints);
 		}
 
 
@@ -114,7 +115,7 @@ namespace NationalInstruments.Vision.Analysis
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return _points.GetHashCode() ^ _validPoints.GetHashCode();
+			return _points.Count ^ _validPoints.Count;
 		}
 
 
