@@ -217,15 +217,14 @@ namespace NationalInstruments.Vision.Analysis
         /// <returns>Returns true if the parameters are equal, or false if they are not.</returns>
         public bool Equals(FindConcentricEdgeReport other)
         {
-            // The four points are compared by reference, not by value, so two reports holding
-            // equal but separate PointContour objects are not equal; copying a point into a new
-            // object breaks equality with the original report.
+            // The four points are compared by value, so two reports holding equal but separate
+            // PointContour objects are equal.
             return other != null
                 && _lineFound == other._lineFound
-                && ReferenceEquals(_startPt, other._startPt)
-                && ReferenceEquals(_startPtCalibrated, other._startPtCalibrated)
-                && ReferenceEquals(_endPt, other._endPt)
-                && ReferenceEquals(_endPtCalibrated, other._endPtCalibrated)
+                && _startPt.Equals(other._startPt)
+                && _startPtCalibrated.Equals(other._startPtCalibrated)
+                && _endPt.Equals(other._endPt)
+                && _endPtCalibrated.Equals(other._endPtCalibrated)
                 && _angleCalibrated == other._angleCalibrated
                 && _angle == other._angle
                 && _straightness == other._straightness
