@@ -84,8 +84,8 @@ namespace NationalInstruments.Vision.Analysis
             _searchLinesColor = Rgb32Value.BlueColor;
             _searchEdgesColor = Rgb32Value.YellowColor;
             _resultColor = Rgb32Value.RedColor;
-            // An empty name, not null, so GetHashCode can call into it; the property setter does
-            // not keep this rule, and a null name set later makes GetHashCode throw.
+            // An empty name by default; GetHashCode also accepts a null set later through the
+            // property.
             _overlayGroupName = "";
 
             // Fresh option objects per instance, so changing one instance's options never changes
@@ -355,7 +355,7 @@ namespace NationalInstruments.Vision.Analysis
                 ^ _searchLinesColor.GetHashCode()
                 ^ _searchEdgesColor.GetHashCode()
                 ^ _resultColor.GetHashCode()
-                ^ _overlayGroupName.GetHashCode()
+                ^ (_overlayGroupName == null ? 0 : _overlayGroupName.GetHashCode())
                 ^ _edgeOptions.GetHashCode()
                 ^ _straightEdgeOptions.GetHashCode();
         }
