@@ -85,8 +85,8 @@ namespace NationalInstruments.Vision.Analysis
             _searchLinesColor = Rgb32Value.BlueColor;
             _searchEdgesColor = Rgb32Value.YellowColor;
             _resultColor = Rgb32Value.RedColor;
-            // An empty name, not null, because GetHashCode calls into this field; a null set later
-            // through the property makes GetHashCode throw.
+            // An empty name by default; GetHashCode also accepts a null set later through the
+            // property.
             _overlayGroupName = "";
 
             // Four separate option objects, so tuning the primary edge leaves the secondary edge
@@ -397,7 +397,7 @@ namespace NationalInstruments.Vision.Analysis
                 ^ _searchLinesColor.GetHashCode()
                 ^ _searchEdgesColor.GetHashCode()
                 ^ _resultColor.GetHashCode()
-                ^ _overlayGroupName.GetHashCode()
+                ^ (_overlayGroupName == null ? 0 : _overlayGroupName.GetHashCode())
                 ^ _primaryEdgeOptions.GetHashCode()
                 ^ _secondaryEdgeOptions.GetHashCode()
                 ^ _primaryStraightEdgeOptions.GetHashCode()
