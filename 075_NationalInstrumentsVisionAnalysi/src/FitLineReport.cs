@@ -110,7 +110,7 @@ namespace NationalInstruments.Vision.Analysis
                 object.Equals(_equation, other._equation) &&
                 _valid == other._valid &&
                 _error == other._error &&
-                object.Equals(_pointsUsed, other._pointsUsed);
+                Vision.Internal.Utilities.CollectionsEqual(_pointsUsed, other._pointsUsed);
         }
         #endregion
 
@@ -143,7 +143,7 @@ namespace NationalInstruments.Vision.Analysis
                 _equation.GetHashCode() ^
                 _error.GetHashCode() ^
                 _valid.GetHashCode() ^
-                _pointsUsed.GetHashCode();
+                _pointsUsed.Count.GetHashCode();
         }
 
         /// <summary>
