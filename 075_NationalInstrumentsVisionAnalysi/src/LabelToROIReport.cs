@@ -123,13 +123,13 @@ namespace NationalInstruments.Vision.Analysis
         /// </returns>
         public bool Equals(LabelToROIReport other)
         {
-            // Each collection is compared through its own Equals, in the order IsTooManyVectors,
+            // Each collection is compared item by item, in the order IsTooManyVectors,
             // Rois, LabelsOut. The chain stops at the first mismatch, and a null other returns
             // false before any field is read.
             return other != null &&
-                other.IsTooManyVectors.Equals(_isTooManyVectors) &&
-                other.Rois.Equals(_rois) &&
-                other.LabelsOut.Equals(_labelsOut);
+                Vision.Internal.Utilities.CollectionsEqual(other.IsTooManyVectors, _isTooManyVectors) &&
+                Vision.Internal.Utilities.CollectionsEqual(other.Rois, _rois) &&
+                Vision.Internal.Utilities.CollectionsEqual(other.LabelsOut, _labelsOut);
         }
 
         /// <summary>
@@ -173,11 +173,11 @@ namespace NationalInstruments.Vision.Analysis
         public override int GetHashCode()
         {
             // XOR of the three field hashes, so field order does not change the result. The value
-            // follows the collections' own hashes, so a report should not be altered while it is a
+            // follows the collections' counts, so a report should not be altered while it is a
             // key in a hashed collection.
-            return _labelsOut.GetHashCode() ^ 
-                _isTooManyVectors.GetHashCode() ^ 
-                _rois.GetHashCode();
+            return _labelsOut.Count.GetHashCode() ^ 
+                _isTooManyVectors.Count.GetHashCode() ^ 
+                _rois.Count.GetHashCode();
         }
 
         /// <summary>
