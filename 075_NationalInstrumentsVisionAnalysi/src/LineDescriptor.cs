@@ -51,7 +51,7 @@ namespace NationalInstruments.Vision.Analysis
 
             set
             {
-                // No null check here. After a null assignment, GetHashCode throws and ToString
+                // No null check here. After a null assignment, GetHashCode returns zero and ToString
                 // prints an empty range.
                 _lengthRange = value;
             }
@@ -103,8 +103,8 @@ namespace NationalInstruments.Vision.Analysis
         /// </returns>
         public override int GetHashCode()
         {
-            // This reads _lengthRange directly, so it needs the field to be non-null.
-            return _lengthRange.GetHashCode();
+            // This reads _lengthRange directly and returns zero when the field is null.
+            return _lengthRange == null ? 0 : _lengthRange.GetHashCode();
         }
 
         /// <summary>
