@@ -119,7 +119,7 @@ namespace NationalInstruments.Vision.Analysis
         {
             return other != null
                 && Utilities.CollectionsEqual<double>(_profileData, other._profileData)
-                && _boundingBox.Equals(other._boundingBox)
+                && Object.Equals(_boundingBox, other._boundingBox)
                 && _pixelRange.Equals(other._pixelRange)
                 && _mean == other._mean
                 && this._standardDeviation == other._standardDeviation;
@@ -144,7 +144,7 @@ namespace NationalInstruments.Vision.Analysis
         public override int GetHashCode()
         {
             return _profileData.Count.GetHashCode()
-                   ^ _boundingBox.GetHashCode()
+                   ^ (Object.ReferenceEquals(_boundingBox, null) ? 0 : _boundingBox.GetHashCode())
                    ^ _pixelRange.GetHashCode()
                    ^ _mean.GetHashCode()
                    ^ _standardDeviation.GetHashCode();
