@@ -122,7 +122,7 @@ namespace NationalInstruments.Vision.Analysis
         public override int GetHashCode()
         {
             // XOR of the three field hashes, so equal results always hash the same.
-            return _className.GetHashCode() ^ _standardDeviation.GetHashCode() ^ _count.GetHashCode();
+            return (_className == null ? 0 : _className.GetHashCode()) ^ _standardDeviation.GetHashCode() ^ _count.GetHashCode();
         }
 
         /// <summary>
@@ -249,8 +249,9 @@ namespace NationalInstruments.Vision.Analysis
             // Uses only the table dimensions and the result count, so reports with different
             // values can share a hash. For example, a 3 by 3 table with 3 results gives 3 ^ 3 ^ 3
             // = 3.
-            int length = _classDistancesTable.GetLength(0);
-            return length.GetHashCode() ^ _classDistancesTable.GetLength(1).GetHashCode() ^ _classResults.Count.GetHashCode();
+            int length = _classDistancesTable == null ? 0 : _classDistancesTable.GetLength(0);
+            int width = _classDistancesTable == null ? 0 : _classDistancesTable.GetLength(1);
+            return length.GetHashCode() ^ width.GetHashCode() ^ _classResults.Count.GetHashCode();
         }
 
         /// <summary>
