@@ -75,6 +75,10 @@ namespace NationalInstruments.Vision.Analysis
 		public void RemoveAt(int index)
 		{
 			_owner.ThrowIfDisposed();
+            for (int i = index; i < _realCollection.Count - 1; i++)
+            {
+                CopyPosition(_realCollection[i + 1], _realCollection[i]);
+            }
             Utilities.ThrowError(VisionDll.niocrSetNumberOfValidCharacterPositions(_owner._session, _realCollection.Count - 1));
 			// InvalidateAll then renumbers the remaining wrappers and matches the list's length to
 			// the engine's count.
@@ -96,6 +100,10 @@ namespace NationalInstruments.Vision.Analysis
 		{
 			_owner.ThrowIfDisposed();
             Utilities.ThrowError(VisionDll.niocrSetNumberOfValidCharacterPositions(_owner._session, _realCollection.Count + 1));
+            for (int i = _realCollection.Count - 1; i >= index; i--)
+            {
+                CopyPosition(_realCollection[i], new OcrValidCharactersForPosition(_owner, i + 1));
+            }
 			// The new wrapper takes index directly, while the wrappers after it keep their old
 			// indexes until InvalidateAll. Inserting at 1 into indexes 0,1,2 gives 0,1,1,2, then
 			// 0,1,2,3 after renumbering.
@@ -118,6 +126,10 @@ namespace NationalInstruments.Vision.Analysis
 		{
 			_owner.ThrowIfDisposed();
             Utilities.ThrowError(VisionDll.niocrSetNumberOfValidCharacterPositions(_owner._session, _realCollection.Count + 1));
+            for (int i = _realCollection.Count - 1; i >= index; i--)
+            {
+                CopyPosition(_realCollection[i], new OcrValidCharactersForPosition(_owner, i + 1));
+            }
 			// The same ordering as the predefined Insert applies: the new wrapper carries the
 			// correct index, so both writes reach the inserted slot before renumbering.
 			_realCollection.Insert(index, new OcrValidCharactersForPosition(_owner, index));
@@ -139,6 +151,17 @@ namespace NationalInstruments.Vision.Analysis
             Utilities.ThrowError(VisionDll.niocrSetNumberOfValidCharacterPositions(_owner._session, 0));
 			_realCollection.Clear();
         }
+
+
+		private static void CopyPosition(OcrValidCharactersForPosition source, OcrValidCharactersForPosition target)
+		{
+			OcrPredefinedCharacters predefined = source.PredefinedCharacters;
+			target.PredefinedCharacters = predefined;
+			if (predefined == OcrPredefinedCharacters.UserDefinedCharacters)
+			{
+				target.UserDefinedCharacters = source.UserDefinedCharacters;
+			}
+		}
 
 
 		/// <summary>
