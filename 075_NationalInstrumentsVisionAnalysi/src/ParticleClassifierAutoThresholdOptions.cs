@@ -102,7 +102,7 @@ namespace NationalInstruments.Vision.Analysis
 
             options.Method = _method;
             options.ParticleType = _particleType;
-            options.Limits = _limits;
+            options.Limits = new Range(_limits.Minimum, _limits.Maximum);
         }
         
         internal void CopyFrom(ParticleClassifierAutoThresholdOptions options)
