@@ -215,7 +215,7 @@ namespace NationalInstruments.Vision.Analysis
             }
 
             options.ThresholdType = _thresholdType;
-            options.ManualThresholdRange = _manualThresholdRange;
+            options.ManualThresholdRange = new Range(_manualThresholdRange.Minimum, _manualThresholdRange.Maximum);
             _autoThresholdOptions.CopyTo(options.AutoThresholdOptions);
             _localThresholdOptions.CopyTo(options.LocalThresholdOptions);
             options.RejectBorder = RejectBorder;
