@@ -119,8 +119,18 @@ namespace NationalInstruments.Vision.Analysis
         public override int GetHashCode()
         {
             // A null table adds 0 to the hash.
-            return (_pixelMeasurements != null ? _pixelMeasurements.GetHashCode() : 0) ^
-                (_calibratedMeasurements != null ? _calibratedMeasurements.GetHashCode() : 0);
+            return ArrayHash(_pixelMeasurements) ^ ArrayHash(_calibratedMeasurements);
+        }
+
+        private static int ArrayHash(double[,] array)
+        {
+            if (array == null) return 0;
+            int hash = array.Length;
+            foreach (double value in array)
+            {
+                hash = unchecked(hash * 31 + value.GetHashCode());
+            }
+            return hash;
         }
 
         /// <summary>
