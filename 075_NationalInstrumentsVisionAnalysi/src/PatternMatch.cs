@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Diagnostics.CodeAnalysis;
 
 namespace NationalInstruments.Vision.Analysis
@@ -135,15 +136,14 @@ namespace NationalInstruments.Vision.Analysis
         /// </returns>
         public bool Equals(PatternMatch other)
         {
-            // Object.Equals on the corner lists depends on the list type's own Equals; for
-            // Collection that is reference identity, so two matches with equal but separate corner
-            // lists compare unequal.
+            // The corner lists are compared element by element, in order, so two matches with
+            // equal but separate corner lists compare equal.
             return other != null 
                 && (Object.Equals(_position, other._position) 
                 && _rotation == other._rotation
                 && _scale == other._scale
                 && _score == other._score 
-                && Object.Equals(_corners, other._corners));
+                && _corners.SequenceEqual(other._corners));
         }
 
         /// <summary>
