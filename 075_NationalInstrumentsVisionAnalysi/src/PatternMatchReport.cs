@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Diagnostics.CodeAnalysis;
 
 namespace NationalInstruments.Vision.Analysis
@@ -235,8 +236,8 @@ namespace NationalInstruments.Vision.Analysis
                 && _rotation == other._rotation
                 && _scale == other._scale
                 && _score == other._score
-                && Object.Equals(_corners, other._corners)
-                && Object.Equals(_calibratedCorners, other._calibratedCorners)
+                && _corners.SequenceEqual(other._corners)
+                && _calibratedCorners.SequenceEqual(other._calibratedCorners)
                 && Object.Equals(_calibratedPosition, other._calibratedPosition));
         }
 
