@@ -20,8 +20,7 @@ namespace NationalInstruments.Vision.Analysis
         /// </summary>
         public ROILabel(string className, uint label)
         {
-            // className may be null. The parameterless constructor also leaves it null, which
-            // makes GetHashCode and ToString throw.
+            // className may be null. The parameterless constructor also leaves it null.
             _className = className;
             _label = label;
         }
@@ -67,9 +66,8 @@ namespace NationalInstruments.Vision.Analysis
         /// </returns>
         public bool Equals(ROILabel other)
         {
-            // This calls Equals on the other instance's ClassName, so it throws when that name is
-            // null. The comparison is ordinal and case-sensitive.
-            return other != null && other.Label == _label && other.ClassName.Equals(_className);
+            // A null ClassName equals only another null ClassName. The comparison is ordinal and case-sensitive.
+            return other != null && other.Label == _label && string.Equals(other.ClassName, _className);
         }
 
        /// <summary>
@@ -101,7 +99,7 @@ namespace NationalInstruments.Vision.Analysis
         /// <returns>A 32-bit integer that is the hash code for this instance.</returns>
         public override int GetHashCode()
         {
-            return _className.GetHashCode() ^ _label.GetHashCode();
+            return (_className == null ? 0 : _className.GetHashCode()) ^ _label.GetHashCode();
         }
 
         /// <summary>
@@ -112,7 +110,7 @@ namespace NationalInstruments.Vision.Analysis
         {
             // There is no separator between the class name and "Label", so the output reads "...:
             // abcLabel : 3".
-            return "ROILabel: ClassName : " + _className.ToString() + "Label : " + _label; ;
+            return "ROILabel: ClassName : " + (_className ?? string.Empty).ToString() + "Label : " + _label; ;
         }
 
         private string _className;
