@@ -417,11 +417,11 @@ namespace NationalInstruments.Vision.Analysis
         /// </returns>
         public bool Equals(Pdf417Report other)
         {
-            // _binaryData is compared with ==, which for arrays compares references, not contents.
+            // _binaryData is compared by content through ArraysEqual, not by reference.
             // The corners are compared through CollectionsEqual.
             return other != null
                 && _binary == other._binary
-                && _binaryData == other._binaryData
+                && Utilities.ArraysEqual(_binaryData, other._binaryData)
                 && _stringData == other._stringData
                 && Utilities.CollectionsEqual(_corners, other._corners)
                 && _rows == other._rows
