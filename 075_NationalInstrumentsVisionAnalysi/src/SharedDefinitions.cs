@@ -561,7 +561,7 @@ namespace NationalInstruments.Vision.Analysis
         /// </returns>
         public override int GetHashCode()
         {
-            return _readString.GetHashCode() ^
+            return (_readString == null ? 0 : _readString.GetHashCode()) ^
                 _characterReports.GetHashCode() ^
                 _roiBoundingCharacters.GetHashCode();
         }
@@ -771,7 +771,7 @@ namespace NationalInstruments.Vision.Analysis
         /// </returns>
         public override int GetHashCode()
         {
-            return _readString.GetHashCode() ^
+            return (_readString == null ? 0 : _readString.GetHashCode()) ^
                 _characterReports.GetHashCode() ^
                 _roiBoundingCharacters.GetHashCode() ^
                 _numberOflinesDetected.GetHashCode();
