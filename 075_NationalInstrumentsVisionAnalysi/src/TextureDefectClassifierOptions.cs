@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Runtime.InteropServices;
 using NationalInstruments.Vision.Analysis.Internal;
 #if !DOT_NET
 using NationalInstruments.Vision.Internal;
@@ -166,6 +168,10 @@ namespace NationalInstruments.Vision.Analysis
                     UpdateData();
                     throw;
                 }
+                finally
+                {
+                    Marshal.FreeCoTaskMem(tempBandsUsed);
+                }
             }
         }
 
@@ -185,7 +191,8 @@ namespace NationalInstruments.Vision.Analysis
             options._windowOptions = _windowOptions;
             options._waveletOptions = _waveletOptions;
             options._cooccurrenceOptions = _cooccurrenceOptions;
-            options._bandsUsed = _bandsUsed;
+            options._bandsUsed = new Collection<int>(new List<int>(_bandsUsed));
+            options.SetData();
         }
         #endregion
 
@@ -196,7 +203,23 @@ namespace NationalInstruments.Vision.Analysis
                 && this._windowOptions.Equals(other._windowOptions)
                 && this._waveletOptions.Equals(other._waveletOptions)
                 && this._cooccurrenceOptions.Equals(other._cooccurrenceOptions)
-                && this._bandsUsed.Equals(other._bandsUsed);
+                && BandsEqual(this._bandsUsed, other._bandsUsed);
+        }
+
+        private static bool BandsEqual(Collection<int> a, Collection<int> b)
+        {
+            if (a.Count != b.Count)
+            {
+                return false;
+            }
+            for (int i = 0; i < a.Count; i++)
+            {
+                if (a[i] != b[i])
+                {
+                    return false;
+                }
+            }
+            return true;
         }
 
         /// <inheritdoc/>
@@ -220,7 +243,7 @@ namespace NationalInstruments.Vision.Analysis
             return _windowOptions.GetHashCode()
                    ^ _waveletOptions.GetHashCode()
                    ^ _cooccurrenceOptions.GetHashCode()
-                   ^ _bandsUsed.GetHashCode();
+                   ^ _bandsUsed.Count.GetHashCode();
         }
 
         /// <inheritdoc/>
