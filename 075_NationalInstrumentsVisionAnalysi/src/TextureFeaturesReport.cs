@@ -81,8 +81,18 @@ namespace NationalInstruments.Vision.Analysis
             // _waveletBands is read without a null check, so a report built with a null collection
             // throws here.
             return other != null
-                && _waveletBands.Equals(other._waveletBands)
+                && BandsEqual(_waveletBands, other._waveletBands)
                 && Utilities.ArraysEqual(_textureFeatures, other._textureFeatures);
+        }
+
+        private static bool BandsEqual(Collection<int> a, Collection<int> b)
+        {
+            if (b == null || a.Count != b.Count) return false;
+            for (int i = 0; i < a.Count; i++)
+            {
+                if (a[i] != b[i]) return false;
+            }
+            return true;
         }
 
         /// <summary>
@@ -116,8 +126,12 @@ namespace NationalInstruments.Vision.Analysis
         public override int GetHashCode()
         {
             // A null feature table adds 0. The band collection must be non-null.
-            return (_textureFeatures != null ? _textureFeatures.GetHashCode() : 0) ^
-                _waveletBands.GetHashCode();
+            int hash = _textureFeatures != null ? _textureFeatures.Length : 0;
+            foreach (int band in _waveletBands)
+            {
+                hash = hash * 31 + band;
+            }
+            return hash;
         }
 
         /// <summary>
