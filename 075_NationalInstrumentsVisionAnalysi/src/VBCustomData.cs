@@ -165,7 +165,7 @@ namespace NationalInstruments.Vision.Analysis
             offset += (int)textLength;
             uint numericElementSize = BitConverter.ToUInt32(vbData, offset);
             offset += CV_LEN_UINT32;
-            uint numericSize = CV_LEN_INT32 + numericElementSize * CV_LEN_SINGLE;
+            long numericSize = CV_LEN_INT32 + (long)numericElementSize * CV_LEN_SINGLE;
             // This check also covers the trailing byte-count field, so the float loop and the next
             // read stay in range.
             if (vbData.Length < headerSize + numericSize + 4)
@@ -200,7 +200,7 @@ namespace NationalInstruments.Vision.Analysis
         /// <param name="other">An object to compare with this object.</param>
         public bool Equals(VBCustomData other)
         {
-            return other != null && _text.Equals(other._text)
+            return other != null && string.Equals(_text, other._text)
                 && object.Equals(_numeric, other._numeric)
                 && object.Equals(_byte, other._byte);
         }
@@ -234,7 +234,9 @@ namespace NationalInstruments.Vision.Analysis
         /// </returns>
         public override int GetHashCode()
         {
-            return _text.GetHashCode() ^ _numeric.GetHashCode() ^ _byte.GetHashCode();
+            return (_text != null ? _text.GetHashCode() : 0)
+                ^ (_numeric != null ? _numeric.GetHashCode() : 0)
+                ^ (_byte != null ? _byte.GetHashCode() : 0);
         }
 
         /// <summary>
