@@ -233,14 +233,14 @@ namespace NationalInstruments.Vision.Analysis
         public override int GetHashCode()
         {
             // A null band adds 0. Rows and columns add their integer values.
-            return (_LLBand != null ? _LLBand.GetHashCode() : 0) ^
-                (_LHBand != null ? _LHBand.GetHashCode() : 0) ^
-                (_HLBand != null ? _HLBand.GetHashCode() : 0) ^
-                (_HHBand != null ? _HHBand.GetHashCode() : 0) ^
-                (_LLLBand != null ? _LLLBand.GetHashCode() : 0) ^
-                (_LLHBand != null ? _LLHBand.GetHashCode() : 0) ^
-                (_LHLBand != null ? _LHLBand.GetHashCode() : 0) ^
-                (_LHHBand != null ? _LHHBand.GetHashCode() : 0) ^
+            return (_LLBand != null ? _LLBand.Length : 0) ^
+                (_LHBand != null ? _LHBand.Length : 0) ^
+                (_HLBand != null ? _HLBand.Length : 0) ^
+                (_HHBand != null ? _HHBand.Length : 0) ^
+                (_LLLBand != null ? _LLLBand.Length : 0) ^
+                (_LLHBand != null ? _LLHBand.Length : 0) ^
+                (_LHLBand != null ? _LHLBand.Length : 0) ^
+                (_LHHBand != null ? _LHHBand.Length : 0) ^
                 _rows.GetHashCode() ^
                 _cols.GetHashCode();
         }
@@ -259,13 +259,13 @@ namespace NationalInstruments.Vision.Analysis
             // appended at the end.
             return "WaveletBandssReport: " 
                  + (_LLBand != null ? "LL Band: " + _LLBand : "") 
-                 + (_LHBand != null ? "LH Band: " + _LLBand : "") 
-                 + (_HLBand != null ? "HL Band: " + _LLBand : "") 
-                 + (_HHBand != null ? "HH Band: " + _LLBand : "") 
-                 + (_LLLBand != null ? "LLL Band: " + _LLBand : "") 
-                 + (_LLHBand != null ? "LLH Band: " + _LLBand : "") 
-                 + (_LHLBand != null ? "LHL Band: " + _LLBand : "") 
-                 + (_LHHBand != null ? "LHH Band: " + _LLBand : "") 
+                 + (_LHBand != null ? "LH Band: " + _LHBand : "") 
+                 + (_HLBand != null ? "HL Band: " + _HLBand : "") 
+                 + (_HHBand != null ? "HH Band: " + _HHBand : "") 
+                 + (_LLLBand != null ? "LLL Band: " + _LLLBand : "") 
+                 + (_LLHBand != null ? "LLH Band: " + _LLHBand : "") 
+                 + (_LHLBand != null ? "LHL Band: " + _LHLBand : "") 
+                 + (_LHHBand != null ? "LHH Band: " + _LHHBand : "") 
                  + " Rows : " + _rows + "Cols : " + _cols;
         }
     }
