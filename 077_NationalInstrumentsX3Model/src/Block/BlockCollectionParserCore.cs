@@ -638,10 +638,10 @@ namespace NationalInstruments.X3.Model.Block
                                     int modeId;
                                     bool isAccumulator;
 
-                                    // This call is made before the Name and ID checks, so a
-                                    // HardwareModeInfo element without a Range attribute reaches
-                                    // ParseRangeScale with null.
-                                    double[] range2 = ParseRangeScale(range);
+                                    // This call is made before the Name and ID checks; a
+                                    // HardwareModeInfo element without a Range attribute gets the
+                                    // default range {0, 1}.
+                                    double[] range2 = range != null ? ParseRangeScale(range) : new double[2] { 0, 1 };
 
                                     X3Serialization.TryParseBoolean(xmlReader.GetAttribute("IsAccumulator"), out isAccumulator);
 
@@ -894,9 +894,9 @@ namespace NationalInstruments.X3.Model.Block
 
                                         // Parse the blocks inside the PolyGroup but do not record that someone uses this reference
                                         TryParseBlocks(xmlReader, xmlFileName, newPolyGroup, blocks);
-                                        // The continue skips the Skip call below, because the
+                                        // The continue skips the end-tag read below, because the
                                         // nested parse has already consumed this PolyGroup up to
-                                        // its end tag. Calling Skip as well would consume the
+                                        // its end tag. Reading on as well would consume the
                                         // following sibling.
                                         continue;
                                     }
@@ -911,10 +911,11 @@ namespace NationalInstruments.X3.Model.Block
                         // skip the end tag
                         if (!xmlReader.IsEmptyElement)
                         {
-                            // When the reader is on a start tag, Skip moves past the element's
-                            // entire subtree, which drops PolyGroup elements that were rejected
-                            // above.
-                            xmlReader.Skip(); // to the closing tag
+                            // When the reader is on a start tag, this reads through the element's
+                            // entire subtree to its end tag, which drops PolyGroup elements that
+                            // were rejected above.
+                            int skipDepth = xmlReader.Depth;
+                            while (xmlReader.Read() && !(xmlReader.NodeType == XmlNodeType.EndElement && xmlReader.Depth == skipDepth)) { } // to the closing tag
                         }
                     }
                     else
