@@ -42,9 +42,9 @@ namespace NationalInstruments.X3.Model.Block
             var configurableMegaAccessor = configurableMethodCall as ConfigurableMegaAccessor;
             if (configurableMegaAccessor != null)
             {
-                // Mega accessors take a type default only where the terminal has no DefaultValue;
-                // any existing configured value is overwritten.
-                foreach (var terminal in configurableMegaAccessor.ConfigurableMethodTerminals.Where(t => t.Direction == Direction.Input && t.DefaultValue == null))
+                // Mega accessors take a type default only where the terminal has no ConfiguredValue;
+                // any existing configured value is kept.
+                foreach (var terminal in configurableMegaAccessor.ConfigurableMethodTerminals.Where(t => t.Direction == Direction.Input && t.ConfiguredValue == null))
                     terminal.InMemoryConfiguredValue = terminal.DataType.CreateDefaultValue();
             }
             else
