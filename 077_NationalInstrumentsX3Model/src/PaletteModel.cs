@@ -296,9 +296,9 @@ namespace NationalInstruments.X3.Model
                     foreach (BlockDefinition definition in subDefinitions)
                     {
                         // Child Ids are numbered from n1 in the order of subDefinitions, and any
-                        // number whose "n" form equals nodeString is skipped. With three children
-                        // and no clash, the Ids are n1, n2 and n3.
-                        while (("n" + index) == nodeString)
+                        // number whose "n" form equals the parent identifier is skipped. With three
+                        // children and no clash, the Ids are n1, n2 and n3.
+                        while (("n" + index) == identifier)
                         {
                             index++;
                         }
