@@ -207,7 +207,7 @@ namespace NationalInstruments.X3.Model
                         // and the auto-ID claim stays.
                         if (oldPortClaim.IsPortClaimed && oldPortClaim.PortStatus == PortClaimerPortStatus.AutoIDConfigured)
                         {
-                            if (newPortClaim.Block.PolyGroupName == oldPortClaim.Block.PolyGroupName && newPortClaim.Block.Mode != oldPortClaim.Block.Mode)
+                            if (newPortClaim.Block != null && newPortClaim.Block.PolyGroupName == oldPortClaim.Block.PolyGroupName && newPortClaim.Block.Mode != oldPortClaim.Block.Mode)
                             {
                                 newPortClaim.PortStatus = PortClaimerPortStatus.AutoIDModeUpdatePending;
                             }
