@@ -180,7 +180,7 @@ namespace NationalInstruments.X3.Model.ProjectOrigin
             if ((projectOriginDirectory).StartsWith(InternalProjectsOriginDirectory))
             {
                 X3DirectoryPseudopathToUse = Client.AbsolutizePath(Pseudopaths.InternalProjectsDirectory);
-                projectOriginDirectory = projectOriginDirectory.Substring(InternalProjectsOriginDirectory.Length + 1);
+                projectOriginDirectory = projectOriginDirectory.Length > InternalProjectsOriginDirectory.Length ? projectOriginDirectory.Substring(InternalProjectsOriginDirectory.Length + 1) : string.Empty;
             }
 
             // The localized prefix is matched ordinally, so a different casing of it is treated as
@@ -286,7 +286,7 @@ namespace NationalInstruments.X3.Model.ProjectOrigin
                     descriptorPath = reader.ReadLine();
                 }
 
-                var normalizedPath = AbsolutizeLinkPath(AgnosticGetDirectoryName(projectLinkDirectory), descriptorPath);
+                var normalizedPath = AbsolutizeLinkPath(projectLinkDirectory == null ? null : AgnosticGetDirectoryName(projectLinkDirectory), descriptorPath);
                 return normalizedPath;
             }
         }
