@@ -46,6 +46,7 @@ namespace NationalInstruments.X3.Model
         private ActivityWindowMode _activityWindowMode;
         private RibbonState _ribbonState;
         private X3DocumentType _currentDocumentType;
+        private INotifyCollectionChanged _listenedPluginTypes;
 
         /// <summary>
         /// The kind of document that is currently active.
@@ -101,7 +102,8 @@ namespace NationalInstruments.X3.Model
             // keeping it alive. Either a replaced InstancedPluginTypes or an added or removed
             // plugin triggers Refresh.
             PropertyChangedEventManager.AddListener(PluginManager, this, "InstancedPluginTypes");
-            CollectionChangedEventManager.AddListener(PluginManager.InstancedPluginTypes, this);
+            _listenedPluginTypes = PluginManager.InstancedPluginTypes;
+            CollectionChangedEventManager.AddListener(_listenedPluginTypes, this);
             UserInterface.ActiveDocumentChanged += UserInterface_ActiveDocumentChanged;
 
             // Fills PluginControls once now, because no change event has fired yet.
@@ -143,6 +145,9 @@ namespace NationalInstruments.X3.Model
             {
                 if (sender is PluginManager)
                 {
+                    CollectionChangedEventManager.RemoveListener(_listenedPluginTypes, this);
+                    _listenedPluginTypes = PluginManager.InstancedPluginTypes;
+                    CollectionChangedEventManager.AddListener(_listenedPluginTypes, this);
                     Refresh(); return true;
                 }
             }
