@@ -56,6 +56,7 @@ namespace NationalInstruments.X3.Model
             Version versionToSendToService = ConfigTokens.VersionToReportToUpdateServiceHack != null ? ConfigTokens.VersionToReportToUpdateServiceHack : VersionProvider.Version;
             client.DownloadStringCompleted += (sender, e) =>
             {
+                client.Dispose();
                 if (e.Error == null)
                 {
                     UpdateInfo result = null;
