@@ -378,7 +378,7 @@ namespace NationalInstruments.X3.Model.Wiring
                 HashSet<Node> set = new HashSet<Node>();
                 // Returns true when a path already runs from the end side to the start side, since
                 // adding a wire from start to end would then form a loop.
-                return RecursiveIsThereAPathFromThisToThat(firstNode, secondNode, set);
+                return RecursiveIsThereAPathFromThisToThat(secondNode, firstNode, set);
             }
 
             return false;
@@ -602,9 +602,9 @@ namespace NationalInstruments.X3.Model.Wiring
                 }
                 else
                 {
-                    // End is outside, so it is placed at Bottom - 1 at the start point's x
+                    // End is outside, so it is placed at Bottom + 1 at the start point's x
                     // instead.
-                    end = new DiagramPoint(end.Diagram, start.TransformTo(end.Diagram).Point.X, structure.Bounds.Bottom - 1);
+                    end = new DiagramPoint(end.Diagram, start.TransformTo(end.Diagram).Point.X, structure.Bounds.Bottom + 1);
                     return base.GetStructureIntersection(structure, start, end);
                 }
             }
