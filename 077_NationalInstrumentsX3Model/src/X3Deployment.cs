@@ -415,9 +415,11 @@ namespace NationalInstruments.X3.Model
 			foreach (var brickPathAndBuffer in _brickPathsToBuffers)
 			{
 				// Only the request for the last key fires DeploymentFinished. If there are no
-				// files to send, DeploymentFinished never runs and IsDeploying stays set.
+				// files to send, DeploymentFinished is called directly below.
 				DownloadFile(brickPathAndBuffer.Key, brickPathAndBuffer.Value, brickPathAndBuffer.Key == _brickPathsToBuffers.Last().Key);
 			}
+			if (_brickPathsToBuffers.Count == 0)
+				DeploymentFinished();
 		}
 
 		void DeploymentFinished()
