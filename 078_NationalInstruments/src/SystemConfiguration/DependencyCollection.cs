@@ -35,6 +35,8 @@ namespace NationalInstruments.SystemConfiguration
 		private void IterateDependencies(DependencyEnumeratorHandle enumeratorHandle, SessionHandle sessionHandle)
 		{
 			uint count;
+			try
+			{
 			// Resetting the enumerator and reading its count must come first; the loop below
 			// relies on this count and on starting from the first entry.
 			ExceptionBuilder.CheckErrorAndThrow(NativeMethods.NISysCfgResetEnumeratorGetCount(enumeratorHandle, out count), sessionHandle);
@@ -65,9 +67,12 @@ namespace NationalInstruments.SystemConfiguration
 				this._list.Add(new Dependency(depender, dependee));
 			}
 
-			// The enumerator is closed only after a full pass; if a call above throws, it is left
-			// open.
-			enumeratorHandle.Close();
+			}
+			finally
+			{
+				// The enumerator is closed whether the pass completes or a call above throws.
+				enumeratorHandle.Close();
+			}
 		}
 
 		/// <summary>
