@@ -184,22 +184,21 @@ namespace NationalInstruments.SystemConfiguration
             FirmwareStatus firmwareStatus;
             IntPtr automationErrorMessagePointer;
 
-            // The error check runs before the message pointer is marshaled. When the native call
-            // fails, the exception is thrown and the returned message pointer is never freed.
-            ExceptionBuilder.CheckErrorAndThrow(
-                NativeMethods.NISysCfgUpgradeFirmwareFromFile(
+            // The message pointer is marshaled and freed before the error check, so it is
+            // released whether or not the native call fails.
+            int error = NativeMethods.NISysCfgUpgradeFirmwareFromFile(
                     Handle,
                     firmwareFile,
                     autoStopTasks,
                     alwaysOverwrite,
                     waitForOperationToFinish,
                     out firmwareStatus,
-                    out automationErrorMessagePointer),
-                SessionHandle);
+                    out automationErrorMessagePointer);
 
             // With waitForOperationToFinish false, the returned status reflects only the start of
             // the update. Poll CheckFirmwareStatus for progress.
             string automationErrorMessage = SysCfgUtil.MarshalStringAndFree(automationErrorMessagePointer);
+            ExceptionBuilder.CheckErrorAndThrow(error, SessionHandle);
             return new FirmwareStatusResult(firmwareStatus, automationErrorMessage);
         }
 
@@ -243,18 +242,17 @@ namespace NationalInstruments.SystemConfiguration
 
             // The native call takes autoStopTasks before alwaysOverwrite, the reverse of this
             // method's parameter order. Keep the arguments in the native order.
-            ExceptionBuilder.CheckErrorAndThrow(
-                NativeMethods.NISysCfgUpgradeFirmwareVersion(
+            int error = NativeMethods.NISysCfgUpgradeFirmwareVersion(
                     Handle,
                     firmwareVersion,
                     autoStopTasks,
                     alwaysOverwrite,
                     waitForOperationToFinish,
                     out firmwareStatus,
-                    out automationErrorMessagePointer),
-                SessionHandle);
+                    out automationErrorMessagePointer);
 
             string automationErrorMessage = SysCfgUtil.MarshalStringAndFree(automationErrorMessagePointer);
+            ExceptionBuilder.CheckErrorAndThrow(error, SessionHandle);
             return new FirmwareStatusResult(firmwareStatus, automationErrorMessage);
         }
 
@@ -278,15 +276,14 @@ namespace NationalInstruments.SystemConfiguration
 
             // percentComplete is written by the native call. The parameter docs describe it as
             // ranging from 0 to 100.
-            ExceptionBuilder.CheckErrorAndThrow(
-                NativeMethods.NISysCfgCheckFirmwareStatus(
+            int error = NativeMethods.NISysCfgCheckFirmwareStatus(
                     Handle,
                     out percentComplete,
                     out firmwareStatus,
-                    out automationErrorMessagePointer),
-                SessionHandle);
+                    out automationErrorMessagePointer);
 
             string automationErrorMessage = SysCfgUtil.MarshalStringAndFree(automationErrorMessagePointer);
+            ExceptionBuilder.CheckErrorAndThrow(error, SessionHandle);
             return new FirmwareStatusResult(firmwareStatus, automationErrorMessage);
         }
 
