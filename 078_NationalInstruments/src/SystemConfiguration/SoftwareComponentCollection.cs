@@ -177,7 +177,7 @@ namespace NationalInstruments.SystemConfiguration
         /// <summary>
         /// Gets whether the collection is read-only.
         /// </summary>
-        public bool IsReadOnly => false;
+        public bool IsReadOnly => true;
 
         /// <summary>
         /// Returns an enumerator over the components.
