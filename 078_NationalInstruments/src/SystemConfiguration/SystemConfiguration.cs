@@ -152,9 +152,8 @@ namespace NationalInstruments.SystemConfiguration
                 SystemProperties.SystemResourceHandle,
                 out temphandle);
 
-            // A failed lookup does not throw. A non-negative result wraps the returned handle. A
-            // negative result yields a SystemResource around a zero handle, so callers get an
-            // object either way.
+            // A failed lookup throws. A non-negative result wraps the returned handle.
+            ExceptionBuilder.CheckErrorAndThrow(result, _sessionHandle);
             if (result >= 0)
             {
                 return new SystemResource(this, new ResourceHandle(temphandle));
