@@ -19,7 +19,9 @@ namespace NationalInstruments.SystemConfiguration
         /// Creates a new instance of SystemConfigurationException.
         /// </summary>
         public SystemConfigurationException()
-        { }
+        {
+            HResult = (int)ErrorCode.Success;
+        }
 
         /// <summary>
         /// Creates a new instance of SystemConfigurationException with specified message.
