@@ -39,7 +39,7 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
         DependencyProperty.RegisterAttached("CornerRadius",
         typeof(CornerRadius),
         typeof(ButtonHelper),
-        new PropertyMetadata(null));
+        new PropertyMetadata(default(CornerRadius)));
         public static CornerRadius GetCornerRadius(DependencyObject obj)
         {
             return (CornerRadius)obj.GetValue(CornerRadiusProperty);
