@@ -43,7 +43,7 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
 
         public static readonly DependencyProperty KeyProperty =
         DependencyProperty.Register("Key", typeof(Key), typeof(Hotkey),
-            new PropertyMetadata(null));
+            new PropertyMetadata(Key.None));
         public Key Key
         {
             get { return (Key)GetValue(KeyProperty); }
