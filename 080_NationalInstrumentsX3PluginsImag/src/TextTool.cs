@@ -50,6 +50,7 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
             if ("\r" == key)
             {
                 Commit(context);
+                return;
             }
             else
             {
