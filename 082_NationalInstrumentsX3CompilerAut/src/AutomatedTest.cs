@@ -356,7 +356,7 @@ namespace NationalInstruments.X3.CompilerAutomatedTest
                     }
 
                     bool success = ActualAndExpectedBufferEqual(nameAndSymbolInfo);
-                    Console.WriteLine("Test {1}:\t\t{0}", nameAndSymbolInfo.Name, success);
+                    Console.WriteLine("Test {0}:\t\t{1}", nameAndSymbolInfo.Name, success);
                     viSuccess &= success;
                 }
 
