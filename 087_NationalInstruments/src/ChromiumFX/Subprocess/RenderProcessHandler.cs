@@ -250,6 +250,7 @@ namespace NationalInstruments.ChromiumFX.Subprocess
                         RecursiveDispose(args);
                         evaluationHandled = true;
                     }
+                    eval.Dispose();
                 }
             }
             context.Exit();
