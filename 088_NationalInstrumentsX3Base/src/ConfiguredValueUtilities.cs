@@ -257,6 +257,18 @@ namespace NationalInstruments.X3.Base
 
                     return true;
                 }
+                else if (string.Equals(userValueString.Trim(), GeneralEditor.BooleanTrue, StringComparison.CurrentCultureIgnoreCase))
+                {
+                    value = true;
+
+                    return true;
+                }
+                else if (string.Equals(userValueString.Trim(), GeneralEditor.BooleanFalse, StringComparison.CurrentCultureIgnoreCase))
+                {
+                    value = false;
+
+                    return true;
+                }
                 else if (userValueString.Length == 1)
                 {
                     // Only a string of exactly one character reaches this point, so " 1" or "01"
