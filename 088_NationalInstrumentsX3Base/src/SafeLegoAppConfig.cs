@@ -65,9 +65,9 @@ namespace NationalInstruments.X3.Base
         {
             get
             {
-                // The primary only decides between null and empty here; either way the secondary
+                // A non-empty primary value wins here; otherwise the secondary
                 // value is returned.
-                return AvailableSetting(_primaryConfig == null ? null : string.Empty, _secondaryConfig.FirmwareUpdateURL);
+                return AvailableSetting(_primaryConfig == null ? null : _primaryConfig.FirmwareUpdateURL, _secondaryConfig.FirmwareUpdateURL);
             }
         }
 
