@@ -107,7 +107,8 @@ namespace NationalInstruments.X3.Base.View
          _alternatingRowBackgroundStackPanel =  VisualTreeWalker.FindVisualChildren<StackPanel>(this).Where(a => a.Name == "AlternatingRowBackgroundStackPanel").Single();
          LayoutUpdated += DataGrid_LayoutUpdated;
 
-         // One line per gap, so n columns get n-1 rectangles. Columns added later get no line.
+         // One line per gap, so n columns get n-1 rectangles. Columns added later get lines in the
+         // layout handler.
          for (int i = 0; i < Columns.Count - 1; i++)
          {
             var rowChildren = _columnGridLinesGrid.Children;
@@ -121,6 +122,10 @@ namespace NationalInstruments.X3.Base.View
 
       private void DataGrid_LayoutUpdated(object sender, System.EventArgs e)
       {
+         while (_columnGridLinesGrid.Children.Count < Columns.Count - 1)
+         {
+            _columnGridLinesGrid.Children.Add(new Rectangle { Width = 1, Fill = GridLineColor, HorizontalAlignment = HorizontalAlignment.Left });
+         }
          double accumulatedWidth = -1;
          int activeLines = 0;
          for (int i = 0; i < Columns.Count; i++ )
