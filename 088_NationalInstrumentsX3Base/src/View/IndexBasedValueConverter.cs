@@ -135,9 +135,9 @@ namespace NationalInstruments.X3.Base.View
         private void FindParentAndOneBelowParent<TT>(FrameworkElement fe, out TT parent, out DependencyObject oneBelowParent)
             where TT : FrameworkElement
         {
-            // If the element's immediate parent is the target type, oneBelowParent stays null and
-            // no child of the StackPanel matches it.
-            oneBelowParent = null;
+            // If the element's immediate parent is the target type, oneBelowParent is the element
+            // itself.
+            oneBelowParent = fe;
             DependencyObject parentOfFE = fe;
             while ((parentOfFE = VisualTreeHelper.GetParent(parentOfFE)) != null)
             {
