@@ -266,8 +266,9 @@ namespace NationalInstruments.X3.Base.View.Popup
 
             _asyncTransactionCreator = null;
 
-            // The PropertyChanged subscription on the old control is not removed here; clearing
-            // the field makes it unreachable from the helper.
+            // The PropertyChanged subscription on the old control is removed before the field is
+            // cleared.
+            _popupControl.PropertyChanged -= _popupControl_PropertyChanged;
             _popupControl = null;
 
             _popup.PopupClosed -= PopupControlClosed;
