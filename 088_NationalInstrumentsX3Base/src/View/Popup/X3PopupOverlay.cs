@@ -79,7 +79,10 @@ namespace NationalInstruments.X3.Base.View.Popup
         {
             // The callback can run while nothing is shown, when _popupElement is still null.
             X3PopupOverlay overlay = d as X3PopupOverlay;
-            overlay.LayoutPopup();
+            if (overlay._popupElement != null)
+            {
+                overlay.LayoutPopup();
+            }
         }
 
         /// <summary>
