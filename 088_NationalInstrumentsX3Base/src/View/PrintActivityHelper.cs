@@ -132,6 +132,10 @@ namespace NationalInstruments.X3.Base.View
             // previews and print jobs. Only this folder is deleted below.
             if (!hasValidCurrentSlideImage)
             {
+                if (studioWindow == null)
+                {
+                    return null;
+                }
                 activityImagesFolder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
                 if (!Directory.Exists(activityImagesFolder))
                 {
@@ -186,6 +190,7 @@ namespace NationalInstruments.X3.Base.View
             // Only the first sheet is built for the preview. Passing true for forPreview skips the
             // landscape rotation and flow alignment used on real pages.
             OnPrint(activityImagesEnumerator, out pageVisual, new Size(width, height), printLayout, true);
+            activityImagesEnumerator.Dispose();
             if (studioWindow != null)
             {
                 bitmap = studioWindow.CreatePrintPreviewImage(pageVisual);
