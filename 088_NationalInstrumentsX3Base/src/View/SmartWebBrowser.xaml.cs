@@ -54,6 +54,10 @@ namespace NationalInstruments.X3.Base.View
         {
             // Unsubscribing stops the shell window from holding on to this control once it is
             // unloaded.
+            if (UserInterface == null)
+            {
+                return;
+            }
             StudioWindow.ModalWindowOpenedEvent -= _site_ModalWindowOpenedEvent;
             StudioWindow.ModalWindowClosedEvent -= _site_ModalWindowClosedEvent;
         }
@@ -155,8 +159,8 @@ namespace NationalInstruments.X3.Base.View
             {
                 // The live browser cannot be overlaid, so it is hidden and the brush is redrawn
                 // first to show a current snapshot in its place.
-                _webBrowser.Visibility = Visibility.Collapsed;
                 _webBrowserBrush.Redraw();
+                _webBrowser.Visibility = Visibility.Collapsed;
                 _webBrowserBrushRectangle.Visibility = Visibility.Visible;
             }
         }
