@@ -48,7 +48,11 @@ namespace NationalInstruments.X3.Base.View
             // unmodal windows don't participate in the blocking stack and related strangness
             if (window.ModalityState == ModalityState.None)
             {
-                // Non-modal windows never go on the stack and never trigger a refresh.
+                // Non-modal windows never go on the stack, but are disabled beneath any open modal window.
+                if (_modalAndSuperModalWindows.Any())
+                {
+                    RefreshForModalityChange();
+                }
                 return;
             }
 
