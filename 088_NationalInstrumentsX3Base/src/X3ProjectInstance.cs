@@ -386,6 +386,13 @@ namespace NationalInstruments.X3.Base
                 _disposed = true;
                 if (disposing)
                 {
+                    PropertyChangedEventManager.RemoveListener(_rootVisual.Host.GetExportedValue<IDocumentManager>(), this, String.Empty);
+                    if (_lastStorageManager != null)
+                    {
+                        PropertyChangedEventManager.RemoveListener(_lastStorageManager, this, String.Empty);
+                        _lastStorageManager = null;
+                    }
+
                     _rootVisual = null;
                 }
             }
