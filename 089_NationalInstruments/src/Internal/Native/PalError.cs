@@ -22,9 +22,9 @@ namespace NationalInstruments.Internal.Native
         {
             if (_xmlDocument == null)
             {
-                _xmlDocument = new XmlDocument();
+                XmlDocument xmlDocument = new XmlDocument();
                 // No external entities or DTDs are fetched while the catalogue loads.
-                _xmlDocument.XmlResolver = null;
+                xmlDocument.XmlResolver = null;
 
                 FileLoadException fileLoadException = null;
                 FileNotFoundException fileNotFoundException = null;
@@ -35,7 +35,8 @@ namespace NationalInstruments.Internal.Native
                 try
                 {
                     fileStream = Assembly.GetExecutingAssembly().GetManifestResourceStream("NIPlatformServices-en-us-errors.txt");
-                    _xmlDocument.Load(fileStream);
+                    xmlDocument.Load(fileStream);
+                    _xmlDocument = xmlDocument;
                 }
                 catch (FileLoadException e)
                 {
@@ -51,6 +52,13 @@ namespace NationalInstruments.Internal.Native
                 {
                     xmlException = e;
                     throw new InvalidOperationException(xmlException.Message, xmlException.InnerException);
+                }
+                finally
+                {
+                    if (fileStream != null)
+                    {
+                        fileStream.Dispose();
+                    }
                 }
             }
         }
