@@ -121,52 +121,49 @@ namespace NationalInstruments.ProjectExplorer
                                     ProjectManager projectManager = envoy.Project.GetProjectManager();
                                     if (projectManager != null)
                                     {
-                                        // When the old and new parents are the same, only the
-                                        // layout changes and the tree is left alone.
-                                        if (!ReferenceEquals(parentChildTransaction.OldParent, parentChildTransaction.NewParent))
+                                        // When the old and new parents are the same, the designer only changes the layout,
+                                        // so the tree is updated here; when they differ, the tree follows the new parent.
+                                        ProjectExplorerItem projectItemToMove = projectManager.FindProjectItem(envoy);
+                                        if (projectItemToMove != null)
                                         {
-                                            ProjectExplorerItem projectItemToMove = projectManager.FindProjectItem(envoy);
-                                            if (projectItemToMove != null)
+                                            /*We are notified if the draggingEnvoy's parent is about to change
+                                            * if the old and new parents are the same. The default designer behavior
+                                            * in this case is to just alter the layout information, not re-add the item to the parent
+                                            * We need to look at the incoming envoy, because the incoming item is not necessarily a Child of the
+                                            * current ProjectItem's parent*/
+
+                                            Envoy parentEnvoy = envoy.Parent as Envoy;
+                                            ProjectExplorerItem parentItem = projectManager.FindProjectItem(parentEnvoy);
+
+                                            //No ProjectItem found, so add it under the root
+                                            if (parentItem == null)
                                             {
-                                                /*We are notified if the draggingEnvoy's parent is about to change
-                                                * if the old and new parents are the same. The default designer behavior
-                                                * in this case is to just alter the layout information, not re-add the item to the parent
-                                                * We need to look at the incoming envoy, because the incoming item is not necessarily a Child of the
-                                                * current ProjectItem's parent*/
+                                                parentItem = projectManager.Root;
+                                            }
 
-                                                Envoy parentEnvoy = envoy.Parent as Envoy;
-                                                ProjectExplorerItem parentItem = projectManager.FindProjectItem(parentEnvoy);
+                                            //Ignore a move command if they have dropped an item onto its current parent
+                                            bool processMove = true;
+                                            // Moving onto the current parent does nothing.
+                                            if (projectItemToMove.IsChildOf(parentItem))
+                                            {
+                                                processMove = false;
+                                            }
 
-                                                //No ProjectItem found, so add it under the root
-                                                if (parentItem == null)
-                                                {
-                                                    parentItem = projectManager.Root;
-                                                }
+                                            //Ignore a move command if it is a dynamically typed project and the item would be under a RegisteredExtension
+                                            if (projectManager.ProjectDataManager.RegisteredExtensionsMap.Count > 0)
+                                            {
+                                                processMove = processMove && !projectManager.ProjectDataManager.RegisteredExtensionsMap.ContainsKey(envoy.GetFileExtensionForItem());
+                                            }
 
-                                                //Ignore a move command if they have dropped an item onto its current parent
-                                                bool processMove = true;
-                                                // Moving onto the current parent does nothing.
-                                                if (projectItemToMove.IsChildOf(parentItem))
-                                                {
-                                                    processMove = false;
-                                                }
-
-                                                //Ignore a move command if it is a dynamically typed project and the item would be under a RegisteredExtension
-                                                if (projectManager.ProjectDataManager.RegisteredExtensionsMap.Count > 0)
-                                                {
-                                                    processMove = !projectManager.ProjectDataManager.RegisteredExtensionsMap.ContainsKey(envoy.GetFileExtensionForItem());
-                                                }
-
-                                                //Do the actual move if all the conditions are met
-                                                if (processMove)
-                                                {
-                                                    /* By not specifying that move is inverse, we assume that we are called via UDDs, hence the
-                                                     * Move command should not be re-trying to move the item into other projectItem children. This
-                                                     * is geared to the non-.Net case in which UDDs consider an item moving while there is a selection as
-                                                     * many "Move" operations, rather than batching them all together as a move of many items
-                                                     */
-                                                    parentItem.Move(projectItemToMove, false);
-                                                }
+                                            //Do the actual move if all the conditions are met
+                                            if (processMove)
+                                            {
+                                                /* By not specifying that move is inverse, we assume that we are called via UDDs, hence the
+                                                 * Move command should not be re-trying to move the item into other projectItem children. This
+                                                 * is geared to the non-.Net case in which UDDs consider an item moving while there is a selection as
+                                                 * many "Move" operations, rather than batching them all together as a move of many items
+                                                 */
+                                                parentItem.Move(projectItemToMove, false);
                                             }
                                         }
                                     }
