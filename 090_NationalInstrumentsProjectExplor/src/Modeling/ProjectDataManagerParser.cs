@@ -75,6 +75,12 @@ namespace NationalInstruments.ProjectExplorer.Modeling
 			// The loop is for project childen
 			while(this.XmlReader.NodeType != XmlNodeType.EndElement || this.XmlReader.Name != "ProjectExplorer")
 			{
+				// A project root without children ends here; step past its closing tag.
+				if (this.XmlReader.MoveToContent() == XmlNodeType.EndElement && this.XmlReader.Name == ProjectDataManagerGenerator.ProjectRootItemElementStr)
+				{
+					this.XmlReader.Read();
+					continue;
+				}
 				ParseProjectItem(dataManager.Root);
 			}
 
