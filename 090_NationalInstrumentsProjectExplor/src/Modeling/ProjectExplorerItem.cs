@@ -355,7 +355,8 @@ namespace NationalInstruments.ProjectExplorer.Modeling
     public void EditDocument()
     {
       var itemInfo = GetItemInfoService();
-      itemInfo.EditDocument();
+      if (itemInfo != null)
+        itemInfo.EditDocument();
     }
 
     /// <summary>
