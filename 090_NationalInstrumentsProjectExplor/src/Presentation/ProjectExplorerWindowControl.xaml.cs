@@ -89,10 +89,13 @@ namespace NationalInstruments.ProjectExplorer.Presentation
         [SuppressMessage("NationalInstruments.MeasurementStudio.Libraries", "LRM001:EventHandlerMethodsArePrivateOrProtected", Justification = "TODO")]
         public void OnRenameItem(object sender, ExecutedRoutedEventArgs e)
         {
-            // This assumes the selected item's container has been generated.
+            // The rename starts only if the selected item's container has been generated.
             // GetTreeViewItemFromProjectItem walks the tree from the root to find it.
             var viewItem = GetTreeViewItemFromProjectItem(TreeControl.SelectedItem);
-            viewItem.ItemControl.StartRename();
+            if (viewItem != null)
+            {
+                viewItem.ItemControl.StartRename();
+            }
         }
 
         private void CanAddExistingItem(object sender, CanExecuteRoutedEventArgs e)
@@ -414,8 +417,12 @@ namespace NationalInstruments.ProjectExplorer.Presentation
                 foreach (var item in projectItems)
                 {
                     // ContainerFromItem returns null when a level has not generated its
-                    // containers, for example while it is collapsed. The next iteration would then
-                    // dereference null.
+                    // containers, for example while it is collapsed. The walk then stops and the
+                    // result is null.
+                    if (treeViewItem == null)
+                    {
+                        break;
+                    }
                     treeViewItem = treeViewItem.ItemContainerGenerator.ContainerFromItem(item) as TreeViewItem;
                 }
 
