@@ -175,6 +175,7 @@ namespace NationalInstruments.ProjectExplorer.Presentation
                     // Dropping a project explorer item is equivalent to moving within the tree model
                     if (IsDropItemMoving(dragDropData, targetItem, insertionIndex))
                     {
+                        RemoveInsertionAdorner();
                         CreateInsertionAdorner();
                     }
                 }
@@ -287,7 +288,7 @@ namespace NationalInstruments.ProjectExplorer.Presentation
         internal static bool IsDropItemMoving(ProjectExplorerItem dropItem, ProjectExplorerItem targetItem, int insertionIndex)
         {
             // This is a move if the drop item is not a child of the target
-            if (!dropItem.IsChildOf(targetItem))
+            if (dropItem == null || !dropItem.IsChildOf(targetItem))
             {
                 return true;
             }
