@@ -142,7 +142,7 @@ namespace NationalInstruments.ProjectExplorer.Presentation
             var projectTreeViewItem = sender as ProjectTreeViewItem;
             var projectExplorerItem = projectTreeViewItem.DataContext as ProjectExplorerItem;
 
-            if (projectExplorerItem.CanHaveChildren)
+            if (projectExplorerItem.CanHaveChildren && e.OriginalSource == sender)
             {
                 projectExplorerItem.OnExpanded(false);
             }
