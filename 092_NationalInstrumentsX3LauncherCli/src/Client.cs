@@ -343,7 +343,7 @@ namespace NationalInstruments.X3.LauncherClient
         {
             if (path.StartsWith(Pseudopaths.WebServerDirectory, StringComparison.OrdinalIgnoreCase))
             {
-                path = path.Replace(Pseudopaths.WebServerDirectory, string.Empty).TrimStart(Path.DirectorySeparatorChar);
+                path = path.Substring(Pseudopaths.WebServerDirectory.Length).TrimStart(Path.DirectorySeparatorChar);
                 return new Uri(this.URLServiceBase + '/' + path.Replace('\\', '/'));
             }
             // Only pseudo-paths under the web server directory can be turned into web addresses.
@@ -430,7 +430,10 @@ namespace NationalInstruments.X3.LauncherClient
             // empty list instead of opening another dialog.
             if (_interactionBlocker.CurrentlyBlocking)
             {
-                promptComplete(new List<string>());
+                if (promptComplete != null)
+                {
+                    promptComplete(new List<string>());
+                }
                 return;
             }
 
@@ -466,7 +469,10 @@ namespace NationalInstruments.X3.LauncherClient
                 OnFileDialogFinished -= onFileDialogFinished;
 
                 this._interactionBlocker.StopBlocking();
-                promptComplete(outFilenames);
+                if (promptComplete != null)
+                {
+                    promptComplete(outFilenames);
+                }
             };
 
             // Subscribes before the request is issued so that a quick reply cannot arrive with no
