@@ -54,7 +54,7 @@ namespace NationalInstruments.SourceModel
         public override string ToString()
         {
             // String test values are quoted; others are printed with ToString.
-            return string.Format(CultureInfo.InvariantCulture, "@{0} = {1}", PropertyName ?? string.Empty, TestValue is string ? "'" + TestValue.ToString() + "'" : TestValue.ToString());
+            return string.Format(CultureInfo.InvariantCulture, "@{0} = {1}", PropertyName ?? string.Empty, TestValue is string ? "'" + TestValue.ToString() + "'" : (TestValue == null ? string.Empty : TestValue.ToString()));
         }
     }
 
