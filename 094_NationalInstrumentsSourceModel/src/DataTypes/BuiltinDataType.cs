@@ -637,8 +637,6 @@ namespace NationalInstruments.SourceModel.DataTypes
                 {
                     // Escape
                     c = reader.Read();
-                    c = reader.Read();
-                    textBuilder.Append((char)c);
                 }
                 textBuilder.Append((char)c);
                 c = reader.Peek();
