@@ -98,9 +98,9 @@ namespace NationalInstruments.SourceModel.DataTypes
 
         public IMethodInfo GetBaseDefinition()
         {
-            // This builds a fresh wrapper outside the cache, so repeated calls give distinct
-            // objects.
-            return new BuiltinMethodInfo(_methodInfo.GetBaseDefinition());
+            // The base definition goes through the cache and keeps the one-wrapper-per-method
+            // rule.
+            return FromMethodInfo(_methodInfo.GetBaseDefinition());
         }
 
         public IMethodInfo GetGenericMethodDefinition()
