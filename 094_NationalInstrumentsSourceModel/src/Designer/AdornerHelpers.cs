@@ -417,9 +417,8 @@ namespace NationalInstruments.SourceModel.Designer
 			_snapHelper.Clear();
 			if (TransactionManager != null && TransactionManager.ActiveTransactionOwner == this)
 			{
-				// The transaction is always ended with false, so the cancel argument has no effect
-				// here.
-				TransactionManager.EndAsyncTransaction(this, false);
+				// The cancel argument decides whether the transaction is rolled back.
+				TransactionManager.EndAsyncTransaction(this, cancel);
 			}
 		}
 
