@@ -20,7 +20,7 @@ namespace NationalInstruments.SourceModel.Designer
 
         internal DefaultTerminalVisual()
         {
-            _visual = new Ellipse { Stroke = _terminalStrokeBrush, Width = 10, Height = 10 };
+            _visual = new Ellipse { Fill = _terminalFillBrush, Stroke = _terminalStrokeBrush, Width = 10, Height = 10 };
             Children.Add(_visual);
         }
 
