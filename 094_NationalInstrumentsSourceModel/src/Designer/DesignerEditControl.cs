@@ -419,7 +419,7 @@ namespace NationalInstruments.SourceModel.Designer
                 if (ActiveTool != null)
                 {
                     IDesignerTool designerTool = ActiveTool as IDesignerTool;
-                    return designerTool != null && !designerTool.IsEditTool;
+                    return designerTool == null || !designerTool.IsEditTool;
                 }
                 else
                 {
@@ -675,6 +675,7 @@ namespace NationalInstruments.SourceModel.Designer
             if (_animationStoryBoardStarted && _animationStoryBoard != null)
             {
                 _oldAnimationStoryboard = _animationStoryBoard;
+                SourceFile.TransactionManager.AtomicActionComplete -= AtomicActionComplete;
                 _animationStoryBoardStarted = false;
                 _animationStoryBoard = null;
             }
@@ -694,16 +695,15 @@ namespace NationalInstruments.SourceModel.Designer
         private void AtomicAnimationStoryBoardCompleted(object sender, EventArgs e)
         {
             // Completed can arrive from a storyboard that has since been replaced. Only the
-            // current one resets the state, but the unsubscribe and the AtomicAnimationComplete
-            // event happen for any sender.
+            // current one resets the state and unsubscribes, but the AtomicAnimationComplete
+            // event happens for any sender.
             if (_animationStoryBoard == sender)
             {
                 _animationStoryBoard.Stop();
                 _animationStoryBoard = null;
                 _animationStoryBoardStarted = false;
+                SourceFile.TransactionManager.AtomicActionComplete -= AtomicActionComplete;
             }
-
-            SourceFile.TransactionManager.AtomicActionComplete -= AtomicActionComplete;
 
             if (AtomicAnimationComplete != null)
             {
@@ -2032,7 +2032,7 @@ namespace NationalInstruments.SourceModel.Designer
             Element node = message.ReportingElement;
             while (node != null && !(node is Connectable))
             {
-                return node = node.Parent;
+                node = node.Parent;
             }
             return node;
         }
