@@ -597,12 +597,12 @@ namespace NationalInstruments.SourceModel.Designer
         {
             if (visualElements == null)
             {
-                // A null input yields an empty list. Otherwise the sequence is lazy and gives null
-                // for any visual whose model is not found.
+                // A null input yields an empty list. Otherwise the sequence is lazy and skips
+                // any visual whose model is not found.
                 return new List<Element>();
             }
 
-            return visualElements.Select(fe => GetModelForVisual(fe));
+            return visualElements.Select(fe => GetModelForVisual(fe)).Where(model => model != null);
         }
 
         /// <summary>
