@@ -45,6 +45,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// Loaded fires again.
         /// </summary>
         private bool _loaded;
+        private Action _removePlacementToolReleaseHandler;
 
         /// <summary>
         /// Identifies the SelectedPaletteItems attached property.
@@ -364,7 +365,10 @@ namespace NationalInstruments.SourceModel.Designer
                 _loaded = true;
                 // Placing an object on the design surface raises this handler, which decides
                 // whether the palette selection survives the placement.
-                DocumentEditControl.AddNewObjectAddedHandler(UI.ActiveRootVisual, new RoutedEventHandler(HandlePlacementToolRelease));
+                var rootVisual = UI.ActiveRootVisual;
+                var placementHandler = new RoutedEventHandler(HandlePlacementToolRelease);
+                DocumentEditControl.AddNewObjectAddedHandler(rootVisual, placementHandler);
+                _removePlacementToolReleaseHandler = () => DocumentEditControl.RemoveNewObjectAddedHandler(rootVisual, placementHandler);
             }
             // This runs on every load, so a changed icon-size preference is applied the next time
             // the palette is shown.
@@ -374,6 +378,12 @@ namespace NationalInstruments.SourceModel.Designer
         private void HandleUnloaded(object sender, RoutedEventArgs e)
         {
             UnregisterOnAnyMouseLeftButtonDown(_anyButtonDownHandler);
+            if (_removePlacementToolReleaseHandler != null)
+            {
+                _removePlacementToolReleaseHandler();
+                _removePlacementToolReleaseHandler = null;
+            }
+            _loaded = false;
         }
 
         private void HandlePlacementToolRelease(object sender, RoutedEventArgs e)
