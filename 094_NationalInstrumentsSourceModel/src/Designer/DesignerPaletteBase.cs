@@ -338,7 +338,7 @@ namespace NationalInstruments.SourceModel.Designer
         /// <returns><c>true</c> if the xml element was valid, otherwise false</returns>
         public bool AddPaletteXml(Stream xmlStream)
         {
-            bool dynamicElements = false;
+            bool dynamicElements = true;
             // When the map is empty the root is created first, so both the first load and plugin
             // additions can go through this method.
             if (UniqueIDMap == null || UniqueIDMap.Count == 0)
