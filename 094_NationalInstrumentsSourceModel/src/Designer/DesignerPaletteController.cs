@@ -113,13 +113,20 @@ namespace NationalInstruments.SourceModel.Designer
         internal void ChangePaletteBaseName(string oldName, string newName)
         {
             // A null name, an unknown oldName, or a newName already in use are not caught here;
-            // the last makes Add throw after the old entry has already been removed, leaving the
-            // base out of the map.
+            // the last makes Add throw, and the base is put back under its old name first.
             if (oldName != null && newName != null && PaletteBaseMap.ContainsKey(oldName))
             {
                 DesignerPaletteBase pb = PaletteBaseMap[oldName];
                 PaletteBaseMap.Remove(oldName);
-                PaletteBaseMap.Add(newName, pb);
+                try
+                {
+                    PaletteBaseMap.Add(newName, pb);
+                }
+                catch (ArgumentException)
+                {
+                    PaletteBaseMap[oldName] = pb;
+                    throw;
+                }
             }
         }
 
