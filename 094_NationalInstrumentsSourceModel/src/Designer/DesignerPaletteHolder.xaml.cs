@@ -149,11 +149,12 @@ namespace NationalInstruments.SourceModel.Designer
                         if (p != null)
                         {
                             DesignerPaletteHolder dph = p.Parent as DesignerPaletteHolder;
-                            // If the palette still sits in another holder's panel it is added here
-                            // as well; if it is already in this holder's panel it is taken out and
-                            // re-added by ActivatePalette.
+                            // If the palette still sits in another holder's panel it is moved to
+                            // this holder's panel; if it is already in this holder's panel it is
+                            // taken out and re-added by ActivatePalette.
                             if(dph != null && !Equals(dph))
                             {
+                                p.Children.Remove(returnValue);
                                 SpotForPalettes.Children.Add(returnValue);
                             }
                             else if(dph != null && Equals(dph))
