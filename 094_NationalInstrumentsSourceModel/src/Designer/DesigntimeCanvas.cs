@@ -255,12 +255,12 @@ namespace NationalInstruments.SourceModel.Designer
 		}
 
 		/// <summary>
-		/// This acts only while the property holds a value. On a match the manager is disposed,
+		/// This acts only when the target has a handler list. On a match the manager is disposed,
 		/// which clears the value, and it is then dropped from the list.
 		/// </summary>
 		private static void UnregisterHandler(DependencyObject target, DependencyProperty property, object handler)
 		{
-			if (target.GetValue(property) != null)
+			if (target.GetValue(EventHandlersProperty) != null)
 			{
 				var ehm = GetMatchingHandler(target, property, handler);
 				if (ehm != null)
@@ -887,7 +887,7 @@ namespace NationalInstruments.SourceModel.Designer
 		private MouseEventArgs _lastMoveEvent;
 
 		/// <summary>
-		/// The skip logic compares against this value, but the code here never assigns it.
+		/// The skip logic compares against this value; it is set whenever the skip count changes.
 		/// </summary>
 		private int _lastMoveTimeSkipCountUpdate;
 		private int _moveTimeSkipCount;
@@ -1488,6 +1488,7 @@ namespace NationalInstruments.SourceModel.Designer
 			if (moveTimeSkipCount != _moveTimeSkipCount)
 			{
 				_moveTimeSkipCount = moveTimeSkipCount;
+				_lastMoveTimeSkipCountUpdate = endTick;
 			}
 		}
 
@@ -1624,6 +1625,8 @@ namespace NationalInstruments.SourceModel.Designer
 		{
 			if (!UIHelpers.IsRooted(this))
 			{
+				_isMouseOverUs = false;
+				StopMouseTimerIfNeeded();
 				return;
 			}
 			if (_customCursor != null)
