@@ -409,10 +409,12 @@ namespace NationalInstruments.SourceModel.Designer
 				}
 				
 				ElementViewModel.SetViewModel(visual, viewModel);
-				viewModel.Rebind(modelElement);
+				if (viewModel != null)
+					viewModel.Rebind(modelElement);
 
 				ElementViewModel evm = viewModel as ElementViewModel;
-				evm.BindToView(visual);
+				if (evm != null)
+					evm.BindToView(visual);
 
 				DesignerNodeProperties.SetFacade(visual, modelElement.Facade);
 
@@ -652,7 +654,6 @@ namespace NationalInstruments.SourceModel.Designer
 						if (visual != null)
 						{
 							RemoveChild(visual, false, false);
-							break;
 						}
 					}
 				}
@@ -813,11 +814,14 @@ namespace NationalInstruments.SourceModel.Designer
 						if (viewModel != null)
 							animating |= viewModel.AnimateDelete(multiDelete);
 					}
-					// set up to do removal of items on animation complete event
-					DesignerEditControl.AtomicAnimationComplete += HandleAtomicAnimationComplete;
-					// ToList takes a snapshot, so the later removal does not re-enumerate the root
-					// canvas's live result.
-					_deleteOnAnimationComplete = boundsRemoved.ToList();
+					if (animating)
+					{
+						// set up to do removal of items on animation complete event
+						DesignerEditControl.AtomicAnimationComplete += HandleAtomicAnimationComplete;
+						// ToList takes a snapshot, so the later removal does not re-enumerate the root
+						// canvas's live result.
+						_deleteOnAnimationComplete = boundsRemoved.ToList();
+					}
 				}
 
 				// If no view model started an animation, nothing will wait for completion, so the
