@@ -143,10 +143,11 @@ namespace NationalInstruments.SourceModel.Designer
             Collection<string> xmlElements = new Collection<string>();
             // Attributes must be read before this call, which moves past the wrapper's start
             // element.
+            bool isEmptyElement = reader.IsEmptyElement;
             reader.Read();
             // Each XmlElement wrapper must hold exactly one node, read back whole with
             // ReadOuterXml; a second node makes ReadEndElement throw.
-            while (reader.NodeType != XmlNodeType.EndElement)
+            while (!isEmptyElement && reader.NodeType != XmlNodeType.EndElement)
             {
                 reader.ReadStartElement("XmlElement");
                 xmlElements.Add(reader.ReadOuterXml());
@@ -219,7 +220,12 @@ namespace NationalInstruments.SourceModel.Designer
                         }
                         catch (XmlException)
                         {
-                            // Malformed XML yields null; only XmlException is caught here.
+                            // Malformed XML yields null.
+                            return null;
+                        }
+                        catch (InvalidOperationException)
+                        {
+                            // Drag information with missing or malformed content yields null.
                             return null;
                         }
                     }
