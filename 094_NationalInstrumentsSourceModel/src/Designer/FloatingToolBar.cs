@@ -57,7 +57,11 @@ public class FloatingToolBar : UserControl
         _contentControl.ContentPanel.Children.Clear();
         // The panel is cleared first, so it holds only the latest toolbar element. A value that is
         // not a UIElement becomes null through the cast.
-        _contentControl.ContentPanel.Children.Add(e.NewValue as UIElement);
+        var element = e.NewValue as UIElement;
+        if (element != null)
+        {
+            _contentControl.ContentPanel.Children.Add(element);
+        }
     }
 
     /// <summary>
@@ -69,9 +73,9 @@ public class FloatingToolBar : UserControl
         get { return (Orientation)GetValue(OrientationProperty); }
         set
         {
-            // The margin is only updated on this setter path. Setting OrientationProperty through
+            // The margin is updated on this setter path. Setting OrientationProperty through
             // SetValue or a binding runs OrientationPropertyChanged, which changes the orientation
-            // but leaves the margin unchanged.
+            // and the margin as well.
             SetValue(OrientationProperty, value);
             _contentControl.ContentPanel.Orientation = value;
             // The 8 pixels of padding always go on the two ends along the stacking direction.
@@ -107,6 +111,9 @@ public class FloatingToolBar : UserControl
     private void OrientationPropertyChanged(DependencyPropertyChangedEventArgs e)
     {
         _contentControl.ContentPanel.Orientation = (Orientation) e.NewValue;
+        _contentControl.ContentPanel.Margin = _contentControl.ContentPanel.Orientation == Orientation.Vertical
+            ? new Thickness(0, 8, 0, 8)
+            : new Thickness(8, 0, 8, 0);
     }
 }
 }
