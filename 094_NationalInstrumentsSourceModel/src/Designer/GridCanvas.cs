@@ -24,6 +24,7 @@ public class GridCanvas : Panel
     Size _lastSize;
     Point _lastOffset;
     bool _initialized;
+    OffsetCanvas _hookedPanel;
 
     /// <summary>
     /// Subscription happens once, and only after a designer is found. Until then, every arrange
@@ -53,6 +54,11 @@ public class GridCanvas : Panel
     {
         DesignerEditControl designer = (DesignerEditControl)sender;
         OffsetCanvas panel = designer.EditPanel as OffsetCanvas;
+        if (_hookedPanel != null)
+        {
+            _hookedPanel.OffsetChanged -= OffsetChanged;
+        }
+        _hookedPanel = panel;
         if(panel != null)
         {
             panel.OffsetChanged += OffsetChanged;
