@@ -188,7 +188,7 @@ namespace NationalInstruments.SourceModel.Designer
 
             if (Segment.Height > WireJoint.JointDoubleEpsilon)
             {
-                rect.Height = Segment.Height;
+                rect.Height += Segment.Height;
             }
             else
             {
