@@ -160,6 +160,7 @@ namespace NationalInstruments.SourceModel.Designer
                         parentElement = VisualTreeWalker.GetParent(parentElement).Visual as UIElement;
                     }
                     _startPosition = e.GetPosition(_rootParent);
+                    _lastMovePosition = _startPosition;
                     // Each press creates a new timer, which FinishDrag stops and drops.
                     _dragTimer = new DispatcherTimer();
                     _dragTimer.Interval = UIHelpers.FrameRateTimerSpan;
