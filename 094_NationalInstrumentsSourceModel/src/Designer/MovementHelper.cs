@@ -395,8 +395,8 @@ namespace NationalInstruments.SourceModel.Designer
       
       FinishInitialization(position);
 
-      // _reparentOffset is never reset by CommonInit. A value set by an earlier bottom-right move
-      // stays in effect for later moves that do not set it again.
+      // _reparentOffset is reset by CommonInit. Only a bottom-right move sets it to a non-zero
+      // value here.
       if (reparentToBottomRight)
       {
         _reparentOffset = new Point(-oldResizeOffset.X, -oldResizeOffset.Y);
@@ -813,6 +813,7 @@ namespace NationalInstruments.SourceModel.Designer
       if (transaction != null)
       {
         transaction.Commit();
+        transaction.Dispose();
       }
     }
 
@@ -929,6 +930,7 @@ namespace NationalInstruments.SourceModel.Designer
 
       _reparentingInformation.Clear();
       SnapHelper.Clear();
+      _reparentOffset = new Point(0.0d, 0.0d);
       _initialMovePoint = position;
     }
 
