@@ -164,6 +164,7 @@ namespace NationalInstruments.SourceModel.Designer
                 if (!_autoOffsetEnabled)
                 {
                     _offset = new Point(0, 0);
+                    ResetMeasuredOffset();
                 }
                 InvalidateMeasure();
                 InvalidateArrange();
