@@ -144,7 +144,7 @@ public abstract class PaletteElement : INotifyPropertyChanged
         internal set
         {
             _uniqueID = value;
-            Notify("UniqueID");
+            Notify("UniqueId");
         }
     }
 
