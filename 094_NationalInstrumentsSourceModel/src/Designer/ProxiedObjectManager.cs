@@ -128,7 +128,7 @@ namespace NationalInstruments.SourceModel.Designer
                     // string "12" becomes a double through the property's or the type's
                     // TypeConverter. If no converter can convert it, the value is pushed
                     // unchanged.
-                    if (pushInfo.Value != null && !pushInfo.Value.GetType().IsAssignableFrom(publicProp.PropertyType))
+                    if (pushInfo.Value != null && !publicProp.PropertyType.IsAssignableFrom(pushInfo.Value.GetType()))
                     {
                         TypeConverterAttribute tca = ReflectionHelpers.GetTypeConverterAttributeForProperty(publicProp) ?? ReflectionHelpers.GetTypeConverterAttributeForType(publicProp.PropertyType);
                         if (tca != null)
