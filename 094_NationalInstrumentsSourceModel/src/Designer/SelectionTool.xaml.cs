@@ -731,9 +731,9 @@ namespace NationalInstruments.SourceModel.Designer
 				{
 					notify |= DeselectAll(selectableElement, false);
 				}
-				else
+				else if (MultipleItemsSelected())
 				{
-					MultipleItemsSelected();
+					_delayDeselectExcept = selectableElement;
 				}
 			}
 
