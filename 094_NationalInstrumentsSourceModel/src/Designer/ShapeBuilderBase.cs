@@ -476,6 +476,14 @@ namespace NationalInstruments.SourceModel.Designer
                             ((PolyLineSegment)boyPs).Points.Add(p);
                         }
                     }
+                    else if (wizzPs is PolyBezierSegment)
+                    {
+                        boyPs = new PolyBezierSegment(((PolyBezierSegment)wizzPs).Points, true);
+                    }
+                    else if (wizzPs is PolyQuadraticBezierSegment)
+                    {
+                        boyPs = new PolyQuadraticBezierSegment(((PolyQuadraticBezierSegment)wizzPs).Points, true);
+                    }
 
                     if (boyPs != null)
                     {
