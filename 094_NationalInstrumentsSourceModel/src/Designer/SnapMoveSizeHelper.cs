@@ -818,10 +818,10 @@ namespace NationalInstruments.SourceModel.Designer
             if ((type & SizeMoveTypes.Move) != 0)
             {
                 // Example: with a grid of 10 and an offset of 3, a left edge of 27 becomes 10 ×
-                // round(2.7) + 3 = 33. The offset is added after rounding, not removed first. The
-                // SizeLeft branch below removes it before rounding.
-                movedElementRect.X = gridSize.Width * Math.Round(movedElementRect.Left / gridSize.Width) + snapOffset.X;
-                movedElementRect.Y = gridSize.Height * Math.Round(movedElementRect.Top / gridSize.Height) + snapOffset.Y;
+                // round(2.4) + 3 = 23. The offset is removed before rounding and added back after,
+                // as in the SizeLeft branch below.
+                movedElementRect.X = gridSize.Width * Math.Round((movedElementRect.Left - snapOffset.X) / gridSize.Width) + snapOffset.X;
+                movedElementRect.Y = gridSize.Height * Math.Round((movedElementRect.Top - snapOffset.Y) / gridSize.Height) + snapOffset.Y;
             }
 
             if ((type & SizeMoveTypes.SizeRight) != 0)
