@@ -180,9 +180,12 @@ namespace NationalInstruments.SourceModel.Designer
 			if (TextEditable != null)
 			{
 				IActiveTransaction transaction
-					= Element.TransactionManager.BeginTransaction("edit new element", TransactionPurpose.NonUser);
+					= BeginTransaction("edit new element", TransactionPurpose.NonUser);
 				FrameworkElement fe = TextEditable.EditText(AdornedElement, dir);
-				transaction.Commit();
+				if (transaction != null)
+				{
+					transaction.Commit();
+				}
 
 				if (fe != null)
 				{
