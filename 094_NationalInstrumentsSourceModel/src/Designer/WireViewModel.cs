@@ -266,8 +266,9 @@ namespace NationalInstruments.SourceModel.Designer
         {
 			// Removing a segment raises Remove, and the handler already clears SelectedSegment if
 			// that segment was the hard selection.
+			var wasHardSelected = ReferenceEquals(SelectedSegment, segment);
 			_selectedSegments.Remove(segment);
-            if (ReferenceEquals(SelectedSegment, segment))
+            if (wasHardSelected)
             {
 				SelectedSegment = _selectedSegments.FirstOrDefault();
             }
@@ -999,7 +1000,7 @@ namespace NationalInstruments.SourceModel.Designer
                     // added at the first segment or at a branch start.
                     if (GetUseJointCurves() && (lastInnerSegment != null) && !(jointPair.IsBranch))
                     {
-                        Tuple<double, double> jointOffSet = GetJointCurveSize(oldWireDelta, newWireDelta);
+                        Tuple<double, double> jointOffSet = GetJointCurveSize(oldWireDelta, newWireDelta) ?? Tuple.Create(0.0, 0.0);
 						double lastWireDeltaLength = oldWireDelta.Length;
 						double newWireDeltaLength = newWireDelta.Length;
 
