@@ -94,7 +94,7 @@ namespace NationalInstruments.SourceModel.Designer
             if (m_cursor != null && m_cursor.Visibility == Visibility.Visible)
             {
                 // The image's top-left corner is placed at the mouse position.
-                m_cursor.Arrange(new Rect(m_cursorPosition, new Size(m_cursor.ActualWidth, m_cursor.ActualHeight)));
+                m_cursor.Arrange(new Rect(m_cursorPosition, m_cursor.DesiredSize));
             }
             return;
         }
