@@ -34,7 +34,7 @@ namespace NationalInstruments.SourceModel.Designer
         public static readonly DependencyProperty TextVisibilityProperty = DependencyProperty.Register("TextVisibility", typeof(double), typeof(WiringTerminalAdorner), new PropertyMetadata(0d));
         /// <summary>
         /// Set when the adorner loads and the model is a Connectable with a non-null terminal
-        /// collection; stays null otherwise, so ProcessMouseMove assumes a successful load.
+        /// collection; stays null otherwise, and ProcessMouseMove then skips hit testing.
         /// </summary>
         private Connectable m_connectable;
         private Grid m_elementOverlay;
@@ -255,7 +255,7 @@ namespace NationalInstruments.SourceModel.Designer
             UpdateLastMouseMoveTime();
 
             // Hit testing runs only for elements that belong to a file.
-            if (m_connectable.File != null)
+            if (m_connectable != null && m_connectable.File != null)
             {
                 var overTerminal = GetTerminalFromPosition(originalSource, position);
 
