@@ -442,7 +442,7 @@ namespace NationalInstruments.SourceModel.Designer
 		{
 			var selectionTool = SelectionTool.GetSelectionTool(this);
 			var neededSelectionQuery =
-				selectionTool.SelectedElements.SelectMany(c => c.GetDescendantsBreadthFirst());
+				selectionTool.SelectedElements.SelectMany(c => c.GetSelfAndDescendantsBreadthFirst());
 
 			var selectedWiresQuery =
 				neededSelectionQuery.OfType<Wire>();
@@ -464,7 +464,7 @@ namespace NationalInstruments.SourceModel.Designer
 
 				// I did not add these deletes inside of the above for so that the wire wouldn't
 				// be removed while it was potentially being used by the Delete Segments.
-				selectedWiresQuery.ForEach(w => w.Delete());
+				selectedWiresQuery.ToArray().ForEach(w => w.Delete());
 
 				// Commit transaction
 				transaction.Commit();
