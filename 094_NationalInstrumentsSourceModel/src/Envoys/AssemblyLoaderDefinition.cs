@@ -31,13 +31,13 @@ namespace NationalInstruments.SourceModel.Envoys
         {
             get
             {
-                // Loaded by name only when no location is set; a failure returns null and the next
+                // Loaded from the location when one is set, else by name; a failure returns null and the next
                 // call tries again.
-                if (_assembly == null && string.IsNullOrEmpty(Location) && !string.IsNullOrEmpty(Name.ToString()))
+                if (_assembly == null && (!string.IsNullOrEmpty(Location) || !string.IsNullOrEmpty(Name.ToString())))
                 {
                     try
                     {
-                        _assembly = Assembly.Load(Name.ToString());
+                        _assembly = !string.IsNullOrEmpty(Location) ? Assembly.LoadFile(Location) : Assembly.Load(Name.ToString());
                     }
                     catch (Exception)
                     {
