@@ -87,6 +87,10 @@ namespace NationalInstruments.SourceModel.Envoys
                     {
                         _assembly = Assembly.Load(_assemblyName);
                     }
+                    else if (!string.IsNullOrEmpty(_assemblyPath))
+                    {
+                        _assembly = Assembly.LoadFile(_assemblyPath);
+                    }
 
                     //Register the qualified objects if valid assembly
                     if (_assembly != null)
