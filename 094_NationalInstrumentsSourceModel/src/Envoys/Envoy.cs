@@ -247,6 +247,7 @@ namespace NationalInstruments.SourceModel.Envoys
                     // Dropping the cached factory list makes the next prep re-filter factories
                     // against the new keywords.
                     _possibleServiceFactories = null;
+                    var previousBinding = _bindingKeywords;
                     _bindingKeywords = updatedBinding;
 
                     //Push down the new binding keywords
@@ -255,7 +256,7 @@ namespace NationalInstruments.SourceModel.Envoys
                         // The transaction is given the new list and a setter, so an undo or redo
                         // can put a keyword list back without going through this method.
                         TransactionRecruiter.EnlistPropertyItem(this, "BindingKeywords", 
-                            new List<string>(_bindingKeywords), updatedBinding,
+                            new List<string>(previousBinding), updatedBinding,
                             (k, r) => _bindingKeywords = k, TransactionHints.Semantic);
                     }
 
@@ -378,9 +379,8 @@ namespace NationalInstruments.SourceModel.Envoys
         {
             base.OnDeleting();
 
-            // Project is read without a null check, so deleting an item that is not under a
-            // project throws here.
-            if(Project.StorageManager != null && !(this is SourceFileReference))
+            // An item that is not under a project has no storage to remove it from.
+            if(Project != null && Project.StorageManager != null && !(this is SourceFileReference))
             {
                 Project.StorageManager.DeleteProjectItem(this, null, null);
             }
@@ -596,7 +596,10 @@ namespace NationalInstruments.SourceModel.Envoys
             }
 
             //Remove factory regardless - note this was removed in prior iterations
-            _possibleServiceFactories.Remove(serviceType);
+            if (_possibleServiceFactories != null)
+            {
+                _possibleServiceFactories.Remove(serviceType);
+            }
         }
 
         /// <summary>
