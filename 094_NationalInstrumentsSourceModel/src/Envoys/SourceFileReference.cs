@@ -748,6 +748,7 @@ namespace NationalInstruments.SourceModel.Envoys
                         Target.BeginLoad(dependency.Name, null, Host.Dispatcher);
                     }
                     LastLoadFailed = false;
+                    LastLoadException = null;
                     OnPropertyChanged("ReferencedFile");
                     if (Project != null)
                     {
@@ -757,13 +758,14 @@ namespace NationalInstruments.SourceModel.Envoys
                 else
                 {
                     LastLoadFailed = true;
+                    LastLoadException = e ?? new InvalidOperationException("Cannot load - no root scope available");
                 }
             }
             else
             {
                 LastLoadFailed = true;
-                // LastLoadException is only set on this branch, so it keeps its old value after a
-                // success or after a failure with no root scope.
+                // LastLoadException is set on every load: null after a success, otherwise the
+                // failure that occurred.
                 LastLoadException = e;
             }
             _loading = false;
@@ -818,7 +820,15 @@ namespace NationalInstruments.SourceModel.Envoys
                 Stream writeStream = Project.StorageManager.BeginSave(this, StoragePath);
                 if (writeStream != null)
                 {
-                    writeStream.Write(fileData, 0, fileData.Length);
+                    try
+                    {
+                        writeStream.Write(fileData, 0, fileData.Length);
+                    }
+                    catch
+                    {
+                        writeStream.Dispose();
+                        throw;
+                    }
                 }
                 Project.StorageManager.EndSave(writeStream, dispatcher, saveComplete, ((s, e) =>
                 {
