@@ -22,8 +22,8 @@ namespace NationalInstruments.SourceModel.Envoys
         /// </summary>
         private RootScope _rootScope;
         /// <summary>
-        /// These lists stay null until AddTargetedKeywords first runs, and UpdateTargetedKeywords
-        /// relies on them having been created by then.
+        /// These lists stay null until AddTargetedKeywords or ChangeTargetedKeywords first runs,
+        /// and UpdateTargetedKeywords relies on them having been created by then.
         /// </summary>
         private List<string> _targetedAddKeywords;
         private List<string> _targetedRemoveKeywords;
@@ -212,6 +212,13 @@ namespace NationalInstruments.SourceModel.Envoys
         {
             // On first use, the lists are seeded with the static keywords of the model whose type
             // matches this target's DocumentTypeIdentifier.
+            EnsureTargetedKeywords();
+            // Every item gets the complete accumulated add and remove lists for this target.
+            item.UpdateBindingKeywords(_targetedAddKeywords, _targetedRemoveKeywords, true);
+        }
+
+        private void EnsureTargetedKeywords()
+        {
             if (_targetedAddKeywords == null)
             {
                 _targetedAddKeywords = new List<string>();
@@ -223,8 +230,6 @@ namespace NationalInstruments.SourceModel.Envoys
                     UpdateTargetedKeywords(model.Metadata.StaticTargetedKeywords, null);
                 }
             }
-            // Every item gets the complete accumulated add and remove lists for this target.
-            item.UpdateBindingKeywords(_targetedAddKeywords, _targetedRemoveKeywords, true);
         }
 
         internal void UpdateTargetedKeywords(IEnumerable<string> addKeywords, IEnumerable<string> removeKeywords)
@@ -298,6 +303,7 @@ namespace NationalInstruments.SourceModel.Envoys
         /// <param name="removeKeywords">The keyword/s to remove</param>
         public void ChangeTargetedKeywords(IEnumerable<string> addKeywords, IEnumerable<string> removeKeywords)
         {
+            EnsureTargetedKeywords();
             UpdateTargetedKeywords(addKeywords, removeKeywords);
             // Unlike AddTargetedKeywords, this passes false and reapplies the lists to every envoy
             // descendant of the target.
