@@ -46,8 +46,8 @@ namespace NationalInstruments.SourceModel.Modeling
 			handle.BitId = _bitCount[classType];
 			handle.ObjectType = classType;
 			
-			// Checked before the increment, so the counter never wraps past int.MaxValue.
-			if (handle.BitId == int.MaxValue)
+			// Checked before the increment, so no id goes past the bits a flag word can hold.
+			if (handle.BitId >= sizeof(int) * 8)
 			{
 				throw new OverflowException("Overflowed integer variable in registering bits on an Element-derived class");
 			}
