@@ -268,8 +268,8 @@ namespace NationalInstruments.SourceModel.Modeling
         /// <para>Returns <see langword="null"/> if no terminals exist.</para></remarks>
         public BorderNodeTerminal GetPrimaryTerminal(Diagram diagram)
         {
-            // A node with no parent has no primary terminal in any diagram.
-            if (Parent == null)
+            // A node with no parent structure has no primary terminal in any diagram.
+            if (Structure == null)
             {
                 return null;
             }
