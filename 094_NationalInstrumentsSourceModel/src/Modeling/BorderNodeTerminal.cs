@@ -67,9 +67,9 @@ namespace NationalInstruments.SourceModel.Modeling
             {
                 if (Parent != null)
                 {
-                    // A direct cast, so a parent that is not a BorderNode throws here; CheckModel
-                    // also accepts a MergeScript parent, so callers may hit this.
-                    return (BorderNode)Parent;
+                    // A parent that is not a BorderNode, such as a MergeScript, which CheckModel
+                    // also accepts, gives null here.
+                    return Parent as BorderNode;
                 }
                 return null;
             }
