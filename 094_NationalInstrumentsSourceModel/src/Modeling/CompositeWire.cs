@@ -86,8 +86,12 @@ namespace NationalInstruments.SourceModel.Modeling
             while (wiresToCover.Count > 0)
             {
                 Wire wire = wiresToCover.Pop();
-                // Wires are not de-duplicated, so a wire reachable by two routes is added to the
-                // list more than once.
+                // A wire reachable by two routes is added to the list and processed only once.
+                if (wires.Contains(wire))
+                {
+                    continue;
+                }
+
                 wires.Add(wire);
                 foreach (Terminal terminal in wire.Terminals)
                 {
