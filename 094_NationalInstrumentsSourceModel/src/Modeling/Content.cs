@@ -380,8 +380,12 @@ namespace NationalInstruments.SourceModel.Modeling
             else if (Parent != null && File == null && oldParent != null && State == ContentState.Attached)
             {
                 // Detach is legal only from CommitDetached, so content that is still Attached when
-                // it reaches this branch makes PickState throw.
-                this.ForSelfAndEachDescendantOfType<Content>(null, c => c.ChangeState(ContentTransition.Detach));
+                // it reaches this branch commits the detach first.
+                this.ForSelfAndEachDescendantOfType<Content>(null, c =>
+                {
+                    c.ChangeState(ContentTransition.CommitDetach);
+                    c.ChangeState(ContentTransition.Detach);
+                });
             }
         }
 
