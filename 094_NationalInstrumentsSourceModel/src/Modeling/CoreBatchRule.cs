@@ -414,9 +414,9 @@ namespace NationalInstruments.SourceModel.Modeling
 
                 // compare existing and new delta if the new one is greater replace it in the tag value
                 double existingDelta = width ? existingDeltaPoint.X : existingDeltaPoint.Y;
-                // Only the algebraically larger value is kept on each axis. For example, an
-                // existing -20 and a new -5 leave -5, and an existing 0 and a new 15 leave 15.
-                if (existingDelta < delta)
+                // Only the value of larger magnitude is kept on each axis. For example, an
+                // existing -5 and a new -20 leave -20, and an existing 0 and a new 15 leave 15.
+                if (Math.Abs(existingDelta) < Math.Abs(delta))
                 {
                     // The tag is replaced by removing it and adding a new ObjectTag. The other
                     // axis keeps its existing value.
