@@ -145,7 +145,13 @@ namespace NationalInstruments.SourceModel.Modeling
         /// <returns>the hashcode for the DataRange.</returns>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = 17;
+                hash = (hash * 31) + (LowValue == null ? 0 : LowValue.GetHashCode());
+                hash = (hash * 31) + (HighValue == null ? 0 : HighValue.GetHashCode());
+                return hash;
+            }
         }
 
         /// <summary>
