@@ -83,9 +83,9 @@ namespace NationalInstruments.SourceModel.Modeling
 			
 			context.Assert(_embeddedScope.Name != null,
 				"qualified name cannot be null");
-			// This reads Head, so it only runs safely when Name is non-null; the assert above
-			// reports a null name but does not stop this line from running.
-			context.Assert(!String.IsNullOrEmpty(_embeddedScope.Name.Head),
+			// This reads Head, so it only runs safely when Name is non-null; a null name is
+			// reported by the assert above and skipped here.
+			context.Assert(_embeddedScope.Name == null || !String.IsNullOrEmpty(_embeddedScope.Name.Head),
 				"qualified name must have at least one part");
 
 			// The local checks run first, and base validation still runs after a failed assert, so
