@@ -890,13 +890,19 @@ namespace NationalInstruments.SourceModel.Modeling
             if (end == null)
                 throw new ArgumentNullException("end");
 
-            // Auto-routing is switched off only for this call and then restored; an exception in
-            // WireWithin skips the restore.
+            // Auto-routing is switched off only for this call and then restored, even when
+            // WireWithin throws.
             bool shouldAutoRoute = start.WiringBehavior.AutoRoutingEnabled;
             start.WiringBehavior.AutoRoutingEnabled = false;
-            WiringResult result = WireWithin(start, end);
-            start.WiringBehavior.AutoRoutingEnabled = shouldAutoRoute; //Set the value of autoroute back to the default value.
-            return result;
+            try
+            {
+                WiringResult result = WireWithin(start, end);
+                return result;
+            }
+            finally
+            {
+                start.WiringBehavior.AutoRoutingEnabled = shouldAutoRoute; //Set the value of autoroute back to the default value.
+            }
         }
 
         /// <summary>
