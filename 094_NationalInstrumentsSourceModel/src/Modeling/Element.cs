@@ -95,11 +95,11 @@ namespace NationalInstruments.SourceModel.Modeling
 					_notifyAncestorDeletingCount--;
 				}
 	
-				// Each ancestor is updated through its own setter, which in turn walks that
-				// ancestor's ancestors. An ancestor's count therefore reflects requests made
-				// anywhere below it.
-				foreach( var parent in GetAncestors() )
-					{ parent.RequiresAncestorDeleting = value; }
+				// The parent is updated through its own setter, which in turn updates the
+				// parent's own parent, and so on. An ancestor's count therefore reflects requests
+				// made anywhere below it.
+				if( HasParent )
+					{ Parent.RequiresAncestorDeleting = value; }
 			}
 		}
 
@@ -123,8 +123,8 @@ namespace NationalInstruments.SourceModel.Modeling
 						{ throw new InvalidOperationException( "Cannot go negative" ); }
 					_notifyAncestorChangedCount--;
 				}
-				foreach( var parent in GetAncestors() )
-					{ parent.RequiresAncestorChanged = value; }
+				if( HasParent )
+					{ Parent.RequiresAncestorChanged = value; }
 			}
 		}
 
