@@ -295,6 +295,7 @@ namespace NationalInstruments.SourceModel.Modeling
 
         private void GenerateSegmentedWireIdentifiers(List<WireSplit> wireSplits, IEnumerable<Connectable> connectables)
         {
+            var generatedIdentifiers = new List<string>();
             foreach (var wireSplit in wireSplits)
             {
                 // The first piece keeps the original wire's identifier, so a wire that does not
@@ -306,14 +307,15 @@ namespace NationalInstruments.SourceModel.Modeling
                     var j = 0;
                     var identifier = "w0";
                     // Generated names follow the pattern w0, w1, w2 and so on, skipping any name
-                    // already used by a selected connectable. For example, if "w0" and "w1" are
-                    // taken, the result is "w2".
-                    while (connectables.Any(c => c.Identifier == identifier))
+                    // already used by a selected connectable or given to another piece. For
+                    // example, if "w0" and "w1" are taken, the result is "w2".
+                    while (connectables.Any(c => c.Identifier == identifier) || generatedIdentifiers.Contains(identifier))
                     {
                         identifier = string.Format(System.Globalization.CultureInfo.InvariantCulture, "w{0}", j);
                         j++;
                     }
                     wireSplit.SegmentedWires[i].Identifier = identifier;
+                    generatedIdentifiers.Add(identifier);
                 }
             }
         }
