@@ -850,7 +850,7 @@ namespace NationalInstruments.SourceModel.Modeling
                 }
             }
 
-            QueueUnresolve(list, DependencyUnresolveReason.Deleted);
+            QueueUnresolve(list.Distinct().ToList(), DependencyUnresolveReason.Deleted);
         }
 
         /// <summary>
