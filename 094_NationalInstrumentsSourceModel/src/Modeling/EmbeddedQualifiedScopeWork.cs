@@ -251,7 +251,8 @@ namespace NationalInstruments.SourceModel.Modeling
                 else
                 {
                     _scope.CompleteTransactedNameChange(_source, _target, _oldTargetName);
-                    _source.TransactionManager.DefaultDirtyState = true;
+                    if (_source.TransactionManager != null)
+                        _source.TransactionManager.DefaultDirtyState = true;
                 }
             }
         }
