@@ -93,10 +93,9 @@ namespace NationalInstruments.SourceModel.Modeling
                     _collection.Add(_newValue);
                     break;
                 case ListChangeTypes.Remove:
-                    // Remove deletes the first element equal to the old value, not the element at
-                    // the stored index. With duplicates, a different copy than the original one
-                    // can be the one removed.
-                    _collection.Remove(_oldValue);
+                    // Remove deletes the element at the stored index, so the same copy as in the
+                    // original edit is removed.
+                    _collection.RemoveAt(_index);
                     break;
                 case ListChangeTypes.Insert:
                     _collection.Insert(_index, _newValue);
@@ -119,10 +118,8 @@ namespace NationalInstruments.SourceModel.Modeling
                     _collection[_index] = _oldValue;
                     break;
                 case ListChangeTypes.Add:
-                    // Undoing Add removes the first element equal to the new value. If the list
-                    // already held an equal element before the add, that earlier copy is the one
-                    // removed.
-                    _collection.Remove(_newValue);
+                    // Undoing Add removes the last element, which is the one the add appended.
+                    _collection.RemoveAt(_collection.Count - 1);
                     break;
                 case ListChangeTypes.Remove:
                     // Putting the old value back at its recorded index only restores the original
