@@ -3,6 +3,7 @@ namespace NationalInstruments.Vision.Analysis
     using System;
     using System.Collections.ObjectModel;
     using System.Diagnostics.CodeAnalysis;
+    using System.Runtime.InteropServices;
 
     using NationalInstruments.Vision.Analysis.Internal;
     using NationalInstruments.Vision.Internal;
@@ -382,6 +383,8 @@ namespace NationalInstruments.Vision.Analysis
             IntPtr cviDataMatrixAdvancedOptions =
                 Utilities.ConvertCollectionToIntPtr<DataMatrixAdvancedOptions, CVI_DataMatrixAdvancedOptions>(advancedOptions);
 
+            try
+            {
             // The count comes from the managed collection, which matches the array just built from
             // it.
             IntPtr reply = VisionDll.imaqReadDataMatrixBarcode3(
@@ -399,6 +402,11 @@ namespace NationalInstruments.Vision.Analysis
             Utilities.ThrowError(reply);
 
             return Utilities.ConvertIntPtrToStructure<DataMatrixReport, CVI_DataMatrixReport>(reply, true);
+            }
+            finally
+            {
+                Marshal.FreeCoTaskMem(cviDataMatrixAdvancedOptions);
+            }
         }
     }
 }
