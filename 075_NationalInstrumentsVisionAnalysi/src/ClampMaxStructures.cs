@@ -603,7 +603,7 @@ namespace NationalInstruments.Vision.Analysis
                 _resultColor.GetHashCode() ^
                 _clampLocationsColor.GetHashCode() ^
                 _curvesColor.GetHashCode() ^
-                _overlayGroupName.GetHashCode();
+                (_overlayGroupName == null ? 0 : _overlayGroupName.GetHashCode());
         }
 
         /// <summary>
