@@ -169,8 +169,8 @@ namespace NationalInstruments.Controls.Shell
 
         private void OnEnumTypeChanged()
         {
-            // The existing items are not cleared, so changing EnumType again appends the new
-            // type's members after the old ones.
+            // The existing items are cleared, so changing EnumType again lists only the new
+            // type's members.
             InitComboBox();
             UpdateComboBoxValue();
         }
@@ -199,6 +199,12 @@ namespace NationalInstruments.Controls.Shell
         private void InitComboBox()
         {
             RemoveTempItem();
+            _infos.Clear();
+
+            if (EnumType == null)
+            {
+                return;
+            }
 
             // Only the public static fields of an enum type are its members, so this lists each
             // named value once, in declaration order.
