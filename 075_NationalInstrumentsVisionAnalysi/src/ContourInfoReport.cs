@@ -128,13 +128,12 @@ namespace NationalInstruments.Vision.Analysis
         public bool Equals(ContourInfoReport other)
         {
             // The collections are compared by reference, so equal contents in different
-            // collections give false. A null collection in this instance throws rather than
-            // returning false.
+            // collections give false. A null collection equals only null.
             return other != null &&
                     _hasEquation.Equals(other._hasEquation) && _lengthReal == other._lengthReal &&
-                    _length == other._length && _curvatureReal.Equals(other._curvatureReal) &&
-                    _curvaturePixel.Equals(other._curvaturePixel) &&
-                    _contourPoints.Equals(other._contourPoints) && _sourcePoints.Equals(other._sourcePoints);
+                    _length == other._length && object.Equals(_curvatureReal, other._curvatureReal) &&
+                    object.Equals(_curvaturePixel, other._curvaturePixel) &&
+                    object.Equals(_contourPoints, other._contourPoints) && object.Equals(_sourcePoints, other._sourcePoints);
         }
 
         /// <summary>
