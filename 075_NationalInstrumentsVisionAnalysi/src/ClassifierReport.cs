@@ -106,7 +106,7 @@ namespace NationalInstruments.Vision.Analysis
         public override int GetHashCode()
         {
             // XOR of the two field hashes, so equal scores always hash the same.
-            return _className.GetHashCode() ^ _distance.GetHashCode();
+            return (_className == null ? 0 : _className.GetHashCode()) ^ _distance.GetHashCode();
         }
 
         /// <summary>
@@ -205,7 +205,7 @@ namespace NationalInstruments.Vision.Analysis
         {
             // Includes the index, so two samples of the same class at the same distance usually
             // hash differently.
-            return ClassName.GetHashCode() ^ Distance.GetHashCode() ^ _index.GetHashCode();
+            return (ClassName == null ? 0 : ClassName.GetHashCode()) ^ Distance.GetHashCode() ^ _index.GetHashCode();
         }
 
         /// <summary>
