@@ -22,8 +22,8 @@ namespace NationalInstruments.Vision.Analysis
         /// <param name="sourcePoints">Boundary points used in calculating contour points.</param>
         public ExtractContourReport(Collection<PointContour> contourPoints, Collection<PointContour> sourcePoints)
         {
-            // Both collections are stored by reference without a null check. A null here makes
-            // Equals throw, while GetHashCode and ToString treat it as empty.
+            // Both collections are stored by reference without a null check. Equals, GetHashCode
+            // and ToString accept a null here.
             _contourPoints = contourPoints;
             _sourcePoints = sourcePoints;
         }
@@ -62,7 +62,7 @@ namespace NationalInstruments.Vision.Analysis
             // Collection equality is by reference, so two reports count as equal only if they
             // share the same collection objects.
             return other != null &&
-                    _contourPoints.Equals(other._contourPoints) && _sourcePoints.Equals(other._sourcePoints);
+                    object.Equals(_contourPoints, other._contourPoints) && object.Equals(_sourcePoints, other._sourcePoints);
         }
 
         /// <summary>
