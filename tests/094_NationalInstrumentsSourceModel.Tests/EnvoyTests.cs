@@ -60,5 +60,34 @@ namespace NationalInstruments.SourceModel.Tests
             Assert.Same(first, first.ReferencedFile.Envoy);
             Assert.Equal(2, project.AllFiles.Count());
         }
+
+        [Fact]
+        public void UndoingAKeywordChangeRestoresThePreviousKeywords()
+        {
+            SourceFile projectFile = Project.CreateNewProject(_host, null);
+            var project = (Project)projectFile.MainDefinition;
+            SourceFileReference item;
+            using (var transaction = projectFile.TransactionManager.BeginTransaction("add", TransactionPurpose.User))
+            {
+                item = project.AddNewSourceFileReference("DefaultTarget", new QualifiedName("Main.x3"));
+                transaction.Commit();
+            }
+            using (var transaction = projectFile.TransactionManager.BeginTransaction("keywords", TransactionPurpose.User))
+            {
+                item.ChangeBindingKeywords(new[] { "Extra" }, null);
+                transaction.Commit();
+            }
+            Assert.Contains("Extra", item.BindingKeywords);
+
+            projectFile.TransactionManager.RollbackLastCommittedUserTransaction();
+            Assert.DoesNotContain("Extra", item.BindingKeywords);
+        }
+
+        [Fact]
+        public void AnAssemblyIsLoadedFromTheDefinitionsLocation()
+        {
+            var definition = new AssemblyLoaderDefinition { Location = typeof(EnvoyTests).Assembly.Location };
+            Assert.Same(typeof(EnvoyTests).Assembly, definition.Assembly);
+        }
     }
 }
