@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading.Tasks;
 using NationalInstruments.Composition;
 using NationalInstruments.ProjectExplorer.Modeling;
 using NationalInstruments.SourceModel.Modeling;
@@ -114,6 +115,16 @@ namespace NationalInstruments.ProjectExplorer.Tests
         {
             string twice = Explorer.Replace("QualifiedName=\"Other.x3\"", "QualifiedName=\"Main.x3\"");
             Assert.ThrowsAny<ArgumentException>(() => Load(ExplorerFile(twice)));
+        }
+
+        [Fact]
+        public void AProjectRootWithoutItemsIsRead()
+        {
+            string empty = "<ProjectExplorer xmlns=\"http://www.ni.com/ProjectData.xsd\"><ProjectRootItem SortType=\"ByName\"></ProjectRootItem></ProjectExplorer>";
+            // Reading used to spin for ever at the root's end tag.
+            Task<SourceFile> load = Task.Run(() => Load(ExplorerFile(empty)));
+            Assert.True(load.Wait(TimeSpan.FromSeconds(30)));
+            Assert.Empty(ExplorerData(load.Result).ProjectManager.Root.ProjectItemChildren);
         }
     }
 }
