@@ -174,8 +174,8 @@ namespace NationalInstruments.Vision.Analysis
                     _maxDistance == other._maxDistance &&
                     _maxDistanceReal == other._maxDistanceReal &&
                     _label == other._label &&
-                    _templateSubsectionPoints.Equals(other._templateSubsectionPoints) &&
-                    _targetSubsectionPoints.Equals(other._targetSubsectionPoints);
+                    object.Equals(_templateSubsectionPoints, other._templateSubsectionPoints) &&
+                    object.Equals(_targetSubsectionPoints, other._targetSubsectionPoints);
         }
 
         /// <summary>
