@@ -581,12 +581,10 @@ namespace NationalInstruments.SystemConfiguration
             FirmwareStatus status;
             IntPtr updateDetailsPtr;
             var returnValue = Restricted.SystemConfiguration.NativeMethods.NISysCfgEraseFirmware(Handle, autoStopTasks, out status, out updateDetailsPtr);
-            // Unlike the self-test path, the status is checked before the details string is
-            // marshaled and freed. When the call fails, that native string is not freed here, and
-            // its text does not reach the exception.
-            ExceptionBuilder.CheckErrorAndThrow(returnValue, SessionHandle);
-
+            // Freed before the status check so the native details string is released whether or
+            // not the call fails.
             var updateDetails = SysCfgUtil.MarshalStringAndFree(updateDetailsPtr);
+            ExceptionBuilder.CheckErrorAndThrow(returnValue, SessionHandle);
 
             return new FirmwareStatusResult(status, updateDetails);
         }
