@@ -74,9 +74,8 @@ namespace NationalInstruments.SourceModel.Modeling
 				_collection.Add(_newValue);
 				break;
 			case ListChangeTypes.Remove:
-				// Redo of Remove removes the first equal element, not necessarily the one at
-				// index.
-				_collection.Remove(_oldValue);
+				// Redo of Remove removes the element at index, the same one as the original edit.
+				_collection.RemoveAt(_index);
 				break;
 			}
 		}
@@ -91,9 +90,8 @@ namespace NationalInstruments.SourceModel.Modeling
 			switch (_changeType)
 			{
 			case ListChangeTypes.Add:
-				// Undo of Add removes the first element equal to newValue. With duplicates, that
-				// need not be the one that was appended.
-				_collection.Remove(_newValue);
+				// Undo of Add removes the last element, which is the one that was appended.
+				_collection.RemoveAt(_collection.Count - 1);
 				break;
 			case ListChangeTypes.Remove:
 				// Undo of Remove puts oldValue back at index, so index must be the position the
