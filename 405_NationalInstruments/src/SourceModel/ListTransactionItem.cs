@@ -107,7 +107,14 @@ namespace NationalInstruments.SourceModel
                     list.Insert(Math.Max(0, Math.Min(_index, list.Count)), _newItem);
                     break;
                 case ListChangeType.Remove:
-                    list.Remove(_oldItem);
+                    if (_index >= 0 && _index < list.Count && Equals(list[_index], _oldItem))
+                    {
+                        list.RemoveAt(_index);
+                    }
+                    else
+                    {
+                        list.Remove(_oldItem);
+                    }
                     break;
                 case ListChangeType.Set:
                     list[_index] = _newItem;
