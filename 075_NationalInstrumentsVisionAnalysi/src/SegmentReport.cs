@@ -72,23 +72,9 @@ namespace NationalInstruments.Vision.Analysis
         public bool Equals(SegmentReport other)
         {
             return other != null &&
-                PointsEqual(_points, other._points) &&
+                Vision.Internal.Utilities.CollectionsEqual(_points, other._points) &&
                 _isOpen == other._isOpen &&
                 _weight == other._weight;
-        }
-
-        private static bool PointsEqual(Collection<ContourPoint> a, Collection<ContourPoint> b)
-        {
-            if (object.ReferenceEquals(a, b))
-                return true;
-            if (a.Count != b.Count)
-                return false;
-            for (int i = 0; i < a.Count; i++)
-            {
-                if (!object.Equals(a[i], b[i]))
-                    return false;
-            }
-            return true;
         }
         #endregion
 

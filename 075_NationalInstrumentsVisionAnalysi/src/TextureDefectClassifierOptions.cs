@@ -203,23 +203,7 @@ namespace NationalInstruments.Vision.Analysis
                 && this._windowOptions.Equals(other._windowOptions)
                 && this._waveletOptions.Equals(other._waveletOptions)
                 && this._cooccurrenceOptions.Equals(other._cooccurrenceOptions)
-                && BandsEqual(this._bandsUsed, other._bandsUsed);
-        }
-
-        private static bool BandsEqual(Collection<int> a, Collection<int> b)
-        {
-            if (a.Count != b.Count)
-            {
-                return false;
-            }
-            for (int i = 0; i < a.Count; i++)
-            {
-                if (a[i] != b[i])
-                {
-                    return false;
-                }
-            }
-            return true;
+                && Vision.Internal.Utilities.CollectionsEqual(this._bandsUsed, other._bandsUsed);
         }
 
         /// <inheritdoc/>
