@@ -57,7 +57,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
             if (_timeout != -1d)
             {
                 // Timeout can be set to infinite by consumer. Otherwise, we use the max timeout for calibration request.
-                _timeout = Math.Max(timeout, _timeout);
+                _timeout = timeout == -1d ? -1d : Math.Max(timeout, _timeout);
             }
         }
 
