@@ -172,9 +172,12 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
         /// </summary>
         private static void ResetHardwareSyncSignals()
         {
-            _registeredForSyncSignalReset = false;
-            _syncSignalForChassis.Clear();
-            _unusedSyncSignals.Clear();
+            lock(_pxiMultiChassisSynchronizationModelLock)
+            {
+                _registeredForSyncSignalReset = false;
+                _syncSignalForChassis.Clear();
+                _unusedSyncSignals.Clear();
+            }
         }
     }
 }
