@@ -85,7 +85,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
       }
 
       // Get the channel services
-      var channelServices = new List<IChannelService>(channels.Select(c => c.QueryService<IChannelService>().First())
+      var channelServices = new List<IChannelService>(channels.Select(c => c.QueryService<IChannelService>().FirstOrDefault())
         .Where(cs => cs != null));
 
       // Get the subsystem model
