@@ -18,11 +18,11 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
                 adcCustomTimingModeRange = analogInputDatasheet.ADCCustomTimingModeRange.ToList();
             }
 
-            // The second range element is used as a count, not an upper bound. For example, range
-            // {1,10} gives modes 1 to 10, and {3,10} gives 3 to 12. The code indexes the range
+            // The second range element is used as an inclusive upper bound. For example, range
+            // {1,10} gives modes 1 to 10, and {3,10} gives 3 to 10. The code indexes the range
             // without a guard, so it needs at least two elements.
             return new Filter[] { Filter.None }
-                .Concat(Enumerable.Range((int)adcCustomTimingModeRange[0], (int)adcCustomTimingModeRange[1])
+                .Concat(Enumerable.Range((int)adcCustomTimingModeRange[0], (int)adcCustomTimingModeRange[1] - (int)adcCustomTimingModeRange[0] + 1)
                 .Select(m => (Filter)(Filter.Delta1Ms - 1 + m)))
                 .ToList();
         }
