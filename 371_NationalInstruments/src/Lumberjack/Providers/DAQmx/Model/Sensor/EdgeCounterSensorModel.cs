@@ -186,7 +186,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor
             // Reports at error severity with a code of 0, linked to the command id so the user can
             // jump to it.
             context.ReportMessage(originatingSource, category, originatingSource, 0, message, MessageSeverity.Error, commandId);
-            return false;
+            return true;
         }
     }
 }
