@@ -466,11 +466,10 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor
         /// </summary>
         internal virtual void UpdateValuesOnPhysicalUnitChanged(UpdateValueAction updateValue)
         {
-            // Minimum is updated before maximum; with a hardware range both setters write fixed
-            // slots, so the order only matters when the slot is chosen by comparing the stored
-            // values.
-            PhysicalMinimum = updateValue(PhysicalMinimum);
-            PhysicalMaximum = updateValue(PhysicalMaximum);
+            // Each stored slot is converted in place, so the user's ordering of range 1 and
+            // range 2 is kept and no value is read after it has already been converted.
+            PhysicalRange1 = updateValue(PhysicalRange1);
+            PhysicalRange2 = updateValue(PhysicalRange2);
         }
 
         internal void UpdateMaximumElectricalRange(Range<double> maximumRange)
