@@ -18,7 +18,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Teds
         private const string CustomPhysicalUnitKilograms = "Kilograms";
         private const string CustomPhysicalUnitGrams = "Grams";
         private const string CustomPhysicalUnitGramsPerLiter = "Grams Per Liter";
-        private const string CustomPhysicalUnitKilogramPerMeterCube = "Kilograms Per Liter";
+        private const string CustomPhysicalUnitKilogramPerMeterCube = "Kilograms Per Meter Cube";
         private const string CustomPhysicalUnitMolesPerMeterCube = "Moles Per Meter Cube";
         private const string CustomPhysicalUnitMolesPerLiter = "Moles Per Liter";
         private const string CustomPhysicalUnitMeterCubePerMeterCube = "Meter Cube Per Meter Cube";
