@@ -103,9 +103,8 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Teds
             double electricalMaximumInBaseUnits;
             if (!TryGetElectricalValueInBaseUnits(electricalRangeAndUnits.Maximum, electricalRangeAndUnits.TedsUnits, out electricalMaximumInBaseUnits))
             {
-                // The failure for the maximum is reported under the same property name as the
-                // minimum.
-                return TedsConfigurationStatusFactory.ForUnexpectedTedsPropertyValue("%MinElecVal", electricalRangeAndUnits.Maximum + " " + electricalRangeAndUnits.TedsUnits);
+                // The failure for the maximum is reported under the maximum's own property name.
+                return TedsConfigurationStatusFactory.ForUnexpectedTedsPropertyValue("%MaxElecVal", electricalRangeAndUnits.Maximum + " " + electricalRangeAndUnits.TedsUnits);
             }
             // The limits stored here are already in the scaling units, while the units text is
             // still the one from the sheet.
