@@ -285,9 +285,9 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Timing
         internal override void ConfigureTiming(IDaqTask task, double sampleRate)
         {
             // Buffer holds ten seconds of samples, for example 1000 Hz gives 10000 samples. The
-            // cast truncates, so rates below 0.1 Hz give a buffer of 0. A NaN rate casts to an
+            // size is rounded up, so any positive rate gives at least one sample. A NaN rate casts to an
             // unspecified value.
-            var bufferSize = 10 * (ulong)sampleRate;
+            var bufferSize = (ulong)Math.Ceiling(10 * sampleRate);
             task.SetSampQuantSampMode(AcquisitionType.ContinuousSamples);
             task.SetSampTimingType(SampleTimingType.SampleClock);
             task.SetSampClkRate(sampleRate);
