@@ -37,10 +37,12 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Mutations
             foreach (var analogOutputChannel in analogOutputChannels)
             {
                 var supportedDataTypes = analogOutputChannel.Descendants(_supportedDataTypeXName).ToList();
-                // Contains compares attribute instances, not their names and values, so a Double
-                // attribute read from the file does not match this newly made one.
+                // Attributes are compared by name and value, so a Double attribute read from the
+                // file matches this newly made one.
                 var supportsDouble = supportedDataTypes.Any(supportedDataType =>
-                    supportedDataType.Attributes(_supportedTypeXName).Contains(doubleSupportedTypeAttribute));
+                    supportedDataType.Attributes().Any(attribute =>
+                        (attribute.Name == _supportedTypeXName || attribute.Name == doubleSupportedTypeAttribute.Name)
+                        && attribute.Value == doubleSupportedTypeAttribute.Value));
                 if (!supportsDouble)
                 {
                     analogOutputChannel.Add(supportedDataTypeElement);
