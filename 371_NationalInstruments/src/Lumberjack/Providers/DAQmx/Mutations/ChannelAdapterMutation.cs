@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Security;
 using System.Xml.Linq;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Mutations
@@ -129,11 +130,11 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Mutations
 			return XElement.Parse(string.Format(
 				CultureInfo.InvariantCulture,
 				UnscaledOutputTemplate,
-				scaledChannelAlias,
-				scaledChannelCategory,
-				sampleRateString,
-				channelSource,
-				unitsAbbreviation));
+				SecurityElement.Escape(scaledChannelAlias),
+				SecurityElement.Escape(scaledChannelCategory),
+				SecurityElement.Escape(sampleRateString),
+				SecurityElement.Escape(channelSource),
+				SecurityElement.Escape(unitsAbbreviation)));
 		}
 	}
 }
