@@ -47,8 +47,12 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Mutations
             {
                 var chassisName = GetStringAttributeValue(element, "Chassis");
                 var chassisDeviceName = GetStringAttributeValue(element, "ChassisSerialNumber");
-                // A module without a Chassis attribute gives a null key, which makes the
-                // dictionary throw.
+                // A module without a Chassis attribute has no key and is left where it is.
+                if (chassisName == null)
+                {
+                    continue;
+                }
+
                 if (!_chassisDictionary.ContainsKey(chassisName))
                 {
                     _chassisDictionary.Add(chassisName, new ChassisInformation(chassisDeviceName, new List<XElement> {element}));
