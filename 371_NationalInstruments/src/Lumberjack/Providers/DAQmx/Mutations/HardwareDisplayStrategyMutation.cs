@@ -79,11 +79,14 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Mutations
                         if (stylePovider == "FieldDAQDeviceDisplayStrategyProvider"
                             && this.TryGetInteger(chassisElement, "ProductIdentifier", out productIdentifier))
                         {
-                            // The indexer throws KeyNotFoundException for a product identifier
-                            // that is not among the five keys in the map.
-                            var deviceLabel = _fieldDaqProductIdentifierToDeviceLabelDictionary[productIdentifier];
-                            SetDeviceLabel(chassisElement, deviceLabel);
-                            mutated = true;
+                            // A product identifier that is not among the five keys in the map
+                            // gets no label.
+                            string deviceLabel;
+                            if (_fieldDaqProductIdentifierToDeviceLabelDictionary.TryGetValue(productIdentifier, out deviceLabel))
+                            {
+                                SetDeviceLabel(chassisElement, deviceLabel);
+                                mutated = true;
+                            }
                         }
                     }                   
                 }
