@@ -61,10 +61,10 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Mutations
                     continue;
                 }
 
-                // Channels are gathered from the whole document, not only this module, so every
-                // channel is revisited once per module model.
+                // Channels are gathered from this module only, so each channel is checked against
+                // its own module's datasheet.
                 var inputChannels = MutationHelpers.ElementsOfType(
-                    rootElement.Descendants(),
+                    moduleModel.Descendants(),
                     typeof(InputChannelModel),
                     parsedElementFactory);
                 foreach (var inputChannel in inputChannels)
@@ -166,13 +166,13 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Mutations
         private bool TryGetBridgeConfiguration(XElement channel, out string bridgeConfiguration)
         {
             var parsedElementFactory = _host.GetSharedExportedValue<ParsedElementFactory>();
-            // Single throws when the channel has no bridge sensor or more than one, so the null
-            // check below is never reached through that path.
+            // SingleOrDefault yields null when the channel has no bridge sensor and throws when it
+            // has more than one.
             var bridgeSensorModel = MutationHelpers.ElementsOfType(
                     channel.Descendants(),
                     typeof(BridgeSensorModel),
                     parsedElementFactory)
-                .Single();
+                .SingleOrDefault();
             if (bridgeSensorModel == null)
             {
                 bridgeConfiguration = string.Empty;
