@@ -53,8 +53,9 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Mutations
                     out directionPropertyValue);
                 if (!hasDirectionProperty)
                 {
-                    // There is nothing to mutate.
+                    // There is no Direction attribute to carry over.
                     this.CreateDirectionModels(module, directionModelGroups, string.Empty);
+                    mutated = true;
                     continue;
                 }
                 
