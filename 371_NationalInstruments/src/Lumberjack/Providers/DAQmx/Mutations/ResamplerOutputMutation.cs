@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Security;
 using System.Xml.Linq;
 
 namespace NationalInstruments.Lumberjack.Providers.DAQmx.Mutations
@@ -90,7 +91,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Mutations
 					string realAlias;
 					string realCategory;
 					MutationHelpers.ParseTagString(scaledOutputElement.Attribute("Alias").Value, "string", out realAlias);
-					MutationHelpers.ParseTagString(scaledOutputElement.Attribute("Category").Value, "string", out realCategory);
+					realCategory = scaledOutputElement.Attribute("Category").Value;
 
 					double originalSampleRate;
 					this.TryGetDouble(scaledOutputElement, "SampleRate", out originalSampleRate);
@@ -178,12 +179,12 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Mutations
 			return XElement.Parse(string.Format(
 				CultureInfo.InvariantCulture,
 				string.IsNullOrEmpty(realChannelPath) ? ResamplerOutputTemplateWithoutPath : ResamplerOutputTemplateWithPath,
-				realChannelAlias,
-				realChannelCategory,
+				SecurityElement.Escape(realChannelAlias),
+				SecurityElement.Escape(realChannelCategory),
 				sampleRateString,
-				channelSource,
-				unitsAbbreviation,
-				realChannelPath));
+				SecurityElement.Escape(channelSource),
+				SecurityElement.Escape(unitsAbbreviation),
+				SecurityElement.Escape(realChannelPath)));
 		}
 	}
 }
