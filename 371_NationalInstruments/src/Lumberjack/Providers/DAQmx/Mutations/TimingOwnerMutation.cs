@@ -139,6 +139,8 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Mutations
                 {
                     // Get chassis timing model and chassis timing owner
                     var chassisTimingModel = GetChassisTimingModel(chassisProxy, chassisTimingModelName, timingLevel);
+                    if (chassisTimingModel == null)
+                        continue;
                     var chassisTimingOwner = GetTimingOwner(chassisProxy, ChassisTimingOwnerName);
 
                     // Copy timing model attributes other than Id and Level to chassis timing model (if it does not have the attribute)
@@ -177,9 +179,9 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Mutations
             // Get chassis timing model that has the same timing level
             return chassisProxy.Descendants(XName.Get(chassisTimingModelName, DaqNamespace)).FirstOrDefault(chassisTimingModel =>
             {
-                // Throws if a chassis model has no readable Level, because Equals is then called
-                // on null.
-                return GetTimingLevel(chassisTimingModel).Equals(timingLevel);
+                // A chassis model with no readable Level only matches a top-level model that also
+                // has no readable Level.
+                return string.Equals(GetTimingLevel(chassisTimingModel), timingLevel);
             });
         }
 
@@ -191,10 +193,10 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Mutations
                 if (sourceAttribute.Name == IdAttributeName || sourceAttribute.Name == LevelAttributeName)
                     continue;
 
-                // Stops at the first attribute the destination already has, so later attributes
-                // are not copied even if missing.
+                // Skips attributes the destination already has, so later attributes are still
+                // copied if missing.
                 if (destination.Attribute(sourceAttribute.Name) != null)
-                    return;
+                    continue;
 
                 var destinationAttribute = new XAttribute(sourceAttribute);
                 destination.Add(destinationAttribute);
