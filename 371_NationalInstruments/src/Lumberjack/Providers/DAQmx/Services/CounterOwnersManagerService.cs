@@ -143,6 +143,12 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Services
       // symbol will update when service is initialized.
       foreach (var counterChannel in counterChannels)
       {
+        // A disabled or unconfigured channel owns nothing.
+        var ownerChannel = counterChannel.ChannelModel;
+        if (ownerChannel != null && (ownerChannel.Disabled || !ownerChannel.Configured))
+        {
+          continue;
+        }
         CreateMappingsForAllInputTerminals(counterChannel);
       }
       
