@@ -114,13 +114,14 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Services
         public void SetServiceInitialized(bool result) => _serviceInitialized.TrySetResult(result);
 
         /// <summary>
-        /// If the pem is set, remove observers and reset the initialized flag, incase you open multiple configs
+        /// Remove observers if the pem is set, and reset the initialized flag, incase you open multiple configs
         /// (observer may need to be removed).
         /// </summary>
         protected override void CleanUp()
         {
             if (ProcessingElementModel == null)
             {
+                ResetServiceInitialized();
                 return;
             }
 
