@@ -143,8 +143,8 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Channel.Inter
             if (element == null)
                 return false;
 
-            // The Any predicate counts every message whose severity is not Error.
-            return element.GetElementMessages().Any(m => m.Message.Severity != MessageSeverity.Error);
+            // The Any predicate counts every message whose severity is Error.
+            return element.GetElementMessages().Any(m => m.Message.Severity == MessageSeverity.Error);
         }
 
         protected override string GetLiveValueOverrideText()
