@@ -82,7 +82,13 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
         /// </summary>
         public static void ApplyCalculatedShuntGainValuesForChannels(IReadOnlyCollection<InputChannelViewModel> channels, ICompositionHost host)
         {
-            using (var txn = host.GetActiveChannelProcessingElementSubsystemOwner()?
+            var sourceModelSubsystemOwner = host.GetActiveChannelProcessingElementSubsystemOwner();
+            if (sourceModelSubsystemOwner == null)
+            {
+                return;
+            }
+
+            using (var txn = sourceModelSubsystemOwner
                 .TransactionManager.BeginTransaction("Apply calculated shunt gain adjustment values", TransactionPurpose.UserEdit))
             {
                 foreach (var channel in channels)
