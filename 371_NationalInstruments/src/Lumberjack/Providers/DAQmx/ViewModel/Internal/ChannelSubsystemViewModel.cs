@@ -29,8 +29,8 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
     internal abstract class ChannelSubsystemViewModel : ConfigurationViewModel, IModelObserver
     {
         /// <summary>
-        /// Set nowhere in this class, so the table refresh in AtomicActionComplete runs only if
-        /// something else sets it; the flag is cleared before the refresh, so one request gives at
+        /// Set when a channel adapter is added or removed, so the table refresh in
+        /// AtomicActionComplete runs; the flag is cleared before the refresh, so one request gives at
         /// most one refresh.
         /// </summary>
         private bool _refreshTable;
@@ -219,6 +219,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
             if (newComponent is ChannelAdapter channelToAdd)
             {
                 _channelsToAdd.Add(channelToAdd);
+                _refreshTable = true;
             }
         }
 
@@ -227,6 +228,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
             if (oldComponent is ChannelAdapter channelToRemove)
             {
                 _channelsToRemove.Add(channelToRemove);
+                _refreshTable = true;
             }
         }
 
