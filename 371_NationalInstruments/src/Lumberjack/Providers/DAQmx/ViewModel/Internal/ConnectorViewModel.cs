@@ -53,7 +53,12 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
         private void OnMessageStateChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             // For Add actions the new items are checked, and for every other action the old items.
-            // A Reset action has null OldItems, so this line would throw on one.
+            // A Reset action has null OldItems, so it refreshes the table directly.
+            if (e.Action == NotifyCollectionChangedAction.Reset)
+            {
+                RefreshTable();
+                return;
+            }
             var newItems = (e.Action == NotifyCollectionChangedAction.Add ? e.NewItems : e.OldItems).Cast<MessageInfo>();
             // Category is matched by substring, so any category that contains these names also
             // starts a refresh.
