@@ -343,6 +343,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
                 if (viewModel != null)
                 {
                     ChannelSubsystemViewModels.Remove(viewModel);
+                    viewModel.CleanUp();
                 }
             }
         }
