@@ -62,6 +62,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
             if (oldComponent is DAQmxChassisModelProxy chassis)
             {
                 // Removing a chassis queues all of its modules for removal along with it.
+                chassis.RemoveObserver(this);
                 ChildModelsToRemove.AddRange(chassis.DAQmxModules);
             }
         }
