@@ -195,7 +195,10 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
 		{
 			base.ComponentRemoved(owner, oldComponent, transactionItem);
 			if (oldComponent is DAQmxChassisModelProxy daqmxModelProxy)
+			{
+				daqmxModelProxy.RemoveObserver(this);
 				_modulesToRemove.AddRange(daqmxModelProxy.DAQmxModules);
+			}
 
 			if (oldComponent is DAQmxModuleModel daqmxModuleModel)
 				_modulesToRemove.Add(daqmxModuleModel);
