@@ -42,10 +42,8 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Internal
 
         internal static IEnumerable<NationalInstruments.Controls.Range<double>> GetRanges(IEnumerable<IViewModel> selection)
         {
-            // Yields exactly one range, taken from the first selected filter; other selected
-            // channels' ranges are not consulted. First() throws if the selection holds no
-            // DigitalFilterModel.
-            yield return ShellCommandHelpers.GetSelectedModels<DigitalFilterModel>(selection).First().DigitalFilterMinimumPulseWidthRange.Value;
+            // One range for each selected filter; none if the selection holds no DigitalFilterModel.
+            return ShellCommandHelpers.GetSelectedModels<DigitalFilterModel>(selection).Select(f => f.DigitalFilterMinimumPulseWidthRange.Value);
         }
 
         private static readonly Lazy<NationalInstruments.Controls.Shell.PropertySymbolCommand> _instance = new Lazy<NationalInstruments.Controls.Shell.PropertySymbolCommand>(() => new SetDigitalFilterMinimumPulseWidthCommand());
