@@ -77,19 +77,25 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Sensor.Intern
         {
             base.Initialize();
 
-            // If either the scale or the unit is missing, both children stay null objects, so the
-            // screen shows neither half of the pair.
-            if (Model.ScaleModel == NullScaleModel.Instance || Model.PhysicalUnitModel == NullUnitModel.Instance)
+            // A missing scale or unit leaves only that child as its null object, so the screen
+            // still shows the other half of the pair.
+            if (Model.ScaleModel == NullScaleModel.Instance)
             {
                 SetScaleViewModel(NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Scale.Internal.NullScaleViewModel.Instance);
+            }
+            else
+            {
+                SetScaleViewModel(Model.ScaleModel.CreateViewModel() as NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Scale.Internal.ScaleViewModel);
+                // Initialize runs only after the field is set, so the new child is the one that gets
+                // initialized.
+                _scaleViewModel.Initialize();
+            }
+
+            if (Model.PhysicalUnitModel == NullUnitModel.Instance)
+            {
                 _unitViewModel = NullUnitViewModel.Instance;
                 return;
             }
-
-            SetScaleViewModel(Model.ScaleModel.CreateViewModel() as NationalInstruments.Lumberjack.Providers.DAQmx.ViewModel.Scale.Internal.ScaleViewModel);
-            // Initialize runs only after the field is set, so the new child is the one that gets
-            // initialized.
-            _scaleViewModel.Initialize();
 
             _unitViewModel = Model.PhysicalUnitModel.CreateViewModel() as UnitViewModel;
             _unitViewModel.Initialize();
