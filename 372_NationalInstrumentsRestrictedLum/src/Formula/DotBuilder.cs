@@ -21,6 +21,9 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
         {
             StringBuilder builder = new StringBuilder();
 
+            AppendHeader("AST", builder);
+            AppendScript(script, builder);
+
             AstToDot(builder, tree);
 
             builder.Append("}");
