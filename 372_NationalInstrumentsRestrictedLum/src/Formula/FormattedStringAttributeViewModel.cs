@@ -76,9 +76,11 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
                 if (_applyFormatting != value)
                 {
                     _applyFormatting = value;
-                    // No change notification is raised here, so bindings keep showing the old
-                    // computed value until CurrentValue changes.
+                    // Change notifications are raised here, so bindings show the new
+                    // computed value right away.
                     UpdateComputedValue();
+                    OnPropertyChanged("CurrentValue");
+                    OnPropertyChanged("CurrentValueAsObject");
                 }
             }
         }
