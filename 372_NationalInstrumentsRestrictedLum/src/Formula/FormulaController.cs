@@ -117,11 +117,14 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
             //Create all processing elements up front to ensure process create is called for all engines prior to multi-engine validation.
             var formulaProcessingElement = await engineSupervisor.CreateProcessingElementAsync(FormulaProcessingElementTypeId, EngineShutdownToken);
             processingElements.Add(formulaProcessingElement);
-            await formulaProcessingElement.SetParameterAsync(
-                "ProducerType",
-                _formulaModel.FormulaProducerType == FormulaProducerType.Digital ? "Digital" : "Analog",
-                StringParameter.ImmutableByInterface,
-                EngineShutdownToken);
+            if (formulaProcessingElement != null)
+            {
+                await formulaProcessingElement.SetParameterAsync(
+                    "ProducerType",
+                    _formulaModel.FormulaProducerType == FormulaProducerType.Digital ? "Digital" : "Analog",
+                    StringParameter.ImmutableByInterface,
+                    EngineShutdownToken);
+            }
 
             var resamplerProcessingElement = await engineSupervisor.CreateProcessingElementAsync("NI_RESAMPLER", EngineShutdownToken);
             processingElements.Add(resamplerProcessingElement);
@@ -775,6 +778,7 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
         protected override async Task RemoveControllerAsync(ICompositionHost host)
         {
             host.ActiveSystemReflector().GetRenameHelper().UnsubscribeFromRenames(this);
+            host.ActivePefSystemManager().RemoveSystemManagerObserver(this);
 
             // The timer belongs to the UI dispatcher, so it must be disposed on the UI thread.
             await _formulaModel.Host.GetSharedExportedValue<IScheduledActivityManager>().RunUIActivityIfNecessaryAsync("manage batch rename timer on UI thread",
