@@ -100,7 +100,10 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
                 const string gestureLocation = "SimpleContentTemplate";
                 // Labels are created up front so each combo box shows its title on first display.
                 var visualRecycler = new VisualRecycler(gestureLocation) {InitialCreateLabel = true};
-                visualRecycler.PopulateVisuals(visualCollectionProvider, commandContent.Content, DocumentEditSite.CommandContentManager.SelectionContext);
+                if (commandContent != null)
+                {
+                    visualRecycler.PopulateVisuals(visualCollectionProvider, commandContent.Content, DocumentEditSite.CommandContentManager.SelectionContext);
+                }
             }    
         }
 
