@@ -192,6 +192,8 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
                             // Messages are cleared before new ones are reported, so a channel
                             // whose error is gone loses its old message. Disabled channels get no
                             // new message.
+                            if (error.Channel == null)
+                                continue;
                             var statisticsElement = (Element)error.Channel;
                             statisticsElement.ClearLumberjackMessages();
                             if (!error.Channel.Disabled)
