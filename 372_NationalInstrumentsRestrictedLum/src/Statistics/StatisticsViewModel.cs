@@ -66,9 +66,8 @@ namespace NationalInstruments.Restricted.Lumberjack.Providers.CalculatedChannel.
             }
 
             using var showPopupsForModelAdd = ShowPopupsIf(onlyProducer != null && !onlyProducer.Configured);
-            // Channels[0] is read whether or not a popup will open, so the model must have at
-            // least one producer here.
-            LaunchOpenPopupActivityForChannel(onlyProducer, Channels[0]);
+            // Channels[0] is read only when the model has exactly one producer.
+            LaunchOpenPopupActivityForChannel(onlyProducer, onlyProducer != null ? Channels[0] : null!);
         }
 
         /// <inheritdoc />
