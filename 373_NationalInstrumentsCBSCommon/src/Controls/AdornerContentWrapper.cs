@@ -84,7 +84,9 @@ namespace NationalInstruments.CBSCommon.Controls
         {
             // Unsubscribed while the collection is rebuilt, so selection changes raised by Clear
             // and AddRange don't overwrite the remembered index before it is restored below.
-            TabControl.SelectionChanged -= ConfigurationWindowSelectionChanged;
+            var tabControl = TabControl;
+            if (tabControl != null)
+                tabControl.SelectionChanged -= ConfigurationWindowSelectionChanged;
 
             var tabsCollection = (ObservableCollection<ConfigurationTabItem>)GetValue(AdornerTabsProperty);
             tabsCollection.Clear();
@@ -92,9 +94,12 @@ namespace NationalInstruments.CBSCommon.Controls
             SetTabItemVisibility(tabsCollection.Count);
             // An empty tab list leaves nothing selected, but the remembered index is kept for the
             // next update.
-            TabControl.SelectedIndex = tabsCollection.Count == 0 ? -1 : _lastSelectedTabIndex;
+            if (tabControl != null)
+            {
+                tabControl.SelectedIndex = tabsCollection.Count == 0 ? -1 : _lastSelectedTabIndex;
 
-            TabControl.SelectionChanged += ConfigurationWindowSelectionChanged;
+                tabControl.SelectionChanged += ConfigurationWindowSelectionChanged;
+            }
         }
 
         /// <summary>
