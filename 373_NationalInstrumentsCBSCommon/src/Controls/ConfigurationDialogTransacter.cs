@@ -44,7 +44,11 @@ namespace NationalInstruments.CBSCommon.Controls
         internal void Transact(string description, Action action)
         {
             // Perform a logged, undo-able transaction via the source model
-            if (_transactImmediately)
+            if (_transactImmediately && _transactionManager == null)
+            {
+                action();
+            }
+            else if (_transactImmediately)
             {
                 // Each action becomes its own undoable transaction with the caller's description
                 // and the purpose given at construction.
