@@ -139,8 +139,8 @@ namespace NationalInstruments.CBSCommon.Controls
             // Tab headers are shown only when there is more than one tab to choose between.
             TabItemVisibility = tabs.Count > 1 ? Visibility.Visible : Visibility.Collapsed;
             // An empty list gets no selection. Otherwise the remembered index is reapplied,
-            // starting at 0 for a new window.
-            ConfigurationTabControl.SelectedIndex = tabs.Count == 0 ? -1 : _lastSelectedTabIndex;
+            // limited to the last tab, starting at 0 for a new window.
+            ConfigurationTabControl.SelectedIndex = tabs.Count == 0 ? -1 : Math.Min(_lastSelectedTabIndex, tabs.Count - 1);
         }
 
         private ObservableCollection<ConfigurationTabItem> GetTabsCollection()
