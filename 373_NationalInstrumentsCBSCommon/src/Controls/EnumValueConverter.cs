@@ -69,14 +69,15 @@ namespace NationalInstruments.CBSCommon.Controls
         /// </returns>
         public virtual object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            // Strings match the first choice whose label contains them as an ordinal,
-            // case-sensitive substring. For example, "On" matches a label "Online" when that label
-            // is listed before "On".
+            // Strings match the first choice whose label equals them, else the first choice whose
+            // label contains them as an ordinal, case-sensitive substring. For example, "On"
+            // matches a label "On" even when a label "Online" is listed before it.
             var s = value as string;
             // A non-string value must already be a ChoiceCommandParameterChoice. Anything else
             // gives null.
             var label = s != null ?
-                _commandParameter.Choices.FirstOrDefault(c => c.Label.Contains(s)) :
+                (_commandParameter.Choices.FirstOrDefault(c => c.Label == s) ??
+                 _commandParameter.Choices.FirstOrDefault(c => c.Label.Contains(s))) :
                 value as ChoiceCommandParameterChoice;
 
             // With no match, null goes back to the binding as the value.
