@@ -68,20 +68,22 @@ namespace NationalInstruments.CBSCommon.DataExport
                     resamplers[i] = new LastValueResampler((new TdmsResamplerSource(sourceChannels[i])), startTime, timeInterval);
                 }
 
-                var exportAdaptor = new CsvExportAdaptor(exportFilePath, channelGroupName,
+                using (var exportAdaptor = new CsvExportAdaptor(exportFilePath, channelGroupName,
                     sourceChannels.Select(ch => ch.Name).ToArray(),
                     sourceChannels.Select(ch => ch.UsiDataType).ToArray(),
-                    csvFormatSettings.AdditionalStoreParamXmlString);
-                var sampleAggregator = new SampleAggregator(
-                    resamplers.ToList(),
-                    exportAdaptor,
-                    startTime,
-                    timeInterval);
-                sampleAggregator.Aggregate(cancellationToken);
+                    csvFormatSettings.AdditionalStoreParamXmlString))
+                {
+                    var sampleAggregator = new SampleAggregator(
+                        resamplers.ToList(),
+                        exportAdaptor,
+                        startTime,
+                        timeInterval);
+                    sampleAggregator.Aggregate(cancellationToken);
 
-                // Close commits the data and closes the file. Without it, the rows appended during
-                // Aggregate are not committed.
-                exportAdaptor.Close();
+                    // Close commits the data and closes the file. Without it, the rows appended during
+                    // Aggregate are not committed.
+                    exportAdaptor.Close();
+                }
             }
         }
     }
