@@ -37,10 +37,10 @@ namespace NationalInstruments.CBSCommon.DataExport
             _source = source;
             _resampledStartTime = resampledStartTime;
             _resampledIncrement = resampledIncrement;
-            // One ten-thousandth of the output increment in seconds, added to the index ratio
+            // One ten-thousandth of a source sample, added to the index ratio
             // before flooring so a ratio that should be whole but lands just below it still floors
-            // up. An increment of 0.5 s gives 0.00005.
-            _roundingErrorEpsilon = resampledIncrement.TotalSeconds / 10000.0;
+            // up.
+            _roundingErrorEpsilon = 1.0 / 10000.0;
 
             // Initialize source index and value.
             MoveNext();
@@ -55,8 +55,8 @@ namespace NationalInstruments.CBSCommon.DataExport
         /// </summary>
         public PrecisionDateTime ResampledStartTime
         {
-            // The epsilon keeps the value computed from the constructor's increment even after
-            // this setter changes the increment.
+            // The epsilon is a fraction of a source sample, so it does not depend on the
+            // output increment.
             set { _resampledStartTime = value; }
         }
 
