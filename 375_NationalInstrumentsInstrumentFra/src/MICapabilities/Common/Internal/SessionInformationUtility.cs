@@ -206,13 +206,15 @@ namespace NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal
             var oldestCompatibleFormatVersion = 
                 parser.GetValueForKey<uint>(SessionInformation.OldestCompatibleFormatVersionProperty);
             
-            // A newer format, or one whose oldest compatible version is newer than what this code
-            // reads, is rejected with an exception rather than parsed with the wrong layout.
-            if (formatVersion > SessionInformation.CurrentFormatVersion || oldestCompatibleFormatVersion > SessionInformation.CurrentFormatVersion)
+            // A format whose oldest compatible version is newer than what this code reads is
+            // rejected with an exception rather than parsed with the wrong layout.
+            if (oldestCompatibleFormatVersion > SessionInformation.CurrentFormatVersion)
             {
                 throw new NotSupportedException(Resources.Strings.NewDriverVersionErrorMessage);
             }
 
+            // A newer format that is still compatible is read as the current one.
+            formatVersion = Math.Min(formatVersion, SessionInformation.CurrentFormatVersion);
             return true;
         }
 
