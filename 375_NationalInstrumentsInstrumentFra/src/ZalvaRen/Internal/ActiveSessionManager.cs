@@ -178,11 +178,20 @@ namespace NationalInstruments.InstrumentFramework.ZalvaRen.Internal
                 return true;
             }
 
-            // A source whose driver session stopped being monitorable is dropped from the map
-            // without closing the handle.
+            // A source whose driver session stopped being monitorable is dropped from the map;
+            // the handle is closed once no other source maps to it.
+            var session = this.SessionCollection[sourceName, SessionType.Hardware];
             this.SessionCollection.RemoveSession(sourceName, SessionType.Hardware);
 
-            if (this.SessionCollection.GetDictionaryForSessionType(SessionType.Hardware).Count == 0)
+            var hardwareSessions = this.SessionCollection.GetDictionaryForSessionType(SessionType.Hardware);
+            if (!hardwareSessions.Values.Any(s => ReferenceEquals(s, session)))
+            {
+                session.DriverOperation.Warning -= this.DCPowerDriverOperationWarning;
+                this.ActiveDebugSessions.Remove(session);
+                session.Close();
+            }
+
+            if (hardwareSessions.Count == 0)
             {
                 this.notifyAllSessionsClosedFlag = true;
             }
