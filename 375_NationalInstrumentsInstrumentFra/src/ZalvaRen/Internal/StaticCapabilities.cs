@@ -47,8 +47,8 @@ namespace NationalInstruments.InstrumentFramework.ZalvaRen.Internal
         public StaticCapabilities(string capabilities)
         {
             // Malformed JSON is swallowed: every field assigned after the failing point keeps its
-            // default (null strings and list, false, 0.0), and channels parsed before the failure
-            // stay in the list.
+            // default (null strings, false, 0.0), the output function list is empty, and channels
+            // parsed before the failure stay in the list.
             try
             {
                 JsonParser parser = new JsonParser(capabilities);
@@ -71,10 +71,13 @@ namespace NationalInstruments.InstrumentFramework.ZalvaRen.Internal
                 this.supportsSequenceMode = parser.TryGetValueForKeyOrDefault(SupportsSequenceModeKey, false);
                 this.supportsSelfCalibration = parser.TryGetValueForKeyOrDefault(SupportsSelfCalibrationKey, false);
                 this.supportsAutoRanging = parser.TryGetValueForKeyOrDefault(SupportsAutoRangeKey, false);
-                // A missing key gives an empty list, but after a JSON error this field stays null.
+                // A missing key or a JSON error gives an empty list.
                 this.outputFunctions = parser.TryGetValueForKeyOrDefault(OutputFunctionsKey, new List<string>());
             }
-            catch (JsonReaderException) { }
+            catch (JsonReaderException)
+            {
+                this.outputFunctions = new List<string>();
+            }
         }
         #endregion
 
@@ -124,8 +127,7 @@ namespace NationalInstruments.InstrumentFramework.ZalvaRen.Internal
             get
             {
                 var enumList = new List<OperatingMode>();
-                // Throws if the constructor hit a JSON error before outputFunctions was set,
-                // because it is then null.
+                // outputFunctions is empty if the constructor hit a JSON error.
                 foreach(var outputFunction in this.outputFunctions)
                 {
                     switch (outputFunction)
