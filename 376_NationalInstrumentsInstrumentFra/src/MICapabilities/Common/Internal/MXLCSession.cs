@@ -25,8 +25,8 @@ namespace NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal
             new Lazy<MXLCSession>(() => new MXLCSession());
 
         /// <summary>
-        /// Holds null until CreateSession runs, so the IsInvalid checks below throw if called
-        /// before that.
+        /// Holds null until CreateSession runs, so the IsInvalid checks in the query methods below
+        /// throw if called before that.
         /// </summary>
         private volatile SessionHandle internalSession;
 
@@ -163,9 +163,9 @@ namespace NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal
                     var cStatus = new NIError_Status();
                     {
                         // The doc on the native method says it returns true when the numbers are
-                        // equal; the result is passed through as is. Before any refresh, the
+                        // equal; the result is negated here. Before any refresh, the
                         // stored number is 0.
-                        ret = NIMXLCMethods.HasTerminalInformationChanged(
+                        ret = !NIMXLCMethods.HasTerminalInformationChanged(
                             this.internalSession,
                             this.systemChangeNumber,
                             ref cStatus);
@@ -241,7 +241,7 @@ namespace NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal
             // leaked.
             this.WaitForCreateSessionTask();
 
-            if (!this.internalSession.IsInvalid)
+            if (this.internalSession != null && !this.internalSession.IsInvalid)
             {
                 this.internalSession.Dispose();
             }
