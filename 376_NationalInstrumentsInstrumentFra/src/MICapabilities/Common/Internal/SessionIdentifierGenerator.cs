@@ -26,16 +26,15 @@ namespace NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal
         }
 
         /// <summary>
-        /// The value is read after the lock is released, so two concurrent callers can both receive
-        /// the later value.
+        /// The value is incremented and read under the lock, so each caller receives a distinct
+        /// value.
         /// </summary>
         public int GetUniqueIdentifier()
         {
             lock (instanceLock)
             {
-                ++identifier;
+                return ++identifier;
             }
-            return identifier;
         }
 
         private static SessionIdentifierGenerator instance = new SessionIdentifierGenerator();
