@@ -236,13 +236,13 @@ namespace NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal
         }
 
         /// <summary>
-        /// Returns true only for the insufficient-buffer status; every other status, including real
-        /// errors, returns false.
+        /// Returns true for the insufficient-buffer status and for any negative error status; every
+        /// other status returns false.
         /// </summary>
         private static bool TestForErrorAndWarnings(int status)
         {
             // Not treating insufficient buffer size error as an actual error since we use it to make nested calls to get the actual data.
-            if (status == SessionInformation.InsufficientBufferSizeErrorCode)
+            if (status == SessionInformation.InsufficientBufferSizeErrorCode || status < 0)
             {
                 return true;
             }
