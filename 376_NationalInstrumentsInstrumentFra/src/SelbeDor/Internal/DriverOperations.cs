@@ -547,7 +547,7 @@ namespace NationalInstruments.InstrumentFramework.SelbeDor.Internal
                 {
                     try
                     {
-                        AbortSession(sourceName);
+                        AbortSession(sourceName, sessionType);
                     }
                     catch (Exception)
                     {
