@@ -16,6 +16,7 @@ namespace NationalInstruments.InstrumentFramework.DrateMex.Internal
         private const uint NoProductNumber = 0;
         private StaticCapabilities staticCapabilities;
         private IDictionary<string, ISourceCapabilities> capabilitiesForSource = new Dictionary<string, ISourceCapabilities>();
+        private bool driverVersionSupported = true;
 
         /// <summary>
         /// The product identifier must be known before any capabilities are loaded. A zero product
@@ -43,7 +44,7 @@ namespace NationalInstruments.InstrumentFramework.DrateMex.Internal
 
         public override IEnumerable<string> Sources => this.capabilitiesForSource.Keys;
 
-        public override bool IsDeviceSupported => true;
+        public override bool IsDeviceSupported => this.driverVersionSupported;
 
         public override string ExpertName => string.Empty;
 
@@ -204,6 +205,7 @@ namespace NationalInstruments.InstrumentFramework.DrateMex.Internal
 
             Version driverVersion = new Version(this.staticCapabilities.DriverVersion);
             Version minimumSupportedVersion = new Version("18.1");
+            this.driverVersionSupported = driverVersion >= minimumSupportedVersion;
             
             this.capabilitiesForSource.Clear();
             for (int capabilityIndex = 0; capabilityIndex < this.staticCapabilities.NumberOfChannels; capabilityIndex++)
