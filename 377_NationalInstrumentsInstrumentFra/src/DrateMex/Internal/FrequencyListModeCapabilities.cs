@@ -34,9 +34,9 @@ namespace NationalInstruments.InstrumentFramework.DrateMex.Internal
         public IAttributeValueConstraints ListLengthConstraints()
         {
             // No load impedance is passed, so the divider types cannot be used for list length.
-            // The maximum is capped at 20000 whatever the JSON allows.
+            // The maximum is taken as the JSON reports it.
             var constraints = GetConstraints(this._listLengthConstraints);
-            double maximum = constraints.Range.Maximum > 20000 ? 20000 : constraints.Range.Maximum;
+            double maximum = constraints.Range.Maximum;
             double minimum = constraints.Range.Minimum;
             return AttributeValueConstraints.CreateRangeConstraints(
                 Units.None,
