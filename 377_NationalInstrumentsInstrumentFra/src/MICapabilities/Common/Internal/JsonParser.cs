@@ -136,8 +136,13 @@ namespace NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal
                 if (startOfIndex >= 0)
                 {
                     currentToken = currentToken[splitIndexAccessorChecker];
-                    // An index past the end of the array throws from JToken instead of returning
-                    // null.
+                    // An index past the end of the array ends the lookup with null.
+                    JArray currentArray = currentToken as JArray;
+                    if (currentArray != null && index >= currentArray.Count)
+                    {
+                        return null;
+                    }
+
                     currentToken = currentToken[index];
                 }
                 else
