@@ -167,13 +167,15 @@ namespace NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal
             formatVersion = parser.GetValueForKey<uint>(SessionInformation.FormatVersionProperty);
             var oldestCompatibleFormatVersion = parser.GetValueForKey<uint>(SessionInformation.OldestCompatibleFormatVersionProperty);
 
-            // Data newer than this code understands is refused outright rather than being misread
-            // field by field.
-            if (formatVersion > SessionInformation.CurrentFormatVersion || oldestCompatibleFormatVersion > SessionInformation.CurrentFormatVersion)
+            // Data whose oldest compatible format is newer than this code understands is refused
+            // outright rather than being misread field by field.
+            if (oldestCompatibleFormatVersion > SessionInformation.CurrentFormatVersion)
             {
                 throw new NotSupportedException(Strings.NewDriverVersionErrorMessage);
             }
 
+            // A newer format that is still compatible is read as the current one.
+            formatVersion = Math.Min(formatVersion, SessionInformation.CurrentFormatVersion);
             return true;
         }
 
