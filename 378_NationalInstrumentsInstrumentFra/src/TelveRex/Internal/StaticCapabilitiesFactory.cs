@@ -12,8 +12,8 @@ namespace NationalInstruments.InstrumentFramework.TelveRex.Internal
     internal sealed class StaticCapabilitiesFactory
     {
         /// <summary>
-        /// The cache is static and has no lock. Concurrent calls for a new ID can both reach Add,
-        /// and the second Add throws on the duplicate key.
+        /// The cache is static and shared between threads, so every access to it is made while
+        /// holding a lock on the dictionary.
         /// </summary>
         private static IDictionary<ulong, StaticCapabilities> cache = new Dictionary<ulong, StaticCapabilities>();
 
@@ -41,9 +41,12 @@ namespace NationalInstruments.InstrumentFramework.TelveRex.Internal
         public StaticCapabilities GetCapabilities(ulong productID)
         {
             StaticCapabilities capabilities;
-            if (cache.TryGetValue(productID, out capabilities))
+            lock (cache)
             {
-               return capabilities;
+                if (cache.TryGetValue(productID, out capabilities))
+                {
+                   return capabilities;
+                }
             }
 
             // Make a zero length call to get the required buffer size.
@@ -87,7 +90,17 @@ namespace NationalInstruments.InstrumentFramework.TelveRex.Internal
             );
             // The result is cached even when it came from empty input, so later calls do not query
             // the native library again for that ID.
-            cache.Add(productID, capabilities);
+            lock (cache)
+            {
+                StaticCapabilities cached;
+                if (cache.TryGetValue(productID, out cached))
+                {
+                    return cached;
+                }
+
+                cache.Add(productID, capabilities);
+            }
+
             return capabilities;
         }
     }
