@@ -30,9 +30,9 @@ namespace NationalInstruments.LabVIEW.FrontPanelRuntime
             // The helpers and canvas are only stored here; nothing else in this class uses them.
             this.PanelEventHelpers = orig.PanelEventHelpers;
             this.TopLevelCanvas = orig.TopLevelCanvas;
-            // The original's script is already escaped and passes through XamlEscapeChars again in
-            // the setter.
-            this.Script = orig.Script;
+            // The original's script is already escaped, so it is copied without passing through
+            // XamlEscapeChars in the setter.
+            this._script = orig._script;
         }
         #endregion
 
