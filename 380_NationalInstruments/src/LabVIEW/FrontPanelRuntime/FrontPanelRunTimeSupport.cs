@@ -351,6 +351,7 @@ namespace NationalInstruments.LabVIEW.FrontPanelRuntime
         // Stored scripts are escaped for XAML and must be unescaped before they run.
         toExecute = XamlUnescapeChars(evtInfo.EventScriptActionInfo.Script);
       }
+      _propertyError = ScriptErrors.NoError;
       String errorMessage = PythonSupport.ExecuteScript(toExecute);
       if (!string.IsNullOrEmpty(errorMessage))
       {
@@ -489,7 +490,7 @@ namespace NationalInstruments.LabVIEW.FrontPanelRuntime
     /// <returns>the Python script string</returns>
     public String MakePythonScript(FrameworkElement el, EventSetPropertyActionInfo eventSetPropertyActionInfo)
     {
-      String propVal = eventSetPropertyActionInfo.PropertyValue;
+      String propVal = XamlUnescapeChars(eventSetPropertyActionInfo.PropertyValue);
       // When el is null, as in CheckScript, the value is not typed and is inserted as written.
       if (el != null && eventSetPropertyActionInfo.PropertyValueBehavior == PropertyValueBehaviors.Constant)
       {
