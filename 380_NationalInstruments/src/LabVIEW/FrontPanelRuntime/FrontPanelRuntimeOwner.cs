@@ -12,10 +12,9 @@ namespace NationalInstruments.LabVIEW.FrontPanelRuntime
     {
 
         /// <summary>
-        /// Static, so every owner instance shares one measure flag; a second owner's constructor
-        /// resets it for all.
+        /// Per instance, so each owner tracks only its own measure; other owners do not see it.
         /// </summary>
-        static bool _inMeasure;
+        bool _inMeasure;
         static bool _messageOnce;
         IExecutionVI _runningVI;
         private FrontPanelRunTimeSupport _runtime;
@@ -27,7 +26,7 @@ namespace NationalInstruments.LabVIEW.FrontPanelRuntime
         public FrontPanelRuntimeOwner()
             : base()
         {
-            // Each new owner clears both shared flags, so a previous panel's abort choice does not
+            // Each new owner clears its measure flag and the shared prompt flag, so a previous panel's abort choice does not
             // suppress the prompt here.
             _inMeasure = false;
             _messageOnce = false;
