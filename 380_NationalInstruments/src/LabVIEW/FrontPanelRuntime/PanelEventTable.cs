@@ -110,12 +110,11 @@ namespace NationalInstruments.LabVIEW.FrontPanelRuntime
                 ItemsControl ic = f as ItemsControl;
                 if (ic != null)
                 {
-                    // Every item must be a UIElement; Cast throws InvalidCastException on the
-                    // first item that is not.
+                    // Items that are not UIElements, such as plain data, are not walked.
                     if (ic.Items.Count > 0)
                     {
                         Collection<UIElement> c = new Collection<UIElement>();
-                        foreach (UIElement item in ic.Items.Cast<UIElement>())
+                        foreach (UIElement item in ic.Items.OfType<UIElement>())
                         {
                             c.Add(item);
                         }
