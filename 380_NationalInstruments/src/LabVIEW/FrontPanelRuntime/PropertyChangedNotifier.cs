@@ -87,7 +87,9 @@ namespace NationalInstruments.LabVIEW.FrontPanelRuntime
         {
             // Setting a local value replaces the binding, so later source changes no longer
             // arrive.
+            _init = true;
             SetValue(ValueNotifierProperty, DependencyProperty.UnsetValue);
+            _init = false;
         }
     }
 }
