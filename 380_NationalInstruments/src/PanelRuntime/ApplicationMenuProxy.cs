@@ -76,6 +76,12 @@ namespace NationalInstruments.PanelRuntime
         /// <param name="index">The index of the menu item to be deleted or -1.</param>
         public void DeleteMenuItemByIndex(string menuItemTag, int index)
         {
+            if (index == -1 && !string.IsNullOrEmpty(menuItemTag))
+            {
+                InvokeMethod(() => DeleteMenuItemByItemTagCore(string.Empty, menuItemTag));
+                return;
+            }
+
             // The single index is wrapped in an array so that it goes through the same validation
             // as the array overload.
             int[] indexes = new int[1] { index };
