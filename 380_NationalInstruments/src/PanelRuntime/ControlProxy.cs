@@ -84,9 +84,13 @@ namespace NationalInstruments.PanelRuntime
             {
                 return InvokeGetter(() =>
                 {
-                    // The label may be null if none is attached; the model identifier lookup below
-                    // receives whatever comes back.
+                    // The label may be null if none is attached; in that case a null pointer is
+                    // returned.
                     var panelFrontControlLabel = AttachedFrontPanelControlLabelManager.GetLabel((UIElement)ProxiedObject);
+                    if (panelFrontControlLabel == null)
+                    {
+                        return IntPtr.Zero.ToInt64();
+                    }
 
                     // The model identifier may not be set on the Label proxy. This is because
                     // the 'GetControlReferenceForControl' method requires that the model identifier
