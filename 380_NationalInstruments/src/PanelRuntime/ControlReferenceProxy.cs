@@ -442,11 +442,11 @@ namespace NationalInstruments.PanelRuntime
 
         private void VerifyPriorityForMethodCall(PlatformDispatcherPriority priority)
         {
-            // Only priorities from Inactive through Background are accepted; anything higher is
+            // Only priorities from Inactive through Normal are accepted; anything higher is
             // rejected.
-            if (!(priority >= PlatformDispatcherPriority.Inactive && priority <= PlatformDispatcherPriority.Background))
+            if (!(priority >= PlatformDispatcherPriority.Inactive && priority <= PlatformDispatcherPriority.Normal))
             {
-                throw new ArgumentException("Can't dispatch higher than Input priority level.");
+                throw new ArgumentException("Can't dispatch higher than Normal priority level.");
             }
         }
         #endregion
