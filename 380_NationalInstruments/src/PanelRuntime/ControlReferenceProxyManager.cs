@@ -132,8 +132,11 @@ namespace NationalInstruments.PanelRuntime
 
             if (foundType == null)
             {
-                // This fallback calls MatchType without taking the lock, unlike the other lookups.
-                foundType = controlType.FindClosestTypeMatch(MatchType);
+                // This fallback calls MatchType under the lock, like the other lookups.
+                lock (_factories)
+                {
+                    foundType = controlType.FindClosestTypeMatch(MatchType);
+                }
             }
 
             if (foundType == null)
