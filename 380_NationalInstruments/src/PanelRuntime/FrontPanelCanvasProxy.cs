@@ -191,9 +191,12 @@ namespace NationalInstruments.PanelRuntime
                 // crop; for example X 10.4 and width 20.2 become 10 and 21.
                 var cropRect = new Int32Rect((int)Math.Floor(rect.X), (int)Math.Floor(rect.Y), (int)Math.Ceiling(rect.Width), (int)Math.Ceiling(rect.Height));
                 // The origin moves out by the margin but stops at 0; for example X 1 becomes 0,
-                // while the width still grows by 4.
-                var capturedRect = new Int32Rect(Math.Max(0, cropRect.X - (int)_smallMargin.Left), Math.Max(0, cropRect.Y - (int)_smallMargin.Top),
-                                                    cropRect.Width + (int)(_smallMargin.Left + _smallMargin.Right), cropRect.Height + (int)(_smallMargin.Top + _smallMargin.Bottom));
+                // and the far edge moves out by the margin but stops at the bitmap's size.
+                int capturedX = Math.Max(0, cropRect.X - (int)_smallMargin.Left);
+                int capturedY = Math.Max(0, cropRect.Y - (int)_smallMargin.Top);
+                var capturedRect = new Int32Rect(capturedX, capturedY,
+                                                    Math.Min(cropRect.X + cropRect.Width + (int)_smallMargin.Right, bitmapSource.PixelWidth) - capturedX,
+                                                    Math.Min(cropRect.Y + cropRect.Height + (int)_smallMargin.Bottom, bitmapSource.PixelHeight) - capturedY);
                 var scaledBitmap = new CroppedBitmap(bitmapSource, capturedRect);
 
                 return PanelProxyHelper.ConvertBitmapSourceToImageData(scaledBitmap);
