@@ -324,7 +324,7 @@ namespace NationalInstruments.PanelRuntime
                     if (_proxies.ContainsKey(id))
                     {
                         // an old reference is being replaced, so clean it up
-                        _proxies[id].ControlReferenceProxy.CleanUp();
+                        _proxies[id].ControlReferenceProxy?.CleanUp();
                     }
 
                     _proxies[id] = controlProxyInfo;
@@ -657,9 +657,14 @@ namespace NationalInstruments.PanelRuntime
 
                 lock (_proxies)
                 {
-                    var controlReference = GetControlReferenceForControl(element);
-                    _proxies.Remove((uint)controlReference);
+                    _proxies.Remove(FrontPanelViewProperties.GetRuntimeIdentifier(element));
+                    foreach (var child in dynamicChild.AdditionalChildren)
+                    {
+                        _proxies.Remove(FrontPanelViewProperties.GetRuntimeIdentifier(child));
+                    }
                 }
+
+                _dynamicChildren.Remove((FrameworkElement)element);
             }
             , "DeleteControl");
 
@@ -964,7 +969,7 @@ namespace NationalInstruments.PanelRuntime
             {
                 foreach (var proxy in _proxies)
                 {
-                    proxy.Value.ControlReferenceProxy.CleanUp();
+                    proxy.Value.ControlReferenceProxy?.CleanUp();
                     // Each proxy is cleaned up and its .NET reference released, so references
                     // handed to the running program become invalid after stop.
                     var executionSupport = ExecutableFunction as IDotNetExecutionSupport;
