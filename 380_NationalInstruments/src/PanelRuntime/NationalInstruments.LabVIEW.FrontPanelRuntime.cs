@@ -813,6 +813,7 @@ namespace NationalInstruments.PanelRuntime
 	{
 	}
 
+	[Preserve(AllMembers = true)]
 	[ExportTypeConverter(typeof(PathSelectorInteractionModes), "PathSelectorInteractionModes")]
 	public class PathSelectorInteractionModesConverter : EnumSerializer<PathSelectorInteractionModes>
 	{
