@@ -283,7 +283,7 @@ namespace NationalInstruments.PanelRuntime
                 {
                     // Outside the prototype, the natural size becomes the maximum, so the window
                     // can be shrunk but never grown past its panel.
-                    MaxWidth = ActualWidth;
+                    MaxWidth = DesiredSize.Width;
                 }
 
                 if (_titleBar != null)
