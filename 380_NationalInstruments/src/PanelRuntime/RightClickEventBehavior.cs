@@ -94,14 +94,15 @@ public class RightClickEventBehavior : EventBehaviorManager
     {
         // Uses the same 4 unit movement limit as the left click before reporting anything.
         var position = e.GetPosition(FrontPanelRuntimeOwner.GetRootPanel(Target));
+        var gotMouseDown = _gotMouseDown;
+        _gotMouseDown = false;
         // Only notify the runtime if this is a mouse down and mouse up.
-        if (_gotMouseDown && Math.Abs(position.X - _buttonDownPanelPosition.X) < 4 &&
+        if (gotMouseDown && Math.Abs(position.X - _buttonDownPanelPosition.X) < 4 &&
             Math.Abs(position.Y - _buttonDownPanelPosition.Y) < 4)
         {
             // Marking the event handled stops the right button up from reaching other handlers
             // once it has been reported as a click.
             e.Handled = true;
-            _gotMouseDown = false;
 
             var nativeData = new ClickEventNativeData
             {
