@@ -55,8 +55,9 @@ namespace NationalInstruments.PanelRuntime
             // Only leaf items get a command; items with children just open their submenu.
             if (menuItem != null && menuItem.Items.Count == 0)
             {
-                // CanExecute follows IsEnabled, so disabled items never run the command.
-                menuItem.Command = new RelayCommand(item => ExecuteCommand(menuItem), item => menuItem.IsEnabled);
+                // CanExecute stays true so that it does not feed back into IsEnabled; ExecuteCommand
+                // skips disabled items.
+                menuItem.Command = new RelayCommand(item => ExecuteCommand(menuItem), item => true);
             }
         }
 
@@ -68,6 +69,10 @@ namespace NationalInstruments.PanelRuntime
         {
             var menuItem = sender as RuntimeMenuItem;
             Log.Assert(3868909455, menuItem != null, "menuItem should not be null.");
+            if (menuItem != null && !menuItem.IsEnabled)
+            {
+                return;
+            }
             var rootMenu = LogicalTreeWalker.FindAncestorOfType<WindowRuntimeMenu>(menuItem);
             // Selections are skipped while the engine has claimed the menu through the preview
             // activation.
