@@ -162,9 +162,9 @@ namespace NationalInstruments.Controls.Design
 			// FindElementBoundsFromPosition).
 			if (bounds.Height > 0 && bounds.Width > 0)
 			{
-				// Past the right edge of the control under the pointer the line goes 2 units after
+				// Past the middle of the control under the pointer the line goes 2 units after
 				// it; otherwise 2 units before it.
-				if (autoArrange == ClusterAutoArrange.Horizontal && p.X > bounds.Right)
+				if (autoArrange == ClusterAutoArrange.Horizontal && p.X > (bounds.Left + bounds.Right) / 2)
 				{
 					p.X = bounds.Right + 2;
 				}
@@ -172,7 +172,7 @@ namespace NationalInstruments.Controls.Design
 				{
 					p.X = bounds.Left - 2;
 				}
-				else if (autoArrange == ClusterAutoArrange.Vertical && p.Y > bounds.Bottom)
+				else if (autoArrange == ClusterAutoArrange.Vertical && p.Y > (bounds.Top + bounds.Bottom) / 2)
 				{
 					p.Y = bounds.Bottom + 2;
 				}
