@@ -319,9 +319,8 @@ namespace NationalInstruments.DataManagement.Design
             // control's IncludeInCapture flag.
             if (typeof(T) == typeof(ICaptureSettings))
             {
-                // This assumes a control is present; the null-checked _control used elsewhere is
-                // not checked here.
-                var result = _control.QueryService<T>();
+                // With no control there is nothing to query, so the default result is used.
+                var result = _control != null ? _control.QueryService<T>() : default(QueryResult<T>);
 
                 var visualControl = _control as VisualModel;
                 if (visualControl != null)
