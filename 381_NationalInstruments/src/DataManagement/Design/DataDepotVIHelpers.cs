@@ -499,7 +499,7 @@ namespace NationalInstruments.DataManagement.Design
 			var panelBindable = control.ToBindable();
 			if (panelBindable != null && panelBindable.DefaultBindableProperty != null)
 			{
-				NameWithNamespace defaultValueAttributeName = control.XamlGenerationHelper.AttributeName(control, panelBindable.DefaultBindableProperty);
+				NameWithNamespace defaultValueAttributeName = panelXamlHelper?.AttributeName(control, panelBindable.DefaultBindableProperty);
 				if (defaultValueAttributeName != null)
 				{
 					// Only a binding markup extension is changed; a literal attribute value is
