@@ -81,8 +81,7 @@ namespace NationalInstruments.DataManagement.Design
                 cookieJar.TryClearCookiesInCategory(_cookieCategory);
                 if (controlCookies != null)
                     foreach (Cookie cookie in controlCookies) cookieJar.PutCookieInCategory(cookie, _cookieCategory);
-                // Constant cookies are added only when control cookies also exist.
-                if (controlCookies != null && constantCookies != null)
+                if (constantCookies != null)
                     foreach (Cookie cookie in constantCookies) cookieJar.PutCookieInCategory(cookie, _cookieCategory);
             }
 
