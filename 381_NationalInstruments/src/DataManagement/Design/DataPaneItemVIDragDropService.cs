@@ -23,9 +23,9 @@ namespace NationalInstruments.DataManagement.Design
 		/// <inheritdoc />
 		public override bool CanDrag()
 		{
-			// First is used, not FirstOrDefault, so an envoy with no accessor throws; a null
+			// FirstOrDefault is used, so an envoy with no accessor yields null; a null
 			// accessor is handled by the check below.
-			var dataPaneItemAccessor = AssociatedEnvoy.QueryService<IDataPaneItemAccessor>().First();
+			var dataPaneItemAccessor = AssociatedEnvoy.QueryService<IDataPaneItemAccessor>().FirstOrDefault();
 			
 			if (dataPaneItemAccessor?.DataElement == null)
 				return false;
