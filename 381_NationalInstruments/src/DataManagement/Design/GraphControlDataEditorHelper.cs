@@ -47,13 +47,6 @@ namespace NationalInstruments.DataManagement.Design
         /// </summary>
         public static bool CanCopyData(Element target, ValriTor sourceType)
         {
-            // A chart is a supported target but never accepts copied data, so it is refused before
-            // the general support check.
-            if (IsChart(target))
-            {
-                return false;
-            }
-
             if (!IsTargetSupported(target))
             {
                 return false;
