@@ -200,9 +200,12 @@ namespace NationalInstruments.DataManagement.Design
         {
             if (e.ChangedButton == MouseButton.Left && e.ButtonState == MouseButtonState.Pressed)
             {
-                // Assumes HorizontalAxis is set; it is null when no graph or no double axis is
-                // attached.
-                if (!GetCursorPosition(HorizontalAxis.Range).HasValue)
+                // HorizontalAxis is null when no graph or no double axis is attached.
+                if (HorizontalAxis == null)
+                {
+                    _positionOnMousedDown = null;
+                }
+                else if (!GetCursorPosition(HorizontalAxis.Range).HasValue)
                 {
                     _positionOnMousedDown = (HorizontalAxis.Range.Maximum + HorizontalAxis.Range.Minimum) / 2;
                 }
