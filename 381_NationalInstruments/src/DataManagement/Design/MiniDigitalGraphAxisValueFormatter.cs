@@ -90,7 +90,7 @@ namespace NationalInstruments.DataManagement.Design
                 }
 
                 // By default, use the default behaviour - change nothing.
-                return FormatterSI.Format((double)(object)value, new ValuePresenterArgs(null, args.Culture));
+                return FormatterSI.Format((double)(object)value, new ValuePresenterArgs(null, args != null ? args.Culture : null));
             }
             else
             {
@@ -110,7 +110,7 @@ namespace NationalInstruments.DataManagement.Design
             // and log10 is -1.3, which floors to -2, giving 2 digits plus the boost. For a range
             // of 0 to 1000, the step is 100 and the digits are 0 plus the boost.
             double steps = (displayRange.Maximum - displayRange.Minimum) / 10.0;
-            int precision = (int)Math.Max(0, -Math.Floor(Math.Log10(steps)));
+            int precision = (int)Math.Min(15, Math.Max(0, -Math.Floor(Math.Log10(steps))));
             precision += precisionBoost;
             // The cap of 15 keeps the value within what Math.Round accepts. A zero-width range
             // makes log10 negative infinity and would otherwise overflow the cast.
