@@ -283,9 +283,9 @@ namespace NationalInstruments.DataManagement.Design
             /// <returns>The renderable plots.</returns>
             protected override IEnumerable<IPlotObserver> FilterCore(IEnumerable<IPlotObserver> plots)
             {
-                // Keeps only DigitalPlot instances, so individual signal plots and other plot
-                // types are left out of the search.
-                return plots.Where(x => x.Value is DigitalPlot);
+                // Leaves out DigitalSignalPlot instances, so individual signal plots are not
+                // searched while groups and analog plots are.
+                return plots.Where(x => !(x.Value is DigitalSignalPlot));
             }
         }
 
