@@ -288,9 +288,10 @@ namespace NationalInstruments.DataManagement.Design
             BindingOperations.ClearBinding(Plot, DigitalPlot.IsExpandedProperty);
             BindingOperations.ClearBinding(Plot, SamplingProbeGraphExtensions.PlotMessagesProperty);
             // Dropping the plot makes the next Plot access build a new, collapsed one; binding
-            // names and source are kept, but bindings are only reapplied when a name or source
-            // changes.
+            // names are kept and the source is cleared, so assigning a source again reapplies
+            // the bindings.
             _plot = null;
+            _bindingSource = null;
         }
     }
 }
