@@ -290,7 +290,7 @@ namespace NationalInstruments.DataManagement.Design
                 for (int i = 0; i <= index && signalNameEnd > 0; i++)
                 {
                     signalNameEnd = signalNameStart;
-                    signalNameStart = names.LastIndexOf(',', signalNameEnd - 1);
+                    signalNameStart = signalNameEnd > 0 ? names.LastIndexOf(',', signalNameEnd - 1) : signalNameEnd;
                 }
 
                 // An index past the number of names leaves start equal to end (or the scan stops
@@ -377,7 +377,7 @@ namespace NationalInstruments.DataManagement.Design
 
             // The axis uses FitExactly, and that name ends with FitLooselyStr, so the FitLoosely
             // adjuster is the one picked here.
-            var adjuster = axis.Adjuster.Name.OrdinalEndsWith(FitLooselyStr, true) ? RangeAdjuster.FitExactly : RangeAdjuster.FitLoosely;
+            var adjuster = axis.Adjuster.Name.OrdinalEndsWith(FitLooselyStr, true) ? RangeAdjuster.FitLoosely : RangeAdjuster.FitExactly;
             // The range being adjusted is [0, endTime] from the single buffer above. Only its
             // adjusted maximum is used.
             var adjusterArgs = new RangeAdjusterArgs<double>(buffers, new LinearRangeDataMapper<double, double, DoubleDescriptor>(), 0, 1);
