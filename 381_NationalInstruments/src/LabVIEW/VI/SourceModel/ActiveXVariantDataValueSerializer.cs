@@ -140,9 +140,9 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
                         activeXVariant = new NIActiveXVariant(DBNull.Value, activeXVariantType);
                         return true;
                     case VarEnum.VT_DISPATCH:
-                        // An IDispatch variant is restored as a null object, not as an
-                        // NIActiveXVariant, even though parsing succeeds.
-                        activeXVariant = null;
+                        // An IDispatch variant is restored as an NIActiveXVariant with
+                        // null data, keeping its variant type.
+                        activeXVariant = new NIActiveXVariant(null, activeXVariantType);
                         return true;
                     case VarEnum.VT_EMPTY:
                     case VarEnum.VT_VOID:
