@@ -66,8 +66,8 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel
                 // to the next entry.
                 var temp = newHotspot;
                 newHotspot = originalHotspotValue;
-                terminalsHotspots[i] = terminalsHotspots[i].Replace(originalHotspotValue.ToString(CultureInfo.InvariantCulture),
-                    temp.ToString(CultureInfo.InvariantCulture));
+                terminalsHotspots[i] = terminalsHotspots[i].Substring(0, originalHotspotValueIndex + 1) +
+                    temp.ToString(CultureInfo.InvariantCulture);
             }
         }
     }
