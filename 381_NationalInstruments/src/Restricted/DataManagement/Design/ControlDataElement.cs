@@ -116,9 +116,8 @@ namespace NationalInstruments.Restricted.DataManagement.Design
                         }
                     }
 
-                    // This is reached even when the paste gave no control, and then
-                    // newPanelControl is null.
-                    return newPanelControl.CopyElementToStringProhibitingCookies();
+                    // A paste that gave no control yields empty settings.
+                    return newPanelControl?.CopyElementToStringProhibitingCookies() ?? string.Empty;
                 }
             }
         }
