@@ -90,6 +90,7 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
             {
                 // The task is completed on every path, so a waiting caller is released even after
                 // a failure.
+                _cancellationTokenSource.Dispose();
                 _taskCompletionSource.SetResult(null);
             }
 
@@ -103,7 +104,14 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
         {
             base.OnCancelling();
             // Cancelling the linked source signals the token that the running work observes.
-            _cancellationTokenSource.Cancel();
+            try
+            {
+                _cancellationTokenSource.Cancel();
+            }
+            catch (ObjectDisposedException)
+            {
+                // The work has already finished and released the source.
+            }
         }
 
         /// <summary>
