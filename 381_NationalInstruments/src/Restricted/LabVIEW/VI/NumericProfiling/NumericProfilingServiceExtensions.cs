@@ -68,8 +68,7 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
         public static bool IsIncludedInNumericProfiling(this FunctionDefinition functionDefinition)
         {
             // A missing service counts as not included.
-            INumericProfilingService service = Envoy.GetEnvoy(functionDefinition)
-                .QueryService<INumericProfilingService>().FirstOrDefault();
+            INumericProfilingService service = functionDefinition.GetNumericProfilingService();
             return service != null && service.Included;
         }
 
@@ -80,8 +79,7 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
         /// <param name="include"><see langword="true"/> to include. <see langword="false"/> to exclude.</param>
         public static void IncludeInNumericProfiling(this FunctionDefinition functionDefinition, bool include)
         {
-            INumericProfilingService service = Envoy.GetEnvoy(functionDefinition)
-                .QueryService<INumericProfilingService>().FirstOrDefault();
+            INumericProfilingService service = functionDefinition.GetNumericProfilingService();
             if (service != null)
             {
                 // Included is set before the service is switched, so the service sees the new
