@@ -203,6 +203,7 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
         /// <param name="cancellationToken">The cancellation token.</param>
         public IEnumerable<Datum> Data(CancellationToken cancellationToken)
         {
+            var producerCancellation = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken);
             try
             {
                 // Bounded to BlockCount chunks, which caps memory at about 24 MB while the
@@ -210,7 +211,7 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
                 _prefetchDatumCollection = new BlockingCollection<Datum[]>(BlockCount);
 
                 // A background thread is created
-                var thread = new Thread(() => BackgroundTdmsReader(cancellationToken)) { IsBackground = true };
+                var thread = new Thread(() => BackgroundTdmsReader(producerCancellation.Token)) { IsBackground = true };
                 // The background thread does not keep the process alive if enumeration is
                 // abandoned.
                 thread.Start();
@@ -241,8 +242,10 @@ namespace NationalInstruments.Restricted.LabVIEW.VI.NumericProfiling
                 // Waiting for the producer prevents disposing the collection while it is still
                 // calling Add or CompleteAdding; the producer exits quickly only when the token is
                 // cancelled or the data runs out.
+                producerCancellation.Cancel();
                 _backgroundFinishedEvent.WaitOne();
                 _prefetchDatumCollection.Dispose();
+                producerCancellation.Dispose();
             }
         }
     }
