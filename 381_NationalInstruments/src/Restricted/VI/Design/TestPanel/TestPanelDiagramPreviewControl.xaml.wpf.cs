@@ -105,9 +105,8 @@ namespace NationalInstruments.Restricted.VI.Design.TestPanel
             // Bind Label.Text to ViewModel.Label.Text
             binding = NationalInstruments.SourceModel.ElementLocalizationHelpers.CreateLocalizedDisplayBinding(ViewModel.Label, "Label.Text",
                     NationalInstruments.SourceModel.DiagramText.ContentPropertySymbol);
-            // OneTime: the label text is read once, when the adorner is built, and later renames
-            // are not shown.
-            binding.Binding.Mode = BindingMode.OneTime;
+            // OneWay: the label text follows the view model, so later renames are shown.
+            binding.Binding.Mode = BindingMode.OneWay;
             Label.SetBinding(TextBlock.TextProperty, binding);
 
             // Bind Label.Foreground to ViewModel.TerminalTrackingStatus
