@@ -241,7 +241,7 @@ namespace NationalInstruments.Restricted.VI.Design
                                 var con = (wire.SourceTerminal.ConnectedTerminal as NodeTerminal)?.Node as Literal;
 
                                 //Nothing to do if we don't know the node constant's value or the values are the same.
-                                if (con != null && con.Data != this[constant])
+                                if (con != null && !Object.Equals(con.Data, this[constant]))
                                 {
                                     // Each rewritten constant gets its own user-visible
                                     // transaction.
