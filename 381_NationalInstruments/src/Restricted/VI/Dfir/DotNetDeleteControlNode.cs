@@ -91,6 +91,8 @@ namespace NationalInstruments.Restricted.VI.Dfir
             {
                 ValriTor dataType = controlInTerminal.ConnectedTerminal.DataType;
                 controlInTerminal.DataType = dataType;
+                ErrorInTerminal.DataType = PFTypes.Error;
+                ErrorOutTerminal.DataType = PFTypes.Error;
             }
             else
             {
