@@ -255,7 +255,10 @@ namespace NationalInstruments.SourceModel
                         containingDiagram = (siblingTerminal.Direction == Direction.Input ? orderedDiagrams.ElementAt(0) : orderedDiagrams.ElementAt(1));
                     }
 
-                    containingDiagram.AddTerminalAlias(siblingTerminal);
+                    if (!containingDiagram.Terminals.Contains(siblingTerminal))
+                    {
+                        containingDiagram.AddTerminalAlias(siblingTerminal);
+                    }
                     siblingTerminal.Role = BorderNodeTerminalRole.Sibling;
                 }
             }
