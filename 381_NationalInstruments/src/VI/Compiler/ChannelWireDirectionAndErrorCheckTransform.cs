@@ -223,6 +223,7 @@ namespace NationalInstruments.VI.Compiler
             // SetAnyChannelRoutingErrors removes every endpoint of the current web from
             // wiredChannelTerminals, and the first terminal is always in its own endpoint set.
             // Each pass therefore shrinks the set, which guarantees the loop ends.
+            uint dataItemCount = 0;
             while (wiredChannelTerminals.Any())
             {
                 var terminal = wiredChannelTerminals.First();
@@ -239,7 +240,6 @@ namespace NationalInstruments.VI.Compiler
                 // Cut all endpoint channels from source or destination
                 if (!SetAnyChannelRoutingErrors(wiredChannelTerminals, endpointTerminals, spiderWires, out Terminal anySource))
                 {
-                    uint dataItemCount = 0;
                     DataItem dataItem = null;
                     // When no endpoint is a sink, no source type exists, and the starting
                     // terminal's type is used to type the temporary DataItem.
@@ -248,7 +248,7 @@ namespace NationalInstruments.VI.Compiler
                     // Every endpoint and every tunnel cycle in one web shares a single DataItem,
                     // created lazily by the first CutThread. That is how part one can find the
                     // pieces again and merge them.
-                    endpointTerminals.ForEach((Terminal t) => { CutEndpoint(t, anySource == null, startingChannelType, ref dataItem, ref dataItemCount); });
+                    endpointTerminals.ForEach((Terminal t) => { CutEndpoint(t, anySource != null, startingChannelType, ref dataItem, ref dataItemCount); });
                     // Cycle threads are cut only after the endpoints, so they reuse the same
                     // DataItem and counter.
                     spiderWires.ForEach((Wire w) => { CutCycleThreads(w, startingChannelType, ref dataItem, ref dataItemCount); });
@@ -642,8 +642,8 @@ namespace NationalInstruments.VI.Compiler
                 }
 
                 var outerTunnelTerminal = tunnel.GetOuterTerminal();
-                // This casts the tunnel itself rather than its parent structure, so
-                // disableStructure is typically null here.
+                // A tunnel's parent node is its structure, so disableStructure is set when the
+                // tunnel belongs to a disable structure.
                 var disableStructure = tunnel.ParentNode as DisableStructure;
                 var onlyCheckActiveFrame = true;
                 if (disableStructure != null && otherConnectedToWire != outerTunnelTerminal)
