@@ -390,6 +390,8 @@ namespace NationalInstruments.VI.Compiler
 
 				if (this._saveTimePeriod != 0)
 					logStringMessage.AppendFormat(CultureInfo.InvariantCulture, "Sv={0}", this._saveTimePeriod);
+
+				Trace.WriteLine(logStringMessage.ToString());
 			}
 		}
 
