@@ -216,7 +216,7 @@ namespace NationalInstruments.VI.Compiler
             }
             else
             {
-                return methodCall == null && instance.Type == modelNode.GetType();
+                return (methodCall == null || methodCall.IsBuiltInFunction) && instance.Type == modelNode.GetType();
             }
         }
 
@@ -403,13 +403,15 @@ namespace NationalInstruments.VI.Compiler
             {
                 methodCall = null;
             }
-            // When no method call is kept, the target scope is dereferenced without a null check,
-            // so a node without a scope throws here before the later null check is reached.
+            // When no method call is kept, the envoys come from the node's target scope, and a
+            // node without a scope gets none, leaving the later null check to skip them.
             var allEnvoys = methodCall != null
                 ? await methodCall.ParentScope.GetProject().GetAllEnvoysWithKindAsync(
                     EnvoyIndexesUserSettingExtension.OverloadKind)
-                : await currentNode.GetTargetScopeForOverload().Envoy.Project.GetAllEnvoysWithKindAsync(
-                    EnvoyIndexesUserSettingExtension.OverloadKind);
+                : currentNode.GetTargetScopeForOverload() == null
+                    ? null
+                    : await currentNode.GetTargetScopeForOverload().Envoy.Project.GetAllEnvoysWithKindAsync(
+                        EnvoyIndexesUserSettingExtension.OverloadKind);
             // GetTargetScopeOrChangeScopeService(GetAllOverloadInstancesAsync) could be null if the vi is not in Scc Project.
             var targetScopeService = currentNode.GetTargetScopeForOverload();
             if (targetScopeService != null)
