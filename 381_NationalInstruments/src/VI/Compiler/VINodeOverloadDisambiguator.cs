@@ -1105,7 +1105,7 @@ namespace NationalInstruments.VI.Compiler
                     break;
                 }
 
-                if (message.TransformCategory != SemanticAnalysisMessageCategories.Cycle)
+                if (message.Severity == MessageSeverity.Error && message.TransformCategory != SemanticAnalysisMessageCategories.Cycle)
                 {
                     numberOfErrors++;
                 }
