@@ -101,7 +101,7 @@ namespace NationalInstruments.VI.DataTypes
                 InnerAssetOrDefault(innerTypeAsset).SolidColorAsColor,
                 InnerAssetOrDefault(innerTypeAsset).SecondaryColorAsColor,
                 Resources.LocalizedStrings.NationalInstruments_DataTypeName_AsyncChannel_Short,
-                ComputeLongName(innerTypeAsset, transmissionType))
+                ComputeLongName(InnerAssetOrDefault(innerTypeAsset), transmissionType))
             {
                 _transmissionType = transmissionType;
                 _instanceNameType = instanceNameType;
