@@ -188,9 +188,6 @@ namespace NationalInstruments.VI.Design
         private void ResetLayoutOptionsClick(object sender, RoutedEventArgs e)
         {
             var currentSelection = (string) _autoLayouterToUse.SelectedValue;
-            // Panels are hidden before the reset, so the user must uncheck the defaults box again
-            // to see the new values.
-            HideAllPanels();
             // Only the chosen layouter's settings are reset; with the hierarchical layouter
             // selected nothing is reset.
             if (currentSelection == SourceModel.AutoLayouterUserPreferencesHelper.ForceDirectedReadableName)
