@@ -322,8 +322,8 @@ namespace NationalInstruments.VI.Design
 		//that activeXClass needs to always be valid for the commandSelectionState, so grab the interface from that class if none is set.
 		private static void UpdateAutomationCommandStateWithDefaultValues(ICompositionHost host, AutomationTypeSelectionCommandState commandSelectionState)
 		{
-			// This result is dereferenced without a null check, so the state's class name must be
-			// empty or match a class in the selected library.
+			// This result is dereferenced without a null check; an empty or unknown class name
+			// falls back to the first class in the selected library.
 			var activeXClass = GetActiveXClassIfClassNameIsValid(host, commandSelectionState);
 			commandSelectionState.SelectedAutomationType = activeXClass.Name;
 
@@ -349,7 +349,7 @@ namespace NationalInstruments.VI.Design
 				// sorted order of the class combo.
 				return library.Classes.OrderBy(c => c.Name).First();
 			}
-			return GetActiveXClass(host, commandSelectionState);
+			return GetActiveXClass(host, commandSelectionState) ?? library.Classes.OrderBy(c => c.Name).First();
 		}
 
 		private static void UpdateAutomationRefnumLiterals(IEnumerable<IViewModel> selectedViewModels, AutomationTypeSelectionCommandState commandSelectionState)
