@@ -163,10 +163,11 @@ namespace NationalInstruments.VI.Design
             var checkableParameter = parameter as ICheckableCommandParameter;
             if (checkableParameter != null)
             {
-                var newConcatenateInputsValue = false;
-                // Each node is toggled on its own, so a mixed selection stays mixed. The check box
-                // shows the value of the last node, and false when none are selected.
-                selection.OfType<BuildArrayViewModel>().ForEach(vm => vm.ConcatenateInputs = newConcatenateInputsValue = !vm.ConcatenateInputs);
+                var buildArrayViewModels = selection.OfType<BuildArrayViewModel>().ToList();
+                var newConcatenateInputsValue = buildArrayViewModels.Any() && !buildArrayViewModels.All(vm => vm.BuildArray.ConcatenateInputs);
+                // All selected nodes are set to the same value, the inverse of the shown checked state.
+                // The check box shows false when none are selected.
+                buildArrayViewModels.ForEach(vm => vm.ConcatenateInputs = newConcatenateInputsValue);
                 checkableParameter.IsChecked = newConcatenateInputsValue;
             }
         }
@@ -193,9 +194,9 @@ namespace NationalInstruments.VI.Design
 
             var viewModels = selection.OfType<BuildArrayViewModel>();
 
-            // CanToggle is checked only for a single selection; with zero or several nodes, the
-            // command is always enabled.
-            return viewModels.Count() != 1 || viewModels.First().BuildArray.CanToggle;
+            // The command is enabled only when every selected node can toggle; with zero nodes, the
+            // command is enabled.
+            return viewModels.All(vm => vm.BuildArray.CanToggle);
         }
 
         #region ICustomizeTerminalVisuals Members
