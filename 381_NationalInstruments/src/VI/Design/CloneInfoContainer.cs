@@ -482,6 +482,7 @@ namespace NationalInstruments.VI.Design
             // because either may change before the dispatched call runs.
             _dataflowDocument.Host.Dispatcher.InvokeIfNecessary(PlatformDispatcher.AsyncOperationAlwaysValid, () =>
             {
+                if (_disposed) { return; }
                 _readerWriterLock.EnterReadLock();
                 try
                 {
@@ -561,7 +562,7 @@ namespace NationalInstruments.VI.Design
         }
 
         /// <summary> Returns true if this container has been disposed. </summary>
-        private bool _disposed = false;
+        private volatile bool _disposed = false;
 
         /// <summary>
         /// The lock uses recursion because the setters and event handlers take it and then read
@@ -598,13 +599,13 @@ namespace NationalInstruments.VI.Design
                     CurrentlyExecutingMarkHelpfulInfo.Clear();
                     CurrentlyExecutingMarkHelpfulInfo = null;
                 }
+                _disposed = true;
                 _readerWriterLock.ExitWriteLock();
                 _readerWriterLock.Dispose();
 
             }
 
-            // This flag is set after the lock is disposed. A handler that checks it in that window
-            // can still reach a disposed lock.
+            // When disposing, this flag is already set before the lock is released and disposed.
             _disposed = true;
         }
         #endregion
