@@ -44,8 +44,8 @@ namespace NationalInstruments.VI.Design
         private static bool CanCreatePanelReference(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
         {
             // Panel references can only be created in an editable document; a null site or edit
-            // control throws here rather than returning false.
-            return site.EditControl.IsReadOnly is false;
+            // control returns false.
+            return site?.EditControl?.IsReadOnly is false;
         }
 
         private static void OnCreateControlReference(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
