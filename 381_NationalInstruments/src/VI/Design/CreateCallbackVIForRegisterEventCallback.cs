@@ -83,13 +83,12 @@ namespace NationalInstruments.VI.Design
 					var directionality = Directionality.Input;
 					var position = new SMPoint(0, deltaY);
 					// A parameter that accepts no input becomes an indicator and an output, placed
-					// at x = 200, y = 0. Every output gets that same spot, so several outputs
-					// overlap.
+					// at x = 200, at the running vertical offset.
 					if (parameter.GetInputParameterPassingRule().Equals(NIParameterPassingRule.NotAllowed))
 					{
 						isControl = false;
 						directionality = Directionality.Output;
-						position = new SMPoint(200f, 0f);
+						position = new SMPoint(200f, deltaY);
 					}
 					var createControlContext = new CreateControlContext(Host, rootDiagram.GetPanelPaletteIdentifier(), rootDiagram.ParentScope, type, directionality);
 					var mergeScriptBuildResult = controlBuilder.CreateControlAsync(createControlContext).GetImmediateResult();
