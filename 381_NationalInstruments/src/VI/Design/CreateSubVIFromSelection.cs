@@ -1520,8 +1520,8 @@ namespace NationalInstruments.VI.Design
                 {
                     prevDataAccessor = dataAccessor;
                     ++index;
-                    // When more accessors exist than call terminals, the message is built but
-                    // never thrown and wiring stops at this point.
+                    // When more accessors exist than call terminals, the message is built and
+                    // thrown, and wiring stops at this point.
                     if (index >= methodCallTerminals.Count())
                     {
                         int i = 0;
@@ -1536,7 +1536,7 @@ namespace NationalInstruments.VI.Design
                                 $"{"\n  Item [".NotLocalized()}{i}] -- Terminal = {terminalDataPair.Key.DataType.GetName()}, Data Accessor = {terminalDataPair.Value.DataItemName}");
                             i++;
                         }
-                        return;
+                        throw new ArgumentException(errorMessageBuilder.ToString());
                     }
                 }
 
