@@ -127,7 +127,10 @@ namespace NationalInstruments.VI.Design
 				_showUnplacedItemsTip = value;
 				// ShowTip reads ViewModel and the adorner layer, which exist only after OnLoaded
 				// has run.
-				ShowTip();
+				if (ViewModel != null)
+				{
+					ShowTip();
+				}
 			}
 		}
 
@@ -315,7 +318,10 @@ namespace NationalInstruments.VI.Design
 			}
 
 			// ViewModel itself is kept and reused by the next OnLoaded.
-			ViewModel.PropertyChanged -= HandlePropertyChanged;
+			if (ViewModel != null)
+			{
+				ViewModel.PropertyChanged -= HandlePropertyChanged;
+			}
 		}
 
 		internal void HighlightUnplacedItemsPalette()
