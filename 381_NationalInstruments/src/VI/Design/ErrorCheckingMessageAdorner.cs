@@ -156,7 +156,7 @@ namespace NationalInstruments.VI.Design
 		{
 			// Hiding also stops the countdown, so no fade starts while the tip is hidden.
 			_outerMostContainer.Visibility = Visibility.Hidden;
-			_timer.Stop();
+			_timer?.Stop();
 		}
 
 		/// <summary>
