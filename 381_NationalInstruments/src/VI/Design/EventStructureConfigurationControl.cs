@@ -94,8 +94,8 @@ namespace NationalInstruments.VI.Design
             var selectedItemsAsList = treeView?.SelectedItems;
             if (selectedItemsAsList != null)
             {
-                // Added items take priority: if one change both adds and removes, the removals are
-                // not handled here.
+                // Added items are handled first; if one change both adds and removes, the removals are
+                // handled after them.
                 if (e.AddedItems.Count > 0)
                 {
                     foreach (var eventSourceTreeViewItem in FlattenToSingleDimensionList(e.AddedItems).OfType<EventSourceTreeViewItem>())
@@ -103,7 +103,7 @@ namespace NationalInstruments.VI.Design
                         ViewModel.InitializeSelectedEventSourceWithDefaultEventType(eventSourceTreeViewItem);
                     }
                 }
-                else if (e.RemovedItems.Count > 0)
+                if (e.RemovedItems.Count > 0)
                 {
                     foreach (var eventSourceTreeViewItem in FlattenToSingleDimensionList(e.RemovedItems).OfType<EventSourceTreeViewItem>())
                     {
