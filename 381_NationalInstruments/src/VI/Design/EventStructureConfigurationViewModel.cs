@@ -68,14 +68,17 @@ namespace NationalInstruments.VI.Design
             foreach (var selectedEvent in previousSelectedDiagramEvents)
             {
                 var treeItem = GetTreeItemMatchingWithEventSource((IProvideDiagramEvents)selectedEvent.EventSource);
-                // A source not found in the tree gives a null item, which is not preselected but
-                // is still passed on below.
+                // A source not found in the tree gives a null item, which is neither preselected
+                // nor given a configuration row.
                 if (treeItem != null && !InitialSelectedEventSourceTreeItems.Contains(treeItem))
                 {
                     InitialSelectedEventSourceTreeItems.Add(treeItem);
                 }
 
-                InitializeSelectedEventSourceWithPreviousSelectedEventType(treeItem, selectedEvent);
+                if (treeItem != null)
+                {
+                    InitializeSelectedEventSourceWithPreviousSelectedEventType(treeItem, selectedEvent);
+                }
             }
 
             // Flags an error only when the events mix kinds: some with filter node properties and
