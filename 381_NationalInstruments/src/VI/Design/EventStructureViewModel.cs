@@ -288,12 +288,12 @@ namespace NationalInstruments.VI.Design
 
 		private static bool? GetCheckedState(IList<VI.SourceModel.EventStructure> eventStructures, Func<AttachedEvent, bool> valueGetter)
 		{
-			var attachedEvents = eventStructures.SelectMany(es => ((VI.SourceModel.EventDiagram)es.SelectedDiagram).AttachedEvents).Where(attached => attached != null && valueGetter(attached)).ToList();
+			var allAttachedEvents = eventStructures.SelectMany(es => ((VI.SourceModel.EventDiagram)es.SelectedDiagram).AttachedEvents).Where(attached => attached != null).ToList();
+			var attachedEvents = allAttachedEvents.Where(valueGetter).ToList();
 			bool anyChecked = attachedEvents.Any();
-			// A structure counts as unchecked when fewer of its selected case's events pass the
-			// getter than there are structures. Example: two structures, three passing events in
-			// total, so 3 > 2 is false and the result is true even if some events fail.
-			bool anyUnchecked = eventStructures.Count > attachedEvents.Count;
+			// The state counts as unchecked when fewer events pass the getter than there are
+			// structures, or when any attached event of a selected case fails the getter.
+			bool anyUnchecked = eventStructures.Count > attachedEvents.Count || allAttachedEvents.Count > attachedEvents.Count;
 			// Null means mixed, shown as an indeterminate check box. With no structures and no
 			// passing events both flags are false, so the result is true.
 			return (anyChecked && anyUnchecked) ? (bool?)null : !anyUnchecked;
