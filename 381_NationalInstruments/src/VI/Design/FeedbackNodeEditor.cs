@@ -214,9 +214,13 @@ namespace NationalInstruments.VI.Design
                 var boxString = new StringBuilder(LocalizationHelpers.NotLocalized("Resources/Diagram/Nodes/FeedbackNode_"));
                 if (FeedbackNode.EnableTerminalVisible)
                 {
-                    // Unlike the background, the box image gets a direction suffix only when the
+                    // Like the background, the box image gets a "WithEnable_" part when the
                     // enable terminal is visible.
                     boxString.Append(LocalizationHelpers.NotLocalized("WithEnable_") + FeedbackNode.ArrowDirection.ToString());
+                }
+                else
+                {
+                    boxString.Append(FeedbackNode.ArrowDirection.ToString());
                 }
                 var boxUri = new ResourceUri(typeof(MocCommonResource), boxString.ToString());
                     
