@@ -162,6 +162,11 @@ namespace NationalInstruments.VI.Design
         /// </summary>
         internal void UpdateDiagramInstanceSelection(bool selectAll)
         {
+            if (DiagramInstances == null)
+            {
+                return;
+            }
+
             foreach (DiagramInstance d in DiagramInstances)
             {
                 d.IsSelected = selectAll;
