@@ -381,7 +381,7 @@ namespace NationalInstruments.VI.Design
 
             // Remainder of the bound mod 10, made non-negative for negative bounds. Example: -13 %
             // 10 = -3, then +10 gives 7.
-            var xRangePaddingUpperBound = upperBound%xRangePadding + ((upperBound < 0) ? xRangePadding : 0);
+            var xRangePaddingUpperBound = upperBound%xRangePadding + ((upperBound%xRangePadding < 0) ? xRangePadding : 0);
             var xRangePaddingLowerBound = lowerBound%xRangePadding + ((lowerBound < 0) ? xRangePadding : 0);
 
             // Rounds the upper bound up to the next multiple of 10, always adding at least one
@@ -467,6 +467,7 @@ namespace NationalInstruments.VI.Design
             NotifyPropertyChanged("MeasuredSignalToQuantizationNoiseRatio");
             NotifyPropertyChanged("MeasuredOverflowPercentage");
             NotifyPropertyChanged("MeasuredUnderflowPercentage");
+            NotifyPropertyChanged("IsMeasuredDataAvailable");
         }
 
         /// <summary>
