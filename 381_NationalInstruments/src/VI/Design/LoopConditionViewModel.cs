@@ -96,7 +96,7 @@ namespace NationalInstruments.VI.Design
                         LoopEditor.StopTerminalGroupCommand,
                         RadioGroupLayoutFactory.ForConfigurationPane))
                     {
-                        foreach (var modeCommand in CreateAllowedLoopConditionModeCommands())
+                        foreach (var modeCommand in Loop != null ? CreateAllowedLoopConditionModeCommands() : Enumerable.Empty<ICommandEx>())
                         {
                             context.Add(modeCommand);
                         }
