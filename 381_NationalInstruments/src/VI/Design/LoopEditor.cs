@@ -227,9 +227,9 @@ namespace NationalInstruments.VI.Design
 
         private static LoopCondition GetCondition(IEnumerable<IViewModel> selection)
         {
-            // First throws on an empty result, so the selection must produce at least one loop.
-            // The null check only covers a null element.
-            var loop = GetLoops(selection).First();
+            // An empty result gives a null loop, which yields a null condition.
+            // The null check covers both an empty result and a null element.
+            var loop = GetLoops(selection).FirstOrDefault();
             return loop != null ? loop.Condition : null;
         }
 
@@ -580,13 +580,12 @@ namespace NationalInstruments.VI.Design
                         // straddles the border. With a width of 10 and the defaults, it spans x =
                         // -4 to 9.
                         SMRect leftRect = new SMRect(-shiftRegisterOffset, top, shiftRegisterWidth, shiftRegisterHeight);
-                        // The right rectangle mirrors the left one at the far edge. Its width is
-                        // shiftRegisterHeight rather than shiftRegisterWidth, so it is 3 units
-                        // narrower than the left rectangle.
+                        // The right rectangle mirrors the left one at the far edge, with the
+                        // same width as the left rectangle.
                         SMRect rightRect = new SMRect(
                             model.Width - shiftRegisterWidth + shiftRegisterOffset,
                             top,
-                            shiftRegisterHeight,
+                            shiftRegisterWidth,
                             shiftRegisterHeight);
 
                         // Walks both rectangles down one grid step at a time until neither
