@@ -170,8 +170,8 @@ namespace NationalInstruments.VI.Design
 
         private static bool SupportsControlState(IViewModel viewModel)
         {
-            // A null view model throws here, unlike the null-tolerant predicates above.
-            return !(viewModel.Model is GraphFollowerModel);
+            // A null view model does not support control state, like the null-tolerant predicates above.
+            return viewModel != null && !(viewModel.Model is GraphFollowerModel);
         }
 
         /// <summary>
