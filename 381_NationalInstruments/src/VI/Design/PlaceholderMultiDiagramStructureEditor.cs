@@ -126,6 +126,7 @@ namespace NationalInstruments.VI.Design
                 // A pattern change alters the Patterns list, so the diagram bindings are
                 // refreshed.
                 NotifyPropertyChanged("Diagrams");
+                NotifyPropertyChanged("Patterns");
             }
         }
     }
