@@ -63,7 +63,7 @@ namespace NationalInstruments.VI.Design
             {
                 PlaceholderFrame nextDiagramToSelect = null;
                 for (int i = 0;
-                    (i < transaction.OldComponentIndex || nextDiagramToSelect == null) && i < PlaceholderMultiFrameStructure.Components.Count();
+                    (i <= transaction.OldComponentIndex || nextDiagramToSelect == null) && i < PlaceholderMultiFrameStructure.Components.Count();
                     ++i)
                 {
                     nextDiagramToSelect = PlaceholderMultiFrameStructure.Components.ElementAt(i) as PlaceholderFrame;
