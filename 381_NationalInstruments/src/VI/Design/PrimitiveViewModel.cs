@@ -204,6 +204,7 @@ namespace NationalInstruments.VI.Design
                     case PrimitiveKind.ToSinglePrecisionComplex: uri = new ResourceUri(typeof (MocCommonResource), "Resources/Diagram/Nodes/ToSinglePrecisionComplex"); break;
                     case PrimitiveKind.Stop: uri = new ResourceUri(typeof (MocCommonResource), "Resources/Diagram/Nodes/Stop"); break;
                     case PrimitiveKind.ClusterToArray: uri = new ResourceUri(typeof (MocCommonResource), "Resources/Diagram/Nodes/ClusterToArray"); break;
+                    case PrimitiveKind.ArrayToCluster: uri = new ResourceUri(typeof (MocCommonResource), "Resources/Diagram/Nodes/ArrayToCluster"); break;
                     // PickLine's icon comes from VIResourceKey instead of MocCommonResource.
                     // PickLine is not listed in RenderData, so it gets the default plain
                     // rectangle.
@@ -328,8 +329,8 @@ namespace NationalInstruments.VI.Design
                         break;
                     case PrimitiveKind.TypeCast:
                     case PrimitiveKind.ClusterToArray:
-                    // ArrayToCluster gets a short frame here but has no case in ForegroundUri. Its
-                    // icon uri therefore stays ResourceUri.Empty while the frame is still drawn.
+                    // ArrayToCluster gets a short frame here, like ClusterToArray, and its icon
+                    // comes from its case in ForegroundUri.
                     case PrimitiveKind.ArrayToCluster:
                         // The short rectangle is used as returned, with no stretch settings
                         // applied, unlike the bullet and small-rectangle frames.
