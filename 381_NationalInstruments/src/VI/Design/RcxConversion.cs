@@ -65,8 +65,20 @@ namespace NationalInstruments.VI.Design
                 }   
             }
             // Every stream is opened here before any is read; if one open fails, the ones already
-            // opened are not disposed.
-            var rcxStreams = GetRcxFilePathsFromFileOrDirectory(rcxPath).Select(p => (Stream)LongPathFile.Open(p, FileMode.Open, FileAccess.Read)).ToList(); 
+            // opened are disposed.
+            var rcxStreams = new List<Stream>();
+            try
+            {
+                foreach (var p in GetRcxFilePathsFromFileOrDirectory(rcxPath))
+                {
+                    rcxStreams.Add(LongPathFile.Open(p, FileMode.Open, FileAccess.Read));
+                }
+            }
+            catch
+            {
+                rcxStreams.ForEach(s => s.Dispose());
+                throw;
+            }
             // An empty list means the path was neither an existing file nor a directory holding
             // any .rcx file.
             if (rcxStreams.Count == 0)
