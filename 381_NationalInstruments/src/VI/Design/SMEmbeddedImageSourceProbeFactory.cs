@@ -196,8 +196,12 @@ namespace NationalInstruments.VI.Design
 		{
 			public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
 			{
-				// The value is cast without a null check, so a null or differently typed value
-				// throws here instead of clearing the image.
+				// A null value clears the image; any other value is cast directly, so a differently
+				// typed value throws here.
+				if (value == null)
+				{
+					return null;
+				}
 				return ((SMEmbeddedImageSource)value).CreateImage().Image;
 			}
 
