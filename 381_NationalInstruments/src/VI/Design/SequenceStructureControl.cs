@@ -74,7 +74,7 @@ namespace NationalInstruments.VI.Design
             // it's necessary to bind up the opacity of the whole thing.
             backdrop.SetBinding(
                 UIElement.OpacityProperty,
-                new Binding("Opacity") { Source = DataContext });
+                new Binding("DataContext.Opacity") { Source = this });
 
             panel.Children.Add(backdrop);
             Child = panel;
@@ -178,7 +178,7 @@ namespace NationalInstruments.VI.Design
             // we need to check each individual (i.e. inner-most) frame
             // Build up a dictionary so we can do eaiser list processing on the
             // deltas.
-            var diagramMap = _frameRoot.Children.OfType<SequenceStructureFrame>().ToDictionary(
+            var diagramMap = _frameRoot.Children.OfType<SequenceStructureFrame>().Where(frame => frame.Diagram != null).ToDictionary(
                 (frame) => { return frame.Diagram; },
                 (frame) => { return frame; });
 
@@ -319,7 +319,7 @@ namespace NationalInstruments.VI.Design
         public void Deselect(bool wasHardSelected, bool deselectSoftSelectionOnly)
         {
             // When only a soft selection existed, the hard selection state is left untouched.
-            if (wasHardSelected)
+            if (wasHardSelected && !deselectSoftSelectionOnly)
             {
                 SelectedDiagram = null;
                 ViewModel.HardSelected = false;
