@@ -132,7 +132,7 @@ namespace NationalInstruments.VI.Design
         protected override Size ArrangeOverride(Size finalSize)
         {
             Adorner adorner = VisualTreeWalker.FindAncestorOfType<Adorner>(this);
-            if (adorner == null)
+            if (adorner == null || _diagramVisual == null)
             {
                 // Without an enclosing adorner there is no space to transform into, so the thumbs
                 // keep their previous layout.
