@@ -245,15 +245,15 @@ namespace NationalInstruments.VI.Design
 
         /// <summary>
         /// Selection may hold the register itself or one of its child terminals; both are mapped to
-        /// the register view model. A register picked both ways is processed twice, adding two
-        /// histories.
+        /// the register view model. Each left register is processed once, however many ways it
+        /// was picked.
         /// </summary>
         private static void HandleAddHistory(ICommandParameter parameter, IEnumerable<IViewModel> selection, ICompositionHost host, DocumentEditSite site)
         {
             IEnumerable<ShiftRegisterViewModel> terminals = selection.OfType<TerminalViewModel>()
                                                                      .Where(x => x.ParentViewModel is ShiftRegisterViewModel)
                                                                      .Select(x => x.ParentViewModel as ShiftRegisterViewModel);
-            selection.OfType<ShiftRegisterViewModel>().Concat(terminals).ForEach(vm =>
+            selection.OfType<ShiftRegisterViewModel>().Concat(terminals).GroupBy(vm => vm.LeftShiftRegister).Select(g => g.First()).ForEach(vm =>
             {
                 // One transaction per register, so each change undoes on its own.
                 using (var transaction = vm.TransactionManager.BeginTransaction("Add history"))
@@ -269,7 +269,7 @@ namespace NationalInstruments.VI.Design
             IEnumerable<ShiftRegisterViewModel> terminals = selection.OfType<TerminalViewModel>()
                                                                      .Where(x => x.ParentViewModel is ShiftRegisterViewModel)
                                                                      .Select(x => x.ParentViewModel as ShiftRegisterViewModel);
-            selection.OfType<ShiftRegisterViewModel>().Concat(terminals).ForEach(vm =>
+            selection.OfType<ShiftRegisterViewModel>().Concat(terminals).GroupBy(vm => vm.LeftShiftRegister).Select(g => g.First()).ForEach(vm =>
             {
                 using (var transaction = vm.TransactionManager.BeginTransaction("Remove history"))
                 {
