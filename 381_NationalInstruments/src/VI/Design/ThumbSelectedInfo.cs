@@ -81,7 +81,7 @@ namespace NationalInstruments.VI.Design
             {
                 if (KeyframeIndex == 0)
                 {
-                    this.Value = new SolidColorBrush(colorAnimation.From.Value);
+                    this.Value = colorAnimation.From.Value;
                 }
                 else
                 {
