@@ -74,6 +74,10 @@ namespace NationalInstruments.VI.Design
                 var propertyNodeViewModel = selection
                     .OfType<PropertyNodeViewModel>()
                     .FirstOrDefault(vm => vm.Model.InstanceDataType.HasRefnumUdrNamespaceAndClassAttributes());
+                if (propertyNodeViewModel == null)
+                {
+                    return true;
+                }
                 var dataType = propertyNodeViewModel.Model.InstanceDataType;
 
                 // The choice list is built only once per parameter, and filter identifiers serve
