@@ -66,7 +66,7 @@ namespace NationalInstruments.VI.Design
         /// <returns>The newly created adorner.</returns>
         public override NationalInstruments.Design.ResizeAdorner CreateResizeAdorner(bool softSelect)
         {
-            var options = GetResizeAdornerOptions(false);
+            var options = GetResizeAdornerOptions(softSelect);
             // List view gets its own resize control; other templates use the standard adorner on
             // this view model.
             if (ViewElement.Template == ViewElementTemplate.List)
