@@ -123,8 +123,8 @@ namespace NationalInstruments.VI.Design
 			FramePolyPoints.Add(new Point(0.5, bodyHeight + 0.5));
 			FramePolyPoints.Add(new Point(6.5, bodyHeight - 6 + 0.5));
 			FramePolyPoints.Add(new Point(6.5, 0.5));
-			FramePolyPoints.Add(new Point(DesiredSize.Width + 0.5, 0.5));
-			FramePolyPoints.Add(new Point(DesiredSize.Width + 0.5, DesiredSize.Height - 0.5));
+			FramePolyPoints.Add(new Point(DesiredSize.Width - 0.5, 0.5));
+			FramePolyPoints.Add(new Point(DesiredSize.Width - 0.5, DesiredSize.Height - 0.5));
 			FramePolyPoints.Add(new Point(6.5, DesiredSize.Height - 0.5));
 			FramePolyPoints.Add(new Point(6.5, bodyHeight + 6 - 0.5));
 			FramePolyPoints.Add(new Point(0.5, bodyHeight + 0.5));
