@@ -14,11 +14,10 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Internal
         protected override IReadOnlyList<Filter> GetSupportedFilters(IAnalogFilterCapabilities datasheet)
         {
             var analogInputDatasheet = (IAnalogInputDatasheet)datasheet;
-            // The range is read as [start, count], because Enumerable.Range takes a count; [10, 3]
-            // gives modes 10, 11 and 12.
+            // The range is read as [first, last], both included; [2, 3] gives modes 2 and 3.
             var customRangeValues = analogInputDatasheet.ADCCustomTimingModeRange.ToList();
             var namedCustomAdcTimingModes =
-                Enumerable.Range((int)customRangeValues[0], (int)customRangeValues[1])
+                Enumerable.Range((int)customRangeValues[0], (int)(customRangeValues[1] - customRangeValues[0] + 1))
                     .Select(m => (CSeriesNamedCustomAdcTimingMode)(uint)m);
             // The converter drops any mode that has no matching named value, so the list added
             // here can be shorter than the range.
