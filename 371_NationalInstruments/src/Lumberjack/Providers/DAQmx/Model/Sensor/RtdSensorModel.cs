@@ -371,8 +371,8 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor
         {
             // Converts both bounds through the same unit-change function, so each keeps its value
             // in the new unit.
-            PhysicalMinimum = updateValue(PhysicalMinimum);
-            PhysicalMaximum = updateValue(PhysicalMaximum);
+            PhysicalRange1 = updateValue(PhysicalRange1);
+            PhysicalRange2 = updateValue(PhysicalRange2);
         }
 
         /// <inheritdoc />
