@@ -151,8 +151,8 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Model.Sensor
         {
             // Both bounds go through the same conversion so the range stays consistent when the
             // unit changes.
-            PhysicalMinimum = updateValue(PhysicalMinimum);
-            PhysicalMaximum = updateValue(PhysicalMaximum);
+            PhysicalRange1 = updateValue(PhysicalRange1);
+            PhysicalRange2 = updateValue(PhysicalRange2);
         }
 
         /// <inheritdoc />
