@@ -61,13 +61,17 @@ namespace NationalInstruments.CBSCommon.Controls
 		{
             // Unhooked while the collection changes so that the intermediate selection changes do
             // not overwrite LastSelectedTabIndex.
-            TabControl.SelectionChanged -= ConfigurationWindowSelectionChanged;
+            var tabControl = TabControl;
+            if (tabControl != null)
+                tabControl.SelectionChanged -= ConfigurationWindowSelectionChanged;
             ConfigurationTabItemHelper.UpdateTabCollection(AdornerTabs, elements);
             SetTabItemVisibility(AdornerTabs.Count);
+            if (tabControl == null)
+                return;
 
             // With no tabs, nothing is selected; otherwise the remembered index is restored.
-            TabControl.SelectedIndex = AdornerTabs.Count == 0 ? -1 : LastSelectedTabIndex;
-            TabControl.SelectionChanged += ConfigurationWindowSelectionChanged;
+            tabControl.SelectedIndex = AdornerTabs.Count == 0 ? -1 : LastSelectedTabIndex;
+            tabControl.SelectionChanged += ConfigurationWindowSelectionChanged;
         }
 
         /// <summary>
