@@ -45,7 +45,11 @@ namespace NationalInstruments.CBSCommon.Controls
         {
             // Immediate: each action runs in its own committed transaction. If the action throws,
             // the using disposes the transaction without committing it.
-            if (_transactImmediately)
+            if (_transactImmediately && _transactionManager == null)
+            {
+                action();
+            }
+            else if (_transactImmediately)
             {
                 using (var transaction = _transactionManager.BeginTransaction(description, _purpose))
                 {
