@@ -135,8 +135,8 @@ namespace NationalInstruments.CBSCommon.Controls
             // three give Visible.
             TabItemVisibility = Tabs.Count > 1 ? Visibility.Visible : Visibility.Collapsed;
             // -1 selects nothing when there are no tabs. Otherwise the remembered index is
-            // restored.
-            ConfigurationTabControl.SelectedIndex = Tabs.Count == 0 ? -1 : _lastSelectedTabIndex;
+            // restored, limited to the last tab.
+            ConfigurationTabControl.SelectedIndex = Tabs.Count == 0 ? -1 : Math.Min(_lastSelectedTabIndex, Tabs.Count - 1);
         }
 
         private void ConfigurationWindowSelectionChanged(object sender,SelectionChangedEventArgs e)
