@@ -69,8 +69,9 @@ namespace NationalInstruments.CBSCommon.Controls
             if (tabControl == null)
                 return;
 
-            // With no tabs, nothing is selected; otherwise the remembered index is restored.
-            tabControl.SelectedIndex = AdornerTabs.Count == 0 ? -1 : LastSelectedTabIndex;
+            // With no tabs, nothing is selected; otherwise the remembered index is restored,
+            // limited to the last tab.
+            tabControl.SelectedIndex = AdornerTabs.Count == 0 ? -1 : Math.Min(LastSelectedTabIndex, AdornerTabs.Count - 1);
             tabControl.SelectionChanged += ConfigurationWindowSelectionChanged;
         }
 
