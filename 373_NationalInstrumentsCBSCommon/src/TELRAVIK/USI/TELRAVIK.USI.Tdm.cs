@@ -433,8 +433,8 @@ namespace TELRAVIK.USI
             // The connect string is assembled in a fixed order: a model element only for
             // create-or-replace, then the filename element with readonly='yes' only in read-only
             // mode, then the native data type flag. additionalStoreParam_ is appended as given.
-            // The filename is inserted as it stands, without escaping.
-            System.IntPtr connectString = Api.usiStringCreateW((openmode == tUsiOpenMode.eUSI_OPENMODE_CREATE_OR_REPLACE ? "<model>http://www.ni.com/DataModels/USI/TDM/1_0</model>" : string.Empty) + $"<filename { ((openmode == tUsiOpenMode.eUSI_OPENMODE_READONLY) ? "readonly='yes'" : string.Empty) }>{ filename }</filename><nativedatatype>true</nativedatatype>" + additionalStoreParam_, ref stat);
+            // The filename is inserted with its markup characters escaped.
+            System.IntPtr connectString = Api.usiStringCreateW((openmode == tUsiOpenMode.eUSI_OPENMODE_CREATE_OR_REPLACE ? "<model>http://www.ni.com/DataModels/USI/TDM/1_0</model>" : string.Empty) + $"<filename { ((openmode == tUsiOpenMode.eUSI_OPENMODE_READONLY) ? "readonly='yes'" : string.Empty) }>{ System.Security.SecurityElement.Escape(filename) }</filename><nativedatatype>true</nativedatatype>" + additionalStoreParam_, ref stat);
             System.IntPtr storePtr = Api.usiEnvironmentConnectParameter(handle, storeName, datastore, connectString, System.IntPtr.Zero, ref stat);
             Api.usiStringFree(connectString, ref stat);
             Api.usiStringFree(datastore, ref stat);
@@ -501,9 +501,9 @@ namespace TELRAVIK.USI
                         }
                         // extensions
                         result[i].extensions = new List<string>();
-                        // Extensions are read from the filter names into a fresh list for each
+                        // Extensions are read from the filter extensions into a fresh list for each
                         // plugin, so a plugin without filters gets an empty list.
-                        System.IntPtr extensionsString = Api.usiStringCreateW("filefilters.name", ref stat);
+                        System.IntPtr extensionsString = Api.usiStringCreateW("filefilters.extension", ref stat);
                         System.IntPtr extensions = Api.usiNodeGetValue(elem, extensionsString, ref stat);
                         Api.usiStringFree(extensionsString, ref stat);
                         if(System.IntPtr.Zero != extensions)
