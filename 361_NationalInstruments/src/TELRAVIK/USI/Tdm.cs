@@ -454,7 +454,7 @@ namespace TELRAVIK.USI
             IntPtr param = Api.usiStringCreateW(string.Format("{0}<filename {1}>{2}</filename><nativedatatype>true</nativedatatype>",
                 openmode == tUsiOpenMode.eUSI_OPENMODE_CREATE_OR_REPLACE ? "<model>http://www.ni.com/DataModels/USI/TDM/1_0</model>" : string.Empty,
                 openmode == tUsiOpenMode.eUSI_OPENMODE_READONLY ? "readonly='yes'" : string.Empty,
-                filename) + additionalStoreParam_, ref stat);
+                System.Security.SecurityElement.Escape(filename)) + additionalStoreParam_, ref stat);
             
             IntPtr file = Api.usiEnvironmentConnectParameter(env, resource, type, param, IntPtr.Zero, ref stat);
             Api.usiStringFree(param, ref stat);
@@ -524,7 +524,7 @@ namespace TELRAVIK.USI
                         // Each plugin always gets an extension list, possibly empty, for every
                         // instance that was found.
                         plugins[i].extensions = new List<string>();
-                        var propertiesString = Api.usiStringCreateW("filefilters.name", ref stat);
+                        var propertiesString = Api.usiStringCreateW("filefilters.extension", ref stat);
                         var properties = Api.usiNodeGetValue(inst, propertiesString, ref stat);
                         Api.usiStringFree(propertiesString, ref stat);
                         if (IntPtr.Zero != properties)
