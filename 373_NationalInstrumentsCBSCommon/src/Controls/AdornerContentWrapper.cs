@@ -96,7 +96,7 @@ namespace NationalInstruments.CBSCommon.Controls
             // next update.
             if (tabControl != null)
             {
-                tabControl.SelectedIndex = tabsCollection.Count == 0 ? -1 : _lastSelectedTabIndex;
+                tabControl.SelectedIndex = tabsCollection.Count == 0 ? -1 : System.Math.Min(_lastSelectedTabIndex, tabsCollection.Count - 1);
 
                 tabControl.SelectionChanged += ConfigurationWindowSelectionChanged;
             }
