@@ -40,15 +40,13 @@ namespace NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal
         /// <returns>System.Int32.</returns>
         public int GetUniqueIdentifier()
         {
-            // The increment is locked, but the value is read after the lock is released, so two
-            // concurrent callers may both receive the later value.
+            // Increment and read happen under the lock, so concurrent callers get distinct values.
             lock (this.instanceLock)
             {
                 // The first identifier handed out is 1; the counter is never reset.
                 this.identifier++;
+                return this.identifier;
             }
-
-            return this.identifier;
         }
     }
 }
