@@ -159,7 +159,7 @@ namespace NationalInstruments.InstrumentFramework.SelbeDor.Internal
                 return true;
             }
 
-            SessionCollection.RemoveSession(sourceName, SessionType.DebugSession);
+            CloseAndRemoveSession(sourceName, SessionType.DebugSession);
 
             // Removing the last debug session raises a one-shot flag that HasSessionStateChanged
             // reports once.
