@@ -127,8 +127,9 @@ namespace NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal
                 if (indexOfOpenNoDeviceName >= 0)
                 {
                     currentKey = currentKey[jsonKey];
-                    // The index is not bounds-checked, so an out-of-range index throws rather than
-                    // returning null.
+                    // An index past the end of the array ends the lookup with null.
+                    if (currentKey is JArray array && indexAfter >= array.Count)
+                        return null;
                     currentKey = currentKey[indexAfter];
                 }
                 else
