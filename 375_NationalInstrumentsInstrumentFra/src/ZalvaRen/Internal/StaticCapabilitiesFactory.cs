@@ -11,8 +11,7 @@ namespace NationalInstruments.InstrumentFramework.ZalvaRen.Internal
         #region Static fields
 
         /// <summary>
-        /// Shared cache for the whole process, keyed by product ID; the Dictionary is not
-        /// synchronised, so concurrent calls can race.
+        /// Shared cache for the whole process, keyed by product ID; every access locks it.
         /// </summary>
         private static Dictionary<ulong, StaticCapabilities> staticCapabilitiesForProductID = new Dictionary<ulong, StaticCapabilities>();
         private static readonly StaticCapabilitiesFactory instance = new StaticCapabilitiesFactory();
@@ -32,9 +31,12 @@ namespace NationalInstruments.InstrumentFramework.ZalvaRen.Internal
            
             // Cached entries skip both driver calls; each product's capability string is read only
             // once.
-            if (staticCapabilitiesForProductID.TryGetValue(productID, out staticCapability))
+            lock (staticCapabilitiesForProductID)
             {
-                return staticCapability;
+                if (staticCapabilitiesForProductID.TryGetValue(productID, out staticCapability))
+                {
+                    return staticCapability;
+                }
             }
 
             // string size retrieved from driver
@@ -53,9 +55,11 @@ namespace NationalInstruments.InstrumentFramework.ZalvaRen.Internal
             ZalvaRenCapabilitiesWrapper.GetCapabilities((uint)productID, bufferSizeFromDriver, ref bufferSizeArgument, ref capabilityString);
 
             staticCapability = new StaticCapabilities(capabilityString.ToString());
-            // Add throws if the key was inserted meanwhile, which can only happen through
-            // concurrent calls.
-            staticCapabilitiesForProductID.Add(productID, staticCapability);
+            lock (staticCapabilitiesForProductID)
+            {
+                staticCapabilitiesForProductID[productID] = staticCapability;
+            }
+
             return staticCapability;
         }
     }
