@@ -43,9 +43,12 @@ namespace NationalInstruments.InstrumentFramework.SelbeDor.Internal
 			uint bufferSizeNeeded = 0;
 			uint bufferSize = 0;
 			StringBuilder capabilities = new StringBuilder(string.Empty);
-			if (staticCapabilitiesForProductID.TryGetValue(productID, out staticCapabilities))
+			lock (staticCapabilitiesForProductID)
 			{
-				return staticCapabilities;
+				if (staticCapabilitiesForProductID.TryGetValue(productID, out staticCapabilities))
+				{
+					return staticCapabilities;
+				}
 			}
 
 			// Two-call pattern. The first call passes size 0 to learn the required size in
@@ -59,7 +62,11 @@ namespace NationalInstruments.InstrumentFramework.SelbeDor.Internal
 
 			// Even an object parsed from bad JSON is cached, so each product ID is queried only
 			// once.
-			staticCapabilitiesForProductID.Add(productID, staticCapabilities);
+			lock (staticCapabilitiesForProductID)
+			{
+				staticCapabilitiesForProductID[productID] = staticCapabilities;
+			}
+
 			return staticCapabilities;
 		}
 	}
