@@ -162,7 +162,13 @@ namespace NationalInstruments.InstrumentFramework.DrateMex.Internal
         public StaticCapabilities GetCapabilities(ulong productID)
         {
             StaticCapabilities capabilities;
-            if (cache.TryGetValue(productID, out capabilities))
+            bool cached;
+            lock (cache)
+            {
+                cached = cache.TryGetValue(productID, out capabilities);
+            }
+
+            if (cached)
             {
                 return capabilities;
             }
@@ -199,9 +205,11 @@ namespace NationalInstruments.InstrumentFramework.DrateMex.Internal
                 // zero numbers, false flags and no channels.
                 capabilities = new StaticCapabilities(deviceCapabilities.ToString());
 
-                // Add throws if the key is already present, so two threads missing the cache for
-                // the same product at once can fail here.
-                cache.Add(productID, capabilities);
+                lock (cache)
+                {
+                    cache[productID] = capabilities;
+                }
+
                 return capabilities;
             }
         }
