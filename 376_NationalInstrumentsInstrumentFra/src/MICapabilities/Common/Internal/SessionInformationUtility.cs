@@ -119,8 +119,9 @@ namespace NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal
         }
 
         /// <summary>
-        /// Throws NotSupportedException when the driver writes a newer format than this code can
-        /// read, instead of misreading it.
+        /// Throws NotSupportedException when the driver writes a format this code cannot read,
+        /// instead of misreading it; a newer format that is still compatible is read as the current
+        /// one.
         /// </summary>
         private static bool CanParseSessionInformation(string sessionInformationJson, out IJsonParser parser, out uint formatVersion)
         {
@@ -137,11 +138,12 @@ namespace NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal
 
             // Both keys are read without defaults, so a report lacking either one fails here.
             var minimumCompatibleFormatVersion = parser.GetValueForKey<uint>(SessionInformation.OldestCompatibleFormatVersionProperty);
-            if (formatVersion > SessionInformation.CurrentFormatVersion || minimumCompatibleFormatVersion > SessionInformation.CurrentFormatVersion)
+            if (minimumCompatibleFormatVersion > SessionInformation.CurrentFormatVersion)
             {
                 throw new NotSupportedException(NationalInstruments.InstrumentFramework.Resources.Strings.NewDriverVersionErrorMessage);
             }
 
+            formatVersion = Math.Min(formatVersion, SessionInformation.CurrentFormatVersion);
             return true;
         }
 
