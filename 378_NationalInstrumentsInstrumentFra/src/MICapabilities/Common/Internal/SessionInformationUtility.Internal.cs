@@ -138,14 +138,15 @@ namespace NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal
                 return false;
 
             parser = new JsonParser(sessionInformationJson);
-            // Both version keys are required; a newer format or a newer oldest-compatible version
-            // throws NotSupportedException instead of misreading fields.
+            // Both version keys are required; a newer oldest-compatible version throws
+            // NotSupportedException instead of misreading fields, and a newer format that is
+            // still compatible is read as the current one.
             formatVersion = parser.GetValueForKey<uint>(SessionInformation.FormatVersionProperty);
             var formatVersionOldestCompatible =
                 parser.GetValueForKey<uint>(SessionInformation.OldestCompatibleFormatVersionProperty);
-            if (formatVersion > SessionInformation.CurrentFormatVersion
-                || formatVersionOldestCompatible > SessionInformation.CurrentFormatVersion)
+            if (formatVersionOldestCompatible > SessionInformation.CurrentFormatVersion)
                 throw new NotSupportedException(Strings.NewDriverVersionErrorMessage);
+            formatVersion = Math.Min(formatVersion, SessionInformation.CurrentFormatVersion);
             return true;
         }
 
