@@ -100,14 +100,11 @@ namespace NationalInstruments.InstrumentFramework.ZalvaRen.Tests
             Assert.False(SessionInformationUtility.IsSessionReservedByCurrentTask(json, "Dev1/3", 8));
         }
 
-        [Theory]
-        [InlineData(3, 2)]
-        [InlineData(2, 3)]
-        public void SessionInformationInANewerFormatIsRefused(int formatVersion, int oldest)
+        [Fact]
+        public void SessionInformationInANewerFormatIsRefusedUnlessThisFormatCanStillReadIt()
         {
-            MIDriverUtility utility = Utility(SessionsJson(Token(1, SessionPriority.HighPriority, 4), "\"0\"", formatVersion: formatVersion, oldest: oldest));
-
-            Assert.Throws<NotSupportedException>(() => utility.GetReservedChannelsForDevice("Dev1"));
+            Assert.Throws<NotSupportedException>(() => Utility(SessionsJson(Token(1, SessionPriority.HighPriority, 4), "\"0\"", formatVersion: 2, oldest: 3)).GetReservedChannelsForDevice("Dev1"));
+            Assert.Equal(new[] { "0" }, Utility(SessionsJson(Token(1, SessionPriority.HighPriority, 4), "\"0\"", formatVersion: 3, oldest: 2)).GetReservedChannelsForDevice("Dev1"));
         }
 
         [Fact]
