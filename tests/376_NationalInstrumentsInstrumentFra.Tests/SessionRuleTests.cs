@@ -132,14 +132,14 @@ namespace NationalInstruments.InstrumentFramework.SelbeDor.Tests
         }
 
         [Fact]
-        public void ASessionIsTheTasksOwnByItsTokenAndANewerReportFormatIsRefused()
+        public void ASessionIsTheTasksOwnByItsTokenAlsoInANewerCompatibleReportFormat()
         {
             var task = new DriverOperations(new FakeDeviceManager(), null, null);
             int identifier = task.SessionParameters.GetSessionIdentifier<int>();
 
             Assert.True(Utility(new FakeSessionInformationFunction { Json = SessionsJson(identifier) }).IsSessionReservedByCurrentTask("Dev1/0", task.SessionParameters));
             Assert.False(Utility(new FakeSessionInformationFunction { Json = SessionsJson(identifier + 1) }).IsSessionReservedByCurrentTask("Dev1/0", task.SessionParameters));
-            Assert.Throws<NotSupportedException>(() => Utility(new FakeSessionInformationFunction { Json = SessionsJson(5, formatVersion: 3) }).IsSessionMonitorable("Dev1/0"));
+            Assert.True(Utility(new FakeSessionInformationFunction { Json = SessionsJson(identifier, formatVersion: 3) }).IsSessionReservedByCurrentTask("Dev1/0", task.SessionParameters));
             // Without the driver library the factory's utility sees no sessions.
             Assert.False(((MIDriverUtility)new DriverFactory().DriverUtility).IsSessionReservedForSource("Dev1/0"));
         }
