@@ -368,9 +368,9 @@ namespace NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal
             // driver function returns a warning and we need to requery the sessions information again.
             const int requireToResizeBuffer = -1074134954; // 0xBFFA0056
 
-            // Only this status is reported as a retry; every other status, errors included,
-            // returns false and is not raised here.
-            if (status == requireToResizeBuffer)
+            // This status and any other error status are reported as a retry, so a failed read is
+            // not taken as the report.
+            if (status == requireToResizeBuffer || status < 0)
             {
                 return true;
             }
