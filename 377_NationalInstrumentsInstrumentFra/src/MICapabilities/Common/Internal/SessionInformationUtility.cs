@@ -280,12 +280,12 @@ namespace NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal
         }
 
         /// <summary>
-        /// Tests whether the status reports an insufficient buffer size.
+        /// Tests whether the status reports an insufficient buffer size or another error.
         /// </summary>
         /// <param name="status">Status returned from the driver.</param>
         private static bool TestForErrorAndWarnings(int status)
         {
-            if (status == SessionInformation.InsufficientBufferSizeErrorCode)
+            if (status == SessionInformation.InsufficientBufferSizeErrorCode || status < 0)
             {
                 return true;
             }
