@@ -245,9 +245,9 @@ namespace NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal
 
         private static bool TestForErrorAndWarnings(int status)
         {
-            // True only for the insufficient-buffer status; any other error or warning status
-            // returns false and is otherwise ignored.
-            return status == SessionInformation.InsufficientBufferSizeErrorCode;
+            // True for the insufficient-buffer status and any other error status; warnings return
+            // false.
+            return status == SessionInformation.InsufficientBufferSizeErrorCode || status < 0;
         }
 
         private static bool IsSessionMonitorable(SessionInformation sessionInformation)
