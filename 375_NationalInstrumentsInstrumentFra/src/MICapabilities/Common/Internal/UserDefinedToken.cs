@@ -94,7 +94,7 @@ namespace NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal
         /// <returns>The string representation of the encoded user defined token.</returns>
         public override string ToString()
         {
-            return string.Format("{0:X} {1} {2:X}", this.Format, this.SessionPriority, this.SessionIdentifier);
+            return string.Format("{0:X} {1} {2:X}", this.Format, (int)this.SessionPriority, this.SessionIdentifier);
         }
 
         /// <summary>
