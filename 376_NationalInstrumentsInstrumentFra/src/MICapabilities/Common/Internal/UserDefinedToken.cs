@@ -47,7 +47,7 @@ namespace NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal
 
         public override string ToString()
         {
-            return string.Format(CultureInfo.CurrentCulture, "{0:X} {1} {2:X}", Format, SessionPriority, SessionIdentifier);
+            return string.Format(CultureInfo.CurrentCulture, "{0:X} {1} {2:X}", Format, (int)SessionPriority, SessionIdentifier);
         }
 
         /// <summary>
