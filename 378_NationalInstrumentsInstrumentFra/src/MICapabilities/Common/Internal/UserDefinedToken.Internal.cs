@@ -45,7 +45,7 @@ namespace NationalInstruments.InstrumentFramework.MICapabilities.Common.Internal
 
         public override string ToString()
         {
-            return string.Format("{0:X} {1} {2:X}", Format, SessionPriority, SessionIdentifier);
+            return string.Format("{0:X} {1} {2:X}", Format, (int)SessionPriority, SessionIdentifier);
         }
 
         private static int ExtractField(int encodedValue, int mask, int offset)
