@@ -1,0 +1,15 @@
+using NationalInstruments.InstrumentFramework.ZalvaRen.Internal;
+using Xunit;
+
+namespace NationalInstruments.InstrumentFramework.ZalvaRen.Tests
+{
+    /// <summary>Capabilities that the provider reports cut short.</summary>
+    public class Issue105CapabilityTests
+    {
+        [Fact]
+        public void TruncatedCapabilitiesGiveNoOperatingModes()
+        {
+            Assert.Empty(new StaticCapabilities("{ \"Driver Type\": \"DCPower\", \"DCPower Device Capabilities.Output Functions\": [ \"DC Voltage\"").SupportedOperatingModes);
+        }
+    }
+}
