@@ -102,15 +102,16 @@ namespace NationalInstruments.PanelRuntime
             // RightClick.
             // We need to compare the root panel relative position to clear some automation failures 
             // where we have to set synthetic coordinates on screen for mouse down and mouse up events.
-            if (_gotMouseDown && Math.Abs(panelRelativePosition.X - _buttonDownPanelPosition.X) < ClickDragThreshold &&
+            // Clearing the flag on every release means a second button up with no new button down
+            // sends nothing.
+            bool gotMouseDown = _gotMouseDown;
+            _gotMouseDown = false;
+            if (gotMouseDown && Math.Abs(panelRelativePosition.X - _buttonDownPanelPosition.X) < ClickDragThreshold &&
                 Math.Abs(panelRelativePosition.Y - _buttonDownPanelPosition.Y) < ClickDragThreshold)
             {
                 // Only a real right click is marked handled. A drag-release passes through
                 // untouched to other handlers.
                 e.Handled = true;
-                // Clearing the flag means a second button up with no new button down sends
-                // nothing.
-                _gotMouseDown = false;
                 Point position = e.GetPosition(Target.AsFrameworkElement);
                 var nativeData = new ClickEventNativeData { ClickCount = e.ClickCount, XPosition = position.X, YPosition = position.Y, PanelXPosition = panelRelativePosition.X, PanelYPosition = panelRelativePosition.Y};
 
