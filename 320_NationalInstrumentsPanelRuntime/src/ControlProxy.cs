@@ -127,6 +127,12 @@ namespace NationalInstruments.PanelRuntime
                 return InvokeGetter(() =>
                 {
                     var labelControl = AttachedFrontPanelControlLabelManager.GetLabel((UIElement)this.ProxiedObject);
+                    if (labelControl == null)
+                    {
+                        // A control with no label gets a null reference.
+                        return 0L;
+                    }
+
                     PanelProxyHelper.SetProxyIdentifier(labelControl, "System.Windows.Controls.TextBlock");
                     // A runtime identifier of zero means none has been assigned yet. A fresh one
                     // is issued so that GetControlReferenceForControl can key on it.
