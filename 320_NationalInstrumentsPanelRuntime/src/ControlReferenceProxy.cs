@@ -1155,8 +1155,7 @@ namespace NationalInstruments.PanelRuntime
         /// <param name="method">The method to execute.</param>
         protected void InvokeMethod(PlatformDispatcherPriority priority, Action method)
         {
-            // Only priorities from SystemIdle to Input are accepted, so a blocking invoke can
-            // never run above input handling.
+            // Only priorities from SystemIdle to Render, the default, are accepted.
             VerifyPriorityForMethodCall(priority);
 
             ExceptionDispatchInfo failure = null;
@@ -1268,11 +1267,11 @@ namespace NationalInstruments.PanelRuntime
 
         private void VerifyPriorityForMethodCall(PlatformDispatcherPriority priority)
         {
-            // Range check on the enum order: anything below SystemIdle or above Input is rejected
+            // Range check on the enum order: anything below SystemIdle or above Render is rejected
             // with ArgumentException.
-            if (priority < PlatformDispatcherPriority.SystemIdle || priority > PlatformDispatcherPriority.Input)
+            if (priority < PlatformDispatcherPriority.SystemIdle || priority > PlatformDispatcherPriority.Render)
             {
-                throw new ArgumentException("Can't dispatch higher than Input priority level.");
+                throw new ArgumentException("Can't dispatch higher than Render priority level.");
             }
         }
     }
