@@ -122,7 +122,7 @@ namespace NationalInstruments.VI.Design
             using (context.AddGroup(ConfigurationPaneCommands.BehaviorGroupCommand))
             using (context.AddGroup(LoopEditor.StopTerminalGroupCommand, RadioGroupLayoutFactory.ForConfigurationPane))
             {
-                foreach (ICommandEx command in CreateAllowedLoopConditionModeCommands())
+                foreach (ICommandEx command in Loop != null ? CreateAllowedLoopConditionModeCommands() : Enumerable.Empty<ICommandEx>())
                 {
                     context.Add(command);
                 }
