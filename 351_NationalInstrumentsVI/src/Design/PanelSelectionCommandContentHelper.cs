@@ -188,7 +188,7 @@ namespace NationalInstruments.VI.Design
         private static bool SupportsControlState(IViewModel viewModel)
         {
             // Graph followers are the only models excluded from the control state command.
-            return !(viewModel.Model is GraphFollowerModel);
+            return viewModel is not null && !(viewModel.Model is GraphFollowerModel);
         }
 
         /// <summary>
