@@ -96,6 +96,7 @@ namespace NationalInstruments.VI.Design
                 // A pattern change updates Diagrams, whose pattern labels come from the nested
                 // diagrams.
                 NotifyPropertyChanged("Diagrams");
+                NotifyPropertyChanged("Patterns");
             }
         }
     }
