@@ -232,7 +232,7 @@ namespace NationalInstruments.VI.Design
         /// <inheritdoc />
         public void Deselect(bool wasHardSelected, bool deselectSoftSelectionOnly)
         {
-            if (wasHardSelected)
+            if (wasHardSelected && !deselectSoftSelectionOnly)
             {
                 SelectedDiagram = null;
                 ViewModel.HardSelected = false;
