@@ -76,9 +76,7 @@ namespace NationalInstruments.VI.Design
                 if (KeyframeIndex == 0)
                 {
                     Color color = colorAminmation.From.Value;
-                    // The From value is wrapped in a brush, while To and keyframe values stay as
-                    // bare colours, so consumers get different types.
-                    Value = new SolidColorBrush(color);
+                    Value = color;
                 }
                 else
                 {
