@@ -23,7 +23,7 @@ namespace NationalInstruments.LabVIEW.VI.Design
 
 		/// <summary>
 		/// Holds whatever UpdateValue last stored, so its runtime type varies: a formatted string
-		/// for double animations, a SolidColorBrush or a Color for color animations.
+		/// for double animations, a Color for color animations.
 		/// </summary>
 		private Object _value;
 
@@ -85,9 +85,7 @@ namespace NationalInstruments.LabVIEW.VI.Design
 				{
 					//starting value
 					Color colorValue = ((ColorAnimation)Animation).From.Value;
-				    // This branch stores a brush while the To branch below stores a bare Color, so
-				    // consumers of Value must accept both types.
-				    Value = new SolidColorBrush(colorValue);
+				    Value = colorValue;
 				}
 				else
 				{
