@@ -43,9 +43,7 @@ namespace NationalInstruments.VI.Design
         /// <inheritdoc />
         public override ResizeAdorner CreateResizeAdorner(bool softSelect)
         {
-            // The false argument is passed the same way for soft and hard selection, so softSelect
-            // does not change the options.
-            var resizeAdornerOptions = GetResizeAdornerOptions(false);
+            var resizeAdornerOptions = GetResizeAdornerOptions(softSelect);
             // Outside the list template the adorner is built on the View; the list template gets
             // its own resize control, which is built on this view model.
             if (ViewElement.Template != ViewElementTemplate.List)
