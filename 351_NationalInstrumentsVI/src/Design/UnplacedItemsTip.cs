@@ -120,10 +120,10 @@ namespace NationalInstruments.VI.Design
             FramePolyPoints.Add(new Point(6.5, .5));
 
 			// top-right
-			FramePolyPoints.Add(new Point(DesiredSize.Width + .5, .5));
+			FramePolyPoints.Add(new Point(DesiredSize.Width - .5, .5));
 
 			// bottom-right
-			FramePolyPoints.Add(new Point(DesiredSize.Width + .5, DesiredSize.Height - .5));
+			FramePolyPoints.Add(new Point(DesiredSize.Width - .5, DesiredSize.Height - .5));
 
 			// bottom-left
 			FramePolyPoints.Add(new Point(6.5, DesiredSize.Height - .5));
