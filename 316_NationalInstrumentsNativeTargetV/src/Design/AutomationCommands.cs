@@ -326,8 +326,7 @@ namespace NationalInstruments.NativeTarget.VI.Design
         {
             try
             {
-                // If the chosen class name is no longer found, this returns null and the null
-                // dereference below is not caught by the load-exception handler.
+                // If the chosen class name is no longer found, the first class of the library is used.
                 var activeXClass = GetActiveXClassIfClassNameIsValid(host, commandSelectionState);
                 // Writing the resolved name back through the setter clears SelectedInterface when
                 // the class changed, which is why the interface default is checked afterwards.
@@ -355,7 +354,7 @@ namespace NationalInstruments.NativeTarget.VI.Design
                 return activeXLibrary.ListClasses().OrderBy(c => c.Name).First();
             }
 
-            return GetActiveXClass(host, commandSelectionState);
+            return GetActiveXClass(host, commandSelectionState) ?? activeXLibrary.ListClasses().OrderBy(c => c.Name).First();
         }
 
         /// <summary>
