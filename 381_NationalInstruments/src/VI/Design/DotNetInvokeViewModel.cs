@@ -79,7 +79,7 @@ namespace NationalInstruments.VI.Design
             {
                 // Skips the transaction when the same method is picked again, so reselecting adds
                 // no undo entry.
-                if (this._dotNetMethod == value)
+                if (this.DotNetInvokeElement.DotNetMethodType == value)
                 {
                     return;
                 }
@@ -191,9 +191,9 @@ namespace NationalInstruments.VI.Design
                         (first1, second) => string.Compare(first1.Label, second.Label, StringComparison.CurrentCulture));
                 }
 
-                // Existing choices are kept, so a new cache only reaches the parameter once its
-                // choices are empty.
-                if (choiceParameter.Choices == null || !choiceParameter.Choices.Any())
+                // The parameter is given the current cache whenever it holds another list, so a
+                // rebuilt cache replaces the previous choices.
+                if (choiceParameter.Choices != first.MethodChoiceCache)
                 {
                     choiceParameter.Choices = first.MethodChoiceCache;
                 }
@@ -348,7 +348,7 @@ namespace NationalInstruments.VI.Design
             string assemblyPath = LongPath.Combine(dir, $"{name.Name}.dll");
             if (LongPathFile.Exists(assemblyPath))
             {
-                return Assembly.ReflectionOnlyLoadFrom(assemblyPath);
+                return Assembly.LoadFrom(assemblyPath);
             }
             return Assembly.ReflectionOnlyLoad(name.FullName);
         }
