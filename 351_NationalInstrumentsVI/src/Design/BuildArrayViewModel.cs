@@ -138,11 +138,11 @@ namespace NationalInstruments.VI.Design
         {
             if (parameter is ICheckableCommandParameter checkableParameter)
             {
-                bool newConcatenateInputsValue = false;
-                // Each selected node is flipped from its own current value rather than set to one
-                // shared value, so a mixed selection stays mixed; the checkbox ends up showing the
-                // last node's new value, or false when none was selected.
-                selection.OfType<BuildArrayViewModel>().ForEach(vm => vm.ConcatenateInputs = newConcatenateInputsValue = !vm.ConcatenateInputs);
+                var buildArrayViewModels = selection.OfType<BuildArrayViewModel>().ToList();
+                bool newConcatenateInputsValue = buildArrayViewModels.Any() && !buildArrayViewModels.All(vm => vm.BuildArray.ActualConcatenateInputs);
+                // All selected nodes are set to one value, the inverse of the checked state the box
+                // shows; false when none was selected.
+                buildArrayViewModels.ForEach(vm => vm.ConcatenateInputs = newConcatenateInputsValue);
                 checkableParameter.IsChecked = newConcatenateInputsValue;
             }
         }
@@ -156,9 +156,9 @@ namespace NationalInstruments.VI.Design
                 checkableParameter.IsChecked = selection.OfType<BuildArrayViewModel>().All(vm => vm.BuildArray.ActualConcatenateInputs);
             }
             var selectedVMs = selection.OfType<BuildArrayViewModel>();
-            // CanToggle is checked only when exactly one node is selected; with zero or several
-            // the command stays enabled.
-            return (selectedVMs.Count() != 1) || selectedVMs.First().BuildArray.CanToggle;
+            // The command is enabled only when every selected node can toggle; with zero nodes it
+            // stays enabled.
+            return selectedVMs.All(vm => vm.BuildArray.CanToggle);
         }
 
         /// <summary>
