@@ -70,7 +70,7 @@ namespace NationalInstruments.VI.Design
         /// </summary>
         private static bool CanCreatePanelReference(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
         {
-            return !site.EditControl.IsReadOnly;
+            return site?.EditControl?.IsReadOnly == false;
         }
         #endregion
 
