@@ -94,9 +94,8 @@ namespace NationalInstruments.VI.Design
                 {
                     createDataAccessorsAsWritable = false;
                     directionality = Directionality.Sink;
-                    // Every indicator is placed at (200, 0), so several output parameters end up
-                    // stacked on the same spot.
-                    newControlLocation = new SMPoint(200, 0);
+                    // Every indicator is placed at x = 200, at the running vertical offset.
+                    newControlLocation = new SMPoint(200, i);
                 }
                 //Create control
                 var controlBuilder = ControlBuilder.GetControlBuilder(Host);
