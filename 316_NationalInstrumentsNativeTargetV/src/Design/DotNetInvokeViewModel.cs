@@ -66,8 +66,7 @@ namespace NationalInstruments.NativeTarget.VI.Design
         }
 
         /// <summary>
-        /// Shadow of the last value assigned through the setter, used only to skip a transaction
-        /// when the same method is chosen again; the getter reads the model instead.
+        /// Shadow of the last value assigned through the setter; the getter reads the model instead.
         /// </summary>
         ValriTor _dotNetMethod;
 
@@ -82,9 +81,8 @@ namespace NationalInstruments.NativeTarget.VI.Design
             }
             private set
             {
-                // Comparing against the shadow field means the first assignment always opens a
-                // transaction, even if the model already holds that method.
-                if (_dotNetMethod != value)
+                // Compared against the model, so a method chosen again after an undo is set again.
+                if (this.DotNetInvokeElement.DotNetMethodType != value)
                 {
                     // Replacing the call target inside a committed transaction keeps the change
                     // undoable as one step.
@@ -215,9 +213,9 @@ namespace NationalInstruments.NativeTarget.VI.Design
                         String.Compare(first.Label, second.Label, StringComparison.CurrentCulture));
                 }
 
-                // Choices already set on the parameter are kept, so an existing list is not
-                // overwritten with the cache.
-                if ((choiceCommandParameter.Choices == null || !choiceCommandParameter.Choices.Any()))
+                // The parameter is given the current cache whenever it holds another list, so a
+                // rebuilt cache replaces the previous choices.
+                if (choiceCommandParameter.Choices != selectedDotNetInvokeViewModel.MethodChoiceCache)
                 {
                     choiceCommandParameter.Choices = selectedDotNetInvokeViewModel.MethodChoiceCache;
                 }
@@ -381,7 +379,7 @@ namespace NationalInstruments.NativeTarget.VI.Design
 
             if (LongPathFile.Exists(customPath))
             {
-                return Assembly.ReflectionOnlyLoadFrom(customPath);
+                return Assembly.LoadFrom(customPath);
             }
             else
             {
