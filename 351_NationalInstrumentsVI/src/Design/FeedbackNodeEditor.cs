@@ -129,12 +129,16 @@ namespace NationalInstruments.VI.Design
                 renderData.Stretch = Stretch.Fill;
                 yield return renderData;
 
-                // Unlike the background, this overlay name only gets an arrow direction when the
-                // enable terminal is visible. Otherwise it stays "FeedbackNode_".
+                // Like the background, this overlay name gets a "WithEnable_" part when the enable
+                // terminal is visible, and the arrow direction in either case.
                 var sb2 = new StringBuilder("Resources/Diagram/Nodes/FeedbackNode_");
                 if (FeedbackNode.EnableTerminalVisible)
                 {
                     sb2.Append("WithEnable_" + FeedbackNode.ArrowDirection);
+                }
+                else
+                {
+                    sb2.Append(FeedbackNode.ArrowDirection);
                 }
                 var resourceUri2 = new ResourceUri(typeof(MocCommonResource), sb2.ToString());
                 var renderData2 = new ViewModelImageData(this);
