@@ -265,8 +265,8 @@ namespace NationalInstruments.Restricted.DataManagement.Design
             if (typeof(T) == typeof(ICaptureSettings))
             {
                 // The control's own capture settings come first, and default settings are added
-                // after them when the control is a VisualModel. _control must not be null here.
-                QueryResult<T> result = _control.QueryService<T>();
+                // after them when the control is a VisualModel; with no control the default result is used.
+                QueryResult<T> result = _control != null ? _control.QueryService<T>() : default(QueryResult<T>);
 
                 if (_control is VisualModel control)
                 {
