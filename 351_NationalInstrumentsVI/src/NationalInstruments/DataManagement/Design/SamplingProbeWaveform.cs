@@ -238,7 +238,7 @@ namespace NationalInstruments.DataManagement.Design
                     current = previous;
                     // Walks back from the end of the string one comma at a time, so index 0 is the
                     // last entry. For ",<1>,<0>", index 0 yields "<0>" and index 1 yields "<1>".
-                    previous = delimitedSignalNames.LastIndexOf(',', current - 1);
+                    previous = current > 0 ? delimitedSignalNames.LastIndexOf(',', current - 1) : current;
                 }
                 if (current > previous)
                 {
