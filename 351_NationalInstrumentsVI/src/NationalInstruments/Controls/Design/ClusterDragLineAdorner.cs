@@ -150,10 +150,10 @@ namespace NationalInstruments.Controls.Design
             // FindElementBoundsFromPosition returns an empty rect on a miss.
             if (bounds.Height > 0 && bounds.Width > 0)
             {
-                // Past the element's far edge the line goes 2 units after it, otherwise 2 units
-                // before it; for an element spanning X 10 to 50, a point at X 60 puts the line at
-                // 52, and a point at X 30 puts it at 8.
-                if (autoArrange == ClusterAutoArrange.Horizontal && boundsTopLeft.X > bounds.Right)
+                // Past the element's middle the line goes 2 units after it, otherwise 2 units
+                // before it; for an element spanning X 10 to 50, a point at X 40 puts the line at
+                // 52, and a point at X 20 puts it at 8.
+                if (autoArrange == ClusterAutoArrange.Horizontal && boundsTopLeft.X > (bounds.Left + bounds.Right) / 2)
                 {
                     boundsTopLeft.X = bounds.Right + 2;
                 }
@@ -161,7 +161,7 @@ namespace NationalInstruments.Controls.Design
                 {
                     boundsTopLeft.X = bounds.Left - 2;
                 }
-                else if (autoArrange == ClusterAutoArrange.Vertical && boundsTopLeft.Y > bounds.Bottom)
+                else if (autoArrange == ClusterAutoArrange.Vertical && boundsTopLeft.Y > (bounds.Top + bounds.Bottom) / 2)
                 {
                     boundsTopLeft.Y = bounds.Bottom + 2;
                 }
