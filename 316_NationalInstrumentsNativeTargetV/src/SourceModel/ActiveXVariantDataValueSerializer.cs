@@ -133,15 +133,15 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
 
             if (IsTypeOfNonSerializableData(innerValriTor))
             {
-                // VT_NULL becomes DBNull, VT_EMPTY and VT_VOID become a null payload, and
-                // VT_DISPATCH yields a null variant object while still returning true.
+                // VT_NULL becomes DBNull; VT_DISPATCH, VT_EMPTY and VT_VOID become a null payload
+                // that keeps the variant type.
                 switch (activeXVariantType)
                 {
                     case VarEnum.VT_NULL:
                         activeXVariant = new NIActiveXVariant(DBNull.Value, activeXVariantType);
                         break;
                     case VarEnum.VT_DISPATCH:
-                        activeXVariant = null;
+                        activeXVariant = new NIActiveXVariant(null, activeXVariantType);
                         break;
                     case VarEnum.VT_EMPTY:
                     case VarEnum.VT_VOID:
