@@ -509,11 +509,9 @@ namespace NationalInstruments.VI.SourceModel
                 int finalTerminalLocation = lastTerminalVerticalLocation;
                 lastTerminalVerticalLocation = initialTerminalLocation;
 
-                // Replace swaps every occurrence of the old number's text within the entry, not
-                // only the part after the colon.
-                terminalsHotspots[i] = terminalsHotspots[i].Replace(
-                    initialTerminalLocation.ToString(System.Globalization.CultureInfo.InvariantCulture),
-                    finalTerminalLocation.ToString(System.Globalization.CultureInfo.InvariantCulture));
+                // Only the part after the colon is rewritten; the terminal name is kept.
+                terminalsHotspots[i] = terminalsHotspots[i].Substring(0, locationBeginIndex + 1) +
+                    finalTerminalLocation.ToString(System.Globalization.CultureInfo.InvariantCulture);
             }
         }
     }
