@@ -486,10 +486,10 @@ namespace NationalInstruments.Restricted.VI.Design
         {
             UpdateTargetObservers();
 
-            // When no value can be read, the target value is left null, yet no difference notice
-            // is raised for that case.
-            if (TryGetTargetNodeTerminalConnectedValue(out _targetValue))
-                NotifyPropertyChanged(nameof(IsValueDifferentThanTarget));
+            // When no value can be read, the target value is left null; the difference notice is
+            // raised either way.
+            TryGetTargetNodeTerminalConnectedValue(out _targetValue);
+            NotifyPropertyChanged(nameof(IsValueDifferentThanTarget));
             NotifyPropertyChanged(nameof(IsApplicableToTarget));
             NotifyPropertyChanged(nameof(CanValueBeAppliedToTarget));
         }
