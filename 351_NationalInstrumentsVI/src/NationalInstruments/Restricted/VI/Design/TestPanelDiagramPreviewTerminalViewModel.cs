@@ -656,13 +656,11 @@ namespace NationalInstruments.Restricted.VI.Design
         private void UpdateTargetNodeTerminalConnectionInformation()
         {
             UpdateTargetObservers();
-            if (TryGetTargetNodeTerminalConnectedValue(out _targetValue))
-            {
-                NotifyPropertyChanged(nameof(IsValueDifferentThanTarget));
-            }
+            TryGetTargetNodeTerminalConnectedValue(out _targetValue);
 
-            // These are raised even when no value could be read, because rewiring can change
-            // whether a constant can be applied.
+            // These are raised even when no value could be read: a missing target value counts as
+            // a difference, and rewiring can change whether a constant can be applied.
+            NotifyPropertyChanged(nameof(IsValueDifferentThanTarget));
             NotifyPropertyChanged(nameof(IsApplicableToTarget));
             NotifyPropertyChanged(nameof(CanValueBeAppliedToTarget));
         }
