@@ -71,9 +71,9 @@ namespace NationalInstruments.VI.Common
         {
             using (var registryKey = Registry.ClassesRoot.OpenSubKey(_testStandHelpRegKeyName))
             {
-                // A null default value joins as an empty string, so no exception is thrown here.
+                // A null default value gives just the file name, so no exception is thrown here.
                 string registryValue = (string)registryKey?.GetValue(null);
-                return registryValue + _testStandAPIReference;
+                return System.IO.Path.Combine(registryValue ?? string.Empty, _testStandAPIReference);
             }
         }
     }
