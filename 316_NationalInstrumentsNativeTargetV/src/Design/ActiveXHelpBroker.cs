@@ -79,10 +79,10 @@ namespace NationalInstruments.NativeTarget.VI.Design
         private string GetTestStandChmFilePath()
         {
             // When the key is missing, hkey is null and the null-conditional yields null.
-            // Concatenating null gives just the bare file name, not an exception.
+            // A null folder gives just the bare file name, not an exception.
             using (RegistryKey hkey = Registry.ClassesRoot.OpenSubKey(_testStandHelpRegKeyName))
             {
-                return (string)hkey?.GetValue(null) + _testStandAPIReference;
+                return System.IO.Path.Combine((string)hkey?.GetValue(null) ?? string.Empty, _testStandAPIReference);
             }
         }
     }
