@@ -89,6 +89,7 @@ namespace NationalInstruments.VI.Compiler
                 result = channelTerminals.Any() ? PartZeroResult.FoundSomeChannelTerminalsAndWires : PartZeroResult.FoundSomeChannelTerminals;
             }
 
+            uint startingDataItemCount = 0; // make unique name for each temp data item
             while (channelTerminals.Any())
             {
                 var firstMember = channelTerminals.First();
@@ -104,9 +105,8 @@ namespace NationalInstruments.VI.Compiler
                     continue;
                 }
 
-                // The counter and data item are per web: each pass of the loop starts fresh, so
-                // every web gets its own temporary data item with a unique suffix.
-                uint startingDataItemCount = 0; // make unique name for each temp data item
+                // The data item is per web and the counter runs across webs, so every web gets its
+                // own temporary data item with a unique suffix.
                 DataItem? startingDataItem = null;
                 var startingChannelType = anySource?.DataType ?? firstMember.DataType;
                 // When the web has no source, every endpoint is cut as a sink connection, since no
