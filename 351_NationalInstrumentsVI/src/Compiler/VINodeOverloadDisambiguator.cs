@@ -1173,7 +1173,7 @@ namespace NationalInstruments.VI.Compiler
                         }
 
                         // Don't add extra errors on cycle based issues, they're likely to be false positives in graph cycles, and we want to visit other nodes to see if they're viable.
-                        if(message.TransformCategory == SemanticAnalysisMessageCategories.Cycle)
+                        if(message.Severity != NationalInstruments.SourceModel.MessageSeverity.Error || message.TransformCategory == SemanticAnalysisMessageCategories.Cycle)
                         {
                             continue;
                         }
