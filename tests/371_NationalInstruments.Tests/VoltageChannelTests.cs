@@ -17,7 +17,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Tests
     /// providers; the module's datasheet is the test data's product 30002: ranges +-10 V and +-1 V, differential or RSE) and
     /// adds it to a task: its physical channel, range (the hardware range chosen), units and terminal configuration in the
     /// task's configuration; a terminal configuration the module lacks isn't offered, and a copied configuration with a coupling
-    /// the module lacks is refused.
+    /// the module lacks is refused; a change of the physical unit converts the minimum and maximum once each.
     /// </summary>
     public class VoltageChannelTests
     {
@@ -82,6 +82,22 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Tests
             var refused = input.CanReceiveConfiguration(source.InputModel, "Voltage_1", sourceSensor);
             Assert.False(refused.Success);
             Assert.Contains("Voltage_1", refused.Message);
+        }
+
+        [Fact]
+        public void AChangeOfThePhysicalUnitConvertsTheMinimumAndMaximumOnceEach()
+        {
+            // Celsius to Kelvin on a 0..100 range: the converted minimum exceeds the old maximum.
+            foreach (var sensor in new[] { (RangeSensorModel)CreateVoltageChannel().SensorModel, ThermocoupleSensorModel.Create(ElementCreateInfo.ForNew) })
+            {
+                sensor.PhysicalMinimum = 0;
+                sensor.PhysicalMaximum = 100;
+
+                sensor.UpdateValuesOnPhysicalUnitChanged(value => value + 273.15);
+
+                Assert.Equal(273.15, sensor.PhysicalMinimum, 9);
+                Assert.Equal(373.15, sensor.PhysicalMaximum, 9);
+            }
         }
     }
 }
