@@ -19,7 +19,7 @@ namespace NationalInstruments.VI.Tests
     /// </summary>
     public class FrontPanelControlContentTests
     {
-        private static IEnumerable<ICommandEx> Flatten(CommandContent content)
+        internal static IEnumerable<ICommandEx> Flatten(CommandContent content)
         {
             var group = content as VisualLayoutCommandContent;
             return group == null ? new[] { content.Command } : group.Content.SelectMany(Flatten);

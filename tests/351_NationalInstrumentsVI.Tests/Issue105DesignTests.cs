@@ -17,18 +17,12 @@ namespace NationalInstruments.VI.Tests
     /// </summary>
     public class Issue105DesignTests
     {
-        private static IEnumerable<ICommandEx> Flatten(CommandContent content)
-        {
-            var group = content as VisualLayoutCommandContent;
-            return group == null ? new[] { content.Command } : group.Content.SelectMany(Flatten);
-        }
-
         private static List<string> PaneIds(LoopCondition condition)
         {
             var viewModel = new LoopConditionViewModel(condition);
             var pane = new CommandContentBuilder(new IViewModel[] { viewModel }, null);
             viewModel.CreateCommandContent(pane);
-            return pane.CommandContents.SelectMany(Flatten).Select(command => command?.UniqueId).ToList();
+            return pane.CommandContents.SelectMany(FrontPanelControlContentTests.Flatten).Select(command => command?.UniqueId).ToList();
         }
 
         [Fact]
