@@ -47,6 +47,17 @@ namespace NationalInstruments.CBSCommon.Tests
         }
 
         [Fact]
+        public void AnImmediateDialogWithoutATransactionManagerRunsEachChangeAtOnce()
+        {
+            var runs = 0;
+            using (new ConfigurationDialogTransacter(_host, true, TransactionPurpose.User, null))
+            {
+                _host.ConfigurationDialogManager().StartDialogTransaction("change", () => runs++);
+            }
+            Assert.Equal(1, runs);
+        }
+
+        [Fact]
         public void AFailedConfigurationNamesTheAliasAndTheProperty()
         {
             var status = ConfigurationStatus.ConfigurationErrorForAliasAndProperty("Dev1/ai0", "Range");
