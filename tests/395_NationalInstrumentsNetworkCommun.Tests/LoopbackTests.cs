@@ -13,7 +13,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Tests
     public class LoopbackTests : IDisposable
     {
         private readonly ILogosXT _lib = Factory.LibraryInterfaceInstance;
-        private readonly int _port = Net.FreePort();
+        private int _port = Net.FreePort();
         private readonly BlockingCollection<string> _serviceGot = new BlockingCollection<string>();
         private readonly BlockingCollection<ConnectionStatus> _serviceStatus = new BlockingCollection<ConnectionStatus>();
         private readonly BlockingCollection<string> _clientGot = new BlockingCollection<string>();
@@ -26,17 +26,26 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Tests
             _lib.Dispose();
         }
 
-        private IServiceRegistration Service(Func<ISocket, byte, OnServiceConnectResult> onConnect = null)
+        // Another process may take the free port before the service binds it; a new one is tried then.
+        private IServiceRegistration Service(Func<ISocket, byte, OnServiceConnectResult> onConnect = null, int attempts = 3)
         {
-            return _lib.CreatePrivateService("Echo", "TEST", _port, "vendor", "1.0", null, (socket, version) =>
+            try
             {
-                _requestedVersion = version;
-                _serviceSockets.Add(socket);
-                return onConnect != null ? onConnect(socket, version) : new OnServiceConnectResult(
-                    (id, flags, reader) => _serviceGot.Add(id + ":" + flags + ":" + Net.Text(reader)),
-                    (status, error) => _serviceStatus.Add(status),
-                    2);
-            });
+                return _lib.CreatePrivateService("Echo", "TEST", _port, "vendor", "1.0", null, (socket, version) =>
+                {
+                    _requestedVersion = version;
+                    _serviceSockets.Add(socket);
+                    return onConnect != null ? onConnect(socket, version) : new OnServiceConnectResult(
+                        (id, flags, reader) => _serviceGot.Add(id + ":" + flags + ":" + Net.Text(reader)),
+                        (status, error) => _serviceStatus.Add(status),
+                        2);
+                });
+            }
+            catch (UnableToBindPortException) when (attempts > 1)
+            {
+                _port = Net.FreePort();
+                return Service(onConnect, attempts - 1);
+            }
         }
 
         private ISocket Connect(string name = "Echo")
