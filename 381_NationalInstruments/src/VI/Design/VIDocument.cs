@@ -361,7 +361,10 @@ namespace NationalInstruments.VI.Design
         {
             // Panel values go back to their defaults in a Test-purpose transaction before
             // recording stops and the manager is disposed.
-            RevertAllToDefaults(VirtualInstrument);
+            if (VirtualInstrument != null)
+            {
+                RevertAllToDefaults(VirtualInstrument);
+            }
             if (RecordingStatus.IsRecording)
             {
                 StopRecording();
