@@ -112,6 +112,8 @@ namespace NationalInstruments.VI.Design
                                            await LoadVIAndGetSignatureCacheAsync();
                     if (viSignatureCache == null)
                     {
+                        IsDragOverVIReferenceModel = false;
+                        EnvoyToDragDrop = null;
                         return;
                     }
 
