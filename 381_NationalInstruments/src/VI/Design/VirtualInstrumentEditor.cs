@@ -23,11 +23,13 @@ namespace NationalInstruments.VI.Design
             : base(vi)
         {
             // Only the items present at construction are wrapped here; later additions arrive
-            // through ComponentAdded. These initial editors get no PropertyChanged handler, so a
-            // call-direction change on them does not raise Inputs or Outputs.
+            // through ComponentAdded. These initial editors also forward call-direction changes
+            // so that Inputs and Outputs are raised.
             foreach (DataItem item in VirtualInstrument.DataItems)
             {
-                _dataItems.Add(new DataItemEditor(item));
+                var vm = new DataItemEditor(item);
+                vm.PropertyChanged += HandleDataItemPropertyChanged;
+                _dataItems.Add(vm);
             }
         }
 
