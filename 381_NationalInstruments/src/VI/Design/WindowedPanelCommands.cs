@@ -456,8 +456,8 @@ namespace NationalInstruments.VI.Design
 
         /// <summary>
         /// Any size mode other than RuntimeFilling or FixedSize shows the box as indeterminate,
-        /// using null. This command is disabled only when there is no panel, and read-only
-        /// documents do not disable it.
+        /// using null. This command is disabled when there is no panel or the document is
+        /// read-only.
         /// </summary>
         private static bool HandleCanAutoSize(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
         {
@@ -470,7 +470,7 @@ namespace NationalInstruments.VI.Design
                 parameter.SetChecked((panel.PanelSizeMode == PanelSizeMode.RuntimeFilling || panel.PanelSizeMode == PanelSizeMode.FixedSize) ?
                     (bool?)autoSize : null);
 
-                return true;
+                return !site.EditControl.IsReadOnly;
             }
 
             return false;
