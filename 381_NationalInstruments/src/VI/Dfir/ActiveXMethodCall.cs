@@ -28,9 +28,9 @@ namespace NationalInstruments.VI.Dfir
 			base(parentNode, pluginNodeToCopy, copyInfo)
 		{
 			MethodType = pluginNodeToCopy.MethodType;
-			// The copy shares the same mapping instance as the source node, and its terminals
-			// belong to the source node.
-			_parameterTerminalMapping = pluginNodeToCopy._parameterTerminalMapping;
+			// The copy builds its own mapping over its own terminals.
+			_parameterTerminalMapping = new Dictionary<ValriTor, List<Terminal>>();
+			CreateParameterTerminalMap();
 		}
 
 		private ActiveXMethodCallDfir(Node parentNode, PluginNodeTerminalInfo terminalInfo, ValriTor methodType) : base(parentNode, terminalInfo)
