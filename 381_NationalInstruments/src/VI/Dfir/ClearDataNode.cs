@@ -16,10 +16,15 @@ namespace NationalInstruments.VI.Dfir
     public sealed class ClearDataNode : PluginNode
     {
         /// <summary>
-        /// Shared by every instance. Each Create call overwrites it, and CreateTerminalInfo and
-        /// type propagation read whatever value was stored last.
+        /// Shared by every instance. Each Create call overwrites it, and CreateTerminalInfo
+        /// reads whatever value was stored last.
         /// </summary>
         private static ValriTor _graphType;
+
+        /// <summary>
+        /// The graph type this node was created with, used as the fallback during type propagation.
+        /// </summary>
+        private ValriTor _nodeGraphType;
 
         public const string ReferenceInTerminalName = "reference in";
 
@@ -40,7 +45,9 @@ namespace NationalInstruments.VI.Dfir
             _graphType = graphType;
             // _graphType must be assigned before CreateTerminalInfo runs, because the reference
             // terminals take their data type from it.
-            return new ClearDataNode(diagram, CreateTerminalInfo());
+            ClearDataNode node = new ClearDataNode(diagram, CreateTerminalInfo());
+            node._nodeGraphType = graphType;
+            return node;
         }
 
         /// <summary>
@@ -51,7 +58,9 @@ namespace NationalInstruments.VI.Dfir
             // The terminal infos passed in are used as given. The stored graph type still serves
             // as the fallback during type propagation.
             _graphType = graphType;
-            return new ClearDataNode(diagram, new CommonPluginNodeInfo(terminalInfo.TerminalInfos));
+            ClearDataNode node = new ClearDataNode(diagram, new CommonPluginNodeInfo(terminalInfo.TerminalInfos));
+            node._nodeGraphType = graphType;
+            return node;
         }
 
         /// <summary>
@@ -91,7 +100,10 @@ namespace NationalInstruments.VI.Dfir
 
         ClearDataNode(Node parentNode, CommonPluginNodeInfo terminalInfo) : base(parentNode, terminalInfo) { }
 
-        ClearDataNode(Node parentNode, PluginNode nodeToCopy, NodeCopyInfo nodeCopyInfo) : base(parentNode, nodeToCopy, nodeCopyInfo) { }
+        ClearDataNode(Node parentNode, PluginNode nodeToCopy, NodeCopyInfo nodeCopyInfo) : base(parentNode, nodeToCopy, nodeCopyInfo)
+        {
+            _nodeGraphType = ((ClearDataNode)nodeToCopy)._nodeGraphType;
+        }
 
         public Terminal ReferenceInTerminal
         {
@@ -145,7 +157,7 @@ namespace NationalInstruments.VI.Dfir
             // graph type, so both reference terminals always end up with a graph type.
             if (!ReferenceInTerminal.DataType.IsRuntimeTypeAssignableTo(typeof(GraphBaseProxy)))
             {
-                ReferenceInTerminal.DataType = _graphType;
+                ReferenceInTerminal.DataType = _nodeGraphType;
             }
             // The output mirrors the input so the same graph reference type flows downstream.
             ReferenceOutTerminal.DataType = ReferenceInTerminal.DataType;
