@@ -131,12 +131,12 @@ namespace NationalInstruments.VI.Dfir {
         #region DecomposeWhen 
         
         /// <summary>
-        /// NeverDecompose means DecomposeAsync above is not called for this node under this
-        /// strategy.
+        /// BeforeSemanticAnalysis means DecomposeAsync above is called for this node before semantic
+        /// analysis runs.
         /// </summary>
         public override DecomposeStrategy DecomposeWhen(
             ISemanticAnalysisTargetInfo targetInfo) {
-            return DecomposeStrategy.NeverDecompose;
+            return DecomposeStrategy.BeforeSemanticAnalysis;
         }
 
         #endregion
