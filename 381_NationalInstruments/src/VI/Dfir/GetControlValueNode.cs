@@ -287,7 +287,7 @@ namespace NationalInstruments.VI.Dfir
 
             // find input/output terminals
             var vInputTerminalCallLibrary = mainCallLibraryNode.GetTerminalByName("vi reference in");
-            var inputTerminalCallLibrary = mainCallLibraryNode.GetTerminalByName("ctrlName");
+            var inputTerminalCallLibrary = mainCallLibraryNode.GetTerminalByName("ctrlName in");
             var outDataTerminalCallLibrary = mainCallLibraryNode.GetTerminalByName("variantDataPtr out");
             // This terminal is the incoming side of the native Error parameter. It is wired to a
             // constant below, not to the node's "error in".
