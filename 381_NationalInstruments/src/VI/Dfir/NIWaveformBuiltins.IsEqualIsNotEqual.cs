@@ -285,7 +285,7 @@ namespace NationalInstruments.VI.Dfir
             // with.
             propertyNode.PullInstanceTypeFromConnectedTerminal = true;
             // Set <DigitalWaveform> instance, Y property of type <Double1D>
-            propertyNode.AddPropertyItem(NIFieldAccessPolicies.Write, PFTypes.DoubleArray1D, "Y");
+            propertyNode.AddPropertyItem(NIFieldAccessPolicies.Read, PFTypes.DoubleArray1D, "Y");
             // Exactly one property item is added above, so index 0 is that Y terminal.
             var propertyYTerminal = propertyNode.PropertyItems[0].Terminal;
 
