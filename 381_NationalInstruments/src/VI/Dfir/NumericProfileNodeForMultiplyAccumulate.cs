@@ -153,7 +153,7 @@ namespace NationalInstruments.VI.Dfir
                 // Default is false if "Initialize?" terminal is not set. We didn't wire
                 // to the original terminal because the default value from the constant
                 // is "false" whereas the default value from the data type is "true".
-                var constant = Constant.Create(diagram, PFTypes.Int32.CreateDefaultValue(), PFTypes.Int32);
+                var constant = Constant.Create(diagram, false, PFTypes.Boolean);
                 constant.SetSourceModelId(SourceModelIds);
                 WiringHelpers.WireTogether(constant.OutputTerminal, initTunnel.GetOuterTerminal(), SourceModelIds);
             }
@@ -181,16 +181,16 @@ namespace NationalInstruments.VI.Dfir
                     WiringHelpers.WireTogether(booleanTo0Or1Prim.ZeroOrOneTerminal, to32BitIntPrim.NumberTerminal, SourceModelIds);
                     WiringHelpers.WireTogether(to32BitIntPrim.ThirtyTwoBitIntegerTerminal, OverflowTerminal, SourceModelIds);
                 }
-                else if (ultimateSourceTerminal.ParentNode is ReOrImToComplexPrimitive)
+                else if (ultimateSourceTerminal.ParentNode is ReOrImToComplexPrimitive
+                    && ComplexPartsFromFixedPoint((ReOrImToComplexPrimitive)ultimateSourceTerminal.ParentNode))
                 {
                     var reOrImToComplexPrim = ultimateSourceTerminal.ParentNode as ReOrImToComplexPrimitive;
                     var xTerm = reOrImToComplexPrim.XTerminal;
                     var yTerm = reOrImToComplexPrim.YTerminal;
                     var xUltSrcTerm = WiringHelpers.GetUltimateSourceTerminal(xTerm);
                     var yUltSrcTerm = WiringHelpers.GetUltimateSourceTerminal(yTerm);
-                    // Both parts are assumed to come from ToFixedPoint conversions; if either
-                    // source is another node, the as-cast yields null and the next calls on it
-                    // throw.
+                    // Both parts are known to come from ToFixedPoint conversions here, as checked
+                    // by the condition above.
                     var xToFxPtPrim = xUltSrcTerm.ParentNode as ToFixedPointPrimitive;
                     var yToFxPtPrim = yUltSrcTerm.ParentNode as ToFixedPointPrimitive;
 
@@ -240,6 +240,13 @@ namespace NationalInstruments.VI.Dfir
                 valueCoreKind);
 
             return Core.AsyncHelpers.CompletedTask;
+        }
+
+        private static bool ComplexPartsFromFixedPoint(ReOrImToComplexPrimitive prim)
+        {
+            var x = WiringHelpers.GetUltimateSourceTerminal(prim.XTerminal);
+            var y = WiringHelpers.GetUltimateSourceTerminal(prim.YTerminal);
+            return x != null && y != null && x.ParentNode is ToFixedPointPrimitive && y.ParentNode is ToFixedPointPrimitive;
         }
 
         /// <summary>
