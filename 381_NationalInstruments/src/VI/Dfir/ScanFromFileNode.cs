@@ -219,7 +219,7 @@ namespace NationalInstruments.VI.Dfir
 
         #region Factory
 
-        const string Name = "Format Into File Node";
+        const string Name = "Scan From File Node";
 
         public static readonly string StaticResourceString = "scanFile";
 
