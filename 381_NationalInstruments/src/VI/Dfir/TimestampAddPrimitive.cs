@@ -260,6 +260,7 @@ namespace NationalInstruments.VI.Dfir
             {
                 YTerminal.DataType = PFTypes.Double;
                 XTerminal.DataType = PFTypes.Timestamp;
+                XplusYTerminal.DataType = PFTypes.Timestamp;
             }
 
             return AsyncHelpers.CompletedTask;
