@@ -268,7 +268,7 @@ namespace NationalInstruments.VI.Dfir
             // wired terminal. Only that array is compared.
             PropertyNode cluster = PropertyNode.Create(diagram, PFTypes.DoubleAnalogWaveform, false);
             cluster.PullInstanceTypeFromConnectedTerminal = true;
-            cluster.AddPropertyItem(NIFieldAccessPolicies.Write, PFTypes.DoubleArray1D, new string[] { "Y" });
+            cluster.AddPropertyItem(NIFieldAccessPolicies.Read, PFTypes.DoubleArray1D, new string[] { "Y" });
             Terminal outTerminal = cluster.PropertyItems[0].Terminal;
             Terminal logicalANDOutTerminal = primitiveResultTerminal;
             // The waveform's data array feeds the primitive input on the waveform's side. The
