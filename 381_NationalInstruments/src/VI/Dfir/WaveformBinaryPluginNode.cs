@@ -319,6 +319,10 @@ namespace NationalInstruments.VI.Dfir
                 }
 
                 ResultTerminal.DataType = outputType;
+                if (node is WaveformScaleByPowerOf2PluginNode)
+                {
+                    YTerminal.DataType = PFTypes.Int16;
+                }
                     return AsyncHelpers.CompletedTask;
             }
 
@@ -344,6 +348,10 @@ namespace NationalInstruments.VI.Dfir
                 }
 
                 ResultTerminal.DataType = outputType;
+                if (node is WaveformScaleByPowerOf2PluginNode)
+                {
+                    YTerminal.DataType = PFTypes.Int16;
+                }
                 return AsyncHelpers.CompletedTask;
             }
 
@@ -365,6 +373,10 @@ namespace NationalInstruments.VI.Dfir
                 {
                     YTerminal.DataType = XTerminal.DataType;
                     ResultTerminal.DataType = XTerminal.DataType;
+                    if (node is WaveformScaleByPowerOf2PluginNode)
+                    {
+                        YTerminal.DataType = PFTypes.Int16;
+                    }
                         return AsyncHelpers.CompletedTask;
                 }
 
@@ -404,6 +416,10 @@ namespace NationalInstruments.VI.Dfir
                             : XTerminal.DataType;
 
                         ResultTerminal.DataType = XTerminal.DataType;
+                        if (node is WaveformScaleByPowerOf2PluginNode)
+                        {
+                            YTerminal.DataType = PFTypes.Int16;
+                        }
                             return AsyncHelpers.CompletedTask;
                     }
 
