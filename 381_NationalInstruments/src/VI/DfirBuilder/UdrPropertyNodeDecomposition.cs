@@ -867,9 +867,9 @@ namespace NationalInstruments.VI.DfirBuilder
         private UdrProperty FindPropertyItem(PropertyItemTerminalWrapper propertyItem)
         {
             string propertyId = propertyItem.Property.Path.First().MemberName;
-            // The search starts at the class's ancestors, with includeSelf false. Only the first
+            // The search covers the class itself and its ancestors, with includeSelf true. Only the first
             // property with a matching identifier is used, and no match throws.
-            var udrProperty = UdrClass.CalculateAncestors(includeSelf: false)
+            var udrProperty = UdrClass.CalculateAncestors(includeSelf: true)
                                     .SelectMany(c => c.Properties)
                                     .FirstOrDefault(p => p.UdrIdentifier == propertyId);
             if (udrProperty == null)
