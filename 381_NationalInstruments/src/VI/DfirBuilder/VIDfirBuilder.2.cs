@@ -311,10 +311,10 @@ namespace NationalInstruments.VI.DfirBuilder
                         TranslateDataType(tunnel.PrimaryInnerTerminals.First().DataType));
                 }
 
-                // Flat sequence sibling tunnels are always created as input, last-value tunnels
+                // Flat sequence sibling tunnels are always created as output, last-value tunnels
                 // whose outer and inner types are both the given type.
                 tunnel1 = (dfirFrames[index] as FlatSequenceFrame).CreateSiblingTunnels(
-                    Direction.Input,
+                    Direction.Output,
                     TunnelMode.LastValue,
                     dataType,
                     dataType);
