@@ -18,9 +18,9 @@ namespace NationalInstruments.VI.DfirBuilder
             NationalInstruments.Dfir.DataItem dfirDataItem;
             dfirDataItem = null;
             // The data item comes from the first binding expression that is a
-            // DataItemBindingExpression. If bindings exist but none of them is of that kind,
-            // FirstOrDefault returns null and reading .DataItem throws NullReferenceException.
-            if (System.Linq.Enumerable.Any(sourceVisual.AllBindingExpressions))
+            // DataItemBindingExpression. If none of the bindings is of that kind, no data item
+            // is used.
+            if (System.Linq.Enumerable.Any(System.Linq.Enumerable.OfType<NationalInstruments.MocCommon.SourceModel.DataItemBindingExpression>(System.Linq.Enumerable.Select(sourceVisual.AllBindingExpressions, (System.Collections.Generic.KeyValuePair<NationalInstruments.DynamicProperties.PropertySymbol, NationalInstruments.SourceModel.PropertyExpression> x) => x.Value))))
             {
                 NationalInstruments.MocCommon.SourceModel.DataItem dataItem;
                 dataItem = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.OfType<NationalInstruments.MocCommon.SourceModel.DataItemBindingExpression>(System.Linq.Enumerable.Select(sourceVisual.AllBindingExpressions, (System.Collections.Generic.KeyValuePair<NationalInstruments.DynamicProperties.PropertySymbol, NationalInstruments.SourceModel.PropertyExpression> x) => x.Value))).DataItem;
