@@ -118,7 +118,7 @@ namespace NationalInstruments.VI.FloatToFixed
                 // 1.
                 array.AddIndices(MinIndex, MaxIndex-1);
                 int acc = 0;
-                for (int i = MinIndex; i < MaxIndex; i++)
+                for (int i = Math.Max(MinIndex, LowerBound); i < Math.Min(MaxIndex, UpperBound); i++)
                 {
                     acc += _data[i + Offset];
                     // Zero sums are skipped because the new slots are already zero.
