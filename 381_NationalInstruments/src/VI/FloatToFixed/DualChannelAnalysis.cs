@@ -71,14 +71,20 @@ namespace NationalInstruments.VI.FloatToFixed
         {
             var count0 = valuesVariance.Count();
             var count1 = valuesGolden.Count();
-            var en0 = valuesVariance.GetEnumerator();
-            // Pairs are taken in order and driven by the reference sequence; both sequences are
-            // enumerated, and the counts computed above are not used in the pairing.
-            foreach (var datum1 in valuesGolden)
+            using (var en0 = valuesVariance.GetEnumerator())
             {
-                en0.MoveNext();
-                var datum0 = en0.Current;
-                Add(datum0, datum1);
+                // Pairs are taken in order and driven by the reference sequence, ending with the
+                // shorter sequence; both sequences are enumerated, and the counts computed above
+                // are not used in the pairing.
+                foreach (var datum1 in valuesGolden)
+                {
+                    if (!en0.MoveNext())
+                    {
+                        break;
+                    }
+                    var datum0 = en0.Current;
+                    Add(datum0, datum1);
+                }
             }
         }
 
