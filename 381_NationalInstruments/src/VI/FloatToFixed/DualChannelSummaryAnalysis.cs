@@ -152,6 +152,8 @@ namespace NationalInstruments.VI.FloatToFixed
             cancellationToken.ThrowIfCancellationRequested();
             _stopwatch = new Stopwatch();
             _stopwatch.Start();
+            foreach (var summaryTerminalId in _summaries.Keys.ToList())
+                _summaries[summaryTerminalId] = new T();
 
             // Any other data set kind is treated as having nothing to compare and is reported
             // complete immediately.
