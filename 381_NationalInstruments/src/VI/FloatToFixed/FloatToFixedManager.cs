@@ -319,6 +319,7 @@ namespace NationalInstruments.VI.FloatToFixed
                     numericProfilingService.Flush();
                 }
                 vi.DataSetAfterRunPath = string.Empty;
+                vi.ViInstanceIdFileAfterRunPath = string.Empty;
                 vi.GoldenDataSetPath = string.Empty;
                 vi.ViInstanceIdFileGoldenPath = string.Empty;
                 // The run count restarts from the envoy's current profiling count, so later runs
@@ -373,6 +374,10 @@ namespace NationalInstruments.VI.FloatToFixed
             if (document is DataflowDocument)
             {
                 FloatToFixedManager manager = GetFloatToFixedManager(document.Envoy);
+                if (manager == null)
+                {
+                    return;
+                }
                 using (IActiveTransaction transaction = manager.TransactionManager.BeginTransaction(
                 "Add float to fixed VIs", TransactionPurpose.User))
                 {
@@ -403,6 +408,10 @@ namespace NationalInstruments.VI.FloatToFixed
             if (document is DataflowDocument)
             {
                 FloatToFixedManager manager = GetFloatToFixedManager(document.Envoy);
+                if (manager == null)
+                {
+                    return;
+                }
                 using (IActiveTransaction transaction = manager.TransactionManager.BeginTransaction(
                     "Remove float to fixed VIs", TransactionPurpose.User))
                 {
