@@ -338,11 +338,11 @@ namespace NationalInstruments.VI.FloatToFixed
             }
             catch (System.IO.IOException)
             {
-                return;
+                throw;
             }
             catch (UnauthorizedAccessException)
             {
-                return;
+                throw;
             }
         }
 
