@@ -167,6 +167,8 @@ namespace NationalInstruments.VI.FloatToFixed
         T summaryInformation;
         if (_summaries.TryGetValue(terminalId, out summaryInformation))
         {
+          summaryInformation = new T();
+          _summaries[terminalId] = summaryInformation;
           long numberOfDoublesForTerminal = DataSet.CountOfDoublesFor(terminalId);
           // Each summary is told how many values to expect before any are added.
           summaryInformation.ExpectedNumberOfValues = numberOfDoublesForTerminal;
