@@ -112,11 +112,11 @@ namespace NationalInstruments.VI
             {
                 get
                 {
-                    // The terminal is declared Int16, though the decomposed tunnels and native
-                    // calls carry Int32.
+                    // The terminal is declared Int32, matching the decomposed tunnels and native
+                    // calls.
                     return new List<CommonPluginNodeTerminalInfo>
                     {
-                        new CommonPluginNodeTerminalInfo{Name = HierarchyIdTermName, Direction = Direction.Output, DataType = PFTypes.Int16},
+                        new CommonPluginNodeTerminalInfo{Name = HierarchyIdTermName, Direction = Direction.Output, DataType = PFTypes.Int32},
                     };
                 }
             }
