@@ -587,7 +587,10 @@ namespace NationalInstruments.VI.SourceModel
         public override void EnsureView(EnsureViewHints hints)
         {
             EnsureViewWork(hints, new RectDifference());
-            EnsureTerminals();
+            if (InPlaceElementStructure != null)
+            {
+                EnsureTerminals();
+            }
         }
 
         /// <summary>
