@@ -451,7 +451,10 @@ namespace NationalInstruments.VI.SourceModel
             EnsureViewWork(hints);
             // Aliases are registered after the view work so the structure and nested diagram see
             // the current terminals.
-            EnsureTerminals();
+            if (this.InPlaceElementStructure != null)
+            {
+                EnsureTerminals();
+            }
         }
 
         private void EnsureViewWork(EnsureViewHints hints, RectDifference oldBoundsMinusNewBounds = new RectDifference())
@@ -583,7 +586,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             context.Assert(InPlaceElementStructure != null, "no owning in-place element structure!");
             context.Assert(this.ReadPoser != null, "no matching write poser");
-            if (context.State == ValidationState.Final)
+            if (context.State == ValidationState.Final && this.ReadPoser != null)
             {
                 // In the final validation state both halves must agree on the row count, since
                 // each row of the write side pairs with a row of the read side.
