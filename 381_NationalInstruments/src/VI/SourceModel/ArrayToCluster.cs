@@ -77,7 +77,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Gets the property symbol for the <see cref="NumberOfClusterElements"/> property.
         /// </summary>
-        public static readonly PropertySymbol NumberOfClusterElementsPropertySymbol = ExposeStaticProperty<ArrayToCluster>(nameof(NumberOfClusterElements), obj => obj.NumberOfClusterElements, (obj, value) => obj.NumberOfClusterElements = (uint)value, PropertySerializers.UnsignedIntegerSerializer, 0);
+        public static readonly PropertySymbol NumberOfClusterElementsPropertySymbol = ExposeStaticProperty<ArrayToCluster>(nameof(NumberOfClusterElements), obj => obj.NumberOfClusterElements, (obj, value) => obj.NumberOfClusterElements = (uint)value, PropertySerializers.UnsignedIntegerSerializer, 9u);
 
         #endregion
 		
