@@ -584,8 +584,8 @@ namespace NationalInstruments.VI.SourceModel
         internal IEnumerable<string> GetVisibleProperties(ValriTor type)
         {
             // The diagram event is checked inside the predicate because enumeration is lazy; with
-            // no diagram event both the visible and hidden lists are empty.
-            return GetPropertiesUsingPredicate(type, name => DiagramEvent != null && DiagramEvent.ShouldExposeProperty(name));
+            // no diagram event every field is visible and none is hidden.
+            return GetPropertiesUsingPredicate(type, name => DiagramEvent == null || DiagramEvent.ShouldExposeProperty(name));
         }
 
         /// <summary>
