@@ -37,12 +37,12 @@ namespace NationalInstruments.VI.SourceModel
 			IVirtualInstrumentVisitor viVisitor = visitor as IVirtualInstrumentVisitor;
 			if (viVisitor != null)
 			{
-				if (visitor.BaseCalling == ElementVisitorBaseCalling.BeforeElement)
+				if (visitor.BaseCalling == ElementVisitorBaseCalling.Before)
 					base.AcceptVisitor(visitor);
 				// The specific visit sits between the optional before and after base traversals,
 				// selected by BaseCalling.
 				viVisitor.VisitBooleanArrayToNumber(this);
-				if (visitor.BaseCalling == ElementVisitorBaseCalling.AfterElement)
+				if (visitor.BaseCalling == ElementVisitorBaseCalling.After)
 					base.AcceptVisitor(visitor);
 			}
 			else
