@@ -28,8 +28,8 @@ namespace NationalInstruments.VI.SourceModel
         protected BooleanToInteger()
         {
             _terminals = new TwoItemEnumerable<Element>();
-            // The output is declared as a one-dimensional Int16 array, not a scalar.
-            _terminals.Item0 = new NodeTerminal(Direction.Output, PFTypes.Int16Array1D, "0, 1");
+            // The output is declared as a scalar Int16.
+            _terminals.Item0 = new NodeTerminal(Direction.Output, PFTypes.Int16, "0, 1");
             _terminals.Item1 = new NodeTerminal(Direction.Input, PFTypes.Boolean, "Boolean");
             SetIconViewGeometry();
         }
