@@ -431,12 +431,12 @@ namespace NationalInstruments.VI.SourceModel
         }
 
         /// <summary>
-        /// minimum of 2 chunks
+        /// minimum of 1 chunk
         /// </summary>
         public override int MinimumVerticalChunkCount
         {
-            // A build array starts with at least two element inputs.
-            get { return 2; }
+            // A build array starts with at least one element input.
+            get { return 1; }
         }
 
         /// <summary>
