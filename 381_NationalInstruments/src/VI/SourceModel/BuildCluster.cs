@@ -218,8 +218,8 @@ namespace NationalInstruments.VI.SourceModel
         /// <inheritdoc />
         public override int MinimumVerticalChunkCount
         {
-            // The node never shrinks below two element inputs.
-            get { return 2; }
+            // The node never shrinks below one element input.
+            get { return 1; }
         }
 
         /// <inheritdoc />
