@@ -47,7 +47,9 @@ namespace NationalInstruments.VI.SourceModel
         [XmlParserFactoryMethod(ElementName, "http://www.ni.com/LabVIEW.VI")]
         public static BuildWaveformNode Create(IElementCreateInfo elementCreateInfo)
         {
-            return new BuildWaveformNode();
+            var node = new BuildWaveformNode();
+            node.Init(elementCreateInfo);
+            return node;
         }
 
         /// <summary>
