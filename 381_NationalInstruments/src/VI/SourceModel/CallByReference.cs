@@ -390,10 +390,10 @@ namespace NationalInstruments.VI.SourceModel
 			_userVisibleTerminalNamesCache.Clear();
 			foreach (Terminal terminal in Terminals.Skip(FixedTerminalCount))
 			{
-				// Terminals are matched to parameters by the user-defined name, not by position.
+				// Terminals are matched to parameters by the parameter name, not by position.
 				// The cache is filled in terminal order, so entry i belongs to terminal
 				// FixedTerminalCount + i.
-				ValriTor parameter = targetMethodType.GetParameters().FirstOrDefault(t => t.GetUserDefinedName().Equals(terminal.TerminalIdentifier));
+				ValriTor parameter = targetMethodType.GetParameters().FirstOrDefault(t => t.GetName().Equals(terminal.TerminalIdentifier));
 				_userVisibleTerminalNamesCache.Add(parameter.GetUserVisibleParameterName());
 			}
 		}
