@@ -158,8 +158,8 @@ namespace NationalInstruments.VI.SourceModel
         {
             get
             {
-                // Ordinal is returned regardless of IgnoreUpperLowerCase.
-                return StringComparison.Ordinal;
+                // Ordinal comparison, ignoring case when IgnoreUpperLowerCase is set.
+                return IgnoreUpperLowerCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal;
             }
         }
 
@@ -370,9 +370,9 @@ namespace NationalInstruments.VI.SourceModel
                 }
                 // This is explicitly for auto-tool.
                 SelectedCase = diagram;
-                // Returns true only when a value was assigned, even if a case was created.
+                // Returns true whenever a case was created.
                 // AddCaseForEveryEnumValue stops on false.
-                return newData != null;
+                return true;
             }
             return false;
         }
