@@ -101,11 +101,11 @@ namespace NationalInstruments.VI.SourceModel
                 Bounds = new SMRect(Left, Top, 40, 40);
 
                 // Set the directions of the terminals that were created in the default constructor.
-                dataValueTerminal.Direction = Direction.Output;
-                // The reference comes in from outside, and the data value goes out into the nested
-                // diagram.
-                dataValueReferenceTerminal.Direction = Direction.Input;
-                errorTerminal.Direction = Direction.Input;
+                dataValueTerminal.Direction = Direction.Input;
+                // The data value comes in from the nested diagram, and the reference goes out to the
+                // outside.
+                dataValueReferenceTerminal.Direction = Direction.Output;
+                errorTerminal.Direction = Direction.Output;
 
                 // Set the terminal identifiers.
                 dataValueTerminal.TerminalIdentifier = "wi0";
@@ -201,8 +201,9 @@ namespace NationalInstruments.VI.SourceModel
         {
             EnsureViewWork(hints, new RectDifference(0, 0, 0, 0));
             // Unlike the read poser, this view update also re-registers terminal aliases every
-            // time.
-            EnsureTerminals();
+            // time it is on a structure.
+            if (InPlaceElementStructure != null)
+                EnsureTerminals();
         }
         private void EnsureViewWork(EnsureViewHints hints, RectDifference oldBoundsMinusNewBounds)
         {
