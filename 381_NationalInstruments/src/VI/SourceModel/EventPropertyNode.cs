@@ -44,7 +44,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="diagramEvents">A collection of Diagram Events to use to initialize the node</param>
         public void InitForEvents (IEnumerable<IDiagramEvent> diagramEvents)
             {
-            InstanceDataType = GetCommonClusterTypeFromDiagramEvents(diagramEvents);
+            UpdateInstanceDataType(GetCommonClusterTypeFromDiagramEvents(diagramEvents));
 
             string[] hiddenPropertyPaths= GetDefaultEventProperties(diagramEvents).ToArray();
             EnforceMaximumVerticalChunkCount = false;
