@@ -82,7 +82,7 @@ namespace NationalInstruments.VI.SourceModel
                 }
             }
 
-            CoreBatchRule.HandleBorderNodeChanges<Loop>(boundsChanges);
+            CoreBatchRule.HandleBorderNodeChanges<EventStructure>(boundsChanges);
         }
 
         private void HandleEventRegistrationNodeBoundsChange(BoundsChange<BorderNode> change)
