@@ -78,7 +78,14 @@ namespace NationalInstruments.VI.SourceModel
             {
                 if (Template == ViewElementTemplate.Icon)
                 {
-                    SetIconViewGeometry();
+                    if (_getAllAttributes)
+                    {
+                        SetIconViewGeometryForAllAttributes();
+                    }
+                    else
+                    {
+                        SetIconViewGeometry();
+                    }
                 }
                 else
                 {
