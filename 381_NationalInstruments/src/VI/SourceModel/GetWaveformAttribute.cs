@@ -86,7 +86,10 @@ namespace NationalInstruments.VI.SourceModel
                 if (Template == ViewElementTemplate.Icon)
                 {
                     // Force geometry to Icon Template geometry
-                    SetIconViewGeometry();
+                    if (_getAllAttributes)
+                        SetIconViewGeometryForAllAttributes();
+                    else
+                        SetIconViewGeometry();
                 }
                 else
                 {
