@@ -78,10 +78,10 @@ namespace NationalInstruments.VI.SourceModel
                 StringBuilder builder = new StringBuilder();
                 foreach (var hintBytes in HierarchyIds)
                 {
-                    // The bytes are decoded as UTF-8 only to form a comparable key, and ";" ends
+                    // The bytes are written as dot-separated numbers only to form a comparable key, and ";" ends
                     // each set so the boundaries stay distinct: for example {1,43} and {40} differ
                     // from {1} and {43,40}.
-                    builder.Append(Encoding.UTF8.GetString(hintBytes.ToArray()));
+                    builder.Append(string.Join(".", hintBytes));
                     builder.Append(";");
                 }
 
