@@ -109,10 +109,10 @@ namespace NationalInstruments.VI.SourceModel
             else
             {
                 // The base visit runs before, after or not at all, depending on BaseCalling.
-                if (v.BaseCalling == ElementVisitorBaseCalling.Called)
+                if (v.BaseCalling == ElementVisitorBaseCalling.Before)
                     base.AcceptVisitor(visitor);
                 v.VisitInPlaceTunnel(this);
-                if (v.BaseCalling == ElementVisitorBaseCalling.Base)
+                if (v.BaseCalling == ElementVisitorBaseCalling.After)
                     base.AcceptVisitor(visitor);
             }
         }
