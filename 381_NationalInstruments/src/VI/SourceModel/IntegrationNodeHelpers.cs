@@ -98,11 +98,11 @@ namespace NationalInstruments.VI.SourceModel
 
       private static Content FindContentInMirrorChild(ITargetScopeService fpgaTarget, Content node)
       {
-        // Each mirroring child scope is searched in enumeration order, and the first element of
-        // the sequence is returned.
+        // Each mirroring child scope is searched in enumeration order, and the first non-null
+        // result is returned.
         var mirrorContents = from mirroringScope in fpgaTarget.MirroringScopes
                              select FindMirrorContentInScope(mirroringScope, node);
-        return mirrorContents.FirstOrDefault();
+        return mirrorContents.FirstOrDefault(c => c != null);
       }
 
       private static Content FindContentInMirrorSibling(ITargetScopeService fpgaTarget, Content node)
@@ -119,7 +119,7 @@ namespace NationalInstruments.VI.SourceModel
                              where mirroringScope != fpgaTarget
                              select FindMirrorContentInScope(mirroringScope, node);
 
-        return mirrorContents.FirstOrDefault();
+        return mirrorContents.FirstOrDefault(c => c != null);
       }
 
       private static Content FindMirrorContentInScope(ITargetScopeService mirrorScope, Content node)
@@ -131,13 +131,13 @@ namespace NationalInstruments.VI.SourceModel
         var options = new Linking.ResolveOptions(Linking.AutoResolveModes.None);
 
         var envoys = mirrorScope.TargetScope.ChildScopes.SelectMany(scope => scope.Resolve(sourceName, options));
-        // At least one child scope must resolve the name to a referenced-file envoy, because First
-        // throws when there is none.
-        var target = envoys.First(e => e.IsReferencedFileEnvoy());
+        // When no child scope resolves the name to a referenced-file envoy, there is no mirror in
+        // this scope.
+        var target = envoys.FirstOrDefault(e => e.IsReferencedFileEnvoy());
 
         Content mirrorContent = null;
         // When the referenced definition is not available, the result stays null.
-        if (target.ReferenceDefinition != null)
+        if (target != null && target.ReferenceDefinition != null)
         {
           // Mirrored content shares the node's identifier, so the match is made by identifier
           // lookup rather than by name.
