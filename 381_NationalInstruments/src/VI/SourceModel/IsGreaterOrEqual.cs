@@ -32,9 +32,9 @@ namespace NationalInstruments.VI.SourceModel
         {
             // Slot order is output, y, x. The terminal properties and the hotspot array index by
             // this order, so y is slot 1 and x is slot 2.
-            _terminals.Item0 = new NodeTerminal(Direction.Out, PFTypes.Boolean, "x >= y?");
-            _terminals.Item1 = new NodeTerminal(Direction.In, PFTypes.Double, "y");
-            _terminals.Item2 = new NodeTerminal(Direction.In, PFTypes.Double, "x");
+            _terminals.Item0 = new NodeTerminal(Direction.Output, PFTypes.Boolean, "x >= y?");
+            _terminals.Item1 = new NodeTerminal(Direction.Input, PFTypes.Double, "y");
+            _terminals.Item2 = new NodeTerminal(Direction.Input, PFTypes.Double, "x");
 
             // The constructor and EnsureView share one geometry routine, so a new node and a node
             // switched back to Icon view look the same.
