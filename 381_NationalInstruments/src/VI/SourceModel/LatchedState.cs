@@ -24,10 +24,10 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         public bool Latched
         {
-            // This auto-property is separate from the private latch flag that the value getter and
-            // setter use, so setting it has no effect on the buffered value.
-            get;
-            set;
+            // This property reads and writes the private latch flag that the value getter and
+            // setter use.
+            get { return _latched; }
+            set { _latched = value; }
         }
 
         /// <summary>
