@@ -85,8 +85,8 @@ public class LeftExecutionSystemBorderNode : TimedLoopBuiltIn
     protected LeftExecutionSystemBorderNode()
         : base(ExecutionSystemTerminals.LeftBorderNodeTerminalInfo, BorderNodeType.ExecutionSystem)
     {
-        // Docking is limited to the top and bottom edges of the loop.
-        Docking = BorderNodeDocking.TopBottom;
+        // Docking is limited to the left edge of the loop.
+        Docking = BorderNodeDocking.Left;
     }
 }
 }
