@@ -267,8 +267,8 @@ public class LeftTimingSourceBorderNode : TimedLoopBuiltIn, IMergeSource
     protected LeftTimingSourceBorderNode()
         : base(TimingSourceTerminals.LeftBorderNodeTerminalInfo, BorderNodeType.LeftTimingSource)
     {
-        // Docking is limited to the top and bottom edges of the loop.
-        Docking = BorderNodeDocking.TopBottom;
+        // Docking is limited to the left edge of the loop.
+        Docking = BorderNodeDocking.Left;
     }
 
     /// <inheritdoc/>
