@@ -162,6 +162,10 @@ namespace NationalInstruments.VI.SourceModel
 			get { return NestedDiagram.Nodes.FirstOrDefault(t => t is LoopCondition) as LoopCondition; }
 			internal set
             {
+				if (value != null && !AllowedLoopConditionModes.Contains(value.LoopConditionMode))
+				{
+					return;
+				}
 				bool changed = false;
 				if (Condition != null)
 				{
