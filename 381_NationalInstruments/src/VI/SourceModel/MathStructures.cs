@@ -28,7 +28,7 @@ namespace NationalInstruments.VI.SourceModel
             // Terminal order is fixed: output first, then inputs. SetIconViewGeometry assigns
             // hotspots by this index, so reordering items moves the connection points.
             _terminals = new TwoItemEnumerable<Element>();
-            _terminals.Item0 = new NodeTerminal(Direction.Output, PFTypes.Boolean, "Boolean array");
+            _terminals.Item0 = new NodeTerminal(Direction.Output, PFTypes.BooleanArray1D, "Boolean array");
             _terminals.Item1 = new NodeTerminal(Direction.Input, PFTypes.UInt32, "number");
 
             // The constructor sets icon geometry so an element already has bounds and hotspots
