@@ -38,8 +38,8 @@ namespace NationalInstruments.VI.SourceModel
 			_terminals = new FourItemEnumerable<Element>
 			{
 #region Default Constructor		
-				Item0 = new ConfigurableTerminal(Direction.Output, PFTypes.Boolean, "min(x,y)"),
-				Item1 = new ConfigurableTerminal(Direction.Output, PFTypes.Boolean, "max(x,y)"),
+				Item0 = new ConfigurableTerminal(Direction.Output, PFTypes.Double, "min(x,y)"),
+				Item1 = new ConfigurableTerminal(Direction.Output, PFTypes.Double, "max(x,y)"),
 				Item2 = new NodeTerminal(Direction.Input, PFTypes.Double, "y"),
 				Item3 = new NodeTerminal(Direction.Input, PFTypes.Double, "x")
 #endregion			
