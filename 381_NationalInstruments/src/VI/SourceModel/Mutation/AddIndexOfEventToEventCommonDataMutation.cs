@@ -147,7 +147,7 @@ namespace NationalInstruments.VI.SourceModel.Mutation
             var newIndexText = new XElement(textControl);
             newIndexText.SetAttributeValue(XName.Get("Id"), indexTextUid);
             newIndexText.SetAttributeValue(XName.Get("Label"), "[UIModel]" + indexLabelUid);
-            newIndexText.SetAttributeValue(XName.Get("Top"), "[float]" + (GetFloat(textControl, "Top") + shift));
+            newIndexText.SetAttributeValue(XName.Get("Top"), "[float]" + (GetFloat(textControl, "Top") + shift).ToString(CultureInfo.InvariantCulture));
             newIndexText.SetAttributeValue(XName.Get("Value"), "{ClusterBinding FieldName=Index}");
             cluster.Add(newIndexText);
 
@@ -163,13 +163,13 @@ namespace NationalInstruments.VI.SourceModel.Mutation
             newIndexLabel.SetAttributeValue(XName.Get("Id"), indexLabelUid);
             newIndexLabel.SetAttributeValue(XName.Get("LabelOwner"), "[UIModel]" + indexTextUid);
             newIndexLabel.SetAttributeValue(XName.Get("Text"), "[string]Index");
-            newIndexLabel.SetAttributeValue(XName.Get("Top"), "[float]" + (GetFloat(textControl, "Top") + shift));
+            newIndexLabel.SetAttributeValue(XName.Get("Top"), "[float]" + (GetFloat(textControl, "Top") + shift).ToString(CultureInfo.InvariantCulture));
             cluster.Add(newIndexLabel);
 
             // Increase the size of the cluster to accommodate the new stuff.
             cluster.SetAttributeValue(
                 XName.Get("Height"),
-                "[float]" + (GetFloat(cluster, "Height") + shift));
+                "[float]" + (GetFloat(cluster, "Height") + shift).ToString(CultureInfo.InvariantCulture));
         }
 
         private void AddIndexOfEventToMembersOfComposite(XElement members)
@@ -223,10 +223,10 @@ namespace NationalInstruments.VI.SourceModel.Mutation
                     rootElement.Descendants().SelectMany(e => e.Attributes()).Where(a => a.Value.EndsWith(oldTypeId))
                         .ToArray();
 
-                // An element's Value includes all descendant text, so a containing element can
-                // match as well as the innermost one.
+                // An element's Value includes all descendant text, so only elements without
+                // child elements are matched.
                 var descendantsWithTypeValueAttribute =
-                    rootElement.Descendants().Where(e => e.Value.EndsWith(oldTypeId)).ToArray();
+                    rootElement.Descendants().Where(e => !e.HasElements && e.Value.EndsWith(oldTypeId)).ToArray();
 
 
                 foreach (var attribute in descendantsWithTypeAttribute)
@@ -272,6 +272,8 @@ namespace NationalInstruments.VI.SourceModel.Mutation
             // before parsing.
             return float.TryParse(
                 element.Attribute(XName.Get(attribute))?.Value.Substring("[float]".Length),
+                NumberStyles.Float,
+                CultureInfo.InvariantCulture,
                 out var value)
                 ? value
                 : 0;
