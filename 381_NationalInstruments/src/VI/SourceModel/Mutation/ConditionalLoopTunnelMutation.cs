@@ -137,7 +137,7 @@ namespace NationalInstruments.VI.SourceModel.Mutation
         /// <summary>
         /// Rewrites a comma-separated terminal list, keeping any "=value" suffix. For example "0=a,
         /// 1=b, 2=c" becomes "o0=a, i0=b, condition=c", and wire updates are recorded for 0→o0,
-        /// 1→i0 and 1→condition. At least two entries are required or indexing throws.
+        /// 1→i0 and 2→condition. At least two entries are required or indexing throws.
         /// </summary>
         private static  string MutateTerminalsAttribute(string oldTerminalsValue, string tunnelId, List<Tuple<string, string>> wireUpdates)
         {
@@ -184,15 +184,18 @@ namespace NationalInstruments.VI.SourceModel.Mutation
             if (terminalSubstrings.Length == 3)
             {
                 newTerminalName = "condition";
-                // The old name for the third terminal is fixed to "1" rather than read from the
-                // entry.
-                terminalName = "1";
+                // The old name for the third terminal is read from the entry, as for the others.
                 terminalsValue.Append(", ").Append(newTerminalName);
                 terminalOld = terminalSubstrings[2].Trim();
                 equalSignIdx = terminalOld.IndexOf('=');
                 if (equalSignIdx > 0)
                 {
                     terminalsValue.Append(terminalOld.Substring(equalSignIdx));
+                    terminalName = terminalOld.Substring(0, equalSignIdx);
+                }
+                else
+                {
+                    terminalName = terminalOld;
                 }
                 AddWireUpdate(tunnelId, terminalName, newTerminalName, wireUpdates);
             }
