@@ -39,16 +39,16 @@ namespace NationalInstruments.VI.SourceModel
             IEnumerable<BindingKeyword> keywordsToFilter,
             bool forAdd)
         {
-            // Either build-specification keyword, whether already present or being filtered, pulls
+            // Either build-specification keyword, already present (when adding) or being filtered, pulls
             // in the native vi.lib keyword so the vi.lib repository service binds for build
             // specifications too.
-            if (existingKeywords.Contains((BindingKeyword)"BuildSpecification") ||
+            if ((forAdd && existingKeywords.Contains((BindingKeyword)"BuildSpecification")) ||
                 keywordsToFilter.Contains((BindingKeyword)"BuildSpecification") ||
-                existingKeywords.Contains((BindingKeyword)"BuildSpecificationReference") ||
+                (forAdd && existingKeywords.Contains((BindingKeyword)"BuildSpecificationReference")) ||
                 keywordsToFilter.Contains((BindingKeyword)"BuildSpecificationReference"))
             {
                 // The vi.lib keyword is yielded ahead of the caller's keywords, for add and remove
-                // alike, since forAdd is not consulted.
+                // alike.
                 yield return (BindingKeyword)RegisterVILibNativeService.BindingKeywordForVILib;
             }
 
