@@ -502,6 +502,8 @@ namespace NationalInstruments.VI.SourceModel
 
             foreach (NodeTerminal nodeTerminal in ParameterTerminals)
             {
+                if (nodeTerminal == ReturnValueTerminal)
+                    continue;
                 if (nodeTerminal.Direction == Direction.Output)
                 {
                     nodeTerminal.Hotspot = TerminalHotspots.CreateOutputTerminalHotspot(TerminalSize.Standard, Width, outputHorizontalIndex);
