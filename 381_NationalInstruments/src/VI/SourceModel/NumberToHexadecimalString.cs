@@ -29,8 +29,8 @@ namespace NationalInstruments.VI.SourceModel
         {
             _terminals = new ThreeItemEnumerable<Element>();
             _terminals.Item0 = new NodeTerminal(Direction.Output, PFTypes.String, "hex integer string");
-            // Width is declared as a one-dimensional Int16 array, as in the decimal variant.
-            _terminals.Item1 = new NodeTerminal(Direction.Input, PFTypes.Int16Array1D, "width (-)");
+            // Width is declared as a scalar Int16.
+            _terminals.Item1 = new NodeTerminal(Direction.Input, PFTypes.Int16, "width (-)");
             _terminals.Item2 = new NodeTerminal(Direction.Input, PFTypes.Int32, "number");
             SetIconViewGeometry();
         }
