@@ -41,7 +41,7 @@ namespace NationalInstruments.VI.SourceModel
 			// Item0 is the single output. It sits on the right edge of the icon, while both inputs
 			// sit on the left edge.
 			_terminals.Item0 = new NodeTerminal(Direction.Output, PFTypes.String, "octal integer string");
-			_terminals.Item1 = new NodeTerminal(Direction.Input, PFTypes.Int16Array1D, "width (-)");
+			_terminals.Item1 = new NodeTerminal(Direction.Input, PFTypes.Int16, "width (-)");
 			_terminals.Item2 = new NodeTerminal(Direction.Input, PFTypes.Int32, "number");
 			// This must run after all three items are assigned. Otherwise the hotspot array below
 			// holds fewer than three entries and indexing it throws.
