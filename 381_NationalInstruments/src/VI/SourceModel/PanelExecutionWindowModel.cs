@@ -77,7 +77,10 @@ namespace NationalInstruments.VI.SourceModel
                         // The event list is built once, on first access, and the same instance is
                         // returned afterwards, since the events must stay stable. It always
                         // contains closed and closing events bound to this window.
-                        _events = new List<IDiagramEvent> {new ClosedDiagramEvent(this), new ClosingDiagramEvent(this)};
+                        if (_events == null)
+                        {
+                            _events = new List<IDiagramEvent> {new ClosedDiagramEvent(this), new ClosingDiagramEvent(this)};
+                        }
                     }
                 }
                 return _events;
