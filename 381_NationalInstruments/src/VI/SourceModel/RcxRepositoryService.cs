@@ -30,7 +30,7 @@ namespace NationalInstruments.VI.SourceModel
     internal class RcxRepositoryService : EnvoyService, IRepositoryManagerDefinitionService
     {
         /// <summary>
-        /// loadComplete receives null on every early rejection, but not when the envoy is detached
+        /// loadComplete receives null on every early rejection, including when the envoy is detached
         /// just before the transaction starts.
         /// </summary>
         public void TryLoadComponent(QualifiedName target, AsyncTaskPriorityToken priority, Action<Envoy> loadComplete)
@@ -71,7 +71,7 @@ namespace NationalInstruments.VI.SourceModel
             var envoyName = new QualifiedName(relativeTargetName.First);
             var udrClassName = new QualifiedName(relativeTargetName.Last);
             var rcxEnvoy = AssociatedEnvoy;
-            if (rcxEnvoy == null) { return; }
+            if (rcxEnvoy == null) { loadComplete(null); return; }
             rcxEnvoy.TransactionManager.TransactTopLevelAndDiscard("Add UdrDefinition", () =>
             {
                 // The service may be detached before the transaction runs, so the envoy is checked
