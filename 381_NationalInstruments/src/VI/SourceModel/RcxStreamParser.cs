@@ -238,10 +238,22 @@ namespace NationalInstruments.VI.SourceModel
 
             // Materialized because the sequence is read more than once (First, Count, Zip).
             // Enumerating it parses every stream and disposes each one through its StreamReader.
-            var namespaceElements = GetNamespacesFromStreams(rcxStreams).ToList();
-            // Uses the ID of the first namespace element for the whole set. If the first stream
-            // has no UDRNamespace root, it is null and GetRequiredAttribute fails here.
-            var udrNamespace = GetRequiredAttribute(namespaceElements.First(), "ID");
+            List<XElement> namespaceElements;
+            try
+            {
+                namespaceElements = GetNamespacesFromStreams(rcxStreams).ToList();
+            }
+            finally
+            {
+                // Streams not reached because parsing stopped early are released here as well.
+                foreach (var stream in rcxStreams)
+                {
+                    stream?.Dispose();
+                }
+            }
+            // Uses the ID of the first non-null namespace element for the whole set. Streams
+            // without a UDRNamespace root give null entries, which are passed over here.
+            var udrNamespace = GetRequiredAttribute(namespaceElements.First(e => e != null), "ID");
             string namespaceName;
             // The UDC directive will create a target scope, but others do not. Create a target scope for the others, but not for UDC target-based
             // scopes.
@@ -368,6 +380,7 @@ namespace NationalInstruments.VI.SourceModel
                 if (stream == null)
                 {
                     Log.ReportError(2871697807u, "Invalid rcx stream while parsing " + AssociatedEnvoy.Name);
+                    yield return null;
                 }
                 else
                 {
