@@ -37,7 +37,7 @@ namespace NationalInstruments.VI.SourceModel
         public static readonly PropertySymbol SamplesToReadProperty = ExposeStaticProperty<ReadFromMeasurementFile>("SamplesToRead",
             obj => obj.SamplesToRead,
             (obj, value) => obj.SamplesToRead = (int)value,
-            PropertySerializers.IntegerSerializer, 0);
+            PropertySerializers.IntegerSerializer, 100);
 
         public static readonly PropertySymbol OverrideSamplesProperty = ExposeStaticProperty<ReadFromMeasurementFile>("OverrideSamples",
             obj => obj.OverrideSamples,
@@ -60,7 +60,7 @@ namespace NationalInstruments.VI.SourceModel
             _terminals.Add(new NodeTerminal(Direction.Input, PFTypes.Boolean, Dfir.ReadFromMeasurementFile.ResetTerminalName));
             _terminals.Add(new NodeTerminal(Direction.Input, PFTypes.Boolean, Dfir.ReadFromMeasurementFile.EnableTerminalName));
             _terminals.Add(new NodeTerminal(Direction.Input, PFTypes.Path, Dfir.ReadFromMeasurementFile.FileNameTerminalName));
-            _terminals.Add(new NodeTerminal(Direction.Input, PFTypes.String, Dfir.ReadFromMeasurementFile.ErrorInTerminalName));
+            _terminals.Add(new NodeTerminal(Direction.Input, PFTypes.Error, Dfir.ReadFromMeasurementFile.ErrorInTerminalName));
 
             _terminals.Add(new NodeTerminal(Direction.Output, PFTypes.Path, Dfir.ReadFromMeasurementFile.FileNameOutTerminalName));
             _terminals.Add(new NodeTerminal(Direction.Output, PFTypes.Error, Dfir.ReadFromMeasurementFile.ErrorOutTerminalName));
