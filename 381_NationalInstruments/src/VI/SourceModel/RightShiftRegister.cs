@@ -274,16 +274,16 @@ namespace NationalInstruments.VI.SourceModel
 			{
 				var viVisitor = visitor as IVirtualInstrumentVisitor;
 
-				// Predefined runs the base visit before VisitRightShiftRegister and Final runs it
+				// Before runs the base visit before VisitRightShiftRegister and After runs it
 				// after. Any other setting skips the base visit entirely.
-				if (viVisitor.BaseCalling == ElementVisitorBaseCalling.Predefined)
+				if (viVisitor.BaseCalling == ElementVisitorBaseCalling.Before)
 				{
 					base.AcceptVisitor(visitor);
 				}
 
 				viVisitor.VisitRightShiftRegister(this);
 
-				if (viVisitor.BaseCalling == ElementVisitorBaseCalling.Final)
+				if (viVisitor.BaseCalling == ElementVisitorBaseCalling.After)
 				{
 					base.AcceptVisitor(visitor);
 				}
