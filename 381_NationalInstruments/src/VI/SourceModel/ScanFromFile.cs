@@ -152,8 +152,8 @@ namespace NationalInstruments.VI.SourceModel
         /// <returns>A unique identifier for the default terminal.</returns>
         public string GetDefaultTerminalIdentifier(int chunkNumber)
         {
-            // Both identifier methods pass 0 as the in-chunk index, so a chunk's default input and
-            // its output get the same identifier.
+            // Each identifier method passes the terminal's in-chunk index, so a chunk's default input and
+            // its output get different identifiers.
             return VerticalGrowNodeExtensions.CreateTerminalIdentifierStringInVerticalChunk(chunkNumber, 0);
         }
 
@@ -165,7 +165,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <returns>A unique identifier for the Value output.</returns>
         public string GetOutputTerminalIdentifier(int chunkNumber)
         {
-            return VerticalGrowNodeExtensions.CreateTerminalIdentifierStringInVerticalChunk(chunkNumber, 0);
+            return VerticalGrowNodeExtensions.CreateTerminalIdentifierStringInVerticalChunk(chunkNumber, 1);
         }
 
 
