@@ -172,7 +172,7 @@ namespace NationalInstruments.VI.SourceModel
 
         public string GetOutputTerminalIdentifier(int chunkNumber)
         {
-            return VerticalGrowNodeExtensions.CreateTerminalIdentifierStringInVerticalChunk(chunkNumber, 0);
+            return VerticalGrowNodeExtensions.CreateTerminalIdentifierStringInVerticalChunk(chunkNumber, 1);
         }
 
         /// <summary>
