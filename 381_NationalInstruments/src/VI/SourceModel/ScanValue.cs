@@ -124,7 +124,7 @@ namespace NationalInstruments.VI.SourceModel
                     ArrangeListView();
                 }
             }
-            else if (hints.HasBoundsHint())
+            else if (hints.HasBoundsHint() && Template != ViewElementTemplate.Iconic)
             {
                 // A bounds change only rearranges the outputs. In the iconic template a bounds
                 // change with no template hint does nothing.
