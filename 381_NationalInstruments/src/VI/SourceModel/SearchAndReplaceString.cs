@@ -42,11 +42,10 @@ namespace NationalInstruments.VI.SourceModel
             // indices 0 through 11; adding a terminal without a hotspot line leaves it at its
             // default position, and removing one makes the array access throw.
             _terminals.Add(new NodeTerminal(Direction.Input, PFTypes.String, InputString));
-            // These two labels carry the "(F)" default suffix inline, while the public ReplaceAll
-            // and IgnoreCase constants omit it, so those constants do not match the labels
-            // actually used for these terminals.
-            _terminals.Add(new NodeTerminal(Direction.Input, PFTypes.Boolean, "replace all (F)"));
-            _terminals.Add(new NodeTerminal(Direction.Input, PFTypes.Boolean, "ignore case (F)"));
+            // These two labels carry the "(F)" default suffix, matching the public ReplaceAll
+            // and IgnoreCase constants.
+            _terminals.Add(new NodeTerminal(Direction.Input, PFTypes.Boolean, ReplaceAll));
+            _terminals.Add(new NodeTerminal(Direction.Input, PFTypes.Boolean, IgnoreCase));
             _terminals.Add(new NodeTerminal(Direction.Input, PFTypes.Boolean, MultiLine));
             _terminals.Add(new NodeTerminal(Direction.Output, PFTypes.String, ResultString));
             // The search string input sits at index 5, after the result string output at index 4,
@@ -167,12 +166,12 @@ namespace NationalInstruments.VI.SourceModel
         /// <summary>
         /// Terminal label for ReplaceAll.
         /// </summary>
-        public const string ReplaceAll = "replace all";
+        public const string ReplaceAll = "replace all (F)";
 
         /// <summary>
         /// Terminal label for IgnoreCase.
         /// </summary>
-        public const string IgnoreCase = "ignore case";
+        public const string IgnoreCase = "ignore case (F)";
 
         /// <summary>
         /// Terminal label for MultiLine.
