@@ -459,9 +459,9 @@ namespace NationalInstruments.VI.SourceModel
 
                 // store stying for what will be changed
                 this.AutoGrow = false;
-                // The overflow is floored to a multiple of 5, so the remainder below 5 px is not
-                // reclaimed. For example, 13 px over becomes 10.
-                float overflow = (scaledWidthToSet - this.MaximumSize.Width).ToNearestMultiple(5, NearestMultiple.Floor);
+                // The overflow is rounded up to a multiple of 5, so the whole excess is reclaimed.
+                // For example, 13 px over becomes 15.
+                float overflow = (scaledWidthToSet - this.MaximumSize.Width).ToNearestMultiple(5, NearestMultiple.Ceiling);
 
                 // Use recursion to make the necessary adjustments to handle when our width gets to large after calculating our nested diagram widths
                 // The order starting at the end and shrinking the nested diagrams until it fits is most likely the ones the user is working on
@@ -475,9 +475,9 @@ namespace NationalInstruments.VI.SourceModel
                         continue;
                     }
 
-                    // The shrinkable room is rounded up to a multiple of 5, so a frame can end up
-                    // a few pixels below its minimum size.
-                    float overflowAmount = (diagram.Width - diagram.MinimumSize.Width).ToNearestMultiple(5, NearestMultiple.Ceiling);
+                    // The shrinkable room is rounded down to a multiple of 5, so a frame never ends
+                    // up below its minimum size.
+                    float overflowAmount = (diagram.Width - diagram.MinimumSize.Width).ToNearestMultiple(5, NearestMultiple.Floor);
 
                     // If we don't see a larger value continue on
                     if ((overflow - overflowAmount) <= 0)
