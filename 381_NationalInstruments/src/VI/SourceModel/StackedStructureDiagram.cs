@@ -65,9 +65,9 @@ namespace NationalInstruments.VI.SourceModel
                 // one points to the duplicated frame's identifier.
                 if (terminal.Owner == originalDiagram.Owner)
                 {
-                    // Dictionary.Add throws on a duplicate key, which can happen when one border
+                    // The indexer accepts a repeated key, which can happen when one border
                     // node is wired by more than one wire.
-                    _terminalIdOverrides.Add(terminal.Identifier, staticDiagramTerminal);
+                    _terminalIdOverrides[terminal.Identifier] = staticDiagramTerminal;
                 }
             }
         }
