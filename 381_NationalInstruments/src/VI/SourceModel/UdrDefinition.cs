@@ -361,10 +361,10 @@ namespace NationalInstruments.VI.SourceModel
         /// </remarks>
         internal static Envoy RuntimeEngineParentClass(UdrClass udr)
         {
-            // Base references that point at interfaces sort ahead of the others, since false
+            // Base references that point at interfaces sort after the others, since false
             // orders before true.
             var result = udr.Components.OfType<UdrBaseClassReference>()
-                .OrderBy(r => !r.ReferencesInterface)
+                .OrderBy(r => r.ReferencesInterface)
                 .FirstOrDefault()
                 ?.Dependency
                 ?.SelectedTargetEnvoy;
