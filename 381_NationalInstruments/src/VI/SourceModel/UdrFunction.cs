@@ -132,9 +132,9 @@ namespace NationalInstruments.VI.SourceModel
                 // A new builder is created each time the signature is read, so the signature
                 // reflects the current argument list.
                 NativeMethodTypeBuilder functionBuilder = BuildFunctionCore();
-                // BuildFunctionCore returns null when there is no argument list, so reading
-                // Signature in that case dereferences null.
-                return functionBuilder.CreateNativeMethodType();
+                // BuildFunctionCore returns null when there is no argument list, so the
+                // signature is unset in that case.
+                return functionBuilder == null ? ValriTor.Unset : functionBuilder.CreateNativeMethodType();
             }
         }
 
