@@ -529,9 +529,10 @@ namespace NationalInstruments.VI.SourceModel
         {
             get
             {
-                // Unlike NameToCompiledNameFunction, this check has no test-code bypass, so tests
-                // see "" here unless the feature itself is enabled.
-                if (!PreferencesHelper.Instance.IsIncompleteFeatureEnabled(IONameConstantResourceRegistrationFeature))
+                // Like NameToCompiledNameFunction, the stored value is hidden unless the feature
+                // is enabled or test code is running.
+                if (!PreferencesHelper.Instance.IsIncompleteFeatureEnabled(IONameConstantResourceRegistrationFeature) &&
+                    !GlobalTestingState.IsInTestCode)
                 {
                     return string.Empty;
                 }
