@@ -329,6 +329,11 @@ namespace NationalInstruments.VI.SourceModel
 			{
 				if (Envoy != null)
 				{
+					var previousExecutionService = ExecutionService;
+					if (previousExecutionService != null)
+					{
+						previousExecutionService.DebuggableFunctionsCollectionChanged -= SetOrClearBreakpointPropertyChangedHandler;
+					}
 					RegisterWithExecutionService();
 				}
 			}
@@ -338,11 +343,18 @@ namespace NationalInstruments.VI.SourceModel
 		protected override void OnAbsoluteNameChanged(object sender, EnvoyNameChangeEventArgs args)
 		{
 			base.OnAbsoluteNameChanged(sender, args);
-			UpdateIdentifier();
 
-			// The identifier is recomputed from the new name first, so the old identifier is
-			// already lost at this point and debuggables still holding it are not cleared here.
+			// Breakpoints set under the old identifier are cleared before the identifier is
+			// recomputed from the new name.
 			var previousExecutionService = ExecutionService;
+			if (previousExecutionService != null && Enabled)
+			{
+				previousExecutionService.DebuggableFunctionsLockedAccessor(debuggableFunctions =>
+				{
+					ClearBreakpointForDebuggables(debuggableFunctions);
+				});
+			}
+			UpdateIdentifier();
 			if (previousExecutionService != null)
 			{
 				// Removed before re-registering so the handler is attached once;
