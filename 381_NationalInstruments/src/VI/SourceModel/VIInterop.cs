@@ -512,7 +512,14 @@ namespace NationalInstruments.VI.SourceModel
                 extraTerminalCount--;
             }
 
-            EnsureView(EnsureViewHints.Bounds);
+            if (Template == ViewElementTemplate.IconView)
+            {
+                SetIconViewGeometry();
+            }
+            else
+            {
+                EnsureView(EnsureViewHints.Bounds);
+            }
         }
         internal bool Is64Bit { get; private set; }
 
