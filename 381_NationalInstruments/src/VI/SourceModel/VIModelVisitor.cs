@@ -29,11 +29,11 @@ namespace NationalInstruments.VI.SourceModel
         /// <inheritdoc />
         public override void VisitDataAccessor(DataAccessor dataAccessor)
         {
-            // A data accessor with any output terminal acts as a source and is pinned to the right
-            // edge; one with no outputs is pinned to the left edge.
+            // A data accessor with any output terminal acts as a source and is pinned to the left
+            // edge; one with no outputs is pinned to the right edge.
             VisitNode(dataAccessor);
             var terminalNode = GetLayoutNode(dataAccessor);
-            terminalNode.DiagramPosition = dataAccessor.OutputTerminals.HasMoreThan(0) ? DiagramPosition.RightMost : DiagramPosition.LeftMost;
+            terminalNode.DiagramPosition = dataAccessor.OutputTerminals.HasMoreThan(0) ? DiagramPosition.LeftMost : DiagramPosition.RightMost;
         }
 
         /// <inheritdoc />
@@ -251,7 +251,7 @@ namespace NationalInstruments.VI.SourceModel
             // or extra terminals.
             if (terminalNode != null && pairedTunnel != null)
             {
-                terminalNode.Affinity = BorderAffinity.FlexAffinity;
+                terminalNode.Affinity = BorderAffinity.LeftAffinity;
                 terminalNode.AffinityLocationHorizontalBorder = terminalNode.AffinityLocationVerticalBorder = AffinityLocation.Left;
 
                 // The container is widened before the tunnel terminals are added, so the added
