@@ -176,12 +176,13 @@ namespace NationalInstruments.VI.SourceModel
 
             // allOverloads is a mapping from the overload groups to the set of all targets with an overload having
             // the overload attribute for that overload group.
+            var targetScopeForCreate = GetTargetScopeForOverload(currentNode);
             var allOverloads = nodeMethodCall != null ?
                                await (nodeMethodCall.ParentScope.GetProject()).GetAllEnvoysWithKindAsync(EnvoyIndexesUserSettingExtension.OverloadKind) :
-                               await ((GetTargetScopeForOverload(currentNode)).Envoy.Project).GetAllEnvoysWithKindAsync(EnvoyIndexesUserSettingExtension.OverloadKind);
+                               targetScopeForCreate == null ? null :
+                               await (targetScopeForCreate.Envoy.Project).GetAllEnvoysWithKindAsync(EnvoyIndexesUserSettingExtension.OverloadKind);
 
             // Add overload instances that are from MethodCallTargetOverloadInstanceInfo
-            var targetScopeForCreate = GetTargetScopeForOverload(currentNode);
             // Without a scope to create in, project overloads are skipped and only built-in
             // instances are returned.
             if (targetScopeForCreate != null)
