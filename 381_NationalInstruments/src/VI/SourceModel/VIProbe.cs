@@ -141,11 +141,10 @@ namespace NationalInstruments.VI.SourceModel
 
             // The probe source model identifier is constructed using the envoy name
             // Thus, the name needs to be updated now the envoy name has changed
-            UpdateProbeJsonString();
-
             // The function probe signals are also registered on the name
             // Unregister and re-register the probes
             UnregisterWithExecutionService();
+            UpdateProbeJsonString();
             // RegisterWithExecutionService does nothing while the registered flag is set, so the
             // unregister above is what makes this call re-subscribe and re-add the probe.
             RegisterWithExecutionService();
@@ -248,6 +247,7 @@ namespace NationalInstruments.VI.SourceModel
                 // Start adding the probe to the debuggable and register with the monitor
                 // in order to update the Value property.
                 lock (_getProbeValueLock)
+                lock (_processedValuesLock)
                 {
                     foreach (KeyValuePair<int, IDataValueProcessor> processorKVP in _processedValues)
                     {
@@ -277,7 +277,7 @@ namespace NationalInstruments.VI.SourceModel
         /// <param name="valueProcessorFactory"></param>
         internal void SetDataProcesor(IDataValueProcessorFactory valueProcessorFactory)
         {
-            lock (_getProbeValueLock)
+            lock (_processedValuesLock)
             {
                 // Reset our probed values if our aggregator has changed.
                 if (_valueProcessorFactory != valueProcessorFactory)
@@ -294,7 +294,7 @@ namespace NationalInstruments.VI.SourceModel
             bool isNewProcessor = false;
             if (_valueProcessorFactory != null)
             {
-                lock (_valueProcessorFactory)
+                lock (_processedValuesLock)
                 {
                     // The debuggable raises ProbeDataAvailable for every probe it carries, so hits
                     // with another SignalId are ignored and create no processor. A processor is
