@@ -16,7 +16,7 @@ namespace NationalInstruments.VI.SourceModel
         public static IPanelBindable FindControl(this VirtualInstrument vi, string controlName)
         {
             // Null or empty names yield null rather than matching an unnamed control.
-            if (string.IsNullOrEmpty(controlName))
+            if (string.IsNullOrWhiteSpace(controlName))
             {
                 return null;
             }
