@@ -32,10 +32,9 @@ namespace NationalInstruments.VI.SourceModel
         public const string CurrentVersion = "5.2.0f0";
 
         /// <summary>
-        /// Never assigned here, so Mutations returns null unless the base class or composition
-        /// fills it.
+        /// Holds no mutations, so Mutations returns an empty sequence.
         /// </summary>
-        private readonly IXmlMutation[] _mutations;
+        private readonly IXmlMutation[] _mutations = new IXmlMutation[0];
         /// <summary>
         /// Initializes a new instance of the <see cref="VirtualInstrumentNamespaceSchema"/> class.
         /// </summary>
