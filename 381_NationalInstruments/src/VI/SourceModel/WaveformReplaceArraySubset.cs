@@ -57,7 +57,7 @@ namespace NationalInstruments.VI.SourceModel
 				    Item0 = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform, "waveform"),
 				    Item1 = new NodeTerminal(Direction.Output, PFTypes.DoubleAnalogWaveform, "output_waveform"),
                     Item2 = new NodeTerminal(Direction.Input, PFTypes.Int32, "index"),
-    				Item3 = new NodeTerminal(Direction.Input, PFTypes.Int32, "waveform_subarray"),
+    				Item3 = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform, "waveform_subarray"),
 			};
 
 			SetIconViewGeometry();
