@@ -975,9 +975,9 @@ namespace NationalInstruments.VI.SourceModel
 		protected WaveformMaxAndMin()
 		{
 			//Create and initialize all the Terminals in this element
-            _terminals.Item0 = new NodeTerminal(Direction.Output, PFTypes.Boolean, "min(x,y)");
+            _terminals.Item0 = new NodeTerminal(Direction.Output, PFTypes.Double, "min(x,y)");
             // Outputs occupy Item0 and Item1, and the inputs follow in Item2 and Item3.
-            _terminals.Item1 = new NodeTerminal(Direction.Output, PFTypes.Boolean, "max(x,y)");
+            _terminals.Item1 = new NodeTerminal(Direction.Output, PFTypes.Double, "max(x,y)");
             _terminals.Item2 = new NodeTerminal(Direction.Input, PFTypes.Double, "y");
             _terminals.Item3 = new NodeTerminal(Direction.Input, PFTypes.Double, "x");
 
