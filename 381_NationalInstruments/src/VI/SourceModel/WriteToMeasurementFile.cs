@@ -238,7 +238,7 @@ namespace NationalInstruments.VI.SourceModel
                 new NodeTerminal(Direction.Input, PFTypes.Boolean, Dfir.WriteToMeasurementFile.ResetTerminalName),
                 new NodeTerminal(Direction.Input, PFTypes.Boolean, Dfir.WriteToMeasurementFile.EnableTerminalName),
                 new NodeTerminal(Direction.Input, PFTypes.Boolean, Dfir.WriteToMeasurementFile.NewFileTerminalName),
-                new NodeTerminal(Direction.Input, PFTypes.String, Dfir.WriteToMeasurementFile.ErrorInTerminalName),
+                new NodeTerminal(Direction.Input, PFTypes.Error, Dfir.WriteToMeasurementFile.ErrorInTerminalName),
                 new NodeTerminal(Direction.Input, PFTypes.String, Dfir.WriteToMeasurementFile.DaqmxTaskTerminalName),
                 new NodeTerminal(Direction.Input, PFTypes.String, Dfir.WriteToMeasurementFile.CommentTerminalName),
                 new NodeTerminal(Direction.Input, PFTypes.Path, Dfir.WriteToMeasurementFile.FileNameTerminalName),
