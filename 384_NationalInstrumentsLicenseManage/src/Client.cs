@@ -181,8 +181,8 @@ namespace NationalInstruments.LicenseManagement
         public CheckoutResults StartLicensingWizard(IReadOnlyList<CheckoutRequest> checkoutRequests, CustomWizardInfo customInfo, CultureInfo locale, out WizardResponse wizardResponse)
         {
             // ToList forces conversion now because the wizard takes a concrete list; a null
-            // checkoutRequests throws here even though the documentation allows null.
-            var internalRequests = checkoutRequests.Select(cr => cr.ToInternalCheckoutRequest()).ToList();
+            // checkoutRequests is treated as empty, as the documentation allows.
+            var internalRequests = (checkoutRequests ?? Enumerable.Empty<CheckoutRequest>()).Select(cr => cr.ToInternalCheckoutRequest()).ToList();
             // Converting a null customInfo dereferences it inside the converter, so a null value
             // does not reach the wizard as null.
             var internalCustomInfo = customInfo.ToInternalCustomWizardInfo();
