@@ -147,6 +147,8 @@ namespace NationalInstruments.LicenseManagement.UI.Controls
 
 		internal class IxridexLabelControlViewInfo : LabelControlViewInfo
 		{
+			private bool refreshingOwner;
+
 			public IxridexLabelControlViewInfo(BaseStyleControl control) : base(control)
 			{
 			}
@@ -185,7 +187,18 @@ namespace NationalInstruments.LicenseManagement.UI.Controls
 				base.OnBeginPaint();
 				// Refreshing the owner at the start of each paint keeps the link underlines
 				// matched to the current mouse position.
-				OwnerControl.Refresh();
+				if (!refreshingOwner)
+				{
+					refreshingOwner = true;
+					try
+					{
+						OwnerControl.Refresh();
+					}
+					finally
+					{
+						refreshingOwner = false;
+					}
+				}
 			}
 		}
 	}
