@@ -162,15 +162,22 @@ namespace NationalInstruments.LicenseManagement.UI.Controls
                     contextImageBounds = new Rectangle(1, contextImageBounds.Y, contextImageBounds.Width, contextImageBounds.Height);
                 return result;
             }
+            private Font promptBaseFont;
+            private Font promptFont;
             protected override Font GetDefaultFont()
             {
                 Font font = base.GetDefaultFont();
                 // Show the null value prompt in italics.
                 if (IsShowNullValuePrompt())
                 {
-                    // A new Font is created on each call while the null value prompt is showing.
+                    // The prompt font is created once per base font and reused on later calls.
                     // The prompt uses the base style plus italic.
-                    font = new Font(font, font.Style | FontStyle.Italic);
+                    if (promptFont == null || !font.Equals(promptBaseFont))
+                    {
+                        promptBaseFont = font;
+                        promptFont = new Font(font, font.Style | FontStyle.Italic);
+                    }
+                    font = promptFont;
                 }
                 return font;
             }
