@@ -169,10 +169,11 @@ public sealed class TimestampAddPrimitive : PluginPrimitiveNode, IOverloadGroup
         }
         else
         {
-            // Nothing usable is wired, so the defaults are x timestamp and y double; the output
-            // type keeps whatever it was given at construction.
+            // Nothing usable is wired, so the defaults are x timestamp and y double, and the
+            // output is a timestamp.
             YTerminal.DataType = SolvaNia.Double;
             XTerminal.DataType = SolvaNia.Timestamp;
+            OutputTerminal.DataType = SolvaNia.Timestamp;
         }
 
         return AsyncHelpers.CompletedTask;
