@@ -250,9 +250,9 @@ namespace NationalInstruments.VI.DfirBuilder
                         TunnelMode.LastValue, TranslateDataType(tunnel.PrimaryOuterTerminal.DataType),
                         TranslateDataType(tunnel.PrimaryInnerTerminals.First().DataType));
                 }
-                // Sibling tunnels are always created as inputs with the same outer and inner type.
+                // Sibling tunnels are always created as outputs with the same outer and inner type.
                 dfirNodeX = (dfirFrames[index] as FlatSequenceFrame).CreateSiblingTunnels(
-                    NationalInstruments.Dfir.Direction.Input,
+                    NationalInstruments.Dfir.Direction.Output,
                     TunnelMode.LastValue, dataType, dataType);
                 dfirNodeY = (dfirNodeX as SiblingTunnel).Sibling;
             }
