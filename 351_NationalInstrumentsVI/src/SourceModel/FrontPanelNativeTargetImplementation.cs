@@ -492,9 +492,9 @@ namespace NationalInstruments.VI.SourceModel
 
             var proxyInformation = NationalInstruments.VI.Common.ControlReferenceProxyTypeInformation.GetProxyInformationForProxyKind(node.SourceVisual.ControlProxyKind, node.SourceVisual.GetPropertyTypeDescriber(null), null, FrontPanel.Host);
             NationalInstruments.Dfir.DataItem dataItem = null;
-            // Only the first data item binding expression is used. If bindings exist but none is a
-            // DataItemBindingExpression, First throws.
-            if (node.SourceVisual.AllBindingExpressions.Any())
+            // Only the first data item binding expression is used. If none of the bindings is of
+            // that kind, no data item is used.
+            if (node.SourceVisual.AllBindingExpressions.Select(x => x.Value).OfType<DataItemBindingExpression>().Any())
             {
                 // in case the control has been fully qualified with block diagram data, this is useful to the runtime/interactive editing if a property needs to be restored (not for senders)
                 var dataItemBindingExpression = node.SourceVisual.AllBindingExpressions.Select(x => x.Value).OfType<DataItemBindingExpression>().First();
