@@ -401,15 +401,14 @@ namespace NationalInstruments.HtmlVI.SourceModel
            
             // Find the Dfir data item symbol that the node should be tethered to.
             Dfir.DataItem internalDataItem = null;
-            if (node.SourceVisual.AllBindingExpressions.Any())
+            if (node.SourceVisual.AllBindingExpressions.Select(x => x.Value).OfType<DataItemBindingExpression>().Any())
             {
-                // When bindings exist, at least one must be a DataItemBindingExpression, or First
-                // throws. Only the first such binding decides the tethered data item.
+                // Only the first data item binding decides the tethered data item.
                 var bindingFor = node.SourceVisual.AllBindingExpressions.Select(x => x.Value).OfType<DataItemBindingExpression>().First().DataItem;
                 internalDataItem = (Dfir.DataItem)helper.TryGetMappedDfirElement(bindingFor);
             }
 
-            // internalDataItem stays null for a control with no bindings.
+            // internalDataItem stays null for a control with no data item binding.
             return WebStaticControlReferenceNode.Create(null, proxyInfo, internalDataItem, proxyFactoryName, Host, node.SourceVisual.Identifier, isInUnplacedItems);
         }
 
