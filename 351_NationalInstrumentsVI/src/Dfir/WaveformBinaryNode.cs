@@ -174,6 +174,10 @@ namespace NationalInstruments.VI.Dfir
                 }
 
                 OutputTerminal.DataType = analogWaveformTypeDouble;
+                if (this is WaveformScaleByPowerOf2Node)
+                {
+                    YTerminal.DataType = SolvaNia.Int16;
+                }
                 return AsyncHelpers.CompletedTask;
             }
 
@@ -197,6 +201,10 @@ namespace NationalInstruments.VI.Dfir
                 }
 
                 OutputTerminal.DataType = analogWaveformTypeDouble;
+                if (this is WaveformScaleByPowerOf2Node)
+                {
+                    YTerminal.DataType = SolvaNia.Int16;
+                }
                 return AsyncHelpers.CompletedTask;
             }
 
@@ -212,6 +220,10 @@ namespace NationalInstruments.VI.Dfir
                 {
                     YTerminal.DataType = XTerminal.DataType;
                     OutputTerminal.DataType = XTerminal.DataType;
+                    if (this is WaveformScaleByPowerOf2Node)
+                    {
+                        YTerminal.DataType = SolvaNia.Int16;
+                    }
                     return AsyncHelpers.CompletedTask;
                 }
 
@@ -238,6 +250,10 @@ namespace NationalInstruments.VI.Dfir
                     {
                         YTerminal.DataType = XTerminal.DataType.GetElementTypeUsingEphemeral().IsAnalogWaveform() ? xInputType : XTerminal.DataType;
                         OutputTerminal.DataType = XTerminal.DataType;
+                        if (this is WaveformScaleByPowerOf2Node)
+                        {
+                            YTerminal.DataType = SolvaNia.Int16;
+                        }
                         return AsyncHelpers.CompletedTask;
                     }
 
