@@ -553,7 +553,7 @@ public class ArrayIndexReplaceWritePoser : NationalInstruments.SourceModel.Tunne
         context.Assert(InPlaceElementStructure != null, "no owning in-place element structure!");
         context.Assert(ReadPoser != null, "no matching write poser");
         
-        if (context.State == ValidationState.Consistent)
+        if (context.State == ValidationState.Consistent && ReadPoser != null)
         {
             // A write poser and its read poser must always have the same number of chunks once the
             // model is consistent.
