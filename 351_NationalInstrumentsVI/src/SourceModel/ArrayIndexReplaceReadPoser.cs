@@ -494,11 +494,11 @@ namespace NationalInstruments.VI.SourceModel
         /// <inheritdoc />
         public override bool CheckModel(ValidationContext context)
         {
-            // A missing write node fails the assertion. The full-verify check below then reads
-            // WritePoser.VerticalChunkCount, so it assumes the assertion stops validation.
+            // A missing write node fails the assertion, and the full-verify check below is then
+            // skipped.
             context.Assert(InPlaceElementStructure != null, "no owning in-place element structure!");
             context.Assert(WritePoser != null, "no matching write poser");
-            if (context.State == ValidationState.FullVerify)
+            if (context.State == ValidationState.FullVerify && WritePoser != null)
             {
                 // The read and write nodes must have the same number of chunks.
                 context.Assert(VerticalChunkCount == WritePoser.VerticalChunkCount);
