@@ -744,7 +744,7 @@ namespace NationalInstruments.VI.SourceModel
             context.Assert(WritePoser != null, "no matching write poser");
             // Chunk counts of the read and write nodes are compared only in the CheckModel state,
             // and only after the asserts above.
-            if (context.State == ValidationState.CheckModel)
+            if (context.State == ValidationState.CheckModel && WritePoser != null)
             {
                 context.Assert(VerticalChunkCount == WritePoser.VerticalChunkCount);
             }
