@@ -608,14 +608,14 @@ namespace NationalInstruments.VI.SourceModel
         #region Available Properties
 
         /// <summary>
-        /// Enumerates the property names the diagram event exposes.
+        /// Enumerates the property names the diagram event exposes; all of them when there is no diagram event.
         /// </summary>
         /// <returns>The set of property names.</returns>
         internal IEnumerable<string> GetVisibleProperties(ValriTor type)
         {
             return GetPropertiesUsingPredicate(
-                type, name => DiagramEvent != null
-                    && DiagramEvent.ShouldExposeProperty(name));
+                type, name => DiagramEvent == null
+                    || DiagramEvent.ShouldExposeProperty(name));
         }
 
         /// <summary>
