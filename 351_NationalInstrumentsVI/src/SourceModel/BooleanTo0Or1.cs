@@ -20,7 +20,7 @@ namespace NationalInstruments.VI.SourceModel
         {
             // Output at index 0 and input at index 1, matching the hotspot order used in
             // SetIconViewGeometry.
-            NodeTerminal outputTerminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, DataTypes.SolvaNia.Int16Array1D, "0, 1");
+            NodeTerminal outputTerminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Output, DataTypes.SolvaNia.Int16, "0, 1");
             NodeTerminal inputTerminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, DataTypes.SolvaNia.Boolean, "Boolean");
 
             _terminals = ReadOnlyList.Create(outputTerminal, inputTerminal);
