@@ -187,9 +187,12 @@ namespace NationalInstruments.VI.SourceModel
         public override void EnsureView(EnsureViewHints hints)
         {
             // Unlike the read poser, a full EnsureView here also re-registers terminal aliases, so
-            // both halves' aliases refresh through the write node.
+            // both halves' aliases refresh through the write node once it is on a structure.
             EnsureViewWork(hints, new RectDifference(0f, 0f, 0f, 0f));
-            EnsureTerminals();
+            if (InPlaceElementStructure != null)
+            {
+                EnsureTerminals();
+            }
         }
 
         private void EnsureViewWork(EnsureViewHints hints, RectDifference oldBoundsMinusNewBounds)
