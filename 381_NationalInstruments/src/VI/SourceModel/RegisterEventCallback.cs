@@ -470,7 +470,7 @@ namespace NationalInstruments.VI.SourceModel
             }
             else if (terminal == ErrorOutTerminal)
             {
-                terminalIdentifier = ErrorInTerminalDescription;
+                terminalIdentifier = ErrorOutTerminalDescription;
             }
             else
             {
