@@ -212,12 +212,23 @@ namespace NationalInstruments.VI.SourceModel
             var envoyManager = udrDefinition.File.Components.OfType<EnvoyManagerFile>().First();
             var envoy = (Envoy)envoyManager.Components.OfType<ITargetScope>().FirstOrDefault();
 
-            // ToList forces every stream to be read and closed before parsing begins. The
-            // namespace id comes from the first element, and First throws if all streams were
-            // null.
-            var namespaceElements = GetNamespacesFromStreams(rcxStreams).ToList();
+            // ToList forces every stream to be read and closed before parsing begins; streams left
+            // unread because one failed to parse are closed in the finally. The namespace id comes
+            // from the first non-null element, and First throws if there is none.
+            List<XElement> namespaceElements;
+            try
+            {
+                namespaceElements = GetNamespacesFromStreams(rcxStreams).ToList();
+            }
+            finally
+            {
+                foreach (var stream in rcxStreams)
+                {
+                    stream?.Dispose();
+                }
+            }
 
-            var udrNamespaceId = GetRequiredAttribute(namespaceElements.First(), "ID");
+            var udrNamespaceId = GetRequiredAttribute(namespaceElements.First(e => e != null), "ID");
             udrDefinition.UdrNamespace = udrNamespaceId;
 
             string scopeName;
@@ -338,11 +349,12 @@ namespace NationalInstruments.VI.SourceModel
         {
             foreach (var stream in streams)
             {
-                // Null streams are reported and skipped, which leaves fewer namespace elements
-                // than provider paths and trips the count assert.
+                // Null streams are reported and give a null element, so the elements stay in step
+                // with the provider paths.
                 if (stream == null)
                 {
                     Log.ReportError(2871697807, "Invalid rcx stream while parsing " + AssociatedEnvoy.Name);
+                    yield return null;
                     continue;
                 }
                 using (var reader = new StreamReader(stream))
