@@ -32,8 +32,7 @@ namespace NationalInstruments.VI.SourceModel
         private bool _allowChooseFile;
         private bool _overrideSamples;
         /// <summary>
-        /// The field starts at 100, while SamplesToReadProperty declares 0 as its default, so a new
-        /// node and the property default disagree.
+        /// The field starts at 100, the default that SamplesToReadProperty declares.
         /// </summary>
         private int _samplesToRead=100;
 
@@ -233,7 +232,7 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         public static readonly PropertySymbol SamplesToReadProperty = ExposeStaticProperty<ReadFromMeasurementFile>
             (nameof(SamplesToRead), obj => obj.SamplesToRead, (obj, value) => obj.SamplesToRead = (int) value,
-                PropertySerializers.IntegerSerializer, 0);
+                PropertySerializers.IntegerSerializer, 100);
         /// <summary>
         /// Gets the OverrideSamples static property symbol.
         /// </summary>
