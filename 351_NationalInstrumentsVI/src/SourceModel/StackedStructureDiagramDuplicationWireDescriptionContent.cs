@@ -58,9 +58,9 @@ namespace NationalInstruments.VI.SourceModel
                 // If the terminal is owned by the diagram, then we're OK and we don't need to do anything.
                 if (terminal.Owner == originalDiagram.Owner)
                 {
-                    // Add throws on a repeated key; a border node shared by two wires would reach
-                    // here twice if it passes the owner test.
-                    _terminalIdOverrides.Add(terminal.Identifier, overrideDiagram);                
+                    // The indexer accepts a repeated key; a border node shared by two wires
+                    // reaches here twice if it passes the owner test.
+                    _terminalIdOverrides[terminal.Identifier] = overrideDiagram;
                 }
             }
         }
