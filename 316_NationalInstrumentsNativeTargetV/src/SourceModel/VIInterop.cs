@@ -854,7 +854,14 @@ namespace NationalInstruments.NativeTarget.VI.SourceModel
             }
 
             // Update in case the list is changed
-            EnsureView(EnsureViewHints.TerminalList);
+            if (Template == ViewElementTemplate.Icon)
+            {
+                SetIconViewGeometry();
+            }
+            else
+            {
+                EnsureView(EnsureViewHints.TerminalList);
+            }
         }
 
         /// <summary>
