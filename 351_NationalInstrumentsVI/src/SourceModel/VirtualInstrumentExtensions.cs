@@ -23,8 +23,8 @@ namespace NationalInstruments.VI.SourceModel
         /// <returns>The bindable control, or null if none matches.</returns>
         public static IPanelBindable FindControl(this VirtualInstrument vi, string controlName)
         {
-            // Null or empty names match nothing, so they return null before any search.
-            if (string.IsNullOrEmpty(controlName))
+            // Null, empty or blank names match nothing, so they return null before any search.
+            if (string.IsNullOrWhiteSpace(controlName))
             {
                 return null;
             }
