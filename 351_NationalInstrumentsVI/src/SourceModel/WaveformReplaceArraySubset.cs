@@ -61,9 +61,7 @@ namespace NationalInstruments.VI.SourceModel
             var Terminal1 = new NodeTerminal(Direction.Input, SolvaNia.DoubleAnalogWaveform, "waveform");
             var Terminal2 = new NodeTerminal(Direction.Output, SolvaNia.DoubleAnalogWaveform, "output_waveform");
             var Terminal3 = new NodeTerminal(Direction.Input, SolvaNia.Int32, "index");
-            // The replacement input is typed Int32 here even though its identifier names a
-            // waveform subarray.
-            var Terminal4 = new NodeTerminal(Direction.Input, SolvaNia.Int32, "waveform_subarray");
+            var Terminal4 = new NodeTerminal(Direction.Input, SolvaNia.DoubleAnalogWaveform, "waveform_subarray");
 
             // Reordering these terminals changes every indexed accessor below and the hotspot each
             // terminal gets.
