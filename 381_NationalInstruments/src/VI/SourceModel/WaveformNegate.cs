@@ -111,7 +111,7 @@ namespace NationalInstruments.VI.SourceModel
             // outputs move.
             if (hints.HasTemplateHint())
             {
-                if (Template == ViewElementTemplate.FullDetail)
+                if (Template == ViewElementTemplate.Icon)
                 {
                     SetIconViewGeometry();
                 }
@@ -137,7 +137,7 @@ namespace NationalInstruments.VI.SourceModel
             const int width = 30;
             const int height = 30;
 
-            // There are 2 possible template modes: Full Detail (Icon), or Detailed (list view).
+            // There are 2 possible template modes: Icon, or Detailed (list view).
             // All other sizes will show the method list layout.
             Bounds = new SMRect(Left, Top, width, height);
 
