@@ -132,14 +132,13 @@ namespace NationalInstruments.VI.SourceModel
             var resolveOptions = new ResolveOptions(default(AutoResolveModes));
 
             var searchResult = mirrorScope.TargetScope.ChildScopes.SelectMany(scope => scope.Resolve(sourceName, resolveOptions));
-            // First throws if no referenced-file envoy resolves in the scope, so a mirror scope
-            // lacking the file raises an exception rather than returning null.
-            var mirrorReferencedFileEnvoy = searchResult.First(e => e.IsReferencedFileEnvoy());
+            // A mirror scope lacking the file has no mirror content, so the result is null.
+            var mirrorReferencedFileEnvoy = searchResult.FirstOrDefault(e => e.IsReferencedFileEnvoy());
 
             Content mirrorNode = null;
 
             // A referenced file whose definition is not loaded yields null, not an error.
-            if (mirrorReferencedFileEnvoy.ReferenceDefinition != null)
+            if (mirrorReferencedFileEnvoy != null && mirrorReferencedFileEnvoy.ReferenceDefinition != null)
             {
                 // Content is matched by Identifier, so mirrored copies must keep the same
                 // identifiers as the source.
