@@ -26,10 +26,9 @@ namespace NationalInstruments.VI.SourceModel
         /// </summary>
         private MaxAndMin()
         {
-            // Both outputs are configurable terminals and start as Boolean until their type is
-            // set.
-            var minVal = new ConfigurableTerminal(Direction.Output, SolvaNia.Boolean, "min(x,y)");
-            var maxVal = new ConfigurableTerminal(Direction.Output, SolvaNia.Boolean, "max(x,y)");
+            // Both outputs are configurable terminals and start as Double, like the inputs.
+            var minVal = new ConfigurableTerminal(Direction.Output, SolvaNia.Double, "min(x,y)");
+            var maxVal = new ConfigurableTerminal(Direction.Output, SolvaNia.Double, "max(x,y)");
             var y = new NodeTerminal(Direction.Input, SolvaNia.Double, "y");
             var x = new NodeTerminal(Direction.Input, SolvaNia.Double, "x");
 
