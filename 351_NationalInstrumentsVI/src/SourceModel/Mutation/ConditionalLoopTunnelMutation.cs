@@ -149,18 +149,21 @@ namespace NationalInstruments.VI.SourceModel.Mutation
 
 			AddWireUpdate(tunnelId, currentTerminalName, newName, wireUpdates);
 
-			// A third entry is always renamed from terminal "1", whatever name the file stored for
-			// it.
+			// A third entry is renamed from the name the file stored for it, as for the others.
 			if (names.Length == 3) //this is the feedback node
 			{
 				newName = "condition";
-				currentTerminalName = "1";
 				output.Append(", " + newName);
 				name = names[2].Trim();
 				index = name.IndexOf('=');
 				if (index > 0)
 				{
 					output.Append(name.Substring(index));
+					currentTerminalName = name.Substring(0, index);
+				}
+				else
+				{
+					currentTerminalName = name;
 				}
 
 				AddWireUpdate(tunnelId, currentTerminalName, newName, wireUpdates);
