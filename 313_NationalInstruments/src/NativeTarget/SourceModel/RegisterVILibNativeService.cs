@@ -70,7 +70,7 @@ namespace NationalInstruments.NativeTarget.SourceModel
     {
         /// <summary>
         /// Filters the keywords that are being added or removed.
-        /// If the existing keywords or the keywords to filter contain BuildSpecification or BuildSpecificationReference,
+        /// If the keywords to filter, or on add the existing keywords, contain BuildSpecification or BuildSpecificationReference,
         /// NativeVILibBindingKeyword is added to the result.
         /// </summary>
         /// <param name="envoy">The envoy to filter keywords for</param>
@@ -81,8 +81,8 @@ namespace NationalInstruments.NativeTarget.SourceModel
         public IEnumerable<BindingKeyword> FilterTargetedBindingKeywords(Envoy envoy, IEnumerable<BindingKeyword> existingKeywords, IEnumerable<BindingKeyword> keywordsToFilter, bool forAdd)
         {
             // if we are dealing with building libraries (BuildSpecification) or VIs that reference libraries (BuildSpecificationReference)
-            if (existingKeywords.Contains(BindingKeywords.BuildSpecification) || keywordsToFilter.Contains(BindingKeywords.BuildSpecification)
-                || existingKeywords.Contains(BindingKeywords.BuildSpecificationReference) || keywordsToFilter.Contains(BindingKeywords.BuildSpecificationReference))
+            if ((forAdd && existingKeywords.Contains(BindingKeywords.BuildSpecification)) || keywordsToFilter.Contains(BindingKeywords.BuildSpecification)
+                || (forAdd && existingKeywords.Contains(BindingKeywords.BuildSpecificationReference)) || keywordsToFilter.Contains(BindingKeywords.BuildSpecificationReference))
             {
                 // add NativeVILibBindingKeyword when a build specification or a build reference is involved
                 yield return RegisterVILibNativeService.BindingKeywordForVILib;
