@@ -23,9 +23,9 @@ namespace NationalInstruments.Restricted.RealTime.Compiler
     public sealed class RegisterVILibRealTimeFilterService : EnvoyService, ITargetedEnvoyInitialization
     {
         /// <summary>
-        /// When a build specification or its reference appears among either the existing or the
-        /// incoming keywords, the real-time library keyword is emitted first. The incoming keywords
-        /// always follow unchanged.
+        /// When a build specification or its reference appears among the incoming keywords, or on
+        /// add among the existing ones, the real-time library keyword is emitted first. The
+        /// incoming keywords always follow unchanged.
         /// </summary>
         public IEnumerable<BindingKeyword> FilterTargetedBindingKeywords(
             Envoy envoy,
@@ -33,9 +33,9 @@ namespace NationalInstruments.Restricted.RealTime.Compiler
             IEnumerable<BindingKeyword> keywordsToFilter,
             bool forAdd)
         {
-            if (existingKeywords.Contains((BindingKeyword)"BuildSpecification")
+            if ((forAdd && existingKeywords.Contains((BindingKeyword)"BuildSpecification"))
                 || keywordsToFilter.Contains((BindingKeyword)"BuildSpecification")
-                || existingKeywords.Contains((BindingKeyword)"BuildSpecificationReference")
+                || (forAdd && existingKeywords.Contains((BindingKeyword)"BuildSpecificationReference"))
                 || keywordsToFilter.Contains((BindingKeyword)"BuildSpecificationReference"))
             {
                 yield return (BindingKeyword)RegisterVILibRealTimeService.BindingKeywordForRealTimeVILib;
