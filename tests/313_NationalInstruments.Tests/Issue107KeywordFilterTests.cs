@@ -9,7 +9,7 @@ namespace NationalInstruments.NativeTarget.Compiler.Tests
     /// <summary>
     /// The native keyword filter: the library keyword follows a build specification in and out.
     /// </summary>
-    public class Issue107Share5Tests
+    public class Issue107KeywordFilterTests
     {
         [Fact]
         public void RemovingAnUnrelatedKeywordKeepsTheLibraryKeywordOfABuildSpecification()
