@@ -132,7 +132,7 @@ namespace NationalInstruments.VI.SourceModel
             // change just re-lays the list-view outputs.
             if (hints.HasTemplateHint())
             {
-                if (this.Template == ViewElementTemplate.IconTemplate)
+                if (this.Template == ViewElementTemplate.Icon)
                 {
                     SetIconViewGeometry();
                 }
