@@ -1,14 +1,10 @@
-using System.Collections.Generic;
-using System.ComponentModel.Composition;
 using System.IO;
 using System.Linq;
-using System.Text;
 using System.Xml.Linq;
 using NationalInstruments.Controls.SourceModel;
 using NationalInstruments.Core;
 using NationalInstruments.PanelCommon.SourceModel;
 using NationalInstruments.SourceModel;
-using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.VI.SourceModel;
 using NationalInstruments.VI.SourceModel.Mutation;
@@ -19,7 +15,7 @@ namespace NationalInstruments.VI.Tests
     /// <summary>
     /// 351's source model: array index/replace and data value reference posers off their pairs or structures, the palette
     /// hierarchy id's equality, the conditional tunnel upgrade, a measurement file reader's samples to read through save and
-    /// load, rcx streams read past a first stream that is not a namespace, and finding a control by a blank name.
+    /// load, and finding a control by a blank name.
     /// </summary>
     public class Issue107SourceModelTests
     {
@@ -83,20 +79,6 @@ namespace NationalInstruments.VI.Tests
             Assert.Equal("N(t5:o0)|N(a1:x) N(t5:condition)|N(b2:y)", wire.Attribute("Joints").Value);
         }
 
-        [UdrNamespace("NotesFirstIO")]
-        [Export(typeof(IRcxProvider))]
-        public sealed class NotesFirstRcxProvider : IRcxProvider
-        {
-            public IEnumerable<Stream> LoadRcxStreams()
-            {
-                yield return new MemoryStream(Encoding.UTF8.GetBytes("<Notes/>"));
-                yield return new MemoryStream(Encoding.UTF8.GetBytes(
-                    "<UDRNamespace ID=\"NotesFirstIO\"><UDRClass ID=\"Session\" ObjectType=\"Refnum\"/></UDRNamespace>"));
-            }
-
-            public string RelativePathToResources => "Resources";
-        }
-
         [Fact]
         public void ZeroSamplesToReadIsKeptWhenTheVIIsSavedAndReadBack()
         {
@@ -121,32 +103,6 @@ namespace NationalInstruments.VI.Tests
 
             var loadedNode = Assert.Single(Assert.IsType<VirtualInstrument>(loaded.MainDefinition).BlockDiagram.Nodes.OfType<ReadFromMeasurementFile>());
             Assert.Equal(0, loadedNode.SamplesToRead);
-        }
-
-        [Fact]
-        public void ARcxStreamWithoutANamespaceFirstLeavesTheNextStreamsClassesRead()
-        {
-            var host = VirtualInstrumentPersistenceTests.CreateHost(typeof(UdrClass), typeof(UdrDefinition), typeof(NotesFirstRcxProvider),
-                typeof(Project).Assembly.GetType("NationalInstruments.SourceModel.TargetScopeServiceFactory"));
-            var project = new Project(host, null, null);
-            var envoy = new SourceFileReference { ModelDefinitionType = UdrDefinition.ModelDefinitionTypeKeyword, Name = new QualifiedName("NotesFirstIO") };
-            envoy.AddBindingKeyword((BindingKeyword)RcxKeywords.RcxNamespaceKeyword);
-            project.TransactionManager.TransactTopLevel("Add", TransactionPurpose.NonUser, () => project.AddEnvoy(envoy));
-            var parser = new RcxStreamParser(host);
-            parser.Attach(envoy);
-
-            // As in RcxStreamParserTests: the task's completion goes to the host's UI thread, which Mono may not have.
-            try
-            {
-                parser.ParseUdrDefinition();
-            }
-            catch (System.Exception e) when (e is System.InvalidOperationException || e is System.NotImplementedException)
-            {
-            }
-
-            var definition = (UdrDefinition)envoy.ReferenceDefinition;
-            Assert.Equal("NotesFirstIO", definition.UdrNamespace);
-            Assert.Equal("Session", Assert.Single(definition.AssociatedClasses).Name.Last);
         }
 
         [Fact]

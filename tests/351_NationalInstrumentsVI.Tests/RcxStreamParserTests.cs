@@ -32,13 +32,47 @@ namespace NationalInstruments.VI.Tests
             public string RelativePathToResources => "Resources";
         }
 
+        [UdrNamespace("NotesFirstIO")]
+        [Export(typeof(IRcxProvider))]
+        public sealed class NotesFirstRcxProvider : IRcxProvider
+        {
+            public IEnumerable<Stream> LoadRcxStreams()
+            {
+                yield return new MemoryStream(Encoding.UTF8.GetBytes("<Notes/>"));
+                yield return new MemoryStream(Encoding.UTF8.GetBytes(
+                    "<UDRNamespace ID=\"NotesFirstIO\"><UDRClass ID=\"Session\" ObjectType=\"Refnum\"/></UDRNamespace>"));
+            }
+
+            public string RelativePathToResources => "Resources";
+        }
+
         [Fact]
         public void AProvidersRcxStreamGivesTheNamespacesUdrDefinitionItsClasses()
         {
-            var host = VirtualInstrumentPersistenceTests.CreateHost(typeof(UdrClass), typeof(UdrDefinition), typeof(TestRcxProvider),
+            var definition = ParseUdrDefinition(typeof(TestRcxProvider), "TestIO");
+
+            Assert.Equal("TestIO", definition.UdrNamespace);
+            var classes = definition.AssociatedClasses.ToDictionary(c => c.Name.Last);
+            Assert.Equal(new[] { "Channel", "Session" }, classes.Keys.OrderBy(k => k));
+            Assert.Equal(RefnumOrTag.Refnum, classes["Session"].ObjectType);
+            Assert.Equal("Session", classes["Channel"].BaseClassName.Last);
+        }
+
+        [Fact]
+        public void ARcxStreamWithoutANamespaceFirstLeavesTheNextStreamsClassesRead()
+        {
+            var definition = ParseUdrDefinition(typeof(NotesFirstRcxProvider), "NotesFirstIO");
+
+            Assert.Equal("NotesFirstIO", definition.UdrNamespace);
+            Assert.Equal("Session", Assert.Single(definition.AssociatedClasses).Name.Last);
+        }
+
+        private static UdrDefinition ParseUdrDefinition(System.Type provider, string namespaceName)
+        {
+            var host = VirtualInstrumentPersistenceTests.CreateHost(typeof(UdrClass), typeof(UdrDefinition), provider,
                 typeof(Project).Assembly.GetType("NationalInstruments.SourceModel.TargetScopeServiceFactory"));
             var project = new Project(host, null, null);
-            var envoy = new SourceFileReference { ModelDefinitionType = UdrDefinition.ModelDefinitionTypeKeyword, Name = new QualifiedName("TestIO") };
+            var envoy = new SourceFileReference { ModelDefinitionType = UdrDefinition.ModelDefinitionTypeKeyword, Name = new QualifiedName(namespaceName) };
             envoy.AddBindingKeyword((BindingKeyword)RcxKeywords.RcxNamespaceKeyword);
             project.TransactionManager.TransactTopLevel("Add", TransactionPurpose.NonUser, () => project.AddEnvoy(envoy));
             var parser = new RcxStreamParser(host);
@@ -54,12 +88,7 @@ namespace NationalInstruments.VI.Tests
             {
             }
 
-            var definition = (UdrDefinition)envoy.ReferenceDefinition;
-            Assert.Equal("TestIO", definition.UdrNamespace);
-            var classes = definition.AssociatedClasses.ToDictionary(c => c.Name.Last);
-            Assert.Equal(new[] { "Channel", "Session" }, classes.Keys.OrderBy(k => k));
-            Assert.Equal(RefnumOrTag.Refnum, classes["Session"].ObjectType);
-            Assert.Equal("Session", classes["Channel"].BaseClassName.Last);
+            return (UdrDefinition)envoy.ReferenceDefinition;
         }
     }
 }
