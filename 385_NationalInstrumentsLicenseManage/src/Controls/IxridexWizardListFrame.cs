@@ -58,9 +58,9 @@ namespace NationalInstruments.LicenseManagement.UI.Controls
             {
                 IxridexPanelControl headerControl = IxridexWizardListComponents.NeedsAttentionHeader(BorderColor, 920);
                 Controls.Add(headerControl);
-                // The header is moved to child index 0 so that docking places it against the list
-                // panel instead of behind it.
-                Controls.SetChildIndex(headerControl, 0);
+                // The list panel is moved to child index 0 so that it docks last and fills the space
+                // left beside the header instead of lying under it.
+                Controls.SetChildIndex(pnlListInner, 0);
             }
         }
         #endregion
@@ -388,7 +388,12 @@ namespace NationalInstruments.LicenseManagement.UI.Controls
 
         private void Clear()
         {
+            var oldControls = scrollableControl.Controls.Cast<Control>().ToList();
             scrollableControl.Controls.Clear();
+            foreach (var oldControl in oldControls)
+            {
+                oldControl.Dispose();
+            }
         }
 
         private void AddScrollbar(bool scrollBarEnabled)
