@@ -24,9 +24,8 @@ namespace NationalInstruments.LicenseManagement.UI.Controls
             ItemsCountProperty = DependencyProperty.Register("ItemsCount", typeof(int), typeof(SplitButton),
                 new FrameworkPropertyMetadata(0));
 
-            // The default CommandCollection instance is shared by every SplitButton that does not
-            // set its own. The change callback does not run for this default, so no
-            // CollectionChanged subscription is made until a collection is assigned.
+            // Each SplitButton assigns its own CommandCollection in the constructor, so the change
+            // callback subscribes to it and the metadata default is never used by an instance.
             CommandCollectionProperty = DependencyProperty.Register("CommandCollection", typeof(CommandCollection),
                 typeof(SplitButton), new FrameworkPropertyMetadata(new CommandCollection(),
                 CommandCollectionChangedHandler)
@@ -41,6 +40,7 @@ namespace NationalInstruments.LicenseManagement.UI.Controls
         {
             Loaded += LoadedEventHandler;
             SelectionChanged += SelectionChangedEventHandler;
+            SetCurrentValue(CommandCollectionProperty, new CommandCollection());
         }
 
         public CommandCollection CommandCollection
@@ -64,9 +64,17 @@ namespace NationalInstruments.LicenseManagement.UI.Controls
         private static void CommandCollectionChangedHandler(object sender, DependencyPropertyChangedEventArgs e)
         {
             var splitButton = (SplitButton)sender;
+            if (e.OldValue is CommandCollection oldCollection)
+            {
+                oldCollection.CollectionChanged -= splitButton.CommandCollectionChangedHandler;
+            }
+
             // Subscribes to the newly assigned collection and rebuilds the items immediately.
-            splitButton.CommandCollection.CollectionChanged += splitButton.CommandCollectionChangedHandler;
-            splitButton.CommandCollectionChangedHandler(sender, EventArgs.Empty);
+            if (e.NewValue is CommandCollection newCollection)
+            {
+                newCollection.CollectionChanged += splitButton.CommandCollectionChangedHandler;
+                splitButton.CommandCollectionChangedHandler(sender, EventArgs.Empty);
+            }
         }
 
         private void CommandCollectionChangedHandler(object sender, EventArgs e)
@@ -96,11 +104,11 @@ namespace NationalInstruments.LicenseManagement.UI.Controls
 
         private void UpdateDefaultButton()
         {
-            var button = (Button)Template.FindName("PART_DefaultButton", this);
+            var button = (Button)Template?.FindName("PART_DefaultButton", this);
 
             // Leaves the button unchanged when there are no commands or the template lacks the
             // default button part.
-            if (!CommandCollection.Any() || button == null)
+            if (CommandCollection == null || !CommandCollection.Any() || button == null)
             {
                 return;
             }
