@@ -34,11 +34,12 @@ namespace NationalInstruments.LicenseManagement.UI.Controls
                 // text box through OnSelectionChanged.
                 int caretIndex = _editableTextBox.CaretIndex;
 
-                // Make selection
-                UpdateSelectionBasedOnTextInput();
-
                 // Update filter
                 UpdateFilter(text);
+                _editableTextBox.Text = text;
+
+                // Make selection
+                UpdateSelectionBasedOnTextInput();
 
                 // Open dropdown if items left
                 IsDropDownOpen = HasItems;
