@@ -121,11 +121,18 @@ namespace NationalInstruments.LicenseManagement.UI.Utility
       // the views a second time.
       if (isRefreshing) { return; }
       isRefreshing = true;
-      LoadViews();
-      // Pump pending messages while the flag is still set, so queued refresh requests land on the
-      // guard above.
-      Application.DoEvents();
-      isRefreshing = false;
+      try
+      {
+        LoadViews();
+        // Pump pending messages while the flag is still set, so queued refresh requests land on the
+        // guard above.
+        Application.DoEvents();
+      }
+      finally
+      {
+        isRefreshing = false;
+        this.Cursor = Cursors.Default;
+      }
     }
 
     protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
@@ -218,9 +225,13 @@ namespace NationalInstruments.LicenseManagement.UI.Utility
           CultureInfo.CurrentUICulture,
           null,
           SourceOfActivation.User);
-        // The information popup appears only when the user chose to activate and every activation
-        // succeeded. Any other outcome closes silently.
+        // The views are reloaded when the user chose to activate and every activation succeeded.
+        // The information popup appears when the wizard closed without an activation.
         if (wr.WizardAction == WizardAction.Activate && wr.AllActivationsSuccessful)
+        {
+          this.Reload();
+        }
+        else if (wr.WizardAction != WizardAction.Activate)
         {
           PopupManager.PopupInformation(this,
             "FrmMain.barButtonItemActivateSoftware",
