@@ -481,7 +481,7 @@ namespace NationalInstruments.LicenseManagement.UI.Utility
             if (view.IsRowSelected(info.RowHandle))
             {
                view.UnselectRow(info.RowHandle);
-               groupInfo[info.RowHandle].InternalMembershipStatus = InternalGroupMembershipStatus.NotMember;
+               groupInfo[view.GetDataSourceRowIndex(info.RowHandle)].InternalMembershipStatus = InternalGroupMembershipStatus.NotMember;
                gridGroups.RefreshDataSource();
             }
             else
@@ -500,7 +500,7 @@ namespace NationalInstruments.LicenseManagement.UI.Utility
                   if (tablevalue == GroupMembershipStatus.NotMember.ToString())
                   {
                      view.SelectRow(info.RowHandle);
-                     groupInfo[info.RowHandle].InternalMembershipStatus = InternalGroupMembershipStatus.RequestMembership;
+                     groupInfo[view.GetDataSourceRowIndex(info.RowHandle)].InternalMembershipStatus = InternalGroupMembershipStatus.RequestMembership;
                      gridGroups.RefreshDataSource();
                   }
                }
