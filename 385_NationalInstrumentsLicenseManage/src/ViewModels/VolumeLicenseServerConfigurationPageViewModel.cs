@@ -226,12 +226,13 @@ namespace NationalInstruments.LicenseManagement.UI.ViewModels
                 {
                     if (DoesUserNeedToRequestPermission(checkoutResults))
                     {
-                        // The connection is kept open even when this method navigates to the admin
-                        // contact page and no permission request model takes it over.
-                        NavigateToPermissionRequestPage(server, checkoutResults);
-
-                        // Keep the connection open for the permission request pages.
-                        tempServer = null;
+                        // The connection is kept open only when a permission request model takes it
+                        // over; after navigating to the admin contact page it is disposed.
+                        if (NavigateToPermissionRequestPage(server, checkoutResults) != null)
+                        {
+                            // Keep the connection open for the permission request pages.
+                            tempServer = null;
+                        }
                     }
                     else
                     {
