@@ -334,6 +334,7 @@ namespace NationalInstruments.LicenseManagement.UI.Wizard
                 {
                     newView.Dispose();
                 }
+                ResumeDrawingContent();
                 Cursor = Cursors.Default;
                 return;
             }
