@@ -155,6 +155,11 @@ namespace NationalInstruments.LicenseManagement.UI.Wizard
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
             base.Dispose(disposing);
         }
 
