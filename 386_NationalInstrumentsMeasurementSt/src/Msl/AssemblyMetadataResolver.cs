@@ -98,6 +98,8 @@ namespace NationalInstruments.MeasurementStudio.Msl
             }
             catch (Exception ex)
             {
+                AppDomain.CurrentDomain.SetData(CrossAppDomainVariableNameTargetPlatformVersion, null);
+
                 // ReSharper disable once LocalizableElement
                 Win32.EventLog.Write(PublicResources.MeasurementStudio, ex.ToString(), EventLogEntryType.Error);
             }
