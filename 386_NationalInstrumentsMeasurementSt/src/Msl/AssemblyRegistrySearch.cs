@@ -35,7 +35,10 @@ namespace NationalInstruments.MeasurementStudio.Msl
             {
                 var version = new Version(subkeyName.Substring(1));
 
-                SearchValuesForPaths(key.OpenSubKey(subkeyName), version, classLibraryRegistryValues);
+                using (var versionKey = key.OpenSubKey(subkeyName))
+                {
+                    SearchValuesForPaths(versionKey, version, classLibraryRegistryValues);
+                }
             }
         }
 
@@ -52,7 +55,8 @@ namespace NationalInstruments.MeasurementStudio.Msl
 
             foreach (var subkeyName in subkeyNames)
             {
-                var registry = key.OpenSubKey(subkeyName);
+                using (var registry = key.OpenSubKey(subkeyName))
+                {
 
                 classLibraryRegistryValues.AddRange(registry.GetValueNames()
                 .Select(keyValueName => registry.GetValue(keyValueName) as string)
@@ -61,6 +65,7 @@ namespace NationalInstruments.MeasurementStudio.Msl
                 .Select(path => new AssemblyLocation(path, targetFramework)));
 
                 SearchValuesForPaths(registry, targetFramework, classLibraryRegistryValues);
+                }
             }
         }
     }
