@@ -65,7 +65,7 @@ namespace NationalInstruments.MeasurementStudio.Msl
                         if (component != null)
                         {
                             component.MslPath = path;
-                            component.Assembly.Path = path.Replace(MSLExtension, ".dll");
+                            component.Assembly.Path = Path.ChangeExtension(path, ".dll");
                             component.Assembly.AssemblyName = AssemblyName.GetAssemblyName(component.Assembly.Path);
                             _dotNETComponents.Add(component);
                         }
