@@ -165,7 +165,11 @@ namespace NationalInstruments.MeasurementStudio
             ParameterCheck.ValidateNotNull(vsServiceProvider, "vsServiceProvider");
             ThrowIfDisposed();
 
-            // Each call replaces the previous shell provider without disposing it.
+            // Each call disposes the previous shell provider before replacing it.
+            if (_vsServiceProvider != null)
+            {
+                _vsServiceProvider.Dispose();
+            }
             _vsServiceProvider = new Microsoft.VisualStudio.Shell.ServiceProvider(vsServiceProvider);
 
             return Microsoft.VisualStudio.VSConstants.S_OK;
