@@ -295,6 +295,9 @@ namespace NationalInstruments.MeasurementStudio.VisualStudio.Shell
                 out pData, 
                 out cookie);
 
+            if (pData != IntPtr.Zero)
+                Marshal.Release(pData);
+
             // ThrowOnFailure only throws for failure codes. S_FALSE means the document is not in
             // the table and is handled just below, so no unlock is attempted for it.
             ErrorHandler.ThrowOnFailure(result);
@@ -454,9 +457,9 @@ namespace NationalInstruments.MeasurementStudio.VisualStudio.Shell
                 // creating a new window.
                 Win32Methods.SetParent(Handle, parent);
                 hwnd = Handle;
-                // The size is computed as cx - x by cy - y. For example, x=10, cx=500 gives a
-                // width of 490.
-                Size = new Size(cx - x, cy - y);
+                // The size is taken as cx by cy. For example, x=10, cx=500 gives a
+                // width of 500.
+                Size = new Size(cx, cy);
                 return VSConstants.S_OK;
             }
             catch (Exception e)
@@ -795,7 +798,7 @@ namespace NationalInstruments.MeasurementStudio.VisualStudio.Shell
                     SaveFile(fileName);
                 }
 
-                // If SaveFile throws, this line is skipped and the catch returns S_OK, leaving the
+                // If SaveFile throws, this line is skipped and the catch returns E_FAIL, leaving the
                 // file unwatched until the next rename, load or save.
                 AdviseFileChange(true);
                 return VSConstants.S_OK;
@@ -803,7 +806,7 @@ namespace NationalInstruments.MeasurementStudio.VisualStudio.Shell
             catch (Exception e)
             {
                 HandleException(e, PublicResources.ContactNationalInstruments, ErrorType.Unknown);
-                return VSConstants.S_OK;
+                return VSConstants.E_FAIL;
             }
         }
 
