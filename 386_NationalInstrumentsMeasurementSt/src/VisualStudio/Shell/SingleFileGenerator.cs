@@ -342,7 +342,9 @@ namespace NationalInstruments.MeasurementStudio.VisualStudio.Shell
                 throw new COMException(Resources.ObjectNotSited, VSConstants.E_FAIL);
 
             // Queries the stored site object itself, not the service provider chosen in SetSite.
-            Marshal.QueryInterface(Marshal.GetIUnknownForObject(_site), ref riid, out ppvSite);
+            IntPtr siteUnknown = Marshal.GetIUnknownForObject(_site);
+            Marshal.QueryInterface(siteUnknown, ref riid, out ppvSite);
+            Marshal.Release(siteUnknown);
             // A zero pointer means the site lacks the interface, and the caller receives
             // E_NOINTERFACE.
             if (IntPtr.Zero == ppvSite)
@@ -372,8 +374,9 @@ namespace NationalInstruments.MeasurementStudio.VisualStudio.Shell
             ThrowIfDisposed();
 
             // When the site is not an OLE service provider, the cast yields null and the lookup
-            // finds no project item, so the fallbacks below take over.
-            ProjectItem projectItem = new Microsoft.VisualStudio.Shell.ServiceProvider(pUnkSite as Microsoft.VisualStudio.OLE.Interop.IServiceProvider).GetService(typeof(ProjectItem)) as ProjectItem;
+            // is skipped, so no project item is found and the fallbacks below take over.
+            Microsoft.VisualStudio.OLE.Interop.IServiceProvider oleSiteProvider = pUnkSite as Microsoft.VisualStudio.OLE.Interop.IServiceProvider;
+            ProjectItem projectItem = null == oleSiteProvider ? null : new Microsoft.VisualStudio.Shell.ServiceProvider(oleSiteProvider).GetService(typeof(ProjectItem)) as ProjectItem;
 
             // The project item's DTE is preferred as the service provider; the raw site is used
             // only when no project item is found.
