@@ -174,10 +174,9 @@ namespace NationalInstruments.MeasurementStudio.VisualStudio.Shell
         /// </summary>
         public Type Type
         {
-            // This is the runtime type of the current value rather than typeof(T), so a null
-            // reference-typed value throws here, and the grid sees a subclass type when one is
-            // stored.
-            get { return _value.GetType(); }
+            // This is the runtime type of the current value rather than typeof(T), so the grid
+            // sees a subclass type when one is stored; a null value reports typeof(T).
+            get { return _value == null ? typeof(T) : _value.GetType(); }
         }
 
         /// <summary>
