@@ -50,13 +50,25 @@ namespace NationalInstruments.MeasurementStudio.VisualStudio.Shell
             // outputs are discarded.
             monitorSelection.GetCurrentSelection(out hierarchy, out itemIdentifier, out selection, out container);
 
+            if (container != IntPtr.Zero)
+            {
+                System.Runtime.InteropServices.Marshal.Release(container);
+            }
+
             if (hierarchy == IntPtr.Zero)
             {
                 return null;
             }
 
             // A non-null pointer that is not an IVsHierarchy yields null from the as cast.
-            return System.Runtime.InteropServices.Marshal.GetObjectForIUnknown(hierarchy) as IVsHierarchy;
+            try
+            {
+                return System.Runtime.InteropServices.Marshal.GetObjectForIUnknown(hierarchy) as IVsHierarchy;
+            }
+            finally
+            {
+                System.Runtime.InteropServices.Marshal.Release(hierarchy);
+            }
         }
 
         /// <summary>
