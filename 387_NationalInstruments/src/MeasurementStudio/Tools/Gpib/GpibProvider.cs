@@ -162,9 +162,11 @@ namespace NationalInstruments.MeasurementStudio.Tools.Gpib
 
 					try
 					{
-						// An empty result leaves _values with zero length, and _current below then
-						// throws, so that board is dropped by the caller's catch.
+						// An empty result is shown as the same single placeholder entry used when
+						// the search fails.
 						AddressCollection addresses = board.FindListeners();
+						if (addresses.Count == 0)
+							throw new InvalidOperationException();
 						_values = new string[addresses.Count];
 						for (int i = 0; i < addresses.Count; i++)
 						{
