@@ -149,12 +149,13 @@ namespace NationalInstruments.Skyline.MessageBus
             _authHandler = builder.AuthHandler;
 
             // Open a channel
+            var channelReady = false;
             try
             {
                 // A failure here is wrapped as one of three SkylineException codes below; any
                 // other exception type passes through unwrapped. If QueueDeclare throws, the
-                // channel already opened stays open, because the constructor never finishes and
-                // Dispose can't be called.
+                // channel already opened is disposed in the finally block, because the constructor
+                // never finishes and Dispose can't be called.
                 _channel = connectionManager.CreateChannel();
 
                 // Declare a queue
@@ -185,6 +186,7 @@ namespace NationalInstruments.Skyline.MessageBus
                 // BasicConsume must be matched by exactly one wait on this event.
                 _consumer.Registered += (o, e) => _channelRegistered.Set();
                 _consumer.Unregistered += (o, e) => _channelUnregistered.Set();
+                channelReady = true;
             }
             catch (OperationInterruptedException ex)
             {
@@ -197,6 +199,13 @@ namespace NationalInstruments.Skyline.MessageBus
             catch (InvalidOperationException ex)
             {
                 throw new SkylineException("Invalid Operation", SkylineErrorCodes.AmqpErrorOpeningChannel, ex);
+            }
+            finally
+            {
+                if (!channelReady)
+                {
+                    _channel?.Dispose();
+                }
             }
         }
 
@@ -278,6 +287,7 @@ namespace NationalInstruments.Skyline.MessageBus
                     return;
                 }
 
+                _channelRegistered.Reset();
                 try
                 {
                     // The autoAck argument is the inverse of ExplicitAck. When it is false, every
@@ -300,9 +310,11 @@ namespace NationalInstruments.Skyline.MessageBus
                 }
 
                 // Waits up to 10 seconds (10000 ms) for the broker's consume-ok. On timeout the
-                // flag stays false even though the consume request was already sent.
+                // flag is still set, because the consume request was already sent, so that stop
+                // and dispose cancel the consumer.
                 if (!_channelRegistered.WaitOne(10000))
                 {
+                    _isHandlingMessages = true;
                     throw new SkylineException("Failed to register AMQP channel", SkylineErrorCodes.AmqpErrorPerformingBasicConsume);
                 }
 
@@ -410,10 +422,13 @@ namespace NationalInstruments.Skyline.MessageBus
                 }
                 catch (System.Threading.Tasks.TaskCanceledException)
                 {
-                    // A cancelled authentication drops the message without calling the callback or
-                    // sending an ack or nack. Under ExplicitAck the delivery then stays
-                    // unacknowledged.
+                    // A cancelled authentication drops the message without calling the callback.
+                    // Under ExplicitAck the delivery is nacked so it returns to the queue.
                     _traceLogger?.Error("Authentication was cancelled for {0}.", new object[] { e.RoutingKey });
+                    if (_explicitAck)
+                    {
+                        NotAcknowledgeMessage(e.DeliveryTag);
+                    }
                     return;
                 }
 
