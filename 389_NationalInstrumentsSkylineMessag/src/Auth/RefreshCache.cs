@@ -17,6 +17,7 @@ namespace NationalInstruments.Skyline.MessageBus.Auth
         private readonly ConcurrentDictionary<string, bool> _refreshKeys;
         private readonly MemoryCache _cache;
         private readonly RefreshCacheOptions<T> _options;
+        private readonly CancellationTokenSource _stopRefresh = new CancellationTokenSource();
         private bool _disposedValue;
 
         public RefreshCache(RefreshCacheOptions<T> options)
@@ -83,9 +84,9 @@ namespace NationalInstruments.Skyline.MessageBus.Auth
         [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes", Justification = "Logging the exception and making sure the refresh thread does not terminate.")]
         private void StartRefreshKeys()
         {
-            // The loop runs for the life of the process and is not stopped by Dispose. Exceptions
+            // The loop runs until Dispose is called. Exceptions
             // are logged so that the thread keeps running.
-            while (true)
+            while (!_stopRefresh.IsCancellationRequested)
             {
                 try
                 {
@@ -95,7 +96,7 @@ namespace NationalInstruments.Skyline.MessageBus.Auth
                     }
 
                     // The pending set is checked once per RefreshInterval, 60 s by default.
-                    Thread.Sleep(_options.RefreshInterval);
+                    _stopRefresh.Token.WaitHandle.WaitOne(_options.RefreshInterval);
                 }
                 catch (Exception e)
                 {
@@ -146,6 +147,7 @@ namespace NationalInstruments.Skyline.MessageBus.Auth
             {
                 if (disposing)
                 {
+                    _stopRefresh.Cancel();
                     _cache?.Dispose();
                 }
 
