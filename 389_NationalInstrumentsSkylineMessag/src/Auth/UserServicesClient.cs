@@ -84,6 +84,7 @@ namespace NationalInstruments.Skyline.MessageBus.Auth
             {
                 throw new SkylineException($"Error when sending request to UserService for SystemLink Server Org", e);
             }
+            using var ownedResponse = response;
 
             if (response.StatusCode != HttpStatusCode.OK)
             {
@@ -515,9 +516,9 @@ namespace NationalInstruments.Skyline.MessageBus.Auth
 
             if (name != null)
             {
-                // The name is appended without URL encoding, so characters such as '&', '=', '#'
-                // or spaces in it change the query string.
-                queryParams.Add("name=" + name);
+                // The name is URL-encoded, so characters such as '&', '=', '#' or spaces in it do
+                // not change the query string.
+                queryParams.Add("name=" + Uri.EscapeDataString(name));
             }
 
             if (builtIn != null)
@@ -529,7 +530,7 @@ namespace NationalInstruments.Skyline.MessageBus.Auth
             // sent as a single comma-separated parameter, for example "id=a,b".
             if (ids != null && ids.Any())
             {
-                queryParams.Add("id=" + string.Join(",", ids));
+                queryParams.Add("id=" + string.Join(",", ids.Select(id => Uri.EscapeDataString(id))));
             }
 
             string route = CreatePolicyTemplateRoute;
@@ -600,6 +601,7 @@ namespace NationalInstruments.Skyline.MessageBus.Auth
             {
                 throw new SkylineException("Error when sending create session key request", e);
             }
+            using var ownedResponse = response;
 
             // Only 200 counts as success here. Any other 2xx code, such as 201, is treated as a
             // failure, unlike the methods that use IsSuccessStatusCode.
@@ -1111,6 +1113,7 @@ namespace NationalInstruments.Skyline.MessageBus.Auth
             {
                 throw new SkylineException("Error when sending authentication request for API key", e);
             }
+            using var ownedResponse = response;
             // 401 is returned as a failed AuthResult rather than thrown, so an invalid key is an
             // ordinary outcome for callers. Every other non-200 status, including other 2xx codes,
             // is a service error.
@@ -1206,6 +1209,8 @@ namespace NationalInstruments.Skyline.MessageBus.Auth
             {
                 throw new SkylineException("Error when sending authentication request for API key", e);
             }
+
+            using var ownedResponse = response;
 
             // Unlike AuthAsync, 401 is thrown here with ResourceUnauthorized, because there is no
             // result object that can carry a failure.
