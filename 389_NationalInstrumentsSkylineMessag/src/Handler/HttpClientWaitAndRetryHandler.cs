@@ -145,8 +145,8 @@ namespace NationalInstruments.Skyline.MessageBus.Handler
             {
                 try
                 {
-                    // The cancellation token is honoured by each send, while the waits below do
-                    // not observe it.
+                    // The cancellation token is honoured by each send and by the waits below.
+                    response?.Dispose();
                     response = await base.SendAsync(request, cancellationToken).ConfigureAwait(false);
                     // Any status not on the list, success or error, is returned at once.
                     if (!_httpStatusCodesWorthRetrying.Contains((int)response.StatusCode))
@@ -186,7 +186,7 @@ namespace NationalInstruments.Skyline.MessageBus.Handler
                 {
                     // Wait i-1 comes after attempt i; by default that is 100, 500, 1000, 2000 then
                     // 5000 ms, 8.6 s in all.
-                    await Task.Delay(_waitDurationBetweenRetriesInMilliseconds[i - 1]).ConfigureAwait(false);
+                    await Task.Delay(_waitDurationBetweenRetriesInMilliseconds[i - 1], cancellationToken).ConfigureAwait(false);
                 }
             }
 
