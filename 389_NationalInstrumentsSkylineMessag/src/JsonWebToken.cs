@@ -80,9 +80,9 @@ namespace NationalInstruments.Skyline.MessageBus
                 var computedHash = encodedHeader + "." + encodedPayload;
                 var computedHashBytes = Encoding.UTF8.GetBytes(computedHash);
                 var decodedSignature = Base64UrlEncode(ComputeHs256Hash(key, computedHashBytes));
-                if (encodedSignature != decodedSignature)
+                if (!FixedTimeEquals(encodedSignature, decodedSignature))
                 {
-                    throw new SignatureVerificationException(string.Format(CultureInfo.InvariantCulture, "Invalid signature. Expected {0} got {1}", encodedSignature, decodedSignature));
+                    throw new SignatureVerificationException("Invalid signature.");
                 }
             }
             else
@@ -109,6 +109,22 @@ namespace NationalInstruments.Skyline.MessageBus
             }
 
             return payload;
+        }
+
+        private static bool FixedTimeEquals(string a, string b)
+        {
+            if (a.Length != b.Length)
+            {
+                return false;
+            }
+
+            var diff = 0;
+            for (var i = 0; i < a.Length; i++)
+            {
+                diff |= a[i] ^ b[i];
+            }
+
+            return diff == 0;
         }
 
         private static byte[] ComputeHs256Hash(byte[] key, byte[] value)
