@@ -31,7 +31,9 @@ namespace NationalInstruments.Skyline.MessageBus
             {
                 foreach (var key in basicProperties.Headers.Keys.Where(key => basicProperties.Headers[key] != null))
                 {
-                    header.Properties[key] = Encoding.UTF8.GetString((byte[])basicProperties.Headers[key]);
+                    header.Properties[key] = basicProperties.Headers[key] is byte[] bytes
+                        ? Encoding.UTF8.GetString(bytes)
+                        : Convert.ToString(basicProperties.Headers[key], CultureInfo.InvariantCulture);
                 }
             }
 
@@ -197,6 +199,12 @@ namespace NationalInstruments.Skyline.MessageBus
                 if (value != null)
                 {
                     SetProperty("ErrorCode", value.Name);
+                    ClearProperty("ErrorInfo");
+                    for (var i = 0; Properties.ContainsKey("ErrorArgs" + i); i++)
+                    {
+                        ClearProperty("ErrorArgs" + i);
+                    }
+
                     if (!string.IsNullOrEmpty(value.Info))
                     {
                         SetProperty("ErrorInfo", value.Info);
