@@ -355,7 +355,7 @@ namespace NationalInstruments.Skyline.MessageBus
             {
                 // Only log the error if we've decided to ignore the response.
                 // The client of this call expects the exception to be thrown if a response is expected
-                TraceLogger.Error("Routed Message had error but response was ignored | {0} from {1} | Error: {2}", request.MessageName, request.Origin, error);
+                _traceLogger?.Error("Routed Message had error but response was ignored | {0} from {1} | Error: {2}", request.MessageName, request.Origin, error);
             }
         }
 
