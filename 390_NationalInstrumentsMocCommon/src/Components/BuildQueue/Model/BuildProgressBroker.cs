@@ -174,11 +174,21 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
             });
         }
 
-        private bool HasAttemptedLoad(ProgressTaskId taskId) =>
-            _loadedDefinitions.ContainsKey(taskId.CompilableDefinitionNameForTaskItem.SourceName);
+        private bool HasAttemptedLoad(ProgressTaskId taskId)
+        {
+            using (_lock.Acquire())
+            {
+                return _loadedDefinitions.ContainsKey(taskId.CompilableDefinitionNameForTaskItem.SourceName);
+            }
+        }
 
-        private bool IsLoaded(ProgressTaskId taskId) =>
-            _loadedDefinitions.TryGetValue(taskId.CompilableDefinitionNameForTaskItem.SourceName, out var lockedEnvoys) && lockedEnvoys.Count > 0;
+        private bool IsLoaded(ProgressTaskId taskId)
+        {
+            using (_lock.Acquire())
+            {
+                return _loadedDefinitions.TryGetValue(taskId.CompilableDefinitionNameForTaskItem.SourceName, out var lockedEnvoys) && lockedEnvoys.Count > 0;
+            }
+        }
 
         private bool NeedsLoad(ProgressTaskId taskId) =>
             _shouldLoadDefinition(taskId);
@@ -188,7 +198,10 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
             var loadedSourceFiles = new List<ILockedSourceFile>();
             // The entry is registered before the first await, so a later queued item sees the load
             // as already attempted.
-            _loadedDefinitions.Add(sourceName, loadedSourceFiles);
+            using (_lock.Acquire())
+            {
+                _loadedDefinitions.Add(sourceName, loadedSourceFiles);
+            }
             var envoys = await _project.ResolveAsync(sourceName);
             foreach (var envoy in envoys)
             {
@@ -197,7 +210,19 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
                 try
                 {
                     var sourceFile = await envoy.LoadAsync();
-                    loadedSourceFiles.Add(sourceFile);
+                    bool tracked;
+                    using (_lock.Acquire())
+                    {
+                        tracked = _loadedDefinitions.TryGetValue(sourceName, out var current) && current == loadedSourceFiles;
+                        if (tracked)
+                        {
+                            loadedSourceFiles.Add(sourceFile);
+                        }
+                    }
+                    if (!tracked)
+                    {
+                        sourceFile.Dispose();
+                    }
                 }
                 catch (OperationCanceledException)
                 {
@@ -245,7 +270,18 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
                     }
                 }
 
-                await pendingNotification();
+                try
+                {
+                    await pendingNotification();
+                }
+                catch
+                {
+                    using (_lock.Acquire())
+                    {
+                        _processingPendingNotifications = false;
+                    }
+                    throw;
+                }
             }
         }
     }
