@@ -377,9 +377,8 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
                     if (!backupSuccess)
                     {
                         // After 16 failed attempts a random file name is used as a last attempt.
-                        string fileName = string.Format(CultureInfo.InvariantCulture, "{0}{1}", LongPath.GetRandomFileName(), FileExtension);
-                        // The random name carries no directory, so it resolves against the
-                        // process's current directory.
+                        string fileName = LongPath.Combine(LongPath.GetDirectoryName(currentFile), string.Format(CultureInfo.InvariantCulture, "{0}{1}", LongPath.GetRandomFileName(), FileExtension));
+                        // The random name is placed in the same folder as the cache file.
                         backupPath = GetBackupFilePath(fileName);
                         backupSuccess = BackupJobsFile(currentFile, backupPath);
                     }
