@@ -54,14 +54,13 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
 
         /// <summary>
         /// Falls back to the shared LibraryComponentSubtype when there is no active configuration
-        /// or it has no subtype. If the envoy itself is null, the ?. chain yields null and the
-        /// fallback then dereferences the envoy.
+        /// or it has no subtype. If the envoy itself is null, there is no subtype and null is returned.
         /// </summary>
         private static string GetComponentSubtypeDisplayName(Envoy componentDefinitionEnvoy)
         {
             // The ?. operators cover a missing configuration or subtype. The ?? right side only
             // runs when one of them is null.
-            return (componentDefinitionEnvoy?.GetActiveComponentConfiguration()?.ComponentSubtype ?? componentDefinitionEnvoy.Host.GetSharedExportedValue<LibraryComponentSubtype>()).DisplayName;
+            return (componentDefinitionEnvoy?.GetActiveComponentConfiguration()?.ComponentSubtype ?? componentDefinitionEnvoy?.Host.GetSharedExportedValue<LibraryComponentSubtype>())?.DisplayName;
         }
     }
 
