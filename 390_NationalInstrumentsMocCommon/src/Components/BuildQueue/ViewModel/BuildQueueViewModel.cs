@@ -684,7 +684,10 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.ViewModel
                     // only clear the completed builds (success or failure)
                     if (viewModel.Success || viewModel.Failed)
                     {
-                        JobViewModelCollection.Remove(viewModel);
+                        lock (_jobViewModelCollectionAccessLock)
+                        {
+                            JobViewModelCollection.Remove(viewModel);
+                        }
                         _jobCollection.RemoveJob(viewModel.Job);
                     }
                 }
@@ -729,7 +732,10 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.ViewModel
                 // only clear the completed builds (success or failure)
                 if (viewModel.Success || viewModel.Failed)
                 {
-                    JobViewModelCollection.Remove(viewModel);
+                    lock (_jobViewModelCollectionAccessLock)
+                    {
+                        JobViewModelCollection.Remove(viewModel);
+                    }
                     _jobCollection.RemoveJob(viewModel.Job);
                 }
             }
@@ -772,7 +778,10 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.ViewModel
                 foreach (BuildQueueJobViewModel viewModel in viewModelsToCancel)
                 {
                     var local = viewModel;
-                    JobViewModelCollection.Remove(local);
+                    lock (_jobViewModelCollectionAccessLock)
+                    {
+                        JobViewModelCollection.Remove(local);
+                    }
                     _jobCollection.RemoveJob(viewModel.Job);
                 }
 
