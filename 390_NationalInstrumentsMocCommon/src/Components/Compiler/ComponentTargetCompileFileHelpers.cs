@@ -74,9 +74,9 @@ namespace NationalInstruments.MocCommon.Components.Compiler
         /// </summary>
         internal static Guid CreateNewBuildHierarchySignature()
         {
-            // With the patching toggle off, each build gets a fresh non-empty signature; with it
-            // on, Guid.Empty is returned, so the signature's value depends on the toggle alone.
-            if (!ComponentEditorFeatureToggles.IsAllowGllPatchingEnabled)
+            // With the patching toggle on, each build gets a fresh non-empty signature; with it
+            // off, Guid.Empty is returned, so the signature's value depends on the toggle alone.
+            if (ComponentEditorFeatureToggles.IsAllowGllPatchingEnabled)
             {
                 return Guid.NewGuid();
             }
