@@ -37,8 +37,8 @@ namespace NationalInstruments.MocCommon.Components.Compiler
         /// <param name="impactedFilePath">The impacted file path</param>
         public FileBuilderError(MessageDescriptor descriptor, string impactedFilePath)
         {
-            // The one-argument constructor passes an empty string rather than null, because Equals
-            // and GetHashCode call members on the path and would throw on null.
+            // The one-argument constructor passes an empty string rather than null, so an error
+            // without an impacted file still has a defined path value.
             Descriptor = descriptor;
             ImpactedFilePath = impactedFilePath;
         }
@@ -50,7 +50,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
             // "C:\a.c" and "c:\a.c" count as different errors.
             return obj is FileBuilderError err
                 && Descriptor.Equals(err.Descriptor)
-                && ImpactedFilePath.Equals(err.ImpactedFilePath);
+                && string.Equals(ImpactedFilePath, err.ImpactedFilePath);
         }
 
         /// <inheritdoc />
@@ -58,7 +58,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
         {
             // Hashes the same two fields that Equals compares, so equal errors always hash alike
             // when used as dictionary or set keys.
-            return HashCodeHelper.CombineHashCodes(Descriptor.GetHashCode(), ImpactedFilePath.GetHashCode());
+            return HashCodeHelper.CombineHashCodes(Descriptor.GetHashCode(), ImpactedFilePath?.GetHashCode() ?? 0);
         }
 
         /// <summary>
