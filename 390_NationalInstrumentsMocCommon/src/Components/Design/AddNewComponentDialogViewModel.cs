@@ -155,7 +155,7 @@ namespace NationalInstruments.MocCommon.Components.Design
         public ChoiceCommandParameterChoice SelectedTarget
         {
             get =>
-                _targetSelectorViewModel.Targets.FirstOrDefault(t => t.TargetEnvoy == _selectedTarget.Envoy);
+                _selectedTarget == null ? null : _targetSelectorViewModel.Targets.FirstOrDefault(t => t.TargetEnvoy == _selectedTarget.Envoy);
             set
             {
                 if (value != null)
@@ -319,7 +319,7 @@ namespace NationalInstruments.MocCommon.Components.Design
             if (!documentManager.ActiveProject.IsNewAndUnsaved)
             {
                 string applicationPath = LongPath.Combine(
-                    LongPath.GetDirectoryName(documentManager.ActiveProjectStoragePath), componentName + ".gcomp");
+                    LongPath.GetDirectoryName(documentManager.ActiveProjectStoragePath), newAppName);
                 return !documentManager.ActiveProject.StorageManager.DirectoryExists(applicationPath);
             }
             return true;
