@@ -352,7 +352,7 @@ namespace NationalInstruments.MocCommon.Components.Design
 
         public bool IsReadOnly => CompilerSymbolTable.ElementServices.ReferencingEnvoy.LacksPermission(EnvoyPermissions.Modify);
 
-        public Visibility AddButtonVisibility => Visibility.Visible;
+        public Visibility AddButtonVisibility => IsReadOnly ? Visibility.Collapsed : Visibility.Visible;
 
         /// <summary>
         /// Hidden keeps the column's layout space, unlike Collapsed used in the read-only table.
