@@ -170,16 +170,24 @@ namespace NationalInstruments.MocCommon.Components.Design
             // the child palette is even done creating.
             if (cacheService != null)
             {
+                var observedServices = new List<IDependencyTargetExport>();
                 foreach (var service in cacheService)
                 {
                     // The envoy may become unrooted while awaiting initialisation; the entry is
-                    // then abandoned, though observers already added to earlier services remain.
+                    // then abandoned, and observers already added to earlier services are removed.
                     if (!sourceFileReference.Rooted)
+                    {
+                        foreach (var observedService in observedServices)
+                        {
+                            observedService.RemoveObserver(parentNamespaceCategory);
+                        }
                         return null;
+                    }
                     await service.TryInitializeAsync();
                     // Observing only after initialisation keeps the category from seeing spurious
                     // export changes during creation.
                     service.AddObserver(parentNamespaceCategory, _propertyNames);
+                    observedServices.Add(service);
                 }
             }
 
