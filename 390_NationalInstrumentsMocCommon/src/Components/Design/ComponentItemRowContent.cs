@@ -259,11 +259,11 @@ namespace NationalInstruments.MocCommon.Components.Design
                 msi.RemoveObserver(this);
             }
 
-            // Mirrors the AddObserver made in ModelPropertyChanged once a referenced type gains a
-            // base type.
-            if (EnvoyForRow.ReferenceDefinition is GTypeDefinition gTypeDefinition)
+            // Mirrors the AddObserver calls made in the constructor and in ModelPropertyChanged
+            // once a referenced type gains a base type.
+            if (EnvoyForRow.ReferenceDefinition != null)
             {
-                gTypeDefinition.RemoveObserver(this);
+                EnvoyForRow.ReferenceDefinition.RemoveObserver(this);
             }
         }
 
@@ -554,9 +554,9 @@ namespace NationalInstruments.MocCommon.Components.Design
                     var oldPath = Path;
                     Path = pathData;
 
-                    // Always the last name segment: a rename here is treated as a rename of a
-                    // non-root row.
-                    _values[DataSource.ComponentTreeColumnDescriptor.Column] = GetDisplayNameForEnvoy(envoy, false);
+                    // The root namespace row keeps its full name; other rows show the last name
+                    // segment.
+                    _values[DataSource.ComponentTreeColumnDescriptor.Column] = GetDisplayNameForEnvoy(envoy, IsRootNamespaceRow);
 
                     DataSource.NotifyRowColumnValueChanged(
                         this,
@@ -658,13 +658,13 @@ namespace NationalInstruments.MocCommon.Components.Design
 
             if (prompt)
             {
-                return projectItem?.AskUserToConfirmAndPerformRenameOperationAsync(newFileName);
+                return projectItem?.AskUserToConfirmAndPerformRenameOperationAsync(newFileName) ?? Task.CompletedTask;
             }
             else
             {
                 // Without a prompt the rename goes through the envoy's project item service; if
-                // either lookup yields nothing, null is returned instead of a task.
-                return fileEnvoy.QueryService<IProjectItemInfo>().FirstOrDefault()?.RenameAsync(projectItem, newFileName);
+                // either lookup yields nothing, a completed task is returned and no rename runs.
+                return fileEnvoy.QueryService<IProjectItemInfo>().FirstOrDefault()?.RenameAsync(projectItem, newFileName) ?? Task.CompletedTask;
             }
         }
     }
