@@ -467,7 +467,7 @@ namespace NationalInstruments.MocCommon.Components.Design
             var paletteElementLeafFactory = PaletteElementLeafFactory;
             // An unrooted addition is treated like losing the model and tears this category down,
             // not just ignored.
-            if (namespaceEnvoy == null || !newComponent.Rooted)
+            if (namespaceEnvoy == null || componentConfiguration == null || !newComponent.Rooted)
             {
                 DeleteSelf();
                 return;
@@ -503,7 +503,10 @@ namespace NationalInstruments.MocCommon.Components.Design
                 componententConfiguration.AddObserver(this);
                 foreach (var property in componententConfiguration.Properties)
                 {
-                    property.AddObserver(this);
+                    if (property != null && property != ComponentItemProperties.Default)
+                    {
+                        property.AddObserver(this);
+                    }
                 }
             }
         }
