@@ -305,11 +305,11 @@ namespace NationalInstruments.MocCommon.Components.Design
 
             // Mixed selection. For { true, false } there are two non-null values, so the check
             // state is null (indeterminate). For { true, null } or { null, true } there is only
-            // one non-null value, so the state is the first distinct value in selection order. The
+            // one non-null value, so the state is that non-null value. The
             // command stays enabled in both cases.
             var checkedValues = booleanValues.Where(b => b.HasValue).Select(b => b.Value).Distinct().ToList();
             CheckableCommandParameter.SetChecked(parameter,
-                checkedValues.HasExactly(1) ? booleanValues.First() : null);
+                checkedValues.HasExactly(1) ? (bool?)checkedValues.First() : null);
             return true;
         }
 
