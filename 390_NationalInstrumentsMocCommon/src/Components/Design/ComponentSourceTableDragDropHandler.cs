@@ -355,13 +355,12 @@ namespace NationalInstruments.MocCommon.Components.Design
 				try
 				{
 					// A single path whose attributes cannot be read aborts the whole check. The
-					// error is shown in a message box and the drag is treated as containing no
-					// folders.
+					// drag is then treated as containing folders, so the drop is refused.
 					return source.Select(LongPathFile.GetAttributes).Any((FileAttributes fileAttribute) => fileAttribute.HasFlag(FileAttributes.Directory));
 				}
 				catch (Exception ex) when (ExceptionHelper.ShouldExceptionBeCaught(ex))
 				{
-					NIMessageBox.Show(ex.Message);
+					return true;
 				}
 			}
 			return false;
