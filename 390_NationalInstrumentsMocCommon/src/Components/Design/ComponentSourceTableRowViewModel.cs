@@ -177,10 +177,9 @@ namespace NationalInstruments.MocCommon.Components.Design
                 var dataRows = new List<DataRowRange>();
                 foreach (var selectionViewModel in ComponentSourceTableViewModel.SelectedViewModels)
                 {
-                    // The editability check uses this row's content, not the selected row's, so a
-                    // column editable here is assumed editable on every selected row that passes
-                    // CanSetCellValue.
-                    if (selectionViewModel.CanSetCellValue(column) && RowContent.IsEditable(column))
+                    // The editability check uses each selected row's own content, so only selected
+                    // rows whose column is editable and that pass CanSetCellValue are changed.
+                    if (selectionViewModel.CanSetCellValue(column) && selectionViewModel.RowContent.IsEditable(column))
                     {
                         // Each row gets its own single range, so a gap in the selection never
                         // pulls in unselected rows.
