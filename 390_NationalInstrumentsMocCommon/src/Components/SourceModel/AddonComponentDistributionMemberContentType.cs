@@ -75,7 +75,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
             if (typeof(T) == typeof(IDistributionMemberContentBatchInitializationService))
             {
                 // This initializer is appended to every batch initialization query, so each
-                // initialized member has its root location reset.
+                // initialized member in the application files folder has its root location reset.
                 superResult = superResult.AppendedWith(
                     new QueryResult<T>(
                         new ResetAddonRootLocationBatchInitializationService() as T));
@@ -92,10 +92,12 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
             public void FinishInitialization(IDistributionMemberContent member)
             {
                 var distribution = member.GetOwningDistribution();
-                if (member is DistributionMemberDependencySource dependencySource)
+                if (member is DistributionMemberDependencySource dependencySource
+                    && (dependencySource.RootLocation == VelleviaRootLocation.ApplicationFiles_64
+                        || dependencySource.RootLocation == VelleviaRootLocation.ApplicationFiles_32))
                 {
-                    // The root is always forced to the all-users add-ons folder, overriding the
-                    // application files default. Members that are not dependency sources are
+                    // The root is moved to the all-users add-ons folder only when it was the
+                    // application files folder. Members that are not dependency sources are
                     // untouched, and the distribution fetched above is not used.
                     dependencySource.RootLocation = VelleviaRootLocation.AddonsAllUsers;
                 }
