@@ -84,8 +84,9 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
             {
                 // Clearing and refilling keeps the same list instance; changes here are not
                 // enlisted in the transaction, unlike the other setters.
+                var artifacts = value.ToList();
                 _builtArtifacts.Clear();
-                _builtArtifacts.AddRange(value);
+                _builtArtifacts.AddRange(artifacts);
             }
         }
 
@@ -117,7 +118,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
             get { return _componentSubtypeIdentifier; }
             set
             {
-                if (!_componentSubtypeIdentifier.Equals(value))
+                if (!string.Equals(_componentSubtypeIdentifier, value))
                 {
                     _componentSubtypeIdentifier = value;
                     this.TransactionRecruiter.EnlistPropertyChanged(this, nameof(ComponentSubtypeIdentifier));
@@ -206,10 +207,12 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         /// <param name="path">Absolute path to build artifact.</param>
         public void AddBuildArtifact(string path)
         {
-            // Paths outside the output directory are silently ignored. The check is a plain string
-            // prefix test, so matching is case-sensitive and follows the culture rules of
-            // StartsWith.
-            if (!path.StartsWith(_outputDirectory))
+            // Paths outside the output directory are silently ignored. The check is a string prefix
+            // test that must end at a directory separator, so matching is case-sensitive and follows
+            // the culture rules of StartsWith.
+            var directory = _outputDirectory.TrimEnd('\\', '/');
+            if (!path.StartsWith(directory) ||
+                (directory.Length > 0 && path.Length > directory.Length && path[directory.Length] != '\\' && path[directory.Length] != '/'))
                 return;
 
             _builtArtifacts.Add(path);
