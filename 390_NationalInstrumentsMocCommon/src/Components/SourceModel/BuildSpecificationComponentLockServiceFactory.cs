@@ -72,9 +72,14 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         /// <inheritdoc />
         public void ComponentRemoved(Element owner, Element oldComponent, TransactionItem transactionItem)
         {
-            // Unlike ComponentAdded there is no type test here; a removed component that is not an
-            // Envoy makes this dereference null.
-            var lockServicesFromComponentDefinition = (oldComponent as Envoy).QueryService<ILockDocument>();
+            // As in ComponentAdded, only a removed Envoy carries lock services; any other
+            // component is ignored.
+            if (!(oldComponent is Envoy removedEnvoy))
+            {
+                return;
+            }
+
+            var lockServicesFromComponentDefinition = removedEnvoy.QueryService<ILockDocument>();
             foreach (var lockService in lockServicesFromComponentDefinition)
             {
                 // Unsubscribing keeps a removed component's later lock changes from reaching this
