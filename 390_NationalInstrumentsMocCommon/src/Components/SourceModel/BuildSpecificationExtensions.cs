@@ -96,7 +96,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
             // When the element is its own owning scope, the search moves on from the scope that
             // owns it; otherwise the same scope would be found again and the recursion would never
             // end.
-            return owningScope != element
+            return owningScope.Envoy != element
                 ? GetOwningBuildSpecificationScope(owningScope.Envoy)
                 : GetOwningBuildSpecificationScope(element.GetOwningTargetScope().Envoy);
         }
