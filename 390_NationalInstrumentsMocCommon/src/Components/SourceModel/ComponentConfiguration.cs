@@ -252,7 +252,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
             set
             {
                 var originalValue = _name;
-                if (value.Equals(originalValue))
+                if (string.Equals(value, originalValue))
                 {
                     return;
                 }
