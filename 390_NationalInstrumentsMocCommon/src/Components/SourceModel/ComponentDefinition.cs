@@ -925,10 +925,14 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
 			if (RemoveComponent(configuration))
 			{
 				contentReference?.Delete();
+				if (configuration == DefaultConfiguration)
+				{
+					DefaultConfiguration = Configurations.FirstOrDefault();
+				}
 				return true;
 			}
-			// This reassignment runs only when RemoveComponent returned false. A successful
-			// removal returns early without reassigning. After that, the DefaultConfiguration
+			// This reassignment also runs when RemoveComponent returned false. A successful
+			// removal reassigns the default before returning. After that, the DefaultConfiguration
 			// getter falls back to the first remaining configuration only if the cached reference
 			// was cleared.
 			if (configuration == DefaultConfiguration)
