@@ -61,10 +61,14 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
                 ICompositionHost host = AssociatedEnvoy.Host;
                 IStorageManager storageManager = AssociatedEnvoy.Project.StorageManager;
 
-                // Null when the path is not under the component folder. Split would then throw
-                // NullReferenceException, which the EnvoyLoadException handler below does not
-                // catch.
+                // Null when the path is not under the component folder, which is reported as not
+                // found.
                 string relativePath = GetPathRelativeToComponentFolder(path);
+                if (relativePath == null)
+                {
+                    return GetEnvoyNotFoundResult(path, componentTypeName);
+                }
+
                 try
                 {
                     // The definition and its namespaces can only be read while the load token is
@@ -186,7 +190,8 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
                 // The component's directory comes from the storage path of its referenced file.
                 string componentDirectory = AssociatedEnvoy.Project.StorageManager.GetDirectory(ReferencedFileServiceHelpers.GetReferencedFileService(AssociatedEnvoy).StoragePath);
                 // in the null case, there no path mapping has been created for this path so it must not be rooted at the component folder
-                if (!path.StartsWith(componentDirectory, StringComparison.InvariantCultureIgnoreCase) || path.Length <= componentDirectory.Length)
+                if (!path.StartsWith(componentDirectory, StringComparison.InvariantCultureIgnoreCase) || path.Length <= componentDirectory.Length
+                    || path[componentDirectory.Length] != LongPath.DirectorySeparatorChar)
                 {
                     // This also covers a path equal to the directory, which has nothing after it
                     // to resolve.
