@@ -325,11 +325,11 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
       if (x == null || y == null)
         return false;
 
-      // OverridingOutputFolder is not compared, so two items that differ only in the folder still
-      // count as the same.
+      // OverridingOutputFolder is compared ordinally, matching its setter.
       return x.Exported == y.Exported &&
              x.TopLevel == y.TopLevel &&
-             x.AlwaysInclude == y.AlwaysInclude;
+             x.AlwaysInclude == y.AlwaysInclude &&
+             string.Equals(x.OverridingOutputFolder, y.OverridingOutputFolder);
     }
   }
 }
