@@ -104,6 +104,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         public void OnComponentReferenceOpened(uint componentReference)
         {
             bool notifyPropertyChanged = false;
+            bool added;
             using (_lockForLockedState.Acquire())
             {
                 // Sampled before adding, so the event fires only on the unlocked to locked
@@ -112,11 +113,14 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
                 {
                     notifyPropertyChanged = true;
                 }
-                _openedComponentReferences.Add(componentReference);
+                added = _openedComponentReferences.Add(componentReference);
             }
             // Called outside the lock so linked services take their own locks without this one
             // held.
-            NotifyLinkedComponentsForComponentReferenceOpened();
+            if (added)
+            {
+                NotifyLinkedComponentsForComponentReferenceOpened();
+            }
             if (notifyPropertyChanged)
             {
                 NotifyLockPropertyChanged();
@@ -127,9 +131,10 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         public void OnComponentReferenceClosed(uint componentReference)
         {
             bool notifyPropertyChanged = false;
+            bool removed;
             using (_lockForLockedState.Acquire())
             {
-                _openedComponentReferences.Remove(componentReference);
+                removed = _openedComponentReferences.Remove(componentReference);
                 // Sampled after removal, so the event fires when nothing keeps the component
                 // locked, including a close of an unknown reference.
                 if (!IsLocked)
@@ -137,7 +142,10 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
                     notifyPropertyChanged = true;
                 }
             }
-            NotifyLinkedComponentsForComponentReferenceClosed();
+            if (removed)
+            {
+                NotifyLinkedComponentsForComponentReferenceClosed();
+            }
             if (notifyPropertyChanged)
             {
                 NotifyLockPropertyChanged();
