@@ -186,7 +186,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
 
             // Symbols are added only when the subtype opts in and the configuration carries a
             // symbol table; otherwise the table stays as it was.
-            if (SupportsUserDefinedCompilerSymbols && componentConfiguration.CompilerSymbolTable != null)
+            if (SupportsUserDefinedCompilerSymbols && componentConfiguration?.CompilerSymbolTable != null)
             {
                 symbolTable.AddRange(componentConfiguration.CompilerSymbolTable.ConvertToSymbolTable());
             }
