@@ -146,9 +146,9 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
                     queue.EnqueueRange(mirrors);
                     mirroringGroup.AddRange(mirrors);
                 }
-                // The master is removed from the result even if a mirror lists it. Callers get
-                // only mirror scopes.
-                mirroringGroup.Remove(master);
+                // The master is added to the result as well. Callers get the master and all
+                // mirror scopes.
+                mirroringGroup.Add(master);
                 return mirroringGroup;
             }
 
