@@ -93,8 +93,16 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
       }
 
       // Awaiting WhenAll rethrows the first failure; files loaded by the tasks that succeeded are
-      // not in the returned list, so only the failing subtree's own catch disposes its files.
-      await Task.WhenAll(loadTasks);
+      // disposed here before rethrowing, and the failing subtree's own catch disposes its files.
+      try
+      {
+        await Task.WhenAll(loadTasks);
+      }
+      catch (Exception)
+      {
+        CleanupLoadedFiles(loadTasks.Where(task => task.Status == TaskStatus.RanToCompletion).SelectMany(task => task.Result));
+        throw;
+      }
 
       //Return the combined list of the loaded files
       return loadTasks.SelectMany(task => task.Result).ToList();
