@@ -101,7 +101,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         public bool SupportsDebugging => _gllBuildService.SupportsDebugging;
 
         /// <inheritdoc />
-        public bool SupportsRunning => _gllBuildService.SupportsDebugging;
+        public bool SupportsRunning => _gllBuildService.SupportsRunning;
 
         /// <inheritdoc />
         public bool IsUserIconSupported(ComponentConfiguration componentConfiguration)
