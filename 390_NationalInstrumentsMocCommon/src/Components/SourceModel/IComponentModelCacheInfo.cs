@@ -208,9 +208,13 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
                 foreach (var oldConfig in oldCachedConfigurations)
                 {
                     // The rebuilt cache is looked up by each old configuration's name, so a
-                    // configuration whose name is no longer present gives null here and the
-                    // comparisons that follow assume it still exists.
+                    // configuration whose name is no longer present gives null here and is
+                    // skipped.
                     ComponentConfigurationModelCache newConfig = GetConfigurationByName(oldConfig.Name);
+                    if (newConfig == null)
+                    {
+                        continue;
+                    }
                     // Order does not matter in these sets, so UnorderedEquals is used; only a
                     // difference in membership adds "TopLevel" or "Exported" to the reported
                     // changes.
