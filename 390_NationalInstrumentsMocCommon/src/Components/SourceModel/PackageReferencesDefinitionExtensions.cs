@@ -629,7 +629,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
             var addedPackage = await project.AddAndLoadPackageReferenceAsync(packagePath, isUserPackage: false);
 
             //We only want to remove the disabled package if succesfully loaded.
-            if(addedPackage != null)
+            if(addedPackage != null && project.GetPackageReferenceForUri(packagePath) != null)
             {
                 using (var transaction = project.TransactionManager.BeginTransaction("Re-enable the package reference", TransactionPurpose.Default))
                 {
