@@ -29,11 +29,10 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
             foreach (var buildSpecificationReferenceDefinition in buildSpecificationReferenceDefinitions)
             {
                 var parentBuildSpecificationReferences = buildSpecificationReferenceDefinition.Parent;
-                if (parentBuildSpecificationReferences != null)
+                if (parentBuildSpecificationReferences?.Parent != null)
                 {
                     // The whole parent container is removed, taking along any sibling definitions;
-                    // later definitions under an already removed parent remove it again, which
-                    // does nothing.
+                    // later definitions under an already removed parent are skipped.
                     parentBuildSpecificationReferences.Remove();
                     result = true;
                 }
