@@ -252,6 +252,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
             // from the locked set.
             var envoyName = NationalInstruments.SourceModel.Envoys.EnvoyExtensions.MakeRelativeDependencyName(envoy).ToUserVisibleString();
             IExecutionService executionService;
+            bool shouldNotify;
 
             using (_lockForLockedState.Acquire())
             {
@@ -261,7 +262,12 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
 
                 _memberExecutionServices.Remove(executionService);
                 _reservedMemberEnvoys.Remove(envoy);
-                _lockedEnvoyNames.Remove(envoyName);
+                shouldNotify = _lockedEnvoyNames.Remove(envoyName) && !_lockedEnvoyNames.Any();
+            }
+
+            if (shouldNotify)
+            {
+                NotifyLockPropertyChanged();
             }
 
             if (executionService != null)
@@ -434,9 +440,16 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         {
             Envoy envoy = oldComponent as Envoy;
 
-            // Any removed element is passed through, including non-envoys as null; the lookup then
-            // finds nothing to remove.
-            StopObservingExecutionService(envoy);
+            // Only removed envoys are handled; target-scoping envoys also stop being observed.
+            if (envoy != null)
+            {
+                if (TargetScopeServiceHelpers.IsTargetScopingEnvoy(envoy))
+                {
+                    envoy.RemoveObserver(this);
+                }
+
+                StopObservingExecutionService(envoy);
+            }
         }
 
         public bool ModelDetached(Element modelElement)
