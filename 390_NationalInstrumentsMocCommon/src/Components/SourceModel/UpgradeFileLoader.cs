@@ -283,7 +283,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
             {
                 RemoveNameMappingFromXmlNode(packageUpgradeManager, xmlReader);
             }
-            else if (xmlReader.Name != "files")
+            else if (xmlReader.Name != "files" && xmlReader.Name != "upgradefile")
             {
                 throw new UpgradeFileLoaderException(LocalizedStrings.InvalidUpgradeFileXml);
             }
