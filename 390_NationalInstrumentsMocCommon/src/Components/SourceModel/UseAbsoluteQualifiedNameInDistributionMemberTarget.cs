@@ -30,9 +30,9 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
 				XAttribute targetName = distributionMemberDependencySourceElement.Attribute("Target");
 				if (targetName == null)
 				{
-					// Returns as soon as one member has no Target, so later members in document
-					// order keep their unprefixed values.
-					return result;
+					// Skips a member that has no Target; later members in document order are
+					// still processed.
+					continue;
 				}
 
 				result = true;
