@@ -1196,7 +1196,7 @@ namespace NationalInstruments.MocCommon.Distributions.Design
 
         private static void CreateDummyDistributionContent(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
         {
-            var distributionDefinition = ((DistributionEditorViewModel)parameter.Parameter).DistributionDefinition;
+            var distributionDefinition = ((DistributionViewModel)parameter.Parameter).DistributionDefinition;
 
             using (var serviceCallbackTx = distributionDefinition.TransactionManager.BeginTransaction("Add distribution content", TransactionPurpose.Default))
             {
