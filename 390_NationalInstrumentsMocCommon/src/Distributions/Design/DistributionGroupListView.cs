@@ -35,6 +35,8 @@ namespace NationalInstruments.MocCommon.Distributions.Design
         /// </summary>
         private DistributionGroupViewModel DistributionGroupViewModel => DataContext as DistributionGroupViewModel;
 
+        private System.Action _removeDocumentSelectionChangedHandler;
+
         private void OnLoaded(object sender, RoutedEventArgs routedEventArgs)
         {
             AddDocumentSelectionChangedHandler();
@@ -52,16 +54,19 @@ namespace NationalInstruments.MocCommon.Distributions.Design
             var editControl = DistributionGroupViewModel?.EditControl;
             if (editControl != null)
             {
-                DocumentEditControl.AddSelectionChangedHandler(editControl.Designer, HandleDocumentSelectionChanged);
+                var designer = editControl.Designer;
+                DocumentEditControl.AddSelectionChangedHandler(designer, HandleDocumentSelectionChanged);
+                _removeDocumentSelectionChangedHandler = () => DocumentEditControl.RemoveSelectionChangedHandler(designer, HandleDocumentSelectionChanged);
             }
         }
 
         internal void RemoveDocumentSelectionChangedHandler()
         {
-            var editControl = DistributionGroupViewModel?.EditControl;
-            if (editControl != null)
+            var removeHandler = _removeDocumentSelectionChangedHandler;
+            if (removeHandler != null)
             {
-                DocumentEditControl.RemoveSelectionChangedHandler(editControl.Designer, HandleDocumentSelectionChanged);
+                _removeDocumentSelectionChangedHandler = null;
+                removeHandler();
             }
         }
 
