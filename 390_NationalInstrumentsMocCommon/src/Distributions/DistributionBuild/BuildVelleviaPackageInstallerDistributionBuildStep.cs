@@ -156,9 +156,13 @@ namespace NationalInstruments.MocCommon.Distributions.DistributionBuild
             {
                 var movedPackagePath = LongPath.Combine(tempDirectory.DirectoryPath,
                                                         LongPath.GetFileName(packageFilePath));
-                // Copy then delete rather than a move; the copy result is not checked, so a failed
-                // copy still deletes the source.
-                fileService.CopyFile(packageFilePath, movedPackagePath);
+                // Copy then delete rather than a move; the source is deleted only when the copy
+                // succeeded, otherwise the source path is kept.
+                if (!fileService.CopyFile(packageFilePath, movedPackagePath))
+                {
+                    movedPackageFilePaths.Add(packageFilePath);
+                    continue;
+                }
                 fileService.DeleteFile(packageFilePath);
                 movedPackageFilePaths.Add(movedPackagePath);
             }
