@@ -36,6 +36,7 @@ namespace NationalInstruments.MocCommon.Distributions.DistributionBuild
             if (string.IsNullOrEmpty(company))
             {
                 state.GetBuildErrorsProvider().AddError(LocalizedStrings.DistributionDocument_BuildError_EmptyCompany);
+                return;
             }
 
             if (HasInvalidFileCharacters(company))
@@ -49,6 +50,7 @@ namespace NationalInstruments.MocCommon.Distributions.DistributionBuild
             if (string.IsNullOrEmpty(product))
             {
                 state.GetBuildErrorsProvider().AddError(LocalizedStrings.DistributionDocument_BuildError_EmptyProduct);
+                return;
             }
 
             if (HasInvalidFileCharacters(product))
