@@ -742,8 +742,8 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
         internal void AddNICertificatesDependency()
         {
             // When the dependency already matches this package exactly, the call returns null and
-            // the next lines throw.
-            var dependency = AddOrUpdateDependencyOnPackage(NICertificatesPackage);
+            // the existing dependency is used instead.
+            var dependency = AddOrUpdateDependencyOnPackage(NICertificatesPackage) ?? FindDependencyOnPackage(NICertificatesPackage);
             dependency.RequirementType = DistributionDependencyRequirementType.Optional;
             dependency.VersionRequirement = DistributionDependencyVersionRequirement.Latest;
         }
