@@ -108,13 +108,14 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
         {
             if (distributionMember != null)
             {
-                // The type id is set before the location check, so that check always sees a
-                // non-empty id and relies on the owning distribution and root location.
+                // The location check is made before the type id is set, so that check sees
+                // whether the member had a type id yet.
+                var shouldInitializeLocation = ShouldInitializeLocation(distributionMember, initializationInfo);
                 distributionMember.MemberContentTypeId = MemberContentTypeId.ToString();
 
                 // A member keeps its existing location unless it has no type id yet, has no owning
                 // distribution, or its root is not supported by this type.
-                if (ShouldInitializeLocation(distributionMember, initializationInfo))
+                if (shouldInitializeLocation)
                 {
                     InitializeLocation(distributionMember, initializationInfo);
                 }
