@@ -354,10 +354,10 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
 
             if (isValid)
             {
-                // The pattern is not anchored, so any two-character valid run anywhere in the
-                // string passes (for example "a b!" fails but "ab cd" passes). It is looser than
+                // The pattern is anchored, so the whole string must consist of valid characters
+                // (for example "a b!" and "ab cd" both fail). It is looser than
                 // HasValidVelleviaPackageName.
-                var validPackageNameChars = new System.Text.RegularExpressions.Regex(@"[a-zA-Z0-9][a-zA-Z0-9.+-]+");
+                var validPackageNameChars = new System.Text.RegularExpressions.Regex(@"^[a-zA-Z0-9][a-zA-Z0-9.+-]+$");
                 isValid = validPackageNameChars.IsMatch(packageName);
             }
 
