@@ -175,9 +175,12 @@ namespace NationalInstruments.Restricted.MocCommon.Components.Design
 				return;
 			}
 
-			// This may be null after the error is logged; the next call then throws a
-			// NullReferenceException, which IgnoreAwait receives.
+			// This may be null after the error is logged; the command then stops here.
 			var duplicationService = GetDuplicationService(packageEnvoy);
+			if (duplicationService == null)
+			{
+				return;
+			}
 
 			int numberOfContents;
 			try
