@@ -224,10 +224,22 @@ namespace NationalInstruments.ModularInstruments.ZalvaRen.Restricted
         [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
         public override int GetHashCode()
         {
-            // Tuple's hash uses the default hash of each array, which depends on the array
-            // instance and not on its contents. As a result, two results that compare equal under
-            // == can still have different hash codes.
-            return Tuple.Create(ChangeCounter, StimulusFunction, DCBiasSource, LCRMeasurements).GetHashCode();
+            // Each array is hashed from its elements, so two results that compare equal under ==
+            // have the same hash code.
+            return Tuple.Create(GetArrayHashCode(ChangeCounter), GetArrayHashCode(StimulusFunction), GetArrayHashCode(DCBiasSource), GetArrayHashCode(LCRMeasurements)).GetHashCode();
+        }
+
+        private static int GetArrayHashCode<T>(T[] array)
+        {
+            int hash = 0;
+            if (array != null)
+            {
+                foreach (T item in array)
+                {
+                    hash = unchecked(hash * 31 + (item == null ? 0 : item.GetHashCode()));
+                }
+            }
+            return hash;
         }
     }
 
