@@ -93,6 +93,15 @@ namespace Ivi.Swtch
         }
     }
 
+    /// <summary>The switch path is not valid.</summary>
+    public class InvalidSwitchPathException : Exception
+    {
+        public InvalidSwitchPathException(string message)
+            : base(message)
+        {
+        }
+    }
+
     /// <summary>The channel is a configuration channel.</summary>
     public class IsConfigurationChannelException : Exception
     {
