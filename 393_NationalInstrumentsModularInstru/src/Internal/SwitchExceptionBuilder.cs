@@ -102,7 +102,7 @@ namespace NationalInstruments.ModularInstruments.GaldaLor.Internal
 
         internal static Exception InvalidSwitchPath(string description)
         {
-            return new IviCDriverException(GetCompleteErrorDescription(description));
+            return new InvalidSwitchPathException(GetCompleteErrorDescription(description));
         }
 
         internal static Exception InvalidScanList(string description)
@@ -271,7 +271,7 @@ namespace NationalInstruments.ModularInstruments.GaldaLor.Internal
         {
             // The index is formatted in the current culture, unlike the invariant joining in
             // GetCompleteErrorDescription.
-            return new ArgumentOutOfRangeException(GetCompleteErrorDescription(GetResourceString("xIndexOutOfRange") + String.Format(CultureInfo.CurrentCulture, " :{0}.", index)));
+            return new ArgumentOutOfRangeException(GetCompleteErrorDescription(GetResourceString("xIndexOutOfRange") + String.Format(CultureInfo.CurrentCulture, " :{0}.", index)), (Exception)null);
         }
 
         internal static Exception ObjectDisposedException()
