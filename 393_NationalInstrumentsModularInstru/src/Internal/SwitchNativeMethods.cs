@@ -830,18 +830,17 @@ namespace NationalInstruments.ModularInstruments.GaldaLor.Internal
 
         #region GetNextCoercionRecord
         /// <summary>
-        /// CharSet.Unicode marshals the builder as UTF-16 characters, unlike the ANSI imports
-        /// around it. The sizes exchanged with this entry point are therefore counted in those
-        /// units.
+        /// CharSet.Ansi marshals the builder as single-byte characters, like the imports around
+        /// it. The sizes exchanged with this entry point are therefore counted in those units.
         /// </summary>
-        [DllImport(NativeDllName32, EntryPoint = "galdaLor_GetNextCoercionRecord", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
+        [DllImport(NativeDllName32, EntryPoint = "galdaLor_GetNextCoercionRecord", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
         static extern int GetNextCoercionRecord32(uint instrumentHandle, [In, Out]int bufferSize, [Out] System.Text.StringBuilder coercionRecord);
 
         /// <summary>
-        /// The 64-bit import uses the same Unicode marshalling, so both branches read the record
+        /// The 64-bit import uses the same ANSI marshalling, so both branches read the record
         /// the same way.
         /// </summary>
-        [DllImport(NativeDllName64, EntryPoint = "galdaLor_GetNextCoercionRecord", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
+        [DllImport(NativeDllName64, EntryPoint = "galdaLor_GetNextCoercionRecord", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
         static extern int GetNextCoercionRecord64(uint instrumentHandle, [In, Out]int bufferSize, [Out] System.Text.StringBuilder coercionRecord);
 
         /// <summary>
