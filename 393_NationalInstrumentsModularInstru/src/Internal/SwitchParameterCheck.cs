@@ -11,7 +11,7 @@ namespace NationalInstruments.ModularInstruments.GaldaLor.Internal
     {
         public static void Validate<T>(T parameter, string parameterName)
         {
-            if (parameter != null)
+            if (parameter == null)
             {
                 if (parameter == null)
                 {
