@@ -169,7 +169,7 @@ namespace NationalInstruments.ModularInstruments.GaldaLor
                 }
                 // The first slot drops its hop's end channel and then the arrow, leaving "a". The
                 // result is ["a","b","c"].
-                pathArray[0] = pathArray[0].Replace(pathArray[1], string.Empty);
+                pathArray[0] = pathArray[0].Substring(0, pathArray[0].Length - pathArray[1].Length);
                 pathArray[0] = pathArray[0].Replace("->", string.Empty);
                 return pathArray;
             }
