@@ -134,7 +134,7 @@ namespace NationalInstruments.ModularInstruments.GaldaLor
             {
                 // Only the identifier is compared. Two warnings from the same driver code with
                 // different descriptions count as equal here.
-                return warning.Code.Equals(this.Code);
+                return !object.ReferenceEquals(warning, null) && warning.Code.Equals(this.Code);
             }
 
             return this == warning;
