@@ -271,9 +271,7 @@ namespace NationalInstruments.Net
 			int index = IndexOf(item);
 			if (index >= 0)
 			{
-				// Remove unsubscribes here and RemoveAt unsubscribes again; the second removal
-				// finds nothing left and does nothing.
-				ConfigBindingEvents(this[index], false);
+				// RemoveAt unsubscribes the item exactly once.
 				RemoveAt(index);
 			}
 		}
@@ -319,8 +317,8 @@ namespace NationalInstruments.Net
 		internal event BindingStatusUpdatedEventHandler BindingStatusUpdated
 		{
 			add { lock(this) _statusUpdated += value; }
-			// Unlike the other accessors, removal is not under the lock.
-			remove { _statusUpdated -= value; }
+			// As with the other accessors, removal is under the lock.
+			remove { lock(this) _statusUpdated -= value; }
 		}
 
 		private void RaiseBindingDataUpdated(object sender, BindingDataUpdatedEventArgs e)
