@@ -173,10 +173,9 @@ namespace NationalInstruments.Net
 		public override string ToString()
 		{
 			AssertObjectIsNotDisposed();
-			// Throws NullReferenceException when Value is null, because ToString is called on it
-			// directly.
+			// A null Value is formatted as an empty string.
 			return string.Format(CultureInfo.CurrentCulture, "{0}: Value={1},# Attributes={2}",
-				this.GetType().Name, this.Value.ToString(), this.Attributes.Count);
+				this.GetType().Name, this.Value, this.Attributes.Count);
 		}
 
 		/// <include file='MasterSource\NetAPI.Net\DataSocket.Net\Include\merged_DataSocketDoc.xml' path='docs/member[@name="DataSocketData.Dispose"]/*' />
