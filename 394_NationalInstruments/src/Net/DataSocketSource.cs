@@ -518,7 +518,7 @@ namespace NationalInstruments.Net
 			/// </summary>
 			void ICollection.CopyTo(Array array, int index)
 			{
-				array.SetValue(new BindingListView(_bindings), index);
+				array.SetValue(_list, index);
 			}
 			
 			/// <summary>
