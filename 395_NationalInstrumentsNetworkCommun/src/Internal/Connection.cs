@@ -24,8 +24,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
         /// </summary>
         private static UInt16 GetConnectionID()
         {
-            int id = _nextConnectionID;
-            Interlocked.Increment(ref _nextConnectionID);
+            int id = Interlocked.Increment(ref _nextConnectionID) - 1;
             return unchecked((UInt16)id);
         }
 
@@ -1180,7 +1179,8 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
         /// </summary>
         internal void InitiateShutdown()
         {
-            if (this._currentState.State != ConnectionStates.Destructo)
+            ConnStateBase currentState = this._currentState;
+            if (currentState != null && currentState.State != ConnectionStates.Destructo)
             {
                 // multiple threads can get here if this connection's keepalive or idle timers fire
                 // concurrently...
