@@ -50,10 +50,10 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
             _reactorMutex = new CriticalSection();
 
             _connections = new Dictionary<ushort, Connection>();
-            // Host keys are matched case-insensitively under the current culture, so hosts
+            // Host keys are matched case-insensitively with an ordinal comparison, so hosts
             // differing only in letter case share one ServiceQuery.
             _serviceQueries = new Dictionary<String, ServiceQuery>(
-                StringComparer.Create(CultureInfo.CurrentCulture, true));
+                StringComparer.OrdinalIgnoreCase);
 
             _numConnectionsInExistence = 0;
             _listening = false;
@@ -183,14 +183,17 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
         }
 
         /// <summary>
-        /// Runs without taking _mutex. The null check covers the case where shutdown has already
+        /// Runs under _mutex. The null check covers the case where shutdown has already
         /// detached the dictionary.
         /// </summary>
         internal void RemoveServiceQuery(ServiceQuery query)
         {
-            if (null != _serviceQueries)
+            using (CriticalSection.Guard guard = new CriticalSection.Guard(_mutex))
             {
-                _serviceQueries.Remove(query.Host);
+                if (null != _serviceQueries)
+                {
+                    _serviceQueries.Remove(query.Host);
+                }
             }
         }
 
