@@ -149,7 +149,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
             DSCArgumentValidation.DSCVerifyArgumentIsNotNull(service, "service");
             DSCArgumentValidation.DSCVerifyArgumentIsNotNullOrEmpty(service.Machine, "service.Machine");
             DSCArgumentValidation.DSCVerifyArgumentIsNotNullOrEmpty(service.ServiceName, "service.ServiceName");
-            DSCArgumentValidation.DSCVerifyArgumentIsNotNullOrEmpty(service.ServiceName, "service.ServiceType");
+            DSCArgumentValidation.DSCVerifyArgumentIsNotNullOrEmpty(service.ServiceType, "service.ServiceType");
             // An unresolved service keeps the IPAddress.None default of ServiceInfo, so connecting
             // without an address is rejected here.
             if (IPAddress.None == service.Address)
