@@ -103,6 +103,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
       public void DeserializeHeader(BinaryReader stream)
       {
          // The magic value is stored but not validated here; callers check MagicValueIsCorrect.
+         _headerLen = DefaultHeaderLen;
          BigEndian.Deserialize( out _magicValue, stream );
          BigEndian.Deserialize( out _bodyLen, stream );
          BigEndian.Deserialize( out _flags, stream );
