@@ -482,11 +482,18 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
             }
 
             // The reader wraps the message body stream directly, and the callback must consume it
-            // before returning. An exception thrown by the callback is not caught here.
+            // before returning. An exception thrown by the callback is logged and not rethrown.
             if (null != _receiveCallback)
             {
                 BinaryReader reader = new BinaryReader(msg.Body);
-                _receiveCallback(msg.Type, msg.UserFlags, reader);
+                try
+                {
+                    _receiveCallback(msg.Type, msg.UserFlags, reader);
+                }
+                catch (Exception exception)
+                {
+                    TraceTags.UnhandledException("LogosXTSocket.DispatchMessage", exception);
+                }
             }
         }
 
