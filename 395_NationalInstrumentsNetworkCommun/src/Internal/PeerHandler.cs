@@ -263,6 +263,9 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
                                         "Fatal Socket Error. err=0x{0}, cid={1}",
                                         args.SocketError,
                                         _connection.ID);
+                                    _connection.PostEvent(
+                                        "PeerHandler.SendData",
+                                        EventTypes.PeerDisconnected);
                                 }
                                 else
                                 {
@@ -641,10 +644,13 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
                 try
                 {
                     socketToShutdown.Shutdown(SocketShutdown.Both);
-                    socketToShutdown.Close();
                 }
                 catch (SocketException)
                 {
+                }
+                finally
+                {
+                    socketToShutdown.Close();
                 }
             }
         }
