@@ -62,7 +62,10 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
 
             // The join happens outside the guard because the thread must take the mutex to observe
             // _shutdown and exit.
-            _runReactor.Join();
+            if (Thread.CurrentThread != _runReactor)
+            {
+                _runReactor.Join();
+            }
             _evt.Close();
             GC.SuppressFinalize(this);
         }
