@@ -89,11 +89,15 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.DSC
             long secs = (fileTime / K100NsToSecsI64);
             // The remainder is the leftover 100 ns ticks, and dividing by the double constant
             // keeps the result fractional rather than truncating to zero.
-            double fraction = ((fileTime % K100NsToSecsI64) / K100NsToSecsDbl);
+            double fraction = (Math.Abs(fileTime % K100NsToSecsI64) / K100NsToSecsDbl);
             AssignFromComponents(
                     secs,
                     fraction
             );
+            if (secs == 0 && fileTime < 0)
+            {
+                Negate();
+            }
         }
 
         /// <summary>
@@ -159,6 +163,10 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.DSC
                     secs,
                     Math.Abs(seconds - secs)
             );
+            if (secs == 0 && seconds < 0)
+            {
+                Negate();
+            }
         }
 
         /// <summary>
@@ -232,7 +240,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.DSC
                 // ArgumentOutOfRangeException for a tick count outside its range.
                 Int64 fileTime = Seconds * K100NsToSecsI64 + K1904FileTime;
                 double fraction = Fraction * K100NsToSecsDbl;
-                fileTime += (Int64)fraction;
+                fileTime += IsNegative ? -(Int64)fraction : (Int64)fraction;
                 return DateTime.FromFileTimeUtc(fileTime);
             }
         }
