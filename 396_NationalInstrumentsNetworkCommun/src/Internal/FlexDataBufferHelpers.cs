@@ -376,7 +376,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.DSC.Internal
         /// </summary>
         public static byte[] CopyByteVectorFromBuffer(byte[] buffer, int index, uint encodedLengthMultiplier)
         {
-            uint resultLength = GetUI32(buffer, index) * encodedLengthMultiplier;
+            ulong resultLength = (ulong)GetUI32(buffer, index) * encodedLengthMultiplier;
             // Managed arrays are indexed by int, so byte counts above int.MaxValue cannot be
             // allocated.
             if (resultLength > int.MaxValue)
@@ -449,10 +449,10 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.DSC.Internal
                 return 0;
             }
 
-            UInt32 result = 1;
+            UInt64 result = 1;
             for (int i = 0; i < numDims; ++i)
             {
-                result *= GetUI32(buffer, dataStartIdx);
+                result = Math.Min(result * GetUI32(buffer, dataStartIdx), (UInt64)int.MaxValue + 1);
                 dataStartIdx += sizeof(UInt32);
             }
             // The count is later used as an int, so values above int.MaxValue are rejected.
