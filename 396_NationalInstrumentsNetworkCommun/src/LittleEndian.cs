@@ -396,7 +396,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.DSC
             DSCArgumentValidation.DSCVerifyArgumentIsNotNull(stream, "stream");
             DSCArgumentValidation.DSCVerifyArgumentIsNotNull(encoding, "encoding");
 
-            byte[] bytes = encoding.GetBytes(value);
+            byte[] bytes = encoding.GetBytes(value ?? string.Empty);
             uint stringLength = (uint)(bytes.Length / characterEncodingBytes);
 
             Serialize(stringLength, stream);
