@@ -24,7 +24,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.DSC.OSDependencies
                 {
                     // HKLM is read with the process view, so a 32-bit process on a 64-bit system
                     // sees the redirected key.
-                    RegistryKey installerKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\National Instruments\\Common\\Installer");
+                    using (RegistryKey installerKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\National Instruments\\Common\\Installer"))
                     if (null != installerKey)
                     {
                         string dir = installerKey.GetValue("NIPUBAPPDATADIR") as string;
