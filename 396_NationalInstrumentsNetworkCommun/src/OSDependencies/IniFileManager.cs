@@ -47,6 +47,12 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.DSC.OSDependencies
         public bool Write(string key, string value)
         {
             DSCArgumentValidation.DSCVerifyArgumentIsNotNullOrEmpty(key, "key");
+            if (Environment.OSVersion.Platform == PlatformID.MacOSX ||
+                Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                return false;
+            }
+
             // A null value reaches WritePrivateProfileString unchanged, which removes the key.
             long result = NativeMethods.WritePrivateProfileString(_section, key, value, _fileName);
 
@@ -193,12 +199,14 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.DSC.OSDependencies
             {
                 try
                 {
-                    // Overflow throws OverflowException, which is not caught and reaches the
-                    // caller.
+                    // Out-of-range text makes the read fail.
                     value = int.Parse(strValue, CultureInfo.InvariantCulture);
                     return true;
                 }
                 catch (FormatException)
+                {
+                }
+                catch (OverflowException)
                 {
                 }
             }
@@ -222,12 +230,14 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.DSC.OSDependencies
             {
                 try
                 {
-                    // Negative or too-large text throws OverflowException, which escapes this
-                    // method.
+                    // Negative or too-large text makes the read fail.
                     value = uint.Parse(strValue, CultureInfo.InvariantCulture);
                     return true;
                 }
                 catch (FormatException)
+                {
+                }
+                catch (OverflowException)
                 {
                 }
             }
