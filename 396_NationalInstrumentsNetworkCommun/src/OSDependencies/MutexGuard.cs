@@ -22,8 +22,16 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.DSC.OSDependencies
 
             _mutex = mutex;
             // Blocks without a timeout. An abandoned mutex throws AbandonedMutexException here,
-            // and the guard is then never completed.
-            _mutex.WaitOne();
+            // and the mutex is then released before the exception propagates.
+            try
+            {
+                _mutex.WaitOne();
+            }
+            catch (AbandonedMutexException)
+            {
+                _mutex.ReleaseMutex();
+                throw;
+            }
         }
 
         /// <summary>
