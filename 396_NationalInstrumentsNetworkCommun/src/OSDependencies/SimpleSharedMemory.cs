@@ -305,9 +305,9 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.DSC.OSDependencies
 			// createdNew as false while this object is alive.
 			_sharedFileCreationMutex = Functions.CreateAllAccessNamedMutex(false, name + ".mutex", out createdNew);
 
-			// CreateNew throws if the file is already there, so only the process that created the
-			// mutex ever creates the file.
-			FileMode mode = createdNew ? FileMode.CreateNew : FileMode.Open;
+			// Create replaces a file left behind by earlier users, so only the process that created the
+			// mutex ever creates or resets the file.
+			FileMode mode = createdNew ? FileMode.Create : FileMode.Open;
 			FileStream fStream = File.Open(filePath, mode, FileAccess.ReadWrite, FileShare.ReadWrite);
 
 			if (createdNew)
