@@ -1153,6 +1153,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.DSC
             uint flags;
             LittleEndian.Deserialize(out flags, stream);
             Flags = flags;
+            _value = null;
             switch (DataType)
             {
                 case VarDataType.Undefined:       // [FALLTHRU]
@@ -1644,7 +1645,22 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.DSC
             int code = 0;
             code ^= _dataType.GetHashCode();
             code ^= _subtype.GetHashCode();
-            code ^= null == _value ? 0 : _value.GetHashCode();
+            switch (_dataType)
+            {
+                case VarDataType.Ansi:
+                    code ^= StringComparer.CurrentCultureIgnoreCase.GetHashCode(ToString());
+                    break;
+                case VarDataType.Unicode:
+                    code ^= StringComparer.CurrentCultureIgnoreCase.GetHashCode((string)_value);
+                    break;
+                case VarDataType.Raw:               // [FALLTHRU]
+                case VarDataType.Vector:            // [FALLTHRU]
+                case VarDataType.Dictionary:
+                    break;
+                default:
+                    code ^= null == _value ? 0 : _value.GetHashCode();
+                    break;
+            }
             return code;
         }
 
