@@ -56,9 +56,17 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Tracing.Internal
 
                 if (_valueType == ValueType.Integer)
                 {
-                    // A non-numeric or out-of-range ini value throws FormatException or
-                    // OverflowException here, which fails the static constructor.
-                    _intValue = int.Parse(value, CultureInfo.InvariantCulture);
+                    // A non-numeric or out-of-range ini value falls back to the default value.
+                    int parsedValue;
+                    if (int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out parsedValue))
+                    {
+                        _intValue = parsedValue;
+                    }
+                    else
+                    {
+                        _stringValue = _defaultValue;
+                        _intValue = int.Parse(_defaultValue, CultureInfo.InvariantCulture);
+                    }
                 } 
                 else if (_valueType == ValueType.Boolean)
                 {
@@ -80,8 +88,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Tracing.Internal
             /// </summary>
             internal void SetDefaultValue()
             {
-                // Defaults are trusted to parse; a bad default string would throw just like a bad
-                // ini value.
+                // Defaults are trusted to parse; a bad default string would throw.
                 SetValue(_defaultValue);
             }
             
