@@ -67,8 +67,9 @@ namespace NationalInstruments.Internal.Design
         public DesignerActionListBase(TControl target)
             : base(target)
         {
-            // The constructor subscribes to IComponentChangeService.ComponentChanged and never
-            // unsubscribes, so the service holds a reference to this list for as long as it lives.
+            // The constructor subscribes to IComponentChangeService.ComponentChanged through a weak
+            // handler, so the service does not keep this list alive; the handler removes itself once
+            // the list has been collected.
             _target = target;
             _list = new DesignerActionItemCollection();
 
@@ -79,7 +80,7 @@ namespace NationalInstruments.Internal.Design
             IComponentChangeService service = GetService(typeof(IComponentChangeService)) as IComponentChangeService;
             if (service != null)
             {
-                service.ComponentChanged += new ComponentChangedEventHandler(OnComponentChanged);
+                service.ComponentChanged += new ComponentChangedEventHandler(new WeakChangeHandler(this, service).OnComponentChanged);
             }
         }
 
@@ -149,6 +150,31 @@ namespace NationalInstruments.Internal.Design
             {
                 // Preventing trouble when the host is closed, such as VB, but
                 // the designer action panel is still open.
+            }
+        }
+
+        private sealed class WeakChangeHandler
+        {
+            private readonly WeakReference _list;
+            private readonly IComponentChangeService _service;
+
+            public WeakChangeHandler(DesignerActionListBase<TControl> list, IComponentChangeService service)
+            {
+                _list = new WeakReference(list);
+                _service = service;
+            }
+
+            public void OnComponentChanged(object sender, ComponentChangedEventArgs e)
+            {
+                DesignerActionListBase<TControl> list = _list.Target as DesignerActionListBase<TControl>;
+                if (list == null)
+                {
+                    _service.ComponentChanged -= new ComponentChangedEventHandler(OnComponentChanged);
+                }
+                else
+                {
+                    list.OnComponentChanged(sender, e);
+                }
             }
         }
 
