@@ -101,7 +101,7 @@ namespace NationalInstruments.Internal.Design
 			this._textBoxMinutes = new System.Windows.Forms.TextBox();
 			this._textBoxSeconds = new System.Windows.Forms.TextBox();
 			this._textBoxMilliSeconds = new System.Windows.Forms.TextBox();
-			this._errorProvider = new System.Windows.Forms.ErrorProvider();
+			this._errorProvider = new System.Windows.Forms.ErrorProvider(this.components);
 			this.SuspendLayout();
 			// 
 			// _labelDays
