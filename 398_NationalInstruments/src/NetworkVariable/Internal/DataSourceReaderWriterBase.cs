@@ -58,9 +58,10 @@ namespace NationalInstruments.NetworkVariable.Internal
             // wrapper, not the underlying manager.
             if (e.PropertyName == "ConnectionStatus")
             {
-                if (ConnectionStatusChanged != null)
+                EventHandler handler = ConnectionStatusChanged;
+                if (handler != null)
                 {
-                    ConnectionStatusChanged(this, EventArgs.Empty);
+                    handler(this, EventArgs.Empty);
                 }
             }
         }
