@@ -13,6 +13,8 @@ namespace NationalInstruments.NetworkVariable.Internal.WebForms
 		{
 			const int NumberConnections = 1;
 
+			ConnectManager m_connectManager;
+
 			public DataSourceReaderImpl(string location)
 				: base(location)
 			{
@@ -22,7 +24,10 @@ namespace NationalInstruments.NetworkVariable.Internal.WebForms
 			{
 				// One manager is shared by every connection of this source, so ConnectCompleted is
 				// raised at most once per ConnectAsync call.
+				if (m_connectManager != null)
+					BufferedSubscriber.ConnectCompleted -= m_connectManager.OnConnectCompleted;
 				var connectManager = new ConnectManager(this, NumberConnections);
+				m_connectManager = connectManager;
 				// The handler is attached before the connect starts so that a completion arriving
 				// at once is not missed.
 				BufferedSubscriber.ConnectCompleted += connectManager.OnConnectCompleted;
@@ -49,6 +54,7 @@ namespace NationalInstruments.NetworkVariable.Internal.WebForms
 			const int NumberConnections = 2;
 
 			NetworkVariableWriter<object> m_writer;
+			ConnectManager m_connectManager;
 
 			public DataSourceReaderWriterImpl(string location)
 				: base(location)
@@ -81,7 +87,13 @@ namespace NationalInstruments.NetworkVariable.Internal.WebForms
 
 			public override void ConnectAsync(TimeSpan timeout)
 			{
+				if (m_connectManager != null)
+				{
+					BufferedSubscriber.ConnectCompleted -= m_connectManager.OnConnectCompleted;
+					m_writer.ConnectCompleted -= m_connectManager.OnConnectCompleted;
+				}
 				var connectManager = new ConnectManager(this, NumberConnections);
+				m_connectManager = connectManager;
 				BufferedSubscriber.ConnectCompleted += connectManager.OnConnectCompleted;
 				m_writer.ConnectCompleted += connectManager.OnConnectCompleted;
 				// Both connects start together; the manager waits for both unless one of them
