@@ -571,6 +571,7 @@ namespace NationalInstruments.BRAROLIN
             }
             set
             {
+                CheckDisposedAndThrow();
                 _boardImpl.SynchronizingObject = value;
             }
         }
