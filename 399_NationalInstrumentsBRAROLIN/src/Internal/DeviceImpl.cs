@@ -90,7 +90,7 @@ namespace NationalInstruments.BRAROLIN.Internal
             this.SecondaryAddress = secondaryAddress;
             this.IOTimeout = timeoutValue;
             this.SetEndOnWrite = setEndOnWrite;
-            this.SetEndOnEndOfString = endOfStringCharacterUsedOnRead;
+            this.TerminateReadOnEndOfString = endOfStringCharacterUsedOnRead;
         }
 
         /// <summary>
