@@ -42,8 +42,8 @@ namespace NationalInstruments.ParameterAssistant.GpibProviders
 
 			_properties = new PropertyDescriptorCollection(null);
 			
-			// Only the first Count descriptors are tried, so a present board at a higher index
-			// than Count is skipped.
+			// Only the first Count descriptors are tried; FindBoards moves the present boards
+			// to the front.
 			for (int i=0; i < _interfaces.Count; ++i)
 			{
 				// A board that fails to open is left out of the property list instead of aborting
@@ -120,10 +120,13 @@ namespace NationalInstruments.ParameterAssistant.GpibProviders
 				_interfaces.Descriptors[i].InterfaceName = sb.ToString();
 				_interfaces.Descriptors[i].InterfaceId = i;
 
-				// Count tallies present boards, but descriptors exist for all MaxBoards slots, so
-				// Count is not an index bound into Descriptors.
+				// Count tallies present boards, and each present descriptor is moved to slot
+				// Count so the first Count descriptors are the present boards.
 				if (returnCountArray[i] != 0)
+				{
+					_interfaces.Descriptors[_interfaces.Count] = _interfaces.Descriptors[i];
 					_interfaces.Count++;
+				}
 			}
 		}
 		
@@ -183,8 +186,12 @@ namespace NationalInstruments.ParameterAssistant.GpibProviders
 					_values[0] = Resources.Strings.GpibProvider.NoDevices;
 				}
 				
-				// If FindListeners returns an empty collection, _values has length zero and this
-				// line throws.
+				// If FindListeners returns an empty collection, the no-devices entry is shown.
+				if (_values.Length == 0)
+				{
+					_values = new string[1];
+					_values[0] = Resources.Strings.GpibProvider.NoDevices;
+				}
 				_current = _values[0];
 				
 				// Board name is the native description followed by its index, e.g. index 0 appends
