@@ -67,7 +67,9 @@ namespace NationalInstruments.AutoLayout.MinimalNudgeLayout.LPSolver
 
             var autoLayoutContext = layouter.AutoLayoutContext;
             // Edge ids from the context seed both sets before LayoutGraph adds computed horizontal
-            // edges; the sets are never cleared between layouts.
+            // edges; the sets are cleared on each initialization.
+            _horizontalStraightEdges.Clear();
+            _verticalStraightEdges.Clear();
             _horizontalStraightEdges.AddRange(autoLayoutContext.HorizontalEdgeIds);
             _verticalStraightEdges.AddRange(autoLayoutContext.VerticalEdgeIds);
         }
