@@ -156,8 +156,8 @@ namespace NationalInstruments.AutoLayout.MinimalNudgeLayout.LPSolver
         /// <param name="lp">Pointer to allocated LP problem memory in the native library</param>
         /// <param name="something">This is a deprecated parameter in glpk and is always 0 always.</param>
         /// <param name="fileName">Path to the .LP file containing the LP definition</param>
-        /// <returns>A pointer to the same memory that got passed in. If an error has occured,
-        /// returns IntPtr.Zero.</returns>
+        /// <returns>IntPtr.Zero if the file was read successfully. If an error has occured,
+        /// returns a non-zero value.</returns>
         [DllImport(LibraryPathGlpk, EntryPoint = "glp_read_lp", CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, BestFitMapping = false, ThrowOnUnmappableChar = true)]
         internal static extern IntPtr GlpReadProblem(IntPtr lp, IntPtr something, [MarshalAs(UnmanagedType.LPStr)]string fileName);
         /// <summary>
@@ -178,7 +178,7 @@ namespace NationalInstruments.AutoLayout.MinimalNudgeLayout.LPSolver
         /// <param name="lp">Pointer to allocated LP problem memory in the native library</param>
         /// <param name="parm">Simplex solver control parameters</param>
         [DllImport(LibraryPathGlpk, EntryPoint = "glp_simplex", CallingConvention = CallingConvention.Cdecl)]
-        internal static extern void GlpSimplex(IntPtr lp, ref GlpSimplexSolverControlParameters parm);
+        internal static extern int GlpSimplex(IntPtr lp, ref GlpSimplexSolverControlParameters parm);
         /// <summary>
         /// Fetches the numerical value of the objective function
         /// </summary>
@@ -186,7 +186,7 @@ namespace NationalInstruments.AutoLayout.MinimalNudgeLayout.LPSolver
         /// <param name="parm">Simplex solver control parameters (not sure what these are for
         /// here)</param>
         [DllImport(LibraryPathGlpk, EntryPoint = "glp_get_obj_val", CallingConvention = CallingConvention.Cdecl)]
-        internal static extern void GlpGetObjectiveValue(IntPtr lp, ref GlpSimplexSolverControlParameters parm);
+        internal static extern double GlpGetObjectiveValue(IntPtr lp, ref GlpSimplexSolverControlParameters parm);
         /// <summary>
         /// Gets the number of columns in an LP file. After calling GlpReadProblem, this calls
         /// this to retrieve the size of the LP's column set in order for the caller to allocate
