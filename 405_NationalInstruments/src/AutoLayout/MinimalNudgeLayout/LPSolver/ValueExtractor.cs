@@ -66,7 +66,7 @@ namespace NationalInstruments.AutoLayout.MinimalNudgeLayout.LPSolver
                     return new SMRect(0, _node.Bounds.Y, _node.Bounds.Width, _node.Bounds.Height);
                 }
 
-                if (!_isExtractingXValue && parentStructure.DiagramOrder == DiagramOrder.Horizontal)
+                if (!_isExtractingXValue && parentStructure.DiagramOrder == DiagramOrder.Vertical)
                 {
                     return new SMRect(_node.Bounds.X, 0, _node.Bounds.Width, _node.Bounds.Height);
                 }
