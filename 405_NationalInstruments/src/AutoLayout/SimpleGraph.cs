@@ -265,6 +265,7 @@ namespace NationalInstruments.AutoLayout
                 if (_idToNodeMap.ContainsKey(node.Identifier))
                 {
                     _idToNodeMap.Remove(node.Identifier);
+                    _containerNodes.Remove(node as ContainerNode);
                     Nodes.Remove(node);
 
                     NodeDeleted(node);
