@@ -202,7 +202,7 @@ namespace NationalInstruments.AutoLayout
             _writer.WriteAttributeString("uniqueId", node.Identifier.ToString(CultureInfo.CurrentCulture));
             _writer.WriteAttributeString("nodeType", nodeType.ToString(CultureInfo.CurrentCulture));
 
-            string nodeMode = "doubleing";
+            string nodeMode = "Floating";
             // Loosely on either border takes precedence. Otherwise, any border that is not
             // Floating makes the node TightlyFitted. Only a node with both borders Floating keeps
             // the first value.
