@@ -100,6 +100,7 @@ namespace NationalInstruments.Controls.Shell
 			// does not run.
 			if (handle == IntPtr.Zero)
 			{
+				NativeWindowMethods.ShowWindow(_currentProcess.MainWindowHandle, ShowWindowCommand.Restore);
 				return;
 			}
 
