@@ -77,7 +77,7 @@ namespace NationalInstruments.Controls.Shell
                     newEvent.RoutedEvent = UIElement.MouseWheelEvent;
                     newEvent.Source = sender;
 
-                    (((FrameworkElement)sender).Parent as UIElement).RaiseEvent(newEvent);
+                    (((FrameworkElement)sender).Parent as UIElement)?.RaiseEvent(newEvent);
                 }
             }
         }
