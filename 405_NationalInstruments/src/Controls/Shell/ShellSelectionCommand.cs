@@ -28,6 +28,9 @@ namespace NationalInstruments.Controls.Shell
         private readonly Lazy<IList<IShellSelectionCommandCanExecuteBehavior>> _canExecuteBehaviors;
         private readonly Lazy<IList<IShellSelectionCommandErrorBehavior>> _errorBehaviors;
 
+        // Set while the visual attach is forwarded, so a nested attach on the same command returns at once.
+        private bool _attachingToVisual;
+
         /// <summary>
         /// Executes the command on the given selection.
         /// </summary>
@@ -441,11 +444,11 @@ namespace NationalInstruments.Controls.Shell
             finally
             {
                 CoreEventSource.Log.CommandStop(this);
-            }
 
-            foreach (var p in parameters)
-            {
-                p.Executing = false;
+                foreach (var p in parameters)
+                {
+                    p.Executing = false;
+                }
             }
         }
 
@@ -501,7 +504,21 @@ namespace NationalInstruments.Controls.Shell
         public virtual void AttachToVisual(PlatformVisual visual, ICommandParameter parameter, IEnumerable<IViewModel> selection, Composition.ICompositionHost host,
             DocumentEditSite site)
         {
-            AttachToVisual(visual.AsType<ICommandSourceEx>());
+            if (_attachingToVisual)
+            {
+                return;
+            }
+
+            _attachingToVisual = true;
+            try
+            {
+                AttachToVisual(visual.AsType<ICommandSourceEx>());
+            }
+            finally
+            {
+                _attachingToVisual = false;
+            }
+
             // A null parameter skips the selection attach; the attach behaviors are still called.
             var selectionParameter = parameter?.QueryService<SelectionCommandParameter>().FirstOrDefault();
             if (selectionParameter != null)
