@@ -233,6 +233,7 @@ namespace NationalInstruments.Controls.Shell
         internal void InitializeAsChildRow(int level, ShellTable owner, ShellTableRowDefinition definition,
             double rowIndent, IReadOnlyList<double> parentCellIndents, int parentAlternationIndex)
         {
+            Level = level;
             OwnerTable = owner;
             CanCollapse = definition.CanCollapse;
             IsGroupHeaderRow = level == 0 && definition.TopLevelIsGroupHeader;
@@ -319,18 +320,23 @@ namespace NationalInstruments.Controls.Shell
         protected override void ClearContainerForItemOverride(DependencyObject element, object item)
         {
             base.ClearContainerForItemOverride(element, item);
-            _rowDefinition = null;
-            _cellIndentsByColumn = null;
+            if (element == item || !(element is ShellTableRow row))
+            {
+                return;
+            }
 
-            this.ClearValue(CanCollapseProperty);
-            this.ClearValue(IsGroupHeaderRowProperty);
-            this.ClearValue(PaddingProperty);
-            this.ClearValue(OwnerTablePropertyKey);
-            this.ClearValue(CellDataPropertyKey);
-            this.ClearValue(ExpanderArrowIndentPropertyKey);
-            this.ClearValue(ParentAlternationIndexPropertyKey);
+            row._rowDefinition = null;
+            row._cellIndentsByColumn = null;
 
-            BindingOperations.ClearBinding(this, ItemsSourceProperty);
+            row.ClearValue(CanCollapseProperty);
+            row.ClearValue(IsGroupHeaderRowProperty);
+            row.ClearValue(PaddingProperty);
+            row.ClearValue(OwnerTablePropertyKey);
+            row.ClearValue(CellDataPropertyKey);
+            row.ClearValue(ExpanderArrowIndentPropertyKey);
+            row.ClearValue(ParentAlternationIndexPropertyKey);
+
+            BindingOperations.ClearBinding(row, ItemsSourceProperty);
         }
     }
 }
