@@ -126,7 +126,7 @@ namespace NationalInstruments.Core
         #endregion
 
         /// <summary>
-        /// This call takes no lock. It writes straight to the log file on the calling thread.
+        /// This call takes no shuffler lock. It writes straight to the log file on the calling thread.
         /// </summary>
         public void WriteLog(ScheduledActivity activity)
         {
@@ -405,6 +405,7 @@ namespace NationalInstruments.Core
     internal class ScheduledActivityShuffleLogger
     {
         private string _filePath;
+        private readonly object _writeLock = new object();
         private string _dateFormatForLog = "yyyy/MM/dd-HH:mm:ss.fff";
         private string GetShufflingHeader()
         {
@@ -476,7 +477,10 @@ namespace NationalInstruments.Core
             {
                 // Nothing is written outside debug or test mode, though the log folder is still
                 // created.
-                File.AppendAllText(_filePath, value);
+                lock (_writeLock)
+                {
+                    File.AppendAllText(_filePath, value);
+                }
             }
         }
 
