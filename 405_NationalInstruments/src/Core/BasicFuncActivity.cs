@@ -100,10 +100,9 @@ namespace NationalInstruments.Core
             Func<CancellationToken, bool> func) 
             : base(affinities,
                 priority,
+                cancellationToken,
                 description)
         {
-            // The cancellationToken parameter is not passed to the base constructor here, so
-            // OnDoWork receives the base class's CancellationToken rather than this argument.
             _isValid = isValid;
             _func = func;
         }
