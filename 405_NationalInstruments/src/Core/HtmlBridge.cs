@@ -276,9 +276,9 @@ namespace NationalInstruments.Core
         /// <param name="loadComplete"></param>
         public void WaitForCodeLoaded(Action loadComplete)
         {
-            // This action joins the code-load queue, which runs in order behind any queued
-            // addServerCode requests.
-            _codeLoadActions.Add(loadComplete);
+            // This action joins the binding queue, which runs only once the page is ready and
+            // every requested server code module has reported that it loaded.
+            _bindingActions.Add(loadComplete);
             ProcessBacklog();
         }
 
