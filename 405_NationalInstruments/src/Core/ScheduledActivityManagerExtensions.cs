@@ -558,11 +558,11 @@ namespace NationalInstruments.Core
             {
                 if (isValid())
                 {
-                    action();
+                    return action();
                 }
 
-                // The task is completed whether or not isValid passed, and it is not cancelled
-                // when isValid fails. Callers cannot tell from this task whether the action ran.
+                // When isValid fails the task is already completed, and it is not cancelled.
+                // Callers cannot tell from this task whether the action ran.
                 return AsyncHelpers.CompletedTask;
             }
 
