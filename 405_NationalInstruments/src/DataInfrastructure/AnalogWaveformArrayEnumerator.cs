@@ -22,8 +22,8 @@ namespace NationalInstruments.DataInfrastructure
         {
             get
             {
-                // The table is as tall as the longest waveform. Max throws on an empty array.
-                return _waveformArray.Max(wfm => GetNumberOfRowsForWaveform(wfm));
+                // The table is as tall as the longest waveform. An empty array has zero rows.
+                return _waveformArray.Select(wfm => GetNumberOfRowsForWaveform(wfm)).DefaultIfEmpty(0).Max();
             }
         }
 
@@ -82,7 +82,7 @@ namespace NationalInstruments.DataInfrastructure
         public override IDataDeserializer CreateDeserializer(EnumeratedElementCollection input)
         {
             // A null first line is rejected here before its Count is read.
-            if (input == null || input.First() == null)
+            if (input == null || input.FirstOrDefault() == null)
             {
                 return null;
             }
