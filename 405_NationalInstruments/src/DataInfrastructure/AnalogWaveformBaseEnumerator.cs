@@ -307,9 +307,11 @@ namespace NationalInstruments.DataInfrastructure
             {
                 PrecisionDateTime timestamp;
 
+                bool hasTimeStamp = !String.IsNullOrEmpty(timeStampLines[plane + 1]);
+
                 bool success = PrecisionDateTime.TryParse(timeStampLines[plane + 1], out timestamp);
 
-                if (!success)
+                if (hasTimeStamp && !success)
                 {
                     return null;
                 }
@@ -344,7 +346,9 @@ namespace NationalInstruments.DataInfrastructure
 
                 // Timing is always rebuilt as a regular interval from the parsed interval and
                 // start time.
-                waveforms[plane / 2].PrecisionTiming = PrecisionWaveformTiming.CreateWithRegularInterval(new PrecisionTimeSpan(time), timestamp);
+                waveforms[plane / 2].PrecisionTiming = hasTimeStamp
+                    ? PrecisionWaveformTiming.CreateWithRegularInterval(new PrecisionTimeSpan(time), timestamp)
+                    : PrecisionWaveformTiming.CreateWithRegularInterval(new PrecisionTimeSpan(time));
 
                 rawData[plane / 2] = new T[rows - 4];
             }
