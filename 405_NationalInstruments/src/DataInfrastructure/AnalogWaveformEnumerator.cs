@@ -146,7 +146,7 @@ namespace NationalInstruments.DataInfrastructure
         /// <returns>An instance of <see cref="AnalogWaveformEnumerator{T}"/> if it is a valid waveform, otherwise null.</returns>
         public override IDataDeserializer CreateDeserializer(EnumeratedElementCollection input)
         {
-            if (input != null)
+            if (input != null && input.Any())
             {
                 // Format has 2 columns width and the rest is the channel, unit, sample
                 if (input.First().Count == 2 &&
