@@ -241,6 +241,10 @@ namespace NationalInstruments.DataInfrastructure
         /// <returns> ParsedCSVData. Returns null if file is malformed or not representative of numeric single dimension array</returns>
         public virtual object ParseInput()
         {
+            if (!_input.Any())
+            {
+                return null;
+            }
             // First() throws on empty input, so multipleRows is always true once this line has
             // run.
             int dim1 = _input.First().Count;
@@ -280,13 +284,16 @@ namespace NationalInstruments.DataInfrastructure
             }
             else
             {
-                // The width comes from the first row only, so a wider later row overruns the
-                // array.
+                // The width comes from the first row only, so a wider later row is rejected.
                 object[,] double2DArray = new object[_input.Count, dim1];
                 int i = 0;
                 ValriTor elementType = PFTypes.Unknown;
                 foreach (IList<string> row in _input)
                 {
+                    if (row.Count > dim1)
+                    {
+                        return null;
+                    }
                     int j = 0;
                     foreach (string elementData in row)
                     {
