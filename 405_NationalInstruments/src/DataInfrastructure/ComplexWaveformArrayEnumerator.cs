@@ -23,8 +23,8 @@ namespace NationalInstruments.DataInfrastructure
         {
             get 
             {
-                // The table is as tall as the longest waveform. Max throws on an empty array.
-                return _waveformArray.Max(wfm => GetNumberOfRowsForWaveform(wfm));
+                // The table is as tall as the longest waveform. An empty array has no rows.
+                return _waveformArray.Select(wfm => GetNumberOfRowsForWaveform(wfm)).DefaultIfEmpty(0).Max();
             }
         }
 
