@@ -90,16 +90,21 @@ namespace NationalInstruments.DataInfrastructure
             // callers who stop iterating early.
             _activeEnumerators.Add(rowEnumerator);
 
-            while (rowEnumerator.MoveNext())
+            try
             {
-                IList<string> elements = GetElementsForRow(rowEnumerator.Current, rowNum, numColsInLastRow);
-                numColsInLastRow = elements.Count;
-                yield return elements;
-                rowNum++;
+                while (rowEnumerator.MoveNext())
+                {
+                    IList<string> elements = GetElementsForRow(rowEnumerator.Current, rowNum, numColsInLastRow);
+                    numColsInLastRow = elements.Count;
+                    yield return elements;
+                    rowNum++;
+                }
             }
-
-            rowEnumerator.Dispose();
-            _activeEnumerators.Remove(rowEnumerator);
+            finally
+            {
+                rowEnumerator.Dispose();
+                _activeEnumerators.Remove(rowEnumerator);
+            }
         }
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
