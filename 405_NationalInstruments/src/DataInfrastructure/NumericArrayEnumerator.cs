@@ -73,9 +73,12 @@ namespace NationalInstruments.DataInfrastructure
         public override object ParseInput()
         {
             // for now support only single dimension or single line
+            if (!_input.Any())
+            {
+                return null;
+            }
             int dim1 = _input.First().Count;
-            // First() is evaluated before the Any() check, so an empty input throws rather than
-            // falling through to the else branch.
+            // An empty input is rejected with null before First() is evaluated.
             if (_input.Any() && dim1 == 1)
             {
                 // One row per element. For example, 4 rows of a single cell give a T[4].
@@ -96,13 +99,17 @@ namespace NationalInstruments.DataInfrastructure
             else
             {
                 // The width is taken from the first row only. A later row with more cells than
-                // dim1 would index past the array bounds.
+                // dim1 rejects the whole table with null.
                 T[,] double2DArray = new T[_input.Count, dim1];
                 int i = 0;
                 // Rows are enumerated as List<string> here, so every row must have that runtime
                 // type or the cast fails.
                 foreach (List<string> row in _input)
                 {
+                    if (row.Count > dim1)
+                    {
+                        return null;
+                    }
                     int j = 0;
                     foreach (string elementData in row)
                     {
