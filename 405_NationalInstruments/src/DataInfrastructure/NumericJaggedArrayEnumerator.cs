@@ -52,8 +52,8 @@ namespace NationalInstruments.DataInfrastructure
             IList<string> previousRow = null;
             foreach (IList<string> elementFromCSV in _input)
             {
-                // Columns are indexed against previousRow as well, so every row is expected to be
-                // at least as wide as the row before it.
+                // Columns are checked against previousRow as well; a value past the end of the row
+                // before it counts as a value under an empty cell.
                 for (int column = 0; column < elementFromCSV.Count; column++)
                 {
                     string element = elementFromCSV[column];
@@ -64,7 +64,7 @@ namespace NationalInstruments.DataInfrastructure
                     {
                         // If the previous row exists and this row doesn't contain a match up for the previous row, consider the file invalid.
                         // in CSV, every row must contain the same number of columns regardless of whether those elements contain data or not
-                        if (previousRow != null && string.IsNullOrEmpty(previousRow[column]))
+                        if (previousRow != null && (column >= previousRow.Count || string.IsNullOrEmpty(previousRow[column])))
                         {
                             // A value under an empty cell means that column's array had already
                             // ended, so the input cannot be a jagged array; null tells the caller
