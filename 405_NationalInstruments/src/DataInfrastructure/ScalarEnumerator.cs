@@ -94,7 +94,7 @@ namespace NationalInstruments.DataInfrastructure
         public IDataDeserializer CreateDeserializer(EnumeratedElementCollection input)
         {
             // The input must have at most two rows, and its first row must have exactly one cell.
-            if (input == null || input.ElementAtOrDefault(2) != null || input.First().Count != 1)
+            if (input == null || !input.Any() || input.ElementAtOrDefault(2) != null || input.First().Count != 1)
             {
                 return null;
             }
