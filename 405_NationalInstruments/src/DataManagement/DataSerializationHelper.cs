@@ -147,12 +147,12 @@ namespace NationalInstruments.DataManagement
                 return dblval;
             }
 
-            // Only the outer quotes are removed; doubled inner quotes written by ScalarToString
-            // are not collapsed back.
+            // The outer quotes are removed and doubled inner quotes written by ScalarToString
+            // are collapsed back.
             if (serializedValue.Length >= 2 && serializedValue.StartsWith("\"", StringComparison.OrdinalIgnoreCase) && serializedValue.EndsWith("\"", StringComparison.OrdinalIgnoreCase))
             {
                 foundType = PFTypes.String;
-                return serializedValue.Substring(1, serializedValue.Length - 2);
+                return serializedValue.Substring(1, serializedValue.Length - 2).Replace("\"\"", "\"");
             }
 
             bool boolval;
