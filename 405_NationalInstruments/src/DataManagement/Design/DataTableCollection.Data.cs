@@ -211,9 +211,9 @@ namespace NationalInstruments.DataManagement.Design
             throw new System.NotImplementedException();
         }
 
-        bool IList.IsReadOnly => false;
+        bool IList.IsReadOnly => true;
 
-        bool IList.IsFixedSize => false;
+        bool IList.IsFixedSize => true;
 
         #endregion
 
