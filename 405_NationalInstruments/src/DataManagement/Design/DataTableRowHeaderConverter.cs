@@ -31,7 +31,9 @@ namespace NationalInstruments.DataManagement.Design
             Log.Assert(3769212158, values.Length == 3, "Invalid values in DataTableRowHeaderConverter");
 
             // Before the binding resolves, the header is shown blank.
-            if (ReferenceEquals(values[0], DependencyProperty.UnsetValue))
+            if (ReferenceEquals(values[0], DependencyProperty.UnsetValue)
+                || ReferenceEquals(values[1], DependencyProperty.UnsetValue)
+                || ReferenceEquals(values[2], DependencyProperty.UnsetValue))
             {
                 return string.Empty;
             }
