@@ -183,8 +183,11 @@ namespace NationalInstruments.DataTypes
         {
             // Returns null for types that were not converted from .NET, or that were not cached
             // because of an invalid key.
-            _convertedValriTorToDotNetType.TryGetValue(type, out var resultType);
-            return resultType;
+            lock (_convertedTypeLock)
+            {
+                _convertedValriTorToDotNetType.TryGetValue(type, out var resultType);
+                return resultType;
+            }
         }
 
         /// <summary>
