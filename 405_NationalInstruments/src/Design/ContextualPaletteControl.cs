@@ -81,8 +81,6 @@ namespace NationalInstruments.Design
             DocumentEditControl documentEditControl,
             UIPosition position)
         {
-            // Focus is taken at once so that Escape reaches OnKeyDown.
-            Focus();
             DragAndDrop = new PaletteDragAndDrop { DocumentEditControl = documentEditControl };
             ContextualPaletteControlViewModel vm = new ContextualPaletteControlViewModel(
                 visualViewModel,
@@ -147,6 +145,8 @@ namespace NationalInstruments.Design
             DocumentEditControl.PreviewMouseLeftButtonDown += DocumentEditControlOnPreviewMouseLeftButtonDown;
             DocumentEditControl.IsVisibleChanged += DocumentEditControlOnVisibilityChanged;
             PreviewMouseMove += MenuPaletteOnPreviewMouseMove;
+            // Focus is taken once loaded so that Escape reaches OnKeyDown.
+            Focus();
         }
 
         private void OnUnloaded(object sender, RoutedEventArgs args)
@@ -454,9 +454,12 @@ namespace NationalInstruments.Design
             var viewElement = selected as IViewElement;
             if (viewElement != null)
             {
-                // If the parent is not a Diagram, parent is null. TryGetVisualForModel is then
-                // called with null below.
+                // If the parent is not a Diagram, parent is null and no drag begins.
                 parent = viewElement.GetParent() as Diagram;
+                if (parent == null)
+                {
+                    return;
+                }
                 center = viewElement.Bounds.Center;
             }
             else
