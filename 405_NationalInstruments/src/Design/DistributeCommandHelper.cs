@@ -471,7 +471,7 @@ namespace NationalInstruments.Design
         /// </summary>
         private static float SnapToGrid(float point)
         {
-            float pointAfterMod = 5 - (point % 5);
+            float pointAfterMod = 5 - (((point % 5) + 5) % 5);
             if (pointAfterMod != 5)
             {
                 point = point + pointAfterMod;
