@@ -63,7 +63,7 @@ namespace NationalInstruments.Design
         private static void CommandOperation(object x, Action<ICollection<IPaletteItemViewModel>, IPaletteItemViewModel> paletteItemAction)
         {
             var commandParameter = x as FavoritesCommandParameter;
-            if(commandParameter != null)
+            if(commandParameter != null && commandParameter.Favorites != null)
             {
                 paletteItemAction(commandParameter.Favorites, commandParameter.ViewModel);
                 if (commandParameter.Favorites != null)
