@@ -61,7 +61,7 @@ namespace NationalInstruments.Design
             // nothing.
             var selected = site.ActiveSelection.OfType<MethodCallViewModel>().FirstOrDefault();
 
-            if (selected is null)
+            if (selected is null || selected.Target is null)
             {
                 return;
             }
