@@ -113,6 +113,7 @@ namespace NationalInstruments.Design
             if (modelElement == Model)
             {
                 TransactionManager.NotificationManager.RemoveObserver(null, this);
+                _modePalette.NotificationManager.RemoveObserver(null, this);
             }
 
             return base.ModelDetached(modelElement);
