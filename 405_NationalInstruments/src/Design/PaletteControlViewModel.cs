@@ -917,6 +917,10 @@ namespace NationalInstruments.Design
 		{
 			IsPaletteLoaded = true;
 
+			if (DesignerEditControlViewModel != null)
+			{
+				DesignerEditControlViewModel.EditingRoots.CollectionChanged -= OnRootCollectionChanged;
+			}
 			DesignerEditControlViewModel = viewModel;
 
 			_defaultOwningMocViewModel = viewModel;
@@ -930,7 +934,8 @@ namespace NationalInstruments.Design
             // store palette base for later lookups - shouldn't change from this point onwards
 		    _paletteBase = viewModel.DocumentEditControlViewModel.PaletteIdentifier;
 
-			// This subscribes on every call without first unsubscribing.
+			// Any earlier subscription was removed above, so this subscribes only once.
+			DesignerEditControlViewModel.EditingRoots.CollectionChanged -= OnRootCollectionChanged;
 			DesignerEditControlViewModel.EditingRoots.CollectionChanged += OnRootCollectionChanged;
 
 			if (_initialCreation)
@@ -1021,7 +1026,7 @@ namespace NationalInstruments.Design
 
             // SelectedPalette must not be null here when smashed and hiding, because its Parent is
             // read.
-            if (IsSmashed && !IsSubPaletteVisible && SelectedPalette.Parent != null)
+            if (IsSmashed && !IsSubPaletteVisible && SelectedPalette != null && SelectedPalette.Parent != null)
             {
                 // if we are going back up the palette (empty space) after having gone down via double click
                 SelectedPalette = SelectedPalette.Parent;
@@ -1490,7 +1495,7 @@ namespace NationalInstruments.Design
 
                     iconsPerMoC[counter] = numIconsForCurrPalette;
                     totalNumberOfIcons += numIconsForCurrPalette;
-                    maxNumberOfColumns = Math.Max(maxNumberOfColumns, numIconsForCurrPalette);
+                    maxNumberOfColumns = Math.Min(MaxNumberOfColumns, Math.Max(maxNumberOfColumns, numIconsForCurrPalette));
                     ++counter;
                 }
             }
