@@ -83,10 +83,17 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
                 _stringValue = value;
                 if (ValueType.Int == ValueType)
                 {
-                    // A non-numeric or out-of-range ini value throws here. Because this runs from
-                    // the static constructor, that surfaces as a TypeInitializationException, and
-                    // every later use of Options fails.
-                    _intValue = int.Parse(value, CultureInfo.InvariantCulture);
+                    // A non-numeric or out-of-range ini value falls back to the default value.
+                    int parsedValue;
+                    if (int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out parsedValue))
+                    {
+                        _intValue = parsedValue;
+                    }
+                    else
+                    {
+                        _stringValue = _defaultValue;
+                        _intValue = int.Parse(_defaultValue, CultureInfo.InvariantCulture);
+                    }
                 }
                 else if (ValueType.Bool == ValueType)
                 {
@@ -363,7 +370,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
             string value;
             // A key missing from the file, or a missing file as far as Read reports it, gets the
             // default value. A key that is present but empty goes through SetValue, and an empty
-            // Int value throws.
+            // Int value falls back to the default.
             if (iniFile.Read(_configEntries[idx].KeyName, out value))
             {
                 // The array element is changed in place. Copying the struct to a local variable
