@@ -197,6 +197,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
             var envoyDependencyName = envoy.MakeRelativeDependencyName().ToUserVisibleString();
 
             NationalInstruments.Compiler.IExecutionService componentExecutionServiceToRemove;
+            bool permissionsChanged;
             using (_lockForLockedState.Acquire())
             {
                 componentExecutionServiceToRemove = _memberExecutionServices.FirstOrDefault(e => e.AssociatedEnvoy == envoy);
@@ -205,8 +206,11 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
                 // nothing and no handlers are detached.
                 _memberExecutionServices.Remove(componentExecutionServiceToRemove);
                 _reservedMemberEnvoys.Remove(envoy);
-                _lockedEnvoyNames.Remove(envoyDependencyName);
+                permissionsChanged = _lockedEnvoyNames.Remove(envoyDependencyName) && !IsLocked;
             }
+
+            if (permissionsChanged)
+                NotifyPermissionsPropertyChanged();
 
             if (componentExecutionServiceToRemove != null)
             {
@@ -358,8 +362,16 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         public void ComponentRemoved(Element owner, Element oldComponent, TransactionItem transactionItem)
         {
             var oldComponentEnvoy = oldComponent as Envoy;
-            // Removal drops any lock, reservation and subscriptions for the removed member.
-            StopObservingExecutionService(oldComponentEnvoy);
+            if (oldComponentEnvoy != null)
+            {
+                if (oldComponentEnvoy.IsTargetScopingEnvoy())
+                {
+                    oldComponentEnvoy.RemoveObserver(this);
+                }
+
+                // Removal drops any lock, reservation and subscriptions for the removed member.
+                StopObservingExecutionService(oldComponentEnvoy);
+            }
         }
 
         public bool ModelDetached(Element modelElement)
