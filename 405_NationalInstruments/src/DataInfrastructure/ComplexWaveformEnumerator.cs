@@ -89,6 +89,7 @@ namespace NationalInstruments.DataInfrastructure
             // Only a table whose first row has exactly two fields is accepted, which is one
             // label/value pair and so a single waveform.
             if (input != null
+                && input.Any()
                 && input.First().Count == 2
                 && RepresentsWaveform(input, 0))
             {
