@@ -86,12 +86,11 @@ namespace NationalInstruments.DataInfrastructure
         /// <inheritdoc />
         public override IDataDeserializer CreateDeserializer(EnumeratedElementCollection input)
         {
-            if (input == null)
+            if (input == null || !input.Any())
             {
                 return null;
             }
 
-            // First throws on an empty collection.
             var firstLineNumber = input.First().Count;
 
             // The first line needs an even count of at least 4, which is two columns per waveform.
