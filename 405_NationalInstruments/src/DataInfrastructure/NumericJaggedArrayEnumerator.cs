@@ -156,12 +156,12 @@ namespace NationalInstruments.DataInfrastructure
         /// <returns>An instance of <see cref="IDataDeserializer"/> if it is a valid numeric Jagged array, otherwise null.</returns>
         public override IDataDeserializer CreateDeserializer(EnumeratedElementCollection input)
         {
-            if (input == null)
+            if (input == null || !input.Any())
             {
                 return null;
             }
             // A single column cannot be told apart from a 1D array, so at least two columns are
-            // required. First() throws on an empty collection, so input is expected to hold a row.
+            // required.
             if (input.First().Count < 2)
             {
                 return null;
