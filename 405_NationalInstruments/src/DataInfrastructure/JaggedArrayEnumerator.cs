@@ -265,7 +265,7 @@ namespace NationalInstruments.DataInfrastructure
         public override IDataDeserializer CreateDeserializer(EnumeratedElementCollection input)
         {
             // there shouldn't be any input with only one column
-            if (input == null || input.First().Count < 2)
+            if (input == null || !input.Any() || input.First().Count < 2)
             {
                 return null;
             }
