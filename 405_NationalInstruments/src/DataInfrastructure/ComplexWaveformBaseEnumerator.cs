@@ -93,11 +93,13 @@ namespace NationalInstruments.DataInfrastructure
             {
                 PrecisionDateTime timestamp;
 
-                // A timestamp that does not parse rejects the whole table rather than producing a
-                // waveform with no start time.
+                // A timestamp that does not parse rejects the whole table; an empty cell is a
+                // waveform written without a timestamp.
+                bool hasTimeStamp = !System.String.IsNullOrEmpty(timeStampLines[plane + 1]);
+
                 bool success = PrecisionDateTime.TryParse(timeStampLines[plane + 1], out timestamp);
 
-                if (!success)
+                if (hasTimeStamp && !success)
                 {
                     return null;
                 }
@@ -135,7 +137,9 @@ namespace NationalInstruments.DataInfrastructure
 
                 // Timing is always rebuilt as a regular interval, even when the written interval
                 // was 0 because the source timing was irregular.
-                waveforms[plane / 2].PrecisionTiming = PrecisionWaveformTiming.CreateWithRegularInterval(new PrecisionTimeSpan(time), timestamp);
+                waveforms[plane / 2].PrecisionTiming = hasTimeStamp
+                    ? PrecisionWaveformTiming.CreateWithRegularInterval(new PrecisionTimeSpan(time), timestamp)
+                    : PrecisionWaveformTiming.CreateWithRegularInterval(new PrecisionTimeSpan(time));
 
                 rawData[plane / 2] = new T[rows - 4];
             }
