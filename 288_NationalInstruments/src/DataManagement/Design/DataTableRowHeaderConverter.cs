@@ -32,7 +32,7 @@ namespace NationalInstruments.DataManagement.Design
 			Log.Assert(3769212158, values.Length == 3, "Invalid values in DataTableRowHeaderConverter");
 
 			// parent control unable to bind index
-			if (values[0] == DependencyProperty.UnsetValue)
+			if (values[0] == DependencyProperty.UnsetValue || values[1] == DependencyProperty.UnsetValue || values[2] == DependencyProperty.UnsetValue)
 			{
 				return string.Empty;
 			}
