@@ -708,6 +708,10 @@ namespace NationalInstruments.Restricted.Design
         public void InitializePaletteForDesigner(DesignerEditControlViewModel viewModel)
         {
             IsDockedPaletteLoaded = true;
+            if (DesignerEditControlViewModel != null)
+            {
+                DesignerEditControlViewModel.EditingRoots.CollectionChanged -= OnRootCollectionChanged;
+            }
             DesignerEditControlViewModel = viewModel;
             _defaultOwningMocViewModel = viewModel;
 
@@ -816,9 +820,8 @@ namespace NationalInstruments.Restricted.Design
         public void ToggleVisibility()
         {
             IsSubPaletteVisible = !IsSubPaletteVisible;
-            // When a smashed sub-palette is closed, the selection moves up one level. This assumes
-            // SelectedPalette is non-null.
-            if (IsSmashed && !IsSubPaletteVisible && SelectedPalette.Parent != null)
+            // When a smashed sub-palette is closed, the selection moves up one level.
+            if (IsSmashed && !IsSubPaletteVisible && SelectedPalette != null && SelectedPalette.Parent != null)
             {
                 SelectedPalette = SelectedPalette.Parent;
             }
