@@ -155,7 +155,7 @@ namespace NationalInstruments.DataInfrastructure
                     {
                         // A value below an empty cell in the same column is rejected, because a
                         // column's empties may only appear after its last value.
-                        if (rowGoingUp != null && String.IsNullOrEmpty(rowGoingUp[i]))
+                        if (rowGoingUp != null && (i >= rowGoingUp.Count || String.IsNullOrEmpty(rowGoingUp[i])))
                         {
                             return null; // jagged arrays can only have empty values at end
                         }
