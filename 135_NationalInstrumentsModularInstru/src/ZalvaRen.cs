@@ -914,9 +914,8 @@ namespace NationalInstruments.ModularInstruments.ZalvaRen
 			}
 			
 			// With ignoreWarningMessage set, only Code is compared, so two warnings with different
-			// prefixed text still match; this path dereferences warning directly and throws on
-			// null, unlike the == path.
-			return warning.Code.Equals(this.Code);
+			// prefixed text still match; a null warning is unequal, as on the == path.
+			return !object.ReferenceEquals(warning, null) && warning.Code.Equals(this.Code);
 		}
 		/// <summary>
 		/// Determines whether the two specified objects are equal.
