@@ -99,6 +99,7 @@ namespace NationalInstruments.Controls.Shell
             // The same collection instance is kept across template changes, so items added before
             // the template loads still appear.
             _combo.ItemsSource = _infos;
+            if (EnumType != null) UpdateComboBoxValue();
         }
 
         /// <summary>
