@@ -270,9 +270,12 @@ namespace NationalInstruments.Core
         /// <inheritdoc />
         public void WaitForCodeLoaded(Action loadComplete)
         {
-            // Runs on the next backlog pass that finds the document ready, which may be right
-            // away. It does not wait for pending server code.
-            _codeLoadActions.Add(loadComplete);
+            // Runs on the next backlog pass that finds the document ready and no server code
+            // pending, which may be right away.
+            lock (_bindingActions)
+            {
+                _bindingActions.Add(loadComplete);
+            }
             ProcessBacklog();
         }
 
