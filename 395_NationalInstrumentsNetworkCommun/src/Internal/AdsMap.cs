@@ -93,7 +93,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
         {
             // The comparer must stay case-insensitive so that AddService merges entries and
             // RemoveService finds them whatever the casing.
-            _ads = new Dictionary<string, AdsMapValue>(StringComparer.Create(CultureInfo.CurrentCulture, true));
+            _ads = new Dictionary<string, AdsMapValue>(StringComparer.OrdinalIgnoreCase);
         }
 
         #endregion
