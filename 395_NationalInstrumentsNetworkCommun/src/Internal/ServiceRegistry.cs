@@ -24,7 +24,7 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Internal
         {
             _mutex = new CriticalSection(ValidateMutexOrdering);
             _connectionManager = manager;
-            _services = new Dictionary<string, ServiceRecord>(StringComparer.Create(CultureInfo.CurrentCulture, true));
+            _services = new Dictionary<string, ServiceRecord>(StringComparer.OrdinalIgnoreCase);
             _listening = false;
         }
 
