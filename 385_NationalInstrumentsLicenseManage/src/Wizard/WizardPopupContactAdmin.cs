@@ -546,7 +546,12 @@ namespace NationalInstruments.LicenseManagement.UI.Wizard
         private void UpdateServerLicensingInfo(IServer networkServer)
         {
             DrawingControl.SuspendDrawing(pnlServerLicenses);
+            var oldEntries = scrollableControl.Controls.Cast<Control>().ToList();
             scrollableControl.Controls.Clear();
+            foreach (var oldEntry in oldEntries)
+            {
+                oldEntry.Dispose();
+            }
             foreach (var licenseDisplayNameToCheckoutResult in popupModel.GetLicenseDisplayNameToCheckoutResultPairs(networkServer))
             {
                 var licensingInfoNameEntry = CreateServerLicensingInfoListEntry(licenseDisplayNameToCheckoutResult.Key, ListEntryType.LicenseName, scrollableControl.Width);
