@@ -12,8 +12,14 @@ namespace NationalInstruments.MeasurementStudio.Msl
         {
             var classLibraryRegistryValues = new List<AssemblyLocation>();
 
-            SearchKey(RegistryService.MStudioComponentClassLibraryKey, classLibraryRegistryValues);
-            SearchKey(RegistryService.MicrosoftDotNetFrameworkKey, classLibraryRegistryValues);
+            using (var componentKey = RegistryService.MStudioComponentClassLibraryKey)
+            {
+                SearchKey(componentKey, classLibraryRegistryValues);
+            }
+            using (var frameworkKey = RegistryService.MicrosoftDotNetFrameworkKey)
+            {
+                SearchKey(frameworkKey, classLibraryRegistryValues);
+            }
 
             var distinctClassLibraryPaths =
                 classLibraryRegistryValues
