@@ -32,7 +32,10 @@ namespace NationalInstruments.DotNET.Common
 		public static DotNETComponentList LoadComponents(bool isExistingProject)
 		{
 			List<AssemblyLocation> locations = new List<AssemblyLocation>();
-			AssemblyRegistrySearch.SearchKey(RegistryService.MStudioComponentClassLibraryKey, locations);
+			using (var classLibraryKey = RegistryService.MStudioComponentClassLibraryKey)
+			{
+				AssemblyRegistrySearch.SearchKey(classLibraryKey, locations);
+			}
 			List<string> folders = locations.ConvertAll(location => location.Path);
 
 			DotNETComponentList components = new DotNETComponentList();
