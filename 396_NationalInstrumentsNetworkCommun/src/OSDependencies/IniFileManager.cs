@@ -261,12 +261,14 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.DSC.OSDependencies
             {
                 try
                 {
-                    // Only format errors are caught. Out-of-range text throws OverflowException on
-                    // this framework.
+                    // Out-of-range text makes the read fail.
                     value = double.Parse(strValue, CultureInfo.InvariantCulture);
                     return true;
                 }
                 catch (FormatException)
+                {
+                }
+                catch (OverflowException)
                 {
                 }
             }
