@@ -206,8 +206,9 @@ namespace NationalInstruments.NetworkVariable.Internal.WebForms
 
 		void OnConnectCompleted(ConnectCompletedEventArgs e)
 		{
-			if (ConnectCompleted != null)
-				ConnectCompleted(this, e);
+			EventHandler<ConnectCompletedEventArgs> handler = ConnectCompleted;
+			if (handler != null)
+				handler(this, e);
 		}
 	}
 }
