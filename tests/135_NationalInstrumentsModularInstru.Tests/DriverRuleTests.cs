@@ -1,12 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using NationalInstruments.ModularInstruments.ZalvaRen.Internal;
+using NationalInstruments.ModularInstruments.ZalvaRen.Restricted;
 using Xunit;
 
 namespace NationalInstruments.ModularInstruments.ZalvaRen.Tests
 {
-    /// <summary>The rules the driver's calls rest on: enum conversions, warnings, terminals and attribute numbers.</summary>
+    /// <summary>The rules the driver's calls rest on: enum conversions, warnings, terminals, attribute numbers and cached results.</summary>
     public class DriverRuleTests
     {
         [Theory]
@@ -44,6 +46,30 @@ namespace NationalInstruments.ModularInstruments.ZalvaRen.Tests
             Assert.Equal(DCPowerWarning.MeasurementOverRangeWarningCode, overRange.Code);
             Assert.Equal(DCPowerWarning.UnexpectedDriverWarningCode, unknown.Code);
             Assert.EndsWith(": other", unknown.Text);
+        }
+
+        [Fact]
+        public void AWarningComparedByCodeAloneIsUnequalToNoWarning()
+        {
+            DCPowerWarning warning = DCPowerWarning.CreateWarning(1073364992L, "over range");
+
+            Assert.False(warning.Equals(null, true));
+            Assert.True(warning.Equals(DCPowerWarning.CreateWarning(1073364992L, "other text"), true));
+        }
+
+        [Fact]
+        public void CachedResultsWithEqualContentsAreOneSetEntry()
+        {
+            var set = new HashSet<DCPowerCachedLCRMeasurementResult> { CachedResult() };
+
+            Assert.True(CachedResult() == CachedResult());
+            Assert.Contains(CachedResult(), set);
+            Assert.False(set.Add(CachedResult()));
+        }
+
+        private static DCPowerCachedLCRMeasurementResult CachedResult()
+        {
+            return new DCPowerCachedLCRMeasurementResult(new ulong[] { 1, 2 }, new[] { 3 }, new[] { 4 }, new NILCRMeasurement[2]);
         }
 
         [Fact]

@@ -81,6 +81,29 @@ namespace NationalInstruments.Tests.ComponentEditor
             Assert.True(shown.IsChecked);
         }
 
+        [Fact]
+        public void RemovingTheDefaultConfigurationMakesARemainingOneTheDefault()
+        {
+            var component = (ComponentDefinition)CreateComponent().ReferenceDefinition;
+            var removed = component.DefaultConfiguration;
+            ComponentConfiguration remaining = null;
+            component.TransactionManager.TransactTopLevel("Add configuration", TransactionPurpose.User,
+                () => remaining = component.AddComponentConfiguration("Release"));
+
+            component.TransactionManager.TransactTopLevel("Remove configuration", TransactionPurpose.User,
+                () => Assert.True(component.RemoveComponentConfiguration(removed)));
+
+            Assert.Same(remaining, component.DefaultConfiguration);
+        }
+
+        [Fact]
+        public void ItemPropertiesThatDifferOnlyInTheirOutputFolderAreNotTheSame()
+        {
+            var properties = new ComponentItemProperties { OverridingOutputFolder = "Output" };
+
+            Assert.False(ComponentItemProperties.HasSameValues(properties, ComponentItemProperties.Default));
+        }
+
         private static Envoy CreateComponent()
         {
             var project = new Project(CreateHost(), null, null);

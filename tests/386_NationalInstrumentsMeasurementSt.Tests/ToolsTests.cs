@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
+using System.Reflection;
 using Microsoft.Win32;
 using NationalInstruments.MeasurementStudio.ComponentModel;
 using NationalInstruments.MeasurementStudio.IO;
@@ -69,6 +71,17 @@ namespace NationalInstruments.MeasurementStudio.Tests
             Assert.Equal("Spaces per tab.", descriptor.Description);
             Assert.Equal(typeof(int), descriptor.PropertyType);
         }
+
+        [Fact]
+        public void AnOptionWithoutAValueIsShownAndSavedAsItsDeclaredType()
+        {
+            var option = new VsOption<string>("Header", "Editor", "Text put at the top of a file.", null);
+
+            Assert.Equal(typeof(string), option.PropertyDescriptor.PropertyType);
+            option.SaveToRegistryStorage(_key);
+
+            Assert.Equal(string.Empty, _key.OpenSubKey(@"Measurement Studio\Editor").GetValue("Header"));
+        }
     }
 
     public class MeasurementStudioLibraryTests : IDisposable
@@ -106,6 +119,22 @@ namespace NationalInstruments.MeasurementStudio.Tests
             Assert.Equal(typeof(ParameterCheck).Assembly.GetName().Name, component.Assembly.Name);
             // The target framework is read from the assembly in a domain of its own.
             Assert.Equal(new Version(4, 8), component.Assembly.TargetFrameworkVersion);
+        }
+
+        [Fact]
+        public void AComponentWhoseAssemblyCannotBeReadGetsNoFrameworkOfTheOneBefore()
+        {
+            var readable = new DotNETComponent();
+            readable.Assembly.Path = typeof(ParameterCheck).Assembly.Location;
+            var unreadable = new DotNETComponent();
+            unreadable.Assembly.Path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".dll");
+
+            typeof(DotNETComponent).Assembly.GetType("NationalInstruments.MeasurementStudio.Msl.AssemblyMetadataResolver")
+                .GetMethod("ProcessAssemblyMetadata", BindingFlags.Static | BindingFlags.NonPublic, null, new[] { typeof(IList<DotNETComponent>) }, null)
+                .Invoke(null, new object[] { new List<DotNETComponent> { readable, unreadable } });
+
+            Assert.Equal(new Version(4, 8), readable.Assembly.TargetFrameworkVersion);
+            Assert.Null(unreadable.Assembly.TargetFrameworkVersion);
         }
     }
 

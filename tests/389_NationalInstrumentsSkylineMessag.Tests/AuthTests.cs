@@ -159,5 +159,21 @@ namespace NationalInstruments.Skyline.MessageBus.Tests
             Assert.IsType<HttpRequestException>(error.InnerException);
             Assert.Equal(3, down.Calls);
         }
+
+        [Fact]
+        public void TheWaitBetweenRetriesEndsWhenTheCallerCancels()
+        {
+            var waits = new[] { TimeSpan.FromSeconds(20) };
+            var unavailable = new Scripted(call => new HttpResponseMessage(HttpStatusCode.ServiceUnavailable));
+            using (var cancel = new CancellationTokenSource())
+            using (var invoker = new HttpMessageInvoker(new HttpClientWaitAndRetryHandler("test", (ITraceLogger)null, waits, unavailable)))
+            {
+                var sending = invoker.SendAsync(new HttpRequestMessage(HttpMethod.Get, "http://localhost/"), cancel.Token);
+                cancel.CancelAfter(100);
+
+                Assert.True(((Task)sending).ContinueWith(t => { }).Wait(5000));
+                Assert.True(sending.IsCanceled);
+            }
+        }
     }
 }

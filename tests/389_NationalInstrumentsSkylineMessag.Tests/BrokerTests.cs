@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using NationalInstruments.Skyline.MessageBus.Errors;
@@ -87,6 +90,37 @@ namespace NationalInstruments.Skyline.MessageBus.Tests
                     cancel.Cancel();
                     await Assert.ThrowsAnyAsync<OperationCanceledException>(() => waiting);
                 }
+            }
+        }
+
+        [Fact]
+        public void ADeliveryWithANumberInItsHeadersReachesTheCallback()
+        {
+            var queue = "HeaderValues." + Guid.NewGuid().ToString("N");
+            var received = new BlockingCollection<GenericMessage>();
+            using (var consumer = new AmqpConsumer(new AmqpConsumerBuilder(queue, received.Add) { ConnectionManager = _connection }))
+            using (var channel = _connection.CreateChannel())
+            {
+                consumer.StartHandlingMessages();
+                var properties = channel.CreateBasicProperties();
+                properties.Type = "Ping";
+                properties.Headers = new Dictionary<string, object> { { "Attempt", 3 }, { "Text", Encoding.UTF8.GetBytes("plain") } };
+                channel.BasicPublish("", queue, false, properties, Encoding.UTF8.GetBytes("{}"));
+
+                Assert.True(received.TryTake(out var message, 10000));
+                Assert.Equal("3", message.Header.GetProperty("Attempt"));
+                Assert.Equal("plain", message.Header.GetProperty("Text"));
+            }
+        }
+
+        [Fact]
+        public void AnIgnoredResponseWithAnErrorIsNotAFailureWithoutATraceLogger()
+        {
+            using (var service = CreateService("QuietServer"))
+            {
+                var request = new PingRequest("QuietServer", "x", PingFlags.Fast);
+                Assert.True(request.IgnoreResponse);
+                service.PublishGenericResponse(request, new Error(SkylineErrorCodes.NotFound));
             }
         }
     }

@@ -72,6 +72,18 @@ namespace NationalInstruments.Skyline.MessageBus.Tests
         }
 
         [Fact]
+        public void ANewErrorReplacesTheInfoAndArgsOfTheOldOne()
+        {
+            var header = new MessageHeader("Name", "application/json", null);
+            header.Error = new Error(SkylineErrorCodes.InternalServiceError, "Broker gone", new List<string> { "a", "b" });
+            header.Error = new Error(SkylineErrorCodes.NotFound, null, new List<string> { "c" });
+
+            Assert.Same(SkylineErrorCodes.NotFound, header.Error.Code);
+            Assert.True(string.IsNullOrEmpty(header.Error.Info));
+            Assert.Equal(new[] { "c" }, header.Error.Args);
+        }
+
+        [Fact]
         public void OnlyAGenericResponseConvertsToOne()
         {
             var header = new MessageHeader(GenericResponse.Name, "application/json", "Caller_1");

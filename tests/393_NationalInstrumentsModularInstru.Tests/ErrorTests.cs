@@ -12,6 +12,7 @@ namespace NationalInstruments.ModularInstruments.GaldaLor.Tests
         [Theory]
         [InlineData(0xBFFA2004, typeof(EmptyScanListException))]
         [InlineData(0xBFFA2003, typeof(ResourceInUseException))]
+        [InlineData(0xBFFA2001, typeof(InvalidSwitchPathException))]
         [InlineData(0xBFFA0020, typeof(SelectorNameException))]
         [InlineData(0xBFFA0044, typeof(SelectorNameRequiredException))]
         [InlineData(0xBFFA0002, typeof(System.IO.IOException))]
@@ -44,6 +45,15 @@ namespace NationalInstruments.ModularInstruments.GaldaLor.Tests
             SwitchWarning warning = SwitchWarning.CreateWarning(1073356801L, "path remains");
 
             Assert.Equal("Code: 2733a6b6-13e2-4480-9d60-b97fc11b68fc" + Environment.NewLine + "Message: path remains", warning.ToString());
+        }
+
+        [Fact]
+        public void AWarningComparedByCodeAloneIsUnequalToNoWarning()
+        {
+            SwitchWarning warning = SwitchWarning.CreateWarning(1073356801L, "path remains");
+
+            Assert.False(warning.Equals(null, true));
+            Assert.True(warning.Equals(SwitchWarning.CreateWarning(1073356801L, "other text"), true));
         }
     }
 }

@@ -75,6 +75,31 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.Tests
         }
 
         [Fact]
+        public void AReceiveCallbackThatThrowsDoesNotStopLaterMessages()
+        {
+            using (Service((socket, version) => new OnServiceConnectResult(
+                (id, flags, reader) =>
+                {
+                    string text = Net.Text(reader);
+                    _serviceGot.Add(text);
+                    if (text == "first")
+                    {
+                        throw new InvalidOperationException("the owner's handler failed");
+                    }
+                },
+                (status, error) => { },
+                2)))
+            using (ISocket client = Connect())
+            {
+                Assert.Equal(ConnectionStatus.Connected, Net.Take(_clientStatus).Item1);
+                client.Send(7, 0, Net.Text("first"), true, 1000);
+                Assert.Equal("first", Net.Take(_serviceGot));
+                client.Send(7, 0, Net.Text("second"), true, 1000);
+                Assert.Equal("second", Net.Take(_serviceGot));
+            }
+        }
+
+        [Fact]
         public void MessagesLargerThanTheBuffersArriveWholeAndInOrder()
         {
             string big = new string('x', 50000);

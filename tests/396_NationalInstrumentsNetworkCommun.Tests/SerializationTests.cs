@@ -128,5 +128,18 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.DSC.Tests
             Assert.Equal(-1.25, negative.AsSecondsSince1904);
             Assert.True(AbsTime.MinValue < negative && negative < new AbsTime(0) && new AbsTime(0) < AbsTime.MaxValue);
         }
+
+        [Fact]
+        public void AbsTimeKeepsMomentsJustBefore1904AndNegativeSpansUnderASecond()
+        {
+            var moment = new DateTime(1903, 12, 31, 23, 59, 58, 750, DateTimeKind.Utc);
+            var time = new AbsTime(moment);
+            Assert.Equal(-1.25, time.AsSecondsSince1904);
+            Assert.Equal(moment, time.AsDateTime);
+
+            var half = new AbsTime(-0.5);
+            Assert.True(half.IsNegative);
+            Assert.Equal(-0.5, half.AsSecondsSince1904);
+        }
     }
 }

@@ -133,5 +133,30 @@ namespace NationalInstruments.NetworkCommunication.LogosXT.DSC.Tests
             longer.SetSubElementAtIndex(4, new VarData(false));
             Assert.True(vector < longer);
         }
+
+        [Fact]
+        public void EqualVariantsAreFoundAsDictionaryKeys()
+        {
+            var map = new Dictionary<VarData, int>
+            {
+                { new VarData("Tag"), 1 },
+                { new VarData(new byte[] { 1, 2, 3 }), 2 },
+            };
+
+            Assert.Equal(1, map[new VarData("TAG")]);
+            Assert.Equal(2, map[new VarData(new byte[] { 1, 2, 3 })]);
+        }
+
+        [Fact]
+        public void ANullVariantReadIntoAStringVariantDropsTheOldString()
+        {
+            var value = new VarData("abc");
+
+            value.Deserialize(Streams.Reader(Streams.Write(new VarData())));
+
+            Assert.True(value.IsNull);
+            Assert.Equal(new VarData().GetHashCode(), value.GetHashCode());
+            Assert.True(new VarData(value).IsNull);
+        }
     }
 }

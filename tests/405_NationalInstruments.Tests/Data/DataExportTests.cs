@@ -17,6 +17,13 @@ namespace NationalInstruments.Tests.PlatformFramework
     /// </summary>
     public class DataExportTests
     {
+        private static string Write(params string[] lines)
+        {
+            var path = Path.GetTempFileName();
+            File.WriteAllLines(path, lines);
+            return path;
+        }
+
         private static string Export(IDataEnumerator enumerator)
         {
             var path = Path.GetTempFileName();
@@ -120,6 +127,54 @@ namespace NationalInstruments.Tests.PlatformFramework
             cluster.DefineField(PFTypes.Double, "a");
             cluster.DefineField(PFTypes.String, "b");
             Assert.False(DataEnumeratorFactory.SupportsType(cluster.CreateType()));
+        }
+
+        [Fact]
+        public void AnEmptyFileIsRefusedByEveryDeserializer()
+        {
+            Assert.Null(Import(Write()));
+        }
+
+        [Fact]
+        public void ARowLongerThanTheRowAboveItIsRefused()
+        {
+            // A table: the second row has a cell the first row has not.
+            Assert.Null(Import(Write("1,2", "3,4,5")));
+            // A jagged table: the value 5 stands past the end of the row above it.
+            Assert.Null(Import(Write("1,2", "3", "4,5,")));
+        }
+
+        [Fact]
+        public void WaveformsWithoutATimestampAreReadBack()
+        {
+            var waveform = AnalogWaveform<double>.FromArray1D(new[] { 1.5, 2.5 });
+            waveform.Timing = WaveformTiming.CreateWithRegularInterval(TimeSpan.FromSeconds(0.5));
+            var imported = Assert.IsType<AnalogWaveform<float>>(Import(Export(DataEnumeratorFactory.GetDataEnumerator(waveform, false))));
+            Assert.Equal(new[] { 1.5f, 2.5f }, imported.GetRawData());
+            Assert.False(imported.PrecisionTiming.HasTimeStamp);
+            Assert.Equal(TimeSpan.FromSeconds(0.5), imported.PrecisionTiming.SampleInterval.ToTimeSpan());
+
+            var complex = ComplexWaveform<ComplexDouble>.FromArray1D(new[] { new ComplexDouble(1, 2), new ComplexDouble(3, -4) });
+            complex.PrecisionTiming = PrecisionWaveformTiming.CreateWithRegularInterval(new PrecisionTimeSpan(0.5));
+            // As with the analog waveform, the first sample type that reads every sample wins.
+            var importedComplex = Assert.IsType<ComplexWaveform<ComplexSingle>>(Import(Export(DataEnumeratorFactory.GetDataEnumerator(complex, false))));
+            Assert.Equal(new[] { new ComplexSingle(1, 2), new ComplexSingle(3, -4) }, importedComplex.GetRawData());
+            Assert.False(importedComplex.PrecisionTiming.HasTimeStamp);
+        }
+
+        [Fact]
+        public void AStringWithQuotesReadsBackAsItWasWritten()
+        {
+            ValriTor type;
+            var text = DataSerializationHelper.ScalarToString(PFTypes.String, "say \"hi\"", false);
+            Assert.Equal("say \"hi\"", DataSerializationHelper.StringToScalar(text, out type));
+        }
+
+        [Fact]
+        public void AnEmptyWaveformArrayHasNoRows()
+        {
+            Assert.Equal(0, DataEnumeratorFactory.GetDataEnumerator(new AnalogWaveform<double>[0], false).NumberOfRows);
+            Assert.Equal(0, DataEnumeratorFactory.GetDataEnumerator(new ComplexWaveform<ComplexDouble>[0], false).NumberOfRows);
         }
     }
 }

@@ -71,6 +71,20 @@ namespace NationalInstruments.Tests.PlatformFramework.Design
         }
 
         [Fact]
+        public void ADeletedContainerTakesItsInnerNodesWithIt()
+        {
+            var graph = new SimpleGraph();
+            var container = graph.AddContainerNode("loop", new SMRect(50, 0, 100, 100));
+            var inner = container.CommonDiagramGraph.AddNode("inner", new SMRect(10, 10, 10, 10));
+            Assert.Same(inner, graph.GetNode("inner"));
+
+            graph.DeleteNode(container);
+
+            Assert.Null(graph.GetNode("inner"));
+            Assert.NotSame(inner, graph.AddNode("inner", new SMRect(0, 0, 10, 10)));
+        }
+
+        [Fact]
         public void ADuplicateOfAContainerIsAContainerWithItsInsetAndOrder()
         {
             var graph = new SimpleGraph();

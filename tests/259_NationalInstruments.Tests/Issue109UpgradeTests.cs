@@ -1,21 +1,18 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Xml.Linq;
 using NationalInstruments.DynamicProperties;
 using NationalInstruments.MocCommon.Components.SourceModel;
-using NationalInstruments.MocCommon.Distributions.DistributionBuild;
 using Xunit;
 
 namespace NationalInstruments.Tests.ComponentEditor
 {
     /// <summary>
-    /// The upgrade of component project files (forward mutations and upgrade files) and the move of built packages
-    /// into the installer's temporary directory.
+    /// The upgrade of component project files: forward mutations of the file's XML, and the name mappings of upgrade files.
     /// </summary>
-    public class Issue109Share2Tests
+    public class Issue109UpgradeTests
     {
         private const string GComponentNamespace = "http://www.ni.com/GComponent.xsd";
 
@@ -72,77 +69,10 @@ namespace NationalInstruments.Tests.ComponentEditor
             }
         }
 
-        [Fact]
-        public void APackageThatCannotBeCopiedIntoTheTemporaryDirectoryIsKept()
-        {
-            var folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            var outputFolder = Path.Combine(folder, "output");
-            Directory.CreateDirectory(outputFolder);
-            var package = Path.Combine(outputFolder, "lib_1.0.0_windows_x64.nipkg");
-            File.WriteAllText(package, "package");
-            try
-            {
-                var errors = new RecordingBuildErrors();
-                var fileService = Activator.CreateInstance(BuildType("DistributionBuildFileIOService"), errors, new NoBuildArtifacts(), false);
-                var tempDirectory = (TemporaryBuildDirectory)Activator.CreateInstance(typeof(TemporaryBuildDirectory),
-                    BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { fileService, folder }, null);
-                // A file of the same name already stands in the temporary directory, so the copy (which does not
-                // overwrite) fails.
-                File.WriteAllText(Path.Combine(tempDirectory.DirectoryPath, Path.GetFileName(package)), "other");
-
-                var movedPaths = (List<string>)BuildType("BuildVelleviaPackageInstallerDistributionBuildStep")
-                    .GetMethod("MovePackagesToTempDirectory", BindingFlags.Static | BindingFlags.NonPublic)
-                    .Invoke(null, new object[] { fileService, tempDirectory, new[] { package } });
-
-                Assert.True(File.Exists(package));
-                Assert.Equal(new[] { package }, movedPaths);
-                Assert.NotEmpty(errors.Errors);
-            }
-            finally
-            {
-                Directory.Delete(folder, true);
-            }
-        }
-
         private static IXmlMutation CreateMutation(string name)
         {
             var type = typeof(PackageUpgradeManager).Assembly.GetType("NationalInstruments.MocCommon.Components.SourceModel." + name, true);
             return (IXmlMutation)Activator.CreateInstance(type, true);
-        }
-
-        private static Type BuildType(string name)
-        {
-            return typeof(TemporaryBuildDirectory).Assembly.GetType("NationalInstruments.MocCommon.Distributions.DistributionBuild." + name, true);
-        }
-
-        private sealed class RecordingBuildErrors : IDistributionBuildErrorsProvider
-        {
-            private readonly List<string> _errors = new List<string>();
-
-            public IReadOnlyList<string> Errors => _errors;
-
-            public IReadOnlyList<string> MemberErrors => new string[0];
-
-            public bool HasErrors => _errors.Count > 0;
-
-            public bool HasMemberErrors => false;
-
-            public void AddError(string errorMessage) => _errors.Add(errorMessage);
-
-            public void AddMemberError(string errorMessage) => _errors.Add(errorMessage);
-        }
-
-        private sealed class NoBuildArtifacts : IDistributionBuildArtifactsRecorder
-        {
-            public void RecordBuildArtifact(string path)
-            {
-            }
-
-            public void DeleteBuildArtifactRecord(string path)
-            {
-            }
-
-            public IEnumerable<string> BuildArtifacts => new string[0];
         }
     }
 }

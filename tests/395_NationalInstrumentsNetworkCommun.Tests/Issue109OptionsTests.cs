@@ -5,7 +5,7 @@ using Xunit;
 
 namespace NationalInstruments.NetworkCommunication.LogosXT.Tests
 {
-    public class Issue109Share1Tests
+    public class Issue109OptionsTests
     {
         [Fact]
         public void AnIntegerOptionWithAnOutOfRangeIniValueTakesItsDefault()
