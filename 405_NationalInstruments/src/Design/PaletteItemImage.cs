@@ -21,6 +21,7 @@ namespace NationalInstruments.Design
       // on the view model.
       Loaded += OnLoaded;
       Unloaded += OnUnloaded;
+      DataContextChanged += OnDataContextChanged;
     }
 
     #endregion
@@ -45,10 +46,32 @@ namespace NationalInstruments.Design
       }
     }
 
+    private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
+    {
+      if (!IsLoaded)
+      {
+        return;
+      }
+
+      var oldViewModel = e.OldValue as IPaletteItemViewModel;
+      if (oldViewModel != null)
+      {
+        oldViewModel.PropertyChanged -= OnViewModelPropertyChanged;
+      }
+
+      var newViewModel = e.NewValue as IPaletteItemViewModel;
+      if (newViewModel != null)
+      {
+        newViewModel.PropertyChanged += OnViewModelPropertyChanged;
+      }
+
+      InvalidateVisual();
+    }
+
     private void OnUnloaded(object sender, RoutedEventArgs routedEventArgs)
     {
-      // Unsubscribes from the current DataContext; if it changed while loaded, the handler stays
-      // on the old view model.
+      // Unsubscribes from the current DataContext; changes while loaded move the handler to the
+      // new view model.
       var viewModel = ViewModel;
       if (viewModel != null)
       {
