@@ -296,9 +296,9 @@ namespace NationalInstruments.Design
         /// <remarks>This can only handle horizontal and vertical lines.</remarks>
         public static bool RectIntersectsLine(SMRect rect, SMPoint point1, SMPoint point2)
         {
-            // For a vertical line this takes the shared X, otherwise Y; a zero-length line counts
-            // as vertical, and isHorizontalLine below is computed separately.
-            var point1Value = (point1.X == point2.X) ? point1.X : point1.Y;
+            // For a horizontal line this takes the shared Y, otherwise X; a zero-length line counts
+            // as horizontal, matching isHorizontalLine below.
+            var point1Value = (point1.Y == point2.Y) ? point1.Y : point1.X;
 
             // Endpoints sharing both coordinates match here as horizontal; lines that are neither
             // horizontal nor vertical give wrong results.
@@ -430,9 +430,9 @@ namespace NationalInstruments.Design
             }
             else
             {
-                // This branch is also gated on forcePick, unlike the horizontal one, so a forced
-                // pick on a short vertical segment goes on to the clamping logic below.
-                if (segment.Length < size.Height && !forcePick)
+                // As in the horizontal branch, a segment too short for the bounds fails unless
+                // shouldSegmentAccommodateBounds or forcePick is set; then its center is used.
+                if (segment.Length < size.Height)
                 {
                     if (!shouldSegmentAccommodateBounds && !forcePick)
                     {
