@@ -296,18 +296,17 @@ namespace NationalInstruments.Design
                     newPosition = endPosition;
                     break;
                 case Int32.MaxValue:
-                    // Moving to the front targets one past the last index; the clamp below limits
-                    // this to items.Count, which MoveChild receives as the index.
-                    newPosition = endPosition + 1;
+                    // Moving to the front targets the last index, which MoveChild receives as the
+                    // index.
+                    newPosition = endPosition;
                     break;
                 default:
                     newPosition = ChangePosition(modelParent, model, delta);
                     break;
             }
 
-            // Clamps the target to 0..items.Count. The upper bound is Count rather than Count - 1,
-            // which leaves room for the one-past-the-end front position.
-            newPosition = Math.Max(0, Math.Min(items.Count, newPosition));
+            // Clamps the target to 0..items.Count - 1, the range of valid move indices.
+            newPosition = Math.Max(0, Math.Min(items.Count - 1, newPosition));
             if (startPosition != newPosition)
             {
                 MoveToNewPosition(modelParent, model, newPosition);
