@@ -192,6 +192,7 @@ namespace NationalInstruments.Linking
 		private static void InitializeTargets(IEnumerable<Envoy> targets, Action operationComplete)
 		{
 			var referencedFileEnvoys = targets.Where(e => ReferencedFileServiceHelpers.IsReferencedFileEnvoy(e)).ToArray();
+			operationComplete = operationComplete ?? (() => { });
 			// The count is decremented by each completion, and operationComplete fires when it
 			// reaches zero.
 			var targetCount = referencedFileEnvoys.Count();
