@@ -25,7 +25,7 @@ namespace NationalInstruments.ProjectExplorer
             {
                 // Returns the first view model only; use AllAssociatedProjectItems when an item
                 // appears more than once.
-                if (AssociatedItem != null)
+                if (AssociatedItem != null && ProjectExplorerViewModel != null)
                 {
                     return ProjectExplorerViewModel.FindProjectItemViewModel(AssociatedItem);
                 }
@@ -60,7 +60,7 @@ namespace NationalInstruments.ProjectExplorer
             {
                 // Cached after the first lookup; AssociatedItem must have a project by then, and a
                 // null result is retried next time.
-                if (_projectExplorerViewModel == null)
+                if (_projectExplorerViewModel == null && AssociatedItem != null)
                 {
                     _projectExplorerViewModel = ProjectExplorerViewModelUtilities.GuessProjectExplorerViewModel(AssociatedItem.Project);
                 }
