@@ -1857,7 +1857,7 @@ namespace NationalInstruments.Restricted.DataTypes
                 }
                 else
                 {
-                    _sourceTypeWalker.HandleIncompatibleConversion(type, type);
+                    _sourceTypeWalker.HandleIncompatibleConversion(_sourceType, type);
                 }
             }
 
