@@ -129,9 +129,9 @@ namespace NationalInstruments.Restricted.Design.ContextPalette
             };
             // The context palette is filled only outside escape mode. Document-specific items come
             // before the provider's default items.
-            if (ContentProvider != null && !IsEscapeMode && documentContentProvider != null)
+            if (ContentProvider != null && !IsEscapeMode)
             {
-                List<IPaletteItemViewModel> docPalette = documentContentProvider.GetDocumentSpecificPaletteItemsForElement(PaletteTypes, target).ToList();
+                List<IPaletteItemViewModel> docPalette = documentContentProvider?.GetDocumentSpecificPaletteItemsForElement(PaletteTypes, target).ToList() ?? new List<IPaletteItemViewModel>();
                 List<IPaletteItemViewModel> defPalette = ContentProvider.ContextPaletteElements.ToList();
                 ContextViewModel.Root.Children.AddRange(docPalette.Concat(defPalette));
                 ContextViewModel.Current = ContextViewModel.Root;
