@@ -238,8 +238,8 @@ namespace NationalInstruments.Restricted.Design
                 }
             }
 
-            // Registration happens at most once per adorner, because the watched manager field
-            // stays set after the first success.
+            // Registration moves to the definition's current transaction manager whenever it
+            // differs from the one being watched.
             RegisterAtomicActionComplete();
             SelectionInfo toAdd = null;
             // Items that opt out of the standard rectangles supply their own visual, which is
@@ -316,14 +316,19 @@ namespace NationalInstruments.Restricted.Design
 
         private void RegisterAtomicActionComplete()
         {
-            if (_watchedTransactionManager == null && Tool.Designer != null)
+            if (Tool.Designer != null)
             {
                 // Once the Designer is initialized and when defintions are changed
                 // the transacation manager changes. So to keep the selection updated,
                 // we start listening to the new transacation manager.
-                if (Tool.Designer.Definition?.TransactionManager != null)
+                var transactionManager = Tool.Designer.Definition?.TransactionManager;
+                if (transactionManager != null && transactionManager != _watchedTransactionManager)
                 {
-                    _watchedTransactionManager = Tool.Designer.Definition.TransactionManager;
+                    if (_watchedTransactionManager != null)
+                    {
+                        AtomicActionCompleteEventManager.RemoveListener(_watchedTransactionManager, this);
+                    }
+                    _watchedTransactionManager = transactionManager;
                     AtomicActionCompleteEventManager.AddListener(_watchedTransactionManager, this);
                 }
             }
