@@ -71,6 +71,7 @@ namespace NationalInstruments.Restricted.InteractiveDocumentation.View
             // Reset before any early return so a failed or skipped capture always reports false
             // together with the requested path.
             _captureResult = false;
+            string pendingFilePath = _filePath;
             _filePath = filePath;
 
             // Without a view model or host there is nothing to capture, so listeners are told at
@@ -78,6 +79,7 @@ namespace NationalInstruments.Restricted.InteractiveDocumentation.View
             if (viewModel == null || viewModel.Host == null)
             {
                 OnCaptureCompleted();
+                _filePath = pendingFilePath;
                 return;
             }
                       
@@ -111,6 +113,7 @@ namespace NationalInstruments.Restricted.InteractiveDocumentation.View
                 // Listeners still receive CaptureCompleted here, with a false result, so a caller
                 // waiting on the event is not left hanging.
                 OnCaptureCompleted();
+                _filePath = pendingFilePath;
             }
         }
         
