@@ -691,6 +691,10 @@ namespace NationalInstruments.Restricted.ProjectExplorer.Design
     private void SearchInTree(string query, SearchDirection direction)
     {
       ProjectTreeViewItem[] items = GetTreeViewItems(this).ToArray();
+      if (items.Length == 0)
+      {
+        return;
+      }
       // Ends as the index of the first selected container, or items.Length if none is selected.
       int selectedIndex = 0;
       int i, searchEndIndex;
@@ -712,7 +716,7 @@ namespace NationalInstruments.Restricted.ProjectExplorer.Design
       }
       else
       {
-        i = selectedIndex;
+        i = selectedIndex == items.Length ? items.Length - 1 : selectedIndex;
         searchEndIndex = i;
       }
 
