@@ -301,7 +301,7 @@ namespace NationalInstruments.Restricted.ProjectExplorer.Design
 			if (e.Action == NotifyCollectionChangedAction.Remove)
 			{
 				// After a removal the tree discards entries whose items are no longer connected.
-				ObtainTreeViewParent().RemoveDisconnectedItems();
+				ObtainTreeViewParent()?.RemoveDisconnectedItems();
 			}
 		}
 
