@@ -171,11 +171,13 @@ namespace NationalInstruments.Restricted.ProjectExplorer.ExternalFileSupport.Des
                         {
                             using (var tokenSource = new CancellationTokenSource())
                             {
-                                var document = await Envoy.Project.StorageManager.OpenReadStreamAsync(pathToFile, AsyncTaskPriority.Normal, tokenSource.Token);
-                                // The copy is synchronous inside the async delegate, so it holds
-                                // the dispatcher until the whole file is copied.
-                                document.CopyTo(stream);
-                                stream.Flush();
+                                using (var document = await Envoy.Project.StorageManager.OpenReadStreamAsync(pathToFile, AsyncTaskPriority.Normal, tokenSource.Token))
+                                {
+                                    // The copy is synchronous inside the async delegate, so it holds
+                                    // the dispatcher until the whole file is copied.
+                                    document.CopyTo(stream);
+                                    stream.Flush();
+                                }
                             }
                         }
                     }, nameof(ExportExternalFile));
