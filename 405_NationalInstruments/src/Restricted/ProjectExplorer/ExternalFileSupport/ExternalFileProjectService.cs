@@ -148,7 +148,9 @@ namespace NationalInstruments.Restricted.ProjectExplorer.ExternalFileSupport
                 if (!IsDefinitionLoaded())
                 {
                     //Call begin load if we have not finished loading the external file document.
+                    var previousLock = _lockedSourceFile;
                     _lockedSourceFile = AssociatedItem.BeginLoad(LoadComplete, AssociatedItem.Host.Dispatcher);
+                    previousLock?.Dispose();
                     // Empty until loaded; the view fills in once LoadComplete refreshes the
                     // display name.
                     return string.Empty;
@@ -169,6 +171,11 @@ namespace NationalInstruments.Restricted.ProjectExplorer.ExternalFileSupport
         [ExcludeFromCodeCoverage]
         public override void EditDocument(EditInfo info)
         {
+            if (!IsDefinitionLoaded())
+            {
+                return;
+            }
+
             // A real file is opened directly only when the storage supports browsing; otherwise
             // content is read as a stream into a temp copy.
             if (!string.IsNullOrEmpty(FullFilePath) && AssociatedItem.Project.StorageManager.SupportsFileBrowsing)
@@ -337,8 +344,8 @@ namespace NationalInstruments.Restricted.ProjectExplorer.ExternalFileSupport
         [SuppressMessage("Microsoft.Usage", "CA1816:CallGCSuppressFinalizeCorrectly", Justification = ".NET Framework Design Guildlines for implementing IDisposable")]
         public void Dispose()
         {
-            // Releases the lock taken by the most recent BeginLoad only; locks replaced by earlier
-            // DisplayName reads are not released here.
+            // Releases the lock taken by the most recent BeginLoad; locks replaced by earlier
+            // DisplayName reads were released when they were replaced.
             if (_lockedSourceFile != null)
             {
                 _lockedSourceFile.Dispose();
