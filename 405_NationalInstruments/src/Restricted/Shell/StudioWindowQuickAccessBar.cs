@@ -73,9 +73,10 @@ namespace NationalInstruments.Restricted.Shell
         /// <inheritdoc />
         public ICommandSourceEx? FindCommandSource(ICommandEx command, DocumentEditSite? editSite, bool show)
         {
-            // Only the left title bar recycler is searched, so commands shown in the centered
-            // overlay are never found here. Returns null before any content is populated.
-            return _visualRecycler?.FindCommandSource(command, show);
+            // The left title bar recycler is searched first, then the centered overlay recycler.
+            // Returns null before any content is populated.
+            return _visualRecycler?.FindCommandSource(command, show)
+                ?? _centerVisualRecycler?.FindCommandSource(command, show);
         }
     }
 }
