@@ -74,10 +74,10 @@ namespace NationalInstruments.Restricted.SourceModel
             // Cancel pending actions, and then release the underlying transaction.
             if (_realTransaction != null)
             {
-                // A transaction still pending or in the middle of committing is cancelled so
-                // disposing never leaves an edit half applied. Completed transactions are only
+                // A transaction still pending and not yet committing is cancelled; one in the
+                // middle of committing is left to complete. Completed transactions are only
                 // released.
-                if (_realTransaction.State == TransactionState.Pending || _realTransaction.Process == TransactionProcess.Committing)
+                if (_realTransaction.State == TransactionState.Pending && _realTransaction.Process != TransactionProcess.Committing)
                 {
                     _realTransaction.Cancel();
                 }
