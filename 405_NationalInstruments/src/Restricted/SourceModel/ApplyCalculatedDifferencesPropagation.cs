@@ -390,9 +390,9 @@ namespace NationalInstruments.Restricted.SourceModel
 			{
 				return ApplyCalculatedDifferencesPropagation.FindLinkedContentWithUniqueId(content, linkedRootElement, throwIfNotAttached);
 			}
-			// This compares against content, which is null for non-Content elements. It only
-			// matches when the propagating root is itself Content.
-			if (content == propagatingRootElement)
+			// This compares against the propagating element itself, so a null propagating root
+			// never matches.
+			if (propagatingElement == propagatingRootElement)
 			{
 				return linkedRootElement;
 			}
