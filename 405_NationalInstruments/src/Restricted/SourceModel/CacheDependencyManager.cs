@@ -535,9 +535,9 @@ namespace NationalInstruments.Restricted.SourceModel
                 // manager.
                 if (!TryDetectDuplicateOrRecordCycle(record, envoy))
                 {
-                    // This lock uses a different object from the lock in
+                    // This lock uses the same object as the lock in
                     // TryDetectDuplicateOrRecordCycle and GetOrCreateEnvoyInitRecord.
-                    lock (_visitedServicesForValidation)
+                    lock (_visitedEnvoysForInitialization)
                     {
                         _visitedEnvoysForInitialization[envoy] = new EnvoyDependencyInitRecord(this, envoy, record);
                         record.AddDependencyInitTask(dependency, envoy);
