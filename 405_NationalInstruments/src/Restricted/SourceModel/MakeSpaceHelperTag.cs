@@ -40,6 +40,7 @@ namespace NationalInstruments.Restricted.SourceModel
             var siblings = isPlaceResize && isNested ? visibleBlockDiagramChildren.OfType<StructureBuiltIn>() : visibleBlockDiagramChildren;
             siblings = siblings.Where(sibling => !IgnoredForMakeSpace(sibling));
             tracker.MakeSpaceIfNecessary(siblings, oldBounds, newBounds, isPlaceResize, isNested);
+            _trackers[sizingElement] = tracker;
         }
         
         /// <summary>
@@ -323,19 +324,20 @@ namespace NationalInstruments.Restricted.SourceModel
                     return;
                 }
                 //If placeResizing make sure that we do not get the initial place causing a full overlap being detected
+                var overlapBounds = oldBounds;
                 if (isPlaceResize)
                 {
                     // On a place-resize the old size is zeroed so that the full overlap at the
                     // moment of placement is not treated as an existing overlap, which would make
                     // the check below skip every sibling.
-                    oldBounds.Height = 0;
-                    oldBounds.Width = 0;
+                    overlapBounds.Height = 0;
+                    overlapBounds.Width = 0;
                 }
                 
                 // A sibling counts only if the new bounds reach it and the old bounds did not, so
                 // a neighbour that was already overlapped, or was already pushed clear on an
                 // earlier step, is not pushed again.
-                if (!sibling.Bounds.Overlaps(newBounds) || sibling.Bounds.Overlaps(oldBounds))
+                if (!sibling.Bounds.Overlaps(newBounds) || sibling.Bounds.Overlaps(overlapBounds))
                 {
                     return;
                 }
@@ -524,7 +526,7 @@ namespace NationalInstruments.Restricted.SourceModel
                 if (newBounds.Top < 0 && _topDiff.Start < 0)
                 {
                     if (autoGrow || _topDiff.HasValue)
-                        _topDiff = new Difference(parent.Bounds.Top, newBounds.Top);
+                        _topDiff = new Difference(0, newBounds.Top);
                 }
                 if (newBounds.Left < 0 && _leftDiff.Start < 0)
                 {
