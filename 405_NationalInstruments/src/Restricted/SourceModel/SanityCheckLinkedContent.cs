@@ -393,11 +393,11 @@ namespace NationalInstruments.Restricted.SourceModel
                 var originalWireTerminals = GetSortedWireTerminals(original);
                 var linkedWireTerminals = GetSortedWireTerminals(linked);
 
-                // This returns from the whole method rather than continuing, so the remaining
-                // wires go unchecked after the first wire whose terminal counts differ.
+                // A terminal count mismatch is reported; the common prefix of terminals is still
+                // compared and the remaining wires are still checked.
                 if (originalWireTerminals.Count != linkedWireTerminals.Count)
                 {
-                    return;
+                    ReportInsanity(false, insanities, original, linked, @"Different wire terminal counts!");
                 }
 
                 var count = Math.Min(originalWireTerminals.Count, linkedWireTerminals.Count);
