@@ -34,7 +34,7 @@ namespace NationalInstruments.Restricted.SourceModel
             {
                 throw new InvalidOperationException("Write lock violation detector is already enabled.");
             }
-            _instance = new WriteLockLifetimeVerifier((PlatformDispatcher)dispatcher.Dispatcher, enableVerbose);
+            _instance = new WriteLockLifetimeVerifier(dispatcher, enableVerbose);
         }
 
         /// <summary>
@@ -56,8 +56,7 @@ namespace NationalInstruments.Restricted.SourceModel
             // Turn the lock diagnostics stuff on, if needed.
             if (enableVerbose)
             {
-                // Raises the shared verbose count; Dispose always lowers it, and the decrement
-                // clamps at zero, so a non-verbose verifier cannot drive it negative.
+                // Raises the shared verbose count; Dispose lowers it only when it was raised here.
                 LockDiagnostics.EnableVerbose = true;
             }
 
@@ -73,7 +72,10 @@ namespace NationalInstruments.Restricted.SourceModel
 
         public void Dispose()
         {
-            LockDiagnostics.EnableVerbose = false;
+            if (_enableVerbose)
+            {
+                LockDiagnostics.EnableVerbose = false;
+            }
             UnhookDispatcher();
         }
 
