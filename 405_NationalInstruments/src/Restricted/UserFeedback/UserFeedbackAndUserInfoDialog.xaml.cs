@@ -242,6 +242,7 @@ namespace NationalInstruments.Restricted.UserFeedback
                     // The file name is read as an absolute URI, so a relative path throws here and
                     // the method returns false.
                     ImageViewer.Source = new BitmapImage(new Uri(ViewModel.ImageFullName, UriKind.Absolute));
+                    IncludeImage.IsEnabled = true;
                     isUpdated = true;
                 }
                 catch (Exception ex) when (ExceptionHelper.ShouldExceptionBeCaught(ex))
