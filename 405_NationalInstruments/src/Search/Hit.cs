@@ -118,7 +118,7 @@ namespace NationalInstruments.Search
 
         public override int GetHashCode()
         {
-            return HashCodeHelper.CombineHashCodes(Title?.GetHashCode(), ImagePath?.GetHashCode(), Target?.GetHashCode(), Properties?.GetHashCode());
+            return HashCodeHelper.CombineHashCodes(Title?.GetHashCode(), ImagePath?.GetHashCode(), Target?.GetHashCode(), Properties.Count);
         }
     }
 }
