@@ -197,8 +197,8 @@ namespace NationalInstruments.Shell.Launcher.View
                 double itemPanelWidth = CategoryElementSize.Width;
 
                 //round up if the category panel is more than half shown
-                int numberOfColumnsToDisplay = (int)Math.Round((PanelWidth +
-                    CategoriesListBoxMargin.Right + CategoriesListBoxMargin.Left -
+                int numberOfColumnsToDisplay = (int)Math.Round((PanelWidth -
+                    CategoriesListBoxMargin.Right - CategoriesListBoxMargin.Left -
                     CategoryMargin.Right - CategoryMargin.Left) / itemPanelWidth);
 
                 // At least one column, so the row division below never divides by zero.
