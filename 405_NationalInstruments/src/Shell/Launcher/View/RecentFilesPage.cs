@@ -69,8 +69,9 @@ namespace NationalInstruments.Shell.Launcher.View
             switch (e.Action)
             {
                 case NotifyCollectionChangedAction.Move:
-                    // Moves only in Projects; the pack's child order is left as is.
+                    // Moves in Projects and in the pack, which both keep the source order.
                     Projects.Move(e.OldStartingIndex, e.NewStartingIndex);
+                    ProjectPacks.First().Children.Move(e.OldStartingIndex, e.NewStartingIndex);
                     break;
                 case NotifyCollectionChangedAction.Remove:
                     foreach (var recentProjectEntry in e.OldItems.OfType<RecentProjectEntry>())
@@ -81,12 +82,13 @@ namespace NationalInstruments.Shell.Launcher.View
 
                     break;
                 case NotifyCollectionChangedAction.Add:
+                    var insertIndex = e.NewStartingIndex;
                     foreach (var recentProjectEntry in e.NewItems.OfType<RecentProjectEntry>())
                     {
-                        // Every item is inserted at the same starting index, so a multi-item add
-                        // ends up in reverse order in Projects, while the pack appends at its end.
-                        Projects.Insert(e.NewStartingIndex, recentProjectEntry);
-                        ProjectPacks.First().Children.Add(recentProjectEntry);
+                        // Items are inserted in order from the starting index, in Projects and
+                        // in the pack alike.
+                        ProjectPacks.First().Children.Insert(insertIndex, recentProjectEntry);
+                        Projects.Insert(insertIndex++, recentProjectEntry);
                     }
 
                     break;
