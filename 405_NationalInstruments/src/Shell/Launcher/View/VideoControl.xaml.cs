@@ -663,6 +663,7 @@ namespace NationalInstruments.Shell.Launcher.View
                 if (ViewModel != null)
                 {
                     // Resubscribes on each load, because Unloaded unsubscribes.
+                    ViewModel.PropertyChanged -= ViewModelOnPropertyChanged;
                     ViewModel.PropertyChanged += ViewModelOnPropertyChanged;
                     _oldDataContext = ViewModel;
                 }
