@@ -72,7 +72,8 @@ namespace NationalInstruments.Shell.Launcher.View
 
         private void ViewModelOnPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (e.PropertyName == VideoGroupComponentViewModel.SelectedVideoPropertyName)
+            // A view model that is no longer the DataContext no longer drives the list box.
+            if (e.PropertyName == VideoGroupComponentViewModel.SelectedVideoPropertyName && sender == ViewModel)
             {
                 // Copies the view model's selection into the list box, which does not follow the
                 // view model by itself. This assumes a template with the part has been applied.
