@@ -37,7 +37,7 @@ namespace NationalInstruments.Shell
 
     private void OnWindowStateChanged(object sender, EventArgs e)
     {
-      // Only the maximized state sets a margin. Leaving that state keeps the last margin.
+      // Only the maximized state sets a margin. Leaving that state clears it.
       if (this._window.WindowState == WindowState.Maximized)
       {
         SequentialRect rect = new SequentialRect();
@@ -51,6 +51,10 @@ namespace NationalInstruments.Shell
           rect.Right - screen.WorkingArea.Right,
           (double)(rect.Bottom - screen.WorkingArea.Bottom));
         this.Margin = thickness;
+      }
+      else
+      {
+        this.ClearValue(FrameworkElement.MarginProperty);
       }
     }
   }
