@@ -80,9 +80,12 @@ namespace NationalInstruments.SourceModel
 						// load itself succeeded.
 						if (exception != null || lockedSourceFile.Envoy.Project.IsClosing)
 						{
-							_model.OnOriginatingEnvoyLoadFailed(exception);
+							if (_model.OnOriginatingEnvoyLoadFailed != null)
+							{
+								_model.OnOriginatingEnvoyLoadFailed(exception);
+							}
 						}
-						else
+						else if (_model.OnOriginatingEnvoyLoadSucceeded != null)
 						{
 							_model.OnOriginatingEnvoyLoadSucceeded();
 						}
