@@ -64,9 +64,9 @@ namespace NationalInstruments.SourceModel
         /// <returns>A hash code for the current instance.</returns>
         public override int GetHashCode()
         {
-            // Throws NullReferenceException when NamespaceName or OldestCompatibleVersion is null,
-            // although == accepts nulls, so such values cannot be hashed.
-            return HashCodeHelper.CombineHashCodes(NamespaceName.GetHashCode(), OldestCompatibleVersion.GetHashCode());
+            // A null NamespaceName or OldestCompatibleVersion contributes zero, matching == which
+            // accepts nulls.
+            return HashCodeHelper.CombineHashCodes(NamespaceName?.GetHashCode() ?? 0, OldestCompatibleVersion?.GetHashCode() ?? 0);
         }
 
         /// <summary>
