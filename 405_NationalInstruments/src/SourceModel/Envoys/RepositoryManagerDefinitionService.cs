@@ -205,10 +205,34 @@ namespace NationalInstruments.SourceModel.Envoys
             }
             
             var project = associatedEnvoy.Project;
-            var fileType = Host.GetSharedExportedValue<IFileTypeManager>().GetFileType(modelDefinitionType);
-            var createInfo = EnvoyCreateInfo.CreateForFile(modelDefinitionType, path);
-            createInfo.Priority = priority;
-            var envoy = fileType.AddEnvoyForFile(associatedEnvoy, createInfo);
+            Envoy envoy = null;
+            try
+            {
+                var fileType = Host.GetSharedExportedValue<IFileTypeManager>().GetFileType(modelDefinitionType);
+                var createInfo = EnvoyCreateInfo.CreateForFile(modelDefinitionType, path);
+                createInfo.Priority = priority;
+                envoy = fileType?.AddEnvoyForFile(associatedEnvoy, createInfo);
+            }
+            finally
+            {
+                if (envoy == null)
+                {
+                    List<Action<Envoy>> failedCallbacks;
+                    lock (_outstandingStreamsAndCallbacks)
+                    {
+                        failedCallbacks = _outstandingStreamsAndCallbacks[updatedTargetNameKey];
+                        _outstandingStreamsAndCallbacks.Remove(updatedTargetNameKey);
+                    }
+                    foreach (var callback in failedCallbacks)
+                    {
+                        callback.Invoke(null);
+                    }
+                }
+            }
+            if (envoy == null)
+            {
+                return false;
+            }
             
             var loadOptions = new EnvoyLoadOptions
             {
@@ -247,7 +271,7 @@ namespace NationalInstruments.SourceModel.Envoys
                             {
                                 Logs.LogError(EnvoyFailedToParseLogId,
                                     exception, FormattableString.Invariant(
-                                        $"Repository Manager \"{associatedEnvoy}\" failed to parse the file at \"{path}\" for envoy \"{lockedSourceFile.Envoy}\""));
+                                        $"Repository Manager \"{associatedEnvoy}\" failed to parse the file at \"{path}\" for envoy \"{lockedSourceFile?.Envoy}\""));
                             }
 
                             // With support for resolving nested repository directories, need to make sure you resolve the target that you wanted
@@ -261,7 +285,7 @@ namespace NationalInstruments.SourceModel.Envoys
                             }
                             else
                             {
-                                preferredEnvoy = lockedSourceFile.Envoy;
+                                preferredEnvoy = lockedSourceFile?.Envoy;
                             }
                         }
                     }
