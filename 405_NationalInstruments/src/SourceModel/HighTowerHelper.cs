@@ -692,9 +692,13 @@ namespace NationalInstruments.SourceModel
             }
 
             var joints = thisSegment.GetPathToSegment(destinationSegment);
-            // Path is tried in both directions; unlike TracePathBetweenPoints the reverse path is
-            // not reversed.
-            joints = joints ?? destinationSegment.GetPathToSegment(thisSegment);
+            // Path is tried in both directions; as in TracePathBetweenPoints the reverse path is
+            // reversed.
+            if (joints == null)
+            {
+                joints = destinationSegment.GetPathToSegment(thisSegment);
+                joints?.Reverse();
+            }
             if (joints == null || !joints.Any())
             {
                 return false;
@@ -948,11 +952,11 @@ namespace NationalInstruments.SourceModel
                     break;
 
                 case TerminalSide.Top:
-                    direction = WireRouteDirections.North;
+                    direction = WireRouteDirections.South;
                     break;
 
                 case TerminalSide.Bottom:
-                    direction = WireRouteDirections.South;
+                    direction = WireRouteDirections.North;
                     break;
 
                 default:
