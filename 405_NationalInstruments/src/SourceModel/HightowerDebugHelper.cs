@@ -247,7 +247,7 @@ namespace NationalInstruments.SourceModel
                         var bounds = borderNode.Bounds;
                         bounds.X += offset.X;
                         bounds.Y += offset.Y;
-                        DrawRectangle(outputStream, (Rect)bounds, "rgb(0, 0, 200)", "rgb(0, 0, 70),", 1, 1.0);
+                        DrawRectangle(outputStream, (Rect)bounds, "rgb(0, 0, 200)", "rgb(0, 0, 70)", 1, 1.0);
                     }
                 }
                 foreach (var node in diagram.Nodes)
