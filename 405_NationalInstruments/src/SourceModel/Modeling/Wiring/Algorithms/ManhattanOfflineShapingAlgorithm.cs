@@ -1677,7 +1677,7 @@ namespace NationalInstruments.SourceModel.Modeling.Wiring.Algorithms
                         (connectedToLeftOrTop && max > hoistCoordinate))
                     {
                         needsToMove = true;
-                        if (Math.Abs(connectedToLeftOrTop ? max - escapeCoordinate : hoistCoordinate - min) < 0f)
+                        if ((connectedToLeftOrTop ? max - escapeCoordinate : hoistCoordinate - min) > 0f)
                         {
                             insideNode = true;
                             switch (connectedSide)
