@@ -82,19 +82,27 @@ namespace NationalInstruments.SourceModel.Mutation.Legacy
                             // name.
                             mapAttrib.Value = mapAttrib.Value.Replace($"/ChinchClk:{processId}", $"/BusClk:{processId}");
                             var reverseMapAttrib = parentInstanceMap.Attribute(XName.Get("ReverseMap"));
-                            // Finds this process's "<id>:" entry in ReverseMap. Note that an id
-                            // such as 1 also matches inside "11:".
+                            // Finds this process's "<id>:" entry in ReverseMap. Only a match at
+                            // the start of an entry (after the "T:"/"F:" flag or a comma) counts,
+                            // so an id such as 1 skips "11:".
                             var beginingIndex = reverseMapAttrib.Value.IndexOf($"{processId}:", StringComparison.Ordinal);
+                            while (beginingIndex > 0 && reverseMapAttrib.Value[beginingIndex - 1] != ',' && reverseMapAttrib.Value[beginingIndex - 1] != ':' && !char.IsWhiteSpace(reverseMapAttrib.Value[beginingIndex - 1]))
+                            {
+                                beginingIndex = reverseMapAttrib.Value.IndexOf($"{processId}:", beginingIndex + 1, StringComparison.Ordinal);
+                            }
                             if (beginingIndex != -1)
                             {
-                                // The entry is expected to end with a comma. If none follows,
-                                // IndexOf returns -1 and Substring throws.
+                                // The entry ends with a comma, or at the end of the value when it
+                                // is the last entry.
                                 var endIndex = reverseMapAttrib.Value.IndexOf(",", beginingIndex, StringComparison.Ordinal);
+                                if (endIndex == -1)
+                                {
+                                    endIndex = reverseMapAttrib.Value.Length;
+                                }
                                 var substring = reverseMapAttrib.Value.Substring(beginingIndex, (endIndex - beginingIndex));
                                 var modifiedString = substring.Replace("/ChinchClk", "/BusClk");
-                                // Replacing the whole substring also rewrites any identical entry
-                                // elsewhere in ReverseMap.
-                                reverseMapAttrib.Value = reverseMapAttrib.Value.Replace(substring, modifiedString);
+                                // Only this entry's position in ReverseMap is rewritten.
+                                reverseMapAttrib.Value = reverseMapAttrib.Value.Substring(0, beginingIndex) + modifiedString + reverseMapAttrib.Value.Substring(endIndex);
                             }
                         }
 
