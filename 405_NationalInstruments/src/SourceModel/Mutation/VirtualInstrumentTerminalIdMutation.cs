@@ -89,8 +89,7 @@ namespace NationalInstruments.SourceModel.Mutation
             foreach (var blockDiagramElement in blockDiagram.Descendants())
             {
                 // Only MethodCall elements whose Target has rename info are changed. Terminal ids
-                // nested inside them are rewritten, but these edits do not set modified; only wire
-                // changes do.
+                // nested inside them are rewritten, and these edits set modified as wire changes do.
                 if (blockDiagramElement.Name.Equals(_methodCall))
                 {
                     var targetAttribute = blockDiagramElement.Attribute(_target);
@@ -114,11 +113,13 @@ namespace NationalInstruments.SourceModel.Mutation
                                     if (_mutationInfo[targetAttribute.Value].Any(terminalInfo => terminalInfo.OldTerminalIdentifier.Equals(terminalId.Value)))
                                     {
                                         terminalId.SetValue(_mutationInfo[targetAttribute.Value].First(terminalInfo => terminalInfo.OldTerminalIdentifier.Equals(terminalId.Value)).NewTerminalIdentifier);
+                                        modified = true;
                                     }
                                 }
                                 else if (_mutationInfo[targetAttribute.Value].Any(terminalInfo => terminalInfo.NewTerminalIdentifier.Equals(terminalId.Value)))
                                 {
                                     terminalId.SetValue(_mutationInfo[targetAttribute.Value].First(terminalInfo => terminalInfo.NewTerminalIdentifier.Equals(terminalId.Value)).OldTerminalIdentifier);
+                                    modified = true;
                                 }
                             }
                         }
@@ -147,6 +148,7 @@ namespace NationalInstruments.SourceModel.Mutation
                         {
                             // find the methodcall block which corresponds to block id wire touches
                             string targetId = methodCallIdToTargetMap[methodCallId];
+                            var pendingTerminals = new List<string>();
 
                             foreach (var terminal in _mutationInfo[targetId])
                             {
@@ -160,13 +162,21 @@ namespace NationalInstruments.SourceModel.Mutation
                                 if (wireValue.Contains(oldTerminal))
                                 {
                                     modified = true;
-                                    string newWireValue = wireValue.Replace(oldTerminal, newTerminal);
-                                    wireElement.Attribute(_jointsXName).SetValue(newWireValue);
-                                    // Later pairs see the already-replaced text, so a pair whose
-                                    // old id equals an earlier pair's new id is rewritten again
-                                    // within the same pass.
+                                    string placeholder = jointString + "\u0001" + pendingTerminals.Count.ToString(CultureInfo.InvariantCulture) + ")";
+                                    string newWireValue = wireValue.Replace(oldTerminal, placeholder);
+                                    // Placeholders keep later pairs from matching text that an
+                                    // earlier pair already rewrote within the same pass.
                                     wireValue = newWireValue;
+                                    pendingTerminals.Add(newTerminal);
                                 }
+                            }
+                            for (int i = 0; i < pendingTerminals.Count; i++)
+                            {
+                                wireValue = wireValue.Replace(jointString + "\u0001" + i.ToString(CultureInfo.InvariantCulture) + ")", pendingTerminals[i]);
+                            }
+                            if (pendingTerminals.Count > 0)
+                            {
+                                wireElement.Attribute(_jointsXName).SetValue(wireValue);
                             }
                         }
                     }
