@@ -115,10 +115,10 @@ namespace NationalInstruments.SourceModel
         {
             if (_fileSystemWatcher != null)
             {
-                // Follows a renamed or recreated file to its new directory and name so later
+                // Keeps the watcher on the project's original directory and name so later
                 // events keep tracking it.
-                _fileSystemWatcher.Path = Path.GetDirectoryName(e.FullPath);
-                _fileSystemWatcher.Filter = Path.GetFileName(e.FullPath);
+                _fileSystemWatcher.Path = Path.GetDirectoryName(FilePath);
+                _fileSystemWatcher.Filter = Path.GetFileName(FilePath);
             }
 
             // The entry is re-enabled only when the event path equals FilePath exactly, so a
