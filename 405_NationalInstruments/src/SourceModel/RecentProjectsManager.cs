@@ -365,7 +365,9 @@ namespace NationalInstruments.SourceModel
                     // make sure that there are <= MaximumRecentFilesCount recent files
                     if (RecentFiles.Count > MaximumRecentFilesCount)
                     {
+                        RecentProjectEntry evicted = RecentFiles[RecentFiles.Count - 1];
                         RecentFiles.RemoveAt(RecentFiles.Count - 1);
+                        evicted.Dispose();
                     }
 
                     // Preferences are rewritten even when nothing changed, e.g. when the file no
