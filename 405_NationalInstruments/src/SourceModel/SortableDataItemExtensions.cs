@@ -88,11 +88,10 @@ public static class SortableDataItemExtensions
 			return 1;
 		}
 
-		// Subtraction is fine for small pane indexes but can overflow if the indexes are far
-		// apart.
-		var result = item1.ConnectorPaneIndex - item2.ConnectorPaneIndex;
-		// Equal indexes on distinct items never give 0, so the comparison is not symmetric and the
-		// order of such items depends on how Sort calls it.
-		return result != 0 ? result : -1;
+		// CompareTo does not overflow, however far apart the pane indexes are.
+		var result = item1.ConnectorPaneIndex.CompareTo(item2.ConnectorPaneIndex);
+		// Equal indexes on distinct items give 0, so the comparison is symmetric and the order of
+		// such items is left to Sort.
+		return result;
 	}
 }
