@@ -71,10 +71,10 @@ namespace NationalInstruments.SourceModel
 			{
 				string resourceBaseName = DocumentationResourceHelpers.GetPropertyResourceBaseName(propertySymbol.OwningType, propertySymbol);
 				documentationStrings = DocumentationResourceHelpers.GetResources(host, propertySymbol.OwningType, resourceBaseName);
-				// Unlike LookupOrLoad, these strings are not replaced with empty strings when the
+				// As in LookupOrLoad, these strings are replaced with empty strings when the
 				// resource lookup finds nothing.
-				documentation._name = documentationStrings.Name;
-				documentation._description = documentationStrings.Description;
+				documentation._name = documentationStrings.Name ?? string.Empty;
+				documentation._description = documentationStrings.Description ?? string.Empty;
 			}
 			else
 			{
