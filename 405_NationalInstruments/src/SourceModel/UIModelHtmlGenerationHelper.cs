@@ -319,13 +319,9 @@ namespace NationalInstruments.SourceModel
         /// <returns>Helper to use for generation.</returns>
         public override HtmlGenerationHelper2 GetGenerationHelper(UIModel model)
         {
-            // The root found for the first model is cached for the whole context. Later models
-            // reuse it even if they sit under a different root. A null result is not cached and is
-            // searched for again on the next call.
-            if (_generationRoot == null)
-            {
-                _generationRoot = model.GetFirstSelfAndAncestorOfType<IHtmlGenerationRoot>(StopAtAncestor.StopAtDefinition);
-            }
+            // The root is looked up again for each model, so models under different roots, or
+            // under no root, each get their own result.
+            _generationRoot = model.GetFirstSelfAndAncestorOfType<IHtmlGenerationRoot>(StopAtAncestor.StopAtDefinition);
 
             var htmlGenerationRoot = _generationRoot;
             var htmlGenerable = model as IHtmlGenerable;
@@ -839,8 +835,8 @@ namespace NationalInstruments.SourceModel
                 throw new NotSupportedException();
             }
 
-            // Components are not included by any caller shown here.
-            return GenerateHtmlForModelInternal(helper, model, context, false);
+            // Components are included.
+            return GenerateHtmlForModelInternal(helper, model, context, true);
         }
 
         private static TypelessHtmlElement GenerateHtmlForComponent(UIModel model, HtmlGenerationContext context)
