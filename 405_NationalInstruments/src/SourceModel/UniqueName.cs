@@ -196,9 +196,9 @@ namespace NationalInstruments.SourceModel
             foreach (var name in names)
             {
                 var uniqueName = CreateUniqueName(name);
-                // Uses an ordinal, case-sensitive string equality, unlike the case-insensitive
+                // Uses an ordinal, case-insensitive string equality, like the case-insensitive
                 // comparisons UniqueName itself uses.
-                if (uniqueName.BaseName == baseName)
+                if (string.Equals(uniqueName.BaseName, baseName, StringComparison.OrdinalIgnoreCase))
                 {
                     // A bare base name counts as number 1, so names {"A"} give 2 and {"A", "A_5"}
                     // give 6; with no match the result is 1.
