@@ -446,15 +446,21 @@ namespace NationalInstruments.Web.StorageServices.Internal
                                 try
                                 {
                                     reqStream.Write(ItemData, 0, ItemData.Length);
-                                    // The request stream is closed only after a successful write;
-                                    // closing it is what completes the body before the response is
-                                    // requested.
+                                    // After a successful write, closing the request stream is what
+                                    // completes the body before the response is requested.
                                     reqStream.Close();
                                 }
                                 catch (System.IO.IOException e)
                                 {
                                     streamingError = new ServiceException("Error writing to input stream",
                                         e, ErrorCode.InternalError);
+                                    try
+                                    {
+                                        reqStream.Close();
+                                    }
+                                    catch (System.IO.IOException)
+                                    {
+                                    }
                                 }
                             }
                             else
