@@ -78,9 +78,11 @@ namespace NationalInstruments.Web.StorageServices.Internal
                     stream.PutNextEntry(entry);
 
                     var itemData = new byte[itemStream.Length];
-                    // One Read call fills the buffer because itemStream is either in memory or
-                    // already seekable; position is assumed to be at the start.
-                    itemStream.Read(itemData, 0, itemData.Length);
+                    // Read is repeated until the buffer is full, since one call may return fewer
+                    // bytes; position is assumed to be at the start.
+                    int offset = 0, read;
+                    while (offset < itemData.Length && (read = itemStream.Read(itemData, offset, itemData.Length - offset)) > 0)
+                        offset += read;
                     stream.Write(itemData, 0, itemData.Length);
                 }
 
