@@ -164,16 +164,19 @@ namespace NationalInstruments.Web.StorageServices.Internal
                         {
                             // After the first failure, results from other reads are ignored so
                             // that no second completion is posted.
-                            if (hadError)
+                            lock (lockObject)
                             {
-                                return;
-                            }
+                                if (hadError)
+                                {
+                                    return;
+                                }
 
-                            if (itemArgs.Error != null)
-                            {
-                                hadError = true;
-                                onError(operation, itemArgs.Error);
-                                return;
+                                if (itemArgs.Error != null)
+                                {
+                                    hadError = true;
+                                    onError(operation, itemArgs.Error);
+                                    return;
+                                }
                             }
 
                             // Opens the target item under the same id as the source item, which
@@ -196,8 +199,14 @@ namespace NationalInstruments.Web.StorageServices.Internal
 
                             if (writeExcep != null)
                             {
-                                hadError = true;
-                                onError(operation, writeExcep);
+                                lock (lockObject)
+                                {
+                                    if (!hadError)
+                                    {
+                                        hadError = true;
+                                        onError(operation, writeExcep);
+                                    }
+                                }
                                 return;
                             }
 
@@ -205,8 +214,14 @@ namespace NationalInstruments.Web.StorageServices.Internal
                             {
                                 if (saveArgs.Error != null)
                                 {
-                                    hadError = true;
-                                    onError(operation, saveArgs.Error);
+                                    lock (lockObject)
+                                    {
+                                        if (!hadError)
+                                        {
+                                            hadError = true;
+                                            onError(operation, saveArgs.Error);
+                                        }
+                                    }
                                     return;
                                 }
 
