@@ -53,13 +53,13 @@ namespace NationalInstruments.Pxi.Platform.SystemModel
             var isMutated = false;
             var oldValue = attribute.Value;
             
-            // Each mapping is applied to the original value, so a later match would overwrite an
-            // earlier rewrite rather than add to it. Matches are plain substring matches, so
+            // Each mapping is applied to the current value, so every match adds to the earlier
+            // rewrites. Matches are plain substring matches, so
             // "Pxie8840Rt" also occurs within "Pxie8840QuadCoreRt" only where those exact letters
             // appear.
             foreach (var mapping in OldToNewNameMappings.Where(mapping => oldValue.Contains(mapping.Item1)))
             {
-                attribute.Value = oldValue.Replace(mapping.Item1, mapping.Item2);
+                attribute.Value = attribute.Value.Replace(mapping.Item1, mapping.Item2);
                 isMutated = true;
             }
 
