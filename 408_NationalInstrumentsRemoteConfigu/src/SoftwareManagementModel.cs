@@ -264,8 +264,10 @@ namespace NationalInstruments.RemoteConfiguration.Software
                              d => d.Depender.Id,
                              (r, d) => r))
                 {
-                    additionalSoftwareToRemove.Add(softwareToBeAutomaticallyRemoved);
-                    retryCheck = true;
+                    if (additionalSoftwareToRemove.Add(softwareToBeAutomaticallyRemoved))
+                    {
+                        retryCheck = true;
+                    }
                 }
             }
 
@@ -292,11 +294,11 @@ namespace NationalInstruments.RemoteConfiguration.Software
                 var line = reader.ReadLine();
                 while (line != null)
                 {
-                    // Splits on every colon and uses only field[1]. For "Depends: a (>= 1), b" the
+                    // Splits on the first colon only and uses field[1]. For "Depends: a (>= 1), b" the
                     // result is "a" and "b" after ParsePackageValues. A line with no colon has no
                     // field[1], but it can only match when its whole text is "Depends" or
                     // "Recommends".
-                    var field = line.Split(':');
+                    var field = line.Split(new[] { ':' }, 2);
                     if (relevantFields.Contains(field[0]))
                     {
                         recommendedPackages.AddRange(ParsePackageValues(field[1]));
