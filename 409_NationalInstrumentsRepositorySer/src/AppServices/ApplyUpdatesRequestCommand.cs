@@ -232,6 +232,11 @@ namespace NationalInstruments.RepositoryService.WebApi.AppServices
             var allPackageUris = new List<string>();
             foreach (var updateDescriptorModel in updateDescriptors)
             {
+                if (updateDescriptorModel == null)
+                {
+                    continue;
+                }
+
                 if (updateDescriptorModel.IsLocal)
                 {
                     localPackageIds.Add(updateDescriptorModel.PackageId);
@@ -254,7 +259,7 @@ namespace NationalInstruments.RepositoryService.WebApi.AppServices
             var packagesToRemove = new List<string>();
             foreach (var updateDescriptor in updateDescriptions)
             {
-                if (!string.IsNullOrEmpty(updateDescriptor.PackageToReplace))
+                if (updateDescriptor != null && !string.IsNullOrEmpty(updateDescriptor.PackageToReplace))
                 {
                     if (updateDescriptor.IsLocal && successfullyAddedLocalPackageIds.Contains(updateDescriptor.PackageId))
                     {
