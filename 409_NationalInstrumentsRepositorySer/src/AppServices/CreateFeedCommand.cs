@@ -85,7 +85,7 @@ namespace NationalInstruments.RepositoryService.WebApi.AppServices
                 Description = description,
                 Platform = platform,
                 Workspace = workspace,
-                Uri = FeedSubsystem.GetFeedUri(Guid.NewGuid().ToString(), null, _defaultWorkspace),
+                Uri = FeedSubsystem.GetFeedUri(feedName, workspace, _defaultWorkspace),
                 LastUpdated = DateTime.UtcNow,
                 PackageReferences = new List<string>(),
                 PackageSources = packageSources ?? new List<string>(),
