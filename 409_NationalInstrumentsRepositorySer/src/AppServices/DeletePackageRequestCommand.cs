@@ -101,7 +101,11 @@ namespace NationalInstruments.RepositoryService.WebApi.AppServices
                     var removePackagesFromFeedCommand = new RemovePackagesFromFeedCommand(_databaseSubsystem,
                         _packageContentRepository, _authResult.Org.Id, feedModel.Id!, packageIdList, true,
                         false);
-                    await removePackagesFromFeedCommand.ExecuteAsync().ConfigureAwait(false);
+                    var removeResult = await removePackagesFromFeedCommand.ExecuteAsync().ConfigureAwait(false);
+                    if (removeResult.HasError)
+                    {
+                        return removeResult.ErrorMessage;
+                    }
                 }
             }
             else
