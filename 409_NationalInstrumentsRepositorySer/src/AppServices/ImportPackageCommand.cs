@@ -81,9 +81,9 @@ namespace NationalInstruments.RepositoryService.WebApi.AppServices
 
             // Update existing package (given duplicate file name and package contents)
             var (updatedPackage, error) = await UpdatePackage(package, metadata, _packageFileId);
-            // Set before the error check, so a failed update still records whatever package came
-            // back; on error that is null, and undo then deletes no database record.
-            _createdPackage = updatedPackage;
+            // The package record existed before this import, so none is recorded and undo
+            // deletes no database record.
+            _createdPackage = null;
             if (error != null)
             {
                 return new CreatePackageResult(error);
@@ -95,13 +95,9 @@ namespace NationalInstruments.RepositoryService.WebApi.AppServices
         private async Task<(PackageModel?, ErrorModel?)> UpdatePackage(PackageModel existingPackage, PackageEntryMetadataModel newPackage, string newPackageFileId)
         {
             string newChecksum = await CalculateChecksum(newPackageFileId);
-            // A checksum already present in the package's own attributes is kept; the calculated
-            // one fills in only when the package supplies none. Either way the comparison below
-            // has a value on both sides.
-            if (!newPackage.Attributes.ContainsKey("MD5sum"))
-            {
-                newPackage.Attributes["MD5sum"] = newChecksum;
-            }
+            // The calculated checksum always replaces any value in the package's own attributes,
+            // so the comparison below uses the actual contents.
+            newPackage.Attributes["MD5sum"] = newChecksum;
             // Computed before any overwrite, so it reflects the stored package as it was. It
             // decides both the conflict error without overwrite and whether referencing feeds are
             // rebuilt after an overwrite.
@@ -251,7 +247,7 @@ namespace NationalInstruments.RepositoryService.WebApi.AppServices
             };
 
             // On a new package the calculated checksum always replaces any "MD5sum" value from the
-            // metadata, unlike the update path, which keeps one already present.
+            // metadata, as on the update path.
             string checksum = await CalculateChecksum(newPackageFileId);
             package.Metadata.Attributes["MD5sum"] = checksum;
             return package;
