@@ -61,7 +61,16 @@ namespace NationalInstruments.RepositoryService.WebApi.AppServices
 
         public async Task<ImportPackagesResult> ExecuteAsync()
         {
-            var result = await ImportAllPackages(_packageUris, _maxWebConnectionsPerIp);
+            IEnumerable<(PackageModel, ErrorModel)> result;
+            try
+            {
+                result = await ImportAllPackages(_packageUris, _maxWebConnectionsPerIp);
+            }
+            catch
+            {
+                await UnexecuteAsync().ConfigureAwait(false);
+                throw;
+            }
 
             var compatiblePackages = result.Where(r => r.Item1 != null).Select(r => r.Item1).ToList();
             var successfullyAddedPackageUris = compatiblePackages.Select(GetFullPackageUri).ToList();
