@@ -70,8 +70,9 @@ namespace NationalInstruments.RepositoryService.WebApi.AppServices
         /// <inheritdoc/>
         public async Task<JobResult> ExecuteAsync()
         {
-            // The finally block always marks the feed ready again, including after early returns
-            // for lookup or authorization failures and after exceptions.
+            // The finally block marks the feed ready again once this job has marked it not ready,
+            // including after import errors and exceptions.
+            var feedMarkedNotReady = false;
             try
             {
                 (var feed, var error) = await _databaseSubsystem.GetFeedByIdAsync(_authResult.Org.Id, AuthPolicy.AdminPolicyInfo, _feedId).ConfigureAwait(false);
@@ -102,6 +103,7 @@ namespace NationalInstruments.RepositoryService.WebApi.AppServices
 
                 // The feed is marked not ready for the whole import so it is reported as busy
                 // while packages are being changed.
+                feedMarkedNotReady = true;
                 await _databaseSubsystem.SetFeedReadyAsync(_authResult.Org.Id, _feedId, false).ConfigureAwait(false);
                 var importResult = await ImportStoreItems(feed).ConfigureAwait(false);
                 if (importResult.HasError)
@@ -118,7 +120,10 @@ namespace NationalInstruments.RepositoryService.WebApi.AppServices
             }
             finally
             {
-                await _databaseSubsystem.SetFeedReadyAsync(_authResult.Org.Id, _feedId, true).ConfigureAwait(false);
+                if (feedMarkedNotReady)
+                {
+                    await _databaseSubsystem.SetFeedReadyAsync(_authResult.Org.Id, _feedId, true).ConfigureAwait(false);
+                }
             }
         }
 
