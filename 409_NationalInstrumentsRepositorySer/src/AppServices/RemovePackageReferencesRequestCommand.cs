@@ -43,8 +43,9 @@ namespace NationalInstruments.RepositoryService.WebApi.AppServices
         /// <inheritdoc/>
         public async Task<JobResult> ExecuteAsync()
         {
-            // The finally block always marks the feed ready again, including after early returns
-            // and exceptions, so a failed removal never leaves the feed stuck busy.
+            // Once this request has flagged the feed not ready, the finally block marks it ready again,
+            // including after early returns and exceptions, so a failed removal never leaves the feed stuck busy.
+            var feedMarkedNotReady = false;
             try
             {
                 (var feed, var error) = await _databaseSubsystem.GetFeedByIdAsync(_authResult.Org.Id, AuthPolicy.AdminPolicyInfo, _feedId).ConfigureAwait(false);
@@ -76,6 +77,7 @@ namespace NationalInstruments.RepositoryService.WebApi.AppServices
                 // The feed is flagged not ready only after every check passes, so a rejected
                 // request never toggles the flag off.
                 await _databaseSubsystem.SetFeedReadyAsync(_authResult.Org.Id, _feedId, false).ConfigureAwait(false);
+                feedMarkedNotReady = true;
                 // The final true argument differs from the whole-feed removal, which passes false.
                 var removePackagesCommand = new RemovePackagesFromFeedCommand(_databaseSubsystem, _packageContentRepository, _authResult.Org.Id, _feedId, _packageReferences, _deleteIfLastReference, true);
                 var result = await removePackagesCommand.ExecuteAsync().ConfigureAwait(false);
@@ -90,7 +92,10 @@ namespace NationalInstruments.RepositoryService.WebApi.AppServices
             }
             finally
             {
-                await _databaseSubsystem.SetFeedReadyAsync(_authResult.Org.Id, _feedId, true).ConfigureAwait(false);
+                if (feedMarkedNotReady)
+                {
+                    await _databaseSubsystem.SetFeedReadyAsync(_authResult.Org.Id, _feedId, true).ConfigureAwait(false);
+                }
             }
         }
     }
