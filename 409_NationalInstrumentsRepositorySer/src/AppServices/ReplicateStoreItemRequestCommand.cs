@@ -172,12 +172,14 @@ namespace NationalInstruments.RepositoryService.WebApi.AppServices
 
                 createdFeed = createResult.Feed;
 
-                // If any source feed cannot be read, the created feed is kept and still marked
-                // ready in the finally block, but no packages are imported.
+                // If any source feed cannot be read, the created feed is rolled back and no
+                // packages are imported.
                 var (packageUris, feedDownloadError) =
                     await GetPackageUrisFromFeeds(feeds.Select(t => t.FeedUri)).ConfigureAwait(false);
                 if (feedDownloadError != null)
                 {
+                    await createCommand.UnexecuteAsync().ConfigureAwait(false);
+                    createdFeed = null;
                     return new FeedResult(feedDownloadError);
                 }
 
@@ -198,10 +200,11 @@ namespace NationalInstruments.RepositoryService.WebApi.AppServices
                 if (importResult.HasError)
                 {
                     await createCommand.UnexecuteAsync().ConfigureAwait(false);
+                    createdFeed = null;
+                    return new FeedResult(importResult.ErrorMessage);
                 }
 
-                // Returns the import's feed even after rollback, so callers must not treat a
-                // non-null feed as proof that it still exists.
+                // Returns the import's feed once the import has succeeded.
                 return new FeedResult(importResult.Feed);
             }
             finally
