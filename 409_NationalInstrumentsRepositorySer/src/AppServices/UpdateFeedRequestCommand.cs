@@ -89,7 +89,7 @@ namespace NationalInstruments.RepositoryService.WebApi.AppServices
 
                 // Moving a feed counts as creating it in the new workspace and deleting it from
                 // the old one, so both rights are required.
-                authorizationError = AuthorizationHelper.ErrorIfNotAllowed(new List<ResourceId> { new ResourceId(_request.FeedName, newWorkspace) },
+                authorizationError = AuthorizationHelper.ErrorIfNotAllowed(new List<ResourceId> { new ResourceId(_request.SetName ? _request.FeedName : feed.FeedName, newWorkspace) },
                                                                            "feed:Create",
                                                                            _authResult.Policies);
                 if (authorizationError != null)
