@@ -46,7 +46,7 @@ namespace NationalInstruments.RepositoryService.WebApi.Infrastructure
             {
                 hashCode = obj.Aggregate(hashCode,
                     (total, item) =>
-                        total * -1521134295 + _itemEqualityComparer.GetHashCode()
+                        total * -1521134295 + (item == null ? 0 : _itemEqualityComparer.GetHashCode(item))
                 );
             }
 
