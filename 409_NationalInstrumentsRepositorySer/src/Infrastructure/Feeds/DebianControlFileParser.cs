@@ -58,7 +58,7 @@ namespace NationalInstruments.RepositoryService.WebApi.Infrastructure.Feeds
                             // Drops one leading space from a continuation line unless a second
                             // space follows, so indented text keeps its extra indent. For example
                             // " text" is stored as "text" and "  code" stays as it is.
-                            bool needsTrim = line.Length > 2 && line[0] == ' ' && line[1] != ' ';
+                            bool needsTrim = line.Length > 1 && line[0] == ' ' && line[1] != ' ';
                             _currentAttribute.AddValue(needsTrim ? line.Substring(1) : line);
                         }
                     }
