@@ -109,8 +109,13 @@ namespace NationalInstruments.RepositoryService.WebApi.Infrastructure.Feeds
             while (count != 0)
             {
                 var bytesToRead = count > maxBufferSize ? maxBufferSize : count;
-                reader.Read(buffer, 0, (int)bytesToRead);
-                count -= bytesToRead;
+                var bytesRead = reader.Read(buffer, 0, (int)bytesToRead);
+                if (bytesRead == 0)
+                {
+                    break;
+                }
+
+                count -= (ulong)bytesRead;
             }
         }
 
