@@ -73,7 +73,7 @@ namespace NationalInstruments.RepositoryService.WebApi.Infrastructure.Feeds
 
             // Every existing package under each incoming URI is removed, so a feed's package set
             // is fully replaced, and a feed sent with no entries keeps none.
-            var feedsToRemove = new System.Collections.Generic.HashSet<string>(feeds.Select(feed => feed.Uri));
+            var feedsToRemove = new System.Collections.Generic.HashSet<string>(feeds.Select(feed => feed.Uri).Concat(feedLastUpdatedTimestampsToRemove));
             await _feedProvider.Delete(feed => feedsToRemove.Contains(feed.Uri));
 
             await _feedProvider.Insert(feeds);
