@@ -25,7 +25,7 @@ namespace NationalInstruments.RepositoryService.WebApi.Infrastructure.Feeds
         {
             try
             {
-                var content = await _client.OpenReadTaskAsync(feedUri);
+                using var content = await _client.OpenReadTaskAsync(feedUri);
                 // The whole response is buffered in memory so the stream can be rewound and its
                 // length reported.
                 var memoryStream = new MemoryStream();
@@ -51,7 +51,7 @@ namespace NationalInstruments.RepositoryService.WebApi.Infrastructure.Feeds
             request.Method = "MDTM";
             try
             {
-                var response = (await request.GetResponseAsync()) as FtpWebResponse;
+                using var response = (await request.GetResponseAsync()) as FtpWebResponse;
                 return response.LastModified;
             }
             catch (WebException exception)
