@@ -31,6 +31,10 @@ namespace NationalInstruments.RepositoryService.WebApi.Infrastructure.Feeds
                 var response = await _httpClient.SendAsync(request, HttpCompletionOption.ResponseHeadersRead).ConfigureAwait(false);
                 // A non-success status throws HttpRequestException, which is caught below and
                 // turns into a null result.
+                if (!response.IsSuccessStatusCode)
+                {
+                    response.Dispose();
+                }
                 response.EnsureSuccessStatusCode();
                 var content = await response.Content.ReadAsStreamAsync();
                 // The length comes from the Content-Length header, which is the compressed size or
@@ -79,6 +83,10 @@ namespace NationalInstruments.RepositoryService.WebApi.Infrastructure.Feeds
             {
                 // The body stays open for the caller to stream, and the caller must dispose it.
                 var response = await _httpClient.SendAsync(request, HttpCompletionOption.ResponseHeadersRead).ConfigureAwait(false);
+                if (!response.IsSuccessStatusCode)
+                {
+                    response.Dispose();
+                }
                 response.EnsureSuccessStatusCode();
                 var content = await response.Content.ReadAsStreamAsync();
                 return (content, response.Content.Headers.ContentLength);
