@@ -140,35 +140,45 @@ namespace NationalInstruments.RepositoryService.WebApi.Infrastructure.Feeds
         {
             return other != null &&
                     Arch == other.Arch &&
-                    Breaks.SequenceEqual(other.Breaks) &&
-                    Conflicts.SequenceEqual(other.Conflicts) &&
-                    Depends.SequenceEqual(other.Depends) &&
+                    ListsEqual(Breaks, other.Breaks) &&
+                    ListsEqual(Conflicts, other.Conflicts) &&
+                    ListsEqual(Depends, other.Depends) &&
                     Description == other.Description &&
                     DisplayName == other.DisplayName &&
                     DisplayVersion == other.DisplayVersion &&
-                    Enhances.SequenceEqual(other.Enhances) &&
+                    ListsEqual(Enhances, other.Enhances) &&
                     Essential == other.Essential &&
                     FileName == other.FileName &&
-                    HardwareSupport.SequenceEqual(other.HardwareSupport) &&
+                    ListsEqual(HardwareSupport, other.HardwareSupport) &&
                     Homepage == other.Homepage &&
                     InstalledSize == other.InstalledSize &&
                     Maintainer == other.Maintainer &&
                     Name == other.Name &&
                     Plugin == other.Plugin &&
-                    PreDepends.SequenceEqual(other.PreDepends) &&
+                    ListsEqual(PreDepends, other.PreDepends) &&
                     Priority == other.Priority &&
-                    Provides.SequenceEqual(other.Provides) &&
-                    Recommends.SequenceEqual(other.Recommends) &&
+                    ListsEqual(Provides, other.Provides) &&
+                    ListsEqual(Recommends, other.Recommends) &&
                     ReleaseNotes == other.ReleaseNotes &&
-                    Replaces.SequenceEqual(other.Replaces) &&
+                    ListsEqual(Replaces, other.Replaces) &&
                     Section == other.Section &&
                     Size == other.Size &&
                     Source == other.Source &&
                     StoreProduct == other.StoreProduct &&
-                    Suggests.SequenceEqual(other.Suggests) &&
-                    Tags.SequenceEqual(other.Tags) &&
+                    ListsEqual(Suggests, other.Suggests) &&
+                    ListsEqual(Tags, other.Tags) &&
                     UserVisible == other.UserVisible &&
                     Version == other.Version;
+        }
+
+        private static bool ListsEqual(IEnumerable<string> first, IEnumerable<string> second)
+        {
+            if (first == null || second == null)
+            {
+                return first == null && second == null;
+            }
+
+            return first.SequenceEqual(second);
         }
 
         /// <summary>
