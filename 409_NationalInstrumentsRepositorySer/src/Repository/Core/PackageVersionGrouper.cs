@@ -123,7 +123,7 @@ namespace NationalInstruments.RepositoryService.WebApi.Repository.Core
                 {
                     // This scan is quadratic in the size of the group.
                     if (packageEntry.Value.Any(t => t.Version.Equals(package.Version, Ordinal) &&
-                                                 !t.Checksum.Equals(package.Checksum, Ordinal)))
+                                                 !string.Equals(t.Checksum, package.Checksum, Ordinal)))
                     {
                         // Same version, different checksum detected
                         mostRecentVersions.AddPackage(package);
