@@ -11,22 +11,25 @@ namespace NationalInstruments.RepositoryService.WebApi.Repository.Core
     {
         public int Compare(PackageVersionMetadata? x, PackageVersionMetadata? y)
         {
-            // An unparsable version on x always sorts first, even against another unparsable one,
-            // so this order is not symmetric.
-            if (!PackageVersion.TryParse(x!.Version, out var xVersion))
-                return -1;
-
-            if (!PackageVersion.TryParse(y!.Version, out var yVersion))
-                return 1;
+            // An unparsable version sorts before any parsable one; two unparsable ones are
+            // ordered by version text, then by checksum.
+            bool xParsed = PackageVersion.TryParse(x!.Version, out var xVersion);
+            bool yParsed = PackageVersion.TryParse(y!.Version, out var yVersion);
+            if (!xParsed || !yParsed)
+            {
+                if (xParsed != yParsed)
+                    return xParsed ? 1 : -1;
+                int byText = string.Compare(x.Version, y!.Version, Ordinal);
+                return byText != 0 ? byText : string.Compare(x.Checksum, y.Checksum, Ordinal);
+            }
 
             if (xVersion > yVersion)
                 return 1;
 
-            // Different checksums on the same version give -1 whichever side is first, so both
+            // Different checksums on the same version are ordered by checksum, so both
             // copies stay in a SortedSet.
-            bool equal = (xVersion == yVersion && x.Checksum.Equals(y.Checksum, Ordinal));
-            if (equal)
-                return 0;
+            if (xVersion == yVersion)
+                return string.Compare(x.Checksum, y!.Checksum, Ordinal);
 
             return -1;
         }
