@@ -130,9 +130,9 @@ namespace NationalInstruments.RepositoryService.WebApi.Repository
                 return (null, error);
             }
 
-            // Every parsed package is converted, including ones with no filename, unlike the
-            // version and URI paths, which skip them.
-            var gatheredPackageDescriptors = packages.Select(p => ConvertToPackageImportDescriptor(parsedUri, p)).ToList();
+            // Packages without a filename are skipped, as in the version and URI paths, because
+            // no package URI can be built for them.
+            var gatheredPackageDescriptors = packages.Where(IsValidPackage).Select(p => ConvertToPackageImportDescriptor(parsedUri, p)).ToList();
 
             return (gatheredPackageDescriptors, null);
         }
