@@ -41,7 +41,7 @@ namespace NationalInstruments.RepositoryService.WebApi.Repository
                 Id = Id,
                 Operation = Operation,
                 Status = Status,
-                Error = ToErrorEntry(Error),
+                Error = Error is null ? null : ToErrorEntry(Error),
                 Created = Created,
                 ResourceId = GetResourceId(),
                 ResourceIds = ResourceIds,
