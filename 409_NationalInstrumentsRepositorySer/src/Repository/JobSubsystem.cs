@@ -108,7 +108,14 @@ namespace NationalInstruments.RepositoryService.WebApi.Repository
                 _logger.LogError($"Error running job: exception:\n {e}, message:\n {e.Message}, stacktrace:\n {e.StackTrace}");
                 // This also runs when the job succeeded but reporting its result threw, so a saved
                 // result can still end as Failed.
-                await _databaseSubsystem.UpdateJobStatus(job.JobId, JobStatus.Failed, ErrorSubsystem.MakeInternalServerError($"Error processing job with id {job.JobId}"));
+                try
+                {
+                    await _databaseSubsystem.UpdateJobStatus(job.JobId, JobStatus.Failed, ErrorSubsystem.MakeInternalServerError($"Error processing job with id {job.JobId}"));
+                }
+                catch (Exception statusError)
+                {
+                    _logger.LogError($"Error updating status of job {job.JobId}: exception:\n {statusError}");
+                }
             }
         }
 
@@ -162,7 +169,7 @@ namespace NationalInstruments.RepositoryService.WebApi.Repository
             // A null or empty feed list makes no database call.
             if (result?.Feeds != null && result.Feeds.Any())
             {
-                var feedUrisToDelete = result.Feeds.Select(feed => feed.Uri);
+                var feedUrisToDelete = result.Feeds.Where(feed => feed != null).Select(feed => feed.Uri);
                 await _databaseSubsystem.DeleteFeedsByUriAsync(feedUrisToDelete).ConfigureAwait(false);
             }
         }
@@ -278,10 +285,10 @@ namespace NationalInstruments.RepositoryService.WebApi.Repository
             {
                 // Close the queue watcher, allow the queue to finish, then allow the consumer to finish.
                 _jobQueue.Complete();
+                _jobQueue.Completion.Wait();
                 _consumer.Complete();
                 // This blocks the caller until all running jobs have finished.
                 _consumer.Completion.Wait();
-                _jobQueue.Completion.Wait();
                 _disposed = true;
             }
         }
