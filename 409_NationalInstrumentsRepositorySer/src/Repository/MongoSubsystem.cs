@@ -1358,6 +1358,8 @@ namespace NationalInstruments.RepositoryService.WebApi.Repository
                     // document that caused the conflict is found.
                     return await _packageCollection.Find(orgFilter & filter).FirstOrDefaultAsync().ConfigureAwait(false);
                 }
+
+                throw;
             }
 
             return package;
