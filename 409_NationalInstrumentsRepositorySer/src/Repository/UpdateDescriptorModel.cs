@@ -146,10 +146,10 @@ namespace NationalInstruments.RepositoryService.WebApi.Repository
                 // looked at.
                 return false;
             }
-            else if (string.IsNullOrEmpty(PackageUri))
+            else if (!IsLocal && string.IsNullOrEmpty(PackageUri))
             {
-                // Reached only when IsLocal is false, or when IsLocal is true and PackageId is
-                // present, so a local descriptor with a PackageId passes without any PackageUri.
+                // Only a remote descriptor needs a PackageUri; a local one is found by its
+                // PackageId alone.
                 return false;
             }
 
