@@ -25,14 +25,14 @@ namespace NationalInstruments.RepositoryService.WebApi.Validators
             RuleFor(x => x).Must(x => !string.IsNullOrWhiteSpace(x.FeedName) || !string.IsNullOrWhiteSpace(x.Name)).WithState((r, o) => ErrorBuilder.From(WebServicesErrorCodes.MissingRequiredJsonKey).WithArgs("feedName").Build());
             // This rule runs even when the first fails, so a request with both names null also
             // yields an invalid-name error.
-            RuleFor(x => x).Must(x => ContainValidFeedName(x)).WithState((r, o) => ErrorBuilder.From(RepositoryServiceErrorCodes.RepositoryServiceInvalidFeedName).WithArgs(r.Name ?? r.FeedName).Build());
+            RuleFor(x => x).Must(x => ContainValidFeedName(x)).WithState((r, o) => ErrorBuilder.From(RepositoryServiceErrorCodes.RepositoryServiceInvalidFeedName).WithArgs(string.IsNullOrEmpty(r.FeedName) ? r.Name : r.FeedName).Build());
         }
 
         private bool ContainValidFeedName((string Name, string FeedName) request)
         {
-            // Name wins when both are set, so a bad FeedName is not checked if Name is present. An
-            // empty or whitespace Name is not null and passes here.
-            var feedName = request.Name ?? request.FeedName;
+            // The name checked is the one the controllers use: FeedName, or Name when FeedName is
+            // null or empty.
+            var feedName = string.IsNullOrEmpty(request.FeedName) ? request.Name : request.FeedName;
             return feedName != null && feedName.IndexOfAny(InvalidFeedNameCharacters) == -1;
         }
     }
