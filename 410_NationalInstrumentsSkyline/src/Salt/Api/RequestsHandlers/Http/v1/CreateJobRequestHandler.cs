@@ -34,8 +34,13 @@ namespace NationalInstruments.Skyline.Salt.Api.RequestsHandlers.Http.v1
                 // The request's own metadata dictionary is changed in place and is returned in the
                 // response with the user keys added.
                 var internalMetadata = createJobRequest.Metadata ?? new Dictionary<string, object>();
-                // Dictionary.Add throws InvalidOperationException's base ArgumentException if the
-                // key already exists; such a duplicate key is not among the caught types.
+                // Dictionary.Add throws ArgumentException if the key already exists, so metadata
+                // that already holds one of the user keys is rejected before the keys are added.
+                if (internalMetadata.ContainsKey("ws_userid") || internalMetadata.ContainsKey("ws_user"))
+                {
+                    request.SendResponse(new HttpResponse(new Error(SaltServiceErrorCodes.InvalidJobMetadata)));
+                    return null;
+                }
                 internalMetadata.Add("ws_userid", restUser);
                 internalMetadata.Add("ws_user", displayedUser);
 
