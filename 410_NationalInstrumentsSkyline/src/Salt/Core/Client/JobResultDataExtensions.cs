@@ -58,7 +58,7 @@ namespace NationalInstruments.Skyline.Salt.Core.Client
             catch (NullReferenceException)
             {
             }
-            catch (IndexOutOfRangeException)
+            catch (Exception ex) when (ex is IndexOutOfRangeException || ex is ArgumentOutOfRangeException)
             {
             }
             catch (Exception ex) when (ex is System.Collections.Generic.KeyNotFoundException)
