@@ -92,7 +92,7 @@ namespace NationalInstruments.Skyline.Salt.Core
             {
                 return typeOfSomeObject
                     .GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance)
-                    .Aggregate(-2043608133, (total, item) => (total * -1521134295) + this.GetHashCode(item));
+                    .Aggregate(-2043608133, (total, item) => (total * -1521134295) + this.GetHashCode(item.GetValue(obj)));
             }
             return obj.GetHashCode();
         }
