@@ -37,7 +37,7 @@ namespace NationalInstruments.Skyline.Salt.Core
             var hash = -2043608133;
             if (sequence != null)
             {
-                hash = sequence.Aggregate(hash, (total, item) => total * -1521134295 + _itemEqualityComparer.GetHashCode());
+                hash = sequence.Aggregate(hash, (total, item) => total * -1521134295 + _itemEqualityComparer.GetHashCode(item));
             }
             return hash;
         }
