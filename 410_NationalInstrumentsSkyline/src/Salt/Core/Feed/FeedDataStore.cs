@@ -107,13 +107,13 @@ namespace NationalInstruments.Skyline.Salt.Core.Feed
         {
             lock (_storeLock)
             {
-                // Only URIs present in feedLastUpdatedTimestamps lose their old timestamps, and
-                // likewise only URIs in feeds lose their old packages. A feed with zero new
-                // packages therefore keeps its old package rows.
+                // Only URIs present in feedLastUpdatedTimestamps lose their old timestamps, while
+                // URIs in either input lose their old packages. A feed with zero new
+                // packages therefore loses its old package rows.
                 var feedLastUpdatedTimestampsToRemove = new List<string>(feedLastUpdatedTimestamps.Select(feed => feed.Uri));
                 _feedLastUpdatedTimestampProvider.Delete(feed => feedLastUpdatedTimestampsToRemove.Contains(feed.Uri));
 
-                var feedsToRemove = new HashSet<string>(feeds.Select(feed => feed.Uri));
+                var feedsToRemove = new HashSet<string>(feeds.Select(feed => feed.Uri).Concat(feedLastUpdatedTimestampsToRemove));
                 _feedProvider.Delete(feed => feedsToRemove.Contains(feed.Uri));
                 // Inserting after the delete prevents duplicate rows for the same feed URI.
                 _feedProvider.Insert(feeds);
