@@ -32,6 +32,7 @@ namespace NationalInstruments.Skyline.Salt.Core.Feed
                 if (response.Item2 != null)
                 {
                     ret.Add(new FeedLastUpdatedTimestampEntry(response.Item1, response.Item2.Headers.LastModified));
+                    response.Item2.Dispose();
                 }
                 else
                 {
@@ -83,7 +84,14 @@ namespace NationalInstruments.Skyline.Salt.Core.Feed
                 }));
             }
 
-            await Task.WhenAll(feedsTask).ConfigureAwait(false);
+            try
+            {
+                await Task.WhenAll(feedsTask).ConfigureAwait(false);
+            }
+            finally
+            {
+                client.Dispose();
+            }
             return feedsContent;
         }
 
