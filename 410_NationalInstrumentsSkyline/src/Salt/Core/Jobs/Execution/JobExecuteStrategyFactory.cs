@@ -83,9 +83,12 @@ namespace NationalInstruments.Skyline.Salt.Core.Jobs.Execution
                     return false;
                 }
 
-                // If the value is not a dictionary, "as" yields null and the next line throws
-                // NullReferenceException, which the InvalidCastException catch does not handle.
+                // If the value is not a dictionary, "as" yields null and no refresh is requested.
                 var cacheInfo = metadata["refresh_minion_cache"] as Dictionary<string, object>;
+                if (cacheInfo == null)
+                {
+                    return false;
+                }
 
                 cacheInfo.TryGetValue("all", out object all);
                 cacheInfo.TryGetValue("grains", out object grains);
