@@ -28,10 +28,11 @@ namespace NationalInstruments.Skyline.Salt.Core.Jobs
             var d = new Dictionary<string, T>();
             foreach (T t in Enum.GetValues(typeof(T)))
             {
-                // Add throws on duplicate keys, so an attribute value equal to another member's
-                // name, or to its own name, fails the whole build of the dictionary.
-                d.Add(t.GetEnumMemberAttributeValue(), t);
-                d.Add(t.ToString(), t);
+                // A key that is already present, such as an attribute value equal to another
+                // member's name or to its own name, keeps the member registered first.
+                var attributeValue = t.GetEnumMemberAttributeValue();
+                if (!d.ContainsKey(attributeValue)) d.Add(attributeValue, t);
+                if (!d.ContainsKey(t.ToString())) d.Add(t.ToString(), t);
             }
             return d;
         }
