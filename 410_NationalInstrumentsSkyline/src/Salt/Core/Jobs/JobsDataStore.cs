@@ -274,18 +274,21 @@ namespace NationalInstruments.Skyline.Salt.Core.Jobs
             // saltstack query and our SaltJobResourceId both are an AND of both the job id and minion id, we need here an OR
             // this query could return more than just the required jobs, but it will dramatically improve performance
             // because of the mongo indices, way more than searching the raw list contains
-            var ids = _dataProvider.Get(job => jobIds.Contains(job.Jid) &&
+            var pairs = _dataProvider.Get(job => jobIds.Contains(job.Jid) &&
                                                    (JobState.INPROGRESS == job.State || JobState.INQUEUE == job.State),
                                                 job => new Tuple<string, string>(job.Jid, job.Id))
-                                       .Where(job => resourceIds.Contains(new SaltJobResourceId {JobId = job.Item1, MinionId = job.Item2}))
-                                       .Select(job => job.Item1);
-            // The match uses separate job id and minion id lists, so it can also catch pairs that
-            // were not requested but share a job id with one pair and a minion id with another.
-            var modified = Update(job => ids.Contains(job.Jid) && minionIds.Contains(job.Id) &&
+                                       .Where(job => resourceIds.Contains(new SaltJobResourceId {JobId = job.Item1, MinionId = job.Item2}));
+            var ids = pairs.Select(job => job.Item1);
+            // Each requested job/minion pair is matched on both its job id and its minion id.
+            long modified = 0;
+            foreach (var pair in pairs.ToList())
+            {
+                modified += Update(job => job.Jid == pair.Item1 && job.Id == pair.Item2 &&
                                                     (job.State == JobState.INPROGRESS ||
                                                      job.State == JobState.INQUEUE),
                                   new Changes<JobEntry>().Add(item => item.State, JobState.CANCELED)
                                                            .Add(item => item.LastUpdatedTimestamp, DateTime.Now));
+            }
             // if all of the jobs have been updated, return an empty list
             if (modified == resourceIds.Count())
             {
