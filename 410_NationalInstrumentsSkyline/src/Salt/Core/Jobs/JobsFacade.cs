@@ -28,6 +28,7 @@ namespace NationalInstruments.Skyline.Salt.Core.Jobs
         private readonly TracePoint _tracePoint;
         private readonly IJobsDataStore _jobsDataStore;
         private readonly IScheduler _scheduler;
+        private readonly ISaltClientContext _context;
         private volatile bool _disposed;
 
         public JobsFacade(ISaltClientContext context, IJobsDataStore jobsDataStore, IMinionsFacade minionsFacade)
@@ -38,6 +39,7 @@ namespace NationalInstruments.Skyline.Salt.Core.Jobs
             // The strategy factory gets this facade while it is still being built.
             _scheduler = new Scheduler(context, _jobsDataStore, minionsFacade, new JobExecuteStrategyFactory(context, this, minionsFacade));
             _scheduler.JobCompleted += HandleJobCompleted;
+            _context = context;
             context.Client.JobProgress += HandleJobProgress;
         }
 
@@ -178,6 +180,7 @@ namespace NationalInstruments.Skyline.Salt.Core.Jobs
 
             if (disposing)
             {
+                _context.Client.JobProgress -= HandleJobProgress;
                 _scheduler.Dispose();
             }
 
