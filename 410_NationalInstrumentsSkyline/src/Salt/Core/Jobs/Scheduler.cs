@@ -248,6 +248,7 @@ namespace NationalInstruments.Skyline.Salt.Core.Jobs
                 }
 
                 _context.Executor.JobDispatched -= HandleJobDispatched;
+                _minionsFacade.MinionUpdated -= HandleMinionUpdated;
             }
 
             _disposed = true;
