@@ -239,11 +239,11 @@ namespace NationalInstruments.Skyline.Salt.Core.Minions
                 {minion => minion.Connected, connectionData},
             };
 
-            // The filter only matches when the stored connection timestamp is older than this
-            // call's timestamp, so a state change captured earlier cannot overwrite a newer one; a
-            // zero count means the minion is missing or already has a newer state, and no event is
-            // raised then.
-            var modCount = _provider.Update(minion => minion.Id == minionId && minion.Connected.LastUpdatedTimestamp < timestamp, changes);
+            // The filter only matches when the minion has no connection data or the stored
+            // connection timestamp is older than this call's timestamp, so a state change captured
+            // earlier cannot overwrite a newer one; a zero count means the minion is missing or
+            // already has a newer state, and no event is raised then.
+            var modCount = _provider.Update(minion => minion.Id == minionId && (minion.Connected == null || minion.Connected.LastUpdatedTimestamp < timestamp), changes);
             if (modCount != 0)
             {
                 OnMinionUpdated(minionId, state, new List<UpdatableMinionProperty>() { UpdatableMinionProperty.State });
