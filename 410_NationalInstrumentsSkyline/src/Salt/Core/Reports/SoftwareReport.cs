@@ -198,9 +198,12 @@ namespace NationalInstruments.Skyline.Salt.Core.Reports
 
             foreach (var property in properties)
             {
-                // Add throws if a property key matches a fixed header name, or if the same key
-                // appears twice.
-                systemReportEntry.Add(property.Key, property.Value);
+                // A property whose key matches a fixed header name is skipped, so the fixed
+                // column keeps its value.
+                if (!systemReportEntry.ContainsKey(property.Key))
+                {
+                    systemReportEntry.Add(property.Key, property.Value);
+                }
             }
 
             return systemReportEntry;
