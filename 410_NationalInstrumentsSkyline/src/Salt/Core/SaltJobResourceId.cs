@@ -54,10 +54,10 @@ namespace NationalInstruments.Skyline.Salt.Core
             unchecked
             {
                 var hash = 1438684895;
-                // Calls GetHashCode on both ids directly, so a null JobId or MinionId throws here
-                // even though Equals accepts null parts.
-                hash = hash * -1521134295 + JobId.GetHashCode();
-                hash = hash * -1521134295 + MinionId.GetHashCode();
+                // A null JobId or MinionId hashes as zero, consistent with Equals accepting null
+                // parts.
+                hash = hash * -1521134295 + (JobId?.GetHashCode() ?? 0);
+                hash = hash * -1521134295 + (MinionId?.GetHashCode() ?? 0);
                 return hash;
             }
         }
