@@ -127,7 +127,7 @@ namespace NationalInstruments.Skyline.Salt.Core.Sms
                 var hostname =
                     registerMinionData == null
                         ? "null"
-                        : string.Join(",", registerMinionData.Select(minion => minion.Hostname));
+                        : string.Join(",", registerMinionData.Select(minion => minion == null ? "null" : minion.Hostname));
                 _logger.Log(_tracePoint, "Get System Info hostname: {0}", hostname);
             }
 
@@ -217,7 +217,7 @@ namespace NationalInstruments.Skyline.Salt.Core.Sms
                 var feedsString =
                     feeds == null
                         ? "null"
-                        : string.Join(",", feeds.Select(feed => feed.Uri));
+                        : string.Join(",", feeds.Select(feed => feed == null ? "null" : (object)feed.Uri));
                 _logger.Log(_tracePoint, "Configure And Update Multiple Feeds: {0}", feedsString);
             }
 
@@ -302,7 +302,7 @@ namespace NationalInstruments.Skyline.Salt.Core.Sms
                 var keysString =
                     keyActions == null
                         ? "null"
-                        : string.Join(",", keyActions.Select(action => action.Key));
+                        : string.Join(",", keyActions.Select(action => action == null ? "null" : (object)action.Key));
                 _logger.Log(_tracePoint, "Manage Keys Request of keys: {0}", keysString);
             }
 
@@ -390,7 +390,7 @@ namespace NationalInstruments.Skyline.Salt.Core.Sms
             {
                 var hostname = minions == null
                     ? "null"
-                    : string.Join(",", minions.Select(minion => minion.Hostname));
+                    : string.Join(",", minions.Select(minion => minion == null ? "null" : minion.Hostname));
                 _logger.Log(_tracePoint, "Register minions - hostname: {0}", hostname);
             }
 
