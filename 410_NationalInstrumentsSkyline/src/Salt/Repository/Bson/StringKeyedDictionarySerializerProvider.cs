@@ -8,7 +8,7 @@ using System.Linq;
 namespace NationalInstruments.Skyline.Salt.Repository.Bson
 {
     /// <summary>
-    /// Registered with the BSON serializer registry, this makes every IDictionary&lt;,&gt;
+    /// Registered with the BSON serializer registry, this makes every IDictionary&lt;string,&gt;
     /// implementation store its keys through HandleDollarsAndDotsStringSerializer. Returning null
     /// for other types lets the next provider choose.
     /// </summary>
@@ -16,10 +16,11 @@ namespace NationalInstruments.Skyline.Salt.Repository.Bson
     {
         public IBsonSerializer GetSerializer(Type type)
         {
-            // Only the first IDictionary<,> interface found is used, and its key and value types
+            // Only the first IDictionary<string,> interface found is used, and its key and value types
             // fix the serializer's generic arguments.
             var dictionaryInterface = type.GetInterfaces()
-                .Where(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IDictionary<,>)).FirstOrDefault();
+                .Where(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IDictionary<,>)
+                    && i.GetGenericArguments()[0] == typeof(string)).FirstOrDefault();
 
             if (dictionaryInterface != null)
             {
