@@ -86,6 +86,7 @@ namespace NationalInstruments.Skyline.Salt.Repository.Model.v0.Jobs
         {
             Id = job.Id;
             Jid = job.Jid;
+            Functions = job.Functions;
             CreatedTimestamp = job.CreatedTimestamp;
             JobStateData = job.JobStateData;
             LastUpdatedTimestamp = job.LastUpdatedTimestamp;
