@@ -45,19 +45,20 @@ namespace NationalInstruments.Skyline.Salt.Repository.Model.v0.Jobs
         }
 
         /// <summary>
-        /// StatusCode takes no part in equality or hashing. Return, Retcode and Success must be
-        /// non-null here.
+        /// StatusCode takes no part in equality or hashing. Return, Retcode and Success may be
+        /// null here.
         /// </summary>
         public bool Equals(JobResultEntry other)
         {
+            var comparer = new DeepObjectComparer();
             return other != null &&
-                   Return.Equals(other.Return) &&
-                   Retcode.Equals(other.Retcode) &&
-                   Success.Equals(other.Success);
+                   comparer.Equals(Return, other.Return) &&
+                   comparer.Equals(Retcode, other.Retcode) &&
+                   comparer.Equals(Success, other.Success);
         }
 
         /// <summary>
-        /// The hash uses DeepObjectComparer, while Equals uses each value's own Equals.
+        /// The hash uses DeepObjectComparer, as Equals does.
         /// </summary>
         public override int GetHashCode()
         {
