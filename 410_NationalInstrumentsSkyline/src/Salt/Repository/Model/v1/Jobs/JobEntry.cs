@@ -124,7 +124,7 @@ namespace NationalInstruments.Skyline.Salt.Repository.Model.v1.Jobs
       }
 
       /// <summary>
-      /// Config must be non-null here; Result may be null. Metadata is shared with the source, and
+      /// Config and Result may be null. Metadata is shared with the source, and
       /// Config and Result are rebuilt through their copy constructors, which still share their
       /// lists.
       /// </summary>
@@ -137,7 +137,7 @@ namespace NationalInstruments.Skyline.Salt.Repository.Model.v1.Jobs
          LastUpdatedTimestamp = job.LastUpdatedTimestamp;
          State = job.State;
          Metadata = job.Metadata;
-         Config = new JobConfigurationEntry(job.Config);
+         Config = job.Config == null ? null : new JobConfigurationEntry(job.Config);
          Result = job.Result == null ? null : new JobResultEntry(job.Result);
       }
 
