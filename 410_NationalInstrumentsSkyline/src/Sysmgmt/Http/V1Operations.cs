@@ -33,7 +33,7 @@ namespace NationalInstruments.Skyline.Sysmgmt.Http
                 CreateOrCancelJobs = new Operation { Available = canWrite, Version = 1 },
                 GetGroups = new Operation { Available = canRead, Version = 1 },
                 GetSystems = new Operation { Available = canRead, Version = 1 },
-                ManageFeeds = new Operation { Available = canRead, Version = 1 },
+                ManageFeeds = new Operation { Available = canWrite, Version = 1 },
                 ManageSystems = new Operation { Available = canWrite, Version = 1 },
                 UpdateSystemMetadata = new Operation { Available = canWrite, Version = 1 },
                 DiscoverSystems = new Operation { Available = canWrite && discoveryServiceInstalled, Version = 1 },
