@@ -272,7 +272,11 @@ namespace NationalInstruments.WebServerConfiguration
         {
             int certStart = result.IndexOf("-----BEGIN CERTIFICATE-----");
             // Keeps the PEM text up to but not including the last "END"; IndexOf returns -1 when
-            // the marker is missing, and Substring then throws.
+            // the marker is missing, and the body is then ignored.
+            if (certStart < 0)
+            {
+                return;
+            }
             String certText = result.Substring(certStart);
             certText = certText.Substring(0, certText.LastIndexOf("END"));
             CertificateText = certText.Trim(); // Copy raw text
