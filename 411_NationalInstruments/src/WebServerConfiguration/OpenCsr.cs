@@ -54,7 +54,7 @@ namespace NationalInstruments.WebServerConfiguration
                 {
                     // A header without a number is taken as no open requests; extra segments
                     // beyond the count are ignored.
-                    numCsrs = int.Parse(numCsrsLine[1], CultureInfo.InvariantCulture);
+                    numCsrs = numCsrsLine.Length > 1 ? int.Parse(numCsrsLine[1], CultureInfo.InvariantCulture) : 0;
                     for (int i = 1; i <= numCsrs; i++)
                     {
                         var openCsr = await OpenCsr.FromInfoAsync(openCsrs[i], webServersVM.HttpClient);
@@ -179,8 +179,12 @@ namespace NationalInstruments.WebServerConfiguration
             // The marker includes "REQUEST", so a plain certificate block in the same response is
             // not matched.
             int csrStart = result.IndexOf("-----BEGIN CERTIFICATE REQUEST-----");
+            if (csrStart < 0)
+            {
+                return;
+            }
             String csrText = result.Substring(csrStart);
-            csrText = csrText.Substring(0, csrText.LastIndexOf("END"));
+            csrText = csrText.Substring(0, csrText.LastIndexOf("-----END CERTIFICATE REQUEST-----") + "-----END CERTIFICATE REQUEST-----".Length);
             CsrText = csrText.Trim(); // Copy raw text
 
             // Skip any part of the file that does not contain "=" and
