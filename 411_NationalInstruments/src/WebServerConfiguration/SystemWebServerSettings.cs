@@ -147,7 +147,7 @@ namespace NationalInstruments.WebServerConfiguration
             if (model.VirtualHost != null && model.VirtualHost.Length > 0)
             {
                 // A host named "SSL" wins. Failing that, the first host with SSL enabled is used,
-                // in array order. Every host is expected to have a non-null SSL element.
+                // in array order. Hosts not named "SSL" are expected to have a non-null SSL element.
                 foreach (WebServerConfigVirtualHost host in model.VirtualHost)
                 {
                     if (host.HostName == "SSL")
@@ -174,9 +174,9 @@ namespace NationalInstruments.WebServerConfiguration
             // load the values from the system virtual host.
             if (masterHost != null)
             {
-                SSLEnabled = masterHost.SSL.Enabled;
+                SSLEnabled = masterHost.SSL != null && masterHost.SSL.Enabled;
                 DefaultSslPort = masterHost.HostPort;
-                if (masterHost.SSL.Certificate != null)
+                if (masterHost.SSL != null && masterHost.SSL.Certificate != null)
                 {
                     // The path is kept even when no matching certificate is in the list yet, so
                     // CertificateListCollectionChanged can attach it once it is added.
