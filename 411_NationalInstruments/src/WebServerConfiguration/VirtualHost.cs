@@ -81,6 +81,8 @@ namespace NationalInstruments.WebServerConfiguration
             Parent.Initializing = true;
             parent.CertificateList.CollectionChanged += new System.Collections.Specialized.NotifyCollectionChangedEventHandler(CertificateListCollectionChanged);
 
+            try
+            {
             // Note that because IP can be a regular IP or "*" on the UI,
             // we need to translate that into something the UI can understand.
             Ip = (model.HostIP == "*" ? "0.0.0.0" : model.HostIP);
@@ -110,8 +112,11 @@ namespace NationalInstruments.WebServerConfiguration
             }
 
             Model = model;
-
-            Parent.Initializing = false;
+            }
+            finally
+            {
+                Parent.Initializing = false;
+            }
         }
 
         /// <summary>
