@@ -249,7 +249,7 @@ namespace NationalInstruments.WebServerConfiguration
             try
             {
                 // Initializing brackets the IsEnabled assignment so that setting it is not treated
-                // as a user change; if the request throws, the flag stays true.
+                // as a user change; the finally block clears it even when the request throws.
                 settings.Initializing = true;
                 string enabled = await MakeWebRequestAsync(path);
                 // Any body other than exactly "true", including "True" or one with a trailing
@@ -261,6 +261,10 @@ namespace NationalInstruments.WebServerConfiguration
             catch (Exception)
             {
                 throw;
+            }
+            finally
+            {
+                settings.Initializing = false;
             }
         }
 
@@ -880,8 +884,8 @@ namespace NationalInstruments.WebServerConfiguration
         }
 
         /// <summary>
-        /// The requestor is not consulted, so a server's own current port also counts as a
-        /// conflict.
+        /// The requestor is not consulted: its setters ask only about a port other than the one it
+        /// holds, so a server's own other port, or a virtual host's parent's port, is a real conflict.
         /// </summary>
         public bool DoesPortConflict(int value, SharedWebServerSettings requestor)
         {
