@@ -77,10 +77,11 @@ namespace NationalInstruments.Skyline.Alarms.AlarmInstanceMessages
         /// <summary>
         /// The user who acknowledged.
         /// </summary>
+        [JsonProperty("acknowledgedBy")]
         public String AcknowledgedBy
         {
-            // There is no JsonProperty attribute here, so Newtonsoft.Json uses the member name
-            // "AcknowledgedBy" as the JSON key, unlike the camelCase keys on the other members.
+            // The JsonProperty attribute gives this member the camelCase key "acknowledgedBy",
+            // matching the keys on the other members.
             get; set;
         }
 
