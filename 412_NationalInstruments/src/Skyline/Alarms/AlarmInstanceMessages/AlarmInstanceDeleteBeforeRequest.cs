@@ -93,7 +93,7 @@ namespace NationalInstruments.Skyline.Alarms.AlarmInstanceMessages
         public string GetBodyLogString()
         {
             return string.Empty
-                + String.Format(CultureInfo.InvariantCulture, "AlarmIds={0} | ", AlarmIds)
+                + String.Format(CultureInfo.InvariantCulture, "AlarmIds={0} | ", AlarmIds == null ? null : string.Join(", ", AlarmIds))
                 + String.Format(CultureInfo.InvariantCulture, "OccurredAt={0} | ", OccurredAt);
         }
     }
