@@ -84,7 +84,7 @@ namespace NationalInstruments.Skyline.Alarms.AlarmInstanceMessages
         public string GetBodyLogString()
         {
             return string.Empty
-                + String.Format(CultureInfo.InvariantCulture, "InstanceIds={0} | ", InstanceIds);
+                + String.Format(CultureInfo.InvariantCulture, "InstanceIds={0} | ", InstanceIds == null ? null : string.Join(", ", InstanceIds));
         }
     }
 
