@@ -48,8 +48,8 @@ namespace NationalInstruments.Skyline.Alarms.AlarmInstanceMessages
             var x = (AlarmNote)obj;
 
             return x.CreatedAt.Equals(CreatedAt) &&
-                x.Note.Equals(Note, StringComparison.Ordinal) &&
-                x.User.Equals(User, StringComparison.Ordinal);
+                String.Equals(x.Note, Note, StringComparison.Ordinal) &&
+                String.Equals(x.User, User, StringComparison.Ordinal);
         }
 
         public override int GetHashCode()
