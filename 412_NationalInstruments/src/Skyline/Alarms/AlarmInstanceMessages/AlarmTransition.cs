@@ -115,10 +115,10 @@ namespace NationalInstruments.Skyline.Alarms.AlarmInstanceMessages
             var x = (AlarmTransition)obj;
 
             return x.OccurredAt.Equals(OccurredAt) &&
-                   x.DetailText.Equals(DetailText, StringComparison.Ordinal) &&
-                   x.ShortText.Equals(ShortText, StringComparison.Ordinal) &&
+                   string.Equals(x.DetailText, DetailText, StringComparison.Ordinal) &&
+                   string.Equals(x.ShortText, ShortText, StringComparison.Ordinal) &&
                    x.TransitionType.Equals(TransitionType) &&
-                   x.Keywords.SequenceEqual(Keywords) &&
+                   (x.Keywords == Keywords || (x.Keywords != null && Keywords != null && x.Keywords.SequenceEqual(Keywords))) &&
                    Properties.DictionaryEqual(x.Properties);
         }
 
