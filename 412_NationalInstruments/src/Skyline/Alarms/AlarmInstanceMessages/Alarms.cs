@@ -196,10 +196,10 @@ namespace NationalInstruments.Skyline.Alarms.AlarmInstanceMessages
         /// </summary>
         public string GetBodyLogString()
         {
-            // Reads Stats.Count, so it needs a body that holds stats. The invariant culture keeps
+            // Reads Stats.Count, which is left blank when the body holds no stats. The invariant culture keeps
             // the number format independent of locale.
             return (string.Empty +
-                        (String.Format(System.Globalization.CultureInfo.InvariantCulture, "Stats.Count={0} | ", Stats.Count))
+                        (String.Format(System.Globalization.CultureInfo.InvariantCulture, "Stats.Count={0} | ", Stats?.Count))
                     );
         }
         #endregion
