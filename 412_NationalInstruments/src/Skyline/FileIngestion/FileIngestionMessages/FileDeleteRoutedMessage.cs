@@ -146,7 +146,7 @@ namespace NationalInstruments.Skyline.FileIngestion.FileIngestionMessages
         public string GetBodyLogString()
         {
             return string.Empty +
-                   string.Format(CultureInfo.InvariantCulture, "Ids={0} | ", Ids);
+                   string.Format(CultureInfo.InvariantCulture, "Ids={0} | ", Ids == null ? string.Empty : string.Join(",", Ids));
         }
     }
 }
