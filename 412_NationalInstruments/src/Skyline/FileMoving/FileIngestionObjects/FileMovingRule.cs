@@ -41,7 +41,6 @@ namespace NationalInstruments.Skyline.FileMoving.FileIngestionObjects
         /// <summary>
         /// Root destination path that content should be moved to.
         /// </summary>
-        [BsonId]
         [BsonRepresentation(MongoDB.Bson.BsonType.ObjectId)]
         [JsonProperty("rootDestinationPathId")]
         public string RootDestinationPathId { get; set; }
