@@ -113,7 +113,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.ConfigurationMessage
         {
             String bodyLogString = String.Empty;
             // Keys is read through the cached body, so this parses the body on first use.
-            bodyLogString += String.Format(CultureInfo.InvariantCulture, "Keys.Count={0} | ", this.Keys.Count);
+            bodyLogString += String.Format(CultureInfo.InvariantCulture, "Keys.Count={0} | ", this.Keys == null ? 0 : this.Keys.Count);
             return bodyLogString;
         }
     }
