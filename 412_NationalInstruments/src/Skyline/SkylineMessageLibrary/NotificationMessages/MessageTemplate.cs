@@ -99,7 +99,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.NotificationMessages
                     return false;
                 }
                 // Values are compared by ordinal string equality, so "A" and "a" differ.
-                if (!keyvalue.Value.Equals(otherValue))
+                if (!string.Equals(keyvalue.Value, otherValue))
                 {
                     return false;
                 }
