@@ -132,9 +132,9 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.NotificationMessages
         /// </summary>
         public string GetBodyLogString() {
             string str = string.Empty;
-            // Throws if Fields is null, for example when the received body was empty or lacked
-            // "fields".
-            str += string.Format(CultureInfo.InvariantCulture, "Fields.Count={0} | ",                Fields.Count);
+            // Fields is null, for example when the received body was empty or lacked "fields";
+            // a count of 0 is logged then.
+            str += string.Format(CultureInfo.InvariantCulture, "Fields.Count={0} | ",                Fields != null ? Fields.Count : 0);
             return str;
         }
         #endregion
