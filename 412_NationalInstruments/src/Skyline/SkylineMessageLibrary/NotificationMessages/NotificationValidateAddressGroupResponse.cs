@@ -142,8 +142,8 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.NotificationMessages
         /// </summary>
         public string GetBodyLogString() {
             string str = string.Empty;
-            // Reading Count throws when Fields is null, as it is for error replies built here.
-            str += string.Format(CultureInfo.InvariantCulture, "Fields.Count={0} | ",                Fields.Count);
+            // Fields is null for error replies built here, so it is logged as "null" then.
+            str += string.Format(CultureInfo.InvariantCulture, "Fields.Count={0} | ",                Fields != null ? Fields.Count.ToString(CultureInfo.InvariantCulture) : "null");
             return str;
         }
         #endregion
