@@ -141,8 +141,8 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.NotificationMessages
         /// </summary>
         public string GetBodyLogString() {
             string str = string.Empty;
-            // Count throws if Fields is null, which holds for error replies.
-            str += string.Format(CultureInfo.InvariantCulture, "Fields.Count={0} | ",                Fields.Count);
+            // Fields may be null, which holds for error replies; Count is then logged as empty.
+            str += string.Format(CultureInfo.InvariantCulture, "Fields.Count={0} | ",                Fields?.Count);
             return str;
         }
         #endregion
