@@ -388,8 +388,20 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagMessageObjects
 
       // Return true if the fields match:
       var otherTv = (TypedValue)obj;
+      // Values with different Types are never equal, and values with Type None have no parsed
+      // form, so their stored strings are compared.
+      if (Type != otherTv.Type)
+      {
+        return false;
+      }
+
+      if (Type == DataType.None)
+      {
+        return string.Equals(Value, otherTv.Value, StringComparison.Ordinal);
+      }
+
       // Equality goes through Compare, so it compares parsed values rather than the stored
-      // strings. Two values with different Types make Compare throw.
+      // strings.
       return this == otherTv;
     }
 
@@ -406,10 +418,24 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagMessageObjects
       int hash = 17;
       int factor = 23;
       hash = (hash * factor) + Type.GetHashCode();
-      // A null Value adds no term, so the hash then depends only on Type.
+      // A null Value adds no term, so the hash then depends only on Type. Parsed types hash the
+      // parsed value so that strings Equals treats as equal give the same hash.
       if (Value != null)
       {
-        hash = (hash * factor) + Value.GetHashCode();
+        object hashed = Value;
+        if (Type == DataType.Double || Type == DataType.Int || Type == DataType.Boolean || Type == DataType.UInt64 || Type == DataType.DateTime)
+        {
+          try
+          {
+            hashed = Object;
+          }
+          catch (InvalidOperationException)
+          {
+            hashed = Value;
+          }
+        }
+
+        hash = (hash * factor) + hashed.GetHashCode();
       }
 
       return hash;
