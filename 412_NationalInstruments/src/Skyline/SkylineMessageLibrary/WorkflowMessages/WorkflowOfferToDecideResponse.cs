@@ -54,7 +54,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.WorkflowMessages
         }
 
         /// <summary>
-        /// Builds an error reply. The body fields stay unset, so GetBodyLogString would throw on
+        /// Builds an error reply. The body fields stay unset, so GetBodyLogString logs an empty
         /// JobProperties.Count for this instance.
         /// </summary>
         public WorkflowOfferToDecideResponse(IRoutingSource routingSource, Error error) : base(
@@ -183,13 +183,13 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.WorkflowMessages
         }
 
         /// <summary>
-        /// Throws if JobProperties is null, because Count is read without a check.
+        /// Logs an empty JobProperties.Count if JobProperties is null.
         /// </summary>
         public string GetBodyLogString()
         {
             var logString = string.Empty;
             logString +=
-                $"{$"WorkflowName={this.WorkflowName} | ".ToString(CultureInfo.InvariantCulture)}{$"JobId={this.JobId} | ".ToString(CultureInfo.InvariantCulture)}{$"JobProperties.Count={this.JobProperties.Count} | ".ToString(CultureInfo.InvariantCulture)}{$"CurrentStepName={this.CurrentStepName} | ".ToString(CultureInfo.InvariantCulture)}";
+                $"{$"WorkflowName={this.WorkflowName} | ".ToString(CultureInfo.InvariantCulture)}{$"JobId={this.JobId} | ".ToString(CultureInfo.InvariantCulture)}{$"JobProperties.Count={this.JobProperties?.Count} | ".ToString(CultureInfo.InvariantCulture)}{$"CurrentStepName={this.CurrentStepName} | ".ToString(CultureInfo.InvariantCulture)}";
             return logString;
         }
     }
