@@ -171,9 +171,9 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.WorkflowMessages
             _logString += string.Format(CultureInfo.InvariantCulture, "WorkflowName={0} | ", WorkflowName);
             _logString += string.Format(CultureInfo.InvariantCulture, "JobId={0} | ", JobId);
             _logString += string.Format(CultureInfo.InvariantCulture, "WorkStepName={0} | ", WorkStepName);
-            // Throws when Properties is null, for example on an error reply or a body without that
-            // field.
-            _logString += string.Format(CultureInfo.InvariantCulture, "Properties.Count={0} | ", Properties.Count);
+            // Properties can be null, for example on an error reply or a body without that
+            // field; the count is then left blank.
+            _logString += string.Format(CultureInfo.InvariantCulture, "Properties.Count={0} | ", Properties?.Count);
             
             return _logString;
         }
