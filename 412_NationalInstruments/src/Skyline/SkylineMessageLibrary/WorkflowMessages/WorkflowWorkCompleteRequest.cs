@@ -238,8 +238,8 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.WorkflowMessages
             _logString += string.Format(CultureInfo.InvariantCulture, "WorkStepName={0} | ", WorkStepName);
             _logString += string.Format(CultureInfo.InvariantCulture, "WorkResult={0} | ", WorkResult);
             _logString += string.Format(CultureInfo.InvariantCulture, "CompletionCode={0} | ", CompletionCode);
-            // Throws when OutputProperties is null, for example when the JSON did not include it.
-            _logString += string.Format(CultureInfo.InvariantCulture, "OutputProperties.Count={0} | ", OutputProperties.Count);
+            // OutputProperties can be null, for example when the JSON did not include it.
+            _logString += string.Format(CultureInfo.InvariantCulture, "OutputProperties.Count={0} | ", OutputProperties?.Count ?? 0);
             _logString += string.Format(CultureInfo.InvariantCulture, "WantMoreWork={0} | ", WantMoreWork);
             // Logs the list type name rather than its entries.
             _logString += string.Format(CultureInfo.InvariantCulture, "Capabilities={0} | ", Capabilities);
