@@ -171,8 +171,8 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.WorkflowMessages
             _logString += string.Format(CultureInfo.InvariantCulture, "WorkflowName={0} | ", WorkflowName);
             _logString += string.Format(CultureInfo.InvariantCulture, "JobId={0} | ", JobId);
             _logString += string.Format(CultureInfo.InvariantCulture, "WorkStepName={0} | ", WorkStepName);
-            // Throws a NullReferenceException when Properties is null, including on error replies.
-            _logString += string.Format(CultureInfo.InvariantCulture, "Properties.Count={0} | ", Properties.Count);
+            // Properties may be null, including on error replies; the count is then left empty.
+            _logString += string.Format(CultureInfo.InvariantCulture, "Properties.Count={0} | ", Properties?.Count);
             
             return _logString;
         }
