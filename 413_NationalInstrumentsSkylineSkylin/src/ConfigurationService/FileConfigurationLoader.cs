@@ -53,7 +53,7 @@ namespace NationalInstruments.Skyline.SkylineUtilities.ConfigurationService
                                 e.Message);
                     continue;
                 }
-                catch (JsonReaderException e)
+                catch (JsonException e)
                 {
                     errors.Add("Ignoring malformed configuration file (" + configFile +
                                 "): " + e.Message);
@@ -79,7 +79,8 @@ namespace NationalInstruments.Skyline.SkylineUtilities.ConfigurationService
 
                 // A missing section is reported as NoSkylineConfigurations; read or parse failures
                 // become InternalServiceError carrying the exception message.
-                return configurationInFile.TryGetValue(section, out var values) ?
+                return configurationInFile != null &&
+                       configurationInFile.TryGetValue(section, out var values) ?
                     new ResultTuple<ConfigurationSectionInfo>(new ConfigurationSectionInfo(section,
                                    new[] { filepath },
                                    values)) :
@@ -87,7 +88,7 @@ namespace NationalInstruments.Skyline.SkylineUtilities.ConfigurationService
                         SkylineErrorCodes.NoSkylineConfigurations));
             }
             catch (Exception e) when (e is IOException ||
-                                        e is JsonReaderException)
+                                        e is JsonException)
             {
                 return new ResultTuple<ConfigurationSectionInfo>(new Error(
                     SkylineErrorCodes.InternalServiceError, e.Message, (List<string>)null));
