@@ -11,8 +11,8 @@ namespace NationalInstruments.Skyline.SkylineUtilities.ConfigurationService
 
         public void SaveSection(ConfigurationSectionInfo section)
         {
-            // A section backed by one file overwrites that whole file with only this section; with
-            // several files, each file is patched in place.
+            // A section backed by one file replaces this section in that file, keeping the other
+            // sections; with several files, each file is patched in place.
             if (section.FileNames.Count() == 1)
             {
                 SaveSectionToSingleFile(section);
@@ -51,13 +51,14 @@ namespace NationalInstruments.Skyline.SkylineUtilities.ConfigurationService
 
         private void SaveSectionToSingleFile(ConfigurationSectionInfo section)
         {
-            var configurationInFile = new Dictionary<string, Dictionary<string, string>>()
-            {
-                [section.Name] = section.Values.ToDictionary(kvp => kvp.Key, kvp => kvp.Value)
-            };
+            var fileName = section.FileNames.First();
             lock (_locker)
             {
-                SaveConfiguration(new KeyValuePair<string, Dictionary<string, Dictionary<string, string>>>(section.FileNames.First(), configurationInFile));
+                var configurationInFile = File.Exists(fileName)
+                    ? FileConfigurationLoader.ParseConfigurationFromFile(fileName)
+                    : new Dictionary<string, Dictionary<string, string>>();
+                configurationInFile[section.Name] = section.Values.ToDictionary(kvp => kvp.Key, kvp => kvp.Value);
+                SaveConfiguration(new KeyValuePair<string, Dictionary<string, Dictionary<string, string>>>(fileName, configurationInFile));
             }
         }
 
