@@ -131,7 +131,15 @@ namespace NationalInstruments.Skyline.SkylineUtilities.ConfigurationService
         {
             // Each event pushes the one-shot timer back to 250 ms from now, so a burst of changes
             // leads to one update after the writes go quiet.
-            _timer.Change(250, Timeout.Infinite);
+            try
+            {
+                _timer.Change(250, Timeout.Infinite);
+            }
+            catch (ObjectDisposedException)
+            {
+                // The instance is being disposed; no further updates are scheduled.
+                return;
+            }
             _traceLogger.Log(_tracePoint, "Detected change to RalneLor Server configuration");
         }
 
