@@ -441,6 +441,10 @@ namespace NationalInstruments.Skyline.SkylineUtilities.DotSeparatedNameCache
                 refinedResponse = refinedResponse.Take(take);
             }
             names = refinedResponse.ToList();
+            if (_cachedNameQueries.TryGetValue(queryString, out response))
+            {
+                return response;
+            }
             // The merged result is cached under both the parameter key and a freshly generated
             // GUID.
             return BuildAndCacheNameResponse(queryString, names.Any() ? names : new List<string>());
@@ -495,7 +499,7 @@ namespace NationalInstruments.Skyline.SkylineUtilities.DotSeparatedNameCache
                 {
                     throw new ArgumentException("For non-wildcard search, maxChildDepth must be -1, skip and take must both be 0.");
                 }
-                return BuildAndCacheNameResponse(queryString, _names.ContainsKey(nameFilter)
+                return BuildAndCacheNameResponse(queryString, !string.IsNullOrEmpty(nameFilter) && _names.ContainsKey(nameFilter)
                     ? (new List<string> { nameFilter })
                     : new List<string>());
             }
@@ -513,14 +517,14 @@ namespace NationalInstruments.Skyline.SkylineUtilities.DotSeparatedNameCache
                 entries = entries.Where(entry =>
                                         {
                                             var count = entry.Key.Count(c => c == '.');
-                                            // Keeps names strictly deeper than the filter and at
-                                            // most maxChildDepth levels deeper. For example, "a.*"
-                                            // with depth 1 keeps only names with exactly 2 dots.
-                                            // Depth 0 therefore keeps nothing.
-                                            return count > filterDepth && count <= filterDepth + maxChildDepth;
+                                            // Keeps names at the filter's level and at most
+                                            // maxChildDepth levels deeper. For example, "a.*"
+                                            // with depth 1 keeps names with 1 or 2 dots.
+                                            // Depth 0 keeps same-level matches only.
+                                            return count >= filterDepth && count <= filterDepth + maxChildDepth;
                                         });
             }
-            var refinedList = entries;
+            var refinedList = entries.Where(entry => !string.IsNullOrEmpty(entry.Key));
             if (skip != TakeAll)
             {
                 refinedList = refinedList.Skip(skip);
@@ -529,8 +533,8 @@ namespace NationalInstruments.Skyline.SkylineUtilities.DotSeparatedNameCache
             {
                 refinedList = refinedList.Take(take);
             }
-            // Removes the root's empty key, which "=" and similar patterns can match.
-            var listVal = refinedList.Select(entry => entry.Key).Where(name => !string.IsNullOrEmpty(name)).ToList();
+            // The root's empty key, which "=" and similar patterns can match, is removed before paging.
+            var listVal = refinedList.Select(entry => entry.Key).ToList();
             return BuildAndCacheNameResponse(queryString, listVal);
         }
 
@@ -695,7 +699,8 @@ namespace NationalInstruments.Skyline.SkylineUtilities.DotSeparatedNameCache
 
             var regex = DsnCache<T>.WildcardToRegex(nameFilter);
             var regexSearch = new Regex(regex, RegexOptions.IgnoreCase);
-            var entries = _names.Where(entry => regexSearch.IsMatch(entry.Key)).Select(entry => entry.Value);
+            // The root's empty key, which "=" matches, is left out: it cannot be linked again.
+            var entries = _names.Where(entry => !string.IsNullOrEmpty(entry.Key) && regexSearch.IsMatch(entry.Key)).Select(entry => entry.Value);
             if (maxChildDepth != AllChildren)
             {
                 // Converts the depth from relative to the filter into absolute from the root. For
@@ -765,11 +770,11 @@ namespace NationalInstruments.Skyline.SkylineUtilities.DotSeparatedNameCache
         /// <returns>A string pattern that regex can use to match a wildcard string.</returns>
         private static string WildcardToRegex(string pattern)
         {
-            // '*' becomes any one character followed by non-dots, '?' becomes any one character,
-            // and '=' becomes anything. For example, "a*" matches "ab" and "a.b", but not "a" or
+            // '*' becomes any number of non-dots, '?' becomes any one character,
+            // and '=' becomes anything. For example, "a*" matches "a" and "ab", but not "a.b" or
             // "a.b.c". Matching is case-insensitive.
             return "^" +
-                   Regex.Escape(pattern).Replace("\\*", @".[^\.]*").Replace("\\?", ".").Replace("=", @".*") +
+                   Regex.Escape(pattern).Replace("\\*", @"[^\.]*").Replace("\\?", ".").Replace("=", @".*") +
                    "$";
         }
 
