@@ -152,10 +152,11 @@ namespace NationalInstruments.Skyline.SkylineUtilities.DotSeparatedNameCache
             // Only outer whitespace is trimmed. Whitespace inside segments is kept.
             name = name.Trim();
 
-            // For a root whose Name is empty, this never matches a non-empty name.
-            if (Name.IndexOf(name, StringComparison.OrdinalIgnoreCase) == 0)
+            // A name that starts with the root's own name and a dot loses that prefix. For a root
+            // whose Name is empty, nothing is stripped.
+            if (Name.Length > 0 && name.StartsWith(Name + ".", StringComparison.OrdinalIgnoreCase))
             {
-                name = name.Substring(Name.Length);
+                name = name.Substring(Name.Length + 1);
             }
 
             // Empty segments, as in "a..b", become nodes with an empty name.
