@@ -307,8 +307,8 @@ namespace NationalInstruments.Skyline.SkylineUtilities.Http
 
             public override HttpResponse ExecuteRoute(HttpRequest request, RouteMatch routeMatch)
             {
-                // Unlike AuthRouteHandler, this assumes AuthResult is never null.
-                if (request.AuthResult.Status == AuthStatus.Authorized)
+                // As in AuthRouteHandler, a missing AuthResult is treated as not Authorized.
+                if (request.AuthResult != null && request.AuthResult.Status == AuthStatus.Authorized)
                 {
                     var resourcePattern = PolicyEvaluator.GetResourcePattern(
                         _requiredAction,
