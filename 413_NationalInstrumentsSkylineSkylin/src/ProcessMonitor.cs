@@ -52,16 +52,23 @@ namespace NationalInstruments.Skyline.SkylineUtilities
             // managed size.
             int length = Marshal.SizeOf(typeof(JOBOBJECT_EXTENDED_LIMIT_INFORMATION));
             IntPtr extendedInfoPtr = Marshal.AllocHGlobal(length);
-            // The block was just allocated and holds no old structure, so nothing is deleted
-            // first.
-            Marshal.StructureToPtr(extendedLimitInformation, extendedInfoPtr, false);
-
-            if (!NativeMethods.SetInformationJobObject(_handle, JobObjectInfoType.ExtendedLimitInformation, extendedInfoPtr, (uint)length))
+            try
             {
-                // Read the error code right after the failed call, before another call can
-                // overwrite it.
-                int lastError = Marshal.GetLastWin32Error();
-                throw new SkylineException(string.Format(CultureInfo.InvariantCulture, "Unable to set information.  Error: {0}", lastError));
+                // The block was just allocated and holds no old structure, so nothing is deleted
+                // first.
+                Marshal.StructureToPtr(extendedLimitInformation, extendedInfoPtr, false);
+
+                if (!NativeMethods.SetInformationJobObject(_handle, JobObjectInfoType.ExtendedLimitInformation, extendedInfoPtr, (uint)length))
+                {
+                    // Read the error code right after the failed call, before another call can
+                    // overwrite it.
+                    int lastError = Marshal.GetLastWin32Error();
+                    throw new SkylineException(string.Format(CultureInfo.InvariantCulture, "Unable to set information.  Error: {0}", lastError));
+                }
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(extendedInfoPtr);
             }
         }
 
@@ -73,7 +80,10 @@ namespace NationalInstruments.Skyline.SkylineUtilities
         public bool AddProcess(int processId)
         {
             // Process.GetProcessById throws ArgumentException if no process has this id.
-            return AddProcess(Process.GetProcessById(processId).Handle);
+            using (Process process = Process.GetProcessById(processId))
+            {
+                return AddProcess(process.Handle);
+            }
         }
 
         public void Dispose()
