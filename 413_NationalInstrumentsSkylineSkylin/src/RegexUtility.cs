@@ -72,7 +72,7 @@ namespace NationalInstruments.Skyline.SkylineUtilities
                 // escaped so a key like "a.b" matches only literally.
                 var templateRegEx = $"<{Regex.Escape(parameter.Key)}>";
                 Regex regex = new Regex(templateRegEx, RegexOptions.IgnoreCase);
-                templatedString = regex.Replace(templatedString, parameter.Value);
+                templatedString = regex.Replace(templatedString, match => parameter.Value);
             }
 
             return templatedString;
