@@ -190,7 +190,7 @@ namespace NationalInstruments.Skyline.SkylineUtilities.WebServices
             {
                 _logger.LogResponse("Request {0}: responding for {1} with unable to get handler error: {2}",
                     request.RequestId, request.Request.Handler, handler.Error);
-                _messageService.PublishResponse(new HttpRequestResponse(message,
+                _messageService.PublishResponse(new HttpMultipartRequestResponse(message,
                     new HttpResponse(handler.Error).ToResponseData()));
                 return;
             }
