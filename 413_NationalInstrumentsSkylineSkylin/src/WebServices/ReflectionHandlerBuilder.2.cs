@@ -253,9 +253,8 @@ namespace NationalInstruments.Skyline.SkylineUtilities.WebServices
 
         private object ParameterFromInput(IHttpRequest request, string requestId, string name, ParameterInfo info)
         {
-            // This uses info.ParameterType, not the unwrapped Nullable type that BuildHandler
-            // checked.
-            return ParseParameterFromInput(request, requestId, name, info, (value) => Convert.ChangeType(value, info.ParameterType, CultureInfo.InvariantCulture));
+            // This uses the unwrapped Nullable type, the same type that BuildHandler checked.
+            return ParseParameterFromInput(request, requestId, name, info, (value) => Convert.ChangeType(value, Nullable.GetUnderlyingType(info.ParameterType) ?? info.ParameterType, CultureInfo.InvariantCulture));
         }
 
         private object ParameterFromBoolInput(IHttpRequest request, string requestId, string name, ParameterInfo info)
@@ -287,7 +286,7 @@ namespace NationalInstruments.Skyline.SkylineUtilities.WebServices
                     // The double is converted to the declared parameter type. For a float
                     // parameter, values beyond float's range may raise OverflowException, which is
                     // reported as an invalid value.
-                    return Convert.ChangeType(result, info.ParameterType, CultureInfo.InvariantCulture);
+                    return Convert.ChangeType(result, Nullable.GetUnderlyingType(info.ParameterType) ?? info.ParameterType, CultureInfo.InvariantCulture);
                 });
         }
 
