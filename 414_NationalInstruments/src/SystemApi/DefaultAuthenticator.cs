@@ -78,9 +78,9 @@ namespace NationalInstruments.SystemApi
 		{
 			get
 			{
-				// Username returns null only when the assembly is absent; when it loads but no
-				// instance exists, AuthUsername dereferences a null Instance.
-				if (_canReferenceAuthenticator == false) { return null; }
+				// Username returns null when the assembly is absent or when it loads but no
+				// instance exists.
+				if (!IsReadyForUse) { return null; }
 				return AuthUsername;
 			}
 		}
@@ -94,7 +94,7 @@ namespace NationalInstruments.SystemApi
 		{
 			get
 			{
-				if (_canReferenceAuthenticator == false) { return null; }
+				if (!IsReadyForUse) { return null; }
 				return AuthPassword;
 			}
 		}
