@@ -29,11 +29,11 @@ namespace NationalInstruments.SystemApi {
         }
 
         /// <summary>
-        /// Throws NullReferenceException when Value is null, which a string property set to null
+        /// Returns an empty string when Value is null, which a string property set to null
         /// can produce.
         /// </summary>
         public override string ToString() {
-            return Value.ToString();
+            return Value == null ? String.Empty : Value.ToString();
         }
 
         /// <summary>
