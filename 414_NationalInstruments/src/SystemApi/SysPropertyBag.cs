@@ -142,12 +142,14 @@ namespace NationalInstruments.SystemApi {
         public void DeleteProperty(AttributeTagID tag) {
             SysProperty property;
             // Read before removal so the deleted event can report the old value; on a missing tag
-            // property stays null and OnPropertyDeleted still fires.
+            // no deleted event is raised.
             _properties.TryGetValue(tag, out property);
-            _properties.Remove(tag);
+            bool removed = _properties.Remove(tag);
             // Drops the changed flag too, so a later re-add does not inherit a stale flag.
             _changedTags.Remove(tag);
-            OnPropertyDeleted(tag, property);
+            if (removed) {
+                OnPropertyDeleted(tag, property);
+            }
         }
 
         /// <summary>
@@ -323,7 +325,7 @@ namespace NationalInstruments.SystemApi {
             if (exists) {
                 bool changeMade = false;
                 // Value changed?
-                if (!existingValue.Value.Equals(value.Value)) {
+                if (!Object.Equals(existingValue.Value, value.Value)) {
                     _properties[tag] = value;
                     changeMade = true;
                 }
@@ -636,8 +638,7 @@ namespace NationalInstruments.SystemApi {
                 PropertyDeleted(this, new SysPropertyEventArgs(tag, false));
             }
             if (InternalPropertyDeleted != null) {
-                // Throws when the deleted tag did not exist, since oldValue is then null, but only
-                // if an internal handler is attached.
+                // Raised only for a tag that existed, so oldValue is never null here.
                 InternalPropertyDeleted(this, new Internal.SystemApi.PropertyEventArgs((Internal.SystemApi.AttributeTag)tag, oldValue.ToInternalSysProperty(), null));
             }
         }
