@@ -20,7 +20,7 @@ namespace NationalInstruments.SystemApi
             // Scales the 64-bit fraction to [0,1) seconds; for example, t2 = 0x80000000 and t1 = 0
             // give 0.5 s, or 5,000,000 ticks.
             double normalizedFracSeconds = Math.Pow(2, -64) * fracSeconds;
-            Int64 elapsedTicks = (Int64)(windowsStampSeconds * ticksConversionUnit + (normalizedFracSeconds * 1e7));
+            Int64 elapsedTicks = (Int64)(windowsStampSeconds * ticksConversionUnit) + (Int64)Math.Round(normalizedFracSeconds * 1e7);
             
             DateTime converted = new DateTime(elapsedTicks, DateTimeKind.Utc);
             return converted;
