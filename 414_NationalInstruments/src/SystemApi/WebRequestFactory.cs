@@ -221,9 +221,10 @@ namespace NationalInstruments.SystemApi {
                 WebResponse response = _webRequest.EndGetResponse(asyncResult);
                 string result = null;
                 using (Stream responseStream = response.GetResponseStream()) {
-                    // Any content type without "utf-8" is decoded as UTF-16, not by its declared
-                    // charset.
-                    bool isUtf8 = response.ContentType.IndexOf("utf-8", StringComparison.OrdinalIgnoreCase) != -1;
+                    // Only a content type naming "utf-16" without "utf-8" is decoded as UTF-16;
+                    // anything else is read as UTF-8.
+                    bool isUtf8 = response.ContentType.IndexOf("utf-8", StringComparison.OrdinalIgnoreCase) != -1
+                                  || response.ContentType.IndexOf("utf-16", StringComparison.OrdinalIgnoreCase) == -1;
                     using (StreamReader postDataReader = new StreamReader(responseStream, isUtf8 ? Encoding.UTF8 : Encoding.Unicode)) {
                         result = postDataReader.ReadToEnd();
                     }
