@@ -260,10 +260,11 @@ namespace NationalInstruments.SystemApi
 	public class SysApiPropertyDoesNotExistException : SysApiException
 	{
 		/// <summary>
-		/// This constructor leaves ErrorCode at its default, not PROP_NOT_EXIST, so
-		/// throwSysException produces an exception carrying no code.
+		/// This constructor sets ErrorCode to PROP_NOT_EXIST and leaves PropertyTag at its
+		/// default.
 		/// </summary>
 		public SysApiPropertyDoesNotExistException()
+			: base(mxSysErrorCode.E_SYSAPI_PROP_NOT_EXIST)
 		{
 		}
 
