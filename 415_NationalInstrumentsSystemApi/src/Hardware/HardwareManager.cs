@@ -544,7 +544,14 @@ namespace NationalInstruments.SystemApi.Hardware
             {
                 // Called outside the lock so a synchronous RefreshStarted or RefreshCompleted
                 // callback can take the instance lock without deadlocking.
-                NativeMethods.BeginRefreshAll(_session);
+                int status = NativeMethods.BeginRefreshAll(_session);
+                if (status < 0)
+                {
+                    lock (_instanceLock)
+                    {
+                        _refreshAllCompletionSource.TrySetException(new SysApiException(status));
+                    }
+                }
             }
 
             return initedRefresh;
@@ -590,8 +597,21 @@ namespace NationalInstruments.SystemApi.Hardware
             // Throws ArgumentNullException if tagsToRefresh is null; an empty array sends a count
             // of zero.
             var tagsToRefreshAsInt = tagsToRefresh.Select(t => (int) t).ToArray();
-            NativeMethods.BeginRefreshSingleItem(_session, itemId, tagsToRefreshAsInt.Length, tagsToRefreshAsInt,
+            int status = NativeMethods.BeginRefreshSingleItem(_session, itemId, tagsToRefreshAsInt.Length, tagsToRefreshAsInt,
                     refreshToken);
+            if (status < 0)
+            {
+                lock (_pendingSingleItemRefreshLock)
+                {
+                    List<KeyValuePair<Guid, TaskCompletionSource<PropertyBag>>> refreshTokens;
+                    if (_pendingSingleItemRefreshes.TryGetValue(itemId, out refreshTokens))
+                    {
+                        refreshTokens.RemoveAll(x => x.Key == refreshToken);
+                    }
+                }
+
+                cs.TrySetException(new SysApiException(status));
+            }
 
             return cs.Task;
         }
@@ -1645,7 +1665,10 @@ namespace NationalInstruments.SystemApi.Hardware
             // dropped by the IsDisposed checks in the handlers.
             _session?.Dispose();
 
-            _bagMap.Clear();
+            lock (_bagMapSyncObject)
+            {
+                _bagMap.Clear();
+            }
         }
 
         #endregion Disposable Support
