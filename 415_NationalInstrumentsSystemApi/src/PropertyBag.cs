@@ -251,10 +251,11 @@ namespace NationalInstruments.SystemApi {
         }
 
         /// <summary>
-        /// The changed tags are left in place, and no per-tag PropertyRemoved events are raised.
+        /// The changed tags are cleared as well, and no per-tag PropertyRemoved events are raised.
         /// </summary>
         public void Clear() {
             _properties.Clear();
+            _changedTags.Clear();
 
             OnAllPropertiesRemoved();
         }
