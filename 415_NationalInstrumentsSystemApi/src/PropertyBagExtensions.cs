@@ -4,7 +4,7 @@ namespace NationalInstruments.SystemApi {
         /// Clones without keeping the changed flags.
         /// </summary>
         public static PropertyBag Clone(this IReadOnlyPropertyBag original) {
-            return Clone(original, false);
+            return Clone(original, true);
         }
 
         /// <summary>
