@@ -71,10 +71,10 @@ namespace NationalInstruments.SystemApi {
                 return true;
             }
 
-            // The right-hand value is converted to the left-hand type, so the result can depend on
-            // operand order; for example, 1.5 compared with int 1 converts 1.5 to int.
+            // Numeric values of different types are compared as doubles, which hold every int and
+            // uint exactly, so the result does not depend on operand order.
             return a.IsNumeric && b.IsNumeric &&
-                a._value.Equals(Convert.ChangeType(b._value, a._value.GetType()));
+                Convert.ToDouble(a._value) == Convert.ToDouble(b._value);
         }
 
         public static bool operator !=(SysProperty a, SysProperty b) {
@@ -202,8 +202,22 @@ namespace NationalInstruments.SystemApi {
                 return true;
             }
 
-            return IsNumeric && obj is IConvertible &&
-                   _value.Equals(Convert.ChangeType(obj, _value.GetType(), null));
+            if (!IsNumeric || !(obj is IConvertible)) {
+                return false;
+            }
+
+            try {
+                return Convert.ToDouble(_value) == Convert.ToDouble(obj, null);
+            }
+            catch (FormatException) {
+                return false;
+            }
+            catch (OverflowException) {
+                return false;
+            }
+            catch (InvalidCastException) {
+                return false;
+            }
         }
 
         public bool Equals(SysProperty other) {
@@ -211,10 +225,14 @@ namespace NationalInstruments.SystemApi {
         }
 
         /// <summary>
-        /// Numeric values that compare equal across types can hash differently; for example, int 1
-        /// and double 1.0.
+        /// Numeric values are hashed as doubles so that values comparing equal across types hash
+        /// alike; for example, int 1 and double 1.0.
         /// </summary>
         public override int GetHashCode() {
+            if (_value != null && IsNumeric) {
+                return Convert.ToDouble(_value).GetHashCode();
+            }
+
             return _value != null ? _value.GetHashCode() : 0;
         }
 
