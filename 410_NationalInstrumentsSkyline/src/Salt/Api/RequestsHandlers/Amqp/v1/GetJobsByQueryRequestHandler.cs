@@ -25,7 +25,7 @@ namespace NationalInstruments.Skyline.Salt.Api.RequestsHandlers.Amqp.v1
             try
             {
                 // Parsing and running the query share one catch, so every failure, not only bad
-                // syntax, is reported as invalid query syntax with the full exception text.
+                // syntax, is reported as invalid query syntax with the exception message.
                 var query = request.RequestData.ToQuery();
                 var responseResult = jobsFacade.QueryJobs(query).ToList<object>();
 
@@ -41,7 +41,7 @@ namespace NationalInstruments.Skyline.Salt.Api.RequestsHandlers.Amqp.v1
                 return new SaltGetJobsByQueryResponse(
                     request,
                     null,
-                    ErrorEntryHelper.CreateErrorEntryFromError(new Error(SaltServiceErrorCodes.InvalidQuerySyntax, e.ToString())));
+                    ErrorEntryHelper.CreateErrorEntryFromError(new Error(SaltServiceErrorCodes.InvalidQuerySyntax, e.Message)));
             }
         }
     }
