@@ -41,7 +41,7 @@ namespace NationalInstruments.Skyline.Salt.Api.RequestsHandlers.Amqp.v1
                 return new SaltGetSystemsByQueryResponse(
                     request,
                     null,
-                    ErrorEntryHelper.CreateErrorEntryFromError(new Error(SaltServiceErrorCodes.InvalidQuerySyntax, e.ToString())));
+                    ErrorEntryHelper.CreateErrorEntryFromError(new Error(SaltServiceErrorCodes.InvalidQuerySyntax, e.Message)));
             }
         }
     }
