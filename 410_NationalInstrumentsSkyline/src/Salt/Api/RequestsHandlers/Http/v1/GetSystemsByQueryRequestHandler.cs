@@ -43,7 +43,7 @@ namespace NationalInstruments.Skyline.Salt.Api.RequestsHandlers.Http.v1
             }
             catch (Exception ex)
             {
-                request.SendResponse(new HttpResponse(new Error(SaltServiceErrorCodes.InvalidQuerySyntax, ex.ToString())));
+                request.SendResponse(new HttpResponse(new Error(SaltServiceErrorCodes.InvalidQuerySyntax, ex.Message)));
                 return null;
             }
         }
