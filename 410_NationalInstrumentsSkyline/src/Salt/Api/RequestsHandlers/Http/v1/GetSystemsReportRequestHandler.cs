@@ -79,7 +79,7 @@ namespace NationalInstruments.Skyline.Salt.Api.RequestsHandlers.Http.v1
             }
             catch (ParseException ex)
             {
-                request.SendResponse(new HttpResponse(new Error(SaltServiceErrorCodes.InvalidQuerySyntax, ex.ToString())));
+                request.SendResponse(new HttpResponse(new Error(SaltServiceErrorCodes.InvalidQuerySyntax, ex.Message)));
             }
             return null;
         }
