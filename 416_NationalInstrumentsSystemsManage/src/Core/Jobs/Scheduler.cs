@@ -295,6 +295,7 @@ namespace NationalInstruments.SystemsManagementService.WebApi.Core.Jobs
             // Waits for the scheduling loop to leave before marking the object disposed; a second
             // call after that returns at once.
             _stopSchedulingTask = true;
+            _minionsDataStore.MinionUpdated -= CreateStrategiesForInProgressJobs;
             if (_schedulingTask != null)
             {
                 await _schedulingTask.ConfigureAwait(false);
