@@ -30,6 +30,7 @@ namespace NationalInstruments.SystemsManagementService.WebApi.Communication.V0
         {
             Id = job.Id;
             Jid = job.Jid;
+            Functions = job.Functions;
             CreatedTimestamp = job.CreatedTimestamp;
             JobStateData = job.JobStateData;
             LastUpdatedTimestamp = job.LastUpdatedTimestamp;
