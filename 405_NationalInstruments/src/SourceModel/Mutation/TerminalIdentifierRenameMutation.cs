@@ -98,11 +98,18 @@ namespace NationalInstruments.SourceModel.Mutation
                     {
                         continue;
                     }
+                    // Placeholders keep a later rename from matching a joint an earlier one already rewrote.
+                    var pending = new List<string>();
                     foreach (var rename in node.Value)
                     {
                         var from = jointPrefix + (forward ? rename.OldTerminalIdentifier : rename.NewTerminalIdentifier) + ")";
                         var to = jointPrefix + (forward ? rename.NewTerminalIdentifier : rename.OldTerminalIdentifier) + ")";
-                        value = value.Replace(from, to);
+                        value = value.Replace(from, jointPrefix + "\u0001" + pending.Count.ToString(CultureInfo.InvariantCulture) + ")");
+                        pending.Add(to);
+                    }
+                    for (var i = 0; i < pending.Count; i++)
+                    {
+                        value = value.Replace(jointPrefix + "\u0001" + i.ToString(CultureInfo.InvariantCulture) + ")", pending[i]);
                     }
                 }
                 if (value != joints.Value)
