@@ -544,9 +544,8 @@ namespace NationalInstruments.Core
             {
                 var uniqueName = CreateUniqueName(name);
 
-                // Base names match exactly and with case here, unlike the case-insensitive
-                // comparisons of UniqueName.
-                if (uniqueName.BaseName == baseName)
+                // Base names match ignoring case, like the comparisons of UniqueName.
+                if (string.Equals(uniqueName.BaseName, baseName, StringComparison.OrdinalIgnoreCase))
                 {
                     // An unnumbered name counts as number 1, so "Item" alone makes the next value
                     // 2.
