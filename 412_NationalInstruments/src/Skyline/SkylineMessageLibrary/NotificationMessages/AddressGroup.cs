@@ -104,8 +104,8 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.NotificationMessages
                     return false;
                 }
                 // Each list must match in both order and content: ["a","b"] is not equal to
-                // ["b","a"].
-                if (!keyvalue.Value.SequenceEqual(otherList))
+                // ["b","a"]. A null list equals only another null list.
+                if (keyvalue.Value != otherList && (keyvalue.Value == null || otherList == null || !keyvalue.Value.SequenceEqual(otherList)))
                 {
                     return false;
                 }
