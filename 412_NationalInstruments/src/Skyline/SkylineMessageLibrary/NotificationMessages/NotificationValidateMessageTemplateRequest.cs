@@ -128,8 +128,8 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.NotificationMessages
         /// </summary>
         public string GetBodyLogString() {
             string str = string.Empty;
-            // Throws when Fields is null, such as for an empty received body.
-            str += string.Format(CultureInfo.InvariantCulture, "Fields.Count={0} | ",                Fields.Count);
+            // Fields is null, such as for an empty received body; a count of 0 is logged then.
+            str += string.Format(CultureInfo.InvariantCulture, "Fields.Count={0} | ",                Fields != null ? Fields.Count : 0);
             return str;
         }
         #endregion
