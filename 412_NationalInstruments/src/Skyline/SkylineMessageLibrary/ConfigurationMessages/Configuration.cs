@@ -246,7 +246,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.ConfigurationMessage
             // settings.
             bodyLogString += String.Format(CultureInfo.InvariantCulture, "User={0} | ", this.User);
             bodyLogString += String.Format(CultureInfo.InvariantCulture, "Section={0} | ", this.Section);
-            bodyLogString += String.Format(CultureInfo.InvariantCulture, "Keys.Count={0} | ", this.Keys.Count);
+            bodyLogString += String.Format(CultureInfo.InvariantCulture, "Keys.Count={0} | ", this.Keys == null ? 0 : this.Keys.Count);
             return bodyLogString;
         }
     }
