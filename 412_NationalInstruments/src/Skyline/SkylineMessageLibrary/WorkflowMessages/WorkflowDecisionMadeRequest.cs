@@ -197,13 +197,13 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.WorkflowMessages
         }
 
         /// <summary>
-        /// Throws when JobProperties is null.
+        /// Logs an empty JobProperties.Count if JobProperties is null.
         /// </summary>
         public string GetBodyLogString()
         {
             var logString = string.Empty;
             logString +=
-                $"{$"WorkflowName={this.WorkflowName} | ".ToString(CultureInfo.InvariantCulture)}{$"NodeName={this.NodeName} | ".ToString(CultureInfo.InvariantCulture)}{$"JobId={this.JobId} | ".ToString(CultureInfo.InvariantCulture)}{$"JobStatus={this.JobStatus} | ".ToString(CultureInfo.InvariantCulture)}{$"JobProperties.Count={this.JobProperties.Count} | ".ToString(CultureInfo.InvariantCulture)}{$"NextStepName={this.NextStepName} | ".ToString(CultureInfo.InvariantCulture)}";
+                $"{$"WorkflowName={this.WorkflowName} | ".ToString(CultureInfo.InvariantCulture)}{$"NodeName={this.NodeName} | ".ToString(CultureInfo.InvariantCulture)}{$"JobId={this.JobId} | ".ToString(CultureInfo.InvariantCulture)}{$"JobStatus={this.JobStatus} | ".ToString(CultureInfo.InvariantCulture)}{$"JobProperties.Count={this.JobProperties?.Count} | ".ToString(CultureInfo.InvariantCulture)}{$"NextStepName={this.NextStepName} | ".ToString(CultureInfo.InvariantCulture)}";
             return logString;
         }
     }
