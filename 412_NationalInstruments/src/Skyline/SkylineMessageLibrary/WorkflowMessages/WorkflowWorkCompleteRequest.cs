@@ -241,8 +241,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.WorkflowMessages
             // OutputProperties can be null, for example when the JSON did not include it.
             _logString += string.Format(CultureInfo.InvariantCulture, "OutputProperties.Count={0} | ", OutputProperties?.Count ?? 0);
             _logString += string.Format(CultureInfo.InvariantCulture, "WantMoreWork={0} | ", WantMoreWork);
-            // Logs the list type name rather than its entries.
-            _logString += string.Format(CultureInfo.InvariantCulture, "Capabilities={0} | ", Capabilities);
+            _logString += string.Format(CultureInfo.InvariantCulture, "Capabilities={0} | ", Capabilities == null ? null : string.Join(", ", Capabilities));
             _logString += string.Format(CultureInfo.InvariantCulture, "TimeoutSeconds={0} | ", TimeoutSeconds);
             
             return _logString;
