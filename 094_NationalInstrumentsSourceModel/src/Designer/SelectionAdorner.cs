@@ -216,8 +216,8 @@ namespace NationalInstruments.SourceModel.Designer
                 return;
             }
 
-            // The listener is registered only once per adorner, on the first selection that has a
-            // transaction manager available; later calls see the field set and do nothing.
+            // The listener follows the source file's current transaction manager, so outlines keep
+            // refreshing after the manager changes.
             RegisterAtomicActionComplete();
 
             SelectionInfo newInfo = null;
@@ -254,13 +254,17 @@ namespace NationalInstruments.SourceModel.Designer
         }
 
         /// <summary>
-        /// The transaction manager is captured once and never replaced, so a later change of source
-        /// file keeps listening to the first manager.
+        /// Listening moves to the source file's current transaction manager whenever it differs
+        /// from the one being watched.
         /// </summary>
         void RegisterAtomicActionComplete()
         {
-            if (_watchedTransactionManager == null && Tool.Designer != null && Tool.Designer.SourceFile.TransactionManager != null)
+            if (Tool.Designer != null && Tool.Designer.SourceFile.TransactionManager != null && Tool.Designer.SourceFile.TransactionManager != _watchedTransactionManager)
             {
+                if (_watchedTransactionManager != null)
+                {
+                    AtomicActionCompleteEventManager.RemoveListener(_watchedTransactionManager, this);
+                }
                 _watchedTransactionManager = Tool.Designer.SourceFile.TransactionManager;
                 AtomicActionCompleteEventManager.AddListener(_watchedTransactionManager, this);
             }
