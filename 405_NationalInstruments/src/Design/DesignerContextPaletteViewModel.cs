@@ -223,11 +223,11 @@ namespace NationalInstruments.Design
                 }
             };
 
-            // The context palette stays empty with no Current set in escape mode or when either
-            // provider is missing.
-            if (ContentProvider != null && !IsEscapeMode && documentContentProvider != null)
+            // The context palette stays empty with no Current set in escape mode or without a
+            // content provider; without a document provider only the content provider's items show.
+            if (ContentProvider != null && !IsEscapeMode)
             {
-                List<IPaletteItemViewModel> childEditorPalettes = documentContentProvider.GetDocumentSpecificPaletteItemsForElement(PaletteTypes, target).ToList();
+                List<IPaletteItemViewModel> childEditorPalettes = documentContentProvider?.GetDocumentSpecificPaletteItemsForElement(PaletteTypes, target).ToList() ?? new List<IPaletteItemViewModel>();
                 List<IPaletteItemViewModel> paletteChildren = ContentProvider.ContextPaletteElements.ToList();
                 // Document-specific items come first, then the provider's own elements.
                 ContextViewModel.Root.Children.AddRange(childEditorPalettes.Concat(paletteChildren));
