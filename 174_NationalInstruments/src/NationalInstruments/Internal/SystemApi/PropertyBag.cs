@@ -285,9 +285,9 @@ namespace NationalInstruments.Internal.SystemApi
 
 		public void Clear()
 		{
-			// Changed tags are not cleared here, so IsPropertyChanged can still return true for
-			// removed tags.
+			// Changed tags are cleared as well, as DeleteProperty does for one tag.
 			_properties.Clear();
+			_changedTags.Clear();
 			OnAllPropertiesRemoved();
 		}
 
