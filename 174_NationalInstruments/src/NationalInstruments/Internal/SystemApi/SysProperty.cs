@@ -106,13 +106,26 @@ namespace NationalInstruments.Internal.SystemApi
 				return _value == obj;
 			if (_value.Equals(obj))
 				return true;
-			// Cross-type numeric match: obj is converted to the stored runtime type before
-			// comparing. For example, an Int property holding 5 equals a double 5.0. A fractional
-			// or out-of-range obj can be rounded or can throw from Convert.ChangeType rather than
-			// return false.
-			if (IsNumeric && obj is IConvertible)
-				return _value.Equals(Convert.ChangeType(obj, _value.GetType(), null));
-			return false;
+			// Cross-type numeric match: both values are compared as doubles. For example, an Int
+			// property holding 5 equals a double 5.0; an obj that is no number gives false.
+			if (!IsNumeric || !(obj is IConvertible))
+				return false;
+			try
+			{
+				return Convert.ToDouble(_value) == Convert.ToDouble(obj, null);
+			}
+			catch (FormatException)
+			{
+				return false;
+			}
+			catch (OverflowException)
+			{
+				return false;
+			}
+			catch (InvalidCastException)
+			{
+				return false;
+			}
 		}
 
 		/// <summary>
@@ -129,12 +142,14 @@ namespace NationalInstruments.Internal.SystemApi
 		/// <summary>
 		/// Returns a hash code for the contained value.
 		/// </summary>
-		/// <returns>The value returned by the contained value's GetHashCode method, or zero if
-		/// the contained value is null.</returns>
+		/// <returns>The hash of the contained value (of its double value for a numeric property),
+		/// or zero if the contained value is null.</returns>
 		public override int GetHashCode()
 		{
-			// Numeric properties that compare equal across types, such as int 5 and double 5.0,
-			// can hash differently, because the hash comes from the boxed value's own type.
+			// Numeric properties are hashed as doubles, so values that compare equal across types,
+			// such as int 5 and double 5.0, hash alike.
+			if (_value != null && IsNumeric)
+				return Convert.ToDouble(_value).GetHashCode();
 			return _value == null ? 0 : _value.GetHashCode();
 		}
 
@@ -184,11 +199,10 @@ namespace NationalInstruments.Internal.SystemApi
 			// types get a further chance below.
 			if (a._type == b._type && a._value.Equals(b._value))
 				return true;
-			// The second value is converted to the first value's runtime type, so the result can
-			// depend on operand order. For example, a Double 2.5 converted to Int becomes 2. A
-			// value that does not fit the target type throws OverflowException.
+			// Numeric values of different types are compared as doubles, which hold every int and
+			// uint exactly, so the result does not depend on operand order.
 			if (a.IsNumeric && b.IsNumeric)
-				return a._value.Equals(Convert.ChangeType(b._value, a._value.GetType(), null));
+				return Convert.ToDouble(a._value) == Convert.ToDouble(b._value);
 			return false;
 		}
 
