@@ -101,18 +101,34 @@ namespace NationalInstruments.Internal.SystemApi
         /// </summary>
         public override bool Equals(object obj)
         {
-            // Comparing with a raw value falls back to numeric conversion only when this property
-            // is numeric. For example, an Int holding 5 equals 5.0 because the double is converted
-            // to Int32 first. A non-convertible value throws from ChangeType rather than returning
-            // false.
+            // Comparing with a raw value falls back to a numeric comparison, as doubles, only when
+            // this property is numeric. For example, an Int holding 5 equals 5.0; a value that is
+            // no number gives false.
             if (obj is SysProperty)
                 return Equals((SysProperty)obj);
             else if (_value == null || obj == null)
                 return _value == obj;
             else if (_value.Equals(obj))
                 return true;
-            else
-                return IsNumeric && obj is IConvertible && _value.Equals(Convert.ChangeType(obj, _value.GetType(), null));
+            else if (!IsNumeric || !(obj is IConvertible))
+                return false;
+
+            try
+            {
+                return Convert.ToDouble(_value) == Convert.ToDouble(obj, null);
+            }
+            catch (FormatException)
+            {
+                return false;
+            }
+            catch (OverflowException)
+            {
+                return false;
+            }
+            catch (InvalidCastException)
+            {
+                return false;
+            }
         }
 
         /// <summary>
@@ -130,9 +146,10 @@ namespace NationalInstruments.Internal.SystemApi
         /// </summary>
         public override int GetHashCode()
         {
-            // The hash uses only the value, while equality can match across numeric types. For
-            // example, int 5 and double 5.0 compare equal but may hash differently, so mixed
-            // numeric keys in hash tables can miss.
+            // Numeric values are hashed as doubles, so int 5 and double 5.0, which compare equal,
+            // hash alike.
+            if (_value != null && IsNumeric)
+                return Convert.ToDouble(_value).GetHashCode();
             return _value != null ? _value.GetHashCode() : 0;
         }
 
@@ -165,14 +182,12 @@ namespace NationalInstruments.Internal.SystemApi
             if (a._value == null || b._value == null)
                 return a._type == b._type && a._value == b._value;
 
-            // If the types differ but both are numeric, b is converted to a's runtime type. This
-            // makes equality order-dependent: Int 3 == Double 3.7 converts 3.7 to Int32, giving 4
-            // and false, while the reverse order converts 3 to 3.0 and compares differently. A
-            // value out of range for a's type throws OverflowException.
+            // If the types differ but both are numeric, both values are compared as doubles, which
+            // hold every int and uint exactly, so the result does not depend on operand order.
             if (a._type == b._type && a._value.Equals(b._value))
                 return true;
             else
-                return a.IsNumeric && b.IsNumeric && a._value.Equals(Convert.ChangeType(b._value, a._value.GetType(), null));
+                return a.IsNumeric && b.IsNumeric && Convert.ToDouble(a._value) == Convert.ToDouble(b._value);
         }
 
         /// <summary>
