@@ -81,7 +81,7 @@ namespace NationalInstruments.SystemApi.Tests
 
 			bag.SetProperty(Name, "b");
 			bag.Clear();
-			Assert.True(bag.IsPropertyChanged(Name));
+			Assert.False(bag.IsPropertyChanged(Name));
 			bag.ClearChangedTags();
 			Assert.Empty(bag.ChangedTags);
 		}
