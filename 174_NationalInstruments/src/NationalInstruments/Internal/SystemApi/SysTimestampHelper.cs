@@ -28,7 +28,7 @@ namespace NationalInstruments.Internal.SystemApi
 			// ulong arithmetic wraps modulo 2^64, so the offset subtraction and the addition in
 			// the other overload undo each other. A result outside DateTime's range throws here,
 			// not as an overflow.
-			long utcTicks = (long)(secondsSince19040101 * ticksConversionUnit + fractionalSeconds * 10000000);
+			long utcTicks = (long)(secondsSince19040101 * ticksConversionUnit) + (long)Math.Round(fractionalSeconds * 10000000);
 
 			try
 			{
