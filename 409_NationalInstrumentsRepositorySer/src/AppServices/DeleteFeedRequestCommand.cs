@@ -39,6 +39,7 @@ namespace NationalInstruments.RepositoryService.WebApi.AppServices
 
         public async Task<JobResult> ExecuteAsync()
         {
+            var feedMarkedNotReady = false;
             try
             {
                 var (feed, error) = await _databaseSubsystem.GetFeedByIdAsync(
@@ -70,6 +71,7 @@ namespace NationalInstruments.RepositoryService.WebApi.AppServices
 
                 await _databaseSubsystem.SetFeedReadyAsync(_authResult.Org.Id, _feedId, false)
                     .ConfigureAwait(false);
+                feedMarkedNotReady = true;
                 var removeFeedCommand = new RemoveFeedCommand(_databaseSubsystem, _packageContentRepository,
                     _authResult.Org.Id, feed, _deleteUnreferencedPackages);
                 FeedResult result = await removeFeedCommand.ExecuteAsync().ConfigureAwait(false);
@@ -83,8 +85,11 @@ namespace NationalInstruments.RepositoryService.WebApi.AppServices
             }
             finally
             {
-                await _databaseSubsystem.SetFeedReadyAsync(_authResult.Org.Id, _feedId, true)
-                    .ConfigureAwait(false);
+                if (feedMarkedNotReady)
+                {
+                    await _databaseSubsystem.SetFeedReadyAsync(_authResult.Org.Id, _feedId, true)
+                        .ConfigureAwait(false);
+                }
             }
         }
 
