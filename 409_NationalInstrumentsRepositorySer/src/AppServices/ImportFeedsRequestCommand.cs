@@ -69,10 +69,9 @@ namespace NationalInstruments.RepositoryService.WebApi.AppServices
 
         public async Task<JobResult> ExecuteAsync()
         {
-            // The target feed is marked not ready for the whole job. The finally block restores it
-            // on every return path, including early error returns and exceptions.
-            await _databaseSubsystem.SetFeedReadyAsync(_authResult.Org.Id, _targetFeedId, false).ConfigureAwait(false);
-
+            // The target feed is marked not ready once the checks pass. The finally block restores it
+            // on every later return path, including error returns and exceptions.
+            var feedMarkedNotReady = false;
             try
             {
                 var (destinationFeed, error) = await _databaseSubsystem
@@ -101,6 +100,9 @@ namespace NationalInstruments.RepositoryService.WebApi.AppServices
                     return AuthorizationHelper.GetFeedJobResultForAuthorizationError(_authResult.Policies, _jobId, destinationFeed,
                         authorizationError);
                 }
+
+                await _databaseSubsystem.SetFeedReadyAsync(_authResult.Org.Id, _targetFeedId, false).ConfigureAwait(false);
+                feedMarkedNotReady = true;
 
                 // At least one source is required. This check runs after authorization so that an
                 // unauthorized caller gets the authorization error first.
@@ -143,9 +145,12 @@ namespace NationalInstruments.RepositoryService.WebApi.AppServices
             }
             finally
             {
-                // Runs even when an earlier check returned an error, so a failed or rejected job
-                // never leaves the target feed flagged as not ready.
-                await _databaseSubsystem.SetFeedReadyAsync(_authResult.Org.Id, _targetFeedId, true).ConfigureAwait(false);
+                // A failed job never leaves the target feed flagged as not ready, and a rejected one
+                // never clears another job's flag.
+                if (feedMarkedNotReady)
+                {
+                    await _databaseSubsystem.SetFeedReadyAsync(_authResult.Org.Id, _targetFeedId, true).ConfigureAwait(false);
+                }
             }
         }
 
