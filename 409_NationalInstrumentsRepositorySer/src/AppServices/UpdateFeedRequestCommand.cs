@@ -124,7 +124,7 @@ namespace NationalInstruments.RepositoryService.WebApi.AppServices
                                                                   feed.Id,
                                                                   _request.SetName,
                                                                   _request.FeedName,
-                                                                  feed.Uri,
+                                                                  FeedSubsystem.GetFeedUri(_request.SetName ? _request.FeedName : feed.FeedName, _request.SetWorkspace ? newWorkspace : currentWorkspace, _authResult.DefaultWorkspace?.Id),
                                                                   _request.SetDescription,
                                                                   _request.Description,
                                                                   _request.SetWorkspace,
