@@ -67,10 +67,9 @@ namespace NationalInstruments.WebServerConfiguration
                     String[] numCertsLine = certificates[0].Trim().Split(new char[] { '=' }, StringSplitOptions.RemoveEmptyEntries);
                     try
                     {
-                        // A header without a number raises FormatException, which is treated as no
-                        // certificates; a count larger than the segments raises
-                        // IndexOutOfRangeException, which is not caught.
-                        numCerts = int.Parse(numCertsLine[1], CultureInfo.InvariantCulture);
+                        // A header without a number is taken as no certificates; a count larger than
+                        // the segments raises IndexOutOfRangeException, which is not caught.
+                        numCerts = numCertsLine.Length > 1 ? int.Parse(numCertsLine[1], CultureInfo.InvariantCulture) : 0;
                         for (int i = 1; i <= numCerts; i++)
                         {
                             var cert = await Certificate.FromInfoAsync(certificates[i], webServersVM.HttpClient);
@@ -271,14 +270,14 @@ namespace NationalInstruments.WebServerConfiguration
         private void ParseFullInfo(String result)
         {
             int certStart = result.IndexOf("-----BEGIN CERTIFICATE-----");
-            // Keeps the PEM text up to but not including the last "END"; IndexOf returns -1 when
+            // Keeps the PEM text up to and including the last END marker; IndexOf returns -1 when
             // the marker is missing, and the body is then ignored.
             if (certStart < 0)
             {
                 return;
             }
             String certText = result.Substring(certStart);
-            certText = certText.Substring(0, certText.LastIndexOf("END"));
+            certText = certText.Substring(0, certText.LastIndexOf("-----END CERTIFICATE-----") + "-----END CERTIFICATE-----".Length);
             CertificateText = certText.Trim(); // Copy raw text
 
             // Skip any part of the file that does not contain "=" and
