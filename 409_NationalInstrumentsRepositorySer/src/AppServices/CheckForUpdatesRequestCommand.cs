@@ -189,8 +189,11 @@ namespace NationalInstruments.RepositoryService.WebApi.AppServices
 
 
                 // Equal or older source versions are skipped, so a source holding 1.0.0 against a
-                // destination holding 1.0.0 or 1.2.0 yields nothing.
-                if (comparer.Compare(packageInSources, mostRecentPackageVersionInDestination) <= 0)
+                // destination holding 1.0.0 or 1.2.0 yields nothing, whatever the checksums; an
+                // unparsable source version is never offered.
+                if (comparer.Compare(packageInSources, mostRecentPackageVersionInDestination) <= 0 ||
+                    !PackageVersion.TryParse(packageInSources.Version, out var sourceVersion) ||
+                    (PackageVersion.TryParse(mostRecentPackageVersionInDestination.Version, out var destinationVersion) && sourceVersion == destinationVersion))
                 {
                     continue;
                 }
