@@ -271,6 +271,13 @@ namespace NationalInstruments.Web.StorageServices.Internal
                             catch (IOException ex)
                             {
                                 e = new ServiceException("Error writing to input stream", ex, ErrorCode.InternalError);
+                                try
+                                {
+                                    stream.Close();
+                                }
+                                catch (IOException)
+                                {
+                                }
                             }
                         }
                         else
