@@ -73,7 +73,10 @@ namespace NationalInstruments.Web.StorageServices.Internal
             zipEntry.Size = seekableStream.Length;
             zs.PutNextEntry(zipEntry);
             var data = new Byte[seekableStream.Length];
-            seekableStream.Read(data, 0, data.Length);
+            // One Read call may return fewer bytes, so it is repeated until the buffer is full.
+            int offset = 0, read;
+            while (offset < data.Length && (read = seekableStream.Read(data, offset, data.Length - offset)) > 0)
+              offset += read;
             zs.Write(data, 0, data.Length);
           }
           zs.Finish();
