@@ -164,18 +164,21 @@ namespace NationalInstruments.Web.StorageServices.Internal
                             ReadItemAsync(item.Id, item.Id, (ReadItemCompletedEventArgs itemArgs) =>
                             {
                                 // Once one item has failed, later read callbacks skip their work
-                                // so no more items are written. hadError is set and read without
-                                // the lock, so a callback already past this check may still finish
-                                // saving.
-                                if (hadError == true)
+                                // so no more items are written. hadError is set and read under
+                                // the lock, so only the first failure reports an error; a callback
+                                // already past this check may still finish saving.
+                                lock (lockObject)
                                 {
-                                    return;
-                                }
-                                if (itemArgs.Error != null)
-                                {
-                                    hadError = true;
-                                    onError(operation, itemArgs.Error);
-                                    return;
+                                    if (hadError == true)
+                                    {
+                                        return;
+                                    }
+                                    if (itemArgs.Error != null)
+                                    {
+                                        hadError = true;
+                                        onError(operation, itemArgs.Error);
+                                        return;
+                                    }
                                 }
                                 IProjectItemSaveable writeItem = provider.BeginSaveItem(itemArgs.UserState.ToString());
                                 // The buffer size comes from Stream.Length, so the read stream
@@ -194,16 +197,28 @@ namespace NationalInstruments.Web.StorageServices.Internal
                                 }
                                 if (ex != null)
                                 {
-                                    hadError = true;
-                                    onError(operation, ex);
+                                    lock (lockObject)
+                                    {
+                                        if (!hadError)
+                                        {
+                                            hadError = true;
+                                            onError(operation, ex);
+                                        }
+                                    }
                                     return;
                                 }
                                 writeItem.SaveAsync((SaveItemCompletedEventArgs saveArgs) =>
                                 {
                                     if (saveArgs.Error != null)
                                     {
-                                        hadError = true;
-                                        onError(operation, saveArgs.Error);
+                                        lock (lockObject)
+                                        {
+                                            if (!hadError)
+                                            {
+                                                hadError = true;
+                                                onError(operation, saveArgs.Error);
+                                            }
+                                        }
                                         return;
                                     }
                                     // The lock protects only the counter, so the success path runs
