@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -108,6 +109,21 @@ namespace NationalInstruments.RemoteConfiguration.Tests
                 result = await rig.Model.QueryCanInstallWithDependenciesAsync(new[] { driver }, new SoftwareComponent[0], true);
                 Assert.False(result.CanInstallUninstall);
                 Assert.Single(rig.Target.Calls);
+
+                // old-tool stays broken even when removed: the preview stops once removing the dependers adds nothing new,
+                // where a third identical query would repeat forever.
+                rig.Target.Calls.Clear();
+                rig.Target.Preview = (install, remove) =>
+                {
+                    if (rig.Target.Calls.Count > 3)
+                    {
+                        throw new InvalidOperationException("the same preview is asked again and again");
+                    }
+                    return new SoftwareOperationResult(false, install.ToList(), new SoftwareComponent[0], new[] { new Dependency(old, driver) });
+                };
+                result = await rig.Model.QueryCanInstallWithDependenciesAsync(new[] { driver }, new SoftwareComponent[0], true);
+                Assert.False(result.CanInstallUninstall);
+                Assert.Equal(new[] { "Preview +driver -", "Preview +driver -old-tool" }, rig.Target.Calls);
             }
         }
 
@@ -121,6 +137,10 @@ namespace NationalInstruments.RemoteConfiguration.Tests
                     : new SshCommandResult(127, string.Empty, string.Empty);
                 Assert.Equal(new[] { "ni-daqmx", "ni-visa", "ni-serial" }, await rig.Model.GetInitialRecommendedPackagesAsync());
                 Assert.Equal(1, rig.Shell.Logins);
+
+                // A package listed after a version with an epoch ("1:20.0") is kept.
+                rig.Shell.Answer = command => new SshCommandResult(0, "Package: packagegroup-ni-recommended\nDepends: ni-visa (>= 1:20.0), ni-sync\nRecommends: ni-serial\n", string.Empty);
+                Assert.Equal(new[] { "ni-visa", "ni-sync", "ni-serial" }, await rig.Model.GetInitialRecommendedPackagesAsync());
 
                 rig.Shell.Answer = command => new SshCommandResult(1, string.Empty, "no match");
                 var e = await Assert.ThrowsAsync<SystemConfigurationException>(() => rig.Model.GetInitialRecommendedPackagesAsync());

@@ -184,6 +184,26 @@ namespace NationalInstruments.RepositoryService.Tests
         }
 
         [Fact]
+        public async Task FeedIndex_IsServedUnderTheFeedsNameBeforeAndAfterARename()
+        {
+            var (_, created) = await _service.Send(_service.Request(HttpMethod.Post, "nirepo/v1/feeds", new { name = "Bench Tools", description = "Tools", platform = "WINDOWS" }));
+            var feedJob = await _service.Finished((string)created["jobId"]);
+            Assert.Equal("SUCCEEDED", (string)feedJob["status"]);
+            var feedId = (string)feedJob["resourceId"];
+
+            var (status, _) = await _service.Send(_service.Request(HttpMethod.Get, "nirepo/v1/files/feeds/bench-tools/Packages"));
+            Assert.Equal(HttpStatusCode.OK, status);
+
+            var (_, renamed) = await _service.Send(_service.Request(HttpMethod.Put, $"nirepo/v1/feeds/{feedId}/metadata", new { name = "Lab Tools", description = "Tools" }));
+            Assert.Equal("SUCCEEDED", (string)(await _service.Finished((string)renamed["jobId"]))["status"]);
+
+            (status, _) = await _service.Send(_service.Request(HttpMethod.Get, "nirepo/v1/files/feeds/lab-tools/Packages"));
+            Assert.Equal(HttpStatusCode.OK, status);
+            (status, _) = await _service.Send(_service.Request(HttpMethod.Get, "nirepo/v1/files/feeds/bench-tools/Packages"));
+            Assert.Equal(HttpStatusCode.BadRequest, status);
+        }
+
+        [Fact]
         public async Task StoreItems_AreQueriedPagedAndFetchedFromTheStore()
         {
             var (status, found) = await _service.Send(_service.Request(HttpMethod.Get, "nirepo/v1/store/items?query=SCOPE"));
@@ -213,6 +233,20 @@ namespace NationalInstruments.RepositoryService.Tests
             var inner = body["error"]["innerErrors"].AsArray();
             Assert.Contains(inner, e => (string)e["name"] == "Skyline.MissingRequiredJsonKey" && (string)e["args"][0] == "feedName");
             Assert.Contains(inner, e => (string)e["name"] == "Repository.InvalidFeedName");
+        }
+
+        [Fact]
+        public async Task FeedNameWithAForbiddenCharacter_IsRefusedWhateverTheNameField()
+        {
+            // The controller names the feed after feedName, so a bad feedName is refused, and named, with a blank or a good name beside it.
+            foreach (var name in new[] { string.Empty, "tools" })
+            {
+                var (status, body) = await _service.Send(_service.Request(HttpMethod.Post, "nirepo/v1/feeds", new { name, feedName = "tools?", platform = "WINDOWS" }));
+
+                Assert.Equal(HttpStatusCode.BadRequest, status);
+                Assert.Equal("Repository.InvalidFeedName", (string)body["error"]["name"]);
+                Assert.Equal("tools?", (string)body["error"]["args"][0]);
+            }
         }
 
         [Fact]

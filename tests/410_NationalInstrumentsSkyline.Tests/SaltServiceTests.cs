@@ -85,6 +85,20 @@ namespace NationalInstruments.Skyline.Salt.Tests
         }
 
         [Fact]
+        public void AJobPostedAgainWithTheMetadataItsCreationReturnedIsRefusedAsInvalidMetadata()
+        {
+            var body = new JObject { ["tgt"] = new JArray(SaltWorld.System), ["fun"] = new JArray("test.echo"), ["arg"] = JArray.Parse("[[\"again\"]]") };
+            var created = _http.PostAsync("nisysmgmt/v1/jobs", new StringContent(body.ToString(), Encoding.UTF8, "application/json")).Result;
+            Assert.Equal(HttpStatusCode.Created, created.StatusCode);
+
+            body["metadata"] = JObject.Parse(created.Content.ReadAsStringAsync().Result)["metadata"];
+            var again = _http.PostAsync("nisysmgmt/v1/jobs", new StringContent(body.ToString(), Encoding.UTF8, "application/json")).Result;
+
+            Assert.Equal(HttpStatusCode.BadRequest, again.StatusCode);
+            Assert.Contains("InvalidJobMetadata", again.Content.ReadAsStringAsync().Result);
+        }
+
+        [Fact]
         public void TheApiAnswersOnlyTheVersionItHas()
         {
             var root = JObject.Parse(_http.GetStringAsync("nisysmgmt").Result);

@@ -37,6 +37,8 @@ namespace NationalInstruments.WebServerConfiguration.Tests
             Assert.Throws<VirtualHostPortAlreadyInUseException>(() => application.Port = 3580);
             Assert.Throws<VirtualHostPortAlreadyInUseException>(() => application.Port = 80);
             Assert.Throws<VirtualHostPortAlreadyInUseException>(() => webServers.SystemWebServerSettings.DefaultSslPort = 8002);
+            Assert.Throws<VirtualHostPortAlreadyInUseException>(() => webServers.SystemWebServerSettings.DefaultSslPort = 80);
+            Assert.Throws<VirtualHostPortAlreadyInUseException>(() => application.VirtualHosts[0].Port = 8001);
             Assert.Equal(8001, application.Port);
             Assert.False(application.PortValid);
 

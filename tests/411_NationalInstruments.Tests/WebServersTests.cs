@@ -124,6 +124,45 @@ namespace NationalInstruments.WebServerConfiguration.Tests
         }
 
         [Fact]
+        public async Task InitAsync_LoadsListsWithoutACountOrWithAnErrorBody()
+        {
+            using (LocalTarget target = WindowsTarget())
+            {
+                target.On("GET", "LVWSSslAdmin/server_certs", "NumberOfCertificates=\r\n")
+                    .On("GET", "LVWSSslAdmin/open_csrs", "NumberOfRequests=\r\n");
+                var webServers = new WebServers(target.Client());
+                await webServers.InitAsync("Windows 10");
+
+                Assert.Empty(webServers.CertificateList);
+                Assert.Empty(webServers.OpenCsrList);
+            }
+
+            using (LocalTarget target = WindowsTarget())
+            {
+                target.On("GET", "LVWSSslAdmin/server_certs/7", "Not found", 404);
+                var webServers = new WebServers(target.Client());
+                await webServers.InitAsync("Windows 10");
+
+                Assert.Equal(7, Assert.Single(webServers.CertificateList).HandleNumber);
+                Assert.Equal("-----BEGIN CERTIFICATE REQUEST-----\r\nMIIC\r\n-----END CERTIFICATE REQUEST-----", Assert.Single(webServers.OpenCsrList).CsrText);
+            }
+        }
+
+        [Fact]
+        public async Task InitAsync_FailingEnabledRequest_LeavesTheServerOutOfInitializing()
+        {
+            using (LocalTarget target = WindowsTarget())
+            {
+                target.On("GET", "LVWSSysAdmin/WebServers/Application64/IsEnabled", "", 500);
+                var webServers = new WebServers(target.Client());
+
+                await Record.ExceptionAsync(() => webServers.InitAsync("Windows 10"));
+
+                Assert.False(webServers.ApplicationWebServerSettings.Initializing);
+            }
+        }
+
+        [Fact]
         public async Task Certificates_AreCreatedFromTheReturnedHandleAndDeleted()
         {
             using (var target = new LocalTarget())

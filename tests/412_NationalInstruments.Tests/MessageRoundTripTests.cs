@@ -1,10 +1,14 @@
+using System;
 using System.Collections.Generic;
 using System.Text;
+using NationalInstruments.Skyline.Alarms.AlarmInstanceMessages;
 using NationalInstruments.Skyline.MessageBus;
 using NationalInstruments.Skyline.MessageBus.Errors;
 using NationalInstruments.Skyline.Salt.SaltMessages;
 using NationalInstruments.Skyline.Salt.SaltObjects;
+using NationalInstruments.Skyline.SkylineMessageLibrary.ConfigurationMessages;
 using NationalInstruments.Skyline.SkylineMessageLibrary.NotificationMessages;
+using NationalInstruments.Skyline.SkylineMessageLibrary.WorkflowMessages;
 using NationalInstruments.SystemsManagement.SystemsManagementMessages;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -14,7 +18,8 @@ namespace NationalInstruments.MessageLibrary.Tests
 {
     /// <summary>
     /// Messages as they travel: typed message, its generic form as JSON, and the typed message again through the
-    /// library's GenericMessage conversions (the way the systems-management client and the salt service read them).
+    /// library's GenericMessage conversions (the way the systems-management client and the salt service read them),
+    /// and the log lines their bodies give.
     /// </summary>
     public class MessageRoundTripTests
     {
@@ -99,6 +104,21 @@ namespace NationalInstruments.MessageLibrary.Tests
             Assert.Equal("Night shift", received.DisplayName);
             Assert.Equal(Updates.DisplayName | Updates.Description, received.Updates);
             Assert.Equal("ops", received.Properties["team"]);
+        }
+
+        [Fact]
+        public void ErrorRepliesAndIdListsGiveTheirLogLines()
+        {
+            var request = new AlarmInstanceDeleteByInstanceIdRequest(new List<string> { "i1", "i2" }) { ReplyTo = "Client_1" };
+            Assert.Equal("InstanceIds=i1, i2 | ", request.GetBodyLogString());
+            Assert.Equal("AlarmIds=a1 | OccurredAt=" + default(DateTime).ToString(System.Globalization.CultureInfo.InvariantCulture) + " | ",
+                new AlarmInstanceDeleteBeforeRequest(new List<string> { "a1" }, default(DateTime)).GetBodyLogString());
+
+            var error = new Error(SkylineErrorCodes.InternalServiceError, "down", (List<string>)null);
+            Assert.Equal("Keys.Count=0 | ", new ConfigurationGetKeysResponse(request, error).GetBodyLogString());
+            Assert.Equal("Fields.Count=null | ", new NotificationValidateAddressGroupResponse(request, error).GetBodyLogString());
+            Assert.Equal("Stats.Count= | ", new AlarmInstanceQueryServiceStatsResponse(request, error).GetBodyLogString());
+            Assert.EndsWith("Properties.Count= | ", new WorkflowOfferToWorkResponse(request, error).GetBodyLogString());
         }
     }
 }

@@ -43,5 +43,13 @@ namespace NationalInstruments.SystemApi.Tests
             Assert.Equal("", e.Message);
             Assert.Equal("Could not contact the System API at the specified target", new SysApiConnectionException().Message);
         }
+
+        [Fact]
+        public void MissingProperty_CarriesItsErrorCode()
+        {
+            var e = Assert.Throws<SysApiPropertyDoesNotExistException>(() => SysApiException.throwSysException(mxSysErrorCode.E_SYSAPI_PROP_NOT_EXIST));
+
+            Assert.Equal(mxSysErrorCode.E_SYSAPI_PROP_NOT_EXIST, e.ErrorCode);
+        }
     }
 }

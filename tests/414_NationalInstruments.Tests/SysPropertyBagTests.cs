@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using NationalInstruments.Internal.SystemApi;
 using NationalInstruments.SystemApi;
 using Xunit;
 
@@ -66,6 +67,21 @@ namespace NationalInstruments.SystemApi.Tests
             Assert.False(bag.IsPropertyChanged(Tag));
             bag.SetProperty(Tag, 5, false);
             Assert.False(bag.IsPropertyChanged(Tag));
+        }
+
+        [Fact]
+        public void Bag_DeletesAnAbsentTagQuietlyAndReplacesANullString()
+        {
+            var bag = new SysPropertyBag();
+            var removed = new List<AttributeTag>();
+            new PropertyBag(bag).PropertyRemoved += (s, e) => removed.Add(e.TagID);
+
+            bag.DeleteProperty(AttributeTagID.ModelName);
+            Assert.Empty(removed);
+
+            bag.SetProperty(AttributeTagID.ModelName, (string)null, true);
+            bag.SetProperty(AttributeTagID.ModelName, "PXIe-1082");
+            Assert.Equal("PXIe-1082", bag.GetProperty<string>(AttributeTagID.ModelName));
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using NationalInstruments.SystemApi;
@@ -20,6 +21,15 @@ namespace NationalInstruments.SystemApi.Tests
 			Assert.False(new SysProperty(1) == (SysProperty)null);
 			Assert.True(new SysProperty((string)null) == new SysProperty((string)null));
 			Assert.True(new SysProperty((string)null).Equals((object)null));
+		}
+
+		[Fact]
+		public void NumericValuesOfOtherTypesCompareAndHashByTheirValue()
+		{
+			Assert.False(new SysProperty(2) == new SysProperty(1.5));
+			Assert.False(new SysProperty(2).Equals((object)1.5));
+			Assert.False(new SysProperty(1) == new SysProperty(3000000000u));
+			Assert.Contains(new SysProperty(1.0), new HashSet<SysProperty> { new SysProperty(1) });
 		}
 
 		[Fact]

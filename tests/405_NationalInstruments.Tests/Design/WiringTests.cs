@@ -239,10 +239,14 @@ namespace NationalInstruments.Tests.PlatformFramework.Design
             Assert.True(WiringHelpers.GetPositionInSegment(vertical, false, new SMPoint(0, 25), false, new SMSize(10, 40), out position) == false);
             Assert.True(WiringHelpers.GetPositionInSegment(vertical, true, new SMPoint(0, 25), false, new SMSize(10, 40), out position));
             Assert.Equal(new SMPoint(100, 25), position);
+            // A forced pick on it takes its center too.
+            Assert.True(WiringHelpers.GetPositionInSegment(vertical, false, new SMPoint(0, 25), true, new SMSize(10, 40), out position));
+            Assert.Equal(new SMPoint(100, 25), position);
             Assert.False(WiringHelpers.GetPositionInSegment(null, true, new SMPoint(0, 0), true, size, out position));
 
             Assert.True(WiringHelpers.RectIntersectsLine(new SMRect(10, 0, 10, 10), new SMPoint(0, 5), new SMPoint(50, 5)));
             Assert.False(WiringHelpers.RectIntersectsLine(new SMRect(10, 0, 10, 10), new SMPoint(30, 0), new SMPoint(30, 50)));
+            Assert.True(WiringHelpers.RectIntersectsLine(new SMRect(10, 0, 10, 10), new SMPoint(15, 5), new SMPoint(15, 5)));
             Assert.True(WiringHelpers.Encloses(new SMRect(0, 0, 10, 10), new SMPoint(5, 5)));
             Assert.False(WiringHelpers.Encloses(new SMRect(0, 0, 10, 10), new SMPoint(0, 5)));
         }

@@ -7,7 +7,9 @@ using System.Text;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.ExternalFileSupport.SourceModel;
+using NationalInstruments.ProjectExplorer;
 using NationalInstruments.ProjectExplorer.Design;
+using NationalInstruments.Restricted.ProjectExplorer.ExternalFileSupport;
 using NationalInstruments.Restricted.ProjectExplorer.ExternalFileSupport.Design;
 using NationalInstruments.Restricted.SourceModel.Envoys;
 using NationalInstruments.Shell;
@@ -21,7 +23,8 @@ namespace NationalInstruments.Tests.PlatformFramework.ProjectExplorer
     /// <summary>
     /// Files outside the project: the external file type adds them from a path or a stream and opens them as external
     /// file documents; their export command is offered for exactly one selected item, and its dialog lists the document
-    /// types' files. (The export dialog itself is a window: its copy of the file is followed through the code.)
+    /// types' files; editing one whose file never loaded does nothing. (The export dialog itself is a window: its copy
+    /// of the file is followed through the code.)
     /// </summary>
     public class ExternalFileDocumentTypeTests
     {
@@ -103,6 +106,20 @@ namespace NationalInstruments.Tests.PlatformFramework.ProjectExplorer
                 explorer.RootItem.ProjectItemChildren.Single(item => item.DisplayName == "b.test").SetIsSelected(true, false);
                 Assert.False(ExternalFileDocument.ExportExternalFileCommand.CanExecute(parameter, null));
                 Assert.False(parameter.Visible);
+            }
+        }
+
+        [Fact]
+        public void EditingAnExternalFileThatHasNotLoadedDoesNothing()
+        {
+            using (var test = new ProjectExplorerTestProject())
+            {
+                // The file is missing, so its definition never loads.
+                var envoy = test.AddFile("gone.txt", ExternalFileType.BindingId, createOnDisk: false);
+                var service = envoy.QueryService<ExternalFileProjectService>().Single();
+
+                Assert.Null(envoy.ReferenceDefinition);
+                service.EditDocument(EditInfo.UserRequested);
             }
         }
     }

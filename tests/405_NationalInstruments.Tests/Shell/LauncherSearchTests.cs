@@ -260,6 +260,14 @@ namespace NationalInstruments.Tests.PlatformFramework.Shell
         }
 
         [Fact]
+        public void EqualHitsAreMergedByDistinct()
+        {
+            var hits = new[] { new Hit { Title = "Add", ImagePath = "add.png", Target = 1 }, new Hit { Title = "Add", ImagePath = "add.png", Target = 1 } };
+
+            Assert.Single(hits.Distinct());
+        }
+
+        [Fact]
         public void SearchExceptionHolderKeepsTheLastExceptionOfEachCategory()
         {
             var holder = new SearchExceptionHolder();

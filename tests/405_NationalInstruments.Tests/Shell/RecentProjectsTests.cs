@@ -1,12 +1,15 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using System.IO;
 using System.Linq;
+using System.Windows;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.Shell.Launcher.Model;
+using NationalInstruments.Shell.Launcher.View;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.X3.Shared;
@@ -29,7 +32,8 @@ namespace NationalInstruments.Tests.PlatformFramework.Shell
 
     /// <summary>
     /// The recent-projects list of the launcher: the ten most recent project files, the pinned ones on top, kept in the
-    /// user's preferences (kept in memory here) and read back in the same order.
+    /// user's preferences (kept in memory here) and read back in the same order; the recent-projects page's project
+    /// list and its pack follow the list as it changes.
     /// </summary>
     [Collection("Preferences")]
     public sealed class RecentProjectsTests : IDisposable
@@ -70,6 +74,9 @@ namespace NationalInstruments.Tests.PlatformFramework.Shell
 
         private static string[] Names(RecentProjectsManager manager) =>
             manager.RecentFiles.Select(entry => Path.GetFileNameWithoutExtension(entry.FilePath)).ToArray();
+
+        private static string[] Names(IEnumerable<LauncherProjectEntry> entries) =>
+            entries.OfType<RecentProjectEntry>().Select(entry => Path.GetFileNameWithoutExtension(entry.FilePath)).ToArray();
 
         [Fact]
         public void TheListKeepsTheTenMostRecentProjectsWithThePinnedOnesOnTop()
@@ -139,6 +146,29 @@ namespace NationalInstruments.Tests.PlatformFramework.Shell
 
             Assert.Equal(new[] { "First", "Renamed", "Third" }, Names(readBack));
             Assert.Equal(new[] { true, false, false }, readBack.RecentFiles.Select(entry => entry.Pinned));
+        }
+
+        [Fact]
+        public void RecentFilesPageKeepsProjectsAndPackInTheRecentListsOrderWhenAProjectIsReopenedOrAdded()
+        {
+            var manager = CreateManager();
+            var first = ProjectFile("P1.lvproject");
+            manager.Add(first, _host);
+            manager.Add(ProjectFile("P2.lvproject"), _host);
+            manager.Add(ProjectFile("P3.lvproject"), _host);
+            var page = new RecentFilesPage { RecentProjectsManager = manager };
+            // The page listens through WPF's CollectionChangedEventManager, which Mono's WindowsBase doesn't
+            // implement: the same calls are made here.
+            page.ReceiveWeakEvent(typeof(CollectionChangedEventManager), manager.RecentFiles, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+            manager.RecentFiles.CollectionChanged += (sender, e) => page.ReceiveWeakEvent(typeof(CollectionChangedEventManager), sender, e);
+
+            manager.Add(first, _host);
+            Assert.Equal(new[] { "P1", "P3", "P2" }, Names(page.ProjectPacks.Single().Children));
+
+            manager.Add(ProjectFile("P4.lvproject"), _host);
+            Assert.Equal(new[] { "P4", "P1", "P3", "P2" }, Names(manager));
+            Assert.Equal(Names(manager), Names(page.Projects));
+            Assert.Equal(Names(manager), Names(page.ProjectPacks.Single().Children));
         }
     }
 }

@@ -6,7 +6,10 @@ using Xunit;
 
 namespace NationalInstruments.RepositoryService.Tests
 {
-    public class Share7Tests
+    /// <summary>
+    /// The entries of a feed's package index: how they are read from control text and compared.
+    /// </summary>
+    public class Issue111FeedIndexTests
     {
         [Fact]
         public void PackageEntriesWithoutListFields_CompareWithoutThrowing()
