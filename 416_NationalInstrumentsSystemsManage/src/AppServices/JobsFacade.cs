@@ -64,9 +64,8 @@ namespace NationalInstruments.SystemsManagementService.WebApi.AppServices
                 authorizedMinions = await GetAuthorizedMinionIds(authResult, AuthorizationActions.ManagedSystem.ReadJobs, minionId);
             }
 
-            // authResult.Org is dereferenced here even when authResult is null, so a null auth
-            // result throws NullReferenceException instead of listing jobs.
-            var jobs = await _jobsDataStore.GetJobs(authResult.Org.Id, jobId, state, function, authorizedMinions, skip, take);
+            // A null auth result passes a null org id to the data store.
+            var jobs = await _jobsDataStore.GetJobs(authResult?.Org.Id, jobId, state, function, authorizedMinions, skip, take);
             return jobs.Select(job => job.HideSensitiveData());
         }
 
