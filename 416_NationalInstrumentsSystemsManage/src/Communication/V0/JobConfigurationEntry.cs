@@ -64,8 +64,8 @@ namespace NationalInstruments.SystemsManagementService.WebApi.Communication.V0
             // Changing any field after the entry is stored as a dictionary key changes its hash,
             // and the entry can no longer be found.
             int hashCode = -291644342;
-            hashCode = hashCode * -1521134295 + User.GetHashCode(StringComparison.InvariantCulture);
-            hashCode = hashCode * -1521134295 + JobKeywordArguments.GetHashCode();
+            hashCode = hashCode * -1521134295 + (User?.GetHashCode(StringComparison.InvariantCulture) ?? 0);
+            hashCode = hashCode * -1521134295 + (JobKeywordArguments?.GetHashCode() ?? 0);
             hashCode = hashCode * -1521134295 + new DeepObjectComparer().GetHashCode(Tgt);
             hashCode = hashCode * -1521134295 + new DeepObjectComparer().GetHashCode(Fun);
             hashCode = hashCode * -1521134295 + new DeepObjectComparer().GetHashCode(Arg);
