@@ -24,7 +24,7 @@ namespace NationalInstruments.SystemsManagementService.WebApi.Communication.V0
 
         /// <summary>
         /// JobStateData is assigned, not copied, so the copy and the source share one dictionary. A
-        /// null Result stays null.
+        /// null Result or Config stays null.
         /// </summary>
         public JobEntry(JobEntry job)
         {
@@ -35,7 +35,7 @@ namespace NationalInstruments.SystemsManagementService.WebApi.Communication.V0
             JobStateData = job.JobStateData;
             LastUpdatedTimestamp = job.LastUpdatedTimestamp;
             State = job.State;
-            Config = new JobConfigurationEntry(job.Config);
+            Config = job.Config == null ? null : new JobConfigurationEntry(job.Config);
             Result = job.Result == null ? null : new JobResultEntry(job.Result);
         }
 
