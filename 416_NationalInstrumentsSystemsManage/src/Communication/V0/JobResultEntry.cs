@@ -52,15 +52,15 @@ namespace NationalInstruments.SystemsManagementService.WebApi.Communication.V0
         public override bool Equals(object obj) => Equals(obj as JobResultEntry);
 
         /// <summary>
-        /// Return, Retcode and Success must be non-null on this instance. They compare with
+        /// Return, Retcode and Success may be null. They compare with
         /// object.Equals, so a boxed int 0 does not equal a boxed long 0. StatusCode is ignored.
         /// </summary>
         public bool Equals(JobResultEntry other)
         {
             return other != null &&
-                    Return.Equals(other.Return) &&
-                    Retcode.Equals(other.Retcode) &&
-                    Success.Equals(other.Success);
+                    object.Equals(Return, other.Return) &&
+                    object.Equals(Retcode, other.Retcode) &&
+                    object.Equals(Success, other.Success);
         }
 
         /// <summary>
