@@ -28,7 +28,7 @@ namespace NationalInstruments.SystemsManagementService.WebApi.Communication.Vali
             // entry would also be run through this predicate, because the NotNull rule above does
             // not stop it.
             RuleForEach(x => x.SystemsCredentials)
-                .Must(credential => !string.IsNullOrEmpty(credential.Hostname) || !string.IsNullOrEmpty(credential.IpAddress))
+                .Must(credential => credential == null || !string.IsNullOrEmpty(credential.Hostname) || !string.IsNullOrEmpty(credential.IpAddress))
                 .WithState(r => GetEventError(SaltServiceErrorCodes.InvalidArgument));
         }
 
