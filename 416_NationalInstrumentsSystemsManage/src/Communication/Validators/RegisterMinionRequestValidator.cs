@@ -28,7 +28,7 @@ namespace NationalInstruments.SystemsManagementService.WebApi.Communication.Vali
             // A credential with only a hostname or only an IP address passes; one with neither
             // fails.
             RuleForEach(x => x.SystemsCredentials)
-                .Must(credential => !string.IsNullOrEmpty(credential.Hostname) || !string.IsNullOrEmpty(credential.IpAddress))
+                .Must(credential => credential != null && (!string.IsNullOrEmpty(credential.Hostname) || !string.IsNullOrEmpty(credential.IpAddress)))
                 .WithState(r => GetEventError(SaltServiceErrorCodes.InvalidArgument));
         }
 
