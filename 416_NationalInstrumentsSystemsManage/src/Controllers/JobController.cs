@@ -84,12 +84,12 @@ namespace NationalInstruments.SystemsManagementService.WebApi.Controllers
             // some user name.
             var login = AuthResult.User.Login ?? AuthResult.User.NiuaId;
 
-            // The caller's metadata dictionary is reused and added to; Add throws if the caller
-            // already sent user_id, user_login or orgId.
+            // The caller's metadata dictionary is reused and added to; any user_id, user_login or
+            // orgId the caller sent is replaced with the authenticated values.
             var metadata = (Dictionary<string, object>?)request.Metadata ?? new Dictionary<string, object>();
-            metadata.Add("user_id", AuthResult.User.Id);
-            metadata.Add("user_login", login);
-            metadata.Add("orgId", AuthResult.Org.Id);
+            metadata["user_id"] = AuthResult.User.Id;
+            metadata["user_login"] = login;
+            metadata["orgId"] = AuthResult.Org.Id;
 
             var job = JobFactory.CreateJobEntry(login, request.Tgt, request.Fun, (List<List<object>>?)request.Arg, metadata, _encryptionProvider);
 
