@@ -233,15 +233,22 @@ namespace NationalInstruments.SystemsManagementService.WebApi.Core.Jobs
                     break;
                 }
 
-                var jobs = await _jobsDataStore.GetDispatchedJobs(JobState.Dispatched);
-                foreach (var job in jobs)
+                try
                 {
-                    if (job.IsJobTimedOut())
+                    var jobs = await _jobsDataStore.GetDispatchedJobs(JobState.Dispatched);
+                    foreach (var job in jobs)
                     {
-                        // A timed-out job goes through the normal completion path, so it can be
-                        // retried like any other failure.
-                        await HandleJobCompleted(job.MakeTimeoutResult());
+                        if (job.IsJobTimedOut())
+                        {
+                            // A timed-out job goes through the normal completion path, so it can be
+                            // retried like any other failure.
+                            await HandleJobCompleted(job.MakeTimeoutResult());
+                        }
                     }
+                }
+                catch (Exception ex)
+                {
+                    _logger.LogError($"Exception caught while checking for timed-out jobs: {ex}");
                 }
 
                 await Task.Delay(_pollingInterval);
@@ -261,6 +268,9 @@ namespace NationalInstruments.SystemsManagementService.WebApi.Core.Jobs
             {
                 return;
             }
+
+            _context.Listener.JobCompleted -= HandleJobCompleted;
+            _minionsDataStore.MinionUpdated -= HandleMinionUpdated;
 
             _stopTimerTask = true;
             await _timerTask;
