@@ -68,7 +68,7 @@ namespace NationalInstruments.SystemsManagementService.WebApi.Core.Jobs
                             {
                                 // A job cannot be both queued and hidden, and "_hidden" is only
                                 // checked when "queued" is true.
-                                if ((bool)hresult)
+                                if (hresult != null && (bool)hresult)
                                 {
                                     throw new InvalidArgumentException();
                                 }
