@@ -117,10 +117,13 @@ namespace NationalInstruments.SystemsManagementService.WebApi.Core.Jobs
                     return false;
                 }
 
-                // A refresh_minion_cache value that is not a dictionary yields null, so
-                // TryGetValue throws NullReferenceException, which the InvalidCastException catch
-                // does not handle.
+                // A refresh_minion_cache value that is not a dictionary yields null, and the job
+                // is then not handled.
                 var config = metadata["refresh_minion_cache"] as Dictionary<string, object>;
+                if (config == null)
+                {
+                    return false;
+                }
                 config.TryGetValue("all", out var updateAll);
                 config.TryGetValue("grains", out var updateGrains);
                 config.TryGetValue("grains_item", out var updateItem);
