@@ -81,7 +81,7 @@ namespace NationalInstruments.SystemsManagementService.WebApi.Core.Reports
                 "y",
                 "t",
                 "on",
-                "_1"
+                "1"
             };
 
     }
