@@ -76,11 +76,13 @@ namespace NationalInstruments.SystemsManagementService.WebApi.Repository.Salt
             catch
             {
                 // A failed queued job will not complete normally, so its slot is freed here. The
-                // exception itself is swallowed.
+                // exception is then passed on to the caller.
                 if (queued)
                 {
                     _semaphore.Release();
                 }
+
+                throw;
             }
         }
 
