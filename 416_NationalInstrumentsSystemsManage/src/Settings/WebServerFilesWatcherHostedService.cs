@@ -109,7 +109,7 @@ namespace NationalInstruments.SystemsManagementService.WebApi.Settings
             try
             {
                 // Only IOException and JsonException are retried and caught here. Null is returned
-                // when the file is missing or the third attempt still fails.
+                // when the file is missing, its uri is missing or invalid, or the third attempt still fails.
                 return await GetRetryPolicy()
                     .ExecuteAsync(async () =>
                     {
@@ -117,7 +117,11 @@ namespace NationalInstruments.SystemsManagementService.WebApi.Settings
                         // finished in the meantime.
                         using var summaryFileStream = File.OpenRead(summaryFilePath);
                         var webServerConfiguration = await JsonSerializer.DeserializeAsync<WebServerSummaryConfiguration>(summaryFileStream, _serializerSettings);
-                        var webServerUri = new Uri(webServerConfiguration!.Uri!);
+                        if (webServerConfiguration?.Uri == null || !Uri.TryCreate(webServerConfiguration.Uri, UriKind.Absolute, out var webServerUri))
+                        {
+                            _logger.LogError("File Watcher - Web Server Summary file does not contain a valid uri.");
+                            return null;
+                        }
                         _logger.LogDebug($"File Watcher - Web Server Uri is now: {webServerUri}.");
 
                         return webServerUri;
