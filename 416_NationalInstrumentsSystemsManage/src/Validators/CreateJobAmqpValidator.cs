@@ -22,7 +22,7 @@ namespace NationalInstruments.SystemsManagementService.WebApi.Validators
 
             // At least one function is required and none may be null or empty.
             RuleFor(x => x.GetFunctions())
-                .Must(functions => functions.Count > 0 && functions.TrueForAll(function => !string.IsNullOrEmpty(function)))
+                .Must(functions => functions != null && functions.Count > 0 && functions.TrueForAll(function => !string.IsNullOrEmpty(function)))
                 .WithState((r, o) => GetEventError(SaltServiceErrorCodes.InvalidArgument, "functions"));
 
             // Functions and arguments must pair up one to one; a null list counts as zero, so both
