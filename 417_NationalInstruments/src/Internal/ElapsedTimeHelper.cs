@@ -414,7 +414,7 @@ namespace NationalInstruments.Internal
         /// <param name="formattedStringBuilder">The string builder that has to be updated with the formatted string</param>
         internal static void BuildStandardLowerCaseGFormat(TimeSpan span, CultureInfo provider, StringBuilder formattedStringBuilder)
         {
-            // Days are left out when zero, e.g. 90 s becomes "0:1:30"; the components are not
+            // Days are left out when zero, e.g. 90 s becomes "0:01:30"; days and hours are not
             // zero-padded.
             if (span.Days > 0)
             {
@@ -425,10 +425,10 @@ namespace NationalInstruments.Internal
             formattedStringBuilder.Append(span.Hours.ToString());
             formattedStringBuilder.Append(TIMESEPARATOR);
 
-            formattedStringBuilder.Append(span.Minutes.ToString());
+            formattedStringBuilder.Append(span.Minutes.ToString("D2"));
             formattedStringBuilder.Append(TIMESEPARATOR);
 
-            formattedStringBuilder.Append(span.Seconds.ToString());
+            formattedStringBuilder.Append(span.Seconds.ToString("D2"));
 
             long fraction = span.Ticks % ticksPerSecond;
             if (fraction > 0)
