@@ -50,7 +50,7 @@ namespace NationalInstruments.Restricted
             double[] column = new double[array.GetLength(0)];
             for (int i = array.GetLowerBound(0); i < array.GetLength(0); i++)
             {
-                column.SetValue(array.GetValue(i, columnIndex), i);
+                column.SetValue(array.GetValue(i), i);
             }
             return column;
         }
