@@ -1234,6 +1234,8 @@ namespace NationalInstruments.Restricted
 					DisableEvents(ControlElement.EventAppearanceChanged);
 				}
 
+				try
+				{
 				// control should call PreDraw here when PreDrawEventPhase is All
 				bool cancel = false;
 				if (PreDrawEventPhase == DrawEventPhase.All)
@@ -1332,11 +1334,14 @@ namespace NationalInstruments.Restricted
 					this.PostDraw(args);
 				}
 
+				}
+				finally
+				{
 				if (isContained)
 				{
-					// This must pair with the DisableEvents above. If a phase throws, this line is
-					// not reached.
+					// This must pair with the DisableEvents above. It runs even if a phase throws.
 					this.EnableEvents(ControlElement.EventAppearanceChanged);
+				}
 				}
 			}
 		}
@@ -1418,6 +1423,11 @@ namespace NationalInstruments.Restricted
 			for (int i = 0; i < controlsCount; i++)
 			{
 				controlElement = this.mChildren[i];
+
+				if (!controlElement.Visible)
+				{
+					continue;
+				}
 
 				try
 				{
