@@ -1292,6 +1292,14 @@ namespace NationalInstruments.Restricted
             #region public methods
 
             /// <summary>
+            /// Gets the name of the enumerated object.
+            /// </summary>
+            public override string Name
+            {
+                get { return @"UpperRight"; }
+            }
+
+            /// <summary>
             /// Gets the non-shielded spindle point.
             /// </summary>
             /// <param name="spindlePoint">The raw spindle point.</param>
