@@ -102,9 +102,10 @@ namespace NationalInstruments.Restricted
 				if (stateHashtable == null && !context.IsHandlerContext)
 				{
 					stateHashtable = new Hashtable();
-					// Writes the new table into the session right away, so later requests in the
-					// same session receive this same instance.
-					context.HttpContext.Session[context.StateId] = stateHashtable;
+					// When a session is available, writes the new table into it right away, so
+					// later requests in the same session receive this same instance.
+					if (context.HttpContext.Session != null)
+						context.HttpContext.Session[context.StateId] = stateHashtable;
 				}
 				return stateHashtable;
 			}
