@@ -240,12 +240,12 @@ namespace NationalInstruments.Restricted
             else if (typeof(INotifyPropertyChanged).IsAssignableFrom(ComponentType))
             {
                 // This looks up PropertyChanged on the instance, not on the type; if no such event
-                // descriptor is returned, reading EventType below throws.
+                // descriptor is returned, the property is reported as unsupported.
                 eventDescriptor = TypeDescriptor.GetEvents(component)["PropertyChanged"];
                                
                 // IsAssignableFrom also accepts delegate types derived from
                 // PropertyChangedEventHandler.
-                if (typeof(System.ComponentModel.PropertyChangedEventHandler).IsAssignableFrom(eventDescriptor.EventType))
+                if (eventDescriptor != null && typeof(System.ComponentModel.PropertyChangedEventHandler).IsAssignableFrom(eventDescriptor.EventType))
                 {
                     supported = true;
                 }
