@@ -409,7 +409,10 @@ namespace NationalInstruments.UI
             // translation, so the offset is subtracted to express them in the Graphics' own space.
             // With a transform offset of (10, 20), bounds at (50, 60) are reported at (40, 40).
             // The offsets are truncated to int before subtracting.
-            bounds.Offset(-(int)args.Graphics.Transform.OffsetX, -(int)args.Graphics.Transform.OffsetY);
+            using (var transform = args.Graphics.Transform)
+            {
+                bounds.Offset(-(int)transform.OffsetX, -(int)transform.OffsetY);
+            }
             BeforeDrawComplexCursorEventArgs e = new BeforeDrawComplexCursorEventArgs(cursor, bounds, args.Graphics, args.Bounds, args.Cancel);
             this.OnBeforeDraw(e);
             // Copying Cancel back lets a BeforeDraw handler veto the drawing done by the element.
@@ -420,7 +423,10 @@ namespace NationalInstruments.UI
         {
             ComplexCursor cursor = args.Element.Object as ComplexCursor;
             Rectangle bounds = cursor.GetBounds();
-            bounds.Offset(-(int)args.Graphics.Transform.OffsetX, -(int)args.Graphics.Transform.OffsetY);
+            using (var transform = args.Graphics.Transform)
+            {
+                bounds.Offset(-(int)transform.OffsetX, -(int)transform.OffsetY);
+            }
             this.OnAfterDraw(new AfterDrawComplexCursorEventArgs(cursor, bounds, args.Graphics, args.Bounds));
         }
 
