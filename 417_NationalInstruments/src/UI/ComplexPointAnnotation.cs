@@ -844,6 +844,10 @@ namespace NationalInstruments.UI
         {
             // This forwards to the element's Position setter directly.
             ThrowExceptionIfDisposed();
+            if (Restricted.MathInternal.IsSpecialValue(position.Real) || Restricted.MathInternal.IsSpecialValue(position.Imaginary))
+            {
+                throw Restricted.ExceptionBuilderBase.ArgumentOutOfRangeNaNOrInfinity("position");
+            }
             ComplexPointAnnotationElement.Position = position;
         }
 
