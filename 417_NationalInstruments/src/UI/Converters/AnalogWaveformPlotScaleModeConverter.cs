@@ -65,7 +65,7 @@ namespace NationalInstruments.UI.Converters
                     // never reached.
                     return GetConvertFromException(stringValue);
                 }
-                stringValue = stringValue.ToLower(culture);
+                stringValue = stringValue.ToLower(culture ?? CultureInfo.CurrentCulture);
 
                 // Only the Name of Scaled or Raw is accepted, in any casing and with surrounding
                 // spaces. Anything else raises FormatException.
