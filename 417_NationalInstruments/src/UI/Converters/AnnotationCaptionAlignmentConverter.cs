@@ -134,10 +134,10 @@ namespace NationalInstruments.UI.Converters
 
 					var sep = culture.TextInfo.ListSeparator;
 					var alignStr = align.Alignment.Name;
-					// The separator comes from culture, but the offsets are formatted with the
-					// current culture. In en-US an alignment with offsets 1.5 and 0 gives "Name,
+					// The separator and the offsets are both formatted with culture. In en-US an
+					// alignment with offsets 1.5 and 0 gives "Name,
 					// 1.5, 0".
-					converted = string.Format(CultureInfo.CurrentCulture, "{0}{1} {2}{3} {4}", alignStr, sep, align.XOffset, sep, align.YOffset);
+					converted = string.Format(culture, "{0}{1} {2}{3} {4}", alignStr, sep, align.XOffset, sep, align.YOffset);
 				}
 				else if (destinationType == typeof(InstanceDescriptor))
 				{
