@@ -94,8 +94,8 @@ namespace NationalInstruments.UI.Converters
             // This gives a non-null result only for a FixedSetColorGenerator converted to string
             // or InstanceDescriptor.
             object converted = converter.ConvertTo(context, culture, value, destinationType);
-            // An empty string from an unnamed generator is non-null, so it is returned as is.
-            if(converted != null)
+            // An empty string from an unnamed generator is non-null, but it is not returned.
+            if(converted != null && !(destinationType == typeof(string) && String.Empty.Equals(converted)))
             {
                 return converted;
             }
