@@ -545,6 +545,9 @@ namespace NationalInstruments.UI.Converters
 				catch (FormatException)
 				{
 				}
+				catch (OverflowException)
+				{
+				}
 			}
 
 			return result;
