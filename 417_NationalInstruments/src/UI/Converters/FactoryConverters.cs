@@ -691,6 +691,11 @@ namespace NationalInstruments.UI.Converters
 
             if (factoryParameters != null)
             {
+                if (culture == null)
+                {
+                    culture = CultureInfo.CurrentCulture;
+                }
+
                 NumberFormatInfo numberFormat = culture.NumberFormat;
 
                 // Remove the sign char from the string if there is one.
