@@ -57,7 +57,7 @@ namespace NationalInstruments.UI.Converters
                 {
                     // An empty string is not null, so the base fallback below is skipped and the
                     // template shows as blank text.
-                    baseObject = string.Empty;
+                    convertedValue = string.Empty;
                 }
                 else
                 {
@@ -380,8 +380,8 @@ namespace NationalInstruments.UI.Converters
             return isEmpty;
         }
         /// <summary>
-        /// Only FormatException is caught. Overflow and null text are not treated the same way:
-        /// null text returns false with index -1.
+        /// FormatException and OverflowException are caught; both, like null text, return false
+        /// with index -1.
         /// </summary>
         private static bool TryParse(string text, out int index)
         {
@@ -397,6 +397,10 @@ namespace NationalInstruments.UI.Converters
                 catch (FormatException)
                 {
                     // The text does not represent a valid integer.
+                }
+                catch (OverflowException)
+                {
+                    // The number is outside the range of an int.
                 }
             }
             return success;
