@@ -294,7 +294,7 @@ namespace NationalInstruments.UI.Converters
 		public override object ConvertFrom( ITypeDescriptorContext context, CultureInfo culture, object value )
 		{
 			object convertedValue = null;
-			string convertedString = ( string ) value;
+			string convertedString = value as string;
 			if ( culture == null )
 			{
 				culture = CultureInfo.CurrentCulture;
