@@ -10,8 +10,6 @@ namespace NationalInstruments.UI
 	/// The containing class for DigitalStateTransitionStyle implementations.  Through this
 	/// class, a DigitalStateTransitionStyle object may be created.
 	/// </summary>
-	[TypeConverter(typeof(Converters.DigitalSignalTransitionStyleConverter))]
-    [Serializable]
 	public abstract partial class DigitalStateTransitionStyle : EnumObject
 	{
         private class StraightEdgeTransitionStyle : DigitalStateTransitionStyle
