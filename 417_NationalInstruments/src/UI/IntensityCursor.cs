@@ -521,7 +521,10 @@ namespace NationalInstruments.UI
             // the translation offset gives handlers bounds in the same space as the untransformed
             // drawing surface. The offsets are truncated to int, so a fractional translation loses
             // its fraction.
-            bounds.Offset(-((int) e.Graphics.Transform.OffsetX), -((int) e.Graphics.Transform.OffsetY));
+            using (System.Drawing.Drawing2D.Matrix transform = e.Graphics.Transform)
+            {
+                bounds.Offset(-((int) transform.OffsetX), -((int) transform.OffsetY));
+            }
             AfterDrawIntensityCursorEventArgs e2 = new AfterDrawIntensityCursorEventArgs(element, bounds, e.Graphics, e.Bounds);
             this.OnAfterDraw(e2);
         }
@@ -537,7 +540,10 @@ namespace NationalInstruments.UI
         {
             IntensityCursor element = e.Element.Object as IntensityCursor;
             System.Drawing.Rectangle bounds = element.GetBounds();
-            bounds.Offset(-((int) e.Graphics.Transform.OffsetX), -((int) e.Graphics.Transform.OffsetY));
+            using (System.Drawing.Drawing2D.Matrix transform = e.Graphics.Transform)
+            {
+                bounds.Offset(-((int) transform.OffsetX), -((int) transform.OffsetY));
+            }
             BeforeDrawIntensityCursorEventArgs e2 = new BeforeDrawIntensityCursorEventArgs(element, bounds, e.Graphics, e.Bounds, e.Cancel);
             this.OnBeforeDraw(e2);
             // Copying Cancel back is what lets a BeforeDraw handler suppress drawing; without it,
