@@ -869,9 +869,12 @@ namespace NationalInstruments.UI
             // The bounds are shifted by the graphics translation into drawing coordinates but are
             // not passed on; the event receives e.Bounds.
             Rectangle bounds = owner.GetBounds();
-            bounds.Offset(
-                -(int)e.Graphics.Transform.OffsetX,
-                -(int)e.Graphics.Transform.OffsetY);
+            using(System.Drawing.Drawing2D.Matrix transform = e.Graphics.Transform)
+            {
+                bounds.Offset(
+                    -(int)transform.OffsetX,
+                    -(int)transform.OffsetY);
+            }
             
             // drawArgs is null if the element passes a different object type; subscribers then get
             // null draw arguments.
@@ -916,9 +919,12 @@ namespace NationalInstruments.UI
             IntensityPointAnnotation owner = e.Element.Object as IntensityPointAnnotation;
 
             Rectangle bounds = owner.GetBounds();
-            bounds.Offset(
-                -(int)e.Graphics.Transform.OffsetX,
-                -(int)e.Graphics.Transform.OffsetY);
+            using(System.Drawing.Drawing2D.Matrix transform = e.Graphics.Transform)
+            {
+                bounds.Offset(
+                    -(int)transform.OffsetX,
+                    -(int)transform.OffsetY);
+            }
             
             IntensityPointAnnotationDrawArgs drawArgs = e.Object as IntensityPointAnnotationDrawArgs;
             AfterDrawIntensityPointAnnotationEventArgs args = new AfterDrawIntensityPointAnnotationEventArgs(
