@@ -507,7 +507,8 @@ namespace NationalInstruments.UI
 			IntensityRangeAnnotation that = e.Element.Object as IntensityRangeAnnotation;
 			// The shown code never uses the rectangle that this Offset call works on, and never
 			// reads the local variable that.
-			that.GetBounds().Offset(-(int)e.Graphics.Transform.OffsetX, -(int)e.Graphics.Transform.OffsetY);
+			using(Matrix transform = e.Graphics.Transform)
+				that.GetBounds().Offset(-(int)transform.OffsetX, -(int)transform.OffsetY);
 			// The 'as' cast gives null when the element's payload is of another type. The event
 			// arguments then carry null.
 			IntensityRangeAnnotationDrawArgs ela = e.Object as IntensityRangeAnnotationDrawArgs;
@@ -542,7 +543,8 @@ namespace NationalInstruments.UI
 		private void IntensityRangeAnnotationElement_AfterDraw(object sender, ControlElementDrawEventArgs e)
 		{
 			IntensityRangeAnnotation that = e.Element.Object as IntensityRangeAnnotation;
-			that.GetBounds().Offset(-(int)e.Graphics.Transform.OffsetX, -(int)e.Graphics.Transform.OffsetY);
+			using(Matrix transform = e.Graphics.Transform)
+				that.GetBounds().Offset(-(int)transform.OffsetX, -(int)transform.OffsetY);
 			IntensityRangeAnnotationDrawArgs ela = e.Object as IntensityRangeAnnotationDrawArgs;
 			// AfterDraw carries no Cancel flag, so drawing has already happened and cannot be
 			// suppressed from here.
