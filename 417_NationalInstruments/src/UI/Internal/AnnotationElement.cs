@@ -1026,6 +1026,7 @@ namespace NationalInstruments.UI.Internal
                     // This replaces the whole transform rather than multiplying into it, so any
                     // existing transform on the surface is dropped while the caption draws.
                     graphics.Transform = matrix;
+                    matrix.Dispose();
                 }
 
                 // Draw the caption with it's angle and background color.
@@ -1216,6 +1217,7 @@ namespace NationalInstruments.UI.Internal
             // turned rectangle.
             m.RotateAt(-captionAngle, centerPoint);
             m.TransformPoints(arrowTail);
+            m.Dispose();
             return arrowTail[0];
         }
 
