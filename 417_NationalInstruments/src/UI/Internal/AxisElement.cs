@@ -145,12 +145,12 @@ namespace NationalInstruments.UI.Internal
             }
 
 			MinDeviceTickValue = GetDeviceTickValue(minimumValue);
-			// Each end label is measured against its own scale range end, but is placed at the
-			// device tick worked out just above it.
-			scaleElement.CalculateLabelInfo(scaleElement.Range.Minimum, MinDeviceTickValue, majorDivisions, graphics, out _minLabelStart, out _minLabelEnd);
+			// Each end label is measured for the same value whose device tick is worked out
+			// just above it.
+			scaleElement.CalculateLabelInfo(minimumValue, MinDeviceTickValue, majorDivisions, graphics, out _minLabelStart, out _minLabelEnd);
 
 			MaxDeviceTickValue = GetDeviceTickValue(maximumValue);
-			scaleElement.CalculateLabelInfo(scaleElement.Range.Maximum, MaxDeviceTickValue, majorDivisions, graphics, out _maxLabelStart, out _maxLabelEnd);
+			scaleElement.CalculateLabelInfo(maximumValue, MaxDeviceTickValue, majorDivisions, graphics, out _maxLabelStart, out _maxLabelEnd);
 		}
 
 		#endregion
@@ -373,9 +373,9 @@ namespace NationalInstruments.UI.Internal
 			{
 				if (customDivision.LabelVisible)
 				{
-					// Unlike the top and bottom version, the raw Text is measured here even in the
-					// DataCoordinate style.
-					labelSize = graphics.MeasureString(customDivision.Text, customDivision.LabelFont);
+					// As in the top and bottom version, the formatted value is measured in the
+					// ShowValue style.
+					labelSize = graphics.MeasureString(customDivision.DisplayStyle == CustomDivisionDisplayStyle.ShowValue ? customDivision.LabelFormat.FormatDouble(customDivision.Value) : customDivision.Text, customDivision.LabelFont);
 
 					// Update the largest label width
 					if (LargestLabelSize.Height < labelSize.Height)
