@@ -98,6 +98,8 @@ namespace NationalInstruments.UI.Internal
 			target.m_pointStyle = m_pointStyle;
 			target.m_pointColor = m_pointColor;
 			target.m_pointSize = m_pointSize;
+			target.ResetLinePen();
+			target.ResetPointImage();
 		}
 
 		#endregion
