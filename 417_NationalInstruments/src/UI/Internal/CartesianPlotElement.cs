@@ -990,6 +990,7 @@ namespace NationalInstruments.UI.Internal
 			copy.yBase = yBase;
 			copy.toolTipsEnabled = toolTipsEnabled;
 			copy.toolTipFormatter = CloneToolTipFormatter(copy);
+			copy.snappable = snappable;
 
 			// The brush and pen are rebuilt rather than shared, so disposing one plot does not
 			// free the other's GDI objects.
@@ -1768,6 +1769,13 @@ namespace NationalInstruments.UI.Internal
 					
 			InverseMapDataPoints(mappedData, bounds, out inverseMappedXData, out inverseMappedYData);
 	
+			if (inverseMappedXData.Length == 0 || inverseMappedYData.Length == 0)
+			{
+				xRange = Range.Empty;
+				yRange = Range.Empty;
+				return;
+			}
+
 			xRange = GetRange(inverseMappedXData[0], inverseMappedXData[2]);
 			yRange = GetRange(inverseMappedYData[0], inverseMappedYData[2]);
 		}
@@ -2382,6 +2390,7 @@ namespace NationalInstruments.UI.Internal
 						}
 
 						// Draw the first segment of the graph.
+						path.Reset();
 						PointF p1 = mappedBasePoints[clampedBasePointIndex];
 						PointF p2 = mappedPoints[clampedPointIndex];
 						
@@ -2939,7 +2948,7 @@ namespace NationalInstruments.UI.Internal
 
 		private void CreateLineToBasePen()
 		{
-			if (!this.LineStyle.IsContextDependent)
+			if (!LineToBaseStyle.IsContextDependent)
 			{
 				// The previous pen is disposed before a new one is assigned.
 				DestroyLineToBasePen();
@@ -2951,7 +2960,7 @@ namespace NationalInstruments.UI.Internal
 
 		private void CreateLineToBasePen(Rectangle bounds)
 		{
-			if (this.LineStyle.IsContextDependent)
+			if (LineToBaseStyle.IsContextDependent)
 			{
 				DestroyLineToBasePen();
 
