@@ -342,12 +342,14 @@ namespace NationalInstruments.UI.Internal
 						// to match the direction of the device values.
 						LinearGradientBrush brush = new LinearGradientBrush(new Point(0, y - 1), new Point(0, y + height), (ColorScaleContainer.Inverted ? previousColor : currentColor), (ColorScaleContainer.Inverted ? currentColor : previousColor));
 						graphics.FillRectangle(brush, colorBarRectangle);
+						brush.Dispose();
 					}
 					else
 					{			
 						Rectangle colorBarRectangle = new Rectangle(x, y, width, height);
 						SolidBrush brush = new SolidBrush(previousColor);
 						graphics.FillRectangle(brush, colorBarRectangle);
+						brush.Dispose();
 					}
 				}
 				else
@@ -368,12 +370,14 @@ namespace NationalInstruments.UI.Internal
 						LinearGradientBrush brush = new LinearGradientBrush(new Point(x - 1, 0), new Point(x + width, 0), (ColorScaleContainer.Inverted ? currentColor : previousColor), (ColorScaleContainer.Inverted ? previousColor : currentColor));
 						Rectangle colorBarRectangle = new Rectangle(x, y, width, height);
 						graphics.FillRectangle(brush, colorBarRectangle);
+						brush.Dispose();
 					}
 					else
 					{
 						Rectangle colorBarRectangle = new Rectangle(x, y, width, height);
 						SolidBrush brush = new SolidBrush(previousColor);
 						graphics.FillRectangle(brush, colorBarRectangle);
+						brush.Dispose();
 					}
 				}
 			}
@@ -386,16 +390,18 @@ namespace NationalInstruments.UI.Internal
 				//so it doesn't draw the last region between the second to last map entry and the last map entry
 				
 				Color lastPrevColor = currentColorMapEntry.Color;
+				Pen lastPen = new Pen(lastPrevColor);
 				if (ColorScaleContainer.IsVerticalAxis)
 				{
-					graphics.DrawLine(new Pen(lastPrevColor), new Point(internalAxisRectangle.X, (int)currentDeviceTickValue),
+					graphics.DrawLine(lastPen, new Point(internalAxisRectangle.X, (int)currentDeviceTickValue),
 					                  new Point(internalAxisRectangle.X + internalAxisRectangle.Width, (int)currentDeviceTickValue));
 				}
 				else
 				{
-					graphics.DrawLine(new Pen(lastPrevColor), new Point((int)currentDeviceTickValue, internalAxisRectangle.Y),
+					graphics.DrawLine(lastPen, new Point((int)currentDeviceTickValue, internalAxisRectangle.Y),
 					                  new Point((int)currentDeviceTickValue, internalAxisRectangle.Y + height));
 				}
+				lastPen.Dispose();
 			}
 		}
 		
@@ -404,8 +410,10 @@ namespace NationalInstruments.UI.Internal
 			Graphics graphics = args.Graphics;
 			// The clip squares are painted before the bar, so the bar covers any overlap at the
 			// max and min positions.
-			graphics.FillRectangle(new SolidBrush(ColorScaleContainer.HighColor), GetHighClipRectangle());
-			graphics.FillRectangle(new SolidBrush(ColorScaleContainer.LowColor), GetLowClipRectangle());
+			using (SolidBrush highBrush = new SolidBrush(ColorScaleContainer.HighColor))
+				graphics.FillRectangle(highBrush, GetHighClipRectangle());
+			using (SolidBrush lowBrush = new SolidBrush(ColorScaleContainer.LowColor))
+				graphics.FillRectangle(lowBrush, GetLowClipRectangle());
 			
 			DrawColorBar(args);
 		}
