@@ -114,7 +114,7 @@ namespace NationalInstruments.UI.Internal
 				{
 					// Infinities are clamped to finite bounds. If every value is negative
 					// infinity, the range becomes Double.MinValue to 0.
-					if (Double.IsNegativeInfinity(minimum))
+					if (Double.IsNegativeInfinity(minimum) || Double.IsNegativeInfinity(maximum))
 					{
 						minimum = Double.MinValue;
 						if (Double.IsNegativeInfinity(maximum))
@@ -124,7 +124,7 @@ namespace NationalInstruments.UI.Internal
 					}
 					// In the same way, if every value is positive infinity, the range becomes 0 to
 					// Double.MaxValue.
-					if (Double.IsPositiveInfinity(maximum))
+					if (Double.IsPositiveInfinity(maximum) || Double.IsPositiveInfinity(minimum))
 					{
 						maximum = Double.MaxValue;
 						if (Double.IsPositiveInfinity(minimum))
@@ -193,8 +193,8 @@ namespace NationalInstruments.UI.Internal
 								minValue = MathInternal.Min(minValue, newMinMax);							
 							}
 						}
-						// Clamped so the minimum is finite. GetRange then sees negative infinity
-						// only if data held it in a form this check missed.
+						// Clamped so the minimum is finite. GetRange still detects data that is
+						// all negative infinity through the maximum.
 						if (Double.IsNegativeInfinity(minValue))
 						{
 							minValue = Double.MinValue;
