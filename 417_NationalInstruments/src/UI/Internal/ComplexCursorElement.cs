@@ -28,6 +28,7 @@ namespace NationalInstruments.UI.Internal
         /// not move until initialization ends.
         /// </summary>
         private ComplexDouble initPosition = new ComplexDouble(5, 5);
+        private bool initPositionSet;
 
         /// <summary>
         /// Creates a new ComplexCursorElement.
@@ -81,14 +82,15 @@ namespace NationalInstruments.UI.Internal
             }
             set
             {
-                // Comparing against the current position means setting the same value during
-                // initialization does not overwrite initPosition.
-                if (value != this.Position)
+                // During initialization the value is always stored in initPosition; otherwise only
+                // a change from the current position moves the cursor.
+                if (this.IsInitializing || value != this.Position)
                 {
                     // MoveCursor will update the value display if it is active
                     if (this.IsInitializing)
                     {
                         initPosition = value;
+                        initPositionSet = true;
                     }
                     else
                     {
@@ -190,10 +192,14 @@ namespace NationalInstruments.UI.Internal
         public override void EndInit()
         {
             // The base EndInit already applies the separate X and Y init positions; the complex
-            // Position is applied afterwards, so it wins whenever it differs from the current
-            // position.
+            // Position is applied afterwards, when it was assigned during initialization, so it
+            // wins whenever it differs from the current position.
             base.EndInit();
-            Position = this.initPosition;
+            if (this.initPositionSet)
+            {
+                this.initPositionSet = false;
+                Position = this.initPosition;
+            }
         }
         /// <summary>
         /// returns the ComplexPlotElement that the cursor is currently assoicated with.
