@@ -1416,15 +1416,15 @@ namespace NationalInstruments.UI.Internal
                 distance = (plotLength[index] - plotOffset);
             }
 
-            // The bound keeps ++index at or below HistoryCount - 1. If the trace runs out first,
+            // The bound keeps ++index at or below HistoryCount - 2. If the trace runs out first,
             // the arrow goes in the last segment reached.
-            while (distance < plotSpacing && index <= HistoryCount - 2)
+            while (distance < plotSpacing && index < HistoryCount - 2)
             {
                 // Whatever the current segment could not absorb is carried into the next one.
                 plotSpacing -= distance;
                 distance = plotLength[++index];
                 // NaN segments are skipped entirely, so arrows never land inside a gap.
-                while (float.IsNaN(distance) && index <= HistoryCount - 2)
+                while (float.IsNaN(distance) && index < HistoryCount - 2)
                 {
                     distance = plotLength[++index];
                 }
@@ -1492,7 +1492,7 @@ namespace NationalInstruments.UI.Internal
 			Graphics graphics = args.Graphics;
 
             ComplexDouble[] complexData = GetComplexData();
-			PointF[] pts = MapDataPoints(args.Bounds, complexData);
+			PointF[] pts = MapDataPoints(args.Bounds, complexData, false);
 			// At least two points are needed before any segment exists to carry a direction.
 			if (HistoryCount > 1)
 			{
@@ -2066,9 +2066,8 @@ namespace NationalInstruments.UI.Internal
             }
             else if (propertyKey == PropertyDataStateManagement)
             {
-                // This writes the field directly and skips the setter, so no PropertyChanged is
-                // raised for this reset.
-                this.m_dataStateManagement = s_defaultDataStateManagement;
+                // Reset goes through the public setter, so the usual notification fires.
+                this.DataStateManagement = s_defaultDataStateManagement;
             }
             else
             {
