@@ -647,7 +647,10 @@ namespace NationalInstruments.UI.Internal
             element.shapeYOffset = this.shapeYOffset;
             element.shapeRotation = this.shapeRotation;
             element.shapeVisible = this.shapeVisible;
-            element.dataFormatter = this.dataFormatter;
+            if (this.dataFormatter.ShouldSerializeFormatString())
+            {
+                element.dataFormatter.FormatString = this.dataFormatter.FormatString;
+            }
         }
 
         /// <summary>
