@@ -56,7 +56,7 @@ namespace NationalInstruments.UI.Internal
 
 		/// <summary>
 		/// Inverted selectors pair the bound's own side with the middle values instead of the
-		/// opposite bound: the minimum selector uses middle and upper, and the maximum selector
+		/// opposite bound: the minimum selector uses lower and middle, and the maximum selector
 		/// uses upper and middle.
 		/// </summary>
 		private class InvertedMinimumSelector : InvertedBoundsSelectorBase
@@ -73,8 +73,8 @@ namespace NationalInstruments.UI.Internal
 
 			protected override void AssignArrays(double[] lower, double[] middle, double[] upper, out double[] first, out double[] second)
 			{
-				first = middle;
-				second = upper;
+				first = lower;
+				second = middle;
 			}
 
 			public override double GetBoundValue(bool exact)
