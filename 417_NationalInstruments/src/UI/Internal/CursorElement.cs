@@ -990,12 +990,13 @@ namespace NationalInstruments.UI.Internal
             {
 
                 // Value-dependent styles redraw into the shared bitmap on every draw, using the
-                // current X and Y positions. The bitmap is not cleared first, so earlier content
+                // current X and Y positions. The bitmap is cleared first, so no earlier content
                 // remains under the new drawing.
                 if (this.PointStyle.IsValueDependent)
                 {
                     using (Graphics pointImageGraphics = Graphics.FromImage(this.pointImage))
                     {
+                        pointImageGraphics.Clear(Color.Transparent);
                         pointImageGraphics.SmoothingMode = SmoothingMode.HighSpeed;
 
                         PointStyleDrawArgs drawArgs = new PointStyleDrawArgs(
