@@ -244,7 +244,7 @@ namespace NationalInstruments.UI.Internal
                 labelBounds = new RectangleF(bounds.Left, stateBounds.Y, stateBounds.Right - bounds.Left, stateBounds.Height);
 
             if (stateBounds.Right > bounds.Right && stateBounds.Left < bounds.Right)
-                labelBounds = new RectangleF(stateBounds.X, stateBounds.Y, bounds.Right - stateBounds.Left, stateBounds.Height);
+                labelBounds = new RectangleF(labelBounds.X, labelBounds.Y, bounds.Right - labelBounds.Left, labelBounds.Height);
 
             newState.StateBounds = Rectangle.Round(stateBounds);
             newState.LabelBounds = Rectangle.Round(labelBounds);
