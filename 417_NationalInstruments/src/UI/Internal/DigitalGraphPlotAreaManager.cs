@@ -199,7 +199,7 @@ namespace NationalInstruments.UI.Internal
 
         protected override ControlElement CreateClone()
         {
-            return new DigitalPlotContainerElement(null);
+            return new DigitalGraphPlotAreaManager(null);
         }
     }
 }
