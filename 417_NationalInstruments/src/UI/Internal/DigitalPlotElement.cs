@@ -639,7 +639,7 @@ namespace NationalInstruments.UI.Internal
             clonePoint.nativeDigitalBackColor = nativeDigitalBackColor;
             clonePoint.nativeDigitalFont = nativeDigitalFont;
             clonePoint.transitionLocation = transitionLocation;
-            // padding is not copied, so the clone keeps the 0 set by its constructor.
+            clonePoint.padding = padding;
             clonePoint.stateLabelDisplayMode = stateLabelDisplayMode;
         }
 
