@@ -219,9 +219,9 @@ namespace NationalInstruments.UI.Internal
                 maxSize.Width += DefaultPadding;
             }
 
-            // When the width equals a limit exactly, no branch runs and extraPadding keeps its
-            // previous value.
-            if (DigitalContainer.MinimumDimension < maxSize.Width && DigitalContainer.MaximumWidth > maxSize.Width)
+            // When the width equals a limit exactly, the first branch runs and extraPadding is
+            // reset.
+            if (DigitalContainer.MinimumDimension <= maxSize.Width && DigitalContainer.MaximumWidth >= maxSize.Width)
             {
                 extraPadding = 0;
             }
@@ -396,8 +396,9 @@ namespace NationalInstruments.UI.Internal
                     // this is a bit brute force as it drops each character of the label and measures it again.
                     labelString = labelString.Remove(labelString.Length - 1, 1);
                     labelString += ellipsis;
-                    // The width is only measured again after each removal, so the first pass
-                    // always removes a second character before the fit is checked.
+                    labelStringSize = graphics.MeasureString(labelString, DigitalContainer.LabelFont);
+                    // The width is measured after the ellipsis is added and again after each
+                    // removal, so the fit is checked before every removal.
                     for (; labelString.Length > 2 && (labelStringSize.Width + spacePadding > DigitalContainer.MaximumWidth);
                          labelString = labelString.Remove(labelString.Length - 3, 1),
                          labelStringSize = graphics.MeasureString(labelString, DigitalContainer.LabelFont)) ;
