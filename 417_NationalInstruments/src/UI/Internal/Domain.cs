@@ -104,8 +104,8 @@ namespace NationalInstruments.UI.Internal
 
         public override bool Equals(object obj)
         {
-            // A non-Domain argument throws InvalidCastException, while null returns false.
-            var other = (Domain)obj;
+            // A non-Domain argument or null returns false.
+            var other = obj as Domain;
             return DoEquals(other);
         }
 
