@@ -197,19 +197,18 @@ namespace NationalInstruments.UI.Internal
 			GraphPlotAreaManager manager = clone as GraphPlotAreaManager;
 			manager.plotContainer = plotContainer.Clone() as PlotContainerElement;
 			manager.cursorInteractionProvider = cursorInteractionProvider.Clone() as InteractionProvider;
-			// The cloned provider's ServiceProvider is set to this source manager, not to the
-			// clone.
-			manager.cursorInteractionProvider.ServiceProvider = this;
+			// The cloned provider's ServiceProvider is set to the clone.
+			manager.cursorInteractionProvider.ServiceProvider = manager;
 
 			manager.cursors = cursors.Clone() as CursorContainerElement;
-			manager.cursors.Plots = Plots;
+			manager.cursors.Plots = manager.Plots;
 			manager.Cursors.CollectionChanged += new CollectionChangeEventHandler(manager.OnTrackingCursorsChanged);
 
 			manager.annotations = annotations.Clone() as AnnotationContainerElement;
 
 			
 			manager.annotationInteractionProvider = annotationInteractionProvider.Clone() as InteractionProvider;
-			manager.annotationInteractionProvider.ServiceProvider = this;
+			manager.annotationInteractionProvider.ServiceProvider = manager;
 			manager.Annotations.CollectionChanged += new CollectionChangeEventHandler(manager.OnAnnotationsChanged);
 		}
 
