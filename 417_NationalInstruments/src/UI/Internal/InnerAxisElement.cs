@@ -148,6 +148,7 @@ namespace NationalInstruments.UI.Internal
 
 			// The clone gets its own pens and brushes, so disposing either element leaves the
 			// other's drawing objects usable.
+			innerAxisClone.drawingStore.Dispose();
 			innerAxisClone.drawingStore =  drawingStore.Clone();
 
 			innerAxisClone.captionSize = captionSize;
@@ -872,6 +873,7 @@ namespace NationalInstruments.UI.Internal
 			public DrawingStore Clone()
 			{
 				DrawingStore clone = new DrawingStore();
+				clone.Dispose();
 				clone.pen1 = ( this.pen1.Clone() as Pen );
 				clone.pen2 = ( this.pen2.Clone() as Pen );
 				clone.brush1 = ( this.brush1.Clone() as SolidBrush );
