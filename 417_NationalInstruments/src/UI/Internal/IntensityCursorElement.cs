@@ -476,8 +476,8 @@ namespace NationalInstruments.UI.Internal
                     XYZLabelFormatter.ZFormat = value;
 
                     OnAppearanceChanged();
-                    // The change is reported under the Y format key, not PropertyLabelZFormat.
-                    OnPropertyChanged(PropertyLabelYFormat);
+                    // The change is reported under PropertyLabelZFormat.
+                    OnPropertyChanged(PropertyLabelZFormat);
                 }
 			}
 		}
