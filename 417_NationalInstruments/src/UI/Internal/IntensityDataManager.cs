@@ -751,6 +751,7 @@ namespace NationalInstruments.UI.Internal
                         {
                             //All of the new data needs to put in the history
                             xDataIndex     = amountToRemoveFromNew;
+                            oldHistoryCountX = historyCountX;
                             zHistoryCountX-= amountToRemoveFromNew;  // z data from new array that we copy into old array later
                         }
                         else
@@ -763,7 +764,7 @@ namespace NationalInstruments.UI.Internal
                             // The z rows must shift together with xData so that each column keeps
                             // its axis value.
                             IntensityDataManager.CopyArray(this.zData, amountToPreserveFromOld, yDataIndex, 
-                                this.zData, 0, 0, amountToRemoveFromNew, zHistoryCountY);
+                                this.zData, 0, 0, amountToRemoveFromNew, Math.Min(zHistoryCountY, historyCapacityY));
                             xAppendIndex = amountToRemoveFromNew; 
                             // This records how many old columns were discarded, which
                             // ApplyDynamicCount uses to shift or invalidate the stored extreme
@@ -822,6 +823,7 @@ namespace NationalInstruments.UI.Internal
                         {
                             //All of the new data needs to put in the history
                             yDataIndex     = amountToRemoveFromNew;
+                            oldHistoryCountY = historyCountY;
                             zHistoryCountY-= amountToRemoveFromNew;  // z data from new array that we copy into old array later
                         }
                         else
@@ -835,7 +837,7 @@ namespace NationalInstruments.UI.Internal
                             // Copy to an offset
                             Array.Copy(this.yData, amountToPreserveFromOld, this.yData, 0, amountToRemoveFromNew);
                             IntensityDataManager.CopyArray(this.zData, xDataIndex, amountToPreserveFromOld, this.zData, 
-                                0, 0, zHistoryCountX, amountToRemoveFromNew);
+                                0, 0, Math.Min(zHistoryCountX, historyCapacityX), amountToRemoveFromNew);
                             yAppendIndex = amountToRemoveFromNew; 
                             oldHistoryCountY = amountToPreserveFromOld;
                         }   
@@ -908,6 +910,7 @@ namespace NationalInstruments.UI.Internal
                     this.SetHistoryCount(newHistoryCountX, newHistoryCountY);
                     // A replacement invalidates every previous extreme, so the whole stored grid
                     // is rescanned.
+                    this.ResetMinimumMaximum();
                     this.CalculateMinimumMaximumZData();
                 }                 
             }
@@ -1210,9 +1213,9 @@ namespace NationalInstruments.UI.Internal
             if(historyCountX <= newCapacity)
             {
                 Array.Copy(this.xData, newXData, this.historyCountX);
-                // Array.Copy treats a two-dimensional array as one flat row-major sequence, so
-                // this copies the first HistoryCount elements in that order.
-                Array.Copy(this.zData, newZData, this.HistoryCount);
+                // The stored block is copied element by element, so each value keeps its
+                // position in the new grid.
+                IntensityDataManager.CopyArray(this.zData, 0, 0, newZData, 0, 0, this.historyCountX, this.historyCountY);
                 this.xData = newXData;
                 this.zData = newZData;
             }
@@ -1268,7 +1271,7 @@ namespace NationalInstruments.UI.Internal
 			if(historyCountY <= newCapacity)
 			{
 				Array.Copy(this.yData, newYData, this.historyCountY);
-                Array.Copy(this.zData, newZData, this.HistoryCount);
+                IntensityDataManager.CopyArray(this.zData, 0, 0, newZData, 0, 0, this.historyCountX, this.historyCountY);
                 
                 this.yData = newYData;
 				this.zData = newZData;
