@@ -434,10 +434,9 @@ namespace NationalInstruments.UI.Internal
 
                     for (int i = 0; i < data.Length; i++)
                     {
-                        // The comparison reads from data, which is still zero-filled at this point
-                        // instead of holding the mapped input, so each result depends only on the
-                        // sign of boundaryValue.
-                        if (data[i] < boundaryValue)
+                        // The comparison reads the mapped input, so each value is placed by which
+                        // side of boundaryValue it falls on.
+                        if (mappedData[i] < boundaryValue)
                         {
                             data[i] = DeviceProvider.Map(toDomainTopHalf, mappedData[i], fromDomainTopHalf);
                             continue;
@@ -654,7 +653,7 @@ namespace NationalInstruments.UI.Internal
                 double maxX = fromXDomain.End;
                 double maxY = fromYDomain.End;
                 ClipIntensityData(Math.Min(minX, maxX), Math.Min(minY, maxY),
-                    Math.Max(minX, maxX), Math.Max(minY, maxY), xData, yData, ZData, xLength, yLength,
+                    Math.Max(minX, maxX), Math.Max(minY, maxY), xData, yData, zData, xLength, yLength,
                     out clippedXData, out clippedYData, out clippedZData);
             }
             else
