@@ -77,8 +77,7 @@ namespace NationalInstruments.UI.Internal
 			IFocusManagementService focusManagementService = serviceProvider.GetService(typeof(IFocusManagementService)) as IFocusManagementService;
 			if (focusManagementService != null)
 			{
-				// LostFocus is subscribed here but DetachEvents never unsubscribes it, so the
-				// handler outlives disabling.
+				// LostFocus is subscribed here and DetachEvents unsubscribes it again.
 				focusManagementService.LostFocus += OnLostFocus;
 			}
 		}
@@ -90,6 +89,11 @@ namespace NationalInstruments.UI.Internal
 				mouseHandlerService.MouseDown -= OnMouseDown;
 				mouseHandlerService.MouseMove -= OnMouseMove;
 				mouseHandlerService.MouseUp -= OnMouseUp;
+			}
+			IFocusManagementService focusManagementService = serviceProvider.GetService(typeof(IFocusManagementService)) as IFocusManagementService;
+			if (focusManagementService != null)
+			{
+				focusManagementService.LostFocus -= OnLostFocus;
 			}
 			// Disabling mid-drag clears the active item and restores the cursor, so no item stays
 			// captured.
