@@ -135,7 +135,7 @@ namespace NationalInstruments.UI.Internal
 
 
         /// <summary>
-        /// Reflects a point through center on one axis only. With Plot the X is kept and Y is
+        /// Reflects a point through center on one axis only. With Plot or XValue the X is kept and Y is
         /// mirrored: center (4,10) and reflection (6,7) give (4,13). With YValue the Y is kept and
         /// X is mirrored: the same inputs give (2,10). Any other fill base gives (0,0).
         /// </summary>
@@ -144,6 +144,7 @@ namespace NationalInstruments.UI.Internal
             PointF edgePoint = Point.Empty;
             switch (fillBase)
             {
+                case XYPlotFillBase.XValue:
                 case XYPlotFillBase.Plot:
                     edgePoint = new PointF(center.X, 2 * center.Y - reflection.Y);
                     break;
@@ -380,6 +381,7 @@ namespace NationalInstruments.UI.Internal
                             PointF tempPoint = new PointF(points[i + XIndex].X, points[i + YIndex].Y);
                             switch (fillBase)
                             {
+                                case XYPlotFillBase.XValue:
                                 case XYPlotFillBase.Plot:
                                     center1[centerIndex].X = Round((points[i + XIndex].X + tempPoint.X) / 2f);
                                     center1[centerIndex].Y = Round((points[i + XIndex].Y + tempPoint.Y) / 2f);
