@@ -577,8 +577,7 @@ namespace NationalInstruments.UI.Internal
 		/// <param name="liquidSurfaceThickness">Thickness of liquid surface.</param>
 		private static void DrawHorizontalToMaximumOrToMinimum(Graphics graphics, ILinearNumericPointer context, LinearNumericPointerDrawArgs drawArgs, Color borderColor, Rectangle bottomLeftOrLeftBoundsAdjustedForBorder, Color liquidColor, bool draw3DAppearance, int liquidSurfaceThickness)
 		{
-			// The widened bounds are used only for the highlight; the fill brush below uses the
-			// unwidened ActualFillAreaBounds.
+			// The widened bounds are used for both the fill brush and the highlight.
 			Rectangle actualFillAreaBounds = Rectangle.Union(drawArgs.ActualFillAreaBounds, drawArgs.LeftOrTopEdgeBounds);
 
 			DrawFillAreaWithCurvedEnds(
@@ -586,7 +585,7 @@ namespace NationalInstruments.UI.Internal
 				context,
 				drawArgs.LeftOrTopPath,
 				drawArgs.RightOrBottomPath,
-				drawArgs.ActualFillAreaBounds,
+				actualFillAreaBounds,
 				drawArgs.FillBackArea,
 				drawArgs.FillArea,
 				draw3DAppearance,
