@@ -411,6 +411,10 @@ namespace NationalInstruments.UI.Internal
 			{
 				majorTickValue += majorDivisionInterval;
 				majorTickValue = MathInternal.RoundToSignificantDigits (majorTickValue, NumberOfSignificantDigits);
+				if (!MathInternal.DoubleLessThanEqual (majorTickValue, scaleElement.Range.Maximum, tolerance))
+				{
+					break;
+				}
 				currentLabel = formatString.FormatDouble (majorTickValue);
 				graphicsSize = graphics.MeasureString (currentLabel, font);
 				// Strictly wider only: on equal widths, the earlier label is kept.
