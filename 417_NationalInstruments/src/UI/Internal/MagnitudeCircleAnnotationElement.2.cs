@@ -415,15 +415,14 @@ namespace NationalInstruments.UI.Internal
             // pixels; on screen the band widens or narrows as the axis scale changes.
             double y = this.YAxis.Scale.PixelToPosition(pixelY, this.YAxis.MinPixel);
 
-            // Calculate the distance of the hit point x,y from the origin
-            double distance = MathInternal.CalculateDistance(new PointF((float)x, (float)y));
+            // Calculate the distance of the hit point x,y from the center of the circle
+            double distance = MathInternal.CalculateDistance(new PointF((float)(x - this.center.Real), (float)(y - this.center.Imaginary)));
 
             // The hit point must be closer than 0.2 units to the magnitude of the circle.
             double maxHitDistance = 0.2; 
 
-            // A hit counts when the point's distance from the origin is within 0.2 axis units of
-            // the radius; the distance is not measured from Center, so a circle with a nonzero
-            // Center is hit-tested as if it were centred at the origin. Example: radius 2 and a
+            // A hit counts when the point's distance from Center is within 0.2 axis units of
+            // the radius. Example: radius 2, Center at the origin and a
             // point at (1.9, 0) gives |1.9 - 2| = 0.1, which is a hit.
             if (Math.Abs(distance - this.magnitude) < maxHitDistance)
             {
@@ -511,18 +510,19 @@ namespace NationalInstruments.UI.Internal
 
             // Let's create a GraphicsPath (generally used to contain a series of Lines and Curves)
             // and add the ellipse. 
-            GraphicsPath ellipsePath = new GraphicsPath();
-
-            // GraphicsPath and Region are IDisposable but are not disposed here, so GDI+ handles
-            // are released only by finalisation.
-            ellipsePath.AddArc(this.MagnitudeCircleRect, 0, 360);
-
-            Region ellipseRegion = new Region(ellipsePath);
-
-            // Find out if the plot rectangle intersects the ellipse.
-            if (ellipseRegion.IsVisible(allowedBounds))
+            using (GraphicsPath ellipsePath = new GraphicsPath())
             {
-                return true;
+                // GraphicsPath and Region are disposed once the test is done.
+                ellipsePath.AddArc(this.MagnitudeCircleRect, 0, 360);
+
+                using (Region ellipseRegion = new Region(ellipsePath))
+                {
+                    // Find out if the plot rectangle intersects the ellipse.
+                    if (ellipseRegion.IsVisible(allowedBounds))
+                    {
+                        return true;
+                    }
+                }
             }
 
             return false;
