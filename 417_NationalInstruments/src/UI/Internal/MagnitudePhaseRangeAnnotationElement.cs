@@ -566,16 +566,15 @@ namespace NationalInstruments.UI.Internal
 			if (IsValid)
 			{
 				//Map the device coordinates to data domain coordinates
-				double x = this.XAxis.DeviceDomain.Map(designX, this.XAxis.DataDomain);
-				double y = this.YAxis.DeviceDomain.Map(designY, this.YAxis.DataDomain);
+				double x = this.XAxis.DeviceDomain.Map(designX, this.XAxis.DataDomain) - this.Center.Real;
+				double y = this.YAxis.DeviceDomain.Map(designY, this.YAxis.DataDomain) - this.Center.Imaginary;
 
 				//Map data domain coordinates to device coordinates relative 
 				//to the origin in the middle of plot area.
 				double radius = MathInternal.CalculateDistance(new PointF((float)x, (float)y));
 
 				// Y is negated so that the angle follows the same downward-y convention
-				// DrawUtility uses for device points. The test is also made against the range
-				// origin, not against Center.
+				// DrawUtility uses for device points. The test is made relative to Center.
 				double angle = DrawUtility.GetAngleAt(new PointF(0, 0), new PointF((float)x, (float)(-y)));
 
 				double Rad = StartMagnitude;
@@ -715,10 +714,12 @@ namespace NationalInstruments.UI.Internal
 
 		private bool IsRangeVisible(Rectangle chartPlotArea)
 		{
-			Region rangeRegion = new Region(m_range);
-			if (rangeRegion.IsVisible(chartPlotArea))
+			using (Region rangeRegion = new Region(m_range))
 			{
-				return true;
+				if (rangeRegion.IsVisible(chartPlotArea))
+				{
+					return true;
+				}
 			}
 
 			return false;
@@ -897,7 +898,7 @@ namespace NationalInstruments.UI.Internal
 			// circle would fold to zero, so an exact 360° sweep is restored right after this.
 			sweepAngle = (float)MathInternal.NormalizeAngle(endAngle1 - endAngle2);
 
-			if (this.Phase.SweepAngle == 360F)
+			if (Math.Abs(this.Phase.SweepAngle) == 360F)
 				sweepAngle = 360F;
 
 
