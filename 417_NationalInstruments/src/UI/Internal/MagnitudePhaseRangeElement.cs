@@ -465,8 +465,8 @@ namespace NationalInstruments.UI.Internal
 			bool isContained = false;
 			if(IsGeometryValid())
 			{
-				double absoluteX = this.ab().a3().a(x, this.ab().a5());
-				double absoluteY = this.ad().a3().a(y, this.ad().a5());
+				double absoluteX = this.ab().a3().a(x, this.ab().a5()) - GetCenter().Real;
+				double absoluteY = this.ad().a3().a(y, this.ad().a5()) - GetCenter().Imaginary;
 			
 				//convert to relative from center and flip Y because
 				//it will be rasterized later
@@ -658,10 +658,12 @@ namespace NationalInstruments.UI.Internal
 		private bool Intersects(Rectangle destRect)
 		{
 			// The region test decides auto-hide; any overlap with the bounds counts as visible.
-			Region rgn = new Region(m_rangePath);
-			if (rgn.IsVisible(destRect))
+			using (Region rgn = new Region(m_rangePath))
 			{
-				return true;
+				if (rgn.IsVisible(destRect))
+				{
+					return true;
+				}
 			}
 			return false;
 		}
@@ -736,8 +738,8 @@ namespace NationalInstruments.UI.Internal
 				}
 				else
 				{
-					PointF innerStart = this.a(destRect, InnerStartPoint.Real, InnerStartPoint.Imaginary);
-					PointF innerEnd = this.a(destRect, InnerEndPoint.Real, InnerEndPoint.Imaginary);
+					PointF innerStart = this.a(destRect, InnerStartPoint.Real + GetCenter().Real, InnerStartPoint.Imaginary + GetCenter().Imaginary);
+					PointF innerEnd = this.a(destRect, InnerEndPoint.Real + GetCenter().Real, InnerEndPoint.Imaginary + GetCenter().Imaginary);
 					m_rangePath.AddLine(innerStart, innerEnd);
 				}
 				m_rangePath.CloseFigure();
