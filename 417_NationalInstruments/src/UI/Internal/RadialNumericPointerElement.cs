@@ -444,7 +444,7 @@ namespace NationalInstruments.UI.Internal
             // derived from it.
             RadialScale.ScaleBaseRadius = GetScaleBaseRadius(scaleRadius);
             RadialScale.ControlRadius = GetRadialControlRadius(RadialScale);
-            DialRadius = RadialStyle.GetDialRadius(Owner.Control as IRadialNumericPointer, layoutArgs.Graphics, layoutArgs.ClientRectangle);
+            DialRadius = dialRadius;
 
             SetScaleInnerRadius();
 
