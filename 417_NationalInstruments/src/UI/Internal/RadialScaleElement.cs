@@ -681,9 +681,9 @@ namespace NationalInstruments.UI.Internal
                 {
                     float raddd = 0;
                     if (IsTickOutsideArc)
-                        raddd = ScaleBaseRadius - (float)Math.Ceiling((double)(BaseLineVisible ? BaseLineWidthInternal / 2 : 0));
+                        raddd = ScaleBaseRadius - (float)Math.Ceiling((double)(BaseLineVisible ? BaseLineWidthInternal / 2.0 : 0));
                     else
-                        raddd = ScaleBaseRadius + (float)Math.Ceiling((double)(BaseLineVisible ? BaseLineWidthInternal / 2 : 0));
+                        raddd = ScaleBaseRadius + (float)Math.Ceiling((double)(BaseLineVisible ? BaseLineWidthInternal / 2.0 : 0));
                     DrawArcBounds = MathInternal.GetBoundingRectangle(SpindlePoint, raddd);
                     // GDI+ measures angles clockwise while the arc is stored counter-clockwise
                     // positive, so both angles are negated.
