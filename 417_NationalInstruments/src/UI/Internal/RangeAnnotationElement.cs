@@ -652,8 +652,8 @@ namespace NationalInstruments.UI.Internal
 				using (Brush brush = RangeFillStyle.CreateBrush(this, new FillStyleDrawArgs(shape, RangeFillColor, GraphicsInternal.GetFillStyleBackColor(RangeFillColor))))
 				using (Pen pen = RangeLineStyle.CreatePen(this, new LineStyleDrawArgs(RangeLineColor, RangeLineWidth)))
 				{
-					Rectangle tempShape = AutoHidingPath;
-					Rectangle selectedShape = new Rectangle(tempShape.Location, AutoHidingPath.Size);
+					Rectangle tempShape = shape;
+					Rectangle selectedShape = new Rectangle(tempShape.Location, tempShape.Size);
 					// GDI+ FillRectangle covers width × height pixels, while DrawRectangle spans
 					// width + 1 × height + 1. The fill is enlarged by one pixel so it reaches the
 					// outline, then restored before the outline is drawn.
@@ -736,7 +736,7 @@ namespace NationalInstruments.UI.Internal
 			PointF expectedCenterPoint = PointF.Empty;
 			// Fit aligns against the center of the plot area. Every other alignment uses the
 			// center of the clipped range.
-			if (arrowAlignment is BoundsAlignment.Fit)
+			if (arrowAlignment == BoundsAlignment.Fit)
 			{
                 expectedCenterPoint = MathInternal.GetCenterPoint(plotArea);
 			}
