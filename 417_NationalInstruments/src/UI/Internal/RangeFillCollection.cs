@@ -416,10 +416,15 @@ namespace NationalInstruments.UI.Internal
         /// </summary>
         protected void OnCollectionChanged(System.ComponentModel.CollectionChangeEventArgs e)
         {
-            if (collectionChanged != null)
+            System.ComponentModel.CollectionChangeEventHandler handler;
+            lock (this)
+            {
+                handler = collectionChanged;
+            }
+            if (handler != null)
             {
                 // Handlers run synchronously on the calling thread.
-                collectionChanged(this, e);
+                handler(this, e);
             }
         }
         
