@@ -335,8 +335,8 @@ namespace NationalInstruments.UI.Internal
 				if (m_enabled != value)
 				{
 					m_enabled = value;
-					// Every part takes the same state. The interaction methods do nothing while
-					// disabled, so these states stay until Enabled changes.
+					// Every part takes the same state. The interaction methods keep these states
+					// while disabled, so they stay until Enabled changes.
 					ScrollBarState state = value ? ScrollBarState.Normal : ScrollBarState.Disabled;
 					m_thumbState = state;
 					m_incArrowState = state;
@@ -632,9 +632,9 @@ namespace NationalInstruments.UI.Internal
 			cloned.m_incArrowPointState = this.m_incArrowPointState;
 
 			cloned.m_mouseDownLocation = this.m_mouseDownLocation;
-			// The clone gets its own timer with the same interval. Bounds and states are structs
-			// and enums, so they copy by value.
-			cloned.m_mouseDownTimer = new System.Timers.Timer(this.m_mouseDownTimer.Interval);
+			// The clone keeps the timer its constructor made, with its tick handler, and takes the same
+			// interval. Bounds and states are structs and enums, so they copy by value.
+			cloned.m_mouseDownTimer.Interval = this.m_mouseDownTimer.Interval;
 
 			cloned.m_cancelIncArrow = this.m_cancelIncArrow;
 			cloned.m_cancelDecArrow = this.m_cancelDecArrow;
@@ -898,14 +898,15 @@ namespace NationalInstruments.UI.Internal
 
 		void IInteractionItem.OnDeactivated(int x, int y)
 		{
-			if (m_enabled)
+			// Stopping the timer before Reset keeps a pending tick from acting on a press that
+			// has ended. Reset also restores the short interval.
+			m_mouseDownTimer.Stop();
+			this.Reset();
+			if (!m_enabled)
 			{
-				// Stopping the timer before Reset keeps a pending tick from acting on a press that
-				// has ended. Reset also restores the short interval.
-				m_mouseDownTimer.Stop();
-				this.Reset();
-				SetCapture(false);
+				m_thumbState = m_incArrowState = m_decArrowState = m_incTrackState = m_decTrackState = m_incArrowPointState = ScrollBarState.Disabled;
 			}
+			SetCapture(false);
 		}
 
 		/// <summary>
