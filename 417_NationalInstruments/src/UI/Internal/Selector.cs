@@ -402,7 +402,7 @@ namespace NationalInstruments.UI.Internal
 				}
 			}
 
-			return true;
+			return false;
 		}
 		///-------------------------------------------------------------------------
 		/// SetCapture
