@@ -221,13 +221,11 @@ namespace NationalInstruments.UI.Internal
             }
             set
             {
-                m_processSpecialValues = value;
-
-                if (m_processSpecialValues)
+                if (value)
                 {
                     // Turning the check on scans the whole buffer, including unused slots past
                     // HistoryCount, and throws if any slot has special values in both X and Y. The
-                    // flag stays set even when it throws.
+                    // flag is stored only after the scan passes.
                     for (int i = 0; i < m_yData.Length; i++)
                     {
                         if (MathInternal.IsSpecialValue(m_xData[i]) && MathInternal.IsSpecialValue(m_yData[i]))
@@ -236,6 +234,8 @@ namespace NationalInstruments.UI.Internal
                         }
                     }
                 }
+
+                m_processSpecialValues = value;
             }
         }
         #endregion
@@ -1005,8 +1005,9 @@ namespace NationalInstruments.UI.Internal
                     Array.Copy(m_xData, srcIndex, xArray, destIndex, length);
                     Array.Copy(m_yData, srcIndex, yArray, destIndex, length);
                     SetHistoryCount(length);
-                    // This runs against the old buffers, which still hold the points at their old
-                    // positions, so a rescan here reads data that has not been moved.
+                    // The new buffers are stored first so a rescan here reads the moved points.
+                    m_xData = xArray;
+                    m_yData = yArray;
                     UpdateMinimumMaximumAfterShifting(destIndex, srcIndex);
                     raiseDataChanged = true;
                 }
@@ -1466,8 +1467,9 @@ namespace NationalInstruments.UI.Internal
                     }
                 }
                 SetHistoryCount(num);
-                // The min and max fields are not recalculated here, so they keep the sentinels
-                // from ClearData or any earlier values.
+                // The min and max fields are rebuilt from the generated points.
+                ResetMinimumMaximum();
+                CalculateMinimumMaximum(0);
                 OnDataChanged(PlotDataChangeCause.Plot, num);
             }
         }
@@ -1505,6 +1507,8 @@ namespace NationalInstruments.UI.Internal
                     }
                 }
                 SetHistoryCount(num);
+                ResetMinimumMaximum();
+                CalculateMinimumMaximum(0);
                 OnDataChanged(PlotDataChangeCause.Plot, num);
             }
         }
