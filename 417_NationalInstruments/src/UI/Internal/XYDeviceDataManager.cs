@@ -94,6 +94,8 @@ namespace NationalInstruments.UI.Internal
       // Only the special-values flag and the line step are copied onto the clone. The cached
       // device data and clean snapshot are not copied, so the clone starts dirty.
       deviceDataManager.m_processSpecialValues = this.m_processSpecialValues;
+      if (!deviceDataManager.m_hasCustomProvider)
+        deviceDataManager.m_provider = this.m_processSpecialValues ? XYDeviceDataManager.SpecialValuesDeviceDataProvider : XYDeviceDataManager.DefaultDeviceDataProvider;
       deviceDataManager.m_lineStep = this.m_lineStep;
       return deviceDataManager;
     }
@@ -350,9 +352,9 @@ namespace NationalInstruments.UI.Internal
       double[] clippedXData;
       double[] clippedYData;
       this.Clip(fromXDomain, fromYDomain, xData, yData, out clippedXData, out clippedYData, clip);
-      // The full, unclipped arrays are mapped here, so the result has one device point per input
-      // element.
-      this.Map(fromXDomain, fromYDomain, toXDomain, toYDomain, xData, yData, xData.Length, out mappedData);
+      // The clipped arrays are mapped here. With clip set to false they are the full input arrays,
+      // so the result then has one device point per input element.
+      this.Map(fromXDomain, fromYDomain, toXDomain, toYDomain, clippedXData, clippedYData, clippedXData.Length, out mappedData);
     }
 
     protected void Map(
