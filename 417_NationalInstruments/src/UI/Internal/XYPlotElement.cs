@@ -1008,7 +1008,7 @@ namespace NationalInstruments.UI.Internal
 			else if (propertyKey == PropertyYErrorLowPointSize)
 				YErrorLowDisplaySettings.ResetValue(CartesianErrorDisplaySettings.PropertyPointSize);
 			else if (propertyKey == PropertyDataStateManagement)
-				dataStateManagement = DefaultDataStateManagement;
+				DataStateManagement = DefaultDataStateManagement;
 			else
 				base.ResetValue(propertyKey);
 		}
