@@ -40,14 +40,14 @@ namespace NationalInstruments.UI.Internal
 
 		public XYZDataFormatter Clone(IXYZFormatProvider cloneProvider)
 		{
-			// XFormat and YFormat are copied through their getters, which may return resolved
-			// formats rather than unset values.
+			// Only formats that were set are copied, so an unset format stays unset and the
+			// clone keeps following its own provider.
 			XYZDataFormatter clone = new XYZDataFormatter(cloneProvider);
-			clone.XFormat = this.XFormat;
-			clone.YFormat = this.YFormat;
-			// Reading ZFormat resolves the fallback chain, so the clone stores a concrete format
-			// even when this one had none set. It will then serialise as set.
-			clone.ZFormat = this.ZFormat;
+			if (this.ShouldSerializeXFormat())
+				clone.XFormat = this.XFormat;
+			if (this.ShouldSerializeYFormat())
+				clone.YFormat = this.YFormat;
+			clone.format = this.format;
 			return clone;
 		}
 
