@@ -470,10 +470,9 @@ namespace NationalInstruments.UI.Internal
                 //and before the mouse move event
                 double x1 = XAxis.DataDomain.Map(Position.Real, XAxis.DeviceDomain);
                 double y1 = YAxis.DataDomain.Map(Position.Imaginary, YAxis.DeviceDomain);
-                // The return value is discarded, so the existing CenterPoint is what the polygon
-                // below is built around.
-                CalculateCenterPoint(x1, y1);
-                PointF[] points = this.ShapeStyle.GetPoints(CenterPoint, ShapeSize, Convert.ToSingle(-ShapeRotation));
+                // The polygon below is built around the recalculated center.
+                PointF centerPoint = CalculateCenterPoint(x1, y1);
+                PointF[] points = this.ShapeStyle.GetPoints(centerPoint, ShapeSize, Convert.ToSingle(-ShapeRotation));
                 hit = MathInternal.Contains(points, new PointF(Convert.ToSingle(x), Convert.ToSingle(y)));
             }
             return hit;
@@ -670,8 +669,8 @@ namespace NationalInstruments.UI.Internal
         #region Serialization
 
         /// <summary>
-        /// Copies every setting field to the clone. The tooltip formatter is shared by reference,
-        /// not duplicated, so a format change made through one element is seen by the other.
+        /// Copies every setting field to the clone. The clone keeps its own tooltip formatter and
+        /// takes only the format string from this element.
         /// </summary>
         protected override void CopyTo(NationalInstruments.Restricted.ControlElement clone)
         {
@@ -693,7 +692,7 @@ namespace NationalInstruments.UI.Internal
             obj.m_shapeYOffset = this.m_shapeYOffset;
             obj.m_shapeRotation = this.m_shapeRotation;
             obj.m_shapeVisible = this.m_shapeVisible;
-            obj.m_toolTipFormatter = this.m_toolTipFormatter;
+            obj.m_toolTipFormatter.FormatString = this.m_toolTipFormatter.FormatString;
         }
 
         /// <summary>
