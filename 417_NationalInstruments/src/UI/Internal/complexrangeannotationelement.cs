@@ -425,8 +425,8 @@ namespace NationalInstruments.UI.Internal
             bool hit = false;
 
             // A point inside the range rectangle or on the caption counts as a hit.
-            if (HitRectangle(x, y) ||
-                HitCaption(x, y) )
+            if (IsVisible && (HitRectangle(x, y) ||
+                HitCaption(x, y)))
             {
                 hit = true;
             }
