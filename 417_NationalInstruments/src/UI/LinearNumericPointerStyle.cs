@@ -373,10 +373,9 @@ namespace NationalInstruments.UI
 
 						if(context.InvertedScale)
 						{
-							// Compares context.Value and not the value parameter, so a value
-							// passed in that differs from the current one picks its fill direction
-							// from the current value.
-							if(context.Value >= fillBaseValue)
+							// Compares the value parameter, so a value passed in picks its fill
+							// direction from its own side of the base value.
+							if(value >= fillBaseValue)
 								FillAreaVertical_Reversed(fillAreaBounds, pointerStart, valueZeroStart, 
 									out fillBackArea1, 
 									out fillBackArea2,
@@ -389,7 +388,7 @@ namespace NationalInstruments.UI
 						}
 						else
 						{
-							if(context.Value >= fillBaseValue)
+							if(value >= fillBaseValue)
 								FillAreaVertical(fillAreaBounds, pointerStart, valueZeroStart, 
 									out fillBackArea1, 
 									out fillBackArea2,
@@ -459,7 +458,7 @@ namespace NationalInstruments.UI
 
 						if(context.InvertedScale)
 						{
-							if(context.Value >= fillBaseValue)
+							if(value >= fillBaseValue)
 								FillAreaHorizontal_Reversed(fillAreaBounds, pointerStart, valueZeroEnd, 
 									out fillBackArea1, 
 									out fillBackArea2,
@@ -472,7 +471,7 @@ namespace NationalInstruments.UI
 						}
 						else
 						{
-							if(context.Value >= fillBaseValue)
+							if(value >= fillBaseValue)
 								FillAreaHorizontal(fillAreaBounds, pointerStart, valueZeroEnd, 
 									out fillBackArea1, 
 									out fillBackArea2,
