@@ -109,7 +109,7 @@ namespace NationalInstruments.UI
 		/// <returns>Returns a <see cref="Int32"/> hash code for the current <see cref="Range"/>.</returns>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return this.rangeMinimum.GetHashCode() ^ (this.rangeMaximum.GetHashCode() * 31);
 		}
 		/// <summary>Returns a <see cref="String"/> that represents the current <see cref="Range"/>.</summary>
 		/// <returns>Returns a <see cref="String"/> that represents the current <see cref="Range"/></returns>
