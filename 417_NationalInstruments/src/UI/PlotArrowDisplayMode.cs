@@ -139,8 +139,8 @@ namespace NationalInstruments.UI
         /// <returns>A hash code for this instance.</returns>
         public override int GetHashCode()
         {
-            // Only overridden alongside Equals; it returns the reference-based hash, so equal
-            // fixed modes from separate instances can hash differently.
+            // Only overridden alongside Equals; it returns the reference-based hash, and the
+            // nested mode classes override it to match their Equals.
             return base.GetHashCode();
         }
         #endregion
@@ -210,7 +210,7 @@ namespace NationalInstruments.UI
             /// <returns>A hash code for this instance.</returns>
             public override int GetHashCode()
             {
-                return base.GetHashCode();
+                return typeof(NoneImpl).GetHashCode();
             }
             #endregion
 
@@ -292,7 +292,7 @@ namespace NationalInstruments.UI
             /// <returns>A hash code for this instance.</returns>
             public override int GetHashCode()
             {
-                return base.GetHashCode();
+                return _arrowCount.GetHashCode();
             }
             #endregion
 
@@ -363,7 +363,7 @@ namespace NationalInstruments.UI
             /// <returns>A hash code for this instance.</returns>
             public override int GetHashCode()
             {
-                return base.GetHashCode();
+                return typeof(AutomaticImpl).GetHashCode();
             }
             #endregion
 
