@@ -837,9 +837,9 @@ namespace NationalInstruments.UI
 				Graphics g = args.Graphics;
 				Color color = args.Color;
 				Size size = args.Size;
-				// Unlike the other empty triangles, the apex y uses Height / 2, not (Height minus
-				// 1) / 2. For a height of 6 that gives 3, not 2.5.
-				float halfHeight = size.Height / 2f;
+				// Like the other empty triangles, the apex y uses (Height minus 1) / 2, not
+				// Height / 2. For a height of 7 that gives 3, not 3.5.
+				float halfHeight = (size.Height - 1) / 2f;
 				PointF[] points = new PointF[]{
 					new PointF(size.Width - 1, halfHeight),
 					new PointF(0, size.Height - 1),
