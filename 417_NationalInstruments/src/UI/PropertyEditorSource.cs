@@ -383,10 +383,9 @@ PropertyEditorSourceValueWarningHint.ObjectIsInvalid));
 			// get the ISite interface for the editing object if it has one
 			get 
 			{ 
-				// The check is against the editing object itself being an ISite, not against a
-				// site attached to the object.
-				if (Object is ISite)
-					return Object as ISite;
+				// The site attached to the editing object is used when the object is a component.
+				if (Object is IComponent)
+					return ((IComponent)Object).Site;
 				else
 					return null;
 			}
