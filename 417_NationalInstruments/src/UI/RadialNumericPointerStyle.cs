@@ -250,6 +250,8 @@ namespace NationalInstruments.UI
             // The radius below is read from the manager's cache, while the spindle point is
             // computed through the overridable GetSpindlePoint.
             RadialNumericPointerManager service = context.GetService(typeof(RadialNumericPointerManager)) as RadialNumericPointerManager;
+            if (service == null)
+                return;
 
             IRadialNumericPointer radial = RadialNumericPointerStyle.ToIRadialNumericPointer(context);
             PointF spindlePoint = this.GetSpindlePoint(radial, args.Graphics, args.Bounds);
