@@ -97,9 +97,9 @@ namespace NationalInstruments.UI
 			/// <filterpriority>2</filterpriority>
 			public override int GetHashCode()
 			{
-				// Equality compares the stored colors and settings, but the hash comes from the
-				// object's identity. Two equal styles can therefore have different hash codes.
-				return base.GetHashCode();
+				// Equality compares the stored color, and the hash comes from that same color.
+				// Two equal styles therefore have equal hash codes.
+				return m_color.GetHashCode();
 			}
 			#endregion
 
@@ -257,7 +257,7 @@ namespace NationalInstruments.UI
 			/// <filterpriority>2</filterpriority>
 			public override int GetHashCode()
 			{
-				return base.GetHashCode();
+				return m_minimumColor.GetHashCode() ^ m_maximumColor.GetHashCode();
 			}
 		#endregion
 		
@@ -579,7 +579,7 @@ namespace NationalInstruments.UI
 			/// <filterpriority>2</filterpriority>
 			public override int GetHashCode()
 			{
-				return base.GetHashCode();
+				return m_color.GetHashCode();
 			}
 		#endregion
 			
