@@ -211,9 +211,9 @@ namespace NationalInstruments.UI
                     throw ExceptionBuilder.CollectionCanNotTakeDisposedObjects(value);
                 }
 
-                // Replacing by index does not set a line color, unlike Add and Insert, so the new
-                // plot keeps whatever color it already had.
+                // Replacing by index sets a line color for the position, like Add and Insert.
                 collection[index] = value.Element;
+                SetPlotLineColor(index, value.Element as PlotElement);
             }
         }
 
