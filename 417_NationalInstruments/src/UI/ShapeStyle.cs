@@ -119,8 +119,10 @@ namespace NationalInstruments.UI
                 GraphicsPath g = new GraphicsPath();
                 g.AddRectangle(bounds);
 
-                // The path is not disposed here; only its points are returned.
-                return g.PathPoints;
+                // Only the path's points are returned; the path itself is disposed.
+                PointF[] pts = g.PathPoints;
+                g.Dispose();
+                return pts;
             }
 
             internal override ShapeStyleDescriptor GetDescriptor()
@@ -186,7 +188,9 @@ namespace NationalInstruments.UI
                 g.AddLine(centreMid, centreLeft);
                 g.AddLine(centreLeft, centreMid);
 
-                return g.PathPoints;
+                PointF[] pts = g.PathPoints;
+                g.Dispose();
+                return pts;
             }
 
             internal override ShapeStyleDescriptor GetDescriptor()
