@@ -851,7 +851,10 @@ namespace NationalInstruments.UI
 		{
 			XYAnnotation annotation = e.Element.Object as XYAnnotation;
 			Rectangle renderBounds = annotation.GetBounds();
-			renderBounds.Offset((int)-e.Graphics.Transform.OffsetX, (int)-e.Graphics.Transform.OffsetY);
+			using (System.Drawing.Drawing2D.Matrix transform = e.Graphics.Transform)
+			{
+				renderBounds.Offset((int)-transform.OffsetX, (int)-transform.OffsetY);
+			}
 
 			PointAnnotationDrawArgs args = e.Object as PointAnnotationDrawArgs;
 
@@ -882,7 +885,10 @@ namespace NationalInstruments.UI
 		{
 			XYAnnotation annotation = e.Element.Object as XYAnnotation;
 			Rectangle renderBounds = annotation.GetBounds();
-			renderBounds.Offset((int)-e.Graphics.Transform.OffsetX, (int)-e.Graphics.Transform.OffsetY);
+			using (System.Drawing.Drawing2D.Matrix transform = e.Graphics.Transform)
+			{
+				renderBounds.Offset((int)-transform.OffsetX, (int)-transform.OffsetY);
+			}
 
 			PointAnnotationDrawArgs args = e.Object as PointAnnotationDrawArgs;
 			OnAfterDraw(new AfterDrawXYPointAnnotationEventArgs(e.Graphics, e.Bounds, args));
