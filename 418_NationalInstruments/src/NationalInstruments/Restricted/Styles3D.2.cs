@@ -138,7 +138,7 @@ namespace NationalInstruments.Restricted
 
 		public static Rectangle GetTankFillAreaBounds(Rectangle bounds)
 		{
-			return AdjustForClipArea(bounds, 10, 441);
+			return AdjustForClipArea(bounds, 10, (int)PiccLabVIEW.LabTank3D);
 		}
 
 		public static Rectangle GetThickFrameBounds(Rectangle bounds)
