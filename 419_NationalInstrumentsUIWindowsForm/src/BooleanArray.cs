@@ -51,6 +51,8 @@ namespace NationalInstruments.UI.WindowsForms
 		{
 			_updatingControls = value._updatingControls;
 			_valuesChanged = value._valuesChanged;
+			_mutuallyExclusive = value._mutuallyExclusive;
+			_selectedIndex = _indexNone;
 			BackColor = value.BackColor;
 		}
 
@@ -246,11 +248,12 @@ namespace NationalInstruments.UI.WindowsForms
 			{
 				int selectedIndex;
 				bool[] values = GetValues();
-                // Under strict length the whole data array is checked, not only the slice from
-                // startIndex.
+                // Under strict length the slice from startIndex is checked on its own, since it
+                // becomes the whole array.
                 if (ScaleMode.Type == ControlArrayScaleModeType.StrictLength)
                 {
-                    values = data;
+                    values = new bool[length];
+                    Array.ConstrainedCopy(data, startIndex, values, 0, length);
                 }
                 else if (length > Count)
                 {
