@@ -181,9 +181,9 @@ namespace NationalInstruments.UI.WindowsForms
             {
                 string propertyName = p.Name;
                 // Only properties declared by ContainerControl or one of its base types qualify.
-                // Among those, only names already present as keys in subscribedProperties are
-                // rebound. Each binding replaces the one stored before it.
-                if (p.DeclaringType.IsAssignableFrom(typeof(ContainerControl)) && subscribedProperties.ContainsKey(propertyName))
+                // Among those, only names not yet present as keys in subscribedProperties are
+                // bound, so a binding stored earlier is kept.
+                if (p.DeclaringType.IsAssignableFrom(typeof(ContainerControl)) && !subscribedProperties.ContainsKey(propertyName))
                 {
                     subscribedProperties[propertyName] = 
                         new PropertyBinding(new RaisePropertyChangeImpl(this), this, props[propertyName]);
@@ -911,7 +911,8 @@ namespace NationalInstruments.UI.WindowsForms
         public void CopyTo(TControl[] array, int arrayIndex)
         {
             ThrowExceptionIfDisposed();
-            displayTable.Controls.CopyTo(array, arrayIndex);
+            if (!IsEmptyAutomaticScaleMode)
+                displayTable.Controls.CopyTo(array, arrayIndex);
         }
 
         bool ICollection<TControl>.Contains(TControl item)
