@@ -1167,6 +1167,8 @@ namespace NationalInstruments.UI.WindowsForms
 		private void InitializeCollectionsWithWaveform(DigitalWaveform[] waveforms)
 		{
 			DigitalWaveformGraphManager.BeginEventLock();
+			try
+			{
 
 			if (Plots.Count < waveforms.Length)
 			{
@@ -1195,7 +1197,11 @@ namespace NationalInstruments.UI.WindowsForms
 				}
 			}
 
-			DigitalWaveformGraphManager.EndEventLock();
+			}
+			finally
+			{
+				DigitalWaveformGraphManager.EndEventLock();
+			}
 		}
 
 		/// <summary>
