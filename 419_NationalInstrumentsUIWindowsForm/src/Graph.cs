@@ -505,6 +505,7 @@ namespace NationalInstruments.UI.WindowsForms
 						GraphManager.PlotAreaMouseMove -= GraphManager_PlotAreaMouseMove;
 						GraphManager.PlotAreaMouseDown -= GraphManager_PlotAreaMouseDown;
 						GraphManager.PlotAreaMouseHover -= GraphManager_PlotAreaMouseHover;
+						GraphManager.PlotsChanged -= GraphManager_PlotsChanged;
 						GraphManager.InteractionHistoryCountChanged -= GraphManager_InteractionHistoryCountChanged;
 
 						// Each removal creates a new delegate over the same target and method.
