@@ -266,7 +266,7 @@ namespace NationalInstruments.UI.WindowsForms.Internal
 						if (sourceProperty.PropertyType == typeof (ICloneable))
 						{
 							ICloneable valueAsICloneable = value as ICloneable;
-							destinationProperty.SetValue(destination, valueAsICloneable.Clone(), null);
+							destinationProperty.SetValue(destination, valueAsICloneable == null ? null : valueAsICloneable.Clone(), null);
 						}
 						else
 						{
