@@ -238,7 +238,7 @@ namespace NationalInstruments.UI.WindowsForms
 						textBox.MouseEnter -= new EventHandler(OnTextBoxMouseEnter);
 						upDownButtons.Dispose();
 						textBox.Dispose();
-						source = null;
+						DetachSource(numericControl.Value);
 					}
 				}
 			}
@@ -271,7 +271,6 @@ namespace NationalInstruments.UI.WindowsForms
 				if (BackColor != value)
 				{
 					base.BackColor = value;
-					OnBackColorChanged(EventArgs.Empty);
 				}
 			}
 		}
@@ -309,7 +308,6 @@ namespace NationalInstruments.UI.WindowsForms
 				if (ForeColor != value)
 				{
 					base.ForeColor = value;
-					OnForeColorChanged(EventArgs.Empty);
 				}
 			}
 		}
@@ -1556,10 +1554,12 @@ namespace NationalInstruments.UI.WindowsForms
 			if (!double.IsNaN(pendingValue))
 			{
 				Value = pendingValue;
+				pendingValue = double.NaN;
 			}
 			if (pendingSource != DefaultSource)
 			{
 				Source = pendingSource;
+				pendingSource = DefaultSource;
 			}
 		}
 
