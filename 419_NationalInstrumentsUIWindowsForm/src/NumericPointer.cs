@@ -1442,6 +1442,7 @@ namespace NationalInstruments.UI.WindowsForms
                         if (!IsDisposed())
                         {
                             m_control.MouseHover -= new EventHandler(this.OnMyMouseHover);
+                            m_control.MouseMove -= new MouseEventHandler(m_control_MouseMove);
                             m_control = null;
                         }
                     }
