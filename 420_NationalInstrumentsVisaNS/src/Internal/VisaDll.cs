@@ -2621,11 +2621,18 @@ namespace NationalInstruments.VisaNS.Internal
         private static extern int MemAlloc_32(IntPtr vi, int size, out int offset);
 
         [DllImport(VisaDriverFileName64, CallingConvention = CallingConvention.StdCall, SetLastError = false, EntryPoint = "viMemAlloc")]
-        private static extern int MemAlloc_64(IntPtr vi, int size, out int offset);
+        private static extern int MemAlloc_64(IntPtr vi, int size, out UInt64 offset);
 
         private static int MemAlloc(IntPtr vi, int size, out int offset)
         {
-            return Is64BitProcess ? MemAlloc_64(vi, size, out offset) : MemAlloc_32(vi, size, out offset);
+            if (Is64BitProcess)
+            {
+                UInt64 offset64;
+                int returnValue = MemAlloc_64(vi, size, out offset64);
+                offset = unchecked((int)offset64);
+                return returnValue;
+            }
+            return MemAlloc_32(vi, size, out offset);
         }
 
         public static int viMemAlloc(IntPtr vi, int size, out int offset)
