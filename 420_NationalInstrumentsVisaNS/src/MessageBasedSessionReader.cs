@@ -166,10 +166,13 @@ namespace NationalInstruments.VisaNS
             {
             if (match == null)
                 throw ExceptionBuilder.ArgumentNull("match");
-            // The match is only scanned past and then handed back unchanged. The data received
-            // before it is not returned by this method.
-            _bufIo.Scan(match);
-            return match;
+            // Characters are read one at a time until the received data ends with the match.
+            // The match is then removed and the data received before it is returned.
+            StringBuilder sb = new StringBuilder();
+            while (sb.Length < match.Length || sb.ToString(sb.Length - match.Length, match.Length) != match)
+                sb.Append(this.ReadChar());
+            sb.Length -= match.Length;
+            return sb.ToString();
             }
         #endregion ReadString
 
