@@ -145,7 +145,7 @@ namespace NationalInstruments.Vision
 					// For I16 sources the upper half of the index range is read as negative
 					// values, so index 65535 maps to -1 and index 65534 to -2.
 					if (source.Type == ImageType.I16)
-						lookupArray[i] = (i <= 32768) ? i : (i - 65536);
+						lookupArray[i] = (i < 32768) ? i : (i - 65536);
 					else
 						lookupArray[i] = i;
 				}
