@@ -295,6 +295,8 @@ namespace NationalInstruments.SystemsManagementService.WebApi.Core.Jobs
             // Waits for the scheduling loop to leave before marking the object disposed; a second
             // call after that returns at once.
             _stopSchedulingTask = true;
+            _dispatcher.JobCompleted -= HandleJobCompleted;
+            _context.Listener.Connected -= CreateStrategiesForInProgressRefreshJobs;
             _minionsDataStore.MinionUpdated -= CreateStrategiesForInProgressJobs;
             if (_schedulingTask != null)
             {
