@@ -79,7 +79,7 @@ namespace NationalInstruments.Skyline.Salt.Repository.Model.v0.Jobs
         }
 
         /// <summary>
-        /// Config is rebuilt and must be non-null. Result may be null and stays null. JobStateData
+        /// Config and Result may be null and stay null. JobStateData
         /// is shared with the source, not copied.
         /// </summary>
         public JobEntry(JobEntry job)
@@ -91,7 +91,7 @@ namespace NationalInstruments.Skyline.Salt.Repository.Model.v0.Jobs
             JobStateData = job.JobStateData;
             LastUpdatedTimestamp = job.LastUpdatedTimestamp;
             State = job.State;
-            Config = new JobConfigurationEntry(job.Config);
+            Config = job.Config == null ? null : new JobConfigurationEntry(job.Config);
             Result = job.Result == null ? null : new JobResultEntry(job.Result);
         }
 
