@@ -67,14 +67,14 @@ namespace NationalInstruments.Skyline.Salt.Repository.Model.v0.Jobs
         }
 
         /// <summary>
-        /// User and JobKeywordArguments must be non-null; Tgt, Fun and Arg are hashed through
+        /// User and JobKeywordArguments may be null; Tgt, Fun and Arg are hashed through
         /// DeepObjectComparer.
         /// </summary>
         public override int GetHashCode()
         {
             var hashCode = -291644342;
-            hashCode = hashCode * -1521134295 + User.GetHashCode();
-            hashCode = hashCode * -1521134295 + this.JobKeywordArguments.GetHashCode();
+            hashCode = hashCode * -1521134295 + (User?.GetHashCode() ?? 0);
+            hashCode = hashCode * -1521134295 + (this.JobKeywordArguments?.GetHashCode() ?? 0);
             hashCode = hashCode * -1521134295 + new DeepObjectComparer().GetHashCode(Tgt);
             hashCode = hashCode * -1521134295 + new DeepObjectComparer().GetHashCode(Fun);
             hashCode = hashCode * -1521134295 + new DeepObjectComparer().GetHashCode(Arg);
