@@ -122,9 +122,9 @@ namespace NationalInstruments.UI.Internal
             }
             set
             {
-                // A value equal to the current one does nothing, even during initialization, so
-                // initXPosition keeps its earlier value.
-                if (this.xPosition != value)
+                // During initialization the value is always stored in initXPosition; otherwise
+                // only a change from the current position moves the cursor.
+                if (IsInitializing || this.xPosition != value)
                 {
                     // MoveCursor will update the value display if it is active
                     if (IsInitializing)
@@ -153,7 +153,7 @@ namespace NationalInstruments.UI.Internal
             }
             set
             {
-                if (this.yPosition != value)
+                if (this.IsInitializing || this.yPosition != value)
                 {
                     // MoveCursor will update the value display if it is active
                     if (this.IsInitializing)
@@ -1214,6 +1214,16 @@ namespace NationalInstruments.UI.Internal
                     MoveCursorY(y, true);
                     break;
             }
+        }
+
+        /// <override/>
+        public override void BeginInit()
+        {
+            base.BeginInit();
+            // The init positions start at the current ones, so EndInit leaves a position that was
+            // not assigned during initialization where it is.
+            this.initXPosition = this.xPosition;
+            this.initYPosition = this.yPosition;
         }
 
         /// <override/>
