@@ -821,8 +821,8 @@ namespace NationalInstruments.UI.Internal
 					m_range.AddArc(magnitudeCoordinates, -endAngle2, -sweepAngle);
 				else
 				{
-					PointF dataPoint1 = MapDataPoint(chartPlotArea, this.StartMagnitudeStartPhase.Real, this.StartMagnitudeStartPhase.Imaginary);
-					PointF dataPoint2 = MapDataPoint(chartPlotArea, this.StartMagnitudeEndPhase.Real, this.StartMagnitudeEndPhase.Imaginary);
+					PointF dataPoint1 = MapDataPoint(chartPlotArea, this.StartMagnitudeStartPhase.Real + this.Center.Real, this.StartMagnitudeStartPhase.Imaginary + this.Center.Imaginary);
+					PointF dataPoint2 = MapDataPoint(chartPlotArea, this.StartMagnitudeEndPhase.Real + this.Center.Real, this.StartMagnitudeEndPhase.Imaginary + this.Center.Imaginary);
 
 					m_range.AddLine(dataPoint1, dataPoint2);
 				}
