@@ -811,7 +811,7 @@ namespace NationalInstruments.UI.Internal
 			// The start and end edges point the same way for a full circle, so their difference is
 			// zero; forcing 360 draws a whole ring instead of an empty arc.
 			sweepAngle = (float)MathInternal.NormalizeAngle(outerArcStart - innerArcStart);
-			if (GetPhase().SweepAngle == 360f)
+			if (Math.Abs(GetPhase().SweepAngle) == 360f)
 			{
 				sweepAngle = 360f;
 			}
