@@ -395,10 +395,10 @@ namespace NationalInstruments.UI.Internal
         /// that contains the event data.
         /// </param>
         protected virtual void OnCollectionChanged(System.ComponentModel.CollectionChangeEventArgs e) {
-            // The field is read twice without a local copy, so an unsubscribe between the check
-            // and the call can make the call fail.
-            if (m_collectionChanged != null)
-                m_collectionChanged(this, e);
+            // A local copy keeps an unsubscribe between the check and the call from making it fail.
+            System.ComponentModel.CollectionChangeEventHandler handler = m_collectionChanged;
+            if (handler != null)
+                handler(this, e);
         }
         #endregion
 
