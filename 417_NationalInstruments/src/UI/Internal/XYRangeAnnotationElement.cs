@@ -375,11 +375,16 @@ namespace NationalInstruments.UI.Internal
         #endregion
 
         /// <summary>
-        /// The range is tested before the caption; either one counts as a hit.
+        /// The range is tested before the caption; either one counts as a hit. A hidden annotation
+        /// is never hit, as its caption bounds are from an earlier layout.
         /// </summary>
         public override bool HitTest(int x, int y)
         {
-            if (HitRange(x, y))
+            if (!IsVisible)
+            {
+                return false;
+            }
+            else if (HitRange(x, y))
             {
                 return true;
             }
