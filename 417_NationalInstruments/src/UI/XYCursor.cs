@@ -473,7 +473,10 @@ namespace NationalInstruments.UI
 			// The bounds are shifted by the negated graphics translation, so they are in the same
 			// coordinates as drawing. For example, an offset of (10,20) moves a rectangle at
 			// (50,60) to (40,40). The offsets are truncated to whole pixels.
-			translatedCursorBounds.Offset(-(int)e.Graphics.Transform.OffsetX, -(int)e.Graphics.Transform.OffsetY);
+			using (var transform = e.Graphics.Transform)
+			{
+				translatedCursorBounds.Offset(-(int)transform.OffsetX, -(int)transform.OffsetY);
+			}
 
 			BeforeDrawXYCursorEventArgs args = new BeforeDrawXYCursorEventArgs(cursor, translatedCursorBounds, e.Graphics, e.Bounds, e.Cancel);
 			
@@ -548,7 +551,10 @@ namespace NationalInstruments.UI
 			Rectangle translatedCursorBounds = cursor.GetBounds();
 			// Uses the same translation as BeforeDraw, so both draw events report bounds in the
 			// same coordinates.
-			translatedCursorBounds.Offset(-(int)e.Graphics.Transform.OffsetX, -(int)e.Graphics.Transform.OffsetY);
+			using (var transform = e.Graphics.Transform)
+			{
+				translatedCursorBounds.Offset(-(int)transform.OffsetX, -(int)transform.OffsetY);
+			}
 
 			OnAfterDraw(new AfterDrawXYCursorEventArgs(cursor, translatedCursorBounds, e.Graphics, e.Bounds));
 		}
