@@ -640,7 +640,8 @@ namespace NationalInstruments.UI
 		private void OnControlElementBeforeDraw(object sender, NationalInstruments.Restricted.ControlElementDrawEventArgs e)
 		{
 			ComplexAnnotation  annotation = e.Element.Object as ComplexAnnotation;
-	        annotation.GetBounds().Offset(-(int) e.Graphics.Transform.OffsetX, -(int) e.Graphics.Transform.OffsetY);
+	        using (System.Drawing.Drawing2D.Matrix transform = e.Graphics.Transform)
+	            annotation.GetBounds().Offset(-(int) transform.OffsetX, -(int) transform.OffsetY);
 			// Uses "as", so drawArgs is null when the element supplies some other object type;
 			// that null is passed on to the event arguments.
 			NationalInstruments.Restricted.ComplexRangeAnnotationDrawArgs drawArgs = e.Object as NationalInstruments.Restricted.ComplexRangeAnnotationDrawArgs;
@@ -668,7 +669,8 @@ namespace NationalInstruments.UI
 		private void OnControlElementAfterDraw(object sender, NationalInstruments.Restricted.ControlElementDrawEventArgs e)
 		{
 			ComplexAnnotation annotation = e.Element.Object as ComplexAnnotation;
-	        annotation.GetBounds().Offset(-(int) e.Graphics.Transform.OffsetX, -(int) e.Graphics.Transform.OffsetY);
+	        using (System.Drawing.Drawing2D.Matrix transform = e.Graphics.Transform)
+	            annotation.GetBounds().Offset(-(int) transform.OffsetX, -(int) transform.OffsetY);
 			NationalInstruments.Restricted.ComplexRangeAnnotationDrawArgs drawArgs = e.Object as NationalInstruments.Restricted.ComplexRangeAnnotationDrawArgs;
 			OnAfterDraw(new AfterDrawComplexRangeAnnotationEventArgs(e.Graphics, 
 																	 e.Bounds, drawArgs));
