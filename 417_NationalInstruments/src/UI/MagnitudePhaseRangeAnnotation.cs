@@ -729,7 +729,8 @@ namespace NationalInstruments.UI
         private void OnElementBeforeDraw(object sender, ControlElementDrawEventArgs e)
         {
             ComplexAnnotation annotation = e.Element.Object as ComplexAnnotation;
-            annotation.GetBounds().Offset((int)-e.Graphics.Transform.OffsetX, (int)-e.Graphics.Transform.OffsetY);
+            using (System.Drawing.Drawing2D.Matrix transform = e.Graphics.Transform)
+                annotation.GetBounds().Offset((int)-transform.OffsetX, (int)-transform.OffsetY);
 
             // The "as" cast yields null if the element supplies some other object, and that null
             // is passed into the event args unchanged.
@@ -757,7 +758,8 @@ namespace NationalInstruments.UI
         private void OnElementAfterDraw(object sender, ControlElementDrawEventArgs e)
         {
             ComplexAnnotation annotation = e.Element.Object as ComplexAnnotation;
-            annotation.GetBounds().Offset((int)-e.Graphics.Transform.OffsetX, (int)-e.Graphics.Transform.OffsetY);
+            using (System.Drawing.Drawing2D.Matrix transform = e.Graphics.Transform)
+                annotation.GetBounds().Offset((int)-transform.OffsetX, (int)-transform.OffsetY);
 
             // There is no Cancel to copy back here, because the drawing has already happened.
             MagnitudePhaseRangeAnnotationDrawArgs args = e.Object as MagnitudePhaseRangeAnnotationDrawArgs;
