@@ -637,7 +637,8 @@ namespace NationalInstruments.UI
             // coordinates as the transformed Graphics.
             ComplexAnnotation annotation = e.Element.Object as ComplexAnnotation;
             System.Drawing.Rectangle drawBounds = annotation.GetBounds();
-            drawBounds.Offset(-(int)e.Graphics.Transform.OffsetX, -(int)e.Graphics.Transform.OffsetY);
+            using (System.Drawing.Drawing2D.Matrix transform = e.Graphics.Transform)
+                drawBounds.Offset(-(int)transform.OffsetX, -(int)transform.OffsetY);
             MagnitudeCircleAnnotationDrawArgs drawArgs = e.Object as MagnitudeCircleAnnotationDrawArgs;
             // The element's current Cancel value is passed in, so a handler sees whether drawing
             // was already cancelled and can either keep or clear that state.
@@ -668,7 +669,8 @@ namespace NationalInstruments.UI
             // because drawing has already happened.
             ComplexAnnotation annotation = e.Element.Object as ComplexAnnotation;
             System.Drawing.Rectangle drawBounds = annotation.GetBounds();
-            drawBounds.Offset(-(int)e.Graphics.Transform.OffsetX, -(int)e.Graphics.Transform.OffsetY);
+            using (System.Drawing.Drawing2D.Matrix transform = e.Graphics.Transform)
+                drawBounds.Offset(-(int)transform.OffsetX, -(int)transform.OffsetY);
             MagnitudeCircleAnnotationDrawArgs drawArgs = e.Object as MagnitudeCircleAnnotationDrawArgs;
             OnAfterDraw(new AfterDrawMagnitudeCircleAnnotationEventArgs(e.Graphics, e.Bounds, drawArgs));
         }
