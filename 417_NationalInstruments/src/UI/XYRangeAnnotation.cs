@@ -573,7 +573,8 @@ namespace NationalInstruments.UI
       // but not used further; the event arguments carry args.Bounds instead.
       XYAnnotation xyAnnotation = args.Element.Object as XYAnnotation;
       Rectangle bounds = xyAnnotation.GetBounds();
-      bounds.Offset(-(int) args.Graphics.Transform.OffsetX, -(int) args.Graphics.Transform.OffsetY);
+      using (System.Drawing.Drawing2D.Matrix transform = args.Graphics.Transform)
+        bounds.Offset(-(int) transform.OffsetX, -(int) transform.OffsetY);
       RangeAnnotationDrawArgs rangeAnnotationDrawArgs = args.Object as RangeAnnotationDrawArgs;
       // The incoming Cancel value is passed in so handlers see and may change it.
       BeforeDrawXYRangeAnnotationEventArgs e = new BeforeDrawXYRangeAnnotationEventArgs(args.Graphics, args.Bounds, args.Cancel, rangeAnnotationDrawArgs);
@@ -604,7 +605,8 @@ namespace NationalInstruments.UI
     {
       XYAnnotation xyAnnotation = args.Element.Object as XYAnnotation;
       Rectangle bounds = xyAnnotation.GetBounds();
-      bounds.Offset(-(int) args.Graphics.Transform.OffsetX, -(int) args.Graphics.Transform.OffsetY);
+      using (System.Drawing.Drawing2D.Matrix transform = args.Graphics.Transform)
+        bounds.Offset(-(int) transform.OffsetX, -(int) transform.OffsetY);
       RangeAnnotationDrawArgs rangeAnnotationDrawArgs = args.Object as RangeAnnotationDrawArgs;
       this.OnAfterDraw(new AfterDrawXYRangeAnnotationEventArgs(args.Graphics, args.Bounds, rangeAnnotationDrawArgs));
     }
