@@ -197,8 +197,7 @@ namespace NationalInstruments.UI
             set
             {
                 // Null and disposed plots are rejected before the slot is replaced. The
-                // replacement does not pass through UpdatePlotLineColor, so it keeps whatever
-                // colour it already had.
+                // replacement is coloured for its slot, as Add and Insert do.
                 if (value == null)
                 {
                     throw ExceptionBuilderBase.ArgumentNull("value");
@@ -208,6 +207,7 @@ namespace NationalInstruments.UI
                     throw ExceptionBuilder.CollectionCanNotTakeDisposedObjects(value);
                 }
                 collection[index] = value.Element;
+                UpdatePlotLineColor(index, value.Element as PlotElement);
             }
         }
 
