@@ -53,7 +53,7 @@ namespace NationalInstruments.UI.Internal
 		{
 			double[] column = new double[array.GetLength(0)];
 			for(int i=array.GetLowerBound(0); i < array.GetLength(0); i++)
-				column.SetValue(array.GetValue(i, columnIndex), i);
+				column.SetValue(array.GetValue(i), i);
 			return column;
 		}
 		
