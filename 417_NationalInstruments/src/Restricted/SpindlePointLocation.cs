@@ -1056,6 +1056,12 @@ namespace NationalInstruments.Restricted {
         
         private class UpperRightImpl : NationalInstruments.Restricted.SpindlePointLocation.CornerBase {
 
+            public override string Name {
+                get {
+                    return "UpperRight";
+                }
+            }
+
             public override System.Drawing.PointF GetNonShieldedSpindlePoint(System.Drawing.PointF spindlePoint, System.Drawing.RectangleF spindleRect) {
                 return new System.Drawing.PointF(spindlePoint.X - spindleRect.Width / 2, spindlePoint.Y + spindleRect.Height / 2);
             }
