@@ -123,7 +123,10 @@ namespace NationalInstruments.Restricted
 				if (hashtable == null && !stateManagementContext.IsHandlerContext)
 				{
 					hashtable = new Hashtable();
-					stateManagementContext.HttpContext.Session[stateManagementContext.StateId] = hashtable;
+					if (stateManagementContext.HttpContext.Session != null)
+					{
+						stateManagementContext.HttpContext.Session[stateManagementContext.StateId] = hashtable;
+					}
 				}
 
 				return hashtable;
