@@ -1180,6 +1180,8 @@ namespace NationalInstruments.UI.WebForms
             // every plot and signal plot exists. Keep the EndEventLock call paired with this one
             // on every path.
             DigitalWaveformGraphManager.BeginEventLock();
+            try
+            {
 
             // Ensure that there are enough plots
             if (Plots.Count < waveforms.Length)
@@ -1208,7 +1210,11 @@ namespace NationalInstruments.UI.WebForms
                 }
             }
 
-            DigitalWaveformGraphManager.EndEventLock();
+            }
+            finally
+            {
+                DigitalWaveformGraphManager.EndEventLock();
+            }
         }
 
         internal override string GetInteractionModeAttribute()
