@@ -215,9 +215,9 @@ namespace NationalInstruments.UI.Internal
 
             set
             {
-                // The comparison is against the live snapMode, not serializedSnapMode. During
-                // initialization, a value equal to the live mode is therefore not stored.
-                if (!SnapMode.Equals(value))
+                // During initialization the value is always stored in serializedSnapMode; otherwise
+                // only a change from the live snapMode is applied.
+                if (IsInitializing || !SnapMode.Equals(value))
                 {
                     // While initializing, the mode is only stored here. EndInit applies it later,
                     // so OnSnapModeChanged runs once, after the other properties are loaded.
@@ -1771,6 +1771,14 @@ namespace NationalInstruments.UI.Internal
             {
                 base.ResetValue(propertyKey);
             }
+        }
+
+        /// <override/>
+        public override void BeginInit()
+        {
+            base.BeginInit();
+            // The stored mode starts at the live one, so EndInit keeps the mode when none is set.
+            this.serializedSnapMode = this.snapMode;
         }
 
         /// <summary>
