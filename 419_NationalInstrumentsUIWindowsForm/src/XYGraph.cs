@@ -1134,7 +1134,10 @@ namespace NationalInstruments.UI.WindowsForms
 			// The cursor bounds are moved back by the translation on the Graphics transform.
 			// Example: bounds at (50,20) with OffsetX 10 and OffsetY 5 become (40,15). The (int)
 			// casts drop any fractional part.
-			cursorBounds.Offset(-(int)e.Graphics.Transform.OffsetX, -(int)e.Graphics.Transform.OffsetY);
+			using (var transform = e.Graphics.Transform)
+			{
+				cursorBounds.Offset(-(int)transform.OffsetX, -(int)transform.OffsetY);
+			}
 			OnAfterDrawCursor(new AfterDrawXYCursorEventArgs(cursor, cursorBounds, e.Graphics, e.Bounds));
 		}
 
@@ -1195,7 +1198,10 @@ namespace NationalInstruments.UI.WindowsForms
 			Rectangle cursorBounds = cursor.GetBounds();
 			// Same offset as in the after-draw handler, so before-draw and after-draw bounds
 			// agree.
-			cursorBounds.Offset(-(int)e.Graphics.Transform.OffsetX, -(int)e.Graphics.Transform.OffsetY);
+			using (var transform = e.Graphics.Transform)
+			{
+				cursorBounds.Offset(-(int)transform.OffsetX, -(int)transform.OffsetY);
+			}
 			var outputEventArgs = new BeforeDrawXYCursorEventArgs(cursor, cursorBounds, e.Graphics, e.Bounds, e.Cancel);
 			OnBeforeDrawCursor(outputEventArgs);
 			// Cancel is copied back so a handler can suppress the built-in cursor drawing.
