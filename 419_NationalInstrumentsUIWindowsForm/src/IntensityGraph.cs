@@ -1465,9 +1465,10 @@ namespace NationalInstruments.UI.WindowsForms
             // Bounds are shifted by the negative of the Graphics translation, so the rectangle
             // lines up with the translated drawing origin that handlers paint into. The casts
             // truncate, for example, an OffsetX of 10.7 moves the rectangle left by 10, not 11.
-            rect.Offset(
-                -((int)e.Graphics.Transform.OffsetX),
-                -((int)e.Graphics.Transform.OffsetY));
+            using (var transform = e.Graphics.Transform)
+            {
+                rect.Offset(-(int)transform.OffsetX, -(int)transform.OffsetY);
+            }
             BeforeDrawIntensityCursorEventArgs args =
                 new BeforeDrawIntensityCursorEventArgs(cursor,
                 rect, e.Graphics, e.Bounds, e.Cancel);
@@ -1500,9 +1501,10 @@ namespace NationalInstruments.UI.WindowsForms
             Rectangle rect = cursor.GetBounds();
             // This is the same translation correction as in OnBeforeDrawCursor, so the before and
             // after handlers see the same rectangle for one draw.
-            rect.Offset(
-                -((int)e.Graphics.Transform.OffsetX),
-                -((int)e.Graphics.Transform.OffsetY));
+            using (var transform = e.Graphics.Transform)
+            {
+                rect.Offset(-(int)transform.OffsetX, -(int)transform.OffsetY);
+            }
             AfterDrawIntensityCursorEventArgs args =
                 new AfterDrawIntensityCursorEventArgs(cursor,
                 rect, e.Graphics, e.Bounds);
