@@ -811,7 +811,10 @@ namespace NationalInstruments.UI.WebForms
 			// The cursor bounds are moved by the negative of the graphics transform offset, so
 			// that they line up with the translated drawing surface. For example, with an offset
 			// of (10, 5), bounds at (50, 40) become (40, 35).
-			screenCoordinates.Offset(-(int)e.Graphics.Transform.OffsetX, -(int)e.Graphics.Transform.OffsetY);
+			using (var transform = e.Graphics.Transform)
+			{
+				screenCoordinates.Offset(-(int)transform.OffsetX, -(int)transform.OffsetY);
+			}
 
 			OnAfterDrawCursor(new AfterDrawComplexCursorEventArgs(cursor, screenCoordinates, e.Graphics, e.Bounds));
 		}
@@ -821,7 +824,10 @@ namespace NationalInstruments.UI.WebForms
 			ComplexCursor cursor = e.Element.Object as ComplexCursor;
 
 			Rectangle screenCoordinates = cursor.GetBounds();
-			screenCoordinates.Offset(-(int)e.Graphics.Transform.OffsetX, -(int)e.Graphics.Transform.OffsetY);
+			using (var transform = e.Graphics.Transform)
+			{
+				screenCoordinates.Offset(-(int)transform.OffsetX, -(int)transform.OffsetY);
+			}
 			BeforeDrawComplexCursorEventArgs args = new BeforeDrawComplexCursorEventArgs(cursor, screenCoordinates, e.Graphics, e.Bounds, e.Cancel);
 
 			OnBeforeDrawCursor(args);
