@@ -723,7 +723,10 @@ namespace NationalInstruments.UI.WebForms
 			// Cursor bounds are shifted back by the graphics transform offset so that handlers get
 			// bounds in the same space as the translated Graphics. For example, bounds at (120,40)
 			// with an offset of (20,10) become (100,30).
-			cursorBounds.Offset(-(int)e.Graphics.Transform.OffsetX, -(int)e.Graphics.Transform.OffsetY);
+			using (var transform = e.Graphics.Transform)
+			{
+				cursorBounds.Offset(-(int)transform.OffsetX, -(int)transform.OffsetY);
+			}
 			OnAfterDrawCursor(new AfterDrawXYCursorEventArgs(cursor, cursorBounds, e.Graphics, e.Bounds));
 		}
 
@@ -741,7 +744,10 @@ namespace NationalInstruments.UI.WebForms
 		{
 			XYCursor cursor = e.Element.Object as XYCursor;
 			Rectangle cursorBounds = cursor.GetBounds();
-			cursorBounds.Offset(-(int)e.Graphics.Transform.OffsetX, -(int)e.Graphics.Transform.OffsetY);
+			using (var transform = e.Graphics.Transform)
+			{
+				cursorBounds.Offset(-(int)transform.OffsetX, -(int)transform.OffsetY);
+			}
 			BeforeDrawXYCursorEventArgs eventArgs = new BeforeDrawXYCursorEventArgs(cursor, cursorBounds, e.Graphics, e.Bounds, e.Cancel);
 			OnBeforeDrawCursor(eventArgs);
 			e.Cancel = eventArgs.Cancel;
