@@ -685,10 +685,14 @@ namespace NationalInstruments.UI
 		void IStateManager.TrackViewState()
 		{
 			// The flag is recorded even when no bag exists yet, so the ViewState getter can apply
-			// it when the bag is created later.
+			// it when the bag is created later. An ItemID set before tracking is marked as changed,
+			// so an item appended to a collection while tracking keeps it after postback.
 			this.tracking = true;
 			if(this.viewState != null)
+			{
 				((IStateManager)this.viewState).TrackViewState();
+				this.viewState.SetDirty(true);
+			}
 		}
 		#endregion
 	}
