@@ -963,7 +963,10 @@ namespace NationalInstruments.UI
             // transformed drawing space back to untranslated coordinates. For example, with a
             // transform offset of (10, 20), bounds at (50, 60) become (40, 40). The offsets are
             // truncated to whole pixels by the int cast.
-            bounds.Offset(-(int)e.Graphics.Transform.OffsetX, -(int)e.Graphics.Transform.OffsetY);
+            using (var transform = e.Graphics.Transform)
+            {
+                bounds.Offset(-(int)transform.OffsetX, -(int)transform.OffsetY);
+            }
 
             // The draw-specific data travels in the element's generic Object slot; if it is not
             // ComplexPointAnnotationDrawArgs, the event receives null for it.
@@ -1002,7 +1005,10 @@ namespace NationalInstruments.UI
             var bounds = complexAnnotation.GetBounds();
             // The offset converts the bounds to untranslated coordinates exactly as in the
             // before-draw handler.
-            bounds.Offset(-(int)e.Graphics.Transform.OffsetX, -(int)e.Graphics.Transform.OffsetY);
+            using (var transform = e.Graphics.Transform)
+            {
+                bounds.Offset(-(int)transform.OffsetX, -(int)transform.OffsetY);
+            }
 
             var pointAnnotationDrawArgs = e.Object as Restricted.ComplexPointAnnotationDrawArgs;
             // AfterDraw carries no Cancel because drawing has already happened; the arguments pass
