@@ -734,9 +734,17 @@ namespace NationalInstruments.UI
 		/// <param name="yPosition">Y data</param>
 		public void SetPosition(double xPosition, double yPosition)
 		{
-			// Both coordinates go straight to the element without the NaN and infinity checks that
-			// the XPosition and YPosition setters apply.
 			ThrowExceptionIfDisposed();
+
+			if (double.IsNaN(xPosition) || double.IsInfinity(xPosition))
+			{
+				throw ExceptionBuilderBase.ArgumentOutOfRangeNaNOrInfinity("xPosition");
+			}
+
+			if (double.IsNaN(yPosition) || double.IsInfinity(yPosition))
+			{
+				throw ExceptionBuilderBase.ArgumentOutOfRangeNaNOrInfinity("yPosition");
+			}
 
 			XYPointAnnotationElement.XPosition = xPosition;
 			XYPointAnnotationElement.YPosition = yPosition;
