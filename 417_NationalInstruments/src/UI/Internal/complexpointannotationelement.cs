@@ -435,7 +435,7 @@ namespace NationalInstruments.UI.Internal
         public override bool HitTest(int x, int y)
         {
             bool hit = false;
-            if (HitPoint(x, y) || HitShape(x, y) || HitCaption(x, y))
+            if (IsVisible && (HitPoint(x, y) || HitShape(x, y) || HitCaption(x, y)))
             {
                 hit = true;
             }
