@@ -578,6 +578,9 @@ namespace NationalInstruments.UI.Internal
         /// </summary>
         public override bool HitTest(int x, int y)
         {
+            if (!IsVisible)
+                return false;
+
             if (HitTest_Point(x, y))
                 return true;
 
@@ -634,11 +637,9 @@ namespace NationalInstruments.UI.Internal
             double xc = XAxis.DataDomain.Map(XPosition, XAxis.DeviceDomain);
             double yc = YAxis.DataDomain.Map(YPosition, YAxis.DeviceDomain);
 
-            // The return value is dropped; the polygon below is built from CenterPoint as last set
-            // by Layout.
-            CalculateCenterPointAndOffset(xc, yc);
+            PointF centerPoint = CalculateCenterPointAndOffset(xc, yc);
 
-            PointF[] points = ShapeStyle.GetPoints(CenterPoint, ShapeSize, Convert.ToSingle(-ShapeRotation));
+            PointF[] points = ShapeStyle.GetPoints(centerPoint, ShapeSize, Convert.ToSingle(-ShapeRotation));
 
             // Contains takes single-precision coordinates, so the double arguments are narrowed
             // first.
