@@ -340,6 +340,8 @@ namespace NationalInstruments.UI.Internal
         /// </summary>
         public override bool HitTest(int x, int y)
         {
+            if (!IsVisible)
+                return false;
             if (HitAnnotation(x, y))
                 return true;
             if (HitCaption(x, y))
