@@ -15,7 +15,7 @@ namespace NationalInstruments.UI.WebForms.Tests
 	// request for that URL goes through the handler's own ProcessRequest.
 	public class ImageStateHandlerTests
 	{
-		private static string SaveImage(string stateId, bool uniqueUrl, Color color)
+		private static string SaveImage(string stateId, bool uniqueUrl, Color color, ImageStateManagement management = null)
 		{
 			HttpContext context = new HttpContext(new TestRequest("Default.aspx"));
 			StateManagementContext control = StateManagementContext.CreateContext(context, "Graph1", stateId, CacheExpirationMode.Absolute, TimeSpan.FromMinutes(5));
@@ -25,7 +25,7 @@ namespace NationalInstruments.UI.WebForms.Tests
 				{
 					g.Clear(color);
 				}
-				return ImageStateManagement.ServerCache.Save(control, new ImageStateManagementArgs(context, stateId, image, ImageType.Png, uniqueUrl));
+				return (management ?? ImageStateManagement.ServerCache).Save(control, new ImageStateManagementArgs(context, stateId, image, ImageType.Png, uniqueUrl));
 			}
 		}
 
@@ -75,6 +75,15 @@ namespace NationalInstruments.UI.WebForms.Tests
 			Assert.Empty(Get(ImageStateHandler.HandlerPath + "?Id=no-such-state&State=ServerCache").Body);
 			Assert.Empty(Get(ImageStateHandler.HandlerPath + "?Id=state-3&State=NoSuchBroker").Body);
 			Assert.Empty(Get(ImageStateHandler.HandlerPath + "?Id=state-3").Body);
+		}
+
+		[Fact]
+		public void APageWithoutASessionSavesToTheSessionStateWithoutFailingAndKeepsNothing()
+		{
+			string url = SaveImage("state-4", false, Color.Red, ImageStateManagement.SessionState);
+			Assert.EndsWith("&State=SessionState", url);
+
+			Assert.Empty(Get(url).Body);
 		}
 
 		[Fact]

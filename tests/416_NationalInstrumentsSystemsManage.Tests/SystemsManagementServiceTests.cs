@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -195,6 +196,25 @@ namespace NationalInstruments.SystemsManagementService.Tests
             var inner = body["error"]["innerErrors"].AsArray().Single();
             Assert.Equal("SystemsManagement.SystemNotFound", (string)inner["name"]);
             Assert.Equal("no-such-system", (string)inner["resourceId"]);
+        }
+
+        [Fact]
+        public async Task JobWithTheUserAndOrgInItsMetadata_IsCreated()
+        {
+            var metadata = new { user_id = "user-1", user_login = "user-1", orgId = "org-1" };
+            var (status, body) = await _service.Send(HttpMethod.Post, "nisysmgmt/v1/jobs", new { tgt = new[] { "no-such-system" }, fun = new[] { "test.ping" }, metadata });
+
+            Assert.Equal(HttpStatusCode.Created, status);
+            Assert.Equal("org-1", (string)body["metadata"]["orgId"]);
+        }
+
+        [Fact]
+        public async Task QueuedJobWithANullHiddenFlag_IsCreated()
+        {
+            var metadata = new Dictionary<string, object> { ["queued"] = true, ["_hidden"] = null };
+            var (status, _) = await _service.Send(HttpMethod.Post, "nisysmgmt/v1/jobs", new { tgt = new[] { "no-such-system" }, fun = new[] { "test.ping" }, metadata });
+
+            Assert.Equal(HttpStatusCode.Created, status);
         }
 
         [Fact]

@@ -36,5 +36,32 @@ namespace NationalInstruments.Tests
 			Assert.Equal("FixedSet: Light", converter.ConvertToString(FixedSetColorGenerator.Light));
 			Assert.Throws<System.FormatException>(() => converter.ConvertFromString("Other: Dark"));
 		}
+
+		[Fact]
+		public void ModesAreReadFromTextWithoutACulture()
+		{
+			Assert.Equal(AnalogWaveformPlotScaleMode.Raw, TypeDescriptor.GetConverter(typeof(AnalogWaveformPlotScaleMode)).ConvertFromString(" raw "));
+			TypeConverter converter = TypeDescriptor.GetConverter(typeof(XYErrorDataMode));
+			Assert.Equal("Constant: 2", converter.ConvertToString(null, CultureInfo.InvariantCulture, converter.ConvertFromString("Constant: 2")));
+		}
+
+		[Fact]
+		public void CaptionAlignmentRoundTripsInTheGivenCulture()
+		{
+			TypeConverter converter = TypeDescriptor.GetConverter(typeof(AnnotationCaptionAlignment));
+			CultureInfo current = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				string text = converter.ConvertToString(null, CultureInfo.InvariantCulture, new AnnotationCaptionAlignment(BoundsAlignment.TopLeft, 1.5f, 0));
+				Assert.Equal("TopLeft, 1.5, 0", text);
+				AnnotationCaptionAlignment read = (AnnotationCaptionAlignment)converter.ConvertFromString(null, CultureInfo.InvariantCulture, text);
+				Assert.Equal(1.5f, read.XOffset);
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = current;
+			}
+		}
 	}
 }

@@ -81,5 +81,13 @@ namespace NationalInstruments.Tests
 			Assert.False(union.Contains(7.5));
 			Assert.True(union.Contains(new Range(1, 6)));
 		}
+
+		[Fact]
+		public void EqualRangesAreOneKeyInASet()
+		{
+			System.Collections.Generic.HashSet<Range> ranges = new System.Collections.Generic.HashSet<Range> { new Range(0, 7) };
+			Assert.Contains(Range.Union(new Range(0, 2), new Range(5, 7)), ranges);
+			Assert.False(ranges.Add(new Range(0, 7)));
+		}
 	}
 }

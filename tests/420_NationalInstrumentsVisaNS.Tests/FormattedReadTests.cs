@@ -52,6 +52,16 @@ namespace NationalInstruments.VisaNS.Tests
         }
 
         [Fact]
+        public void ReadString_WithAMatch_ReturnsTheDataReceivedBeforeTheMatch()
+        {
+            var input = new ScriptedInput { Text = "1.25E-3\r\n+0.5\r\n" };
+            var reader = new MessageBasedSessionReader(SessionWith(input));
+
+            Assert.Equal("1.25E-3", reader.ReadString("\r\n"));
+            Assert.Equal("+0.5", reader.ReadString("\r\n"));
+        }
+
+        [Fact]
         public void ArgumentRules()
         {
             Assert.Throws<ArgumentNullException>(() => new MessageBasedSessionReader(null));
@@ -88,13 +98,14 @@ namespace NationalInstruments.VisaNS.Tests
             }
         }
 
-        /// <summary>Formatted input that fills each receiver with 1, 2, 3, ... (or the text) and reports CountRead elements.</summary>
+        /// <summary>Formatted input that fills each receiver with 1, 2, 3, ... (or the text) and reports CountRead elements; characters are read from the text one by one.</summary>
         private sealed class ScriptedInput : IBufferedReader
         {
             public int CountRead;
             public string Text = "";
             public readonly List<string> Specifiers = new List<string>();
             public readonly List<int> CountsAsked = new List<int>();
+            private int _charsRead;
 
             private void Fill(string specifier, ref int count, Array receiver)
             {
@@ -113,7 +124,7 @@ namespace NationalInstruments.VisaNS.Tests
                 count = CountRead;
             }
 
-            public void Scan(string scanSpecifier, out char receiver) { throw new NotSupportedException(); }
+            public void Scan(string scanSpecifier, out char receiver) { receiver = Text[_charsRead++]; }
             public void Scan(string scanSpecifier, out int receiver) { throw new NotSupportedException(); }
             public void Scan(string scanSpecifier, out double receiver) { throw new NotSupportedException(); }
             public void Scan(string scanSpecifier) { Specifiers.Add(scanSpecifier); }
