@@ -63,11 +63,13 @@ namespace NationalInstruments.SourceModel.Modeling
 			while (true)
 			{
 				// Each side without its flag pins the candidate to the start on that side. For
-				// example, Right alone accepts only X >= start X with Y equal to start Y.
-				bool inSearchArea = (left || location.X >= ix)
+				// example, Right alone accepts only X >= start X with Y equal to start Y. With no
+				// flag set, any spot qualifies.
+				bool inSearchArea = !(left || right || above || below)
+					|| ((left || location.X >= ix)
 					&& (right || location.X <= ix)
 					&& (above || location.Y >= iy)
-					&& (below || location.Y <= iy);
+					&& (below || location.Y <= iy));
 				// The start spot itself can qualify. Overlaps with the element being placed are
 				// ignored.
 				if (inSearchArea && diagram.HitTest(location).Any(other => ((other != element) && other.Bounds.Overlaps(location)) == true) == false)
