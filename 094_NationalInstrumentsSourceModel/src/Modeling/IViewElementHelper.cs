@@ -24,10 +24,10 @@ namespace NationalInstruments.SourceModel.Modeling
 
 			// Create the matrix.
 			Matrix matrix = new Matrix(
-				Math.Cos(radians) * viewElement.Scale, -Math.Sin(radians),
-				Math.Sin(radians), Math.Cos(radians) * viewElement.Scale,
+				Math.Cos(radians) * viewElement.Scale, -Math.Sin(radians) * viewElement.Scale,
+				Math.Sin(radians) * viewElement.Scale, Math.Cos(radians) * viewElement.Scale,
 				0, 0);
-			// This is a rotation by Angle degrees with Scale on the diagonal; the offsets stay
+			// This is a rotation by Angle degrees uniformly scaled by Scale; the offsets stay
 			// zero because Left/Top are added separately. Example: Angle 90 and Scale 1 give M11
 			// 0, M12 -1, M21 1, M22 0, which maps (1, 0) to (0, -1).
 			return matrix;
