@@ -52,7 +52,7 @@ namespace NationalInstruments.SourceModel.Modeling
         public static IEnumerable<WireJoint> RouteWireToTerminal(this IWiringBehavior behavior, WireJoint joint, WireRouteHint userHint, WireableTerminal terminal, bool isBranchingOperation, bool retainPreviousRoute)
         {
             // When the preview yields no points, the joint snaps to the terminal's hotspot, taken
-            // in the terminal's diagram.
+            // in the wire's diagram.
             IList<DiagramPoint> points = behavior.PreviewRouteWireToTerminal(joint, userHint, terminal, isBranchingOperation, retainPreviousRoute);
             if (points.Any())
             {
@@ -60,7 +60,7 @@ namespace NationalInstruments.SourceModel.Modeling
             }
             else
             {
-                Point pt = terminal.TransformActualHotspot(terminal.Diagram);
+                Point pt = terminal.TransformActualHotspot(joint.Wire.Diagram);
                 joint.X = pt.X;
                 joint.Y = pt.Y;
                 return Enumerable.Empty<WireJoint>();
