@@ -348,8 +348,7 @@ namespace NationalInstruments.SourceModel.Modeling
                                 state = ParserState.BeginStep;
                                 acquireNewToken = true;
                                 break;
-                            // End of input is reported as a None token, and so is any unrecognised
-                            // character, which can therefore end the parse early without an error.
+                            // End of input is reported as a None token.
                             case LocationPathTokenType.None:
                                 state = ParserState.Done;
                                 acquireNewToken = false;
@@ -568,10 +567,8 @@ namespace NationalInstruments.SourceModel.Modeling
                         }
                         else
                         {
-                            // The character is skipped, but the None token still reads as end of
-                            // input to the parser.
-                            retVal.Type = LocationPathTokenType.None;
-                            _index += 1;
+                            // A character that begins no token is not valid in a path.
+                            throw new InvalidOperationException("Unexpected character.");
                         }
                         break;
                 }
