@@ -68,9 +68,9 @@ namespace NationalInstruments.SourceModel.Modeling
 			{
 				if (Parent != null)
 				{
-					// The cast throws if Parent is not a Node. CheckModel also accepts a
-					// MergeScript parent, and this cast fails for that case.
-					return (Node)Parent;
+					// A parent that is not a Node, such as a MergeScript that CheckModel
+					// also accepts, yields null.
+					return Parent as Node;
 				}
 				else
 				{
@@ -110,7 +110,7 @@ namespace NationalInstruments.SourceModel.Modeling
 			{
 				// Both parent links are checked before Node.Diagram is read, so a terminal on a
 				// detached node yields null instead of throwing.
-				if ((this.Parent != null) && (this.Node.Parent != null))
+				if ((this.Node != null) && (this.Node.Parent != null))
 				{
 					return this.Node.Diagram;
 				}
