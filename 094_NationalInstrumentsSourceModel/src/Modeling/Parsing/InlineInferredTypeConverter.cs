@@ -198,7 +198,7 @@ namespace NationalInstruments.SourceModel.Modeling.Parsing
                     elementType = itemTypes.OrderByDescending(t => WidthOf(t)).FirstOrDefault();
                 }
 
-                type = elementType.CreateArrayDataType(array.Rank);
+                type = (elementType ?? typeof(object)).CreateArrayDataType(array.Rank);
             }
 
             _types.Peek().Add(type);
