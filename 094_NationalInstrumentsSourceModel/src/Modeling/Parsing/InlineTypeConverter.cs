@@ -175,6 +175,15 @@ namespace NationalInstruments.SourceModel.Modeling.Parsing
                 case "Object":
                     resultType = typeof(Object);
                     break;
+                case "Char":
+                    resultType = typeof(char);
+                    break;
+                case "DateTime":
+                    resultType = typeof(DateTime);
+                    break;
+                case "Decimal":
+                    resultType = typeof(decimal);
+                    break;
                 default:
                     // Names that are not built in are looked up in the assembly on top of the
                     // stack when there is one, and otherwise across every available assembly.
