@@ -69,9 +69,9 @@ namespace NationalInstruments.SourceModel.Modeling.Parsing
                 case TypeCode.UInt16:
                 case TypeCode.UInt32:
                 case TypeCode.UInt64:
-                    // These types use the default ToString, so their text follows the current
-                    // culture.
-                    return ConditionallyAppendType(dataToEncode.ToString(), dataType.Name, alwaysAppendType);
+                    // These types are written with the invariant culture, so their text does not
+                    // depend on the locale.
+                    return ConditionallyAppendType(Convert.ToString(dataToEncode, CultureInfo.InvariantCulture), dataType.Name, alwaysAppendType);
                 case TypeCode.Single:
                     // Floating-point values use the round-trip format and the invariant culture so
                     // that parsing back gives the same bits, whatever the locale.
