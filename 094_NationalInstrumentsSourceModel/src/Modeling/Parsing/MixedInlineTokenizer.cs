@@ -138,6 +138,7 @@ namespace NationalInstruments.SourceModel.Modeling.Parsing
                     for (; c != -1 && Char.IsWhiteSpace((char)c); c = Read())
                     {
                     }
+                    start = Count - 1;
                 }
             }
 
@@ -430,10 +431,7 @@ namespace NationalInstruments.SourceModel.Modeling.Parsing
                     ThrowIfNotDigit(u1);
                     ThrowIfNotDigit(u2);
                     ThrowIfNotDigit(u3);
-                    int u = (u0 - '0') * 16 * 16 * 16 +
-                            (u1 - '0') * 16 * 16 +
-                            (u2 - '0') * 16 +
-                            (u3 - '0');
+                    int u = int.Parse(new string(new[] { (char)u0, (char)u1, (char)u2, (char)u3 }), NumberStyles.AllowHexSpecifier, CultureInfo.InvariantCulture);
                     return u;
                 }
                 else if (c == 'x')
@@ -464,7 +462,7 @@ namespace NationalInstruments.SourceModel.Modeling.Parsing
                 int c;
                 for (c = TextReader.Peek(); c != -1 && Char.IsWhiteSpace((char)c); c = TextReader.Peek())
                 {
-                    TextReader.Read();
+                    Read();
                 }
                 return (TextReader.Peek() == -1);
             }
@@ -555,7 +553,7 @@ namespace NationalInstruments.SourceModel.Modeling.Parsing
         /// <param name="x1">Character to check.</param>
         private void ThrowIfNotDigit(int x1)
         {
-            if (x1 == -1 || !Char.IsDigit((char)x1))
+            if (x1 == -1 || !Uri.IsHexDigit((char)x1))
             {
                 throw new InvalidTokenException("invalid unicode escape character", Count, Count);
             }
