@@ -455,10 +455,10 @@ namespace NationalInstruments.SourceModel.Modeling.Parsing
             if (dataType == BuiltinDataType.UInt32) return ((uint)o).ToString(_parsingCultureInfo);
             if (dataType == BuiltinDataType.Int16) return ((short)o).ToString(_parsingCultureInfo);
             if (dataType == BuiltinDataType.UInt16) return ((ushort)o).ToString(_parsingCultureInfo);
-            // With this ToString format, a float or double may not round-trip exactly, because the
-            // default format can drop the last digits of precision.
-            if (dataType == BuiltinDataType.Single) return ((float)o).ToString(_parsingCultureInfo);
-            if (dataType == BuiltinDataType.Double) return ((double)o).ToString(_parsingCultureInfo);
+            // The round-trip format keeps the digits a float or double needs to parse back to
+            // exactly the same value.
+            if (dataType == BuiltinDataType.Single) return ((float)o).ToString("R", _parsingCultureInfo);
+            if (dataType == BuiltinDataType.Double) return ((double)o).ToString("R", _parsingCultureInfo);
             if (dataType == BuiltinDataType.Boolean) return ((bool)o).ToString(_parsingCultureInfo);        
             if (dataType == BuiltinDataType.Byte) return ((byte)o).ToString(_parsingCultureInfo);
             if (dataType == BuiltinDataType.SByte) return ((sbyte)o).ToString(_parsingCultureInfo);
