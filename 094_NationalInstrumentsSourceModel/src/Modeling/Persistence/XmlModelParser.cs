@@ -387,9 +387,9 @@ namespace NationalInstruments.SourceModel.Modeling.Persistence
                     // is not also recorded as an unknown name.
                     connectable.Identifier = ParseIdentifier(_xmlReader.Value);
                 }
-                catch (InvalidTokenException)
+                catch (InvalidTokenException invalidTokenException)
                 {
-                    connectable.ReportError("FileFormat", ParserErrorResources.FileFormat_IdentifierInvalid_WithError);
+                    connectable.ReportError("FileFormat", ParserErrorResources.FileFormat_IdentifierInvalid_WithError, invalidTokenException.Message);
                     Result.ExtendedData.ReportBadValue(connectable, _xmlReader.LocalName, _xmlReader.Value);
                 }
                 return true;
@@ -1004,15 +1004,16 @@ namespace NationalInstruments.SourceModel.Modeling.Persistence
                             joints.Add(new WireDescriptionOperation(diagramToken.Text, terminalToken.Text));
                             break;
                         // B takes one number, which is parsed as an int, so a value written as a
-                        // decimal, such as "1.5", fails in int.Parse here instead of producing an
-                        // invalid-token error.
+                        // decimal, such as "1.5", produces an invalid-token error.
                         case 'B':
                             tokenizer.EatToken(InlineTokenType.ParenthesisBegin);
                             InlineToken intToken = tokenizer.ReadToken();
                             tokenizer.EatToken(InlineTokenType.ParenthesisEnd);
                             if (!IsNumberToken(intToken))
                                 throw new InvalidTokenException("expected integer");
-                            int arg6 = int.Parse(intToken.Text, CultureInfo.InvariantCulture);
+                            int arg6;
+                            if (!int.TryParse(intToken.Text, NumberStyles.Integer, CultureInfo.InvariantCulture, out arg6))
+                                throw new InvalidTokenException("expected integer");
                             joints.Add(new WireDescriptionOperation(arg6));
                             break;
                         default:
@@ -1034,7 +1035,6 @@ namespace NationalInstruments.SourceModel.Modeling.Persistence
                 case InlineTokenType.LiteralLong:
                 case InlineTokenType.LiteralDouble:
                 case InlineTokenType.LiteralFloat:
-                case InlineTokenType.LiteralFalse:
                 case InlineTokenType.LiteralShort:
                     return true;
                 // These cases are listed for completeness; they end in the same false result as
@@ -1051,6 +1051,7 @@ namespace NationalInstruments.SourceModel.Modeling.Persistence
                 case InlineTokenType.Equals:
                 case InlineTokenType.Identifier:
                 case InlineTokenType.LiteralCharacter:
+                case InlineTokenType.LiteralFalse:
                 case InlineTokenType.SquareBracketBegin:
                 case InlineTokenType.SquareBracketEnd:
                 default:
