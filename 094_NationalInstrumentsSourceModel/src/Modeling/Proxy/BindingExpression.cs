@@ -119,7 +119,7 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
             System.Windows.FrameworkElement fe = entry.ProxiedElement as System.Windows.FrameworkElement;
 
             // A pure model has no proxied objects to bind to, so no live binding is made.
-            if (BindingSource != null && !BindingSource.IsPureModel)
+            if (fe != null && BindingSource != null && !BindingSource.IsPureModel)
             {
                 System.Windows.Data.Binding binding = new System.Windows.Data.Binding();
                 // The source is the bound element's proxied object for the same entry Id, so each
