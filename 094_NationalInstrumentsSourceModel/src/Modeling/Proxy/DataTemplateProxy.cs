@@ -168,7 +168,7 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
             // set again.
             if (!(VisualTree.ProxiedObjects.Contains(generated)))
             {
-                var proxiedEntry = VisualTree.CreateProxyEntry(generated, true, ProxiedObjectManager.ProxiedEntries.Count());
+                var proxiedEntry = VisualTree.CreateProxyEntry(generated, true, VisualTree.ProxiedObjectManager.ProxiedEntries.Count());
                 VisualTree.ProxiedObjectManager.AddProxiedObject(proxiedEntry);
             }
         }
@@ -189,8 +189,8 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
                    oldTree.SetValueProperty(_contextIdIdentifier, null, true);
                 }
                 Children.Clear();
-                Children.Add(value);
                 value.SetValueProperty(_contextIdIdentifier, _proxyID, true);
+                Children.Add(value);
                 // Pure model instances only hold the tree; generating a template needs the
                 // runtime.
                 if (!IsPureModel)
