@@ -97,9 +97,8 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
 		/// </summary>
 		internal void AddWithoutTransaction(object key, XamlElement value)
 		{
-			// The indexer assignment overwrites an existing key in the model. However,
-			// IDictionary.Add on the live objects may throw when the key already exists.
-			_keyedProxies[key] = value;
+			// Adding an existing key throws before the model or the live objects are changed.
+			_keyedProxies.Add(key, value);
 
 			var valuesEnumerator = value.ProxiedObjects.GetEnumerator();
 
@@ -341,9 +340,10 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
 		/// </summary>
 		public void Clear()
 		{
-			// This clears only the model map. It does not touch the live objects and records no
-			// transaction, so it cannot be undone.
-			_keyedProxies.Clear();
+			// Each key is removed through Remove, which updates the live objects and records a
+			// transaction for each removal.
+			foreach (object key in _keyedProxies.Keys.ToList())
+				Remove(key);
 		}
 
 		/// <summary>
