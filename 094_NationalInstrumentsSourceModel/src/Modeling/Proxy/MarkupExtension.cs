@@ -75,7 +75,14 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                // Order-independent, matching Equals which ignores entry order.
+                int hash = Name == null ? 0 : Name.GetHashCode();
+                foreach (var pair in Properties)
+                    hash += pair.Key.GetHashCode() * 31 + (pair.Value == null ? 0 : pair.Value.GetHashCode());
+                return hash;
+            }
         }
 
         [SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "rhs", Justification = "TODO")]
