@@ -72,9 +72,8 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
 
         public override int GetHashCode()
         {
-            // Hash mixes in Id although Equals does not, so equal entries with different ids hash
-            // differently; both elements must be non-null here.
-            return ProxiedElement.GetHashCode() ^ EditingElement.GetHashCode() ^ Id;
+            // Hash uses only the element pair, as Equals does; both elements must be non-null here.
+            return ProxiedElement.GetHashCode() ^ EditingElement.GetHashCode();
         }
     }
 }
