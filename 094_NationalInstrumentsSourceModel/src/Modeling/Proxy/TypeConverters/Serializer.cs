@@ -75,7 +75,7 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy.TypeConverters
         public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
         {
             // The destination must be exactly string, otherwise the result is null.
-            if (value.GetType() == typeof(T) && destinationType == typeof(string))
+            if (value != null && value.GetType() == typeof(T) && destinationType == typeof(string))
             {
                 return TypeToString(context, culture, (T) value);
             }
