@@ -23,11 +23,16 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy.TypeConverters
         /// <returns>A Thickness object.</returns>
         protected override Thickness StringToType(ITypeDescriptorContext context, CultureInfo culture, string input)
         {
-            // A null culture falls back to the current culture, so "1,5" can mean one number or
-            // two depending on that culture.
+            // A null culture falls back to the current culture.
             if (culture == null)
             {
                 culture = CultureInfo.CurrentCulture;
+            }
+            // Comma is a value separator, so cultures using it as the decimal separator read
+            // numbers the invariant way, matching how they are written.
+            if (culture.NumberFormat.NumberDecimalSeparator.Contains(","))
+            {
+                culture = CultureInfo.InvariantCulture;
             }
             if (!string.IsNullOrEmpty(input))
             {
@@ -109,6 +114,12 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy.TypeConverters
             if (culture == null)
             {
                 culture = CultureInfo.CurrentCulture;
+            }
+            // Comma is a value separator, so cultures using it as the decimal separator write
+            // numbers the invariant way.
+            if (culture.NumberFormat.NumberDecimalSeparator.Contains(","))
+            {
+                culture = CultureInfo.InvariantCulture;
             }
             var sb = new StringBuilder();
             // This is the inverse of the parser, choosing the shortest form: "4" when all sides
