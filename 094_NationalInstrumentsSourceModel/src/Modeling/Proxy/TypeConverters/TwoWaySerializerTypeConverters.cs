@@ -88,7 +88,12 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy.TypeConverters
         /// <returns>Destination type instance</returns>
         public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
         {
-            // Pairs other than string to T and T to string return null instead of throwing.
+            // Pairs other than string to T, T to string and T to T return null instead of throwing.
+            if (value.GetType() == typeof(T) && destinationType == typeof(T))
+            {
+                return value;
+            }
+
             if (value.GetType() == typeof(string) && destinationType == typeof(T))
             {
                 return this.StringToType(context, culture, (string)value);
@@ -133,12 +138,12 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy.TypeConverters
                 else if (input.EndsWith("*", StringComparison.Ordinal))
                 {
                     gridUnitType = GridUnitType.Star;
-                    // A bare "*" leaves an empty number, which fails to parse rather than meaning
+                    // A bare "*" leaves an empty number, which means
                     // 1. For example, "2.5*" gives a star length of 2.5.
                     var valString = input.Substring(0, input.Length - 1);
                     // The number is parsed with the given culture, so the decimal separator
                     // depends on it; for example, "1,5" can mean 1.5 in cultures that use a comma.
-                    value = double.Parse(valString, culture);
+                    value = valString.Length == 0 ? 1 : double.Parse(valString, culture);
                 }
                 else
                 {
@@ -158,9 +163,8 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy.TypeConverters
         /// </summary>
         protected override string TypeToString(ITypeDescriptorContext context, CultureInfo culture, GridLength input)
         {
-            // The culture is ignored here, so the output can differ from what StringToType expects
-            // when the culture uses a different decimal separator.
-            return input.ToString();
+            // The number is written with the given culture, matching what StringToType expects.
+            return new System.Windows.GridLengthConverter().ConvertToString(context, culture, input);
         }
     }
 }
