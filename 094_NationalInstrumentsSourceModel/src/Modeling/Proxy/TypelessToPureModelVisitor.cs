@@ -371,8 +371,8 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
                 }
                 else if (contentElement is string)
                 {
-                    // String content is set as is, with no type conversion.
-                    xamlElement.SetValueProperty(identifier, contentElement as string);
+                    // String content is converted to the content property's type.
+                    SetPropertyFromString(xamlElement, identifier, contentElement as string, true);
                 }
             }
             else
@@ -471,7 +471,7 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
                 {
                     try
                     {
-                        var converted = converter.ConvertFromString(value);
+                        var converted = converter.ConvertFromInvariantString(value);
                         xamlElement.SetValueProperty(identifier, converted);
                         return;
                     }
@@ -505,15 +505,15 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
             
             int intVal;
             // Used only when the property type is unknown, for example on unknown controls. These
-            // parses use the current culture, unlike the invariant conversions above.
-            if (Int32.TryParse(value, out intVal))
+            // parses use the invariant culture, like the conversions above.
+            if (Int32.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out intVal))
             {
                 xamlElement.SetValueProperty(identifier, intVal);
                 return;
             }
 
             double floatVal;
-            if (Double.TryParse(value, out floatVal))
+            if (Double.TryParse(value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out floatVal))
             {
                 xamlElement.SetValueProperty(identifier, floatVal);
                 return;
@@ -701,7 +701,7 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
                         var tc = Activator.CreateInstance(tcType) as TypeConverter;
                         if (tc != null && tc.CanConvertFrom(typeof(string)))
                         {
-                            return tc.ConvertFromString(inputStr);
+                            return tc.ConvertFromInvariantString(inputStr);
                         }
                     }
                 }
