@@ -153,8 +153,13 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
                     {
                         return false;
                     }
-                    else if (kvp.Value.GetType() != stringType.GetType() && kvp.Value.GetType() != GetType())
+                    else if (kvp.Value.GetType() != stringType.GetType() && kvp.Value is Collection<TypelessXamlElement>)
                     {
+                        if (((Collection<TypelessXamlElement>)kvp.Value).Count != ((Collection<TypelessXamlElement>)value).Count)
+                        {
+                            return false;
+                        }
+
                         foreach (TypelessXamlElement item1 in (Collection<TypelessXamlElement>)kvp.Value)
                         {
                             bool subItemExists = false;
