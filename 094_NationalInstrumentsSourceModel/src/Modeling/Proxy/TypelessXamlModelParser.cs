@@ -103,6 +103,8 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
             {
                 while (_reader.Read())
                 {
+                    _reader.MoveToContent();
+
                     // Stops at this element's own end tag. Deeper end tags are consumed by the
                     // nested parse calls.
                     if (_reader.NodeType == XmlNodeType.EndElement && _reader.Depth == elementDepth)
@@ -128,8 +130,8 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
                     {
                         if (_reader.HasValue)
                         {
-                            // Text, CDATA, whitespace and comments all have values, so any of them
-                            // can become content.
+                            // Whitespace and comments were skipped above, so only text and CDATA
+                            // become content.
                             root.ContentObjects.Add(_reader.Value);
                         }
                     }
@@ -161,6 +163,8 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
 
             while (_reader.Read())
             {
+                _reader.MoveToContent();
+
                 if (_reader.NodeType == XmlNodeType.EndElement && _reader.Depth == elementPropertyDepth)
                 {
                     return;
