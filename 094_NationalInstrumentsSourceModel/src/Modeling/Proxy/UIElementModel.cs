@@ -61,11 +61,12 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
             switch (args.Action)
             {
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Add:
-                    // Every new child gets the same NewStartingIndex, so a multi-item add inserts
-                    // each at that index and the items end up in reverse order.
+                    // Each new child is inserted after the previous one, starting at NewStartingIndex,
+                    // so a multi-item add keeps the items in order.
+                    var addIndex = args.NewStartingIndex;
                     foreach (var child in args.NewItems.OfType<UIElementModel>())
                     {
-                        UIChildAdded(args.NewStartingIndex, child);
+                        UIChildAdded(addIndex++, child);
                     }
                     break;
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Remove:
