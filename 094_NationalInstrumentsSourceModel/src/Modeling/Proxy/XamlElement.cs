@@ -125,7 +125,7 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
     public virtual void InitializeFromXamlElement(XamlElement source)
     {
         // Values are copied only when the target type has the property. A null is copied only for
-        // by-ref property types, and mismatched types go through conversion; a failed conversion
+        // reference or nullable property types, and mismatched types go through conversion; a failed conversion
         // drops the value. Other expressions are re-created or shared as they stand.
         foreach (var kvp in source._setProperties)
         {
@@ -143,7 +143,7 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
                 }
                 else if (value == null)
                 {
-                    doAssignment = propertyType.IsByRef;
+                    doAssignment = !propertyType.IsValueType || Nullable.GetUnderlyingType(propertyType) != null;
                 }
                 else
                 {
@@ -221,6 +221,7 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
                         }
                     }
 
+                    previousElements[propVal] = currentValue;
                     // List contents are added as objects and not walked recursively here.
                     if (currentValue is ListModelElement)
                     {
@@ -242,7 +243,6 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
                     }
                     else
                         currentValue.RecursiveCreateModelElement(propVal, previousElements);
-                    previousElements[propVal] = currentValue;
                 }
             }
         }
@@ -818,12 +818,12 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
         PropertyExpression newValue;
         // Only StaticResource and Binding markup extensions get dedicated expressions, and every
         // other markup extension is wrapped generically. The first property key serves as a
-        // resource key only for StaticResource. This key read throws when the extension has no
+        // resource key only for StaticResource. The key is null when the extension has no
         // properties at all.
         if (value is MarkupExtension)
         {
             MarkupExtension ext = value as MarkupExtension;
-            string key = ext.Properties.Keys.First();
+            string key = ext.Properties.Keys.FirstOrDefault();
             if (ext.Name == "StaticResource")
             {
                 newValue = new StaticResourceExpression(key);
@@ -1665,6 +1665,7 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
         else if (e.Pass == 1 && _pendingInvalidateArrange)
         {
             _pendingInvalidateArrange = false;
+            TransactionManager.AtomicActionComplete -= AtomicActionCompleteInvalidateArrange;
             ProxiedObjects.OfType<Panel>().ForEach(panel => panel.InvalidateArrange());
         }
     }
@@ -1825,10 +1826,11 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
     internal static DependencyProperty GetAttachedPropertyObject(Type attachedType, string propertyName)
     {
         // This also matches any field whose name merely starts with propertyName, so "Row" can
-        // match "RowSpanProperty". The first match in field order wins.
+        // match "RowSpanProperty". An exact name match wins, and otherwise the first match in field order.
         var fields = from field in attachedType.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.FlattenHierarchy)
                      where field.FieldType == typeof(DependencyProperty) &&
                            (field.Name == propertyName + "Property" || field.Name.StartsWith(propertyName, StringComparison.Ordinal))
+                     orderby field.Name == propertyName + "Property" ? 0 : 1
                      select field.GetValue(null);
 
         if (!fields.Any())
