@@ -23,7 +23,7 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
         /// Group 2 is the CLR namespace and group 4 is the assembly text, which may still carry
         /// version details.
         /// </summary>
-        private static Regex _assemblyRegex = new Regex(@"(clr-namespace:([^;]+);)(assembly=(.+))");
+        private static Regex _assemblyRegex = new Regex(@"(clr-namespace:([^;]+);?)(assembly=(.+))?");
         /// <summary>
         /// Results are memoised per (name, namespace) pair, including null results for types that
         /// were not found.
@@ -101,10 +101,22 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
         }
 
         /// <summary>
-        /// Each assembly's GetTypes is cached, because scanning is repeated for every lookup. If a
-        /// type fails to load, GetTypes throws.
+        /// Each assembly's GetTypes is cached, because scanning is repeated for every lookup. Types
+        /// that fail to load are skipped.
         /// </summary>
-        private static Memo<Assembly, Type[]> _typesPerAssemblyMemo = new FuncMemo<Assembly, Type[]>(assembly=>assembly.GetTypes());
+        private static Memo<Assembly, Type[]> _typesPerAssemblyMemo = new FuncMemo<Assembly, Type[]>(assembly=>GetLoadableTypes(assembly));
+
+        private static Type[] GetLoadableTypes(Assembly assembly)
+        {
+            try
+            {
+                return assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException ex)
+            {
+                return ex.Types.Where(t => t != null).ToArray();
+            }
+        }
 
         private static Type[] GetTypesForAssembly(Assembly assembly)
         {
