@@ -374,9 +374,8 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
             {
                 //the type has an attribute, usually specific for Silverlight
                 TypeConverter converter = Activator.CreateInstance(Type.GetType(converterAttribute.ConverterTypeName)) as TypeConverter;
-                // This call uses the converter's default culture, unlike the imported-converter
-                // branch, which passes invariant culture.
-                return converter.ConvertToString(value);
+                // This call uses invariant culture, like the imported-converter branch.
+                return converter.ConvertToInvariantString(value);
             }
             if (matchingConverter != null && matchingConverter.Value.CanConvertTo(null, typeof(string)))
             {
