@@ -144,8 +144,10 @@ namespace NationalInstruments.SourceModel.Modeling
 
                 if (!_reader.IsEmptyElement)
                 {
-                    while (_reader.Read())
+                    var skipped = false;
+                    while ((skipped && !_reader.EOF) || _reader.Read())
                     {
+                        skipped = false;
                         if (this._reader.NodeType == XmlNodeType.EndElement)
                         {
                             // Reaching the SourceFile end element with neither a Namespace nor a
@@ -181,6 +183,7 @@ namespace NationalInstruments.SourceModel.Modeling
                             // Skip moves past the whole unknown subtree, so nested elements under
                             // it are never seen by this loop.
                             _reader.Skip();
+                            skipped = true;
                         }
                     }
                 }
@@ -297,9 +300,11 @@ namespace NationalInstruments.SourceModel.Modeling
             // group, which is closed when an explicit group starts or the script ends, so file
             // order is kept.
             MergeGroup defaultGroup = null;
+            var advanced = false;
 
-            while (_reader.Read())
+            while ((advanced && !_reader.EOF) || _reader.Read())
             {
+                advanced = false;
                 if ((_reader.NodeType == XmlNodeType.EndElement) && (_reader.Name == "MergeScript"))
                 {
                     // Done parsing, exit the loop and the method
@@ -362,10 +367,10 @@ namespace NationalInstruments.SourceModel.Modeling
                             defaultGroup = new MergeGroup();
                         }
 
-                        // ReadOuterXml leaves the reader on the next node, which the following
-                        // Read in the loop then steps over; back-to-back legacy siblings can
-                        // therefore be missed.
+                        // ReadOuterXml leaves the reader on the next node, so the loop does not
+                        // Read again before handling it.
                         var innerContent = _reader.ReadOuterXml();
+                        advanced = true;
                         var mergeItem = new MergeItem(DPath.Parse("."), innerContent, true);
 
                         defaultGroup.ItemsToAdd.Add(mergeItem);
@@ -393,6 +398,8 @@ namespace NationalInstruments.SourceModel.Modeling
                     refPath = _reader.Value;
                 }
             }
+
+            _reader.MoveToElement();
 
             // Without a Path attribute the group uses MergeGroup's default target.
             MergeGroup group = refPath != null ? new MergeGroup(DPath.Parse(refPath)) : new MergeGroup();
