@@ -47,6 +47,11 @@ namespace NationalInstruments.SourceModel.Modeling
             // Recommit and Rollback apply the stored values through the setter, so redo and undo
             // repeat the original assignment.
             _setter(_newValue, reason);
+
+            if (State == TransactionState.RolledBack)
+            {
+                State = TransactionState.Committed;
+            }
         }
 
         /// <inheritoc/>
