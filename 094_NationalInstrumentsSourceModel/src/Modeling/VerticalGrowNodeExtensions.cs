@@ -346,13 +346,13 @@ namespace NationalInstruments.SourceModel.Modeling
                 if (vertGrowNode is IViewVerticalGrowNode)
                 {
                     IViewVerticalGrowNode viewVertGrowNode = vertGrowNode as IViewVerticalGrowNode;
-                    // Terminals at or below the deleted chunk's top move up one chunk height;
-                    // fixed terminals above that offset keep their place.
+                    // Terminals below the deleted chunk's top, and chunk terminals at it, move up one
+                    // chunk height; fixed terminals at or above that offset keep their place.
                     double deletedChunkTopOffset = viewVertGrowNode.TopMargin + chunkIndex * viewVertGrowNode.VerticalChunkHeight;
                     foreach (WireableTerminal terminal in
                         wireable.WireableTerminals.Where(
-                            ((Func<WireableTerminal, bool>)
-                            (t => t.Top >= deletedChunkTopOffset))))
+                            ((Func<WireableTerminal, int, bool>)
+                            ((t, i) => t.Top > deletedChunkTopOffset || (t.Top == deletedChunkTopOffset && !(i < viewVertGrowNode.FixedTerminalCount))))))
                     {
                         terminal.Top -= viewVertGrowNode.VerticalChunkHeight;
                     }
