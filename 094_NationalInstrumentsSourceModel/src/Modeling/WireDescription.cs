@@ -97,7 +97,7 @@ namespace NationalInstruments.SourceModel.Modeling
 				// fail.
 				double area = terminal.Width * terminal.Height;
 				// verify terminal has positive, finite area
-				if(area <= 0 || area > double.PositiveInfinity)
+				if(!(area > 0 && area < double.PositiveInfinity))
 					return false;
 			}
 			return true;
