@@ -1224,10 +1224,10 @@ namespace NationalInstruments.SourceModel.Modeling
                                                           && structureBounds.Contains(
                                                               firstGuide.TransformTo(structure.Diagram).Point);
 
-                        // The condition is repeated from containsPointInFirstDiagram and is
-                        // negated by it, so this value is always false as written.
+                        // The mirror case: the path starts inside the nested diagram and the
+                        // end diagram is the outer one.
                         var containsPointInSecondDiagram = !containsPointInFirstDiagram &&
-                                                           start.Diagram.IsAncestorOf(end.Diagram)
+                                                           end.Diagram.IsAncestorOf(start.Diagram)
                                                            &&
                                                            structureBounds.Contains(
                                                                firstGuide.TransformTo(structure.Diagram).Point);
