@@ -874,7 +874,7 @@ namespace NationalInstruments.SourceModel.Modeling
             IEnumerator<Diagram> wireDiagramIterator = wireDiagrams.GetEnumerator();
             // The wire iterator is advanced once up front so its Current can be compared with the
             // first node diagram; the inner loop below leaves it on the next differing diagram.
-            wireDiagramIterator.MoveNext();
+            bool wireHasCurrent = wireDiagramIterator.MoveNext();
 
             while (nodeDiagramIterator.MoveNext())
             {
@@ -884,7 +884,7 @@ namespace NationalInstruments.SourceModel.Modeling
                 }
 
                 // Skip consecutive wire diagrams that equal the current node diagram
-                while (wireDiagramIterator.MoveNext() && nodeDiagramIterator.Current == wireDiagramIterator.Current)
+                while ((wireHasCurrent = wireDiagramIterator.MoveNext()) && nodeDiagramIterator.Current == wireDiagramIterator.Current)
                 {
                     ;
                 }
@@ -892,7 +892,7 @@ namespace NationalInstruments.SourceModel.Modeling
 
             // Both paths must run out together; a wire path with diagrams left over after the node
             // path is exhausted does not match.
-            return !nodeDiagramIterator.MoveNext() && !wireDiagramIterator.MoveNext();
+            return !nodeDiagramIterator.MoveNext() && !wireHasCurrent;
         }
 
         /// <summary>
