@@ -26,11 +26,12 @@ namespace NationalInstruments.SourceModel.Naming
 			}
 
 			var index = 0;
-			// The buffer holds at most 32 names; a deeper chain of scopes overflows the array.
+			// The buffer starts with room for 32 names and grows when a deeper chain of scopes needs more.
 			var segments = new QualifiedName[32];
 			segments[index++] = qualifiedObject.Name;
 			for (var p = qualifiedObject.ParentScope; p != null; p = p.ParentScope)
 			{
+				if (index == segments.Length) Array.Resize(ref segments, index * 2);
 				segments[index++] = p.Name;
 			}
 			// With no parent scope the object's own name is returned without joining.
@@ -72,6 +73,7 @@ namespace NationalInstruments.SourceModel.Naming
 			// null scope.
 			while (!IQualifiedScopeExtensions.NameEqual(currentScope, ancestorScope))
 			{
+				if (index == segments.Length) Array.Resize(ref segments, index * 2);
 				segments[index++] = currentScope.Name;
 				currentScope = currentScope.ParentScope;
 			}
