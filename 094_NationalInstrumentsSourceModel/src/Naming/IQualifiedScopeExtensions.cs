@@ -212,7 +212,7 @@ namespace NationalInstruments.SourceModel.Naming
         {
             Stack<IQualifiedScope> stack = new Stack<IQualifiedScope>();
             // The starting scope itself is never yielded; only its descendants are.
-            foreach (IQualifiedScope child in thisScope.ChildScopes)
+            foreach (IQualifiedScope child in thisScope.ChildScopes.Reverse())
             {
                 stack.Push(child);
             }
