@@ -214,7 +214,8 @@ namespace NationalInstruments.SourceModel.Naming
                 var tail = new string[_identifiers.Length - 1];
                 Array.Copy(_identifiers, 0, tail, 0, _identifiers.Length - 1);
                 // A two-part name that starts at the root, such as ":A", gives a one-element empty
-                // array here, and the constructor rejects that as a second Root.
+                // array here, which is returned as the shared Root.
+                if (tail.Length == 1 && string.IsNullOrEmpty(tail[0])) return Root;
                 return new QualifiedName(tail);
             }
         }
@@ -351,7 +352,7 @@ namespace NationalInstruments.SourceModel.Naming
             var name = text.Trim();
             // Trim removes a space that was escaped with a trailing backslash, so one space is put
             // back. For example "A\ " stays "A\ " and parses to "A ".
-            if (text[text.Length - 1] == ' ' && name[name.Length - 1] == '\\')
+            if (text[text.Length - 1] == ' ' && name.Length > 0 && name[name.Length - 1] == '\\')
                 name = name + ' ';
             
             using (var sr = new StringReader(name))
@@ -535,9 +536,8 @@ namespace NationalInstruments.SourceModel.Naming
         {
             if (name == null) throw new ArgumentNullException("name");
 
-            // A leaf or Root can never be trimmed. Calling this on Empty throws at the length
-            // check because _identifiers is null.
-            if (IsLeaf)
+            // A leaf, Root or Empty can never be trimmed.
+            if (IsLeaf || _identifiers == null)
             {
                 remainingTail = Empty;
                 return false;
@@ -593,7 +593,7 @@ namespace NationalInstruments.SourceModel.Naming
         {
             if (name == null) throw new ArgumentNullException("name");
 
-            if (IsLeaf)
+            if (IsLeaf || _identifiers == null)
             {
                 remainingBranch = Empty;
                 return false;
