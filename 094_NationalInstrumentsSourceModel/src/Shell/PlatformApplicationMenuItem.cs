@@ -61,6 +61,7 @@ namespace NationalInstruments.SourceModel.Shell
                 {
                     _canExecuteEventHandler = CanExecuteChanged;
                     _command.CanExecuteChanged += _canExecuteEventHandler;
+                    UpdateCanExecute();
                     // Only ribbon commands supply text and images; other commands leave Text and
                     // Image as they were.
                     var ribbonButton = _command as RibbonCommand;
@@ -92,8 +93,8 @@ namespace NationalInstruments.SourceModel.Shell
         }
         private void UpdateCanExecute()
         {
-            // IsEnabled is refreshed only when the command raises CanExecuteChanged, not when the
-            // command is first assigned.
+            // IsEnabled is refreshed when the command is assigned and when it raises
+            // CanExecuteChanged.
             IsEnabled = Command.CanExecute(this);
         }
     }
