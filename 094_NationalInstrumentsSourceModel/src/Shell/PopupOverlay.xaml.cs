@@ -137,6 +137,11 @@ namespace NationalInstruments.SourceModel.Shell
             {
                 if (IsOpen)
                 {
+                    AdornerPopupPanel adornerPopup = _popupElement as AdornerPopupPanel;
+                    if (adornerPopup != null)
+                    {
+                        adornerPopup.CloseButtonClicked -= AdornerPopup_CloseButtonClicked;
+                    }
                     _popupElement = null;
                     Children.Clear();
                 IsHitTestVisible = false;
@@ -177,7 +182,7 @@ namespace NationalInstruments.SourceModel.Shell
         bool _mouseDown;
         void PopupOverlay_MouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            _mouseDown = true;
+            _mouseDown = e.OriginalSource == this;
         }
 
         /// <summary>
