@@ -34,7 +34,7 @@ namespace NationalInstruments.SourceModel.SilverlightSupport
 
             set
             {
-                if (_value != value)
+                if (!ReferenceEquals(Value, value))
                 {
                     // Remove listener from old value.
                     if (_value != null)
