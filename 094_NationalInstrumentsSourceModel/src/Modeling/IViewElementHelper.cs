@@ -132,8 +132,8 @@ namespace NationalInstruments.SourceModel.Modeling
 				if (element.GetParent() != null)
 				{
 					// Each element adds its rotation and scale, then its Left/Top offset.
-					totalTransform = MatrixHelpers.Multiply(element.GetMatrix(), totalTransform);
-					totalTransform = MatrixHelpers.Multiply(new Matrix(1, 0, 0, 1, element.Left, element.Top), totalTransform);
+					totalTransform = MatrixHelpers.Multiply(totalTransform, element.GetMatrix());
+					totalTransform = MatrixHelpers.Multiply(totalTransform, new Matrix(1, 0, 0, 1, element.Left, element.Top));
 					element = element.GetParent();
 				}
 				else
@@ -158,8 +158,8 @@ namespace NationalInstruments.SourceModel.Modeling
 			// offset.
 			for (IViewElement element = thisViewModel; element != null; element = element.GetParent())
 			{
-				totalTransform = MatrixHelpers.Multiply(element.GetMatrix(), totalTransform);
-				totalTransform = MatrixHelpers.Multiply(new Matrix(1, 0, 0, 1, element.Left, element.Top), totalTransform);
+				totalTransform = MatrixHelpers.Multiply(totalTransform, element.GetMatrix());
+				totalTransform = MatrixHelpers.Multiply(totalTransform, new Matrix(1, 0, 0, 1, element.Left, element.Top));
 			}
 
 			return totalTransform;

@@ -19,14 +19,14 @@ namespace NationalInstruments.SourceModel.SilverlightSupport
 		[System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "b", Justification = "TODO")]
 		public static Matrix Multiply(Matrix a, Matrix b)
 		{
-			// Row-vector convention: the result applies b first, then a. Translation-only example:
+			// Row-vector convention: the result applies a first, then b. Translation-only example:
 			// a offset (1,0), b offset (0,2) gives offset (1,2).
 			Matrix result = new Matrix((a.M11 * b.M11) + (a.M12 * b.M21),
 				(a.M11 * b.M12) + (a.M12 * b.M22),
 				(a.M21 * b.M11) + (a.M22 * b.M21),
 				(a.M21 * b.M12) + (a.M22 * b.M22),
-				(a.M11 * b.OffsetX) + (a.M12 * b.OffsetY) + a.OffsetX,
-				(a.M21 * b.OffsetX) + (a.M22 * b.OffsetY) + a.OffsetY);
+				(a.OffsetX * b.M11) + (a.OffsetY * b.M21) + b.OffsetX,
+				(a.OffsetX * b.M12) + (a.OffsetY * b.M22) + b.OffsetY);
 			return result;
 		}
 
@@ -53,8 +53,8 @@ namespace NationalInstruments.SourceModel.SilverlightSupport
 				M12 = ((a.OffsetX * 0) - (a.M12 * 1)) / determinant,
 				M21 = ((a.OffsetY * 0) - (a.M21 * 1)) / determinant,
 				M22 = ((a.M11 * 1) - (a.OffsetX * 0)) / determinant,
-				OffsetX = ((a.M12 * a.OffsetY) - (a.OffsetX * a.M22)) / determinant,
-				OffsetY = ((a.OffsetX * a.M21) - (a.M11 * a.OffsetY)) / determinant,
+				OffsetX = ((a.M21 * a.OffsetY) - (a.OffsetX * a.M22)) / determinant,
+				OffsetY = ((a.OffsetX * a.M12) - (a.M11 * a.OffsetY)) / determinant,
 			};
 			return m;
 		}
