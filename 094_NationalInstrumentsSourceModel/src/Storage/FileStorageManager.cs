@@ -233,10 +233,9 @@ namespace NationalInstruments.SourceModel.Storage
                 return fullStoragePath;
             }
 
-            if (matchingLevels == fileParts.GetLength(0))
+            if (matchingLevels == fileParts.GetLength(0) && matchingLevels == projectParts.GetLength(0))
             {
-                // This is reached when every segment of the file's directory matches the leading
-                // segments of the project directory, including when the two directories are the
+                // This is reached when the file's directory and the project directory are the
                 // same.
                 return filename;
             }
@@ -335,6 +334,7 @@ namespace NationalInstruments.SourceModel.Storage
         /// <param name="options">The options to use when prompting.</param>
         /// <param name="dispatcher">The dispatcher to callback into.</param>
         /// <param name="promptComplete">The callback.</param>
+        [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes", Justification = "Exception is passed to caller through parameter")]
         public override void PromptForStorageName(PromptForStorageNameOptions options, Dispatcher dispatcher, PromptForStorageNameComplete promptComplete)
         {
             // Both dialogs set success inside their ShowModal callbacks.
@@ -389,10 +389,33 @@ namespace NationalInstruments.SourceModel.Storage
                             {
                                 // The streams are not closed here. They pass to promptComplete
                                 // together with their file info.
-                                foreach (string fileName in dialog.Files)
+                                var openedStreams = new List<Stream>();
+                                try
                                 {
-                                    Stream stream = OpenReadStream(fileName);
-                                    fileInfoList.Add(new FileStreamInfo(fileName, GetFileName(fileName), stream));
+                                    foreach (string fileName in dialog.Files)
+                                    {
+                                        Stream stream = OpenReadStream(fileName);
+                                        openedStreams.Add(stream);
+                                        fileInfoList.Add(new FileStreamInfo(fileName, GetFileName(fileName), stream));
+                                    }
+                                }
+                                catch (Exception err)
+                                {
+                                    foreach (Stream opened in openedStreams)
+                                    {
+                                        opened.Dispose();
+                                    }
+
+                                    if (dispatcher != null)
+                                    {
+                                        dispatcher.BeginInvoke(() => promptComplete(null, err));
+                                    }
+                                    else
+                                    {
+                                        promptComplete(null, err);
+                                    }
+
+                                    return;
                                 }
                             }
                             else
@@ -564,8 +587,29 @@ namespace NationalInstruments.SourceModel.Storage
                         }
                     }
 
-                    // OpenRead returns a stream whether or not the canonical path was kept.
-                    fileInfoList.Add(new FileStreamInfo(resolvedCanonicalName, fileInfo.Name, fileInfo.OpenRead()));
+                    // OpenRead returns a stream whether or not the canonical path was kept. If it
+                    // fails, the streams opened for earlier files are closed and the error is passed on.
+                    Stream stream;
+                    try
+                    {
+                        stream = fileInfo.OpenRead();
+                    }
+                    catch (Exception err)
+                    {
+                        fileInfoList.ForEach(opened => opened.FileStream.Dispose());
+                        if (dispatcher != null)
+                        {
+                            dispatcher.BeginInvoke(() => promptComplete(null, err));
+                        }
+                        else
+                        {
+                            promptComplete(null, err);
+                        }
+
+                        return;
+                    }
+
+                    fileInfoList.Add(new FileStreamInfo(resolvedCanonicalName, fileInfo.Name, stream));
                 }
             }
             else
@@ -685,6 +729,8 @@ namespace NationalInstruments.SourceModel.Storage
         {
             // Only SourceFileReference items are deleted. Other envoys are left alone.
             var sourceFileReference = item as SourceFileReference;
+            bool success = true;
+            Exception error = null;
 
             if (sourceFileReference != null)
             {
@@ -693,9 +739,23 @@ namespace NationalInstruments.SourceModel.Storage
                     // File.Delete does not throw when the file is missing.
                     File.Delete(sourceFileReference.StoragePath);
                 }
-                catch (Exception)
+                catch (Exception err)
                 {
                     // Any error is an error - so no need to examine what went wrong
+                    success = false;
+                    error = err;
+                }
+            }
+
+            if (deleteComplete != null)
+            {
+                if (dispatcher != null)
+                {
+                    dispatcher.BeginInvoke(deleteComplete, success, error);
+                }
+                else
+                {
+                    deleteComplete(success, error);
                 }
             }
         }
