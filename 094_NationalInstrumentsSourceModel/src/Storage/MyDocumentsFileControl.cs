@@ -110,12 +110,13 @@ namespace NationalInstruments.SourceModel.Storage
                 return false;
             }
 
-            string fullFileName = FullFileName;
+            string fullFileName = Path.GetFullPath(FullFileName);
 
             string myDocuments = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
-            // Prefix test, case-insensitive, on the combined path; this is what keeps a typed
+            string myDocumentsRoot = myDocuments.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            // Prefix test, case-insensitive, on the normalized combined path; this is what keeps a typed
             // rooted path inside My Documents.
-            if (!fullFileName.StartsWith(myDocuments, StringComparison.OrdinalIgnoreCase))
+            if (!fullFileName.StartsWith(myDocumentsRoot, StringComparison.OrdinalIgnoreCase))
             {
                 NIMessageBox.Show("Selected path must be in My Documents");
                 _fileNameBox.Focus();
@@ -222,8 +223,8 @@ namespace NationalInstruments.SourceModel.Storage
         }
 
         /// <summary>
-        /// No-op while Filter is empty or before the template is applied; combo items are added,
-        /// not replaced.
+        /// No-op while Filter is empty or before the template is applied; combo items are replaced,
+        /// not added.
         /// </summary>
         private void UpdateFilter()
         {
@@ -242,6 +243,9 @@ namespace NationalInstruments.SourceModel.Storage
             // Even indices are descriptions, odd indices are patterns.
             var filterDescriptions = filterElements.Step(0, filterElements.Length - 1, 2);
             _filterPatters = new List<string>(filterElements.Step(1, filterElements.Length - 1, 2));
+            _filterCombo.SelectionChanged -= HandleFilterComboSelectionChanged;
+            _filterCombo.Items.Clear();
+            _filterCombo.SelectionChanged += HandleFilterComboSelectionChanged;
             foreach (var filterDescription in filterDescriptions)
             {
                 _filterCombo.Items.Add(filterDescription);
@@ -342,9 +346,14 @@ namespace NationalInstruments.SourceModel.Storage
             {
                 NIMessageBox.Show("The folder no longer exists.", "Error", MessageBoxButton.OK);
 
-                while (!Directory.Exists(path))
+                while (path != null && !Directory.Exists(path))
                 {
                     path = Path.GetDirectoryName(path);
+                }
+
+                if (path == null)
+                {
+                    path = myDocuments;
                 }
             }
 
