@@ -19,6 +19,7 @@ namespace NationalInstruments.SourceModel.Storage
         public NewFolderDialog(string rootDirectory)
         {
             _rootDirectory = rootDirectory;
+            Canceled = true;
             InitializeComponent();
             Loaded += HandleLoaded;
         }
