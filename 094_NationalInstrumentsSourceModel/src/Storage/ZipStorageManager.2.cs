@@ -102,6 +102,7 @@ namespace NationalInstruments.SourceModel.Storage
             {
                 try
                 {
+                    Close();
                     if (zipStream != null)
                     {
                         // The caller's stream is copied into memory so that the archive does not
@@ -141,7 +142,7 @@ namespace NationalInstruments.SourceModel.Storage
                 // fails.
                 if (zipStream != null)
                 {
-                    // Any archive loaded earlier is replaced without being closed first.
+                    // Any archive loaded earlier has already been closed before this one is opened.
                     zipStream.Close();
                 }
             }
