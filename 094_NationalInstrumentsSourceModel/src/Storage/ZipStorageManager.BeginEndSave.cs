@@ -154,6 +154,15 @@ namespace NationalInstruments.SourceModel.Storage
         /// <param name="commitComplete">Called when the commit is completed</param>
         public override void EndBatchSave(Dispatcher dispatcher, SaveComplete commitComplete)
         {
+            BatchCommitCompleteDelegate[] queuedCommits;
+            lock (_batchSaveLock)
+            {
+                // The batch ends before the write starts, so commits made while it is still
+                // pending save on their own rather than joining this batch.
+                queuedCommits = _batchCommitCompleteQueue.ToArray();
+                _batchCommitCompleteQueue.Clear();
+                _hasBatchSaveInProgress = false;
+            }
             // SaveZip runs with a null dispatcher, so this lambda runs on whichever thread the
             // backing manager completes on. Dispatching is therefore done here for each callback.
             SaveZip(null, (success, error) =>
@@ -170,16 +179,9 @@ namespace NationalInstruments.SourceModel.Storage
                     }
                 }
                 // Every queued commit receives the same result as the single combined write.
-                lock (_batchSaveLock)
+                foreach (BatchCommitCompleteDelegate queuedCommit in queuedCommits)
                 {
-                    foreach (BatchCommitCompleteDelegate queuedCommit in _batchCommitCompleteQueue)
-                    {
-                        queuedCommit.Post(success, error);
-                    }
-                    _batchCommitCompleteQueue.Clear();
-                    // The batch ends only after the write completes, so commits made while it is
-                    // still pending are queued into this same batch.
-                    _hasBatchSaveInProgress = false;
+                    queuedCommit.Post(success, error);
                 }
             });
         }
@@ -558,13 +560,13 @@ namespace NationalInstruments.SourceModel.Storage
         {
             if (_zipFile != null)
             {
-                // If oldName is missing, the update begun here is not committed before the throw.
-                _zipFile.BeginUpdate();
+                // If oldName is missing, the throw happens before any update is begun.
                 ZipEntry fileToRename = _zipFile.GetEntry(oldName);
                 if (fileToRename == null)
                 {
                     throw new ArgumentException("File to rename does not exist in ZIP", "oldName");
                 }
+                _zipFile.BeginUpdate();
                 Stream inputStream = _zipFile.GetInputStream(fileToRename);
                 // The entry's contents are copied out before Delete, because the entry can no
                 // longer be read after it is removed.
