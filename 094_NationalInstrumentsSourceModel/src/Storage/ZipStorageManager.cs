@@ -83,13 +83,18 @@ namespace NationalInstruments.SourceModel.Storage
                 if (stream.CanSeek)
                 {
                     // The cast to int limits this path to streams under 2 GB.
-                    int streamLength = (int)stream.Length;
+                    int streamLength = (int)(stream.Length - stream.Position);
                     byte[] buffer = new byte[streamLength];
-                    // The count from one Read call is not checked, so this path assumes the stream
-                    // returns every byte at once.
-                    stream.Read(buffer, 0, streamLength);
+                    // Read is called repeatedly until the remaining bytes are in or the stream
+                    // ends early.
+                    int total = 0;
+                    int count;
+                    while (total < streamLength && (count = stream.Read(buffer, total, streamLength - total)) > 0)
+                    {
+                        total += count;
+                    }
                     toReturn = new System.IO.MemoryStream(streamLength);
-                    toReturn.Write(buffer, 0, streamLength);
+                    toReturn.Write(buffer, 0, total);
                     memoryStream = toReturn;
                     // Setting toReturn to null hands ownership to memoryStream, so the finally
                     // block closes the copy only if an exception left it half-built.
