@@ -52,10 +52,10 @@ namespace NationalInstruments.SourceModel
         {
             // This reverses only the four entities written by EscapeXmlChars. Any other entity or
             // character reference is left as text.
-            return toUnescape.Replace("&amp;", "&")
-                .Replace("&lt;", "<")
+            return toUnescape.Replace("&lt;", "<")
                 .Replace("&gt;", ">")
-                .Replace("&quot;", "\"");
+                .Replace("&quot;", "\"")
+                .Replace("&amp;", "&");
         }
     }
 }
