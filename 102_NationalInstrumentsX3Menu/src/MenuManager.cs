@@ -69,9 +69,17 @@ namespace NationalInstruments.X3.Menu
 
         public void AddCommand(string tag, ICommand command)
         {
+            ICommand oldCommand;
+            EventHandler oldHandler;
+            if (_tagToCommandMap.TryGetValue(tag, out oldCommand) &&
+                _commandToCanExecuteHandlerMap.TryGetValue(oldCommand, out oldHandler))
+            {
+                oldCommand.CanExecuteChanged -= oldHandler;
+                _commandToCanExecuteHandlerMap.Remove(oldCommand);
+            }
             _tagToCommandMap[tag] = command;
-            // The handler is kept per command; registering a tag again replaces the map entry but
-            // does not detach a handler attached earlier.
+            // The handler is kept per command; registering a tag again replaces the map entry and
+            // detaches the handler attached earlier for that tag.
             _commandToCanExecuteHandlerMap[command] = GetEventHandlerFromTag(tag, command);
             command.CanExecuteChanged += _commandToCanExecuteHandlerMap[command];
         }
@@ -92,38 +100,41 @@ namespace NationalInstruments.X3.Menu
                 bool canExecute = command.CanExecute(eventArgs);
                 bool isChecked = eventArgs.IsChecked;
 
-                if (!_tagToLastStateMap.ContainsKey(tag))
+                lock (_tagToLastStateMap)
                 {
-                    needTransmit = true;
-                    _tagToLastStateMap[tag] = new UpdateMenuItem() { Tag = tag };
-                }
-
-                var current = _tagToLastStateMap[tag];
-                var next = new UpdateMenuItem() { Tag = tag };
-
-                // On first sight of a tag the stored state is new and unset, so each field
-                // differing from it is copied into the update; later updates carry only the fields
-                // that changed, and the rest stay unset.
-                if (!object.Equals(current.IsEnabled, canExecute))
-                {
-                    needTransmit = true;
-                    current.IsEnabled = canExecute;
-                    next.IsEnabled = canExecute;
-                }
-                if (!object.Equals(current.IsChecked, isChecked))
-                {
-                    needTransmit = true;
-                    current.IsChecked = isChecked;
-                    next.IsChecked = isChecked;
-                }
-
-                if (needTransmit)
-                {
-                    lock (_queuedUpdates)
+                    if (!_tagToLastStateMap.ContainsKey(tag))
                     {
-                        // The handler can run on any thread that raises CanExecuteChanged, while
-                        // the sender thread drains this list.
-                        _queuedUpdates.Add(next);
+                        needTransmit = true;
+                        _tagToLastStateMap[tag] = new UpdateMenuItem() { Tag = tag };
+                    }
+
+                    var current = _tagToLastStateMap[tag];
+                    var next = new UpdateMenuItem() { Tag = tag };
+
+                    // On first sight of a tag the stored state is new and unset, so each field
+                    // differing from it is copied into the update; later updates carry only the fields
+                    // that changed, and the rest stay unset.
+                    if (!object.Equals(current.IsEnabled, canExecute))
+                    {
+                        needTransmit = true;
+                        current.IsEnabled = canExecute;
+                        next.IsEnabled = canExecute;
+                    }
+                    if (!object.Equals(current.IsChecked, isChecked))
+                    {
+                        needTransmit = true;
+                        current.IsChecked = isChecked;
+                        next.IsChecked = isChecked;
+                    }
+
+                    if (needTransmit)
+                    {
+                        lock (_queuedUpdates)
+                        {
+                            // The handler can run on any thread that raises CanExecuteChanged, while
+                            // the sender thread drains this list.
+                            _queuedUpdates.Add(next);
+                        }
                     }
                 }
             };
