@@ -200,7 +200,7 @@ namespace NationalInstruments.X3.Communication.SocketClient
         public void CreatePollingRequest(string pollingRequestID, string ipAddress, TimeSpan interval, ClientRequest request, EventHandler<RequestCompletedEventArgs> handler, object userState)
         {
             var pollingTimer = new DispatcherTimer();
-            pollingTimer.Tick += (sender, e) => IssueRequest(request, handler, null);
+            pollingTimer.Tick += (sender, e) => IssueRequest(request, handler, userState);
             pollingTimer.Interval = interval;
 
             var pollingListLock = _pollingRequestDictionary;
