@@ -308,18 +308,18 @@ namespace Lego.Retail.Lobby
                 }
 
                 string BonusModelFolderName = BonusModelPath + seperator + curItem.ModelName;
-                // Any earlier copy of this model is removed first, so image and project are always
-                // written into an empty folder.
-                CheckForPrevModelFolder(BonusModelFolderName);
-
-                Directory.CreateDirectory(BonusModelFolderName);
-                string imagePath = BonusModelFolderName + seperator +"image.png";
                 Uri renderuri = new Uri(curItem.SourceProject);
                 string renderprojectName = renderuri.AbsolutePath.Substring(renderuri.AbsolutePath.LastIndexOf('/') + 1);
                 if (!IsSingleFolderEntry(renderprojectName))
                 {
                     return;
                 }
+                // Any earlier copy of this model is removed first, so image and project are always
+                // written into an empty folder.
+                CheckForPrevModelFolder(BonusModelFolderName);
+
+                Directory.CreateDirectory(BonusModelFolderName);
+                string imagePath = BonusModelFolderName + seperator +"image.png";
                 string destProjectPath = BonusModelFolderName + seperator + renderprojectName;
 
                 fanZoneLoader.DownloadModel(curItem, imagePath, destProjectPath);
@@ -358,6 +358,7 @@ namespace Lego.Retail.Lobby
                 {
 
                     ImageControl curImage = GetChild<ImageControl>(FanZoneCoverFlow, currentFanzoneIndex);
+                    if (curImage == null) return;
                     curImage.buttonState.Visibility = System.Windows.Visibility.Collapsed;
                     curImage.txtpercentage.Visibility = System.Windows.Visibility.Visible;
                     curImage.downloadingicon.Source = buttonhoverImage;
@@ -692,9 +693,9 @@ namespace Lego.Retail.Lobby
         {
             string[] Suffix = { "B", "KB", "MB", "GB", "TB" };
             int i;
-            // Values under 1024 never enter the loop, so dblSByte stays 0 and the text becomes "0
-            // B".
-            double dblSByte = 0;
+            // Values under 1024 never enter the loop, so dblSByte keeps the byte count and the
+            // text uses "B".
+            double dblSByte = bytes;
 
             for (i = 0; (int)(bytes / 1024) > 0; i++, bytes /= 1024)
             {
