@@ -65,7 +65,7 @@ namespace Lego.Retail.Lobby
             {
                 foreach (string readLine in File.ReadLines(lutPath))
                 {
-                    string[] strName = readLine.Split(',');
+                    string[] strName = readLine.Split(new[] { ',' }, 2);
                     LookUp[strName[0]] = strName[1];
                 }
             }
