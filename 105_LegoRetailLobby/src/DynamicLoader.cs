@@ -34,6 +34,7 @@ namespace Lego.Retail.Lobby
             public string folderPath;
             public ModelRobot contentPackToLoad;
             public WebClient client;
+            public bool failed;
         }
 
         //Where we keep our content packs until we've loaded all of them.
@@ -74,7 +75,7 @@ namespace Lego.Retail.Lobby
                 //get the font name
                 XElement fontName = (from fn in data.Element("Lobby")
                                      .Elements("Fontname") 
-                                     select fn).First();
+                                     select fn).FirstOrDefault();
                 if (fontName != null)
                 {
                     FontName.SetFontName(fontName.Value, string.Empty);
@@ -137,13 +138,14 @@ namespace Lego.Retail.Lobby
         /// <param name="e"></param>
         private void client_DownloadStringCompleted(object sender, DownloadStringCompletedEventArgs e)
         {
-            // A failed pack download leaves that pack without a model, so the other completions
-            // never see a count of zero.
+            // A failed pack download leaves that pack without a model and marks it as failed,
+            // so the other completions can still reach a count of zero.
+            XElement packData = null;
             if (e.Error == null)
             {
-                
-                XElement packData = (from pack in XDocument.Parse(e.Result).Elements("ContentPack") 
+                packData = (from pack in XDocument.Parse(e.Result).Elements("ContentPack") 
                                select pack).First();
+            }
 
                 int countToVerify = 0;
 
@@ -151,7 +153,11 @@ namespace Lego.Retail.Lobby
                 {
                     // Each pack owns its own WebClient, so comparing the sender with the pack's
                     // client is how this completion is matched to the pack it belongs to.
-                    if (p.client == sender)
+                    if (p.client == sender && packData == null)
+                    {
+                        p.failed = true;
+                    }
+                    else if (p.client == sender)
                     {
                         string img = getImagerySrc(packData, string.Empty,"img");
                         string idlelastimg = getImagerySrc(packData, string.Empty, "idlelastimage");
@@ -178,11 +184,11 @@ namespace Lego.Retail.Lobby
                         
                     }
                     //make sure they're all not null
-                    else if (p.contentPackToLoad == null)
+                    else if (p.contentPackToLoad == null && !p.failed)
                     {
-                        // Counts the other packs that have no model yet. The pack matched above
-                        // has just been given one, so a count of zero means every declared pack
-                        // has finished downloading.
+                        // Counts the other packs that have neither a model nor a failed download
+                        // yet. The pack matched above has just finished, so a count of zero means
+                        // every declared pack has finished downloading.
                         countToVerify++;
                     }
                 }
@@ -193,13 +199,13 @@ namespace Lego.Retail.Lobby
                  // This query is not run until a listener enumerates it, so it reads the models as
                  // they are at that moment.
                  IEnumerable<ModelRobot> cps = from _cp in ContentPacks
+                                               where _cp.contentPackToLoad != null
                                                select _cp.contentPackToLoad;
 
                  loaded(this, cps);
 
                  QuickStartLoaded(QuickStartCollection);   
                 }
-            }
         }
 
         /// <summary>
@@ -420,8 +426,12 @@ namespace Lego.Retail.Lobby
             
             QuickStartLoaded(QuickStartCollection);
 
-           // The free play program path is built from the editor, so this part needs an editor
-           // instance even when nothing above used one.
+           // The free play program path is built from the editor, so the cache is only updated
+           // when an editor instance is available.
+           if (editor == null)
+           {
+               return;
+           }
            string ev3path = editor.ResourcesRoot + Path.DirectorySeparatorChar
                 + "ContentPacks" + Path.DirectorySeparatorChar + "Retail" + Path.DirectorySeparatorChar
                 + editor.LanguageString + Path.DirectorySeparatorChar + "Internal" + Path.DirectorySeparatorChar
