@@ -182,6 +182,8 @@ namespace Lego.Retail.Lobby
                 if (results.CanRead)
                 {
                     this.imageDownloadStatus = WriteStreamToFile(results, this.imagedestination);
+                    if (!imageDownloadStatus)
+                        downloadInProgress = false;
                 }
                 if (imageDownloadStatus && projectDownloadStatus)
                 {
@@ -230,6 +232,8 @@ namespace Lego.Retail.Lobby
                 if (results.CanRead)
                 {
                     this.projectDownloadStatus = WriteStreamToFile(results, projectDestination);
+                    if (!projectDownloadStatus)
+                        downloadInProgress = false;
                 }
                 if (imageDownloadStatus && projectDownloadStatus)
                 {
@@ -240,11 +244,8 @@ namespace Lego.Retail.Lobby
             catch (Exception)
             {
                
-                this.projectDownloadStatus = true;
-                if (imageDownloadStatus && projectDownloadStatus)
-                {
-                    downloadInProgress = false;
-                }
+                this.projectDownloadStatus = false;
+                downloadInProgress = false;
             }
         }
 
