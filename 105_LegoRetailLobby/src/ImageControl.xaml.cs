@@ -289,6 +289,8 @@ namespace Lego.Retail.Lobby
             }
         }
 
+        double appliedScaleX = 1;
+
         /// <summary>
         /// Text is drawn under a horizontal ScaleTransform, so widths and left margins are divided
         /// by ScaleX to keep the on-screen size. For example, ScaleX 0.8 turns a 200 width into
@@ -303,15 +305,18 @@ namespace Lego.Retail.Lobby
                 (this.Resources["TextBlockScaling"] as ScaleTransform).ScaleX = fonts.ScaleX;
             }
 
-            SetTextBlockControlOnScaling(this.IntroModelTitle, fonts.ScaleX);
-            SetTextBlockControlOnScaling(this.bonusModelTitle, fonts.ScaleX);
+            double relativeScale = fonts.ScaleX / appliedScaleX;
+            appliedScaleX = fonts.ScaleX;
 
-            SetMaxwidthTextOnScaling(this.buttonState, fonts.ScaleX);
-            SetMaxwidthTextOnScaling(this.txtpercentage, fonts.ScaleX);
+            SetTextBlockControlOnScaling(this.IntroModelTitle, relativeScale);
+            SetTextBlockControlOnScaling(this.bonusModelTitle, relativeScale);
 
-            SetMaxwidthTextOnScaling(this.Description, fonts.ScaleX);
-            SetMaxwidthTextOnScaling(this.MoreInfo, fonts.ScaleX);
-            SetMaxwidthTextOnScaling(this.Title, fonts.ScaleX);
+            SetMaxwidthTextOnScaling(this.buttonState, relativeScale);
+            SetMaxwidthTextOnScaling(this.txtpercentage, relativeScale);
+
+            SetMaxwidthTextOnScaling(this.Description, relativeScale);
+            SetMaxwidthTextOnScaling(this.MoreInfo, relativeScale);
+            SetMaxwidthTextOnScaling(this.Title, relativeScale);
             SetTypography(fonts.ScaleX);
             ((DoubleAnimation)this.FadePopupStoryboard.Children[1]).To = 46 * (1 / fonts.ScaleX);
         }
@@ -780,6 +785,7 @@ namespace Lego.Retail.Lobby
             if (this.IntroductionVideo != null)
             {
                 IntroductionVideo.Visibility = Visibility.Visible;
+                this.IntroductionVideo.PlayerStateChanged -= new EventHandler<MediaElementStateEventArgs>(video_PlayerStateChanged);
                 this.IntroductionVideo.PlayerStateChanged += new EventHandler<MediaElementStateEventArgs>(video_PlayerStateChanged);
                 LoadQuickStartVideo();
                 this.frames.Visibility = Visibility.Collapsed;
