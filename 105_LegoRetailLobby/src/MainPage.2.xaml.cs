@@ -117,6 +117,7 @@ namespace Lego.Retail.Lobby
         //DyIdleAnim
         private DispatcherTimer myDispatcherTimer = new DispatcherTimer();
         private int randomIndex = -1;
+        private Random idleRandom = new Random((int)DateTime.Now.Ticks);
         //----------------------------------------------
 
         private DynamicLoader loader;
@@ -279,6 +280,8 @@ namespace Lego.Retail.Lobby
             openRecent.OnOpenRecentTextLoaded -= new MenuBarContol.OpenRecentTextLoaded(openRecent_OnTextBlockLoaded);
             MuteSounds();
             audioPlayer.MediaOpened -= new RoutedEventHandler(audioPlayer_MediaOpened);
+            this.SizeChanged -= new SizeChangedEventHandler(MainPage_SizeChanged);
+            Layout.MouseRightButtonDown -= new MouseButtonEventHandler(Layout_MouseRightButtonDown);
             UnloadAllImageModels();
             isFirstTimeLoaded = false;
             openRecent.MinWidth = 0;
@@ -522,7 +525,7 @@ namespace Lego.Retail.Lobby
             Lego.Retail.Styles.FontItem fontItem = fontSetting.TabHover();
             if (fallbackfontSetting != null)
             {
-                Lego.Retail.Styles.FontItem fallbackfontItem = fallbackfontSetting.TabNeutral();
+                Lego.Retail.Styles.FontItem fallbackfontItem = fallbackfontSetting.TabHover();
                 fontproperties.FallbacktabHeaderHoverFontFamily = fallbackfontItem.FontFamilyName;
             }
             fontproperties.TabHeaderHoverFontFamily = GetFontFamily(fontItem.FontFamilyName + "," + fontproperties.FallbacktabHeaderHoverFontFamily);
@@ -821,7 +824,7 @@ namespace Lego.Retail.Lobby
 
         private void GenerateRandomNumber()
         {
-            Random random = new Random((int)DateTime.Now.Ticks);
+            Random random = idleRandom;
 
             if (randomIndex != -1 && randomIndex != curSelected)
             {
@@ -1452,7 +1455,7 @@ namespace Lego.Retail.Lobby
                         Next.Visibility = Visibility.Visible;
                         Previous.Visibility = Visibility.Collapsed;
                     }
-                    else if (_obj.SelectedIndex >= _obj.items.Count - 1 || selectedIndex + _obj.no_ofItems_TobePlaced >= _obj.items.Count)
+                    else if (_obj.SelectedIndex >= _obj.items.Count - 1 || _obj.SelectedIndex + _obj.no_ofItems_TobePlaced >= _obj.items.Count)
                     {
                         Next.Visibility = Visibility.Collapsed;
                         Previous.Visibility = Visibility.Visible;
@@ -1850,7 +1853,10 @@ namespace Lego.Retail.Lobby
                 backgroundSound.AutoPlay = true;
                 UnMuteSounds();
             }
-            editor.MuteLobbySound = lobbySound;
+            if (editor != null)
+            {
+                editor.MuteLobbySound = lobbySound;
+            }
         }
     }
 }
