@@ -246,7 +246,7 @@ namespace Lego.Retail.Lobby
             MenuItemHoverSound.Play();
             // The open-project entry has no preview, so the popup is hidden. CurrentItem is reset
             // so that the next project hover rebuilds the preview.
-            if (item.Tag == "item" + OpenRecentProjectList.Count )
+            if (("item" + OpenRecentProjectList.Count).Equals(item.Tag))
             {
             RecentProjectsPopUp.Visibility = Visibility.Collapsed;
                 CurrentItem = null;
@@ -312,7 +312,7 @@ namespace Lego.Retail.Lobby
             {
                 // A tag equal to "item" followed by the project count is handled as the
                 // open-project entry. It shows the dialog instead of opening a path.
-                if (item.Tag == "item" + OpenRecentProjectList.Count)
+                if (("item" + OpenRecentProjectList.Count).Equals(item.Tag))
                 {
                     editor.ShowOpenProjectDialog();
                     return;
