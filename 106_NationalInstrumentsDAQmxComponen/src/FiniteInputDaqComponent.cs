@@ -35,7 +35,7 @@ namespace NationalInstruments.DAQmx.ComponentModel
 
         /// <summary>
         /// Synchronous read. If the task was not already started, it is started and then stopped
-        /// here. When ReadFinite throws, the auto-started task is not stopped.
+        /// here, also when ReadFinite throws.
         /// </summary>
         public TData Read()
         {
@@ -45,10 +45,17 @@ namespace NationalInstruments.DAQmx.ComponentModel
                 StartTask();
                 autoStop = true;
             }
-            TData data = ReadFinite();
-            if (autoStop)
+            TData data;
+            try
             {
-                StopTask();
+                data = ReadFinite();
+            }
+            finally
+            {
+                if (autoStop)
+                {
+                    StopTask();
+                }
             }
 
             return data;
@@ -78,14 +85,19 @@ namespace NationalInstruments.DAQmx.ComponentModel
                 // aborts it.
                 if (!IsDisposing)
                 {
-                    EndReadFinite(result);
-
-                    if (result != null)
+                    try
                     {
-                        ReadAsyncState state = result.AsyncState as ReadAsyncState;
-                        if (state != null && state.TaskAutoStarted)
+                        EndReadFinite(result);
+                    }
+                    finally
+                    {
+                        if (result != null)
                         {
-                            StopTask();
+                            ReadAsyncState state = result.AsyncState as ReadAsyncState;
+                            if (state != null && state.TaskAutoStarted)
+                            {
+                                StopTask();
+                            }
                         }
                     }
                 }
