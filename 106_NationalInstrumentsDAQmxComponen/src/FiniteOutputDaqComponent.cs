@@ -64,10 +64,16 @@ namespace NationalInstruments.DAQmx.ComponentModel
                 StartTask();
                 autoStop = true;
             }
-            WriteFinite(data);
-            if (autoStop)
+            try
             {
-                StopTask();
+                WriteFinite(data);
+            }
+            finally
+            {
+                if (autoStop)
+                {
+                    StopTask();
+                }
             }
         }
 
@@ -84,10 +90,16 @@ namespace NationalInstruments.DAQmx.ComponentModel
                 StartTask();
                 autoStop = true;
             }
-            Task.WaitUntilDone();
-            if (autoStop)
+            try
             {
-                StopTask();
+                Task.WaitUntilDone();
+            }
+            finally
+            {
+                if (autoStop)
+                {
+                    StopTask();
+                }
             }
         }
 
@@ -126,17 +138,22 @@ namespace NationalInstruments.DAQmx.ComponentModel
             {
                 if (!IsDisposing)
                 {
-                    EndWriteFinite(result);
-                    WriteCompletedEventArgs args = new WriteCompletedEventArgs();
-                    // WriteCompleted is raised before an auto-started task is stopped.
-                    RaiseGenericEventAsync(result, OnWriteCompleted, args);
-
-                    if (result != null)
+                    try
                     {
-                        WriteOnDemandAsyncState state = result.AsyncState as WriteOnDemandAsyncState;
-                        if (state != null && state.TaskAutoStarted)
+                        EndWriteFinite(result);
+                        WriteCompletedEventArgs args = new WriteCompletedEventArgs();
+                        // WriteCompleted is raised before an auto-started task is stopped.
+                        RaiseGenericEventAsync(result, OnWriteCompleted, args);
+                    }
+                    finally
+                    {
+                        if (result != null)
                         {
-                            StopTask();
+                            WriteOnDemandAsyncState state = result.AsyncState as WriteOnDemandAsyncState;
+                            if (state != null && state.TaskAutoStarted)
+                            {
+                                StopTask();
+                            }
                         }
                     }
                 }
@@ -180,12 +197,18 @@ namespace NationalInstruments.DAQmx.ComponentModel
                         StartTask();
                         autoStop = true;
                     }
-                    Task.WaitUntilDone();
-                    WriteCompletedEventArgs args = new WriteCompletedEventArgs();
-                    RaiseGenericEventAsync(result, OnWriteCompleted, args);
-                    if (autoStop)
+                    try
                     {
-                        StopTask();
+                        Task.WaitUntilDone();
+                        WriteCompletedEventArgs args = new WriteCompletedEventArgs();
+                        RaiseGenericEventAsync(result, OnWriteCompleted, args);
+                    }
+                    finally
+                    {
+                        if (autoStop)
+                        {
+                            StopTask();
+                        }
                     }
                 }
             }
