@@ -24,8 +24,16 @@ namespace NationalInstruments.DAQmx.ComponentModel
                 Task.Done += OnTaskDone;
                 // The data is written before Task.Start so that the output buffer holds samples
                 // when generation begins.
-                Write(data);
-                Task.Start();
+                try
+                {
+                    Write(data);
+                    Task.Start();
+                }
+                catch
+                {
+                    Task.Done -= OnTaskDone;
+                    throw;
+                }
                 IsTaskStarted = true;
                 OnTaskStarted(EventArgs.Empty);
             }
