@@ -78,11 +78,12 @@ namespace NationalInstruments.DAQmx.ComponentModel
         }
 
         /// <summary>
-        /// The hash comes from the base attribute and is not derived from TemplateId or MxbFile.
+        /// The hash is derived from TemplateId and MxbFile, ignoring case.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return StringComparer.CurrentCultureIgnoreCase.GetHashCode(TemplateId) ^
+                   StringComparer.CurrentCultureIgnoreCase.GetHashCode(MxbFile);
         }
 
         /// <summary>
