@@ -99,8 +99,8 @@ namespace NationalInstruments.DAQmx.ComponentModel.Design
 			{
 				foreach(ProjectItem projectItem in projectItems)
 				{
-					// Only classes at file level or inside namespaces are visited here; members of
-					// a class are not searched.
+					// Classes at file level, inside namespaces and nested inside other classes are
+					// visited here.
 					if (projectItem == null)
 						continue;
 				
@@ -149,6 +149,11 @@ namespace NationalInstruments.DAQmx.ComponentModel.Design
 						if (!FilteredClassesContains(filteredClasses, classElement))
 							filteredClasses.Add(classElement);
 					}
+
+					// Search the class members so nested classes are also filtered.
+					CodeElements classMemberElements = classElement.Members;
+					if (classMemberElements != null)
+						FilterClasses(classMemberElements, filter, filteredClasses);
 				}
 				else if (element is CodeNamespace)
 				{
