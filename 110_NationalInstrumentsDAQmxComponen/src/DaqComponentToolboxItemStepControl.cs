@@ -96,7 +96,7 @@ namespace NationalInstruments.DAQmx.ComponentModel.Design
                 Type type = service.GetType(typeName, false, false);
 
                 // Types that do not resolve still get a row, but with empty text and no sub-items,
-                // so sorting on columns 1 or 2 can index past their sub-items.
+                // which sort as empty text on columns 1 or 2.
                 if (type != null)
                 {
                     // Get component template information.
@@ -411,8 +411,8 @@ namespace NationalInstruments.DAQmx.ComponentModel.Design
                 ParameterCheck.ValidateNotNull(item1, "item1");
                 ParameterCheck.ValidateNotNull(item2, "item2");
 
-                string text1 = item1.SubItems[_sortColumn].Text;
-                string text2 = item2.SubItems[_sortColumn].Text;
+                string text1 = _sortColumn < item1.SubItems.Count ? item1.SubItems[_sortColumn].Text : string.Empty;
+                string text2 = _sortColumn < item2.SubItems.Count ? item2.SubItems[_sortColumn].Text : string.Empty;
 
                 // Culture-sensitive, case-sensitive comparison of the text in the chosen column.
                 return string.Compare(text1, text2);
