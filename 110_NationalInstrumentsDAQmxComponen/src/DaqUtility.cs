@@ -57,7 +57,10 @@ namespace NationalInstruments.DAQmx.ComponentModel.Design
 			Guid taskId = Guid.Empty;
 			// The match ignores case, so "Task1" and "task1" find the same entry; the first
 			// matching entry wins, and no match returns Guid.Empty.
-			foreach (QueryListItem qlistItem in GetMaxTaskQueryList())
+			QueryList queryList = GetMaxTaskQueryList();
+			if (queryList == null)
+				return taskId;
+			foreach (QueryListItem qlistItem in queryList)
 			{
 				if (String.Compare(qlistItem.Name, taskname, true) == 0)
 				{
