@@ -346,7 +346,7 @@ namespace NationalInstruments.DAQmx.ComponentModel.Design
             ParameterCheck.ValidateNotNull(baseClass, "baseClass");
 
             Project project = GetCurrentProject(provider);
-            string[] names1 = GetDerivedClassNamesInProject(project, baseClass);
+            string[] names1 = (project != null) ? GetDerivedClassNamesInProject(project, baseClass) : new string[0];
             string[] names2 = GetDerivedTypeNames(provider, baseClass, includeReferences);
 
             return MergeArrays(names1, names2);
