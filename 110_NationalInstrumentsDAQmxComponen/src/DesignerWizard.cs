@@ -691,7 +691,7 @@ namespace NationalInstruments.DAQmx.ComponentModel.Design
                     PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(wizard);
                     foreach (PropertyDescriptor pd in properties)
                     {
-                        if (pd.PropertyType == typeof(string))
+                        if (pd.PropertyType == typeof(string) && pd.Name != _pd.Name)
                         {
                             string existingValue = pd.GetValue(wizard) as string;
                             if (existingValue == newValue)
