@@ -122,9 +122,9 @@ namespace NationalInstruments.DAQmx.ComponentModel.Design
 
                 if (!string.IsNullOrEmpty(text))
                 {
-                    // This is measured from 0, not from e.Bounds.X: bitmap width plus padding on
+                    // This is measured from e.Bounds.X: bitmap width plus padding on
                     // both sides. For example, 16 + 3*2 = 22.
-                    int x = _componentBmp.Width + HorizontalItemPadding * 2;
+                    int x = e.Bounds.X + _componentBmp.Width + HorizontalItemPadding * 2;
                     // Vertically centres the text. For example, a 20-pixel row with a 13-pixel
                     // font gives y = Bounds.Y + 3 (integer division).
                     int y = e.Bounds.Y + (e.Bounds.Height - Font.Height) / 2;
