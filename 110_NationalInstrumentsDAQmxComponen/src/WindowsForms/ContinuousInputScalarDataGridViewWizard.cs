@@ -92,9 +92,9 @@ namespace NationalInstruments.DAQmx.ComponentModel.Design.WindowsForms
             // One new row per sample; inside it one text cell per channel, filled from
             // data[channel, sample].
             writer.WriteBeginForLoopWithArrayGetLength(sampleVariableName, dataVariableName, "1");
-            writer.WriteVariableDeclarationWithConstructor(Type.GetType("System.Windows.Forms.DataGridViewRow"), rowVariableName);
+            writer.WriteVariableDeclarationWithConstructor(typeof(DataGridViewRow), rowVariableName);
             writer.WriteBeginForLoopWithArrayGetLength(channelVariableName, dataVariableName, "0");
-            writer.WriteVariableDeclarationWithConstructor(Type.GetType("System.Windows.Forms.DataGridViewTextBoxCell"), cellVariableName);
+            writer.WriteVariableDeclarationWithConstructor(typeof(DataGridViewTextBoxCell), cellVariableName);
             writer.WritePropertySetWith2DArrayElement(cellVariableName, "Value", dataVariableName, channelVariableName, sampleVariableName);
             writer.WriteAddSingleObjectToCollectionInContainer(rowVariableName, "Cells", cellVariableName);
             writer.WriteEndForLoop();
