@@ -165,12 +165,12 @@ namespace NationalInstruments.DAQmx.ComponentModel.Design.WindowsForms
             writer.WriteBeginForLoopWithArrayGetLength(
                 loop1VariableName, dataVariableName, "1");
             writer.WriteVariableDeclarationWithConstructor(
-                Type.GetType("System.Windows.Forms.DataGridViewRow"), rowObjectName);
+                typeof(DataGridViewRow), rowObjectName);
 
             writer.WriteBeginForLoopWithArrayGetLength(
                 loop2VariableName, dataVariableName, "0");
             writer.WriteVariableDeclarationWithConstructor(
-                Type.GetType("System.Windows.Forms.DataGridViewTextBoxCell"),
+                typeof(DataGridViewTextBoxCell),
                 cellObjectName);
             writer.WritePropertySetWith2DArrayElement(cellObjectName,
                 "Value", dataVariableName, loop2VariableName,
