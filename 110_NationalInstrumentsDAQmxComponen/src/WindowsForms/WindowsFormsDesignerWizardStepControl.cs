@@ -45,8 +45,7 @@ namespace NationalInstruments.DAQmx.ComponentModel.Design.WindowsForms
             ParameterCheck.ValidateNotNull(wizard, "wizard");
 
             _wizard = wizard;
-            // The handler keeps this control subscribed to the wizard for as long as the wizard
-            // lives, because Dispose never unsubscribes it.
+            // The handler keeps this control subscribed to the wizard until Dispose unsubscribes it.
             _wizard.OptionChanged += new EventHandler<EventArgs>(OnWizardOptionChanged);
             // The property grid edits the wizard's options object directly. Edits raise
             // OptionChanged, which rebuilds the preview.
@@ -222,6 +221,11 @@ namespace NationalInstruments.DAQmx.ComponentModel.Design.WindowsForms
 
             if (disposing)
             {
+                if (_wizard != null)
+                {
+                    _wizard.OptionChanged -= new EventHandler<EventArgs>(OnWizardOptionChanged);
+                }
+
                 if (components != null)
                 {
                     components.Dispose();
