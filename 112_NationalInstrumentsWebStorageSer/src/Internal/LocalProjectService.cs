@@ -373,7 +373,7 @@ namespace NationalInstruments.Web.StorageServices.Internal
                                                    .ToList();
                 // Throws if path has no non-empty segment.
                 string item = pathComponents[pathComponents.Count - 1];
-                pathComponents.Remove(item);
+                pathComponents.RemoveAt(pathComponents.Count - 1);
                 string dir = String.Join("/", pathComponents.ToArray());
                 if (!iso.DirectoryExists(dir))
                 {
