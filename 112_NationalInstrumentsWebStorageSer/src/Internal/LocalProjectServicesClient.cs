@@ -27,6 +27,16 @@ namespace NationalInstruments.Web.StorageServices.Internal
 		private LocalProjectService _projectService;
 
 		/// <summary>
+		/// Guards <see cref="_lastIdTicks"/>.
+		/// </summary>
+		private static readonly object _idLock = new object();
+
+		/// <summary>
+		/// The tick value used for the most recently generated project ID.
+		/// </summary>
+		private static long _lastIdTicks;
+
+		/// <summary>
 		/// Initializes a new instance of the <see cref="LocalProjectServicesClient"/> class.
 		/// </summary>
 		/// <param name="clientArgs">The client args.</param>
@@ -87,8 +97,8 @@ namespace NationalInstruments.Web.StorageServices.Internal
 		{
 			// The ID is the current tick count plus the "Web" suffix, for example
 			// 634000000000000000 gives "634000000000000000Web". Two creations within the same tick
-			// would get the same ID.
-			string timestamp = DateTime.Now.Ticks.ToString(CultureInfo.InvariantCulture) + ProjectIDPostFix;
+			// get distinct, increasing tick values.
+			string timestamp = NextIdTicks().ToString(CultureInfo.InvariantCulture) + ProjectIDPostFix;
 			// The ID is written into the caller's metadata object synchronously, before the work
 			// is queued. This overwrites any ID the caller supplied.
 			metadata.Id = timestamp;
@@ -110,6 +120,19 @@ namespace NationalInstruments.Web.StorageServices.Internal
 					operation.PostOperationCompleted(new SendOrPostCallback((postState) => OnCreateProjectCompleted(
 						new CreateProjectCompletedEventArgs(timestamp, error, false, userState), callback)), state);
 				}));
+		}
+
+		/// <summary>
+		/// Returns the current tick count, or one more than the last value returned if that is not later.
+		/// </summary>
+		/// <returns>A tick value not returned before by this process.</returns>
+		private static long NextIdTicks()
+		{
+			lock (_idLock)
+			{
+				_lastIdTicks = Math.Max(DateTime.Now.Ticks, _lastIdTicks + 1);
+				return _lastIdTicks;
+			}
 		}
 
 		/// <summary>
