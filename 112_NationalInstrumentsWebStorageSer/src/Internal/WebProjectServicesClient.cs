@@ -70,7 +70,7 @@ namespace NationalInstruments.Web.StorageServices.Internal
                                                                                false, userState);
                     // Posting through the operation runs the completion handler on the context
                     // captured at line 35.
-                    op.Post(new SendOrPostCallback((obj) =>
+                    op.PostOperationCompleted(new SendOrPostCallback((obj) =>
                                                        {
                                                            OnGetProjectsForCurrentUserCompleted(args, callback);
                                                        }), null);
@@ -100,7 +100,7 @@ namespace NationalInstruments.Web.StorageServices.Internal
                                              
                                                  var args = new CreateProjectCompletedEventArgs(projectId, svcCompletedArgs.Error, false, userState);
 
-                                                 op.Post(new SendOrPostCallback(
+                                                 op.PostOperationCompleted(new SendOrPostCallback(
                                                                              (obj) =>
                                                                              {
                                                                                  OnCreateProjectCompleted(args, callback);
