@@ -102,13 +102,17 @@ namespace NationalInstruments.Web.StorageServices.Internal
             Stream result = null;
             Exception error = null;
 
-            // Every read of the same id returns the same stream instance, so its position carries
-            // over from earlier reads.
+            // Every read of the same id returns the same stream instance, rewound to the start
+            // before it is handed out.
             var doesExist= _entryMap.TryGetValue(id, out result);
 
             if (!doesExist)
             {
                 error = new FileNotFoundException();
+            }
+            else
+            {
+                result.Position = 0;
             }
 
             // When the id is missing, result is null and the error is FileNotFoundException.
