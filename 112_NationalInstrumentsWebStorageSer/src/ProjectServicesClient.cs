@@ -26,7 +26,7 @@ namespace NationalInstruments.Web.StorageServices
 		/// with or without an extension, in any folder. Callers lower-case the input first, because
 		/// the alternatives are lower case only.
 		/// </summary>
-		private static readonly Regex _reservedNameRegex = new Regex("^(([\\w\\- _]+/)*?(con|prn|aux|nul|com1|com2" +
+		private static readonly Regex _reservedNameRegex = new Regex("^(([\\w\\.\\- _]+/)*?(con|prn|aux|nul|com1|com2" +
 			"|com3|com4|com5|com6|com7|com8|com9|lpt1|lpt2|lpt3|lpt4|lpt5|lpt6|lpt7|lpt8|lpt9))(?<ext>\\.\\w{1,})?$");
 
 		/// <summary>Occurs when GetProjectsForCurrentUserAsync completes.</summary>
