@@ -180,9 +180,10 @@ namespace NationalInstruments
         /// </summary>
         ~Help2()
         {
-            // Only clears the stored pointer; no COM release happens here.
+            // Releases the stored site pointer and clears it.
             if (_site != IntPtr.Zero)
             {
+                Marshal.Release(_site);
                 _site = IntPtr.Zero;
             }
         }
@@ -333,7 +334,7 @@ namespace NationalInstruments
                                         // Version 7.0 takes help from HWDirectory plus "Help\",
                                         // although InstallDir must still exist for the version to
                                         // be considered.
-                                        if ( mstudioVersion == MStudio70Version )
+                                        if ( versionName.Text == MStudio70Version )
                                         {
                                             path = mstudioRoot.GetValue(HWInstallDirKey) as string;
                                             if ( path != null )
@@ -956,7 +957,8 @@ namespace NationalInstruments
 
         private bool IsAllowedPrefixForOtherZones(string locationURL)
         {
-            return locationURL.StartsWith("http://127.0.0.1")
+            Uri uri;
+            return (Uri.TryCreate(locationURL, UriKind.Absolute, out uri) && uri.Scheme == Uri.UriSchemeHttp && uri.Host == "127.0.0.1")
                 || locationURL.StartsWith("ms-help://") || locationURL.StartsWith("ms-xhelp://");
         }
 
@@ -965,6 +967,10 @@ namespace NationalInstruments
         // https://learn.microsoft.com/es-es/windows/win32/api/ocidl/nn-ocidl-iobjectwithsite
         void Win32.IObjectWithSite.SetSite(object pUnkSite)
         {
+            if (_site != IntPtr.Zero)
+            {
+                Marshal.Release(_site);
+            }
             if (pUnkSite != null)
             {
                 // Stored as a raw IUnknown pointer, which GetIUnknownForObject AddRef's; a null
@@ -1050,6 +1056,7 @@ namespace NationalInstruments
                             treatAsKey.SetValue("", FormattedGuid(NewGuid));
                         }
                     }
+                    key.Close();
                 }
             }
         }
