@@ -67,10 +67,10 @@ namespace NationalInstruments.X3.Plugins
             string canExecuteMemberName = string.Format("Can{0}", key);
             
             var methods = this.GetDeclaredMethods(this.commandTarget);
-            // Single throws unless exactly one method in the listing has the On name. The Can
-            // method is optional.
-            var executedMember = methods.Single(method => method.Name == executedMemberName);
-            var canExecuteMember = methods.SingleOrDefault(method => method.Name == canExecuteMemberName);
+            // First throws unless some method in the listing has the On name; the most derived
+            // declaration is listed first and wins. The Can method is optional.
+            var executedMember = methods.First(method => method.Name == executedMemberName);
+            var canExecuteMember = methods.FirstOrDefault(method => method.Name == canExecuteMemberName);
             value = new MethodInfoCommand(executedMember, canExecuteMember, this.commandTarget);
             this.state.Add(key, value);
 
@@ -88,7 +88,7 @@ namespace NationalInstruments.X3.Plugins
         /// </summary>
         private IEnumerable<MethodInfo> GetDeclaredMethods(Type typeInfo)
         {
-            foreach (var methodInfo in typeInfo.GetMethods())
+            foreach (var methodInfo in typeInfo.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly))
             {
                 yield return methodInfo;
             }
