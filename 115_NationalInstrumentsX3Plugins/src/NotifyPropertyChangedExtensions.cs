@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 
 namespace NationalInstruments.X3.Plugins
 {
@@ -60,6 +62,9 @@ namespace NationalInstruments.X3.Plugins
     /// </summary>
     public static class NotifyPropertyChangedExtensions
     {
+        private static readonly ConditionalWeakTable<INotifyPropertyChanged, List<Tuple<WeakReference, MethodInfo, PropertyChangedEventHandler>>> subscriptions =
+            new ConditionalWeakTable<INotifyPropertyChanged, List<Tuple<WeakReference, MethodInfo, PropertyChangedEventHandler>>>();
+
         /// <summary>
         /// Subcribes weakly to the PropertyChanged event.
         /// </summary>
@@ -68,18 +73,37 @@ namespace NationalInstruments.X3.Plugins
         public static void SubscribeWeak(this INotifyPropertyChanged source, PropertyChangedEventHandler handler)
         {
             // The publisher holds only the wrapper; the listener itself is referenced weakly.
-            source.PropertyChanged += new WeakPropertyChangedEventHandler(handler, source);
+            PropertyChangedEventHandler weakHandler = new WeakPropertyChangedEventHandler(handler, source);
+            var list = subscriptions.GetOrCreateValue(source);
+            lock (list)
+            {
+                list.RemoveAll(s => s.Item1 != null && !s.Item1.IsAlive);
+                list.Add(Tuple.Create(handler.Target == null ? null : new WeakReference(handler.Target), handler.Method, weakHandler));
+            }
+            source.PropertyChanged += weakHandler;
         }
 
         /// <summary>
-        /// Unsubscribes weakly from the PropertyChanged event.  This.....would
-        /// actually just end up garbage collecting.
+        /// Unsubscribes weakly from the PropertyChanged event.  This removes the
+        /// wrapper that SubscribeWeak added for the same handler.
         /// </summary>
         /// <param name="source"></param>
         /// <param name="handler"></param>
         public static void UnsubscribeWeak(this INotifyPropertyChanged source, PropertyChangedEventHandler handler)
         {
-            source.PropertyChanged -= new WeakPropertyChangedEventHandler(handler, source);
+            List<Tuple<WeakReference, MethodInfo, PropertyChangedEventHandler>> list;
+            if (!subscriptions.TryGetValue(source, out list))
+                return;
+            PropertyChangedEventHandler weakHandler;
+            lock (list)
+            {
+                int index = list.FindIndex(s => s.Item2 == handler.Method && ReferenceEquals(s.Item1 == null ? null : s.Item1.Target, handler.Target));
+                if (index < 0)
+                    return;
+                weakHandler = list[index].Item3;
+                list.RemoveAt(index);
+            }
+            source.PropertyChanged -= weakHandler;
         }
     }
 }
