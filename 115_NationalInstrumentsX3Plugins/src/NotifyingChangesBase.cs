@@ -97,7 +97,9 @@ namespace NationalInstruments.X3.Plugins
         public IEnumerable<NotifyingProperty> GetNotifyingProperties(bool declaredOnly = false)
         {
             var type = this.GetType();
-            var fields = type.GetFields(); 
+            var fields = declaredOnly
+                ? type.GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly)
+                : type.GetFields(); 
             return fields.Where(f => f.FieldType == typeof(NotifyingProperty)).Select(f => f.GetValue(this) as NotifyingProperty).ToArray();
         }
 
