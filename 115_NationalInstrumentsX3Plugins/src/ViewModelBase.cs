@@ -62,7 +62,7 @@ namespace NationalInstruments.X3.Plugins
             // defaults.
             var actualOptions = options ?? DefaultSetOptions;
 
-            base.Set(propertyExpression, value, options);
+            base.Set(propertyExpression, value, actualOptions);
 
             if(actualOptions.HasFlag(PropertySetOptions.UpdatesCanExecute))
             {
