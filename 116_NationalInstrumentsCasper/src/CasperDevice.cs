@@ -358,6 +358,7 @@ namespace NationalInstruments.Casper
 		
 		internal Boolean RemoveTransport(IDeviceTransport transport)
 		{
+			lock (_allowableTransports)
 			lock (_transports)
 			{
                 if (_transports.Contains(transport))
@@ -404,9 +405,8 @@ namespace NationalInstruments.Casper
                 {
                     _sequenceID++;
                 } while (_pendingResponses.ContainsKey(_sequenceID));
+                return _sequenceID;
             }
-            
-            return _sequenceID;
 		}
 		
 		
@@ -434,10 +434,14 @@ namespace NationalInstruments.Casper
 			{
 				if (requestResponse)
 				{
-					pendingResponse.Event.Set();
+					lock (_pendingResponses)
+					{
+						_pendingResponses.Remove(sequenceId);
+					}
 					// On failure the waiter is released at once, and the error code's name becomes
 					// the exception message.
 					pendingResponse.Status = new System.IO.IOException(String.Empty + result);
+					pendingResponse.Event.Set();
 				}
 			}
 
