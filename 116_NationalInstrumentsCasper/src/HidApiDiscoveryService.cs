@@ -203,6 +203,8 @@ namespace NationalInstruments.Casper
                 if (knownTransports == null)
                     return;
 
+                lock (knownTransports)
+                {
                 foreach (var ev3 in TheEv3s)
                 {
                     HidApiTransport transport = null;
@@ -241,6 +243,7 @@ namespace NationalInstruments.Casper
                             candidate.Dispose();
                         }
                     }
+                }
                 }
             }
             finally
