@@ -192,6 +192,7 @@ namespace NationalInstruments.Casper
         {
             int written = 0;
             int read = 0;
+            byte[] input = null;
 
             // This state check runs outside the lock, so a concurrent Disable can still close the
             // handle before the lock is taken.
@@ -245,6 +246,7 @@ namespace NationalInstruments.Casper
                 // The read happens even when every write failed. Replies have no report ID byte,
                 // so the length sits at offset 0.
                 read = HidApiNativeMethods.hid_read_timeout(_deviceHandle, _inputBuffer, (UIntPtr)_inputBuffer.Length, ReadTimeout);
+                input = (byte[])_inputBuffer.Clone();
             }
 
             // A reply must be longer than the 4-byte length and sequence header. A timeout (0)
@@ -253,12 +255,12 @@ namespace NationalInstruments.Casper
             {
                 // The length field includes the 2 sequence bytes. For example, a field of 12 gives
                 // 10 payload bytes copied from offset 4.
-                int size = BitConverter.ToInt16(_inputBuffer, 0) - 2;
-                if (size < 0 || size > MaxMessageSize)  // Workaround for a received message size that is out of bounds.
+                int size = BitConverter.ToInt16(input, 0) - 2;
+                if (size < 0 || size > MaxMessageSize || size > read - 4)  // Workaround for a received message size that is out of bounds.
                 {
                     X3Log.DebugLog.WriteLine("USB:Message Size received out of bounds: " + size);
                     X3Log.DebugLog.WriteLine("USB:  Sent Buffer: " + Environment.NewLine + (String.Join(", ", _outputBuffer)));
-                    X3Log.DebugLog.WriteLine("USB:  Rcvd Buffer: " + Environment.NewLine + (String.Join(", ", _inputBuffer)));
+                    X3Log.DebugLog.WriteLine("USB:  Rcvd Buffer: " + Environment.NewLine + (String.Join(", ", input)));
                     // Disable sets Disabled, and Broken is set after it so that Revive won't make
                     // this transport Available again.
                     Disable();  // don't return a broken transport again
@@ -266,30 +268,30 @@ namespace NationalInstruments.Casper
                     return CasperErrorCode.TransportUnavailable;
                 }
 
-                short sequence = BitConverter.ToInt16(_inputBuffer, 2);
+                short sequence = BitConverter.ToInt16(input, 2);
                 var outputBuffer = new byte[size];
                 try
                 {
-                    // Only 1021 bytes follow offset 4, so a size of 1022..1024 passes the bound
-                    // check above and throws here.
-                    Array.ConstrainedCopy(_inputBuffer, 4, outputBuffer, 0, size);
+                    // The bound check above keeps size within the bytes read after offset 4.
+                    Array.ConstrainedCopy(input, 4, outputBuffer, 0, size);
                 }
                 catch (ArgumentException ex)
                 {
                     X3Log.DebugLog.WriteLine("Constrained Copy Failed.");
-                    X3Log.DebugLog.WriteLine("      InputBuffer Length: " + _inputBuffer.Length);
+                    X3Log.DebugLog.WriteLine("      InputBuffer Length: " + input.Length);
                     X3Log.DebugLog.WriteLine("      Message Length: " + outputBuffer.Length);
                     X3Log.DebugLog.WriteLine("      Message Size: " + size);
                     X3Log.DebugLog.WriteLine("      State: " + State);
                     X3Log.DebugLog.ReportError(ex, "Constrained Copy Failed");
-                    State = DeviceTransportStatus.Disabled; //Constrained copy failed, disable.
+                    Disable(); //Constrained copy failed, disable.
                     return CasperErrorCode.TransportUnavailable;
                 }
                 Parent.MessageReceived(outputBuffer, sequence, this);
             }
 
             //Clear the buffer before the next transmission.
-            Array.Clear(_outputBuffer, 1, buffer.Length + 4);
+            lock (_connectionMutex)
+                Array.Clear(_outputBuffer, 1, buffer.Length + 4);
 
             // Only -1 from either the write or the read counts as a failure, and it closes the
             // connection.
