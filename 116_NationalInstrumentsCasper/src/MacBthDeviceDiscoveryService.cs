@@ -123,9 +123,9 @@ namespace NationalInstruments.Casper
             {
                 for (int i = 0; i < count; i++)
                 {
-                    // Each name takes a fixed 20-byte slot, and any padding within the slot is
-                    // kept in the string.
-                    string name = System.Text.Encoding.UTF8.GetString(nameBuffer, i*20, 20);
+                    // Each name takes a fixed 20-byte slot, and trailing zero padding within the
+                    // slot is removed from the string.
+                    string name = System.Text.Encoding.UTF8.GetString(nameBuffer, i*20, 20).TrimEnd('\0');
                     byte[] macAddr = new byte[6];
                     Array.Copy(deviceAddresses, i * 6, macAddr, 0, 6);
                     OnDiscover(macAddr, name);
@@ -154,8 +154,8 @@ namespace NationalInstruments.Casper
 
         private static bool Supported(IEnumerable<string> transports)
         {
-            // Null means all transport types. A list that doesn't contain "BTH" is rejected.
-            return transports == null || transports.Contains(MacBthDeviceDiscoveryService._transportIdentifier);
+            // Null or empty means all transport types. A non-empty list that doesn't contain "BTH" is rejected.
+            return transports == null || !transports.Any() || transports.Contains(MacBthDeviceDiscoveryService._transportIdentifier);
         }
 
         private void OnDiscover(byte[] deviceAddress, string deviceName)
