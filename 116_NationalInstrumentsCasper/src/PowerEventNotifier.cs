@@ -145,7 +145,7 @@ namespace NationalInstruments.Casper {
 					i = PowerNativeMethods.IOAllowPowerChange(_rootPort, messageArgument);
 
 					break;
-				case 0xE0000320:
+				case 0xE0000270:
 					X3Log.DebugLog.WriteLine("Power Management Event: Allow Power Change");
 					i = PowerNativeMethods.IOAllowPowerChange(_rootPort, messageArgument);
 					break;
@@ -174,11 +174,12 @@ namespace NationalInstruments.Casper {
 
 		private bool _disposed;
 		/// <summary>
-		/// Runs from Dispose and from the finalizer; DestroyHandler runs on both paths.
+		/// Runs from Dispose and from the finalizer; DestroyHandler runs only on the Dispose path.
 		/// </summary>
 		private void Dispose(bool freeManagedObjectsAlso) {
 			if (!_disposed) {
 				if (freeManagedObjectsAlso) {
+					DestroyHandler();
 					//Free managed objects here
 					if (_notifierPortRef != null) {
 						_notifierPortRef.Dispose();
@@ -186,7 +187,6 @@ namespace NationalInstruments.Casper {
 					
 				}
 				//Free unmanaged objects here
-				DestroyHandler();
 			}
 			_disposed = true;
 		}
