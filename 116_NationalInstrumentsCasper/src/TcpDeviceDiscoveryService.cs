@@ -140,6 +140,7 @@ namespace NationalInstruments.Casper
 			IPEndPoint address = new IPEndPoint(ipAddress, tcpport);
 
 			//Don't create duplicates of devices
+			lock (_announcedTransports)
 			foreach (var kvp in this._announcedTransports)
 			{
 				if (kvp.Value.SerialNumber == serial && Object.Equals(kvp.Value.Address, address))
