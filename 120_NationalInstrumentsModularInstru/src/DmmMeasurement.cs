@@ -478,14 +478,12 @@ namespace NationalInstruments.ModularInstruments.SelbeDor
         /// of the RunWorkerCompletedEventArgs class.</para></param>
         public void FetchMultiPointAsync(PrecisionTimeSpan maximumTime, object userState)
         {
-            // The point count comes from the acquisition backlog that ReadStatus reports, not from
-            // the trigger and sample counts.
+            // The point count comes from the trigger and sample counts, as in FetchMultiPoint.
             int pointsToFetch;
 
-            ReadStatus(out pointsToFetch);
+            // pointsToFetch = Property - TriggerCount * Property - SampleCount
+            pointsToFetch = Session.Trigger.MultiPoint.TriggerCount * Session.Trigger.MultiPoint.SampleCount;
 
-            // A backlog of zero fails the positive check in the overload below, so this throws on
-            // the calling thread instead of raising the event.
             FetchMultiPointAsync(maximumTime, pointsToFetch, userState);
         }
         
@@ -1221,7 +1219,10 @@ namespace NationalInstruments.ModularInstruments.SelbeDor
         {
             // Disposing the manager makes later access through CallbackManager throw and stops the
             // async paths from raising events.
-            CallbackManager.Dispose();
+            lock (Session.DmmLock)
+            {
+                CallbackManager.Dispose();
+            }
         }
                         
         private void Dispose(bool disposing)
