@@ -470,8 +470,14 @@ namespace NationalInstruments.ModularInstruments.SelbeDor
                 driverLock = Session.DriverUtility.Lock();
                 // Both counts are checked after the lock is taken, so a rejected call still
                 // releases the lock in the finally block.
-                DmmParameterCheck.ValidateIsPositive(triggerCount, "triggerCount");
-                DmmParameterCheck.ValidateIsPositive(sampleCount, "sampleCount");
+                if (triggerCount != -1)
+                {
+                    DmmParameterCheck.ValidateIsPositive(triggerCount, "triggerCount");
+                }
+                if (sampleCount != -1)
+                {
+                    DmmParameterCheck.ValidateIsPositive(sampleCount, "sampleCount");
+                }
 
                 // PrecisionTimeSpan.MaxValue is the sentinel here and is sent to the driver as
                 // -1.0 instead of its huge seconds value.
