@@ -390,9 +390,8 @@ namespace NationalInstruments.ModularInstruments.SelbeDor
                 }
                 service.RequestBuffer(totalPointsRead);
                 DmmUtility.InsertWaveformInformation(reading, 1d / Rate, Session.MeasurementFunction.ToString());
-                // Unlike the fetch variant, this reports Attributes rather than Timing as the
-                // change type.
-                service.OnChanged(new WaveformChangedEventArgs<double>(reading, 0, totalPointsRead, WaveformChangeType.Data | WaveformChangeType.Attributes));
+                // Like the fetch variant, this reports Data and Timing as the change type.
+                service.OnChanged(new WaveformChangedEventArgs<double>(reading, 0, totalPointsRead, WaveformChangeType.Data | WaveformChangeType.Timing));
                 return reading;
             }
             finally
