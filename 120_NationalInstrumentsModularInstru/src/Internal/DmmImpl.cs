@@ -745,7 +745,7 @@ namespace NationalInstruments.ModularInstruments.SelbeDor.Internal
             if (bufferSize > 0)
             {
                 StringBuilder errorDescriptionSB = new StringBuilder(bufferSize);
-                DmmNativeMethods.GetErrorMessage(this.HandleValue, errorCode, bufferSize, errorDescriptionSB);
+                DmmNativeMethods.GetErrorMessage(0u, errorCode, bufferSize, errorDescriptionSB);
 
                 return errorDescriptionSB.ToString();
             }
