@@ -93,7 +93,7 @@ namespace NationalInstruments.VI.HierarchyViewer.Design
 
         private void HighlightNode(Envoy envoy)
         {
-            var hierarchyDiagram = HierarchyDefinition.RootDiagram;
+            var hierarchyDiagram = HierarchyDefinition?.RootDiagram;
             if (hierarchyDiagram == null || ActiveEditControl == null) return;
 
             // Nodes are matched by the envoy's absolute qualified name. If no node matches,
