@@ -29,14 +29,14 @@ namespace NationalInstruments.VI.HierarchyViewer.Design
             }
         }
 
-        public static Envoy GetPreferredEnvoyFromCommandParameter(ICommandParameter parameter)
+        public static Envoy GetPreferredEnvoyFromCommandParameter(this ICommandParameter parameter)
         {
             // A parameter that is not an Envoy gives null rather than an exception.
             var envoy = parameter.Parameter as Envoy;
             return envoy?.GetPreferredEnvoy();
         }
 
-        public static Envoy GetParentEnvoy(Envoy envoy)
+        public static Envoy GetParentEnvoy(this Envoy envoy)
         {
             var targetScopeService = envoy.GetOwningTrueTargetScope();
             // The target's default build spec envoy is preferred. The target's own envoy is used
