@@ -487,7 +487,7 @@ namespace NationalInstruments.UI.Internal.Design
         {
             // Intensity annotations are previewed over an intensity plot so the sample matches the
             // graph type they belong to.
-            if (Instance is IntensityAnnotation)
+            if (DesignUtility.GetInstanceOfType(Instance, typeof(IntensityAnnotation)) is IntensityAnnotation)
             {
                 using (IntensityXAxis xAxis = new IntensityXAxis())
                 using (IntensityYAxis yAxis = new IntensityYAxis())
@@ -559,9 +559,9 @@ namespace NationalInstruments.UI.Internal.Design
 
             using (Brush captionBackground = new SolidBrush(CaptionBackColor))
             using (Brush captionForeGround = new SolidBrush(CaptionForeColor))
+            using (StringFormat stringFormat = new StringFormat(StringFormat.GenericTypographic))
             {
                 Font font = CaptionFont;
-                StringFormat stringFormat = new StringFormat(StringFormat.GenericTypographic);
                 // GenericTypographic is used so the measured size carries no extra padding, which
                 // keeps the background box tight around the text.
                 SizeF stringSize = g.MeasureString(PreviewCaption, font, arrowTip, stringFormat);
