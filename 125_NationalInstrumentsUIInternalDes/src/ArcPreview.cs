@@ -356,10 +356,12 @@ namespace NationalInstruments.UI.Internal.Design
 			float xPos = GetLabelXPosition(position, bounds, labelSize);
 			float yPos = GetLabelYPosition(position, bounds, labelSize);
 
-			StringFormat format = new StringFormat();
-			format.Alignment = format.LineAlignment = StringAlignment.Center;
-			RectangleF labelRect = new RectangleF(xPos, yPos, labelSize, labelSize);
-			g.DrawString(label, this.Font, LabelBrush, labelRect, format);
+			using(StringFormat format = new StringFormat())
+			{
+				format.Alignment = format.LineAlignment = StringAlignment.Center;
+				RectangleF labelRect = new RectangleF(xPos, yPos, labelSize, labelSize);
+				g.DrawString(label, this.Font, LabelBrush, labelRect, format);
+			}
 		}
 
 		private static void DrawLabelTick(Graphics g, RectangleF bounds, LabelPosition position)
@@ -396,8 +398,11 @@ namespace NationalInstruments.UI.Internal.Design
 
 			using(Pen arrowPen = new Pen(SystemColors.WindowText))
 			{
-				arrowPen.CustomEndCap = new AdjustableArrowCap(ArrowHeadSize, ArrowHeadSize, false);
-				g.DrawArc(arrowPen, bounds, -this.StartAngle, -this.SweepAngle);
+				using(AdjustableArrowCap arrowCap = new AdjustableArrowCap(ArrowHeadSize, ArrowHeadSize, false))
+				{
+					arrowPen.CustomEndCap = arrowCap;
+					g.DrawArc(arrowPen, bounds, -this.StartAngle, -this.SweepAngle);
+				}
 			}
 		}
 
@@ -471,9 +476,11 @@ namespace NationalInstruments.UI.Internal.Design
 			path.AddRectangle(hitBufferRect);
 
 			// Rotate the path.
-			Matrix rotateMatrix = new Matrix();
-			rotateMatrix.RotateAt(-angle, center);
-			path.Transform(rotateMatrix);
+			using(Matrix rotateMatrix = new Matrix())
+			{
+				rotateMatrix.RotateAt(-angle, center);
+				path.Transform(rotateMatrix);
+			}
 
 			return path;
 		}
