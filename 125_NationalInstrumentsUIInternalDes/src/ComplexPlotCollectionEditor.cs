@@ -53,7 +53,8 @@ namespace NationalInstruments.UI.Internal.Design
 		{
 			// Items that do not derive from ComplexPlot pass through unchanged, and no axes are
 			// assigned to them.
-			ComplexPlot plot = base.CreateInstance(itemType) as ComplexPlot;
+			object created = base.CreateInstance(itemType);
+			ComplexPlot plot = created as ComplexPlot;
 
             if (plot != null)
             {
@@ -79,7 +80,7 @@ namespace NationalInstruments.UI.Internal.Design
                     }
                 }
             }
-			return plot;
+			return created;
 		}
 
         /// <summary>
