@@ -104,10 +104,33 @@ namespace NationalInstruments.UI.Internal.Design
 		/// <param name="provider">The context</param>
 		public virtual void Format(IComponent component, ICollection associatedComponents, IServiceProvider provider)
 		{
-			// Every browsable, serializable property is reset first, because the empty collection
-			// excludes nothing; then the preset is applied with an empty reset list.
-			ResetValues(component, PropertyDescriptorCollection.Empty);
-			Format(component, associatedComponents, provider, new List<PropertyDescriptorTargetAggregate>());
+			IDesignerHost host = (provider != null) ? provider.GetService(typeof(IDesignerHost)) as IDesignerHost : null;
+			IComponentChangeService ccs = (provider != null) ? provider.GetService(typeof(IComponentChangeService)) as IComponentChangeService : null;
+			// The resets and the preset share one transaction and change notification, so they
+			// form a single undo operation.
+			DesignerTransaction autoFormatTransaction = (host != null) ? host.CreateTransaction(AutoFormatTransactionName) : null;
+			try
+			{
+				if (ccs != null)
+					RaiseComponentChangeServiceEvents(ccs, component, associatedComponents, ChangeAction.Changing);
+				// Every browsable, serializable property is reset first, because the empty collection
+				// excludes nothing; then the preset is applied with an empty reset list.
+				ResetValues(component, PropertyDescriptorCollection.Empty);
+				Format(component, associatedComponents, provider, new List<PropertyDescriptorTargetAggregate>());
+			}
+			catch
+			{
+				if (autoFormatTransaction != null)
+					autoFormatTransaction.Cancel();
+				throw;
+			}
+			finally
+			{
+				if (ccs != null)
+					RaiseComponentChangeServiceEvents(ccs, component, associatedComponents, ChangeAction.Changed);
+				if ((autoFormatTransaction != null) && (!autoFormatTransaction.Canceled))
+					autoFormatTransaction.Commit();
+			}
 		}
 
 		/// <summary>
@@ -365,7 +388,7 @@ namespace NationalInstruments.UI.Internal.Design
 					foreach (PropertyDescriptor pd in typeConverter.GetProperties(associatedComponent))
 					{
 						if (UnsitedObjectProvider.IsUnsitedObjectProvider(pd.GetValue(associatedComponent)))
-							RaiseComponentChangeServiceEvent(ccs, pd, action);
+							RaiseComponentChangeServiceEvent(ccs, pd.GetValue(associatedComponent), action);
 					}
 				}
 			}
