@@ -129,6 +129,7 @@ namespace NationalInstruments.UI.Internal.Design
 		/// </summary>
 		protected override void OnLoad(EventArgs e)
 		{
+			base.OnLoad(e);
 			if (_defaultFormatter != null)
 			{
 				_formatString.Text = _defaultFormatter.Format;
@@ -438,7 +439,7 @@ namespace NationalInstruments.UI.Internal.Design
 				string text = _sampleValue.Text.Trim();
 				_currentValue = ElapsedTimeHelper.Parse(text, System.Globalization.CultureInfo.CurrentCulture );
 				UpdateFormatCategoryItemsPreview(_currentValue);
-				UpdatePreview(_currentValue);
+				OnFormatStringTextChanged(sender, e);
 			}
 			catch (FormatException ex)
 			{
