@@ -456,6 +456,7 @@ namespace NationalInstruments.UI.Internal.Design
         /// </summary>
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
             foreach (FormatStringMode mode in m_formatStringModeCollection)
             {
                 m_formatMode.Items.Add(mode);
@@ -692,6 +693,10 @@ namespace NationalInstruments.UI.Internal.Design
                 if (components != null)
                 {
                     components.Dispose();
+                }
+                if (m_error != null)
+                {
+                    m_error.Dispose();
                 }
             }
             base.Dispose(disposing);
