@@ -812,6 +812,7 @@ namespace NationalInstruments.UI.Internal.Design
 				}
 
 				g.FillRectangle(brush, rectangle);
+				brush.Dispose();
 			}
 
 			// Handle the special case of a 1 color color map
@@ -1205,9 +1206,9 @@ namespace NationalInstruments.UI.Internal.Design
 
 		private void OnEditItemPanelPaint(object sender, PaintEventArgs e)
 		{
-			// The panel's border is drawn around the clip rectangle, minus one pixel on width and
+			// The panel's border is drawn around the panel's client area, minus one pixel on width and
 			// height so the right and bottom edges stay visible.
-			e.Graphics.DrawRectangle(new Pen(EditItemPanelBorderColor), e.ClipRectangle.X, e.ClipRectangle.Y, e.ClipRectangle.Width - 1, e.ClipRectangle.Height - 1);
+			e.Graphics.DrawRectangle(new Pen(EditItemPanelBorderColor), 0, 0, _editItemPanel.ClientSize.Width - 1, _editItemPanel.ClientSize.Height - 1);
 		}
 
 		private void OnColorMapItemsPanelLeave(object sender, EventArgs e)
@@ -1450,6 +1451,7 @@ namespace NationalInstruments.UI.Internal.Design
 			_highColorButton.BackColor = ColorScaleElement.DefaultHighColor;
 
 			_interpolateCheckBox.Checked = true;
+			_colorScaleElement.InterpolateColor = DefaultColorScaleInterpolation;
 			_colorScaleElement.ScaleType = DefaultScaleType;
 			SetScaleTypeComboBox();
 
