@@ -31,18 +31,23 @@ namespace NationalInstruments.UI.Internal.Design
             // serializer registered for that type of object.  Since System.Windows.Forms.Cursor has an associated
             // serializer we need to change the TypeConverter to ensure that a CodeDomSerializer for a Cursor
             // is never built. 
-            TypeConverter oldConverter = TypeDescriptor.GetConverter(typeof(Cursor));
             // AddAttributes registers the override for every Cursor lookup through TypeDescriptor,
             // so it must be undone once serialization ends.
-            TypeDescriptor.AddAttributes(typeof(Cursor), new Attribute[] { new TypeConverterAttribute(typeof(MouseCursorConverter)) });
+            TypeDescriptionProvider provider = TypeDescriptor.AddAttributes(typeof(Cursor), new Attribute[] { new TypeConverterAttribute(typeof(MouseCursorConverter)) });
 
-            // If base.Serialize throws, the restore below is skipped and MouseCursorConverter
-            // stays registered for Cursor.
-            object retVal = base.Serialize(manager, value);
-
-            // Restores the converter type found before the swap so later Cursor conversions
-            // outside this serializer behave as before.
-            TypeDescriptor.AddAttributes(typeof(Cursor), new Attribute[] { new TypeConverterAttribute(oldConverter.GetType()) });
+            // Even if base.Serialize throws, the override is removed below so that
+            // MouseCursorConverter does not stay registered for Cursor.
+            object retVal;
+            try
+            {
+                retVal = base.Serialize(manager, value);
+            }
+            finally
+            {
+                // Removes the override so later Cursor conversions
+                // outside this serializer behave as before.
+                TypeDescriptor.RemoveProvider(provider, typeof(Cursor));
+            }
 
             return retVal;
         }
