@@ -226,8 +226,11 @@ namespace NationalInstruments.UI.Internal.Design
                 }
             }
             _interactionMouseCursorsListView.Invalidate();
-            // Requires a selected list item, because SelectedItems[0] is read.
-            _cursorComboBox.SelectedItem = GetCursor(_interactionMouseCursorsListView.SelectedItems[0].Text);
+            // The combo box is updated only when a list item is selected, because SelectedItems[0] is read.
+            if (_interactionMouseCursorsListView.SelectedItems.Count > 0)
+            {
+                _cursorComboBox.SelectedItem = GetCursor(_interactionMouseCursorsListView.SelectedItems[0].Text);
+            }
             _resetAllButton.Enabled = false;
             _useDefaultButton.Enabled = false;
         }
@@ -418,12 +421,13 @@ namespace NationalInstruments.UI.Internal.Design
         /// </summary>
         private void InitializePropertyDescriptorCollection()
         {
-            _properties = TypeDescriptor.GetProperties(_interactionMouseCursors);
-            foreach (PropertyDescriptor pd in _properties)
+            PropertyDescriptorCollection allProperties = TypeDescriptor.GetProperties(_interactionMouseCursors);
+            _properties = new PropertyDescriptorCollection(null);
+            foreach (PropertyDescriptor pd in allProperties)
             {
-                if (!pd.IsBrowsable || (pd.PropertyType != typeof(Cursor) && pd.PropertyType != typeof(string)))
+                if (pd.IsBrowsable && (pd.PropertyType == typeof(Cursor) || pd.PropertyType == typeof(string)))
                 {
-                    _properties.Remove(pd);
+                    _properties.Add(pd);
                 }
             }
             if (_properties[0].PropertyType == typeof(Cursor))
@@ -476,7 +480,7 @@ namespace NationalInstruments.UI.Internal.Design
                 propVal = pd.GetValue(_interactionMouseCursors);
                 // Contains uses Equals, so a value already present as a standard choice is not
                 // added twice.
-                if (!_cursorComboBox.Items.Contains(propVal))
+                if (propVal != null && !_cursorComboBox.Items.Contains(propVal))
                 {
                     _cursorComboBox.Items.Add(propVal);
                 }
@@ -551,6 +555,7 @@ namespace NationalInstruments.UI.Internal.Design
             StringFormat dnFormat = new StringFormat();
             dnFormat.Alignment = StringAlignment.Near;
             e.Graphics.DrawString(e.Item.Text, _interactionMouseCursorsListView.Font, textBrush, displayNameBounds, dnFormat);
+            dnFormat.Dispose();
             
             if (cursor != null)
             {
@@ -571,6 +576,7 @@ namespace NationalInstruments.UI.Internal.Design
                 cnFormat.Alignment = StringAlignment.Far;
                 cnFormat.Trimming = StringTrimming.EllipsisCharacter;
                 e.Graphics.DrawString(cursorName, _interactionMouseCursorsListView.Font, textBrush, customNameBounds, cnFormat);
+                cnFormat.Dispose();
             }
         }
 
