@@ -94,7 +94,7 @@ namespace NationalInstruments.UI.Internal.Design
         {
             LegendDesigner controlDesigner = null;
             IDesignerHost host = this.GetService(typeof(IDesignerHost)) as IDesignerHost;
-            if (host != null)
+            if (host != null && this.LegendItem.Owner != null)
             { controlDesigner = host.GetDesigner(this.LegendItem.Owner) as LegendDesigner; }
 
             return controlDesigner;
