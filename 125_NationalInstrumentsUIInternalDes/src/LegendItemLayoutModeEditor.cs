@@ -159,9 +159,7 @@ namespace NationalInstruments.UI.Internal.Design
                         // the divider is 21 * 6 = 126 pixels long.
                         horizontalOffset = bounds.Width / HorizontalDivisions;
                         verticalOffset = bounds.Height / VerticalDivisions;
-                        // The X uses bounds.Width with no bounds.X, so the arrow head sits one
-                        // offset from the right edge only when bounds.X is 0.
-                        center = new PointF(bounds.Width - horizontalOffset, bounds.Y + verticalOffset);
+                        center = new PointF(bounds.X + bounds.Width - horizontalOffset, bounds.Y + verticalOffset);
                         // The divider spans all divisions but the first and last, ending where the
                         // arrow head is placed.
                         divider = new Rectangle(new Point(bounds.X + horizontalOffset, bounds.Y + verticalOffset), new Size(horizontalOffset * (HorizontalDivisions - 2), ArrowLineWidth));
@@ -172,7 +170,7 @@ namespace NationalInstruments.UI.Internal.Design
                         // For a height of 100, verticalOffset = 20 and the vertical divider is 20
                         // * 3 = 60 pixels tall.
                         verticalOffset = bounds.Height / divisor;
-                        center = new PointF(bounds.X + horizontalOffset, bounds.Height - verticalOffset);
+                        center = new PointF(bounds.X + horizontalOffset, bounds.Y + bounds.Height - verticalOffset);
                         divider = new Rectangle(new Point(bounds.X + horizontalOffset, bounds.Y + verticalOffset), new Size(ArrowLineWidth, verticalOffset * (divisor - 2)));
                         // A 270 degree turn points the arrow down to match the top-to-bottom
                         // layout.
@@ -219,7 +217,7 @@ namespace NationalInstruments.UI.Internal.Design
                         // * 4 = 12 pixels wide.
                         horizontalOffset = bounds.Width / PreviewHorizontalDivisions;
                         verticalOffset = bounds.Height / PreviewVerticalDivisions;
-                        center = new PointF(bounds.Width - horizontalOffset, bounds.Y + verticalOffset);
+                        center = new PointF(bounds.X + bounds.Width - horizontalOffset, bounds.Y + verticalOffset);
                         divider = new Rectangle(new Point(bounds.X + horizontalOffset, bounds.Y + verticalOffset), new Size(horizontalOffset * (PreviewHorizontalDivisions - 2), PreviewArrowLineWidth));
                         break;
                     case LegendItemLayoutMode.TopToBottom:
@@ -227,7 +225,7 @@ namespace NationalInstruments.UI.Internal.Design
                         // way across and spans four of six height divisions.
                         horizontalOffset = bounds.Width / PreviewVerticalDivisions;
                         verticalOffset = bounds.Height / PreviewHorizontalDivisions;
-                        center = new PointF(bounds.X + horizontalOffset, bounds.Height - verticalOffset);
+                        center = new PointF(bounds.X + horizontalOffset, bounds.Y + bounds.Height - verticalOffset);
                         divider = new Rectangle(new Point(bounds.X + horizontalOffset, bounds.Y + verticalOffset), new Size(PreviewArrowLineWidth, verticalOffset * (PreviewHorizontalDivisions - 2)));
                         // Rotates the arrow to point down for the top-to-bottom layout.
                         rotate = 270f;
