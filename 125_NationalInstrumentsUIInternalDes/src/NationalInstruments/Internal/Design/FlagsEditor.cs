@@ -111,9 +111,9 @@ namespace NationalInstruments.Internal.Design
 				// Skip None.
 				if (value != 0)
 				{
-					// A member is checked if it shares any bit with the current value. So a
-					// composite member 3 shows checked when only 1 is set.
-					flagsList.Items.Add(name, ((currentValue & value) != 0));
+					// A member is checked if all its bits are set in the current value. So a
+					// composite member 3 shows unchecked when only 1 is set.
+					flagsList.Items.Add(name, ((currentValue & value) == value));
 				}
 			}
 
