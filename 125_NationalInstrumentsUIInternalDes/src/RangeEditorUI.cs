@@ -73,6 +73,8 @@ namespace NationalInstruments.UI.Internal.Design
             {
                 _textboxMinimum.Text = DefaultBound.ToString();
                 _textboxMaximum.Text = DefaultBoundDelta.ToString();
+                _minimum = minimum;
+                _maximum = maximum;
                 return;
             }
             else if (Double.IsNegativeInfinity(minimum))
@@ -118,6 +120,9 @@ namespace NationalInstruments.UI.Internal.Design
             {
                 _textboxMaximum.Text = maximum.ToString();
             }
+
+            _minimum = minimum;
+            _maximum = maximum;
         }
 
         /// <summary>
@@ -145,7 +150,8 @@ namespace NationalInstruments.UI.Internal.Design
         {
             this._labelMinimum = new System.Windows.Forms.Label();
             this._labelMaximum = new System.Windows.Forms.Label();
-            this._errorProvider = new System.Windows.Forms.ErrorProvider();
+            this.components = new System.ComponentModel.Container();
+            this._errorProvider = new System.Windows.Forms.ErrorProvider(this.components);
             this._labelSeparator = new System.Windows.Forms.Label();
             this._textboxMinimum = new System.Windows.Forms.TextBox();
             this._textboxMaximum = new System.Windows.Forms.TextBox();
@@ -268,7 +274,7 @@ namespace NationalInstruments.UI.Internal.Design
         /// Validates on every keystroke so the bounds and error icon stay current. A new
         /// CancelEventArgs is used, so a failed parse here does not block focus changes.
         /// </summary>
-        private void OnTextChanged(object sender, EventArgs e)
+        protected void OnTextChanged(object sender, EventArgs e)
         {
             // Do not Cancel the Validating event at the begining of the text editing
             CancelEventArgs ce = new CancelEventArgs();

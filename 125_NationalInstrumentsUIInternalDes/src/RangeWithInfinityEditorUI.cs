@@ -183,6 +183,11 @@ namespace NationalInstruments.UI.Internal.Design
         /// </summary>
         private void OnChoiceMinimumValueClick(object sender, MouseEventArgs e)
         {
+            // An infinite minimum was never parsed from the placeholder the box shows, so it is now.
+            if (Double.IsNegativeInfinity(base.Minimum))
+            {
+                OnTextChanged(_textboxMinimum, EventArgs.Empty);
+            }
             SyncMinimumValueUI(false);
         }
 
@@ -193,6 +198,10 @@ namespace NationalInstruments.UI.Internal.Design
 
         private void OnChoiceMaximumValueClick(object sender, MouseEventArgs e)
         {
+            if (Double.IsPositiveInfinity(base.Maximum))
+            {
+                OnTextChanged(_textboxMaximum, EventArgs.Empty);
+            }
             SyncMaximumValueUI(false);
         }
 
