@@ -85,14 +85,14 @@ namespace NationalInstruments.UI.Internal.Design
             this._choiceMinimumNegativeInfinity.Size = new System.Drawing.Size(96, 24);
             this._choiceMinimumNegativeInfinity.TabIndex = 3;
             this._choiceMinimumNegativeInfinity.Text = "-Infinity";
-            this._choiceMinimumNegativeInfinity.MouseDown += new MouseEventHandler(OnChoiceMinimumNegativeInfinityClick);
+            this._choiceMinimumNegativeInfinity.Click += delegate(object sender, EventArgs e) { OnChoiceMinimumNegativeInfinityClick(sender, null); };
             this._choiceMinimumValue.AutoCheck = false;
             this._choiceMinimumValue.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this._choiceMinimumValue.Location = new System.Drawing.Point(8, 24);
             this._choiceMinimumValue.Name = "_choiceMinimumValue";
             this._choiceMinimumValue.Size = new System.Drawing.Size(16, 24);
             this._choiceMinimumValue.TabIndex = 1;
-            this._choiceMinimumValue.MouseDown += new MouseEventHandler(OnChoiceMinimumValueClick);
+            this._choiceMinimumValue.Click += delegate(object sender, EventArgs e) { OnChoiceMinimumValueClick(sender, null); };
             this._choiceMaximumPositiveInfinity.AutoCheck = false;
             this._choiceMaximumPositiveInfinity.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this._choiceMaximumPositiveInfinity.Location = new System.Drawing.Point(116, 52);
@@ -100,14 +100,14 @@ namespace NationalInstruments.UI.Internal.Design
             this._choiceMaximumPositiveInfinity.Size = new System.Drawing.Size(92, 24);
             this._choiceMaximumPositiveInfinity.TabIndex = 8;
             this._choiceMaximumPositiveInfinity.Text = "Infinity";
-            this._choiceMaximumPositiveInfinity.MouseDown += new MouseEventHandler(OnChoiceMaximumPositiveInfinityClick);
+            this._choiceMaximumPositiveInfinity.Click += delegate(object sender, EventArgs e) { OnChoiceMaximumPositiveInfinityClick(sender, null); };
             this._choiceMaximumValue.AutoCheck = false;
             this._choiceMaximumValue.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this._choiceMaximumValue.Location = new System.Drawing.Point(116, 24);
             this._choiceMaximumValue.Name = "_choiceMaximumValue";
             this._choiceMaximumValue.Size = new System.Drawing.Size(16, 24);
             this._choiceMaximumValue.TabIndex = 6;
-            this._choiceMaximumValue.MouseDown += new MouseEventHandler(OnChoiceMaximumValueClick);
+            this._choiceMaximumValue.Click += delegate(object sender, EventArgs e) { OnChoiceMaximumValueClick(sender, null); };
             this.Controls.Add(this._choiceMaximumValue);
             this.Controls.Add(this._choiceMaximumPositiveInfinity);
             this.Controls.Add(this._choiceMinimumValue);
@@ -179,7 +179,7 @@ namespace NationalInstruments.UI.Internal.Design
         }
 
         /// <summary>
-        /// Handled on MouseDown, because the radio buttons do not check themselves.
+        /// Handled on Click, because the radio buttons do not check themselves.
         /// </summary>
         private void OnChoiceMinimumValueClick(object sender, MouseEventArgs e)
         {
