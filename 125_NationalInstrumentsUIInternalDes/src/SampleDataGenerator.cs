@@ -23,7 +23,7 @@ namespace NationalInstruments.UI.Internal.Design
             double[] data = new double[numberOfSamples];            // Data Array of the 1D Sine Wave
             /* Generate the Sine Samples in 1D Buffer                                               **/
             int gain = (int)(samplingRate / (numberOfSamples - 1));
-            int index = -1;
+            int index = 0;
             for (int i = 0; i < numberOfSamples; i++)
             {
                 // Sample i is amplitude * sin(2*pi*frequency*index/rate + phase).
@@ -51,8 +51,8 @@ namespace NationalInstruments.UI.Internal.Design
                     temp += stepX;
                     sampleData[i, j] = temp;
                 }
-                // Each later row restarts from i * stepY instead of from range.Minimum.
-                temp = i * stepY;
+                // Each later row restarts from range.Minimum plus i * stepY.
+                temp = range.Minimum + i * stepY;
             }
             return sampleData;
         }
