@@ -58,8 +58,8 @@ namespace NationalInstruments.UI.Internal.Design.WebForms
         }
 
         /// <summary>
-        /// Returning null is allowed, but InitializeDefaultSubObjects still adds the result to an
-        /// empty plot list, so an XY graph without an override gets a null entry.
+        /// Returning null is allowed; InitializeDefaultSubObjects then adds no plot, so an XY graph
+        /// without an override keeps an empty plot list.
         /// </summary>
         protected virtual XYPlot CreateDefaultPlot()
         {
@@ -105,12 +105,16 @@ namespace NationalInstruments.UI.Internal.Design.WebForms
                 if (plots.Count == 0)
                 {
                     // create the default plot based on the specific xy graph designer derived from this class
-                    isDirty = true;
-                    plots.Add(CreateDefaultPlot());
+                    XYPlot defaultPlot = CreateDefaultPlot();
+                    if (defaultPlot != null)
+                    {
+                        isDirty = true;
+                        plots.Add(defaultPlot);
+                    }
                 }
 
                 // hookup XYPlot sub objects if we have an XYPlot
-                XYPlot plot = plots[0] as XYPlot;
+                XYPlot plot = plots.Count > 0 ? plots[0] as XYPlot : null;
                 // Only the first plot is wired up; other plots keep whatever axes they already
                 // have.
                 if (plot != null)
