@@ -53,7 +53,7 @@ namespace NationalInstruments.UI.Internal.Design
                 {
                     using (Font font = new Font(Control.DefaultFont.FontFamily, CaptionFontEmSize))
                     {
-                        GraphicsUtility.DrawCaption(CaptionText, CaptionPosition.Left, graphics, font, CaptionForeColor, CaptionBackColor, ref bounds);
+                        GraphicsUtility.DrawCaption(CaptionText, CaptionPosition.Top, graphics, font, CaptionForeColor, CaptionBackColor, ref bounds);
                     }
                     break;
                 }
@@ -61,7 +61,7 @@ namespace NationalInstruments.UI.Internal.Design
                 {
                     using (Font font = new Font(Control.DefaultFont.FontFamily, CaptionFontEmSize))
                     {
-                        GraphicsUtility.DrawCaption(CaptionText, CaptionPosition.Right, graphics, font, CaptionForeColor, CaptionBackColor, ref bounds);
+                        GraphicsUtility.DrawCaption(CaptionText, CaptionPosition.Bottom, graphics, font, CaptionForeColor, CaptionBackColor, ref bounds);
                     }
                     break;
                 }
@@ -74,9 +74,9 @@ namespace NationalInstruments.UI.Internal.Design
                         // by 2 pixels above and below.
                         Rectangle originalBounds = bounds;
 
-                        GraphicsUtility.DrawCaption(CaptionText, CaptionPosition.Left, graphics, font, CaptionForeColor, CaptionBackColor, ref bounds);
+                        GraphicsUtility.DrawCaption(CaptionText, CaptionPosition.Top, graphics, font, CaptionForeColor, CaptionBackColor, ref bounds);
                         bounds = new Rectangle(originalBounds.X, bounds.Y - 2, originalBounds.Width, bounds.Height + 4);
-                        GraphicsUtility.DrawCaption(CaptionText, CaptionPosition.Right, graphics, font, CaptionForeColor, CaptionBackColor, ref bounds);
+                        GraphicsUtility.DrawCaption(CaptionText, CaptionPosition.Bottom, graphics, font, CaptionForeColor, CaptionBackColor, ref bounds);
                     }
                     break;
                 }
