@@ -79,23 +79,23 @@ namespace NationalInstruments.UI.Internal.Design
             // later axis drawing uses the space the caption leaves.
             switch (position)
             {
-                // A left axis shows its caption at the top of the preview.
+                // A left axis shows its caption at the left of the preview.
                 case YAxisPosition.Left:
                     // Draw the axis label if necessary.
                     using (Font captionFont = new Font(System.Windows.Forms.Control.DefaultFont.FontFamily, CaptionFontEmSize))
                     {
                         // Draw the axis label if applicable.
-                        GraphicsUtility.DrawCaption(CaptionText, CaptionPosition.Top, graphics, 
+                        GraphicsUtility.DrawCaption(CaptionText, CaptionPosition.Left, graphics, 
                             captionFont, CaptionForeColor, CaptionBackColor, ref bounds);
                     }
                     break;
-                // A right axis shows its caption at the bottom of the preview.
+                // A right axis shows its caption at the right of the preview.
                 case YAxisPosition.Right:
                     // Draw the axis label if necessary.
                     using (Font captionFont = new Font(System.Windows.Forms.Control.DefaultFont.FontFamily, CaptionFontEmSize))
                     {
                         // Draw the axis label if applicable.
-                        GraphicsUtility.DrawCaption(CaptionText, CaptionPosition.Bottom, 
+                        GraphicsUtility.DrawCaption(CaptionText, CaptionPosition.Right, 
                             graphics, captionFont, CaptionForeColor, CaptionBackColor, ref bounds);
                     }
                     break;
@@ -106,7 +106,7 @@ namespace NationalInstruments.UI.Internal.Design
                         // bounds.
                         Rectangle oldBounds = bounds;
                         // Draw the axis label if applicable.
-                        GraphicsUtility.DrawCaption(CaptionText, CaptionPosition.Top, graphics,
+                        GraphicsUtility.DrawCaption(CaptionText, CaptionPosition.Left, graphics,
                             captionFont, CaptionForeColor, CaptionBackColor, ref bounds);
 
                         // draw caption again to keep a space between captions
@@ -114,7 +114,7 @@ namespace NationalInstruments.UI.Internal.Design
                         // The second caption starts from bounds widened by Padding on each side,
                         // at the saved top and height, so the two captions stay apart; e.g. X 10,
                         // width 50 with Padding 2 becomes X 8, width 54.
-                        GraphicsUtility.DrawCaption(CaptionText, CaptionPosition.Bottom, graphics,
+                        GraphicsUtility.DrawCaption(CaptionText, CaptionPosition.Right, graphics,
                             captionFont, CaptionForeColor, CaptionBackColor, ref bounds);
                     }
                     break;
