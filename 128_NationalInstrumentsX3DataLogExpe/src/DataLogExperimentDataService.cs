@@ -200,6 +200,7 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
                     if (ImportExperimentMode)
                     {
                         _durationUnits = value;
+                        return;
                     }
 
                     var oldVal = _durationUnits;
@@ -1096,7 +1097,7 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
                 return new DatalogDataSet
                        {
                            Source = DataSetSource.Constant,
-                           ConstantValue = Double.Parse(node.Op.Value),
+                           ConstantValue = Double.Parse(node.Op.Value, CultureInfo.InvariantCulture),
                        };
             }
             
@@ -2577,7 +2578,7 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
                             double datasetDuration;
                             if (parsedDatalogFileHeader.DurationMS != 0)
                             {
-                                datasetDuration = parsedDatalogFileHeader.DurationMS;
+                                datasetDuration = parsedDatalogFileHeader.DurationMS / MaxSamplesPerSecondRateEV3;
                             }
                             else
                             {
