@@ -212,6 +212,10 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
                 var selectedModeName = XmlReader.GetAttribute("SelectedMode");
                 
                 var selectedMode = configInfo.SelectedHardware.AllBlocks.Where((mode) => mode.Name == selectedModeName).FirstOrDefault();
+                if (selectedMode == null)
+                {
+                    return;
+                }
                 dataService.ConfigurationManager.ModifyConfiguration(configInfo, "SelectedMode", selectedMode);
                 
                 var iconPath = selectedMode.BlockDefinition.PolyGroup.GetDiagramIconPath();
@@ -478,7 +482,7 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
                             }
                         }
 
-                        if (axis.Mode == null)
+                        if (string.IsNullOrEmpty(axis.Mode))
                         {
                             if (hardware.AllBlocks.Any())
                             {
@@ -502,6 +506,10 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
                         {
                             axis.BlockDefinition = blockDefinition.BlockDefinition;
                         }                        
+                        else
+                        {
+                            return;
+                        }
                     }
                     
                     //update the any of the strings that depended on the block definition, mode or port:
