@@ -1200,7 +1200,7 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
         }
 
         /// <summary>
-        /// Tangent. Unlike sine and cosine, any unit other than "rot" is treated as degrees.
+        /// Tangent, with the same unit handling as SineDataset. A constant is always taken as degrees.
         /// </summary>
         public static DatalogDataSet TangentDataset(DatalogDataSet dataset1)
         {
@@ -1224,13 +1224,13 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
                 var newPoints = new List<Point>(initializingDataset.DataPoints.Count);
 
                 double unitRatio = 1;
-                if (resultDataset.SelectedUnit == "rot")
-                {
-                    unitRatio = Math.PI * 2;
-                }
-                else
+                if (resultDataset.SelectedUnit == "deg")
                 {
                     unitRatio = (Math.PI / 180);
+                }
+                else if (resultDataset.SelectedUnit == "rot")
+                {
+                    unitRatio = Math.PI * 2;
                 }
                 
                 // This is to avoid divide by 0
