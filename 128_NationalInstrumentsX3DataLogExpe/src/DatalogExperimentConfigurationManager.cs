@@ -203,7 +203,7 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
                     AddConfiguration();
                 }                
 
-                // IsConfigured depends only on the first entry, which becomes configured as the
+                // IsConfigured depends on whether any entry has hardware, which holds as the
                 // blank turns into a real entry.
                 IsConfigured = UpdateIsConfiguredProperty();
             }
@@ -234,6 +234,7 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
             this.ConfigInfoList.Clear();
             // Keeps the invariant that the list always ends with a blank entry after clearing.
             this.AddConfiguration();
+            IsConfigured = UpdateIsConfiguredProperty();
         }
 
         /// <summary>
@@ -428,9 +429,8 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
 
         private bool UpdateIsConfiguredProperty()
         {
-            // Only the first entry is checked. Because entries gain hardware in order, it has
-            // hardware whenever any entry does, unless its hardware is later cleared.
-            return (ConfigInfoList.Count > 0 && ConfigInfoList[0].SelectedHardware != null);
+            // True when any entry has hardware selected.
+            return ConfigInfoList.Any(configInfo => configInfo.SelectedHardware != null);
         }
 
         /// <summary>
