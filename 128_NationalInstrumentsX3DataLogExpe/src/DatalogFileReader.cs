@@ -36,15 +36,16 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
             StringBuilder stringBuilder = null;
             bool lineFound = false;
 
-            while (Read(charBuff, 0, 2) > 0)
+            int charsRead;
+            while ((charsRead = Read(charBuff, 0, 2)) > 0)
             {
                 // Carriage return in the second slot: keep the first character, then consume one
                 // more character, which is assumed to be the line feed.
-                if (charBuff[1] == '\r')
+                if (charsRead == 2 && charBuff[1] == '\r')
                 {
                     // Character Line End found, consume the character following it
                     _lineBuffer[bufferIndex++] = charBuff[0];
-                    ReadChar();
+                    Read();
                     lineFound = true;
                 }
                 else if (charBuff[0] == '\r')
@@ -56,7 +57,7 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
                 {
                     _lineBuffer[bufferIndex] = charBuff[0];
                     _lineBuffer[bufferIndex + 1] = charBuff[1];
-                    bufferIndex += 2;
+                    bufferIndex += charsRead;
 
                     // Lines longer than the buffer spill into a StringBuilder in 1024-character
                     // chunks. Because the index grows by two from zero, it reaches exactly
@@ -132,7 +133,7 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices
             {
                 // Each column is a 4-byte single-precision float, widened to double.
                 byte[] binValue = ReadBytes(4);
-                if (binValue.Length == 0)
+                if (binValue.Length < 4)
                 {
                     // End of stream returns null even when some columns of the row were already
                     // read.
