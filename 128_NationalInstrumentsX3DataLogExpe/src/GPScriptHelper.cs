@@ -380,7 +380,6 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices {
                     // empty list this index throws.
                     var greaterThanBlock = CreateAndConfigureCompareGreaterThanBlock(True, _triggers[0]);
                     True.WireWithin(((ConfigurableCaseDiagram)True).LeftSequenceNode.SequenceTerminal, greaterThanBlock.SequenceInTerminal);
-                    True.WireWithin(_theReadArrayAtIndexMethodCall.SequenceOutTerminal, greaterThanBlock.SequenceInTerminal);
                     // The value wire crosses into the case diagram, so it is routed with
                     // WireBetween on the top-level diagram instead of WireWithin.
                     _blockDiagram.WireBetween(GetNodeTerminal(_theReadArrayAtIndexMethodCall, "valueOut"), GetNodeTerminal(greaterThanBlock, "x"));
