@@ -58,7 +58,7 @@ namespace NationalInstruments.Conversion.Classic
         /// name, and an optional "#N" revision where N is at least 1. Matching ignores case.
         /// </summary>
         private static readonly Regex _validPerforcePath = 
-            new Regex(@"^(?:[a-z0-9]+:)?//(?:[a-z0-9_.][a-z0-9_.-]+/)+[a-z0-9_.-]+(?:#[1-9][0-9]*)?$",
+            new Regex(@"^(?:[a-z0-9]+:)?//(?:[a-z0-9_.][a-z0-9_.-]*/)+[a-z0-9_.-]+(?:#[1-9][0-9]*)?$",
             RegexOptions.Compiled | RegexOptions.IgnoreCase);
 
         private static bool ValidatePerforcePath(string path)
