@@ -300,9 +300,13 @@ namespace NationalInstruments.Conversion.Classic
         /// </summary>
         private static string GetFirstNonExistentDirectory(string directoryPath)
         {
-            // Returns the input path itself when its parent already exists. For "C:\a\b\c" where
-            // only "C:\a" exists, it returns "C:\a\b".
+            // Returns null when the path itself already exists, and the input path itself when only
+            // its parent exists. For "C:\a\b\c" where only "C:\a" exists, it returns "C:\a\b".
             string lastDirectoryPath = null;
+            if (LongPathDirectory.Exists(directoryPath))
+            {
+                return null;
+            }
 
             do
             {
