@@ -357,8 +357,7 @@ namespace NationalInstruments.Conversion.Classic
         }
 
         /// <summary>
-        /// Only two of the three static subscriptions made in the constructor are removed here;
-        /// ConversionReportWrittenToDisk stays attached.
+        /// All three static subscriptions made in the constructor are removed here.
         /// </summary>
         public void ResetBackgroundWorker()
         {
@@ -367,6 +366,8 @@ namespace NationalInstruments.Conversion.Classic
               new EventHandler<ConversionPackageEventArgs>(ConversionPackageStateChanged);
             ConversionPackage.ConversionPackageChangedOutputPath -=
                 new EventHandler<ConversionPackageEventArgs>(ConversionPackageChangedOutputPath);
+            ConversionPackage.ConversionReportWrittenToDisk -=
+                new EventHandler<ConversionOutputWriterEventArgs>(this.ConversionReportWrittenToDisk);
         }
 
         #endregion
