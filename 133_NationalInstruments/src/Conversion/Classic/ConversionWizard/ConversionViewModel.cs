@@ -439,8 +439,12 @@ namespace NationalInstruments.Conversion.Classic.ConversionWizard
             // Progress events are raised off the UI thread, so they are queued onto the dispatcher
             // captured at load time; the ObservableCollections and change notifications must only
             // be touched there. Once ClearConversionProgressState has set the dispatcher to null,
-            // a progress event still being raised would hit a null dispatcher here.
-            this._dispatcher.BeginInvoke(new Action(() => BackgroundWorker_ProgressChanged(sender, e)));         
+            // a progress event still being raised is dropped here.
+            var dispatcher = this._dispatcher;
+            if (dispatcher != null)
+            {
+                dispatcher.BeginInvoke(new Action(() => BackgroundWorker_ProgressChanged(sender, e)));
+            }
         }
 
 		private void BackgroundWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)
