@@ -170,12 +170,12 @@ namespace NationalInstruments.Conversion.Classic.ConversionWizard
         public event EventHandler<ChangeInputViewEventArgs> ChangeInputView;
 
         /// <summary>
-        /// An empty folder takes the computed default, while a non-empty one is replaced by the
-        /// stored setting.
+        /// An empty stored setting gives the computed default, while a non-empty one is used as
+        /// the folder.
         /// </summary>
         private void CopySettingsIntoProperties()
         {
-            OutputDirectory = String.IsNullOrEmpty(OutputDirectory) ? LVPathHelper.LVPathToString(ConversionHelper.ComputeDefaultOutputDirectory()) : UserInterfaceSettings.OutputDirectory;
+            OutputDirectory = String.IsNullOrEmpty(UserInterfaceSettings.OutputDirectory) ? LVPathHelper.LVPathToString(ConversionHelper.ComputeDefaultOutputDirectory()) : UserInterfaceSettings.OutputDirectory;
         }
 
         /// <summary>
