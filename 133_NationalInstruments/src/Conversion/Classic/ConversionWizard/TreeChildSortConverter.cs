@@ -41,7 +41,7 @@ namespace NationalInstruments.Conversion.Classic.ConversionWizard
         {
             // The view wraps the bound collection itself, so changes to the output tree still show
             // and are sorted again.
-            var treeChildItems = value as ObservableCollection<OutputEntryInfo>;
+            var treeChildItems = value as ObservableCollection<OutputEntryInfo> ?? new ObservableCollection<OutputEntryInfo>();
 
             var listCollectionView = new ListCollectionView(treeChildItems)
             {
