@@ -274,7 +274,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
 
             // The flag stays true only when the same object is begun again, which keeps its cached
             // bounds; a different object forces re-evaluation.
-            _boundsOfObjectUnderConversionEvaluated = (_objectUnderConversion != basicObject);
+            _boundsOfObjectUnderConversionEvaluated = (_objectUnderConversion == basicObject);
             // Both stacks are pushed together so OnEndConversion can pop them in step.
             _clusterIdStack.Push(_currentClusterId);
             _objectUnderConversionStack.Push(basicObject);
@@ -292,15 +292,17 @@ namespace NationalInstruments.Conversion.Classic.Converters
            _currentClusterId = 0;
             if (_clusterIdStack.Any())
             {
-                // The popped value is the id pushed by the matching begin call, so cluster ids are
-                // restored in last-in, first-out order.
-                _currentClusterId = _clusterIdStack.Pop();
+                // The id pushed by the matching begin call is popped, and the enclosing object's
+                // id, if any, is restored in last-in, first-out order.
+                _clusterIdStack.Pop();
+                _currentClusterId = _clusterIdStack.Any() ? _clusterIdStack.Peek() : 0;
             }
             _objectUnderConversion = null;
 
             if (_objectUnderConversionStack.Any())
             {
-                _objectUnderConversion = _objectUnderConversionStack.Pop();
+                _objectUnderConversionStack.Pop();
+                _objectUnderConversion = _objectUnderConversionStack.Any() ? _objectUnderConversionStack.Peek() : null;
                 // Bounds are recomputed lazily for the restored object because the cached
                 // rectangle belonged to the object just finished.
                 _boundsOfObjectUnderConversionEvaluated = false;
