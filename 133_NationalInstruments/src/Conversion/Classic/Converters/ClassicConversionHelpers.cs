@@ -1288,7 +1288,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
             }
             else
             {
-                context.VirtualInstrument.WireTerminals(terminalA: (WireableTerminal)newTerminal, terminalBs: lastOutputTerminal.ToReadOnlyList());
+                context.VirtualInstrument.WireTerminals(terminalA: lastOutputTerminal, terminalBs: ((WireableTerminal)newTerminal).ToReadOnlyList());
                 context.TerminalMapping.CreateTerminalMapping(oldTerminal, lastInputTerminal);
             }
         }
@@ -1898,7 +1898,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
             if (dataDisplayOwners.Any(x => x.GetType() == typeof(StdCluster)))
             {
                 ConversionMessage message = ConversionMessageFactory.ControlReferenceForControlNotSupported(dataDisplay.ControlName);
-                ddcs.ControlCreationResult.ConversionMessages.Add(message);
+                ddcs?.ControlCreationResult?.ConversionMessages.Add(message);
                 return false;
             }
 
