@@ -85,12 +85,12 @@ namespace NationalInstruments.Conversion.Classic.Converters
         }
 
         /// <summary>
-        /// Throws if the classic label is null, since its text is read without a check.
+        /// A null classic label leaves the label model's color as it is.
         /// </summary>
         protected void SetLabelTextColor(Label classicLabel, LabelModel labelModel)
         {
             // Only set if there's a single text run, otherwise let be defaults in dialog control.
-            if (classicLabel.Text.FontRuns.Count == 1)
+            if (classicLabel?.Text.FontRuns.Count == 1)
             {
                 System.Drawing.Color textRunColor = classicLabel.Text.FontRuns[0].Color;
                 labelModel.Foreground = textRunColor.ToSMColor();
