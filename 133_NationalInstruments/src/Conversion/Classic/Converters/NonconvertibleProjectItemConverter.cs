@@ -36,7 +36,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         {
             // Returning null makes the project converter mark this item as failed, so its children
             // are skipped rather than converted.
-            context.ErrorLog.LogMessage(ConversionMessageFactory.ProjectItemNotSupported(item.ItemName, item.ItemType));
+            context.ErrorLog.LogMessage(ConversionMessageFactory.ProjectItemNotSupported(item.ItemName, ErrorMessageItemType));
             return null;
         }
     }
