@@ -90,10 +90,9 @@ namespace NationalInstruments.Conversion.Classic.Converters
                     // ...if not add a new one
                     else
                     {
-                        // New terminals are always added on the left side, even for an indicator,
-                        // but are appended to the list for the tunnel's own side so later indices
-                        // stay in step.
-                        pvcTerminal = pane.AddTerminal(CommonModel.TerminalSide.Left);
+                        // New terminals are added on the tunnel's own side and are appended to the
+                        // list for that side so later indices stay in step.
+                        pvcTerminal = pane.AddTerminal(tunnel.IndicatorOnly ? CommonModel.TerminalSide.Right : CommonModel.TerminalSide.Left);
                         sideTerminals.Add(pvcTerminal);
                     }
 
