@@ -29,7 +29,14 @@ namespace NationalInstruments.Conversion.Classic.Converters
             {
                 // Waiting for a running scan first keeps its completion from being mistaken for
                 // fresh results after the cache is cleared.
-                await _installedPackagesTask;
+                try
+                {
+                    await _installedPackagesTask;
+                }
+                finally
+                {
+                    _installedPackagesTask = null;
+                }
             }
 
             _installedPackagesTask = null;
