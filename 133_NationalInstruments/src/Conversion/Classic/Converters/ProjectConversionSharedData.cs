@@ -66,6 +66,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
                         // the message.
                         string matchingConvertersList = string.Join(Environment.NewLine, pluginConverters.Select(c => c.GetType().ToString()));
                         string errorString = string.Format(CultureInfo.InvariantCulture, "Multiple converters exist for project item {0} of type {1} but only the first converter was called. The converters are - \n{2}", node.ItemName, node.ItemType, matchingConvertersList);
+                        host.GetSharedExportedValue<Reporting.ConversionLogManager>().Log?.WriteLine(errorString);
                     }
 
                     // Returns null when no plug-in matches the node. When several match, the
