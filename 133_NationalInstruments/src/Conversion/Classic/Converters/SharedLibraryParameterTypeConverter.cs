@@ -470,9 +470,17 @@ namespace NationalInstruments.Conversion.Classic.Converters
                 // updated here just as VisitArrayType does.
                 var arrayType = elementType as ClassicTypes.ArrayType;
                 _dimension = (uint)arrayType.Dimensions.Count;
-                // Unlike VisitArrayType, this branch does not first check that the element is a
-                // number. The element's visitor result is cast straight to NumericType.
+                // Only numeric elements are accepted here. Any other element is reported as an
+                // unsupported array.
+                if (!(arrayType.ElementType is NumberType))
+                {
+                    return UnsupportedType(ClassicNodeResources.Array);
+                }
                 var numericType = (NumericType)arrayType.ElementType.AcceptVisitor(this);
+                if (numericType == null)
+                {
+                    return null;
+                }
 
                 return ArrayType.Create(
                     numericType.DataType,
