@@ -534,7 +534,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
 
         public override int GetHashCode()
         {
-            return _path.GetHashCode() ^ (_behavior != null ? _behavior.GetHashCode() : 0);
+            return _path.GetHashCode() ^ (_behavior != null ? _behavior.GetType().GetHashCode() : 0);
         }
 
         public static bool operator ==(ConvertiblePath left, ConvertiblePath right)
