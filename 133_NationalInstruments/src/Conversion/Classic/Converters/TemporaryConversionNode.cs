@@ -16,7 +16,7 @@ namespace NationalInstruments.Conversion.Classic.Converters
         /// until ReconnectAndDelete joins them.
         /// </summary>
         private readonly NodeTerminal _inTerminal = new NodeTerminal(Direction.Input, SolvaNia.Void, "in");
-        private readonly NodeTerminal _outTerminal = new NodeTerminal(Direction.Input, SolvaNia.Void, "out");
+        private readonly NodeTerminal _outTerminal = new NodeTerminal(Direction.Output, SolvaNia.Void, "out");
 
         /// <summary>
         /// Default constructor
