@@ -743,7 +743,7 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
 
         // A pure-model source has no views, so no live binding is made. Its expression stays
         // stored, to be written out and resolved later.
-        if (expr.BindingSource != null && !expr.BindingSource.IsPureModel)
+        if (element != null && expr.BindingSource != null && !expr.BindingSource.IsPureModel)
         {
             Binding binding = new Binding();
             // This assumes the source has an entry with the same id as this view's entry.
