@@ -529,7 +529,7 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy
 					{
 						// A NotSupportedException from the converter is treated as "cannot
 						// serialize", so the method returns false.
-						stringValue = converter.ConvertToString(value);
+						stringValue = converter.ConvertToInvariantString(value);
 						return true;
 					}
 					catch (NotSupportedException)
