@@ -89,6 +89,11 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy.TypeConverters
         public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
         {
             // Pairs other than string to T, T to string and T to T return null instead of throwing.
+            if (value == null)
+            {
+                return null;
+            }
+
             if (value.GetType() == typeof(T) && destinationType == typeof(T))
             {
                 return value;
