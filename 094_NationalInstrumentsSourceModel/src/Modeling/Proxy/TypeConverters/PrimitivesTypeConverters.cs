@@ -406,7 +406,7 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy.TypeConverters
 			}
 			else
 			{
-				return double.Parse(input, culture);
+				return double.Parse(input, System.Globalization.CultureInfo.InvariantCulture);
 			}
 		}
 
