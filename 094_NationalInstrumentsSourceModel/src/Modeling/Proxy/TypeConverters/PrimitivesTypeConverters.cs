@@ -20,7 +20,7 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy.TypeConverters
 			var doubleCollection = new System.Windows.Media.DoubleCollection();
 			foreach (var doubleString in doubleStrings)
 			{
-				var d = double.Parse(doubleString, culture);
+				var d = double.Parse(doubleString, System.Globalization.CultureInfo.InvariantCulture);
 				doubleCollection.Add(d);
 			}
 			return doubleCollection;
@@ -31,7 +31,7 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy.TypeConverters
 		{
 			// The ", " separator written here is one that StringToType splits on, so the output
 			// reloads.
-			return string.Join(", ", input.Select(n => n.ToString(culture)).ToArray());
+			return string.Join(", ", input.Select(n => n.ToString(System.Globalization.CultureInfo.InvariantCulture)).ToArray());
 		}
 	}
 
@@ -50,7 +50,7 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy.TypeConverters
 			var parts = input.Split(',');
 			if (parts.Length == 2)
 			{
-				return new System.Windows.Point(double.Parse(parts[0], culture), double.Parse(parts[1], culture));
+				return new System.Windows.Point(double.Parse(parts[0], System.Globalization.CultureInfo.InvariantCulture), double.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture));
 			}
 			else
 			{
@@ -61,7 +61,7 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy.TypeConverters
 		/// <inheritdoc />
 		protected override string TypeToString(System.ComponentModel.ITypeDescriptorContext context, System.Globalization.CultureInfo culture, System.Windows.Point input)
 		{
-			return string.Format(culture, "{0}, {1}", input.X, input.Y);
+			return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}, {1}", input.X, input.Y);
 		}
 	}
 
@@ -112,8 +112,8 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy.TypeConverters
 			if (parts.Length == 2)
 			{
 				return new System.Windows.Size(
-					double.Parse(parts[0], culture),
-					double.Parse(parts[1], culture)
+					double.Parse(parts[0], System.Globalization.CultureInfo.InvariantCulture),
+					double.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture)
 					);
 			}
 			else
@@ -125,7 +125,7 @@ namespace NationalInstruments.SourceModel.Modeling.Proxy.TypeConverters
 		/// <inheritdoc />
 		protected override string TypeToString(System.ComponentModel.ITypeDescriptorContext context, System.Globalization.CultureInfo culture, System.Windows.Size input)
 		{
-			return string.Format(culture, "{0}, {1}", input.Width, input.Height);
+			return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}, {1}", input.Width, input.Height);
 		}
 	}
 
