@@ -85,6 +85,11 @@ namespace NationalInstruments.RuntimeSerialization
             object value,
             Type destinationType)
         {
+            if (value == null)
+            {
+                return null;
+            }
+
             if ((value.GetType() == typeof(string))
                 && (destinationType == typeof(T)))
             {
@@ -309,7 +314,7 @@ namespace NationalInstruments.RuntimeSerialization
             object value,
             Type destinationType)
         {
-            return ((value.GetType() == typeof(T)) && (destinationType == typeof(string))) ? TypeToString(context, culture, (T)value) : null;
+            return ((value != null) && (value.GetType() == typeof(T)) && (destinationType == typeof(string))) ? TypeToString(context, culture, (T)value) : null;
         }
 
         /// <summary>
