@@ -102,6 +102,12 @@ namespace NationalInstruments.RuntimeSerialization
                 return TypeToString(context, culture, (T)value);
             }
 
+            if ((value.GetType() == typeof(T))
+                && (destinationType == typeof(T)))
+            {
+                return value;
+            }
+
             // Unsupported pairs return null rather than throwing, unlike ConvertFrom.
             return null;
         }
