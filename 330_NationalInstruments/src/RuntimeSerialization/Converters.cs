@@ -669,7 +669,7 @@ namespace NationalInstruments.RuntimeSerialization
             DoubleCollection retVal = new DoubleCollection();
             foreach(string doubleStr in doubleValues)
             {
-                double newDouble = double.Parse(doubleStr, culture);
+                double newDouble = double.Parse(doubleStr, CultureInfo.InvariantCulture);
                 retVal.Add(newDouble);
             }
 
@@ -680,7 +680,7 @@ namespace NationalInstruments.RuntimeSerialization
         {
             // Values are joined with ", "; the parser treats both the comma and the space as
             // separators.
-            return string.Join(", ", input.Select(n => n.ToString(culture)));
+            return string.Join(", ", input.Select(n => n.ToString(CultureInfo.InvariantCulture)));
         }
     }
 
@@ -694,7 +694,7 @@ namespace NationalInstruments.RuntimeSerialization
             string[] splitStr = input.Split(',');
             if (splitStr.Length == 2)
             {
-                return new Point(double.Parse(splitStr[0], culture), double.Parse(splitStr[1], culture));
+                return new Point(double.Parse(splitStr[0], CultureInfo.InvariantCulture), double.Parse(splitStr[1], CultureInfo.InvariantCulture));
             }
             return new Point();
         }
@@ -702,7 +702,7 @@ namespace NationalInstruments.RuntimeSerialization
         protected override string TypeToString(ITypeDescriptorContext context, CultureInfo culture, Point input)
         {
             // Written as "X, Y". The space after the comma is removed when the number is parsed.
-            return string.Format(culture, "{0}, {1}", input.X, input.Y);
+            return string.Format(CultureInfo.InvariantCulture, "{0}, {1}", input.X, input.Y);
         }
     }
 
@@ -739,14 +739,14 @@ namespace NationalInstruments.RuntimeSerialization
             // default Size.
             if (splitStr.Length == 2)
             {
-                return new Size(double.Parse(splitStr[0], culture), double.Parse(splitStr[1], culture));
+                return new Size(double.Parse(splitStr[0], CultureInfo.InvariantCulture), double.Parse(splitStr[1], CultureInfo.InvariantCulture));
             }
             return new Size();
         }
 
         protected override string TypeToString(ITypeDescriptorContext context, CultureInfo culture, Size input)
         {
-            return string.Format(culture, "{0}, {1}", input.Width, input.Height);
+            return string.Format(CultureInfo.InvariantCulture, "{0}, {1}", input.Width, input.Height);
         }
     }
 
