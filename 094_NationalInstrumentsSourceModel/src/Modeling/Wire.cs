@@ -862,9 +862,9 @@ namespace NationalInstruments.SourceModel.Modeling
             {
                 if (this.Parent != null)
                 {
-                    // The cast throws InvalidCastException when the parent is not a Diagram, which
-                    // CheckModel allows for a MergeScript parent.
-                    return (Diagram)this.Parent;
+                    // A parent that is not a Diagram, such as a MergeScript that CheckModel also
+                    // accepts, yields null.
+                    return this.Parent as Diagram;
                 }
                 else
                 {
