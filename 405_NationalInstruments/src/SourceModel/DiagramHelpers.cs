@@ -19,7 +19,7 @@ namespace NationalInstruments.SourceModel
         /// <summary>
         /// Looks for a place on the diagram where a node fits without overlapping another element, starting at the
         /// node's own place and going round it in a widening spiral; the place must lie on the sides given (a side that
-        /// is not given keeps the place from moving that way).
+        /// is not given keeps the place from moving that way; with none given, any place will do).
         /// </summary>
         /// <param name="diagram">The diagram.</param>
         /// <param name="element">The node to find room for (it does not count as an obstacle).</param>
@@ -46,10 +46,11 @@ namespace NationalInstruments.SourceModel
             int turns = 0;
             while (true)
             {
-                bool inSearchArea = (left || location.X >= start.X)
+                bool inSearchArea = !(left || right || above || below)
+                    || ((left || location.X >= start.X)
                     && (right || location.X <= start.X)
                     && (above || location.Y >= start.Y)
-                    && (below || location.Y <= start.Y);
+                    && (below || location.Y <= start.Y));
                 if (inSearchArea && !obstacles.Any(bounds => bounds.Overlaps(location)))
                 {
                     return new SMPoint(location.X, location.Y);
