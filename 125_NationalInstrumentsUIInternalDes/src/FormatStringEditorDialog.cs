@@ -867,7 +867,7 @@ namespace NationalInstruments.UI.Internal.Design
                         break;
                 }
                 this.UpdateFormatCategoryItemsPreview(m_currentValue);
-                this.UpdatePreview(m_currentValue);
+                this.OnFormatStringTextChanged(sender, e);
             }
             catch (FormatException exception)
             {
