@@ -91,7 +91,7 @@ namespace NationalInstruments.UI.Internal.Design
             this._moveDownButton = new System.Windows.Forms.Button();
             this._addButton = new System.Windows.Forms.Button();
             this._sampleValueLabel = new System.Windows.Forms.Label();
-            this._formatErrorProvider = new System.Windows.Forms.ErrorProvider();
+            this._formatErrorProvider = new System.Windows.Forms.ErrorProvider(this.components);
             this._formatStringLabel = new System.Windows.Forms.Label();
             this._sampleValueTextBox = new System.Windows.Forms.TextBox();
             this._stringContextMenu = new System.Windows.Forms.ContextMenu();
