@@ -106,19 +106,19 @@ namespace NationalInstruments.UI.Internal.Design
             {
                 case YAxisPosition.Left:
                     // caption(s)
-                    GraphicsUtility.DrawCaptionPreview(graphics, CaptionPosition.Top, AmbientCaptionBackColor,
+                    GraphicsUtility.DrawCaptionPreview(graphics, CaptionPosition.Left, AmbientCaptionBackColor,
                         bounds, HorizontalPreviewCaptionHeight, VerticalPreviewCaptionHeight);
                     break;
                 case YAxisPosition.Right:
                     // caption(s)
-                    GraphicsUtility.DrawCaptionPreview(graphics, CaptionPosition.Bottom, AmbientCaptionBackColor,
+                    GraphicsUtility.DrawCaptionPreview(graphics, CaptionPosition.Right, AmbientCaptionBackColor,
                         bounds, HorizontalPreviewCaptionHeight, VerticalPreviewCaptionHeight);
                     break;
                 case YAxisPosition.LeftRight:
                     // caption(s)
-                    GraphicsUtility.DrawCaptionPreview(graphics, CaptionPosition.Top, AmbientCaptionBackColor,
+                    GraphicsUtility.DrawCaptionPreview(graphics, CaptionPosition.Left, AmbientCaptionBackColor,
                         bounds, HorizontalPreviewCaptionHeight, VerticalPreviewCaptionHeight);
-                    GraphicsUtility.DrawCaptionPreview(graphics, CaptionPosition.Bottom, AmbientCaptionBackColor,
+                    GraphicsUtility.DrawCaptionPreview(graphics, CaptionPosition.Right, AmbientCaptionBackColor,
                         bounds, HorizontalPreviewCaptionHeight, VerticalPreviewCaptionHeight);
                     break;
             }
