@@ -135,9 +135,7 @@ namespace NationalInstruments.Design.UI
                         hDiv = bounds.Width / 8;
                         // Height split into 13 rows, e.g. a 100-high item gives rows of 7 pixels.
                         vDiv = bounds.Height / VerticalDivisions;
-                        // The tail x uses bounds.Width without bounds.X, unlike the line start, so
-                        // it assumes bounds start at the left edge.
-                        arrowTail = new PointF( bounds.Width - hDiv, bounds.Y + vDiv );
+                        arrowTail = new PointF( bounds.Right - hDiv, bounds.Y + vDiv );
                         // The line runs six of eight width divisions from the first division, e.g.
                         // width 175 gives 21-pixel divisions and a 126-pixel line.
                         arrowLineRect = new Rectangle( new Point( bounds.X + hDiv, bounds.Y + vDiv), new Size( hDiv * 6, 2 ) );
@@ -210,7 +208,7 @@ namespace NationalInstruments.Design.UI
                         // fits the narrow preview area.
                         hDiv = bounds.Width / 6;
                         vDiv = bounds.Height / 2;
-                        arrowTail = new PointF( bounds.Width - hDiv, bounds.Y + vDiv );
+                        arrowTail = new PointF( bounds.Right - hDiv, bounds.Y + vDiv );
                         arrowLineRect = new Rectangle( new Point( bounds.X + hDiv, bounds.Y + vDiv), new Size( hDiv * 4, 1 ) );
                         break;
                         
