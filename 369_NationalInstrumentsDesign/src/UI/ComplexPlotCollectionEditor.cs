@@ -28,7 +28,8 @@ namespace NationalInstruments.Design.UI
 		protected override object CreateInstance(Type itemType)
 		{
 			// Items that are not ComplexPlot are returned unchanged without axis defaults.
-			ComplexPlot newPlot = base.CreateInstance(itemType) as ComplexPlot;
+			object created = base.CreateInstance(itemType);
+			ComplexPlot newPlot = created as ComplexPlot;
 			
 			if (newPlot != null) 
 			{
@@ -66,7 +67,7 @@ namespace NationalInstruments.Design.UI
 				}
 			}
 
-			return newPlot;
+			return created;
 		}
 
 		/// <summary>
