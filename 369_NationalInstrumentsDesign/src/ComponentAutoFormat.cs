@@ -270,10 +270,10 @@ namespace NationalInstruments.Design
 					TypeConverter converter = TypeDescriptor.GetConverter(obj);
 					foreach(PropertyDescriptor pd in converter.GetProperties(obj))
 					{
-						// For these providers the property descriptor itself is passed as the
-						// changing instance.
+						// For these providers the provider itself is passed as the changing
+						// instance.
 						if(UnsitedObjectProvider.IsUnsitedObjectProvider(pd.GetValue(obj)))
-							RaiseComponentChangeServiceEvent(ccs, pd, action);
+							RaiseComponentChangeServiceEvent(ccs, pd.GetValue(obj), action);
 					}
 				}
 			}
