@@ -17,10 +17,10 @@ namespace NationalInstruments.Design.UI
 		{
 			double[] data = new double[numberOfSamples];
 			// The integer step truncates; for example 1000 samples per second over 11 samples
-			// gives a step of 100, and t runs from -1 to 999. Fewer than two samples divides by
+			// gives a step of 100, and t runs from 0 to 1000. Fewer than two samples divides by
 			// zero or less.
 			int interval = (int)(samplingRate/(numberOfSamples-1));
-			int t = -1;
+			int t = 0;
 			for (int i = 0; i < numberOfSamples; i++)
 			{
 				data[i] = amplitude * Math.Sin((2*Math.PI*t*frequency/samplingRate) + phase);
