@@ -54,8 +54,8 @@ namespace NationalInstruments.Design.UI.WebForms
         /// <returns></returns>
         protected virtual XYPlot CreateDefaultPlot()
         {
-            // Returns null here; a subclass must override this, otherwise a null entry is added to
-            // an empty plot collection.
+            // Returns null here; a subclass overrides this, otherwise an empty plot collection stays
+            // empty.
             return null;
         }
 
@@ -84,15 +84,16 @@ namespace NationalInstruments.Design.UI.WebForms
                 // The plot collection is read through IList because its element type depends on
                 // the graph type.
                 IList plots = graph.GetPlotCollection();
-                if (plots.Count == 0)
+                XYPlot defaultPlot = plots.Count == 0 ? CreateDefaultPlot() : null;
+                if (defaultPlot != null)
                 {
                     added = true;
-                    plots.Add(CreateDefaultPlot());
+                    plots.Add(defaultPlot);
                 }
 
                 // The as cast leaves plot null when the default plot was null or not an XYPlot,
                 // and axis binding is then skipped.
-                XYPlot plot = plots[0] as XYPlot;
+                XYPlot plot = plots.Count > 0 ? plots[0] as XYPlot : null;
                 if (plot != null)
                 {
                     if (plot.XAxis == null)
