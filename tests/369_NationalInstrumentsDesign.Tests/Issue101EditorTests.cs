@@ -51,12 +51,14 @@ namespace NationalInstruments.Design.Tests
 		[Fact]
 		public void TheBoxOfAnOpenEndLiesBeyondTheFiniteEnd()
 		{
-			// The box of the open end is what the range takes when the user gives that end a value.
+			// The box of the open end is what the range takes when the user gives that end a value;
+			// until then the end stays open.
 			RangeEditorUI above = new RangeEditorUI(15, double.PositiveInfinity);
-			Assert.Equal(25, above.Maximum);
-			Assert.Equal(20, new RangeEditorUI(10, double.PositiveInfinity).Maximum);
+			Assert.Equal("25", above.Controls.Find("_textboxMaximum", true)[0].Text);
+			Assert.Equal(double.PositiveInfinity, above.Maximum);
+			Assert.Equal("20", new RangeEditorUI(10, double.PositiveInfinity).Controls.Find("_textboxMaximum", true)[0].Text);
 			RangeEditorUI below = new RangeEditorUI(double.NegativeInfinity, -15);
-			Assert.Equal(-25, below.Minimum);
+			Assert.Equal("-25", below.Controls.Find("_textboxMinimum", true)[0].Text);
 		}
 	}
 }

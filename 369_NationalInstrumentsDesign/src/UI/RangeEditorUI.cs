@@ -58,6 +58,8 @@ namespace NationalInstruments.Design.UI
             {
                 _textboxMinimum.Text = DefaultBound.ToString();
                 _textboxMaximum.Text = DefaultBoundDelta.ToString();
+                _minimum = minimum;
+                _maximum = maximum;
                 return;
             }
 
@@ -106,6 +108,9 @@ namespace NationalInstruments.Design.UI
             {
                 _textboxMaximum.Text = maximum.ToString();
             }
+
+            _minimum = minimum;
+            _maximum = maximum;
         }
 
         /// <summary> 
@@ -258,7 +263,7 @@ namespace NationalInstruments.Design.UI
         /// Validates on every keystroke so Minimum and Maximum follow the text without waiting for
         /// focus to leave the box. The cancel result is ignored here.
         /// </summary>
-        private void OnTextChanged(object sender, EventArgs e)
+        protected void OnTextChanged(object sender, EventArgs e)
         {
             CancelEventArgs cancelEventArgs = new CancelEventArgs();
             OnValueValidate(sender, cancelEventArgs);
