@@ -207,6 +207,9 @@ namespace NationalInstruments.Design.UI
 
 		void OnChoiceMinimumValueClick(object sender, MouseEventArgs e)
 		{
+			// An infinite minimum was never parsed from the placeholder the box shows, so it is now.
+			if (Double.IsNegativeInfinity(base.Minimum))
+				OnTextChanged(_textboxMinimum, EventArgs.Empty);
 			SyncMinimumValueUI(false);
 		}
 
@@ -217,6 +220,8 @@ namespace NationalInstruments.Design.UI
 
 		void OnChoiceMaximumValueClick(object sender, MouseEventArgs e)
 		{
+			if (Double.IsPositiveInfinity(base.Maximum))
+				OnTextChanged(_textboxMaximum, EventArgs.Empty);
 			SyncMaximumValueUI(false);
 		}
 
