@@ -58,7 +58,7 @@ namespace NationalInstruments.Design.UI
 
 		#region Windows Form Designer generated code
 		/// <summary>
-		/// Every choice button has AutoCheck off and reacts to MouseDown, so checked state changes
+		/// Every choice button has AutoCheck off and reacts to Click, so checked state changes
 		/// only through the Sync methods and each pair stays mutually exclusive.
 		/// </summary>
 		private void InitializeComponent()
@@ -107,7 +107,7 @@ namespace NationalInstruments.Design.UI
             this._choiceMinimumNegativeInfinity.Size = new System.Drawing.Size(96, 24);
             this._choiceMinimumNegativeInfinity.TabIndex = 3;
             this._choiceMinimumNegativeInfinity.Text = "-Infinity";
-            this._choiceMinimumNegativeInfinity.MouseDown += new System.Windows.Forms.MouseEventHandler(this.OnChoiceMinimumNegativeInfinityClick);
+            this._choiceMinimumNegativeInfinity.Click += delegate(object sender, EventArgs e) { OnChoiceMinimumNegativeInfinityClick(sender, null); };
             // 
             // _choiceMinimumValue
             // 
@@ -117,7 +117,7 @@ namespace NationalInstruments.Design.UI
             this._choiceMinimumValue.Name = "_choiceMinimumValue";
             this._choiceMinimumValue.Size = new System.Drawing.Size(16, 24);
             this._choiceMinimumValue.TabIndex = 1;
-            this._choiceMinimumValue.MouseDown += new System.Windows.Forms.MouseEventHandler(this.OnChoiceMinimumValueClick);
+            this._choiceMinimumValue.Click += delegate(object sender, EventArgs e) { OnChoiceMinimumValueClick(sender, null); };
             // 
             // _choiceMaximumPositiveInfinity
             // 
@@ -128,7 +128,7 @@ namespace NationalInstruments.Design.UI
             this._choiceMaximumPositiveInfinity.Size = new System.Drawing.Size(92, 24);
             this._choiceMaximumPositiveInfinity.TabIndex = 8;
             this._choiceMaximumPositiveInfinity.Text = "Infinity";
-            this._choiceMaximumPositiveInfinity.MouseDown += new System.Windows.Forms.MouseEventHandler(this.OnChoiceMaximumPositiveInfinityClick);
+            this._choiceMaximumPositiveInfinity.Click += delegate(object sender, EventArgs e) { OnChoiceMaximumPositiveInfinityClick(sender, null); };
             // 
             // _choiceMaximumValue
             // 
@@ -138,7 +138,7 @@ namespace NationalInstruments.Design.UI
             this._choiceMaximumValue.Name = "_choiceMaximumValue";
             this._choiceMaximumValue.Size = new System.Drawing.Size(16, 24);
             this._choiceMaximumValue.TabIndex = 6;
-            this._choiceMaximumValue.MouseDown += new System.Windows.Forms.MouseEventHandler(this.OnChoiceMaximumValueClick);
+            this._choiceMaximumValue.Click += delegate(object sender, EventArgs e) { OnChoiceMaximumValueClick(sender, null); };
             // 
             // RangeWithInfinityEditorUI
             // 
