@@ -40,7 +40,7 @@ namespace Lego.Retail.Lobby
                     {
                         foreach (string readLine in File.ReadLines(DLBonusFilePath))
                         {
-                            string[] strName = readLine.Split(',');
+                            string[] strName = readLine.Split(new[] { ',' }, 2);
                             if (strName != null && strName.Length == 2 && !BonusModelLookUp.ContainsKey(strName[0]))
                                 BonusModelLookUp[strName[0]] = strName[1];
                         }
