@@ -422,8 +422,8 @@ namespace Lego.Retail.Lobby
         }
 
         /// <summary>
-        /// Rewrites the record as one "name,path" line per downloaded model. A name or path that
-        /// contains a comma will come back ambiguous when the line is split on commas.
+        /// Rewrites the record as one "name,path" line per downloaded model. A name that contains
+        /// a comma will come back ambiguous when the line is split at its first comma.
         /// </summary>
         private void UpdateDownLoadedBonusModelFile(string downloadedTxtFilePath)
         {
