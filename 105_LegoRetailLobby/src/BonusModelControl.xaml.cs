@@ -117,8 +117,7 @@ namespace Lego.Retail.Lobby
 
         #region Control Initialization Events
         /// <summary>
-        /// Loader and cover flow handlers are attached on every Loaded. Unloaded detaches the
-        /// loader handlers but not ItemsLoaded.
+        /// Loader and cover flow handlers are attached on every Loaded and detached on Unloaded.
         /// </summary>
         private void BonusModelControl_Loaded(object sender, RoutedEventArgs e)
         {
@@ -132,6 +131,7 @@ namespace Lego.Retail.Lobby
             fanZoneLoader.DownloadModelComplete -= new FanZoneLoader.DownloadModelCompleted(fanZoneLoader_DownloadModelComplete);
             fanZoneLoader.DownloadXMLComplete -= new FanZoneLoader.DownloadXMLCompleted(fanZoneLoader_DownloadXMLComplete);
             fanZoneLoader.DownloadPercent -= new FanZoneLoader.Downloading(fanZoneLoader_DownloadPercent);
+            FanZoneCoverFlow.ItemsLoaded -= new CoverFlowControl.ItemsChanged(fanCoverageBottom_ItemsLoaded);
         }
         #endregion
 
