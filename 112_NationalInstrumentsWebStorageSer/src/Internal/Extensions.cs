@@ -68,10 +68,10 @@ namespace NationalInstruments.Web.StorageServices.Internal
           {
             var zipEntry = new ZipEntry(item.Name);
             var seekableStream = GetSeekableStream(item.Stream);
-            // The entry size is the full stream length, so a seekable input not at position 0
-            // gives a short read of that length.
+            // The entry size is the full stream length, so the stream is read from position 0.
             zipEntry.Size = seekableStream.Length;
             zs.PutNextEntry(zipEntry);
+            seekableStream.Position = 0;
             var data = new Byte[seekableStream.Length];
             // One Read call may return fewer bytes, so it is repeated until the buffer is full.
             int offset = 0, read;
