@@ -54,7 +54,7 @@ namespace NationalInstruments.Web.StorageServices.Internal
 					// travels alongside whatever metadata results.
 					ProjectMetadata metadata = ProjectMetadata.FromProjectMetadataXml(svcCompletedArgs.Result);
 					ReadMetadataCompletedEventArgs args = new ReadMetadataCompletedEventArgs(metadata, svcCompletedArgs.Error, false, userState);
-					op.Post(delegate
+					op.PostOperationCompleted(delegate
 					{
 						OnReadMetadataCompleted(args, callback);
 					}, null);
@@ -82,7 +82,7 @@ namespace NationalInstruments.Web.StorageServices.Internal
 				delegate(ServiceCompletedArgs<Boolean> svcCompletedArgs)
 				{
 					SaveMetadataCompletedEventArgs args = new SaveMetadataCompletedEventArgs(svcCompletedArgs.Error, false, userState);
-					op.Post(delegate
+					op.PostOperationCompleted(delegate
 					{
 						OnSaveMetadataCompleted(args, callback);
 					}, null);
@@ -102,7 +102,7 @@ namespace NationalInstruments.Web.StorageServices.Internal
 				delegate(ServiceCompletedArgs<Boolean> svcCompletedArgs)
 				{
 					DeleteCompletedEventArgs args = new DeleteCompletedEventArgs(svcCompletedArgs.Error, false, userState);
-					op.Post(delegate
+					op.PostOperationCompleted(delegate
 					{
 						OnDeleteCompleted(args, callback);
 					}, null);
@@ -194,7 +194,7 @@ namespace NationalInstruments.Web.StorageServices.Internal
 				delegate(ServiceCompletedArgs<Boolean> svcCompletedArgs)
 				{
 					DeleteItemCompletedEventArgs args = new DeleteItemCompletedEventArgs(svcCompletedArgs.Error, false, userState);
-					op.Post(delegate
+					op.PostOperationCompleted(delegate
 					{
 						OnDeleteItemCompleted(args, callback);
 					}, null);
@@ -218,7 +218,7 @@ namespace NationalInstruments.Web.StorageServices.Internal
 				delegate(ServiceCompletedArgs<Boolean> svcCompletedArgs)
 				{
 					RenameItemCompletedEventArgs args = new RenameItemCompletedEventArgs(svcCompletedArgs.Error, false, userState);
-					op.Post(delegate
+					op.PostOperationCompleted(delegate
 					{
 						OnRenameItemCompleted(args, callback);
 					}, null);
@@ -275,7 +275,7 @@ namespace NationalInstruments.Web.StorageServices.Internal
 					delegate(ServiceCompletedArgs<Boolean> svcCompletedArgs)
 					{
 						SaveItemCompletedEventArgs itemArgs = new SaveItemCompletedEventArgs(svcCompletedArgs.Error, false, _userState);
-						op.Post(delegate
+						op.PostOperationCompleted(delegate
 						{
 							OnSaveCompleted(itemArgs, callback);
 						}, null);
