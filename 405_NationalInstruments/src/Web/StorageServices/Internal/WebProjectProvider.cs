@@ -34,7 +34,7 @@ namespace NationalInstruments.Web.StorageServices.Internal
                     ReadMetadataCompletedEventArgs args = new ReadMetadataCompletedEventArgs(md, svcCompletedArgs.Error, false, userState);
                     // The operation captures the context at call time, so the result and the event
                     // are raised on the caller's thread.
-                    asyncOp.Post(obj => OnReadMetadataCompleted(args, callback), null);
+                    asyncOp.PostOperationCompleted(obj => OnReadMetadataCompleted(args, callback), null);
                 });
         }
 
@@ -51,7 +51,7 @@ namespace NationalInstruments.Web.StorageServices.Internal
             _projectService.UpdateProjectAsync(this.ProjectID, xmlProject, options, svcCompletedArgs =>
             {
                 SaveMetadataCompletedEventArgs args = new SaveMetadataCompletedEventArgs(svcCompletedArgs.Error, false, userState);
-                asyncOp.Post(obj => OnSaveMetadataCompleted(args, callback), null);
+                asyncOp.PostOperationCompleted(obj => OnSaveMetadataCompleted(args, callback), null);
             });
         }
 
@@ -62,7 +62,7 @@ namespace NationalInstruments.Web.StorageServices.Internal
             _projectService.DeleteProjectAsync(this.ProjectID, svcCompletedArgs =>
             {
                 DeleteCompletedEventArgs args = new DeleteCompletedEventArgs(svcCompletedArgs.Error, false, userState);
-                asyncOp.Post(obj => OnDeleteCompleted(args, callback), null);
+                asyncOp.PostOperationCompleted(obj => OnDeleteCompleted(args, callback), null);
             });
         }
 
@@ -115,7 +115,7 @@ namespace NationalInstruments.Web.StorageServices.Internal
             _projectService.DeleteProjectItemAsync(ProjectID, id, svcCompletedArgs =>
             {
                 DeleteItemCompletedEventArgs args = new DeleteItemCompletedEventArgs(svcCompletedArgs.Error, false, userState);
-                asyncOp.Post(obj => OnDeleteItemCompleted(args, callback), null);
+                asyncOp.PostOperationCompleted(obj => OnDeleteItemCompleted(args, callback), null);
             });
         }
 
@@ -126,7 +126,7 @@ namespace NationalInstruments.Web.StorageServices.Internal
             _projectService.RenameProjectItemAsync(ProjectID, srcId, destId, svcCompletedArgs =>
             {
                 RenameItemCompletedEventArgs args = new RenameItemCompletedEventArgs(svcCompletedArgs.Error, false, userState);
-                asyncOp.Post(obj => OnRenameItemCompleted(args, callback), null);
+                asyncOp.PostOperationCompleted(obj => OnRenameItemCompleted(args, callback), null);
             });
         }
 
@@ -176,7 +176,7 @@ namespace NationalInstruments.Web.StorageServices.Internal
                     SaveItemCompletedEventArgs itemArgs = new SaveItemCompletedEventArgs(svcCompletedArgs.Error, false, _userState);
                     // The callback runs before the SaveCompleted handlers, on the context captured
                     // by SaveAsync.
-                    asyncOp.Post(obj => OnSaveCompleted(itemArgs, callback), null);
+                    asyncOp.PostOperationCompleted(obj => OnSaveCompleted(itemArgs, callback), null);
                 });
             }
 
