@@ -27,10 +27,9 @@ namespace NationalInstruments.Web.StorageServices
         private static readonly Regex _nameRegex = new Regex("^(([\\w\\.\\- _]+/)*?[\\w\\.\\- _]+?)(?<ext>\\.\\w{1,})?$");
         /// <summary>
         /// Device names are matched only as the final path segment, optionally followed by an
-        /// extension. For example "dir/aux.txt" matches, while "auxx" does not. Directory segments
-        /// in this pattern allow no period.
+        /// extension. For example "dir/aux.txt" matches, while "auxx" does not.
         /// </summary>
-        private static readonly Regex _reservedNameRegex = new Regex("^(([\\w\\- _]+/)*?(con|prn|aux|nul|com1|com2|com3|com4|com5|com6|com7|com8|com9|lpt1|lpt2|lpt3|lpt4|lpt5|lpt6|lpt7|lpt8|lpt9))(?<ext>\\.\\w{1,})?$");
+        private static readonly Regex _reservedNameRegex = new Regex("^(([\\w\\.\\- _]+/)*?(con|prn|aux|nul|com1|com2|com3|com4|com5|com6|com7|com8|com9|lpt1|lpt2|lpt3|lpt4|lpt5|lpt6|lpt7|lpt8|lpt9))(?<ext>\\.\\w{1,})?$");
 
         /// <summary>
         /// Protected constructor
