@@ -543,7 +543,10 @@ namespace NationalInstruments.ModularInstruments.SelbeDor
         [System.Security.SecuritySafeCritical]
         internal override void ReleaseResources()
         {
-            CallbackManager.Dispose();
+            lock (Session.DmmLock)
+            {
+                CallbackManager.Dispose();
+            }
         }
 
         void Dispose(bool disposing)
