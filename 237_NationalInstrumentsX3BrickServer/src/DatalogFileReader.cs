@@ -30,12 +30,13 @@ namespace NationalInstruments.X3.BrickServerService.Core
 
             bool leaveLoop=false;
 
-            while (base.Read(buff, 0, 2) > 0)
+            int charsRead;
+            while ((charsRead = base.Read(buff, 0, 2)) > 0)
             {
-                if (buff[1] == '\r')
+                if (charsRead == 2 && buff[1] == '\r')
                 {
                     _lineBuffer[position++] = buff[0];
-                    base.ReadChar();
+                    base.Read();
                     leaveLoop=true;
                 }
                 else
@@ -51,7 +52,7 @@ namespace NationalInstruments.X3.BrickServerService.Core
                         _lineBuffer[position] = buff[0];
                         _lineBuffer[position+1] = buff[1];
 
-                        position += 2;
+                        position += charsRead;
 
                         // A full 1024-char buffer is moved to the StringBuilder and refilled from
                         // the start, so lines of any length are kept.
