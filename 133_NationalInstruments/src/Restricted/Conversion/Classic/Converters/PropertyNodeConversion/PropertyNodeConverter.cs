@@ -222,7 +222,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters.PropertyN
                 if (!canConvertControlRef)
                 {
 
-                    ConversionMessage unsupported = conversionResults?.ControlCreationResult.ConversionMessages.FirstOrDefault();
+                    ConversionMessage unsupported = conversionResults?.ControlCreationResult?.ConversionMessages.FirstOrDefault();
                     _context.ErrorLog.LogMessage(unsupported ?? ConversionMessageFactory.ErrorConvertingObject(ClassicNodeResources.ControlReferenceConstant));
                     return null;
                 }
