@@ -62,7 +62,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                 {
                     // Uses the first non-null message from the control conversion, falling back to
                     // a generic error.
-                    var firstMessage = conversionState?.ControlCreationResult.ConversionMessages
+                    var firstMessage = conversionState?.ControlCreationResult?.ConversionMessages
                         .FirstOrDefault(x => x != null);
                     ReplaceWithPlaceholderNode(context, ClassicNodeResources.ControlReferenceConstant,
                         firstMessage ?? ConversionMessageFactory.ErrorConvertingObject(ClassicNodeResources.ControlReferenceConstant));
