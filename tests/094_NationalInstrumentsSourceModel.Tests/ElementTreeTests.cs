@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Windows;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Naming;
 using Xunit;
@@ -132,6 +133,27 @@ namespace NationalInstruments.SourceModel.Tests
         }
 
         [Fact]
+        public void APointInARotatedStructureIsMappedOutThroughEachLevelInTurn()
+        {
+            var diagram = new TestDiagram();
+            var structure = new TestStructure { Bounds = new Rect(10, 10, 120, 100) };
+            var node = new TestNode();
+            Run("place", () =>
+            {
+                _definition.Children.Add(diagram);
+                diagram.Children.Add(structure);
+                structure.NestedDiagram.Children.Add(node);
+                node.Bounds = new Rect(60, 60, 20, 20);
+                structure.Angle = 90;
+            });
+            // The node's corner, at (x, y) in the structure, is turned to (y, -x) there and then moved by (10, 10).
+            Point inStructure = node.TransformPoint(new Point(), structure);
+            Point inDiagram = node.TransformPoint(new Point(), diagram);
+            Assert.Equal(inStructure.Y + 10, inDiagram.X, 6);
+            Assert.Equal(10 - inStructure.X, inDiagram.Y, 6);
+        }
+
+        [Fact]
         public void ANamedElementIsResolvedInItsDefinitionsScopeUntilItIsRemoved()
         {
             var element = new TestElement();
@@ -151,6 +173,14 @@ namespace NationalInstruments.SourceModel.Tests
 
             _manager.RollbackLastCommittedUserTransaction();
             Assert.Same(element, _definition.Resolve(Scope, new QualifiedName("Total")).Single());
+        }
+
+        [Fact]
+        public void TheBranchOfANameAtTheRootIsTheRootAndEmptyIsNeverTrimmed()
+        {
+            Assert.Same(QualifiedName.Root, QualifiedName.Parse(":Tests").Branch);
+            QualifiedName rest;
+            Assert.False(QualifiedName.Empty.TryTrim(new QualifiedName("Tests"), out rest));
         }
     }
 }

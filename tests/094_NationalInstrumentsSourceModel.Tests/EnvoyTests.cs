@@ -7,6 +7,7 @@ using NationalInstruments.SourceModel.Aggregation;
 using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Naming;
+using NationalInstruments.SourceModel.Storage;
 using Xunit;
 
 namespace NationalInstruments.SourceModel.Tests
@@ -81,6 +82,31 @@ namespace NationalInstruments.SourceModel.Tests
 
             projectFile.TransactionManager.RollbackLastCommittedUserTransaction();
             Assert.DoesNotContain("Extra", item.BindingKeywords);
+        }
+
+        [Fact]
+        public void AFileAboveTheProjectIsStoredGoingUpAndItsDeletionIsReported()
+        {
+            SourceFile projectFile = Project.CreateNewProject(_host, null);
+            var project = (Project)projectFile.MainDefinition;
+            project.StoragePath = Path.Combine(_directory, "Project", "Project.x3p");
+            string file = Path.Combine(_directory, "Main.x3");
+            File.WriteAllText(file, "main");
+            SourceFileReference item;
+            using (var transaction = projectFile.TransactionManager.BeginTransaction("add", TransactionPurpose.User))
+            {
+                item = project.AddNewSourceFileReference("DefaultTarget", new QualifiedName("Main.x3"));
+                item.FullStoragePath = file;
+                transaction.Commit();
+            }
+            var storage = new FileStorageManager();
+            storage.Initialize(project);
+            Assert.Equal(Path.Combine("..", "Main.x3"), storage.CreateRelativeStoragePath(file));
+
+            bool? deleted = null;
+            storage.DeleteProjectItem(item, null, (success, error) => deleted = success);
+            Assert.True(deleted);
+            Assert.False(File.Exists(file));
         }
 
         [Fact]

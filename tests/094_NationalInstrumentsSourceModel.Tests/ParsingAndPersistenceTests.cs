@@ -1,12 +1,15 @@
 using System;
 using System.ComponentModel.Composition.Hosting;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Xml;
 using NationalInstruments.Composition;
 using NationalInstruments.SourceModel.Aggregation;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Modeling.Parsing;
+using NationalInstruments.SourceModel.Modeling.Proxy;
 using NationalInstruments.SourceModel.Naming;
 using Xunit;
 
@@ -78,6 +81,41 @@ namespace NationalInstruments.SourceModel.Tests
         }
 
         [Fact]
+        public void IndentedMarkupKeepsEachElementsChildrenUnderIt()
+        {
+            var parser = new TypelessXamlModelParser();
+            using (var reader = XmlReader.Create(new StringReader("<A>\n  <B>\n    <C/>\n  </B>\n  <D/>\n</A>")))
+            {
+                reader.MoveToContent();
+                parser.Initialize(reader);
+                var root = parser.Parse();
+                Assert.Equal(new[] { "B", "D" }, root.ContentObjects.Cast<TypelessXamlElement>().Select(e => e.ParsedType.Name));
+                Assert.Equal("C", ((TypelessXamlElement)Assert.Single(((TypelessXamlElement)root.ContentObjects[0]).ContentObjects)).ParsedType.Name);
+            }
+        }
+
+        [Fact]
+        public void AStarGridLengthWrittenAsABareAsteriskReadsAsOneStar()
+        {
+            Assert.Equal(new System.Windows.GridLength(1, System.Windows.GridUnitType.Star),
+                new Modeling.Proxy.TypeConverters.GridLengthConverter().ConvertFrom(null, CultureInfo.InvariantCulture, "*"));
+        }
+
+        [Fact]
+        public void AUnicodeEscapeWithHexLettersAndATypedDecimalAreReadBack()
+        {
+            Assert.Equal("\u00e9", ConverterUtilities.ToData("\"\\u00e9\""));
+            Assert.Equal(2.5m, ConverterUtilities.ToData(InlineWriter.ToEncodedText(2.5m, true)));
+        }
+
+        [Fact]
+        public void AStoredDoubleIsReadBackWithAllItsDigits()
+        {
+            double sum = 0.1 + 0.2;
+            Assert.Equal(sum, X3Serialization.Parse(X3Serialization.Serialize(sum), DataTypes.BuiltinDataType.Double));
+        }
+
+        [Fact]
         public void ASourceFileSavedIsLoadedWithItsNamespacesAndDefinitionsAndIsClean()
         {
             SourceFile file = Host.CreateInstance<SourceFile>();
@@ -98,6 +136,16 @@ namespace NationalInstruments.SourceModel.Tests
             Assert.Equal(ContentState.Attached, loaded.MainDefinition.State);
             Assert.False(loaded.TransactionManager.IsDirty);
             Assert.False(loaded.TransactionManager.HasUndoableTransactions);
+        }
+
+        [Fact]
+        public void ContentRightAfterAnUnknownOrLegacyElementIsNotLost()
+        {
+            string text = "<SourceFile Version=\"1.0\"><Unknown/><Namespace Name=\"A\"><DefaultTarget xmlns=\"http://schemas.example/DefaultTarget.xsd\"/></Namespace></SourceFile>";
+            SourceFile loaded = Host.CreateInstance<SourceFile>();
+            loaded.Load(new MemoryStream(Encoding.UTF8.GetBytes(text)), new ModelParserOptions());
+            Assert.Equal(new QualifiedName("A"), loaded.Namespaces.Single().Name);
+            Assert.Equal(2, MergeScript.FromString("<MergeScript><A/><B/></MergeScript>", Host).MergeGroups.Single().ItemsToAdd.Count);
         }
 
         [Fact]

@@ -50,6 +50,21 @@ namespace NationalInstruments.DAQmx.ComponentModel.Tests
         }
 
         [Fact]
+        public void Read_ThatFails_StillStopsTheTaskItStarted()
+        {
+            using (var component = new FiniteVoltageInput())
+            {
+                component.Driver.FailingRead = 1;
+
+                Assert.Throws<DaqException>(() => component.Read());
+                Assert.False(component.IsTaskStarted);
+                component.Read();
+
+                Assert.Equal(new[] { "Start", "Read 3", "Stop", "Start", "Read 3", "Stop" }, AfterSettings(component.Driver));
+            }
+        }
+
+        [Fact]
         public void ReadAsync_CompletesWithTheSamples_AndStopsTheTaskItStarted()
         {
             using (CallerContext.Enter())

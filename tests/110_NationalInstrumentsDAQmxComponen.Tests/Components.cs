@@ -23,6 +23,16 @@ namespace NationalInstruments.DAQmx.ComponentModel.Design.Tests
         }
     }
 
+    /// <summary>A counter read of several channels, shown in a grid.</summary>
+    [TemplateData("ReadDbl2DArrayCtr")]
+    public sealed class CounterGridReader : FiniteInputDaqComponent<CounterMultiChannelReader, double[,]>
+    {
+        protected override CounterMultiChannelReader CreateReader() { return null; }
+        protected override double[,] ReadFinite() { return null; }
+        protected override void BeginReadFinite(AsyncCallback callback, object state) { }
+        protected override void EndReadFinite(IAsyncResult result) { }
+    }
+
     [TemplateData("StartWaitStop")]
     public sealed class LoggingTask : DaqComponent
     {

@@ -97,6 +97,26 @@ namespace NationalInstruments.DAQmx.ComponentModel.Design.Tests
         }
 
         [Fact]
+        public void WithoutAProject_TheToolboxPageListsTheComponentsTheDesignerProcessKnows()
+        {
+            var designer = new FormDesigner();
+            designer.AddService(typeof(_DTE), new Ide(typeof(_DTE)).On("get_SelectedItems", Ide.Collection<SelectedItems>()).As<_DTE>());
+            designer.AddService(typeof(ProjectItem), new Ide(typeof(ProjectItem)).As<ProjectItem>());
+            designer.AddService(typeof(ITypeDiscoveryService), new Discovery { Types = new[] { typeof(LoggingTask) } });
+
+            var control = new DaqComponentToolboxItemStepControl();
+            using (var dialog = new WizardDialog(designer, "DAQ Component", new List<WizardStep> { new Page(designer, control) }))
+            {
+                dialog.Show();
+                Application.DoEvents();
+
+                ListView list = All(control).OfType<ListView>().Single();
+                Assert.Equal(new[] { typeof(LoggingTask).FullName }, list.Items.Cast<ListViewItem>().Select(i => i.Tag));
+                dialog.Close();
+            }
+        }
+
+        [Fact]
         public void TheGenerateUIPagePreviewsTheCodeAndFollowsTheOptions()
         {
             var designer = new FormDesigner();

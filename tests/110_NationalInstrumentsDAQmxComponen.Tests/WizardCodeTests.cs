@@ -60,6 +60,19 @@ namespace NationalInstruments.DAQmx.ComponentModel.Design.Tests
         }
 
         [Fact]
+        public void AGridReadFillsOneRowPerSampleWithACellPerChannel()
+        {
+            var designer = new FormDesigner();
+            var wizard = WizardFor(designer, designer.Add(new CounterGridReader(), "counterGridReader1"));
+
+            string code = Preview(designer, wizard);
+
+            Assert.Contains("System.Windows.Forms.DataGridViewRow row = new System.Windows.Forms.DataGridViewRow(); ", code);
+            Assert.Contains("System.Windows.Forms.DataGridViewTextBoxCell cell = new System.Windows.Forms.DataGridViewTextBoxCell(); "
+                + "cell.Value = acquiredData[channel, sample]; row.Cells.Add(cell); } dataGridView1.Rows.Add(row);", code);
+        }
+
+        [Fact]
         public void OptionsRenameTheHandlersAndCanLeaveOutTheErrorHandler()
         {
             var designer = new FormDesigner();

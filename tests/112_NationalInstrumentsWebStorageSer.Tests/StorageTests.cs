@@ -149,6 +149,9 @@ namespace NationalInstruments.Web.Tests
                 Assert.Equal("Main.gvi", Calls.Args<GetItemsCompletedEventArgs>(cb => provider.GetItemsAsync(null, cb)).GetItems().Single().Id);
                 var read = Calls.Args<ReadItemCompletedEventArgs>(cb => provider.ReadItemAsync("Main.gvi", cb));
                 Assert.Equal("<vi />", new StreamReader(read.Stream).ReadToEnd());
+                // Reading the item again gives its content again.
+                read = Calls.Args<ReadItemCompletedEventArgs>(cb => provider.ReadItemAsync("Main.gvi", cb));
+                Assert.Equal("<vi />", new StreamReader(read.Stream).ReadToEnd());
                 Assert.IsType<FileNotFoundException>(Calls.Args<ReadItemCompletedEventArgs>(cb => provider.ReadItemAsync("other.gvi", cb)).Error);
                 Assert.Throws<NotSupportedException>(() => zip.CreateProjectProvider("any"));
             }

@@ -39,6 +39,19 @@ namespace NationalInstruments.X3.Plugins.Tests
             public bool CanOpen(object path) { return path != null; }
         }
 
+        private class PageViewModel : ViewModelBase
+        {
+            public int Saved;
+
+            public override Type ViewType { get { return typeof(object); } }
+
+            public void OnSave() { Saved++; }
+        }
+
+        private sealed class ReportViewModel : PageViewModel
+        {
+        }
+
         private static List<string> Record(INotifyPropertyChanged source)
         {
             var changed = new List<string>();
@@ -99,6 +112,24 @@ namespace NationalInstruments.X3.Plugins.Tests
 
             object missing;
             Assert.Throws<InvalidOperationException>(() => viewModel.Commands.TryGetValue("Close", out missing));
+
+            // An On method that a base view model declares serves the command too.
+            var report = new ReportViewModel();
+            ((ICommand)report.Commands["Save"]).Execute(null);
+            Assert.Equal(1, report.Saved);
+        }
+
+        [Fact]
+        public void AWeakSubscriptionStopsAfterUnsubscribing()
+        {
+            var item = new Item();
+            var changed = new List<string>();
+            PropertyChangedEventHandler handler = (sender, e) => changed.Add(e.PropertyName);
+            item.SubscribeWeak(handler);
+            item.Change();
+            item.UnsubscribeWeak(handler);
+            item.Change();
+            Assert.Equal(new[] { "Name" }, changed);
         }
     }
 }

@@ -8,8 +8,8 @@ using Xunit;
 
 namespace NationalInstruments.UI.Design.Tests
 {
-	// The collection editors' rule for the items they set, the time span drop-down's result, and the digital plots'
-	// preview drop-downs.
+	// The collection editors' rule for the items they set, the time span, flags and range drop-downs' results, the digital
+	// plots' preview drop-downs, and the mouse cursors dialog.
 	public class EditorTests
 	{
 		private sealed class AxesEditor : AxisCollectionEditor
@@ -100,6 +100,33 @@ namespace NationalInstruments.UI.Design.Tests
 			// Anything that is not a time span is handed back without a drop-down.
 			Assert.Equal("text", editor.EditValue(null, service, "text"));
 			Assert.Equal(1, service.DropDowns);
+		}
+
+		[Fact]
+		public void ADropDownClosedUnchangedGivesTheValueBack()
+		{
+			// A flags member made of several bits is checked only when all of them are set.
+			using (ScatterPlot plot = new ScatterPlot())
+			{
+				plot.XErrorDisplayMode = ErrorBandDisplayModes.High;
+				PickingContext modes = new PickingContext(plot, "XErrorDisplayMode", "High");
+				Assert.Equal(ErrorBandDisplayModes.High, new FlagsEditor().EditValue(modes, modes, plot.XErrorDisplayMode));
+			}
+
+			// An infinite bound is shown as a finite placeholder, which is not taken as typed.
+			Range range = (Range)new RangeEditor().EditValue(null, new ClosingEditorService(), new Range(double.NegativeInfinity, 5));
+			Assert.Equal(double.NegativeInfinity, range.Minimum);
+			Assert.Equal(5, range.Maximum);
+		}
+
+		[Fact]
+		public void TheMouseCursorsDialogOpensWithACursorUnset()
+		{
+			GraphInteractionMouseCursors cursors = new GraphInteractionMouseCursors();
+			cursors.DragAnnotation = null;
+			PickingContext host = new PickingContext(cursors, "DragAnnotation", null);
+			Assert.Same(cursors, new InteractionMouseCursorsEditor().EditValue(host, host, cursors));
+			Assert.Null(cursors.DragAnnotation);
 		}
 	}
 }

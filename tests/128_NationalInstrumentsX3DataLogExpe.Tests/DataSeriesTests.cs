@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Windows;
 using NationalInstruments.SourceModel.Modeling;
@@ -64,6 +65,24 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices.Tests
             Assert.Equal(26, dataset.Capacity);
 
             Assert.Equal(DatalogDataSet.CurveFitGUID + ":source:", DatalogDataSet.CreateCurveFitID("source", null));
+        }
+
+        [Fact]
+        public void TheTangentOfASeriesWithNoAngleUnitTakesItAsRadians()
+        {
+            var angles = new DatalogDataSet();
+            angles.AddDataPoint(new Point(0, Math.PI / 4));
+            Assert.Equal(1, DatalogCalculator.TangentDataset(angles).DataPoints[0].Y, 10);
+        }
+
+        [Fact]
+        public void ALoadedExperimentKeepsItsDurationWhenItsUnitIsMinutes()
+        {
+            // The parser sets the duration, then its unit, in import mode.
+            var service = new DataLogExperimentDataService { ImportExperimentMode = true };
+            service.Duration = 120;
+            service.DurationUnits = DatalogDurationUnit.Minutes;
+            Assert.Equal(120, service.Duration);
         }
 
         [Fact]

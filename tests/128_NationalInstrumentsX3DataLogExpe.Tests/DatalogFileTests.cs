@@ -204,5 +204,27 @@ namespace NationalInstruments.X3.DataLogExperiment.DataServices.Tests
             parsed.AddExperiment(empty);
             Assert.Equal(0, parsed.MaxDatasetSize);
         }
+
+        [Fact]
+        public void AnOddLastLineAReturnAtTheEndAndACutValueEndTheFileCleanly()
+        {
+            // The last character comes alone, or a return ends the file with no line feed after it.
+            foreach (string text in new[] { "xyz", "xyz\r" })
+            {
+                File.WriteAllText(_path, text);
+                using (DatalogFileReader reader = Open())
+                {
+                    Assert.Equal("xyz", reader.ReadHeaderLine());
+                    Assert.Null(reader.ReadHeaderLine());
+                }
+            }
+
+            // A value cut short by the end of the file is no sample.
+            File.WriteAllBytes(_path, new byte[] { 0, 0, 128, 63, 1, 2 });
+            using (DatalogFileReader reader = Open())
+            {
+                Assert.Null(reader.ReadDataSample(2));
+            }
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.IO;
 using System.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted.Conversion;
@@ -49,6 +50,20 @@ namespace NationalInstruments.Conversion.Tests
             Assert.False(ConvertToolMode.TryParseCommandLineArguments(
                 new Collection<string> { "--AutoRun", "/tmp/Old" }, new List<LVPath>(), new List<LVPath>(), log, new ConversionUISettings()));
             Assert.Contains(lines, l => l.Contains("Converts LabVIEW files") && l.Contains("--AutoRun"));
+        }
+
+        // A run that starts in the same second as an earlier one: the check that its timestamped output folder can be made
+        // removes only what it made, so the earlier run's folder keeps its files.
+        [Fact]
+        public void AnExistingTimestampedOutputFolderKeepsItsFiles()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "conv133", System.Guid.NewGuid().ToString("N"));
+            var earlier = Directory.CreateDirectory(Path.Combine(dir, "2024_03_05_14_07_09")).FullName;
+            File.WriteAllText(Path.Combine(earlier, "Old.gproj"), string.Empty);
+
+            typeof(ConversionHelper).GetMethod("ComputeOutputDirectoryWithTimestamp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+                .Invoke(null, new object[] { new AbsolutePath(dir), new System.DateTime(2024, 3, 5, 14, 7, 9), Log.Global });
+            Assert.True(File.Exists(Path.Combine(earlier, "Old.gproj")));
         }
 
         [Fact]

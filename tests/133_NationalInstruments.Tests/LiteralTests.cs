@@ -33,5 +33,27 @@ namespace NationalInstruments.Conversion.Tests
             Assert.Equal(PFTypes.Int64, literal.DataType);
             Assert.Equal(5L, literal.Value);
         }
+
+        // A constant wired through a temporary node, as the overflow primitives' converter places one: the sink takes its
+        // value from the node's output, then, once the node goes, from the constant.
+        [Fact]
+        public void ATemporaryNodePassesItsSourceOnAndJoinsTheWiresWhenItGoes()
+        {
+            var vi = NationalInstruments.VI.SourceModel.ScratchVIHelper.CreateScratchVI(_host);
+            var definition = new NextGenDefinition(vi, _host);
+            definition.PushDiagram(vi.BlockDiagram);
+            definition.BeginTransaction();
+            var literal = definition.CreateLiteralMergeScriptAsync(new CreateLiteralContext(vi.ParentScope, PFTypes.Int64, 5L)).GetAwaiter().GetResult().MergeInto<Literal>(vi.BlockDiagram);
+            var temporary = new TemporaryConversionNode(default(Core.SMPoint));
+            var sink = new TemporaryConversionNode(new Core.SMPoint(100, 0));
+            vi.BlockDiagram.AddNode(temporary);
+            vi.BlockDiagram.AddNode(sink);
+            definition.WireTerminals(literal.OutputTerminal, new[] { temporary.InputTerminal });
+            definition.WireTerminals(temporary.OutputTerminal, new[] { sink.InputTerminal });
+
+            Assert.Same(temporary.OutputTerminal, sink.InputTerminal.GetImmediateSourceTerminal());
+            temporary.ReconnectAndDelete();
+            Assert.Same(literal.OutputTerminal, sink.InputTerminal.GetImmediateSourceTerminal());
+        }
     }
 }
