@@ -78,7 +78,7 @@ namespace NationalInstruments.Conversion.Classic.DiskLayout
             }
             catch (PathTooLongException)
             {
-                entry.ErrorLog.LogMessage(ConversionMessageFactory.FileNotFound());
+                entry.ErrorLog.LogMessage(ConversionMessageFactory.FileOutputPathTooLong());
                 return null;
             }
 
