@@ -11,7 +11,7 @@ namespace NationalInstruments.Conversion.Classic.FileTypes.ClassFiles
    /// Property accessors are found lazily by scanning Members for member files whose connector pane
    /// matches the reader or writer shape.
    /// </summary>
-   [DebuggerDisplay("{ClassProperty FullName}")]
+   [DebuggerDisplay("{FullName}")]
    public class ClassProperty
       {
       private readonly ClassFile m_owningClass;
