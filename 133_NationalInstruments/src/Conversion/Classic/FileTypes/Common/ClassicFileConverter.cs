@@ -178,7 +178,7 @@ namespace NationalInstruments.Conversion.Classic.FileTypes.Common
             // behavior is given or the target extension is ".gvi".
             return dependencyMoc switch
             {
-                NationalInstruments.Conversion.Classic.Heap.DependencyMoc.UseExtension => true,
+                NationalInstruments.Conversion.Classic.Heap.DependencyMoc.UseExtension => conversionBehavior == null || conversionBehavior.NextGenNameExtension == ".gvi",
                 NationalInstruments.Conversion.Classic.Heap.DependencyMoc.ForceCdl => false,
                 _ => conversionBehavior == null || conversionBehavior.NextGenNameExtension == ".gvi",
             };
