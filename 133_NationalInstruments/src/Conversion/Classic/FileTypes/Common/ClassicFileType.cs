@@ -97,7 +97,7 @@ namespace NationalInstruments.Conversion.Classic.FileTypes.Common
         /// </summary>
         public override bool DoNotCopyFile
         {
-            get { return false; }
+            get { return true; }
         }
 
         /// <summary>
