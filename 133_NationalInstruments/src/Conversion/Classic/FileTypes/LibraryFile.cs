@@ -258,7 +258,7 @@ namespace NationalInstruments.Conversion.Classic.FileTypes
             if (found == null)
             {
                 // the item is not used directly, let's try to find the item in nested folders
-                foreach (ItemNode child in rootNode.Items)
+                foreach (ItemNode child in rootNode.Items.OfType<ItemNode>())
                 {
                     // Only folders are searched recursively; a matching name inside a nested
                     // library item is not found.
