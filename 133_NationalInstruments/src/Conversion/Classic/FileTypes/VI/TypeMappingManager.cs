@@ -77,10 +77,10 @@ namespace NationalInstruments.Conversion.Classic.FileTypes.VI
                     if (oldInstancePropertyString != null)
                     {
                         int tempPropID;
-                        // The parse result is ignored here, so an unparsable OldInstanceProperty
-                        // becomes whatever the parser leaves in its out value.
-                        SerializationHelpers.TryParseHexIdFromString(oldInstancePropertyString, out tempPropID);
-                        oldInstanceProperty = tempPropID;
+                        // An OldInstanceProperty that is present but invalid becomes -1, which is
+                        // distinct from null for an absent one.
+                        var success = SerializationHelpers.TryParseHexIdFromString(oldInstancePropertyString, out tempPropID);
+                        oldInstanceProperty = success ? tempPropID : -1;
                     }
                     var staticClassString = GetOptionalAttribute(mappingElement, "StaticClass");
                     var staticClass = false;
