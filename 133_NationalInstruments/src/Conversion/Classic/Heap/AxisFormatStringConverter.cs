@@ -113,6 +113,10 @@ namespace NationalInstruments.Conversion.Classic.Heap
                 }
                 start = start + 2;
             }
+            if (start >= strLength)
+            {
+                return string.Empty;
+            }
 
             var ends = isTemporal ? new[] { AbsoluteTimeSuffix, RelativeTimeSuffix } : new[] { FloatingPointSuffix,
                 DecimalSuffix, AutomaticSuffix, ScientificSuffix, SINotationSuffix };
