@@ -88,10 +88,6 @@ namespace NationalInstruments.Conversion.Classic.Heap
 						// Empty lists are skipped, so they keep whatever the constructor sets.
 						if (items.Count > 0)
 						{
-                            // Every non-empty list is queued for Add calls after the initializer,
-                            // even when it was also written inline below.
-                            pendingLists.Add(new Tuple<string, System.Collections.IList>(propertyInfo.Name, items));
-
                             string v;
                             // The first item decides whether the list is treated as simple values.
                             if (TryScriptInlineValue(items[0], out v))
@@ -103,7 +99,13 @@ namespace NationalInstruments.Conversion.Classic.Heap
                                         TryScriptInlineValue(o, out v);
                                         return v;
                                     }));
-                                sb.AppendLine(string.Format(CultureInfo.CurrentCulture, "    {0} = new List<{1}>() {{ {2} }}", propertyInfo.Name, elementType.Name, elementList));
+                                sb.AppendLine(string.Format(CultureInfo.CurrentCulture, "    {0} = new List<{1}>() {{ {2} }},", propertyInfo.Name, elementType.Name, elementList));
+                            }
+                            else
+                            {
+                                // A list that is not written inline is queued for Add calls after
+                                // the initializer.
+                                pendingLists.Add(new Tuple<string, System.Collections.IList>(propertyInfo.Name, items));
                             }
                         }
 					}
@@ -134,7 +136,10 @@ namespace NationalInstruments.Conversion.Classic.Heap
 				string pendingVarName;
 				// Deferred objects are scripted after the parent declaration, then assigned to the
 				// parent's property.
-				sb.Append(ScriptSingleObject(simpleProperty.Item2, objectNames, out pendingVarName));
+				if (!objectNames.TryGetValue(simpleProperty.Item2, out pendingVarName))
+				{
+					sb.Append(ScriptSingleObject(simpleProperty.Item2, objectNames, out pendingVarName));
+				}
 				sb.AppendLine(string.Format(CultureInfo.CurrentCulture, "{0}.{1} = {2};", variableName, simpleProperty.Item1, pendingVarName));
 			}
 
@@ -148,13 +153,44 @@ namespace NationalInstruments.Conversion.Classic.Heap
 					{
 						// Items without an inline form are declared first, and their variable name
 						// is passed to Add.
-						sb.AppendLine(ScriptSingleObject(item, objectNames, out inline));
+						if (!objectNames.TryGetValue(item, out inline))
+						{
+							sb.AppendLine(ScriptSingleObject(item, objectNames, out inline));
+						}
 					}
 					sb.AppendLine(string.Format(CultureInfo.CurrentCulture, "{0}.{1}.Add({2});", variableName, pendingList.Item1, inline));
 				}
 			}
 
 			return sb.ToString();
+		}
+
+		private static string EscapeStringLiteral(string text)
+		{
+			var result = new StringBuilder("\"");
+			foreach (char c in text)
+			{
+				switch (c)
+				{
+					case '\\': result.Append("\\\\"); break;
+					case '"': result.Append("\\\""); break;
+					case '\n': result.Append("\\n"); break;
+					case '\r': result.Append("\\r"); break;
+					case '\t': result.Append("\\t"); break;
+					case '\0': result.Append("\\0"); break;
+					default:
+						if (char.IsControl(c) || c == '\u2028' || c == '\u2029')
+						{
+							result.Append("\\u").Append(((int)c).ToString("x4", CultureInfo.InvariantCulture));
+						}
+						else
+						{
+							result.Append(c);
+						}
+						break;
+				}
+			}
+			return result.Append('"').ToString();
 		}
 
 		private static bool IsDefaultOfType(object value)
@@ -180,12 +216,12 @@ namespace NationalInstruments.Conversion.Classic.Heap
             }
 			else if (value.GetType().IsPrimitive) 
 			{
-				scripted = value.ToString();
+				scripted = Convert.ToString(value, CultureInfo.InvariantCulture) + (value is float ? "f" : string.Empty);
 				return true;
 			}
 			else if (value is string)
 			{
-				scripted = string.Format(CultureInfo.CurrentCulture, "\"{0}\"", value);
+				scripted = EscapeStringLiteral((string)value);
 				return true;
 			}
 			else if (value.GetType().IsEnum)
