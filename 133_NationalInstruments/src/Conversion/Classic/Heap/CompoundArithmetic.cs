@@ -133,7 +133,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
       {
          // For example, with 3 terminals (one output and two inputs), index 1 maps to terminal 2,
          // and index 2 throws.
-         if (index + 1 > Terminals.Count)
+         if (index + 1 >= Terminals.Count)
          {
             throw new InvalidStateException("Index out of range");
          }
