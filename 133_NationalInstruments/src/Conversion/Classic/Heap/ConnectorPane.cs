@@ -154,16 +154,17 @@ namespace NationalInstruments.Conversion.Classic.Heap
             int leftLast = terminalsBySide.LeftIndexes.LastOrDefault();
             int rightLast = terminalsBySide.RightIndexes.LastOrDefault();
 
-            // Skips a side with one terminal or none, since first equals last, and skips indexes
-            // past the connection list so Connections[...] cannot throw.
-            if (leftFirst == leftLast || rightLast == rightFirst || leftFirst >= ConnectionCount ||
-                leftLast >= ConnectionCount || rightFirst >= ConnectionCount || rightLast >= ConnectionCount)
+            // Skips a side with one terminal or none, since first equals last, and skips a side
+            // with indexes past the connection list so Connections[...] cannot throw.
+            bool leftValid = leftFirst != leftLast && leftFirst < ConnectionCount && leftLast < ConnectionCount;
+            bool rightValid = rightFirst != rightLast && rightFirst < ConnectionCount && rightLast < ConnectionCount;
+            if (!leftValid && !rightValid)
             {
                 return;
             }
 
-            connectorPaneForCache.SwapErrorTerminal = ClassicConversionHelpers.ShouldSwapErrorTerminal(Connections[leftFirst], Connections[leftLast]) ||
-                                                      ClassicConversionHelpers.ShouldSwapErrorTerminal(Connections[rightFirst], Connections[rightLast]);
+            connectorPaneForCache.SwapErrorTerminal = (leftValid && ClassicConversionHelpers.ShouldSwapErrorTerminal(Connections[leftFirst], Connections[leftLast])) ||
+                                                      (rightValid && ClassicConversionHelpers.ShouldSwapErrorTerminal(Connections[rightFirst], Connections[rightLast]));
         }
 
         /// <summary>
