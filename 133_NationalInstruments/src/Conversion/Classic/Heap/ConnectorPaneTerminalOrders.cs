@@ -385,15 +385,15 @@ namespace NationalInstruments.Conversion.Classic.Heap
         }
 
         /// <summary>
-        /// Only the left and right sides are reversed. The top and bottom lists keep their order
-        /// unchanged.
+        /// Only the left and right sides are reversed. The top and bottom lists swap sides and keep
+        /// their order.
         /// </summary>
         private TerminalOrder FlipVertically()
         {
             var newLefts = new List<byte>(LeftIndexes);
             var newRights = new List<byte>(RightIndexes);
-            var newTops = new List<byte>(TopIndexes);
-            var newBottoms = new List<byte>(BottomIndexes);
+            var newTops = new List<byte>(BottomIndexes);
+            var newBottoms = new List<byte>(TopIndexes);
 
             newLefts.Reverse();
             newRights.Reverse();
@@ -439,10 +439,9 @@ namespace NationalInstruments.Conversion.Classic.Heap
         /// <returns>	true if the parameters are considered equivalent. </returns>
         public override bool Equals(object obj)
         {
-            // This overload always returns false, even when the argument is a boxed equal
-            // TerminalOrder. Value comparison goes through Equals(TerminalOrder) and the
-            // operators.
-            return false;
+            // A boxed TerminalOrder is compared by value through Equals(TerminalOrder); any other
+            // argument is unequal.
+            return obj is TerminalOrder && Equals((TerminalOrder)obj);
         }
 
         /// <summary>	Serves as a hash function for a particular type. </summary>
