@@ -35,9 +35,9 @@ namespace NationalInstruments.Conversion.Classic.Heap
 
         public IEnumerable<DataController> OutputControllers
         {
-            // Keeps every position where (index + 1) is not a multiple of 3, so 0, 1, 3, 4, ...
-            // are returned; position 0 and 3 appear here as well as in InputControllers.
-            get { return Controllers.Where((controller, index) => ((index + 1) % 3) != 0); }
+            // Keeps every position that is not a multiple of 3, so 1, 2, 4, 5, ...
+            // are returned; these are the positions not in InputControllers.
+            get { return Controllers.Where((controller, index) => (index % 3) != 0); }
         }
 
         internal override System.Threading.Tasks.Task DoPostTraversalAsync(BasicObjectConversionContext context)
