@@ -59,10 +59,10 @@ namespace NationalInstruments.Conversion.Classic.Heap
         }
 
         /// <summary>
-        /// Throws if DynamicLink is null, because the lookup dereferences it; callers that check
-        /// this value for null still need a DynamicLink.
+        /// Returns null if DynamicLink is null, so callers that check this value for null
+        /// do not need a DynamicLink.
         /// </summary>
-        internal DynamicInfoToUDClassAPILinkRef ClassAPILinkRef => DynamicLink.FindFirstOrDefaultLinkRef<DynamicInfoToUDClassAPILinkRef>(LinkObjType.BlockDiagramLinkObj);
+        internal DynamicInfoToUDClassAPILinkRef ClassAPILinkRef => DynamicLink?.FindFirstOrDefaultLinkRef<DynamicInfoToUDClassAPILinkRef>(LinkObjType.BlockDiagramLinkObj);
 
         // Used for user feedback in the conversion summary report. Do not localize since it is vague raw data from the source file.
         public override string TargetName
