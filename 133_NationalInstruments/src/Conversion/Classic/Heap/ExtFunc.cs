@@ -515,7 +515,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
 
 			// Element 0 of the function cluster and ParamInfo[0] are the return value. That is why
 			// the loop starts at 1 and the wired terminal is looked up with parameterIndex - 1.
-			for (int parameterIndex = 1; parameterIndex < Controllers.Count; parameterIndex++)
+			for (int parameterIndex = 1; parameterIndex < Controllers.Count && parameterIndex < extFuncType.Elements.Count && parameterIndex < ParamInfo.Count; parameterIndex++)
 			{
 				DataController controller = Controllers[parameterIndex];
 				var parameterSettings = ParamInfo[parameterIndex];
@@ -887,8 +887,8 @@ namespace NationalInstruments.Conversion.Classic.Heap
 			protected override void CreatePlaceholder()
 			{
 				var extFunc = (ExtFunc)OldNode;
-				ConversionMessage diagnostic = ConversionMessageFactory.CallLibraryNodeUnableToResolveFunction(extFunc.FunctionType.Name,
-					LVPathHelper.LVPathToString(extFunc.SharedLibraryDocumentPath));
+				ConversionMessage diagnostic = ConversionMessageFactory.CallLibraryNodeUnableToResolveFunction(LVPathHelper.LVPathToString(extFunc.SharedLibraryDocumentPath),
+					extFunc.FunctionType.Name);
 				extFunc.ReplaceWithPlaceholderNode(this.Context, LVPathHelper.GetFileNameWithoutExtension(extFunc.SharedLibraryDocumentPath), diagnostic);
 			}
 		}
