@@ -202,7 +202,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                 }
                 else
                 {
-                    NotImplemented(context, string.Format(CultureInfo.CurrentCulture, ClassicNodeResources.Global + ": '{0}' in " + FileName, name));
+                    NotImplemented(context, string.Format(CultureInfo.CurrentCulture, ClassicNodeResources.Global + ": '{0}' in {1}", name, FileName));
                 }
             }
 
