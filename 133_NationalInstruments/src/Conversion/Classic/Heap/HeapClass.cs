@@ -39,9 +39,14 @@ namespace NationalInstruments.Conversion.Classic.Heap
             get
             {
                 HeapPropertiesList properties;
-                // First lookup without the lock; the result is only written to the map while
+                // First lookup under the lock; the result is only written to the map while
                 // holding the lock.
-                if (!_heapClassTypeToPropertiesMap.TryGetValue(HeapClassType, out properties))
+                bool found;
+                lock (_thisLock)
+                {
+                    found = _heapClassTypeToPropertiesMap.TryGetValue(HeapClassType, out properties);
+                }
+                if (!found)
                 {
                     lock (_thisLock)
                     {
