@@ -18,7 +18,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
         /// construction.
         /// </summary>
         private static readonly object _thisLock = new object();
-        private static Dictionary<ClassID, HeapClass> _heapClassMap;
+        private static volatile Dictionary<ClassID, HeapClass> _heapClassMap;
 
         /// <summary>
         /// Gets the HeapClass of the given ClassID, if defined locally, and null if not found.
@@ -59,7 +59,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                 {
                     if (_heapClassMap == null)
                     {
-                        _heapClassMap = new Dictionary<ClassID, HeapClass>();
+                        var map = new Dictionary<ClassID, HeapClass>();
                         // Only classes in the assembly that contains BasicObject are scanned.
                         foreach (Type classType in typeof(BasicObject).Assembly.GetTypes().Where(t=>t.IsClass))
                         {
@@ -68,9 +68,10 @@ namespace NationalInstruments.Conversion.Classic.Heap
                                 var heapClass = new HeapClass(classType);
                                 // Add throws on a duplicate ClassID, so two types claiming one ID
                                 // fail the whole map build.
-                                _heapClassMap.Add(classIdAttribute.ID, heapClass);
+                                map.Add(classIdAttribute.ID, heapClass);
                             }
                         }
+                        _heapClassMap = map;
                     }
                 }
             }
