@@ -124,6 +124,8 @@ namespace NationalInstruments.Conversion.Classic.Heap
         [TagDataType(Restricted.LabVIEW.Conversion.Classic.Core.TagDataType.Int32Seq)]
         public int[] ArraySelectionEnd { get; set; }
 
+        private bool _containerContextPushed;
+
         internal override void OnBinaryParsingFinished()
         {
             base.OnBinaryParsingFinished();
@@ -288,6 +290,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
             // Pushes on a new context for the elements that will live under this array
             // This makes it so all future things are added into the array now
             var containerContext = ContainerContext.CreateContainerContext(context, this, containerVisualElement);
+            _containerContextPushed = containerContext != null;
             if (containerContext != null)
             {
                 context.VirtualInstrument.PushControlContext(containerContext);
@@ -337,6 +340,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
             // Pushes on a new context for the elements that will live under this array
             // This makes it so all future things are added into the array now
             var containerContext = ConstantContainerContext.CreateConstantContainerContext(this, arrayLiteral, context, containerResult);
+            _containerContextPushed = containerContext != null;
             if (containerContext != null)
             {
                 context.VirtualInstrument.PushConstantContext(containerContext);
@@ -347,7 +351,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
         {
             await base.DoPostTraversalAsync(context);
 
-            if (!IsAValidContainerElement)
+            if (!IsAValidContainerElement || !_containerContextPushed)
             {
                 return;
             }
