@@ -174,7 +174,7 @@ protected virtual InstrumentUseConversion DetermineConversionType(BasicObjectCon
 {
 // Copy-paste conversion never resolves subroutine calls; every call becomes an unresolved-path
 // placeholder.
-if (this.VI.Host.GetSharedExportedValue<ConvertSettings>().ForCopyPaste)
+if (Linkref == null || this.VI.Host.GetSharedExportedValue<ConvertSettings>().ForCopyPaste)
 {
 return new PlaceholderConversion(MissingVIReason.CannotResolvePath);
 }
