@@ -70,10 +70,9 @@ namespace NationalInstruments.Conversion.Classic.Heap
 
             // A nearer data display wins over a pane. The -1 case also enters here, so a data
             // display with no pane above it is used too.
-            if (datadisplay_index < pane_index)
+            if (datadisplay_index != -1 && (pane_index == -1 || datadisplay_index < pane_index))
             {
-                // When the data display index is -1 this yields null and the next line throws;
-                // that happens when neither a pane nor a data display is an ancestor.
+                // A data display ancestor exists here, so this does not yield null.
                 DataDisplay tempDataDisplay = Ancestors.OfType<DataDisplay>().FirstOrDefault();
                 Rectangle DataDisplayAbsoluteBounds = tempDataDisplay.GetAbsoluteBounds(tempDataDisplay.Bounds);
                 // This is the absolute bounds relative to the enclosing data display.
