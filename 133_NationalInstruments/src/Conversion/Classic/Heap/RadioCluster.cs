@@ -133,7 +133,8 @@ namespace NationalInstruments.Conversion.Classic.Heap
 
             // First() throws if the cluster has no StandardBoolean item, so an empty radio cluster
             // cannot reach this point.
-            var textAlignment = DataDisplays.OfType<StandardBoolean>().First().TextAlignment;
+            var textAlignment = DataDisplays.OfType<DataDisplay>().Select(d => ((d as Typedef)?.NestedDataDisplay ?? d) as StandardBoolean).First(b => b != null).TextAlignment;
+            int firstButtonIndex = itemIndex;
             bool textAlignmentIsDifferent = false;
             foreach (var dataDisplay in DataDisplays.OfType<DataDisplay>())
             {
@@ -198,7 +199,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
 
                     // Only the first button's text color sets the group foreground, because the
                     // group has a single foreground.
-                    if (itemIndex == 0 && radioBtnTextPart != null)
+                    if (itemIndex == firstButtonIndex && radioBtnTextPart != null)
                     {
                         ConvertRadioButtonTextColorToRadioButtonGroupForeground(radioBtnTextPart, rbModel);
                     }
