@@ -462,7 +462,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
             {
                 if (OnRelease)
                 {
-                    return BooleanMechanicalAction.SwitchWhenReleased;
+                    return BooleanMechanicalAction.LatchWhenReleased;
                 }
                 return UntilRelease ? BooleanMechanicalAction.LatchUntilReleased : BooleanMechanicalAction.LatchWhenPressed;
             }
