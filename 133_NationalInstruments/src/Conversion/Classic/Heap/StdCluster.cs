@@ -107,6 +107,8 @@ namespace NationalInstruments.Conversion.Classic.Heap
         /// </summary>
         public virtual bool HasSpecificClusterImplementation => false;
 
+        private bool _contextPushed;
+
         /// <summary>
         /// Gets the layout auto sizing for a cluster for this LabVIEW cluster type.
         /// </summary>
@@ -236,6 +238,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
             if (cccContext != null && !Type.IsErrorClusterType())
             {
                 context.VirtualInstrument.PushConstantContext(cccContext);
+                _contextPushed = true;
             }
             else
             {
@@ -255,6 +258,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
             if (containerContext != null && !Type.IsErrorClusterType())
             {
                 context.VirtualInstrument.PushControlContext(containerContext);
+                _contextPushed = true;
             }
             else
             {
@@ -271,7 +275,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
             // popped only after that.
             await base.DoPostTraversalAsync(context).ConfigureAwait(false);
 
-            if (!HasSpecificClusterImplementation && IsAValidContainerElement)
+            if (!HasSpecificClusterImplementation && IsAValidContainerElement && _contextPushed)
             {
                 // Both context kinds are checked because one cluster pushes either a control
                 // context or a constant context, and the unused one is null.
@@ -284,6 +288,8 @@ namespace NationalInstruments.Conversion.Classic.Heap
                 {
                     context.VirtualInstrument.PopConstantContext();
                 }
+
+                _contextPushed = false;
             }
         }
 
