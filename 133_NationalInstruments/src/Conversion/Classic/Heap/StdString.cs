@@ -192,7 +192,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
                     // Hex dump has no string-control equivalent, so it is logged and not applied.
                     if ((strText.Text.Mode & TextModes.HexDump) != 0)
                     {
-                        context.ErrorLog.LogMessage(ConversionMessageFactory.StringControlHexadecimalDisplayNotSupported(Label.Text.Value));
+                        context.ErrorLog.LogMessage(ConversionMessageFactory.StringControlHexadecimalDisplayNotSupported(Label?.Text.Value ?? ClassicNodeResources.String));
                     }
 
                     // Limit to Single Line
