@@ -34,8 +34,8 @@ namespace NationalInstruments.Conversion.Classic.Heap
         internal override Task DoPostTraversalAsync(BasicObjectConversionContext context)
         {
             // Key bindings are not carried over; a single message is logged whatever the number of
-            // bindings. KeyMappings must be set, or this throws.
-            if (KeyMappings.Bindings.Count > 0)
+            // bindings. Nothing is logged when KeyMappings is not set.
+            if (KeyMappings != null && KeyMappings.Bindings.Count > 0)
                 context.ErrorLog.LogMessage(ConversionMessageFactory.ControlKeyBindingNotSupported());
             return AsyncHelpers.CompletedTask;
         }
