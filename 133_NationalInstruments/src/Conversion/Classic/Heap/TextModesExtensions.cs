@@ -5,8 +5,8 @@ namespace NationalInstruments.Conversion.Classic.Heap
 	internal static class TextModesExtensions
 	{
 		/// <summary>
-		/// Flags are tested in a fixed order (Left, Right, Center, Justify), so when several bits
-		/// are set the earliest one wins. With none set, the result is Left.
+		/// Flags are tested in a fixed order (Left, Right, Center, Justify); Right and Center match
+		/// only when set alone, so both together give Justify. With none set, the result is Left.
 		/// </summary>
 		internal static SMTextAlignment GetTextAlignment(this TextModes mode)
 		{
@@ -18,14 +18,14 @@ namespace NationalInstruments.Conversion.Classic.Heap
 			}
 			else
 			{
-				bool flag2 = (mode & TextModes.Right) != 0;
+				bool flag2 = (mode & TextModes.Justify) == TextModes.Right;
 				if (flag2)
 				{
 					result = SMTextAlignment.Right;
 				}
 				else
 				{
-					bool flag3 = (mode & TextModes.Center) != 0;
+					bool flag3 = (mode & TextModes.Justify) == TextModes.Center;
 					if (flag3)
 					{
 						result = SMTextAlignment.Center;
