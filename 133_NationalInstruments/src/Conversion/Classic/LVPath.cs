@@ -1372,7 +1372,7 @@ namespace NationalInstruments.Conversion.Classic
                 // LLB, the two are joined into one absolute LLB path and checked again.
                 if (nestedLLBPath != null)
                 {
-                    return PathInLLBExists(new LLBPath(new AbsolutePath(LongPath.Combine(LVPathToString(llbDependentPath), LVPathToString(nestedLLBPath))), nestedLLBPath.PathInLLB), host, pathResolver, checkDirectory);
+                    return PathInLLBExists(new LLBPath(new AbsolutePath(LongPath.Combine(LVPathToString(llbDependentPath), LVPathToString(nestedLLBPath.PathToLLB))), nestedLLBPath.PathInLLB), host, pathResolver, checkDirectory);
                 }
                 // what if the llb path isn't an archive type? It's rare, but maybe someone did something
                 // like set the extension of a .vi to .llb
