@@ -200,8 +200,8 @@ namespace NationalInstruments.Conversion.Classic
         public int CompareTo(object obj)
         {
             LabVIEWVersion version = obj as LabVIEWVersion;
-            // Only a null argument is rejected here.
-            if (obj == null)
+            // A null argument, or one that is not a version, is rejected here.
+            if (version == null)
             {
                 throw new ArgumentException("Other object must be a Version");
             }
