@@ -244,7 +244,7 @@ namespace NationalInstruments.Conversion.Classic
                     }
 
                     // Caps the count, e.g. "%.150f" gives 99 digits.
-                    i = Math.Min(i, MaxPrecisionOrSignificantDigits);
+                    i = (ch == 'u' || ch == 'e') ? i : Math.Min(i, MaxPrecisionOrSignificantDigits);
 
                     if (ch == 'p' || ch == 'd' || ch == 'f' || ch == 'g')
                     {
