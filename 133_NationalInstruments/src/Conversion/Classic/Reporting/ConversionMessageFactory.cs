@@ -1996,7 +1996,7 @@ namespace NationalInstruments.Conversion.Classic.Reporting
         public static ConversionMessage ErrorConvertingEventCase(int index)
         {
             return new GenericConversionMessageConstructor("ErrorConvertingEventCase",
-            ConversionMessages.ErrorConvertingEventCase, MessageLevel.ManualFix, MessageTag.Error);
+            string.Format(CultureInfo.CurrentCulture, ConversionMessages.ErrorConvertingEventCase, index), MessageLevel.ManualFix, MessageTag.Error);
         }
 
         /// <summary>
@@ -2443,10 +2443,10 @@ namespace NationalInstruments.Conversion.Classic.Reporting
         {
             try
             {
-                // This overload reads the template for CultureInfo.InvariantCulture. It then
+                // This overload reads the template for CultureInfo.CurrentUICulture. It then
                 // formats with CurrentCulture, so numbers and dates in args follow the user's
-                // culture while the template text comes from the invariant resources.
-                var warningString = messageResourceName != null ? ConversionMessages.ResourceManager.GetString(messageResourceName, CultureInfo.InvariantCulture) : null;
+                // culture while the template text comes from the UI culture resources.
+                var warningString = messageResourceName != null ? ConversionMessages.ResourceManager.GetString(messageResourceName, CultureInfo.CurrentUICulture) : null;
                 if (warningString != null)
                 {
                     found = true;
