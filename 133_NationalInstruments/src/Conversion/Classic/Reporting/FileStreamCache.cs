@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.CompilerServices;
 using NationalInstruments.Conversion.Classic.Runner;
 using NationalInstruments.Core.IO;
 using NationalInstruments.Restricted.Conversion.ConversionReport;
@@ -17,6 +18,7 @@ namespace NationalInstruments.Conversion.Classic.Reporting
         /// the directory if needed and opens filePath with FileMode.Create, which truncates any
         /// existing file. Later calls ignore filePath.
         /// </summary>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public FileStream GetOrCreateFileStream(ConversionPackage package, string filePath)
         {
             FileStream fileStream;
@@ -45,6 +47,7 @@ namespace NationalInstruments.Conversion.Classic.Reporting
             return fileStream;
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public void Clear()
         {
             // This drops the references only. The streams are not disposed here.
