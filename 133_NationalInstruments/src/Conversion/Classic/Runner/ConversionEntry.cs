@@ -722,12 +722,12 @@ namespace NationalInstruments.Conversion.Classic.Runner
             var directory = LongPath.GetDirectoryName(NextGenFileName);
             var fileName = LongPath.GetFileNameWithoutExtension(NextGenFileName);
 
-            // Example: "dir\\a.gvi" with suffix "X" and extension ".gvi" becomes dir + "a
+            // Example: "dir\\a.gvi" with suffix "X" and extension ".gvi" becomes "dir\\a
             // (X).gvi". GetDirectoryName gives no trailing separator, so the directory and the
-            // file name are joined directly.
-            NextGenFileName = directory + fileName +
+            // file name are joined with Path.Combine.
+            NextGenFileName = System.IO.Path.Combine(directory ?? string.Empty, fileName +
                 " (" + ConversionBehavior.FileNameSuffix + ")" +
-                ConversionBehavior.NextGenNameExtension;
+                ConversionBehavior.NextGenNameExtension);
         }
 
         /// <summary>
