@@ -169,8 +169,8 @@ namespace NationalInstruments.Conversion.Classic.Runner
 
         private bool TryFindEntriesNoLock(LVPath path, out List<ConversionEntry> entryList)
         {
-            // A null or empty path gives an empty list that is not stored, and false, which makes
-            // the caller register a new list under that path.
+            // A null or empty path gives an empty list that is not stored, and false, so the
+            // caller creates a new entry; one with an empty path joins the list kept under it.
             if (LVPathHelper.IsNullOrEmpty(path))
             {
                 entryList = new List<ConversionEntry>();
@@ -223,7 +223,7 @@ namespace NationalInstruments.Conversion.Classic.Runner
             entry = null;
             bool entryAdded;
             // A path already present yields that list; an empty or missing path goes to the else
-            // branch, so a new list is keyed under it. Access here is unlocked, which relies on
+            // branch, where the entry joins the list keyed under a non-null path. Access here is unlocked, which relies on
             // the main-thread check above.
             if (TryFindEntriesNoLock(path, out var entryList))
             {
@@ -242,7 +242,8 @@ namespace NationalInstruments.Conversion.Classic.Runner
             else
             {
                 entryList = new List<ConversionEntry>();
-                _entries[path] = entryList;
+                if (path != null)
+                    entryList = _entries.GetOrAdd(path, entryList);
                 entryAdded = true;
             }
 
@@ -262,8 +263,8 @@ namespace NationalInstruments.Conversion.Classic.Runner
                 // path up again will not yet see this entry. The sender is the entry itself,
                 // unlike the phase and abort events, which pass this manager.
                 ConversionEntryCreated?.Invoke(entry, new ConversionEntryEventArgs(entry));
-                // The list was either just stored in the dictionary or fetched from it, so adding
-                // to it updates the stored entries without writing back to the dictionary.
+                // For a non-null path the list was either just stored in the dictionary or fetched
+                // from it, so adding to it updates the stored entries without writing back to the dictionary.
                 entryList.Add(entry);
             }
 
