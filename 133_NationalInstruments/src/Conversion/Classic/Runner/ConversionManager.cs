@@ -621,10 +621,11 @@ namespace NationalInstruments.Conversion.Classic.Runner
                     completeTime,
                     entry.ErrorLog);
 
-                // The file-wide log is written for every package of the entry on the first call
+                // The file-wide log is written for the first package of the entry on the first call
                 // for this file, and never on later calls.
                 if (fileErrorLogHasBeenWritten)
                 {
+                    fileErrorLogHasBeenWritten = false;
                     OutputWriter?.OutputMessageLogInPackage(package,
                         entry.ClassicFileDiskPath,
                         entry.NextGenFilePath,
