@@ -40,8 +40,8 @@ namespace NationalInstruments.Conversion.Classic.Runner
         /// </summary>
         private readonly List<ConversionEntry> _allEntries = new List<ConversionEntry>();
         /// <summary>
-        /// Filled by converters and emptied only after a save when the manager says entries should
-        /// be saved; Dispose does not release these files.
+        /// Filled by converters and emptied after a save when the manager says entries should
+        /// be saved, or when the package is disposed.
         /// </summary>
         private readonly List<ILockedSourceFile> _sourceFilesToDispose = new List<ILockedSourceFile>();
         /// <summary>
@@ -682,8 +682,9 @@ namespace NationalInstruments.Conversion.Classic.Runner
         {
             if (disposing)
             {
-                // Disposal only marks the package; lists, events and source files are not released
-                // here.
+                // Disposal marks the package and releases source files; lists and events are not
+                // released here.
+                DisposeSourceFiles();
                 IsDisposed = true;
             }
         }
