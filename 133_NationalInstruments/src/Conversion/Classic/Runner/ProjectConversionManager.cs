@@ -516,7 +516,7 @@ namespace NationalInstruments.Conversion.Classic.Runner
             {
                 // This also protects against using _sharedData, which is never set when the file
                 // failed to load.
-                if (_classicProjectPackageBuilder.Aborted)
+                if (_classicProjectPackageBuilder == null || _classicProjectPackageBuilder.Aborted)
                 {
                     return;
                 }
