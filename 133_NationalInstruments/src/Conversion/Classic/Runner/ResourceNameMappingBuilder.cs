@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -75,7 +76,7 @@ namespace  NationalInstruments.Conversion.Classic.Runner
             // Only names already handed out in the same target count as taken, so equal names in
             // different targets keep their own name. For example, if "Speed" was already mapped to
             // "Speed", a second "Speed" of type "Property" becomes "Property--Speed".
-            if( _resourceMappings.Any( m => m.ResourceTarget == resourceTarget && m.DesiredResourceName == currentGenResourceName ) )
+            if( _resourceMappings.Any( m => m.ResourceTarget == resourceTarget && string.Equals( m.DesiredResourceName, currentGenResourceName, StringComparison.OrdinalIgnoreCase ) ) )
             {
                 // The prefixed name itself is not checked for uniqueness, so a third clash of the
                 // same type and name gives the same result again.
