@@ -366,7 +366,7 @@ namespace NationalInstruments.Conversion.Classic.Types
                 inputWordLength++;
             }
 
-            return new FixedPointType() { IntegerWordLength = inputIntegerWordLength, WordLength = inputWordLength };
+            return new FixedPointType() { Flags = new FixedPointTypeFlags() { DataEncoding = isInputSigned || isOutputSigned ? DataEncoding.Signed : DataEncoding.Unsigned }, IntegerWordLength = inputIntegerWordLength, WordLength = inputWordLength };
         }
     }
 }
