@@ -149,8 +149,9 @@ namespace NationalInstruments.Conversion.Classic.Types
                 return false;
             }
 
-            // Equality compares Bits, both lengths and Overflow.
+            // Equality compares Bits, both lengths, IsSigned and Overflow.
             return Bits == other.Bits &&
+                   IsSigned == other.IsSigned &&
                    WordLength == other.WordLength &&
                    IntegerWordLength == other.IntegerWordLength &&
                    Overflow == other.Overflow;
