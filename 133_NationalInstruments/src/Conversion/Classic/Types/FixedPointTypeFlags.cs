@@ -182,7 +182,7 @@ namespace NationalInstruments.Conversion.Classic.Types
         public bool Equals(FixedPointTypeFlags other)
         {
             // The whole word is compared, so undefined bits also affect equality.
-            return Flags == other.Flags;
+            return other != null && Flags == other.Flags;
         }
         #endregion
     }
