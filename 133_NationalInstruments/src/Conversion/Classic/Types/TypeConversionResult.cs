@@ -53,10 +53,10 @@ namespace NationalInstruments.Conversion.Classic.Types
         public IEnumerable<TypeConversionError> Errors { get; private set; }
 
         /// <summary>
-        /// Returns true if no errors occured as a result of the type conversion, or if one of
-        /// the errors is a type modification.
+        /// Returns true if no errors occured as a result of the type conversion, or if all of
+        /// the errors are type modifications.
         /// </summary>
-        public bool Success => !Errors.Any() || Errors.OfType<TypeModificationError>().Any();
+        public bool Success => Errors.All(error => error is TypeModificationError);
 
         /// <summary>
         /// Returns true if one of the errors is a TypeReplacedWithDifferentType error.
