@@ -2012,10 +2012,10 @@ namespace NationalInstruments.Conversion.Classic.Types
             // The replacements then strip every listed sequence, so the cleaned name can be empty
             // if the element held only these characters.
             bool cleaned = element.Contains("\t") ||
-                           element.Contains("\rn") ||
+                           element.Contains("\r\n") ||
                            element.Contains("\n") ||
                            element.Contains("\r");
-            element = element.Replace("\rn", String.Empty);
+            element = element.Replace("\r\n", String.Empty);
             element = element.Replace("\t", String.Empty);
             element = element.Replace("\n", String.Empty);
             element = element.Replace("\r", String.Empty);
