@@ -990,7 +990,7 @@ namespace NationalInstruments.Conversion.Classic.Types
                 waveform.ExtendedProperties.Add("NI.DeltaTimeOverride", dt);
                 precisionTiming = PrecisionWaveformTiming.CreateWithIrregularInterval(new PrecisionDateTime[0]);
             }
-            else if (dt == 0)
+            else if (dt == 0 || double.IsNaN(dt))
             {
                 waveform.ExtendedProperties.Add("NI.DeltaTimeOverride", dt);
                 precisionTiming = PrecisionWaveformTiming.CreateWithRegularInterval(new PrecisionTimeSpan(1.0), t0);
