@@ -69,7 +69,7 @@ namespace NationalInstruments.Conversion.Classic.VI
             }
             else
             {
-                flag = this.UnderlyingType.ConvertsToValidTypeDefinitionType(base.Host);
+                flag = (this.UnderlyingType != null) && this.UnderlyingType.ConvertsToValidTypeDefinitionType(base.Host);
             }
             return flag;
         }
