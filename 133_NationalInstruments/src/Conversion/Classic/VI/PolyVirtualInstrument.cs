@@ -116,8 +116,8 @@ namespace NationalInstruments.Conversion.Classic.VI
                 }
                 else
                 {
-                    // path is whatever TryResolvePath left it as when resolution failed.
-                    base.ErrorLog.LogMessage(ConversionMessageFactory.PolymorphicVIInstanceInvalid(path.LVPathToString()));
+                    // The dependency's logical path is reported when resolution left path unset or invalid.
+                    base.ErrorLog.LogMessage(ConversionMessageFactory.PolymorphicVIInstanceInvalid((LVPathHelper.IsNullOrInvalid(path) ? dependency.LogicalPath : path).LVPathToString()));
                 }
             }
         }
