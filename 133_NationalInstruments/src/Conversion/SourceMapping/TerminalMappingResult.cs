@@ -68,10 +68,10 @@ namespace NationalInstruments.Conversion.SourceMapping
         /// <returns> Returns <c>true</c> or <c>false</c> indicating whether obj is the same value as this instance. </returns>
         public override bool Equals(object obj)
         {
-            // Compares the stored objects with the object == operator, so the removed sentinel
-            // matches only itself.
+            // Compares the stored objects with object.Equals, so equal names match and the removed
+            // sentinel matches only itself.
             return obj is TerminalMappingResult
-                && ((TerminalMappingResult)obj)._targetValue == _targetValue;
+                && object.Equals(((TerminalMappingResult)obj)._targetValue, _targetValue);
         }
 
         /// <summary>
