@@ -56,8 +56,8 @@ namespace NationalInstruments.Conversion.SourceMapping
         /// <param name="end">The last applicable LabVIEW version</param>
         public VersionRange(int start, int end)
         {
-            // Checked on the raw arguments, before they are reduced modulo 100.
-            if (start > end)
+            // Checked on the last two digits, after they are reduced modulo 100.
+            if (start % 100 > end % 100)
             {
                 throw new ArgumentException("Start version should be less than or equal to end version.");
             }
