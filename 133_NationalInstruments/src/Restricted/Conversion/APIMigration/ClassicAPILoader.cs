@@ -133,11 +133,11 @@ namespace NationalInstruments.Restricted.Conversion.APIMigration
                         // instead. For example, 2012 recorded as 2012–2012 and an equal 2013
                         // becomes one version spanning 2012–2013. A differing 2013 is appended as
                         // a second version.
-                        if (exsitingVersion.Equals(newVersion))
+                        if (exsitingVersion != null && newVersion != null && exsitingVersion.Equals(newVersion))
                         {
                             exsitingVersion.EndYear = newVersion.EndYear;
                         }
-                        else
+                        else if (newVersion != null)
                         {
                             p.Value.AddVersion(newVersion);
                         }
