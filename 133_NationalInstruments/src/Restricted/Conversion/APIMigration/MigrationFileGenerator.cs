@@ -358,7 +358,7 @@ namespace NationalInstruments.Restricted.Conversion.APIMigration
                     StringUtilities.GetFileNameExtension(convertedFilePath).Equals(".gtype", StringComparison.CurrentCultureIgnoreCase) ? ".ctl" : ".vi");
 
                 // ignore mangle name prefix if user requested it be matched matched
-                if (_migrationSettings.MangleName && convertedFileName.Contains(_migrationSettings.NamePrefix))
+                if (_migrationSettings.MangleName && convertedFileName.StartsWith(_migrationSettings.NamePrefix, StringComparison.Ordinal))
                 {
                     convertedFileName = convertedFileName.Remove(0, _migrationSettings.NamePrefix.Length);
                 }
