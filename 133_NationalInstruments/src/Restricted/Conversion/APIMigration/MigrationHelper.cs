@@ -135,11 +135,11 @@ namespace NationalInstruments.Restricted.Conversion.APIMigration
         {
             foreach (var pseudopathPrefix in PseudopathKeywordsDictionary.Keys)
             {
-                // The Contains check is case-sensitive, while IndexOf ignores case. The extra 1
+                // The keyword search ignores case. The extra 1
                 // skips the path separator that follows the keyword.
-                if (fullPath.Contains(pseudopathPrefix))
+                var index = fullPath.IndexOf(pseudopathPrefix, StringComparison.OrdinalIgnoreCase);
+                if (index >= 0)
                 {
-                    var index = fullPath.IndexOf(pseudopathPrefix, StringComparison.CurrentCultureIgnoreCase);
                     return PseudopathKeywordsDictionary[pseudopathPrefix] + fullPath.Substring(index + pseudopathPrefix.Length + 1);
                 }
             }
