@@ -52,8 +52,10 @@ namespace NationalInstruments.Restricted.Conversion.BasicObjectScripter
             foreach (int inputUniqueId in _scripterSettings.InputUniqueIds)
             {
                // Only direct children of the root diagram are searched; an id that is not found
-               // gives null, which is added as is.
+               // gives null, which is skipped.
                var busicObject = virtualInstrument.BlockDiagram.Root.GetChildren().FirstOrDefault(b => b.UniqueID == inputUniqueId);
+               if (busicObject == null)
+                  continue;
                _basicObjects.Add(busicObject);
                _basicObjects.AddRange(TraverseBlockDiagram(busicObject, virtualInstrument.BlockDiagram.Root as Diagram));
             }
@@ -87,9 +89,8 @@ namespace NationalInstruments.Restricted.Conversion.BasicObjectScripter
          // Breadth-first, so each node's recorded distance is the fewest hops from the input.
          Queue<BasicObject> scriptQueue = new Queue<BasicObject>();
          scriptQueue.Enqueue(inputObj);
-         // Add throws if the same input object is traversed twice, because the distance map is
-         // shared across inputs.
-         _traversedNodes.Add(inputObj, 0);
+         // The distance map is shared across inputs, so an input already reached is reset to 0.
+         _traversedNodes[inputObj] = 0;
 
          // A radius of 0 or less yields nothing beyond the input itself.
          while (!scriptQueue.IsEmpty() && _scripterSettings.RadiusToSearch > 0)
