@@ -514,7 +514,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                     sideIndirectIndexes.Add(sideIndexes.IndexOf(sideConnection));
                 }
             }
-            else if (unsaturatedIndex <= saturatedIndexTable.Length)
+            else if (unsaturatedIndex <= saturatedIndexTable.Length && sideIndexes.Count < saturatedIndexTable.Length)
             {
                 foreach (byte conn in sideConnections)
                 {
