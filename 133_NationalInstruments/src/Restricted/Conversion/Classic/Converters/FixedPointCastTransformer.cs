@@ -143,8 +143,9 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             }
             else
             {
-                // When either type cannot be converted, only the output is mapped and no type
-                // constant is wired.
+                // When either type cannot be converted, only the input and output are mapped and
+                // no type constant is wired.
+                context.TerminalMapping.CreateTerminalMapping(inputTerminal, reinterpret.ValueInTerminal);
                 context.TerminalMapping.CreateTerminalMapping(
                     primitive.OutputTerminals.ElementAt(0),
                     reinterpret.ValueOutTerminal);
