@@ -56,11 +56,11 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             }
             else if (elementType is NumberType)
             {
-                // Signed and unsigned 32-bit both map to the signed session type, and every other
-                // number type maps to the unsigned session type.
+                // Signed and unsigned 32-bit both map to the unsigned 32-bit session type, and every
+                // other number type (a pointer-sized integer) maps to the unsigned pointer-sized one.
                 var adaptToRefnumSessionType = elementType is Int32Type || elementType is UInt32Type
-                    ? ParameterNumericType.Int32
-                    : ParameterNumericType.UInt32;
+                    ? ParameterNumericType.UInt32
+                    : ParameterNumericType.UnsignedPointerSizedInt;
                 parameterDataType = RefnumSessionType.Create(typedefId, adaptToRefnumSessionType, parameterInfo.IsConst);
                 return true;
             }
