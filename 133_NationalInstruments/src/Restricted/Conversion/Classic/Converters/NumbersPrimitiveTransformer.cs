@@ -117,26 +117,26 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             Node node = null;
             // Clusters are checked first, so a cluster holding 64-bit values is reported as
             // unsupported and mapped directly rather than narrowed.
-            if (inputType.ContainsType<ClusterType>())
+            if (inputType != null && inputType.ContainsType<ClusterType>())
             {
                 context.ErrorLog.LogMessage(ConversionMessageFactory.TypeOnNodeNotSupported(ClassicNodeResources.I64Cluster, ClassicNodeResources.JoinNumbers));
             }
-            else if (inputType.ContainsType<Int64Type>())
+            else if (inputType != null && inputType.ContainsType<Int64Type>())
             {
                 // A signed 64-bit operand is narrowed to signed 32-bit so the Join Numbers node
                 // accepts it.
                 node = ClassicConversionHelpers.CreateNodeFromCurrentGenPrimitive(context, PrimitiveId.ToSigned32BitInteger);
             }
-            else if (inputType.ContainsType<UInt64Type>())
+            else if (inputType != null && inputType.ContainsType<UInt64Type>())
             {
                 node = ClassicConversionHelpers.CreateNodeFromCurrentGenPrimitive(context, PrimitiveId.ToUnsigned32BitInteger);
             }
 
             if (node != null)
             {
-                // The conversion node reuses the primitive's bounds and label, so it sits on top
+                // The conversion node reuses the primitive's bounds, so it sits on top
                 // of the Join Numbers node.
-                context.VirtualInstrument.AddNode(node, primitive.Bounds, primitive.Label);
+                context.VirtualInstrument.AddNode(node, primitive.Bounds);
                 // The original wire lands on the conversion node's input, and its output then
                 // feeds the Join Numbers terminal.
                 context.TerminalMapping.CreateTerminalMapping(classicTerminal, node.InputTerminals.FirstOrDefault());
