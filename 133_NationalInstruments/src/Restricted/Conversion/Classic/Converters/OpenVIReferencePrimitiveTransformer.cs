@@ -34,7 +34,6 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
         protected override async Task TransformOfTAsync(Primitive obj, BasicObjectConversionContext context)
         {
             var nextGenNode = context.VirtualInstrument.CreateNode<OpenVIReference>();
-            context.VirtualInstrument.AddNode(nextGenNode, obj.Bounds, obj.Label);
 
             // Terminals are picked by position on the old primitive: input 1 is the type, 2 is
             // error in, 3 is the options. Output 0 is error out and 1 is the VI reference. Input 0
@@ -72,7 +71,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 var typeResult = TypeConverter.TryConvert(constantType, context.Host, context.ErrorLog);
                 if (typeResult.Success && typeResult.ConvertedType.IsInteger())
                 {
-                    optionsValue = (int)await ClassicConversionHelpers.GetConstantDataAsync(constant, constantType, typeResult.ConvertedType, context);
+                    optionsValue = Convert.ToInt32(await ClassicConversionHelpers.GetConstantDataAsync(constant, constantType, typeResult.ConvertedType, context));
                 }
             }
 
