@@ -943,7 +943,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 foreach (var inputTerminalPairInfo in inputTerminalPairsInfo)
                 {
                     // connect outside of loop
-                    var elementTunnel = ClassicConversionHelpers.CreateTunnel<LoopTunnel>(forLoop, true, new Point((int)forLoop.Bounds.Left, (int)forLoop.Bounds.Top - 5));
+                    var elementTunnel = ClassicConversionHelpers.CreateTunnel<LoopTunnel>(forLoop, false, new Point((int)forLoop.Bounds.Left, (int)forLoop.Bounds.Top - 5));
                     elementTunnel.AutoIndex = inputTerminalPairInfo.IsArray;
                     // The inner pair carries the element type, so nested arrays lose one dimension
                     // per loop level and recurse until scalar.
@@ -1147,7 +1147,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             var NextGeneration = context.VirtualInstrument;
 
             var valueOutTerminal = terminalPair.NgNodeTerminal;
-            var allOverflowTerminals = overflowTerminals;
+            var allOverflowTerminals = new List<KeyValuePair<WireableTerminal, bool>>(overflowTerminals);
             // An integer override returns the plain value at once and builds no flag bundle.
             if (needToInt)
             {
@@ -1190,8 +1190,8 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 root.WireBetween(terminalPair.NgNodeTerminal, (WireableTerminal)copyNode.InputTerminals.First());
 
                 valueOutTerminal = (WireableTerminal)copyNode.OutputTerminals.First(); //output of ToFixedPoint
-                // The overflow list is shared across outputs, so flags from earlier outputs also
-                // feed later ones.
+                // Each output works on its own copy of the overflow list, so flags from earlier
+                // outputs do not feed later ones.
                 allOverflowTerminals.Add(new KeyValuePair<WireableTerminal, bool>((WireableTerminal)copyNode.OutputTerminals.Last() /*overflowTerminal*/, terminalPair.IsArray));
             }
             else if (oldPrimitive.PrimitiveId == PrimitiveId.ToFixedPoint)
@@ -1573,6 +1573,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
                 {
                     WireableTerminal sinkTerminal, overflowTerminal;
                     HandleScalarOverflowInput(context, oldPrimitive.Bounds, terminalPairInfo, out sinkTerminal, out overflowTerminal);
+                    overflowTerminals.Add(new KeyValuePair<WireableTerminal, bool>(overflowTerminal, terminalPairInfo.IsArray));
                     sinkTerminalPairsInfo.Add(new TerminalPairInfo(sinkTerminal, terminalPairInfo.NgTerminalToConnect, terminalPairInfo.CgType));
                 }
                 else
