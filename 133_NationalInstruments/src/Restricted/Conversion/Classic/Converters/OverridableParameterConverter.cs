@@ -63,9 +63,9 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
             if (parm != null)
             {
                 policy = parm.OverridePolicy;
-                // The override type replaces the controller type only under AlwaysUseSpecified;
+                // The override type replaces the controller type only under AlwaysUseSpecified or UseSpecifiedIfNeeded;
                 // the other policies keep the controller type even when an override type is set.
-                if (parm.OverridePolicy == OverridePolicy.AlwaysUseSpecified && parm.OverrideType != null)
+                if ((parm.OverridePolicy == OverridePolicy.AlwaysUseSpecified || parm.OverridePolicy == OverridePolicy.UseSpecifiedIfNeeded) && parm.OverrideType != null)
                 {
                     type = parm.OverrideType;
                 }
