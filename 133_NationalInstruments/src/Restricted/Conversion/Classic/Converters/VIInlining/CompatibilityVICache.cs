@@ -172,7 +172,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters.VIInlinin
 
         internal bool IsDataAccessorNameChanged
         {
-            get { return OriginalName == DataAccessor.DataItemName; }
+            get { return OriginalName != DataAccessor.DataItemName; }
         }
     }
 }
