@@ -152,11 +152,14 @@ namespace NationalInstruments.Restricted.Conversion.Classic
         private static void OutputMessage(StreamWriter streamWriter, string status, string message, string originalFile, string convertedFile, string category, string messageId)
         {
             message = message.Replace("\"", "\"\"");
+            originalFile = originalFile?.Replace("\"", "\"\"");
+            convertedFile = convertedFile?.Replace("\"", "\"\"");
+            category = category?.Replace("\"", "\"\"");
             // Columns are written as Id, Severity, Object (quoted), Converted File, Original File,
-            // Category, which matches the header order in GetOrCreateStreamWriter. Only the
-            // message is quoted and has its quotes doubled, so a comma in a path or tag shifts the
-            // later columns.
-            streamWriter.WriteLine("{1}{0}{2}{0}\"{3}\"{0}{4}{0}{5}{0}{6}",
+            // Category, which matches the header order in GetOrCreateStreamWriter. The message,
+            // paths and category are quoted and have their quotes doubled, so a comma in them does
+            // not shift the later columns.
+            streamWriter.WriteLine("{1}{0}{2}{0}\"{3}\"{0}\"{4}\"{0}\"{5}\"{0}\"{6}\"",
                 Delimiter, messageId, status, message, convertedFile, originalFile, category);
         }
     }
