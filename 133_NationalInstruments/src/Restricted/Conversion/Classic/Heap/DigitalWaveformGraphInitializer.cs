@@ -361,7 +361,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
             // Since we create the plots in order and then we move them into the correct place we need to skip the ones
             // that are already configured.
             int digitalPlots = 0;
-            for (int plotIndex = 0; plotIndex < stdGraph.MPlot.Length; plotIndex++)
+            for (int plotIndex = 0; stdGraph.MPlot != null && plotIndex < stdGraph.MPlot.Length; plotIndex++)
             {
                 if (!plotsThatAreSignals.Contains(plotIndex))
                 {
