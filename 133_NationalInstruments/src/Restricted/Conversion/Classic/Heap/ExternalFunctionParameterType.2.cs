@@ -58,9 +58,9 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
 
         public override int GetHashCode()
         {
-            // The hash mixes TypedefType and ConfiguredType, with a null contributing zero.
-            return (TypedefType?.GetHashCode() ?? 0)
-                   ^ (ConfiguredType?.GetHashCode() ?? 0);
+            // The hash uses only TypedefName, with a null contributing zero, since configured types
+            // are compared structurally.
+            return TypedefName?.GetHashCode() ?? 0;
         }
 
         public static bool operator ==(TypedefParameterType left, TypedefParameterType right)
@@ -101,9 +101,10 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
 
         public override int GetHashCode()
         {
+            // Only the runtime type is hashed, since parameter types are compared structurally.
             // ParameterType is dereferenced directly here, unlike the null-tolerant hash of the
             // typedef variant.
-            return ParameterType.GetHashCode();
+            return ParameterType.GetType().GetHashCode();
         }
 
         public static bool operator ==(SimpleParameterType left, SimpleParameterType right)
