@@ -58,18 +58,19 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
                 return false;
             }
 
-            // Equality also requires both configured types to be adapting types, so two otherwise
-            // identical non-adapting parameters are unequal, and an instance may not equal itself.
+            // Equality also requires both configured types to be adapting types, or configured
+            // types that compare equal.
             return RefnumQualifiedName == refnumParameterType.RefnumQualifiedName &&
-                   ExternalFunction.IsExternalFunctionAdaptingParameterType(ConfiguredType) &&
-                   ExternalFunction.IsExternalFunctionAdaptingParameterType(refnumParameterType.ConfiguredType);
+                   ((ExternalFunction.IsExternalFunctionAdaptingParameterType(ConfiguredType) &&
+                     ExternalFunction.IsExternalFunctionAdaptingParameterType(refnumParameterType.ConfiguredType)) ||
+                    ParameterConfiguredTypesAreEqual(ConfiguredType, refnumParameterType.ConfiguredType));
         }
 
         public override int GetHashCode()
         {
-            // Hashes ConfiguredType, which Equals does not compare, so equal instances may hash
+            // Hashes only the name, since configured types that compare equal may hash
             // differently.
-            return RefnumQualifiedName.GetHashCode() ^ ConfiguredType.GetHashCode();
+            return RefnumQualifiedName.GetHashCode();
         }
 
         public static bool operator ==(RefnumParameterType left, RefnumParameterType right)
