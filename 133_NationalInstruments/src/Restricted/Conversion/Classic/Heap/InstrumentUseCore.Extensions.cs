@@ -134,7 +134,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
             // A missing entry is logged and null is returned, so callers must handle null.
             if (callerEntryInstanceToFind == null)
             {
-                ConversionEventSource.Log.ConversionEntryNotFound(callerEntry.ClassicFileDiskPath, subVIConversionBehavior, fileName, subVIConversionBehavior);
+                ConversionEventSource.Log.ConversionEntryNotFound(callerEntry.ClassicFileDiskPath, callerEntry.ConversionBehavior, fileName, subVIConversionBehavior);
             }
 
             return callerEntryInstanceToFind;
