@@ -13,14 +13,14 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
         internal MissingVIReason MissingVIReason { get; }
 
         /// <summary>
-        /// Mapping-target results keep CannotResolvePath as their reason although they are not
+        /// Mapping-target results carry None as their reason because they are not
         /// placeholders.
         /// </summary>
         private InstrumentUseCoreConversionInfo(InstrumentUseCoreConversionStrategy instrumentUseCoreConversionStrategy, MappingTarget mappingTarget)
         {
             InstrumentUseCoreConversionStrategy = instrumentUseCoreConversionStrategy;
             MappingTarget = mappingTarget;
-            MissingVIReason = MissingVIReason.CannotResolvePath;
+            MissingVIReason = MissingVIReason.None;
         }
 
         internal static InstrumentUseCoreConversionInfo CreateMappingTargetConversionInfo(InstrumentUseCoreConversionStrategy instrumentUseCoreConversionStrategy, MappingTarget mappingTarget)
