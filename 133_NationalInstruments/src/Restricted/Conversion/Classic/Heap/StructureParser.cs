@@ -139,6 +139,8 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Heap
             // The value passed by reference is never used; results come back through ParsedData
             // and Dimensions.
             object unused = null;
+            ParsedData = null;
+            Dimensions = null;
             ParseAllTagsUntilEndRecursive(tagParser, FoundOneTag, null, null, true, ref unused);
             // Items are returned flat; the shape is kept only in Dimensions, and ParsedData stays
             // null if no item tag was seen.
