@@ -155,16 +155,16 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Reporting
         {            
         // Column order is id, severity, message, converted file, original file, category, while
         // the header reads Severity, Object, Original File, Converted File, Category, Id. Only the
-        // message is quoted, with inner quotes doubled: say "a" becomes ""say ""a""""; other
-        // fields are written raw.
-        streamWriter.WriteLine("{1}{0}{2}{0}\"{3}\"{0}{4}{0}{5}{0}{6}",
+        // message, file paths and category are quoted, with inner quotes doubled: say "a" becomes
+        // ""say ""a""""; the other fields are written raw.
+        streamWriter.WriteLine("{1}{0}{2}{0}\"{3}\"{0}\"{4}\"{0}\"{5}\"{0}\"{6}\"",
                 Delimiter,
                 messageId,
                 status,
                 message.Replace("\"", "\"\""),
-                convertedFile,
-                originalFile,
-                category
+                (convertedFile ?? string.Empty).Replace("\"", "\"\""),
+                (originalFile ?? string.Empty).Replace("\"", "\"\""),
+                (category ?? string.Empty).Replace("\"", "\"\"")
             );        
         }
     }
