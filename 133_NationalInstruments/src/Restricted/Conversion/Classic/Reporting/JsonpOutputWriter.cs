@@ -78,8 +78,8 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Reporting
         public void RegisterProjectReportStorage(ConversionPackage package, ConversionReportStorage reportStorage)
         {
             _reportStorages[package] = reportStorage;
-            // Registering restarts the id counter at zero for this storage.
-            _noOfMessagesProcessed[reportStorage] = 0;
+            // Registering continues the id counter after the messages already stored.
+            _noOfMessagesProcessed[reportStorage] = reportStorage.ConversionResults.Messages.Count();
         }
 
         #endregion
@@ -204,11 +204,11 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Reporting
             if (!_reportStorages.TryGetValue(package, out reportStorage))
             {
                 // Loading existing storage lets a rerun into the same report directory extend it,
-                // but the id counter still restarts at zero.
+                // and the id counter continues after the messages already stored.
                 reportStorage = ConversionReportStorage.CreateOrLoad(ConversionReportHelper.GetConversionReportDirectory(package));
                 RecordStartInformation(reportStorage, LVPathHelper.LVPathToString(package.NextGenProjectPath));
                 _reportStorages[package] = reportStorage;
-                _noOfMessagesProcessed[reportStorage] = 0;
+                _noOfMessagesProcessed[reportStorage] = reportStorage.ConversionResults.Messages.Count();
             }
             return reportStorage;
         }
