@@ -44,9 +44,11 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Reporting
         {
             base.OutputMessageLogInPackage(package, path, nextGenFilePath, nextGenFileQualifiedName, startTime, endTime, messageLog);
 
-            // Keyed by package, so a later log in the same package overwrites the earlier time and
+            // Keyed by package, so each log in the same package adds to that package's time and
             // each package counts once in the average.
-            _totalConversionTime[package] = endTime.Subtract(startTime);
+            TimeSpan existingTime;
+            _totalConversionTime.TryGetValue(package, out existingTime);
+            _totalConversionTime[package] = existingTime + endTime.Subtract(startTime);
         }
 
         public override float WeightForProgressInformation => 0.1f;
