@@ -76,6 +76,8 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Reporting
 
             // Matches on PackageId rather than the package instance.
             var match = _writers.FirstOrDefault(pair => pair.Value != null && pair.Key.PackageId == package.PackageId);
+            if (match.Value == null)
+                return;
             match.Value.Flush();
             match.Value.Close();
         }
