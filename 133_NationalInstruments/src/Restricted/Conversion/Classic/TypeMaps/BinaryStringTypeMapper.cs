@@ -38,7 +38,9 @@ namespace NationalInstruments.Restricted.Conversion.Classic.TypeMaps
             object value;
             if (data.TryGetValue(out value))
             {
-                return Task.FromResult<object>(SanitizeDataAsArray(context, convertedType, value));
+                // A one-character string converted to a scalar byte type gives that byte.
+                var bytes = (byte[])SanitizeDataAsArray(context, convertedType, value);
+                return Task.FromResult<object>(bytes.Length == 1 && !convertedType.IsArray() ? (object)bytes[0] : bytes);
             }
 
             // A missing value becomes the default of the converted type rather than an empty
@@ -51,16 +53,9 @@ namespace NationalInstruments.Restricted.Conversion.Classic.TypeMaps
             // Assumes data is a string; any other type throws on the cast. Non-ASCII characters
             // encode as '?'.
             byte[] asciiString = Encoding.ASCII.GetBytes((string)data);
-            // A one-character string returns a single byte rather than a one-element array, e.g.
-            // "A" gives 65 but "AB" gives {65, 66}. An empty string gives an empty array.
-            if (asciiString.Length == 1)
-            {
-                return asciiString[0];
-            }
-            else
-            {
-                return asciiString;
-            }
+            // A one-character string returns a one-element array, e.g.
+            // "A" gives {65} and "AB" gives {65, 66}. An empty string gives an empty array.
+            return asciiString;
         }
     }
 }
