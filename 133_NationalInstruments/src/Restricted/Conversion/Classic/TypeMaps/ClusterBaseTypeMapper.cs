@@ -46,7 +46,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic.TypeMaps
                     // A field-count mismatch means the stored value no longer fits the converted
                     // type, so the value is dropped with a logged message instead of guessing
                     // field alignment.
-                    if (cluster.Names.Count != otherConvertedType.GetFields().Count())
+                    if (cluster.Names.Count != convertedType.GetFields().Count())
                     {
                         context.ErrorLog.LogMessage(ConversionMessageFactory.TypeDefinitionChangesNotApplied(convertedType.AsFormattedStringSingleLine));
                         return null;
