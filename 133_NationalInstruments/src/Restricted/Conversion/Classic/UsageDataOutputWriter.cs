@@ -46,9 +46,11 @@ namespace NationalInstruments.Restricted.Conversion.Classic
                 _errorLogsToOutput[package] = new Queue<OutputEntry>();
             }
             _errorLogsToOutput[package].Enqueue(new OutputEntry(path.LVPathToString(), nextGenFilePath.LVPathToString(), nextGenFileQualifiedName, messageLog));
-            // Overwritten on each call, so a package keeps only the duration of its most recent
-            // Output call, not the sum.
-            _totalConversionTime[package] = endTime.Subtract(startTime);
+            // Added up on each call, so a package keeps the sum of the durations of all its
+            // Output calls.
+            TimeSpan previousTime;
+            _totalConversionTime.TryGetValue(package, out previousTime);
+            _totalConversionTime[package] = previousTime + endTime.Subtract(startTime);
         }
 
         public override float GetWeightForProgressInformation()
