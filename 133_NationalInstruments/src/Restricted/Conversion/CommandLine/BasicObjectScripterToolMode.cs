@@ -65,9 +65,11 @@ namespace NationalInstruments.Restricted.Conversion.CommandLine
       {
         p.Parse(args);
       }
-      catch (OptionException)
+      catch (Exception e) when (e is OptionException || e is FormatException || e is OverflowException)
       {
-        // Unknown option or missing parameter
+        // Unknown option, missing parameter or invalid number
+        Console.Error.WriteLine(e.Message);
+        ShowHelpMessage(log, p.DescribeOptions());
         return false;
       }
 
