@@ -86,7 +86,7 @@ namespace NationalInstruments.Restricted.Conversion.CommandLine
         /// </summary>
         private static ConversionToolMode ParseToolMode(string modeString)
         {
-            modeString = modeString.ToLower(CultureInfo.CurrentCulture);
+            modeString = modeString.ToLower(CultureInfo.InvariantCulture);
             switch (modeString)
             {
                 case "convert":
@@ -165,6 +165,8 @@ namespace NationalInstruments.Restricted.Conversion.CommandLine
                         CultureInfo.CurrentCulture,
                         postMessage));
             }
+
+            Console.WriteLine(message.ToString());
 
             log.WriteLine(message.ToString());
         }
