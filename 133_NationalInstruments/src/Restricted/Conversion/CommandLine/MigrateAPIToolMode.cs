@@ -71,8 +71,8 @@ namespace NationalInstruments.Restricted.Conversion.CommandLine
             { "swapErrorTerminal", "Use this option if the VIs are converted with error terminal swapping to the second position.",  v => migrationSettings.SwapErrorTerminal = v != null},
             { "p|namePrefix=", "VALUE is the name prefix added to the converted VI.", v => {migrationSettings.NamePrefix = v; migrationSettings.MangleName = !string.IsNullOrEmpty(v);} }, 
             { "includeNewTerminalIds", "Whether to include the new terminal indices in the mapping file", v => migrationSettings.IncludeNewTerminalIds = v != null},
-            { "component", "VALUE is the component name of your API. Use DefaultComponent as a default name.", v => migrationSettings.ComponentName = v },
-            { "target", "VALUE is the target name of your API. Currently, it is either Host or FPGA.", v => migrationSettings.TargetName = v },
+            { "component=", "VALUE is the component name of your API. Use DefaultComponent as a default name.", v => migrationSettings.ComponentName = v },
+            { "target=", "VALUE is the target name of your API. Currently, it is either Host or FPGA.", v => migrationSettings.TargetName = v },
             { "h|help", "Command for help.",  v => showHelp = v != null},
            };
             try
