@@ -346,6 +346,7 @@ namespace NationalInstruments.Restricted.Conversion.ConversionReport
 
             if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK && !string.IsNullOrEmpty(dlg.FileName))
             {
+                var fileName = dlg.FileName;
                 var scheduledActivityManager = host.GetSharedExportedValue<IScheduledActivityManager>();
                 // FilterIndex is 1-based and follows the order of the filter string above: 1 is
                 // XML, 2 is CSV. Any other index exports nothing.
@@ -356,17 +357,19 @@ namespace NationalInstruments.Restricted.Conversion.ConversionReport
                         // not block the UI. The result is not awaited.
                         scheduledActivityManager.RunActivityAsync(ActivityResourceAffinities.None, AsyncTaskPriority.Normal, "Export report in the background", () => true, () =>
                         {
-                            ExportAsXml(dlg.FileName);
+                            ExportAsXml(fileName);
                         }).IgnoreAwait();
                         break;
                     case 2:
                         scheduledActivityManager.RunActivityAsync(ActivityResourceAffinities.None, AsyncTaskPriority.Normal, "Export report in the background", () => true, () =>
                         {
-                            ExportAsCsv(dlg.FileName);
+                            ExportAsCsv(fileName);
                         }).IgnoreAwait();
                         break;
                 }
             }
+
+            dlg.Dispose();
         }
 
         /// <summary>
@@ -406,14 +409,13 @@ namespace NationalInstruments.Restricted.Conversion.ConversionReport
                 ConversionReportResources.Notes
             };
 
-            return string.Join(",", headingsList);
+            return string.Join(",", headingsList.Where(heading => !string.IsNullOrEmpty(heading)));
         }
 
         private string GenerateMessageCategoryHeadings()
         {
-            // With no category tags this yields an empty string. That still adds an empty heading
-            // column between File and Notes, so the header then has one more field than each data
-            // row.
+            // With no category tags this yields an empty string, which GenerateTabHeadings drops so
+            // the header has as many fields as each data row.
             return string.Join(",", _categoryTags.Select(key => $"Category_{key}"));
         }
 
@@ -842,7 +844,7 @@ namespace NationalInstruments.Restricted.Conversion.ConversionReport
                     _filterToggleCommand.LabelTitle,
                     false,
                     true,
-                    ConversionReportResources.ManualFixInfoTipTitle);
+                    _filterToggleCommand.LabelTitle);
             }
 
             public bool IsMessageEnabled(ConversionUserMessage message)
