@@ -149,7 +149,9 @@ namespace NationalInstruments.Restricted.Conversion.ConversionReport
 			try
 			{
 				// The response only triggers the server action; web errors are ignored.
-				await WebRequest.Create(uri).GetResponseAsync();
+				using (await WebRequest.Create(uri).GetResponseAsync())
+				{
+				}
 			}
 			catch (WebException)
 			{
@@ -177,12 +179,17 @@ namespace NationalInstruments.Restricted.Conversion.ConversionReport
 			{
 				var latestVersionString = latestVersionInfo.FileName;
 				// Assumes the install path contains a "20yy" folder followed by a backslash; e.g.
-				// "...\LabVIEW 2019\LabVIEW.exe" gives "19.0". A path without that pattern throws.
-				var parsedVersionBegin =
-					latestVersionString.Substring(latestVersionString.IndexOf("20", StringComparison.Ordinal));
-				var parsedVersion =
-					parsedVersionBegin.Substring(0, parsedVersionBegin.IndexOf(@"\", StringComparison.Ordinal));
-				versionNumber = parsedVersion.Substring(2, 2) + ".0";
+				// "...\LabVIEW 2019\LabVIEW.exe" gives "19.0" and "...\LabVIEW 2009\LabVIEW.exe" gives "9.0".
+				// A path without that pattern leaves the version number unset.
+				var parsedVersionBegin = latestVersionString.IndexOf("20", StringComparison.Ordinal);
+				var parsedVersionEnd = parsedVersionBegin < 0 ? -1 :
+					latestVersionString.IndexOf(@"\", parsedVersionBegin, StringComparison.Ordinal);
+				int parsedVersion;
+				if (parsedVersionEnd - parsedVersionBegin >= 4 &&
+					int.TryParse(latestVersionString.Substring(parsedVersionBegin + 2, 2), NumberStyles.None, CultureInfo.InvariantCulture, out parsedVersion))
+				{
+					versionNumber = parsedVersion.ToString(CultureInfo.InvariantCulture) + ".0";
+				}
 			}
 
 			var versionInformation = new VersionInformation
