@@ -103,8 +103,8 @@ namespace NationalInstruments.Restricted.Conversion.ConversionReport
 				}
 				catch (IOException e) when (e.ShouldExceptionBeCaught())
 				{
-					// A message box is shown only when the notes file is read-only; other caught
-					// IO failures are dropped silently and the in-memory edits stay unsaved.
+					// A read-only notes file gets its own message; other caught IO failures show
+					// the exception message. In both cases the in-memory edits stay unsaved.
 					if (LongPathFile.IsReadOnly(reportStorage.NotesFilePath))
 					{
 						new NIMessageBox
@@ -112,6 +112,15 @@ namespace NationalInstruments.Restricted.Conversion.ConversionReport
 							Button = NIMessageBoxButton.OK,
 							Caption = ConversionReportResources.ErrorSavingNotesCaptionLabel,
 							MessageBoxText = string.Format(CultureInfo.CurrentCulture, ConversionReportResources.ErrorSavingNotesMessageLabel, reportStorage.NotesFilePath),
+						}.Show();
+					}
+					else
+					{
+						new NIMessageBox
+						{
+							Button = NIMessageBoxButton.OK,
+							Caption = ConversionReportResources.ErrorSavingNotesCaptionLabel,
+							MessageBoxText = e.Message,
 						}.Show();
 					}
 				}
