@@ -85,7 +85,7 @@
       { "CallLibraryNodeUnableToResolveFunction", "call-library-node-unable-to-resolve-function" },
       { "ClassBaseClassNotFound", "class-base-class-not-found" },
       { "ClassFriendNotSupported", "class-friend-not-supported" },
-      { "ClassMemberNotFound", "class-member-not-supported" },
+      { "ClassMemberNotFound", "class-member-not-found" },
       { "ClassMemberNotSupported", "class-member-not-supported" },
       { "ClassNonDefaultValueConstantsNotSupported", "class-non-def-val-constant-not-supported" },
       { "ClassNonDefaultValueControlsNotSupported", "class-non-def-val-control-not-supported" },
