@@ -220,8 +220,7 @@ namespace NationalInstruments.Restricted.Conversion.SourceMapping
             }
 
             // Stays null when the class target is not a FileQualifiedNameTarget;
-            // ValidateClassProperties then calls Any on it, which throws if the class has
-            // properties.
+            // ValidateClassProperties then skips the target property lookup.
             IEnumerable<TypeDefinitionMemberProperty> memberProperties = null;
 
             var classQualifiedNameTarget = classPathSource.Target as FileQualifiedNameTarget;
@@ -280,7 +279,7 @@ namespace NationalInstruments.Restricted.Conversion.SourceMapping
                 }
 
                 // filePathSourceMapping is null whenever the member entry exists, so later error
-                // messages may receive a null source.
+                // messages use classMemberTarget instead.
                 var classMemberTarget = classMemberNameSource == null ? filePathSourceMapping : classMemberNameSource.Target;
                 LVPath memberFilePath;
 
@@ -302,7 +301,7 @@ namespace NationalInstruments.Restricted.Conversion.SourceMapping
 
                 // A custom control member is fully handled by the control check and never reaches
                 // the VI check.
-                if (await TryValidateClassMemberAsCustomControlAsync(memberClassicFile, classMemberTarget, filePathSourceMapping) == true)
+                if (await TryValidateClassMemberAsCustomControlAsync(memberClassicFile, classMemberTarget, classMemberTarget) == true)
                 {
                     continue;
                 }
@@ -375,7 +374,7 @@ namespace NationalInstruments.Restricted.Conversion.SourceMapping
 
                 // Property names are compared with ==, so the match is case-sensitive, unlike the
                 // terminal name checks.
-                bool propertyFound = memberProperties.Any(p => p.MemberPropertyName == propertyNameTarget.PropertyName);
+                bool propertyFound = memberProperties == null || memberProperties.Any(p => p.MemberPropertyName == propertyNameTarget.PropertyName);
                 if (propertyFound == false)
                 {
                     // The cast is assumed to succeed because memberProperties is only non-null
@@ -512,9 +511,9 @@ namespace NationalInstruments.Restricted.Conversion.SourceMapping
                         // both the same OldName and the same OldIndex.
                         var actualOriginalIndex = terminalPair.Key;
 
-                        // OldName is not null-checked here, unlike the unambiguous branch, so a
-                        // mapping with a null OldName would throw.
+                        // Mappings with a null OldName are skipped, as in the unambiguous branch.
                         var terminalMappingsForOldName = nodeMutation.TerminalMappings.Where(mapping =>
+                            mapping.OldName != null &&
                             mapping.OldName.Equals(originalTerminalName, StringComparison.OrdinalIgnoreCase) &&
                             mapping.OldIndex == actualOriginalIndex);
 
@@ -804,9 +803,13 @@ namespace NationalInstruments.Restricted.Conversion.SourceMapping
             var rangeStart = Math.Max((int)VersionFeatures.MinimumSupportedMajorVersionNumber, range.Start);
             var rangeEnd = Math.Min((int)VersionFeatures.MaximumSupportedMajorVersionNumber, range.End);
 
+            if (rangeEnd < rangeStart)
+            {
+                return Enumerable.Empty<int>();
+            }
+
             // Example: a range of 8 to 30 with a supported range of 10 to 25 yields 10 through 25,
-            // which is 16 versions. If the range starts above the maximum, the count is negative
-            // and Enumerable.Range throws.
+            // which is 16 versions. A range starting above the maximum yields no versions.
             return Enumerable.Range(rangeStart, rangeEnd - rangeStart + 1);
         }
 
