@@ -65,6 +65,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core
 		{
 			var original = _root;
 			var pathElement = original;
+			var closestData = original.Data;
 
 			foreach (var pathComponent in pathComponents)
 			{
@@ -74,9 +75,13 @@ namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core
 				}
 
 				original = pathElement;
+				if (!EqualityComparer<TData>.Default.Equals(original.Data, default(TData)))
+				{
+					closestData = original.Data;
+				}
 			}
 
-			return original.Data;
+			return closestData;
 		}
 
 		private readonly DirectoryTreeNode<TData> _root = new DirectoryTreeNode<TData>();
