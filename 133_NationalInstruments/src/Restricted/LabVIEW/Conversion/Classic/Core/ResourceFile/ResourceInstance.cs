@@ -166,6 +166,9 @@ namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core.Resourc
             // rethrown. The store is then left with FileType Invalid and no parser.
             try
             {
+                if (_parser != null)
+                    _parser.Dispose();
+                _parser = null;
                 _parser = new ResourceStoreParser(stream, stringEncoding, this);
                 _parser.Initialize();
                 // FileType is copied only after Initialize completes.
@@ -173,6 +176,8 @@ namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core.Resourc
             }
             catch (Exception e) when (ExceptionHelper.ShouldExceptionBeCaught(e))
             {
+                if (_parser != null)
+                    _parser.Dispose();
                 _parser = null;
                 FileType = ResourceFileType.Invalid;
                 // This logs with an empty path.
