@@ -230,7 +230,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.LLB
                 while (offset < encodedSize)
                 {
                     int length = Math.Min(encodedSize - offset, mask);
-                    using (var maskStream = new MemoryStream(instance.Data, 4 + (offset >> 3), length >> 3))
+                    using (var maskStream = new MemoryStream(instance.Data, 4 + (offset >> 3), (length + 7) >> 3))
                     using (var dataStream = new MemoryStream(instance.Data, inputBufferIndex, instance.Data.Length - inputBufferIndex))
                     {
                         long positionIndex = dataStream.Position;
@@ -259,7 +259,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.LLB
                                 last >>= 1;
                             }
                         }
-                        inputBufferIndex = (int)(dataStream.Position - positionIndex);
+                        inputBufferIndex += (int)(dataStream.Position - positionIndex);
                     }
                     offset += mask;
                 }
