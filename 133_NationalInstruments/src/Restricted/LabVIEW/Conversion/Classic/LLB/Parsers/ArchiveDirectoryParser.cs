@@ -51,12 +51,12 @@ namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.LLB.Parsers
                 _reader.ReadInt32();
                 var lastModifiedTime = _reader.ReadUInt32();
 
-                // DateTime constructor for long = number of 100nanoseconds from DateTime.MinValue
-                file.LastModifiedTime = new DateTime((long)lastModifiedTime, DateTimeKind.Utc);
+                // Stored value = number of seconds from 1904-01-01 UTC
+                file.LastModifiedTime = new DateTime(1904, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(lastModifiedTime);
 
                 var creationTime = _reader.ReadUInt32();
-                // DateTime constructor for long = number of 100nanoseconds from DateTime.MinValue
-                file.CreationTime = new DateTime((long)creationTime, DateTimeKind.Utc);
+                // Stored value = number of seconds from 1904-01-01 UTC
+                file.CreationTime = new DateTime(1904, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(creationTime);
 
 
                 file.Name = _reader.ReadPascalString();
