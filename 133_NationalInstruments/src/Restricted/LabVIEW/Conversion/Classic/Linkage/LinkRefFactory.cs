@@ -85,13 +85,17 @@ namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage
                 _linkRefTypeHumanReadable[LinkRefType.HeapToRCFileLinkRef] = "HeapToRCFileLinkRef";
             }
 
+            string humanReadableString;
+            if (_linkRefTypeHumanReadable.TryGetValue(linkRefType, out humanReadableString))
+            {
+                return humanReadableString;
+            }
+
             if (Enum.IsDefined(typeof(LinkRefType), linkRefType))
             {
                 return linkRefType.ToString();
             }
 
-            string humanReadableString;
-            _linkRefTypeHumanReadable.TryGetValue(linkRefType, out humanReadableString);
             return humanReadableString ?? linkRefType.EnumToString();
         }
 
