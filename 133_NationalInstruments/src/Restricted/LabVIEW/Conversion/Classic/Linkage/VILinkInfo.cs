@@ -101,7 +101,7 @@ namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Linkage
         /// </summary>
         public override int GetHashCode()
         {
-            return VIType.GetHashCode() ^ LibraryVersion.GetHashCode();
+            return InScope.GetHashCode() ^ LibraryVersion.GetHashCode();
         }
 
         /// <summary>
