@@ -169,16 +169,17 @@ namespace NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Values
 
             foreach (KeyValuePair<string, string> pseudoPath in _pseudoPaths)
             {
-                // The matching here is case-sensitive, while IsPseudopath and ParsePseudopath
-                // ignore case.
-                if (input.StartsWith(pseudoPath.Key, StringComparison.Ordinal))
+                // The matching here ignores case, like IsPseudopath and ParsePseudopath.
+                if (input.StartsWith(pseudoPath.Key, StringComparison.OrdinalIgnoreCase))
                 {
                     if (labviewDirectory == null)
                     {
                         throw new ArgumentException("Path was prefixed with " + pseudoPath.Key + " but no LabVIEW directory given");
                     }
                     // The first matching prefix in dictionary order is used.
-                    return ChooseExistingOrFirstPath(input.LVPathToString(), pseudoPath.Key, pseudoPath.Value, labviewDirectory.LVPathToString()).CreateLVPath();
+                    string inputString = input.LVPathToString();
+                    inputString = pseudoPath.Key + inputString.Substring(pseudoPath.Key.Length);
+                    return ChooseExistingOrFirstPath(inputString, pseudoPath.Key, pseudoPath.Value, labviewDirectory.LVPathToString()).CreateLVPath();
                 }
             }
 
