@@ -140,8 +140,8 @@ namespace NationalInstruments.X3.TestApp
         {
             // When the file already exists nothing is written, so calling this again is harmless.
             // The temp-then-move step means another process never sees a half-made file at the
-            // final path, though File.Move still throws if that process creates the file between
-            // the check and the move.
+            // final path; if that process creates the file between the check and the move, the
+            // temporary file is removed instead.
             if (!File.Exists(path))
             {
                 // To avoid race condition, create file with temporary name and then rename
@@ -152,7 +152,19 @@ namespace NationalInstruments.X3.TestApp
                 {
                 }
 
-                File.Move(tempFileName, path);
+                try
+                {
+                    File.Move(tempFileName, path);
+                }
+                catch (IOException)
+                {
+                    if (!File.Exists(path))
+                    {
+                        throw;
+                    }
+
+                    File.Delete(tempFileName);
+                }
             }
         }
 
