@@ -131,9 +131,9 @@ namespace NationalInstruments.ModularInstruments.ZalvaRen
         [SecuritySafeCritical]
         public override int GetHashCode()
         {
-            // Uses the case-sensitive string hash while equality ignores case, so "PXI_Trig0" and
-            // "pxi_trig0" compare equal yet can hash differently in a dictionary.
-            return _inputTerminal.GetHashCode();
+            // Uses a case-insensitive string hash to match equality, so "PXI_Trig0" and
+            // "pxi_trig0" compare equal and hash the same in a dictionary.
+            return StringComparer.OrdinalIgnoreCase.GetHashCode(_inputTerminal);
         }
         [SecuritySafeCritical]
         public override string ToString()
