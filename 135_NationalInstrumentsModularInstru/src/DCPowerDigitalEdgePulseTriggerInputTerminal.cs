@@ -129,9 +129,9 @@ namespace NationalInstruments.ModularInstruments.ZalvaRen
         [SecuritySafeCritical]
         public override int GetHashCode()
         {
-            // Hash is case-sensitive while equality is not, so values that differ only in case may
-            // land in different buckets.
-            return _inputTerminal.GetHashCode();
+            // Hash ignores case, like equality, so values that differ only in case
+            // land in the same bucket.
+            return StringComparer.OrdinalIgnoreCase.GetHashCode(_inputTerminal);
         }
         [SecuritySafeCritical]
         public override string ToString()
