@@ -129,9 +129,8 @@ namespace NationalInstruments.ModularInstruments.ZalvaRen
         [SecuritySafeCritical]
         public override int GetHashCode()
         {
-            // The case-sensitive hash does not match the case-insensitive equality; keep values in
-            // a single casing when they are used as dictionary keys.
-            return _inputTerminal.GetHashCode();
+            // The hash ignores case, matching the case-insensitive equality.
+            return StringComparer.OrdinalIgnoreCase.GetHashCode(_inputTerminal);
         }
         [SecuritySafeCritical]
         public override string ToString()
