@@ -128,7 +128,12 @@ namespace NationalInstruments.ModularInstruments.ZalvaRen
         [SecuritySafeCritical]
         public override int GetHashCode()
         {
-            return this.VoltageMeasurements.GetHashCode() ^ this.CurrentMeasurements.GetHashCode() ^ this.InCompliance.GetHashCode();
+            unchecked
+            {
+                int hash = (this.VoltageMeasurements == null) ? 0 : this.VoltageMeasurements.Length;
+                hash = (hash * 31) + ((this.CurrentMeasurements == null) ? 0 : this.CurrentMeasurements.Length);
+                return (hash * 31) + ((this.InCompliance == null) ? 0 : this.InCompliance.Length);
+            }
         }
         #endregion
     }
