@@ -254,9 +254,9 @@ namespace NationalInstruments.ModularInstruments.ZalvaRen
         [System.Security.SecuritySafeCritical]
         public override int GetHashCode()
         {
-            // The hash is case sensitive while equality ignores case, so two instances that are
-            // equal but differ in case can hash differently.
-            return _outputTerminal.GetHashCode();
+            // The hash ignores case like equality does, so two instances that are equal but
+            // differ in case hash the same.
+            return StringComparer.OrdinalIgnoreCase.GetHashCode(_outputTerminal);
         }
 
         /// <include file='GlobalDoc.xml' path='docs/member[@name="object.ToString"]/node()' />
