@@ -103,9 +103,10 @@ namespace NationalInstruments.ModularInstruments.ZalvaRen
         [System.Security.SecuritySafeCritical]
         public override int GetHashCode()
         {
-            // Uses the arrays' reference hash codes, not their contents, so two results that are
-            // equal under == can hash differently.
-            return VoltageMeasurements.GetHashCode() ^ CurrentMeasurements.GetHashCode();
+            // Uses only the array lengths (0 for a null array), so results equal under == hash alike.
+            int voltageLength = VoltageMeasurements == null ? 0 : VoltageMeasurements.Length;
+            int currentLength = CurrentMeasurements == null ? 0 : CurrentMeasurements.Length;
+            return (voltageLength * 31) ^ currentLength;
         }
     }
 }
