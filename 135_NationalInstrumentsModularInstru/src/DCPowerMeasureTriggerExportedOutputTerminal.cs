@@ -250,9 +250,9 @@ namespace NationalInstruments.ModularInstruments.ZalvaRen
         [System.Security.SecuritySafeCritical]
         public override int GetHashCode()
         {
-            // A case-sensitive hash beside equality that ignores case, so equal instances that
-            // differ in case can land in different hash buckets.
-            return _outputTerminal.GetHashCode();
+            // The hash ignores case like equality does, so equal instances that differ in case
+            // land in the same hash bucket.
+            return StringComparer.OrdinalIgnoreCase.GetHashCode(_outputTerminal);
         }
 
         /// <include file='GlobalDoc.xml' path='docs/member[@name="object.ToString"]/node()' />
