@@ -94,8 +94,7 @@ namespace NationalInstruments.ModularInstruments.ZalvaRen
         public IAsyncResult BeginMeasure(string channelString, DCPowerMeasureResult result, AsyncCallback callback, object asyncState)
         {
             // Passes the value of _synchroniseCallback, which the constructor sets to true and
-            // which the SynchronizeCallbacks property does not change; that property sets only the
-            // callback manager.
+            // which the SynchronizeCallbacks property sets along with the callback manager.
             return new DCPowerMeasureAsyncResult(Session, channelString, result, _synchroniseCallback, callback, asyncState);
         }
 
@@ -283,6 +282,7 @@ namespace NationalInstruments.ModularInstruments.ZalvaRen
                 lock (Session.DCPowerSynchronizationObject)
                 {
                     _callbackManager.SynchronizeCallbacks = value;
+                    _synchroniseCallback = value;
                 }
             }
         }
