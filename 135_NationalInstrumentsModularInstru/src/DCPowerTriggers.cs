@@ -497,7 +497,7 @@ namespace NationalInstruments.ModularInstruments.ZalvaRen
         public override int GetHashCode()
         {
             // The hash is taken from the same name that equality compares.
-            return this._outputTerminal.GetHashCode();
+            return StringComparer.OrdinalIgnoreCase.GetHashCode(this._outputTerminal);
         }
 
         /// Returns a string representation of this exported sequence advance trigger output terminal.
@@ -685,7 +685,7 @@ namespace NationalInstruments.ModularInstruments.ZalvaRen
         [SecuritySafeCritical]
         public override int GetHashCode()
         {
-            return this._outputTerminal.GetHashCode();
+            return StringComparer.OrdinalIgnoreCase.GetHashCode(this._outputTerminal);
         }
 
         /// Returns a string representation of this sequence engine done event output terminal.
@@ -872,7 +872,7 @@ namespace NationalInstruments.ModularInstruments.ZalvaRen
         [SecuritySafeCritical]
         public override int GetHashCode()
         {
-            return this._outputTerminal.GetHashCode();
+            return StringComparer.OrdinalIgnoreCase.GetHashCode(this._outputTerminal);
         }
 
         /// Returns a string representation of this sequence iteration complete event output terminal.
