@@ -416,8 +416,10 @@ namespace NationalInstruments.ModularInstruments.ZalvaRen
             }
             set
             {
-                
-                Session.Properties.SetEnum(DCPowerPropertyId.Sense, ChannelString, (int)value);
+                using (Session.Utility.Lock())
+                {
+                    Session.Properties.SetEnum(DCPowerPropertyId.Sense, ChannelString, (int)value);
+                }
             }
         }
 
