@@ -218,10 +218,9 @@ namespace NationalInstruments.ModularInstruments.ZalvaRen
         [SecuritySafeCritical]
         public override int GetHashCode()
         {
-            // The hash uses the case-sensitive string hash while equality ignores case, so
-            // "PXI_Trig0" and "pxi_trig0" compare equal but can hash differently in a dictionary
-            // or set.
-            return _outputTerminal.GetHashCode();
+            // The hash ignores case like equality does, so "PXI_Trig0" and "pxi_trig0" compare
+            // equal and hash the same in a dictionary or set.
+            return StringComparer.OrdinalIgnoreCase.GetHashCode(_outputTerminal);
         }
 
         /// <summary>
@@ -602,9 +601,7 @@ namespace NationalInstruments.ModularInstruments.ZalvaRen
         [SecuritySafeCritical]
         public override int GetHashCode()
         {
-            // Case-sensitive hash paired with case-insensitive equality; values differing only in
-            // case may not collide.
-            return _outputTerminal.GetHashCode();
+            return StringComparer.OrdinalIgnoreCase.GetHashCode(_outputTerminal);
         }
 
         /// <summary>
@@ -875,9 +872,7 @@ namespace NationalInstruments.ModularInstruments.ZalvaRen
         [SecuritySafeCritical]
         public override int GetHashCode()
         {
-            // The hash is case-sensitive, unlike equality; keep this in mind before using these as
-            // keys.
-            return _outputTerminal.GetHashCode();
+            return StringComparer.OrdinalIgnoreCase.GetHashCode(_outputTerminal);
         }
 
         /// <summary>
