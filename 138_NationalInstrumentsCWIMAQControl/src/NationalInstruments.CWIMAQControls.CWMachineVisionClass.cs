@@ -38,7 +38,7 @@ namespace NationalInstruments.CWIMAQControls
         public virtual extern CWMVFindCircularEdgeReport CreateCWMVFindCircularEdgeReport();
         [MethodImpl(MethodImplOptions.InternalCall), DispId(0x60030028)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        public virtual extern CWMVFindCircularEdgeReport CreateCWMVFindConcentricEdgeReport();
+        public virtual extern CWMVFindConcentricEdgeReport CreateCWMVFindConcentricEdgeReport();
         [MethodImpl(MethodImplOptions.InternalCall), DispId(0x60030029)]
         [return: MarshalAs(UnmanagedType.Interface)]
         public virtual extern CWMVFindCTUsingPatternOptions CreateCWMVFindCTUsingPatternOptions();
