@@ -105,7 +105,7 @@ namespace NationalInstruments.CWIMAQControls
         CWMVFindCircularEdgeReport CreateCWMVFindCircularEdgeReport();
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x60030028)]
         [return: MarshalAs(UnmanagedType.Interface)]
-        CWMVFindCircularEdgeReport CreateCWMVFindConcentricEdgeReport();
+        CWMVFindConcentricEdgeReport CreateCWMVFindConcentricEdgeReport();
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x60030029)]
         [return: MarshalAs(UnmanagedType.Interface)]
         CWMVFindCTUsingPatternOptions CreateCWMVFindCTUsingPatternOptions();
