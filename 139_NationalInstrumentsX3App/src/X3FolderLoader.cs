@@ -74,11 +74,16 @@ namespace NationalInstruments.X3.App
 
                 var callbackWithNotify = new OpenStreamComplete((stream, exception) =>
                 {
-                    callback(stream, exception);
-                    // The caller's callback runs before the done notice. The notice is skipped if
-                    // the item or its project is gone by then.
-                    if(AssociatedItem != null && AssociatedItem.Project != null)
-                        AssociatedItem.Project.NotifyNonStorageManagerLoadDone();
+                    try
+                    {
+                        callback(stream, exception);
+                    }
+                    finally
+                    {
+                        // The caller's callback runs before the done notice. The notice goes to the
+                        // project captured above, even if the callback throws.
+                        project.NotifyNonStorageManagerLoadDone();
+                    }
                 });
 
                 // With a dispatcher the read is queued in the background; without one it runs and
