@@ -345,12 +345,15 @@ namespace NationalInstruments.LabVIEW.DFIR
 
             Terminal newTerminal = new Terminal(this, terminalIndex, direction, type);
             _terminals.Insert(terminalIndex, newTerminal);
-            // Every terminal after the insert point moves up by one, so its stored Index is
-            // renumbered to keep Index equal to list position; for example, inserting at 2 into 5
-            // terminals renumbers positions 3 to 5.
+            // Every terminal after the insert point moves up by one, so the stored Index of each
+            // one owned by this node is renumbered to keep Index equal to list position; for
+            // example, inserting at 2 into 5 terminals renumbers positions 3 to 5.
             for (int i = terminalIndex + 1; i < _terminals.Count; i++)
             {
-                _terminals[i].Index = i;
+                if (_terminals[i].ParentNode == this)
+                {
+                    _terminals[i].Index = i;
+                }
             }
             return newTerminal;
         }
