@@ -84,13 +84,13 @@ namespace NationalInstruments.LabVIEW.DFIR
         private static void Test<T>(T expected, T actual, string contextString)
         {
             // Equality uses the default comparer, so reference types compare by reference unless
-            // they override Equals. Both values are printed with ToString, so neither may be null
-            // when the test fails.
+            // they override Equals. Both values are printed with ToString, and a null value is
+            // printed as "null".
             if (!EqualityComparer<T>.Default.Equals(expected, actual))
             {
                 throw new SanityException(
                     contextString +
-                    ": Got '" + actual.ToString() + "', expected '" + expected.ToString() + "'.");
+                    ": Got '" + (actual == null ? "null" : actual.ToString()) + "', expected '" + (expected == null ? "null" : expected.ToString()) + "'.");
             }
         }
 
