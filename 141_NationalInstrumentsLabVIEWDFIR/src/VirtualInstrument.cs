@@ -68,8 +68,8 @@ namespace NationalInstruments.LabVIEW.DFIR
         /// </summary>
         public override bool IsYielding
         {
-            // Always false for a VI, so it never reports that it yields.
-            get { return false; }
+            // Always true for a VI, since its diagram may contain yielding nodes.
+            get { return true; }
         }
 
         /// <summary>
