@@ -85,8 +85,9 @@ namespace NationalInstruments.LabVIEW.ExecutionFramework
                     {
                         handler(this, new PropertyChangedEventArgs(data.Name));
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        System.Diagnostics.Trace.TraceError("PropertyChanged handler for '{0}' threw: {1}", data.Name, ex);
                         
                     }
                 }
