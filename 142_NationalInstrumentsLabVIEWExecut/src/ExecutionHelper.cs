@@ -61,8 +61,14 @@ namespace NationalInstruments.LabVIEW.ExecutionFramework
                 {
                     dispatcher.BeginInvoke(delegate()
                     {
-                        result = ExecutionHelper.XamlLoad(xamlValue);
-                        wait.Set();
+                        try
+                        {
+                            result = ExecutionHelper.XamlLoad(xamlValue);
+                        }
+                        finally
+                        {
+                            wait.Set();
+                        }
                     });
                     wait.WaitOne();
                 }
