@@ -161,9 +161,9 @@ namespace NationalInstruments.LabVIEW.ExecutionFramework
                     }
                     catch (Exception e)
                     {
-                        // Errors go to the run context. If the callback ran without a run context,
-                        // this line itself throws and ends the thread.
-                        execContext.RunContext.Abort(e);
+                        // Errors go to the run context when the callback ran with one.
+                        if (execContext.RunContext != null)
+                            execContext.RunContext.Abort(e);
                     }
                     finally
                     {
@@ -230,6 +230,7 @@ namespace NationalInstruments.LabVIEW.ExecutionFramework
         /// whole array under the lock.
         /// </summary>
         static volatile ExecutionThread[] _allThreads = new ExecutionThread[0];
+        static readonly object _allThreadsLock = new object();
         [ThreadStatic]
         static int _lastStolenThread = 0;
 
@@ -322,9 +323,8 @@ namespace NationalInstruments.LabVIEW.ExecutionFramework
         /// <param name="threadToRegister"></param>
         private static void RegisterThread(ExecutionThread threadToRegister)
         {
-            // Every writer locks this same field, and the lock is taken on the array object as
-            // read when entering.
-            lock (_allThreads)
+            // Every writer takes the same lock object, which never changes.
+            lock (_allThreadsLock)
             {
                 ExecutionThread[] currentThreads = _allThreads;
                 int length = currentThreads.Length;
@@ -338,7 +338,7 @@ namespace NationalInstruments.LabVIEW.ExecutionFramework
 
         private static void UnregisterThread(ExecutionThread threadToUnregister)
         {
-            lock (_allThreads)
+            lock (_allThreadsLock)
             {
                 ExecutionThread[] currentThreads = _allThreads;
                 // Assumes the worker is in the list; the new array is one shorter, so with the
