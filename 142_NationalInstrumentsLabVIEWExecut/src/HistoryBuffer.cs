@@ -29,6 +29,11 @@ namespace NationalInstruments.LabVIEW.ExecutionFramework
         /// possible, and every Append resets it.
         /// </summary>
         private int _lastCopiedVerifier;
+        /// <summary>
+        /// TotalCount of the source at the last UpdateFrom, from which the next incremental copy
+        /// counts the source's new values.
+        /// </summary>
+        private int _lastCopiedTotalCount;
         #endregion
 
         #region Constructors
@@ -133,8 +138,8 @@ namespace NationalInstruments.LabVIEW.ExecutionFramework
             else if (this._lastCopiedVerifier != 0 && this._lastCopiedVerifier == source.Verifier)
             {
                 // Same source cycle as the last copy, so only values added since then are copied:
-                // a source total of 120 against our 100 copies 20.
-                valuesToCopy = source.TotalCount - this.TotalCount;
+                // a source total of 120 against 100 at the last copy copies 20.
+                valuesToCopy = source.TotalCount - this._lastCopiedTotalCount;
             }
             else
             {
@@ -170,6 +175,10 @@ namespace NationalInstruments.LabVIEW.ExecutionFramework
                 // Advances by valuesToCopy, which can exceed the number actually stored once it is
                 // larger than Capacity.
                 this.TotalCount += valuesToCopy;
+            }
+            if (source != null)
+            {
+                this._lastCopiedTotalCount = source.TotalCount;
             }
         }
         #endregion
