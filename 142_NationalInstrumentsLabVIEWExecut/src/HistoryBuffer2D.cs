@@ -32,6 +32,11 @@ namespace NationalInstruments.LabVIEW.ExecutionFramework
         /// possible and the next UpdateFrom starts over.
         /// </summary>
         private int _lastCopiedVerifier = 0;
+        /// <summary>
+        /// TotalCount of the source at the last UpdateFrom, from which the next incremental copy
+        /// counts the source's new rows.
+        /// </summary>
+        private int _lastCopiedTotalCount;
 
         //C-sharp event interface to LV.
         public event EventHandler<HistoryBufferDataChangedEventArgs> DataChanged;
@@ -218,7 +223,7 @@ namespace NationalInstruments.LabVIEW.ExecutionFramework
                 if ((_lastCopiedVerifier != 0) && (_lastCopiedVerifier == source.Verifier))
                 {
                     // Same source as last time, so only the rows added since then are copied.
-                    appendCount = source.TotalCount - TotalCount;
+                    appendCount = source.TotalCount - _lastCopiedTotalCount;
                 }
                 else
                 {
@@ -255,9 +260,13 @@ namespace NationalInstruments.LabVIEW.ExecutionFramework
                     AppendValueCore(source, startCopyIndex);
                     ++startCopyIndex;
                 }
-                // The full appendCount is added even when fewer rows were copied, so TotalCount
-                // stays equal to the source's.
+                // When fewer rows were copied, TotalCount counts only those, so it stays below the
+                // source's and the next copy counts from _lastCopiedTotalCount.
                 TotalCount += appendCount;
+            }
+            if (source != null)
+            {
+                _lastCopiedTotalCount = source.TotalCount;
             }
         }
 
