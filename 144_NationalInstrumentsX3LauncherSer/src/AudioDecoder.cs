@@ -9,7 +9,7 @@ namespace NationalInstruments.X3.LauncherService
     /// <summary>
     /// An audio decoder to decode audio data in chunks.  Uses the native MPEG audio decompressor
     /// </summary>
-    public class AudioDecoder
+    public class AudioDecoder : IDisposable
     {
         private const int BufferSize = 16384;
 
@@ -92,6 +92,14 @@ namespace NationalInstruments.X3.LauncherService
 
             // Set before any decode, so every read and size count uses this parameter value.
             DecmpaNativeMethods.DecMPA_SetParam(_decoder, 1, 1);
+        }
+
+        /// <summary>
+        /// Release the native decoder and the file it holds open
+        /// </summary>
+        public void Dispose()
+        {
+            _decoder.Dispose();
         }
 
         /// <summary>
