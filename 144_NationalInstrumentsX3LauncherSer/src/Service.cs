@@ -150,7 +150,7 @@ namespace NationalInstruments.X3.LauncherService
     {
       var myRequest = request as MP3ToWavRequest;
       var response = new MP3ToWavResponse();
-      var tempFile = Path.Combine(Helpers.LocalAppDataDirectory, "{47C836A5-60BD-4F1F-89A9-6A3FB5019117}.wav");
+      var tempFile = Path.Combine(Helpers.LocalAppDataDirectory, Guid.NewGuid().ToString("B").ToUpperInvariant() + ".wav");
       var decoder = new AudioDecoder(myRequest.MP3FilePath);
       using (var stream = File.Create(tempFile))
       {
@@ -346,6 +346,7 @@ namespace NationalInstruments.X3.LauncherService
                 myResponse.ClipboardDataType = null;
                 myResponse.ClipboardDataType = null;
                 X3Log.DebugLog.ReportError(ex, "RtfParsing failed)");
+                clipboardText = null;
               }
             }
 
@@ -388,7 +389,7 @@ namespace NationalInstruments.X3.LauncherService
               if (Clipboard.ContainsImage())
               {
                 myResponse.ClipboardDataType = "Base64Image";
-                var bmp = Clipboard.GetImage() as Bitmap;
+                using (var bmp = Clipboard.GetImage() as Bitmap)
                 if (bmp != null)
                 {
                   using (var ms = new MemoryStream())
