@@ -25,6 +25,8 @@ namespace NationalInstruments.X3.LauncherService
 
         private bool _previousWasUnicode;
 
+        private string _highSurrogate;
+
         /// <summary>
         /// Tracks the tag whose start was written last, so alignment keywords add an attribute only
         /// while a freshly opened "p" is still accepting attributes.
@@ -48,6 +50,19 @@ namespace NationalInstruments.X3.LauncherService
         {
             xmlWriter.WriteEndElement();
             _lastTagWritten = string.Empty;
+        }
+
+        private static string ConvertUnicodeParameter(int value)
+        {
+            if (value < 0)
+            {
+                value += 0x10000;
+            }
+            if (value >= 0xD800 && value <= 0xDFFF)
+            {
+                return ((char)value).ToString();
+            }
+            return char.ConvertFromUtf32(value);
         }
 
         [SuppressMessage("Microsoft.Usage", "CA2202:Do not dispose objects multiple times", Justification = "TODO")]
@@ -75,14 +90,7 @@ namespace NationalInstruments.X3.LauncherService
                                                                                                          Length - 3),
                                                                                out returnValue))
                                                                    {
-                                                                       if (returnValue < 0)
-                                                                       {
-                                                                           returnValue += 0x10000;
-                                                                       }
-
-
-                                                                       return char.ConvertFromUtf32(returnValue).
-                                                                           ToString();
+                                                                       return ConvertUnicodeParameter(returnValue);
                                                                    }
                                                                    return string.Empty;
                                                                });
@@ -285,13 +293,12 @@ namespace NationalInstruments.X3.LauncherService
                             }
                             break;
                         case "cf":
-                            // The count comes from the font table, not the colour table, so colour
-                            // indexes are checked against the number of fonts; a failure leaves
-                            // -1, and then no colour is set.
+                            // The count comes from the colour table; a failure leaves -1, and then
+                            // no colour is set.
                             int colorTableSize = -1;
                             try
                             {
-                                colorTableSize = tree.GetFontTable().Count;
+                                colorTableSize = tree.GetColorTable().Count;
                             }
 // ReSharper disable once EmptyGeneralCatchClause
                             catch (Exception)
@@ -306,7 +313,7 @@ namespace NationalInstruments.X3.LauncherService
                             }
                             else
                             {
-                                if (colorId > 0 && colorId < colorTableSize + 1)
+                                if (colorId > 0 && colorId < colorTableSize)
                                 {
                                     RtfColorTable rtfColorTable = tree.GetColorTable();
                                     Color rtfColor = rtfColorTable[colorId];
@@ -369,9 +376,17 @@ namespace NationalInstruments.X3.LauncherService
                         case "u":
                             // Reached when the inline decoding in Parse was skipped, so the
                             // fallback characters are still in the text and are removed by
-                            // WriteRun.
-                            WriteRun(xmlWriter, char.ConvertFromUtf32(child.Parameter),
-                                currentFontAttributes);
+                            // WriteRun. The first half of a surrogate pair waits for the second.
+                            string unicodeText = ConvertUnicodeParameter(child.Parameter);
+                            if (char.IsHighSurrogate(unicodeText, 0))
+                            {
+                                _highSurrogate = unicodeText;
+                            }
+                            else
+                            {
+                                WriteRun(xmlWriter, _highSurrogate + unicodeText, currentFontAttributes);
+                                _highSurrogate = null;
+                            }
                             _previousWasUnicode = true;
                             break;
                         case "uc":
@@ -506,6 +521,7 @@ namespace NationalInstruments.X3.LauncherService
                 Graphics graphics = Graphics.FromImage(newBmp);
                 graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
                 graphics.DrawImage(bmp, 0, 0, destImageSize.Width, destImageSize.Height);
+                graphics.Dispose();
                 bmp.Dispose();
                 bmp = newBmp;
             }

@@ -138,6 +138,11 @@ namespace Net.Sgoliver.NRtfTree.Core
             get { return _colors[index]; }
         }
 
+        public int Count
+        {
+            get { return _colors.Count; }
+        }
+
         internal void Add(Color color)
         {
             _colors.Add(color);
