@@ -167,8 +167,11 @@ namespace NationalInstruments.RemoteConfiguration.Wpf.Format
 
                     break;
                 case TargetEventType.OperationStatus:
-                    // Any status message means the erase is under way.
-                    FormatStepState = OperationState.Running;
+                    // A status message before the erase has succeeded means the erase is under way.
+                    if (FormatStepState != OperationState.Succeeded)
+                    {
+                        FormatStepState = OperationState.Running;
+                    }
                     break;
                 default:
                     break;
