@@ -105,12 +105,12 @@ namespace NationalInstruments.RemoteConfiguration.Wpf.Software
             }
 
             await _softwareManagementModel.UpdateProgrammingEnvironmentAsync().ConfigureAwait(true);
-            // The newest NXG entry is ranked by its feed name, not by Version. Natural ordering
-            // puts "Feed10" above "Feed9", where a plain string compare would not. This is null
+            // The newest NXG entry is ranked by its Version. Natural ordering
+            // puts "10.0" above "9.0", where a plain string compare would not. This is null
             // when no NXG environment is supported, which also disables CanUseNxg.
             _latestNxgEnvironment = _softwareManagementModel.SupportedProgrammingEnvironments
                 .Where(x => x.ProgrammingEnvironmentType == ProgrammingEnvironmentType.NextGen)
-                .OrderByDescending(x => x.SoftwareFeed.Name, NaturalStringComparer.Instance)
+                .OrderByDescending(x => x.Version, NaturalStringComparer.Instance)
                 .FirstOrDefault();
 
             // Sorted newest first with natural ordering, so "10.0" ranks above "9.0". The default
