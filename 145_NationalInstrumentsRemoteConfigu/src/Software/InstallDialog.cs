@@ -18,6 +18,7 @@ namespace NationalInstruments.RemoteConfiguration.Wpf.Software
     public partial class InstallDialog : DialogBase, IDialogWithNumericResult
     {
         private bool _cleanupStarted;
+        private bool _cleanupFinished;
 
         internal InstallDialog(InstallViewModel viewModel)
         {
@@ -46,10 +47,17 @@ namespace NationalInstruments.RemoteConfiguration.Wpf.Software
         {
             base.OnClosing(e);
 
-            // A cancel by another handler or a cleanup already in progress lets the close proceed
+            // A cancel by another handler or a finished cleanup lets the close proceed
             // untouched; the second pass, triggered by setting DialogResult, closes the window.
-            if (e.Cancel || _cleanupStarted)
+            if (e.Cancel || _cleanupFinished)
             {
+                return;
+            }
+
+            // A close attempt while cleanup is still running is held back until it finishes.
+            if (_cleanupStarted)
+            {
+                e.Cancel = true;
                 return;
             }
 
@@ -85,8 +93,9 @@ namespace NationalInstruments.RemoteConfiguration.Wpf.Software
             {
                 ViewModel.ActiveViewModel.CloseCommand.CanExecute = true;
 
-                // Setting DialogResult closes the window again; _cleanupStarted makes that pass
+                // Setting DialogResult closes the window again; _cleanupFinished makes that pass
                 // skip cleanup.
+                _cleanupFinished = true;
                 DialogResult = originalDialogResult;
             }
         }
