@@ -116,6 +116,13 @@ namespace NationalInstruments.UI.WebForms
             if (disposing && !this.IsDisposed)
             {
                 this.isDisposed = true;
+
+                // Delete the temporary image file created at design time, if any.
+                if (this.currentTemporaryFile != null)
+                {
+                    this.currentTemporaryFile.Dispose();
+                    this.currentTemporaryFile = null;
+                }
                 
                 // Unregister the PreLoad event handler.
                 if (this.Page != null)
