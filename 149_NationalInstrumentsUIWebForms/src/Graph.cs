@@ -1058,6 +1058,9 @@ namespace NationalInstruments.UI.WebForms
                 catch (FormatException)
                 {
                 }
+                catch (OverflowException)
+                {
+                }
             }
         }
 
