@@ -73,15 +73,10 @@ namespace NationalInstruments.UI.WebForms.Internal
                 {
                     // A string that is not valid base 64 throws FormatException here, and bytes
                     // that are not an image throw from Image.FromStream.
-                    using (MemoryStream memoryStream = new MemoryStream(Convert.FromBase64String(text)))
-                    {
-                        // The stream is disposed while the image still uses it; GDI+ images loaded
-                        // with Image.FromStream expect the stream to stay open, so some later
-                        // operations on the image may fail.
-                        result = Image.FromStream(memoryStream);
-
-                        memoryStream.Close();
-                    }
+                    MemoryStream memoryStream = new MemoryStream(Convert.FromBase64String(text));
+                    // The stream is left open for the lifetime of the image; GDI+ images loaded
+                    // with Image.FromStream expect the stream to stay open.
+                    result = Image.FromStream(memoryStream);
                 }
             }
             else
