@@ -114,9 +114,12 @@ namespace NationalInstruments.UI.WebForms.Internal
             {
                 if(value != null)
                 {
-                    // The value is wrapped in single quotes without escaping, so it must not
-                    // contain a quote, backslash or line break.
-                    return string.Format(CultureInfo.InvariantCulture, "'{0}'", value);
+                    // The value is wrapped in single quotes, with quotes, backslashes, tabs and
+                    // line breaks escaped.
+                    string escaped = value.Replace("\\", "\\\\").Replace("'", "\\'")
+                        .Replace("\r", "\\r").Replace("\n", "\\n").Replace("\t", "\\t")
+                        .Replace("\u2028", "\\u2028").Replace("\u2029", "\\u2029");
+                    return string.Format(CultureInfo.InvariantCulture, "'{0}'", escaped);
                 }
                 return "null";
             }
