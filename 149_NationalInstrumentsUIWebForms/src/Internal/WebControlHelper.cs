@@ -169,7 +169,7 @@ namespace NationalInstruments.UI.WebForms.Internal
                 // Matches the order the CSS font shorthand expects: style, variant, weight,
                 // size/line-height, family. The family is not quoted, so names with spaces rely on
                 // the browser's parsing.
-                css = string.Format(CultureInfo.InvariantCulture, "{0} {1} {2} {3} {4} {5}", 
+                css = string.Format(CultureInfo.InvariantCulture, "{0} {1} {2} {3}/{4} {5}", 
                     fontStyle, fontVariant, fontWeight, fontSize, lineHeight, fontFamily);
             }
             return css;
@@ -185,7 +185,7 @@ namespace NationalInstruments.UI.WebForms.Internal
         /// </summary>
         public static string QuoteString(string value)
         {
-            return string.Format(CultureInfo.InvariantCulture, "'{0}'", value);
+            return string.Format(CultureInfo.InvariantCulture, "'{0}'", value == null ? value : value.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n"));
         }
 
         public static T GetViewStateValue<T>(StateBag stateBag, string name, T defaultValue)
