@@ -925,7 +925,7 @@ namespace NationalInstruments.UI.WebForms
                     if (!beforeArgs.Cancel)
                     {
                         SetValue(parsedEventArg, Action.ByKeyboard);
-                        AfterChangeNumericValueEventArgs afterArgs = new AfterChangeNumericValueEventArgs(currentValue, parsedEventArg, Action.ByKeyboard);
+                        AfterChangeNumericValueEventArgs afterArgs = new AfterChangeNumericValueEventArgs(currentValue, Value, Action.ByKeyboard);
                         OnAfterChangeValue(afterArgs);
                     }
                 }
