@@ -822,7 +822,7 @@ namespace NationalInstruments.UI.WebForms
 			// CallbackEventArgument is stored by RaiseCallbackEvent, which ASP.NET calls before
 			// GetCallbackResult in the same callback. A null or unparseable argument leaves Value
 			// unchanged.
-			if (CallbackEventArgument != null && FormatMode.TryParse(CallbackEventArgument, out newValue))
+			if (Editable && CallbackEventArgument != null && FormatMode.TryParse(CallbackEventArgument, out newValue))
 			{
 				double oldValue = Value;
 				var beforeChangeArgs = new BeforeChangeNumericValueEventArgs(oldValue, newValue, ClientChangeAction, false);
@@ -832,7 +832,7 @@ namespace NationalInstruments.UI.WebForms
 				if (!beforeChangeArgs.Cancel)
 				{
 					SetValue(newValue, ClientChangeAction);
-					var afterModifyingValueArgs = new AfterChangeNumericValueEventArgs(oldValue, newValue, ClientChangeAction);
+					var afterModifyingValueArgs = new AfterChangeNumericValueEventArgs(oldValue, Value, ClientChangeAction);
 					OnAfterChangeValue(afterModifyingValueArgs);
 				}
 			}
