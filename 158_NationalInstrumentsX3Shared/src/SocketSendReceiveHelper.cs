@@ -104,6 +104,7 @@ namespace NationalInstruments.X3.Shared
                     if (secretReceivedGuid != sharedSecret)
                     {
                         X3Log.DebugLog.WriteLine("Client didn't know shared secret");
+                        _socket.Close();
                         return;
                     }
                 }
@@ -115,6 +116,7 @@ namespace NationalInstruments.X3.Shared
                 if (!_messagesToSend.Claim())
                 {
                     X3Log.DebugLog.WriteLine("Somebody else already claimed message queue.");
+                    _socket.Close();
                     return;
                 }
                 X3Log.DebugLog.WriteLine("Message queue successfully claimed.");
@@ -149,6 +151,12 @@ namespace NationalInstruments.X3.Shared
                 }
                 _dataReceived.WaitOne();
 
+                if (_receivingSocketAsyncEventArgs.SocketError != SocketError.Success || _receivingSocketAsyncEventArgs.BytesTransferred == 0)
+                {
+                    Stopped = true;
+                    return;
+                }
+
                 bytesLeftToRead -= _receivingSocketAsyncEventArgs.BytesTransferred;
             }
         }
@@ -167,6 +175,10 @@ namespace NationalInstruments.X3.Shared
                 // This blocks the receive thread until there's a complete message in the port
                 // waiting to be received.
                 ReadIntoBuffer(initialBuffer, initialBuffer.Length);
+                if (Stopped)
+                {
+                    break;
+                }
 
                 // Received guaranteed to be 36 bytes at this point (unless we somehow get out of sync
                 // with the EV3 socket communication, which would be bad)
@@ -194,6 +206,10 @@ namespace NationalInstruments.X3.Shared
                     payloadData = new byte[payloadLength];
                 }
                 ReadIntoBuffer(payloadData, payloadLength);
+                if (Stopped)
+                {
+                    break;
+                }
 
                 // Create a copy of the array that has the exact correct size
                 var exactlySizedPayloadData = new byte[payloadLength];
@@ -228,6 +244,11 @@ namespace NationalInstruments.X3.Shared
                     SendAsyncCompleted(this, _sendingSocketAsyncEventArgs);
                 }
                 _dataSent.WaitOne();
+                if (_sendingSocketAsyncEventArgs.SocketError != SocketError.Success || _sendingSocketAsyncEventArgs.BytesTransferred == 0)
+                {
+                    Stopped = true;
+                    return;
+                }
                 numberOfBytesLeftToSend -= _sendingSocketAsyncEventArgs.BytesTransferred;
             }
         }
