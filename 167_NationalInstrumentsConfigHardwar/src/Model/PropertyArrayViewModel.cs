@@ -38,6 +38,16 @@ namespace NationalInstruments.Config.Hardware.Model
         private SysApiPropertyModel _firstModel;
 
         /// <summary>
+        /// The attribute offset (from SysAttr) of each model in <see cref="_models"/>.
+        /// </summary>
+        private System.Collections.Generic.List<int> _modelSlots = new System.Collections.Generic.List<int>();
+
+        /// <summary>
+        /// The number of attribute slots currently represented, including slots without a model.
+        /// </summary>
+        private int _slotCount;
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="PropertyArrayViewModel" /> class.
         /// </summary>
         /// <param name="bag">The bag to retrieve the data from.</param>
@@ -91,19 +101,20 @@ namespace NationalInstruments.Config.Hardware.Model
         /// <returns><c>true</c> if the model visibility might change, <c>false</c> otherwise.</returns>
         private bool ResizeModelList()
         {
-            int currentCount = _models.Count;
+            int currentCount = _slotCount;
             int expectedCount = DetermineCount(_bag, _countTag);
             bool hasCountChanged = false;
 
             if (expectedCount < currentCount)
             {
-                // Trims from the end so the indexes of the kept models, which match SysAttr + i,
-                // stay valid while removing.
-                for (int i = _models.Count - 1; i >= expectedCount; i--)
+                // Trims from the end so the indexes of the kept models, whose slots are recorded in
+                // _modelSlots, stay valid while removing.
+                for (int i = _models.Count - 1; i >= 0 && _modelSlots[i] >= expectedCount; i--)
                 {
                     var model = _models[i];
                     CleanupModel(model);
                     _models.RemoveAt(i);
+                    _modelSlots.RemoveAt(i);
                 }
 
                 // Visibility can only flip when the list becomes empty; shrinking from 4 to 2
@@ -112,7 +123,7 @@ namespace NationalInstruments.Config.Hardware.Model
             }
             else if (expectedCount > currentCount)
             {
-                for (int i = _models.Count; i < expectedCount; i++)
+                for (int i = currentCount; i < expectedCount; i++)
                 {
                     // Element i reads tag SysAttr + i, so a count of 3 yields models for SysAttr,
                     // SysAttr + 1 and SysAttr + 2.
@@ -123,12 +134,15 @@ namespace NationalInstruments.Config.Hardware.Model
                     {
                         SetupModel(toAdd);
                         _models.Add(toAdd);
+                        _modelSlots.Add(i);
                     }
                 }
 
                 // Visibility can only flip when growing from an empty list.
                 hasCountChanged = currentCount == 0;
             }
+
+            _slotCount = expectedCount;
 
             return hasCountChanged;
         }
