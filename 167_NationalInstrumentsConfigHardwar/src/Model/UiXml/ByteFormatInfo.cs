@@ -89,7 +89,7 @@ namespace NationalInstruments.Config.Hardware.Model.UiXml
             // numbers.
             if (unitIndex == 0 || amount >= 99.95)
             {
-                number = amount.ToString("#");
+                number = amount.ToString("0");
             }
             else if (amount < 9.995)
             {
