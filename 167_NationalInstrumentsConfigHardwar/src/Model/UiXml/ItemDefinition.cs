@@ -63,11 +63,12 @@ namespace NationalInstruments.Config.Hardware.Model.UiXml
             {
                 foreach(var g in def.PropertyGroups)
                 {
-                    if(!allGroups.ContainsKey(g.ID))
+                    string key = g.ID ?? string.Empty;
+                    if(!allGroups.ContainsKey(key))
                     {
-                        allGroups[g.ID] = new List<GroupDefinition>();
+                        allGroups[key] = new List<GroupDefinition>();
                     }    
-                    allGroups[g.ID].Add(g);
+                    allGroups[key].Add(g);
                 }
                 newDef.TopLevelCommands.AddRange(def.TopLevelCommands);
             }
