@@ -156,9 +156,9 @@ namespace NationalInstruments.Config.Hardware.Model.UiXml
                 if (singleValueModel == null || singleValueModel.Value == null)
                     return null;
 
-                // The definition's format applies only when the bag holds the tag; otherwise the
-                // raw value is turned into text.
-                if (singleValueModel.Bag.HasProperty(singleValueModel.Tag))
+                // The definition's format applies only when the bag holds the tag and a format is
+                // defined; otherwise the raw value is turned into text.
+                if (singleValueModel.Bag.HasProperty(singleValueModel.Tag) && PropertyDefinition.FormatInfo != null)
                 {
                     return PropertyDefinition.FormatInfo.FormatValue(singleValueModel.Value);
                 }
@@ -210,6 +210,14 @@ namespace NationalInstruments.Config.Hardware.Model.UiXml
                 return comparable.CompareTo(value) == 0;
             }
             catch (FormatException)
+            {
+                return false;
+            }
+            catch (OverflowException)
+            {
+                return false;
+            }
+            catch (InvalidCastException)
             {
                 return false;
             }
