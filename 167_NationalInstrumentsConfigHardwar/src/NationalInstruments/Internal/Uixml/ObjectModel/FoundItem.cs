@@ -1074,9 +1074,9 @@ namespace NationalInstruments.Internal.Uixml.ObjectModel
             }
             else
             {
-                // Other browsers go through window.open with the URI's path, using the caption as
+                // Other browsers go through window.open with the full URI, using the caption as
                 // the window name.
-                HtmlPage.Window.Invoke("open", uri.AbsolutePath, commandCaption);
+                HtmlPage.Window.Invoke("open", uri.AbsoluteUri, commandCaption);
             }
         }
 
