@@ -52,7 +52,7 @@ namespace NationalInstruments.Config.Hardware
             Storyboard.SetTarget(this._progressAnimation, this);
             // The animation drives the inherited ProgressBar.Value, while Progress holds only the
             // target value.
-            Storyboard.SetTargetProperty(this._progressAnimation, new PropertyPath("ProgressBar.Value"));
+            Storyboard.SetTargetProperty(this._progressAnimation, new PropertyPath("(ProgressBar.Value)"));
 
             this._progressStoryboard.Children.Add(this._progressAnimation);
 
@@ -78,7 +78,7 @@ namespace NationalInstruments.Config.Hardware
         /// ProgressInfo is the DependencyProperty for the Progress property.
         /// </summary>
         public static readonly DependencyProperty ProgressProperty =
-            DependencyProperty.Register("Progress", typeof(double), typeof(ProgressBar), 
+            DependencyProperty.Register("Progress", typeof(double), typeof(ProgressInfo), 
             new PropertyMetadata(0.0, new PropertyChangedCallback(OnProgressPropertyChanged)));
 
         /// <summary>
