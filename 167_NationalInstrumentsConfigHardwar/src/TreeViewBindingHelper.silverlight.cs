@@ -46,7 +46,7 @@ namespace NationalInstruments.Config.Hardware
             // Only framework elements can take a binding. The path is bound two-way so expanding
             // the item in the UI writes back to the data item.
             var fe = d as FrameworkElement;
-            if (fe != null)
+            if (fe != null && e.NewValue != null)
             {
                 // The binding has no source, so it resolves against the element's DataContext,
                 // meaning the bound tree item.
@@ -91,7 +91,7 @@ namespace NationalInstruments.Config.Hardware
             // The selection state is bound two-way to the named property of the item's
             // DataContext.
             var fe = d as FrameworkElement;
-            if (fe != null)
+            if (fe != null && e.NewValue != null)
             {
                 var binding = new Binding(e.NewValue.ToString());
                 binding.Mode = BindingMode.TwoWay;
