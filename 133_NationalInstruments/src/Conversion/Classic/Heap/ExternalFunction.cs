@@ -451,7 +451,7 @@ namespace NationalInstruments.Conversion.Classic.Heap
             // adapt-to-types derive their type based on what's wired to the associated input,
             // so we need to go through all the inputs of the node and do some analysis on what types
             // are wired to the adapt-to-type inputs.
-            for (int i = 1; i < Controllers.Count; i++)
+            for (int i = 1; i < Controllers.Count && i < childFunction.Elements.Count && i < ParamInfo.Count; i++)
             {
                 var paramController = Controllers[i];
                 var paramInfo = ParamInfo[i];
@@ -1309,11 +1309,9 @@ namespace NationalInstruments.Conversion.Classic.Heap
             protected override void CreatePlaceholder()
             {
                 var externalFunction = (ExternalFunction)OldNode;
-                // The message here passes the function name first and the library second. The call
-                // in OnBinaryParsingFinished passes the library path first.
                 var message =
-                    ConversionMessageFactory.CallLibraryNodeUnableToResolveFunction(externalFunction.FunctionType.Name,
-                        externalFunction.SharedLibraryDocumentPath.LVPathToString());
+                    ConversionMessageFactory.CallLibraryNodeUnableToResolveFunction(externalFunction.SharedLibraryDocumentPath.LVPathToString(),
+                        externalFunction.FunctionType.Name);
                 externalFunction.ReplaceWithPlaceholderNode(
                     Context,
                     externalFunction.SharedLibraryDocumentPath.GetFileNameWithoutExtension(),
