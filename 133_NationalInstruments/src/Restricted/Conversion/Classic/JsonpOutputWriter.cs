@@ -49,7 +49,7 @@ namespace NationalInstruments.Restricted.Conversion.Classic
         public void RegisterProjectReportStorage(ConversionPackage package, ConversionReportStorage reportStorage)
         {
             _reportStorages[package] = reportStorage;
-            _noOfMessagesProcessed[package] = 0;
+            _noOfMessagesProcessed[package] = reportStorage.ConversionResults.Messages.Count;
         }
 
         public override void BeginTestRun()
@@ -136,9 +136,9 @@ namespace NationalInstruments.Restricted.Conversion.Classic
                 reportStorage = ConversionReportStorage.CreateOrLoad(reportDirectory);
                 RecordStartInformation(reportStorage, LVPathHelper.LVPathToString(package.NextGenProjectPath));
                 _reportStorages[package] = reportStorage;
-                // Restarts the id numbering whenever a storage is created or registered for the
-                // package.
-                _noOfMessagesProcessed[package] = 0;
+                // Continues the id numbering after the messages already stored when a storage is
+                // created or registered for the package.
+                _noOfMessagesProcessed[package] = reportStorage.ConversionResults.Messages.Count;
             }
 
             return reportStorage;
