@@ -77,11 +77,12 @@ namespace NationalInstruments.Restricted.Conversion.CommandLine
            };
             try
             {
-                // A malformed option ends parsing with false. No help text is shown in that case.
+                // A malformed option ends parsing with false after its message is written.
                 options.Parse(args);
             }
-            catch (OptionException)
+            catch (OptionException e)
             {
+                Console.Error.WriteLine(e.Message);
                 return false;
             }
 
