@@ -42,8 +42,9 @@ namespace NationalInstruments.Restricted.Conversion.CommandLine
       {
         p.Parse(args);
       }
-      catch (OptionException)
+      catch (OptionException e)
       {
+        System.Console.Error.WriteLine(e.Message);
         return false;
       }
 
