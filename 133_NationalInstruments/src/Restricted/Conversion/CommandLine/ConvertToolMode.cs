@@ -331,8 +331,9 @@ namespace NationalInstruments.Restricted.Conversion.CommandLine
                 // only for a valid command line.
                 RegisterParsableOptionsForTest(options);
             }
-            catch (OptionException)
+            catch (OptionException e)
             {
+                Console.Error.WriteLine(e.Message);
                 return false;
             }
 
