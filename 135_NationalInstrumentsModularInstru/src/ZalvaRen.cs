@@ -126,9 +126,7 @@ namespace NationalInstruments.ModularInstruments.ZalvaRen
 			{
 				return false;
 			}
-			// Terminal names compare case-insensitively, so "pxi_trig0" equals PxiTriggerLine0;
-			// GetHashCode below uses the case-sensitive string hash, so two such equal instances
-			// can hash differently.
+			// Terminal names compare case-insensitively, so "pxi_trig0" equals PxiTriggerLine0.
 			return outputTerminal._outputTerminal.Equals(_outputTerminal, StringComparison.OrdinalIgnoreCase);
 		}
 		[SuppressMessage("Microsoft.Style", "CA1062:CheckParametersForNull", MessageId = "1#", Justification = "Cannot be null")]
@@ -163,9 +161,7 @@ namespace NationalInstruments.ModularInstruments.ZalvaRen
 		[SecuritySafeCritical]
 		public override int GetHashCode()
 		{
-			// Case-sensitive hash, while equality ignores case; the same pattern appears in the
-			// other two terminal classes.
-			return _outputTerminal.GetHashCode();
+			return StringComparer.OrdinalIgnoreCase.GetHashCode(_outputTerminal);
 		}
 		///<inheritdoc/>
 		[SecuritySafeCritical]
@@ -459,7 +455,7 @@ namespace NationalInstruments.ModularInstruments.ZalvaRen
 		[SecuritySafeCritical]
 		public override int GetHashCode()
 		{
-			return _outputTerminal.GetHashCode();
+			return StringComparer.OrdinalIgnoreCase.GetHashCode(_outputTerminal);
 		}
 		///<inheritdoc/>
 		[SecuritySafeCritical]
@@ -698,7 +694,7 @@ namespace NationalInstruments.ModularInstruments.ZalvaRen
 		[SecuritySafeCritical]
 		public override int GetHashCode()
 		{
-			return _outputTerminal.GetHashCode();
+			return StringComparer.OrdinalIgnoreCase.GetHashCode(_outputTerminal);
 		}
 		///<inheritdoc/>
 		[SecuritySafeCritical]
