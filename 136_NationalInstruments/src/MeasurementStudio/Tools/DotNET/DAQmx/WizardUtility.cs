@@ -42,8 +42,8 @@ namespace NationalInstruments.MeasurementStudio.Tools.DotNET.DAQmx
         #region Wizard Cancellation Utilites
 
         /// <summary>
-        /// Both this and CancelWizard throw the same exception, so callers cannot tell a back-out
-        /// from a cancel by the exception type.
+        /// This throws a back-out exception and CancelWizard throws a cancel exception, so callers
+        /// can tell a back-out from a cancel by the exception type.
         /// </summary>
         public static void BackOutWizard()
         {
@@ -52,7 +52,7 @@ namespace NationalInstruments.MeasurementStudio.Tools.DotNET.DAQmx
 
         public static void CancelWizard()
         {
-            throw new WizardBackoutException();
+            throw new WizardCancelledException();
         }
 
         #endregion
