@@ -51,12 +51,17 @@ namespace NationalInstruments.SourceModel.Envoys
                 storageMgr.OpenReadStream(tryPath, dispatcher,
                     (stream, ex) =>
                     {
-                        callback(stream, ex);
-
-                        // The pending load is released only after the caller's callback has run.
-                        if (projectToNotifyLoadNoLongerPending != null)
+                        try
                         {
-                            projectToNotifyLoadNoLongerPending.NotifyNonStorageManagerLoadDone();
+                            callback(stream, ex);
+                        }
+                        finally
+                        {
+                            // The pending load is released after the caller's callback has run, even if it throws.
+                            if (projectToNotifyLoadNoLongerPending != null)
+                            {
+                                projectToNotifyLoadNoLongerPending.NotifyNonStorageManagerLoadDone();
+                            }
                         }
                     });
             }
