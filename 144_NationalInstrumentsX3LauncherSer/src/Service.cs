@@ -151,7 +151,7 @@ namespace NationalInstruments.X3.LauncherService
       var myRequest = request as MP3ToWavRequest;
       var response = new MP3ToWavResponse();
       var tempFile = Path.Combine(Helpers.LocalAppDataDirectory, Guid.NewGuid().ToString("B").ToUpperInvariant() + ".wav");
-      var decoder = new AudioDecoder(myRequest.MP3FilePath);
+      using (var decoder = new AudioDecoder(myRequest.MP3FilePath))
       using (var stream = File.Create(tempFile))
       {
         if (decoder.DecodeToStreamWav(stream))
