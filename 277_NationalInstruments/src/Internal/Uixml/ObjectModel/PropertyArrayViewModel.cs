@@ -16,6 +16,9 @@ namespace NationalInstruments.Internal.Uixml.ObjectModel
         private NationalInstruments.Internal.SystemApi.AttributeTag _countTag;
         private PropertyBag _bag;
         private SysApiPropertyModel _firstModel;
+        // The attribute offset (from SysAttr) of each model, and the count the list stands for.
+        private List<int> _modelSlots = new List<int>();
+        private int _slotCount;
         private string _tableID;
         internal PropertyArrayViewModel(NationalInstruments.Internal.SystemApi.PropertyBag bag, PropertyDefinition definition, SysApiPropertyGroupManager manager, NationalInstruments.Internal.SystemApi.AttributeTag countTag, string tableID)
             : base(bag, definition, manager)
@@ -53,7 +56,7 @@ namespace NationalInstruments.Internal.Uixml.ObjectModel
         /// </summary>
         private bool ResizeModelList()
         {
-            int currentCount = _models.Count;
+            int currentCount = _slotCount;
             int expectedCount = DetermineCount(_bag, _countTag);
 
             bool wasHidden = false;
@@ -61,18 +64,19 @@ namespace NationalInstruments.Internal.Uixml.ObjectModel
             {
                 // Removed from the end so lower indexes keep their positions; each model is
                 // unhooked before removal.
-                for (int i = _models.Count - 1; i >= expectedCount; --i)
+                for (int i = _models.Count - 1; i >= 0 && _modelSlots[i] >= expectedCount; --i)
                 {
                     var model = _models[i];
                     CleanupModel(model);
                     _models.RemoveAt(i);
+                    _modelSlots.RemoveAt(i);
                 }
 
                 wasHidden = (expectedCount == 0);
             }
             else if (expectedCount > currentCount)
             {
-                for (int i = _models.Count; i < expectedCount; ++i)
+                for (int i = currentCount; i < expectedCount; ++i)
                 {
                     // Element i uses the base attribute plus i, and index 0 reuses the first
                     // model. Example: for base tag T, rows 0 to 2 use T, T+1 and T+2.
@@ -84,11 +88,14 @@ namespace NationalInstruments.Internal.Uixml.ObjectModel
                     {
                         SetupModel(model);
                         _models.Add(model);
+                        _modelSlots.Add(i);
                     }
                 }
 
                 wasHidden = (currentCount == 0);
             }
+
+            _slotCount = expectedCount;
 
             return wasHidden;
         }
