@@ -76,7 +76,7 @@ namespace NationalInstruments.Config.Hardware.Model
         /// <returns>Returns if the hasContent property changed</returns>
         private bool ResizeModelList()
         {
-            int oldCount = _models.Count;
+            int oldCount = _slotCount;
 
             int newCount = DetermineCount(_bag, _countTag);
 
@@ -86,12 +86,13 @@ namespace NationalInstruments.Config.Hardware.Model
             {
                 // Rows are removed from the end so the remaining indexes stay valid. Each row is
                 // cleaned up before removal so its handlers are detached.
-                for (int i = _models.Count - 1; i >= newCount; i--)
+                for (int i = _models.Count - 1; i >= 0 && _modelSlots[i] >= newCount; i--)
                 {
                     SysApiPropertyModel removingModel = _models[i];
                     CleanupModel(removingModel);
 
                     _models.RemoveAt(i);
+                    _modelSlots.RemoveAt(i);
                 }
                 // Shrinking reports a content change only when no rows remain. For example, 3 to 0
                 // returns true, and 3 to 1 returns false.
@@ -101,7 +102,7 @@ namespace NationalInstruments.Config.Hardware.Model
             {
                 // Growth starts at the current count, so existing rows keep their models. For
                 // example, growing from 1 to 3 creates rows 1 and 2 only.
-                for (int i = _models.Count; i < newCount; i++)
+                for (int i = oldCount; i < newCount; i++)
                 {
                     // indexes beyond 0 are always going to be of the "indexed attribute" style - i.e. myCount, myCount2, myCount3
                     SysApiPropertyModel model = (i == 0) ? _firstModel : CreateModel((PropertyDefinition.SysAttr + i), null) as SysApiPropertyModel;
@@ -113,6 +114,7 @@ namespace NationalInstruments.Config.Hardware.Model
                         SetupModel(model);
 
                         _models.Add(model);
+                        _modelSlots.Add(i);
                     }
                 }
                 // Growing reports a content change only when starting from zero. For example, 0 to
@@ -120,6 +122,7 @@ namespace NationalInstruments.Config.Hardware.Model
                 hasContentChanged = (oldCount == 0);
             }
 
+            _slotCount = newCount;
             return hasContentChanged;
         }
 
@@ -294,6 +297,9 @@ namespace NationalInstruments.Config.Hardware.Model
         private AttributeTag _countTag;
         private PropertyBag _bag;
         private SysApiPropertyModel _firstModel;
+        // The attribute offset (from SysAttr) of each model, and the count the list stands for.
+        private List<int> _modelSlots = new List<int>();
+        private int _slotCount;
         private string _tableID;
     }
 }
