@@ -72,7 +72,7 @@ namespace NationalInstruments.Internal.Uixml
                 // digits (99.96 -> "100.0"), so no decimals are shown.
                 if (unitIndex == 0 || doubleValue >= 99.95)
                 {
-                    prefix = doubleValue.ToString("#");
+                    prefix = doubleValue.ToString("0");
                 }
                 else if (doubleValue < 9.995)
                 {
