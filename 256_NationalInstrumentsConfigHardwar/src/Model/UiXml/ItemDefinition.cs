@@ -91,8 +91,9 @@ namespace NationalInstruments.Config.Hardware.Model.UiXml
                 {
                     // Groups are collected by ID across all items so that groups with the same ID
                     // can be merged afterwards.
-                    if (!groupsByID.ContainsKey(group.ID)) { groupsByID[group.ID] = new List<GroupDefinition>(); }
-                    groupsByID[group.ID].Add(group);
+                    var groupID = group.ID ?? string.Empty;
+                    if (!groupsByID.ContainsKey(groupID)) { groupsByID[groupID] = new List<GroupDefinition>(); }
+                    groupsByID[groupID].Add(group);
                 }
                 commandOrder = 0;
                 foreach (var command in item.TopLevelCommands)
