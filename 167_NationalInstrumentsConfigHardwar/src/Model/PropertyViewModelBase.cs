@@ -289,8 +289,16 @@ namespace NationalInstruments.Config.Hardware.Model
             }
             catch (FormatException)
             {
-                // An UndefinedIf that cannot be parsed as the value's type never marks a value
-                // undefined. Other conversion failures are not caught here.
+                // An UndefinedIf that cannot be parsed as, or does not fit, the value's type never
+                // marks a value undefined.
+                return false;
+            }
+            catch (OverflowException)
+            {
+                return false;
+            }
+            catch (InvalidCastException)
+            {
                 return false;
             }
         }
