@@ -326,6 +326,14 @@ namespace NationalInstruments.Config.Hardware.Model
                 // an int, leaves the value defined.
                 return false;
             }
+            catch (OverflowException)
+            {
+                return false;
+            }
+            catch (InvalidCastException)
+            {
+                return false;
+            }
         }
         #endregion //Helper methods
     }
