@@ -341,11 +341,19 @@ namespace NationalInstruments.Internal.Uixml.ObjectModel
             try
             {
                 // UndefinedIf is converted to the value's runtime type before comparing. For
-                // example, UndefinedIf "0" against Int32 0 gives true. Only FormatException is
-                // caught; other conversion or cast exceptions reach the caller.
+                // example, UndefinedIf "0" against Int32 0 gives true. An UndefinedIf that does
+                // not convert leaves the value defined.
                 return ((IComparable)Convert.ChangeType(PropertyDefinition.UndefinedIf, value.GetType(), null)).CompareTo(value) == 0;
             }
             catch (FormatException)
+            {
+                return false;
+            }
+            catch (OverflowException)
+            {
+                return false;
+            }
+            catch (InvalidCastException)
             {
                 return false;
             }
