@@ -636,6 +636,9 @@ namespace NationalInstruments.UI.WebForms
                 catch (FormatException)
                 {
                 }
+                catch (OverflowException)
+                {
+                }
             }
         }
 
