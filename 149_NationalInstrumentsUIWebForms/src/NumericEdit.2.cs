@@ -910,7 +910,7 @@ namespace NationalInstruments.UI.WebForms
         {
             // If there is no argument, or FormatMode cannot parse it, no events are raised and the
             // current server value is sent back unchanged.
-            if (CallbackEventArgument != null)
+            if (Editable && CallbackEventArgument != null)
             {
                 double parsedEventArg;
                 if (FormatMode.TryParse(CallbackEventArgument, out parsedEventArg))
