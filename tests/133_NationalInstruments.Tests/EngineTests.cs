@@ -17,6 +17,7 @@ using NationalInstruments.Conversion.Classic.Heap;
 using NationalInstruments.Core;
 using NationalInstruments.DataValues;
 using Heap = NationalInstruments.Conversion.Classic.Heap;
+using ResourceId = NationalInstruments.Restricted.LabVIEW.Conversion.Classic.Core.ResourceFile.ResourceTypeFourLetterId;
 using NationalInstruments.Shell;
 using Xunit;
 
@@ -297,6 +298,24 @@ namespace NationalInstruments.Conversion.Tests
                 new string('1', 32) + "</Property></Library>";
 
             Assert.Equal(LoadResult.PasswordProtected, library.LoadFromStreamAsync(new MemoryStream(System.Text.Encoding.ASCII.GetBytes(xml))).GetAwaiter().GetResult());
+        }
+
+        // A library archive holding one compressed VI whose size is no multiple of eight (the last mask byte covers
+        // fewer than eight bytes): the VI's bytes read back whole.
+        [Fact]
+        public void CompressedFileInALibraryArchiveReadsBackWhole()
+        {
+            var path = new InMemoryFilePath("Lib.llb");
+            var archive = (NationalInstruments.Restricted.LabVIEW.Conversion.Classic.LLB.Archive)FileHelper.DetermineClassicFileTypeBasedOnExtension(path, _host).CreateFile(_host, path);
+            byte[] Big(params int[] values) => values.SelectMany(v => Enumerable.Reverse(BitConverter.GetBytes(v))).ToArray();
+            // The directory: its header and one entry (id 0, as the resource), its name as a padded Pascal string.
+            var directory = Big(0, 0, 0, 0, 0, 1, 0, 0, 0, 0, 0, 0, 0, 0).Concat(new byte[] { 4, (byte)'A', (byte)'.', (byte)'v', (byte)'i', 0, 0, 0 }).ToArray();
+            var compressed = Big(3).Concat(new byte[] { 7, 1, 2, 3 }).ToArray();
+
+            Assert.Equal(LoadResult.Success, archive.LoadFromStreamAsync(new MemoryStream(ResourceFile(Tuple.Create((int)ResourceId.ADir, directory), Tuple.Create((int)ResourceId.CompFile, compressed)))).GetAwaiter().GetResult());
+            var read = new MemoryStream();
+            archive.GetFileStream("A.vi").CopyTo(read);
+            Assert.Equal(new byte[] { 1, 2, 3 }, read.ToArray());
         }
 
         // A VI resource file (big-endian, as the engine reads it) holding the given resources, instance 0 each.

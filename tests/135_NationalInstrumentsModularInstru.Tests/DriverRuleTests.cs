@@ -80,6 +80,22 @@ namespace NationalInstruments.ModularInstruments.ZalvaRen.Tests
         }
 
         [Fact]
+        public void ATerminalReadBackInAnotherCaseFindsTheNamedOneInASet()
+        {
+            var set = new HashSet<DCPowerMeasureCompleteEventOutputTerminal> { DCPowerMeasureCompleteEventOutputTerminal.PxiTriggerLine0 };
+
+            Assert.Contains(DCPowerMeasureCompleteEventOutputTerminal.FromString("pxi_trig0"), set);
+        }
+
+        [Fact]
+        public void FetchResultsWithEqualContentsAreOneSetEntry()
+        {
+            var set = new HashSet<DCPowerFetchResult> { new DCPowerFetchResult(new[] { 1.5 }, new[] { 0.25 }, new[] { true }) };
+
+            Assert.False(set.Add(new DCPowerFetchResult(new[] { 1.5 }, new[] { 0.25 }, new[] { true })));
+        }
+
+        [Fact]
         public void NoTwoAttributesShareANumberButTheBaseAndPowerSource()
         {
             var shared = typeof(DCPowerPropertyId).GetFields(BindingFlags.Public | BindingFlags.Static)

@@ -203,6 +203,17 @@ namespace NationalInstruments.X3.App.Tests
         }
 
         [Fact]
+        public void AViLibReadWhoseCallbackFailsStillEndsTheProjectsPendingLoad()
+        {
+            Project project = NewProject(true);
+            var link = project.DefaultTarget.Children.OfType<EmbeddedProjectReference>().Last();
+            var service = link.QueryService<ILoaderDefinitionService>().OfType<X3FolderLoaderDefinitionService>().Single();
+
+            Assert.Throws<InvalidOperationException>(() => service.OpenReadStream(@"PBR\Missing.vi", null, (stream, e) => { throw new InvalidOperationException(); }));
+            Assert.False(project.LoadsPending);
+        }
+
+        [Fact]
         public void TheFeatureSetAllowsOnlyItsToolWindowsAndStorage()
         {
             Func<string, IToolWindowTypeInfo> window = id => Handed<IToolWindowTypeInfo>.With(new Dictionary<string, Func<object[], object>> { { "get_UniqueID", args => id } });

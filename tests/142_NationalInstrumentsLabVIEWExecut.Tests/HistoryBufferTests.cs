@@ -126,6 +126,20 @@ namespace NationalInstruments.LabVIEW.ExecutionFramework.Tests
         }
 
         [Fact]
+        public void UpdateFrom_SmallerSourceThatWrapped_NextCopyTakesOnlyTheNewValue()
+        {
+            var source = Filled(2, 1, 2, 3, 4, 5);
+            var copy = new HistoryBuffer<int>(10);
+            copy.UpdateFrom(source);
+
+            source.Append(6);
+            copy.UpdateFrom(source);
+
+            Assert.Equal(new[] { 4, 5, 6 }, copy.ToArray());
+            Assert.Equal(3, copy.TotalCount);
+        }
+
+        [Fact]
         public void DataChanged_ReportsAppendedCount_NotUpdateFrom()
         {
             var buffer = new HistoryBuffer<int>(3);

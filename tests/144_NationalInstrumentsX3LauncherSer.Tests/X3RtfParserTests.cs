@@ -42,6 +42,8 @@ namespace NationalInstruments.X3.LauncherService.Tests
         [Theory]
         // \uN with the usual one fallback character: decoded before the tree is read.
         [InlineData("{\\rtf1 caf\\u233?s \\u8364?}", "<RichTextDocument><p><font>cafés €</font></p></RichTextDocument>")]
+        // A character outside the basic plane comes as two surrogate escapes.
+        [InlineData("{\\rtf1 a\\u-10179?\\u-8704?b}", "<RichTextDocument><p><font>a\U0001F600b</font></p></RichTextDocument>")]
         // Another fallback count: the \u keyword is read in the tree and its fallback characters dropped.
         [InlineData("{\\rtf1\\uc2 x\\u8364??y}", "<RichTextDocument><p><font>x</font><font>€</font><font>y</font></p></RichTextDocument>")]
         // Default font and size from \defchp apply from the next \pard.
