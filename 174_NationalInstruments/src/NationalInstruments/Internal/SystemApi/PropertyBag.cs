@@ -503,7 +503,7 @@ namespace NationalInstruments.Internal.SystemApi
 							{
 								CopyPropertyFromBag(bag, tag, markAsChanged);
 							}
-							catch (FormatException)
+							catch (Exception ex) when (ex is FormatException || ex is InvalidOperationException)
 							{
 								// Just ignore it, as it may be fixed in a later release of software, or
 								// it may be merely a new property.
@@ -615,11 +615,10 @@ namespace NationalInstruments.Internal.SystemApi
 
 				foreach (AttributeTag tag in _changedTags)
 				{
-					if (force || !changedThere.Contains(tag))
+					if ((force || !changedThere.Contains(tag)) && _properties.ContainsKey(tag))
 					{
 						// _changedTags may hold a tag that is not in _properties, because
-						// SetPropertyChanged does not check. The indexer then throws
-						// KeyNotFoundException, which the COMException handler does not catch.
+						// SetPropertyChanged does not check. Such tags are skipped.
 						CopyPropertyToBag(nisysBag, tag, _properties[tag]);
 					}
 				}
