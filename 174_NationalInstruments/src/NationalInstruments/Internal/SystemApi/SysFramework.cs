@@ -885,25 +885,28 @@ namespace NationalInstruments.Internal.SystemApi
         }
         private void OnItemAdded(string[] uris)
         {
-            if (_itemAddedEvent != null)
+            var handler = _itemAddedEvent;
+            if (handler != null)
             {
-                _itemAddedEvent(this, new SystemEventArgs(uris));
+                handler(this, new SystemEventArgs(uris));
             }
         }
 
         private void OnItemRemoved(string[] uris)
         {
-            if (_itemRemovedEvent != null) 
+            var handler = _itemRemovedEvent;
+            if (handler != null)
             {
-                _itemRemovedEvent(this, new SystemEventArgs(uris));
+                handler(this, new SystemEventArgs(uris));
             }
         }
 
         private void OnItemPropertiesChanged(string[] uris)
         {
-            if (_itemPropertiesChangedEvent != null) 
+            var handler = _itemPropertiesChangedEvent;
+            if (handler != null)
             {
-                _itemPropertiesChangedEvent(this, new SystemEventArgs(uris));
+                handler(this, new SystemEventArgs(uris));
             }
         }
 
