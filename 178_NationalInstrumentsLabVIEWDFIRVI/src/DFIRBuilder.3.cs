@@ -80,7 +80,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
         Terminal terminal;
         // A constructor creates the instance, so only "this out" exists on the model, and no DFIR
         // slot is consumed for "this in".
-        if (!callStatic.SelectedMethod.IsConstructor)
+        if (selectedMethod == null || !selectedMethod.IsConstructor)
         {
           if ((terminal = callStatic.FindTerminal(parameterName + " in")) == null)
           {
