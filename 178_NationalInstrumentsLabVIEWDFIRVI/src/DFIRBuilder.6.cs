@@ -241,7 +241,7 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
 
                                         // Even after lifting, both ends must share a diagram and
                                         // differ, or the connection cannot be made.
-                                        if (orderSource.ParentDiagram != orderSink.ParentDiagram || sourceOwner == sinkOwner)
+                                        if (orderSource.ParentDiagram != orderSink.ParentDiagram || orderSource == orderSink)
                                         {
                                             throw new InvalidOperationException("Invalid modifiedSource/modifiedSink in ConfigurableWaitFor case of ChangeSequenceWiresToOrderConnection");
                                         }
