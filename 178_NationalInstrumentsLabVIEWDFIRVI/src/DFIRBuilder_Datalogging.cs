@@ -215,13 +215,13 @@ namespace NationalInstruments.LabVIEW.DFIRVIModelTranslation
                 }
 
                 // The inner loop stops when the per-call trigger or the global stop flag is set;
-                // the global flag is also read again below and drives the case selector, so a stop
-                // request skips the logging body.
-                AddLoopStopCondition(innerWhileLoop, new_ID.ToString() + "X3DatalogAsynchTrigger");
+                // the trigger also drives the case selector, so a stop request skips the logging
+                // body.
+                var triggerCondition = AddLoopStopCondition(innerWhileLoop, new_ID.ToString() + "X3DatalogAsynchTrigger");
                 var condition3 = AddLoopStopCondition(innerWhileLoop, @"X3DatalogGlobalStopCondition");
-                // The selector reads the global stop flag, which routes a stop request into frame
-                // 0 (false range, empty) or frame 1 (true range, logging body).
-                condition3.Terminals[0].WireTo(innerCaseStructure.Selector.GetOuterTerminal(0));
+                // The selector reads the per-call trigger, which routes into frame 0 (false range,
+                // empty) or frame 1 (true range, logging body).
+                triggerCondition.Terminals[0].WireTo(innerCaseStructure.Selector.GetOuterTerminal(0));
 
                 DFIR.Node.CreateOrderConnection(innerWhileLoop, innerCaseStructure);
 
