@@ -153,12 +153,16 @@ namespace NationalInstruments.MeasurementStudio.AssistantFramework.CodeGeneratio
 
             StringBuilder builder = new StringBuilder(name);
             MakeValidName(builder);
+            if (builder.Length == 0)
+            {
+                throw new ArgumentException(Resources.StringParameterNullOrEmptyError, "name");
+            }
 
             char current = builder[0];
             if (Char.IsUpper(current))
             {
                 // MakeValidName may have shifted characters, so the first character is checked
-                // after cleanup; if cleanup removes every character, indexing here throws.
+                // after cleanup; a name that cleanup empties is rejected above.
                 builder[0] = Char.ToLower(current);
             }
 
@@ -180,6 +184,10 @@ namespace NationalInstruments.MeasurementStudio.AssistantFramework.CodeGeneratio
 
             StringBuilder builder = new StringBuilder(name);
             MakeValidName(builder);
+            if (builder.Length == 0)
+            {
+                throw new ArgumentException(Resources.StringParameterNullOrEmptyError, "name");
+            }
 
             char current = builder[0];
             if (Char.IsLower(current))
@@ -202,12 +210,18 @@ namespace NationalInstruments.MeasurementStudio.AssistantFramework.CodeGeneratio
             }
 
             // The second use of "value" returns "value2", the third "value3"; the first keeps
-            // "value". A generated "value2" is not itself recorded, so a later parameter literally
-            // named "value2" can collide.
+            // "value". A generated name is recorded too, and a suffix already taken is skipped.
             if (codeGeneratedNames.ContainsKey(name))
             {
-                codeGeneratedNames[name] = codeGeneratedNames[name] + 1;
-                return name + codeGeneratedNames[name].ToString();
+                string candidate;
+                do
+                {
+                    codeGeneratedNames[name] = codeGeneratedNames[name] + 1;
+                    candidate = name + codeGeneratedNames[name].ToString();
+                }
+                while (codeGeneratedNames.ContainsKey(candidate));
+                codeGeneratedNames.Add(candidate, 1);
+                return candidate;
             }
 
             codeGeneratedNames.Add(name, 1);
