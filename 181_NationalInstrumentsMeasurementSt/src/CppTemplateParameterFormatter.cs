@@ -16,7 +16,7 @@ namespace NationalInstruments.MeasurementStudio.AssistantFramework.CodeGeneratio
         /// Pointer variables are declared with an initializer so the generated C++ never reads an
         /// uninitialised pointer.
         /// </summary>
-        private const string PointerDeclarationFormatString = "{0} {1} = null;";
+        private const string PointerDeclarationFormatString = "{0} {1} = NULL;";
         private const string SignatureOpenFormatString = "{0} (";
         private const string SignatureCloseFormatString = ")";
         private const string CallOpenFormatString = "{0}(";
@@ -149,9 +149,9 @@ namespace NationalInstruments.MeasurementStudio.AssistantFramework.CodeGeneratio
                 for (index = 0; index < array.Length; index++)
                 {
                     builder.Append(tabs);
-                    // Elements go through ToString with the current culture, so a double such as
-                    // 1.5 can come out as "1,5" under some locales.
-                    builder.AppendFormat(SetArrayItemFormatString, parameterName, index.ToString(), array.GetValue(index).ToString());
+                    // Elements are converted with the invariant culture, so a double such as
+                    // 1.5 always comes out as "1.5" regardless of locale.
+                    builder.AppendFormat(SetArrayItemFormatString, parameterName, index.ToString(), Convert.ToString(array.GetValue(index), CultureInfo.InvariantCulture));
                     builder.Append(Environment.NewLine);
                 }
             }
