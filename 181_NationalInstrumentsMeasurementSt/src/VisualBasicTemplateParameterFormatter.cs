@@ -216,7 +216,7 @@ namespace NationalInstruments.MeasurementStudio.AssistantFramework.CodeGeneratio
 
                 return False;
             }
-            return value.ToString();
+            return Convert.ToString(value, CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -549,9 +549,9 @@ namespace NationalInstruments.MeasurementStudio.AssistantFramework.CodeGeneratio
                 throw new ArgumentNullException("parameterValue", Resources.ParameterNullError);
             }
 
-            // Pieces containing the text "ControlChars" are left unquoted; a literal value that
-            // contains that word is therefore also emitted unquoted.
-            Regex regex = new Regex(ControlCharsClass);
+            // Only pieces that are exactly a ControlChars member reference are left unquoted;
+            // any other text is quoted.
+            Regex regex = new Regex("^" + ControlCharsClass + @"\.\w+$");
 
             string[] returnValues = new string[parameterValues.Count];
             parameterValues.CopyTo(returnValues, 0);
