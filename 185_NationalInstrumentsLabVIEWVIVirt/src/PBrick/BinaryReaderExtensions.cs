@@ -38,8 +38,12 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.PBrick
 				switch ((LeadByte)((byte)leadByte & 0x03))
 				{
 					case LeadByte.OneByteFollows:
-						// One following byte is read unsigned, so 0xFF gives 255, not -1.
-						return stream.ReadByte();
+						// One following byte is read unsigned for offsets and signed for constants.
+						if (((byte)leadByte & 0x40) != 0)
+						{
+							return stream.ReadByte();
+						}
+						return stream.ReadSByte();
 					case LeadByte.TwoBytesFollow:
 						return stream.ReadInt16();
 					case LeadByte.BytesToFollowMask:
