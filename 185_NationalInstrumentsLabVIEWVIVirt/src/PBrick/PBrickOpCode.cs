@@ -129,7 +129,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.PBrick
         /// Assumes A, B, and C to be  may be 
         /// e.g. an unsigned 8-bit float or a variable id.
         /// </summary>
-        [PBrickArgumentListDescription(ArgType.Integer, ArgType.Integer, ArgType.VariableOut)]
+        [PBrickArgumentListDescription(ArgType.FloatingPoint, ArgType.FloatingPoint, ArgType.VariableOut)]
         opADDF,
         /// <summary>
         /// Subtract A from B and store the result in C.
@@ -157,7 +157,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.PBrick
         /// Assumes A, B, and C to be  may be 
         /// e.g. an unsigned 8-bit float or a variable id.
         /// </summary>
-        [PBrickArgumentListDescription(ArgType.Integer, ArgType.Integer, ArgType.VariableOut)]
+        [PBrickArgumentListDescription(ArgType.FloatingPoint, ArgType.FloatingPoint, ArgType.VariableOut)]
         opSUBF,
         /// <summary>
         /// Multiply A with B and store the result in C.
@@ -656,7 +656,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.PBrick
         /// Jump to relative label if A is less than B. Assumes A and B to be 
         /// e.g. an unsigned 8-bit float or a variable id.
         /// </summary>
-        [PBrickArgumentListDescription(ArgType.Integer, ArgType.Integer, ArgType.LabelOffset)]
+        [PBrickArgumentListDescription(ArgType.FloatingPoint, ArgType.FloatingPoint, ArgType.LabelOffset)]
         opJRLTF,
         /// <summary>
         /// Jump to relative label if A is greater than B. Assumes A and B to be 
@@ -680,7 +680,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.PBrick
         /// Jump to relative label if A is greater than B. Assumes A and B to be 
         /// e.g. an unsigned 8-bit float or a variable id.
         /// </summary>
-        [PBrickArgumentListDescription(ArgType.Integer, ArgType.Integer, ArgType.LabelOffset)]
+        [PBrickArgumentListDescription(ArgType.FloatingPoint, ArgType.FloatingPoint, ArgType.LabelOffset)]
         opJRGTF,
         /// <summary>
         /// Jump to relative label if A is equal than B. Assumes A and B to be  may be 
