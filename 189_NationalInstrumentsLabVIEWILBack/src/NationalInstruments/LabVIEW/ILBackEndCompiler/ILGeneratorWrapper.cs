@@ -187,7 +187,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler
                 // The short reinterpretation is used only to test for the short-form opcodes.
                 // Values 0..8 keep their value under the cast.
                 var s2 = (short)s;
-                if (s2 >= -1 && s2 <= 8)
+                if (s2 >= 0 && s2 <= 8)
                 {
                     var opCodeMapping = new[] {
                                                   OpCodes.Ldc_I4_M1,
@@ -840,6 +840,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler
             if (toElementType.IsSubclassOf(fromElementType) || (
                 // not only does the type need to grow, but the floating point-ness has to stay the same
                 (NumericDataTypeHelper.IsInteger(toElementType) || NumericDataTypeHelper.IsFloatingPoint(toElementType)) &&
+                   NumericDataTypeHelper.IsFloatingPoint(toElementType) == NumericDataTypeHelper.IsFloatingPoint(fromElementType) &&
                    NumericDataTypeHelper.SizeOfNumericType(toElementType) >= NumericDataTypeHelper.SizeOfNumericType(fromElementType) &&
                    (NumericDataTypeHelper.IsUnsignedInteger(toElementType) == NumericDataTypeHelper.IsUnsignedInteger(fromElementType) ||
                     (NumericDataTypeHelper.IsUnsignedInteger(fromElementType) && NumericDataTypeHelper.SizeOfNumericType(toElementType) > NumericDataTypeHelper.SizeOfNumericType(fromElementType)))))
