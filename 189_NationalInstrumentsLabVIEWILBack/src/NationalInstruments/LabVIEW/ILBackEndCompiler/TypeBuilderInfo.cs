@@ -77,9 +77,9 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler
                 {
                     int checkSuffix = 0;
                     // Handle the case where we have overloads and the matched method has a suffix
-                    if (checkMethodName.Length < methodName.Length)
+                    if (checkMethodName.Length > methodName.Length + 1 && checkMethodName[methodName.Length] == '_')
                     {
-                        checkSuffix = int.Parse(checkMethodName.Substring(methodName.Length + 1), CultureInfo.InvariantCulture);
+                        int.TryParse(checkMethodName.Substring(methodName.Length + 1), NumberStyles.Integer, CultureInfo.InvariantCulture, out checkSuffix);
                     }
                     suffix = System.Math.Max(checkSuffix, suffix);
                     // The result ends at least one above every match seen. For example, with only
