@@ -447,13 +447,13 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes
                     {
                         // The high bound is inclusive: a Compare result of zero or less is in
                         // range, anything above it skips.
-                        generator.EmitTypedOp(OpCodes.Bge, skipCaseLabel, BuiltinDataType.Int32);
+                        generator.EmitTypedOp(OpCodes.Bgt, skipCaseLabel, BuiltinDataType.Int32);
                     }
                     else
                     {
                         // The result must be zero or less to execute; a result of zero means the
                         // value equals HighValue, which is in range.
-                        generator.EmitTypedOp(OpCodes.Blt, executeCaseLabel, BuiltinDataType.Int32);
+                        generator.EmitTypedOp(OpCodes.Ble, executeCaseLabel, BuiltinDataType.Int32);
                     }
                 }
 
