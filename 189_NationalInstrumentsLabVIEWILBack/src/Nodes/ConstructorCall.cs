@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text;
 using System.ComponentModel.Composition;
@@ -14,7 +15,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes
     /// Constructs a type using its constructor
     public class ConstructorCall : Node
     {
-        private const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
+        private const BindingFlags Flags = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 
         ///  Initializes a new instance of the  class.
         /// The parent element.
@@ -80,9 +81,19 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes
             Verifier.VerifyArgumentIsNotNullOrEmpty(className, "className");
             Verifier.VerifyArgumentIsNotNull(parameterTypes, "parameterTypes");
 
-            // Assembly.Load throws when the assembly cannot be found, so the null check below is
-            // an added guard.
-            Assembly asm = Assembly.Load(assemblyName);
+            Assembly asm;
+            try
+            {
+                asm = Assembly.Load(assemblyName);
+            }
+            catch (IOException)
+            {
+                throw new CompileException("Assembly not found: " + assemblyName);
+            }
+            catch (BadImageFormatException)
+            {
+                throw new CompileException("Assembly not found: " + assemblyName);
+            }
             if (asm == null)
             {
                 throw new CompileException("Assembly not found: " + assemblyName);
