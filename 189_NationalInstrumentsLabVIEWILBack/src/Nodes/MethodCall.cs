@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
@@ -54,7 +55,19 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes
             Verifier.VerifyArgumentIsNotNull(parameterTypes, "parameterTypes");
             Verifier.VerifyArgumentIsNotNull(returnType, "returnType");
 
-            Assembly assembly = Assembly.Load(assemblyName);
+            Assembly assembly;
+            try
+            {
+                assembly = Assembly.Load(assemblyName);
+            }
+            catch (IOException)
+            {
+                throw new CompileException("Assembly not found: " + assemblyName);
+            }
+            catch (BadImageFormatException)
+            {
+                throw new CompileException("Assembly not found: " + assemblyName);
+            }
             if (assembly == null)
             {
                 throw new CompileException("Assembly not found: " + assemblyName);
