@@ -209,7 +209,8 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives
                     if (_compareAggregates)
                     {
                         // All elements are equal... bind output appropriately.
-                        EmitCompareScalar(generator, input1Count, input2Count, output, false);
+                        EmitCompareScalar(generator, isInput1Array ? input1Count : input2Count,
+                                          isInput2Array ? input2Count : input1Count, output, false);
                     }
 
                     generator.Emit(OpCodes.Br, doneLabel);
