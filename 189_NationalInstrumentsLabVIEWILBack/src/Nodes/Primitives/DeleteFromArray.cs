@@ -134,10 +134,18 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives
                     deleteLength.LoadOnStack(generator);
                     generator.Emit(System.Reflection.Emit.OpCodes.Sub);
                     deleteIndex.StoreFromStack(generator);
+                    Label indexNotNegative = generator.DefineLabel();
+                    deleteIndex.LoadOnStack(generator);
+                    generator.Emit(System.Reflection.Emit.OpCodes.Ldc_I4_0);
+                    generator.EmitTypedOp(System.Reflection.Emit.OpCodes.Bge_S, indexNotNegative, deleteIndex.GetStackType());
+                    generator.Emit(System.Reflection.Emit.OpCodes.Ldc_I4_0);
+                    deleteIndex.StoreFromStack(generator);
+                    generator.MarkLabel(indexNotNegative);
                     originalLength.LoadOnStack(generator);
                     generator.Emit(System.Reflection.Emit.OpCodes.Ldc_I4_0);
                     // An empty dimension takes the no-op path; a non-empty one goes on with
-                    // whatever index the subtraction gave.
+                    // the index from the subtraction, raised to 0 if negative, so the length
+                    // clamp below limits the deletion to the whole dimension.
                     generator.Emit(System.Reflection.Emit.OpCodes.Beq, positionWithinRange);
                 }
 
