@@ -196,6 +196,10 @@ public class InRangeAndCoerce : Primitive
             if (inRange != null)
             {
                 inRange.StoreFromStack(generator);
+            }
+            else
+            {
+                generator.Emit(OpCodes.Pop);
             }            
         }
         #endregion
