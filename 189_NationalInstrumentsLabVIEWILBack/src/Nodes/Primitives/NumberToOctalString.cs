@@ -47,7 +47,8 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives
                     BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public,
                     null,
                     new Type[] { inputTerminal.TerminalType.CompiledType, typeof(Int32) },
-                    null);
+                    null)
+                    ?? typeof(Convert).GetMethod("ToString", new Type[] { typeof(Int64), typeof(Int32) });
 
                 ParameterInfo[] typeInfoArray = convertMethodInfo.GetParameters();
                 inputTerminal.LoadOnStack(generator);
