@@ -12,7 +12,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives
     /// </summary>
     public class NumericConversion : Primitive
     {
-        public NumericConversion(Element parent, int id) : base(parent, id, "Sign")
+        public NumericConversion(Element parent, int id) : base(parent, id, "NumericConversion")
         {
         }
 
