@@ -81,9 +81,12 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives
 
             if (q.IsOutputWired)
             {
-                // The quotient is duplicated so one copy is stored in q while the other stays on
-                // the stack for the remainder.
-                generator.Emit(OpCodes.Dup);
+                // When the remainder is needed, the quotient is duplicated so one copy is stored
+                // in q while the other stays on the stack for the remainder.
+                if (wireRemainder)
+                {
+                    generator.Emit(OpCodes.Dup);
+                }
                 q.StoreFromStack(generator);
             }
 
@@ -103,10 +106,11 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives
                 // adjusted to q=-4, r=1.
                 Label setQEqualZero = generator.DefineLabel();
 
-                // If the remainder is zero, then skip this part
+                // If the remainder or the divisor is zero, then skip this part
                 r.LoadOnStack(generator); 
-                generator.Emit(OpCodes.Ldc_I4_0);
-                generator.Emit(OpCodes.Beq, setQEqualZero);
+                generator.Emit(OpCodes.Brfalse, setQEqualZero);
+                y.LoadOnStack(generator);
+                generator.Emit(OpCodes.Brfalse, setQEqualZero);
 
                 // If the remainder and the divisor have the same sign,
                 // no adjustment is needed
@@ -114,7 +118,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives
                 y.LoadOnStack(generator);
                 // The xor of r and y is negative exactly when their sign bits differ.
                 generator.Emit(OpCodes.Xor);
-                generator.Emit(OpCodes.Ldc_I4_0);
+                generator.LoadConstantOnTheStack(0, type);
                 generator.EmitTypedOp(OpCodes.Bge, setQEqualZero, type);
 
                 // Adjust the remainder by adding the divisor
@@ -129,7 +133,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives
                     // q is reloaded from its stored value and decremented only when wired, since
                     // it is only stored when wired.
                     q.LoadOnStack(generator);
-                    generator.Emit(OpCodes.Ldc_I4_1);
+                    generator.LoadConstantOnTheStack(1, type);
                     generator.Emit(OpCodes.Sub); 
                     q.StoreFromStack(generator);
                 }
