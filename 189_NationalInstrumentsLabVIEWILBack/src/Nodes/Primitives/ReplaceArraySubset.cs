@@ -61,6 +61,12 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives
                 int dimToCopy = -1;
                 MethodInfo set = resultTerminalType.CompiledType.GetMethod("Set", BindingFlags.Instance | BindingFlags.Public);
                 IStackObject[] targetInputLengthArray = new IStackObject[NumberOfDimensions];
+                for (int lengthDim = 0; lengthDim < NumberOfDimensions; lengthDim++)
+                {
+                    targetInputLengthArray[lengthDim] = new LocalStackObject(typeof(int), generator);
+                    generator.EmitGetLength(array, lengthDim);
+                    targetInputLengthArray[lengthDim].StoreFromStack(generator);
+                }
                 ConstantStackObject constantZero = new ConstantStackObject(0);
                 IStackObject[] sourceStartIndexInput = null;
                 bool[] sourceDefaults = null;
