@@ -53,15 +53,21 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives
                 if (outputValueTerminal.IsOutputWired)
                 {
                     Label noCarryLabel = generator.DefineLabel();
+                    int typeSize = NumericDataTypeHelper.SizeOfNumericType(inputValueTerminal.TerminalType);
 
                     inputValueTerminal.LoadOnStack(generator);
+                    if (typeSize < 4)
+                    {
+                        // Narrow values are widened on the stack; keep only the bits of their own width.
+                        generator.LoadConstantOnTheStack(typeSize == 2 ? 0xFFFF : 0xFF);
+                        generator.Emit(OpCodes.And);
+                    }
                     generator.LoadConstantOnTheStack(1);
                     // The unsigned shift frees the top bit instead of copying the sign into it.
                     generator.Emit(OpCodes.Shr_Un);
                     carryTerminal.LoadOnStack(generator); // Boolean test value term
                     // A false carry leaves the shifted value as the result with the top bit clear.
                     generator.Emit(OpCodes.Brfalse, noCarryLabel); // Pop the test value off the stack
-                    int typeSize = NumericDataTypeHelper.SizeOfNumericType(inputValueTerminal.TerminalType);
                     Object carryBitValue;
                     // The carry-in constant is the top bit of the value's width, for example 0x80
                     // for one byte.
