@@ -48,6 +48,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives
                 generator.LoadConstantOnTheStack(0, dataType);
                 // Cgt_Un yields 0 or 1 directly.
                 generator.EmitTypedOp(OpCodes.Cgt_Un, dataType);
+                generator.ConvertStackValue(BuiltinDataType.Int32, dataType);
                 this.ReturnTerminal.OutputWire.StoreFromStack(generator);
             }
             else
