@@ -100,8 +100,8 @@ namespace NationalInstruments.UsageDataLogging
                         if (!string.IsNullOrEmpty(attachFilePath))
                         {
                             // Attachments are flattened to their file names, so two files with the
-                            // same name collide; Copy then throws and the catch below drops the
-                            // whole upload.
+                            // same name collide; Copy then throws and the catch below cleans up
+                            // and passes the error on.
                             string right = LongPath.GetFileName(attachFilePath);
                             if (!string.IsNullOrEmpty(right))
                             {
@@ -136,6 +136,17 @@ namespace NationalInstruments.UsageDataLogging
                 }
                 catch (Exception ex) when (ExceptionHelper.ShouldExceptionBeCaught(ex))
                 {
+                    // Remove the temporary directory and any copied files before passing the error on
+                    string tempFeedbackDir = LongPath.Combine(LongPath.GetTempPath(), _tempFeedbackDirectory);
+                    try
+                    {
+                        if (LongPathDirectory.Exists(tempFeedbackDir))
+                            LongPathDirectory.Delete(tempFeedbackDir, true);
+                    }
+                    catch (Exception cleanupEx) when (ExceptionHelper.ShouldExceptionBeCaught(cleanupEx))
+                    {
+                    }
+                    throw;
                 }
             }
         }
