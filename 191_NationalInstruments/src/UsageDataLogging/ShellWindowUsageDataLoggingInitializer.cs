@@ -20,10 +20,10 @@ namespace NationalInstruments.UsageDataLogging
         /// <param name="editSite">The DocumentEditSite being opened.</param>
         public void InitializeShellWindow(DocumentEditSite editSite)
         {
-            // The result of Initialize is dereferenced directly. Initialize runs for every shell
+            // The result of Initialize is used only when a logger is available. Initialize runs for every shell
             // window, and the command tracking covers the nearest Window at or above the edit
             // site's root visual.
-            UsageDataLoggingInitializer.Initialize(editSite.Host).SetCommandTrackingUnderVisual(editSite.RootVisual.FindSelfOrAncestorOfType<Window>());
+            UsageDataLoggingInitializer.Initialize(editSite.Host)?.SetCommandTrackingUnderVisual(editSite.RootVisual.FindSelfOrAncestorOfType<Window>());
         }
 
         /// <summary>
