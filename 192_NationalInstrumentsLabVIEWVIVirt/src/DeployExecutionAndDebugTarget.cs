@@ -185,7 +185,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Target
         /// </summary>
         public void Dispose()
         {
-            // There are no resources to release; the pattern is kept so finalization is still
+            // Detaches from the target link; the pattern is kept so finalization is still
             // suppressed.
             this.Dispose(true);
             GC.SuppressFinalize(this);
@@ -199,7 +199,11 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Target
         [SuppressMessage("Microsoft.Usage", "CA1801:ReviewUnusedParameters", MessageId = "isDisposing", Justification = "TODO")]
         private void Dispose(bool isDisposing)
         {
-            // NOP
+            // Stop listening to the long-lived link so it no longer references this target.
+            if (this.TargetLink != null)
+            {
+                this.TargetLink.OnTargetStatusChanged -= TargetLink_OnTargetStatusChanged;
+            }
         }
     }
 }
