@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using System.Text.RegularExpressions;
 
@@ -111,7 +112,7 @@ namespace NationalInstruments.UserAccount.ClientAdapter
                     {
                         DateTime dateTime;
                         // Unparsable dates are skipped, so their level is never shown.
-                        if (!DateTime.TryParse(expirationDates[i], out dateTime)) continue;
+                        if (!DateTime.TryParse(expirationDates[i], CultureInfo.CurrentCulture, DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal, out dateTime)) continue;
                         
                         // A date equal to the current time still counts as valid. For example,
                         // levels A, B, C with dates past, future, future give "B C".
@@ -186,14 +187,14 @@ namespace NationalInstruments.UserAccount.ClientAdapter
         {
             // Only the first matching element anywhere in the document is used.
             var xmlNode = xml.SelectSingleNode("//" + field);
-            if (xmlNode != null)
+            if (xmlNode != null && xmlNode.FirstChild != null)
                 table.Add(field, xmlNode.FirstChild.Value);
         }
 
         private static List<string> GetFieldsFromXml(XmlDocument xml, string field)
         {
             var nodeList = xml.SelectNodes($"//{field}");
-            return nodeList?.Cast<XmlNode>().Select(node => node.FirstChild.Value).ToList();
+            return nodeList?.Cast<XmlNode>().Select(node => node.FirstChild?.Value ?? string.Empty).ToList();
         }
 
         private static string GetSubNodeValueFromXmlNode(XmlNode parentNode, string subNode)
