@@ -2,6 +2,7 @@ using NationalInstruments.ContextualHelp;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Xml;
@@ -106,7 +107,7 @@ namespace NationalInstruments.UserAccount.ClientAdapter
                     string certLevel = string.Empty;
                     for (int i = 0; i < expirationDateList.Count; i++)
                     {
-                        if (DateTime.TryParse(expirationDateList[i], out var expirationDate))
+                        if (DateTime.TryParse(expirationDateList[i], CultureInfo.CurrentCulture, DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal, out var expirationDate))
                         {
                             // We only show the level whose ExpirationDate is after now.
                             if (DateTime.UtcNow.CompareTo(expirationDate) <= 0)
@@ -190,10 +191,10 @@ namespace NationalInstruments.UserAccount.ClientAdapter
         private static void GetFieldFromXml(XmlDocument xml, string field, ref Hashtable table)
         {
             var node = xml.SelectSingleNode("//" + field);
-            if (node != null)
+            if (node != null && node.FirstChild != null)
             {
-                // The element must hold text directly: an empty element throws
-                // NullReferenceException, and one whose first child is an element stores null.
+                // The element must hold text directly: an empty element is skipped, and one whose
+                // first child is an element stores null.
                 table.Add(field, node.FirstChild.Value);
             }
         }
@@ -201,8 +202,9 @@ namespace NationalInstruments.UserAccount.ClientAdapter
         private static List<string> GetFieldsFromXml(XmlDocument xml, string field)
         {
             var nodeList = xml.SelectNodes("//" + field);
-            // Same first-child rule as GetFieldFromXml, applied to every match in document order.
-            return nodeList?.Cast<XmlNode>().Select(node => node.FirstChild.Value).ToList();
+            // First-child rule of GetFieldFromXml, applied to every match in document order; an
+            // empty element gives an empty string.
+            return nodeList?.Cast<XmlNode>().Select(node => node.FirstChild?.Value ?? string.Empty).ToList();
         }
 
         private static string GetSubNodeValueFromXmlNode(XmlNode parentNode, string subNode)
