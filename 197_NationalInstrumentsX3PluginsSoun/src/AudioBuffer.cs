@@ -239,7 +239,7 @@ namespace NationalInstruments.X3.Plugins.SoundEditor
                     	_buffer.ReadByte();//4 bytes 2 signed integers
                     	_buffer.ReadByte();
                     	_buffer.ReadByte();
-                        return _buffer.ReadByte();;
+                        return (_buffer.ReadByte() ^ 0x80);
 					};
                     resampler.Resample(new SampleSource(source), new SampleSink(sink), resampleRatio);
 				}
@@ -295,7 +295,7 @@ namespace NationalInstruments.X3.Plugins.SoundEditor
 			long startByte = _format.AlignToBlock((long)(startFraction * _buffer.Length));
 			long endByte = _format.AlignToBlock((long)(endFraction * _buffer.Length));
 
-			long lengthInBytes = (endByte - startByte) / _format.BlockSize;
+			long lengthInBytes = endByte - startByte;
 			
 			_buffer.Seek(startByte, SeekOrigin.Begin);
 			fs.Write(headerRIFF, 0, 4);
@@ -308,8 +308,8 @@ namespace NationalInstruments.X3.Plugins.SoundEditor
 			fs.Write(BitConverter.GetBytes((short)(0x0001)), 0, 2);// type
 			fs.Write(BitConverter.GetBytes((short)(WAVCHANNELS)), 0, 2);//but it's U BYTE... cast to word
 			fs.Write(BitConverter.GetBytes((SAMPLESPERSECOND)), 0, 4);// rate
-			fs.Write(BitConverter.GetBytes(0), 0, 4);// bit rate
-			fs.Write(BitConverter.GetBytes((short)(0)), 0, 2);// ? size
+			fs.Write(BitConverter.GetBytes((int)(SAMPLESPERSECOND * _format.BlockSize)), 0, 4);// bit rate
+			fs.Write(BitConverter.GetBytes((short)(_format.BlockSize)), 0, 2);// ? size
 			fs.Write(BitConverter.GetBytes((short)(_format.BitsPerSample)), 0, 2);//type
 			
 			fs.Write(headerDATA, 0, 4);
@@ -612,7 +612,7 @@ namespace NationalInstruments.X3.Plugins.SoundEditor
                             return null;
                         }
 
-                        return (uint)(least + ((zero ^ 0x80) << 8) + ((most ^ 0x80) << 16) + ((realmost ^ 0x80) << 24));
+                        return (uint)((least + ((zero ^ 0x80) << 8) + most + ((realmost ^ 0x80) << 8)) / 2);
                     }
                     else
                     {
