@@ -91,7 +91,7 @@ namespace NationalInstruments.X3.Plugins.SoundEditor
                 {
                     // Scans byte by byte for the "data" tag, skipping any chunks in between;
                     // reaching the end of the stream throws.
-                    AdvanceToDataTag();
+                    AdvanceToDataTag(big.AsString());
                 }
                 catch
                 {
@@ -107,28 +107,19 @@ namespace NationalInstruments.X3.Plugins.SoundEditor
         }
 
         /// <summary>
-        /// A partial match restarts with the next byte, so a "d" that follows a failed partial
-        /// match is not rechecked.
+        /// Keeps the last four bytes read, starting with the subchunk ID already read, so every
+        /// byte is rechecked as a possible start of the tag.
         /// </summary>
-        private void AdvanceToDataTag()
+        private void AdvanceToDataTag(string window)
         {
             while (true)
             {
                 char c = DoReadByte();
-                if (c == 'd')
-                {
-                    char c1 = DoReadByte();
-                    if (c1 == 'a')
-                    {
-                        char c2 = DoReadByte();
-                        if (c2 == 't')
-                        {
-                            char c3 = DoReadByte();
-                            if (c3 == 'a')
-                                break;
-                        }
-                    }
-                }
+                window += c;
+                if (window.Length > 4)
+                    window = window.Substring(1);
+                if (window == "data")
+                    break;
             }
         }
 
