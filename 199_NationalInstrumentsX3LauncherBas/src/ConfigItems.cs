@@ -56,6 +56,7 @@ namespace NationalInstruments.X3.LauncherBase
                 Dictionary<string, string> keyValuePairs = ConfigItemsUtility.CreateDictionaryFromXElementKeyValuePairs(defaults.Element("config").Element("app-specifics").Elements());
 
                 _launchProblemURL = ConfigItemsUtility.GetItemForKey("launchProblem", keyValuePairs);
+                _mappedLocale = (string)defaults.Element("config").Element("defaults")?.Element("locale");
             }
         }
     }
