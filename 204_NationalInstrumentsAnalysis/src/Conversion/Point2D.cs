@@ -174,12 +174,14 @@ namespace NationalInstruments.Analysis.Conversion
         }
 
         /// <summary>
-        /// The hash code comes from the default struct hash and not from the X == Y comparison in
-        /// Equals. For example 0.0 and -0.0 compare equal but have different bit patterns.
+        /// The hash code is built from the coordinate values so that it agrees with the X == Y
+        /// comparison in Equals. For example 0.0 and -0.0 compare equal and hash the same.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            double x = (_x == 0.0) ? 0.0 : _x;
+            double y = (_y == 0.0) ? 0.0 : _y;
+            return x.GetHashCode() ^ y.GetHashCode();
         }
 
         public override bool Equals(object obj)
