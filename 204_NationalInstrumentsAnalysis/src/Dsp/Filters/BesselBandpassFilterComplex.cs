@@ -52,7 +52,13 @@ namespace NationalInstruments.Analysis.Dsp.Filters
             // Both native objects must exist before continuing, and either missing one is reported
             // as invalid filter information.
             if (null == _iirFilterHandle || null == _iirFilterStateHandle)
+            {
+                if (null != _iirFilterHandle)
+                    _iirFilterHandle.Dispose();
+                if (null != _iirFilterStateHandle)
+                    _iirFilterStateHandle.Dispose();
                 throw ExceptionBuilder.AnalysisError(AnalysisErrorCode.InvalidIirFilterInfo);
+            }
 
             // The base class needs both handles to filter data and to keep filter state between
             // calls.
@@ -113,7 +119,13 @@ namespace NationalInstruments.Analysis.Dsp.Filters
             NativeHandle newIirFilterStateHandle = NianlysNative.CreateResult(2, filterOrder);
 
             if (null == newIirFilterHandle || null == newIirFilterStateHandle)
+            {
+                if (null != newIirFilterHandle)
+                    newIirFilterHandle.Dispose();
+                if (null != newIirFilterStateHandle)
+                    newIirFilterStateHandle.Dispose();
                 throw ExceptionBuilder.AnalysisError(AnalysisErrorCode.InvalidIirFilterInfo);
+            }
 
             // The old handles are released only after both replacements are valid, so the filter
             // never holds a released handle.
