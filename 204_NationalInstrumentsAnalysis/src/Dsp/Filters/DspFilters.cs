@@ -84,19 +84,25 @@ namespace NationalInstruments.Analysis.Dsp.Filters
         public void Reset(int filterOrder, double samplingFrequency, double cutoffFrequency, double stopbandAttenuation)
         {
             EnsureNotDisposed();
-            // The stored parameters are updated before the native design runs.
-            this.FilterOrder = filterOrder;
-            this.SamplingFrequency = samplingFrequency;
-            this.cutoffFrequency = cutoffFrequency;
-            this.stopbandAttenuation = stopbandAttenuation;
-
             NativeSignalHandle tempIirFilterHandle = NianlysNative.CreateContext(1, filterOrder);
             NativeHandle tempIirFilterStateHandle = NianlysNative.CreateResult(1, filterOrder);
             if (tempIirFilterHandle == null || tempIirFilterStateHandle == null)
                 throw ExceptionBuilder.AnalysisError(AnalysisErrorCode.InvalidIirFilterInfo);
 
-            // The new handles are created and null-checked before the old ones are disposed. If
-            // creation fails, the object still holds its previous, usable handles.
+            // Redesigns into the freshly created context using the new parameters.
+            try
+            {
+                AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc98(samplingFrequency, cutoffFrequency, 0, stopbandAttenuation, (IntPtr)(UnmanagedHandle)tempIirFilterHandle));
+            }
+            catch
+            {
+                tempIirFilterHandle.Dispose();
+                tempIirFilterStateHandle.Dispose();
+                throw;
+            }
+
+            // The new handles are created, checked and designed before the old ones are disposed. If
+            // any step fails, the object still holds its previous, usable handles.
             this.iirFilterHandle.Dispose();
             this.iirFilterStateHandle.Dispose();
             this.iirFilterHandle = tempIirFilterHandle;
@@ -106,8 +112,11 @@ namespace NationalInstruments.Analysis.Dsp.Filters
             IirFilterHandle = iirFilterHandle;
             IirFilterStateHandle = iirFilterStateHandle;
 
-            // Redesigns into the freshly created context using the new parameters.
-            AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc98(samplingFrequency, cutoffFrequency, 0, stopbandAttenuation, (IntPtr)(UnmanagedHandle)this.iirFilterHandle));
+            // The stored parameters are updated after the native design succeeds.
+            this.FilterOrder = filterOrder;
+            this.SamplingFrequency = samplingFrequency;
+            this.cutoffFrequency = cutoffFrequency;
+            this.stopbandAttenuation = stopbandAttenuation;
         }
     }
 
@@ -181,20 +190,27 @@ namespace NationalInstruments.Analysis.Dsp.Filters
       public void Reset(int filterOrder, double samplingFrequency, double cutoffFrequency, double stopbandAttenuation)
       {
          EnsureNotDisposed();
+         NativeSignalHandle tempIirFilterHandle = NianlysNative.CreateContext(0, filterOrder);
+           if (tempIirFilterHandle == null)
+             throw ExceptionBuilder.AnalysisError(AnalysisErrorCode.InvalidIirFilterInfo);
+         try
+         {
+            AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc98(samplingFrequency, cutoffFrequency, 0, stopbandAttenuation, (IntPtr)(UnmanagedHandle)tempIirFilterHandle));
+         }
+         catch
+         {
+            tempIirFilterHandle.Dispose();
+            throw;
+         }
+         // The old context is disposed only after its replacement was created and designed. A
+         // failed step leaves the previous design and parameters in place.
+         this.iirFilterHandle.Dispose();
+         this.iirFilterHandle = tempIirFilterHandle;
+         IirFilterHandle = iirFilterHandle;
          this.FilterOrder = filterOrder;
          this.SamplingFrequency = samplingFrequency;
          this.cutoffFrequency = cutoffFrequency;
          this.stopbandAttenuation = stopbandAttenuation;
-         NativeSignalHandle tempIirFilterHandle = NianlysNative.CreateContext(0, filterOrder);
-           if (tempIirFilterHandle == null)
-             throw ExceptionBuilder.AnalysisError(AnalysisErrorCode.InvalidIirFilterInfo);
-         // The old context is disposed only after its replacement was created and checked. A
-         // failed CreateContext leaves the previous design in place.
-         this.iirFilterHandle.Dispose();
-         this.iirFilterHandle = tempIirFilterHandle;
-         IirFilterHandle = iirFilterHandle;
-         // Designs into the new context after the swap. The base class already refers to it.
-         AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc98(samplingFrequency, cutoffFrequency, 0, stopbandAttenuation, (IntPtr)(UnmanagedHandle)this.iirFilterHandle));
       }
 
    }
@@ -275,25 +291,34 @@ namespace NationalInstruments.Analysis.Dsp.Filters
       public void Reset(int filterOrder, double samplingFrequency, double cutoffFrequency, double stopbandAttenuation)
       {
          EnsureNotDisposed();
-         this.FilterOrder = filterOrder;
-         this.SamplingFrequency = samplingFrequency;
-         this.cutoffFrequency = cutoffFrequency;
-         this.stopbandAttenuation = stopbandAttenuation;
          NativeSignalHandle tempIirFilterHandle = NianlysNative.CreateContext(0, filterOrder);
          NativeHandle tempIirFilterStateHandle = NianlysNative.CreateResult(0, filterOrder);
 
          if (tempIirFilterHandle == null || tempIirFilterStateHandle == null)
              throw ExceptionBuilder.AnalysisError(AnalysisErrorCode.InvalidIirFilterInfo);
 
-         // Same order as the constructor: the old handles are disposed only after both
-         // replacements exist.
+         try
+         {
+            AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc98(samplingFrequency, cutoffFrequency, 0, stopbandAttenuation, (IntPtr)(UnmanagedHandle)tempIirFilterHandle));
+         }
+         catch
+         {
+            tempIirFilterHandle.Dispose();
+            tempIirFilterStateHandle.Dispose();
+            throw;
+         }
+
+         // The old handles are disposed only after both replacements exist and are designed.
          this.iirFilterHandle.Dispose();
          this.iirFilterStateHandle.Dispose();
          this.iirFilterHandle = tempIirFilterHandle;
          this.iirFilterStateHandle = tempIirFilterStateHandle;
          IirFilterHandle = iirFilterHandle;
          IirFilterStateHandle = iirFilterStateHandle;
-         AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc98(samplingFrequency, cutoffFrequency, 0, stopbandAttenuation, (IntPtr)(UnmanagedHandle)this.iirFilterHandle));
+         this.FilterOrder = filterOrder;
+         this.SamplingFrequency = samplingFrequency;
+         this.cutoffFrequency = cutoffFrequency;
+         this.stopbandAttenuation = stopbandAttenuation;
       }
    }
 
