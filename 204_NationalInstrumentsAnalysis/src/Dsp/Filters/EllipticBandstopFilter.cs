@@ -29,9 +29,9 @@ namespace NationalInstruments.Analysis.Dsp.Filters
             }
 
             IirFilterHandle = this.filterHandle;
-            // The native design status is not passed to the result check here, so a design error
-            // in this constructor does not throw.
-            Internal.NianlysNative.AALFunc61(samplingFrequency, lowerCutoffFrequency, upperCutoffFrequency, stopbandRipple, stopbandAttenuation, (IntPtr)this.filterHandle);
+            // The native design status is passed to the result check here, so a design error
+            // in this constructor throws.
+            Internal.AnalysisResultCheck.ValidateAnalysisResult(Internal.NianlysNative.AALFunc61(samplingFrequency, lowerCutoffFrequency, upperCutoffFrequency, stopbandRipple, stopbandAttenuation, (IntPtr)this.filterHandle));
         }
 
         public double LowerCutoffFrequency
