@@ -34,9 +34,9 @@ namespace NationalInstruments.Analysis.Dsp.Filters
 
             IirFilterHandle = this.filterHandle;
             IirFilterStateHandle = this.filterStateHandle;
-            // The native design status is not checked here, so construction succeeds even if the
+            // The native design status is checked here, so construction fails if the
             // design call reports an error.
-            Internal.NianlysNative.AALFunc61(samplingFrequency, lowerCutoffFrequency, upperCutoffFrequency, stopbandRipple, stopbandAttenuation, (IntPtr)this.filterHandle);
+            Internal.AnalysisResultCheck.ValidateAnalysisResult(Internal.NianlysNative.AALFunc61(samplingFrequency, lowerCutoffFrequency, upperCutoffFrequency, stopbandRipple, stopbandAttenuation, (IntPtr)this.filterHandle));
         }
 
         public double LowerCutoffFrequency
