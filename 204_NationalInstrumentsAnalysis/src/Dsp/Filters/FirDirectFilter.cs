@@ -59,9 +59,8 @@ namespace NationalInstruments.Analysis.Dsp.Filters
                 this.m_initialFilterConditions = new double[initialXConditions.Length];
                 initialXConditions.CopyTo(this.m_initialFilterConditions, 0);
             }
-            // The live state uses the caller's array itself, so filtering changes that array in
-            // place.
-            this.m_filterConditions = initialXConditions;
+            // The live state is a copy of the caller's array, so filtering leaves that array intact.
+            this.m_filterConditions = initialXConditions == null ? null : (double[])initialXConditions.Clone();
             if (this.m_filterConditions == null) this.m_filterConditions = new double[m_numberOfCoefficients];
         }
 
@@ -87,9 +86,9 @@ namespace NationalInstruments.Analysis.Dsp.Filters
         /// </summary>
         public void Reset()
         {
-            // Restores the conditions saved at construction, or zeros if none were given. The
-            // saved array itself becomes the live state, so filtering after this Reset changes it.
-            ResetWithXConditions(this.m_initialFilterConditions);
+            // Restores the conditions saved at construction, or zeros if none were given. A copy of
+            // the saved array becomes the live state, so filtering after this Reset leaves it intact.
+            ResetWithXConditions(this.m_initialFilterConditions == null ? null : (double[])this.m_initialFilterConditions.Clone());
         }
 
         /// <summary>
@@ -134,9 +133,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
             }
 
             // update! 
-            ResetWithXConditions(initialXConditions);
-            // The caller's initialXConditions array becomes the live state, so later filtering
-            // changes the caller's array.
+            ResetWithXConditions(initialXConditions == null ? null : (double[])initialXConditions.Clone());
             this.m_forwardCoefficients = forwardCoefficients;
         }
 
