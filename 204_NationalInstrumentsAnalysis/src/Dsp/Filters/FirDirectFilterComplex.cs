@@ -72,9 +72,9 @@ namespace NationalInstruments.Analysis.Dsp.Filters
                 initialXConditions.CopyTo(m_initialXConditions, 0);
             }
 
-            // The live state is the caller's array, not the private copy. Every later FilterData
-            // call passes this same reference to the native routine.
-            m_xConditionData = initialXConditions;
+            // The live state is a separate copy of the caller's array, not the private copy. Every
+            // later FilterData call passes this same reference to the native routine.
+            m_xConditionData = initialXConditions == null ? null : (ComplexDouble[])initialXConditions.Clone();
             // A null argument means zero initial conditions. Allocating here means the native call
             // never receives a null state array.
             if (m_xConditionData == null)
@@ -112,9 +112,9 @@ namespace NationalInstruments.Analysis.Dsp.Filters
         {
             // Reinstates the conditions stored at construction or at the last Reset with
             // conditions. If none were stored, Initialize allocates a fresh zeroed array of the
-            // current size. When they were stored, that stored array itself becomes the live
+            // current size. When they were stored, a copy of that stored array becomes the live
             // state.
-            Initialize(m_initialXConditions);
+            Initialize(m_initialXConditions == null ? null : (ComplexDouble[])m_initialXConditions.Clone());
         }
 
         /// <summary>
@@ -179,8 +179,8 @@ namespace NationalInstruments.Analysis.Dsp.Filters
                 m_initialXConditions = new ComplexDouble[initialXConditions.Length];
                 initialXConditions.CopyTo(m_initialXConditions, 0);
             }
-            // The caller's array, not the copy, becomes the live state, matching the constructor.
-            Initialize(initialXConditions);
+            // A copy of the caller's array becomes the live state.
+            Initialize(initialXConditions == null ? null : (ComplexDouble[])initialXConditions.Clone());
             m_forwardCoefficients = forwardCoefficients;
         }
 
