@@ -84,14 +84,14 @@ namespace NationalInstruments.Analysis.Dsp.Filters
 
             m_reverseCoefficients = reverseCoefficients;
             m_forwardCoefficients = forwardCoefficients;
-            // Unlike the complex classes, no copy is made here. The stored initial conditions are
-            // the caller's own arrays and the same arrays as the live state.
-            m_initialXConditions = initialXConditions;
-            m_initialYConditions = initialYConditions;
+            // The stored initial conditions are copies, separate from the caller's arrays and
+            // from the live state.
+            m_initialXConditions = initialXConditions == null ? null : (double[])initialXConditions.Clone();
+            m_initialYConditions = initialYConditions == null ? null : (double[])initialYConditions.Clone();
 
 			// need initial conditions to be sized appropriately because allocating
 			// should not be needed by code library call
-			m_xConditionData = initialXConditions;
+			m_xConditionData = m_initialXConditions == null ? null : (double[])m_initialXConditions.Clone();
             // A missing x-condition array gets a zeroed array of the forward length.
             if (m_xConditionData == null)
             {
@@ -100,7 +100,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
             }
             // Y-conditions are handled independently of x-conditions. Either one may be supplied
             // without the other.
-            m_yConditionData = initialYConditions;
+            m_yConditionData = m_initialYConditions == null ? null : (double[])m_initialYConditions.Clone();
             if (m_yConditionData == null)
             {
                 // allocate array of length equal to number of reverse coefficients
@@ -265,7 +265,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
         /// </summary>
         private void Initialize(double[] initialYConditions, double[] initialXConditions)
         {
-            // The parameters only decide between allocating and reusing. The arrays reused are the
+            // The parameters only decide between allocating and copying. The arrays copied are the
             // m_initial fields, so callers must keep the fields and arguments consistent.
             if (initialXConditions == null)
             {
@@ -273,8 +273,8 @@ namespace NationalInstruments.Analysis.Dsp.Filters
             }
             else
             {
-                // The live state becomes the stored initial array itself.
-                m_xConditionData = m_initialXConditions;
+                // The live state becomes a copy of the stored initial array.
+                m_xConditionData = (double[])m_initialXConditions.Clone();
             }
             if (initialYConditions == null)
             {
@@ -282,7 +282,7 @@ namespace NationalInstruments.Analysis.Dsp.Filters
             }
             else
             {
-                m_yConditionData = m_initialYConditions;
+                m_yConditionData = (double[])m_initialYConditions.Clone();
             }
         }
     }
