@@ -103,9 +103,9 @@ namespace NationalInstruments.Analysis.Dsp.Filters
 
 			// need initial conditions to be sized appropriately because allocating
 			// should not be needed by code library call
-			m_xConditionData = initialXConditions;
-            // The live state arrays are the caller's originals, not the copies made above.
-            m_yConditionData = initialYConditions;
+			m_xConditionData = initialXConditions == null ? null : (ComplexDouble[])initialXConditions.Clone();
+            // The live state arrays are further copies, so filtering leaves the caller's arrays intact.
+            m_yConditionData = initialYConditions == null ? null : (ComplexDouble[])initialYConditions.Clone();
 			// Null conditions become zeroed arrays sized to their coefficient arrays, so the
 			// native call never receives null state.
 			if (m_xConditionData == null)
@@ -146,9 +146,10 @@ namespace NationalInstruments.Analysis.Dsp.Filters
 		/// <include file='AnalysisDocs.xml' path='docs/filter_obj/reset/*'/>
 		public void Reset( )
 		{
-			// Restores the stored copies, or zeroes if none were stored. When copies exist, they
-			// become the live state themselves.
-			Initialize(m_initialYConditions, m_initialXConditions);
+			// Restores the stored copies, or zeroes if none were stored. When copies exist, fresh
+			// duplicates of them become the live state.
+			Initialize(m_initialYConditions == null ? null : (ComplexDouble[])m_initialYConditions.Clone(),
+				m_initialXConditions == null ? null : (ComplexDouble[])m_initialXConditions.Clone());
 		}
 
 		/// <summary>
@@ -248,9 +249,9 @@ namespace NationalInstruments.Analysis.Dsp.Filters
                 m_initialYConditions = new ComplexDouble[initialYConditions.Length];
                 initialYConditions.CopyTo(m_initialYConditions, 0);
             }
-            // The caller's arrays, not the copies, become the live state, matching the
-            // constructor.
-            Initialize(initialYConditions, initialXConditions);
+            // Further copies become the live state, matching the constructor.
+            Initialize(initialYConditions == null ? null : (ComplexDouble[])initialYConditions.Clone(),
+                initialXConditions == null ? null : (ComplexDouble[])initialXConditions.Clone());
 			m_reverseCoefficients = reverseCoefficients;
 			m_forwardCoefficients = forwardCoefficients;
 		}
