@@ -1471,6 +1471,11 @@ namespace NationalInstruments.Analysis.Dsp
 		[SecurityPermissionAttribute(SecurityAction.Demand, Flags = SecurityPermissionFlag.UnmanagedCode)]
 		public static ComplexDouble[,] Fft2D(ComplexDouble[,] inputData, bool shiftDC)
 		{
+			if (inputData == null)
+			{
+				throw Restricted.ExceptionBuilderBase.ArgumentNull("inputData");
+			}
+
 			// The full dimensions of the input are used as the transform size, so this overload
 			// never pads or truncates.
 			return Fft2D(inputData, shiftDC, inputData.GetLength(0),
