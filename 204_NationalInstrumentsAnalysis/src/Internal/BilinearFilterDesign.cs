@@ -74,10 +74,10 @@ namespace NationalInstruments.Analysis.Internal
                     Atmp = (normBigNum - 2.0) / (normBigNum + 1.0);
                     double cos_u1 = 3.141592653589793 * Atmp;
                     m_c1 = (Atmp + warpAmount);
-                    // The divisor is sinc(pi*Atmp). When Atmp is exactly 0, cos_u1 is 0 and 0/0
-                    // gives NaN. When Atmp is exactly ±1, sin is near zero and the result is large
+                    // The divisor is sinc(pi*Atmp). When Atmp is exactly 0, cos_u1 is 0 and the
+                    // sinc limit 1 is used. When Atmp is exactly ±1, sin is near zero and the result is large
                     // or undefined.
-                    m_c2 = sqNum * ((1.0 - Atmp * Atmp) / (System.Math.Sin(cos_u1) / cos_u1));
+                    m_c2 = sqNum * ((1.0 - Atmp * Atmp) / (cos_u1 == 0.0 ? 1.0 : System.Math.Sin(cos_u1) / cos_u1));
                     break;
 
                 case 1:
@@ -92,7 +92,7 @@ namespace NationalInstruments.Analysis.Internal
                     m_c1 = (Atmp + warpAmount);
                     // Example: normBigNum = 0.5 gives Atmp = 1.0, so 1 - Atmp^2 = 0 and the gain
                     // collapses toward zero, with sinc(pi) near zero as well.
-                    m_c2 = sqNum * ((1.0 - Atmp * Atmp) / (System.Math.Sin(cos_u) / cos_u));
+                    m_c2 = sqNum * ((1.0 - Atmp * Atmp) / (cos_u == 0.0 ? 1.0 : System.Math.Sin(cos_u) / cos_u));
                     break;
 
                 default:
