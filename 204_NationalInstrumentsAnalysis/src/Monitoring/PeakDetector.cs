@@ -125,9 +125,9 @@ namespace NationalInstruments.Analysis.Monitoring {
 			
 			// Each native buffer is wrapped in a handle held in a field, so that Dispose(true) can
 			// release it.
-			peakAmplitudesBuffer = new NativeAnalysisHandle(peakAmplitudePointer);
-			peakIndexBuffer = new NativeAnalysisHandle(peakIndexPointer);
-			peakSecondDerBuffer = new NativeAnalysisHandle(peakSecondDerPointer);
+			peakAmplitudesBuffer = WrapBuffer(peakAmplitudesBuffer, peakAmplitudePointer);
+			peakIndexBuffer = WrapBuffer(peakIndexBuffer, peakIndexPointer);
+			peakSecondDerBuffer = WrapBuffer(peakSecondDerBuffer, peakSecondDerPointer);
 			
 			// need to move peak amplitudes from unmanaged memory into managed memory
 			Marshal.Copy((IntPtr)(UnmanagedHandle)peakAmplitudesBuffer, amplitudes, 0, numberOfPeaksDetected);
@@ -136,6 +136,16 @@ namespace NationalInstruments.Analysis.Monitoring {
 			// This keeps the detector reachable until the copies above finish, so its finalizer
 			// cannot run while the native buffers are still being read.
 			GC.KeepAlive(this);
+		}
+
+		private static NativeAnalysisHandle WrapBuffer(NativeAnalysisHandle buffer, IntPtr pointer) {
+			if (buffer != null && (IntPtr)(UnmanagedHandle)buffer == pointer) {
+				return buffer;
+			}
+			if (buffer != null) {
+				buffer.Dispose();
+			}
+			return new NativeAnalysisHandle(pointer);
 		}
 
 		/// <summary>Returns a <see cref="System.String">String</see> that represents the current instance.</summary>
