@@ -423,6 +423,7 @@ namespace NationalInstruments.Analysis.SignalGeneration
             set
             {
                 m_phase = value;
+                m_initialPhase = value;
             }
         }
 
