@@ -115,11 +115,11 @@ namespace NationalInstruments.Analysis.SignalGeneration
             {
                 throw ExceptionBuilderBase.ArgumentOutOfRange("width", "Width is less than one.");
             }
-            // The pulse must end before the last element. For example, with 10 elements, a delay
-            // of 3 and a width of 6 pass (sum 9), but a width of 7 fails (sum 10).
-            if (width + delay >= numberOfElements)
+            // The pulse must end at or before the last element. For example, with 10 elements, a delay
+            // of 3 and a width of 7 pass (sum 10), but a width of 8 fails (sum 11).
+            if (width + delay > numberOfElements)
             {
-                throw ExceptionBuilderBase.ArgumentOutOfRange("width", "Sum of width and delay is greater than or equal to the number of elements.");
+                throw ExceptionBuilderBase.ArgumentOutOfRange("width", "Sum of width and delay is greater than the number of elements.");
             }
             double[] managedOutputArray = new double[numberOfElements];
             AnalysisResultCheck.ValidateAnalysisResult(NianlysNative.AALFunc141((IntPtr) numberOfElements, amplitude, (IntPtr) delay, (IntPtr) width, managedOutputArray));
