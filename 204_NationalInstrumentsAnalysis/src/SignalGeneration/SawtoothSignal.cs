@@ -78,7 +78,7 @@ namespace NationalInstruments.Analysis.SignalGeneration
             this.amplitude = amplitude;
             this.phase = phase;
             // A copy of the starting phase is kept because Generate advances this.phase. Reset
-            // goes back to this copy, not to a later Phase assignment.
+            // goes back to this copy, which a later Phase assignment replaces.
             this.initialPhase = this.phase;
         }
 
@@ -169,9 +169,10 @@ namespace NationalInstruments.Analysis.SignalGeneration
             }
             set
             {
-                // Setting the phase changes only the current phase, not initialPhase, so Reset
-                // discards the new value.
+                // Setting the phase changes both the current phase and initialPhase, so Reset
+                // returns to the new value.
                 this.phase = value;
+                this.initialPhase = value;
             }
         }
 
