@@ -341,7 +341,7 @@ namespace NationalInstruments.Restricted.TestPanel.Design
                     if (currentModelNode == null || currentModelNode is IconFacadeViewModel)
                     {
                         currentModelNode = _targetNodeViewModel.DocumentEditor.Designer.ViewModel.TryGetViewModelForModel(_currentNode) as NodeViewModel;
-                        if (currentModelNode != null)
+                        if (currentModelNode != null && !(currentModelNode is IconFacadeViewModel))
                         {
                             _targetNodeViewModel = currentModelNode;
                         }
