@@ -260,6 +260,8 @@ namespace NationalInstruments.X3.DataLogExperiment.ViewModels
                 // another axis, never be cleared through this setter.
                 if (value != _selectedGraphProgrammingAxisViewModel && value != null)
                 {
+                    if (_selectedGraphProgrammingAxisViewModel != null)
+                        PropertyChangedEventManager.RemoveListener(_selectedGraphProgrammingAxisViewModel, this, string.Empty);
                     _selectedGraphProgrammingAxisViewModel = value;
                     PropertyChangedEventManager.AddListener(_selectedGraphProgrammingAxisViewModel, this, string.Empty);
                     // HACK: Since AxisViewModels can't detect when they become associated with the GraphProgramming Row/Column
@@ -357,17 +359,17 @@ namespace NationalInstruments.X3.DataLogExperiment.ViewModels
 
         public string Zone0Value
         {
-            get { return SelectedGraphProgrammingAxisViewModel.Zone0VIName; }
+            get { return SelectedGraphProgrammingAxisViewModel != null ? SelectedGraphProgrammingAxisViewModel.Zone0VIName : null; }
         }
 
         public string Zone1Value
         {
-            get { return SelectedGraphProgrammingAxisViewModel.Zone1VIName; }
+            get { return SelectedGraphProgrammingAxisViewModel != null ? SelectedGraphProgrammingAxisViewModel.Zone1VIName : null; }
         }
 
         public string Zone2Value
         {
-            get { return SelectedGraphProgrammingAxisViewModel.Zone2VIName; }
+            get { return SelectedGraphProgrammingAxisViewModel != null ? SelectedGraphProgrammingAxisViewModel.Zone2VIName : null; }
         }
 
         public ObservableCollection<DataSetCalculationFunctionViewModel> Functions
@@ -522,7 +524,7 @@ namespace NationalInstruments.X3.DataLogExperiment.ViewModels
                 {
                     using (var transaction = DataService.TransactionManager.BeginTransaction("Change experiment duration"))
                     {
-                        DataService.Duration = (double)parsedValue;
+                        DataService.Duration = DurationUnits == DatalogDurationUnit.Minutes ? (double)parsedValue * 60.0 : (double)parsedValue;
                         transaction.Commit();
                     }
                 }
@@ -1290,7 +1292,7 @@ namespace NationalInstruments.X3.DataLogExperiment.ViewModels
             if (oldDataset != null)
             {
                 // remove chart
-                var item = GetChartCollectionForDataset(oldDataset);
+                var item = DataSetsChartCollection.Where(x => x.Item1 == oldDataset.ID).SingleOrDefault();
                 if (item != null)
                 {
                     DataSetsChartCollection.Remove(item);
@@ -1301,7 +1303,7 @@ namespace NationalInstruments.X3.DataLogExperiment.ViewModels
                 var datasetVM = DataSets.Where(d => d.ID == oldDataset.ID).FirstOrDefault();
                 if (datasetVM != null)
                 {
-                    PropertyChangedEventManager.RemoveListener(datasetVM, this, string.Empty);
+                    PropertyChangedEventManager.RemoveListener(oldDataset, this, string.Empty);
                     DataSets.Remove(datasetVM);
                 }
 
@@ -1377,7 +1379,7 @@ namespace NationalInstruments.X3.DataLogExperiment.ViewModels
                             }
                         }
 
-                        Tuple<string, ChartCollection<double, double>> item = this.GetChartCollectionForDataset(dataset);
+                        Tuple<string, ChartCollection<double, double>> item = DataSetsChartCollection.Where(x => x.Item1 == dataset.ID).SingleOrDefault();
 
                         if (item != null)
                         {
