@@ -178,20 +178,20 @@ namespace NationalInstruments.X3.DataLogExperiment.ViewModels
         {
             get
             {
-                // This property is always the negation of the model's PlotVisibility flag.
-                // Bindings see the inverted value, while change notifications keep the same name.
-                return !DataLogDataSetModel.PlotVisibility;
+                // This property mirrors the model's PlotVisibility flag.
+                // Bindings see the same value, and change notifications keep the same name.
+                return DataLogDataSetModel.PlotVisibility;
             }
 
             set
             {
-                // The setter forwards only a real change, and it passes the negated value because
-                // the model holds the opposite flag. A true here sends false to the parent.
-                if (value != !DataLogDataSetModel.PlotVisibility)
+                // The setter forwards only a real change, and it passes the value as given,
+                // because the model holds the same flag. A true here sends true to the parent.
+                if (value != DataLogDataSetModel.PlotVisibility)
                 {
                     // Visibility goes through the parent experiment view model rather than the
                     // model, with the model-side sense of the flag.
-                    DatalogExperimentViewModel.SetPlotVisibility(DataLogDataSetModel, !value);
+                    DatalogExperimentViewModel.SetPlotVisibility(DataLogDataSetModel, value);
                 }
             }
         }
