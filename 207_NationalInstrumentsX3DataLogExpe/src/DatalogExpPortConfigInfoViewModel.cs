@@ -486,7 +486,7 @@ namespace NationalInstruments.X3.DataLogExperiment.ViewModels
             // No selected port means no conflict. A claim that is missing or has status None also
             // counts as free. Otherwise the claim is checked against the selected hardware's poly
             // group.
-            if(SelectedPort != null)
+            if(SelectedPort != null && SelectedHardware != null)
             {
                 var portClaim = PortClaimerModel.GetPortClaim(SelectedPort.Port);
                 if (portClaim == null)
