@@ -612,6 +612,9 @@ namespace NationalInstruments.X3.DataLogExperiment.ViewModels
                 case UnitPropertyName:
                     NotifyPropertyChanged(UnitPropertyName);
                     break;
+                case LabelPropertyName:
+                    NotifyPropertyChanged(LabelPropertyName);
+                    break;
                 case IDPropertyName:
                     NotifyPropertyChanged(IDPropertyName);
                     break;
