@@ -34,6 +34,7 @@ namespace NationalInstruments.X3.DataLogExperiment.ViewModels
                 {
                     _autoIDStatus = value;
                     NotifyPropertyChanged(PortWithAutoIDViewModel.AutoIDStatusPropertyName);
+                    NotifyPropertyChanged("IsConflict");
                 }
             }
         }
