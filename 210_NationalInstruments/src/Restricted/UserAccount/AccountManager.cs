@@ -348,7 +348,10 @@ namespace NationalInstruments.Restricted.UserAccount
         {
             // Reloads before raising the event so handlers that read CachedUserBasicInfo see the
             // new login.
-            InitCredentials();
+            lock (_userCredentials)
+            {
+                InitCredentials();
+            }
 
             if (UserAccountLoggedIn != null)
             {
@@ -358,7 +361,10 @@ namespace NationalInstruments.Restricted.UserAccount
 
         void OnUserAccountLoggedOut(object sender, EventArgs args)
         {
-            InitCredentials();
+            lock (_userCredentials)
+            {
+                InitCredentials();
+            }
 
             if (UserAccountLoggedOut != null)
             {
