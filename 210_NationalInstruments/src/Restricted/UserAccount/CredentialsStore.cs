@@ -54,13 +54,15 @@ namespace NationalInstruments.Restricted.UserAccount
                 var serializer = new XmlSerializer(typeof(CredentialsStore));
                 // FileShare.ReadWrite lets the read succeed while another process holds the file
                 // open for writing.
-                var reader = File.Open(fromFilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-                var storage = (CredentialsStore)serializer.Deserialize(reader);
-                // The stream is closed only on success; if deserialization throws, it stays open
-                // until finalized.
-                reader.Close();
+                using (var reader = File.Open(fromFilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                {
+                    var storage = (CredentialsStore)serializer.Deserialize(reader);
+                    // The stream is closed here on success; the using block also closes it if
+                    // deserialization throws.
+                    reader.Close();
 
-                return storage;
+                    return storage;
+                }
             }
             catch (IOException ex)
             {
