@@ -76,15 +76,17 @@ namespace NationalInstruments.Restricted.UserAccount
         /// <param name="reader">An XmlReader instance.</param>
         public void ReadXml(XmlReader reader)
         {
-            // An empty Client element leaves SectionName null, not empty.
-            if (reader.IsEmptyElement)
-            {
-                return;
-            }
-
             // A missing Name attribute gives an empty section name.
             SectionName = reader.MoveToAttribute(NameAttribute) ? reader.Value : string.Empty;
             reader.MoveToElement();
+
+            // An empty Client element has no credential groups.
+            if (reader.IsEmptyElement)
+            {
+                reader.Read();
+                return;
+            }
+
             reader.Read();
             while (reader.NodeType != XmlNodeType.EndElement)
             {
