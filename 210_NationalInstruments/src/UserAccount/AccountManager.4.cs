@@ -319,7 +319,11 @@ namespace NationalInstruments.UserAccount
         /// <param name="args">The event arguments.</param>
         private void OnUserAccountLoggedIn(object sender, EventArgs args)
         {
-            InitCredentials();
+            lock (_userCredentials)
+            {
+                InitCredentials();
+            }
+
             UserAccountLoggedIn?.Invoke(this, args);
         }
 
@@ -332,10 +336,11 @@ namespace NationalInstruments.UserAccount
                 _userCredentials.Clear();
                 _userCredentials.IsBasicUserInfoCached = false;
                 _userCredentials.MasterToken = string.Empty;
+
+                // Reloads from the file after clearing; values still stored there are read back in.
+                InitCredentials();
             }
 
-            // Reloads from the file after clearing; values still stored there are read back in.
-            InitCredentials();
             UserAccountLoggedOut?.Invoke(this, args);
         }
 
