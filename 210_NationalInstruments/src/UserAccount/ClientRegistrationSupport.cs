@@ -53,8 +53,8 @@ namespace NationalInstruments.UserAccount
         private static string GetCpuId()
         {
             string cpuId = string.Empty;
-            var mc = new ManagementClass("Win32_Processor");
-            var moc = mc.GetInstances();
+            using var mc = new ManagementClass("Win32_Processor");
+            using var moc = mc.GetInstances();
 
             // Takes the first processor with a non-empty ProcessorId.
             foreach (ManagementObject mo in moc)
@@ -81,8 +81,8 @@ namespace NationalInstruments.UserAccount
         private static string GetMacAddress()
         {
             string macAddress = string.Empty;
-            ManagementClass mc = new ManagementClass("Win32_NetworkAdapterConfiguration");
-            ManagementObjectCollection moc = mc.GetInstances();
+            using ManagementClass mc = new ManagementClass("Win32_NetworkAdapterConfiguration");
+            using ManagementObjectCollection moc = mc.GetInstances();
 
             // Only adapters with IP enabled are considered; the first with a MAC address wins.
             foreach (var mo in moc.Cast<ManagementObject>().Where(mo => (bool)mo["IPEnabled"]))
