@@ -239,11 +239,13 @@ namespace NationalInstruments.UserAccount
         {
             request.ContentLength = data.Length;
             // Write the data to the request stream.
-            Stream streamToSendRequest = request.GetRequestStream();
-            streamToSendRequest.Write(data, 0, data.Length);
-            // The stream must be closed before the response is requested, or the request is not
-            // sent.
-            streamToSendRequest.Close();
+            using (Stream streamToSendRequest = request.GetRequestStream())
+            {
+                streamToSendRequest.Write(data, 0, data.Length);
+                // The stream must be closed before the response is requested, or the request is not
+                // sent.
+                streamToSendRequest.Close();
+            }
         }
 
         /// <summary>
@@ -263,13 +265,18 @@ namespace NationalInstruments.UserAccount
         /// <returns>Response content</returns>
         private static string ReadResponsePayload(WebResponse response)
         {
-            var responseStream = response?.GetResponseStream();
-            if (responseStream == null)
-                return null;
-            // The body is always decoded as UTF-8 whatever charset the response declares.
-            StreamReader streamReader = new StreamReader(responseStream, Encoding.UTF8);
-            // read it into a string
-            return streamReader.ReadToEnd();
+            using (response)
+            {
+                var responseStream = response?.GetResponseStream();
+                if (responseStream == null)
+                    return null;
+                // The body is always decoded as UTF-8 whatever charset the response declares.
+                using (StreamReader streamReader = new StreamReader(responseStream, Encoding.UTF8))
+                {
+                    // read it into a string
+                    return streamReader.ReadToEnd();
+                }
+            }
         }
 
         /// <summary>
@@ -284,8 +291,14 @@ namespace NationalInstruments.UserAccount
                 return (int)e.Status;
             }
 
-            // The status is parsed from the exception's English message text; if the message
-            // differs, for example in a localized runtime, the result is 0.
+            var httpResponse = e.Response as HttpWebResponse;
+            if (httpResponse != null)
+            {
+                return (int)httpResponse.StatusCode;
+            }
+
+            // Without an HTTP response, the status is parsed from the exception's English message
+            // text; if the message differs, for example in a localized runtime, the result is 0.
             var responseMessage = e.ToString();
             var tmp = new Regex(@"The remote server returned an error: \(\d{1,}\)");
             var match = tmp.Match(responseMessage);
