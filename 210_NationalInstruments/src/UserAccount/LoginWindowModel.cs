@@ -147,7 +147,9 @@ namespace NationalInstruments.UserAccount
                 {
                     // Recursion: GetNextState runs preflight again, which can lead back into
                     // ProcessState with a login or user info state.
-                    ProcessState(GetNextState());               
+                    var nextState = GetNextState();
+                    _previousState = nextState;
+                    ProcessState(nextState);               
                 }
                 else
                 {
@@ -321,11 +323,10 @@ namespace NationalInstruments.UserAccount
             {
                 if (OAuth2Support.IsAuthorizedWithParameter(AuthorizedEndpoint, new Uri(Credentials.RedirectEndpoint), response))
                 {
-                    if (response.ContainsKey("code"))
+                    if (response.ContainsKey("code") && response.ContainsKey("ni_session"))
                     {
                         Credentials.AuthorizationCode = response["code"];
-                        // Assumes "ni_session" comes with "code"; the indexer throws
-                        // KeyNotFoundException if it is absent.
+                        // "ni_session" is taken only when it comes with "code".
                         Credentials.MasterToken = response["ni_session"];
                     }
                 }
