@@ -49,7 +49,7 @@ namespace NationalInstruments.UserAccount
                 _partTitleBar.MouseDown -= TitleBar_MouseDown;
             }
 
-            _partTitleBar = GetTemplateChild(PartTitleBar) as DockPanel;
+            _partTitleBar = GetTemplateChild(PartTitleBar) as Panel;
             if (_partTitleBar != null)
             {
                 _partTitleBar.MouseDown += TitleBar_MouseDown;
