@@ -189,7 +189,7 @@ namespace NationalInstruments.UserAccount
                 // if never set.
                 var currentSize = new Size(Width, Height);
 
-                var bodyElement = (IHTMLElement2)Document.body;
+                var bodyElement = (IHTMLElement2)Document?.body;
 
                 if (bodyElement != null)
                 {
@@ -509,7 +509,11 @@ namespace NationalInstruments.UserAccount
             var presentationSource = PresentationSource.FromVisual(this);
 
             //// This will give the composition target for the content in the webbrowser control.
-            var ct = presentationSource.CompositionTarget;
+            var ct = presentationSource?.CompositionTarget;
+            if (ct == null)
+            {
+                return;
+            }
 
             var matrix = ct.TransformToDevice;
             var factor = matrix.M11;
