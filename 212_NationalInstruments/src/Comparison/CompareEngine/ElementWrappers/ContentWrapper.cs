@@ -112,10 +112,10 @@ namespace NationalInstruments.Comparison.CompareEngine.ElementWrappers
                 {
                     if (EngineSettingsProvider.Instance.DiffMode == ComparisonMode.UseStackOrder)
                     {
-                        // Indices count every child in order, including those that do not take
-                        // part in the z-order comparison.
-                        var elementIndexComparerSelf = new ElementIndexComparer(Children);
-                        var elementIndexComparerTarget = new ElementIndexComparer(contentTarget.Children);
+                        // Indices count, in order, only the children that take part in the
+                        // z-order comparison.
+                        var elementIndexComparerSelf = new ElementIndexComparer(Children.Where(c => c.ParticipateZOrderComparison));
+                        var elementIndexComparerTarget = new ElementIndexComparer(contentTarget.Children.Where(c => c.ParticipateZOrderComparison));
                         int index = 0;
                         while (index < Children.Count)
                         {
