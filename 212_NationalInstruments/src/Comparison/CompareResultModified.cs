@@ -350,9 +350,8 @@ namespace NationalInstruments.Comparison
                 compareResults.Add(compareResult);
                 return compareResult;
             }
-            // Owners that are not ContentWrappers become null here, so the search finds nothing
-            // and a new parent is created.
-            var currentParent = FindModifiedCompareResult(tmpParent.Item1 as ContentWrapper, tmpParent.Item2 as ContentWrapper, compareResults);
+            // An existing result for this owner pair is reused; otherwise a new parent is created.
+            var currentParent = FindModifiedCompareResult(tmpParent.Item1, tmpParent.Item2, compareResults);
             if (currentParent == null)
             {
                 currentParent = new CompareResultModified(tmpParent.Item1, tmpParent.Item2);
@@ -363,7 +362,7 @@ namespace NationalInstruments.Comparison
             {
                 // Searches only beneath the current parent, so the same owner pair can exist under
                 // different parents.
-                var newParent = FindModifiedCompareResult(ownerCollection.Current.Item1 as ContentWrapper, ownerCollection.Current.Item2 as ContentWrapper, currentParent.ChildResults);
+                var newParent = FindModifiedCompareResult(ownerCollection.Current.Item1, ownerCollection.Current.Item2, currentParent.ChildResults);
                 if (newParent == null)
                 {
                     newParent = new CompareResultModified(ownerCollection.Current.Item1, ownerCollection.Current.Item2);
