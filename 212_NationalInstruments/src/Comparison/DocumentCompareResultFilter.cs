@@ -57,8 +57,7 @@ namespace NationalInstruments.Comparison
             if (filter == null)
                 return false;
 
-            // With equal counts, a key missing from the other filter is looked up as null and
-            // passed to IsTheSameUtility as such.
+            // With equal counts, a key missing from the other filter makes the filters differ.
             if (_filterDictionary.Count != filter._filterDictionary.Count)
             {
                 return false;
@@ -66,8 +65,8 @@ namespace NationalInstruments.Comparison
             foreach (KeyValuePair<Type, ICompareResultFilter> keyValuePair in _filterDictionary)
             {
                 ICompareResultFilter anotherSubFilter;
-                filter._filterDictionary.TryGetValue(keyValuePair.Key, out anotherSubFilter);
-                if(!CompareResultFilterExtensions.IsTheSameUtility(keyValuePair.Value, anotherSubFilter))
+                if(!filter._filterDictionary.TryGetValue(keyValuePair.Key, out anotherSubFilter) ||
+                    !CompareResultFilterExtensions.IsTheSameUtility(keyValuePair.Value, anotherSubFilter))
                 {
                     return false;
                 }
