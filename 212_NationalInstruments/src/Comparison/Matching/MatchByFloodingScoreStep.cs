@@ -204,8 +204,8 @@ namespace NationalInstruments.Comparison.Matching
                             currentScore += sameScore;
                             sourceItemsInArea.Add(neighborSource);
                             targetItemsInArea.Add(neighborTarget);
-                            var sourceIndex = sourceInstanceToIndex[currentMatchPair.Key];
-                            var targetIndex = targetInstanceToIndex[currentMatchPair.Value];
+                            var sourceIndex = sourceInstanceToIndex[neighborSource];
+                            var targetIndex = targetInstanceToIndex[neighborTarget];
                             evaluatedPairs[sourceIndex, targetIndex] = true;
                             queue.Enqueue(
                                 new KeyValuePair<WireableWrapper, WireableWrapper>(neighborSource, neighborTarget));
