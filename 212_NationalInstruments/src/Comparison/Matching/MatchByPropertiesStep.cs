@@ -98,10 +98,9 @@ namespace NationalInstruments.Comparison.Matching
                             }
 
                             var comparingResult = sourceContent.Compare(sourceContentCompareWith, null);
-                            // Counted as equal when there are no differences, or exactly one
-                            // difference that is position or owner.
-                            if (comparingResult.DifferenceCount == 0 || (comparingResult.DifferenceCount == 1
-                                && comparingResult.DifferenceDescriptions.ContainsAny(commomDescriptions)))
+                            // Counted as equal when there are no differences, or only differences
+                            // in position or owner.
+                            if (comparingResult.DifferenceCount == 0 || CompareResultModified.OnlyContainsPositionOrOwnerChange(comparingResult))
                             {
                                 hasSameProperitiesInSourceSpecificKind = true;
                                 foundEqualContentsInSpecificKind[j] = true;
