@@ -129,9 +129,12 @@ namespace NationalInstruments.Comparison.Matching
                 {
                     if (sourceEntries.CandidateMatchingContent != null || sourceEntries.ContentWrapper is ControlDefinitionPanelWrapper)
                     {
-                        ScoreInformation targetScoreInfo;
+                        ScoreInformation targetScoreInfo = null;
                         ScoreInformation previousSourceMatchScoreInfo = null;
-                        ScoreInformationTarget.TryGetValue(sourceEntries.CandidateMatchingContent, out targetScoreInfo);
+                        if (sourceEntries.CandidateMatchingContent != null)
+                        {
+                            ScoreInformationTarget.TryGetValue(sourceEntries.CandidateMatchingContent, out targetScoreInfo);
+                        }
                         if (targetScoreInfo != null)
                         {
                             // The current holder of the target, whether it was committed by an
@@ -214,17 +217,19 @@ namespace NationalInstruments.Comparison.Matching
             // candidate.
             scoreInformation.CandidateMatchingScore = ScoreInformation.DefaultScore;
             scoreInformation.CandidateMatchingContent = null;
+            var highestScore = ScoreInformation.DefaultScore;
 
             foreach (var matchScore in scoreInformation.MatchScoreList)
             {
                 if (!ScoreInformationTarget[matchScore.Key].LockMatchedState)
                 {
-                    if (matchScore.Value > scoreInformation.CandidateMatchingScore)
+                    if (matchScore.Value > highestScore)
                     {
+                        highestScore = matchScore.Value;
                         scoreInformation.CandidateMatchingScore = matchScore.Value;
                         scoreInformation.CandidateMatchingContent = matchScore.Key;
                     }
-                    else if (matchScore.Value == scoreInformation.CandidateMatchingScore)
+                    else if (matchScore.Value == highestScore)
                     {
                         scoreInformation.CandidateMatchingScore = ScoreInformation.DefaultScore;
                         scoreInformation.CandidateMatchingContent = null;
@@ -245,8 +250,11 @@ namespace NationalInstruments.Comparison.Matching
                 existedTargetMatchedScoreInformation.ContentWrapper.Identifier.Equals(scoreInformationSource.ContentWrapper.Identifier))
             {
                 scoreInformationSource.Score = newCandidateScore;
-                newMatchCandidateScoreInformation.Score = newCandidateScore;
-                _matchResult.UpdateMatchedResult(scoreInformationSource.ContentWrapper, newMatchCandidateScoreInformation.ContentWrapper);
+                if (newMatchCandidateScoreInformation != null)
+                {
+                    newMatchCandidateScoreInformation.Score = newCandidateScore;
+                }
+                _matchResult.UpdateMatchedResult(scoreInformationSource.ContentWrapper, newMatchCandidateScoreInformation?.ContentWrapper);
             }
             else
             {
