@@ -299,7 +299,7 @@ namespace NationalInstruments.Comparison.Shell
             if (command == ShellCommands.CloseActiveDocumentWindow)
             {
                 handled = true;
-                return editSite.ActiveDocument != null;
+                return editSite != null && editSite.ActiveDocument != null;
             }
             else
             {
