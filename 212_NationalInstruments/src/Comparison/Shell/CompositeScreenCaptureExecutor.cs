@@ -27,7 +27,9 @@ namespace NationalInstruments.Comparison.Shell
         {
             // Groups run concurrently, and the returned task faults if any group faults.
             return Task.WhenAll(tasks.GroupBy(AssignTaskToExecutor)
-                .Select(g => g.Key.ExecuteAllScreenCaptureTasksAsync(g, subEditor)));
+                .Select(g => ReferenceEquals(g.Key, this)
+                    ? Task.CompletedTask
+                    : g.Key.ExecuteAllScreenCaptureTasksAsync(g, subEditor)));
         }
 
         private ScreenCaptureExecutor AssignTaskToExecutor(ScreenCaptureTask task)
