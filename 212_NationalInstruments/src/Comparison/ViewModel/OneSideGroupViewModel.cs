@@ -212,7 +212,7 @@ namespace NationalInstruments.Comparison.ViewModel
                     // so index N on each side shows the same result.
                     OneSideObjectViewModel objectViewModel = new OneSideObjectViewModel(singleCompareResult, Side, ReverseDisplayResults, this, host, setSelectedItemAction, _compareDocument);
                     CompareSide otherSide = IsSource ? CompareSide.Target : CompareSide.Source;
-                    OneSideObjectViewModel otherObjectViewModel = new OneSideObjectViewModel(singleCompareResult, otherSide, ReverseDisplayResults, this, host, setSelectedItemAction, _compareDocument);
+                    OneSideObjectViewModel otherObjectViewModel = new OneSideObjectViewModel(singleCompareResult, otherSide, ReverseDisplayResults, OtherSideGroupViewModel, host, setSelectedItemAction, _compareDocument);
                     // Pairs the two objects and fills the property lists they share.
                     objectViewModel.CreatePropertyViewModel(otherObjectViewModel);
 
