@@ -99,10 +99,7 @@ namespace NationalInstruments.Comparison.ViewModel
                 if (_propertyDataViewerViewModel != value)
                 {
                     _propertyDataViewerViewModel = value;
-                    if (value != null)
-                    {
-                        NotifyPropertyChanged(nameof(PropertyDataViewerViewModel));
-                    }
+                    NotifyPropertyChanged(nameof(PropertyDataViewerViewModel));
                 }
             }
         }
