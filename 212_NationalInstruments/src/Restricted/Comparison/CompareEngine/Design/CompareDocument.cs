@@ -1618,7 +1618,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design
             {
                 Element rootComponent = compareDocumentEditControl.SourceEditor.EditorInfo?.DataContext as Element;
 
-                UpdateDecorationViewModel(rootComponent.GetType());
+                UpdateDecorationViewModel(rootComponent?.GetType());
 
                 UpdateSideBySideViewModels(overviewCompareResult, rootComponent);
 
@@ -1756,7 +1756,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design
 
                 // The popup is shown only for project compare results. For any other result type
                 // the toggle does nothing.
-                ProjectCompareResult result = compareDocument.OverviewCompareResult.DefinitionCompareResult as ProjectCompareResult;
+                ProjectCompareResult result = compareDocument.OverviewCompareResult?.DefinitionCompareResult as ProjectCompareResult;
 
                 if (result != null)
                 {
@@ -2333,7 +2333,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design
             storageManager.PromptForStorageName(
                 promptOptions,
                 PlatformDispatcher.EmptyDispatcher,
-                (fileInfos, errorInfos) => fileInfo = fileInfos.FirstOrDefault()
+                (fileInfos, errorInfos) => fileInfo = fileInfos?.FirstOrDefault()
                 );
 
             if (fileInfo != null)
@@ -2406,8 +2406,8 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design
                 // reports IsDisposed. The host is held through a weak reference, so this loop by
                 // itself never keeps that host alive. IsCreatingReport is cleared only here, so
                 // the export command stays disabled for this document until the report host has
-                // been disposed.
-                if (reportHostReference.TryGetTarget(out compositionHost) && compositionHost.IsDisposed)
+                // been disposed or is no longer available.
+                if (!reportHostReference.TryGetTarget(out compositionHost) || compositionHost.IsDisposed)
                 {
                     if (messageBox != null)
                     {
