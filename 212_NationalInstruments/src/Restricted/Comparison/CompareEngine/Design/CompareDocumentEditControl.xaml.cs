@@ -1311,6 +1311,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design
 
             designer.ActiveTool = CreateCompareTools(VisualTreeWalker.FindAncestorOfType<UIElement>(documentEditControl));
 
+            designer.PropertyChanged -= DesignerOnPropertyChanged;
             designer.PropertyChanged += DesignerOnPropertyChanged;
 
             DisableErrorAdorners(designer);
@@ -1346,7 +1347,9 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design
 
             DetachLinkedScrollingHandler(documentEditControl.Designer);
 
-            var designerEditControl = documentEditControl.Designer;
+            var designerEditControl = documentEditControl is SplitEditControl
+              ? ((SplitEditControlViewModel)documentEditControl.ViewModel).ActiveViewModel.EditControl.Designer
+              : documentEditControl.Designer;
             if (designerEditControl != null)
             {
                 designerEditControl.PropertyChanged -= DesignerOnPropertyChanged;
