@@ -40,7 +40,8 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design
         {
             if (exception != null)
             {
-                LocalizationHelpers.NotLocalized("*********** Compare Inner Exception ***********");
+                System.Diagnostics.Trace.WriteLine(LocalizationHelpers.NotLocalized("*********** Compare Inner Exception ***********"));
+                System.Diagnostics.Trace.WriteLine(exception.ToString());
             }
 
             MessageBoxResult result;
