@@ -89,6 +89,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design
                 {
                     _visible = value;
                     NotifyPropertyChanged(nameof(Visible));
+                    NotifyPropertyChanged(nameof(FileSelectionHeaderVisible));
                 }
             }
         }
@@ -350,7 +351,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design
         {
             // Only the first picked file is used. An empty selection yields a null path, which the
             // async handler ignores.
-            var fileInfo = fileInfos.FirstOrDefault();
+            var fileInfo = fileInfos?.FirstOrDefault();
             // The picker callback is synchronous, so the async work is started and not awaited.
             AsyncHelpers.IgnoreAwait(OnChangeCompleteAsync(fileInfo?.StorageName, errorInfo));
         }
