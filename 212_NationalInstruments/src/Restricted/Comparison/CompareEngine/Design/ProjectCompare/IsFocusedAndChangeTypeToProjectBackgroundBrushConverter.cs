@@ -23,7 +23,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design.Project
                 return Brushes.Transparent;
 
             // We have the Focus Brush, use it but tweak the opacity for the alpha channel so it takes precedence over the background change color for the label region.
-            var brush = ChangeTypeToProjectBackgroundBrushConverter.ConvertChangeTypeToProjectBackgroundBrushConverter(changeType);
+            var brush = ChangeTypeToProjectBackgroundBrushConverter.ConvertChangeTypeToProjectBackgroundBrushConverter(changeType).Clone();
             // The RGB of the change-type brush is kept while alpha is forced to 255, making the
             // brush fully opaque.
             var color = System.Windows.Media.Color.FromArgb(255, brush.Color.R, brush.Color.G, brush.Color.B);
