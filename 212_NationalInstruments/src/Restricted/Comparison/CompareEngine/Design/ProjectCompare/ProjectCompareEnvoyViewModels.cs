@@ -154,12 +154,11 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Design.Project
             {
                 return -1;
             }
-            else if (otherChangeType == CompareResultChangeType.Modified 
-                     && this.ChangeType == CompareResultChangeType.Deleted)
+            else if (this.ChangeType == CompareResultChangeType.Deleted)
             {
                 return 1;
             }
-            return 1;
+            return 0;
         }
     }
 
