@@ -66,7 +66,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.ElementWrapper
 						// target shown as "A", the first pair holds one of each, and the second
 						// has no further target.
 						followerPairsToCompare.Add(new KeyValuePair<ElementWrapper, ElementWrapper>
-							(sourceEnum.Current, targetEnum.Current));
+							(hasSource ? sourceEnum.Current : null, hasTarget ? targetEnum.Current : null));
 						hasSource = hasSource && sourceEnum.MoveNext();
 						hasTarget = hasTarget && targetEnum.MoveNext();
 					}
