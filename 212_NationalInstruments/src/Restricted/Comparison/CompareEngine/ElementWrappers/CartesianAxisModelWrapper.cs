@@ -71,6 +71,20 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.ElementWrapper
             // Acts only when at least one of the two underlying properties changed.
             if (labelVisibilityResult != null || modeResult != null)
             {
+                // Generate an artificial difference description to show to the user
+                var sourceAxisLabelVisibility = this.GenerateAxisLabelVisibility((AxisModel)this.Element);
+                // The casts throw if either element is not an AxisModel.
+                var targetAxisLabelVisibility = this.GenerateAxisLabelVisibility((AxisModel)target.Element);
+                // Null comes back when labels are visible under a mode other than Auto or a count
+                // of 2, e.g. a count of 5.
+                Log.Assert(0xDB2BC35E, sourceAxisLabelVisibility.HasValue && targetAxisLabelVisibility.HasValue, LocalizationHelpers.NotLocalized("Scale labels can't be null"));
+                // The symbol's factory accepts only AxisLabelVisibility values, so when either is
+                // null the LabelVisibility and Mode differences are kept as they are.
+                if (!sourceAxisLabelVisibility.HasValue || !targetAxisLabelVisibility.HasValue)
+                {
+                    return;
+                }
+
                 // Remove the LabelVisibility and Mode difference descriptions
                 if (labelVisibilityResult != null)
                 {
@@ -82,15 +96,6 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.ElementWrapper
                     compareResult.Remove(modeResult);
                 }
 
-                // Generate an artificial difference description to show to the user
-                var sourceAxisLabelVisibility = this.GenerateAxisLabelVisibility((AxisModel)this.Element);
-                // The casts throw if either element is not an AxisModel.
-                var targetAxisLabelVisibility = this.GenerateAxisLabelVisibility((AxisModel)target.Element);
-                // Null comes back when labels are visible under a mode other than Auto or a count
-                // of 2, e.g. a count of 5.
-                Log.Assert(0xDB2BC35E, sourceAxisLabelVisibility.HasValue && targetAxisLabelVisibility.HasValue, LocalizationHelpers.NotLocalized("Scale labels can't be null"));
-                // Nullable equality treats null and null as equal, so no difference is added in
-                // that case.
                 if (!sourceAxisLabelVisibility.Equals(targetAxisLabelVisibility))
                 {
                     var difference = ScaleLabelsPropertySymbol.CreateDifference(compareResult, sourceAxisLabelVisibility, targetAxisLabelVisibility, DifferenceTypes.VisualChanged);
