@@ -118,7 +118,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.ElementWrapper
                     {
                         // the font property is special. This needs to be doing a reference compare because we can edit level of decoration
                         // of the string yet maintain the same reference (i.e., make it all bold)
-                        var artificial = OwnerPropertySymbol.CreateDifference(compareResult, (Element as UIComponentModel).ContentFont, targetUicm.ContentFont, DifferenceTypes.VisualChanged);
+                        var artificial = UIComponentModelWrapper.FontPropertySymbol.CreateDifference(compareResult, (Element as UIComponentModel).ContentFont, targetUicm.ContentFont, DifferenceTypes.VisualChanged);
                         compareResult.Add(artificial);
                     }
                     else if ((Element as UIComponentModel).ContentFont != null && targetUicm.ContentFont != null && !(Element as UIComponentModel).ContentFont.Equals(targetUicm.ContentFont))
@@ -135,7 +135,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.ElementWrapper
                     {
                         // the font property is special. This needs to be doing a reference compare because we can edit level of decoration
                         // of the string yet maintain the same reference (i.e., make it all bold)
-                        var artificial = OwnerPropertySymbol.CreateDifference(compareResult, (Element as UIComponentModel).LabelFont, targetUicm.LabelFont, DifferenceTypes.VisualChanged);
+                        var artificial = UIComponentModelWrapper.LabelFontPropertySymbol.CreateDifference(compareResult, (Element as UIComponentModel).LabelFont, targetUicm.LabelFont, DifferenceTypes.VisualChanged);
                         compareResult.Add(artificial);
                     }
                     else if ((Element as UIComponentModel).LabelFont != null && targetUicm.LabelFont != null && !(Element as UIComponentModel).LabelFont.Equals(targetUicm.LabelFont))
