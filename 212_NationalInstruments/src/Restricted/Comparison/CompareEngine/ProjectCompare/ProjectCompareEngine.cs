@@ -92,9 +92,9 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.ProjectCompare
 				return Enumerable.Empty<ResultGroup>();
 			}
 
-			// These groups take the result's Source and Target as their owners.
+			// These groups take each project's project info as their owners.
 			var resultGroups = GroupCompareResultItems(compareResult.ProjectInformationCompareEngine).ToList();
-			SetFilesResultGroupOwners(resultGroups, compareResult);
+			SetProjectInformationResultGroupOwners(resultGroups, compareResult);
 			return resultGroups;
 		}
 
