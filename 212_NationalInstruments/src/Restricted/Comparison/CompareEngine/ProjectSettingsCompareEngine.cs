@@ -318,7 +318,19 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine
                 var compareHost = Project.Host.CreateClone();
 
                 CloseProjectForCompare();
-                var newCompareFile = await LoadProjectAsync(storagePath, compareHost);
+                ProjectCompareFile newCompareFile;
+                try
+                {
+                    newCompareFile = await LoadProjectAsync(storagePath, compareHost);
+                }
+                catch
+                {
+                    if (!compareHost.IsDisposed)
+                    {
+                        compareHost.Dispose();
+                    }
+                    throw;
+                }
 
                 // The new file's own locked source file is dropped. This instance builds another
                 // over the same project and counts one use for the returned handle.
