@@ -1155,9 +1155,9 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Report.HtmlRep
             // No dialog is shown before a compare document has been set.
             if (_compareDocument != null)
             {
-                // IO and access violation errors show the exception's own message; other failures
+                // IO and access denied errors show the exception's own message; other failures
                 // show a generic message.
-                if (errorInfo is IOException || errorInfo is AccessViolationException)
+                if (errorInfo is IOException || errorInfo is UnauthorizedAccessException)
                 {
                     CompareErrorHandlingUtility.ShowCompareErrorMessage(errorInfo.Message, LocalizedStrings.ErrorDialogTitle_GenerateReportFail,
                         NIMessageBoxButton.OK, _compareDocument.Host, _compareDocument.Arguments, false, errorInfo);
