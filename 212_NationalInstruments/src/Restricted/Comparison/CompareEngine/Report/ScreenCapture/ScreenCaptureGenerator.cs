@@ -94,6 +94,10 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Report.ScreenC
                 // GTask: 53024 : [ReportTooling] Report to Screenshots / source code links are empty.
                 // Refresh the UI layout in order to get correct screen capture areaRoot bounds.
                 var compareEditor = await scheduledActivityManager.RunBackgroundActivityAsync("wait for compare document", WaitForCompareDocumentToBeReadyAsync);
+                if (compareEditor == null)
+                {
+                    return;
+                }
 
                 // The indexer throws KeyNotFoundException if the editor name has no entry in the
                 // paths dictionary.
