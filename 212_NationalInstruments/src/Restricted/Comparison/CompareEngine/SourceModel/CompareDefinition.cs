@@ -141,6 +141,11 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.SourceModel
             // Logged before any check, so attempts that end in an exception are logged too.
             CompareEngineEventSource.Log.CompareDefinitionCreateCompareResult(SourceFile, TargetFile);
 
+            if (SourceFile == null || TargetFile == null)
+            {
+                throw new OperationCanceledException();
+            }
+
             // Verify that both files are of the same type.
             if (SourceFile.ModelDefinitionType != TargetFile.ModelDefinitionType)
             {
