@@ -120,7 +120,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.TypeDefinition
         {
             var iconResults = IconCompareResult == null ? Enumerable.Empty<CompareResult>() : new[] { IconCompareResult };
             var definitionPropertiesResults = DefinitionPropertiesCompareResult == null ? Enumerable.Empty<CompareResult>() : new[] { DefinitionPropertiesCompareResult };
-            return iconResults.Union(ContentsCompareResults).Union(definitionPropertiesResults);
+            return iconResults.Union(ContentsCompareResults).Union(definitionPropertiesResults).Union(ControlDefinitionPanelCompareResults ?? Enumerable.Empty<CompareResult>());
         }
 
 
