@@ -148,6 +148,12 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.UI.CompareEdit
 
         private void UnInitHandlers(object sender, RoutedEventArgs e)
         {
+            KeyDown -= HandleKey;
+            KeyUp -= HandleKey;
+            PreviewMouseMove -= OnPreviewMouseMove;
+            PreviewMouseLeftButtonDown -= OnPreviewMouseLeftButtonDown;
+            PreviewMouseLeftButtonUp -= OnPreviewMouseLeftButtonUp;
+            PreviewMouseWheel -= OnPreviewMouseWheel;
             if (_owner != null)
             {
                 _owner.PreviewDragEnter -= OnOwnerDragHandler;
