@@ -110,8 +110,15 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.UI.FileSelecti
         /// <param name="errorInfo">An exception describing potential failure.</param>
         private void OnSelectedComplete(IEnumerable<FileStreamInfo> fileInfos, Exception errorInfo)
         {
-            // Only the first chosen file is opened. An empty selection opens nothing.
-            FileStreamInfo fileInfo = fileInfos.FirstOrDefault();
+            // Only the first chosen file is opened. An empty or cancelled selection opens nothing,
+            // and a failed prompt is reported.
+            if (errorInfo != null)
+            {
+                CompareErrorHandlingUtility.HandleOpenFileError(string.Empty, null, null, _host, _compareDocument.Arguments, false, errorInfo);
+                return;
+            }
+
+            FileStreamInfo fileInfo = fileInfos?.FirstOrDefault();
             if (fileInfo != null)
             {
                 AsyncHelpers.IgnoreAwait(OpenFileInCompareDocumentAsync(fileInfo.StorageName));
