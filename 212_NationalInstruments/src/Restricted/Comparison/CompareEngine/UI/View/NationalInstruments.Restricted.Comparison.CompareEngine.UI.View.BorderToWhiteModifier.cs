@@ -12,27 +12,29 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.UI.View
 	public class BorderToWhiteModifier : IAdornedElementModifier
 	{
 		/// <summary>
-		/// The originals are captured only while still null. Repeated modify calls therefore never
+		/// The originals are captured only once. Repeated modify calls therefore never
 		/// overwrite them with the white brush that was already applied.
 		/// </summary>
 		private Brush _borderOriginalBackground;
 		private Brush _borderOriginalColor;
+		private bool _originalsCaptured;
 
 		/// <inheritdoc />
 		public void ModifyAdornedElement(UIElement adornedElement)
 		{
 			if (adornedElement is Border border)
 			{
-				if (_borderOriginalBackground == null)
+				if (!_originalsCaptured)
 				{
 					_borderOriginalBackground = border.Background?.Clone();
 				}
 
 				border.Background = PlatformBrushes.NITrueWhiteBrush;
 
-				if (_borderOriginalColor == null)
+				if (!_originalsCaptured)
 				{
 					_borderOriginalColor = border.BorderBrush?.Clone();
+					_originalsCaptured = true;
 				}
 
 				border.BorderBrush = PlatformBrushes.NITrueWhiteBrush;
@@ -44,17 +46,13 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.UI.View
 		{
 			if (adornedElement is Border border)
 			{
-				if (_borderOriginalBackground != null)
+				if (_originalsCaptured)
 				{
 					// A clone is assigned so the stored original stays untouched and can be
 					// restored again after later modifications. A brush that was null originally
-					// is never restored.
-					border.Background = _borderOriginalBackground.Clone();
-				}
-
-				if (_borderOriginalColor != null)
-				{
-					border.BorderBrush = _borderOriginalColor.Clone();
+					// is restored as null.
+					border.Background = _borderOriginalBackground?.Clone();
+					border.BorderBrush = _borderOriginalColor?.Clone();
 				}
 			}
 		}
