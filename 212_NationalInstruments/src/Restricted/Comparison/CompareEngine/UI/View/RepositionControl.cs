@@ -43,7 +43,19 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.UI.View
                     DragDrop.AddDropHandler(rootVisual, HandleDrop);
                     DragDrop.AddPreviewDragOverHandler(rootVisual, HandlePreviewDragOver);
                 }
-                DragDrop.PlatformDoDragDrop(this, this, DragDropEffects.Move, null);
+                DragDrop.PlatformDoDragDrop(this, this, DragDropEffects.Move, effects =>
+                {
+                    // The drag has ended. If no drop reached the root visual, remove the handlers here.
+                    if (_isHandlerInitialized)
+                    {
+                        var rootVisual = VisualTreeWalker.GetRootVisual(this);
+                        DragDrop.SetAllowDrop(rootVisual, false);
+                        DragDrop.RemoveDropHandler(rootVisual, HandleDrop);
+                        DragDrop.RemovePreviewDragOverHandler(rootVisual, HandlePreviewDragOver);
+                        _isHandlerInitialized = false;
+                    }
+                    _isPreDraggingClicked = false;
+                });
             }
         }
 
