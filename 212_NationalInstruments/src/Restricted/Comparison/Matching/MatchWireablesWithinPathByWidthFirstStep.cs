@@ -108,8 +108,8 @@ namespace NationalInstruments.Restricted.Comparison.Matching
         /// </summary>
         public override bool EndIteration()
         {
-            // Iteration ends once the last round found zero or one new matched pair.
-            return MatchInfoManager.NewlyFoundMatchResult.MatchedPairs.Count() < 2;
+            // Iteration ends once the last round found no new matched pair.
+            return MatchInfoManager.NewlyFoundMatchResult.MatchedPairs.Count() < 1;
         }
 
         /// <summary>
@@ -286,7 +286,7 @@ namespace NationalInstruments.Restricted.Comparison.Matching
             {
                 // Every wireable in the next frontier has an entry, created either for a dead end
                 // or for a newly reached neighbor.
-                numOfPaths += endWireablesAndPaths[wireable].Count;
+                numOfPaths += endWireablesAndPaths[wireable].Count(path => path.WireablesInPath.First() == startWireable && path.Upstream == upStreamTraverse);
             }
             // The recursive algorithm has to stop when the number of pathes reaches the limit.
             // Stop expanding the pathes as all the wireables are viewed, if the element is added to the new added wireables for more than once, those wireables will be considered as one.
