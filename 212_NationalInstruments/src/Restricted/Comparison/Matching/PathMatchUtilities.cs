@@ -63,7 +63,7 @@ namespace NationalInstruments.Restricted.Comparison.Matching
 
                     foreach (var anotherSource in sourcePaths)
                     {
-                        currentSimilarity = pathSimilarity[new Tuple<Path, Path>(path, target)];
+                        currentSimilarity = pathSimilarity[new Tuple<Path, Path>(anotherSource, target)];
                         if (maxSimilarity < currentSimilarity)
                         {
                             matchSource = anotherSource;
@@ -364,6 +364,7 @@ namespace NationalInstruments.Restricted.Comparison.Matching
                 }
 
                 result = tempResult;
+                currentCount = result.Count;
             }
 
             return result;
