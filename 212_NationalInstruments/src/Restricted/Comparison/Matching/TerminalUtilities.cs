@@ -107,6 +107,24 @@ namespace NationalInstruments.Restricted.Comparison.Matching
             return ((source.X > target.X) || ((source.X == target.X) && (source.Y > target.Y)));
         }
 
+        private static int CompareHotspots(SMPoint source, SMPoint target)
+        {
+            if (CompareSMPoint(source, target))
+            {
+                return 1;
+            }
+            return CompareSMPoint(target, source) ? -1 : 0;
+        }
+
+        private static int GetWrapperKindRank(ElementWrapper wrapper)
+        {
+            if (wrapper is ConnectorPaneTerminalWrapper)
+            {
+                return 0;
+            }
+            return (wrapper is TerminalWrapper) ? 1 : 2;
+        }
+
         /// <summary>
         /// Sort the mapping result pair(in two list) by their location. Primary by x, second by y
         /// </summary>
@@ -118,24 +136,30 @@ namespace NationalInstruments.Restricted.Comparison.Matching
                 list.Sort(
                     delegate (ElementWrapper left, ElementWrapper right)
                     {
+                        // Wrappers of different kinds are ordered by kind.
+                        int leftRank = GetWrapperKindRank(left);
+                        int rightRank = GetWrapperKindRank(right);
+                        if (leftRank != rightRank)
+                        {
+                            return leftRank.CompareTo(rightRank);
+                        }
+
                         // Only two wrappers of the same one of these two kinds are compared by
                         // hotspot.
-                        if (left is ConnectorPaneTerminalWrapper && right is ConnectorPaneTerminalWrapper
-                            && CompareSMPoint(((ConnectorPaneTerminalWrapper)left).SpecificConnectorPaneTerminal.Hotspot,
-                            ((ConnectorPaneTerminalWrapper)right).SpecificConnectorPaneTerminal.Hotspot))
+                        if (left is ConnectorPaneTerminalWrapper && right is ConnectorPaneTerminalWrapper)
                         {
-                            return 1;
+                            return CompareHotspots(((ConnectorPaneTerminalWrapper)left).SpecificConnectorPaneTerminal.Hotspot,
+                                ((ConnectorPaneTerminalWrapper)right).SpecificConnectorPaneTerminal.Hotspot);
                         }
 
-                        if (left is TerminalWrapper && right is TerminalWrapper
-                            && CompareSMPoint(((TerminalWrapper)left).Terminal.Hotspot,
-                            ((TerminalWrapper)right).Terminal.Hotspot))
+                        if (left is TerminalWrapper && right is TerminalWrapper)
                         {
-                            return 1;
+                            return CompareHotspots(((TerminalWrapper)left).Terminal.Hotspot,
+                                ((TerminalWrapper)right).Terminal.Hotspot);
                         }
 
-                        // Any other pair, including wrappers of different kinds, puts left first.
-                        return -1;
+                        // Any other pair of the same kind counts as equal.
+                        return 0;
                     });
             }
         }
