@@ -181,14 +181,17 @@ namespace NationalInstruments.Restricted.Comparison.Shell
         /// </summary>
         internal void ShowAdorner()
         {
-            QueryResult<IAutoPopupOrNotAdornerControl> results = AdornerControl.AsFrameworkElement.QueryService<IAutoPopupOrNotAdornerControl>();
-            if (results.Any())
+            if (AdornerControl != null)
             {
-                // If every queried control reports that it does not auto-popup, nothing is shown
-                // and IsChecked is left as it is.
-                if (results.All(a => !a.IsAutoPopup))
+                QueryResult<IAutoPopupOrNotAdornerControl> results = AdornerControl.AsFrameworkElement.QueryService<IAutoPopupOrNotAdornerControl>();
+                if (results.Any())
                 {
-                    return;
+                    // If every queried control reports that it does not auto-popup, nothing is shown
+                    // and IsChecked is left as it is.
+                    if (results.All(a => !a.IsAutoPopup))
+                    {
+                        return;
+                    }
                 }
             }
 
