@@ -435,10 +435,10 @@ var showMessageTask = asyncTaskManager.RunUIActivityAsync("show compare error me
                     {
                         RecentComparisonFilesManager.Add(compareDefinition.SourceFile.StoragePath, Host);
                     }
-                    // The target is recorded only when a source exists and the paths differ, so
+                    // The target is recorded when there is no source or the paths differ, so
                     // comparing a file with itself adds one recent entry.
-                    if (compareDefinition.TargetFile != null && compareDefinition.SourceFile != null
-                        && compareDefinition.SourceFile.StoragePath != compareDefinition.TargetFile.StoragePath)
+                    if (compareDefinition.TargetFile != null && (compareDefinition.SourceFile == null
+                        || compareDefinition.SourceFile.StoragePath != compareDefinition.TargetFile.StoragePath))
                     {
                         RecentComparisonFilesManager.Add(compareDefinition.TargetFile.StoragePath, Host);
                     }
