@@ -554,9 +554,9 @@ namespace NationalInstruments.Restricted.Comparison.ViewModel
         {
             if (document != null)
             {
-                // Needs the document to provide at least one IMultipleFileDocument service;
-                // First() throws when there is none.
-                var syncableDocument = document.QueryService<IMultipleFileDocument>().First();
+                // When the document provides no IMultipleFileDocument service, the action is
+                // invoked with the view models collected so far.
+                var syncableDocument = document.QueryService<IMultipleFileDocument>().FirstOrDefault();
                 if (syncableDocument != null)
                 {
                     if (viewModels == null)
