@@ -29,6 +29,10 @@ namespace NationalInstruments.Restricted.Comparison.ViewModel.Filter
             {
                 // Empty parts are dropped, so "a..b" yields the two parts "a" and "b".
                 var items = eachFilter.Split(new[] { '.' }, StringSplitOptions.RemoveEmptyEntries).ToList();
+                if (!items.Any())
+                {
+                    return false;
+                }
 
                 // 1. Turn off the corresponding root category.
                 // 2. If there are category arguments, modify the category based on the category
