@@ -126,6 +126,17 @@ namespace NationalInstruments.Restricted.Comparison.ViewModel
             }
         }
 
+        /// <summary>
+        /// Stops listening to the document, for a group view model that is replaced.
+        /// </summary>
+        internal void DetachFromDocument()
+        {
+            if (_compareDocument != null)
+            {
+                _compareDocument.PropertyChanged -= OnOwnerDocumentProertyChanged;
+            }
+        }
+
         private void OnOwnerDocumentProertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             var document = sender as CompareDocument;
