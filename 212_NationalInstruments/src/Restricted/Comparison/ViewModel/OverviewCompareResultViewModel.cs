@@ -470,6 +470,7 @@ namespace NationalInstruments.Restricted.Comparison.ViewModel
                 // The input is copied, so the groups are enumerated once and later filter changes
                 // do not alter this snapshot.
                 _rawCompareResult = new List<ResultGroup>(rawCompareResult);
+                _groupedResults.ForEach(groupedResult => groupedResult.DetachFromDocument());
                 _groupedResults.Clear();
                 // Indexes are 1-based and keep counting across split groups. For example, a plain
                 // group, a connector pane group split into 3, and another plain group get 1, 2, 3,
@@ -493,10 +494,11 @@ namespace NationalInstruments.Restricted.Comparison.ViewModel
                     }
                 }
 
-                // The view is assigned to the field directly, so no GroupedResults change
+                // The view is assigned through the property, so a GroupedResults change
                 // notification is raised here.
-                _groupedResultsListCollectionView = new ListCollectionView(_groupedResults);
-                _groupedResultsListCollectionView.GroupDescriptions.Add(new PropertyGroupDescription("BelongingComponentName"));
+                var groupedResultsView = new ListCollectionView(_groupedResults);
+                groupedResultsView.GroupDescriptions.Add(new PropertyGroupDescription("BelongingComponentName"));
+                GroupedResults = groupedResultsView;
 
                 // Setting this to null forces the next Refresh to rebuild the side view models
                 // from the new groups.
