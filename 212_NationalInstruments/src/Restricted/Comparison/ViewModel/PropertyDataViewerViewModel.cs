@@ -76,7 +76,7 @@ namespace NationalInstruments.Restricted.Comparison.ViewModel
                         // The scan looks at every declared member, not at the current value. One
                         // negative member, say -1, turns every value of that enum into its name
                         // string, including a value of 0.
-                        if ((int)Convert.ChangeType(enumValue, typeof(int), CultureInfo.InvariantCulture) < 0)
+                        if ((long)Convert.ChangeType(enumValue, typeof(long), CultureInfo.InvariantCulture) < 0)
                         {
                             // Set the value to string so the valueType preserves
                             // string will be parsed out for ValriTor later
