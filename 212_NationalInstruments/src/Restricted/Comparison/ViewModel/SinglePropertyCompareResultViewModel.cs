@@ -246,9 +246,9 @@ namespace NationalInstruments.Restricted.Comparison.ViewModel
         private string GetReadableName(string originalName)
         {
             string lookupString = string.Format(CultureInfo.InvariantCulture, RestrictedLocalizedStrings.ValriTorFormate, originalName);
-            // The lookup uses invariant culture, so the neutral resources are read whatever the
-            // current UI culture is. A missing key returns null, and the raw name is kept.
-            string localizedString = RestrictedLocalizedStrings.ResourceManager.GetString(lookupString, CultureInfo.InvariantCulture);
+            // The lookup uses the current UI culture, so the resources for that language are read.
+            // A missing key returns null, and the raw name is kept.
+            string localizedString = RestrictedLocalizedStrings.ResourceManager.GetString(lookupString, CultureInfo.CurrentUICulture);
 
             if (localizedString != null)
             {
