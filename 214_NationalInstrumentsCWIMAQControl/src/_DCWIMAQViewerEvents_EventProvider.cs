@@ -92,7 +92,7 @@ namespace NationalInstruments.CWIMAQControls
 			try
 			{
 				// Loop through the elements in the collection, looking for the object that contains this delegate.
-				int Count = m_aEventSinkHelpers.Count;
+				int Count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 				// Count is read once, before any removal. That is sound only because the loop
 				// breaks right after RemoveAt. For example, with 3 helpers and a match at index 1,
 				// the list drops to 2 and the loop stops before reading a stale index. If nothing
@@ -175,7 +175,7 @@ namespace NationalInstruments.CWIMAQControls
 			try
 			{
 				// Loop through the elements in the collection, looking for the object that contains this delegate.
-				int Count = m_aEventSinkHelpers.Count;
+				int Count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 				// This matches only on m_ImagePannedDelegate and removes the first match. When
 				// Count was 1, the connection point is released and both fields are nulled.
 				for (int Index = 0; Index < Count; Index++)
@@ -242,7 +242,7 @@ namespace NationalInstruments.CWIMAQControls
 			try
 			{
 				// Loop through the elements in the collection, looking for the object that contains this delegate.
-				int Count = m_aEventSinkHelpers.Count;
+				int Count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 				// Same lookup as remove_ImageZoomed, keyed on m_PaletteChangedDelegate. Helpers
 				// for other events are skipped because this field is null on them.
 				for (int Index = 0; Index < Count; Index++)
@@ -309,7 +309,7 @@ namespace NationalInstruments.CWIMAQControls
 			try
 			{
 				// Loop through the elements in the collection, looking for the object that contains this delegate.
-				int Count = m_aEventSinkHelpers.Count;
+				int Count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 				// Same lookup as remove_ImageZoomed, keyed on m_ToolChangedDelegate. The last
 				// removal of any event type releases the shared connection point.
 				for (int Index = 0; Index < Count; Index++)
@@ -376,7 +376,7 @@ namespace NationalInstruments.CWIMAQControls
 			try
 			{
 				// Loop through the elements in the collection, looking for the object that contains this delegate.
-				int Count = m_aEventSinkHelpers.Count;
+				int Count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 				// Same lookup as remove_ImageZoomed, keyed on m_RegionsChangedDelegate, first
 				// match only.
 				for (int Index = 0; Index < Count; Index++)
@@ -443,7 +443,7 @@ namespace NationalInstruments.CWIMAQControls
 			try
 			{
 				// Loop through the elements in the collection, looking for the object that contains this delegate.
-				int Count = m_aEventSinkHelpers.Count;
+				int Count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 				// Same lookup as remove_ImageZoomed, keyed on m_ImageMouseUpDelegate, first match
 				// only.
 				for (int Index = 0; Index < Count; Index++)
@@ -510,7 +510,7 @@ namespace NationalInstruments.CWIMAQControls
 			try
 			{
 				// Loop through the elements in the collection, looking for the object that contains this delegate.
-				int Count = m_aEventSinkHelpers.Count;
+				int Count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 				// Same lookup as remove_ImageZoomed, keyed on m_ImageMouseDownDelegate, first
 				// match only.
 				for (int Index = 0; Index < Count; Index++)
@@ -578,7 +578,7 @@ namespace NationalInstruments.CWIMAQControls
 			try
 			{
 				// Loop through the elements in the collection, looking for the object that contains this delegate.
-				int Count = m_aEventSinkHelpers.Count;
+				int Count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 				// Same lookup as remove_ImageZoomed, keyed on m_MouseUpDelegate, first match only.
 				for (int Index = 0; Index < Count; Index++)
 				{
@@ -644,7 +644,7 @@ namespace NationalInstruments.CWIMAQControls
 			try
 			{
 				// Loop through the elements in the collection, looking for the object that contains this delegate.
-				int Count = m_aEventSinkHelpers.Count;
+				int Count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 				// Same lookup as remove_ImageZoomed, keyed on m_MouseMoveDelegate, first match
 				// only.
 				for (int Index = 0; Index < Count; Index++)
@@ -710,7 +710,7 @@ namespace NationalInstruments.CWIMAQControls
 			try
 			{
 				// Loop through the elements in the collection, looking for the object that contains this delegate.
-				int Count = m_aEventSinkHelpers.Count;
+				int Count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 				// Same lookup as remove_ImageZoomed, keyed on m_KeyUpDelegate, first match only.
 				for (int Index = 0; Index < Count; Index++)
 				{
@@ -776,7 +776,7 @@ namespace NationalInstruments.CWIMAQControls
 			try
 			{
 				// Loop through the elements in the collection, looking for the object that contains this delegate.
-				int Count = m_aEventSinkHelpers.Count;
+				int Count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 				// Same lookup as remove_ImageZoomed, keyed on m_KeyPressDelegate, first match
 				// only.
 				for (int Index = 0; Index < Count; Index++)
@@ -843,7 +843,7 @@ namespace NationalInstruments.CWIMAQControls
 			try
 			{
 				// Loop through the elements in the collection, looking for the object that contains this delegate.
-				int Count = m_aEventSinkHelpers.Count;
+				int Count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 				// Same lookup as remove_ImageZoomed, keyed on m_KeyDownDelegate, first match only.
 				for (int Index = 0; Index < Count; Index++)
 				{
@@ -908,7 +908,7 @@ namespace NationalInstruments.CWIMAQControls
 			try
 			{
 				// Loop through the elements in the collection, looking for the object that contains this delegate.
-				int Count = m_aEventSinkHelpers.Count;
+				int Count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 				// Same lookup as remove_ImageZoomed, keyed on m_ClickDelegate. It is separate from
 				// m_DblClickDelegate, first match only.
 				for (int Index = 0; Index < Count; Index++)
@@ -975,7 +975,7 @@ namespace NationalInstruments.CWIMAQControls
 			try
 			{
 				// Loop through the elements in the collection, looking for the object that contains this delegate.
-				int Count = m_aEventSinkHelpers.Count;
+				int Count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 				// Same lookup as remove_ImageZoomed, keyed on m_DblClickDelegate, first match
 				// only.
 				for (int Index = 0; Index < Count; Index++)
@@ -1042,7 +1042,7 @@ namespace NationalInstruments.CWIMAQControls
 			try
 			{
 				// Loop through the elements in the collection, looking for the object that contains this delegate.
-				int Count = m_aEventSinkHelpers.Count;
+				int Count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 				// Same lookup as remove_ImageZoomed, keyed on m_ImageMouseMoveDelegate, first
 				// match only.
 				for (int Index = 0; Index < Count; Index++)
@@ -1109,7 +1109,7 @@ namespace NationalInstruments.CWIMAQControls
 			try
 			{
 				// Loop through the elements in the collection, looking for the object that contains this delegate.
-				int Count = m_aEventSinkHelpers.Count;
+				int Count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 				// Same lookup as remove_ImageZoomed, keyed on m_MouseDownDelegate, first match
 				// only.
 				for (int Index = 0; Index < Count; Index++)
