@@ -540,6 +540,7 @@ namespace NationalInstruments.HtmlControls.Design
         private void ArrayViewerLoaded(object sender, RoutedEventArgs e)
         {
             var arrayViewer = (ArrayViewer)sender;
+			arrayViewer.LogicalFocusCellVisualChanged -= OnArrayViewerLogicalFocusCellVisualChanged;
 			arrayViewer.LogicalFocusCellVisualChanged += OnArrayViewerLogicalFocusCellVisualChanged;
             // The design-time viewer draws no background image of its own.
             CommonRenderProperties.SetBackgroundImage(arrayViewer, null);
@@ -652,7 +653,7 @@ namespace NationalInstruments.HtmlControls.Design
 		/// <inheritdoc/>
 		protected override void OnBoundViewChanged(NationalInstruments.Core.PlatformVisual oldView)
 		{
-			// While this flag is set, AddChild does nothing and RemoveChild skips
+			// While this flag is set, AddChild skips PostAddedToVisualTree and RemoveChild skips
 			// PreRemovedFromVisualTree. Children that base.OnBoundViewChanged moves between views
 			// are not re-announced to the browser.
 			_boundViewChanging = true;
@@ -745,11 +746,15 @@ namespace NationalInstruments.HtmlControls.Design
 		{
 			// Children are attached only while this view model is in the visual tree.
 			// PostAddedToVisualTree runs only after base.AddChild has parented the child.
-			if (_boundViewChanging || !_isInVisualTree)
+			if (!_isInVisualTree)
 			{
 				return;
 			}
 			base.AddChild(child);
+			if (_boundViewChanging)
+			{
+				return;
+			}
 			child.PostAddedToVisualTree();
 		}
 
