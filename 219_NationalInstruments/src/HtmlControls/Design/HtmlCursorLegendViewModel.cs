@@ -292,7 +292,7 @@ namespace NationalInstruments.HtmlControls.Design
         /// <summary>
         /// The list of items to display in the legend.
         /// </summary>
-        protected override IEnumerable<UIComponentViewModel> LegendItems => ((IGraphViewModelWithCursors)Model).Cursors;
+        protected override IEnumerable<UIComponentViewModel> LegendItems => (GraphModel as IGraphViewModelWithCursors)?.Cursors ?? Enumerable.Empty<UIComponentViewModel>();
 
         /// <summary>
         /// Creates the view for the legend.
