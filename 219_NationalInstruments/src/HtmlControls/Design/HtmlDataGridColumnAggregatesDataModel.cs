@@ -198,11 +198,11 @@ namespace NationalInstruments.HtmlControls.Design
 
         private void AggregatesCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            // The first item gets index 0 by setting the field directly, so no PropertyChanged is
+            // The first item gets index 0 through CurrentElementIndex, so PropertyChanged is
             // raised for it.
             if (_currentIndex == -1 && Aggregates.Count > 0)
             {
-                _currentIndex = 0;
+                CurrentElementIndex = 0;
             }
 
             // Only moves are written to the model here, since AddAggregate and DeleteAggregate
@@ -306,7 +306,9 @@ namespace NationalInstruments.HtmlControls.Design
             // Aggregates in the model's order.
             if (_updateOnModelAggregatesChange && owner == _aggregatesModel && newComponent is HtmlDataGridColumnAggregateModel)
             {
-                Aggregates.Insert(insertedAtIndex, new HtmlDataGridColumnAggregateDataModel(this, (HtmlDataGridColumnAggregateModel)newComponent));
+                HtmlDataGridColumnAggregateDataModel info = new HtmlDataGridColumnAggregateDataModel(this, (HtmlDataGridColumnAggregateModel)newComponent);
+                Aggregates.Insert(insertedAtIndex, info);
+                info.PropertyChanged += OnAggregatePropertyChanged;
             }
         }
 
@@ -321,7 +323,16 @@ namespace NationalInstruments.HtmlControls.Design
             if (_updateOnModelAggregatesChange && owner == _aggregatesModel)
             {
                 // Matched by reference to the removed model element.
+                int index = Aggregates.FindIndex(a => (object)a.AggregateModel == oldComponent);
                 Aggregates.RemoveWhere(a => (object)a.AggregateModel == oldComponent);
+                if (index >= 0 && index < _currentIndex)
+                {
+                    CurrentElementIndex = _currentIndex - 1;
+                }
+                else if (_currentIndex >= Aggregates.Count)
+                {
+                    CurrentElementIndex = Aggregates.Count - 1;
+                }
             }
         }
 
