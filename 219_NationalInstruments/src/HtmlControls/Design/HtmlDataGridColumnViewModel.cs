@@ -336,7 +336,7 @@ namespace NationalInstruments.HtmlControls.Design
                 // The template's view must exist before its HTML is added to the page.
                 UIViewModelHelpers.EnsureViewCreated(templateViewModel);
             }
-            _templateControlViewModel.ConnectionHelper.AddToHtml();
+            _templateControlViewModel?.ConnectionHelper.AddToHtml();
         }
 
         /// <summary>
