@@ -54,7 +54,7 @@ namespace NationalInstruments.HtmlControls.Design
             {
                 LabelTitle = Res.AnalogDisplayTypeNeedleCommandName,
                 PopupMenuParent = AnalogDisplayTypeCommand,
-                UniqueId = "NI.HtmlGaugeCommands:AnalogDisplayTypeFillCommand"
+                UniqueId = "NI.HtmlGaugeCommands:AnalogDisplayTypeNeedleCommand"
             }.SetParameter(AnalogDisplayType.Needle);
             AnalogDisplayTypeNeedleCommand = analogDisplayTypeNeedleCommandInfo;
 
@@ -71,7 +71,7 @@ namespace NationalInstruments.HtmlControls.Design
             {
                 LabelTitle = Res.AnalogDisplayTypeLineCommandName,
                 PopupMenuParent = AnalogDisplayTypeCommand,
-                UniqueId = "NI.HtmlGaugeCommands:AnalogDisplayTypeFillCommand"
+                UniqueId = "NI.HtmlGaugeCommands:AnalogDisplayTypeLineCommand"
             }.SetParameter(AnalogDisplayType.Line);
             AnalogDisplayTypeLineCommand = analogDisplayTypeLineCommandInfo;
 
