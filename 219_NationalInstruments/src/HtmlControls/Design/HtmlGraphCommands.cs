@@ -234,8 +234,8 @@ namespace NationalInstruments.HtmlControls.Design
         }
 
         /// <summary>
-        /// Toggles one axis. Hidden becomes Visible, and any other state, Collapsed included,
-        /// becomes Hidden.
+        /// Toggles one axis. Visible becomes Hidden, and any other state, Collapsed included,
+        /// becomes Visible.
         /// </summary>
         private static void ShowAxis(ICommandParameter parameter, IEnumerable<IViewModel> selection,
             ICompositionHost host, DocumentEditSite site)
@@ -247,7 +247,7 @@ namespace NationalInstruments.HtmlControls.Design
             // committed if anything throws before Commit.
             using (var m = ((Element)selectedEntry.Model).TransactionManager.BeginTransaction("Show/Hide axis", TransactionPurpose.User))
             {
-                axisModel.Visibility = axisModel.Visibility == SMVisibility.Hidden ? SMVisibility.Visible : SMVisibility.Hidden;
+                axisModel.Visibility = axisModel.Visibility == SMVisibility.Visible ? SMVisibility.Hidden : SMVisibility.Visible;
                 m.Commit();
             }
             // The editor's check state is read back from the model after the commit, so it matches
@@ -670,7 +670,7 @@ namespace NationalInstruments.HtmlControls.Design
             ICompositionHost host, DocumentEditSite site)  
         {
             var valueCommand = (IValueCommandParameter)parameter;
-            var plotModel = (HtmlCartesianPlotModel)selection.First().Model;
+            var plotModel = selection.First().Model as HtmlCartesianPlotModel;
             if (plotModel != null)
             {
                 // Writing Value here is how the displayed state follows the model before the user
@@ -706,7 +706,7 @@ namespace NationalInstruments.HtmlControls.Design
             ICompositionHost host, DocumentEditSite site)
         {
             var valueCommand = (IValueCommandParameter)parameter;
-            var plotModel = (HtmlCartesianPlotModel)selection.First().Model;
+            var plotModel = selection.First().Model as HtmlCartesianPlotModel;
             if (plotModel != null)
             {
                 valueCommand.Value = plotModel.HoverFormat;
