@@ -265,6 +265,7 @@ namespace NationalInstruments.HtmlControls.Design
             // The owning plot calls this before its own helper detaches, so the renderer leaves
             // the browser first.
             _connectionHelper.PreRemovedFromVisualTree();
+            _isInVisualTree = false;
         }
     }
 }
