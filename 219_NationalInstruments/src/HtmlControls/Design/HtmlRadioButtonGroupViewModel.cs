@@ -458,11 +458,11 @@ namespace NationalInstruments.HtmlControls.Design
 
         /// <summary>
         /// Only grows the model, never shrinks it. A NaN width or height counts as below the
-        /// minimum. The size comes from base.MinimumSize.
+        /// minimum. The size comes from MinimumSize.
         /// </summary>
         protected void EnsureModelBoundsExceedMinimumSize()
         {
-            var size = base.MinimumSize;
+            var size = MinimumSize;
             var view = ProxiedElement as Control;
             if (double.IsNaN(Model.Width)
                 || Model.Width < size.Width
