@@ -332,9 +332,9 @@ namespace NationalInstruments.HtmlControls.Design
             float canvasBorderThickness = 1;
             bounds.X += canvasBorderThickness;
             bounds.Y += canvasBorderThickness;
-            // The clamp at zero applies before the border is taken off.
-            bounds.Width = Math.Max(0, width) - canvasBorderThickness * 2;
-            bounds.Height = Math.Max(0, height) - canvasBorderThickness * 2;
+            // The clamp at zero applies after the border is taken off.
+            bounds.Width = Math.Max(0, width - canvasBorderThickness * 2);
+            bounds.Height = Math.Max(0, height - canvasBorderThickness * 2);
             return bounds;
         }
 
@@ -367,7 +367,7 @@ namespace NationalInstruments.HtmlControls.Design
         }
 
         /// <summary>
-        /// When this control is not in the visual tree, the child is not added here at all.
+        /// When this control is not in the visual tree, only the base add runs.
         /// </summary>
         public override void AddChild(IViewElementViewModel child)
         {
@@ -391,6 +391,10 @@ namespace NationalInstruments.HtmlControls.Design
                 // Runs after the base add so that Tabs and ChildViewModels already include the new
                 // child.
                 AddChildHtml(child);
+            }
+            else
+            {
+                base.AddChild(child);
             }
         }
 
