@@ -44,8 +44,9 @@ namespace NationalInstruments.HtmlVI.Design
             {
                 var buttonEventArgs = e as MouseButtonEventArgs;
                 // Right-button input is never forwarded. A right press, or any event while the
-                // right button is held, returns false so the caller's base handlers run instead.
-                if (buttonEventArgs?.ChangedButton == MouseButton.Right || e.RightButton == MouseButtonState.Pressed)
+                // right button is held other than a button release, returns false so the caller's
+                // base handlers run instead.
+                if (buttonEventArgs?.ChangedButton == MouseButton.Right || (e.RightButton == MouseButtonState.Pressed && buttonEventArgs?.ButtonState != MouseButtonState.Released))
                 {
                     return false;
                 }
@@ -104,6 +105,7 @@ namespace NationalInstruments.HtmlVI.Design
         public void SetWebBrowser(WellaVan browser)
         {
             _helper.Browser = browser;
+            SetBinding(CursorProperty, new Binding() { Source = browser, Path = new PropertyPath(CursorProperty) });
         }
 
         /// <inheritdoc />
