@@ -358,7 +358,7 @@ namespace NationalInstruments.VI.SourceModel
                 switchModel.Width = 72;
                 switchModel.Height = 24;
                 switchModel.MinWidth = 36;
-                switchModel.MinHeight = 26;
+                switchModel.MinHeight = 12;
             }  
         }
 
