@@ -13,14 +13,20 @@ namespace NationalInstruments.VI.SourceModel
             // One context with the internal-property hint is shared by both generated properties.
             var context = new HtmlGenerationContext(HtmlGenerationHints.FlaggedAsInternalProperty);
             Json.JsonObject indexValue;
-            HtmlGenerator.TryGeneratePropertyJson(columnModel, LVDataGridColumnModel.IndexSymbol, context, out indexValue);
+            if (!HtmlGenerator.TryGeneratePropertyJson(columnModel, LVDataGridColumnModel.IndexSymbol, context, out indexValue))
+            {
+                indexValue = new Json.JsonObject();
+            }
 
             Json.JsonObject fieldNameValue;
-            HtmlGenerator.TryGeneratePropertyJson(columnModel, "fieldName", null, context, out fieldNameValue);
+            bool hasFieldName = HtmlGenerator.TryGeneratePropertyJson(columnModel, "fieldName", null, context, out fieldNameValue);
 
             // The returned object holds both the index and the fieldName properties, merged into
             // the index JSON.
-            indexValue.AddRange(fieldNameValue);
+            if (hasFieldName)
+            {
+                indexValue.AddRange(fieldNameValue);
+            }
             return indexValue;
         }
 
