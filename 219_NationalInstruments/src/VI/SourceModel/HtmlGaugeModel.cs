@@ -42,7 +42,7 @@ namespace NationalInstruments.VI.SourceModel
     /// The analog display type property
     /// </summary>
     public static readonly PropertySymbol AnalogDisplayTypeSymbol =
-      UIModel.ExposePropertySymbol<HtmlGaugeModel>(AnalogDisplayTypeName, AnalogDisplayType.Fill);
+      UIModel.ExposePropertySymbol<HtmlGaugeModel>(AnalogDisplayTypeName, AnalogDisplayType.Needle);
 
     /// <summary>
     /// The visible symbol
