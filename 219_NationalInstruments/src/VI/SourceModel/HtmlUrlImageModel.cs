@@ -181,9 +181,9 @@ namespace NationalInstruments.VI.SourceModel
       switch (identifier.Name)
       {
         case SourceName:
-          return null;
+          return string.Empty;
         case AlternateName:
-          return null;
+          return string.Empty;
         case StretchName:
           return SMStretch.Uniform;
         default:
