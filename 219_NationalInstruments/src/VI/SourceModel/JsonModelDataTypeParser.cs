@@ -542,7 +542,7 @@ namespace NationalInstruments.VI.SourceModel
 			{
 				var maxDimensionSize = 0L;
 				var jsonArray = (JsonArray) value;
-				rankSizes[dimension] = jsonArray.Count;
+				rankSizes[dimension] = Math.Max(rankSizes[dimension], jsonArray.Count);
 				// Nesting is decided from the first element only, and each deeper size is the
 				// maximum over all sub-arrays. For example, [[1,2,3],[4]] gives sizes {2, 3}. An
 				// empty array leaves its dimension and every deeper one at 0.
