@@ -47,11 +47,11 @@ namespace NationalInstruments.Controls.Internal
                 return;
             }
 
-            // Toggles only when the release lands on the control; a latching button also needs
-            // IsPressed, so dragging off before release cancels the click.
-            if (ancestor && _target.ClickMode == ClickMode.Release)
+            // A momentary button always toggles back; a latching button toggles only when the release
+            // lands on the control and IsPressed, so dragging off before release cancels the click.
+            if (_target.ClickMode == ClickMode.Release)
             {
-                if (_target.IsMomentary || _target.IsPressed)
+                if (_target.IsMomentary || (ancestor && _target.IsPressed))
                 {
                     _target.ToggleValue();
                 }
