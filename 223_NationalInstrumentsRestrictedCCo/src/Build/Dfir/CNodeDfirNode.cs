@@ -155,9 +155,10 @@ namespace NationalInstruments.Restricted.CCode.Build.Dfir
             // Report an error message if this node is not on a Windows target.
             if (!IsOnWindowsTarget(DfirRoot))
             {
-                // Analysis does not stop on a non-Windows target; the dependency call below is
-                // still scripted.
+                // Analysis stops on a non-Windows target; the dependency call below is not
+                // scripted.
                 DfirMessageHelper.SetDfirMessage(this, TargetRestrictionSpecificUserMessages.UnsupportedNode);
+                return;
             }
 
             // Each time analysis completes, this adds a frame to the root block diagram and places
@@ -205,7 +206,7 @@ namespace NationalInstruments.Restricted.CCode.Build.Dfir
         protected override bool VariableNameConflicts(string name)
         {
             // A variable name that matches a macro in the parsed code is reported as a conflict.
-            return Analyzer.IsMacroName(name);
+            return Analyzer != null && Analyzer.IsMacroName(name);
         }
 
         /// <inheritdoc/>
