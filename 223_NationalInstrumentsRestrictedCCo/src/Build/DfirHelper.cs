@@ -317,7 +317,7 @@ namespace NationalInstruments.Restricted.CCode.Build
             ForLoop loopManager = ForLoop.Create(diagram);
             // The outer side is the string array from the call chain, and the inner side is one
             // element per iteration.
-            Tunnel callInfo = loopManager.CreateTunnel(Direction.Input, TunnelMode.LastValue, PFTypes.StringArray1D, PFTypes.String);
+            Tunnel callInfo = loopManager.CreateTunnel(Direction.Input, TunnelMode.AutoIndexing, PFTypes.StringArray1D, PFTypes.String);
             // The shift register starts from errorSource and carries the growing string between
             // iterations.
             LeftShiftRegister stringAccumulate = loopManager.CreateShiftRegister(PFTypes.String, 1);
