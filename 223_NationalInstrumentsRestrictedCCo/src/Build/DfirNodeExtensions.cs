@@ -180,9 +180,9 @@ namespace NationalInstruments.Restricted.CCode.Build
             {
                 // foreach element in a string array, split out \0 endo of string
                 ForLoop forLoop = ForLoop.Create(diagram);
-                Tunnel inTunnel = forLoop.CreateTunnel(Direction.Input, TunnelMode.LastValue, PFTypes.StringArray1D, PFTypes.String);
+                Tunnel inTunnel = forLoop.CreateTunnel(Direction.Input, TunnelMode.AutoIndexing, PFTypes.StringArray1D, PFTypes.String);
                 // The output tunnel collects each truncated element back into a 1D string array.
-                Tunnel outTunnel = forLoop.CreateTunnel(Direction.Output, TunnelMode.LastValue, PFTypes.StringArray1D, PFTypes.String);
+                Tunnel outTunnel = forLoop.CreateTunnel(Direction.Output, TunnelMode.AutoIndexing, PFTypes.StringArray1D, PFTypes.String);
 
                 WiringHelpers.WireTogether(
                     clnOutputTerminal,
