@@ -196,7 +196,7 @@ namespace NationalInstruments.Restricted.CCode.Conversion
 
             var parseResult = await builder.ParseAsync(new NationalInstruments.Compiler.CompileCancellationToken());
 
-            foreach (string function in GetFunctions(parseResult))
+            foreach (string function in GetFunctions(parseResult).OrderBy(f => _functionsNeedingMutation.ContainsKey(Mutate(f))))
             {
                 var name = function;
                 // The name is updated by ref, so the support and behavior checks see the renamed
@@ -312,7 +312,7 @@ namespace NationalInstruments.Restricted.CCode.Conversion
             var intFunctions = Regex.Matches(s, @"\bint\b" + @"\s*\(").OfType<Match>()
                                 .Select(m => m.Groups[0].Value)
                                 .Distinct();
-            s = intFunctions.Aggregate(s, (current, match) => current.Replace(match, @"nint("));
+            s = intFunctions.Aggregate(s, (current, match) => Regex.Replace(current, @"\b" + Regex.Escape(match), @"nint("));
         }
 
         protected void SeekAndWarnStarStarFunction(string s)
