@@ -402,6 +402,10 @@ namespace NationalInstruments.Restricted.CCode.Debugging
                 }
 
                 IThread activeThread = suspension.ActiveThread;
+                if (activeThread == null)
+                {
+                    return null;
+                }
                 
                 return Threads.First(t => t.Id == activeThread.ThreadId);
             }
@@ -495,7 +499,12 @@ namespace NationalInstruments.Restricted.CCode.Debugging
         private void OnSessionsHaveChanged()
         {
             _sessions.Clear();
-            foreach (var suspension in Suspensions)
+            List<Suspension> suspensions;
+            lock (_suspensions)
+            {
+                suspensions = Suspensions.ToList();
+            }
+            foreach (var suspension in suspensions)
             {
                 string s = string.Empty;
                 // The number shown is the suspension id or, for a function call, the connection's
