@@ -90,10 +90,10 @@ namespace NationalInstruments.Restricted.CCode.Debugging
                 project = Project.GetProject(element);
             }
 
-            // A default project is never asked for an existing manager. Each call then creates a
-            // new manager and stores it on that project. A null element gives a manager that has
+            // A project is asked for an existing manager first. A new manager is created and
+            // stored only when none exists. A null element gives a manager that has
             // no project and is not stored.
-            if (project != null && !project.IsDefault)
+            if (project != null)
             {
                 expressionmanager = project.GetUserSetting(ElementName) as CExpressionManager;
             }
