@@ -184,7 +184,7 @@ namespace NationalInstruments.Restricted.CCode.Debugging
         /// </summary>
         public int MaxValueLength
         {
-            get { return CExpression.MaxValueLength; }
+            get { return CExpression == null ? 0 : CExpression.MaxValueLength; }
         }
 
         /// <summary>
@@ -242,7 +242,11 @@ namespace NationalInstruments.Restricted.CCode.Debugging
                 return;
             }
 
-            GetExpressionManager().TryChangeExpressionValue(CExpression, value);
+            CExpressionManager expressionManager = GetExpressionManager();
+            if (expressionManager != null)
+            {
+                expressionManager.TryChangeExpressionValue(CExpression, value);
+            }
         }
 
         /// <summary>
@@ -257,7 +261,7 @@ namespace NationalInstruments.Restricted.CCode.Debugging
                 return;
             }
 
-            GetExpressionManager().TryChangeExpressionText(CExpression, text);
+            GetExpressionManager()?.TryChangeExpressionText(CExpression, text);
         }
         
         /// <summary>
