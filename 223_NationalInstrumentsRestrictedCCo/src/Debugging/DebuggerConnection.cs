@@ -102,6 +102,8 @@ namespace NationalInstruments.Restricted.CCode.Debugging
 
         private bool _disposed;
 
+        private bool _countedOnTarget;
+
         private const int MaxConnections = 20000;
 
         private const int InvalidSessionId = 0;
@@ -187,11 +189,22 @@ namespace NationalInstruments.Restricted.CCode.Debugging
         {
             var callback = new Tuple<Func<DebuggerMessage, bool>, Func<DebuggerMessage, bool>>(canExecute, execute);
             // The callback sees only the messages dispatched while this command is pending.
-            _callbacks.Add(callback);
+            lock (_callbacks)
+            {
+                _callbacks.Add(callback);
+            }
 
-            SendAndWaitForResponseUnchecked(command, _waitForResponseTimeout);
-
-            _callbacks.Remove(callback);
+            try
+            {
+                SendAndWaitForResponseUnchecked(command, _waitForResponseTimeout);
+            }
+            finally
+            {
+                lock (_callbacks)
+                {
+                    _callbacks.Remove(callback);
+                }
+            }
 
             return true;
         }
@@ -224,13 +237,17 @@ namespace NationalInstruments.Restricted.CCode.Debugging
                 throw new InvalidOperationException("Exceeded maximum debugger connection count.");
             }
 
-            _executionToSessionId[_executable] = SessionId;
+            lock (_executionToSessionId)
+            {
+                _executionToSessionId[_executable] = SessionId;
+            }
 
             if (callback != null)
             {
                 lock (_sessionIdDelegatesLock)
                 {
                     var target = _executable.ExecutionTarget;
+                    _countedOnTarget = true;
                     // The first connection on a target registers its callback natively. Later
                     // connections on the same target only raise the count, and the first
                     // connection's callback keeps serving all of them.
@@ -278,7 +295,12 @@ namespace NationalInstruments.Restricted.CCode.Debugging
         private void OnMessageReceived(DebuggerMessage msg)
         {
             var handled = false;
-            foreach (var callback in _callbacks)
+            Tuple<Func<DebuggerMessage, bool>, Func<DebuggerMessage, bool>>[] callbacks;
+            lock (_callbacks)
+            {
+                callbacks = _callbacks.ToArray();
+            }
+            foreach (var callback in callbacks)
             {
                 // evaluate the msg with callback condition
                 if (callback.Item1(msg))
@@ -491,6 +513,11 @@ namespace NationalInstruments.Restricted.CCode.Debugging
                 // raised NIErrorException.
                 return -1;
             }
+            catch (KeyNotFoundException)
+            {
+                // The executable running on this thread has no debugger connection.
+                return -1;
+            }
         }
 
         internal static int SessionIdForCurrentThread(ITopLevelExecutable executable)
@@ -502,7 +529,10 @@ namespace NationalInstruments.Restricted.CCode.Debugging
 
             // The executable must have a live connection. The dictionary indexer throws for an
             // executable that is not mapped.
-            return _executionToSessionId[executable];
+            lock (_executionToSessionId)
+            {
+                return _executionToSessionId[executable];
+            }
         }
 
         /// <summary>
@@ -573,6 +603,7 @@ namespace NationalInstruments.Restricted.CCode.Debugging
             catch (TimeoutException)
             {
                 Log.ReportErrorInternal(1438322728, @"Debugger didn't reply to ""exit"" command.");
+                _messages.Add(new DispatchMessage(){ Kind = DispatchMessage.MessageKind.EndTask});
             }
             finally
             {
@@ -595,7 +626,7 @@ namespace NationalInstruments.Restricted.CCode.Debugging
 
                         Log.Assert(294380364, GlobalTestingState.IsInTestCode || target != null, "Executable should have execution target");
 
-                        if (target != null)
+                        if (target != null && _countedOnTarget)
                         {
                             _executionTargetRefCounts[target] -= 1;
 
@@ -613,7 +644,10 @@ namespace NationalInstruments.Restricted.CCode.Debugging
                             }
                         }
 
-                        _executionToSessionId.Remove(_executable);
+                        lock (_executionToSessionId)
+                        {
+                            _executionToSessionId.Remove(_executable);
+                        }
                         _executable = null;
                     }
                 }
