@@ -574,7 +574,7 @@ namespace NationalInstruments.HtmlVI.SourceModel
             }
 
             var oldEdgeVerticalPoint = new SMPoint(xCoordinate, newParentModelBounds.Top);
-            var newEdgeVerticalPoint = new SMPoint(oldEdgeVerticalPoint.X, newParentModel.Height);
+            var newEdgeVerticalPoint = new SMPoint(oldEdgeVerticalPoint.X, newParentModelBounds.Bottom);
             return new LayoutInsertionEdge((IViewElement)newParent, oldEdgeVerticalPoint, newEdgeVerticalPoint);
         }
 
