@@ -133,8 +133,8 @@ namespace NationalInstruments.MeasurementStudio.AssistantFramework.CodeGeneratio
             
                 foreach (object o in array)
                 {
-                    // A null element throws NullReferenceException from ToString.
-                    argumentsString.AppendFormat(ArrayFormat, o.ToString());
+                    // Elements are converted with the invariant culture, so 1.5 never becomes "1,5".
+                    argumentsString.AppendFormat(ArrayFormat, Convert.ToString(o, CultureInfo.InvariantCulture));
                     removeFinalComma = true;
                 }
 
