@@ -92,8 +92,9 @@ namespace NationalInstruments.MeasurementStudio.AssistantFramework
             ParameterCheck.ValidateNotEmpty(name, "name");
             name = MakeAlphaNumeric(name);
 
-            // MakeAlphaNumeric may strip every character, so indexing [0] throws on a name made
-            // only of symbols, for example "--".
+            // MakeAlphaNumeric may strip every character, for example from "--"; such a name is
+            // rejected here.
+            ParameterCheck.ValidateNotEmpty(name, "name");
             var firstLetter = name[0];
             if (char.IsLower(firstLetter))
             {
