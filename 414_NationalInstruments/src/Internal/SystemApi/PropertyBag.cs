@@ -408,7 +408,7 @@ namespace NationalInstruments.Internal.SystemApi
                         {
                             CopyPropertyFromBag(bag, tag, changedThere.Contains(tag));
                         }
-                        catch (FormatException)
+                        catch (Exception ex) when (ex is FormatException || ex is InvalidOperationException)
                         {
                             // A value this version can't read (a new property) is skipped.
                         }
@@ -487,7 +487,7 @@ namespace NationalInstruments.Internal.SystemApi
 
                 foreach (AttributeTag tag in ChangedTags)
                 {
-                    if (force || !changedThere.Contains(tag))
+                    if ((force || !changedThere.Contains(tag)) && ContainsProperty(tag))
                         CopyPropertyToBag(nisysBag, tag, GetProperty(tag));
                 }
 
