@@ -53,7 +53,7 @@ namespace NationalInstruments.LicenseManagement.UI.Views
             if (_partTitleBar != null)
                 _partTitleBar.MouseDown -= TitleBar_MouseDown;
 
-            _partTitleBar = GetTemplateChild(PartTitleBar) as DockPanel;
+            _partTitleBar = GetTemplateChild(PartTitleBar) as Panel;
             if (_partTitleBar != null)
                 _partTitleBar.MouseDown += TitleBar_MouseDown;
         }
