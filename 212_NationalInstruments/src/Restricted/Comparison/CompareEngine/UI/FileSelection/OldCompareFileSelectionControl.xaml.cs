@@ -81,9 +81,15 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.UI.FileSelecti
 
         private void OnSelectedComplete(IEnumerable<FileStreamInfo> fileInfos, Exception errorInfo)
         {
-            // Only the first chosen file is used. An empty selection does nothing, and errorInfo
-            // is not read.
-            var info = fileInfos.FirstOrDefault();
+            // Only the first chosen file is used. An empty or cancelled selection does nothing,
+            // and a failed prompt is reported.
+            if (errorInfo != null)
+            {
+                CompareErrorHandlingUtility.HandleOpenFileError(string.Empty, null, null, _host, _compareDocument.Arguments, false, errorInfo);
+                return;
+            }
+
+            var info = fileInfos?.FirstOrDefault();
             if (info != null)
             {
                 // The open is started without being awaited.
