@@ -437,9 +437,7 @@ namespace NationalInstruments.PanelCommon.SourceModel
             }
 
             var topInsertionPoint = new SMPoint(xPos, bounds.Top);
-            // The end Y is the sibling's height rather than its bottom edge, so the line's length
-            // relies on bounds whose top is 0.
-            var bottomInsertionPoint = new SMPoint(topInsertionPoint.X, sibling.Height);
+            var bottomInsertionPoint = new SMPoint(topInsertionPoint.X, bounds.Bottom);
 
             return new LayoutInsertionEdge((IViewElement)newParent, topInsertionPoint, bottomInsertionPoint);
         }
