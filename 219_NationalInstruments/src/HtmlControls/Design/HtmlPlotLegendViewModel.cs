@@ -293,7 +293,7 @@ namespace NationalInstruments.HtmlControls.Design
         /// <summary>
         /// The list of items to display in the legend.
         /// </summary>
-        protected override IEnumerable<UIComponentViewModel> LegendItems => ((IGraphViewModelWithPlots)Model).Plots;
+        protected override IEnumerable<UIComponentViewModel> LegendItems => (GraphModel as IGraphViewModelWithPlots)?.Plots ?? Enumerable.Empty<UIComponentViewModel>();
 
         /// <summary>
         /// Creates the view for the legend.
