@@ -239,8 +239,7 @@ namespace NationalInstruments.HtmlControls.Design
 		{
 			get
 			{
-				// The model must implement IGraphViewModelWithAxes, or this cast throws.
-				return ((IGraphViewModelWithAxes)this.Model).Axes;
+				return (GraphModel as IGraphViewModelWithAxes)?.Axes ?? Enumerable.Empty<UIComponentViewModel>();
 			}
 		}
 
