@@ -509,16 +509,16 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
 
         #region Mouse events from EditPanelGrid
         /// <summary>
-        /// Precedence makes this a right-button press or release, or any event while the right
-        /// button is held, including moves. Those events stay with the editor and never reach the
-        /// page.
+        /// Precedence makes this a right-button press or release, or any event other than a button
+        /// release while the right button is held, including moves. Those events stay with the
+        /// editor and never reach the page.
         /// </summary>
         private void ForwardMouseEventToDesignBrowser(MouseEventArgs e)
         {
             var buttonEventArgs = e as MouseButtonEventArgs;
 
             if (buttonEventArgs != null && buttonEventArgs.ChangedButton == MouseButton.Right ||
-               (e.RightButton == MouseButtonState.Pressed))
+               (e.RightButton == MouseButtonState.Pressed && buttonEventArgs?.ButtonState != MouseButtonState.Released))
             {
                 return;
             }
