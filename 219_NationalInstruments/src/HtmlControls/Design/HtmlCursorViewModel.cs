@@ -240,6 +240,7 @@ namespace NationalInstruments.HtmlControls.Design
 		public void PreRemovedFromVisualTree()
 		{
 			_connectionHelper.PreRemovedFromVisualTree();
+			_isInVisualTree = false;
 		}
 		
 		/// <inheritdoc/>
