@@ -366,8 +366,9 @@ namespace NationalInstruments.HtmlControls.Design
         /// <inheritdoc cref="IHtmlViewModel.PreRemovedFromVisualTree"/>
         public void PreRemovedFromVisualTree()
         {
-            // Detaches this axis from the HTML. The in-tree flag is left unchanged.
+            // Detaches this axis from the HTML and clears the in-tree flag.
             _connectionHelper.PreRemovedFromVisualTree();
+            _isInVisualTree = false;
         }
     }
 }
