@@ -301,6 +301,7 @@ namespace NationalInstruments.HtmlControls.Design
             // The renderer is detached before the plot's own helper.
             _renderer?.PreRemovedFromVisualTree();
             _connectionHelper.PreRemovedFromVisualTree();
+            _isInVisualTree = false;
         }
 
         /// <inheritdoc />
