@@ -254,6 +254,7 @@ namespace NationalInstruments.HtmlControls.Design
 		public void PreRemovedFromVisualTree()
 		{
 			_connectionHelper.PreRemovedFromVisualTree();
+			_isInVisualTree = false;
 		}
 
 	}
