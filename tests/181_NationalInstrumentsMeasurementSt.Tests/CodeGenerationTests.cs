@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using System.Web;
 using System.Web.UI;
 using Xunit;
@@ -175,7 +177,7 @@ namespace NationalInstruments.MeasurementStudio.AssistantFramework.CodeGeneratio
                     recipe.AddOutputParameter("ReadData", "double*", "data", VariableParameterFormat.Reference);
                 });
 
-                Assert.Contains("  Task task = null;\n", code);
+                Assert.Contains("  Task task = NULL;\n", code);
                 Assert.Contains("  CreateTask(task, sampleRate, _T(\"Dev1/ai0\"));\n", code);
                 Assert.Contains("ReadData (Task& taskHandle, double*& data)\n", code);
             }
@@ -204,6 +206,41 @@ namespace NationalInstruments.MeasurementStudio.AssistantFramework.CodeGeneratio
                     "ReadData(out double[] samples)\n" +
                     "ReadData(out double[] samples)\n",
                     code);
+            }
+        }
+
+        [Fact]
+        public void ANumberedNameIsNotGivenAgainToAParameterOfThatName()
+        {
+            using (NativeRecipe native = new NativeRecipe()
+                .AddTemplate("read data", new object[0][], new object[0][])
+                .AddTemplate("read_data", new object[0][], new object[0][])
+                .AddTemplate("read more", new object[0][], new object[0][]))
+            {
+                string code = TemplatePage.Generate(native, r => new CSharpTemplateParameterFormatter(r.InsertTabs, r.TabSize), recipe =>
+                {
+                    recipe.AddOutputParameter("ReadData", "double[]", "samples");
+                    recipe.AddOutputParameter("ReadMore", "double[]", "samples2");
+                });
+
+                Assert.Contains("  double[] samples2;\n  double[] samples22;\n", code);
+            }
+        }
+
+        [Fact]
+        public void NumbersAreWrittenWithAPointOnACommaLocale()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal("1.5, 2", new CSharpTemplateParameterFormatter(false, 2).GenerateArray(new[] { 1.5, 2.0 }));
+                Assert.Equal("1.5", new VisualBasicTemplateParameterFormatter(false, 2).FormatParameterValue(1.5));
+                Assert.Contains("data[0] = 1.5;", new CppTemplateParameterFormatter(false, 2).GenerateArray("double", "data", new[] { 1.5 }, 0));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
             }
         }
 

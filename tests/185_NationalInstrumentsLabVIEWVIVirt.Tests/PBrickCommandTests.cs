@@ -48,6 +48,7 @@ namespace NationalInstruments.LabVIEW.VI.VirtualMachine.Runtime.Tests
                 Tuple.Create(Written(w => w.WriteIntArgument(5, ArgType.GlobalOffset)), ArgType.Integer, new byte[] { 0x65 }, "G[5]"),
                 Tuple.Create(Written(w => w.WriteIntArgument(100, ArgType.LocalOffset)), ArgType.Integer, new byte[] { 0xC1, 100 }, "L[100]"),
                 Tuple.Create(Written(w => w.WriteIntArgument(3, ArgType.GlobalOffset, true)), ArgType.Integer, new byte[] { 0xF1, 3 }, "G[3]"),
+                Tuple.Create(Written(w => w.WriteIntArgument(-100, ArgType.Integer)), ArgType.Integer, new byte[] { 0x81, 0x9C }, "-100"),
                 Tuple.Create(Written(w => w.WriteIntArgument(1000, ArgType.Integer)), ArgType.Integer, new byte[] { 0x82, 0xE8, 0x03 }, "1000"),
                 Tuple.Create(Written(w => w.WriteIntArgument(100000, ArgType.Integer)), ArgType.Integer, new byte[] { 0x83, 0xA0, 0x86, 0x01, 0x00 }, "100000"),
                 Tuple.Create(Written(w => w.WriteIntArgument(7, ArgType.Integer)), ArgType.MemoryCommand, new byte[] { 0x07 }, "Copy"),

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
 using NationalInstruments.LabVIEW.CoreRuntime;
@@ -20,6 +21,7 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Tests
     public class CLRBackEndTests
     {
         private static readonly IDataType Int32Type = BuiltinDataType.FromType(typeof(int));
+        private static readonly IDataType Int64Type = BuiltinDataType.FromType(typeof(long));
         private static readonly IDataType StringType = BuiltinDataType.FromType(typeof(string));
         private static readonly IDataType BooleanType = BuiltinDataType.FromType(typeof(bool));
         private static readonly IDataType ErrorType = BuiltinDataType.FromType(typeof(Error));
@@ -249,6 +251,82 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Tests
             Assert.Equal(DateTime.Now.ToString("d", CultureInfo.CurrentCulture), arguments[0]);
             DateTime shown = DateTime.ParseExact((string)arguments[1], "T", CultureInfo.CurrentCulture);
             Assert.True(System.Math.Abs((DateTime.Now.TimeOfDay - shown.TimeOfDay).TotalMinutes) < 1);
+        }
+
+        /// <summary>
+        /// Compiles a VI that feeds its inputs, in order, to the node's first input terminals (the rest stay unwired)
+        /// and its outputs from the node's output terminals that are wired (the first is the return terminal), then calls it.
+        /// </summary>
+        private static object[] RunNode(Func<Glob, int, Node> create, IDataType[] inputTypes, IDataType[] outputTypes, bool[] wired, params object[] inputs)
+        {
+            var test = new TestVI("Node" + ++_formatVIs);
+            var reads = new Terminal[inputs.Length];
+            for (int i = 0; i < inputs.Length; i++)
+            {
+                reads[i] = test.Read(test.Input("in" + i, inputTypes[i]), inputTypes[i]);
+            }
+            var outputItems = new DataItem[outputTypes.Length];
+            for (int i = 0; i < outputTypes.Length; i++)
+            {
+                outputItems[i] = wired[i] ? test.Output("out" + i, outputTypes[i]) : null;
+            }
+            Node node = create(test.Glob, test.NextId());
+            for (int i = 0; i < inputTypes.Length; i++)
+            {
+                Terminal input = node.CreateInputTerminal(inputTypes[i]);
+                if (i < inputs.Length)
+                {
+                    input.ConnectTerminalAsInput(reads[i]);
+                }
+            }
+            for (int i = 0; i < outputTypes.Length; i++)
+            {
+                Terminal output = i == 0 ? node.CreateReturnTerminal(outputTypes[i]) : node.CreateOutputTerminal(outputTypes[i]);
+                if (wired[i])
+                {
+                    test.Write(outputItems[i], output, outputTypes[i]);
+                }
+            }
+            var arguments = new object[inputs.Length + wired.Count(isWired => isWired)];
+            inputs.CopyTo(arguments, 0);
+            test.Compile().Invoke(null, arguments);
+            return arguments;
+        }
+
+        private static readonly bool[] Both = { true, true };
+
+        [Fact]
+        public void QuotientAndRemainderVI_GivesQuotientZeroForDivisorZero_AndFloorsInt64()
+        {
+            var ints = new[] { Int32Type, Int32Type };
+            Assert.Equal(new object[] { -7, 0, -7, 0 }, RunNode((glob, id) => new QuotientAndRemainder(glob, id), ints, ints, Both, -7, 0));
+            var longs = new[] { Int64Type, Int64Type };
+            Assert.Equal(new object[] { -7L, 2L, 1L, -4L }, RunNode((glob, id) => new QuotientAndRemainder(glob, id), longs, longs, Both, -7L, 2L));
+        }
+
+        [Fact]
+        public void RotateRightWithCarryVI_ShiftsANegativeByteWithItsOwnWidth()
+        {
+            IDataType sbyteType = BuiltinDataType.FromType(typeof(sbyte));
+            var types = new[] { BooleanType, sbyteType };
+            Assert.Equal(new object[] { false, (sbyte)-2, false, (sbyte)127 }, RunNode((glob, id) => new RotateRightWithCarry(glob, id), types, types, Both, false, (sbyte)-2));
+        }
+
+        [Fact]
+        public void IsEqualVI_ScalarAgainstAnArrayOfThatValue_IsEqual()
+        {
+            IDataType arrayType = BuiltinDataType.FromType(typeof(int[]));
+            var arguments = RunNode((glob, id) => new IsEqual(glob, id), new[] { Int32Type, arrayType }, new[] { BooleanType }, new[] { true }, 5, new[] { 5, 5 });
+            Assert.Equal(true, arguments[2]);
+        }
+
+        [Fact]
+        public void DeleteFromArrayVI_LengthPastTheEndWithNoIndex_DeletesEverything()
+        {
+            IDataType arrayType = BuiltinDataType.FromType(typeof(int[]));
+            var arguments = RunNode((glob, id) => new DeleteFromArray(glob, id), new[] { arrayType, Int32Type, Int32Type }, new[] { arrayType, arrayType }, new[] { true, false }, new[] { 1, 2, 3 }, 5);
+            // The whole array goes, and an empty array is null here, as when exactly its length is deleted.
+            Assert.Null(arguments[2]);
         }
 
         [Fact]

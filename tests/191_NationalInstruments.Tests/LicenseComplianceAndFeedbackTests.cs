@@ -100,5 +100,22 @@ namespace NationalInstruments.UsageDataLogging.Tests
             // The temporary folder is removed after the upload.
             Assert.False(Directory.Exists(Path.Combine(Path.GetTempPath(), "NIFeedbackTemp")));
         }
+
+        [Fact]
+        public void UploadFeedback_TwoAttachmentsWithOneFileName_FailsToTheCaller_AndLeavesNoCopies()
+        {
+            var directory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "udc-feedback-" + Guid.NewGuid().ToString("N"))).FullName;
+            var first = Path.Combine(directory, "log.txt");
+            var second = Path.Combine(Directory.CreateDirectory(Path.Combine(directory, "other")).FullName, "log.txt");
+            File.WriteAllText(first, "first");
+            File.WriteAllText(second, "second");
+            var uploader = new FeedbackUploader();
+            uploader.Initialize("TestClient");
+
+            Assert.Throws<IOException>(() => uploader.UploadFeedback(new Dictionary<string, string> { { "Comment", "Twice" } }, new[] { first, second }));
+
+            Assert.Empty(_collection.Uploads);
+            Assert.False(Directory.Exists(Path.Combine(Path.GetTempPath(), "NIFeedbackTemp")));
+        }
     }
 }

@@ -115,5 +115,18 @@ namespace NationalInstruments.UserAccount.ClientAdapter.Tests
             // A link without an address is dropped.
             Assert.False(info.ContainsKey("unused"));
         }
+
+        [Fact]
+        public void AnEmptySupportFlagIsSkippedAndTheLinksAreStillRead()
+        {
+            _answers["/empty/en/support_status/me.xml"] =
+                "<supportStatus><hasSupport/><Link><rel>support_main</rel><href>https://support.test/main</href></Link></supportStatus>";
+
+            var info = WebResourceSupport.GetSupportStatusFromAccessToken(Endpoint + "/empty", "token3", "key", out int? errorCode);
+
+            Assert.Null(errorCode);
+            Assert.False(info.ContainsKey(WebResourceFields.HasSupport));
+            Assert.Equal("https://support.test/main", info[WebResourceFields.SupportMain]);
+        }
     }
 }

@@ -33,6 +33,15 @@ namespace NationalInstruments.X3.Plugins.SoundEditor.Tests
         }
 
         [Fact]
+        public void A32BitMonoWaveFileLoadsItsSamplesOnTheWaveformsUnsignedScale()
+        {
+            var buffer = Sounds.Load(Sounds.Wave(32, 1, 8000, new byte[] { 0x00, 0x80, 0x00, 0x80, 0xFF, 0x7F, 0xFF, 0x7F }), WaveFileReader.only);
+
+            buffer.Stream.seekTo(0);
+            Assert.Equal(new uint?[] { 0, 65535, null }, Enumerable.Range(0, 3).Select(i => buffer.Stream.ReadNext()).ToArray());
+        }
+
+        [Fact]
         public void SavingTheSelectionWritesItsBlocksAt8000HertzUnderTheRsoHeaderAndTheFileLoadsBack()
         {
             var buffer = Sounds.Load(Sounds.Wave(8, 1, 16000, Ramp(400)), WaveFileReader.only);
@@ -53,6 +62,7 @@ namespace NationalInstruments.X3.Plugins.SoundEditor.Tests
         [InlineData(8, 2, new byte[] { 10, 30 }, 20)]
         [InlineData(16, 1, new byte[] { 0x00, 0x80 }, 0x00)]
         [InlineData(16, 2, new byte[] { 0xFF, 0x7F, 0x00, 0x00 }, (0xFF + 0x80) / 2)]
+        [InlineData(32, 1, new byte[] { 0, 0, 0, 0x7F }, 0xFF)]
         [InlineData(32, 2, new byte[] { 0, 0, 0, 0x7F, 0, 0, 0, 0x00 }, (0xFF + 0x80) / 2)]
         public void SavingConvertsEachSupportedFormatToUnsigned8BitMono(int bits, int channels, byte[] block, int expected)
         {

@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Security;
 using System.Threading;
+using System.Xml;
+using System.Xml.Serialization;
 using NationalInstruments.Restricted.UserAccount;
 using Xunit;
 
@@ -76,6 +78,18 @@ namespace NationalInstruments.UserAccount.Tests
             CredentialsStore.Serialization(_file, "App", new OAuth2Credentials { ClientId = "client" });
             CredentialsStore.LoadCredential(_file, "App", read);
             Assert.Equal("client", read.ClientId);
+        }
+
+        [Fact]
+        public void AClientWithNoCredentialsKeepsItsNameAndIsReadPast()
+        {
+            using (var reader = XmlReader.Create(new StringReader("<Root><Client Name=\"App\" /><Next /></Root>")))
+            {
+                reader.ReadStartElement("Root");
+                var section = (SectionObject)new XmlSerializer(typeof(SectionObject)).Deserialize(reader);
+                Assert.Equal("App", section.SectionName);
+                Assert.Equal("Next", reader.LocalName);
+            }
         }
 
         [Fact]

@@ -57,6 +57,23 @@ namespace NationalInstruments.UserAccount.Tests
         }
 
         [Fact]
+        public void ACodeWithoutASessionEndsInAServerError()
+        {
+            using (new SignInServer())
+            {
+                var credentials = new OAuth2Credentials { ClientId = "client", ClientSecret = "secret" };
+                var model = Model(credentials);
+                model.ProcessState(LoginWindowState.ReadyForLogin);
+
+                model.AuthorizedEndpoint = new Uri(model.RedirectEndpoint + "?code=" + SignInServer.GoodCode);
+                model.ProcessState(LoginWindowState.LoggedIn);
+
+                Assert.Equal(LoginWindowState.ServerSideError, _states[_states.Count - 1]);
+                Assert.False(credentials.IsValid);
+            }
+        }
+
+        [Fact]
         public void AnUnregisteredClientFirstSignsInForItsRegistration()
         {
             using (new SignInServer())

@@ -1,7 +1,11 @@
+using System.Collections.Generic;
 using System.ComponentModel.Composition.Hosting;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
+using NationalInstruments.Comparison;
+using NationalInstruments.Comparison.CompareEngine.ElementWrappers;
+using NationalInstruments.Comparison.Matching;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
 using NationalInstruments.ProjectExplorer.Design;
@@ -86,6 +90,36 @@ namespace NationalInstruments.Tests.Comparison
             Assert.Equal("Author", difference.PropertyName);
             Assert.Equal("Ada", difference.SourceValue);
             Assert.Equal("Bob", difference.TargetValue);
+        }
+
+        [Fact]
+        public void ResultsOfTwoPairsUnderOneOwnerPairShareOneParentResult()
+        {
+            var sourceOwner = new ElementWrapper(new ComparedDefinition(), null);
+            var targetOwner = new ElementWrapper(new ComparedDefinition(), null);
+            var results = new List<CompareResult>();
+            for (var i = 0; i < 2; i++)
+            {
+                CompareResultModified.GetOrCreateCompareResult(new ElementWrapper(new ComparedDefinition(), sourceOwner),
+                    new ElementWrapper(new ComparedDefinition(), targetOwner), results, null);
+            }
+
+            Assert.Equal(2, Assert.Single(results).ChildResults.Count());
+        }
+
+        [Fact]
+        public void ASourceWithTwoEqualBestScoresStaysUnmatched()
+        {
+            var source = new ContentWrapper(new ComparedDefinition(), null);
+            var targets = new[] { new ContentWrapper(new ComparedDefinition(), null), new ContentWrapper(new ComparedDefinition(), null), new ContentWrapper(new ComparedDefinition(), null) };
+            var manager = new MatchInfoManager(new Dictionary<Content, ContentWrapper> { { source.Content, source } }, targets.ToDictionary(t => t.Content));
+            manager.UpdateMatchScoreList(source, targets[0], 5);
+            manager.UpdateMatchScoreList(source, targets[1], 5);
+            manager.UpdateMatchScoreList(source, targets[2], 3);
+
+            manager.UpdateMatchingByScore();
+
+            Assert.Null(manager.MatchResult.FindMatchedTarget(source));
         }
     }
 }

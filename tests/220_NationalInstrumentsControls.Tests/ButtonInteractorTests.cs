@@ -82,6 +82,18 @@ namespace NationalInstruments.Controls.Tests
         }
 
         [Fact]
+        public void AMomentaryButton_TurnsBackOffWhenTheReleaseLandsOutsideIt()
+        {
+            var button = new Button(ClickMode.Release, momentary: true);
+            var interactor = new ButtonInteractor(button);
+
+            interactor.HandleMouseLeftButtonDown();
+            interactor.HandleMouseLeftButtonUp(ancestor: false);
+            interactor.HandleLostMouseCapture();
+            Assert.False(button.Value);
+        }
+
+        [Fact]
         public void Keys_PressWithSpaceOrReturn_EscapeCancelsAMomentaryPress_AndAReadOnlyButtonIgnoresThem()
         {
             var button = new Button(ClickMode.Release, momentary: true);

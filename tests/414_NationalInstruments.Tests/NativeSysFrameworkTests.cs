@@ -52,6 +52,20 @@ namespace NationalInstruments.SystemApi.Tests
         }
 
         [Fact]
+        public void CopyToNativeBag_SkipsATagMarkedChangedThatHoldsNoProperty()
+        {
+            var bag = new PropertyBag();
+            bag.SetProperty(IntTag, 5);
+            bag.SetPropertyChanged(BoolTag, true);
+            var log = new List<string>();
+            object native = Native.Of("ImxSysPropertyBag", (name, args) => { log.Add(name); return null; });
+
+            bag.CopyTo(native, true);
+
+            Assert.Equal(new[] { "SetIntegerProperty" }, log.ToArray());
+        }
+
+        [Fact]
         public void CopyToNativeBag_RefusesTimestampsWithoutTheUtcInterfaceAndMapsNativeFailures()
         {
             int failure = 0;
