@@ -57,6 +57,7 @@ namespace NationalInstruments.Restricted.CCode.Debugging
         {
             _name = name;
             _category = category;
+            _arguments = new List<string>().AsReadOnly();
         }
 
         #region Message (initial) Constructor
