@@ -111,8 +111,8 @@ namespace NationalInstruments.Restricted.CCode.Debugging
                 nameStart++;
             }
 
-            // If a '|' appears anywhere, the name ends there, even when a ':' comes earlier.
-            int idxOfColon = message.IndexOf('|');
+            // The name ends at the first '|' or ':', whichever comes earlier.
+            int idxOfColon = message.IndexOfAny(new[] { '|', ':' });
             if (idxOfColon < 0)
             {
                 idxOfColon = message.IndexOf(':');
