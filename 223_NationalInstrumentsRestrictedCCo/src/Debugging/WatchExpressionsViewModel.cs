@@ -149,10 +149,14 @@ namespace NationalInstruments.Restricted.CCode.Debugging
                 if (this._project != null && !this._project.IsDefault)
                 {
                     this.DocumentManager = ((Element)this._project).Host.GetSharedExportedValue<IDocumentManager>();
-                    this.DocumentManager.PropertyChanged += this.HandleDocumentManagerPropertyChanged;
                     this.HandleCExpressionManagerAdded();
                     this._settingsManager = this._project.GetUserSettingsManager().Element;
                     this._settingsManager.TransactionManager.NotificationManager.AddObserver(this._settingsManager, this);
+                }
+
+                if (this._project != null && this.DocumentManager != null)
+                {
+                    this.DocumentManager.PropertyChanged += this.HandleDocumentManagerPropertyChanged;
                 }
             }
         }
@@ -202,6 +206,11 @@ namespace NationalInstruments.Restricted.CCode.Debugging
             // Setting Project to null runs the setter's teardown. The list is cleared, the manager
             // element removed, and both subscriptions dropped.
             this.Project = null;
+
+            if (this._editSite != null)
+            {
+                this._editSite.ActiveEditorChanged -= this.OnActiveEditorChanged;
+            }
         }
 
         private void OnPreparingCellForEdit(object sender, DataGridPreparingCellForEditEventArgs e)
