@@ -198,6 +198,7 @@ namespace NationalInstruments.Restricted.CCode.Design
          if (propertyName == "IsTypeFixed")
          {
             this.NotifyPropertyChanged("SelectedDataType");
+            this.NotifyPropertyChanged("SelectedDataOption");
          }
       }
 
