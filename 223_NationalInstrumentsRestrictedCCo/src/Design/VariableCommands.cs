@@ -77,6 +77,7 @@ namespace NationalInstruments.Restricted.CCode.Design
          }
 
          var selectedShape = (ShapeSelection)chosenParam.Chosen;
+         var changedVariables = new List<CVariable>();
          foreach (var vm in selection)
          {
             var variable = vm as CVariableViewModel;
@@ -85,18 +86,26 @@ namespace NationalInstruments.Restricted.CCode.Design
                var currentShape = variable.CVariable.DataType.IsArray()
                                      ? ShapeSelection.Array
                                      : ShapeSelection.Scalar;
-               // Only variables whose shape differs are changed, each in its own transaction, so
+               // Only variables whose shape differs are changed, all in one transaction, so
                // re-selecting the current shape adds no undo entry.
                if (selectedShape != currentShape)
                {
-                  using (var activeTransaction = variable.CVariable.TransactionManager.BeginTransaction("Set Variable Shape"))
-                  {
-                     variable.CVariable.DataType = GetArrayOrScalarType(variable.CVariable.DataType, selectedShape == ShapeSelection.Array);
-                     // Changing shape fixes the type, which takes the variable out of auto mode.
-                     variable.CVariable.IsTypeFixed = true;
-                     activeTransaction.Commit();
-                  }
+                  changedVariables.Add(variable.CVariable);
                }
+            }
+         }
+
+         if (changedVariables.Count > 0)
+         {
+            using (var activeTransaction = changedVariables[0].TransactionManager.BeginTransaction("Set Variable Shape"))
+            {
+               foreach (var cVariable in changedVariables)
+               {
+                  cVariable.DataType = GetArrayOrScalarType(cVariable.DataType, selectedShape == ShapeSelection.Array);
+                  // Changing shape fixes the type, which takes the variable out of auto mode.
+                  cVariable.IsTypeFixed = true;
+               }
+               activeTransaction.Commit();
             }
          }
       }
