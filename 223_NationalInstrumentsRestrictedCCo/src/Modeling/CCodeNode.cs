@@ -610,7 +610,7 @@ namespace NationalInstruments.Restricted.CCode.Modeling
             if (nameSplit.Length > 1 && int.TryParse(nameSplit.Last(), out numSuffix))
             {
                 numSuffix++;
-                nameWithoutSuffix = string.Join(string.Empty, nameSplit, 0, nameSplit.Length - 1);
+                nameWithoutSuffix = string.Join("_", nameSplit, 0, nameSplit.Length - 1);
             }
             // Only terminals of the same direction are compared, together with every variable the
             // C source declares.
