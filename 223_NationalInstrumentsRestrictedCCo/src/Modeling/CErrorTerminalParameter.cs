@@ -127,11 +127,11 @@ namespace NationalInstruments.Restricted.CCode.Modeling
                 else
                 {
                     // The handle is resized to the C string's length, and cnt is updated only when
-                    // the resize returns 0. A null handle, a null string or a count of zero skips
+                    // the resize returns 0. A null handle or a null string skips
                     // the whole block.
                     targetDataInitialization = String.Format(CultureInfo.InvariantCulture,
                     @"
-    if ({0} && {1} && (*{0})->cnt > 0) {{
+    if ({0} && {1}) {{
         size_t len = strlen({1});{3}
         if ({2}NumericArrayResize(1, 1, (void*)&{0}, len) == 0) {{
             (*{0})->cnt = (int)len;
