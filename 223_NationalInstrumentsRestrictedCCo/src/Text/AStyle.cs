@@ -71,15 +71,15 @@ namespace NationalInstruments.Restricted.CCode.Text
             string[] versions = registryKey.GetSubKeyNames();
 
             string latestVersion = String.Empty;
-            double latestVersionNumber = 0;
+            Version latestVersionNumber = new Version(0, 0);
 
             foreach (string version in versions)
             {
-                double possiblyNewMax;
+                Version possiblyNewMax;
 
-                // Subkey names are compared as invariant doubles and non-numeric names are
-                // ignored. This makes "2.9" outrank "2.10", since it compares as 2.9 against 2.1.
-                if (Double.TryParse(version, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out possiblyNewMax))
+                // Subkey names are compared component by component as versions and non-numeric names are
+                // ignored. This makes "2.10" outrank "2.9".
+                if (Version.TryParse(version.Contains(".") ? version : version + ".0", out possiblyNewMax))
                 {
                     if (possiblyNewMax > latestVersionNumber)
                     {
@@ -90,6 +90,7 @@ namespace NationalInstruments.Restricted.CCode.Text
             }
 
             RegistryKey latestVersionKey = registryKey.OpenSubKey(latestVersion);
+            registryKey.Close();
 
             if (latestVersionKey == null)
             {
@@ -97,6 +98,7 @@ namespace NationalInstruments.Restricted.CCode.Text
             }
 
             string regKeyPath = (string)latestVersionKey.GetValue("Path");
+            latestVersionKey.Close();
 
             if (regKeyPath == null)
             {
