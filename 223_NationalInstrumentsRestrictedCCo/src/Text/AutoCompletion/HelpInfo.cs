@@ -314,6 +314,9 @@ namespace NationalInstruments.Restricted.CCode.Text.AutoCompletion
                     // taken.
                     itemName = id;
                     returnValueHelp = null;
+                    itemHelp = null;
+                    itemType = null;
+                    isFunction = false;
 
                     #region Return Value Help Info
 
@@ -425,7 +428,7 @@ namespace NationalInstruments.Restricted.CCode.Text.AutoCompletion
                                 string actualSplit = split;
                                 if (appendedString != null)
                                 {
-                                    actualSplit = appendedString + split;
+                                    actualSplit = appendedString + ", " + split;
                                 }
                                 int numOpens = actualSplit.Count(c => c == '(');
                                 int numCloses = actualSplit.Count(c => c == ')');
