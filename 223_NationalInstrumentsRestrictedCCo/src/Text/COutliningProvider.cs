@@ -157,10 +157,11 @@ namespace NationalInstruments.Restricted.CCode.Text
                         {
                             int startOffset = currentToken.StartOffset;
                             int endOffset = currentToken.EndOffset;
-                            tokenReader.BufferReader.Offset = currentToken.StartOffset;
-                            // ReadLine moves the buffer reader. The collapsed text is the
-                            // comment's first line plus "...".
-                            collapsedText = tokenReader.BufferReader.ReadLine() + " " + _ellipses;
+                            // Each BufferReader access is a new reader, so one is kept for the
+                            // read. The collapsed text is the comment's first line plus "...".
+                            var bufferReader = tokenReader.BufferReader;
+                            bufferReader.Offset = currentToken.StartOffset;
+                            collapsedText = bufferReader.ReadLine() + " " + _ellipses;
                             TextCodeOutliningNode textCodeOutliningNode = new TextCodeOutliningNode(new TextOffsetRange(startOffset, endOffset), new TextCodeOutliningNodeDefinition("MultilineComment", collapsedText, false, hasEndDelimiter: true));
                             outliningNodes.Add(textCodeOutliningNode);
                         }
