@@ -317,7 +317,7 @@ namespace NationalInstruments.Restricted.CCode.Text.Formatting
             {
                 token = reader.ReadToken();
                 // Stops at the token that reaches the trigger colon.
-                if (token.EndOffset >= triggerCharacterOffset)
+                if (token.EndOffset > triggerCharacterOffset)
                     break;
 
                 if (token.LexicalState is MultiLineCommentStateLexer)
@@ -418,9 +418,9 @@ namespace NationalInstruments.Restricted.CCode.Text.Formatting
         private static bool IsNoIndentLine(string line)
         {
             StringBuilder inputString = new StringBuilder();
-            // Two open braces nest the line at least one level even if it closes a block. A line
+            // One open brace nests the line one level, so labels and closing braces land at column 0. A line
             // still at column 0 after formatting is one the formatter always puts at column 0.
-            inputString.AppendLine("{{");
+            inputString.AppendLine("{");
             inputString.AppendLine(BeginCodeMarker);
             inputString.AppendLine(line);
 
@@ -673,8 +673,8 @@ namespace NationalInstruments.Restricted.CCode.Text.Formatting
             //  we put together the input string with the formatted string so that AStyle has
             //  the latest code.
             string formattedInput = FormatTextLines(input, formattedOutput, numContinueLinesInUnfinishedLastLine, tabSize);
-            // Counts leading whitespace characters of the rebuilt text, not display columns.
-            return formattedInput.Length - formattedInput.TrimStart().Length;
+            // Counts the display columns of the leading whitespace of the rebuilt text.
+            return GetIndentationColumnOfLine(formattedInput, 0, tabSize);
         }
 
         private static int GetBaseIndentationFromInputText(string input, int numInputLines, int numContinueLinesInUnfinishedLastLine, int tabSize)
