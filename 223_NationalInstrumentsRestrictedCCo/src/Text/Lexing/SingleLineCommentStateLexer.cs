@@ -72,7 +72,7 @@ namespace NationalInstruments.Restricted.CCode.Text.Lexing
             reader.Push();
             // Trailing spaces and tabs are skipped, so "// a \  " still counts as continued. Push
             // and Pop restore the offset after this backward look.
-            reader.ReadReverseUntilFalse(c => c == ' ' || c == '\t');
+            reader.ReadReverseUntilFalse(c => c == ' ' || c == '\t' || c == '\r');
             var containsNewLineChar = reader.PeekReverse() == '\\';
             reader.Pop();
             if (containsNewLineChar)
