@@ -105,11 +105,11 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
                 includeDirectiveStart = precedingString.Length - "include".Length;
                 // trim the rest (assuming this still constitutes an #include (ie. doesn't account for
                 // whitespace profiles/directives)
-                precedingString = (precedingString.Substring(0, includeDirectiveStart)).Trim(whitespaceStringChars);
+                precedingString = (precedingString.Substring(0, includeDirectiveStart)).TrimEnd(whitespaceStringChars);
                 // Continuing the example, the text "#" leaves the start at 0, which is the '#'. On
                 // a false return, both offsets keep whatever values were computed.
                 includeDirectiveStart = precedingString.Length - 1; // The index of the last character (where the '#' is located if valid text)
-                if (precedingString[includeDirectiveStart] == '#')
+                if (includeDirectiveStart >= 0 && precedingString[includeDirectiveStart] == '#')
                 {
                     // This error is expected and accounted for in CNode, if we know that there is a #include that is missing a file path
                     return true;
