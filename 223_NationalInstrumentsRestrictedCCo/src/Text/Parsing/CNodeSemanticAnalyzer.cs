@@ -210,11 +210,11 @@ namespace NationalInstruments.Restricted.CCode.Text.Parsing
                         // "use of undeclared identifier 'CVI_TestUserParam', did you mean 'CVI_TestUserParam1'?"
                         // If the quotes are missing, the error is related to something else like a missing return statement, which isn't an error
                         string[] splitString = e.ErrorMessage.Split('\'');
-                        // Only a message with exactly two quote marks yields a name. Example: "use
+                        // Only a message with at least two quote marks yields a name. Example: "use
                         // of undeclared identifier 'x'" splits into three parts, giving "x". A
-                        // message that also quotes a suggestion splits into five parts and yields
-                        // nothing.
-                        if (splitString.Length != 3 || splitString[1].IsEmpty())
+                        // message that also quotes a suggestion splits into five parts and still
+                        // yields the first quoted name.
+                        if (splitString.Length < 3 || splitString[1].IsEmpty())
                         {
                             return null;
                         }
