@@ -74,7 +74,7 @@ namespace NationalInstruments.Internal.MAX.Hosting
           /// <inheritdoc/>
           public bool IsDisposed
           {
-               get { return _hwndSource.IsDisposed; }
+               get { return _hwndSource == null || _hwndSource.IsDisposed; }
           }
 
           /// <inheritdoc/>
