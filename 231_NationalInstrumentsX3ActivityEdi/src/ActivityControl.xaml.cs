@@ -37,6 +37,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
 
 		private DispatcherTimer _thumbnailTimer;
 		private IEnumerator<SlideThumbnailData> _thumbnailEnumerator;
+		private GuidedHelpViewModel _loadingViewModel;
 
 		#region Properties
 
@@ -187,10 +188,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
 
 		public void ActivityControl_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
 		{
-			if (DataContext is GuidedHelpViewModel)
-			{
-				_dataContextLoaded = true;
-			}
+			_dataContextLoaded = DataContext is GuidedHelpViewModel;
 			SetupThumbnails();
 		}
 
@@ -204,7 +202,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
 			var editSite = DocumentEditSite.GetEditSite(this);
 			AttributedModelServices.SatisfyImportsOnce(editSite.Host.CompositionContainer, this);
 
-			if (!ActivityHasContent())
+			if (ViewModel != null && !ActivityHasContent())
 			{
 				ViewModel.Minimized = true;
 			}
@@ -227,7 +225,8 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
 				return;
 			}
 
-		    ViewModel.Loading = true;
+		    _loadingViewModel = ViewModel;
+		    _loadingViewModel.Loading = true;
 			_thumbnailTimer = new DispatcherTimer();
 			_thumbnailTimer.Interval = TimeSpan.FromMilliseconds(50);
 			_thumbnailEnumerator = GetSlideThumbnailData();
@@ -279,9 +278,10 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
 				_thumbnailTimer = null;
 				_thumbnailEnumerator = null;
                 // ViewModel.Loading is cleared only here, and only when a timer was running, so
-                // the flag pairs with the set in SetupThumbnails. This line assumes DataContext is
-                // still a GuidedHelpViewModel.
-                ViewModel.Loading = false;
+                // the flag pairs with the set in SetupThumbnails. It is cleared on the view model
+                // it was set on.
+                _loadingViewModel.Loading = false;
+                _loadingViewModel = null;
 			}
 		}
 
@@ -800,12 +800,18 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
 
                 this.Dispatcher.BeginInvoke(new Action(() =>
                 {
-                    var wb2 = CreatePrintImage();
-                    WriteJpg(tempFolderPath, pageCounter.ToString("000000"), wb2);
-                    // Progress is reported as a 1-based page number, so page file 000004 reports 5
-                    // of slideCount.
-                    updateUIActionValue(pageCounter + 1, slideCount);
-                    are.Set();
+                    try
+                    {
+                        var wb2 = CreatePrintImage();
+                        WriteJpg(tempFolderPath, pageCounter.ToString("000000"), wb2);
+                        // Progress is reported as a 1-based page number, so page file 000004 reports 5
+                        // of slideCount.
+                        updateUIActionValue(pageCounter + 1, slideCount);
+                    }
+                    finally
+                    {
+                        are.Set();
+                    }
                 }));
                 are.WaitOne();
             }
