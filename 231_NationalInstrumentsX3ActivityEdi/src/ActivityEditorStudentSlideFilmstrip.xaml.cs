@@ -100,6 +100,10 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
 
                 // and the ItemsDragEventArgs for the DragOff event
                 ItemDragEventArgs eventArgs = o as ItemDragEventArgs;
+                if (eventArgs == null)
+                {
+                    return;
+                }
                 // and grab the list of selections inside
                 SelectionCollection dataCollected = eventArgs.Data as SelectionCollection;
                 if (!eventArgs.Cancel && dataCollected != null && dataCollected.Count > 0)
