@@ -135,6 +135,9 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
             // Everything is rebuilt from scratch on each refresh, including the size overlay
             // elements.
             LayoutRoot.Children.Clear();
+            _simpleControls.Clear();
+            _widthTextboxes.Clear();
+            _heightTextboxes.Clear();
 
             // get the available size as a double, and remove what is taken up by the title
             double totalHeightMinusTitle;
