@@ -65,9 +65,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.CustomControls
         {
             base.OnApplyTemplate();
 
-            // The thumbs are looked up by the names "HorizontalThumb" and "VerticalThumb", not by
-            // the names in the TemplatePart attributes. A style must use these exact names, or the
-            // casts yield null and the subscriptions below throw.
+            // The thumbs are looked up by the names in the TemplatePart attributes.
             _horizontalThumb = (Thumb)GetTemplateChild("_horizontalThumb");
             _verticalThumb = (Thumb)GetTemplateChild("_verticalThumb");
             _leftRect = (Rectangle)GetTemplateChild("_leftRect");
@@ -116,21 +114,20 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.CustomControls
             // thumb 20, click at X 110, Maximum 10 gives (110-10)/180*10 = 5.56. Minimum is not
             // used, so the scale assumes a Minimum of 0.
             var newValue = (mousePosition.X - _horizontalThumb.ActualWidth/2)/(ActualWidth - _horizontalThumb.ActualWidth)*Maximum;
-            // Setting Value lets the Slider coerce it into its range, while the event below
-            // carries the raw computed value, which can fall outside that range for clicks near
-            // either end.
+            // Setting Value lets the Slider coerce it into its range, and the event below
+            // carries that coerced Value.
             Value = newValue;
-            FireClickMoved(new SliderClickMovedEventArgs(newValue));
+            FireClickMoved(new SliderClickMovedEventArgs(Value));
         }
 
         private void InvisRectVertical_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             var mousePosition = e.GetPosition(this);
-            // Same mapping along Y. Y grows downward here, so a click near the top gives a value
-            // near 0.
-            var newValue = (mousePosition.Y - _verticalThumb.ActualHeight/2)/(ActualHeight - _verticalThumb.ActualHeight)*Maximum;
+            // Same mapping along Y. Y grows downward here, so the distance is measured up from
+            // the bottom, where the minimum sits.
+            var newValue = (ActualHeight - mousePosition.Y - _verticalThumb.ActualHeight/2)/(ActualHeight - _verticalThumb.ActualHeight)*Maximum;
             Value = newValue;
-            FireClickMoved(new SliderClickMovedEventArgs(newValue));
+            FireClickMoved(new SliderClickMovedEventArgs(Value));
 
         }
 
