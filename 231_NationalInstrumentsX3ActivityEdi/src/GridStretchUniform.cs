@@ -13,7 +13,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
         /// This dependency property is set when the GridView is being used in the ActivityDesigner view.
         /// </summary>
         public static readonly DependencyProperty EditModeProperty = DependencyProperty.Register("EditMode",
-            typeof (bool), typeof (GridStretchUniform), new PropertyMetadata(default(bool)));
+            typeof (bool), typeof (GridStretchUniform), new PropertyMetadata(default(bool), OnRefresh));
 
         /// <summary>
         /// This dependency property is set when the activity designer is getting localization.
@@ -138,7 +138,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
 
         /// <summary>
         /// Any change to the ratio, minimum or mode properties triggers a new measure and arrange.
-        /// EditMode has no callback, so changing it alone does not re-layout.
+        /// EditMode uses the same callback, so changing it alone also re-layouts.
         /// </summary>
         private static void OnRefresh(DependencyObject sender, 
             DependencyPropertyChangedEventArgs args)
