@@ -111,13 +111,15 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
 
             _dialogActive = true;
 
-            // Hiding every argument field here matters because reselecting index 0 raises
-            // SelectionChanged only if the index actually changes.
+            // Every argument field is hidden here. Index 0 is then selected afresh through -1,
+            // because SelectionChanged, which shows the first action's fields, is raised only
+            // when the index changes.
             CollaspeAll();
 
             // Reset the combobox defaults.
             if ((_onSlideChangeCommands != null) && (_onSlideChangeCommands.Count > 0))
             {
+                _buttonTypesComboBox.SelectedIndex = -1;
                 _buttonTypesComboBox.SelectedIndex = 0;
             }
 
@@ -458,7 +460,10 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
             Border border = (Border)VisualTreeHelper.GetChild(c, 1);
             ScrollViewer scrollViewer = (ScrollViewer)border.Child;
 
-            ContextHelpFramework.OverrideRootVisual(scrollViewer);
+            if (ContextHelpFramework != null)
+            {
+                ContextHelpFramework.OverrideRootVisual(scrollViewer);
+            }
         }
 
         /// <summary>
@@ -466,7 +471,10 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
         /// </summary>
         private void _buttonTypesComboBox_DropDownClosed(object sender, EventArgs e)
         {
-            ContextHelpFramework.ClearOverrideRootVisual();
+            if (ContextHelpFramework != null)
+            {
+                ContextHelpFramework.ClearOverrideRootVisual();
+            }
         }
 
     }
