@@ -141,6 +141,10 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
                 // Only file names are listed. The folder is shown separately in the path text box.
                 _pathsListBox.ItemsSource = strings.Select(a => Path.GetFileName(a));
             }
+            else
+            {
+                _pathsListBox.ItemsSource = null;
+            }
         }
 
         public override ModalityState ModalityState
