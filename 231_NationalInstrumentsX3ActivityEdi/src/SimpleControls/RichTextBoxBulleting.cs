@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Controls;
 using System.Windows.Documents;
@@ -71,9 +72,9 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
         /// <returns>Flag indicating whether the string begins with a bullet</returns>
         private static bool IsBullet(string s)
         {
-            // Matches '•' followed by two spaces, which is the prefix AddBulleting writes for
-            // SmallFilledCircle.
-            Regex r = new Regex("^•  ");
+            // Matches any known bullet character followed by two spaces, which is the prefix
+            // AddBulleting writes.
+            Regex r = new Regex("^[" + Regex.Escape(new string(_bulletTypeToFontAndChar.Values.Select(t => t.Item2).ToArray())) + "]  ");
             return r.IsMatch(s);
         }
 
@@ -230,15 +231,28 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
                             richTextBox.Selection.X3Insert(new Run());
                             bulletCount++;
                         }
-                        else if (mightBeNumberEvaluationSelectionLastPosition != null &&
-                            mightBeNumberEvaluationSelectionLastPosition.CompareTo(eachParagraph.ElementEnd) < 0)
+                        else
                         {
-                            richTextBox.Selection.Select(eachParagraph.ContentStart, mightBeNumberEvaluationSelectionLastPosition);
-                            if (IsNumber(richTextBox.Selection.Text))
+                            TextPointer numberEnd = mightBeNumberEvaluationSelectionLastPosition;
+                            var digitCount = 1;
+                            while (numberEnd != null && numberEnd.CompareTo(eachParagraph.ElementEnd) < 0)
                             {
-                                //// Number is next to remove
-                                richTextBox.Selection.X3Insert(new Run());
-                                numberCount++;
+                                richTextBox.Selection.Select(eachParagraph.ContentStart, numberEnd);
+                                if (IsNumber(richTextBox.Selection.Text))
+                                {
+                                    //// Number is next to remove
+                                    richTextBox.Selection.X3Insert(new Run());
+                                    numberCount++;
+                                    break;
+                                }
+
+                                if (!Regex.IsMatch(richTextBox.Selection.Text, "^[0-9]{" + digitCount + "}"))
+                                {
+                                    break;
+                                }
+
+                                digitCount++;
+                                numberEnd = numberEnd.GetNextInsertionPosition(LogicalDirection.Forward);
                             }
                         }
                     }
