@@ -116,9 +116,8 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
 
             double fontSizeTemp;
             string fontFamilySourceTemp;
-            // Casting each block to Paragraph throws if the collection holds any other kind of
-            // block. VisitBlockCollection, by contrast, skips those blocks.
-            foreach (Paragraph paragraph in blockCollection)
+            // Blocks that are not paragraphs are skipped, as in VisitBlockCollection.
+            foreach (Paragraph paragraph in blockCollection.OfType<Paragraph>())
             {
                 foreach (Inline inline in paragraph.Inlines)
                 {
@@ -505,13 +504,13 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
 
         private static void VisitButton(XmlWriter XmlWriter, Button button)
         {
-            // A button with text content saves its font size. A ScrollOverControl saves its image
-            // paths. Any other content still gets the size and action attributes, but they are
-            // written onto whatever element was open last.
-            if(button.Content is String)
+            // A button with text content, or none (a stored text button without content), saves
+            // its font size. A ScrollOverControl saves its image paths. Any other content aborts
+            // the save.
+            if(button.Content is String || button.Content == null)
                 {
                 XmlWriter.WriteStartElement(RichTextXMLNames.ButtonText);
-                XmlWriter.WriteAttributeString(RichTextXMLNames.Content, (button.Content).ToString());
+                XmlWriter.WriteAttributeString(RichTextXMLNames.Content, (string)button.Content);
                 XmlWriter.WriteAttributeString(RichTextXMLNames.FontSize, button.FontSize.ToString(CultureInfo.InvariantCulture));
                 }
             else if(button.Content is ScrollOverControl)
@@ -534,6 +533,10 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
                         XmlWriter.WriteAttributeString(RichTextXMLNames.ScrollOverImage, (String)scrollOverImagemediaPath);
                     }
                 }
+            }
+            else
+            {
+                throw new ArgumentException("Only text or ScrollOverControl content is allowed inside RichTextBox buttons.");
             }
 
             if(button.ActualWidth != 0.0 && button.ActualHeight != 0.0)
