@@ -882,7 +882,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
                 var selectionEnd = RichTextBox.Selection.End;
 
                 // First we will save off the text from before and after the selection points
-                RichTextBox.Selection.Select(previousRun.ContentStart, selectionEnd);
+                RichTextBox.Selection.Select(previousRun.ContentStart, selectionStart);
                 string leftHyperlinkText = RichTextBox.Selection.Text;
                 RichTextBox.Selection.Select(selectionEnd, previousRun.ContentEnd);
                 string rightHyperlinkText = RichTextBox.Selection.Text;
