@@ -197,7 +197,8 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
                 // The tag holds the action as "BaseTag:arg1:arg2", split on ':' with '\' escaping
                 // a literal colon. For example, "Open:page1" gives args[0] = "Open" and args[1] =
                 // "page1".
-                args = StringHelpers.SplitWithEscape((string)tb.Tag, ':', '\\');
+                if (tb.Tag is string)
+                    args = StringHelpers.SplitWithEscape((string)tb.Tag, ':', '\\');
             }
             else
             {
