@@ -291,6 +291,11 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
                 _initialLoadingMessage = true;
             }
 
+            if (e.OldValue is DataTableSimpleData)
+            {
+                WeakEventManagerBase<ISimpleDataChanged, SimpleDataChangedEventManager>.RemoveListener((DataTableSimpleData)e.OldValue, this);
+            }
+
             if (DataContext is DataTableSimpleData)
             {
                 this.UpdateDataTableView();
