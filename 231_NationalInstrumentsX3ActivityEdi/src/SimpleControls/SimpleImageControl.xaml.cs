@@ -255,6 +255,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
                     catch (Exception e1)
                     {
                         Console.Error.WriteLine("Error Loading Image File in the Activity Editor > SimpleImageControl" + e1);
+                        MessageDialog.ShowError(MessagesWarningsErrors.BadImageFileError);
                     }
 
 
