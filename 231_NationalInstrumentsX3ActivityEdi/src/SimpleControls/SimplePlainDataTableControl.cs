@@ -130,6 +130,19 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
             // on a change notification.
             UpdateDataTableView();
 
+            // Cells kept from an earlier table are pointed at the matching cells of the current one.
+            var newData = DataContext as PlainDataTableSimpleData;
+            if (newData != null)
+            {
+                foreach (UIElement child in _tableGrid.Children)
+                {
+                    if (child is DataTableCellEditControl || child is DataTableCellViewControl)
+                    {
+                        ((FrameworkElement)child).DataContext = newData.DataTable[(int)child.GetValue(Grid.ColumnProperty) / 2][(int)child.GetValue(Grid.RowProperty) / 2];
+                    }
+                }
+            }
+
             // A weak listener lets the data raise change events without holding this control
             // alive. The cast throws if the data context is not a PlainDataTableSimpleData.
             WeakEventManagerBase<ISimpleDataChanged, SimpleDataChangedEventManager>.AddListener((ISimpleDataChanged)(PlainDataTableSimpleData)DataContext, this);
@@ -209,6 +222,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
                                              {
                                                  VerticalAlignment = VerticalAlignment.Stretch,
                                                  HorizontalAlignment = HorizontalAlignment.Center,
+                                                 ResizeBehavior = GridResizeBehavior.CurrentAndNext,
                                                  Width = 4,
                                                  Margin = new Thickness(0, 0, -4, 0),
                                                  Opacity = 0
