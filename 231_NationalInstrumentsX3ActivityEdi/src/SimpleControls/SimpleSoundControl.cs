@@ -146,8 +146,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
             ofd.Filter = FileFilters.Sound;
             ofd.ShowDialog(result =>
                 {
-                    // Stays null if the pick is cancelled or loading fails, and then clears the
-                    // stored sound below.
+                    // Stays null until the picked file has been added to the media dictionary.
                     string fileCode = null;
                     try
                     {
@@ -170,9 +169,11 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
                     catch (Exception ex)
                     {
                         Console.Error.WriteLine("Error Loading Sound File in the Activity Editor > SimpleSoundControl" + ex);
+                        MessageDialog.ShowError(MessagesWarningsErrors.BadSoundFileError);
+                        return;
                     }
 
-                    // A failed load reaches here too, with a null key, which clears the sound.
+                    // A failed load returns above, so the stored sound is kept in that case.
                     SoundSimpleData control = (SoundSimpleData)(DataContext);
                     control.SoundFileName = fileCode;
                     ResetSoundSource();
