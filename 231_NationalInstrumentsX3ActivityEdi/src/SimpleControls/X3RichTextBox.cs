@@ -473,11 +473,9 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
 
         private void ClipboardCallback(string clipboardDataType, string clipboardText)
         {
-            // Selection.Text is cleared before the late-reply check below. So even a late,
-            // discarded reply still deletes whatever was selected when it arrives.
+            // Selection.Text is cleared only after the late-reply check below. So a late,
+            // discarded reply leaves whatever was selected when it arrives.
             X3Log.DebugLog.Assert(ButtonClickEventHandler != null && HyperlinkClickEventHandler != null, "Warning: ClipboardCallback missing ButtonClickEventHandler or HyperlinkClickEventHandler");
-            // This is to clear selected stuff before the paste.
-            this.Selection.Text = string.Empty;
 
             // Parse the string to determine the original data type, if a valid copy/paste
             // clipboard data type was returned.
@@ -489,6 +487,8 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
             if (IsReadOnly)
             {
                 IsReadOnly = false;
+                // This is to clear selected stuff before the paste.
+                this.Selection.Text = string.Empty;
                 MediaDictionary mediaDictionary = this.FindAncestorOrSelfDataContextOfType<GuidedHelpViewModel>().MediaDictionary;
 
                 if (clipboardDataTypeEnum == ClipboardDataType.UnicodeText || clipboardDataTypeEnum == ClipboardDataType.Text)
@@ -759,10 +759,17 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
                 // base64 payload. For example, a 40-character match with an 11-character prefix
                 // and a 4-character ending yields a 25-character substring.
                 string base64Substring = m.Value.Substring(beginning.Length, m.Value.Length - (beginning.Length + newEnding.Length));
-                // A payload that is not valid base64 throws FormatException out of Regex.Replace.
-                // That exception is not caught by the ArgumentException handler around Parse,
-                // because this call runs before that try block.
-                byte[] imageRaw = Convert.FromBase64String(base64Substring);
+                // A payload that is not valid base64 is dropped from the text, because this call
+                // runs before the ArgumentException handler around Parse.
+                byte[] imageRaw;
+                try
+                {
+                    imageRaw = Convert.FromBase64String(base64Substring);
+                }
+                catch (FormatException)
+                {
+                    return string.Empty;
+                }
 
                 string fileName = "ImageFromClipboard.png";
                 // AddFile returns the name actually stored, and that name can differ from the
