@@ -83,10 +83,12 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View
                 // With no slide the pane is hidden by opacity, so it keeps its layout space and
                 // its controls stay in the tree.
                 slidePropertiesPane.LayoutRoot.Opacity = 0;
+                slidePropertiesPane.LayoutRoot.IsEnabled = false;
                 return;
             }
 
             slidePropertiesPane.LayoutRoot.Opacity = 1;
+            slidePropertiesPane.LayoutRoot.IsEnabled = true;
             switch (newSlide.SlideProperties.GuidedHelpSize)
             {
                 case GuidedHelpSize.Large:
