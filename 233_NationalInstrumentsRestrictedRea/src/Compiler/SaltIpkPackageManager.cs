@@ -386,7 +386,7 @@ namespace NationalInstruments.Restricted.RealTime.Compiler
                     if (saltKey == null)
                     {
                         Log.ReportErrorInternal(0xf41eaafd, $@"Could not find SALT master registry key {SaltMasterRegistryKey}.");
-                        _tempPackageFileDropFolder = _defaultCommonAppDataPath;
+                        _tempPackageFileDropFolder = LongPath.Combine(_defaultCommonAppDataPath, PackageFileDropFolderRelativeToCommonAppDataPath);
                         return _tempPackageFileDropFolder;
                     }
 
