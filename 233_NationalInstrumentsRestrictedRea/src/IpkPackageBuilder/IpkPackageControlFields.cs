@@ -101,9 +101,9 @@ namespace NationalInstruments.Restricted.RealTime.IpkPackageBuilder
         public static string GetUserDefinedFieldValue(IIpkPackageControlFileDescription package, string userDefinedFieldName)
         {
             // The string cast validates the name first, so a malformed name throws
-            // ArgumentException. Single then throws InvalidOperationException when no field or
-            // more than one field has this name; it never picks the first match.
-            return package.UserDefinedFields.Single(field => field.Name == (IpkUserDefinedFieldName)userDefinedFieldName).Value;
+            // ArgumentException. First then throws InvalidOperationException when no field has
+            // this name; when several fields have it, the first match is returned.
+            return package.UserDefinedFields.First(field => field.Name == (IpkUserDefinedFieldName)userDefinedFieldName).Value;
         }
 
         /// <summary>
