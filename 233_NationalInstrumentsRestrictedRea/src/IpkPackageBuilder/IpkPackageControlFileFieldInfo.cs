@@ -77,7 +77,7 @@ namespace NationalInstruments.Restricted.RealTime.IpkPackageBuilder
 					package => GenerateString(package.Suggests),
 					(package, value) => package.Suggests = ParseListOfStrings(value).ToIpkPackageNameIEnumerable()),
 				IpkPackageControlFileField.CreateOptional(
-					"Enhance",
+					"Enhances",
 					package => GenerateString(package.Enhances),
 					(package, value) => package.Enhances = ParseListOfStrings(value).ToIpkPackageNameIEnumerable()),
 				IpkPackageControlFileField.CreateOptional(
