@@ -20,7 +20,7 @@ namespace NationalInstruments.Restricted.RealTime.IpkPackageBuilder
         public const string Depends = "Depends";
         public const string Recommends = "Recommends";
         public const string Suggests = "Suggests";
-        public const string Enhance = "Enhance";
+        public const string Enhance = "Enhances";
         public const string Provides = "Provides";
         public const string Conflicts = "Conflicts";
         public const string Breaks = "Breaks";
