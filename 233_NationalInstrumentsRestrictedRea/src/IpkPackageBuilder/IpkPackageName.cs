@@ -56,11 +56,11 @@ namespace NationalInstruments.Restricted.RealTime.IpkPackageBuilder
             {
                 return this == ipkPackageName;
             }
-            // A string is compared by building a name from it, so a string that fails validation
-            // throws ArgumentException instead of returning false.
+            // A string is compared directly with the stored name, so a string that fails
+            // validation is simply not equal.
             if (obj is string packageName)
             {
-                return this == new IpkPackageName(packageName);
+                return _ipkPackageName == packageName;
             }
             return false;
         }
@@ -72,7 +72,7 @@ namespace NationalInstruments.Restricted.RealTime.IpkPackageBuilder
         {
             // Returns the same hash as the raw string, which keeps it consistent with Equals
             // treating an equal string as equal.
-            return _ipkPackageName.GetHashCode();
+            return _ipkPackageName?.GetHashCode() ?? 0;
         }
 
         /// <summary>
