@@ -101,7 +101,7 @@ namespace NationalInstruments.Restricted.RealTime.IpkPackageBuilder
 		/// <inheritdoc />
 		public override int GetHashCode()
 		{
-			return _versionString.GetHashCode();
+			return _versionString == null ? 0 : _versionString.GetHashCode();
 		}
 
 		/// <summary>
