@@ -250,15 +250,27 @@ namespace NationalInstruments.Restricted.RealTime.IpkPackageBuilder
         private static void ArchiveReadCleanup(IntPtr archive)
         {
             // Close runs before free, and the handle must not be used after free.
-            ArchiveReadClose(archive);
-            ArchiveReadFree(archive);
+            try
+            {
+                ArchiveReadClose(archive);
+            }
+            finally
+            {
+                ArchiveReadFree(archive);
+            }
         }
 
         private static void ArchiveWriteCleanup(IntPtr archive)
         {
             // Close runs before free, and the handle must not be used after free.
-            ArchiveWriteClose(archive);
-            ArchiveWriteFree(archive);
+            try
+            {
+                ArchiveWriteClose(archive);
+            }
+            finally
+            {
+                ArchiveWriteFree(archive);
+            }
         }
 
         /// <summary>
