@@ -186,9 +186,18 @@ namespace NationalInstruments.Restricted.RealTime.IpkPackageBuilder
         /// The buffer is owned by the archive and is overwritten by the next call. The offset lets
         /// sparse data be placed via ArchiveWriteDataBlock.
         /// </summary>
+        internal static int ArchiveReadDataBlock(
+            IntPtr archive, ref IntPtr buffer, ref uint size, ref long offset)
+        {
+            UIntPtr nativeSize = new UIntPtr(size);
+            int result = ArchiveReadDataBlockNative(archive, ref buffer, ref nativeSize, ref offset);
+            size = unchecked((uint)nativeSize.ToUInt64());
+            return result;
+        }
+
         [DllImport("archive.dll", EntryPoint = "archive_read_data_block", CallingConvention = CallingConvention.Cdecl)]
-        internal static extern int ArchiveReadDataBlock(
-            IntPtr archive, ref IntPtr buffer, ref uint size, ref long offset);
+        private static extern int ArchiveReadDataBlockNative(
+            IntPtr archive, ref IntPtr buffer, ref UIntPtr size, ref long offset);
 
         [DllImport("archive.dll", EntryPoint = "archive_write_data_block", CallingConvention = CallingConvention.Cdecl)]
         internal static extern int ArchiveWriteDataBlock(
