@@ -86,12 +86,12 @@ namespace NationalInstruments.RealTime.Debugging
             /// Initiate RT component loading.
             /// It will never return until all real-time component are running on target or timeout.
             /// </summary>
-            public override Task BeginRunAsync()
+            public override async Task BeginRunAsync()
             {
                 try
                 {
                     // Uses a non-cancellable token, so this run waits only on the package manager.
-                    return RunApplicationAsync(CompileCancellationToken.NonCancellableToken);
+                    await RunApplicationAsync(CompileCancellationToken.NonCancellableToken);
                 }
                 catch (Exception ex) when (ExceptionHelper.ShouldExceptionBeCaught(ex))
                 {
