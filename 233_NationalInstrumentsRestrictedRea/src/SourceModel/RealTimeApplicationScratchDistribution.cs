@@ -38,7 +38,15 @@ namespace NationalInstruments.Restricted.RealTime.SourceModel
             // The caller must dispose the returned object. Disposal rolls back everything created
             // here.
             var scratchDistribution = new RealTimeApplicationScratchDistribution(componentDefinition);
-            scratchDistribution.Initialize();
+            try
+            {
+                scratchDistribution.Initialize();
+            }
+            catch
+            {
+                scratchDistribution.Dispose();
+                throw;
+            }
 
             return scratchDistribution;
         }
