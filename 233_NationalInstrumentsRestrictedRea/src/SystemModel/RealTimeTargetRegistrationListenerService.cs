@@ -72,7 +72,10 @@ namespace NationalInstruments.Restricted.RealTime.SystemModel
                 _remoteSystemsManager = null;
             }
 
-            _informationService = null;
+            lock (_sessionStatusLock)
+            {
+                _informationService = null;
+            }
             base.OnDetach(associatedEnvoy);
         }
 
@@ -80,6 +83,10 @@ namespace NationalInstruments.Restricted.RealTime.SystemModel
         {
             lock (_sessionStatusLock)
             {
+                if (_informationService == null)
+                {
+                    return;
+                }
                 bool oldConnectionPermittedValue = _isConnectionPermitted;
                 _isConnectionPermitted = _informationService.TargetStatus.IsConnectionPermitted;
                 // Disconnects only on a change from permitted to not permitted; repeated
