@@ -377,8 +377,11 @@ namespace NationalInstruments.HtmlVI.Design
       HiddenAdornersLock = null;
       RemoveChildLayoutUpdatedEvent();
       _dragStartWidths.Clear();
-      // This is cleared last, after the handler and the snapshot are released.
+      // This is cleared after the handler and the snapshot are released.
       _dragging = false;
+      // A thumb hidden during the drag kept its state; release it now.
+      if (_resizeThumb != null && _resizeThumb.Visibility == Visibility.Collapsed)
+        ClearThumbManagerState();
     }
 
     /// <summary>
