@@ -144,7 +144,12 @@ namespace NationalInstruments.HtmlVI.Server
 		protected override void ViaCode()
 		{
 			// This requires the constructor lookup to have found a Vireo executable. If it stopped
-			// before that, _vireoExecutable is null and this line throws.
+			// before that, _vireoExecutable is null and the recorded error response stands.
+			if (_vireoExecutable == null)
+			{
+				return;
+			}
+
 			base.StringResponse(_vireoExecutable.ViaCode);
 		}
 
@@ -160,7 +165,7 @@ namespace NationalInstruments.HtmlVI.Server
 		{
 			var extendedName = ExtendedQualifiedNameHelper.CreateExtendedQualifiedName(envoy);
 			CompilerService compilerService = CompilerServiceHelper.GetCompilerService(envoy);
-			var defaultBuildSpec = compilerService.DefaultBuildSpec;
+			var defaultBuildSpec = compilerService?.DefaultBuildSpec;
 
 			// Try to find the target compiler.
 			var targetCompilerServices = envoy.QueryInheritedService<ITargetCompilerServices>().FirstOrDefault();
