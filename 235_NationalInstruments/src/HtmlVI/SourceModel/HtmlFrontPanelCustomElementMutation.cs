@@ -100,7 +100,8 @@ namespace NationalInstruments.HtmlVI.SourceModel
                 if (ShouldRemoveWrapperIdFromBody(body))
                 {
                     RemoveWrapperIDsFromBody(document, body);
-                    GetOrCreateWrapperElementWithIdsAndReparent(document, frontPanelElement.ParentNode, frontPanelElement);
+                    if (frontPanelElement != null)
+                        GetOrCreateWrapperElementWithIdsAndReparent(document, frontPanelElement.ParentNode, frontPanelElement);
                     return HtmlDocumentAsString(document);
                 }
                 
