@@ -812,7 +812,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
             _editorUpdateService.WaitForStartedAsync().ContinueWith(t=>
             {
                 UpdateHtmlFrontPanelPosition(true);
-            });
+            }, TaskScheduler.FromCurrentSynchronizationContext());
             _editorUpdateService.WaitForPanelPositionSetAsync().ContinueWith(t =>
             {
                 if (_designBrowser == null || FrontPanelCanvas == null || EditPanelGrid == null)
@@ -1140,6 +1140,7 @@ namespace NationalInstruments.Restricted.HtmlVI.Design
             if (runtimeBridge != null)
             {
                 runtimeBridge.ScriptMessage -= OnRuntimeScriptMessage;
+                runtimeBridge = null;
             }
         }
 
