@@ -125,7 +125,7 @@ namespace NationalInstruments.ModularInstruments.DrateMex
         ComplexData = 256,
         CFirFilterI = 512,
         CFirFilterQ = 1024,
-        Equalizer = 2014,
+        Equalizer = 2048,
     }
 
     public enum OutputBehavior
