@@ -36,12 +36,12 @@ namespace NationalInstruments.ModularInstruments.DrateMex.Internal
 
         internal static Exception OverflowException(string description, Exception innerException) => new OverflowException(description, innerException);
 
-        internal static Exception SelectorName(string description, Exception innerException) => throw new Ivi.Driver.SelectorNameException(description, innerException);
+        internal static Exception SelectorName(string description, Exception innerException) => new Ivi.Driver.SelectorNameException(description, innerException);
 
-        internal static Exception SelectorNameRequired(string description, Exception innerException) => throw new Ivi.Driver.SelectorNameRequiredException(description, innerException);
+        internal static Exception SelectorNameRequired(string description, Exception innerException) => new Ivi.Driver.SelectorNameRequiredException(description, innerException);
 
-        internal static Exception MaxTimeExceeded(string description, Exception innerException) => throw new Ivi.Driver.MaxTimeExceededException(description, innerException);
+        internal static Exception MaxTimeExceeded(string description, Exception innerException) => new Ivi.Driver.MaxTimeExceededException(description, innerException);
 
-        internal static Exception SimulationSateException(string description, Exception innerException) => throw new Ivi.Driver.SimulationStateException(description, innerException);
+        internal static Exception SimulationSateException(string description, Exception innerException) => new Ivi.Driver.SimulationStateException(description, innerException);
     }
 }
