@@ -170,7 +170,7 @@ namespace NationalInstruments.X3.BrickServerService.Core
 
         protected virtual void Dispose(bool disposing)
         {
-            if (disposing)
+            if (disposing && _connectedDeviceReaderWriterLockSlim != null)
             {
                 // The write lock waits for all readers to finish before the connected device is
                 // disposed.
