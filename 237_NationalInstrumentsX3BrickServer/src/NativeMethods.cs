@@ -1095,13 +1095,19 @@ namespace NationalInstruments.X3.BrickServerService.Core
                     PingBuffer.AddResponse(new StopDataLogSessionResponse());
                     // This stops the brick's program whenever a session ends, including the blind
                     // stop made when a new session starts.
-                    DirectCommand_StopProgram(_nxtObject);
+                    lock (_nxtObject)
+                    {
+                        DirectCommand_StopProgram(_nxtObject);
+                    }
                 }
             }
 
             public override void StopProgram()
             {
-                DirectCommand_StopProgram(_nxtObject);
+                lock (_nxtObject)
+                {
+                    DirectCommand_StopProgram(_nxtObject);
+                }
                 // wait a bit to let the NXT finish whatever it was doing at the time
                 Thread.Sleep(700);
             }
@@ -1783,6 +1789,7 @@ namespace NationalInstruments.X3.BrickServerService.Core
                 portInfo.ValidFlag = (outputBufferPtr[3] > 0 ? true : false);
                 portInfo.CalibratedFlag = (outputBufferPtr[4] > 0 ? true : false);
                 portInfo.SensorType = (NXTSensorType)Enum.Parse(typeof (NXTSensorType), outputBufferPtr[5].ToString(), true);
+                portInfo.SensorMode = (NXTSensorMode)outputBufferPtr[6];
                 portInfo.Raw = BitConverter.ToUInt16(outputBufferPtr, 7);
                 portInfo.Normalized = BitConverter.ToUInt16(outputBufferPtr, 9);
                 portInfo.Scaled = BitConverter.ToInt16(outputBufferPtr, 11);
@@ -1938,7 +1945,7 @@ namespace NationalInstruments.X3.BrickServerService.Core
                     do
                     {
                         DirectCommand_LSGetStatus(nxtObject, port, ref idleFlag, ref fatalErrorFlag, ref status);
-                    } while (((int) status != 0) && !idleFlag && !fatalErrorFlag);
+                    } while (((int) status == 0) && !idleFlag && !fatalErrorFlag);
 
                     bool lsErrorFlag = false;
                     int bytesRead = 0;
@@ -2081,6 +2088,7 @@ namespace NationalInstruments.X3.BrickServerService.Core
                     DriverCloseFile(_nxtObject, ref status);
                     DriverDestroyFile(_nxtObject, ref status);
 
+                    success = (status == 0);
                     return data;
                 }
             }
