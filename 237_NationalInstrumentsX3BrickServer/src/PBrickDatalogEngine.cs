@@ -103,9 +103,9 @@ namespace NationalInstruments.X3.BrickServerService.Core
 
         public void StopDataLogSession()
         {
-            // Only clears the flag; the reader thread keeps running until the event is set or
-            // reading ends.
+            // Clears the flag and signals the reader thread to stop.
             IsOMode = false;
+            ReadPBrickFileThreadEvent.Set();
         }
 
         private string DetermineLogFileName()
@@ -251,8 +251,8 @@ namespace NationalInstruments.X3.BrickServerService.Core
                         {
                             string[] headerColumnNames = headerNames.Split('\t');
                             // Columns 1 to 5 of the first header line must parse as numbers; if
-                            // fewer columns or non-numeric text, Split or Parse throws, which none
-                            // of the catches below handle.
+                            // fewer columns or non-numeric text, Parse throws and the catches below
+                            // end the session.
                             double.Parse(headerColumnNames[1], CultureInfo.InvariantCulture);
                             double.Parse(headerColumnNames[2], CultureInfo.InvariantCulture);
                             double.Parse(headerColumnNames[3], CultureInfo.InvariantCulture);
@@ -298,6 +298,16 @@ namespace NationalInstruments.X3.BrickServerService.Core
                     catch (NotSupportedException nse)
                     {
                         X3Log.DebugLog.WriteLine("{0}",nse.Message);
+                        break;
+                    }
+                    catch (FormatException fe)
+                    {
+                        X3Log.DebugLog.WriteLine("Exiting Datalogging Thread: header error {0}", fe.Message);
+                        break;
+                    }
+                    catch (IndexOutOfRangeException ie)
+                    {
+                        X3Log.DebugLog.WriteLine("Exiting Datalogging Thread: header error {0}", ie.Message);
                         break;
                     }
 
