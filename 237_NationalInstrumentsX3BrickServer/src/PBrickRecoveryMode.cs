@@ -106,11 +106,12 @@ namespace NationalInstruments.X3.BrickServerService.Core
                 const int timeoutLimit = 300;
                 // Polls in 2000 ms slices up to 300 times, about 10 minutes, sending a progress
                 // update each time so the client sees activity.
-                while (!(pr.TryReceiveMessage(out response, PollingCommandTimeout)) && timeoutCounter++ < timeoutLimit)
+                bool received;
+                while (!(received = pr.TryReceiveMessage(out response, PollingCommandTimeout)) && timeoutCounter++ < timeoutLimit)
                 {
                     Update(PBrickRecoveryState.ErasingChip, 1, 1);
                 }
-                if (timeoutCounter >= timeoutLimit)
+                if (!received)
                 {
                     _device.Disconnect();
                     return false;
@@ -148,8 +149,8 @@ namespace NationalInstruments.X3.BrickServerService.Core
                 //Wait for a response
                 bool result = pr.TryReceiveMessage(out response, NormalCommandTimeout);
 
-                // A reply needs at least 10 bytes to hold both Int32 fields at offsets 3 and 7.
-                if (result && response.Length >= 10)
+                // A reply needs at least 11 bytes to hold both Int32 fields at offsets 3 and 7.
+                if (result && response.Length >= 11)
                 {
                     hardwareId = BitConverter.ToInt32(response, 3);
                     firmwareId = BitConverter.ToInt32(response, 7);
@@ -254,7 +255,9 @@ namespace NationalInstruments.X3.BrickServerService.Core
                 byte[] response;
                 PendingResponse pr = _device.SendMessage(commandObject.ToArray(), true);
                 //Wait for a response
-                while (!pr.TryReceiveMessage(out response, NormalCommandTimeout) && _device.ConnectedTransport != null)
+                int timeoutCounter = 0;
+                const int timeoutLimit = 300;
+                while (!pr.TryReceiveMessage(out response, NormalCommandTimeout) && _device.ConnectedTransport != null && timeoutCounter++ < timeoutLimit)
                 {
                     Update(PBrickRecoveryState.VerifyingImage, 1, 1);
                 }
