@@ -21,8 +21,9 @@ namespace NationalInstruments.X3.BrickServerService.Core
     {
         private static SpeechDevice _instance;
         private Thread _recognizerThread;
+        private volatile bool _stopRequested;
 
-        [DllImport(@"C:\Users\devuser\Documents\Visual Studio 2010\Projects\SVOX_CC_Drive\Debug\SVOX_CC_Drive.dll", EntryPoint = "getUtterance")]
+        [DllImport("SVOX_CC_Drive.dll", EntryPoint = "getUtterance")]
         [SuppressMessage("Microsoft.Design", "CA1060:MovePInvokesToNativeMethodsClass",
              Justification = "TODO")]
         [SuppressMessage("Microsoft.StyleCop.CSharp.NamingRules",
@@ -55,23 +56,33 @@ namespace NationalInstruments.X3.BrickServerService.Core
 
             _recognizerThread = new System.Threading.Thread(LoopSendingData);
             _recognizerThread.Name = "Recognizer";
+            _recognizerThread.IsBackground = true;
 
-            // The thread starts in the constructor and is not a background thread, so it keeps
-            // running after Dispose.
+            // The thread starts in the constructor as a background thread and stops looping after
+            // Dispose.
             _recognizerThread.Start();
         }
 
         /// <summary>
-        /// Loops forever; each utterance string returned by the native call becomes one queued
+        /// Loops until disposed; each utterance string returned by the native call becomes one queued
         /// response.
         /// </summary>
         private void LoopSendingData()
         {
-            while (true)
+            while (!_stopRequested)
             {
                 SpeechRecognizedResponse r = new SpeechRecognizedResponse();
 
-                IntPtr ptr = getUtterance();
+                IntPtr ptr;
+                try
+                {
+                    ptr = getUtterance();
+                }
+                catch (DllNotFoundException)
+                {
+                    // Without the recognizer library there is nothing to listen to.
+                    return;
+                }
                 // The string is copied from the native pointer here; the pointer itself is not
                 // freed by this code.
                 r.Utterance = Marshal.PtrToStringAnsi(ptr);
@@ -84,7 +95,12 @@ namespace NationalInstruments.X3.BrickServerService.Core
 
         protected virtual void Dispose(bool disposing)
         {
-
+            if (disposing)
+            {
+                _stopRequested = true;
+                // The next connect builds a new device, whose thread starts again.
+                _instance = null;
+            }
         }
 
         public override void Dispose()
