@@ -133,7 +133,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Core
 
             IDictionary<IAnalysisVertex, int> repetitionsVector = FromFractionalRepetitionsVector(analysisGraph, configurationIndex, fractionalRepetitions);
 
-            // An all-zero vector balances every edge trivially, so one entry is forced to 1 to
+            // An all-zero vector balances every edge trivially, so one entry is forced to one cycle to
             // expose imbalance. With no vertices, All is true and First throws
             // InvalidOperationException, so a component needs at least one vertex.
             if (repetitionsVector.Values.All(c => c == 0))
@@ -141,7 +141,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Core
                 IAnalysisVertex chosenVertex = initialNonZeroRepetitionVertex == null
                     ? analysisGraph.Vertices.First()
                     : initialNonZeroRepetitionVertex;
-                repetitionsVector[chosenVertex] = 1;
+                repetitionsVector[chosenVertex] = chosenVertex.NumberOfPhases(configurationIndex);
             }
 
             ISet<IAnalysisEdge> inconsistentEdges = new HashSet<IAnalysisEdge>(analysisGraph.Edges.Where(e => !IsConsistent(e, repetitionsVector, configurationIndex)));
