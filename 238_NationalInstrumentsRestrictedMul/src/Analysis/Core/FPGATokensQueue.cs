@@ -113,7 +113,10 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Core
                     // A whole run is taken only if its last token, stamped TimeStamp + NumTokens -
                     // 1, is ready by timeOut.
                     if (timestampForNextValue + numTokensForNextValue - 1 > timeOut)
+                    {
+                        TokenCount -= numTokens - remainingTokens;
                         throw new InvalidOperationException("Dequeuing failed to get the required number of tokens in the given timeout.");
+                    }
                     _queue.Dequeue();
                     remainingTokens -= numTokensForNextValue;
                 }
@@ -130,11 +133,13 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Core
                     }
                     else
                     {
+                        TokenCount -= numTokens - remainingTokens;
                         throw new InvalidOperationException("Dequeuing failed to get the required number of tokens in the given timeout.");
                     }
                 }
             }
-            // TokenCount drops once, at the end, after the full count has been taken.
+            // TokenCount drops once, at the end, after the full count has been taken; on failure it
+            // drops by the tokens already removed.
             TokenCount -= numTokens;
         }
 
