@@ -34,7 +34,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Core
     }
 
     /// <summary>
-    /// Equality comparer that uses Equals1 and hashes by Id.
+    /// Equality comparer that uses Equals1 and hashes by the number of phases.
     /// </summary>
     public class IAnalysisVertexEqualityComparer : System.Collections.Generic.EqualityComparer<IAnalysisVertex>
     {
@@ -45,7 +45,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Core
 
         public override int GetHashCode(IAnalysisVertex obj)
         {
-            return obj.Id;
+            return obj.NumberOfPhasesForGraphML;
         }
     }
 }
