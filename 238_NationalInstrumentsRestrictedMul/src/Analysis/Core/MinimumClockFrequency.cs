@@ -62,7 +62,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Core
 
                             try
                             {
-                                clockFrequency = (int)(desiredFrequency * minimumPeriodForThroughput);
+                                clockFrequency = checked((int)(desiredFrequency * minimumPeriodForThroughput));
                             }
                             catch (OverflowException)
                             {
