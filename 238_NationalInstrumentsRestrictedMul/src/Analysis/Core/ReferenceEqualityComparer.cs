@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 
 namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Core
 {
@@ -23,7 +24,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Core
 
         public override int GetHashCode(T obj)
         {
-            return obj.GetHashCode();
+            return RuntimeHelpers.GetHashCode(obj);
         }
 
         private ReferenceEqualityComparer()
