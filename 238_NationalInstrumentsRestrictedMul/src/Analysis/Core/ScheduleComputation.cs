@@ -423,9 +423,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Core
                     if (g.OutDegree(zeroDelaySource)> 0)
                     {
                         // The source starts at the earliest start among its direct consumers.
-                        // Example: consumers at 4 and 7 give 4. The source then shares that
-                        // consumer's list instance.
-                        vertexStartTime[zeroDelaySource] = g.OutEdges(zeroDelaySource).Select(e => vertexStartTime[e.Target]).Min();
+                        // Example: consumers at 4 and 7 give 4.
+                        vertexStartTime[zeroDelaySource][0] = g.OutEdges(zeroDelaySource).Select(e => vertexStartTime[e.Target][0]).Min();
                     }
                 }
             }
