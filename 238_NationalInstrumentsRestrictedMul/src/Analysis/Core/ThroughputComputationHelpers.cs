@@ -25,7 +25,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Core
             IAnalysisVertex source = edge.Source;
 
             int outputRate = edge.ProductionPhaseCount(configurationIndex).Sum();
-            int temp = repetitionsVector[source] * outputRate;
+            int temp = repetitionsVector[source] / source.NumberOfPhases(configurationIndex) * outputRate;
 
             // Despite its name, this value is samples per clock tick.
             double secondPerTick = (double)samplesPerSecond / (double)clockFrequencyHz;
@@ -53,8 +53,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Analysis.Core
             IAnalysisVertex source = edge.Source;
 
             int outputRate = edge.ProductionPhaseCount(configurationIndex).Sum();
-            // Here the repetition count is divided by the phase count, which the forward
-            // conversion does not do.
+            // Here the repetition count is divided by the phase count, as the forward
+            // conversion also does.
             int repetition = repetitionsVector[source] / source.NumberOfPhases(configurationIndex);
             // Example: with 1 phase, 4 repetitions, 2 tokens and 800 ticks at 100 MHz, this gives
             // 2 × 4 / 800 × 100,000,000 = 1,000,000 samples/s.
