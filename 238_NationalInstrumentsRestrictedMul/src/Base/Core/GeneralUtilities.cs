@@ -112,6 +112,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Base.Core
                 {
                     T[] section = new T[size];
                     section[0] = enumerator.Current;
+                    int count = 1;
                     for (int i = 1; i < size; i++)
                     {
                         if(!enumerator.MoveNext())
@@ -120,8 +121,10 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Base.Core
                         }
 
                         section[i] = enumerator.Current;
+                        count++;
                     }
 
+                    Array.Resize(ref section, count);
                     yield return section;
                 }
             }
