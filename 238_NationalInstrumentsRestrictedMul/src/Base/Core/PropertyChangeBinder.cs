@@ -279,7 +279,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Base.Core
                     referencePropertySource.Source = propertyValueObject;
                     changeInfoForProperty.ReferencePropertyInfo = referencePropertySource;
                 }
-                return referencePropertySource;
+                // The outermost property returns the root node so the helper re-walks every chain.
+                return doStuffToPropertyInfo != null ? _sourceInfoByObject[rootObject] : referencePropertySource;
             }
             else
             {
