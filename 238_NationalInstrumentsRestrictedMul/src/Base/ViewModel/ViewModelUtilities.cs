@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
@@ -178,7 +179,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Base.ViewModel
             if (!modesCommandsTask.IsCompleted)
             {
                 modesCommandsTask.ContinueWith(
-                    t => CommandManager.InvalidateRequerySuggested());
+                    t => CommandManager.InvalidateRequerySuggested(),
+                    TaskScheduler.FromCurrentSynchronizationContext());
                 return;
             }
             var modesCommands = modesCommandsTask.Result.ToArray();
