@@ -605,7 +605,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                     {
                         annotation.Text += EndOfLine;
                     }
-                    annotation.Text += DotGraphGenerator.Escape(breadcrumbs);
+                    annotation.Text += breadcrumbs;
                 }
 
                 return annotation;
