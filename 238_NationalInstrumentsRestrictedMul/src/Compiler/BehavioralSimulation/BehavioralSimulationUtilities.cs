@@ -1412,7 +1412,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
         {
             var leftShift = loop.CreateShiftRegister(dataType, depth);
 
-            initialValuesTerminal.ConnectTerminals(leftShift.AssociatedRightShiftRegister.GetOuterTerminal(0));
+            initialValuesTerminal.ConnectTerminals(leftShift.GetOuterTerminal(0));
 
             return leftShift;
         }
