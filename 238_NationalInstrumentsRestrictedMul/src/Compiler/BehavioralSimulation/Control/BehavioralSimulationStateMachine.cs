@@ -1333,7 +1333,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             // Make a shift register for the tokens consumed per iteration
             tokenCountTerminal = elementCountTerminal;
 
-            return iterativeWhileLoop.CreateShiftRegister(1, elementCountTerminal, dataPortTerminal.DataType);
+            return iterativeWhileLoop.CreateShiftRegister(1, elementCountTerminal, PFTypes.Int32);
         }
 
         /// <summary>
