@@ -127,7 +127,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                 BehavioralSimulationUtilities.ConnectTerminals(rsr.GetOuterTerminal(0), arrayToNumberNode.BooleanArrayTerminal);
 
                 // Connect input to tunnel through loop
-                Tunnel inTunnel = aggregateLoop.CreateTunnel(Direction.Input, TunnelMode.LastValue, inType.MakeArray(), inType);
+                Tunnel inTunnel = aggregateLoop.CreateTunnel(Direction.Input, TunnelMode.AutoIndexing, inType.MakeArray(), inType);
                 // The aggregate's input wire is moved onto the tunnel, which leaves the
                 // aggregate's own input terminal unconnected.
                 BehavioralSimulationUtilities.ReplaceInputTerminal(inTerm, inTunnel.GetOuterTerminal(0));
