@@ -52,7 +52,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                 {
                     // The reversed output's token count follows the runtime stream length
                     // parameter instead of a fixed value.
-                    reverseStreamNode.ReversedStreamTerminal.GetTerminalAttributes().TokenCountTerminal =
+                    reverse1DArrayPrimitive.ReversedArrayTerminal.GetTerminalAttributes().TokenCountTerminal =
                         BehavioralSimulationUtilities.GetInputTerminalElement(reverseStreamNode.StreamLengthParameterTerminal);
                 }
             }
