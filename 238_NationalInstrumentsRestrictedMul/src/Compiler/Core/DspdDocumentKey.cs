@@ -53,9 +53,9 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 	        {
 	            // unchecked lets the 397 multiply-and-xor wrap on overflow instead of throwing.
 	            int hashCode = (_name.GetHashCode() * 397) ^ _revisionId.GetHashCode();
-	            // The product is truncated toward zero by the int cast, so any product below 1
-	            // contributes 0.
-	            hashCode = (hashCode * 397) ^ ((int)(_directives.ClockRate * _directives.InitiationInterval * _directives.RoutingMargin));
+	            // Only values that Equals compares exactly are hashed; the routing margin is left out
+	            // because it is compared with a tolerance.
+	            hashCode = (hashCode * 397) ^ _directives.ClockRate.GetHashCode();
 
 	            return hashCode;
 	        }
