@@ -182,7 +182,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.FIFOHand
             } 
             else
             {
-                Log.Assert(3382976663, true, "Adding multiple accessors to the map");
+                Log.Assert(3382976663, false, "Adding multiple accessors to the map");
             }
         }
 
@@ -212,7 +212,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.FIFOHand
             }
             else
             {
-                Log.Assert(1648052155, true, "Adding multiple accessors to the map");
+                Log.Assert(1648052155, false, "Adding multiple accessors to the map");
             }
         }
 
