@@ -374,12 +374,12 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
                 {
                     if (terminal.IsConnected)
                     {
-                        // Only the first sink is examined. Internal actor-to-actor links were
+                        // Only the first accessor sink is examined. Internal actor-to-actor links were
                         // already recorded from the input side, so here only clump outputs are
                         // collected.
-                        var terminalInputSide = terminal.GetImmediateSinkTerminals().First();
+                        var terminalInputSide = terminal.GetImmediateSinkTerminals().FirstOrDefault(t => t.ParentNode is DataAccessor);
 
-                        if (terminalInputSide.ParentNode is DataAccessor)
+                        if (terminalInputSide != null && terminalInputSide.ParentNode is DataAccessor)
                         {
                             var dataAccessor = terminalInputSide.ParentNode as DataAccessor;
 
