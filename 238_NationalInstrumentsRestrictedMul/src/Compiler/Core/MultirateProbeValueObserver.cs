@@ -108,6 +108,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
                 {
                     // Reserving starts a new run, so values from the previous run are discarded.
                     _valuesFromCurrentRun.Clear();
+                    _valuesSinceLastDataContextEvent.Clear();
 
                     if (MultirateProbe.Connectable != null)
                     {
