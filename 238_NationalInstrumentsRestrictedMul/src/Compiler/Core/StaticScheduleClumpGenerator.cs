@@ -131,12 +131,12 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
 			// Actors starting at time 0 are not gated.
 			if (startTime > 0)
 			{
-				// With no ready-for-input accessor, one is created and fed a default Boolean
+				// With no ready-for-input accessor, one is created and fed a true Boolean
 				// constant so that the AND has an input to combine.
 				if (accessor == null)
 				{
 					accessor = DataAccessor.Create(sinkDataValidPair.Data.ParentDiagram, sinkDataValidPair.Data.DfirRoot.CreateDataItem(CycleAccurateHelpers.ReadyForInputLabel(sourceIndex), PFTypes.Boolean), Direction.Input);
-					Constant.Create(sinkDataValidPair.Data.ParentDiagram, PFTypes.Boolean.CreateDefaultValue(), PFTypes.Boolean).OutputTerminal.WireTogether(accessor.Terminal, SourceModelIdCollection.Empty);
+					Constant.Create(sinkDataValidPair.Data.ParentDiagram, true, PFTypes.Boolean).OutputTerminal.WireTogether(accessor.Terminal, SourceModelIdCollection.Empty);
 				}
 
 				var newAndPrimitive = AndPrimitive.Create(accessor.ParentDiagram);
