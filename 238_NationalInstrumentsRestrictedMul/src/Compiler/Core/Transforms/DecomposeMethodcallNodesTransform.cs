@@ -21,6 +21,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
     /// </summary>
     public class DecomposeMethodCallNodesTransform : IAsyncDfirTransform
     {
+        private readonly List<object> _targetNamesBeingDecomposed = new List<object>();
+
         #region IDfirTransformBase Member
 
         /// <summary>
@@ -76,6 +78,10 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
             }
             // A missing loader, envoy, definition or plugin all leave the root null.
             Log.Assert(3236565030u, subDiagramDfirRoot != null, "No subdiagram DFIR found");
+            if (subDiagramDfirRoot == null)
+            {
+                return;
+            }
 
             DspDiagramCompileInfo dspdCompileInfo = DspDiagramCompileInfoAttributeHelper.GetCompileInfo(subDiagramDfirRoot);
             // Every nested level takes clock frequency, optimization level and semantic analysis
@@ -103,14 +109,22 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
             }
 
             // recursively process all subdiagram nodes that have not yet been decomposed
-            foreach (var subDiagramNodeToExpand in subDiagramDfirRoot.BlockDiagram.GetAllNodes().OfType<SubdiagramNode>().ToList())
+            _targetNamesBeingDecomposed.Add(subDiagramNode.TargetName);
+            try
             {
-                // Each child is compared only with the target of its immediate caller.
-                if (subDiagramNodeToExpand.TargetName.Equals(subDiagramNode.TargetName))
-                    throw new System.InvalidOperationException("Recursion detected");
-                // Children are inlined into the callee first, so the copy made below is already
-                // flat.
-                await DecomposeMethodCallNodeAsync(subDiagramNodeToExpand, cancellationToken, compileInfo);
+                foreach (var subDiagramNodeToExpand in subDiagramDfirRoot.BlockDiagram.GetAllNodes().OfType<SubdiagramNode>().ToList())
+                {
+                    // Each child is compared with every target on the current chain of callers.
+                    if (_targetNamesBeingDecomposed.Contains(subDiagramNodeToExpand.TargetName))
+                        throw new System.InvalidOperationException("Recursion detected");
+                    // Children are inlined into the callee first, so the copy made below is already
+                    // flat.
+                    await DecomposeMethodCallNodeAsync(subDiagramNodeToExpand, cancellationToken, compileInfo);
+                }
+            }
+            finally
+            {
+                _targetNamesBeingDecomposed.RemoveAt(_targetNamesBeingDecomposed.Count - 1);
             }
 
             DfirDebugHelpers.DSPDWriteDotFile(subDiagramDfirRoot, "DecomposeMethodCallNode_" + subDiagramNode.TargetName);
