@@ -228,14 +228,14 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
                 outputAccessorList.RemoveAt(0);
             }
 
-            // Requires the combiner, which exists only when at least one parameter port is
+            // The combiner exists only when at least one parameter port is
             // connected.
             if (actorAttributes.IsParameterized)
             {
                 // Holds because GetActorHarnessAsync returns a ParameterizedSdfHarness for every
                 // parameterized actor.
                 var pHarness = (ParameterizedSdfHarness)harness;
-                combiner.AttachCombinerToActor(pHarness.CombinedParameterIndexAccessor,
+                combiner?.AttachCombinerToActor(pHarness.CombinedParameterIndexAccessor,
                                                                 pHarness.CombinedParameterIndexValidAccessor);
 
                 _fifoManager.RegisterParameterizedActorConnectionInfo(actorNode, pHarness.GetParameterHarnessingConnectionInfo);
