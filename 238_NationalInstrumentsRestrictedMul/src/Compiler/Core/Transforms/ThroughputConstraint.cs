@@ -72,7 +72,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core.Transfor
                 var name = dataAccessor.DataItem.Name;
                 // Accessors whose connected terminal does not belong to a wire are left out, so
                 // their ports cannot receive a constraint.
-                if (dataAccessor.Terminal.ConnectedTerminal.ParentNode is Wire wire)
+                if (dataAccessor.Terminal.ConnectedTerminal?.ParentNode is Wire wire)
                 {
                     portNamesToWires[wire] = name;
                 }
