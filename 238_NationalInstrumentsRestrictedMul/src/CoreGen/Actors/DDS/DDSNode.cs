@@ -85,10 +85,10 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.DDS
                 {
                     // We adjust the phase offset if PI is constant.
                     double adjustedPhaseoffset = PhaseOffset - PhaseIncrement * 2;
-                    // The result is clamped to [-1, 1], not wrapped. Example: offset -0.9 and
-                    // increment 0.2 give -1.3, which becomes -1.
-                    adjustedPhaseoffset = adjustedPhaseoffset > 1 ? 1 : adjustedPhaseoffset;
-                    adjustedPhaseoffset = adjustedPhaseoffset < -1 ? -1 : adjustedPhaseoffset;
+                    // The result is wrapped modulo 2 into [-1, 1]. Example: offset -0.9 and
+                    // increment 0.2 give -1.3, which becomes 0.7.
+                    adjustedPhaseoffset = adjustedPhaseoffset > 1 ? adjustedPhaseoffset - 2 * Math.Ceiling((adjustedPhaseoffset - 1) / 2) : adjustedPhaseoffset;
+                    adjustedPhaseoffset = adjustedPhaseoffset < -1 ? adjustedPhaseoffset + 2 * Math.Ceiling((-1 - adjustedPhaseoffset) / 2) : adjustedPhaseoffset;
                     return adjustedPhaseoffset;
                 }
                 else
