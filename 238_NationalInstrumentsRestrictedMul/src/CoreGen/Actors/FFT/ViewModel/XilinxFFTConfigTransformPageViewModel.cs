@@ -112,7 +112,9 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.FFT.Vie
 				_model.TransformLength = value;
 
 				OnPropertyChanged("TransformLength");
+				OnPropertyChanged("TargetThroughput");
 				OnPropertyChanged("MaxThroughput");
+				OnPropertyChanged("ThroughputRange");
 				OnPropertyChanged("CyclicPrefixLength");
 				OnPropertyChanged("Implementation");
 				OnPropertyChanged("ActualThroughput");
