@@ -674,7 +674,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.FIR
                     // Always 0, as the core sees the input as an integer of the full input width.
                     _configurationCluster[10] = 0;
                     _configurationCluster[11] = FullPrecisionOutputWordLength;
-                    _configurationCluster[12] = _fullPrecisionOutputIntegerWordLength - InputTypeXilinxLevel.GetNumberOfFractionalBits();
+                    _configurationCluster[12] = _fullPrecisionOutputIntegerWordLength;
                 }
                 return _configurationCluster;
             }
