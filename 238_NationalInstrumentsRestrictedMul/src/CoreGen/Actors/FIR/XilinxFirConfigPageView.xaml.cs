@@ -484,6 +484,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Actors.FIR
             // new file and its parse error.
             this._model.CoefficientFile = coefficientFile;
             OnPropertyChanged("CoeFile");
+            NotifyCoeffsChanged();
             OnPropertyChanged("ParseError");
             OnPropertyChanged("ParseErrorVisibility");
             OnPropertyChanged("GraphVisibility");
