@@ -199,7 +199,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Support
                     LongPathDirectory.CreateDirectory(_workingDirectory);
 
                     _process = new ProcessHelper(ShellPath, ShellArguments) { StartInfo = { WorkingDirectory = _workingDirectory } };
-                    _process.StartInfo.EnvironmentVariables.Add("XILINX_LOCAL_USER_DATA", "no");
+                    _process.StartInfo.EnvironmentVariables["XILINX_LOCAL_USER_DATA"] = "no";
                     _process.Start();
                     // This is set straight after Start, so a later failure in Start still makes
                     // ShutdownProcess wait for or kill the shell.
