@@ -49,7 +49,10 @@ namespace NationalInstruments.Restricted.MultirateDiagram.CoreGen.Support
 
         public void Shutdown(bool keepLogFiles)
         {
-            _process.Shutdown(keepLogFiles);
+            if (_process != null)
+            {
+                _process.Shutdown(keepLogFiles);
+            }
             // The start and end times only feed the elapsed-time log message.
             _shutdownTime = DateTime.Now;
             TclLog.Print("TclSession.Shutdown; COMPLETE\r\nTHREAD: {0}\r\nELAPSED TIME: {1}", Thread.CurrentThread.ManagedThreadId, (_shutdownTime - _resetTime));
