@@ -85,6 +85,10 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
         /// </summary>
         protected AlvinNode(Node parentNode, AlvinNode nodeToCopy, NodeCopyInfo copyInfo) : base(parentNode, nodeToCopy, copyInfo)
         {
+            foreach (var entry in nodeToCopy._isArrayTerminal)
+            {
+                _isArrayTerminal.Add(entry.Key, entry.Value);
+            }
             // The modes carry over unchanged from the source node.
             InputMode = nodeToCopy.InputMode;
             OutputMode = nodeToCopy.OutputMode;
