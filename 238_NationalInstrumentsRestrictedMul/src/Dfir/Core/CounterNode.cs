@@ -167,6 +167,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
       // The node has zero or one input (reset) and always exactly one output (count).
       int numberOfInputs = (isResetTerminalPresent ? 1 : 0);
       AllocateAllTerminals((uint)numberOfInputs, 1);
+      IsResetTerminalPresent = isResetTerminalPresent;
 
       if (isResetTerminalPresent)
       {
