@@ -82,6 +82,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
 		{
 			destination.Name = Name;
 			destination.Depth = Depth;
+			destination.IsParameterPort = IsParameterPort;
+			destination.ParameterIdentifier = ParameterIdentifier;
 			destination.ThroughputInSamplesPerSecond = ThroughputInSamplesPerSecond;
 			// Shared by reference, not cloned.
 			destination.SimulationOptimizedTokensPerFiring = SimulationOptimizedTokensPerFiring;
