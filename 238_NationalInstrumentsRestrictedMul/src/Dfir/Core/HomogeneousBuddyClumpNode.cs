@@ -84,15 +84,18 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
 
 	        // The actor is mapped to its copy so the clone never refers to the original's nodes.
 	        // The flags are plain values.
-	        copiedHomogeneousBuddyClumpNode.MultirateActor = copyInfo.GetMappingFor(MultirateActor);
+	        copiedHomogeneousBuddyClumpNode.MultirateActor = MultirateActor != null ? copyInfo.GetMappingFor(MultirateActor) : null;
 	        copiedHomogeneousBuddyClumpNode.HasUpstreamLayer = HasUpstreamLayer;
 	        copiedHomogeneousBuddyClumpNode.HasDownstreamLayer = HasDownstreamLayer;
 	        // A fresh dictionary, so the copy's map can change without touching the original. Keys
 	        // and values are both mapped.
-	        copiedHomogeneousBuddyClumpNode.TerminalToHomogeneousActorMap = new Dictionary<Terminal, Node>();
-	        foreach (var pair in TerminalToHomogeneousActorMap)
+	        if (TerminalToHomogeneousActorMap != null)
 	        {
-	            copiedHomogeneousBuddyClumpNode.TerminalToHomogeneousActorMap[copyInfo.GetMappingFor(pair.Key)] = copyInfo.GetMappingFor(pair.Value);
+	            copiedHomogeneousBuddyClumpNode.TerminalToHomogeneousActorMap = new Dictionary<Terminal, Node>();
+	            foreach (var pair in TerminalToHomogeneousActorMap)
+	            {
+	                copiedHomogeneousBuddyClumpNode.TerminalToHomogeneousActorMap[copyInfo.GetMappingFor(pair.Key)] = copyInfo.GetMappingFor(pair.Value);
+	            }
 	        }
         }
 
