@@ -87,7 +87,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
 			}
 
 			var sinkTerminals = constant.OutputTerminal.GetImmediateSinkTerminals();
-			var outputSinkTerminal = outputTerm.GetImmediateSinkTerminals().First();
+			var outputSinkTerminals = outputTerm.GetImmediateSinkTerminals().ToList();
 			var sourceModelIds = outputTerm.GetWireIfConnected().SourceModelIds;
 			var sourceDiagram = ParentDiagram;
 
@@ -95,7 +95,10 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
 			// so its other sinks keep the original.
 			if (sinkTerminals.Count() == 1)
 			{
-				constant.OutputTerminal.WireTogether(outputSinkTerminal, sourceModelIds);
+				foreach (var outputSinkTerminal in outputSinkTerminals)
+				{
+					constant.OutputTerminal.WireTogether(outputSinkTerminal, sourceModelIds);
+				}
 			}
 			else
 			{
@@ -104,7 +107,10 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
 				// The copy gets no source model id. The new wire takes the ids of the output wire.
 				newConstant.OutputTerminal.SetSourceModelIds(default(SourceModelIdCollection));
 
-				newConstant.OutputTerminal.WireTogether(outputSinkTerminal, sourceModelIds);
+				foreach (var outputSinkTerminal in outputSinkTerminals)
+				{
+					newConstant.OutputTerminal.WireTogether(outputSinkTerminal, sourceModelIds);
+				}
 			}
 
 			// Runs last, after the sink has been rewired to the constant.
