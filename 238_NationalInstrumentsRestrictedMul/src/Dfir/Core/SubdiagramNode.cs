@@ -34,7 +34,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
     {
         /// <summary>
         /// Maps each terminal identifier (side index) to the terminal's description; it is filled
-        /// only by the creating constructor.
+        /// by the creating constructor and carried over by the copy constructor.
         /// </summary>
         readonly Dictionary<string, string> _sideIndexToNameMapping;
          /// <summary>
@@ -80,7 +80,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
         protected SubdiagramNode(Node parentNode, SubdiagramNode nodeToCopy, NodeCopyInfo copyInfo) 
             : base(parentNode, nodeToCopy, copyInfo)
         {
-            _sideIndexToNameMapping = new Dictionary<string,string>();
+            _sideIndexToNameMapping = new Dictionary<string,string>(nodeToCopy._sideIndexToNameMapping);
         }
 
         /// <inheritdoc />
