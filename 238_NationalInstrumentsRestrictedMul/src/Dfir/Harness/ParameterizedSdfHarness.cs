@@ -614,7 +614,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Harness
                     DSPDHelpers.ReplaceAccessorWithNodeConnection(actorUpdateParamLookup, mappingTerm);
                     DSPDHelpers.ConnectAndRemoveAccessors(wrapperLocals.ElementAt(index), actorParamIndex);
 
-                    DSPDHelpers.FindAccessorWithLabel(decomposedActor.ParamValue, CycleAccurateHelpers.ValueFromParameterLookupLabel(0)).RemoveFromGraphWithUnwire();
+                    DSPDHelpers.FindAccessorWithLabel(decomposedActor.ParamValue, CycleAccurateHelpers.ValueFromParameterLookupLabel(index)).RemoveFromGraphWithUnwire();
                 }
                 // The wrapper's update and index accessors are removed only after every actor
                 // parameter has been connected.
