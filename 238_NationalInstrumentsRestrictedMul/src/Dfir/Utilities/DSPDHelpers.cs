@@ -378,11 +378,11 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Utilities
             {
                 case CompoundArithmeticNodeMode.Add:
                 case CompoundArithmeticNodeMode.Multiply:
-                    // With no inputs, Add and Multiply are replaced by an Int32 constant holding
-                    // the type's default value.
+                    // With no inputs, Add is replaced by an Int32 constant holding the type's
+                    // default value, and Multiply by an Int32 constant holding 1.
                     if (numberInputs == 0)
                     {
-                        return Constant.Create(diagram, PFTypes.Int32.CreateDefaultValue(), PFTypes.Int32);
+                        return Constant.Create(diagram, mode == CompoundArithmeticNodeMode.Multiply ? (object)1 : PFTypes.Int32.CreateDefaultValue(), PFTypes.Int32);
                     }
                     break;
 
