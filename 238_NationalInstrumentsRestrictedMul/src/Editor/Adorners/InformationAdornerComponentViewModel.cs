@@ -149,9 +149,9 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Adorners
         /// <param name="e">Additional event parameters.</param>
         private void OnForwardPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            // Only a change to the bound property raises Description and TextColor. All other
-            // owner changes are ignored.
-            if (e.PropertyName.Equals(OwningViewModelProperty))
+            // Only a change to the bound property, or to all properties, raises Description and
+            // TextColor. All other owner changes are ignored.
+            if (string.IsNullOrEmpty(e.PropertyName) || e.PropertyName.Equals(OwningViewModelProperty))
             {
                 OnPropertyChanged(nameof(Description));
                 OnPropertyChanged(nameof(TextColor));
