@@ -42,9 +42,9 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Adorners
         /// <summary>
         /// A calculated depth of 0 means there is nothing to configure, so the tooltip changes.
         /// </summary>
-        public override string ToolTip => SupportsConfiguration() ?  base.ToolTip : LocalizedStrings.WireBufferDepthAdornerComponentViewModel_BufferEliminated_ToolTip;
+        public override string ToolTip => DiagramModel == null || SupportsConfiguration() ?  base.ToolTip : LocalizedStrings.WireBufferDepthAdornerComponentViewModel_BufferEliminated_ToolTip;
 
-        public override string ToolTipEpilog => !DiagramModel.HasForcedBufferDepth(Wire) ? LocalizedStrings.WireBufferDepthAdornerComponentViewModel_ClickToOverride_ToolTip : LocalizedStrings.WireBufferDepthAdornerComponentViewModel_ClickToEdit_ToolTip;
+        public override string ToolTipEpilog => DiagramModel == null || !DiagramModel.HasForcedBufferDepth(Wire) ? LocalizedStrings.WireBufferDepthAdornerComponentViewModel_ClickToOverride_ToolTip : LocalizedStrings.WireBufferDepthAdornerComponentViewModel_ClickToEdit_ToolTip;
 
         private WireBufferDepthAdornerViewModel OwningViewModel { get; }
 
@@ -97,11 +97,12 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Adorners
         }
 
         /// <summary>
-        /// Configuration is offered only when the calculated depth is nonzero.
+        /// Configuration is offered only when the wire has a model and its calculated depth is
+        /// nonzero.
         /// </summary>
         public bool SupportsConfiguration()
         {
-            return DiagramModel.GetCalculatedBufferDepth(Wire) != 0;
+            return DiagramModel != null && DiagramModel.GetCalculatedBufferDepth(Wire) != 0;
         }
 
         /// <summary>
