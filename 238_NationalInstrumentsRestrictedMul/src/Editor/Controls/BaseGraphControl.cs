@@ -122,6 +122,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Controls
          }
          set
          {
+            if (_plotData != null)
+               PropertyChangedEventManager.RemoveHandler((INotifyPropertyChanged)_plotData, new EventHandler<PropertyChangedEventArgs>(OnPlotDataChanged), string.Empty);
             _plotData = value;
             // This is a weak subscription, so the plot data does not keep this control alive. The
             // empty property name subscribes to every property. The value must implement
