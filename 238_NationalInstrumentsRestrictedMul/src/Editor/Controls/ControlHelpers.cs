@@ -112,7 +112,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Controls
                 {
                     // Horizontal virtualization can leave the column's cell ungenerated, so the
                     // row and column are scrolled into view before retrying.
-                    dataGrid.ScrollIntoView(rowContainer, dataGrid.Columns[column]);
+                    dataGrid.ScrollIntoView(rowContainer.Item, dataGrid.Columns[column]);
                     cell = (DataGridCell)presenter.ItemContainerGenerator.ContainerFromIndex(column);
                 }
 
