@@ -63,7 +63,10 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Controls
         {
             // The preview receives its data through a method call rather than a binding here, so
             // this must run again on every data context change.
-            DataPreviewControl.SetPreviewData(ViewModel.PreviewData);
+            if (ViewModel != null)
+            {
+                DataPreviewControl.SetPreviewData(ViewModel.PreviewData);
+            }
         }
 
         /// <summary>
