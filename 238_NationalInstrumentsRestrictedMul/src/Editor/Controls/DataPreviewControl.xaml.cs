@@ -20,6 +20,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Controls
         private static readonly string _axisLabelFormat = LocalizedStrings.DataPreviewControl_AxisLabelFormat;
         private object _cartesianGraphXAxisLabel;
         private object _complexConstellationGraphXAxisLabel;
+        private IMultipleFormatPlotData _previewData;
 
         public DataPreviewControl()
         {
@@ -33,6 +34,11 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Controls
 
         public void SetPreviewData(IMultipleFormatPlotData previewData)
         {
+            if (_previewData != null)
+            {
+                PropertyChangedEventManager.RemoveHandler(_previewData, OnPreviewDataChanged, string.Empty);
+            }
+            _previewData = previewData;
             // A null argument, as from the parameterless constructor, leaves both graphs without
             // data and without a change handler.
             if (previewData != null)
