@@ -66,7 +66,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Controls
 
         public override IMultipleFormatPlotData PlotData
         {
-            get { return base.PlotData; }
+            get { return ((ActiveGraph == null) ? null : ActiveGraph.PlotData); }
             set { _subGraphs.ForEach(subGraph => subGraph.PlotData = value); }
         }
 
