@@ -162,38 +162,46 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Core
                 // Set before the modal dialog opens. It is cleared right after success, or after
                 // rendering when nothing was added.
                 _browseActive = true;
-                var envoy = BrowseAndAddFileToProject(host, dialogTitle, fileFilter);
-                if (envoy != null)
+                try
                 {
-                    var absoluteQualifiedName = envoy.MakeAbsoluteQualifiedName();
-                    // Inserted first, with only the last name segment as display text. Listed
-                    // entries use absolute paths, so Contains by path will not match this one.
-                    projectFiles.Insert(0,
-                        new ProjectFileToDisplayStringMapping
-                        {
-                            DisplayString = absoluteQualifiedName.Last,
-                            EnumValue = absoluteQualifiedName
-                        });
-                    // The handler runs while the flag is still set, so selection events it
-                    // triggers are ignored.
-                    fileSelectedHandler(absoluteQualifiedName);
-                    _browseActive = false;
-                }
-                else
-                {
-                    // The flag stays set until this deferred action runs, so events raised while
-                    // the combobox redraws are ignored. The property-changed notification makes
-                    // bindings read back the current file name.
-                    host.Dispatcher.BeginInvoke(PlatformDispatcherPriority.Render, PlatformDispatcher.AsyncOperationAlwaysValid,
-                        new Action(
-                            () =>
+                    var envoy = BrowseAndAddFileToProject(host, dialogTitle, fileFilter);
+                    if (envoy != null)
+                    {
+                        var absoluteQualifiedName = envoy.MakeAbsoluteQualifiedName();
+                        // Inserted first, with only the last name segment as display text. Listed
+                        // entries use absolute paths, so Contains by path will not match this one.
+                        projectFiles.Insert(0,
+                            new ProjectFileToDisplayStringMapping
                             {
-                                // the Window subsystem will clobber this control's state when it expands it and 
-                                // a new item was not selected.  Use Dispatcher.BeginInvoke to invoke the following 
-                                // code at a later time after the rendering process has completed
-                                viewModel.OnPropertyChanged(fileNamePropertyName);
-                                _browseActive = false;
-                            }), "ProcessFileSelection");
+                                DisplayString = absoluteQualifiedName.Last,
+                                EnumValue = absoluteQualifiedName
+                            });
+                        // The handler runs while the flag is still set, so selection events it
+                        // triggers are ignored.
+                        fileSelectedHandler(absoluteQualifiedName);
+                        _browseActive = false;
+                    }
+                    else
+                    {
+                        // The flag stays set until this deferred action runs, so events raised while
+                        // the combobox redraws are ignored. The property-changed notification makes
+                        // bindings read back the current file name.
+                        host.Dispatcher.BeginInvoke(PlatformDispatcherPriority.Render, PlatformDispatcher.AsyncOperationAlwaysValid,
+                            new Action(
+                                () =>
+                                {
+                                    // the Window subsystem will clobber this control's state when it expands it and 
+                                    // a new item was not selected.  Use Dispatcher.BeginInvoke to invoke the following 
+                                    // code at a later time after the rendering process has completed
+                                    viewModel.OnPropertyChanged(fileNamePropertyName);
+                                    _browseActive = false;
+                                }), "ProcessFileSelection");
+                    }
+                }
+                catch
+                {
+                    _browseActive = false;
+                    throw;
                 }
             }
             else
