@@ -730,6 +730,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Schedule.ViewMo
             }
             // Cells are built in a separate collection and swapped in once at the end.
             ColumnViewModels = columnViewModels;
+            OnPropertyChanged("ColumnViewModels");
         }
 
         private void CalculateEventPositions(int totalScheduleTimeSteps)
@@ -762,10 +763,10 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Schedule.ViewMo
             // then measure it for length...
             CalculateColumnsNeeded(timeStepsPerColumn, lastTimeStepInSchedule);
 
-            ScheduleWidth = ColumnViewModels.Count * WidthPerColumn;
+            ScheduleWidth = TickViewModels.Count * WidthPerColumn;
             // Spans whole columns, so it covers at least the last end time and the events stay
             // inside ScheduleWidth.
-            var totalScheduleTimeSteps = System.Convert.ToInt32(ColumnViewModels.Count * timeStepsPerColumn);
+            var totalScheduleTimeSteps = System.Convert.ToInt32(TickViewModels.Count * timeStepsPerColumn);
 
             CalculateEventPositions(totalScheduleTimeSteps);
         }
