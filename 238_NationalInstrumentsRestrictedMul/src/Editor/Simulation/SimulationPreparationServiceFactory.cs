@@ -48,7 +48,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.Simulation
                     return await simulationManager.PrepareForInteractiveRunAsync(executable);
                 }
 
-                Log.Assert(1758004600, simulationManager == null, "SimulationManager instance is null.");
+                Log.Assert(1758004600, simulationManager != null, "SimulationManager instance is null.");
                 // Without a manager registered under this name, the interactive run preparation
                 // reports Failure.
                 return InteractiveRunPreparationResult.HaltTargetNotReady;
