@@ -132,8 +132,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.View
 
         private static bool CanShowWireBufferDepths(ICommandParameter parameter, NationalInstruments.Composition.ICompositionHost host, DocumentEditSite site)
         {
-            _showWireBufferDepthsProxy.CanExecute(parameter);
-            return true;
+            return _showWireBufferDepthsProxy.CanExecute(parameter);
         }
 
         private static void OnShowWireBufferDepthsCounts(ICommandParameter parameter, NationalInstruments.Composition.ICompositionHost host, DocumentEditSite site)
