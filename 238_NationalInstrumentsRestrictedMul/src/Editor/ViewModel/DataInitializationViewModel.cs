@@ -285,7 +285,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.ViewModel
         /// <returns></returns>
         private bool AllValuesEqual<T>(T compareValue, Func<IDataInitialization, T> propertyGetter)
         {
-            return DataInitializations.All(dataInitialization => propertyGetter(dataInitialization).Equals(compareValue));
+            return DataInitializations.All(dataInitialization => EqualityComparer<T>.Default.Equals(propertyGetter(dataInitialization), compareValue));
         }
 
         /// <summary>
