@@ -64,7 +64,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.ViewModel
                 null,
                 valueGetter,
                 valueSetter,
-                null);
+                site);
         }
 
         /// <summary>
@@ -89,7 +89,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.ViewModel
                 null,
                 valueGetter,
                 valueSetter,
-                null);
+                site);
         }
 
         /// <summary>
