@@ -78,7 +78,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.ViewModel
                     CommandPrefix,
                     "UseInputValue"),
                 LabelTitle = LocalizedStrings.UpsampleViewModel_UseInputValue_Label,
-                UIType = "toggle",
+                UIType = "radioButton",
                 SmallImageSource =
                     ResourceHelpers.LoadBitmapImage(typeof(UpsampleViewModel),
                         "Editor/Resources/UpsampleWithInput_16x16.png"),
