@@ -78,9 +78,10 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Services
 			if (!DictionaryEquals(PortTokenCounts, other.PortTokenCounts)) { return false; }
 			if (!DictionaryEquals(ParameterPortDomainValues, other.ParameterPortDomainValues)) { return false; }
 			if (!DictionaryEquals(PortIdentifiers, other.PortIdentifiers)) { return false; }
-			if (AllParameterConfigurations == null && other.AllParameterConfigurations != null) { return false; }
+			if ((AllParameterConfigurations == null) != (other.AllParameterConfigurations == null)) { return false; }
 			if (AllParameterConfigurations != null && other.AllParameterConfigurations != null)
 			{
+				if (AllParameterConfigurations.Count != other.AllParameterConfigurations.Count) { return false; }
 				// Every configuration key in this instance must exist in the other map with an
 				// equal inner dictionary.
 				foreach(var key in AllParameterConfigurations.Keys)
