@@ -417,7 +417,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
             // complex values and a double for fixed-point values.
             if (dataType.IsComplex()) return new Point();
             if (dataType.IsAnyFixedPoint()) return 0.0;
-            return DataType.CreateDefaultValue();
+            return dataType.CreateDefaultValue();
         }
 
         private void NotifyViewModel()
@@ -740,7 +740,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
                     }
                     return Dispatcher != null && Dispatcher.CheckAccess()
                         ? _formattedData
-                        : string.Copy(_formattedData);
+                        : (_formattedData == null ? null : string.Copy(_formattedData));
                 }
             }
         }
