@@ -215,8 +215,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
             var newDataString = new System.Collections.Generic.List<string>();
             for (int i = 0; i < fixedSize; i++)
             {
-                // Each value is FalseValue when the data type is Boolean, otherwise ZeroValue.
-                newDataString.Add(dataInitialization.DataType.IsBoolean()
+                // Each value is FalseValue when the element type is Boolean, otherwise ZeroValue.
+                newDataString.Add(PFTypes.GetElementTypeIfArrayUsingEphemeral(dataInitialization.DataType).IsBoolean()
                     ? SharedConstants.FalseValue
                     : SharedConstants.ZeroValue);
             }
