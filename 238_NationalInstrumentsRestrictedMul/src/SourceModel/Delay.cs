@@ -232,11 +232,12 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
             if (initialValues.Count == fullElementCount)
                 return; // do nothing
 
-            // Missing entries are filled with TrueValue for Boolean types and ZeroValue otherwise.
+            // Missing entries are filled with FalseValue when the element type is Boolean and
+            // ZeroValue otherwise.
             if (initialValues.Count < fullElementCount)
             {
                 // Too Few Elements
-                string defaultValue = dataType.IsBoolean() ? SharedConstants.TrueValue : SharedConstants.ZeroValue;
+                string defaultValue = PFTypes.GetElementTypeIfArrayUsingEphemeral(dataType).IsBoolean() ? SharedConstants.FalseValue : SharedConstants.ZeroValue;
                 while (initialValues.Count < fullElementCount)
                 {
                     initialValues.Add(defaultValue);
