@@ -120,8 +120,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// <inheritdoc/>
         public override NationalInstruments.Dfir.Node CreateDfir(NationalInstruments.Dfir.Diagram owningDiagram)
         {
-            // Passes the configured factor and the phase already clamped by ConstrainPhase.
-            var dfirNode = DownsampleNode.Create(owningDiagram, ConfiguredSamplingFactor, Phase);
+            // Passes the configured factor and the phase clamped by ConstrainPhase.
+            var dfirNode = DownsampleNode.Create(owningDiagram, ConfiguredSamplingFactor, ConstrainPhase(Phase));
             dfirNode.InitializeActorAttributes(this);
             return dfirNode;
         }
