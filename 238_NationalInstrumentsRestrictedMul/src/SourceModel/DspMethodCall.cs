@@ -87,21 +87,22 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
 
         public override async Task OnExportsChangedAsync(Envoy envoy, ExportsChangedData data)
         {
+            // A nested call made while the flag is set does nothing.
+            if (_inOnExportsChanged)
+            {
+                return;
+            }
             try
             {
-                // A nested call made while the flag is set does nothing.
-                if (!_inOnExportsChanged)
+                _inOnExportsChanged = true;
+                await base.OnExportsChangedAsync(envoy, data);
+                // Timing and clock are refreshed only for property changes, using the target's
+                // maximum values.
+                if (data.IsForPropertyChange)
                 {
-                    _inOnExportsChanged = true;
-                    await base.OnExportsChangedAsync(envoy, data);
-                    // Timing and clock are refreshed only for property changes, using the target's
-                    // maximum values.
-                    if (data.IsForPropertyChange)
-                    {
-                        InitiationInterval = SubdiagramCallService.InitiationInterval.MaximumValue;     // shortcut the normal get, which would do extra checks for bad Diagrams
-                        ExecutionTime = SubdiagramCallService.ExecutionTime.MaximumValue;               // shortcut the normal get, which would do extra checks for bad Diagrams
-                        DesignClockFrequencyHertz = SubdiagramCallService.DesignClockFrequencyHertz;
-                    }
+                    InitiationInterval = SubdiagramCallService.InitiationInterval.MaximumValue;     // shortcut the normal get, which would do extra checks for bad Diagrams
+                    ExecutionTime = SubdiagramCallService.ExecutionTime.MaximumValue;               // shortcut the normal get, which would do extra checks for bad Diagrams
+                    DesignClockFrequencyHertz = SubdiagramCallService.DesignClockFrequencyHertz;
                 }
             }
             finally
