@@ -164,14 +164,18 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
 
             set
             {
-                // If the index does not change, the display value is not rewritten.
-                if (value != _displayValueIndex)
+                // If neither the index nor the display value changes, nothing is rewritten. While
+                // loading, only an index change rewrites it, so a saved display value read before
+                // the domain is kept for OnParseComplete.
+                var isEmpty = _domainValues.IsEmpty();
+                var newIndex = isEmpty ? 0 : value.Coerce(0, _domainValues.Count - 1);
+                // The value is written with CurrentCulture, matching the CurrentCulture read
+                // in OnParseComplete.
+                var newDisplayValue = isEmpty ? SharedConstants.UnknownValue : _domainValues[newIndex].ToString(CultureInfo.CurrentCulture);
+                if (newIndex != _displayValueIndex || (!ParsingActive && newDisplayValue != _displayValue.Value))
                 {
-                    var isEmpty = _domainValues.IsEmpty();
-                    _displayValueIndex = isEmpty ? 0 : value.Coerce(0, _domainValues.Count - 1);
-                    // The value is written with CurrentCulture, matching the CurrentCulture read
-                    // in OnParseComplete.
-                    _displayValue.Value = isEmpty ? SharedConstants.UnknownValue : _domainValues[_displayValueIndex].ToString(CultureInfo.CurrentCulture);
+                    _displayValueIndex = newIndex;
+                    _displayValue.Value = newDisplayValue;
                 }
             }
         }
@@ -204,7 +208,10 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
             ParseDomain(Domain, DataType, _domainValues);
             // If the saved display value is not in the domain, IndexOf gives -1 and the setter
             // coerces it to 0.
-            var domainIndex = _domainValues.IndexOf(Convert.ToInt32(_displayValue.Value, CultureInfo.CurrentCulture));
+            int displayNumber;
+            var domainIndex = int.TryParse(_displayValue.Value, NumberStyles.Integer, CultureInfo.CurrentCulture, out displayNumber)
+                ? _domainValues.IndexOf(displayNumber)
+                : -1;
             DisplayValueIndex = domainIndex;
         }
 
@@ -289,7 +296,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
                 string formattedValue;
                 // Kept entries keep their original token text. For example, with domain {1, 2},
                 // the data "2,5,x" becomes "2".
-                if (!ParseDataToken(domainValues[index], DataType, out formattedValue, out numericValue)
+                if (!ParseDataToken(domainValues[index], DataType.GetElementTypeIfArrayUsingEphemeral(), out formattedValue, out numericValue)
                     || !DomainValues.Contains(numericValue))
                 {
                     domainValues.RemoveAt(index);
