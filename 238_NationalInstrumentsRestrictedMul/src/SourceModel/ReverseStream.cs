@@ -170,9 +170,9 @@ using DataType = NationalInstruments.DataTypes.PFTypes;
             {
                 // Create constant for parameter terminal to transfer value from attribute
                 var builder = LiteralBuilder.GetLiteralBuilder(node.Host);
-                // The literal takes the terminal's Int32 type and the saved uint length as its
-                // value.
-                CreateLiteralContext context = new CreateLiteralContext(node.StreamLengthParameterTerminal.DataType, node.ConfiguredStreamLength);
+                // The literal takes the terminal's Int32 type and the saved length, converted to
+                // int, as its value.
+                CreateLiteralContext context = new CreateLiteralContext(node.StreamLengthParameterTerminal.DataType, (int)node.ConfiguredStreamLength);
                 Literal literal = builder.CreateLiteral(context);
                 // The literal is placed in the node's diagram before wiring, because WireWithin
                 // connects terminals within that diagram.
