@@ -30,7 +30,7 @@ public static class DspDiagramErrorMessage
   /// The "Array initialization values not a multiple of array data size" error message.
   /// </summary>
   public static readonly MessageDescriptor ArrayInitializationValueNotSizeMultiple =
-    CreateMessageDescriptor("ArrayInitializationValueNotSizeMultiple ");
+    CreateMessageDescriptor("ArrayInitializationValuesNotSizeMultiple");
 
   /// <summary>
   /// The "Data port is not on connector pane" error message.
