@@ -91,8 +91,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.VirtualCanvas
         /// <param name="time"></param>
         public void Count(long time)
         {
-            // A minimum of zero counts as unset, so the first value taken becomes the minimum.
-            if (_min == 0)
+            // With no samples yet, the first value taken becomes the minimum.
+            if (_count == 0)
                 _min = time;
 
             if (time < _min)
