@@ -78,6 +78,8 @@ namespace NationalInstruments.Restricted.Skyline.SystemManagement
                 // ReleaseManager calls balanced.
                 if (_initializeTask != null)
                 {
+                    // Let a queued or running startup finish so the server it creates is released.
+                    try { _initializeTask.Wait(); } catch (AggregateException) { }
                     _systemsManagerInstance = null;
                     _initializeTask = null;
                     // Fields are cleared first, so the provider holds no reference to the server
