@@ -614,7 +614,10 @@ namespace NationalInstruments.Skyline.SystemManagement
                             return;
                         }
 
-                        _registeredSystems[minionId] = new SkylineRemoteSystem(minion);
+                        if (MinionStateSupported(minion))
+                        {
+                            _registeredSystems[minionId] = new SkylineRemoteSystem(minion);
+                        }
 
                         // A registered system whose connection just moved to FailedRuntimeCheck or
                         // Failed settles a pending registration for it. It completes with the
@@ -665,9 +668,9 @@ namespace NationalInstruments.Skyline.SystemManagement
 
         private void UpdatePendingRegistrationForNewConnection(string minionId, SkylineRemoteSystem newlyConnectedSystem, string connectionErrorMessage)
         {
-            // Nothing to settle unless there is a connected system or an error message.
+            // Nothing to settle unless there is a system or an error message.
             // Registrations still waiting are left for a later event or the timeout.
-            if (!newlyConnectedSystem.IsConnected() && string.IsNullOrEmpty(connectionErrorMessage))
+            if (newlyConnectedSystem == null && string.IsNullOrEmpty(connectionErrorMessage))
             {
                 return;
             }
