@@ -1,4 +1,5 @@
 using NationalInstruments.SystemsManagement;
+using Newtonsoft.Json;
 using System;
 using System.Globalization;
 using System.Linq;
@@ -38,8 +39,8 @@ namespace NationalInstruments.Skyline.SystemManagement
                 else
                 {
                     // Invariant formatting keeps decimal separators independent of the current
-                    // culture. The value's text is inserted between quotes as it stands.
-                    return FormattableString.Invariant($"\"{value}\"");
+                    // culture. The value's text is escaped and inserted between quotes.
+                    return JsonConvert.ToString(FormattableString.Invariant($"{value}"));
                 }
             }
         }
