@@ -378,13 +378,18 @@ namespace NationalInstruments.Skyline.SystemManagement
         }
 
         /// <summary>
-        /// Calls the manager directly, so a null job result is not converted into a timeout
+        /// Calls the manager directly; a null job result is reported as a timeout
         /// exception here.
         /// </summary>
         async Task<InstalledSoftwareFunctionResult> ISmsExecutionModule.GetInstalledSoftwareAsync(string minionId, JobOptions options)
         {
             var functionRequest = new SimpleFunctionRequest(ListInstalledPackagesFunctionName);
             var function = await _systemsManager.ExecuteJobAsync(minionId, functionRequest, options);
+            if (function is null)
+            {
+                throw new SystemsManagementException(ErrorCode.RemoteJobExecutionTimeoutWithRetry);
+            }
+
             return new InstalledSoftwareFunctionResult(function.Result);
         }
 
