@@ -267,9 +267,8 @@ namespace Lego.Retail.RSSReader
             TextBlock title = UIelement as TextBlock;
             if (title != null)
             {
-                // Height, not width, is divided here, so at ScaleX 2 a title of height 40 becomes
-                // 20.
-                title.Height = title.Height * (1 / scaleValue);
+                // The width is divided here, so at ScaleX 2 a title of width 40 becomes 20.
+                title.Width = title.Width * (1 / scaleValue);
                 double titleLeft = title.Margin.Left * (1 / scaleValue);
                 title.Margin = new Thickness
                                 (titleLeft,
@@ -500,6 +499,9 @@ namespace Lego.Retail.RSSReader
 
         void Coverflow_Navigation(int selectedIndex, CoverFlowControl _obj)
         {
+            // Arrow visibility follows the same rules as when the items load.
+            rsscoverflow_initial(_obj);
+
             //number of items to be placed in the coverflow
             var no_ofItems = _obj.no_ofItems_TobePlaced;
 
@@ -509,8 +511,8 @@ namespace Lego.Retail.RSSReader
             //no_of_times_we_can_navigate_items
             var no_of_items_on_either_side = total_items / no_ofItems;
 
-            // At the first item, only the previous arrow's cursor and image are reset. Visibility
-            // is left unchanged here, unlike in rsscoverflow_initial.
+            // At the first item, the previous arrow's cursor and image are reset. Visibility
+            // is set by rsscoverflow_initial above.
             if (selectedIndex == 0 && total_items > 0)
             {
                 previous.Cursor = Cursors.Arrow;
@@ -519,8 +521,8 @@ namespace Lego.Retail.RSSReader
                 return;
             }
 
-            // This uses the same end test as rsscoverflow_initial. It would divide by zero above
-            // if no_ofItems_TobePlaced were 0 without rsscoverflow_initial having run first.
+            // This uses the same end test as rsscoverflow_initial, which runs first and keeps
+            // no_ofItems_TobePlaced above 0.
             if (selectedIndex >= total_items - 1 || selectedIndex + no_ofItems >= total_items)
             {
                 next.Cursor = Cursors.Arrow;
