@@ -36,18 +36,23 @@ namespace Lego.Retail.RSSReader
             }
             catch (Exception)
             {
+                xmlClient.DownloadStringCompleted -= xmlClient_DownloadStringCompleted;
             }
         }
 
         public void LoadSampleXML()
         {
             System.Windows.Resources.StreamResourceInfo resInfo = Application.GetResourceStream(new Uri("/Lego.Retail.RSSReader;component/" + sampleRSSFeedXMLFile, UriKind.Relative));
-            System.IO.Stream stream = resInfo.Stream;
-            XmlReader feedReader = XmlReader.Create(stream);
-            rssFeed = SyndicationFeed.Load<MediaRssFeed>(feedReader);
+            using (System.IO.Stream stream = resInfo.Stream)
+            using (XmlReader feedReader = XmlReader.Create(stream))
+            {
+                rssFeed = SyndicationFeed.Load<MediaRssFeed>(feedReader);
+            }
 
-            // Throws NullReferenceException if nothing has subscribed to rssFeedLoaded.
-            rssFeedLoaded(this, rssFeed);
+            // Raised only when something has subscribed to rssFeedLoaded.
+            RSSFeedLoaded handler = rssFeedLoaded;
+            if (handler != null)
+                handler(this, rssFeed);
         }
 
         void xmlClient_DownloadStringCompleted(object sender, DownloadStringCompletedEventArgs e)
