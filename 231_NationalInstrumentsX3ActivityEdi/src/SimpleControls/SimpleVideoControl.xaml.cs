@@ -269,14 +269,12 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
                     }
                     catch (Exception ex)
                     {
-                        // Any failure, including a cancelled dialog via the early return, still
-                        // falls through below, so the model's video name is set to null and the
-                        // current video is removed.
+                        // A failed load returns here, so the current video is kept.
                         Console.Error.WriteLine("Error Loading Video File in the Activity Editor > SimpleVideoControl" + ex);
+                        MessageDialog.ShowError(ResourceStrings.BadVideoFileError);
+                        return;
                     }
 
-                    // This runs after the try, so cancel or error also overwrites the model with
-                    // null.
                     var model = (VideoSimpleData)DataContext;
                     model.VideoFileName = fileName;
                     ResetVideoSource();
