@@ -120,6 +120,11 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
         /// <param name="e">Data Context Changed EventArgs</param>
         public void SimplePlainDataTableControl_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
+            if (e.OldValue is PlainDataTableSimpleData)
+            {
+                WeakEventManagerBase<ISimpleDataChanged, SimpleDataChangedEventManager>.RemoveListener((PlainDataTableSimpleData)e.OldValue, this);
+            }
+
             // The previous view is kept when the data context is cleared.
             if (e.NewValue == null)
             {
