@@ -11,7 +11,7 @@ namespace NationalInstruments.GuidedHelpFramework.Model
         /// <summary>
         /// Initializes a new instance of the <see cref="TemplateGridLayoutData"/> class.
         /// </summary>
-        public TemplateGridLayoutData(List<double> columnWidths, List<double> rowHeights, List<LayoutCell> cells)
+        public TemplateGridLayoutData(List<double> rowHeights, List<double> columnWidths, List<LayoutCell> cells)
         {
             ColumnWidths = columnWidths;
             RowHeights = rowHeights;
