@@ -9,7 +9,7 @@ namespace NationalInstruments.GuidedHelpFramework.Model
         /// <summary>
         /// Initializes a new instance of the <see cref="LayoutCell"/> class.
         /// </summary>
-        public LayoutCell(int column, int row, int columnSpan = 1, int rowSpan = 1)
+        public LayoutCell(int row, int column, int rowSpan = 1, int columnSpan = 1)
         {
             Column = column;
             Row = row;
