@@ -4,6 +4,7 @@ using System.ComponentModel.Composition.Hosting;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows;
 using NationalInstruments.Composition;
 using NationalInstruments.GuidedHelpFramework.Model;
@@ -120,6 +121,41 @@ namespace NationalInstruments.X3.ActivityEditor.Design.Tests
 
             Assert.Equal(new[] { "Programming:Run.ev3p", "Programming:Drive.ev3p", "Programming:Run.ev3p", "Datalogger:Light" }, opened);
             Assert.Equal(new[] { "GoToNamedSlide:Intro", "ShowPaletteItem,Move" }, handedOn);
+        }
+
+        // A template's ratios are its parts' sizes on the large slide: rows and their gaps fill the content height, columns
+        // and theirs the width (equal ratios aside), and every cell lies within them.
+        [Fact]
+        public void TheTemplatesRowsFillTheSlidesHeightAndTheirColumnsItsWidth()
+        {
+            Type[] types;
+            try
+            {
+                types = typeof(ActivitySizingHelper).Assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                // The editor's rich text types name WPF types that the tests' stand-ins lack.
+                types = e.Types;
+            }
+
+            foreach (Type type in types.Where(t => t != null && t.BaseType != null && t.BaseType.IsGenericType &&
+                t.BaseType.GetGenericTypeDefinition() == typeof(TemplateLayoutControlType<>)))
+            {
+                var data = (TemplateGridLayoutData)type.BaseType.GetProperty("TemplateGridLayoutData", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .GetValue(Activator.CreateInstance(type));
+                AssertFills(data.RowHeights, ActivitySizingHelper.LargeTemplateHeightMinusTitle, type.Name);
+                AssertFills(data.ColumnWidths, ActivitySizingHelper.LargeTemplateWidth, type.Name);
+                Assert.All(data.Cells, cell => Assert.True(cell.Row + cell.RowSpan <= data.RowHeights.Count && cell.Column + cell.ColumnSpan <= data.ColumnWidths.Count, type.Name));
+            }
+        }
+
+        private static void AssertFills(List<double> ratios, double size, string template)
+        {
+            if (ratios.Distinct().Count() > 1)
+            {
+                Assert.True(ratios.Sum() + (ratios.Count - 1) * ActivitySizingHelper.SimpleControlSeperatorMargins == size, template);
+            }
         }
 
         private sealed class EditorPage : Window, IHaveGlassSheet
