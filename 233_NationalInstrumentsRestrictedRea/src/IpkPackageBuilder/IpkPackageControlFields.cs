@@ -157,9 +157,9 @@ namespace NationalInstruments.Restricted.RealTime.IpkPackageBuilder
         public override bool Equals(object obj)
         {
             // && binds tighter than ||, so this reads as (string and equal) or (name and equal). A
-            // string goes through the validating implicit operator, so an invalid field name
-            // throws ArgumentException instead of returning false.
-            return obj is string && this == (IpkUserDefinedFieldName) ((string)obj) || obj is IpkUserDefinedFieldName && this == (IpkUserDefinedFieldName)obj;
+            // string is compared directly with the stored name, so an invalid field name is simply
+            // not equal.
+            return obj is string && _userDefinedName == (string)obj || obj is IpkUserDefinedFieldName && this == (IpkUserDefinedFieldName)obj;
         }
 
         /// <summary>
@@ -169,7 +169,7 @@ namespace NationalInstruments.Restricted.RealTime.IpkPackageBuilder
         {
             // Returns the same hash as the raw string, which keeps it consistent with Equals
             // treating an equal string as equal.
-            return _userDefinedName.GetHashCode();
+            return _userDefinedName?.GetHashCode() ?? 0;
         }
 
         /// <summary>
