@@ -64,11 +64,11 @@ namespace NationalInstruments.Restricted.RealTime.Compiler
             {
                 _isConnected = false;
                 _currentRemoteSystem = null;
-            }
 
-            // Must come before the Lazy is dropped, because UnregisterHandlers reads it.
-            UnregisterHandlers();
-            _lazyRemoteSystemsManager = null;
+                // Must come before the Lazy is dropped, because UnregisterHandlers reads it.
+                UnregisterHandlers();
+                _lazyRemoteSystemsManager = null;
+            }
 
             base.OnDetach(associatedEnvoy);
         }
@@ -99,6 +99,10 @@ namespace NationalInstruments.Restricted.RealTime.Compiler
         {
             lock (_sessionStatusLock)
             {
+                if (_lazyRemoteSystemsManager == null)
+                {
+                    return;
+                }
                 bool lastIsConnected = _isConnected;
                 if (_currentRemoteSystem == null)
                 {
