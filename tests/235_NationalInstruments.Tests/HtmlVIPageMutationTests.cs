@@ -39,6 +39,19 @@ namespace NationalInstruments.HtmlVI.Tests
         }
 
         [Fact]
+        public void AnOldWebVIsPageWithNoFrontPanelSectionLosesTheWrapperIdsOfItsBody()
+        {
+            var page = "[string]<html><body ni-control-id=\"FrontPanelWrapper\" vi-ref=\"\"><p>Hi</p></body></html>";
+            var panel = ReadSavedPanel("4.0.0f0", page);
+
+            var html = new HtmlAgilityPack.HtmlDocument();
+            html.LoadHtml(panel.Attribute("UpdatedRootPage").Value.Substring("[string]".Length));
+            var body = html.DocumentNode.SelectSingleNode("//body");
+            Assert.Null(body.Attributes["ni-control-id"]);
+            Assert.Equal("<p>Hi</p>", body.InnerHtml);
+        }
+
+        [Fact]
         public void ACurrentWebVIsPageIsReadAsItIs()
         {
             var page = "[string]<html><body><section id=\"FrontPanelCanvas\"></section></body></html>";

@@ -1,4 +1,5 @@
 using System;
+using System.Text;
 using System.ComponentModel.Composition.Hosting;
 using NationalInstruments.Composition;
 using NationalInstruments.Core;
@@ -77,6 +78,18 @@ namespace NationalInstruments.HtmlVI.Tests
                 Assert.False(content.ContentFound, extension);
             }
             Assert.Throws<ArgumentException>(() => new HtmlVIResponseProvider(null, envoy, (RequestPanelType)2).CreateResponse(".html", new ContentProviderResponse()));
+        }
+
+        [Fact]
+        public void TheRunPagesViaCodeOfAVIWithNoTargetCompilerIsTheErrorItsLookupGave()
+        {
+            var host = CreateHost();
+            var envoy = CreateVI(host, HtmlVirtualInstrumentHelpers.HtmlVIModelDefinitionType);
+            var provider = new HtmlVIResponseProvider(host.GetSharedExportedValue<EnvoyHttpContentProvider>(), envoy, RequestPanelType.Run);
+
+            var content = new ContentProviderResponse();
+            provider.CreateResponse(".via.txt", content).Response();
+            Assert.StartsWith("Target compiler services not found", Encoding.UTF8.GetString(content.GetContent()));
         }
     }
 }
