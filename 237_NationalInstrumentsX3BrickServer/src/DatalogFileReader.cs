@@ -58,7 +58,7 @@ namespace NationalInstruments.X3.BrickServerService.Core
                         // the start, so lines of any length are kept.
                         if (position >= BufferSize)
                         {
-                            longLineBuffer = new StringBuilder(BufferSize + 80);
+                            longLineBuffer = longLineBuffer ?? new StringBuilder(BufferSize + 80);
                             longLineBuffer.Append(_lineBuffer, 0, BufferSize);
                             position = 0;
                         }
