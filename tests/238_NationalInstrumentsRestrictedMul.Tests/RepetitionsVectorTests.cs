@@ -1,3 +1,4 @@
+using NationalInstruments.DataTypes;
 using NationalInstruments.Restricted.MultirateDiagram.Analysis.Core;
 using NationalInstruments.Restricted.MultirateDiagram.Interfaces.Analysis;
 using Xunit;
@@ -21,6 +22,21 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Tests
 
             Assert.False(result.IsConsistent);
             Assert.NotEmpty(result.InconsistentExample);
+        }
+
+        [Fact]
+        public void GraphWhereNoActorCanFire_IsInconsistent_WhenTheForcedActorHasTwoPhases()
+        {
+            var graph = new AnalysisGraph();
+            IAnalysisVertex twoPhase = new AnalysisVertex(new CSDFVertexModelOfComputation(new[] { 1, 1 }, new[] { 1, 1 }), "twoPhase", (int?)null);
+            IAnalysisVertex sink = VertexFactory.SDFVertex(1, 1, "sink");
+            graph.AddVertex(twoPhase);
+            graph.AddVertex(sink);
+            // The sink waits on a channel that the two-phase actor never writes, so neither can fire.
+            graph.AddEdge(new AnalysisEdge(twoPhase, sink, 0, 0, new TokenCount(new[] { 0, 0 }), new TokenCount(1), null, null, PFTypes.Int16, 0, -1, 0));
+            graph.AddEdge(new AnalysisEdge(twoPhase, sink, 1, 1, new TokenCount(new[] { 1, 1 }), new TokenCount(1), null, null, PFTypes.Int16, 0, -1, 0));
+
+            Assert.False(ComputeRepetitionsVector.Concrete(graph, 0).IsConsistent);
         }
 
         [Fact]
