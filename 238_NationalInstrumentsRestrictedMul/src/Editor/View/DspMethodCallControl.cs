@@ -44,9 +44,9 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Editor.View
         {
             base.OnViewModelPropertyChanged(e);
 
-            // Only IconData changes rebuild the icon. Other view model changes leave the current
-            // icon in place.
-            if (e.PropertyName.Equals(LocalizationHelpers.NotLocalized("IconData")))
+            // Only IconData changes, or changes to all properties, rebuild the icon. Other view
+            // model changes leave the current icon in place.
+            if (string.IsNullOrEmpty(e.PropertyName) || e.PropertyName.Equals(LocalizationHelpers.NotLocalized("IconData")))
             {
                 UpdateIcon();
             }
