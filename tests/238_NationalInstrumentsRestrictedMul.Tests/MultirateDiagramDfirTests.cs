@@ -66,5 +66,23 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Tests
             Assert.Same(dfirOutput, NationalInstruments.Dfir.WiringHelpers.GetImmediateSourceTerminal(builder.Map.GetDfirTerminal(output.InputTerminals.First())));
             Assert.Equal(diagram.DesignClockFrequencyHertz, NationalInstruments.Restricted.MultirateDiagram.Dfir.Operations.DspDiagramDfirUtilities.GetDiagramAttributes(root).DesignClockFrequencyHertz);
         }
+
+        // A phase entered at or above the sampling factor (2 by default) reaches the DFIR clamped to the last valid phase.
+        [Fact]
+        public void ADownsamplePhaseAboveTheFactorIsClampedInItsDfir()
+        {
+            var diagram = CreateDiagram();
+            var downsample = Downsample.Create(ElementCreateInfo.ForNew);
+            diagram.TransactionManager.TransactTopLevel("Build", TransactionPurpose.User, () =>
+            {
+                diagram.RootDiagram.AddNode(downsample);
+                downsample.Phase = 5;
+            });
+
+            var builder = new DspDiagramDfirBuilder(CompileCancellationToken.NonCancellableToken);
+            builder.VisitDspDiagramModel(diagram);
+
+            Assert.Equal(1u, ((NationalInstruments.Restricted.MultirateDiagram.Dfir.Core.DownsampleNode)builder.Map.GetDfirNode(downsample)).Phase);
+        }
     }
 }
