@@ -88,6 +88,15 @@ namespace NationalInstruments.Restricted.CCode.Tests
         }
 
         [Fact]
+        public void AReplyWhoseArgumentsAreColonSeparatedIsBuiltAsItsTypedMessage()
+        {
+            // The name ends at the first separator, ':' here (offsets 25 and 27), not at the '|' between the offsets.
+            var message = Assert.IsType<DebuggerBreakpointLineChange>(MessageBuilder.CreateMessage("@{+breakpoint_line_change:4:12:25|27}@"));
+            Assert.Equal(4, message.Id);
+            Assert.Equal(12, message.Line);
+        }
+
+        [Fact]
         public void AnErrorValueAnUnknownTypeAndABadReplyAreTold()
         {
             var error = (DebuggerValueMessage)MessageBuilder.CreateMessage(ValueLine("nope", "ERROR: no symbol", "struct s"));

@@ -45,5 +45,19 @@ namespace NationalInstruments.Restricted.CCode.Tests
             Assert.Equal(0, region.TextOffsetRange.StartOffset);
             Assert.Equal(source.IndexOf("\nint b", System.StringComparison.Ordinal), region.TextOffsetRange.EndOffset);
         }
+
+        [Fact]
+        public void ABlockCommentOfThreeLinesFoldsToItsFirstLineAndTheScanGoesOnAfterIt()
+        {
+            const string source = "/* a\n b\n c */\n#pragma region r\nint a;\n#pragma endregion\n";
+            var provider = new LanguageServiceProvider(new CLexingTests.CLanguageServices(), CLexingTests.Compose(), null);
+            var document = new CodeDocument(source) { Language = new TextCodeSyntaxLanguage(provider) };
+            var outlining = provider.GetLanguageService<IOutliningProvider>();
+
+            var nodes = outlining.GetOutliningNodes(new ParseResult(new Analysis()), new TextCodeTokenReader(document.CurrentSnapshot.GetReader(0))).ToList();
+
+            Assert.Equal(new[] { "MultilineComment", "Pragma" }, nodes.Select(n => n.NodeDefinition.Key));
+            Assert.Equal("/* a ...", nodes[0].NodeDefinition.DefaultCollapsedContent);
+        }
     }
 }
