@@ -84,5 +84,20 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Tests
 
             Assert.Equal(1u, ((NationalInstruments.Restricted.MultirateDiagram.Dfir.Core.DownsampleNode)builder.Map.GetDfirNode(downsample)).Phase);
         }
+
+        // A longer delay pads its initial tokens with the default value, in the list form the token parser reads back.
+        [Fact]
+        public void ALongerDelayPadsItsInitialTokens()
+        {
+            var diagram = CreateDiagram();
+            var delay = Delay.Create(ElementCreateInfo.ForNew);
+            diagram.TransactionManager.TransactTopLevel("Build", TransactionPurpose.User, () =>
+            {
+                diagram.RootDiagram.AddNode(delay);
+                delay.DelayCount = 3;
+            });
+
+            Assert.Equal(new[] { "0", "0", "0" }, NationalInstruments.Restricted.MultirateDiagram.Base.Core.ListOfStringOperations.ParseListOfStrings(delay.InitialTokenValues));
+        }
     }
 }
