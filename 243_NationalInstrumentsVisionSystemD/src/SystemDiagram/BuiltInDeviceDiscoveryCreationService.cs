@@ -37,9 +37,10 @@ namespace NationalInstruments.Vision.SystemDesigner.Plugin.SystemDiagram
             }
 
             // Every property read below must be present, or the resource is skipped before any
-            // cast can fail. IsProductNI is not in this list, so it relies only on the cast guard
+            // cast can fail. IsProductNI is in this list as well, alongside the cast guard
             // below.
-            if (!resourceBag.ContainsProperty(AttributeTag.IsPresentStatus) ||
+            if (!resourceBag.ContainsProperty(AttributeTag.IsProductNI) ||
+                !resourceBag.ContainsProperty(AttributeTag.IsPresentStatus) ||
                 !resourceBag.ContainsProperty(AttributeTag.ConnectsToBusType) ||
                 !resourceBag.ContainsProperty(AttributeTag.ItemIsDevice) ||
                 !resourceBag.ContainsProperty(AttributeTag.DriverItemName0) ||
