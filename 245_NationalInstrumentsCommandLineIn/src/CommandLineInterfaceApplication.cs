@@ -268,9 +268,9 @@ namespace NationalInstruments.CommandLineInterface
 
         private static void SetConsoleOutputEncodingForRedirectedOutput()
         {
-            // The encoding is set to UTF-8 only when output goes to a console. Redirected output
+            // The encoding is set to UTF-8 only when output is redirected. Console output
             // keeps its default encoding.
-            if (!Console.IsOutputRedirected)
+            if (Console.IsOutputRedirected)
             {
                 Console.OutputEncoding = Encoding.UTF8;
             }
