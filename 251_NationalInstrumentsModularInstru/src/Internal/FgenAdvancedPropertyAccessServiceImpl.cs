@@ -72,9 +72,9 @@ namespace NationalInstruments.ModularInstruments.DrateMex.Internal
 
         public override void SetAttributeSession(long attributeIdentifier, string repeatedCapability, IntPtr value)
         {
-            // ToInt32 throws OverflowException on a 64-bit process when the pointer does not fit
-            // in 32 bits; a negative value then wraps in the uint cast.
-            this.Impl.SetAttributeSession(repeatedCapability, (FgenPropertyId)attributeIdentifier, (uint)value.ToInt32());
+            // Read through long so the unsigned session value returned by the getter fits on any
+            // process width; the uint cast keeps the low 32 bits.
+            this.Impl.SetAttributeSession(repeatedCapability, (FgenPropertyId)attributeIdentifier, (uint)value.ToInt64());
         }
 
         public override void SetAttributeString(long attributeIdentifier, string repeatedCapability, string value)
