@@ -441,7 +441,7 @@ namespace NationalInstruments.ModularInstruments.DrateMex.Internal
             // Fixed 256-character buffer for the message. Longer text from the driver is not sized
             // for here.
             StringBuilder errorMessage = new StringBuilder(256);
-            int status = FgenNativeMethods.ErrorQuery(0, out errorCode, errorMessage);
+            int status = FgenNativeMethods.ErrorQuery(HandleValue, out errorCode, errorMessage);
             CheckStatus(status);
 
             return new ErrorQueryResult(errorCode, errorMessage.ToString());
