@@ -70,9 +70,19 @@ namespace NationalInstruments.ModularInstruments.TelveRex.Internal
 
         protected void AsyncOpDone()
         {
-            ThrowIfDisposed();
+            if (_isDisposed)
+            {
+                return;
+            }
             // Set before the callback runs, so a callback calling End does not block.
-            _waitHandle.Set();
+            try
+            {
+                _waitHandle.Set();
+            }
+            catch (ObjectDisposedException)
+            {
+                return;
+            }
             if (_callback != null)
             {
                 CallbackManager.InvokeAsyncCallbackAsync(_operation, _callback, this);
