@@ -69,11 +69,11 @@ namespace NationalInstruments.ModularInstruments.TelveRex.Internal
         }
 
         /// <summary>
-        /// Handle 0 is passed, not this session's handle.
+        /// This session's handle is passed.
         /// </summary>
         internal void ClearError()
         {
-            int status = ScopeNativeMethods.ClearError(0);
+            int status = ScopeNativeMethods.ClearError(HandleValue);
             CheckStatus(status);
         }
 
