@@ -268,7 +268,7 @@ namespace NationalInstruments.ModularInstruments.TelveRex
         {
             // An instance wrapping null text hashes to 0.
             if (this._source != null) 
-                return this._source.GetHashCode();
+                return StringComparer.OrdinalIgnoreCase.GetHashCode(this._source);
 
             return 0;
         }
