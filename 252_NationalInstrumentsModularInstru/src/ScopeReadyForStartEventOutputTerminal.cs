@@ -266,7 +266,7 @@ namespace NationalInstruments.ModularInstruments.TelveRex
         {
             // Null text hashes to 0.
             if (this._source != null) 
-                return this._source.GetHashCode();
+                return StringComparer.OrdinalIgnoreCase.GetHashCode(this._source);
 
             return 0;
         }
