@@ -361,7 +361,7 @@ namespace NationalInstruments.ModularInstruments.TelveRex
         {
             if (_source != null)
             {
-                return _source.GetHashCode();
+                return System.StringComparer.OrdinalIgnoreCase.GetHashCode(_source);
             }
 
             // A value that wraps a null string hashes to zero.
