@@ -883,9 +883,12 @@ namespace NationalInstruments.ModularInstruments.TelveRex
                 // Both caches are checked before parsing, so a name seen before never reaches the
                 // session again and always yields the same ScopeChannel instance, whether it named
                 // one channel or a list or range.
-                if (_singleChannels.TryGetValue(name, out scopeChannel) || _listOrRangeChannels.TryGetValue(name, out scopeChannel))
+                lock (_singleChannels)
                 {
-                    return scopeChannel;
+                    if (_singleChannels.TryGetValue(name, out scopeChannel) || _listOrRangeChannels.TryGetValue(name, out scopeChannel))
+                    {
+                        return scopeChannel;
+                    }
                 }
                 
                 // A channel object is created for any non-null name, even one the session later
@@ -896,25 +899,33 @@ namespace NationalInstruments.ModularInstruments.TelveRex
                 using (Session.Utility.Lock())
                 {
                     // Only the parse runs under the session lock; the cache lookups and inserts
-                    // around it are not locked, so concurrent first access to one name from two
-                    // threads can reach Add twice for the same key and throw ArgumentException.
+                    // around it are guarded by the collection's own lock, and the insert checks
+                    // again so a name first added by another thread is returned instead.
                     numberOfNames = Session.Impl.ParseNumberOfChannels(name);
                 }
                 // A count of zero or less leaves the name out of both caches, so it counts toward
                 // nothing and is never enumerated.
                 if (numberOfNames > 0)
                 {
-                    // Exactly one parsed name goes to the single-channel cache, which is what
-                    // Count and enumeration report; a name such as a list or range that parses to
-                    // several channels is kept apart so it never inflates Count or appears twice
-                    // when enumerating.
-                    if (numberOfNames == 1)
+                    lock (_singleChannels)
                     {
-                        _singleChannels.Add(name, scopeChannel);
-                    }
-                    else
-                    {
-                        _listOrRangeChannels.Add(name, scopeChannel);
+                        ScopeChannel cachedChannel;
+                        if (_singleChannels.TryGetValue(name, out cachedChannel) || _listOrRangeChannels.TryGetValue(name, out cachedChannel))
+                        {
+                            return cachedChannel;
+                        }
+                        // Exactly one parsed name goes to the single-channel cache, which is what
+                        // Count and enumeration report; a name such as a list or range that parses to
+                        // several channels is kept apart so it never inflates Count or appears twice
+                        // when enumerating.
+                        if (numberOfNames == 1)
+                        {
+                            _singleChannels.Add(name, scopeChannel);
+                        }
+                        else
+                        {
+                            _listOrRangeChannels.Add(name, scopeChannel);
+                        }
                     }
                 }
                 return scopeChannel;
