@@ -149,8 +149,8 @@ namespace NationalInstruments.Config.Hardware
             // visible.
             if (CellTemplateSelector != null && RowData != null)
             {
-                // Only children are cleared; row and column definitions are kept and only ever
-                // added, never removed.
+                // Only children are cleared; column definitions are kept and only ever added,
+                // while surplus row definitions are trimmed below.
                 Children.Clear();
 
                 // The rows are enumerated twice, once to size and once to lay out, so the sequence
@@ -180,6 +180,11 @@ namespace NationalInstruments.Config.Hardware
                 for (rowIndex = RowDefinitions.Count; rowIndex < rowCount; ++rowIndex)
                 {
                     RowDefinitions.Add(new RowDefinition());
+                }
+
+                if (RowDefinitions.Count > rowCount)
+                {
+                    RowDefinitions.RemoveRange(rowCount, RowDefinitions.Count - rowCount);
                 }
 
                 int j;
