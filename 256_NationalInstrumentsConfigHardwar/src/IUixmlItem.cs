@@ -78,7 +78,7 @@ public interface IUixmlItem
     void ChangeCalibrationPassword();
 
     /// <summary>
-    /// Has no MarshalAs, so the default four-byte Win32 BOOL marshaling applies.
+    /// Has no MarshalAs, so COM interop's default two-byte VARIANT_BOOL marshaling applies.
     /// </summary>
     [MethodImpl(MethodImplOptions.InternalCall)]
     bool GetIsItemConfigurable();
