@@ -9,6 +9,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.ComponentModel;
 using System.Globalization;
+using System.Linq;
 using NationalInstruments.Internal.MAX;
 using NationalInstruments.Internal.MAX.Interop;
 using NationalInstruments.Internal.MAX.ObjectModel;
@@ -588,12 +589,12 @@ namespace NationalInstruments.Config.Hardware
 		private void DataGrid_Loaded(object sender, RoutedEventArgs e)
 		{
 			// Loaded fires each time the grid is loaded into the tree; the vendor column is added
-			// on each load.
+			// only if it is not already present.
 			var dataGrid = (DataGrid)e.OriginalSource;
 			var dataContext = dataGrid.DataContext as ChildTableViewModel;
 			if (dataContext != null)
 			{
-				if (dataContext.SupportsVendor)
+				if (dataContext.SupportsVendor && !dataGrid.Columns.Any(c => Equals(c.Header, StringLibrary.VendorLabel)))
 				{
 					var textColumn = new DataGridTextColumn
 					{
