@@ -62,9 +62,9 @@ namespace NationalInstruments.Config.Hardware.Model
         protected override void OnDoneLoadingDelayedProperties()
         {
             SingleValuePropertyModel svpModel = _model as SingleValuePropertyModel;
-            // Only a displayed single-value model still showing the loading text is changed, so a
+            // Only a single-value model still showing the loading text is changed, so a
             // placeholder set by rules is kept.
-            if (_model.ShouldDisplay && svpModel != null && svpModel.PlaceHolderText == StringLibrary.PropertyLoading)
+            if (svpModel != null && svpModel.PlaceHolderText == StringLibrary.PropertyLoading)
             {
                 svpModel.PlaceHolderText = PropertyDefinition.PlaceholderText ?? StringLibrary.PropertyUnknown;
             }
