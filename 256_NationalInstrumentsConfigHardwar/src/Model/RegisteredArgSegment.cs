@@ -30,18 +30,19 @@ namespace NationalInstruments.Config.Hardware.Model
             }
 
             // Always reads the 64-bit view of HKLM, whatever the bitness of the process.
-            RegistryKey key = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64);
+            using (RegistryKey baseKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64))
             // Each appID has its own subkey, opened read-only. A missing subkey gives null.
-            key = key.OpenSubKey("Software\\National Instruments\\UIXML\\LaunchableApps\\" + appID);
-
-            if (key != null)
+            using (RegistryKey key = baseKey.OpenSubKey("Software\\National Instruments\\UIXML\\LaunchableApps\\" + appID))
             {
-                // Any stored value kind is returned through ToString. A missing key or value ends
-                // in the ArgumentException below, with Name as the parameter name.
-                object value = key.GetValue(Name);
-                if (value != null)
+                if (key != null)
                 {
-                    return value.ToString();
+                    // Any stored value kind is returned through ToString. A missing key or value ends
+                    // in the ArgumentException below, with Name as the parameter name.
+                    object value = key.GetValue(Name);
+                    if (value != null)
+                    {
+                        return value.ToString();
+                    }
                 }
             }
 
