@@ -205,9 +205,9 @@ namespace NationalInstruments.Config.Hardware.Model.UiXml
                 var doubleValue = Convert.ToDouble(value);
                 var i = startingUnitIndex;
                 // Divides by 1024 while the value is above 1000, so 1500 bytes gives about 1.46
-                // KB, while 1000 bytes stays 1000 bytes. The index can reach the array length when
-                // the value is still above 1000 at the last unit.
-                for (; doubleValue > 1000.0 && (i < _byteUnitScale.Length); i++, doubleValue /= 1024.0)
+                // KB, while 1000 bytes stays 1000 bytes. The index stops at the last unit, even when
+                // the value is still above 1000 there.
+                for (; doubleValue > 1000.0 && (i < _byteUnitScale.Length - 1); i++, doubleValue /= 1024.0)
                 {
                     //No body to loop
                 }
@@ -216,7 +216,7 @@ namespace NationalInstruments.Config.Hardware.Model.UiXml
                 // one, and smaller values show two, for example 1.46 KB and 12.5 MB.
                 if (i == 0 || doubleValue >= 99.95)
                 {
-                    valString = doubleValue.ToString("#");
+                    valString = doubleValue.ToString("0");
                 }
                 else if(doubleValue < 9.995)
                 {
