@@ -67,14 +67,15 @@ namespace NationalInstruments.Config.Hardware.Model.UiXml
         private void InitializePath()
         {
             // The 64-bit registry view is read whatever the bitness of the process.
-            RegistryKey key = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64);
-            key = key.OpenSubKey(RegistryPath + _appID);
-            
-            // When the key is missing, Path stays null. When the value is missing, Path is empty.
-            if (key != null)
+            using (RegistryKey baseKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64))
+            using (RegistryKey key = baseKey.OpenSubKey(RegistryPath + _appID))
             {
-                var outPut = key.GetValue("Path");
-                Path = outPut == null ? string.Empty : outPut.ToString();
+                // When the key is missing, Path stays null. When the value is missing, Path is empty.
+                if (key != null)
+                {
+                    var outPut = key.GetValue("Path");
+                    Path = outPut == null ? string.Empty : outPut.ToString();
+                }
             }
         }
     }
