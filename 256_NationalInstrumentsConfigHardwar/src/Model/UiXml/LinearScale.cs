@@ -41,7 +41,7 @@ namespace NationalInstruments.Config.Hardware.Model.UiXml
                 double multVal = Slope * Convert.ToDouble(value) + Offset;
                 return multVal;
             }
-            catch (FormatException)
+            catch (Exception ex) when (ex is FormatException || ex is InvalidCastException)
             {
                 //This is a legal way to try to cast in c# so we just won't cast if it doesn't work
             }
