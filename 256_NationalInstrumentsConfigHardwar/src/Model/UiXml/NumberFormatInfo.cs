@@ -76,7 +76,7 @@ namespace NationalInstruments.Config.Hardware.Model.UiXml
                             Double dbl = Convert.ToDouble(value);
                             // Counts the integer digits; the cast truncates toward zero. Example:
                             // 24.9 gives (int)1.396 + 1 = 2, so Width 9 leaves precision 7.
-                            int length = (int)Math.Log10(Math.Abs(dbl)) + 1;  // formatted value length for integer part
+                            int length = dbl == 0 ? 1 : (int)Math.Log10(Math.Abs(dbl)) + 1;  // formatted value length for integer part
                             // Clamped so a value wider than Width gets zero decimals instead of a
                             // negative precision.
                             floatingPrecision = Math.Max(Width - length, 0);  // formatted value length for floating part
@@ -177,7 +177,7 @@ namespace NationalInstruments.Config.Hardware.Model.UiXml
                 Double dbl = Convert.ToDouble(value);
                 // F6 rounds to six decimals, so the result ranges from 1 to 6. Example: 3.125
                 // gives "3.125000" and returns 3; 2.0 finds no non-zero digit and returns 1.
-                string dblStr = dbl.ToString("F6");
+                string dblStr = dbl.ToString("F6", CultureInfo.InvariantCulture);
                 int starting = dblStr.IndexOf('.');
                 if (starting != -1)
                 {
