@@ -1420,6 +1420,7 @@ namespace NationalInstruments.Internal.Uixml.ObjectModel
             }
             catch (Exception)
             {
+                WarningMessage = StringLibrary.ChangePropertiesError;
             }
         }
 
