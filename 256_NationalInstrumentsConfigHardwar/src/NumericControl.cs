@@ -31,7 +31,7 @@ namespace NationalInstruments.Config.Hardware
         /// Dependency property of numeric control's Value
         /// </summary>
         public static readonly DependencyProperty ValueProperty =
-            DependencyProperty.Register("Value", typeof(object), typeof(NumericControl), new PropertyMetadata(0.0, OnValueChanged));
+            DependencyProperty.Register("Value", typeof(object), typeof(NumericControl), new PropertyMetadata(0.0, OnValueChanged, OnCoerceValue));
 
         /// <summary>
         /// Dependency property of numeric control's NumericType
@@ -142,6 +142,36 @@ namespace NationalInstruments.Config.Hardware
         private static void OnRangeChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             ((NumericControl)sender).UpdateInterval();
+            ((NumericControl)sender).CoerceValue(ValueProperty);
+        }
+
+        private static object OnCoerceValue(DependencyObject sender, object baseValue)
+        {
+            NumericControl numericControl = (NumericControl)sender;
+            if (baseValue is null)
+            {
+                return baseValue;
+            }
+
+            try
+            {
+                double value = Convert.ToDouble(baseValue);
+                if (value < numericControl.MinValue)
+                {
+                    return numericControl.MinValue;
+                }
+
+                if (value > numericControl.MaxValue)
+                {
+                    return numericControl.MaxValue;
+                }
+            }
+            catch (FormatException)
+            {
+                // no need to do anything, just ignore it
+            }
+
+            return baseValue;
         }
 
         private static void OnValueChanged(object sender, DependencyPropertyChangedEventArgs e)
