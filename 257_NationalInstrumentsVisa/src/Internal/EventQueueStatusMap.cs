@@ -12,7 +12,7 @@ namespace NationalInstruments.Visa.Internal
             _map = new BidirectionalMap<EventQueueStatus, int>
             {
                 { EventQueueStatus.Success, 0 },
-                { EventQueueStatus.QueueEmpty, 0x3fff000c },
+                { EventQueueStatus.QueueEmpty, 0x3fff0004 },
                 { EventQueueStatus.QueueNotEmpty, 0x3fff0080 }
             };
         }
