@@ -161,7 +161,10 @@ namespace NationalInstruments.Visa.Internal
         {
             ErrorChecker.CheckNegativeAndThrow(count, "count");
             byte[] destinationBuffer = new byte[count];
-            MoveIn8(space, sourceOffset, count, destinationBuffer, 0);
+            if (count > 0)
+            {
+                MoveIn8(space, sourceOffset, count, destinationBuffer, 0);
+            }
             return destinationBuffer;
         }
 
@@ -187,7 +190,10 @@ namespace NationalInstruments.Visa.Internal
         {
             ErrorChecker.CheckNegativeAndThrow(count, "count");
             short[] destinationBuffer = new short[count];
-            MoveIn16(space, sourceOffset, count, destinationBuffer, 0);
+            if (count > 0)
+            {
+                MoveIn16(space, sourceOffset, count, destinationBuffer, 0);
+            }
             return destinationBuffer;
         }
 
@@ -212,7 +218,10 @@ namespace NationalInstruments.Visa.Internal
         {
             ErrorChecker.CheckNegativeAndThrow(count, "count");
             int[] destinationBuffer = new int[count];
-            MoveIn32(space, sourceOffset, count, destinationBuffer, 0);
+            if (count > 0)
+            {
+                MoveIn32(space, sourceOffset, count, destinationBuffer, 0);
+            }
             return destinationBuffer;
         }
 
@@ -237,7 +246,10 @@ namespace NationalInstruments.Visa.Internal
         {
             ErrorChecker.CheckNegativeAndThrow(count, "count");
             long[] destinationBuffer = new long[count];
-            MoveIn64(space, sourceOffset, count, destinationBuffer, 0);
+            if (count > 0)
+            {
+                MoveIn64(space, sourceOffset, count, destinationBuffer, 0);
+            }
             return destinationBuffer;
         }
 
@@ -252,7 +264,7 @@ namespace NationalInstruments.Visa.Internal
             ErrorChecker.CheckNegativeAndThrow(sourceIndex, "sourceIndex");
             ErrorChecker.CheckNegativeAndThrow(count, "count");
             ErrorChecker.CheckBufferCapacityAndThrow(sourceBuffer, sourceIndex, "sourceIndex", count);
-            _session.CheckStatusAndThrow(NativeMethods.viMoveOut8Ex(_session.VisaHandle, (short)AddressSpaceMap.ToNative(space), destinationOffset, count, sourceBuffer));
+            _session.CheckStatusAndThrow(NativeMethods.viMoveOut8Ex(_session.VisaHandle, (short)AddressSpaceMap.ToNative(space), destinationOffset, count, GetSourceSegment(sourceBuffer, sourceIndex, count)));
         }
 
         /// <summary>
@@ -272,7 +284,7 @@ namespace NationalInstruments.Visa.Internal
             ErrorChecker.CheckNegativeAndThrow(sourceIndex, "sourceIndex");
             ErrorChecker.CheckNegativeAndThrow(count, "count");
             ErrorChecker.CheckBufferCapacityAndThrow(sourceBuffer, sourceIndex, "sourceIndex", count);
-            _session.CheckStatusAndThrow(NativeMethods.viMoveOut16Ex(_session.VisaHandle, (short)AddressSpaceMap.ToNative(space), destinationOffset, count, sourceBuffer));
+            _session.CheckStatusAndThrow(NativeMethods.viMoveOut16Ex(_session.VisaHandle, (short)AddressSpaceMap.ToNative(space), destinationOffset, count, GetSourceSegment(sourceBuffer, sourceIndex, count)));
         }
 
         /// <summary>
@@ -292,7 +304,7 @@ namespace NationalInstruments.Visa.Internal
             ErrorChecker.CheckNegativeAndThrow(sourceIndex, "sourceIndex");
             ErrorChecker.CheckNegativeAndThrow(count, "count");
             ErrorChecker.CheckBufferCapacityAndThrow(sourceBuffer, sourceIndex, "sourceIndex", count);
-            _session.CheckStatusAndThrow(NativeMethods.viMoveOut32Ex(_session.VisaHandle, (short)AddressSpaceMap.ToNative(space), destinationOffset, count, sourceBuffer));
+            _session.CheckStatusAndThrow(NativeMethods.viMoveOut32Ex(_session.VisaHandle, (short)AddressSpaceMap.ToNative(space), destinationOffset, count, GetSourceSegment(sourceBuffer, sourceIndex, count)));
         }
 
         /// <summary>
@@ -311,7 +323,7 @@ namespace NationalInstruments.Visa.Internal
             ErrorChecker.CheckNegativeAndThrow(sourceIndex, "sourceIndex");
             ErrorChecker.CheckNegativeAndThrow(count, "count");
             ErrorChecker.CheckBufferCapacityAndThrow(sourceBuffer, sourceIndex, "sourceIndex", count);
-            _session.CheckStatusAndThrow(NativeMethods.viMoveOut64Ex(_session.VisaHandle, (short)AddressSpaceMap.ToNative(space), destinationOffset, count, sourceBuffer));
+            _session.CheckStatusAndThrow(NativeMethods.viMoveOut64Ex(_session.VisaHandle, (short)AddressSpaceMap.ToNative(space), destinationOffset, count, GetSourceSegment(sourceBuffer, sourceIndex, count)));
         }
 
         /// <summary>
@@ -321,6 +333,17 @@ namespace NationalInstruments.Visa.Internal
         {
             ErrorChecker.CheckNullAndThrow(sourceBuffer, "sourceBuffer");
             MoveOut64(space, destinationOffset, sourceBuffer, 0, sourceBuffer.LongLength);
+        }
+
+        private static T[] GetSourceSegment<T>(T[] sourceBuffer, long sourceIndex, long count)
+        {
+            if (sourceIndex == 0)
+            {
+                return sourceBuffer;
+            }
+            T[] segment = new T[count];
+            System.Array.Copy(sourceBuffer, sourceIndex, segment, 0, count);
+            return segment;
         }
     }
 }
