@@ -42,8 +42,8 @@ namespace NationalInstruments.Visa
         private const NativeVisaAttribute AttributeResourceClass = unchecked((NativeVisaAttribute)(int)0xBFFF0001);
         private const NativeVisaAttribute AttributeResourceImplementationVersion = (NativeVisaAttribute)0x3FFF0003;
         private const NativeVisaAttribute AttributeResourceLockState = (NativeVisaAttribute)0x3FFF0004;
-        private const NativeVisaAttribute AttributeResourceManufacturerId = (NativeVisaAttribute)0x3FFF00D9;
-        private const NativeVisaAttribute AttributeResourceManufacturerName = unchecked((NativeVisaAttribute)(int)0xBFFF0072);
+        private const NativeVisaAttribute AttributeResourceManufacturerId = (NativeVisaAttribute)0x3FFF0175;
+        private const NativeVisaAttribute AttributeResourceManufacturerName = unchecked((NativeVisaAttribute)(int)0xBFFF0174);
         private const NativeVisaAttribute AttributeResourceName = unchecked((NativeVisaAttribute)(int)0xBFFF0002);
         private const NativeVisaAttribute AttributeResourceSpecificationVersion = (NativeVisaAttribute)0x3FFF0170;
         private const NativeVisaAttribute AttributeTimeoutValue = (NativeVisaAttribute)0x3FFF001A;
@@ -606,14 +606,13 @@ namespace NationalInstruments.Visa
 
         INativeVisaEventArgs INativeVisaSession.WaitOnEvent(int eventType, out EventQueueStatus status)
         {
-            // Although the documentation mentions the session timeout attribute, these overloads
-            // always pass the infinite timeout.
-            return NativeSession.WaitOnEvent(eventType, InfiniteTimeout, out status);
+            // These overloads use the session timeout attribute as the wait timeout.
+            return NativeSession.WaitOnEvent(eventType, TimeoutMilliseconds, out status);
         }
 
         INativeVisaEventArgs INativeVisaSession.WaitOnEvent(int eventType)
         {
-            return NativeSession.WaitOnEvent(eventType, InfiniteTimeout);
+            return NativeSession.WaitOnEvent(eventType, TimeoutMilliseconds);
         }
 
         #endregion
