@@ -1150,9 +1150,10 @@ namespace NationalInstruments.Visa
         /// </summary> 
         public SerialFlowControlModes FlowControl
         {
-            // Read-only here, despite the summary. The value is cast from Int16 without
+            // The value is cast from Int16 without
             // validation.
             get { return (SerialFlowControlModes)NativeSession.GetAttributeInt16(SerialAttribute.FlowControl); }
+            set { NativeSession.SetAttributeInt16(SerialAttribute.FlowControl, (short)value); }
         }
 
         /// <summary>
@@ -1160,8 +1161,9 @@ namespace NationalInstruments.Visa
         /// </summary> 
         public SerialParity Parity
         {
-            // Read-only here. The value is cast from Int16 without validation.
+            // The value is cast from Int16 without validation.
             get { return (SerialParity)NativeSession.GetAttributeInt16(SerialAttribute.Parity); }
+            set { NativeSession.SetAttributeInt16(SerialAttribute.Parity, (short)value); }
         }
 
         /// <summary>
