@@ -143,6 +143,10 @@ namespace NationalInstruments.DataComms.SystemDesigner.SystemDiagram
         {
             // Content is null when the envoy is missing or is detached or detaching.
             ISystemModelContent content = AssociatedEnvoy is null || AssociatedEnvoy.IsDetachedOrDetaching() ? null : AssociatedEnvoy.GetAssociatedContent();
+            if (content == null)
+            {
+                return Enumerable.Empty<IDataCommsContentNameControlService>();
+            }
             // The subtarget kind is looked up once and passed to the walk filter, so the walk does
             // not descend into subtarget scopes.
             KindInfo subtargetKind = content.FindSystemModelFacade().Curator.GetKind<SubtargetKind>();
