@@ -76,7 +76,7 @@ namespace NationalInstruments.DataComms.SystemDesigner.SystemDiagram
             _behaviors = null;
             _dataCommsProvider = null;
 
-            base.OnDetach(associatedEnvoy);
+            base.OnDetaching(associatedEnvoy);
         }
 
         private void InitializePluginMap()
