@@ -121,10 +121,10 @@ namespace NationalInstruments.DataComms.VI.Dfir
             var tagRefOutTerm = GetTerminalByName(ReferenceOutTerminalName);
             var tagConfigType = tagRefInTerm.DataType;
 
-            // Variant is the fallback element type when the configuration is not the generic form,
+            // Variant is the fallback element type when the configuration carries no element type,
             // so the initial value constant below always has a type.
             ValriTor tagEndpointDataType = PFTypes.Variant;
-            if (tagConfigType.IsTagConfigurationGeneric())
+            if (tagConfigType.HasReferenceElementType())
             {
                 tagEndpointDataType = tagConfigType.GetReferenceElementType();
             }
