@@ -49,6 +49,7 @@ namespace NationalInstruments.DataComms.VI.Dfir
             NodeCopyInfo nodeCopyInfo)
             : base(parentNode, nodeToCopy, nodeCopyInfo)
         {
+            _refInTerminalIndex = nodeToCopy._refInTerminalIndex;
         }
 
         /// <inheritdoc />
