@@ -142,6 +142,8 @@ namespace NationalInstruments.DataComms.VI.Dfir
             // Both endpoints must be wired. Nothing else is required.
             SemanticAnalysisTools.TestRequiredTerminalConnected(linkEndpointNode.RefIn);
             SemanticAnalysisTools.TestRequiredTerminalConnected(linkEndpointNode.OtherRefIn);
+            SemanticAnalysisTools.PullInputType(linkEndpointNode.RefIn);
+            SemanticAnalysisTools.PullInputType(linkEndpointNode.OtherRefIn);
 
             var scope = linkEndpointNode.Scope;
             // The scope type depends on the parent diagram and replaces the UInt16 set at
