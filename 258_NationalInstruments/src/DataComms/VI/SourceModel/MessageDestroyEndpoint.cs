@@ -133,7 +133,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
                 }
             }
             // If we're being asked to ensure headings, Y location's of the outputs, update that.
-            else if (hints.HasFlag(EnsureViewHints.Headings | EnsureViewHints.TerminalList))
+            else if (hints.HasFlag(EnsureViewHints.Headings) || hints.HasFlag(EnsureViewHints.TerminalList))
             {
                 // Only the outputs are rearranged here; the input positions stay where they were.
                 ArrangeListViewOutputs();
