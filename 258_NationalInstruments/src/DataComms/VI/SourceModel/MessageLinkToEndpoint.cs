@@ -109,10 +109,10 @@ namespace NationalInstruments.DataComms.VI.SourceModel
         private readonly NodeTerminal _errorInTerminal = new NodeTerminal(Direction.Input, PFTypes.Error, DataCommsBaseNode.ErrorInTermName);
 
         /// <summary>
-        /// Typed as String, unlike the endpoint-typed reference outputs of the create and export
+        /// Typed with the endpoint type, like the endpoint-typed reference outputs of the create and export
         /// nodes.
         /// </summary>
-        private readonly NodeTerminal _messageEndpointRefOutTerminal = new NodeTerminal(Direction.Output, PFTypes.String, MessageBaseNode.ReferenceOutTermName);
+        private readonly NodeTerminal _messageEndpointRefOutTerminal = new NodeTerminal(Direction.Output, MessageBaseNode.MessageEndpointGenericDataType, MessageBaseNode.ReferenceOutTermName);
         /// <summary>
         /// The pointer output.
         /// </summary>
