@@ -167,7 +167,7 @@ namespace NationalInstruments.DataComms.VI.SourceModel
 		private readonly NodeTerminal _scopeTerminal = new NodeTerminal( Direction.Input, PFTypes.UInt16, "scope" );
 		private readonly NodeTerminal _errorInTerminal = new NodeTerminal (Direction.Input, PFTypes.Error, DataCommsBaseNode.ErrorInTermName);
 		
-		private readonly NodeTerminal _messageEndpointRefOutTerminal = new NodeTerminal (Direction.Output, PFTypes.String, MessageBaseNode.ReferenceOutTermName);
+		private readonly NodeTerminal _messageEndpointRefOutTerminal = new NodeTerminal (Direction.Output, MessageBaseNode.MessageEndpointGenericDataType, MessageBaseNode.ReferenceOutTermName);
 		private readonly NodeTerminal _timedoutTerminal = new NodeTerminal (Direction.Output, PFTypes.Boolean, "timed out" );
 		private readonly NodeTerminal _errorOutTerminal = new NodeTerminal (Direction.Output, PFTypes.Error, DataCommsBaseNode.ErrorOutTermName);
 	}
