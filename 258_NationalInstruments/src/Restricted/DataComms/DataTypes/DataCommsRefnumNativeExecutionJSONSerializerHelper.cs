@@ -99,7 +99,7 @@ namespace NationalInstruments.Restricted.DataComms.DataTypes
                 return RefnumNativeExecutionInformation.FormRefnumInfoForUserDefinedTagRefnum("DataComms", "Plugin");
             }
 
-            if (refnumType.IsConfigurationBaseInterface() || refnumType.IsTagConfiguration())
+            if (refnumType.IsConfigurationBaseInterface() || refnumType.IsTagConfiguration() || refnumType.IsDataCommsConfiguration())
             {
                 return RefnumNativeExecutionInformation.FormRefnumInfoForUserDefinedTagRefnum("DataComms", "Configuration");
             }
