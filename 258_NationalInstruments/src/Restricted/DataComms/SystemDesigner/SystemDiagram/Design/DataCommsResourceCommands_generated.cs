@@ -68,7 +68,7 @@ internal static partial class DataCommsResourceCommands
           }          
             // For an array, the numeric box uses the element type. A non-numeric or enum type
             // falls back to Int32, e.g. a String tag still gets an Int32 box.
-            var type = (dataType.IsArray())? dataType.GetDereferenceType() : dataType;
+            var type = (dataType.IsArray())? dataType.GetElementType() : dataType;
                       context.Add(ResourceNumericInitialValueCommand.Command, 
                          new NumericTextBoxFactory(IsNumericExceptEnum(type)? type : PFTypes.Int32));
           context.Add(ResourceTextInitialValueCommand.Command);
