@@ -94,9 +94,9 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
 			var systemContent = DataCommsResourceCommands.GetSelectionModelContent(selection);
 			ICheckableCommandParameter checkableParameter = parameter as ICheckableCommandParameter;
 			// These are direct casts: this handler expects a checkable parameter carrying a
-			// ContextStatesParameter and throws on anything else.
+			// ContextStatesParameter and throws on any other payload; a null payload falls back to Unknown.
 			var contextStates = (ContextStatesParameter)checkableParameter.Parameter;
-			var type = contextStates.AssumedValriTor;
+			ValriTor type = contextStates?.AssumedValriTor ?? PFTypes.Unknown;
 
 			var isSimpleType = type.IsUnknown() ?
 				!(DataCommsResourceCommands.IsSimplePrimitiveType(DataCommsResourceCommands.GetSystemContentDataType(systemContent))) :
