@@ -104,7 +104,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Conversion
 
         /// <summary>
         /// A tag refnum is detected when the project has a generated file whose dependency name
-        /// equals the global's absolute dependency name plus the tag name. The converter cast
+        /// equals the global's relative dependency name plus the tag name. The converter cast
         /// throws for any other converter type.
         /// </summary>
         private static bool IsTagRefnumGlobalReference(GlobalReference globalReference, ConversionEntry conversionEntry)
@@ -112,7 +112,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Conversion
             var firstTerminal = globalReference.Terminals.First();
             var dataCommsConverter = (DataCommsGlobalVIConverter)conversionEntry.Converter;
             var tagName = dataCommsConverter.GetTagName(firstTerminal.TerminalName);
-            var globalDependency = dataCommsConverter.AbsoluteDependencyName;
+            var globalDependency = dataCommsConverter.RelativeDependencyName;
             var tagRefnumDependency = globalDependency.Add(tagName);
 
             return conversionEntry.LvdpzFileContents.Project.GeneratedFiles.Any(
@@ -124,7 +124,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Conversion
             var firstTerminal = globalReference.Terminals.FirstOrDefault();
             var dataCommsConverter = (DataCommsGlobalVIConverter)conversionEntry.Converter;
             var tagName = dataCommsConverter.GetTagName(firstTerminal.TerminalName);
-            // Unlike the check above, this builds on the relative dependency name, and the result
+            // Like the check above, this builds on the relative dependency name, and the result
             // is the user-visible form.
             var globalDependency = dataCommsConverter.RelativeDependencyName;
             var tagRefnumDependency = globalDependency.Add(tagName);
