@@ -52,7 +52,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Conversion
             }
             else
             {
-                context.ErrorLog.LogMessage(ConversionMessageFactory.ValueOfTypedefNotSupported(NodeConfig.DataType.AsFormattedStringSingleLine));
+                context.ErrorLog.LogMessage(ConversionMessageFactory.ValueOfTypedefNotSupported(conversion.ConvertedType.AsFormattedStringSingleLine));
                 NodeConfig.DataType = PFTypes.Double;
             }
             
