@@ -169,8 +169,11 @@ namespace NationalInstruments.Restricted.DataComms.VI.Design.Commands
             var constantValue = DataCommsCommandHelper.GetInstanceDataDictionaryProperty(selection.First().Model as IONameConstant, "ElementShapeArraySizeFilter");
             var filterValue = constantValue != null ? (uint)constantValue : 0;
             var command = parameter as IValueCommandParameter;
-            command.Visible = filterValue != 0;
-            command.Value = filterValue;
+            if (command != null)
+            {
+                command.Visible = filterValue != 0;
+                command.Value = filterValue;
+            }
             return true;
         }
 
