@@ -108,7 +108,10 @@ namespace NationalInstruments.Restricted.DataComms.VI.Design.Commands.Helpers
             var model = viewModel.Model;
             if (model is DataAccessor dataAccessor)
             {
-                dataAccessor.DataItem.DataType = dataType;
+                if (dataAccessor.DataItem != null)
+                {
+                    dataAccessor.DataItem.DataType = dataType;
+                }
             }
             else if (model is Literal literal)
             {
