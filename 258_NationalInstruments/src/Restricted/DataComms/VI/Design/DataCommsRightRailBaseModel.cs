@@ -133,8 +133,10 @@ namespace NationalInstruments.Restricted.DataComms.VI.Design
          var literal = (Literal)constantViewModel.Model;
          return GetDataCommsRightRailModelOrNull(constantViewModel, literal, _ioConstantToModelLazy.Value);
       }
+      private readonly ViewElementViewModel _observedViewModel;
       protected DataCommsRightRailBaseModel(ViewElementViewModel viewModel)
       {
+         _observedViewModel = viewModel;
          viewModel.PropertyChanged += ViewModelOnPropertyChanged;
       }
       /// <summary>
@@ -159,6 +161,8 @@ namespace NationalInstruments.Restricted.DataComms.VI.Design
       internal void RegisterService()
       {
          SelectionViewModel.SetService<IDataTypeGalleryEditor>(this);
+         _observedViewModel.PropertyChanged -= ViewModelOnPropertyChanged;
+         _observedViewModel.PropertyChanged += ViewModelOnPropertyChanged;
          // we must register the service before adding observers otherwise this will cause issues
          // for Tunnel models.
          SelectionViewModel.NotificationManager.AddObserver(SelectionViewModel.Element, this);
@@ -169,6 +173,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Design
          // we must unregister the service before removing observers otherwise this will cause issues
          // for Tunnel models.
          SelectionViewModel.NotificationManager.RemoveObserver(SelectionViewModel.Element, this);
+         _observedViewModel.PropertyChanged -= ViewModelOnPropertyChanged;
       }
       public virtual bool HasGenericParameterCommand
       {
