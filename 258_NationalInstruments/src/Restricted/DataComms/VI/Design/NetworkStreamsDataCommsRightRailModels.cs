@@ -154,7 +154,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Design
       }
       protected override bool IsModelDataTypeCompatibleWithRightRailService()
       {
-         return NetworkStreamCommandHelper.IsSupported(_dataAccessor.DataItem.DataType);
+         return _dataAccessor.DataItem != null && NetworkStreamCommandHelper.IsSupported(_dataAccessor.DataItem.DataType);
       }
       public override void SetDataType(DataTypeOption dataTypeOption)
       {
