@@ -45,6 +45,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir.DataComms
         public RequestMessageQueueSizeNode(Node parentNode, RequestMessageQueueSizeNode nodeToCopy, NodeCopyInfo nodeCopyInfo) 
             : base(parentNode, nodeToCopy, nodeCopyInfo)
         {
+            RequestSendingQueueSize = nodeToCopy.RequestSendingQueueSize;
         }
 
         /// <summary>
