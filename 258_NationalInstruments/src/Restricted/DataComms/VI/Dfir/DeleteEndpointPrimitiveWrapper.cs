@@ -56,10 +56,8 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 deleteCustomErrorInfo.MethodReturnTerm);
             WiringHelpers.WireTogether(deleteStreamMethodCall.ErrorOutTerminal,
                 deleteCustomErrorInfo.MethodErrorOutTerm);
-            // The register call's error out feeds both the delete call and the always-execute
-            // input. The outer error in is exposed as that same terminal.
-            WiringHelpers.WireTogether(registerStaticTagCall.ErrorOut,
-                deleteCustomErrorInfo.ErrorInWhenAlwaysExecuteTerm);
+            // The register call's error out reaches the helper through the delete call. The outer
+            // error in is the always-execute input, so the delete runs whatever error comes in.
             deleteEndpointPrimitiveWrapper.ErrorInTerm = deleteCustomErrorInfo.ErrorInWhenAlwaysExecuteTerm;
             deleteEndpointPrimitiveWrapper.ErrorOutTerm = deleteCustomErrorInfo.ErrorOutTerm;
 
