@@ -113,6 +113,8 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             var linkerRefOrUrlInTerm = blockingMethod.GetTerminalInfo(blockingMethodType.GetParameters().ElementAt(0)).First;
             var linkeeRefOrUrlInTerm = blockingMethod.GetTerminalInfo(blockingMethodType.GetParameters().ElementAt(1)).First;
 
+            wrapper.ErrorInTerm = blockingNodeWrapper.ErrorInTerm;
+
             if (linkeeReferenceType.IsString())
             {
                 wrapper.LinkeeRefOrUrlInTerm = linkeeRefOrUrlInTerm;
@@ -122,8 +124,8 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 // convert the linkee refnum to a session and register its static tag before handing it to the method
                 var linkeeRefnumToSession = RefnumToSessionPrimitive.Create(diagram);
                 linkeeRefnumToSession.ReferenceInTerminal.DataType = linkeeReferenceType;
-                // Only refnum inputs set this. When both inputs are strings it stays unset, and
-                // when both are refnums the linker branch below replaces it.
+                // This replaces the loop's error in set above. When both are refnums the linker
+                // branch below replaces it in turn and chains its error into this one.
                 wrapper.ErrorInTerm = linkeeRefnumToSession.ErrorInTerminal;
                 var linkeeRegisterTag = RegisterStaticTagCallWrapper.Create(diagram, linkeeReferenceType);
                 // One wire feeds both the refnum-to-session refnum and the register call's RefObj.
@@ -152,6 +154,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 // convert the linker refnum to a session and register its static tag before handing it to the method
                 var linkerRefnumToSession = RefnumToSessionPrimitive.Create(diagram);
                 linkerRefnumToSession.ReferenceInTerminal.DataType = linkerReferenceType;
+                var linkerErrorOutTarget = wrapper.ErrorInTerm;
                 wrapper.ErrorInTerm = linkerRefnumToSession.ErrorInTerminal;
                 var linkerRegisterTag = RegisterStaticTagCallWrapper.Create(diagram, linkerReferenceType);
                 var linkerRefnumWire = Wire.Create(diagram, new Terminal[] { linkerRefnumToSession.ReferenceInTerminal, linkerRegisterTag.RefObj });
@@ -161,7 +164,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 WiringHelpers.WireTogether(linkerRefnumToSession.SessionOutTerminal, linkerRegisterTag.SessionIn);
                 WiringHelpers.WireTogether(linkerRefnumToSession.ErrorOutTerminal, linkerRegisterTag.ErrorIn);
                 WiringHelpers.WireTogether(linkerRegisterTag.SessionOut, linkerRefOrUrlInTerm);
-                WiringHelpers.WireTogether(linkerRegisterTag.ErrorOut, blockingNodeWrapper.ErrorInTerm);
+                WiringHelpers.WireTogether(linkerRegisterTag.ErrorOut, linkerErrorOutTarget);
             }
 
             wrapper.ScopeInTerm = blockingMethod.GetTerminalInfo(blockingMethodType.GetParameters().ElementAt(2)).First;
