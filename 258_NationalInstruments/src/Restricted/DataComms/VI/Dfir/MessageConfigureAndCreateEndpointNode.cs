@@ -97,8 +97,8 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 terminalNames.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo() { Name = PluginTerminalName, Direction = Direction.Input, DataType = dataCommsProvider.MessagePluginRefnum });
             }
             terminalNames.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo() { Name = DataTypeTerminalName, Direction = Direction.Input, DataType = ElementDataType });
-            // The inner create endpoint's role terminal is set to Int32 during decomposition,
-            // while this outer terminal is UInt16.
+            // The inner create endpoint's role terminal is given this outer terminal's type
+            // during decomposition.
             terminalNames.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo() { Name = RoleTerminalName, Direction = Direction.Input, DataType = PFTypes.UInt16 });
             terminalNames.Add(new NationalInstruments.CommonModel.CommonPluginNodeTerminalInfo() { Name = MessageQueueSizeTerminalName, Direction = Direction.Input, DataType = PFTypes.Int32 });
 
@@ -189,7 +189,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             var createEndpointReferenceIn = createEndpointNode.GetTerminalByName(ReferenceInTermName);
 
             // Forward role
-            createEndpointNode.GetTerminalByName(RoleTerminalName).DataType = PFTypes.Int32;
+            createEndpointNode.GetTerminalByName(RoleTerminalName).DataType = GetTerminalByName(RoleTerminalName).DataType;
             // The role goes only to create endpoint. Configure endpoint receives data type, plugin
             // and queue size.
             terminalAssociator.AssociateTerminalByIdentifier(RoleTerminalName, createEndpointNode.GetTerminalByName(RoleTerminalName));
@@ -252,7 +252,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             {
                 DataCommsNodeHelper.UpdateMessageEndpointDataTypeBasedOnPlugin(pluginTerm, dataCommsTypeBuilder, _dataCommsProvider);
             }
-            DataCommsNodeHelper.UpdateMessageDataTypeBasedOnRole(GetTerminalByName(RoleTerminalName), dataCommsTypeBuilder);
+            DataCommsNodeHelper.UpdateMessageDataTypeBasedOnRole(castNode.RoleTerminal, dataCommsTypeBuilder);
             // An unwired or unsupported data type yields an endpoint type built on
             // ElementDataType.
             referenceOutTerm.DataType = dataCommsTypeBuilder.CreateType();
