@@ -146,15 +146,15 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             var refOut = GetTerminalByName(ReferenceOutTermName);
             var errorOut = GetTerminalByName(DataCommsBaseNode.ErrorOutTermName);
             ValriTor initialValueDataType = PFTypes.Variant;
-            // Both branches overwrite the Variant default. A generic configuration supplies its
-            // element type as the initial value type; any other configuration type is used as-is.
+            // A generic configuration supplies its element type as the initial value type; any
+            // other configuration type keeps the Variant default.
             if(MessageInterfaces.IsMessageConfigurationGeneric(refIn.DataType))
             {
                 initialValueDataType = ReferencesTypeUtilities.GetReferenceElementType(refIn.DataType);
             }
             else
             {
-                initialValueDataType = refIn.DataType;
+                initialValueDataType = PFTypes.Variant;
             }
 
             // Create a DataComms Create Endpoint VI
@@ -225,7 +225,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
                 diagram,
                 terminalAssociator,
                 createEndpointNode.ErrorIn,
-                createEndpointNode.ErrorOut,
+                setScopePrimitiveWrapper.ErrorOutTerm,
                 ContextHelp_resources.MessageCreateEndpoint_Name);
 
             // Decomposition does no asynchronous work, so a completed task is returned.
