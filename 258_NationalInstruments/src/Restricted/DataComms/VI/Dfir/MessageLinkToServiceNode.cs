@@ -155,9 +155,9 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             DataCommsDfirExtensions.AssociateOrWireConstantWithValue(terminalAssociator, GetTerminalByName(ScopeTermName), linkEndpointNode.Scope, (ushort)0, diagram);
             terminalAssociator.AssociateTerminalByIdentifier(TimedOutTermName, linkEndpointNode.TimedOut);
 
-            // Error source scripting is given the link primitive's error terminals, which are the
-            // end of the error chain.
-            ScriptErrorSourceGenerationHelper(diagram, terminalAssociator, linkEndpointNode.ErrorIn, linkEndpointNode.ErrorOut, ContextHelp.MessageLinkToService_Name);
+            // Error source scripting is given the set-property error in and the link error out,
+            // which are the start and end of the error chain.
+            ScriptErrorSourceGenerationHelper(diagram, terminalAssociator, setPropertyWrapper.ErrorInTerm, linkEndpointNode.ErrorOut, ContextHelp.MessageLinkToService_Name);
 
             return System.Threading.Tasks.Task.CompletedTask;
         }
