@@ -79,6 +79,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
 
         protected SharedVariableDynamicOpenNodeBase(Node parentNode, SharedVariableDynamicOpenNodeBase nodeToCopy, NodeCopyInfo nodeCopyInfo) : base(parentNode, nodeToCopy, nodeCopyInfo)
         {
+            this._hasDataTypeTerminal = nodeToCopy._hasDataTypeTerminal;
         }
 
         public override Task DoTypePropagationAsync(Node node, ITypePropagationAccessor typePropagationAccessor, CompileCancellationToken cancellationToken)
