@@ -208,14 +208,13 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             else if (AcceptedRefnumCondition(sharedVariableRefInTerm.DataType) && sharedVariableRefInTerm.DataType.HasReferenceElementType())
             {
                 /// No data type terminal.
-                needDisconnect = needDisconnect || this.HandleWithoutDataTypeSpecificCase(
+                needDisconnect = this.HandleWithoutDataTypeSpecificCase(
                                                                 defaultDataType,
                                                                 isIoVariableContainerType,
-                                                                ref _hasDataTypeTerminal);
+                                                                ref _hasDataTypeTerminal) || needDisconnect;
 
-                // When needDisconnect was already true from the timestamp check, || short-circuits
-                // the call above. The data type terminal is then neither removed nor flagged on
-                // this pass.
+                // The call above runs even when needDisconnect was already true from the timestamp
+                // check, so the data type terminal is handled on every pass.
                 variableReadNode.GetTerminalByName(SharedVariableDynamicNodeBase.DataOutTerminalName).DataType = sharedVariableRefInTerm.DataType.GetReferenceElementType();
             }
 
