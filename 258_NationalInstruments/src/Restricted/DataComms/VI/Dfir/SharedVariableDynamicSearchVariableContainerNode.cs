@@ -52,6 +52,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             else if (refContainerInTerminal.DataType != PFTypes.String)
             {
                 refContainerInTerminal.DataType = SharedVariableRefnumDataType.DefineVariableContainerType().CreateType();
+                refContainerOutTerminal.DataType = refContainerInTerminal.DataType;
             }
 
             SemanticAnalysisTools.PullInputType(dataTypeInTerminal);
