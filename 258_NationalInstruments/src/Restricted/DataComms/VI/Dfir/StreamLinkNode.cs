@@ -310,6 +310,12 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
             // Only the URL and the reference are required. Scope and timeout get constants during
             // decomposition when unwired.
             linkStreamNode.UrlTerm.TestRequiredTerminalConnected();
+            linkStreamNode.UrlTerm.PullInputType();
+            // The linker is a URL or a stream endpoint; any other wired type keeps the string.
+            if (!linkStreamNode.UrlTerm.DataType.IsStreamEndpointBaseInterface() && !linkStreamNode.UrlTerm.DataType.IsString())
+            {
+                linkStreamNode.UrlTerm.DataType = PFTypes.String;
+            }
             linkStreamNode.RefInTerm.TestRequiredTerminalConnected();
             linkStreamNode.RefInTerm.PullInputType();
 
