@@ -178,11 +178,11 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
         {
             var baseHash = this.AllowTimestamp.GetHashCode() +
                            this.BlockOnData.GetHashCode() +
-                           (this.CustomRule == null ? 0 : this.CustomRule.GetHashCode()) +
+                           (string.IsNullOrEmpty(this.CustomRule) ? 0 : this.CustomRule.GetHashCode()) +
                            this.IsRelative.GetHashCode() +
                            this.IsSingleProcess.GetHashCode() +
                            this.ShowTimestamp.GetHashCode() +
-                           (this.Name == null ? 0 : this.Name.GetHashCode()) +
+                           (string.IsNullOrEmpty(this.Name) ? 0 : this.Name.GetHashCode()) +
                            this.DataType.GetHashCode() +
                            this.Write.GetHashCode();
 
