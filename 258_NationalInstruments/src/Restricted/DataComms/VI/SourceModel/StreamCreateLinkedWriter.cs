@@ -162,7 +162,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel
             }
             else if (terminal == _scopeTerminal)
             {
-                return 2;
+                return (ushort)2;
             }
             // All other terminals use the base default.
             return base.GetDefaultValueForTerminal(terminal);
