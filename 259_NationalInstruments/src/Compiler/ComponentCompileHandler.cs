@@ -605,9 +605,9 @@ namespace NationalInstruments.Compiler
         {
             try
             {
-                // Tried first as the fast path; on failure the contents are removed one by one, so
-                // the folder may be left partly deleted and an exception from that fallback still
-                // propagates.
+                // Tried first as the fast path; on failure the contents are removed one by one and
+                // then the folder itself. An exception from that fallback still propagates, so the
+                // folder may be left partly deleted.
                 LongPathDirectory.Delete(directoryPath, true);
             }
             catch (System.IO.IOException)
@@ -616,6 +616,7 @@ namespace NationalInstruments.Compiler
                 //since our file deletion method uses a polling retry logic, we can potentially clean more files this way than
                 //the basic Directory.Delete method, which fails on the first error it encounters.
                 DeleteDirectoryContents(directoryPath);
+                LongPathDirectory.Delete(directoryPath);
             }
             catch (UnauthorizedAccessException)
             {
@@ -623,6 +624,7 @@ namespace NationalInstruments.Compiler
                 //hidden or read only attributes set inside. DeleteDirectory sets these flags to normal before deleting. While in DeleteDirectoryContents
                 //DeleteFile keeps retrying to delete these files which will succeed once we break the outer directory lock.
                 DeleteDirectoryContents(directoryPath);
+                LongPathDirectory.Delete(directoryPath);
             }
         }
 
