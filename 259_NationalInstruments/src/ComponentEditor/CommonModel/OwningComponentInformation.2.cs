@@ -145,7 +145,7 @@ namespace NationalInstruments.ComponentEditor.CommonModel
                 // The hash uses the same four members as Equals, so equal values hash alike. Keep
                 // the two in step when adding a member.
                 var hash = IsSourceIncludeLibrary.GetHashCode();
-                hash = HashCodeHelper.CombineHashCodes(hash, ComponentSpecAndQName.GetHashCode());
+                hash = HashCodeHelper.CombineHashCodes(hash, ComponentSpecAndQName?.GetHashCode() ?? 0);
                 hash = HashCodeHelper.CombineHashCodes(hash, IsInEditComponent.GetHashCode());
                 hash = HashCodeHelper.CombineHashCodes(hash, Valid.GetHashCode());
                 return hash;
