@@ -354,7 +354,7 @@ namespace NationalInstruments.ComponentEditor.Design
             if (docManager.ActiveProject.IsNewAndUnsaved == false)
             {
                 // we want to make sure that the component folder does not already exist
-                string tentativeComponentFolder = LongPath.Combine(LongPath.GetDirectoryName(docManager.ActiveProjectStoragePath), componentName + ComponentPackageExtension);
+                string tentativeComponentFolder = LongPath.Combine(LongPath.GetDirectoryName(docManager.ActiveProjectStoragePath), fileName);
                 if (docManager.ActiveProject.StorageManager.DirectoryExists(tentativeComponentFolder))
                 {
                     return false;
