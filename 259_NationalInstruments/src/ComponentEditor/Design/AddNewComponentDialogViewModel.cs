@@ -178,7 +178,7 @@ namespace NationalInstruments.ComponentEditor.Design
                 if (PlatformFrameworkFeatureToggles.IsNewTargetSelectorEnabled)
                 {
                     // The matching is done by envoy reference against the current target list.
-                    return _targetSelectorViewModel.Targets.FirstOrDefault(t => (object)t.TargetEnvoy == ((IQualifiedScopeService)_selectedTarget).Envoy);
+                    return _selectedTarget is null ? null : _targetSelectorViewModel.Targets.FirstOrDefault(t => (object)t.TargetEnvoy == ((IQualifiedScopeService)_selectedTarget).Envoy);
                 }
                 else if (_selectedTarget is null)
                 {
@@ -406,7 +406,7 @@ namespace NationalInstruments.ComponentEditor.Design
             else
             {
                 // The folder checked is "<name>.gcomp" beside the project file.
-                var folderPath = LongPath.Combine(LongPath.GetDirectoryName(documentManager.ActiveProjectStoragePath), componentName + ".gcomp");
+                var folderPath = LongPath.Combine(LongPath.GetDirectoryName(documentManager.ActiveProjectStoragePath), nameWithExtension);
                 return !documentManager.ActiveProject.StorageManager.DirectoryExists(folderPath);
             }
         }
