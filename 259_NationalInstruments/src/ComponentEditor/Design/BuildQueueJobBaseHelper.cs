@@ -94,9 +94,10 @@ namespace NationalInstruments.ComponentEditor.Design
 
         private static string GetLastTotalTimeString(this BuildQueueJobBase job)
         {
-            // The "hh" format holds only hours 0 to 23, so a duration of a day or more loses its
-            // days when saved.
-            return job.LastTotalTime.ToString("hh\\:mm\\:ss", CultureInfo.InvariantCulture);
+            // The "hh" format holds only hours 0 to 23, so a duration of a day or more also writes
+            // its days in front.
+            var format = job.LastTotalTime.Days != 0 ? "d\\.hh\\:mm\\:ss" : "hh\\:mm\\:ss";
+            return job.LastTotalTime.ToString(format, CultureInfo.InvariantCulture);
         }
     }
 }
