@@ -44,6 +44,11 @@ namespace NationalInstruments.ComponentEditor.Design
                 return null;
             }
 
+            if (project == null)
+            {
+                return null;
+            }
+
             Envoy definitionEnvoy = null;
             try
             {
