@@ -102,6 +102,7 @@ namespace NationalInstruments.ComponentEditor.Design
                 // models that are being removed.
                 job.Job.PropertyChanged -= job.OnJobPropertyChanged;
                 job.Job.Cancel();
+                job._timer.Stop();
                 // Every cancelled job's output path is collected, so partial outputs are all
                 // deleted together in one call afterwards.
                 outputPaths.Add(job.Job.OutputPath);
