@@ -173,10 +173,20 @@ namespace NationalInstruments.ComponentEditor.Design
 			using (editSite.SetBusy())
 			{
 				var promptComplete = new TaskCompletionSource<IEnumerable<FileStreamInfo>>();
-				// The callback's exception argument is ignored, and the result is awaited through
+				// The callback's exception argument is passed on to the awaiting caller, and the result is awaited through
 				// a TaskCompletionSource so the busy state lasts until the prompt and any import
 				// finish.
-				project.StorageManager.PromptForStorageName(options, host.Dispatcher, (localFileInfos, exception) => promptComplete.SetResult(localFileInfos));
+				project.StorageManager.PromptForStorageName(options, host.Dispatcher, (localFileInfos, exception) =>
+				{
+					if (exception != null)
+					{
+						promptComplete.SetException(exception);
+					}
+					else
+					{
+						promptComplete.SetResult(localFileInfos ?? Enumerable.Empty<FileStreamInfo>());
+					}
+				});
 				var fileStreamInfos = await promptComplete.Task;
 				// A canceled prompt returning no files skips the import.
 				if (fileStreamInfos.Any())
