@@ -173,6 +173,11 @@ namespace NationalInstruments.ComponentEditor.Design
                 .Where(vm => !vm.EnvoyForRow.IsDeleted)
                 .ToList();
 
+            if (rowsRemovingOnTopKusto.Count == 0)
+            {
+                return;
+            }
+
             DeleteSelectedItems(rowsRemovingOnTopKusto, site);
         }
         #endregion
