@@ -82,13 +82,13 @@ namespace NationalInstruments.ComponentEditor.Design
                 // The parent is either the project itself or an element whose definition is
                 // referenced from within a project.
                 var project = parent.Definition as Project ?? parent.Definition.ReferencingEnvoy.Project;
-                // If the project has no target, a default one is created so that the component
-                // always ends up under a build spec.
-                targetScope = project.GetTargets(GetTargetsOptions.ReturnNullTarget).FirstOrDefault()
+                // If the project has no target other than the Null Target, a default one is created
+                // so that the component always ends up under a build spec.
+                targetScope = project.GetTargets(GetTargetsOptions.ReturnNullTarget).FirstOrDefault(target => !target.IsNullTarget())
                               ?? project.CreateDefaultTarget();
 
-                // The Null Target cannot own a build spec, so it is rejected even when it is the
-                // first target returned.
+                // The Null Target cannot own a build spec, so it is rejected if the created default
+                // target is the Null Target.
                 if (targetScope.IsNullTarget())
                 {
                     ExceptionGenerator.ThrowArgument("Default Target can't be the Null Target.");
@@ -347,7 +347,7 @@ namespace NationalInstruments.ComponentEditor.Design
         {
             // Only the direct scoping children of the hierarchy root are deleted; their nested
             // namespaces are removed along with them.
-            foreach (var envoy in definition.AssociatedEnvoyHierarchyRoot.Envoys.Where(envoy => envoy.IsScopingEnvoy()))
+            foreach (var envoy in definition.AssociatedEnvoyHierarchyRoot.Envoys.Where(envoy => envoy.IsScopingEnvoy()).ToList())
             {
                 envoy.Delete();
             }
