@@ -189,8 +189,10 @@ namespace NationalInstruments.ComponentEditor.Design
             // The entry is created before the observers are registered; it may be null while
             // observers are still added.
             var createdPaletteElement = CreatePaletteEntryCore(sourceFileReference, paletteElementLeafFactory, parentNamespaceCategory.PaletteKey);
-            // Returns null for a detached envoy, and the foreach would then throw.
+            // Returns null for a detached envoy, in which case no entry is returned.
             var dependencyExports = GetCacheService(sourceFileReference);
+            if (dependencyExports == null)
+                return null;
             foreach (var service in dependencyExports)
             {
                 // Potential bug here if envoy becomes implicit - callback wont be unregistered.
