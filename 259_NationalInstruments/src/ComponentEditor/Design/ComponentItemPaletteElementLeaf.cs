@@ -175,6 +175,10 @@ namespace NationalInstruments.ComponentEditor.Design
             // May be null when there is no merge script data. Observers are still attached, so a
             // later exports change can add the entry through OnExportsChanged.
             var createdPaletteElement = CreatePaletteEntryCore(sourceFileReference, paletteElementLeafFactory, parentNamespaceCategory.PaletteKey);
+            if (!sourceFileReference.Rooted)
+            {
+                return null;
+            }
             foreach (var importingService in GetCacheService(sourceFileReference))
             {
                 // Checked again before every await because the envoy can become unrooted during an
