@@ -495,9 +495,9 @@ namespace NationalInstruments.ComponentEditor.Design
                 {
                     var oldPath = Path;
                     Path = newPath;
-                    // The tree name always uses the last identifier here, even for the root
-                    // namespace row.
-                    _values[ComponentItemDataSource.ComponentTreeColumnDescriptor.Column] = GetDisplayNameForEnvoy(envoy, false);
+                    // The tree name uses the last identifier, except for the root namespace row,
+                    // which shows its full relative name.
+                    _values[ComponentItemDataSource.ComponentTreeColumnDescriptor.Column] = GetDisplayNameForEnvoy(envoy, IsRootNamespaceRow);
                     DataSource.NotifyRowColumnValueChanged(
                         this,
                         DataSource.ActiveRowIndices.FirstOrDefault(),
@@ -563,7 +563,7 @@ namespace NationalInstruments.ComponentEditor.Design
         // If these can't be collected, we'll grab the editSite from the component definition if it's available.
         private DocumentEditSite EditSite =>
             DataSource?.ComponentViewModel?.EditSite ??
-            (DataSource?.ComponentViewModel.View is PlatformVisual view ? ((DependencyObject)view).GetEditSite() : null) ??
+            (DataSource?.ComponentViewModel?.View is PlatformVisual view ? ((DependencyObject)view).GetEditSite() : null) ??
             DocumentEditSite.GetEditSite((PlatformVisual)(DependencyObject)DesignerEditControl.GetActiveDesigner(DataSource.ComponentDefinition.Host)?.EditControl);
 
         private void HandleNamespaceRename(Envoy namespaceEnvoy, string newNamespaceName, bool prompt)
