@@ -404,8 +404,10 @@ namespace NationalInstruments.ComponentEditor.Design
       /// </returns>
       public virtual bool CanDeploy(DocumentEditSite site)
       {
-         // Deploy availability is exactly build availability on the current target.
-         return CanBuild(site);
+         // Deploy needs an Application component that can also build on the current target.
+         return AssociatedEnvoy != null &&
+                this.AssociatedEnvoy.TryGetComponentTypeUnsafe(out ComponentType componentType) &&
+                componentType == ComponentType.Application && CanBuild(site);
       }
 
       /// <summary>
@@ -423,8 +425,8 @@ namespace NationalInstruments.ComponentEditor.Design
          }
 
          // The busy state covers only the prerequisite check; the deploy itself runs after it
-         // ends.
-         using (site.SetBusy())
+         // ends. A headless launch has no site and so no busy state.
+         using (site?.SetBusy())
          {
             if (!await VerifyDeployPrerequisitesAsync(site, cancellationToken))
             {
@@ -727,6 +729,10 @@ namespace NationalInstruments.ComponentEditor.Design
 
       private IDisposable SetTaskbarProgressToIndeterminate(DocumentEditSite site)
       {
+         if (site == null)
+         {
+            return new DisposeAction(() => { });
+         }
          var currentWindow = site.RootEditSite.RootVisual.Window;
          // Any existing TaskbarItemInfo is reused. Dispose sets None rather than restoring the
          // earlier state.
