@@ -136,7 +136,7 @@ namespace NationalInstruments.ComponentEditor.Design
         {
             var newCommand = new BaseCommandParameter(ProjectExplorerCommands.NewFolderCommand) { Parameter = selectedItemViewModel };
 
-            var window = selectedItemViewModel.ProjectExplorerViewModel.ToolWindow;
+            var window = (selectedItemViewModel ?? this).ProjectExplorerViewModel.ToolWindow;
             if (window != PlatformVisual.NullVisual)
             {
                 newCommand.AttachService(window.Visual);
