@@ -279,10 +279,10 @@ namespace NationalInstruments.ComponentEditor.Design
 
             private string EnsureTextEndsInFileExtension(string textValue)
             {
-                // The comparison here is case-sensitive, unlike the selection above, so a typed
-                // ".CSV" on a ".csv" file still gets ".csv" appended. If no extension was captured
+                // The comparison here is case-insensitive, like the selection above, so a typed
+                // ".CSV" on a ".csv" file is kept as typed. If no extension was captured
                 // on focus, the text is committed unchanged.
-                if(!string.IsNullOrEmpty(_fileNameExtension) && !textValue.EndsWith(_fileNameExtension))
+                if(!string.IsNullOrEmpty(_fileNameExtension) && !textValue.EndsWith(_fileNameExtension, StringComparison.OrdinalIgnoreCase))
                 {
                     textValue += _fileNameExtension;
                 }
