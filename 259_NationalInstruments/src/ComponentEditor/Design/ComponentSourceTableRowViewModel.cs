@@ -182,10 +182,10 @@ namespace NationalInstruments.ComponentEditor.Design
                 var dataRowRanges = new List<DataRowRange>();
                 foreach (var row in ComponentSourceTableViewModel.SelectedViewModels)
                 {
-                    // The editability test uses this row's content for every selected row, while
+                    // The editability test uses each selected row's own content, and
                     // CanSetCellValue is asked of each row, so a row subclass can opt out of a
                     // bulk edit.
-                    if (row.CanSetCellValue(column) && RowContent.IsEditable(column))
+                    if (row.CanSetCellValue(column) && row.RowContent.IsEditable(column))
                     {
                         dataRowRanges.Add(DataRowRange.CreateSingleRange(row.GetGlobalIndex()));
                     }
