@@ -140,8 +140,8 @@ namespace NationalInstruments.ComponentEditor.Design
                     _inEditConfiguration.PropertyChanged +=
                         InEditConfiguration_PropertyChanged;
                 }
-                // RefreshView reads _inEditConfiguration.ComponentConfiguration, so setting this
-                // property to null while configurations exist throws here.
+                // RefreshView reads _inEditConfiguration.ComponentConfiguration only when it is
+                // not null.
                 RefreshView();
                 if (oldViewModel != null && _inEditConfiguration != null)
                 {
@@ -174,8 +174,8 @@ namespace NationalInstruments.ComponentEditor.Design
         }
 
         /// <summary>
-        /// Requires a non-null in-edit configuration, because the source table refresh dereferences
-        /// it.
+        /// Refreshes the source table only while an in-edit configuration is set, because that
+        /// refresh dereferences it.
         /// </summary>
         internal void RefreshView()
         {
@@ -185,9 +185,12 @@ namespace NationalInstruments.ComponentEditor.Design
             {
                 config.RefreshView();
             }
-            ComponentSourceTableViewModel.RefreshViewOnInEditConfigurationChanged(
-                _inEditConfiguration.ComponentConfiguration,
-                _inEditConfiguration.ComponentConfiguration);
+            if (_inEditConfiguration != null)
+            {
+                ComponentSourceTableViewModel.RefreshViewOnInEditConfigurationChanged(
+                    _inEditConfiguration.ComponentConfiguration,
+                    _inEditConfiguration.ComponentConfiguration);
+            }
         }
 
         /// <summary>
