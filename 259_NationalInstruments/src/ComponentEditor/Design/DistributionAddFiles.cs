@@ -53,7 +53,7 @@ namespace NationalInstruments.ComponentEditor.Design
             public static DistributionSortedTreeViewDataItem CreateLeafDataItem(string displayName,
                 string groupNameForSearch, QualifiedName documentTarget, MemberContentType contentType)
             {
-                // In this call the display name is the last name segment and the search group is
+                // In this call the display name is built from the target's name and the search group is
                 // the type text, so items are grouped by type when searching.
                 return new DistributionSortedTreeViewDataItem(displayName,
                     groupNameForSearch, documentTarget, true, contentType);
@@ -474,8 +474,8 @@ namespace NationalInstruments.ComponentEditor.Design
                     }
 
                     // AddChild drops a second leaf whose name matches one already there (ignoring
-                    // case), so components with the same last name from different folders show
-                    // only once.
+                    // case); display names include the folder path, so components in different
+                    // folders stay distinct.
                     projectDataItem.AddChild(documentDataItem);
                 }
 
@@ -589,7 +589,7 @@ namespace NationalInstruments.ComponentEditor.Design
         private static string GetTargetDocumentDisplayName(Envoy targetDocument)
         {
             var name = targetDocument.Name;
-            return name.Last;
+            return GetTargetDocumentDisplayName(name);
         }
 
         /// <summary>
