@@ -205,7 +205,7 @@ namespace NationalInstruments.ComponentEditor.Design
 
         private IReadOnlyList<ListViewItem> GetSelectedListViewItems(IEnumerable<IViewModel> selectedItems)
         {
-            return selectedItems.Select(i => i.View).OfType<ListViewItem>().Where(i => i.IsSelected).ToList();
+            return selectedItems.Select(i => i.View.AsType<ListViewItem>()).Where(i => i != null && i.IsSelected).ToList();
         }
 
         private void SwitchConfigPaneTabOnSelectionChanged(IReadOnlyList<IViewModel> selectedItems)
