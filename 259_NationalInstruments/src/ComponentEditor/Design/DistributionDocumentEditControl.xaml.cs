@@ -327,11 +327,11 @@ namespace NationalInstruments.ComponentEditor.Design
         {
             // The designer spans both columns while the anchor panel sits right-aligned in column
             // 0. Reserving 19 pixels when a scroll bar shows keeps the panel clear of it.
-            VerticalScrollColumn.Width = Designer.ScrollViewer.VerticalScrollBarVisibility == ScrollBarVisibility.Visible
+            VerticalScrollColumn.Width = Designer.ScrollViewer.ComputedVerticalScrollBarVisibility == Visibility.Visible
                 ? new GridLength(19, GridUnitType.Pixel)
                 : new GridLength(0);
 
-            HorizontalScrollColumn.Height = Designer.ScrollViewer.HorizontalScrollBarVisibility == ScrollBarVisibility.Visible
+            HorizontalScrollColumn.Height = Designer.ScrollViewer.ComputedHorizontalScrollBarVisibility == Visibility.Visible
                 ? new GridLength(19, GridUnitType.Pixel)
                 : new GridLength(0);
         }
