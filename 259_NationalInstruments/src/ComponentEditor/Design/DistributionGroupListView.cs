@@ -33,6 +33,10 @@ namespace NationalInstruments.ComponentEditor.Design
             }
         }
 
+        // The designer the handler was added to: the group's edit control is gone once its data
+        // context changes or the group is cleaned up, so removal can't look it up again.
+        private DependencyObject _subscribedDesigner;
+
         private DistributionGroupViewModel DistributionGroupViewModel
         {
             get => DataContext as DistributionGroupViewModel;
@@ -58,15 +62,16 @@ namespace NationalInstruments.ComponentEditor.Design
             if (editControl != null)
             {
                 DocumentEditControl.AddSelectionChangedHandler(editControl.Designer, HandleDocumentSelectionChanged);
+                _subscribedDesigner = editControl.Designer;
             }
         }
 
         internal void RemoveDocumentSelectionChangedHandler()
         {
-            var editControl = DistributionGroupViewModel?.EditControl;
-            if (editControl != null)
+            if (_subscribedDesigner != null)
             {
-                DocumentEditControl.RemoveSelectionChangedHandler(editControl.Designer, HandleDocumentSelectionChanged);
+                DocumentEditControl.RemoveSelectionChangedHandler(_subscribedDesigner, HandleDocumentSelectionChanged);
+                _subscribedDesigner = null;
             }
         }
 
@@ -78,7 +83,7 @@ namespace NationalInstruments.ComponentEditor.Design
         {
             // A missing edit control yields null, and comparing with true treats that as "keep the
             // selection".
-            if (DistributionGroupViewModel.EditControl?.ShouldClearSelection((routedEventArgs as SelectionGroupChangedEventArgs), GetSelectedViewModels()) == true)
+            if (DistributionGroupViewModel?.EditControl?.ShouldClearSelection((routedEventArgs as SelectionGroupChangedEventArgs), GetSelectedViewModels()) == true)
             {
                 UnselectAll();
             }
