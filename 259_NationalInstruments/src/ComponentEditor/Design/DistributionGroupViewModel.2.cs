@@ -161,6 +161,10 @@ namespace NationalInstruments.ComponentEditor.Design
             // After cleanup HandleAdd would dereference null, so commands built from this group
             // should not run past this point.
             _distributionViewModel = null;
+            foreach (var item in Items)
+            {
+                item.Element.RemoveObserver(this);
+            }
         }
 
         #endregion
