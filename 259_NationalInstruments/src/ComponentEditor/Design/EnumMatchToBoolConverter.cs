@@ -25,8 +25,8 @@ namespace NationalInstruments.ComponentEditor.Design
         }
 
         /// <summary>
-        /// Only a true value maps back to the enum member named by the parameter. False or null
-        /// returns null, leaving the other options to set the value.
+        /// Only a true value maps back to the enum member named by the parameter. False skips the
+        /// update and null returns null, leaving the other options to set the value.
         /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
@@ -39,7 +39,7 @@ namespace NationalInstruments.ComponentEditor.Design
             string targetValue = parameter.ToString();
             if (!useValue)
             {
-                return null;
+                return Binding.DoNothing;
             }
 
             return Enum.Parse(targetType, targetValue);
