@@ -41,9 +41,10 @@ namespace NationalInstruments.ComponentEditor.Design
 
       // The raw exception text is appended only under tests, with a debugger attached, or when
       // diagnostics are enabled.
-      if (GlobalTestingState.IsInTestCode ||
+      if (exception != null &&
+          (GlobalTestingState.IsInTestCode ||
           PlatformDebuggerAttached.IsAttached ||
-          StartupInfo.IncludeDiagnostics)
+          StartupInfo.IncludeDiagnostics))
       {
         return message + "(" + exception.Message + ")";
       }
