@@ -389,9 +389,11 @@ namespace NationalInstruments.ComponentEditor.Design
         /// <returns>The Build Queue Job for the build queue job id or null if the job has been removed.</returns>
         public IBuildQueueJob GetBuildQueueJob(BuildQueueJobId buildQueueJobId)
         {
-            // Read without the lock, unlike the other accessors.
-            _activeJobs.TryGetValue(buildQueueJobId, out var job);
-            return job;
+            lock (_lockObject)
+            {
+                _activeJobs.TryGetValue(buildQueueJobId, out var job);
+                return job;
+            }
         }
 
         /// <summary>
