@@ -239,8 +239,9 @@ namespace NationalInstruments.ComponentEditor.Design
                 folderName = FindUniqueFolderName(folderName);
             }
 
-            // Dereferences Envoy, which is assumed non-null whenever a definition can be found.
-            if (ComponentDefinition != null)
+            // Needs both the definition and the envoy, which is held weakly and may have been
+            // collected while the definition stays cached.
+            if (ComponentDefinition != null && Envoy != null)
             {
                 // The folder name may exist as a namespace under this folder and may not have been added to the project explorer view model yet
                 var existingNamespace = Envoy.Envoys.FirstOrDefault(ns => ns.Name.Last == folderName);
@@ -384,8 +385,8 @@ namespace NationalInstruments.ComponentEditor.Design
         /// <returns>True if it can be cut and false if not.</returns>
         public override bool CanCut()
         {
-            // Assumes ComponentDefinition is non-null.
-            if (ComponentDefinition.IsDocumentLocked())
+            // A missing ComponentDefinition refuses the cut.
+            if (ComponentDefinition == null || ComponentDefinition.IsDocumentLocked())
                 return false;
             return base.CanCut();
         }
@@ -409,7 +410,7 @@ namespace NationalInstruments.ComponentEditor.Design
         {
             get
             {
-                if (ComponentDefinition.IsDocumentLocked())
+                if (ComponentDefinition == null || ComponentDefinition.IsDocumentLocked())
                     return false;
                 return base.CanDelete;
             }
