@@ -58,7 +58,7 @@ namespace NationalInstruments.ComponentEditor.Design
         /// </summary>
         public System.Windows.Visibility AddButtonVisibility
         {
-            get { return System.Windows.Visibility.Visible; }
+            get { return IsReadOnly ? System.Windows.Visibility.Collapsed : System.Windows.Visibility.Visible; }
         }
 
         public CompilerSymbolTable CompilerSymbolTable
