@@ -261,9 +261,8 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
         {
             get
             {
-                // The lock here is on the set itself while AddError locks _thisLock, so the two do
-                // not exclude each other.
-                lock (_errors)
+                // The lock here is _thisLock, the same one AddError takes.
+                lock (_thisLock)
                 {
                     // A copy is returned so callers can enumerate it while errors are still being
                     // added.
@@ -279,7 +278,7 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
         {
             get
             {
-                lock (_memberErrors)
+                lock (_thisLock)
                 {
                     return _memberErrors.ToList().AsReadOnly();
                 }
@@ -400,17 +399,17 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
         /// <returns>Returns true if the directory was successfully created; false otherwise.</returns>
         public bool CreateDirectory(string directoryPath, string originalRelativeLocation)
         {
-            // These invalid paths are not caught: CreateDirectory is called outside the try, so
-            // its exception reaches the caller, and nothing is recorded as an artifact.
-            if (string.IsNullOrWhiteSpace(directoryPath) ||
-                directoryPath.IndexOfAny(LongPath.GetInvalidPathChars()) >= 0 ||
-                directoryPath.First() == ':')
-            {
-                LongPathDirectory.CreateDirectory(directoryPath);
-                return true;
-            }
             try
             {
+                // These invalid paths are handled by the catch below, and nothing is recorded as
+                // an artifact.
+                if (string.IsNullOrWhiteSpace(directoryPath) ||
+                    directoryPath.IndexOfAny(LongPath.GetInvalidPathChars()) >= 0 ||
+                    directoryPath.First() == ':')
+                {
+                    LongPathDirectory.CreateDirectory(directoryPath);
+                    return true;
+                }
                 // A valid path is recorded as an artifact even if the directory already existed,
                 // so the next build's cleanup will delete it.
                 LongPathDirectory.CreateDirectory(directoryPath);
@@ -667,9 +666,9 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
             {
                 if (isReadOnly)
                 {
-                    // Sets ReadOnly as the only attribute, which clears any others the file had;
-                    // clearing keeps the other attributes.
-                    LongPathFile.SetAttributes(filePath, FileAttributes.ReadOnly);
+                    // Adds ReadOnly to the attributes the file already has; clearing likewise keeps
+                    // the other attributes.
+                    LongPathFile.SetAttributes(filePath, LongPathFile.GetAttributes(filePath) | FileAttributes.ReadOnly);
                 }
                 else
                 {
@@ -908,8 +907,7 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
             }
             lock (_thisLock)
             {
-                // Errors locks _errors, not _thisLock, so this loop's lock does not stop a
-                // concurrent AddError; it works on the copy taken when the loop starts.
+                // Errors returns a copy taken under _thisLock; the loop works on that copy.
                 foreach (var error in Errors)
                 {
                     DistributionEnvoy.ReportError(ErrorCategory, DistributionEnvoy, default, error);
