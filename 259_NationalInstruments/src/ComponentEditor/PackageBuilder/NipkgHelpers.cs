@@ -141,8 +141,12 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
             var depsBuilder = new StringBuilder();
             foreach (var dependency in dependencies)
             {
+                if (depsBuilder.Length > 0)
+                {
+                    depsBuilder.Append(", ");
+                }
+
                 WriteDependencyEntry(depsBuilder, dependency);
-                depsBuilder.Append(", ");
             }
 
             controlFile.AppendLine(depsBuilder.ToString());
