@@ -214,7 +214,11 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
 
                     // User settings are saved only after every descendant's caches have been
                     // initialized.
-                    await envoy.QueryService<UserSettingsSerializer>().First().SaveUserSettingsAsync();
+                    var userSettingsSerializer = envoy.QueryService<UserSettingsSerializer>().FirstOrDefault();
+                    if (userSettingsSerializer != null)
+                    {
+                        await userSettingsSerializer.SaveUserSettingsAsync();
+                    }
                 }
             }
             catch (EnvoyLoadException ex)
