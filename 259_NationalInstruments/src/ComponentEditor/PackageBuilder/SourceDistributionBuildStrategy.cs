@@ -175,7 +175,7 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
         /// </summary>
         private static bool HasInvalidFileCharacters(string s)
         {
-            return s.IndexOfAny(LongPath.GetInvalidFileNameChars()) >= 0;
+            return s != null && s.IndexOfAny(LongPath.GetInvalidFileNameChars()) >= 0;
         }
 
         [ExcludeFromCodeCoverage]
