@@ -57,10 +57,10 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
                         bool includeDependenciesInDeployment;
                         using (distributionDefinition.AcquireModelReadLock())
                         {
-                            // The setting is inverted: when the installer is set to include
-                            // dependencies, false is passed for this argument. Read under the
+                            // The setting is passed as is: when the installer is set to include
+                            // dependencies, true is passed for this argument. Read under the
                             // model lock to get a consistent value.
-                            includeDependenciesInDeployment = !distributionDefinition.DistributionOutput.GetIncludeDependenciesInInstaller();
+                            includeDependenciesInDeployment = distributionDefinition.DistributionOutput.GetIncludeDependenciesInInstaller();
                         }
 
                         await packageManagerWrapper.CreateDeploymentAsync(package, tempPackageFilePaths, customDependencies, distributionDefinition.OutputDirectory, includeDependenciesInDeployment, tokenTranslator.SystemToken);
