@@ -60,9 +60,9 @@ namespace NationalInstruments.ComponentEditor.SourceModel
             XElement componentEnvoyManagerFilePropertiesElement = rootElement.Descendants(environmentHierarchyName).FirstOrDefault();
             if (componentEnvoyManagerFilePropertiesElement != null)
             {
-                // First throws when no envoy has the hierarchy-root type, so the null check
-                // further down never sees null; an envoy missing ModelDefinitionType also throws.
-                XElement oldComponentEnvoyElement = componentEnvoyManagerFilePropertiesElement.Descendants(environmentName).First(e => e.Attribute("ModelDefinitionType").Value == "{http://www.ni.com/GComponent.xsd}ComponentDefinitionEnvoyHierarchyRoot");
+                // FirstOrDefault yields null when no envoy has the hierarchy-root type, which the null
+                // check further down handles; an envoy missing ModelDefinitionType throws.
+                XElement oldComponentEnvoyElement = componentEnvoyManagerFilePropertiesElement.Descendants(environmentName).FirstOrDefault(e => e.Attribute("ModelDefinitionType").Value == "{http://www.ni.com/GComponent.xsd}ComponentDefinitionEnvoyHierarchyRoot");
 
                 XElement componentEnvoyElement = new XElement(environmentName);
                 componentEnvoyElement.SetAttributeValue("ModelDefinitionType", "{http://www.ni.com/GComponent.xsd}ComponentDefinitionSupportFileRoot");
