@@ -166,9 +166,10 @@ namespace NationalInstruments.ComponentEditor.SourceModel
             set
             {
                 // The setter replaces the contents of the existing list instead of the list
-                // instance. Passing the list's own enumerable would clear it before copying.
+                // instance. The new values are copied first, so the list's own enumerable can be passed.
+                var artifacts = value.ToList();
                 _builtArtifacts.Clear();
-                _builtArtifacts.AddRange(value);
+                _builtArtifacts.AddRange(artifacts);
             }
         }
 
@@ -206,7 +207,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
                 if (!_componentSubtypeIdentifier.Equals(value))
                 {
                     _componentSubtypeIdentifier = value;
-                    TransactionRecruiter.EnlistPropertyChanged(this, "DistributionTypeIdentifier");
+                    TransactionRecruiter.EnlistPropertyChanged(this, nameof(ComponentSubtypeIdentifier));
                 }
             }
         }
