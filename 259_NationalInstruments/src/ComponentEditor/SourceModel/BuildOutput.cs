@@ -60,9 +60,10 @@ namespace NationalInstruments.ComponentEditor.SourceModel
             set
             {
                 // The existing list is refilled rather than replaced, so the instance the getter
-                // returns stays the same. A null value makes AddRange throw.
+                // returns stays the same. A null value makes ToList throw.
+                var artifacts = value.ToList();
                 _builtArtifacts.Clear();
-                _builtArtifacts.AddRange(value);
+                _builtArtifacts.AddRange(artifacts);
             }
         }
         List<string> _builtArtifacts = new List<string>();
@@ -121,10 +122,10 @@ namespace NationalInstruments.ComponentEditor.SourceModel
             }
             set
             {
-                if (!_componentSubtypeIdentifier.Equals(value))
+                if (!string.Equals(_componentSubtypeIdentifier, value))
                 {
                     _componentSubtypeIdentifier = value;
-                    TransactionRecruiter.EnlistPropertyChanged(this, "DistributionTypeIdentifier");
+                    TransactionRecruiter.EnlistPropertyChanged(this, "ComponentSubtypeIdentifier");
                 }
             }
         }
@@ -229,7 +230,10 @@ namespace NationalInstruments.ComponentEditor.SourceModel
             // Paths outside the output directory are ignored without error, for example
             // "Builds\Release\a.dll" is kept for "Builds\Release". With an empty output directory
             // every path passes. Duplicates are not filtered.
-            if (!path.StartsWith(_outputDirectory))
+            int length = _outputDirectory.Length;
+            if (!path.StartsWith(_outputDirectory) ||
+                (length > 0 && path.Length > length &&
+                 "\\/".IndexOf(_outputDirectory[length - 1]) < 0 && "\\/".IndexOf(path[length]) < 0))
             {
                 return;
             }
