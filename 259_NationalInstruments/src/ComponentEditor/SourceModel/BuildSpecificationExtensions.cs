@@ -106,7 +106,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
             var copySameNameEnvoy = newBuildSpecificationScope.Scope.Resolve(envoy.MakeRelativeDependencyName(), new ResolveOptions(AutoResolveModes.None)).FirstOrDefault();
             if (copySameNameEnvoy != null && copySameNameEnvoy.GetOwningComponentConfigurationReference() == newReference)
             {
-                ExceptionGenerator.InvalidOperation("An envoy with the same qualified name as the given envoy already exists under the given component configuration reference.");
+                throw ExceptionGenerator.InvalidOperation("An envoy with the same qualified name as the given envoy already exists under the given component configuration reference.");
             }
 
             var oldBuildSpecificationScope = envoy.GetOwningBuildSpecificationScope();
