@@ -805,10 +805,13 @@ namespace NationalInstruments.ComponentEditor.SourceModel
 
       if (ReferenceEquals(symbol, AssociatedPalettesPropertySymbol))
       {
+        if (_associatedPalettes == null)
+        {
+          _associatedPalettes = new List<Envoy>();
+        }
         TransactionRecruiter.EnlistListItem(this, AssociatedPalettesPropertyName,
           element => ((ComponentConfiguration)element)._associatedPalettes, ListChangeType.Clear, null, null, -1, TransactionHints.Semantic);
-        // The list is not created here, so clearing before any palette was added throws a
-        // NullReferenceException.
+        // The list is created above when no palette was ever added, so Clear always has a list.
         _associatedPalettes.Clear();
       }
     }
