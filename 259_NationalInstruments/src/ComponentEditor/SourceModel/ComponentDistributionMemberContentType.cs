@@ -104,8 +104,8 @@ namespace NationalInstruments.ComponentEditor.SourceModel
             // runtime dependencies. Other content types do neither.
             var result = await CalculatePackageDependenciesOfComponentsAsync(
                 componentEnvoys,
-                distribution.ContentType == DistributionContentType.Binary,
-                distribution.ContentType == DistributionContentType.Binary,
+                distribution?.ContentType == DistributionContentType.Binary,
+                distribution?.ContentType == DistributionContentType.Binary,
                 cancellationToken);
             // Load messages come before the calculator's own messages.
             return new PackageDependencyCalculationResult(result.Dependencies, loadMessages.Concat(result.Messages));
