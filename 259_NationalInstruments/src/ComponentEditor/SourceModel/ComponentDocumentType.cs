@@ -206,7 +206,8 @@ namespace NationalInstruments.ComponentEditor.SourceModel
             AddRootNamespace(componentDefinition, componentCreateOptions.RootNamespace);
 
             // Users can opt to not have a default configuration, in which case we won't need a default configuration reference
-            var target = parent.GetTargetScopeService();
+            // A parent that is not itself a target (the project root) takes the target that owns the build spec chosen above.
+            var target = parent.GetTargetScopeService() ?? realParent.GetOwningTargetScope();
             if (componentDefinition != null && target != null)
             {
                 AddComponentConfigurationReferenceToDefaultBuildSpecification(componentDefinition, target);
