@@ -333,10 +333,10 @@ namespace NationalInstruments.ComponentEditor.SourceModel
 
 		bool RemovingComponentItemProperties(OwnerComponentTransactionItem transactionItem, TransactionState transactionState)
 		{
-			// Undoing an add and committing or cancelling a remove both leave the properties
+			// Undoing an add and committing a remove both leave the properties
 			// element gone.
 			bool addingDuringARollback = transactionItem.ChangeType == OwnerComponentChangeType.Add && transactionState == TransactionState.RolledBack;
-			bool removingDuringACommit = transactionItem.ChangeType == OwnerComponentChangeType.Remove && transactionState != TransactionState.RolledBack;
+			bool removingDuringACommit = transactionItem.ChangeType == OwnerComponentChangeType.Remove && transactionState == TransactionState.Committed;
 			return addingDuringARollback || removingDuringACommit;
 		}
 
@@ -361,8 +361,8 @@ namespace NationalInstruments.ComponentEditor.SourceModel
 		}
 
 		/// <summary>
-		/// Only the first removed properties item for the envoy is used. If it was not exported, or
-		/// its old owner was not a configuration, nothing is added, because un-exported properties
+		/// Every removed properties item for the envoy is used. One that was not exported, or whose
+		/// old owner was not a configuration, adds nothing, because un-exported properties
 		/// change no exports.
 		/// </summary>
 		ChangedComponentConfigurationSet UpdateConfigurationsWithChangesForRemovedExportedEnvoy(ChangedComponentConfigurationSet configurationsWithExportsChanges, Envoy removedEnvoy, IEnumerable<TransactionItem> otherTransactionItems)
@@ -381,11 +381,10 @@ namespace NationalInstruments.ComponentEditor.SourceModel
 
 				var oldOwner = ownerComponentTransactionItem.OldOwner as ComponentConfiguration;
 				if (!targetComponentItemProperties.Exported || oldOwner == null)
-					break;
+					continue;
 
 				configurationsWithExportsChanges =
 					UpdateConfigurationsWithChanges(configurationsWithExportsChanges, oldOwner, targetComponentItemProperties);
-				break;
 			}
 
 			return configurationsWithExportsChanges;
