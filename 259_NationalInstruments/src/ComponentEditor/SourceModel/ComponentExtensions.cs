@@ -524,7 +524,10 @@ namespace NationalInstruments.ComponentEditor.SourceModel
             // This will permit "Add Existing File" with an unknown extension to default to the ExternalFileService.
             if (fileTypeAndInfo == null)
             {
+                // A given parent is not validated on this path (an icon file goes under the
+                // component's own envoy); a null parent is defaulted.
                 fileTypeAndInfo = fileTypeManager.GetFileTypeAndInfo((BindingKeyword)ExternalFileTypeKeyword);
+                parentEnvoy = parentEnvoy ?? EnsureValidParentEnvoy(null, configurationReference);
             }
             else
             {
