@@ -131,13 +131,10 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         {
             lock (_lockObjectForLockCount)
             {
-                // Checked before the add, so IsLocked flips only when the set goes from empty to
-                // non-empty. Adding a name that is already present changes nothing.
-                if (!LockedEnvoyNames.Any())
-                {
-                    IsLocked = true;
-                }
+                // Added before IsLocked is set, so handlers see the name. The setter raises only on
+                // an actual change. Adding a name that is already present changes nothing.
                 _lockedEnvoyNames.Add(memberName);
+                IsLocked = true;
             }
         }
 
