@@ -22,6 +22,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         private readonly Palette _palette;
         private readonly Envoy _envoyForPalette;
         private List<PaletteElement> _componentRootElements;
+        private int _regenerationCount;
 
         /// <summary>
         /// Gets the palette this component generator is generating for.
@@ -93,8 +94,15 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         public async Task<IEnumerable<PaletteElement>> ConvertAsync(bool add)
         {
             // Container for all the stuff we create
+            var regeneration = ++_regenerationCount;
             var componentDefinition = _envoyForPalette.GetSelfOrOwningComponentDefinition();
             var category = await CreateComponentCategoryAsync(componentDefinition);
+
+            // A newer conversion started while this one was waiting; leave the palette to it.
+            if (regeneration != _regenerationCount)
+            {
+                return category?.Elements.ToList() ?? new List<PaletteElement>();
+            }
 
             // A null category yields an empty list, so a later cleanup pass has nothing to
             // iterate.
