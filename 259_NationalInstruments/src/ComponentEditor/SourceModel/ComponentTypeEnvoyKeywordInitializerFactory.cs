@@ -150,8 +150,8 @@ namespace NationalInstruments.ComponentEditor.SourceModel
                     // first, because once its scopes are in the group the filter excludes them.
                     mirroringGroup.AddRange(edges);
                 }
-                // We want to return the mirroring group without the master scope.
-                mirroringGroup.Remove(master);
+                // We want to return the mirroring group with the master scope.
+                mirroringGroup.Add(master);
                 return mirroringGroup;
             }
 
