@@ -71,7 +71,18 @@ namespace NationalInstruments.ComponentEditor.SourceModel
 			{
 				loadTasks.Add(LoadEnvoyAndDescendantsCoreAsync(envoy));
 			}
-			await Task.WhenAll(loadTasks);
+			try
+			{
+				await Task.WhenAll(loadTasks);
+			}
+			catch (Exception)
+			{
+				// Files locked by the loads that succeeded would otherwise never reach a caller.
+				CleanupLoadedFiles(loadTasks
+					.Where(task => task.Status == TaskStatus.RanToCompletion)
+					.SelectMany(task => task.Result));
+				throw;
+			}
 			// Reading Result is safe here because WhenAll has already completed every task. If any
 			// load faulted, WhenAll throws before this line is reached.
 			return loadTasks.SelectMany(task => task.Result).ToList();
