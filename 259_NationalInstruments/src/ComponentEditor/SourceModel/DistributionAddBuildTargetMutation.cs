@@ -66,13 +66,17 @@ namespace NationalInstruments.ComponentEditor.SourceModel
                     // example, ":PC:Interactive:A" gives "", "PC", "Interactive", "A", and index 1
                     // is "PC".
                     var splitBuildConfiguration = Regex.Split(target, @"(?<!\\):").ToList();
+                    if (splitBuildConfiguration.Count < 2)
+                    {
+                        continue;
+                    }
                     
                     // The first Library or Application dependency sets the build spec, and later
                     // ones are rewritten to use that same one.
                     if (buildSpec.IsEmpty())
                     {
-                        // This throws when the target has no unescaped colon, because the split
-                        // then gives only one part.
+                        // Targets with no unescaped colon were skipped above, so the split
+                        // gives at least two parts here.
                         buildSpec = splitBuildConfiguration[1];
                     }
                     else
