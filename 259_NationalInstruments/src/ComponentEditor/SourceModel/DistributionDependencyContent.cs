@@ -71,13 +71,13 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         }
 
         /// <summary>
-        /// The getter and setter work on the field directly, so a change through this symbol is not
-        /// enlisted in the transaction.
+        /// The setter goes through the property, so a change through this symbol is enlisted in
+        /// the transaction.
         /// </summary>
         public static readonly PropertySymbol NamePropertySymbol = ExposeStaticProperty<DistributionDependencyContent>(
             NamePropertyName,
             obj => obj._name,
-            (obj, value) => obj._name = (String)value,
+            (obj, value) => obj.Name = (String)value,
             PropertySerializers.StringSerializer,
             defaultValue: string.Empty);
         
@@ -143,7 +143,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         }
 
         /// <summary>
-        /// Unlike Name, this symbol goes through the property, so a change through it is enlisted
+        /// Like Name, this symbol goes through the property, so a change through it is enlisted
         /// in the transaction.
         /// </summary>
         public static readonly PropertySymbol VersionPropertySymbol = ExposeStaticProperty<DistributionDependencyContent>(
@@ -254,15 +254,14 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         }
 
         /// <summary>
-        /// The default value is an empty string even though the serializer and the value are
-        /// boolean.
+        /// The default value is false, matching the boolean serializer and value.
         /// </summary>
         internal static readonly PropertySymbol IncludedPropertySymbol = ExposeStaticProperty<DistributionDependencyContent>(
             IncludedPropertyName,
             obj => obj.Included,
             (obj, value) => obj.Included = (bool)value,
             PropertySerializers.BooleanSerializer,
-            defaultValue: string.Empty);
+            defaultValue: false);
 
         private static List<DistributionDependencyRequirementType> _supportedRequirementTypes;
 
