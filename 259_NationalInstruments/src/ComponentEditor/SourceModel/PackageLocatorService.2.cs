@@ -102,12 +102,17 @@ namespace NationalInstruments.ComponentEditor.SourceModel
 		/// <param name="searchLocations">A set of PackageSearchLocations to search</param>
 		public IEnumerable<AbstractedPackageReference> GetInstalledPackages(PackageSearchLocation searchLocations)
 		{
-			// Results are rebuilt from disk on every call; this shared set makes concurrent calls
-			// interfere. searchLocations is not consulted.
-			_installedPackages.Clear();
-			TraverseAllAddonDirectories();
+			// Results are rebuilt from disk on every call into this shared set, so the rebuild is
+			// serialized and a copy is enumerated. searchLocations is not consulted.
+			List<string> snapshot;
+			lock (_installedPackages)
+			{
+				_installedPackages.Clear();
+				TraverseAllAddonDirectories();
+				snapshot = _installedPackages.ToList();
+			}
 			
-			foreach (var installedPackages in _installedPackages)
+			foreach (var installedPackages in snapshot)
 			{
 				// Folder paths that do not parse as package references are silently skipped.
 				if (AbstractedPackageReference.TryParse(installedPackages, out AbstractedPackageReference result))
@@ -124,9 +129,12 @@ namespace NationalInstruments.ComponentEditor.SourceModel
 		public bool IsPackageInstalled(string package)
 		{
 			// A full rescan runs per query, so cost grows with the size of the add-on folders.
-			_installedPackages.Clear();
-			TraverseAllAddonDirectories();
-			return _installedPackages.Contains(package);
+			lock (_installedPackages)
+			{
+				_installedPackages.Clear();
+				TraverseAllAddonDirectories();
+				return _installedPackages.Contains(package);
+			}
 		}
 	}
 }
