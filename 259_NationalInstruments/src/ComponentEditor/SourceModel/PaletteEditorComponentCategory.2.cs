@@ -104,10 +104,11 @@ namespace NationalInstruments.ComponentEditor.SourceModel
 
             // A collected or invalid namespace leaves the category empty after the clear above,
             // rather than throwing.
-            if (ComponentNamespaceEnvoy != null && ComponentNamespaceEnvoy.IsValidState())
+            var componentNamespaceEnvoy = ComponentNamespaceEnvoy;
+            if (componentNamespaceEnvoy != null && componentNamespaceEnvoy.IsValidState())
             {
                 // Create palette entries for the item in this category.
-                foreach (var fileReferenceEnvoy in ComponentNamespaceEnvoy.Envoys.Where(e => e.IsReferencedFileEnvoy()))
+                foreach (var fileReferenceEnvoy in componentNamespaceEnvoy.Envoys.Where(e => e.IsReferencedFileEnvoy()))
                 {
                     // Both filters must pass: the item must be marked exported in this
                     // configuration and be of a type the palette accepts.
@@ -123,7 +124,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
                 // Add a category for each child namespace
                 // Note that this is just as a great place as any for the sake of editor responsiveness. We don't want
                 // to iterate through all of the envoys in the tree, so we'll generate the the nested categories at this point.
-                foreach (var child in ComponentNamespaceEnvoy.Envoys.OfType<IQualifiedScopeService>())
+                foreach (var child in componentNamespaceEnvoy.Envoys.OfType<IQualifiedScopeService>())
                 {
                     var childEnvoy = child.Envoy;
                     // Child categories inherit both palette identifiers, so the same filtering
