@@ -94,10 +94,11 @@ namespace NationalInstruments.ComponentEditor.SourceModel
             ClearElements();
 
             // A collected or invalid namespace envoy leaves the category empty.
-            if (ComponentNamespaceEnvoy != null && ComponentNamespaceEnvoy.IsValidState())
+            var componentNamespaceEnvoy = ComponentNamespaceEnvoy;
+            if (componentNamespaceEnvoy != null && componentNamespaceEnvoy.IsValidState())
             {
                 // Only want to enumerate referenced file envoys here. We will handle recursions into each namespace after this loop to retain envoy positioning.
-                foreach (var fileReference in ComponentNamespaceEnvoy.Envoys.Where(e => e.IsReferencedFileEnvoy()))
+                foreach (var fileReference in componentNamespaceEnvoy.Envoys.Where(e => e.IsReferencedFileEnvoy()))
                 {
                     // Only create palette items if the component says to export them.
                     if (componentConfiguration.GetComponentItemProperties(fileReference).Exported && isSupportedPaletteEntryTargetTypeFunc(fileReference))
@@ -109,7 +110,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
                 }
 
                 // Handle recursion here to retain envoy positioning.
-                foreach (var subNamespace in ComponentNamespaceEnvoy.Envoys.OfType<IQualifiedScopeService>())
+                foreach (var subNamespace in componentNamespaceEnvoy.Envoys.OfType<IQualifiedScopeService>())
                 {
                     var nsEnvoy = subNamespace.Envoy;
 
