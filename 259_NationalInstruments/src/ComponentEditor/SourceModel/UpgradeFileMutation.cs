@@ -287,7 +287,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
             {
                 RemoveNameMappingFromXmlNode(packageUpgradeManager, xmlReader);
             }
-            else if (xmlReader.Name != LocalizationHelpers.NotLocalized("files"))
+            else if (xmlReader.Name != LocalizationHelpers.NotLocalized("files") && xmlReader.Name != LocalizationHelpers.NotLocalized("upgradefile"))
             {
                 throw new UpgradeFileLoaderException(NationalInstruments.ComponentEditor.Resources.LocalizedStrings.InvalidUpgradeFileXml);
             }
