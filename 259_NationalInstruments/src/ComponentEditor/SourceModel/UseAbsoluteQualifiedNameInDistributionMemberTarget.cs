@@ -36,11 +36,11 @@ namespace NationalInstruments.ComponentEditor.SourceModel
             {
                 var targetAttribute = dependencyTarget.Attribute("Target");
                 var membercontentTypeAttribute = dependencyTarget.Attribute("MemberContentType");
-                // The first dependency without a Target ends the whole pass, so later dependencies
-                // stay unqualified.
+                // A dependency without a Target is skipped, and later dependencies are still
+                // qualified.
                 if(targetAttribute == null)
                 {
-                    return madeChange;
+                    continue;
                 }
                 // Every dependency that has a Target is rewritten, so the result is true as soon
                 // as one is seen.
