@@ -470,7 +470,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
                 // http://www.debian.org/doc/debian-policy/ch-controlfields.html
                 // http://fedoraproject.org/wiki/Packaging/NamingGuidelines
                 // http://en.opensuse.org/openSUSE:Package_naming_guidelines
-                var regex = new System.Text.RegularExpressions.Regex("[a-zA-Z0-9][a-zA-Z0-9.+-]+"); // Supports unicode; don't use \w
+                var regex = new System.Text.RegularExpressions.Regex("^[a-zA-Z0-9][a-zA-Z0-9.+-]+\\z"); // Supports unicode; don't use \w
                 isValid = regex.IsMatch(packageName);
             }
 
