@@ -128,8 +128,8 @@ namespace NationalInstruments.ComponentEditor.SourceModel
             var distributionDefinition = distributionOutput.DistributionDefinition;
 
             var nameComponents = new List<string>();
-            nameComponents.Add(string.IsNullOrEmpty(distributionDefinition.Company) ? LocalizedStrings.DistributionDocument_NamePreviewCompanyPlaceholder : distributionDefinition.Company);
-            nameComponents.Add(string.IsNullOrEmpty(distributionDefinition.Product) ? LocalizedStrings.DistributionDocument_NamePreviewProductPlaceholder : distributionDefinition.Product);
+            nameComponents.Add(useCompanyProductPlaceholders && string.IsNullOrEmpty(distributionDefinition.Company) ? LocalizedStrings.DistributionDocument_NamePreviewCompanyPlaceholder : distributionDefinition.Company);
+            nameComponents.Add(useCompanyProductPlaceholders && string.IsNullOrEmpty(distributionDefinition.Product) ? LocalizedStrings.DistributionDocument_NamePreviewProductPlaceholder : distributionDefinition.Product);
 
             // Shared distributions omit the targeted-product segment. Others insert that enum's
             // ToString between product and distribution name.
