@@ -360,7 +360,7 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
                 if (!backedUp)
                 {
                     var randomFileName = string.Format(CultureInfo.InvariantCulture, "{0}.{1}", LongPath.GetRandomFileName(), FileExtension);
-                    backupFilePath = GetBackupFilePath(randomFileName);
+                    backupFilePath = GetBackupFilePath(LongPath.Combine(LongPath.GetDirectoryName(saveFilePath), randomFileName));
                     backedUp = BackupJobsFile(saveFilePath, backupFilePath);
                 }
 
