@@ -1101,9 +1101,9 @@ namespace NationalInstruments.ModularInstruments.TelveRex.Internal
 
         internal void SetAttributeSession(int attributeIdentifier, string channelString, IntPtr value)
         {
-            // Same conversion as CheckAttribute: values outside the int range throw before the
-            // driver is called.
-            int status = ScopeNativeMethods.SetAttributeViSession(HandleValue, channelString, (ScopePropertyId) attributeIdentifier, (uint) (int) value);
+            // Read through long so the unsigned session value returned by the getter fits on any
+            // process width; the uint cast keeps the low 32 bits.
+            int status = ScopeNativeMethods.SetAttributeViSession(HandleValue, channelString, (ScopePropertyId) attributeIdentifier, (uint) value.ToInt64());
             CheckStatus(status);
         }
 
