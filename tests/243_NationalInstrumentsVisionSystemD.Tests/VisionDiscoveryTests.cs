@@ -48,5 +48,26 @@ namespace NationalInstruments.Vision.SystemDesigner.Plugin.Tests
                 context.Verify(c => c.CreateContentForResource(resource, XName.Get(expectedItem, VisionSystemDesignerPluginSystemModelNamespaceSchema.ParsableNamespaceName), "cam0"));
             }
         }
+
+        [Fact]
+        public void ACameraWhoseMakerIsNotKnownIsSkippedByTheBuiltInService()
+        {
+            var services = new CompositionContainer(new TypeCatalog(typeof(UsbCameraCatalogItem).Assembly.GetTypes()))
+                .GetExportedValues<IDiscoveryCreationService<ISystemApiBackEnd>>()
+                .Where(export => export.SupportedTags.Contains("niimaqdx")).ToList();
+            var bag = new PropertyBag();
+            bag[AttributeTag.IsPresentStatus] = (int)IsPresentStatus.Present;
+            bag[AttributeTag.ConnectsToBusType] = (uint)AttrBusType.Unknown;
+            bag[AttributeTag.ItemIsDevice] = true;
+            bag[AttributeTag.DriverItemName0] = "cam0";
+            bag[(AttributeTag)0x07009000] = 0; // the plug-in's own bus type tag (VisionCustomTags.ImaqDxBusType)
+            var resource = Mock.Of<IDiscoveryResource>();
+            var backEnd = Mock.Of<ISystemApiBackEnd>(b => b.GetBagForResource(resource) == bag);
+            var context = new Mock<IDiscoveryCreationContext>();
+
+            services.ForEach(service => service.CreateContentForResource(backEnd, resource, context.Object));
+
+            context.Verify(c => c.CreateContentForResource(It.IsAny<IDiscoveryResource>(), It.IsAny<XName>(), It.IsAny<string>()), Times.Never());
+        }
     }
 }
