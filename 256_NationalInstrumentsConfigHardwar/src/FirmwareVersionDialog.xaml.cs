@@ -365,7 +365,7 @@ namespace NationalInstruments.Config.Hardware
                 _fileExtensionWarningPopup = new ToolTip()
                 {
                     Style = (Style)this.Resources["BubbleToolTipStyle"],
-                    Content = string.Join(" ", from e in Item.FirmwareImageExtensions
+                    Content = string.Join(" ", from e in Item.FirmwareImageExtensions ?? Enumerable.Empty<string>()
                                                select e.Substring(1)),
                     Placement = PlacementMode.Top,
                     HorizontalOffset = 8,
@@ -421,7 +421,7 @@ namespace NationalInstruments.Config.Hardware
             if (paths != null)
             {
                 var files = paths.Select(p => new FileInfo(p)).ToArray();
-                var extensions = Item.FirmwareImageExtensions;
+                var extensions = Item.FirmwareImageExtensions ?? Enumerable.Empty<string>();
                 foreach (FileInfo fileInfo in files)
                 {
                     foreach (string extension in extensions)
