@@ -281,7 +281,7 @@ namespace NationalInstruments.Config.Hardware
                 _fileExtensionWarningPopup = new ToolTip()
                 {
                     Style = (Style)Resources["BubbleToolTipStyle"],
-                    Content = string.Join(" ", Item.FirmwareImageExtensions.Select(e => e.Substring(1))),
+                    Content = string.Join(" ", (Item.FirmwareImageExtensions ?? Enumerable.Empty<string>()).Select(e => e.Substring(1))),
                     Placement = System.Windows.Controls.Primitives.PlacementMode.Top,
                     HorizontalOffset = 8,
                     PlacementTarget = FileNameBorder,
@@ -333,7 +333,7 @@ namespace NationalInstruments.Config.Hardware
             var files = e.Data.GetData(DataFormats.FileDrop) as FileInfo[];
             if(files != null)
             {
-                var extensions = Item.FirmwareImageExtensions;
+                var extensions = Item.FirmwareImageExtensions ?? Enumerable.Empty<string>();
                 foreach(var file in files)
                 {
                     foreach(var extension in extensions)
