@@ -858,8 +858,7 @@ namespace NationalInstruments.Internal.Uixml
 		
 		/// <summary>
 		/// The result is Slope * value + Offset. For example, slope 2, offset 1 and value 3 give
-		/// 7.0. A value that cannot be parsed is returned unchanged; other conversion exceptions
-		/// propagate.
+		/// 7.0. A value that cannot be parsed or converted to a number is returned unchanged.
 		/// </summary>
 		public override object ScaleValue(object value)
 		{
@@ -867,7 +866,7 @@ namespace NationalInstruments.Internal.Uixml
             {
                 return Slope * System.Convert.ToDouble(value) + Offset;
             }
-            catch (System.FormatException)
+            catch (System.Exception ex) when (ex is System.FormatException || ex is System.InvalidCastException)
             {
                 // ignore, return original
             }
