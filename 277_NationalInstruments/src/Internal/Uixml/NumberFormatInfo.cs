@@ -68,8 +68,9 @@ namespace NationalInstruments.Internal.Uixml
                         {
                             // Counts digits before the decimal point: 123.4 gives (int)2.09 + 1 =
                             // 3, so Width 6 leaves precision 3. A value below 1, such as 0.05,
-                            // counts 0 digits.
-                            int integer = (int)Math.Log10(Math.Abs(Convert.ToDouble(value))) + 1;
+                            // counts 0 digits; zero counts 1.
+                            double number = Convert.ToDouble(value);
+                            int integer = number == 0 ? 1 : (int)Math.Log10(Math.Abs(number)) + 1;
                             precision = Math.Max(Width - integer, 0);
                             // Forces the N-format branch below, which does not zero-pad.
                             padding = -1;
