@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using NationalInstruments.Config.Constants;
 using NationalInstruments.Internal.MAX.Interop;
 using NationalInstruments.Internal.MAX.ObjectModel;
@@ -135,6 +136,21 @@ namespace NationalInstruments.Config.Hardware.Tests
             model.Refresh(false);
             Assert.NotSame(groups, model.Groups);
             Assert.Contains(model.Groups.SelectMany(g => g.Subgroups).SelectMany(s => s.Properties), p => p.Caption == "Sample Rate");
+        }
+
+        [Fact]
+        public void ASaveTheHostCannotTake_IsReported_AndTheEditStays()
+        {
+            var item = new TestItem();
+            var model = new FoundItem(item);
+            Host(model, AttributeTag.DriverUserAlias0, "Dev1");
+            ((SingleValuePropertyModel)Rows(model)["name"]).Value = "Dev2";
+
+            // The host's Save button calls this; the item's save bag can't be had here, as with a removed item.
+            typeof(FoundItem).GetMethod("Save", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(model, null);
+            Assert.Equal("Dev2", item.Renamed);
+            Assert.Equal(StringLibrary.ChangePropertiesError, model.WarningMessage);
+            Assert.True(model.IsDirty);
         }
 
         [Fact]
