@@ -71,8 +71,18 @@ namespace NationalInstruments.ModularInstruments.ZalvaRen.Internal
         {
             // The handle is set before the callback is invoked. By the time the callback runs,
             // IsCompleted is true and Wait returns immediately.
-            ThrowIfDisposed();
-            _waitHandle.Set();
+            if (_isDisposed)
+            {
+                return;
+            }
+            try
+            {
+                _waitHandle.Set();
+            }
+            catch (ObjectDisposedException)
+            {
+                return;
+            }
             if (_callback != null)
             {
                 NationalInstruments.Restricted.CallbackManager.InvokeAsyncCallbackAsync(_operation, _callback, this);
@@ -165,8 +175,8 @@ namespace NationalInstruments.ModularInstruments.ZalvaRen.Internal
         {
             if (!_isDisposed)
             {
-                // The wait handle is released only on an explicit Dispose. Calling AsyncOpDone or
-                // Wait afterwards throws.
+                // The wait handle is released only on an explicit Dispose. Calling Wait afterwards
+                // throws; AsyncOpDone then does nothing.
                 if (disposing && _waitHandle != null)
                 {
                     _waitHandle.Dispose();
