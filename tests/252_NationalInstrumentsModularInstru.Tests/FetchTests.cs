@@ -78,6 +78,17 @@ namespace NationalInstruments.ModularInstruments.TelveRex.Tests
             Assert.ThrowsAny<System.ArgumentException>(() => service.LoadDataNoChangedEvent(new double[5], 2, 1, 3));
         }
 
+        [Fact]
+        public void AFetchEndingAfterItsResultWasDisposedEndsQuietly()
+        {
+            var result = new ScopeFetchDoubleAsyncResult(null, "0", PrecisionTimeSpan.Zero, 1, null, false, null, null);
+            result.AsyncWaitHandle.WaitOne();
+            result.Dispose();
+
+            // The completion step of a fetch that was still on its pool thread when the caller disposed the result.
+            result.WorkItem(null);
+        }
+
         /// <summary>The driver fills the waveform info in place; a test sets its fields the same way.</summary>
         private static ScopeWaveformInfo Info(double xIncrement, double gain, double offset)
         {
