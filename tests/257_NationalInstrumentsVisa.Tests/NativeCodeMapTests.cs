@@ -34,6 +34,12 @@ namespace NationalInstruments.Visa.Tests
         }
 
         [Fact]
+        public void EventQueueStatusMap_ReadsTheQueueEmptySuccessCode()
+        {
+            Assert.Equal(EventQueueStatus.QueueEmpty, EventQueueStatusMap.ToStandard(0x3FFF0004));
+        }
+
+        [Fact]
         public void RemoteLocalModeMap_KeepsTheCodesOfEachKindOfSessionApart()
         {
             Assert.Equal(3, RemoteLocalModeMap.ToNative(RemoteLocalMode.ConnectRemoteMode));
