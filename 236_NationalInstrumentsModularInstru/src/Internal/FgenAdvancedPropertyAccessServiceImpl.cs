@@ -82,10 +82,9 @@ namespace NationalInstruments.ModularInstruments.DrateMex.Internal
 
         public override void SetAttributeSession(long attributeIdentifier, string repeatedCapability, IntPtr value)
         {
-            // IntPtr.ToInt32 throws OverflowException in a 64-bit process when the handle does not
-            // fit in 32 bits; the result is then reinterpreted as uint, so a negative int becomes
-            // a large unsigned value.
-            Impl.SetAttributeSession(repeatedCapability, (FgenPropertyId)attributeIdentifier, (uint)value.ToInt32());
+            // Read through long so the unsigned session value returned by the getter fits on any
+            // process width; the uint cast keeps the low 32 bits.
+            Impl.SetAttributeSession(repeatedCapability, (FgenPropertyId)attributeIdentifier, (uint)value.ToInt64());
         }
 
         public override void SetAttributeString(long attributeIdentifier, string repeatedCapability, string value)
