@@ -116,7 +116,7 @@ namespace NationalInstruments.ModularInstruments.SelbeDor.Internal
 			}
 			if (typeof(TNativeType) == typeof(DmmHandle))
 			{
-				Session.Impl.SetAttributeViSession(channelString, (DmmPropertyId)propertyId, ((DmmHandle)(object)value).ToUInt32());
+				Session.Impl.SetAttributeViSession(channelString, (DmmPropertyId)propertyId, (UInt32)((DmmHandle)(object)value).Handle.ToInt64());
 				return;
 			}
 			if (typeof(TNativeType).BaseType == typeof(Enum))
