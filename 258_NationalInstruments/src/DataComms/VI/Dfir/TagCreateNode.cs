@@ -133,10 +133,10 @@ namespace NationalInstruments.DataComms.VI.Dfir
             var configurationInTerminal = GetTerminalByName(ReferenceInTerminalName);
             var referenceOutTerminal = GetTerminalByName(ReferenceOutTerminalName);
 
-            // Variant is the fallback when the configuration is not the generic tag configuration.
+            // Variant is the fallback when the configuration carries no element type.
             // In that case the initial value constant and terminal are Variant.
             var dataType = PFTypes.Variant;
-            if (TagInterfaces.IsTagConfigurationGeneric(configurationInTerminal.DataType))
+            if (configurationInTerminal.DataType.HasReferenceElementType())
             {
                 dataType = configurationInTerminal.DataType.GetReferenceElementType();
             }
