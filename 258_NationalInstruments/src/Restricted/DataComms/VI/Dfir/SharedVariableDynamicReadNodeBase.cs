@@ -92,6 +92,8 @@ namespace NationalInstruments.Restricted.DataComms.VI.Dfir
         protected SharedVariableDynamicReadNodeBase(Node parentNode, SharedVariableDynamicReadNodeBase nodeToCopy, NodeCopyInfo nodeCopyInfo)
             : base(parentNode, nodeToCopy, nodeCopyInfo)
         {
+            _hasTimestampTerminal = nodeToCopy._hasTimestampTerminal;
+            _hasDataTypeTerminal = nodeToCopy._hasDataTypeTerminal;
         }
 
         /// <opendoc />
