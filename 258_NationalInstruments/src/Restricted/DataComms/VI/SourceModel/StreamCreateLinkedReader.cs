@@ -163,7 +163,7 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel
             }
             else if(terminal==_scopeTerminal)
             {
-                return 2;
+                return (ushort)2;
             }
             // Terminals other than timeout and scope fall back to the base default.
             return base.GetDefaultValueForTerminal(terminal);
