@@ -151,8 +151,8 @@ namespace NationalInstruments.Restricted.DataComms.VI.SourceModel
 
             if (terminal == _scopeTerminal)
             {
-                // This is returned as an Int32 even though the scope terminal is typed UInt16.
-                return 2;
+                // Returned as a UInt16, the scope terminal's type.
+                return (ushort)2;
             }
 
             return base.GetDefaultValueForTerminal(terminal);
