@@ -436,19 +436,21 @@ namespace NationalInstruments.MocCommon.Components.Compiler
 			try
 			{
 				// On IOException or UnauthorizedAccessException this falls back to deleting the
-				// contents item by item. That can leave the directory itself in place, and the
-				// exception is not rethrown.
+				// contents item by item and then the directory itself; the first exception is not
+				// rethrown.
 				LongPathDirectory.Delete(directoryPath, recursive: true);
 			}
 			catch (System.IO.IOException)
 			{
 				// The git repository is sometimes cloned with files too long to delete, but compilation should still succeed.
 				DeleteDirectoryContents(directoryPath);
+				LongPathDirectory.Delete(directoryPath);
 			}
 			catch (UnauthorizedAccessException)
 			{
 				// The git repository is sometimes cloned with files too long to delete, but compilation should still succeed.
 				DeleteDirectoryContents(directoryPath);
+				LongPathDirectory.Delete(directoryPath);
 			}
 		}
 
