@@ -531,7 +531,7 @@ namespace NationalInstruments.MocCommon.Components.Compiler
 
         /// <summary>
         /// Tries a recursive delete and, if that fails, falls back to deleting the contents one by
-        /// one; the folder itself may survive the fallback, and errors from the fallback propagate.
+        /// one and then the folder itself; errors from the fallback propagate.
         /// </summary>
         private static void DeleteDirectory(string directoryPath)
         {
@@ -542,10 +542,12 @@ namespace NationalInstruments.MocCommon.Components.Compiler
             catch (UnauthorizedAccessException)
             {
                 DeleteDirectoryContents(directoryPath);
+                LongPathDirectory.Delete(directoryPath);
             }
             catch (IOException)
             {
                 DeleteDirectoryContents(directoryPath);
+                LongPathDirectory.Delete(directoryPath);
             }
         }
 
