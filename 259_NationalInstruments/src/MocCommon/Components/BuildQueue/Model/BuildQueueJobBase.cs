@@ -1248,8 +1248,8 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
             jobElement.Add(new XElement(BuildNameTag, job.BuildName));
             // Written as the enum member name, which Enum.Parse reads back.
             jobElement.Add(new XElement(StateTag, Enum.GetName(typeof(JobState), job.State)));
-            // The custom format writes only hours, minutes and seconds, so days and fractions are
-            // dropped: 1.02:03:04.5 is stored as "02:03:04".
+            // The custom format writes hours, minutes and seconds, with the days in front when there
+            // are any; fractions are dropped: 1.02:03:04.5 is stored as "1.02:03:04".
             jobElement.Add(new XElement(LastTotalTimeTag, job.GetLastTotalTimeString()));
             // Invariant "True"/"False", read back by bool.Parse.
             jobElement.Add(new XElement(HasChildTag, job.HasChild.ToString(CultureInfo.InvariantCulture)));
@@ -1318,8 +1318,8 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
             var buildName = jobElement.Element(BuildNameTag)!.Value;
             // Enum.Parse is case-sensitive here and throws ArgumentException for an unknown name.
             var state = (JobState)Enum.Parse(typeof(JobState), jobElement.Element(StateTag)!.Value);
-            // Reads the "hh:mm:ss" form written by serialization, e.g. "02:03:04" gives 2 h 3 min
-            // 4 s.
+            // Reads the "hh:mm:ss" or "d.hh:mm:ss" form written by serialization, e.g. "02:03:04"
+            // gives 2 h 3 min 4 s.
             var lastTotalTime = TimeSpan.Parse(jobElement.Element(LastTotalTimeTag)!.Value, CultureInfo.InvariantCulture);
 
             // This is a fix for CAR 562298
@@ -1369,7 +1369,8 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
         /// </summary>
         private static string GetLastTotalTimeString(this BuildQueueJobBase job)
         {
-            return job.LastTotalTime.ToString(@"hh\:mm\:ss", CultureInfo.InvariantCulture);
+            var format = job.LastTotalTime.Days != 0 ? @"d\.hh\:mm\:ss" : @"hh\:mm\:ss";
+            return job.LastTotalTime.ToString(format, CultureInfo.InvariantCulture);
         }
     }
 }
