@@ -165,14 +165,21 @@ namespace NationalInstruments.MocCommon.Components.Design
             {
 
                 // This wraps the callback-based prompt so it can be awaited. The exception
-                // argument is ignored, and only a result is ever set.
+                // argument is passed on to the awaiting caller, and a cancelled prompt gives no files.
                 TaskCompletionSource<IEnumerable<FileStreamInfo>> promptComplete = new TaskCompletionSource<IEnumerable<FileStreamInfo>>();
                 project.StorageManager.PromptForStorageName(
                     promptForStorageNameOptions,
                     host.Dispatcher,
                     (localFileInfos, exception) =>
             {
-                promptComplete.SetResult(localFileInfos);
+                if (exception != null)
+                {
+                    promptComplete.SetException(exception);
+                }
+                else
+                {
+                    promptComplete.SetResult(localFileInfos ?? Enumerable.Empty<FileStreamInfo>());
+                }
             });
                 var fileInfos = await promptComplete.Task;
 
