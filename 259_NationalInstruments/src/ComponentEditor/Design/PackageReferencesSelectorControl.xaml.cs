@@ -129,9 +129,10 @@ namespace NationalInstruments.ComponentEditor.Design
                 _project.Host.Dispatcher,
                 delegate(IEnumerable<FileStreamInfo> fileInfos, Exception errorInfo)
                 {
-                    // Only the first chosen file is passed on. When no file comes back the value
-                    // is null, and the import delegate treats that as cancel.
-                    action(fileInfos.FirstOrDefault());
+                    // Only the first chosen file is passed on. When no file comes back (a cancelled
+                    // or failed prompt gives no list) the value is null, and the import delegate
+                    // treats that as cancel.
+                    action(fileInfos?.FirstOrDefault());
                     // Disposed after action returns; for the async import delegate that happens at
                     // its first await, not when the import ends.
                     busy.Dispose();
