@@ -96,7 +96,7 @@ namespace NationalInstruments.ComponentEditor.Design
             var busyToken = _editSite.SetBusy();
             _project.StorageManager.PromptForStorageName(promptOptions, _project.Host.Dispatcher, (fileInfos, errorInfo) =>
             {
-                action(fileInfos.FirstOrDefault());
+                action(fileInfos?.FirstOrDefault());
                 busyToken.Dispose();
             });
         }
