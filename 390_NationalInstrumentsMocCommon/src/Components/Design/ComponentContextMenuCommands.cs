@@ -89,7 +89,8 @@ namespace NationalInstruments.MocCommon.Components.Design
             if (result == MessageBoxResult.OK || result == MessageBoxResult.Yes)
             {
                 // First() throws on an empty list. The enable check refuses an empty selection,
-                // and the handler passes only rows whose envoy is not already deleted.
+                // and the handler passes only a non-empty list of rows whose envoy is not already
+                // deleted.
                 var rootEnvoyOperatedOn = selectedRowViewModels.First().EnvoyForRow!.EnvoyManager;
                 var envoysToDelete = new List<Envoy>();
                 var storagePathsToDelete = new List<string>();
@@ -143,12 +144,16 @@ namespace NationalInstruments.MocCommon.Components.Design
         private static void HandleDeleteComponentContent(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
         {
             // Rows whose envoy is already deleted are filtered out so they are not deleted a
-            // second time. The task is started and not awaited, so the menu handler returns at
-            // once.
-            AsyncHelpers.IgnoreAwait(DeleteSelectedItemsAsync(
-                 (site.ActiveDocument as ComponentDocument)!.GetComponentSourceTableRowViewModels(false)
-                 .Where(vm => !vm.EnvoyForRow!.IsDeleted).ToList(),
-                 site));
+            // second time; when none is left there is nothing to delete. The task is started and
+            // not awaited, so the menu handler returns at once.
+            var rowsToDelete = (site.ActiveDocument as ComponentDocument)!.GetComponentSourceTableRowViewModels(false)
+                 .Where(vm => !vm.EnvoyForRow!.IsDeleted).ToList();
+            if (rowsToDelete.Count == 0)
+            {
+                return;
+            }
+
+            AsyncHelpers.IgnoreAwait(DeleteSelectedItemsAsync(rowsToDelete, site));
         }
 
         internal static void HandleAddNewFileToNamespace(ICommandParameter parameter, ICompositionHost host, DocumentEditSite documentEditSite)
