@@ -36,7 +36,7 @@ namespace NationalInstruments.MocCommon.Components.Design
                 var rootSite = DataSource?.ComponentViewModel?.EditSite;
                 if (rootSite == null)
                 {
-                    rootSite = DesignerExtensions.GetEditSite(DataSource?.ComponentViewModel.View);
+                    rootSite = DesignerExtensions.GetEditSite(DataSource?.ComponentViewModel?.View ?? default(PlatformVisual));
                     if (rootSite == null)
                     {
                         rootSite = DocumentEditSite.GetEditSite(DesignerEditControl.GetActiveDesigner(DataSource.ComponentDefinition.Host)?.EditControl);
