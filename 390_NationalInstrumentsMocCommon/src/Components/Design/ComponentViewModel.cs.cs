@@ -157,7 +157,7 @@ namespace NationalInstruments.MocCommon.Components.Design
                     _inEditConfiguration.PropertyChanged += InEditConfiguration_PropertyChanged;
                 }
 
-                // RefreshView dereferences _inEditConfiguration, so assigning null here throws.
+                // RefreshView refreshes the source table only while a configuration is in edit.
                 RefreshView();
 
                 // The source table gets an old-to-new transition only when both sides exist; the
@@ -207,10 +207,13 @@ namespace NationalInstruments.MocCommon.Components.Design
                 configurationViewModel.RefreshView();
             }
 
-            // Requires a configuration in edit; callers reach this only after _inEditConfiguration
-            // is set, otherwise this throws.
-            ComponentSourceTableViewModel.RefreshViewOnInEditConfigurationChanged(
-                _inEditConfiguration.ComponentConfiguration, _inEditConfiguration.ComponentConfiguration);
+            // The source table refresh needs a configuration in edit; with none (the last one was
+            // removed) it is skipped.
+            if (_inEditConfiguration != null)
+            {
+                ComponentSourceTableViewModel.RefreshViewOnInEditConfigurationChanged(
+                    _inEditConfiguration.ComponentConfiguration, _inEditConfiguration.ComponentConfiguration);
+            }
         }
 
         /// <summary>
@@ -473,8 +476,8 @@ namespace NationalInstruments.MocCommon.Components.Design
         public override void ComponentRemoved(Element owner, Element oldComponent, TransactionItem transactionItem)
         {
             // The in-edit selection is reassigned only when the removed configuration was both
-            // tracked and in edit. If it was the last one, FirstOrDefault yields null and the
-            // setter's RefreshView then dereferences null.
+            // tracked and in edit. If it was the last one, FirstOrDefault yields null and no
+            // configuration stays in edit.
             if (oldComponent is ComponentConfiguration removedConfiguration &&
                 _configurationViewModels.RemoveWhere(viewModel => viewModel.Model == removedConfiguration) > 0 &&
                 InEditConfigurationViewModel.ComponentConfiguration == removedConfiguration)
