@@ -148,6 +148,10 @@ namespace NationalInstruments.MocCommon.Distributions.Design
         public virtual void OnCleanup()
         {
             ParentViewModel = null;
+            foreach (var item in Items)
+            {
+                item.Element.RemoveObserver(this);
+            }
         }
 
         /// <summary>
