@@ -124,6 +124,10 @@ namespace NationalInstruments.ComponentEditor.Design
         public virtual void OnCleanup()
         {
             _distributionViewModel = null;
+            foreach (var item in Items)
+            {
+                item.Element.RemoveObserver(this);
+            }
         }
 
         protected virtual bool ShowRemoveErrorsCommandInHeader => false;
