@@ -47,7 +47,7 @@ namespace NationalInstruments.MocCommon.Components.Design
         /// The desired enum (as a string) that should result in a return value of true.
         /// </param>
         /// <param name="culture">Ignored.</param>
-        /// <returns>The enum, or null if the boolean is false.</returns>
+        /// <returns>The enum, or <see cref="Binding.DoNothing"/> if the boolean is false.</returns>
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
             if (value == null || parameter == null)
@@ -58,9 +58,9 @@ namespace NationalInstruments.MocCommon.Components.Design
             var active = (bool)value;
             var target = parameter.ToString();
             // Enum.Parse here is case-sensitive, unlike Convert, and throws when the parameter is
-            // not a member of targetType. Returning null for false keeps an unchecked radio button
-            // from overwriting the source.
-            return active ? Enum.Parse(targetType, target) : null;
+            // not a member of targetType. Skipping the update for false keeps an unchecked radio
+            // button from overwriting the source.
+            return active ? Enum.Parse(targetType, target) : Binding.DoNothing;
         }
     }
 }
