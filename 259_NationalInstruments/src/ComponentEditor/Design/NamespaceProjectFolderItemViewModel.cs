@@ -152,9 +152,9 @@ namespace NationalInstruments.ComponentEditor.Design
                 folderName = FindUniqueFolderName(folderName);
             }
 
-            // Needs a component definition. Without one, newEnvoy stays null and the folder is
-            // created with no envoy.
-            if (ComponentDefinition != null)
+            // Needs a component definition and the envoy. Without them, newEnvoy stays null and the
+            // folder is created with no envoy.
+            if (ComponentDefinition != null && Envoy != null)
             {
                 // A namespace with the same name under this envoy is reused instead of adding a
                 // duplicate.
@@ -214,8 +214,9 @@ namespace NationalInstruments.ComponentEditor.Design
         /// <inheritdoc />
         public override bool CanCut()
         {
-            // A locked component document blocks cut, delete, removal from project and rename.
-            if (ComponentDefinition.IsDocumentLocked())
+            // A locked component document blocks cut, delete, removal from project and rename; a
+            // missing definition blocks cut and delete.
+            if (ComponentDefinition == null || ComponentDefinition.IsDocumentLocked())
             {
                 return false;
             }
@@ -240,7 +241,7 @@ namespace NationalInstruments.ComponentEditor.Design
         {
             get
             {
-                if (ComponentDefinition.IsDocumentLocked())
+                if (ComponentDefinition == null || ComponentDefinition.IsDocumentLocked())
                 {
                     return false;
                 }
