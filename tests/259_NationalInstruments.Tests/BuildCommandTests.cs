@@ -29,7 +29,8 @@ namespace NationalInstruments.Tests.ComponentEditor
 
             Assert.Same(target.GetTargetScopeService().GetDefaultBuildSpecEnvoy(), component.Owner);
             Assert.True(ComponentOperationCommandService.GetService(component).CanBuild(null));
-            // Only an application runs (the Run and Debug application commands ask this).
+            // Only an application deploys and runs (the Deploy, Run and Debug application commands ask this).
+            Assert.False(ComponentOperationCommandService.GetService(component).CanDeploy(null));
             Assert.False(ComponentOperationCommandService.GetService(component).CanRun(null));
             Assert.False(RunApplicationCommand.CanRun(component));
             // The component's initializer (IInitializeEnvoy) gave the new envoy the component MoC keyword, which binds its compiler service.

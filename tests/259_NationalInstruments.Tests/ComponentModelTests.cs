@@ -104,7 +104,7 @@ namespace NationalInstruments.Tests.ComponentEditor
             Assert.False(ComponentItemProperties.HasSameValues(properties, ComponentItemProperties.Default));
         }
 
-        private static Envoy CreateComponent()
+        internal static Envoy CreateComponent()
         {
             var project = new Project(CreateHost(), null, null);
             Envoy envoy = null;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Xml.Linq;
 using NationalInstruments.MocCommon.Components.BuildQueue.Model;
 using NationalInstruments.MocCommon.Components.Compiler;
 using NationalInstruments.MocCommon.Components.SourceModel;
@@ -41,6 +42,22 @@ namespace NationalInstruments.Tests.ComponentEditor
 
             Assert.Equal("G Library", job.JobTypeIdentifier);
             Assert.Equal("Release", job.BuildName);
+        }
+
+        [Fact]
+        public void AJobThatTookADayOrMoreKeepsItsDaysInTheSavedJobList()
+        {
+            var folder = Path.GetTempPath();
+            // A finished library build of 1 day, 2 h, 3 min and 4 s, as the job list's factory recovers it.
+            var parsed = new ParsedJobElement(default(BuildQueueJobId), false, false, Path.Combine(folder, "Library.gll"), "Release",
+                JobState.Success, new TimeSpan(1, 2, 3, 4), DateTime.Now, NationalInstruments.Core.QualifiedName.Empty, NationalInstruments.Core.QualifiedName.Empty);
+            var job = (BuildQueueJobBase)Activator.CreateInstance(typeof(BuildQueueJobId).Assembly.GetType("NationalInstruments.MocCommon.Components.BuildQueue.Model.LibraryJob", true),
+                parsed, ComponentModelTests.CreateComponent(), null, null);
+            var saved = new XElement("Job");
+
+            job.SerializeJob(saved, folder);
+
+            Assert.Equal(new TimeSpan(1, 2, 3, 4), BuildQueueJobBaseHelper.ParseJobElement(saved, folder).TotalTime);
         }
 
         [Fact]
