@@ -49,19 +49,18 @@ namespace NationalInstruments.MocCommon.Distributions.DistributionBuild
 
         public bool CreateDirectory(string directoryPath, string originalRelativeLocation)
         {
-            // Paths that are blank, hold invalid characters or start with a colon skip the try
-            // below, so whatever exception CreateDirectory raises reaches the caller unconverted,
-            // and no artifact is recorded.
-            if (string.IsNullOrWhiteSpace(directoryPath) ||
-                directoryPath.IndexOfAny(LongPath.GetInvalidPathChars()) >= 0 ||
-                directoryPath.First() == ':')
-            {
-                LongPathDirectory.CreateDirectory(directoryPath);
-                return true;
-            }
-
             try
             {
+                // Paths that are blank, hold invalid characters or start with a colon are
+                // handled by the catches below, and no artifact is recorded.
+                if (string.IsNullOrWhiteSpace(directoryPath) ||
+                    directoryPath.IndexOfAny(LongPath.GetInvalidPathChars()) >= 0 ||
+                    directoryPath.First() == ':')
+                {
+                    LongPathDirectory.CreateDirectory(directoryPath);
+                    return true;
+                }
+
                 LongPathDirectory.CreateDirectory(directoryPath);
                 BuildArtifactsRecorder.RecordBuildArtifact(directoryPath);
                 return true;
@@ -266,11 +265,10 @@ namespace NationalInstruments.MocCommon.Distributions.DistributionBuild
         {
             try
             {
-                // Setting read-only replaces every other attribute with ReadOnly alone, while
-                // clearing it keeps the existing attributes.
+                // Setting or clearing read-only keeps the existing attributes.
                 if (isReadOnly)
                 {
-                    LongPathFile.SetAttributes(filePath, FileAttributes.ReadOnly);
+                    LongPathFile.SetAttributes(filePath, LongPathFile.GetAttributes(filePath) | FileAttributes.ReadOnly);
                 }
                 else
                 {
