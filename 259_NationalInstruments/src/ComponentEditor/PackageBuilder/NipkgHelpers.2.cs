@@ -198,8 +198,8 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
         }
 
         /// <summary>
-        /// Every entry, the last one included, is followed by ", ". Two dependencies give "Depends:
-        /// a, b (&gt;= 1.0), ", and none gives "Depends: ".
+        /// Entries are separated by ", ". Two dependencies give "Depends: a, b (&gt;= 1.0)", and
+        /// none gives "Depends: ".
         /// </summary>
         private static void WriteDependencySectionForVelleviaControlFile(StringBuilder controlFile, string key, IEnumerable<DistributionDependencyContent> dependencies)
         {
@@ -208,8 +208,12 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
             StringBuilder dependencyLineBuilder = new StringBuilder();
             foreach (DistributionDependencyContent dependency in dependencies)
             {
+                if (dependencyLineBuilder.Length > 0)
+                {
+                    dependencyLineBuilder.Append(", ");
+                }
+
                 WriteDependencyEntry(dependencyLineBuilder, dependency);
-                dependencyLineBuilder.Append(", ");
             }
 
             controlFile.AppendLine(dependencyLineBuilder.ToString());
