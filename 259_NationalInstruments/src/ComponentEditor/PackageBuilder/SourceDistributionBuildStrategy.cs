@@ -282,10 +282,12 @@ namespace NationalInstruments.ComponentEditor.PackageBuilder
 
                         await Task.WhenAll(childInitializationTasks);
 
-                        // This requires the envoy to expose a UserSettingsSerializer, because
-                        // First throws InvalidOperationException when there is none.
-                        var userSettingsSerializer = envoy.QueryService<UserSettingsSerializer>().First();
-                        await userSettingsSerializer.SaveUserSettingsAsync();
+                        // An envoy with no UserSettingsSerializer has no user settings to save.
+                        var userSettingsSerializer = envoy.QueryService<UserSettingsSerializer>().FirstOrDefault();
+                        if (userSettingsSerializer != null)
+                        {
+                            await userSettingsSerializer.SaveUserSettingsAsync();
+                        }
                     }
                 }
             }
