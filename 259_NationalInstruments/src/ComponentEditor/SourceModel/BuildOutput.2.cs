@@ -204,7 +204,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
             get { return _componentSubtypeIdentifier; }
             set
             {
-                if (!_componentSubtypeIdentifier.Equals(value))
+                if (!string.Equals(_componentSubtypeIdentifier, value))
                 {
                     _componentSubtypeIdentifier = value;
                     TransactionRecruiter.EnlistPropertyChanged(this, nameof(ComponentSubtypeIdentifier));
@@ -223,9 +223,12 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// <param name="path">The absolute path to the build artifact</param>
         public void AddBuildArtifact(string path)
         {
-            // Only paths whose text starts with the output directory string are recorded. Other
-            // paths are silently dropped.
-            if (!path.StartsWith(_outputDirectory))
+            // Only paths inside the output directory are recorded. Other paths are silently
+            // dropped.
+            int length = _outputDirectory.Length;
+            if (!path.StartsWith(_outputDirectory) ||
+                (length > 0 && path.Length > length &&
+                 "\\/".IndexOf(_outputDirectory[length - 1]) < 0 && "\\/".IndexOf(path[length]) < 0))
             {
                 return;
             }
