@@ -291,9 +291,10 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
             var fileTypeAndInfo = modelDefinitionType.IsEmpty() ? fileTypeManager.GetFileTypeAndInfoForExtension(extension) : fileTypeManager.GetFileTypeAndInfo(modelDefinitionType);
             if (fileTypeAndInfo == null)
             {
-                // Unknown types become external files, and the parent is not validated on this
-                // path. A null parentEnvoy here would fail when its transaction manager is read.
+                // Unknown types become external files, and a given parent is not validated on this
+                // path (an icon file goes under the component's own envoy); a null parent is defaulted.
                 fileTypeAndInfo = fileTypeManager.GetFileTypeAndInfo(NationalInstruments.ExternalFileSupport.SourceModel.ExternalFileType.ModelDefinitionTypeKeyword);
+                parentEnvoy = parentEnvoy ?? EnsureValidParentEnvoy(null, componentDefinition);
             }
             else
             {
