@@ -18,6 +18,7 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         private readonly Palette _palette;
         private readonly Envoy _envoyForPalette;
         private List<PaletteElement> _componentRootElements;
+        private int _regenerationCount;
 
         /// <summary>
         /// The palette to act on.
@@ -102,9 +103,16 @@ namespace NationalInstruments.ComponentEditor.SourceModel
         /// <param name="add"><see langword="true"/> to add items to the palette.</param>
         public async Task<IEnumerable<PaletteElement>> ConvertAsync(bool add)
         {
+            var regeneration = ++_regenerationCount;
             var componentDefinition = _envoyForPalette.GetSelfOrOwningComponentDefinition();
 
             var category = await CreateComponentCategoryAsync(componentDefinition) as PaletteElementCategory;
+
+            // A newer conversion started while this one was waiting; leave the palette to it.
+            if (regeneration != _regenerationCount)
+            {
+                return (category?.Elements)?.ToList() ?? new List<PaletteElement>();
+            }
 
             // A null category or element list yields an empty list. The field is replaced on each
             // call, and the dirty handler later uses it to remove exactly these elements.
