@@ -54,6 +54,10 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
                     // a segment. For ":PC:Interactive:Foo" the segments are "", "PC",
                     // "Interactive", "Foo", and index 1 is "PC".
                     var splitSegments = Regex.Split(targetAttribute?.Value ?? string.Empty, "(?<!\\\\):").ToList();
+                    if (splitSegments.Count < 2)
+                    {
+                        continue;
+                    }
 
                     if (distributionBuildTargetTargetValue.IsEmpty())
                     {
