@@ -48,7 +48,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
         private static readonly PropertySymbol _namePropertySymbol = ExposeStaticProperty<DistributionDependencyContent>(
             NamePropertyName,
             item => item._name,
-            (item, value) => item._name = (string)value,
+            (item, value) => item.Name = (string)value,
             PropertySerializers.StringSerializer,
             string.Empty);
 
@@ -89,8 +89,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
                 DistributionDependencyVersionRequirement.HigherOrEqual);
 
         /// <summary>
-        /// The default here is string.Empty, while the serializer and setter work with bool. The
-        /// setter casts the incoming value to bool.
+        /// The default is false, matching the boolean serializer and setter.
         /// </summary>
         private static readonly PropertySymbol _includedPropertySymbol =
             ExposeStaticProperty<DistributionDependencyContent>(
@@ -98,7 +97,7 @@ namespace NationalInstruments.MocCommon.Distributions.SourceModel
                 item => item.Included,
                 (item, value) => item.Included = (bool)value,
                 PropertySerializers.BooleanSerializer,
-                string.Empty);
+                false);
 
         private static readonly PropertySymbol _requirementTypePropertySymbol =
             ExposeStaticProperty<DistributionDependencyContent>(
