@@ -496,10 +496,10 @@ namespace NationalInstruments.ComponentEditor.SourceModel
             DistributionDefinition distributionDefinition = distributionOutput.DistributionDefinition;
 
             var elements = new List<string>();
-            // An empty company or product always becomes the localized placeholder, so these two
-            // sections are never empty.
-            elements.Add(string.IsNullOrEmpty(distributionDefinition.Company) ? LocalizedStrings.DistributionDocument_NamePreviewCompanyPlaceholder : distributionDefinition.Company);
-            elements.Add(string.IsNullOrEmpty(distributionDefinition.Product) ? LocalizedStrings.DistributionDocument_NamePreviewProductPlaceholder : distributionDefinition.Product);
+            // When placeholders are asked for, an empty company or product becomes the localized
+            // placeholder.
+            elements.Add(useCompanyProductPlaceholders && string.IsNullOrEmpty(distributionDefinition.Company) ? LocalizedStrings.DistributionDocument_NamePreviewCompanyPlaceholder : distributionDefinition.Company);
+            elements.Add(useCompanyProductPlaceholders && string.IsNullOrEmpty(distributionDefinition.Product) ? LocalizedStrings.DistributionDocument_NamePreviewProductPlaceholder : distributionDefinition.Product);
             switch (distributionDefinition.CurrentTargetedProductOrShared)
             {
                 case ProductOrShared.Product:
