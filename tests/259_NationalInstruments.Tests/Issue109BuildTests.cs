@@ -1,12 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Text;
 using System.Xml.Linq;
 using NationalInstruments.MocCommon.Components.BuildQueue.Model;
 using NationalInstruments.MocCommon.Components.Compiler;
 using NationalInstruments.MocCommon.Components.SourceModel;
 using NationalInstruments.MocCommon.Distributions.DistributionBuild;
+using NationalInstruments.MocCommon.Distributions.SourceModel;
 using NationalInstruments.SourceModel;
 using Xunit;
 
@@ -112,6 +115,30 @@ namespace NationalInstruments.Tests.ComponentEditor
             {
                 Directory.Delete(folder, true);
             }
+        }
+
+        [Fact]
+        public void ABlankOutputDirectoryIsABuildErrorNotAnException()
+        {
+            var errors = new RecordingBuildErrors();
+            var fileService = (IDistributionBuildFileIOService)Activator.CreateInstance(BuildType("DistributionBuildFileIOService"), errors, new NoBuildArtifacts(), false);
+
+            Assert.False(fileService.CreateDirectory(" "));
+            Assert.NotEmpty(errors.Errors);
+        }
+
+        [Fact]
+        public void TheControlFilesDependsFieldHasNoCommaAfterItsLastPackage()
+        {
+            var dependencies = new[] { "lib", "tools" }.Select(name => new DistributionDependencyContent
+                { Name = name, VersionRequirement = NationalInstruments.SourceModel.DistributionDependencyVersionRequirement.None }).ToList();
+            var control = new StringBuilder();
+
+            typeof(TemporaryBuildDirectory).Assembly.GetType("NationalInstruments.ComponentEditor.PackageBuilder.NipkgHelpers", true)
+                .GetMethod("WriteDependencySectionForVelleviaControlFile", BindingFlags.Static | BindingFlags.NonPublic)
+                .Invoke(null, new object[] { control, "Depends", dependencies });
+
+            Assert.Equal("Depends: lib, tools" + Environment.NewLine, control.ToString());
         }
 
         private static Type BuildType(string name)

@@ -47,6 +47,22 @@ namespace NationalInstruments.Tests.ComponentEditor
         }
 
         [Fact]
+        public void ALibraryMemberWhoseTargetNamesNoBuildSpecificationIsLeftAsItIsByTheBuildTargetMutation()
+        {
+            var memberName = XName.Get("DistributionMemberDependencySource", GComponentNamespace);
+            var distribution = new XElement(XName.Get("DistributionDefinition", GComponentNamespace),
+                new XElement(memberName, new XAttribute("Target", "Lib.gcomp"), new XAttribute("MemberContentType", "Library")),
+                new XElement(memberName, new XAttribute("Target", ":PC:Interactive:App.gcomp"), new XAttribute("MemberContentType", "Application")));
+            var root = new XElement("Project", distribution);
+
+            var changed = CreateMutation("DistributionAddBuildTargetMutation").MutateForward(ref root, out _);
+
+            Assert.True(changed);
+            Assert.Equal(":PC", distribution.Element(XName.Get("DistributionBuildTarget", GComponentNamespace)).Attribute("Target").Value);
+            Assert.Equal("Lib.gcomp", distribution.Element(memberName).Attribute("Target").Value);
+        }
+
+        [Fact]
         public void UnloadingAVersionedUpgradeFileRemovesTheMappingsItsLoadAdded()
         {
             var path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + UpgradeFileLoader.UpgradeExtension);
