@@ -368,10 +368,9 @@ namespace NationalInstruments.ComponentEditor.Design
                     }
                     if (!isBackedUp)
                     {
-                        // The last resort is a random name passed as a bare file name, so it is
-                        // resolved against the current directory, not the project folder.
+                        // The last resort is a random name in the jobs file's folder.
                         string fileName = string.Format(CultureInfo.InvariantCulture, "{0}.{1}", LongPath.GetRandomFileName(), FileExtension);
-                        backupPath = GetBackupFilePath(fileName);
+                        backupPath = GetBackupFilePath(LongPath.Combine(LongPath.GetDirectoryName(jobsFile), fileName));
                         isBackedUp = BackupJobsFile(jobsFile, backupPath);
                     }
 
