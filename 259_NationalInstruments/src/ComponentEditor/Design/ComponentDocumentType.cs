@@ -195,8 +195,8 @@ namespace NationalInstruments.ComponentEditor.Design
             // The root namespace is rebuilt after the default configuration has been created.
             AddRootNamespace(componentDefinition, componentCreateOptions.RootNamespace);
 
-            // The target scope service is taken from the original parent, not from realParent.
-            var targetScopeService = parent.GetTargetScopeService();
+            // A parent that is not itself a target (the project root) takes the target that owns the build spec chosen above.
+            var targetScopeService = parent.GetTargetScopeService() ?? realParent.GetOwningTargetScope();
             if (componentDefinition != null && targetScopeService != null)
             {
                 AddComponentConfigurationReferenceToDefaultBuildSpecification(componentDefinition, targetScopeService);
