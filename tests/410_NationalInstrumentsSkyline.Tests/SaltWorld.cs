@@ -5,7 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Threading;
+using System.Text.RegularExpressions;
 using NationalInstruments.Skyline.MessageBus;
 using NationalInstruments.Skyline.Salt.Example;
 using Newtonsoft.Json.Linq;
@@ -64,13 +64,18 @@ namespace NationalInstruments.Skyline.Salt.Tests
         {
             foreach (var standIn in _standIns)
             {
-                standIn.Kill();
+                if (!standIn.HasExited)
+                {
+                    standIn.Kill();
+                }
+
                 standIn.Dispose();
             }
         }
 
         /// <summary>
-        /// Runs a stand-in's build on a free port (given last) and waits until it listens there.
+        /// Runs a stand-in's build on a port it takes itself (port 0, given last) and returns the port from the line it
+        /// prints once it listens: a port probed here could be taken by another test run before the stand-in starts.
         /// </summary>
         private int StartStandIn(string name, params string[] arguments)
         {
@@ -80,26 +85,12 @@ namespace NationalInstruments.Skyline.Salt.Tests
                 root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
             }
 
-            var port = FreePort();
             var dll = Path.Combine(root, "stubs", name, "bin", "Debug", name + ".dll");
-            var start = new ProcessStartInfo("dotnet", $"\"{dll}\" {string.Join(" ", arguments)} {port}") { UseShellExecute = false, RedirectStandardOutput = true };
-            _standIns.Add(Process.Start(start));
-            for (var tries = 0; tries < 100; tries++)
-            {
-                try
-                {
-                    using (new TcpClient("localhost", port))
-                    {
-                        return port;
-                    }
-                }
-                catch (SocketException)
-                {
-                    Thread.Sleep(100);
-                }
-            }
-
-            throw new TimeoutException(name + " did not start.");
+            var start = new ProcessStartInfo("dotnet", $"\"{dll}\" {string.Join(" ", arguments)} 0") { UseShellExecute = false, RedirectStandardOutput = true };
+            var standIn = Process.Start(start);
+            _standIns.Add(standIn);
+            var listening = standIn.StandardOutput.ReadLine() ?? throw new InvalidOperationException(name + " did not start.");
+            return int.Parse(Regex.Match(listening, @":(\d+)/").Groups[1].Value);
         }
 
         private static int FreePort()
