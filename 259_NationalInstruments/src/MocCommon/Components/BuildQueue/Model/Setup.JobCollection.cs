@@ -414,9 +414,12 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.Model
 
         public IBuildQueueJob GetBuildQueueJob(BuildQueueJobId buildQueueJobId)
         {
-            _activeJobs.TryGetValue(buildQueueJobId, out IBuildQueueJob job);
+            using (_lock.Acquire())
+            {
+                _activeJobs.TryGetValue(buildQueueJobId, out IBuildQueueJob job);
 
-            return job;
+                return job;
+            }
         }
 
         public void Reset()
