@@ -558,8 +558,9 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.ViewModel
                 // A reset cleans up every view model and rebuilds both the list and the dictionary
                 // from the current job collection.
                 case NotifyCollectionChangedAction.Reset:
-                    foreach (BuildQueueJobViewModel viewmodel in JobViewModelCollection)
+                    foreach (BuildQueueJobViewModel viewmodel in _jobToJobViewModelDictionary.Values)
                     {
+                        viewmodel.PropertyChanged -= OnJobViewModelChanged;
                         viewmodel.Cleanup();
                     }
 
