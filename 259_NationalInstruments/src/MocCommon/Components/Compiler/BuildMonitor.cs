@@ -102,10 +102,6 @@ namespace NationalInstruments.MocCommon.Components.Compiler
 		/// <exception cref="InvalidOperationException">A build is in progress (BuildInProgress) or the component does not support the build (NotSupported).</exception>
 		public void StartBuild()
 		{
-			// Runs before the subtype checks, so an unsupported component still replaces the
-			// previous build's token and collections before the exception is thrown.
-			PrepareForBuild(out ProgressToken progressToken, out CancellationTokenSource<CompileCancellationToken> cancellationTokenSource);
-
 			IBuildableComponentSubtype buildableComponentSubtype;
 			ComponentConfigurationReference activeComponentConfiguration;
 			using (_componentDefinitionEnvoy.AcquireModelReadLock())
@@ -125,6 +121,10 @@ namespace NationalInstruments.MocCommon.Components.Compiler
 
 				activeComponentConfiguration = _componentDefinitionEnvoy.GetOwningComponentConfigurationReference();
 			}
+
+			// Runs after the subtype checks, so an unsupported component leaves the previous
+			// build's token and collections in place.
+			PrepareForBuild(out ProgressToken progressToken, out CancellationTokenSource<CompileCancellationToken> cancellationTokenSource);
 
 			// Called outside the read lock so the build itself can take model locks without
 			// holding this one.
@@ -310,9 +310,9 @@ namespace NationalInstruments.MocCommon.Components.Compiler
 
 				using (envoy.AcquireModelReadLock())
 				{
-					// The query is deferred and is enumerated below, after the read lock has been
-					// released.
-					messageInfos = envoy.MessageScope.AllMessages.Where(messageInfo => whereClause(messageInfo.Message));
+					// The query is materialized while the read lock is held and is enumerated
+					// below.
+					messageInfos = envoy.MessageScope.AllMessages.Where(messageInfo => whereClause(messageInfo.Message)).ToList();
 					qualifiedName = envoy.MakeAbsoluteQualifiedName();
 				}
 
