@@ -641,8 +641,8 @@ namespace NationalInstruments.MocCommon.Components.Compiler
         }
 
         /// <summary>
-        /// Only IOException is swallowed; UnauthorizedAccessException from the recursive delete
-        /// still escapes the finally block.
+        /// IOException and UnauthorizedAccessException from the recursive delete are swallowed,
+        /// so neither escapes the finally block.
         /// </summary>
         private static void CleanUpFolderAndIgnoreErrors(string folderPath)
         {
@@ -654,6 +654,9 @@ namespace NationalInstruments.MocCommon.Components.Compiler
                 }
             }
             catch (IOException)
+            {
+            }
+            catch (UnauthorizedAccessException)
             {
             }
         }
