@@ -572,6 +572,10 @@ namespace NationalInstruments.MocCommon.Components.Compiler
 			{
 				// We are ok with leaving folders around - speed of build is more important than cleanliness
 			}
+			catch (UnauthorizedAccessException)
+			{
+				// We are ok with leaving folders around - speed of build is more important than cleanliness
+			}
 		}
 
 		/// <summary>
