@@ -169,7 +169,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         /// <summary>
         /// Gets a value indicating if the function is re-entrant.
         /// </summary>
-        public bool IsReentrant { get { return _compileSignature.Reentrancy != CallReentrancy.NonReentrant; } }
+        public bool IsReentrant { get { return _compileSignature != null && _compileSignature.Reentrancy != CallReentrancy.NonReentrant; } }
 
         /// <summary>
         /// Gets the user-facing name of this model definition.
@@ -663,7 +663,11 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         public override ValriTor Signature
         {
             // Reads the element directly on every call; nothing is cached here.
-            get { return ((ExportedFunction)this.AssociatedEnvoy.ReferenceElement).CompileSignature.SignatureType; }
+            get
+            {
+                var compileSignature = ((ExportedFunction)this.AssociatedEnvoy.ReferenceElement).CompileSignature;
+                return compileSignature != null ? compileSignature.SignatureType : ValriTor.Unset;
+            }
         }
 
         /// <summary>
