@@ -508,6 +508,10 @@ namespace NationalInstruments.Restricted.ComponentEditor.Design
                 // Get Package Reference Envoy because the command might get invoked from a child resource
                 var packageEnvoy = FindPackageReference(documentEnvoy);
                 var duplicationService = GetDuplicationService(packageEnvoy);
+                if (duplicationService == null)
+                {
+                    return;
+                }
 
                 int numberOfContents;
                 try
