@@ -439,7 +439,10 @@ namespace NationalInstruments.Restricted.ComponentEditor.Design
                 newConfiguration.AddObserver(this);
                 foreach (var properties in newConfiguration.Properties)
                 {
-                    properties.AddObserver(this);
+                    if (properties != ComponentItemProperties.Default)
+                    {
+                        properties.AddObserver(this);
+                    }
                 }
             }
         }
@@ -701,6 +704,7 @@ namespace NationalInstruments.Restricted.ComponentEditor.Design
             // teardown hit the early returns in the observer callbacks instead of rebuilding or
             // deleting elements.
             _deleted = true;
+            ComponentEnvoy?.RemoveObserver(this);
             var envoy = AssociatedNamespaceEnvoy;
             var configuration = ComponentConfiguration;
             if (envoy != null)
