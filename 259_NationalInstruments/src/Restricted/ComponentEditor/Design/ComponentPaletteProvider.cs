@@ -377,9 +377,8 @@ namespace NationalInstruments.Restricted.ComponentEditor.Design
                 }
 
                 var paletteTargetScopeService = paletteOwnerEnvoy.GetOwningTrueTargetScope().TargetScope;
-                // The component envoy is assumed to have a true target scope; only the palette
-                // side is checked for null.
-                var componentTargetScopeService = componentEnvoy.GetOwningTrueTargetScope().TargetScope;
+                // A component envoy without a true target scope yields null and so does not match.
+                var componentTargetScopeService = componentEnvoy.GetOwningTrueTargetScope()?.TargetScope;
                 return paletteTargetScopeService == componentTargetScopeService;
             }
         }
