@@ -63,10 +63,10 @@ namespace NationalInstruments.Restricted.ComponentEditor.Design
             //Base method will clear the selection if selected row no longer exists.
             base.RowsRemoved(removedRows, indices);
 
-            // Nothing is reselected if no row was selected or the table is now empty. The old
+            // Nothing is reselected if no row was selected, the base kept a selection, or the table is now empty. The old
             // index is clamped to the last row. Example: with 5 rows, removing selected index 4
             // leaves 4 rows, so index 3 is selected.
-            if (selectedIndex >= 0 && TotalRowCount > 0)
+            if (selectedIndex >= 0 && TotalRowCount > 0 && !SelectedRowRanges.Any())
             {
                 var newIndex = Math.Min(selectedIndex, TotalRowCount - 1);
                 this.SelectIndexOnly(newIndex);
