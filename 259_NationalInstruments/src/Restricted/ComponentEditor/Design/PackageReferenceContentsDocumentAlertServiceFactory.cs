@@ -170,6 +170,10 @@ namespace NationalInstruments.Restricted.ComponentEditor.Design
 
             var packageEnvoy = FindPackageReference(editSite.EditControl.Document.Envoy);
             var duplicationService = GetDuplicationService(packageEnvoy);
+            if (duplicationService == null)
+            {
+                return;
+            }
             int numberOfContents;
             try
             {
