@@ -197,8 +197,8 @@ namespace NationalInstruments.Restricted.ComponentEditor.SourceModel
             reference.Init(ElementCreateInfo.ForNew);
             reference.ComponentEnvoy = duplicatedComponentEnvoy;
             // Copies only the name and leaves the configuration unresolved, so it resolves lazily
-            // against the duplicated envoy. This throws if Configuration is null here.
-            reference.ConfigurationName = Configuration.Name;
+            // against the duplicated envoy. The stored name is used if Configuration is null here.
+            reference.ConfigurationName = ConfigurationName;
             return reference;
         }
 
