@@ -63,8 +63,12 @@ namespace NationalInstruments.Restricted.ComponentEditor.SourceModel
                 var storageManager = associatedEnvoy.Project.StorageManager;
 
                 // Null when the path is outside the component folder or is the folder itself;
-                // Split below would then throw.
+                // such a path is reported as not found.
                 var relativePath = GetPathRelativeToComponentFolder(path);
+                if (relativePath == null)
+                {
+                    return GetEnvoyNotFoundResult(path, componentTypeName);
+                }
 
                 try
                 {
@@ -242,7 +246,8 @@ namespace NationalInstruments.Restricted.ComponentEditor.SourceModel
                 // The comparison ignores case to match Windows paths. The length check rejects the
                 // folder path itself, which has nothing left after the separator.
                 if (!path.StartsWith(componentFolderPath, StringComparison.InvariantCultureIgnoreCase)
-                    || path.Length <= componentFolderPath.Length)
+                    || path.Length <= componentFolderPath.Length
+                    || path[componentFolderPath.Length] != LongPath.DirectorySeparatorChar)
                 {
                     return null;
                 }
