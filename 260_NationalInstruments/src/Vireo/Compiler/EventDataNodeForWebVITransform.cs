@@ -66,7 +66,12 @@ namespace NationalInstruments.Vireo.Compiler
     private void UpdatePropertyNodeWithType(Terminal terminal, ValriTor dataType)
     {      
       // Only sinks whose parent node is a PropertyNode get the new type.
-      var propertyNodes = terminal.GetWireIfConnected().SinkTerminals.Select(t => t.ConnectedTerminal.ParentNode)
+      var wire = terminal.GetWireIfConnected();
+      if (wire == null)
+      {
+        return;
+      }
+      var propertyNodes = wire.SinkTerminals.Select(t => t.ConnectedTerminal.ParentNode)
         .OfType<PropertyNode>();
 
       foreach (var propertyNode in propertyNodes)
