@@ -233,12 +233,33 @@ namespace NationalInstruments.Vireo.Compiler
                    string.Equals(VIName, other.VIName) &&
                    string.Equals(ViaText, other.ViaText) &&
                    string.Equals(ViaClosingText, other.ViaClosingText) &&
-                   Equals(DataItems, other.DataItems) &&
+                   DataItemsEqual(DataItems, other.DataItems) &&
                    string.Equals(FrontPanel, other.FrontPanel) &&
                    string.Equals(DeployedFrontPanel, other.DeployedFrontPanel) &&
                    FrontPanelType == other.FrontPanelType &&
                    Token.Equals(other.Token) &&
                    (ReferenceEquals(GetDependencies(), other.GetDependencies()) || (GetDependencies() != null && other.GetDependencies() != null && GetDependencies().SequenceEqual(other.GetDependencies())));
+        }
+
+        private static bool DataItemsEqual(Dictionary<string, object> left, Dictionary<string, object> right)
+        {
+            if (ReferenceEquals(left, right))
+            {
+                return true;
+            }
+            if (left == null || right == null || left.Count != right.Count)
+            {
+                return false;
+            }
+            foreach (var pair in left)
+            {
+                object otherValue;
+                if (!right.TryGetValue(pair.Key, out otherValue) || !Equals(pair.Value, otherValue))
+                {
+                    return false;
+                }
+            }
+            return true;
         }
 
         /// <summary>
@@ -292,7 +313,7 @@ namespace NationalInstruments.Vireo.Compiler
             hash = HashCodeHelper.CombineHashCodes(hash, VIName != null ? VIName.GetHashCode() : 0);
             hash = HashCodeHelper.CombineHashCodes(hash, ViaText != null ? ViaText.GetHashCode() : 0);
             hash = HashCodeHelper.CombineHashCodes(hash, ViaClosingText != null ? ViaClosingText.GetHashCode() : 0);
-            hash = HashCodeHelper.CombineHashCodes(hash, DataItems != null ? DataItems.GetHashCode() : 0);
+            hash = HashCodeHelper.CombineHashCodes(hash, DataItems != null ? DataItems.Count : 0);
             hash = HashCodeHelper.CombineHashCodes(hash, FrontPanel != null ? FrontPanel.GetHashCode() : 0);
             hash = HashCodeHelper.CombineHashCodes(hash, DeployedFrontPanel != null ? DeployedFrontPanel.GetHashCode() : 0);
             hash = HashCodeHelper.CombineHashCodes(hash, FrontPanelType.GetHashCode());
