@@ -37,6 +37,7 @@ namespace NationalInstruments.Vireo.Compiler
     /// Non-null only while an abort is pending; a second Abort in that window returns early.
     /// </summary>
     private Timer _abortTimer;
+    private readonly object _finishLock = new object();
 
     ///<summary>
     /// Construct a VireoExecutableFunction object with the given name and with the given syncJs value.
@@ -313,6 +314,8 @@ namespace NationalInstruments.Vireo.Compiler
 
     private void FinishedRunning()
     {
+      lock (_finishLock)
+      {
       // Stopping the timer here keeps HandleVireoHangOnAbort from finishing a run that has already
       // finished normally.
       if (_abortTimer != null)
@@ -324,6 +327,7 @@ namespace NationalInstruments.Vireo.Compiler
       // ExecutionStopped.
       CleanupCursor();
       CurrentSimpleExecutionState = DefaultExecutionState.Idle;
+      }
     }
 
     private void HandleLogError(object sender, LocalUpdateServiceLogErrorEventArgs e)
@@ -388,7 +392,7 @@ namespace NationalInstruments.Vireo.Compiler
       _abortTimer.Start();
 
       //Save the cursor to change it back when done running - only done once per run
-      _previousCursor = PlatformMouse.SetMouseCursor((PlatformCursor)Cursors.Wait);
+      _previousCursor = _previousCursor ?? PlatformMouse.SetMouseCursor((PlatformCursor)Cursors.Wait);
       // AbortVI is called last, so the timer and wait cursor are in place before the service can
       // report that it has finished.
       _localUpdateService.AbortVI();
