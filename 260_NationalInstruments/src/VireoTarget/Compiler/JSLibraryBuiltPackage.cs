@@ -140,7 +140,7 @@ namespace NationalInstruments.VireoTarget.Compiler
 
       return Equals(RuntimeEntityIdentity, other.RuntimeEntityIdentity) &&
              TargetIdentity.Equals(other.TargetIdentity) && _version == other._version && Token.Equals(other.Token) &&
-             JSLibraryDependencies.Equals(other.JSLibraryDependencies) &&
+             JSLibraryDependencies.SequenceEqual(other.JSLibraryDependencies) &&
              (ReferenceEquals(GetDependencies(), other.GetDependencies()) ||
               (GetDependencies() != null && other.GetDependencies() != null &&
                GetDependencies().SequenceEqual(other.GetDependencies())));
@@ -188,7 +188,7 @@ namespace NationalInstruments.VireoTarget.Compiler
       }
 
       retval = HashCodeHelper.CombineHashCodes(retval, Token.GetHashCode());
-      retval = HashCodeHelper.CombineHashCodes(retval, JSLibraryDependencies.GetHashCode());
+      retval = JSLibraryDependencies.Aggregate(retval, (hash, item) => HashCodeHelper.CombineHashCodes(hash, item?.GetHashCode() ?? 0));
 
       return retval;
     }
