@@ -143,6 +143,13 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Compiler
                         SourceModelIdSource.NodeCopy);
                 }
             }
+            else
+            {
+                WiringHelpers.WireTogether(
+                    terminalToConvert,
+                    otherTerminal,
+                    SourceModelIdSource.NodeCopy);
+            }
         }
     }
 }
