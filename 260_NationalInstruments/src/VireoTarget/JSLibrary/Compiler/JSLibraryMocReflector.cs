@@ -49,11 +49,10 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Compiler
             DfirMessageAttribute columnNumberAttribute = dfirMessage.Attributes.FirstOrDefault(
                 x => x.Name == JSLibrarySemanticAnalysisTransform.ErrorColumnNumberAttribute);
 
-            // This throws for any translated message without both attributes, not only for HTML
-            // messages. Any other DfirMessage routed here fails translation.
+            // Messages without both attributes are not HTML messages and use the base translation.
             if (lineNumberAttribute == null || columnNumberAttribute == null)
             {
-                throw new ArgumentException("Expected line and column number as error message attributes");
+                return base.TranslateDfirMessage(dfirMessage, element, dfirElement, compilePhase);
             }
 
             // Unboxing requires the stored value to be exactly an int, which SetError guarantees.
