@@ -86,10 +86,11 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Design
                 // Report CEIP on parameter type change
                 if (column == JSLibraryDataSource.DataTypeColumnDescriptor.Column)
                 {
-                    // Assumes every selected row is a parameter row when the data type column is
-                    // edited.
-                    var row = vm.RowContent as JSLibraryParameterRowContent;
-                    ReportParameterCeipData("JSLibrary:ParameterDataTypeChange", row.Parameter);
+                    // Only parameter rows are reported when the data type column is edited.
+                    if (vm.RowContent is JSLibraryParameterRowContent row)
+                    {
+                        ReportParameterCeipData("JSLibrary:ParameterDataTypeChange", row.Parameter);
+                    }
                 }
 
                 // Report CEIP on row rename
@@ -107,10 +108,11 @@ namespace NationalInstruments.VireoTarget.JSLibrary.Design
                 // Report CEIP on entry point global node and global bean data changes
                 if (column == JSLibraryDataSource.JavaScriptGlobalColumnDescriptor.Column)
                 {
-                    // Assumes every selected row is an entry point row when the global column is
-                    // edited.
-                    var entryPointRow = vm.RowContent as JSLibraryEntryPointRowContent;
-                    ReportEntryPointCeipData("JSLibrary:EntryPointGlobalChange", entryPointRow.EntryPoint);
+                    // Only entry point rows are reported when the global column is edited.
+                    if (vm.RowContent is JSLibraryEntryPointRowContent entryPointRow)
+                    {
+                        ReportEntryPointCeipData("JSLibrary:EntryPointGlobalChange", entryPointRow.EntryPoint);
+                    }
                 }
             }
 
