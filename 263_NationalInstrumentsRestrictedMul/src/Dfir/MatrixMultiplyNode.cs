@@ -141,6 +141,9 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Df
             FullAMultiplyBType = nodeToCopy.FullAMultiplyBType;
             IsFitInDSP48 = nodeToCopy.IsFitInDSP48;
             IsHighResolution = nodeToCopy.IsHighResolution;
+            InputStages = nodeToCopy.InputStages;
+            MultiplyStages = nodeToCopy.MultiplyStages;
+            AddSubStages = nodeToCopy.AddSubStages;
         }
 
         /// <summary>
