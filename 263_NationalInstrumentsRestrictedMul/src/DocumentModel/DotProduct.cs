@@ -81,7 +81,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Do
         public static readonly PropertySymbol ConjugateXPropertySymbol = Element.ExposeStaticProperty<DotProduct>(ConjugateXPropertyName, obj => obj.ConjugateX, (obj, value) => { obj.ConjugateX = (bool)value; }, PropertySerializers.BooleanSerializer, ConjugateXDefault);
         public static readonly PropertySymbol ConjugateYPropertySymbol = Element.ExposeStaticProperty<DotProduct>(ConjugateYPropertyName, obj => obj.ConjugateY, (obj, value) => { obj.ConjugateY = (bool)value; }, PropertySerializers.BooleanSerializer, ConjugateYDefault);
         public static readonly PropertySymbol ResourceOptionPropertySymbol = Element.ExposeStaticProperty<DotProduct>(ResourceOptionPropertyName, obj => obj.ResourceOption, (obj, value) => { obj.ResourceOption = (LinearAlgebraDotProductConstants.ResourceOptionType)value; }, PropertySerializers.CreateEnumSerializer<LinearAlgebraDotProductConstants.ResourceOptionType>(), ResourceOptionDefault);
-        public static readonly PropertySymbol OldMaxPipelinePropertySymbol = Element.ExposeStaticProperty<DotProduct>(OldMaxPipelinePropertyName, obj => obj.PipelineStages, (obj, value) => { obj.PipelineStages = (uint)value; }, PropertySerializers.UnsignedIntegerSerializer, OldMaxPipelineStagesDefault);
+        public static readonly PropertySymbol OldMaxPipelinePropertySymbol = Element.ExposeStaticProperty<DotProduct>(OldMaxPipelinePropertyName, obj => obj.OldMaxPipeline, (obj, value) => { obj.OldMaxPipeline = (uint)value; }, PropertySerializers.UnsignedIntegerSerializer, OldMaxPipelineStagesDefault);
 
         private ConfigurableTerminal _outputDotProductTerminal;
         private readonly TransactedProperty<uint> _vectorSize;
