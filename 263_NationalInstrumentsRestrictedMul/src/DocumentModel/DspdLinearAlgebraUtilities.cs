@@ -130,7 +130,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Do
                     terminal.DataType = originalDataType;
 
                     // Add an error message to the terminal
-                    terminal.SetDfirMessage(MessageSeverity.InternalError, BuiltInMessageCategory.WireBreaking,
+                    terminal.SetDfirMessage(MessageSeverity.Error, BuiltInMessageCategory.WireBreaking,
                         DspDiagramErrorMessage.MustBeRealOrComplexFixedPointOrFloatingPoint);
                 }
                 else
