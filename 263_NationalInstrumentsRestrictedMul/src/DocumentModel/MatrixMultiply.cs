@@ -905,8 +905,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Do
         public static readonly PropertySymbol OldMaxPipelinePropertySymbol =
             ExposeStaticProperty<MatrixMultiply>(
                 c_oldMaxPipelinePropertyName,
-                obj => obj.PipelineStages,
-                (obj, value) => obj.PipelineStages = (uint)value,
+                obj => obj.OldMaxPipeline,
+                (obj, value) => obj.OldMaxPipeline = (uint)value,
                 PropertySerializers.UnsignedIntegerSerializer,
                 c_oldMaxPipelineStagesDefault);
 
