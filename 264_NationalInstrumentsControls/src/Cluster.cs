@@ -5,6 +5,7 @@ using System.Windows.Input;
 using System.Windows.Controls;
 using System.Windows.Markup;
 using System.Collections;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using NationalInstruments.Core;
 using NationalInstruments.Restricted;
@@ -75,6 +76,16 @@ namespace NationalInstruments.Controls
 	        // Reset actions carry null item lists, which SafeForEach tolerates. Children that are
 	        // not FrameworkElements get no DataContext or logical parent.
 	        e.OldItems.SafeForEach<FrameworkElement>(ClearDataContextForChildAndRemoveLogicalChild);
+	        if (e.Action == NotifyCollectionChangedAction.Reset)
+	        {
+	            foreach (FrameworkElement child in _attachedChildren.ToArray())
+	            {
+	                if (!Children.Contains(child))
+	                {
+	                    ClearDataContextForChildAndRemoveLogicalChild(child);
+	                }
+	            }
+	        }
 	        e.NewItems.SafeForEach<FrameworkElement>(SetDataContextForChildAndAddLogicalChild);
 	    }
 
@@ -88,6 +99,7 @@ namespace NationalInstruments.Controls
 	        }
 
 	        this.AddLogicalChild(child);
+	        _attachedChildren.Add(child);
 	    }
 
 	    private void ClearDataContextForChildAndRemoveLogicalChild(FrameworkElement child)
@@ -100,9 +112,11 @@ namespace NationalInstruments.Controls
 	        }
 
 	        this.RemoveLogicalChild(child);
+	        _attachedChildren.Remove(child);
 	    }
 
 	    private ClusterData _clusterData;
+	    private readonly List<FrameworkElement> _attachedChildren = new List<FrameworkElement>();
         #endregion
 	
 		#region Value dependency property
