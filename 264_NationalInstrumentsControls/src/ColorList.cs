@@ -80,7 +80,10 @@ namespace NationalInstruments.Controls
             }
             else if (root is Border border)
             {
-                PopulateColorButtons(border.Child);
+                if (border.Child != null)
+                {
+                    PopulateColorButtons(border.Child);
+                }
             }
             else if (root is ColorButton colorButton)
             {
@@ -205,6 +208,19 @@ namespace NationalInstruments.Controls
             }
 
             return rv;
+        }
+
+        /// <summary>
+        /// A GradientStopCollection item switches to graduations before its container is created.
+        /// </summary>
+        protected override bool IsItemItsOwnContainerOverride(object item)
+        {
+            if (item is GradientStopCollection)
+            {
+                ShowGraduations = true;
+            }
+
+            return base.IsItemItsOwnContainerOverride(item);
         }
 
         void ColorClick(object sender, EventArgs e)
