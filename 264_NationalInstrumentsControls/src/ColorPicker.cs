@@ -300,7 +300,10 @@ namespace NationalInstruments.Controls
 			}
 			// Falls back to an empty list so the recent palette still has a source when there is
 			// no history.
-			RecentColors.ItemsSource = _history != null ? _history.RecentBrushes : new List<Brush>();
+			if (RecentColors != null)
+			{
+				RecentColors.ItemsSource = _history != null ? _history.RecentBrushes : new List<Brush>();
+			}
 			// Visibility is applied here because the change callbacks may have run before the
 			// parts existed.
 			HsvMenuItem.Visibility = ShowAdvanced ? Visibility.Visible : Visibility.Collapsed;
@@ -523,9 +526,8 @@ namespace NationalInstruments.Controls
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
 			base.OnKeyDown(e);
-			// Every key is marked handled, even keys this switch ignores, so none of them reach
-			// parent elements.
-			e.Handled = true;
+			// Only Enter and the arrow keys are marked handled; other keys reach parent elements.
+			e.Handled = e.Key == Key.Return || KeyMoveDictionary.ContainsKey(e.Key);
             var focusedElement = Keyboard.FocusedElement as FrameworkElement;
 			if (focusedElement == null)
 			{
