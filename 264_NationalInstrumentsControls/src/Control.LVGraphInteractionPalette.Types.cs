@@ -92,7 +92,7 @@ namespace NationalInstruments.Controls
 			else
 			{
 				var checkedToolButton = _toolButtons.Find(
-					b => b.Content == this.Graph.DefaultInteraction);
+					b => b != null && b.Content == this.Graph.DefaultInteraction);
 				if (checkedToolButton != null)
 				{
 					// Checking the button raises the Checked handler, which sets
