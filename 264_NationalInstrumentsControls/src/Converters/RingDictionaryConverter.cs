@@ -65,8 +65,13 @@ namespace NationalInstruments.Controls.Converters
             }
             else if (value is Dictionary<string, object>)
             {
-                // The dictionary is returned as the same object, not turned into a RingDict.
-                return (Dictionary<string, object>)value;
+                // The entries are copied into a new RingDict.
+                RingDict valueAsRingDict = new RingDict();
+                foreach (KeyValuePair<string, object> entry in (Dictionary<string, object>)value)
+                {
+                    valueAsRingDict.Add(entry.Key, entry.Value);
+                }
+                return valueAsRingDict;
             }
             // Other types go to the base converter, which throws NotSupportedException when it
             // cannot convert them.
