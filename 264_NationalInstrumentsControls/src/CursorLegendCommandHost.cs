@@ -109,9 +109,8 @@ namespace NationalInstruments.Controls
                 new PropertyMetadata(null));
 
         /// <summary>
-        /// Runs on every change of the attached value, including a change back to false, so the
-        /// menu handler is added again each time; only the mouse handler is removed before being
-        /// re-added, which keeps it from firing twice.
+        /// Runs on every change of the attached value; both handlers are removed first and added
+        /// back only while the value is true, which keeps them from firing twice.
         /// </summary>
         private static void AttachContextMenuChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
@@ -123,8 +122,14 @@ namespace NationalInstruments.Controls
                 return;
             }
 
-            ContextMenuSupport.AddCreateContextMenuHandler(cursorLegend, HandleCreateContextMenu);
+            ContextMenuSupport.RemoveCreateContextMenuHandler(cursorLegend, HandleCreateContextMenu);
             cursorLegend.PreviewMouseRightButtonUp -= LegendOnMouseRightButtonUp;
+            if (!(bool)e.NewValue)
+            {
+                return;
+            }
+
+            ContextMenuSupport.AddCreateContextMenuHandler(cursorLegend, HandleCreateContextMenu);
             cursorLegend.PreviewMouseRightButtonUp += LegendOnMouseRightButtonUp;
         }
 
@@ -154,11 +159,11 @@ namespace NationalInstruments.Controls
 
             CursorLegend legend = sender as CursorLegend;
             // The selected cursor is set by the right-button-up handler before the menu is built;
-            // a right click off any cursor marks that event handled, so this path relies on a
-            // cursor having been found.
+            // a right click off any cursor marks that event handled. A menu opened another way
+            // may find no cursor selected, and then no menu is built.
             LVMultiPlotCursor selectedCursor = GetSelectedCursor(legend);
 
-            if (!ShouldShowContextMenu(selectedCursor))
+            if (selectedCursor == null || !ShouldShowContextMenu(selectedCursor))
             {
                 return;
             }
