@@ -180,13 +180,13 @@ namespace NationalInstruments.Controls
         protected virtual void OnRangeChanged(Range<TData> oldValue, Range<TData> newValue) => this.OnRangeChanged();
 
         /// <summary>
-        /// The width is refreshed before _actualRange is recomputed, so UpdateInputFieldWidth uses
-        /// the range from before this change.
+        /// The width is refreshed after _actualRange is recomputed, so UpdateInputFieldWidth uses
+        /// the range from this change.
         /// </summary>
         private void OnRangeChanged()
         {
-            this.UpdateInputFieldWidth();
             this._actualRange = this.CalculateCoercedRangeToDisplayDigits(this.Range);
+            this.UpdateInputFieldWidth();
             this.InvalidateCoercedValue();
             this.UpdateFormattedValue();
         }
@@ -1918,7 +1918,8 @@ namespace NationalInstruments.Controls
                     if (this._picker.ValueInput.Text[caret - 1] == ' ')
                     {
                         NationalInstruments.Core.Log.Assert(1828617639u, this._picker.ValueInput.Text.Length >= caret - 2, "Value should never start with a space!");
-                        post = this._picker.ValueInput.Text.Substring(caret - 2);
+                        pre = this._picker.ValueInput.Text.Substring(0, caret - 2);
+                        post = this._picker.ValueInput.Text.Substring(caret - 1);
                     }
                     caret--;
                 }
