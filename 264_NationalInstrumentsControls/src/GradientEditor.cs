@@ -433,9 +433,9 @@ namespace NationalInstruments.Controls
             BindingOperations.SetBinding(transform, RotateTransform.AngleProperty, angleBinding);
             GradientAngle.RenderTransform = transform;
 
-            // Reverses the direction by half a turn. The C# remainder keeps the sign of the
-            // dividend, so -90 becomes 90 and 270 becomes 90.
-            ReverseGradientButton.Click += (sender, e) => Angle = (Angle + 180)%360;
+            // Reverses the direction by half a turn, keeping the result within -180..180, so
+            // -90 becomes 90 and 120 becomes -60.
+            ReverseGradientButton.Click += (sender, e) => Angle = Angle > 0 ? Angle - 180 : Angle + 180;
         }
     }
 }
