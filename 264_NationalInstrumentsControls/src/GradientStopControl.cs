@@ -271,10 +271,13 @@ namespace NationalInstruments.Controls
 						break;
 
 					case Key.Delete:
-						IsDropDownOpen = false;
-						// Throws when _editor is null, as with the parameterless constructor.
-						_editor.DeleteStop(this);
-						e.Handled = true;
+						// Ignored when _editor is null, as with the parameterless constructor.
+						if (_editor != null)
+						{
+							IsDropDownOpen = false;
+							_editor.DeleteStop(this);
+							e.Handled = true;
+						}
 						break;
 				}
 			}
