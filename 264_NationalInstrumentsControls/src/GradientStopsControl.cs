@@ -51,9 +51,8 @@ namespace NationalInstruments.Controls
 		/// <param name="stop">The stop.</param>
 		public void DeleteStop(GradientStopControl stop)
 		{
-			// Finds the stop by color and exact offset, so for duplicate stops the first match is
-			// removed, which may not be the one this control wraps.
-			var gradientStop = GradientStops.FirstOrDefault(x => x.Color == stop.Color && x.Offset.IsExactly(stop.Offset));
+			// Removes the stop this control wraps.
+			var gradientStop = stop.Stop;
 			GradientStops.Remove(gradientStop);
 			MainGrid.Children.Remove(stop);
 			// Moves focus to the last remaining stop so keyboard editing can continue.
