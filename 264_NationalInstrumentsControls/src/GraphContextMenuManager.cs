@@ -325,8 +325,7 @@ namespace NationalInstruments.Controls
 
         /// <summary>
         /// Only a LayeredGraph gets the handler; any other element ignores the property. The
-        /// handler is added on every change, including a change back to false, and is never removed
-        /// here, so setting the property repeatedly adds the handler again each time.
+        /// handler is removed on every change and added back only while the value is true.
         /// </summary>
         private static void AttachContextMenuChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
@@ -336,7 +335,11 @@ namespace NationalInstruments.Controls
                 return;
             }
 
-            ContextMenuSupport.AddCreateContextMenuHandler(graph, HandleCreateContextMenu);
+            ContextMenuSupport.RemoveCreateContextMenuHandler(graph, HandleCreateContextMenu);
+            if ((bool)e.NewValue)
+            {
+                ContextMenuSupport.AddCreateContextMenuHandler(graph, HandleCreateContextMenu);
+            }
         }
 
         /// <summary>
