@@ -138,6 +138,7 @@ namespace NationalInstruments.Controls
                 ColorPreview == null ||
                 BackgroundBorder == null ||
                 SelectionIndicator == null ||
+                SelectionIndicatorShadow == null ||
                 ValueTracker == null ||
                 HueTracker == null)
             {
