@@ -152,12 +152,18 @@ namespace NationalInstruments.Controls
                     if (!_asyncCallOutstanding)
                     {
                         // Set before the await so that calls made while the provider is working
-                        // skip the fetch instead of starting a second one. Only
-                        // RefreshTextResources clears it, so a provider task that faults leaves it
-                        // set and blocks all later refreshes.
+                        // skip the fetch instead of starting a second one. It is cleared when
+                        // the fetch ends, even if the provider task faults.
                         _asyncCallOutstanding = true;
-                        IEnumerable<IONameControlResource> resources = await Provider.GetResourcesAsync(InstanceData);
-                        RefreshTextResources(resources);
+                        try
+                        {
+                            IEnumerable<IONameControlResource> resources = await Provider.GetResourcesAsync(InstanceData);
+                            RefreshTextResources(resources);
+                        }
+                        finally
+                        {
+                            _asyncCallOutstanding = false;
+                        }
                     }
                 }
             }
