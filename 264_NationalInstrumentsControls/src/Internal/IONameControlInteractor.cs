@@ -197,8 +197,11 @@ namespace NationalInstruments.Controls.Internal
                     // items can be added.
                     Target.ToggleButton.IsChecked = false;
                 }
-                HideSuggestions();
-                // SelectedText is set last, after the popup is hidden, so it takes the final text.
+                if (listBox.SelectionMode != SelectionMode.Extended)
+                {
+                    HideSuggestions();
+                }
+                // SelectedText is set last, after any hiding of the popup, so it takes the final text.
                 Target.SelectedText = textBox.Text;
             }
         }
@@ -498,19 +501,17 @@ namespace NationalInstruments.Controls.Internal
                 Target.ResourcesPopup.Width = double.NaN;
                 Target.ResourcesPopup.Height = double.NaN;
 
-                // This adds another handler on every call, and every added handler unchecks the
-                // toggle when focus is lost.
-                Target.InputTextBox.LostFocus += (_, _) =>
-                {
-                    if (Target.ToggleButton is not null)
-                    {
-                        Target.ToggleButton.IsChecked = false;
-                    }
-                };
+                // A single handler is kept attached, and it unchecks the toggle when focus is lost.
+                Target.InputTextBox.LostFocus -= OnInputTextBoxLostFocus;
+                Target.InputTextBox.LostFocus += OnInputTextBoxLostFocus;
 
                 ListBox listBox = Target.ResourcesListBox;
                 using (_selectionChangeSource.SetValue(PropertyChangeSource.Logic))
                 {
+                    // Suggestions always allow a single pick, even when the full list allows
+                    // several.
+                    listBox.SelectionMode = SelectionMode.Single;
+                    listBox.ItemsSource = filteredResources;
 
                     if (clearSelection)
                     {
@@ -549,16 +550,20 @@ namespace NationalInstruments.Controls.Internal
                         }
                         listBox.SelectedIndex = index;
                     }
-                    // Suggestions always allow a single pick, even when the full list allows
-                    // several.
-                    listBox.SelectionMode = SelectionMode.Single;
-                    listBox.ItemsSource = filteredResources;
                 }
                 _showingSuggestions = false;
             }
             else
             {
                 HideSuggestions();
+            }
+        }
+
+        private void OnInputTextBoxLostFocus(object sender, RoutedEventArgs e)
+        {
+            if (Target.ToggleButton is not null)
+            {
+                Target.ToggleButton.IsChecked = false;
             }
         }
 
