@@ -54,6 +54,10 @@ namespace NationalInstruments.Controls.Internal
         /// </summary>
         public void HandleRangeSelectorThumbLostCapture()
         {
+            if (!_dragging)
+            {
+                return;
+            }
             _dragging = false;
             _target.RaiseDragCompleted(0, 0, false);
         }
