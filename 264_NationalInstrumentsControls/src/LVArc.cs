@@ -106,7 +106,7 @@ namespace NationalInstruments.Controls
         /// </summary>
         private void SetArcPoint()
         {
-            if (Data != null)
+            if (Data != null && ((PathGeometry)Data).Figures.Count > 0)
             {
                 PathGeometry p = (PathGeometry)Data;
                 PathFigure f = p.Figures[0];
@@ -169,8 +169,8 @@ namespace NationalInstruments.Controls
             set { SetValue(StartPointProperty, value); }
         }
         /// <summary>
-        /// In pie mode segment 2 keeps its own copy of the start point, and only ArcSizeChanged and
-        /// OnCompletePieChanged refresh it.
+        /// In pie mode segment 2 keeps its own copy of the start point, which is refreshed here as
+        /// well.
         /// </summary>
         private void OnStartPointChanged()
         {
@@ -180,6 +180,10 @@ namespace NationalInstruments.Controls
                 PathFigure f = p.Figures[0];
 
                 f.StartPoint = StartPoint;
+                if (CompletePie && f.Segments.Count > 2)
+                {
+                    ((LineSegment)f.Segments[2]).Point = StartPoint;
+                }
             }
         }
 
@@ -381,9 +385,9 @@ namespace NationalInstruments.Controls
                 }
 
                 LineSegment segment1 = new LineSegment();
-                // The centre comes from the set Width and Height, not from the rendered size that
-                // ArcSizeChanged uses.
-                segment1.Point = new Point(Width / 2, Height / 2);
+                // The centre comes from the set Width and Height, or from the rendered size when
+                // they are not set.
+                segment1.Point = new Point((double.IsNaN(Width) ? ActualWidth : Width) / 2, (double.IsNaN(Height) ? ActualHeight : Height) / 2);
 
                 LineSegment segment2 = new LineSegment();
                 segment2.Point = pathFigure.StartPoint;
