@@ -133,9 +133,9 @@ namespace NationalInstruments.Controls
                 return null;
             }
 
-            // This is a direct cast, so major divisions of any other type throw rather than fall
-            // back to the default presenter.
-            var labeledDivisions = (ScaleLabeledDivisions)rangeScale.MajorDivisions;
+            // Major divisions of any other type give null here and fall back to the default
+            // presenter.
+            var labeledDivisions = rangeScale.MajorDivisions as ScaleLabeledDivisions;
             // If there is no label presenter that is a ValueFormatter, a default presenter is
             // picked from the value's runtime type.
             return labeledDivisions?.LabelPresenter as ValueFormatter
