@@ -133,9 +133,11 @@ namespace NationalInstruments.Controls
             var dataGrid = d as LVDataGrid;
             if (dataGrid == null)
                 return;
-            // Only LVDataGrid instances get the handler. It is added on every change, including a
-            // change back to false, and the shown code never removes it.
-            ContextMenuSupport.AddCreateContextMenuHandler(dataGrid, HandleCreateContextMenu);
+            // Only LVDataGrid instances get the handler. It is removed on every change and added
+            // back only while the value is true.
+            ContextMenuSupport.RemoveCreateContextMenuHandler(dataGrid, HandleCreateContextMenu);
+            if ((bool)e.NewValue)
+                ContextMenuSupport.AddCreateContextMenuHandler(dataGrid, HandleCreateContextMenu);
         }
 
         #region CreateContextMenuSupport
