@@ -1320,6 +1320,7 @@ namespace NationalInstruments.Controls
             if (currentIndex == itemsCount - 1 && BackingSelectorInfoItems[currentIndex].IsUserDefined)
             {
                 currentIndex = 0;
+                returnValue = currentIndex;
                 numberOfSteps--;
             }
 
@@ -1460,7 +1461,7 @@ namespace NationalInstruments.Controls
             {
                 // Indexes refer to positions in the backing list, user-defined entry included.
                 // Indexes outside the list have no effect.
-                BackingSelectorInfoItems[i].IsEnabled = !DisabledIndexes.Contains(i);
+                BackingSelectorInfoItems[i].IsEnabled = DisabledIndexes == null || !DisabledIndexes.Contains(i);
             }
         }
 
