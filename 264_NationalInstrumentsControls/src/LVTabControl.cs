@@ -100,9 +100,8 @@ namespace NationalInstruments.Controls
             else if (_propertyActionDictionary.ContainsKey(e.PropertyName))
             {
                 var action = _propertyActionDictionary[e.PropertyName];
-                // The foreach casts every item to LVTabItem, so any other item type throws
-                // InvalidCastException here.
-                foreach (LVTabItem item in Items)
+                // OfType skips items that are not LVTabItem.
+                foreach (LVTabItem item in Items.OfType<LVTabItem>())
                 {
                     action(item, e.NewValue);
                 }
@@ -140,9 +139,9 @@ namespace NationalInstruments.Controls
         {
             // The tab at the current SelectedIndex is marked selected before the base class
             // handles the add. The bounds check keeps the index inside Items.
-            if (e.Action == NotifyCollectionChangedAction.Add && Items.Count > SelectedIndex && SelectedIndex >= 0)
+            if (e.Action == NotifyCollectionChangedAction.Add && Items.Count > SelectedIndex && SelectedIndex >= 0 && Items[SelectedIndex] is TabItem selectedTab)
             {
-                ((TabItem)Items[SelectedIndex]).IsSelected = true;
+                selectedTab.IsSelected = true;
             }
             base.OnItemsChanged(e);
 
