@@ -343,7 +343,7 @@ namespace NationalInstruments.Controls
             // This is where the rear edge of the closed head, sloped at ArrowInnerAngleForClosed,
             // meets the line body. Using the inner angle instead of the outer one gives the back
             // of the head its notch.
-            double localArrowLengthInter = localArrowLengthDelta - (localArrowLength - halfLineThickness)/Math.Tan(ArrowInnerAngleForClosed);
+            double localArrowLengthInter = localArrowLengthDelta - (localArrowLength - localArrowWidth)/Math.Tan(ArrowInnerAngleForClosed);
 
             var arrowPoints = new PointCollection();
 
