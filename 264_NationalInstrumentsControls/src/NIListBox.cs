@@ -203,7 +203,7 @@ namespace NationalInstruments.Controls
 	    {
 	        // When this change came from OnSelectedIndicesChanged, the indices are already correct
 	        // and must not be rebuilt from the single index.
-	        if (!_selectedIndicesChanging.IsSet)
+	        if (!_selectedIndicesChanging.IsSet && DataGrid != null)
 	        {
 	            using (_selectedIndicesChanging.SetFlag())
 	            {
