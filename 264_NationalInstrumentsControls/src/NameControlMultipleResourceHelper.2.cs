@@ -112,13 +112,17 @@ namespace NationalInstruments.Controls
                             }
                         }
                     }
-                    else if (addedRange)
+                    else
                     {
                         // An item without a trailing number ends the open range.
-                        selection.Append(":");
-                        // Closing here, before the item is written, keeps the ":4" attached to its
-                        // own run rather than to the unnumbered item.
-                        selection.Append(usingNumbers.ToString(CultureInfo.InvariantCulture));
+                        if (addedRange)
+                        {
+                            selection.Append(":");
+                            // Closing here, before the item is written, keeps the ":4" attached to its
+                            // own run rather than to the unnumbered item.
+                            selection.Append(usingNumbers.ToString(CultureInfo.InvariantCulture));
+                        }
+
                         currentPrefix = null;
                         usingNumbers = -2;
                         addedRange = false;
