@@ -162,6 +162,19 @@ namespace NationalInstruments.Controls
                             }
                         }
                     }
+                    else
+                    {
+                        // An item without trailing digits ends any pending run before it is written.
+                        if (rangeInEffect)
+                        {
+                            builder.Append(':');
+                            builder.Append(previousEndNumber.ToString(CultureInfo.InvariantCulture));
+                        }
+
+                        previousStartString = null;
+                        previousEndNumber = -2;
+                        rangeInEffect = false;
+                    }
                 }
 
                 // if the printNameControlSeparators variable is true, then we failed the test to combine the
