@@ -1633,6 +1633,8 @@ namespace NationalInstruments.Restricted.Controls
             private readonly List<int> _counts = new List<int>();
             private readonly Dictionary<object, int> _dataSizes = new Dictionary<object, int>();
 
+            public readonly ReaderWriterLockSlim SyncLock = new ReaderWriterLockSlim();
+
             private const int HistorySize = 60;
             private const int HistoryStart = 1;
             private const int HistoryPointsPerBar = 2;
@@ -2029,8 +2031,16 @@ namespace NationalInstruments.Restricted.Controls
                     return;
                 }
 
-                ClearIssues();
-                ClearTiming();
+                SyncLock.EnterWriteLock();
+                try
+                {
+                    ClearIssues();
+                    ClearTiming();
+                }
+                finally
+                {
+                    SyncLock.ExitWriteLock();
+                }
             }
 
             public void SetSize(object data, int size)
@@ -2446,7 +2456,7 @@ namespace NationalInstruments.Restricted.Controls
             /// <summary>Temporary storage used to accumulate values between refreshes before being pushed into the target.</summary>
             private readonly DiagnosticData _scratch;
 
-            private readonly ReaderWriterLockSlim _scratchLock = new ReaderWriterLockSlim();
+            private readonly ReaderWriterLockSlim _scratchLock;
 
             /// <summary>Fast lookup to see if a particular changed event for a plot is interesting.</summary>
             private static readonly HashSet<string> _observedProperties = new HashSet<string> { nameof(IPlot.Visibility) };
@@ -2469,6 +2479,7 @@ namespace NationalInstruments.Restricted.Controls
             {
                 _graph = graph;
                 Diagnostics = DiagnosticData.Create(out _scratch);
+                _scratchLock = _scratch.SyncLock;
                 SaveDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
                 // The persistent logger is static and shared by all graphs, so a popup opened
                 // while logging is already running shows the logging section straight away.
@@ -2599,6 +2610,16 @@ namespace NationalInstruments.Restricted.Controls
 
                 if (_graph != null)
                 {
+                    foreach (IGraphComponentObserver item in (IList)_graph.AllPlots)
+                    {
+                        item.Change -= OnObserverChanged;
+                    }
+
+                    foreach (IGraphComponentObserver item in (IList)_graph.AllScales)
+                    {
+                        item.Change -= OnObserverChanged;
+                    }
+
                     ((INotifyCollectionChanged)_graph.AllScales).CollectionChanged -= OnAllScalesChanged;
                     ((INotifyCollectionChanged)_graph.AllPlots).CollectionChanged -= OnAllPlotsChanged;
                     ((INotifyCollectionChanged)_graph.Children).CollectionChanged -= OnChildrenChanged;
@@ -2661,17 +2682,16 @@ namespace NationalInstruments.Restricted.Controls
 
                 if (message.Level >= NILogMessageLevel.Warning)
                 {
-                    // A read lock is used while the scratch instance is being changed. This lets
-                    // many logging threads update it at once. The code here takes the read lock
-                    // each time, and the counter increments are not atomic.
-                    _scratchLock.EnterReadLock();
+                    // A write lock is used while the scratch instance is being changed, so
+                    // logging threads update it one at a time.
+                    _scratchLock.EnterWriteLock();
                     try
                     {
                         _scratch.AddIssue(message);
                     }
                     finally
                     {
-                        _scratchLock.ExitReadLock();
+                        _scratchLock.ExitWriteLock();
                     }
                 }
             }
@@ -2689,7 +2709,7 @@ namespace NationalInstruments.Restricted.Controls
                     // Only allocations of at least 1024 samples are counted.
                     if (size >= 1024)
                     {
-                        _scratchLock.EnterReadLock();
+                        _scratchLock.EnterWriteLock();
                         try
                         {
                             ++_scratch.BufferAllocation;
@@ -2697,14 +2717,14 @@ namespace NationalInstruments.Restricted.Controls
                         }
                         finally
                         {
-                            _scratchLock.ExitReadLock();
+                            _scratchLock.ExitWriteLock();
                         }
                     }
                 }
                 else if (message.StartsWith("Found"))
                 {
                     var size = ParseSize(message);
-                    _scratchLock.EnterReadLock();
+                    _scratchLock.EnterWriteLock();
                     try
                     {
                         ++_scratch.BufferReuse;
@@ -2712,7 +2732,7 @@ namespace NationalInstruments.Restricted.Controls
                     }
                     finally
                     {
-                        _scratchLock.ExitReadLock();
+                        _scratchLock.ExitWriteLock();
                     }
                 }
             }
@@ -2746,7 +2766,7 @@ namespace NationalInstruments.Restricted.Controls
                     return;
                 }
 
-                _scratchLock.EnterReadLock();
+                _scratchLock.EnterWriteLock();
                 try
                 {
                     if (isStart)
@@ -2760,7 +2780,7 @@ namespace NationalInstruments.Restricted.Controls
                 }
                 finally
                 {
-                    _scratchLock.ExitReadLock();
+                    _scratchLock.ExitWriteLock();
                 }
             }
 
@@ -2773,26 +2793,26 @@ namespace NationalInstruments.Restricted.Controls
 
                 if (message.StartsWith("Performing standard rendering"))
                 {
-                    _scratchLock.EnterReadLock();
+                    _scratchLock.EnterWriteLock();
                     try
                     {
                         ++_scratch.PlotRenderCallsWithRelativeData;
                     }
                     finally
                     {
-                        _scratchLock.ExitReadLock();
+                        _scratchLock.ExitWriteLock();
                     }
                 }
                 else if (message.StartsWith("Attempting raw data rendering"))
                 {
-                    _scratchLock.EnterReadLock();
+                    _scratchLock.EnterWriteLock();
                     try
                     {
                         ++_scratch.PlotRenderCallsWithRawData;
                     }
                     finally
                     {
-                        _scratchLock.ExitReadLock();
+                        _scratchLock.ExitWriteLock();
                     }
                 }
             }
@@ -2801,14 +2821,14 @@ namespace NationalInstruments.Restricted.Controls
             {
                 if (message.OrdinalStartsWith("All data for plot ") && message.OrdinalEndsWith(" is out of range."))
                 {
-                    _scratchLock.EnterReadLock();
+                    _scratchLock.EnterWriteLock();
                     try
                     {
                         ++_scratch.OffScreenPlots;
                     }
                     finally
                     {
-                        _scratchLock.ExitReadLock();
+                        _scratchLock.ExitWriteLock();
                     }
                 }
             }
@@ -2831,7 +2851,7 @@ namespace NationalInstruments.Restricted.Controls
                             var size = Size.Parse(message.Substring("Size changed to ".Length));
                             var formatted =
                                 string.Format(CultureInfo.CurrentCulture, "{0:0.##}×{1:0.##}", size.Width, size.Height);
-                            _scratchLock.EnterReadLock();
+                            _scratchLock.EnterWriteLock();
                             try
                             {
                                 ++_scratch.PlotAreaSizeChanges;
@@ -2839,7 +2859,7 @@ namespace NationalInstruments.Restricted.Controls
                             }
                             finally
                             {
-                                _scratchLock.ExitReadLock();
+                                _scratchLock.ExitWriteLock();
                             }
                         }
 
@@ -2848,7 +2868,7 @@ namespace NationalInstruments.Restricted.Controls
 
                 if (begin != null)
                 {
-                    _scratchLock.EnterReadLock();
+                    _scratchLock.EnterWriteLock();
                     try
                     {
                         if (begin.Value)
@@ -2863,7 +2883,7 @@ namespace NationalInstruments.Restricted.Controls
                     }
                     finally
                     {
-                        _scratchLock.ExitReadLock();
+                        _scratchLock.ExitWriteLock();
                     }
                 }
             }
@@ -2886,7 +2906,7 @@ namespace NationalInstruments.Restricted.Controls
 
                 if (begin != null)
                 {
-                    _scratchLock.EnterReadLock();
+                    _scratchLock.EnterWriteLock();
                     try
                     {
                         if (begin.Value)
@@ -2901,7 +2921,7 @@ namespace NationalInstruments.Restricted.Controls
                     }
                     finally
                     {
-                        _scratchLock.ExitReadLock();
+                        _scratchLock.ExitWriteLock();
                     }
                 }
             }
@@ -2930,20 +2950,20 @@ namespace NationalInstruments.Restricted.Controls
 
                 var renderer = message.Substring(rendererStart, rendererEnd - rendererStart).Replace("Renderer", string.Empty);
 
-                _scratchLock.EnterReadLock();
+                _scratchLock.EnterWriteLock();
                 try
                 {
                     _scratch.SetInfo(detail, " = " + renderer);
                 }
                 finally
                 {
-                    _scratchLock.ExitReadLock();
+                    _scratchLock.ExitWriteLock();
                 }
             }
 
             private void OnChildrenChanged(object sender, NotifyCollectionChangedEventArgs e)
             {
-                _scratchLock.EnterReadLock();
+                _scratchLock.EnterWriteLock();
                 try
                 {
                     ++_scratch.ComponentChangeCalls;
@@ -2952,14 +2972,14 @@ namespace NationalInstruments.Restricted.Controls
                 }
                 finally
                 {
-                    _scratchLock.ExitReadLock();
+                    _scratchLock.ExitWriteLock();
                 }
             }
 
             private void OnAllPlotsChanged(object sender, NotifyCollectionChangedEventArgs e)
             {
                 UpdateObserverEvents(sender, e);
-                _scratchLock.EnterReadLock();
+                _scratchLock.EnterWriteLock();
                 try
                 {
                     ++_scratch.ComponentChangeCalls;
@@ -2968,14 +2988,14 @@ namespace NationalInstruments.Restricted.Controls
                 }
                 finally
                 {
-                    _scratchLock.ExitReadLock();
+                    _scratchLock.ExitWriteLock();
                 }
             }
 
             private void OnAllScalesChanged(object sender, NotifyCollectionChangedEventArgs e)
             {
                 UpdateObserverEvents(sender, e);
-                _scratchLock.EnterReadLock();
+                _scratchLock.EnterWriteLock();
                 try
                 {
                     ++_scratch.ComponentChangeCalls;
@@ -2984,7 +3004,7 @@ namespace NationalInstruments.Restricted.Controls
                 }
                 finally
                 {
-                    _scratchLock.ExitReadLock();
+                    _scratchLock.ExitWriteLock();
                 }
             }
 
@@ -3023,7 +3043,7 @@ namespace NationalInstruments.Restricted.Controls
                     return;
                 }
 
-                _scratchLock.EnterReadLock();
+                _scratchLock.EnterWriteLock();
                 try
                 {
                     ++_scratch.ComponentChangeCalls;
@@ -3032,7 +3052,7 @@ namespace NationalInstruments.Restricted.Controls
                 }
                 finally
                 {
-                    _scratchLock.ExitReadLock();
+                    _scratchLock.ExitWriteLock();
                 }
             }
 
@@ -3099,21 +3119,21 @@ namespace NationalInstruments.Restricted.Controls
 
             private void OnGraphDataProcessed(object sender, DataProcessedEventArgs e)
             {
-                _scratchLock.EnterReadLock();
+                _scratchLock.EnterWriteLock();
                 try
                 {
                     ++_scratch.DataProcessed;
                 }
                 finally
                 {
-                    _scratchLock.ExitReadLock();
+                    _scratchLock.ExitWriteLock();
                 }
             }
 
             private void OnGraphDataChanging(object sender, NotifyCollectionChangingEventArgs e)
             {
                 // Incremented now because the change may be long-running due to asynchronous processing.
-                _scratchLock.EnterReadLock();
+                _scratchLock.EnterWriteLock();
                 try
                 {
                     ++_scratch.DataChanges;
@@ -3121,7 +3141,7 @@ namespace NationalInstruments.Restricted.Controls
                 }
                 finally
                 {
-                    _scratchLock.ExitReadLock();
+                    _scratchLock.ExitWriteLock();
                 }
 
                 if (e == null)
@@ -3179,7 +3199,7 @@ namespace NationalInstruments.Restricted.Controls
                     ((IDisposable)buffer).Dispose();
                 }
 
-                _scratchLock.EnterReadLock();
+                _scratchLock.EnterWriteLock();
                 try
                 {
                     ++_scratch.DataChanges;
@@ -3189,7 +3209,7 @@ namespace NationalInstruments.Restricted.Controls
                 }
                 finally
                 {
-                    _scratchLock.ExitReadLock();
+                    _scratchLock.ExitWriteLock();
                 }
             }
 
@@ -3475,7 +3495,7 @@ namespace NationalInstruments.Restricted.Controls
             {
                 // The timer is created paused, with a zero period. Start makes it fire every
                 // second.
-                _frameRateCalcTimer = new System.Threading.Timer(CalculateFrameRate, null, TimeSpan.Zero, TimeSpan.Zero);
+                _frameRateCalcTimer = new System.Threading.Timer(CalculateFrameRate, null, Timeout.InfiniteTimeSpan, TimeSpan.Zero);
             }
 
             public event Action<FrameRate> Report;
@@ -3532,7 +3552,7 @@ namespace NationalInstruments.Restricted.Controls
                 // harmless. The timer is paused, not disposed.
                 if (Interlocked.CompareExchange(ref _isRunning, IsNotRunning, IsRunning) == IsRunning)
                 {
-                    _frameRateCalcTimer.Change(TimeSpan.Zero, TimeSpan.Zero);
+                    _frameRateCalcTimer.Change(Timeout.InfiniteTimeSpan, TimeSpan.Zero);
                     if (stop)
                     {
                         _frameRateCalcStopWatch.Stop();
