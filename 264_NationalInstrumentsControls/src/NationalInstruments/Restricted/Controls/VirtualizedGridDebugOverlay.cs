@@ -87,6 +87,8 @@ namespace NationalInstruments.Restricted.Controls
             if ((bool)e.NewValue)
             {
                 viewport.RenderCompleted += ViewportOnRenderCompleted;
+                viewport.Unloaded += ViewportOnUnloaded;
+                viewport.Loaded += ViewportOnLoaded;
                 // The timer carries its grid in Tag, because the shared static callback has no
                 // other way to know which grid to update. It ticks every 100 ms on the current
                 // dispatcher.
@@ -102,6 +104,8 @@ namespace NationalInstruments.Restricted.Controls
             else
             {
                 viewport.RenderCompleted -= ViewportOnRenderCompleted;
+                viewport.Unloaded -= ViewportOnUnloaded;
+                viewport.Loaded -= ViewportOnLoaded;
                 // ClearOverlay reads the info stored when the overlay was enabled. Setting false
                 // on a grid that never had true reaches a null info here.
                 ClearOverlay(viewport);
@@ -132,6 +136,16 @@ namespace NationalInstruments.Restricted.Controls
             // layout, so the position settles one tick after the text changes. For example, a 400
             // px grid and 80 px text give a top margin of 315.
             statsText.Margin = new Thickness(5, viewport.ActualHeight - statsText.ActualHeight - 5, 0, 0);
+        }
+
+        private static void ViewportOnUnloaded(object sender, RoutedEventArgs e)
+        {
+            GetDebugOverlayInfo((DependencyObject)sender)?.StatsTimer.Stop();
+        }
+
+        private static void ViewportOnLoaded(object sender, RoutedEventArgs e)
+        {
+            GetDebugOverlayInfo((DependencyObject)sender)?.StatsTimer.Start();
         }
 
         private static void ViewportOnRenderCompleted(object sender, EventArgs eventArgs)
