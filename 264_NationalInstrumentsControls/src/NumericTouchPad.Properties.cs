@@ -377,7 +377,7 @@ namespace NationalInstruments.Controls
         {
             var currentText = Interactor.Text;
             // Only one separator is allowed, so a second press does nothing.
-            if (currentText.Contains(DecimalSeparator))
+            if (!_replaceOriginalText && currentText.Contains(DecimalSeparator))
             {
                 return;
             }
