@@ -249,6 +249,7 @@ namespace NationalInstruments.Controls
             // unsubscribes.
             if (e.OldValue == null && e.NewValue != null)
             {
+                numeric.PreviewMouseLeftButtonUp -= HandleMouseButtonUp;
                 numeric.PreviewMouseLeftButtonUp += HandleMouseButtonUp;
             }
         }
