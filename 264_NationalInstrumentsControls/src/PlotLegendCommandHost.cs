@@ -299,9 +299,12 @@ namespace NationalInstruments.Controls {
             Legend legend;
             if ((legend = sender as Legend) == null)
                 return;
-            // The handler and the right-click hook are added on every change of the property,
-            // including a change back to false, and nothing here removes them; setting the value
-            // more than once adds them again.
+            // The handler and the right-click hook are removed on every change of the property
+            // and added back only while the value is true, so they are never attached twice.
+            ContextMenuSupport.RemoveCreateContextMenuHandler(legend, CreateContextMenu);
+            legend.PreviewMouseRightButtonUp -= OnLegendMouseRightButtonUp;
+            if (!(bool)e.NewValue)
+                return;
             ContextMenuSupport.AddCreateContextMenuHandler(legend, CreateContextMenu);
             // Runs on the preview (tunnelling) pass so the selected plot is set before the context
             // menu is built from it; a click that hits no plot is marked handled, which keeps the
@@ -340,8 +343,8 @@ namespace NationalInstruments.Controls {
                 var addPlotDelegate = GetChangePlotsHandler(legend);
                 var canDeletePlotDelegate = GetCanDeletePlotsHandler(legend);
                 // The add and delete items are shown only when a plot change handler is attached;
-                // delete also asks the can-delete handler, which is called without a null check,
-                // so it must be set whenever the change handler is.
+                // delete also asks the can-delete handler, and is allowed when that handler is not
+                // set.
                 if (addPlotDelegate != null) {
                     args.Add(new AddPlotCommand(addPlotDelegate));
                     args.Add(new DeletePlotCommand(plot, addPlotDelegate, canDeletePlotDelegate));
@@ -811,7 +814,7 @@ namespace NationalInstruments.Controls {
             }
 
             private static CanExecuteHandler CanDeletePlot(Func<bool> canDeleteHandler) {
-                return parameter => canDeleteHandler();
+                return parameter => canDeleteHandler == null || canDeleteHandler();
             }
 
             private static ExecuteHandler DeletePlot(RenderablePlot plot,
