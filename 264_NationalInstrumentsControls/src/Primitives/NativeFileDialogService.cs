@@ -468,9 +468,12 @@ namespace NationalInstruments.Controls.Primitives
             if (LongPath.GetExtension(selectedFolder) == ".library-ms")
             {
                 // Get the save folder we selected from the library by resolving the library and getting the actual path
-                    return ShellLibrary.Load(
+                    using (ShellLibrary library = ShellLibrary.Load(
                         LongPath.GetFileNameWithoutExtension(selectedFolder),
-                        true).DefaultSaveFolder;
+                        true))
+                    {
+                        return library.DefaultSaveFolder;
+                    }
             }
 
             return selectedFolder;
