@@ -495,7 +495,10 @@ namespace NationalInstruments.Controls.Primitives
             }
             var barRenderer = renderer as BarPlotRenderer;
             if (barRenderer?.Fill != null)
+            {
                 barRenderer.Fill = brush;
+                barRenderer.Stroke = brush;
+            }
             var areaRenderer = renderer as AreaPlotRenderer;
             if (areaRenderer?.Fill != null)
                 areaRenderer.Fill = brush;
