@@ -186,9 +186,9 @@ namespace NationalInstruments.Controls
 
         private void RadioButtonGroupLoaded(object sender, RoutedEventArgs e)
         {
-            // Listens for Click bubbling from any button inside the group; each Loaded adds the
-            // handler again, so a control loaded more than once receives each click more than
-            // once.
+            // Listens for Click bubbling from any button inside the group; the handler is removed
+            // before being added so a control loaded more than once receives each click once.
+            RemoveHandler(ButtonBase.ClickEvent, new RoutedEventHandler(OnRadioButtonClicked));
             AddHandler(ButtonBase.ClickEvent, new RoutedEventHandler(OnRadioButtonClicked));
         }
 
