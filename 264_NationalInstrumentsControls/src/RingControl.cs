@@ -328,7 +328,7 @@ namespace NationalInstruments.Controls
                 }
                 else if (newValue.Keys.Count > 0)
                 {
-                    OnIndexSet(oldIndex);
+                    OnIndexSet(Index);
                 }
             }
             else
