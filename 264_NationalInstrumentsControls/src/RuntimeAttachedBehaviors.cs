@@ -81,9 +81,13 @@ namespace NationalInstruments.Controls
             var scrollViewer = FindScrollViewer(d as Control);            
             if (scrollViewer != null)
             {
-                // Subscribes on any change of the property, including to false, and never
-                // unsubscribes, so toggling adds duplicate handlers.
-                scrollViewer.ScrollChanged += HandleScrollChanged;
+                // Removes any earlier handler first, then subscribes only when the property is true,
+                // so toggling never adds duplicate handlers.
+                scrollViewer.ScrollChanged -= HandleScrollChanged;
+                if ((bool)e.NewValue)
+                {
+                    scrollViewer.ScrollChanged += HandleScrollChanged;
+                }
             }
         }
 
