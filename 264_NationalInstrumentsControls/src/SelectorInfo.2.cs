@@ -78,9 +78,9 @@ namespace NationalInstruments.Controls
         /// <returns></returns>
         public override string ToString()
         {
-            // Throws NullReferenceException when DisplayValue is null, which includes the
+            // Returns an empty string when DisplayValue is null, which includes the
             // parameterless constructor.
-            return this.DisplayValue.ToString();
+            return this.DisplayValue == null ? string.Empty : this.DisplayValue.ToString();
         }
 
         /// <summary>
@@ -90,15 +90,15 @@ namespace NationalInstruments.Controls
         /// <returns></returns>
         public override bool Equals(Object obj)
         {
-            // Members are compared with the reference == on object, so two boxed values such as
-            // equal ints or equal strings built at run time do not match unless they are the same
-            // instance.
+            // Object-typed members are compared with object.Equals, so two boxed values such as
+            // equal ints or equal strings built at run time match even when they are different
+            // instances.
             SelectorInfo objectToCompare = obj as SelectorInfo;
             return objectToCompare != null &&
-                objectToCompare.DisplayValueOverride == DisplayValueOverride &&
-                objectToCompare.DisplayValue == DisplayValue &&
+                Object.Equals(objectToCompare.DisplayValueOverride, DisplayValueOverride) &&
+                Object.Equals(objectToCompare.DisplayValue, DisplayValue) &&
                 objectToCompare.IsEnabled == IsEnabled &&
-                objectToCompare.Value == Value &&
+                Object.Equals(objectToCompare.Value, Value) &&
                 objectToCompare.IsUserDefined == IsUserDefined;
         }
 
