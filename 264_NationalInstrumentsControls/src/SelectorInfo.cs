@@ -71,15 +71,15 @@ namespace NationalInstruments.Controls
         public override string ToString()
         {
             // Only DisplayValue is used here. DisplayValueOverride plays no part in the text.
-            return DisplayValue.ToString();
+            return DisplayValue?.ToString() ?? string.Empty;
         }
 
         public override bool Equals(object obj)
         {
             SelectorInfo selectorInfo = obj as SelectorInfo;
-            // All five members must match. The object-typed ones are compared with the == operator
-            // on object, so they are compared by reference.
-            return selectorInfo != null && this.DisplayValueOverride == selectorInfo.DisplayValueOverride && this.DisplayValue == selectorInfo.DisplayValue && this.IsEnabled == selectorInfo.IsEnabled && this.Value == selectorInfo.Value && this.IsUserDefined == selectorInfo.IsUserDefined;
+            // All five members must match. The object-typed ones are compared with object.Equals,
+            // so they are compared by value.
+            return selectorInfo != null && object.Equals(this.DisplayValueOverride, selectorInfo.DisplayValueOverride) && object.Equals(this.DisplayValue, selectorInfo.DisplayValue) && this.IsEnabled == selectorInfo.IsEnabled && object.Equals(this.Value, selectorInfo.Value) && this.IsUserDefined == selectorInfo.IsUserDefined;
         }
 
         public override int GetHashCode()
