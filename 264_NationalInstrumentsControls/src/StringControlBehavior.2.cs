@@ -134,6 +134,9 @@ namespace NationalInstruments.Controls
             _target.KeyDown -= this.OnTargetKeyDown;
             DataObject.RemoveCopyingHandler(d, OnCopy);
             DataObject.RemovePastingHandler(d, OnPaste);
+            var text = d.Text;
+            BindingOperations.ClearBinding(d, TextBox.TextProperty);
+            d.Text = text;
             _target = null;
         }
 
@@ -394,7 +397,7 @@ namespace NationalInstruments.Controls
 
             private static object OnCoerceValue(DependencyObject d, object value)
             {
-                return (d as TextListener)?._parent?.OnCoerceValue((string)value);
+                return (d as TextListener)?._parent?.OnCoerceValue((string)value) ?? value;
             }
         }
     }
