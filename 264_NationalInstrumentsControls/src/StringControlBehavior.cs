@@ -174,6 +174,9 @@ namespace NationalInstruments.Controls
             _target.KeyDown -= OnTargetKeyDown;
             DataObject.RemoveCopyingHandler(d, OnCopy);
             DataObject.RemovePastingHandler(d, OnPaste);
+            var currentText = d.Text;
+            BindingOperations.ClearBinding(d, TextBox.TextProperty);
+            d.Text = currentText;
             _target = null;
         }
 
@@ -378,7 +381,7 @@ namespace NationalInstruments.Controls
                     return listener._parent.OnCoerceValue((string)value);
                 }
 
-                return null;
+                return value;
             }
         }
         /// <summary>
