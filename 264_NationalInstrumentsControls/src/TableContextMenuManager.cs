@@ -230,9 +230,12 @@ namespace NationalInstruments.Controls
             var table = d as Table;
             if (table != null)
             {
-                // A handler is added on each change, including a change to false; nothing is ever
-                // removed.
-                ContextMenuSupport.AddCreateContextMenuHandler(table, HandleCreateContextMenu);
+                // Any existing handler is removed first; one is added only when the value is true.
+                ContextMenuSupport.RemoveCreateContextMenuHandler(table, HandleCreateContextMenu);
+                if ((bool)e.NewValue)
+                {
+                    ContextMenuSupport.AddCreateContextMenuHandler(table, HandleCreateContextMenu);
+                }
             }
         }
 
