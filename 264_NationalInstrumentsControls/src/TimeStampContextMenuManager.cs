@@ -47,14 +47,18 @@ namespace NationalInstruments.Controls
         private static void AttachContextMenuChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             // Only the precision-date-time text box gets the handler; other targets are ignored.
-            // The handler is added whatever the new value, including when it is set back to false.
+            // The handler is removed on every change and added back only while the value is true.
             var textbox = d as TimeStampTextBoxPrecisionDateTime;
             if (textbox == null)
             {
                 return;
             }
 
-            ContextMenuSupport.AddCreateContextMenuHandler(textbox, HandleCreateContextMenu);
+            ContextMenuSupport.RemoveCreateContextMenuHandler(textbox, HandleCreateContextMenu);
+            if ((bool)e.NewValue)
+            {
+                ContextMenuSupport.AddCreateContextMenuHandler(textbox, HandleCreateContextMenu);
+            }
         }
 
         private static void HandleCreateContextMenu(object sender, RoutedEventArgs e)
