@@ -509,7 +509,7 @@ namespace NationalInstruments.Controls
 
             // Swapping the mapper inside the existing proxy keeps the proxy references held by the
             // renderer and by GetDataMapper callers valid.
-            DataMapperProxy.Update(ScaleKind.CreateDataMapper<double>());
+            DataMapper = ScaleKind.CreateDataMapper<double>().AssertType<IRangeDataMapper<double>>();
             OnInvalidated(EventArgs.Empty);
         }
     }
