@@ -977,7 +977,7 @@ namespace NationalInstruments.Controls
         {
             // Don't want to do KeyFrames = new Collection because the default value will call a shim and then SetKeyFrames() wasting cpu
             _settingKeyFrameProperty = true;
-            KeyFrames = new Collection<TimelineKeyFrameData>(InternalKeyFrames);
+            KeyFrames = new Collection<TimelineKeyFrameData>(new List<TimelineKeyFrameData>(InternalKeyFrames));
             _settingKeyFrameProperty = false;
         }
 
