@@ -413,13 +413,15 @@ namespace NationalInstruments.Controls
             {
                 if (this.ValueText != null && this.Value.GetType() == typeof(string)) 
                 {
-                    this.ValueColor.Visibility = Visibility.Collapsed;
+                    if (this.ValueColor != null)
+                        this.ValueColor.Visibility = Visibility.Collapsed;
                     this.ValueText.Visibility = Visibility.Visible;
                     this.ValueText.Text = this.Value as string;
                 }
                 else if (this.ValueColor != null && this.Value.GetType() == typeof(System.Windows.Media.Color))
                 {
-                    this.ValueText.Visibility = Visibility.Collapsed;
+                    if (this.ValueText != null)
+                        this.ValueText.Visibility = Visibility.Collapsed;
                     this.ValueColor.Visibility = Visibility.Visible;
                     this.ValueColor.Fill = new SolidColorBrush((Color)this.Value);
                 }
