@@ -20,8 +20,8 @@ namespace NationalInstruments.Controls
 
         /// <summary>
         /// Binding IsOpen to IsChecked with the default binding mode ties the two together, so
-        /// clicking the toggle opens the menu below the button. Clearing the property does not
-        /// remove an earlier menu's binding.
+        /// clicking the toggle opens the menu below the button. Changing or clearing the property
+        /// removes an earlier menu's binding.
         /// </summary>
         private static void DropDownChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
@@ -29,6 +29,12 @@ namespace NationalInstruments.Controls
             // that is not a ContextMenu.
             var ctxMenu = e.NewValue.AssertTypeOrNull<ContextMenu>();
             var toggleButton = d.AssertType<ToggleButton>();
+
+            var oldMenu = e.OldValue as ContextMenu;
+            if (oldMenu != null)
+            {
+                BindingOperations.ClearBinding(oldMenu, ContextMenu.IsOpenProperty);
+            }
 
             if (ctxMenu != null)
             {
