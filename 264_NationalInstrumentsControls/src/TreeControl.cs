@@ -257,7 +257,10 @@ namespace NationalInstruments.Controls
             {
                 _deferredBufferAllocator = allocator;
                 _deferredUnmanagedDataBufferPosition = position;
-                _deferringUntilLoadedTaskCompletionSource = new TaskCompletionSource<bool>();
+                if (_deferringUntilLoadedTaskCompletionSource == null || _deferringUntilLoadedTaskCompletionSource.Task.IsCompleted)
+                {
+                    _deferringUntilLoadedTaskCompletionSource = new TaskCompletionSource<bool>();
+                }
 
                 await _deferringUntilLoadedTaskCompletionSource.Task;
             }
