@@ -130,10 +130,11 @@ namespace NationalInstruments.Controls
             {
                 KeyGesture keyBinding;
                 // With bindings present, the gesture is taken from the binding whose invariant
-                // string matches; First throws if none matches.
+                // string matches; if none matches, the stored text is parsed.
                 if (_menuShortcuts.Any())
                 {
-                    keyBinding = (KeyGesture)_menuShortcuts.First(binding => ShortcutGestureToString((KeyGesture)binding.Gesture).Equals(gestureString)).Gesture;
+                    keyBinding = (KeyGesture)_menuShortcuts.FirstOrDefault(binding => ShortcutGestureToString((KeyGesture)binding.Gesture).Equals(gestureString))?.Gesture
+                        ?? ShellKeyGesture.ConvertFromInvariantString(gestureString);
                 }
                 else
                 {
