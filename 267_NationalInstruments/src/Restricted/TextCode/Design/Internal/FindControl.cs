@@ -149,8 +149,8 @@ namespace NationalInstruments.Restricted.TextCode.Design.Internal
 
             // Up and Down inside the find box move through earlier searches instead of moving the
             // caret.
-            _textBox.InputBindings.Add(new KeyBinding(FindCommands.ShowNewerSearchHistoryCommand, Key.Up, ModifierKeys.None));
-            _textBox.InputBindings.Add(new KeyBinding(FindCommands.ShowOlderSearchHistoryCommand, Key.Down, ModifierKeys.None));
+            _textBox.InputBindings.Add(new KeyBinding(FindCommands.ShowOlderSearchHistoryCommand, Key.Up, ModifierKeys.None));
+            _textBox.InputBindings.Add(new KeyBinding(FindCommands.ShowNewerSearchHistoryCommand, Key.Down, ModifierKeys.None));
 
             _replaceTextBox.InputBindings.Add(new KeyBinding(ApplicationCommands.NotACommand, Key.Return, ModifierKeys.None));
             _replaceTextBox.InputBindings.Add(new KeyBinding(ApplicationCommands.NotACommand, Key.Escape, ModifierKeys.None));
