@@ -359,7 +359,7 @@ namespace NationalInstruments.Restricted.TextCode.Design.Internal.MarkerGutter
 
 		private void OnGlyphMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
 		{
-			if (HighlightMarkers == null)
+			if (HighlightMarkers == null || HighlightMarkers.Length == 0)
 			{
 				return;
 			}
