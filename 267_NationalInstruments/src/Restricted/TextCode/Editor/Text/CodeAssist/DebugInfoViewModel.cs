@@ -120,6 +120,8 @@ namespace NationalInstruments.Restricted.TextCode.Editor.Text.CodeAssist
             {
                 _debugValue = null;
                 ReEvaluateExpression();
+                OnPropertyChanged(nameof(Expression));
+                OnPropertyChanged(nameof(DebugValue));
             }
         }
 
