@@ -167,9 +167,10 @@ namespace NationalInstruments.Restricted.TextCode.Editor.Text
 
         internal static Envoy GetEnvoy(this IEditorView view)
         {
-            // GetNodeViewModel can return null for views that are not node editors, and this line
-            // does not check for it.
-            return Envoy.GetEnvoy(view.GetNodeViewModel().Element);
+            // GetNodeViewModel can return null for views that are not node editors, in which case
+            // there is no envoy.
+            var nodeViewModel = view.GetNodeViewModel();
+            return nodeViewModel == null ? null : Envoy.GetEnvoy(nodeViewModel.Element);
         }
 
         /// <summary>
@@ -191,10 +192,9 @@ namespace NationalInstruments.Restricted.TextCode.Editor.Text
         public static TextCodeDebugger GetDebugger(this IEditorView view)
         {
             var editorViewModel = view.GetEditorViewModel();
-            // The cast assumes every editor view model passed here implements
-            // INodeDocumentCommandsViewModel; a null or other view model is not handled at this
-            // point.
-            var nodeDocument = ((INodeDocumentCommandsViewModel)editorViewModel).TextCodeNodeDocumentViewModel;
+            // A null view model, or one that does not implement INodeDocumentCommandsViewModel,
+            // has no node document.
+            var nodeDocument = (editorViewModel as INodeDocumentCommandsViewModel)?.TextCodeNodeDocumentViewModel;
             if(nodeDocument == null)
             {
                 return null;
