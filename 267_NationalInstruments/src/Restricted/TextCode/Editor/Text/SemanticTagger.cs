@@ -58,12 +58,12 @@ internal class SemanticTagger : TaggerBase<IClassificationTag>
 
         foreach (var snapshotRange in snapshotRanges)
         {
-            // Ends the whole enumeration, not just this range. Remaining ranges get no tags, and
-            // TagsProcessed is not raised.
+            // Skips only this range. Remaining ranges are still tagged, and TagsProcessed is
+            // still raised.
             if (snapshotRange.IsZeroLength
                 || parseData.Snapshot.Document != snapshotRange.Snapshot.Document)
             {
-                yield break;
+                continue;
             }
 
             var snapshot = parseData.Snapshot;
