@@ -170,6 +170,8 @@ namespace NationalInstruments.Restricted.TextCode.Editor.Text.Tagging
                     {
                         var tag = new BreakpointHighlightTag()
                         {
+                            ContainsRangeBegin = tagRange.StartOffset == bp.SnapshotRange.StartOffset,
+                            ContainsRangeEnd = tagRange.EndOffset == bp.SnapshotRange.EndOffset,
                             TagBeginOffset = tagRange.StartOffset,
                             TagEndOffset = tagRange.EndOffset,
                             BackgroundHighlight = backgroundHighlightBrush.Color,
