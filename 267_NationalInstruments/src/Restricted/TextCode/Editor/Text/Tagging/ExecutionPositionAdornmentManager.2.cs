@@ -107,9 +107,9 @@ namespace NationalInstruments.Restricted.TextCode.Editor.Text.Tagging
             var points = EditorViewHelpers.GetOutliningPoints(view, range, false).Select(p => view.TransformToTextArea(p));
             var rect = EditorViewHelpers.GetBoundingRect(points);
 
-            // Points stay in text-area coordinates while the control sits at the bounding
-            // rectangle's corner.
-            control.Points = new System.Windows.Media.PointCollection(points);
+            // Points are made relative to the bounding rectangle's corner, where the control
+            // sits.
+            control.Points = new System.Windows.Media.PointCollection(points.Select(p => new Point(p.X - rect.X, p.Y - rect.Y)));
             control.Height = rect.Height;
             control.Width = rect.Width;
 
