@@ -1029,7 +1029,7 @@ namespace NationalInstruments.Restricted.TextCode.Editor.UserSettings
                             // Stored as XML text; AddLanguageDefinedSettingToCache or
                             // GetEditorDefinedSettingPreference read it back through a
                             // StringReader.
-                            string serializedObject = Encoding.Default.GetString(stream.ToArray());
+                            string serializedObject = Encoding.UTF8.GetString(stream.ToArray());
                             PreferencesHelper.SetPreference(dirtySetting.GetType(), dirtySetting.SettingStorageKey, serializedObject);
                         }
                     }
@@ -1037,9 +1037,11 @@ namespace NationalInstruments.Restricted.TextCode.Editor.UserSettings
                 else
                 {
                     // Non-language entries are keyed by property name for simple settings and by
-                    // Key for colour settings. An entry is written only when its key also names a
-                    // public property of this class.
-                    var property = GetType().GetProperty(setting.Key);
+                    // Key for colour settings. A colour entry is matched to the public property
+                    // whose setting has that Key; a simple entry to the property of that name.
+                    var property = setting.Value is EditorDefinedSetting
+                        ? GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public).FirstOrDefault(p => p.PropertyType == typeof(EditorDefinedSetting) && (p.GetValue(this, null) as EditorDefinedSetting).Key == ((EditorDefinedSetting)setting.Value).Key)
+                        : GetType().GetProperty(setting.Key);
                     if (property != null)
                     {
                         object currentValue = property.GetValue(this, null);
@@ -1052,7 +1054,7 @@ namespace NationalInstruments.Restricted.TextCode.Editor.UserSettings
                                 using (MemoryStream stream = new MemoryStream())
                                 {
                                     serializer.WriteObject(stream, currentValue);
-                                    string serializedObject = Encoding.Default.GetString(stream.ToArray());
+                                    string serializedObject = Encoding.UTF8.GetString(stream.ToArray());
                                     // Stored under the runtime type and Key.
                                     // GetEditorDefinedSettingPreference looks up that same pair
                                     // for a plain EditorDefinedSetting.
@@ -1341,8 +1343,8 @@ namespace NationalInstruments.Restricted.TextCode.Editor.UserSettings
             _trackUserChanges = false;
             SelectedEditorFontName = GetDefaultEditorFontName();
             SelectedEditorFontSize = 11;
-            PreferencesHelper.ClearPreference(typeof(string), GetPropertyName(() => SelectedEditorFontName));
-            PreferencesHelper.ClearPreference(typeof(double), GetPropertyName(() => SelectedEditorFontSize));
+            PreferencesHelper.ClearPreference(typeof(EditorUserSettingsManager), GetPropertyName(() => SelectedEditorFontName));
+            PreferencesHelper.ClearPreference(typeof(EditorUserSettingsManager), GetPropertyName(() => SelectedEditorFontSize));
             NotifyPropertyChanged(NotLocalized("SelectedEditorFontName"));
             NotifyPropertyChanged(NotLocalized("SelectedEditorFontSize"));
             // Drops every pending snapshot, not just the font ones. A later Cancel therefore
@@ -1546,6 +1548,12 @@ namespace NationalInstruments.Restricted.TextCode.Editor.UserSettings
                     break;
                 case "Execution Highlight":
                     RegisterClassificationTypeWithColor(HighlightingClassifications.Execution, ExecutionHighlight, false);
+                    break;
+                case "BookmarkEnabled Highlight":
+                    RegisterClassificationTypeWithColor(HighlightingClassifications.BookmarkEnabled, BookmarkEnabledHighlight, false);
+                    break;
+                case "BookmarkDisabled Highlight":
+                    RegisterClassificationTypeWithColor(HighlightingClassifications.BookmarkDisabled, BookmarkDisabledHighlight, false);
                     break;
                 case CurrentLineColorSettingKey:
                     RegisterClassificationTypeWithColor(DisplayItemClassificationTypeProvider.CurrentLine, CurrentLineHighlight, true);
