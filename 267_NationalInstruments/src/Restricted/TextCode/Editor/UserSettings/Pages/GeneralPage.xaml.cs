@@ -10,6 +10,7 @@ namespace NationalInstruments.Restricted.TextCode.Editor.UserSettings.Pages
         /// </summary>
         public GeneralPage()
         {
+            InitializeComponent();
         }
     }
 }
