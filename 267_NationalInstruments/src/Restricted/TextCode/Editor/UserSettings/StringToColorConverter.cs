@@ -47,6 +47,10 @@ namespace NationalInstruments.Restricted.TextCode.Editor.UserSettings
                 {
                     // Unrecognized color strings fall back to transparent.
                 }
+                catch (FormatException)
+                {
+                    // Malformed color strings fall back to transparent.
+                }
             }
             return convertedColor;
         }
