@@ -61,10 +61,12 @@ namespace NationalInstruments.Restricted.TextCode.Editor.ViewModel
             if (findControl == null || viewModel == null)
                 return;
 
-            // The visibility flips only when the parameter is not checkable. A checkable
-            // parameter, as from the "toggle" UI, leaves SettingsVisible as it is here.
+            // The visibility flips when the parameter is not checkable. A checkable
+            // parameter, as from the "toggle" UI, sets SettingsVisible from its checked state.
             if (checkableCommandParameter == null)
                 viewModel.SettingsVisible = !viewModel.SettingsVisible;
+            else
+                viewModel.SettingsVisible = checkableCommandParameter.IsChecked == true;
         }
 
         static bool CanExecuteLocalFindCommand(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
