@@ -204,7 +204,7 @@ namespace NationalInstruments.Restricted.TextCode.Editor.ViewModel.Internal
 
                     if (items != null && items.GetEnumerator() != null)
                     {
-                        foreach (var item in _replacer(_findInfo))
+                        foreach (var item in items)
                         {
                             // One step per replaced item gives the activity manager a point to
                             // pause between items.
