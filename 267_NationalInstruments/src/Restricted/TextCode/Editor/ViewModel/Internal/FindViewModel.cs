@@ -580,7 +580,17 @@ namespace NationalInstruments.Restricted.TextCode.Editor.ViewModel.Internal
 
             // FindAll runs on the scheduler. The results are only consumed on the UI thread in
             // OnQueryTotalResultsComplete.
-            Func<IFindInfo, IEnumerable<IFindResult>> work = fi => Searcher.FindAll(fi, token);
+            Func<IFindInfo, IEnumerable<IFindResult>> work = fi =>
+            {
+                // Checked again because the work can run after the view changed and Searcher was
+                // cleared. Cancelling makes the completion drop the empty result.
+                if (Searcher == null)
+                {
+                    token.Cancel();
+                    return Enumerable.Empty<IFindResult>();
+                }
+                return Searcher.FindAll(fi, token);
+            };
 
             Action<IFindInfo, IEnumerable<IFindResult>> onFindComplete = null;
             onFindComplete = (fi, result) =>
@@ -1125,7 +1135,7 @@ namespace NationalInstruments.Restricted.TextCode.Editor.ViewModel.Internal
             {
                 // After edits the saved range can point past the end of the snapshot. It is
                 // replaced by the current selection, so no offset outside the document is used.
-                if (!EditorView.CurrentSnapshot.SnapshotRange.Contains(_userSpecifiedRange))
+                if (EditorView != null && !EditorView.CurrentSnapshot.SnapshotRange.Contains(_userSpecifiedRange))
                 {
                     //In scenarios where the editor value is changed this is required about the last saved search point.
                     _userSpecifiedRange = SelectionRange;
