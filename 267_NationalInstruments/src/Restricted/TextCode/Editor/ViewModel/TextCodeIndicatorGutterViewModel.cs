@@ -256,6 +256,11 @@ namespace NationalInstruments.Restricted.TextCode.Editor.ViewModel
             {
                 HandleBreakpointRemoved(breakpoint);
             }
+
+            foreach (var bookmark in BookmarkViewModels.Select(vm => vm.Bookmark).ToList())
+            {
+                HandleBookmarkRemoved(bookmark);
+            }
         }
 
         /// <inheritdoc />
@@ -586,9 +591,8 @@ namespace NationalInstruments.Restricted.TextCode.Editor.ViewModel
 
         private void HandleBookmarkRemoved(TextCodeBookmark bookmark)
         {
-            // Looks up by line, so the first bookmark view model on the same line is the one
-            // removed.
-            var existingBookmarkViewModel = BookmarkViewModels.FirstOrDefault(vm => vm.Bookmark.Range.StartPosition.Line == bookmark.Range.StartPosition.Line);
+            // Looks up by bookmark, so only the view model of this bookmark is removed.
+            var existingBookmarkViewModel = BookmarkViewModels.FirstOrDefault(vm => vm.Bookmark == bookmark);
             Log.Assert(3759008740u, existingBookmarkViewModel != null, "We should find an old bookmark view model."); //$NON-NLS-1$
             existingBookmarkViewModel.UnregisterBookmark(bookmark);
             RemoveViewModel(existingBookmarkViewModel);
