@@ -180,7 +180,16 @@ namespace NationalInstruments.Restricted.TextCode.SourceModel.Internal
 
             if (CanTryFindNext(findInfo, startOffset, token, out initialSearchResult))
             {
-                var results = snapshot.FindNext(findInfo, startOffset, false, findInfo.SearchRange);
+                ISearchResultSet results;
+                try
+                {
+                    results = snapshot.FindNext(findInfo, startOffset, false, findInfo.SearchRange);
+                }
+                catch (InvalidRegexPatternException)
+                {
+                    findResult = new FindResult(TextSnapshotRange.Deleted, SearchResult.InvalidRegex);
+                    return false;
+                }
                 if (results.Results.Count > 0)
                 {
 
