@@ -71,9 +71,9 @@ namespace NationalInstruments.Restricted.TextCode.SourceModel.Internal
         {
             get
             {
-                // This checks the referenced file's storage path, not the project's path, so it
-                // returns the same value as SourceFileIsUnsaved.
-                return _element.File == null || string.IsNullOrEmpty(ReferencedFileServiceHelpers.GetReferencedFileService(_element.File.ReferencingEnvoy).StoragePath);
+                // This checks the project's storage path, which may be empty even when the
+                // referenced file has been saved.
+                return _element.File == null || string.IsNullOrEmpty(_element.File.ReferencingEnvoy.Project?.StoragePath);
             }
         }
 
