@@ -130,7 +130,11 @@ namespace NationalInstruments.Restricted.TextCode.SourceModel.Internal
                 // instead, and the result is cached here as if it were local.
                 if (service == null && PlaintextServiceProvider != null)
                 {
-                    service = PlaintextServiceProvider.ReflectionCreateService(serviceType, policy);
+                    var plaintextProvider = PlaintextServiceProvider;
+                    lock (plaintextProvider._serviceCache)
+                    {
+                        service = plaintextProvider.ReflectionCreateService(serviceType, policy);
+                    }
                 }
 
                 // A null result is cached as well, so a service that no language provides is not
