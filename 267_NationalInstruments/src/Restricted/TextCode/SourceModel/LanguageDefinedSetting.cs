@@ -41,16 +41,15 @@ namespace NationalInstruments.Restricted.TextCode.SourceModel
 		/// <inheritdoc/>
 		public bool Equals(LanguageDefinedSetting other)
 		{
-			// The typed overload compares only the storage key, while the object overload compares
-			// values.
-			return !ReferenceEquals(other, null) && SettingStorageKey == other.SettingStorageKey;
+			// Both overloads compare the storage key and the values.
+			return !ReferenceEquals(other, null) && SettingStorageKey == other.SettingStorageKey && EqualsValues(other);
 		}
 
 		/// <inheritdoc/>
 		public override bool Equals(object obj)
 		{
 			var rhs = obj as LanguageDefinedSetting;
-			return rhs != null && EqualsValues(rhs);
+			return Equals(rhs);
 		}
 
 		/// <inheritdoc/>
