@@ -219,8 +219,8 @@ namespace NationalInstruments.Restricted.TextCode.Text.AutoCompletion
             {
                 return false;
             }
-            // With no commit characters from the provider, every character is allowed to commit.
-            CharClass charClass = CharClass.All;
+            // With no commit characters from the provider, the session's default commit characters are kept.
+            CharClass charClass = session.CommitCharacters;
             if (!String.IsNullOrEmpty(provider.CommitCharacters))
             {
                 charClass = new CharClass(provider.CommitCharacters);
