@@ -212,6 +212,13 @@ namespace NationalInstruments.Restricted.TextCode.Text
 
             // Drops every debugger whose stored range belongs to this document. The non-TextCode
             // position is left alone.
+            foreach (var debugger in _activePositions.Keys.Where(d => _activePositions[d].Range.Snapshot.Document == document).ToList())
+            {
+                debugger.ContentExecutionComplete -= OnContentExecutionComplete;
+                debugger.CurrentDetailedExecutionStateChanged -= OnDetailedExecutionStateChanged;
+                debugger.Executable.CurrentSimpleExecutionStateChanged -= OnSimpleExecutionStateChanged;
+            }
+
             EnumerableHelper.RemoveKeysWhere(
                 _activePositions,
                 debugger => _activePositions[debugger].Range.Snapshot.Document == document);
