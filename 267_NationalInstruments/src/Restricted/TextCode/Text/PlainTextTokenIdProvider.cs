@@ -20,9 +20,9 @@ namespace NationalInstruments.Restricted.TextCode.Text
 
         public override int MinId
         {
-            // MinId equals MaxId, so a range check over these bounds leaves out the identifier id;
+            // MinId is the identifier id, so a range check over these bounds covers both ids;
             // ContainsId accepts both ids.
-            get { return WhiteSpaceTokenId; }
+            get { return IdentifierTokenId; }
         }
 
         public override bool ContainsId(int id)
