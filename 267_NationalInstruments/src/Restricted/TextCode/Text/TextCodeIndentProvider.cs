@@ -62,8 +62,8 @@ namespace NationalInstruments.Restricted.TextCode.Text
             int tabSize = snapshotDocument.TabSize;
             IParseResult pResult = null;
             // Prefers the attached view's parse result, and falls back to the document's own
-            // result when no view is attached.
-            if (_textView != null)
+            // result when no view showing this document is attached.
+            if (_textView != null && _textView.SyntaxEditor.Document == snapshotDocument)
             {
                 pResult = _textView.SyntaxEditor.ActiveView.GetParseResult();
             }
