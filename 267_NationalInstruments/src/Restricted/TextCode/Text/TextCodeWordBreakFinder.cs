@@ -75,7 +75,7 @@ namespace NationalInstruments.Restricted.TextCode.Text
             }
 
             //scan forward
-            for (var i = currentOffset + 1; i <= currentLine.EndOffset; i++)
+            for (var i = currentOffset + 1; i < currentLine.EndOffset; i++)
             {
                 var currentCharacter = textSnapshot[i];
                 if (IsDecimalSeparator(currentCharacter))
