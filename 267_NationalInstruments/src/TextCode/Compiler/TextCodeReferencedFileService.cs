@@ -148,7 +148,8 @@ namespace NationalInstruments.TextCode.Compiler
             using (var memStream = DisposableHolder.Create<MemoryStream>())
             {
                 WriteToStream(memStream.Value);
-                // The returned stream is left positioned at its end after the write.
+                // The returned stream is rewound to its start after the write.
+                memStream.Value.Position = 0;
                 return memStream.Release();
             }
         }
