@@ -112,7 +112,7 @@ namespace NationalInstruments.TextCode.Design
             // Combines the four fields with 17 and 37. Starting from 17, the first step gives 629
             // plus the hash of Name, and each later step multiplies by 37 before adding.
             int hashcode = 17;
-            hashcode = (hashcode * 37) + Name.GetHashCode();
+            hashcode = (hashcode * 37) + (Name == null ? 0 : Name.GetHashCode());
             hashcode = (hashcode * 37) + DataType.GetHashCode();
             hashcode = (hashcode * 37) + Direction.GetHashCode();
             return (hashcode * 37) + Position.GetHashCode();
@@ -146,7 +146,7 @@ namespace NationalInstruments.TextCode.Design
             // Names match only under a case-sensitive current-culture comparison. Types are
             // compared ignoring modifiers, so two types that differ only in modifiers count as
             // equal.
-            return first.Name.Equals(second.Name, StringComparison.CurrentCulture) &&
+            return string.Equals(first.Name, second.Name, StringComparison.CurrentCulture) &&
                 first.Direction == second.Direction &&
                 first.DataType.EqualsWithoutModifiers(second.DataType) &&
                 first.Position.Equals(second.Position);
