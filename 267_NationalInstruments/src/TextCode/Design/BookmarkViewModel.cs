@@ -146,6 +146,10 @@ namespace NationalInstruments.TextCode.Design
 					Foreground = GetStrokeBrush();
 					Background = Enabled ? GetStrokeBrush() : GetBorderBrush();
 					break;
+				case nameof(EditorDefinedSetting.Foreground):
+					Background = Enabled ? GetStrokeBrush() : GetBorderBrush();
+					NotifyPropertyChanged(nameof(BorderBrush));
+					break;
 			}
 		}
 	}
