@@ -92,7 +92,8 @@ namespace NationalInstruments.TextCode.Design
       // are not picked up.
       _textCodeDocumentViewModel = DataContext as TextCodeDocumentViewModel;
       _statusBar = GetTemplateChild(StatusBarPartName) as StatusBar;
-      SetDefaultStatusBarItems();
+      if (_textBoxCurrentLine == null)
+        SetDefaultStatusBarItems();
     }
 
     /// <summary>
@@ -124,6 +125,8 @@ namespace NationalInstruments.TextCode.Design
       // ignored.
       if (mouseButtonEventArgs.ClickCount == 2)
       {
+        if (_textCodeDocumentViewModel == null || _textCodeDocumentViewModel.ActiveEditorView == null)
+          return;
         //Toggle overwrite mode.
         var existingOverwriteMode = _textCodeDocumentViewModel.ActiveEditorView.SyntaxEditor.IsOverwriteModeActive;
         _textCodeDocumentViewModel.ActiveEditorView.SyntaxEditor.IsOverwriteModeActive = !existingOverwriteMode;
