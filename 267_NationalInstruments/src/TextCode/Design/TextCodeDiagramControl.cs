@@ -132,7 +132,7 @@ namespace NationalInstruments.TextCode.Design
 		/// The dependency property for Text code.
 		/// </summary>
 		public static readonly DependencyProperty CodeContentProperty = DependencyProperty.Register(nameof(TextCodeContent), typeof(ITextCodeContent), typeof(TextCodeDiagramControl), new PropertyMetadata(
-			null, new PropertyChangedCallback((s, e) => UpdateProperty<EditorDocument>((editor, v) => editor.Document = v, s, e))));
+			null, new PropertyChangedCallback((s, e) => UpdateProperty<TextCodeContentDocument>((editor, v) => editor.Document = v.EditorDocument, s, e))));
 		#endregion
 
 		#region Properties
@@ -341,6 +341,7 @@ namespace NationalInstruments.TextCode.Design
 			Editor.IsLineNumberMarginVisible = IsLineNumberMarginVisible;
 			Editor.CanSplitHorizontally = CanSplitHorizontally;
 			Editor.CanSplitVertically = CanSplitVertically;
+			Editor.IsCurrentLineHighlightingEnabled = IsCurrentLineHighlightingEnabled;
 			// The margin and editor backgrounds pass through ConvertToTransparentBrush before use.
 			Editor.LineNumberMarginBackground = LineNumberMarginBackground.ConvertToTransparentBrush();
 			Editor.LineNumberMarginForeground = LineNumberMarginForeground;
@@ -372,9 +373,11 @@ namespace NationalInstruments.TextCode.Design
 			//Turn off the context menu
 			ContextMenuService.SetIsEnabled(Editor, false);
 			Editor.BorderThickness = new Thickness(0);
-			// Each template application adds these handlers again, so applying it twice raises the
-			// load and unload events twice.
+			// The handlers are removed before being added, so applying the template again does not
+			// raise the load and unload events twice.
+			Loaded -= OnLoaded;
 			Loaded += OnLoaded;
+			Unloaded -= OnUnloaded;
 			Unloaded += OnUnloaded;
 		}
 
