@@ -536,6 +536,7 @@ namespace NationalInstruments.TextCode.Design
                 SetKeyBoardFocusEvents(TextCodeDocumentViewModel.ActiveEditorView, null);
                 _textCodeDiagramControlIsInitialized = false;
             }
+            TextCodeDefinition?.GetModelNotificationManager()?.RemoveObserver(TextCodeDefinition, this);
             base.OnCleanup();
         }
 
@@ -665,8 +666,8 @@ namespace NationalInstruments.TextCode.Design
                 TextCodeDocumentViewModel.TextCodeNodeDocumentViewModel.AttachFindControl(this);
             }
             // This re-adds the handler that unloading removed. It is also added in
-            // SetTextCodeDiagramControlStyle, so after the first load the same handler can be
-            // attached twice.
+            // SetTextCodeDiagramControlStyle, so it is removed first to keep a single subscription.
+            TextCodeDiagramControl.ActiveEditorViewHasChanged -= OnActiveViewChanged;
             TextCodeDiagramControl.ActiveEditorViewHasChanged += OnActiveViewChanged;
 
             //To ensure outlining mode is properly activated, call UpdateOutliningMode() here.
