@@ -92,6 +92,10 @@ namespace NationalInstruments.TextCode.Design
                 TextCodeNodeDocumentViewModel.ActiveEditorView = value;
 
                 var activeEditorView = ActiveEditorView;
+                if (activeEditorView != null)
+                {
+                    InitLanguage();
+                }
             }
         }
 
@@ -129,9 +133,9 @@ namespace NationalInstruments.TextCode.Design
         private void InitLanguage()
         {
             var languageAsITextCodeSyntaxLanguage =
-                (TextCodeContent as IEditorDocument).Language
+                TextCodeContentDocument?.Language
                     as Restricted.TextCode.Text.TextCodeSyntaxLanguage;
-            languageAsITextCodeSyntaxLanguage.OnViewAttaching();
+            languageAsITextCodeSyntaxLanguage?.OnViewAttaching();
         }
 
         /// <summary>
