@@ -259,9 +259,8 @@ namespace NationalInstruments.TextCode.Design
             var node = textCodeLanguageProvider as TextCodeNode;
             if (node != null && (node.Host != null))
             {
-                // Unlike the definition branch, this chain has no null check on the edit site or
-                // its active editor; only the designer is tested.
-                var diagram = DocumentEditSite.GuessEditSite(node.Host).ActiveDocumentEditor.Designer;
+                // A missing edit site, active editor or designer all give null.
+                var diagram = DocumentEditSite.GuessEditSite(node.Host)?.ActiveDocumentEditor?.Designer;
                 if (diagram == null)
                 {
                     return null;
