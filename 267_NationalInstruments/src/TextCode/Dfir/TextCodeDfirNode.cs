@@ -468,6 +468,11 @@ namespace NationalInstruments.TextCode.Dfir
         /// </summary>
         private void UpdateDocumentText()
         {
+            if (_parseSnapshot == null)
+            {
+                return;
+            }
+
             // The stored header and footer may be null; mapping them to empty keeps the comparison
             // below from treating null and "" as a change.
             var oldHeader = _parseSnapshot.HeaderText ?? String.Empty;
