@@ -51,21 +51,21 @@ namespace NationalInstruments.TextCode.SourceModel
             // ResetValues on the copy therefore restores the same defaults as on the original.
             Bold = original.Bold;
             DefaultBold = original.DefaultBold;
-            // The getter already ANDs in the original's Enabled state, so a disabled original
-            // yields false here.
-            BoldIsConfigurable = original.BoldIsConfigurable;
+            // The stored flags are copied, not the getters, which AND in the original's Enabled
+            // state.
+            BoldIsConfigurable = original._boldIsConfigurable;
 
             Italic = original.Italic;
             DefaultItalic = original.DefaultItalic;
-            ItalicIsConfigurable = original.ItalicIsConfigurable;
+            ItalicIsConfigurable = original._italicIsConfigurable;
 
             Foreground = original.Foreground;
             DefaultForeground = original.DefaultForeground;
-            ForegroundIsConfigurable = original.ForegroundIsConfigurable;
+            ForegroundIsConfigurable = original._foregroundIsConfigurable;
 
             Background = original.Background;
             DefaultBackground = original.DefaultBackground;
-            BackgroundIsConfigurable = original.BackgroundIsConfigurable;
+            BackgroundIsConfigurable = original._backgroundIsConfigurable;
 
             Enabled = original.Enabled;
         }
