@@ -113,9 +113,9 @@ namespace NationalInstruments.TextCode.SourceModel
             if (Content.GetTextCodeContent() is ITextDocument document)
             {
                 _snapshotRange = new QuaneniaSoftware.Text.TextSnapshotRange(document.CurrentSnapshot, range.StartOffset, range.EndOffset);
-                // The initiating offset is taken from the range start, not from the offset
+                // The initiating offset is taken from the offset
                 // parameter.
-                _initiatingOffset = new TextSnapshotOffset(document.CurrentSnapshot, range.StartOffset);
+                _initiatingOffset = new TextSnapshotOffset(document.CurrentSnapshot, offset);
                 UpdateLocationWithoutNotify();
             }
         }
