@@ -421,9 +421,9 @@ namespace NationalInstruments.TextCode.SourceModel
                         definition.TextReadCompleted += OnTextReadCompleted;
                     }
                 }
-                // A document at version 0 still gets provisional anchors now; OnTextReadCompleted
-                // rebuilds them once the text arrives.
-                if (document != null)
+                // A document at version 0 gets no anchors now; OnTextReadCompleted builds them
+                // once the text arrives.
+                else
                 {
                     _snapshotInitiatingOffset = new TextSnapshotOffset(document.CurrentSnapshot, InitiatingOffset);
                     _snapshotRange = new TextSnapshotRange(document.CurrentSnapshot, StartOffset, EndOffset);
