@@ -402,9 +402,8 @@ namespace NationalInstruments.TextCode.SourceModel
             // created lazily before the document is dropped.
             _ = UsageCount;
 
-            // The stashed regions are reset to the default empty set. Regions saved in
-            // DetachReferencedFile are discarded here because that method calls this one
-            // afterwards.
+            // The stashed regions are reset to the default empty set. DetachReferencedFile
+            // stores its regions after calling this method, so they are kept.
             _parsedCollapsibleRegions = (IEnumerable<UserDefinedCollapsibleRegion>)UserDefinedRegionsPropertySymbol.GetDefaultValue(this);
 
             OnTextCodeContentDetaching();
@@ -697,10 +696,15 @@ namespace NationalInstruments.TextCode.SourceModel
         {
             var stream = (Stream)file;
             // The whole stream is read into one buffer sized by the stream length. The stream is
-            // disposed here, so this method owns it once it is passed in. The return value of Read
-            // is ignored, so this relies on a single Read filling the buffer.
+            // disposed here, so this method owns it once it is passed in. Read is called until
+            // the buffer is full or the stream ends.
             var buffer = new byte[stream.Length];
-            stream.Read(buffer, 0, buffer.Length);
+            var totalRead = 0;
+            int bytesRead;
+            while (totalRead < buffer.Length && (bytesRead = stream.Read(buffer, totalRead, buffer.Length - totalRead)) > 0)
+            {
+                totalRead += bytesRead;
+            }
             stream.Dispose();
             int byteOrderMarkLength = 0;
             // Only the definition that owns the shared document decodes and sets the text. A
@@ -721,7 +725,7 @@ namespace NationalInstruments.TextCode.SourceModel
         void IReferencedFileOwner.DetachReferencedFile()
         {
             // The shared document is torn down only when every linked reference is ready to close.
-            // Before unloading, the regions and outlining mode are copied into the stash fields,
+            // The regions and outlining mode are read before unloading and kept in the stash fields,
             // so the persistence getters still return them while the document is null.
             if (ReferencingEnvoy.AllLinkedReferencesReadyToClose() && TextCodeContentDocument != null)
             {
@@ -730,10 +734,11 @@ namespace NationalInstruments.TextCode.SourceModel
                 // When definitions are unloaded consumers may want to access the persisted properties
                 // after the document is closed so we store a copy of the user defined regions
                 // so the properties are always available.
-                _parsedCollapsibleRegions = TextCodeContentDocument.UserDefinedRegions;
+                var userDefinedRegions = TextCodeContentDocument.UserDefinedRegions;
                 _parsedOutliningMode = TextCodeContentDocument.OutliningMode;
 
                 UnloadQuaneniaDocument(true);
+                _parsedCollapsibleRegions = userDefinedRegions;
             }
         }
 
@@ -761,7 +766,7 @@ namespace NationalInstruments.TextCode.SourceModel
             else if (buffer.Length > 3 && buffer[0] == 0x00 && buffer[1] == 0x00 && buffer[2] == 0xfe && buffer[3] == 0xff)
             {
                 byteOrderMarkLength = 4;
-                encoding = Encoding.UTF32; // Default to utf32-le
+                encoding = new UTF32Encoding(true, true); // utf32-be
             }
             else if (buffer.Length > 1 && buffer[0] == 0xfe && buffer[1] == 0xff)
             {
