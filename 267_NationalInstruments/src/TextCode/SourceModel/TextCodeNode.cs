@@ -798,7 +798,7 @@ namespace NationalInstruments.TextCode.SourceModel
             newVariable.Name = string.IsNullOrEmpty(name) ? GetDefaultVariableName(direction) : name;
             // Inputs are placed at the left edge and outputs flush with the right edge.
             newVariable.Left = direction == Direction.Input ? 0f : Width - newVariable.Width;
-            IEnumerable<Variable> terminals = Variables.Where(v => v.Direction == direction);
+            IEnumerable<Variable> terminals = Variables.Where(v => v.Direction == direction && v != newVariable);
             // The new variable is stacked below the lowest variable with the same direction,
             // rounded up to the grid. The first one of a direction goes at the top.
             newVariable.Top = terminals.Any() ? ToGrid(terminals.Max(v => v.Bounds.Bottom), true) : 0f;
