@@ -416,6 +416,8 @@ namespace NationalInstruments.TextCode.SourceModel
             }
 
             _blockRecursivePropagation = true;
+            try
+            {
 
             // The stack grew. If a shrink just set up a merge, this growth completes that merge
             // and must not add a second transaction.
@@ -441,7 +443,11 @@ namespace NationalInstruments.TextCode.SourceModel
                 AddTextCodeChangeTransaction();
             }
             PropagateTextDiffsToLinkedDefinitions();
-            _blockRecursivePropagation = false;
+            }
+            finally
+            {
+                _blockRecursivePropagation = false;
+            }
         }
 
         private void OnAttemptingToMergeUndoStackTextChanges(
@@ -467,7 +473,7 @@ namespace NationalInstruments.TextCode.SourceModel
         {
             // The transaction may be null here; the null-conditional commit below handles that
             // case.
-            using (var transaction = TransactionManager.BeginTransactionIfNecessary(
+            using (var transaction = TransactionManager?.BeginTransactionIfNecessary(
                 TextChangeTransactionKey,
                 TransactionPurpose.User))
             {
