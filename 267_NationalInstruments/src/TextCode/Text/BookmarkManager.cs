@@ -180,9 +180,9 @@ namespace NationalInstruments.TextCode.Text
         /// <returns>The new bookmark object.</returns>
         public TextCodeBookmark CreateBookmark(int offset, DocumentRange range, Content content)
         {
-            // The offset is passed as the line argument, and any existing match is returned
-            // without adding a second bookmark.
-            var bookmark = GetBookmarkAtLine(content, offset);
+            // The range's start line is used to look for an existing bookmark, and any existing
+            // match is returned without adding a second bookmark.
+            var bookmark = GetBookmarkAtLine(content, range.StartPosition.Line);
             if (bookmark != null)
             {
                 return bookmark;
