@@ -132,7 +132,7 @@ namespace NationalInstruments.TextCode.Text
         protected ITextCodeTokenReader GetTokenReader()
         {
             var selection = View.Selection;
-            int startOffset = Math.Min(Math.Min(0, selection.StartOffset), Math.Min(0, selection.EndOffset));
+            int startOffset = Math.Min(Math.Max(0, selection.StartOffset), Math.Max(0, selection.EndOffset));
             return GetTokenReader(startOffset);
         }
 
