@@ -252,7 +252,7 @@ namespace NationalInstruments.TextCode.Text
         {
             // Specify Invariant culture for all number formatting in the string.
             // Otherwise it could cause issues with LabVIEW UI Builder.
-            return StartOffset.ToString(CultureInfo.InvariantCulture) + SeparatorChar + EndOffset;
+            return StartOffset.ToString(CultureInfo.InvariantCulture) + SeparatorChar + EndOffset.ToString(CultureInfo.InvariantCulture);
         }
 
         #endregion Object overrides
