@@ -159,7 +159,7 @@ namespace NationalInstruments.TextCode.Text
         public TextCodeBookmark CreateBookmark(int offset, DocumentRange range, Content content)
         {
             // Don't add a duplicate bookmark.
-            TextCodeBookmark newBookmark = GetBookmarkAtLine(content, offset);
+            TextCodeBookmark newBookmark = GetBookmarkAtLine(content, range.StartPosition.Line);
 
             // An existing bookmark is returned instead of null, so callers cannot tell a new
             // bookmark from an existing one.
