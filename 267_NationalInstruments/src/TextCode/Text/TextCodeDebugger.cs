@@ -178,7 +178,10 @@ namespace NationalInstruments.TextCode.Text
             }
             remove
             {
-                _currentDetailedExecutionStateChanged -= value;
+                lock (_currentDetailedExecutionStateLock)
+                {
+                    _currentDetailedExecutionStateChanged -= value;
+                }
             }
         }
 
@@ -360,7 +363,7 @@ namespace NationalInstruments.TextCode.Text
                     // The invocation list is copied under the lock and handlers run outside it. A
                     // subscribe or unsubscribe during dispatch therefore does not affect this
                     // round.
-                    subscribers = _highlightExecutionStepEvents.GetInvocationList();
+                    subscribers = _highlightExecutionStepEvents != null ? _highlightExecutionStepEvents.GetInvocationList() : new Delegate[0];
                 }
                 foreach (EventHandler<ExecutionPausedForHighlightExecutionEventArgs> del in subscribers)
                 {
