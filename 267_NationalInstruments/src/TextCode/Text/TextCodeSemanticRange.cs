@@ -170,8 +170,9 @@ namespace NationalInstruments.TextCode.Text
         /// <returns>true if the two objects are equal; otherwise, false.</returns>
         public static bool operator ==(TextCodeSemanticRange first, TextCodeSemanticRange second)
         {
-            // Either operand being null yields false, even when both are null. Use ReferenceEquals
-            // or "is null" to test for null.
+            // Two null operands are equal; a null operand never equals a non-null one.
+            if (ReferenceEquals(first, second))
+                return true;
             return !ReferenceEquals(first, null) && !ReferenceEquals(second, null) && first.CompareTo(second) == 0;
         }
 
