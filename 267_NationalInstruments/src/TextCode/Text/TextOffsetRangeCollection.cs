@@ -110,9 +110,10 @@ namespace NationalInstruments.TextCode.Text
                         ranges.Add(_range);
                 }
 
-                // Right-subtree ranges start after this node. When end is at or before this node's
-                // start, they can neither intersect nor be contained.
-                if ((end > _range.StartOffset) && _right != null)
+                // Right-subtree ranges start at or after this node, since rotations can move an
+                // equal start there. When end is before this node's start, they can neither
+                // intersect nor be contained.
+                if ((end >= _range.StartOffset) && _right != null)
                     _right.GetIntersectingRanges(start, end, ranges, containedOnly);
             }
 
