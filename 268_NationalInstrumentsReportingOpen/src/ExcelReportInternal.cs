@@ -513,6 +513,11 @@ namespace NationalInstruments.Reporting.OpenXML
                                 workbookPart.Workbook.DefinedNames = new DefinedNames();
                             }
 
+                            foreach (var existing in workbookPart.Workbook.DefinedNames.Elements<DefinedName>().Where(d => d.LocalSheetId == null && string.Compare(d.Name?.Value, columnnames[j].Trim(), true, CultureInfo.InvariantCulture) == 0).ToList())
+                            {
+                                existing.Remove();
+                            }
+
                             workbookPart.Workbook.DefinedNames.Append(definedName);
                         }
                     }
