@@ -216,14 +216,14 @@ namespace NationalInstruments.Restricted.Comparison.VICompare
         }
 
         /// <summary>
-        /// Each item is mapped to its matched target, and unmatched items are dropped. The result
-        /// may be shorter than the input.
+        /// Each item is mapped to its matched item on the other side, and unmatched items are
+        /// dropped. The result may be shorter than the input.
         /// </summary>
         internal static ICollection<ElementWrapper> GetMatchedItems(
             IEnumerable<ContentWrapper> content, IMatchResultSet blockDiagramMatchResultSet)
         {
             Collection<ElementWrapper> matchedResults = new Collection<ElementWrapper>();
-            foreach (ElementWrapper matchedItem in content.Select(blockDiagramMatchResultSet.FindMatchedTarget)
+            foreach (ElementWrapper matchedItem in content.Select(blockDiagramMatchResultSet.FindMatchedItem)
                 .Where(matchedItem => matchedItem != null))
             {
                 matchedResults.Add(matchedItem);
