@@ -45,6 +45,12 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.Design
             // Visibility changes of the sub-palette decide whether the next command execution is
             // skipped.
             paletteControlViewModel.PropertyChanged += SubPaletteVisibleChangedHandler;
+            Loaded += (s, e) =>
+            {
+                _paletteViewModel.PropertyChanged -= SubPaletteVisibleChangedHandler;
+                _paletteViewModel.PropertyChanged += SubPaletteVisibleChangedHandler;
+            };
+            Unloaded += (s, e) => _paletteViewModel.PropertyChanged -= SubPaletteVisibleChangedHandler;
         }
 
         private void SubPaletteVisibleChangedHandler(object sender, System.ComponentModel.PropertyChangedEventArgs eventArgs)
