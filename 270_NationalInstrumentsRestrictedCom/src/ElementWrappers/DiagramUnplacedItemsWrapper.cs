@@ -31,6 +31,7 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.ElementWrappers
         public DiagramUnplacedItemsWrapper(DiagramUnplacedItems diagramUnplacedItems, ContentWrapper ownerWrapper)
             : base(diagramUnplacedItems, ownerWrapper)
         {
+            SpecificDiagramUnplacedItems = diagramUnplacedItems;
         }
     }
 }
