@@ -36,7 +36,7 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.ElementWrappers
         public FrontPanelWrapper(FrontPanel frontPanel, ContentWrapper ownerWrapper)
             : base(frontPanel, ownerWrapper)
         {
-
+            SpecificFrontPanel = frontPanel;
         }
     }
 }
