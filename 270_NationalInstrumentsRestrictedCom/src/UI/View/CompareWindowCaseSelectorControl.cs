@@ -85,7 +85,10 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.UI.View
             ComboBox combo = sender as ComboBox;
             // The selection is applied only when the dropdown closes. A shown item that is not a
             // DiagramViewModelDecorator sets SelectedDiagram to null.
-            Editor.SelectedDiagram = combo.SelectionBoxItem as DiagramViewModelDecorator;
+            if (Editor != null)
+            {
+                Editor.SelectedDiagram = combo.SelectionBoxItem as DiagramViewModelDecorator;
+            }
         }
     }
 }
