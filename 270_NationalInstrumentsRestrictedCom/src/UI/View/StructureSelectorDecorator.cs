@@ -284,7 +284,7 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.UI.View
                                                 // latest case changes.
                                                 CompareWindowCaseSelectorControl selectorControl =
                                                     (((GenericAdorner)adorner).Child.AsFrameworkElement as Grid)
-                                                    .Children[1] as CompareWindowCaseSelectorControl;
+                                                    .Children.OfType<CompareWindowCaseSelectorControl>().FirstOrDefault();
                                                 if (selectorControl != null)
                                                 {
                                                     selectorControl.Editor.Refresh();
