@@ -126,7 +126,9 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.UI.View
                     // pass below.
                     item.Opacity = isHighlightingDocumentElement ? 0.5 : 1.0;
                     //We want the tooltips to display if the user hovers over the element, but not to act like a button.
-                    item.IsHitTestVisible = false;
+                    item.IsHitTestVisible = true;
+                    item.IsEnabled = false;
+                    System.Windows.Controls.ToolTipService.SetShowOnDisabled(item, true);
                 }
 
                 // In attribute-based mode the items have been reset to full opacity and made
