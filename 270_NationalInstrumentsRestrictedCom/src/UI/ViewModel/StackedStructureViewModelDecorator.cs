@@ -314,11 +314,13 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.UI.ViewModel
                     if (matchSelectedDiagram != null)
                     {
                         // The MissingDiagrams decorator of other side does not need to sync with current side. 
-                        DiagramViewModelDecorator newDiagram = OtherSideStackedStructureViewModelDecorator.Diagrams.FirstOrDefault(a => a.SourceViewModel != null && a.SourceViewModel.Model == matchSelectedDiagram);
+                        // Stays null while the other side has no source view model; it is looked up again after the highlight, and the other
+                        // side keeps its selection if it is still not initialized then.
+                        DiagramViewModelDecorator newDiagram = OtherSideStackedStructureViewModelDecorator.SourceViewModel == null ? null : OtherSideStackedStructureViewModelDecorator.Diagrams.FirstOrDefault(a => a.SourceViewModel != null && a.SourceViewModel.Model == matchSelectedDiagram);
 
                         // Stops the exchange. The other side's setter syncs back here, and this
                         // side already shows the match by then, so no further highlight runs.
-                        if (newDiagram != OtherSideStackedStructureViewModelDecorator.SelectedDiagram)
+                        if (OtherSideStackedStructureViewModelDecorator.SourceViewModel == null || newDiagram != OtherSideStackedStructureViewModelDecorator.SelectedDiagram)
                         {
                             // Any side other than Left maps to Left. The other structure is
                             // highlighted first, and the selection changes only in the callback.
@@ -330,7 +332,11 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.UI.ViewModel
 
                             DifferenceViewModelUtilities.HighlightElements(sourceMatchToView, new FindViewModelOptions(), _document, x =>
                                                                                                                                      {
-                                                                                                                                         OtherSideStackedStructureViewModelDecorator.SelectedDiagram = newDiagram;
+                                                                                                                                         newDiagram = newDiagram ?? OtherSideStackedStructureViewModelDecorator.Diagrams?.FirstOrDefault(a => a.SourceViewModel != null && a.SourceViewModel.Model == matchSelectedDiagram);
+                                                                                                                                         if (newDiagram != null)
+                                                                                                                                         {
+                                                                                                                                             OtherSideStackedStructureViewModelDecorator.SelectedDiagram = newDiagram;
+                                                                                                                                         }
                                                                                                                                      });
                         }
                     }
