@@ -139,7 +139,7 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.UI.ViewModel
             // block diagram root, and other roots give no items.
             if (PlatformFrameworkFeatureToggles.IsNewPaletteEnabled)
             {
-                var moccurAndDiagramUnplacedItemsPaletteCategory = GetUnplacedItemPaletteViewModel(isSource ? editControl.SourceEditor : editControl.TargetEditor);
+                var moccurAndDiagramUnplacedItemsPaletteCategory = GetUnplacedItemPaletteViewModel(isSource ? editControl?.SourceEditor : editControl?.TargetEditor);
                 if (moccurAndDiagramUnplacedItemsPaletteCategory != null)
                 {
                     return moccurAndDiagramUnplacedItemsPaletteCategory.Children;
@@ -148,7 +148,7 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.UI.ViewModel
                 return Enumerable.Empty<IPaletteItemViewModel>();
             }
 
-            DockedUnplacedItemsPaletteViewModel unplacedItems = GetDockedUnplacedItemsViewModel(isSource ? editControl.SourceEditor : editControl.TargetEditor);
+            DockedUnplacedItemsPaletteViewModel unplacedItems = GetDockedUnplacedItemsViewModel(isSource ? editControl?.SourceEditor : editControl?.TargetEditor);
             if (unplacedItems != null)
             {
                 if (rootElement is FrontPanel)
