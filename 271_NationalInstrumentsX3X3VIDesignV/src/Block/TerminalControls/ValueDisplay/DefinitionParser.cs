@@ -202,6 +202,12 @@ namespace NationalInstruments.X3.X3VI.Design.View.Block.TerminalControls.ValueDi
 
             // Entries are read as siblings until the definition's end tag; any element other than
             // the four known names is skipped.
+            if (xmlReader.IsEmptyElement)
+            {
+                xmlReader.Read();
+                return result;
+            }
+
             xmlReader.Read();
             while (xmlReader.NodeType != XmlNodeType.EndElement)
             {
@@ -347,7 +353,7 @@ namespace NationalInstruments.X3.X3VI.Design.View.Block.TerminalControls.ValueDi
                 }
                 else
                 {
-                    xmlReader.Read();
+                    xmlReader.Skip();
                 }
             }
 
