@@ -103,9 +103,16 @@ namespace NationalInstruments.X3.X3VI.Design.View.DeviceManager
                 // registered for it.
                 if (value != _viewModel)
                 {
+                    if (_viewModel != null)
+                    {
+                        PropertyChangedEventManager.RemoveListener(_viewModel, this, string.Empty);
+                    }
                     _viewModel = value;
                     // The control needs to listen to the viewmodel for its property updates
-                    PropertyChangedEventManager.AddListener(_viewModel, this, string.Empty);
+                    if (_viewModel != null)
+                    {
+                        PropertyChangedEventManager.AddListener(_viewModel, this, string.Empty);
+                    }
 
                     // Communicate current setup of viewmodel to control
                     PortSelectorBorder.DataContext = _viewModel;
