@@ -196,6 +196,8 @@ namespace NationalInstruments.X3.X3VI.Design.View.OverlayHelp
             };
 
             //We will allow the textblock to grow a few pixels wider than needed to preserve the spacing between neighbouring texts.
+            textBlock.Measure(new Size(double.PositiveInfinity, double.PositiveInfinity));
+            textBlock.Arrange(new Rect(textBlock.DesiredSize));
             textBlock.Width = textBlock.ActualWidth + _textPadding;
 
             switch (overlayHelpLayout.ArrowDirection)
@@ -372,6 +374,7 @@ namespace NationalInstruments.X3.X3VI.Design.View.OverlayHelp
                     double newTopConstraint = constrainPadding;
                     bool changedLeftConstraint = false;
                     bool changedTopConstraint = false;
+                    double elementHeight = double.IsNaN(frameworkElement.Height) ? frameworkElement.ActualHeight : frameworkElement.Height;
 
                     if (currentMargin.Left < constrainPadding)
                     {
@@ -380,9 +383,9 @@ namespace NationalInstruments.X3.X3VI.Design.View.OverlayHelp
                     }
                     else if (currentMargin.Left + frameworkElement.Width > _rootView.ActualWidth)
                     {
-                        // The overflow test uses the width that was set, but the new position uses
-                        // ActualWidth and leaves twice the padding on the right.
-                        newLeftConstraint = _rootView.ActualWidth - frameworkElement.ActualWidth - 2 * constrainPadding;
+                        // The overflow test and the new position both use the width that was set,
+                        // and the new position leaves twice the padding on the right.
+                        newLeftConstraint = _rootView.ActualWidth - frameworkElement.Width - 2 * constrainPadding;
                         changedLeftConstraint = true;
                     }
 
@@ -390,11 +393,11 @@ namespace NationalInstruments.X3.X3VI.Design.View.OverlayHelp
                     {
                         changedTopConstraint = true;
                     }
-                    else if (currentMargin.Top + frameworkElement.ActualHeight + constrainPadding > _rootView.ActualHeight)
+                    else if (currentMargin.Top + elementHeight + constrainPadding > _rootView.ActualHeight)
                     {
                         // This pulls the element up until its bottom edge sits 10 above the
                         // window's bottom.
-                        newTopConstraint = _rootView.ActualHeight - frameworkElement.ActualHeight - constrainPadding;
+                        newTopConstraint = _rootView.ActualHeight - elementHeight - constrainPadding;
                         changedTopConstraint = true;
                     }
 
