@@ -119,7 +119,7 @@ namespace NationalInstruments.X3.LauncherCore
 
             // The bool is written as "True" or "False". A null crashReportPath becomes an empty
             // attribute.
-            var socketServerConfig = "<?xml version=\"1.0\" encoding=\"utf-8\" ?>\r\n<Tokens\r\nSocketServerPort=\"" + _socketServerPort + "\"\r\nSocketServerSharedSecret=\"" + sharedSecret + "\"\r\nWebServerPort=\"" + _webServerPort + "\"\r\nRootDirectoryAbsolutePath=\"" + LauncherHelpers.RootDirectory + "\"\r\nInstallationLocationIsCaseSensitive=\"" + caseSensitivity + "\"\r\nCrashReportPath=\"" + (crashReportPath ?? string.Empty) + "\"\r\n/>";
+            var socketServerConfig = "<?xml version=\"1.0\" encoding=\"utf-8\" ?>\r\n<Tokens\r\nSocketServerPort=\"" + System.Security.SecurityElement.Escape(_socketServerPort) + "\"\r\nSocketServerSharedSecret=\"" + sharedSecret + "\"\r\nWebServerPort=\"" + System.Security.SecurityElement.Escape(_webServerPort) + "\"\r\nRootDirectoryAbsolutePath=\"" + System.Security.SecurityElement.Escape(LauncherHelpers.RootDirectory) + "\"\r\nInstallationLocationIsCaseSensitive=\"" + caseSensitivity + "\"\r\nCrashReportPath=\"" + System.Security.SecurityElement.Escape(crashReportPath ?? string.Empty) + "\"\r\n/>";
             File.WriteAllText(configPath, socketServerConfig);
 
             // NOTE: HIGHLY BASH - the 40566762-4CB3-4726-AC48-40723862C499 is just an arbitrary guid that is needed in order to stop VBS from getting
