@@ -166,7 +166,7 @@ namespace NationalInstruments.Controls.Runtime
                     {
                         // If the content is an image, we should not replace the content that the user specifically
                         // created! Otherwise, replace the content with the given text.
-                        if (!(contentControl.Content is Image) && contentControl.Content != null)
+                        if (!(contentControl.Content is Image))
                         {
                             contentControl.Content = flattenedData[0];
                         }
