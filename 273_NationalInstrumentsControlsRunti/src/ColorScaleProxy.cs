@@ -243,9 +243,9 @@ namespace NationalInstruments.Controls.Runtime
         /// <summary>
         /// If every marker has the same value, one extra marker is added at the opposite end of the
         /// range. For example, with range 0 to 10 and all markers at 10, a marker at 0 is added
-        /// using the current first marker's color. In every other case a marker at 10 is added
-        /// using the last marker's color. This reads View.Markers, which still hold the old set at
-        /// this point.
+        /// using the first new marker's color. In every other case a marker at 10 is added
+        /// using the last new marker's color. This reads the new markers, not View.Markers, which
+        /// still hold the old set at this point.
         /// </summary>
         private void AddMinOrMaxMarkerIfNecessary(IList<ColorScaleMarker> newMarkers)
         {
@@ -255,11 +255,11 @@ namespace NationalInstruments.Controls.Runtime
             {
                 if (firstValue == View.Range.Maximum)
                 {
-                    newMarkers.Add(new ColorScaleMarker(View.Range.Minimum, View.Markers[0].Color));
+                    newMarkers.Add(new ColorScaleMarker(View.Range.Minimum, newMarkers[0].Color));
                 }
                 else
                 {
-                    newMarkers.Add(new ColorScaleMarker(View.Range.Maximum, View.Markers[View.Markers.Count - 1].Color));
+                    newMarkers.Add(new ColorScaleMarker(View.Range.Maximum, newMarkers[newMarkers.Count - 1].Color));
                 }
             }
         }
