@@ -104,9 +104,9 @@ namespace NationalInstruments.Controls.Runtime
 
                             // The requested point is turned into relative coordinates against the
                             // first watched plot, then the nearest real data point is searched in
-                            // the first watchable plot.
+                            // that same plot.
                             var relative = graph.DataToRelative((IPlot)watchedPlot, new List<double> { xValue, yValue});
-                            var plotValue = graph.FindNearestValue((IPlot)View.WatchablePlots.First().Plot, relative,
+                            var plotValue = graph.FindNearestValue((IPlot)watchedPlot, relative,
                                 new GraphQueryArgs(View.AllowablePlots));
                             // If no nearest point is found, the cursor falls back to the raw
                             // requested (x, y).
