@@ -611,9 +611,7 @@ namespace NationalInstruments.Controls.Runtime
                     return;
                 }
 
-                // This setter goes through ForceInvokeSetter, whereas Minimum and Interval here
-                // use InvokeSetter.
-                ForceInvokeSetter(() =>
+                InvokeSetter(() =>
                 {
                     SetMaximum((NumericTextBase<uint, uint>)ProxiedObject, value);
                 });
