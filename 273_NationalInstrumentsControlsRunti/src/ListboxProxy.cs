@@ -110,9 +110,9 @@ namespace NationalInstruments.Controls.Runtime
 
 					if (indices == null)
 					{
-						// With no selection, the result is an empty array in array mode or -1 in
+						// With no selection, the result is an empty array buffer in array mode or -1 in
 						// single mode.
-						return _isArrayType ? (object)new object[0] : -1;
+						return _isArrayType ? (object)((IDotNetExecutionSupport)Owner.ExecutableFunction).CopyToNativeBuffer(_valueTypeDescriptor, new object[0]).ToInt64() : -1;
 					}
 
 					if (_isArrayType)
@@ -184,6 +184,11 @@ namespace NationalInstruments.Controls.Runtime
 			//   have to suppress change events.
 			set
 			{
+				if (value == null)
+				{
+					// User passed in <null> reference
+					return;
+				}
 				if (IsOnHtmlPanel)
 				{
 					if (_isArrayType)
@@ -194,13 +199,6 @@ namespace NationalInstruments.Controls.Runtime
 					{
 						this.SetPackedHtmlValueSignalingProperty("Value", (int)value);
 					}
-					return;
-				}
-				// A null value is ignored on the desktop path. The HTML path above is not guarded
-				// and casts value directly.
-				if (value == null)
-				{
-					// User passed in <null> reference
 					return;
 				}
 				int[] newIndices = null;
