@@ -25,9 +25,9 @@ namespace NationalInstruments.Controls.Runtime
             var targetBounds = ModelGeometryHelpers.GetBounds(picture);
 
             // Scale factors map the current bounds onto the new size, e.g. bounds 50 wide resized
-            // to 100 give scaleX 2; zero-width bounds yield infinity.
-            var scaleX = newSize.Width / targetBounds.Width;
-            var scaleY = newSize.Height / targetBounds.Height;
+            // to 100 give scaleX 2; zero-width or zero-height bounds leave that axis unscaled.
+            var scaleX = targetBounds.Width > 0 ? newSize.Width / targetBounds.Width : 1;
+            var scaleY = targetBounds.Height > 0 ? newSize.Height / targetBounds.Height : 1;
 
             picture = picture.Scale(
                 (float)scaleX,
