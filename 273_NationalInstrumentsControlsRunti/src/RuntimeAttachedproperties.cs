@@ -476,9 +476,8 @@ namespace NationalInstruments.Controls.Runtime
                 default:
                     // Any kind outside UInt8, UInt16 and UInt32 lands here, for example Int8,
                     // Int16 or UInt64. The error is reported, and UInt16 is then returned. The
-                    // value formatted into the message is the fallback subtype, not the incoming
-                    // kind.
-                    Log.ReportError(452332444u, "{0} type does not has a corresponding enum type.", selectorTypeKind);
+                    // value formatted into the message is the incoming kind.
+                    Log.ReportError(452332444u, "{0} type does not has a corresponding enum type.", valriTor.GetKind());
                     break;
             }
 
