@@ -149,7 +149,7 @@ namespace NationalInstruments.Controls.Runtime
                     // turn off the selection to the only selectable element.  
                     // Except that if the value requested is that it should be enabled then allow it.
                     // i.e. this blocks disabling the last enabled creation header.
-                    if (count != 1 || value || !View.IsEnabled)
+                    if (count != 1 || value || !View.IsEnabled || View.Visibility != Visibility.Visible)
                     {
                         if (value != View.IsEnabled)
                         {
