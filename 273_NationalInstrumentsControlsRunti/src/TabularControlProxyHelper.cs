@@ -43,8 +43,7 @@ namespace NationalInstruments.Controls.Runtime
         public static void SetTopLeftVisibleCell(object proxiedObject, FrontPanelRuntimeOwner proxyOwner, long value)
         {
             var view = (FrameworkElement)proxiedObject;
-            // Unlike the getter, there is no fallback here: with no TabularView present,
-            // SetViewportIndex is called on null.
+            // If no TabularView is in the visual tree yet, the requested cell is not applied.
             var tabularView = VisualTreeWalker.FindVisualChild<TabularView>(view);
 
             var dotNetExecutionSupport = proxyOwner.ExecutableFunction as IDotNetExecutionSupport;
@@ -60,7 +59,7 @@ namespace NationalInstruments.Controls.Runtime
                 throw new NIErrorException(363557);
             }
 
-            tabularView.SetViewportIndex(new TableIndex((int)rowTLVC, (int)columnTLVC));
+            tabularView?.SetViewportIndex(new TableIndex((int)rowTLVC, (int)columnTLVC));
         }
     }
 }
