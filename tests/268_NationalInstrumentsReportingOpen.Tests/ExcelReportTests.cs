@@ -295,6 +295,23 @@ public sealed class ExcelReportTests : IDisposable
     }
 
     [Fact]
+    public void RewritingATableMovesItsColumnNamesToTheNewTable()
+    {
+        string path = NewPath();
+        IntPtr report = Open(path);
+        Assert.Equal(ExcelReportErrorCode.None, ExcelReport.WriteExcelArray(report, "Data", new[] { "1" }, new[] { "Volts" }, 1, 1, ExcelCellDataType.ExcelNumber));
+        Assert.Equal(ExcelReportErrorCode.None, ExcelReport.WriteExcelArray(report, "Data", new[] { "1", "2" }, new[] { "volts" }, 2, 1, ExcelCellDataType.ExcelNumber));
+        Assert.Equal(ExcelReportErrorCode.None, ExcelReport.CloseReport(report));
+
+        using (var document = SpreadsheetDocument.Open(path, false))
+        {
+            // Names are matched without case, so the workbook keeps one name, on the new table.
+            Assert.Single(document.WorkbookPart.Workbook.DefinedNames.Elements<DefinedName>());
+            Assert.Equal("'Data'!$A$2:$A$3", DefinedName(document, "volts"));
+        }
+    }
+
+    [Fact]
     public void RefusedTablesAndGraphsLeaveTheReportAsItWas()
     {
         string path = NewPath();
