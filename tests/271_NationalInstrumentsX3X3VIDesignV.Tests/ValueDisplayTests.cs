@@ -113,6 +113,18 @@ namespace NationalInstruments.X3.X3VI.Design.Tests
         }
 
         [Fact]
+        public void AnEmptySubDefinitionOrAnUnknownElementEndsNoEntryEarly()
+        {
+            var gear = Parser.ParseValueDisplayDefinition(_host.Write("Gear.xml", Definition("Integer",
+                "<Point Value=\"1\" ImageSuffix=\"One\"><Definition Type=\"String\" /></Point>"
+                + "<Note><Point Value=\"2\" ImageSuffix=\"Two\" /></Note><Default ImageSuffix=\"Idle\" />")));
+
+            // The unknown element is passed over with its content, and the entries after both are read.
+            Assert.Equal(2, gear.Entries.Count);
+            Assert.Equal(File("Gear_Idle.png"), ImageFor(gear, "2"));
+        }
+
+        [Fact]
         public void ADefinitionThatCannotBeReadFallsBackToAStaticImage()
         {
             // No definition: any value matches, and there is no image.
