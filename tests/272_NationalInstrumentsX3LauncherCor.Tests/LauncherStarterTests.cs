@@ -33,6 +33,19 @@ namespace NationalInstruments.X3.LauncherCore.Tests
         }
 
         [Fact]
+        public void ACrashReportPathWithAnAmpersandReachesTheAppAsItIs()
+        {
+            DataHome = "R&D";
+            Directory.CreateDirectory(AppData("logs"));
+            File.WriteAllText(AppData("logs", "ev3-last-run-bad-6F3DD012-9F27-4EDC-912A-5281BED36611.log"), "bad");
+
+            var read = Launch(-1, "start");
+
+            Assert.Contains("R&D", read["crashReportPath"]);
+            Assert.Equal(read["crashReportPath"], ReadLikeTheApp().CrashReportPath);
+        }
+
+        [Fact]
         public void PortOverridesOfTheIniBesideTheExeGoToTheAppAsGivenThroughAWritableCopy()
         {
             var rootIni = Path.Combine(Root, "MindstormsEV3.ini");
