@@ -1644,7 +1644,7 @@ namespace NationalInstruments.TextCode.Design
             // model. The read-only listener and outlining updates run in every case.
             if (IsSingleViewModel)
             {
-                var document = TextCodeContent as QuaneniaSoftware.Text.IEditorDocument;
+                var document = TextCodeContentDocument;
                 if (document != null)
                 {
                     var syntaxLanguage = document.Language as TextCodeSyntaxLanguage;
