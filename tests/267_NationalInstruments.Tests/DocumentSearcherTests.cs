@@ -32,5 +32,15 @@ namespace NationalInstruments.TextCode.Tests
             findInfo.CanWrap = true;
             Assert.Equal(0, searcher.Find(2, findInfo, new Token()).MatchRange.StartOffset);
         }
+
+        [Fact]
+        public void ReplaceReportsAMalformedRegularExpressionAsInvalid()
+        {
+            var searcher = new DocumentSearcher(new TextDocument("aaa"));
+            var findInfo = new FindInfo { FindText = "a(", SearchRange = new TextRange(0, 3), PatternProvider = new TextCodeRegexSearchPatternProvider() };
+
+            Assert.False(searcher.CanReplaceSelection(findInfo, new TextRange(0, 1), false, TextRange.Deleted, new Token(), out var result));
+            Assert.Equal(SearchResult.InvalidRegex, result.Result);
+        }
     }
 }
