@@ -94,5 +94,27 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.Tests
             Assert.Same(sourceCases[1], source.SelectedDiagram);
             Assert.Same(matches.FindMatchedItem(sourceCases[1]), target.SelectedDiagram);
         }
+
+        [Fact]
+        public void SelectingACaseWhileTheOtherSideIsNotShownYetSelectsItOnThisSideAlone()
+        {
+            var host = VICompareEngineTests.CreateHost(typeof(CaseStructure), typeof(CaseDiagram), typeof(CaseSelector), typeof(AssemblyResourceManager));
+            var source = CreateCaseStructure(host, 2);
+            var target = CreateCaseStructure(host, 2);
+            var matches = new MatchResultSet<Content>();
+            matches.UpdateMatchedResult(source, target);
+            foreach (var pair in source.NestedDiagrams.Zip(target.NestedDiagrams, (sourceCase, targetCase) => new[] { sourceCase, targetCase }))
+            {
+                matches.UpdateMatchedResult((Content)pair[0], (Content)pair[1]);
+            }
+            var targetSelection = target.SelectedDiagram;
+
+            // The target's structure has no view yet, so its decorator is not initialized.
+            var left = StackedStructureViewModelDecorator.Create(new DesignerCaseStructureEditor(source), new Dictionary<Element, ModificationType>(), null, matches, CompareSide.Source, true);
+            left.SelectedDiagram = left.Diagrams.Last();
+
+            Assert.Same(source.NestedDiagrams.Last(), source.SelectedDiagram);
+            Assert.Same(targetSelection, target.SelectedDiagram);
+        }
     }
 }
