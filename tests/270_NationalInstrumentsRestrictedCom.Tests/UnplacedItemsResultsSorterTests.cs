@@ -65,6 +65,9 @@ namespace NationalInstruments.Restricted.Comparison.VICompare.Tests
             var sorted = new UnplacedItemsResultsSorter().SortResults(document, groups.ToList(), null, null);
 
             Assert.Equal(groups.Select(Kind).OrderBy(kind => kind), sorted.Select(Kind));
+            // With a block diagram as the root but no compare editor active yet, the unplaced results stay in their given order.
+            var root = VirtualInstrument.Create(new ElementCreateInfo(host)).BlockDiagram;
+            Assert.Equal(sorted, new UnplacedItemsResultsSorter().SortResults(document, groups.ToList(), null, root));
             // Another document keeps the given order.
             Assert.Equal(groups, new UnplacedItemsResultsSorter().SortResults(null, groups, null, null));
         }
