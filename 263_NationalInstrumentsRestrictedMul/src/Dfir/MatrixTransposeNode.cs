@@ -181,6 +181,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Nodes.LinearAlgebra.Df
             IsVector = nodeToCopy.IsVector;
             FullType = nodeToCopy.FullType;
             IsHighResolution = nodeToCopy.IsHighResolution;
+            OverflowPossible = nodeToCopy.OverflowPossible;
+            RoundingNeeded = nodeToCopy.RoundingNeeded;
         }
 
         /// <summary>
