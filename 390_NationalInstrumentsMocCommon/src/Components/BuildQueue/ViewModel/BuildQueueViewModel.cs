@@ -518,17 +518,17 @@ namespace NationalInstruments.MocCommon.Components.BuildQueue.ViewModel
 
                     break;
                 case NotifyCollectionChangedAction.Reset:
-                    // On Reset, the rows are copied and cleared under the lock, and Cleanup runs
-                    // outside it so the lock is not held during per-job teardown. The list is then
-                    // rebuilt from the current contents of the job collection.
-                    List<BuildQueueJobViewModel> existingJobViewModels = null;
+                    // On Reset, the rows are cleared under the lock, and every view model, listed or
+                    // not, is cleaned up outside it so the lock is not held during per-job teardown.
+                    // The list is then rebuilt from the current contents of the job collection.
                     lock (_jobViewModelCollectionAccessLock)
                     {
-                        existingJobViewModels = JobViewModelCollection.ToList();
                         JobViewModelCollection.Clear();
                     }
-                    foreach (var buildJobViewModel in existingJobViewModels)
+                    foreach (var buildJobViewModel in _jobToJobViewModelDictionary.Values)
                     {
+                        buildJobViewModel.PropertyChanged -= OnJobViewModelChanged;
+                        buildJobViewModel.JobCompleted -= OnJobCompleted;
                         buildJobViewModel.Cleanup();
                     }
                     // The dictionary must be emptied before the re-add loop, or AddJobToViewModel
