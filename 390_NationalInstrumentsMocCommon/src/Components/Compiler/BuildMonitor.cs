@@ -114,18 +114,11 @@ namespace NationalInstruments.MocCommon.Components.Compiler
         /// </summary>
         public void StartBuild()
         {
-            // Must run before the subtype checks: if a build is already running this throws
-            // BuildInProgress, and the fresh token and collections are in place before BuildAsync
-            // can report progress.
-            PrepareForBuild(out var progressToken, out var cancellationTokenSource);
-
             IBuildableComponentSubtype buildableComponentSubtype;
             ComponentConfigurationReference componentConfigurationReference;
             using (_componentDefinitionEnvoy.AcquireModelReadLock())
             {
                 var componentSubtype = ComponentEnvoyExtensions.GetActiveComponentConfiguration(_componentDefinitionEnvoy).ComponentSubtype;
-                // Both checks throw NotSupported after PrepareForBuild has already reset state;
-                // the new token then stays registered but never progresses.
                 if (!(componentSubtype is IBuildableComponentSubtype))
                 {
                     throw new InvalidOperationException(NotSupported);
@@ -140,6 +133,11 @@ namespace NationalInstruments.MocCommon.Components.Compiler
 
                 componentConfigurationReference = ComponentEnvoyExtensions.GetOwningComponentConfigurationReference(_componentDefinitionEnvoy);
             }
+
+            // Runs after the subtype checks, so an unsupported component leaves the previous
+            // build's state in place. If a build is already running this throws BuildInProgress,
+            // and the fresh token and collections are in place before BuildAsync can report progress.
+            PrepareForBuild(out var progressToken, out var cancellationTokenSource);
 
             // The task is not awaited, so StartBuild returns at once; results arrive only through
             // the events raised from HandleProgressedEvent.
@@ -317,9 +315,9 @@ namespace NationalInstruments.MocCommon.Components.Compiler
                 QualifiedName qualifiedName;
                 using (envoy.AcquireModelReadLock())
                 {
-                    // Debug-severity messages are dropped. The query is deferred and only
-                    // enumerated in the loop below, after the read lock has been released.
-                    allMessages = envoy.MessageScope.AllMessages.Where(messageInfo => whereClause(messageInfo.Message));
+                    // Debug-severity messages are dropped. The query is materialized while the
+                    // read lock is held and is enumerated in the loop below.
+                    allMessages = envoy.MessageScope.AllMessages.Where(messageInfo => whereClause(messageInfo.Message)).ToList();
                     qualifiedName = envoy.MakeAbsoluteQualifiedName();
                 }
 
