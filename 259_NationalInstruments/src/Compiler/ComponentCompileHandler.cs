@@ -775,6 +775,10 @@ namespace NationalInstruments.Compiler
                 //Ignoring since it is faster to leave some temporary files then to spend
                 //the extra resources trying to delete until success like the moveBuildFiles commmand.
             }
+            catch (UnauthorizedAccessException)
+            {
+                //Ignored for the same reason as IOException.
+            }
         }
 
         private void CleanupCacheEntriesOfComponentsBuildDependsOn(ComponentBuildResult componentBuildResult)
