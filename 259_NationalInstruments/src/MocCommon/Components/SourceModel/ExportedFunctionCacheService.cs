@@ -61,7 +61,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
                 // than cached here.
                 ExportedFunction exportedFunction = ((ExportedFunction)AssociatedEnvoy.ReferenceElement);
 
-                return exportedFunction.CompileSignature.SignatureType;
+                return exportedFunction.CompileSignature?.SignatureType ?? ValriTor.Unset;
             }
         }
 
