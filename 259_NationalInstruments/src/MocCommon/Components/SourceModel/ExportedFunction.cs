@@ -177,7 +177,7 @@ namespace NationalInstruments.MocCommon.Components.SourceModel
         /// <summary>
         /// Indicates if this ExportFunction is Reentrant or Not.
         /// </summary>
-        public bool IsReentrant => _compileSignature.Reentrancy != NationalInstruments.Dfir.Reentrancy.None;
+        public bool IsReentrant => _compileSignature != null && _compileSignature.Reentrancy != NationalInstruments.Dfir.Reentrancy.None;
 
         /// <summary>
         /// Gets the user facing name of this ExportedFunction.
