@@ -804,6 +804,7 @@ namespace NationalInstruments.MocCommon.Components.Design
         {
             // Set first so callbacks that come in during the unsubscribing below are ignored.
             _deleted = true;
+            ComponentEnvoy?.RemoveObserver(this);
             var namespaceEnvoy = AssociatedNamespaceEnvoy;
             var componentConfiguration = ComponentConfiguration;
             if (namespaceEnvoy != null)
