@@ -365,9 +365,8 @@ namespace NationalInstruments.Restricted.MocCommon.Components.Design
                 }
 
                 var paletteKeyTargetScope = paletteOwnerEnvoy.GetOwningTrueTargetScope().TargetScope;
-                // Only the palette owner envoy is checked for a null scope. The component envoy is
-                // assumed to have one.
-                var componentTargetScope = componentEnvoy.GetOwningTrueTargetScope().TargetScope;
+                // A component envoy without a true target scope yields null and so does not match.
+                var componentTargetScope = componentEnvoy.GetOwningTrueTargetScope()?.TargetScope;
                 // A palette is updated only for components in the same target scope.
                 return paletteKeyTargetScope == componentTargetScope;
             }
