@@ -43,10 +43,10 @@ namespace NationalInstruments.MocCommon.Distributions.Design
         {
             // The last selected index is read before the base removal, which changes the
             // selection; afterwards it is clamped to the new end, so removing rows 3..4 of 5 with
-            // row 4 selected selects row 2.
+            // row 4 selected selects row 2. Nothing is reselected if the base kept a selection.
             int lastSelectedRowIndex = (SelectedRowRanges.Any()) ? SelectedRowRanges.Indices().Last() : -1;
             base.RowsRemoved(removedRows, indices);
-            if (lastSelectedRowIndex >= 0 && TotalRowCount > 0)
+            if (lastSelectedRowIndex >= 0 && TotalRowCount > 0 && !SelectedRowRanges.Any())
             {
                 int selectedIndex = Math.Min(lastSelectedRowIndex, TotalRowCount - 1);
                 this.SelectIndexOnly(selectedIndex);
