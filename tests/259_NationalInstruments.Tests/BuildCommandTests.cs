@@ -71,6 +71,17 @@ namespace NationalInstruments.Tests.ComponentEditor
                 mocPlugin.GetRuntimeType(NationalInstruments.Compiler.SymbolTableExtensions.ComputeSymbolTable(application)));
         }
 
+        [Fact]
+        public void TheBuildMonitorRefusesAComponentItCannotBuildEveryTimeItIsStarted()
+        {
+            var (_, library) = CreateComponentOnTheDevelopmentSystem(null, SourceLibraryComponentSubtype.Identifier);
+            var monitor = NationalInstruments.MocCommon.Components.Compiler.BuildMonitor.CreateBuildMonitor(library);
+
+            // A refused start leaves no build in progress: the second start is refused for the same reason.
+            Assert.Equal(NationalInstruments.MocCommon.Components.Compiler.BuildMonitor.NotSupported, Assert.Throws<System.InvalidOperationException>(() => monitor.StartBuild()).Message);
+            Assert.Equal(NationalInstruments.MocCommon.Components.Compiler.BuildMonitor.NotSupported, Assert.Throws<System.InvalidOperationException>(() => monitor.StartBuild()).Message);
+        }
+
         private static (Envoy Target, Envoy Component) CreateComponentOnTheDevelopmentSystem(string projectPath, string subtype)
         {
             var host = CompositionHost.InitializeNew(new AggregateCatalog(
