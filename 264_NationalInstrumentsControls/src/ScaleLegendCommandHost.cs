@@ -68,11 +68,13 @@ namespace NationalInstruments.Controls
             var legend = d as ScaleLegend;
             if (legend == null)
                 return;
-            ContextMenuSupport.AddCreateContextMenuHandler(legend, CreateContextMenu);
-            // Remove before add so that repeated property changes do not register the right-click
-            // handler more than once. Note that the context menu handler is added every time, and
-            // it is added even when the property changes to false.
+            // Remove before add so that repeated property changes do not register the handlers
+            // more than once; they are added back only while the property is true.
+            ContextMenuSupport.RemoveCreateContextMenuHandler(legend, CreateContextMenu);
             legend.PreviewMouseRightButtonUp -= OnLegendMouseRightButtonUp;
+            if (!(bool)e.NewValue)
+                return;
+            ContextMenuSupport.AddCreateContextMenuHandler(legend, CreateContextMenu);
             legend.PreviewMouseRightButtonUp += OnLegendMouseRightButtonUp;
         }
 
