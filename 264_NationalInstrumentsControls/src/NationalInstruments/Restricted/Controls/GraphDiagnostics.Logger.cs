@@ -23,7 +23,7 @@ namespace NationalInstruments.Restricted.Controls
                     return;
                 }
 
-                // The writers count under the read lock; the write lock keeps them out while the counters are moved.
+                // The write lock keeps the writers out while the counters are moved.
                 _scratchLock.EnterWriteLock();
                 try
                 {
