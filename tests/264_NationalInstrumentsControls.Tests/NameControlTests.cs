@@ -35,6 +35,12 @@ namespace NationalInstruments.Controls.LabVIEW.Tests
         }
 
         [Fact]
+        public void ARunIsClosedBeforeANameWithoutANumber()
+        {
+            Assert.Equal("port1:2,dev", NameControlMultipleResourceHelper.ConvertItemsToSelectionString(new List<string> { "port1", "port2", "dev" }, ListAndRange));
+        }
+
+        [Fact]
         public void UnknownNamesAndBackwardRangesAreKeptOnlyAsTheModeAndTheUndefinedNamesSettingAllow()
         {
             Assert.Empty(NameControlMultipleResourceHelper.ConvertSelectionStringToItems("port9", Ports, false, MultipleSelectionModes.None));
