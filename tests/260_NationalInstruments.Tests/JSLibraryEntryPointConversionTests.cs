@@ -52,5 +52,19 @@ namespace NationalInstruments.VireoTarget.Tests
                 Assert.Same(coercion.OutputTerminal, ((Wire)terminal.ConnectedTerminal.ParentNode).SourceTerminal.ConnectedTerminal);
             }
         }
+
+        [Fact]
+        public void AParameterWhoseTypesAlreadyMatchIsWiredStraightToTheCall()
+        {
+            var root = DfirRoot.Create(new CompilableDefinitionName(new QualifiedName(new[] { string.Empty, "Lib.jsli", "f" }), null));
+            var accessor = DataAccessor.Create(root.BlockDiagram, root.CreateDataItem("x", PFTypes.Int32), Direction.Output);
+            var terminal = IncrementPrimitive.Create(root.BlockDiagram).InputTerminals.First();
+            terminal.DataType = PFTypes.Int32;
+
+            new Plugin().Wire(accessor, terminal);
+
+            Assert.Empty(root.BlockDiagram.Nodes.OfType<CoercionNode>());
+            Assert.Same(accessor.Terminal, ((Wire)terminal.ConnectedTerminal.ParentNode).SourceTerminal.ConnectedTerminal);
+        }
     }
 }
