@@ -61,5 +61,20 @@ namespace NationalInstruments.VireoTarget.Tests
             Assert.Same(shiftRegister.OuterTerminal.ConnectedTerminal.ParentNode, read.Terminal.ConnectedTerminal.ParentNode);
             Assert.Same(shiftRegister.AssociatedRightShiftRegister.OuterTerminal.ConnectedTerminal.ParentNode, write.Terminal.ConnectedTerminal.ParentNode);
         }
+
+        [Fact]
+        public void AControlEventCaseThatLeavesItsEventDataUnwiredStillCompiles()
+        {
+            var root = DfirRoot.Create(new CompilableDefinitionName(new QualifiedName(new[] { string.Empty, "Events.gvi" }), null));
+            var events = EventStructure.Create(root.BlockDiagram, false);
+            events.CreateDiagram();
+            events.AddEventSpec(new EventSpec { EventSourceKind = EventSourceKind.Control, DiagramIndex = 0 });
+
+            new EventDataNodeForWebVITransform().Execute(root, new CompileCancellationToken());
+
+            // The case's event data keeps its members (it has no Ref Id) though no wire reads it.
+            var members = events.EventDataBorderNode.Terminals[0].DataType.GetMembers().Select(m => m.GetName());
+            Assert.Equal(new[] { "Source", "Type", "Time" }, members);
+        }
     }
 }
