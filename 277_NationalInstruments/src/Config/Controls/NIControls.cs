@@ -120,6 +120,7 @@ namespace NationalInstruments.Config.Controls
             // Use type instead of hard coding the name to avoid
             // name mismatches that will not be detected at compile time.
             DefaultStyleKey = typeof(NumericControl);
+            UpdateInterval();
         }
 
         #endregion Construction
@@ -227,8 +228,8 @@ namespace NationalInstruments.Config.Controls
         {
 
             NumericControl optionsField = sender as NumericControl;
-            // This is the only place the interval is recomputed, so it reflects the last change to
-            // MinValue, MaxValue or NumericType.
+            // The constructor computes the interval for the defaults; after that it is recomputed
+            // only here, so it reflects the last change to MinValue, MaxValue or NumericType.
             optionsField.UpdateInterval();
         }
 
