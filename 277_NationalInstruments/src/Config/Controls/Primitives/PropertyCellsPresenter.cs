@@ -137,7 +137,7 @@ namespace NationalInstruments.Config.Controls.Primitives
             get
             {
                 return Children.OfType<PropertyCell>().Where(child =>
-                    child.Visibility == Visibility.Visible);
+                    child.Visibility != Visibility.Collapsed);
             }
         }
     }
