@@ -64,6 +64,12 @@ namespace NationalInstruments.Config.Controls
 
                     // clean up the property cells -- we don't want to be rebinding. For now, simply clear the cells
                     ClearPropertyCells();
+                    INotifyCollectionChanged dataNotifier = Data as INotifyCollectionChanged;
+                    if (dataNotifier != null)
+                    {
+                        dataNotifier.CollectionChanged -= new NotifyCollectionChangedEventHandler(Data_CollectionChanged);
+                        _cellsDetached = true;
+                    }
 
                     _owner = null;
                 }
@@ -90,6 +96,12 @@ namespace NationalInstruments.Config.Controls
                     minValueWidthBinding.Source = _owner;
                     minValueWidthBinding.Mode = BindingMode.OneWay;
                     SetBinding(PropertyRow.MinValueWidthProperty, minValueWidthBinding);
+
+                    if (_cellsDetached)
+                    {
+                        _cellsDetached = false;
+                        SetupNewDataObject(Data);
+                    }
 
                     // Cells created before the row was owned learn the stack here; only this
                     // branch updates them, the null branch clears them instead.
@@ -288,9 +300,9 @@ namespace NationalInstruments.Config.Controls
             {
                 _isWritableColumnBinding = value;
 
-                // Reads Path without a null check, so assigning null or a binding without a path
-                // throws here.
-                if (!string.IsNullOrEmpty(_isWritableColumnBinding.Path.Path))
+                // A null binding or a binding without a path is stored as is.
+                if (_isWritableColumnBinding != null && _isWritableColumnBinding.Path != null &&
+                    !string.IsNullOrEmpty(_isWritableColumnBinding.Path.Path))
                 {
                     // Only bindings with a non-empty path are forced to OneWay.
                     _isWritableColumnBinding.Mode = BindingMode.OneWay;
@@ -420,6 +432,9 @@ namespace NationalInstruments.Config.Controls
                 row.CleanupOldDataObject(args.OldValue);
                 row.ClearPropertyCells();
                 row.SetupNewDataObject(args.NewValue);
+                // The new data's cells and handler are in place, so an owner set later must not
+                // build them a second time.
+                row._cellsDetached = false;
 
                 row.OnDataChanged();
             }
@@ -923,7 +938,10 @@ namespace NationalInstruments.Config.Controls
                     Cells[e.NewStartingIndex].DataContext = e.NewItems[0];
                     break;
                 case NotifyCollectionChangedAction.Move:
-                    // Move leaves the cells in their old order.
+                    // Move rebuilds the moved item's cell at its new index.
+                    RemovePropertyCell(e.OldStartingIndex);
+                    InsertPropertyCell(e.NewItems[0], e.NewStartingIndex);
+                    SetCellOrders();
                     break;
                 case NotifyCollectionChangedAction.Reset:
                     // Reset removes every cell without rebuilding from what the collection now
@@ -1036,6 +1054,7 @@ namespace NationalInstruments.Config.Controls
         private List<PropertyCell> _cells;
         private PropertyCellsPresenter _cellsPresenter;
         private Binding _isWritableColumnBinding;
+        private bool _cellsDetached;
         #endregion
     }
 }
