@@ -69,9 +69,9 @@ namespace NationalInstruments.Config.Controls
             SetupChildRow(item);
             base.SetItem(index, item);
 
-            // Orders are recomputed only when visibility differs; if both rows are visible, the
-            // new row's cells keep their default row order.
-            if (oldRow.Visibility != item.Visibility)
+            // Orders are recomputed when either row is visible; if both rows are collapsed, no
+            // visible row's order changes.
+            if (oldRow.Visibility == Visibility.Visible || item.Visibility == Visibility.Visible)
             {
                 SetRowOrders();
             }
