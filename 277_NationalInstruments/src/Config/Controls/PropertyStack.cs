@@ -602,11 +602,8 @@ namespace NationalInstruments.Config.Controls
                 if (changedSource != null)
                 {
                     // Unsubscription mirrors the subscription done for any
-                    // INotifyCollectionChanged IEnumerable. A source that does not match these
-                    // three element types keeps its handler attached.
-                    if (changedSource is IEnumerable<IBindableProperty> ||
-                        changedSource is IEnumerable<ConfigDataModel.IPropertyModel> ||
-                        changedSource is IEnumerable<IPropertyModel>)
+                    // INotifyCollectionChanged IEnumerable, whatever its element type.
+                    if (changedSource is IEnumerable)
                         changedSource.CollectionChanged -= PropertySource_CollectionChanged;
                 }
 
