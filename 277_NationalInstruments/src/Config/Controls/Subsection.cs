@@ -467,6 +467,8 @@ namespace NationalInstruments.Config.Controls
             // A template without a ToggleButton named ExpanderButton yields null. The control
             // still works through the keyboard and the IsExpanded property, just without a button.
             ExpanderButton = GetTemplateChild("ExpanderButton") as ToggleButton;
+            ChangeVisualState(false);
+            GoToState(false, IsExpanded ? "Expanded" : "Collapsed");
         }
     }
 }
