@@ -133,7 +133,7 @@ namespace NationalInstruments.Config.Data
                 }
             }
 
-            throw new global::System.ArgumentOutOfRangeException(string.Format("Could not convert back from {0} to {1}", value.GetType(), targetType));
+            throw new global::System.ArgumentOutOfRangeException(string.Format("Could not convert back from {0} to {1}", value == null ? null : value.GetType(), targetType));
         }
 
         /// <summary>
@@ -162,7 +162,7 @@ namespace NationalInstruments.Config.Data
         {
             foreach (NationalInstruments.Config.ObjectModel.ChoiceOption option in Options)
             {
-                if (value.Equals(option.Value))
+                if (global::System.Object.Equals(value, option.Value))
                 {
                     return option;
                 }
