@@ -134,10 +134,12 @@ namespace NationalInstruments.Config.Data
                 }
                 set
                 {
-                    // Writes are dropped without error when read-only or when the value's runtime
+                    // Writes are dropped without error when read-only, when a non-null value's runtime
                     // type is not exactly the property type, so a derived type, or an int for a
-                    // long property, is ignored.
-                    if (!IsReadonly && _info.PropertyType == value.GetType())
+                    // long property, is ignored, or when null is given for a non-nullable value type.
+                    if (!IsReadonly && (value == null
+                        ? (!_info.PropertyType.IsValueType || global::System.Nullable.GetUnderlyingType(_info.PropertyType) != null)
+                        : _info.PropertyType == value.GetType()))
                     {
                         try
                         {
@@ -271,8 +273,10 @@ namespace NationalInstruments.Config.Data
             public void ValidateAndThrow(object value)
             {
                 // Uses exact type equality, so values of a derived or otherwise assignable type
-                // are rejected, as in the Value setter.
-                if (value.GetType() != this.Type)
+                // are rejected, as is null for a non-nullable value type, as in the Value setter.
+                if (value == null
+                    ? (this.Type.IsValueType && global::System.Nullable.GetUnderlyingType(this.Type) == null)
+                    : value.GetType() != this.Type)
                 {
                     throw new global::System.ArgumentException("The value is of the wrong type");
                 }
