@@ -260,8 +260,9 @@ namespace NationalInstruments.Config.Data.SystemApi
             set
             {
                 _choiceOptions = value;
-                // Raised because the Value getter maps through ChoiceOptions.
+                // Raised because the Value and Choices getters map through ChoiceOptions.
                 OnPropertyChanged("Value");
+                OnPropertyChanged("Choices");
             }
         }
 
