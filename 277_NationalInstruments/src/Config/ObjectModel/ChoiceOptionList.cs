@@ -43,6 +43,10 @@ namespace NationalInstruments.Config.ObjectModel
 				}
 				catch (InvalidCastException)
 				{ } // Just ignore the option that doesn't match
+				catch (OverflowException)
+				{ }
+				catch (FormatException)
+				{ }
 			}
 
 			return null;
