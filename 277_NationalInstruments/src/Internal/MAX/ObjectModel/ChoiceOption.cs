@@ -101,6 +101,12 @@ namespace NationalInstruments.Internal.MAX.ObjectModel
                 catch (InvalidCastException)
                 {
                 }
+                catch (FormatException)
+                {
+                }
+                catch (OverflowException)
+                {
+                }
             }
             return null;
         }
