@@ -133,9 +133,18 @@ namespace NationalInstruments.Internal.MAX.ObjectModel
                 // happens.
                 if ((tmpValue != null) && (RawChoices.Count > 0))
                 {
-                    object tmpCastValue = Convert.ChangeType(tmpValue, RawChoices[0].GetType(), null);
-                    if (RawChoices.Contains(tmpCastValue))
-                        base.Value = tmpCastValue;
+                    try
+                    {
+                        object tmpCastValue = Convert.ChangeType(tmpValue, RawChoices[0].GetType(), null);
+                        if (RawChoices.Contains(tmpCastValue))
+                            base.Value = tmpCastValue;
+                    }
+                    catch (FormatException)
+                    {
+                    }
+                    catch (OverflowException)
+                    {
+                    }
                 }
             }
         }
@@ -303,6 +312,10 @@ namespace NationalInstruments.Internal.MAX.ObjectModel
                 return untypedList;
             }
             catch (OverflowException)
+            {
+                return untypedList;
+            }
+            catch (FormatException)
             {
                 return untypedList;
             }
