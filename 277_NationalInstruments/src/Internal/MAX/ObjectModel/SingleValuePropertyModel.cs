@@ -229,6 +229,7 @@ namespace NationalInstruments.Internal.MAX.ObjectModel
                 {
                     // Only these six runtime types may create a new bag entry; anything else
                     // throws.
+                    value = args.NewValue;
                     if (value is bool)
                     {
                         this.Bag.SetProperty(this._tag, (bool)value, true);
