@@ -415,10 +415,10 @@ namespace NationalInstruments.Internal.Uixml
 	    {
 	        try 
 	        {
-	            // ChangeType is called with a null provider, so the current culture parses numbers
-	            // and dates. Only FormatException is treated as a mismatch; other conversion
+	            // ChangeType is called with the invariant culture, so numbers and dates parse the
+	            // same on every machine. Only FormatException is treated as a mismatch; other conversion
 	            // errors propagate.
-	            return bag[sysAttr].Equals(System.Convert.ChangeType( ExpectedValue, typeof(T), null ) );
+	            return bag[sysAttr].Equals(System.Convert.ChangeType( ExpectedValue, typeof(T), System.Globalization.CultureInfo.InvariantCulture ) );
 	        }
             catch (System.FormatException)
             {
@@ -514,6 +514,7 @@ namespace NationalInstruments.Internal.Uixml
 		    var originalCommandOrder = new System.Collections.Generic.Dictionary<CommandDefinition, int>();
 		    
 		    int originalGroupOrderIndex;
+		    int commandOrderIndex = 0;
 		    foreach ( ItemDefinition item in itemsToMerge )
 		    {
 		        foreach ( GroupDefinition propertyGroup in item.PropertyGroups)
@@ -529,7 +530,6 @@ namespace NationalInstruments.Internal.Uixml
 		        }
 		        
 		        // Add all TopLevelCommands without ID - those cannot be overridden and must simply be added.
-		        int commandOrderIndex = 0;
 		        foreach ( CommandDefinition command in item.TopLevelCommands )
 		        {
 		            // Record the original order (first come, first served). This can be used later to break potential ties.
