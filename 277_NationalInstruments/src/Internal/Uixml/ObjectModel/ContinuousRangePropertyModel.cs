@@ -259,10 +259,12 @@ namespace NationalInstruments.Internal.Uixml.ObjectModel
             if (tag == MinTag)
             {
                 OnPropertyChanged("FormattedMinimum");
+                OnPropertyChanged("RangeDisplay");
             }
             else if (tag == MaxTag)
             {
                 OnPropertyChanged("FormattedMaximum");
+                OnPropertyChanged("RangeDisplay");
             }
         }
     }
