@@ -413,6 +413,8 @@ namespace NationalInstruments.Analysis.SourceModel
         /// </summary>
         private static IDictionary<string, IDictionary<string, string>> _nodeTerminalAliases = null;
 
+        private static readonly object _nodeTerminalAliasesLock = new object();
+
         /// <summary>
         /// Maps a node name to its terminal alias table, trying the main table and then the
         /// advanced table. Names are matched with the default string comparer, which is ordinal and
@@ -424,6 +426,8 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             // The table is built only when this null check succeeds. After that first build every
             // call reuses the same dictionary.
+            lock (_nodeTerminalAliasesLock)
+            {
             if (null == _nodeTerminalAliases)
             { 
                 // Entries below are set through the indexer, so a repeated key quietly replaces
@@ -581,6 +585,7 @@ namespace NationalInstruments.Analysis.SourceModel
                     _nodeTerminalAliases["OnOffControllerSingleChannelNode"] = OnOffControllerSingleChannelNode.GetTerminalAliases;
                     _nodeTerminalAliases["OnOffControllerMultipleChannelNode"] = OnOffControllerMultipleChannelNode.GetTerminalAliases;
                     _nodeTerminalAliases["OnOffControllerSPMultipleChannelNode"] = OnOffControllerSPMultipleChannelNode.GetTerminalAliases;
+            }
             }
 
             // The variable starts as null, so an unresolved name returns null and not a stale
