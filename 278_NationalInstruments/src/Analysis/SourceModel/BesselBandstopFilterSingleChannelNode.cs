@@ -230,17 +230,18 @@ namespace NationalInstruments.Analysis.SourceModel
             {
                 if (_terminalAliases == null)
                 {
-                    _terminalAliases = new Dictionary<string, string>();
+                    var aliases = new Dictionary<string, string>();
                     // Filled from the public name constants, so a change to a constant also
                     // changes the alias shown here.
-                    _terminalAliases["L0"] = SignalTerminalName;
-                    _terminalAliases["L1"] = LowCutoffFrequencyTerminalName;
-                    _terminalAliases["L2"] = HighCutoffFrequencyTerminalName;
-                    _terminalAliases["L3"] = OrderTerminalName;
-                    _terminalAliases["T0"] = ResetTerminalName;
-                    _terminalAliases["R0"] = FilteredSignalTerminalName;
-                    _terminalAliases["L4"] = ErrorInTerminalName;
-                    _terminalAliases["R4"] = ErrorOutTerminalName;
+                    aliases["L0"] = SignalTerminalName;
+                    aliases["L1"] = LowCutoffFrequencyTerminalName;
+                    aliases["L2"] = HighCutoffFrequencyTerminalName;
+                    aliases["L3"] = OrderTerminalName;
+                    aliases["T0"] = ResetTerminalName;
+                    aliases["R0"] = FilteredSignalTerminalName;
+                    aliases["L4"] = ErrorInTerminalName;
+                    aliases["R4"] = ErrorOutTerminalName;
+                    System.Threading.Volatile.Write(ref _terminalAliases, aliases);
                 }
 
                 return _terminalAliases;
