@@ -79,9 +79,9 @@ namespace NationalInstruments.Analysis.SourceModel
             // The base setup runs before any terminals are added.
             base.Init(elementCreateInfo);
             // The signal input and the filtered signal output both use a two-dimensional double
-            // array. Only the signal input is optional.
+            // array. The signal input is required.
             NodeTerminal L0 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, "L0", new SMPoint(0, 5));
-            L0.Usage = TerminalUsage.Optional;
+            L0.Usage = TerminalUsage.Required;
             AddComponent(L0);
             NodeTerminal L1 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15));
             L1.Usage = TerminalUsage.Optional;
