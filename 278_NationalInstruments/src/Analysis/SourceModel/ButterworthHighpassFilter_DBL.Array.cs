@@ -159,17 +159,18 @@ namespace NationalInstruments.Analysis.SourceModel
                 // Lazy, unlocked initialization; simultaneous first reads may each build a table.
                 if (ButterworthHighpassFilterDBLArrayNode._terminalAliases == null)
                 {
-                    ButterworthHighpassFilterDBLArrayNode._terminalAliases = new Dictionary<string, string>();
+                    Dictionary<string, string> aliases = new Dictionary<string, string>();
                     // Add throws on a repeated key, while the other files use the indexer, which
                     // overwrites, so a repeated identifier here fails at first read.
-                    ButterworthHighpassFilterDBLArrayNode._terminalAliases.Add("L0", "signal");
-                    ButterworthHighpassFilterDBLArrayNode._terminalAliases.Add("L1", "cutoff frequency");
-                    ButterworthHighpassFilterDBLArrayNode._terminalAliases.Add("L3", "order");
-                    ButterworthHighpassFilterDBLArrayNode._terminalAliases.Add("L4", "error in");
-                    ButterworthHighpassFilterDBLArrayNode._terminalAliases.Add("T0", "reset");
-                    ButterworthHighpassFilterDBLArrayNode._terminalAliases.Add("R0", "filtered signal");
-                    ButterworthHighpassFilterDBLArrayNode._terminalAliases.Add("R4", "error out");
-                    ButterworthHighpassFilterDBLArrayNode._terminalAliases.Add("B0", "sampling frequency");
+                    aliases.Add("L0", "signal");
+                    aliases.Add("L1", "cutoff frequency");
+                    aliases.Add("L3", "order");
+                    aliases.Add("L4", "error in");
+                    aliases.Add("T0", "reset");
+                    aliases.Add("R0", "filtered signal");
+                    aliases.Add("R4", "error out");
+                    aliases.Add("B0", "sampling frequency");
+                    ButterworthHighpassFilterDBLArrayNode._terminalAliases = aliases;
                 }
 
                 return ButterworthHighpassFilterDBLArrayNode._terminalAliases;
