@@ -239,21 +239,22 @@ namespace NationalInstruments.Analysis.SourceModel
                 // it at once could each build one, both holding the same entries.
                 if (_terminalAliases == null)
                 {
-                    _terminalAliases = new Dictionary<string, string>();
+                    var aliases = new Dictionary<string, string>();
                     // Keys must match the terminal names declared in Init; a terminal without an
                     // entry gets no alias.
-                    _terminalAliases["L0"] = "y";
-                    _terminalAliases["L1"] = "x";
-                    _terminalAliases["L3"] = "block size";
-                    _terminalAliases["T0"] = "reset";
-                    _terminalAliases["T1"] = "polynomial order";
-                    _terminalAliases["R0"] = "best polynomial fit";
-                    _terminalAliases["R1"] = "polynomial coefficients";
-                    _terminalAliases["B0"] = "algorithm";
-                    _terminalAliases["B1"] = "method";
-                    _terminalAliases["L4"] = "error in";
-                    _terminalAliases["R4"] = "error out";
-                    _terminalAliases["B2"] = "residue";
+                    aliases["L0"] = "y";
+                    aliases["L1"] = "x";
+                    aliases["L3"] = "block size";
+                    aliases["T0"] = "reset";
+                    aliases["T1"] = "polynomial order";
+                    aliases["R0"] = "best polynomial fit";
+                    aliases["R1"] = "polynomial coefficients";
+                    aliases["B0"] = "algorithm";
+                    aliases["B1"] = "method";
+                    aliases["L4"] = "error in";
+                    aliases["R4"] = "error out";
+                    aliases["B2"] = "residue";
+                    System.Threading.Volatile.Write(ref _terminalAliases, aliases);
                 }
                 return _terminalAliases;
             }
