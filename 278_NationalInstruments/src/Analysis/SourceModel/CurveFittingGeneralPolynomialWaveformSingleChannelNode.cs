@@ -62,25 +62,26 @@ namespace NationalInstruments.Analysis.SourceModel
                 // with the later one kept.
                 if (_terminalAliases == null)
                 {
-                    _terminalAliases = new Dictionary<string, string>();
+                    var aliases = new Dictionary<string, string>();
                     // Keys are the terminal identifiers given to each NodeTerminal in Init, so
                     // every key here must match an identifier created there.
-                    _terminalAliases["L0"] = SignalTerminalName;
+                    aliases["L0"] = SignalTerminalName;
                     // L1 and R2/R3 are absent because this node declares no terminals with those
                     // identifiers.
-                    _terminalAliases["L2"] = WeightTerminalName;
-                    _terminalAliases["L3"] = ToleranceTerminalName;
-                    _terminalAliases["L4"] = ErrorInTerminalName;
-                    _terminalAliases["T1"] = PolynomialOrderTerminalName;
-                    _terminalAliases["T2"] = CoefficientConstraintTerminalName;
-                    _terminalAliases["R0"] = BestPolynomialFitTerminalName;
-                    _terminalAliases["R1"] = PolynomialCoefficientsTerminalName;
-                    _terminalAliases["R4"] = ErrorOutTerminalName;
+                    aliases["L2"] = WeightTerminalName;
+                    aliases["L3"] = ToleranceTerminalName;
+                    aliases["L4"] = ErrorInTerminalName;
+                    aliases["T1"] = PolynomialOrderTerminalName;
+                    aliases["T2"] = CoefficientConstraintTerminalName;
+                    aliases["R0"] = BestPolynomialFitTerminalName;
+                    aliases["R1"] = PolynomialCoefficientsTerminalName;
+                    aliases["R4"] = ErrorOutTerminalName;
                     // The B prefix marks the bottom edge; these three terminals sit at y = 50 in
                     // Init.
-                    _terminalAliases["B0"] = AlgorithmTerminalName;
-                    _terminalAliases["B1"] = MethodTerminalName;
-                    _terminalAliases["B2"] = ResidueTerminalName;
+                    aliases["B0"] = AlgorithmTerminalName;
+                    aliases["B1"] = MethodTerminalName;
+                    aliases["B2"] = ResidueTerminalName;
+                    System.Threading.Volatile.Write(ref _terminalAliases, aliases);
                 }
                 return _terminalAliases;
             }
