@@ -156,23 +156,24 @@ namespace NationalInstruments.Analysis.SourceModel
         /// Built lazily on first read with no locking, so two threads reading it at first use may
         /// each build a table; the contents are the same either way.
         /// </summary>
-        private static IDictionary<string, string> _terminalAliases;
+        private static volatile IDictionary<string, string> _terminalAliases;
         public static IDictionary<string, string> GetTerminalAliases
         {
             get
             {
                 if (_terminalAliases == null)
                 {
-                    _terminalAliases = new Dictionary<string, string>();
-                    _terminalAliases["L0"] = SignalTerminalName;
-                    _terminalAliases["L1"] = CutoffFrequencyTerminalName;
-                    _terminalAliases["L3"] = OrderTerminalName;
-                    _terminalAliases["T0"] = ResetTerminalName;
-                    _terminalAliases["R0"] = FilteredSignalTerminalName;
-                    _terminalAliases["B1"] = PassbandRippleTerminalName;
-                    _terminalAliases["L4"] = ErrorInTerminalName;
-                    _terminalAliases["R4"] = ErrorOutTerminalName;
-                    _terminalAliases["B2"] = StopbandAttenuationTerminalName;
+                    var aliases = new Dictionary<string, string>();
+                    aliases["L0"] = SignalTerminalName;
+                    aliases["L1"] = CutoffFrequencyTerminalName;
+                    aliases["L3"] = OrderTerminalName;
+                    aliases["T0"] = ResetTerminalName;
+                    aliases["R0"] = FilteredSignalTerminalName;
+                    aliases["B1"] = PassbandRippleTerminalName;
+                    aliases["L4"] = ErrorInTerminalName;
+                    aliases["R4"] = ErrorOutTerminalName;
+                    aliases["B2"] = StopbandAttenuationTerminalName;
+                    _terminalAliases = aliases;
                 }
                 return _terminalAliases;
             }
