@@ -176,19 +176,20 @@ namespace NationalInstruments.Analysis.SourceModel
             {
                 if (_terminalAliases == null)
                 {
-                    _terminalAliases = new Dictionary<string, string>();
+                    var aliases = new Dictionary<string, string>();
                     
                     // Keys must match the identifiers set in Init, including B0; a terminal
                     // without an entry has no readable name.
-                    _terminalAliases["L0"] = "signal";
-                    _terminalAliases["L1"] = "passband frequency";
-                    _terminalAliases["L2"] = "stopband frequency";
-                    _terminalAliases["L3"] = "number of taps";
-                    _terminalAliases["T0"] = "reset";
-                    _terminalAliases["R0"] = "filtered signal";
-                    _terminalAliases["B0"] = "sampling frequency";
-                    _terminalAliases["L4"] = "error in";
-                    _terminalAliases["R4"] = "error out";
+                    aliases["L0"] = "signal";
+                    aliases["L1"] = "passband frequency";
+                    aliases["L2"] = "stopband frequency";
+                    aliases["L3"] = "number of taps";
+                    aliases["T0"] = "reset";
+                    aliases["R0"] = "filtered signal";
+                    aliases["B0"] = "sampling frequency";
+                    aliases["L4"] = "error in";
+                    aliases["R4"] = "error out";
+                    _terminalAliases = aliases;
                 }
                 
                 return _terminalAliases;
