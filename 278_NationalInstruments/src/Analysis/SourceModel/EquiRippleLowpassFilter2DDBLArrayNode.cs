@@ -101,7 +101,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // which is the multichannel form. Their identifiers L0 and R0 are what saved files use
             // as keys.
             NodeTerminal terminalLeftTop0InputSignal = new NodeTerminal(Direction.Input, PFTypes.DoubleArray2D, "L0", new SMPoint(0f, RegularTerminalTopVerticalPosition));
-            terminalLeftTop0InputSignal.Usage = TerminalUsage.Optional;
+            terminalLeftTop0InputSignal.Usage = TerminalUsage.Required;
             AddComponent(terminalLeftTop0InputSignal);
 
             NodeTerminal terminalLeftTop1InputPassbandFrequency = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0f, TerminalSpacing + RegularTerminalTopVerticalPosition));
