@@ -140,7 +140,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // the other two blocks, this one has no sampling frequency terminal (B0), because the
             // waveform form carries its own timing.
             NodeTerminal signalTerminal = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform, "L0", new SMPoint(0f, RegularTerminalTopVerticalPosition));
-            signalTerminal.Usage = TerminalUsage.Optional;
+            signalTerminal.Usage = TerminalUsage.Required;
             AddComponent(signalTerminal);
 
             NodeTerminal passbandFrequencyTerminal = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0f, TerminalSpacing + RegularTerminalTopVerticalPosition));
