@@ -102,8 +102,8 @@ namespace NationalInstruments.Analysis.SourceModel
             // The single input is one complex waveform, not an array, so the outputs below are
             // single spectra rather than arrays.
             terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, SolvaNia.ComplexDoubleAnalogWaveform, "L0", new NationalInstruments.Core.SMPoint(0,5));
-            // As in the multi-channel node, only the signal input is Optional.
-            terminal.Usage = TerminalUsage.Optional;
+            // As in the multi-channel node, only the signal input is Required.
+            terminal.Usage = TerminalUsage.Required;
             this.AddComponent(terminal);
             terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, TypedefsForAnalysisNodes.MeasurementView, "L2", new NationalInstruments.Core.SMPoint(0,25));
             terminal.Usage = TerminalUsage.Optional;
