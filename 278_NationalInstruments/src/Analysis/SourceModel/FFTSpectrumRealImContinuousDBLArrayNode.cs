@@ -180,7 +180,7 @@ namespace NationalInstruments.Analysis.SourceModel
 		/// Built lazily on first read and then shared by every instance; the first fill is not
 		/// locked, so two threads reading it at once may each build a table.
 		/// </summary>
-		static IDictionary<string, string> _terminalAliases = null;
+		static volatile IDictionary<string, string> _terminalAliases = null;
 
         /// <summary>
         /// Gets the aliases for the VI terminals of this node, keyed by terminal identifier.
@@ -193,21 +193,22 @@ namespace NationalInstruments.Analysis.SourceModel
                 // take effect only in a new process.
                 if (_terminalAliases == null)
                 {
-                    _terminalAliases = new Dictionary<string, string>();
-                    _terminalAliases["L0"] = "signal";
-                    _terminalAliases["L3"] = "averaging parameters";
-                    _terminalAliases["L4"] = "error in";
-                    _terminalAliases["T0"] = "restart averaging";
-                    _terminalAliases["T1"] = "window type";
-                    _terminalAliases["T2"] = "window parameter";
-                    _terminalAliases["R0"] = "real";
-                    _terminalAliases["R1"] = "imaginary";
-                    _terminalAliases["R2"] = "averaging done";
-                    _terminalAliases["R3"] = "averages completed";
-                    _terminalAliases["R4"] = "error out";
+                    var aliases = new Dictionary<string, string>();
+                    aliases["L0"] = "signal";
+                    aliases["L3"] = "averaging parameters";
+                    aliases["L4"] = "error in";
+                    aliases["T0"] = "restart averaging";
+                    aliases["T1"] = "window type";
+                    aliases["T2"] = "window parameter";
+                    aliases["R0"] = "real";
+                    aliases["R1"] = "imaginary";
+                    aliases["R2"] = "averaging done";
+                    aliases["R3"] = "averages completed";
+                    aliases["R4"] = "error out";
                     // "B0" must match the dt terminal's identifier in Init; it is the entry this
                     // overload adds beyond the multi-channel node.
-                    _terminalAliases["B0"] = "dt";
+                    aliases["B0"] = "dt";
+                    _terminalAliases = aliases;
                 }
                 // The same mutable dictionary is handed to every caller, so a change made by one
                 // caller is seen by all.
