@@ -123,18 +123,19 @@ namespace NationalInstruments.Analysis.SourceModel
 			{
 				if (_terminalAliases == null)
 				{
-					_terminalAliases = new System.Collections.Generic.Dictionary<string, string>();
-					_terminalAliases["L0"] = "signal";
-					_terminalAliases["L3"] = "averaging parameters";
-					_terminalAliases["L4"] = "error in";
-					_terminalAliases["T0"] = "restart averaging";
-					_terminalAliases["T1"] = "window type";
-					_terminalAliases["T2"] = "window parameter";
-					_terminalAliases["R0"] = "real";
-					_terminalAliases["R1"] = "imaginary";
-					_terminalAliases["R2"] = "averaging done";
-					_terminalAliases["R3"] = "averages completed";
-					_terminalAliases["R4"] = "error out";
+					var aliases = new System.Collections.Generic.Dictionary<string, string>();
+					aliases["L0"] = "signal";
+					aliases["L3"] = "averaging parameters";
+					aliases["L4"] = "error in";
+					aliases["T0"] = "restart averaging";
+					aliases["T1"] = "window type";
+					aliases["T2"] = "window parameter";
+					aliases["R0"] = "real";
+					aliases["R1"] = "imaginary";
+					aliases["R2"] = "averaging done";
+					aliases["R3"] = "averages completed";
+					aliases["R4"] = "error out";
+					System.Threading.Volatile.Write(ref _terminalAliases, aliases);
 				}
 
 				return _terminalAliases;
