@@ -85,7 +85,7 @@ namespace NationalInstruments.Analysis.SourceModel
       // A bare double array carries no timing, unlike a waveform; this node has an extra bottom
       // input "B0", aliased "dt", added further down.
       NodeTerminal nodeTerminal1 = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L0", new SMPoint(0.0f, 5f));
-      nodeTerminal1.Usage = TerminalUsage.Optional;
+      nodeTerminal1.Usage = TerminalUsage.Required;
       this.AddComponent(nodeTerminal1);
       NodeTerminal nodeTerminal2 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0.0f, 45f));
       nodeTerminal2.Usage = TerminalUsage.Optional;
