@@ -32,6 +32,7 @@ namespace NationalInstruments.Analysis.SourceModel
         /// has its own static field.
         /// </summary>
         private static IDictionary<string, string> _terminalAliases;
+        private static readonly object _terminalAliasesLock = new object();
         /// <summary>
         /// Colon-separated form of the same NChan function that the constructor's Target names with
         /// double colons; keep both in step.
@@ -167,8 +168,10 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             get
             {
-                // The check is not locked; building twice at once gives the same contents, and the
-                // last assignment wins.
+                // The check and the build run under one lock, so the map is filled once before any
+                // caller reads it.
+                lock (_terminalAliasesLock)
+                {
                 if (_terminalAliases == null)
                 {
                    _terminalAliases = new Dictionary<string, string>();
@@ -188,6 +191,7 @@ namespace NationalInstruments.Analysis.SourceModel
                    
                 }   
                 return _terminalAliases;
+                }
             }
         }
     }
