@@ -183,18 +183,19 @@ namespace NationalInstruments.Analysis.SourceModel
             { 
                 if (_terminalAliases == null)
                 {
-                    _terminalAliases = new Dictionary<string, string>();
+                    var aliases = new Dictionary<string, string>();
 
-                    _terminalAliases["L0"] = "signal";
-                    _terminalAliases["L1"] = "cutoff frequency";
-                    _terminalAliases["L3"] = "number of taps";
-                    _terminalAliases["L4"] = "error in";
-                    _terminalAliases["T0"] = "reset";
-                    _terminalAliases["T1"] = "window type";
-                    _terminalAliases["T2"] = "window parameter";
-                    _terminalAliases["R0"] = "filtered signal";
-                    _terminalAliases["R4"] = "error out";
-                    _terminalAliases["B0"] = "sampling frequency";
+                    aliases["L0"] = "signal";
+                    aliases["L1"] = "cutoff frequency";
+                    aliases["L3"] = "number of taps";
+                    aliases["L4"] = "error in";
+                    aliases["T0"] = "reset";
+                    aliases["T1"] = "window type";
+                    aliases["T2"] = "window parameter";
+                    aliases["R0"] = "filtered signal";
+                    aliases["R4"] = "error out";
+                    aliases["B0"] = "sampling frequency";
+                    System.Threading.Volatile.Write(ref _terminalAliases, aliases);
                 }
                 return _terminalAliases;
             }
