@@ -221,19 +221,20 @@ namespace NationalInstruments.Analysis.SourceModel
                 // Every terminal added in Init must have an entry here, or its alias lookup fails.
                 if (_terminalAliases == null)
                 {
-                    _terminalAliases = new Dictionary<string, string>();
-                    _terminalAliases[TerminalIdL0] = SignalTerminalName;
-                    _terminalAliases[TerminalIdL1] = BinsTerminalName;
-                    _terminalAliases[TerminalIdL2] = MaximumTerminalName;
-                    _terminalAliases[TerminalIdL3] = MinimumTerminalName;
-                    _terminalAliases[TerminalIdR0] = HistogramGraphTerminalName;
-                    _terminalAliases[TerminalIdR1] = HistogramHXTerminalName;
-                    _terminalAliases[TerminalIdR2] = XValuesTerminalName;
-                    _terminalAliases[TerminalIdR3] = SamplesOutsideTerminalName;
-                    _terminalAliases[TerminalIdB0] = NumberOfBinsTerminalName;
-                    _terminalAliases[TerminalIdB1] = InclusionTerminalName;
-                    _terminalAliases[TerminalIdR4] = ErrorOutTerminalName;
-                    _terminalAliases[TerminalIdL4] = ErrorInTerminalName;
+                    var aliases = new Dictionary<string, string>();
+                    aliases[TerminalIdL0] = SignalTerminalName;
+                    aliases[TerminalIdL1] = BinsTerminalName;
+                    aliases[TerminalIdL2] = MaximumTerminalName;
+                    aliases[TerminalIdL3] = MinimumTerminalName;
+                    aliases[TerminalIdR0] = HistogramGraphTerminalName;
+                    aliases[TerminalIdR1] = HistogramHXTerminalName;
+                    aliases[TerminalIdR2] = XValuesTerminalName;
+                    aliases[TerminalIdR3] = SamplesOutsideTerminalName;
+                    aliases[TerminalIdB0] = NumberOfBinsTerminalName;
+                    aliases[TerminalIdB1] = InclusionTerminalName;
+                    aliases[TerminalIdR4] = ErrorOutTerminalName;
+                    aliases[TerminalIdL4] = ErrorInTerminalName;
+                    _terminalAliases = aliases;
                 }
                 return _terminalAliases;
             }
