@@ -152,18 +152,19 @@ namespace NationalInstruments.Analysis.SourceModel
                 // threads reading it at the same time may each build a copy.
                 if (_terminalAliases == null)
                 {
-                    _terminalAliases = new global::System.Collections.Generic.Dictionary<string, string>();
+                    var aliases = new global::System.Collections.Generic.Dictionary<string, string>();
                     // The keys must match the terminal identifiers created in Init; every terminal
                     // created there has an entry here.
-                    _terminalAliases["L0"] = "signal";
-                    _terminalAliases["L1"] = "cutoff frequency";
-                    _terminalAliases["L3"] = "order";
-                    _terminalAliases["T0"] = "reset";
-                    _terminalAliases["R0"] = "filtered signal";
-                    _terminalAliases["B0"] = "sampling frequency";
-                    _terminalAliases["L4"] = "error in";
-                    _terminalAliases["R4"] = "error out";
-                    _terminalAliases["B2"] = "stopband attenuation";
+                    aliases["L0"] = "signal";
+                    aliases["L1"] = "cutoff frequency";
+                    aliases["L3"] = "order";
+                    aliases["T0"] = "reset";
+                    aliases["R0"] = "filtered signal";
+                    aliases["B0"] = "sampling frequency";
+                    aliases["L4"] = "error in";
+                    aliases["R4"] = "error out";
+                    aliases["B2"] = "stopband attenuation";
+                    global::System.Threading.Volatile.Write(ref _terminalAliases, aliases);
                 }
                 return _terminalAliases;
             }
