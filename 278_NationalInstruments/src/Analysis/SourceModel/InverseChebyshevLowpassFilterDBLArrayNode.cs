@@ -154,18 +154,19 @@ namespace NationalInstruments.Analysis.SourceModel
 			{
 				if(terminalAliases == null)
 				{
-					terminalAliases = new Dictionary<string, string>();
+					var aliases = new Dictionary<string, string>();
 					// Keys must match the identifiers given to the terminals in Init; a key with
 					// no terminal gets no friendly name.
-					terminalAliases["L0"] = "signal";
-					terminalAliases["L1"] = "cutoff frequency";
-					terminalAliases["L3"] = "order";
-					terminalAliases["T0"] = "reset";
-					terminalAliases["R0"] = "filtered signal";
-					terminalAliases["B0"] = "sampling frequency";
-					terminalAliases["L4"] = "error in";
-					terminalAliases["R4"] = "error out";
-					terminalAliases["B2"] = "stopband attenuation";
+					aliases["L0"] = "signal";
+					aliases["L1"] = "cutoff frequency";
+					aliases["L3"] = "order";
+					aliases["T0"] = "reset";
+					aliases["R0"] = "filtered signal";
+					aliases["B0"] = "sampling frequency";
+					aliases["L4"] = "error in";
+					aliases["R4"] = "error out";
+					aliases["B2"] = "stopband attenuation";
+					terminalAliases = aliases;
 				}
 				return terminalAliases;
 			}
