@@ -199,9 +199,9 @@ namespace NationalInstruments.Analysis.SourceModel
             };  
             AddComponent(measurements);
 
-            // "T0" is an input of type UInt32 at x 15 on the top edge, beside failures at x 35.
+            // "T0" is an output of type UInt32 at x 15 on the top edge, beside failures at x 35.
             // Its alias in GetTerminalAliases is "output t0".
-            var dt0 = new NodeTerminal(Direction.Input , PFTypes.UInt32 , "T0" , new SMPoint(15 , 0))
+            var dt0 = new NodeTerminal(Direction.Output , PFTypes.UInt32 , "T0" , new SMPoint(15 , 0))
             {
                 Usage               = TerminalUsage.Optional,
             };  
