@@ -182,16 +182,17 @@ namespace NationalInstruments.Analysis.SourceModel
                 // could each build the dictionary, but the contents would be the same either way.
                 if (_terminalAliases == null)
                 {
-                    _terminalAliases = new Dictionary<string, string>();
+                    var aliases = new Dictionary<string, string>();
                     // Keys must match the identifiers given in Init. Only terminals listed here
                     // get a readable name.
-                    _terminalAliases["L0"] = SpectralAmplitudeTerminalName; 
-					_terminalAliases["L3"] = SeedTerminalName; 
-					_terminalAliases["T0"] = ResetTerminalName; 
-					_terminalAliases["R0"] = PeriodicRandomNoiseTerminalName; 
-					_terminalAliases["B1"] = SamplesTerminalName; 
-					_terminalAliases["L4"] = ErrorInTerminalName; 
-					_terminalAliases["R4"] = ErrorOutTerminalName; 
+                    aliases["L0"] = SpectralAmplitudeTerminalName; 
+					aliases["L3"] = SeedTerminalName; 
+					aliases["T0"] = ResetTerminalName; 
+					aliases["R0"] = PeriodicRandomNoiseTerminalName; 
+					aliases["B1"] = SamplesTerminalName; 
+					aliases["L4"] = ErrorInTerminalName; 
+					aliases["R4"] = ErrorOutTerminalName; 
+                    _terminalAliases = aliases;
                 }
                 return _terminalAliases;
             }
