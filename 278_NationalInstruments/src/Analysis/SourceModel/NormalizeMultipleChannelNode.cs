@@ -158,15 +158,16 @@ namespace NationalInstruments.Analysis.SourceModel
                 // each build a dictionary; the contents are the same either way.
                 if (_terminalAliases == null)
                 {
-                    _terminalAliases = new Dictionary<string, string>();
+                    var aliases = new Dictionary<string, string>();
                     // These literals must stay equal to the single-channel names, since both nodes
                     // share one overload group; R1 is standard deviation and R2 is mean.
-                    _terminalAliases["L0"] = "signal";
-                    _terminalAliases["R0"] = "standardized signal";
-                    _terminalAliases["R1"] = "standard deviation";
-                    _terminalAliases["R2"] = "mean";
-                    _terminalAliases["L4"] = "error in";
-                    _terminalAliases["R4"] = "error out";
+                    aliases["L0"] = "signal";
+                    aliases["R0"] = "standardized signal";
+                    aliases["R1"] = "standard deviation";
+                    aliases["R2"] = "mean";
+                    aliases["L4"] = "error in";
+                    aliases["R4"] = "error out";
+                    System.Threading.Volatile.Write(ref _terminalAliases, aliases);
                 }
                 return _terminalAliases;
             }
