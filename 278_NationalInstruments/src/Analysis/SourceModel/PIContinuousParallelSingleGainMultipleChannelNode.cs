@@ -157,19 +157,20 @@ namespace NationalInstruments.Analysis.SourceModel
                 // concurrent first calls each build a dictionary.
                 if (_terminalAliases == null)
                 {
-                    _terminalAliases = new Dictionary<string, string>();
-                    _terminalAliases["L0"] = "setpoint";
-                    _terminalAliases["L1"] = "process variable";
-                    _terminalAliases["L2"] = "PI gains";
-                    _terminalAliases["L3"] = "output range";
-                    _terminalAliases["T0"] = "reset";
-                    _terminalAliases["T1"] = "manual control";
-                    _terminalAliases["R0"] = "output";
-                    _terminalAliases["R1"] = "error";
-                    _terminalAliases["R2"] = "actions";
-                    _terminalAliases["B0"] = "dt";
-                    _terminalAliases["B1"] = "proportional weighting [beta]";
-                    _terminalAliases["T2"] = "feedforward input";
+                    var aliases = new Dictionary<string, string>();
+                    aliases["L0"] = "setpoint";
+                    aliases["L1"] = "process variable";
+                    aliases["L2"] = "PI gains";
+                    aliases["L3"] = "output range";
+                    aliases["T0"] = "reset";
+                    aliases["T1"] = "manual control";
+                    aliases["R0"] = "output";
+                    aliases["R1"] = "error";
+                    aliases["R2"] = "actions";
+                    aliases["B0"] = "dt";
+                    aliases["B1"] = "proportional weighting [beta]";
+                    aliases["T2"] = "feedforward input";
+                    System.Threading.Volatile.Write(ref _terminalAliases, aliases);
                 }
                 return _terminalAliases;
             }
