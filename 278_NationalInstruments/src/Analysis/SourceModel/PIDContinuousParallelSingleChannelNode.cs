@@ -120,16 +120,16 @@ namespace NationalInstruments.Analysis.SourceModel
 
             // Default the terminals
             NodeTerminal arg_setpoint = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L0", new SMPoint(0, 5));
-            // Setpoint, process variable, gains and dt are Optional; the rest keep Default usage.
-            arg_setpoint.Usage = TerminalUsage.Optional;
+            // Setpoint, process variable, gains and dt are Required; the rest keep Default usage.
+            arg_setpoint.Usage = TerminalUsage.Required;
             AddComponent(arg_setpoint);
 
             NodeTerminal arg_process_variable = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L1", new SMPoint(0, 15));
-            arg_process_variable.Usage = TerminalUsage.Optional;
+            arg_process_variable.Usage = TerminalUsage.Required;
             AddComponent(arg_process_variable);
 
             NodeTerminal arg_PID_gains = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.PIDGains, "L2", new SMPoint(0, 25));
-            arg_PID_gains.Usage = TerminalUsage.Optional;
+            arg_PID_gains.Usage = TerminalUsage.Required;
             AddComponent(arg_PID_gains);
 
             NodeTerminal arg_output_range = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.PIDOutputRange, "L3", new SMPoint(0, 35));
@@ -158,7 +158,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(arg_actions);
 
             NodeTerminal arg_dt = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "B0", new SMPoint(15, 50));
-            arg_dt.Usage = TerminalUsage.Optional;
+            arg_dt.Usage = TerminalUsage.Required;
             AddComponent(arg_dt);
 
             NodeTerminal arg_setpoint_weighting = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.PIDSetpointWeighting, "B1", new SMPoint(25, 50));
