@@ -155,21 +155,22 @@ namespace NationalInstruments.Analysis.SourceModel
 				// build it; the contents are the same either way.
 				if (_terminalAliases == null)
 				{
-					_terminalAliases = new Dictionary<string, string>();
+					var aliases = new Dictionary<string, string>();
 		
 					// Keys must match the identifiers given to the terminals in Init.
-					_terminalAliases["L0"] = "setpoint";
-					_terminalAliases["L1"] = "process variable";
-					_terminalAliases["L2"] = "PID gains";
-					_terminalAliases["L3"] = "output range";
-					_terminalAliases["T0"] = "reset";
-					_terminalAliases["T1"] = "manual control";
-					_terminalAliases["R0"] = "output";
-					_terminalAliases["R1"] = "error";
-					_terminalAliases["R2"] = "actions";
-					_terminalAliases["B0"] = "dt";
-					_terminalAliases["B1"] = "setpoint weighting";
-					_terminalAliases["T2"] = "feedforward input";
+					aliases["L0"] = "setpoint";
+					aliases["L1"] = "process variable";
+					aliases["L2"] = "PID gains";
+					aliases["L3"] = "output range";
+					aliases["T0"] = "reset";
+					aliases["T1"] = "manual control";
+					aliases["R0"] = "output";
+					aliases["R1"] = "error";
+					aliases["R2"] = "actions";
+					aliases["B0"] = "dt";
+					aliases["B1"] = "setpoint weighting";
+					aliases["T2"] = "feedforward input";
+					_terminalAliases = aliases;
 				}
 		
 				return _terminalAliases;
