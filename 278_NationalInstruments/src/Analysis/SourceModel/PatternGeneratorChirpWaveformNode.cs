@@ -167,16 +167,17 @@ namespace NationalInstruments.Analysis.SourceModel
 				{
 					// Keys are the terminal identifiers created in Init; every terminal made there
 					// needs an entry here, or the compiler finds no name for it.
-					_terminalAliases = new Dictionary<string, string>();	
-					_terminalAliases["L0"] = AmplitudeTerminalName;	
-					_terminalAliases["L1"] = F1TerminalName;	
-					_terminalAliases["L2"] = F2TerminalName;	
-					_terminalAliases["L4"] = ErrorInTerminalName;	
-					_terminalAliases["R0"] = ChirpPatternTerminalName;	
-					_terminalAliases["R4"] = ErrorOutTerminalName;	
-					_terminalAliases["B0"] = DtTerminalName;	
-					_terminalAliases["B1"] = SamplesTerminalName;	
-					_terminalAliases["B2"] = T0TerminalName;	
+					var aliases = new Dictionary<string, string>();	
+					aliases["L0"] = AmplitudeTerminalName;	
+					aliases["L1"] = F1TerminalName;	
+					aliases["L2"] = F2TerminalName;	
+					aliases["L4"] = ErrorInTerminalName;	
+					aliases["R0"] = ChirpPatternTerminalName;	
+					aliases["R4"] = ErrorOutTerminalName;	
+					aliases["B0"] = DtTerminalName;	
+					aliases["B1"] = SamplesTerminalName;	
+					aliases["B2"] = T0TerminalName;	
+					_terminalAliases = aliases;
 				}
 				return _terminalAliases;
 			}
