@@ -220,19 +220,20 @@ namespace NationalInstruments.Analysis.SourceModel
                     // Built lazily on first access and then shared by every instance. The null
                     // check is not locked, so two threads reaching it together could each build a
                     // dictionary; both get equal contents.
-                    _terminalAliases = new Dictionary<string, string>();
-                    _terminalAliases["L0"] = AmplitudeTerminalName;
-                    _terminalAliases["L1"] = DelayTerminalName;
-                    _terminalAliases["L2"] = CenterFrequencyTerminalName;
-                    _terminalAliases["L3"] = NormalizedBandwidthTerminalName;
-                    _terminalAliases["T1"] = AttenuationTerminalName;
-                    _terminalAliases["R0"] = GaussianModulatedSinePatternTerminalName;
-                    _terminalAliases["B0"] = DtTerminalName;
-                    _terminalAliases["B1"] = SamplesTerminalName;
-                    _terminalAliases["L4"] = ErrorInTerminalName;
-                    _terminalAliases["R4"] = ErrorOutTerminalName;
+                    var aliases = new Dictionary<string, string>();
+                    aliases["L0"] = AmplitudeTerminalName;
+                    aliases["L1"] = DelayTerminalName;
+                    aliases["L2"] = CenterFrequencyTerminalName;
+                    aliases["L3"] = NormalizedBandwidthTerminalName;
+                    aliases["T1"] = AttenuationTerminalName;
+                    aliases["R0"] = GaussianModulatedSinePatternTerminalName;
+                    aliases["B0"] = DtTerminalName;
+                    aliases["B1"] = SamplesTerminalName;
+                    aliases["L4"] = ErrorInTerminalName;
+                    aliases["R4"] = ErrorOutTerminalName;
                     // B2 must stay in step with the timestamp terminal added last in Init.
-                    _terminalAliases["B2"] = T0TerminalName;
+                    aliases["B2"] = T0TerminalName;
+                    System.Threading.Volatile.Write(ref _terminalAliases, aliases);
                 }
 
                 return _terminalAliases;
