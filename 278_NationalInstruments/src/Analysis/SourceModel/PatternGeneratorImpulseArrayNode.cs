@@ -152,13 +152,14 @@ namespace NationalInstruments.Analysis.SourceModel
 				{
 					// Has six entries, one for each terminal made in Init; adding a terminal there
 					// without an entry here leaves it unnamed for the compiler.
-					_terminalAliases = new Dictionary<string, string>();	
-					_terminalAliases["L0"] = AmplitudeTerminalName;	
-					_terminalAliases["L1"] = DelayTerminalName;	
-					_terminalAliases["L4"] = ErrorInTerminalName;	
-					_terminalAliases["R0"] = ImpulsePatternTerminalName;	
-					_terminalAliases["R4"] = ErrorOutTerminalName;	
-					_terminalAliases["B1"] = SamplesTerminalName;	
+					var aliases = new Dictionary<string, string>();	
+					aliases["L0"] = AmplitudeTerminalName;	
+					aliases["L1"] = DelayTerminalName;	
+					aliases["L4"] = ErrorInTerminalName;	
+					aliases["R0"] = ImpulsePatternTerminalName;	
+					aliases["R4"] = ErrorOutTerminalName;	
+					aliases["B1"] = SamplesTerminalName;	
+					System.Threading.Interlocked.CompareExchange(ref _terminalAliases, aliases, null);
 				}
 				return _terminalAliases;
 			}
