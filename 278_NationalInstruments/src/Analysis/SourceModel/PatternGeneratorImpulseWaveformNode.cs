@@ -159,15 +159,16 @@ namespace NationalInstruments.Analysis.SourceModel
 				{
 					// Has eight entries, one for each terminal made in Init, keyed by terminal
 					// identifier.
-					_terminalAliases = new Dictionary<string, string>();	
-					_terminalAliases["L0"] = AmplitudeTerminalName;	
-					_terminalAliases["L1"] = DelayTerminalName;	
-					_terminalAliases["L4"] = ErrorInTerminalName;	
-					_terminalAliases["R0"] = ImpulsePatternTerminalName;	
-					_terminalAliases["R4"] = ErrorOutTerminalName;	
-					_terminalAliases["B0"] = DtTerminalName;	
-					_terminalAliases["B1"] = SamplesTerminalName;	
-					_terminalAliases["B2"] = T0TerminalName;	
+					var aliases = new Dictionary<string, string>();	
+					aliases["L0"] = AmplitudeTerminalName;	
+					aliases["L1"] = DelayTerminalName;	
+					aliases["L4"] = ErrorInTerminalName;	
+					aliases["R0"] = ImpulsePatternTerminalName;	
+					aliases["R4"] = ErrorOutTerminalName;	
+					aliases["B0"] = DtTerminalName;	
+					aliases["B1"] = SamplesTerminalName;	
+					aliases["B2"] = T0TerminalName;	
+					_terminalAliases = aliases;
 				}
 				return _terminalAliases;
 			}
