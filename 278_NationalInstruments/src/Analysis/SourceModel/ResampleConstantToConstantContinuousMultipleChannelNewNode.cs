@@ -169,19 +169,20 @@ namespace NationalInstruments.Analysis.SourceModel
             {
                 if (_terminalAliases == null)
                 {
-                    _terminalAliases = new Dictionary<string, string>();
+                    var terminalAliases = new Dictionary<string, string>();
                     // Literal strings here, no shared constants, so they must be kept equal to the
                     // terminal names by hand; keys must match the identifiers used in Init.
-                    _terminalAliases["L0"] = "signal";
-                    _terminalAliases["L1"] = "resampled dt";
-                    _terminalAliases["L2"] = "resampled t0";
-                    _terminalAliases["L3"] = "interpolation mode";
-                    _terminalAliases["L4"] = "error in";
-                    _terminalAliases["T0"] = "reset";
-                    _terminalAliases["R0"] = "resampled signal";
-                    _terminalAliases["R4"] = "error out";
-                    _terminalAliases["B0"] = "FIR filter specifications";
-                    _terminalAliases["B1"] = "anti-aliasing";
+                    terminalAliases["L0"] = "signal";
+                    terminalAliases["L1"] = "resampled dt";
+                    terminalAliases["L2"] = "resampled t0";
+                    terminalAliases["L3"] = "interpolation mode";
+                    terminalAliases["L4"] = "error in";
+                    terminalAliases["T0"] = "reset";
+                    terminalAliases["R0"] = "resampled signal";
+                    terminalAliases["R4"] = "error out";
+                    terminalAliases["B0"] = "FIR filter specifications";
+                    terminalAliases["B1"] = "anti-aliasing";
+                    System.Threading.Volatile.Write(ref _terminalAliases, terminalAliases);
                 }
 
                 return _terminalAliases;
