@@ -70,7 +70,7 @@ namespace NationalInstruments.Analysis.SourceModel
         Direction.Input,
         SolvaNia.ComplexDoubleAnalogWaveformArray1D,
         "L0",
-        new SMPoint(0.0f, 5.0f)) { Usage = TerminalUsage.Optional};
+        new SMPoint(0.0f, 5.0f)) { Usage = TerminalUsage.Required};
       this.AddComponent(inputSignal);
 
       var inputTimeStamps = new NodeTerminal(
