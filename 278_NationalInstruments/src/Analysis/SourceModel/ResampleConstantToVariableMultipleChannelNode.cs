@@ -171,17 +171,18 @@ namespace NationalInstruments.Analysis.SourceModel
         // but the contents are identical.
         if (_terminalAliases == null)
         {
-          _terminalAliases = new Dictionary<string, string>();
+          var aliases = new Dictionary<string, string>();
 
-          _terminalAliases["L0"] = "signal";
-          _terminalAliases["L1"] = "time";
-          _terminalAliases["L4"] = "error in";
-          _terminalAliases["T0"] = "reset";
-          _terminalAliases["R0"] = "resampled signal";
-          _terminalAliases["R1"] = "timestamps";
-          _terminalAliases["R4"] = "error out";
-          _terminalAliases["B0"] = "FIR filter specifications";
-          _terminalAliases["B1"] = "anti-aliasing";
+          aliases["L0"] = "signal";
+          aliases["L1"] = "time";
+          aliases["L4"] = "error in";
+          aliases["T0"] = "reset";
+          aliases["R0"] = "resampled signal";
+          aliases["R1"] = "timestamps";
+          aliases["R4"] = "error out";
+          aliases["B0"] = "FIR filter specifications";
+          aliases["B1"] = "anti-aliasing";
+          System.Threading.Volatile.Write(ref _terminalAliases, aliases);
         }
         return _terminalAliases;
       }
