@@ -158,20 +158,21 @@ namespace NationalInstruments.Analysis.SourceModel
                 // each build a dictionary; the contents are the same either way.
                 if (_terminalAliases == null)
                 {
-                    _terminalAliases = new Dictionary<string, string>();
+                    var aliases = new Dictionary<string, string>();
                     // Every identifier created in Init must have an entry here, and keys must
                     // match exactly, or the terminal cannot be matched to its compiled
                     // counterpart.
-                    _terminalAliases["L0"] = "signal";
-                    _terminalAliases["L1"] = "resampling factor";
-                    _terminalAliases["L2"] = "start index";
-                    _terminalAliases["L4"] = "error in";
-                    _terminalAliases["T0"] = "reset";
-                    _terminalAliases["R0"] = "resampled signal";
-                    _terminalAliases["R1"] = "t0";
-                    _terminalAliases["R4"] = "error out";
-                    _terminalAliases["B0"] = "FIR filter specifications";
-                    _terminalAliases["B1"] = "anti-aliasing";
+                    aliases["L0"] = "signal";
+                    aliases["L1"] = "resampling factor";
+                    aliases["L2"] = "start index";
+                    aliases["L4"] = "error in";
+                    aliases["T0"] = "reset";
+                    aliases["R0"] = "resampled signal";
+                    aliases["R1"] = "t0";
+                    aliases["R4"] = "error out";
+                    aliases["B0"] = "FIR filter specifications";
+                    aliases["B1"] = "anti-aliasing";
+                    _terminalAliases = aliases;
                 }
 
                 return _terminalAliases;
