@@ -157,7 +157,8 @@ namespace NationalInstruments.Analysis.SourceModel
                 // each build a dictionary; the contents are the same either way.
                 if (_terminalAliases == null)
                 {
-                    _terminalAliases = new Dictionary<string, string>();
+                    // Filled as a local first and published to the field only once complete.
+                    var _terminalAliases = new Dictionary<string, string>();
                     // Every identifier created in Init must have an entry here, and keys must
                     // match exactly, or the terminal cannot be matched to its compiled
                     // counterpart.
@@ -171,6 +172,7 @@ namespace NationalInstruments.Analysis.SourceModel
                     _terminalAliases["R4"] = "error out";
                     _terminalAliases["B0"] = "FIR filter specifications";
                     _terminalAliases["B1"] = "anti-aliasing";
+                    ResampleRational2DDBLNode._terminalAliases = _terminalAliases;
                 }
 
                 return _terminalAliases;
