@@ -61,12 +61,12 @@ namespace NationalInstruments.Analysis.SourceModel
       base.Init(elementCreateInfo);
        
       // Takes a plain 1D double array rather than a waveform, unlike the constant-to-variable
-      // nodes; only this input is Optional.
+      // nodes; only this input is Required.
       var inputSignal = new NodeTerminal(
         Direction.Input,
         PFTypes.DoubleArray1D,
         "L0",
-        new SMPoint(0.0f, 5.0f)) { Usage = TerminalUsage.Optional };
+        new SMPoint(0.0f, 5.0f)) { Usage = TerminalUsage.Required };
       this.AddComponent(inputSignal); 
 
       var inputResamplingFactor = new NodeTerminal(
