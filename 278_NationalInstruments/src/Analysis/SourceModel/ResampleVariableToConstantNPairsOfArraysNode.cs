@@ -172,17 +172,18 @@ namespace NationalInstruments.Analysis.SourceModel
             // with the same entries.
             if (_terminalAliases == null)
             {
-              _terminalAliases = new System.Collections.Generic.Dictionary<string, string>();
-              _terminalAliases["L0"] = "XY-data";
-              _terminalAliases["L1"] = "resampled dt";
-              _terminalAliases["L2"] = "resampled t0";
-              _terminalAliases["L3"] = "interpolation mode";
-              _terminalAliases["R0"] = "resampled signal";
-              _terminalAliases["R1"] = "used t0";
-              _terminalAliases["L4"] = "error in";
-              _terminalAliases["T2"] = "resampled XY-data";
-              _terminalAliases["R4"] = "error out";
-              _terminalAliases["B2"] = "t0 adjusted warning?";
+              var aliases = new System.Collections.Generic.Dictionary<string, string>();
+              aliases["L0"] = "XY-data";
+              aliases["L1"] = "resampled dt";
+              aliases["L2"] = "resampled t0";
+              aliases["L3"] = "interpolation mode";
+              aliases["R0"] = "resampled signal";
+              aliases["R1"] = "used t0";
+              aliases["L4"] = "error in";
+              aliases["T2"] = "resampled XY-data";
+              aliases["R4"] = "error out";
+              aliases["B2"] = "t0 adjusted warning?";
+              _terminalAliases = aliases;
             }
             return _terminalAliases;
           }
