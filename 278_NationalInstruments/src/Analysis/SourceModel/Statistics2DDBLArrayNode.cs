@@ -152,19 +152,20 @@ namespace NationalInstruments.Analysis.SourceModel
                 // a table.
                 if (_terminalAliases == null)
                 {
-                    _terminalAliases = new global::System.Collections.Generic.Dictionary<string, string>();
+                    var aliases = new global::System.Collections.Generic.Dictionary<string, string>();
                     // Keys must match the identifiers used in Init; values are the display names
                     // of the terminals.
-                    _terminalAliases["L0"] = "signal";
-                    _terminalAliases["R0"] = "mean";
-                    _terminalAliases["R1"] = "standard deviation";
-                    _terminalAliases["R2"] = "variance";
-                    _terminalAliases["T1"] = "median";
-                    _terminalAliases["B1"] = "range";
-                    _terminalAliases["L4"] = "error in";
-                    _terminalAliases["T2"] = "mode";
-                    _terminalAliases["R4"] = "error out";
-                    _terminalAliases["B2"] = "IQR";
+                    aliases["L0"] = "signal";
+                    aliases["R0"] = "mean";
+                    aliases["R1"] = "standard deviation";
+                    aliases["R2"] = "variance";
+                    aliases["T1"] = "median";
+                    aliases["B1"] = "range";
+                    aliases["L4"] = "error in";
+                    aliases["T2"] = "mode";
+                    aliases["R4"] = "error out";
+                    aliases["B2"] = "IQR";
+                    global::System.Threading.Volatile.Write(ref _terminalAliases, aliases);
                 }
 
                 return _terminalAliases;
