@@ -244,20 +244,21 @@ namespace NationalInstruments.Analysis.SourceModel
             get{
                 if (_terminalAliases == null)
                 {
-                    _terminalAliases = new Dictionary<string, string>();
+                    var aliases = new Dictionary<string, string>();
 
-                    _terminalAliases["L0"] = AmplitudeTerminalName;
-                    _terminalAliases["L1"] = FrequencyTerminalName;
-                    _terminalAliases["L2"] = PhaseInTerminalName;
-                    _terminalAliases["L3"] = SquareWaveDutyCycleTerminalName;
-                    _terminalAliases["T0"] = ResetPhaseTerminalName;
-                    _terminalAliases["T1"] = OffsetTerminalName;
-                    _terminalAliases["R0"] = SignalTerminalName;
-                    _terminalAliases["R2"] = PhaseOutTerminalName;
-                    _terminalAliases["B0"] = SampleRateTerminalName;
-                    _terminalAliases["L4"] = ErrorInTerminalName;
-                    _terminalAliases["T2"] = SignalTypeTerminalName;
-                    _terminalAliases["R4"] = ErrorOutTerminalName;
+                    aliases["L0"] = AmplitudeTerminalName;
+                    aliases["L1"] = FrequencyTerminalName;
+                    aliases["L2"] = PhaseInTerminalName;
+                    aliases["L3"] = SquareWaveDutyCycleTerminalName;
+                    aliases["T0"] = ResetPhaseTerminalName;
+                    aliases["T1"] = OffsetTerminalName;
+                    aliases["R0"] = SignalTerminalName;
+                    aliases["R2"] = PhaseOutTerminalName;
+                    aliases["B0"] = SampleRateTerminalName;
+                    aliases["L4"] = ErrorInTerminalName;
+                    aliases["T2"] = SignalTypeTerminalName;
+                    aliases["R4"] = ErrorOutTerminalName;
+                    System.Threading.Volatile.Write(ref _terminalAliases, aliases);
                 }
                 return _terminalAliases;
             }
