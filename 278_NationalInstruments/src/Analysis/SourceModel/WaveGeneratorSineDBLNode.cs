@@ -95,8 +95,10 @@ namespace NationalInstruments.Analysis.SourceModel
 			get
 			{
 				// The alias table is built on first read and cached for the life of the process;
-				// the check is not locked, so two threads reading it together may each build a
-				// table, and either table holds the same entries.
+				// the check and the build run under a lock, so no reader sees a table that is
+				// still being filled.
+				lock (_terminalAliasesLock)
+				{
 				if (_terminalAliases == null)
 				{
 					_terminalAliases = new Dictionary<string, string>();
@@ -118,10 +120,13 @@ namespace NationalInstruments.Analysis.SourceModel
 					_terminalAliases["R4"] = ErrorOutTerminalName;
 				}
 				return _terminalAliases;
+				}
 			}
 		}
 		
 		private static IDictionary<string, string> _terminalAliases;
+		
+		private static readonly object _terminalAliasesLock = new object();
 		
 		/// <summary>
 		/// Initializes a new instance of the <see cref="WaveGeneratorSineDBLNode"/> class.
