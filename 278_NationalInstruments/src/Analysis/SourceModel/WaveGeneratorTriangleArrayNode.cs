@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using System.Xml.Linq;
 using NationalInstruments.Core;
 using NationalInstruments.SourceModel;
@@ -105,18 +106,19 @@ namespace NationalInstruments.Analysis.SourceModel
                 // first readers may each build their own equivalent copy.
                 if (_terminalAliases == null)
                 {
-                    _terminalAliases = new Dictionary<string, string>();
-                    _terminalAliases["L0"] = AmplitudeTerminalName;
-                    _terminalAliases["L1"] = FrequencyTerminalName;
-                    _terminalAliases["L2"] = PhaseInTerminalName;
-                    _terminalAliases["L4"] = ErrorInTerminalName;
-                    _terminalAliases["T0"] = ResetPhaseTerminalName;
-                    _terminalAliases["T1"] = OffsetTerminalName;
-                    _terminalAliases["R0"] = TriangleWaveTerminalName;
-                    _terminalAliases["R2"] = PhaseOutTerminalName;
-                    _terminalAliases["R4"] = ErrorOutTerminalName;
-                    _terminalAliases["B0"] = SampleRateTerminalName;
-                    _terminalAliases["B1"] = SamplesTerminalName;
+                    var terminalAliases = new Dictionary<string, string>();
+                    terminalAliases["L0"] = AmplitudeTerminalName;
+                    terminalAliases["L1"] = FrequencyTerminalName;
+                    terminalAliases["L2"] = PhaseInTerminalName;
+                    terminalAliases["L4"] = ErrorInTerminalName;
+                    terminalAliases["T0"] = ResetPhaseTerminalName;
+                    terminalAliases["T1"] = OffsetTerminalName;
+                    terminalAliases["R0"] = TriangleWaveTerminalName;
+                    terminalAliases["R2"] = PhaseOutTerminalName;
+                    terminalAliases["R4"] = ErrorOutTerminalName;
+                    terminalAliases["B0"] = SampleRateTerminalName;
+                    terminalAliases["B1"] = SamplesTerminalName;
+                    Interlocked.CompareExchange(ref _terminalAliases, terminalAliases, null);
                 }
 
                 // Every caller receives the same instance, so a change made by one caller is seen
