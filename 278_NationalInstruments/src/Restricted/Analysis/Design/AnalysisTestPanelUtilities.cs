@@ -250,7 +250,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
                 result.Add(new RangeSliderOption((string.Format(CultureInfo.InvariantCulture, "{0:N}", -maxValue) + " - " + string.Format(CultureInfo.InvariantCulture, "{0:N}", maxValue)),
                     -maxValue, maxValue,
                     GetPositiveDoubleRangeInterval(maxValue, digitNumber)));
-                while (maxValue <= sliderValue)
+                while (maxValue > 0 && maxValue <= sliderValue)
                 {
                     maxValue *= 10;
                     result.Add(new RangeSliderOption(
