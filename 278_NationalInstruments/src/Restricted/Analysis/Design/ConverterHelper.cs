@@ -110,9 +110,10 @@ namespace NationalInstruments.Restricted.Analysis.Design
         {
             try
             {
-                // Double division does not throw, so a zero input gives Infinity, never the 0 in
-                // the catch.
-                return (1 / System.Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture));
+                // Double division does not throw, so a zero input is mapped to 0 here rather than
+                // giving Infinity.
+                var tmp = System.Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture);
+                return tmp == 0 ? 0d : (1 / tmp);
             }
             catch (ArgumentOutOfRangeException)
             {
@@ -133,7 +134,8 @@ namespace NationalInstruments.Restricted.Analysis.Design
             try
             {
                 // Taking the reciprocal again restores the value, e.g. 0.001 to 1000.
-                return (1 / System.Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture));
+                var tmp = System.Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture);
+                return tmp == 0 ? 0d : (1 / tmp);
             }
             catch (ArgumentOutOfRangeException)
             {
