@@ -721,10 +721,12 @@ namespace NationalInstruments.Restricted.Analysis.Design
             }
             else
             {
-                // Without a time stamp the range values are used directly as sample indices and
-                // are not clamped.
-                minimum = Convert.ToInt32(FittingRangeMinimum);
-                maximum = Convert.ToInt32(FittingRangeMaximum);
+                // Without a time stamp the range is still in seconds from the first sample, so it
+                // is converted to sample indices and clamped the same way.
+                minimum = Convert.ToInt32(FittingRangeMinimum / InputSignal.PrecisionTiming.SampleInterval.TotalSeconds, CultureInfo.InvariantCulture);
+                maximum = Convert.ToInt32(FittingRangeMaximum / InputSignal.PrecisionTiming.SampleInterval.TotalSeconds, CultureInfo.InvariantCulture);
+                minimum = Math.Max(0, minimum);
+                maximum = Math.Min(InputSignal.SampleCount - 1, maximum);
             }
         }
 
