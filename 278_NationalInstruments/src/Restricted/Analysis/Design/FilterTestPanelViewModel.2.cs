@@ -211,7 +211,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
                     wrongInputFields += LowCutoffFrequencyTerminalName + delimiter;
                     initialValuesCorrect = false;
                 }
-                else if (highCutOffFreqIsIncorrect || lowCutOffFreq > highCutOffFreq)
+                else if (highCutOffFreqIsIncorrect || lowCutOffFreq >= highCutOffFreq)
                 {
                     PreviewProvider[HighCutoffFrequencyTerminalName] = InputSignal != null
                                                              ? (NyquistFrequency * 3 + lowCutOffFreq) / 4
@@ -739,6 +739,10 @@ namespace NationalInstruments.Restricted.Analysis.Design
                 }
 
                 stopbandFrequency = (lowerRange + upperRange) / 2;
+                if (stopbandFrequency <= lowerRange || stopbandFrequency >= upperRange)
+                {
+                    break;
+                }
             }
 
             // A 0 result means no frequency in the range reproduced the current order. Callers
