@@ -300,10 +300,10 @@ namespace NationalInstruments.Restricted.Analysis.Design
 
             set
             {
-                // Replaced only when the option count differs, so a new list of the same length is
-                // ignored; value must not be null.
+                // Replaced only when the new list is strictly longer, so a list of the same or
+                // shorter length is ignored; value must not be null.
                 if (_standardDeviationRangeSliderOptions == null ||
-                    _standardDeviationRangeSliderOptions.Count != value.Count)
+                    _standardDeviationRangeSliderOptions.Count < value.Count)
                 {
                     _standardDeviationRangeSliderOptions = value;
                     NotifyPropertyChanged(StandardDeviationRangeSliderOptionsPropertyName);
@@ -372,7 +372,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
 
             set
             {
-                // Unlike the standard deviation options, these are replaced only when the new list
+                // Like the standard deviation options, these are replaced only when the new list
                 // is strictly longer.
                 if (_amplitudeRangeSliderOptions == null ||
                     _amplitudeRangeSliderOptions.Count < value.Count)
