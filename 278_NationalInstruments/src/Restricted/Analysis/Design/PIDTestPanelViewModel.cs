@@ -1322,6 +1322,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
             switch (e.PropertyName)
             {
                 case "PreviewProvider":
+                    ClearCachedPIDGains();
                     if (PreviewProvider != null)
                     {
                         //Notify view to do the initial rendering
@@ -1379,6 +1380,12 @@ namespace NationalInstruments.Restricted.Analysis.Design
                     // because any terminal could have changed.
                     if (sender == this)
                     {
+                        // While dragging, the cache holds the slider's latest value, which may not
+                        // have been written to the preview yet.
+                        if (!_isPIDGainsThumbDragging)
+                        {
+                            ClearCachedPIDGains();
+                        }
                         NotifyPropertyChanged("SetpointAndProcessVariableSignals");
                         NotifyPropertyChanged("PIDOutputSignals");
                         NotifyPropertyChanged("SetpointStep");
@@ -1684,6 +1691,17 @@ namespace NationalInstruments.Restricted.Analysis.Design
             {
                 _isSliderTimerFired = true;
             }
+        }
+
+        /// <summary>
+        /// Marks the cached gains as not yet read, so the getters reload them from the preview.
+        /// </summary>
+        private void ClearCachedPIDGains()
+        {
+            _pidGains_Proportional = Double.NaN;
+            _pidGains_Integral = Double.NaN;
+            _pidGains_Derivative = Double.NaN;
+            _pidGains_Alpha = Double.NaN;
         }
 
         /// <summary>
