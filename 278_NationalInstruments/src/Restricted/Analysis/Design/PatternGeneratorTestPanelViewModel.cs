@@ -583,7 +583,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
             return new Collection<RangeSliderOption>(
                 new List<RangeSliderOption>
                 {
-                    new RangeSliderOption(string.Format(CultureInfo.InvariantCulture, "{0:N}", _minIncrement) + " - " + string.Format(CultureInfo.InvariantCulture, "{0:N}", _maxIncrement), _minIncrement, _maxIncrement, rate)
+                    new RangeSliderOption(string.Format(CultureInfo.InvariantCulture, "{0:G}", _minIncrement) + " - " + string.Format(CultureInfo.InvariantCulture, "{0:G}", _maxIncrement), _minIncrement, _maxIncrement, rate)
                 });
         }
 
