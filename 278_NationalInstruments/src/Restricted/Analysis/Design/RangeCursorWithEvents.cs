@@ -79,7 +79,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
         /// <summary>
         /// Identifies the <see cref="RelativeHorizontalBoundary"/> dependency property.
         /// </summary>
-        public static readonly DependencyProperty RelativeHorizontalBoundaryProperty = DependencyProperty.Register("RelativeHorizontalBoundry", typeof(Range<double>), typeof(CursorWithRectangle), new PropertyMetadata(new Range<double>()));
+        public static readonly DependencyProperty RelativeHorizontalBoundaryProperty = DependencyProperty.Register(nameof(RelativeHorizontalBoundary), typeof(Range<double>), typeof(RangeCursorWithEvents), new PropertyMetadata(new Range<double>()));
 
 
         /// <summary>
