@@ -786,7 +786,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
             if (viName == LinearScaleSingleChannelFunctionIdentifier || viName == LinearScale1DDBLFunctionIdentifier)
             {
                 //Get internal data
-                double scale = inputs.ContainsKey(ScaleTerminalName) ? (double)inputs[ScaleTerminalName] : 0;
+                double scale = inputs.ContainsKey(ScaleTerminalName) ? (double)inputs[ScaleTerminalName] : 1.0;
                 double offset = inputs.ContainsKey(OffsetTerminalName) ? (double)inputs[OffsetTerminalName] : 0;
 
                 SafeNativeMethods.ScalingAndMappingLinear.Invoke(yData, yData.Count(), scale, offset, result, result.Length);
