@@ -67,6 +67,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
             {
                 if (this.ViewModel != null)
                 {
+                    this.ViewModel.FrequencyGraphAutoScalingPropertyChanged -= this.FrequencyGraphAutoScalingEnabled;
                     this.ViewModel.FrequencyGraphAutoScalingPropertyChanged += this.FrequencyGraphAutoScalingEnabled;
                 }
             };
@@ -78,9 +79,10 @@ namespace NationalInstruments.Restricted.Analysis.Design
                 }
             };
             // Loaded will not fire for a panel that is already loaded, so the handler is attached
-            // here directly; together with the earlier attach it may be registered twice.
+            // here directly; any earlier attach is removed first so it is registered only once.
             if (this.IsLoaded)
             {
+                this.ViewModel.FrequencyGraphAutoScalingPropertyChanged -= this.FrequencyGraphAutoScalingEnabled;
                 this.ViewModel.FrequencyGraphAutoScalingPropertyChanged += this.FrequencyGraphAutoScalingEnabled;
             }
             AnalysisTestPanelUtilities.PopulateDropDownButton(this.ViewModel.FrequencyGraphDropDownCommands, this._freqGraphDropDownButton);
