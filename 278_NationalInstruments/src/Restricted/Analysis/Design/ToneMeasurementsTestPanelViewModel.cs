@@ -788,7 +788,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
                         // Maps the selected tone to its spectrum bin by rounding frequency over
                         // bin width; at dx 1 Hz a tone at 49.6 Hz lands in bin 50. Every other bin
                         // stays zero so only that tone is drawn.
-                        int bin = (int)Math.Round(p.Frequency / dx);
+                        int bin = Math.Min((int)Math.Round(p.Frequency / dx), amplitude.Length - 1);
                         amplitude[bin] = p.Amplitude;
                         HighlightSignal = InitializeSpectrumCluster((double)ExtractedSignalSpectrum[0], dx, amplitude);
                     }
@@ -953,7 +953,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
 
                 // Same bin mapping as the selection handler: rounding Frequency / dx picks the
                 // single bin that carries the first tone's amplitude in the highlight cluster.
-                int bin = (int)Math.Round(point.Frequency / dx);
+                int bin = Math.Min((int)Math.Round(point.Frequency / dx), outputAmplitude.Length - 1);
                 outputAmplitude[bin] = point.Amplitude;
                 HighlightSignal = InitializeSpectrumCluster((double)ExtractedSignalSpectrum[0], dx, outputAmplitude);
             }
@@ -1002,8 +1002,9 @@ namespace NationalInstruments.Restricted.Analysis.Design
                         // Several tones can round into one bin; keeping the larger amplitude means
                         // the spectrum shows the strongest tone in that bin rather than whichever
                         // came last.
-                        amplitudeArray[(int)Math.Round((double)frequency[i] / deltaF)] =
-                            Math.Max((double)amplitude[i], amplitudeArray[(int)Math.Round((double)frequency[i] / deltaF)]);
+                        int bin = Math.Min((int)Math.Round((double)frequency[i] / deltaF), amplitudeArray.Length - 1);
+                        amplitudeArray[bin] =
+                            Math.Max((double)amplitude[i], amplitudeArray[bin]);
                     }
                 }
             }
