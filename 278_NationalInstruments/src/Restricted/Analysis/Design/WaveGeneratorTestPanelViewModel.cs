@@ -977,7 +977,7 @@ namespace NationalInstruments.Restricted.Analysis.Design
             var frequency = Convert.ToDouble(PreviewProvider[FrequencyTerminalName], CultureInfo.InvariantCulture);
             var isFrequencySpecialValue = frequency.IsSpecialValue() || frequency < 0;
 
-            if (sampleRate.IsSpecialValue() || sampleRate < 0 || sampleRate > MaxValidSampleRate ||
+            if (sampleRate.IsSpecialValue() || sampleRate <= 0 || sampleRate > MaxValidSampleRate ||
                 sampleRate < 1.0/PrecisionTimeSpan.MaxValue.TotalSeconds && sampleRate > 0)
             {
                 // A new sample rate is at least 1000 and 2.1 times the frequency, so a valid
