@@ -1,4 +1,5 @@
 using NationalInstruments.Composition;
+using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel.Mutation;
 using NationalInstruments.SourceModel.Persistence;
 using System;
@@ -31,7 +32,7 @@ namespace NationalInstruments.Builders.SystemModel
         {
             // Throws if the file has no parsable namespace entry for this namespace, or if that
             // entry lacks a version.
-            return Version.Parse(rootElement.Descendants(XName.Get("ParsableNamespace", "http://www.ni.com/PlatformFramework"))
+            return VersionExtensions.Parse(rootElement.Descendants(XName.Get("ParsableNamespace", "http://www.ni.com/PlatformFramework"))
                                                  .First(x => x.Attribute("Name").Value == MutationNamespace)
                                                  .Attribute("Version").Value) > LastPersistenceVersionWithSingleColonDelimiters;
         }
