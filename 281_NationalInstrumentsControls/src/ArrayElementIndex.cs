@@ -275,8 +275,8 @@ namespace NationalInstruments.Controls
                 return false;
             }
 
-            // Iterate through each index and verify it is less than the array's length on its dimension.
-            return Enumerable.Range(0, array.Rank).All(i => this.IndexData[i] < array.GetLength(i));
+            // Iterate through each index and verify it is non-negative and less than the array's length on its dimension.
+            return Enumerable.Range(0, array.Rank).All(i => this.IndexData[i] >= 0 && this.IndexData[i] < array.GetLength(i));
         }
 
         internal IEnumerable<ArrayElementIndex> EnumerateIndexBlockInternal(ArrayElementIndex end)
