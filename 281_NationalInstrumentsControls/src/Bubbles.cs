@@ -418,7 +418,7 @@ namespace NationalInstruments.Controls
             }
             if (BubbleCanvas != null)
             {
-                if (!DisplayBubbles)
+                if (!DisplayBubbles || _bubbleCount == 0)
                 {
                     BubbleCanvas.Opacity = StoppedOpacity;
                 }
@@ -451,6 +451,7 @@ namespace NationalInstruments.Controls
                 if (_bubbleCount == 0)
                 {
                     BubbleCanvas.Opacity = StoppedOpacity;
+                    StopBubbles();
                 }
                 else
                 {
