@@ -207,7 +207,7 @@ namespace NationalInstruments.Controls
         {
             var drawableTextBlock = sender as DrawableTextBlock;
             var scaleHost = GetScaleHost(drawableTextBlock);
-            if (!GetIsLabelEditable(scaleHost))
+            if (!GetIsLabelEditable(scaleHost) || AdornerLayer.GetAdornerLayer(drawableTextBlock) == null)
             {
                 return;
             }
