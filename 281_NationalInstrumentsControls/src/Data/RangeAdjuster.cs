@@ -241,6 +241,7 @@ namespace NationalInstruments.Controls.Data
                             TOffset halfWidth = operations.Difference(offset, operations.Zero);
                             max = operations.Add(buffer[indices[0]], halfWidth);
                             min = operations.Subtract(buffer[indices[0]], halfWidth);
+                            initial = false;
                         }
                         else
                         {
