@@ -210,7 +210,7 @@ namespace NationalInstruments.Controls
             base.Background = new SolidColorBrush(Colors.Transparent);
             // OneWay, so the grouper only reads this binding. Each value it delivers runs
             // OnBindableChildrenChanged.
-            Binding binding = new Binding("Children") { Mode = BindingMode.OneWay };
+            Binding binding = new Binding("Children") { Source = this, Mode = BindingMode.OneWay };
             SetBinding(BindableChildrenProperty, binding);
         }
         #endregion
