@@ -117,10 +117,11 @@ namespace NationalInstruments.Controls.Internal
 
 			private void ExecuteDeferredUpdates()
 			{
-				// Updates are applied in the order added; an update added while this runs joins
-				// the list but is cleared without being applied or dispatched.
-				_updates.ForEach(_execute);
+				// Updates are applied in the order added; an update added while this runs starts
+				// a new batch and is dispatched again.
+				var updates = new List<T>(_updates);
 				_updates.Clear();
+				updates.ForEach(_execute);
 			}
 
 			private void OnInvokeAborted(object sender, EventArgs e)
