@@ -68,9 +68,9 @@ namespace NationalInstruments.Controls.Internal
 			{
 				result = DoFormat(logCategory, value, args);
 			}
-			catch (ArgumentOutOfRangeException ex)
+			catch (Exception ex) when (ex is ArgumentOutOfRangeException || ex is FormatException)
 			{
-				// An out-of-range format yields a dash, and the details go into the tooltip rather
+				// An out-of-range or invalid format yields a dash, and the details go into the tooltip rather
 				// than throwing.
 				result = "—";
 				args.Data[ValuePresenterArgs.ToolTip] = string.Format(CultureInfo.InvariantCulture,
