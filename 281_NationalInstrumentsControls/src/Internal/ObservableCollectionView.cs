@@ -67,6 +67,12 @@ namespace NationalInstruments.Controls.Internal
             int sourceIndex = _source
                 .Select(item => (item as CollectionContainer).GetValueOrDefault(c => c.Collection))
                 .IndexOf<object>(sender);
+            if (sourceIndex < 0)
+            {
+                // The container is no longer in the source, so its collection is not tracked.
+                ((INotifyCollectionChanged)sender).CollectionChanged -= UpdateItems_On_ChildCollectionChanged;
+                return;
+            }
             int baseIndex = CalculateItemsIndex(sourceIndex);
 
             // A child Reset cannot go through UpdateItems, because that would clear the whole view
@@ -131,21 +137,23 @@ namespace NationalInstruments.Controls.Internal
             }
             else if (e.Action == NotifyCollectionChangedAction.Replace)
             {
-                // Old containers are unsubscribed. The new items then overwrite view slots from
-                // itemsIndex onward instead of inserting.
+                // Old containers are unsubscribed and their view items removed. The new items are
+                // then inserted from itemsIndex onward.
                 int itemsIndex = calculateIndex(e.NewStartingIndex);
-                DisconnectItems(itemsIndex, e.OldItems);
-                AddItems(itemsIndex, e.NewItems, insert: false);
+                RemoveItems(itemsIndex, e.OldItems);
+                AddItems(itemsIndex, e.NewItems, insert: true);
             }
             else
             {
                 // Handles Add, Remove and Move. A Move removes first and then re-inserts.
                 if (e.OldItems != null)
                 {
-                    // The event fires after the source has changed. Entries before
-                    // OldStartingIndex are unaffected, so the prefix count still gives the removed
-                    // items' position.
-                    RemoveItems(calculateIndex(e.OldStartingIndex), e.OldItems);
+                    // The event fires after the source has changed. For a backward Move the moved
+                    // items now precede OldStartingIndex, so their count is taken off the prefix.
+                    int removeIndex = e.Action == NotifyCollectionChangedAction.Move && e.OldStartingIndex > e.NewStartingIndex
+                        ? calculateIndex(e.OldStartingIndex + e.OldItems.Count) - CalculateItemsCount(e.OldItems)
+                        : calculateIndex(e.OldStartingIndex);
+                    RemoveItems(removeIndex, e.OldItems);
                 }
                 if (e.NewItems != null)
                 {
