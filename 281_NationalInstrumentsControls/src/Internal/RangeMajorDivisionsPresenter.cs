@@ -539,7 +539,7 @@ namespace NationalInstruments.Controls.Internal
 					&& _clone != null
 					&& previous._clone != null
 					&& _clone.CanUpdate(previous._clone)
-					&& previous._clone.CanUpdate(previous._clone)
+					&& previous._clone.CanUpdate(_clone)
 					&& Equals(_sourceDataStart, previous._sourceDataStart)
 					&& IsEstimateCompatible(previous);
 			}
