@@ -136,14 +136,14 @@ namespace NationalInstruments.Controls.Internal
         }
 
         /// <summary>
-        /// Fires before the dependent collection has taken its new items, so the subdivisions
-        /// computed by Invalidate come from the collection as it was before the change.
+        /// Fires before the dependent collection has taken its new items, so Invalidate runs as a
+        /// change-complete callback, once the collection holds them.
         /// </summary>
         private void DependentDivisionsCollectionChanging(object sender, NotifyCollectionChangingEventArgs e)
         {
             if (e.NewItems.Count > 0)
             {
-                Invalidate();
+                e.AddChangeCompleteCallback(Invalidate);
             }
         }
 
@@ -264,13 +264,14 @@ namespace NationalInstruments.Controls.Internal
             }
             ((IRangeDataMapper<TData>)e.OldValue).SafeSubpropertyChanged(owner.ScaleSubpropertyChanged_SL, subscribe: false);
             ((IRangeDataMapper<TData>)e.NewValue).SafeSubpropertyChanged(owner.ScaleSubpropertyChanged_SL, subscribe: true);
-            // A scale change does not regenerate here; regeneration for mapper changes comes
-            // through DataMapperChangedListener.
+            // A scale change regenerates the divisions for the new mapper.
+            owner.Invalidate();
             owner.OnSubpropertyChanged();
         }
 
         private void ScaleSubpropertyChanged_SL(object sender, EventArgs e)
         {
+            Invalidate();
             OnSubpropertyChanged();
         }
 
@@ -395,9 +396,8 @@ namespace NationalInstruments.Controls.Internal
 
         protected virtual void HideNonVisibleVisuals()
         {
-            // With no visual divisions the pooled visuals are left as they are, so stale ticks can
-            // stay visible when the division list becomes empty.
-            if (VisualSubdivisions == null || VisualSubdivisions.IsEmpty())
+            // With no visual divisions every pooled visual is collapsed below.
+            if (VisualSubdivisions == null)
             {
                 return;
             }
