@@ -355,14 +355,9 @@ namespace NationalInstruments.Controls.Internal
             // current mapping.
             RelativePanel.SetRelativeHorizontalPosition(visual, pos);
 
-            // Only for integer data is the mapped position also checked against the visible
-            // relative range; other types always report visible.
-            if (typeof(TData) == typeof(int))
-            {
-                return MathUtility.VisibleRelativeRange.Contains(pos);
-            }
-
-            return true;
+            // The mapped position is also checked against the visible relative range for every
+            // data type.
+            return MathUtility.VisibleRelativeRange.Contains(pos);
         }
 
         /// <summary>Upadates the specified visual by calling <see cref="UpdateVisual"/> and returns true if it did not
