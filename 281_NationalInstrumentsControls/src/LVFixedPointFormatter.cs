@@ -192,7 +192,11 @@ namespace NationalInstruments.Controls
         // When TData is not complex, the text is parsed a second time as a complex number so that
         // complex coercion still has a complex input.
         ComplexNumber parsedComplexNumber = ComplexNumbers.Coerce(
-          parsedObject as ComplexNumber ?? (ComplexNumber)ParseCore<ComplexNumber>(value, args),
+          parsedObject as ComplexNumber ?? (hasSiSuffix
+            ? DataTypeDescriptors.GetDescriptorInstance<ComplexNumber>()
+              .AssertType<IOpScalarMultiplication<ComplexNumber>>()
+              .Multiply((ComplexNumber)ParseCore<ComplexNumber>(value, args), scale)
+            : (ComplexNumber)ParseCore<ComplexNumber>(value, args)),
           LeftBits,
           RightBits,
           IsSigned,
