@@ -139,7 +139,7 @@ namespace NationalInstruments.Controls
 
             if (relativeTimeResult.IndexOf(
                 NumberFormatInfo.CurrentInfo.NumberDecimalSeparator,
-                timeStart,
+                Math.Max(timeStart, 0),
                 StringComparison.Ordinal) > 0)
             {
                 // Trailing zeros are dropped only when there is a fraction after the time part.
@@ -165,7 +165,7 @@ namespace NationalInstruments.Controls
             if (result.OrdinalStartsWith("0."))
             {
                 // For example, a result of "0.5" becomes ".5".
-                result = result.Substring(2);
+                result = result.Substring(1);
             }
 
             // other little hack to add ve- to a negative timedelta string
