@@ -278,7 +278,7 @@ namespace NationalInstruments.Controls.Primitives
 
         /// <summary>
         /// Angles are in degrees, counterclockwise from the positive x axis, as the minus on the
-        /// sine shows. A positive sweep is drawn clockwise on screen.
+        /// sine shows. A positive sweep is drawn counterclockwise on screen.
         /// </summary>
         private static Geometry CreateArc(Rect rect, double startDegrees, double sweepDegrees)
         {
@@ -309,7 +309,7 @@ namespace NationalInstruments.Controls.Primitives
                 // Over 180 degrees, the large-arc flag is needed to pick the longer of the two
                 // possible arcs between the points.
                 bool largeArc = Math.Abs(sweepDegrees) > 180;
-                SweepDirection direction = sweepDegrees > 0 ? SweepDirection.Clockwise : SweepDirection.Counterclockwise;
+                SweepDirection direction = sweepDegrees > 0 ? SweepDirection.Counterclockwise : SweepDirection.Clockwise;
                 // An open, unfilled figure, so only the stroke is rendered.
                 context.BeginFigure(startPoint, false, false);
                 context.ArcTo(endPoint, radius, 0, largeArc, direction, true, false);
