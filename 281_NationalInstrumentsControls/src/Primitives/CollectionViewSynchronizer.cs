@@ -150,7 +150,7 @@ namespace NationalInstruments.Controls.Primitives
                     // An old item that is also among the new items stays in the target; only the
                     // converted item is compared.
                     object convertedOldItem = itemConverter(oldItem);
-                    // A Move or Replace that carries the same item in both old and new lists
+                    // A Replace that carries the same item in both old and new lists
                     // cancels out here. The old entry is kept in the target, and the matching new
                     // entry is not inserted again. Duplicates cancel one for one.
                     int newItemsIndexOfOldItem = newItemsList.IndexOf(convertedOldItem);
@@ -216,6 +216,13 @@ namespace NationalInstruments.Controls.Primitives
                 // item in the view is used instead, which assumes the new items are contiguous
                 // there.
                 newItemsIndex = _sourceCollectionView.IndexOf(newItems[0]);
+            }
+
+            // A Move removes the items first, so they are inserted again at their new position.
+            if (e.Action == NotifyCollectionChangedAction.Move)
+            {
+                SynchronizeTargetOnItemChange(ItemConverter, _targetEqualityComparer, oldItems, null, -1, targetList);
+                oldItems = null;
             }
 
             SynchronizeTargetOnItemChange(ItemConverter, _targetEqualityComparer, oldItems, newItems, newItemsIndex, targetList);
