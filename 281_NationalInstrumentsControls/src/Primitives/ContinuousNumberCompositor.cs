@@ -196,8 +196,8 @@ namespace NationalInstruments.Controls.Primitives
             var status = ConversionResult.Success;
             if (!significand.IsZero)
             {
-                // The loop shifts left toward the normalized minimum (the significand mask,
-                // 2^52-1), but stops at the minimum exponent so subnormal values stay subnormal.
+                // The loop shifts left toward the normalized minimum (the implied bit,
+                // 2^52), but stops at the minimum exponent so subnormal values stay subnormal.
                 while (significand < significandNormalizedMinimum && (exponent != exponentInclusiveMinimum || exponent > exponentInclusiveMaximum))
                 {
                     // shift the significand bits to the left end to make the significand within the normal range
@@ -228,8 +228,13 @@ namespace NationalInstruments.Controls.Primitives
                 else if (hasRoundUpChance)
                 {
                     // Rounds half up using only the last bit shifted out; a carry to the exclusive
-                    // maximum is caught by the range check below.
+                    // maximum is renormalized, and the range check below catches exponent overflow.
                     significand++;
+                    if (significand >= significandExclusiveMaximum)
+                    {
+                        significand >>= 1;
+                        exponent++;
+                    }
                 }
             }
 
@@ -257,7 +262,7 @@ namespace NationalInstruments.Controls.Primitives
 
         private static ConversionResult ComposeDoubleValue(bool isNegative, BigInteger significand, int exponent, out double value)
         {
-            var status = NormalizeFloatingPointComponents(ref significand, ref exponent, DoubleSignificandMask, DoubleSignificandExclusiveMaximum, DoubleExponentInclusiveMinimum, DoubleExponentInclusiveMaximum);
+            var status = NormalizeFloatingPointComponents(ref significand, ref exponent, DoubleSignificandMask + 1, DoubleSignificandExclusiveMaximum, DoubleExponentInclusiveMinimum, DoubleExponentInclusiveMaximum);
 
             long mantissa = exponent + DoubleExponentBias + DoubleSignificandBitCount;
             var fraction = (long)(significand % long.MaxValue);
@@ -299,7 +304,7 @@ namespace NationalInstruments.Controls.Primitives
 
         private static ConversionResult ComposeFloatValue(bool isNegative, BigInteger significand, int exponent, out float value)
         {
-            var status = NormalizeFloatingPointComponents(ref significand, ref exponent, FloatSignificandMask, FloatSignificandExclusiveMaximum, FloatExponentInclusiveMinimum, FloatExponentInclusiveMaximum);
+            var status = NormalizeFloatingPointComponents(ref significand, ref exponent, FloatSignificandMask + 1, FloatSignificandExclusiveMaximum, FloatExponentInclusiveMinimum, FloatExponentInclusiveMaximum);
 
             var mantissa = exponent + FloatExponentBias + FloatSignificandBitCount;
             var fraction = (int)(significand % int.MaxValue);
