@@ -265,7 +265,8 @@ namespace NationalInstruments.Controls.Primitives
                 OnPropertyChanged("CanPlay");
                 OnPropertyChanged("CanPause");
             }
-            else if (oldState == MediaPresenterState.Paused)
+
+            if (oldState == MediaPresenterState.Paused)
             {
                 OnPropertyChanged("IsPaused");
             }
