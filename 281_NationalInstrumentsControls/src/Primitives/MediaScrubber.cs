@@ -159,8 +159,9 @@ namespace NationalInstruments.Controls.Primitives
             }
             else
             {
-                // Without a viewer the position falls back to zero. This sets a local value and
-                // does not remove a binding set by an earlier viewer.
+                // Without a viewer the position falls back to zero. The binding to an earlier
+                // viewer is removed first, so the local value does not reach that viewer.
+                BindingOperations.ClearBinding(this, PositionProperty);
                 Position = TimeSpan.Zero;
             }
         }
