@@ -116,6 +116,10 @@ namespace NationalInstruments.Controls.Primitives
                 if (CanSetBinding(bindingExpressionOrBrush, checkBindingExpression))
                 {
                     DualBrush brushes = GetBrushes(_control);
+                    if (brushes == null)
+                    {
+                        return;
+                    }
 
                     MatchedValueConverter converter = new MatchedValueConverter();
                     // A read-only control takes the Indicator brush and an editable one takes the
