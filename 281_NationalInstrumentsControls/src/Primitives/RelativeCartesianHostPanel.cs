@@ -467,11 +467,15 @@ namespace NationalInstruments.Controls.Primitives
                         {
                             // Resizing is too large or is making the interior bounds or edge smaller.
                             // Use the newly desired edge sizes.
+                            for (var i = 0; edgeSizeDeltas != null && i < index; i++)
+                            {
+                                edgeSizes[i] -= edgeSizeDeltas[i];
+                            }
+
                             edgeSizeDeltas = null;
                             // One edge that grows, or shrinks beyond the tolerance, cancels
                             // holding on all edges. Sizes already raised earlier in the loop are
-                            // left at their previous values, but with no deltas they are never
-                            // released.
+                            // returned to their newly desired values.
                             break;
                         }
                     }
