@@ -214,7 +214,7 @@ namespace NationalInstruments.Controls.Primitives
                 {
                     var adjustedVerticalAlignmentFactor = 1 - verticalAlignmentFactor;
                     offset = (size.Height - offset) * adjustedVerticalAlignmentFactor;
-                    verticalAlignmentFactor += adjustedVerticalAlignmentFactor;
+                    verticalAlignmentFactor = adjustedVerticalAlignmentFactor;
                 }
 
                 var horizontalPosition = alignedPosition.Item1;
