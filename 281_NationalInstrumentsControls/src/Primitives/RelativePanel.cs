@@ -706,7 +706,7 @@ namespace NationalInstruments.Controls.Primitives
                 DoLayout(panelSize);
                 abortOperation = _pendingLayout.CurrentOperation;
             }
-            while (abortOperation.CanAbort);
+            while (abortOperation.CanAbort && (LayoutOnArrange || IsVisible || RenderingToHiddenBitmap()));
         }
 
         void IDrawable.Render(DrawingContext drawingContext)
@@ -1028,7 +1028,7 @@ namespace NationalInstruments.Controls.Primitives
                     return new Point(0.0, -margin.Bottom - margin.Top);
                 case -90:
                     return new Point(-margin.Bottom - margin.Left,
-                        margin.Right - margin.Top - margin.Left - margin.Right);
+                        margin.Right - margin.Top);
                 case 180:
                     return new Point(margin.Right - margin.Left, margin.Bottom - margin.Top);
                 case 270:
