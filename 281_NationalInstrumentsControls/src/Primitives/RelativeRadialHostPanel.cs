@@ -48,7 +48,7 @@ namespace NationalInstruments.Controls.Primitives
                 "EdgeSizeOverride",
                 typeof(double),
                 typeof(RelativeRadialHostPanel),
-                new PropertyMetadata(double.NaN));
+                new PropertyMetadata(double.NaN, OnPanelLayoutChanged));
 
         /// <summary>
         /// Gets the RelativeRadialHostPanel.Edge attached property value from the specified object.
