@@ -42,7 +42,7 @@ public readonly struct CellLength : IEquatable<CellLength>
   private Range<double>? RawRange => _rawRange;
 
   /// <summary>
-  /// Only ChangeLength creates values here, and it always stores an explicit range.
+  /// Only ChangeLength creates values here, and it keeps the stored range as it was, possibly null.
   /// </summary>
   private CellLength(double value, Range<double>? rawRange)
   {
@@ -149,10 +149,9 @@ public readonly struct CellLength : IEquatable<CellLength>
   {
     // Under DefaultRange, ChangeLength(-5) gives 0 and ChangeLength(12.5) keeps 12.5.
     Range<double> actualRange = ActualRange;
-    // The range is stored explicitly even when it came from DefaultRange. Because equality
-    // compares the stored range, default(CellLength) and default(CellLength).ChangeLength(0) hold
-    // the same value yet are not equal.
-    return new CellLength(actualRange.Clip(newValue), actualRange);
+    // The stored range is kept as it was, so a null range stays null. Thus default(CellLength)
+    // and default(CellLength).ChangeLength(0) hold the same value and are equal.
+    return new CellLength(actualRange.Clip(newValue), RawRange);
   }
 
   /// <summary>
