@@ -45,6 +45,7 @@ public class CellLengthBehaviorManager : ICellLengthBehaviorManager
   public void SetCellBehaviorExceptions(IDictionary<int, CellLengthBehavior> exceptions)
   {
     _behaviorExceptions.Clear();
+    HasStarSizedCells = DefaultCellBehavior.IsStar;
 
     foreach ((int cellIndex, CellLengthBehavior exception) in exceptions)
     {
@@ -55,8 +56,8 @@ public class CellLengthBehaviorManager : ICellLengthBehaviorManager
   /// <inheritdoc />
   public void SetCellBehavior(int cellIndex, CellLengthBehavior exception)
   {
-    // This only ever sets the flag. ClearCellBehavior and the DefaultCellBehavior setter are where
-    // it is recomputed.
+    // This only ever sets the flag. ClearCellBehavior, SetCellBehaviorExceptions and the
+    // DefaultCellBehavior setter are where it is recomputed.
     HasStarSizedCells |= exception.IsStar;
     _behaviorExceptions[cellIndex] = exception;
   }
