@@ -136,8 +136,9 @@ namespace NationalInstruments.Controls.Primitives.Tables.Internal
             {
                 bitmap.Render(visual);
 
-                var pixelWidth = (int)Math.Ceiling(Math.Min(bitmap.Width, bounds.Width));
-                var pixelHeight = (int)Math.Ceiling(Math.Min(bitmap.Height, bounds.Height));
+                var boundsPixelSize = dpi.ToPixels(bounds.Size);
+                var pixelWidth = Math.Min(bitmap.PixelWidth, boundsPixelSize.Width);
+                var pixelHeight = Math.Min(bitmap.PixelHeight, boundsPixelSize.Height);
 
                 return new CroppedBitmap(bitmap, new Int32Rect(0, 0, pixelWidth, pixelHeight));
             }
@@ -209,6 +210,11 @@ namespace NationalInstruments.Controls.Primitives.Tables.Internal
             if (sizeLogical != oldBitmapSize || dpi != oldDPI)
             {
                 SharedBitmap = dpi.CreateRenderTargetBitmapForLogicalSize(sizeLogical);
+            }
+            else
+            {
+                // A kept bitmap still holds the previous caller's pixels.
+                SharedBitmap?.Clear();
             }
         }
 
