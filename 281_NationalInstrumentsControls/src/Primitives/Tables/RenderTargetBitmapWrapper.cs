@@ -325,7 +325,9 @@ namespace NationalInstruments.Controls.Primitives.Tables
                 // Pushes the whole pixel buffer into the layer and draws it stretched over the
                 // full DIP size. The flag is then reset so the layer is drawn only once per batch.
                 _imageBufferLayer.WritePixels(new Int32Rect(0, 0, _imageBufferLayer.PixelWidth, _imageBufferLayer.PixelHeight), _imageLayerPixelBuffer, _imageBufferLayer.PixelWidth * 4, 0);
-                DrawingContext.DrawImage(_imageBufferLayer, new Rect(0, 0, Width, Height));
+                // A copy is drawn so later writes to the layer do not change this batch.
+                DrawingContext.DrawImage(_imageBufferLayer.Clone(), new Rect(0, 0, Width, Height));
+                Array.Clear(_imageLayerPixelBuffer, 0, _imageLayerPixelBuffer.Length);
                 _drawImageMethodCalled = false;
             }
         }
