@@ -57,9 +57,15 @@ public struct TabularCellRegion : IEquatable<TabularCellRegion>
             // reverse for a whole row. Any negative value counts as the marker, not just -1. Only
             // the part inside the window is expanded.
             if (cell.RowIndex < 0 && cell.ColumnIndex >= 0)
-                cellsInWindow.AddRange(CellsFromColumn(cell.ColumnIndex, window));
+            {
+                if (cell.ColumnIndex >= window.X && cell.ColumnIndex <= window.X + window.Width)
+                    cellsInWindow.AddRange(CellsFromColumn(cell.ColumnIndex, window));
+            }
             else if (cell.RowIndex >= 0 && cell.ColumnIndex < 0)
-                cellsInWindow.AddRange(CellsFromRow(cell.RowIndex, window));
+            {
+                if (cell.RowIndex >= window.Y && cell.RowIndex <= window.Y + window.Height)
+                    cellsInWindow.AddRange(CellsFromRow(cell.RowIndex, window));
+            }
             else if (cell.RowIndex < 0 && cell.ColumnIndex < 0)
             {
                 cellsInWindow.AddRange(AllCells(window));
