@@ -1316,11 +1316,11 @@ namespace NationalInstruments.Controls.Primitives.Tables
 
         private static double GetScrollBarViewportSize(double viewportSize, double totalSize)
         {
-            // An empty or negative document has nothing to scroll. Returning 0 here also avoids
-            // dividing by zero.
+            // An empty or negative document has nothing to scroll. Returning Double.MaxValue here
+            // marks everything as fitting and also avoids dividing by zero.
             if (totalSize <= 0)
             {
-                return 0;
+                return Double.MaxValue;
             }
 
             double viewportDivDocument = (viewportSize/totalSize).Clamp(0, 1);
@@ -1600,6 +1600,8 @@ namespace NationalInstruments.Controls.Primitives.Tables
             {
                 newValue.InvalidateViewportRender += HandlePossibleViewportChange;
             }
+            InvalidateMeasure();
+            InvalidateViewportRender();
         }
 
         private void HandlePossibleViewportChange(object source, EventArgs e)
@@ -1984,16 +1986,16 @@ namespace NationalInstruments.Controls.Primitives.Tables
         /// </summary>
         private void InitializeInstance()
         {
-            // The row height default is seeded from RowHeaderWidth and the column width from
-            // ColumnHeaderHeight, using the property defaults available in the constructor.
-            RowHeightManager = new CellLengthManager(new CellLength(RowHeaderWidth));
+            // The row height default is seeded from ColumnHeaderHeight and the column width from
+            // RowHeaderWidth, using the property defaults available in the constructor.
+            RowHeightManager = new CellLengthManager(new CellLength(ColumnHeaderHeight));
             RowHeightManager.CellLengthChanged += delegate
             {
                 InvalidateViewportRender();
             };
             ViewportRowHeightBehaviorManager = new CellLengthBehaviorManager();
 
-            ColumnWidthManager = new CellLengthManager(new CellLength(ColumnHeaderHeight));
+            ColumnWidthManager = new CellLengthManager(new CellLength(RowHeaderWidth));
             ColumnWidthManager.CellLengthChanged += delegate
             {
                 // A column width change can change the frozen width, so the frozen grids are
@@ -2224,9 +2226,9 @@ namespace NationalInstruments.Controls.Primitives.Tables
             {
                 int offset = _tabularView.FrozenColumnCount;
                 double offsetPosition = _manager.GetTableLength(offset);
-                // Only the range is converted to absolute terms here. The returned index is not
-                // shifted.
-                return _manager.GetIndexOfLastCellInRange(range - offsetPosition, fullyVisible);
+                // The range is converted to absolute terms for the lookup, and the returned index
+                // is shifted back into local terms.
+                return _manager.GetIndexOfLastCellInRange(range + offsetPosition, fullyVisible) - offset;
             }
 
             #region Members
