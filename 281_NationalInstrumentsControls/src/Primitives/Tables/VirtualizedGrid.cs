@@ -1407,11 +1407,12 @@ namespace NationalInstruments.Controls.Primitives.Tables
         /// <param name="controlPoint">Control space point</param>
         public void ForceMouseOverControlFromHitTest(Point controlPoint)
         {
-            // The control point is mapped into image space and then offset by the scroll position,
-            // which gives document coordinates.
+            // The control point is mapped into image space, divided by the scale factor and then
+            // offset by the scroll position, which gives document coordinates.
             var viewportPoint = TransformToDescendant(_viewportImage).Transform(controlPoint);
-            var cell = GetTableIndex(new Point(viewportPoint.X + ViewportPosition.X,
-                viewportPoint.Y + ViewportPosition.Y));
+            double scale = ScaleFactor;
+            var cell = GetTableIndex(new Point(viewportPoint.X / scale + ViewportPosition.X,
+                viewportPoint.Y / scale + ViewportPosition.Y));
             HandleMouseMove(cell);
         }
 
