@@ -49,8 +49,8 @@ namespace NationalInstruments.Controls.Primitives
             DependencyObject d,
             DependencyPropertyChangedEventArgs e)
         {
-            // Set on anything other than a TextBox, the property does nothing.
-            var element = d as TextBox;
+            // Set on a TextBox or on the root of a TextBox template; elsewhere the property does nothing.
+            var element = d as TextBox ?? (d is FrameworkElement ? ((FrameworkElement)d).TemplatedParent as TextBox : null);
             if (element == null)
             {
                 return;
