@@ -287,8 +287,8 @@ namespace NationalInstruments.Controls.Primitives
             int fractionalSeconds,
             out bool isUtcTimeFormat)
         {
-            // The lambda writes isUtc on every match, so only the last expanded sequence decides
-            // the result. For example, "#U #d" ends up false.
+            // The lambda sets isUtc when any expanded sequence requests UTC. For example, "#U #d"
+            // ends up true.
             bool isUtc = false;
             if (expandStandardFormats)
             {
@@ -296,7 +296,13 @@ namespace NationalInstruments.Controls.Primitives
                 // becomes "q" and "##" becomes "#".
                 format = _expansionRegex.Replace(
                     format,
-                    match => ExpandStandardFormat(match.Value[1], culture, dateAndTimeSeparator, fractionalSeconds, out isUtc) ?? match.Value.Substring(1));
+                    match =>
+                    {
+                        bool matchIsUtc;
+                        string expanded = ExpandStandardFormat(match.Value[1], culture, dateAndTimeSeparator, fractionalSeconds, out matchIsUtc) ?? match.Value.Substring(1);
+                        isUtc |= matchIsUtc;
+                        return expanded;
+                    });
             }
 
             isUtcTimeFormat = isUtc;
