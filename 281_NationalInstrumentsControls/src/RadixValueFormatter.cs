@@ -329,18 +329,20 @@ namespace NationalInstruments.Controls
 		{
 			// Lazy initialisation without locking. Concurrent first calls may each build a maker,
 			// and the last assignment wins.
-			if (_radixFormatterMaker == null)
+			var maker = _radixFormatterMaker;
+			if (maker == null)
 			{
-				_radixFormatterMaker = GenericMemberUtility.CreateTypeMaker<object>(typeof(RadixFormatter<>));
+				maker = GenericMemberUtility.CreateTypeMaker<object>(typeof(RadixFormatter<>));
 
-				_radixFormatterMaker.Cache(() => new DigitalStateRadixFormatter(),
+				maker.Cache(() => new DigitalStateRadixFormatter(),
 					Tuple.Create<Type, Type>(typeof(DigitalState),
 						DataTypeDescriptors.GetDescriptorType(typeof(DigitalState))));
+				_radixFormatterMaker = maker;
 			}
 
 			// Make returns a factory, which is invoked here, so each call gets its own formatter
 			// instance.
-			return _radixFormatterMaker.Make(typeof(TData))().AssertType<IRadixFormatter<TData>>();
+			return maker.Make(typeof(TData))().AssertType<IRadixFormatter<TData>>();
 		}
 
 		private interface IRadixFormatter<TData>
