@@ -153,7 +153,7 @@ namespace NationalInstruments.Controls
         private const char EscapeChar = '\\';
         /// <summary>
         /// Cached per closed Range&lt;TData&gt; type. It is only used when the parsed text declares
-        /// a type other than TData and TData is neither double nor DateTime.
+        /// a type other than TData and that declared type is neither double nor DateTime.
         /// </summary>
         private static IGenericMaker<Func<string, IFormatProvider, bool, Internal.Pair<bool, TData>>> _parseValueAndConvertMaker;
 
@@ -451,11 +451,11 @@ namespace NationalInstruments.Controls
                 Func<string, IFormatProvider, bool, Internal.Pair<bool, TData>> parseValueAndConvert;
 
                 // Hard code double/DateTime to avoid reflection overhead for these types.
-                if (typeof(TData) == typeof(double))
+                if (declaredType == typeof(double))
                 {
                     parseValueAndConvert = ParseValueAndConvert<double>;
                 }
-                else if (typeof(TData) == typeof(DateTime))
+                else if (declaredType == typeof(DateTime))
                 {
                     parseValueAndConvert = ParseValueAndConvert<DateTime>;
                 }
