@@ -779,7 +779,12 @@ namespace NationalInstruments.Controls
                         // For an empty or reversed range (a delta of zero or less) the nice
                         // interval is computed in the log type and converted back, so integer
                         // types avoid a zero or negative delta in NiceNumber.
-                        if (_ops.Compare(rangeDelta, OpIntervalNumeric.Zero) <= 0)
+                        // When the data type already is the log type, a unit interval is used.
+                        if (_ops.Compare(rangeDelta, OpIntervalNumeric.Zero) <= 0 && typeof(TData) == typeof(TLog))
+                        {
+                            interval = OpIntervalNumeric.One;
+                        }
+                        else if (_ops.Compare(rangeDelta, OpIntervalNumeric.Zero) <= 0)
                         {
                             var niceIntervalLog10 = AutoDivisionsHelper<TLog, TLog, TLog, TLogOperations, TLogOperations>.CalculateNiceInterval(
                                 divisionsEstimate,
