@@ -139,6 +139,9 @@ namespace NationalInstruments.Controls
 
         protected virtual void Dispose(bool disposing)
         {
+            if (disposing)
+                DisposeChildMenus();
+
             if (_popTimer != null)
             {
                 _popTimer.Dispose();
@@ -156,6 +159,7 @@ namespace NationalInstruments.Controls
 
         protected void SetMenuItems(IEnumerable<RingPopupMenuItem> items, int? parentId)
         {
+            DisposeChildMenus();
             _pnlRoot.Children.Clear();
 
             IEnumerable<RingPopupMenuItem> immedChildItems = items.Where(p => p.ParentId == parentId);
@@ -219,6 +223,19 @@ namespace NationalInstruments.Controls
             border.Tag = item;
             border.MouseLeftButtonUp += Border_MouseLeftButtonUp;
             _pnlRoot.Children.Add(border);
+        }
+
+        private void DisposeChildMenus()
+        {
+            foreach (Border border in _pnlRoot.Children.OfType<Border>())
+            {
+                Grid grid = border.Child as Grid;
+                if (grid != null)
+                {
+                    foreach (RingPopupMenu childMenu in grid.Children.OfType<RingPopupMenu>())
+                        childMenu.Dispose();
+                }
+            }
         }
 
         private void ChildMenu_ItemClick(object sender, RingPopupMenuItemClickEventArgs args)
