@@ -93,8 +93,7 @@ namespace NationalInstruments.Controls
         {
             var presenter = ValuePresenter;
             var value = Value;
-            // When the presenter or value is null, the current content stays as it is and is not
-            // cleared.
+            // When the presenter or value is null, the current content is cleared.
             if (presenter != null && value != null)
             {
                 var oldValue = PresentedValue;
@@ -107,6 +106,10 @@ namespace NationalInstruments.Controls
                 {
                     PresentedValue = newValue;
                 }
+            }
+            else
+            {
+                PresentedValue = null;
             }
         }
 
