@@ -290,8 +290,7 @@ namespace NationalInstruments.Controls
             parsedStringWithSIPrefix = parsedDouble;
            
             //conversion from double to TData type
-            return MathUtility.IsSuccess(ConversionUtility.TryConvertToType(parsedStringWithSIPrefix, out parsedValue)) &&
-                (UseTimeStamp || typeof(TData) == typeof(double));
+            return MathUtility.IsSuccess(ConversionUtility.TryConvertToType(parsedStringWithSIPrefix, out parsedValue));
         }
         #endregion
     
