@@ -706,7 +706,7 @@ namespace NationalInstruments.Controls
                 // The chart keeps only the newest capacity samples, so the index window starts at
                 // however many were dropped. Example: capacity 1024 and a running total of 1500
                 // give offsets 476 through 1499; a total of 300 gives offsets 0 through 299.
-                var capacity = _dataCollection.Capacity;
+                var capacity = _dataCollection.Count;
                 int offset;
                 int size;
                 if (_runningTotal >= capacity)
