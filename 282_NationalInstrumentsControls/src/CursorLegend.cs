@@ -94,8 +94,8 @@ namespace NationalInstruments.Controls
         /// <param name="newSource">The new value of the <see cref="CursorsSource"/> property.</param>
         protected virtual void OnCursorsSourceChanged(object oldSource, object newSource)
         {
-            // The old handler is only flagged off rather than detached, so late events from the
-            // previous source are ignored.
+            // The old handler is flagged off and detached, so late events from the previous
+            // source are ignored.
             _collectionHandler.Unsubscribe();
             _collectionHandler = CollectionHandler.Create(newSource, this);
 
@@ -345,13 +345,23 @@ namespace NationalInstruments.Controls
             public void Unsubscribe()
             {
                 _subscribed = false;
+                var changing = Source as INotifyCollectionChanging;
+                if (changing != null)
+                {
+                    changing.CollectionChanging -= SourceCollectionChanged;
+                }
+                var changed = Source as INotifyCollectionChanged;
+                if (changed != null)
+                {
+                    changed.CollectionChanged -= SourceCollectionChanged;
+                }
             }
 
             public bool CanAddElements()
             {
                 var list = Source as IList;
 
-                return list != null && !list.IsReadOnly;
+                return list != null && !list.IsReadOnly && !list.IsFixedSize;
             }
 
             /// <summary>
