@@ -249,7 +249,21 @@ namespace NationalInstruments.Controls.Data
             e.OldItems.ForEach<ColorScaleMarker>(marker => marker.PropertyChanged -= this.ColorScaleMarker_PropertyChanged);
             e.NewItems.ForEach<ColorScaleMarker>(marker => marker.PropertyChanged += this.ColorScaleMarker_PropertyChanged);
 
-            e.AddChangeCompleteCallback(this.SyncVisualsWithMarkers);
+            e.AddChangeCompleteCallback(this.SyncMarkerOrderAndVisuals);
+        }
+
+        private void SyncMarkerOrderAndVisuals()
+        {
+            for (int i = 1; i < Markers.Count; i++)
+            {
+                if (Markers[i].Value < Markers[i - 1].Value)
+                {
+                    FixMarkerOrder();
+                    break;
+                }
+            }
+
+            SyncVisualsWithMarkers();
         }
 
         void SyncVisualsWithMarkers()
@@ -303,6 +317,7 @@ namespace NationalInstruments.Controls.Data
 
             OnPropertyChanged("Markers");
 
+            GetDataMapper(this).DataMapperChanged -= ColorDataScaleDataMapperChanged;
             GetDataMapper(this).DataMapperChanged += ColorDataScaleDataMapperChanged;
         }
 
@@ -375,10 +390,10 @@ namespace NationalInstruments.Controls.Data
                 Double last = Markers.Last().Value;
                 Double first = Markers.First().Value;
 
-                for (i = 0; i < Markers.Count - 1 ; i++)
+                for (i = 0; i < Markers.Count - 2 ; i++)
                 {
                     // This finds the pair of markers that bracket the value. If no pair strictly
-                    // brackets it, i ends at Count - 1 and Markers[i+1] is out of range.
+                    // brackets it, i ends at Count - 2 and the last pair is used.
                     if (domainValue > Markers[i].Value && domainValue < Markers[i+1].Value)
                         break;
                 }
