@@ -998,12 +998,12 @@ namespace NationalInstruments.Controls.Data
                     {
                         var newMinI = minI;
                         var newMaxI = maxI;
-                        if (newMinI > newMaxI && !inverted)
+                        if (inverted ? newMinI < newMaxI : newMinI > newMaxI)
                         {
                             Pair.Swap(ref newMinI, ref newMaxI);
                         }
 
-                        if (inverted ? first > newMaxI : first < newMinI)
+                        if (inverted ? first > newMinI : first < newMinI)
                         {
                             UpdateDecimatedData(decimatedIndexers, data, first, ref count);
                         }
@@ -1014,7 +1014,7 @@ namespace NationalInstruments.Controls.Data
                             UpdateDecimatedData(decimatedIndexers, data, newMaxI, ref count);
                         }
 
-                        if (inverted ? previous < newMinI : previous > newMaxI)
+                        if (inverted ? previous < newMaxI : previous > newMaxI)
                         {
                             UpdateDecimatedData(decimatedIndexers, data, previous, ref count);
                         }
