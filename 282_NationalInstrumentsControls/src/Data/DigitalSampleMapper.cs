@@ -431,8 +431,8 @@ namespace NationalInstruments.Controls.Data
             private readonly double _screenTop;
 
             /// <summary>
-            /// Needs at least one plot info, because the first element seeds the overall top and
-            /// bottom. GetCalculator is only reached with a non-zero plot area height, but the plot
+            /// The first element seeds the overall top and bottom; an empty list uses a default
+            /// info instead. GetCalculator is only reached with a non-zero plot area height, but the plot
             /// list can still be empty. The constructor then takes the union of all plot screen
             /// spans.
             /// </summary>
@@ -441,8 +441,8 @@ namespace NationalInstruments.Controls.Data
                 _sizes = sizes;
                 _plotInfos = plotInfos;
 
-                _screenTop = _plotInfos[0].ScreenTop;
-                _screenBottom = _plotInfos[0].ScreenBottom;
+                _screenTop = _plotInfos.FirstOrDefault().ScreenTop;
+                _screenBottom = _plotInfos.FirstOrDefault().ScreenBottom;
                 for (var i = 1; i < _plotInfos.Length; i++)
                 {
                     var info = _plotInfos[i];
