@@ -51,10 +51,12 @@ namespace NationalInstruments.Controls.Data.Internal
 
                 if (data.Extract(readIndex).AssertTypeOrNull<ICollection>() is ICollection values)
                 {
-                    // Every element of the collection is published, in enumeration order.
-                    foreach (var value in values)
+                    // Elements are published in enumeration order, one for each expected output;
+                    // missing elements are published as null.
+                    var enumerator = values.GetEnumerator();
+                    for (var subIndex = 0; subIndex < readContract.OutputCount; subIndex++)
                     {
-                        data.Publish(writeIndex, value);
+                        data.Publish(writeIndex, enumerator.MoveNext() ? enumerator.Current : null);
                         writeIndex++;
                     }
                 }
