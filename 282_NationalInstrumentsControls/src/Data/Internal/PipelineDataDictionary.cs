@@ -66,9 +66,10 @@ namespace NationalInstruments.Controls.Data.Internal
         {
             if (target == null)
             {
-                // This instance itself is stored, not a copy and not frozen, despite the doc
-                // comment. Later changes to either reference are shared.
-                target = this;
+                // A frozen copy of this instance is stored, so later changes to either
+                // reference are not shared.
+                target = Copy();
+                target.Freeze();
                 return PipelineDataDictionaryMergeResult.Merged;
             }
 
