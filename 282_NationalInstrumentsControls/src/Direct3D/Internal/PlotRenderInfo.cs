@@ -225,11 +225,11 @@ namespace NationalInstruments.Controls.Direct3D.Internal
 				LineJoin = options.StrokeLineJoin;
 			}
 
-			var notInvalidatedFull = true;
+			var notInvalidatedFull = false;
 			if (usedOptions.HasFlag(UsedOptions.Fill))
 			{
 				Fill = options.GetFillInfo(phosphorEffect);
-				notInvalidatedFull &= Fill.HasAlpha;
+				notInvalidatedFull = Fill.HasAlpha;
 			}
 
 			var notInvalidatedFull2 = notInvalidated | notInvalidatedFull;
