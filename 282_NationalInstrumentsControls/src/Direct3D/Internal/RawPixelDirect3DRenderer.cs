@@ -27,7 +27,7 @@ namespace NationalInstruments.Controls.Direct3D.Internal
             {
                 int data = DeviceContext.GetData<int>(_query);
                 var isError = data < 0;
-                if (data == 0 || isError)
+                if (data != 0 || isError)
                     break;
                 spin.SpinOnce();
             }
