@@ -48,9 +48,8 @@ namespace NationalInstruments.Controls.Direct3D.Shaders.Internal
 		{
 			if (_phosphorClone != null)
 			{
-				// Keeps an existing clone's color slots in step with this instance's current color
-				// count.
-				_phosphorClone.SetColorCount(PixelVariables.ColorCount);
+				// Copies this instance's current pixel variables into the existing clone's.
+				PixelVariables.GetPhosphorClone();
 			}
 			else
 			{

@@ -81,7 +81,10 @@ namespace NationalInstruments.Controls.Direct3D.Shaders.Internal
 			}
 			else
 			{
-				_phosphorClone.ColorCount = ColorCount;
+				_phosphorClone._offset = _offset;
+				_phosphorClone._colorCount = _colorCount;
+				_phosphorClone._data.Count = _data.Count;
+				Array.Copy(_data.Array, _phosphorClone._data.Array, _data.Count);
 			}
 			return _phosphorClone;
 		}
