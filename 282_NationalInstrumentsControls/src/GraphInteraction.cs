@@ -21,8 +21,8 @@ namespace NationalInstruments.Controls
     public abstract class GraphInteraction : EnumObject
     {
         /// <summary>
-        /// Minimum size, in plot-area units, that a zoom drag must reach in both width and height
-        /// before it zooms. The default is 4.
+        /// Minimum size, in plot-area units, that a zoom drag must reach in width or height
+        /// before it zooms along that axis. The default is 4.
         /// </summary>
         internal static ScopedVariable<double> MinimumDragDelta = new ScopedVariable<double>("Minimum Drag Delta", 4);
 
@@ -318,7 +318,8 @@ namespace NationalInstruments.Controls
                     double absoluteWidth = relativeWidth*args.PlotAreaSize.Width;
                     double absoluteHeight = relativeHeight*args.PlotAreaSize.Height;
 
-                    // Both dimensions must pass, even for a one-axis zoom. Horizontal and vertical
+                    // Both dimensions must pass to zoom both axes; a free-direction drag that passes in
+                    // only one dimension zooms just that axis. For one-axis zooms, horizontal and vertical
                     // zooms get this automatically, because their locked axis spans the full 0..1
                     // range.
                     if (absoluteWidth > minimumDragDelta && absoluteHeight > minimumDragDelta)
@@ -339,12 +340,21 @@ namespace NationalInstruments.Controls
                             graph.Zoom(topLeft.X, topLeft.Y, relativeWidth, relativeHeight);
                         }
                     }
+                    else if (!_orientation.HasValue && absoluteWidth > minimumDragDelta)
+                    {
+                        graph.Zoom(System.Windows.Controls.Orientation.Horizontal, topLeft.X, relativeWidth);
+                    }
+                    else if (!_orientation.HasValue && absoluteHeight > minimumDragDelta)
+                    {
+                        graph.Zoom(System.Windows.Controls.Orientation.Vertical, topLeft.Y, relativeHeight);
+                    }
                 }
             }
         }
 
         /// <summary>
-        /// Free-direction drag zoom with a null orientation, so both axes are zoomed.
+        /// Free-direction drag zoom with a null orientation, so both axes are zoomed unless the
+        /// drag is only horizontal or only vertical.
         /// </summary>
         private sealed class ZoomInDragInteraction : ZoomDragInteraction
         {
