@@ -293,7 +293,7 @@ namespace NationalInstruments.Controls
 			// The flag breaks the loop caused by writing GraphAdapter.HorizontalRange below, which
 			// can move the viewport and raise this handler again. Without a viewport range or axis
 			// there is nothing to map, so the change is ignored.
-			if (_horizontalViewportRangeChanging.IsSet ||
+			if (_horizontalViewportRangeChanging.IsSet || Viewport == null ||
 				Viewport.ActualHorizontalRange == null || Viewport.ActualHorizontalAxis == null)
 			{
 				return;
