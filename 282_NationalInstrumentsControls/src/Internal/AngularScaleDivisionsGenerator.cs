@@ -117,17 +117,17 @@ namespace NationalInstruments.Controls.Internal
             bool needsMarkersForLabeledDivisions =
                 ScaleDivisions is ScaleLabeledDivisions;
 
-            // Markers and ticks past the current subdivision count are left over from an earlier,
+            // Markers and ticks past those generated for the current subdivisions are left over from an earlier,
             // larger set. They are collapsed rather than removed so they can be reused later.
             if (needsMarkersForLabeledDivisions)
             {
                 // for extra markers
-                for (int i = VisualSubdivisions.Count; i < MarkerList.Count; i++)
+                for (int i = VisualSubdivisions.Count - 1; i < MarkerList.Count; i++)
                     MarkerList[i].Visibility = Visibility.Collapsed;
             }
 
             // for extra ticks
-            for (int i = VisualSubdivisions.Count; i < TickList.Count; i++)
+            for (int i = needsMarkersForLabeledDivisions ? VisualSubdivisions.Count - 1 : VisualSubdivisions.Count; i < TickList.Count; i++)
                 TickList[i].Visibility = Visibility.Collapsed;
         }
 
