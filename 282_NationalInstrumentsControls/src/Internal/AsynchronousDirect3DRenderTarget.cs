@@ -194,7 +194,7 @@ namespace NationalInstruments.Controls.Internal
         public void DrawArea(RenderTargetOptions options, PlotData plotData)
         {
             GuardCanDrawOrQueryAndOptionsAndPlotData(options, plotData, 4);
-            if (CanRender)
+            if (CanRender && plotData.Data.Count >= 4)
             {
                 var xRelativeValues = plotData.Data[0] as Buffer<double>;
                 var yRelativeValues = plotData.Data[1] as Buffer<double>;
