@@ -169,7 +169,10 @@ namespace NationalInstruments.Controls.Internal
                 }
                 set
                 {
-                    (_item as IDisposable)?.Dispose();
+                    if (!ReferenceEquals(_item, value))
+                    {
+                        (_item as IDisposable)?.Dispose();
+                    }
 
                     IsDisposed = false;
                     _item = value;
