@@ -206,7 +206,7 @@ namespace NationalInstruments.Controls.Internal {
             public override IRange CreateRange(object dataMinimum, object dataMaximum)
             {
                 // Reversed bounds are swapped, so the range minimum never exceeds its maximum.
-                if (Compare(dataMinimum, dataMaximum) > 0)
+                if (dataMinimum != null && dataMaximum != null && Compare(dataMinimum, dataMaximum) > 0)
                 {
                     Pair.Swap(ref dataMinimum, ref dataMaximum);
                 }
