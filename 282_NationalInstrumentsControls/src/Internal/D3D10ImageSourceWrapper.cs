@@ -205,7 +205,7 @@ namespace NationalInstruments.Controls.Internal
 
             // Returns false when no device exists even though the size changed, so callers do not
             // treat a software fallback as a usable new back buffer.
-            return Device != null && sizeChanged;
+            return Device != null && sizeChanged && CanRender;
         }
 
         /// <summary>
