@@ -69,7 +69,7 @@ namespace NationalInstruments.Controls.Internal
                 // became shorter. With no renderer they become null.
                 if (_args == null || DataIndex >= owner.AllPlots.Count || owner.AllPlots[DataIndex] != _args.Plot)
                 {
-                    _args = _renderer.GetValueOrDefault(r => new DataDimensionArgs(r, owner.AllPlots[DataIndex], owner));
+                    _args = _renderer.GetValueOrDefault(r => new DataDimensionArgs(r, DataIndex < owner.AllPlots.Count ? owner.AllPlots[DataIndex] : Plot, owner));
                 }
 
                 return _args;
