@@ -67,10 +67,10 @@ namespace NationalInstruments.Internal.Uixml
                         try
                         {
                             // Counts digits before the decimal point: 123.4 gives (int)2.09 + 1 =
-                            // 3, so Width 6 leaves precision 3. A value below 1, such as 0.05,
-                            // counts 0 digits; zero counts 1.
+                            // 3, so Width 6 leaves precision 3. A value below 0.1, such as 0.05
+                            // or 0.005, counts 0 digits; zero counts 1.
                             double number = Convert.ToDouble(value);
-                            int integer = number == 0 ? 1 : (int)Math.Log10(Math.Abs(number)) + 1;
+                            int integer = number == 0 ? 1 : (int)Math.Max(Math.Log10(Math.Abs(number)), -1) + 1;
                             precision = Math.Max(Width - integer, 0);
                             // Forces the N-format branch below, which does not zero-pad.
                             padding = -1;
@@ -116,7 +116,7 @@ namespace NationalInstruments.Internal.Uixml
                     // if the value has more than three digits in front of the decimal, we
                     // need to remove the separator. Since they need to be left justified
                     // as decimal numbers, the comma completely breaks the layout.
-                    CultureInfo newCInfo = (CultureInfo)CultureInfo.CurrentUICulture.Clone();
+                    CultureInfo newCInfo = (CultureInfo)CultureInfo.CurrentCulture.Clone();
                     // Cloning gives a writable copy, so the shared culture is left untouched. With
                     // en-US, 12345.678 at precision 2 gives "12345.68" instead of "12,345.68".
                     newCInfo.NumberFormat.NumberGroupSeparator = "";
