@@ -76,7 +76,7 @@ namespace NationalInstruments.Config.Hardware.Model.UiXml
                             Double dbl = Convert.ToDouble(value);
                             // Counts the integer digits; the cast truncates toward zero. Example:
                             // 24.9 gives (int)1.396 + 1 = 2, so Width 9 leaves precision 7.
-                            int length = dbl == 0 ? 1 : (int)Math.Log10(Math.Abs(dbl)) + 1;  // formatted value length for integer part
+                            int length = dbl == 0 ? 1 : (int)Math.Max(Math.Log10(Math.Abs(dbl)), -1) + 1;  // formatted value length for integer part
                             // Clamped so a value wider than Width gets zero decimals instead of a
                             // negative precision.
                             floatingPrecision = Math.Max(Width - length, 0);  // formatted value length for floating part
@@ -129,7 +129,7 @@ namespace NationalInstruments.Config.Hardware.Model.UiXml
                 {
                     // Format floating value based on precision and set NumberGroupSeparator to empty string to avoid ',' separator
                     //
-                    var nfi = (CultureInfo)CultureInfo.CurrentUICulture.Clone();
+                    var nfi = (CultureInfo)CultureInfo.CurrentCulture.Clone();
                     // The clone is a writable copy of the culture, so removing the group separator
                     // does not change the shared culture. Example: 1234.5 with precision 2 gives
                     // "1234.50", with no group separator.
