@@ -123,9 +123,9 @@ namespace NationalInstruments.Config.Hardware.Model.UiXml
         {
             try
             {
-                // The expected text is converted with the current culture, and text that cannot be
+                // The expected text is converted with the invariant culture, and text that cannot be
                 // parsed makes the test false. A conversion error of any other kind is not caught.
-                object objExpected = Convert.ChangeType(ExpectedValue, typeof(T), null);
+                object objExpected = Convert.ChangeType(ExpectedValue, typeof(T), System.Globalization.CultureInfo.InvariantCulture);
                 return bag[sysAttr].Equals(objExpected);
             }
             catch (FormatException)
