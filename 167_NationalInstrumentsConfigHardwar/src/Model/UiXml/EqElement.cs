@@ -131,7 +131,7 @@ namespace NationalInstruments.Config.Hardware.Model.UiXml
             {
                 // The expected text is converted to the property's type first, so "1" matches an
                 // Int32 of 1 but not a Double unless the types agree.
-                return bag[sysAttr].Equals(Convert.ChangeType(this.ExpectedValue, typeof(T), null));
+                return bag[sysAttr].Equals(Convert.ChangeType(this.ExpectedValue, typeof(T), System.Globalization.CultureInfo.InvariantCulture));
             }
             catch (FormatException)
             {
