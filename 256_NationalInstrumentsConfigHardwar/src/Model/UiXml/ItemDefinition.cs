@@ -84,7 +84,7 @@ namespace NationalInstruments.Config.Hardware.Model.UiXml
             var groupsByID = new Dictionary<string, List<GroupDefinition>>();
             var commandsByID = new Dictionary<string, CommandDefinition>();
             var originalCommandOrder = new Dictionary<CommandDefinition, int>();
-            int commandOrder;
+            int commandOrder = 0;
             foreach (var item in itemsToMerge)
             {
                 foreach (var group in item.PropertyGroups)
@@ -95,10 +95,9 @@ namespace NationalInstruments.Config.Hardware.Model.UiXml
                     if (!groupsByID.ContainsKey(groupID)) { groupsByID[groupID] = new List<GroupDefinition>(); }
                     groupsByID[groupID].Add(group);
                 }
-                commandOrder = 0;
                 foreach (var command in item.TopLevelCommands)
                 {
-                    // Order within its own item, used only as the last tie-break when sorting.
+                    // Order across all items, used only as the last tie-break when sorting.
                     originalCommandOrder[command] = commandOrder++;
 
                     var id = command.ID;
