@@ -239,14 +239,16 @@ namespace NationalInstruments.Config.Hardware.Model
             if (tag == MinTag)
             {
                 this.OnPropertyChanged("FormattedMinimum");
+                this.OnPropertyChanged("RangeDisplay");
                 // Returning here means that if MinTag and MaxTag are equal, only FormattedMinimum
-                // is raised.
+                // and RangeDisplay are raised.
                 return;
             }
 
             if (tag == MaxTag)
             {
                 this.OnPropertyChanged("FormattedMaximum");
+                this.OnPropertyChanged("RangeDisplay");
             }
         }
     }
