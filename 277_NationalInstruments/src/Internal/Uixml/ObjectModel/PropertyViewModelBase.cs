@@ -343,7 +343,7 @@ namespace NationalInstruments.Internal.Uixml.ObjectModel
                 // UndefinedIf is converted to the value's runtime type before comparing. For
                 // example, UndefinedIf "0" against Int32 0 gives true. An UndefinedIf that does
                 // not convert leaves the value defined.
-                return ((IComparable)Convert.ChangeType(PropertyDefinition.UndefinedIf, value.GetType(), null)).CompareTo(value) == 0;
+                return ((IComparable)Convert.ChangeType(PropertyDefinition.UndefinedIf, value.GetType(), System.Globalization.CultureInfo.InvariantCulture)).CompareTo(value) == 0;
             }
             catch (FormatException)
             {
