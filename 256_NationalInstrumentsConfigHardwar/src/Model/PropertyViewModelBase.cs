@@ -317,7 +317,7 @@ namespace NationalInstruments.Config.Hardware.Model
                 // UndefinedIf is converted to the value's runtime type before comparing. For
                 // example, UndefinedIf "-1" against an int value of -1 converts to -1, compares
                 // equal, and is undefined. The converted type must implement IComparable.
-                var conversion = (IComparable)Convert.ChangeType(this.PropertyDefinition.UndefinedIf, value.GetType());
+                var conversion = (IComparable)Convert.ChangeType(this.PropertyDefinition.UndefinedIf, value.GetType(), System.Globalization.CultureInfo.InvariantCulture);
                 return conversion.CompareTo(value) == 0;
             }
             catch (FormatException)
