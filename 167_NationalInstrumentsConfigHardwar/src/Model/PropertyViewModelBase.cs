@@ -284,7 +284,7 @@ namespace NationalInstruments.Config.Hardware.Model
             {
                 // UndefinedIf is converted to the value's runtime type, so the comparison is like
                 // for like. For example, "0" becomes int 0 and matches an int value of 0.
-                IComparable undefinedIf = (IComparable)Convert.ChangeType(PropertyDefinition.UndefinedIf, value.GetType(), null);
+                IComparable undefinedIf = (IComparable)Convert.ChangeType(PropertyDefinition.UndefinedIf, value.GetType(), System.Globalization.CultureInfo.InvariantCulture);
                 return (undefinedIf.CompareTo(value) == 0);
             }
             catch (FormatException)
