@@ -206,7 +206,7 @@ namespace NationalInstruments.Config.Hardware.Model.UiXml
                 // example, if UndefinedIf is the string "0" and the value is an Int32 0, it
                 // converts to 0 and matches. A UndefinedIf that cannot parse as that type counts
                 // as defined.
-                var comparable = (IComparable)Convert.ChangeType(PropertyDefinition.UndefinedIf, value.GetType(), null);
+                var comparable = (IComparable)Convert.ChangeType(PropertyDefinition.UndefinedIf, value.GetType(), System.Globalization.CultureInfo.InvariantCulture);
                 return comparable.CompareTo(value) == 0;
             }
             catch (FormatException)
