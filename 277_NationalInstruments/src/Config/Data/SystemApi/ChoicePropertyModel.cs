@@ -130,12 +130,21 @@ namespace NationalInstruments.Config.Data.SystemApi
                     // The value is converted to the type of the first raw choice because Contains
                     // compares boxed values with Equals; an int 4 would not match a uint 4 from a
                     // bitset.
-                    object changedVal = global::System.Convert.ChangeType(val, RawChoices[0].GetType(), null);
-                    // Values not among the choices are ignored without error, as is any value when
-                    // there are no choices.
-                    if (RawChoices.Contains(changedVal))
+                    try
                     {
-                        base.Value = changedVal;
+                        object changedVal = global::System.Convert.ChangeType(val, RawChoices[0].GetType(), null);
+                        // Values not among the choices are ignored without error, as is any value when
+                        // there are no choices.
+                        if (RawChoices.Contains(changedVal))
+                        {
+                            base.Value = changedVal;
+                        }
+                    }
+                    catch (global::System.FormatException)
+                    {
+                    }
+                    catch (global::System.OverflowException)
+                    {
                     }
                 }
             }
