@@ -132,6 +132,27 @@ namespace NationalInstruments.Config.Tests
         }
 
         [Fact]
+        public void ChoiceModel_SkipsOptionsOfAnotherType_AndIgnoresTextThatFitsNoChoice()
+        {
+            var bag = new SysPropertyBag();
+            bag.SetProperty(AttributeTagID.ProvidesBusType, 0xCu);
+            bag.SetProperty(AttributeTagID.ConnectsToBusType, 4u);
+            var model = new ChoicePropertyModel(bag, AttributeTagID.ConnectsToBusType, AttributeTagID.ProvidesBusType) { IsWritable = true };
+            var eight = new UIntChoiceOption { UIntValue = 8, Text = "Eight" };
+            model.ChoiceOptions = new ChoiceOptionList
+            {
+                new IntChoiceOption { IntValue = -1, Text = "None" },
+                new ChoiceOption { Value = "auto", Text = "Automatic" },
+                eight,
+            };
+
+            Assert.Equal(new object[] { 4u, eight }, model.Choices.Cast<object>());
+            model.Value = "auto";
+            model.Value = "-1";
+            Assert.Equal(4u, bag.GetProperty<uint>(AttributeTagID.ConnectsToBusType));
+        }
+
+        [Fact]
         public void GroupManager_ShowsAndLocksModelsByGroup()
         {
             var bag = new SysPropertyBag();
