@@ -222,6 +222,24 @@ namespace NationalInstruments.Config.Tests
         }
 
         [Fact]
+        public void ObjectProperties_TakeNullForAReferenceType_AndRefuseItForAValueType()
+        {
+            var script = new Script { Name = "first", Count = 2 };
+            var properties = new ObjectPropertyCollection(script);
+            IBindableProperty name = properties.Single(p => p.Name == "Name");
+            IBindableProperty count = properties.Single(p => p.Name == "Count");
+
+            // As the property stack writes an entered value: validated first, then set.
+            name.ValidateAndThrow(null);
+            name.Value = null;
+            Assert.Null(script.Name);
+
+            Assert.Throws<ArgumentException>(() => count.ValidateAndThrow(null));
+            count.Value = null;
+            Assert.Equal(2, script.Count);
+        }
+
+        [Fact]
         public void UIntChoiceOptions_TakeTheirValueFromText_AndMatchOtherIntegerTypes()
         {
             var option = new UIntChoiceOption { Value = "42", Text = "Forty-two" };
@@ -237,6 +255,14 @@ namespace NationalInstruments.Config.Tests
             Assert.Equal("Three", options.FindOptionForValue(3).Text);
             Assert.Null(options.FindOptionForValue(null));
             Assert.False(options.ContainsValue(4));
+        }
+
+        [VisibleProperties("Name", "Count")]
+        private class Script
+        {
+            public string Name { get; set; }
+
+            public int Count { get; set; }
         }
     }
 }
