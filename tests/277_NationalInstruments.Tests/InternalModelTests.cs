@@ -79,6 +79,31 @@ namespace NationalInstruments.Config.Tests
         }
 
         [Fact]
+        public void ChoiceModel_IgnoresTextThatFitsNoChoice_AndSkipsOptionsOfAnotherType()
+        {
+            var bag = new PropertyBag();
+            bag.SetProperty(AttributeTag.ConnectsToBusType, 1u);
+            var two = new ChoiceOption { Value = 2u, Caption = "Two" };
+            var model = new ChoicePropertyModel(bag, AttributeTag.ConnectsToBusType, new[] { "1", "2" })
+            {
+                ExpectedChoiceType = PropertyType.UnsignedInt,
+                InvalidOptionString = "not valid",
+                IsWritable = true,
+                ChoiceOptions = new ChoiceOptionList
+                {
+                    new ChoiceOption { Value = -1, Caption = "None" },
+                    new ChoiceOption { Value = "auto", Caption = "Automatic" },
+                    two,
+                },
+            };
+
+            Assert.Equal(new object[] { 1u, two }, model.Choices.Cast<object>());
+            model.Value = "not valid";
+            model.Value = "-1";
+            Assert.Equal(1u, (uint)bag[AttributeTag.ConnectsToBusType]);
+        }
+
+        [Fact]
         public void VersionedDictionary_FindsTheHighestCompatibleVersionWithinBounds()
         {
             var definitions = new VersionedDictionary<Versioned>();
