@@ -121,6 +121,16 @@ namespace NationalInstruments.Config.Tests
         }
 
         [Fact]
+        public void ItemXml_MergedItemsKeepTheirCommandsInReadingOrderWhenOrderAndWeightTie()
+        {
+            ItemDefinition merged = new XmlItemManager("localhost", null, null).ParseMergedItem(new PropertyBag(),
+                "<Items><Item id='a'><Command caption='a1'/><Command caption='a2'/></Item>" +
+                "<Item id='b'><Command caption='b1'/><Command caption='b2'/></Item></Items>");
+
+            Assert.Equal(new[] { "a1", "a2", "b1", "b2" }, merged.TopLevelCommands.Select(c => c.Caption));
+        }
+
+        [Fact]
         public void UixmlStrings_AreEmbeddedUnderTheNameTheirResourceManagerReads()
         {
             // Read straight from the manifest: under Mono, ResourceManager stops at the assembly's
