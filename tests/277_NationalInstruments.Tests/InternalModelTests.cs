@@ -1,7 +1,9 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using System.Resources;
 using System.Linq;
+using System.Threading;
 using NationalInstruments.Internal.MAX.ObjectModel;
 using NationalInstruments.Internal.SystemApi;
 using NationalInstruments.Internal.Uixml;
@@ -128,6 +130,27 @@ namespace NationalInstruments.Config.Tests
                 "<Item id='b'><Command caption='b1'/><Command caption='b2'/></Item></Items>");
 
             Assert.Equal(new[] { "a1", "a2", "b1", "b2" }, merged.TopLevelCommands.Select(c => c.Caption));
+        }
+
+        [Fact]
+        public void ItemXml_EqualityRulesReadTheirExpectedNumberAlikeInEveryCulture()
+        {
+            var bag = new PropertyBag();
+            bag.SetProperty(AttributeTag.CalIntLastTempC, 21.5);
+            ItemDefinition item = new XmlItemManager("localhost", null, null).ParseMergedItem(bag,
+                "<Item id='chassis'><Rule><Case><Eq sysattr='CalIntLastTempC' value='21.5'/></Case></Rule></Item>");
+            LogicElement condition = item.Rules[0].Cases[0].Condition;
+
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                Assert.True(condition.Evaluate(bag));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
