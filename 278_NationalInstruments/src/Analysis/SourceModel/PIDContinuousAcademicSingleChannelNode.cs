@@ -67,18 +67,18 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
             // Every terminal here is a scalar or a single cluster, since this variant drives
             // exactly one channel.
-            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0.0f, 5.0f)) { Usage = TerminalUsage.Optional });
-            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0.0f, 15.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0.0f, 5.0f)) { Usage = TerminalUsage.Required });
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0.0f, 15.0f)) { Usage = TerminalUsage.Required });
             // The gains cluster here is the PID type, which adds the integral term missing from
             // the PD variants.
-            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.PIDGains, "L2", new SMPoint(0.0f, 25.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.PIDGains, "L2", new SMPoint(0.0f, 25.0f)) { Usage = TerminalUsage.Required });
             AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.PIDOutputRange, "L3", new SMPoint(0.0f, 35.0f)) { Usage = TerminalUsage.Optional });
             AddComponent(new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15.0f, 0.0f)) { Usage = TerminalUsage.Optional });
             AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.PIDManualControl, "T1", new SMPoint(25.0f, 0.0f)) { Usage = TerminalUsage.Optional });
             AddComponent(new NodeTerminal(Direction.Output, PFTypes.Double, "R0", new SMPoint(50.0f, 5.0f)) { Usage = TerminalUsage.Optional });
             AddComponent(new NodeTerminal(Direction.Output, PFTypes.Double, "R1", new SMPoint(50.0f, 15.0f)) { Usage = TerminalUsage.Optional });
             AddComponent(new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.PIDActions, "R2", new SMPoint(50.0f, 25.0f)) { Usage = TerminalUsage.Optional });
-            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15.0f, 50.0f)) { Usage = TerminalUsage.Optional });
+            AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "B0", new SMPoint(15.0f, 50.0f)) { Usage = TerminalUsage.Required });
             AddComponent(new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.PIDSetpointWeighting, "B1", new SMPoint(25.0f, 50.0f)) { Usage = TerminalUsage.Optional });
             AddComponent(new NodeTerminal(Direction.Input, PFTypes.Double, "T2", new SMPoint(35.0f, 0.0f)) { Usage = TerminalUsage.Optional });
             // Layout runs once all terminals exist; terminals added after this would not be
