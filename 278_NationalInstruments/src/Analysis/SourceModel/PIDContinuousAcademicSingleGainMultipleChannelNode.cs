@@ -84,17 +84,17 @@ namespace NationalInstruments.Analysis.SourceModel
 
             // Default the terminals
             NodeTerminal arg_setpoint = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.DoubleArray1D, "L0", new SMPoint(0, 5));
-            arg_setpoint.Usage = TerminalUsage.Optional;
+            arg_setpoint.Usage = TerminalUsage.Required;
             AddComponent(arg_setpoint);
 
             NodeTerminal arg_process_variable = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.DoubleArray1D, "L1", new SMPoint(0, 15));
-            arg_process_variable.Usage = TerminalUsage.Optional;
+            arg_process_variable.Usage = TerminalUsage.Required;
             AddComponent(arg_process_variable);
 
             // Single-gain variant: one scalar PID gains cluster for every channel, while setpoint,
             // process variable and the other per-channel inputs stay arrays.
             NodeTerminal arg_PID_gains = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.PIDGains, "L2", new SMPoint(0, 25));
-            arg_PID_gains.Usage = TerminalUsage.Optional;
+            arg_PID_gains.Usage = TerminalUsage.Required;
             AddComponent(arg_PID_gains);
 
             NodeTerminal arg_output_range = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfPIDOutputRange, "L3", new SMPoint(0, 35));
@@ -123,7 +123,7 @@ namespace NationalInstruments.Analysis.SourceModel
 
             // dt is a scalar shared by all channels.
             NodeTerminal arg_dt = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "B0", new SMPoint(15, 50));
-            arg_dt.Usage = TerminalUsage.Optional;
+            arg_dt.Usage = TerminalUsage.Required;
             AddComponent(arg_dt);
 
             NodeTerminal arg_setpoint_weighting = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfPIDSetpointWeighting, "B1", new SMPoint(25, 50));
