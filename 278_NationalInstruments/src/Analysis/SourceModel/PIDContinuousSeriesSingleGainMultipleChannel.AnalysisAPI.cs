@@ -71,15 +71,15 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
             NodeTerminal terminal;
             terminal = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.DoubleArray1D, "L0", new SMPoint(0, 5));
-            terminal.Usage = TerminalUsage.Optional;
+            terminal.Usage = TerminalUsage.Required;
             AddComponent(terminal);
             terminal = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.DoubleArray1D, "L1", new SMPoint(0, 15));
-            terminal.Usage = TerminalUsage.Optional;
+            terminal.Usage = TerminalUsage.Required;
             AddComponent(terminal);
             // One scalar gain set is applied to every channel, while output range, manual control
             // and setpoint weighting stay per-channel arrays.
             terminal = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.PIDGains, "L2", new SMPoint(0, 25));
-            terminal.Usage = TerminalUsage.Optional;
+            terminal.Usage = TerminalUsage.Required;
             AddComponent(terminal);
             terminal = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfPIDOutputRange, "L3", new SMPoint(0, 35));
             terminal.Usage = TerminalUsage.Optional;
@@ -100,7 +100,7 @@ namespace NationalInstruments.Analysis.SourceModel
             terminal.Usage = TerminalUsage.Optional;
             AddComponent(terminal);
             terminal = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "B0", new SMPoint(15, 50));
-            terminal.Usage = TerminalUsage.Optional;
+            terminal.Usage = TerminalUsage.Required;
             AddComponent(terminal);
             terminal = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ArrayOfPIDSetpointWeighting, "B1", new SMPoint(25, 50));
             terminal.Usage = TerminalUsage.Optional;
