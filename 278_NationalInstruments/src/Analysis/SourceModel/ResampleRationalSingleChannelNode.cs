@@ -122,7 +122,7 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
 
             // Create the default signature.
-            var final0 = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform, "L0", new SMPoint(0, 5)) { Usage = TerminalUsage.Optional };
+            var final0 = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform, "L0", new SMPoint(0, 5)) { Usage = TerminalUsage.Required };
             // Terminals are added in the order of the trailing input and output comments; the
             // identifier string, not this order, is what saved terminals and the alias table match
             // on.
@@ -323,7 +323,7 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
 
             // Create the default signature.
-            var final0 = new NodeTerminal(Direction.Input, SolvaNia.ComplexDoubleAnalogWaveform, "L0", new SMPoint(0, 5)) { Usage = TerminalUsage.Optional };
+            var final0 = new NodeTerminal(Direction.Input, SolvaNia.ComplexDoubleAnalogWaveform, "L0", new SMPoint(0, 5)) { Usage = TerminalUsage.Required };
             AddComponent(final0); // input0
             var final1 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ResamplingFactor, "L1", new SMPoint(0, 15)) { Usage = TerminalUsage.Recommended };
             AddComponent(final1); // input1
@@ -461,7 +461,7 @@ namespace NationalInstruments.Analysis.SourceModel
             base.Init(elementCreateInfo);
 
             // Create the default signature.
-            var final0 = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveformArray1D, "L0", new SMPoint(0, 5)) { Usage = TerminalUsage.Optional };
+            var final0 = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveformArray1D, "L0", new SMPoint(0, 5)) { Usage = TerminalUsage.Required };
             AddComponent(final0); // input0
             var final1 = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.ResamplingFactor, "L1", new SMPoint(0, 15)) { Usage = TerminalUsage.Recommended };
             AddComponent(final1); // input1
