@@ -68,8 +68,8 @@ namespace NationalInstruments.Analysis.SourceModel
         Direction.Input,
         PFTypes.DoubleAnalogWaveformArray1D,
         "L0",
-        new SMPoint(0.0f, 5.0f)) { Usage = TerminalUsage.Optional};
-      // Only the signal input is Optional; every other terminal is Conditional.
+        new SMPoint(0.0f, 5.0f)) { Usage = TerminalUsage.Required};
+      // Only the signal input is Required; every other terminal is Optional.
       this.AddComponent(inputSignal);
 
       var inputTimeStamps = new NodeTerminal(
