@@ -75,7 +75,7 @@ namespace NationalInstruments.Analysis.Design
         [In] Double highCutoff,
         [In] Int32 order,
         [In, Out] ref bool reset,               // LabVIEW Boolean type
-        [In][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 10, ArraySubType = UnmanagedType.R8)] double[] filteredSignal,
+        [In][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 9, ArraySubType = UnmanagedType.R8)] double[] filteredSignal,
         [In] Int32 lengthFilteredSignal
     );
 
@@ -93,7 +93,7 @@ namespace NationalInstruments.Analysis.Design
         [In] Double highCutoff,
         [In] Int32 order,
         [In, Out] ref bool reset,               // LabVIEW Boolean type
-        [In][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 10, ArraySubType = UnmanagedType.R8)] double[] filteredSignal,
+        [In][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 9, ArraySubType = UnmanagedType.R8)] double[] filteredSignal,
         [In] Int32 lengthFilteredSignal
     );
 
@@ -112,11 +112,11 @@ namespace NationalInstruments.Analysis.Design
         [In] Int32 taps,
         [In] Double lowCutoff,
         [In] Double highCutoff,
-        [In, Out][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 10, ArraySubType = UnmanagedType.R8)] double[] initialXConditions,
+        [In, Out][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 9, ArraySubType = UnmanagedType.R8)] double[] initialXConditions,
         [In] Int32 lengthInitialX,
-        [In, Out][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 12, ArraySubType = UnmanagedType.R8)] double[] filteredSignal,
+        [In, Out][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 11, ArraySubType = UnmanagedType.R8)] double[] filteredSignal,
         [In] Int32 lengthFilteredSignal,
-        [In, Out][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 14, ArraySubType = UnmanagedType.R8)] double[] finalXConditions,
+        [In, Out][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 13, ArraySubType = UnmanagedType.R8)] double[] finalXConditions,
         [In] Int32 lengthFinalX
     );
 
@@ -134,15 +134,15 @@ namespace NationalInstruments.Analysis.Design
         [In] Int32 order,
         [In] Double lowCutoff,
         [In] Double highCutoff,
-        [In][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 10, ArraySubType = UnmanagedType.R8)] double[] initialXConditions,
+        [In][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 9, ArraySubType = UnmanagedType.R8)] double[] initialXConditions,
         [In] Int32 lengthInitialX,
-        [In][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 12, ArraySubType = UnmanagedType.R8)] double[] initialYConditions,
+        [In][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 11, ArraySubType = UnmanagedType.R8)] double[] initialYConditions,
         [In] Int32 lengthInitialY,
-        [In][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 14, ArraySubType = UnmanagedType.R8)] double[] filteredSignal,
+        [In][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 13, ArraySubType = UnmanagedType.R8)] double[] filteredSignal,
         [In] Int32 lengthFilteredSignal,
-        [In, Out][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 16, ArraySubType = UnmanagedType.R8)] double[] finalXConditions,
+        [In, Out][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 15, ArraySubType = UnmanagedType.R8)] double[] finalXConditions,
         [In] Int32 lengthFinalX,
-        [In, Out][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 18, ArraySubType = UnmanagedType.R8)] double[] finalYConditions,
+        [In, Out][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 17, ArraySubType = UnmanagedType.R8)] double[] finalYConditions,
         [In] Int32 lengthFinalY
     );
 
@@ -244,11 +244,11 @@ namespace NationalInstruments.Analysis.Design
         [In] UInt16 numberOfAverages,
         [In,Out] ref Boolean restartAveraging,
         [Out] out Boolean averagingDone,
-        [In,Out][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 14, ArraySubType = UnmanagedType.R8)] Double[] magnitude,
+        [In,Out][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 15, ArraySubType = UnmanagedType.R8)] Double[] magnitude,
         [In] Int32 lengthMagnitude,
         [Out] out Double startFrequency,
         [Out] out Double frequencyInterval,
-        [In,Out][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 18, ArraySubType = UnmanagedType.R8)] Double[] phase,
+        [In,Out][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 19, ArraySubType = UnmanagedType.R8)] Double[] phase,
         [In] Int32 lengthPhase,
         [Out] out Double averagesCompleted
     );
@@ -270,9 +270,9 @@ namespace NationalInstruments.Analysis.Design
         [Out] out Double amplitude,
         [Out] out Double frequency,
         [Out] out Double phase,
-        [Out][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 12, ArraySubType = UnmanagedType.R8)] Double[] exportedWaveform,
+        [Out][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 11, ArraySubType = UnmanagedType.R8)] Double[] exportedWaveform,
         [In] Int32 lengthExportedWaveform,
-        [Out][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 14, ArraySubType = UnmanagedType.R8)] Double[] exportedSpectrum,
+        [Out][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 13, ArraySubType = UnmanagedType.R8)] Double[] exportedSpectrum,
         [In] Int32 lengthExportedSpectrum,
         [Out] out Double startFrequency,
         [Out] out Double frequencyResolution
@@ -350,7 +350,7 @@ namespace NationalInstruments.Analysis.Design
         [Out] out Double mean,
         [Out] out Double standardDeviation,
         [Out] out Double variance,
-        [Out][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 11, ArraySubType = UnmanagedType.R8)] Double[] interquartileRange,
+        [Out][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 10, ArraySubType = UnmanagedType.R8)] Double[] interquartileRange,
         [In] Int32 lengthInterquartileRangeIn,
         [Out] out Int32 lengthInterquartileRangeOut,
         [Out] out Double range,
@@ -393,7 +393,7 @@ namespace NationalInstruments.Analysis.Design
         [In] Double timeIntervalVector2,
         [In] UInt32 normalization,
         [In] UInt32 algorithm,
-        [In][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 10, ArraySubType = UnmanagedType.R8)] Double[] correlation,
+        [In][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 11, ArraySubType = UnmanagedType.R8)] Double[] correlation,
         [In] Int32 lengthCorrelation
     );
     #endregion SignalComparison
