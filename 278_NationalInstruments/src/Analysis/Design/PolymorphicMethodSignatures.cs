@@ -63,7 +63,7 @@ namespace NationalInstruments.Analysis.Design
         [Out] out Double phaseOut,
         [Out] out Double startTime,
         [Out] out Double timeInterval,
-        [In,Out][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 11, ArraySubType = UnmanagedType.R8)] Double[] signal,
+        [In,Out][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 12, ArraySubType = UnmanagedType.R8)] Double[] signal,
         [In] Int32 lengthSignal
     );
 
@@ -80,7 +80,7 @@ namespace NationalInstruments.Analysis.Design
         [In,Out] ref Boolean resetSignal, // LabVIEW Boolean type
         [In] Int32 numberOfSamples,
         [In] Double offset,
-        [In,Out][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 7, ArraySubType = UnmanagedType.R8)] Double[] signal,
+        [In,Out][MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 11, ArraySubType = UnmanagedType.R8)] Double[] signal,
         [Out] out Double startTime,
         [Out] out Double timeInterval,
         [Out] out Double phaseOut,
