@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using NationalInstruments.Composition;
+using NationalInstruments.DynamicProperties;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Mutation;
 using NationalInstruments.SourceModel.Persistence;
@@ -32,7 +33,7 @@ namespace NationalInstruments.MocCommon.SourceModel.Mutation
 
       // Documents saved by a version newer than the last single-colon version already use the new
       // form and are left alone.
-      return Version.Parse(parserInfoString) > LastPersistenceVersionWithSingleColonDelimiters;
+      return VersionExtensions.Parse(parserInfoString) > LastPersistenceVersionWithSingleColonDelimiters;
     }
 
     protected override IEnumerable<XAttribute> GetSerializedScalarAttributes(XElement rootElement, ParsedElementFactory factory)
