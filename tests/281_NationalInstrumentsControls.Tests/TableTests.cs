@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using NationalInstruments.Controls.Converters;
@@ -9,7 +10,7 @@ namespace NationalInstruments.Controls.Tests
 {
     /// <summary>
     /// Table arithmetic: where cells of default and exceptional lengths start, which cell a position falls in, which cells
-    /// a viewport shows, and table indices in their string form.
+    /// a viewport shows, which cells are star-sized, and table indices in their string form.
     /// </summary>
     public class TableTests
     {
@@ -67,6 +68,18 @@ namespace NationalInstruments.Controls.Tests
             Assert.Equal(2, changes);
             Assert.Equal(0, manager.GetCellLength(2).Value);
             Assert.Equal(20, manager.GetCellLength(1).Value);
+        }
+
+        [Fact]
+        public void ReplacingTheBehaviorExceptionsDropsTheStarSizingOfTheOldOnes()
+        {
+            var behaviors = new CellLengthBehaviorManager();
+            behaviors.SetCellBehavior(2, CellLengthBehavior.CreateStar(1));
+            Assert.True(behaviors.HasStarSizedCells);
+
+            behaviors.SetCellBehaviorExceptions(new Dictionary<int, CellLengthBehavior> { [1] = CellLengthBehavior.CreateAuto(false) });
+            Assert.False(behaviors.HasStarSizedCells);
+            Assert.Empty(behaviors.GetStarSizedCells(4));
         }
 
         [Fact]
