@@ -39,6 +39,15 @@ namespace NationalInstruments.Controls.Tests
         }
 
         [Fact]
+        public void TheValuesOfARangeAreReadAsTheTypeItsTextDeclares()
+        {
+            // An integer range's text read into a double range: its bounds are those of Int32, not of double.
+            var range = Range<double>.Parse("min, max, System.Int32", CultureInfo.InvariantCulture);
+            Assert.Equal(int.MinValue, range.Minimum);
+            Assert.Equal(int.MaxValue, range.Maximum);
+        }
+
+        [Fact]
         public void TextWithoutExactlyTwoValuesAndAnOptionalTypeIsNoRange()
         {
             Assert.Throws<FormatException>(() => Range<double>.Parse("1, 2, 3, 4", CultureInfo.InvariantCulture));
