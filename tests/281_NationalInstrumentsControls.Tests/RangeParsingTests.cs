@@ -1,8 +1,10 @@
 using System;
 using System.Globalization;
+using System.Numerics;
 using NationalInstruments.Controls;
 using NationalInstruments.Controls.Converters;
 using NationalInstruments.Controls.Internal;
+using NationalInstruments.DataInfrastructure.Descriptors;
 
 using Xunit;
 
@@ -10,7 +12,8 @@ namespace NationalInstruments.Controls.Tests
 {
     /// <summary>
     /// Parsing and formatting of values: ranges in the list-separator notation of a culture with the range converter,
-    /// and numbers with SI prefixes (the parsing of the SI formatter).
+    /// numbers with SI prefixes (the parsing of the SI formatter), and binary significands composed into doubles (the
+    /// parsing of the radix formatter).
     /// </summary>
     public class RangeParsingTests
     {
@@ -96,6 +99,17 @@ namespace NationalInstruments.Controls.Tests
             Assert.Equal(0.002, complex.Imaginary, 12);
 
             Assert.Null(FormatterUtility.TryParseComplexDoubleSISuffix("one and two", CultureInfo.InvariantCulture));
+        }
+
+        [Fact]
+        public void ABinarySignificandIsComposedIntoTheDoubleItStandsFor()
+        {
+            // 2^52 - 1, the significand of a 52-bit binary (or 13-digit hexadecimal) value, with a zero exponent.
+            long significand = (1L << 52) - 1;
+            var result = Primitives.ContinuousNumberCompositor.Default.TryComposeContinuousValue(
+                false, new BigInteger(significand), RadixBase.Binary, 0, out double value);
+            Assert.Equal(ConversionResult.Success, result);
+            Assert.Equal((double)significand, value);
         }
     }
 }
