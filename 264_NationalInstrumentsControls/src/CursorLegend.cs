@@ -1082,12 +1082,12 @@ namespace NationalInstruments.Controls
             }
 
             /// <summary>
-            /// Any source that is not an IList, or is read-only, disables editing.
+            /// Any source that is not an IList, or is read-only or fixed-size (an array), disables editing.
             /// </summary>
             public bool CanAddElements()
             {
                 var sourceAsList = Source as IList;
-                return sourceAsList != null && !sourceAsList.IsReadOnly;
+                return sourceAsList != null && !sourceAsList.IsReadOnly && !sourceAsList.IsFixedSize;
             }
 
             public void Add(object item)
