@@ -46,6 +46,24 @@ namespace NationalInstruments.Controls.Graphs.Tests
         }
 
         [Fact]
+        public void LinearDecimationOfADecreasingWaveformKeepsEachPointOnce()
+        {
+            // A decreasing waveform is walked from its last sample; with y equal to x, the first sample met in each pixel
+            // column is that column's minimum and the last one its maximum.
+            const int count = 2000;
+            var values = Enumerable.Range(0, count).Select(i => 1.0 - (double)i / (count - 1)).ToArray();
+            var x = Relative(values);
+            x.Traits.Add(MonotonicityTrait.GetTrait(TraitScope.BufferScope, Monotonicity.Decreasing, false));
+            var data = new RelativeDataCollection(x, Relative(values));
+
+            var decimated = DataDecimation.Linear.Decimate(data, new[] { 0 }, new[] { 1 }, new Size(20, 10));
+
+            Assert.True(decimated.Size < count / 10, "decimated to " + decimated.Size);
+            var xs = decimated[0].ToArray();
+            Assert.Equal(xs.Length, xs.Distinct().Count());
+        }
+
+        [Fact]
         public void LinearDecimationLeavesSparseDataAsItIs()
         {
             var data = new RelativeDataCollection(IncreasingRelative(50), Relative(Enumerable.Repeat(0.5, 50).ToArray()));
