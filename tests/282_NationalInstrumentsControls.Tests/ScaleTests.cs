@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using NationalInstruments.Controls.Data;
+using NationalInstruments.Controls.Data.Internal;
 using NationalInstruments.Controls.Internal;
 using NationalInstruments.DataInfrastructure;
 using NationalInstruments.DataInfrastructure.Primitives;
@@ -9,11 +10,29 @@ using Xunit;
 namespace NationalInstruments.Controls.Graphs.Tests
 {
     /// <summary>
-    /// Axis and scale arithmetic of the graphs: the positive data mapper, whose range always starts at zero, and the
-    /// Smith chart's scales, which map a point of the chart's screen to its real and imaginary parts and back.
+    /// Axis and scale arithmetic of the graphs: the positive data mapper, whose range always starts at zero, the
+    /// Smith chart's scales, which map a point of the chart's screen to its real and imaginary parts and back, and the
+    /// digital axis's sample mapper.
     /// </summary>
     public class ScaleTests
     {
+        /// <summary>A digital graph's axis with room to draw and no plots.</summary>
+        private sealed class EmptyDigitalAxis : IDigitalAxis
+        {
+            public double ScreenOffset { get; set; }
+            public DigitalAxisScaleModes ScaleMode => default(DigitalAxisScaleModes);
+            public double ScaleFactor { get; set; } = 1;
+            public bool HasGraphParent => true;
+            public double PlotAreaHeight => 100;
+            public int ActivePlotCount => 0;
+            public int AllPlotsCount => 0;
+            public object GraphParentForDebugging => null;
+            public DigitalAxisScreenSizes GetScreenSizes() => DigitalAxisScreenSizes.Create(24, double.NaN, double.NaN, double.NaN, 1);
+            public DigitalPlotInfo GetDigitalPlotInfo(int index) => default(DigitalPlotInfo);
+            public void ApplyScreenSizes(double screenOffset, DigitalAxisScreenSizes sizes) { }
+            public void SetDigitalPlotSignalCount(int index, int signalCount) { }
+        }
+
         [Fact]
         public void APositiveScaleAcceptsOnlyFiniteRangesFromZero()
         {
@@ -73,6 +92,16 @@ namespace NationalInstruments.Controls.Graphs.Tests
             Assert.Equal(double.NaN, impedance.Map(-1.0));
             Assert.True(admittance.TryInverseMap(0.0, out var open));
             Assert.True(double.IsPositiveInfinity(open));
+        }
+
+        [Fact]
+        public void ADigitalAxisWithoutPlotsMapsNoSampleAndHasNoContent()
+        {
+            var mapper = new DigitalSampleMapper(new EmptyDigitalAxis());
+
+            Assert.Equal(double.NaN, mapper.Map(DigitalSampleMapper.GetGroupSample(0)));
+            var range = mapper.GetRelativeDataRange();
+            Assert.Equal(range.Minimum, range.Maximum);
         }
     }
 }
