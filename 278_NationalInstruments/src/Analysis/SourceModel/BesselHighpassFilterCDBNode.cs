@@ -79,11 +79,11 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             // The base setup runs first so the node is ready before terminals are added to it.
             base.Init(elementCreateInfo);
-            // The signal input is the only optional terminal. The terminal identifiers "L0", "L1"
+            // The signal input is required. The terminal identifiers "L0", "L1"
             // and so on must match the keys in GetTerminalAliases and the identifiers in saved
             // files.
             NodeTerminal L0 = new NodeTerminal(Direction.Input, PFTypes.ComplexDouble, "L0", new SMPoint(0, 5));
-            L0.Usage = TerminalUsage.Optional;
+            L0.Usage = TerminalUsage.Required;
             AddComponent(L0);
             NodeTerminal L1 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15));
             L1.Usage = TerminalUsage.Optional;
