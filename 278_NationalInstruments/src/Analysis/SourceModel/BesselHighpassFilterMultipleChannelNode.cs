@@ -72,9 +72,9 @@ namespace NationalInstruments.Analysis.SourceModel
         protected override void Init(NationalInstruments.SourceModel.IElementCreateInfo elementCreateInfo)
         {
             base.Init(elementCreateInfo);
-            // Only the signal input is Common; every other terminal is Optional.
+            // Only the signal input is Required; every other terminal is Optional.
             var __sl0_terminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveformArray1D, LocalizationHelpers.NotLocalized("L0"), new NationalInstruments.Core.SMPoint((float)0.0, (float)5));
-            __sl0_terminal.Usage = TerminalUsage.Optional;
+            __sl0_terminal.Usage = TerminalUsage.Required;
             this.AddComponent(__sl0_terminal);
             var __sl1_terminal = new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, PFTypes.Double, LocalizationHelpers.NotLocalized("L1"), new NationalInstruments.Core.SMPoint((float)0.0, (float)15));
             __sl1_terminal.Usage = TerminalUsage.Optional;
