@@ -113,11 +113,11 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             // The base setup runs before any terminals are added.
             base.Init(elementCreateInfo);
-            // The signal input and the filtered signal output both carry a waveform. Only the
-            // signal input is optional. Unlike the other two nodes, this one has no sampling
+            // The signal input and the filtered signal output both carry a waveform. The
+            // signal input is required. Unlike the other two nodes, this one has no sampling
             // frequency terminal.
             NodeTerminal L0 = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform, "L0", new SMPoint(0, 5));
-            L0.Usage = TerminalUsage.Optional;
+            L0.Usage = TerminalUsage.Required;
             AddComponent(L0);
             NodeTerminal L1 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15));
             L1.Usage = TerminalUsage.Optional;
