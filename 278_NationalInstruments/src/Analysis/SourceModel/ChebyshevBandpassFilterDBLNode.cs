@@ -89,54 +89,54 @@ namespace NationalInstruments.Analysis.SourceModel
             
             //L0
             NodeTerminal nodeTerminal1 = new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L0", new SMPoint(0.0f, 5.0f));
-            // The signal input is the only terminal marked Optional. Every other terminal is
-            // Required.
-            nodeTerminal1.Usage = TerminalUsage.Optional;
+            // The signal input is the only terminal marked Required. Every other terminal is
+            // Optional.
+            nodeTerminal1.Usage = TerminalUsage.Required;
             this.AddComponent(nodeTerminal1);
             
             //L1
             NodeTerminal nodeTerminal2 = new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L1", new SMPoint(0.0f, 15.0f));
-            nodeTerminal2.Usage = TerminalUsage.Required;
+            nodeTerminal2.Usage = TerminalUsage.Optional;
             this.AddComponent(nodeTerminal2);
             
             //L2
             NodeTerminal nodeTerminal3 = new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "L2", new SMPoint(0.0f, 25.0f));
-            nodeTerminal3.Usage = TerminalUsage.Required;
+            nodeTerminal3.Usage = TerminalUsage.Optional;
             this.AddComponent(nodeTerminal3);
             
             //L3
             NodeTerminal nodeTerminal4 = new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Int32, "L3", new SMPoint(0.0f, 35.0f));
-            nodeTerminal4.Usage = TerminalUsage.Required;
+            nodeTerminal4.Usage = TerminalUsage.Optional;
             this.AddComponent(nodeTerminal4);
             
             //T0
             NodeTerminal nodeTerminal5 = new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Boolean, "T0", new SMPoint(15.0f, 0.0f));
-            nodeTerminal5.Usage = TerminalUsage.Required;
+            nodeTerminal5.Usage = TerminalUsage.Optional;
             this.AddComponent(nodeTerminal5);
             
             //R0
             NodeTerminal nodeTerminal6 = new NationalInstruments.SourceModel.NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.Double, "R0", new SMPoint(50.0f, 5.0f));
-            nodeTerminal6.Usage = TerminalUsage.Required;
+            nodeTerminal6.Usage = TerminalUsage.Optional;
             this.AddComponent(nodeTerminal6);
             
             //B0
             NodeTerminal nodeTerminal7 = new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "B0", new SMPoint(15.0f, 50.0f));
-            nodeTerminal7.Usage = TerminalUsage.Required;
+            nodeTerminal7.Usage = TerminalUsage.Optional;
             this.AddComponent(nodeTerminal7);
             
             //B1
             NodeTerminal nodeTerminal8 = new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Double, "B1", new SMPoint(25.0f, 50.0f));
-            nodeTerminal8.Usage = TerminalUsage.Required;
+            nodeTerminal8.Usage = TerminalUsage.Optional;
             this.AddComponent(nodeTerminal8);
             
             //L4
             NodeTerminal nodeTerminal9 = new NationalInstruments.SourceModel.NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.Error, "L4", new SMPoint(0.0f, 45.0f));
-            nodeTerminal9.Usage = TerminalUsage.Required;
+            nodeTerminal9.Usage = TerminalUsage.Optional;
             this.AddComponent(nodeTerminal9);
             
             //R4
             NodeTerminal nodeTerminal10 = new NationalInstruments.SourceModel.NodeTerminal(Direction.Output, NationalInstruments.DataTypes.PFTypes.Error, "R4", new SMPoint(50.0f, 45.0f));
-            nodeTerminal10.Usage = TerminalUsage.Required;
+            nodeTerminal10.Usage = TerminalUsage.Optional;
             this.AddComponent(nodeTerminal10);
 
             // Layout runs only after all ten terminals have been added, so it sees the complete
