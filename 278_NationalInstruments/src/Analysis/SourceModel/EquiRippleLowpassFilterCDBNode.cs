@@ -103,7 +103,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // GetTerminalAliases match on. Renaming one orphans saved wiring and breaks the
             // replacement of loaded terminals.
             NodeTerminal terminalLeftTop0InputSignal = new NodeTerminal(Direction.Input, PFTypes.ComplexDouble, "L0", new SMPoint(0f, RegularTerminalTopVerticalPosition));
-            terminalLeftTop0InputSignal.Usage = TerminalUsage.Optional;
+            terminalLeftTop0InputSignal.Usage = TerminalUsage.Required;
             AddComponent(terminalLeftTop0InputSignal);
 
             // Left terminals step down by TerminalSpacing from RegularTerminalTopVerticalPosition.
