@@ -73,9 +73,9 @@ namespace NationalInstruments.Analysis.SourceModel
             // Identifiers such as L0 and R4 are the keys in GetTerminalAliases and the IDs matched
             // in AddParsedComponent, so renaming one breaks both.
             var t0 = new NodeTerminal(Direction.Input, DataTypes.DoubleArray1D, "L0", new SMPoint(0f, 5f));
-            // Only the signal input is marked Optional; its array type matches the filtered signal
+            // Only the signal input is marked Required; its array type matches the filtered signal
             // output.
-            t0.Usage = TerminalUsage.Optional;
+            t0.Usage = TerminalUsage.Required;
             AddComponent(t0);
             var t1 = new NodeTerminal(Direction.Input, DataTypes.Double, "L1", new SMPoint(0f, 15f));
             t1.Usage = TerminalUsage.Optional;
