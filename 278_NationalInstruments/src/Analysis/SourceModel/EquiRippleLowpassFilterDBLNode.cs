@@ -73,9 +73,9 @@ namespace NationalInstruments.Analysis.SourceModel
             // Identifiers such as L0 and R4 are the keys in GetTerminalAliases and the IDs matched
             // in AddParsedComponent, so renaming one breaks both.
             var t0 = new NodeTerminal(Direction.Input, DataTypes.Double, "L0", new SMPoint(0f, 5f));
-            // Only the signal input is Aliased; signal and filtered signal are single doubles
+            // Only the signal input is Required; signal and filtered signal are single doubles
             // here.
-            t0.Usage = TerminalUsage.Optional;
+            t0.Usage = TerminalUsage.Required;
             AddComponent(t0);
             var t1 = new NodeTerminal(Direction.Input, DataTypes.Double, "L1", new SMPoint(0f, 15f));
             t1.Usage = TerminalUsage.Optional;
