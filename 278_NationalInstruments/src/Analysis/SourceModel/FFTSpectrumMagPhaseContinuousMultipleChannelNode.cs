@@ -63,10 +63,10 @@ namespace NationalInstruments.Analysis.SourceModel
         {
             base.Init(elementCreateInfo);
             NationalInstruments.SourceModel.NodeTerminal terminal = default(NationalInstruments.SourceModel.NodeTerminal);
-            // The signal input is the only terminal marked Optional; every other terminal, outputs
+            // The signal input is the only terminal marked Required; every other terminal, outputs
             // included, is marked Optional.
             terminal = new NodeTerminal(NationalInstruments.SourceModel.Direction.Input, PFTypes.DoubleAnalogWaveformArray1D, "L0", new NationalInstruments.Core.SMPoint(0,5));
-            terminal.Usage = TerminalUsage.Optional;
+            terminal.Usage = TerminalUsage.Required;
             this.AddComponent(terminal);
             // Left-side terminals sit 10 units apart starting at 5; the slot at 15 is left empty,
             // which matches the missing "L1" identifier.
