@@ -90,7 +90,7 @@ namespace NationalInstruments.Analysis.SourceModel
       // This node takes a 1D array of complex waveforms; the outputs below are the matching array
       // spectrum types, and the identifiers and positions mirror the single-channel node.
       NodeTerminal nodeTerminal1 = new NodeTerminal(Direction.Input, SolvaNia.ComplexDoubleAnalogWaveformArray1D, "L0", new SMPoint(0.0f, 5f));
-      nodeTerminal1.Usage = TerminalUsage.Optional;
+      nodeTerminal1.Usage = TerminalUsage.Required;
       this.AddComponent(nodeTerminal1);
       NodeTerminal nodeTerminal2 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0.0f, 45f));
       nodeTerminal2.Usage = TerminalUsage.Optional;
