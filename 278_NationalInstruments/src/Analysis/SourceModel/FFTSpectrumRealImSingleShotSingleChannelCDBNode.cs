@@ -143,9 +143,9 @@ namespace NationalInstruments.Analysis.SourceModel
       base.Init(elementCreateInfo);
       // Terminal identifiers such as "L0" are the stable keys that saved files and
       // GetTerminalAliases use; renaming one breaks the match with terminals parsed from existing
-      // files. Only "signal" is Optional, and every other terminal is Hidden.
+      // files. Only "signal" is Required, and every other terminal is Optional.
       NodeTerminal nodeTerminal1 = new NodeTerminal(Direction.Input, SolvaNia.ComplexDoubleAnalogWaveform, "L0", new SMPoint(0.0f, 5f));
-      nodeTerminal1.Usage = TerminalUsage.Optional;
+      nodeTerminal1.Usage = TerminalUsage.Required;
       this.AddComponent(nodeTerminal1);
       NodeTerminal nodeTerminal2 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0.0f, 45f));
       nodeTerminal2.Usage = TerminalUsage.Optional;
