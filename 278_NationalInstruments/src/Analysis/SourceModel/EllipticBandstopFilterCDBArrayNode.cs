@@ -68,9 +68,9 @@ namespace NationalInstruments.Analysis.SourceModel
 			// Base initialisation must run before the terminals are attached.
 			base.Init(elementCreateInfo);
 			// Signal in and out are complex double arrays; the other terminal types match the DBL
-			// overload. L0 alone keeps Default usage.
+			// overload. L0 alone is Required.
 			NodeTerminal terminalL0 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.ComplexDoubleArray1D, @"L0", new SMPoint(0f, 5f));
-			terminalL0.Usage = TerminalUsage.Optional;
+			terminalL0.Usage = TerminalUsage.Required;
 			
 			AddComponent(terminalL0);
 			
