@@ -69,9 +69,9 @@ namespace NationalInstruments.Analysis.SourceModel
 			// attached.
 			base.Init(elementCreateInfo);
 			// L0 takes a one dimensional double array and R0 returns the same type; L0 is the only
-			// terminal left at Default usage.
+			// Required terminal.
 			NodeTerminal terminalL0 = new NodeTerminal(Direction.Input, NationalInstruments.DataTypes.PFTypes.DoubleArray1D, @"L0", new SMPoint(0f, 5f));
-			terminalL0.Usage = TerminalUsage.Optional;
+			terminalL0.Usage = TerminalUsage.Required;
 			
 			AddComponent(terminalL0);
 			
