@@ -85,7 +85,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			// They are the keys in GetTerminalAliases and must match them.
 			NodeTerminal element = new NodeTerminal(Direction.Input, PFTypes.DoubleAnalogWaveform, "L0", new SMPoint(0f, 5f))
 			{
-				Usage = TerminalUsage.Reference
+				Usage = TerminalUsage.Required
 			};
 			base.AddComponent(element);
 			NodeTerminal element2 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0f, 15f))
