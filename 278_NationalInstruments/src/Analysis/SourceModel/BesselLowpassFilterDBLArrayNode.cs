@@ -63,7 +63,7 @@ namespace NationalInstruments.Analysis.SourceModel
 			// frequency has its own terminal here.
 			NodeTerminal element = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "L0", new SMPoint(0f, 5f))
 			{
-				Usage = TerminalUsage.Reference
+				Usage = TerminalUsage.Required
 			};
 			base.AddComponent(element);
 			NodeTerminal element2 = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0f, 15f))
