@@ -84,7 +84,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // This variant differs from the DBL one only in the complex array type on L0 and R0.
             // The layout is the same: y = 5 + 10 * index on the sides, x = 15 + 10 * index on top.
             var leftDataNode0 = new NodeTerminal(
-                Direction.Output,
+                Direction.Input,
                 PFTypes.ComplexDoubleArray1D,
                 "L0",
                 new SMPoint(0f, 5f))
@@ -94,7 +94,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(leftDataNode0);
 
             var leftDataNode1 = new NodeTerminal(
-                Direction.Output,
+                Direction.Input,
                 PFTypes.Double,
                 "L1",
                 new SMPoint(0f, 15f))
@@ -104,7 +104,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(leftDataNode1);
 
             var leftDataNode2 = new NodeTerminal(
-                Direction.Output,
+                Direction.Input,
                 PFTypes.Double,
                 "L2",
                 new SMPoint(0f, 25f))
@@ -114,7 +114,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(leftDataNode2);
 
             var leftDataNode3 = new NodeTerminal(
-                Direction.Output,
+                Direction.Input,
                 PFTypes.Int32,
                 "L3",
                 new SMPoint(0f, 35f))
@@ -124,7 +124,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(leftDataNode3);
 
             var leftDataNode4 = new NodeTerminal(
-                Direction.Output,
+                Direction.Input,
                 PFTypes.Error,
                 "L4",
                 new SMPoint(0f, 45f))
@@ -134,7 +134,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(leftDataNode4);
 
             var topDataNode0 = new NodeTerminal(
-                Direction.Output,
+                Direction.Input,
                 PFTypes.Boolean,
                 "T0",
                 new SMPoint(15f, 0f))
@@ -144,7 +144,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(topDataNode0);
 
             var topDataNode1 = new NodeTerminal(
-                Direction.Output,
+                Direction.Input,
                 TypedefsForAnalysisNodes.WindowType,
                 "T1",
                 new SMPoint(25f, 0f))
@@ -154,7 +154,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(topDataNode1);
 
             var topDataNode2 = new NodeTerminal(
-                Direction.Output,
+                Direction.Input,
                 PFTypes.Double,
                 "T2",
                 new SMPoint(35f, 0f))
@@ -164,7 +164,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(topDataNode2);
 
             var rightDataNode0 = new NodeTerminal(
-                Direction.Input,
+                Direction.Output,
                 PFTypes.ComplexDoubleArray1D,
                 "R0",
                 new SMPoint(50f, 5f))
@@ -175,7 +175,7 @@ namespace NationalInstruments.Analysis.SourceModel
 
             // R4 shares row y=45 with L4, so the error output lines up with the error input.
             var rightDataNode4 = new NodeTerminal(
-                Direction.Input,
+                Direction.Output,
                 PFTypes.Error,
                 "R4",
                 new SMPoint(50f, 45f))
@@ -186,7 +186,7 @@ namespace NationalInstruments.Analysis.SourceModel
 
             // B0 sits below T0 at x=15, y=50, in the same place as in the DBL variant.
             var bottomDataNode0 = new NodeTerminal(
-                Direction.Output,
+                Direction.Input,
                 PFTypes.Double,
                 "B0",
                 new SMPoint(15f, 50f))
