@@ -85,7 +85,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // y = 5 + 10 * index, so L3 is at 35 and L4 is at 45. Top terminals sit at y=0 with x
             // = 15 + 10 * index.
             var leftDataNode0 = new NodeTerminal(
-                Direction.Output,
+                Direction.Input,
                 PFTypes.DoubleAnalogWaveformArray1D,
                 "L0",
                 new SMPoint(0f, 5f))
@@ -95,7 +95,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(leftDataNode0);
 
             var leftDataNode1 = new NodeTerminal(
-                Direction.Output,
+                Direction.Input,
                 PFTypes.Double,
                 "L1",
                 new SMPoint(0f, 15f))
@@ -105,7 +105,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(leftDataNode1);
 
             var leftDataNode2 = new NodeTerminal(
-                Direction.Output,
+                Direction.Input,
                 PFTypes.Double,
                 "L2",
                 new SMPoint(0f, 25f))
@@ -115,7 +115,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(leftDataNode2);
 
             var leftDataNode3 = new NodeTerminal(
-                Direction.Output,
+                Direction.Input,
                 PFTypes.Int32,
                 "L3",
                 new SMPoint(0f, 35f))
@@ -125,7 +125,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(leftDataNode3);
 
             var leftDataNode4 = new NodeTerminal(
-                Direction.Output,
+                Direction.Input,
                 PFTypes.Error,
                 "L4",
                 new SMPoint(0f, 45f))
@@ -135,7 +135,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(leftDataNode4);
 
             var topDataNode0 = new NodeTerminal(
-                Direction.Output,
+                Direction.Input,
                 PFTypes.Boolean,
                 "T0",
                 new SMPoint(15f, 0f))
@@ -145,7 +145,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(topDataNode0);
 
             var topDataNode1 = new NodeTerminal(
-                Direction.Output,
+                Direction.Input,
                 TypedefsForAnalysisNodes.WindowType,
                 "T1",
                 new SMPoint(25f, 0f))
@@ -155,7 +155,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(topDataNode1);
 
             var topDataNode2 = new NodeTerminal(
-                Direction.Output,
+                Direction.Input,
                 PFTypes.Double,
                 "T2",
                 new SMPoint(35f, 0f))
@@ -165,7 +165,7 @@ namespace NationalInstruments.Analysis.SourceModel
             AddComponent(topDataNode2);
 
             var rightDataNode0 = new NodeTerminal(
-                Direction.Input,
+                Direction.Output,
                 PFTypes.DoubleAnalogWaveformArray1D,
                 "R0",
                 new SMPoint(50f, 5f))
@@ -177,7 +177,7 @@ namespace NationalInstruments.Analysis.SourceModel
             // R4 shares row y=45 with L4, so the error output lines up with the error input. There
             // are no R1 to R3, so the right column has a gap between y=5 and y=45.
             var rightDataNode4 = new NodeTerminal(
-                Direction.Input,
+                Direction.Output,
                 PFTypes.Error,
                 "R4",
                 new SMPoint(50f, 45f))
