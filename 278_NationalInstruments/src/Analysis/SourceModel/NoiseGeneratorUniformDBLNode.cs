@@ -83,30 +83,30 @@ namespace NationalInstruments.Analysis.SourceModel
             // Each terminal identifier must match a key in GetTerminalAliases, or the terminal
             // gets no readable name. The left-side "L" terminals step down in tens of y, e.g. L0
             // at 5, L2 at 25 and L4 at 45. No L1 is created, which leaves a gap at y=15.
-            var DefaultObjectTerminal0ive = new NodeTerminal(Direction.Output, PFTypes.Double, "L0", new SMPoint(0, 5)) { Usage = TerminalUsage.Optional };
+            var DefaultObjectTerminal0ive = new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0, 5)) { Usage = TerminalUsage.Optional };
             AddComponent(DefaultObjectTerminal0ive);
             // The state terminals use the shared random state typedef, so L2 and R2 must keep the
             // same type to pass state from one call to the next.
-            var DefaultObjectTerminal1ive = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.RandomStateType, "L2", new SMPoint(0, 25)) { Usage = TerminalUsage.Optional };
+            var DefaultObjectTerminal1ive = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.RandomStateType, "L2", new SMPoint(0, 25)) { Usage = TerminalUsage.Optional };
             AddComponent(DefaultObjectTerminal1ive);
-            var DefaultObjectTerminal2ive = new NodeTerminal(Direction.Output, PFTypes.Int32, "L3", new SMPoint(0, 35)) { Usage = TerminalUsage.Optional };
+            var DefaultObjectTerminal2ive = new NodeTerminal(Direction.Input, PFTypes.Int32, "L3", new SMPoint(0, 35)) { Usage = TerminalUsage.Optional };
             AddComponent(DefaultObjectTerminal2ive);
             // The "T" terminals sit on the top edge (y=0), at x=15 and x=25.
-            var DefaultObjectTerminal3ive = new NodeTerminal(Direction.Output, PFTypes.Boolean, "T0", new SMPoint(15, 0)) { Usage = TerminalUsage.Optional };
+            var DefaultObjectTerminal3ive = new NodeTerminal(Direction.Input, PFTypes.Boolean, "T0", new SMPoint(15, 0)) { Usage = TerminalUsage.Optional };
             AddComponent(DefaultObjectTerminal3ive);
-            var DefaultObjectTerminal4ive = new NodeTerminal(Direction.Output, PFTypes.Double, "T1", new SMPoint(25, 0)) { Usage = TerminalUsage.Optional };
+            var DefaultObjectTerminal4ive = new NodeTerminal(Direction.Input, PFTypes.Double, "T1", new SMPoint(25, 0)) { Usage = TerminalUsage.Optional };
             AddComponent(DefaultObjectTerminal4ive);
             // The "R" terminals sit on the right edge at x=50, level with their left-side
             // counterparts: R0 with L0, R2 with L2, and R4 with L4.
-            var DefaultObjectTerminal5ive = new NodeTerminal(Direction.Input, PFTypes.Double, "R0", new SMPoint(50, 5)) { Usage = TerminalUsage.Optional };
+            var DefaultObjectTerminal5ive = new NodeTerminal(Direction.Output, PFTypes.Double, "R0", new SMPoint(50, 5)) { Usage = TerminalUsage.Optional };
             AddComponent(DefaultObjectTerminal5ive);
-            var DefaultObjectTerminal6ive = new NodeTerminal(Direction.Input, TypedefsForAnalysisNodes.RandomStateType, "R2", new SMPoint(50, 25)) { Usage = TerminalUsage.Optional };
+            var DefaultObjectTerminal6ive = new NodeTerminal(Direction.Output, TypedefsForAnalysisNodes.RandomStateType, "R2", new SMPoint(50, 25)) { Usage = TerminalUsage.Optional };
             AddComponent(DefaultObjectTerminal6ive);
             // The error pair sits at y=45 on both edges, the same as in the other generation
             // nodes.
-            var L4ErrorIn3 = new NodeTerminal(Direction.Output, PFTypes.Error, "L4", new SMPoint(0, 45)) { Usage = TerminalUsage.Optional };
+            var L4ErrorIn3 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45)) { Usage = TerminalUsage.Optional };
             AddComponent(L4ErrorIn3);
-            var R4ErrorOut4 = new NodeTerminal(Direction.Input, PFTypes.Error, "R4", new SMPoint(50, 45)) { Usage =TerminalUsage.Optional};
+            var R4ErrorOut4 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45)) { Usage =TerminalUsage.Optional};
             AddComponent(R4ErrorOut4);
             // Layout runs once, after every default terminal has been added, so the method call
             // signature reflects the complete terminal set.
