@@ -77,23 +77,23 @@ namespace NationalInstruments.Analysis.SourceModel
             // Each terminal identifier must match a key in GetTerminalAliases. L0, L1 and L2 step
             // down in tens of y (5, 15, 25). L3 is not created, and the error terminal stays at
             // y=45.
-            var DefaultObjectTerminal0ive = new NodeTerminal(Direction.Output, PFTypes.Double, "L0", new SMPoint(0, 5)) { Usage = TerminalUsage.Optional };
+            var DefaultObjectTerminal0ive = new NodeTerminal(Direction.Input, PFTypes.Double, "L0", new SMPoint(0, 5)) { Usage = TerminalUsage.Optional };
             AddComponent(DefaultObjectTerminal0ive);
-            var DefaultObjectTerminal1ive = new NodeTerminal(Direction.Output, PFTypes.Double, "L1", new SMPoint(0, 15)) { Usage = TerminalUsage.Optional };
+            var DefaultObjectTerminal1ive = new NodeTerminal(Direction.Input, PFTypes.Double, "L1", new SMPoint(0, 15)) { Usage = TerminalUsage.Optional };
             AddComponent(DefaultObjectTerminal1ive);
-            var DefaultObjectTerminal2ive = new NodeTerminal(Direction.Output, PFTypes.Double, "L2", new SMPoint(0, 25)) { Usage = TerminalUsage.Optional };
+            var DefaultObjectTerminal2ive = new NodeTerminal(Direction.Input, PFTypes.Double, "L2", new SMPoint(0, 25)) { Usage = TerminalUsage.Optional };
             AddComponent(DefaultObjectTerminal2ive);
-            var L4ErrorIn3 = new NodeTerminal(Direction.Output, PFTypes.Error, "L4", new SMPoint(0, 45)) { Usage = TerminalUsage.Optional };
+            var L4ErrorIn3 = new NodeTerminal(Direction.Input, PFTypes.Error, "L4", new SMPoint(0, 45)) { Usage = TerminalUsage.Optional };
             AddComponent(L4ErrorIn3);
             // The R0 terminal carries a one-dimensional double array, because this node produces a
             // whole pattern rather than a single value.
-            var DefaultObjectTerminal4ive = new NodeTerminal(Direction.Input, PFTypes.DoubleArray1D, "R0", new SMPoint(50, 5)) { Usage = TerminalUsage.Optional };
+            var DefaultObjectTerminal4ive = new NodeTerminal(Direction.Output, PFTypes.DoubleArray1D, "R0", new SMPoint(50, 5)) { Usage = TerminalUsage.Optional };
             AddComponent(DefaultObjectTerminal4ive);
-            var R4ErrorOut4 = new NodeTerminal(Direction.Input, PFTypes.Error, "R4", new SMPoint(50, 45)) { Usage =TerminalUsage.Optional};
+            var R4ErrorOut4 = new NodeTerminal(Direction.Output, PFTypes.Error, "R4", new SMPoint(50, 45)) { Usage =TerminalUsage.Optional};
             AddComponent(R4ErrorOut4);
             // B1 is on the bottom edge (y=50), centred at x=25. It is added last, but its place in
             // the layout comes from its point and not from the order it was added.
-            var samples = new NodeTerminal(Direction.Output, PFTypes.Int32, "B1", new SMPoint(25, 50)) { Usage = TerminalUsage.Optional };
+            var samples = new NodeTerminal(Direction.Input, PFTypes.Int32, "B1", new SMPoint(25, 50)) { Usage = TerminalUsage.Optional };
             AddComponent(samples);
             // Layout runs once, after every default terminal has been added, so the method call
             // signature reflects the complete terminal set.
