@@ -72,6 +72,25 @@ namespace NationalInstruments.Analysis.Tests
         }
 
         [Fact]
+        public void AFilterNodeBuildsToACompilationNodeThatTakesItsParametersInAndGivesItsFilteredSignalOut()
+        {
+            var host = CompositionHost.InitializeNew(new TypeCatalog(
+                typeof(CompositionHost), typeof(AnalysisCompilationTests.TestFeatureSet), typeof(VirtualInstrument), typeof(BlockDiagram),
+                typeof(FIRWindowedBandstopFilterDBLArrayNode)));
+            var vi = VirtualInstrument.Create(new ElementCreateInfo(host));
+            var file = SourceFile.Create(host, vi);
+            var model = FIRWindowedBandstopFilterDBLArrayNode.Create(ElementCreateInfo.ForNew);
+            file.TransactionManager.TransactTopLevel("Build", TransactionPurpose.User, () => vi.BlockDiagram.AddNode(model));
+
+            var builder = new VIDfirBuilder(CompileCancellationToken.NonCancellableToken,
+                (_, dfirRoot) => dfirRoot.Name = new CompilableDefinitionName(new QualifiedName("Filter.gvi"), CompilableDefinitionName.NoComponent), null);
+            builder.VisitVirtualInstrument(vi);
+            var node = builder.GraphRoot.BlockDiagram.Nodes.OfType<PluginNode>().Single();
+            Assert.Equal(new[] { "B0", "L0", "L1", "L2", "L3", "L4", "T0", "T1", "T2" }, node.InputTerminals.Select(t => t.Name).OrderBy(n => n));
+            Assert.Equal(new[] { "R0", "R4" }, node.OutputTerminals.Select(t => t.Name).OrderBy(n => n));
+        }
+
+        [Fact]
         public void TheProviderGivesEachChannelFormOfTheLinearFitItsEditor()
         {
             var provider = new AnalysisViewModelProvider();
