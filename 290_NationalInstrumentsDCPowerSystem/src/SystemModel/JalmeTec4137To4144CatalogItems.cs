@@ -1,5 +1,5 @@
 // Written new: the catalog items of the PXIe-4137 to PXIe-4144 source-measure units, which the display infos in
-// src/SystemDiagram/DisplayInfo.Waiting.cs name and no file of this part holds. Each is built like JalmeTec4136CatalogItem;
+// src/SystemDiagram/JalmeTec4137To4144DisplayInfos.cs name and no file of this part holds. Each is built like JalmeTec4136CatalogItem;
 // the product ids are the ones the tree's power-supply plug-in (400) gives for the same models; the 40 W variants' ids
 // are not in the tree, so they carry the vendor and model name only.
 using System.Xml.Linq;
