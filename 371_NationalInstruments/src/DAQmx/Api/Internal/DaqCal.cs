@@ -139,36 +139,36 @@ namespace NationalInstruments.DAQmx.Api.Internal
 			// asks with an empty buffer, and the next pass sends a buffer of the size the driver
 			// reported. On a normal return the array is never null. It is empty when the first
 			// call reports no points.
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
 				// A fresh array is made on every pass, so its length always equals the count sent
-				// with it. The uint cast is exact because num only ever takes 0 or a positive
+				// with it. The uint cast is exact because count only ever takes 0 or a positive
 				// status.
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet4463AdjustPoints(handle, terminalConfig, gain, adjustmentPoints, (uint)num);
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet4463AdjustPoints(handle, terminalConfig, gain, adjustmentPoints, (uint)count);
 				// This status restarts the query from an empty buffer. Trace.Assert reports it
 				// when it comes back after a non-empty buffer was sent, which its message treats
 				// as a break of the C API contract. Trace.Assert stays active in builds that
 				// define TRACE.
-				if (num2 == -200234)
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
 				// A positive status on the size query is the point count. The next pass allocates
 				// that many and calls again. Example: the empty call returns 4, so the second pass
 				// sends a double[4] with a count of 4.
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
 				// Any other status goes to ThrowOnError and ends the loop, leaving the last array
 				// allocated. That includes zero on the first pass and a positive value returned
 				// after a sized buffer.
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -248,23 +248,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get4339CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet4339CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet4339CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -285,23 +285,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get4302CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet4302CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet4302CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -322,23 +322,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get4303CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet4303CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet4303CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -359,23 +359,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get4304CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet4304CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet4304CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -396,23 +396,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get4305CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet4305CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet4305CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -468,23 +468,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get4322CalAdjustPoints(CalibrationOutputChannelType outputType, out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet4322CalAdjustPoints(handle, outputType, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet4322CalAdjustPoints(handle, outputType, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -629,23 +629,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9201CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9201CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9201CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -666,23 +666,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9202CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9202CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9202CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -699,23 +699,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9203CalAdjustPoints(double rangeMin, double rangeMax, out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9203CalAdjustPoints(handle, rangeMin, rangeMax, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9203CalAdjustPoints(handle, rangeMin, rangeMax, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -749,23 +749,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		public void Get9207CalAdjustPoints(string channelNames, out double[] adjustmentPoints)
 		{
 			byte[] channelNames2 = Utf8.ConvertString(channelNames);
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9207CalAdjustPoints(handle, channelNames2, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9207CalAdjustPoints(handle, channelNames2, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -787,23 +787,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9208CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9208CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9208CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -825,23 +825,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9209CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9209CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9209CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -877,23 +877,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		public void Get9212CalAdjustPoints(string channelNames, out double[] adjustmentPoints)
 		{
 			byte[] channelNames2 = Utf8.ConvertString(channelNames);
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9212CalAdjustPoints(handle, channelNames2, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9212CalAdjustPoints(handle, channelNames2, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -910,23 +910,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9213CalAdjustPoints(double rangeMin, double rangeMax, out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9213CalAdjustPoints(handle, rangeMin, rangeMax, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9213CalAdjustPoints(handle, rangeMin, rangeMax, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -944,23 +944,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		public void Get9214CalAdjustPoints(string channelNames, out double[] adjustmentPoints)
 		{
 			byte[] channelNames2 = Utf8.ConvertString(channelNames);
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9214CalAdjustPoints(handle, channelNames2, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9214CalAdjustPoints(handle, channelNames2, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -976,23 +976,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9215CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9215CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9215CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -1008,23 +1008,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9216CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9216CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9216CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -1040,23 +1040,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9217CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9217CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9217CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -1078,23 +1078,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9218CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9218CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9218CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -1116,23 +1116,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9219CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9219CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9219CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -1148,23 +1148,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9220CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9220CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9220CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -1180,23 +1180,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9221CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9221CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9221CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -1212,23 +1212,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9222CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9222CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9222CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -1244,23 +1244,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9223CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9223CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9223CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -1276,23 +1276,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9224CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9224CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9224CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -1308,23 +1308,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9225CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9225CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9225CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -1340,23 +1340,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9226CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9226CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9226CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -1372,23 +1372,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9227CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9227CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9227CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -1404,23 +1404,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9228CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9228CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9228CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -1436,23 +1436,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9229CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9229CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9229CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -1468,23 +1468,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9230CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9230CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9230CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -1500,23 +1500,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9231CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9231CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9231CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -1532,23 +1532,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9232CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9232CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9232CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -1564,23 +1564,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9234CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9234CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9234CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -1602,23 +1602,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9238CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9238CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9238CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -1634,23 +1634,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9239CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9239CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9239CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -1666,23 +1666,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9242CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9242CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9242CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -1704,23 +1704,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9244CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9244CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9244CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -1742,23 +1742,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9246CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9246CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9246CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -1774,23 +1774,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9247CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9247CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9247CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -1806,23 +1806,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9250CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9250CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9250CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -1838,23 +1838,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9251CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9251CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9251CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -1870,23 +1870,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9252CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9252CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9252CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -1902,23 +1902,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9253CalAdjustPoints(out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9253CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9253CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -1935,23 +1935,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9260CalAdjustPoints(out int[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new int[num];
-				int num2 = Native.DAQmxGet9260CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new int[count];
+				int status = Native.DAQmxGet9260CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -1973,23 +1973,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9262CalAdjustPoints(out int[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new int[num];
-				int num2 = Native.DAQmxGet9262CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new int[count];
+				int status = Native.DAQmxGet9262CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -2011,23 +2011,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9263CalAdjustPoints(out int[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new int[num];
-				int num2 = Native.DAQmxGet9263CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new int[count];
+				int status = Native.DAQmxGet9263CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -2049,23 +2049,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9264CalAdjustPoints(out int[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new int[num];
-				int num2 = Native.DAQmxGet9264CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new int[count];
+				int status = Native.DAQmxGet9264CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -2087,23 +2087,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9265CalAdjustPoints(out int[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new int[num];
-				int num2 = Native.DAQmxGet9265CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new int[count];
+				int status = Native.DAQmxGet9265CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -2125,23 +2125,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9266CalAdjustPoints(out int[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new int[num];
-				int num2 = Native.DAQmxGet9266CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new int[count];
+				int status = Native.DAQmxGet9266CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -2163,23 +2163,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9269CalAdjustPoints(out int[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new int[num];
-				int num2 = Native.DAQmxGet9269CalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new int[count];
+				int status = Native.DAQmxGet9269CalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -2202,23 +2202,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9628AICalAdjustPoints(double rangeMin, double rangeMax, out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9628AICalAdjustPoints(handle, rangeMin, rangeMax, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9628AICalAdjustPoints(handle, rangeMin, rangeMax, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -2235,23 +2235,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9629AICalAdjustPoints(double rangeMin, double rangeMax, out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9629AICalAdjustPoints(handle, rangeMin, rangeMax, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9629AICalAdjustPoints(handle, rangeMin, rangeMax, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -2268,23 +2268,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9638AICalAdjustPoints(double rangeMin, double rangeMax, out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9638AICalAdjustPoints(handle, rangeMin, rangeMax, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9638AICalAdjustPoints(handle, rangeMin, rangeMax, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -2300,23 +2300,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9628AOCalAdjustPoints(out int[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new int[num];
-				int num2 = Native.DAQmxGet9628AOCalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new int[count];
+				int status = Native.DAQmxGet9628AOCalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -2338,23 +2338,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9629AOCalAdjustPoints(out int[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new int[num];
-				int num2 = Native.DAQmxGet9629AOCalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new int[count];
+				int status = Native.DAQmxGet9629AOCalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -2376,23 +2376,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9638AOCalAdjustPoints(out int[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new int[num];
-				int num2 = Native.DAQmxGet9638AOCalAdjustPoints(handle, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new int[count];
+				int status = Native.DAQmxGet9638AOCalAdjustPoints(handle, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
@@ -2415,23 +2415,23 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void Get9775CalAdjustPoints(Coupling2 coupling, out double[] adjustmentPoints)
 		{
-			int num = 0;
+			int count = 0;
 			while (true)
 			{
-				adjustmentPoints = new double[num];
-				int num2 = Native.DAQmxGet9775CalAdjustPoints(handle, coupling, adjustmentPoints, (uint)num);
-				if (num2 == -200234)
+				adjustmentPoints = new double[count];
+				int status = Native.DAQmxGet9775CalAdjustPoints(handle, coupling, adjustmentPoints, (uint)count);
+				if (status == -200234)
 				{
-					System.Diagnostics.Trace.Assert(num == 0, "This entry point is not properly following the C APIs contract");
-					num = 0;
+					System.Diagnostics.Trace.Assert(count == 0, "This entry point is not properly following the C APIs contract");
+					count = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < status && count == 0)
 				{
-					num = num2;
+					count = status;
 					continue;
 				}
-				DaqException.ThrowOnError(num2, logger);
+				DaqException.ThrowOnError(status, logger);
 				break;
 			}
 		}
