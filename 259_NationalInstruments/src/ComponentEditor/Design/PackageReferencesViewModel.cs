@@ -1,97 +1,107 @@
-using System;
+using NationalInstruments.ComponentEditor.SourceModel;
 using NationalInstruments.Core;
-using NationalInstruments.Core.IO;
-using NationalInstruments.Design;
+using NationalInstruments.Linking;
+using NationalInstruments.Shell;
 using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
-using NationalInstruments.ComponentEditor.Resources;
-using NationalInstruments.Shell;
-using System.Windows;
-using NationalInstruments.ComponentEditor.SourceModel;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Threading.Tasks;
 
 namespace NationalInstruments.ComponentEditor.Design
 {
     /// <summary>
-    /// Represents a path selector command item in the view
+    /// Lists the package-interface references of the project's null target and mirrors later
+    /// additions and removals, which arrive through IModelObserver on the referencing envoy.
     /// </summary>
-    public abstract class PackageReferenceItemViewModel : ElementViewModel
+    public class PackageReferencesViewModel : ToolWindowViewModelBase, IModelObserver
     {
-        /// <summary>
-        /// Gets the package display name given the source model
-        /// </summary>
-        public abstract string DisplayName { get; }
-
-        /// <summary>
-        /// Initializes a new instance of the <see cref="PackageReferenceItemViewModel"/> class.
-        /// </summary>
-        /// <param name="envoy">The associated source envoy</param>
-        protected PackageReferenceItemViewModel(Envoy envoy)
-            : base(envoy)
+        private PackageReferencesDefinition PackageReferences => (PackageReferencesDefinition)Model;
+        private readonly ObservableCollection<PackageReferenceItemViewModel> _treeItems =
+            new ObservableCollection<PackageReferenceItemViewModel>();
+        public PackageReferencesViewModel(PackageReferencesDefinition model)
         {
-        }
-
-        /// <summary>
-        /// Get the associated file envoy related to this item
-        /// </summary>
-        public Envoy AssociatedEnvoy
-        {
-            // The cast is sound because the constructor only accepts an Envoy as the model.
-            get { return (Envoy) Model; }
-        }
-    }
-
-    /// <summary>
-    /// Represents a Package dependency shown on the UI
-    /// </summary>
-    public class PackageReferencePackageItemViewModel : PackageReferenceItemViewModel
-    {
-        /// <summary>
-        /// Initializes a new instance of the <see cref="PackageReferencePackageItemViewModel" /> class.
-        /// </summary>
-        /// <param name="packageEnvoy">Envoy for the package</param>
-        /// <param name="parentViewModel">View model for the parent package references definition</param>
-        public PackageReferencePackageItemViewModel(Envoy packageEnvoy, PackageReferencesViewModel parentViewModel) : base(packageEnvoy)
-        {
-            ParentViewModel = parentViewModel;
-        }
-
-        /// <summary>
-        /// Gets the visibility of the error icon
-        /// </summary>
-        public Visibility DisplayErrorIcon
-        {
-            // Always collapsed, so the error icon is never shown for package items.
-            get { return Visibility.Collapsed; }
-        }
-
-        /// <summary>
-        /// Gets the package display name
-        /// </summary>
-        public override string DisplayName
-        {
-            get
+            Model = model;
+            model.ReferencingEnvoy.AddObserver(this);
+            CreateViewHandler = () =>
             {
-                var relativeStoragePath = ReferencedFileServiceHelpers.GetReferencedFileService(AssociatedEnvoy).RelativeStoragePath;
-                // Removes the scheme from relativeStoragePath in place through ref, so the path
-                // that follows no longer carries its scheme.
-                var scheme = StorageManagerHelpers.SplitSchemeFromStoragePath(ref relativeStoragePath);
+                var view = new PackageReferencesControl { DataContext = this };
+                view.Initialize();
+                return view;
+            };
+        }
+        public Project Project => Project.GetProject(PackageReferences);
+        public IEnumerable<PackageReferenceItemViewModel> Items => _treeItems;
 
-                if(scheme.Equals("ref"))
-                {
-                    var components = relativeStoragePath.Split('/');
-                    // A "ref" path needs at least four slash-separated parts; for example
-                    // "x/a/b/c" gives the name "a-b-c", and the first part is dropped.
-                    if (components.Length >= 4)
-                    {
-                        return components[1] + "-" + components[2] + "-" + components[3];
-                    }
-                    return "Invalid Package Reference";
-                }
+        public override void Initialize(IToolWindowTypeInfo info)
+        {
+            base.Initialize(info);
+            IEnumerable<Envoy> packageInterfaceEnvoys = Project.GetPackageReferencesEnvoyUnderNullTarget().Envoys.Where(e => e.ReferencesPackageInterfaceDefinition());
+            _treeItems.AddRange(packageInterfaceEnvoys.Select(pr => new PackageReferencePackageItemViewModel(pr, this)));
+        }
 
-                // Storage paths without the "ref" scheme show just the file name without its
-                // extension.
-                return LongPath.GetFileNameWithoutExtension(relativeStoragePath);
+        public void RemovePackageReference(string path)
+        {
+            using (var tx = Project.TransactionManager.BeginTransaction("RemovePackageReference"))
+            {
+                Project.RemovePackageReferenceFromProject(path);
+                tx.Commit();
             }
         }
+
+        public async Task AddPackageReferenceAsync(string packagePath)
+        {
+            if (!packagePath.StartsWith("ref://"))
+            {
+                // Resolves by file name alone, so a same-named package from a different folder
+                // counts as already referenced.
+                var existingReference = Project.NullTarget.Scope.Resolve(new QualifiedName(Core.IO.LongPath.GetFileName(packagePath))).FirstOrDefault();
+                if (existingReference != null)
+                {
+                    // Same path means the reference already exists and the add is a silent no-op;
+                    // a different path gets a warning and is not added either.
+                    if (existingReference.GetFilePath() != packagePath)
+                        NIMessageBox.Show(Resources.LocalizedStrings.PackageReferencesSelector_BrowseToAlreadyAddedPackageReferenceErrorMessage);
+                    return;
+                }
+            }
+
+            // A reference needs a target to load under, so a default one is created and made
+            // active in its own transaction first.
+            if (!Project.GetTargets().Any())
+            {
+                using (var tr = Project.TransactionManager.BeginTransaction("AddPackageReference - CreateDefaultTarget"))
+                {
+                    Project.ActiveTarget = Project.CreateDefaultTarget();
+                    tr.Commit();
+                }
+            }
+            await Project.AddAndLoadPackageReferenceAsync(packagePath, true);
+            // Marks the project dirty after the load.
+            Project.TransactionManager.DefaultDirtyState = true;
+        }
+
+        public void ModelPropertyChanged(Element modelElement, string propertyName, TransactionItem transactionItem)
+        { }
+
+        public void ComponentAdded(Element owner, Element newComponent, int insertedAtIndex, TransactionItem transactionItem)
+        {
+            var reference = newComponent as Envoy;
+            if (reference != null && reference.ReferencesPackageInterfaceDefinition())
+                _treeItems.Add(new PackageReferencePackageItemViewModel(reference, this));
+        }
+
+        public void ComponentRemoved(Element owner, Element oldComponent, TransactionItem transactionItem)
+        {
+            var reference = oldComponent as Envoy;
+            if (reference != null && reference.ReferencesPackageInterfaceDefinition())
+                _treeItems.RemoveWhere(ti => ReferenceEquals(ti.AssociatedEnvoy, reference));
+        }
+
+        /// <summary>
+        /// Returning true accepts detachment of the observed model without further handling here.
+        /// </summary>
+        public bool ModelDetached(Element modelElement) => true;
     }
 }
