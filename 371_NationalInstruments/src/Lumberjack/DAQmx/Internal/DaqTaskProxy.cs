@@ -12,7 +12,7 @@ namespace NationalInstruments.Lumberjack.DAQmx.Internal
     {
 
         /// <summary>
-        /// Every attribute call below goes through this store; the constructor (DaqTaskProxy.13.cs) sets it
+        /// Every attribute call below goes through this store; the constructor (DaqTaskProxy.Configuration.cs) sets it
         /// over the task's JSON configuration and queries.
         /// </summary>
         internal LumberjackAttributes Attributes { get; private set; }
