@@ -1,163 +1,90 @@
-using System;
-using System.ComponentModel.Composition;
-using System.Linq;
-using System.Diagnostics.CodeAnalysis;
+using System.ComponentModel;
 using System.Threading.Tasks;
-using NationalInstruments.CommonModel;
-using NationalInstruments.Core;
-using NationalInstruments.ExecutionFramework;
-using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Envoys;
+using NationalInstruments.ExecutionFramework;
+using NationalInstruments.Core;
+using NationalInstruments.CommonModel;
 
 namespace NationalInstruments.Compiler
 {
-   /// <summary>
-   /// Mechanism for indicating that the knowledge of whether an IExecutionService is reserved
-   /// has changed.
-   /// </summary>
-   public class ReservedUnreservedEventArgs : EventArgs
-   {
-      /// <summary>
-      /// Indicates whether the service has transitioned to a reserved or unreserved state
-      /// </summary>
-      /// <value>
-      /// true if the Execution Service has become Reserved;
-      /// false if the Execution Service has become Unreserved.
-      /// </value>
-      public bool HasBecomeReserved { get; private set; }
-      
-      /// <summary>
-      /// Initializes an instance of the <see cref="ReservedUnreservedEventArgs"/> class with the Parent Execution Service becoming Reserved/Unreserved
-      /// </summary>
-      /// <param name="hasBecomeReserved"><see langword="true"/> indicates the Execution Service has become Reserved,
-      /// <see langword="false"/> indicates the Execution Service has become Unreserved.</param>
-      public ReservedUnreservedEventArgs(bool hasBecomeReserved)
-      {
-         // Set only here, so the value stays fixed for the life of the event args.
-         HasBecomeReserved = hasBecomeReserved;
-      }
-   }
-   
-   /// <summary>
-   /// EventManager for the <see cref="IExecutionService.ReservedUnreserved"/> event
-   /// </summary>
-   public class ReservedUnreservedEventManager : WeakEventManagerBase<IExecutionService, ReservedUnreservedEventArgs, ReservedUnreservedEventManager>
-   {
-      /// <inheritdoc/>
-      protected override void AddEventHandler(IExecutionService source, EventHandler<ReservedUnreservedEventArgs> handler)
-      {
-         // The weak event manager attaches the handler to the source through this method, so every
-         // add goes through here.
-         source.ReservedUnreserved += handler;
-      }
-
-      /// <inheritdoc/>
-      protected override void RemoveEventHandler(IExecutionService source, EventHandler<ReservedUnreservedEventArgs> handler)
-      {
-         // Must undo exactly what AddEventHandler attached.
-         source.ReservedUnreserved -= handler;
-      }
-   }
-   
     /// <summary>
-    /// Extension helpers for locating execution services, checking messages and starting
-    /// deployment.
+    /// Create and/or destroy the debug clone executables for a program.
     /// </summary>
-    public static class IExecutionServiceHelper
+    /// <remarks>It is also its function's document lock (<see cref="ILockDocument.IsLocked"/>, raised through PropertyChanged):
+    /// the component lock services and the data editors read it from the execution service.</remarks>
+    public interface IExecutionService : IEnvoyPermissions, INotifyPropertyChanged, ILockDocument
     {
-        /// <summary>
-        /// The activity name used for deployment. Anything matching on this text depends on it
-        /// staying the same.
-        /// </summary>
-        public static readonly string DeployActivityName = "NationalInstruments.Compiler.IExecutionService.Deploy";
+        #region Methods
 
         /// <summary>
-        /// Gets the <see cref="IExecutionService"/> for the given envoy, or
-        /// null if the envoy provides no such service
+        /// Create the debug clone executables for this program.
         /// </summary>
-        /// <param name="envoy">The envoy</param>
-        /// <returns>The <see cref="IExecutionService"/></returns>
-        public static IExecutionService GetExecutionService(this Envoy envoy)
-        {
-            if (envoy == null)
-            {
-                return null;
-            }
-            // If the envoy offers several services, only the first one QueryService yields is
-            // returned. If it offers none, this returns null.
-            return envoy.QueryService<IExecutionService>().FirstOrDefault();
-        }
+        Task DeployAsync(CompileCancellationToken cancellationToken, AsyncTaskPriorityToken priority, ProgressToken progressToken);
 
         /// <summary>
-        /// Gets the <see cref="IExecutionService"/> for the given file's envoy, or
-        /// null if the envoy provides no such service
+        /// Starts or restarts an application.
+        /// Will throw an InvalidOperationException if called multiple times consecutively
         /// </summary>
-        /// <param name="file">The file</param>
-        /// <returns>The <see cref="IExecutionService"/></returns>
-        public static IExecutionService GetExecutionService(this SourceFileBase file)
-        {
-           if (file != null)
-           {
-              // ReferencingEnvoy may be null; the envoy overload returns null in that case.
-              return GetExecutionService(file.ReferencingEnvoy);
-           }
-           return null;
-        }
+        Task BeginRunAsync();
 
         /// <summary>
-        /// Determines whether the given execution service has at least one message at the error level
+        /// Indicates if any messages of the given severity exist in a specific compile specification.
         /// </summary>
-        /// <param name="executionService">the execution service</param>
-        /// <returns>true if there are error messages.</returns>
-        public static bool HasErrors(this IExecutionService executionService)
-        {
-            // executionService must be non-null, because it is dereferenced inside HasMessages.
-            return executionService.HasMessages(MessageSeverity.Error);
-        }
+        bool HasMessages(MessageSeverity minimumSeverity, CompileSpecification compileSpecification);
+        #endregion
+
+        #region Properties
 
         /// <summary>
-        /// Determines whether the given execution service has at least one message at or above the given severity
-        /// for the default compile specification of its envoy's compiler service
+        /// If true, disable run top level for this Envoy
         /// </summary>
-        /// <param name="executionService">the execution service</param>
-        /// <param name="minimumSeverity">the minimum severity</param>
-        /// <returns>true if there are such messages.</returns>
-        public static bool HasMessages(this IExecutionService executionService, MessageSeverity minimumSeverity)
-        {
-            // If the envoy has no compiler service, this returns false instead of throwing.
-            var compilerService = CompilerServiceHelper.GetCompilerService(executionService.AssociatedEnvoy);
-            return compilerService != null && executionService.HasMessages(minimumSeverity, compilerService.DefaultCompileSpecification);
-        }
+        bool ShouldDisableRunTopLevel { get; }
 
         /// <summary>
-        /// Deploy Asynchronously
+        /// Gets the <see cref="Envoy"/> associated with this <see cref="IExecutionService"/>.
         /// </summary>
-        /// <param name="executionService">the executionService</param>
-        /// <param name="cancellationToken">Token to let the activity cancel deployment if it chooses to.</param>
-        /// <returns>A task to deploy the package.</returns>
-        [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods")]
-        public static Task DeployAsync(this IExecutionService executionService, CompileCancellationToken cancellationToken)
-        {
-            // The helper is given Normal and picks the priority to use. The choice is made on the
-            // calling thread before the task starts.
-            var currentPriority = AsyncTaskPriorityHelpers.MaxPriorityOrCurrentBackgroundThread(AsyncTaskPriority.Normal);
-            return DeployAsync(executionService, cancellationToken, currentPriority);
-        }
+        /// <value>The associated <see cref="Envoy"/>.</value>
+        Envoy? AssociatedEnvoy { get; }
+        
+        /// <summary>
+        /// Master executable for service. This property only makes sense if
+        /// the executions service is reserved. Getting it on an unreserved
+        /// execution service produces undefined behavior (depends on the
+        /// implementation of the service).
+        /// Global Variables and Reentrant components do not have a MasterExecutable.
+        /// </summary>
+        ITopLevelExecutable? MasterExecutable { get; }
+
+        #endregion
 
         /// <summary>
-        /// Deploy Asynchronously
+        /// Indicates whether the service is reserved
         /// </summary>
-        /// <param name="executionService">the executionService</param>
-        /// <param name="cancellationToken">Token to let the activity cancel deployment if it choses to.</param>
-        /// <param name="priority">represents the priority of this task</param>        
-        /// <returns>A task to deploy the package.</returns>
-        [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods")]
-        public static Task DeployAsync(this IExecutionService executionService, CompileCancellationToken cancellationToken, AsyncTaskPriorityToken priority)
-        {
-            // A new progress token labelled "DeployAsync" is made for each call, so progress from
-            // separate deployments is not shared.
-            var progressReporter = new ProgressToken("DeployAsync");
-            return executionService.DeployAsync(cancellationToken, priority, progressReporter);
-        }
+        bool IsReserved { get; }
+
+        /// <summary>
+        /// Increments the reservation count.
+        /// </summary>
+        void IncrementReservedCount();
+
+        /// <summary>
+        /// Decrements the reservation count.
+        /// </summary>
+        void DecrementReservedCount();
+        
+        /// <summary>
+        /// Occurs when an Executable's current simple execution state changes.
+        /// </summary>
+        event System.EventHandler<CurrentStateChangedEventArgs<ISimpleExecutionState>> ExecutableCurrentSimpleExecutionStateChanged;
+
+        /// <summary>
+        /// Occurs when an Executable becomes reserved or unreserved.
+        /// </summary>
+        event ExecutableReserveUnreserveHandler? ExecutableReservationChanged;
+        
+        /// <summary>
+        /// Occurs when an individual <see cref="IExecutable" /> becomes reserved or unreserved.
+        /// </summary>
+        event System.EventHandler<ReservedUnreservedEventArgs>? ReservedUnreserved;
     }
 }
