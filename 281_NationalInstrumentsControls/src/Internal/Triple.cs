@@ -1,60 +1,30 @@
-#pragma warning disable 1591 // Missing XML comment
-
-using System;
-using System.Collections.Generic;
-
 namespace NationalInstruments.Controls.Internal
 {
     /// <summary>
-    /// An immutable value tuple of three items, compared item by item with each type's default
-    /// comparer.
+    /// Helper methods for creating object instances.
     /// </summary>
-    internal struct Triple<T1, T2, T3> : IEquatable<Triple<T1, T2, T3>>
+    internal static class Triple
     {
-        public Triple(T1 item1, T2 item2, T3 item3)
+        /// <summary>
+        /// Create a <see cref="Triple{T1, T2, T3}"/>.
+        /// </summary>
+        /// <typeparam name="T1">The type of the first item.</typeparam>
+        /// <typeparam name="T2">The type of the second item.</typeparam>
+        /// <typeparam name="T3">The type of the third item.</typeparam>
+        /// <param name="item1">The first item.</param>
+        /// <param name="item2">The second item.</param>
+        /// <param name="item3">The third item.</param>
+        /// <returns>The new <see cref="Triple{T1, T2, T3}"/> instance.</returns>
+        /// <remarks>
+        /// This method is a convenient alternative to constructing a <see cref="Triple{T1, T2, T3}"/> directly,
+        /// since the C# compiler can infer the type parameters of the triple from the parameters
+        /// passed to <c>Create</c>.
+        /// </remarks>
+        public static Triple<T1, T2, T3> Create<T1, T2, T3>(T1 item1, T2 item2, T3 item3)
         {
-            Item1 = item1;
-            Item2 = item2;
-            Item3 = item3;
-        }
-
-        public T1 Item1 { get; }
-
-        public T2 Item2 { get; }
-
-        public T3 Item3 { get; }
-
-        public bool Equals(Triple<T1, T2, T3> other)
-        {
-            return EqualityComparer<T1>.Default.Equals(Item1, other.Item1) &&
-                EqualityComparer<T2>.Default.Equals(Item2, other.Item2) &&
-                EqualityComparer<T3>.Default.Equals(Item3, other.Item3);
-        }
-
-        public static bool operator ==(Triple<T1, T2, T3> left, Triple<T1, T2, T3> right)
-        {
-            return left.Equals(right);
-        }
-
-        public static bool operator !=(Triple<T1, T2, T3> left, Triple<T1, T2, T3> right)
-        {
-            return !(left == right);
-        }
-
-        public override bool Equals(object obj)
-        {
-            // Boxed values are equal only when they are the same Triple type with equal items.
-            return obj is Triple<T1, T2, T3> && Equals((Triple<T1, T2, T3>)obj);
-        }
-
-        public override int GetHashCode()
-        {
-            var hashCode = Item1.SafeGetHashCode();
-            // Mixes each hash in turn: the existing hash times 33, then XOR with the next item's
-            // hash. Overflow wraps, and null items go through SafeGetHashCode.
-            hashCode = (hashCode << 5) + hashCode ^ Item2.SafeGetHashCode();
-            hashCode = (hashCode << 5) + hashCode ^ Item3.SafeGetHashCode();
-            return hashCode;
+            // The type arguments are inferred from the three items, for example Create(1, "a",
+            // 2.0) gives Triple<int, string, double>.
+            return new Triple<T1, T2, T3>(item1, item2, item3);
         }
     }
 }
