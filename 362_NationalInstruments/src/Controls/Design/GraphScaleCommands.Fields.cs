@@ -6,7 +6,7 @@ using NationalInstruments.Shell;
 namespace NationalInstruments.Controls.Design
 {
     /// <summary>
-    /// The fields of the graph scale commands: the static constructor (GraphScaleCommands.4.cs) builds each
+    /// The fields of the graph scale commands: the static constructor (GraphScaleCommands.Constructor.cs) builds each
     /// command, choice parameter and formatter once; the scale, axis and color scale view models read them.
     /// </summary>
     public static partial class GraphScaleCommands

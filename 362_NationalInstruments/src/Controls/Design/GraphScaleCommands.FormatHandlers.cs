@@ -14,7 +14,7 @@ namespace NationalInstruments.Controls.Design
 {
     /// <summary>
     /// Written new: the display format and digit handlers of the graph scale commands that the static constructor
-    /// (GraphScaleCommands.4.cs) and CanSetAxisDigitCount (GraphScaleCommands.cs) name and no piece holds. They work on
+    /// (GraphScaleCommands.Constructor.cs) and CanSetAxisDigitCount (GraphScaleCommands.cs) name and no piece holds. They work on
     /// the label presenter of each selected axis's major divisions, with the piece's own formatter tests (IsAutomaticFormatter,
     /// IsDecimalFormatter, IsSIFormatter, the time formatter tests) and its default time formatters. A numeric format is
     /// the digit identifier (NumericValueFormatterConstants: "G" significant digits, "F" digits of precision) followed by

@@ -10,7 +10,7 @@ using NationalInstruments.SourceModel;
 namespace NationalInstruments.Controls.Design
 {
     /// <summary>
-    /// Written new: the handlers of the graph scale commands that the static constructor (GraphScaleCommands.4.cs) and
+    /// Written new: the handlers of the graph scale commands that the static constructor (GraphScaleCommands.Constructor.cs) and
     /// the other pieces name and no piece holds (axis label, mapping, inversion, polar radius, location, visibility,
     /// grid visibility, the display format content and the auto-scale adjuster tests), each on the axis model property
     /// its command names, in the other pieces' form: a can-execute handler shows the selection's common value in the
