@@ -1,43 +1,45 @@
 namespace NationalInstruments.Serial.SystemDesign.SystemModel
 {
-	using Resources = NationalInstruments.Serial.SystemDesign.Resources.LocalizedStrings;
+    /// <summary>
+    /// Transceiver modes available on Serial (COM).
+    /// </summary>
+    public enum SerialPortTransceiverMode : uint
+    {
+        // Constants for RS-232. Support bufferless termination
+        /// <summary>
+        /// Four Wire Auto, RS-232 only.
+        /// </summary>
+        FourWireAuto = 128,
 
-	// The enum itself is built from SerialPortTransceiverMode.2.cs (the public one with the driver's values).
-	/// <summary>
-	/// Turns a transceiver mode into its localized label for display.
-	/// </summary>
-	internal static class SerialPortTransceiverModeExtensions
-	{
-		/// <summary>
-		/// Auto and any value outside the defined members share the Auto label, since the switch
-		/// falls through to default.
-		/// </summary>
-		public static string ToDisplayString(this SerialPortTransceiverMode mode)
-		{
-			// Auto has no case of its own and is handled by default.
-			switch (mode)
-			{
-				case SerialPortTransceiverMode.FourWireAuto:
-					return Resources.FourWireAuto;
+        // Constants for RS-485. DOES NOT SUPPORT BUFFERLESS TERMINATION
+        /// <summary>
+        /// Two Wire, RS-485 only.
+        /// </summary>
+        TwoWireWithEcho = 129,
 
-				case SerialPortTransceiverMode.TwoWireWithEcho:
-					return Resources.TwoWireWithEcho;
+        /// <summary>
+        /// Two Wire No Echo, RS-485 only.
+        /// </summary>
+        TwoWireWithNoEcho = 130,
 
-				case SerialPortTransceiverMode.TwoWireWithNoEcho:
-					return Resources.TwoWireWithNoEcho;
+        /// <summary>
+        /// Two Wire Auto, RS-485 only.
+        /// </summary>
+        TwoWireAuto = 131,
 
-				case SerialPortTransceiverMode.TwoWireAuto:
-					return Resources.TwoWireAuto;
+        /// <summary>
+        /// Transceiver mode for RS-485 only. Data Terminal Equipment. Same as VISA_ASRL_485_DTE_1 = 0
+        /// </summary>
+        DTE = 0x0,
 
-				case SerialPortTransceiverMode.DTE:
-					return Resources.Dte;
+        /// <summary>
+        /// Transceiver mode for RS-485 only. Data Communications Equipment. Same as VISA_ASRL_485_DCE_1 = 1
+        /// </summary>
+        DCE = 0x1,
 
-				case SerialPortTransceiverMode.DCE:
-					return Resources.Dce;
-
-				default:
-					return Resources.Auto;
-			}
-		}
-	}
+        /// <summary>
+        /// Transceiver mode for both RS-232 and RS-485. Driver decides.
+        /// </summary>
+        Auto = 0x2
+    }
 }

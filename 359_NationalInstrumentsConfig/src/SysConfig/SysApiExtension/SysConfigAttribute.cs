@@ -2,677 +2,651 @@ using System;
 
 namespace NationalInstruments.Config.SysConfig.SysApiExtension
 {
-	/// <summary>
-	/// Provides extensions methods and convenience methods for accessing
-	/// specific properties on an NationalInstruments.SystemApi.SysPropertyBag instance.
-	/// </summary>
-	/// <remarks>
-	/// Adding a static constructor to this class is risky since the init
-	/// method can be called by BindablePropertyBag.AddSysConfigExtension.
-	/// </remarks>
-	public static class PropertyBagExtension
-	{
+    /// <summary>
+    /// The attributes published by system configuration to System API.
+    /// </summary>
+    /// <remarks>
+    /// When writing default string to System API you need to write it as a ASCII string to avoid issue with non-ASCII
+    /// characters.
+    /// </remarks>
+    public enum SysConfigAttribute
+    {
         /// <summary>
-        /// Determines whether the object bag contains a value with the specified tag.
+        ///  (RO) System State String. Set by subsystems to indicate the 
+        /// operation state of the system. This string will be revealed to 
+        /// clients in system status dialogs.
         /// </summary>
-        /// <param name="bag"> The SysPropertyBag.</param>
-        /// <param name="tag">The attribute tag.</param>
-        /// <returns>true if this instance has a value; otherwise, false.</returns>
-        public static bool HasProperty(this NationalInstruments.SystemApi.SysPropertyBag bag, SysConfigAttribute tag)
-        {
-            // The cast to AttributeTagID keeps the enum value unchanged, so each
-            // SysConfigAttribute member must hold the exact numeric tag that System API uses for
-            // that property.
-            return bag.HasProperty((NationalInstruments.SystemApi.AttributeTagID)tag);
-        }
-
-		/// <summary>
-		/// Sets the value with the specified tag in Enum format.
-		/// </summary>
-		/// <param name="bag"> The SysPropertyBag.</param>
-		/// <param name="tag">The attribute tag.</param>
-		/// <param name="type">The value associated with the key.</param>
-        public static void SetProperty(this NationalInstruments.SystemApi.SysPropertyBag bag, SysConfigAttribute tag, AdapterType type)
-        {
-            // Adapter types are stored as raw UInt32 flag values. Combined flags such as Ethernet
-            // | Wlan are written as 3 and are not split into separate entries.
-            bag.SetProperty((NationalInstruments.SystemApi.AttributeTagID)tag, (System.UInt32)type);
-        }
+        SystemStateString = 0x0D010000,
 
         /// <summary>
-        /// Sets the value with the specified tag in Enum format.
+        /// (WO) Selects a wireless network to use for the next add.
         /// </summary>
-        /// <param name="markAsChanged">Determines if attribute should be marked as changed.</param>
-        /// <param name="bag"> The SysPropertyBag.</param>
-        /// <param name="tag">The attribute tag.</param>
-        /// <param name="type">The value associated with the key.</param> 
-        public static void SetProperty(this NationalInstruments.SystemApi.SysPropertyBag bag, SysConfigAttribute tag, AdapterType type, bool markAsChanged)
-        {
-            // When markAsChanged is passed, it goes straight to the bag, which decides whether
-            // this write counts as a pending change. The overload without it leaves that choice to
-            // the bag's default.
-            bag.SetProperty((NationalInstruments.SystemApi.AttributeTagID)tag, (System.UInt32)type, markAsChanged);
-        }
-
-		/// <summary>
-		/// Sets the value with the specified tag in Enum format.
-		/// </summary>
-		/// <param name="bag"> The SysPropertyBag.</param>
-		/// <param name="tag">The attribute tag.</param>
-		/// <param name="mode">The value associated with the key.</param>
-        public static void SetProperty(this NationalInstruments.SystemApi.SysPropertyBag bag, SysConfigAttribute tag, AdapterMode mode)
-        {
-            // Adapter modes are written as their UInt32 flag value. None is written as 0, which
-            // the AdapterMode tag treats as a request to choose a mode automatically.
-            bag.SetProperty((NationalInstruments.SystemApi.AttributeTagID)tag, (System.UInt32)mode);
-        }
+        WirelessNetworkSelection = 0x0D011000,
 
         /// <summary>
-        /// Sets the value with the specified tag in Enum format.
+        /// (R/W) Determines whether the system will fail if any network
+        /// adapter is unable to properly configure its IP address.  Setting this to TRUE will ensure that
+        /// all connectivity startups will not complete until all adapters are configured.  It will also
+        /// set thte Application Loader language taskbar update pass and fail messages.  If eth0 or 
+        /// wireless is primary, halt on failure will cause these messages to display.
         /// </summary>
-        /// <param name="markAsChanged">Determines if attribute should be marked as changed.</param>
-        /// <param name="bag"> The SysPropertyBag.</param>
-        /// <param name="tag">The attribute tag.</param>
-        /// <param name="mode">The value associated with the key.</param>        
-        public static void SetProperty(this NationalInstruments.SystemApi.SysPropertyBag bag, SysConfigAttribute tag, AdapterMode mode, bool markAsChanged)
-        {
-            // This overload stores the same UInt32 value as the one above and only adds control
-            // over change tracking.
-            bag.SetProperty((NationalInstruments.SystemApi.AttributeTagID)tag, (System.UInt32)mode, markAsChanged);
-        }
-
-		/// <summary>
-		/// Sets the value with the specified tag in Enum format.
-		/// </summary>
-		/// <param name="bag"> The SysPropertyBag.</param>
-		/// <param name="tag">The attribute tag.</param>
-		/// <param name="mode">The value associated with the key.</param>
-        public static void SetProperty(this NationalInstruments.SystemApi.SysPropertyBag bag, SysConfigAttribute tag, TcpIpRequestMode mode)
-        {
-            // The TCP/IP request mode is written as its UInt32 value, so the numbers in
-            // TcpIpRequestMode must match the bits reported by TcpSupportedIPRequestMode.
-            bag.SetProperty((NationalInstruments.SystemApi.AttributeTagID)tag, (System.UInt32)mode);
-        }
+        SystemHaltOnIPFailure = 0x0D101000,
 
         /// <summary>
-        /// Sets the value with the specified tag in Enum format.
+        /// (R/W) Sets the adapter configuration mode. Only adapter modes from SupportedAdapterModes may be set. Reset to None to automatically choose an adapter mode.
         /// </summary>
-        /// <param name="markAsChanged">Determines if attribute should be marked as changed.</param>
-        /// <param name="bag"> The SysPropertyBag.</param>
-        /// <param name="tag">The attribute tag.</param>
-        /// <param name="mode">The value associated with the key.</param>        
-        public static void SetProperty(this NationalInstruments.SystemApi.SysPropertyBag bag, SysConfigAttribute tag, TcpIpRequestMode mode, bool markAsChanged)
-        {
-            // This overload stores the same UInt32 value as the one above and only adds control
-            // over change tracking.
-            bag.SetProperty((NationalInstruments.SystemApi.AttributeTagID)tag, (System.UInt32)mode, markAsChanged);
-        }
-
-		/// <summary>
-		/// Sets the value with the specified tag in Enum format.
-		/// </summary>
-		/// <param name="bag"> The SysPropertyBag.</param>
-		/// <param name="tag">The attribute tag.</param>
-		/// <param name="speed">The value associated with the key.</param>
-        public static void SetProperty(this NationalInstruments.SystemApi.SysPropertyBag bag, SysConfigAttribute tag, TcpLinkSpeed speed)
-        {
-            // Link speed flags are written unchanged as UInt32. The wireless speeds start at bit
-            // 17, so one UInt32 can hold both wired and wireless speeds without overlap.
-            bag.SetProperty((NationalInstruments.SystemApi.AttributeTagID)tag, (System.UInt32)speed);
-        }
+        AdapterMode = 0x0D102000,
 
         /// <summary>
-        /// Sets the value with the specified tag in Enum format.
+        /// (RO) A bitwise OR value indicating the adapter modes supported by this adapter.
         /// </summary>
-        /// <param name="markAsChanged">Determines if attribute should be marked as changed.</param>
-        /// <param name="bag"> The SysPropertyBag.</param>
-        /// <param name="tag">The attribute tag.</param>
-        /// <param name="speed">The value associated with the key.</param>        
-        public static void SetProperty(this NationalInstruments.SystemApi.SysPropertyBag bag, SysConfigAttribute tag, TcpLinkSpeed speed, bool markAsChanged)
-        {
-            // This overload stores the same UInt32 value as the one above and only adds control
-            // over change tracking.
-            bag.SetProperty((NationalInstruments.SystemApi.AttributeTagID)tag, (System.UInt32)speed, markAsChanged);
-        }
-
-		/// <summary>
-		/// Sets the value with the specified tag in Enum format.
-		/// </summary>
-		/// <param name="bag"> The SysPropertyBag.</param>
-		/// <param name="tag">The attribute tag.</param>
-		/// <param name="packetDetection">The value associated with the key.</param>
-        public static void SetProperty(this NationalInstruments.SystemApi.SysPropertyBag bag, SysConfigAttribute tag, TcpPacketDetection packetDetection)
-        {
-            // Packet detection is written as its UInt32 flag value. Interrupt becomes 1 and
-            // Polling becomes 2.
-            bag.SetProperty((NationalInstruments.SystemApi.AttributeTagID)tag, (System.UInt32)packetDetection);
-        }
-
-        /// <summary>
-        /// Sets the value with the specified tag in Enum format.
-        /// </summary>
-        /// <param name="markAsChanged">Determines if attribute should be marked as changed.</param>
-        /// <param name="bag"> The SysPropertyBag.</param>
-        /// <param name="tag">The attribute tag.</param>
-        /// <param name="packetDetection">The value associated with the key.</param>        
-        public static void SetProperty(this NationalInstruments.SystemApi.SysPropertyBag bag, SysConfigAttribute tag, TcpPacketDetection packetDetection, bool markAsChanged)
-        {
-            // This overload stores the same UInt32 value as the one above and only adds control
-            // over change tracking.
-            bag.SetProperty((NationalInstruments.SystemApi.AttributeTagID)tag, (System.UInt32)packetDetection, markAsChanged);
-        }
-
-		/// <summary>
-		/// Sets the value with the specified tag in Enum format.
-		/// </summary>
-		/// <param name="bag"> The SysPropertyBag.</param>
-		/// <param name="tag">The attribute tag.</param>
-		/// <param name="securityType">The value associated with the key.</param>
-        public static void SetProperty(this NationalInstruments.SystemApi.SysPropertyBag bag, SysConfigAttribute tag, WlanSecurityType securityType)
-        {
-            // Security types are written as UInt32 flags. All is written as 126, because it leaves
-            // out bit 0 (NotSupported).
-            bag.SetProperty((NationalInstruments.SystemApi.AttributeTagID)tag, (System.UInt32)securityType);
-        }
-
-        /// <summary>
-        /// Sets the value with the specified tag in Enum format.
-        /// </summary>
-        /// <param name="markAsChanged">Determines if attribute should be marked as changed.</param>
-        /// <param name="bag"> The SysPropertyBag.</param>
-        /// <param name="tag">The attribute tag.</param>
-        /// <param name="securityType">The value associated with the key.</param>        
-        public static void SetProperty(this NationalInstruments.SystemApi.SysPropertyBag bag, SysConfigAttribute tag, WlanSecurityType securityType, bool markAsChanged)
-        {
-            // This overload stores the same UInt32 value as the one above and only adds control
-            // over change tracking.
-            bag.SetProperty((NationalInstruments.SystemApi.AttributeTagID)tag, (System.UInt32)securityType, markAsChanged);
-        }
-
-		/// <summary>
-		/// Sets the value with the specified tag in Enum format.
-		/// </summary>
-		/// <param name="bag"> The SysPropertyBag.</param>
-		/// <param name="tag">The attribute tag.</param>
-		/// <param name="connectionType">The value associated with the key.</param>
-        public static void SetProperty(this NationalInstruments.SystemApi.SysPropertyBag bag, SysConfigAttribute tag, WlanConnectionType connectionType)
-        {
-            // The connection type is written as its UInt32 flag value. Infrastructure becomes 1
-            // and AdHoc becomes 2.
-            bag.SetProperty((NationalInstruments.SystemApi.AttributeTagID)tag, (System.UInt32)connectionType);
-        }
-
-        /// <summary>
-        /// Sets the value with the specified tag in Enum format.
-        /// </summary>
-        /// <param name="markAsChanged">Determines if attribute should be marked as changed.</param>
-        /// <param name="bag"> The SysPropertyBag.</param>
-        /// <param name="tag">The attribute tag.</param>
-        /// <param name="connectionType">The value associated with the key.</param>        
-        public static void SetProperty(this NationalInstruments.SystemApi.SysPropertyBag bag, SysConfigAttribute tag, WlanConnectionType connectionType, bool markAsChanged)
-        {
-            // This overload stores the same UInt32 value as the one above and only adds control
-            // over change tracking.
-            bag.SetProperty((NationalInstruments.SystemApi.AttributeTagID)tag, (System.UInt32)connectionType, markAsChanged);
-        }
-
-		/// <summary>
-		/// Sets the value with the specified tag in Enum format.
-		/// </summary>
-		/// <param name="bag"> The SysPropertyBag.</param>
-		/// <param name="tag">The attribute tag.</param>
-		/// <param name="authenticationType">The value associated with the key.</param>
-        public static void SetProperty(this NationalInstruments.SystemApi.SysPropertyBag bag, SysConfigAttribute tag, WlanEapType authenticationType)
-        {
-            // EAP types are written as UInt32 flags. All is written as 31, which covers bits 0 to
-            // 4.
-            bag.SetProperty((NationalInstruments.SystemApi.AttributeTagID)tag, (System.UInt32)authenticationType);
-        }
-
-        /// <summary>
-        /// Sets the value with the specified tag in Enum format.
-        /// </summary>
-        /// <param name="markAsChanged">Determines if attribute should be marked as changed.</param>
-        /// <param name="bag"> The SysPropertyBag.</param>
-        /// <param name="tag">The attribute tag.</param>
-        /// <param name="authenticationType">The value associated with the key.</param>        
-        public static void SetProperty(this NationalInstruments.SystemApi.SysPropertyBag bag, SysConfigAttribute tag, WlanEapType authenticationType, bool markAsChanged)
-        {
-            // This overload stores the same UInt32 value as the one above and only adds control
-            // over change tracking.
-            bag.SetProperty((NationalInstruments.SystemApi.AttributeTagID)tag, (System.UInt32)authenticationType, markAsChanged);
-        }
-
-		/// <summary>
-		/// Sets the value with the specified tag in Enum format.
-		/// </summary>
-		/// <param name="bag"> The SysPropertyBag.</param>
-		/// <param name="tag">The attribute tag.</param>
-		/// <param name="connectionStatus">The value associated with the key.</param>
-        public static void SetProperty(this NationalInstruments.SystemApi.SysPropertyBag bag, SysConfigAttribute tag, WlanConnectionStatus connectionStatus)
-        {
-            // WlanConnectionStatus is not a [Flags] enum and has no explicit values, so its values
-            // are its declaration order starting at 0. Reordering its members changes what is
-            // stored.
-            bag.SetProperty((NationalInstruments.SystemApi.AttributeTagID)tag, (System.UInt32)connectionStatus);
-        }
-
-        /// <summary>
-        /// Sets the value with the specified tag in Enum format.
-        /// </summary>
-        /// <param name="markAsChanged">Determines if attribute should be marked as changed.</param>
-        /// <param name="bag"> The SysPropertyBag.</param>
-        /// <param name="tag">The attribute tag.</param>
-        /// <param name="connectionStatus">The value associated with the key.</param>
-        public static void SetProperty(this NationalInstruments.SystemApi.SysPropertyBag bag, SysConfigAttribute tag, WlanConnectionStatus connectionStatus, bool markAsChanged)
-        {
-            // This overload stores the same UInt32 value as the one above and only adds control
-            // over change tracking.
-            bag.SetProperty((NationalInstruments.SystemApi.AttributeTagID)tag, (System.UInt32)connectionStatus, markAsChanged);
-        }
+        SupportedAdapterModes = 0x0D103000,
         
         /// <summary>
-		/// Sets the value with the specified tag.
-		/// </summary>
-		/// <param name="bag"> The SysPropertyBag.</param>
-		/// <param name="tag"> The attribute tag.</param>
-		/// <param name="value">The value associated with the attribute.</param>
-        public static void SetProperty(this NationalInstruments.SystemApi.SysPropertyBag bag, SysConfigAttribute tag, string value)
-        {
-            // Per the remarks on SysConfigAttribute, string values for the user data tags must be
-            // ASCII, and this method does not convert them.
-            bag.SetProperty((NationalInstruments.SystemApi.AttributeTagID)tag, value);
-        }
+        /// (RO) An adapter's MAC address.
+        /// </summary>
+        MACAddress = 0x0D104000,
 
         /// <summary>
-        /// Sets the value with the specified tag.
+        /// (R/W) Sets the TCP/IP configuration mode for adapter. Only modes from SupportedTcpIpModes may be set.
         /// </summary>
-        /// <param name="markAsChanged">Determines if attribute should be marked as changed.</param>
-        /// <param name="bag"> The SysPropertyBag.</param>
-        /// <param name="tag"> The attribute tag.</param>
-        /// <param name="value">The value associated with the attribute.</param>
-        public static void SetProperty(this NationalInstruments.SystemApi.SysPropertyBag bag, SysConfigAttribute tag, string value, bool markAsChanged)
-        {
-            // This overload stores the same string as the one above and only adds control over
-            // change tracking.
-            bag.SetProperty((NationalInstruments.SystemApi.AttributeTagID)tag, value, markAsChanged);
-        }
-
-		/// <summary>
-		/// Sets the value with the specified key.
-		/// </summary>
-		/// <param name="bag"> The SysPropertyBag.</param>
-		/// <param name="tag">The attribute tag.</param>
-		/// <param name="value">The value associated with the key.</param>
-        public static void SetProperty(this NationalInstruments.SystemApi.SysPropertyBag bag, SysConfigAttribute tag, bool value)
-        {
-            // Booleans are passed to the bag's own bool overload rather than being converted to a
-            // number here.
-            bag.SetProperty((NationalInstruments.SystemApi.AttributeTagID)tag, value);
-        }
+        TcpIPRequestMode = 0x0D105000,
 
         /// <summary>
-        /// Sets the value with the specified key.
+        /// (RO) A comma seperated list of TCP/IP configuration modes supported by this adapter. 
+        /// The value of this attribute can be one of the TcpSupportedIPRequestMode value.
         /// </summary>
-        /// <param name="markAsChanged">Determines if attribute should be marked as changed.</param>
-        /// <param name="bag"> The SysPropertyBag.</param>
-        /// <param name="tag">The attribute tag.</param>
-        /// <param name="value">The value associated with the key.</param>
-        public static void SetProperty(this NationalInstruments.SystemApi.SysPropertyBag bag, SysConfigAttribute tag, bool value, bool markAsChanged)
-        {
-            // This overload stores the same bool as the one above and only adds control over
-            // change tracking.
-            bag.SetProperty((NationalInstruments.SystemApi.AttributeTagID)tag, value, markAsChanged);
-        }
-
-		/// <summary>
-		/// Sets the value with the specified key.
-		/// </summary>
-		/// <param name="bag"> The SysPropertyBag.</param>
-		/// <param name="tag">The attribute tag.</param>
-		/// <param name="value">The value associated with the key.</param>
-        public static void SetProperty(this NationalInstruments.SystemApi.SysPropertyBag bag, SysConfigAttribute tag, uint value)
-        {
-            // This is the overload that C# picks for unsigned values, such as range bounds and
-            // counts.
-            bag.SetProperty((NationalInstruments.SystemApi.AttributeTagID)tag, value);
-        }
+        TcpSupportedIPRequestMode = 0x0D106000,
 
         /// <summary>
-        /// Sets the value with the specified key.
+        /// (RW) The first IPv4 address from the given adapter.
         /// </summary>
-        /// <param name="markAsChanged">Determines if attribute should be marked as changed.</param>
-        /// <param name="bag"> The SysPropertyBag.</param>
-        /// <param name="tag">The attribute tag.</param>
-        /// <param name="value">The value associated with the key.</param>        
-        public static void SetProperty(this NationalInstruments.SystemApi.SysPropertyBag bag, SysConfigAttribute tag, uint value, bool markAsChanged)
-        {
-            // This overload stores the same uint as the one above and only adds control over
-            // change tracking.
-            bag.SetProperty((NationalInstruments.SystemApi.AttributeTagID)tag, value, markAsChanged);
-        }
-
-		/// <summary>
-		/// Sets the value with the specified key.
-		/// </summary>
-		/// <param name="bag"> The SysPropertyBag.</param>
-		/// <param name="tag">The attribute tag.</param>
-		/// <param name="value">The value associated with the key.</param>
-        public static void SetProperty(this NationalInstruments.SystemApi.SysPropertyBag bag, SysConfigAttribute tag, int value)
-        {
-            // Signed integers keep their own overload, so negative values such as the -1 that
-            // EtherCATMasterID can hold are not reinterpreted as uint here.
-            bag.SetProperty((NationalInstruments.SystemApi.AttributeTagID)tag, value);
-        }
+        /// <remarks>
+        /// The range for each section of an IP address is 0-255 and the sections are separated by '.' (Example: 203.0.113.89)
+        /// </remarks>
+        TcpIPv4Address0 = 0x0D107000,
 
         /// <summary>
-        /// Sets the value with the specified key.
+        /// (RO) The number of IPv4 addresses bound to an adapter.
         /// </summary>
-        /// <param name="markAsChanged">Determines if attribute should be marked as changed.</param>
-        /// <param name="bag"> The SysPropertyBag.</param>
-        /// <param name="tag">The attribute tag.</param>
-        /// <param name="value">The value associated with the key.</param>        
-        public static void SetProperty(this NationalInstruments.SystemApi.SysPropertyBag bag, SysConfigAttribute tag, int value, bool markAsChanged)
-        {
-            // This overload stores the same int as the one above and only adds control over change
-            // tracking.
-            bag.SetProperty((NationalInstruments.SystemApi.AttributeTagID)tag, value, markAsChanged);
-        }
-
-		/// <summary>
-		/// Sets the value with the specified key.
-		/// </summary>
-		/// <param name="bag"> The SysPropertyBag.</param>
-		/// <param name="tag">The attribute tag.</param>
-		/// <param name="value">The value associated with the key.</param>
-        public static void SetProperty(this NationalInstruments.SystemApi.SysPropertyBag bag, SysConfigAttribute tag, double value)
-        {
-            // Doubles are passed straight to the bag without any rounding or conversion here.
-            bag.SetProperty((NationalInstruments.SystemApi.AttributeTagID)tag, value);
-        }
+        TcpIPv4AddressCount = 0x0D108000,
 
         /// <summary>
-        /// Sets the value with the specified key.
+        /// (RW) The IPv4 subnet for the given adapter.
         /// </summary>
-        /// <param name="markAsChanged">Determines if attribute should be marked as changed.</param>
-        /// <param name="bag"> The SysPropertyBag.</param>
-        /// <param name="tag">The attribute tag.</param>
-        /// <param name="value">The value associated with the key.</param>        
-        public static void SetProperty(this NationalInstruments.SystemApi.SysPropertyBag bag, SysConfigAttribute tag, double value, bool markAsChanged)
-        {
-            // This overload stores the same double as the one above and only adds control over
-            // change tracking.
-            bag.SetProperty((NationalInstruments.SystemApi.AttributeTagID)tag, value, markAsChanged);
-        }
-
-		/// <summary>
-		/// Sets the value with the specified key.
-		/// </summary>
-		/// <param name="bag"> The SysPropertyBag.</param>
-		/// <param name="tag">The attribute tag.</param>
-		/// <param name="timestamp">The value associated with the key.</param>
-        public static void SetProperty(this NationalInstruments.SystemApi.SysPropertyBag bag, SysConfigAttribute tag, DateTime timestamp)
-        {
-            // The timestamp is passed unchanged, so any conversion between local time and UTC is
-            // left to the bag.
-            bag.SetProperty((NationalInstruments.SystemApi.AttributeTagID)tag, timestamp);
-        }
+        /// <remarks>
+        /// The range for each section of an IP address is 0-255 and the sections are separated by '.' (Example: 255.255.0.0)
+        /// </remarks>
+        TcpIPv4Subnet = 0x0D109000,
 
         /// <summary>
-        /// Sets the value with the specified key.
+        /// (RW) The IPv4 gateway for the given adapter.
         /// </summary>
-        /// <param name="markAsChanged">Determines if attribute should be marked as changed.</param>
-        /// <param name="bag"> The SysPropertyBag.</param>
-        /// <param name="tag">The attribute tag.</param>
-        /// <param name="timestamp">The value associated with the key.</param>        
-        public static void SetProperty(this NationalInstruments.SystemApi.SysPropertyBag bag, SysConfigAttribute tag, DateTime timestamp, bool markAsChanged)
-        {
-            // This overload stores the same timestamp as the one above and only adds control over
-            // change tracking.
-            bag.SetProperty((NationalInstruments.SystemApi.AttributeTagID)tag, timestamp, markAsChanged);
-        }
-
-		/// <summary>
-		/// Deletes the attribute with the specified key.
-		/// </summary>
-		/// <param name="bag"> The SysPropertyBag.</param>
-		/// <param name="tag">The attribute tag.</param>
-        public static void DeleteProperty(this NationalInstruments.SystemApi.SysPropertyBag bag, SysConfigAttribute tag)
-        {
-            // The tag is deleted by its numeric ID, using the same cast as the setters.
-            bag.DeleteProperty((NationalInstruments.SystemApi.AttributeTagID)tag);
-        }
-
-		/// <summary>
-		/// Gets the value of the attribute with the specified key.
-		/// </summary>
-		/// <typeparam name="T">The type of attribute to get.</typeparam>
-		/// <param name="bag"> The SysPropertyBag.</param>
-		/// <param name="tag">The attribute tag.</param>
-		/// <returns>The attribute value.</returns>
-        public static T GetProperty<T>(this NationalInstruments.SystemApi.SysPropertyBag bag, SysConfigAttribute tag)
-        {
-            // T must match the type of the stored value. The bag reads the value by type, and this
-            // method adds only the cast to T.
-            return (T)bag.GetProperty<T>((NationalInstruments.SystemApi.AttributeTagID)tag);
-        }
+        /// <remarks>
+        /// The range for each section of an IP address is 0-255 and the sections are separated by '.' (Example: 10.1.11.254)
+        /// </remarks>
+        TcpIPv4Gateway = 0x0D10A000,
 
         /// <summary>
-        /// Adds the property Keys to the given model.
+        /// (RW) The IPv4 DNS server for the given adapter.
         /// </summary>
-        /// <param name="manager">The System API Property group manager.</param>
-        /// <param name="model">The model to add the properties to.</param>
-        /// <param name="tags">The attribute tags to be added.</param>
-        public static void AddPropertiesToModel(this NationalInstruments.Config.Data.SystemApi.SysApiPropertyGroupManager manager, NationalInstruments.Config.Data.SystemApi.SysApiPropertyModel model, params SysConfigAttribute[] tags)
-        {
-            // An empty tags array adds nothing. Each tag is added in the order it was given, one
-            // call per tag.
-            foreach (SysConfigAttribute tag in tags)
-            {
-                manager.AddPropertiesToModel(model, (NationalInstruments.SystemApi.AttributeTagID)tag);
-            }
-        }
+        /// <remarks>
+        /// The range for each section of an IP address is 0-255 and the sections are separated by '.' (Example: 203.0.113.1)
+        /// </remarks>
+        TcpIPv4DnsServer = 0x0D10B000,
+
+        /// <summary>
+        /// (RO) The first IPv6 address from the given adapter.
+        /// </summary>
+        TcpIPv6Address = 0x0D10C000,
+
+        /// <summary>
+        /// (RO) The IPv6 gateway from the given adapter.
+        /// </summary>
+        TcpIPv6Gateway = 0x0D10D000,
+
+        /// <summary>
+        /// (RO) The IPv6 DNS server from the given adapter.
+        /// </summary>
+        TcpIPv6DnsServer = 0x0D10E000,
+
+        /// <summary>
+        /// (R/W) The preferred link speed, duplex, and auto-crossover setting for an adapte
+        /// </summary>
+        TcpPreferredLinkSpeed = 0x0D10F000,
+
+        /// <summary>
+        /// (RO) The supported link speed configurations for the given adapter.
+        /// </summary>
+        TcpSupportedLinkSpeeds = 0x0D110000,
+
+        /// <summary>
+        /// (RO) The current link speed for the given adapter
+        /// </summary>
+        TcpCurrentLinkSpeed = 0x0d111000,
+
+        /// <summary>
+        /// (RO) True if auto-cross over is on for the given adapter.
+        /// </summary>
+        TcpIsAutoCrossover = 0x0d112000,
+
+        /// <summary>
+        /// (R) Indicates that adapter is attempting to renew a former DHCP assigned address
+        /// </summary>
+        TcpRequestPreviousIP = 0x0d113000,
+
+        /// <summary>
+        /// (R) The system's fully qualified DNS name. contains both the hostname and domain name.
+        /// </summary>
+        /// <remarks>
+        /// The hostname must contain only alphanumeric characters and hyphens. It must begin and end with a character.  (Example: host.example)
+        /// </remarks>
+        TcpFullDnsName = 0x0D114000,
+
+        /// <summary>
+        /// (RO) Time a lease was given
+        /// </summary>
+        TcpLeaseObtainedTime = 0x0d115000,
+
+        /// <summary>
+        /// (RO) Time a lease will expire
+        /// </summary>
+        TcpLeaseExpireTime = 0x0d116000,
         
-	}
-
-	/// <summary>
-	/// Method extension for BindablePropertyBag to allow usage of System API tags in ShowProperty,
-	/// HideProperty, SetPropertyReadonly, and SetPropertyWritable.ss
-	/// </summary>
-	/// <remarks>
-	/// To use the tags, you first need to call BindablePropertyBag.AddSysConfigExtension.
-	/// </remarks>
-	/// <seealso cref="BindablePropertyBag.AddSysConfigExtension"/>
-	public static class BindablePropertyBagExtension
-	{
-        // to make sure the static constructor is not called when AddSysConfigExtension is called
-        // otherwise, we'll have a dead lock issue
-        private static bool _isInitialized = false;
         /// <summary>
-        /// The static constructor runs EnsureInitialized the first time this class is used, so the
-        /// registrations are in place even if AddSysConfigExtension is never called directly.
+        /// (R/W) Largest packet size supported by the NIC
         /// </summary>
-        static BindablePropertyBagExtension()
-        {
-            // This is the same method that AddSysConfigExtension calls, and the _isInitialized
-            // flag stops the registrations from running twice.
-            EnsureInitialized();
-        }
-
-		/// <summary>
-		/// An initializer called when AddSysConfigExtension is called.
-		/// </summary>
-		public static void EnsureInitialized()
-		{
-            // The flag is not locked, so it prevents a second run only on a single thread, which
-            // matches the UI-thread use of this class.
-            if (!_isInitialized)
-            {
-                // The flag is set before the registrations so that a call made again during
-                // registration returns at once instead of registering a second time.
-                _isInitialized = true;
-
-                // Aliases are generated for every SysConfigAttribute member, so the bindable bag
-                // can refer to these tags by name.
-                NationalInstruments.Config.Data.BindablePropertyBag.GenerateAliasesForEnum(typeof(SysConfigAttribute));
-
-                // The values allowed for AdapterMode are taken from the bitmask in
-                // SupportedAdapterModes.
-                NationalInstruments.Config.Data.BindablePropertyBag.RegisterPropertyRange
-                    ((NationalInstruments.SystemApi.AttributeTagID)SysConfigAttribute.AdapterMode, (NationalInstruments.SystemApi.AttributeTagID)SysConfigAttribute.SupportedAdapterModes);
-
-                // The allowed TCP/IP request modes are read from TcpSupportedIPRequestMode.
-                NationalInstruments.Config.Data.BindablePropertyBag.RegisterPropertyRange
-                    ((NationalInstruments.SystemApi.AttributeTagID)SysConfigAttribute.TcpIPRequestMode, (NationalInstruments.SystemApi.AttributeTagID)SysConfigAttribute.TcpSupportedIPRequestMode);
-
-                // The preferred link speed is limited to the configurations listed in
-                // TcpSupportedLinkSpeeds.
-                NationalInstruments.Config.Data.BindablePropertyBag.RegisterPropertyRange
-                    ((NationalInstruments.SystemApi.AttributeTagID)SysConfigAttribute.TcpPreferredLinkSpeed, (NationalInstruments.SystemApi.AttributeTagID)SysConfigAttribute.TcpSupportedLinkSpeeds);
-
-                // The EtherCAT master ID is limited to 0 through 255, inclusive.
-                NationalInstruments.Config.Data.BindablePropertyBag.RegisterPropertyRange
-                    ((NationalInstruments.SystemApi.AttributeTagID)SysConfigAttribute.EtherCATMasterID, 0u, 255u);
-
-                // The current locale must be one of the entries in SystemSupportedLocales, which
-                // are split on commas. For example, "en,de" allows "en" or "de".
-                NationalInstruments.Config.Data.BindablePropertyBag.RegisterPropertyRange
-                    ((NationalInstruments.SystemApi.AttributeTagID)SysConfigAttribute.SystemCurrentLocale, (NationalInstruments.SystemApi.AttributeTagID)SysConfigAttribute.SystemSupportedLocales, new[] { ',' });
-
-                // These six tags are validated as dotted IPv4 addresses. This includes both
-                // user-data fields, not only the address, DNS, gateway and subnet tags.
-                NationalInstruments.Config.Data.BindablePropertyBag.RegisterIPAddressProperty
-                   ((NationalInstruments.SystemApi.AttributeTagID)SysConfigAttribute.TcpIPv4Address0, (NationalInstruments.SystemApi.AttributeTagID)SysConfigAttribute.TcpIPv4DnsServer, (NationalInstruments.SystemApi.AttributeTagID)SysConfigAttribute.TcpIPv4Gateway, (NationalInstruments.SystemApi.AttributeTagID)SysConfigAttribute.TcpIPv4Subnet, (NationalInstruments.SystemApi.AttributeTagID)SysConfigAttribute.SystemUserData1, (NationalInstruments.SystemApi.AttributeTagID)SysConfigAttribute.SystemUserData2);
-
-                // The current packet detection method is limited to the values in
-                // TcpSupportedPacketDetection.
-                NationalInstruments.Config.Data.BindablePropertyBag.RegisterPropertyRange
-                    ((NationalInstruments.SystemApi.AttributeTagID)SysConfigAttribute.TcpCurrentPacketDetection, (NationalInstruments.SystemApi.AttributeTagID)SysConfigAttribute.TcpSupportedPacketDetection);
-
-                // The polling interval is limited to 1 through 10000 milliseconds, so 0 is
-                // rejected.
-                NationalInstruments.Config.Data.BindablePropertyBag.RegisterPropertyRange
-                    ((NationalInstruments.SystemApi.AttributeTagID)SysConfigAttribute.TcpPollingInterval, 1u, 10000u);
-
-                // This registration uses a raw tag value that is not a SysConfigAttribute member.
-                // The message shown to the user must stay in step with the rules in
-                // ValidateHostname.
-                NationalInstruments.Config.Data.BindablePropertyBag.RegisterCustomValidation
-                    ((NationalInstruments.SystemApi.AttributeTagID)0x0101F000, ValidateHostname, "The hostname must contain only alphanumeric characters and hyphens. The first and last characters must be alphanumeric.");
-            }
-        }
+        TcpMaxTransmissionUnit = 0x0d117000,
 
         /// <summary>
-        /// The custom validation method for hostnames
+        /// (R/W) Ethercat Master ID (an unsigned integer number on a system where an adapter is configured in the EtherCat mode. Otherwise this value will be negative one.
         /// </summary>
-        /// <param name="value">The property to validate.</param>
-        /// <returns>A bool value indicating if the property is valid.</returns>
-        private static bool ValidateHostname(object value)
-        {
-            // The label must contain only alphanumeric characters or hyphens, and may
-            // neither begin nor end with a hyphen.
-            string hostname = value as string;
-            // A null value, an empty string, and any value that is not a string all pass this
-            // check, so clearing the field is never blocked here.
-            if (string.IsNullOrEmpty(hostname))
-            {
-                return true;
-            }
-
-            // rule: the hostname cannot start or end with a hyphen
-            if (hostname.StartsWith("-") || hostname.EndsWith("-"))
-            {
-                // One hyphen on its own fails this check, while one letter passes. For example,
-                // "a" is valid and "-" is not.
-                return false;
-            }
-
-            // rule:  the hostname cannot contain any non-alphanumeric, non-hypen characters
-            foreach (char character in hostname)
-            {
-                // char.IsLetterOrDigit accepts Unicode letters as well as ASCII ones, so "é"
-                // passes. A dot fails, so only a single label without dots passes.
-                if (!char.IsLetterOrDigit(character) && character != '-')
-                {
-                    return false;
-                }
-            }
-
-            // if we've managed to pass all the rules, the hostname is valid
-            return true;
-        }
-
-		/// <summary>
-		/// Make the specified SysConfigAttributes visible.
-		/// </summary>
-		/// <param name="bindableBag">The data bound SysPropertyBag instance.</param>
-		/// <param name="propertyKeys">The properties to show.</param>
-		public static void ShowProperty(this NationalInstruments.Config.Data.BindablePropertyBag bindableBag, params SysConfigAttribute[] propertyKeys)
-		{
-			// Each tag is cast to its numeric ID, and an empty list does nothing. Calls happen in
-			// the order the tags are given.
-			foreach (SysConfigAttribute att in propertyKeys)
-			{
-                bindableBag.ShowProperty((NationalInstruments.SystemApi.AttributeTagID)att);
-			}
-		}
+        EtherCATMasterID = 0x0d118000,
 
         /// <summary>
-        /// Make the specified SysConfigAttributes invisible.
+        /// (RO) The packet detection method possible for a given adapter.
         /// </summary>
-        /// <param name="bindableBag">The data bound SysPropertyBag instance.</param>
-        /// <param name="propertyKeys">The properties to hide.</param>
-        public static void HideProperty(this NationalInstruments.Config.Data.BindablePropertyBag bindableBag, params SysConfigAttribute[] propertyKeys)
-        {
-            // An empty list does nothing, and each tag is hidden through its numeric ID.
-            foreach (SysConfigAttribute att in propertyKeys)
-            {
-                bindableBag.HideProperty((NationalInstruments.SystemApi.AttributeTagID)att);
-            }
-        }
+        TcpSupportedPacketDetection = 0x0d119000,
+        
+        /// <summary>
+        /// (R/W) The packet detection method currently in use for a given adapter.
+        /// </summary>
+        TcpCurrentPacketDetection = 0x0d11A000,
+        
+        /// <summary>
+        /// (R/W) The polling interval in milliseconds for a given adapter.
+        /// This feature is only useable on cesgb-600 PowerPC and DIN Rail targets.
+        /// </summary>
+        TcpPollingInterval = 0x0d11B000,
 
         /// <summary>
-        /// Make the specified SysConfigAttributes readonly.
+        /// (R/W) If the system is in a locked mode section, this attribute will 
+        /// indicate which controlling client reserved the system. If the system is not
+        /// in a locked mode section, this attribute will be VT_NULL.
         /// </summary>
-        /// <param name="bindableBag">The data bound SysPropertyBag instance.</param>
-        /// <param name="propertyKeys">The properties that need to become readonly.</param>
-        public static void SetPropertyReadonly(this NationalInstruments.Config.Data.BindablePropertyBag bindableBag, params SysConfigAttribute[] propertyKeys)
-        {
-            // An empty list does nothing, and each tag is made read-only through its numeric ID.
-            foreach (SysConfigAttribute att in propertyKeys)
-            {
-                bindableBag.SetPropertyReadonly((NationalInstruments.SystemApi.AttributeTagID)att);
-            }
-        }
+        SystemReservedBy = 0x0D11C000,
 
-		/// <summary>
-		/// Make the specified SysConfigAttributes writable.
-		/// </summary>
-		/// <param name="bindableBag">The data bound SysPropertyBag instance.</param>
-		/// <param name="propertyKeys">The properties that need to become writable.</param>
-		public static void SetPropertyWritable(this NationalInstruments.Config.Data.BindablePropertyBag bindableBag, params SysConfigAttribute[] propertyKeys)
-		{
-			// An empty list does nothing, and each tag is made writable through its numeric ID.
-			foreach (SysConfigAttribute att in propertyKeys)
-			{
-                bindableBag.SetPropertyWritable((NationalInstruments.SystemApi.AttributeTagID)att);
-			}
-		}
+        /// <summary>
+        /// (R/W) This tag describes the system's current locale, which
+        /// dictates how system messages and labels of things show up on a system.
+        /// </summary>
+        SystemCurrentLocale = 0x0D11D000,
 
-		/// <summary>
-		/// Make the specified SysConfigAttributes show as writable or readonly.
-		/// </summary>
-		/// <param name="bindableBag">The data bound SysPropertyBag instance.</param>
-		/// <param name="isWritable">True to make the properties writable, false for readonly.</param>
-		/// <param name="propertyKeys">The properties that need to be show as be writable or read only.</param>
-        public static void SetPropertyWritable(this NationalInstruments.Config.Data.BindablePropertyBag bindableBag, bool isWritable, params SysConfigAttribute[] propertyKeys)
-		{
-			// The same isWritable value is applied to every tag, which lets one call switch a
-			// whole group between writable and read-only.
-			foreach (SysConfigAttribute att in propertyKeys)
-			{
-                bindableBag.SetPropertyWritable(isWritable, (NationalInstruments.SystemApi.AttributeTagID)att);
-			}
-		}
-	}
+        /// <summary>
+        /// (RO) This tag describes the locales that this this system has 
+        /// support for, which dictates how system messages and labels of things show up
+        /// on a system. This property is a comma seperated string.
+        /// </summary>
+        SystemSupportedLocales = 0x0D11E000,
+
+        /// <summary>
+        /// (<b>RO</b>) The number of milliseconds since Jan 1, 1970. This attribute return 
+        /// the local time of the target
+        /// </summary>
+        SystemCurrentTime = 0x0D11F000,
+
+        /// <summary>
+        /// (RO) the time zone of the target.
+        /// </summary>
+        SystemTimeZone = 0x0D120000,
+
+        /// <summary>
+        /// (R/W) If true, when the "Restore Defaults" button is clicked, the network 
+        /// will revert to an adapter's default mode. If false, the network will remain 
+        /// untouched.
+        /// </summary>
+        SystemPwdProtectResets = 0x0D121000,
+
+        /// <summary>
+        /// (RO) The amount of free space in Bytes on disk 0.
+        /// </summary>
+        SystemDisk0SizeFree = 0x0D122000,
+
+        /// <summary>
+        /// (RO) The total size in Bytes of disk 0.
+        /// </summary>
+        SystemDisk0Size = 0x0D123000,
+
+        /// <summary>
+        /// (RO) The amount of free space in Bytes on disk 1.
+        /// </summary>
+        SystemMemorySizeFree = 0x0D124000,
+
+        /// <summary>
+        /// (RO) The total size in Bytes of disk 1.
+        /// </summary>
+        SystemMemorySize = 0x0D125000,
+
+        /// <summary>
+        /// (RW) A value indicating whether this adapter is the primary adapter
+        /// for the system. A true value indicates this is the primary adapter.
+        /// </summary>
+        AdapterIsPrimary = 0x0D126000,
+
+        /// <summary>
+        /// (RW) Scratch-pad user data 1. This is a string value that is preserved between boot cycles.
+        /// The value must be an ASCII string.
+        /// </summary>
+        SystemUserData1 = 0x0D127000,
+
+        /// <summary>
+        /// (RW) Scratch-pad user data 2. This is a string value that is preserved between boot cycles.
+        /// The value must be an ASCII string.
+        /// </summary>
+        SystemUserData2 = 0x0D128000,
+
+        /// <summary>
+        /// Indicates that we should ignore any requests to change the primary adapter
+        /// because it is already set by the user.
+        /// </summary>
+        SystemPrimaryChangeLocked = 0x0D129000,
+
+        /// <summary>
+        /// The identifier string of the primary adapter.
+        /// </summary>
+        SystemPrimaryAdapterItemName = 0x0D12A000,        
+
+        /// <summary>
+        /// Unlike the members around it, this tag has no access note. It sits between
+        /// SystemPrimaryAdapterItemName and AdapterType in the value sequence.
+        /// </summary>
+        SystemCurrentTimeOffset = 0x0D12B000,
+
+        /// <summary>
+        /// (RO) Specifies the type of this system adapter.  Value is bitwise enum.
+        /// </summary>
+        AdapterType = 0x0D12C000,
+
+        #region Wireless Network
+
+        /// <summary>
+        /// (RO) The name of the available network. (In format of (SSIDx), where x is the index)
+        /// </summary>
+        WlanAvailableSsid0 = 0x0D12D000,
+
+        /// <summary>
+        /// (RO) The MAC of the available network. (In format of (BSSIDx), where x is the index)
+        /// </summary>
+        WlanAvailableBssid0 = 0x0D147000,
+
+        /// <summary>
+        /// (RO) The connection type of the available network. (In format of (ConnectionTypex), where x is the index)
+        /// </summary>
+        WlanAvailableConnectionType0 = 0x0D12E000,
+
+        /// <summary>
+        /// (RO) The security type of the available network. (In format of (SecurityTypex), where x is the index)
+        /// </summary>
+        WlanAvailableSecurityType0 = 0x0D12F000,
+
+        /// <summary>
+        /// (RO) The EAP of the available network. (In format of (EapTypex), where x is the index)
+        /// </summary>
+        WlanAvailableEapType0 = 0x0D130000,
+
+        /// <summary>
+        /// (RO) The link quality of the available network. (In format of (LinkQualityx), where x is the index)
+        /// </summary>
+        WlanAvailableLinkQuality0 = 0x0D131000,
+
+        /// <summary>
+        /// (RO) The channel number of the available network. (In format of (ChannelNumberx), where x is the index)
+        /// </summary>
+        WlanAvailableChannelNumber0 = 0x0D132000,
+
+        /// <summary>
+        /// (RO) The connection speed of the available network. (In format of (LinkSpeedx), where x is the index)
+        /// </summary>
+        WlanAvailableLinkSpeed0 = 0x0D133000,
+
+        /// <summary>
+        /// (RO) The total number of available network.
+        /// </summary>
+        WlanAvailableCount = 0x0D134000,
+
+        /// <summary>
+        /// (RO) The name of the saved network. (In format of (PreferredSsidx), where x is the index)
+        /// </summary>
+        WlanSavedNetworksSSID0 = 0x0D135000,
+
+        /// <summary>
+        /// (RO) The connection type of the available network. (In format of (ConnectionTypex), where x is the index)
+        /// </summary>
+        WlanSavedNetworksConnectionType0 = 0x0D14A000,
+
+        /// <summary>
+        /// (RO) The security type of the available network. (In format of (SecurityTypex), where x is the index)
+        /// </summary>
+        WlanSavedNetworksSecurityType0 = 0x0D14B000,
+
+        /// <summary>
+        /// (RO) The total number of saved network.
+        /// </summary>
+        WlanSavedNetworksCount = 0x0D136000,
+
+        /// <summary>
+        /// (RO) The name of the current network.
+        /// </summary>
+        WlanCurrentSsid = 0x0D137000,
+
+        /// <summary>
+        /// (RO) The connection type of the current network.
+        /// </summary>
+        WlanCurrentConnectionType = 0x0D138000,
+
+        /// <summary>
+        /// (RO) The security type of the current network.
+        /// </summary>
+        WlanCurrentSecurityType = 0x0D139000,
+
+        /// <summary>
+        /// (RO) The EAP type of the current network.
+        /// </summary>
+        WlanCurrentEapType = 0x0D13A000,
+
+        /// <summary>
+        /// (RO) The link quality from the current network.
+        /// </summary>
+        WlanCurrentLinkQuality = 0x0D13B000,
+
+        /// <summary>
+        /// (RO) The MAC address of the current network.
+        /// </summary>
+        WlanCurrentBssid = 0x0D13C000,
+
+        /// <summary>
+        /// (W) Enable the background scan.
+        /// </summary>
+        WlanBackgroundScanEnabled = 0x0D13D000,
+
+        /// <summary>
+        /// (R) The 2-character country code used for wireless regulatory restriction
+        /// </summary>
+        WlanCountryCode = 0x0D13E000,
+
+        /// <summary>
+        /// (R) Determines whether the country code is locked, permitting or preventing end users to change the wireless country
+        /// code. If country code is locked, the intended users are engineers rather than end users, since they know how to turn off the locking. Valid value are 0, 1, and 2, which stands for
+        /// never, always, and if adapter is enabled, respectively. 
+        /// </summary>
+        WlanCountryCodeLockCondition = 0x0d143000,
+
+        /// <summary>
+        /// (R) The factory country code of the device. It has a fixed value, which mostly defines the use of the wireless. 
+        /// </summary>
+        WlanFactoryCountryCode = 0x0d149000,
+        
+        /// <summary>
+        /// (W) The channel number for Wireless Ad-Hoc mode.
+        /// </summary>
+        WlanChannelNumber = 0x0D13F000,
+
+        /// <summary>
+        /// (W) The identity for security authentication.
+        /// </summary>
+        WlanSecurityIdentity = 0x0D140000,
+
+        /// <summary>
+        /// (W) The encrypted network key.
+        /// </summary>
+        WlanSecurityKey = 0x0D141000,
+
+        /// <summary>
+        /// (W) The name of the client certificate.
+        /// </summary>
+        WlanClientCertificate = 0x0D142000,
+
+        /// <summary>
+        /// (R) The supported wireless connection types for creating a network.
+        /// </summary>
+        WlanSupportedCreateConnectionTypes = 0x0D144000,
+
+        /// <summary>
+        /// (R) The supported wireless security types for creating an Ad-Hoc network.
+        /// </summary>
+        WlanSupportedCreateAdHocSecurityTypes = 0x0D145000,
+
+        /// <summary>
+        /// (R) The supported wireless security types for creating an Access Point network.
+        /// </summary>
+        WlanSupportedCreateAccessPointSecurityTypes = 0x0D146000,
+
+        /// <summary>
+        /// (R) Current Network Connection status of the adapter. 
+        /// </summary>
+        WlanConnectionStatus = 0x0D148000,
+
+        /// <summary>
+        /// (R/W) The Quality of service priority class is put on the WLAN.
+        /// </summary>
+        WlanQoSPriorityClass = 0x0D14C000,
+
+        /// <summary>
+        /// (R) The supported WLAN QoS priority class.
+        /// </summary>
+        WlanSupportedQoSPriorityClasses = 0x0D14D000,
+
+        #endregion
+    }
+
+    /// <summary>
+    /// The configuration modes of a network adapter.
+    /// </summary>
+    [Flags]
+    public enum AdapterMode : uint
+    {
+        /// <summary>
+        /// None is 0 and is not a flag bit. Writing it to AdapterMode asks the system to choose the
+        /// mode automatically.
+        /// </summary>
+        None             = 0,
+        /// <summary>
+        /// Each mode is a single bit, so SupportedAdapterModes can OR them together. For example,
+        /// Disabled | TcpIpEthernet | EtherCAT is 11.
+        /// </summary>
+        Disabled         = 1,
+        TcpIpEthernet    = 1 << 1,
+        Deterministic    = 1 << 2,
+        EtherCAT         = 1 << 3,
+        GEV              = 1 << 4,
+        TcpIpWlan        = 1 << 5,
+        TcpIpAccessPoint = 1 << 6
+    }
+
+    /// <summary>
+    /// The type of a network adapter.
+    /// </summary>
+    [Flags]
+    public enum AdapterType : uint
+    {
+        /// <summary>
+        /// There is no None member, so 0 means no type. Ethernet | Wlan is 3.
+        /// </summary>
+        Ethernet = 1 << 0,
+        Wlan     = 1 << 1
+    }
+
+    /// <summary>
+    /// The TCP/IP configuration modes of a network adapter.
+    /// </summary>
+    [Flags]
+    public enum TcpIpRequestMode: uint
+    {
+        /// <summary>
+        /// These are single-bit flags so that the supported set can be combined. For example,
+        /// Static | DhcpLinkLocal is 3.
+        /// </summary>
+        None               = 0,
+        Static             = 1,
+        DhcpLinkLocal      = 1 << 1,
+        LinkLocalOnly      = 1 << 2,
+        DhcpOnly           = 1 << 3,
+    }
+
+    /// <summary>
+    /// The link speed settings of a network adapter.
+    /// </summary>
+    [Flags]
+    public enum TcpLinkSpeed : uint
+    {   
+        /// <summary>
+        /// None is 0. Each bit from Auto up to GigabitFull is a separate wired speed and duplex
+        /// setting.
+        /// </summary>
+        None             = 0,
+        Auto             = 1,
+        TenMbHalf        = 1 << 1,
+        TenMbFull        = 1 << 2,
+        HundredMbHalf    = 1 << 3,
+        HundredMbFull    = 1 << 4,
+        GigabitHalf      = 1 << 5,
+        GigabitFull      = 1 << 6,
+        /// <summary>
+        /// The wireless standards start at bit 17, which leaves bits 7 to 16 unused. Wls80211a is
+        /// 131072.
+        /// </summary>
+        Wls80211a        = 1 << 17,
+        Wls80211b        = 1 << 18,
+        Wls80211g        = 1 << 19,
+        Wls80211n        = 1 << 20,
+        Wls80211n5GHz    = 1 << 21
+    };
+
+    /// <summary>
+    /// The conditions under which the wireless country code is locked.
+    /// </summary>
+    public enum WlanCountryCodeLockCondition : uint
+    {
+        /// <summary>
+        /// These are plain values, not flags, and they match the 0, 1 and 2 described on the
+        /// WlanCountryCodeLockCondition tag.
+        /// </summary>
+        Never            = 0,
+        Always           = 1,
+        IfAdapterEnabled = 2
+    }
+
+    /// <summary>
+    /// The packet detection methods of a network adapter.
+    /// </summary>
+    [Flags]
+    public enum TcpPacketDetection : uint
+    {
+        /// <summary>
+        /// Interrupt is 1 and Polling is 2, and the supported set is their bitwise OR, which is 3.
+        /// </summary>
+        None                = 0,
+        Interrupt           = 1,
+        Polling             = 1 << 1,
+    }
+
+    /// <summary>
+    /// The security types of a wireless network.
+    /// </summary>
+    [Flags]
+    public enum WlanSecurityType : uint
+    {
+        None            = 0,
+        /// <summary>
+        /// NotSupported is bit 0, but All leaves it out, so All is 126 rather than 127.
+        /// </summary>
+        NotSupported    = 1 << 0,
+        Open            = 1 << 1,
+        Wep             = 1 << 2,
+        WpaPsk          = 1 << 3,
+        WpaEap          = 1 << 4,
+        Wpa2Psk         = 1 << 5,
+        Wpa2Eap         = 1 << 6,
+        /// <summary>
+        /// The composite value covers only the real security types, from Open through Wpa2Eap.
+        /// </summary>
+        All             = Open | Wep | WpaPsk | WpaEap | Wpa2Psk |Wpa2Eap,
+    }
+
+    /// <summary>
+    /// The connection types of a wireless network.
+    /// </summary>
+    [Flags]
+    public enum WlanConnectionType : uint
+    {
+        /// <summary>
+        /// None is 0. Both connection types together are 3.
+        /// </summary>
+        None          = 0,
+        Infrastructure= 1 << 0,
+        AdHoc         = 1 << 1
+    }
+
+    /// <summary>
+    /// The EAP authentication types of a wireless network.
+    /// </summary>
+    [Flags]
+    public enum WlanEapType : uint
+    {
+        None    = 0, 
+        EapTls  = 1 << 0,
+        EapTtls = 1 << 1,
+        EapFast = 1 << 2,
+        Leap    = 1 << 3,
+        Peap    = 1 << 4,
+        /// <summary>
+        /// All is 31, which is every EAP bit from EapTls to Peap.
+        /// </summary>
+        All     = EapTls | EapTtls | EapFast | Leap | Peap
+    }
+
+    /// <summary>
+    /// Connection status for WLAN Networks
+    /// </summary>
+    public enum WlanConnectionStatus
+    {
+        /// <summary>
+        /// There are no explicit numbers, so the values run from NotConnected = 0 to Scanning = 6.
+        /// Adding or reordering members changes those values.
+        /// </summary>
+        NotConnected,
+        Connected,
+        Associating,
+        Authenticating,
+        ConnectionFailed,
+        AuthenticationFailed,
+        Scanning
+    }
+
+    /// <summary>
+    /// Indicates the WLAN QoS priority class.
+    /// </summary>
+    [Flags]
+    public enum WlanQoSPriorityClass : uint
+    {
+        /// <summary>
+        /// There is no zero member, so Disabled is bit 0, which is 1, and the supported classes are
+        /// combined with bitwise OR.
+        /// </summary>
+        Disabled            = 1 << 0,
+        LowBackground       = 1 << 1,
+        NormalBestEffort    = 1 << 2,
+        HighVideo           = 1 << 3,
+        CriticalVoice       = 1 << 4
+    }
 }
