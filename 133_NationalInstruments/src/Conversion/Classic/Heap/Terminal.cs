@@ -75,8 +75,8 @@ namespace NationalInstruments.Conversion.Classic.Heap
 		{
 			get
 			{
-				bool flag = (this.GetFlag(BasicObjectFlag.GrpSelfDispMask) ? this.Controller.IndicatorOnly : (!this.Controller.IndicatorOnly));
-				return (flag ? Direction.Input : Direction.Output);
+				bool isInput = (this.GetFlag(BasicObjectFlag.GrpSelfDispMask) ? this.Controller.IndicatorOnly : (!this.Controller.IndicatorOnly));
+				return (isInput ? Direction.Input : Direction.Output);
 			}
 		}
 
@@ -89,8 +89,8 @@ namespace NationalInstruments.Conversion.Classic.Heap
 			get
 			{
 				IPositionedObject positionedObject = this.Controller as IPositionedObject;
-				bool flag = positionedObject != null;
-				if (flag)
+				bool hasPosition = positionedObject != null;
+				if (hasPosition)
 				{
 					Point hotspot = new Point((positionedObject.Bounds.Left + positionedObject.Bounds.Right) / 2, (positionedObject.Bounds.Top + positionedObject.Bounds.Bottom) / 2);
 					BasicObject owner;
@@ -98,8 +98,8 @@ namespace NationalInstruments.Conversion.Classic.Heap
 					{
 					}
 					Node node = this.Owner as Node;
-					bool flag2 = node != null;
-					if (flag2)
+					bool hasNode = node != null;
+					if (hasNode)
 					{
 						return new Point(hotspot.X + node.Bounds.Left, hotspot.Y + node.Bounds.Top);
 					}

@@ -10,30 +10,30 @@ namespace NationalInstruments.Conversion.Classic.Heap
 		/// </summary>
 		internal static SMTextAlignment GetTextAlignment(this TextModes mode)
 		{
-			bool flag = (mode & TextModes.Left) != 0;
+			bool isLeft = (mode & TextModes.Left) != 0;
 			SMTextAlignment result;
-			if (flag)
+			if (isLeft)
 			{
 				result = SMTextAlignment.Left;
 			}
 			else
 			{
-				bool flag2 = (mode & TextModes.Justify) == TextModes.Right;
-				if (flag2)
+				bool isRight = (mode & TextModes.Justify) == TextModes.Right;
+				if (isRight)
 				{
 					result = SMTextAlignment.Right;
 				}
 				else
 				{
-					bool flag3 = (mode & TextModes.Justify) == TextModes.Center;
-					if (flag3)
+					bool isCenter = (mode & TextModes.Justify) == TextModes.Center;
+					if (isCenter)
 					{
 						result = SMTextAlignment.Center;
 					}
 					else
 					{
-						bool flag4 = (mode & TextModes.Justify) != 0;
-						if (flag4)
+						bool isJustify = (mode & TextModes.Justify) != 0;
+						if (isJustify)
 						{
 							result = SMTextAlignment.Justify;
 						}

@@ -68,12 +68,12 @@ namespace NationalInstruments.Conversion.Classic.Heap
 		{
 			get
 			{
-				bool flag = this.ConfigurationNode != null;
-				if (flag)
+				bool hasConfigurationNode = this.ConfigurationNode != null;
+				if (hasConfigurationNode)
 				{
 					Terminal terminal = this.ConfigurationNode.GetTerminal(_sourceTerminalId);
-					bool flag2 = terminal != null;
-					if (flag2)
+					bool hasTerminal = terminal != null;
+					if (hasTerminal)
 					{
 						// Returns false when the terminal has no controller or type.
 						return terminal.Controller?.Type is UserDefinedTagRefnumType;
