@@ -135,23 +135,23 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
     public void DecomposeParameterTerminal(bool removeConstants)
     {
       uint numberOfStreams = this.NumberOfStreams;
-      bool flag1 = false;
+      bool failed = false;
       for (int index = 0; (long) index < (long) numberOfStreams; ++index)
       {
-        uint num = this.GetStreamCount((uint) index);
+        uint streamCount = this.GetStreamCount((uint) index);
         // Because of the short-circuit, streams after the first failure are not set up, and their
         // stored count is written back unchanged.
-        flag1 = flag1 || !ParameterTerminalTransform.SetupAndValidateTokenCountAttributes((Node) this, this.ParameterTerm(index), this.OutTerm(index), ref num, removeConstants);
-        this.SetStreamCount((uint) index, num);
+        failed = failed || !ParameterTerminalTransform.SetupAndValidateTokenCountAttributes((Node) this, this.ParameterTerm(index), this.OutTerm(index), ref streamCount, removeConstants);
+        this.SetStreamCount((uint) index, streamCount);
       }
-      if (flag1)
+      if (failed)
         return;
       // Reads the attributes that the loop above just attached to each output terminal.
       List<ITokenCount> tokenCounts = ((IEnumerable<Terminal>) this.OutputTerminals).Select<Terminal, ITokenCount>((Func<Terminal, ITokenCount>) (terminal => DspDiagramDfirUtilities.GetTerminalAttributes(terminal).TokenCount)).ToList<ITokenCount>();
       ParameterTerminalTransform.SetupTokenCountSumOfTokenCountsAttribute((Node) this, ((IEnumerable<ITokenCount>) tokenCounts).ToList(), this.InTerm);
       for (int index = 0; (long) index < (long) numberOfStreams; ++index)
-        flag1 = flag1 || ParameterTerminalTransform.MarkDfirErrorForParameterValues(this.ParameterTerm(index), tokenCounts[index], (Func<uint, bool>) (i => i >= 0U), DspDiagramErrorMessage.InvalidParameterizedTokenCount);
-      if (flag1)
+        failed = failed || ParameterTerminalTransform.MarkDfirErrorForParameterValues(this.ParameterTerm(index), tokenCounts[index], (Func<uint, bool>) (i => i >= 0U), DspDiagramErrorMessage.InvalidParameterizedTokenCount);
+      if (failed)
         return;
       // Each count is raised to at least 1 before summing. For example, counts {0, 3, 2} give 1 +
       // 3 + 2 = 6.
@@ -160,22 +160,22 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
       // A parameterized actor has no fixed token counts, so no fixed access pattern is set.
       if (DspDiagramDfirUtilities.GetActorAttributes((Node) this).IsParameterized)
         return;
-      List<int> list = ((IEnumerable<ITokenCount>) tokenCounts).Select<ITokenCount, int>((Func<ITokenCount, int>) (tokenCount => (int) tokenCount.SingleValue)).ToList<int>();
+      List<int> tokenCountValues = ((IEnumerable<ITokenCount>) tokenCounts).Select<ITokenCount, int>((Func<ITokenCount, int>) (tokenCount => (int) tokenCount.SingleValue)).ToList<int>();
       // If any count is zero, no access patterns are set.
-      if (!((IEnumerable<int>) list).All<int>((Func<int, bool>) (tokenCount => tokenCount != 0)))
+      if (!((IEnumerable<int>) tokenCountValues).All<int>((Func<int, bool>) (tokenCount => tokenCount != 0)))
         return;
-      int num1 = list.Sum();
+      int total = tokenCountValues.Sum();
       // The input reads the whole block of all output counts in one access.
-      DspDiagramDfirUtilities.SetAccessPattern(this.InTerm, (AccessPattern) new BlockAccessPattern(0, num1, 0));
+      DspDiagramDfirUtilities.SetAccessPattern(this.InTerm, (AccessPattern) new BlockAccessPattern(0, total, 0));
       int blockSize = 0;
       for (int index = 0; (long) index < (long) numberOfStreams; ++index)
       {
-        int num2 = list[index];
+        int count = tokenCountValues[index];
         // Each output takes the next slice of that block, and the three values always add up to
         // the total. For example, counts {2, 3} give a total of 5: output 0 gets (0, 2, 3) and
         // output 1 gets (2, 3, 0).
-        DspDiagramDfirUtilities.SetAccessPattern(this.OutTerm(index), (AccessPattern) new BlockAccessPattern(blockSize, num2, num1 - blockSize - num2));
-        blockSize += num2;
+        DspDiagramDfirUtilities.SetAccessPattern(this.OutTerm(index), (AccessPattern) new BlockAccessPattern(blockSize, count, total - blockSize - count));
+        blockSize += count;
       }
     }
   }

@@ -57,11 +57,11 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
 
     public void DecomposeParameterTerminal(bool removeConstants)
     {
-      uint num1 = this.Factor;
+      uint factor = this.Factor;
       // On failure, this returns before Factor is updated, so Factor keeps its previous value.
-      if (!ParameterTerminalTransform.SetupAndValidateTokenCountAttributes((Node) this, this.SamplingFactorParameterTerminal, this.InTerm, ref num1, removeConstants))
+      if (!ParameterTerminalTransform.SetupAndValidateTokenCountAttributes((Node) this, this.SamplingFactorParameterTerminal, this.InTerm, ref factor, removeConstants))
         return;
-      this.Factor = num1;
+      this.Factor = factor;
       ITokenCount tokenCount = DspDiagramDfirUtilities.GetTerminalAttributes(this.InTerm).TokenCount;
       // The factor must be at least 1 and greater than Phase. The Phase check only runs when the
       // first check passes.
@@ -72,11 +72,11 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
       if (tokenCount.IsParameterized)
         return;
       int singleValue = (int) tokenCount.SingleValue;
-      int num2 = (int) this.Phase;
+      int phase = (int) this.Phase;
       DspDiagramDfirUtilities.SetAccessPattern(this.InTerm, (AccessPattern) new BlockAccessPattern(0, singleValue, 0));
       // The input reads a full block and the output picks one token at Phase. For example, Factor
       // 4 and Phase 1 give input (0, 4, 0) and output (1, 1, 2).
-      DspDiagramDfirUtilities.SetAccessPattern(this.OutTerm, (AccessPattern) new BlockAccessPattern(num2, 1, singleValue - num2 - 1));
+      DspDiagramDfirUtilities.SetAccessPattern(this.OutTerm, (AccessPattern) new BlockAccessPattern(phase, 1, singleValue - phase - 1));
     }
   }
 }

@@ -102,8 +102,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
       // type.
       ValriTor defaultType = typePropagationAccessor.Target.GetDefaultNumericType(this.InputTerminals.First<Terminal>(), PFTypes.Double);
       // Only the even-indexed data inputs take part in type matching for the output.
-      List<Terminal> list = ((IEnumerable<Terminal>) this.InputTerminals).Where<Terminal>((Func<Terminal, int, bool>) ((term, i) => i % 2 == 0)).ToList<Terminal>();
-      this.OutTerm.DataType = ManyToOneNode.DoTypePropForMatchedRequiredInputs((IList<Terminal>) list, defaultType, new Func<ValriTor, bool>(TypePropHelpers.IsValidStreamType));
+      List<Terminal> streamInputs = ((IEnumerable<Terminal>) this.InputTerminals).Where<Terminal>((Func<Terminal, int, bool>) ((term, i) => i % 2 == 0)).ToList<Terminal>();
+      this.OutTerm.DataType = ManyToOneNode.DoTypePropForMatchedRequiredInputs((IList<Terminal>) streamInputs, defaultType, new Func<ValriTor, bool>(TypePropHelpers.IsValidStreamType));
       foreach (Terminal terminal in ((IEnumerable<Terminal>) this.InputTerminals).Where<Terminal>((Func<Terminal, int, bool>) ((term, i) => i % 2 == 1)).ToList<Terminal>())
       {
         terminal.DataType = PFTypes.Int32;
@@ -118,23 +118,23 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
     {
       uint numberOfStreams = this.NumberOfStreams;
       List<ITokenCount> tokenCounts = new List<ITokenCount>();
-      bool flag = false;
+      bool failed = false;
       for (int index = 0; (long) index < (long) numberOfStreams; ++index)
       {
-        uint num = this.GetStreamCount((uint) index);
+        uint streamCount = this.GetStreamCount((uint) index);
         // Because of the short-circuit, streams after the first failure are not set up, and their
         // stored count is written back unchanged.
-        flag = flag || !ParameterTerminalTransform.SetupAndValidateTokenCountAttributes((Node) this, this.ParameterTerm(index), this.InputTerm(index), ref num, removeConstants);
-        this.SetStreamCount((uint) index, num);
+        failed = failed || !ParameterTerminalTransform.SetupAndValidateTokenCountAttributes((Node) this, this.ParameterTerm(index), this.InputTerm(index), ref streamCount, removeConstants);
+        this.SetStreamCount((uint) index, streamCount);
         tokenCounts.Add(DspDiagramDfirUtilities.GetTerminalAttributes(this.InTerm(index * 2)).TokenCount);
       }
-      if (flag)
+      if (failed)
         return;
       // The output token count is the sum of the input stream counts.
       ParameterTerminalTransform.SetupTokenCountSumOfTokenCountsAttribute((Node) this, ((IEnumerable<ITokenCount>) tokenCounts).ToList(), this.OutTerm);
       for (int index = 0; (long) index < (long) numberOfStreams; ++index)
-        flag = flag || ParameterTerminalTransform.MarkDfirErrorForParameterValues(this.ParameterTerm(index), tokenCounts[index], (Func<uint, bool>) (i => i >= 0U), DspDiagramErrorMessage.InvalidParameterizedTokenCount);
-      if (flag)
+        failed = failed || ParameterTerminalTransform.MarkDfirErrorForParameterValues(this.ParameterTerm(index), tokenCounts[index], (Func<uint, bool>) (i => i >= 0U), DspDiagramErrorMessage.InvalidParameterizedTokenCount);
+      if (failed)
         return;
       // Each count is raised to at least 1, then 1 is added. For example, counts {0, 3, 2} give 1
       // + 3 + 2 + 1 = 7.
@@ -142,22 +142,22 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Dfir.Core
       ParameterTerminalTransform.SetupTimingAttributes((Node) this, (IList<ITokenCount>) tokenCounts, (Func<IList<int>, int>) (tc => minValueFunc(tc)), minValueFunc);
       if (DspDiagramDfirUtilities.GetActorAttributes((Node) this).IsParameterized)
         return;
-      List<int> list = ((IEnumerable<ITokenCount>) tokenCounts).Select<ITokenCount, int>((Func<ITokenCount, int>) (tokenCount => (int) tokenCount.SingleValue)).ToList<int>();
+      List<int> tokenCountValues = ((IEnumerable<ITokenCount>) tokenCounts).Select<ITokenCount, int>((Func<ITokenCount, int>) (tokenCount => (int) tokenCount.SingleValue)).ToList<int>();
       // If any count is zero, no access patterns are set.
-      if (!((IEnumerable<int>) list).All<int>((Func<int, bool>) (tokenCount => tokenCount != 0)))
+      if (!((IEnumerable<int>) tokenCountValues).All<int>((Func<int, bool>) (tokenCount => tokenCount != 0)))
         return;
       // The block is one longer than the sum of the counts. The output covers the sum and leaves 1
       // trailing.
-      int num1 = list.Sum() + 1;
-      DspDiagramDfirUtilities.SetAccessPattern(this.OutTerm, (AccessPattern) new BlockAccessPattern(0, num1 - 1, 1));
+      int total = tokenCountValues.Sum() + 1;
+      DspDiagramDfirUtilities.SetAccessPattern(this.OutTerm, (AccessPattern) new BlockAccessPattern(0, total - 1, 1));
       int blockSize = 0;
       for (int index = 0; (long) index < (long) numberOfStreams; ++index)
       {
-        int num2 = list[index];
-        // Each input fills the next slice, and the values always add up to num1. For example,
-        // counts {2, 3} give num1 = 6: output (0, 5, 1), input 0 (0, 2, 4), input 1 (2, 3, 1).
-        DspDiagramDfirUtilities.SetAccessPattern(this.InputTerm(index), (AccessPattern) new BlockAccessPattern(blockSize, num2, num1 - blockSize - num2));
-        blockSize += num2;
+        int count = tokenCountValues[index];
+        // Each input fills the next slice, and the values always add up to total. For example,
+        // counts {2, 3} give total = 6: output (0, 5, 1), input 0 (0, 2, 4), input 1 (2, 3, 1).
+        DspDiagramDfirUtilities.SetAccessPattern(this.InputTerm(index), (AccessPattern) new BlockAccessPattern(blockSize, count, total - blockSize - count));
+        blockSize += count;
       }
     }
   }
