@@ -10,30 +10,30 @@ namespace NationalInstruments.Core
 		/// </summary>
 		public static double CoerceToRange(double proposed, double bound1, double bound2)
 		{
-			double num = Math.Min(bound1, bound2);
-			double num2 = Math.Max(bound1, bound2);
+			double lower = Math.Min(bound1, bound2);
+			double upper = Math.Max(bound1, bound2);
 			// A NaN proposed value fails both comparisons and is returned unchanged.
-			if (proposed < num)
+			if (proposed < lower)
 			{
-				return num;
+				return lower;
 			}
-			if (proposed > num2)
+			if (proposed > upper)
 			{
-				return num2;
+				return upper;
 			}
 			return proposed;
 		}
 		public static float CoerceToRange(float proposed, float bound1, float bound2)
 		{
-			float num = Math.Min(bound1, bound2);
-			float num2 = Math.Max(bound1, bound2);
-			if (proposed < num)
+			float lower = Math.Min(bound1, bound2);
+			float upper = Math.Max(bound1, bound2);
+			if (proposed < lower)
 			{
-				return num;
+				return lower;
 			}
-			if (proposed > num2)
+			if (proposed > upper)
 			{
-				return num2;
+				return upper;
 			}
 			return proposed;
 		}
