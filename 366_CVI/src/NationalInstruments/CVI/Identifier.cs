@@ -34,11 +34,11 @@ namespace NationalInstruments.CVI
 
         public int GetNumChildren()
         {
-            ArrayList list = _children;
+            ArrayList children = _children;
             int result;
-            if (list != null)
+            if (children != null)
             {
-                result = list.Count;
+                result = children.Count;
             }
             else
             {
@@ -64,9 +64,9 @@ namespace NationalInstruments.CVI
             {
                 // Suffixes are built from the original name, so they never stack: "x" can become
                 // "x_2", never "x_1_2".
-                string str = string.Copy(ident._name);
+                string originalName = string.Copy(ident._name);
                 IEnumerator enumerator = _children.GetEnumerator();
-                int num = 0;
+                int renameCount = 0;
                 if (enumerator.MoveNext())
                 {
                     do
@@ -76,9 +76,9 @@ namespace NationalInstruments.CVI
                         // Children "x", "x_1" turn a new "x" into "x_2".
                         if (((Identifier)enumerator.Current)._name.Equals(ident._name))
                         {
-                            num = num + 1;
-                            int num2 = num;
-                            ident._name = str + "_" + num2.ToString();
+                            renameCount = renameCount + 1;
+                            int suffix = renameCount;
+                            ident._name = originalName + "_" + suffix.ToString();
                             enumerator.Reset();
                         }
                     } while (enumerator.MoveNext());
