@@ -37,14 +37,14 @@ namespace NationalInstruments.Skyline.MessageBus
             return this.FromLv == other.FromLv;
         }
 
-        public static bool operator ==(MessageConversion obj1, MessageConversion obj2)
+        public static bool operator ==(MessageConversion left, MessageConversion right)
         {
-            return obj1.Equals(obj2);
+            return left.Equals(right);
         }
 
-        public static bool operator !=(MessageConversion obj1, MessageConversion obj2)
+        public static bool operator !=(MessageConversion left, MessageConversion right)
         {
-            return !obj1.Equals(obj2);
+            return !left.Equals(right);
         }
 
         public Action<GenericMessage> FromLv { get; private set; }
