@@ -114,7 +114,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagMessageObjects
       {
         // The first assignment to a value whose Type is None fixes the Type. After that, assigning
         // a different CLR type throws and leaves Type and Value unchanged.
-        if (value is double num)
+        if (value is double doubleValue)
         {
           if (Type != DataType.Double)
           {
@@ -131,9 +131,9 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagMessageObjects
           // G17 keeps enough digits for the string to parse back to the same double, so 0.1 is
           // stored as "0.10000000000000001". A shorter format could lose precision on the round
           // trip.
-          Value = num.ToString("G17", CultureInfo.InvariantCulture);
+          Value = doubleValue.ToString("G17", CultureInfo.InvariantCulture);
         }
-        else if (value is int num2)
+        else if (value is int intValue)
         {
           if (Type != DataType.Int)
           {
@@ -147,9 +147,9 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagMessageObjects
             }
           }
 
-          Value = num2.ToString(CultureInfo.InvariantCulture);
+          Value = intValue.ToString(CultureInfo.InvariantCulture);
         }
-        else if (value is string text)
+        else if (value is string stringValue)
         {
           if (Type != DataType.String)
           {
@@ -163,9 +163,9 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagMessageObjects
             }
           }
 
-          Value = text;
+          Value = stringValue;
         }
-        else if (value is bool flag)
+        else if (value is bool boolValue)
         {
           if (Type != DataType.Boolean)
           {
@@ -180,9 +180,9 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagMessageObjects
           }
 
           // This writes "True" or "False", which the getter reads back without regard to case.
-          Value = flag.ToString(CultureInfo.InvariantCulture);
+          Value = boolValue.ToString(CultureInfo.InvariantCulture);
         }
-        else if (value is ulong num3)
+        else if (value is ulong ulongValue)
         {
           if (Type != DataType.UInt64)
           {
@@ -196,7 +196,7 @@ namespace NationalInstruments.Skyline.SkylineMessageLibrary.TagMessageObjects
             }
           }
 
-          Value = num3.ToString("G", CultureInfo.InvariantCulture);
+          Value = ulongValue.ToString("G", CultureInfo.InvariantCulture);
         }
         else if (value is DateTime dt)
         {
