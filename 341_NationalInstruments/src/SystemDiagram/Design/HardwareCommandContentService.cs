@@ -232,11 +232,11 @@ namespace NationalInstruments.SystemDiagram.Design
       // Calibration support and values are read from the matching discovery content when there is
       // one, not from the design-time item, because live devices carry the calibration symbols.
       ISystemModelContent forSelfOrFirstDescendant = content.GetMatchingDiscoveryContentOrSelf();
-      bool flag1 = DiscoveryUtilities.DeviceSupportsSelfCalibration(forSelfOrFirstDescendant);
-      bool flag2 = DiscoveryUtilities.DeviceSupportsExternalCalibration(forSelfOrFirstDescendant);
+      bool supportsSelfCalibration = DiscoveryUtilities.DeviceSupportsSelfCalibration(forSelfOrFirstDescendant);
+      bool supportsExternalCalibration = DiscoveryUtilities.DeviceSupportsExternalCalibration(forSelfOrFirstDescendant);
       // Neither kind of calibration is supported, so the whole Calibration group is omitted rather
       // than shown empty.
-      if (!(flag1 | flag2))
+      if (!(supportsSelfCalibration | supportsExternalCalibration))
         return;
       // The calibration refresh runs only for a single selection. The same flag also decides
       // whether the separator after the self-calibrate button is added, so with multi-select the
@@ -248,7 +248,7 @@ namespace NationalInstruments.SystemDiagram.Design
         AsyncHelpers.IgnoreAwait(HardwareCommandContentService.RefreshCalibrationDataAsync(content, context.GetEditSite()));
       using (context.AddGroup(ConfigurationPaneCommands.CalibrationGroupCommand, CategoryLayoutFactory.ForConfigurationPaneCollapsed))
       {
-        if (flag1)
+        if (supportsSelfCalibration)
         {
           using (context.AddGroup(CalibrationCommands.SelfCalibrationHeader))
           {
@@ -265,7 +265,7 @@ namespace NationalInstruments.SystemDiagram.Design
         }
         // Returning here skips only the external section; the self-calibration section above is
         // already added and the enclosing using still disposes the group.
-        if (!flag2)
+        if (!supportsExternalCalibration)
           return;
         using (context.AddGroup(CalibrationCommands.ExternalCalibrationHeader))
         {
@@ -292,18 +292,18 @@ namespace NationalInstruments.SystemDiagram.Design
       // id. For example, entries 0 and 2 yield "SelfCalibrationTemperature0" and
       // "SelfCalibrationTemperature2". An index skipped for a NaN reading leaves a gap, and ids
       // stay tied to list position.
-      foreach ((CalibrationData calibrationData, int num) in propertyValue.Select<CalibrationData, (CalibrationData, int)>((Func<CalibrationData, int, (CalibrationData, int)>) ((data, index) => (data, index))))
+      foreach ((CalibrationData calibrationData, int position) in propertyValue.Select<CalibrationData, (CalibrationData, int)>((Func<CalibrationData, int, (CalibrationData, int)>) ((data, index) => (data, index))))
       {
         // Entries with a NaN reading produce no row at all.
         if (!double.IsNaN(calibrationData.Reading))
         {
           // An unnamed entry falls back to the generic self-calibration temperature label, so
           // several unnamed entries share the same title.
-          string str = string.IsNullOrEmpty(calibrationData.Name) ? LocalizedStrings.SystemDiagramCommands_SelfCalibrationTemperature : calibrationData.Name;
+          string label = string.IsNullOrEmpty(calibrationData.Name) ? LocalizedStrings.SystemDiagramCommands_SelfCalibrationTemperature : calibrationData.Name;
           ShellCommandInstance instance = new ShellCommandInstance(CalibrationCommands.SelfCalibrationTemperature)
           {
-            LabelTitle = str,
-            UniqueId = ContextHelpHelper.CreateCommandHelpId("CalibrationCommands", string.Format("SelfCalibrationTemperature{0}", (object) num)),
+            LabelTitle = label,
+            UniqueId = ContextHelpHelper.CreateCommandHelpId("CalibrationCommands", string.Format("SelfCalibrationTemperature{0}", (object) position)),
             CommandParameter = (object) calibrationData
           };
           context.Add((ICommandEx) instance, StaticTextFactory.ForConfigurationPane);
@@ -476,9 +476,9 @@ namespace NationalInstruments.SystemDiagram.Design
     {
       // The same checked value is written to every icon view in the selection; other view model
       // types are skipped.
-      bool flag = CheckableCommandParameter.IsCheckedOrDefault(parameter);
+      bool isChecked = CheckableCommandParameter.IsCheckedOrDefault(parameter);
       foreach (SystemHardwareIconViewModel iconViewModel in selection.OfType<SystemHardwareIconViewModel>())
-        iconViewModel.ShowLabel = flag;
+        iconViewModel.ShowLabel = isChecked;
     }
 
     private static bool CanToggleLabelVisibility(
@@ -487,16 +487,16 @@ namespace NationalInstruments.SystemDiagram.Design
       ICompositionHost host,
       DocumentEditSite site)
     {
-      bool flag = false;
-      SystemHardwareIconViewModel[] array = selection.OfType<SystemHardwareIconViewModel>().ToArray<SystemHardwareIconViewModel>();
-      if (array.Any<SystemHardwareIconViewModel>())
+      bool canToggle = false;
+      SystemHardwareIconViewModel[] iconViewModels = selection.OfType<SystemHardwareIconViewModel>().ToArray<SystemHardwareIconViewModel>();
+      if (iconViewModels.Any<SystemHardwareIconViewModel>())
       {
         // Mirrors the selection's current label state into the check box. The command is enabled
         // only if at least one icon view is selected.
-        CheckableCommandParameter.SetChecked<SystemHardwareIconViewModel>(parameter, array, (Func<SystemHardwareIconViewModel, bool>) (x => x.ShowLabel));
-        flag = true;
+        CheckableCommandParameter.SetChecked<SystemHardwareIconViewModel>(parameter, iconViewModels, (Func<SystemHardwareIconViewModel, bool>) (x => x.ShowLabel));
+        canToggle = true;
       }
-      return flag;
+      return canToggle;
     }
 
     private static void OnToggleSubLabelVisibility(
@@ -505,9 +505,9 @@ namespace NationalInstruments.SystemDiagram.Design
       ICompositionHost host,
       DocumentEditSite site)
     {
-      bool flag = CheckableCommandParameter.IsCheckedOrDefault(parameter);
+      bool isChecked = CheckableCommandParameter.IsCheckedOrDefault(parameter);
       foreach (SystemHardwareIconViewModel iconViewModel in selection.OfType<SystemHardwareIconViewModel>())
-        iconViewModel.ShowSubLabel = flag;
+        iconViewModel.ShowSubLabel = isChecked;
     }
 
     private static bool CanToggleSubLabelVisibility(
@@ -516,14 +516,14 @@ namespace NationalInstruments.SystemDiagram.Design
       ICompositionHost host,
       DocumentEditSite site)
     {
-      bool flag = false;
-      SystemHardwareIconViewModel[] array = selection.OfType<SystemHardwareIconViewModel>().ToArray<SystemHardwareIconViewModel>();
-      if (array.Any<SystemHardwareIconViewModel>())
+      bool canToggle = false;
+      SystemHardwareIconViewModel[] iconViewModels = selection.OfType<SystemHardwareIconViewModel>().ToArray<SystemHardwareIconViewModel>();
+      if (iconViewModels.Any<SystemHardwareIconViewModel>())
       {
-        CheckableCommandParameter.SetChecked<SystemHardwareIconViewModel>(parameter, array, (Func<SystemHardwareIconViewModel, bool>) (x => x.ShowSubLabel));
-        flag = true;
+        CheckableCommandParameter.SetChecked<SystemHardwareIconViewModel>(parameter, iconViewModels, (Func<SystemHardwareIconViewModel, bool>) (x => x.ShowSubLabel));
+        canToggle = true;
       }
-      return flag;
+      return canToggle;
     }
 
     private static void OnToggleFixedImagePadding(
@@ -532,9 +532,9 @@ namespace NationalInstruments.SystemDiagram.Design
       ICompositionHost host,
       DocumentEditSite site)
     {
-      bool flag = CheckableCommandParameter.IsCheckedOrDefault(parameter);
+      bool isChecked = CheckableCommandParameter.IsCheckedOrDefault(parameter);
       foreach (SystemHardwareIconViewModel iconViewModel in selection.OfType<SystemHardwareIconViewModel>())
-        iconViewModel.FixedImagePadding = flag;
+        iconViewModel.FixedImagePadding = isChecked;
     }
 
     private static bool CanToggleFixedImagePadding(
@@ -543,14 +543,14 @@ namespace NationalInstruments.SystemDiagram.Design
       ICompositionHost host,
       DocumentEditSite site)
     {
-      bool flag = false;
-      SystemHardwareIconViewModel[] array = selection.OfType<SystemHardwareIconViewModel>().ToArray<SystemHardwareIconViewModel>();
-      if (array.Any<SystemHardwareIconViewModel>())
+      bool canToggle = false;
+      SystemHardwareIconViewModel[] iconViewModels = selection.OfType<SystemHardwareIconViewModel>().ToArray<SystemHardwareIconViewModel>();
+      if (iconViewModels.Any<SystemHardwareIconViewModel>())
       {
-        CheckableCommandParameter.SetChecked<SystemHardwareIconViewModel>(parameter, array, (Func<SystemHardwareIconViewModel, bool>) (x => x.FixedImagePadding));
-        flag = true;
+        CheckableCommandParameter.SetChecked<SystemHardwareIconViewModel>(parameter, iconViewModels, (Func<SystemHardwareIconViewModel, bool>) (x => x.FixedImagePadding));
+        canToggle = true;
       }
-      return flag;
+      return canToggle;
     }
 
     private void AddCommandContentToManagePortsPopup(

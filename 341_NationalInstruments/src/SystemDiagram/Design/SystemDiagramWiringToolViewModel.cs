@@ -686,11 +686,11 @@ namespace NationalInstruments.SystemDiagram.Design
         /// <returns></returns>
         protected override bool CanPreviewMouseMoveOnNearestWire(Wire currentWire, NearestWire nearestWire, UIPosition position)
         {
-            var flag = base.CanPreviewMouseMoveOnNearestWire(currentWire, nearestWire, position);
-            var flag2 = false;
+            var canPreview = base.CanPreviewMouseMoveOnNearestWire(currentWire, nearestWire, position);
+            var isWireable = false;
             var currentCableWire = currentWire as CableWire;
 
-            if (flag && nearestWire.Model.Child is WireJoint)
+            if (canPreview && nearestWire.Model.Child is WireJoint)
             {
                 var joint = nearestWire.Model.Child as WireJoint;
                 var existingWire = joint.Wire as CableWire;
@@ -700,17 +700,17 @@ namespace NationalInstruments.SystemDiagram.Design
                     !existingWire.WiresConnectedByInvisibleTunnels.Contains(WiringContext.CurrentWire) &&
                     SystemDiagramWiringHelper.AreWiresCompatible(currentCableWire, existingWire))
                 {
-                    flag2 = existingWire.CurrentlyWireable;
+                    isWireable = existingWire.CurrentlyWireable;
                 }
                 else
                 {
                     // An incompatible joint stops the nearest-wire preview altogether. An
-                    // incompatible segment only leaves the second flag false, which has the same
+                    // incompatible segment only leaves isWireable false, which has the same
                     // result.
-                    flag = false;
+                    canPreview = false;
                 }
             }
-            else if (flag && nearestWire.Model.Child is WireSegment)
+            else if (canPreview && nearestWire.Model.Child is WireSegment)
             {
                 var segment = nearestWire.Model.Child as WireSegment;
                 var existingWire = segment.Wire as CableWire;
@@ -718,11 +718,11 @@ namespace NationalInstruments.SystemDiagram.Design
                     !existingWire.WiresConnectedByInvisibleTunnels.Contains(WiringContext.CurrentWire) &&
                     SystemDiagramWiringHelper.AreWiresCompatible(currentCableWire, existingWire))
                 {
-                    flag2 = existingWire.CurrentlyWireable;
+                    isWireable = existingWire.CurrentlyWireable;
                 }
             }
 
-            return flag && flag2;
+            return canPreview && isWireable;
         }
 
         /// <summary>

@@ -42,16 +42,16 @@ internal static class SystemDiagramNodeLayoutPriorityCreator
 		}
 		// The value -1 means no mapped input terminal has been seen yet. The lowest terminal
 		// priority wins; if none maps, the node falls back to priority 0.
-		int num = -1;
+		int lowestPriority = -1;
 		foreach (ITerminal inputTerminal in layoutNode.InputTerminals)
 		{
 			if (context.LayoutToModelTerminalMapping.TryGetValue(inputTerminal, out var value) && value is ISystemDiagramTerminal terminal)
 			{
-				int num2 = terminalToNodePriority(terminal);
-				num = ((num == -1 || num2 < num) ? num2 : num);
+				int priority = terminalToNodePriority(terminal);
+				lowestPriority = ((lowestPriority == -1 || priority < lowestPriority) ? priority : lowestPriority);
 			}
 		}
-		return AdjustNodePriorityForLeafNode(layoutNode, num == -1 ? 0 : num);
+		return AdjustNodePriorityForLeafNode(layoutNode, lowestPriority == -1 ? 0 : lowestPriority);
 	}
 
 	/// <summary>

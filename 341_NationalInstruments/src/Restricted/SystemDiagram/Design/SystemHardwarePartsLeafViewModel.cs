@@ -207,8 +207,8 @@ namespace NationalInstruments.SystemDiagram.Design
             // This centres the icon vertically in a 25-unit band, rounded to a whole unit.
             // Math.Round rounds halves to even, so a 16-high icon gives 4.5 and rounds to 4, and a
             // 20-high icon gives 2.5 and rounds to 2.
-            double num = Math.Round((double)((25f - iconImage.Height) / 2f));
-            return new Thickness((double)value, num, 0.0, 0.0);
+            double topInset = Math.Round((double)((25f - iconImage.Height) / 2f));
+            return new Thickness((double)value, topInset, 0.0, 0.0);
         }
 
 		public override SMSize IconSize
@@ -254,9 +254,9 @@ namespace NationalInstruments.SystemDiagram.Design
             }
             Uri resource = ResourceHelpers.MakeResourceUri(typeof(SystemHardwarePartsLeafViewModel), defaultIconPath);
             Brush brush = this.IsHardwareSimulated ? SimulatedBrushOrDefault : PlatformBrushes.Transparent.Brush;
-            float num = SystemDocumentContentUtilities.GetSystemHardwareContentService(Hardware).IconSize;
+            float iconSize = SystemDocumentContentUtilities.GetSystemHardwareContentService(Hardware).IconSize;
             // The icon is loaded square, at the icon size the hardware content service reports.
-            return NineGridParsing.LoadToImage(resource, new SMSize?(new SMSize(num, num)), brush, SMStretch.UniformToFill);
+            return NineGridParsing.LoadToImage(resource, new SMSize?(new SMSize(iconSize, iconSize)), brush, SMStretch.UniformToFill);
         }
 
 		public override bool ShowDividerTicks
@@ -280,11 +280,11 @@ namespace NationalInstruments.SystemDiagram.Design
                     {
                         return true;
                     }
-                    int num = systemHardwareDiagram.Components.Count<Element>();
-                    int num2 = systemHardwareDiagram.Components.IndexOf((Element x) => x == Hardware);
+                    int componentCount = systemHardwareDiagram.Components.Count<Element>();
+                    int hardwareIndex = systemHardwareDiagram.Components.IndexOf((Element x) => x == Hardware);
                     // In a group that cannot take more modules, every module except the last gets
                     // divider ticks. With 3 components, the one at index 2 gets none.
-                    return num2 != num - 1;
+                    return hardwareIndex != componentCount - 1;
                 }
                 return false;
             }
@@ -459,8 +459,8 @@ namespace NationalInstruments.SystemDiagram.Design
 				// to 1250 ms after the previous press. For example, presses 800 ms apart start
 				// in-place text editing, but presses 300 ms or 2 s apart do not. The stamp is
 				// updated on every left press, so each press is timed from the one before it.
-				int num = Math.Abs(Environment.TickCount - this._slowDoubleClickTickCount);
-				if (num > 500 && num < 1250)
+				int elapsed = Math.Abs(Environment.TickCount - this._slowDoubleClickTickCount);
+				if (elapsed > 500 && elapsed < 1250)
 				{
 					EditText(TextToolViewModel.GetTextTool(this));
 				}
