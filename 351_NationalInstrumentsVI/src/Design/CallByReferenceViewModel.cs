@@ -112,15 +112,15 @@ namespace NationalInstruments.VI.Design
     private static void OnSelectWaitIndefinitelyForWaitOnAsynchronous(ICommandParameter parameter, IEnumerable<IViewModel> selection, NationalInstruments.Composition.ICompositionHost host, DocumentEditSite site)
     {
       ICheckableCommandParameter checkableCommandParameter = parameter as ICheckableCommandParameter;
-      List<CallByReferenceViewModel> list = selection.OfType<CallByReferenceViewModel>().ToList<CallByReferenceViewModel>();
+      List<CallByReferenceViewModel> selectedViewModels = selection.OfType<CallByReferenceViewModel>().ToList<CallByReferenceViewModel>();
       // IsChecked is read with .Value, so this throws if the parameter is missing or its checked
       // state is null.
       bool? isChecked = checkableCommandParameter != null ? checkableCommandParameter.IsChecked : new bool?();
-      int num = isChecked.Value ? -1 : 0;
-      using (IActiveTransaction transaction = list.First<CallByReferenceViewModel>().TransactionManager.BeginTransaction("Set timeout for wait on asynchronous", TransactionPurpose.Other))
+      int timeout = isChecked.Value ? -1 : 0;
+      using (IActiveTransaction transaction = selectedViewModels.First<CallByReferenceViewModel>().TransactionManager.BeginTransaction("Set timeout for wait on asynchronous", TransactionPurpose.Other))
       {
-        foreach (CallByReferenceViewModel referenceViewModel in list)
-          referenceViewModel.CallByReference.WaitOnAsynchronousTimeoutInMilliseconds = num;
+        foreach (CallByReferenceViewModel referenceViewModel in selectedViewModels)
+          referenceViewModel.CallByReference.WaitOnAsynchronousTimeoutInMilliseconds = timeout;
         transaction.Commit();
       }
     }
@@ -132,9 +132,9 @@ namespace NationalInstruments.VI.Design
     private static bool CanSetWaitOnAsynchronousTimeout(ICommandParameter parameter, IEnumerable<IViewModel> selection, NationalInstruments.Composition.ICompositionHost host, DocumentEditSite site)
     {
       IValueCommandParameter valueCommandParameter = parameter as IValueCommandParameter;
-      List<int> list = selection.OfType<CallByReferenceViewModel>().Select<CallByReferenceViewModel, int>((Func<CallByReferenceViewModel, int>) (vm => vm.CallByReference.WaitOnAsynchronousTimeoutInMilliseconds)).ToList<int>();
+      List<int> timeouts = selection.OfType<CallByReferenceViewModel>().Select<CallByReferenceViewModel, int>((Func<CallByReferenceViewModel, int>) (vm => vm.CallByReference.WaitOnAsynchronousTimeoutInMilliseconds)).ToList<int>();
       int commonValue;
-      if (EnumerableHelper.TryGetCommonValue<int>((IEnumerable<int>) list, out commonValue))
+      if (EnumerableHelper.TryGetCommonValue<int>((IEnumerable<int>) timeouts, out commonValue))
       {
         valueCommandParameter.Value = (object) commonValue;
         // A common value of -1 means every node waits indefinitely, so the millisecond box is
@@ -143,7 +143,7 @@ namespace NationalInstruments.VI.Design
       }
       valueCommandParameter.Value = (object) null;
       // For mixed values, any single -1 in the selection still disables the box.
-      return !list.Contains(-1);
+      return !timeouts.Contains(-1);
     }
 
     /// <summary>
@@ -151,16 +151,16 @@ namespace NationalInstruments.VI.Design
     /// </summary>
     private static void OnSetWaitOnAsynchronousTimeout(ICommandParameter parameter, IEnumerable<IViewModel> selection, NationalInstruments.Composition.ICompositionHost host, DocumentEditSite site)
     {
-      int num = (int) (parameter as IValueCommandParameter).Value;
+      int timeout = (int) (parameter as IValueCommandParameter).Value;
       // Folds every negative entry into -1, so -5 is stored as -1 and read back as wait
       // indefinitely.
-      if (num <= -1)
-        num = -1;
-      List<CallByReferenceViewModel> list = selection.OfType<CallByReferenceViewModel>().ToList<CallByReferenceViewModel>();
-      using (IActiveTransaction transaction = list.First<CallByReferenceViewModel>().TransactionManager.BeginTransaction("Set timeout for wait on asynchronous", TransactionPurpose.Other))
+      if (timeout <= -1)
+        timeout = -1;
+      List<CallByReferenceViewModel> selectedViewModels = selection.OfType<CallByReferenceViewModel>().ToList<CallByReferenceViewModel>();
+      using (IActiveTransaction transaction = selectedViewModels.First<CallByReferenceViewModel>().TransactionManager.BeginTransaction("Set timeout for wait on asynchronous", TransactionPurpose.Other))
       {
-        foreach (CallByReferenceViewModel referenceViewModel in list)
-          referenceViewModel.CallByReference.WaitOnAsynchronousTimeoutInMilliseconds = num;
+        foreach (CallByReferenceViewModel referenceViewModel in selectedViewModels)
+          referenceViewModel.CallByReference.WaitOnAsynchronousTimeoutInMilliseconds = timeout;
         transaction.Commit();
       }
     }
@@ -256,14 +256,14 @@ namespace NationalInstruments.VI.Design
     {
       get
       {
-        int num1 = 8;
-        int num2 = 8;
+        int sideInset = 8;
+        int bottomInset = 8;
         return new ViewModelImageData((ElementViewModel) this)
         {
           ImageUri = new ResourceUri((object) this, "Design/Resources/CallByReferenceHarness"),
           VerticalAlignment = VerticalAlignment.Stretch,
           HorizontalAlignment = System.Windows.HorizontalAlignment.Left,
-          Slicing = (Thickness) new SMThickness((float) num1, 25f, (float) num1, (float) num2)
+          Slicing = (Thickness) new SMThickness((float) sideInset, 25f, (float) sideInset, (float) bottomInset)
         };
       }
     }
@@ -274,13 +274,13 @@ namespace NationalInstruments.VI.Design
     /// </summary>
     private NineGridData GetHarnessRing(SMSize size)
     {
-      int num1 = 8;
-      int num2 = 28;
-      int num3 = 8;
+      int sideInset = 8;
+      int topInset = 28;
+      int bottomInset = 8;
       ViewModelImageData viewModelImageData = new ViewModelImageData((ElementViewModel) this)
       {
         ImageUri = new ResourceUri((object) this, "Design/Resources/CallByReferenceHarnessRing"),
-        Slicing = (Thickness) new SMThickness((float) num1, (float) num2, (float) num1, (float) num3)
+        Slicing = (Thickness) new SMThickness((float) sideInset, (float) topInset, (float) sideInset, (float) bottomInset)
       };
       ((RenderData) viewModelImageData).Height = (float) ((double) size.Height + 25.0 + 5.0 + (double) this.CallByReference.PaddingToLayoutTopTerminals);
       ((RenderData) viewModelImageData).Width = size.Width + 5f + 5f;
@@ -434,9 +434,9 @@ namespace NationalInstruments.VI.Design
     private ResourceUri GetTerminalIconUri(string terminalIdentifier)
     {
       int pixelsPerShellCoordinate = 10;
-      int num1 = this.CallByReference.ReferenceInTerminal.DataType.GetGenericParameters().FirstOrDefault<ValriTor>().GetConnectorPaneHeight() / pixelsPerShellCoordinate - 1;
-      string str1 = "R" + num1.ToString();
-      string str2 = "L" + num1.ToString();
+      int lastRow = this.CallByReference.ReferenceInTerminal.DataType.GetGenericParameters().FirstOrDefault<ValriTor>().GetConnectorPaneHeight() / pixelsPerShellCoordinate - 1;
+      string bottomRightIdentifier = "R" + lastRow.ToString();
+      string bottomLeftIdentifier = "L" + lastRow.ToString();
       switch (terminalIdentifier)
       {
         case "L0":
@@ -444,11 +444,11 @@ namespace NationalInstruments.VI.Design
         case "R0":
           return new ResourceUri((object) this, "Design/Resources/TopRight");
         default:
-          if (terminalIdentifier.Equals(str1))
+          if (terminalIdentifier.Equals(bottomRightIdentifier))
             return new ResourceUri((object) this, "Design/Resources/BottomRight");
           break;
       }
-      if (terminalIdentifier.Equals(str2))
+      if (terminalIdentifier.Equals(bottomLeftIdentifier))
         return new ResourceUri((object) this, "Design/Resources/BottomLeft");
       return new ResourceUri((object) this, "Design/Resources/Center");
     }

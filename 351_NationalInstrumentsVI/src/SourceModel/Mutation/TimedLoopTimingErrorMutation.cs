@@ -40,76 +40,76 @@ namespace NationalInstruments.VI.SourceModel.Mutation
 			// Clears the Id cache so each run rescans the document it is given.
 			_allIds = null;
 			bool result = false;
-			List<XElement> list = new List<XElement>();
-			XName xName = XName.Get("TimedLoop", "http://www.ni.com/LabVIEW.VI");
-			XName xName2 = XName.Get("TimingSourceBorderNode", "http://www.ni.com/LabVIEW.VI");
-			XName xName3 = XName.Get("TimingStatisticsBorderNode", "http://www.ni.com/LabVIEW.VI");
-			XName xName4 = XName.Get("ExecutionSystemBorderNode", "http://www.ni.com/LabVIEW.VI");
-			XName xName5 = XName.Get("LeftTimingSourceBorderNode", "http://www.ni.com/LabVIEW.VI");
-			XName xName6 = XName.Get("LeftTimingStatisticsBorderNode", "http://www.ni.com/LabVIEW.VI");
-			XName xName7 = XName.Get("LeftExecutionSystemBorderNode", "http://www.ni.com/LabVIEW.VI");
-			XName xName8 = XName.Get("LeftTimingErrorBorderNode", "http://www.ni.com/LabVIEW.VI");
-			XName xName9 = XName.Get("RightTimingErrorBorderNode", "http://www.ni.com/LabVIEW.VI");
-			foreach (XElement item in rootElement.Descendants(xName))
+			List<XElement> nodesToRemove = new List<XElement>();
+			XName timedLoopName = XName.Get("TimedLoop", "http://www.ni.com/LabVIEW.VI");
+			XName timingSourceName = XName.Get("TimingSourceBorderNode", "http://www.ni.com/LabVIEW.VI");
+			XName timingStatisticsName = XName.Get("TimingStatisticsBorderNode", "http://www.ni.com/LabVIEW.VI");
+			XName executionSystemName = XName.Get("ExecutionSystemBorderNode", "http://www.ni.com/LabVIEW.VI");
+			XName leftTimingSourceName = XName.Get("LeftTimingSourceBorderNode", "http://www.ni.com/LabVIEW.VI");
+			XName leftTimingStatisticsName = XName.Get("LeftTimingStatisticsBorderNode", "http://www.ni.com/LabVIEW.VI");
+			XName leftExecutionSystemName = XName.Get("LeftExecutionSystemBorderNode", "http://www.ni.com/LabVIEW.VI");
+			XName leftTimingErrorName = XName.Get("LeftTimingErrorBorderNode", "http://www.ni.com/LabVIEW.VI");
+			XName rightTimingErrorName = XName.Get("RightTimingErrorBorderNode", "http://www.ni.com/LabVIEW.VI");
+			foreach (XElement timedLoop in rootElement.Descendants(timedLoopName))
 			{
-				foreach (XElement item2 in item.Elements())
+				foreach (XElement borderNode in timedLoop.Elements())
 				{
 					// The checks run in sequence on the same element. A node renamed by an earlier
 					// check no longer matches a later one.
-					if (item2.Name == xName2 && item2.Attribute("Docking").Value == "Left")
+					if (borderNode.Name == timingSourceName && borderNode.Attribute("Docking").Value == "Left")
 					{
 						result = true;
-						item2.Name = xName5;
-						XElement xElement = new XElement(xName8);
-						UpdateTimingSourceAndTimingErrorBounds(item2, xElement);
-						string text = GenerateNewId(rootElement).ToString(CultureInfo.InvariantCulture);
-						xElement.SetAttributeValue("Docking", "Left");
-						xElement.SetAttributeValue("Id", text);
-						string oldId = item2.Attribute("Id").Value;
+						borderNode.Name = leftTimingSourceName;
+						XElement leftTimingError = new XElement(leftTimingErrorName);
+						UpdateTimingSourceAndTimingErrorBounds(borderNode, leftTimingError);
+						string leftErrorId = GenerateNewId(rootElement).ToString(CultureInfo.InvariantCulture);
+						leftTimingError.SetAttributeValue("Docking", "Left");
+						leftTimingError.SetAttributeValue("Id", leftErrorId);
+						string oldId = borderNode.Attribute("Id").Value;
 						// Left-side rewiring searches only the loop's parent, while the right side
 						// below searches the whole root.
-						UpdateWireTerminalsToNewID(item.Parent, oldId, text, "error");
-						item.Add(xElement);
+						UpdateWireTerminalsToNewID(timedLoop.Parent, oldId, leftErrorId, "error");
+						timedLoop.Add(leftTimingError);
 					}
-					if (item2.Name == xName2 && item2.Attribute("Docking").Value == "Right")
+					if (borderNode.Name == timingSourceName && borderNode.Attribute("Docking").Value == "Right")
 					{
 						result = true;
-						XElement xElement2 = new XElement(xName9);
-						UpdateTimingSourceAndTimingErrorBounds(item2, xElement2);
-						string text2 = GenerateNewId(rootElement).ToString(CultureInfo.InvariantCulture);
-						xElement2.SetAttributeValue("Docking", "Right");
-						xElement2.SetAttributeValue("Id", text2);
-						string oldId2 = item2.Attribute("Id").Value;
-						UpdateWireTerminalsToNewID(rootElement, oldId2, text2, "error");
-						item.Add(xElement2);
+						XElement rightTimingError = new XElement(rightTimingErrorName);
+						UpdateTimingSourceAndTimingErrorBounds(borderNode, rightTimingError);
+						string rightErrorId = GenerateNewId(rootElement).ToString(CultureInfo.InvariantCulture);
+						rightTimingError.SetAttributeValue("Docking", "Right");
+						rightTimingError.SetAttributeValue("Id", rightErrorId);
+						string rightOldId = borderNode.Attribute("Id").Value;
+						UpdateWireTerminalsToNewID(rootElement, rightOldId, rightErrorId, "error");
+						timedLoop.Add(rightTimingError);
 						// Removal is deferred until after the loops, because removing a child
 						// while Elements() is being enumerated would break the iteration.
-						list.Add(item2);
+						nodesToRemove.Add(borderNode);
 					}
-					if (item2.Name == xName3 && item2.Attribute("Docking").Value == "Left")
+					if (borderNode.Name == timingStatisticsName && borderNode.Attribute("Docking").Value == "Left")
 					{
 						result = true;
-						item2.Name = xName6;
-						string assertValue = item2.Attribute("Id").Value;
+						borderNode.Name = leftTimingStatisticsName;
+						string assertValue = borderNode.Attribute("Id").Value;
 						// Left statistics terminals get an "_out" suffix on every wire joint that
 						// names this node.
-						ChangeTerminalNames(item, assertValue);
+						ChangeTerminalNames(timedLoop, assertValue);
 					}
-					if (item2.Name == xName4 && item2.Attribute("Docking").Value == "Left")
+					if (borderNode.Name == executionSystemName && borderNode.Attribute("Docking").Value == "Left")
 					{
 						result = true;
-						item2.Name = xName7;
+						borderNode.Name = leftExecutionSystemName;
 					}
-					if (item2.Name == xName4 && item2.Attribute("Docking").Value == "Right")
+					if (borderNode.Name == executionSystemName && borderNode.Attribute("Docking").Value == "Right")
 					{
 						result = true;
-						list.Add(item2);
+						nodesToRemove.Add(borderNode);
 					}
 				}
 			}
-			foreach (XElement item3 in list)
+			foreach (XElement node in nodesToRemove)
 			{
-				item3.Remove();
+				node.Remove();
 			}
 			return result;
 		}
@@ -120,13 +120,13 @@ namespace NationalInstruments.VI.SourceModel.Mutation
 		/// </summary>
 		private static void UpdateTimingSourceAndTimingErrorBounds(XElement timingSource, XElement timingError)
 		{
-			SMRect sMRect = SMRect.Parse(timingSource.Attribute("Bounds").Value);
-			sMRect.Height -= 10f;
-			SMRect sMRect2 = new SMRect(sMRect);
-			sMRect2.Y = sMRect.Bottom;
-			sMRect2.Height = 10f;
-			timingSource.SetAttributeValue("Bounds", ConvertToBoundsString(sMRect));
-			timingError.SetAttributeValue("Bounds", ConvertToBoundsString(sMRect2));
+			SMRect sourceBounds = SMRect.Parse(timingSource.Attribute("Bounds").Value);
+			sourceBounds.Height -= 10f;
+			SMRect errorBounds = new SMRect(sourceBounds);
+			errorBounds.Y = sourceBounds.Bottom;
+			errorBounds.Height = 10f;
+			timingSource.SetAttributeValue("Bounds", ConvertToBoundsString(sourceBounds));
+			timingError.SetAttributeValue("Bounds", ConvertToBoundsString(errorBounds));
 		}
 
 		private static string ConvertToBoundsString(SMRect bounds)
@@ -145,49 +145,49 @@ namespace NationalInstruments.VI.SourceModel.Mutation
 
 		private static void ChangeTerminalNames(XElement element, string id)
 		{
-			XName xName = XName.Get("Wire", "http://www.ni.com/PlatformFramework");
-			foreach (XElement item in element.Descendants(xName))
+			XName wireName = XName.Get("Wire", "http://www.ni.com/PlatformFramework");
+			foreach (XElement wire in element.Descendants(wireName))
 			{
-				XAttribute xAttribute = item.Attribute("Joints");
+				XAttribute xAttribute = wire.Attribute("Joints");
 				if (xAttribute == null)
 				{
 					continue;
 				}
-				string value = xAttribute.Value;
-				string text = string.Format(CultureInfo.InvariantCulture, "({0}:", id);
-				if (value.Contains(text))
+				string joints = xAttribute.Value;
+				string prefix = string.Format(CultureInfo.InvariantCulture, "({0}:", id);
+				if (joints.Contains(prefix))
 				{
 					// Takes the terminal name between "(id:" and the next ')' in the first match.
 					// It then replaces every occurrence of that text in the joints string, not
 					// just this one.
-					int num = value.IndexOf(text, StringComparison.Ordinal) + text.Length;
-					int num2 = value.IndexOf(')', num);
-					string text2 = value.Substring(num, num2 - num);
-					string value2 = value.Replace(text2, string.Format(CultureInfo.InvariantCulture, "{0}_out", text2));
-					item.SetAttributeValue("Joints", value2);
+					int nameStart = joints.IndexOf(prefix, StringComparison.Ordinal) + prefix.Length;
+					int nameEnd = joints.IndexOf(')', nameStart);
+					string terminalName = joints.Substring(nameStart, nameEnd - nameStart);
+					string newJoints = joints.Replace(terminalName, string.Format(CultureInfo.InvariantCulture, "{0}_out", terminalName));
+					wire.SetAttributeValue("Joints", newJoints);
 				}
 			}
 		}
 
 		private static void UpdateWireTerminalsToNewID(XElement rootElement, string oldId, string newId, string terminalNameStartsWith)
 		{
-			XName xName = XName.Get("Wire", "http://www.ni.com/PlatformFramework");
-			foreach (XElement item in rootElement.Descendants(xName))
+			XName wireName = XName.Get("Wire", "http://www.ni.com/PlatformFramework");
+			foreach (XElement wire in rootElement.Descendants(wireName))
 			{
-				XAttribute xAttribute = item.Attribute("Joints");
+				XAttribute xAttribute = wire.Attribute("Joints");
 				if (xAttribute == null)
 				{
 					continue;
 				}
-				string value = xAttribute.Value;
+				string joints = xAttribute.Value;
 				// Matches by prefix, so every terminal on the old Id that starts with the given
 				// name moves to the new Id.
-				string text = string.Format(CultureInfo.InvariantCulture, "({0}:{1}", oldId, terminalNameStartsWith);
-				string text2 = string.Format(CultureInfo.InvariantCulture, "({0}:{1}", newId, terminalNameStartsWith);
-				if (value.Contains(text))
+				string oldPrefix = string.Format(CultureInfo.InvariantCulture, "({0}:{1}", oldId, terminalNameStartsWith);
+				string newPrefix = string.Format(CultureInfo.InvariantCulture, "({0}:{1}", newId, terminalNameStartsWith);
+				if (joints.Contains(oldPrefix))
 				{
-					string value2 = value.Replace(text, text2);
-					item.SetAttributeValue("Joints", value2);
+					string newJoints = joints.Replace(oldPrefix, newPrefix);
+					wire.SetAttributeValue("Joints", newJoints);
 				}
 			}
 		}
@@ -201,18 +201,18 @@ namespace NationalInstruments.VI.SourceModel.Mutation
 			if (_allIds == null)
 			{
 				_allIds = new List<int>();
-				foreach (XElement item in rootElement.Descendants())
+				foreach (XElement element in rootElement.Descendants())
 				{
-					XAttribute xAttribute = item.Attribute("Id");
+					XAttribute xAttribute = element.Attribute("Id");
 					if (xAttribute != null && !string.IsNullOrEmpty(xAttribute.Value) && int.TryParse(xAttribute.Value, out int result))
 					{
 						_allIds.Add(result);
 					}
 				}
 			}
-			int num = _allIds.MaxOrDefault(-1) + 1;
-			_allIds.Add(num);
-			return num;
+			int newId = _allIds.MaxOrDefault(-1) + 1;
+			_allIds.Add(newId);
+			return newId;
 		}
 
 		public bool MutateBackward(ref XElement rootElement, out IDictionary<string, Version> addedNamespaces)
