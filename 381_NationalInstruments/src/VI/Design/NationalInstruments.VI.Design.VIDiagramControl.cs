@@ -368,7 +368,7 @@ namespace NationalInstruments.VI.Design
 
     private bool CanCreateInputOutputOrConstant(CanExecuteRoutedEventArgs e, bool forConstant)
     {
-      bool flag = false;
+      bool hasWiringStart = false;
       // A wiring-start parameter in the command parameter takes priority over the selection.
       CreateFromWiringStartCommandParameter fromWiringStartCommandParameter = e.Parameter.QueryService<CreateFromWiringStartCommandParameter>().FirstOrDefault<CreateFromWiringStartCommandParameter>();
       if (fromWiringStartCommandParameter != null)
@@ -377,21 +377,21 @@ namespace NationalInstruments.VI.Design
         // selection.
         if (fromWiringStartCommandParameter.Terminal == null)
           return false;
-        // A malformed data type sets flag, skips the selection check below and ends in false.
+        // A malformed data type sets hasWiringStart, skips the selection check below and ends in false.
         // Constants additionally need the terminal to allow constant creation.
-        bool flag2 = !fromWiringStartCommandParameter.Terminal.DataType.IsMalformedType();
-        flag = true;
-        if (flag2)
+        bool isTypeValid = !fromWiringStartCommandParameter.Terminal.DataType.IsMalformedType();
+        hasWiringStart = true;
+        if (isTypeValid)
           return !forConstant || LiteralHelpers.CanCreateConstantFromTerminal(fromWiringStartCommandParameter.Terminal);
       }
-      if (!flag)
+      if (!hasWiringStart)
       {
         // Without a parameter, an empty selection enables the command. A non-empty selection
         // enables it only if CreateFromTerminalInfo can resolve it.
-        IElementViewModel[] array = this.Designer.SelectedItems.ToArray<IElementViewModel>();
-        if (!((IEnumerable<IElementViewModel>) array).Any<IElementViewModel>())
+        IElementViewModel[] selectedItems = this.Designer.SelectedItems.ToArray<IElementViewModel>();
+        if (!((IEnumerable<IElementViewModel>) selectedItems).Any<IElementViewModel>())
           return true;
-        return CreateFromTerminalInfo.GetInfo(array) != null;
+        return CreateFromTerminalInfo.GetInfo(selectedItems) != null;
       }
       return false;
     }
