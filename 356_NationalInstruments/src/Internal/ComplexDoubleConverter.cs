@@ -30,9 +30,9 @@ internal class ComplexDoubleConverter : ExpandableObjectConverter
 	{
 		// Only strings are parsed here. Any other source type goes to the base converter, which
 		// throws if it cannot handle it.
-		object value2 = ((value is string value3) && CanConvertFrom(context, value.GetType())) ? ConvertValueFromString(culture, value3) : base.ConvertFrom(context, culture, value);
+		object result = ((value is string text) && CanConvertFrom(context, value.GetType())) ? ConvertValueFromString(culture, text) : base.ConvertFrom(context, culture, value);
 
-		return value2;
+		return result;
 	}
 
 	public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
@@ -108,19 +108,19 @@ internal class ComplexDoubleConverter : ExpandableObjectConverter
 	/// </summary>
 	internal static PropertyDescriptorCollection FilterComplexProperties(PropertyDescriptorCollection collection)
 	{
-		int num = collection.Count - 1;
-		PropertyDescriptor[] array = new PropertyDescriptor[num];
-		PropertyDescriptor propertyDescriptor = collection.Find("ComplexConjugate", false);
-		int num2 = 0;
-		foreach (PropertyDescriptor propertyDescriptor2 in collection)
+		int count = collection.Count - 1;
+		PropertyDescriptor[] properties = new PropertyDescriptor[count];
+		PropertyDescriptor conjugateProperty = collection.Find("ComplexConjugate", false);
+		int index = 0;
+		foreach (PropertyDescriptor property in collection)
 		{
-			if (propertyDescriptor2 != propertyDescriptor)
+			if (property != conjugateProperty)
 			{
-				array[num2] = propertyDescriptor2;
-				num2++;
+				properties[index] = property;
+				index++;
 			}
 		}
-		PropertyDescriptorCollection propertyDescriptorCollection = new PropertyDescriptorCollection(array);
+		PropertyDescriptorCollection propertyDescriptorCollection = new PropertyDescriptorCollection(properties);
 		// Listed names come first in this order. Any other properties follow after them.
 		return propertyDescriptorCollection.Sort(new string[] { "Real", "Imaginary", "Magnitude", "Phase" });
 	}
