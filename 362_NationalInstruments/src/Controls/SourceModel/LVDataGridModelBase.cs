@@ -157,10 +157,10 @@ using System.Windows.Controls;
         /// </summary>
         public void InsertColumn(LVDataGridColumnModel columnModel, int? index)
         {
-            int index2 = index ?? this.Columns.Count<LVDataGridColumnModel>();
-            columnModel.Index = index2;
+            int insertIndex = index ?? this.Columns.Count<LVDataGridColumnModel>();
+            columnModel.Index = insertIndex;
             foreach (LVDataGridColumnModel model in from column in this.Columns.Reverse<LVDataGridColumnModel>()
-                where column.Index >= index2
+                where column.Index >= insertIndex
                 select column)
             {
                 model.Index++;
@@ -169,7 +169,7 @@ using System.Windows.Controls;
             // The type must be regenerated before the items are updated, so that the default row
             // already has the new column when rows are rebuilt.
             this.RegenerateDataType();
-            this.UpdateItemsSource(ColumnsCollectionModificationType.Add, index2);
+            this.UpdateItemsSource(ColumnsCollectionModificationType.Add, insertIndex);
         }
 
         public void MoveColumn(int fromIndex, int toIndex)
@@ -626,8 +626,8 @@ using System.Windows.Controls;
                     {
                         // The stored flag means locked, but the markup attribute
                         // CanUserResizeColumns means the opposite, so the value is inverted.
-                        bool flag5 = !(bool) propertyValue.CurrentValue;
-                        uiElement.AttributePropertyValues.Add(this.AttributeName(model, propertySymbol), flag5);
+                        bool canUserResizeColumns = !(bool) propertyValue.CurrentValue;
+                        uiElement.AttributePropertyValues.Add(this.AttributeName(model, propertySymbol), canUserResizeColumns);
                         return;
                     }
                     // ColumnSizeMode is not written as an attribute.
