@@ -117,12 +117,12 @@ namespace NationalInstruments.ExternalCode.DotNetInterface.SourceModel
             // constructors, supported properties, plus the constant and the terminal. Example: a
             // value type with 3 methods, 1 declared constructor and 2 properties gives 3 + 1 + 1 +
             // 2 + 2 = 9.
-            int num = DotNetReflector.GetAllSupportedMethodsForType(dotNetType).Count<MethodInfo>() + DotNetReflector.GetAllSupportedConstructorsForType(dotNetType).Count<ConstructorInfo>();
+            int count = DotNetReflector.GetAllSupportedMethodsForType(dotNetType).Count<MethodInfo>() + DotNetReflector.GetAllSupportedConstructorsForType(dotNetType).Count<ConstructorInfo>();
             // Value types get one more for the implicit parameterless constructor, which
             // reflection does not report among declared constructors.
             if (dotNetType.IsValueType)
-                num += DotNetInterfaceTypePaletteCategory._implicitValueTypeConstructorCount;
-            return num + DotNetReflector.GetAllSupportedPropertiesForType(dotNetType).Count<PropertyInfo>() + DotNetInterfaceTypePaletteCategory._constantAndControlCount;
+                count += DotNetInterfaceTypePaletteCategory._implicitValueTypeConstructorCount;
+            return count + DotNetReflector.GetAllSupportedPropertiesForType(dotNetType).Count<PropertyInfo>() + DotNetInterfaceTypePaletteCategory._constantAndControlCount;
         }
 
         internal static string GetTypePaletteCategoryDisplayName(ValriTor dotNetValriTor)
@@ -256,13 +256,13 @@ namespace NationalInstruments.ExternalCode.DotNetInterface.SourceModel
                 // Properties whose data type the property-node filter rejects get no palette item.
                 if (DotNetPropertyNodeFilter.Instance.IsDataTypeSupported(dataType))
                 {
-                    string str1 = propertyInfo.GetUserDefinedName();
+                    string propertyName = propertyInfo.GetUserDefinedName();
                     // Property ids are the category id plus the property name, so properties with
                     // the same name would share an id.
-                    string uniqueId = DotNetInterfacePaletteUtilities.GetUniqueId(this.UniqueId, str1);
-                    DotNetInterfaceTypePaletteCategory.SetProperty(propertyNode, str1);
+                    string uniqueId = DotNetInterfacePaletteUtilities.GetUniqueId(this.UniqueId, propertyName);
+                    DotNetInterfaceTypePaletteCategory.SetProperty(propertyNode, propertyName);
                     string mergeScriptForElement = this.GetMergeScriptForElement(((Element) dotNetTypeModel).Host, (Element) propertyNode);
-                    CreateAndAddPaletteElementLeaf((PaletteElementCategory) paletteCategory, str1, this._dotNetInterfaceTypePropertyPaletteElementIconPath, mergeScriptForElement, uniqueId, 0.5);
+                    CreateAndAddPaletteElementLeaf((PaletteElementCategory) paletteCategory, propertyName, this._dotNetInterfaceTypePropertyPaletteElementIconPath, mergeScriptForElement, uniqueId, 0.5);
                 }
             }
         }
