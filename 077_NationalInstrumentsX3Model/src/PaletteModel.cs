@@ -173,11 +173,11 @@ namespace NationalInstruments.X3.Model
 
         internal static string CreateMergeScriptForLoop(BlockDefinition stopCondition)
         {
-            string str;
+            string stopConditionScript;
             if (stopCondition == null)
             {
                 // This fixed call, configured to False, is used when no stop condition is given.
-                str =
+                stopConditionScript =
                     "\r\n            <ConfigurableMethodCall Id=\"n1\" Bounds=\"109 41 73 91\" Target=\"StopNever\\.vix\">\r\n            <ConfigurableMethodTerminal ConfiguredValue=\"False\">\r\n                <Terminal Id=\"Result\" Direction=\"Output\" DataType=\"Boolean\" Hotspot=\"0.5 1\" Bounds=\"0 0 0 0\" />\r\n            </ConfigurableMethodTerminal>\r\n            <Terminal Id=\"SequenceIn\" Direction=\"Input\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"0 0.5\" Bounds=\"0 33 19 19\" />\r\n            <Terminal Id=\"SequenceOut\" Direction=\"Output\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"1 0.5\" Bounds=\"0 0 0 0\" />\r\n            </ConfigurableMethodCall>\r\n" +
                     "";
             }
@@ -185,61 +185,61 @@ namespace NationalInstruments.X3.Model
             {
                 // The stop condition takes Id n1. The loop itself is n2 and its built-in index
                 // call is n0, so the three Ids never collide.
-                str = CreateMergeScriptCore(stopCondition, "n1", null, null);
+                stopConditionScript = CreateMergeScriptCore(stopCondition, "n1", null, null);
             }
             // The stop-condition node is placed inside the StopCondition BuiltInMethod element. It
             // must be well-formed XML, or the whole script is broken.
-            return ("<sdk:MergeScript xmlns:sdk=\"http://www.vendor.example/SourceModel.xsd\">\r\n    <vi:ConfigurableWhileLoop Id=\"n2\" Bounds=\"507 603 216 176\" DiagramId=\"d0\" InterruptName=\"01\" xmlns:vi=\"http://www.vendor.example/VirtualInstrument.xsd\">\r\n        <Terminal Id=\"SequenceIn\" Direction=\"Input\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"0 0.5\" Bounds=\"0 84 19 19\" />\r\n        <Terminal Id=\"SequenceOut\" Direction=\"Output\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"1 0.5\" Bounds=\"197 84 19 19\" />\r\n        <ConfigurableWhileLoop.BuiltInMethod CallType=\"LoopIndex\">\r\n            <ConfigurableMethodCall Id=\"n0\" Bounds=\"0 41 50 91\" Target=\"LoopIndex\\.vix\">\r\n            <ConfigurableMethodTerminal ConfiguredValue=\"0\">\r\n                <Terminal Id=\"LoopIterationCount\" Direction=\"Input\" DataType=\"Int32\" Hotspot=\"0.5 1\" Bounds=\"0 0 0 0\" />\r\n            </ConfigurableMethodTerminal>\r\n            <ConfigurableMethodTerminal>\r\n                <Terminal Id=\"Loop\\ Index\" Direction=\"Output\" DataType=\"Single\" Hotspot=\"0.5 1\" Bounds=\"1 56 30 27\" />\r\n            </ConfigurableMethodTerminal>\r\n            <Terminal Id=\"SequenceIn\" Direction=\"Input\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"0 0.5\" Bounds=\"0 33 0 0\" />\r\n            <Terminal Id=\"SequenceOut\" Direction=\"Output\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"1 0.5\" Bounds=\"31 33 19 19\" />\r\n            </ConfigurableMethodCall>\r\n        </ConfigurableWhileLoop.BuiltInMethod>\r\n        <ConfigurableWhileLoop.BuiltInMethod CallType=\"StopCondition\">\r\n" + str) + "\r\n\r\n        </ConfigurableWhileLoop.BuiltInMethod>\r\n    </vi:ConfigurableWhileLoop>\r\n</sdk:MergeScript>";
+            return ("<sdk:MergeScript xmlns:sdk=\"http://www.vendor.example/SourceModel.xsd\">\r\n    <vi:ConfigurableWhileLoop Id=\"n2\" Bounds=\"507 603 216 176\" DiagramId=\"d0\" InterruptName=\"01\" xmlns:vi=\"http://www.vendor.example/VirtualInstrument.xsd\">\r\n        <Terminal Id=\"SequenceIn\" Direction=\"Input\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"0 0.5\" Bounds=\"0 84 19 19\" />\r\n        <Terminal Id=\"SequenceOut\" Direction=\"Output\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"1 0.5\" Bounds=\"197 84 19 19\" />\r\n        <ConfigurableWhileLoop.BuiltInMethod CallType=\"LoopIndex\">\r\n            <ConfigurableMethodCall Id=\"n0\" Bounds=\"0 41 50 91\" Target=\"LoopIndex\\.vix\">\r\n            <ConfigurableMethodTerminal ConfiguredValue=\"0\">\r\n                <Terminal Id=\"LoopIterationCount\" Direction=\"Input\" DataType=\"Int32\" Hotspot=\"0.5 1\" Bounds=\"0 0 0 0\" />\r\n            </ConfigurableMethodTerminal>\r\n            <ConfigurableMethodTerminal>\r\n                <Terminal Id=\"Loop\\ Index\" Direction=\"Output\" DataType=\"Single\" Hotspot=\"0.5 1\" Bounds=\"1 56 30 27\" />\r\n            </ConfigurableMethodTerminal>\r\n            <Terminal Id=\"SequenceIn\" Direction=\"Input\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"0 0.5\" Bounds=\"0 33 0 0\" />\r\n            <Terminal Id=\"SequenceOut\" Direction=\"Output\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"1 0.5\" Bounds=\"31 33 19 19\" />\r\n            </ConfigurableMethodCall>\r\n        </ConfigurableWhileLoop.BuiltInMethod>\r\n        <ConfigurableWhileLoop.BuiltInMethod CallType=\"StopCondition\">\r\n" + stopConditionScript) + "\r\n\r\n        </ConfigurableWhileLoop.BuiltInMethod>\r\n    </vi:ConfigurableWhileLoop>\r\n</sdk:MergeScript>";
         }
 
         internal static string CreateMergeScriptForCase(BlockDefinition caseSelector)
         {
-            string str;
+            string selectorScript;
             if (caseSelector == null)
             {
                 // This is the default selector used when none is given. It already carries
                 // PairedStructure="n0", which is set again below either way.
-                str =
+                selectorScript =
                     "\r\n            <vi:PairedConfigurableMethodCall Id=\"n1\" Bounds=\"439 615 84 91\" Target=\"TouchCompare\\.vix\" PairedStructure=\"n0\" xmlns:vi=\"http://www.vendor.example/VirtualInstrument.xsd\">\r\n                <ConfigurableMethodTerminal ConfiguredValue=\"1\">\r\n                    <Terminal Id=\"Port\" Direction=\"Input\" DataType=\"Single\" Hotspot=\"0.5 1\" Bounds=\"0 0 0 0\" />\r\n                </ConfigurableMethodTerminal>\r\n                <ConfigurableMethodTerminal ConfiguredValue=\"1\">\r\n                    <Terminal Id=\"Pressed\\,\\ Released\\ or\\ Bumped\" Direction=\"Input\" DataType=\"Single\" Hotspot=\"0.5 1\" Bounds=\"54 56 30 27\" />\r\n                </ConfigurableMethodTerminal>\r\n                <ConfigurableMethodTerminal ConfiguredValue=\"False\">\r\n                    <Terminal Id=\"Result\" Direction=\"Output\" DataType=\"Boolean\" Hotspot=\"0.5 1\" Bounds=\"0 0 0 0\" />\r\n                </ConfigurableMethodTerminal>\r\n                <ConfigurableMethodTerminal>\r\n                    <Terminal Id=\"Value\" Direction=\"Output\" DataType=\"Single\" Hotspot=\"0.5 1\" Bounds=\"0 0 0 0\" />\r\n                </ConfigurableMethodTerminal>\r\n                <Terminal Id=\"SequenceIn\" Direction=\"Input\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"0 0.5\" Bounds=\"0 33 19 19\" />\r\n                <Terminal Id=\"SequenceOut\" Direction=\"Output\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"1 0.5\" Bounds=\"0 0 0 0\" />\r\n            </vi:PairedConfigurableMethodCall>\r\n" +
                     "";
             }
             else
             {
-                str = CreateMergeScriptCore(caseSelector, "n1", null, "PairedConfigurableMethodCall");
+                selectorScript = CreateMergeScriptCore(caseSelector, "n1", null, "PairedConfigurableMethodCall");
             }
             // The string must parse as one XML element. It is empty when caseSelector has no
             // ReferenceName, and XDocument.Parse then throws instead of giving a case script.
-            XDocument document = XDocument.Parse(str);
+            XDocument document = XDocument.Parse(selectorScript);
             // This links the selector call to the case structure with Id n0. The structure points
             // back with PairedConfigurableMethodCall="n1", so both Ids must change together.
             document.Root.SetAttributeValue("PairedStructure", "n0");
-            string str2 = document.ToString();
+            string selectorCall = document.ToString();
             // The selector and the structure are separate primary MergeItems in one MergeGroup.
             // Their cross-references by Id are what tie them together.
-            return ("\r\n<sdk:MergeScript xmlns:sdk=\"http://www.vendor.example/SourceModel.xsd\" xmlns:vi=\"http://www.vendor.example/VirtualInstrument.xsd\">\r\n    <MergeGroup Path=\".\">\r\n        <MergeItem Path=\".\" IsPrimary=\"True\">\r\n" + str2) + "\r\n        </MergeItem>\r\n        <MergeItem Path=\".\" IsPrimary=\"True\">\r\n            <vi:ConfigurableCaseStructure Id=\"n0\" Bounds=\"997 478 220 173\" DataType=\"Boolean\" UserSelectorBounds=\"0 0 0 0\" Selected=\"D11\" Default=\"D11\" PairedConfigurableMethodCall=\"n1\" xmlns:vi=\"http://www.vendor.example/VirtualInstrument.xsd\">\r\n                <Terminal Id=\"SequenceOut\" Direction=\"Output\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"1 0.5\" Bounds=\"112 80 18 18\" />\r\n                <ConfigurableCaseStructure.Case Id=\"D11\" Bounds=\"10 4 200 165\" Pattern=\"True\">\r\n                    <SequenceNode Id=\"Output\" Bounds=\"0 76 18 18\">\r\n                        <Terminal Id=\"SequenceTerminal\" Direction=\"Output\" Wire=\"w3\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"1 0.5\" Bounds=\"0 0 18 18\" />\r\n                    </SequenceNode>\r\n                    <SequenceNode Id=\"Input\" Bounds=\"173 76 18 18\">\r\n                        <Terminal Id=\"SequenceTerminal\" Direction=\"Input\" Wire=\"w3\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"0 0.5\" Bounds=\"0 0 18 18\" />\r\n                    </SequenceNode>\r\n                    <Wire Id=\"w3\" Joints=\"N(Output:SequenceTerminal) N(Input:SequenceTerminal)\" />\r\n                </ConfigurableCaseStructure.Case>\r\n                <ConfigurableCaseStructure.Case Id=\"D12\" Bounds=\"10 4 110 165\" Pattern=\"False\">\r\n                    <SequenceNode Id=\"Output\" Bounds=\"0 76 18 18\">\r\n                        <Terminal Id=\"SequenceTerminal\" Direction=\"Output\" Wire=\"w3\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"1 0.5\" Bounds=\"0 0 18 18\" />\r\n                    </SequenceNode>\r\n                    <SequenceNode Id=\"Input\" Bounds=\"173 76 18 18\">\r\n                        <Terminal Id=\"SequenceTerminal\" Direction=\"Input\" Wire=\"w3\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"0 0.5\" Bounds=\"0 0 18 18\" />\r\n                    </SequenceNode>\r\n                    <Wire Id=\"w3\" Joints=\"N(Output:SequenceTerminal) N(Input:SequenceTerminal)\" />\r\n                </ConfigurableCaseStructure.Case>\r\n            </vi:ConfigurableCaseStructure>\r\n        </MergeItem>\r\n    </MergeGroup>\r\n</sdk:MergeScript>";
+            return ("\r\n<sdk:MergeScript xmlns:sdk=\"http://www.vendor.example/SourceModel.xsd\" xmlns:vi=\"http://www.vendor.example/VirtualInstrument.xsd\">\r\n    <MergeGroup Path=\".\">\r\n        <MergeItem Path=\".\" IsPrimary=\"True\">\r\n" + selectorCall) + "\r\n        </MergeItem>\r\n        <MergeItem Path=\".\" IsPrimary=\"True\">\r\n            <vi:ConfigurableCaseStructure Id=\"n0\" Bounds=\"997 478 220 173\" DataType=\"Boolean\" UserSelectorBounds=\"0 0 0 0\" Selected=\"D11\" Default=\"D11\" PairedConfigurableMethodCall=\"n1\" xmlns:vi=\"http://www.vendor.example/VirtualInstrument.xsd\">\r\n                <Terminal Id=\"SequenceOut\" Direction=\"Output\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"1 0.5\" Bounds=\"112 80 18 18\" />\r\n                <ConfigurableCaseStructure.Case Id=\"D11\" Bounds=\"10 4 200 165\" Pattern=\"True\">\r\n                    <SequenceNode Id=\"Output\" Bounds=\"0 76 18 18\">\r\n                        <Terminal Id=\"SequenceTerminal\" Direction=\"Output\" Wire=\"w3\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"1 0.5\" Bounds=\"0 0 18 18\" />\r\n                    </SequenceNode>\r\n                    <SequenceNode Id=\"Input\" Bounds=\"173 76 18 18\">\r\n                        <Terminal Id=\"SequenceTerminal\" Direction=\"Input\" Wire=\"w3\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"0 0.5\" Bounds=\"0 0 18 18\" />\r\n                    </SequenceNode>\r\n                    <Wire Id=\"w3\" Joints=\"N(Output:SequenceTerminal) N(Input:SequenceTerminal)\" />\r\n                </ConfigurableCaseStructure.Case>\r\n                <ConfigurableCaseStructure.Case Id=\"D12\" Bounds=\"10 4 110 165\" Pattern=\"False\">\r\n                    <SequenceNode Id=\"Output\" Bounds=\"0 76 18 18\">\r\n                        <Terminal Id=\"SequenceTerminal\" Direction=\"Output\" Wire=\"w3\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"1 0.5\" Bounds=\"0 0 18 18\" />\r\n                    </SequenceNode>\r\n                    <SequenceNode Id=\"Input\" Bounds=\"173 76 18 18\">\r\n                        <Terminal Id=\"SequenceTerminal\" Direction=\"Input\" Wire=\"w3\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"0 0.5\" Bounds=\"0 0 18 18\" />\r\n                    </SequenceNode>\r\n                    <Wire Id=\"w3\" Joints=\"N(Output:SequenceTerminal) N(Input:SequenceTerminal)\" />\r\n                </ConfigurableCaseStructure.Case>\r\n            </vi:ConfigurableCaseStructure>\r\n        </MergeItem>\r\n    </MergeGroup>\r\n</sdk:MergeScript>";
         }
 
         internal static string CreateMergeScriptForFlatCase(BlockDefinition caseSelector)
         {
-            string str;
+            string selectorScript;
             if (caseSelector == null)
             {
-                str =
+                selectorScript =
                     "\r\n            <vi:PairedConfigurableMethodCall Id=\"n1\" Bounds=\"448 624 84 91\" Target=\"TouchCompare\\.vix\" PairedStructure=\"n0\" xmlns:vi=\"http://www.vendor.example/VirtualInstrument.xsd\">\r\n                <ConfigurableMethodTerminal ConfiguredValue=\"1\">\r\n                    <Terminal Id=\"Port\" Direction=\"Input\" DataType=\"Single\" Hotspot=\"0.5 1\" Bounds=\"0 0 0 0\" />\r\n                </ConfigurableMethodTerminal>\r\n                <ConfigurableMethodTerminal ConfiguredValue=\"1\">\r\n                    <Terminal Id=\"Pressed\\,\\ Released\\ or\\ Bumped\" Direction=\"Input\" DataType=\"Single\" Hotspot=\"0.5 1\" Bounds=\"54 56 30 27\" />\r\n                </ConfigurableMethodTerminal>\r\n                <ConfigurableMethodTerminal>\r\n                    <Terminal Id=\"Result\" Direction=\"Output\" DataType=\"Boolean\" Hotspot=\"0.5 1\" Bounds=\"0 0 0 0\" />\r\n                </ConfigurableMethodTerminal>\r\n                <ConfigurableMethodTerminal>\r\n                    <Terminal Id=\"Value\" Direction=\"Output\" DataType=\"Single\" Hotspot=\"0.5 1\" Bounds=\"0 0 0 0\" />\r\n                </ConfigurableMethodTerminal>\r\n                <Terminal Id=\"SequenceIn\" Direction=\"Input\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"0 0.5\" Bounds=\"0 33 19 19\" />\r\n                <Terminal Id=\"SequenceOut\" Direction=\"Output\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"1 0.5\" Bounds=\"0 0 0 0\" />\r\n            </vi:PairedConfigurableMethodCall>\r\n" +
                     "";
             }
             else
             {
-                str = CreateMergeScriptCore(caseSelector, "n1", null, "PairedConfigurableMethodCall");
+                selectorScript = CreateMergeScriptCore(caseSelector, "n1", null, "PairedConfigurableMethodCall");
             }
             // The string must parse as one XML element. It is empty when caseSelector has no
             // ReferenceName, and XDocument.Parse then throws.
-            XDocument document = XDocument.Parse(str);
+            XDocument document = XDocument.Parse(selectorScript);
             // This pairs the selector with the flat case structure Id n0. That structure refers
             // back to n1, so the two Ids must stay in step.
             document.Root.SetAttributeValue("PairedStructure", "n0");
-            string str2 = document.ToString();
-            return ("\r\n<sdk:MergeScript xmlns:sdk=\"http://www.vendor.example/SourceModel.xsd\" xmlns:vi=\"http://www.vendor.example/VirtualInstrument.xsd\">\r\n    <MergeGroup Path=\".\">\r\n        <MergeItem Path=\".\" IsPrimary=\"True\">\r\n" + str2) + "\r\n        </MergeItem>\r\n        <MergeItem Path=\".\" IsPrimary=\"True\">\r\n            <vi:ConfigurableFlatCaseStructure Id=\"n0\" Bounds=\"996 157 223 348\" DataType=\"Boolean\" UserSelectorBounds=\"0 0 0 0\" Default=\"D5\" PairedConfigurableMethodCall=\"n1\" xmlns:vi=\"http://www.vendor.example/VirtualInstrument.xsd\">\r\n                <Terminal Id=\"SequenceOut\" Direction=\"Output\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"1 0.5\" Bounds=\"205 162 18 18\" />\r\n                <ConfigurableFlatCaseStructure.Case Id=\"D5\" Bounds=\"10 4 103 164\" Pattern=\"True\">\r\n                    <SequenceNode Id=\"Output\" Bounds=\"0 73 18 18\">\r\n                        <Terminal Id=\"SequenceTerminal\" Direction=\"Output\" Wire=\"w3\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"1 0.5\" Bounds=\"0 0 18 18\" />\r\n                    </SequenceNode>\r\n                    <SequenceNode Id=\"Input\" Bounds=\"184 73 18 18\">\r\n                        <Terminal Id=\"SequenceTerminal\" Direction=\"Input\" Wire=\"w3\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"0 0.5\" Bounds=\"0 0 18 18\" />\r\n                    </SequenceNode>\r\n                    <Wire Id=\"w3\" Joints=\"N(Output:SequenceTerminal) N(Input:SequenceTerminal)\" />\r\n                </ConfigurableFlatCaseStructure.Case>\r\n                <ConfigurableFlatCaseStructure.Case Id=\"d1\" Bounds=\"10 175 103 169\" Pattern=\"False\">\r\n                    <SequenceNode Id=\"Output\" Bounds=\"0 75 18 18\">\r\n                        <Terminal Id=\"SequenceTerminal\" Direction=\"Output\" Wire=\"w3\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"1 0.5\" Bounds=\"0 0 18 18\" />\r\n                    </SequenceNode>\r\n                    <SequenceNode Id=\"Input\" Bounds=\"184 75 18 18\">\r\n                        <Terminal Id=\"SequenceTerminal\" Direction=\"Input\" Wire=\"w3\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"0 0.5\" Bounds=\"0 0 18 18\" />\r\n                    </SequenceNode>\r\n                    <Wire Id=\"w3\" Joints=\"N(Output:SequenceTerminal) N(Input:SequenceTerminal)\" />\r\n                </ConfigurableFlatCaseStructure.Case>\r\n            </vi:ConfigurableFlatCaseStructure>\r\n        </MergeItem>\r\n    </MergeGroup>\r\n</sdk:MergeScript>";
+            string selectorCall = document.ToString();
+            return ("\r\n<sdk:MergeScript xmlns:sdk=\"http://www.vendor.example/SourceModel.xsd\" xmlns:vi=\"http://www.vendor.example/VirtualInstrument.xsd\">\r\n    <MergeGroup Path=\".\">\r\n        <MergeItem Path=\".\" IsPrimary=\"True\">\r\n" + selectorCall) + "\r\n        </MergeItem>\r\n        <MergeItem Path=\".\" IsPrimary=\"True\">\r\n            <vi:ConfigurableFlatCaseStructure Id=\"n0\" Bounds=\"996 157 223 348\" DataType=\"Boolean\" UserSelectorBounds=\"0 0 0 0\" Default=\"D5\" PairedConfigurableMethodCall=\"n1\" xmlns:vi=\"http://www.vendor.example/VirtualInstrument.xsd\">\r\n                <Terminal Id=\"SequenceOut\" Direction=\"Output\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"1 0.5\" Bounds=\"205 162 18 18\" />\r\n                <ConfigurableFlatCaseStructure.Case Id=\"D5\" Bounds=\"10 4 103 164\" Pattern=\"True\">\r\n                    <SequenceNode Id=\"Output\" Bounds=\"0 73 18 18\">\r\n                        <Terminal Id=\"SequenceTerminal\" Direction=\"Output\" Wire=\"w3\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"1 0.5\" Bounds=\"0 0 18 18\" />\r\n                    </SequenceNode>\r\n                    <SequenceNode Id=\"Input\" Bounds=\"184 73 18 18\">\r\n                        <Terminal Id=\"SequenceTerminal\" Direction=\"Input\" Wire=\"w3\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"0 0.5\" Bounds=\"0 0 18 18\" />\r\n                    </SequenceNode>\r\n                    <Wire Id=\"w3\" Joints=\"N(Output:SequenceTerminal) N(Input:SequenceTerminal)\" />\r\n                </ConfigurableFlatCaseStructure.Case>\r\n                <ConfigurableFlatCaseStructure.Case Id=\"d1\" Bounds=\"10 175 103 169\" Pattern=\"False\">\r\n                    <SequenceNode Id=\"Output\" Bounds=\"0 75 18 18\">\r\n                        <Terminal Id=\"SequenceTerminal\" Direction=\"Output\" Wire=\"w3\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"1 0.5\" Bounds=\"0 0 18 18\" />\r\n                    </SequenceNode>\r\n                    <SequenceNode Id=\"Input\" Bounds=\"184 75 18 18\">\r\n                        <Terminal Id=\"SequenceTerminal\" Direction=\"Input\" Wire=\"w3\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"0 0.5\" Bounds=\"0 0 18 18\" />\r\n                    </SequenceNode>\r\n                    <Wire Id=\"w3\" Joints=\"N(Output:SequenceTerminal) N(Input:SequenceTerminal)\" />\r\n                </ConfigurableFlatCaseStructure.Case>\r\n            </vi:ConfigurableFlatCaseStructure>\r\n        </MergeItem>\r\n    </MergeGroup>\r\n</sdk:MergeScript>";
         }
 
         public static string EscapedTargetStringForMergescript(string toEscape)
@@ -251,7 +251,7 @@ namespace NationalInstruments.X3.Model
 
         private static string CreateMergeScriptCore(BlockDefinition block, string identifier, IEnumerable<BlockDefinition> subDefinitions, string nodeString)
         {
-            string str = string.Empty;
+            string script = string.Empty;
             string target = block.ReferenceName;
             // A null nodeString means the element name comes from the block's own
             // ReferenceSubType. Callers that need a fixed element, such as the paired case
@@ -276,7 +276,7 @@ namespace NationalInstruments.X3.Model
             // at all.
             if (string.IsNullOrEmpty(target))
             {
-                return str;
+                return script;
             }
             if (string.IsNullOrEmpty(identifier))
             {
@@ -284,7 +284,7 @@ namespace NationalInstruments.X3.Model
                 // A missing identifier gets a fresh GUID, so repeated calls give different Ids.
                 identifier = Guid.NewGuid().ToString();
             }
-            str = str + "<vi:" + nodeString + " Id=\"" + NationalInstruments.SourceModel.Naming.QualifiedName.EncodeIdentifier(identifier) + "\" Target=\"" + EscapedTargetStringForMergescript(target) + "\" xmlns:vi=\"http://www.vendor.example/VirtualInstrument.xsd\">\r\n";
+            script = script + "<vi:" + nodeString + " Id=\"" + NationalInstruments.SourceModel.Naming.QualifiedName.EncodeIdentifier(identifier) + "\" Target=\"" + EscapedTargetStringForMergescript(target) + "\" xmlns:vi=\"http://www.vendor.example/VirtualInstrument.xsd\">\r\n";
             // A target containing this marker name is the data-log block. Its child blocks are
             // written inside its element, before the block's own terminals.
             if (target.Contains("X3Placeholder_2A058539-ED76-4476-93FE-CCE8AA559C5A_DataLogMaster"))
@@ -304,7 +304,7 @@ namespace NationalInstruments.X3.Model
                         }
                         // Children are built with no subDefinitions, so nesting stops one level
                         // below the data-log block.
-                        str = str + CreateMergeScriptCore(definition, "n" + index, null, null);
+                        script = script + CreateMergeScriptCore(definition, "n" + index, null, null);
                         index++;
                     }
                 }
@@ -312,7 +312,7 @@ namespace NationalInstruments.X3.Model
                 {
                     // With no sub-definitions given, one fixed child call with Id n2 is inserted
                     // so the block is never written without children.
-                    str = str + "<ConfigurableMethodCall Id=\"n2\" Bounds=\"112 34 101 91\" Target=\"GyroRate\\.vix\" xmlns=\"http://www.vendor.example/VirtualInstrument.xsd\">\r\n                    <ConfigurableMethodTerminal ConfiguredValue=\"2\"><Terminal Id=\"Port\" Direction=\"Input\" DataType=\"Single\" Hotspot=\"0.5 1\" Bounds=\"0 0 0 0\" /></ConfigurableMethodTerminal>\r\n                    <ConfigurableMethodTerminal><Terminal Id=\"Rate\" Direction=\"Output\" DataType=\"Single\" Hotspot=\"0.5 1\" Bounds=\"54 56 30 27\" /></ConfigurableMethodTerminal>\r\n                    <Terminal Id=\"SequenceIn\" Direction=\"Input\" Wire=\"w3\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"0 0.5\" Bounds=\"0 33 18 18\" />\r\n                    <Terminal Id=\"SequenceOut\" Direction=\"Output\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"1 0.5\" Bounds=\"83 33 18 18\" />\r\n                    </ConfigurableMethodCall>";
+                    script = script + "<ConfigurableMethodCall Id=\"n2\" Bounds=\"112 34 101 91\" Target=\"GyroRate\\.vix\" xmlns=\"http://www.vendor.example/VirtualInstrument.xsd\">\r\n                    <ConfigurableMethodTerminal ConfiguredValue=\"2\"><Terminal Id=\"Port\" Direction=\"Input\" DataType=\"Single\" Hotspot=\"0.5 1\" Bounds=\"0 0 0 0\" /></ConfigurableMethodTerminal>\r\n                    <ConfigurableMethodTerminal><Terminal Id=\"Rate\" Direction=\"Output\" DataType=\"Single\" Hotspot=\"0.5 1\" Bounds=\"54 56 30 27\" /></ConfigurableMethodTerminal>\r\n                    <Terminal Id=\"SequenceIn\" Direction=\"Input\" Wire=\"w3\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"0 0.5\" Bounds=\"0 33 18 18\" />\r\n                    <Terminal Id=\"SequenceOut\" Direction=\"Output\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"1 0.5\" Bounds=\"83 33 18 18\" />\r\n                    </ConfigurableMethodCall>";
                 }
             }
             foreach (ParamInfo info in block.ParamInfoList)
@@ -334,7 +334,7 @@ namespace NationalInstruments.X3.Model
                     // Parameter names are encoded the same way as the node Id, so names with
                     // spaces or punctuation stay valid identifiers.
                     element.Add(new XAttribute[] { new XAttribute("Id", NationalInstruments.SourceModel.Naming.QualifiedName.EncodeIdentifier(info.Name)), new XAttribute("Direction", info.Direction.ToString()), new XAttribute("DataType", info.DataType) });
-                    str = str + content.ToString();
+                    script = script + content.ToString();
                     continue;
                 }
                 X3Log.DebugLog.Assert(false, " Every parameter must supply Direction and DataType in xml file; every input parameter must also supply DefaultValue");
@@ -343,13 +343,13 @@ namespace NationalInstruments.X3.Model
             // terminal. Without them, both are added after the parameter terminals.
             if (!block.Flags.Contains("NoSequenceIn"))
             {
-                str = str + "    <Terminal Id=\"SequenceIn\" Direction=\"Input\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"0 0.5\"/>\r\n";
+                script = script + "    <Terminal Id=\"SequenceIn\" Direction=\"Input\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"0 0.5\"/>\r\n";
             }
             if (!block.Flags.Contains("NoSequenceOut"))
             {
-                str = str + "    <Terminal Id=\"SequenceOut\" Direction=\"Output\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"1 0.5\"/>\r\n";
+                script = script + "    <Terminal Id=\"SequenceOut\" Direction=\"Output\" DataType=\"NationalInstruments:SourceModel:DataTypes:X3SequenceWireDataType\" Hotspot=\"1 0.5\"/>\r\n";
             }
-            return (str + "</vi:" + nodeString + ">\r\n");
+            return (script + "</vi:" + nodeString + ">\r\n");
         }
 
         internal static string CreateMergeScriptForDatalogBlock(BlockDefinition datalogDefinition, IEnumerable<BlockDefinition> subDefinitions)
@@ -365,34 +365,34 @@ namespace NationalInstruments.X3.Model
 
         internal static string CreateMergeScript(BlockDefinition block, ReferenceSubType? referenceSubType)
         {
-            string str = string.Empty;
+            string script = string.Empty;
             ReferenceType referenceType = block.ReferenceType;
             if (referenceType == ReferenceType.VILib)
             {
-                str = str + "<sdk:MergeScript xmlns:sdk=\"http://www.vendor.example/SourceModel.xsd\">\r\n";
+                script = script + "<sdk:MergeScript xmlns:sdk=\"http://www.vendor.example/SourceModel.xsd\">\r\n";
                 // When a sub-type is given, its enum name is used as the element name. Otherwise
                 // the element name comes from the block.
                 string nodeString = !referenceSubType.HasValue ? null : referenceSubType.ToString();
-                str = str + CreateMergeScriptCore(block, "n1", null, nodeString) + "</sdk:MergeScript>";
+                script = script + CreateMergeScriptCore(block, "n1", null, nodeString) + "</sdk:MergeScript>";
             }
             else if (referenceType == ReferenceType.ConfigurableWhileLoop)
             {
-                str = CreateMergeScriptForLoop(null);
+                script = CreateMergeScriptForLoop(null);
             }
             else if (referenceType == ReferenceType.ConfigurableCaseStructure)
             {
-                str = CreateMergeScriptForCase(null);
+                script = CreateMergeScriptForCase(null);
             }
             else if (referenceType == ReferenceType.ConfigurableFlatCaseStructure)
             {
-                str = CreateMergeScriptForFlatCase(null);
+                script = CreateMergeScriptForFlatCase(null);
             }
             else if (referenceType == ReferenceType.Comment)
             {
-                str = str + "<sdk:MergeScript xmlns:sdk=\"http://www.vendor.example/SourceModel.xsd\" xmlns:vi=\"http://www.vendor.example/VirtualInstrument.xsd\">\r\n    <MergeGroup Path=\".\">\r\n        <MergeItem Path=\".\" IsPrimary=\"True\"><Comment Bounds=\"189 79 203 91\" SizeMode=\"User\"  AttachStyle=\"Free\" xmlns=\"http://www.vendor.example/VirtualInstrument.xsd\"><Content></Content></Comment></MergeItem>\r\n    </MergeGroup>\r\n</sdk:MergeScript>";
+                script = script + "<sdk:MergeScript xmlns:sdk=\"http://www.vendor.example/SourceModel.xsd\" xmlns:vi=\"http://www.vendor.example/VirtualInstrument.xsd\">\r\n    <MergeGroup Path=\".\">\r\n        <MergeItem Path=\".\" IsPrimary=\"True\"><Comment Bounds=\"189 79 203 91\" SizeMode=\"User\"  AttachStyle=\"Free\" xmlns=\"http://www.vendor.example/VirtualInstrument.xsd\"><Content></Content></Comment></MergeItem>\r\n    </MergeGroup>\r\n</sdk:MergeScript>";
             }
             // Reference types other than the five handled here return an empty string.
-            return str;
+            return script;
         }
 
         public void OnGoToPaletteEvent(string paletteItemName)
