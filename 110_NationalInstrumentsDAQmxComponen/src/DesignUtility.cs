@@ -346,10 +346,10 @@ namespace NationalInstruments.DAQmx.ComponentModel.Design
             ParameterCheck.ValidateNotNull(baseClass, "baseClass");
 
             Project project = GetCurrentProject(provider);
-            string[] names1 = (project != null) ? GetDerivedClassNamesInProject(project, baseClass) : new string[0];
-            string[] names2 = GetDerivedTypeNames(provider, baseClass, includeReferences);
+            string[] projectClassNames = (project != null) ? GetDerivedClassNamesInProject(project, baseClass) : new string[0];
+            string[] derivedTypeNames = GetDerivedTypeNames(provider, baseClass, includeReferences);
 
-            return MergeArrays(names1, names2);
+            return MergeArrays(projectClassNames, derivedTypeNames);
         }
 
         /// <summary>
