@@ -90,23 +90,23 @@ namespace NationalInstruments.UI.WebForms
         /// </summary>
         protected override object GetService(Type serviceType)
         {
-            object obj2 = null;
+            object service = null;
             if (serviceType != null)
             {
                 if (serviceType.IsAssignableFrom(typeof(IDivisionDataProvider)))
                 {
-                    obj2 = NumericPointerManager;
+                    service = NumericPointerManager;
                 }
                 else if (serviceType.IsAssignableFrom(typeof(IGraphicsCreationService)))
                 {
-                    obj2 = NumericPointerManager;
+                    service = NumericPointerManager;
                 }
                 else
                 {
-                    obj2 = base.GetService(serviceType);
+                    service = base.GetService(serviceType);
                 }
             }
-            return obj2;
+            return service;
         }
 
         /// <summary>
@@ -1001,20 +1001,20 @@ namespace NationalInstruments.UI.WebForms
 
         protected override bool LoadPostData(string postDataKey, NameValueCollection postCollection)
         {
-            bool flag = base.LoadPostData(postDataKey, postCollection);
+            bool dataChanged = base.LoadPostData(postDataKey, postCollection);
             if (postCollection != null)
             {
                 // The client keeps the current value in a hidden field registered in OnPreRender.
                 // When the field is missing, the value from state is kept.
-                string str = postCollection[WebControlHelper.GetHiddenFieldId(this)];
-                if (str != null)
+                string postedText = postCollection[WebControlHelper.GetHiddenFieldId(this)];
+                if (postedText != null)
                 {
-                    double num = WebControlHelper.ParseDouble(str);
+                    double postedValue = WebControlHelper.ParseDouble(postedText);
                     // Value is assigned only when the posted number differs, so an unchanged round
                     // trip does not reassign Value.
-                    if (num != this.Value)
+                    if (postedValue != this.Value)
                     {
-                        this.Value = num;
+                        this.Value = postedValue;
                     }
                 }
             }
@@ -1055,7 +1055,7 @@ namespace NationalInstruments.UI.WebForms
                     this.previousValue = new System.Nullable<double>(previousValue);
                 }
             }
-            return flag;
+            return dataChanged;
         }
 
         public bool MoveNext()
@@ -1200,12 +1200,12 @@ namespace NationalInstruments.UI.WebForms
                 XmlWriterSettings settings = new XmlWriterSettings {
                     OmitXmlDeclaration = true
                 };
-                using (XmlWriter writer2 = XmlWriter.Create(writer, settings))
+                using (XmlWriter xmlWriter = XmlWriter.Create(writer, settings))
                 {
-                    writer2.WriteStartElement("NumericPointer");
-                    writer2.WriteAttributeString("Cursor", this.InteractionMouseCursors.GetInteractionCursor(this.InteractionMode));
-                    writer2.WriteEndElement();
-                    writer2.Close();
+                    xmlWriter.WriteStartElement("NumericPointer");
+                    xmlWriter.WriteAttributeString("Cursor", this.InteractionMouseCursors.GetInteractionCursor(this.InteractionMode));
+                    xmlWriter.WriteEndElement();
+                    xmlWriter.Close();
                 }
             }
         }
