@@ -89,15 +89,15 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
 
 		static AllowRemoteWritesCommand()
 		{
-			NationalInstruments.Controls.Shell.ShellSelectionRelayCommand obj = new NationalInstruments.Controls.Shell.ShellSelectionRelayCommand(HandleTagAllowRemoteWrites, CanHandleTagAllowRemoteWrites)
+			NationalInstruments.Controls.Shell.ShellSelectionRelayCommand command = new NationalInstruments.Controls.Shell.ShellSelectionRelayCommand(HandleTagAllowRemoteWrites, CanHandleTagAllowRemoteWrites)
 			{
 				LabelTitle = NationalInstruments.Restricted.DataComms.Resources.LocalizedStrings.DataCommsSystemDiagramConstants_AllowRemoteWritesDisplayName,
 				UniqueId = NationalInstruments.SystemDiagram.Design.ContextHelpHelper.CreateCommandHelpId("AllowRemoteWritesCommand")
 			};
 			// The command acts on one tag only. The checkbox handler and the state query both read
 			// a single content.
-			obj.SupportsMultipleSelection = false;
-			Command = obj;
+			command.SupportsMultipleSelection = false;
+			Command = command;
 		}
 	}
 	internal static class TagCopyValueCommand
@@ -155,14 +155,14 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
 					: null);
 				if (contextStatesParameter != null)
 				{
-					NationalInstruments.Core.ICheckableCommandParameter checkableCommandParameter3 = checkable;
+					NationalInstruments.Core.ICheckableCommandParameter checkedParameter = checkable;
 					NationalInstruments.DataManagement.SourceModel.IDataElement activeDataElement = contextStatesParameter.ActiveDataElement;
 					bool? nullable = ((activeDataElement != null) ? ((NationalInstruments.Core.IQueryService)activeDataElement).QueryService<NationalInstruments.DataManagement.SourceModel.IDataPaneItem>().FirstOrDefault()?.Envoy?.IsDeleted : ((bool?)null));
 					// This tests the element that was active before this query. It must run before
 					// the assignment below overwrites ActiveDataElement.
 					if (nullable == true)
 					{
-						((NationalInstruments.Core.ICommandParameter)checkableCommandParameter3).LabelTitle = NationalInstruments.Restricted.DataComms.Resources.LocalizedStrings.DataCommsSystemDiagramConstants_UnknownSourceDisplayName;
+						((NationalInstruments.Core.ICommandParameter)checkedParameter).LabelTitle = NationalInstruments.Restricted.DataComms.Resources.LocalizedStrings.DataCommsSystemDiagramConstants_UnknownSourceDisplayName;
 						// Same replacement as above. Once the previous source is deleted, the
 						// checked entry shows as unknown and copies nothing.
 						parameter.Parameter = new NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.Design.TagCopyValueCommandParameter(tagCopyValueCommandParameter.DataType, tagCopyValueCommandParameter.ContextStatesParameter);
@@ -179,8 +179,8 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
 			// only when that element resolves to an envoy in a valid state. When the parameter is
 			// not a checkable TagCopyValueCommandParameter, dataElement stays null and the entry
 			// is disabled.
-			NationalInstruments.SourceModel.Envoys.Envoy envoy2 = ((dataElement != null) ? ((NationalInstruments.Core.IQueryService)dataElement).QueryService<NationalInstruments.DataManagement.SourceModel.IDataPaneItem>().FirstOrDefault()?.Envoy : null);
-			return envoy2 != null && envoy2.IsValidState();
+			NationalInstruments.SourceModel.Envoys.Envoy elementEnvoy = ((dataElement != null) ? ((NationalInstruments.Core.IQueryService)dataElement).QueryService<NationalInstruments.DataManagement.SourceModel.IDataPaneItem>().FirstOrDefault()?.Envoy : null);
+			return elementEnvoy != null && elementEnvoy.IsValidState();
 		}
 
 		/// <summary>
@@ -240,10 +240,10 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
 			// each other.
 			systemModelFacade.TransactionManager.TransactTopLevel("Set resource initial value", NationalInstruments.SourceModel.TransactionPurpose.Internal, delegate
 			{
-				NationalInstruments.DataManagement.SourceModel.IDataElement dataElement2 = dataElement;
-				NationalInstruments.SourceModel.Envoys.Envoy value2 = ((dataElement2 != null) ? ((NationalInstruments.Core.IQueryService)dataElement2).QueryService<NationalInstruments.DataManagement.SourceModel.IDataPaneItem>().FirstOrDefault()?.Envoy : null);
-				systemModelFacade.SetValue(content, NationalInstruments.Restricted.DataComms.SystemModel.DataCommsResourceSymbols.TagInitialValuesSource, value2);
-				systemModelFacade.SetValue(content, NationalInstruments.Restricted.DataComms.SystemModel.DataCommsResourceSymbols.TagInitialValuesSourceId, value2.Identifier);
+				NationalInstruments.DataManagement.SourceModel.IDataElement sourceElement = dataElement;
+				NationalInstruments.SourceModel.Envoys.Envoy sourceEnvoy = ((sourceElement != null) ? ((NationalInstruments.Core.IQueryService)sourceElement).QueryService<NationalInstruments.DataManagement.SourceModel.IDataPaneItem>().FirstOrDefault()?.Envoy : null);
+				systemModelFacade.SetValue(content, NationalInstruments.Restricted.DataComms.SystemModel.DataCommsResourceSymbols.TagInitialValuesSource, sourceEnvoy);
+				systemModelFacade.SetValue(content, NationalInstruments.Restricted.DataComms.SystemModel.DataCommsResourceSymbols.TagInitialValuesSourceId, sourceEnvoy.Identifier);
 				systemModelFacade.SetValueUnsafe(content, initialValueSymbol, convertedValue);
 			});
 		}
@@ -251,14 +251,14 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
 		static TagCopyValueCommand()
 		{
 			// The placeholder label is not localized. CanHandleCopyValue overwrites it per entry.
-			NationalInstruments.Controls.Shell.ShellSelectionRelayCommand obj = new NationalInstruments.Controls.Shell.ShellSelectionRelayCommand(HandleCopyValue, CanHandleCopyValue)
+			NationalInstruments.Controls.Shell.ShellSelectionRelayCommand command = new NationalInstruments.Controls.Shell.ShellSelectionRelayCommand(HandleCopyValue, CanHandleCopyValue)
 			{
 				LabelTitle = NationalInstruments.Core.LocalizationHelpers.NotLocalized("[Copied Value]"),
 				UniqueId = NationalInstruments.SystemDiagram.Design.ContextHelpHelper.CreateCommandHelpId("CopyValueCommand")
 			};
 			// SupportsMultipleSelection is left at its default here. CanHandleCopyValue enforces a
 			// single selection on its own.
-			Command = obj;
+			Command = command;
 		}
 	}
 	internal static class FixedArraySizeCommand
@@ -272,12 +272,12 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
 			{
 				NationalInstruments.SourceModel.IFacade iFacade = selectionModelContent.FindSystemModelFacade();
 				// True requests a fixed-size array and false a variable one.
-				bool flag = (bool)((NationalInstruments.Core.IValueCommandParameter)parameter).Value;
+				bool isFixedSize = (bool)((NationalInstruments.Core.IValueCommandParameter)parameter).Value;
 				NationalInstruments.DataTypes.ValriTor elementType = DataCommsResourceCommands.GetSystemContentDataType(selectionModelContent).GetElementType();
 				// The element type is kept but any previous fixed length is dropped. Turning fixed
 				// size on always starts at length 1, so an array fixed at 8 that is toggled off
 				// and on comes back with length 1.
-				elementType = ((!flag) ? elementType.MakeArray() : elementType.MakeFixedSizeArray(1));
+				elementType = ((!isFixedSize) ? elementType.MakeArray() : elementType.MakeFixedSizeArray(1));
 				// The type change is committed as one transaction named for undo. Disposing
 				// without Commit discards it.
 				using (NationalInstruments.SourceModel.IActiveTransaction activeTransaction = iFacade.TransactionManager.BeginTransaction("Update array size variability", NationalInstruments.SourceModel.TransactionPurpose.Internal))
@@ -292,25 +292,25 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
 		{
 			// Starts true so that every selected item must be an array for the command to be
 			// visible. An empty selection is visible and unchecked.
-			bool flag = true;
-			bool flag2 = false;
-			bool flag3 = false;
+			bool allArrays = true;
+			bool anyFixedSize = false;
+			bool anyVariable = false;
 			foreach (NationalInstruments.MetaDiagram.SourceModel.IProvideSystemDocumentContent item in selection.OfType<NationalInstruments.MetaDiagram.SourceModel.IProvideSystemDocumentContent>())
 			{
 				NationalInstruments.DataTypes.ValriTor systemContentDataType = DataCommsResourceCommands.GetSystemContentDataType(item.SystemModelContent);
-				flag &= systemContentDataType.IsArray();
-				flag2 |= systemContentDataType.IsFixedSizeArray();
-				flag3 |= systemContentDataType.IsVariableArray();
+				allArrays &= systemContentDataType.IsArray();
+				anyFixedSize |= systemContentDataType.IsFixedSizeArray();
+				anyVariable |= systemContentDataType.IsVariableArray();
 			}
-			parameter.Visible = flag;
+			parameter.Visible = allArrays;
 			// A mix of fixed and variable arrays gives the indeterminate (null) check state.
-			if (flag2 && flag3)
+			if (anyFixedSize && anyVariable)
 			{
 				((NationalInstruments.Core.ICheckableCommandParameter)parameter).IsChecked = null;
 			}
 			else
 			{
-				((NationalInstruments.Core.ICheckableCommandParameter)parameter).IsChecked = (parameter.Visible ? flag2 : false);
+				((NationalInstruments.Core.ICheckableCommandParameter)parameter).IsChecked = (parameter.Visible ? anyFixedSize : false);
 			}
 			// Always enabled. Visibility alone hides the command for non-array tags.
 			return true;
@@ -318,13 +318,13 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
 
 		static FixedArraySizeCommand()
 		{
-			NationalInstruments.Controls.Shell.ShellSelectionRelayCommand obj = new NationalInstruments.Controls.Shell.ShellSelectionRelayCommand(HandleFixedArraySize, CanHandleFixedArraySize)
+			NationalInstruments.Controls.Shell.ShellSelectionRelayCommand command = new NationalInstruments.Controls.Shell.ShellSelectionRelayCommand(HandleFixedArraySize, CanHandleFixedArraySize)
 			{
 				LabelTitle = NationalInstruments.Restricted.DataComms.Resources.LocalizedStrings.DataCommsSystemDiagramConstants_FixedSizeArrayDisplayName,
 				UniqueId = NationalInstruments.SystemDiagram.Design.ContextHelpHelper.CreateCommandHelpId("FixedArraySizeCommand")
 			};
-			obj.SupportsMultipleSelection = false;
-			Command = obj;
+			command.SupportsMultipleSelection = false;
+			Command = command;
 		}
 	}
 	internal static class HasDeterministicAccessCommand
@@ -338,23 +338,23 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
 
 		private static bool CanHandleTagHasDeterministicAccess(NationalInstruments.Core.ICommandParameter parameter, System.Collections.Generic.IEnumerable<NationalInstruments.Core.IViewModel> selection, NationalInstruments.Composition.ICompositionHost host, NationalInstruments.Shell.DocumentEditSite site)
 		{
-			bool flag = false;
-			bool flag2 = false;
+			bool anySet = false;
+			bool anyClear = false;
 			foreach (NationalInstruments.MetaDiagram.SourceModel.IProvideSystemDocumentContent item in selection.OfType<NationalInstruments.MetaDiagram.SourceModel.IProvideSystemDocumentContent>())
 			{
 				bool value = item.SystemModelContent.GetValue(NationalInstruments.Restricted.DataComms.SystemModel.DataCommsResourceSymbols.HasDeterministicAccess);
-				flag |= value;
-				flag2 |= !value;
+				anySet |= value;
+				anyClear |= !value;
 			}
 			// If some selected items have the flag and others do not, the check state is
 			// indeterminate. An empty selection is unchecked.
-			if (flag && flag2)
+			if (anySet && anyClear)
 			{
 				((NationalInstruments.Core.ICheckableCommandParameter)parameter).IsChecked = null;
 			}
 			else
 			{
-				((NationalInstruments.Core.ICheckableCommandParameter)parameter).IsChecked = flag;
+				((NationalInstruments.Core.ICheckableCommandParameter)parameter).IsChecked = anySet;
 			}
 			// Always enabled, whatever the selection.
 			return true;
@@ -362,13 +362,13 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
 
 		static HasDeterministicAccessCommand()
 		{
-			NationalInstruments.Controls.Shell.ShellSelectionRelayCommand obj = new NationalInstruments.Controls.Shell.ShellSelectionRelayCommand(HandleTagHasDeterministicAccess, CanHandleTagHasDeterministicAccess)
+			NationalInstruments.Controls.Shell.ShellSelectionRelayCommand command = new NationalInstruments.Controls.Shell.ShellSelectionRelayCommand(HandleTagHasDeterministicAccess, CanHandleTagHasDeterministicAccess)
 			{
 				LabelTitle = NationalInstruments.Restricted.DataComms.Resources.LocalizedStrings.DataCommsSystemDiagramConstants_HasDeterministicAccessDisplayName,
 				UniqueId = NationalInstruments.SystemDiagram.Design.ContextHelpHelper.CreateCommandHelpId("HasDeterministicAccessCommand")
 			};
-			obj.SupportsMultipleSelection = false;
-			Command = obj;
+			command.SupportsMultipleSelection = false;
+			Command = command;
 		}
 	}
 	internal static class HasTimestampCommand
@@ -385,34 +385,34 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
 		/// </summary>
 		private static bool CanHandleTagHasTimestamps(NationalInstruments.Core.ICommandParameter parameter, System.Collections.Generic.IEnumerable<NationalInstruments.Core.IViewModel> selection, NationalInstruments.Composition.ICompositionHost host, NationalInstruments.Shell.DocumentEditSite site)
 		{
-			bool flag = false;
-			bool flag2 = false;
+			bool anySet = false;
+			bool anyClear = false;
 			foreach (NationalInstruments.MetaDiagram.SourceModel.IProvideSystemDocumentContent item in selection.OfType<NationalInstruments.MetaDiagram.SourceModel.IProvideSystemDocumentContent>())
 			{
 				bool value = item.SystemModelContent.GetValue(NationalInstruments.Restricted.DataComms.SystemModel.DataCommsResourceSymbols.HasTimestamps);
-				flag |= value;
-				flag2 |= !value;
+				anySet |= value;
+				anyClear |= !value;
 			}
-			if (flag && flag2)
+			if (anySet && anyClear)
 			{
 				((NationalInstruments.Core.ICheckableCommandParameter)parameter).IsChecked = null;
 			}
 			else
 			{
-				((NationalInstruments.Core.ICheckableCommandParameter)parameter).IsChecked = flag;
+				((NationalInstruments.Core.ICheckableCommandParameter)parameter).IsChecked = anySet;
 			}
 			return true;
 		}
 
 		static HasTimestampCommand()
 		{
-			NationalInstruments.Controls.Shell.ShellSelectionRelayCommand obj = new NationalInstruments.Controls.Shell.ShellSelectionRelayCommand(HandleTagHasTimestamps, CanHandleTagHasTimestamps)
+			NationalInstruments.Controls.Shell.ShellSelectionRelayCommand command = new NationalInstruments.Controls.Shell.ShellSelectionRelayCommand(HandleTagHasTimestamps, CanHandleTagHasTimestamps)
 			{
 				LabelTitle = NationalInstruments.Restricted.DataComms.Resources.LocalizedStrings.DataCommsSystemDiagramConstants_HasTimestampsDisplayName,
 				UniqueId = NationalInstruments.SystemDiagram.Design.ContextHelpHelper.CreateCommandHelpId("HasTimestampsCommand")
 			};
-			obj.SupportsMultipleSelection = false;
-			Command = obj;
+			command.SupportsMultipleSelection = false;
+			Command = command;
 		}
 	}
 	internal static class RequestRemoteWritesCommand
@@ -443,13 +443,13 @@ namespace NationalInstruments.Restricted.DataComms.SystemDesigner.SystemDiagram.
 
 		static RequestRemoteWritesCommand()
 		{
-			NationalInstruments.Controls.Shell.ShellSelectionRelayCommand obj = new NationalInstruments.Controls.Shell.ShellSelectionRelayCommand(HandleTagProxyRequestRemoteWrites, CanHandleTagProxyRequestRemoteWrites)
+			NationalInstruments.Controls.Shell.ShellSelectionRelayCommand command = new NationalInstruments.Controls.Shell.ShellSelectionRelayCommand(HandleTagProxyRequestRemoteWrites, CanHandleTagProxyRequestRemoteWrites)
 			{
 				LabelTitle = NationalInstruments.Restricted.DataComms.Resources.LocalizedStrings.DataCommsSystemDiagramConstants_RequestRemoteWritesDisplayName,
 				UniqueId = NationalInstruments.SystemDiagram.Design.ContextHelpHelper.CreateCommandHelpId("RequestRemoteWritesCommand")
 			};
-			obj.SupportsMultipleSelection = false;
-			Command = obj;
+			command.SupportsMultipleSelection = false;
+			Command = command;
 		}
 	}
 }
