@@ -82,41 +82,41 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void GetSyncPulseTerm(out string data)
 		{
-			// The loop depends on num starting at zero. With a nonzero start, a positive reply
+			// The loop depends on scratchLength starting at zero. With a nonzero start, a positive reply
 			// would be read as a finished read instead of a size request.
-			int num = 0;
-			int num2;
+			int scratchLength = 0;
+			int error;
 			while (true)
 			{
 				// A new builder is made on every pass, so a retry never reuses a buffer sized for
 				// an earlier answer.
-				Utf8.Builder builder = new Utf8.Builder(num);
-				num2 = Native.DAQmxGetSyncPulseTerm(handle, builder.Bytes, (uint)num);
+				Utf8.Builder builder = new Utf8.Builder(scratchLength);
+				error = Native.DAQmxGetSyncPulseTerm(handle, builder.Bytes, (uint)scratchLength);
 				// Either of these two codes sends the loop back to a fresh size query with a
 				// zero-size buffer. The text is then re-measured rather than read into the current
 				// buffer.
-				if (num2 == -200234 || num2 == 200026)
+				if (error == -200234 || error == 200026)
 				{
-					num = 0;
+					scratchLength = 0;
 					continue;
 				}
-				// A positive return while num is zero is the byte count to allocate. For example,
+				// A positive return while scratchLength is zero is the byte count to allocate. For example,
 				// a reply of 12 makes the next pass build a 12-byte builder and call again with
 				// 12.
-				if (0 < num2 && num == 0)
+				if (0 < error && scratchLength == 0)
 				{
-					num = num2;
+					scratchLength = error;
 					continue;
 				}
 				// This is reached on zero, on any negative code other than the one above, and on a
-				// positive code once num is nonzero. The string is built from the builder in all
+				// positive code once scratchLength is nonzero. The string is built from the builder in all
 				// of these cases, including a failing call, before the status is checked.
 				data = builder.ToString();
 				break;
 			}
 			// The status is checked only after the loop. The returned code is the last call's, so
 			// a size reply that was acted on is never passed here.
-			DaqException.ThrowOnError(num2, logger);
+			DaqException.ThrowOnError(error, logger);
 		}
 
 		public void GetSyncClkInterval(out uint data)
@@ -189,11 +189,11 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void GetFirstSampTimestampVal(out DateTime data)
 		{
-			CVITime data2;
-			int error = Native.DAQmxGetFirstSampTimestampVal(handle, out data2);
+			CVITime cviTime;
+			int error = Native.DAQmxGetFirstSampTimestampVal(handle, out cviTime);
 			// The conversion comes before the error check. The DateTime out parameter is therefore
 			// assigned on every path that reaches ThrowOnError.
-			data = DaqTypeConversion.CVITimeToDateTime(data2);
+			data = DaqTypeConversion.CVITimeToDateTime(cviTime);
 			DaqException.ThrowOnError(error, logger);
 		}
 
@@ -202,9 +202,9 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void GetFirstSampClkWhen(out DateTime data)
 		{
-			CVITime data2;
-			int error = Native.DAQmxGetFirstSampClkWhen(handle, out data2);
-			data = DaqTypeConversion.CVITimeToDateTime(data2);
+			CVITime cviTime;
+			int error = Native.DAQmxGetFirstSampClkWhen(handle, out cviTime);
+			data = DaqTypeConversion.CVITimeToDateTime(cviTime);
 			DaqException.ThrowOnError(error, logger);
 		}
 
@@ -212,8 +212,8 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		{
 			// The DateTime is converted to the native CVITime layout before the call. Any failure
 			// in that conversion happens before the driver is touched.
-			CVITime data2 = DaqTypeConversion.DateTimeToCVITime(data);
-			DaqException.ThrowOnError(Native.DAQmxSetFirstSampClkWhen(handle, data2), logger);
+			CVITime cviTime = DaqTypeConversion.DateTimeToCVITime(data);
+			DaqException.ThrowOnError(Native.DAQmxSetFirstSampClkWhen(handle, cviTime), logger);
 		}
 
 		public void ResetFirstSampClkWhen()
@@ -259,26 +259,26 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void GetStartTrigTerm(out string data)
 		{
-			int num = 0;
-			int num2;
+			int scratchLength = 0;
+			int error;
 			while (true)
 			{
-				Utf8.Builder builder = new Utf8.Builder(num);
-				num2 = Native.DAQmxGetStartTrigTerm(handle, builder.Bytes, (uint)num);
-				if (num2 == -200234 || num2 == 200026)
+				Utf8.Builder builder = new Utf8.Builder(scratchLength);
+				error = Native.DAQmxGetStartTrigTerm(handle, builder.Bytes, (uint)scratchLength);
+				if (error == -200234 || error == 200026)
 				{
-					num = 0;
+					scratchLength = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < error && scratchLength == 0)
 				{
-					num = num2;
+					scratchLength = error;
 					continue;
 				}
 				data = builder.ToString();
 				break;
 			}
-			DaqException.ThrowOnError(num2, logger);
+			DaqException.ThrowOnError(error, logger);
 		}
 
 		/// <summary>
@@ -286,34 +286,34 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void GetDigEdgeStartTrigSrc(out string data)
 		{
-			int num = 0;
-			int num2;
+			int scratchLength = 0;
+			int error;
 			while (true)
 			{
-				Utf8.Builder builder = new Utf8.Builder(num);
-				num2 = Native.DAQmxGetDigEdgeStartTrigSrc(handle, builder.Bytes, (uint)num);
-				if (num2 == -200234 || num2 == 200026)
+				Utf8.Builder builder = new Utf8.Builder(scratchLength);
+				error = Native.DAQmxGetDigEdgeStartTrigSrc(handle, builder.Bytes, (uint)scratchLength);
+				if (error == -200234 || error == 200026)
 				{
-					num = 0;
+					scratchLength = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < error && scratchLength == 0)
 				{
-					num = num2;
+					scratchLength = error;
 					continue;
 				}
 				data = builder.ToString();
 				break;
 			}
-			DaqException.ThrowOnError(num2, logger);
+			DaqException.ThrowOnError(error, logger);
 		}
 
 		public void SetDigEdgeStartTrigSrc(string data)
 		{
 			// Strings go to the driver as the UTF-8 byte form produced by Utf8.ConvertString, not
 			// as a managed string.
-			byte[] data2 = Utf8.ConvertString(data);
-			DaqException.ThrowOnError(Native.DAQmxSetDigEdgeStartTrigSrc(handle, data2), logger);
+			byte[] dataArray = Utf8.ConvertString(data);
+			DaqException.ThrowOnError(Native.DAQmxSetDigEdgeStartTrigSrc(handle, dataArray), logger);
 		}
 
 		public void ResetDigEdgeStartTrigSrc()
@@ -374,32 +374,32 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void GetDigEdgeStartTrigDigFltrTimebaseSrc(out string data)
 		{
-			int num = 0;
-			int num2;
+			int scratchLength = 0;
+			int error;
 			while (true)
 			{
-				Utf8.Builder builder = new Utf8.Builder(num);
-				num2 = Native.DAQmxGetDigEdgeStartTrigDigFltrTimebaseSrc(handle, builder.Bytes, (uint)num);
-				if (num2 == -200234 || num2 == 200026)
+				Utf8.Builder builder = new Utf8.Builder(scratchLength);
+				error = Native.DAQmxGetDigEdgeStartTrigDigFltrTimebaseSrc(handle, builder.Bytes, (uint)scratchLength);
+				if (error == -200234 || error == 200026)
 				{
-					num = 0;
+					scratchLength = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < error && scratchLength == 0)
 				{
-					num = num2;
+					scratchLength = error;
 					continue;
 				}
 				data = builder.ToString();
 				break;
 			}
-			DaqException.ThrowOnError(num2, logger);
+			DaqException.ThrowOnError(error, logger);
 		}
 
 		public void SetDigEdgeStartTrigDigFltrTimebaseSrc(string data)
 		{
-			byte[] data2 = Utf8.ConvertString(data);
-			DaqException.ThrowOnError(Native.DAQmxSetDigEdgeStartTrigDigFltrTimebaseSrc(handle, data2), logger);
+			byte[] dataArray = Utf8.ConvertString(data);
+			DaqException.ThrowOnError(Native.DAQmxSetDigEdgeStartTrigDigFltrTimebaseSrc(handle, dataArray), logger);
 		}
 
 		public void ResetDigEdgeStartTrigDigFltrTimebaseSrc()
@@ -444,32 +444,32 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void GetDigPatternStartTrigSrc(out string data)
 		{
-			int num = 0;
-			int num2;
+			int scratchLength = 0;
+			int error;
 			while (true)
 			{
-				Utf8.Builder builder = new Utf8.Builder(num);
-				num2 = Native.DAQmxGetDigPatternStartTrigSrc(handle, builder.Bytes, (uint)num);
-				if (num2 == -200234 || num2 == 200026)
+				Utf8.Builder builder = new Utf8.Builder(scratchLength);
+				error = Native.DAQmxGetDigPatternStartTrigSrc(handle, builder.Bytes, (uint)scratchLength);
+				if (error == -200234 || error == 200026)
 				{
-					num = 0;
+					scratchLength = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < error && scratchLength == 0)
 				{
-					num = num2;
+					scratchLength = error;
 					continue;
 				}
 				data = builder.ToString();
 				break;
 			}
-			DaqException.ThrowOnError(num2, logger);
+			DaqException.ThrowOnError(error, logger);
 		}
 
 		public void SetDigPatternStartTrigSrc(string data)
 		{
-			byte[] data2 = Utf8.ConvertString(data);
-			DaqException.ThrowOnError(Native.DAQmxSetDigPatternStartTrigSrc(handle, data2), logger);
+			byte[] dataArray = Utf8.ConvertString(data);
+			DaqException.ThrowOnError(Native.DAQmxSetDigPatternStartTrigSrc(handle, dataArray), logger);
 		}
 
 		public void ResetDigPatternStartTrigSrc()
@@ -482,32 +482,32 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void GetDigPatternStartTrigPattern(out string data)
 		{
-			int num = 0;
-			int num2;
+			int scratchLength = 0;
+			int error;
 			while (true)
 			{
-				Utf8.Builder builder = new Utf8.Builder(num);
-				num2 = Native.DAQmxGetDigPatternStartTrigPattern(handle, builder.Bytes, (uint)num);
-				if (num2 == -200234 || num2 == 200026)
+				Utf8.Builder builder = new Utf8.Builder(scratchLength);
+				error = Native.DAQmxGetDigPatternStartTrigPattern(handle, builder.Bytes, (uint)scratchLength);
+				if (error == -200234 || error == 200026)
 				{
-					num = 0;
+					scratchLength = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < error && scratchLength == 0)
 				{
-					num = num2;
+					scratchLength = error;
 					continue;
 				}
 				data = builder.ToString();
 				break;
 			}
-			DaqException.ThrowOnError(num2, logger);
+			DaqException.ThrowOnError(error, logger);
 		}
 
 		public void SetDigPatternStartTrigPattern(string data)
 		{
-			byte[] data2 = Utf8.ConvertString(data);
-			DaqException.ThrowOnError(Native.DAQmxSetDigPatternStartTrigPattern(handle, data2), logger);
+			byte[] dataArray = Utf8.ConvertString(data);
+			DaqException.ThrowOnError(Native.DAQmxSetDigPatternStartTrigPattern(handle, dataArray), logger);
 		}
 
 		public void ResetDigPatternStartTrigPattern()
@@ -536,32 +536,32 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void GetAnlgEdgeStartTrigSrc(out string data)
 		{
-			int num = 0;
-			int num2;
+			int scratchLength = 0;
+			int error;
 			while (true)
 			{
-				Utf8.Builder builder = new Utf8.Builder(num);
-				num2 = Native.DAQmxGetAnlgEdgeStartTrigSrc(handle, builder.Bytes, (uint)num);
-				if (num2 == -200234 || num2 == 200026)
+				Utf8.Builder builder = new Utf8.Builder(scratchLength);
+				error = Native.DAQmxGetAnlgEdgeStartTrigSrc(handle, builder.Bytes, (uint)scratchLength);
+				if (error == -200234 || error == 200026)
 				{
-					num = 0;
+					scratchLength = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < error && scratchLength == 0)
 				{
-					num = num2;
+					scratchLength = error;
 					continue;
 				}
 				data = builder.ToString();
 				break;
 			}
-			DaqException.ThrowOnError(num2, logger);
+			DaqException.ThrowOnError(error, logger);
 		}
 
 		public void SetAnlgEdgeStartTrigSrc(string data)
 		{
-			byte[] data2 = Utf8.ConvertString(data);
-			DaqException.ThrowOnError(Native.DAQmxSetAnlgEdgeStartTrigSrc(handle, data2), logger);
+			byte[] dataArray = Utf8.ConvertString(data);
+			DaqException.ThrowOnError(Native.DAQmxSetAnlgEdgeStartTrigSrc(handle, dataArray), logger);
 		}
 
 		public void ResetAnlgEdgeStartTrigSrc()
@@ -670,32 +670,32 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void GetAnlgEdgeStartTrigDigFltrTimebaseSrc(out string data)
 		{
-			int num = 0;
-			int num2;
+			int scratchLength = 0;
+			int error;
 			while (true)
 			{
-				Utf8.Builder builder = new Utf8.Builder(num);
-				num2 = Native.DAQmxGetAnlgEdgeStartTrigDigFltrTimebaseSrc(handle, builder.Bytes, (uint)num);
-				if (num2 == -200234 || num2 == 200026)
+				Utf8.Builder builder = new Utf8.Builder(scratchLength);
+				error = Native.DAQmxGetAnlgEdgeStartTrigDigFltrTimebaseSrc(handle, builder.Bytes, (uint)scratchLength);
+				if (error == -200234 || error == 200026)
 				{
-					num = 0;
+					scratchLength = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < error && scratchLength == 0)
 				{
-					num = num2;
+					scratchLength = error;
 					continue;
 				}
 				data = builder.ToString();
 				break;
 			}
-			DaqException.ThrowOnError(num2, logger);
+			DaqException.ThrowOnError(error, logger);
 		}
 
 		public void SetAnlgEdgeStartTrigDigFltrTimebaseSrc(string data)
 		{
-			byte[] data2 = Utf8.ConvertString(data);
-			DaqException.ThrowOnError(Native.DAQmxSetAnlgEdgeStartTrigDigFltrTimebaseSrc(handle, data2), logger);
+			byte[] dataArray = Utf8.ConvertString(data);
+			DaqException.ThrowOnError(Native.DAQmxSetAnlgEdgeStartTrigDigFltrTimebaseSrc(handle, dataArray), logger);
 		}
 
 		public void ResetAnlgEdgeStartTrigDigFltrTimebaseSrc()
@@ -741,32 +741,32 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void GetAnlgMultiEdgeStartTrigSrcs(out string data)
 		{
-			int num = 0;
-			int num2;
+			int scratchLength = 0;
+			int error;
 			while (true)
 			{
-				Utf8.Builder builder = new Utf8.Builder(num);
-				num2 = Native.DAQmxGetAnlgMultiEdgeStartTrigSrcs(handle, builder.Bytes, (uint)num);
-				if (num2 == -200234 || num2 == 200026)
+				Utf8.Builder builder = new Utf8.Builder(scratchLength);
+				error = Native.DAQmxGetAnlgMultiEdgeStartTrigSrcs(handle, builder.Bytes, (uint)scratchLength);
+				if (error == -200234 || error == 200026)
 				{
-					num = 0;
+					scratchLength = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < error && scratchLength == 0)
 				{
-					num = num2;
+					scratchLength = error;
 					continue;
 				}
 				data = builder.ToString();
 				break;
 			}
-			DaqException.ThrowOnError(num2, logger);
+			DaqException.ThrowOnError(error, logger);
 		}
 
 		public void SetAnlgMultiEdgeStartTrigSrcs(string data)
 		{
-			byte[] data2 = Utf8.ConvertString(data);
-			DaqException.ThrowOnError(Native.DAQmxSetAnlgMultiEdgeStartTrigSrcs(handle, data2), logger);
+			byte[] dataArray = Utf8.ConvertString(data);
+			DaqException.ThrowOnError(Native.DAQmxSetAnlgMultiEdgeStartTrigSrcs(handle, dataArray), logger);
 		}
 
 		public void ResetAnlgMultiEdgeStartTrigSrcs()
@@ -781,32 +781,32 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void GetAnlgMultiEdgeStartTrigSlopes(out Slope1[] data)
 		{
-			int num = 0;
-			int num2;
+			int scratchLength = 0;
+			int error;
 			while (true)
 			{
 				// data is replaced on every pass, so on exit it always holds the array from the
 				// last call. If that call passed size zero and got zero back, the result is an
 				// empty array, not null.
-				data = new Slope1[num];
-				num2 = Native.DAQmxGetAnlgMultiEdgeStartTrigSlopes(handle, data, (uint)num);
+				data = new Slope1[scratchLength];
+				error = Native.DAQmxGetAnlgMultiEdgeStartTrigSlopes(handle, data, (uint)scratchLength);
 				// Unlike the string readers, only this one code restarts the size query. The other
 				// code the string loops retry on ends this loop and goes to ThrowOnError.
-				if (num2 == -200234)
+				if (error == -200234)
 				{
-					num = 0;
+					scratchLength = 0;
 					continue;
 				}
 				// The loop stops on any non-positive status, or on any status once a sized array
 				// has been passed. Only a positive reply to the zero-size query leads to a second
 				// call.
-				if (0 >= num2 || num != 0)
+				if (0 >= error || scratchLength != 0)
 				{
 					break;
 				}
-				num = num2;
+				scratchLength = error;
 			}
-			DaqException.ThrowOnError(num2, logger);
+			DaqException.ThrowOnError(error, logger);
 		}
 
 		public void SetAnlgMultiEdgeStartTrigSlopes(Slope1[] data)
@@ -826,24 +826,24 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void GetAnlgMultiEdgeStartTrigLvls(out double[] data)
 		{
-			int num = 0;
-			int num2;
+			int scratchLength = 0;
+			int error;
 			while (true)
 			{
-				data = new double[num];
-				num2 = Native.DAQmxGetAnlgMultiEdgeStartTrigLvls(handle, data, (uint)num);
-				if (num2 == -200234)
+				data = new double[scratchLength];
+				error = Native.DAQmxGetAnlgMultiEdgeStartTrigLvls(handle, data, (uint)scratchLength);
+				if (error == -200234)
 				{
-					num = 0;
+					scratchLength = 0;
 					continue;
 				}
-				if (0 >= num2 || num != 0)
+				if (0 >= error || scratchLength != 0)
 				{
 					break;
 				}
-				num = num2;
+				scratchLength = error;
 			}
-			DaqException.ThrowOnError(num2, logger);
+			DaqException.ThrowOnError(error, logger);
 		}
 
 		public void SetAnlgMultiEdgeStartTrigLvls(double[] data)
@@ -863,24 +863,24 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void GetAnlgMultiEdgeStartTrigHysts(out double[] data)
 		{
-			int num = 0;
-			int num2;
+			int scratchLength = 0;
+			int error;
 			while (true)
 			{
-				data = new double[num];
-				num2 = Native.DAQmxGetAnlgMultiEdgeStartTrigHysts(handle, data, (uint)num);
-				if (num2 == -200234)
+				data = new double[scratchLength];
+				error = Native.DAQmxGetAnlgMultiEdgeStartTrigHysts(handle, data, (uint)scratchLength);
+				if (error == -200234)
 				{
-					num = 0;
+					scratchLength = 0;
 					continue;
 				}
-				if (0 >= num2 || num != 0)
+				if (0 >= error || scratchLength != 0)
 				{
 					break;
 				}
-				num = num2;
+				scratchLength = error;
 			}
-			DaqException.ThrowOnError(num2, logger);
+			DaqException.ThrowOnError(error, logger);
 		}
 
 		public void SetAnlgMultiEdgeStartTrigHysts(double[] data)
@@ -899,24 +899,24 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void GetAnlgMultiEdgeStartTrigCouplings(out Coupling2[] data)
 		{
-			int num = 0;
-			int num2;
+			int scratchLength = 0;
+			int error;
 			while (true)
 			{
-				data = new Coupling2[num];
-				num2 = Native.DAQmxGetAnlgMultiEdgeStartTrigCouplings(handle, data, (uint)num);
-				if (num2 == -200234)
+				data = new Coupling2[scratchLength];
+				error = Native.DAQmxGetAnlgMultiEdgeStartTrigCouplings(handle, data, (uint)scratchLength);
+				if (error == -200234)
 				{
-					num = 0;
+					scratchLength = 0;
 					continue;
 				}
-				if (0 >= num2 || num != 0)
+				if (0 >= error || scratchLength != 0)
 				{
 					break;
 				}
-				num = num2;
+				scratchLength = error;
 			}
-			DaqException.ThrowOnError(num2, logger);
+			DaqException.ThrowOnError(error, logger);
 		}
 
 		public void SetAnlgMultiEdgeStartTrigCouplings(Coupling2[] data)
@@ -935,32 +935,32 @@ namespace NationalInstruments.DAQmx.Api.Internal
 		/// </summary>
 		public void GetAnlgWinStartTrigSrc(out string data)
 		{
-			int num = 0;
-			int num2;
+			int scratchLength = 0;
+			int error;
 			while (true)
 			{
-				Utf8.Builder builder = new Utf8.Builder(num);
-				num2 = Native.DAQmxGetAnlgWinStartTrigSrc(handle, builder.Bytes, (uint)num);
-				if (num2 == -200234 || num2 == 200026)
+				Utf8.Builder builder = new Utf8.Builder(scratchLength);
+				error = Native.DAQmxGetAnlgWinStartTrigSrc(handle, builder.Bytes, (uint)scratchLength);
+				if (error == -200234 || error == 200026)
 				{
-					num = 0;
+					scratchLength = 0;
 					continue;
 				}
-				if (0 < num2 && num == 0)
+				if (0 < error && scratchLength == 0)
 				{
-					num = num2;
+					scratchLength = error;
 					continue;
 				}
 				data = builder.ToString();
 				break;
 			}
-			DaqException.ThrowOnError(num2, logger);
+			DaqException.ThrowOnError(error, logger);
 		}
 
 		public void SetAnlgWinStartTrigSrc(string data)
 		{
-			byte[] data2 = Utf8.ConvertString(data);
-			DaqException.ThrowOnError(Native.DAQmxSetAnlgWinStartTrigSrc(handle, data2), logger);
+			byte[] dataArray = Utf8.ConvertString(data);
+			DaqException.ThrowOnError(Native.DAQmxSetAnlgWinStartTrigSrc(handle, dataArray), logger);
 		}
 
 		public void ResetAnlgWinStartTrigSrc()
