@@ -139,13 +139,13 @@ namespace NationalInstruments.DAQmx
             {
                 this.ThrowIfDisposed();
                 this.ThrowIfNotVerified();
-                byte flag = 0;
-                int includeUInt32;
-                this.m_pTask.GetWriteAccessoryInsertionOrRemovalDetected(out includeUInt32);
+                byte normalizedValue = 0;
+                int driverValue;
+                this.m_pTask.GetWriteAccessoryInsertionOrRemovalDetected(out driverValue);
                 // The driver's integer flag is normalized, so any nonzero value is treated as
                 // true.
-                flag = (includeUInt32 == 0) ? ((byte) 0) : ((byte) 1);
-                return (flag != 0);
+                normalizedValue = (driverValue == 0) ? ((byte) 0) : ((byte) 1);
+                return (normalizedValue != 0);
             }
         }
 
@@ -311,11 +311,11 @@ namespace NationalInstruments.DAQmx
             {
                 this.ThrowIfDisposed();
                 this.ThrowIfNotVerified();
-                byte flag = 0;
-                int includeUInt32;
-                this.m_pTask.GetTaskComplete(out includeUInt32);
-                flag = (includeUInt32 == 0) ? ((byte) 0) : ((byte) 1);
-                return (flag != 0);
+                byte normalizedValue = 0;
+                int driverValue;
+                this.m_pTask.GetTaskComplete(out driverValue);
+                normalizedValue = (driverValue == 0) ? ((byte) 0) : ((byte) 1);
+                return (normalizedValue != 0);
             }
         }
 
@@ -530,8 +530,8 @@ namespace NationalInstruments.DAQmx
                 if (mode == TaskAction.Stop)
                 {
                     this.m_delegateWrapperManager.BeforeStop();
-                    int num = this.m_pendingAsyncOps.Count;
-                    for (int i = 0; i < num; i++)
+                    int count = this.m_pendingAsyncOps.Count;
+                    for (int i = 0; i < count; i++)
                     {
                         ((WaitHandle) this.m_pendingAsyncOps[i]).WaitOne();
                     }
@@ -644,8 +644,8 @@ namespace NationalInstruments.DAQmx
         /// </summary>
         private object GetSubobjectAtIndex(Type subobjectType, object index)
         {
-            object obj2 = this.m_indexedSubobjects[subobjectType];
-            return ((obj2 != null) ? ((Hashtable) obj2)[index] : null);
+            object subobjects = this.m_indexedSubobjects[subobjectType];
+            return ((subobjects != null) ? ((Hashtable) subobjects)[index] : null);
         }
 
         internal Timing GetOrCreateTimingSubobject(string index)
@@ -661,8 +661,8 @@ namespace NationalInstruments.DAQmx
                 index = NationalInstruments.DAQmx.Internal.ParseUtilities.Trim(index);
                 if (this.GetSubobjectAtIndex(typeof(Timing), index) == null)
                 {
-                    Timing obj2 = new Timing(this, index);
-                    this.SetSubobjectAtIndex(obj2, index);
+                    Timing newTiming = new Timing(this, index);
+                    this.SetSubobjectAtIndex(newTiming, index);
                 }
                 timing = this.GetSubobjectAtIndex(typeof(Timing), index) as Timing;
             }
@@ -814,23 +814,23 @@ namespace NationalInstruments.DAQmx
         /// </summary>
         private void SetSubobjectAtIndex(Type subobjectType, object @object, object index)
         {
-            object obj2 = this.m_indexedSubobjects[subobjectType];
-            if (obj2 == null)
+            object subobjects = this.m_indexedSubobjects[subobjectType];
+            if (subobjects == null)
             {
-                obj2 = new Hashtable();
-                this.m_indexedSubobjects[subobjectType] = obj2;
+                subobjects = new Hashtable();
+                this.m_indexedSubobjects[subobjectType] = subobjects;
             }
-            ((Hashtable) obj2)[index] = @object;
+            ((Hashtable) subobjects)[index] = @object;
         }
 
         internal void SetCachedChannelType(string name)
         {
-            int includeInt32;
+            int channelTypeValue;
             // Reads an integer channel attribute for the named channel and caches it as the task's
             // channel type. The value is cast straight to ChannelType, so the two numbering
             // schemes must agree.
-            this.m_pTask.InternalGetChanAttributeDesiredI32(name, 0x187f, out includeInt32);
-            this.SetCachedChannelType((ChannelType) includeInt32);
+            this.m_pTask.InternalGetChanAttributeDesiredI32(name, 0x187f, out channelTypeValue);
+            this.SetCachedChannelType((ChannelType) channelTypeValue);
         }
 
         public void Start()
@@ -858,11 +858,11 @@ namespace NationalInstruments.DAQmx
                 // stops. AfterStop runs only once StopTask has returned. If StopTask throws,
                 // AfterStop is skipped, but the lock is still released.
                 this.m_delegateWrapperManager.BeforeStop();
-                int num = this.m_pendingAsyncOps.Count;
+                int count = this.m_pendingAsyncOps.Count;
                 // Every registered async wait handle is waited on without a timeout. Stop
                 // therefore blocks until each pending operation signals. A handle that is never
                 // set makes Stop hang while it holds the lock.
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < count; i++)
                 {
                     ((WaitHandle) this.m_pendingAsyncOps[i]).WaitOne();
                 }

@@ -42,12 +42,12 @@ namespace NationalInstruments.DAQmx.Internal
 			{
 				throw global::NationalInstruments.DAQmx.Internal.ExceptionBuilder.InvalidNegativeTimeSpan("duration");
 			}
-			double num;
-			this.m_owner.m_pTask.GetSampClkRate(out num);
+			double sampleRate;
+			this.m_owner.m_pTask.GetSampClkRate(out sampleRate);
 			// Truncates toward zero, so a duration shorter than one clock period reads zero
 			// samples; for example 0.25 s at 1000 Hz gives 250 samples, and 1.5 ms at 1000 Hz
 			// gives 1.
-			int sampleCount = (int)(duration.TotalSeconds * num);
+			int sampleCount = (int)(duration.TotalSeconds * sampleRate);
 			return this.ReadWaveformGeneric(sampleCount, data, policy);
 		}
 
@@ -57,9 +57,9 @@ namespace NationalInstruments.DAQmx.Internal
 			{
 				throw global::NationalInstruments.DAQmx.Internal.ExceptionBuilder.InvalidNegativeTimeSpan("duration");
 			}
-			double num;
-			this.m_owner.m_pTask.GetSampClkRate(out num);
-			int sampleCount = (int)(duration.TotalSeconds * num);
+			double sampleRate;
+			this.m_owner.m_pTask.GetSampClkRate(out sampleRate);
+			int sampleCount = (int)(duration.TotalSeconds * sampleRate);
 			return this.ReadWaveformGenericCore(sampleCount);
 		}
 
@@ -284,14 +284,14 @@ namespace NationalInstruments.DAQmx.Internal
 				}
 			}
 			global::NationalInstruments.DAQmx.Internal.ReaderUtilities.ValidateSingleChannel(this.m_owner);
-			int num;
-			this.m_owner.m_pTask.ReadAnalogF64(numberOfSamples, this.m_owner.Stream.TimeoutAsDouble, NationalInstruments.DAQmx.Api.Internal.FillMode.GroupByChannel, data, out num);
-			actualNumberOfSamplesRead = num;
+			int samplesRead;
+			this.m_owner.m_pTask.ReadAnalogF64(numberOfSamples, this.m_owner.Stream.TimeoutAsDouble, NationalInstruments.DAQmx.Api.Internal.FillMode.GroupByChannel, data, out samplesRead);
+			actualNumberOfSamplesRead = samplesRead;
 			// On a short read the returned array is shortened to the count read, so it may differ
 			// from the data reference.
-			if (num < numberOfSamples)
+			if (samplesRead < numberOfSamples)
 			{
-				return global::NationalInstruments.DAQmx.Internal.ReaderUtilities.TruncateSingleChannelData<double>(data, num);
+				return global::NationalInstruments.DAQmx.Internal.ReaderUtilities.TruncateSingleChannelData<double>(data, samplesRead);
 			}
 			return data;
 		}
@@ -300,14 +300,14 @@ namespace NationalInstruments.DAQmx.Internal
 		{
 			numberOfSamples = global::NationalInstruments.DAQmx.Internal.ReaderUtilities.CalculateSamplesPerChannelCappingIfNeeded(this.m_owner, numberOfSamples, 8);
 			global::NationalInstruments.DAQmx.Internal.ReaderUtilities.ValidateSingleChannel(this.m_owner);
-			double[] array = new double[numberOfSamples];
-			int num;
-			this.m_owner.m_pTask.ReadAnalogF64(numberOfSamples, this.m_owner.Stream.TimeoutAsDouble, NationalInstruments.DAQmx.Api.Internal.FillMode.GroupByChannel, array, out num);
-			if (num < numberOfSamples)
+			double[] samples = new double[numberOfSamples];
+			int samplesRead;
+			this.m_owner.m_pTask.ReadAnalogF64(numberOfSamples, this.m_owner.Stream.TimeoutAsDouble, NationalInstruments.DAQmx.Api.Internal.FillMode.GroupByChannel, samples, out samplesRead);
+			if (samplesRead < numberOfSamples)
 			{
-				return global::NationalInstruments.DAQmx.Internal.ReaderUtilities.TruncateSingleChannelData<double>(array, num);
+				return global::NationalInstruments.DAQmx.Internal.ReaderUtilities.TruncateSingleChannelData<double>(samples, samplesRead);
 			}
-			return array;
+			return samples;
 		}
 
 		private AnalogWaveform<double> ReadWaveformGenericCore(int numberOfSamples, AnalogWaveform<double> data, global::NationalInstruments.DAQmx.ReallocationPolicy policy)
@@ -337,25 +337,25 @@ namespace NationalInstruments.DAQmx.Internal
 			// The native read fills from index 0, so the waveform's own storage is used directly
 			// only when its segment starts at offset 0; otherwise samples go to a scratch array
 			// and are copied in afterwards.
-			bool flag = arraySegment.Offset == 0;
-			double[] array;
-			if (flag)
+			bool readsIntoSegment = arraySegment.Offset == 0;
+			double[] buffer;
+			if (readsIntoSegment)
 			{
-				array = arraySegment.Array;
+				buffer = arraySegment.Array;
 			}
 			else
 			{
-				array = new double[numberOfSamples];
+				buffer = new double[numberOfSamples];
 			}
 			global::NationalInstruments.DAQmx.WaveformAttributeModes waveformAttributeMode = this.m_owner.Stream.WaveformAttributeMode;
 			global::NationalInstruments.Restricted.WaveformChangeType waveformChangeType = global::NationalInstruments.Restricted.WaveformChangeType.Data;
-			global::NationalInstruments.DAQmx.Api.Internal.Waveform[] array2 = null;
+			global::NationalInstruments.DAQmx.Api.Internal.Waveform[] waveformInfo = null;
 			// Timing is requested from the driver only when the Timing flag is set, and only then
 			// is a timing change reported.
-			int num = (int)(waveformAttributeMode & global::NationalInstruments.DAQmx.WaveformAttributeModes.Timing);
-			if (num != 0)
+			int includesTiming = (int)(waveformAttributeMode & global::NationalInstruments.DAQmx.WaveformAttributeModes.Timing);
+			if (includesTiming != 0)
 			{
-				array2 = new NationalInstruments.DAQmx.Api.Internal.Waveform[1];
+				waveformInfo = new NationalInstruments.DAQmx.Api.Internal.Waveform[1];
 				waveformChangeType = global::NationalInstruments.Restricted.WaveformChangeType.Data | global::NationalInstruments.Restricted.WaveformChangeType.Timing;
 			}
 			global::NationalInstruments.DAQmx.Api.Internal.DAQmxSetWfmAttrCallbackPtr callback = null;
@@ -368,28 +368,28 @@ namespace NationalInstruments.DAQmx.Internal
 				callback = waveformAttributeCallback.Delegate;
 				zero = waveformAttributeCallback.CallbackData;
 			}
-			int num2;
-			this.m_owner.m_pTask.InternalReadAnalogWaveformEx(numberOfSamples, this.m_owner.Stream.TimeoutAsDouble, NationalInstruments.DAQmx.Api.Internal.FillMode.GroupByChannel, array2, callback, zero, array, out num2);
-			if (flag)
+			int samplesRead;
+			this.m_owner.m_pTask.InternalReadAnalogWaveformEx(numberOfSamples, this.m_owner.Stream.TimeoutAsDouble, NationalInstruments.DAQmx.Api.Internal.FillMode.GroupByChannel, waveformInfo, callback, zero, buffer, out samplesRead);
+			if (readsIntoSegment)
 			{
-				if (num2 < numberOfSamples)
+				if (samplesRead < numberOfSamples)
 				{
 					// Shrinks the waveform to the samples actually read when the read ran short.
-					analogWaveformService.RequestBuffer(num2);
+					analogWaveformService.RequestBuffer(samplesRead);
 				}
 			}
 			else
 			{
 				// The buffer is requested at the actual count so the copy fits exactly.
-				arraySegment = analogWaveformService.RequestBuffer(num2);
-				global::System.Array.Copy(array, 0, arraySegment.Array, arraySegment.Offset, num2);
+				arraySegment = analogWaveformService.RequestBuffer(samplesRead);
+				global::System.Array.Copy(buffer, 0, arraySegment.Array, arraySegment.Offset, samplesRead);
 			}
-			if (num != 0)
+			if (includesTiming != 0)
 			{
 				WaveformTiming timing = null;
 				// Timing is applied only if a valid timing can be built from t0 and dt; otherwise
 				// the previous timing stays.
-				if (global::NationalInstruments.DAQmx.Internal.ReaderUtilities.TryCreateWaveformTiming(array2[0].t0, array2[0].dt, ref timing))
+				if (global::NationalInstruments.DAQmx.Internal.ReaderUtilities.TryCreateWaveformTiming(waveformInfo[0].t0, waveformInfo[0].dt, ref timing))
 				{
 					// Set without its own event because the single OnChanged below reports timing
 					// and values together.
@@ -397,7 +397,7 @@ namespace NationalInstruments.DAQmx.Internal
 				}
 			}
 			// Listeners are notified once, after data and timing are both in place.
-			analogWaveformService.OnChanged(new global::NationalInstruments.WaveformChangedEventArgs<double>(data, 0, num2, waveformChangeType));
+			analogWaveformService.OnChanged(new global::NationalInstruments.WaveformChangedEventArgs<double>(data, 0, samplesRead, waveformChangeType));
 			return data;
 		}
 
@@ -409,11 +409,11 @@ namespace NationalInstruments.DAQmx.Internal
 			AnalogWaveform<double> analogWaveform = new AnalogWaveform<double>(0);
 			double[] data = new double[numberOfSamples];
 			global::NationalInstruments.DAQmx.WaveformAttributeModes waveformAttributeMode = this.m_owner.Stream.WaveformAttributeMode;
-			global::NationalInstruments.DAQmx.Api.Internal.Waveform[] array = null;
-			int num = (int)(waveformAttributeMode & global::NationalInstruments.DAQmx.WaveformAttributeModes.Timing);
-			if (num != 0)
+			global::NationalInstruments.DAQmx.Api.Internal.Waveform[] waveformInfo = null;
+			int includesTiming = (int)(waveformAttributeMode & global::NationalInstruments.DAQmx.WaveformAttributeModes.Timing);
+			if (includesTiming != 0)
 			{
-				array = new NationalInstruments.DAQmx.Api.Internal.Waveform[1];
+				waveformInfo = new NationalInstruments.DAQmx.Api.Internal.Waveform[1];
 			}
 			global::NationalInstruments.DAQmx.Api.Internal.DAQmxSetWfmAttrCallbackPtr callback = null;
 			global::System.IntPtr zero = global::System.IntPtr.Zero;
@@ -424,13 +424,13 @@ namespace NationalInstruments.DAQmx.Internal
 				callback = waveformAttributeCallback.Delegate;
 				zero = waveformAttributeCallback.CallbackData;
 			}
-			int num2;
-			this.m_owner.m_pTask.InternalReadAnalogWaveformEx(numberOfSamples, this.m_owner.Stream.TimeoutAsDouble, NationalInstruments.DAQmx.Api.Internal.FillMode.GroupByChannel, array, callback, zero, data, out num2);
-			((global::NationalInstruments.Restricted.IAnalogWaveformService2<double>)((global::System.IServiceProvider)analogWaveform).GetService(typeof(global::NationalInstruments.Restricted.IAnalogWaveformService2<double>))).LoadData(data, 0, num2);
-			if (num != 0)
+			int samplesRead;
+			this.m_owner.m_pTask.InternalReadAnalogWaveformEx(numberOfSamples, this.m_owner.Stream.TimeoutAsDouble, NationalInstruments.DAQmx.Api.Internal.FillMode.GroupByChannel, waveformInfo, callback, zero, data, out samplesRead);
+			((global::NationalInstruments.Restricted.IAnalogWaveformService2<double>)((global::System.IServiceProvider)analogWaveform).GetService(typeof(global::NationalInstruments.Restricted.IAnalogWaveformService2<double>))).LoadData(data, 0, samplesRead);
+			if (includesTiming != 0)
 			{
 				WaveformTiming timing = null;
-				if (global::NationalInstruments.DAQmx.Internal.ReaderUtilities.TryCreateWaveformTiming(array[0].t0, array[0].dt, ref timing))
+				if (global::NationalInstruments.DAQmx.Internal.ReaderUtilities.TryCreateWaveformTiming(waveformInfo[0].t0, waveformInfo[0].dt, ref timing))
 				{
 					// Set through the public property since the waveform has no listeners yet.
 					analogWaveform.Timing = timing;
@@ -450,15 +450,15 @@ namespace NationalInstruments.DAQmx.Internal
 			// guarded.
 			if (policy == global::NationalInstruments.DAQmx.ReallocationPolicy.DoNotReallocate)
 			{
-				global::NationalInstruments.DAQmx.AIPowerMeasurement[] array = data;
-				if (array == null || (long)numberOfSamples > (long)array.Length)
+				global::NationalInstruments.DAQmx.AIPowerMeasurement[] checkedData = data;
+				if (checkedData == null || (long)numberOfSamples > (long)checkedData.Length)
 				{
 					throw global::NationalInstruments.DAQmx.Internal.ExceptionBuilder.InvalidArrayLength();
 				}
 			}
 			numberOfSamples = global::NationalInstruments.DAQmx.Internal.ReaderUtilities.CalculateSamplesPerChannelCappingIfNeeded(this.m_owner, numberOfSamples, 16);
-			global::NationalInstruments.DAQmx.AIPowerMeasurement[] array2 = data;
-			if (array2 != null && numberOfSamples > array2.GetLength(0))
+			global::NationalInstruments.DAQmx.AIPowerMeasurement[] currentData = data;
+			if (currentData != null && numberOfSamples > currentData.GetLength(0))
 			{
 				if (policy == global::NationalInstruments.DAQmx.ReallocationPolicy.DoNotReallocate)
 				{
@@ -474,19 +474,19 @@ namespace NationalInstruments.DAQmx.Internal
 			global::NationalInstruments.DAQmx.Internal.ReaderUtilities.ValidateSingleChannel(this.m_owner);
 			// Native results go into a scratch array of the capped count, then are converted into
 			// the public type.
-			global::NationalInstruments.DAQmx.Api.Internal.AIPowerMeasurement[] array3 = new NationalInstruments.DAQmx.Api.Internal.AIPowerMeasurement[numberOfSamples];
-			int num;
-			this.m_owner.m_pTask.ReadPowerF64(numberOfSamples, this.m_owner.Stream.TimeoutAsDouble, NationalInstruments.DAQmx.Api.Internal.FillMode.GroupByChannel, array3, out num);
-			actualNumberOfSamplesRead = num;
+			global::NationalInstruments.DAQmx.Api.Internal.AIPowerMeasurement[] nativeData = new NationalInstruments.DAQmx.Api.Internal.AIPowerMeasurement[numberOfSamples];
+			int samplesRead;
+			this.m_owner.m_pTask.ReadPowerF64(numberOfSamples, this.m_owner.Stream.TimeoutAsDouble, NationalInstruments.DAQmx.Api.Internal.FillMode.GroupByChannel, nativeData, out samplesRead);
+			actualNumberOfSamplesRead = samplesRead;
 			if (data == null)
 			{
 				// Sized to the count read; a reused caller array is returned at its full length
 				// with only the first actual-count elements updated.
-				data = new NationalInstruments.DAQmx.AIPowerMeasurement[num];
+				data = new NationalInstruments.DAQmx.AIPowerMeasurement[samplesRead];
 			}
 			for (int i = 0; i < actualNumberOfSamplesRead; i++)
 			{
-				global::NationalInstruments.DAQmx.AIPowerMeasurement aipowerMeasurement = new global::NationalInstruments.DAQmx.AIPowerMeasurement(array3[i].Voltage, array3[i].Current);
+				global::NationalInstruments.DAQmx.AIPowerMeasurement aipowerMeasurement = new global::NationalInstruments.DAQmx.AIPowerMeasurement(nativeData[i].Voltage, nativeData[i].Current);
 				data[i] = aipowerMeasurement;
 			}
 			return data;
@@ -496,16 +496,16 @@ namespace NationalInstruments.DAQmx.Internal
 		{
 			numberOfSamples = global::NationalInstruments.DAQmx.Internal.ReaderUtilities.CalculateSamplesPerChannelCappingIfNeeded(this.m_owner, numberOfSamples, 16);
 			global::NationalInstruments.DAQmx.Internal.ReaderUtilities.ValidateSingleChannel(this.m_owner);
-			global::NationalInstruments.DAQmx.Api.Internal.AIPowerMeasurement[] array = new NationalInstruments.DAQmx.Api.Internal.AIPowerMeasurement[numberOfSamples];
-			int num;
-			this.m_owner.m_pTask.ReadPowerF64(numberOfSamples, this.m_owner.Stream.TimeoutAsDouble, NationalInstruments.DAQmx.Api.Internal.FillMode.GroupByChannel, array, out num);
-			global::NationalInstruments.DAQmx.AIPowerMeasurement[] array2 = new NationalInstruments.DAQmx.AIPowerMeasurement[num];
-			for (int i = 0; i < num; i++)
+			global::NationalInstruments.DAQmx.Api.Internal.AIPowerMeasurement[] nativeData = new NationalInstruments.DAQmx.Api.Internal.AIPowerMeasurement[numberOfSamples];
+			int samplesRead;
+			this.m_owner.m_pTask.ReadPowerF64(numberOfSamples, this.m_owner.Stream.TimeoutAsDouble, NationalInstruments.DAQmx.Api.Internal.FillMode.GroupByChannel, nativeData, out samplesRead);
+			global::NationalInstruments.DAQmx.AIPowerMeasurement[] samples = new NationalInstruments.DAQmx.AIPowerMeasurement[samplesRead];
+			for (int i = 0; i < samplesRead; i++)
 			{
-				global::NationalInstruments.DAQmx.AIPowerMeasurement aipowerMeasurement = new global::NationalInstruments.DAQmx.AIPowerMeasurement(array[i].Voltage, array[i].Current);
-				array2[i] = aipowerMeasurement;
+				global::NationalInstruments.DAQmx.AIPowerMeasurement aipowerMeasurement = new global::NationalInstruments.DAQmx.AIPowerMeasurement(nativeData[i].Voltage, nativeData[i].Current);
+				samples[i] = aipowerMeasurement;
 			}
-			return array2;
+			return samples;
 		}
 
 		/// <summary>

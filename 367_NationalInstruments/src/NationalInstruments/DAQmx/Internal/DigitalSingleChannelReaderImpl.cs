@@ -36,7 +36,7 @@ namespace NationalInstruments.DAQmx.Internal
 		public virtual bool ReadSingleSampleSingleLine()
 		{
 			ReaderUtilities.ValidateSingleChannel(m_owner);
-			bool[] numArray;
+			bool[] lineStates;
 			uint retVal = 0U;
 			// A single-line read needs the channel to span exactly one line. Each line takes one
 			// bool, so any other per-channel size is rejected with the task's name.
@@ -46,12 +46,12 @@ namespace NationalInstruments.DAQmx.Internal
 				throw ExceptionBuilder.DaqExceptionWithCodeAndTaskName(-200463, m_owner.Name);
 			}
 			// One sample of one line fills exactly one element.
-			numArray = new bool[1];
+			lineStates = new bool[1];
 			int i32SampsPerChanRead = 0;
-			int num2 = 0;
-			m_owner.m_pTask.ReadDigitalLines1DBool(1, m_owner.Stream.TimeoutAsDouble, FillMode.GroupByChannel, numArray, 
-				out i32SampsPerChanRead, out num2);
-			return numArray[0];
+			int bytesPerSample = 0;
+			m_owner.m_pTask.ReadDigitalLines1DBool(1, m_owner.Stream.TimeoutAsDouble, FillMode.GroupByChannel, lineStates, 
+				out i32SampsPerChanRead, out bytesPerSample);
+			return lineStates[0];
 		}
 		public virtual bool[] ReadSingleSampleMultiLine(bool[] data)
 		{
@@ -68,84 +68,84 @@ namespace NationalInstruments.DAQmx.Internal
 			{
 				throw ExceptionBuilder.InvalidArrayLength();
 			}
-			int num2;
+			int bytesPerSample;
 			int i32SampsPerChanRead = 0;
-			num2 = 0;
+			bytesPerSample = 0;
 			m_owner.m_pTask.ReadDigitalLines1DBool(1, m_owner.Stream.TimeoutAsDouble, FillMode.GroupByChannel, data, out i32SampsPerChanRead, 
-				out num2);
+				out bytesPerSample);
 			return data;
 		}
 		public virtual bool[] ReadSingleSampleMultiLine()
 		{
 			ReaderUtilities.ValidateSingleChannel(m_owner);
-			bool[] numArray;
-			int num;
+			bool[] lineStates;
+			int samplesRead;
 			uint bytesPerChan = 0U;
 			m_owner.m_pTask.GetReadDigitalLinesBytesPerChan(out bytesPerChan);
 			// The buffer is sized to one bool per line, so the native call can fill one whole
 			// sample.
-			numArray = new bool[(int) bytesPerChan];
-			num = 0;
-			int num3 = 0;
-			m_owner.m_pTask.ReadDigitalLines1DBool(1, m_owner.Stream.TimeoutAsDouble, FillMode.GroupByChannel, numArray, out num, 
-				out num3);
+			lineStates = new bool[(int) bytesPerChan];
+			samplesRead = 0;
+			int bytesPerSample = 0;
+			m_owner.m_pTask.ReadDigitalLines1DBool(1, m_owner.Stream.TimeoutAsDouble, FillMode.GroupByChannel, lineStates, out samplesRead, 
+				out bytesPerSample);
 			// If no sample was read, an empty array is returned rather than a buffer of default
 			// false values that could pass as real line states.
-			if (num < 1)
+			if (samplesRead < 1)
 			{
 				return new bool[0];
 			}
-			return numArray;
+			return lineStates;
 		}
 		public virtual byte ReadSingleSamplePortByte()
 		{
 			byte[] data;
 			data = this.ReadMultiSamplePortByte(1);
-			int num;
+			int sample;
 			// When the read returns no sample, the result is 0.
 			if (data.Length > 0)
 			{
-				num = data[0];
+				sample = data[0];
 			}
 			else
 			{
-				num = 0;
+				sample = 0;
 			}
-			byte num2 = (byte) num;
-			return num2;
+			byte result = (byte) sample;
+			return result;
 		}
 		public virtual short ReadSingleSamplePortInt16()
 		{
 			short[] data;
 			data = this.ReadMultiSamplePortInt16(1);
-			int num;
+			int sample;
 			if (data.Length > 0)
 			{
-				num = data[0];
+				sample = data[0];
 			}
 			else
 			{
-				num = 0;
+				sample = 0;
 			}
-			short num2 = (short) num;
-			return num2;
+			short result = (short) sample;
+			return result;
 		}
 		[System.CLSCompliant(false)]
 		public virtual ushort ReadSingleSamplePortUInt16()
 		{
 			ushort[] data;
 			data = this.ReadMultiSamplePortUInt16(1);
-			int num;
+			int sample;
 			if (data.Length > 0)
 			{
-				num = data[0];
+				sample = data[0];
 			}
 			else
 			{
-				num = 0;
+				sample = 0;
 			}
-			ushort num2 = (ushort) num;
-			return num2;
+			ushort result = (ushort) sample;
+			return result;
 		}
 		public virtual int ReadSingleSamplePortInt32()
 		{
@@ -554,7 +554,7 @@ set
 			DigitalState[,] data; 
 			DigitalWaveform waveform; 
 			IDigitalWaveformService serviceProvider; 
-			DigitalState[,] stateArray2; 
+			DigitalState[,] loadedStates; 
 			// The request is capped by the size of one DigitalState element, and that size needs
 			// unsafe code. Capping runs before the buffer is allocated, so the allocation never
 			// exceeds the cap.
@@ -593,17 +593,17 @@ set
 			m_owner.m_pTask.InternalReadDigitalWaveform2DDigitalState(numberOfSamples, m_owner.Stream.TimeoutAsDouble, 
 				FillMode.GroupByScanNumber, waveformArray, waveformAttributeDelegate, callbackData, data, out samplesPerChannelRead, 
 				out reserved1, null);
-			stateArray2 = data; 
+			loadedStates = data; 
 			// A short read keeps only the rows that were filled, so the waveform never holds
 			// unread default states.
 			if (samplesPerChannelRead < numberOfSamples)
 			{
-				stateArray2 = ReaderUtilities.TruncateInterleavedMultiChannelData<DigitalState>(data, samplesPerChannelRead);
+				loadedStates = ReaderUtilities.TruncateInterleavedMultiChannelData<DigitalState>(data, samplesPerChannelRead);
 			} 
 			// The data is loaded through the waveform's service interface rather than its public
 			// members.
 			serviceProvider = (IDigitalWaveformService) ((IServiceProvider)waveform).GetService(typeof(IDigitalWaveformService));
-			serviceProvider.LoadData(stateArray2);
+			serviceProvider.LoadData(loadedStates);
 			if (t0TimingFlag != 0)
 			{
 				WaveformTiming t0Timing = null;
