@@ -75,14 +75,14 @@ namespace NationalInstruments.MocCommon.Components.Design
 
 		protected override IDataObject CreateDragData()
 		{
-			List<IDataObject> list = new List<IDataObject>();
+			List<IDataObject> dataObjects = new List<IDataObject>();
 			DocumentEditSite editSite = ComponentSourceTableViewModel.ComponentDocumentEditControl.EditSite;
 			foreach (FileReferenceRowViewModel item in ComponentSourceTableViewModel.SelectedViewModels.OfType<FileReferenceRowViewModel>())
 			{
 				ProjectItemViewModel projectItemViewModel = ComponentViewModelHelpers.FindProjectItemViewModelForComponentItemEnvoy(item.EnvoyForRow, editSite);
 				if (projectItemViewModel != null)
 				{
-					list.Add(projectItemViewModel.CreateDragDropData());
+					dataObjects.Add(projectItemViewModel.CreateDragDropData());
 				}
 			}
 			// When at least one selected row maps to a project item, the drag is tagged with this
@@ -90,11 +90,11 @@ namespace NationalInstruments.MocCommon.Components.Design
 			// came from a different component editor. The project item list lets targets outside
 			// this table treat the drag as project items.
 			IDataObject dataObject = base.CreateDragData();
-			if (list.Any())
+			if (dataObjects.Any())
 			{
 				Tuple<IDataObject, IDataObject> value = new Tuple<IDataObject, IDataObject>(dataObject, new NationalInstruments.Core.DataObject(_componentFormatString, ComponentDefinition));
 				dataObject.SetData(_componentDragDropFormatString, value);
-				dataObject.SetData("ProjectItemList", list);
+				dataObject.SetData("ProjectItemList", dataObjects);
 			}
 			return dataObject;
 		}
@@ -129,8 +129,8 @@ namespace NationalInstruments.MocCommon.Components.Design
 			{
 				// Highlights the whole target namespace row rather than the hovered child row,
 				// since a drop on a child lands in its namespace.
-				int num = dropTargetViewModelFromLocalRowIndex.GetTreebleRowIndex();
-				return new DropResult(DropPosition.DropOnRow, cell.FindCellInGroup(num, cell.Column));
+				int rowIndex = dropTargetViewModelFromLocalRowIndex.GetTreebleRowIndex();
+				return new DropResult(DropPosition.DropOnRow, cell.FindCellInGroup(rowIndex, cell.Column));
 			}
 			return DropResult.CanNotDrop;
 		}
@@ -155,13 +155,13 @@ namespace NationalInstruments.MocCommon.Components.Design
 			Envoy referencingEnvoy = (envoy == ComponentDefinition.RootNamespace) ? ComponentDefinition.ReferencingEnvoy : envoy;
 			DocumentEditSite editSite = ComponentSourceTableViewModel.ComponentDocumentEditControl.EditSite;
 			ProjectItemViewModel projectItemViewModel = ComponentViewModelHelpers.FindProjectItemViewModelForComponentItemEnvoy(referencingEnvoy, editSite);
-			List<ProjectItemViewModel> list = ProjectItemViewModel.GetDragDropData(dragData).ToList();
+			List<ProjectItemViewModel> draggedItems = ProjectItemViewModel.GetDragDropData(dragData).ToList();
 			// File name conflicts are checked first. Child name conflicts are checked only when
 			// there are none, so the message box lists a single kind of conflict.
-			IEnumerable<string> enumerable = ProjectItemHelpers.CheckFileNameConflict(projectItemViewModel, list);
+			IEnumerable<string> enumerable = ProjectItemHelpers.CheckFileNameConflict(projectItemViewModel, draggedItems);
 			if (!enumerable.Any())
 			{
-				enumerable = ProjectItemHelpers.FindChildrenWithConflictingName(projectItemViewModel, list);
+				enumerable = ProjectItemHelpers.FindChildrenWithConflictingName(projectItemViewModel, draggedItems);
 			}
 			if (enumerable.Any())
 			{
@@ -247,16 +247,16 @@ namespace NationalInstruments.MocCommon.Components.Design
 			// Stays true only when no envoy could be resolved from the drag data. Unless the files
 			// come from the desktop file manager, that case is refused further down as a namespace
 			// drag.
-			bool flag = true;
-			foreach (Envoy item in draggedEnvoys)
+			bool noEnvoyResolved = true;
+			foreach (Envoy draggedEnvoy in draggedEnvoys)
 			{
-				flag = false;
-				using (item.AcquireModelReadLock())
+				noEnvoyResolved = false;
+				using (draggedEnvoy.AcquireModelReadLock())
 				{
 					// Dragging an item onto itself, one of its descendants, or the namespace that
 					// already owns it would be a no-op or a cycle, so all three are refused. The
 					// read lock keeps ancestry and ownership stable while they are compared.
-					if (item == currentEnvoy || item.IsAncestorOf(currentEnvoy) || item.Owner == currentEnvoy)
+					if (draggedEnvoy == currentEnvoy || draggedEnvoy.IsAncestorOf(currentEnvoy) || draggedEnvoy.Owner == currentEnvoy)
 					{
 						ShowDragDropTooltipMessage(LocalizedStrings.ComponentDocument_CannotDragParentToChild);
 						return false;
@@ -268,8 +268,8 @@ namespace NationalInstruments.MocCommon.Components.Design
 				ShowDragDropTooltipMessage(string.Format(CultureInfo.CurrentCulture, LocalizedStrings.ComponentDocument_DraggingLinkedFileToComponent, ComponentTypeExtensions.GetComponentDisplayName(ComponentDefinition.ComponentType)));
 				return false;
 			}
-			bool flag2 = AreDraggedFromWindowsExplorer(dragData);
-			if (flag2)
+			bool isFromWindowsExplorer = AreDraggedFromWindowsExplorer(dragData);
+			if (isFromWindowsExplorer)
 			{
 				if (ComponentEditorFeatureToggles.IsDragDropFromWindowsExplorerEnabled)
 				{
@@ -290,7 +290,7 @@ namespace NationalInstruments.MocCommon.Components.Design
 					return false;
 				}
 			}
-			if (flag && !flag2)
+			if (noEnvoyResolved && !isFromWindowsExplorer)
 			{
 				ShowDragDropTooltipMessage(string.Format(CultureInfo.CurrentCulture, LocalizedStrings.ComponentDocument_CannotDragNamespace));
 				return false;
@@ -368,17 +368,17 @@ namespace NationalInstruments.MocCommon.Components.Design
 
 		private IEnumerable<FileStreamInfo> GetFileStreamInfosFromDragData(IDataObject dragData)
 		{
-			List<FileStreamInfo> list = new List<FileStreamInfo>();
+			List<FileStreamInfo> fileStreamInfos = new List<FileStreamInfo>();
 			if (dragData.GetData(System.Windows.Forms.DataFormats.FileDrop) is string[] collection)
 			{
 				IStorageManager storageManager = Project.StorageManager;
 				// Each dropped path keeps its full path and is paired with the file name the
 				// project's storage manager derives from it. The third argument is always null
 				// here.
-				list.AddRange(from path in collection
+				fileStreamInfos.AddRange(from path in collection
 					select new FileStreamInfo(path, storageManager.GetFileName(path), null));
 			}
-			return list;
+			return fileStreamInfos;
 		}
 
 		private void ShowDragDropTooltipMessage(IDataObject dragData)
@@ -431,21 +431,21 @@ namespace NationalInstruments.MocCommon.Components.Design
 			IEnumerable<MergeScript> mergeScriptsFromFilesPaneDrop = ComponentViewModelHelpers.GetMergeScriptsFromFilesPaneDrop(Host, dragData);
 			if (mergeScriptsFromFilesPaneDrop.Any())
 			{
-				List<Envoy> list = new List<Envoy>();
-				foreach (MergeScript item in mergeScriptsFromFilesPaneDrop)
+				List<Envoy> envoys = new List<Envoy>();
+				foreach (MergeScript mergeScript in mergeScriptsFromFilesPaneDrop)
 				{
-					IEnumerable<string> environmentIdentifiersFromMergeScript = ComponentEditorMergeScriptDataService.GetEnvoyIdentifiersFromMergeScript(item);
-					foreach (string item2 in environmentIdentifiersFromMergeScript)
+					IEnumerable<string> environmentIdentifiersFromMergeScript = ComponentEditorMergeScriptDataService.GetEnvoyIdentifiersFromMergeScript(mergeScript);
+					foreach (string envoyIdentifier in environmentIdentifiersFromMergeScript)
 					{
 						// The merge data is keyed by the envoy identifier with
 						// "AbsoluteQualifiedName" appended. Each qualified name may resolve to
 						// several envoys in the project, or to none.
-						string absoluteQualifiedNameString = item.MergeData[item2 + "AbsoluteQualifiedName"];
+						string absoluteQualifiedNameString = mergeScript.MergeData[envoyIdentifier + "AbsoluteQualifiedName"];
 						IEnumerable<Envoy> collection = Project.Resolve(QualifiedName.Parse(absoluteQualifiedNameString));
-						list.AddRange(collection);
+						envoys.AddRange(collection);
 					}
 				}
-				return list;
+				return envoys;
 			}
 			return Enumerable.Empty<Envoy>();
 		}
