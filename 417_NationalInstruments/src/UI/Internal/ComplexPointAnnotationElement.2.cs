@@ -93,16 +93,16 @@ namespace NationalInstruments.UI.Internal
             {
                 // The hit filter is consulted first. Base selectability only decides when the
                 // filter is absent or returns false.
-                bool flag = false;
+                bool isSelectable = false;
                 if (this.hitFilter != null)
                 {
-                    flag = this.hitFilter.a(this);
+                    isSelectable = this.hitFilter.a(this);
                 }
-                if (!flag)
+                if (!isSelectable)
                 {
-                    flag = base.IsSelectable;
+                    isSelectable = base.IsSelectable;
                 }
-                return flag;
+                return isSelectable;
             }
         }
 
@@ -430,48 +430,48 @@ namespace NationalInstruments.UI.Internal
 
         public override bool HitTest(int x, int y)
         {
-            bool flag = false;
+            bool isHit = false;
             // The checks short-circuit, so the cheap point test runs before the polygon test and
             // the caption test.
             if ((this.HitTestPosition(x, y) || this.HitTestShape(x, y)) || ((AnnotationLayout) this).f(x, y))
             {
-                flag = true;
+                isHit = true;
             }
-            return flag;
+            return isHit;
         }
 
         private bool HitTestPosition(double x, double y)
         {
-            bool flag = false;
+            bool isHit = false;
             if (this.IsLocationValid)
             {
-                double num = this.ab().a5().a(this.Position.Real, this.ab().a3());
-                double num2 = this.ad().a5().a(this.Position.Imaginary, this.ad().a3());
+                double pixelX = this.ab().a5().a(this.Position.Real, this.ab().a3());
+                double pixelY = this.ad().a5().a(this.Position.Imaginary, this.ad().a3());
                 // The marked point counts as hit within a 5-pixel square centred on it, from pixel
                 // -2 to +2 on each axis. For example, a point mapped to (100, 50) accepts x from
                 // 98 to 102 and y from 48 to 52.
-                if ((((x <= (num + 2.0)) && (x >= (num - 2.0))) && (y <= (num2 + 2.0))) && (y >= (num2 - 2.0)))
+                if ((((x <= (pixelX + 2.0)) && (x >= (pixelX - 2.0))) && (y <= (pixelY + 2.0))) && (y >= (pixelY - 2.0)))
                 {
-                    flag = true;
+                    isHit = true;
                 }
             }
-            return flag;
+            return isHit;
         }
 
         private bool HitTestShape(double x, double y)
         {
-            bool flag = false;
+            bool isHit = false;
             if (this.ShapeVisible && this.IsLocationValid)
             {
-                double num = this.ab().a5().a(this.Position.Real, this.ab().a3());
-                double num2 = this.ad().a5().a(this.Position.Imaginary, this.ad().a3());
-                this.GetShapeLocation(num, num2);
+                double pixelX = this.ab().a5().a(this.Position.Real, this.ab().a3());
+                double pixelY = this.ad().a5().a(this.Position.Imaginary, this.ad().a3());
+                this.GetShapeLocation(pixelX, pixelY);
                 // Rotation is negated before building the polygon, the same way as in Layout, so
                 // the hit area matches the drawn shape.
                 PointF[] points = this.ShapeStyle.GetPoints(this.an(), this.ShapeSize, (float) (-this.ShapeRotation));
-                flag = MathInternal.Contains(points, new PointF(Convert.ToSingle(x), Convert.ToSingle(y)));
+                isHit = MathInternal.Contains(points, new PointF(Convert.ToSingle(x), Convert.ToSingle(y)));
             }
-            return flag;
+            return isHit;
         }
 
         /// <summary>
@@ -490,15 +490,15 @@ namespace NationalInstruments.UI.Internal
         {
             get
             {
-                bool flag = base.IsLocationValid;
+                bool isValid = base.IsLocationValid;
                 // Even when the base reports a valid location, the element is treated as
                 // unplaceable if MathInternal flags its point as special. Hit testing, layout and
                 // drawing all then skip it.
-                if (flag && MathInternal.IsPointSpecial(this.an()))
+                if (isValid && MathInternal.IsPointSpecial(this.an()))
                 {
                     return false;
                 }
-                return flag;
+                return isValid;
             }
         }
 
@@ -512,17 +512,17 @@ namespace NationalInstruments.UI.Internal
             Graphics graphics = context.a();
             if (this.ac())
             {
-                double num;
-                double num2;
-                this.a(rectangle, this.Position.Real, this.Position.Imaginary, out num, out num2);
-                base.b(this.GetShapeLocation(num, num2));
+                double pixelX;
+                double pixelY;
+                this.a(rectangle, this.Position.Real, this.Position.Imaginary, out pixelX, out pixelY);
+                base.b(this.GetShapeLocation(pixelX, pixelY));
                 if (this.IsLocationValid)
                 {
                     // The bounds test is inclusive, so a point exactly on a plot edge stays
                     // visible. When the point is hidden, the method returns before the shape
                     // points and arrow are recomputed, so they keep their values from the last
                     // in-bounds layout. DrawAnnotation never uses them while inBounds is false.
-                    if (this.AutoHide && ((((num < rectangle.Left) || (num > rectangle.Right)) || (num2 < rectangle.Top)) || (num2 > rectangle.Bottom)))
+                    if (this.AutoHide && ((((pixelX < rectangle.Left) || (pixelX > rectangle.Right)) || (pixelY < rectangle.Top)) || (pixelY > rectangle.Bottom)))
                     {
                         this.inBounds = false;
                         return;
@@ -617,11 +617,11 @@ namespace NationalInstruments.UI.Internal
             // line has no direction.
             if (empty != target)
             {
-                float num = 0f;
+                float endOffset = 0f;
                 // The start is pulled back by half the line width plus one pixel, so the arrow
                 // stroke does not overlap the shape. With a width of 1 the offset is -1.5, and
                 // with a width of 4 it is -3.
-                DrawUtility.OffsetLine(empty, target, (-lineWidth / 2f) - 1f, num, out empty, out target);
+                DrawUtility.OffsetLine(empty, target, (-lineWidth / 2f) - 1f, endOffset, out empty, out target);
             }
             return empty;
         }
@@ -810,16 +810,16 @@ namespace NationalInstruments.UI.Internal
         /// </summary>
         public bool ShouldFilterPropertyValue(object value)
         {
-            bool flag = false;
+            bool shouldFilter = false;
             if (value is FormatStringMode)
             {
                 FormatStringMode mode = (FormatStringMode) value;
                 if (mode == FormatStringMode.DateTime)
                 {
-                    flag = true;
+                    shouldFilter = true;
                 }
             }
-            return flag;
+            return shouldFilter;
         }
 
     }

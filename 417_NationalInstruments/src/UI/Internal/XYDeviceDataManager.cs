@@ -241,10 +241,10 @@ namespace NationalInstruments.UI.Internal
       // The data counts as dirty when any of the four domains differs from the snapshot taken at
       // the last clean map. After MakeDirty all snapshots are null, so any non-null domain reads
       // as dirty, and the next map is forced to recompute.
-      bool flag = fromXDomain != this.m_fromXDomainClean || fromYDomain != this.m_fromYDomainClean || (toXDomain != this.m_toXDomainClean || toYDomain != this.m_toYDomainClean);
-      if (flag & makeClean)
+      bool isDirty = fromXDomain != this.m_fromXDomainClean || fromYDomain != this.m_fromYDomainClean || (toXDomain != this.m_toXDomainClean || toYDomain != this.m_toYDomainClean);
+      if (isDirty & makeClean)
         this.MakeClean(fromXDomain, fromYDomain, toXDomain, toYDomain);
-      return flag;
+      return isDirty;
     }
 
     /// <summary>Used to detect if data is dirty, that is whether the domains differ from the ones last mapped.</summary>
@@ -295,8 +295,8 @@ namespace NationalInstruments.UI.Internal
       XYDeviceDataManager.InitializeDomain(bounds, invertedX, invertedY, out toXDomain, out toYDomain);
       // This call also records the domains as clean when they differ. A second Map with the same
       // domains then skips clipping and returns the cached device data unchanged.
-      bool flag = this.IsDirty(fromXDomain, fromYDomain, toXDomain, toYDomain);
-      if (flag)
+      bool isDirty = this.IsDirty(fromXDomain, fromYDomain, toXDomain, toYDomain);
+      if (isDirty)
       {
         double[] xData;
         double[] yData;
@@ -312,7 +312,7 @@ namespace NationalInstruments.UI.Internal
         this.m_pointData = this.GetPointsInternal(this.m_deviceData);
       }
       mappedData = this.m_deviceData;
-      return flag;
+      return isDirty;
     }
 
     protected void SetDeviceLineData(PointFArrayCollection lineData)
@@ -370,12 +370,12 @@ namespace NationalInstruments.UI.Internal
       mappedData = new PointF[dataLength];
       if (dataLength > 0)
       {
-        int lowerEdge1;
-        int higherEdge1;
-        XYDeviceDataManager.InitializeEdge(toXDomain.Start, toXDomain.End, out lowerEdge1, out higherEdge1);
-        int lowerEdge2;
-        int higherEdge2;
-        XYDeviceDataManager.InitializeEdge(toYDomain.Start, toYDomain.End, out lowerEdge2, out higherEdge2);
+        int lowerXEdge;
+        int higherXEdge;
+        XYDeviceDataManager.InitializeEdge(toXDomain.Start, toXDomain.End, out lowerXEdge, out higherXEdge);
+        int lowerYEdge;
+        int higherYEdge;
+        XYDeviceDataManager.InitializeEdge(toYDomain.Start, toYDomain.End, out lowerYEdge, out higherYEdge);
         // A positively infinite Delta marks a split X axis. Its values are mapped in two halves
         // around 0, and each point goes through the half on its side of the break. Values exactly
         // at 0 use the positive half.
@@ -390,15 +390,15 @@ namespace NationalInstruments.UI.Internal
           for (int index = 0; index < dataLength; ++index)
           {
             if (xData[index] < value)
-              mappedData[index].X = XYDeviceDataManager.ConvertAndRound(this.m_provider.Map(fromDomainNegative, xData[index], toDomainNegative), lowerEdge1, higherEdge1);
+              mappedData[index].X = XYDeviceDataManager.ConvertAndRound(this.m_provider.Map(fromDomainNegative, xData[index], toDomainNegative), lowerXEdge, higherXEdge);
             else
-              mappedData[index].X = XYDeviceDataManager.ConvertAndRound(this.m_provider.Map(fromDomainPositive, xData[index], toDomainPositive), lowerEdge1, higherEdge1);
+              mappedData[index].X = XYDeviceDataManager.ConvertAndRound(this.m_provider.Map(fromDomainPositive, xData[index], toDomainPositive), lowerXEdge, higherXEdge);
           }
         }
         else
         {
           for (int index = 0; index < dataLength; ++index)
-            mappedData[index].X = XYDeviceDataManager.ConvertAndRound(this.m_provider.Map(fromXDomain, xData[index], toXDomain), lowerEdge1, higherEdge1);
+            mappedData[index].X = XYDeviceDataManager.ConvertAndRound(this.m_provider.Map(fromXDomain, xData[index], toXDomain), lowerXEdge, higherXEdge);
         }
         if (double.IsPositiveInfinity(fromYDomain.Delta))
         {
@@ -415,15 +415,15 @@ namespace NationalInstruments.UI.Internal
           for (int index = 0; index < dataLength; ++index)
           {
             if (yData[index] < value)
-              mappedData[index].Y = XYDeviceDataManager.ConvertAndRound(this.m_provider.Map(fromDomainPositive, yData[index], toDomainPositive), lowerEdge2, higherEdge2);
+              mappedData[index].Y = XYDeviceDataManager.ConvertAndRound(this.m_provider.Map(fromDomainPositive, yData[index], toDomainPositive), lowerYEdge, higherYEdge);
             else
-              mappedData[index].Y = XYDeviceDataManager.ConvertAndRound(this.m_provider.Map(fromDomainNegative, yData[index], toDomainNegative), lowerEdge2, higherEdge2);
+              mappedData[index].Y = XYDeviceDataManager.ConvertAndRound(this.m_provider.Map(fromDomainNegative, yData[index], toDomainNegative), lowerYEdge, higherYEdge);
           }
         }
         else
         {
           for (int index = 0; index < dataLength; ++index)
-            mappedData[index].Y = XYDeviceDataManager.ConvertAndRound(this.m_provider.Map(fromYDomain, yData[index], toYDomain), lowerEdge2, higherEdge2);
+            mappedData[index].Y = XYDeviceDataManager.ConvertAndRound(this.m_provider.Map(fromYDomain, yData[index], toYDomain), lowerYEdge, higherYEdge);
         }
       }
     }
@@ -731,14 +731,14 @@ namespace NationalInstruments.UI.Internal
       // inside bounds. Otherwise the full history is mapped without clipping, so the loop index
       // there is already a raw data index. The first point found in the rectangle wins, not the
       // nearest one.
-      bool flag = this.IsDirty(toXDomain, toYDomain, toXDomainCurrent, toYDomainCurrent, false);
-      if (!flag && RectangleInternal.Contains(bounds, point))
+      bool isDirty = this.IsDirty(toXDomain, toYDomain, toXDomainCurrent, toYDomainCurrent, false);
+      if (!isDirty && RectangleInternal.Contains(bounds, point))
       {
-        for (int index1 = 0; index1 < this.m_deviceData.Length; ++index1)
+        for (int pointIndex = 0; pointIndex < this.m_deviceData.Length; ++pointIndex)
         {
-          if (RectangleInternal.Contains(arcHitTestRect, this.m_deviceData[index1]))
+          if (RectangleInternal.Contains(arcHitTestRect, this.m_deviceData[pointIndex]))
           {
-            this.InverseMap(index1, out xData, out yData, out index);
+            this.InverseMap(pointIndex, out xData, out yData, out index);
             return true;
           }
         }
@@ -748,13 +748,13 @@ namespace NationalInstruments.UI.Internal
         PointF[] mappedData;
         // This mapping result is local and does not replace m_deviceData or mark the data clean.
         this.Map(toXDomain, toYDomain, toXDomainCurrent, toYDomainCurrent, this.XData, this.YData, this.HistoryCount, out mappedData);
-        for (int index1 = 0; index1 < mappedData.Length; ++index1)
+        for (int pointIndex = 0; pointIndex < mappedData.Length; ++pointIndex)
         {
-          if (RectangleInternal.Contains(arcHitTestRect, mappedData[index1]))
+          if (RectangleInternal.Contains(arcHitTestRect, mappedData[pointIndex]))
           {
-            xData = this.XData[index1];
-            yData = this.YData[index1];
-            index = index1;
+            xData = this.XData[pointIndex];
+            yData = this.YData[pointIndex];
+            index = pointIndex;
             return true;
           }
         }
@@ -868,42 +868,42 @@ namespace NationalInstruments.UI.Internal
         {
           double[] incompleteClippedX = new double[dataLength];
           double[] incompleteClippedY = new double[dataLength];
-          int[] numArray = new int[dataLength];
-          bool flag = false;
-          int index1 = 0;
-          // Each pass tests the segment from point index2 to point index2 + 1, so the loop stops
+          int[] incompleteClippedIndices = new int[dataLength];
+          bool previousSegmentKept = false;
+          int clippedCount = 0;
+          // Each pass tests the segment from point index to point index + 1, so the loop stops
           // one short of the last point.
-          for (int index2 = 0; index2 < dataLength - 1; ++index2)
+          for (int index = 0; index < dataLength - 1; ++index)
           {
-            double x = xData[index2];
-            double y = yData[index2];
-            double fSecondX = xData[index2 + 1];
-            double fSecondY = yData[index2 + 1];
+            double x = xData[index];
+            double y = yData[index];
+            double fSecondX = xData[index + 1];
+            double fSecondY = yData[index + 1];
             if (XYDeviceDataManager.IntersectingLineWindow(x, y, fSecondX, fSecondY, xmin, ymin, xmax, ymax))
             {
               // When the previous segment was also kept, its end point is this segment's start and
               // has already been added. Skipping it here prevents duplicates. For points 0 to 3
               // where only segments 0-1 and 1-2 cross the window, the result is indices 0, 1, 2.
-              if (!flag)
+              if (!previousSegmentKept)
               {
-                incompleteClippedX[index1] = x;
-                incompleteClippedY[index1] = y;
-                numArray[index1++] = index2;
+                incompleteClippedX[clippedCount] = x;
+                incompleteClippedY[clippedCount] = y;
+                incompleteClippedIndices[clippedCount++] = index;
               }
-              incompleteClippedX[index1] = fSecondX;
-              incompleteClippedY[index1] = fSecondY;
-              numArray[index1++] = index2 + 1;
-              flag = true;
+              incompleteClippedX[clippedCount] = fSecondX;
+              incompleteClippedY[clippedCount] = fSecondY;
+              incompleteClippedIndices[clippedCount++] = index + 1;
+              previousSegmentKept = true;
             }
             else
-              flag = false;
+              previousSegmentKept = false;
           }
-          clippedXData = new double[index1];
-          clippedYData = new double[index1];
-          clippedDataIndices = new int[index1];
+          clippedXData = new double[clippedCount];
+          clippedYData = new double[clippedCount];
+          clippedDataIndices = new int[clippedCount];
           Array.Copy((Array) incompleteClippedX, 0, (Array) clippedXData, 0, clippedXData.Length);
           Array.Copy((Array) incompleteClippedY, 0, (Array) clippedYData, 0, clippedYData.Length);
-          Array.Copy((Array) numArray, 0, (Array) clippedDataIndices, 0, clippedDataIndices.Length);
+          Array.Copy((Array) incompleteClippedIndices, 0, (Array) clippedDataIndices, 0, clippedDataIndices.Length);
         }
       }
       else
@@ -940,67 +940,67 @@ namespace NationalInstruments.UI.Internal
       double xmax,
       double ymax)
     {
-      double num1 = x1;
-      double num2 = y1;
-      bool flag1 = false;
-      bool flag2 = false;
-      XYDeviceDataManager.Edges edges1 = XYDeviceDataManager.Labeling(x1, y1, xmin, ymin, xmax, ymax);
-      XYDeviceDataManager.Edges edges2 = XYDeviceDataManager.Labeling(x2, y2, xmin, ymin, xmax, ymax);
-      while (!flag2)
+      double clippedX = x1;
+      double clippedY = y1;
+      bool intersects = false;
+      bool done = false;
+      XYDeviceDataManager.Edges firstEdges = XYDeviceDataManager.Labeling(x1, y1, xmin, ymin, xmax, ymax);
+      XYDeviceDataManager.Edges secondEdges = XYDeviceDataManager.Labeling(x2, y2, xmin, ymin, xmax, ymax);
+      while (!done)
       {
-        if (edges1 == XYDeviceDataManager.Edges.None || edges2 == XYDeviceDataManager.Edges.None)
+        if (firstEdges == XYDeviceDataManager.Edges.None || secondEdges == XYDeviceDataManager.Edges.None)
         {
-          flag1 = true;
-          flag2 = true;
+          intersects = true;
+          done = true;
         }
-        else if ((edges1 & edges2) != XYDeviceDataManager.Edges.None)
+        else if ((firstEdges & secondEdges) != XYDeviceDataManager.Edges.None)
         {
-          flag2 = true;
+          done = true;
         }
         else
         {
-          XYDeviceDataManager.Edges edges3;
-          if (edges1 != XYDeviceDataManager.Edges.None)
-            edges3 = edges1;
+          XYDeviceDataManager.Edges outsideEdges;
+          if (firstEdges != XYDeviceDataManager.Edges.None)
+            outsideEdges = firstEdges;
           else
-            edges3 = edges2;
-          if ((edges3 & XYDeviceDataManager.Edges.Top) == XYDeviceDataManager.Edges.Top)
+            outsideEdges = secondEdges;
+          if ((outsideEdges & XYDeviceDataManager.Edges.Top) == XYDeviceDataManager.Edges.Top)
           {
-            num1 = x1 + (x2 - x1) * (ymax - y1) / (y2 - y1);
-            num2 = ymax;
+            clippedX = x1 + (x2 - x1) * (ymax - y1) / (y2 - y1);
+            clippedY = ymax;
           }
-          if ((edges3 & XYDeviceDataManager.Edges.Bottom) == XYDeviceDataManager.Edges.Bottom)
+          if ((outsideEdges & XYDeviceDataManager.Edges.Bottom) == XYDeviceDataManager.Edges.Bottom)
           {
-            num1 = x1 + (x2 - x1) * (ymin - y1) / (y2 - y1);
-            num2 = ymin;
+            clippedX = x1 + (x2 - x1) * (ymin - y1) / (y2 - y1);
+            clippedY = ymin;
           }
-          else if ((edges3 & XYDeviceDataManager.Edges.Left) == XYDeviceDataManager.Edges.Left)
+          else if ((outsideEdges & XYDeviceDataManager.Edges.Left) == XYDeviceDataManager.Edges.Left)
           {
-            num1 = xmin;
-            num2 = y1 + (y2 - y1) * (xmin - x1) / (x2 - x1);
+            clippedX = xmin;
+            clippedY = y1 + (y2 - y1) * (xmin - x1) / (x2 - x1);
           }
-          else if ((edges3 & XYDeviceDataManager.Edges.Right) == XYDeviceDataManager.Edges.Right)
+          else if ((outsideEdges & XYDeviceDataManager.Edges.Right) == XYDeviceDataManager.Edges.Right)
           {
-            num1 = xmax;
-            num2 = y1 + (y2 - y1) * (xmax - x1) / (x2 - x1);
+            clippedX = xmax;
+            clippedY = y1 + (y2 - y1) * (xmax - x1) / (x2 - x1);
           }
           // Only the endpoint whose label was chosen moves onto the edge. It is then relabeled, so
           // each pass removes at least the edge just used.
-          if (edges3 == edges1)
+          if (outsideEdges == firstEdges)
           {
-            x1 = num1;
-            y1 = num2;
-            edges1 = XYDeviceDataManager.Labeling(x1, y1, xmin, ymin, xmax, ymax);
+            x1 = clippedX;
+            y1 = clippedY;
+            firstEdges = XYDeviceDataManager.Labeling(x1, y1, xmin, ymin, xmax, ymax);
           }
           else
           {
-            x2 = num1;
-            y2 = num2;
-            edges2 = XYDeviceDataManager.Labeling(x2, y2, xmin, ymin, xmax, ymax);
+            x2 = clippedX;
+            y2 = clippedY;
+            secondEdges = XYDeviceDataManager.Labeling(x2, y2, xmin, ymin, xmax, ymax);
           }
         }
       }
-      return flag1;
+      return intersects;
     }
 
     private static XYDeviceDataManager.Edges Labeling(
@@ -1225,9 +1225,9 @@ namespace NationalInstruments.UI.Internal
         LineStepInternal lineStep)
       {
         // Lines are formed per gap-free group, so a line never bridges a NaN point.
-        PointFArrayCollection points1 = this.GetPoints(points);
+        PointFArrayCollection groups = this.GetPoints(points);
         PointFArrayCollection fArrayCollection = new PointFArrayCollection();
-        foreach (PointF[] point in points1)
+        foreach (PointF[] point in groups)
         {
           PointF[] linePoints = lineStep.GetLinePoints(point);
           fArrayCollection.Add(linePoints);
