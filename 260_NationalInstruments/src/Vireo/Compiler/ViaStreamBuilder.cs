@@ -849,8 +849,8 @@ namespace NationalInstruments.Vireo.Compiler
             
             // SLI calls use the bare last segment of the name. Other calls use the encoded VI
             // name, which is generated and cached on first use.
-            var str = callInstruction.IsSliCall ? callInstruction.VIName.Last : GetOrGenerateVIName(callInstruction.VIName);
-            _stringWriter.Write(str);
+            var viName = callInstruction.IsSliCall ? callInstruction.VIName.Last : GetOrGenerateVIName(callInstruction.VIName);
+            _stringWriter.Write(viName);
             _stringWriter.Write("(");
             foreach (var callArgument in instruction.GetArgs())
             {
@@ -1117,23 +1117,23 @@ namespace NationalInstruments.Vireo.Compiler
             if (argument is ConditionCode cc)
             {
                 // A condition code without a case below is written as **CC_ERROR**.
-                string str = "**CC_ERROR**";
+                string conditionName = "**CC_ERROR**";
                 switch (cc)
                 {
-                    case ConditionCode.LessThan: str = "LT"; break;
-                    case ConditionCode.GreaterThan: str = "GT"; break;
-                    case ConditionCode.LessThanOrEqualTo: str = "LE"; break;
-                    case ConditionCode.GreaterThanOrEqualTo: str = "GE"; break;
-                    case ConditionCode.EqualTo: str = "EQ"; break;
-                    case ConditionCode.NotEqualTo: str = "NE"; break;
-                    case ConditionCode.LessThan0: str = "LT0"; break;
-                    case ConditionCode.GreaterThan0: str = "GT0"; break;
-                    case ConditionCode.LessThanOrEqualTo0: str = "LE0"; break;
-                    case ConditionCode.GreaterThanOrEqualTo0: str = "GE0"; break;
-                    case ConditionCode.EqualTo0: str = "EQ0"; break;
-                    case ConditionCode.NotEqualTo0: str = "NE0"; break;
+                    case ConditionCode.LessThan: conditionName = "LT"; break;
+                    case ConditionCode.GreaterThan: conditionName = "GT"; break;
+                    case ConditionCode.LessThanOrEqualTo: conditionName = "LE"; break;
+                    case ConditionCode.GreaterThanOrEqualTo: conditionName = "GE"; break;
+                    case ConditionCode.EqualTo: conditionName = "EQ"; break;
+                    case ConditionCode.NotEqualTo: conditionName = "NE"; break;
+                    case ConditionCode.LessThan0: conditionName = "LT0"; break;
+                    case ConditionCode.GreaterThan0: conditionName = "GT0"; break;
+                    case ConditionCode.LessThanOrEqualTo0: conditionName = "LE0"; break;
+                    case ConditionCode.GreaterThanOrEqualTo0: conditionName = "GE0"; break;
+                    case ConditionCode.EqualTo0: conditionName = "EQ0"; break;
+                    case ConditionCode.NotEqualTo0: conditionName = "NE0"; break;
                 }
-                _stringWriter.Write(str);
+                _stringWriter.Write(conditionName);
                 _stringWriter.Write(postText);
             }
             else if (argument is DataBuilder datab)
@@ -1386,10 +1386,10 @@ namespace NationalInstruments.Vireo.Compiler
                 _stringWriter.Write("'");
                 return;
             }
-            string str = (string)data;
-            for (int i = 0; i < str.Length; i++)
+            string text = (string)data;
+            for (int i = 0; i < text.Length; i++)
             {
-                char c = str[i];
+                char c = text[i];
                 // Control characters 0x00 to 0x1F and DEL are written as backslash-x with two hex
                 // digits, so a tab becomes \x09 and ESC \x1B. Quotes and backslashes get a leading
                 // backslash. Every other character, non-ASCII included, passes through unchanged.
@@ -1536,8 +1536,8 @@ namespace NationalInstruments.Vireo.Compiler
                 _stringWriter.Write("inf");
                 return;
             }
-            var str = string.Format(CultureInfo.InvariantCulture, "{0:R}", val);
-            _stringWriter.Write(str);
+            var formatted = string.Format(CultureInfo.InvariantCulture, "{0:R}", val);
+            _stringWriter.Write(formatted);
         }
 
         private void EmitDouble(object data)
@@ -1564,8 +1564,8 @@ namespace NationalInstruments.Vireo.Compiler
                 return;
             }
 
-            string str = string.Format(CultureInfo.InvariantCulture, "{0:R}", val);
-            _stringWriter.Write(str);
+            string formatted = string.Format(CultureInfo.InvariantCulture, "{0:R}", val);
+            _stringWriter.Write(formatted);
         }
 
         private void EmitBooleanValue(Boolean value)
