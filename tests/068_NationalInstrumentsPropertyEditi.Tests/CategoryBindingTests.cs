@@ -8,7 +8,7 @@ using Xunit;
 namespace NationalInstruments.PropertyEditing.Design.Tests
 {
     // What the category rows bind to: a category's IsEmpty, the filtered property list and the search box's match.
-    public class Issue103CategoryTests
+    public class CategoryBindingTests
     {
         private static PropertyValue Value(string property)
         {

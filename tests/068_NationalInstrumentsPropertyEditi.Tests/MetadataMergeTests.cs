@@ -9,7 +9,7 @@ using Xunit;
 namespace NationalInstruments.PropertyEditing.Design.Tests
 {
     [Export(typeof(IAttributeTableBuilder))]
-    public class FirstIssue103Metadata : XmlAttributeTableBuilder
+    public class FirstMergedMetadata : XmlAttributeTableBuilder
     {
         public static string Xml;
 
@@ -20,7 +20,7 @@ namespace NationalInstruments.PropertyEditing.Design.Tests
     }
 
     [Export(typeof(IAttributeTableBuilder))]
-    public class SecondIssue103Metadata : XmlAttributeTableBuilder
+    public class SecondMergedMetadata : XmlAttributeTableBuilder
     {
         public static string Xml;
 
@@ -31,7 +31,7 @@ namespace NationalInstruments.PropertyEditing.Design.Tests
     }
 
     // Metadata that plug-ins hand in as XML (XmlAttributeTableBuilder), merged per type by MetadataStore.
-    public class Issue103MetadataTests
+    public class MetadataMergeTests
     {
         private const string Owner = "NationalInstruments.PropertyEditing.Design.Tests.Gadget";
 
@@ -45,7 +45,7 @@ namespace NationalInstruments.PropertyEditing.Design.Tests
         [Fact]
         public void EmptyOrNamelessElementsAreSkippedAndTheRestOfTheMetadataIsRead()
         {
-            FirstIssue103Metadata.Xml =
+            FirstMergedMetadata.Xml =
                 "<PropertyMetadata>" +
                 "<MetadataOwner TypeName='" + Owner + "' Platform='Other' />" +
                 "<MetadataOwner><Member Name='Width'><CategoryAttribute Category='NoOwner' /></Member></MetadataOwner>" +
@@ -55,22 +55,22 @@ namespace NationalInstruments.PropertyEditing.Design.Tests
                 "<Member Name='Width'><CategoryAttribute Category='Layout' /></Member>" +
                 "</MetadataOwner>" +
                 "</PropertyMetadata>";
-            Assert.Equal("Layout", Category("Width", typeof(FirstIssue103Metadata)));
+            Assert.Equal("Layout", Category("Width", typeof(FirstMergedMetadata)));
 
-            FirstIssue103Metadata.Xml = null;
-            Assert.Equal("Compiled", Category("Width", typeof(FirstIssue103Metadata)));
+            FirstMergedMetadata.Xml = null;
+            Assert.Equal("Compiled", Category("Width", typeof(FirstMergedMetadata)));
         }
 
         [Fact]
         public void TablesOfTwoBuildersForOneTypeAreBothKept()
         {
-            FirstIssue103Metadata.Xml = "<PropertyMetadata><MetadataOwner TypeName='" + Owner + "'>" +
+            FirstMergedMetadata.Xml = "<PropertyMetadata><MetadataOwner TypeName='" + Owner + "'>" +
                 "<Member Name='Width'><CategoryAttribute Category='Layout' /></Member></MetadataOwner></PropertyMetadata>";
-            SecondIssue103Metadata.Xml = "<PropertyMetadata><MetadataOwner TypeName='" + Owner + "'>" +
+            SecondMergedMetadata.Xml = "<PropertyMetadata><MetadataOwner TypeName='" + Owner + "'>" +
                 "<Member Name='Height'><CategoryAttribute Category='Size' /></Member></MetadataOwner></PropertyMetadata>";
 
-            Assert.Equal("Layout", Category("Width", typeof(FirstIssue103Metadata), typeof(SecondIssue103Metadata)));
-            Assert.Equal("Size", Category("Height", typeof(FirstIssue103Metadata), typeof(SecondIssue103Metadata)));
+            Assert.Equal("Layout", Category("Width", typeof(FirstMergedMetadata), typeof(SecondMergedMetadata)));
+            Assert.Equal("Size", Category("Height", typeof(FirstMergedMetadata), typeof(SecondMergedMetadata)));
         }
     }
 }
