@@ -9,7 +9,7 @@ namespace NationalInstruments.Config.TimeSync.Tests
     /// A target that reports a zone code the page's list doesn't hold.
     /// </summary>
     [Collection("Host")]
-    public class Issue103TimeSettingsTests
+    public class UnlistedTimeZoneTests
     {
         [Fact]
         public void WithNoZoneSelected_TogglingDaylightSavingOnlyMarksThePageDirty()
