@@ -8,7 +8,7 @@ namespace NationalInstruments.LabVIEW.SemanticAnalysis.Tests
     /// <summary>
     /// The gap check of a signed case selector's ranges.
     /// </summary>
-    public class Issue103AnalysisTests
+    public class CaseSelectorRangeTests
     {
         [Fact]
         public void SignedRangesEndingBelowZeroWithoutADefaultAreAGap()
