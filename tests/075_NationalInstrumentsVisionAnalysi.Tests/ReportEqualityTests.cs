@@ -7,7 +7,7 @@ using Xunit;
 namespace NationalInstruments.Vision.Analysis.Tests
 {
     /// <summary>Comparing, hashing and copying reports and options (issue 103).</summary>
-    public class Issue103ReportEqualityTests
+    public class ReportEqualityTests
     {
         private static void AssertSameKey(object first, object second)
         {

@@ -7,7 +7,7 @@ using Xunit;
 namespace NationalInstruments.Vision.Analysis.Tests
 {
     /// <summary>Reports and options compared as values and used as keys of hashed collections.</summary>
-    public class Issue103ReportKeysTests
+    public class ReportKeysTests
     {
         [Fact]
         public void ReportsAndOptionsWithoutANameOrCollectionCanBeHashedAndCompared()
