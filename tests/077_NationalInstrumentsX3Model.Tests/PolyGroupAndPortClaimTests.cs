@@ -11,9 +11,9 @@ namespace NationalInstruments.X3.Model.Tests
     /// <summary>
     /// A blocks file with a polygroup the parser rejects, and a manual claim that frees a port auto-ID holds.
     /// </summary>
-    public class Issue103ModelTests
+    public class PolyGroupAndPortClaimTests
     {
-        static Issue103ModelTests()
+        static PolyGroupAndPortClaimTests()
         {
             // The log starts once, in ModelTests' type initializer.
             RuntimeHelpers.RunClassConstructor(typeof(ModelTests).TypeHandle);
