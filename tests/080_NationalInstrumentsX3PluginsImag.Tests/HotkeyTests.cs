@@ -4,7 +4,7 @@ using Xunit;
 namespace NationalInstruments.X3.Plugins.ImageEditor.Tests
 {
     /// <summary>The value-type properties register with defaults of their own type, so the classes can load.</summary>
-    public class Issue103HotkeyTests
+    public class HotkeyTests
     {
         [Fact]
         public void ValueTypePropertiesRegisterWithTypedDefaults()
