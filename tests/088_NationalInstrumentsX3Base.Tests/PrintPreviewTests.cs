@@ -4,7 +4,7 @@ using Xunit;
 namespace NationalInstruments.X3.Base.Tests
 {
     /// <summary>The print preview (PrintActivityHelper) without a context to capture the pages from.</summary>
-    public sealed class Issue103PrintPreviewTests
+    public sealed class PrintPreviewTests
     {
         [Fact]
         public void APreviewWithoutAContextOrAPageImageIsNull()

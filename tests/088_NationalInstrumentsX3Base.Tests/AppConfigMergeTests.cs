@@ -4,7 +4,7 @@ using Xunit;
 namespace NationalInstruments.X3.Base.Tests
 {
     /// <summary>The served app config merged over the bundled default (SafeLegoAppConfig).</summary>
-    public sealed class Issue103AppConfigMergeTests
+    public sealed class AppConfigMergeTests
     {
         private static LegoAppConfig Config(string firmwareUpdateUrl)
         {
