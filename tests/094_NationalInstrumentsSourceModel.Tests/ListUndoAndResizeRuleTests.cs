@@ -36,13 +36,13 @@ namespace NationalInstruments.SourceModel.Tests
 
     // Issue 103: list undo and redo with equal items, the ancestor-notice counts of deep elements,
     // and the shortfall the core rule reports when a structure resize hides a node on both axes.
-    public class Issue103ModelTests
+    public class ListUndoAndResizeRuleTests
     {
         private readonly SourceFile _file = new SourceFile();
         private readonly TestDefinition _definition = new TestDefinition();
         private readonly ITransactionManager _manager;
 
-        public Issue103ModelTests()
+        public ListUndoAndResizeRuleTests()
         {
             _manager = _file.TransactionManager;
             Run("setup", () =>

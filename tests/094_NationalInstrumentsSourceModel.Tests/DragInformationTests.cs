@@ -7,7 +7,7 @@ using Xunit;
 namespace NationalInstruments.SourceModel.Tests
 {
     // Drag information as a drop carries it in text: written by the XML serializer and read back.
-    public class Issue103DragInformationTests
+    public class DragInformationTests
     {
         [Fact]
         public void DragInformationWithoutElementsIsReadBack()
