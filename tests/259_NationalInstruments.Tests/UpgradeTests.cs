@@ -12,7 +12,7 @@ namespace NationalInstruments.Tests.ComponentEditor
     /// <summary>
     /// The upgrade of component project files: forward mutations of the file's XML, and the name mappings of upgrade files.
     /// </summary>
-    public class Issue109UpgradeTests
+    public class UpgradeTests
     {
         private const string GComponentNamespace = "http://www.ni.com/GComponent.xsd";
 

@@ -19,7 +19,7 @@ namespace NationalInstruments.Tests.ComponentEditor
     /// Builds: the builder's errors, the build queue's jobs, the record of a build's output files and the move of built
     /// packages into the installer's temporary directory.
     /// </summary>
-    public class Issue109BuildTests
+    public class BuildTests
     {
         [Fact]
         public void BuilderErrorsWithoutAnImpactedFileCompareAndHash()
