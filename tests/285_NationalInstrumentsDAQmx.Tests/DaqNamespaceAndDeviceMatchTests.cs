@@ -14,7 +14,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.Tests
     /// A file that declares the plug-in's older namespace twice, and the matching of a planned device against the
     /// hardware under a locale with its own casing rules.
     /// </summary>
-    public class Issue101DaqTests
+    public class DaqNamespaceAndDeviceMatchTests
     {
         [Fact]
         public void EveryDeclarationOfTheOlderNamespaceIsRenamedOnce()

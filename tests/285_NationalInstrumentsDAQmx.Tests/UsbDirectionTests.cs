@@ -10,7 +10,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.Tests
     /// <summary>
     /// A USB DAQ device's own USB port is the device side of its cable to a computer.
     /// </summary>
-    public class Issue101UsbDirectionTests
+    public class UsbDirectionTests
     {
         [Fact]
         public void AMassTerminationUsbDeviceCabledToAComputerIsNotFlagged()

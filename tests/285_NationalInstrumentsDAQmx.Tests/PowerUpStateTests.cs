@@ -7,7 +7,7 @@ namespace NationalInstruments.DAQmx.SystemDesigner.Plugin.Tests
     /// <summary>
     /// A USB device's digital power-up states, read by line index, as placed from the catalog.
     /// </summary>
-    public class Issue101PowerUpStateTests
+    public class PowerUpStateTests
     {
         [Fact]
         public void EveryPowerUpLineOfTheBncUsbDeviceHasItsHighState()
