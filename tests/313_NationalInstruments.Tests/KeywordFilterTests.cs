@@ -9,7 +9,7 @@ namespace NationalInstruments.NativeTarget.Compiler.Tests
     /// <summary>
     /// The native keyword filter: the library keyword follows a build specification in and out.
     /// </summary>
-    public class Issue107KeywordFilterTests
+    public class KeywordFilterTests
     {
         [Fact]
         public void RemovingAnUnrelatedKeywordKeepsTheLibraryKeywordOfABuildSpecification()
