@@ -9,7 +9,7 @@ namespace NationalInstruments.PanelRuntime.Tests
     /// <summary>
     /// A proxy method called without a priority runs on the host's dispatcher and returns its result.
     /// </summary>
-    public class Issue105InvokeMethodTests
+    public class InvokeMethodTests
     {
         [Fact]
         public void InvokeMethodWithTheDefaultPriority_RunsTheMethod()
