@@ -17,7 +17,7 @@ namespace NationalInstruments.SystemDiagram.Tests
     /// 341's system diagram source model: the add-hardware dialog's discovery subscription, the opt-out keywords file
     /// upgrade, and the hardware distribution member's saved symbols.
     /// </summary>
-    public class Issue91SourceModelTests
+    public class SystemDiagramSourceModelTests
     {
         private static readonly Assembly SystemDiagram = typeof(SystemModelCoreNamespaceSchema).Assembly;
 

@@ -9,7 +9,7 @@ namespace NationalInstruments.SystemDiagram.Tests
     /// <summary>
     /// The system model's name check and catalog metadata, as the hardware and catalog code use them.
     /// </summary>
-    public class Issue91SystemModelTests
+    public class SystemModelTests
     {
         [Fact]
         public void ANameThatEndsInANewlineIsRefused()

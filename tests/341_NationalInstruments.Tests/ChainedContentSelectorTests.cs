@@ -15,7 +15,7 @@ namespace NationalInstruments.SystemDiagram.Tests
     /// transforms that content: the command acts on what the first selector picked, transformed, not on the first
     /// selected item.
     /// </summary>
-    public class Issue91DesignTests
+    public class ChainedContentSelectorTests
     {
         [Fact]
         public void AContentTransformActsOnTheContentTheEarlierSelectorPicked()

@@ -12,7 +12,7 @@ namespace NationalInstruments.SystemDiagram.Tests
     /// Discovery of a system's network adapters through the network back end's own base classes: a failed search, an
     /// update that a back end reports itself, and adapters found again with the same or new settings.
     /// </summary>
-    public class Issue91SystemManagementTests
+    public class NetworkAdapterDiscoveryTests
     {
         [Fact]
         public async Task ARefreshAfterAFailedSearchFindsTheAdapters()
