@@ -8,12 +8,12 @@ namespace NationalInstruments.SystemsManagement.Tests
     /// <summary>
     /// Requests whose answer does not come: the client fails them instead of waiting for ever.
     /// </summary>
-    public class Issue91SystemsManagerTests : IClassFixture<SystemsManagerTests.Connection>
+    public class UnansweredRequestTests : IClassFixture<SystemsManagerTests.Connection>
     {
         private readonly SystemsManager _client;
         private readonly SystemsManagementServer _server;
 
-        public Issue91SystemsManagerTests(SystemsManagerTests.Connection connection)
+        public UnansweredRequestTests(SystemsManagerTests.Connection connection)
         {
             _client = connection.Client;
             _server = connection.Server;
@@ -22,7 +22,7 @@ namespace NationalInstruments.SystemsManagement.Tests
         [Fact]
         public async Task DisposingTheManagerFailsAQueryStillWaitingForItsAnswer()
         {
-            using (var bus = new MessageService("SystemsManagementIssue91"))
+            using (var bus = new MessageService("SystemsManagementUnanswered"))
             {
                 var manager = SystemsManager.Create(bus);
                 _server.Silent = true;
