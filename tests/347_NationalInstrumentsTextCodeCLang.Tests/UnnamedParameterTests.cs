@@ -7,7 +7,7 @@ namespace NationalInstruments.TextCode.CLanguageParsing.Tests
     /// <summary>
     /// Parameters of a prototype that names none of them.
     /// </summary>
-    public class Issue91ParameterTests
+    public class UnnamedParameterTests
     {
         [Fact]
         public void UnnamedParametersHashAndCollapseInASet()
