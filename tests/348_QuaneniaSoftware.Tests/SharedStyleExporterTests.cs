@@ -15,7 +15,7 @@ namespace QuaneniaSoftware.Text.Exporters.Tests
     /// <summary>
     /// A class-based HTML page where two classification types share one highlighting style.
     /// </summary>
-    public class Issue91ExporterTests
+    public class SharedStyleExporterTests
     {
         private static readonly IClassificationType Keyword = new ClassificationType("Keyword");
         private static readonly IClassificationType Operator = new ClassificationType("Operator");
