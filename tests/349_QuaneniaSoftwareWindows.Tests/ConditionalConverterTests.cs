@@ -6,7 +6,7 @@ namespace QuaneniaSoftware.Windows.Data.Tests
     /// <summary>
     /// A two-way binding through the conditional converter sends the target's value back to the source.
     /// </summary>
-    public class Issue91ConverterTests
+    public class ConditionalConverterTests
     {
         [Fact]
         public void AValueEqualToTheTrueValueConvertsBackToTrue()
