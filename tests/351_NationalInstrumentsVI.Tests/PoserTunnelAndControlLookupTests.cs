@@ -17,7 +17,7 @@ namespace NationalInstruments.VI.Tests
     /// hierarchy id's equality, the conditional tunnel upgrade, a measurement file reader's samples to read through save and
     /// load, and finding a control by a blank name.
     /// </summary>
-    public class Issue107SourceModelTests
+    public class PoserTunnelAndControlLookupTests
     {
         [Fact]
         public void AWriteNodeWithoutItsReadNodeReportsTheMissingNode()

@@ -10,7 +10,7 @@ namespace NationalInstruments.VI.Tests
     /// <summary>
     /// 351's Set Submatrix hotspot upgrade and the sampling probe's signal names.
     /// </summary>
-    public class Issue105SourceModelTests
+    public class SetSubmatrixUpgradeAndProbeSignalTests
     {
         [Fact]
         public void TheSetSubmatrixHotspotUpgradeKeepsTerminalNamesThatHoldTheHotspotDigits()

@@ -14,7 +14,7 @@ namespace NationalInstruments.VI.Tests
     /// 351's Design commands and editors over a VI made through 351's model: the build matrix mode choices, deleting a
     /// selected flat sequence frame and changing the class of an array data accessor.
     /// </summary>
-    public class Issue91DesignATests
+    public class BuildMatrixFrameAndAccessorCommandTests
     {
         [Fact]
         public void PickingABuildMatrixModeSetsThatModeOnEverySelectedNode()

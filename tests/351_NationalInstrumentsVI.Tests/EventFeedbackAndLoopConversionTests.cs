@@ -9,7 +9,7 @@ namespace NationalInstruments.VI.Tests
     /// 351's source model over a VI made through it: the event structure's batch rule, the feedback node's list view,
     /// converting a for loop and the event property node's shared type behavior.
     /// </summary>
-    public class Issue93SourceModelATests
+    public class EventFeedbackAndLoopConversionTests
     {
         private static SourceFile CreateVI(out VirtualInstrument vi, params System.Type[] parts)
         {

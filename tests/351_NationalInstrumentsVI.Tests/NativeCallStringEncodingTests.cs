@@ -9,7 +9,7 @@ namespace NationalInstruments.VI.Tests
     /// <summary>
     /// 351's Design: the native call's configure command builds the edited target back with the string encoding it read.
     /// </summary>
-    public class Issue91DesignBTests
+    public class NativeCallStringEncodingTests
     {
         [Fact]
         public void AConfiguredTargetIsBuiltBackWithItsStringEncoding()

@@ -9,7 +9,7 @@ namespace NationalInstruments.VI.Tests
     /// The fixed-point conversion's statistics: the box sequence over bit positions and the comparison of a converted
     /// channel with its reference.
     /// </summary>
-    public class Issue107FloatToFixedTests
+    public class FloatToFixedTests
     {
         [Fact]
         public void ABoxOutsideTheSupportedRangeIsIgnoredWhenTheSequenceIsBuilt()

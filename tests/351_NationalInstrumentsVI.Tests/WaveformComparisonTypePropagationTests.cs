@@ -10,7 +10,7 @@ namespace NationalInstruments.VI.Tests
     /// Type propagation of the waveform comparison nodes on plain input: element-wise equality of a waveform compares its
     /// samples and gives one Boolean a sample.
     /// </summary>
-    public class Issue93DfirTests
+    public class WaveformComparisonTypePropagationTests
     {
         [Fact]
         public void ElementWiseEqualityOfAWaveformGivesABooleanArray()

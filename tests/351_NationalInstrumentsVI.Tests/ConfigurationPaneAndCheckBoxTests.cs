@@ -15,7 +15,7 @@ namespace NationalInstruments.VI.Tests
     /// 351's Design commands and dialogs: the configuration pane of a loop's condition terminal, the concatenate check
     /// box over several build array nodes and the select-all box of the fixed-point profiling dialog.
     /// </summary>
-    public class Issue105DesignTests
+    public class ConfigurationPaneAndCheckBoxTests
     {
         private static List<string> PaneIds(LoopCondition condition)
         {

@@ -11,7 +11,7 @@ namespace NationalInstruments.VI.Tests
     /// Lowering of a waveform comparison whose x is a digital waveform and whose y is not: the digital waveform's Y values
     /// are read through a property node and reach the comparison primitive.
     /// </summary>
-    public class Issue107DfirTests
+    public class DigitalWaveformComparisonDfirTests
     {
         [Fact]
         public void ADigitalWaveformComparedWithADoubleArrayFeedsItsReadYValuesToTheComparison()

@@ -15,7 +15,7 @@ namespace NationalInstruments.VI.Tests
     /// Issue 93: the VI server nodes' reference passthrough, the rcx file service's provider match and the case
     /// structure's final rules.
     /// </summary>
-    public class Issue93SourceModelCTests
+    public class ServerNodeRcxAndCaseSelectorTests
     {
         [UdrNamespace("TestIO")]
         [Export(typeof(IRcxProvider))]

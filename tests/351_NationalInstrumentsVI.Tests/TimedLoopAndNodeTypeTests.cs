@@ -9,7 +9,7 @@ namespace NationalInstruments.VI.Tests
     /// <summary>
     /// Issue 93: the timed loop diagram's arrange behavior and the terminal types of conversion and file nodes.
     /// </summary>
-    public class Issue93SourceModelDTests
+    public class TimedLoopAndNodeTypeTests
     {
         [Fact]
         public void ATimedLoopDiagramAnswersAQueryForItsOwnArrangeBehavior()

@@ -12,7 +12,7 @@ using Xunit;
 namespace NationalInstruments.VI.Tests
 {
     /// <summary>The numeric profiling data set and the reader of its profile file.</summary>
-    public class Issue93DesignTests
+    public class NumericProfilingDataSetTests
     {
         /// <summary>A profile file whose one group holds many values, read one value a call.</summary>
         private sealed class LargeGroup : IDataIOProvider, IDataIOSession

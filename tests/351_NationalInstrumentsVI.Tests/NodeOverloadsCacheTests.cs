@@ -9,7 +9,7 @@ namespace NationalInstruments.VI.Tests
     /// <summary>
     /// The node overloads cache's lookup of every overload for a node, through 351's own code.
     /// </summary>
-    public class Issue91CompilerTests
+    public class NodeOverloadsCacheTests
     {
         [Fact]
         public void AllOverloadsOfANodeOnAVIOutsideAProjectAreTheBuiltInOnes()

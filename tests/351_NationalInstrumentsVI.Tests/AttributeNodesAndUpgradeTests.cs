@@ -16,7 +16,7 @@ namespace NationalInstruments.VI.Tests
     /// 351's variant and waveform attribute nodes in a VI, and two of its file upgrade steps (Build Array's attributes,
     /// the index of event added to the event common data cluster).
     /// </summary>
-    public class Issue93SourceModelBTests
+    public class AttributeNodesAndUpgradeTests
     {
         private static void AddToVI(Node node, Action change)
         {
