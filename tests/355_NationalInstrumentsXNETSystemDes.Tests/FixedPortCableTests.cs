@@ -11,7 +11,7 @@ using Xunit;
 
 namespace NationalInstruments.XNET.SystemDesigner.Tests
 {
-    public class Issue93Tests
+    public class FixedPortCableTests
     {
         private static IDiscoveryCreationService<ISystemApiBackEnd> Service()
         {
