@@ -8,7 +8,7 @@ using Xunit;
 
 namespace NationalInstruments.Common.Tests
 {
-    public class Issue95CommonTests
+    public class TimingComplexTextAndLoggerTests
     {
         private sealed class ThrowingLogger : NILoggerBase
         {
@@ -64,8 +64,8 @@ namespace NationalInstruments.Common.Tests
             using (NILoggerBase.Register(new ThrowingLogger(), NILogMessageLevel.Error))
             using (NILoggerBase.Register(logger, NILogMessageLevel.Error))
             {
-                NILog.Message(NILogMessageLevel.Error, "Issue95", "first");
-                NILog.Message(NILogMessageLevel.Error, "Issue95", "second");
+                NILog.Message(NILogMessageLevel.Error, "Delivery", "first");
+                NILog.Message(NILogMessageLevel.Error, "Delivery", "second");
 
                 var deadline = DateTime.UtcNow.AddSeconds(5);
                 while (DateTime.UtcNow < deadline && CountMessages(logger) < 2)
@@ -81,7 +81,7 @@ namespace NationalInstruments.Common.Tests
         {
             lock (logger.Messages)
             {
-                return logger.Messages.Count(m => m.Category == "Issue95");
+                return logger.Messages.Count(m => m.Category == "Delivery");
             }
         }
     }
