@@ -6,7 +6,7 @@ namespace NationalInstruments.Compiler.Tests
     /// <summary>
     /// The cache of the code cache database's intersection tables: the table ignores a pair saved again, and so does the cache.
     /// </summary>
-    public class Issue95IntersectionCacheTests
+    public class IntersectionCacheTests
     {
         [Fact]
         public void APairSavedTwiceIsCachedOnce()

@@ -11,7 +11,7 @@ namespace NationalInstruments.Compiler.Tests
     /// Edits of a DFIR graph that later passes rely on: removing a frame takes exactly that frame's inner terminals
     /// off the structure's border nodes, and a debug point keeps the nodes it represents before and after it apart.
     /// </summary>
-    public class Issue95DfirGraphEditTests
+    public class DfirGraphEditTests
     {
         [Fact]
         public void RemovingAFrameRemovesOnlyThatFramesInnerTerminalsOfABorderNode()

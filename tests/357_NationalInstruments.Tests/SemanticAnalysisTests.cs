@@ -9,7 +9,7 @@ namespace NationalInstruments.Compiler.Tests
     /// Rules of the semantic analysis that a slip broke: a positional format modifier of zero, the pre-converter of a
     /// recursive type conversion, and the element differences a type distance adds up over a cluster's fields.
     /// </summary>
-    public class Issue95SemanticAnalysisTests
+    public class SemanticAnalysisTests
     {
         [Fact]
         public void APositionalModifierOfZeroIsAnInvalidSpecifierNotACrash()

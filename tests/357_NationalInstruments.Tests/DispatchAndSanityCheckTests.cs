@@ -8,7 +8,7 @@ using Xunit;
 
 namespace NationalInstruments.Compiler.Tests
 {
-    public class Issue95DispatchAndSanityCheckTests
+    public class DispatchAndSanityCheckTests
     {
         [Fact]
         public void StrippingAnIllegalDispatchMarkingClearsBothRulesOfAnInOutParameter()

@@ -8,7 +8,7 @@ namespace NationalInstruments.Compiler.Tests
     /// The bookkeeping of compile messages: attributes that equality allows can be hashed, and a message category
     /// changed again after a reflection is reported to the next one.
     /// </summary>
-    public class Issue95DfirMessageTests
+    public class DfirMessageTests
     {
         [Fact]
         public void AnAttributeWithoutAValueHashesLikeAnEqualOne()

@@ -7,7 +7,7 @@ namespace NationalInstruments.Compiler.Tests
     /// <summary>
     /// The text forms the compiler reads and writes for property node sub-items (lists with ranges) and thrall maps.
     /// </summary>
-    public class Issue95SubItemAndThrallMapParsingTests
+    public class SubItemAndThrallMapParsingTests
     {
         [Fact]
         public void ARangeWhoseStartAndEndAreEqualGivesItsSingleItem()

@@ -8,7 +8,7 @@ namespace NationalInstruments.Compiler.Tests
     /// <summary>
     /// Copies of DFIR nodes onto another diagram keep the settings and the terminal links of the node they copy.
     /// </summary>
-    public class Issue95DfirNodeCopyTests
+    public class DfirNodeCopyTests
     {
         [Fact]
         public void ACopiedRegisterForEventsNodeLinksItsOwnParameterTerminals()

@@ -12,7 +12,7 @@ namespace NationalInstruments.Compiler.Tests
     /// nodes, the polymorphic decomposer run more than once, the zero-count guard of a for loop called on its own, and
     /// the out-of-bounds guard of an element read from a fixed-size array.
     /// </summary>
-    public class Issue95TransformTests
+    public class TransformTests
     {
         /// <summary>The semantic analysis pass the polymorphic decomposer reruns after each sweep; counts its runs.</summary>
         private sealed class CountingAnalysis : IDfirTransform

@@ -9,7 +9,7 @@ namespace NationalInstruments.Compiler.Tests
     /// Issue 95: a canceled progress token, the runtime-to-editor name cache, and copies of semantic cache
     /// entries.
     /// </summary>
-    public class Issue95CompilerTests
+    public class ProgressNameAndSemanticCacheTests
     {
         [Fact]
         public async Task AWaitEndsWithFalseWhenTheTokenIsCanceled()
@@ -23,11 +23,11 @@ namespace NationalInstruments.Compiler.Tests
         [Fact]
         public void TargetsThatShareTheirLastIdentifierGetTheirOwnEditorNames()
         {
-            var runtimeName = new QualifiedName("Issue95Runtime", "lib", "function").DfirRootNameToRuntimeString();
-            var first = ExtendedQualifiedNameHelper.RuntimeNameToEditorName(runtimeName, new QualifiedName("Issue95First", "Target"));
-            var second = ExtendedQualifiedNameHelper.RuntimeNameToEditorName(runtimeName, new QualifiedName("Issue95Second", "Target"));
-            Assert.Contains("Issue95First", first);
-            Assert.Contains("Issue95Second", second);
+            var runtimeName = new QualifiedName("SharedRuntime", "lib", "function").DfirRootNameToRuntimeString();
+            var first = ExtendedQualifiedNameHelper.RuntimeNameToEditorName(runtimeName, new QualifiedName("FirstHost", "Target"));
+            var second = ExtendedQualifiedNameHelper.RuntimeNameToEditorName(runtimeName, new QualifiedName("SecondHost", "Target"));
+            Assert.Contains("FirstHost", first);
+            Assert.Contains("SecondHost", second);
         }
 
         [Fact]
