@@ -11,7 +11,7 @@ namespace NationalInstruments.Config.cDAQSync.Tests
     /// <summary>
     /// The page script's calls back into the program: a job's completion and a shared data update.
     /// </summary>
-    public class Issue95HostCallbackTests
+    public class HostCallbackTests
     {
         [Fact]
         public void ACompletedJobIsForgottenWithOrWithoutAWorkingCompleteHandler()
