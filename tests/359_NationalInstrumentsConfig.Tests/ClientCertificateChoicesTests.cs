@@ -13,7 +13,7 @@ namespace NationalInstruments.Config.NetworkConfig.Tests
     /// <summary>
     /// The WLAN client certificate choices, filled from the target's certificate list.
     /// </summary>
-    public class Issue97ClientCertificateChoicesTests
+    public class ClientCertificateChoicesTests
     {
         /// <summary>
         /// Runs each posted callback on the posting thread, keeps what it threw, and tells when the certificate
