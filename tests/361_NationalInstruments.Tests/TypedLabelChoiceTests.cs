@@ -8,7 +8,7 @@ namespace NationalInstruments.CBSCommon.Tests
     /// <summary>
     /// Issue 105: the choice a typed label converts back to.
     /// </summary>
-    public class Issue105ConfigurationTests
+    public class TypedLabelChoiceTests
     {
         [Fact]
         public void ALabelConvertsBackToTheChoiceWithThatLabelBeforeOneThatContainsIt()

@@ -10,7 +10,7 @@ namespace NationalInstruments.CBSCommon.Tests
     /// Issue 97: the units a channel is shown in, the typed values read back in them, and the 1904-epoch time stamps
     /// the configuration's common library converts.
     /// </summary>
-    public class Issue97UnitsAndTimeConversionTests
+    public class UnitsAndTimeConversionTests
     {
         private static readonly ValuePresenterArgs _args = new ValuePresenterArgs(CultureInfo.InvariantCulture);
 

@@ -9,7 +9,7 @@ namespace NationalInstruments.CBSCommon.Tests
     /// The formula analyzer's diagnostics for a formula that ends too late (an extra closing parenthesis) and for
     /// warnings.
     /// </summary>
-    public class Issue97FormulaDiagnosticsTests
+    public class FormulaDiagnosticsTests
     {
         [Fact]
         public void MismatchExpectingTheEndOfTheFormula_NamesEof()
