@@ -13,7 +13,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Tests
 {
     // Issue 97, share 8: a radio button group's items made for a new enum, a ring's entangled properties, and the
     // default renderer a graph gives a plot that is not its first.
-    public sealed class Issue97SelectorAndPlotRendererTests : System.IDisposable
+    public sealed class SelectorAndPlotRendererTests : System.IDisposable
     {
         private readonly ICompositionHost _host = CompositionHost.InitializeNew(new TypeCatalog(
             typeof(CompositionHost), typeof(ControlsTestDefinition), typeof(RadioButtonGroupModel), typeof(RingSelectorModel),

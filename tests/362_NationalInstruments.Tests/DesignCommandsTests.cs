@@ -13,7 +13,7 @@ namespace NationalInstruments.Controls.LabVIEW.Design.Tests
 {
     // Issue 97, the design commands of part 362: the content image command queried for a boolean with text content, the
     // string control's two scroll bar lists, and the columns a grid's columns editor adds.
-    public sealed class Issue97DesignCommandsTests : System.IDisposable
+    public sealed class DesignCommandsTests : System.IDisposable
     {
         private readonly ICompositionHost _host = CompositionHost.InitializeNew(new TypeCatalog(
             typeof(CompositionHost), typeof(ControlsTestDefinition), typeof(LVDataGridModel), typeof(LVDataGridColumnModel),
