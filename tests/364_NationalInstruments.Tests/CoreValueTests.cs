@@ -7,7 +7,7 @@ namespace NationalInstruments.Core.Tests
     /// Issue 99: query results from a long list, number writing, empty dictionary text, text ranges, rect text and
     /// commands run with a plain parameter.
     /// </summary>
-    public class Issue99CoreValueTests
+    public class CoreValueTests
     {
         [Fact]
         public void AQueryResultFromALongListYieldsEveryItemAndSkipsNulls()

@@ -9,7 +9,7 @@ namespace NationalInstruments.Core.Tests
     /// Issue 99: text ranges spanning lines, color strings, counters without a system counter behind them, and
     /// the exclusive upgradeable lock.
     /// </summary>
-    public class Issue99PlatformValuesTests
+    public class PlatformValuesTests
     {
         [Fact]
         public void AMultiLineRangeHoldsEveryColumnOfItsMiddleLines()
@@ -35,7 +35,7 @@ namespace NationalInstruments.Core.Tests
         [Fact]
         public void ASetCounterValueIsKeptWithoutASystemCounter()
         {
-            var counters = new PlatformPerformanceCounter("Issue99");
+            var counters = new PlatformPerformanceCounter("UnbackedCounters");
             int index = counters.AddCounter("items", "items held");
             counters.Register();
 

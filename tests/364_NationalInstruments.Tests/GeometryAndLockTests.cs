@@ -10,7 +10,7 @@ namespace NationalInstruments.Core.Tests
     /// <summary>
     /// Issue 99: path text, guideline resolution and the async lock on plain input.
     /// </summary>
-    public class Issue99GeometryAndLockTests
+    public class GeometryAndLockTests
     {
         [Fact]
         public void AnEmptyPathDescriptionGivesAGeometryWithoutFigures()

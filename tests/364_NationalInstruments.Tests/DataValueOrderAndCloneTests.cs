@@ -7,7 +7,7 @@ namespace NationalInstruments.DataValues.Tests
     /// Issue 99: ordering numbers, cloning empty cluster collections and resized history buffers, and
     /// hashing variants that hold an attribute without a value.
     /// </summary>
-    public class Issue99DataValuesTests
+    public class DataValueOrderAndCloneTests
     {
         [Fact]
         public void NaNSortsFirstAndSignedZerosCompareEqualInBothDirections()

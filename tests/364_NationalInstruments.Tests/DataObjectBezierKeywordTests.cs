@@ -9,7 +9,7 @@ namespace NationalInstruments.Core.Tests
     /// Issue 99: a drag's data found under the type it was stored with, a figure with no segments fitted,
     /// and a malformed name compared with a keyword.
     /// </summary>
-    public class Issue99DataObjectBezierKeywordTests
+    public class DataObjectBezierKeywordTests
     {
         [Fact]
         public void DataStoredUnderAnInterfaceIsFoundUnderThatInterface()

@@ -11,7 +11,7 @@ namespace NationalInstruments.Core.Tests
     /// Issue 101: the remainder of numbers of either sign, the transpose of no sequences and a synchronous call with a
     /// priority on the dispatcher used when there is no UI.
     /// </summary>
-    public class Issue101CoreTests
+    public class RemainderTransposeAndDispatcherTests
     {
         [Fact]
         public void TheRemainderOfANegativeDividendOrDivisorTakesTheDividendsSign()

@@ -11,7 +11,7 @@ namespace NationalInstruments.Core.Tests
     /// Issue 99: a packed list of arrays and a packed string array of rank two read back, matrices compose and
     /// invert, natural order goes past padded numbers, and a lap timer with no laps closes.
     /// </summary>
-    public class Issue99CoreTests
+    public class PackedArrayMatrixAndOrderTests
     {
         private static T PackAndUnpack<T>(object value)
         {
@@ -50,7 +50,7 @@ namespace NationalInstruments.Core.Tests
         [Fact]
         public void ALapTimerWithNoLapsClosesWithoutWriting()
         {
-            var log = new Logging.Log(Logging.Log.Global, "Issue99");
+            var log = new Logging.Log(Logging.Log.Global, "LapTimer");
             int lines = 0;
             log.LineAppended += (sender, e) => lines++;
             using (log.MeasureLapTimes("Loop"))
