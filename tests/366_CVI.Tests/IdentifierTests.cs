@@ -1,7 +1,7 @@
 using NationalInstruments.CVI;
 using Xunit;
 
-public class Issue101IdentifierTests
+public class IdentifierTests
 {
     [Fact]
     public void AMemberNamedLikeAnEarlierSuffixedOneGetsANameNoSiblingHas()
