@@ -5,7 +5,7 @@ using Xunit;
 namespace NationalInstruments.DAQmx.Tests
 {
     /// <summary>A timestamp through the driver's time format and back, as the task's time properties pass it.</summary>
-    public class Issue101TimeTests
+    public class TimeTests
     {
         [Fact]
         public void ATimestampKeepsItsTicksThroughTheDriversTimeFormat()

@@ -9,7 +9,7 @@ using Xunit;
 namespace NationalInstruments.DAQmx.Tests
 {
     /// <summary>A growing pulse read, a handler removed that was never added, and channel ranges of large numbers or in another case.</summary>
-    public class Issue101ReadAndEventTests
+    public class ReadAndEventTests
     {
         /// <summary>A one-channel counter task whose driver returns as many pulses as asked for.</summary>
         private sealed class CounterDriverTask : DaqTask
