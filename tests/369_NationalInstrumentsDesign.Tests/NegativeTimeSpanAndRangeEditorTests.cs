@@ -11,7 +11,7 @@ using Xunit;
 namespace NationalInstruments.Design.Tests
 {
 	// Negative time spans shown and edited in the Properties window, and the boxes of a range open at one end.
-	public class Issue101EditorTests
+	public class NegativeTimeSpanAndRangeEditorTests
 	{
 		// The Properties window's editor service; closing the drop-down at once is a user who changes nothing.
 		private sealed class EditorService : IWindowsFormsEditorService, IServiceProvider
