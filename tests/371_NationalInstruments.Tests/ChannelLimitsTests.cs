@@ -13,7 +13,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Tests
     /// A composite of channel services reports the tightest minimum sample rate, and sensor power metadata is read
     /// for every source a device offers.
     /// </summary>
-    public class Issue101ChannelLimitsTests
+    public class ChannelLimitsTests
     {
         [Fact]
         public void CompositeMinimumSampleRateIsTheHighestMinimumOfItsServices()

@@ -10,7 +10,7 @@ namespace NationalInstruments.Lumberjack.Providers.DAQmx.Tests
     /// identifier the label map lacks, or a module names no chassis; the chassis timing models take the top-level model's
     /// settings even where a chassis has no model of that level or already holds one of the settings.
     /// </summary>
-    public class Issue105MutationTests
+    public class OlderFileMutationTests
     {
         private static readonly XNamespace DAQmx = "http://www.ni.com/FlexLogger/DAQmx";
         private static readonly XNamespace Core = "http://www.ni.com/Lumberjack.Core";
