@@ -4,7 +4,7 @@ using Xunit;
 namespace NationalInstruments.InstrumentFramework.ZalvaRen.Tests
 {
     /// <summary>Capabilities that the provider reports cut short.</summary>
-    public class Issue105CapabilityTests
+    public class TruncatedCapabilityTests
     {
         [Fact]
         public void TruncatedCapabilitiesGiveNoOperatingModes()
