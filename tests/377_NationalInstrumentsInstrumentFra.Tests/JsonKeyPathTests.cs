@@ -4,7 +4,7 @@ using Xunit;
 namespace NationalInstruments.InstrumentFramework.DrateMex.Tests
 {
     /// <summary>Key paths into the capabilities provider's JSON.</summary>
-    public class Issue105JsonTests
+    public class JsonKeyPathTests
     {
         [Fact]
         public void AnIndexPastTheEndOfAnArrayIsAnAbsentKey()
