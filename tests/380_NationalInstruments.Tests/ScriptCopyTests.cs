@@ -6,7 +6,7 @@ namespace NationalInstruments.LabVIEW.FrontPanelRuntime.Tests
     /// <summary>
     /// A copied event script action holds the same script as its original.
     /// </summary>
-    public class Issue105ScriptCopyTests
+    public class ScriptCopyTests
     {
         [Fact]
         public void CopiedScriptWithBraces_EqualsTheOriginal_AndRunsTheSameText()
