@@ -5,7 +5,7 @@ using Xunit;
 
 namespace NationalInstruments.NetworkCommunication.LogosXT.Tracing.Tests
 {
-    public class Issue109OptionsTests
+    public class OptionsTests
     {
         [Fact]
         public void AnIntegerOptionWithANonNumericIniValueTakesItsDefault()
