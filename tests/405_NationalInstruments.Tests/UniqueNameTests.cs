@@ -6,7 +6,7 @@ namespace NationalInstruments.Tests.PlatformFramework
     /// <summary>
     /// The next free number of a name.
     /// </summary>
-    public class Issue111UniqueNameTests
+    public class UniqueNameTests
     {
         [Fact]
         public void TheNextUniqueNumberCountsNamesThatDifferOnlyInCase()
