@@ -7,7 +7,7 @@ namespace NationalInstruments.RepositoryService.Tests
     /// <summary>
     /// The grouping of package versions that the feed clean, import and check-for-updates jobs rest on.
     /// </summary>
-    public class Issue111PackageVersionGrouperTests
+    public class PackageVersionGrouperTests
     {
         private static PackageVersionMetadata Package(string version, string checksum) =>
             new PackageVersionMetadata("x64", "toolkit", $"toolkit_{version}_x64.ipk", version, $"pool/toolkit_{version}_x64.ipk", checksum);

@@ -9,7 +9,7 @@ namespace NationalInstruments.RepositoryService.Tests
     /// <summary>
     /// The entries of a feed's package index: how they are read from control text and compared.
     /// </summary>
-    public class Issue111FeedIndexTests
+    public class FeedIndexTests
     {
         [Fact]
         public void PackageEntriesWithoutListFields_CompareWithoutThrowing()
