@@ -8,7 +8,7 @@ namespace NationalInstruments.Skyline.Salt.Tests
     /// <summary>
     /// The rows of the systems' reports, built from the minion entries the service keeps.
     /// </summary>
-    public class Issue111SystemReportTests
+    public class SystemReportTests
     {
         [Fact]
         public void AHardwareReportRowKeepsItsColumnsWhereASystemHasAPropertyOfAColumnsName()
