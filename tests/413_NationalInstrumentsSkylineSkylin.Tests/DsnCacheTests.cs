@@ -7,7 +7,7 @@ namespace NationalInstruments.Skyline.SkylineUtilities.Tests
     /// <summary>
     /// Wildcard queries of the dot-separated name cache.
     /// </summary>
-    public class Issue111DsnCacheTests
+    public class DsnCacheTests
     {
         private static DsnCache<int> MakeCache()
         {
