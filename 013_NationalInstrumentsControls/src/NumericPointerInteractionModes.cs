@@ -63,7 +63,7 @@ namespace NationalInstruments.Controls
         RightClickShowsShortcutMenu = 1 << 6,
         /// <summary>The pointer can be adjusted finely.</summary>
         FineAdjustment = 1 << 7,
-        // The two modes 351's JSON model serializer writes out (D7: no declared value means the same).
+        // The two modes 351's JSON model serializer writes out (no declared value means the same).
         /// <summary>The pointer springs back after the user changes the value.</summary>
         ResettableOnValueChange = 1 << 8,
         /// <summary>The pointer springs back after the value is changed from outside.</summary>

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace NationalInstruments.Vision.Analysis.Tests
 {
-    /// <summary>Comparing, hashing and copying reports and options (issue 103).</summary>
+    /// <summary>Comparing, hashing and copying reports and options.</summary>
     public class ReportEqualityTests
     {
         private static void AssertSameKey(object first, object second)

@@ -34,7 +34,7 @@ namespace NationalInstruments.SourceModel.Tests
         }
     }
 
-    // Issue 103: list undo and redo with equal items, the ancestor-notice counts of deep elements,
+    // List undo and redo with equal items, the ancestor-notice counts of deep elements,
     // and the shortfall the core rule reports when a structure resize hides a node on both axes.
     public class ListUndoAndResizeRuleTests
     {
