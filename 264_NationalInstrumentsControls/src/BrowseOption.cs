@@ -56,7 +56,7 @@ namespace NationalInstruments.Controls
         /// <summary>The other name of <see cref="ExistingFiles"/>: a file to open (341's documentation node's image picker).</summary>
         OpenFile = ExistingFiles,
 
-        /// <summary>A root and its subfolders (309's path constant; a plain value, D7: no declared option means it).</summary>
+        /// <summary>A root and its subfolders (309's path constant; a plain value: no declared option means it).</summary>
         RootAndSubfolders = SaveFilesOrFolders + 1
     }
 }

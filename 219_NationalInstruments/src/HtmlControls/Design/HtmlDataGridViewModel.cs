@@ -569,7 +569,7 @@ namespace NationalInstruments.HtmlControls.Design
 
         /// <summary>
         /// Gets a column's width as the page shows it. Not an override: 362's grid base of this generation reads its
-        /// columns' widths from its own WPF grid (D6).
+        /// columns' widths from its own WPF grid.
         /// </summary>
         protected async Task<double> GetColumnViewActualWidthAsync(
             LVDataGridColumnModel columnModel,
