@@ -12,7 +12,7 @@ using Xunit;
 namespace NationalInstruments.VI.Tests
 {
     /// <summary>
-    /// Issue 93: the VI server nodes' reference passthrough, the rcx file service's provider match and the case
+    /// The VI server nodes' reference passthrough, the rcx file service's provider match and the case
     /// structure's final rules.
     /// </summary>
     public class ServerNodeRcxAndCaseSelectorTests

@@ -7,7 +7,7 @@ using Xunit;
 namespace NationalInstruments.VI.Tests
 {
     /// <summary>
-    /// Issue 93: the timed loop diagram's arrange behavior and the terminal types of conversion and file nodes.
+    /// The timed loop diagram's arrange behavior and the terminal types of conversion and file nodes.
     /// </summary>
     public class TimedLoopAndNodeTypeTests
     {

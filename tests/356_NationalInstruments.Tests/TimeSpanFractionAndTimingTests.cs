@@ -8,7 +8,7 @@ using Xunit;
 
 namespace NationalInstruments.Common.Tests
 {
-    /// <summary>Issue 93: time span text, fractions, conversions, copies and timing bounds.</summary>
+    /// <summary>Time span text, fractions, conversions, copies and timing bounds.</summary>
     public class TimeSpanFractionAndTimingTests
     {
         private static readonly CultureInfo German = new CultureInfo("de-DE");

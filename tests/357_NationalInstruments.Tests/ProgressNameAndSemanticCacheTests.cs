@@ -6,7 +6,7 @@ using Xunit;
 namespace NationalInstruments.Compiler.Tests
 {
     /// <summary>
-    /// Issue 95: a canceled progress token, the runtime-to-editor name cache, and copies of semantic cache
+    /// A canceled progress token, the runtime-to-editor name cache, and copies of semantic cache
     /// entries.
     /// </summary>
     public class ProgressNameAndSemanticCacheTests

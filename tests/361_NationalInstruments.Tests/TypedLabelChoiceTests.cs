@@ -6,7 +6,7 @@ using Xunit;
 namespace NationalInstruments.CBSCommon.Tests
 {
     /// <summary>
-    /// Issue 105: the choice a typed label converts back to.
+    /// The choice a typed label converts back to.
     /// </summary>
     public class TypedLabelChoiceTests
     {

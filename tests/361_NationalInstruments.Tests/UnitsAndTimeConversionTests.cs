@@ -7,7 +7,7 @@ using Xunit;
 namespace NationalInstruments.CBSCommon.Tests
 {
     /// <summary>
-    /// Issue 97: the units a channel is shown in, the typed values read back in them, and the 1904-epoch time stamps
+    /// The units a channel is shown in, the typed values read back in them, and the 1904-epoch time stamps
     /// the configuration's common library converts.
     /// </summary>
     public class UnitsAndTimeConversionTests

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace NationalInstruments.Controls.LabVIEW.Design.Tests
 {
-    // Issue 97, the design commands of part 362: the content image command queried for a boolean with text content, the
+    // The design commands of part 362: the content image command queried for a boolean with text content, the
     // string control's two scroll bar lists, and the columns a grid's columns editor adds.
     public sealed class DesignCommandsTests : System.IDisposable
     {

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace NationalInstruments.Controls.LabVIEW.Design.Tests
 {
-    // Issue 99, share 2: two file mutations that rewrite a typed value keep its "[string]" tag (the tag serializer reads
+    // Two file mutations that rewrite a typed value keep its "[string]" tag (the tag serializer reads
     // no untagged value), a name prefix with spaces around it still sees the names in use, and a ring selector takes a
     // plain integer representation.
     public sealed class MutationAndNamingTests

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace NationalInstruments.Controls.LabVIEW.Design.Tests
 {
-    // Issue 97, share 7: a cluster grown around a control that moved and resized to fractional bounds, the JSON of an
+    // A cluster grown around a control that moved and resized to fractional bounds, the JSON of an
     // integer axis's range, and the lexical class enum mutation on an enum with more members than the lexical class list.
     public sealed class PanelModelTests
     {

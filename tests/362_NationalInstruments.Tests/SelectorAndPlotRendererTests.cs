@@ -11,7 +11,7 @@ using Xunit;
 
 namespace NationalInstruments.Controls.LabVIEW.Design.Tests
 {
-    // Issue 97, share 8: a radio button group's items made for a new enum, a ring's entangled properties, and the
+    // A radio button group's items made for a new enum, a ring's entangled properties, and the
     // default renderer a graph gives a plot that is not its first.
     public sealed class SelectorAndPlotRendererTests : System.IDisposable
     {

@@ -4,7 +4,7 @@ using Xunit;
 namespace NationalInstruments.Core.Tests
 {
     /// <summary>
-    /// Issue 99: query results from a long list, number writing, empty dictionary text, text ranges, rect text and
+    /// Query results from a long list, number writing, empty dictionary text, text ranges, rect text and
     /// commands run with a plain parameter.
     /// </summary>
     public class CoreValueTests

@@ -6,7 +6,7 @@ using Xunit;
 namespace NationalInstruments.Core.Tests
 {
     /// <summary>
-    /// Issue 99: a drag's data found under the type it was stored with, a figure with no segments fitted,
+    /// A drag's data found under the type it was stored with, a figure with no segments fitted,
     /// and a malformed name compared with a keyword.
     /// </summary>
     public class DataObjectBezierKeywordTests

@@ -4,7 +4,7 @@ using Xunit;
 namespace NationalInstruments.DataValues.Tests
 {
     /// <summary>
-    /// Issue 99: ordering numbers, cloning empty cluster collections and resized history buffers, and
+    /// Ordering numbers, cloning empty cluster collections and resized history buffers, and
     /// hashing variants that hold an attribute without a value.
     /// </summary>
     public class DataValueOrderAndCloneTests

@@ -8,7 +8,7 @@ using Xunit;
 namespace NationalInstruments.Core.Tests
 {
     /// <summary>
-    /// Issue 99: path text, guideline resolution and the async lock on plain input.
+    /// Path text, guideline resolution and the async lock on plain input.
     /// </summary>
     public class GeometryAndLockTests
     {

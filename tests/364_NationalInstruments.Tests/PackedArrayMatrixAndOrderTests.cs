@@ -8,7 +8,7 @@ using Xunit;
 namespace NationalInstruments.Core.Tests
 {
     /// <summary>
-    /// Issue 99: a packed list of arrays and a packed string array of rank two read back, matrices compose and
+    /// A packed list of arrays and a packed string array of rank two read back, matrices compose and
     /// invert, natural order goes past padded numbers, and a lap timer with no laps closes.
     /// </summary>
     public class PackedArrayMatrixAndOrderTests

@@ -6,7 +6,7 @@ using Xunit;
 namespace NationalInstruments.Core.Tests
 {
     /// <summary>
-    /// Issue 99: text ranges spanning lines, color strings, counters without a system counter behind them, and
+    /// Text ranges spanning lines, color strings, counters without a system counter behind them, and
     /// the exclusive upgradeable lock.
     /// </summary>
     public class PlatformValuesTests

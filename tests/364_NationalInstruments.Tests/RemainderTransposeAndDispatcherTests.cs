@@ -8,7 +8,7 @@ using Xunit;
 namespace NationalInstruments.Core.Tests
 {
     /// <summary>
-    /// Issue 101: the remainder of numbers of either sign, the transpose of no sequences and a synchronous call with a
+    /// The remainder of numbers of either sign, the transpose of no sequences and a synchronous call with a
     /// priority on the dispatcher used when there is no UI.
     /// </summary>
     public class RemainderTransposeAndDispatcherTests

@@ -76,7 +76,7 @@ public enum HtmlFrontPanelLocation
     /// element.</summary>
     FromIndividualControlAndIndicator = 13,
 
-    // The three below are named by 235's HTML panel and its DOM model (in-process, D5: no number in the tree).
+    // The three below are named by 235's HTML panel and its DOM model (in-process: no number in the tree).
 
     /// <summary>The HTML panel's page live-compiled for editing: it has no top-level window.</summary>
     Deploy,

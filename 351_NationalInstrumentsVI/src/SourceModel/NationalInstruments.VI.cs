@@ -576,7 +576,7 @@ namespace NationalInstruments.VI.SourceModel
 		PanelLayoutForCreateSubVI,
 		PlaceUnplacedItems,
 		Cleanup,
-		// The reason the front panel layout manager lays out by connector pane order (D7: a plain value).
+		// The reason the front panel layout manager lays out by connector pane order (a plain value).
 		ConnectorPaneChanged
 	}
 	/// <summary>

@@ -13,7 +13,7 @@ namespace NationalInstruments.Compiler
         Continue,
         HaltCompilationErrors,
         HaltTargetNotReady,
-        // The remote target's preparation names (D5: in-process, no values).
+        // The remote target's preparation names (in-process, no values).
         Skip,
         Cancel,
         Proceed

@@ -16,7 +16,7 @@ namespace NationalInstruments.DataTypes
         UIThread = ApplicationMainThread,
         // Named by 351's native method calls: a call that may run on any thread.
         Any = 2,
-        // Named by 223's C node: its library's entry point runs under the runtime's lock (saved by name, D5).
+        // Named by 223's C node: its library's entry point runs under the runtime's lock (saved by name).
         LockMLock,
         None = Any,
         // Named by 133's shared-library conversion: a thread-safe call may run on any thread; one that isn't runs in the

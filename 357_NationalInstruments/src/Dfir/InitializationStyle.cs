@@ -14,7 +14,7 @@ namespace NationalInstruments.Dfir
         CompileTimeConstant = InitializeOnCompileLoad,
         Constant = InitializeOnCompileLoad,
         // Named by 238's multirate nodes (a delay's feedback node whose initial values travel separately, a template's
-        // feedback node that is never initialized): in-process values, no number in the tree (D5).
+        // feedback node that is never initialized): in-process values, no number in the tree.
         None = 3,
         Never = 4,
     }

@@ -36,17 +36,17 @@ namespace NationalInstruments.Dfir
         NodeCopy = 23,
         // Named by 223's C code nodes and 258's tag nodes (Generated: the ids of what the compiler generated) and by 223's DFIR
         // helpers (Root: the root diagram's): plain values as Right (no declared value is known to mean them; WireTogether's ids
-        // switch gives them none); not persisted (D5).
+        // switch gives them none); not persisted.
         Generated = 24,
         Root = 25,
         // Named by 313's timed loop decomposition (the wires between the ear clusters' property nodes and the ears): a plain value as
-        // Right (no declared value is known to mean it; WireTogether's ids switch gives it none); not persisted (D5).
+        // Right (no declared value is known to mean it; WireTogether's ids switch gives it none); not persisted.
         Automatic = 26,
-        // Named by 351's UDR property node decomposition (the wires of its error merges): a plain value as Right; not persisted (D5).
+        // Named by 351's UDR property node decomposition (the wires of its error merges): a plain value as Right; not persisted.
         Wire = 27,
         // Named by 238's DSPD helpers and behavioral simulation (the ids of wires inside a multirate node's decomposition, the
         // implicit wire from an upstream terminal, and a wire that copies the source's ids or none): plain values as Right; not
-        // persisted (D5).
+        // persisted.
         Internal = 28,
         Implicit = 29,
         CopyOrEmpty = 30,

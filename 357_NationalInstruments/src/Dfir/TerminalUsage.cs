@@ -117,10 +117,10 @@ namespace NationalInstruments.Dfir
         Polymorphic = 82,
         // Named by 351's data value reference and notifier primitives (their error terminals, alone or with Value).
         ControlFlowData = 83,
-        // Named by the native target's ActiveX method call: an input whose type the run time works out (in-process, D5).
+        // Named by the native target's ActiveX method call: an input whose type the run time works out (in-process).
         LabviewRuntimeDynamic,
         // Named by the native target's channel wire transform: an input that takes a static type parameter, which a call must
-        // have resolved before it is wired (compared only; in-process, D5).
+        // have resolved before it is wired (compared only; in-process).
         StaticTypeParameter,
     }
 }

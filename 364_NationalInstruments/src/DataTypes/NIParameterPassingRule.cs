@@ -104,7 +104,7 @@ namespace NationalInstruments.DataTypes
         ByLabViewHandle = 36,
         ByLabVIEWPointer = 37,
         // Named by 313's channel wire transform (a channel parameter passed as its refnum or as its value): rules of their own,
-        // not persisted by number (the type XML names rules; the serializer maps rules to bits) (D5).
+        // not persisted by number (the type XML names rules; the serializer maps rules to bits).
         RefNum,
         ValueType,
         // Named by 238's multirate diagram (next free value, number not in the tree)
