@@ -70,11 +70,11 @@ namespace NationalInstruments.CommonModel
         NoSuchProperty = Other,
         DataTypeNeedsToBeSet = Other,
 
-        // Values 362's data grid and table editors name (D7: plain values; nothing here gives them behaviour of their own).
+        // Values 362's data grid and table editors name (plain values; nothing here gives them behaviour of their own).
         None = 8,
         BuilderSpecific = 9,
 
-        // 309's numeric constant (D7): an option that matches the property's type fits as it is; one that derives from it
+        // 309's numeric constant: an option that matches the property's type fits as it is; one that derives from it
         // is compatible.
         MatchesPropertyType = Ok,
         DerivesFromPropertyType = Compatible,

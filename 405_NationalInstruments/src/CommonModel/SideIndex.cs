@@ -46,7 +46,7 @@ namespace NationalInstruments.CommonModel
         /// <summary>The left side: <see cref="Left"/>.</summary>
         West = Left,
 
-        // Values 351's nodes name (D7: plain values; nothing here gives them behaviour of their own).
+        // Values 351's nodes name (plain values; nothing here gives them behaviour of their own).
         Middle = 7,
     }
 

@@ -60,19 +60,19 @@ namespace NationalInstruments.CommonModel
         /// <summary>A terminal through which the node deallocates what it holds. Named by the VI model's nodes (351); it may stay unwired as <see cref="Optional"/>.</summary>
         Deallocation,
 
-        /// <summary>A terminal of a wiring adapter's connection (351's call by reference keeps these when it removes terminals; a plain value, D7).</summary>
+        /// <summary>A terminal of a wiring adapter's connection (351's call by reference keeps these when it removes terminals; a plain value).</summary>
         WiringAdapterConnect,
 
         /// <summary>A marker terminal that stays on the node even where the compiled node has none (351's type reflection
-        /// keeps it; the compiler's usage of the same name); a plain value, D5.</summary>
+        /// keeps it; the compiler's usage of the same name); a plain value.</summary>
         FieldStationary,
 
         /// <summary>A terminal whose type the call works out at run time (316's ActiveX method call makes such an input a
-        /// run-time dynamic terminal of its compiled node); a plain value, D5.</summary>
+        /// run-time dynamic terminal of its compiled node); a plain value.</summary>
         Dynamic,
-        /// <summary>A terminal that takes a constant only (238's IP nodes' inputs); a plain value, D5.</summary>
+        /// <summary>A terminal that takes a constant only (238's IP nodes' inputs); a plain value.</summary>
         Constant,
-        /// <summary>An input of a node's own parameter, such as a DDS's phase increment (238); a plain value, D5.</summary>
+        /// <summary>An input of a node's own parameter, such as a DDS's phase increment (238); a plain value.</summary>
         DomainSpecificParameterInput,
     }
 }

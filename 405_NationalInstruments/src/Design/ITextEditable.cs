@@ -65,7 +65,7 @@ namespace NationalInstruments.Design
         /// <summary>To the visual below (the Down arrow; 362's tab item headers).</summary>
         Down,
 
-        // Plain values 362's radio button group names (D7: no behaviour of their own here).
+        // Plain values 362's radio button group names (no behaviour of their own here).
         /// <summary>362's radio button group.</summary>
         ResizeEditing,
 
@@ -78,7 +78,7 @@ namespace NationalInstruments.Design
         /// <summary>To the previous visual: the name 267's text-code variables use for <see cref="PreviousVisual"/>.</summary>
         Previous = PreviousVisual,
 
-        // Plain values 267's text-code variables name beside Next and Previous (D7: no behaviour of their own here).
+        // Plain values 267's text-code variables name beside Next and Previous (no behaviour of their own here).
         /// <summary>The other key for the next visual (267's text-code variables).</summary>
         AlternateNext = 6,
 

@@ -43,7 +43,7 @@ namespace NationalInstruments.Design
         /// hidden).</summary>
         Fixed = 64,
 
-        // Plain values the later parts name that no mode above means (D7: no behaviour of their own here): 309's literals,
+        // Plain values the later parts name that no mode above means (no behaviour of their own here): 309's literals,
         // 362's radio button group, 351's VI panels.
         /// <summary>309's literals.</summary>
         Aggregate = 1 << 7,
@@ -80,7 +80,7 @@ namespace NationalInstruments.Design
         /// <summary>309's variant literal.</summary>
         AutoSize = 1 << 23,
 
-        // 351's reference node: the default sizing rules, the view element's default mode (D7).
+        // 351's reference node: the default sizing rules, the view element's default mode.
         Default = None,
 
         // 219's slider and radio button group (an in-process value).

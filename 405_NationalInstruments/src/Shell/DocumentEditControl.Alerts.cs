@@ -45,7 +45,7 @@ namespace NationalInstruments.Shell
         UserMustClose = Default,
         AllowUserOverrides = Default,
         Fixed = IgnoreClosable,
-        // 341's live system alerts: closed by the user (D7).
+        // 341's live system alerts: closed by the user.
         Disposable = Default,
         // Named by 371's lowpass filter alert (next free value, number not in the tree): hidden on the next change of the document.
         HideOnModified = 4,

@@ -36,7 +36,7 @@ namespace NationalInstruments.SourceModel
         WillForceBeginTransaction = Allowed,
         CreateNew = Allowed,
 
-        // Values 362's data grid and table editors name (D7: plain values; nothing here gives them behaviour of their own).
+        // Values 362's data grid and table editors name (plain values; nothing here gives them behaviour of their own).
         BeginTopLevel = 4,
         RelyOnCaller = 5,
         BeginNested = 6,

@@ -58,7 +58,7 @@ namespace NationalInstruments.SourceModel
         Relaxed,
         /// <summary>Outside the guide's sides.</summary>
         Outside,
-        /// <summary>Placed relative to the structure it follows (381's case selector; a plain value, D7).</summary>
+        /// <summary>Placed relative to the structure it follows (381's case selector; a plain value).</summary>
         Follower,
         /// <summary>Named by 133's timed-structure converters (next free values, numbers not in the tree): between two frames.</summary>
         InnerVertical,

@@ -48,7 +48,7 @@ namespace NationalInstruments.SourceModel
         Writable = Input,
         ReadOnly = Output,
 
-        // Values 362's data grid and table editors name (D7: plain values; nothing here gives them behaviour of their own).
+        // Values 362's data grid and table editors name (plain values; nothing here gives them behaviour of their own).
         FromDiagram = 1 << 2,
     }
 }

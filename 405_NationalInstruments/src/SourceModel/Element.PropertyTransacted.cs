@@ -13,7 +13,7 @@ namespace NationalInstruments.SourceModel
         /// <summary>
         /// Called after a transaction that changed a property the element manages itself (one it records with the
         /// transaction recruiter's Enlist calls, <see cref="TypedPropertyTransactionItem{T}"/>) ended, after
-        /// <see cref="OnPropertyTransacted"/>; nothing by default (D26: 267's variables and nodes, 223's C variables and 371's
+        /// <see cref="OnPropertyTransacted"/>; nothing by default (267's variables and nodes, 223's C variables and 371's
         /// models override it).
         /// </summary>
         /// <param name="item">The change.</param>

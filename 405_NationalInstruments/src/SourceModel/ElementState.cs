@@ -89,7 +89,7 @@ namespace NationalInstruments.SourceModel
         /// <see cref="New"/>.</summary>
         Cloned = New,
 
-        // Values 351's nodes name (D7: plain values; nothing here gives them behaviour of their own).
+        // Values 351's nodes name (plain values; nothing here gives them behaviour of their own).
         None = 3,
     }
 }

@@ -71,7 +71,7 @@ namespace NationalInstruments.SourceModel
         /// <summary>Everything.</summary>
         All = ~0,
 
-        // Values 351's nodes name (D7: plain values; nothing here gives them behaviour of their own).
+        // Values 351's nodes name (plain values; nothing here gives them behaviour of their own).
         ComponentSizes = 1 << 17,
         MinimumExtents = 1 << 18,
         ThresholdConstrainedToViewport = 1 << 19,
@@ -92,25 +92,25 @@ namespace NationalInstruments.SourceModel
         StructureBounds = 1L << 34,
         TargetDefault = 1L << 35,
 
-        // A value 258's nodes name (D27: a plain value; only their HasFlag tests read it).
+        // A value 258's nodes name (a plain value; only their HasFlag tests read it).
         Structure = 1L << 36,
 
-        // Values 267's text-code node names (D27: plain values; only its variables' EnsureView reads them).
+        // Values 267's text-code node names (plain values; only its variables' EnsureView reads them).
         ResizeParentIfNeeded = 1L << 37,
         MoveTerminalIfNeeded = 1L << 38,
 
-        // A value for the creation-time names 258's nodes give (InitHint, ViewInitialization, ...; D27: one plain value).
+        // A value for the creation-time names 258's nodes give (InitHint, ViewInitialization, ...; one plain value).
         Initialize = 1L << 39,
 
         // 258's TCP nodes test CreatingTerminalHint apart from InitHint (a terminal made by wiring): a plain value of its own.
         CreatingTerminal = 1L << 40,
 
-        // Values 258's stream nodes test before laying out their list-view outputs (D27: plain values; h313's trial: 14 files build).
+        // Values 258's stream nodes test before laying out their list-view outputs (plain values).
         AnonymousTerminals = 1L << 41,
         ConnectionChanged = 1L << 42,
         MustReflectNewObjectState = 1L << 43,
 
-        // Values 258's TCP, UDP, tag and message nodes test in EnsureView (D27: plain values; only their HasFlag tests read them).
+        // Values 258's TCP, UDP, tag and message nodes test in EnsureView (plain values; only their HasFlag tests read them).
         UpdateTerminalMetadata = 1L << 44,
         DataLoaded = 1L << 46,
         WiresChanged = 1L << 47,

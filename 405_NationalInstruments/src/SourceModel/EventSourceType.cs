@@ -14,7 +14,7 @@ namespace NationalInstruments.SourceModel
         /// <summary>A control's event (362's click events): the same as <see cref="Control"/>.</summary>
         ControlEvent = Control,
 
-        // Values 351's nodes name (D7: plain values; nothing here gives them behaviour of their own).
+        // Values 351's nodes name (plain values; nothing here gives them behaviour of their own).
         DynamicApp = 2,
         FrontPanel = 3,
         Static = 4,

@@ -11,7 +11,7 @@ namespace NationalInstruments.SourceModel
         /// <summary>The transaction locks only its owner.</summary>
         LockOwnerOnly,
 
-        /// <summary>A plain value 133's converter gives its own transactions (D7; the strategy is recorded, not acted on).</summary>
+        /// <summary>A plain value 133's converter gives its own transactions (the strategy is recorded, not acted on).</summary>
         Restricted
     }
 }

@@ -32,7 +32,7 @@ namespace NationalInstruments.SourceModel
         /// <summary>The HTML is generated for the running panel, which names its elements by their code identifiers.</summary>
         Runtime = 64 | UseCodeIdentifiers,
 
-        // Values 351's nodes name (D7: plain values; nothing here gives them behaviour of their own).
+        // Values 351's nodes name (plain values; nothing here gives them behaviour of their own).
         DisableBindings = 1 << 7,
         ClearTransformPropertyForRotationRadius = 1 << 8,
         NoClientSideCodeSupport = 1 << 9,
@@ -63,7 +63,7 @@ namespace NationalInstruments.SourceModel
         PreferGenericProperties = 1 << 29,
         ExecutionHints = 1 << 30,
         CdfProperty = 1L << 31,
-        // Named by 235's HTML panel's control generator (in-process, set by nothing in the tree; D5: no number given).
+        // Named by 235's HTML panel's control generator (in-process, set by nothing in the tree; no number given).
         GenerateJsonObject = 1L << 32,
         // Named by 351's native front panel view model: the JSON is for the running panel's update (number not in the tree).
         PanelRuntime = 1L << 33,

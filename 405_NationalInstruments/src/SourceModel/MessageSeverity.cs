@@ -61,11 +61,11 @@ namespace NationalInstruments.SourceModel
         /// <summary>An exception a tool threw.</summary>
         Exception = 13,
 
-        // The name 313's native target checker and 267's text-code markers give a message that stops the compile (D7: a plain value).
+        // The name 313's native target checker and 267's text-code markers give a message that stops the compile (a plain value).
         Fatal = 14,
 
         // 267's text-code markers name a caution (shown as a warning) and an unspecified severity (shown as information),
-        // beside the others (D7: plain values).
+        // beside the others (plain values).
         Caution = 5,
 
         Unspecified = -5,

@@ -67,7 +67,7 @@ namespace NationalInstruments.SourceModel
         Delegated = Final,
         Deferred = Final,
 
-        // Values 351's nodes name (D7: plain values; nothing here gives them behaviour of their own).
+        // Values 351's nodes name (plain values; nothing here gives them behaviour of their own).
         AllTransactionsDuringModelLoad = 1 << 2,
         ContentChange = 1 << 3,
         OnExecute = 1 << 4,

@@ -53,7 +53,7 @@ namespace NationalInstruments.SourceModel
         ImageLarge16 = Default,
         Shape = Default,
 
-        // Values 351's nodes name (D7: plain values; nothing here gives them behaviour of their own).
+        // Values 351's nodes name (plain values; nothing here gives them behaviour of their own).
         DefaultPrimitive = 4,
         Static = 5,
         Classic = 6,
@@ -63,14 +63,14 @@ namespace NationalInstruments.SourceModel
         Standard = 10,
         ArrayList = 11,
 
-        // A plain value 295's external library entry point names for its palette image (D5).
+        // A plain value 295's external library entry point names for its palette image.
         TighterClipped = 12,
 
-        // Plain values 351's property node terminals name (D5).
+        // Plain values 351's property node terminals name.
         Operate = 13,
         Growable = 14,
 
-        // A plain value 295's .NET entry point names for its stacked terminal layout (D5: a node's template is not saved).
+        // A plain value 295's .NET entry point names for its stacked terminal layout (a node's template is not saved).
         FlatView = 15,
     }
 

@@ -209,7 +209,7 @@ namespace NationalInstruments.SourceModel
         /// <summary>Categories first, then items, each by name.</summary>
         AlphabeticWithCategoriesFirst,
 
-        // The other names the callers give these orders (D7).
+        // The other names the callers give these orders.
         AscendingManual = AsGivenAscending,
         GroupedAscending = AsGivenAscending,
         Alphabetic = Alphabetical,

@@ -23,11 +23,11 @@ namespace NationalInstruments.SourceModel
         /// <summary>The panel is sized by hand (a control definition's panel).</summary>
         Manual,
 
-        // Values 351's nodes name (D7: plain values; nothing here gives them behaviour of their own).
+        // Values 351's nodes name (plain values; nothing here gives them behaviour of their own).
         FitToScreen = 5,
         Resizable = 6,
         Static = 7,
-        // Named by 235's HTML panel (its new panels' size mode; D5: no number in the tree).
+        // Named by 235's HTML panel (its new panels' size mode; no number in the tree).
         BestFit,
     }
 }

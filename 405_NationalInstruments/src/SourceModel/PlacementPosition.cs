@@ -16,11 +16,11 @@ namespace NationalInstruments.SourceModel
         /// when they have no view model to ask).</summary>
         PreservePosition,
 
-        // Values 351's nodes name (D7: plain values; nothing here gives them behaviour of their own).
+        // Values 351's nodes name (plain values; nothing here gives them behaviour of their own).
         ToTheLeft = 3,
         Expose = 4,
 
-        // A plain value 267's text node names for its placement (D5).
+        // A plain value 267's text node names for its placement.
         ScaleX = 5,
     }
 }

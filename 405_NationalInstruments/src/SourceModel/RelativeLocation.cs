@@ -21,7 +21,7 @@ namespace NationalInstruments.SourceModel
         /// <summary>Below.</summary>
         Below = 8,
         /// <summary>Centred: the node's middle level with the other terminal, on the side the data flows to (381's
-        /// float-to-fixed converter places a coercion node so; D7, a plain value).</summary>
+        /// float-to-fixed converter places a coercion node so; a plain value).</summary>
         Middle = 16,
         /// <summary>The name 309's data accessors use for <see cref="Left"/>.</summary>
         LeftOf = Left,

@@ -65,7 +65,7 @@ namespace NationalInstruments.SourceModel
         /// <see cref="Diagram"/>.</summary>
         ClosestNodeContainer = Diagram,
 
-        // Values 351's nodes name (D7: plain values; nothing here gives them behaviour of their own).
+        // Values 351's nodes name (plain values; nothing here gives them behaviour of their own).
         StopAtParent = 12,
         Logical = 13,
         TransactionInProgress = 14,

@@ -13,7 +13,7 @@ namespace NationalInstruments.SourceModel
         /// <summary>Each terminal takes a row of its own, in order, whatever its side.</summary>
         Odd,
 
-        // Values 351's nodes name (D7: plain values; nothing here gives them behaviour of their own).
+        // Values 351's nodes name (plain values; nothing here gives them behaviour of their own).
         OutputLeftInputRight = 2,
         HotspotStream = 3,
         Inputs = 4,
@@ -43,7 +43,7 @@ namespace NationalInstruments.SourceModel
         /// <summary>A row of <see cref="TerminalHotspots.LargeTerminalSize"/> (a list view's rows).</summary>
         Large,
 
-        // Values 351's nodes name (D7: plain values; nothing here gives them behaviour of their own). Sized as Small.
+        // Values 351's nodes name (plain values; nothing here gives them behaviour of their own). Sized as Small.
         DataNodeRegularSize = 2,
         Size40 = 3,
         BD = 4,
@@ -54,7 +54,7 @@ namespace NationalInstruments.SourceModel
         Param = 9,
         Full = 10,
 
-        // Values 258's nodes name (D7: plain values, sized as Small like 351's).
+        // Values 258's nodes name (plain values, sized as Small like 351's).
         TwelvePixel = 11,
         Size16x16 = 12,
         Size24 = 13,

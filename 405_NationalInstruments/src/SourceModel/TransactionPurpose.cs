@@ -157,13 +157,13 @@ namespace NationalInstruments.SourceModel
         NonObservable = Ephemeral,
         TransientInternalReplace = Ephemeral,
 
-        // Values 351's nodes name (D7: plain values; nothing here gives them behaviour of their own).
+        // Values 351's nodes name (plain values; nothing here gives them behaviour of their own).
         None = 9,
         UserCommitted = 10,
         Aggregation = 11,
         RestoreState = 12,
 
-        // Values 362's data grid and table editors name (D7: plain values; nothing here gives them behaviour of their own).
+        // Values 362's data grid and table editors name (plain values; nothing here gives them behaviour of their own).
         NormalDesigntime = 13,
         Modification = 14,
         Undo = 15,

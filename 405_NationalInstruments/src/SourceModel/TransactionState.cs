@@ -44,17 +44,17 @@ namespace NationalInstruments.SourceModel
         UndoIncomplete = DocumentLoaded + 1,
         UndoCompletedWithErrors = DocumentLoaded + 2,
 
-        // Values 362's data grid and table editors name (D7: plain values; nothing here gives them behaviour of their own).
+        // Values 362's data grid and table editors name (plain values; nothing here gives them behaviour of their own).
         Committing = 9,
         Reconstituting = 10,
 
-        // The names 309's type definition control view model tests (D7): a transaction being canceled is Canceled; an
+        // The names 309's type definition control view model tests: a transaction being canceled is Canceled; an
         // arriving one and a delete are plain values (nothing here gives them behaviour of their own).
         Cancelling = Canceled,
         Arriving = 11,
         Delete = 12,
 
-        // The names 351's HTML connection tests beside Undone (D7: plain values; nothing here gives them behaviour of their own).
+        // The names 351's HTML connection tests beside Undone (plain values; nothing here gives them behaviour of their own).
         Clearing = 13,
         Executing = 14,
         Disposed = 15,

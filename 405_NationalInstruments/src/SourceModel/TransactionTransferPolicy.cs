@@ -31,10 +31,10 @@ namespace NationalInstruments.SourceModel
         // The name 390 uses for CancelCurrent.
         Cancel = CancelCurrent,
 
-        // Values 362's data grid and table editors name (D7: plain values; nothing here gives them behaviour of their own).
+        // Values 362's data grid and table editors name (plain values; nothing here gives them behaviour of their own).
         None = 6,
 
-        // Names 381's dataflow diagram control answers with (D7): its open transaction is committed outside the new one,
+        // Names 381's dataflow diagram control answers with: its open transaction is committed outside the new one,
         // which is what ImmediatelyTransfer does; the repeating form, which it answers to a placement tool, is a plain value
         // that the transaction manager completes the same way.
         CommitOutside = ImmediatelyTransfer,

@@ -110,7 +110,7 @@ namespace NationalInstruments.SourceModel
         Closing = 100,
         Building = 101,
 
-        // Values 351's nodes name (D7: plain values; nothing here gives them behaviour of their own).
+        // Values 351's nodes name (plain values; nothing here gives them behaviour of their own).
         Complete = 8,
         StructureValidating = 9,
         Verifying = 10,

@@ -120,7 +120,7 @@ namespace NationalInstruments.SourceModel
         /// which generates code that names them so.</summary>
         UseCodeNames = GeneratingCode,
 
-        // Values 351's front panel generators and probe views and 362's tables name (D7: plain values; nothing here gives them behaviour of their own).
+        // Values 351's front panel generators and probe views and 362's tables name (plain values; nothing here gives them behaviour of their own).
         DataItemIsScalar = 1 << 29,
         DefaultFrontPanelHints = 1 << 30,
         ExplicitCrossDomainFlag = 1L << 31,
@@ -136,7 +136,7 @@ namespace NationalInstruments.SourceModel
         VectorElement = 1L << 41,
         BlockDefaultValues = 1L << 42,
 
-        // The name 351's front panel generator tests for XAML generated for the runtime (D7): <see cref="GenerateRunTime"/>.
+        // The name 351's front panel generator tests for XAML generated for the runtime: <see cref="GenerateRunTime"/>.
         GenerateForRuntime = GenerateRunTime,
     }
 

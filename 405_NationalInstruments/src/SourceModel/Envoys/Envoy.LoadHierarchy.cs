@@ -6,7 +6,7 @@ using NationalInstruments.Linking;
 
 namespace NationalInstruments.SourceModel.Envoys
 {
-    // Written new (D25): the load of an envoy's file with the files it depends on, which 351's fixed-point profiling
+    // Written new: the load of an envoy's file with the files it depends on, which 351's fixed-point profiling
     // commands and 381's float-to-fixed manager hand to their callbacks.
     public abstract partial class Envoy
     {

@@ -22,7 +22,7 @@ namespace NationalInstruments.SourceModel.Envoys
         // The names 259's component walks use: into referenced documents at any level; list elements are walked anyway.
         ModelAndReferencedDocuments = IncludeAnyLevelReferences,
         SearchListElements = None,
-        // The names 341's component lock walk uses (D7): its own children, and the members of the documents they
+        // The names 341's component lock walk uses: its own children, and the members of the documents they
         // depend on (referenced envoy managers); 259's moves walk everything.
         SearchChildrenOnly = None,
         SearchDependentMembers = IncludeAnyLevelReferences,
