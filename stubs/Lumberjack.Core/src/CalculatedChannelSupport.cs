@@ -1,4 +1,4 @@
-// Stand-in for the data-logging program's core (D21): the parts the calculated-channel provider (372) calls on the
+// Stand-in for the data-logging program's core: the parts the calculated-channel provider (372) calls on the
 // processing-element models, channels, system manager and resampler, written from its calls only. The logging engine is
 // absent: the resampler's configuration is handed to a processing element the host hands in.
 using System;

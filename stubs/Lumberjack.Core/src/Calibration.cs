@@ -1,4 +1,4 @@
-// Stand-in for the data-logging program's core (D21): the calibration state of a channel's scale, as the DAQmx
+// Stand-in for the data-logging program's core: the calibration state of a channel's scale, as the DAQmx
 // provider (371) names it, written from its calls only.
 namespace NationalInstruments.Lumberjack.Core.Services
 {

@@ -1,4 +1,4 @@
-// Stand-in for the data-logging program's core (D21): the calibration tool bar's pieces that the DAQmx provider's (371)
+// Stand-in for the data-logging program's core: the calibration tool bar's pieces that the DAQmx provider's (371)
 // tool bar strategies add (its content, label, text buttons, combo boxes, general status and close button), written
 // from those calls only. The host's tool bar is not rebuilt: the content is built under its own keyword for whoever
 // shows it.

@@ -1,4 +1,4 @@
-// Stand-in for the data-logging program's core (D21): the I/O table's channel rows as the calibration tool bar's
+// Stand-in for the data-logging program's core: the I/O table's channel rows as the calibration tool bar's
 // commands see them (all rows, the selected rows), the tool bar's command base (a calibration is enabled for the
 // selected rows that can take it, labelled with their count; the tool bar dismisses itself once a calibration is done),
 // the calibration status command and the calibration details column, written from the calls of the DAQmx provider

@@ -1,4 +1,4 @@
-// Stand-in for the data-logging program's core (D21): the live-value graph of the configuration pane (its data sink)
+// Stand-in for the data-logging program's core: the live-value graph of the configuration pane (its data sink)
 // and the engine's decimated value stream that feeds it, as the DAQmx provider's (371) graph sink names them, written
 // from its calls only. The engine's stream service is the host's running acquisition, which is absent: only its
 // contract is here, and a plain sink shows the channel's name until a provider's sink registers for values.

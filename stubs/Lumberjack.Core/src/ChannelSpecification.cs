@@ -1,4 +1,4 @@
-// Stand-in for the data-logging program's core (D21): the channel-specification types the DAQmx provider (371) names,
+// Stand-in for the data-logging program's core: the channel-specification types the DAQmx provider (371) names,
 // written from its calls only.
 using System;
 using System.Collections.Generic;

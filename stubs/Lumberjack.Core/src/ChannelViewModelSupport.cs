@@ -1,4 +1,4 @@
-// Stand-in for the data-logging program's core (D21): small helpers the DAQmx provider's (371) view models call on the
+// Stand-in for the data-logging program's core: small helpers the DAQmx provider's (371) view models call on the
 // host, a command's parameter and a model element, written from those calls only.
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Stand-in for the data-logging program's core (D21): the I/O table's column base and the channel rows' view-model
+// Stand-in for the data-logging program's core: the I/O table's column base and the channel rows' view-model
 // bases that the data-acquisition provider's (371) and the calculated-channel provider's (372) channel view models derive from,
 // written from their overriders and callers only.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the data-logging program's core (D21): the test session (the host exports it; the stand-in's, stopped until
+// Stand-in for the data-logging program's core: the test session (the host exports it; the stand-in's, stopped until
 // the host starts it) and what a part of the system is told as a test session
 // takes its configuration for logging and gives it back, written from the DAQmx provider's (371) calls and
 // implementations only, with the test session's go-between the observers register with (the host exports it too; the

@@ -1,4 +1,4 @@
-// Stand-in for the data-logging program's core (D21): the pieces of its configuration pane, I/O table group headers and
+// Stand-in for the data-logging program's core: the pieces of its configuration pane, I/O table group headers and
 // icons that the DAQmx provider's (371) view models call, written from those calls only. The host's themes and icons
 // are not in the tree: the resource key names a style no dictionary here holds, and the icons are blank placeholders.
 using System;

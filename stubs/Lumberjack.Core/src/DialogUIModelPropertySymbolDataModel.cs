@@ -1,4 +1,4 @@
-// Stand-in for the data-logging program's core (D21): the base of the DAQmx provider's (371) dialog property data
+// Stand-in for the data-logging program's core: the base of the DAQmx provider's (371) dialog property data
 // models, written from its calls only.
 using System;
 using System.Collections.Generic;

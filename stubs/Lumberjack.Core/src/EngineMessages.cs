@@ -1,4 +1,4 @@
-// Stand-in for the data-logging program's core (D21): the messages the engine supervisor takes to configure the
+// Stand-in for the data-logging program's core: the messages the engine supervisor takes to configure the
 // processing elements (an element's type, parameters and synchronization signals), plain data written from the
 // DAQmx provider's (371) calls only.
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stand-in for the data-logging program's core (D21): the links, channel lists and diagnostics of its engine, the
+// Stand-in for the data-logging program's core: the links, channel lists and diagnostics of its engine, the
 // resampler's host values, the time-sensitive network synchronization, the project's load status and the calibration
 // observer, written from the calls of the DAQmx provider (371) only. The resampler's block size, history length and
 // type codes are the host's plain values (no file of the tree gives them).

@@ -1,4 +1,4 @@
-// Stand-in for the data-logging program's core (D21): how the core reads discovered hardware (a system model content of
+// Stand-in for the data-logging program's core: how the core reads discovered hardware (a system model content of
 // the discovery catalog) into what the system knows of it, written from the calls of the DAQmx provider's (371)
 // discovery service only. The content's own symbols give its names, serial number, model name (as discovery wrote it, else
 // its catalog identifier's), product and soft front panels; the plug-ins' hardware information providers answer the rest

@@ -1,4 +1,4 @@
-// Stand-in for the data-logging program's core (D21): the base of the providers' hardware discovery services, as the
+// Stand-in for the data-logging program's core: the base of the providers' hardware discovery services, as the
 // DAQmx provider's (371) discovery service derives from it, written from its calls only. When the project explorer is
 // created it hands the discovery catalog's hardware to the provider, then each batch of hardware changes the catalog
 // reports.

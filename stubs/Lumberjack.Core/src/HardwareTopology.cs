@@ -1,4 +1,4 @@
-// Stand-in for the data-logging program's core (D21): the hardware topology (what the system knows of a device, module or
+// Stand-in for the data-logging program's core: the hardware topology (what the system knows of a device, module or
 // chassis, the models of that hardware in the system document, the owner of the system's chassis models, and how they are
 // shown) as the DAQmx provider (371) calls it, written from its calls only.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the data-logging program's core (D21): opening its help manual at a topic, written from the calls of the DAQmx
+// Stand-in for the data-logging program's core: opening its help manual at a topic, written from the calls of the DAQmx
 // (371) and calculated-channel (372) providers. The manual is the host's and is not in the tree: its address is a plain value
 // here (a page per topic under the program's help folder), opened through the shell's help link.
 using NationalInstruments.Composition;

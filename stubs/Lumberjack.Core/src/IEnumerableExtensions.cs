@@ -1,4 +1,4 @@
-// Stand-in for the data-logging program's core (D21): the sequence helpers its command choices are built with, written from the
+// Stand-in for the data-logging program's core: the sequence helpers its command choices are built with, written from the
 // DAQmx provider's (371) calls only.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stand-in for the data-logging program's core (D21): the I/O table's cell adorners as the DAQmx provider (371) adds
+// Stand-in for the data-logging program's core: the I/O table's cell adorners as the DAQmx provider (371) adds
 // them (its TEDS scan button), written from its calls only: the providers the table asks for its adorners, the base of a
 // button drawn in a row's details column (shown on the hovered row, clicked with the mouse, acting on the selected rows'
 // channels) and the image it draws. The table view that hosts the adorners is the host's (absent here).

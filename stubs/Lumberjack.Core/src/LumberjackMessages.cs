@@ -1,4 +1,4 @@
-// Stand-in for the data-logging program's core (D21): reporting and clearing the logging system's messages on a model
+// Stand-in for the data-logging program's core: reporting and clearing the logging system's messages on a model
 // element, and the resampler's drift report, written from the calculated-channel provider's (372) calls only.
 using System;
 using System.Linq;

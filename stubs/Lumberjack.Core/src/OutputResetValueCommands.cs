@@ -1,4 +1,4 @@
-// Stand-in for the data-logging program's core (D21): the configuration pane's commands of an output's reset value (the
+// Stand-in for the data-logging program's core: the configuration pane's commands of an output's reset value (the
 // value written when logging stops), which the DAQmx provider's (371) output channels show, written from their calls
 // only. The host's help manual topic name and the choice texts are plain values.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the data-logging program's core (D21): the engine supervisor as the DAQmx provider (371) calls it. The
+// Stand-in for the data-logging program's core: the engine supervisor as the DAQmx provider (371) calls it. The
 // logging engine itself is absent (no part holds it and it is not rebuilt): IPefEngine is what the host hands in through
 // its composition exports, so a call with no engine exported stops with the composition's own error. The message forms
 // around it are plain data, written from 371's calls only.

@@ -1,4 +1,4 @@
-// Stand-in for the data-logging program's core (D21): the engine-management side the providers reach through the host
+// Stand-in for the data-logging program's core: the engine-management side the providers reach through the host
 // (the active system's processing-element models, their channels and the names those channels go by), written from the
 // DAQmx provider's (371) and calculated-channel provider's (372) calls only. The logging engine is absent: nothing here
 // runs or shuts it down.

@@ -1,4 +1,4 @@
-// Stand-in for the data-logging program's core (D21): the processing-element framework's controllers (a subsystem's
+// Stand-in for the data-logging program's core: the processing-element framework's controllers (a subsystem's
 // controller with its reconfigure queue, owned processing elements, channel controllers and error reports; the
 // controllers of its producer and consumer channels) and the factory that pairs a processing-element model with its
 // controller, written from the calls of the DAQmx (371) and calculated-channel (372) providers only. The logging engine

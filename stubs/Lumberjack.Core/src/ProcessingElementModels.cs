@@ -1,4 +1,4 @@
-// Stand-in for the data-logging program's core (D21): the processing-element framework's model side (the base of a
+// Stand-in for the data-logging program's core: the processing-element framework's model side (the base of a
 // provider's processing-element model, the document element that holds those models, the locked view of a model's
 // component subsets) and the synchronization models,
 // written from the DAQmx provider's (371) calls only.

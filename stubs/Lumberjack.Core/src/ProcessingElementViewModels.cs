@@ -1,4 +1,4 @@
-// Stand-in for the data-logging program's core (D21): the processing-element view-model framework (a provider's
+// Stand-in for the data-logging program's core: the processing-element view-model framework (a provider's
 // processing element as the I/O table and its configuration dialog see it: its channel rows, its errors, its groups'
 // commands) and the factory that pairs a processing-element model with its view model, written from the calls of the
 // DAQmx (371) and calculated-channel (372) providers only.

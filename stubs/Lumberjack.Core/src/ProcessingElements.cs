@@ -1,4 +1,4 @@
-// Stand-in for the data-logging program's core (D21): the engine supervisor's handle on a processing element (the logging
+// Stand-in for the data-logging program's core: the engine supervisor's handle on a processing element (the logging
 // engine runs the elements; it is absent here, so nothing in this tree implements IProcessingElement: the host hands
 // them in) and the processing-element framework's controller and link interfaces, written from the calls of the DAQmx
 // and calculated-channel providers (371, 372) only.

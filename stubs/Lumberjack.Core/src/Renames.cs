@@ -1,4 +1,4 @@
-// Stand-in for the data-logging program's core (D21): the active system's reflector and its rename helper, through which
+// Stand-in for the data-logging program's core: the active system's reflector and its rename helper, through which
 // a channel's user alias rename reaches the objects that refer to channels by alias; written from the DAQmx provider's (371)
 // and calculated-channel provider's (372) calls only.
 using System.Collections.Generic;

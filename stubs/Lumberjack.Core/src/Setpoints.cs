@@ -1,4 +1,4 @@
-// Stand-in for the data-logging program's core (D21): the setpoints an operator's panel writes to an output channel
+// Stand-in for the data-logging program's core: the setpoints an operator's panel writes to an output channel
 // (the panel is the host's; it hands the written value to the channel's setpoint target), the source an output
 // channel's engine consumer reads, and the run-time services the host hands in (the sync monitor, the tag service:
 // nothing here implements them, the engine is absent). Written from the DAQmx (371) and calculated-channel (372) providers' calls only.

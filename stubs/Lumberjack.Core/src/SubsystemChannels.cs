@@ -1,4 +1,4 @@
-// Stand-in for the data-logging program's core (D21): the processing-element framework's channel bases that the DAQmx
+// Stand-in for the data-logging program's core: the processing-element framework's channel bases that the DAQmx
 // provider's (371) and the calculated-channel provider's (372) channel models derive from, written from their calls only.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stand-in for the data-logging program's core (D21): the metadata of the system's nodes that the DAQmx provider (371)
+// Stand-in for the data-logging program's core: the metadata of the system's nodes that the DAQmx provider (371)
 // names, written from its calls only.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stand-in for the data-logging program's core (D21): the behaviors that the DAQmx provider's (371) configuration commands
+// Stand-in for the data-logging program's core: the behaviors that the DAQmx provider's (371) configuration commands
 // add to show a value's unit beside its box, to bound a numeric box by the selected models' ranges and to tell a read-only
 // choice box, written from that provider's calls only.
 using System;

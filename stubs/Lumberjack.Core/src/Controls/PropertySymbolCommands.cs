@@ -1,4 +1,4 @@
-// Stand-in for the data-logging program's core (D21): the property symbol commands the DAQmx and calculated-channel
+// Stand-in for the data-logging program's core: the property symbol commands the DAQmx and calculated-channel
 // providers (371, 372) derive their configuration commands from, written from their calls only, over the tree's own
 // PropertySymbolCommand and its behaviors.
 using System.Collections.Generic;

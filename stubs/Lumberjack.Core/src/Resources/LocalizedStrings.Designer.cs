@@ -1,4 +1,4 @@
-// Stand-in for the data-logging program's core (D21): the core's string table, only the strings the DAQmx
+// Stand-in for the data-logging program's core: the core's string table, only the strings the DAQmx
 // provider (371) reads from it; texts written from their names (the core's own texts are absent).
 namespace NationalInstruments.Lumberjack.Core.Resources
 {

@@ -1,4 +1,4 @@
-// Stand-in for the data-logging program's core (D21): the language-invariant names of the metadata items the
+// Stand-in for the data-logging program's core: the language-invariant names of the metadata items the
 // DAQmx provider (371) logs, only those it reads; each name is its key (the core's own table is absent).
 namespace NationalInstruments.Lumberjack.Core.Resources
 {

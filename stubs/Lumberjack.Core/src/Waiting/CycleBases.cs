@@ -1,4 +1,4 @@
-// Stand-in for the data-logging program's core (D21): the bases that files of 371's model and view-model cycle derive
+// Stand-in for the data-logging program's core: the bases that files of 371's model and view-model cycle derive
 // from or implement, written from their overriders and callers. Those files are still left out (the cycle waits on the
 // model knot, see 371's README row), so this file is left out of the build with them (Lumberjack.Core.csproj) and joins
 // when its first caller builds.
