@@ -8,6 +8,7 @@ namespace NationalInstruments.Core
     /// <summary>
     /// A name made of a sequence of identifiers, such as a namespace followed by a type name.
     /// </summary>
+    [Serializable]
     public sealed class QualifiedName : IEquatable<QualifiedName>
     {
         public static readonly QualifiedName Empty = new QualifiedName(new string[0]);
