@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.ExecutionFramework;
@@ -18,6 +19,14 @@ namespace NationalInstruments.NativeTarget.Compiler.Tests
     /// </summary>
     public class ComponentDebugFileTests
     {
+        [Serializable]
+        private sealed class OtherExecutableInfo : INativeExecutableInfo
+        {
+            public CompilableDefinitionName Name => CompilableDefinitionName.Empty;
+
+            public ObjectTypeInExecutionSystem ObjType => ObjectTypeInExecutionSystem.VirtualInstrument;
+        }
+
         private static IEnumerable<INativeExecutableInfo> WriteAndReadBack(INativeExecutableInfo info)
         {
             // The create mode and the setter are the builder's (internal to the part).
@@ -47,6 +56,12 @@ namespace NationalInstruments.NativeTarget.Compiler.Tests
             Assert.Equal(name, info.Name);
             Assert.Equal(0, info.DataItemNameToIndexMaps["x"]);
             Assert.Equal(new BufferedNativeDataItemStorage(typeof(double), 8), info.DataItemStorageArray.Single());
+        }
+
+        [Fact]
+        public void ADebugFileHoldingATypeTheBuildNeverWritesIsRefused()
+        {
+            Assert.Throws<SerializationException>(() => WriteAndReadBack(new OtherExecutableInfo()));
         }
     }
 }

@@ -1,12 +1,16 @@
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.Core.IO;
+using NationalInstruments.ExecutionFramework;
 using NationalInstruments.MocCommon.Components.Compiler;
+using NationalInstruments.NativeTarget;
+using NationalInstruments.NativeTarget.Runtime;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Threading.Tasks;
 
 namespace NationalInstruments.Restricted.NativeTarget.Compiler
@@ -244,7 +248,7 @@ namespace NationalInstruments.Restricted.NativeTarget.Compiler
                     }
                     using var stream = entry.Open();
                     _executableInfos = (List<INativeExecutableInfo>)(new
-                        System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(stream));
+                        System.Runtime.Serialization.Formatters.Binary.BinaryFormatter { Binder = new ExecutableInfosBinder() }.Deserialize(stream));
                 }
 
                 return _executableInfos;
@@ -352,5 +356,31 @@ namespace NationalInstruments.Restricted.NativeTarget.Compiler
         }
 
         private const string SourceFileFolderName = "source";
+
+        /// <summary>
+        /// Binds only the types that the <see cref="ExecutableInfos"/> setter writes, so reading a debug file makes no other type.
+        /// </summary>
+        private sealed class ExecutableInfosBinder : SerializationBinder
+        {
+            private static readonly Type[] WrittenTypes =
+            {
+                typeof(List<INativeExecutableInfo>), typeof(INativeExecutableInfo), typeof(NativeVIExecutableInfo),
+                typeof(NativeTypeExecutableInfo), typeof(CompilableDefinitionName), typeof(QualifiedName),
+                typeof(ObjectTypeInExecutionSystem), typeof(KeyValuePair<string, int>), typeof(INativeDataItemStorage),
+                typeof(BasicNativeDataItemStorage), typeof(BufferedNativeDataItemStorage),
+                // The holder a data item storage's CLR type is written as.
+                Type.GetType("System.UnitySerializationHolder")
+            };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                var type = Type.GetType(typeName + ", " + assemblyName, false);
+                if (type is null || !WrittenTypes.Contains(type))
+                {
+                    throw new SerializationException($"{typeName} is not a type of {nameof(ExecutableInfos)}.");
+                }
+                return type;
+            }
+        }
     }
 }
