@@ -129,8 +129,8 @@ namespace NationalInstruments.ShellControls
                 // No mouse position is available when canceling, so the total runs to the last
                 // observed position.
                 NotifyDragCompleted(_lastPos.X - _originalPos.X, _lastPos.Y - _originalPos.Y, true);
-                ReleaseMouseCapture();
                 _dragging = false;
+                ReleaseMouseCapture();
             }
         }
 
