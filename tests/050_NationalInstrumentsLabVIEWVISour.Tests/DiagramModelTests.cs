@@ -84,6 +84,27 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel.Tests
         }
 
         [Fact]
+        public void ALoopTunnelOnASideKeepsItsPlaceOnTheDiagramWhenTheLoopsTopEdgeIsDragged()
+        {
+            var loop = new WhileLoop();
+            LoopTunnel tunnel = null;
+            Edit(TransactionPurpose.User, () =>
+            {
+                _vi.BlockDiagram.Children.Add(loop);
+                loop.Bounds = new Rect(10, 10, 120, 100);
+                tunnel = loop.MakeSimpleTunnel<LoopTunnel>();
+                tunnel.Bounds = new Rect(0, 40, 14, 14);
+            });
+            double top = tunnel.Top;
+
+            // The top edge goes up 10: the tunnel, docked on the left side, stands 10 lower in the loop.
+            Edit(TransactionPurpose.User, () => loop.Bounds = new Rect(10, 0, 120, 110));
+
+            Assert.Equal(BorderNodeDocking.Left, tunnel.Docking);
+            Assert.Equal(top + 10, tunnel.Top);
+        }
+
+        [Fact]
         public void DeletingALoopsConditionAloneIsRefusedWithAnError()
         {
             var loop = new WhileLoop();

@@ -127,11 +127,10 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel.Rules
                         // These are not movable
                         continue;
                     }
-                    // Nodes docked to a vertical side shift horizontally against the left edge
+                    // Nodes docked to a horizontal side shift horizontally against the left edge
                     // change, others shift vertically against the top change, keeping their
-                    // position relative to the loop; EnsureDocking then settles them back on a
-                    // side.
-                    if (BorderNode.GetBorderNodeDockingAxis(borderNode.Docking) == BorderNodeDockingAxis.Vertical)
+                    // place on the diagram; EnsureDocking then settles them back on a side.
+                    if (BorderNode.GetBorderNodeDockingAxis(borderNode.Docking) == BorderNodeDockingAxis.Horizontal)
                     {
                         borderNode.Left -= leftDelta;
                     }
