@@ -41,12 +41,12 @@ namespace NationalInstruments.LabVIEW.VI.SourceModel.Internal
             // We only want to store the unique property set once. 
             if (!_tempItems.ContainsKey(property))
             {
-                // Only the first call per property has any effect. A later SetValue for the same
-                // property neither changes the saved value nor applies the new one until
-                // RestoreValues.
+                // Only the first call per property saves the value. A later SetValue for the same
+                // property applies the new one but keeps the value saved for RestoreValues.
                 _tempItems[property] = _target.ReadLocalValue(property);
-                _target.SetValue(property, value);
             }
+
+            _target.SetValue(property, value);
         }
 
         /// <summary>
