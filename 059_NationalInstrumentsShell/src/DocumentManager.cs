@@ -480,7 +480,7 @@ namespace NationalInstruments.Shell
         public void SaveUnsavedProjectAs(SaveComplete saveComplete)
         {
             IActiveTransaction projectTransaction = this.ActiveProject.TransactionManager.BeginTransaction("Save Project As");
-            this.SaveUnnamed(
+            Action<bool> namingComplete =
                 success =>
                 {
                     if (success)
@@ -498,7 +498,14 @@ namespace NationalInstruments.Shell
                     }
 
                     projectTransaction.Dispose();
-                });
+                };
+
+            // A false result means no dialog could name the project, so the callback is not called
+            // and the project stays unsaved.
+            if (!this.SaveUnnamed(namingComplete))
+            {
+                namingComplete(false);
+            }
         }
 
         /// <summary>
