@@ -513,7 +513,7 @@ namespace NationalInstruments.Controls.Primitives.Tables.Internal
                 // This handles the iteration edge where the active cell mouse down is mouse down intended
                 // to hide the selection. This occurs because the first mouse down is used to dismiss them
                 // active editor and the mouse up is used to define the end tip of a mouse drag.
-                if (TargetTabularView.FocusedLogicalCellIndex == e.CellIndex)
+                if (isRightMouseDown || TargetTabularView.FocusedLogicalCellIndex == e.CellIndex)
                 {
                     CellMouseDown(e.CellIndex, isShiftKeyDown, isCtrlKeyDown || isRightMouseDown);
                     CellMouseUp();
