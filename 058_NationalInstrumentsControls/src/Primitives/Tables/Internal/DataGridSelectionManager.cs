@@ -490,7 +490,7 @@ namespace NationalInstruments.Controls.Primitives.Tables.Internal
             }
 
             // Handled at this point means the selection was just cleared. The cell is reselected
-            // at once only when it is also the focused cell.
+            // at once when it was right-clicked or is also the focused cell.
             if (!e.MouseEventArgs.Handled)
             {
                 CaptureMouse();
@@ -500,7 +500,7 @@ namespace NationalInstruments.Controls.Primitives.Tables.Internal
                 CellMouseDown(e.CellIndex, isShiftKeyDown, isCtrlKeyDown || isRightButtonDown);
                 e.MouseEventArgs.Handled = true;
             }
-            else if (TargetTabularView.FocusedLogicalCellIndex == e.CellIndex)
+            else if (isRightButtonDown || TargetTabularView.FocusedLogicalCellIndex == e.CellIndex)
             {
                 CellMouseDown(e.CellIndex, isShiftKeyDown, isCtrlKeyDown || isRightButtonDown);
                 CellMouseUp();
