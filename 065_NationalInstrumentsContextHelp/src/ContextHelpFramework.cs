@@ -489,9 +489,12 @@ namespace NationalInstruments.ContextHelp
 
         private void HandleDelayTimerTick(object sender, EventArgs e)
         {
-            // Copy the pending element before StopTimer clears it.
+            // Copy the pending element and its mouse event args before StopTimer clears them; serving
+            // reads the pointer's position from those args.
             _lastElementUnderMouse = _cachedElementUnderMouse;
+            var lastMouseEventArgs = _lastMouseEventArgs;
             StopTimer();
+            _lastMouseEventArgs = lastMouseEventArgs;
             ServeElementUnderMouse();
         }
 
