@@ -153,7 +153,11 @@ namespace NationalInstruments.LabVIEW.SemanticAnalysis
         /// <summary> 
         /// A semantic user message that says there was no error including an empty description. 
         /// </summary>
-        public static readonly SemanticUserMessage NoError;       
+        public static readonly SemanticUserMessage NoError =
+            new SemanticUserMessage(SemanticUserMessageSeverity.Information,
+            SemanticUserMessageCategory.TypeOrSemantic,
+            0,
+            string.Empty);
         
         /// <summary> 
         /// The severity of the semantic message. 

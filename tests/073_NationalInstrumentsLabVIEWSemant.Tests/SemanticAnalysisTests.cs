@@ -93,6 +93,19 @@ namespace NationalInstruments.LabVIEW.SemanticAnalysis.Tests
         }
 
         [Fact]
+        public void ANodeHoldingTheNoErrorMessageListsNoErrorsOrWarnings()
+        {
+            var vi = VirtualInstrument.Create();
+            var add = AddOf(vi.BlockDiagram, 1, BuiltinDataType.Int32, 2, BuiltinDataType.Int32);
+            var analyzer = new SemanticAnalyzer(vi, new TestTarget());
+            analyzer.CheckSemantics();
+
+            add.GetSemanticUserMessages(analyzer).AddMessage(SemanticUserMessage.NoError);
+
+            Assert.Empty(Messages(analyzer));
+        }
+
+        [Fact]
         public void AfterATransformTheMarkedNodesAreTypedAgainAndTheirMarksCleared()
         {
             var vi = VirtualInstrument.Create();
