@@ -53,9 +53,9 @@ namespace NationalInstruments.Vision.Analysis
         /// </returns>
         public bool Equals(ComputeDistanceReport other)
         {
-            // Reference comparison of the collections, not an element-by-element comparison.
             return other != null &&
-                    _distances.Equals(other._distances) && _distancesReal.Equals(other._distancesReal);
+                    Vision.Internal.Utilities.CollectionsEqual(_distances, other._distances) &&
+                    Vision.Internal.Utilities.CollectionsEqual(_distancesReal, other._distancesReal);
         }
 
         /// <summary>
@@ -87,7 +87,7 @@ namespace NationalInstruments.Vision.Analysis
         /// <returns>A 32-bit integer that is the hash code for this instance.</returns>
         public override int GetHashCode()
         {
-            return _distances.GetHashCode() ^ _distancesReal.GetHashCode();
+            return _distances.Count.GetHashCode() ^ _distancesReal.Count.GetHashCode();
         }
 
         /// <summary>

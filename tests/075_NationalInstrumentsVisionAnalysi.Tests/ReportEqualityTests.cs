@@ -54,6 +54,14 @@ namespace NationalInstruments.Vision.Analysis.Tests
         }
 
         [Fact]
+        public void DistanceReportsWithEqualDisparitiesAreOneKey()
+        {
+            AssertSameKey(
+                new ComputeDistanceReport(new Collection<Disparity> { new Disparity(new PointContour(1, 2)) }, new Collection<Disparity>()),
+                new ComputeDistanceReport(new Collection<Disparity> { new Disparity(new PointContour(1, 2)) }, new Collection<Disparity>()));
+        }
+
+        [Fact]
         public void ValuesLeftUnsetCompareAndHash()
         {
             AssertSameKey(new ROILabel(), new ROILabel());
