@@ -73,12 +73,8 @@ namespace NationalInstruments.SystemConfiguration.Internal
         [Obsolete("WlanAvailableChannelNumber0 has been renamed to WlanAvailableActualChannelNumber0")]
         internal const int WlanAvailableChannelNumber0 = WlanAvailableActualChannelNumber0;
         internal const int WlanAvailableLinkSpeed0 = 219361280;
-        /// <summary>
-        /// This alias reuses the SSID code, so reading it returns the SSID setting rather than any
-        /// EAP value.
-        /// </summary>
         [Obsolete("WlanAvailableEapType0 is no longer supported")]
-        internal const int WlanAvailableEapType0 = WlanAvailableSsid0;
+        internal const int WlanAvailableEapType0 = 219348992;
 
         /// <summary>
         /// WlanSavedNetworksCount bounds the saved-network entries read through the codes ending in
