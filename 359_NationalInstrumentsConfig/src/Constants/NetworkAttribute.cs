@@ -74,16 +74,12 @@ namespace NationalInstruments.Config.Constants
 		/// </summary>
 		public static readonly AttributeTag WlanAvailableCount = (AttributeTag)(13 << 24 | 0x00134000);
 		 
-        /// <summary>
-        /// WlanAvailableEapType0 below has this same value, 0x0012D000, so reading either returns
-        /// the same attribute.
-        /// </summary>
         public static readonly AttributeTag WlanAvailableSsid0 = (AttributeTag)(13 << 24 | 0x0012D000);
         public static readonly AttributeTag WlanAvailableBssid0 = (AttributeTag)(13 << 24 | 0x00147000);
         public static readonly AttributeTag WlanAvailableConnectionType0 = (AttributeTag)(13 << 24 | 0x0012E000);
         public static readonly AttributeTag WlanAvailableSecurityType0 = (AttributeTag)(13 << 24 | 0x0012F000);
         /// <summary>
-        /// The low bits skip 0x00130000 between WlanAvailableSecurityType0 and this tag.
+        /// The low bits skip 0x00130000 (the obsolete WlanAvailableEapType0 below) between WlanAvailableSecurityType0 and this tag.
         /// </summary>
         public static readonly AttributeTag WlanAvailableLinkQuality0 = (AttributeTag)(13 << 24 | 0x00131000);
         public static readonly AttributeTag WlanAvailableActualChannelNumber0 = (AttributeTag)(13 << 24 | 0x00132000);
@@ -94,7 +90,7 @@ namespace NationalInstruments.Config.Constants
 	    public static readonly AttributeTag WlanAvailableChannelNumber0 = (AttributeTag)(13 << 24 | 0x00132000);
         public static readonly AttributeTag WlanAvailableLinkSpeed0 = (AttributeTag)(13 << 24 | 0x00133000);
         [Obsolete("WlanAvailableEapType0 is no longer supported")]
-		public static readonly AttributeTag WlanAvailableEapType0 = (AttributeTag)(13 << 24 | 0x0012D000);
+		public static readonly AttributeTag WlanAvailableEapType0 = (AttributeTag)(13 << 24 | 0x00130000);
 
 		/// <summary>
 		/// The saved-network tags are not contiguous: the SSID is 0x00135000, while connection and
