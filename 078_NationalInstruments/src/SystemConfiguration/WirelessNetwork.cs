@@ -13,8 +13,8 @@ namespace NationalInstruments.SystemConfiguration
         private readonly int _index;
 
         /// <summary>
-        /// An index of -1 selects the adapter's current wireless network; any other index selects a
-        /// stored profile at that position.
+        /// An index of -1 selects the adapter's current wireless network; any other index selects the
+        /// discovered access point at that position.
         /// </summary>
         internal WirelessNetwork(NetworkAdapterResource networkAdapterResource, int index)
         {
@@ -29,7 +29,7 @@ namespace NationalInstruments.SystemConfiguration
         {
             get
             {
-                // -1 reads the current network's property with no index; a profile reads the
+                // -1 reads the current network's property with no index; an access point reads the
                 // property for its own index.
                 if (_index == -1)
                 {
