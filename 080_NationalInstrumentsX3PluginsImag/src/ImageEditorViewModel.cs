@@ -185,10 +185,10 @@ namespace NationalInstruments.X3.Plugins.ImageEditor
                             null,
                             response2 =>
                                 {
-                                    // Declining the overwrite adds nothing but still reports true.
-                                    // A close waiting on this save then goes ahead.
+                                    // Declining the overwrite adds nothing and reports false, so a
+                                    // close waiting on this save keeps the editor open.
                                     if (response2 == IX3EditorDialogResponse.Button0) finishSave();
-                                    else onComplete(true);
+                                    else onComplete(false);
                                 });
                     else finishSave();
                 });

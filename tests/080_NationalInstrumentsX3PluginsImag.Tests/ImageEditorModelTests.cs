@@ -341,5 +341,18 @@ namespace NationalInstruments.X3.Plugins.ImageEditor.Tests
             Assert.Equal(true, Close());
             Assert.Empty(_host.Dialogs);
         }
+
+        [Fact]
+        public void ClosingStaysOpenWhenTheUserDeclinesToOverwriteATakenName()
+        {
+            _host.Project["Face.rgf"] = new byte[1];
+            Draw();
+            _host.TypedName = "Face";
+            _host.Answers.Enqueue(IX3EditorDialogResponse.Button0);
+            _host.Answers.Enqueue(IX3EditorDialogResponse.Button0);
+            _host.Answers.Enqueue(IX3EditorDialogResponse.Button1);
+            Assert.Equal(false, Close());
+            Assert.Single(_host.Project["Face.rgf"]);
+        }
     }
 }
