@@ -117,8 +117,8 @@ namespace NationalInstruments.X3.Base
 				LoadedConfigSource = ConfigSource.Default;
 			}
 
-			// A parse that reads the XML but fails the locale check still replaces Config, yet
-			// LoadedConfigSource keeps its earlier value.
+			// A parse that reads the XML but fails the locale check leaves Config and
+			// LoadedConfigSource as they were.
 			if (File.Exists(CachedConfigFilePath) && TryParseFile(CachedConfigFilePath, ConfigSource.Cache))
 			{
 				LoadedConfigSource = ConfigSource.Cache;
@@ -166,8 +166,8 @@ namespace NationalInstruments.X3.Base
 									// if that succeeds, and only if it succeeds, do we write it to disk as our locale config. 
 									CreateTempCacheFromStream(responseStream, tempFilePath);
 
-									// Config is replaced by the downloaded content even when this
-									// check fails on locale.
+									// Config is replaced by the downloaded content only when this
+									// check passes on locale.
 									if (TryParseFile(tempFilePath, ConfigSource.Web))
 									{
 										LoadedConfigSource = ConfigSource.Web;
@@ -278,10 +278,17 @@ namespace NationalInstruments.X3.Base
 				SafeConfig = new Config(xDocument);
 			}
 
-			Config = new Config(xDocument);
+			var config = new Config(xDocument);
 
-			// Returns true only if the file parsed and its locale matches the current language.
-			return IsCorrectLocale(Config.Locale);
+			// Returns true only if the file parsed and its locale matches the current language. A cached
+			// or downloaded config of another locale leaves Config as it was; the default is always taken.
+			bool isCorrectLocale = IsCorrectLocale(config.Locale);
+			if (isCorrectLocale || source == ConfigSource.Default)
+			{
+				Config = config;
+			}
+
+			return isCorrectLocale;
 		}
 	}
 

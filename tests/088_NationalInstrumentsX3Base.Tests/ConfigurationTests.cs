@@ -89,6 +89,28 @@ namespace NationalInstruments.X3.Base.Tests
         }
 
         [Fact]
+        public void ACachedAppConfigOfAnotherLocaleLeavesTheDefaultInUse()
+        {
+            _host.Write(Pseudopaths.VersionFilePath, "<?xml version=\"1.0\" encoding=\"utf-8\" ?>\r\n<Tokens Version=\"1.2.3.4\" />");
+            _host.Write(Pseudopaths.DefaultConfigFilePath + ".en-US.xml", AppConfig("1.0", "http://share.test/default"));
+            string cached = Pseudopaths.AbsolutizePathCore(
+                Path.Combine(Pseudopaths.CachedConfigDirectory, "1.2.3.4", Pseudopaths.EducationRetailFolderName) + ".en-US.xml", _host.Root);
+            Directory.CreateDirectory(Path.GetDirectoryName(cached));
+            File.WriteAllText(cached, AppConfig("2.0", string.Empty).Replace("en-us", "de-de"));
+
+            using (CompositionContainer container = _host.Compose())
+            {
+                var manager = container.GetExportedValue<ConfigItemsManager>();
+                manager.InitializeConfig(null);
+
+                Assert.Equal(ConfigItemsManager.ConfigSource.Default, manager.LoadedConfigSource);
+                Assert.Equal("1.0", container.GetExportedValue<ConfigItems>().SoftwareLatestVersion);
+            }
+
+            File.Delete(cached);
+        }
+
+        [Fact]
         public void TheUrlsTakeTheEditorsMappedLocaleAndMissingOnesFallBack()
         {
             _host.Write(Pseudopaths.UrlsFile,
