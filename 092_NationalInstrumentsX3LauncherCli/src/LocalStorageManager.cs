@@ -62,7 +62,7 @@ namespace NationalInstruments.X3.LauncherClient
 
             var projectDirectory = string.Empty;
 
-            if (!string.IsNullOrEmpty(this.Project.StoragePath))
+            if (this.Project != null && !string.IsNullOrEmpty(this.Project.StoragePath))
                 projectDirectory = Path.GetDirectoryName(this.Project.StoragePath);         // only want the directory of the currently-open project
 
             char[] delims = { Path.DirectorySeparatorChar };

@@ -158,6 +158,16 @@ namespace NationalInstruments.X3.LauncherClient.Tests
             }
         }
 
+        [Fact]
+        public void BeforeAProjectIsGivenTheLocalStorageLinksAFileByItsName()
+        {
+            using (var run = new LauncherAndApp())
+            {
+                var storage = run.Host.GetExportedValue<IStorageType>().CreateStorageManager();
+                Assert.Equal("Main.ev3p", storage.CreateRelativeStoragePath(Path.Combine(run.Root, "Projects", "Robot", "Main.ev3p")));
+            }
+        }
+
         private static string Read(LocalStorageManager storage, string name)
         {
             var read = new BlockingCollection<Tuple<Stream, Exception>>();
