@@ -1,8 +1,11 @@
 using System;
+using System.ComponentModel.Composition;
+using System.ComponentModel.Composition.Hosting;
 using System.IO;
 using System.Linq;
 using System.Text;
 using ICSharpCode.SharpZipLib.Zip;
+using NationalInstruments.Composition;
 using NationalInstruments.SourceModel.Designer;
 using NationalInstruments.SourceModel.Modeling;
 using NationalInstruments.SourceModel.Naming;
@@ -150,6 +153,39 @@ namespace NationalInstruments.SourceModel.Tests
             _manager.RollbackLastCommittedUserTransaction();
             Assert.Equal("start", _element.Value);
             Assert.False(_manager.HasUndoableTransactions);
+        }
+    }
+
+    // The palette controller keeps each palette base under its name; a base given a new name answers
+    // to it there.
+    public class PaletteBaseTests
+    {
+        [Export(typeof(IDesignerPaletteLoader)), ExportMetadata("PaletteName", "Panel")]
+        public class PanelLoader : IDesignerPaletteLoader
+        {
+            public Stream GetPaletteXMLStream()
+            {
+                return new MemoryStream(Encoding.UTF8.GetBytes("<PaletteControls />"));
+            }
+        }
+
+        [Export(typeof(IDesignerPaletteLoader)), ExportMetadata("PaletteName", "Diagram")]
+        public class DiagramLoader : PanelLoader
+        {
+        }
+
+        [Fact]
+        public void APaletteBaseGivenANewNameTakesItAndIsFoundUnderIt()
+        {
+            using (var host = CompositionHost.InitializeWithCatalog(new TypeCatalog(typeof(CompositionHost),
+                typeof(DesignerPaletteController), typeof(DesignerPaletteBase), typeof(PanelLoader), typeof(DiagramLoader))))
+            {
+                var controller = host.CompositionContainer.GetExportedValue<DesignerPaletteController>();
+                var paletteBase = controller.GetPaletteBase("Panel");
+                paletteBase.PaletteBaseName = "Diagram";
+                Assert.Equal("Diagram", paletteBase.PaletteBaseName);
+                Assert.Same(paletteBase, controller.GetPaletteBase("Diagram"));
+            }
         }
     }
 }

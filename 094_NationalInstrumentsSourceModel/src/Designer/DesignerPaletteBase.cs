@@ -59,19 +59,13 @@ namespace NationalInstruments.SourceModel.Designer
             {
                 if (value != _paletteBaseName)
                 {
-                    // Every change is reported to the controller first, even when the name is
-                    // already set and is kept.
+                    // Every change is reported to the controller first, so it keeps the base
+                    // under the new name.
                     var controller =
                         Host.CompositionContainer.GetExportedValue<DesignerPaletteController>();
                     controller.ChangePaletteBaseName(_paletteBaseName, value);
-                    // This checks the current name, so a palette base name is taken only once:
-                    // after the first non-empty name, later values go to the controller but never
-                    // replace the stored name or reload the palette.
-                    if (string.IsNullOrEmpty(PaletteBaseName))
-                    {
-                        _paletteBaseName = value;
-                        LoadPaletteInfo();
-                    }
+                    _paletteBaseName = value;
+                    LoadPaletteInfo();
                 }
             }
         }
