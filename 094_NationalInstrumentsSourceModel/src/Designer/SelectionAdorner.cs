@@ -616,9 +616,9 @@ namespace NationalInstruments.SourceModel.Designer
                                     !KeyboardHelpers.IsJustShiftKeyDown();
                 _owningTool.SetClickPosition(position);
                 _owningTool.SelectItem(info.Element, softReplace);
-                _hasCapture = captureElement;
-                // The capture element comes from the event's original source and is used without a
-                // null check.
+                // The capture element comes from the event's original source; when that is no
+                // FrameworkElement, the adorner itself takes the mouse.
+                _hasCapture = captureElement ?? this;
                 _hasCapture.CaptureMouse();
             }
         }
