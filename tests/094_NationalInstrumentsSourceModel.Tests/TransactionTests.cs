@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using NationalInstruments.SourceModel.Modeling;
@@ -163,6 +164,20 @@ namespace NationalInstruments.SourceModel.Tests
             }
             Assert.Same(structure, node.Diagram.Parent);
             Assert.Equal(new Rect(4, 4, 112, 92), structure.NestedDiagram.Bounds);
+        }
+
+        [Fact]
+        public void ANotificationHandlerThatThrowsIsReportedAsAMessageAndLaterNotificationsStillFire()
+        {
+            var events = new TransactedEventManager();
+            var fired = new List<string>();
+            events.EnqueueEvent(null, EventArgs.Empty, args => { throw new InvalidOperationException("handler failed"); });
+            events.EnqueueEvent(null, EventArgs.Empty, args => fired.Add("second"));
+
+            MessageCollection messages = events.FireEvents();
+
+            Assert.Equal(new[] { "second" }, fired);
+            Assert.Contains("handler failed", Assert.Single(messages).Text);
         }
 
         [Fact]

@@ -85,10 +85,17 @@ namespace NationalInstruments.SourceModel.Modeling {
             // the bound action is never invoked for this event.
             if (!(Ignore || Skip))
             {
-                Action.Invoke(this.Arguments);
+                try
+                {
+                    Action.Invoke(this.Arguments);
+                }
+                catch (Exception e)
+                {
+                    return new Message(TransactionItem != null ? TransactionItem.TargetElement : null, MessageSeverity.Error, "InternalException", 0, e.Message);
+                }
             }
-            // Always returns null; handler exceptions are not caught here, so they propagate to
-            // the caller of Fire.
+            // Returns null unless a handler threw; its exception is then returned as an error
+            // message, so the caller of Fire goes on with the other events.
             return null;
         }
     }
