@@ -344,6 +344,8 @@ namespace NationalInstruments.SourceModel.Designer
         /// </summary>
         private void Close()
         {
+            // Set before focus moves, so the LostFocus that the move raises finds the adorner closed.
+            _closed = true;
             if (ResetFocus)
             {
                 // Focus is returned to the tool before TextEntryFinished, so the tool owns focus
@@ -351,7 +353,6 @@ namespace NationalInstruments.SourceModel.Designer
                 DesignerUIHelpers.PlatformFocus(_owningTool);
             }
 
-            _closed = true;
             _owningTool.TextEntryFinished(this);
         }
 
