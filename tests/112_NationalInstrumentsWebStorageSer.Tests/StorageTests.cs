@@ -158,6 +158,22 @@ namespace NationalInstruments.Web.Tests
         }
 
         [Fact]
+        public void AZipClientOpensItsProjectReadOnlyASecondTime()
+        {
+            using (var server = ProjectServer())
+            {
+                var exported = Calls.Args<ExportToZipCompletedEventArgs>(cb => WebClient(server).CreateProjectProvider("p7").ExportToZipAsync(cb));
+                var zip = ProjectServicesClient.Create(ClientArgs.CreateZip(new MemoryStream(exported.GetZip())));
+                zip.CreateReadOnlyProjectProvider("any");
+
+                var provider = zip.CreateReadOnlyProjectProvider("any");
+
+                var read = Calls.Args<ReadItemCompletedEventArgs>(cb => provider.ReadItemAsync("Main.gvi", cb));
+                Assert.Equal("<vi />", new StreamReader(read.Stream).ReadToEnd());
+            }
+        }
+
+        [Fact]
         public void LocalQuotaReportsUsedAsTotalLessAvailable()
         {
             var client = ProjectServicesClient.Create(ClientArgs.CreateLocal());

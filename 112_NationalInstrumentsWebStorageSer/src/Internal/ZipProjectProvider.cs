@@ -67,9 +67,10 @@ namespace NationalInstruments.Web.StorageServices.Internal
         {
             var map = new Dictionary<string, Stream>();
 
-            // Disposing the ZipInputStream also disposes the stream passed in, so the archive can
-            // be read only once.
-            using (var stream = new ZipInputStream(zipStream))
+            // The stream passed in belongs to the client args, which unpack it again for each
+            // provider: it is left open and, where it can seek, put back where this read began.
+            long start = zipStream.CanSeek ? zipStream.Position : 0;
+            using (var stream = new ZipInputStream(zipStream) { IsStreamOwner = false })
             {
 
                 ZipEntry entry;
@@ -82,6 +83,10 @@ namespace NationalInstruments.Web.StorageServices.Internal
                         map.Add(entry.Name,entryStream);
                     }
                 }
+            }
+            if (zipStream.CanSeek)
+            {
+                zipStream.Position = start;
             }
             return map;
         }
