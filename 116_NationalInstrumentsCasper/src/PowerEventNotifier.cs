@@ -18,6 +18,8 @@ namespace NationalInstruments.Casper {
 		private PowerNativeMethods.NotifierPortHandle _notifierPortRef = new PowerNativeMethods.NotifierPortHandle();
 
 		private PowerModeChangedEventHandler _powerModeChangedHandler;
+		// Held here so the callback handed to the native side stays reachable while registered.
+		private static readonly PowerNativeMethods.IOKitCallBackType _ioKitCallBack = IOKitCallBack;
 
 		private PowerEventNotifier() {
 			SetupHandler();
@@ -111,7 +113,7 @@ namespace NationalInstruments.Casper {
 		private void SetupHandlerMac() {
 			// Events arrive through CFRunLoop.Current, so they are delivered only while the
 			// creating thread's run loop runs.
-			_rootPort = PowerNativeMethods.IORegisterForSystemPower(IntPtr.Zero, ref _notifierPortRef, IOKitCallBack, ref _notifierObject);
+			_rootPort = PowerNativeMethods.IORegisterForSystemPower(IntPtr.Zero, ref _notifierPortRef, _ioKitCallBack, ref _notifierObject);
 			IntPtr runLoopSource = PowerNativeMethods.IONotificationPortGetRunLoopSource(_notifierPortRef);
 			var loop = CFRunLoop.Current;
 			PowerNativeMethods.CFRunLoopAddSource(loop.Handle, runLoopSource, CFRunLoop.CFRunLoopCommonModes.Handle);
