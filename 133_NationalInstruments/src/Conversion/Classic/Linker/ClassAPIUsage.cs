@@ -45,11 +45,11 @@ namespace NationalInstruments.Conversion.Classic.Linker
             string finalName = linkref.QualifiedName.Last;
             // The first character of the last name holds the usage kind, and the second holds the
             // length of the part name that follows. For example, kind char, then 3, then "Foo"
-            // gives part "Foo". Names shorter than two characters throw.
+            // gives part "Foo". A name holding only the kind character gives no part name.
             ClassAPIUsageKind usageKind = (ClassAPIUsageKind)finalName[0];
 
             // This operator here makes sure there is more than just the API action marker.
-            string partName = finalName[1] != 0 ?
+            string partName = finalName.Length > 1 && finalName[1] != 0 ?
                 finalName.Substring(2, (byte)finalName[1]) : null;
 
             // Parse these bits of information into the .Usage
