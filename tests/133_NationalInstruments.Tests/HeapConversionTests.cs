@@ -34,5 +34,17 @@ namespace NationalInstruments.Conversion.Tests
             Assert.Equal(new byte[] { 6 }, flipped.BottomIndexes);
             Assert.Equal(new byte[] { 2, 1, 0 }, flipped.LeftIndexes);
         }
+
+        // A string control taller than the new control's least height (several lines of text) keeps its height.
+        [Fact]
+        public void ATallStringControlKeepsItsHeight()
+        {
+            var control = Controls.SourceModel.StringControlModel.Create(SourceModel.ElementCreateInfo.ForNew);
+            var coerce = typeof(StdString).GetMethod("CoerceBoundsToControlSizeLimits", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+
+            var bounds = (SMRect)coerce.Invoke(new StdString(), new object[] { new SMRect(10, 20, 200, 80), control });
+
+            Assert.Equal(80, bounds.Height);
+        }
     }
 }

@@ -279,9 +279,9 @@ namespace NationalInstruments.Conversion.Classic.Heap
         protected override Core.SMRect CoerceBoundsToControlSizeLimits(Core.SMRect currentGenBounds, VisualModel nextGenNode)
         {
             // The width keeps the classic width but never goes below the new control's minimum.
-            // The height is always fixed at 24, whatever the original height was.
+            // The height keeps the classic height but never goes below 24.
             var width = System.Math.Max(currentGenBounds.Width, nextGenNode.MinWidth);
-            float height = 24;
+            float height = System.Math.Max(currentGenBounds.Height, 24);
             return new Core.SMRect(currentGenBounds.X, currentGenBounds.Y, width, height);
         }
     }
