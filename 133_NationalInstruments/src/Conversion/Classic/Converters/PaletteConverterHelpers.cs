@@ -26,10 +26,11 @@ namespace NationalInstruments.Conversion.Classic.Converters
             // created through a helper and disposed after one use.
             using (SHA512 sha512 = HashAlgorithmHelper.CreateSHA512())
             {
-                // Concatenating the absolute definition name with the display text roots the
-                // partial category path under its owning palette. UTF-16 encoding keeps the ID
-                // stable across machines.
-                byte[] bytes = new UnicodeEncoding().GetBytes(string.Concat(category.Definition.AbsoluteName, category.Display));
+                // Concatenating the absolute definition name with the display texts of the
+                // category and its parent categories roots the partial category path under its
+                // owning palette. UTF-16 encoding keeps the ID stable across machines.
+                string path = string.Join(":", category.GetSelfAndAncestors().OfType<PaletteContentCategory>().Reverse().Select(c => c.Display));
+                byte[] bytes = new UnicodeEncoding().GetBytes(string.Concat(category.Definition.AbsoluteName, path));
                 // Base64 of a 64-byte SHA-512 digest is always an 88-character string.
                 return Convert.ToBase64String(sha512.ComputeHash(bytes));
             }
