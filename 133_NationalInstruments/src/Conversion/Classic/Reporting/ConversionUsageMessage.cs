@@ -46,7 +46,7 @@ namespace NationalInstruments.Conversion.Classic.Reporting
 
             StringBuilder logStringBuilder = new StringBuilder();
             // Fields are written in a fixed order: the classification pair, then Count, then each
-            // detail pair. Each pair ends with its own escaped separator.
+            // detail pair. Each pair ends with its own separator.
             ConcatenateNameValuePair(logStringBuilder, classificationType, classificationValue);
             ConcatenateNameValuePair(logStringBuilder, "Count", totalMessages);
             ToUsagePropertiesString(logStringBuilder, classificationDetails);
@@ -106,8 +106,8 @@ namespace NationalInstruments.Conversion.Classic.Reporting
         /// <param name="modeOfInput">The mode of input</param>
         public static void LogAddFiles(string modeOfInput)
         {
-            // The value becomes a single escaped pair such as "ADD_FILES|x!" for input "x", so the
-            // colon and semicolon turn into '|' and '!'.
+            // The value becomes a single pair such as "ADD_FILES:x;" for input "x"; a colon or
+            // semicolon inside the input turns into '|' or '!'.
             LogUiAction(ConcatenateNameValuePair("ADD_FILES", modeOfInput));
         }
 
@@ -158,15 +158,15 @@ namespace NationalInstruments.Conversion.Classic.Reporting
         /// <param name="value">The value of the settings property.</param>
         private static void ConcatenateNameValuePair(StringBuilder logStringBuilder, string name, object value)
         {
-            // Each pair is "name:value;" with every piece passed through EscapeString, including
-            // the separators themselves. For example, name "Count" and value 3 give "Count|3!", so
-            // no literal ':' or ';' ever reaches the log.
+            // Each pair is "name:value;" with the name and value passed through EscapeString and
+            // the separators kept as they are. For example, name "Count" and value 3 give "Count:3;",
+            // so every ':' or ';' in the log is a separator.
             logStringBuilder.Append(EscapeString(name));
-            logStringBuilder.Append(EscapeString(":"));
+            logStringBuilder.Append(":");
             // A null value throws here, because ToString is called on it. GetAllProperties filters
             // out nulls, but the other callers do not.
             logStringBuilder.Append(EscapeString(value.ToString()));
-            logStringBuilder.Append(EscapeString(";"));
+            logStringBuilder.Append(";");
         }
 
         /// <summary>
