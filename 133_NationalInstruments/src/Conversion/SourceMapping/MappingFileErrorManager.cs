@@ -55,8 +55,10 @@ namespace NationalInstruments.Conversion.SourceMapping
             error.Path = mappingFilePath;
 
             // Writes every error to the event source as soon as it is logged, apart from the
-            // grouped store.
+            // grouped store, and to the conversion log (set once a session starts) whose
+            // messages are shown at the end of the session.
             ConversionEventSource.Log.MappingFileError(error);
+            ConversionLogManager.Log?.LogError(0, null, error.ToString());
         }
 
         #region Private Members
