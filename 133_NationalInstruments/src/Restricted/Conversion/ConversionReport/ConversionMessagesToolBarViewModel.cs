@@ -507,8 +507,9 @@ namespace NationalInstruments.Restricted.Conversion.ConversionReport
         }
 
         /// <summary>
-        /// Resets every filter to "show all". Both the toggle and the flag for completed messages
-        /// are cleared, because the toggle's command does not run on a programmatic change.
+        /// Resets every filter to "show all", except completed messages, which are hidden again as at
+        /// the start. Both the toggle and the flag for completed messages are cleared, because the
+        /// toggle's command does not run on a programmatic change.
         /// </summary>
         private void HandleClearFilter(ICommandParameter parameter, ICompositionHost host, DocumentEditSite site)
         {
@@ -626,12 +627,12 @@ namespace NationalInstruments.Restricted.Conversion.ConversionReport
         }
 
         /// <summary>
-        /// When ShowCompletedMessages is set, rows whose message is resolved are excluded. When it
-        /// is clear, every row passes this check.
+        /// When ShowCompletedMessages is set, every row passes this check. When it is clear, rows
+        /// whose message is resolved are excluded.
         /// </summary>
         private bool FilterShowCompletedMessages(MessageRow messageRow)
         {
-            return !_conversionMessagesSeverity.ShowCompletedMessages || messageRow == null || !messageRow.Message.Resolved;
+            return _conversionMessagesSeverity.ShowCompletedMessages || messageRow == null || !messageRow.Message.Resolved;
         }
 
         /// <summary>
