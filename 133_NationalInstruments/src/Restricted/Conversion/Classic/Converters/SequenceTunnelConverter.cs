@@ -60,8 +60,8 @@ public class SequenceTunnelConverter : ITunnelConverter<SequenceTunnel, National
 
             while (!nestedDiagram.IsFirstNestedDiagram)
             {
-                outputAdjustment += nestedDiagram.Width + FlatSequenceDividerWidth;
                 nestedDiagram = nestedDiagram.PreviousNestedDiagram;
+                outputAdjustment += nestedDiagram.Width + FlatSequenceDividerWidth;
             }
 
             // Earlier frames add width plus divider; the tunnel's own frame adds either its width
