@@ -13,7 +13,7 @@ using System.Threading.Tasks;
 namespace NationalInstruments.Restricted.Conversion.Classic.Converters
 {
     /// <summary>
-    /// IBasicObjectConversionTransformer that replaces calls to 'Space Constant.vi' with a numeric constant
+    /// IBasicObjectConversionTransformer that replaces calls to 'Space Constant.vi' with a space constant
     /// </summary>
     [Export(typeof(IBasicObjectConversionTransformer))]
     [PartCreationPolicy(CreationPolicy.Shared)]
@@ -33,11 +33,11 @@ namespace NationalInstruments.Restricted.Conversion.Classic.Converters
         {
             // The literal is merged to create it, deleted, and then added again below at the old
             // call's bounds so that it takes the original position.
-            var constant = (await context.VirtualInstrument.CreateLiteralMergeScriptAsync(new CreateLiteralContext(BuiltInLiteral.Numeric)))
+            var constant = (await context.VirtualInstrument.CreateLiteralMergeScriptAsync(new CreateLiteralContext(LiteralConstantType.Space)))
                 .MergeInto<Literal>(context.VirtualInstrument.CurrentDiagram);
             constant.Delete();
 
-            // Only the first output is mapped; the literal takes the number type's default value.
+            // Only the first output is mapped; the literal is a string holding one space.
             context.TerminalMapping.CreateTerminalMapping(obj.OutputTerminals.First(), constant.OutputTerminal);
             context.VirtualInstrument.AddNode(constant, obj.Bounds);
         }
