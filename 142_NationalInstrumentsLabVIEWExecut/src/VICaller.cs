@@ -173,7 +173,7 @@ namespace NationalInstruments.LabVIEW.ExecutionFramework
             try
             {
                 // Activation is paired with the false call in finally after the run.
-                TheCLRRuntime.OnVIActivated(this.RunContext.TopLevelDataContext.Name, true);
+                TheCLRRuntime.OnVIActivated(this.RunContext.TopLevelDataContext?.Name, true);
                 this.IsRunning = true;
 
                 this.CallVIDelegate(this.RunContext);
@@ -196,11 +196,11 @@ namespace NationalInstruments.LabVIEW.ExecutionFramework
                     // right away on this worker thread. It is only queued when there are handlers.
                     ExecutionHelper.UIDispatcher.BeginInvoke((Action)delegate
                         {
-                            this.RunContext.TopLevelDataContext.FireDataContextChangedEvents();
+                            this.RunContext.TopLevelDataContext?.FireDataContextChangedEvents();
                         });
                     handlers(this, new ExecutionStoppedEventArgs(this));
                 }
-                TheCLRRuntime.OnVIActivated(this.RunContext.TopLevelDataContext.Name, false);
+                TheCLRRuntime.OnVIActivated(this.RunContext.TopLevelDataContext?.Name, false);
                 ExecutionContextManager.ClearCurrent();
             }
         }

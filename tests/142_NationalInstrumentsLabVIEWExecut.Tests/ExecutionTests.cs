@@ -52,8 +52,25 @@ namespace NationalInstruments.LabVIEW.ExecutionFramework.Tests
             ExecutionContextManager.WaitForClump(ExecutionContextManager.AllocateWaitHandle());
         }
 
+        [DataContext(DataContextName)]
+        [VICaller(TypeName, "CallOwn")]
+        public static void Own(SumDataContext context)
+        {
+            context.Sum = 1 + 2;
+        }
+
         public static void Bare()
         {
+        }
+
+        /// <summary>
+        /// The data context a VI keeps for itself, as the compiler's non-reentrant VIs run on when a run brings none.
+        /// </summary>
+        public static readonly SumDataContext OwnContext = new SumDataContext();
+
+        public static void CallOwn(RunContext runContext)
+        {
+            Own(ExecutionContextManager.PrepareForTopLevelRun(runContext) as SumDataContext ?? OwnContext);
         }
 
         public static void CallAdd(RunContext runContext)
@@ -112,6 +129,16 @@ namespace NationalInstruments.LabVIEW.ExecutionFramework.Tests
 
             Assert.True(SpinWait.SpinUntil(() => context.Sum == 3 && !vi.IsRunning, 5000));
             Assert.True(context.SawRun);
+            Assert.Null(vi.Exception);
+        }
+
+        [Fact]
+        public void VIStartedWithoutADataContext_RunsOnItsOwn()
+        {
+            var vi = GetVI("Own");
+            vi.StartRun(null);
+
+            Assert.True(SpinWait.SpinUntil(() => SumVIs.OwnContext.Sum == 3 && !vi.IsRunning, 5000));
             Assert.Null(vi.Exception);
         }
 
