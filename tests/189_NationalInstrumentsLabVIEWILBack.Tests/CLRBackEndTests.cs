@@ -330,6 +330,15 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Tests
         }
 
         [Fact]
+        public void BuildArrayVI_RowsWithAnEmptyRowBetween_KeepTheEmptyRowInItsPlace()
+        {
+            IDataType rowType = BuiltinDataType.FromType(typeof(int[]));
+            IDataType tableType = BuiltinDataType.FromType(typeof(int[,]));
+            var arguments = RunNode((glob, id) => new BuildArray(glob, id), new[] { rowType, rowType, rowType }, new[] { tableType }, new[] { true }, new[] { 1, 2 }, null, new[] { 3, 4 });
+            Assert.Equal(new[,] { { 1, 2 }, { 0, 0 }, { 3, 4 } }, arguments[3]);
+        }
+
+        [Fact]
         public void BackEndAndModel_RefuseWhatTheirRulesExclude()
         {
             var name = new AssemblyName("Refusals");

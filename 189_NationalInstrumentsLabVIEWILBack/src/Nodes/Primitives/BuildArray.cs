@@ -81,13 +81,16 @@ namespace NationalInstruments.LabVIEW.ILBackEndCompiler.Model.Nodes.Primitives
                 if (dataType.IsArray)
                 {
                     var nextStep = generator.DefineLabel();
+                    var copyDone = generator.DefineLabel();
                     input.LoadOnStack(generator);
-                    // A null input array contributes nothing and leaves destIndex unchanged,
-                    // matching CalculateRankLengths, which also skips null arrays.
-                    generator.Emit(OpCodes.Brfalse, nextStep);
+                    // A null input array is not copied. One of the output's rank contributes nothing
+                    // and leaves destIndex unchanged; a lower-rank one still takes its row, as
+                    // CalculateRankLengths counts it, and the row stays zero.
+                    generator.Emit(OpCodes.Brfalse, dataType.GetArrayRank() == arrayOutType.GetArrayRank() ? nextStep : copyDone);
                     
                     // copy the array
                     EmitArrayCopy(generator, input, SourceIndex, OutputTerminal, destIndex);
+                    generator.MarkLabel(copyDone);
 
                     // increment the destination index
                     destIndex.LoadOnStack(generator);
