@@ -192,6 +192,6 @@ namespace NationalInstruments.CWIMAQControls
         /// through IDispatch.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void GetPages(ref int pPages);
+        public virtual extern void GetPages(ref tagCAUUID pPages);
     }
 }

@@ -15,6 +15,16 @@ namespace NationalInstruments.CWIMAQControls
         /// Without PreserveSig a failing HRESULT from the call is raised as an exception.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        void GetPages(ref int pPages);
+        void GetPages(ref tagCAUUID pPages);
+    }
+
+    /// <summary>
+    /// The counted array of page class ids that GetPages fills: the count, then a pointer to the ids.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
+    public struct tagCAUUID
+    {
+        public int cElems;
+        public IntPtr pElems;
     }
 }
