@@ -416,13 +416,13 @@ namespace NationalInstruments.UI.WebForms
             // already set this flag when an image click toggled the value.
             if(this.ImageInputClick && this.didImageInputClick)
             {
-                this.OnStateChanged(new ActionEventArgs(Action.OperationComplete));
-                // Validation runs after StateChanged, so handlers run before Page.Validate is
-                // called for this group.
+                // Validation runs before StateChanged, so handlers can read Page.IsValid for
+                // this group.
                 if (this.CausesValidation && this.Page != null)
                 {
                     this.Page.Validate(this.ValidationGroup);
                 }
+                this.OnStateChanged(new ActionEventArgs(Action.OperationComplete));
                 return;
             }
 
