@@ -96,4 +96,20 @@ public class ComposedCachesTests
         }
         Assert.Equal(10, parts.Count(part => part.ImportDefinitions.Any()));
     }
+
+    [Fact]
+    public unsafe void SkinProvidersCacheListsEachProviderOnce()
+    {
+        // 171, the cache of 148's skin providers (each exports ISkinProvider once), read through its catalog index.
+        Type stub = Assembly.Load("SystemComponentModelComposition").GetType("System.ComponentModel.Composition.Caching.CachingStub0");
+        foreach (string factory in new[] { "ExportDefinitionFactory", "PartDefinitionFactory" })
+        {
+            stub.GetField(factory).SetValue(null, Caches[0].GetType("CachingStub0").GetField(factory).GetValue(null));
+        }
+        var index = (IDictionary<string, IEnumerable<IntPtr>>)stub.GetMethod("GetCatalogIndex").Invoke(null, null);
+        var skins = index["NationalInstruments.Controls.SkinProviders.ISkinProvider"]
+            .SelectMany(part => ((delegate*<ComposablePartDefinition>)part)().ExportDefinitions)
+            .Select(export => (string)export.Metadata["SkinName"]);
+        Assert.Equal(new[] { "System", "IDE" }, skins);
+    }
 }

@@ -36,23 +36,8 @@ namespace System.ComponentModel.Composition.Caching
 
         internal static IEnumerable<ExportDefinition> IdeSkinProviderExports(ComposablePartDefinition composablePartDefinition)
         {
-            // This array holds two entries with identical contract, metadata and Accessors.
-            // Anything that enumerates the exports will therefore see the IDE provider twice.
             return new ExportDefinition[]
             {
-                CachingStub0.CreateExportDefinition(
-                    composablePartDefinition,
-                    StandardDictionaryGeneratorStub.Create(
-                        "ContractName",
-                        "NationalInstruments.Controls.SkinProviders.ISkinProvider",
-                        "Metadata",
-                        StandardDictionaryGeneratorStub.Create(
-                            "SkinName",
-                            "IDE",
-                            "ExportTypeIdentity",
-                            "NationalInstruments.Controls.SkinProviders.ISkinProvider"),
-                        "Accessors",
-                        33554438)),
                 CachingStub0.CreateExportDefinition(
                     composablePartDefinition,
                     StandardDictionaryGeneratorStub.Create(
