@@ -133,7 +133,7 @@ namespace NationalInstruments.X3.Shared
                 }
                 lock (_fileLock)
                 {
-                    using (FileStream fs = new FileStream(_storagePath, FileMode.Create))
+                    using (FileStream fs = new FileStream(_storagePath, FileMode.OpenOrCreate))
                     {
                         using (MemoryStream ms = new MemoryStream())
                         {
@@ -149,6 +149,7 @@ namespace NationalInstruments.X3.Shared
                             var dcs = new DataContractSerializer(typeof(Dictionary<string, object>), knownTypes);
                             dcs.WriteObject(ms, _settings);
                             var bytes = ms.ToArray();
+                            fs.SetLength(0);
                             fs.Write(bytes, 0, bytes.Length);
                         }
                     }

@@ -118,6 +118,19 @@ namespace NationalInstruments.X3.Shared.Tests
             Assert.Equal(new List<string> { "a", "b" }, read["list"]);
         }
 
+        [Fact]
+        public void DataContractStoreKeepsTheSavedFileWhenASaveFails()
+        {
+            var store = Open<IsolatedStorageDataContractSerializer>(_pathWithoutExtension);
+            store.Settings["count"] = 3;
+            store.Save();
+
+            store.Settings["handler"] = new EventHandler((sender, e) => { });
+            store.Save();
+
+            Assert.Equal(3, Open<IsolatedStorageDataContractSerializer>(_pathWithoutExtension).Settings["count"]);
+        }
+
         public class Position
         {
             public int X { get; set; }
