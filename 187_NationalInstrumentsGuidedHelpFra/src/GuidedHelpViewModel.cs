@@ -1783,7 +1783,7 @@ namespace NationalInstruments.GuidedHelpFramework.ViewModel
             // child
             if (parentIndex >= 0)
             {
-                if (parentIndex < SlideThumbnailData.Count
+                if (parentIndex < SlideThumbnailData.Count && index < SlideThumbnailData[parentIndex].ChildrenThumbnails.Count
                     && (!failedToMakeThumbnail || SlideThumbnailData[parentIndex].ChildrenThumbnails[index].Thumbnail == null))
                 {
                     SlideThumbnailData[parentIndex].ChildrenThumbnails[index].Thumbnail = wb;

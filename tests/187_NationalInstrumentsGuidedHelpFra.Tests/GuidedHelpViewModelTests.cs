@@ -253,6 +253,25 @@ namespace NationalInstruments.GuidedHelpFramework.ViewModel.Tests
         }
 
         [Fact]
+        public void ADelayedTeacherThumbnailOfADeletedSlideIsDropped()
+        {
+            _viewModel.TeacherVersion = true;
+            _viewModel.TeacherMode = true;
+            _thumbnailRequests.Clear();
+            _viewModel.GoToSlide(_model.Slides[0], _model.Slides[0].ChildrenSlides[1]);
+            UpdateThumbnailRequestEventArgs shown = _thumbnailRequests.Last(request => request.Delay);
+            Assert.Equal(0, shown.ParentIndex);
+            Assert.Equal(1, shown.Index);
+
+            _viewModel.DeleteCurrentSlide();
+            var rendered = new WriteableBitmap(1, 1, 96, 96, PixelFormats.Pbgra32, null);
+            shown.UpdateThumbnailCallback(rendered, false, shown.ParentIndex, shown.Index);
+
+            Assert.Single(_viewModel.SlideThumbnailData[0].ChildrenThumbnails);
+            Assert.NotSame(rendered, _viewModel.SlideThumbnailData[0].ChildrenThumbnails[0].Thumbnail);
+        }
+
+        [Fact]
         public void TeacherSlidesAreInsertedMovedAndDeletedThroughTheViewModel()
         {
             _viewModel.TeacherVersion = true;
