@@ -2,7 +2,9 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using NationalInstruments.VSDesigner.DLLs;
 using VSLangProj;
 using Xunit;
 
@@ -65,6 +67,45 @@ namespace NationalInstruments.DotNET.Common.Tests
             }
             Assert.False(Component("Dmm").Inactive);
             Assert.True(Node("Dmm").Checked);
+        }
+
+        private sealed class NotifiedView : DotNETComponentView
+        {
+            public int DefaultHandlings;
+
+            public void Notify(uint code)
+            {
+                IntPtr header = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(Win32Dll.NMHDR)));
+                try
+                {
+                    Marshal.StructureToPtr(new Win32Dll.NMHDR { hwndFrom = Handle, code = code }, header, false);
+                    Message m = Message.Create(Handle, 0x204E /* reflected WM_NOTIFY */, IntPtr.Zero, header);
+                    WndProc(ref m);
+                }
+                finally
+                {
+                    Marshal.FreeHGlobal(header);
+                }
+            }
+
+            protected override void DefWndProc(ref Message m)
+            {
+                if (m.Msg == 0x204E)
+                {
+                    DefaultHandlings++;
+                }
+                base.DefWndProc(ref m);
+            }
+        }
+
+        [Fact]
+        public void AReflectedNotificationOtherThanCustomDrawIsHandledOnce()
+        {
+            using (var view = new NotifiedView())
+            {
+                view.Notify(0xFFFFFE6E /* TVN_SELCHANGEDW */);
+                Assert.Equal(1, view.DefaultHandlings);
+            }
         }
 
         [Fact]

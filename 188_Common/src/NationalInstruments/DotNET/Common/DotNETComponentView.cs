@@ -345,7 +345,6 @@ namespace NationalInstruments.DotNET.Common
 				}
 				else
 				{
-					base.WndProc(ref m);
 					return;
 				}
 			}
