@@ -161,6 +161,18 @@ namespace NationalInstruments.VSDesigner.Tests
         }
 
         [Fact]
+        public void PanelsThatAutoLoadEachOtherAreListedOnce()
+        {
+            string first = WritePanel("first.fp", autoLoaded: new[] { "second.fp" });
+            string second = WritePanel("second.fp", autoLoaded: new[] { "first.fp" });
+            var panels = new StringCollection();
+
+            Assert.True(FunctionPanel.GetAutoLoadedPanels(first, panels));
+            Assert.Equal(new[] { second, first }, new[] { panels[0], panels[1] });
+            Assert.Equal(2, panels.Count);
+        }
+
+        [Fact]
         public void AMissingAutoLoadedPanelFailsAndClearsTheList()
         {
             // Not beside the panel, and no CVI installation to look in.

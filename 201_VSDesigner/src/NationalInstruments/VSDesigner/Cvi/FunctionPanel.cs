@@ -127,12 +127,13 @@ namespace NationalInstruments.VSDesigner.Cvi {
 							if (FunctionPanel.AddLibraryModule (filename, autoLoadFp, out fpFilepath)) {
 								// Save the auto-load panel, if it doesn't already exist in the
 								// string collection.
-								if (!StringUtil.CollectionContainsNoCase (fps, fpFilepath)) {
+								bool listed = StringUtil.CollectionContainsNoCase (fps, fpFilepath);
+								if (!listed) {
 									fps.Add (fpFilepath);
 								}
 
-								// If we're to recurse, do it.
-								if (recurse && !FunctionPanel.GetAutoLoadedPanels (fpFilepath, fps, true)) {
+								// If we're to recurse into a panel not listed before, do it.
+								if (recurse && !listed && !FunctionPanel.GetAutoLoadedPanels (fpFilepath, fps, true)) {
 									throw new MStudioException (Resources2.RootKeys.Text01);
 								}
 							}
