@@ -429,15 +429,12 @@ using System.Reflection;
         /// </returns>
         PropertyDescriptorCollection ICustomTypeDescriptor.GetProperties(Attribute[] attributes)
         {
-            if (this.propertyDescriptorCollection == null)
+            PropertyDescriptorCollection filteredProperties = new PropertyDescriptorCollection(null);
+            foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(this, attributes, true))
             {
-                this.propertyDescriptorCollection = new PropertyDescriptorCollection(null);
-                foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(this, attributes, true))
-                {
-                    this.propertyDescriptorCollection.Add(new FriendlyPropertyNameDescriptor(property));
-                }
+                filteredProperties.Add(new FriendlyPropertyNameDescriptor(property));
             }
-            return this.propertyDescriptorCollection;
+            return filteredProperties;
         }
 
         /// <summary>
