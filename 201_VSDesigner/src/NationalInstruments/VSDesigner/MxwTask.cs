@@ -476,7 +476,7 @@ namespace NationalInstruments.VSDesigner
             rc.right = width;
             rc.bottom = height;
 
-            bool status = Win32Dll.MoveWindow(this.hWnd, top, left, width, height, true);
+            bool status = Win32Dll.MoveWindow(this.hWnd, left, top, width, height, true);
             if (status == false)
             {
                 Marshal.ThrowExceptionForHR( Marshal.GetHRForLastWin32Error() );
