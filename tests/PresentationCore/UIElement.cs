@@ -27,6 +27,9 @@ namespace System.Windows
         // A separator in a popup menu is never enabled.
         public bool IsEnabled { get; set; } = true;
 
+        // 212's icon compare decorator fades an unchanged connector pane list.
+        public double Opacity { get; set; } = 1.0;
+
         // A routed event raised on an element reaches the handlers added to that element (219's collection editor's
         // buttons); with no element tree here it goes no further.
         private readonly System.Collections.Generic.Dictionary<RoutedEvent, Delegate> _handlers = new System.Collections.Generic.Dictionary<RoutedEvent, Delegate>();

@@ -26,6 +26,7 @@ namespace System.Windows
         public double MinWidth { get; set; }
         public double MinHeight { get; set; }
         public double ActualHeight => 0;
+        public double ActualWidth => 0;
 
         public VerticalAlignment VerticalAlignment { get; set; } = VerticalAlignment.Stretch;
 

@@ -131,7 +131,7 @@ namespace NationalInstruments.Shell
         protected virtual IDesignerLayoutBehavior CreateDesignerLayoutBehavior() => new DesignerLayoutBehavior();
 
         /// <summary>Gets or sets whether the edit control only shows its document (its own <see cref="DocumentEditControl.IsReadOnly"/>;
-        /// false without one). 212's icon editor decorator makes the editor editable again.</summary>
+        /// false without one). 212's icon editor decorator sets it on an icon editor it makes read-only.</summary>
         public bool IsReadOnly
         {
             get => EditControl?.IsReadOnly == true;

@@ -55,7 +55,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.UI.View.Editor
             }
             else if (subEditControl is IconAndConnectorPaneDocumentEditControl)
             {
-                ((IconAndConnectorPaneDocumentEditControl)subEditControl).ViewModel.IsReadOnly = false;
+                ((IconAndConnectorPaneDocumentEditControl)subEditControl).ViewModel.IsReadOnly = true;
                 Refresh(compareDocument, subEditControl, side);
             }
         }
