@@ -38,7 +38,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Report.ScreenC
         public Task GenerateOverviewScreenCaptureAsync(DocumentEditControl documentEditControl, ScreenCaptureGenerator screenCaptureGenerator, string screenCapturePath)
         {
             // The captured area is the edit panel's needed bounds, but it is drawn from the visual
-            // returned by GetRootVisual, the canvas's first child.
+            // returned by GetRootVisual, the canvas's first child (the edit panel itself when it is no canvas).
             FrameworkElement rootVisual = GetRootVisual(documentEditControl);
             var rect = DesignerSurfaceProperties.GetNeededBounds(documentEditControl.Designer.EditPanel);
 
@@ -53,7 +53,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Report.ScreenC
             // Only a VirtualCanvas-based diagram need to adjust the needed containers(elements) for screen capture.
             FrameworkElement rootVisual = editor.Designer.EditPanel;
 
-            // When the edit panel is not a VirtualCanvas this method returns null.
+            // When the edit panel is not a VirtualCanvas this method returns the edit panel.
             VirtualCanvas virtualCanvas = rootVisual as VirtualCanvas;
             FrameworkElement firstChild = null;
             if (virtualCanvas != null)
@@ -67,7 +67,7 @@ namespace NationalInstruments.Restricted.Comparison.CompareEngine.Report.ScreenC
                 // render plus a margin is covered.
                 virtualCanvas.EnsureVisualsWithin(UIElementHelpers.Inflated(neededBounds, virtualCanvas.RecomputeExtentInflateAmount, virtualCanvas.RecomputeExtentInflateAmount));
             }
-            return firstChild;
+            return virtualCanvas != null ? firstChild : rootVisual;
         }
     }
 }
