@@ -88,6 +88,9 @@ namespace NationalInstruments.Config.Hardware.Model.UiXml
                     // SysProperty.
                     result = bag[tagToUse] == (SysProperty)this.ExpectedValue;
                     break;
+                case PropertyType.Text:
+                    result = (string)bag[tagToUse] == this.ExpectedValue;
+                    break;
                 case PropertyType.Boolean:
                     result = this.MatchesPrimitive<bool>(bag, tagToUse);
                     break;
@@ -114,7 +117,7 @@ namespace NationalInstruments.Config.Hardware.Model.UiXml
                     break;
             }
 
-            // Types not listed here, such as strings, never match.
+            // Types not listed here never match.
             return result;
         }
 
