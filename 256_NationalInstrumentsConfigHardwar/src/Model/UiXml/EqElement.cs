@@ -96,6 +96,9 @@ namespace NationalInstruments.Config.Hardware.Model.UiXml
                     // the expected text.
                     isEq = bag[tagToUse] == (SysProperty)ExpectedValue;
                     break;
+                case PropertyType.Text:
+                    isEq = (string)bag[tagToUse] == ExpectedValue;
+                    break;
                 case PropertyType.Guid:
                     Guid exp;
                     // Expected text that is not a valid GUID makes the test false.
