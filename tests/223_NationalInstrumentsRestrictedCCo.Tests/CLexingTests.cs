@@ -83,6 +83,13 @@ namespace NationalInstruments.Restricted.CCode.Tests
             }
         }
 
+        [Fact]
+        public void AnIfDirectivesExpressionIsReadByTheDefaultStateToItsLineEnd()
+        {
+            Assert.Equal(new[] { "#|Preprocessor|0", "if|IfPreprocessor|0", " |Default|Default", "X|Default|Identifier", "\n|Default|Newline", "x|Default|Identifier" },
+                Lex("#if X\nx").Select(Describe));
+        }
+
         /// <summary>A state that names no parent, which only the default state may do.</summary>
         [System.ComponentModel.Composition.Export(typeof(StateLexer))]
         [System.ComponentModel.Composition.PartCreationPolicy(System.ComponentModel.Composition.CreationPolicy.NonShared)]

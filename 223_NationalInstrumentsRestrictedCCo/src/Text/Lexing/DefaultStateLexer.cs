@@ -6,7 +6,7 @@ using NationalInstruments.TextCode.Text;
 
 namespace NationalInstruments.Restricted.CCode.Text.Lexing
 {
-    // Written new (declared in no file): the C lexer's root state, the one with no parent (Lexer.DefaultLexicalState).
+    // Written new (declared in no file): the C lexer's root state (Lexer.DefaultLexicalState).
     // Its children (comments, strings, preprocessor directives) take the text they begin; it reads the rest of C: white
     // space, new lines, braces, words (keywords, types, identifiers), numbers, character constants and operators.
 
@@ -104,8 +104,8 @@ namespace NationalInstruments.Restricted.CCode.Text.Lexing
         /// <inheritdoc/>
         public override IEnumerable<Type> ParentLexerTypes
         {
-            // The root state: the only one without a parent.
-            get { return Type.EmptyTypes; }
+            // The root state; also the child of an #if or #elif that reads the rest of its expression.
+            get { return new[] { typeof(IfPreprocessorStateLexer) }; }
         }
 
         /// <inheritdoc/>
@@ -125,8 +125,8 @@ namespace NationalInstruments.Restricted.CCode.Text.Lexing
         /// <inheritdoc/>
         public override bool CanBeginState(ITextCodeBufferReader reader, StateLexer currentLexer)
         {
-            // Never entered as a child: the lexer starts in it and its children return to it.
-            return false;
+            // The lexer starts in it and its children return to it; entered as a child only after #if or #elif.
+            return currentLexer is IfPreprocessorStateLexer;
         }
 
         /// <inheritdoc/>
@@ -161,7 +161,9 @@ namespace NationalInstruments.Restricted.CCode.Text.Lexing
         /// <inheritdoc/>
         protected override LexingResult GetNextTokenCore(ITextCodeBufferReader reader, StateLexer lastLexer)
         {
-            return new LexingResult((int)ReadToken(reader), this, reader);
+            // Entered from an #if or #elif, the expression ends with its line.
+            var id = ReadToken(reader);
+            return new LexingResult((int)id, this, reader, id == TokenIds.Newline && PreviousParents.Any() ? NextStateAction.EndStateStack : NextStateAction.Continue);
         }
 
         private static TokenIds ReadToken(ITextCodeBufferReader reader)
