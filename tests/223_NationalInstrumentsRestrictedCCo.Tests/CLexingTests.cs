@@ -90,6 +90,13 @@ namespace NationalInstruments.Restricted.CCode.Tests
                 Lex("#if X\nx").Select(Describe));
         }
 
+        [Fact]
+        public void EveryDefinedOfAnIfExpressionIsAKeywordAndNoneAfterIt()
+        {
+            Assert.Equal(new[] { "defined|IfPreprocessor|2", "defined|IfPreprocessor|2", "defined|Default|Identifier" },
+                Lex("#if defined(A) && defined(B)\ndefined").Where(t => t.TokenText == "defined").Select(Describe));
+        }
+
         /// <summary>A state that names no parent, which only the default state may do.</summary>
         [System.ComponentModel.Composition.Export(typeof(StateLexer))]
         [System.ComponentModel.Composition.PartCreationPolicy(System.ComponentModel.Composition.CreationPolicy.NonShared)]

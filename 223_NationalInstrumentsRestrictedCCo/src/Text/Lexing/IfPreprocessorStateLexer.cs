@@ -88,8 +88,8 @@ namespace NationalInstruments.Restricted.CCode.Text.Lexing
         protected override LexingResult GetNextTokenCore(ITextCodeBufferReader reader, StateLexer lastLexer)
         {
             var word = reader.ReadAWord();
-            // "defined" ends the whole state stack. After "if" or "elif" this lexer stays current.
-            var nextAction = word == "defined" ? NextStateAction.EndStateStack : NextStateAction.Continue;
+            // "defined" returns to the expression it stands in. After "if" or "elif" this lexer stays current.
+            var nextAction = word == "defined" ? NextStateAction.PopToParent : NextStateAction.Continue;
             // The indexer throws on any other word, so this must only run after CanBeginState
             // accepted the same word.
             return new LexingResult(_keywords[word], this, reader, nextAction);
