@@ -1,4 +1,10 @@
+using System.Collections.Generic;
+using System.ComponentModel.Composition.Hosting;
+using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
+using NationalInstruments.Composition;
 using NationalInstruments.Compiler;
 using NationalInstruments.Core;
 using NationalInstruments.DataTypes;
@@ -7,6 +13,7 @@ using NationalInstruments.ExecutionFramework;
 using NationalInstruments.Restricted.CCode.Build;
 using NationalInstruments.Restricted.CCode.Build.Dfir;
 using NationalInstruments.Restricted.CCode.Modeling;
+using NationalInstruments.SourceModel.Envoys;
 using NationalInstruments.TextCode.Dfir;
 using Xunit;
 
@@ -45,6 +52,20 @@ namespace NationalInstruments.Restricted.CCode.Tests
             Assert.False(signature.MatchesSignature(MethodType("b.dll")));
             Assert.Equal(signature, Signature("a.dll"));
             Assert.NotEqual(signature, Signature("b.dll"));
+        }
+
+        [Fact]
+        public void ADeserializedSignatureKeepsItsMethodType()
+        {
+            // As the compile cache stores a signature: the project in the context serializes its types.
+            var project = new Project(CompositionHost.InitializeNew(new TypeCatalog(typeof(CompositionHost))), null, null);
+            var formatter = new BinaryFormatter(null, new StreamingContext(StreamingContextStates.All, new Dictionary<string, object> { ["ProjectHolder"] = project }));
+            using (var stream = new MemoryStream())
+            {
+                formatter.Serialize(stream, Signature("a.dll"));
+                stream.Position = 0;
+                Assert.True(((CCodeNodeDllSignature)formatter.Deserialize(stream)).MatchesSignature(MethodType("a.dll")));
+            }
         }
 
         [Fact]

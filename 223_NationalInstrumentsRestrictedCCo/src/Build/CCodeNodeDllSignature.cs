@@ -86,8 +86,9 @@ namespace NationalInstruments.Restricted.CCode.Build
         public CCodeNodeDllSignature(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            // Key must match the one written in GetObjectData.
+            // Keys must match the ones written in GetObjectData.
             _dllPath = info.GetString("_dllPath");
+            _methodType = CompileCacheSolvaNiaerializationHelpers.GetDeserializedType(info.GetString("_methodType"), context);
         }
 
         [SecurityPermission(SecurityAction.Demand, SerializationFormatter = true)]
@@ -95,6 +96,7 @@ namespace NationalInstruments.Restricted.CCode.Build
         {
             base.GetObjectData(info, context);
             info.AddValue("_dllPath", _dllPath);
+            info.AddValue("_methodType", CompileCacheSolvaNiaerializationHelpers.GetSerializedType(_methodType, context));
         }
     }
 }
