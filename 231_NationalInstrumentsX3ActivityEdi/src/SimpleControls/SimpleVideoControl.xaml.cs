@@ -164,7 +164,7 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
             var viewModel = this.FindAncestorOrSelfDataContextOfType<GuidedHelpViewModel>();
             if (viewModel == null)
             {
-                // GetImageData also looks up the GuidedHelpViewModel, which is null on this path.
+                // GetImageData also looks up the GuidedHelpViewModel, so on this path it gives no data.
                 if (model != null && model.ImageOverlayFileName != null)
                 {
                     _videoControl.SetImageOverlay(GetImageData(model.ImageOverlayFileName));
@@ -218,10 +218,10 @@ namespace NationalInstruments.X3.ActivityEditor.Design.View.SimpleControls
         /// </summary>
         private byte[] GetImageData(string imageFileName)
         {
-            var mediaDictionary = this.FindAncestorOrSelfDataContextOfType<GuidedHelpViewModel>().MediaDictionary;
-            if (!string.IsNullOrEmpty(imageFileName) && mediaDictionary.FileKeyDictionary.ContainsKey(imageFileName))
+            var viewModel = this.FindAncestorOrSelfDataContextOfType<GuidedHelpViewModel>();
+            if (viewModel != null && !string.IsNullOrEmpty(imageFileName) && viewModel.MediaDictionary.FileKeyDictionary.ContainsKey(imageFileName))
             {
-                return mediaDictionary.GetFileData(imageFileName);
+                return viewModel.MediaDictionary.GetFileData(imageFileName);
             }
             return null;
         }
