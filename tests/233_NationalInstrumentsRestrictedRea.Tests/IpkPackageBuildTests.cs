@@ -40,5 +40,13 @@ namespace NationalInstruments.RealTime.Tests
                 Directory.Delete(root, true);
             }
         }
+
+        [Fact]
+        public void APackageWhoseVersionIsUnknownTakesTheDefaultVersion()
+        {
+            var description = new PackageControlFileDescription { Package = "myapp", Architecture = new[] { "all" }, Description = "An application.", Source = "myapp" };
+            var error = Record.Exception(() => IpkPackageManager.BuildIpkPackageUnderDirectory(Path.GetTempPath(), description, new ArchiveDataMember[0], new ControlScriptFilesDefinition[0]));
+            Assert.IsType<DllNotFoundException>(error);
+        }
     }
 }

@@ -26,9 +26,8 @@ namespace NationalInstruments.Restricted.RealTime.IpkPackageBuilder
 		/// </summary>
 		public static IpkPackageVersion Default
 		{
-			// Empty text, which the generator treats as missing for the mandatory Version field,
-			// so generation throws.
-			get { return new IpkPackageVersion(string.Empty); }
+			// "0", a valid version, so a package whose version is never set still generates.
+			get { return CreateFromNumbers(0); }
 		}
 
 		/// <summary>
