@@ -302,21 +302,21 @@ namespace NationalInstruments.Restricted.RealTime.SystemDiagram.Design
         }
 
         /// <summary>
-        /// The four listed states count as connected, which locks the address and credential
-        /// fields. Every other status, including ones added later, falls to default and returns
-        /// false.
+        /// The three states listed last count as connected, which locks the address and credential
+        /// fields. A failed connection, like every other status, including ones added later,
+        /// returns false, so its settings can be corrected.
         /// </summary>
         private static bool isTargetConnected(ClientStatus status)
         {
             switch (status)
             {
+                case ClientStatus.ConnectFailed:
                 default/*Disconnected, ClientTimeout, Disconnecting*/:
                     return false;
 
                 case ClientStatus.NegotiatingConnection:
                 case ClientStatus.DependenciesCheck:
                 case ClientStatus.ConnectedAndTransmittingNormally:
-                case ClientStatus.ConnectFailed:
                     return true;
             }
         }

@@ -18,8 +18,8 @@ namespace NationalInstruments.RemoteNativeTarget.RemoteNativeTargetProtocol
         PeerConnectionClosed,
 
         /// <summary>
-        /// The real-time target's connection states that its connection settings lock on (part 233's
-        /// RealTimeCommands): the target's dependencies being checked, and a connection that failed.
+        /// The real-time target's connection states that part 233's RealTimeCommands reads: the
+        /// target's dependencies being checked (its connection settings lock on it), and a connection that failed.
         /// </summary>
         DependenciesCheck,
         ConnectFailed
