@@ -100,12 +100,12 @@ namespace NationalInstruments.X3.BrickServerService.Core
                 }
             }
             // Byte 2 of every reply is the file-handling status; a reply shorter than three bytes
-            // would throw here. Statuses not listed in the switch fall through and are treated
-            // like success.
+            // would throw here. Any status but success or end of file refuses the open.
             FileHandlingStatus status = (FileHandlingStatus)response[2];
             switch (status)
             {
                 case FileHandlingStatus.Success:
+                case FileHandlingStatus.EndOfFile:
                     _state = PBrickStreamState.Upload;
                     break;
                 case FileHandlingStatus.NoPermission:
@@ -114,6 +114,8 @@ namespace NationalInstruments.X3.BrickServerService.Core
                 case FileHandlingStatus.HandleNotReady:
                 case FileHandlingStatus.UnknownHandle:
                     throw new IOException("No PBrick handles available.");
+                default:
+                    throw new IOException("Unknown Error. Status: " + status.ToString());
             }
             _state = PBrickStreamState.Upload;
             // Bytes 3-6 hold the file length as a little-endian Int32 and byte 7 holds the handle

@@ -54,5 +54,12 @@ namespace NationalInstruments.X3.BrickServerService.Core.Tests
             using (var brick = new FakeBrick(command => Reply(0x96, 0x04, string.Empty)))
                 Assert.Equal("No PBrick handles available.", Assert.Throws<IOException>(() => new PBrickFileStream(brick.Connect(), "Log.rdf", FileAccess.Read)).Message);
         }
+
+        [Fact]
+        public void AnIllegalPathRaisesAnErrorAndOpensNothing()
+        {
+            using (var brick = new FakeBrick(command => Reply(0x96, 0x06, string.Empty)))
+                Assert.Throws<IOException>(() => new PBrickFileStream(brick.Connect(), "Log.rdf", FileAccess.Read));
+        }
     }
 }
