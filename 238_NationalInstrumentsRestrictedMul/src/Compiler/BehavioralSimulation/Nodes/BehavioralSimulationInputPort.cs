@@ -99,7 +99,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                     forLoop.LoopMax.Terminals[0]);
 
                 forLoopArrayInTunnel = forLoop.CreateTunnel(
-                    Direction.Input,
+                    Direction.Output,
                     TunnelMode.AutoIndexing,
                     dataPortTerminalDataType.GetElementType(),
                     dataPortTerminalDataType);
