@@ -100,8 +100,8 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
                 var loopDiagram = outputLoop.Diagram;
 
                 var sourceTerminalTunnel = outputLoop.CreateTunnel(
-                    Direction.Output,
-                    TunnelMode.Concatenating,
+                    Direction.Input,
+                    TunnelMode.LastValue,
                     outputPortDataType,
                     outputPortDataType);
 
