@@ -176,7 +176,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.BehavioralSim
             }
 
             // Use a tunnel to expose everything onto the root diagram
-            Tunnel loopOutputTunnel = loop.CreateTunnel(Direction.Output, isOutIpBooleanArray ? TunnelMode.LastValue : TunnelMode.AutoIndexing, isOutIpBooleanArray ? outIpDataType : outIpDataType.MakeArray(), outIpDataType);
+            Tunnel loopOutputTunnel = loop.CreateTunnel(Direction.Output, isOutIpBooleanArray ? TunnelMode.Concatenating : TunnelMode.AutoIndexing, isOutIpBooleanArray ? outIpDataType : outIpDataType.MakeArray(), outIpDataType);
             BehavioralSimulationUtilities.ConnectTerminals(toOutputTunnel, loopOutputTunnel.GetInnerTerminal(0));
             // The output connections move to the tunnel before the node is removed. Removing the
             // node first would drop them.
