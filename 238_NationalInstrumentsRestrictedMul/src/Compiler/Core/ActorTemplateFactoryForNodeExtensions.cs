@@ -463,7 +463,7 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Compiler.Core
          var dataInAccessor = DataAccessor.Create(actorBd, actorDfirRoot.CreateDataItem(CycleAccurateHelpers.DataInLabel(0), branch.InTerm.DataType), Direction.Input);
          var dataInValidAccessor = DataAccessor.Create(actorBd, actorDfirRoot.CreateDataItem(CycleAccurateHelpers.DataInValidLabel(0), PFTypes.Boolean), Direction.Input);
 
-         var outputCount = branch.Terminals.Count(t => t.Direction == Direction.Input);
+         var outputCount = branch.Terminals.Count(t => t.Direction == Direction.Output);
          // Each iteration adds a data-out and a data-out-valid accessor, both fed from the single
          // data in and valid.
          for (int i = 0; i < outputCount; i++)
