@@ -99,5 +99,16 @@ namespace NationalInstruments.Restricted.MultirateDiagram.Tests
 
             Assert.Equal(new[] { "0", "0", "0" }, NationalInstruments.Restricted.MultirateDiagram.Base.Core.ListOfStringOperations.ParseListOfStrings(delay.InitialTokenValues));
         }
+
+        // An array to stream takes one array a firing and gives each of its elements as a token.
+        [Fact]
+        public void AnArrayToStreamGivesATokenForEachElementOfItsArray()
+        {
+            var node = ArrayToStream.CreateArrayToStream(ElementCreateInfo.ForNew);
+            var terminals = node.Components.OfType<NodeTerminal>().ToList();
+            terminals[0].DataType = PFTypes.Double.MakeFixedSizeArray(8);
+
+            Assert.Equal(new uint[] { 1, 8 }, terminals.Select(node.TokenCountForTerminal));
+        }
     }
 }

@@ -161,9 +161,9 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
         /// <returns>The token count.</returns>
         public uint TokenCountForTerminal(NodeTerminal nodeTerminal)
         {
-            // For the array input, the count mirrors the output stream. Once the model holds a
+            // The output stream gives one token per array element. Once the model holds a
             // calculated count for the output terminal, that display count is reported here.
-            if (nodeTerminal == _inputTerminal)
+            if (nodeTerminal == _outputTerminal)
             {
                 // Without a diagram model, or before a count is calculated, the fallback below
                 // applies.
@@ -171,12 +171,12 @@ namespace NationalInstruments.Restricted.MultirateDiagram.SourceModel
                 {
                     return DspDiagramModel.GetDisplayTokenCount(_outputTerminal);
                 }
-                // An array input reports its one-dimensional fixed size, for example 8 for an
-                // 8-element array. A non-array input reports 1.
+                // An array input gives its one-dimensional fixed size, for example 8 for an
+                // 8-element array. A non-array input gives 1.
                 return _inputTerminal.DataType.IsArray() ? _inputTerminal.DataType.GetOneDimFixedSize() : 1u;
             }
 
-            // The output stream, and any terminal other than the input, carries one value per
+            // The array input, and any terminal other than the output, takes one array per
             // execution.
             return 1u;
         }
