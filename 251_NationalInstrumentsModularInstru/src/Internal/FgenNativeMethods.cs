@@ -890,15 +890,13 @@ namespace NationalInstruments.ModularInstruments.DrateMex.Internal
         static extern int drateMex_CalAdjustADC64(uint vi, string channelName, int configuration, out double voltagesMeasuredExternally, out double voltagesMeasuredWithCalADC);
         
         /// <summary>
-        /// frequencies and measuredAmplitudes are declared as single out doubles while
-        /// numberOfMeasurements is also passed. The marshaler provides storage for exactly one
-        /// value in each.
+        /// numberOfMeasurements must not exceed frequencies.Length or measuredAmplitudes.Length.
         /// </summary>
         [System.Runtime.InteropServices.DllImport(NativeDll32Bit, EntryPoint="drateMex_CalAdjustFlatness", ExactSpelling=true, CharSet=System.Runtime.InteropServices.CharSet.Ansi, BestFitMapping=false, ThrowOnUnmappableChar = true)]
-        static extern int drateMex_CalAdjustFlatness32(uint vi, string channelName, int configuration, double requestedAmplitude, out double frequencies, out double measuredAmplitudes, int numberOfMeasurements);
+        static extern int drateMex_CalAdjustFlatness32(uint vi, string channelName, int configuration, double requestedAmplitude, double[] frequencies, double[] measuredAmplitudes, int numberOfMeasurements);
         
         [System.Runtime.InteropServices.DllImport(NativeDll64Bit, EntryPoint="drateMex_CalAdjustFlatness", ExactSpelling=true, CharSet=System.Runtime.InteropServices.CharSet.Ansi, BestFitMapping=false, ThrowOnUnmappableChar = true)]
-        static extern int drateMex_CalAdjustFlatness64(uint vi, string channelName, int configuration, double requestedAmplitude, out double frequencies, out double measuredAmplitudes, int numberOfMeasurements);
+        static extern int drateMex_CalAdjustFlatness64(uint vi, string channelName, int configuration, double requestedAmplitude, double[] frequencies, double[] measuredAmplitudes, int numberOfMeasurements);
 
         /// <summary>
         /// numberOfCoefficients must not exceed coefficients.Length.
@@ -3271,19 +3269,19 @@ namespace NationalInstruments.ModularInstruments.DrateMex.Internal
 
 
         /// <summary>
-        /// numberOfMeasurements is passed, but only one double is received into each out value.
+        /// numberOfMeasurements must not exceed frequencies.Length or measuredAmplitudes.Length.
         /// </summary>
-        internal static int CalAdjustFlatness(uint vi, string channelName, int configuration, double requestedAmplitude, out double frequencies, out double measuredAmplitudes, int numberOfMeasurements)
+        internal static int CalAdjustFlatness(uint vi, string channelName, int configuration, double requestedAmplitude, double[] frequencies, double[] measuredAmplitudes, int numberOfMeasurements)
         {
             int returnValue = 0;
 
             if (Is64BitProcess)
             {
-                returnValue = drateMex_CalAdjustFlatness64(vi, channelName, configuration, requestedAmplitude, out frequencies, out measuredAmplitudes, numberOfMeasurements);
+                returnValue = drateMex_CalAdjustFlatness64(vi, channelName, configuration, requestedAmplitude, frequencies, measuredAmplitudes, numberOfMeasurements);
             }
             else
             {
-                returnValue = drateMex_CalAdjustFlatness32(vi, channelName, configuration, requestedAmplitude, out frequencies, out measuredAmplitudes, numberOfMeasurements);
+                returnValue = drateMex_CalAdjustFlatness32(vi, channelName, configuration, requestedAmplitude, frequencies, measuredAmplitudes, numberOfMeasurements);
             }
 
             return returnValue;
