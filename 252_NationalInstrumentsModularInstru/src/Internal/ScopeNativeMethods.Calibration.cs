@@ -1203,16 +1203,16 @@ namespace NationalInstruments.ModularInstruments.TelveRex.Internal
         /// Unlike ReadWaveform this takes no maxTime. The time axis follows the same rule, initialX
         /// + i * xIncrement over actualPoints samples.
         /// </summary>
-        internal static int FetchWaveform(uint vi, string channel, int waveformSize, out double waveform, out int actualPoints, out double initialX, out double xIncrement)
+        internal static int FetchWaveform(uint vi, string channel, int waveformSize, double[] waveform, out int actualPoints, out double initialX, out double xIncrement)
         {
             int error = 0;
             if (Is64BitProcess)
             {
-                error = telveRex_FetchWaveform64(vi, channel, waveformSize, out waveform, out actualPoints, out initialX, out xIncrement);
+                error = telveRex_FetchWaveform64(vi, channel, waveformSize, waveform, out actualPoints, out initialX, out xIncrement);
             }
             else
             {
-                error = telveRex_FetchWaveform32(vi, channel, waveformSize, out waveform, out actualPoints, out initialX, out xIncrement);
+                error = telveRex_FetchWaveform32(vi, channel, waveformSize, waveform, out actualPoints, out initialX, out xIncrement);
             }
             return error;
         }
@@ -1221,16 +1221,16 @@ namespace NationalInstruments.ModularInstruments.TelveRex.Internal
         /// Here the increment is spelled XIncrement, but it builds the time axis the same way as
         /// ReadWaveform's xIncrement.
         /// </summary>
-        internal static int FetchWaveformFromOffset(uint vi, string channelName, int retrievalOffset, int waveformSize, out double waveformArray, out int actualPoints, out double initialX, out double XIncrement)
+        internal static int FetchWaveformFromOffset(uint vi, string channelName, int retrievalOffset, int waveformSize, double[] waveformArray, out int actualPoints, out double initialX, out double XIncrement)
         {
             int error = 0;
             if (Is64BitProcess)
             {
-                error = telveRex_FetchWaveformFromOffset64(vi, channelName, retrievalOffset, waveformSize, out waveformArray, out actualPoints, out initialX, out XIncrement);
+                error = telveRex_FetchWaveformFromOffset64(vi, channelName, retrievalOffset, waveformSize, waveformArray, out actualPoints, out initialX, out XIncrement);
             }
             else
             {
-                error = telveRex_FetchWaveformFromOffset32(vi, channelName, retrievalOffset, waveformSize, out waveformArray, out actualPoints, out initialX, out XIncrement);
+                error = telveRex_FetchWaveformFromOffset32(vi, channelName, retrievalOffset, waveformSize, waveformArray, out actualPoints, out initialX, out XIncrement);
             }
             return error;
         }
@@ -1239,16 +1239,16 @@ namespace NationalInstruments.ModularInstruments.TelveRex.Internal
         /// gainFactor and verticalOffset are returned with each fetch. Keep them paired with the
         /// samples they came with rather than reusing values from another call.
         /// </summary>
-        internal static int FetchBinary8Waveform(uint vi, string channelName, int retrievalOffset, int waveformSize, out sbyte waveformArray, out int actualPoints, out double initialX, out double XIncrement, out double gainFactor, out double verticalOffset)
+        internal static int FetchBinary8Waveform(uint vi, string channelName, int retrievalOffset, int waveformSize, sbyte[] waveformArray, out int actualPoints, out double initialX, out double XIncrement, out double gainFactor, out double verticalOffset)
         {
             int error = 0;
             if (Is64BitProcess)
             {
-                error = telveRex_FetchBinary8Waveform64(vi, channelName, retrievalOffset, waveformSize, out waveformArray, out actualPoints, out initialX, out XIncrement, out gainFactor, out verticalOffset);
+                error = telveRex_FetchBinary8Waveform64(vi, channelName, retrievalOffset, waveformSize, waveformArray, out actualPoints, out initialX, out XIncrement, out gainFactor, out verticalOffset);
             }
             else
             {
-                error = telveRex_FetchBinary8Waveform32(vi, channelName, retrievalOffset, waveformSize, out waveformArray, out actualPoints, out initialX, out XIncrement, out gainFactor, out verticalOffset);
+                error = telveRex_FetchBinary8Waveform32(vi, channelName, retrievalOffset, waveformSize, waveformArray, out actualPoints, out initialX, out XIncrement, out gainFactor, out verticalOffset);
             }
             return error;
         }
@@ -1257,16 +1257,16 @@ namespace NationalInstruments.ModularInstruments.TelveRex.Internal
         /// This differs from FetchBinary8Waveform only in sample width. The same pairing of
         /// gainFactor and verticalOffset with their samples applies.
         /// </summary>
-        internal static int FetchBinary16Waveform(uint vi, string channelName, int retrievalOffset, int waveformSize, out short waveformArray, out int actualPoints, out double initialX, out double XIncrement, out double gainFactor, out double verticalOffset)
+        internal static int FetchBinary16Waveform(uint vi, string channelName, int retrievalOffset, int waveformSize, short[] waveformArray, out int actualPoints, out double initialX, out double XIncrement, out double gainFactor, out double verticalOffset)
         {
             int error = 0;
             if (Is64BitProcess)
             {
-                error = telveRex_FetchBinary16Waveform64(vi, channelName, retrievalOffset, waveformSize, out waveformArray, out actualPoints, out initialX, out XIncrement, out gainFactor, out verticalOffset);
+                error = telveRex_FetchBinary16Waveform64(vi, channelName, retrievalOffset, waveformSize, waveformArray, out actualPoints, out initialX, out XIncrement, out gainFactor, out verticalOffset);
             }
             else
             {
-                error = telveRex_FetchBinary16Waveform32(vi, channelName, retrievalOffset, waveformSize, out waveformArray, out actualPoints, out initialX, out XIncrement, out gainFactor, out verticalOffset);
+                error = telveRex_FetchBinary16Waveform32(vi, channelName, retrievalOffset, waveformSize, waveformArray, out actualPoints, out initialX, out XIncrement, out gainFactor, out verticalOffset);
             }
             return error;
         }
@@ -1275,16 +1275,16 @@ namespace NationalInstruments.ModularInstruments.TelveRex.Internal
         /// This differs from FetchBinary8Waveform only in sample width. The scaling outputs still
         /// belong to this fetch's samples.
         /// </summary>
-        internal static int FetchBinary32Waveform(uint vi, string channelName, int retrievalOffset, int waveformSize, out int waveformArray, out int actualPoints, out double initialX, out double XIncrement, out double gainFactor, out double verticalOffset)
+        internal static int FetchBinary32Waveform(uint vi, string channelName, int retrievalOffset, int waveformSize, int[] waveformArray, out int actualPoints, out double initialX, out double XIncrement, out double gainFactor, out double verticalOffset)
         {
             int error = 0;
             if (Is64BitProcess)
             {
-                error = telveRex_FetchBinary32Waveform64(vi, channelName, retrievalOffset, waveformSize, out waveformArray, out actualPoints, out initialX, out XIncrement, out gainFactor, out verticalOffset);
+                error = telveRex_FetchBinary32Waveform64(vi, channelName, retrievalOffset, waveformSize, waveformArray, out actualPoints, out initialX, out XIncrement, out gainFactor, out verticalOffset);
             }
             else
             {
-                error = telveRex_FetchBinary32Waveform32(vi, channelName, retrievalOffset, waveformSize, out waveformArray, out actualPoints, out initialX, out XIncrement, out gainFactor, out verticalOffset);
+                error = telveRex_FetchBinary32Waveform32(vi, channelName, retrievalOffset, waveformSize, waveformArray, out actualPoints, out initialX, out XIncrement, out gainFactor, out verticalOffset);
             }
             return error;
         }
@@ -1293,16 +1293,16 @@ namespace NationalInstruments.ModularInstruments.TelveRex.Internal
         /// recordNumber picks among the numRecords records requested through
         /// ConfigureMultiHorizontal or ConfigureMultiHorizontalRate.
         /// </summary>
-        internal static int FetchMultiWaveform(uint vi, string channelName, int recordNumber, int retrievalOffset, int waveformSize, out double waveformArray, out int actualPoints, out double initialX, out double XIncrement)
+        internal static int FetchMultiWaveform(uint vi, string channelName, int recordNumber, int retrievalOffset, int waveformSize, double[] waveformArray, out int actualPoints, out double initialX, out double XIncrement)
         {
             int error = 0;
             if (Is64BitProcess)
             {
-                error = telveRex_FetchMultiWaveform64(vi, channelName, recordNumber, retrievalOffset, waveformSize, out waveformArray, out actualPoints, out initialX, out XIncrement);
+                error = telveRex_FetchMultiWaveform64(vi, channelName, recordNumber, retrievalOffset, waveformSize, waveformArray, out actualPoints, out initialX, out XIncrement);
             }
             else
             {
-                error = telveRex_FetchMultiWaveform32(vi, channelName, recordNumber, retrievalOffset, waveformSize, out waveformArray, out actualPoints, out initialX, out XIncrement);
+                error = telveRex_FetchMultiWaveform32(vi, channelName, recordNumber, retrievalOffset, waveformSize, waveformArray, out actualPoints, out initialX, out XIncrement);
             }
             return error;
         }
@@ -1311,16 +1311,16 @@ namespace NationalInstruments.ModularInstruments.TelveRex.Internal
         /// Multi-record form of FetchBinary8Waveform. recordNumber is the only added input, and the
         /// scaling outputs pair with this record's samples.
         /// </summary>
-        internal static int FetchMultiBinary8Waveform(uint vi, string channelName, int recordNumber, int retrievalOffset, int waveformSize, out sbyte waveformArray, out int actualPoints, out double initialX, out double XIncrement, out double gainFactor, out double verticalOffset)
+        internal static int FetchMultiBinary8Waveform(uint vi, string channelName, int recordNumber, int retrievalOffset, int waveformSize, sbyte[] waveformArray, out int actualPoints, out double initialX, out double XIncrement, out double gainFactor, out double verticalOffset)
         {
             int error = 0;
             if (Is64BitProcess)
             {
-                error = telveRex_FetchMultiBinary8Waveform64(vi, channelName, recordNumber, retrievalOffset, waveformSize, out waveformArray, out actualPoints, out initialX, out XIncrement, out gainFactor, out verticalOffset);
+                error = telveRex_FetchMultiBinary8Waveform64(vi, channelName, recordNumber, retrievalOffset, waveformSize, waveformArray, out actualPoints, out initialX, out XIncrement, out gainFactor, out verticalOffset);
             }
             else
             {
-                error = telveRex_FetchMultiBinary8Waveform32(vi, channelName, recordNumber, retrievalOffset, waveformSize, out waveformArray, out actualPoints, out initialX, out XIncrement, out gainFactor, out verticalOffset);
+                error = telveRex_FetchMultiBinary8Waveform32(vi, channelName, recordNumber, retrievalOffset, waveformSize, waveformArray, out actualPoints, out initialX, out XIncrement, out gainFactor, out verticalOffset);
             }
             return error;
         }

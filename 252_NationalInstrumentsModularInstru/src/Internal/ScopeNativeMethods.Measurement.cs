@@ -15,7 +15,7 @@ namespace NationalInstruments.ModularInstruments.TelveRex.Internal
         /// load the 64-bit driver and a 64-bit process cannot load the 32-bit one. Every wrapper in
         /// this class returns the driver's status code unchanged, so the caller must check it.
         /// </summary>
-        internal static int FetchMultiBinary16Waveform(uint vi, string channelName, int recordNumber, int retrievalOffset, int waveformSize, out short waveformArray, out int actualPoints, out double initialX, out double XIncrement, out double gainFactor, out double verticalOffset)
+        internal static int FetchMultiBinary16Waveform(uint vi, string channelName, int recordNumber, int retrievalOffset, int waveformSize, short[] waveformArray, out int actualPoints, out double initialX, out double XIncrement, out double gainFactor, out double verticalOffset)
         {
             // The initial 0 is never returned, because both branches overwrite it with the
             // driver's status.
@@ -23,12 +23,12 @@ namespace NationalInstruments.ModularInstruments.TelveRex.Internal
             if (Is64BitProcess)
             {
                 // call 64 bit native method
-                ret = telveRex_FetchMultiBinary16Waveform64(vi, channelName, recordNumber, retrievalOffset, waveformSize, out waveformArray, out actualPoints, out initialX, out XIncrement, out gainFactor, out verticalOffset);
+                ret = telveRex_FetchMultiBinary16Waveform64(vi, channelName, recordNumber, retrievalOffset, waveformSize, waveformArray, out actualPoints, out initialX, out XIncrement, out gainFactor, out verticalOffset);
             }
             else
             {
                 // call 32 bit native method
-                ret = telveRex_FetchMultiBinary16Waveform32(vi, channelName, recordNumber, retrievalOffset, waveformSize, out waveformArray, out actualPoints, out initialX, out XIncrement, out gainFactor, out verticalOffset);
+                ret = telveRex_FetchMultiBinary16Waveform32(vi, channelName, recordNumber, retrievalOffset, waveformSize, waveformArray, out actualPoints, out initialX, out XIncrement, out gainFactor, out verticalOffset);
             }
             return ret;
         }
@@ -37,18 +37,18 @@ namespace NationalInstruments.ModularInstruments.TelveRex.Internal
         /// This matches FetchMultiBinary16Waveform except the samples are 32-bit. gainFactor and
         /// verticalOffset come back alongside the raw samples.
         /// </summary>
-        internal static int FetchMultiBinary32Waveform(uint vi, string channelName, int recordNumber, int retrievalOffset, int waveformSize, out int waveformArray, out int actualPoints, out double initialX, out double XIncrement, out double gainFactor, out double verticalOffset)
+        internal static int FetchMultiBinary32Waveform(uint vi, string channelName, int recordNumber, int retrievalOffset, int waveformSize, int[] waveformArray, out int actualPoints, out double initialX, out double XIncrement, out double gainFactor, out double verticalOffset)
         {
             int ret = 0;
             if (Is64BitProcess)
             {
                 // call 64 bit native method
-                ret = telveRex_FetchMultiBinary32Waveform64(vi, channelName, recordNumber, retrievalOffset, waveformSize, out waveformArray, out actualPoints, out initialX, out XIncrement, out gainFactor, out verticalOffset);
+                ret = telveRex_FetchMultiBinary32Waveform64(vi, channelName, recordNumber, retrievalOffset, waveformSize, waveformArray, out actualPoints, out initialX, out XIncrement, out gainFactor, out verticalOffset);
             }
             else
             {
                 // call 32 bit native method
-                ret = telveRex_FetchMultiBinary32Waveform32(vi, channelName, recordNumber, retrievalOffset, waveformSize, out waveformArray, out actualPoints, out initialX, out XIncrement, out gainFactor, out verticalOffset);
+                ret = telveRex_FetchMultiBinary32Waveform32(vi, channelName, recordNumber, retrievalOffset, waveformSize, waveformArray, out actualPoints, out initialX, out XIncrement, out gainFactor, out verticalOffset);
             }
             return ret;
         }
