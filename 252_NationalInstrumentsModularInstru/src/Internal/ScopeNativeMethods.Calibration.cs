@@ -123,16 +123,16 @@ namespace NationalInstruments.ModularInstruments.TelveRex.Internal
             return error;
         }
 
-        internal static int SetDDCFilterCoefficients(uint vi, string channel, int coefficientType, int numCoefficients, out int coefficients)
+        internal static int SetDDCFilterCoefficients(uint vi, string channel, int coefficientType, int numCoefficients, int[] coefficients)
         {
             int error = 0;
             if (Is64BitProcess)
             {
-                error = telveRex_SetDDCFilterCoefficients64(vi, channel, coefficientType, numCoefficients, out coefficients);
+                error = telveRex_SetDDCFilterCoefficients64(vi, channel, coefficientType, numCoefficients, coefficients);
             }
             else
             {
-                error = telveRex_SetDDCFilterCoefficients32(vi, channel, coefficientType, numCoefficients, out coefficients);
+                error = telveRex_SetDDCFilterCoefficients32(vi, channel, coefficientType, numCoefficients, coefficients);
             }
             return error;
         }
@@ -173,16 +173,16 @@ namespace NationalInstruments.ModularInstruments.TelveRex.Internal
             return error;
         }
 
-        internal static int CalSetFREeprom(uint vi, int numCoefficients, out float polynomialFitCoefficients)
+        internal static int CalSetFREeprom(uint vi, int numCoefficients, float[] polynomialFitCoefficients)
         {
             int error = 0;
             if (Is64BitProcess)
             {
-                error = telveRex_CalSetFREeprom64(vi, numCoefficients, out polynomialFitCoefficients);
+                error = telveRex_CalSetFREeprom64(vi, numCoefficients, polynomialFitCoefficients);
             }
             else
             {
-                error = telveRex_CalSetFREeprom32(vi, numCoefficients, out polynomialFitCoefficients);
+                error = telveRex_CalSetFREeprom32(vi, numCoefficients, polynomialFitCoefficients);
             }
             return error;
         }
@@ -223,16 +223,16 @@ namespace NationalInstruments.ModularInstruments.TelveRex.Internal
             return error;
         }
 
-        internal static int CalGetFREeprom(uint vi, int numCoefficients, out float polynomialFitCoefficients)
+        internal static int CalGetFREeprom(uint vi, int numCoefficients, float[] polynomialFitCoefficients)
         {
             int error = 0;
             if (Is64BitProcess)
             {
-                error = telveRex_CalGetFREeprom64(vi, numCoefficients, out polynomialFitCoefficients);
+                error = telveRex_CalGetFREeprom64(vi, numCoefficients, polynomialFitCoefficients);
             }
             else
             {
-                error = telveRex_CalGetFREeprom32(vi, numCoefficients, out polynomialFitCoefficients);
+                error = telveRex_CalGetFREeprom32(vi, numCoefficients, polynomialFitCoefficients);
             }
             return error;
         }
@@ -799,16 +799,16 @@ namespace NationalInstruments.ModularInstruments.TelveRex.Internal
             return error;
         }
 
-        internal static int CalMeasureRISDistribution(uint vi, string channelName, int maxTime, out double minBinPercent, int distributionSize, out int distribution)
+        internal static int CalMeasureRISDistribution(uint vi, string channelName, int maxTime, out double minBinPercent, int distributionSize, int[] distribution)
         {
             int error = 0;
             if (Is64BitProcess)
             {
-                error = telveRex_CalMeasureRISDistribution64(vi, channelName, maxTime, out minBinPercent, distributionSize, out distribution);
+                error = telveRex_CalMeasureRISDistribution64(vi, channelName, maxTime, out minBinPercent, distributionSize, distribution);
             }
             else
             {
-                error = telveRex_CalMeasureRISDistribution32(vi, channelName, maxTime, out minBinPercent, distributionSize, out distribution);
+                error = telveRex_CalMeasureRISDistribution32(vi, channelName, maxTime, out minBinPercent, distributionSize, distribution);
             }
             return error;
         }

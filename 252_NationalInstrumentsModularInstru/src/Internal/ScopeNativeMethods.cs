@@ -2927,7 +2927,7 @@ namespace NationalInstruments.ModularInstruments.TelveRex.Internal
 			string channel,
 			int coefficientType,
 			int numCoefficients,
-			out int coefficients);
+			int[] coefficients);
 
 		#endregion
 
@@ -2942,7 +2942,7 @@ namespace NationalInstruments.ModularInstruments.TelveRex.Internal
 			string channel,
 			int coefficientType,
 			int numCoefficients,
-			out int coefficients);
+			int[] coefficients);
 
 		#endregion
 
@@ -3017,7 +3017,7 @@ namespace NationalInstruments.ModularInstruments.TelveRex.Internal
 		private static extern int telveRex_CalSetFREeprom32(
 			uint vi,
 			int numCoefficients,
-			out float polynomialFitCoefficients);
+			float[] polynomialFitCoefficients);
 
 		#endregion
 
@@ -3030,7 +3030,7 @@ namespace NationalInstruments.ModularInstruments.TelveRex.Internal
 		private static extern int telveRex_CalSetFREeprom64(
 			uint vi,
 			int numCoefficients,
-			out float polynomialFitCoefficients);
+			float[] polynomialFitCoefficients);
 
 		#endregion
 
@@ -3105,7 +3105,7 @@ namespace NationalInstruments.ModularInstruments.TelveRex.Internal
 		private static extern int telveRex_CalGetFREeprom32(
 			uint vi,
 			int numCoefficients,
-			out float polynomialFitCoefficients);
+			float[] polynomialFitCoefficients);
 
 		#endregion
 
@@ -3118,7 +3118,7 @@ namespace NationalInstruments.ModularInstruments.TelveRex.Internal
 		private static extern int telveRex_CalGetFREeprom64(
 			uint vi,
 			int numCoefficients,
-			out float polynomialFitCoefficients);
+			float[] polynomialFitCoefficients);
 
 		#endregion
 
@@ -4212,7 +4212,7 @@ namespace NationalInstruments.ModularInstruments.TelveRex.Internal
 			int maxTime,
 			out double minBinPercent,
 			int distributionSize,
-			out int distribution);
+			int[] distribution);
 
 		#endregion
 
@@ -4228,7 +4228,7 @@ namespace NationalInstruments.ModularInstruments.TelveRex.Internal
 			int maxTime,
 			out double minBinPercent,
 			int distributionSize,
-			out int distribution);
+			int[] distribution);
 
 		#endregion
 
