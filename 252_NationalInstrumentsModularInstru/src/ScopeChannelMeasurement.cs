@@ -1237,8 +1237,8 @@ namespace NationalInstruments.ModularInstruments.TelveRex
         }
 
         /// <summary>
-        /// Starts an asynchronous fetch of the specified scalar measurement from a previously
-        /// initiated acquisition.
+        /// Starts an asynchronous read of the specified scalar measurement, as ReadScalarMeasurement
+        /// does.
         /// </summary>
         /// <param name="timeout">
         /// The time to wait before returning a timeout error.

@@ -5,8 +5,8 @@ using System.Threading;
 namespace NationalInstruments.ModularInstruments.TelveRex.Internal
 {
     /// <summary>
-    /// Runs a scalar measurement on a thread-pool thread; the work item calls the fetch form of the
-    /// session call.
+    /// Runs a scalar measurement on a thread-pool thread; the work item calls the read form of the
+    /// session call, which initiates the acquisition before fetching.
     /// </summary>
     internal sealed class ScopeReadScalarMeasurementAsyncResult : ScopeAsyncResult
     {
@@ -28,7 +28,7 @@ namespace NationalInstruments.ModularInstruments.TelveRex.Internal
         {
             try
             {
-                _scalarMeasurement = Session.Channels[ChannelString].Measurement.FetchScalarMeasurement(_timeout, _scalarMeasurementType);
+                _scalarMeasurement = Session.Channels[ChannelString].Measurement.ReadScalarMeasurement(_timeout, _scalarMeasurementType);
             }
             catch (Exception ex)
             {
