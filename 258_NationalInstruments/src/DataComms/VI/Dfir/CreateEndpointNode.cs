@@ -226,7 +226,8 @@ namespace NationalInstruments.DataComms.VI.Dfir
             createPrimitive.ErrorOutTerm.WireTogether(registerPrimitive.ErrorIn);
 
             // Only a state other than Close adds a set-state step. That step is chained after
-            // registration on both the reference and the error wire.
+            // registration on both the reference and the error wire, and its error out is the node's.
+            var errorOut = registerPrimitive.ErrorOut;
             if (InitialState != DataCommsEndpointState.Close)
             {
                 var setStatePrimitive = SetEndpointStatePrimitiveWrapper.Create(diagram, this.RefOutTerminal.DataType);
@@ -236,11 +237,12 @@ namespace NationalInstruments.DataComms.VI.Dfir
                 // must fit in UInt16.
                 Constant.Create(diagram, (UInt16)InitialState, PFTypes.UInt16).OutputTerminal.WireTogether(setStatePrimitive.StateTerm);
                 registerPrimitive.ErrorOut.WireTogether(setStatePrimitive.ErrorInTerm);
+                errorOut = setStatePrimitive.ErrorOutTerm;
             }
 
             // Associate Terminals
             terminalAssociator.AssociateTerminalByIdentifier(EndpointReferenceOutTerminalName, registerPrimitive.RefObjOut);
-            terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminalName, registerPrimitive.ErrorOut);
+            terminalAssociator.AssociateTerminalByIdentifier(ErrorOutTerminalName, errorOut);
 
             // All wiring is done synchronously, so a completed task is returned.
             return AsyncHelpers.CompletedTask;
